@@ -1,0 +1,14 @@
+using System;
+using IxreVio.Resources;
+
+namespace IxreVio.BusinnesLogic.Exceptions
+{
+    /// <summary>
+    /// The message is the resource template with the scheme name inserted.
+    /// </summary>
+    public class ProPanelFilteringSchemeAlreadyExistException : ArgumentException
+    {
+        public ProPanelFilteringSchemeAlreadyExistException(string schemeName) : 
+            base(String.Format(Strings.ProPanelFilteringSchemeAlreadyExist, schemeName)) { }
+    }
+}

@@ -1,0 +1,29 @@
+using IxreVio.Excel.Interface;
+
+namespace IxreVio.BusinnesLogic.TypicalConverters
+{
+    internal class CellsValidationDataFactory
+    {
+        public static bool[,] Build(IExcelRange range)
+        {
+            return GetCellsValidationData(range);
+        }
+
+        /// <summary>
+        /// The array has one extra row and column so the 1-based cell Row and Column can index it
+        /// directly, and index 0 stays unused.
+        /// </summary>
+        private static bool[,] GetCellsValidationData(IExcelRange range)
+        {
+            var cellsWithValidationData = new bool[range.Rows.Count + 1, range.Columns.Count + 1];
+
+            // The cell's Row and Column are used as indexes here. If the range does not begin at
+            // A1, cells further out could fall outside the array.
+            foreach (var cell in range)
+                if (TypicalCellType.CellContainsValueSetList(cell))
+                    cellsWithValidationData[cell.Row, cell.Column] = true;
+
+            return cellsWithValidationData;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+namespace IxreVio.Common.CommandLineParser
+{
+    using System;
+
+    /// <summary>
+    /// Defaults to false; accepts true/false or an integer, where only 1 means true.
+    /// </summary>
+    public class OverwriteCommandLineArgs : AbstractCommandLineArguments
+    {
+        public override string Init(string[] args)
+        {
+            string val = GetParameterValue(args);
+            try
+            {
+                // Missing or empty option keeps the false default and reports no error.
+                if (!string.IsNullOrEmpty(val))
+                {
+                    Overwrite = bool.Parse(val);
+                }
+            }
+            catch (FormatException ex)
+            {
+                try
+                {
+                    Overwrite = 1 == Convert.ToInt32(val);
+                }
+                catch (FormatException ex2)
+                {
+                    return ex.Message + ex2.Message;
+                }
+            }
+
+            return null;
+        }
+
+        public OverwriteCommandLineArgs()
+        {
+            Overwrite = false;
+        }
+
+        public bool Overwrite { get; set; }
+        public override string CommandLineArgName { get; } = "/Overwrite:";
+        public override string CommandLineArgErrorMessage { get; } = "";
+    }
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// ManagedWrapper
+/// </summary>
+internal class ManagedWrapper
+{
+    /// <summary>
+    /// No state; instances carry nothing.
+    /// </summary>
+    public ManagedWrapper()
+    {
+    }
+}

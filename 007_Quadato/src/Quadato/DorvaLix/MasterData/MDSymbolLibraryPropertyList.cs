@@ -1,0 +1,59 @@
+using System.Runtime.ExceptionServices;
+
+
+namespace Quadato.DorvaLix.MasterData
+{
+	/// <summary>
+	/// Property list bound to an MDSymbolLibrary. Disposal runs the local cleanup first and hands
+	/// over to the base class even if that cleanup throws.
+	/// </summary>
+	public class MDSymbolLibraryPropertyList : PropertiesAndHandleObjectPropertyList
+	{
+		public MDSymbolLibraryPropertyList(MDSymbolLibrary obj) : base((PropertiesAndHandleObject) obj)
+		{
+		}
+
+		public MDSymbolLibraryPropertyList()
+		{
+		}
+
+		private void Destruct()
+		{
+		}
+
+		private void ReleaseNative()
+		{
+		}
+
+		/// <summary>
+		/// The base Dispose sits in finally so the base class always releases its state, on both
+		/// the explicit and the finalizer path.
+		/// </summary>
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing)
+			{
+				try
+				{
+					Destruct();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					ReleaseNative();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+	};
+}

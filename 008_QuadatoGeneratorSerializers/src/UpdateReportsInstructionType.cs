@@ -1,0 +1,8 @@
+using System;
+
+namespace Quadato.Generator.Serializers
+{
+    [Serializable]
+    public class UpdateReportsInstructionType : InstructionWithPageStructureType
+    { }
+}

@@ -1,0 +1,14 @@
+using global::System;
+using global::System.Runtime.CompilerServices;
+using global::System.Runtime.InteropServices;
+
+/// <summary>
+/// Reserves 16 bytes with int alignment; UnsafeValueType adds overrun checks.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[UnsafeValueType]
+[NativeCppClass]
+internal struct _GUID
+{
+    private int storage;
+}

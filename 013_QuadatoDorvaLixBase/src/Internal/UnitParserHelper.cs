@@ -1,0 +1,12 @@
+namespace Quadato.DorvaLix.Base.Internal
+{
+	/// <summary>
+	/// Has no members yet.
+	/// </summary>
+	public class UnitParserHelper
+	{
+		public UnitParserHelper()
+		{
+		}
+	}
+}

@@ -1,0 +1,119 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+
+namespace Quadato.DorvaLix.DataModel
+{
+  /// <summary>
+  /// Document list marker for devices.
+  /// </summary>
+  public class DeviceListEntry : StorableObject
+  {
+    /// <summary>
+    /// The try/finally makes sure the base class still disposes if this class's own cleanup throws.
+    /// </summary>
+    [HandleProcessCorruptedStateExceptions]
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    {
+      if (A_0)
+      {
+        try
+        {
+          this.DisposeManaged();
+        }
+        finally
+        {
+          base.Dispose(true);
+        }
+      }
+      else
+      {
+        try
+        {
+          this.FinalizeNative();
+        }
+        finally
+        {
+          base.Dispose(false);
+        }
+      }
+    }
+
+    /// <summary>
+    /// Returns the property list of the object.
+    /// </summary>
+    public DeviceListEntryPropertyList Properties
+    {
+      get
+      {
+        // The property list is created lazily and cached. The cast depends on the override below.
+        return (DeviceListEntryPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+      }
+    }
+
+    /// <summary>
+    /// For internal use only. Use the static factory methods instead.
+    /// </summary>
+    private protected unsafe DeviceListEntry(DMDeviceListEntryHandle* handle)
+      : base((BaseHandle*) handle)
+    {
+    }
+
+    /// <summary>
+    /// Internal use Only.
+    /// </summary>
+    internal override unsafe void setHandle(BaseHandle* handle)
+    {
+      // The cast checks the handle against the device list entry type before the wrapper adopts
+      // it.
+      this.useHandle((BaseHandle*) Module1.CastToDeviceListEntryHandle(handle, 144U));
+    }
+
+    /// <summary>
+    /// Internal use only.
+    /// </summary>
+    internal static ushort getStaticTypeId()
+    {
+      return Module1.GetDeviceListEntryTypeId();
+    }
+
+    /// <summary>
+    /// Saves the created object in the data base.
+    /// </summary>
+    private protected override unsafe void createStorableObject(BaseHandle* result, ushort nId)
+    {
+      Module1.CreateDeviceListEntryObject(result, nId);
+    }
+
+    /// <summary>
+    /// Creates the property list of the object.
+    /// </summary>
+    private protected override UniversalPropertyList createPropertyList()
+    {
+      DeviceListEntryPropertyList entryPropertyList = new DeviceListEntryPropertyList(this);
+      // The list is cached so that repeated Properties calls return the same instance.
+      this.properties = (UniversalPropertyList) entryPropertyList;
+      return (UniversalPropertyList) entryPropertyList;
+    }
+
+    private void DisposeManaged()
+    {
+    }
+
+    private void FinalizeNative()
+    {
+    }
+
+    /// <summary>
+    /// For internal use only, do not use!
+    /// </summary>
+    protected internal enum DMClassId
+    {
+      /// <summary>
+      /// This is the native class identifier. It must match the native data model.
+      /// </summary>
+      InternalTypeId = 127, // 0x0000007F
+    }
+  }
+}

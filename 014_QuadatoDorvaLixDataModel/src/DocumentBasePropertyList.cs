@@ -1,0 +1,14 @@
+using Quadato.DorvaLix.Base;
+
+namespace Quadato.DorvaLix.DataModel;
+
+public class DocumentBasePropertyList : GroupPropertyList
+{
+    /// <summary>
+    /// Only forwards to GroupPropertyList, so documents attach no properties of their own.
+    /// </summary>
+    private protected override void addAttachedProperties(stl_set_for_ms_cpp array)
+    {
+        base.addAttachedProperties(array);
+    }
+}

@@ -1,0 +1,61 @@
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using Quadato.DorvaLix.Base;
+using Quadato.DorvaLix.DataModel;
+using Quadato.DorvaLix.DataModel.E3D;
+
+namespace Quadato.DorvaLix.DataModel.E3D
+{
+    /// <summary>
+    /// Property list for 3D bus bar systems; it adds no properties of its own beyond
+    /// Function3DPropertyList.
+    /// </summary>
+    public class BusBarSystemPropertyList : Function3DPropertyList
+    {
+        private void EmptyStepOne()
+        {
+        }
+
+        private void EmptyStepTwo()
+        {
+        }
+
+        /// <summary>
+        /// Passes the set straight to the base, so the attached properties are exactly those of
+        /// Function3DPropertyList.
+        /// </summary>
+        private protected override void addAttachedProperties(stl_set_for_ms_cpp array)
+        {
+            base.addAttachedProperties(array);
+        }
+
+        /// <summary>
+        /// Same pattern as the other lists: base.Dispose runs in finally on both the true and false
+        /// paths.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                try
+                {
+                    this.EmptyStepOne();
+                    return;
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+            }
+            try
+            {
+                this.EmptyStepTwo();
+            }
+            finally
+            {
+                base.Dispose(false);
+            }
+        }
+    }
+}

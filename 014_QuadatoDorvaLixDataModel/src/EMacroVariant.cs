@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Security;
+
+/// <summary>
+/// Opaque 16-byte native macro-variant value. It is copied and released only through the native
+/// routines below.
+/// </summary>
+[CLSCompliant(false)]
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+public struct EMacroVariant
+{
+	private long _storage;
+	[SpecialName]
+	public unsafe static void CopyFrom(EMacroVariant* A_0, EMacroVariant* A_1)
+	{
+		Module1.uwi(A_0, A_1);
+	}
+	[SpecialName]
+	public unsafe static void Destroy(EMacroVariant* A_0)
+	{
+		Module1.uho(A_0);
+	}
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Security;
+
+/// <summary>
+/// Opaque 16-byte native point. It has a copy routine but no destroy routine, so it needs no
+/// release step.
+/// </summary>
+[CLSCompliant(false)]
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+public struct EPoint
+{
+	private double _storage;
+	[SpecialName]
+	public unsafe static void CopyFrom(EPoint* A_0, EPoint* A_1)
+	{
+		Module1.sba(A_0, A_1);
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Security;
+
+/// <summary>
+/// Opaque 32-byte native 3D point. Unlike EPoint, it must be released with Destroy.
+/// </summary>
+[CLSCompliant(false)]
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 32)]
+public struct EPoint3D
+{
+	private long _storage;
+	[SpecialName]
+	public unsafe static void CopyFrom(EPoint3D* A_0, EPoint3D* A_1)
+	{
+		Module1.rzx(A_0, A_1);
+	}
+	[SpecialName]
+	public unsafe static void Destroy(EPoint3D* A_0)
+	{
+		Module1.saa(A_0);
+	}
+}

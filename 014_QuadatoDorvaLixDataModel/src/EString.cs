@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Security;
+
+/// <summary>
+/// Opaque 40-byte image of a native string object. Managed code must never read or write its
+/// storage field; only the native routines below may touch it.
+/// </summary>
+[CLSCompliant(false)]
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 40)]
+public struct EString
+{
+	private long _storage;
+	[SpecialName]
+	public unsafe static void CopyFrom(EString* A_0, EString* A_1)
+	{
+		Module1.rrq(A_0, A_1);
+	}
+	[SpecialName]
+	public unsafe static void Destroy(EString* A_0)
+	{
+		Module1.rsb(A_0);
+	}
+}

@@ -1,0 +1,127 @@
+namespace Quadato.DorvaLix.DataModel.Internal
+{
+    /// <summary>
+    /// Hidden from editor completion; the values are the numeric type identifiers that
+    /// TypeIdentifier reports and that DMClassId enums repeat.
+    /// </summary>
+    [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+    public class InternalTypeIds
+    {
+        public InternalTypeIds() { }
+        /// <summary>
+        /// Values are not in numeric order and are not contiguous. Code compares these numbers
+        /// directly, so an existing value must never be renumbered; add new members with unused
+        /// numbers.
+        /// </summary>
+        public enum TypeIds
+        {
+            Universal = 1,
+            StorableObject = 2,
+            Placement = 24,
+            Group = 26,
+            SymbolVariant = 45,
+            Block = 144,
+            ViewPart = 191,
+            GraphicalPlacement = 25,
+            PlcIO = 116,
+            OptionBase = 137,
+            Option = 139,
+            Shielding = 90,
+            SymbolReference = 42,
+            SegmentPlacement = 241,
+            TextBase = 29,
+            PropertyPlacement = 41,
+            ContextPropertyPlacement = 53,
+            FunctionBase = 15,
+            Function = 17,
+            Connection = 18,
+            RoutedConnection = 233,
+            SymbolLibrary = 46,
+            Placement3D = 160,
+            Function3D = 172,
+            Drilling = 176,
+            DeviceGroup = 132,
+            ReportBlockReference = 3,
+            Rectangle = 89,
+            Project = 14,
+            BusBarSystem = 188,
+            DeviceListEntry = 127,
+            Arc = 32,
+            RoutingSegment = 185,
+            BarBase = 171,
+            FunctionDefinition = 60,
+            ConnectionDefinitionPoint = 59,
+            Segment = 203,
+            PlanningSegment = 218,
+            StrandConnector = 130,
+            ViewPlacement = 190,
+            Text = 30,
+            Line = 31,
+            TopologyLine = 209,
+            Plane = 170,
+            /// <summary>
+            /// Identifiers at 10000 and above sit apart from the lower range; they are kept
+            /// distinct so they never collide with the other identifiers.
+            /// </summary>
+            MergedConnection = 10007,
+            DocumentBase = 43,
+            PlotFrame = 21,
+            HyperLink = 122,
+            InterruptionPoint = 70,
+            CopperBundle = 189,
+            LocationBox = 88,
+            Connection3D = 166,
+            DimensionGroup = 98,
+            AuxiliaryLine = 187,
+            LockedMountingArea = 123,
+            PolyLine = 34,
+            Spline = 44,
+            MountingPanel = 184,
+            CommunicationEntity = 141,
+            Symbol = 20,
+            Page = 4,
+            MergedFunction = 129,
+            TerminalStrip = 10002,
+            SegmentDefinition = 219,
+            Image = 91,
+            PlaceHolder3D = 206,
+            PlaceHolder = 106,
+            MacroBox = 37,
+            Cable = 10005,
+            PotentialDefinition = 93,
+            NetDefinitionPoint = 194,
+            Area = 175,
+            Article = 117,
+            RoutingAccessory = 239,
+            RoutingSpline = 238,
+            DimensionCircle = 101,
+            ArticleReference = 68,
+            ContextPropertyPlacement3D = 167,
+            Component = 180,
+            PipingDefinition = 234,
+            BusBar = 174,
+            DynamicConnectionLine = 33,
+            RoutingHose = 240,
+            MacroEntry = 255,
+            OptionFragment = 140,
+            PlaceHolderText = 52,
+            Location = 6,
+            Comment = 165,
+            StrandInterConnector = 131,
+            PathText = 83,
+            Duct = 173,
+            DimensionItem = 97,
+            PlugStrip = 10004,
+            SegmentTemplate = 217,
+            FunctionDefinitionLibrary = 62,
+            InstallationSpace = 183,
+            OptionGroup = 138,
+            Cabinet = 179,
+            DeletedObjectInfo = 201,
+            MountingRail = 178,
+            MergedArticleReference = 10001,
+            MateEntry = 222,
+            ConnectionPointsInfo = 157,
+        }
+    }
+}

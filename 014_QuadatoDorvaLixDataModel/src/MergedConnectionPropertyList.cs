@@ -1,0 +1,15 @@
+using Quadato.DorvaLix.Base;
+
+namespace Quadato.DorvaLix.DataModel;
+
+public class MergedConnectionPropertyList : StorableObjectPropertyList
+{
+    /// <summary>
+    /// Only forwards to the base, so merged connections attach the same properties as any storable
+    /// object.
+    /// </summary>
+    private protected override void addAttachedProperties(stl_set_for_ms_cpp array)
+    {
+        base.addAttachedProperties(array);
+    }
+}

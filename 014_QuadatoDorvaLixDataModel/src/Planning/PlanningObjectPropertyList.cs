@@ -1,0 +1,46 @@
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace Quadato.DorvaLix.DataModel.Planning
+{
+	/// <summary>
+	/// Adds no native state; disposal only passes through to PlanningSegmentPropertyList.
+	/// </summary>
+	public class PlanningObjectPropertyList : PlanningSegmentPropertyList
+	{
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					disposeManaged();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					disposeUnmanaged();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+
+		private void disposeManaged()
+		{
+		}
+
+		private void disposeUnmanaged()
+		{
+		}
+	}
+}

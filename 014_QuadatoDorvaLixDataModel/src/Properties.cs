@@ -1,0 +1,99 @@
+namespace Quadato.DorvaLix.DataModel
+{
+	public partial class Properties
+	{
+        /// <summary>
+        /// Numeric identifiers for communication entity properties. Values are fixed numbers rather
+        /// than auto-numbered, so changing one changes which stored property is read or written.
+        /// </summary>
+        public enum CommunicationEntity
+        {
+            COMMUNICATIONENTITY_NAME=23300,
+            COMMUNICATIONENTITY_CONFIGURATIONPROJECT=23301,
+            COMMUNICATIONENTITY_ENDIPADDRESS=23302,
+            COMMUNICATIONENTITY_PLCOBJECTID=23303,
+            COMMUNICATIONENTITY_BUSSYSTEM=23304,
+            COMMUNICATIONENTITY_SUBNETMASK=23305,
+            COMMUNICATIONENTITY_STANDARDGATEWAY=23306,
+            COMMUNICATIONENTITY_MACADDRESS=23307,
+            COMMUNICATIONENTITY_DNS=23308,
+            COMMUNICATIONENTITY_PARTICIPANTGROUP=23309,
+            COMMUNICATIONENTITY_ALTERNATIVE=23310,
+            COMMUNICATIONENTITY_SERVICEINFO=23311,
+            COMMUNICATIONENTITY_DP_SYSTEM=23312,
+            COMMUNICATIONENTITY_ADDRESSRANGE=23313,
+            COMMUNICATIONENTITY_GROUP_STARTADDRESS=23314,
+            COMMUNICATIONENTITY_THISMASTER=23315,
+            COMMUNICATIONENTITY_MASTER=23316,
+            COMMUNICATIONENTITY_BUS_ADDRESS=23317,
+            COMMUNICATIONENTITY_OBJECTID=23318,
+            COMMUNICATIONENTITY_STARTIPADDRESS=23319,
+            COMMUNICATIONENTITY_DOMAINPOSTFIX=23320,
+            COMMUNICATIONENTITY_USEDHCP=23321,
+            COMMUNICATIONENTITY_SUBSLOT=23322,
+            COMMUNICATIONENTITY_TRANSMISSIONRATE=23323,
+            /// <summary>
+            /// Supplementary fields start at 23330, leaving 23324 to 23329 unassigned, and run as a
+            /// contiguous block to 23339, so field n maps to 23329 + n, e.g. field 07 is 23336.
+            /// </summary>
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD01=23330,
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD02=23331,
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD03=23332,
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD04=23333,
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD05=23334,
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD06=23335,
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD07=23336,
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD08=23337,
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD09=23338,
+            COMMUNICATIONENTITY_SUPPLEMENTARYFIELD10=23339,
+        }
+
+        /// <summary>
+        /// Cable property identifiers come from two separate numeric ranges: the FUNC_ members sit
+        /// in the 20000 range and the CABLE_ members in the 35100 range. Within each range the
+        /// numbers are not contiguous, so no member can be derived from another by offset.
+        /// </summary>
+        public enum Cable
+        {
+            FUNC_FULLDEVICETAG=20006,
+            FUNC_TEXT_AUTOMATIC=20031,
+            FUNC_CABLETYPE=20040,
+            FUNC_CABLELENGTH=20041,
+            FUNC_CABLEWIRECOUNT=20042,
+            FUNC_CABLEWIRECROSSSECTION=20043,
+            FUNC_CABLEVOLTAGE=20044,
+            FUNC_COMMENT=20045,
+            FUNC_CABLEWIRECOUNTANDCROSSSECTION=20053,
+            FUNC_CABLEAUTOCREATED=20059,
+            FUNC_CABLE_SPECIALCABLE=20066,
+            FUNC_CABLE_DESIGNATION=20067,
+            FUNC_CABLE_CROSSSECTION_UNIT=20068,
+            FUNC_CABLE_AUTO_WIRECOUNT_CROSSSECTION_UNIT=20071,
+            FUNC_CABLE_AUTO_WIRECOUNT_CROSSSECTION_UNIT_LENGTH_UNIT=20072,
+            FUNC_CABLE_AUTO_TYPE_WIRECOUNT_CROSSSECTION_UNIT=20073,
+            FUNC_CABLE_AUTO_TYPE_WIRECOUNT_CROSSSECTION_UNIT_LENGTH_UNIT=20074,
+            FUNC_CABLE_AUTO_LENGTH=20078,
+            FUNC_CABLE_AUTO_LENGTH_UNIT=20079,
+            FUNC_CABLEAUTONAMED=20091,
+            FUNC_CABLE_ALTERNATE_WIRECROSSSECTION=20125,
+            FUNC_CABLE_ALTERNATE_CROSSSECTION_UNIT=20126,
+            FUNC_CABLELENGTH_FULL=20257,
+            /// <summary>
+            /// Wire and shield counts run from 35100 upward. 35109 is not assigned, and
+            /// CABLE_COUNTOFALLWIRES at 35108 comes after the diagram page entries rather than next
+            /// to the other counts.
+            /// </summary>
+            CABLE_COUNTOFUSEDWIRES=35100,
+            CABLE_COUNTOFFREEWIRES=35101,
+            CABLE_COUNTOFSHIELDS=35102,
+            CABLE_COUNTOFPEWIRES=35103,
+            CABLE_COUNTOFNWIRES=35104,
+            CABLE_COUNTOFNORMALWIRES=35105,
+            CABLE_DIAGRAMPAGE=35106,
+            CABLE_CONNECTIONDIAGRAMPAGE=35107,
+            CABLE_COUNTOFALLWIRES=35108,
+            CABLE_COUNTOFWIRES_DESTINATION=35110,
+            CABLE_DISTRIBUTORS=35111,
+        }
+    }
+}

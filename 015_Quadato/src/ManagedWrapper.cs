@@ -1,0 +1,9 @@
+/// <summary>
+/// Carries no state or behaviour; constructing it has no side effects.
+/// </summary>
+internal class ManagedWrapper
+{
+    public ManagedWrapper()
+    {
+    }
+}

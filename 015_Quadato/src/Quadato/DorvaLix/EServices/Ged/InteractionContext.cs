@@ -1,0 +1,65 @@
+using Quadato.DorvaLix.Base;
+using Quadato.DorvaLix.DataModel;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace Quadato.DorvaLix.EServices.Ged
+{
+  public partial class InteractionContext : Context
+  {
+    public virtual unsafe Placement[] Placements
+    {
+      get
+      {
+        Placement[] placements = (Placement[]) null;
+        XGedInteractionContext* nativeContext = this.getNativeContext();
+        // When there is no native context the result is null, not an empty array.
+        if (nativeContext != null)
+          placements = Module1.iso(Module1.jox(nativeContext));
+        return placements;
+      }
+    }
+
+    [HandleProcessCorruptedStateExceptions]
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    {
+      // The base context is disposed even if local cleanup throws, with the same managed flag
+      // passed on.
+      if (A_0)
+      {
+        try
+        {
+          this.DisposeManaged();
+        }
+        finally
+        {
+          base.Dispose(true);
+        }
+      }
+      else
+      {
+        try
+        {
+          this.DisposeUnmanaged();
+        }
+        finally
+        {
+          base.Dispose(false);
+        }
+      }
+    }
+
+    private void DisposeManaged()
+    {
+      this.DisposeUnmanaged();
+    }
+
+    private void DisposeUnmanaged()
+    {
+    }
+
+    private Quadato.DorvaLix.Base.ContextParameterBlock m_pContextParameterAlternativeBlock;
+  }
+}

@@ -1,0 +1,57 @@
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Events;
+using QUADATO.Harness.Core.Library;
+using QUADATO.Harness.Common.IO;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Graphics.GraphicsControls;
+
+
+namespace QUADATO.Harness.Actuator.Commands.BaseCommands
+{
+    /// <summary>
+    /// Base for one-shot IO commands: OnExecute returning true finishes, false breaks.
+    /// </summary>
+    public abstract class BaseIOCommand : BasePointCommand
+    {
+        protected abstract bool OnExecute();
+        
+        public BaseIOCommand(IGraphicsControl graphicsControl):base(graphicsControl,graphicsControl.Scene)
+        {
+            _repeatable = false;
+        }
+
+        /// <summary>
+        /// Other commands are killed before base execution; both outcomes wake the suspended
+        /// commands again.
+        /// </summary>
+        public sealed override void Execute()
+        {
+            if (_invoker != null) _invoker.KillAllRunningAndSuspendedCommands(this);
+            base.Execute();
+
+            if (OnExecute())
+            {
+                Finish();
+            }
+            else
+                Break();
+        }
+
+        public sealed override void Break()
+        {
+            base.Break();
+            if (_invoker != null) _invoker.AwakeSuspendCommands(this);
+        }
+
+        public sealed override void Finish()
+        {
+            base.Finish();
+            if (_invoker != null) _invoker.AwakeSuspendCommands(this);
+        }
+
+        public sealed override object Clone()
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
+using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.ProjectCore;
+
+namespace QUADATO.Harness.Actuator.Commands.Designer
+{
+    /// <summary>
+    /// Capacitor built from the project's capacitor definition or from a definition passed in.
+    /// </summary>
+    public class CmdD3DPlaceRPCapacitor : CmdD3DPlaceRPSpecialComponent
+    {
+        protected override RPSpecialComponentDefinition DefaultDefinition => _organizer.Project.Settings.RPCapacitorDefinition;
+
+        protected override string GetLrsKeyForDesc_Common => "csdInsertCapacitor";
+
+        protected override string GetLrsKeyForDesc_Workdesk => "csdInsertCapacitorWdsk";
+        /// <summary>
+        /// A custom definition skips the configuration panel and is used in place of the project
+        /// default.
+        /// </summary>
+        public CmdD3DPlaceRPCapacitor(FlexDesigner organizer, RPCapacitorDefinition customDefinition)
+            : base(organizer, new BookmarkList(), false)
+        {
+            _customDefinition = customDefinition;
+            _useCustomDefinition = true;
+        }
+        public CmdD3DPlaceRPCapacitor(FlexDesigner organizer, BookmarkList bookmarks)
+          : base(organizer, bookmarks)
+        { }
+
+        public CmdD3DPlaceRPCapacitor(FlexDesigner organizer, BookmarkList bookmarks, bool showRPconfig)
+          : base(organizer, bookmarks, showRPconfig)
+        { }
+
+        /// <summary>
+        /// The clone starts straight in placement with the part already resolved, so a repeat does
+        /// not show the panel again.
+        /// </summary>
+        protected override CmdD3DBaseWithOp CloneCommand()
+        {
+            return new CmdD3DPlaceRPCapacitor(Designer, _bookmarks)
+            {
+                _partGuidVer = _partGuidVer,
+                _showRPConfig = false,
+                __skipLoadOnExec = false
+            };
+        }
+
+        public override CategoryType[] GetCategoryTypes()
+        {
+            return new CategoryType[] { CategoryType.Capacitor };
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
+using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.ProjectCore;
+
+namespace QUADATO.Harness.Actuator.Commands.Designer
+{
+    /// <summary>
+    /// Light built from the project's light definition or from a definition passed in.
+    /// </summary>
+    public class CmdD3DPlaceRPLight : CmdD3DPlaceRPSpecialComponent
+    {
+        protected override RPSpecialComponentDefinition DefaultDefinition => _organizer.Project.Settings.RPLightDefinition;
+
+        protected override string GetLrsKeyForDesc_Common => "csdInsertLight";
+
+        protected override string GetLrsKeyForDesc_Workdesk => "csdInsertLightWdsk";
+
+        /// <summary>
+        /// A custom definition skips the configuration panel and is used in place of the project
+        /// default.
+        /// </summary>
+        public CmdD3DPlaceRPLight(FlexDesigner organizer, RPLightDefinition customDefinition)
+            : base(organizer, new BookmarkList(), false)
+        {
+            _customDefinition = customDefinition;
+            _useCustomDefinition = true;
+        }
+        public CmdD3DPlaceRPLight(FlexDesigner organizer, BookmarkList bookmarks)
+          : base(organizer, bookmarks)
+        { }
+
+        public CmdD3DPlaceRPLight(FlexDesigner organizer, BookmarkList bookmarks, bool showRPconfig)
+          : base(organizer, bookmarks, showRPconfig)
+        { }
+
+        /// <summary>
+        /// The clone starts straight in placement with the part already resolved, so a repeat does
+        /// not show the panel again.
+        /// </summary>
+        protected override CmdD3DBaseWithOp CloneCommand()
+        {
+            return new CmdD3DPlaceRPLight(Designer, _bookmarks)
+            {
+                _partGuidVer = _partGuidVer,
+                _showRPConfig = false,
+                __skipLoadOnExec = false
+            };
+        }
+
+        public override CategoryType[] GetCategoryTypes()
+        {
+            return new CategoryType[] { CategoryType.Light };
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
+using QUADATO.Harness.Actuator.Operators.Designer;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.Graphics.Renderables;
+using QUADATO.Harness.Graphics.Renderables.Text3d;
+using QUADATO.Harness.Graphics.Selection;
+using QUADATO.Harness.Graphics.Utils;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Styling;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.ProjectCore.Occurrences.Device;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Organization.Support;
+using QUADATO.Harness.StdProviders.Part.CommandsParam;
+using System.Drawing.Drawing2D;
+
+namespace QUADATO.Harness.Actuator.Commands.Designer {
+    /// <summary>
+    /// Surface protection 3D command
+    /// </summary>
+    public class CmdD3DPlaceSurfaceProtection : CmdD3DPlaceSFPBase {
+        /// <summary>
+        /// Instantiates a new command
+        /// </summary>
+        /// <param name="org"></param>
+        /// <param name="bookmarks"></param>
+        /// <param name="part"></param>
+        public CmdD3DPlaceSurfaceProtection(FlexBaseOrganizer org,
+                                        BookmarkList bookmarks, GUIDVer part, CmdRunEnv environment)
+            : base(org, bookmarks, CategoryType.SurfaceProtection, part, environment) {
+        }
+
+        /// <summary>
+        /// Clone
+        /// </summary>
+        /// <returns></returns>
+        public override object Clone() {
+            // Clone builds a fresh command with the same designer, bookmarks, part and
+            // environment; the category is fixed by the constructor, so the copy always places
+            // surface protection.
+            return new CmdD3DPlaceSurfaceProtection(Designer,
+                            _bookmarks, PartGuidVer, RuntimeEnvironment);
+        }
+    }
+}

@@ -1,0 +1,246 @@
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Actuator.Commands.Designer.Replace;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Controls;
+using QUADATO.Harness.Graphics.Renderables;
+using QUADATO.Harness.Graphics.Renderables.Lib3D;
+using QUADATO.Harness.Graphics.Selection;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using Utils = QUADATO.Harness.Core.Utils.Utils;
+namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
+{
+	public class CmdD3DPasteRoute : CmdD3DPlaceBase_Deprecated<OccControlPath>
+	{
+		private List<List<OccNonOrientedControlPoint>> _points;
+		private List<List<OccControlPoint>> _oldpoints;
+		private OccOrientedControlPoint[] _firstPoints;
+		public bool ShowMessages = true;
+		public CmdD3DPasteRoute(FlexBaseOrganizer org, CmdRunEnv environment)
+			: base(org)
+		{
+			_points = new List<List<OccNonOrientedControlPoint>>();
+			_oldpoints = new List<List<OccControlPoint>>();
+		}
+		protected override void CreateOperator()
+		{
+		}
+		protected override void SetUpOperator()
+		{
+			if (_occurrences.Count == 0 && ShowMessages)
+			{
+				FlexMessageBox.Warning("Designer", "paste_path_bundled");
+			}
+			// The command ends here and leaves only its undo and redo behaviour; a warning is
+			// shown only when nothing qualified.
+			Break();
+		}
+		protected override void AfterSSTest()
+		{
+			List<BaseOccurrence> list = new List<BaseOccurrence>(_organizer.SelectSet.GetSelectionArray());
+			int num = 0;
+			// One slot per collected path, indexed in the same order as _occurrences; a slot stays
+			// null when neither end of that path is selected.
+			_firstPoints = new OccOrientedControlPoint[_occurrences.Count];
+			foreach (OccControlPath allCollectedOcc in _occurrences)
+			{
+				allCollectedOcc.GetEndingPoints<OccOrientedControlPoint>(out var e, out var d);
+				// Only an oriented control point whose ID matches either end of this path counts
+				// as the chosen start.
+				OccOrientedControlPoint occOrientedControlPoint = list.Find((BaseOccurrence B) => B is OccOrientedControlPoint point && (((SelfControler<BaseOccurrence>)point).ID == ((SelfControler<BaseOccurrence>)e).ID || ((SelfControler<BaseOccurrence>)point).ID == ((SelfControler<BaseOccurrence>)d).ID)) as OccOrientedControlPoint;
+				if (occOrientedControlPoint != null)
+				{
+					_firstPoints[num] = occOrientedControlPoint;
+				}
+				num++;
+			}
+		}
+		protected override bool TestOcc(BaseOccurrence occ)
+		{
+			return TestOcc((FlexBaseOrganizer)Designer, occ);
+		}
+		protected override OccControlPath GetItemFromSeleSet(BaseOccurrence occ)
+		{
+			// A forked cable is resolved to its top cable entity so the whole cable is pasted, not
+			// one branch.
+			if (Utils.ObjectIs<OccCableForked>(occ))
+			{
+				return ((OccCable)(OccCableForked)occ).GetTopCableEntity() as OccCableForked;
+			}
+			return base.GetItemFromSeleSet(occ);
+		}
+		public static bool TestOcc(FlexBaseOrganizer org, BaseOccurrence occ)
+		{
+			OccControlPath occControlPath = occ as OccControlPath;
+			OccControlPath occControlPath2 = (Utils.ObjectIs<IOccCablesSubpart>(occ) ? (((IOccCablesSubpart)occ).GetTopCable() as OccControlPath) : null);
+			// A path qualifies only if neither it nor its top cable is bundled anywhere and it has
+			// no slaved leading-part points.
+			if (occControlPath != null && !occControlPath.IsBundledAnywhere && (occControlPath2 == null || !occControlPath2.IsBundledAnywhere) && !org.GetSlavedOccsIs<OccPointLeadingPart, OccPointLeadingPart>(occControlPath).Any())
+			{
+				return true;
+			}
+			return false;
+		}
+		public override void Undo()
+		{
+			base.Undo();
+			int num = 0;
+			foreach (OccControlPath allCollectedOcc in _occurrences)
+			{
+				foreach (OccNonOrientedControlPoint item in _points[num])
+				{
+					((OccControlPoint)item).UpdateCachedIRad();
+					((BaseOccurrence)(object)item).DetachGraphics();
+					allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)item).ID);
+					_organizer.RemoveOccurrence(item);
+				}
+				allCollectedOcc.GetEndingPoints<OccOrientedControlPoint>(out var e, out var d);
+				// Both end points are removed and then added again from _oldpoints, which still
+				// holds them in their original order, so the path is rebuilt in its first point
+				// order.
+				allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)e).ID);
+				allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)d).ID);
+				foreach (OccControlPoint item2 in _oldpoints[num])
+				{
+					// Only the intermediate points were removed from the organizer; the end points
+					// stayed, so only these are added back.
+					if (item2 is OccNonOrientedControlPoint)
+					{
+						_organizer.AddOccurrence(item2);
+						((BaseOccurrence)item2).AttachGraphics(null);
+					}
+					allCollectedOcc.AddControlPointAndRelations(item2, allCollectedOcc.GetPolycylinders().FirstOrDefault());
+				}
+				num++;
+			}
+			ADimHolder.RestoreOld();
+			_graphicsControl.Render();
+		}
+		public override void Redo()
+		{
+			base.Redo();
+			// The first Redo builds the points; later ones reuse the stored lists so undo and redo
+			// swap the same objects.
+			if (_points.Count == 0)
+			{
+				CreatePoints();
+				return;
+			}
+			int num = 0;
+			foreach (OccControlPath allCollectedOcc in _occurrences)
+			{
+				foreach (OccControlPoint item in _oldpoints[num])
+				{
+					if (item is OccNonOrientedControlPoint)
+					{
+						((BaseOccurrence)item).DetachGraphics();
+						allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)item).ID);
+						_organizer.RemoveOccurrence((OccNonOrientedControlPoint)(object)item);
+					}
+				}
+				foreach (OccNonOrientedControlPoint item2 in _points[num])
+				{
+					_organizer.AddOccurrence((BaseOccurrence)item2);
+					((BaseOccurrence)(object)item2).AttachGraphics(null);
+					// Inserting each point at index 1 in list order works because the list is kept
+					// from the start of the path; each insertion pushes the earlier ones toward
+					// the end.
+					allCollectedOcc.InsertControlPointAndRelations(1, item2, allCollectedOcc.GetPolycylinders().FirstOrDefault(), true);
+					item2.UpdateStyle(showAD: true);
+				}
+				num++;
+			}
+			ADimHolder.RestoreNew();
+			_graphicsControl.Render();
+		}
+		private void CreatePoints()
+		{
+			int num = 0;
+			foreach (OccControlPath allCollectedOcc in _occurrences)
+			{
+				List<OccNonOrientedControlPoint> list = new List<OccNonOrientedControlPoint>();
+				List<OccControlPoint> list2 = new List<OccControlPoint>();
+				_points.Add(list);
+				_oldpoints.Add(list2);
+				allCollectedOcc.GetEndingPoints<OccOrientedControlPoint>(out var e, out var d);
+				// The old active dimensions are recorded before any point changes so Undo can
+				// restore them.
+				ADimHolder.AddOldAD(allCollectedOcc.GetActiveDimensions(), redraw: true);
+				// Every control point, ends included, is kept in _oldpoints so Undo can rebuild
+				// the full sequence; only the non-oriented ones are removed.
+				foreach (string allControlPoint in allCollectedOcc.GetAllControlPoints())
+				{
+					OccControlPoint occControlPoint = SelfControler<BaseOccurrence>.FindInstance(allControlPoint) as OccControlPoint;
+					list2.Add(occControlPoint);
+					if (occControlPoint is OccNonOrientedControlPoint occNonOrientedControlPoint)
+					{
+						occNonOrientedControlPoint.UpdateCachedIRad();
+						((BaseOccurrence)(object)occControlPoint).DetachGraphics();
+						allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)occControlPoint).ID);
+						_organizer.RemoveOccurrence(occControlPoint);
+					}
+				}
+				R3DPolycylinderBendChecking notHandled = allCollectedOcc.GetPolycylinders().FirstOrDefault();
+				OccOrientedControlPoint occ = e;
+				// A selected end point of this path overrides the default start e; without one,
+				// pasting starts from e.
+				if (_firstPoints[num] != null)
+				{
+					occ = _firstPoints[num];
+				}
+				// flag is true when the copy orientation differs from whether the paste starts at
+				// end d, so the points are inserted before the last point instead of after the
+				// first.
+				bool flag = (CmdD3DCopyRoute.DefaultOrientation ^ ((object)occ == d));
+				foreach (Point3 pointsToPaste in CmdD3DCopyRoute.PointsToPaste)
+				{
+					OccNonOrientedControlPoint occNonOrientedControlPoint2 = new OccNonOrientedControlPoint(_organizer);
+					// Each pasted point is offset from the chosen end point's centre, so the shape
+					// is placed relative to that end, not to its copied location.
+					_organizer.AddOccurrence(occNonOrientedControlPoint2);
+					((BaseGraphOcc)occNonOrientedControlPoint2).AddRenderable(new R3DNonOrientedControlPoint(occ.Center - pointsToPaste, 0.001f, _organizer.CurrentView as IRenderableParams), _organizer.CurrentView.Scene);
+					((BaseOccurrence)(object)occNonOrientedControlPoint2).AttachGraphics(null);
+					if (flag)
+					{
+						allCollectedOcc.InsertControlPointAndRelations(allCollectedOcc.CPCount - 1, occNonOrientedControlPoint2, notHandled, true);
+						// When inserting before the last point, each new point lands nearest the
+						// far end, so it goes to the front of the list to keep the list ordered
+						// from the start of the path.
+						list.Insert(0, occNonOrientedControlPoint2);
+					}
+					else
+					{
+						allCollectedOcc.InsertControlPointAndRelations(1, occNonOrientedControlPoint2, notHandled, true);
+						list.Add(occNonOrientedControlPoint2);
+					}
+					allCollectedOcc.SetRadiusAtPoint(occNonOrientedControlPoint2);
+					occNonOrientedControlPoint2.UpdateStyle(showAD: true);
+				}
+				if (Designer.ActiveDimensionsEnabled(allCollectedOcc))
+				{
+					ADimHolder.AddNewAD(allCollectedOcc.CreateActiveDimensions(), redraw: false);
+				}
+				num++;
+			}
+			_graphicsControl.Render();
+		}
+		public override void Dispose()
+		{
+			if (!_disposed)
+			{
+				// Dispose only the points that are out of the model: the new ones after undo, or
+				// the replaced ones otherwise.
+				IEnumerable<OccControlPoint> enumerable = _unDone ? _points.SelectMany((List<OccNonOrientedControlPoint> l) => l.Cast<OccControlPoint>()) : _oldpoints.SelectMany((List<OccControlPoint> l) => l.Cast<OccControlPoint>());
+				foreach (OccControlPoint item in enumerable.Where((OccControlPoint cp) => Utils.ObjectIs<OccNonOrientedControlPoint>(cp)))
+				{
+					((SelfControler<BaseOccurrence>)(OccNonOrientedControlPoint)item).Dispose();
+				}
+			}
+			base.Dispose();
+		}
+	}
+}

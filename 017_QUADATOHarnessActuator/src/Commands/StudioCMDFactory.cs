@@ -1,0 +1,555 @@
+using QUADATO.Harness.Actuator.Commands.CommonOcc;
+using QUADATO.Harness.Actuator.Commands.Designer;
+using QUADATO.Harness.Actuator.Commands.Designer.Assets;
+using QUADATO.Harness.Actuator.Commands.Designer.Bundle;
+using QUADATO.Harness.Actuator.Commands.Designer.Connector;
+using QUADATO.Harness.Actuator.Commands.Designer.Fuses;
+using QUADATO.Harness.Actuator.Commands.Designer.Replace;
+using QUADATO.Harness.Commands.Designer;
+using QUADATO.Harness.Commands.Designer.ConPtLocationStrategies;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Core.Commands.Exceptions;
+using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
+using QUADATO.Harness.Core.Commands.Recordable.Recorder;
+using QUADATO.Harness.Core.Compute;
+using QUADATO.Harness.Core.Geometry;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.Markup;
+using QUADATO.Harness.Core.Model.ControlLogicDataSource.ComponentData;
+using QUADATO.Harness.Core.Model.ControlLogicDataSource.MigrateTypes;
+using QUADATO.Harness.Core.Model.HarnessDataSource.Grid;
+using QUADATO.Harness.Core.Model.HarnessDataSource.MigrateTypes;
+using QUADATO.Harness.Core.Model.HarnessDataSource.NodeMgmtData;
+using QUADATO.Harness.Core.Model.RoutingDataSource.MigrateTypes;
+using QUADATO.Harness.Core.Tasks;
+using QUADATO.Harness.Core.UIFactory;
+using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.Core.Utils.ComponentAblenkung;
+using QUADATO.Harness.Core.Utils.FuncTreeBranch;
+using QUADATO.Harness.Core.Utils.Selection;
+using QUADATO.Harness.Core.Utils.SelectionManager;
+using QUADATO.Harness.Exchange.ImportExport.Common;
+using QUADATO.Harness.Exchange.ImportExport.Exceptions;
+using QUADATO.Harness.Exchange.ImportExport.Utils;
+using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.ImportExport.Modeller.Common;
+using QUADATO.Harness.Modeller.Util.Route;
+using QUADATO.Harness.PlatformCore.Factories;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.ConPtTransmitterStrategies;
+using QUADATO.Harness.ProjectCore.Licensing;
+using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Organizer.Trash;
+using QUADATO.Harness.ProjectCore.Providers;
+using QUADATO.Harness.ProjectCore.Utils;
+using QUADATO.Harness.ProjectCore.Wire;
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace QUADATO.Harness.Actuator.Commands
+{
+    public static class StudioCMDFactory
+    {
+        
+        /// <summary>
+        /// Returns a place command according to provided type
+        /// </summary>
+        /// <param name="type">Occurrence type</param>
+        /// <param name="libPartGV">set at least lnr to use this operation</param>
+        public static Command GetPlaceCommandByType(OCC_TYPE type, FlexBaseOrganizer org
+            , BookmarkList bookmarks, TaskList tasks, GUIDVer libPartGV,
+            CmdRunEnv environment, bool useRapidProtype, bool placeGraphically)
+        {
+            // Stays null only on the default path, which returns early anyway.
+            Command res = null;
+
+            // The scene is read from org before the switch, so org must be non-null with a current
+            // view for every type, including ones that return null.
+            IRenderable scene = org.CurrentView.Scene;
+            // designOrg is null when org is not a FlexDesigner. The splice, fuse, light,
+            // capacitor, resistor, tie and label cases then pass null to their commands. The two
+            // cable cases dereference designOrg.CurrentView, so they require org to be a
+            // FlexDesigner.
+            var designOrg = org as FlexDesigner;
+            switch (type)
+            {
+                // Plain, internal and internal-group parts all share one place command. The
+                // bookmarks decide what it acts on.
+                case OCC_TYPE.PART:
+                case OCC_TYPE.INTERNALPART:
+                case OCC_TYPE.INTERNALGROUP:
+                    res = new CmdD3DPlacePartR(org, bookmarks);
+                    break;
+                case OCC_TYPE.CONNECTOR:
+                    // useRapidProtype selects the RP variant only for connectors, wires, splices,
+                    // fuses, lights, capacitors, resistors and the two cable kinds. All other
+                    // types ignore the flag.
+                    if (useRapidProtype)
+                    {
+                        res = new CmdD3DPlaceRPConnectorR(org);
+                    }
+                    else
+                    {
+                        res = new CmdD3DPlaceConnectorR(org, bookmarks);
+                    }
+                    break;
+                case OCC_TYPE.WIRE_EXTENDED:
+                    if (useRapidProtype)
+                    {
+                        res = new CmdD3DPlaceRPWire(org, scene, bookmarks, environment);
+                    }
+                    else
+                    {
+                        res = new CmdD3DPlaceWire(org, scene, bookmarks, environment);
+                    }
+                    break;
+                case OCC_TYPE.SPLICE:
+                    if (useRapidProtype)
+                    {
+                        // The RP component commands get false and no library part in the
+                        // constructor. Their part identity comes only from the assignment after
+                        // the switch.
+                        res = new CmdD3DPlaceRPSplice(designOrg, bookmarks, false);
+                    }
+                    else
+                    {
+                        res = new CmdD3DPlaceSplice(designOrg, bookmarks, libPartGV);
+                    }
+                    break;
+
+                case OCC_TYPE.FUSE:
+                    if (useRapidProtype)
+                    {
+                        res = new CmdD3DPlaceRPFuse(designOrg, bookmarks, false);
+                    }
+                    else
+                    {
+                        res = new CmdD3DPlaceFuse(designOrg, bookmarks, libPartGV);
+                    }
+                    break;
+
+                case OCC_TYPE.LIGHT:
+                    if (useRapidProtype)
+                    {
+                        res = new CmdD3DPlaceRPLight(designOrg, bookmarks, false);
+                    }
+                    else
+                    {
+                        res = new CmdD3DPlaceLight(designOrg, bookmarks, libPartGV);
+                    }
+                    break;
+                case OCC_TYPE.CAPACITOR:
+                    if (useRapidProtype)
+                    {
+                        res = new CmdD3DPlaceRPCapacitor(designOrg, bookmarks, false);
+                    }
+                    else
+                    {
+                        res = new CmdD3DPlaceCapacitor(designOrg, bookmarks, libPartGV);
+                    }
+                    break;
+                case OCC_TYPE.RESISTOR:
+                    if (useRapidProtype)
+                    {
+                        res = new CmdD3DPlaceRPResistor(designOrg, bookmarks, false);
+                    }
+                    else
+                    {
+                        res = new CmdD3DPlaceResistor(designOrg, bookmarks, libPartGV);
+                    }
+                    break;
+                case OCC_TYPE.CABLE_FORKED:
+                    {
+                        // Both UI controls are created from the current view before the command,
+                        // because the command takes them as constructor arguments. The forked
+                        // cable control is created for the single-end side.
+                        var rndrCbl = designOrg.CurrentView
+                            .UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(UIObject.FORKEDCABLE_CONTROL, OccCablesSubpartGraph.SIDE.SINGLE_END);
+
+                        // The connect-wires dialog is created with no extra arguments.
+                        var fCallback = designOrg.CurrentView
+                            .UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.CONNECT_WIRES, Array.Empty<object>());
+
+                        if (useRapidProtype)
+                        {
+                            res = new CmdD3DPlaceRPCableForked(designOrg as FlexDesigner, bookmarks, fCallback, rndrCbl, environment);
+                        }
+                        else
+                        {
+                            res = new CmdD3DPlaceCableForked(designOrg as FlexDesigner, bookmarks, fCallback, rndrCbl, environment);
+                        }
+                        break;
+                    }
+
+                case OCC_TYPE.CABLE_FLAT:
+                    {
+                        // Unlike the forked cable, the flat cable control is created without a
+                        // side argument.
+                        var rndrCbl = designOrg.CurrentView
+                            .UserControlFactory_Create<CmdD3DPlaceFlatCable.IFlatCableControl>(UIObject.FLATCABLE_CONTROL);
+
+                        var fCallback = designOrg.CurrentView
+                            .UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.CONNECT_WIRES, Array.Empty<object>());
+
+                        if (useRapidProtype)
+                        {
+                            // The flat cable commands, unlike the forked ones, take no run
+                            // environment.
+                            res = new CmdD3DPlaceRpFlatCable(designOrg as FlexDesigner, bookmarks, fCallback, rndrCbl);
+                        }
+                        else
+                        {
+                            res = new CmdD3DPlaceFlatCable(designOrg as FlexDesigner, bookmarks, fCallback, rndrCbl);
+                        }
+
+                        break;
+                    }
+
+                // Leading parts and plugin seals and plugs share the leading-part command.
+                case OCC_TYPE.LEADINGPART:
+                case OCC_TYPE.PLUGIN_SEAL:
+                case OCC_TYPE.PLUGIN_PLUG:
+                    res = new CmdD3DPlaceLeadingPartR(org, bookmarks);
+                    break;
+                case OCC_TYPE.TIE:
+                    res = new CmdD3DPlaceTie(designOrg as FlexDesigner, bookmarks, libPartGV);
+                    break;
+                case OCC_TYPE.SURFACE_PROTECTION:
+                    res = new CmdD3DPlaceSurfaceProtection(org, bookmarks, libPartGV, environment);
+                    break;
+                case OCC_TYPE.TUBING:
+                    res = new CmdD3DPlaceFlexTubing(org, bookmarks, libPartGV, environment);
+                    break;
+                case OCC_TYPE.FLEXWRAP:
+                    res = new CmdD3DPlaceWrapTape(org, bookmarks, libPartGV, environment);
+                    break;
+                case OCC_TYPE.WIRINGSYSTEM:
+                    res = new CmdD3DPlaceLoom(org, bookmarks, libPartGV, environment);
+                    break;
+                case OCC_TYPE.WIRETERMINAL:
+                    // placeGraphically is consulted only for wire terminals. Every other type
+                    // ignores it.
+                    if (placeGraphically)
+                        res = new CmdD3DPlaceWireTerminalGraphR(org, bookmarks);
+                    else
+                        res = new CmdD3DPlaceWireTerminalR(org, bookmarks, false);
+                    break;
+                case OCC_TYPE.LABEL:
+                    res = new CmdD3DPlaceLabel(designOrg as FlexDesigner, bookmarks, libPartGV);
+                    break;
+                case OCC_TYPE.CAVITY_PLUG:
+                    res = new CmdD3DPlaceCavityPlugR(org, bookmarks, false);
+                    break;
+                case OCC_TYPE.CAVITY_SEAL:
+                    res = new CmdD3DPlaceCavitySealR(org, bookmarks, false);
+                    break;
+                case OCC_TYPE.MULTIPLE_PIN_SEAL:
+                    res = new CmdD3DPlaceMultiplePinSealR(org, bookmarks, false);
+                    break;
+
+                case OCC_TYPE.CUSTOM_ATTACHED_PART:
+                    res = new CmdD3DPlaceCustomAttachedR(org, bookmarks, false);
+                    break;
+                case OCC_TYPE.BRAIDED_SLEEVE:
+                    res = new CmdD3DPlaceBraidedSleeve(org, bookmarks, libPartGV, environment);
+                    break;
+                case OCC_TYPE.SHRINK_TUBING:
+                    res = new CmdD3DPlaceShrinkTubing(org, bookmarks, libPartGV, environment);
+                    break;
+                // Assembly parts and devices share one assembly place command.
+                case OCC_TYPE.AssemblyPart:
+                case OCC_TYPE.Device:
+                    res = new CmdD3DPlaceAssemblyR(org, bookmarks);
+                    break;
+                default:
+                    // Unhandled types return null at once, and the part identity and input
+                    // provider steps are skipped. GetOccType can still produce BROKEN_WIRE,
+                    // KEEPOUTZONE, COLOR_BAND and NONE, and all of them end here with null.
+                    return null;
+            }
+
+            // The part identity is copied only when the caller supplied a non-empty one. An empty
+            // GUIDVer leaves whatever the command already holds. Commands that also received
+            // libPartGV in their constructor get the same value a second time here.
+            if (res is ILibraryPlaceCommand cmd && !libPartGV.isEmpty())
+            {
+                cmd.PartGuidVer = libPartGV;
+            }
+            // The input provider is attached only when the organizer has a command invoker.
+            // Without one, a recordable command is returned with no input provider set.
+            if (res is IRecordableCommand recCmd && org != null && org.CommandInvoker != null)
+            {
+                recCmd.SetInputProvider(org.CommandInvoker.InputProvider);
+            }
+
+            return res;
+        }
+
+        /// <summary>
+        /// Maps a library category to the occurrence type used by GetPlaceCommandByType. Several
+        /// connector-related categories collapse to CONNECTOR: assembly, housing, lead terminal,
+        /// leading assembly and pin. Any category not listed yields NONE.
+        /// </summary>
+        public static OCC_TYPE GetOccType(CategoryType type)
+        {
+            var occType = OCC_TYPE.NONE;
+
+            switch (type)
+            {
+                case CategoryType.CT_PART:
+                    occType = OCC_TYPE.PART;
+                    break;
+                case CategoryType.CT_CONNECTOR:
+                case CategoryType.CT_CONNECTORASSEMBLY:
+                case CategoryType.CT_CONNECTORHOUSING:
+                case CategoryType.CT_LEADTERMINAL:
+                case CategoryType.CT_LEADING_ASSEMBLY:
+                case CategoryType.CT_PIN:
+                    occType = OCC_TYPE.CONNECTOR;
+                    break;
+                case CategoryType.CT_WIRE:
+                    occType = OCC_TYPE.WIRE_EXTENDED;
+                    break;
+                case CategoryType.CT_SPLICE:
+                    occType = OCC_TYPE.SPLICE;
+                    break;
+                case CategoryType.CT_FUSE:
+                    occType = OCC_TYPE.FUSE;
+                    break;
+                case CategoryType.CT_LIGHT:
+                    occType = OCC_TYPE.LIGHT;
+                    break;
+                case CategoryType.CT_CAPACITOR:
+                    occType = OCC_TYPE.CAPACITOR;
+                    break;
+                case CategoryType.CT_RESISTOR:
+                    occType = OCC_TYPE.RESISTOR;
+                    break;
+                case CategoryType.CT_CABLEFORKED:
+                    occType = OCC_TYPE.CABLE_FORKED;
+                    break;
+                case CategoryType.CT_CABLEFLAT:
+                    occType = OCC_TYPE.CABLE_FLAT;
+                    break;
+                case CategoryType.CT_LEADINGPART:
+                    occType = OCC_TYPE.LEADINGPART;
+                    break;
+                case CategoryType.CT_TIE:
+                    occType = OCC_TYPE.TIE;
+                    break;
+                case CategoryType.CT_SURFACE_PROTECTION:
+                    occType = OCC_TYPE.SURFACE_PROTECTION;
+                    break;
+                case CategoryType.CT_FLEXTUBING:
+                    occType = OCC_TYPE.TUBING;
+                    break;
+                case CategoryType.CT_WRAPTAPE:
+                    occType = OCC_TYPE.FLEXWRAP;
+                    break;
+                case CategoryType.CT_LOOM:
+                    occType = OCC_TYPE.WIRINGSYSTEM;
+                    break;
+                case CategoryType.CT_WIRETERMINAL:
+                    occType = OCC_TYPE.WIRETERMINAL;
+                    break;
+                case CategoryType.CT_LABEL:
+                    occType = OCC_TYPE.LABEL;
+                    break;
+                case CategoryType.CT_CAVITY_PLUG:
+                    occType = OCC_TYPE.CAVITY_PLUG;
+                    break;
+                case CategoryType.CT_CAVITY_SEAL:
+                    occType = OCC_TYPE.CAVITY_SEAL;
+                    break;
+                case CategoryType.CT_MULTIPLE_PIN_SEAL:
+                    occType = OCC_TYPE.MULTIPLE_PIN_SEAL;
+                    break;
+
+                case CategoryType.CT_CUSTOM_ATTACHED_PART:
+                    occType = OCC_TYPE.CUSTOM_ATTACHED_PART;
+                    break;
+                // BROKEN_WIRE, KEEPOUTZONE and COLOR_BAND have no case in GetPlaceCommandByType,
+                // so placing these categories yields null.
+                case CategoryType.CT_BROKEN_WIRE:
+                    occType = OCC_TYPE.BROKEN_WIRE;
+                    break;
+                case CategoryType.CT_INTERPART:
+                    occType = OCC_TYPE.INTERNALPART;
+                    break;
+                case CategoryType.CT_INTERPARTGROUP:
+                    occType = OCC_TYPE.INTERNALGROUP;
+                    break;
+                case CategoryType.CT_BRAIDEDSLEEVE:
+                    occType = OCC_TYPE.BRAIDED_SLEEVE;
+                    break;
+                case CategoryType.CT_SHRINK_TUBING:
+                    occType = OCC_TYPE.SHRINK_TUBING;
+                    break;
+                // The device part category maps to Device, and expanded assembly parts map to
+                // AssemblyPart. Both reach the same place command.
+                case CategoryType.CT_DEVICEPART:
+                    occType = OCC_TYPE.Device;
+                    break;
+                case CategoryType.CT_DEVICE_KEEPOUTZONE:
+                    occType = OCC_TYPE.KEEPOUTZONE;
+                    break;
+                case CategoryType.CT_ASSEMBLY_EXPANDEDPARTS:
+                    occType = OCC_TYPE.AssemblyPart;
+                    break;
+                case CategoryType.CT_PLUGIN_PLUG:
+                    occType = OCC_TYPE.PLUGIN_PLUG;
+                    break;
+                case CategoryType.CT_PLUGIN_SEAL:
+                    occType = OCC_TYPE.PLUGIN_SEAL;
+                    break;
+                case CategoryType.CT_COLOR_BAND:
+                    occType = OCC_TYPE.COLOR_BAND;
+                    break;
+                default:
+                    occType = OCC_TYPE.NONE;
+                    break;
+            }
+            return occType;
+
+        }
+
+        /// <summary>
+        /// Gets a Replace command according to provided BaseOccurrence(which will be replaced with command)
+        /// </summary>
+        /// <param name="partToBeReplaced">BaeOcccurrence to be replaced; i.e. this BaseOccurrence will be replaced once actuator command gets executed</param>
+        /// <param name="org">Concrete organizer of QUADATO Harness proD (i.e. FlexInstaller, FlexLibrarian, FlexDesigner)</param>
+        /// <param name="bmk">List of identifier/s in integers which will be executed only in the command</param>
+        /// <param name="newLibPart">Guid for a New model part; this model part will be used to replace the Occurrence; Can be Guid empty</param>
+        /// <returns>Replace Command</returns>
+        public static ILibraryRePlaceCommand GetRePlaceCommand(BaseOccurrence partToBeReplaced,
+            FlexBaseOrganizer org, BookmarkList bmk, GUIDVer newLibPart)
+        {
+            ILibraryRePlaceCommand reCmd = null;
+
+            // Checks run top to bottom and the first match wins. Encapsulated occurrences always
+            // take the non-graphical replace before any concrete type test. Moving a branch can
+            // change which command an occurrence receives.
+            if (partToBeReplaced is BaseEncapsulatedOcc)
+            {
+                reCmd = new Cmd3DReplaceNonGraphPartR(org, bmk);
+            }
+            else if (Utils.Utils.IsTypeof<OccPart>(partToBeReplaced) ||
+                Utils.Utils.IsTypeof<OccBackShell>(partToBeReplaced) ||
+                Utils.Utils.IsTypeof<OccHousing>(partToBeReplaced))
+            {
+                // Part, back shell and housing share one replace command. The occurrence is handed
+                // over cast to OccPart.
+                reCmd = new CmdD3DReplacePart(org, bmk, partToBeReplaced as OccPart);
+            }
+            else if (Utils.Utils.IsTypeof<OccGrommet>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceGrommet(org, bmk, partToBeReplaced as OccGrommet);
+            }
+            else if (Utils.Utils.IsTypeof<OccLeadingPart>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceLP(org, bmk, partToBeReplaced as OccLeadingPart);
+            }
+            else if (Utils.Utils.IsTypeof<OccClip>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceCLIP(org, bmk, partToBeReplaced as OccClip);
+            }
+            else if (Utils.Utils.IsTypeof<OccConnector>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceConnector(org, bmk, partToBeReplaced as OccConnector);
+            }
+            else if (Utils.Utils.IsTypeof<OccWire>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceWire(org, bmk, partToBeReplaced as OccWire);
+            }
+            else if (Utils.Utils.IsTypeof<OccCableForked>(partToBeReplaced))
+            {
+                // This cast uses "as", so a non-designer organizer is passed on as null.
+                reCmd = new CmdD3DReplaceForkedCable(org as FlexDesigner, bmk,
+                    (OccCableForked)partToBeReplaced);
+            }
+            else if (Utils.Utils.IsTypeof<OccFlatCable>(partToBeReplaced))
+            {
+                // This is a direct cast, so an organizer that is not a FlexDesigner throws
+                // InvalidCastException here.
+                reCmd = new CmdD3DReplaceFlatCable((FlexDesigner)org, bmk,
+                    (OccFlatCable)partToBeReplaced);
+            }
+            else if (Utils.Utils.ObjectIs<OccSpecialComponentBase>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceSpecialComponent(org, bmk, partToBeReplaced as OccSpecialComponentBase);
+            }
+            else if (Utils.Utils.IsTypeof<OccWireTerminal>(partToBeReplaced))
+            {
+                // These replace commands get no occurrence in the constructor. They receive it
+                // only through OccToReplace below.
+                reCmd = new CmdD3DReplaceWireTerminal(org, bmk);
+            }
+            else if (Utils.Utils.IsTypeof<OccCavitySeal>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceCavitySeals(org, bmk);
+            }
+            else if (Utils.Utils.IsTypeof<OccCavityPlug>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceCavityPlugs(org, bmk);
+            }
+            else if (Utils.Utils.IsTypeof<OccMultiplePinSeal>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceMPSeals(org, bmk);
+            }
+            else if (Utils.Utils.IsTypeof<OccCustomAttachedPart>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceAttachedPartsR(org, bmk);
+            }
+            else if (Utils.Utils.IsTypeof<OccWrapTape>(partToBeReplaced) ||
+                Utils.Utils.IsTypeof<OccLoom>(partToBeReplaced) ||
+                Utils.Utils.IsTypeof<OccFlexTubing>(partToBeReplaced) ||
+                Utils.Utils.IsTypeof<OccBraidedSleeve>(partToBeReplaced) ||
+                Utils.Utils.IsTypeof<OccShrinkTubing>(partToBeReplaced) ||
+                Utils.Utils.IsTypeof<OccSurfaceProtection>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceSurfaceProtections(org, bmk);
+            }
+            else if (Utils.Utils.IsTypeof<OccTie>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceTies(org, bmk);
+            }
+            else if (Utils.Utils.IsTypeof<OccLabel>(partToBeReplaced))
+            {
+                reCmd = new CmdD3DReplaceLabels(org, bmk);
+            }
+            else if (Utils.Utils.IsTypeof<OccAssembly>(partToBeReplaced) ||
+                Utils.Utils.IsTypeof<OccDevice>(partToBeReplaced)
+                )
+            {
+                // Assemblies and devices are passed as BaseAssemblyOcc, with null as the second
+                // constructor argument.
+                reCmd = new CmdD3DReplaceAssembly(org, null, bmk, partToBeReplaced as BaseAssemblyOcc);
+            }
+            // When no branch matches, null is returned and nothing is assigned.
+            if (reCmd != null)
+            {
+                // An empty new part identity leaves the command's own value untouched. This
+                // matches the documented case where the GUID may be empty.
+                if (!newLibPart.isEmpty())
+                {
+                    reCmd.PartGuidVer = newLibPart;
+                }
+                // OccToReplace is set for every matched command, including those that already took
+                // the occurrence in their constructor.
+                if (partToBeReplaced != null)
+                {
+                    reCmd.OccToReplace = partToBeReplaced;
+
+                }
+            }
+
+            return reCmd;
+        }
+
+    }
+}

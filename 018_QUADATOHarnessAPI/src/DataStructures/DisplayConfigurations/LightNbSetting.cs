@@ -1,0 +1,21 @@
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
+
+namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
+{
+    public class LightNbSetting : BaseNbSpecialComponentSetting
+    {
+        internal LightNbSetting(LightSettings hpdSetting) : base(hpdSetting)
+        {
+
+        }
+        /// <summary>
+        /// Returns a fresh default item; the base class is left to fill in the values it manages.
+        /// </summary>
+        internal override DecorablePointSettingsItem GetHpdSetting()
+        {
+            var result = new LightSettings();
+            return result;
+        }
+    }
+}

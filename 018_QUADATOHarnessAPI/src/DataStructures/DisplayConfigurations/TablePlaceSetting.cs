@@ -1,0 +1,61 @@
+using QUADATO.Harness.API.ApiProperties;
+using QUADATO.Harness.API.Common;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
+
+namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
+{
+    /// <summary>
+    /// Table setting with an extra Place flag, stored as a TableSettingsPlace.
+    /// </summary>
+    public class TablePlaceSetting : TableSetting
+    {
+        internal bool _place;
+        public BooleanProperty Place
+        {
+            get { return new BooleanProperty(_place); }
+            set
+            {
+                Validations.ValidateNonNullArguments(() => new object[] { value });
+                if (_place == value)
+                {
+                    return;
+                }
+                _place = value;
+                OnPropertyChanged(nameof(Place));
+            }
+        }
+
+        internal TablePlaceSetting(TableSettingsPlace hpdSetting) : base(hpdSetting)
+        {
+            _place = hpdSetting.Place;
+        }
+
+        /// <summary>
+        /// This override builds the result without the decoration step and leaves DecorationSet
+        /// unassigned, unlike the base ToHpd.
+        /// </summary>
+        internal override DisplayConfigurationSettingsItem ToHpd()
+        {
+            // Every base field is listed here again, so a field added to TableSetting.ToHpd must
+            // also be added here or it is lost for placed tables.
+            var result = new TableSettingsPlace(TableType, GetTableColumnsForHpD())
+            {
+                TitleText = _titleText.ToHpdStyle(),
+                ContentText = _contentText.ToHpdStyle(),
+                NoteText = _noteText.ToHpdStyle(),
+                HeaderText = _headerText.ToHpdStyle(),
+                BorderLine = _borderLine.ToHpdStyle(),
+                GridLine = _gridLine.ToHpdStyle(),
+                UseHeader = _useHeader,
+                Autosize = _autoSize,
+                UseNote = _useNote,
+                UseTitle = _useTitle,
+                HeaderOnBottom = _headerOnBottom,
+                AutoFit = _autoFit,
+                Place = _place
+            };
+            return result;
+        }
+    }
+}

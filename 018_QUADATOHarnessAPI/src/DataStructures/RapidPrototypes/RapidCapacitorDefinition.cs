@@ -1,0 +1,94 @@
+using System;
+using QUADATO.Harness.API.ApiProperties;
+using QUADATO.Harness.API.Internal;
+using QUADATO.Harness.MathLib.Styling;
+using HpDRPCapacitorDefinition = QUADATO.Harness.Core.DataStructures.RPCapacitorDefinition;
+
+namespace QUADATO.Harness.API.DataStructures.RapidPrototypes
+{
+    /// <summary>
+    /// Represents Capacitor definition for rapid prototyping.
+    /// </summary>
+    /// <example>
+    /// First create an capacitor definition class and assign it to active project before placing a capacitor.
+    /// To create new instance of <see cref="RapidCapacitorDefinition"/> use
+    /// <code>
+    /// RapidCapacitorDefinition rCap = new RapidCapacitorDefinition();
+    /// </code>
+    /// <para>
+    /// <see cref="RapidCapacitorDefinition()"/> will create an instance of rapid definition class with default values stored in settings file.
+    /// Stored settings file is HpDGeneral.hpconfig.
+    /// </para>
+    /// <para>
+    /// To modify current poperties use ractangle brackets and assing new value or use one of properties.
+    /// <code>
+    /// rCap.Size[SizeUnits.Millimeters] = 5d; //Sets Size property and assigns value of 15mm.
+    /// 
+    /// /// <see cref="System.Drawing.Color"/> types can be adjust with use of build-in class Colors
+    /// <code>
+    /// rRap.Color = Color.Azure;
+    /// </code>
+    /// </para>
+    /// Uint properties are for example: <see cref="PinCount"/>
+    /// <code>
+    /// rCap.PinCount = 3; //Sets PinCount property. rCap.PinCount must be an positive integer. 
+    /// 
+    /// </code>
+    /// <para>
+    /// PinCount is number of endpoints for definition: For simple wire there is two endpoints in capacitor it's three
+    /// </para>
+    /// <para>
+    /// Attempt to assign a negative value or zero to <see cref="Size"/> will throw an exception of <see cref="ArgumentException" /> class.
+    /// Using a negative value as a PinCount will also throw an exception of <see cref="ArgumentException" /> class.
+    /// </para>
+    /// <para>
+    /// To assing new definition to current project use
+    /// <code>
+    /// HpdApi hpdApi = HpdApi.GetInstance();
+    /// hpdApi.CurrentProject.RapidCapacitorDefinition = rCap;
+    /// </code>
+    /// </para>
+    /// </example>
+    public class RapidCapacitorDefinition : RapidSpecialComponentDefinition
+    {
+        /// <summary>
+        /// Creates an instance of <see cref="RapidCapacitorDefinition"/> with default values stored in Hpd.
+        /// If current project is not open the program will throw an <see cref="NullReferenceException"/>
+        /// </summary>
+        public RapidCapacitorDefinition()
+        {
+            // Throws ProjectNotOpenedException when no project is open.
+            var hpdDef = GetProjectSettings().RPCapacitorDefinition;
+            FillProperty(hpdDef);
+        }
+
+        /// <summary>
+        /// Builds the wrapper from an existing core definition without reading the project
+        /// settings.
+        /// </summary>
+        internal RapidCapacitorDefinition(HpDRPCapacitorDefinition definition)
+        {
+            // This goes through the Size setter, so a stored size of zero or less throws an
+            // ArgumentException.
+            FillProperty(definition);
+        }
+
+        /// <summary>
+        /// Converts back to the core type. Color alpha is dropped and the unsigned PinCount is
+        /// stored as a decimal property.
+        /// </summary>
+        internal override Core.DataStructures.RPSpecialComponentDefinition GetHpdDefinition()
+        {
+            var hpdCapacitorDefinition = new HpDRPCapacitorDefinition
+            {
+                Size = ApiObjectFactory.CreateHpDProperty(Size),
+                Color = FlexColor.FromRGB255(Color.R, Color.G, Color.B),
+                PinCount = ApiObjectFactory.CreateHpDProperty(new DecimalProperty(PinCount)),
+                PinNamePrefix = PinNamePrefix,
+                ShowBeforePlace = true
+            };
+
+            return hpdCapacitorDefinition;
+        }
+    }
+}

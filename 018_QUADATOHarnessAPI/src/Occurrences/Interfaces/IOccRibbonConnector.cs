@@ -1,0 +1,13 @@
+using QUADATO.Harness.API.Occurrences.Interfaces;
+
+namespace QUADATO.Harness.API.Occurrences.Interfaces
+{
+    /// <summary>
+    /// A library ribbon connector with read-only coating and cavity size.
+    /// </summary>
+    public interface IOccRibbonConnector : ILibraryConnectableObjectBase, IGraphicalOccurrence
+    {
+        ApiProperties.TextProperty PreferredCoating { get; }
+        ApiProperties.LengthProperty CavitySize { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace QUADATO.Harness.API.Occurrences.Interfaces
+{
+    /// <summary>
+    /// Only the reference designator can be changed on this accessory.
+    /// </summary>
+    public interface IOccSensorSwitchPushbuttonAccessory : IAccessoryBase
+    {
+        ApiProperties.TextProperty RefDes { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using QUADATO.Harness.API.DataStructures.Appearance;
+
+namespace QUADATO.Harness.API.Occurrences.Interfaces
+{
+    /// <summary>
+    /// Base for tubing and other surface protection; material, length and color are read-only here.
+    /// </summary>
+    public interface IOccSurfaceProtection : ILibraryOccurrence
+    {
+        MaterialInfo Material { get; }
+        ApiProperties.LengthProperty Length { get; }
+        ApiProperties.ColorProperty Color { get; }
+    }
+}

@@ -1,0 +1,41 @@
+using QUADATO.Harness.API.ApiProperties;
+using QUADATO.Harness.API.Common;
+using QUADATO.Harness.API.Common.Enums;
+using QUADATO.Harness.API.Exceptions;
+using QUADATO.Harness.API.Interfaces;
+using QUADATO.Harness.API.Occurrences.Geometry;
+using QUADATO.Harness.API.Occurrences.Interfaces;
+using QUADATO.Harness.API.OCCProperties;
+using QUADATO.Harness.API.Settings.Common;
+using QUADATO.Harness.MathLib.Transform;
+using QUADATO.Harness.Primitives;
+using QUADATO.Harness.ProjectCore.Nailboard;
+using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using QUADATO.Harness.ProjectCore.Special;
+using QUADATO.Harness.CableDrawing.Occurrences;
+using QUADATO.Harness.CableDrawing.Occurrences.Basic;
+using QUADATO.Harness.Core.Style;
+using QUADATO.Harness.MathLib.Geometry;
+using QUADATO.Harness.MathLib.Styling;
+using QUADATO.Harness.Primitives.Nailboard;
+using QUADATO.Harness.ProjectCore;
+using ApiOccurrenceFactory = QUADATO.Harness.API.Occurrences.ApiOccurrenceFactory;
+
+namespace QUADATO.Harness.API.Occurrences.Nailboard
+{
+    /// <summary>
+    /// Relay/Contactor
+    /// </summary>
+    public class OccNbRelayContactor : BaseNbConnectableObject
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="id"></param>
+        internal OccNbRelayContactor(string id) : base(id)
+        {
+            // Do nothing
+        }
+    }
+}

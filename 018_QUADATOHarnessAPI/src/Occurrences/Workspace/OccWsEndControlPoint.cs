@@ -1,0 +1,154 @@
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.API.ApiProperties;
+using QUADATO.Harness.API.Occurrences.Interfaces;
+using QUADATO.Harness.API.Common;
+using QUADATO.Harness.API.Common.Enums;
+using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.API.Occurrences.Workspace;
+using QUADATO.Harness.API.Exceptions;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.API.Markers.Organazing;
+using QUADATO.Harness.API.Scoping;
+using QUADATO.Harness.API.Topologies;
+using QUADATO.Harness.API.Types.Workspace;
+using QUADATO.Harness.API.Data.Workspace;
+using QUADATO.Harness.API.ApiProperties.SubClasses;
+using QUADATO.Harness.API.Occurrences.Designer;
+using ModelDataWorkspace = QUADATO.Harness.ProjectCore.Occurrences.Workspace;
+using ModelOccurrences = QUADATO.Harness.ProjectCore.Occurrences;
+using ModelOrganizesWorkspace = QUADATO.Harness.ProjectCore.Organizes.Workspace;
+using ModelDataTypes = QUADATO.Harness.ProjectCore.Organizes.BaseOrganize;
+using ModelDataOrganizesWorkspace = QUADATO.Harness.ProjectCore.Organizes.Workspace;
+using ModelGraph = QUADATO.Harness.ProjectCore.Graphs;
+using ModelTopology = QUADATO.Harness.ProjectCore.Topologies;
+
+namespace QUADATO.Harness.API.Occurrences.Workspace
+{
+    /// <summary>
+    /// Represents a WS end point.
+    /// </summary>
+    public class OccWsEndControlPoint : BaseWsEndPoint, IOccEndControlPoint
+    {
+        /// <summary>
+        /// Overriding property to handle user defined properties.
+        /// </summary>
+        public override IList<UserDefinedProperty> UserDefinedProperties
+        {
+            get
+            {
+                // The extension gets this wrapper, so the model object is resolved again on every
+                // access.
+                return UserDefinedPropertiesExtension.GetUserDefinedProperties(this);
+            }
+            set
+            {
+                UserDefinedPropertiesExtension.SetUserDefinedProperties(this, value);
+            }
+        }
+
+        /// <summary>
+        /// Anchored. Setting anchored property is user protected, everybody can change the value.
+        /// </summary>
+        public BooleanProperty Anchored
+        {
+            get
+            {
+                return OccurrencePropertyExtension.GetAnchored(this);
+            }
+            set
+            {
+                // Null check before the write, so a rejected value leaves the anchored state
+                // unchanged.
+                Validations.ValidateNonNullArguments(() => new object[] { value });
+
+                OccurrencePropertyExtension.SetAnchored(this, value);
+            }
+        }
+
+        /// <summary>
+        /// Position. Setting position property is user protected, everybody can change the value.
+        /// </summary>
+        public TransformProperty<LengthProperty> Position
+        {
+            get
+            {
+                return TranslatableExtensions.GetPosition(this);
+            }
+            set
+            {
+                // A null position is rejected before it reaches the model.
+                Validations.ValidateNonNullArguments(() => new object[] { value });
+
+                TranslatableExtensions.SetPosition(this, value);
+            }
+        }
+
+        /// <summary>
+        /// Exportable 3D. Setting Exportable3D property is user protected, everybody can change the value.
+        /// </summary>
+        public BooleanProperty Exportable3D
+        {
+            get
+            {
+                return OccurrencePropertyExtension.GetExportable3D(this);
+            }
+            set
+            {
+                // Null check first, then the write through the extension.
+                Validations.ValidateNonNullArguments(() => new object[] { value });
+
+                OccurrencePropertyExtension.SetExportable3D(this, value);
+            }
+        }
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        /// <param name="id">ID of the object.</param>
+        internal OccWsEndControlPoint(string id)
+            : base(id)
+        {
+        }
+
+        /// <summary>
+        /// Resolves this wrapper's ID to the live end point in the model; every access starts here
+        /// and fails before any model data is read.
+        /// </summary>
+        internal ModelOccurrences.Designer.OccEndPoint HpdAccessBegin(ApiDataReaderRequest dataRequest)
+        {
+            // Checked first, so no lookup happens while the API is not initialized.
+            if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
+            {
+                throw new HpdApiNotInitializedException("API is not in the 'initialized' state.", null);
+            }
+
+            // The "as" cast yields null for an ID of another occurrence kind, which is then
+            // reported the same as a missing ID.
+            ModelOccurrences.Designer.OccEndPoint occ = BaseOccurrence.FindInstance(_ID) as ModelOccurrences.Designer.OccEndPoint;
+            if (occ == null)
+            {
+                throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.", null);
+            }
+            // Finding the occurrence by ID is not enough; it must still be registered with its
+            // parent organizer, otherwise it counts as deleted.
+            if (!occ.ParentOrganizer.IsOccRegistered(occ))
+            {
+                throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.", null);
+            }
+            return occ;
+        }
+
+        /// <summary>
+        /// Takes the object returned by HpdAccessBegin; a null object keeps the current ID.
+        /// </summary>
+        internal void HpdAccessEnd(ModelOccurrences.Designer.OccEndPoint hpdObject)
+        {
+            // We have to update the ID as the user can assign a new type to this object and reshape it.
+            // If we don't do this, the name of the current subclass will be stucked to the old type.
+            if (hpdObject != null)
+                _ID = hpdObject.ID;
+        }
+
+    }
+}

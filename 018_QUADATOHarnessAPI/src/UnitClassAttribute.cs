@@ -1,0 +1,19 @@
+using System.ComponentModel;
+using QUADATO.Harness.API.Common.Enums;
+
+/// <summary>
+/// Attribute for the unit class
+/// </summary>
+internal class UnitClassAttribute : DescriptionAttribute
+{
+    public ApiUnitClass UnitClass { get; }
+
+    /// <summary>
+    /// Only stores the unit class; the description text inherited from DescriptionAttribute stays
+    /// empty.
+    /// </summary>
+    public UnitClassAttribute(ApiUnitClass unitClass)
+    {
+        UnitClass = unitClass;
+    }
+}

@@ -1,0 +1,57 @@
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
+using QUADATO.Harness.PlatformCore.PlatformApi;
+using System.Collections.Generic;
+using System.Windows.Forms;
+namespace QUADATO.Harness.AppCore.AttributeEvents
+{
+	public class LoadPlatformPathsEventArgs : SetValueEventArgs
+	{
+		private Dictionary<string, string> _pathMap;
+
+		public Dictionary<string, string> PathMap => _pathMap;
+
+		/// <summary>
+		/// Returns the path for the two known control names. Returns null for any other name or for
+		/// a missing or empty path. The map is fetched on first use.
+		/// </summary>
+		public override object[] GetData(Control sender)
+		{
+			if (_pathMap == null)
+			{
+				_pathMap = Singleton<PlatformBridgeApi>.Instance.GetPathMap();
+			}
+			if (sender.Name == "Path_QuadatoData")
+			{
+				string text = _pathMap.TryGet("pathData");
+				if (text.IsNotNullOrEmpty())
+				{
+					return new object[1]
+					{
+						text
+					};
+				}
+			}
+			else if (sender.Name == "Path_QuadatoDocuments")
+			{
+				string text2 = _pathMap.TryGet("pathDocuments");
+				if (text2.IsNotNullOrEmpty())
+				{
+					return new object[1]
+					{
+						text2
+					};
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Refetches the map, replacing any cached one.
+		/// </summary>
+		public void LoadPaths()
+		{
+			_pathMap = Singleton<PlatformBridgeApi>.Instance.GetPathMap();
+		}
+	}
+}

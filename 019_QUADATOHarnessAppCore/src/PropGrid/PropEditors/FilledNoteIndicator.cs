@@ -1,0 +1,46 @@
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.LrsSystem;
+using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.FanOuts;
+using QUADATO.Harness.ProjectCore.Occurrences.Topology;
+using QUADATO.Harness.ProjectCore.Occurrences.Topology.Managers;
+using QUADATO.Harness.ProjectCore.Visualization;
+
+namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
+{
+	/// <summary>
+	/// Wraps a note type so a list control shows its localized label through ToString.
+	/// </summary>
+	internal struct NoteTypeItem
+	{
+		public FanOutPinNote NoteType;
+
+		public NoteTypeItem(FanOutPinNote noteType)
+		{
+			NoteType = noteType;
+		}
+
+		public override string ToString()
+		{
+			// Looks up "FanOutPinNote.<name>" in the PropGrid table, with the enum name as
+			// fallback text so a missing translation still reads sensibly.
+			return Singleton<LRS>.Instance["PropGrid", "FanOutPinNote." + NoteType.ToString(), NoteType.ToString()];
+		}
+	}
+	internal struct InnerNoteTypeItem
+	{
+		public FanOutInnerPinNote InnerNoteType;
+
+		public InnerNoteTypeItem(FanOutInnerPinNote innerNoteType)
+		{
+			this.InnerNoteType = innerNoteType;
+		}
+
+		public override string ToString()
+		{
+			return Singleton<LRS>.Instance.GetEnum<FanOutInnerPinNote>("PropGrid", this.InnerNoteType);
+		}
+		
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+
+namespace QUADATO.Harness.Core.Collections
+{
+    /// <summary>
+    /// a dictionary that can return values for any key, not just existing ones
+    /// </summary>
+    /// <typeparam name="TKey"></typeparam>
+    /// <typeparam name="TValue"></typeparam>
+    [Serializable]
+    public class DictionaryLazy<TKey, TValue> : Dictionary<TKey, TValue>
+    {
+        public DictionaryLazy() : base() { }
+        public DictionaryLazy(int capacity) : base(capacity) { }
+
+        /// <summary>
+        /// The indexer hides Dictionary's, so a missing key reads as default(TValue) without being
+        /// stored. Access through a Dictionary reference still throws on a missing key.
+        /// </summary>
+        public new TValue this[TKey key]
+        {
+            get
+            {
+                TValue vlu;
+                if (!base.TryGetValue(key, out vlu))
+                    vlu = default(TValue);
+                return vlu;
+            }
+
+            set
+            {
+                base[key] = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using QUADATO.Harness.MathLib.Attributes;
+
+namespace QUADATO.Harness.Core.LibEntities.Enums
+{
+	public enum CoatingMaterial
+	{
+		Tin = 1,
+		Gold = 2,
+		Silver = 3,
+
+		/// <summary>
+		/// NotSet is 100, not 0. default(CoatingMaterial) is therefore 0, which names no member.
+		/// </summary>
+		[EnumDisplay(false)]
+		NotSet = 100,
+	}
+}

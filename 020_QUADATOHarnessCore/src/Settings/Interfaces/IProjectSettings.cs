@@ -1,0 +1,17 @@
+namespace QUADATO.Harness.Core.Settings.Interfaces
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Clone comes from ICloneable and returns object, so the result needs a cast.
+    /// </summary>
+    public interface IProjectSettings : ICloneable
+    {
+        string ActualLibraryCnn { get; set; }
+
+        List<string> LibraryConnections { get; set; }
+
+        UnitSettings Units { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
+using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
+
+namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
+{
+    [SerializedClass("spliceSymbolSettings")]
+	public class SpliceSymbolSettings : BaseComponentSymbolSettings
+	{
+        /// <summary>
+        /// Decorations on these settings are evaluated against splice symbol occurrences.
+        /// </summary>
+        public override System.Type DecorationContextType => typeof(OccNSpliceSymbol);
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
+using QUADATO.Harness.Occurrences.UVPropVarContent;
+
+namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems
+{
+    /// <summary>
+    /// Resistor point settings; they decorate occurrences of type IUVPResistor.
+    /// </summary>
+    [SerializedClass("resistorSettings")]
+    public class ResistorSettings : DecorablePointSettingsItem
+    {
+        public ResistorSettings()
+        {
+        }
+
+        public override Type DecorationContextType => typeof (IUVPResistor);
+    }
+}

@@ -1,0 +1,25 @@
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Primitives;
+using QUADATO.Harness.Resources;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Geometries;
+using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
+
+namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
+{
+    /// <summary>
+    /// allows cleaning up the cached properties (OccPath, Width)
+    /// </summary>
+    public interface IOccWithCachedProperties
+    {
+        /// <summary>
+        /// method used to reset cached properties
+        /// </summary>
+        void ResetCachedProperties();
+    }
+}

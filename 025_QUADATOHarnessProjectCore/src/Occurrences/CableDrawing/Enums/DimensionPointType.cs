@@ -1,0 +1,13 @@
+namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums
+{
+    /// <summary>
+    /// Where on the part a dimension attaches: center, left, right or a named point.
+    /// </summary>
+    public enum DimensionPointType
+    {
+        Center,
+        Left,
+        Right,
+        DimensionPoint
+    }
+}

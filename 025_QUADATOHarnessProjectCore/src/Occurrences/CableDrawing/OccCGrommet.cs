@@ -1,0 +1,94 @@
+using System;
+using System.Drawing.Design;
+
+using QUADATO.Harness.ProjectCore.CableUnitGraph;
+
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Core.Relations;
+using QUADATO.Harness.Core.Tools;
+
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Styling;
+
+using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
+using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.Graphics.Renderables.Diagram;
+
+using QUADATO.Harness.Graphics.Operators;
+
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
+using E = QUADATO.Harness.Common;
+using EN = QUADATO.Harness.Core.Settings;
+
+using QUADATO.Harness.Common.Interfaces;
+using QUADATO.Harness.Common.Persistence;
+
+using QUADATO.Harness.PlatformCore;
+using QUADATO.Harness.PlatformCore.Interfaces;
+using QUADATO.Harness.PlatformCore.Settings.Products;
+using QUADATO.Harness.Core.Settings;
+
+using QUADATO.Harness.ProjectCore.Organization;
+
+using QUADATO.Harness.ProjectCore.Occurrences.Widgets;
+using QUADATO.Harness.ProjectCore.Occurrences.Widgets.Decorations;
+using QUADATO.Harness.ProjectCore.Organization.Widgets;
+using QUADATO.Harness.Core.Attributes;
+using QUADATO.Harness.Core.Settings.Definitions;
+using QUADATO.Harness.ProjectCore.Tools;
+using QUADATO.Harness.Core.RelationTargets.DynamicCommands;
+using QUADATO.Harness.Graphics.Renderables.Diagram.Cables.Drawing2D;
+using QUADATO.Harness.Graphics.Renderables.DIN.Drawing2D;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations;
+using QUADATO.Harness.Graphics.Renderables.Diagram.AdditionalSymbols.AdditionalSymbols_2D;
+using QUADATO.Harness.Graphics.Renderables.Diagram.AdditionalSymbols;
+using QUADATO.Harness.ProjectCore.Commands;
+using QUADATO.Harness.ProjectCore.Organization.Export;
+
+namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
+{
+    /// <summary>
+    /// This class represents grommet occurrence.
+    /// </summary>
+    [Serializable]
+    [SerializedClass("occgrommet")]
+    public class OccCGrommet : OccCGrommetBase, IDecorableOccurrence
+    {
+        #region Cstor
+
+        /// <summary>
+        /// Default constructor.
+        /// </summary>
+        public OccCGrommet()
+            : base()
+        {
+            // Both constructors set the grommet type tag, so deserialized and newly created
+            // grommets report the same OCC_TYPE.
+            Initialize();
+        }
+        /// <summary>
+        /// Standard constructor.
+        /// </summary>
+        /// <param name="organizer"></param>
+        public OccCGrommet(FlexCableDrawing organizer)
+            : base(organizer)
+        {
+            Initialize();
+        }
+
+        /// <summary>
+        /// Only the type tag differs from the grommet base; geometry and behavior all come from
+        /// OccCGrommetBase.
+        /// </summary>
+        private void Initialize()
+        {
+            _type = OCC_TYPE.cGROMMET;
+        }      
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,428 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+using C1.Win.C1FlexGrid;
+using C1.Win.C1FlexGrid.Util;
+
+using DevComponents.DotNetBar;
+
+using QUADATO.Harness.CodeGenAttributes;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Common.Proxies;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Attributes;
+using QUADATO.Harness.Core.Ctrl;
+using QUADATO.Harness.Core.Ctrl.Menu;
+using QUADATO.Harness.Core.Ctrl.ToolStrips;
+using QUADATO.Harness.Core.Data.Selectors;
+using QUADATO.Harness.Core.Graphics;
+using QUADATO.Harness.Core.Graphics.Internal;
+using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.LinkedDocument;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Core.Relations;
+using QUADATO.Harness.Core.Settings;
+using QUADATO.Harness.Core.Util;
+using QUADATO.Harness.Diagnostics;
+using QUADATO.Harness.Exceptions.Markers;
+using QUADATO.Harness.General;
+using QUADATO.Harness.GeneralUI;
+using QUADATO.Harness.Graphics.Primitives;
+using QUADATO.Harness.IO;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Styling;
+using QUADATO.Harness.Primitives.Collections;
+using QUADATO.Harness.Primitves.Lib;
+using QUADATO.Harness.PlatformCore.Configuration;
+using QUADATO.Harness.PlatformCore.WorkstepInfo;
+using QUADATO.Harness.ProjectCore.Container;
+using QUADATO.Harness.ProjectCore.Interfaces;
+using QUADATO.Harness.ProjectCore.LibEntities;
+using QUADATO.Harness.ProjectCore.Locations;
+using QUADATO.Harness.ProjectCore.Occurrences.CoreDesigner;
+using QUADATO.Harness.ProjectCore.Occurrences.Data;
+using QUADATO.Harness.ProjectCore.Selection;
+using QUADATO.Harness.RefreshTables;
+using QUADATO.Harness.RefreshTables.Filters;
+using QUADATO.Harness.Rule.Data.Occurrence.TimeScheduleRules;
+
+using QUADATO.Harness.PlatformCore.Interfaces;
+
+using System.Linq;
+using QUADATO.Harness.Core.Data;
+using QUADATO.Harness.Core.Data.View;
+using QUADATO.Harness.Core.RegularExpressions;
+using QUADATO.Harness.Rule;
+using System.Drawing;
+
+//! Defining Designer-occurrences
+namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
+{
+    /// <summary>
+    ///  Occurrence representing an encapsulated Forked Cable on schematic
+    /// </summary>
+    [Serializable]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WSD, ApiName = "OccWsCableAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD, ApiName = "OccWdCableAccessory")]
+    [SerializedClass("o3_cblEC")]
+    public class OccCableForkedEC : BaseEncapsulatedOcc, IOccCable
+    {
+        /// <summary>
+        ///  Cables only have a length value.
+        /// </summary>
+        [Serialized("vh")]
+        protected ValueHolder _vh;
+
+        //! ctor
+        public OccCableForkedEC() : this(null)
+        {
+        }
+
+        //! ctor
+        public OccCableForkedEC(FlexBaseOrganizer organizer)
+            : this(organizer, String.Empty, 0, null)
+        {
+        }
+
+        //! ctor
+        public OccCableForkedEC(FlexBaseOrganizer organizer, String libID, int libVersion, ValueHolder length)
+            : base(organizer, libID, libVersion)
+        {
+            // When no length is given, _vh stays null, so Length_VH returns null until a value is
+            // assigned.
+            if (length != null)
+            {
+                // The length is cloned so that later edits through Length do not change the
+                // caller's ValueHolder.
+                _vh = length.Clone();
+            }
+
+            // The type is set after the base constructor has run, so this value replaces whatever
+            // the base assigned.
+            _type = OCC_TYPE.wCABLE;
+        }
+
+        //! the cable length in the default length unit
+        public ValueHolder RawLength_VH
+        {
+            // The value is built from the numeric length alone and labelled with the current
+            // default length unit. The unit stored in _vh is not carried over.
+            get { return new ValueHolder(ComputePartialLength(), Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.uLENGTH)); }
+        }
+
+        /// <see cref="IFlexibleLength.ComputePartialLength" />
+        public float ComputePartialLength()
+        {
+            // The length is narrowed from double to float here. Values beyond float precision lose
+            // their low digits.
+            return (float) this.Length;
+        }
+
+        /// <see cref="IFlexibleLength.RecurseLength" />
+        public float RecurseLength(IFlexibleLength slave, System.Collections.Generic.Dictionary<string, BaseOccurrence> used)
+        {
+            // A cable ends any length recursion: it returns its own length and ignores the slave
+            // and the used map.
+            return (float)this.Length;
+        }
+
+        /// <summary>
+        /// outside diameter of the cable as defined in the library entity
+        /// </summary>
+        [ApiProperty(
+            ApiName = "OutsideDiameter",
+            PropertyType = ApiPropertyType.LengthProperty,
+            DataRequest = ApiDataReaderRequest.Manipulation,
+            IsReadOnly = true,
+            DocumentationFile = "../../Documentation/docsOccProperties.xml",
+            DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*")]
+        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uLENGTH)]
+        public ValueHolder OutsideDiameter
+        {
+            get
+            {
+                // Unlike the null-conditional reads below, this dereferences the library entity
+                // directly. It needs a Cable library entity to be present.
+                return this.LibEntityCable.OutsideDiameter.ValueHolder;
+            }
+        }
+
+        /// <summary>
+        /// length of the cable as produced by the manufacturer
+        /// </summary>
+        [ApiProperty(
+            ApiName = "ManufacturedLength",
+            PropertyType = ApiPropertyType.LengthProperty,
+            DataRequest = ApiDataReaderRequest.Manipulation,
+            IsReadOnly = true,
+            DocumentationFile = "../../Documentation/docsOccProperties.xml",
+            DocumentationPath = "docs/members[@name='Properties']/ManufacturedLength/*")]
+        [Editable(Name = "pgnProducedLength", Description = "pgdProducedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uLENGTH)]
+        public ValueHolder ProducedLength
+        {
+            get
+            {
+                // With fixed lengths, the manufactured length is the next longer catalogue length.
+                // Otherwise it is the drawn length itself.
+                if (this.LibEntityCable.FixedLengths)
+                {
+                    return FindNearestFixedLength();
+                }
+                else
+                    return Length_VH;
+            }
+        }
+
+        //! PropertyGrid text
+        [ApiProperty(
+            ApiName = "Color",
+            PropertyType = ApiPropertyType.ColorProperty,
+            DataRequest = ApiDataReaderRequest.Manipulation,
+            IsReadOnly = true,
+            DocumentationFile = "../../Documentation/docsOccProperties.xml",
+            DocumentationPath = "docs/members[@name='Properties']/ColorRO/*")]
+        [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral")]
+        public MathLib.Styling.FlexColor PG_Color
+        {
+            // get from associated library entity
+            get
+            {
+                return this.Color;
+            }
+        }
+
+        /// <summary>
+        ///  Length value property access.
+        ///  When activating this occurrence and displaying the PropertyGrid the cable length is displayed as editable value.
+        /// </summary>
+        [ApiProperty(
+            ApiName = "Length",
+            PropertyType = ApiPropertyType.LengthProperty,
+            DataRequest = ApiDataReaderRequest.Manipulation,
+            DocumentationFile = "../../Documentation/docsOccProperties.xml",
+            DocumentationPath = "docs/members[@name='Properties']/Length/*")]
+        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uLENGTH)]
+        [QUADATO.Harness.Core.Attributes.ForceRefreshAttribute()]
+        public ValueHolder Length_VH
+        {
+            get
+            {
+                return _vh;
+            }
+
+            set
+            {
+                // The document is marked dirty before the value is stored, even when the new value
+                // equals the old one or is null.
+                SetDocumentDirty();
+                _vh = value;
+            }
+        }
+
+        //! the cable length without rounding
+        public ValueHolder NonRoundedLength_VH
+        {
+            get { return this.Length_VH; }
+        }
+
+        /// <summary>
+        /// access to MinBendingRadius that is defined in the associated LibEntity
+        /// </summary>
+        [ApiProperty(
+            ApiName = "MinBendingRadiusFactor",
+            PropertyType = ApiPropertyType.DecimalProperty,
+            DataRequest = ApiDataReaderRequest.Manipulation,
+            IsReadOnly = true,
+            DocumentationFile = "../../Documentation/docsOccProperties.xml",
+            DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*")]
+        [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.uTHICKNESS)]
+        public ValueHolder MinBendRadius_VH
+        {
+            get
+            {
+                // The null-conditional only covers a missing library entity. A Cable without a
+                // MinBendRadius property would still be dereferenced.
+                return this.LibEntityCable?.MinBendRadius.ValueHolder;
+            }
+        }
+
+        /// <summary>
+        /// max voltage defined for this cable
+        /// </summary>
+        [ApiProperty(
+            ApiName = "MaxVoltage",
+            PropertyType = ApiPropertyType.VoltageProperty,
+            DataRequest = ApiDataReaderRequest.Manipulation,
+            IsReadOnly = true,
+            DocumentationFile = "../../Documentation/docsOccProperties.xml",
+            DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*")]
+        [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.uVOLTAGE)]
+        public ValueHolder MaxVoltage
+        {
+            get
+            {
+                return this.LibEntityCable?.Voltage.ValueHolder;
+            }
+        }
+
+        /// <summary>
+        ///  access to color description over Property class.
+        ///  Needed from the components database that has the property ID listed in the Component instance table.
+        /// </summary>
+        public Property Color
+        {
+            get
+            {
+                return this.LibEntityCable.Color;
+            }
+        }
+
+        /// <summary>
+        /// length of the cable as needed when drawing the cable.
+        /// </summary>
+        public virtual double Length
+        {
+            get
+            {
+                // This reads through Length_VH, so it needs a length to have been assigned.
+                return this.Length_VH.NumVal;
+            }
+
+            set
+            {
+                // This writes into the existing holder instead of replacing it. It does not call
+                // SetDocumentDirty, unlike the Length_VH setter, and it needs _vh to be non-null.
+                _vh.NumVal = value;
+            }
+        }
+
+        //! The cable has no element class. The attached wire occurrences partially have one.
+        public string ElClass
+        {
+            get { return String.Empty; }
+            // Assignments are ignored on purpose, so the getter always returns an empty string.
+            set { } // do not implement - see comment above.
+        }
+
+        //! The forked cable will only have a seperation code if the Routing of the forked cable should be validated as a whole. The cables of the forked cable are validated implicitly.
+        public string SeparationCode
+        {
+            get { return String.Empty; }
+            // Assignments are ignored, so the forked cable never reports a separation code.
+            set { } // do not implement - see comment above.
+        }
+
+        /// <summary>
+        ///  Access to the corresponding library entity (or null).
+        ///  Converts to the class 'Cable'.
+        /// </summary>
+        private Cable LibEntityCable
+        {
+            get
+            {
+                // This yields null when the library entity is missing or is not a Cable.
+                return this.GetLibEntity() as Cable;
+            }
+        }
+
+        //! In case of fixed lengths the smallest fixed length longer than the requested length is chosen
+        private QUADATO.Harness.Core.Props.ValueHolder FindNearestFixedLength()
+        {
+            // The starting value is a clone of the requested length. It is returned when no
+            // catalogue length is strictly longer, including when the list is empty.
+            double requestedLength = Length_VH.NumVal;
+            double bestDeltaAvailable = double.MaxValue;
+            QUADATO.Harness.Core.Props.ValueHolder bestMatchedFixedLength = Length_VH.Clone();
+
+            foreach (QUADATO.Harness.Core.Props.ValueHolder vh in LibEntityCable.Lengths)
+            {
+                // The comparison is strict, so an exact match is not chosen. For a requested 300
+                // with lengths 100, 300 and 500, the result is 500.
+                if (requestedLength < vh.NumVal)
+                {
+                    double distanceInFuture = vh.NumVal - requestedLength;  // will always be > 0
+
+                    // This keeps the smallest positive gap. For a requested 250 with lengths 100,
+                    // 300 and 500, the gaps are 50 and 250, so 300 is returned.
+                    if (distanceInFuture < bestDeltaAvailable)
+                    {
+                        bestDeltaAvailable = distanceInFuture;
+                        // A clone is returned so that callers cannot alter the library entity's
+                        // length list.
+                        bestMatchedFixedLength = vh.Clone();
+                    }
+                }
+            }
+
+            return bestMatchedFixedLength;
+        }
+
+        public override bool ShowProperty(string name)
+        { 
+            // Cables are priced and weighed per length unit, so the per-item fields are hidden and
+            // the per-unit fields are shown.
+            if ("CostPerItem" == name) return false;
+            if ("WeightPerItem" == name) return false;
+            if ("CostPerItem_RP" == name) return false;
+            if ("WeightPerItem_RP" == name) return false;
+            if ("CostPerUnit" == name) return true;
+            if ("WeightPerUnit" == name) return true;
+            // otherwise default: handled in ApiAttribute or not used for specific device type
+            return base.ShowProperty(name);
+        }
+
+        /// <summary>
+        ///  Is called by e.g. GraficalConnect when the replacement occurrence needs the original occurrences
+        ///  properties. 
+        /// </summary>
+        public virtual void TransferPropertiesToTargetOccurrence(IOccPropertyTransfer targetOccurrence)
+        {
+            // copies length-value
+            OccCableForkedEC occurrence = targetOccurrence as OccCableForkedEC;
+            // The length is copied only when the target is the same cable class. Other targets are
+            // left untouched. A null length is passed on as null.
+            if (occurrence != null)
+                occurrence.Length_VH = Length_VH != null ? Length_VH.Clone() : null;
+        }
+
+        /// <summary>
+        ///  Method is necessary to avoid mapping problems. When resolving relations they are connected to mapped entities.
+        /// </summary>
+        /// <param name="LibID"></param>
+        /// <returns></returns>
+        public CableEntity GetLibEntitySubEntity(String LibID)
+        {
+            // This always returns null. An encapsulated cable exposes no sub-entity for any LibID.
+            return null;
+        }
+
+        /// <summary>
+        /// get supple pins of this wire occurrence
+        /// </summary>
+        /// <returns></returns>
+        public List<OccSuperPin> GetSuperPins()
+        {
+            // This always returns a new, empty list, so callers can add to it without affecting
+            // this occurrence.
+            List<OccSuperPin> rc = new List<OccSuperPin>();
+
+            return rc;
+        }
+
+        /// <summary>
+        /// encapsulated wires return null, because they have no precise real end points
+        /// </summary>
+        /// <param name="e1"></param>
+        /// <param name="e2"></param>
+        public void GetRealEndPoints(out OccOrientedControlPoint e1, out OccOrientedControlPoint e2)
+        {
+            // Both end points are always null, so callers must handle null for encapsulated
+            // cables.
+            e1 = null;
+            e2 = null;
+        }
+    }
+}

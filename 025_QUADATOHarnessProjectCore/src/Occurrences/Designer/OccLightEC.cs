@@ -1,0 +1,129 @@
+using System;
+using System.Xml.Serialization;
+using QUADATO.Harness.Accessor;
+using QUADATO.Harness.CodeGenAttributes;
+using QUADATO.Harness.Comp.Composites;
+using QUADATO.Harness.Comp.Panels;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Constants;
+using QUADATO.Harness.Common.Enums;
+using QUADATO.Harness.Common.LrsSystem.Interfaces;
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Common.Shapes;
+using QUADATO.Harness.Common.Shapes.Base;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Attributes;
+using QUADATO.Harness.Core.Exceptions;
+using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.LibEntities.Entities;
+using QUADATO.Harness.Core.LibEntities.Entities.Style;
+using QUADATO.Harness.Core.LibEntities.Entities.Style.Enums;
+using QUADATO.Harness.Core.LibEntities.Enums;
+using QUADATO.Harness.Core.LibEntities.Enums.Note;
+using QUADATO.Harness.Core.LibEntities.Managers;
+using QUADATO.Harness.Core.Managers;
+using QUADATO.Harness.Core.Managers.TextManagement;
+using QUADATO.Harness.Core.Occurrences;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Core.Relations;
+using QUADATO.Harness.Core.References;
+using QUADATO.Harness.Core.Request.DataRequests;
+using QUADATO.Harness.Core.Request.DataRequests.Enums;
+using QUADATO.Harness.Core.Serialization;
+using QUADATO.Harness.Core.Settings;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.ProjectCore.Constants;
+using QUADATO.Harness.ProjectCore.Constants.Resources;
+using QUADATO.Harness.ProjectCore.Helpers;
+using QUADATO.Harness.ProjectCore.Occurrences.Dimensions;
+using QUADATO.Harness.ProjectCore.Occurrences.Exceptions;
+using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
+using QUADATO.Harness.ProjectCore.Occurrences.Menus;
+using QUADATO.Harness.ProjectCore.Occurrences.Pin;
+using QUADATO.Harness.ProjectCore.Occurrences.Properties;
+using QUADATO.Harness.ProjectCore.Occurrences.Regions;
+using QUADATO.Harness.ProjectCore.Occurrences.Separators;
+using QUADATO.Harness.ProjectCore.Occurrences.Settings;
+using QUADATO.Harness.ProjectCore.Occurrences.Settings.Groups;
+using QUADATO.Harness.ProjectCore.Occurrences.Style;
+using QUADATO.Harness.ProjectCore.Occurrences.UniversalVariantProgrammer;
+using QUADATO.Harness.StdProviders.Resources;
+
+namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
+{
+    /// <summary>
+    /// Occurrence of light accessory
+    /// </summary>
+    [ApiClass( DocumentSelection = ApiAttribute.DocumentSelectionFlags.DesktopHarness, ApiName = "OccWsLightAccessory" )]
+    [ApiClass( DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdLightAccessory" )]
+    [Serializable,
+    SerializedClassAttribute( "o3_lightEC" )]
+    public class OccLightEC : OccSpecialComponentBaseEC, IOccLight
+    {
+        /// <summary>
+        /// OccLightEC constructor
+        /// </summary>
+        public OccLightEC() : this(null) { }
+
+        /// <summary>
+        /// OccLightEC constructor
+        /// </summary>
+        /// <param name="organizer">FlexBaseOrganizer</param>
+        public OccLightEC(FlexBaseOrganizer organizer) : this(organizer, string.Empty, 0) { }
+
+        /// <summary>
+        /// OccLightEC constructor
+        /// </summary>
+        /// <param name="organizer">FlexBaseOrganizer</param>
+        /// <param name="libID">libraryID</param>
+        /// <param name="libVersion">libraryVersion</param>
+        /// <exception cref="UnknownComponentGuidException">Library entity not found</exception>
+        public OccLightEC(FlexBaseOrganizer organizer, string libID, int libVersion) : base(organizer, libID, libVersion) 
+        {
+            // Sets the light type after the base constructor has run, replacing any type the base
+            // may have set.
+            _type = OCC_TYPE.wLight;
+        }
+
+        /// <summary>
+        /// Gets rated current
+        /// </summary>
+        [
+        ApiProperty( ApiName = "RatedCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RatedCurrent/*", PropertyType = "CurrentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Part),
+        EditableAttribute( "pgnRatedCurrent", "pgdRatedCurrent", "pgcGeneral", UNIT_CLASS.CURRENT, true )
+        ]
+        public ValueHolder RatedCurrent { get { return LightEntity?.RatedCurrent?.ValueHolder; } }
+
+        /// <summary>
+        /// Gets power consumption
+        /// </summary>
+        [
+        ApiProperty( ApiName = "PowerConsumption", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PowerConsumption/*", PropertyType = "PowerProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Part),
+        EditableAttribute( "pgnConsumption", "pgdConsumption", "pgcGeneral", UNIT_CLASS.POWER, true )
+        ]
+        public ValueHolder PowerConsumption { get { return LightEntity?.Consumption?.ValueHolder; } }
+
+        /// <summary>
+        /// Gets rated current value holder
+        /// </summary>
+        public ValueHolder RatedCurrent_VH { get { return RatedCurrent; } }
+
+        /// <summary>
+        /// Gets power consumption value holder
+        /// </summary>
+        public ValueHolder PowerConsumption_VH { get { return PowerConsumption; } }
+
+        #region Lib Entity
+
+        /// <summary>
+        /// Gets library entity
+        /// </summary>
+        private Light LightEntity
+        {
+            // Returns null when the library entity is missing or is not a Light. RatedCurrent and
+            // PowerConsumption then return null, and so do their _VH aliases.
+            get { return GetLibEntity() as Light; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using QUADATO.Harness.CodeGenAttributes;
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
+namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
+{
+	/// <summary>
+	/// Backshell variant of a library part. It hides library commercial and transform properties
+	/// from the API.
+	/// </summary>
+	[ApiClass(ApiName = "OccNbBackShell", DocumentSelection = ApiAttribute.DocumentSelectionFlags.NBDOC)]
+	[ApiClass(ApiName = "OccCdBackShell", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDDOC)]
+	[SerializedClass("o2_partbacksh")]
+	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
+	{
+		"LibraryName",
+		"Supplier",
+		"Manufacturer",
+		"ERPNumber",
+		"ManufacturingColor",
+		"LeadTime",
+		"Temperature",
+		"MinimumOrderQuantity",
+		"CostPerItem",
+		"CostPerUnit",
+		"WeightPerItem",
+		"WeightPerUnit",
+		"Selectable",
+		"Width_VH",
+		"Color",
+		"Rotation_VH",
+		"Scale_VH",
+		"AvoidApplyDisplayConfiguration",
+		"Translation_VH"
+	})]
+	[Serializable]
+	public class OccNBackShell : OccNPart
+	{
+		public OccNBackShell()
+		{
+		}
+		// The base constructor sets nPART, so the type must be overwritten here after it runs.
+		public OccNBackShell(Flex2DDrawing drawing, BackShell libEnity) : base(drawing, libEnity)
+		{
+			this._type = OCC_TYPE.nPART_BACKSHELL;
+		}
+	}
+}

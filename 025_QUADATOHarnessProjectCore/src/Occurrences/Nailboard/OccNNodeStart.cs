@@ -1,0 +1,56 @@
+using System;
+using QUADATO.Harness.Common.Extensions;
+using QUADATO.Harness.Common.LrsSystem;
+using QUADATO.Harness.Common.Xml;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Attributes;
+using QUADATO.Harness.Core.LibEntities.Enums;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Core.Props.Collections;
+using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Tools;
+using QUADATO.Harness.Graphics.Renderables.Lib2D.Storage;
+using ObjectReader = QUADATO.Harness.Common.Persistence.ObjectReader;
+using ObjectWriter = QUADATO.Harness.Common.Persistence.ObjectWriter;
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Core.AdditionalData;
+
+namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
+{
+	/// <summary>
+	/// Class representing nailboard nnode start occurrence in the nailboard.
+	/// </summary>
+	[Serializable]
+	[SerializedClass("occnnodestart")]
+	public class OccNNodeStart : OccNNode, IUVPNBOccNode
+    {
+		#region Constructor of the class
+		/// <summary>
+		/// Sets the type tag after the base constructors run, so serialization and creation both
+		/// mark it as a start node.
+		/// </summary>
+		public OccNNodeStart()
+		{
+            Initialize();
+		}
+
+		public OccNNodeStart(FlexNailboard nailboard,
+							 OccNode node)
+			: base(nailboard, node, node.ID, node.Name, node.Properties)
+		{
+            Initialize();
+		}
+		#endregion
+
+        /// <summary>
+        /// Initializes new instance of this occurrences
+        /// </summary>
+        private void Initialize()
+        {
+            // This tag is the only thing that tells a start node apart from an end node.
+            _type = OCC_TYPE.nNODE_START;
+        }
+    }
+}

@@ -1,0 +1,340 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using QUADATO.Harness.CodeGenAttributes;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Interfaces;
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Common.Uvp;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Appearance;
+using QUADATO.Harness.Core.Attributes;
+using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.Lrs;
+using QUADATO.Harness.Core.Relations;
+using QUADATO.Harness.Core.SQLite;
+using QUADATO.Harness.Graphics.Renderables.Lib2D;
+using QUADATO.Harness.Graphics.Renderables.Nailboard;
+using QUADATO.Harness.PlatformCore.Interfaces;
+using QUADATO.Harness.Primitives;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
+using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
+namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
+{
+	/// <summary>
+	/// Legend table listing each distinct fill pattern with the comma-joined type names of the
+	/// objects using it. It reads channels and flat cables on a nailboard, or bundle protections on
+	/// a cable drawing.
+	/// </summary>
+	[ApiClass(ApiName = "OccNbPatternLegendTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.NBDOC)]
+	[ApiClass(ApiName = "OccCdPatternLegendTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDDOC)]
+	[SerializedClass("o2_patlegtbl")]
+	[UvpClass("OccNPatternLegendTable", "OCC_TYPE.nPATTERN_LEGEND_TABLE", "OCC_TYPE.nPATTERN_LEGEND_TABLE", "Studio", UVPEnvironment.NonStudio|UVPEnvironment.EDN)]
+	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
+	{
+		"AvoidApplyDisplayConfiguration"
+	})]
+	[Serializable]
+	public class OccNPatternLegendTable : OccNTable, ITranslateableTableOccurrence, IDrawingTableOccurrence, IDecorableOccurrence, IStyleableOccurrence, IGraphicalOccurrence, IOccurrence, IRelationTarget, ICloneable, ISelectableHl<BaseOccurrence>, ISelectable<BaseOccurrence>, ITreeEntityDescriptor<BaseOccurrence>, ITreeEntity<BaseOccurrence>, IIDentifiable, IParentOf<BaseOccurrence>, IChildOf<BaseOccurrence>, INameable, IManagedByObjectLoader, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IDecorable
+	{
+		public OccNPatternLegendTable()
+		{
+			this._type = OCC_TYPE.nPATTERN_LEGEND_TABLE;
+			this._independent = true;
+			this._treeNodeVisible = true;
+		}
+		public OccNPatternLegendTable(Flex2DDrawing drawing) : base(drawing)
+		{
+			this._type = OCC_TYPE.nPATTERN_LEGEND_TABLE;
+			this._independent = true;
+			this._treeNodeVisible = true;
+		}
+		// Columns live on the renderable. Without a renderable the getter returns null and the
+		// setter only reloads.
+		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.ColumnsTableEditor", Name = "pgnColumns", Description = "pgdColumns", Category = "pgcAdvanced"), ForceRefresh]
+		public PatternLegendTableCols PatternLegendTableColsUI
+		{
+			get
+			{
+				R2DPatternLegendTable r2DPatternLegendTable = this.GetRenderable() as R2DPatternLegendTable;
+				PatternLegendTableCols result;
+				if (r2DPatternLegendTable != null)
+				{
+					result = r2DPatternLegendTable.TableColumns;
+				}
+				else
+				{
+					result = null;
+				}
+				return result;
+			}
+			set
+			{
+				R2DPatternLegendTable r2DPatternLegendTable = this.GetRenderable() as R2DPatternLegendTable;
+				if (r2DPatternLegendTable != null)
+				{
+					// The sort column is remapped against the old columns before the new ones are
+					// assigned. The new column set may reorder or drop the previous sort column.
+					TableSettings tSettings = r2DPatternLegendTable.TableConfigurationUI.TSettings;
+					tSettings.SortColumn = value.GetNewSortColumn(tSettings.SortColumn, r2DPatternLegendTable.TableColumns);
+					string[,] tableContent = this.GetTableContent();
+					object[,] tableContentData = this.GetTableContentData();
+					r2DPatternLegendTable.RefreshContent(tableContent, tableContentData);
+					r2DPatternLegendTable.TableColumns = value;
+				}
+				this.ReloadContent();
+				this.UpdateDecorations();
+			}
+		}
+		public override TableColumns TableColumns
+		{
+			get
+			{
+				return this.PatternLegendTableColsUI;
+			}
+			set
+			{
+				// A TableColumns that is not a PatternLegendTableCols arrives here as null.
+				this.PatternLegendTableColsUI = (value as PatternLegendTableCols);
+			}
+		}
+		// Returns content indexed [column, row], the transpose of the row list. For example, 3
+		// data rows plus a header with 2 columns gives a 2x4 array.
+		public override string[,] GetTableContent()
+		{
+			System.Collections.Generic.List<string[]> list = new System.Collections.Generic.List<string[]>();
+			R2DPatternLegendTable r2DPatternLegendTable = this.GetRenderable() as R2DPatternLegendTable;
+			int keysCount = 0;
+			string[,] result;
+			if (r2DPatternLegendTable != null)
+			{
+				TableConfiguration tableConfigurationUI = r2DPatternLegendTable.TableConfigurationUI;
+				foreach (string[] current in this.GetContent(this.TableColumns))
+				{
+					list.Add(current);
+				}
+				object[,] tableContentData = this.GetTableContentData();
+				// Rows and their pattern objects are sorted together, so row i keeps pattern i.
+				// The header is added only afterwards so that it is never sorted.
+				Tuple<System.Collections.Generic.List<string[]>, object[,]> tuple = TableUtilities.SortRowsAndContentData(list, tableContentData, tableConfigurationUI.TSettings.SortColumn, tableConfigurationUI.TSettings.SortOrder);
+				list = tuple.Item1;
+				tableContentData = tuple.Item2;
+				if (this.TableConfigurationUI != null)
+				{
+					if (this.TableConfigurationUI.TSettings.HeaderOnBtm)
+					{
+						list.Add(r2DPatternLegendTable.TableColumns.GetHeader());
+					}
+					else
+					{
+						list.Insert(0, r2DPatternLegendTable.TableColumns.GetHeader());
+					}
+				}
+				keysCount = r2DPatternLegendTable.TableColumns.ColsCount();
+			}
+			else
+			{
+				// With no renderable, a default column set decides the content. The header still
+				// comes from TableColumns, which is null here, so this path depends on
+				// TableConfigurationUI also being null.
+				PatternLegendTableCols patternLegendTableCols = new PatternLegendTableCols(true);
+				foreach (string[] current2 in this.GetContent(patternLegendTableCols))
+				{
+					list.Add(current2);
+				}
+				if (this.TableConfigurationUI != null)
+				{
+					if (this.TableConfigurationUI.TSettings.HeaderOnBtm)
+					{
+						list.Add(this.TableColumns.GetHeader());
+					}
+					else
+					{
+						list.Insert(0, this.TableColumns.GetHeader());
+					}
+				}
+				keysCount = patternLegendTableCols.ColsCount();
+			}
+			// Every row must have keysCount entries. Rows built with fewer visible columns than
+			// keysCount would overrun.
+			string[,] array = new string[keysCount, list.Count];
+			for (int i = 0; i < list.Count; i++)
+			{
+				for (int j = 0; j < keysCount; j++)
+				{
+					array[j, i] = list[i][j];
+				}
+			}
+			result = array;
+			return result;
+		}
+		// One-column array of the distinct patterns, in the same order as the unsorted names from
+		// GetData.
+		public override object[,] GetTableContentData()
+		{
+			System.Collections.Generic.List<object> values;
+			System.Collections.Generic.List<string> names;
+			this.GetData(out values, out names);
+			object[,] array = new object[values.Count, 1];
+			for (int i = 0; i < values.Count; i++)
+			{
+				array[i, 0] = values[i];
+			}
+			return array;
+		}
+		public override void RebindContent()
+		{
+			R2DTable r2DTable = this.GetRenderable() as R2DTable;
+			if (r2DTable != null)
+			{
+				r2DTable.RefreshContent(this.GetTableContent(), this.GetTableContentData(), Singleton<UserTranslation>.Instance["Nailboard", "PatternLegendTableCaption"]);
+			}
+		}
+		protected override void ApplyDisplayConfiguration(DisplayConfiguration style)
+		{
+			base.ApplyDisplayConfiguration(style);
+			// Pattern legend tables reuse the surface protection legend table settings from the
+			// display configuration.
+			TableUtilities.SetTableConfiguration(this, style.SurfaceProtectionLegendTable);
+			this.FitTable();
+		}
+		// Only the names are used here. The freshly fetched patterns are disposed at once, since
+		// GetData creates new ones on every call.
+		private System.Collections.Generic.IEnumerable<string[]> GetContent(TableColumns columns)
+		{
+            System.Collections.Generic.List<object> values;
+            System.Collections.Generic.List<string> names;
+            this.GetData(out values, out names);
+            if (values != null)
+			{
+				foreach (object current in values)
+				{
+					(current as IDisposable)?.Dispose();
+				}
+			}
+			System.Collections.Generic.List<string[]> list = new System.Collections.Generic.List<string[]>();
+			for (int i = 0; i < names.Count; i++)
+			{
+				System.Collections.Generic.List<string> list2 = new System.Collections.Generic.List<string>();
+				// Column order follows whichever column comes first. The pattern cell is left
+				// empty because the renderable draws the pattern from the content data.
+				if (columns[0].Name == "colPattern")
+				{
+					if (columns.IsColumnVisible("colPattern"))
+					{
+						list2.Add(string.Empty);
+					}
+					if (columns.IsColumnVisible("colObjectType"))
+					{
+						list2.Add(names[i]);
+					}
+				}
+				if (columns[0].Name == "colObjectType")
+				{
+					if (columns.IsColumnVisible("colObjectType"))
+					{
+						list2.Add(names[i]);
+					}
+					if (columns.IsColumnVisible("colPattern"))
+					{
+						list2.Add(string.Empty);
+					}
+				}
+				list.Add(list2.ToArray());
+			}
+			return list;
+		}
+		// Collects distinct patterns keyed by GetHashCode, with ptrns, names and the hash list
+		// index-aligned. A repeated pattern only appends its type name once, and the duplicate
+		// instance is disposed, so callers own and must dispose what is returned. With no
+		// Nailboard and no CableDrawing, both lists come back empty.
+		private void GetData(out System.Collections.Generic.List<object> ptrns, out System.Collections.Generic.List<string> names)
+		{
+			System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
+			ptrns = new System.Collections.Generic.List<object>();
+			names = new System.Collections.Generic.List<string>();
+            if (Nailboard != null)
+            {
+                foreach (OccNChannel current in Nailboard.GetOrganizerOccurrencesIs<OccNChannel, OccNChannel>())
+                {
+                    Pattern pattern = current.GetPattern();
+                    if (pattern != null)
+                    {
+                        int hashCode = pattern.GetHashCode();
+                        string typeName = current.GetTypeName();
+                        if (list.Contains(hashCode))
+                        {
+                            int index = list.IndexOf(pattern.GetHashCode());
+                            // This is a substring test, so a type name contained in one already
+                            // listed is not appended.
+                            if (!names[index].Contains(typeName))
+                            {
+                                names[index] = string.Format("{0},{1}", names[index], typeName);
+                            }
+                            pattern.Dispose();
+                        }
+                        else
+                        {
+                            list.Add(hashCode);
+                            ptrns.Add(pattern);
+                            names.Add(typeName);
+                        }
+                    }
+                }
+                foreach (OccNFlatCable current2 in Nailboard.GetOrganizerOccurrencesIs<OccNFlatCable, OccNFlatCable>())
+                {
+                    Pattern pattern2 = current2.GetPattern();
+                    if (pattern2 != null)
+                    {
+                        int hashCode2 = pattern2.GetHashCode();
+                        string typeName2 = current2.GetTypeName();
+                        if (list.Contains(hashCode2))
+                        {
+                            int index2 = list.IndexOf(pattern2.GetHashCode());
+                            if (!names[index2].Contains(typeName2))
+                            {
+                                names[index2] = string.Format("{0},{1}", names[index2], typeName2);
+                            }
+                            pattern2.Dispose();
+                        }
+                        else
+                        {
+                            list.Add(hashCode2);
+                            ptrns.Add(pattern2);
+                            names.Add(typeName2);
+                        }
+                    }
+                }
+            }
+            else if (CableDrawing != null)
+			{
+				foreach (OccCBundleProtection current3 in CableDrawing.GetOrganizerOccurrencesIs<OccCBundleProtection, OccCBundleProtection>())
+				{
+					Pattern pattern3 = current3.GetPattern();
+					if (pattern3 != null)
+					{
+						int hashCode3 = pattern3.GetHashCode();
+						string typeName3 = current3.GetTypeName();
+						if (list.Contains(hashCode3))
+						{
+							int index3 = list.IndexOf(pattern3.GetHashCode());
+							if (!names[index3].Contains(typeName3))
+							{
+								names[index3] = string.Format("{0},{1}", names[index3], typeName3);
+							}
+							pattern3.Dispose();
+						}
+						else
+						{
+							list.Add(hashCode3);
+							ptrns.Add(pattern3);
+							names.Add(typeName3);
+						}
+					}
+				}
+			}
+		}
+	}
+}

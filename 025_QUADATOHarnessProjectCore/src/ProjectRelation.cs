@@ -1,0 +1,40 @@
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Reflection;
+using System;
+using QUADATO.Harness.ProjectCore.Common;
+
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Common.Extensions;
+using QUADATO.Harness.Core;
+
+namespace QUADATO.Harness.ProjectCore
+{
+    /// <summary>
+    /// Serialized under the "projectrel" tag; the parameterless constructor gives it AOXRelation as
+    /// its type.
+    /// </summary>
+    [System.Serializable]
+    [SerializedClass("projectrel")]
+    public class ProjectRelation : QUADATO.Harness.Core.Relations.BaseRelation
+    {
+        public ProjectRelation() : base()
+        {
+            this._relationType = QUADATO.Harness.Core.RelationType.AOXRelation;
+        }
+        public ProjectRelation(string id, QUADATO.Harness.Core.RelationType type)
+            : base(id, type)
+        {
+        }
+
+        /// <summary>
+        /// Returns null when no project with this ID is registered, so callers must check the
+        /// result.
+        /// </summary>
+        public override object GetObject()
+        {
+            return FlexProject.FindInstance(_ID);
+        }
+        protected override QUADATO.Harness.Core.Relations.BaseRelation CreateCloneInstance()
+        { return new ProjectRelation(); }
+    }
+}

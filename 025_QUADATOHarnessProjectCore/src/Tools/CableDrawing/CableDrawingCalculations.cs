@@ -1,0 +1,25 @@
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Primitives;
+using QUADATO.Harness.Resources;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.Graphics.Renderables.Nailboard;
+using QUADATO.Harness.Graphics.Renderables.Common;
+
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
+using QUADATO.Harness.ProjectCore.Tools.CableDrawing.ViewLayouting.Structures;
+using QUADATO.Harness.ProjectCore.ProjectCortexHandling;
+using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Collectors;
+using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Constraints;
+using QUADATO.Harness.MathLib.Geometries;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
+using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
+using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+
+namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
+{
+}
