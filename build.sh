@@ -1,0 +1,31 @@
+#!/usr/bin/env bash
+# ./build.sh          builds every project of Quadato.sln
+# ./build.sh test     builds, then runs every tests/*.Tests assembly under Mono (Xvfb for the screens)
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build Quadato.sln -nologo -v:q -clp:ErrorsOnly -m
+[ "${1:-}" = "test" ] || exit 0
+
+runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
+dlls=()
+for proj in tests/*/*.Tests.csproj; do
+  name="$(basename "$proj" .csproj)"
+  dlls+=("$(dirname "$proj")/bin/Debug/$name.dll")
+done
+export MONO_IOMAP=all
+log="$(mktemp)"
+set +e
+xvfb-run -a mono "$runner" "${dlls[@]}" -noshadow -parallel none 2>&1 | tee "$log"
+rc=${PIPESTATUS[0]}
+set -e
+# The runner's summary: "Total: N, Errors: N, Failed: N, Skipped: N" per assembly.
+python3 - "$log" <<'PY'
+import re, sys
+t = f = e = s = 0
+for line in open(sys.argv[1], errors="replace"):
+    m = re.search(r"Total: (\d+), Errors: (\d+), Failed: (\d+), Skipped: (\d+)", line)
+    if m and "GRAND TOTAL" not in line:
+        t += int(m[1]); e += int(m[2]); f += int(m[3]); s += int(m[4])
+print(f"{t - f - s} passed, {f + e} failed, {s} skipped")
+PY
+exit $rc
