@@ -11,6 +11,7 @@ namespace Quadato.IdentityClient.Core
 	public class AppConfiguration
 	{
 		public string ConfigurationServiceUrl { get; set; } = @"https://configuration.cloud-platform.example";
+		public string FallbackConfigurationServiceUrl { get; } = @"https://configuration.cloud-platform.example";
 		public string ConfigurationServiceVersion { get; set; } = @"v1.0";
 		public string Environment { get; set; } = string.Empty;
 		public string HelpUrl { get; set; } = @"https://www.cloud-platform.example/de/support/cloud.html";

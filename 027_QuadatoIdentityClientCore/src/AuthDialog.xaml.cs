@@ -50,7 +50,7 @@ namespace Quadato.IdentityClient.Core
 
             // Handlers are attached before the window is shown so the first navigation already
             // uses them.
-            Browser.LifeSpanHandler = new LifeSpanHandler();
+            Browser.LifeSpanHandler = new WebControlLifeSpanHandler();
             Browser.LoadError += OnLoadError;
             Browser.BrowserSettings = new BrowserSettings
             {
@@ -60,7 +60,7 @@ namespace Quadato.IdentityClient.Core
             Closed += AuthDialog_Closed;
             Browser.FrameLoadEnd += Browser_FrameLoadEnd;
             Browser.MenuHandler = new ContextMenuHandler();
-            Browser.RequestHandler = new RequestHandler();
+            Browser.RequestHandler = new WebControlRequestHandler();
             Browser.KeyboardHandler = new KeyboardHandler();
             this.Browser.PreviewMouseWheel += Browser_PreviewMouseWheel;
         }
@@ -161,7 +161,7 @@ namespace Quadato.IdentityClient.Core
                     _ = Cef.UIThreadTaskFactory.StartNew(delegate
                     {
                         Dictionary<string, object> preferences = new Dictionary<string, object>();
-                        EProxySettings proxy = EHttpClient.ProxyConfiguration;
+                        EProxyConfiguration proxy = EAuthorization.GetInstance().AuthOptions.ProxyConfiguration;
                         // System proxy is the default when no configuration exists or it is
                         // inactive; an inactive configuration never reaches the manual branches.
                         bool bUseSystemProxy = true;
@@ -261,7 +261,7 @@ namespace Quadato.IdentityClient.Core
             }
             else
             {
-                strHost = StateCache.Host;
+                strHost = Mgmt.Host;
             }
 
             ShowCustomMessageInBrowser(strHost);
@@ -284,7 +284,7 @@ namespace Quadato.IdentityClient.Core
                         IFrame frame = Browser.GetMainFrame();
                         if (null != frame)
                             CefSharp.WebBrowserExtensions.LoadHtml(frame,
-                                WebErrHtml(ErrorConectionType.IDENTITY_PRODUCT_LICENSE_MANAGING_SERVER == StateCache.ConnectionError ?
+                                WebErrHtml(ErrorConectionType.NoInternetConnection == Mgmt.ConnectionError ?
                                 Localization.Resources.IDS_ERROR_NO_INTERNET_CONNECTION : Localization.Resources.IDS_ERROR_INTERNET_CONNECTION, _strMessage, host));
                         bSuccess = true;
                     }

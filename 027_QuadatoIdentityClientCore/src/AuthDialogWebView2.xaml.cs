@@ -81,7 +81,7 @@ namespace Quadato.IdentityClient.Core
 		/// <returns></returns>
 		private string? GetAdditionalBrowserArgumentsForProxy()
 		{
-			var configuration = EHttpClient.ProxyConfiguration;
+			var configuration = EAuthorization.GetInstance().AuthOptions.ProxyConfiguration;
 			if (configuration is object && configuration.Active && configuration.UseSystemProxy == false)
 			{
 				if (!string.IsNullOrEmpty(configuration.ScriptAddress))
@@ -159,7 +159,7 @@ namespace Quadato.IdentityClient.Core
 				}
 				else
 				{
-					host = Core.Common.StateCache.Host;
+					host = Mgmt.Host;
 				}
 
 				ShowCustomMessageInBrowser(host);
@@ -169,7 +169,7 @@ namespace Quadato.IdentityClient.Core
 
 		private void BasicAuthenticationRequested(object? sender, CoreWebView2BasicAuthenticationRequestedEventArgs args)
 		{
-			EProxySettings proxy = EHttpClient.ProxyConfiguration;
+			EProxyConfiguration proxy = EAuthorization.GetInstance().AuthOptions.ProxyConfiguration;
 			if (proxy is not null)
 			{
 				args.Response.UserName = string.IsNullOrWhiteSpace(proxy.Domain) ? proxy.User : proxy.Domain + "\\" + proxy.User;
@@ -221,7 +221,7 @@ namespace Quadato.IdentityClient.Core
 
 					try
 					{
-						var errHtml = WebErrHtml((ErrorConectionType.NoInternet == Core.Common.StateCache.ConnectionError) ? Localization.Resources.IDS_ERROR_NO_INTERNET_CONNECTION : Localization.Resources.IDS_ERROR_INTERNET_CONNECTION, _strMessage, host);
+						var errHtml = WebErrHtml((ErrorConectionType.NoInternetConnection == Mgmt.ConnectionError) ? Localization.Resources.IDS_ERROR_NO_INTERNET_CONNECTION : Localization.Resources.IDS_ERROR_INTERNET_CONNECTION, _strMessage, host);
 						Browser.NavigateToString(errHtml);
 						bErrorShowed = true;
 					}

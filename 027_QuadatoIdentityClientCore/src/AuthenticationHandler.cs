@@ -51,7 +51,7 @@ namespace Quadato.IdentityClient.Core
             // other outbound requests do.
             options.BackchannelHandler = new HttpClientHandler
             {
-                Proxy = EHttpClient.GetProxy(authority)
+                Proxy = Utility.GetProxy(authority)
             };
             client = new OidcClient(options);
             var request = new LoginRequest();
@@ -99,12 +99,12 @@ namespace Quadato.IdentityClient.Core
             };
             options.BackchannelHandler = new HttpClientHandler
             {
-                Proxy = EHttpClient.GetProxy(authority)
+                Proxy = Utility.GetProxy(authority)
             };
             client = new OidcClient(options);
             // The second argument is null, so no backchannel extra parameters are sent with the
             // refresh.
-            return await client.RefreshTokenAsync(refreshToken,null, cancellationToken);
+            return await client.RefreshTokenAsync(refreshToken,null, cancellationToken: cancellationToken);
         }
 
         public async Task<LogoutResult> LogoutUser(Window owner, string clientId, CancellationToken cancellationToken)
@@ -136,7 +136,7 @@ namespace Quadato.IdentityClient.Core
             };
             options.BackchannelHandler = new HttpClientHandler
             {
-                Proxy = EHttpClient.GetProxy(authority)
+                Proxy = Utility.GetProxy(authority)
             };
             client = new OidcClient(options);
             return await client.LogoutAsync(logoutRequest, cancellationToken);

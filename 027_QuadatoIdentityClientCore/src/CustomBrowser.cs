@@ -36,7 +36,7 @@ namespace Quadato.IdentityClient.Core
         CustomBrowser(Window owner)
         {
             this.owner = owner;
-            Port = Utility.GetRandomUnusedPort();
+            Port = Mgmt.Port;
         }
 
         public static CustomBrowser GetBrowser(Window owner)
@@ -44,6 +44,7 @@ namespace Quadato.IdentityClient.Core
             CustomBrowser _browser = new CustomBrowser(owner);
             // The dialog is created synchronously on the application dispatcher so it belongs to
             // the UI thread; if no dispatcher exists, authDlg stays null.
+#if WPF_WINDOWS // the two dialogs are WPF windows, built only where their XAML compiles (see README)
             EAuthorization.GetInstance().AppDispatcher?.Invoke(() =>
             {
                 if (Global.UseWebView2)
@@ -55,6 +56,7 @@ namespace Quadato.IdentityClient.Core
                     _browser.authDlg = new AuthDialog(null, _browser.RedirectUri);
                 }
             });
+#endif
             return _browser;
         }
 
@@ -142,7 +144,7 @@ namespace Quadato.IdentityClient.Core
                         Error = tcex.Message + tcex.InnerException?.Message,
                     };
                     // Marks a user cancellation for code elsewhere that reads this state.
-                    StateCache.IsOperationCanceled = true;
+                    Mgmt.IsOperationCanceled = true;
                 }
                 catch (TimeoutException tex)
                 {
@@ -172,11 +174,13 @@ namespace Quadato.IdentityClient.Core
                 {
                     // Cookies are read only from the WebView2 dialog and before closing it, since
                     // closing disposes the browser.
+#if WPF_WINDOWS
                     var wv2dialog = authDlg as AuthDialogWebView2;
                     if (wv2dialog != null)
                     {
                         CookieList = await wv2dialog.GetCookiesAsync();
                     }
+#endif
                     AuthDialogData completionData = new AuthDialogData { operation = AuthDialogOperation.Close };
                     authDlg.SetData(completionData);
                 }

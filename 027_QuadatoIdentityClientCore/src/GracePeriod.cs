@@ -100,7 +100,7 @@ namespace Quadato.IdentityClient.Core
             // by a day, so the period counts as used up.
             if (dt > DateTimeOffset.Now)
             {
-                dt = DateTimeOffset.Now - Global.MaxGracePeriod;
+                dt = DateTimeOffset.Now - Defines.MaxGracePeriod;
                 dt = dt.AddDays(-1);
             }
             return dt;
