@@ -23,7 +23,7 @@ python3 - "$log" <<'PY'
 import re, sys
 t = f = e = s = 0
 for line in open(sys.argv[1], errors="replace"):
-    m = re.search(r"Total: (\d+), Errors: (\d+), Failed: (\d+), Skipped: (\d+)", line)
+    m = re.search(r"Total:\s+(\d+),\s+Errors:\s+(\d+),\s+Failed:\s+(\d+),\s+Skipped:\s+(\d+)", line)
     if m and "GRAND TOTAL" not in line:
         t += int(m[1]); e += int(m[2]); f += int(m[3]); s += int(m[4])
 print(f"{t - f - s} passed, {f + e} failed, {s} skipped")
