@@ -1718,5 +1718,9 @@ namespace Quadato.DorvaLix.ApplicationFramework
         /// linked by any fixed arithmetic.
         /// </summary>
         ViewingOfElectricLogic = 798,
+        /// <summary>
+        /// Licence module of the core add-in group (the generator add-ins); no caller gives its code, 1900 is free.
+        /// </summary>
+        JalteviaCoreAddInGroup = 1900,
     }
 }

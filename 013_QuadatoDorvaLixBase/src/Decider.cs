@@ -115,8 +115,6 @@ namespace Quadato.DorvaLix.Base
 			*(int*)newType = num;
 			if ((int)type <= 1000)
 			{
-				// In the reverse mapping, value 1 (case 3) is missing, so it falls through and
-				// ends up as 0.
 				if (type == EnumDecisionReturn.eYES_ALL)
 				{
 					num = 1000;
@@ -137,6 +135,10 @@ namespace Quadato.DorvaLix.Base
 					case 2:
 						num = 0;
 						*(int*)newType = 0;
+						break;
+					case 3:
+						num = 1;
+						*(int*)newType = 1;
 						break;
 					case 4:
 						num = 2;

@@ -6,7 +6,7 @@ namespace Quadato.DorvaLix.Base
 	/// <summary>
 	/// Holds no native state, so Dispose has nothing to release.
 	/// </summary>
-	public class PathMap : IDisposable
+	public partial class PathMap : IDisposable
 	{
 		public PathMap()
 		{

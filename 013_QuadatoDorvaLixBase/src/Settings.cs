@@ -7,7 +7,7 @@ namespace Quadato.DorvaLix.Base
 	/// <summary>
 	/// Holds no native state, so Dispose does nothing.
 	/// </summary>
-	public class Settings : ISettings, IDisposable
+	public partial class Settings : ISettings, IDisposable
 	{
 		public Settings()
 		{

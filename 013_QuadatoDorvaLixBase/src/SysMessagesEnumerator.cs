@@ -16,7 +16,7 @@ namespace Quadato.DorvaLix.Base
 	Returns:	N/A
 	Details:	N/A
 	*/
-	public class SysMessagesEnumerator : IEnumerator,IDisposable
+	public partial class SysMessagesEnumerator : IEnumerator,IDisposable
 	{
 		private void Destroy()
 		{

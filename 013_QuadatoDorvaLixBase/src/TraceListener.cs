@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Quadato.DorvaLix.Base
 {
-	public class TraceListener : System.Diagnostics.TraceListener
+	public partial class TraceListener : System.Diagnostics.TraceListener
 	{
 		public TraceListener()
 		{

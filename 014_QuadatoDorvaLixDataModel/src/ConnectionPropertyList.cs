@@ -7,7 +7,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PLANT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_PLANT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_PLANT {
 			set {
 				// Every member of this class is write-only and passes a fixed numeric id to
 				// setProp. Changing a number silently redirects writes to another stored property,
@@ -21,7 +21,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT1" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT1 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT1 {
 			set {
 				setProp(1101, value);
 			}
@@ -29,7 +29,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT2" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT2 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT2 {
 			set {
 				setProp(1102, value);
 			}
@@ -37,7 +37,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT3" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT3 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT3 {
 			set {
 				setProp(1103, value);
 			}
@@ -45,7 +45,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT4" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT4 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT4 {
 			set {
 				setProp(1104, value);
 			}
@@ -53,7 +53,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT5" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT5 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT5 {
 			set {
 				setProp(1105, value);
 			}
@@ -61,7 +61,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT6" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT6 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT6 {
 			set {
 				setProp(1106, value);
 			}
@@ -69,7 +69,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT7" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT7 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT7 {
 			set {
 				setProp(1107, value);
 			}
@@ -77,7 +77,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT8" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT8 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT8 {
 			set {
 				setProp(1108, value);
 			}
@@ -85,7 +85,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT9" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT9 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT9 {
 			set {
 				setProp(1109, value);
 			}
@@ -93,7 +93,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLPLANT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLPLANT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLPLANT {
 			set {
 				// Full forms sit at base + 20 and base + 21, here 1120 and 1121, with leading
 				// parts at base + 22 (1122).
@@ -103,7 +103,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLSUBPLANT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLSUBPLANT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLSUBPLANT {
 			set {
 				setProp(1121, value);
 			}
@@ -111,7 +111,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PLANT_LEADINGPARTS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_PLANT_LEADINGPARTS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_PLANT_LEADINGPARTS {
 			set {
 				setProp(1122, value);
 			}
@@ -119,7 +119,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PLANT_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_PLANT_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_PLANT_DESCR {
 			set {
 				// Descriptions sit at base + 30 + n. Here PLANT_DESCR is 1130 and SUBPLANT9_DESCR
 				// is 1130 + 9 = 1139.
@@ -129,7 +129,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT1_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT1_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT1_DESCR {
 			set {
 				setProp(1131, value);
 			}
@@ -137,7 +137,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT2_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT2_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT2_DESCR {
 			set {
 				setProp(1132, value);
 			}
@@ -145,7 +145,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT3_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT3_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT3_DESCR {
 			set {
 				setProp(1133, value);
 			}
@@ -153,7 +153,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT4_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT4_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT4_DESCR {
 			set {
 				setProp(1134, value);
 			}
@@ -161,7 +161,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT5_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT5_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT5_DESCR {
 			set {
 				setProp(1135, value);
 			}
@@ -169,7 +169,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT6_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT6_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT6_DESCR {
 			set {
 				setProp(1136, value);
 			}
@@ -177,7 +177,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT7_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT7_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT7_DESCR {
 			set {
 				setProp(1137, value);
 			}
@@ -185,7 +185,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT8_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT8_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT8_DESCR {
 			set {
 				setProp(1138, value);
 			}
@@ -193,7 +193,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLANT9_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLANT9_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLANT9_DESCR {
 			set {
 				setProp(1139, value);
 			}
@@ -201,7 +201,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLPLANT_WITHPREFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLPLANT_WITHPREFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLPLANT_WITHPREFIX {
 			set {
 				// The with-prefix form is base + 40 (1140), and the full description is base + 50
 				// (1150).
@@ -211,7 +211,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLPLANT_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLPLANT_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLPLANT_DESCR {
 			set {
 				setProp(1150, value);
 			}
@@ -219,7 +219,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_LOCATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_LOCATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_LOCATION {
 			set {
 				// Same layout with base 1200. For example, SUBLOCATION4 is 1200 + 4 = 1204 and
 				// SUBLOCATION4_DESCR is 1200 + 30 + 4 = 1234.
@@ -229,7 +229,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION1" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION1 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION1 {
 			set {
 				setProp(1201, value);
 			}
@@ -237,7 +237,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION2" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION2 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION2 {
 			set {
 				setProp(1202, value);
 			}
@@ -245,7 +245,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION3" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION3 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION3 {
 			set {
 				setProp(1203, value);
 			}
@@ -253,7 +253,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION4" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION4 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION4 {
 			set {
 				setProp(1204, value);
 			}
@@ -261,7 +261,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION5" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION5 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION5 {
 			set {
 				setProp(1205, value);
 			}
@@ -269,7 +269,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION6" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION6 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION6 {
 			set {
 				setProp(1206, value);
 			}
@@ -277,7 +277,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION7" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION7 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION7 {
 			set {
 				setProp(1207, value);
 			}
@@ -285,7 +285,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION8" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION8 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION8 {
 			set {
 				setProp(1208, value);
 			}
@@ -293,7 +293,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION9" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION9 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION9 {
 			set {
 				setProp(1209, value);
 			}
@@ -301,7 +301,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLLOCATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLLOCATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLLOCATION {
 			set {
 				setProp(1220, value);
 			}
@@ -309,7 +309,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLSUBLOCATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLSUBLOCATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLSUBLOCATION {
 			set {
 				setProp(1221, value);
 			}
@@ -317,7 +317,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_LOCATION_LEADINGPARTS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_LOCATION_LEADINGPARTS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_LOCATION_LEADINGPARTS {
 			set {
 				setProp(1222, value);
 			}
@@ -325,7 +325,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_LOCATION_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_LOCATION_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_LOCATION_DESCR {
 			set {
 				setProp(1230, value);
 			}
@@ -333,7 +333,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION1_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION1_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION1_DESCR {
 			set {
 				setProp(1231, value);
 			}
@@ -341,7 +341,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION2_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION2_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION2_DESCR {
 			set {
 				setProp(1232, value);
 			}
@@ -349,7 +349,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION3_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION3_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION3_DESCR {
 			set {
 				setProp(1233, value);
 			}
@@ -357,7 +357,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION4_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION4_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION4_DESCR {
 			set {
 				setProp(1234, value);
 			}
@@ -365,7 +365,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION5_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION5_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION5_DESCR {
 			set {
 				setProp(1235, value);
 			}
@@ -373,7 +373,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION6_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION6_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION6_DESCR {
 			set {
 				setProp(1236, value);
 			}
@@ -381,7 +381,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION7_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION7_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION7_DESCR {
 			set {
 				setProp(1237, value);
 			}
@@ -389,7 +389,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION8_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION8_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION8_DESCR {
 			set {
 				setProp(1238, value);
 			}
@@ -397,7 +397,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBLOCATION9_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBLOCATION9_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBLOCATION9_DESCR {
 			set {
 				setProp(1239, value);
 			}
@@ -405,7 +405,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLLOCATION_WITHPREFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLLOCATION_WITHPREFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLLOCATION_WITHPREFIX {
 			set {
 				setProp(1240, value);
 			}
@@ -413,7 +413,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLLOCATION_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLLOCATION_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLLOCATION_DESCR {
 			set {
 				setProp(1250, value);
 			}
@@ -421,7 +421,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FUNCTIONALASSIGNMENT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FUNCTIONALASSIGNMENT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FUNCTIONALASSIGNMENT {
 			set {
 				// Same layout with base 1300. The full form is 1320 and the full description is
 				// 1350.
@@ -431,7 +431,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT1" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT1 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT1 {
 			set {
 				setProp(1301, value);
 			}
@@ -439,7 +439,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT2" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT2 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT2 {
 			set {
 				setProp(1302, value);
 			}
@@ -447,7 +447,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT3" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT3 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT3 {
 			set {
 				setProp(1303, value);
 			}
@@ -455,7 +455,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT4" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT4 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT4 {
 			set {
 				setProp(1304, value);
 			}
@@ -463,7 +463,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT5" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT5 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT5 {
 			set {
 				setProp(1305, value);
 			}
@@ -471,7 +471,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT6" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT6 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT6 {
 			set {
 				setProp(1306, value);
 			}
@@ -479,7 +479,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT7" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT7 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT7 {
 			set {
 				setProp(1307, value);
 			}
@@ -487,7 +487,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT8" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT8 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT8 {
 			set {
 				setProp(1308, value);
 			}
@@ -495,7 +495,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT9" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT9 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT9 {
 			set {
 				setProp(1309, value);
 			}
@@ -503,7 +503,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLFUNCTIONALASSIGNMENT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLFUNCTIONALASSIGNMENT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLFUNCTIONALASSIGNMENT {
 			set {
 				setProp(1320, value);
 			}
@@ -511,7 +511,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLSUBFUNCTIONALASSIGNMENT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLSUBFUNCTIONALASSIGNMENT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLSUBFUNCTIONALASSIGNMENT {
 			set {
 				setProp(1321, value);
 			}
@@ -519,7 +519,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FUNCTIONALASSIGNMENT_LEADINGPARTS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FUNCTIONALASSIGNMENT_LEADINGPARTS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FUNCTIONALASSIGNMENT_LEADINGPARTS {
 			set {
 				setProp(1322, value);
 			}
@@ -527,7 +527,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FUNCTIONALASSIGNMENT_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FUNCTIONALASSIGNMENT_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FUNCTIONALASSIGNMENT_DESCR {
 			set {
 				setProp(1330, value);
 			}
@@ -535,7 +535,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT1_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT1_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT1_DESCR {
 			set {
 				setProp(1331, value);
 			}
@@ -543,7 +543,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT2_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT2_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT2_DESCR {
 			set {
 				setProp(1332, value);
 			}
@@ -551,7 +551,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT3_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT3_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT3_DESCR {
 			set {
 				setProp(1333, value);
 			}
@@ -559,7 +559,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT4_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT4_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT4_DESCR {
 			set {
 				setProp(1334, value);
 			}
@@ -567,7 +567,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT5_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT5_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT5_DESCR {
 			set {
 				setProp(1335, value);
 			}
@@ -575,7 +575,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT6_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT6_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT6_DESCR {
 			set {
 				setProp(1336, value);
 			}
@@ -583,7 +583,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT7_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT7_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT7_DESCR {
 			set {
 				setProp(1337, value);
 			}
@@ -591,7 +591,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT8_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT8_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT8_DESCR {
 			set {
 				setProp(1338, value);
 			}
@@ -599,7 +599,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBFUNCTIONALASSIGNMENT9_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT9_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBFUNCTIONALASSIGNMENT9_DESCR {
 			set {
 				setProp(1339, value);
 			}
@@ -607,7 +607,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLFUNCTIONALASSIGNMENT_WITHPREFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLFUNCTIONALASSIGNMENT_WITHPREFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLFUNCTIONALASSIGNMENT_WITHPREFIX {
 			set {
 				setProp(1340, value);
 			}
@@ -615,7 +615,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLFUNCTIONALASSIGNMENT_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLFUNCTIONALASSIGNMENT_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLFUNCTIONALASSIGNMENT_DESCR {
 			set {
 				setProp(1350, value);
 			}
@@ -623,7 +623,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PLACEOFINSTALLATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_PLACEOFINSTALLATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_PLACEOFINSTALLATION {
 			set {
 				// Same layout with base 1400. For example, SUBPLACEOFINSTALLATION2_DESCR is 1400 +
 				// 30 + 2 = 1432.
@@ -633,7 +633,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION1" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION1 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION1 {
 			set {
 				setProp(1401, value);
 			}
@@ -641,7 +641,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION2" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION2 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION2 {
 			set {
 				setProp(1402, value);
 			}
@@ -649,7 +649,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION3" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION3 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION3 {
 			set {
 				setProp(1403, value);
 			}
@@ -657,7 +657,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION4" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION4 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION4 {
 			set {
 				setProp(1404, value);
 			}
@@ -665,7 +665,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION5" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION5 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION5 {
 			set {
 				setProp(1405, value);
 			}
@@ -673,7 +673,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION6" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION6 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION6 {
 			set {
 				setProp(1406, value);
 			}
@@ -681,7 +681,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION7" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION7 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION7 {
 			set {
 				setProp(1407, value);
 			}
@@ -689,7 +689,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION8" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION8 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION8 {
 			set {
 				setProp(1408, value);
 			}
@@ -697,7 +697,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION9" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION9 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION9 {
 			set {
 				setProp(1409, value);
 			}
@@ -705,7 +705,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLPLACEOFINSTALLATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLPLACEOFINSTALLATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLPLACEOFINSTALLATION {
 			set {
 				setProp(1420, value);
 			}
@@ -713,7 +713,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLSUBPLACEOFINSTALLATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLSUBPLACEOFINSTALLATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLSUBPLACEOFINSTALLATION {
 			set {
 				setProp(1421, value);
 			}
@@ -721,7 +721,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PLACEOFINSTALLATION_LEADINGPARTS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_PLACEOFINSTALLATION_LEADINGPARTS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_PLACEOFINSTALLATION_LEADINGPARTS {
 			set {
 				setProp(1422, value);
 			}
@@ -729,7 +729,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PLACEOFINSTALLATION_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_PLACEOFINSTALLATION_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_PLACEOFINSTALLATION_DESCR {
 			set {
 				setProp(1430, value);
 			}
@@ -737,7 +737,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION1_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION1_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION1_DESCR {
 			set {
 				setProp(1431, value);
 			}
@@ -745,7 +745,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION2_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION2_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION2_DESCR {
 			set {
 				setProp(1432, value);
 			}
@@ -753,7 +753,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION3_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION3_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION3_DESCR {
 			set {
 				setProp(1433, value);
 			}
@@ -761,7 +761,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION4_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION4_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION4_DESCR {
 			set {
 				setProp(1434, value);
 			}
@@ -769,7 +769,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION5_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION5_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION5_DESCR {
 			set {
 				setProp(1435, value);
 			}
@@ -777,7 +777,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION6_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION6_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION6_DESCR {
 			set {
 				setProp(1436, value);
 			}
@@ -785,7 +785,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION7_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION7_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION7_DESCR {
 			set {
 				setProp(1437, value);
 			}
@@ -793,7 +793,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION8_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION8_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION8_DESCR {
 			set {
 				setProp(1438, value);
 			}
@@ -801,7 +801,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPLACEOFINSTALLATION9_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION9_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPLACEOFINSTALLATION9_DESCR {
 			set {
 				setProp(1439, value);
 			}
@@ -809,7 +809,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLPLACEOFINSTALLATION_WITHPREFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLPLACEOFINSTALLATION_WITHPREFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLPLACEOFINSTALLATION_WITHPREFIX {
 			set {
 				setProp(1440, value);
 			}
@@ -817,7 +817,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLPLACEOFINSTALLATION_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLPLACEOFINSTALLATION_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLPLACEOFINSTALLATION_DESCR {
 			set {
 				setProp(1450, value);
 			}
@@ -825,7 +825,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED {
 			set {
 				// Same layout with base 1600. The 1500 block is skipped in this class.
 				setProp(1600, value);
@@ -834,7 +834,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB1" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB1 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB1 {
 			set {
 				setProp(1601, value);
 			}
@@ -842,7 +842,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB2" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB2 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB2 {
 			set {
 				setProp(1602, value);
 			}
@@ -850,7 +850,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB3" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB3 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB3 {
 			set {
 				setProp(1603, value);
 			}
@@ -858,7 +858,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB4" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB4 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB4 {
 			set {
 				setProp(1604, value);
 			}
@@ -866,7 +866,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB5" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB5 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB5 {
 			set {
 				setProp(1605, value);
 			}
@@ -874,7 +874,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB6" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB6 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB6 {
 			set {
 				setProp(1606, value);
 			}
@@ -882,7 +882,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB7" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB7 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB7 {
 			set {
 				setProp(1607, value);
 			}
@@ -890,7 +890,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB8" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB8 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB8 {
 			set {
 				setProp(1608, value);
 			}
@@ -898,7 +898,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB9" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB9 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB9 {
 			set {
 				setProp(1609, value);
 			}
@@ -906,7 +906,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLUSERDEFINED" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLUSERDEFINED {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLUSERDEFINED {
 			set {
 				setProp(1620, value);
 			}
@@ -914,7 +914,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLSUBUSERDEFINED" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLSUBUSERDEFINED {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLSUBUSERDEFINED {
 			set {
 				setProp(1621, value);
 			}
@@ -922,7 +922,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_LEADINGPARTS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_LEADINGPARTS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_LEADINGPARTS {
 			set {
 				setProp(1622, value);
 			}
@@ -930,7 +930,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_DESCR {
 			set {
 				setProp(1630, value);
 			}
@@ -938,7 +938,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB1_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB1_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB1_DESCR {
 			set {
 				setProp(1631, value);
 			}
@@ -946,7 +946,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB2_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB2_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB2_DESCR {
 			set {
 				setProp(1632, value);
 			}
@@ -954,7 +954,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB3_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB3_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB3_DESCR {
 			set {
 				setProp(1633, value);
 			}
@@ -962,7 +962,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB4_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB4_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB4_DESCR {
 			set {
 				setProp(1634, value);
 			}
@@ -970,7 +970,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB5_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB5_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB5_DESCR {
 			set {
 				setProp(1635, value);
 			}
@@ -978,7 +978,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB6_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB6_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB6_DESCR {
 			set {
 				setProp(1636, value);
 			}
@@ -986,7 +986,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB7_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB7_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB7_DESCR {
 			set {
 				setProp(1637, value);
 			}
@@ -994,7 +994,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB8_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB8_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB8_DESCR {
 			set {
 				setProp(1638, value);
 			}
@@ -1002,7 +1002,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_USERDEFINED_SUB9_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_USERDEFINED_SUB9_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_USERDEFINED_SUB9_DESCR {
 			set {
 				setProp(1639, value);
 			}
@@ -1010,7 +1010,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLUSERDEFINED_WITHPREFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLUSERDEFINED_WITHPREFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLUSERDEFINED_WITHPREFIX {
 			set {
 				setProp(1640, value);
 			}
@@ -1018,7 +1018,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLUSERDEFINED_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLUSERDEFINED_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLUSERDEFINED_DESCR {
 			set {
 				setProp(1650, value);
 			}
@@ -1026,7 +1026,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_INSTALLATIONNUMBER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_INSTALLATIONNUMBER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_INSTALLATIONNUMBER {
 			set {
 				// The installation-number block uses base 1700 but has no sublevels 1701–1709 or
 				// per-sublevel descriptions. Only the offsets 0, 20, 21, 22, 30, 40 and 50 are
@@ -1037,7 +1037,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLINSTALLATIONNUMBER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLINSTALLATIONNUMBER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLINSTALLATIONNUMBER {
 			set {
 				setProp(1720, value);
 			}
@@ -1045,7 +1045,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLSUBINSTALLATIONNUMBER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLSUBINSTALLATIONNUMBER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLSUBINSTALLATIONNUMBER {
 			set {
 				setProp(1721, value);
 			}
@@ -1053,7 +1053,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_INSTALLATIONNUMBER_LEADINGPARTS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_INSTALLATIONNUMBER_LEADINGPARTS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_INSTALLATIONNUMBER_LEADINGPARTS {
 			set {
 				setProp(1722, value);
 			}
@@ -1061,7 +1061,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_INSTALLATIONNUMBER_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_INSTALLATIONNUMBER_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_INSTALLATIONNUMBER_DESCR {
 			set {
 				setProp(1730, value);
 			}
@@ -1069,7 +1069,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLINSTALLATIONNUMBER_WITHPREFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLINSTALLATIONNUMBER_WITHPREFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLINSTALLATIONNUMBER_WITHPREFIX {
 			set {
 				setProp(1740, value);
 			}
@@ -1077,7 +1077,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLINSTALLATIONNUMBER_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLINSTALLATIONNUMBER_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLINSTALLATIONNUMBER_DESCR {
 			set {
 				setProp(1750, value);
 			}
@@ -1085,7 +1085,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PRODUCT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_PRODUCT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_PRODUCT {
 			set {
 				// Same full layout with base 1800. SUBPRODUCT9 is 1809 and FULLPRODUCT_DESCR is
 				// 1850.
@@ -1095,7 +1095,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT1" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT1 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT1 {
 			set {
 				setProp(1801, value);
 			}
@@ -1103,7 +1103,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT2" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT2 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT2 {
 			set {
 				setProp(1802, value);
 			}
@@ -1111,7 +1111,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT3" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT3 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT3 {
 			set {
 				setProp(1803, value);
 			}
@@ -1119,7 +1119,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT4" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT4 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT4 {
 			set {
 				setProp(1804, value);
 			}
@@ -1127,7 +1127,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT5" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT5 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT5 {
 			set {
 				setProp(1805, value);
 			}
@@ -1135,7 +1135,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT6" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT6 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT6 {
 			set {
 				setProp(1806, value);
 			}
@@ -1143,7 +1143,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT7" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT7 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT7 {
 			set {
 				setProp(1807, value);
 			}
@@ -1151,7 +1151,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT8" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT8 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT8 {
 			set {
 				setProp(1808, value);
 			}
@@ -1159,7 +1159,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT9" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT9 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT9 {
 			set {
 				setProp(1809, value);
 			}
@@ -1167,7 +1167,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLPRODUCT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLPRODUCT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLPRODUCT {
 			set {
 				setProp(1820, value);
 			}
@@ -1175,7 +1175,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLSUBPRODUCT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLSUBPRODUCT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLSUBPRODUCT {
 			set {
 				setProp(1821, value);
 			}
@@ -1183,7 +1183,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PRODUCT_LEADINGPARTS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_PRODUCT_LEADINGPARTS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_PRODUCT_LEADINGPARTS {
 			set {
 				setProp(1822, value);
 			}
@@ -1191,7 +1191,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PRODUCT_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_PRODUCT_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_PRODUCT_DESCR {
 			set {
 				setProp(1830, value);
 			}
@@ -1199,7 +1199,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT1_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT1_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT1_DESCR {
 			set {
 				setProp(1831, value);
 			}
@@ -1207,7 +1207,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT2_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT2_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT2_DESCR {
 			set {
 				setProp(1832, value);
 			}
@@ -1215,7 +1215,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT3_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT3_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT3_DESCR {
 			set {
 				setProp(1833, value);
 			}
@@ -1223,7 +1223,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT4_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT4_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT4_DESCR {
 			set {
 				setProp(1834, value);
 			}
@@ -1231,7 +1231,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT5_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT5_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT5_DESCR {
 			set {
 				setProp(1835, value);
 			}
@@ -1239,7 +1239,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT6_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT6_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT6_DESCR {
 			set {
 				setProp(1836, value);
 			}
@@ -1247,7 +1247,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT7_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT7_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT7_DESCR {
 			set {
 				setProp(1837, value);
 			}
@@ -1255,7 +1255,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT8_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT8_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT8_DESCR {
 			set {
 				setProp(1838, value);
 			}
@@ -1263,7 +1263,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_SUBPRODUCT9_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_SUBPRODUCT9_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_SUBPRODUCT9_DESCR {
 			set {
 				setProp(1839, value);
 			}
@@ -1271,7 +1271,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLPRODUCT_WITHPREFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLPRODUCT_WITHPREFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLPRODUCT_WITHPREFIX {
 			set {
 				setProp(1840, value);
 			}
@@ -1279,7 +1279,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_FULLPRODUCT_DESCR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue DESIGNATION_FULLPRODUCT_DESCR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue DESIGNATION_FULLPRODUCT_DESCR {
 			set {
 				setProp(1850, value);
 			}
@@ -1287,7 +1287,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.WRITEPROTECTED" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue WRITEPROTECTED {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue WRITEPROTECTED {
 			set {
 				setProp(3014, value);
 			}
@@ -1295,7 +1295,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.WRITEPROTECTED_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue WRITEPROTECTED_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue WRITEPROTECTED_AUTOMATIC {
 			set {
 				setProp(3015, value);
 			}
@@ -1303,7 +1303,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.INSTANCE_REVISIONMARKER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue INSTANCE_REVISIONMARKER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISIONMARKER {
 			set {
 				setProp(10152, value);
 			}
@@ -1311,7 +1311,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.INSTANCE_REVISIONID" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue INSTANCE_REVISIONID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISIONID {
 			set {
 				setProp(10153, value);
 			}
@@ -1321,7 +1321,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("This property is for internal use only.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue INSTANCE_REVISIONID_NR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISIONID_NR {
 			set {
 				// Marked obsolete with error set to false. Using it compiles with a warning only,
 				// and EditorBrowsable hides it from completion lists.
@@ -1331,7 +1331,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.INSTANCE_FULLPLACEMENTLOCATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue INSTANCE_FULLPLACEMENTLOCATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_FULLPLACEMENTLOCATION {
 			set {
 				setProp(19007, value);
 			}
@@ -1339,7 +1339,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.INSTANCE_TYPE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue INSTANCE_TYPE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_TYPE {
 			set {
 				setProp(19021, value);
 			}
@@ -1347,7 +1347,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.STRANDCONNECTOR_DESIGNATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue STRANDCONNECTOR_DESIGNATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue STRANDCONNECTOR_DESIGNATION {
 			set {
 				setProp(19070, value);
 			}
@@ -1355,7 +1355,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_IDENTNAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_IDENTNAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_IDENTNAME {
 			set {
 				// The function ids from 20000 upward are not contiguous. Each setter names its id
 				// explicitly, so a gap must not be closed by renumbering.
@@ -1365,7 +1365,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_FULLNAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_FULLNAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_FULLNAME {
 			set {
 				setProp(20001, value);
 			}
@@ -1373,7 +1373,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_MAIN" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_MAIN {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_MAIN {
 			set {
 				setProp(20003, value);
 			}
@@ -1381,7 +1381,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_NESTED" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_NESTED {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_NESTED {
 			set {
 				setProp(20004, value);
 			}
@@ -1389,7 +1389,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_IDENTDEVICETAG" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_IDENTDEVICETAG {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_IDENTDEVICETAG {
 			set {
 				setProp(20005, value);
 			}
@@ -1397,7 +1397,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_FULLDEVICETAG" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_FULLDEVICETAG {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_FULLDEVICETAG {
 			set {
 				setProp(20006, value);
 			}
@@ -1405,7 +1405,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_IDENTDEVICETAGWITHOUTSTRUCTURES" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_IDENTDEVICETAGWITHOUTSTRUCTURES {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_IDENTDEVICETAGWITHOUTSTRUCTURES {
 			set {
 				setProp(20008, value);
 			}
@@ -1413,7 +1413,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_FULL" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_FULL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_FULL {
 			set {
 				setProp(20009, value);
 			}
@@ -1421,7 +1421,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_PREFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_PREFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PREFIX {
 			set {
 				setProp(20012, value);
 			}
@@ -1429,7 +1429,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CODE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CODE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CODE {
 			set {
 				setProp(20013, value);
 			}
@@ -1437,7 +1437,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_COUNTER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_COUNTER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_COUNTER {
 			set {
 				setProp(20014, value);
 			}
@@ -1445,7 +1445,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_SUFFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_SUFFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_SUFFIX {
 			set {
 				setProp(20015, value);
 			}
@@ -1453,7 +1453,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_NESTEDPREFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_NESTEDPREFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_NESTEDPREFIX {
 			set {
 				setProp(20016, value);
 			}
@@ -1461,7 +1461,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_NESTEDCODE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_NESTEDCODE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_NESTEDCODE {
 			set {
 				setProp(20017, value);
 			}
@@ -1469,7 +1469,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_NESTEDCOUNTER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_NESTEDCOUNTER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_NESTEDCOUNTER {
 			set {
 				setProp(20018, value);
 			}
@@ -1477,7 +1477,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_NESTEDSUFFIX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_NESTEDSUFFIX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_NESTEDSUFFIX {
 			set {
 				setProp(20019, value);
 			}
@@ -1485,7 +1485,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_ONLYSTRUCTURES" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_ONLYSTRUCTURES {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_ONLYSTRUCTURES {
 			set {
 				setProp(20020, value);
 			}
@@ -1493,7 +1493,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_GRAVINGTEXT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_GRAVINGTEXT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_GRAVINGTEXT {
 			set {
 				setProp(20025, value);
 			}
@@ -1501,7 +1501,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_COMPONENTTYPE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_COMPONENTTYPE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_COMPONENTTYPE {
 			set {
 				setProp(20026, value);
 			}
@@ -1509,7 +1509,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ADDITIONALIDENTIFYINGNAMEPART" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ADDITIONALIDENTIFYINGNAMEPART {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ADDITIONALIDENTIFYINGNAMEPART {
 			set {
 				setProp(20032, value);
 			}
@@ -1517,7 +1517,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_COMMENT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_COMMENT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_COMMENT {
 			set {
 				setProp(20045, value);
 			}
@@ -1525,7 +1525,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_FULLCONNECTIONDESTINATIONNAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_FULLCONNECTIONDESTINATIONNAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_FULLCONNECTIONDESTINATIONNAME {
 			set {
 				setProp(20048, value);
 			}
@@ -1533,7 +1533,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_FULLNAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_FULLNAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_FULLNAME {
 			set {
 				setProp(20058, value);
 			}
@@ -1541,7 +1541,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CABLE_DEVTAGINCLUDESSOURCEORDESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CABLE_DEVTAGINCLUDESSOURCEORDESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CABLE_DEVTAGINCLUDESSOURCEORDESTINATION {
 			set {
 				setProp(20069, value);
 			}
@@ -1549,7 +1549,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CONNECTIONDESTINATIONNAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CONNECTIONDESTINATIONNAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CONNECTIONDESTINATIONNAME {
 			set {
 				setProp(20077, value);
 			}
@@ -1557,7 +1557,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CATEGORY_REGION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CATEGORY_REGION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CATEGORY_REGION {
 			set {
 				setProp(20088, value);
 			}
@@ -1565,7 +1565,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_IDENTNAMEPARTS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_IDENTNAMEPARTS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_IDENTNAMEPARTS {
 			set {
 				setProp(20095, value);
 			}
@@ -1573,7 +1573,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_IDENTDEVICETAGPARTS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_IDENTDEVICETAGPARTS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_IDENTDEVICETAGPARTS {
 			set {
 				setProp(20096, value);
 			}
@@ -1581,7 +1581,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_PARTNR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_PARTNR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_PARTNR {
 			set {
 				setProp(20100, value);
 			}
@@ -1589,7 +1589,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_VARIANT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_VARIANT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_VARIANT {
 			set {
 				setProp(20101, value);
 			}
@@ -1597,7 +1597,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_COUNT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_COUNT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_COUNT {
 			set {
 				setProp(20102, value);
 			}
@@ -1605,7 +1605,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_PARTTYPE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_PARTTYPE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_PARTTYPE {
 			set {
 				setProp(20103, value);
 			}
@@ -1613,7 +1613,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_SUPPRESSINPARTSLIST" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_SUPPRESSINPARTSLIST {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_SUPPRESSINPARTSLIST {
 			set {
 				setProp(20105, value);
 			}
@@ -1621,7 +1621,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_SINGLE_LINE_FUNCTION_COUNT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_SINGLE_LINE_FUNCTION_COUNT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_SINGLE_LINE_FUNCTION_COUNT {
 			set {
 				setProp(20110, value);
 			}
@@ -1629,7 +1629,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CATEGORY" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CATEGORY {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CATEGORY {
 			set {
 				setProp(20115, value);
 			}
@@ -1637,7 +1637,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_GROUP" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_GROUP {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_GROUP {
 			set {
 				setProp(20116, value);
 			}
@@ -1645,7 +1645,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DESC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DESC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DESC {
 			set {
 				setProp(20117, value);
 			}
@@ -1653,7 +1653,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_TYPE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_TYPE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_TYPE {
 			set {
 				setProp(20121, value);
 			}
@@ -1661,7 +1661,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_PAGECOUNTER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_PAGECOUNTER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_PAGECOUNTER {
 			set {
 				// The DT field group runs from 20150 to 20160, and the DT2 group repeats it at +20
 				// (20170 to 20180). For example, DT_ROW is 20153 and DT2_ROW is 20173.
@@ -1671,7 +1671,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_PAGESUBCOUNTER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_PAGESUBCOUNTER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_PAGESUBCOUNTER {
 			set {
 				setProp(20151, value);
 			}
@@ -1679,7 +1679,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_COLUMN" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_COLUMN {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_COLUMN {
 			set {
 				setProp(20152, value);
 			}
@@ -1687,7 +1687,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_ROW" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_ROW {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_ROW {
 			set {
 				setProp(20153, value);
 			}
@@ -1695,7 +1695,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_SECTION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_SECTION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_SECTION {
 			set {
 				setProp(20154, value);
 			}
@@ -1703,7 +1703,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_FUNCTIONCODE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_FUNCTIONCODE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_FUNCTIONCODE {
 			set {
 				setProp(20155, value);
 			}
@@ -1711,7 +1711,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_SUPPLEMENTARYFIELD01" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD01 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD01 {
 			set {
 				setProp(20156, value);
 			}
@@ -1719,7 +1719,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_SUPPLEMENTARYFIELD02" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD02 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD02 {
 			set {
 				setProp(20157, value);
 			}
@@ -1727,7 +1727,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_SUPPLEMENTARYFIELD03" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD03 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD03 {
 			set {
 				setProp(20158, value);
 			}
@@ -1735,7 +1735,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_SUPPLEMENTARYFIELD04" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD04 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD04 {
 			set {
 				setProp(20159, value);
 			}
@@ -1743,7 +1743,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT_SUPPLEMENTARYFIELD05" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD05 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT_SUPPLEMENTARYFIELD05 {
 			set {
 				setProp(20160, value);
 			}
@@ -1751,7 +1751,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_PAGECOUNTER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_PAGECOUNTER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_PAGECOUNTER {
 			set {
 				setProp(20170, value);
 			}
@@ -1759,7 +1759,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_PAGESUBCOUNTER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_PAGESUBCOUNTER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_PAGESUBCOUNTER {
 			set {
 				setProp(20171, value);
 			}
@@ -1767,7 +1767,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_COLUMN" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_COLUMN {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_COLUMN {
 			set {
 				setProp(20172, value);
 			}
@@ -1775,7 +1775,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_ROW" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_ROW {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_ROW {
 			set {
 				setProp(20173, value);
 			}
@@ -1783,7 +1783,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_SECTION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_SECTION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_SECTION {
 			set {
 				setProp(20174, value);
 			}
@@ -1791,7 +1791,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_FUNCTIONCODE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_FUNCTIONCODE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_FUNCTIONCODE {
 			set {
 				setProp(20175, value);
 			}
@@ -1799,7 +1799,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_SUPPLEMENTARYFIELD01" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD01 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD01 {
 			set {
 				setProp(20176, value);
 			}
@@ -1807,7 +1807,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_SUPPLEMENTARYFIELD02" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD02 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD02 {
 			set {
 				setProp(20177, value);
 			}
@@ -1815,7 +1815,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_SUPPLEMENTARYFIELD03" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD03 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD03 {
 			set {
 				setProp(20178, value);
 			}
@@ -1823,7 +1823,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_SUPPLEMENTARYFIELD04" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD04 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD04 {
 			set {
 				setProp(20179, value);
 			}
@@ -1831,7 +1831,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DT2_SUPPLEMENTARYFIELD05" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD05 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DT2_SUPPLEMENTARYFIELD05 {
 			set {
 				setProp(20180, value);
 			}
@@ -1839,7 +1839,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNCTION_MESSAGETEXT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNCTION_MESSAGETEXT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNCTION_MESSAGETEXT {
 			set {
 				setProp(20185, value);
 			}
@@ -1847,7 +1847,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNCTION_PLCIMPORTCOMPARE_MARKEDTOBEDELETED" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNCTION_PLCIMPORTCOMPARE_MARKEDTOBEDELETED {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNCTION_PLCIMPORTCOMPARE_MARKEDTOBEDELETED {
 			set {
 				setProp(20186, value);
 			}
@@ -1855,7 +1855,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CATEGORY_GROUP_ID" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CATEGORY_GROUP_ID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CATEGORY_GROUP_ID {
 			set {
 				setProp(20188, value);
 			}
@@ -1863,7 +1863,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_1" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_1 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_1 {
 			set {
 				// External documents 1 to 3 are 20190 to 20192, but 4 to 20 resume at 20263 to
 				// 20279. The numbering is not one run.
@@ -1873,7 +1873,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_2" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_2 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_2 {
 			set {
 				setProp(20191, value);
 			}
@@ -1881,7 +1881,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_3" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_3 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_3 {
 			set {
 				setProp(20192, value);
 			}
@@ -1889,7 +1889,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_DESCR1" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_DESCR1 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_DESCR1 {
 			set {
 				setProp(20193, value);
 			}
@@ -1897,7 +1897,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_DESCR2" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_DESCR2 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_DESCR2 {
 			set {
 				setProp(20194, value);
 			}
@@ -1905,7 +1905,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_TYPENOTATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_TYPENOTATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_TYPENOTATION {
 			set {
 				setProp(20200, value);
 			}
@@ -1913,7 +1913,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_BLOCK_VALUE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_BLOCK_VALUE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_BLOCK_VALUE {
 			set {
 				setProp(20201, value);
 			}
@@ -1921,7 +1921,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_DESCR3" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_DESCR3 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_DESCR3 {
 			set {
 				setProp(20203, value);
 			}
@@ -1931,7 +1931,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("This property is for internal use only.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNCTION_TEMPLATE_INFO {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNCTION_TEMPLATE_INFO {
 			set {
 				// Obsolete with error set to false and hidden from the editor. Callers get only a
 				// compiler warning.
@@ -1941,7 +1941,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_MAIN_WITHSEPARATOR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_MAIN_WITHSEPARATOR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_MAIN_WITHSEPARATOR {
 			set {
 				setProp(20211, value);
 			}
@@ -1949,7 +1949,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_NESTED_WITHSEPARATOR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_NESTED_WITHSEPARATOR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_NESTED_WITHSEPARATOR {
 			set {
 				setProp(20212, value);
 			}
@@ -1957,7 +1957,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_FULL_WITHSEPARATOR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_FULL_WITHSEPARATOR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_FULL_WITHSEPARATOR {
 			set {
 				setProp(20213, value);
 			}
@@ -1965,7 +1965,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_FULLNAME_WITHSEPARATOR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_FULLNAME_WITHSEPARATOR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_FULLNAME_WITHSEPARATOR {
 			set {
 				setProp(20214, value);
 			}
@@ -1973,7 +1973,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_IDENTDEVICETAGWITHOUTSTRUCTURES_WITHSEPARATOR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_IDENTDEVICETAGWITHOUTSTRUCTURES_WITHSEPARATOR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_IDENTDEVICETAGWITHOUTSTRUCTURES_WITHSEPARATOR {
 			set {
 				setProp(20215, value);
 			}
@@ -1981,7 +1981,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CABLING_PATH" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CABLING_PATH {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CABLING_PATH {
 			set {
 				setProp(20237, value);
 			}
@@ -1991,7 +1991,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("This property is for internal use only.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_BYLEVEL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_BYLEVEL {
 			set {
 				setProp(20244, value);
 			}
@@ -1999,7 +1999,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CABLING_STRUCTURE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CABLING_STRUCTURE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CABLING_STRUCTURE {
 			set {
 				setProp(20245, value);
 			}
@@ -2007,7 +2007,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_4" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_4 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_4 {
 			set {
 				// Document n for n from 4 to 20 is at 20259 + n. For example, document 4 is 20263
 				// and document 20 is 20279.
@@ -2017,7 +2017,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_5" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_5 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_5 {
 			set {
 				setProp(20264, value);
 			}
@@ -2025,7 +2025,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_6" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_6 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_6 {
 			set {
 				setProp(20265, value);
 			}
@@ -2033,7 +2033,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_7" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_7 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_7 {
 			set {
 				setProp(20266, value);
 			}
@@ -2041,7 +2041,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_8" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_8 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_8 {
 			set {
 				setProp(20267, value);
 			}
@@ -2049,7 +2049,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_9" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_9 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_9 {
 			set {
 				setProp(20268, value);
 			}
@@ -2057,7 +2057,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_10" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_10 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_10 {
 			set {
 				setProp(20269, value);
 			}
@@ -2065,7 +2065,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_11" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_11 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_11 {
 			set {
 				setProp(20270, value);
 			}
@@ -2073,7 +2073,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_12" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_12 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_12 {
 			set {
 				setProp(20271, value);
 			}
@@ -2081,7 +2081,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_13" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_13 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_13 {
 			set {
 				setProp(20272, value);
 			}
@@ -2089,7 +2089,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_14" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_14 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_14 {
 			set {
 				setProp(20273, value);
 			}
@@ -2097,7 +2097,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_15" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_15 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_15 {
 			set {
 				setProp(20274, value);
 			}
@@ -2105,7 +2105,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_16" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_16 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_16 {
 			set {
 				setProp(20275, value);
 			}
@@ -2113,7 +2113,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_17" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_17 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_17 {
 			set {
 				setProp(20276, value);
 			}
@@ -2121,7 +2121,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_18" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_18 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_18 {
 			set {
 				setProp(20277, value);
 			}
@@ -2129,7 +2129,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_19" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_19 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_19 {
 			set {
 				setProp(20278, value);
 			}
@@ -2137,7 +2137,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_DOCUMENT_20" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_20 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_20 {
 			set {
 				setProp(20279, value);
 			}
@@ -2145,7 +2145,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_CONSTRUCTION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CONSTRUCTION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CONSTRUCTION {
 			set {
 				setProp(20284, value);
 			}
@@ -2153,7 +2153,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETYPE_MANUAL" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETYPE_MANUAL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETYPE_MANUAL {
 			set {
 				setProp(20294, value);
 			}
@@ -2161,7 +2161,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_USED_SAFETYRELATEDVALUE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_USED_SAFETYRELATEDVALUE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_USED_SAFETYRELATEDVALUE {
 			set {
 				setProp(20307, value);
 			}
@@ -2169,7 +2169,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CRAFTCODE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CRAFTCODE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CRAFTCODE {
 			set {
 				setProp(20316, value);
 			}
@@ -2177,7 +2177,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CIRCUITNUMBER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CIRCUITNUMBER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CIRCUITNUMBER {
 			set {
 				setProp(20317, value);
 			}
@@ -2185,7 +2185,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_COMPONENTNUMBER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_COMPONENTNUMBER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_COMPONENTNUMBER {
 			set {
 				setProp(20318, value);
 			}
@@ -2193,7 +2193,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_MAINNAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_MAINNAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_MAINNAME {
 			set {
 				setProp(20335, value);
 			}
@@ -2201,7 +2201,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_DEVICETAG_NESTEDNAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_NESTEDNAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_NESTEDNAME {
 			set {
 				setProp(20336, value);
 			}
@@ -2211,7 +2211,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("This property is for internal use only.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_DEVICETAG_BYLEVEL_NAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_DEVICETAG_BYLEVEL_NAME {
 			set {
 				setProp(20337, value);
 			}
@@ -2219,7 +2219,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CABLING_DUCT_TYPES" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CABLING_DUCT_TYPES {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CABLING_DUCT_TYPES {
 			set {
 				setProp(20344, value);
 			}
@@ -2227,7 +2227,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_HARNESSPROD_GUID" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_HARNESSPROD_GUID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_HARNESSPROD_GUID {
 			set {
 				setProp(20358, value);
 			}
@@ -2235,7 +2235,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_MODULE_ID" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_MODULE_ID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_MODULE_ID {
 			set {
 				setProp(20359, value);
 			}
@@ -2243,7 +2243,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNCTION_TEMPLATE_DESCRIPTION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNCTION_TEMPLATE_DESCRIPTION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNCTION_TEMPLATE_DESCRIPTION {
 			set {
 				setProp(20389, value);
 			}
@@ -2251,7 +2251,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_AML_GUID" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_AML_GUID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_AML_GUID {
 			set {
 				setProp(20399, value);
 			}
@@ -2259,7 +2259,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNCTION_TEMPLATE_COMBINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNCTION_TEMPLATE_COMBINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNCTION_TEMPLATE_COMBINATION {
 			set {
 				setProp(20429, value);
 			}
@@ -2267,7 +2267,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_POSNR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_POSNR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_POSNR {
 			set {
 				setProp(20464, value);
 			}
@@ -2275,7 +2275,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CRAFT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CRAFT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CRAFT {
 			set {
 				setProp(20466, value);
 			}
@@ -2283,7 +2283,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_SUBCRAFT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_SUBCRAFT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_SUBCRAFT {
 			set {
 				setProp(20467, value);
 			}
@@ -2291,7 +2291,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_MACRO" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_MACRO {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_MACRO {
 			set {
 				setProp(20468, value);
 			}
@@ -2299,7 +2299,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ISPLACEDIN_CIRCUIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ISPLACEDIN_CIRCUIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ISPLACEDIN_CIRCUIT {
 			set {
 				setProp(20470, value);
 			}
@@ -2307,7 +2307,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ISPLACEDIN_SINGLELINE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ISPLACEDIN_SINGLELINE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ISPLACEDIN_SINGLELINE {
 			set {
 				setProp(20471, value);
 			}
@@ -2315,7 +2315,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ISPLACEDIN_PAIRCROSSREFERENCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ISPLACEDIN_PAIRCROSSREFERENCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ISPLACEDIN_PAIRCROSSREFERENCE {
 			set {
 				setProp(20472, value);
 			}
@@ -2323,7 +2323,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ISPLACEDIN_OVERVIEW" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ISPLACEDIN_OVERVIEW {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ISPLACEDIN_OVERVIEW {
 			set {
 				setProp(20473, value);
 			}
@@ -2331,7 +2331,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ISPLACEDIN_PROCESSANDINSTDIAGRAM" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ISPLACEDIN_PROCESSANDINSTDIAGRAM {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ISPLACEDIN_PROCESSANDINSTDIAGRAM {
 			set {
 				setProp(20474, value);
 			}
@@ -2339,7 +2339,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_FIXED_DEVICE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_FIXED_DEVICE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_FIXED_DEVICE {
 			set {
 				setProp(20475, value);
 			}
@@ -2347,7 +2347,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_CANHAVEARTICLEDATA" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_CANHAVEARTICLEDATA {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_CANHAVEARTICLEDATA {
 			set {
 				setProp(20612, value);
 			}
@@ -2355,7 +2355,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_SUPPLEMENTARYFIELD" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_SUPPLEMENTARYFIELD {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_SUPPLEMENTARYFIELD {
 			set {
 				setProp(20901, value);
 			}
@@ -2363,7 +2363,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_FUNCTIONGROUP" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_FUNCTIONGROUP {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_FUNCTIONGROUP {
 			set {
 				setProp(20902, value);
 			}
@@ -2371,7 +2371,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_PIECETYPE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_PIECETYPE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_PIECETYPE {
 			set {
 				setProp(20903, value);
 			}
@@ -2379,7 +2379,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_ASSIGNMENT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_ASSIGNMENT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_ASSIGNMENT {
 			set {
 				setProp(20904, value);
 			}
@@ -2387,7 +2387,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_ASSEMBLY" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_ASSEMBLY {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_ASSEMBLY {
 			set {
 				setProp(20905, value);
 			}
@@ -2395,7 +2395,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_SPARE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_SPARE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_SPARE {
 			set {
 				setProp(20907, value);
 			}
@@ -2403,7 +2403,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_WEAR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_WEAR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_WEAR {
 			set {
 				setProp(20908, value);
 			}
@@ -2411,7 +2411,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_LIFETIME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_LIFETIME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_LIFETIME {
 			set {
 				setProp(20909, value);
 			}
@@ -2419,7 +2419,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_STRESS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_STRESS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_STRESS {
 			set {
 				setProp(20910, value);
 			}
@@ -2427,7 +2427,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_USAGE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_USAGE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_USAGE {
 			set {
 				setProp(20911, value);
 			}
@@ -2435,7 +2435,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_MAINTENANCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_MAINTENANCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_MAINTENANCE {
 			set {
 				setProp(20912, value);
 			}
@@ -2443,7 +2443,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_ADDITIONAL_TEXTFIELD" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_ADDITIONAL_TEXTFIELD {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_ADDITIONAL_TEXTFIELD {
 			set {
 				setProp(20915, value);
 			}
@@ -2451,7 +2451,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_ADDITIONAL_BOOLFIELD" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_ADDITIONAL_BOOLFIELD {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_ADDITIONAL_BOOLFIELD {
 			set {
 				setProp(20916, value);
 			}
@@ -2459,7 +2459,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_EXTERNAL_PLACEMENT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_EXTERNAL_PLACEMENT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_EXTERNAL_PLACEMENT {
 			set {
 				setProp(20917, value);
 			}
@@ -2467,7 +2467,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_MOUNTINGSITE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_MOUNTINGSITE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_MOUNTINGSITE {
 			set {
 				setProp(20918, value);
 			}
@@ -2475,7 +2475,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_ORDERNR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_ORDERNR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_ORDERNR {
 			set {
 				setProp(20919, value);
 			}
@@ -2483,7 +2483,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_SUPPLIER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_SUPPLIER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_SUPPLIER {
 			set {
 				setProp(20920, value);
 			}
@@ -2491,7 +2491,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_MANUFACTURER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_MANUFACTURER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_MANUFACTURER {
 			set {
 				setProp(20921, value);
 			}
@@ -2499,7 +2499,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_ASSEMBLY_STRUCTURE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_ASSEMBLY_STRUCTURE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_ASSEMBLY_STRUCTURE {
 			set {
 				setProp(20922, value);
 			}
@@ -2507,7 +2507,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_ASSEMBLYVARIANT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_ASSEMBLYVARIANT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_ASSEMBLYVARIANT {
 			set {
 				setProp(20923, value);
 			}
@@ -2515,7 +2515,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLEREF_PARTSLISTGROUP" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLEREF_PARTSLISTGROUP {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLEREF_PARTSLISTGROUP {
 			set {
 				setProp(20924, value);
 			}
@@ -2523,7 +2523,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.MESSAGEMGMT_MESSAGES" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue MESSAGEMGMT_MESSAGES {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue MESSAGEMGMT_MESSAGES {
 			set {
 				setProp(20930, value);
 			}
@@ -2531,7 +2531,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.ARTICLE_MATERIAL" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue ARTICLE_MATERIAL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue ARTICLE_MATERIAL {
 			set {
 				setProp(22081, value);
 			}
@@ -2539,7 +2539,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.ARTICLE_PIPECLASS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue ARTICLE_PIPECLASS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue ARTICLE_PIPECLASS {
 			set {
 				setProp(22224, value);
 			}
@@ -2547,7 +2547,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.ARTICLE_WIDTHRATING" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue ARTICLE_WIDTHRATING {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue ARTICLE_WIDTHRATING {
 			set {
 				setProp(22225, value);
 			}
@@ -2555,7 +2555,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.ARTICLE_PRESSURELEVEL" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue ARTICLE_PRESSURELEVEL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue ARTICLE_PRESSURELEVEL {
 			set {
 				setProp(22226, value);
 			}
@@ -2563,7 +2563,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.ARTICLE_NORM" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue ARTICLE_NORM {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue ARTICLE_NORM {
 			set {
 				setProp(22227, value);
 			}
@@ -2571,7 +2571,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.EDITINGAREA_CRAFT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue EDITINGAREA_CRAFT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue EDITINGAREA_CRAFT {
 			set {
 				setProp(25000, value);
 			}
@@ -2579,7 +2579,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.AUTOMATIONML_OBJECTID" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue AUTOMATIONML_OBJECTID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue AUTOMATIONML_OBJECTID {
 			set {
 				setProp(25030, value);
 			}
@@ -2587,7 +2587,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.SUBPROJECT_NUMBER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue SUBPROJECT_NUMBER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue SUBPROJECT_NUMBER {
 			set {
 				setProp(25101, value);
 			}
@@ -2595,7 +2595,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRELENGTH_VALUE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRELENGTH_VALUE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRELENGTH_VALUE {
 			set {
 				// Connection ids start at 31000. Wire length is split into value (31000), unit
 				// (31001) and combined length (31003). Each part is written separately here, with
@@ -2606,7 +2606,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRELENGTH_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRELENGTH_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRELENGTH_UNIT {
 			set {
 				setProp(31001, value);
 			}
@@ -2614,7 +2614,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRECROSSSECTION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRECROSSSECTION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRECROSSSECTION {
 			set {
 				setProp(31002, value);
 			}
@@ -2622,7 +2622,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRELENGTH" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRELENGTH {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRELENGTH {
 			set {
 				setProp(31003, value);
 			}
@@ -2630,7 +2630,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRENUMBER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRENUMBER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRENUMBER {
 			set {
 				setProp(31004, value);
 			}
@@ -2638,7 +2638,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ACL_COLOR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ACL_COLOR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ACL_COLOR {
 			set {
 				setProp(31005, value);
 			}
@@ -2646,7 +2646,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.POTENTIAL_TYPE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue POTENTIAL_TYPE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue POTENTIAL_TYPE {
 			set {
 				setProp(31006, value);
 			}
@@ -2654,7 +2654,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRECROSSSECTION_WITH_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRECROSSSECTION_WITH_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRECROSSSECTION_WITH_UNIT {
 			set {
 				setProp(31007, value);
 			}
@@ -2662,7 +2662,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_PARTIAL_LENGTH" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH {
 			set {
 				setProp(31008, value);
 			}
@@ -2670,7 +2670,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_DESCRIPTION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_DESCRIPTION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_DESCRIPTION {
 			set {
 				setProp(31009, value);
 			}
@@ -2678,7 +2678,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_PARTIAL_LENGTH_VALUE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_VALUE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_VALUE {
 			set {
 				setProp(31010, value);
 			}
@@ -2686,7 +2686,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_DESIGNATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_DESIGNATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_DESIGNATION {
 			set {
 				setProp(31011, value);
 			}
@@ -2694,7 +2694,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_PARTIAL_LENGTH_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_UNIT {
 			set {
 				setProp(31012, value);
 			}
@@ -2702,7 +2702,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_SWAP_SRC_DEST" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_SWAP_SRC_DEST {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_SWAP_SRC_DEST {
 			set {
 				setProp(31013, value);
 			}
@@ -2710,7 +2710,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_NOTE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_NOTE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_NOTE {
 			set {
 				setProp(31014, value);
 			}
@@ -2718,7 +2718,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ACL_STYLE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ACL_STYLE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ACL_STYLE {
 			set {
 				setProp(31015, value);
 			}
@@ -2726,7 +2726,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ACL_WIDTH" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ACL_WIDTH {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ACL_WIDTH {
 			set {
 				setProp(31016, value);
 			}
@@ -2734,7 +2734,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ACL_LAYER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ACL_LAYER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ACL_LAYER {
 			set {
 				setProp(31017, value);
 			}
@@ -2742,7 +2742,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ACL_FACTOR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ACL_FACTOR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ACL_FACTOR {
 			set {
 				setProp(31018, value);
 			}
@@ -2750,7 +2750,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_SOURCE {
 			set {
 				setProp(31019, value);
 			}
@@ -2758,7 +2758,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_DESTINATION {
 			set {
 				setProp(31020, value);
 			}
@@ -2766,7 +2766,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_LOCATION_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_LOCATION_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_LOCATION_SOURCE {
 			set {
 				setProp(31021, value);
 			}
@@ -2774,7 +2774,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_LOCATION_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_LOCATION_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_LOCATION_DESTINATION {
 			set {
 				setProp(31022, value);
 			}
@@ -2782,7 +2782,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_NR_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_NR_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_NR_SOURCE {
 			set {
 				setProp(31023, value);
 			}
@@ -2790,7 +2790,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_NR_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_NR_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_NR_DESTINATION {
 			set {
 				setProp(31024, value);
 			}
@@ -2798,7 +2798,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ALTERNATE_WIRECROSSSECTION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ALTERNATE_WIRECROSSSECTION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ALTERNATE_WIRECROSSSECTION {
 			set {
 				setProp(31025, value);
 			}
@@ -2806,7 +2806,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_PAGENAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PAGENAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PAGENAME {
 			set {
 				setProp(31026, value);
 			}
@@ -2814,7 +2814,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.INTRINSICSAFETY" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue INTRINSICSAFETY {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue INTRINSICSAFETY {
 			set {
 				setProp(31030, value);
 			}
@@ -2822,7 +2822,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_PARTIAL_LENGTH_IN_PROJECT_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_IN_PROJECT_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_IN_PROJECT_UNIT {
 			set {
 				setProp(31040, value);
 			}
@@ -2830,7 +2830,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_PARTIAL_LENGTH_WITH_PROJECT_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_WITH_PROJECT_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_WITH_PROJECT_UNIT {
 			set {
 				setProp(31043, value);
 			}
@@ -2838,7 +2838,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_QUANTITY_IN_PROJECT_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_QUANTITY_IN_PROJECT_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_QUANTITY_IN_PROJECT_UNIT {
 			set {
 				setProp(31044, value);
 			}
@@ -2846,7 +2846,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CDP_SET_AS_MANUAL" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CDP_SET_AS_MANUAL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CDP_SET_AS_MANUAL {
 			set {
 				setProp(31046, value);
 			}
@@ -2856,7 +2856,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("This property is for internal use only.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PROP_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PROP_SOURCE {
 			set {
 				setProp(31047, value);
 			}
@@ -2864,7 +2864,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRETYPE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRETYPE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRETYPE {
 			set {
 				setProp(31048, value);
 			}
@@ -2872,7 +2872,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_CABLEWIRE_SHIELDEDBY" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_CABLEWIRE_SHIELDEDBY {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_CABLEWIRE_SHIELDEDBY {
 			set {
 				setProp(31049, value);
 			}
@@ -2880,7 +2880,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_CABLEWIRE_PAIRINDEX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_CABLEWIRE_PAIRINDEX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_CABLEWIRE_PAIRINDEX {
 			set {
 				setProp(31050, value);
 			}
@@ -2888,7 +2888,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_TYPEOFENDSTOP_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_TYPEOFENDSTOP_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_TYPEOFENDSTOP_SOURCE {
 			set {
 				setProp(31051, value);
 			}
@@ -2896,7 +2896,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_TYPEOFENDSTOP_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_TYPEOFENDSTOP_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_TYPEOFENDSTOP_DESTINATION {
 			set {
 				setProp(31052, value);
 			}
@@ -2904,7 +2904,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_SLEEVECROSSSECTION_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_SLEEVECROSSSECTION_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_SLEEVECROSSSECTION_SOURCE {
 			set {
 				setProp(31053, value);
 			}
@@ -2912,7 +2912,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_SLEEVECROSSSECTION_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_SLEEVECROSSSECTION_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_SLEEVECROSSSECTION_DESTINATION {
 			set {
 				setProp(31054, value);
 			}
@@ -2920,7 +2920,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_STRIPPINGLENGTH_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_STRIPPINGLENGTH_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_STRIPPINGLENGTH_SOURCE {
 			set {
 				setProp(31055, value);
 			}
@@ -2928,7 +2928,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_STRIPPINGLENGTH_DESIGNATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_STRIPPINGLENGTH_DESIGNATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_STRIPPINGLENGTH_DESIGNATION {
 			set {
 				setProp(31056, value);
 			}
@@ -2936,7 +2936,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WORKING_CONTROL_LINE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WORKING_CONTROL_LINE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WORKING_CONTROL_LINE {
 			set {
 				setProp(31057, value);
 			}
@@ -2944,7 +2944,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_IS_CABLE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_IS_CABLE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_IS_CABLE {
 			set {
 				setProp(31058, value);
 			}
@@ -2952,7 +2952,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRECROSSSECTION_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRECROSSSECTION_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRECROSSSECTION_UNIT {
 			set {
 				setProp(31059, value);
 			}
@@ -2960,7 +2960,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_AUTO_WIRECROSSSECTION_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_AUTO_WIRECROSSSECTION_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_AUTO_WIRECROSSSECTION_UNIT {
 			set {
 				setProp(31060, value);
 			}
@@ -2968,7 +2968,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_MLWIRENUMBER" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_MLWIRENUMBER {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_MLWIRENUMBER {
 			set {
 				setProp(31061, value);
 			}
@@ -2976,7 +2976,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_AUTO_ALTERNATE_WIRECROSSSECTION_WITH_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_AUTO_ALTERNATE_WIRECROSSSECTION_WITH_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_AUTO_ALTERNATE_WIRECROSSSECTION_WITH_UNIT {
 			set {
 				setProp(31064, value);
 			}
@@ -2984,7 +2984,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ALTERNATE_WIRECROSSSECTION_UNIT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ALTERNATE_WIRECROSSSECTION_UNIT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ALTERNATE_WIRECROSSSECTION_UNIT {
 			set {
 				setProp(31065, value);
 			}
@@ -2992,7 +2992,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_MEDIUM" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_MEDIUM {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_MEDIUM {
 			set {
 				setProp(31068, value);
 			}
@@ -3000,7 +3000,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_GROUPING" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_GROUPING {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_GROUPING {
 			set {
 				setProp(31069, value);
 			}
@@ -3010,7 +3010,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD01 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD01 {
 			set {
 				// The custom supplementary fields are obsolete with error set to false, so callers
 				// get only a warning. Fields 01 to 05 use 31070 to 31074, 06 and 07 use 31087 and
@@ -3023,7 +3023,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD02 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD02 {
 			set {
 				setProp(31071, value);
 			}
@@ -3033,7 +3033,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD03 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD03 {
 			set {
 				setProp(31072, value);
 			}
@@ -3043,7 +3043,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD04 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD04 {
 			set {
 				setProp(31073, value);
 			}
@@ -3053,7 +3053,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD05 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD05 {
 			set {
 				setProp(31074, value);
 			}
@@ -3061,7 +3061,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_TYPE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_TYPE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_TYPE {
 			set {
 				setProp(31075, value);
 			}
@@ -3069,7 +3069,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_NET_INDEX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_NET_INDEX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_NET_INDEX {
 			set {
 				setProp(31076, value);
 			}
@@ -3077,7 +3077,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_DAISYCHAIN_INDEX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_DAISYCHAIN_INDEX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_DAISYCHAIN_INDEX {
 			set {
 				setProp(31077, value);
 			}
@@ -3085,7 +3085,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_CONNECTION_INDEX" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_CONNECTION_INDEX {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_CONNECTION_INDEX {
 			set {
 				setProp(31078, value);
 			}
@@ -3095,7 +3095,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("This property is for internal use only.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_EMBEDDEDCONNPOINTID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_EMBEDDEDCONNPOINTID {
 			set {
 				setProp(31079, value);
 			}
@@ -3103,7 +3103,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_SOURCE_CP_LENGTH" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_SOURCE_CP_LENGTH {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_SOURCE_CP_LENGTH {
 			set {
 				setProp(31080, value);
 			}
@@ -3111,7 +3111,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_STATE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_STATE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_STATE {
 			set {
 				setProp(31081, value);
 			}
@@ -3119,7 +3119,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_PRESSURE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PRESSURE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PRESSURE {
 			set {
 				setProp(31082, value);
 			}
@@ -3127,7 +3127,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_DEST_CP_LENGTH" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_DEST_CP_LENGTH {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_DEST_CP_LENGTH {
 			set {
 				setProp(31083, value);
 			}
@@ -3135,7 +3135,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_TEMPERATURE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_TEMPERATURE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_TEMPERATURE {
 			set {
 				setProp(31084, value);
 			}
@@ -3143,7 +3143,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_FLOW" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FLOW {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FLOW {
 			set {
 				setProp(31085, value);
 			}
@@ -3151,7 +3151,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_IS_PACKET" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_IS_PACKET {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_IS_PACKET {
 			set {
 				setProp(31086, value);
 			}
@@ -3161,7 +3161,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD06 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD06 {
 			set {
 				setProp(31087, value);
 			}
@@ -3171,7 +3171,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD07 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD07 {
 			set {
 				setProp(31088, value);
 			}
@@ -3179,7 +3179,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_HAS_CDP" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_HAS_CDP {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_HAS_CDP {
 			set {
 				setProp(31089, value);
 			}
@@ -3187,7 +3187,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRELENGTH_FULL" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRELENGTH_FULL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRELENGTH_FULL {
 			set {
 				setProp(31090, value);
 			}
@@ -3195,7 +3195,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_PARTIAL_LENGTH_FULL" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_FULL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_PARTIAL_LENGTH_FULL {
 			set {
 				setProp(31091, value);
 			}
@@ -3203,7 +3203,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRE_BUNDLE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRE_BUNDLE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRE_BUNDLE {
 			set {
 				setProp(31092, value);
 			}
@@ -3211,7 +3211,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_BUNDLE_GROUP" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_BUNDLE_GROUP {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_BUNDLE_GROUP {
 			set {
 				setProp(31093, value);
 			}
@@ -3219,7 +3219,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRING_PATH_PRESETTING" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRING_PATH_PRESETTING {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRING_PATH_PRESETTING {
 			set {
 				setProp(31094, value);
 			}
@@ -3227,7 +3227,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRING_PATH" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRING_PATH {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRING_PATH {
 			set {
 				setProp(31095, value);
 			}
@@ -3235,7 +3235,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_TERMINALSIZE_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_TERMINALSIZE_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_TERMINALSIZE_SOURCE {
 			set {
 				setProp(31096, value);
 			}
@@ -3243,7 +3243,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_TERMINALSIZE_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_TERMINALSIZE_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_TERMINALSIZE_DESTINATION {
 			set {
 				setProp(31097, value);
 			}
@@ -3251,7 +3251,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_DOUBLE_SLEEVES_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_DOUBLE_SLEEVES_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_DOUBLE_SLEEVES_SOURCE {
 			set {
 				setProp(31098, value);
 			}
@@ -3259,7 +3259,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_DOUBLE_SLEEVES_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_DOUBLE_SLEEVES_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_DOUBLE_SLEEVES_DESTINATION {
 			set {
 				setProp(31099, value);
 			}
@@ -3267,7 +3267,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRING_PATH_PRESETTING_AT_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRING_PATH_PRESETTING_AT_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRING_PATH_PRESETTING_AT_SOURCE {
 			set {
 				setProp(31100, value);
 			}
@@ -3275,7 +3275,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_FULLPLANT_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FULLPLANT_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FULLPLANT_AUTOMATIC {
 			set {
 				// The *_AUTOMATIC ids alternate full and plain forms in pairs from 31101 to 31112,
 				// for example FULLPLANT 31101 and PLANT 31102. Product breaks the order:
@@ -3286,7 +3286,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_PLANT_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PLANT_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PLANT_AUTOMATIC {
 			set {
 				setProp(31102, value);
 			}
@@ -3294,7 +3294,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_FULLLOCATION_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FULLLOCATION_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FULLLOCATION_AUTOMATIC {
 			set {
 				setProp(31103, value);
 			}
@@ -3302,7 +3302,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_LOCATION_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_LOCATION_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_LOCATION_AUTOMATIC {
 			set {
 				setProp(31104, value);
 			}
@@ -3310,7 +3310,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_FULLFUNCTIONALASSIGNMENT_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FULLFUNCTIONALASSIGNMENT_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FULLFUNCTIONALASSIGNMENT_AUTOMATIC {
 			set {
 				setProp(31105, value);
 			}
@@ -3318,7 +3318,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_FUNCTIONALASSIGNMENT_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FUNCTIONALASSIGNMENT_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FUNCTIONALASSIGNMENT_AUTOMATIC {
 			set {
 				setProp(31106, value);
 			}
@@ -3326,7 +3326,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_FULLPLACEOFINSTALLATION_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FULLPLACEOFINSTALLATION_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FULLPLACEOFINSTALLATION_AUTOMATIC {
 			set {
 				setProp(31107, value);
 			}
@@ -3334,7 +3334,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_PLACEOFINSTALLATION_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PLACEOFINSTALLATION_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PLACEOFINSTALLATION_AUTOMATIC {
 			set {
 				setProp(31108, value);
 			}
@@ -3342,7 +3342,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_FULLUSERDEFINED_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FULLUSERDEFINED_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FULLUSERDEFINED_AUTOMATIC {
 			set {
 				setProp(31109, value);
 			}
@@ -3350,7 +3350,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_USERDEFINED_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_USERDEFINED_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_USERDEFINED_AUTOMATIC {
 			set {
 				setProp(31110, value);
 			}
@@ -3358,7 +3358,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_FULLINSTALLATIONNUMBER_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FULLINSTALLATIONNUMBER_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FULLINSTALLATIONNUMBER_AUTOMATIC {
 			set {
 				setProp(31111, value);
 			}
@@ -3366,7 +3366,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_INSTALLATIONNUMBER_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_INSTALLATIONNUMBER_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_INSTALLATIONNUMBER_AUTOMATIC {
 			set {
 				setProp(31112, value);
 			}
@@ -3374,7 +3374,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_PROTECTED_ROUTING" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PROTECTED_ROUTING {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PROTECTED_ROUTING {
 			set {
 				setProp(31113, value);
 			}
@@ -3382,7 +3382,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ROUTING_DIRECTION_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ROUTING_DIRECTION_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ROUTING_DIRECTION_SOURCE {
 			set {
 				setProp(31114, value);
 			}
@@ -3390,7 +3390,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ROUTING_DIRECTION_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ROUTING_DIRECTION_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ROUTING_DIRECTION_DESTINATION {
 			set {
 				setProp(31115, value);
 			}
@@ -3398,7 +3398,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_WIRING_PATH_PRESETTING_AT_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_WIRING_PATH_PRESETTING_AT_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_WIRING_PATH_PRESETTING_AT_DESTINATION {
 			set {
 				setProp(31116, value);
 			}
@@ -3406,7 +3406,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.FUNC_ARTICLE_ERPNR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_ERPNR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_ERPNR {
 			set {
 				setProp(31117, value);
 			}
@@ -3414,7 +3414,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_TERMINAL_CONNECTIONDESIGNATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_TERMINAL_CONNECTIONDESIGNATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_TERMINAL_CONNECTIONDESIGNATION {
 			set {
 				setProp(31118, value);
 			}
@@ -3422,7 +3422,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_CABLING_PATH_PRESETTING" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_CABLING_PATH_PRESETTING {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_CABLING_PATH_PRESETTING {
 			set {
 				setProp(31119, value);
 			}
@@ -3432,7 +3432,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD08 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD08 {
 			set {
 				// Field n for n from 8 to 20 is at 31112 + n. For example, field 08 is 31120 and
 				// field 20 is 31132.
@@ -3444,7 +3444,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD09 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD09 {
 			set {
 				setProp(31121, value);
 			}
@@ -3454,7 +3454,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD10 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD10 {
 			set {
 				setProp(31122, value);
 			}
@@ -3464,7 +3464,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD11 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD11 {
 			set {
 				setProp(31123, value);
 			}
@@ -3474,7 +3474,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD12 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD12 {
 			set {
 				setProp(31124, value);
 			}
@@ -3484,7 +3484,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD13 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD13 {
 			set {
 				setProp(31125, value);
 			}
@@ -3494,7 +3494,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD14 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD14 {
 			set {
 				setProp(31126, value);
 			}
@@ -3504,7 +3504,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD15 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD15 {
 			set {
 				setProp(31127, value);
 			}
@@ -3514,7 +3514,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD16 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD16 {
 			set {
 				setProp(31128, value);
 			}
@@ -3524,7 +3524,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD17 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD17 {
 			set {
 				setProp(31129, value);
 			}
@@ -3534,7 +3534,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD18 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD18 {
 			set {
 				setProp(31130, value);
 			}
@@ -3544,7 +3544,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD19 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD19 {
 			set {
 				setProp(31131, value);
 			}
@@ -3554,7 +3554,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("Please access user-defined properties by identifying name.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD20 {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_ARTICLE_CUSTOM_SUPPLEMENTARYFIELD20 {
 			set {
 				setProp(31132, value);
 			}
@@ -3562,7 +3562,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_PRODUCT_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PRODUCT_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PRODUCT_AUTOMATIC {
 			set {
 				setProp(31133, value);
 			}
@@ -3570,7 +3570,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_FULLPRODUCT_AUTOMATIC" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FULLPRODUCT_AUTOMATIC {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FULLPRODUCT_AUTOMATIC {
 			set {
 				setProp(31134, value);
 			}
@@ -3578,7 +3578,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_IS_PHASEBAR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_IS_PHASEBAR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_IS_PHASEBAR {
 			set {
 				setProp(31135, value);
 			}
@@ -3586,7 +3586,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_DISTRIBUTORS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_DISTRIBUTORS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_DISTRIBUTORS {
 			set {
 				setProp(31136, value);
 			}
@@ -3594,7 +3594,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_CABLING_DISTRIBUTOR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_CABLING_DISTRIBUTOR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_CABLING_DISTRIBUTOR {
 			set {
 				setProp(31137, value);
 			}
@@ -3602,7 +3602,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_CABLING_DISTRIBUTOR_DISTANCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_CABLING_DISTRIBUTOR_DISTANCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_CABLING_DISTRIBUTOR_DISTANCE {
 			set {
 				setProp(31138, value);
 			}
@@ -3610,7 +3610,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_HAS_DISTRIBUTOR" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_HAS_DISTRIBUTOR {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_HAS_DISTRIBUTOR {
 			set {
 				setProp(31139, value);
 			}
@@ -3618,7 +3618,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_TARGETINFO_SOURCE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_TARGETINFO_SOURCE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_TARGETINFO_SOURCE {
 			set {
 				setProp(31140, value);
 			}
@@ -3626,7 +3626,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_TARGETINFO_DESTINATION" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_TARGETINFO_DESTINATION {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_TARGETINFO_DESTINATION {
 			set {
 				setProp(31141, value);
 			}
@@ -3634,7 +3634,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_KINDOFWIRE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_KINDOFWIRE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_KINDOFWIRE {
 			set {
 				setProp(31142, value);
 			}
@@ -3642,7 +3642,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.HARNESS_NAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue HARNESS_NAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue HARNESS_NAME {
 			set {
 				setProp(31143, value);
 			}
@@ -3652,7 +3652,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("This property is for internal use only.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_FIRST_LABEL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_FIRST_LABEL {
 			set {
 				setProp(31144, value);
 			}
@@ -3662,7 +3662,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::System.Obsolete("This property is for internal use only.", false)]
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_LAST_LABEL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_LAST_LABEL {
 			set {
 				setProp(31145, value);
 			}
@@ -3670,7 +3670,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_IS_PIPE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_IS_PIPE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_IS_PIPE {
 			set {
 				setProp(31146, value);
 			}
@@ -3680,7 +3680,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("This property is for internal use only.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ENDLESS_LABEL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ENDLESS_LABEL {
 			set {
 				setProp(31147, value);
 			}
@@ -3688,7 +3688,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ROUTE_SOURCE_XPOS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ROUTE_SOURCE_XPOS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ROUTE_SOURCE_XPOS {
 			set {
 				// Route coordinates are source X/Y/Z at 31148 to 31150, followed by destination
 				// X/Y/Z at 31151 to 31153.
@@ -3698,7 +3698,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ROUTE_SOURCE_YPOS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ROUTE_SOURCE_YPOS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ROUTE_SOURCE_YPOS {
 			set {
 				setProp(31149, value);
 			}
@@ -3706,7 +3706,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ROUTE_SOURCE_ZPOS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ROUTE_SOURCE_ZPOS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ROUTE_SOURCE_ZPOS {
 			set {
 				setProp(31150, value);
 			}
@@ -3714,7 +3714,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ROUTE_DESTINATION_XPOS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ROUTE_DESTINATION_XPOS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ROUTE_DESTINATION_XPOS {
 			set {
 				setProp(31151, value);
 			}
@@ -3722,7 +3722,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ROUTE_DESTINATION_YPOS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ROUTE_DESTINATION_YPOS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ROUTE_DESTINATION_YPOS {
 			set {
 				setProp(31152, value);
 			}
@@ -3730,7 +3730,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_ROUTE_DESTINATION_ZPOS" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_ROUTE_DESTINATION_ZPOS {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_ROUTE_DESTINATION_ZPOS {
 			set {
 				setProp(31153, value);
 			}
@@ -3740,7 +3740,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("This property is for internal use only.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_LABEL_SORTID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_LABEL_SORTID {
 			set {
 				// Id 31154 is skipped. LABEL_SORTID uses 31155.
 				setProp(31155, value);
@@ -3751,7 +3751,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("This property is for internal use only.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PLAOBJECT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PLAOBJECT {
 			set {
 				setProp(31156, value);
 			}
@@ -3759,7 +3759,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_PIPENAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PIPENAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PIPENAME {
 			set {
 				setProp(31157, value);
 			}
@@ -3769,7 +3769,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// </summary>
 		[global::System.Obsolete("This property is for internal use only.", false)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_PROP_SOURCE_SUPPLEMENTARY {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_PROP_SOURCE_SUPPLEMENTARY {
 			set {
 				setProp(31158, value);
 			}
@@ -3777,7 +3777,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_SOURCE_DBOBJECTID" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_SOURCE_DBOBJECTID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_SOURCE_DBOBJECTID {
 			set {
 				setProp(31160, value);
 			}
@@ -3785,7 +3785,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.CONNECTION_DESTINATION_DBOBJECTID" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue CONNECTION_DESTINATION_DBOBJECTID {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue CONNECTION_DESTINATION_DBOBJECTID {
 			set {
 				setProp(31161, value);
 			}
@@ -3793,7 +3793,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.POTENTIAL_NAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue POTENTIAL_NAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue POTENTIAL_NAME {
 			set {
 				// Potential ids start at 33000. 33002, 33004 and 33005 are not set in this class.
 				setProp(33000, value);
@@ -3802,7 +3802,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.POTENTIAL_PARENT" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue POTENTIAL_PARENT {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue POTENTIAL_PARENT {
 			set {
 				setProp(33001, value);
 			}
@@ -3810,7 +3810,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.POTENTIAL_VALUE" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue POTENTIAL_VALUE {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue POTENTIAL_VALUE {
 			set {
 				setProp(33003, value);
 			}
@@ -3818,7 +3818,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.POTENTIAL_SIGNAL" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue POTENTIAL_SIGNAL {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue POTENTIAL_SIGNAL {
 			set {
 				setProp(33006, value);
 			}
@@ -3827,7 +3827,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.POTENTIAL_NETNAME" />.
 		/// </summary>
 		[global::System.Runtime.CompilerServices.IndexerName("POTENTIAL_NETNAME")]
-		public global::Quadato.DorvaLix.Base.PropertyValue this[int index] {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue this[int index] {
 			set {
 				// Indexed write to the same id 33007 as POTENTIAL_NETNAME, passing the index
 				// through to setProp. The IndexerName attribute exposes this indexer under the
@@ -3839,7 +3839,7 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.POTENTIAL_NETNAME" />.
 		/// </summary>
-		public global::Quadato.DorvaLix.Base.PropertyValue POTENTIAL_NETNAME {
+		public global::Quadato.DorvaLix.DataModel.PropertyValue POTENTIAL_NETNAME {
 			set {
 				// Unindexed write to id 33007, the id the indexer above uses. Keep the two ids
 				// equal if either changes.

@@ -15,7 +15,7 @@ namespace Quadato.DorvaLix.DataModel
         /// The indexed form passes the index straight through to setProp without checking it. Range
         /// rules for the index come only from the base list.
         /// </summary>
-        public void set_WRITEPROTECTED_AUTOMATIC(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_WRITEPROTECTED_AUTOMATIC(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)3015, index, pv);
         }
@@ -27,7 +27,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue WRITEPROTECTED_AUTOMATIC
+        public global::Quadato.DorvaLix.DataModel.PropertyValue WRITEPROTECTED_AUTOMATIC
         {
             // This is a set-only property, so it has no getter. Reading the value back has to go
             // through the base list, not through this type.
@@ -42,12 +42,12 @@ namespace Quadato.DorvaLix.DataModel
         /// its plain form below target the same id, so the only difference between them is whether
         /// an index is supplied.
         /// </summary>
-        public void set_INSTANCE_REVISIONMARKER(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISIONMARKER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)10152, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISIONMARKER
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISIONMARKER
         {
             set
             {
@@ -55,12 +55,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_REVISIONID(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISIONID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)10153, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISIONID
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISIONID
         {
             set
             {
@@ -72,14 +72,14 @@ namespace Quadato.DorvaLix.DataModel
         /// Only the plain property for 10170 is hidden. This indexed setter for the same id stays
         /// visible and carries no obsolete warning.
         /// </summary>
-        public void set_INSTANCE_REVISIONID_NR(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISIONID_NR(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)10170, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISIONID_NR
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISIONID_NR
         {
             set
             {
@@ -92,12 +92,12 @@ namespace Quadato.DorvaLix.DataModel
         /// and time. OptionPropertyList declares the same five ids, so keep both lists' numbers
         /// identical whenever either one changes.
         /// </summary>
-        public void set_INSTANCE_REVISION_LOG_MARKER(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_MARKER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19030, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_MARKER
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_MARKER
         {
             set
             {
@@ -105,12 +105,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_REVISION_LOG_MARKER_FORMAT(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_MARKER_FORMAT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19031, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_MARKER_FORMAT
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_MARKER_FORMAT
         {
             set
             {
@@ -118,12 +118,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_REVISION_LOG_DATE(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_DATE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19032, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_DATE
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_DATE
         {
             set
             {
@@ -131,12 +131,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_REVISION_LOG_USER(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_USER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19033, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_USER
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_USER
         {
             set
             {
@@ -144,12 +144,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_REVISION_LOG_TIME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_TIME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19034, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_TIME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_TIME
         {
             set
             {
@@ -185,12 +185,12 @@ namespace Quadato.DorvaLix.DataModel.MasterData
     /// </summary>
     public class SymbolVariantPropertyList : GroupPropertyList
     {
-        public void set_SYMBVAR_NAME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_SYMBVAR_NAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)16901, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue SYMBVAR_NAME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue SYMBVAR_NAME
         {
             set
             {
@@ -198,12 +198,12 @@ namespace Quadato.DorvaLix.DataModel.MasterData
             }
         }
 
-        public void set_SYMBVAR_CONPOINTSCOUNT(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_SYMBVAR_CONPOINTSCOUNT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)16902, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue SYMBVAR_CONPOINTSCOUNT
+        public global::Quadato.DorvaLix.DataModel.PropertyValue SYMBVAR_CONPOINTSCOUNT
         {
             set
             {
@@ -222,12 +222,12 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class BlockPropertyList : PlacementPropertyList
     {
-        public void set_INSTANCE_XCOORD(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_XCOORD(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19002, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_XCOORD
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_XCOORD
         {
             set
             {
@@ -235,12 +235,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_YCOORD(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_YCOORD(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19003, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_YCOORD
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_YCOORD
         {
             set
             {
@@ -248,12 +248,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_PATHID(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PATHID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19005, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PATHID
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PATHID
         {
             set
             {
@@ -261,12 +261,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_POSID(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_POSID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19006, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_POSID
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_POSID
         {
             set
             {
@@ -278,12 +278,12 @@ namespace Quadato.DorvaLix.DataModel
         /// The ids run 19005, 19006 and 19007 with no gap, and 19004 is skipped between YCOORD and
         /// PATHID. Do not fill that gap by guessing an id.
         /// </summary>
-        public void set_INSTANCE_FULLPLACEMENTLOCATION(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_FULLPLACEMENTLOCATION(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19007, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_FULLPLACEMENTLOCATION
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_FULLPLACEMENTLOCATION
         {
             set
             {
@@ -291,12 +291,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_USER_DEFINED_PROPERTYSET(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_USER_DEFINED_PROPERTYSET(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19008, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_USER_DEFINED_PROPERTYSET
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_USER_DEFINED_PROPERTYSET
         {
             set
             {
@@ -308,14 +308,14 @@ namespace Quadato.DorvaLix.DataModel
         /// Only the plain property for 19009 is hidden. This indexed form stays visible, which
         /// matches the other hidden pairs in these lists.
         /// </summary>
-        public void set_INSTANCE_USER_DEFINED_PROPERTYSET_CHANGED(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_USER_DEFINED_PROPERTYSET_CHANGED(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19009, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_USER_DEFINED_PROPERTYSET_CHANGED
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_USER_DEFINED_PROPERTYSET_CHANGED
         {
             set
             {
@@ -323,12 +323,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_PAGETYPE(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PAGETYPE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19020, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PAGETYPE
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGETYPE
         {
             set
             {
@@ -340,12 +340,12 @@ namespace Quadato.DorvaLix.DataModel
         /// Id 19021 appears only here and has no counterpart in GraphicalPlacementPropertyList,
         /// whose page ids jump from 19020 to 19022.
         /// </summary>
-        public void set_INSTANCE_TYPE(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_TYPE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19021, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_TYPE
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_TYPE
         {
             set
             {
@@ -353,12 +353,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_PAGENAME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PAGENAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19022, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PAGENAME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGENAME
         {
             set
             {
@@ -366,12 +366,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_PAGEFULLNAME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PAGEFULLNAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19023, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PAGEFULLNAME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGEFULLNAME
         {
             set
             {
@@ -383,12 +383,12 @@ namespace Quadato.DorvaLix.DataModel
         /// Id 19307 is the active property set. Its neighbour, 19309, has both of its forms marked
         /// internal.
         /// </summary>
-        public void set_INSTANCE_ACTIVE_PROPERTYSET(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_ACTIVE_PROPERTYSET(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19307, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_ACTIVE_PROPERTYSET
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_ACTIVE_PROPERTYSET
         {
             set
             {
@@ -402,14 +402,14 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public void set_INSTANCE_USE_3D_PROPERTYSET(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_USE_3D_PROPERTYSET(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19309, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_USE_3D_PROPERTYSET
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_USE_3D_PROPERTYSET
         {
             set
             {
@@ -439,12 +439,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// </summary>
     public class GraphicalPlacementPropertyList : PlacementPropertyList
     {
-        public void set_INSTANCE_XCOORD(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_XCOORD(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19002, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_XCOORD
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_XCOORD
         {
             set
             {
@@ -452,12 +452,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
             }
         }
 
-        public void set_INSTANCE_YCOORD(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_YCOORD(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19003, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_YCOORD
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_YCOORD
         {
             set
             {
@@ -465,12 +465,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
             }
         }
 
-        public void set_INSTANCE_PATHID(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PATHID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19005, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PATHID
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PATHID
         {
             set
             {
@@ -478,12 +478,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
             }
         }
 
-        public void set_INSTANCE_POSID(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_POSID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19006, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_POSID
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_POSID
         {
             set
             {
@@ -491,12 +491,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
             }
         }
 
-        public void set_INSTANCE_FULLPLACEMENTLOCATION(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_FULLPLACEMENTLOCATION(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19007, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_FULLPLACEMENTLOCATION
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_FULLPLACEMENTLOCATION
         {
             set
             {
@@ -508,12 +508,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// Ids 19010 (colour) and 19019 (layer) exist only on graphical placements.
         /// BlockPropertyList does not expose them.
         /// </summary>
-        public void set_INSTANCE_COLOR(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_COLOR(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19010, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_COLOR
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_COLOR
         {
             set
             {
@@ -521,12 +521,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
             }
         }
 
-        public void set_INSTANCE_LAYER(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_LAYER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19019, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_LAYER
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_LAYER
         {
             set
             {
@@ -534,12 +534,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
             }
         }
 
-        public void set_INSTANCE_PAGETYPE(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PAGETYPE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19020, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PAGETYPE
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGETYPE
         {
             set
             {
@@ -547,12 +547,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
             }
         }
 
-        public void set_INSTANCE_PAGENAME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PAGENAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19022, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PAGENAME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGENAME
         {
             set
             {
@@ -560,12 +560,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
             }
         }
 
-        public void set_INSTANCE_PAGEFULLNAME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PAGEFULLNAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19023, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PAGEFULLNAME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGEFULLNAME
         {
             set
             {
@@ -577,12 +577,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// Id 19024 follows the page name ids, 19022 and 19023, and BlockPropertyList has no
         /// counterpart for it.
         /// </summary>
-        public void set_INSTANCE_PAGENOMINATION(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PAGENOMINATION(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19024, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PAGENOMINATION
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGENOMINATION
         {
             set
             {
@@ -593,12 +593,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// <summary>
         /// Ids 19100 and 19101 start a separate block for parametric rule and visibility.
         /// </summary>
-        public void set_INSTANCE_PARAMETRICRULE(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_PARAMETRICRULE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19100, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_PARAMETRICRULE
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PARAMETRICRULE
         {
             set
             {
@@ -606,12 +606,12 @@ namespace Quadato.DorvaLix.DataModel.Graphics
             }
         }
 
-        public void set_INSTANCE_INVISIBLE(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_INVISIBLE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19101, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_INVISIBLE
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_INVISIBLE
         {
             set
             {
@@ -625,14 +625,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// </summary>
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public void set_DMG_TEXT_MOVEMENT(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_DMG_TEXT_MOVEMENT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19202, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue DMG_TEXT_MOVEMENT
+        public global::Quadato.DorvaLix.DataModel.PropertyValue DMG_TEXT_MOVEMENT
         {
             set
             {
@@ -650,12 +650,12 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class PlcIOPropertyList : StorableObjectPropertyList
     {
-        public void set_FUNC_PLCCONFIGURATIONPROJECT_INDIRECT(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_FUNC_PLCCONFIGURATIONPROJECT_INDIRECT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20108, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue FUNC_PLCCONFIGURATIONPROJECT_INDIRECT
+        public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCCONFIGURATIONPROJECT_INDIRECT
         {
             set
             {
@@ -663,12 +663,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_FUNCTION_PLCIMPORTCOMPARE_MARKEDTOBEDELETED(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_FUNCTION_PLCIMPORTCOMPARE_MARKEDTOBEDELETED(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20186, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue FUNCTION_PLCIMPORTCOMPARE_MARKEDTOBEDELETED
+        public global::Quadato.DorvaLix.DataModel.PropertyValue FUNCTION_PLCIMPORTCOMPARE_MARKEDTOBEDELETED
         {
             set
             {
@@ -680,14 +680,14 @@ namespace Quadato.DorvaLix.DataModel
         /// Only the plain property for 20195 is hidden. The indexed setter above it stays public
         /// and shows no warning.
         /// </summary>
-        public void set_FUNCTION_RELATED_OBJECT(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_FUNCTION_RELATED_OBJECT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20195, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue FUNCTION_RELATED_OBJECT
+        public global::Quadato.DorvaLix.DataModel.PropertyValue FUNCTION_RELATED_OBJECT
         {
             set
             {
@@ -699,12 +699,12 @@ namespace Quadato.DorvaLix.DataModel
         /// ADRESSING is spelled this way in the public member name. Renaming it would break
         /// existing callers.
         /// </summary>
-        public void set_FUNC_PLCTERMINAL_NO_ADRESSING(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_FUNC_PLCTERMINAL_NO_ADRESSING(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20380, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue FUNC_PLCTERMINAL_NO_ADRESSING
+        public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCTERMINAL_NO_ADRESSING
         {
             set
             {
@@ -712,12 +712,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20384, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS
+        public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS
         {
             set
             {
@@ -725,12 +725,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_FUNC_PLC_SIGNALRANGE(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_FUNC_PLC_SIGNALRANGE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20388, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue FUNC_PLC_SIGNALRANGE
+        public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLC_SIGNALRANGE
         {
             set
             {
@@ -738,12 +738,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_FUNC_PLCSTATIONNAME_INDIRECT(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_FUNC_PLCSTATIONNAME_INDIRECT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20420, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue FUNC_PLCSTATIONNAME_INDIRECT
+        public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCSTATIONNAME_INDIRECT
         {
             set
             {
@@ -751,12 +751,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_FUNC_PLCCPU_INDIRECT(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_FUNC_PLCCPU_INDIRECT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20434, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue FUNC_PLCCPU_INDIRECT
+        public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCCPU_INDIRECT
         {
             set
             {
@@ -764,12 +764,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_PLCIOENTRY_COMMUNICATIONENTITY_NAME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_PLCIOENTRY_COMMUNICATIONENTITY_NAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23400, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue PLCIOENTRY_COMMUNICATIONENTITY_NAME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue PLCIOENTRY_COMMUNICATIONENTITY_NAME
         {
             set
             {
@@ -781,14 +781,14 @@ namespace Quadato.DorvaLix.DataModel
         /// Ids 23401 and 23402 hold database object ids. Only their plain forms are hidden, while
         /// the indexed forms remain visible.
         /// </summary>
-        public void set_PLCIOENTRY_PLCBOX_DBOBJECTID(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_PLCIOENTRY_PLCBOX_DBOBJECTID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23401, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue PLCIOENTRY_PLCBOX_DBOBJECTID
+        public global::Quadato.DorvaLix.DataModel.PropertyValue PLCIOENTRY_PLCBOX_DBOBJECTID
         {
             set
             {
@@ -796,14 +796,14 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_PLCIOENTRY_DBOBJECTID(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_PLCIOENTRY_DBOBJECTID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23402, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue PLCIOENTRY_DBOBJECTID
+        public global::Quadato.DorvaLix.DataModel.PropertyValue PLCIOENTRY_DBOBJECTID
         {
             set
             {
@@ -811,12 +811,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_PLCIOENTRY_DIRECTION(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_PLCIOENTRY_DIRECTION(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23403, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue PLCIOENTRY_DIRECTION
+        public global::Quadato.DorvaLix.DataModel.PropertyValue PLCIOENTRY_DIRECTION
         {
             set
             {
@@ -828,12 +828,12 @@ namespace Quadato.DorvaLix.DataModel
         /// Ids 25030 and 25031 are two separate slots with no check tying them together. Setting
         /// one leaves the other unchanged.
         /// </summary>
-        public void set_AUTOMATIONML_OBJECTID(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_AUTOMATIONML_OBJECTID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)25030, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue AUTOMATIONML_OBJECTID
+        public global::Quadato.DorvaLix.DataModel.PropertyValue AUTOMATIONML_OBJECTID
         {
             set
             {
@@ -841,12 +841,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_AUTOMATIONML_OBJECTID_2(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_AUTOMATIONML_OBJECTID_2(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)25031, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue AUTOMATIONML_OBJECTID_2
+        public global::Quadato.DorvaLix.DataModel.PropertyValue AUTOMATIONML_OBJECTID_2
         {
             set
             {
@@ -876,12 +876,12 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class OptionPropertyList : OptionBasePropertyList
     {
-        public void set_INSTANCE_REVISION_LOG_MARKER(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_MARKER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19030, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_MARKER
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_MARKER
         {
             set
             {
@@ -889,12 +889,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_REVISION_LOG_MARKER_FORMAT(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_MARKER_FORMAT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19031, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_MARKER_FORMAT
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_MARKER_FORMAT
         {
             set
             {
@@ -902,12 +902,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_REVISION_LOG_DATE(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_DATE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19032, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_DATE
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_DATE
         {
             set
             {
@@ -915,12 +915,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_REVISION_LOG_USER(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_USER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19033, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_USER
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_USER
         {
             set
             {
@@ -928,12 +928,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_INSTANCE_REVISION_LOG_TIME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_INSTANCE_REVISION_LOG_TIME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19034, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue INSTANCE_REVISION_LOG_TIME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_TIME
         {
             set
             {
@@ -945,12 +945,12 @@ namespace Quadato.DorvaLix.DataModel
         /// The option ids run 23100, 23101, 23103, 23104 and 23106. Ids 23102 and 23105 are not
         /// exposed here.
         /// </summary>
-        public void set_OPTIONGROUP_NAME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_OPTIONGROUP_NAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23100, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue OPTIONGROUP_NAME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue OPTIONGROUP_NAME
         {
             set
             {
@@ -958,12 +958,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_OPTION_NAME(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_OPTION_NAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23101, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue OPTION_NAME
+        public global::Quadato.DorvaLix.DataModel.PropertyValue OPTION_NAME
         {
             set
             {
@@ -971,12 +971,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_OPTION_ISACTIVE(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_OPTION_ISACTIVE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23103, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue OPTION_ISACTIVE
+        public global::Quadato.DorvaLix.DataModel.PropertyValue OPTION_ISACTIVE
         {
             set
             {
@@ -984,12 +984,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_OPTIONGROUP_DESCR(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_OPTIONGROUP_DESCR(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23104, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue OPTIONGROUP_DESCR
+        public global::Quadato.DorvaLix.DataModel.PropertyValue OPTIONGROUP_DESCR
         {
             set
             {
@@ -997,12 +997,12 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        public void set_OPTION_DESCR(int index, global::Quadato.DorvaLix.DataModel.Properties.PropertyValue pv)
+        public void set_OPTION_DESCR(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
             base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23106, index, pv);
         }
 
-        public global::Quadato.DorvaLix.DataModel.Properties.PropertyValue OPTION_DESCR
+        public global::Quadato.DorvaLix.DataModel.PropertyValue OPTION_DESCR
         {
             set
             {

@@ -10,7 +10,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Street and house number (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORSTREET
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORSTREET
 		{
 			// Every property in this class is write-only; there is no get accessor. A value
 			// assigned here cannot be read back through this member, and reads must go through
@@ -22,7 +22,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORPOBOX(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORPOBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			// Indexed form of PROJ_CREATORPOBOX. The index is forwarded untouched to the
 			// three-argument setProp overload, so any bounds or negative-index handling belongs to
@@ -33,7 +33,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: PO box number (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORPOBOX
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORPOBOX
 		{
 			// This writes the same key as set_PROJ_CREATORPOBOX but through the two-argument
 			// setProp overload without an index. Which element that affects for a multi-valued
@@ -44,7 +44,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORZIPCODE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORZIPCODE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			// The index is forwarded unchecked, as with every set_ method in this class.
 			setProp(Properties.ProjectProperties.PROJ_CREATORZIPCODE, index, pv);
@@ -53,7 +53,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: ZIP code (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORZIPCODE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORZIPCODE
 		{
 			// The ZIP code is stored as given. It is not checked against PROJ_CREATORCITY or
 			// PROJ_CREATORCOUNTRY.
@@ -63,7 +63,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORCITY(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORCITY(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CREATORCITY, index, pv);
 		}
@@ -71,7 +71,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Place name (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORCITY
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORCITY
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_CREATORCITY, value); }
 		}
@@ -79,7 +79,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORCOUNTRY(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORCOUNTRY(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CREATORCOUNTRY, index, pv);
 		}
@@ -87,7 +87,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Country (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORCOUNTRY
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORCOUNTRY
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_CREATORCOUNTRY, value); }
 		}
@@ -95,7 +95,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORTELEPHONE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORTELEPHONE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CREATORTELEPHONE, index, pv);
 		}
@@ -103,7 +103,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Phone number (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORTELEPHONE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORTELEPHONE
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_CREATORTELEPHONE, value); }
 		}
@@ -111,7 +111,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORFAX(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORFAX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CREATORFAX, index, pv);
 		}
@@ -119,7 +119,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Fax number (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORFAX
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORFAX
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_CREATORFAX, value); }
 		}
@@ -127,7 +127,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATOREMAIL(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATOREMAIL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CREATOREMAIL, index, pv);
 		}
@@ -135,7 +135,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Email address (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATOREMAIL
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATOREMAIL
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_CREATOREMAIL, value); }
 		}
@@ -143,7 +143,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORZIPCODEPOBOX(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORZIPCODEPOBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			// The combined ZIP code and PO box value is a separate key from PROJ_CREATORZIPCODE
 			// and PROJ_CREATORPOBOX. Setting it does not update those two, and setting them does
@@ -154,7 +154,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Combination of ZIP code and PO box (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORZIPCODEPOBOX
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORZIPCODEPOBOX
 		{
 			// This setter writes only the combined key; the individual ZIP code and PO box keys
 			// stay as they were.
@@ -164,7 +164,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORREGION(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORREGION(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CREATORREGION, index, pv);
 		}
@@ -172,7 +172,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Region (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORREGION
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORREGION
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_CREATORREGION, value); }
 		}
@@ -180,7 +180,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORLONGNAME(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORLONGNAME(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CREATORLONGNAME, index, pv);
 		}
@@ -188,7 +188,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Language-specific address (creator)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORLONGNAME
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORLONGNAME
 		{
 			// The value is stored under its own key. Writing it leaves the separate street, city
 			// and country keys untouched.
@@ -198,7 +198,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORNUMBER(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORNUMBER(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CREATORNUMBER, index, pv);
 		}
@@ -206,7 +206,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Creator identification number of the project
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORNUMBER
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORNUMBER
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_CREATORNUMBER, value); }
 		}
@@ -214,7 +214,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CREATORNOTE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CREATORNOTE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CREATORNOTE, index, pv);
 		}
@@ -222,7 +222,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Creator's notes
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CREATORNOTE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORNOTE
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_CREATORNOTE, value); }
 		}
@@ -230,7 +230,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_DATEPERPAGETYPE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_DATEPERPAGETYPE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_DATEPERPAGETYPE, index, pv);
 		}
@@ -238,7 +238,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_DATEPERPAGETYPE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_DATEPERPAGETYPE
 		{
 			// This is documented as internal use, but unlike the format properties it carries no
 			// Obsolete or EditorBrowsable attribute. It is therefore fully visible and compiles
@@ -249,7 +249,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_TIMEPERPAGETYPE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_TIMEPERPAGETYPE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_TIMEPERPAGETYPE, index, pv);
 		}
@@ -257,7 +257,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_TIMEPERPAGETYPE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_TIMEPERPAGETYPE
 		{
 			// This is internal by summary only and has no attributes, the same as
 			// PROJ_DATEPERPAGETYPE.
@@ -267,7 +267,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_PAGECOUNT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_PAGECOUNT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			// PROJ_PAGECOUNT, PROJ_EDITEDPAGES and PROJ_GENERATEDPAGES are independent keys. This
 			// class does not keep the count equal to any sum of the other two.
@@ -277,7 +277,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Number of pages
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_PAGECOUNT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_PAGECOUNT
 		{
 			// The page count is written directly. Nothing here checks it against the page counts
 			// set below.
@@ -287,7 +287,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_EDITEDPAGES(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_EDITEDPAGES(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_EDITEDPAGES, index, pv);
 		}
@@ -295,7 +295,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Processed pages
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_EDITEDPAGES
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_EDITEDPAGES
 		{
 			// This is stored independently of PROJ_PAGECOUNT and can exceed it as far as this
 			// class is concerned.
@@ -305,7 +305,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_GENERATEDPAGES(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_GENERATEDPAGES(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_GENERATEDPAGES, index, pv);
 		}
@@ -313,7 +313,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Generated pages
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_GENERATEDPAGES
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_GENERATEDPAGES
 		{
 			// This is stored independently of PROJ_PAGECOUNT and PROJ_EDITEDPAGES.
 			set { setProp(Properties.ProjectProperties.PROJ_GENERATEDPAGES, value); }
@@ -322,7 +322,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_PROJECTSTATUS(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_PROJECTSTATUS(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_PROJECTSTATUS, index, pv);
 		}
@@ -330,7 +330,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Project status
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_PROJECTSTATUS
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_PROJECTSTATUS
 		{
 			// The status value is passed through without any check of its range.
 			set { setProp(Properties.ProjectProperties.PROJ_PROJECTSTATUS, value); }
@@ -339,7 +339,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJECT_INSTALLATIONSPACECOUNT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJECT_INSTALLATIONSPACECOUNT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJECT_INSTALLATIONSPACECOUNT, index, pv);
 		}
@@ -347,7 +347,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Installation space count
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJECT_INSTALLATIONSPACECOUNT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJECT_INSTALLATIONSPACECOUNT
 		{
 			// The count is not range-checked here, so zero or negative values go to setProp
 			// unchanged.
@@ -357,7 +357,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJECT_POWERDISSIPATION_VOLTAGE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJECT_POWERDISSIPATION_VOLTAGE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_VOLTAGE, index, pv);
 		}
@@ -365,7 +365,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Voltage (for the entire project)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJECT_POWERDISSIPATION_VOLTAGE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJECT_POWERDISSIPATION_VOLTAGE
 		{
 			// The PROJECT_POWERDISSIPATION_* keys use the PROJECT_ prefix rather than PROJ_, and
 			// they are addressed through the same Properties.ProjectProperties table. Keep the
@@ -376,7 +376,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJECT_POWERDISSIPATION_FREQUENCY(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJECT_POWERDISSIPATION_FREQUENCY(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_FREQUENCY, index, pv);
 		}
@@ -384,7 +384,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Frequency (for the entire project)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJECT_POWERDISSIPATION_FREQUENCY
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJECT_POWERDISSIPATION_FREQUENCY
 		{
 			// The frequency is stored as given, with no unit conversion in this class.
 			set { setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_FREQUENCY, value); }
@@ -393,7 +393,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR, index, pv);
 		}
@@ -401,7 +401,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Simultaneity factor (for the entire project)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR
 		{
 			// No range check is made here, so values outside zero to one are not rejected at this
 			// level.
@@ -411,7 +411,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJECT_POWERDISSIPATION_POWER_OF_ZONE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJECT_POWERDISSIPATION_POWER_OF_ZONE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_POWER_OF_ZONE, index, pv);
 		}
@@ -419,7 +419,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Power of zone (fully aggregated; for the entire project)
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJECT_POWERDISSIPATION_POWER_OF_ZONE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJECT_POWERDISSIPATION_POWER_OF_ZONE
 		{
 			// This key holds a project-wide aggregated figure. This class does not compute it from
 			// the voltage, frequency or simultaneity factor, so callers must keep it consistent
@@ -430,7 +430,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_CUSTOMER(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_CUSTOMER(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_CUSTOMER, index, pv);
 		}
@@ -438,7 +438,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Customer
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_CUSTOMER
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CUSTOMER
 		{
 			// The customer value is written directly to its key.
 			set { setProp(Properties.ProjectProperties.PROJ_CUSTOMER, value); }
@@ -447,7 +447,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_PAGE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_PAGE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			// The indexed setter has neither attribute, so callers can write PROJ_FORMATNAME_PAGE
 			// by index without any warning even though the plain property is marked internal. Keep
@@ -460,7 +460,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_PAGE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_PAGE
 		{
 			// This setter carries System.Obsolete without the error flag, so assigning it from
 			// caller code compiles but raises a warning. EditorBrowsable(Never) only hides it from
@@ -472,7 +472,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_INTERRUPTIONPOINT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_INTERRUPTIONPOINT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_INTERRUPTIONPOINT, index, pv);
 		}
@@ -482,7 +482,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_INTERRUPTIONPOINT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_INTERRUPTIONPOINT
 		{
 			// This is obsolete and hidden like the other PROJ_FORMATNAME_* setters. Assigning it
 			// compiles with a warning, and the value goes to the same key the indexed overload
@@ -493,7 +493,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_BUSBAR(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_BUSBAR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_BUSBAR, index, pv);
 		}
@@ -503,7 +503,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_BUSBAR
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_BUSBAR
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_BUSBAR, value); }
 		}
@@ -511,7 +511,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_STANDARDDEVICE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_STANDARDDEVICE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_STANDARDDEVICE, index, pv);
 		}
@@ -521,7 +521,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_STANDARDDEVICE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_STANDARDDEVICE
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_STANDARDDEVICE, value); }
 		}
@@ -529,7 +529,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_DEVICEBOX(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_DEVICEBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_DEVICEBOX, index, pv);
 		}
@@ -539,7 +539,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_DEVICEBOX
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_DEVICEBOX
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_DEVICEBOX, value); }
 		}
@@ -547,7 +547,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_PLC(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_PLC(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PLC, index, pv);
 		}
@@ -557,7 +557,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_PLC
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_PLC
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PLC, value); }
 		}
@@ -565,7 +565,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_TERMINALSTRIP(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_TERMINALSTRIP(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_TERMINALSTRIP, index, pv);
 		}
@@ -575,7 +575,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_TERMINALSTRIP
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_TERMINALSTRIP
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_TERMINALSTRIP, value); }
 		}
@@ -583,7 +583,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_PLUG(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_PLUG(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PLUG, index, pv);
 		}
@@ -593,7 +593,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_PLUG
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_PLUG
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PLUG, value); }
 		}
@@ -601,7 +601,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_CABLE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_CABLE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_CABLE, index, pv);
 		}
@@ -611,7 +611,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_CABLE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_CABLE
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_CABLE, value); }
 		}
@@ -619,7 +619,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_FLUID(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_FLUID(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_FLUID, index, pv);
 		}
@@ -629,7 +629,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_FLUID
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_FLUID
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_FLUID, value); }
 		}
@@ -637,7 +637,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_DISTRIBUTOR(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_DISTRIBUTOR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_DISTRIBUTOR, index, pv);
 		}
@@ -647,7 +647,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_DISTRIBUTOR
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_DISTRIBUTOR
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_DISTRIBUTOR, value); }
 		}
@@ -655,7 +655,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATNAME_MECHANIC(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATNAME_MECHANIC(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_MECHANIC, index, pv);
 		}
@@ -665,7 +665,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATNAME_MECHANIC
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_MECHANIC
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_MECHANIC, value); }
 		}
@@ -673,7 +673,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_PAGE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_PAGE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			// This indexed overload is unmarked while its plain property is obsolete. Code that
 			// switches to it to avoid the warning still writes the internal key.
@@ -685,7 +685,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_PAGE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_PAGE
 		{
 			// The PROJ_FORMATDESC_* setters mirror the PROJ_FORMATNAME_* set one for one, with the
 			// same object kinds in the same order. When one group gains or loses a kind, the other
@@ -696,7 +696,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_INTERRUPTIONPOINT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_INTERRUPTIONPOINT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_INTERRUPTIONPOINT, index, pv);
 		}
@@ -706,7 +706,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_INTERRUPTIONPOINT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_INTERRUPTIONPOINT
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_INTERRUPTIONPOINT, value); }
 		}
@@ -714,7 +714,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_BUSBAR(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_BUSBAR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_BUSBAR, index, pv);
 		}
@@ -724,7 +724,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_BUSBAR
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_BUSBAR
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_BUSBAR, value); }
 		}
@@ -732,7 +732,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_STANDARDDEVICE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_STANDARDDEVICE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_STANDARDDEVICE, index, pv);
 		}
@@ -742,7 +742,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_STANDARDDEVICE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_STANDARDDEVICE
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_STANDARDDEVICE, value); }
 		}
@@ -750,7 +750,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_DEVICEBOX(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_DEVICEBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_DEVICEBOX, index, pv);
 		}
@@ -760,7 +760,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_DEVICEBOX
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_DEVICEBOX
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_DEVICEBOX, value); }
 		}
@@ -768,7 +768,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_PLC(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_PLC(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PLC, index, pv);
 		}
@@ -778,7 +778,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_PLC
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_PLC
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PLC, value); }
 		}
@@ -786,7 +786,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_TERMINALSTRIP(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_TERMINALSTRIP(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_TERMINALSTRIP, index, pv);
 		}
@@ -796,7 +796,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_TERMINALSTRIP
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_TERMINALSTRIP
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_TERMINALSTRIP, value); }
 		}
@@ -804,7 +804,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_PLUG(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_PLUG(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PLUG, index, pv);
 		}
@@ -814,7 +814,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_PLUG
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_PLUG
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PLUG, value); }
 		}
@@ -822,7 +822,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_CABLE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_CABLE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_CABLE, index, pv);
 		}
@@ -832,7 +832,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_CABLE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_CABLE
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_CABLE, value); }
 		}
@@ -840,7 +840,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_FLUID(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_FLUID(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_FLUID, index, pv);
 		}
@@ -850,7 +850,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_FLUID
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_FLUID
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_FLUID, value); }
 		}
@@ -858,7 +858,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_DISTRIBUTOR(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_DISTRIBUTOR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_DISTRIBUTOR, index, pv);
 		}
@@ -868,7 +868,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_DISTRIBUTOR
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_DISTRIBUTOR
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_DISTRIBUTOR, value); }
 		}
@@ -876,7 +876,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_FORMATDESC_MECHANIC(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_FORMATDESC_MECHANIC(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_MECHANIC, index, pv);
 		}
@@ -886,7 +886,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_FORMATDESC_MECHANIC
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_MECHANIC
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_MECHANIC, value); }
 		}
@@ -894,7 +894,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT, index, pv);
 		}
@@ -902,7 +902,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Document structure label in the front
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT
 		{
 			// The value is passed through unchanged to setProp.
 			set { setProp(Properties.ProjectProperties.PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT, value); }
@@ -911,7 +911,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_SOURCELANGUAGE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_SOURCELANGUAGE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_SOURCELANGUAGE, index, pv);
 		}
@@ -919,7 +919,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_SOURCELANGUAGE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_SOURCELANGUAGE
 		{
 			// This is marked internal in the summary but not attributed, so IntelliSense still
 			// offers it and assigning it gives no warning.
@@ -929,7 +929,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BACKUP_FULL(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BACKUP_FULL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BACKUP_FULL, index, pv);
 		}
@@ -937,7 +937,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BACKUP_FULL
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_FULL
 		{
 			// The PROJ_BACKUP_* setters are all documented as internal, yet none is attributed, so
 			// all of them stay visible and warning-free. Each one writes its own key; this class
@@ -948,7 +948,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BACKUP_EXTDOCS(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BACKUP_EXTDOCS(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BACKUP_EXTDOCS, index, pv);
 		}
@@ -956,7 +956,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BACKUP_EXTDOCS
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_EXTDOCS
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_EXTDOCS, value); }
 		}
@@ -964,7 +964,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BACKUP_IMAGES(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BACKUP_IMAGES(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BACKUP_IMAGES, index, pv);
 		}
@@ -972,7 +972,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BACKUP_IMAGES
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_IMAGES
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_IMAGES, value); }
 		}
@@ -980,7 +980,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BACKUP_COMPRESS(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BACKUP_COMPRESS(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BACKUP_COMPRESS, index, pv);
 		}
@@ -988,7 +988,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BACKUP_COMPRESS
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_COMPRESS
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_COMPRESS, value); }
 		}
@@ -996,7 +996,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BACKUP_METHOD(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BACKUP_METHOD(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BACKUP_METHOD, index, pv);
 		}
@@ -1004,7 +1004,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BACKUP_METHOD
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_METHOD
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_METHOD, value); }
 		}
@@ -1012,7 +1012,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BACKUP_MEDIUM(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BACKUP_MEDIUM(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BACKUP_MEDIUM, index, pv);
 		}
@@ -1020,7 +1020,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BACKUP_MEDIUM
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_MEDIUM
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_MEDIUM, value); }
 		}
@@ -1028,7 +1028,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BACKUP_SPLITSIZE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BACKUP_SPLITSIZE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BACKUP_SPLITSIZE, index, pv);
 		}
@@ -1036,7 +1036,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BACKUP_SPLITSIZE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_SPLITSIZE
 		{
 			// The split size is passed through unchanged. No range or unit check happens here, so
 			// zero or negative values reach setProp as given.
@@ -1046,7 +1046,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BACKUP_BACKUPPATH(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BACKUP_BACKUPPATH(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BACKUP_BACKUPPATH, index, pv);
 		}
@@ -1054,7 +1054,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BACKUP_BACKUPPATH
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_BACKUPPATH
 		{
 			// The path is handed to setProp as-is. It is not normalised or checked for existence
 			// in this class.
@@ -1064,7 +1064,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BACKUP_DESCRIPTION(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BACKUP_DESCRIPTION(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BACKUP_DESCRIPTION, index, pv);
 		}
@@ -1072,7 +1072,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// For internal use only.
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BACKUP_DESCRIPTION
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_DESCRIPTION
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_DESCRIPTION, value); }
 		}
@@ -1080,7 +1080,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_USESTRUCTUREASSIGNMENT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_USESTRUCTUREASSIGNMENT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			// Unlike the plain property, this indexed form carries no Obsolete attribute and
 			// raises no warning.
@@ -1092,7 +1092,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_USESTRUCTUREASSIGNMENT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_USESTRUCTUREASSIGNMENT
 		{
 			// This setter is obsolete and hidden, so each use produces a compiler warning.
 			// PROJ_STRUCTUREASSIGNMENTHIERARCHY below is marked the same way, and the two keys are
@@ -1103,7 +1103,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_STRUCTUREASSIGNMENTHIERARCHY(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_STRUCTUREASSIGNMENTHIERARCHY(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_STRUCTUREASSIGNMENTHIERARCHY, index, pv);
 		}
@@ -1113,7 +1113,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[System.Obsolete("This property is for internal use only.")]
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_STRUCTUREASSIGNMENTHIERARCHY
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_STRUCTUREASSIGNMENTHIERARCHY
 		{
 			// This setter is obsolete and hidden in the same way as PROJ_USESTRUCTUREASSIGNMENT.
 			// Setting one does not touch the other.
@@ -1123,7 +1123,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_FUNCTION(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_FUNCTION(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_FUNCTION, index, pv);
 		}
@@ -1131,7 +1131,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for function lines and interrupti on points
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_FUNCTION
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_FUNCTION
 		{
 			// The PROJ_BLOCKFORMAT_* setters each write one format key. The strings are not parsed
 			// or validated here.
@@ -1141,7 +1141,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT, index, pv);
 		}
@@ -1149,7 +1149,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Default text format for terminal definitions
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT
 		{
 			// The default text format is stored apart from PROJ_BLOCKFORMAT_TERMINAL. Setting one
 			// does not change the other.
@@ -1159,7 +1159,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_TERMINAL(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_TERMINAL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_TERMINAL, index, pv);
 		}
@@ -1167,7 +1167,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for plugs and sockets
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_TERMINAL
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_TERMINAL
 		{
 			// This is independent of the terminal default text key above.
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_TERMINAL, value); }
@@ -1176,7 +1176,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT, index, pv);
 		}
@@ -1184,7 +1184,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Default text format for connector definitions
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT
 		{
 			// The connector default text is its own key and is not derived from
 			// PROJ_BLOCKFORMAT_PLUG.
@@ -1194,7 +1194,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_PLUG(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_PLUG(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLUG, index, pv);
 		}
@@ -1202,7 +1202,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for plugs in the plug area and cor responding sockets in devices
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_PLUG
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_PLUG
 		{
 			// This format is stored independently of PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT.
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLUG, value); }
@@ -1211,7 +1211,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_PLCBOX(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_PLCBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLCBOX, index, pv);
 		}
@@ -1219,7 +1219,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for X PLC boxes and Y PLC boxes i n Terminal diagrams
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_PLCBOX
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_PLCBOX
 		{
 			// The value is stored without validation. It is separate from
 			// PROJ_BLOCKFORMAT_PLC_TERMINAL.
@@ -1229,7 +1229,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_PLC_TERMINAL(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_PLC_TERMINAL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLC_TERMINAL, index, pv);
 		}
@@ -1237,7 +1237,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for X PLC and Y PLC terminal strip terminals
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_PLC_TERMINAL
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_PLC_TERMINAL
 		{
 			// This is independent of PROJ_BLOCKFORMAT_PLCBOX.
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLC_TERMINAL, value); }
@@ -1246,7 +1246,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_CABLE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_CABLE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CABLE, index, pv);
 		}
@@ -1254,7 +1254,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for cables and plug positions
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_CABLE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_CABLE
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CABLE, value); }
 		}
@@ -1262,7 +1262,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_CONNECTION(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_CONNECTION(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CONNECTION, index, pv);
 		}
@@ -1270,7 +1270,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for jumper lines and leading dashe d lines
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_CONNECTION
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_CONNECTION
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CONNECTION, value); }
 		}
@@ -1278,7 +1278,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_INTERRUPTION_POINT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_INTERRUPTION_POINT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_INTERRUPTION_POINT, index, pv);
 		}
@@ -1286,7 +1286,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for inline interruptor symbols in circuit diagram hoses
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_INTERRUPTION_POINT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_INTERRUPTION_POINT
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_INTERRUPTION_POINT, value); }
 		}
@@ -1294,7 +1294,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_BLACKBOX(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_BLACKBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_BLACKBOX, index, pv);
 		}
@@ -1302,7 +1302,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for box symbols in fluidics design s
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_BLACKBOX
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_BLACKBOX
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_BLACKBOX, value); }
 		}
@@ -1310,7 +1310,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL, index, pv);
 		}
@@ -1318,7 +1318,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for terminal symbols at the end of the device in Terminal diagrams
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL, value); }
 		}
@@ -1326,7 +1326,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_BUSBAR(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_BUSBAR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_BUSBAR, index, pv);
 		}
@@ -1334,7 +1334,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for busbars and connections in bus bar diagrams
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_BUSBAR
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_BUSBAR
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_BUSBAR, value); }
 		}
@@ -1342,7 +1342,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_FLUIDDEVICE(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_FLUIDDEVICE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_FLUIDDEVICE, index, pv);
 		}
@@ -1350,7 +1350,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for fluid devices
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_FLUIDDEVICE
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_FLUIDDEVICE
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_FLUIDDEVICE, value); }
 		}
@@ -1358,7 +1358,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_DISTRIBUTOR(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_DISTRIBUTOR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_DISTRIBUTOR, index, pv);
 		}
@@ -1366,7 +1366,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for drilled holes/leakage points i n laying plans
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_DISTRIBUTOR
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_DISTRIBUTOR
 		{
 			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_DISTRIBUTOR, value); }
 		}
@@ -1374,7 +1374,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Sets the value at the given index.
 		/// </summary>
-		public void set_PROJ_BLOCKFORMAT_PLT(int index, Quadato.DorvaLix.Base.PropertyValue pv)
+		public void set_PROJ_BLOCKFORMAT_PLT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLT, index, pv);
 		}
@@ -1382,7 +1382,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// <summary>
 		/// Input: Format of the block extensions for devices in PLT
 		/// </summary>
-		public Quadato.DorvaLix.Base.PropertyValue PROJ_BLOCKFORMAT_PLT
+		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_PLT
 		{
 			// This is the last block format key. Any added format follows the same pair: an
 			// indexed set_ method followed by a write-only property, both calling setProp with the

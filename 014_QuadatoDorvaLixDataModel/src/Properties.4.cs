@@ -9,7 +9,7 @@ namespace Quadato.DorvaLix.DataModel
 	/// SegmentTemplate and Symbol. A shared property must keep one number in all of them, so
 	/// converting a member to int and then to another enum reaches the same property.
 	/// </summary>
-	public class Properties
+	public partial class Properties
 	{
 		public enum Rectangle
 		{

@@ -99,7 +99,7 @@ namespace Quadato.DorvaLix.RemoteServer
                     // The exception is wrapped as an error-level BaseException so that it is
                     // reported in the host, and its text is also sent back to the client in the
                     // response.
-                    Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Level_Error);
+                    Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Error);
                     ex.FixMessage();
                     quadatoResponse.m_kResponse = Quadato.DorvaLix.Remoting.kResponse.kResponse_ActionNotSuccessfull;
                     quadatoResponse.m_strMessage = e.Message;
@@ -188,7 +188,7 @@ namespace Quadato.DorvaLix.RemoteServer
                 }//try
                 catch (System.Exception e)
                 {
-                    Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Level_Error);
+                    Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Error);
                     ex.FixMessage();
                     quadatoResponse.m_kResponse = Quadato.DorvaLix.Remoting.kResponse.kResponse_ActionNotSuccessfull;
                     quadatoResponse.m_strMessage = e.Message;
@@ -252,7 +252,7 @@ namespace Quadato.DorvaLix.RemoteServer
                 }//try
                 catch (System.Exception e)
                 {
-                    Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Level_Error);
+                    Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Error);
                     ex.FixMessage();
                     quadatoResponse.m_kResponse = Quadato.DorvaLix.Remoting.kResponse.kResponse_ActionNotSuccessfull;
                     quadatoResponse.m_strMessage = e.Message;
@@ -284,7 +284,7 @@ namespace Quadato.DorvaLix.RemoteServer
             }//try
             catch (System.Exception e)
             {
-                Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Level_Error);
+                Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Error);
                 ex.FixMessage();
                 quadatoResponse.m_kResponse = Quadato.DorvaLix.Remoting.kResponse.kResponse_ActionNotSuccessfull;
                 quadatoResponse.m_strMessage = e.Message;
@@ -313,12 +313,12 @@ namespace Quadato.DorvaLix.RemoteServer
                     // into a local first and then assigned to the Remoting type.
                     Quadato.DorvaLix.BaseRemoting._SynchronizationMode tmp = Quadato.DorvaLix.BaseRemoting._SynchronizationMode.NotSynchronized;
                     m_pRemotingSynchronizer.GetSynchronizationMode(ref tmp);
-                    nMode = tmp;
+                    nMode = (SynchronizationMode)tmp;
                     quadatoResponse.m_kResponse = Quadato.DorvaLix.Remoting.kResponse.kResponse_Successfull;
                 }//try
                 catch (System.Exception e)
                 {
-                    Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Level_Error);
+                    Quadato.DorvaLix.Base.BaseException ex = new Quadato.DorvaLix.Base.BaseException(e.Message, Quadato.DorvaLix.Base.MessageLevel.Error);
                     ex.FixMessage();
                     quadatoResponse.m_kResponse = Quadato.DorvaLix.Remoting.kResponse.kResponse_ActionNotSuccessfull;
                     quadatoResponse.m_strMessage = e.Message;

@@ -20,7 +20,7 @@ namespace Quadato.DorvaLix.Base.Internal
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool CanAccessMainThread() => EMainThreadDispatcher.CanAccessMainThread();
 
-        public void ExecuteInMainThreadAsync(ExecuteInQuadatoMainThreadDelegate2 pExecuteDelegate, Object x, Object y)
+        public void ExecuteInMainThreadAsync(ExecuteInQuadatoMainThreadDel2 pExecuteDelegate, Object x, Object y)
         {
             try
             {
@@ -34,7 +34,7 @@ namespace Quadato.DorvaLix.Base.Internal
             }
         }
         
-        public void ExecuteInMainThreadAsync(ExecuteInQuadatoMainThreadDelegate1 pExecuteDelegate, Object x)
+        public void ExecuteInMainThreadAsync(ExecuteInQuadatoMainThreadDel1 pExecuteDelegate, Object x)
         {
             try
             {
@@ -46,7 +46,7 @@ namespace Quadato.DorvaLix.Base.Internal
             }
         }
         
-        public void ExecuteInMainThreadAsync(ExecuteInQuadatoMainThreadDelegate pExecuteDelegate)
+        public void ExecuteInMainThreadAsync(ExecuteInQuadatoMainThreadDel pExecuteDelegate)
         {
             try
             {
@@ -58,7 +58,7 @@ namespace Quadato.DorvaLix.Base.Internal
             }
         }
         
-        public Object ExecuteInMainThreadSync(ExecuteInQuadatoMainThreadDelegate3 pExecuteDelegate, Object x)
+        public Object ExecuteInMainThreadSync(ExecuteInQuadatoMainThreadDel3 pExecuteDelegate, Object x)
         {
             try
             {

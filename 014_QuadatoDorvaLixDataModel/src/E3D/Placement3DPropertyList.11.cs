@@ -6,7 +6,7 @@ using Quadato.DorvaLix.DataModel;
 
 namespace Quadato.DorvaLix.DataModel.E3D
 {
-    public class Placement3DPropertyList : StorableObjectPropertyList
+    public partial class Placement3DPropertyList : StorableObjectPropertyList
     {
         /// <summary>
         /// The two FUNC_CUSTOM_SUPPLEMENTARYFIELD members break the grouping of the designation

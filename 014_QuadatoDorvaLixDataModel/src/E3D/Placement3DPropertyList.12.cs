@@ -200,7 +200,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		/// <summary>
 		/// set property's value with index. An index must be used when specified by docu of property.
 		/// When not specified in the documentation, no index should be used.
-		/// <para></para><see cref="Quadato.DorvaLix.Base.PropertyValue.PropertyValue()"/> - how to empty property
+		/// <para></para><see cref="Quadato.DorvaLix.DataModel.PropertyValue.PropertyValue()"/> - how to empty property
 		/// </summary>
 		/// <param name="index"></param>
 		public PropertyValue this[int index] { set { setProp(AnyPropertyId.INSTANCE_REVISION_LOG_TIME, index, value); } }

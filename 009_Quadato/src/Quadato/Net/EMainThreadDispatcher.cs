@@ -4,7 +4,7 @@ using System.Windows.Threading;
 
 namespace Quadato.Net
 {
-    public sealed class EMainThreadDispatcher : IDisposable
+    public sealed partial class EMainThreadDispatcher : IDisposable
     {
         public EMainThreadDispatcher()
         {
