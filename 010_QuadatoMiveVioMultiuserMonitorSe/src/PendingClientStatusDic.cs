@@ -15,7 +15,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
         private Dictionary< IWCFMultiUserMonitorCallback,
                             List< IWCFMultiUserMonitorCallback>> m_PendingDic
             = new Dictionary< IWCFMultiUserMonitorCallback,
-                             List< IWCFMultiUserMonitorCallback>>();
+                             List< IWCFMultiUserMonitorCallback>>(CallbackComparer.Instance);
 
         //Konstructoren
         public PendingClientStatusDic()

@@ -13,7 +13,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
     {
         bool m_bSystemInfoDicLock;
         private Dictionary< IWCFMultiUserMonitorCallback, QuadatoSystemInfo> m_InfoDic
-            = new Dictionary< IWCFMultiUserMonitorCallback, QuadatoSystemInfo>();
+            = new Dictionary< IWCFMultiUserMonitorCallback, QuadatoSystemInfo>(CallbackComparer.Instance);
         private object m_SystemInfoDicLock = new object();
         
         //Konstructoren

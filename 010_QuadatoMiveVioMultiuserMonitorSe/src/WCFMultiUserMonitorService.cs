@@ -43,6 +43,9 @@ namespace Quadato.MiveVio.MultiuserMonitorService
         static Thread m_WorkerThread = null;
         static AutoResetEvent m_WorkEvent = null;
         static List<IWCFMultiUserMonitorCallback> m_lWorkThreadUnregistredClients = null;
+        // Mono's GetCallbackChannel hands back a new proxy on each call: the session's first one stands for the client.
+        static ConcurrentDictionary<string, IWCFMultiUserMonitorCallback> m_CallbackBySession = new ConcurrentDictionary<string, IWCFMultiUserMonitorCallback>();
+        static IWCFMultiUserMonitorCallback getCallbackChannel() => m_CallbackBySession.GetOrAdd(OperationContext.Current.SessionId, id => OperationContext.Current.GetCallbackChannel<IWCFMultiUserMonitorCallback>());
 
         // Check Connections Timer
         static Timer m_CheckClientsTimer = null;
@@ -161,8 +164,8 @@ namespace Quadato.MiveVio.MultiuserMonitorService
                 // configuration. In both cases it is mapped to the common application data folder.
                 if (m_strLogFileDir == "$(QUADATO_MULTIUSERMONITOR_LOG)")
                 {
-                    m_strLogFileDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) 
-                        + "\\QUADATO\\MultiuserMonitor";
+                    m_strLogFileDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                        "QUADATO", "MultiuserMonitor");
                 }
 
                 if (!Directory.Exists(m_strLogFileDir))
@@ -178,7 +181,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
                 strTime = strTime.Replace(":", "-");
 
                 // The Server log cannot be deactivated completly, due to stability reasons:
-                m_strServerLogFileName = m_strLogFileDir + "\\"
+                m_strServerLogFileName = m_strLogFileDir + Path.DirectorySeparatorChar
                     + "QuadatoMultiuserMonitorServerLog_" + strTime + ".txt";
 
                 m_ServerStreamWriter = File.CreateText(m_strServerLogFileName);
@@ -608,9 +611,9 @@ namespace Quadato.MiveVio.MultiuserMonitorService
                     return;
                 }
 
-                // GetCallbackChannel returns the duplex proxy of the calling client. It is the key
+                // getCallbackChannel returns the duplex proxy of the calling client. It is the key
                 // under which that client is stored in every dictionary and list.
-                IWCFMultiUserMonitorCallback callback = OperationContext.Current.GetCallbackChannel<IWCFMultiUserMonitorCallback>();
+                IWCFMultiUserMonitorCallback callback = getCallbackChannel();
 
                 if (null != callback)
                 {
@@ -655,6 +658,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
 
                     try
                     {
+                        m_CallbackBySession.TryRemove(((IContextChannel)callback).SessionId, out IWCFMultiUserMonitorCallback removed);
                         ((ICommunicationObject)callback).Close(new TimeSpan(0, 0, 0, 0, 100));
                     }
                     catch (Exception)
@@ -701,7 +705,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
                 return;
             }
 
-            IWCFMultiUserMonitorCallback callback = OperationContext.Current.GetCallbackChannel<IWCFMultiUserMonitorCallback>();
+            IWCFMultiUserMonitorCallback callback = getCallbackChannel();
 
             disconnectClientInternal(callback);
         }
@@ -715,7 +719,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
                     return;
                 }
 
-                IWCFMultiUserMonitorCallback callback = OperationContext.Current.GetCallbackChannel<IWCFMultiUserMonitorCallback>();
+                IWCFMultiUserMonitorCallback callback = getCallbackChannel();
 
                 if ((null != callback) && (m_SystemInfoDic.ContainsKey(callback)))
                 {
@@ -753,7 +757,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
                     return;
                 }
 
-                IWCFMultiUserMonitorCallback callback = OperationContext.Current.GetCallbackChannel<IWCFMultiUserMonitorCallback>();
+                IWCFMultiUserMonitorCallback callback = getCallbackChannel();
 
                 if ((null != callback) && (m_SystemInfoDic.ContainsKey(callback)))
                 {
@@ -785,7 +789,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
                     return;
                 }
 
-                IWCFMultiUserMonitorCallback callback = OperationContext.Current.GetCallbackChannel<IWCFMultiUserMonitorCallback>();
+                IWCFMultiUserMonitorCallback callback = getCallbackChannel();
                 if (null != callback)
                 {
                     // Should never happen
@@ -1039,7 +1043,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
                 String strTime = m_QuadatoLogFileCreatedTime.ToString("o", oMUM_DTFI);
                 strTime = strTime.Replace(":", "-");
 
-                m_strReportFileName = m_strLogFileDir + "\\"
+                m_strReportFileName = m_strLogFileDir + Path.DirectorySeparatorChar
                     + "QuadatoMultiuserMonitorLog_" + strTime + ".txt";
 
                 m_ReportStreamWriter = File.CreateText(m_strReportFileName);
