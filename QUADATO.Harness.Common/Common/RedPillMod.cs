@@ -1,0 +1,137 @@
+using System;
+using System.Diagnostics;
+using System.Windows.Forms;
+
+namespace QUADATO.Harness.Common
+{
+    /// <summary>
+    /// Developer mode ("red pill"): off by default, switched on by the command line argument
+    /// "-redpill". Asserts and failures are always written to the log; only in developer mode are they
+    /// also shown to the user.
+    /// </summary>
+    public static class RedPillMod
+    {
+        public const string ARGUMENT = "-redpill";
+
+        public static bool IsActive { get; set; }
+
+        /// <summary>
+        /// Suppresses every dialog (batch runs and tests).
+        /// </summary>
+        public static bool Silent { get; set; }
+
+        /// <summary>
+        /// Developer hot key: Ctrl and Shift held down together.
+        /// </summary>
+        public static bool HotkeyDown
+        {
+            get
+            {
+                Keys mods = Control.ModifierKeys;
+                return (mods & Keys.Control) == Keys.Control && (mods & Keys.Shift) == Keys.Shift;
+            }
+        }
+
+        /// <summary>
+        /// Takes "-redpill" out of the arguments and switches developer mode on when it is there.
+        /// </summary>
+        public static string[] ParseArgs(string[] args)
+        {
+            if (args == null)
+            {
+                return null;
+            }
+            var rest = new System.Collections.Generic.List<string>();
+            foreach (string arg in args)
+            {
+                if (string.Equals(arg, ARGUMENT, StringComparison.OrdinalIgnoreCase) || string.Equals(arg, "/redpill", StringComparison.OrdinalIgnoreCase))
+                {
+                    IsActive = true;
+                }
+                else
+                {
+                    rest.Add(arg);
+                }
+            }
+            return rest.ToArray();
+        }
+
+        public static void Assert(bool condition, string owner, string message, bool showMessage = true, bool logStack = false, bool breakIntoDebugger = false)
+        {
+            if (!condition)
+            {
+                Report("ASSERT", owner, message, null, showMessage, logStack, breakIntoDebugger);
+            }
+        }
+
+        public static void Assert(bool condition, string owner, string message, object detail, bool showMessage = true, bool logStack = false, bool breakIntoDebugger = false)
+        {
+            if (!condition)
+            {
+                Report("ASSERT", owner, message, detail, showMessage, logStack, breakIntoDebugger);
+            }
+        }
+
+        public static void AssertNotNullRedPill(object value, string owner, string message = null)
+        {
+            if (value == null)
+            {
+                Report("ASSERT", owner, message ?? "value is null", null, true, true, false);
+            }
+        }
+
+        public static void Fail(string owner, string message = null, bool showMessage = true)
+        {
+            Report("FAIL", owner, message, null, showMessage, false, false);
+        }
+
+        public static void Fail(string owner, string message, object detail, bool showMessage = true)
+        {
+            Report("FAIL", owner, message, detail, showMessage, false, false);
+        }
+
+        /// <summary>
+        /// A failure that only the developers (the "PET" group) must see.
+        /// </summary>
+        public static void FailByPET(string message, params object[] args)
+        {
+            Report("FAIL", "PET", args != null && args.Length > 0 ? string.Format(message, args) : message, null, true, false, false);
+        }
+
+        public static void NotImplemented(string message = null)
+        {
+            Report("NOT IMPLEMENTED", null, message, null, true, true, false);
+        }
+
+        public static void ShowMessage(string owner, string message)
+        {
+            Log.WriteVerbose("RedPill [{0}]: {1}", owner, message);
+            if (IsActive && !Silent && Environment.UserInteractive)
+            {
+                MessageBox.Show(message, "RedPill: " + owner);
+            }
+        }
+
+        private static void Report(string kind, string owner, string message, object detail, bool showMessage, bool logStack, bool breakIntoDebugger)
+        {
+            string text = kind + (owner != null ? " [" + owner + "]" : "") + ": " + message + (detail != null ? " (" + detail + ")" : "");
+            if (logStack)
+            {
+                text += Environment.NewLine + new StackTrace(2, true);
+            }
+            Log.Error(text, Log.VerbosityLevel.Error);
+            if (!IsActive)
+            {
+                return;
+            }
+            if (breakIntoDebugger && Debugger.IsAttached)
+            {
+                Debugger.Break();
+            }
+            if (showMessage && !Silent && Environment.UserInteractive)
+            {
+                MessageBox.Show(text, "RedPill");
+            }
+        }
+    }
+}

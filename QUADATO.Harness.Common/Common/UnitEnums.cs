@@ -1,0 +1,131 @@
+using System;
+
+namespace QUADATO.Harness.Common
+{
+    /// <summary>
+    /// Class of a unit (the physical quantity a value measures). One member per meaning.
+    /// </summary>
+    public enum UNIT_CLASS
+    {
+        /// <summary>Callers also spell it: Undefined, NOUNIT_CLASS, UC_NONE, UNDEFINED, MetaUnit, UNIT_NONE, OTHER, UC_UNKNOWN, Special, None, GENPURPOSE, INTERVAL, UNDEFINED_UC, NoUnit, L_NONE, PCLASS_SUBTYPE, PCLASS_ARRAY, PCLASS_STRUCT, PCLASS_VOID, UC_COLLECTION, ERRO, UNIT_NO_UNIT, U_NONE, BAS_UNIT_CLASS_NIJE, Default, UC_UNDEFINED, UC_NO_CLASS, MULTIPLEINTERVAL, GENERIC, CU_NOT_SPEC, UCL_NONE.</summary>
+        NONE = 0,
+        /// <summary>Callers also spell it: PREDEFINED, IMPLEMENTER_ONLY, UCL_CUSTOM_UNIT.</summary>
+        CUSTOM = 1,
+        /// <summary>Callers also spell it: Length, DISTANCE, UC_LENGTH, CLASS_Lenght, SIZE, UNIT_LONG, UCLASS_LENGTH, length, UNIT_CLASS_LENGTH, LEN2, UNIT_LENGTH, LinearDimension, POSITIVE_LENGTH, CALCMODE_DIAMETER, LINEAR, VAL_LIN_DIST, DIAMETER, wUC_LENGTH, LEN, SMALL_LENGTH, DISTANCE_CLASS, uLENGTH, Dimension, CL_LENGTH_SMALL, LENGTH_M, tLENGTH, lengths, NUMERIC_LENGTH, LengthOthers, DIMENSION, ULENGTH, Length_Length, ucLength, UCL_MILLIMETERS, DIST_LONG, UC_PIPE_DIA, SPACING_SHORT_OR_LONG, distance, uncLength, VH_LENGTH, DIST, Length_UC, WIRE_LENGTH, VAL_LIN_DIST_SHORT, eLENGTH, ucDim, BAS_UNIT_CLASS_LENGTH, SHORTLENGTH, RADIUS, PHYSICAL_LENGTH, WIRE_DIAMETER, UNIT_CLASS_WIRE_LENGTH, ulClass_Length, uc_length, PHYSICS_LENGTH, CALCMODE_SIZE, MIN_BEND_RADIUS, LINEAR_MILLIMETERS, UCLS_LENGTH, LEN_SHORT, CLASS_LENGTH, LENGTH_WIRING, UC_MEASURE_LENGTH, Lenght, UMLENGTH, LENGTH_CORRECTION, BEND_RADIUS, LengthExtended, METER_SMALL, CLASS_AxisMeasureUnit, BasicDimension, e_Length_Z, UCDistance, dimension, UNIT_CLASS_D3_WIRING_EXPLODED, SheetSize, UC_BENDRADIUS, DIMENSION_LENGTH, DIMENSION_WIDTH, BAS_UNIT_CLASS_BEND_RADIUS, Radius, UNIT_DISTANCE, LENGTH_DESIGN_STANDARD, UC_MEASURE, LENGTH_DIAMETER, Distance, ulLength, CUDistLarge, CUDiameter, Length_Length1, DUCT_SIZE, cucLength, uTHICKNESS, LTH, CLASS_CORE_DIA, COREDIA, COREDIAMETER, UNIT_CLASS_DISTANCE, UNIT_LENGTH_CORRECTION.</summary>
+        LENGTH = 2,
+        /// <summary>Callers also spell it: UC_AREA, CUT_SIZE, Area, CABLE_CORESIZE, SURFACE, WIRE_CROSS_SECTION, AREALGTH, UC_MEASURE_AREA, CORECROSS, VH_CROSS_SECTION, Area_UC, SQUARE_SECTION, WIRECROSSSECTION, LxL, BAS_UNIT_CLASS_AREA, CROSS_SECTION, UNIT_CLASS_WIRE_CROSSSECTION, ucArea, CROSSSECTION, AREA2, CORE_SIZE, SQUAREMM, CSA.</summary>
+        AREA = 3,
+        /// <summary>Callers also spell it: Volume.</summary>
+        VOLUME = 4,
+        /// <summary>Callers also spell it: UC_ANGLE, Angle, NORMAL_ANGLE, UC_MEASURE_ANGLE, UNIT_CLASS_ANGLE, e_Angle, UCAngle, cucAngle, ANGLE_DEG.</summary>
+        ANGLE = 5,
+        /// <summary>Callers also spell it: PERCENT, PRECENT, Ratio, PERCENTAGE, KVALUE, UC_PERCENT, SCALING, Percentage, FACTOR, UC_DIA_FAC, Fill_Ratio, NUMERIC_RNG_PERCENT, NUMERIC_RATIO, ucFlatRadiusRatio, wUC_FILL_RATIO, RATIO_PERCENT, UNIT_PERCENT, UCL_PERCENT, uncPercent, DIM_PERC, CUCurrentRatio, SCALE1, TWIST_FACTOR, LTH_FACTOR, Factor, UNIT_CLASS_PROPRATIO, ratio, cucRatio, uc_percentage.</summary>
+        RATIO = 6,
+        /// <summary>Callers also spell it: DOUBLE, DIMLESS, UC_NUMBER, UC_PURE, REAL, Number, UC_DIMENSIONLESS, FLOAT, E_DOUBLE, _scalar, NUMBER_DEC_NO_UNIT, NUMBER_NOUNIT, VALUE, CUDecimal64, CUuDecimal_4Dg4, DOUBLE_CLASS_MULTILINE.</summary>
+        NUMBER = 7,
+        /// <summary>Callers also spell it: Index, QTY, COUNTING, UC_QUANTITY, UNITLESS_INTEGER, E_INT, Count, INTEGER, DT_INTEGER, PIECE_NUMBER, PCLASS_INT, DISCRETE_NUMBER, CUUIntegerBased.</summary>
+        COUNT = 8,
+        /// <summary>Callers also spell it: BOOLEAN, UC_BOOL, UC_BOOLEAN, Boolean, PCLASS_BOOLEAN, CLASS_BOOLEAN.</summary>
+        BOOL = 9,
+        /// <summary>Callers also spell it: String, TEXT, IDENTIFIER, UC_STRING, Text, E_STRING, CLASS_STRING, PROPERTY_TEXT, UC_TEXT, DATEI, ERP_NUMBER, CODE, UNIT_CLASS_STRING, TEXT_DESC, PCLASS_STRING, UC_LINK, _stringlist, VERSION, UNIT_STRING, LITERAL, CUText, eLABEL, uc_string, ValueString.</summary>
+        STRING = 10,
+        /// <summary>Callers also spell it: E_DOUBLE_ENUM, STAMP, Enum, E_WIREARR, UC_ENUM.</summary>
+        ENUM = 11,
+        /// <summary>Callers also spell it: Color, UC_COLOR, FLEX_COLOR, UMcolor, COLORREF.</summary>
+        COLOR = 12,
+        /// <summary>Callers also spell it: DATE, DATE_TIME, DateTime, UC_DATETIME.</summary>
+        DATETIME = 13,
+        /// <summary>Callers also spell it: Time, unitcTime, UC_MEASURE_TIME, CL_TIME, Years, UMtime, UNIT_TIME, UC_TIME, eTIME, TIME_CLASS.</summary>
+        TIME = 14,
+        /// <summary>Callers also spell it: Temperature, UC_TEMPERATURE, UC_MEASURE_TEMPERATURE, UMtemperature, BAS_UNIT_CLASS_TEMPERATURE, UNIT_TEMPERATURE, TEMPERATUR, UC_TEMP, CUTemperature, eTEMPERATURE, Absolute_Temperature, TEMPERATURE_CLASS.</summary>
+        TEMPERATURE = 15,
+        /// <summary>Callers also spell it: Mass, WEIGHT, UC_MASS, Weight, UC_MEASURE_MASS, UC_WEIGHT, UMweight, eMASS.</summary>
+        MASS = 16,
+        /// <summary>Callers also spell it: LENGTHDENSITY, LINEAR_MASS_DENSITY, UC_MEASURE_LENGTH_DENSITY, SPECIFIC_MASS, LengthDensity, UMweight_per_length_user1, WeightPerUnitLength, UNIT_MASS_PER_DISTANCE, Mass_Weight_Per_Unit, WEIGHT_PER_LENGTH, MassPerLength.</summary>
+        MASS_PER_LENGTH = 17,
+        DENSITY = 18,
+        /// <summary>Callers also spell it: Cost, Currency, CURRENCY, UC_CURRENCY, UMcurrency, COST_CLASS, PROTDUCTCOST, eMONEY.</summary>
+        MONEY = 19,
+        /// <summary>Callers also spell it: CostPerUnit, UNIT_CURRENCY_PER_DISTANCE.</summary>
+        COST_PER_LENGTH = 20,
+        /// <summary>Callers also spell it: UC_VOLTAGE, UNIT_VOLTAGE, Voltage, UC_MEASURE_POTENTIAL_DIFFERENCE, ELECTRIC_POTENTIAL, BAS_UNIT_CLASS_VOLTAGE, CUTension, VOLT, uVOLTAGE, uc_voltage, ucVoltage, UNIT_CLASS_WIRE_MAX_VOLTAGE, CALCMODE_VOLTAGE, ELECTRICAL_VOLTAGE.</summary>
+        VOLTAGE = 21,
+        /// <summary>Callers also spell it: ELECTRIC_CURRENT, CALCMODE_CURRENT, UC_MEASURE_CURRENT, UC_CURRENT, CURRENTINTENSITY, ELCURRENT, Current, BAS_UNIT_CLASS_ELEC_CURRENT, CUCurrent, ucCurrent, UNIT_CLASS_WIRE_MAX_CURRENT, ELECTRICAL_CURRENT.</summary>
+        CURRENT = 22,
+        /// <summary>Callers also spell it: UC_RESISTANCE, ResistanceValue, UC_MEASURE_RESISTANCE, Resistance, UC_IMPEDANCE, ELECTRICAL_RESISTANCE.</summary>
+        RESISTANCE = 23,
+        /// <summary>Callers also spell it: UC_RESISTIVITY, UC_MEASURE_RESISTIVITY, Resistivity, UC_MAX_LINE_RESISTANCE, BAS_UNIT_CLASS_RESISTIVITY, RESITIVITY, SPECIFIC_RESISTANCE, CUResistivityPM, ucResistivity, UNIT_CLASS_COIL_RESISTANCE_PERLENGTH, RESISTIVITY_WIRE.</summary>
+        RESISTIVITY = 24,
+        CONDUCTANCE = 25,
+        /// <summary>Callers also spell it: UC_CAPACITANCE.</summary>
+        CAPACITANCE = 26,
+        /// <summary>Callers also spell it: UC_MEASURE_CAPACITY, UNIT_CAPACITY, Capacity, UC_CAPACITY.</summary>
+        CAPACITY = 27,
+        /// <summary>Callers also spell it: UC_POWER, PowerRating, UC_MEASURE_POWER.</summary>
+        POWER = 28,
+        /// <summary>Callers also spell it: UC_ENERGY.</summary>
+        ENERGY = 29,
+        /// <summary>Callers also spell it: UC_FREQUENCY.</summary>
+        FREQUENCY = 30,
+        /// <summary>Callers also spell it: UC_ATTENUATION.</summary>
+        ATTENUATION = 31,
+        /// <summary>Callers also spell it: UC_ELECFIELD, UC_ELECFIELDSTRENGTH.</summary>
+        ELECTRIC_FIELD = 32,
+        /// <summary>Callers also spell it: PULLFORCE, UC_NONDYNFORCE, UC_DYNFORCE, UC_FORCEWAY, UC_FORCE.</summary>
+        FORCE = 33,
+        /// <summary>Callers also spell it: UC_MOMENTOMFORCE, UC_TORQUE.</summary>
+        TORQUE = 34,
+        /// <summary>Callers also spell it: UC_PRESSURE, UC_SURFACELOAD, UC_TENSILESTRENGTH, UNIT_PRESSURE.</summary>
+        PRESSURE = 35,
+        /// <summary>Callers also spell it: UC_ACCELERATION.</summary>
+        ACCELERATION = 36,
+        /// <summary>Callers also spell it: UC_VELOCITY, UC_SPEED, SPEED.</summary>
+        VELOCITY = 37,
+        VISCOSITY = 38,
+        INERTIA = 39,
+        FLOW = 40,
+        /// <summary>Callers also spell it: UC_HARDNESS.</summary>
+        HARDNESS = 41,
+        /// <summary>Callers also spell it: UC_BRIGHTNESS.</summary>
+        BRIGHTNESS = 42,
+        /// <summary>Callers also spell it: UC_MATERIALRATE.</summary>
+        MATERIAL_RATE = 43,
+        /// <summary>Callers also spell it: UC_COORDINATE_XY, VECTOR, UC_POINT2D, POINTXY, UNIT_CLASS_2DGEOMETRIC_SIMPLE, UC_XY, UC_COORDINATE_XYZ, LENGTH_POINT2.</summary>
+        COORDINATE = 44,
+        /// <summary>Callers also spell it: UC_AWGSTD.</summary>
+        AWG = 45,
+    }
+
+    /// <summary>
+    /// A unit of measure. One member per meaning.
+    /// </summary>
+    public enum UNIT
+    {
+        /// <summary>Callers also spell it: U_NOUNIT, DEFAULT, None, UNDEFINED_UNIT, undefined.</summary>
+        NONE = 0,
+        /// <summary>Callers also spell it: U_ONE.</summary>
+        ONE = 1,
+        /// <summary>Callers also spell it: Meter, m, Length, M.</summary>
+        METER = 2,
+        /// <summary>Callers also spell it: MILLIMETERS, MM, UNIT_MILLIMETER, Millimeter, mm, U_SQUARE_MILLIMETER, SQUARE_MILLIMETERS.</summary>
+        MILLIMETER = 3,
+        INCH = 4,
+        /// <summary>Callers also spell it: PT.</summary>
+        POINT = 5,
+        /// <summary>Callers also spell it: MILLI_SQ_M, CSA, MM2.</summary>
+        SQUARE_MILLIMETER = 6,
+        /// <summary>Callers also spell it: AWG_UNIT.</summary>
+        AWG = 7,
+        /// <summary>Callers also spell it: RAD.</summary>
+        RADIAN = 8,
+        /// <summary>Callers also spell it: DEG.</summary>
+        DEGREE = 9,
+        /// <summary>Callers also spell it: s.</summary>
+        SECOND = 10,
+        DAY = 11,
+        /// <summary>Callers also spell it: G.</summary>
+        GRAM = 12,
+        /// <summary>Callers also spell it: LengthPercent.</summary>
+        LENGTH_PERCENT = 13,
+    }
+}

@@ -1,0 +1,233 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace QUADATO.Harness.Common.Extensions
+{
+    /// <summary>
+    /// Sequence helpers.
+    /// </summary>
+    public static class EnumerableExtension
+    {
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (T item in source)
+            {
+                action(item);
+            }
+        }
+
+        /// <summary>Runs the action on each item as it is enumerated (lazily) and passes the item on.</summary>
+        public static IEnumerable<T> BeforeEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (T item in source)
+            {
+                action(item);
+                yield return item;
+            }
+        }
+
+        public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> source)
+        {
+            return source ?? Enumerable.Empty<T>();
+        }
+
+        public static bool IsEmpty<T>(this IEnumerable<T> source)
+        {
+            return source == null || !source.Any();
+        }
+
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+        {
+            return source == null || !source.Any();
+        }
+
+        public static IEnumerable<T> WhereNotNull<T>(this IEnumerable<T> source)
+        {
+            return source.Where(item => item != null);
+        }
+
+        public static IEnumerable<T> WhereNot<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            return source.Where(item => !predicate(item));
+        }
+
+        /// <summary>The items that are of any of the three types, as the first type (the others derive from it).</summary>
+        public static IEnumerable<T1> OfTypes<T1, T2, T3>(this IEnumerable<object> source)
+        {
+            return source.Where(item => item is T1 || item is T2 || item is T3).OfType<T1>();
+        }
+
+        public static IEnumerable<T> Flatten<T>(this IEnumerable<IEnumerable<T>> source)
+        {
+            return source.SelectMany(items => items);
+        }
+
+        /// <summary>The one item (matching the predicate); default when there is none or more than one.</summary>
+        public static T SingleOrDefaultSafe<T>(this IEnumerable<T> source, Func<T, bool> predicate = null)
+        {
+            T found = default(T);
+            int count = 0;
+            foreach (T item in source)
+            {
+                if (predicate != null && !predicate(item))
+                {
+                    continue;
+                }
+                if (++count > 1)
+                {
+                    return default(T);
+                }
+                found = item;
+            }
+            return found;
+        }
+
+        /// <summary>Whether both hold the same items as often, in any order.</summary>
+        public static bool ContentEquals<T>(this IEnumerable<T> first, IEnumerable<T> second)
+        {
+            if (first == null || second == null)
+            {
+                return ReferenceEquals(first, second);
+            }
+            var counts = new Dictionary<T, int>();
+            int nulls = 0;
+            foreach (T item in first)
+            {
+                if (item == null)
+                {
+                    nulls++;
+                    continue;
+                }
+                int c;
+                counts.TryGetValue(item, out c);
+                counts[item] = c + 1;
+            }
+            foreach (T item in second)
+            {
+                if (item == null)
+                {
+                    nulls--;
+                    continue;
+                }
+                int c;
+                if (!counts.TryGetValue(item, out c) || c == 0)
+                {
+                    return false;
+                }
+                counts[item] = c - 1;
+            }
+            return nulls == 0 && counts.Values.All(c => c == 0);
+        }
+
+        public static IEnumerable<T> ToEnumerable<T>(this Array array)
+        {
+            return array.Cast<T>();
+        }
+
+        public static void AddRange<T>(this HashSet<T> set, IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                set.Add(item);
+            }
+        }
+
+        /// <summary>The value of the key, or default when the key is missing.</summary>
+        public static TValue TryGet<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key)
+        {
+            TValue value;
+            return key != null && dictionary.TryGetValue(key, out value) ? value : default(TValue);
+        }
+
+        /// <summary>A new list; items that are ICloneable are cloned.</summary>
+        public static List<T> Clone<T>(this List<T> list)
+        {
+            return list.Select(item => item is ICloneable ? (T)((ICloneable)item).Clone() : item).ToList();
+        }
+
+        /// <summary>An enumerator over the list by index, so items appended while enumerating are visited too.</summary>
+        public static IEnumerator<T> GetAppendableEnumerator<T>(this List<T> list)
+        {
+            for (int i = 0; i < list.Count; i++)
+            {
+                yield return list[i];
+            }
+        }
+
+        public static IOrderedEnumerable<T> OrderBy<T>(this IEnumerable<T> source, IComparer<T> comparer)
+        {
+            return source.OrderBy(item => item, comparer);
+        }
+
+        /// <summary>The first item of each key.</summary>
+        public static IEnumerable<T> Distinct<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector)
+        {
+            var seen = new HashSet<TKey>();
+            foreach (T item in source)
+            {
+                if (seen.Add(keySelector(item)))
+                {
+                    yield return item;
+                }
+            }
+        }
+
+        /// <summary>The items joined with the separator.</summary>
+        public static string Aggregate(this IEnumerable<string> source, char separator)
+        {
+            return string.Join(separator.ToString(), source);
+        }
+
+        public static string Aggregate(this IEnumerable<string> source, string separator)
+        {
+            return string.Join(separator, source);
+        }
+
+        /// <summary>Aggregate that gives default (null) for an empty sequence instead of throwing.</summary>
+        public static T AggregateSafe<T>(this IEnumerable<T> source, Func<T, T, T> func)
+        {
+            using (IEnumerator<T> e = source.GetEnumerator())
+            {
+                if (!e.MoveNext())
+                {
+                    return default(T);
+                }
+                T result = e.Current;
+                while (e.MoveNext())
+                {
+                    result = func(result, e.Current);
+                }
+                return result;
+            }
+        }
+
+        /// <summary>Position of the item (-1 when missing).</summary>
+        public static int IndexOf<T>(this IEnumerable<T> source, T item)
+        {
+            int i = 0;
+            foreach (T x in source)
+            {
+                if (EqualityComparer<T>.Default.Equals(x, item))
+                {
+                    return i;
+                }
+                i++;
+            }
+            return -1;
+        }
+
+        /// <summary>The groups as a dictionary of key and list of the group's items.</summary>
+        public static Dictionary<TKey, List<TValue>> ToDictionary<TKey, TValue>(this IEnumerable<IGrouping<TKey, TValue>> groups)
+        {
+            return groups.ToDictionary(g => g.Key, g => g.ToList());
+        }
+
+        /// <summary>The pairs as a dictionary (Item1 the key, Item2 the value).</summary>
+        public static Dictionary<TKey, TValue> ToDictionary<TKey, TValue>(this IEnumerable<Tuple<TKey, TValue>> pairs)
+        {
+            return pairs.ToDictionary(p => p.Item1, p => p.Item2);
+        }
+    }
+}

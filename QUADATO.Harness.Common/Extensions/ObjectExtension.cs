@@ -1,0 +1,69 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace QUADATO.Harness.Common.Extensions
+{
+    /// <summary>
+    /// Helpers on any object and on numbers.
+    /// </summary>
+    public static class ObjectExtension
+    {
+        public static bool ObjectIs<T>(this object value)
+        {
+            return value is T;
+        }
+
+        /// <summary>A clone of the object (it must be ICloneable) as T.</summary>
+        public static T CloneAs<T>(this ICloneable value)
+        {
+            return value == null ? default(T) : (T)value.Clone();
+        }
+
+        /// <summary>The object as a sequence of one item.</summary>
+        public static IEnumerable<T> Enumerate<T>(this T value)
+        {
+            yield return value;
+        }
+
+        /// <summary>Returns the value; a null value is reported in developer mode (RedPillMod).</summary>
+        public static T AssertNotNullRedPill<T>(this T value, string assigneeName = null, string message = null)
+        {
+            RedPillMod.AssertNotNullRedPill(value, assigneeName, message ?? typeof(T).Name + " is null");
+            return value;
+        }
+
+        /// <summary>Returns the value; a null value is logged with the message.</summary>
+        public static T AssertNotNull<T>(this T value, string message)
+        {
+            if (value == null)
+            {
+                Log.Error(message ?? typeof(T).Name + " is null");
+            }
+            return value;
+        }
+
+        /// <summary>Whether any bit of flag is set in value.</summary>
+        public static bool TestFlag(this int value, int flag)
+        {
+            return (value & flag) != 0;
+        }
+
+        /// <summary>Whether any bit of flag is set in value.</summary>
+        public static bool TestFlag(this Enum value, Enum flag)
+        {
+            return (Convert.ToInt64(value) & Convert.ToInt64(flag)) != 0;
+        }
+
+
+
+
+
+        /// <summary>The value as text with at most 3 decimals, in the current culture.</summary>
+        public static string RoundedValue(this double value)
+        {
+            return Math.Round(value, 3).ToString("0.###", System.Globalization.CultureInfo.CurrentCulture);
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+namespace QUADATO.Harness.Common.Extensions
+{
+    /// <summary>
+    /// String helpers used all over the program.
+    /// </summary>
+    public static class StringExtension
+    {
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
+        public static bool IsNullOrWhiteSpace(this string value)
+        {
+            return string.IsNullOrWhiteSpace(value);
+        }
+
+        public static bool IsNotNullOrEmpty(this string value)
+        {
+            return !string.IsNullOrEmpty(value);
+        }
+
+        public static bool IsEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
+        /// <summary>string.Format with the current culture; the text itself when no arguments are given.</summary>
+        public static string FormatMe(this string format, params object[] args)
+        {
+            if (format == null)
+            {
+                return null;
+            }
+            return args == null || args.Length == 0 ? format : string.Format(CultureInfo.CurrentCulture, format, args);
+        }
+
+        /// <summary>"true"/"yes"/"1" and "false"/"no"/"0" (any case); null for anything else.</summary>
+        public static bool? ToBool(this string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            switch (value.Trim().ToLowerInvariant())
+            {
+                case "true":
+                case "yes":
+                case "1":
+                    return true;
+                case "false":
+                case "no":
+                case "0":
+                    return false;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// Whether the text matches the pattern: the whole text (wholeText) or a part of it, compared in
+        /// the culture given (ordinal when null), with or without case.
+        /// </summary>
+        public static bool Match(this string text, string pattern, bool caseSensitive = false, bool wholeText = true, CultureInfo culture = null)
+        {
+            bool ignoreCase = !caseSensitive;
+            if (text == null || pattern == null)
+            {
+                return text == pattern;
+            }
+            if (culture == null)
+            {
+                StringComparison cmp = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+                return wholeText ? string.Equals(text, pattern, cmp) : text.IndexOf(pattern, cmp) >= 0;
+            }
+            CompareOptions options = ignoreCase ? CompareOptions.IgnoreCase : CompareOptions.None;
+            return wholeText ? culture.CompareInfo.Compare(text, pattern, options) == 0 : culture.CompareInfo.IndexOf(text, pattern, options) >= 0;
+        }
+
+        /// <summary>The first maxLength characters (the whole text when it is shorter).</summary>
+        public static string TrimStringFromRight(this string text, int maxLength)
+        {
+            if (text == null || maxLength < 0 || text.Length <= maxLength)
+            {
+                return text;
+            }
+            return text.Substring(0, maxLength);
+        }
+
+        /// <summary>The text with every character a file name may not hold replaced by '_'.</summary>
+        public static string ToValidFileName(this string text)
+        {
+            if (text == null)
+            {
+                return null;
+            }
+            char[] invalid = Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }).ToArray();
+            return new string(text.Select(c => invalid.Contains(c) ? '_' : c).ToArray());
+        }
+
+        /// <summary>The character as text, a backslash doubled (for regular expressions and escaped strings).</summary>
+        public static string EscapeBackSlashes(this char c)
+        {
+            return c == '\\' ? "\\\\" : c.ToString();
+        }
+
+        /// <summary>ToString of the object, or the given text for null.</summary>
+        public static string ToStringEx(this object value, string nullText)
+        {
+            return value == null ? nullText : value.ToString();
+        }
+    }
+}

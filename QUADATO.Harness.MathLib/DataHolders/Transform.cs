@@ -1,0 +1,67 @@
+using System;
+
+namespace QUADATO.Harness.MathLib.DataHolders
+{
+    /// <summary>
+    /// A transformation built up step by step (moves and rotations about a point); <see cref="Matrix"/> holds the
+    /// result, each step applied after the earlier ones.
+    /// </summary>
+    [Serializable]
+    public class Transform
+    {
+        public Transform()
+        {
+            Matrix = Matrix4.Identity;
+        }
+
+        public Transform(Matrix4 matrix)
+        {
+            Matrix = matrix;
+        }
+
+        public Matrix4 Matrix { get; set; }
+
+        public Vector3 Translation => Matrix.Translation;
+
+        public Vector3 Rotation => Matrix.Rotation;
+
+        public Vector3 Scale => Matrix.Scale;
+
+        /// <summary>Moves by <paramref name="offset"/>.</summary>
+        public void TranslateBy(Vector3 offset)
+        {
+            Matrix = Matrix4.FromTranslation(offset) * Matrix;
+        }
+
+        /// <summary>Turns by the Euler angles <paramref name="rotation"/> about <paramref name="center"/>.</summary>
+        public void RotateBy(Vector3 rotation, Point3 center)
+        {
+            Vector3 c = center.ToVector3();
+            Matrix = Matrix4.FromTranslation(c) * Matrix4.FromRotation(rotation) * Matrix4.FromTranslation(-c) * Matrix;
+        }
+
+        /// <summary>Turns by the Euler angles <paramref name="rotation"/> about the origin.</summary>
+        public void RotateBy(Vector3 rotation)
+        {
+            Matrix = Matrix4.FromRotation(rotation) * Matrix;
+        }
+    }
+
+    /// <summary>
+    /// A texture coordinate (U along the image width, V along its height, both 0..1 over the image).
+    /// </summary>
+    [Serializable]
+    public struct TCoord
+    {
+        public float U;
+        public float V;
+
+        public TCoord(float u, float v)
+        {
+            U = u;
+            V = v;
+        }
+
+        public override string ToString() => U + ";" + V;
+    }
+}

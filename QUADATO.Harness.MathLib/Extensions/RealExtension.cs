@@ -1,0 +1,36 @@
+using System;
+using QUADATO.Harness.MathLib.Utils;
+
+namespace QUADATO.Harness.MathLib.Extensions
+{
+    /// <summary>
+    /// Tolerant comparison of real numbers.
+    /// </summary>
+    public static class RealExtension
+    {
+        public static bool EqualsWithEps(this float a, float b, float eps = MathUtils.Epsilon) => Math.Abs(a - b) <= eps;
+
+        public static bool EqualsWithEps(this double a, double b, double eps = MathUtils.Epsilon) => Math.Abs(a - b) <= eps;
+
+        /// <summary>True for a finite number (not NaN, not infinite).</summary>
+        public static bool IsValid(this float f) => MathUtils.IsFinite(f);
+
+        public static bool IsValid(this double d) => !double.IsNaN(d) && !double.IsInfinity(d);
+
+        public static bool IsCloseToZero(this float f, float eps = MathUtils.Epsilon) => Math.Abs(f) <= eps;
+
+        public static bool IsCloseToZero(this double d, double eps = MathUtils.Epsilon) => Math.Abs(d) <= eps;
+
+        /// <summary>a &lt; b by more than eps.</summary>
+        public static bool DoubleLessWithEps(double a, double b, double eps = MathUtils.Epsilon) => a < b - eps;
+
+        /// <summary>a &lt; b, or equal within eps.</summary>
+        public static bool DoubleLessOrEqualWithEps(double a, double b, double eps = MathUtils.Epsilon) => a <= b + eps;
+
+        /// <summary>a &gt; b by more than eps.</summary>
+        public static bool DoubleGreatWithEps(double a, double b, double eps = MathUtils.Epsilon) => a > b + eps;
+
+        /// <summary>a &gt; b, or equal within eps.</summary>
+        public static bool DoubleGreatOrEqualWithEps(double a, double b, double eps = MathUtils.Epsilon) => a >= b - eps;
+    }
+}

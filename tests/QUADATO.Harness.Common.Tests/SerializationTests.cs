@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Common.Persistence.Serialization.Formaters;
+using Xunit;
+
+namespace QUADATO.Harness.Common.Tests
+{
+    public enum Shape
+    {
+        Round,
+        Flat,
+    }
+
+    [SerializedClass("test.Wire")]
+    public class Wire
+    {
+        [Serialized("n")]
+        public string Name;
+
+        [Serialized("len")]
+        public double Length;
+
+        [Serialized("shape")]
+        public Shape Shape;
+
+        public Wire()
+        {
+        }
+
+        public Wire(string name, double length)
+        {
+            Name = name;
+            Length = length;
+        }
+    }
+
+    [SerializedClass("test.Bundle")]
+    public class Bundle
+    {
+        [Serialized("id")]
+        private Guid _id = Guid.NewGuid();
+
+        [Serialized("wires")]
+        public List<Wire> Wires = new List<Wire>();
+
+        [Serialized("groups")]
+        public List<List<Wire>> Groups = new List<List<Wire>>();
+
+        [Serialized("attrs")]
+        public Dictionary<string, int> Attributes = new Dictionary<string, int>();
+
+        public Guid Id
+        {
+            get { return _id; }
+        }
+    }
+
+    /// <summary>The old layout of a class: it stored "old" and "len", which the new layout no longer has.</summary>
+    [SerializedClass("test.SegmentV1")]
+    public class SegmentV1
+    {
+        [Serialized("name")]
+        public string Name;
+
+        [Serialized("old")]
+        public int OldCount;
+
+        [Serialized("lost")]
+        public string Lost;
+    }
+
+    [SerializedClass("test.SegmentV2")]
+    public class SegmentV2 : IWithRemovedFields
+    {
+        private readonly RemovedFieldHandler _removedFieldHandler = new RemovedFieldHandler();
+
+        [Serialized("name")]
+        public string Name;
+
+        public int CountFromOldField = -1;
+
+        public SegmentV2()
+        {
+            this.AddRemovedField("old", typeof(int), value => CountFromOldField = (int)value);
+        }
+
+        public IVersionDeserializer RemovedFieldHandler
+        {
+            get { return _removedFieldHandler; }
+        }
+    }
+
+    public class SerializationTests
+    {
+        [Fact]
+        public void ObjectGraphWithNestedListsRoundTripsThroughBinFormatter()
+        {
+            var shared = new Wire("W1", 1.25) { Shape = Shape.Flat };
+            var bundle = new Bundle();
+            bundle.Wires.Add(shared);
+            bundle.Wires.Add(new Wire("W2", 0.5));
+            bundle.Groups.Add(new List<Wire> { shared });
+            bundle.Groups.Add(new List<Wire>());
+            bundle.Attributes["pins"] = 12;
+
+            var formatter = new BinFormatter();
+            var stream = new MemoryStream();
+            formatter.Serialize(stream, bundle);
+            stream.Position = 0;
+            var read = (Bundle)formatter.Deserialize(stream);
+
+            Assert.Equal(bundle.Id, read.Id);
+            Assert.Equal(new[] { "W1", "W2" }, read.Wires.ConvertAll(w => w.Name));
+            Assert.Equal(1.25, read.Wires[0].Length);
+            Assert.Equal(Shape.Flat, read.Wires[0].Shape);
+            Assert.Equal(2, read.Groups.Count);
+            Assert.Empty(read.Groups[1]);
+            // The wire stored once and referred to twice reads back as one object.
+            Assert.Same(read.Wires[0], read.Groups[0][0]);
+            Assert.Equal(12, read.Attributes["pins"]);
+        }
+
+        [Fact]
+        public void RemovedFieldGoesToItsHandlerAndUnknownFieldIsSkipped()
+        {
+            var old = new SegmentV1 { Name = "S", OldCount = 7, Lost = "x" };
+            var stream = new MemoryStream();
+            Serializer.Serialize(stream, old, SerializeFormat.XML);
+            // The file written by the old version, read by the new one: the class tag is the same.
+            string xml = Encoding.UTF8.GetString(stream.ToArray()).Replace("@test.SegmentV1", "@test.SegmentV2");
+
+            var read = (SegmentV2)Serializer.Deserialize(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+
+            Assert.Equal("S", read.Name);
+            Assert.Equal(7, read.CountFromOldField);
+        }
+    }
+}
