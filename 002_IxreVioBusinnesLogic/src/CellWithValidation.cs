@@ -47,7 +47,7 @@ namespace IxreVio.BusinnesLogic
             _oldValue = TextReplacer.ReplaceCommaWithSingleLowerQuoteChar(_cell.Text, false);
             // Excel expects its list-validation source in the locale list separator, so it is read
             // from the application rather than hard-coded.
-            _listSeparator = _cell.Worksheet.Parent.Application.GetInternational(ApplicationInternational.ExcelListSeparator);
+            _listSeparator = _cell.Worksheet.Parent.Application.GetInternational(ApplicationInternational.ListSeparator);
             foreach (string item in listItems)
             {
                 // Commas inside items are replaced because a comma could otherwise be taken as a

@@ -1,5 +1,4 @@
 using IxreVio.BusinnesLogic.Commons;
-using IxreVio.Common.ProjectElements.Typical;
 using IxreVio.Resources;
 
 namespace IxreVio.BusinnesLogic

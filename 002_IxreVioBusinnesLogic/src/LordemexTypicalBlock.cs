@@ -1,5 +1,4 @@
 using IxreVio.BusinnesLogic.Commons;
-using IxreVio.Common.ProjectElements.Typical;
 using IxreVio.Excel.Interface;
 using IxreVio.Resources;
 using System.Collections.Generic;

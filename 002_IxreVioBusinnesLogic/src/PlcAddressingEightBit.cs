@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IxreVio.Resources;
 using System.Globalization;
-using IxreVio.BusinnesLogic.Rules;
 
 namespace IxreVio.BusinnesLogic
 {

@@ -1,5 +1,4 @@
 using IxreVio.Resources;
-using IxreVio.BusinnesLogic.Rules;
 using System.Collections.Generic;
 using System;
 using System.Globalization;

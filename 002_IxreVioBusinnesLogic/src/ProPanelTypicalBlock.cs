@@ -4,7 +4,6 @@ using IxreVio.BusinnesLogic.ProPanel;
 using IxreVio.Excel;
 using IxreVio.Excel.Enumerations;
 using IxreVio.Excel.Interface;
-using IxreVio.Logging;
 using IxreVio.Resources;
 using log4net;
 using log4net.Repository.Hierarchy;
@@ -13,7 +12,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using Logger = IxreVio.Logging.Logger;
 
 namespace IxreVio.BusinnesLogic
 {
@@ -242,11 +240,11 @@ namespace IxreVio.BusinnesLogic
                 // -4105 is the automatic color index, used for the bottom and inner vertical
                 // borders of the block from header to macro row.
                 range.Borders[BorderIndexes.ColoredEdgeBottom].ColorIndex = -4105;
-                range.Borders[BorderIndexes.ColoredEdgeBottom].Weight = BorderWeight.Thin;
+                range.Borders[BorderIndexes.ColoredEdgeBottom].Weight = BorderWeight.xlThin;
 
                 range.Borders[BorderIndexes.ColoredInnerEdgeVerctical].LineStyle = LineStyle.Solid;
                 range.Borders[BorderIndexes.ColoredInnerEdgeVerctical].ColorIndex = -4105;
-                range.Borders[BorderIndexes.ColoredInnerEdgeVerctical].Weight = BorderWeight.Thin;
+                range.Borders[BorderIndexes.ColoredInnerEdgeVerctical].Weight = BorderWeight.xlThin;
 
                 // Searched again after each write, because the columns just filled are no longer
                 // empty.

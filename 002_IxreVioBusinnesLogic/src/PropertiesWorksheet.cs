@@ -3,7 +3,6 @@ using IxreVio.Common;
 using IxreVio.Excel;
 using IxreVio.Excel.Enumerations;
 using IxreVio.Excel.Interface;
-using IxreVio.Logging;
 using log4net;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,5 +1,4 @@
 using IxreVio.Excel.Interface;
-using IxreVio.Logging;
 using log4net;
 using System;
 using System.Collections.Generic;

@@ -357,23 +357,23 @@ namespace IxreVio.BusinnesLogic
                 range.Borders[BorderIndexes.xlDiagonalDown].LineStyle = LineStyle.xlLineStyleNone;
                 range.Borders[BorderIndexes.xlDiagonalUp].LineStyle = LineStyle.xlLineStyleNone;
                 range.VerticalAlignment = VerticalAlign.xlVAlignBottom;
-                range.HorizontalAlignment = HorizontalAlignments.xlHAlignCenter;
+                range.HorizontalAlignment = HorizontalAlignments.SXlCenter;
                 range.Interior.ColorIndex = 35;
                 range.Interior.Pattern = Pattern.xlPatternSolid;
 
-                IExcelBorder border = range.Borders[BorderIndexes.xlEdgeLeft];
-                border.LineStyle = LineStyle.xlContinuous;
+                IExcelBorder border = range.Borders[BorderIndexes.ColoredEdgeLeft];
+                border.LineStyle = LineStyle.Solid;
                 border.Weight = BorderWeight.xlThin;
                 // -4105 is Excel's automatic colour index.
                 border.ColorIndex = -4105;
 
-                border = range.Borders[BorderIndexes.xlEdgeTop];
-                border.LineStyle = LineStyle.xlContinuous;
+                border = range.Borders[BorderIndexes.ColoredEdgeTop];
+                border.LineStyle = LineStyle.Solid;
                 border.Weight = BorderWeight.xlThin;
                 border.ColorIndex = -4105;
 
-                border = range.Borders[BorderIndexes.xlEdgeBottom];
-                border.LineStyle = LineStyle.xlContinuous;
+                border = range.Borders[BorderIndexes.ColoredEdgeBottom];
+                border.LineStyle = LineStyle.Solid;
                 border.Weight = BorderWeight.xlThin;
                 border.ColorIndex = -4105;
             }

@@ -7,7 +7,7 @@ namespace IxreVio.BusinnesLogic
         /// Pro_Panel. Any structure that is not Extended or Pro_Panel, including Invalid, falls
         /// back to Lordemex.
         /// </summary>
-        public static TypicalBlock BuildTypicalBlock(TypicalWorksheet typicalWorksheet, int row)
+        public static TypicalBlock BuildTypicalBlock(TypicalWorksheet typicalWorksheet, int row = TypicalWorksheet.FirstHeaderRow)
         {
             TypicalBlock typicalBlock = new LordemexTypicalBlock(typicalWorksheet, row);
             var typicalBlockIdentifier = typicalWorksheet.GetTypicalBlockIdentifier(row);

@@ -289,7 +289,7 @@ namespace IxreVio.BusinnesLogic
                     cells = (IExcelRange)cells.Resize(columnsCount);
                 }
                 // find first empty cell from start column till the end
-                var result = cells.Find(string.Empty, LookAt.LookAtWhole, FindLookIn.xlValues);
+                var result = cells.Find(string.Empty, LookAt.xlWhole, FindLookIn.xlValues);
                 // A null result means the row is full to the last column; that is reported as an
                 // exception, not as column 0.
                 if (result != null)

@@ -1,6 +1,5 @@
 using IxreVio.BusinnesLogic.Commons;
 using IxreVio.BusinnesLogic.Exceptions;
-using IxreVio.BusinnesLogic.Parts;
 using IxreVio.Common;
 using IxreVio.Common.Settings;
 using IxreVio.Excel;
@@ -441,13 +440,13 @@ namespace IxreVio.BusinnesLogic
                     var startCell = Worksheet.Cells[typicalHeaderRow, partBlock.From];
                     var endCell = Worksheet.Cells[macroRow, partBlock.To];
                     var range = Worksheet.Range[startCell, endCell];
-                    range.Borders[BorderIndexes.xlEdgeLeft].LineStyle = LineStyle.xlContinuous;
+                    range.Borders[BorderIndexes.ColoredEdgeLeft].LineStyle = LineStyle.Solid;
                     // -4105 is Excel's automatic colour index.
-                    range.Borders[BorderIndexes.xlEdgeLeft].ColorIndex = -4105;
-                    range.Borders[BorderIndexes.xlEdgeLeft].Weight = BorderWeight.xlMedium;
-                    range.Borders[BorderIndexes.xlEdgeRight].LineStyle = LineStyle.xlContinuous;
-                    range.Borders[BorderIndexes.xlEdgeRight].ColorIndex = -4105;
-                    range.Borders[BorderIndexes.xlEdgeRight].Weight = BorderWeight.xlMedium;
+                    range.Borders[BorderIndexes.ColoredEdgeLeft].ColorIndex = -4105;
+                    range.Borders[BorderIndexes.ColoredEdgeLeft].Weight = BorderWeight.Medium;
+                    range.Borders[BorderIndexes.ColoredEdgeRight].LineStyle = LineStyle.Solid;
+                    range.Borders[BorderIndexes.ColoredEdgeRight].ColorIndex = -4105;
+                    range.Borders[BorderIndexes.ColoredEdgeRight].Weight = BorderWeight.Medium;
                 }
                 catch (InvalidPartNumberPositionException ipnpe)
                 {

@@ -2,6 +2,7 @@ using Quadato.DorvaLix.ApplicationFramework;
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.Base.Internal;
 using Connector;
+using LicenseOptions = Quadato.DorvaLix.ApplicationFramework.LicenseOptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -136,13 +137,13 @@ namespace Quadato.JalteviaAddin.TransformerPOC
 
         public void DoTraceLog(string logString)
         {
-            DorvaLix.Base.BaseException logException = new DorvaLix.Base.BaseException(logString, DorvaLix.Base.MessageLevel.MessageLevel_Info);
+            DorvaLix.Base.BaseException logException = new DorvaLix.Base.BaseException(logString, DorvaLix.Base.MessageLevel.Info);
             logException.FixMessage();
         }
 
         private void DoErrorLog(string logString)
         {
-            DorvaLix.Base.BaseException logException = new DorvaLix.Base.BaseException(logString, DorvaLix.Base.MessageLevel.MessageLevel_Error);
+            DorvaLix.Base.BaseException logException = new DorvaLix.Base.BaseException(logString, DorvaLix.Base.MessageLevel.Error);
             logException.FixMessage();
         }
 

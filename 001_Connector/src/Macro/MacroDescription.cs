@@ -14,6 +14,15 @@ namespace Connector.Macro
     /// </summary>
     private const int Default = -1;
 
+    /// <summary>
+    /// The representation types that the add-in names, by their numbers (Neutral is 1).
+    /// </summary>
+    public enum RepresentationTypes
+    {
+      Default = 0, Neutral, MultiLine, SingleLine, PairCrossReference, Overview, Graphical, PanelLayout,
+      PIDWithFlowArrow, FluidMatrixMultiline, Topology, Placement, Functional
+    }
+
     private readonly int _representationTypeAsInt;
 
     public RepresentationType()
@@ -61,6 +70,14 @@ namespace Connector.Macro
   {
     private const int Default = -1;
     private const int AsciiCodeOfCharacterA = 65;
+
+    /// <summary>
+    /// Variant A is 0 and counts as the first (default) variant; -1 marks an unset variant.
+    /// </summary>
+    public enum Variants
+    {
+      UndefinedVariant = Default, DefaultFirst = 0
+    }
 
     private readonly char _variant;
     private readonly int _variantAsInt;

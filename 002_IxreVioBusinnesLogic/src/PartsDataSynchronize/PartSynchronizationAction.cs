@@ -118,7 +118,7 @@ namespace IxreVio.BusinnesLogic.PartsDataSynchronize
             PartNumberCellsCollector collector = new PartNumberCellsCollector();
             var data = new List<KeyValuePair<TypicalBlock, List<IExcelRange>>>();
 
-            if (loadingMode == LoadingMode.SelectedRange)
+            if (loadingMode == LoadingMode.SelectedOnly)
             {
                 var typicalWorksheet = new TypicalWorksheet(_activeWorksheet, _typicalSettings);
                 data.Add(collector.GetSelectedData(typicalWorksheet));

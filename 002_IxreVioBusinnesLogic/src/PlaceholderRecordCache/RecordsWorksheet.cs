@@ -1,12 +1,10 @@
-using Connectors.Excel.Extensions;
 using IxreVio.BusinnesLogic.Exceptions;
-using IxreVio.BusinnesLogic.TypicalMacroDescriptor;
 using IxreVio.Excel.Enumerations;
 using IxreVio.Excel.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Record = IxreVio.BusinnesLogic.TypicalMacroDescriptor.Record;
+using Record = IxreVio.BusinnesLogic.PlaceholderRecordCache.Record;
 using Strings = IxreVio.Resources.Strings;
 
 namespace IxreVio.BusinnesLogic.PlaceholderRecordCache

@@ -87,7 +87,7 @@ namespace IxreVio.BusinnesLogic.ProPanel
 
             // The search matches the whole comment text, so a comment holding the marker plus any
             // other text is not found.
-            IExcelRange foundCell = firstRow.Find(cellMarker, LookAt.Whole, FindLookIn.Comments);
+            IExcelRange foundCell = firstRow.Find(cellMarker, LookAt.xlWhole, FindLookIn.Comments);
             if (foundCell != null)
             {
                 string firstFoundAddress = foundCell.Address;

@@ -52,7 +52,7 @@ namespace IxreVio.BusinnesLogic.ProPanel
 
             List<IProPanelMacroData> dataList = new List<IProPanelMacroData>();
 
-            TypicalWorksheetDataReader reader = new TypicalWorksheetDataReader(_typicalWorksheet.UsedRange.Value2, 1);
+            TypicalWorksheetDataReader reader = new TypicalWorksheetDataReader(1, _typicalWorksheet.UsedRange.Value2);
             reader.Read();
 
 
@@ -61,9 +61,8 @@ namespace IxreVio.BusinnesLogic.ProPanel
             TypicalCommentColumnFinder commentColumnFinder = new TypicalCommentColumnFinder(15, reader.HeaderRow, reader.DataRows);
 
             IExcelRange firstRow = _typicalWorksheet.UsedRange.Rows[1];
-            // The loop stops before the last used row, so the final row of the used range is never
-            // read as a macro. Row 1 is the header and is passed along as firstRow.
-            for (int macroRowIndex = _typicalWorksheet.UsedRange.Rows.Count, row = 2; row < macroRowIndex; row++)
+            // Row 1 is the header and is passed along as firstRow.
+            for (int macroRowIndex = _typicalWorksheet.UsedRange.Rows.Count, row = 2; row <= macroRowIndex; row++)
             {
                 string macroName = TypicalBlock.GetValue(_typicalWorksheet.Cells, row, 1);
 

@@ -21,7 +21,7 @@ namespace IxreVio.BusinnesLogic.ProPanelXmlGenerator
         /// </summary>
         public void Recalculate(MeasuringUnit measureUnit)
         {
-            if (measureUnit == MeasuringUnit.Metric)
+            if (measureUnit == MeasuringUnit.mm)
             {
                 return;
             }

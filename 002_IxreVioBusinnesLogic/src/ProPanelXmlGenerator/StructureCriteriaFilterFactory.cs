@@ -17,13 +17,13 @@ namespace IxreVio.BusinnesLogic.ProPanelXmlGenerator
             {
                 FilteringProps =
                 {
-                    new FilteringProperty(ProjectStructure.HigherLevelFunctionCode, Strings.HigherLevelFunction),
-                    new FilteringProperty(ProjectStructure.MountingLocationCode, Strings.MountingLocation),
-                    new FilteringProperty(ProjectStructure.FunctionalAssignmentCode, Strings.FunctionalAssignment),
-                    new FilteringProperty(ProjectStructure.InstallationSiteCode, Strings.InstallationSite),
-                    new FilteringProperty(ProjectStructure.UserDefinedCode, Strings.UserDefined),
-                    new FilteringProperty(ProjectStructure.HigherLevelFunctionNumberCode, Strings.HigherLevelFunctionNumber),
-                    new FilteringProperty(ProjectStructure.MountingSiteCode, Strings.MountingSite)
+                    new FilteringProperty(ProjectStructure.HigherlLevelFunction, Strings.HigherLevelFunction),
+                    new FilteringProperty(ProjectStructure.MountingLocation, Strings.MountingLocation),
+                    new FilteringProperty(ProjectStructure.FunctionAssignment, Strings.FunctionalAssignment),
+                    new FilteringProperty(ProjectStructure.InstallationSite, Strings.InstallationSite),
+                    new FilteringProperty(ProjectStructure.UserDefined, Strings.UserDefined),
+                    new FilteringProperty(ProjectStructure.HigherLevelFunctionNumber, Strings.HigherLevelFunctionNumber),
+                    new FilteringProperty(ProjectStructure.MountingSiteDescribing, Strings.MountingSite)
                 }
             };
         }

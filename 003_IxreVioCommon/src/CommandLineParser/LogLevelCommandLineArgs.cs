@@ -23,7 +23,7 @@ namespace IxreVio.Common.CommandLineParser
 
         public LogLevelCommandLineArgs()
         {
-            LogLevel = LogLevel.Warning;
+            LogLevel = LogLevel.Warnings;
         }
 
         public LogLevel LogLevel { get; set; }

@@ -19,11 +19,11 @@ namespace IxreVio.Common.CommandLineParser
 
             if ("mm".Equals(val))
             {
-                MeasureUnit = MeasuringUnit.Milimeter;
+                MeasureUnit = MeasuringUnit.mm;
             }
             else if ("inch".Equals(val))
             {
-                MeasureUnit = MeasuringUnit.Inch;
+                MeasureUnit = MeasuringUnit.inch;
             }
             else
             {
@@ -37,7 +37,7 @@ namespace IxreVio.Common.CommandLineParser
 
         public MeasureCommandLineArgs()
         {
-            MeasureUnit = MeasuringUnit.Milimeter;
+            MeasureUnit = MeasuringUnit.mm;
         }
 
         public MeasuringUnit MeasureUnit { get; set; }

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Connector;
+
+namespace IxreVio.BusinnesLogic
+{
+    /// <summary>
+    /// The sheet that shows the project's properties (implemented by PropertiesWorksheet).
+    /// (Written for the build: the first commit uses it but holds no copy.)
+    /// </summary>
+    public interface IPropertiesWorksheet
+    {
+        bool Existed { get; }
+
+        List<ProjectProperty> GetProjectProperties();
+
+        void DisplayProperties(List<ProjectProperty> properties);
+
+        void Activate();
+    }
+}

@@ -1,0 +1,17 @@
+namespace IxreVio.Common
+{
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Asks the user or tells them something; the add-in passes its own implementation.
+    /// (Written for the build: the first commit uses it but holds no copy.)
+    /// </summary>
+    public interface IUserDecider
+    {
+        void ShowWarning(string message);
+
+        void ShowExceptionEx(string message);
+
+        DialogResult QuestionBox(string message);
+    }
+}

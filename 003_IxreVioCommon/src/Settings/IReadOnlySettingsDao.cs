@@ -1,0 +1,28 @@
+namespace IxreVio.Common.Settings
+{
+    using Connector;
+
+    /// <summary>
+    /// The generation settings that a typical transform reads: the typical settings and the
+    /// generator options written into the instruction XML.
+    /// (Written for the build: the first commit uses it but holds no copy.)
+    /// </summary>
+    public interface IReadOnlySettingsDao : ITypicalSettings
+    {
+        string Language { get; }
+
+        LogLevel LogLevel { get; }
+
+        bool ShowLog { get; }
+
+        bool ScalingMode { get; }
+
+        bool BreakGenerationOnErrors { get; }
+
+        MeasuringUnit MeasureUnit { get; }
+
+        string Ladder { get; }
+
+        string ProjectName { get; }
+    }
+}
