@@ -232,6 +232,10 @@ namespace QUADATO.Harness.CodeGenAttributes
             DocumentSelection = documentSelection;
         }
 
+        public ApiClassAttribute(DocumentSelectionFlags documentSelection, string apiName) : this(apiName, documentSelection)
+        {
+        }
+
         /// <summary>Whether the generated class gets an access end (the object's way back into the program).</summary>
         public bool GenerateAccessEnd { get; set; } = true;
 
@@ -250,10 +254,10 @@ namespace QUADATO.Harness.CodeGenAttributes
         {
         }
 
-        public ApiPropertyAttribute(string apiName, string propertyType, bool isReadOnly) : base(apiName)
+        public ApiPropertyAttribute(string apiName, string documentationFile, string documentationPath) : base(apiName)
         {
-            PropertyType = propertyType;
-            IsReadOnly = isReadOnly;
+            DocumentationFile = documentationFile;
+            DocumentationPath = documentationPath;
         }
 
         /// <summary>Documentation file of the member (the base class constant names the settings file).</summary>

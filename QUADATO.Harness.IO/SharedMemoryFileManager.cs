@@ -6,9 +6,8 @@ using System.IO.MemoryMappedFiles;
 namespace QUADATO.Harness.IO
 {
     /// <summary>
-    /// Named shared-memory files. A name is opened as a named memory map where the system supports
-    /// them; otherwise (Mono on Linux has no named maps) the map is kept by name in this process, so
-    /// the parts of one program still share it.
+    /// Named shared-memory files, kept by name in this process (so the parts of one program share
+    /// them) and backed by named memory maps.
     /// </summary>
     public static class SharedMemoryFileManager
     {
@@ -56,7 +55,9 @@ namespace QUADATO.Harness.IO
                 }
                 catch (Exception ex) when (ex is NotSupportedException || ex is PlatformNotSupportedException || ex is NotImplementedException || ex is IOException || ex is ArgumentException)
                 {
-                    map = MemoryMappedFile.CreateNew(null, Math.Max(1, capacity));
+                    // The name is not usable as a system map name: a private unique name instead (an
+                    // unnamed map aborts Mono's runtime, so every map here is named).
+                    map = MemoryMappedFile.CreateOrOpen("QuadatoHarness_" + Guid.NewGuid().ToString("N"), Math.Max(1, capacity));
                 }
                 _files[identifier] = new Entry { Map = map, Share = share };
                 return map;

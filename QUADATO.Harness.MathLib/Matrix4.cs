@@ -189,6 +189,20 @@ namespace QUADATO.Harness.MathLib
             rotation = Quaternion.FromMatrix(r * FromScale(new Vector3(scale.X != 0 ? 1 / scale.X : 0, scale.Y != 0 ? 1 / scale.Y : 0, scale.Z != 0 ? 1 / scale.Z : 0)));
         }
 
+        /// <summary>The same rotation and translation with the scale taken out (unit length axes).</summary>
+        public Matrix4 WithoutScale()
+        {
+            Vector3 s = Scale;
+            Matrix4 m = this;
+            for (int r = 0; r < 3; r++)
+            {
+                if (s.X != 0) m[r, 0] = this[r, 0] / s.X;
+                if (s.Y != 0) m[r, 1] = this[r, 1] / s.Y;
+                if (s.Z != 0) m[r, 2] = this[r, 2] / s.Z;
+            }
+            return m;
+        }
+
         /// <summary>The upper left 3x3 part (rotation and scale), indexed [row, column].</summary>
         public float[,] ToMatrix3()
         {

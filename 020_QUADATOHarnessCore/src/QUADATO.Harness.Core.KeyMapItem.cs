@@ -1,5 +1,4 @@
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Types;
 using System;
 using System.Windows.Forms;
 

@@ -221,7 +221,9 @@ namespace QUADATO.Harness.Core
 
         private static bool IsInsideFolder(string folder, string path)
         {
-            var root = folder.EndsWith(@"\") ? folder : folder + @"\";
+            // The platform's separator (was a fixed "\\", which no full path has on Mono/Linux).
+            var sep = System.IO.Path.DirectorySeparatorChar.ToString();
+            var root = folder.EndsWith(sep) ? folder : folder + sep;
             return path.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
 
@@ -234,7 +236,7 @@ namespace QUADATO.Harness.Core
 
         private static ZipEntry GetZipEntry(string entryName, string origFile)
         {
-            DateTime orgTime = FlexIOBase.GetFileTime(origFile, FILE_TIME.LWT);
+            DateTime orgTime = FlexIOBase.GetFileTime(origFile, FILE_TIME.LAST_MODIFIED);
             var entry = new ZipEntry(entryName) { DateTime = orgTime };
             // Bit 11 of the general purpose flags marks the entry name as UTF-8 so names outside
             // ASCII are read back correctly.

@@ -183,7 +183,7 @@ namespace QUADATO.Harness.Common
         {
             string text = (message == null ? "" : message + Environment.NewLine) + (ex == null ? "" : ex.ToString());
             WriteLine(VerbosityLevel.Error, "EXCEPTION: ", text);
-            if (showMessage && Environment.UserInteractive && !RedPillMod.Silent)
+            if (showMessage && !RedPillMod.Silent && System.Windows.Forms.Application.MessageLoop)
             {
                 System.Windows.Forms.MessageBox.Show(message ?? (ex == null ? "" : ex.Message), ApplicationInfo.ApplicationName);
             }

@@ -7,7 +7,7 @@ namespace QUADATO.Harness.Common
     /// <summary>
     /// Developer mode ("red pill"): off by default, switched on by the command line argument
     /// "-redpill". Asserts and failures are always written to the log; only in developer mode are they
-    /// also shown to the user.
+    /// also shown to the user (when a window message loop runs, so batch runs never block on a dialog).
     /// </summary>
     public static class RedPillMod
     {
@@ -106,7 +106,7 @@ namespace QUADATO.Harness.Common
         public static void ShowMessage(string owner, string message)
         {
             Log.WriteVerbose("RedPill [{0}]: {1}", owner, message);
-            if (IsActive && !Silent && Environment.UserInteractive)
+            if (IsActive && !Silent && Application.MessageLoop)
             {
                 MessageBox.Show(message, "RedPill: " + owner);
             }
@@ -128,7 +128,7 @@ namespace QUADATO.Harness.Common
             {
                 Debugger.Break();
             }
-            if (showMessage && !Silent && Environment.UserInteractive)
+            if (showMessage && !Silent && Application.MessageLoop)
             {
                 MessageBox.Show(text, "RedPill");
             }

@@ -25,3 +25,39 @@ namespace QUADATO.Harness.Common.Exceptions
         }
     }
 }
+
+namespace QUADATO.Harness.Common.Exceptions
+{
+    /// <summary>
+    /// A licence the program needs is not available (the licence check refused it).
+    /// </summary>
+    public class LicenseNotAvailableException : MultiLangException
+    {
+        public LicenseNotAvailableException()
+            : base(LrsSystem.LRS.Instance["Core", "lrsLicenseUnavailable", "No licence is available."])
+        {
+        }
+
+        public LicenseNotAvailableException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>The licence of the harness program is not available.</summary>
+    public class HarnessLicenseNotAvailableException : LicenseNotAvailableException
+    {
+        public HarnessLicenseNotAvailableException()
+            : base(LrsSystem.LRS.Instance["Core", "lrsHarnessLicenseUnavailable", "No licence of the harness program is available."])
+        {
+        }
+    }
+
+    /// <summary>The licence of the program's API is not available.</summary>
+    public class ApiLicenseNotAvailableException : LicenseNotAvailableException
+    {
+        public ApiLicenseNotAvailableException()
+            : base(LrsSystem.LRS.Instance["Core", "lrsApiLicenseUnavailable", "No licence of the API is available."])
+        {
+        }
+    }
+}

@@ -156,6 +156,12 @@ namespace QUADATO.Harness.Common.Extensions
             }
         }
 
+        /// <summary>All items except those equal to the item.</summary>
+        public static IEnumerable<T> Except<T>(this IEnumerable<T> source, T item)
+        {
+            return source.Where(x => !EqualityComparer<T>.Default.Equals(x, item));
+        }
+
         public static IOrderedEnumerable<T> OrderBy<T>(this IEnumerable<T> source, IComparer<T> comparer)
         {
             return source.OrderBy(item => item, comparer);

@@ -105,12 +105,21 @@ namespace QUADATO.Harness.Common
             }
             Type type = assembly.GetType(info.Name, false)
                         ?? assembly.GetTypes().FirstOrDefault(t => t.Name == info.Name || t.FullName == info.Name);
-            if (type == null || !typeof(T).IsAssignableFrom(type) || type.IsAbstract)
+            if (type != null && typeof(T).IsAssignableFrom(type) && !type.IsAbstract)
             {
-                Log.Error("Plugin {0} is not a {1}", info, typeof(T).Name);
-                return null;
+                return (T)Activator.CreateInstance(type, true);
             }
-            return (T)Activator.CreateInstance(type, true);
+            // Plug-ins are also named by the name they report (IPluginDescriptor.PluginName).
+            foreach (Type candidate in assembly.GetTypes().Where(t => typeof(T).IsAssignableFrom(t) && typeof(IPluginDescriptor).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface))
+            {
+                object instance = Activator.CreateInstance(candidate, true);
+                if (((IPluginDescriptor)instance).PluginName == info.Name)
+                {
+                    return (T)instance;
+                }
+            }
+            Log.Error("Plugin {0} is not a {1}", info, typeof(T).Name);
+            return null;
         }
     }
 }

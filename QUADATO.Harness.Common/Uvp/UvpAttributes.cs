@@ -161,4 +161,12 @@ namespace QUADATO.Harness.Common.Uvp
         Map,
         CustomFunction,
     }
+
+    /// <summary>
+    /// The aggregation a data collector step has unless one is chosen.
+    /// </summary>
+    public static class AggregationFunction
+    {
+        public const DcAggregationFunctions Default = DcAggregationFunctions.None;
+    }
 }

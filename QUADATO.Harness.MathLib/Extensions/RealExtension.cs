@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using QUADATO.Harness.MathLib.Utils;
 
 namespace QUADATO.Harness.MathLib.Extensions
@@ -22,15 +23,31 @@ namespace QUADATO.Harness.MathLib.Extensions
         public static bool IsCloseToZero(this double d, double eps = MathUtils.Epsilon) => Math.Abs(d) <= eps;
 
         /// <summary>a &lt; b by more than eps.</summary>
-        public static bool DoubleLessWithEps(double a, double b, double eps = MathUtils.Epsilon) => a < b - eps;
+        public static bool DoubleLessWithEps(this double a, double b, double eps = MathUtils.Epsilon) => a < b - eps;
 
         /// <summary>a &lt; b, or equal within eps.</summary>
-        public static bool DoubleLessOrEqualWithEps(double a, double b, double eps = MathUtils.Epsilon) => a <= b + eps;
+        public static bool DoubleLessOrEqualWithEps(this double a, double b, double eps = MathUtils.Epsilon) => a <= b + eps;
+
+        /// <summary>a &lt; b, or equal within eps.</summary>
+        public static bool DoubleLessOrEqual(this double a, double b, double eps = MathUtils.Epsilon) => a <= b + eps;
 
         /// <summary>a &gt; b by more than eps.</summary>
-        public static bool DoubleGreatWithEps(double a, double b, double eps = MathUtils.Epsilon) => a > b + eps;
+        public static bool DoubleGreatWithEps(this double a, double b, double eps = MathUtils.Epsilon) => a > b + eps;
 
         /// <summary>a &gt; b, or equal within eps.</summary>
-        public static bool DoubleGreatOrEqualWithEps(double a, double b, double eps = MathUtils.Epsilon) => a >= b - eps;
+        public static bool DoubleGreatOrEqualWithEps(this double a, double b, double eps = MathUtils.Epsilon) => a >= b - eps;
+
+        /// <summary>a &gt; b by more than eps.</summary>
+        public static bool FloatGreatWithEps(this float a, float b, float eps = MathUtils.Epsilon) => a > b + eps;
+
+        public static float Abs(this float f) => Math.Abs(f);
+
+        /// <summary>The number, with values within <see cref="MathUtils.Epsilon"/> of zero made exactly zero.</summary>
+        public static float Normalize(this float f) => Math.Abs(f) <= MathUtils.Epsilon ? 0f : f;
+
+        /// <summary>The number as invariant text (decimal point, shortest form that reads back the same).</summary>
+        public static string Real2Str(this float f) => f.ToString("R", CultureInfo.InvariantCulture);
+
+        public static string Real2Str(this double d) => d.ToString("R", CultureInfo.InvariantCulture);
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using QUADATO.Harness.Common.DataStructures;
+using QUADATO.Harness.Common.Interfaces;
+using QUADATO.Harness.MathLib.Graph.Algorithms;
 using QUADATO.Harness.MathLib.Graph.Converters.DOT;
 
 namespace QUADATO.Harness.MathLib.Graph
@@ -16,7 +18,13 @@ namespace QUADATO.Harness.MathLib.Graph
         protected string _name;
         protected TObj _object;
 
-        protected GraphNode(TObj nodeObject, string id, string name)
+        /// <summary>A node for <paramref name="nodeObject"/>; its ID is the object's ID when it has one, else the name.</summary>
+        protected GraphNode(string name, TObj nodeObject)
+            : this(name, nodeObject, (nodeObject as IIDentifiable)?.ID ?? name)
+        {
+        }
+
+        protected GraphNode(string name, TObj nodeObject, string id)
         {
             _object = nodeObject;
             _id = id;
@@ -78,6 +86,9 @@ namespace QUADATO.Harness.MathLib.Graph
         public override bool Equals(object obj) => Equals(obj as GraphEdge<TObj, TNode>);
 
         public override int GetHashCode() => (From?.ID?.GetHashCode() ?? 0) * 397 ^ (To?.ID?.GetHashCode() ?? 0);
+
+        /// <summary>Text describing the edge (the DOT export labels the edge with it); none by default.</summary>
+        public virtual string Description => null;
 
         public virtual string DebuggerDisplay => "Edge " + From?.ID + " -> " + To?.ID;
 
@@ -176,6 +187,21 @@ namespace QUADATO.Harness.MathLib.Graph
 
         public TEdge AddEdge(TNode n1, TNode n2, double? cost = null) => AddEdge(CreateEdge(n1, n2, cost));
 
+        /// <summary>The node standing for <paramref name="data"/> (same object, or same ID for identifiable objects); null when none.</summary>
+        public TNode GetNodeByObject(TObj data)
+        {
+            string id = (data as IIDentifiable)?.ID;
+            return _nodes.FirstOrDefault(n => ReferenceEquals(n.Object, data) || (id != null && n.ID == id));
+        }
+
+        /// <summary>Adds an edge between the nodes standing for two objects, adding those nodes when missing.</summary>
+        public TEdge AddEdge(TObj data1, TObj data2, double? cost = null)
+        {
+            TNode n1 = GetNodeByObject(data1) ?? AddNode(CreateNode(data1));
+            TNode n2 = GetNodeByObject(data2) ?? AddNode(CreateNode(data2));
+            return AddEdge(n1, n2, cost);
+        }
+
         public bool ContainsEdge(TEdge edge) => _edges.Contains(edge);
 
         /// <summary>
@@ -202,10 +228,13 @@ namespace QUADATO.Harness.MathLib.Graph
         /// <summary>Removes a node and every edge touching it.</summary>
         public virtual void RemoveNode(TNode node)
         {
-            foreach (TEdge e in GetAllEdges(node).ToList())
+            TNode own = node == null ? null : GetNodeByID(node.ID);
+            if (own == null)
+                return;
+            foreach (TEdge e in GetAllEdges(own).ToList())
                 RemoveEdge(e);
-            _nDict.Remove(node);
-            _nodes.Remove(node);
+            _nDict.Remove(own);
+            _nodes.Remove(own);
         }
 
         /// <summary>Removes the nodes no edge touches.</summary>
@@ -328,6 +357,16 @@ namespace QUADATO.Harness.MathLib.Graph
         /// </summary>
         public List<TEdge> AStarAlgorithm(TNode start, TNode end, Func<TNode, TNode, double> heuristic)
         {
+            return AStarAlgorithm(start, end, heuristic, null);
+        }
+
+        /// <summary>
+        /// A* search as above; <paramref name="canUseEdge"/> (when given) may forbid stepping onto an edge right after
+        /// the edge the search arrived by.
+        /// </summary>
+        public List<TEdge> AStarAlgorithm(TNode start, TNode end, Func<TNode, TNode, double> heuristic,
+                                          Func<AStar<TEdge, TNode, TObj>.CanUseEdgeData, bool> canUseEdge)
+        {
             TNode s = GetNodeByID(start.ID), t = GetNodeByID(end.ID);
             if (s == null || t == null)
                 return null;
@@ -351,6 +390,9 @@ namespace QUADATO.Harness.MathLib.Graph
                 {
                     TNode next = GetNodeByID(e.GetOposite(cur).ID);
                     if (closed.Contains(next))
+                        continue;
+                    if (canUseEdge != null &&
+                        !canUseEdge(new AStar<TEdge, TNode, TObj>.CanUseEdgeData(via.TryGetValue(cur, out TEdge prev) ? prev : null, e)))
                         continue;
                     double d = g[cur] + (e.Cost ?? 1.0);
                     if (!g.TryGetValue(next, out double old) || d < old)
@@ -476,7 +518,7 @@ namespace QUADATO.Harness.MathLib.Graph
                 g.AddNode(new DotNode(n.ToString()) {Key = n.ID});
             foreach (TEdge e in _edges)
                 g.AddEdge(new DotEdge(new DotNode(e.From.ToString()) {Key = e.From.ID}, new DotNode(e.To.ToString()) {Key = e.To.ID},
-                                      e.Cost?.ToString(System.Globalization.CultureInfo.InvariantCulture), IsDirected));
+                                      e.Description ?? e.Cost?.ToString(System.Globalization.CultureInfo.InvariantCulture), IsDirected));
             return g;
         }
 
@@ -499,6 +541,31 @@ namespace QUADATO.Harness.MathLib.Graph
 
         /// <summary>Every edge touching <paramref name="node"/>.</summary>
         public override IEnumerable<TEdge> GetEdgesFrom(TNode node) => GetAllEdges(node);
+    }
+
+    /// <summary>
+    /// A graph whose edges have a direction.
+    /// </summary>
+    public abstract class OrientedGraph<TObj, TNode, TEdge> : Graph<TObj, TNode, TEdge>
+        where TNode : GraphNode<TObj>
+        where TEdge : GraphOrientedEdge<TObj, TNode>
+    {
+    }
+
+    /// <summary>
+    /// An edge with a direction, from <see cref="GraphEdge{TObj,TNode}.From"/> to <see cref="GraphEdge{TObj,TNode}.To"/>.
+    /// </summary>
+    public abstract class GraphOrientedEdge<TObj, TNode> : GraphEdge<TObj, TNode>
+        where TNode : GraphNode<TObj>
+    {
+        protected GraphOrientedEdge()
+        {
+        }
+
+        protected GraphOrientedEdge(TNode from, TNode to, double? cost = null)
+            : base(from, to, cost)
+        {
+        }
     }
 
     /// <summary>Compares objects by reference (edges of a graph with parallel edges are told apart this way).</summary>

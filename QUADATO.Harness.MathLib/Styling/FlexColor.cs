@@ -169,6 +169,9 @@ namespace QUADATO.Harness.MathLib.Styling
         /// <summary>The color without its alpha.</summary>
         public Color3 ToColor3() => new Color3(R, G, B);
 
+        /// <summary>"(r=R g=G b=B)" with invariant float components (the renderer's color text; alpha left out).</summary>
+        public string ColorToString() => ToColor3().ColorToString();
+
         /// <summary>"#RRGGBB", or "#AARRGGBB" when not opaque.</summary>
         public string ToHex()
         {
@@ -298,8 +301,8 @@ namespace QUADATO.Harness.MathLib.Styling
 
         public FlexColor ToFlexColor() => new FlexColor(R, G, B, 1f);
 
-        /// <summary>"r g b" with invariant float components.</summary>
-        public string ColorToString() => string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", R, G, B);
+        /// <summary>"(r=R g=G b=B)" with invariant float components (the renderer's color text).</summary>
+        public string ColorToString() => string.Format(CultureInfo.InvariantCulture, "(r={0} g={1} b={2})", R, G, B);
 
         public static implicit operator FlexColor(Color3 c) => c.ToFlexColor();
         public static implicit operator Color3(FlexColor c) => c.ToColor3();

@@ -47,9 +47,9 @@ namespace QUADATO.Harness.MathLib.Utils
         public const float AnglePIHalves = (float) (Math.PI / 2);
         public const float AnglePITimesThreeHalves = (float) (3 * Math.PI / 2);
 
-        public static float DegreesToRadians(float degrees) => (float) (degrees * Math.PI / 180.0);
+        public static float DegreesToRadians(this float degrees) => (float) (degrees * Math.PI / 180.0);
         public static double DegreesToRadians(double degrees) => degrees * Math.PI / 180.0;
-        public static float RadiansToDegrees(float radians) => (float) (radians * 180.0 / Math.PI);
+        public static float RadiansToDegrees(this float radians) => (float) (radians * 180.0 / Math.PI);
         public static double RadiansToDegrees(double radians) => radians * 180.0 / Math.PI;
 
         /// <summary>The same angle in [0, 2π).</summary>

@@ -93,8 +93,44 @@ namespace QUADATO.Harness.Common.Tests
         }
     }
 
+    /// <summary>Old layout: "v2" was a bool.</summary>
+    [SerializedClass("test.TripleV1")]
+    public class TripleV1
+    {
+        [Serialized("v2")]
+        public bool Value2;
+    }
+
+    /// <summary>New layout: "v2" is a string; an old bool is converted by the handler.</summary>
+    [SerializedClass("test.TripleV2")]
+    public class TripleV2 : IWithRemovedFields
+    {
+        private readonly RemovedFieldHandler _removedFieldHandler = new RemovedFieldHandler();
+
+        [Serialized("v2")]
+        public string Value2;
+
+        public TripleV2()
+        {
+            this.AddRemovedField("v2", typeof(string), null, value => Value2 = (bool)value ? "ASC" : "NONE");
+        }
+
+        public IVersionDeserializer RemovedFieldHandler
+        {
+            get { return _removedFieldHandler; }
+        }
+    }
+
     public class SerializationTests
     {
+        private static object ReadAs(object written, string oldTag, string newTag)
+        {
+            var stream = new MemoryStream();
+            Serializer.Serialize(stream, written, SerializeFormat.XML);
+            string xml = Encoding.UTF8.GetString(stream.ToArray()).Replace("@" + oldTag, "@" + newTag);
+            return Serializer.Deserialize(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+        }
+
         [Fact]
         public void ObjectGraphWithNestedListsRoundTripsThroughBinFormatter()
         {
@@ -126,16 +162,31 @@ namespace QUADATO.Harness.Common.Tests
         [Fact]
         public void RemovedFieldGoesToItsHandlerAndUnknownFieldIsSkipped()
         {
-            var old = new SegmentV1 { Name = "S", OldCount = 7, Lost = "x" };
-            var stream = new MemoryStream();
-            Serializer.Serialize(stream, old, SerializeFormat.XML);
             // The file written by the old version, read by the new one: the class tag is the same.
-            string xml = Encoding.UTF8.GetString(stream.ToArray()).Replace("@test.SegmentV1", "@test.SegmentV2");
-
-            var read = (SegmentV2)Serializer.Deserialize(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+            var read = (SegmentV2)ReadAs(new SegmentV1 { Name = "S", OldCount = 7, Lost = "x" }, "test.SegmentV1", "test.SegmentV2");
 
             Assert.Equal("S", read.Name);
             Assert.Equal(7, read.CountFromOldField);
+        }
+    
+        [Fact]
+        public void FieldStoredWithAnOldTypeGoesToTheOtherTypeHandler()
+        {
+            var read = (TripleV2)ReadAs(new TripleV1 { Value2 = true }, "test.TripleV1", "test.TripleV2");
+
+            Assert.Equal("ASC", read.Value2);
+        }
+
+        [Fact]
+        public void ObjectOfAClassThatNoLongerExistsReadsAsNull()
+        {
+            var bundle = new Bundle();
+            bundle.Wires.Add(new Wire("W1", 1));
+
+            var read = (Bundle)ReadAs(bundle, "test.Wire", "test.GoneWire");
+
+            Assert.Single(read.Wires);
+            Assert.Null(read.Wires[0]);
         }
     }
 }

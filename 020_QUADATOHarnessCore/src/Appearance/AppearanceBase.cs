@@ -22,31 +22,31 @@ namespace QUADATO.Harness.Core.Appearance
         /// <summary>
         /// Die ID der Appearance.
         /// </summary>
-        [Common.Persistence.SerializedAttribute("id", true)]
+        [QUADATO.Harness.Common.Persistence.SerializedAttribute("id", true)]
         protected Guid _id;
 
         /// <summary>
         /// Die Version wird bei jeder Änderung inkrementiert.
         /// </summary>
-        [Common.Persistence.SerializedAttribute("version", true)]
+        [QUADATO.Harness.Common.Persistence.SerializedAttribute("version", true)]
         protected int _version;
         
         /// <summary>
         /// Der Name der Appearance wird im Harness-UI angezeigt.
         /// </summary>
-        [Common.Persistence.SerializedAttribute("name", true)]
+        [QUADATO.Harness.Common.Persistence.SerializedAttribute("name", true)]
         protected string _name;
 
         /// <summary>
         /// Ein Bild der Appearance wird im Harness-UI angezeigt.
         /// </summary>
-        [Common.Persistence.SerializedAttribute("preview_lazy")]
+        [QUADATO.Harness.Common.Persistence.SerializedAttribute("preview_lazy")]
         protected LazyBitmap _preview;
 
         /// <summary>
         /// Der Typ gibt an, für welche Objekt eine Appearance verwendet werden soll.
         /// </summary>
-        [Common.Persistence.SerializedAttribute("defaultfor", true)]
+        [QUADATO.Harness.Common.Persistence.SerializedAttribute("defaultfor", true)]
         protected SuggestionType _suggestionType;
 
         /// <summary>

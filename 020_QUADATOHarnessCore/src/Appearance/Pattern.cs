@@ -81,11 +81,11 @@ namespace QUADATO.Harness.Core.Appearance
         public Pattern(SegHatchConfig hatch) : this(string.Empty)
         {
             var l1 = _lines[0];
-            l1.Angle = new ValueHolderLight(hatch.Angle, UNIT.Length);
-            l1.Spacing = new ValueHolderLight(hatch.LinesDistance, UNIT.Length);
+            l1.Angle = new ValueHolderLight(hatch.Angle, UNIT.METER);
+            l1.Spacing = new ValueHolderLight(hatch.LinesDistance, UNIT.METER);
             // Offset is given as a percentage of length, so zero means the lines start with no
             // shift.
-            l1.Offset = new ValueHolderLight(0.0f, UNIT.LengthPercent);
+            l1.Offset = new ValueHolderLight(0.0f, UNIT.LENGTH_PERCENT);
             l1.Thickness = new ValueHolderLight((float)hatch.LineWidth_VH.NumVal, hatch.LineWidth_VH.UNIT);
             l1.Enabled = true;
 
@@ -99,7 +99,7 @@ namespace QUADATO.Harness.Core.Appearance
                 float angle = l2.Angle.Value.SIValue + (float)Math.PI / 2;
                 if (angle > 2 * (float)Math.PI)
                     angle -= 2 * (float)Math.PI;
-                l2.Angle = new ValueHolderLight(angle, UNIT.Length);
+                l2.Angle = new ValueHolderLight(angle, UNIT.METER);
                 _lines.Add(l2);
             }
         }

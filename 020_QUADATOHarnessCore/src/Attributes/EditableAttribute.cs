@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Core.Attributes
 			_name = "";
             _description = "";
             _options = EditableOptions.None;
-            _unitClass = UNIT_CLASS.U_NONE;
+            _unitClass = UNIT_CLASS.NONE;
             LRSable = true;
             Height = -1;
         }

@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.Commands.Events;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Exchange;
-using QUADATO.Harness.Core.Util;
 using QUADATO.Harness.Core.Utils;
 using System.Windows.Forms;
 

@@ -717,7 +717,10 @@ namespace QUADATO.Harness.Core.Commands
 		private void CollectMemory()
 		{
 			GC.Collect(GC.MaxGeneration, GCCollectionMode.Forced);
-			GC.WaitForFullGCComplete(3000);
+			// WaitForFullGCComplete(3000) stood here: without RegisterForFullGCNotification it returns at
+			// once on .NET and it throws NotImplementedException on Mono; waiting for the finalizers of the
+			// forced collection is what the pause is for.
+			GC.WaitForPendingFinalizers();
 			GC.Collect();
 		}
 

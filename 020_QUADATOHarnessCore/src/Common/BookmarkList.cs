@@ -133,11 +133,11 @@ namespace QUADATO.Harness.Core.Common
         [SerializedAttribute("name", true)]
         public string Name;
         [SerializedAttribute("typ")]
-        public Enums.PartnameType Type;
+        public LibEntities.Enums.PartnameType Type;
         [SerializedAttribute("cmp")]
         public string Company;
 
-        public PartnameValue(string name, Enums.PartnameType type, string company)
+        public PartnameValue(string name, LibEntities.Enums.PartnameType type, string company)
         {
             this.Name = name;
             this.Type = type;
@@ -201,7 +201,7 @@ namespace QUADATO.Harness.Core.Common
     [SerializedClass("partnamelist")]
     public class PartNameList : List<PartnameValue>
     {
-        public void Add(string Name, Enums.PartnameType typ, string Company)
+        public void Add(string Name, LibEntities.Enums.PartnameType typ, string Company)
         {
             base.Add(new PartnameValue(Name, typ, Company));
         }

@@ -418,15 +418,15 @@ namespace QUADATO.Harness.Core.Common
     public struct PartNameGuidverTypePlacement
     {
         public PartNameGuidver PartNameGuidVer;
-        public Enums.LinkType Type;
+        public LibEntities.Enums.LinkType Type;
         public string Placement;
 
-        public PartNameGuidverTypePlacement(GenericPart ap, Enums.LinkType type)
+        public PartNameGuidverTypePlacement(GenericPart ap, LibEntities.Enums.LinkType type)
             : this(ap.Name, ap.ID, ap.Version, ap.Variant, type, string.Empty)
         {
         }
 
-        public PartNameGuidverTypePlacement(string pn, string guid, int version, string variant, Enums.LinkType type, string placement)
+        public PartNameGuidverTypePlacement(string pn, string guid, int version, string variant, LibEntities.Enums.LinkType type, string placement)
         {
             PartNameGuidVer = new PartNameGuidver(pn, guid, version, variant);
             Type = type;

@@ -86,9 +86,9 @@ namespace QUADATO.Harness.Core.Common
             _angle_VH = new ValueHolder();
             _angle_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ANGLE);
             _lDist_VH = new ValueHolder();
-            _lDist_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.DIST_LONG);
+            _lDist_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
             _lwidth_VH = new ValueHolder();
-            _lwidth_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.DIST_LONG);
+            _lwidth_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
             _angle_VH.NumVal = angle;
             _lDist_VH.NumVal = linesDistance;
             _lwidth_VH.NumVal = lineWidth;
@@ -270,8 +270,8 @@ namespace QUADATO.Harness.Core.Common
         public void SetDefaultUnits()
         {
             _angle_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ANGLE);
-            _lDist_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.DIST_LONG);
-            _lwidth_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.DIST_LONG);
+            _lDist_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
+            _lwidth_VH.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
         }
 
         /// <summary>
@@ -295,16 +295,16 @@ namespace QUADATO.Harness.Core.Common
             switch (pattern)
             {
                 case HPattern.Horizontal:
-                    segHatchConfig = new SegHatchConfig(LPattern.SolidLine, 0.000125f, 0.7853982f);
+                    segHatchConfig = new SegHatchConfig(LPattern.Solid, 0.000125f, 0.7853982f);
                     break;
                 case HPattern.Vertical:
-                    segHatchConfig = new SegHatchConfig(LPattern.SolidLine, 0.000375f, 0.7853982f);
+                    segHatchConfig = new SegHatchConfig(LPattern.Solid, 0.000375f, 0.7853982f);
                     break;
                 case HPattern.Diagonal:
-                    segHatchConfig = new SegHatchConfig(LPattern.SolidLine, 0.000176f, 0.7853982f);
+                    segHatchConfig = new SegHatchConfig(LPattern.Solid, 0.000176f, 0.7853982f);
                     break;
                 case HPattern.Quadratic:
-                    segHatchConfig = new SegHatchConfig(LPattern.SolidLine, 0.000125f, 0.7853982f, cross: true);
+                    segHatchConfig = new SegHatchConfig(LPattern.Solid, 0.000125f, 0.7853982f, cross: true);
                     break;
                 case HPattern.Cars:
                     segHatchConfig = new SegHatchConfig(LPattern.CarsHatch, 0.0005f, 0f);

@@ -105,23 +105,23 @@ namespace QUADATO.Harness.Core.DataStructures
 
       [SerializedAttribute("siz")]
       public Property CableDiameter = new Property(
-          new PropDef(UNIT_CLASS.DISTANCE_CLASS, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
-          new ValueHolder(0.005, UNIT.UNIT_MILLIMETER));
+          new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DOUBLE),
+          new ValueHolder(0.005, UNIT.MILLIMETER));
 
       [SerializedAttribute("wc")]
       public Property WireCount = new Property(
-          new PropDef(UNIT_CLASS.COUNTING, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
+          new PropDef(UNIT_CLASS.COUNT, string.Empty, PROP_TYPE.DOUBLE),
           new ValueHolder(2));
 
       [SerializedAttribute("cs")]
       public Property WireCoreSize = new Property(
-          new PropDef(UNIT_CLASS.WIRECROSSSECTION, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
-          new ValueHolder(0.0000005, UNIT.UNIT_MILLIMETER));
+          new PropDef(UNIT_CLASS.AREA, string.Empty, PROP_TYPE.DOUBLE),
+          new ValueHolder(0.0000005, UNIT.MILLIMETER));
 
       [SerializedAttribute("od")]
       public Property WireOuterDiameter = new Property(
-          new PropDef(UNIT_CLASS.DISTANCE_CLASS, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
-          new ValueHolder(0.001, UNIT.UNIT_MILLIMETER));
+          new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DOUBLE),
+          new ValueHolder(0.001, UNIT.MILLIMETER));
 
 
       [SerializedAttribute("col")]

@@ -140,21 +140,21 @@ namespace QUADATO.Harness.Core.DataStructures
       public static Property GetSizeProperty(double value)
       {
          return new Property(
-             new PropDef(UNIT_CLASS.DISTANCE_CLASS, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
-             new ValueHolder(value, UNIT.UNIT_MILLIMETER));
+             new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DOUBLE),
+             new ValueHolder(value, UNIT.MILLIMETER));
       }
 
       public static Property GetPinSizeProperty(double value)
       {
          return new Property(
-             new PropDef(UNIT_CLASS.DISTANCE_CLASS, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
-             new ValueHolder(value, UNIT.UNIT_MILLIMETER));
+             new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DOUBLE),
+             new ValueHolder(value, UNIT.MILLIMETER));
       }
 
       public static Property GetPinCountProperty(int value)
       {
          return new Property(
-             new PropDef(UNIT_CLASS.COUNTING, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
+             new PropDef(UNIT_CLASS.COUNT, string.Empty, PROP_TYPE.DOUBLE),
              new ValueHolder(value));
       }
 

@@ -18,17 +18,17 @@ namespace QUADATO.Harness.Core.DataStructures
    {
       [SerializedAttribute("sizw")]
       public Property SizeWidth = new Property(
-          new PropDef(UNIT_CLASS.DISTANCE_CLASS, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
-          new ValueHolder(0.01, UNIT.UNIT_MILLIMETER));
+          new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DOUBLE),
+          new ValueHolder(0.01, UNIT.MILLIMETER));
 
       [SerializedAttribute("sizh")]
-      public Property SizeHeigth = new Property(new PropDef(UNIT_CLASS.DISTANCE_CLASS, string.Empty,
-              PROP_TYPE.PROP_TYPE_DOUBLE),
-          new ValueHolder(0.001, UNIT.UNIT_MILLIMETER));
+      public Property SizeHeigth = new Property(new PropDef(UNIT_CLASS.LENGTH, string.Empty,
+              PROP_TYPE.DOUBLE),
+          new ValueHolder(0.001, UNIT.MILLIMETER));
 
       [SerializedAttribute("wc")]
       public Property WireCount = new Property(
-          new PropDef(UNIT_CLASS.COUNTING, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
+          new PropDef(UNIT_CLASS.COUNT, string.Empty, PROP_TYPE.DOUBLE),
           new ValueHolder(10));
 
       [SerializedAttribute("col")]

@@ -23,15 +23,15 @@ namespace QUADATO.Harness.Core.DataStructures
         /// count.
         /// </summary>
         [SerializedAttribute("siz")]
-        public Property Size = new Property(new PropDef(UNIT_CLASS.DISTANCE_CLASS, string.Empty, PROP_TYPE.PROP_TYPE_DOUBLE),
-            new ValueHolder(0.01, UNIT.UNIT_MILLIMETER));
+        public Property Size = new Property(new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DOUBLE),
+            new ValueHolder(0.01, UNIT.MILLIMETER));
 
         [SerializedAttribute("col")]
         public FlexColor Color = FlexColor.DarkBlue;
 
         [SerializedAttribute("pc")]
-        public Property PinCount = new Property(new PropDef(UNIT_CLASS.COUNTING, string.Empty,
-                PROP_TYPE.PROP_TYPE_DOUBLE),
+        public Property PinCount = new Property(new PropDef(UNIT_CLASS.COUNT, string.Empty,
+                PROP_TYPE.DOUBLE),
             new ValueHolder(2));
 
         /// <summary>

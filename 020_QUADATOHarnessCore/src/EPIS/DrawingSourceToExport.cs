@@ -1,4 +1,3 @@
-using QUADATO.Harness.Actuator.Commands.EPIS;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;

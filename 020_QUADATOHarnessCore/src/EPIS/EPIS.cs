@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.Data;
 using QUADATO.Harness.Common.Plugins;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using QUADATO.Harness.Actuator.Commands.EPIS;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;

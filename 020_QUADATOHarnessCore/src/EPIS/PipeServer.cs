@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Core.EPIS
             {
                 try
                 {
-                    Log.Write("EPIS: PIPE server has received following message:\n" + msg, Log.VerbosityLevel.Verbose);
+                    Log.Write("EPIS: PIPE server has received following message:\n" + msg, Log.VerbosityLevel.High);
                     var cmdFactory = SimpleIoCContainer.GetInstance<IEpisCommandFactory>();
 
                     var provider = PipeProviderFactory.GetProvider(PipeProvider.JsonMessage);

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Project;
 
 namespace QUADATO.Harness.Core.Events
 {

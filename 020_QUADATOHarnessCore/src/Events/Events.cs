@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using QUADATO.Harness.Core.Common;
-using ReferenceProperties = QUADATO.Harness.Core.LibEntities.ReferenceProperties;
 
 namespace QUADATO.Harness.Core.Events
 {

@@ -9,7 +9,6 @@ using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Graph;
 using QUADATO.Harness.MathLib.Graph.Converters.DOT;
-using QUADATO.Harness.MathLib.Graph.Types;
 using QUADATO.Harness.MathLib.Utils;
 using Microsoft.Win32;
 
@@ -17,21 +16,9 @@ namespace QUADATO.Harness.Core.Extensions
 {
     #region Enums
 
-    /// <summary>
-    /// Graphviz layout engines; the lower-cased name is used as the executable name.
-    /// </summary>
-    public enum DotGraphEngines
-    {
-        Neato,
-        Dot,
-    }
-
-
-    public enum FileOpenIntent
-    {
-        Edit,
-        Open
-    }
+    // DotGraphEngines stood here a second time with 2 members; the 8-member enum in
+    // DotGraphEngines.cs is the one built (its lower-cased name is the executable name).
+    // FileOpenIntent stood here a second time; the one built is in Enums.cs (QUADATO.Harness.Core).
     #endregion
 
     public static class GraphExtension
@@ -94,7 +81,7 @@ namespace QUADATO.Harness.Core.Extensions
                 return;
             }
 
-            Log.Write(StringExtension.FormatMe("Displaying Dot Graph: {0}", guid), Log.VerbosityLevel.Verbose);
+            Log.Write(StringExtension.FormatMe("Displaying Dot Graph: {0}", guid), Log.VerbosityLevel.High);
 
             DisplayImage(irfanPath, imgFile);
         }

@@ -59,7 +59,7 @@ namespace QUADATO.Harness.Core.Extensions
                 XmlConfigGroup = "ExportMetadata",
                 XmlConfigItem = "ExportMetadata",
             });
-            _data.Add(OutputDocumentTypes.ProjectFile, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Project, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.Project,
                 OutputString = Singleton<LRS>.Instance["Epis", "OutputDocumentType.ProjectFile", "Project file"],
@@ -249,35 +249,35 @@ namespace QUADATO.Harness.Core.Extensions
             // Harness and cable-unit variants set only their category here. Their OutputString is
             // filled in by the loop below, while ExportScheme stays empty, so HasSchema returns
             // false for them.
-            _data.Add(OutputDocumentTypes.Harnesses3dStep, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Step, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Harnesses3dAcisBinary, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.AcisBinary, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Harnesses3dAcisText, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.AcisText, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Harnesses3dIges, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Iges, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Harnesses3dJtOpen, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.JtOpen, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Harnesses3dParasolid, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Parasolid, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Harnesses3dPrc3DReviewer, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Prc3DReviewer, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Harnesses3dVrml, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Vrml, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });

@@ -5,7 +5,6 @@ using QUADATO.Harness.Common.Plugins;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.Plugins;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Library.Interfaces;
 

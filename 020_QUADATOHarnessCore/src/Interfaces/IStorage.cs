@@ -12,7 +12,7 @@ namespace QUADATO.Harness.Core.Interfaces
         int StorageOpenWrite(GUIDVer guidVer);
 
         void StorageFlush(int fid);
-        void StorageSaveImmediately(int fid, string name, byte[] data, bool fastAccess);
+        void StorageSaveImmediately(int fid, string name, byte[] data, bool fastAccess = false);
 
         /// <summary>
         /// Only the first validDataCount bytes of data are stored, so a buffer larger than needed

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using QUADATO.Harness.Common.Persistence.Serialization;
 
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Library;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using QUADATO.Harness.Common.Controls;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.EntityOccurrence.DataEntities;
 using QUADATO.Harness.Core.Exchange;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Library;

@@ -85,13 +85,23 @@ namespace QUADATO.Harness.Core.Lampy
             try
             {
                 // WPF
-                System.Windows.Application.Current.Exit += (sender, args) => { Dispose(); };
+                SubscribeWpfExit();
                 Log.Write("WPF: Subscribing to Exit event");
             }
             catch (Exception)
             {
                 // ignored
             }
+        }
+
+        /// <summary>
+        /// Kept apart from the constructor so that a host without WPF (Mono) fails here, inside the
+        /// constructor's try, and not when the constructor itself is compiled.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void SubscribeWpfExit()
+        {
+            System.Windows.Application.Current.Exit += (sender, args) => { Dispose(); };
         }
 
         public static Lamparna Instance
@@ -177,7 +187,7 @@ namespace QUADATO.Harness.Core.Lampy
             el = JALTEVIA_LamparnaC.GetInstance();
             const int lid = 1032;
             int lcid = LRS.LangToLCID(lang);
-            el.GetLampInt((int)LICCMD.SETLCID, lcid);
+            el.GetLampInt((int)LICCMD.SETLANGUAGE, lcid);
             if (el.Zapal(lid, IOTools.GetDir(GetType().Assembly.Location)) == false)
                 return false;
             el.OnLampError += CallbackFunktion;
@@ -252,7 +262,7 @@ namespace QUADATO.Harness.Core.Lampy
                 var cultureInfo = CultureInfo.GetCultureInfo(lcid2);
                 var cultureInfo2 = CultureInfo.GetCultureInfo(lcid);
 
-                el.GetLampInt((int)LICCMD.SETLCID, lcid2);
+                el.GetLampInt((int)LICCMD.SETLANGUAGE, lcid2);
 
                 Lrs.Lrs.ResetLanguageToDefault(lang2);
 
@@ -265,7 +275,7 @@ namespace QUADATO.Harness.Core.Lampy
             // customer and serial texts are null.
             var mod = GetLampInt(LICCMD.USEDSYSTEM, 0);
             _productName = GetLampStr(LICCMD.SYSTEMTEXT, mod);
-            _cadtraslatorName = GetLampStr(LICCMD.OPTIONTEXT, (int)LICCMD.CADTRANSLATOR_TEXT_OPTION);
+            _cadtraslatorName = GetLampStr(LICCMD.OPTIONTEXT, (int)JALTEVIAConstants.op_harness_translator);
 
             _custId = GetLampStr(LICCMD.GETCUSTOMER, 0);
             _serialNumber = GetLampStr(LICCMD.GETSERIALNUMBER, 0);
@@ -280,11 +290,11 @@ namespace QUADATO.Harness.Core.Lampy
         /// </summary>
         private void SetIncludedFeatures()
         {
-            if (GetLampInt(LICCMD.LOCKOPTIONTEST, (int)LAMPA_OPTION.OP_HARNESS_PROFESSIONAL) != 0)
+            if (GetLampInt(LICCMD.LOCKOPTIONTEST, (int)JALTEVIAConstants.op_harness_connections_unlimited) != 0)
                 _lampa |= LAMPA_DEF.Professional;
-            else if (GetLampInt(LICCMD.LOCKOPTIONTEST, (int)LAMPA_OPTION.OP_HARNESS_COMP300) != 0)
+            else if (GetLampInt(LICCMD.LOCKOPTIONTEST, (int)JALTEVIAConstants.op_harness_connections_300) != 0)
                 _lampa |= LAMPA_DEF.Limited300;
-            else if (GetLampInt(LICCMD.LOCKOPTIONTEST, (int)LAMPA_OPTION.OP_HARNESS_COMP100) != 0)
+            else if (GetLampInt(LICCMD.LOCKOPTIONTEST, (int)JALTEVIAConstants.op_harness_connections_100) != 0)
                 _lampa |= LAMPA_DEF.Limited100;
         }
 
@@ -313,26 +323,26 @@ namespace QUADATO.Harness.Core.Lampy
             switch (lang)
             {
                 case Language.English:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUEN;
+                    return (int)JALTEVIAConstants.op_harness_lang_en;
                 case Language.German:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUDE;
+                    return (int)JALTEVIAConstants.op_harness_lang_de;
                 case Language.French:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUFR;
+                    return (int)JALTEVIAConstants.op_harness_lang_fr;
                 case Language.Spanish:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUES;
+                    return (int)JALTEVIAConstants.op_harness_lang_sp;
                 case Language.Polish:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUPL;
+                    return -1; // JALTEVIAConstants holds no option code for this language: no module
                 case Language.Czech:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUCZ;
+                    return -1; // JALTEVIAConstants holds no option code for this language: no module
                 case Language.Hungarian:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUHU;
+                    return -1; // JALTEVIAConstants holds no option code for this language: no module
                 case Language.Italian:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUIT;
+                    return (int)JALTEVIAConstants.op_harness_lang_it;
                 case Language.Russian:
-                case Language.ChSimplified:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUCN;
+                case Language.SimplifiedChinese:
+                    return (int)JALTEVIAConstants.op_harness_lang_zh;
                 case Language.Tunisia:
-                    return (int)LAMPA_OPTION.OP_HARNESS_LNGUTN;
+                    return -1; // JALTEVIAConstants holds no option code for this language: no module
 
                 default:
                     return -1;
@@ -549,45 +559,45 @@ namespace QUADATO.Harness.Core.Lampy
         /// </summary>
         public bool OdeberPRC()
         {
-            return GetLampInt(LICCMD.LOCKOPTION, (int)LICCMD.CADTRANSLATOR_ARTICLE_OPTION) != 0;
+            return GetLampInt(LICCMD.LOCKOPTION, (int)JALTEVIAConstants.op_harness_translator) != 0;
         }
         public bool JePRC()
         {
-            return GetLampInt(LICCMD.LOCKOPTIONTEST, (int)LICCMD.CADTRANSLATOR_ARTICLE_OPTION) != 0;
+            return GetLampInt(LICCMD.LOCKOPTIONTEST, (int)JALTEVIAConstants.op_harness_translator) != 0;
         }
 
         //OP_HARNESS_DAMOS
         public bool JeEPIS()
         {
-            return GetLampInt(LICCMD.LOCKOPTION, (int)LAMPA_OPTION.OP_HARNESS_DAMOS) != 0;
+            return GetLampInt(LICCMD.LOCKOPTION, (int)JALTEVIAConstants.op_epis) != 0;
         }
 
         public bool IsEDU()
         {
-            return GetLampInt(LICCMD.ISUSEDOPTION, (int)LAMPA_OPTION.OP_HARNESS_AP) != 0;
+            return GetLampInt(LICCMD.ISUSEDOPTION, (int)JALTEVIAConstants.op_harness_edu) != 0;
         }
 
         public bool IsApiLicUsed()
         {
-            return GetLampInt(LICCMD.ISUSEDOPTION, (int)LAMPA_OPTION.OP_HARNESS_WWSAPI) != 0;
+            return GetLampInt(LICCMD.ISUSEDOPTION, (int)JALTEVIAConstants.op_harness_api_runtime) != 0;
         }
 
         public bool IsApiLicAvailable()
         {
-            var res = GetLampInt(LICCMD.LOCKOPTIONTEST, (int)LAMPA_OPTION.OP_HARNESS_WWSAPI) != 0;
+            var res = GetLampInt(LICCMD.LOCKOPTIONTEST, (int)JALTEVIAConstants.op_harness_api_runtime) != 0;
             Log.Write((res ? "API license is available." : "API license is NOT available."));
             return res;
         }
 
         public bool TakeApiLic()
         {
-            var res = GetLampInt(LICCMD.LOCKOPTION, (int)LAMPA_OPTION.OP_HARNESS_WWSAPI) != 0;
+            var res = GetLampInt(LICCMD.LOCKOPTION, (int)JALTEVIAConstants.op_harness_api_runtime) != 0;
             Log.Write((res ? "API license reserved from license server." : "API license is not available on license server"));
             return res;
         }
         public bool IsTrial()
         {
-            return GetLampInt(LICCMD.ISUSEDOPTION, (int)LAMPA_OPTION.OP_HARNESS_TRIALX) != 0;
+            return GetLampInt(LICCMD.ISUSEDOPTION, (int)JALTEVIAConstants.op_harness_trial) != 0;
         }
 
         /// <summary>
@@ -604,7 +614,7 @@ namespace QUADATO.Harness.Core.Lampy
 
         public bool DisplayWatermark()
         {
-            return GetLampInt(LICCMD.ISUSEDOPTION, (int)LAMPA_OPTION.OP_HARNESS_WATERMARK) != 0;
+            return GetLampInt(LICCMD.ISUSEDOPTION, (int)JALTEVIAConstants.op_harness_watermark) != 0;
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Library.Interfaces;
-using QUADATO.Harness.Core.Library.Persistence;
 using QUADATO.Harness.Core.MultiLanguage;
 using QUADATO.Harness.Core.Serialization.Managers;
 using QUADATO.Harness.Core.Utils;

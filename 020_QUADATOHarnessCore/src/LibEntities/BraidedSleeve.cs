@@ -123,7 +123,7 @@ namespace QUADATO.Harness.Core.LibEntities
             _lenCorr.SetUpStrVal();
 
             // The diameter holds a min/max interval, not a single value.
-            _Diameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.MinMax;
+            _Diameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.BOTH;
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace QUADATO.Harness.Core.LibEntities
 
             // Set again after import because SetUpProperty can swap in a new Property whose holder
             // lacks the interval setting from InitClass.
-            _Diameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.MinMax;
+            _Diameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.BOTH;
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		[NonSerialized]
 		public string Tag;
 
-		[Editable(Name = "pgnCSA", Description = "pgdCoreSize", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_DIA_FAC)]
+		[Editable(Name = "pgnCSA", Description = "pgdCoreSize", Category = "pgcProperties", UnitClass = UNIT_CLASS.RATIO)]
 		public virtual ValueHolder CoreSize_VH
 		{
 			get
@@ -304,7 +304,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		/// Changing the core size also recalculates the outside diameter when the wire has no
 		/// insulation.
 		/// </summary>
-		[Editable(Name = "pgnCSA", Description = "pgdCoreSize", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_DIA_FAC)]
+		[Editable(Name = "pgnCSA", Description = "pgdCoreSize", Category = "pgcProperties", UnitClass = UNIT_CLASS.RATIO)]
 		[ForceRefresh]
 		public override ValueHolder CoreSize_VH
 		{
@@ -319,7 +319,7 @@ namespace QUADATO.Harness.Core.LibEntities
 			}
 		}
 
-		[Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_LENGTH)]
+		[Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcProperties", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder OutDiameter_VH
 		{
 			get
@@ -336,7 +336,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		/// Shown instead of OutDiameter_VH when insulation is off, because the value is then
 		/// derived from the core size.
 		/// </summary>
-		[Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_LENGTH)]
+		[Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcProperties", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder OutDiameter_VH_ReadOnly => _outDiameter.ValueHolder;
 
 		[Editable(Name = "pgnStrandsWire", Description = "pgdStrands", Category = "pgcProperties")]
@@ -364,7 +364,7 @@ namespace QUADATO.Harness.Core.LibEntities
 			}
 		}
 
-		[Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_PIPE_DIA)]
+		[Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcProperties", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder MaxBendRadius_VH
 		{
 			get
@@ -377,7 +377,7 @@ namespace QUADATO.Harness.Core.LibEntities
 			}
 		}
 
-		[Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_MAX_LINE_RESISTANCE)]
+		[Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcProperties", UnitClass = UNIT_CLASS.RESISTIVITY)]
 		public ValueHolder Resistivity_VH
 		{
 			get
@@ -390,7 +390,7 @@ namespace QUADATO.Harness.Core.LibEntities
 			}
 		}
 
-		[Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_VOLTAGE)]
+		[Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcProperties", UnitClass = UNIT_CLASS.VOLTAGE)]
 		public ValueHolder Voltage_VH
 		{
 			get
@@ -403,7 +403,7 @@ namespace QUADATO.Harness.Core.LibEntities
 			}
 		}
 
-		[Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_CURRENT)]
+		[Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcProperties", UnitClass = UNIT_CLASS.CURRENT)]
 		public ValueHolder Current_VH
 		{
 			get
@@ -435,7 +435,7 @@ namespace QUADATO.Harness.Core.LibEntities
 			}
 		}
 
-		[Editable(Name = "pgnMulticolor", Description = "pgdMulticolor", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_BOOLEAN)]
+		[Editable(Name = "pgnMulticolor", Description = "pgdMulticolor", Category = "pgcProperties", UnitClass = UNIT_CLASS.BOOL)]
 		[ForceLoad]
 		public bool Multicolor
 		{
@@ -581,13 +581,13 @@ namespace QUADATO.Harness.Core.LibEntities
 			_strands = "";
 			_outDiameter = new Property(FLEX_PROPERTY.OUTSIDE_DIAMETER, true);
 			// Maximum bend radius starts at a factor of 1.
-			_maxBendRadius = new Property(UNIT_CLASS.UC_PIPE_DIA, new ValueHolder(1.0));
+			_maxBendRadius = new Property(UNIT_CLASS.LENGTH, new ValueHolder(1.0));
 			_resistivity = new Property(FLEX_PROPERTY.MAX_RESISTANCE, true);
 			_voltage = new Property(FLEX_PROPERTY.MAX_VOLTAGE, true);
 			_current = new Property(FLEX_PROPERTY.MAX_CURRENT, true);
 			// New wires start insulated, so the outside diameter is editable until insulation is
 			// cleared.
-			_insulation = new Property(UNIT_CLASS.UC_BOOLEAN, new ValueHolder(b: true));
+			_insulation = new Property(UNIT_CLASS.BOOL, new ValueHolder(b: true));
 			_color = Harness.Core.Settings.LibrarySettings.Instance.DefaultWireColor;
 		}
 
@@ -758,7 +758,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		[Serialized("thickness")]
 		private Property _Thickness;
 
-		[Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_LENGTH)]
+		[Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcProperties", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder Thickness_VH
 		{
 			get
@@ -885,7 +885,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		[Serialized("untwist2")]
 		protected Property _Untwist2;
 
-		[Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcProperties", UnitClass = UNIT_CLASS.UC_PIPE_DIA)]
+		[Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcProperties", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder TwistFactor_VH
 		{
 			get
@@ -920,7 +920,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		public CableEntTwist(string name)
 			: base(name)
 		{
-			_TwisFact = new Property(UNIT_CLASS.UC_PIPE_DIA, "TWIST", PROP_TYPE.PT_NUMBER);
+			_TwisFact = new Property(UNIT_CLASS.LENGTH, "TWIST", PROP_TYPE.DOUBLE);
 			// Twist factor starts at 1.
 			_TwisFact.ValueHolder.NumVal = 1.0;
 			RemovedFieldHandler = new RemovedFieldHandler();

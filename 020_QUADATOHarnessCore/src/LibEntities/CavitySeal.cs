@@ -51,7 +51,7 @@ namespace QUADATO.Harness.Core.LibEntities
 
             // Only the diameter accepts an interval value; cavity size keeps its default interval
             // support.
-            _Diameter.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.I_E;
+            _Diameter.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.BOTH;
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace QUADATO.Harness.Core.LibEntities
 
             // Set again after import because SetUpProperty may replace the property object created
             // in InitClass.
-            _Diameter.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.I_E;
+            _Diameter.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.BOTH;
         }
 
         public override Core.Library.GenericPart ExportGenericPart()

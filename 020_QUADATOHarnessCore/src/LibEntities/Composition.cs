@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Library.Interfaces;
-using QUADATO.Harness.Core.MemberAccessHelper;
 
 namespace QUADATO.Harness.Core.LibEntities
 {

@@ -4,16 +4,12 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Ids;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Library.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Serialization.Managers;
-using QUADATO.Harness.Common.Persistence.Node;
-using QUADATO.Harness.Common.Persistence.Tools;
-using QUADATO.Harness.Common.Persistence.Exceptions;
 using QUADATO.Harness.Common.Persistence;
 
 namespace QUADATO.Harness.Core.LibEntities

@@ -5,7 +5,6 @@ using System.Windows.Media.Media3D;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Common.Enums;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Library.Interfaces;
@@ -13,7 +12,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Serialization.Managers;
 using QUADATO.Harness.MathLib;
 using Point3D = System.Windows.Media.Media3D.Point3D;
-using Vector3D = QUADATO.Harness.MathLib.Vector3D;
 
 namespace QUADATO.Harness.Core.LibEntities
 {
@@ -236,7 +234,7 @@ namespace QUADATO.Harness.Core.LibEntities
             _MaxDiam = new Property( PropDefArray.Instance.GetProperty( FLEX_PROPERTY.OUTSIDE_DIAMETER ), true);
             // Marks the outer diameter for interval values on the second side. The import step
             // sets this again because SetUpProperty may replace the property object.
-            _MaxDiam.ValueHolder.IntervalSupp= INTERVAL_SUPPORT.ON_SECOND_SIDE;
+            _MaxDiam.ValueHolder.IntervalSupp= INTERVAL_SUPPORT.ONLY_UPPER;
         }
 
         public override void ImportGenericPart(GenericPart part)
@@ -247,7 +245,7 @@ namespace QUADATO.Harness.Core.LibEntities
             SetUpProperty( ref _MaxDiam, FLEX_PROPERTY.OUTSIDE_DIAMETER, part.Properties );
             // Without this, a diameter taken from an imported part would lose the interval setting
             // made in InitClass.
-            _MaxDiam.ValueHolder.IntervalSupp= INTERVAL_SUPPORT.ON_SECOND_SIDE;
+            _MaxDiam.ValueHolder.IntervalSupp= INTERVAL_SUPPORT.ONLY_UPPER;
         }
 
         public override GenericPart ExportGenericPart()

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Props;
-using DevComponents.DotNetBar.Rendering;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib.Styling;
@@ -70,7 +69,7 @@ namespace QUADATO.Harness.Core.LibEntities
             // Defaults are empty text, a 0.005 mm width and a mid-gray color. Import overrides
             // them.
             _LabelText = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.LABEL), new ValueHolder(string.Empty));
-            _Width = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.WIDTH), new ValueHolder(0.005f, UNIT.mm));
+            _Width = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.WIDTH), new ValueHolder(0.005f, UNIT.MILLIMETER));
             _Color = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.COLOR), new ValueHolder(FlexColor.Gray50));
         }
 

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.LibEntities.Geometrics;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Serialization.Managers;
-using QUADATO.Harness.Common.Persistence.Tools;
-using QUADATO.Harness.Common.Persistence.Exceptions;
 using QUADATO.Harness.Common.Persistence;
 
 namespace QUADATO.Harness.Core.LibEntities

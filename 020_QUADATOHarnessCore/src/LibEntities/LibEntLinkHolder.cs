@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.Handling.Entity;
 using QUADATO.Harness.Core.LibEntities;
 
 namespace QUADATO.Harness.Core.LibEntities

@@ -15,6 +15,7 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence.Serialization;
+using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Library.Interfaces;
 using QUADATO.Harness.Core.Library.Exceptions;
 using QUADATO.Harness.Core.Lampy;
@@ -399,7 +400,7 @@ namespace QUADATO.Harness.Core.LibEntities {
       this._temperatureRange = new Props.Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.TEMPERATURE));
       // Temperature holds an interval. ImportGenericPart sets this again after import, because an
       // imported property replaces the object.
-      this._temperatureRange.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.Height;
+      this._temperatureRange.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.ONLY_UPPER;
       this._temperatureRange.ValueHolder.StrVal = "";
 
       this._manufacturingColor = new Props.Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.COLOR_CODE));
@@ -521,7 +522,7 @@ namespace QUADATO.Harness.Core.LibEntities {
       FailedRules = genericPart.FailedRules;
       Links.GUIDVerLinkEntries = genericPart.Links;
 
-      _temperatureRange.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.Height;
+      _temperatureRange.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.ONLY_UPPER;
 
       if (genericPart.Tags != null) {
         _tags = new List<string>(genericPart.Tags);
@@ -1042,7 +1043,7 @@ namespace QUADATO.Harness.Core.LibEntities {
           url = TempFileManager.GenerateTempFileName(di.UrlAbsolute);
           File.WriteAllBytes(url, bufferData);
         } catch (Exception exc) {
-          Log.Error("Could not write file: " + url + ". Exception: " + exc.Message, Log.VerbosityLevel.BATCH);
+          Log.Error("Could not write file: " + url + ". Exception: " + exc.Message, Log.VerbosityLevel.Batch);
           return null;
         }
       }
@@ -1068,13 +1069,13 @@ namespace QUADATO.Harness.Core.LibEntities {
       }
 
       if (bufferData == null) {
-        Log.Error("Attached doc. save: An error has occured during reading attached file.", Log.VerbosityLevel.BATCH);
+        Log.Error("Attached doc. save: An error has occured during reading attached file.", Log.VerbosityLevel.Batch);
         return false;
       }
       try {                
         File.WriteAllBytes(file, bufferData);
       } catch (Exception exc) {
-        Log.Error("Could not write file: " + file + ". Exception: " + exc.Message, Log.VerbosityLevel.BATCH);
+        Log.Error("Could not write file: " + file + ". Exception: " + exc.Message, Log.VerbosityLevel.Batch);
         return false;
       }
 
@@ -1209,9 +1210,9 @@ namespace QUADATO.Harness.Core.LibEntities {
       }
       var change = changes[guidVer];
 
-      // A change with no LinkChange means the linked entity is dropped: the caller gets null back,
+      // A change with no NewLink means the linked entity is dropped: the caller gets null back,
       // and TryUpdateLinkedEntitiesList then removes the entry.
-      if (change.LinkChange == null) {
+      if (change.NewLink == null) {
         guidVer = null;
         return true;
       }
@@ -1223,7 +1224,7 @@ namespace QUADATO.Harness.Core.LibEntities {
       // The reference is rewritten in place, so every holder of the same GUIDVerClass instance
       // sees the new GUID and version. With KeepBoth, only a new part is redirected; an existing
       // part keeps its link.
-      var updated = changes[guidVer].LinkChange.GuidVer;
+      var updated = changes[guidVer].NewLink.GuidVer;
       guidVer.GUID = updated.GUID;
       guidVer.Version = updated.Version;
       return true;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.LibEntities.CommonLibEntities;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Properties;
 using QUADATO.Harness.Core.Props;
@@ -308,24 +307,24 @@ namespace QUADATO.Harness.Core.LibEntities
 			Property property = new Property(PropDefArray.Instance.GetProperty(prop));
 			if (prop == FLEX_PROPERTY.TEMPERATURE)
 			{
-				property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.UNLIMITED_NUMS_ALLOWED;
+				property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.BOTH;
 			}
 			if (c == CategoryType.Loom)
 			{
 				if (prop == FLEX_PROPERTY.OUTSIDE_DIAMETER)
 				{
-					property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.UNLIMITED_NUMS_ALLOWED;
+					property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.BOTH;
 				}
 			}
 			else if (c == CategoryType.WireTerminal)
 			{
-				if (prop == FLEX_PROPERTY.AWG_CORE_SIZE)
+				if (prop == FLEX_PROPERTY.CORE_DIAMETER)
 				{
-					property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NUMS_ONLY_ALLOWED;
+					property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NO_INTERVAL;
 				}
 				if (prop == FLEX_PROPERTY.DIAMETER)
 				{
-					property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NUMS_ONLY_ALLOWED;
+					property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NO_INTERVAL;
 				}
 			}
 			// This is a separate if chain from the Loom/WireTerminal one, so both chains are
@@ -334,12 +333,12 @@ namespace QUADATO.Harness.Core.LibEntities
 			{
 				if (prop == FLEX_PROPERTY.DIAMETER)
 				{
-					property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NUMS_ONLY_ALLOWED;
+					property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NO_INTERVAL;
 				}
 			}
 			else if (c == CategoryType.CavitySeal && prop == FLEX_PROPERTY.DIAMETER)
 			{
-				property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NUMS_ONLY_ALLOWED;
+				property.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NO_INTERVAL;
 			}
 			return property;
 		}

@@ -4,13 +4,8 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.LibEntities.Binary.Parts;
-using QUADATO.Harness.Core.LibEntities.MagicXmlParameters;
-using QUADATO.Harness.Core.LibEntities.MagicXmlParameters.Categories;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Extensions;
-using LibraryProvider = QUADATO.Harness.Core.Library.LibraryProvider;
-using OuterMeshRef = QUADATO.Harness.Core.LibEntities.Binary.Parts.OuterMeshRef;
 
 namespace QUADATO.Harness.Core.LibEntities
 {

@@ -3,13 +3,8 @@ using System.Windows.Media;
 using System.Linq;
 
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Graphics.Styling;
-using QUADATO.Harness.Common.Serialization;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.LibEntities.Binary.Parts;
-using QUADATO.Harness.Core.LibEntities.MagicXmlParameters;
-using QUADATO.Harness.Core.LibEntities.MagicXmlParameters.Categories;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Common.Enums;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Library;
@@ -12,8 +11,6 @@ using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Managers;
-using QUADATO.Harness.Core.Storage;
-using QUADATO.Harness.Core.Storage.ORM;
 
 namespace QUADATO.Harness.Core.LibEntities
 {

@@ -334,13 +334,13 @@ namespace QUADATO.Harness.Core.LibEntities
         public PinInfo()
         {
             StripLength = new ValueHolder(0);
-            StripLength.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length);
+            StripLength.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
 
             WireAddOnLen = new ValueHolder(0);
-            WireAddOnLen.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length);
+            WireAddOnLen.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
 
             this.CavitySize = new ValueHolder(0);
-            CavitySize.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length);
+            CavitySize.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
 
             this.ConnectionPointDesignations = new StringList();
 
@@ -375,7 +375,7 @@ namespace QUADATO.Harness.Core.LibEntities
             this.TerminalOnPin = isTerminalOnPin;
             this.Sealed = isSealed;
             WireAddOnLen = new ValueHolder(addonLen);
-            WireAddOnLen.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length);
+            WireAddOnLen.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
             this.Plating = plating;
             this.Color = col;
             this.WireTerminals = new GUIDVerList();
@@ -383,9 +383,9 @@ namespace QUADATO.Harness.Core.LibEntities
             this.ID = id;
             this.Plug = new GUIDVerClass();
             StripLength = new ValueHolder(stripLen);
-            StripLength.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length);
+            StripLength.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
             CavitySize = new ValueHolder(cavsize);
-            CavitySize.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length);
+            CavitySize.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
             ConnectionPointDesignations = new StringList();
             this.HpdLink = 0;
 
@@ -459,7 +459,7 @@ namespace QUADATO.Harness.Core.LibEntities
         /// </summary>
         public string GetFullPinName(PinType pinType, bool withCPD = true)
         {
-            if (this.PinType != PinType.None)
+            if (this.PinType != PinType.Undefined)
             {
                 pinType = this.PinType;
             }
@@ -483,19 +483,19 @@ namespace QUADATO.Harness.Core.LibEntities
                 return this.ConnectionPointDesignations
                     .Select(cpd =>
                     new PinID(
-                        pinName: this.Name,
-                        plugDesignation: this.PlugDesignation,
+                        terminalPinDesignation: this.Name,
+                        plugDt: this.PlugDesignation,
                         contactCoilIndex: this.ContactCoilIndex,
                         level: this.Level,
-                        cpd: cpd));
+                        connectionPointDesignations: cpd));
             }
 
             return new PinID(
-                    pinName: this.Name,
-                    plugDesignation: this.PlugDesignation,
+                    terminalPinDesignation: this.Name,
+                    plugDt: this.PlugDesignation,
                     contactCoilIndex: this.ContactCoilIndex,
                     level: this.Level,
-                    cpd: "")
+                    connectionPointDesignations: "")
                 .Enumerate();
         }
 
@@ -616,7 +616,7 @@ namespace QUADATO.Harness.Core.LibEntities
             // A None type means the type is not yet known, so nothing is cleared; this keeps every
             // field intact on pins built by the parameterless constructor or loaded without a
             // type.
-            if (this._pinType == PinType.None)
+            if (this._pinType == PinType.Undefined)
             {
                 return;
             }

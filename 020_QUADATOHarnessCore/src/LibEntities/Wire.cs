@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.Library.Entities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.Entities;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
-using QUADATO.Harness.Core.Translation;
-using QUADATO.Harness.API.TranslationStringInfo;
 using QUADATO.Harness.MathLib.Styling;
 
 namespace QUADATO.Harness.Core.LibEntities

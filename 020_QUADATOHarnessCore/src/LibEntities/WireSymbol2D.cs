@@ -2,8 +2,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.DataStructs;
-using QUADATO.Harness.MathLib.Structs;
 using QUADATO.Harness.MathLib.Styling;
 using System.Collections.Generic;
 

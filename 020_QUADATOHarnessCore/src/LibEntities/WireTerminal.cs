@@ -192,8 +192,8 @@ namespace QUADATO.Harness.Core.LibEntities
 
             // Set again after import because SetUpProperty can replace these Property instances,
             // dropping the min/max interval set in InitClass.
-            _coreDiameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.MinMax;
-            _outDiameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.MinMax;
+            _coreDiameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.BOTH;
+            _outDiameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.BOTH;
         }
 
         /// <summary>
@@ -310,8 +310,8 @@ namespace QUADATO.Harness.Core.LibEntities
 
             // Both diameters hold min/max intervals, matching what ImportGenericPart sets again
             // after import.
-            _coreDiameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.MinMax;
-            _outDiameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.MinMax;
+            _coreDiameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.BOTH;
+            _outDiameter.ValueHolder.IntervalSupp = QUADATO.Harness.Common.INTERVAL_SUPPORT.BOTH;
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.EditorBase;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Library;
 

@@ -81,7 +81,7 @@ namespace QUADATO.Harness.Core.Library
                     new Clause(val, Comparation.C_EQUAL, (ClauseGroup)null))).ToArray();
         }
 
-        public static bool HasEmptyStrval(Property prop)
+        public static bool HasEmptyStrval(this Property prop)
         {
             // A null property, a null value holder and a whitespace-only string all count as
             // empty.

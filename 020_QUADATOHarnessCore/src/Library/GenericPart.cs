@@ -6,7 +6,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Persistence.Utils;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Core.Library.Collections;
@@ -665,7 +664,7 @@ namespace QUADATO.Harness.Core.Library
                 return false;
             }
 
-            Property p = Singleton<UnitClassHolder>.Instance.ParseCustomProperty(value, customProp, PROP_TYPE.CUSTOM_PROP);
+            Property p = Singleton<UnitClassHolder>.Instance.ParseCustomProperty(value, customProp, PROP_TYPE.CUSTOM);
             if (p == null)
                 return false;
 
@@ -731,7 +730,7 @@ namespace QUADATO.Harness.Core.Library
             Property prop =
                 _props.Values.FirstOrDefault(
                     p =>
-                        (p.PropDef.Name == name) && p.PropDef.Type.HasFlag(PROP_TYPE.CUSTOM_PROP));
+                        (p.PropDef.Name == name) && p.PropDef.Type.HasFlag(PROP_TYPE.CUSTOM));
             if (prop != null)
             {
                 return prop.ValueString();

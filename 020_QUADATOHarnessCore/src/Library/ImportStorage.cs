@@ -1,5 +1,6 @@
 using System.IO;
 using System.Collections.Generic;
+using QUADATO.Harness.Common.Persistence.Serialization;
 using System.Linq;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Serialization.FlexStream;

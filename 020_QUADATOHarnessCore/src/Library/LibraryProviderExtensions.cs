@@ -275,7 +275,7 @@ namespace QUADATO.Harness.Core.Library
         {
             var categoryList = new CategoryList();
 
-            var filter = new QueryFilter(expandGroups: true, composeCategoryNameFromParentCategory: true);
+            var filter = new QueryFilter(true, true);
             filter.Clauses.Add(clauses.ToArray());
             // With my logic, we populate CatTypeSelection in a query from scratch (so we need to clear it first)
             // This behaviour is matched in old implementation using codeBlobs

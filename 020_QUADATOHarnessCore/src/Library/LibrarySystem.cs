@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Core.Library
         static LibrarySystem()
         {
             Application.ApplicationExit += Application_ApplicationExit;
-            Singleton<EventProvider>.Instance.RegisterBefore(Events.NamedEvents.Settings_Changed, SettingsChanged);
+            Singleton<EventProvider>.Instance.RegisterBefore(Core.Events.NamedEvents.Settings_Changed, SettingsChanged);
         }
 
         private static void SettingsChanged(object sender, EPCancelEventArg e)
@@ -88,7 +88,7 @@ namespace QUADATO.Harness.Core.Library
             {
                 if (_browser == null)
                 {
-                    _browser = DynamicLoader.GetPlugin<Core.Interfaces.IPartBrowser>(new PluginInfo(Settings.Settings.Common.PartBrowserInfo.Assembly, Settings.Settings.Common.PartBrowserInfo.Name), Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+                    _browser = DynamicLoader.GetPlugin<Core.Interfaces.IPartBrowser>(new PluginInfo(Settings.Settings.Common.PartBrowserInfo.Assembly, Settings.Settings.Common.PartBrowserInfo.Name), Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
                     if (_browser == null)
                         Log.Error("STDSystemProvider.PartBrowser : PartBrowser is not available");
                 }
@@ -165,7 +165,7 @@ namespace QUADATO.Harness.Core.Library
 
             try
             {
-                current = DynamicLoader.GetPlugin<ILibraryProviderRead>(new PluginInfo(cn.ProviderName.Assembly, cn.ProviderName.Name), Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+                current = DynamicLoader.GetPlugin<ILibraryProviderRead>(new PluginInfo(cn.ProviderName.Assembly, cn.ProviderName.Name), Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
                 current.Connect(cn, ReadOnly);
                 _currentConnPath = cn.Path;
                 connected = true;

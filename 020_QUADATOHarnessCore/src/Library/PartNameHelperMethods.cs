@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.StringComparer;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Constants;
 using QUADATO.Harness.Core.LibEntities;

@@ -64,6 +64,10 @@ namespace QUADATO.Harness.Core.Logic
         public Clause(FLEX_PROPERTY flexProperty, ValueHolder val, Comparation cmp = Comparation.C_EQUAL) : this(new Property(flexProperty, val), cmp)
         { }
 
+        public Clause(FLEX_PROPERTY flexProperty, Comparation cmp, ValueHolder val, ClauseGroup group = null)
+            : this(PropDefArray.Instance[flexProperty], cmp, val, group)
+        { }
+
         public override string ToString()
         {
             return $"{_property.PropDef} {ComparationHelper.GetStr(_comp)} {_property.ValueHolder}";

@@ -37,12 +37,12 @@ namespace QUADATO.Harness.Core.Logic
             DictAdd(dict, Comparation.C_UNEQUAL);
             switch (uc)
             {
-                case UNIT_CLASS.PCLASS_STRING:
+                case UNIT_CLASS.STRING:
                     DictAdd(dict, Comparation.C_LIKE);
                     DictAdd(dict, Comparation.C_EQUAL_CASESENSITIVE);
                     break;
 
-                case UNIT_CLASS.PCLASS_INT:
+                case UNIT_CLASS.COUNT:
                     DictAdd(dict, Comparation.C_LESS);
                     DictAdd(dict, Comparation.C_LESS_OR_EQUAL);
                     DictAdd(dict, Comparation.C_GREATER);
@@ -50,15 +50,9 @@ namespace QUADATO.Harness.Core.Logic
                     break;
 
                 // Subtype, boolean, array, struct and void classes keep only equal and unequal.
-                case UNIT_CLASS.PCLASS_SUBTYPE:
+                case UNIT_CLASS.NONE:
                     break;
-                case UNIT_CLASS.PCLASS_BOOLEAN:
-                    break;
-                case UNIT_CLASS.PCLASS_ARRAY:
-                    break;
-                case UNIT_CLASS.PCLASS_STRUCT:
-                    break;
-                case UNIT_CLASS.PCLASS_VOID:
+                case UNIT_CLASS.BOOL:
                     break;
 
                 // Any unit class not listed above gets both the ordering operators and the string

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Core.Lrs
         public static string BuildLrs2DatPath()
         {
             // This per-user copy takes precedence over the lrs.dat shipped next to the assembly.
-            return FlexIOBase.BuildPath(IO.FlexIOBase.GetTempDir(), "Settings", "lrs2.dat");
+            return FlexIOBase.BuildPath(QUADATO.Harness.IO.FlexIOBase.GetTempDir(), "Settings", "lrs2.dat");
         }
 
         public static string BuildLrsDatPath()
@@ -122,7 +122,7 @@ namespace QUADATO.Harness.Core.Lrs
                 }
                 catch (Exception ex)
                 {
-                    Common.Log.WriteVerbose("Lrs.SaveAppLang {0}", ex.ToString());
+                    QUADATO.Harness.Common.Log.WriteVerbose("Lrs.SaveAppLang {0}", ex.ToString());
                 }
             }
         }

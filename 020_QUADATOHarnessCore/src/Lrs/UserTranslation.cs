@@ -328,7 +328,7 @@ namespace QUADATO.Harness.Core.Lrs
 
             // when in current instance the file is opened (i.e. Name of the loaded file is the same as instance Name and write time of the file is NOT changed, the load is ignored)
             if (filename == FileName && !string.IsNullOrEmpty(FileName) &&
-                FileName.FileExists() && _fileTimeStamp >= FileName.GetFileTime(FILE_TIME.Write))
+                FileName.FileExists() && _fileTimeStamp >= FileName.GetFileTime(FILE_TIME.LAST_MODIFIED))
                 return true;
 
             try
@@ -344,7 +344,7 @@ namespace QUADATO.Harness.Core.Lrs
                 // wins.
                 TranslationKeys = keyNames.Concat(TranslationKeys).Distinct().ToList();
                 FileName = filename;
-                _fileTimeStamp = filename.GetFileTime(FILE_TIME.Write);
+                _fileTimeStamp = filename.GetFileTime(FILE_TIME.LAST_MODIFIED);
                 return true;
             }
             catch

@@ -199,7 +199,7 @@ namespace QUADATO.Harness.Core.MultiLanguage
         {
             var lang = Lrs.GetApplicationLanguage();
             string current = this[lang];
-            string english = this[Language.EN];
+            string english = this[Language.English];
             string undefined = this[Language.UNDEFINED];
             // Order is current, then undefined, then English; the summary's order differs, and the
             // code's order is what runs.

@@ -335,7 +335,7 @@ namespace QUADATO.Harness.Core.Platform
                 string valueHolderText = string.Format("{0}mm", AdditionalLength);
                 // A new Property is built on every read, so each call returns a fresh ValueHolder
                 // and callers never share one instance.
-                Property property = new Property(UNIT_CLASS.LENGTH, "QUADATOAdditionalLengthToHpD", PROP_TYPE.PROPERTY_DOUBLE);
+                Property property = new Property(UNIT_CLASS.LENGTH, "QUADATOAdditionalLengthToHpD", PROP_TYPE.DOUBLE);
                 // A failed parse yields null rather than a default length, so callers must handle
                 // a missing value holder.
                 if (property.Parse(valueHolderText) == true)
@@ -363,7 +363,7 @@ namespace QUADATO.Harness.Core.Platform
                 string valueText = string.Format("{0}mm", StrippingLength);
                 // The property is created per call with a length unit class and a double type, so
                 // the result is always expressed as a length in millimetres.
-                Property property = new Property(UNIT_CLASS.LENGTH, "QUADATOStrippingLengthToHpD", PROP_TYPE.PROPERTY_DOUBLE);
+                Property property = new Property(UNIT_CLASS.LENGTH, "QUADATOStrippingLengthToHpD", PROP_TYPE.DOUBLE);
                 if (property.Parse(valueText) == true)
                 {
                     return property.ValueHolder;

@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Core.Props
         {
             _map = new DictionaryNtoM<CategoryType, FLEX_PROPERTY>();
 
-            foreach (CategoryType cat in Utils.Enum<CategoryType>.GetValues())
+            foreach (CategoryType cat in QUADATO.Harness.Common.Utils.Enum<CategoryType>.GetValues())
                 foreach (Property prop in LibEntityFactory.CreateInstance(cat).ExportGenericPart().QueryProperties)
                     _map.Add(cat, PropDefArray.Instance.GetFlexProperty(prop.PropDef));
         }

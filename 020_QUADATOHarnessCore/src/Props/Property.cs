@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
-using QUADATO.Harness.Common.Enumerations;
 
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Comparers;
 using QUADATO.Harness.Common.Extensions;
 
 using QUADATO.Harness.Common.Interfaces;
@@ -278,7 +276,7 @@ namespace QUADATO.Harness.Core.Props
                 throw new InvalidOperationException();
             }
 
-            if (p.PropDef.Unit_Class != UNIT_CLASS.FLEX_COLOR)
+            if (p.PropDef.Unit_Class != UNIT_CLASS.COLOR)
             {
                 throw new InvalidBooleanException(p.ToString());
             }
@@ -295,7 +293,7 @@ namespace QUADATO.Harness.Core.Props
                 throw new InvalidOperationException();
             }
 
-            if (p.PropDef.Unit_Class != UNIT_CLASS.BOOLEAN)
+            if (p.PropDef.Unit_Class != UNIT_CLASS.BOOL)
             {
                 throw new InvalidBooleanException(p.ToString());
             }
@@ -462,8 +460,8 @@ namespace QUADATO.Harness.Core.Props
 
         public void SetUpStrVal()
         {
-            if((_propdef.Unit_Class == UNIT_CLASS.UNDEFINED) ||
-               (_propdef.Unit_Class == UNIT_CLASS.ERRO))
+            if((_propdef.Unit_Class == UNIT_CLASS.NONE) ||
+               (_propdef.Unit_Class == UNIT_CLASS.NONE))
             {
                 return;
             }
@@ -479,7 +477,7 @@ namespace QUADATO.Harness.Core.Props
                 // NumVal holds a Windows file time, and it is shown as local time.
                 _value.StrVal = DateTime.FromFileTime((long)_value.NumVal).ToString();
             }
-            else if (_propdef.Unit_Class == UNIT_CLASS.DISCRETE_NUMBER)
+            else if (_propdef.Unit_Class == UNIT_CLASS.COUNT)
             {
                 // Discrete numbers are not scaled by a unit ratio.
                 _value.StrVal = GetStrValue(_value.NumVal, _value.NumVal_Lower, 1d);
@@ -659,7 +657,7 @@ namespace QUADATO.Harness.Core.Props
             {
                 return _value.StrVal;
             }
-            else if (_propdef.Unit_Class == UNIT_CLASS.UNDEFINED ||
+            else if (_propdef.Unit_Class == UNIT_CLASS.NONE ||
                 _propdef == FLEX_PROPERTY.VERSION ||
                 _propdef.Unit_Class == UNIT_CLASS.ENUM)
             {
@@ -760,7 +758,7 @@ namespace QUADATO.Harness.Core.Props
                 {
                     value = "<empty>";
                 }
-                else if (PropDef.UnitClass.DataType == VAR_TYPE.STRING)
+                else if (PropDef.UnitClass.DataType == VAR_TYPE.PV_TEXT)
                 {
                     value = string.Format("\"{0}\"", value);
                 }

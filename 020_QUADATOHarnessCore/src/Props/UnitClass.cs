@@ -43,7 +43,7 @@ namespace QUADATO.Harness.Core.Props
 
         public UnitClass()
         {
-            _type = UNIT_CLASS.UNDEFINED_UC;
+            _type = UNIT_CLASS.NONE;
         }
 
         public UnitClass(UNIT_CLASS type)
@@ -250,41 +250,36 @@ namespace QUADATO.Harness.Core.Props
         {
             switch (uc)
             {
-                case UNIT_CLASS.UC_LENGTH:
-                case UNIT_CLASS.UC_COLOR:
+                case UNIT_CLASS.LENGTH:
+                case UNIT_CLASS.COLOR:
                     // Length and colour get no tolerance, so they are compared exactly.
                     return 0f;
-                case UNIT_CLASS.UC_AREA:
-                case UNIT_CLASS.UC_SPEED:
-                case UNIT_CLASS.UC_WEIGHT:
-                case UNIT_CLASS.UC_BENDRADIUS:
-                case UNIT_CLASS.UC_HARDNESS:
-                case UNIT_CLASS.UC_MATERIALRATE:
-                case UNIT_CLASS.UC_TEMPERATURE:
-                case UNIT_CLASS.UC_TENSILESTRENGTH:
-                case UNIT_CLASS.UC_NONDYNFORCE:
-                case UNIT_CLASS.UC_DYNFORCE:
-                case UNIT_CLASS.UC_MOMENTOMFORCE:
-                case UNIT_CLASS.UC_ACCELERATION:
-                case UNIT_CLASS.UC_IMPEDANCE:
-                case UNIT_CLASS.UC_VOLTAGE:
-                case UNIT_CLASS.UC_CURRENT:
-                case UNIT_CLASS.UC_ELECFIELD:
-                case UNIT_CLASS.UC_ELECFIELDSTRENGTH:
-                case UNIT_CLASS.UC_POWER:
-                case UNIT_CLASS.UC_FORCEWAY:
-                case UNIT_CLASS.UC_ATTENUATION:
-                case UNIT_CLASS.UC_BRIGHTNESS:
-                case UNIT_CLASS.UC_CAPACITY:
-                case UNIT_CLASS.UC_FREQUENCY:
+                case UNIT_CLASS.AREA:
+                case UNIT_CLASS.VELOCITY:
+                case UNIT_CLASS.MASS:
+                case UNIT_CLASS.HARDNESS:
+                case UNIT_CLASS.MATERIAL_RATE:
+                case UNIT_CLASS.TEMPERATURE:
+                case UNIT_CLASS.PRESSURE:
+                case UNIT_CLASS.FORCE:
+                case UNIT_CLASS.ACCELERATION:
+                case UNIT_CLASS.RESISTANCE:
+                case UNIT_CLASS.VOLTAGE:
+                case UNIT_CLASS.CURRENT:
+                case UNIT_CLASS.ELECTRIC_FIELD:
+                case UNIT_CLASS.POWER:
+                case UNIT_CLASS.ATTENUATION:
+                case UNIT_CLASS.BRIGHTNESS:
+                case UNIT_CLASS.CAPACITY:
+                case UNIT_CLASS.FREQUENCY:
                     return 0.00001f;
-                case UNIT_CLASS.UC_AWGSTD:
+                case UNIT_CLASS.AWG:
                     return 0.0000000001f;
-                case UNIT_CLASS.UC_ENERGY:
+                case UNIT_CLASS.ENERGY:
                     return 0.000000000000001f;
-                case UNIT_CLASS.UC_TORQUE:
+                case UNIT_CLASS.TORQUE:
                     return 0.01;
-                case UNIT_CLASS.UC_NUMBER:
+                case UNIT_CLASS.NUMBER:
                     return 0.000000000001;
                 default:
                     // Any class not listed here, including text, gets zero tolerance.

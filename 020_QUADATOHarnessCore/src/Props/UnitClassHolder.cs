@@ -145,7 +145,7 @@ namespace QUADATO.Harness.Core.Props
             }
             else
             {
-                propID = new PropID(propType, propertyName, UNIT_CLASS.UC_TEXT);
+                propID = new PropID(propType, propertyName, UNIT_CLASS.STRING);
                 propDef = PropDefArray.Instance.Register(propID);
             }
             return new Property(propDef, valueHolder);
@@ -169,11 +169,11 @@ namespace QUADATO.Harness.Core.Props
                 // accepts a bare number, and checkSI records that it was used so the number can be
                 // read in the user's default unit.
                 if (this.ResolveUnitAndValue(inputText, property.PropDef.UnitClass, out valueHolder, out unit)
-                    || (checkSI = this.SplitUnitAndValue(inputText, this.Classes[UNIT_CLASS.UC_NUMBER].DefaultUnit, out valueHolder)))
+                    || (checkSI = this.SplitUnitAndValue(inputText, this.Classes[UNIT_CLASS.NUMBER].DefaultUnit, out valueHolder)))
                 {
                     // Interval rules: INTERVAL_ONLY properties reject single values, and
                     // NO_INTERVAL properties reject both ranges and values that allow them.
-                    if (property.ValueHolder.IntervalSupp == INTERVAL_SUPPORT.INTERVAL_ONLY && valueHolder.IntervalSupp == INTERVAL_SUPPORT.NO_INTERVAL)
+                    if (property.ValueHolder.IntervalSupp == INTERVAL_SUPPORT.INTERVAL && valueHolder.IntervalSupp == INTERVAL_SUPPORT.NO_INTERVAL)
                     {
                         throw new IntervalExpectedException(inputText);
                     }
@@ -187,14 +187,14 @@ namespace QUADATO.Harness.Core.Props
                     property.ValueHolder.ValFormat = valueHolder.ValFormat;
                     // A bare number carries the number class's unit, so it must not overwrite the
                     // property's unit; checkSI handles it below.
-                    if (valueHolder.UNIT != (int)UNIT.UNDEFINED_UNIT && !checkSI)
+                    if (valueHolder.UNIT != (int)UNIT.NONE && !checkSI)
                     {
                         property.ValueHolder.UNIT = valueHolder.UNIT;
                     }
                     if (checkSI)
                     {
                         unit = Settings.Settings.GetUnits().GetDefaultUnit(property.PropDef.UnitClass);
-                        if (unit != null && unit.UnitID == UNIT.AWG_UNIT && unit.Owner.Type == UNIT_CLASS.UC_AWGSTD)
+                        if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
                         {
                             // AWG input is re-parsed as a gauge so that the cross-section, not the
                             // gauge number, is converted.
@@ -222,7 +222,7 @@ namespace QUADATO.Harness.Core.Props
             {
                 // Every other exception becomes a localized "cannot parse" message, so callers
                 // only see false.
-                errorMessage = string.Format("{0}: '{1}'", Singleton<Common.LrsSystem.LRS>.Instance["Core", "CannotParse"], e.Message);
+                errorMessage = string.Format("{0}: '{1}'", Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Core", "CannotParse"], e.Message);
                 Log.Warn(errorMessage);
                 return false;
             }
@@ -264,7 +264,7 @@ namespace QUADATO.Harness.Core.Props
 
             // AWG bounds are turned into cross-section values; any other bound may be a decimal
             // number or a fraction.
-            if (unit != null && unit.UnitID == UNIT.AWG_UNIT && unit.Owner.Type == UNIT_CLASS.UC_AWGSTD)
+            if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
             {
                 if (!Core.Utils.Utils.AWGToCSA(lowerStr, out lower))
                 {
@@ -296,7 +296,7 @@ namespace QUADATO.Harness.Core.Props
             if (lower > upper)
             {
                 Core.Utils.Utils.SwapValues(ref lower, ref upper);
-                if (unit != null && unit.UnitID == UNIT.AWG_UNIT && unit.Owner.Type == UNIT_CLASS.UC_AWGSTD)
+                if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
                 {
                     valueHolder.StrVal = string.Concat(upperStr, delimiter.ToString(), lowerStr);
                 }
@@ -335,7 +335,7 @@ namespace QUADATO.Harness.Core.Props
                 }
             }
 
-            unit = Classes[UNIT_CLASS.UC_TEXT].DefaultUnit;
+            unit = Classes[UNIT_CLASS.STRING].DefaultUnit;
             valueHolder.UNIT = unit.ID;
             valueHolder.StrVal = inputText;
             return false;
@@ -579,7 +579,7 @@ namespace QUADATO.Harness.Core.Props
 
                     // AWG ranges are already cross-sections from ResolveInterval and skip the unit
                     // conversion.
-                    if (unit != null && unit.UnitID == UNIT.AWG_UNIT && unit.Owner.Type == UNIT_CLASS.UC_AWGSTD)
+                    if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
                     {
                         return true;
                     }
@@ -590,7 +590,7 @@ namespace QUADATO.Harness.Core.Props
                 }
             }
 
-            if (unit != null && unit.UnitID == UNIT.AWG_UNIT && unit.Owner.Type == UNIT_CLASS.UC_AWGSTD)
+            if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
             {
                 return ParseAwg(inputValue, valueHolder);
             }
@@ -617,11 +617,9 @@ namespace QUADATO.Harness.Core.Props
             UNIT_CLASS unitClass = unit.Owner.Type;
             switch (unitClass)
             {
-                case UNIT_CLASS.UNDEFINED_UC:
-                case UNIT_CLASS.UC_TEXT:
-                case UNIT_CLASS.UC_COLLECTION:
-                case UNIT_CLASS.UC_ENUM:
-                case UNIT_CLASS.UC_LINK:
+                case UNIT_CLASS.NONE:
+                case UNIT_CLASS.STRING:
+                case UNIT_CLASS.ENUM:
                     valueHolder.StrVal = inputValue;
 
                     // A text-like class whose data type is real is still parsed as a number.
@@ -630,12 +628,12 @@ namespace QUADATO.Harness.Core.Props
                         return ParseGeneralDouble(inputValue, valueHolder, unit);
                     }
                     return true;
-                case UNIT_CLASS.UC_DATETIME:
+                case UNIT_CLASS.DATETIME:
                     valueHolder.StrVal = inputValue;
                     return ValueHolder.ParseDate(inputValue, valueHolder);
-                case UNIT_CLASS.UC_BOOL:
+                case UNIT_CLASS.BOOL:
                     return ParseBool(inputValue, valueHolder);
-                case UNIT_CLASS.UC_COLOR:
+                case UNIT_CLASS.COLOR:
                     return ParseColor(inputValue, valueHolder);
                 default:
                     valueHolder.StrVal = inputValue;

@@ -72,11 +72,11 @@ namespace QUADATO.Harness.Core.Props
 			if (uClass == UNIT_CLASS.AREA)
 			{
 				var areaUnitClass = _parentUnitClassHolder.Classes[UNIT_CLASS.AREA];
-				var mmSqRatio = areaUnitClass.Units[(int)UNIT.MILLI_SQ_M].Ratio;
+				var mmSqRatio = areaUnitClass.Units[(int)UNIT.SQUARE_MILLIMETER].Ratio;
 				// These aliases reuse the real unit's ratio and ID, so matching them yields the
 				// same unit as the standard name.
-				yield return new Unit { Name = "mm²", Ratio = mmSqRatio, Owner = areaUnitClass, ID = (int)UNIT.MILLI_SQ_M };
-				yield return new Unit { Name = "sqmm", Ratio = mmSqRatio, Owner = areaUnitClass, ID = (int)UNIT.MILLI_SQ_M };
+				yield return new Unit { Name = "mm²", Ratio = mmSqRatio, Owner = areaUnitClass, ID = (int)UNIT.SQUARE_MILLIMETER };
+				yield return new Unit { Name = "sqmm", Ratio = mmSqRatio, Owner = areaUnitClass, ID = (int)UNIT.SQUARE_MILLIMETER };
 				// ConvertUnit entries carry a ratio but leave ID unset, so they convert the value
 				// without naming a stored unit.
 				yield return new ConvertUnit { Name = "KCM", Ratio = 1973525.24139, Owner = areaUnitClass };

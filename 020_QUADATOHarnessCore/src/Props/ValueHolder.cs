@@ -65,10 +65,10 @@ namespace QUADATO.Harness.Core.Props
             _strval = string.Empty;
         }
 
-        public ValueHolder(bool value)
+        public ValueHolder(bool b)
             : this()
         {
-            SetUp(value);
+            SetUp(b);
             _initialized = true;
         }
 
@@ -192,7 +192,7 @@ namespace QUADATO.Harness.Core.Props
                 _interval = value;
                 // Turning interval support off resets the lower bound to zero, so stale lower
                 // values do not survive.
-                if (value == INTERVAL_SUPPORT.NONE)
+                if (value == INTERVAL_SUPPORT.NO_INTERVAL)
                 {
                     NumvalLower = 0;
                 }
@@ -273,7 +273,7 @@ namespace QUADATO.Harness.Core.Props
                 return SetUp(enumValue, LRS.Instance.GetEnum(lrsNamespace, enumType, enumValue));
 
             //We've got flags here!
-            var enumEntries = Enums.GetFlags(enumValue, enumType)
+            var enumEntries = Core.Utils.Utils.GetFlags(enumValue, enumType)
                 .Select(ev => LRS.Instance.GetEnum(lrsNamespace, enumType, ev));
             // For flags enums, the localized names of the set flags are sorted and joined with ",
             // ". The numeric value keeps the combined flag bits.
@@ -376,7 +376,7 @@ namespace QUADATO.Harness.Core.Props
         {
             _numval = 0;
             NumvalLower = 0;
-            _valformat = VAL_FORMAT.V0;
+            _valformat = VAL_FORMAT.INVALID;
             _strval = "";
             _Unit = 1;
         }
@@ -384,7 +384,7 @@ namespace QUADATO.Harness.Core.Props
         {
             _numval = 0;
             NumvalLower = 0;
-            _valformat = VAL_FORMAT.V0;
+            _valformat = VAL_FORMAT.INVALID;
             _strval = "";
         }
 #endregion Clearing
@@ -608,7 +608,7 @@ namespace QUADATO.Harness.Core.Props
     {
         public PropDef()
         {
-            _UC = UNIT_CLASS.E_STRING;
+            _UC = UNIT_CLASS.STRING;
             _ucc = null;
         }
 
@@ -692,15 +692,14 @@ namespace QUADATO.Harness.Core.Props
                         return typeof(bool);
                     case UNIT_CLASS.COLOR:
                         return typeof(FlexColor);
-                    case UNIT_CLASS.DATE:
+                    case UNIT_CLASS.DATETIME:
                         return typeof(DateTime);
-                    case UNIT_CLASS.E_INT:
-                    case UNIT_CLASS.E_STRING:
-                    case UNIT_CLASS.E_DOUBLE:
-                    case UNIT_CLASS.OTHER:
-                    case UNIT_CLASS.TEXT:
+                    case UNIT_CLASS.COUNT:
+                    case UNIT_CLASS.STRING:
+                    case UNIT_CLASS.NUMBER:
+                    case UNIT_CLASS.NONE:
                         return typeof(string);
-                    case UNIT_CLASS.E_DOUBLE_ENUM:
+                    case UNIT_CLASS.ENUM:
                     // E_DOUBLE_ENUM, and any unit class not listed, is held as a double.
                     default:
                         return typeof(double);
@@ -714,8 +713,8 @@ namespace QUADATO.Harness.Core.Props
             {
                 var uc = Unit_Class;
                 // Classes whose value may stay empty: free text and the enumeration-style classes.
-                return uc == UNIT_CLASS.TEXT || uc == UNIT_CLASS.E_DOUBLE_ENUM ||
-                       uc == UNIT_CLASS.E_STRING || uc == UNIT_CLASS.E_INT || uc == UNIT_CLASS.OTHER;
+                return uc == UNIT_CLASS.STRING || uc == UNIT_CLASS.ENUM ||
+                       uc == UNIT_CLASS.STRING || uc == UNIT_CLASS.COUNT || uc == UNIT_CLASS.NONE;
             }
         }
 
@@ -726,10 +725,10 @@ namespace QUADATO.Harness.Core.Props
                 var uc = Unit_Class;
                 // Only classes with real measurement units pass. Text, enum, date, colour, bool
                 // and wire-array classes are excluded.
-                return uc != UNIT_CLASS.TEXT &&
-                       uc != UNIT_CLASS.E_STRING && uc != UNIT_CLASS.E_INT && uc != UNIT_CLASS.OTHER
-                       && uc != UNIT_CLASS.DATE && uc != UNIT_CLASS.E_WIREARR && uc != UNIT_CLASS.COLOR
-                       && uc != UNIT_CLASS.BOOL && uc != UNIT_CLASS.E_DOUBLE_ENUM;
+                return uc != UNIT_CLASS.STRING &&
+                       uc != UNIT_CLASS.STRING && uc != UNIT_CLASS.COUNT && uc != UNIT_CLASS.NONE
+                       && uc != UNIT_CLASS.DATETIME && uc != UNIT_CLASS.ENUM && uc != UNIT_CLASS.COLOR
+                       && uc != UNIT_CLASS.BOOL && uc != UNIT_CLASS.ENUM;
             }
         }
 
@@ -740,7 +739,7 @@ namespace QUADATO.Harness.Core.Props
 
         public bool IsEnumType
         {
-            get { return _UC == UNIT_CLASS.E_DOUBLE_ENUM; }
+            get { return _UC == UNIT_CLASS.ENUM; }
         }
 
 
@@ -772,7 +771,7 @@ namespace QUADATO.Harness.Core.Props
         #endregion
 
         /// <summary>
-        /// Returns enum type for this property if this property is <see cref="UNIT_CLASS.E_DOUBLE_ENUM"/>
+        /// Returns enum type for this property if this property is <see cref="UNIT_CLASS.ENUM"/>
         /// </summary>
         /// <returns>type of enum used on this property</returns>
         public Type GetEnumType()

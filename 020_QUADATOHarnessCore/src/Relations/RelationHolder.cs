@@ -334,9 +334,9 @@ namespace QUADATO.Harness.Core.Relations
                     _relActionItems.AddRange(items);
 
                 // The target can stop further propagation through invokeRel or by returning
-                // RelationAction.None. Otherwise the walk continues from the related object with
+                // RelationAction.Nothing. Otherwise the walk continues from the related object with
                 // its chosen invoker, action and data.
-                if ((invokeRel) && (newAction != RelationAction.None))
+                if ((invokeRel) && (newAction != RelationAction.Nothing))
                     InvokeRelatedObjects(origInvoker, newInvoker, rel.GetObject(), rel.ID, newAction, newData, todo, false, useSnapshot);
             }
         }

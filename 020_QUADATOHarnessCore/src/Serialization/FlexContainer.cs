@@ -426,9 +426,9 @@ namespace QUADATO.Harness.Core.Serialization
             {
                 switch (ftime)
                 {
-                    case FILE_TIME.FT_CREATOR: return _data[loadID].Created;
-                    case FILE_TIME.FT_LAST_ACCESS: return _data[loadID].LastAccess;
-                    case FILE_TIME.FT_LAST_WRITE: return _data[loadID].LastWrite;
+                    case FILE_TIME.CREATED: return _data[loadID].Created;
+                    case FILE_TIME.LAST_ACCESS: return _data[loadID].LastAccess;
+                    case FILE_TIME.LAST_MODIFIED: return _data[loadID].LastWrite;
                     default: break;
                 }
             }

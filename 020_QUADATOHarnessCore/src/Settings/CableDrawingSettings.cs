@@ -12,7 +12,7 @@ namespace QUADATO.Harness.Core.Settings
 	[Serializable]
 	[Obfuscation]
 	[SerializedClass("cdsett")]
-	[ApiClass(ApiName = "CableDrawingSettings", DocumentSelection = DocumentSelectionFlags.CracowDocument)]
+	[ApiClass(ApiName = "CableDrawingSettings", DocumentSelection = DocumentSelectionFlags.Project)]
 	public class CableDrawingSettings : DrawingSettings
     {
         [Settings(Name = "pgnPreviewLayout", Category = "pgcCableDrawing\\Preview")]
@@ -21,31 +21,31 @@ namespace QUADATO.Harness.Core.Settings
 
         [Settings(Name = "pgnSaveDF",
             Category = "pgcCableDrawing\\Template",
-            UnitClass = UNIT_CLASS.MetaUnit)]
+            UnitClass = UNIT_CLASS.NONE)]
         [Serialized("SaveDrawingFrame")]
         public override bool SaveDrawingFrame { get; set; }
 
         [Settings(Name = "pgnSaveDH",
             Category = "pgcCableDrawing\\Template",
-            UnitClass = UNIT_CLASS.MetaUnit)]
+            UnitClass = UNIT_CLASS.NONE)]
         [Serialized("SaveDrawingHeader")]
         public override bool SaveDrawingHeader { get; set; }
 
         [Settings(Name = "pgnSaveCustomProps",
             Category = "pgcCableDrawing\\Template",
-            UnitClass = UNIT_CLASS.MetaUnit)]
+            UnitClass = UNIT_CLASS.NONE)]
         [Serialized("SaveCustomProps")]
         public override bool SaveCustomProps { get; set; }
 
         [Settings(Name = "pgnSaveFreeGeometry",
             Category = "pgcCableDrawing\\Template",
-            UnitClass = UNIT_CLASS.MetaUnit)]
+            UnitClass = UNIT_CLASS.NONE)]
         [Serialized("SaveFreeGeometry")]
         public override bool SaveFreeGeometry { get; set; }
 
         [Settings(Name = "pgnSaveTables",
             Category = "pgcCableDrawing\\Template",
-            UnitClass = UNIT_CLASS.MetaUnit)]
+            UnitClass = UNIT_CLASS.NONE)]
         [Serialized("SaveTables")]
         public override bool SaveTables { get; set; }
 

@@ -110,7 +110,7 @@ namespace QUADATO.Harness.Core.Settings
       /// <summary>
       /// The unit of import
       /// </summary>
-      [Core_Attributes.Settings(Name = "pgnImportUnit", Category = "pgcDataExchange\\Import", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.LINEAR)]
+      [Core_Attributes.Settings(Name = "pgnImportUnit", Category = "pgcDataExchange\\Import", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.LENGTH)]
       [SerializedAttribute("ImportUnit")]
       public int ImportUnit;
 
@@ -660,7 +660,7 @@ namespace QUADATO.Harness.Core.Settings
       }
 
       [Core_Attributes.Settings(Name = "pgnDefaultsCapacitorSize", Category = "pgcDefaults\\Capacitor",
-            Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LINEAR)]
+            Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
       [ApiProperty(ApiCategory = "Defaults", PropertyType = "LengthProperty", ApiName = "CapacitorSize", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"SDefaults\"]/CapacitorSize/*")]
       public ValueHolder Defaults_CapacitorSize
       {
@@ -675,7 +675,7 @@ namespace QUADATO.Harness.Core.Settings
       }
 
       [Core_Attributes.Settings(Name = "pgnDefaultsFuseSize", Category = "pgcDefaults\\Fuse",
-            Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LINEAR)]
+            Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
       [ApiProperty(ApiCategory = "Defaults", PropertyType = "LengthProperty", ApiName = "FuseSize", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"SDefaults\"]/FuseSize/*")]
       public ValueHolder Defaults_FuseSize
       {
@@ -690,7 +690,7 @@ namespace QUADATO.Harness.Core.Settings
       }
 
       [Core_Attributes.Settings(Name = "pgnDefaultsLightSize", Category = "pgcDefaults\\Light",
-            Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LINEAR)]
+            Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
       [ApiProperty(ApiCategory = "Defaults", PropertyType = "LengthProperty", ApiName = "LightSize", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"SDefaults\"]/LightSize/*")]
       public ValueHolder Defaults_LightSize
       {
@@ -705,7 +705,7 @@ namespace QUADATO.Harness.Core.Settings
       }
 
       [Core_Attributes.Settings(Name = "pgnDefaultsResistorSize", Category = "pgcDefaults\\Resistor",
-            Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LINEAR)]
+            Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
       [ApiProperty(ApiCategory = "Defaults", PropertyType = "LengthProperty", ApiName = "ResistorSize", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"SDefaults\"]/ResistorSize/*")]
       public ValueHolder Defaults_ResistorSize
       {
@@ -720,7 +720,7 @@ namespace QUADATO.Harness.Core.Settings
       }
 
       [Core_Attributes.Settings(Name = "pgnDefaultsSpliceSize", Category = "pgcDefaults\\Splice",
-      Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LINEAR)]
+      Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
       [ApiProperty(ApiCategory = "Defaults", PropertyType = "LengthProperty", ApiName = "SpliceSize", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"SDefaults\"]/SpliceSize/*")]
       public ValueHolder Defaults_SpliceSize
       {
@@ -1068,7 +1068,7 @@ namespace QUADATO.Harness.Core.Settings
          DefaultReductionRatio = 0;
          LODLevelWhileMoving3D = 0;
          // The center plane starts at 0.1 m.
-         _centerPlaneSize3D = new ValueHolder(0.1f, UNIT.M);
+         _centerPlaneSize3D = new ValueHolder(0.1f, UNIT.METER);
          _centerPlane3DVisible = true;
          _axisTriadVisible = true;
          _navigationCubeVisible = true;

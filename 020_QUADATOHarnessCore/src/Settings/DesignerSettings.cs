@@ -1114,11 +1114,11 @@ namespace QUADATO.Harness.Core.Settings
         {
             // Reset replaces every reference-typed setting with a new instance. Objects obtained
             // before Reset keep the old values and are no longer connected to these settings.
-            DefaultBundleDiameter = new ValueHolder(0.01f, UNIT.Millimeter);
-            DefaultTwistDiameter  = new ValueHolder(0.01f, UNIT.Millimeter);
+            DefaultBundleDiameter = new ValueHolder(0.01f, UNIT.MILLIMETER);
+            DefaultTwistDiameter  = new ValueHolder(0.01f, UNIT.MILLIMETER);
             // This factor is stored without a unit. The default of 1.2 is slightly above the 1.0
             // described as regular.
-            DefaultTwistFactor    = new ValueHolder(1.2f, UNIT.None);
+            DefaultTwistFactor    = new ValueHolder(1.2f, UNIT.NONE);
 
             DefaultBundleColor = FlexColor.Gray25;
             DefaultTwistColor  = FlexColor.Black;
@@ -1138,7 +1138,7 @@ namespace QUADATO.Harness.Core.Settings
             // ValueHolder applies by default.
             DummyPinRadius           = new ValueHolder(0.01f);
 
-            CableEndOffset           = new ValueHolder(0.04f, UNIT.Millimeter);
+            CableEndOffset           = new ValueHolder(0.04f, UNIT.MILLIMETER);
 
             // The default add-on table has three rows: up to 1 add 1, up to 2 add 2, and up to 5
             // add 2. The rows are kept in ascending order of UpToLenth.

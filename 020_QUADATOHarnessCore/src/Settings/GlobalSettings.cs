@@ -320,11 +320,11 @@ namespace QUADATO.Harness.Core.Settings
             MaxImageWidth = 8192;
             _P8ProjectSeparators = new P8Separators();
             // The float literal widened to double is not exactly 0.01, but a value just off it.
-            Defaults_CapacitorSize = new ValueHolder(((double)0.01f), UNIT.MM);
-            Defaults_FuseSize = new ValueHolder(((double)0.01f), UNIT.MM);
-            Defaults_LightSize = new ValueHolder(((double)0.01f), UNIT.MM);
-            Defaults_ResistorSize = new ValueHolder(((double)0.01f), UNIT.MM);
-            Defaults_SpliceSize = new ValueHolder(((double)0.01f), UNIT.MM);
+            Defaults_CapacitorSize = new ValueHolder(((double)0.01f), UNIT.MILLIMETER);
+            Defaults_FuseSize = new ValueHolder(((double)0.01f), UNIT.MILLIMETER);
+            Defaults_LightSize = new ValueHolder(((double)0.01f), UNIT.MILLIMETER);
+            Defaults_ResistorSize = new ValueHolder(((double)0.01f), UNIT.MILLIMETER);
+            Defaults_SpliceSize = new ValueHolder(((double)0.01f), UNIT.MILLIMETER);
             // Empty paths mean no data or document directory has been configured.
             Path_QuadatoData = string.Empty;
             Path_QuadatoDocuments = string.Empty;

@@ -10,8 +10,6 @@ using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Properties;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.REE;
-using QUADATO.Harness.Core.References;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib.Styling;
@@ -83,35 +81,35 @@ namespace QUADATO.Harness.Core.Settings
             DefaultLineColor = FlexColor.Red;
             DefaultLinePattern = LPattern.Lines;
 
-            GridCellWidth3D = new ValueHolder(0.025f, UNIT.Meter);
-            GridCellHeight3D = new ValueHolder(0.025f, UNIT.Meter);
-            RGridCircleDst3D = new ValueHolder(0.025f, UNIT.Meter);
+            GridCellWidth3D = new ValueHolder(0.025f, UNIT.METER);
+            GridCellHeight3D = new ValueHolder(0.025f, UNIT.METER);
+            RGridCircleDst3D = new ValueHolder(0.025f, UNIT.METER);
             RGridRayCnt3D = 7;
 
             DefaultTextFont2D = FlexFont.Default;
-            GridCellHeight2D = new ValueHolder(0.01f, UNIT.Meter);
-            GridCellWidth2D = new ValueHolder(0.01f, UNIT.Meter);
+            GridCellHeight2D = new ValueHolder(0.01f, UNIT.METER);
+            GridCellWidth2D = new ValueHolder(0.01f, UNIT.METER);
             GridLineWidth2D = 0.00013f;
-            GridLinePattern2D = EPattern.Dash;
+            GridLinePattern2D = EPattern.Dashes;
             GridLineColor2D = FlexColor.Gray25;
             BackgroundSize2D = new BackgroundSize();
             BackgroundLineWidth2D = 0.0005f;
             BackgroundLinePattern2D = LPattern.Solid;
             BackgroundLineColor2D = FlexColor.Gray40;
 
-            DefaultSupportPathDiameter = new ValueHolder(0.01f, UNIT.Meter);
+            DefaultSupportPathDiameter = new ValueHolder(0.01f, UNIT.METER);
             DefaultEndPointColor = FlexColor.LightTurquoise;
             MainHandleNamePrefix = string.Empty;
             MainHandleColor = new FlexColor(1, 0.5f, 0, 1);
-            MainHandleSize = new ValueHolder(0.001f, UNIT.Meter);
+            MainHandleSize = new ValueHolder(0.001f, UNIT.METER);
             HandleNamePrefix = string.Empty;
             HandleColor = new FlexColor(0, 0, 1, 1);
-            HandleSize = new ValueHolder(0.001f, UNIT.Meter);
+            HandleSize = new ValueHolder(0.001f, UNIT.METER);
             MountingPointPrefix = string.Empty;
             MountingPointColor = new FlexColor(0, 1, 0, 1);
-            MountingPointSize = new ValueHolder(0.001f, UNIT.Meter);
-            PinSize = new ValueHolder(0.001f, UNIT.Meter);
-            FlatSuperPinSize = new ValueHolder(0.1f, UNIT.Meter);
+            MountingPointSize = new ValueHolder(0.001f, UNIT.METER);
+            PinSize = new ValueHolder(0.001f, UNIT.METER);
+            FlatSuperPinSize = new ValueHolder(0.1f, UNIT.METER);
 
             Preview2DLayout = Preview2DMode.FitToAllEntities;
             Preview3DLayout = Preview3DMode.Iso;
@@ -315,7 +313,7 @@ namespace QUADATO.Harness.Core.Settings
         ///<summary>
         ///the default size for pin entities
         ///</summary>
-        [SettingsAttribute(Name = "pgnPinSize", Category = "pgc3D\\Pins", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [SettingsAttribute(Name = "pgnPinSize", Category = "pgc3D\\Pins", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder PinSize
         {
             get
@@ -337,7 +335,7 @@ namespace QUADATO.Harness.Core.Settings
         ///the size of flat super pins
         ///</summary>
         [Serialized("FlatSuperPinSize")]
-        [SettingsAttribute(Name = "pgnFlatSuperPinSize", Category = "pgc3D\\Pins", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [SettingsAttribute(Name = "pgnFlatSuperPinSize", Category = "pgc3D\\Pins", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder FlatSuperPinSize;
 
         ///<summary>
@@ -382,7 +380,7 @@ namespace QUADATO.Harness.Core.Settings
         ///<summary>
         ///the width of a square grid in 3D mode
         ///</summary>
-        [SettingsAttribute(Name = "pgnGridCellWidth3D", Category = "pgc3D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [SettingsAttribute(Name = "pgnGridCellWidth3D", Category = "pgc3D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         [SerializedAttribute("GridCellWidth3D")]
         public ValueHolder GridCellWidth3D;
 
@@ -390,14 +388,14 @@ namespace QUADATO.Harness.Core.Settings
         ///the height of a square grid in 3D mode
         ///</summary>
         [SerializedAttribute("GridCellHeight3D")]
-        [SettingsAttribute(Name = "pgnGridCellHeight3D", Category = "pgc3D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [SettingsAttribute(Name = "pgnGridCellHeight3D", Category = "pgc3D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder GridCellHeight3D;
 
         ///<summary>
         ///the radius of a single circle of the radial grid
         ///</summary>
         [SerializedAttribute("RGridCircleDst3D")]
-        [SettingsAttribute(Name = "pgnRGridCircleDst3D", Category = "pgc3D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [SettingsAttribute(Name = "pgnRGridCircleDst3D", Category = "pgc3D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder RGridCircleDst3D;
 
         ///<summary>
@@ -411,14 +409,14 @@ namespace QUADATO.Harness.Core.Settings
         ///the width of a square grid in 2D mode
         ///</summary>
         [SerializedAttribute("GridCellWidth2D")]
-        [SettingsAttribute(Name = "pgnGridCellWidth2D", Category = "pgc2D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [SettingsAttribute(Name = "pgnGridCellWidth2D", Category = "pgc2D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder GridCellWidth2D;
 
         ///<summary>
         ///the height of a square grid in 2D mode
         ///</summary>
         [SerializedAttribute("GridCellHeight2D")]
-        [SettingsAttribute(Name = "pgnGridCellHeight2D", Category = "pgc2D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [SettingsAttribute(Name = "pgnGridCellHeight2D", Category = "pgc2D\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder GridCellHeight2D;
 
         ///<summary>
@@ -446,7 +444,7 @@ namespace QUADATO.Harness.Core.Settings
         ///<summary>
         ///the default diameter for support path entities
         ///</summary>
-        [SettingsAttribute(Name = "pgnDefaultSupportPathDiameter", Category = "pgc3D\\Paths", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [SettingsAttribute(Name = "pgnDefaultSupportPathDiameter", Category = "pgc3D\\Paths", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         [SerializedAttribute("DefaultSupportPathDiameter")]
         public ValueHolder DefaultSupportPathDiameter;
 
@@ -476,7 +474,7 @@ namespace QUADATO.Harness.Core.Settings
         ///<summary>
         ///the size of main handles
         ///</summary>
-        [Settings(Name = "cMainHandleSize", Category = "pgc3D\\HandlesAndMountingPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [Settings(Name = "cMainHandleSize", Category = "pgc3D\\HandlesAndMountingPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("MainHandleSize")]
         public ValueHolder MainHandleSize;
 
@@ -495,7 +493,7 @@ namespace QUADATO.Harness.Core.Settings
         ///<summary>
         ///the size of handles
         ///</summary>
-        [Settings(Name = "fHandleSize", Category = "pgc3D\\HandlesAndMountingPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [Settings(Name = "fHandleSize", Category = "pgc3D\\HandlesAndMountingPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("HandleSize")]
         public ValueHolder HandleSize;
 
@@ -514,7 +512,7 @@ namespace QUADATO.Harness.Core.Settings
         ///<summary>
         ///the size of mounting points
         ///</summary>
-        [Settings(Name = "iMountingPointSize", Category = "pgc3D\\HandlesAndMountingPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [Settings(Name = "iMountingPointSize", Category = "pgc3D\\HandlesAndMountingPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("MountingPointSize")]
         public ValueHolder MountingPointSize;
 
@@ -660,7 +658,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// The overrides below only add editor attributes. Their values are kept by the base class.
         /// </summary>
-        [Settings(Name = "pgnCenterPlaneSize3D", Category = "pgc3D", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.Length)]
+        [Settings(Name = "pgnCenterPlaneSize3D", Category = "pgc3D", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder CenterPlaneSize3D { get => base.CenterPlaneSize3D; set => base.CenterPlaneSize3D = value; }
 
         [Settings(Name = "pgnCenterPlane3DVisible", Category = "pgc3D")]
@@ -693,7 +691,7 @@ namespace QUADATO.Harness.Core.Settings
         [Settings(Name = "pgnGripPointSize", Category = "pgc2D")]
         public override ManipSize GripPointSize { get => _gripPointSize; set => _gripPointSize = value; }
 
-        [Settings(Name = "pgnKeyPVisibleTime", Category = "pgcCommon", Editor = "QUADATO.Harness.AppCore.Settings.TimeTextControlSeconds", UnitClass = UNIT_CLASS.Time, AllowControlGroup = false)]
+        [Settings(Name = "pgnKeyPVisibleTime", Category = "pgcCommon", Editor = "QUADATO.Harness.AppCore.Settings.TimeTextControlSeconds", UnitClass = UNIT_CLASS.TIME, AllowControlGroup = false)]
         public override ValueHolder KeyPointVisibleTime { get => base.KeyPointVisibleTime; set => base.KeyPointVisibleTime = value; }
 
         /// <summary>

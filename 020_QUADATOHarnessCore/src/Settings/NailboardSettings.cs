@@ -16,7 +16,7 @@ namespace QUADATO.Harness.Core.Settings
 	[SerializedClass("nailbsett")]
 	[ApiClass(
 		ApiName = "NailboardSettings",
-		DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.EmptyTemplate
+		DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Project
 	)]
 	public class NailboardSettings : DrawingSettings, IWithRemovedFields
 	{
@@ -260,8 +260,8 @@ namespace QUADATO.Harness.Core.Settings
 			NailViewId = null;
 			// Both sizes are given in the current default unit of the AREALGTH class, so the
 			// stored number depends on the unit settings active when Reset runs.
-			CustomPointSize = new Core.Props.ValueHolder(0.005f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.AREALGTH));
-			NailSize = new Core.Props.ValueHolder(0.003f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.AREALGTH));
+			CustomPointSize = new Core.Props.ValueHolder(0.005f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.AREA));
+			NailSize = new Core.Props.ValueHolder(0.003f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.AREA));
 
 			SaveDrawingFrame = true;
 			SaveDrawingHeader = true;

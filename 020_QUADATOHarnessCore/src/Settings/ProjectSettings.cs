@@ -37,9 +37,9 @@ namespace QUADATO.Harness.Core.Settings
 
 		#region Grids
 		#region NailboardCableDrawing
-		[Settings(Name = "pgnGridCellWidth2D", Category = "pgcNailboardCableDrawing\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.UC_LENGTH)]
+		[Settings(Name = "pgnGridCellWidth2D", Category = "pgcNailboardCableDrawing\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
 		[SerializedAttribute("GridCellWidth2D")] [ApiProperty(ApiCategory = "NailboardCableDrawing\\Grids", PropertyType = "LengthProperty", ApiName = "CellWidth", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"NailboardCableDrawingPGrids\"]/GridCellWidth2D/*")] public ValueHolder GridCellWidth2D;
-		[Settings(Name = "pgnGridCellHeight2D", Category = "pgcNailboardCableDrawing\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.UC_LENGTH)]
+		[Settings(Name = "pgnGridCellHeight2D", Category = "pgcNailboardCableDrawing\\Grids", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
 		[SerializedAttribute("GridCellHeight2D")] [ApiProperty(ApiCategory = "NailboardCableDrawing\\Grids", PropertyType = "LengthProperty", ApiName = "CellHeight", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"NailboardCableDrawingPGrids\"]/GridCellHeight2D/*")] public ValueHolder GridCellHeight2D;
 		[SerializedAttribute("GridLineWidth2D")] public Single GridLineWidth2D;
 		[SerializedAttribute("GridLinePattern2D")]public EPattern GridLinePattern2D;
@@ -84,7 +84,7 @@ namespace QUADATO.Harness.Core.Settings
 		[SerializedAttribute("DefHatchStl")]
 		public SegHatchConfig Obsolete_DefaultHatchStyle;
 
-		[Settings(Name = "pgnAdaptHatchColor", Category = "pgcNailboardCableDrawing\\BChatch", UnitClass = UNIT_CLASS.UC_NONE)]
+		[Settings(Name = "pgnAdaptHatchColor", Category = "pgcNailboardCableDrawing\\BChatch", UnitClass = UNIT_CLASS.NONE)]
 		[SerializedAttribute("AdaptHatchColor")] [ApiProperty(ApiCategory = "NailboardCableDrawing\\CableBundleHatch", PropertyType = "BooleanProperty", ApiName = "AdaptHatchColor", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"CableBundleHatch\"]/AdaptHatchColor/*")]
 		public bool Obsolete_AdaptHatchColor;
 		#endregion
@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Core.Settings
 		[SerializedAttribute("customDimPattern")] [ApiProperty(ApiCategory = "NailboardCableDrawing\\Dimensions", PropertyType = "ColorProperty", ApiName = "Color", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"NailboardCableDrawingPDimensions\"]/CustomDimensionColor/*")] public FlexColor CustomDimensionColor;
 		[Settings(Name = "pgnCustomDimensionFont", Category = "pgcNailboardCableDrawing\\CustomDim", Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FontEditor")]
 		[SerializedAttribute("customDimFont")] [ApiProperty(ApiCategory = "NailboardCableDrawing\\Dimensions", PropertyType = "ApiFont", ApiName = "Font", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"NailboardCableDrawingPDimensions\"]/CustomDimensionFont/*", IsReadOnly = true)] public FlexFont CustomDimensionFont;
-		[Settings(Name = "pgnCustomDimensionWidth", Category = "pgcNailboardCableDrawing\\CustomDim", UnitClass = UNIT_CLASS.UC_LENGTH, AllowControlGroup = false)]
+		[Settings(Name = "pgnCustomDimensionWidth", Category = "pgcNailboardCableDrawing\\CustomDim", UnitClass = UNIT_CLASS.LENGTH, AllowControlGroup = false)]
 		[SerializedAttribute("customDimWidth")] [ApiProperty(ApiCategory = "NailboardCableDrawing\\Dimensions", PropertyType = "LengthProperty", ApiName = "Width", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"NailboardCableDrawingPDimensions\"]/CustomDimensionWidth/*")] public ValueHolder CustomDimensionWidth;
 
 		#endregion
@@ -160,7 +160,7 @@ namespace QUADATO.Harness.Core.Settings
 		/// GlobalGridSize is saved under "gridSize". Values saved under the older name "globalGrid"
 		/// are also read into it.
 		/// </summary>
-		[Settings(Name = "pgnGlobGridSize", Category = "pgcWorkdesk\\GlobalGrid", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr, QUADATO.Harness.AppCore", UnitClass = UNIT_CLASS.UC_LENGTH)]
+		[Settings(Name = "pgnGlobGridSize", Category = "pgcWorkdesk\\GlobalGrid", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr, QUADATO.Harness.AppCore", UnitClass = UNIT_CLASS.LENGTH)]
 		[Serialized("gridSize")] [ApiProperty(ApiCategory = "Workdesk\\GlobalGrid", PropertyType = "LengthProperty", ApiName = "Size", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"WDPGlobalGrid\"]/GlobalGridSize/*")] public ValueHolder GlobalGridSize;
 		[Settings(Name = "pgnGlobGridColor", Category = "pgcWorkdesk\\GlobalGrid")]
 		[Serialized("gridClr")] [ApiProperty(ApiCategory = "Workdesk\\GlobalGrid", PropertyType = "ColorProperty", ApiName = "FaceColor", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"WDPGlobalGrid\"]/GlobalGridFaceColor/*")] public FlexColor GlobalGridFaceColor;
@@ -172,7 +172,7 @@ namespace QUADATO.Harness.Core.Settings
 		[Serialized("gridRWedgeCnt")] [ApiProperty(ApiCategory = "Workdesk\\LocalRadialGrid", PropertyType = "IntegerProperty", ApiName = "NoOfSegments", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"WDPLocalRadialGrid\"]/LocalRadialGridWedgeCnt/*")] public int LocalRadialGridWedgeCnt;
 		[Settings(Name = "pgnRadialGridCircCount", Category = "pgcWorkdesk\\LocalRadialGrid", Editor = "QUADATO.Harness.AppCore.Settings.NudSettings")]
 		[Serialized("gridRCircCnt")] [ApiProperty(ApiCategory = "Workdesk\\LocalRadialGrid", PropertyType = "IntegerProperty", ApiName = "NoOfCircles", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"WDPLocalRadialGrid\"]/LocalRadialCircCount/*")] public int LocalRadialCircCount;
-		[Settings(Name = "pgnRadialGridCircDist", Category = "pgcWorkdesk\\LocalRadialGrid", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr, QUADATO.Harness.AppCore", UnitClass = UNIT_CLASS.UC_LENGTH)]
+		[Settings(Name = "pgnRadialGridCircDist", Category = "pgcWorkdesk\\LocalRadialGrid", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr, QUADATO.Harness.AppCore", UnitClass = UNIT_CLASS.LENGTH)]
 		[Serialized("gridRCircDist")] [ApiProperty(ApiCategory = "Workdesk\\LocalRadialGrid", PropertyType = "LengthProperty", ApiName = "FixedNoOfCirles", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"WDPLocalRadialGrid\"]/LocalRadialCircDist/*")] public ValueHolder LocalRadialCircDist;
 		[Settings(Name = "pgnRadialGridCircMode", Category = "pgcWorkdesk\\LocalRadialGrid")]
 		[Serialized("gridRmode")] [ApiProperty(ApiCategory = "Workdesk\\LocalRadialGrid", PropertyType = "ApiWdskRadialGridMode", ApiName = "SteppingOption", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"WDPLocalRadialGrid\"]/LocalRadialMode/*")] public WdskRadialGridMode LocalRadialMode;
@@ -465,30 +465,30 @@ namespace QUADATO.Harness.Core.Settings
 			// The grid sizes, pin size, spider leg length, global grid size and dimension width
 			// take their unit from the current default length unit, so the stored unit depends on
 			// the unit setup when Reset runs.
-			GridCellHeight2D = new ValueHolder((Double)0.01f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
-			GridCellWidth2D = new ValueHolder((Double)0.01f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+			GridCellHeight2D = new ValueHolder((Double)0.01f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+			GridCellWidth2D = new ValueHolder((Double)0.01f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			GridLineWidth2D = 0.00013f;
-			GridLinePattern2D = EPattern.ptSolid;
+			GridLinePattern2D = EPattern.Solid;
 			GridLineColor2D = FlexColor.Gray25;
-			// Both local grid angle spacings are stored with UNIT.U_ONE, a unit-less value, and
+			// Both local grid angle spacings are stored with UNIT.ONE, a unit-less value, and
 			// not as a length.
-			LRotGridAngleSpacing2D = new ValueHolder(((System.Double)0.7853981852531433), UNIT.U_ONE);
+			LRotGridAngleSpacing2D = new ValueHolder(((System.Double)0.7853981852531433), UNIT.ONE);
 			LRotGridLineWidth2D = 0.00013f;
-			LRotGridLinePattern2D = EPattern.ptSolid;
+			LRotGridLinePattern2D = EPattern.Solid;
 			LRotGridLineColor2D = FlexColor.Gray25;
 
-			LShrGridAngleSpacing2D = new ValueHolder(((System.Double)0.7853981852531433), UNIT.U_ONE);
+			LShrGridAngleSpacing2D = new ValueHolder(((System.Double)0.7853981852531433), UNIT.ONE);
 			// Created without an explicit unit, unlike the length values around it.
 			LShrGridPercentRatio2D = new ValueHolder((Double)0.25);
 			// The default multiple ratio is 1.
 			LShrGridMultipleRatio2D = 1;
 			LShrGridLineWidth2D = 0.00013f;
-			LShrGridLinePattern2D = EPattern.ptSolid;
+			LShrGridLinePattern2D = EPattern.Solid;
 			LShrGridLineColor2D = FlexColor.Gray25;
 			
 			DefaultTextFont2D = FlexFont.Default;
-			PinSize = new ValueHolder((Double)0.005f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
-			SpiderLegLength = new ValueHolder((Double)0.025f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+			PinSize = new ValueHolder((Double)0.005f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+			SpiderLegLength = new ValueHolder((Double)0.025f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			Obsolete_DefaultHatchStyle = new Core.Common.SegHatchConfig(LPattern.Hatch, 0.005f, 0.7853982f);
 			// The default hatch style is created and then disabled straight away.
 			Obsolete_DefaultHatchStyle.Enabled = false;
@@ -504,7 +504,7 @@ namespace QUADATO.Harness.Core.Settings
 			StylesheetCable = String.Empty;
 			StylesheetCableUnit = String.Empty;
 			StylesheetWireHarness = String.Empty;
-			GlobalGridSize = new ValueHolder((Double)0.025f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+			GlobalGridSize = new ValueHolder((Double)0.025f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			GlobalGridLineColor = FlexColor.Gray40;
 			// The face color is blue with a 0.1 value given as its second argument.
 			GlobalGridFaceColor = new FlexColor(FlexColor.Blue, 0.1f);
@@ -534,8 +534,8 @@ namespace QUADATO.Harness.Core.Settings
 			RPShareCommonProperties = true;
 			LoopDefinition = new RPLoopDefinition();
 			CustomDimensionColor = FlexColor.Gray50;
-			CustomDimensionPattern = LPattern.Dotted;
-			CustomDimensionWidth = new ValueHolder((Double)0.00018f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+			CustomDimensionPattern = LPattern.Dots;
+			CustomDimensionWidth = new ValueHolder((Double)0.00018f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			CustomDimensionFont = FlexFont.Default;
 			// Fixed-length defaults: snapping is on and the tolerance type is absolute. The
 			// absolute tolerance is 0.005 in the default length unit, and the relative tolerance
@@ -546,7 +546,7 @@ namespace QUADATO.Harness.Core.Settings
 				Tolerance = new ToleranceSettings()
 				{
 					ToleranceType = ToleranceTypeEnum.Absolute,
-					AbsoluteTolerance = new ValueHolder((Double)0.005, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH)),
+					AbsoluteTolerance = new ValueHolder((Double)0.005, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)),
 					RelativeTolerance = new ValueHolder((Double)5.0)
 				}
 			};
@@ -555,7 +555,7 @@ namespace QUADATO.Harness.Core.Settings
 			LengthsAnnotationsSettings = new LengthsAnnotationsSettings()
 			{
 				LengthAnnotationsVisibility = LengthAnnotationsVisibility.FixedLengthsOnly,
-				FlexFont = new FlexFont("Tahoma", 14f) { Unit = FontSizeUnit.FS_Millimeter }
+				FlexFont = new FlexFont("Tahoma", 14f) { Unit = FontSizeUnit.Millimeter }
 			};
 
 			NextRoundWireLength = WireRounding.WR_NONE;
@@ -643,7 +643,7 @@ namespace QUADATO.Harness.Core.Settings
 			{
 				// Reading this property sets the stored font's size unit to millimetres on every
 				// call. Each get is therefore also a write to the stored font.
-				LengthsAnnotationsSettings.FlexFont.Unit = FontSizeUnit.FS_Millimeter;
+				LengthsAnnotationsSettings.FlexFont.Unit = FontSizeUnit.Millimeter;
 				return LengthsAnnotationsSettings.FlexFont;
 			}
 

@@ -4,15 +4,11 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Persistence.Serialization;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Settings.Backup;
 using QUADATO.Harness.Core.Settings.Interfaces;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.Core.Plugin;
 using QUADATO.Harness.MathLib;
 
 using QUADATO.Harness.Core.Graphicals;
-using QUADATO.Harness.Core.Services;
-using QUADATO.Harness.Exchange;
 
 
 namespace QUADATO.Harness.Core.Settings

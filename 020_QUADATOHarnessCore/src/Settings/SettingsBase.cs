@@ -3,7 +3,6 @@ using System;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Persistence.Serialization;
-using QUADATO.Harness.Core.Plugin;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Common.Extensions;
 
@@ -77,7 +76,7 @@ namespace QUADATO.Harness.Core.Settings
                     // class.
                     result = Serializer.Deserialize(GetType(), fs);
                 }
-                Log.Write("Settings file loaded successfuly {0}".FormatMe(pth), Log.VerbosityLevel.MEDIUM);
+                Log.Write("Settings file loaded successfuly {0}".FormatMe(pth), Log.VerbosityLevel.Normal);
             }
             catch (Exception e)
             {

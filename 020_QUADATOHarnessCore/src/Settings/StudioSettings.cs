@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// Default print frame paper size.
         /// </summary>
-        [Settings(Name = "pgnDefaultPrintFrameSize", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.BackgroundEditor", UnitClass = UNIT_CLASS.CL_LENGTH_SMALL)]
+        [Settings(Name = "pgnDefaultPrintFrameSize", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.BackgroundEditor", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("dpfPS")]
         [ApiProperty(ApiCategory = "NailboardCableDrawing\\Print",
             PropertyType = "ApiBackgroundSize",
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// defult left print frame margin
         /// </summary>
-        [Settings(Name = "pgnDefaultPrintFrameMarginLeft", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.CL_LENGTH_SMALL)]
+        [Settings(Name = "pgnDefaultPrintFrameMarginLeft", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("dpfML")]
         [ApiProperty(ApiCategory = "NailboardCableDrawing\\Print",
             PropertyType = "LengthProperty",
@@ -102,7 +102,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// defult right print frame margin
         /// </summary>
-        [Settings(Name = "pgnDefaultPrintFrameMarginRight", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.CL_LENGTH_SMALL)]
+        [Settings(Name = "pgnDefaultPrintFrameMarginRight", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("dpfMR")]
         [ApiProperty(ApiCategory = "NailboardCableDrawing\\Print",
             PropertyType = "LengthProperty",
@@ -114,7 +114,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// default top print frame margin
         /// </summary>
-        [Settings(Name = "pgnDefaultPrintFrameMarginTop", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.CL_LENGTH_SMALL)]
+        [Settings(Name = "pgnDefaultPrintFrameMarginTop", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("dpfMT")]
         [ApiProperty(ApiCategory = "NailboardCableDrawing\\Print",
             PropertyType = "LengthProperty",
@@ -126,7 +126,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// default bottom print frame margin
         /// </summary>
-        [Settings(Name = "pgnDefaultPrintFrameMarginBottom", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.CL_LENGTH_SMALL)]
+        [Settings(Name = "pgnDefaultPrintFrameMarginBottom", Category = "pgcNailboardCableDrawing\\Print", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("dpfMB")]
         [ApiProperty(ApiCategory = "NailboardCableDrawing\\Print",
             PropertyType = "LengthProperty",
@@ -973,7 +973,7 @@ namespace QUADATO.Harness.Core.Settings
             // same value Reset uses. The private loading constructor never sets it, so until a
             // load or Reset fills it, AutoBackup there stays the default struct with a null
             // Period.
-            AutoBackup = new AutoBackupSettings(AutoBackupType.Simple, new ValueHolder(10 * 60, UNIT.s));
+            AutoBackup = new AutoBackupSettings(AutoBackupType.Simple, new ValueHolder(10 * 60, UNIT.SECOND));
             AccessoryReportPartOfSeparator = ACCESSORY_REPORT_PARTOF_SEPARATOR_DEFVAL;
             // Removed field handlers must be registered on every instance, so old settings files
             // that still carry these keys can be read.
@@ -1179,7 +1179,7 @@ namespace QUADATO.Harness.Core.Settings
             ExportReportHeaders = false;
             ExportReportValuesDelimiter = ", ";
             // 10 * 60 = 600 seconds, so a simple autobackup every ten minutes.
-            AutoBackup = new AutoBackupSettings(AutoBackupType.Simple, new ValueHolder(10 * 60, UNIT.s));
+            AutoBackup = new AutoBackupSettings(AutoBackupType.Simple, new ValueHolder(10 * 60, UNIT.SECOND));
 
             // The active document and project reset themselves only when they support reset;
             // others keep their state.
@@ -1219,10 +1219,10 @@ namespace QUADATO.Harness.Core.Settings
 
             DefaultPrintFramePaperSize = new BackgroundSize();
             // Each print margin defaults to 0.005 m, that is 5 mm on every side.
-            DefaultPrintFrameMarginLeft = new ValueHolder(0.005, UNIT.m);
-            DefaultPrintFrameMarginRight = new ValueHolder(0.005, UNIT.m);
-            DefaultPrintFrameMarginTop = new ValueHolder(0.005, UNIT.m);
-            DefaultPrintFrameMarginBottom = new ValueHolder(0.005, UNIT.m);
+            DefaultPrintFrameMarginLeft = new ValueHolder(0.005, UNIT.METER);
+            DefaultPrintFrameMarginRight = new ValueHolder(0.005, UNIT.METER);
+            DefaultPrintFrameMarginTop = new ValueHolder(0.005, UNIT.METER);
+            DefaultPrintFrameMarginBottom = new ValueHolder(0.005, UNIT.METER);
 
             GridSortingSettings = new GridSortingSettings();
             DesignerExport3D_FilterIndex = 0;
@@ -1618,7 +1618,7 @@ namespace QUADATO.Harness.Core.Settings
         [Settings(Name = "pgnKeyPVisibleTime", 
             Category = "pgcCommon", 
             Editor = "QUADATO.Harness.AppCore.Settings.TimeTextControlSeconds", 
-            UnitClass = UNIT_CLASS.CL_TIME, AllowControlGroup = false)]
+            UnitClass = UNIT_CLASS.TIME, AllowControlGroup = false)]
         [ApiProperty(ApiCategory = "General",
             PropertyType = "TimeProperty",
             ApiName = "KeyPointVisibleTime",
@@ -1643,7 +1643,7 @@ namespace QUADATO.Harness.Core.Settings
         [Settings(Name = "pgnCenterPlaneSize3D",
            Category = "pgcWW",
            Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr",
-           UnitClass = UNIT_CLASS.CL_LENGTH_SMALL)]
+           UnitClass = UNIT_CLASS.LENGTH)]
         [ApiProperty(ApiCategory = "WorkspaceWorkdesk",
             PropertyType = "LengthProperty",
             ApiName = "ReferencePlanesSize", 

@@ -2,7 +2,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Exchange;
 using QUADATO.Harness.CodeGenAttributes;
 
 namespace QUADATO.Harness.Core.Settings
@@ -21,27 +20,27 @@ namespace QUADATO.Harness.Core.Settings
         /// </summary>
         private const string DocFile = "../Documentation/docsSettings.xml";
 
-        [Settings(Name = "pgnLength", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_LENGTH)]
+        [Settings(Name = "pgnLength", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.LENGTH)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "LengthUnit", ApiName = "Length", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Length/*", IsReadOnly = true)]
         [Serialized("Length")]
         public int Length;
 
-        [Settings(Name = "pgnArea", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_AREA)]
+        [Settings(Name = "pgnArea", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.AREA)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "AreaUnit", ApiName = "Area", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Area/*", IsReadOnly = true)]
         [Serialized("Area")]
         public int Area;
 
-        [Settings(Name = "pgnLengthDensity", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_LENGTH_DENSITY)]
+        [Settings(Name = "pgnLengthDensity", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.MASS_PER_LENGTH)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "LengthDensityUnit", ApiName = "LengthDensity", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/LengthDensity/*", IsReadOnly = true)]
         [Serialized("LengthDensity")]
         public int LengthDensity;
 
-        [Settings(Name = "pgnVoltage", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_POTENTIAL_DIFFERENCE)]
+        [Settings(Name = "pgnVoltage", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.VOLTAGE)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "VoltageUnit", ApiName = "Voltage", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Voltage/*", IsReadOnly = true)]
         [Serialized("Voltage")]
         public int Voltage;
 
-        [Settings(Name = "pgnCurrent", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_CURRENT)]
+        [Settings(Name = "pgnCurrent", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.CURRENT)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "CurrentUnit", ApiName = "Current", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Current/*", IsReadOnly = true)]
         [Serialized("Current")]
         public int Current;
@@ -51,47 +50,47 @@ namespace QUADATO.Harness.Core.Settings
         /// "Resistance", so swapping or renaming these keys would load saved resistivity values
         /// into resistance.
         /// </summary>
-        [Settings(Name = "pgnResistance", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_RESISTANCE)]
+        [Settings(Name = "pgnResistance", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.RESISTANCE)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "ResistanceUnit", ApiName = "Resistance", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Resistance/*", IsReadOnly = true)]
         [Serialized("Resistance2")]
         public int Resistance;
 
-        [Settings(Name = "pgnResistivity", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_RESISTIVITY)]
+        [Settings(Name = "pgnResistivity", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.RESISTIVITY)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "ResistivityUnit", ApiName = "Resistivity", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Resistivity/*", IsReadOnly = true)]
         [Serialized("Resistance")]
         public int Resistivity;
 
-        [Settings(Name = "pgnTemperature", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_TEMPERATURE)]
+        [Settings(Name = "pgnTemperature", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.TEMPERATURE)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "TemperatureUnit", ApiName = "Temperature", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Temperature/*", IsReadOnly = true)]
         [Serialized("Temperature")]
         public int Temperature;
 
-        [Settings(Name = "pgnCurrency", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_CURRENCY)]
+        [Settings(Name = "pgnCurrency", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.MONEY)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "CurrencyUnit", ApiName = "Currency", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Currency/*", IsReadOnly = true)]
         [Serialized("Currency")]
         public int Currency;
 
-        [Settings(Name = "pgnAngle", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_ANGLE)]
+        [Settings(Name = "pgnAngle", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.ANGLE)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "AngleUnit", ApiName = "Angle", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Angle/*", IsReadOnly = true)]
         [Serialized("Angle")]
         public int Angle;
 
-        [Settings(Name = "pgnMass", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_MASS)]
+        [Settings(Name = "pgnMass", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.MASS)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "MassUnit", ApiName = "Mass", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Mass/*", IsReadOnly = true)]
         [Serialized("Mass")]
         public int Mass;
 
-        [Settings(Name = "pgnTime", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_TIME)]
+        [Settings(Name = "pgnTime", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.TIME)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "TimeUnit", ApiName = "Time", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Time/*", IsReadOnly = true)]
         [Serialized("Time")]
         public int Time;
 
-        [Settings(Name = "pgnCapacity", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_CAPACITY)]
+        [Settings(Name = "pgnCapacity", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.CAPACITY)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "CapacityUnit", ApiName = "Capacity", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Capacity/*", IsReadOnly = true)]
         [Serialized("Capacity")]
         public int Capacity;
 
-        [Settings(Name = "pgnPower", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.UC_MEASURE_POWER)]
+        [Settings(Name = "pgnPower", Category = "pgcUnits", Editor = "QUADATO.Harness.AppCore.Settings.UnitSettingsCtrl", UnitClass = UNIT_CLASS.POWER)]
         [ApiProperty(ApiCategory = "pgcUnit", PropertyType = "PowerUnit", ApiName = "Power", DocumentationFile = DocFile, DocumentationPath = "docs/members[@name=\"UnitSettings\"]/Power/*", IsReadOnly = true)]
         [Serialized("Power")]
         public int Power;
@@ -138,20 +137,20 @@ namespace QUADATO.Harness.Core.Settings
         {
             switch (uc)
             {
-                case UNIT_CLASS.UC_MEASURE_ANGLE: return Angle;
-                case UNIT_CLASS.UC_MEASURE_LENGTH: return Length;
-                case UNIT_CLASS.UC_MEASURE_AREA: return Area;
-                case UNIT_CLASS.UC_MEASURE_LENGTH_DENSITY: return LengthDensity;
-                case UNIT_CLASS.UC_MEASURE_POTENTIAL_DIFFERENCE: return Voltage;
-                case UNIT_CLASS.UC_MEASURE_RESISTIVITY: return Resistivity;
-                case UNIT_CLASS.UC_MEASURE_RESISTANCE: return Resistance;
-                case UNIT_CLASS.UC_MEASURE_CAPACITY: return Capacity;
-                case UNIT_CLASS.UC_MEASURE_TEMPERATURE: return Temperature;
-                case UNIT_CLASS.UC_CURRENCY: return Currency;
-                case UNIT_CLASS.UC_MEASURE_CURRENT: return Current;
-                case UNIT_CLASS.UC_MEASURE_MASS: return Mass;
-                case UNIT_CLASS.UC_MEASURE_TIME: return Time;
-                case UNIT_CLASS.UC_MEASURE_POWER: return Power;
+                case UNIT_CLASS.ANGLE: return Angle;
+                case UNIT_CLASS.LENGTH: return Length;
+                case UNIT_CLASS.AREA: return Area;
+                case UNIT_CLASS.MASS_PER_LENGTH: return LengthDensity;
+                case UNIT_CLASS.VOLTAGE: return Voltage;
+                case UNIT_CLASS.RESISTIVITY: return Resistivity;
+                case UNIT_CLASS.RESISTANCE: return Resistance;
+                case UNIT_CLASS.CAPACITY: return Capacity;
+                case UNIT_CLASS.TEMPERATURE: return Temperature;
+                case UNIT_CLASS.MONEY: return Currency;
+                case UNIT_CLASS.CURRENT: return Current;
+                case UNIT_CLASS.MASS: return Mass;
+                case UNIT_CLASS.TIME: return Time;
+                case UNIT_CLASS.POWER: return Power;
             }
             // Unit classes without a field here fall back to unit number 1.
             return 1;

@@ -17,7 +17,7 @@ namespace QUADATO.Harness.Core.Settings
     /// renaming those types breaks the editor lookup without a compile error.
     /// </summary>
     [Serializable]
-    [ApiClass(ApiName = "WorkdeskSettings", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ForWorkdesk)]
+    [ApiClass(ApiName = "WorkdeskSettings", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
     [SerializedClass("wdsettings")]
     public class WorkdeskSettings :DesignerSettings
     {
@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// Single default value to create branches with.
         /// </summary>
-        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnDefaultBundleDiameter", Category = "pgcWorkdesk\\Organizers", UnitClass = UNIT_CLASS.DISTANCE)]
+        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnDefaultBundleDiameter", Category = "pgcWorkdesk\\Organizers", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("defbundlediam")]
         public override ValueHolder DefaultBundleDiameter
         {
@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// Default diameter of the twist.
         /// </summary>
-        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnDefaultTwistDiameter", Category = "pgcWorkdesk\\Organizers", UnitClass = UNIT_CLASS.DISTANCE)]
+        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnDefaultTwistDiameter", Category = "pgcWorkdesk\\Organizers", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("deftwistdiam")]
         public override ValueHolder DefaultTwistDiameter
         {
@@ -66,7 +66,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// Default Twist factor.
         /// </summary>
-        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnDefaultTwistFactor", Category = "pgcWorkdesk\\Organizers", UnitClass = UNIT_CLASS.FACTOR)]
+        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnDefaultTwistFactor", Category = "pgcWorkdesk\\Organizers", UnitClass = UNIT_CLASS.RATIO)]
         [Serialized("deftwistfactor")]
         public override ValueHolder DefaultTwistFactor
         {
@@ -134,7 +134,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// Relative size of the control points against the main body radius
         /// </summary>
-        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.NudControlCPSize", Name = "pgnControlPointSizeRatio", Category = "pgcWorkdesk\\CPoints", UnitClass = UNIT_CLASS.PERCENT)]
+        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.NudControlCPSize", Name = "pgnControlPointSizeRatio", Category = "pgcWorkdesk\\CPoints", UnitClass = UNIT_CLASS.RATIO)]
         [Serialized("cpsize")]
         public override int ControlPointSizeRatio
         {
@@ -179,7 +179,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// Dummy pin Radius
         /// </summary>
-        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnDummyPinRadius", Category = "pgcWorkdesk\\CPoints", UnitClass = UNIT_CLASS.DISTANCE)]
+        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnDummyPinRadius", Category = "pgcWorkdesk\\CPoints", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("dpinsiz")]
         public override ValueHolder DummyPinRadius
         {
@@ -190,7 +190,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// Default offset from connector bounding box surface
         /// </summary>
-        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnCableEndOffset", Category = "pgcWorkdesk\\CPoints", UnitClass = UNIT_CLASS.DISTANCE)]
+        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", Name = "pgnCableEndOffset", Category = "pgcWorkdesk\\CPoints", UnitClass = UNIT_CLASS.LENGTH)]
         [Serialized("cableendoffset")]
         public override ValueHolder CableEndOffset
         {
@@ -722,7 +722,7 @@ namespace QUADATO.Harness.Core.Settings
         /// It has no Settings or Serialized attribute in this class, so it is neither listed nor
         /// stored under a key of its own here.
         /// </summary>
-        public override DesignerSettings.VIEWMODE_UI ViewModeUI
+        public override VIEWMODE_UI ViewModeUI
         {
             get;
             set;

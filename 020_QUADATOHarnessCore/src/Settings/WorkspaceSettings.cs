@@ -10,7 +10,7 @@ namespace QUADATO.Harness.Core.Settings
     /// <summary>
     /// Contains all workspace and document settings.
     /// </summary>
-	[ApiClass(ApiName = "WorkspaceSettings", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Open)]        
+	[ApiClass(ApiName = "WorkspaceSettings", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project)]        
     [SerializedClass("wssettings"), Serializable]
 	public class WorkspaceSettings : DesignerSettings
     {
@@ -37,11 +37,11 @@ namespace QUADATO.Harness.Core.Settings
         /// The value is kept in a ValueHolder and edited with the unit control in millimetres.
         /// Twist diameter and dummy pin radius follow the same pattern.
         /// </summary>
-        [Settings(Name = "pgnDefaultBundleDiameter",Category = "pgcWorkspace\\Organizers",Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = Common.UNIT_CLASS.UCL_MILLIMETERS)]
+        [Settings(Name = "pgnDefaultBundleDiameter",Category = "pgcWorkspace\\Organizers",Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH)]
 		[Serialized("defbundlediam")]
 		public override ValueHolder DefaultBundleDiameter {get;set;}
 
-        [Settings(Name = "pgnDefaultTwistDiameter",Category = "pgcWorkspace\\Organizers",Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = Common.UNIT_CLASS.UCL_MILLIMETERS)]
+        [Settings(Name = "pgnDefaultTwistDiameter",Category = "pgcWorkspace\\Organizers",Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH)]
 		[Serialized("deftwistdiam")]
 		public override ValueHolder DefaultTwistDiameter {get;set;}
 
@@ -49,7 +49,7 @@ namespace QUADATO.Harness.Core.Settings
         /// Uses the same unit control as the diameters but with a percent unit class, so the value
         /// is a ratio rather than a length.
         /// </summary>
-        [Settings(Name = "pgnDefaultTwistFactor",Category = "pgcWorkspace\\Organizers",Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = Common.UNIT_CLASS.UCL_PERCENT)]
+        [Settings(Name = "pgnDefaultTwistFactor",Category = "pgcWorkspace\\Organizers",Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.RATIO)]
 		[Serialized("deftwistfactor")]
 		public override ValueHolder DefaultTwistFactor {get;set;}
         
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.Core.Settings
 		/// Edited with a dedicated control that uses a custom unit class. The stored value is an
 		/// int ratio, not a length.
 		/// </summary>
-		[Settings(Editor = "QUADATO.Harness.AppCore.Settings.NudControlCPSize", Name = "pgnControlPointSizeRatio", Category = "pgcWorkspace\\CPoints", UnitClass = Common.UNIT_CLASS.UCL_CUSTOM_UNIT)]
+		[Settings(Editor = "QUADATO.Harness.AppCore.Settings.NudControlCPSize", Name = "pgnControlPointSizeRatio", Category = "pgcWorkspace\\CPoints", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.CUSTOM)]
 		[Serialized("cpsize")]
         public override int ControlPointSizeRatio { get; set; }
 
@@ -105,11 +105,11 @@ namespace QUADATO.Harness.Core.Settings
         [Serialized("dpincol")]
         public override FlexColor DummyPinColor { get; set; }
 
-        [Settings(Name = "pgnDummyPinRadius", Category = "pgcWorkspace\\CPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = Common.UNIT_CLASS.UCL_MILLIMETERS)]
+        [Settings(Name = "pgnDummyPinRadius", Category = "pgcWorkspace\\CPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH)]
         [Serialized("dpinsiz")]
         public override ValueHolder DummyPinRadius { get; set; }
         
-		[Settings(Name = "pgnCableEndOffset", Category = "pgcWorkspace\\CPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = Common.UNIT_CLASS.UCL_MILLIMETERS)]
+		[Settings(Name = "pgnCableEndOffset", Category = "pgcWorkspace\\CPoints", Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH)]
 		[Serialized("cableendoffset")]
 		public override ValueHolder CableEndOffset { get; set; }
 

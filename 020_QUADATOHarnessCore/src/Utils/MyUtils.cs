@@ -152,13 +152,13 @@ namespace QUADATO.Harness.Core.Utils
             ClassSerializationInfoCollection.Instance.RegisterType(typeof(QUADATO.Harness.Core.Props.ValueHolderLightVector), new QUADATO.Harness.Core.Props.Parsers.ValueHolderLightVectorParser());
         }
 
-        public static void InitializeLRS(bool saveMode = false, Language forcedLanguage = Language.UNKNOWN)
+        public static void InitializeLRS(bool saveMode = false, Language forcedLanguage = Language.UNDEFINED)
         {
             Lrs.Lrs.RegisterHpDRecipe();
-            Common.LrsSystem.LRS.SolutionDirLevel = 2;
-            // Language.UNKNOWN means nothing was forced, so the language stored for the
+            QUADATO.Harness.Common.LrsSystem.LRS.SolutionDirLevel = 2;
+            // Language.UNDEFINED means nothing was forced, so the language stored for the
             // application is used.
-            Singleton<Common.LrsSystem.LRS>.Instance.Language = forcedLanguage == Language.UNKNOWN
+            Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance.Language = forcedLanguage == Language.UNDEFINED
                                                                     ? Lrs.Lrs.GetApplicationLanguage()
                                                                     : forcedLanguage;
 
@@ -194,7 +194,7 @@ namespace QUADATO.Harness.Core.Utils
             };
         }
 
-        public static void InitializeLogging(string appName, Log.VerbosityLevel verbosityLevel = Log.VerbosityLevel.Info)
+        public static void InitializeLogging(string appName, Log.VerbosityLevel verbosityLevel = Log.VerbosityLevel.Normal)
         {
             Log.Init(FlexIOBase.BuildPath(FlexIOBase.GetTempDir(), "{0}.log".FormatMe(appName)), false, true, false);
 
@@ -356,7 +356,7 @@ namespace QUADATO.Harness.Core.Utils
 
             if (failedPlugins.Any())
             {
-                sb.Append(Singleton<Common.LrsSystem.LRS>.Instance["PluginsStartupLoadFailed", "PluginsStartupLoadFailed"]);
+                sb.Append(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["PluginsStartupLoadFailed", "PluginsStartupLoadFailed"]);
                 newLines();
                 sb.Append(string.Join(Environment.NewLine, failedPlugins.ToArray()));
                 // Only general load failures are removed from settings; version mismatches stay,
@@ -373,7 +373,7 @@ namespace QUADATO.Harness.Core.Utils
                     newLines();
                 }
 
-                sb.Append(Singleton<Common.LrsSystem.LRS>.Instance["Exceptions", "NotSupportedVersionException", "NotSupportedVersionException"]);
+                sb.Append(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Exceptions", "NotSupportedVersionException", "NotSupportedVersionException"]);
                 newLines();
 
                 sb.Append(string.Join(Environment.NewLine, failedDueApiVersionPlugins.ToArray()));
@@ -482,8 +482,8 @@ namespace QUADATO.Harness.Core.Utils
             args = RedPillMod.ParseArgs(args);
             args = Log.ParseArgs(args, "HLogNetMonitor.exe");
             args = HoopsCodeGeneration.ParseArgs(args);
-            args = Common.Autocheck.Autocheck.ParseArgs(args);
-            args = Common.TestAutomation.ParseArgs(args);
+            args = QUADATO.Harness.Common.Autocheck.Autocheck.ParseArgs(args);
+            args = QUADATO.Harness.Common.TestAutomation.ParseArgs(args);
 
             return args;
         }

@@ -6,7 +6,7 @@ namespace QUADATO.Harness.Core.Uvp
 /// Shared immutable instances; the empty array is returned for a null type so callers avoid
 /// checking for null.
 /// </summary>
-internal static class SharedObjects
+internal static partial class SharedObjects
 {
   private static readonly UvProcessorInfoEqualityComparer _UvProcInfoEqualityComparer;
   private static readonly DcAggregationFunctions[] _AggregationFunctionEmptyArray;

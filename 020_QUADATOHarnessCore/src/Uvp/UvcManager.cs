@@ -4,9 +4,9 @@ namespace QUADATO.Harness.Core.Uvp
     using System.Collections.Generic;
     using System.Linq;
     using System.Reflection;
-    using Common;
-    using Common.Persistence;
-    using Common.Uvp;
+    using QUADATO.Harness.Common;
+    using QUADATO.Harness.Common.Persistence;
+    using QUADATO.Harness.Common.Uvp;
     using Interfaces;
     using Props;
 
@@ -274,7 +274,7 @@ namespace QUADATO.Harness.Core.Uvp
                                 }
                                 else if (clientProperty.PropertyType == typeof(double))
                                 {
-                                    if (uvp.UnitClass == UNIT_CLASS.DIMLESS)
+                                    if (uvp.UnitClass == UNIT_CLASS.NUMBER)
                                     {
                                         // Numeric targets are filled only for dimensionless
                                         // values. With any other unit class, newClientValue stays
@@ -284,14 +284,14 @@ namespace QUADATO.Harness.Core.Uvp
                                 }
                                 else if (clientProperty.PropertyType == typeof(float))
                                 {
-                                    if (uvp.UnitClass == UNIT_CLASS.DIMLESS)
+                                    if (uvp.UnitClass == UNIT_CLASS.NUMBER)
                                     {
                                         newClientValue = (float)valueHolder.NumVal;
                                     }
                                 }
                                 else if (clientProperty.PropertyType == typeof(int))
                                 {
-                                    if (uvp.UnitClass == UNIT_CLASS.DIMLESS)
+                                    if (uvp.UnitClass == UNIT_CLASS.NUMBER)
                                     {
                                         // The cast truncates toward zero, so 2.9 becomes 2 and
                                         // -2.9 becomes -2.

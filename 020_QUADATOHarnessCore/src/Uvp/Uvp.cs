@@ -5,11 +5,11 @@ namespace QUADATO.Harness.Core.Uvp
     using System.Diagnostics;
     using System.Reflection;
     using System.Text;
-    using Common;
-    using Common.Extensions;
-    using Common.Interfaces;
-    using Common.LrsSystem;
-    using Common.Uvp;
+    using QUADATO.Harness.Common;
+    using QUADATO.Harness.Common.Extensions;
+    using QUADATO.Harness.Common.Interfaces;
+    using QUADATO.Harness.Common.LrsSystem;
+    using QUADATO.Harness.Common.Uvp;
     using MathLib.Styling;
     using Props;
 
@@ -76,7 +76,7 @@ namespace QUADATO.Harness.Core.Uvp
             _uvProcessors = new List<UvProcessor>();
             // UNDEFINED until Deserialize copies the collector's unit class. GetValue uses this to
             // pick a string fix-up.
-            _UnitClass = UNIT_CLASS.UNDEFINED;
+            _UnitClass = UNIT_CLASS.NONE;
         }
 
         public Uvp(UvpClassInfo Source)
@@ -199,7 +199,7 @@ namespace QUADATO.Harness.Core.Uvp
                 {
                     sb.Append(DataCollectorUtilities.Delimiter); // Append delimiter
                     sb.Append(_dataCollector.GetPropertyInfo(i).UiName); // Append name of property
-                    if (_dataCollector.GetAggregationFunction(i) != AggregationFunction.Default)
+                    if (_dataCollector.GetAggregationFunction(i) != DcAggregationFunctions.None)
                     {
                         // The aggregation tag is shown only when it is not the default, for
                         // example "Length[sum]".
@@ -373,7 +373,7 @@ namespace QUADATO.Harness.Core.Uvp
                 // ValueHolder type triggers this, not subclasses.
                 if (_uvProcessors[0].SourceType == SharedObjects.StringType)
                 {
-                    if (UnitClass != UNIT_CLASS.UNDEFINED)
+                    if (UnitClass != UNIT_CLASS.NONE)
                     {
                         //// This should "just work" because we really shouldn't do anything different
                         //// here than what should happen in later UVP operations.

@@ -66,6 +66,7 @@ namespace QUADATO.Harness.Common.Persistence.Reflection
         private readonly Dictionary<Type, IObjectParser> _parsers = new Dictionary<Type, IObjectParser>();
         private readonly Dictionary<Type, List<SerializedMemberInfo>> _members = new Dictionary<Type, List<SerializedMemberInfo>>();
         private readonly HashSet<Assembly> _scanned = new HashSet<Assembly>();
+        private bool _probed;
 
         private ClassSerializationInfoCollection()
         {
@@ -131,12 +132,52 @@ namespace QUADATO.Harness.Common.Persistence.Reflection
             }
         }
 
+        /// <summary>
+        /// The [SerializedClass] type of the tag. An unknown tag makes the program's assemblies that are not
+        /// loaded yet (beside the program) load once, since a class is only found in a loaded assembly.
+        /// </summary>
         public Type GetTypeByTag(string tag)
         {
             lock (_lock)
             {
                 Type t;
-                return _typesByTag.TryGetValue(tag, out t) ? t : null;
+                if (_typesByTag.TryGetValue(tag, out t))
+                {
+                    return t;
+                }
+                if (!_probed)
+                {
+                    _probed = true;
+                    LoadProgramAssemblies();
+                    return _typesByTag.TryGetValue(tag, out t) ? t : null;
+                }
+                return null;
+            }
+        }
+
+        private void LoadProgramAssemblies()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            if (string.IsNullOrEmpty(dir) || !System.IO.Directory.Exists(dir))
+            {
+                return;
+            }
+            var loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).Select(a => a.GetName().Name), StringComparer.OrdinalIgnoreCase);
+            foreach (string file in System.IO.Directory.GetFiles(dir, "*.dll"))
+            {
+                string name = System.IO.Path.GetFileNameWithoutExtension(file);
+                if (loaded.Contains(name))
+                {
+                    continue;
+                }
+                try
+                {
+                    Scan(Assembly.LoadFrom(file));
+                }
+                catch (Exception ex) when (ex is BadImageFormatException || ex is System.IO.IOException || ex is System.Security.SecurityException)
+                {
+                    // Not a managed assembly of the program.
+                }
             }
         }
 

@@ -8,7 +8,7 @@ namespace QUADATO.Harness.MathLib.Graph.CuGraphs
     public abstract class CuGraphNode : GraphNode<IIDentifiable>, IIDentifiable
     {
         protected CuGraphNode(IIDentifiable nodeObject, string name)
-            : base(nodeObject, nodeObject?.ID, name)
+            : base(name, nodeObject, nodeObject?.ID)
         {
         }
 

@@ -1,4 +1,5 @@
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Persistence;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -47,10 +47,10 @@ namespace QUADATO.Harness.Core.EPIS.Config
         /// <summary>
         /// Converted to the enum through the generic accessor instead of being read as a string.
         /// </summary>
-        public PropertyType PropertyType
+        public EpisBOMPropertyType PropertyType
         {
-            get { return this.GetProperty<PropertyType>("PropertyType"); }
-            set { SetProperty<PropertyType>("PropertyType", value); }
+            get { return this.GetProperty<EpisBOMPropertyType>("PropertyType"); }
+            set { SetProperty<EpisBOMPropertyType>("PropertyType", value); }
         }
 
         public string QuadatoPropertyValue

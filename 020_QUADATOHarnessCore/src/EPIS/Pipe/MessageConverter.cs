@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Core.EPIS.Pipe
             {
                 msgDbg.AppendLine(p);
             });
-            Log.Write(msgDbg.ToString(), Log.VerbosityLevel.Verbose);
+            Log.Write(msgDbg.ToString(), Log.VerbosityLevel.High);
 
             //convert to lower case non case sensitive string..
             string rawCmd = result[0].ToLower();

@@ -3,7 +3,6 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Common;
 using Newtonsoft.Json;
-using QUADATO.Harness.Common.Abstractions;
 
 namespace QUADATO.Harness.Core.EPIS.Pipe
 {

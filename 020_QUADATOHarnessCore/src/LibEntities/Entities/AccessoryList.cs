@@ -1,15 +1,10 @@
 using System.Collections.Generic;
-using QUADATO.Harness.Core.BOMCalc;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Helpers;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Library.Interfaces;
-using QUADATO.Harness.Core.Probability.Conductors;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.Entities;
-using QUADATO.Harness.Core.StorageApi;
 
 namespace QUADATO.Harness.Core.LibEntities.Entities
 {

@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.Entities;
 
 namespace QUADATO.Harness.Core.LibEntities.Entities
 {
@@ -44,7 +43,7 @@ namespace QUADATO.Harness.Core.LibEntities.Entities
 		{
 			get
 			{
-				return Color.Brown;
+				return System.Drawing.Color.Brown;
 			}
 		}
 		#endregion

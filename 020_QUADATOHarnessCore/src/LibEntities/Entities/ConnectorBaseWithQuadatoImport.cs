@@ -1,24 +1,14 @@
 using System.Xml.Serialization;
-using QUADATO.Harness.Core.BOMCalc;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Helpers;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.Library.Entities;
 using QUADATO.Harness.Core.Library.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.Entities;
 
 
-using QUADATO.Harness.Core.Translation;
-using QUADATO.Harness.API.Properties;
-using QUADATO.Harness.API.TranslationStringInfo;
 
-using QUADATO.Harness.Core.Component;
-using QUADATO.Harness.Core.LibEntities.Helper;
-using Module = QUADATO.Harness.Core.Library.Entities.Module;
 
 namespace QUADATO.Harness.Core.LibEntities.Entities
 {

@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.Entities;
 
 namespace QUADATO.Harness.Core.LibEntities.Entities
 {
@@ -39,7 +38,7 @@ namespace QUADATO.Harness.Core.LibEntities.Entities
         {
             get
             {
-                return Color.Yellow;
+                return System.Drawing.Color.Yellow;
             }
         }
 

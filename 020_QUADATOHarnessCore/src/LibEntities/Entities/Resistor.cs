@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.Settings;
 
 namespace QUADATO.Harness.Core.LibEntities.Entities;
 

@@ -26,7 +26,7 @@ namespace QUADATO.Harness.Core.LibEntities.Enums
             _ConversionDictionary = new Dictionary<Type, Dictionary<string, int> >();
 
             //Creates dictionary - assigned for each enum type special dictionary with strings as key and int values 
-            Assembly asmbl = Assembly.GetExecutingAssembly();
+            System.Reflection.Assembly asmbl = System.Reflection.Assembly.GetExecutingAssembly();
 
             string AssemblyNamespace = this.GetType().Namespace;
             string AssemblyNamespaceLevelUp = AssemblyNamespace;

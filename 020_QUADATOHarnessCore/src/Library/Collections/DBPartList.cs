@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Core.Library.Collections
       foreach (var part in Values)
       {
         var status = part.Properties[FLEX_PROPERTY.STATUS];
-        if (status != null && (int)status.ValueHolder.NumVal == (int)PartStatus.OBSOLETE)
+        if (status != null && (int)status.ValueHolder.NumVal == (int)LibEntities.Enums.PartStatus.Obsolete)
         {
           obsoleteKeys.Add(part.GuidVer);
         }

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Core.Library.Extensions
             Term excludeEntityTerm = new Term(Operator.OR);
 
             excludeEntityTerm.Add(new Clause(FLEX_PROPERTY.PART_TYPE, Comparation.C_EQUAL,
-                new ValueHolder((int) GenericPartType.GPT_CABLELIST, ((int) GenericPartType.GPT_CABLELIST).ToString()), cg));
+                new ValueHolder((int) CategoryType.Cable, ((int) CategoryType.Cable).ToString()), cg));
             excludeEntityTerm.Add(new Clause(FLEX_PROPERTY.PART_NAME, Comparation.C_UNEQUAL,
                 new ValueHolder(excludedEntity.PartNumber), cg));
 

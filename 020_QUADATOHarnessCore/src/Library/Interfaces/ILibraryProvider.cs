@@ -18,6 +18,12 @@ namespace QUADATO.Harness.Core.Library.Interfaces
 		void RegisterPart(GenericPart part);
 
 		/// <summary>
+		/// Whether a part may take the name (with the variant, in the category); guidVer is the part that
+		/// would carry it (default for a new part). Called by PartNameHelperMethods; no file declared it.
+		/// </summary>
+		PartNameCheckResult CanUsePartName(string partName, string variant, GUIDVer guidVer, CategoryType categoryType);
+
+		/// <summary>
 		/// oldPart defaults to null, so callers may pass only the new part.
 		/// </summary>
 		void UpdatePart(GenericPart newPart, GenericPart oldPart = null);

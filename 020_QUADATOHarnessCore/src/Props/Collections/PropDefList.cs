@@ -4,7 +4,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Xml;
 
 namespace QUADATO.Harness.Core.Props.Collections
 {

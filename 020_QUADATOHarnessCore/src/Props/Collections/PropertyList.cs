@@ -7,10 +7,8 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Utils;
-using QUADATO.Harness.Common.Xml;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Xml;
 
 namespace QUADATO.Harness.Core.Props.Collections
 {
@@ -152,9 +150,9 @@ namespace QUADATO.Harness.Core.Props.Collections
         {
             // New items are scalar string properties named "<Custom>:<n>"; they do not support
             // intervals.
-            var p = new Property(new PropDef(UNIT_CLASS._scalar, FindNewUserDefinedPropertyNameWithHighestAvailableIndex(),
-                PROP_TYPE._string));
-            p.ValueHolder.IntervalSupp = INTERVAL_SUPPORT._none;
+            var p = new Property(new PropDef(UNIT_CLASS.NUMBER, FindNewUserDefinedPropertyNameWithHighestAvailableIndex(),
+                PROP_TYPE.STRING));
+            p.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NO_INTERVAL;
             Add(p); 
             return p;
         }

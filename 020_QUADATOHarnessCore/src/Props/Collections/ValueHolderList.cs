@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Xml;
 
 namespace QUADATO.Harness.Core.Props.Collections
 {

@@ -219,7 +219,7 @@ namespace QUADATO.Harness.Core.Props.Comparers {
                     return new PropComparerDouble(clause, clause.Property.GetEpsilon());
                 }
                 else if (dataType == typeof(string)) {
-                    if (clause.Property.PropDef.Unit_Class == UNIT_CLASS._stringlist) {
+                    if (clause.Property.PropDef.Unit_Class == UNIT_CLASS.STRING) {
                         return new PropComparerMultiString(clause, '$',
                             System.Globalization.CultureInfo.CurrentUICulture);
                     }

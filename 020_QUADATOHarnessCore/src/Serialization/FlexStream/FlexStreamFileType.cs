@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.Locking;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace QUADATO.Harness.Core.Serialization.FlexStream

@@ -398,7 +398,7 @@ namespace QUADATO.Harness.Core.Serialization.Managers
             FinalizeWriterStream(writer, true);
 
             FlexIOBase.DeleteFile(path, true);
-            FlexIOBase.MoveFile(tempFile, path, OVER_MODE.overwrite);
+            FlexIOBase.MoveFile(tempFile, path, OVER_MODE.OVERWRITE);
             File.SetLastWriteTime(path, std);
             FlexIOBase.SetFileAttributes(path, fa);
 

@@ -1,7 +1,5 @@
-using QUADATO.Harness.MathLib.Util;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Serialization.Interfaces;
 
 namespace QUADATO.Harness.Core.Serialization.Writers

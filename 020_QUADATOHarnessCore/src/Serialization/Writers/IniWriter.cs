@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Helpers;
 using QUADATO.Harness.IO;
 
 namespace QUADATO.Harness.Core.Serialization.Writers

@@ -173,7 +173,7 @@ namespace QUADATO.Harness.Core.Library.ImportExport.HdzImport
     }
 
     /// <summary>
-    /// The file label "Area" maps to UNIT_CLASS.SURFACE. Unknown labels map to NONE.
+    /// The file label "Area" maps to UNIT_CLASS.AREA. Unknown labels map to NONE.
     /// </summary>
     private static UNIT_CLASS ParseUnitClass(string unitClass)
     {
@@ -185,9 +185,9 @@ namespace QUADATO.Harness.Core.Library.ImportExport.HdzImport
       switch (unitClass)
       {
         case "Text":
-          return UNIT_CLASS.TEXT;
+          return UNIT_CLASS.STRING;
         case "Area":
-          return UNIT_CLASS.SURFACE;
+          return UNIT_CLASS.AREA;
         case "Bool":
           return UNIT_CLASS.BOOL;
         case "Length":

@@ -1,12 +1,9 @@
 using System.Xml.Serialization;
 using QUADATO.Harness.Core.SymbolDerivation;
 using QUADATO.Harness.Core.Graphicals;
-using QUADATO.Harness.Core.SymbolDerivation.Datapool;
-using QUADATO.Harness.Core.UIkit.Wpf.DataGridSupport.PropertyGrid;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Core.SymbolDerivation.Scene;
 
 namespace QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer
 {

@@ -16,17 +16,17 @@ namespace QUADATO.Harness.Core.Library.ImportExport.HdzImport.Conversion
             // property.
             switch (unitClass)
             {
-                case UNIT_CLASS.UNIT_NO_UNIT:
+                case UNIT_CLASS.NONE:
                 // No-unit and string values are copied as text only.
-                case UNIT_CLASS.UNIT_STRING:
+                case UNIT_CLASS.STRING:
                     return new ValueHolderConverter(Converters.CloudPropertyToVhString);
-                // UNIT_NONE is read as a boolean.
-                case UNIT_CLASS.UNIT_NONE:
+                // The file's "Bool" class (see HdzPartParser.ParseUnitClass) is read as a boolean.
+                case UNIT_CLASS.BOOL:
                     return new ValueHolderConverter(Converters.CloudPropertyToVhBool);
                 // Only pressure and voltage keep a number and a unit; other unit classes are not
                 // converted.
-                case UNIT_CLASS.UNIT_PRESSURE:
-                case UNIT_CLASS.UNIT_VOLTAGE:
+                case UNIT_CLASS.PRESSURE:
+                case UNIT_CLASS.VOLTAGE:
                     return new ValueHolderConverter(Converters.CloudPropertyToVhWithUnit);
                 default:
                     return null;

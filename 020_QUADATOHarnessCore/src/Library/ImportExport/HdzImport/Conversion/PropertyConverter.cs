@@ -30,7 +30,7 @@ namespace QUADATO.Harness.Core.Library.ImportExport.HdzImport.Conversion
             // that class still picks the converter.
             return conversionDef != null
                 ? PropDefArray.Instance[conversionDef.HarnessProperty]
-                : new PropDef(hdzProperty.UnitClass, hdzProperty.Name, PROP_TYPE.PT_STRING);
+                : new PropDef(hdzProperty.UnitClass, hdzProperty.Name, PROP_TYPE.STRING);
         }
 
         private static ValueHolder CreateValueHolder(PropDef propDef, HdzProperty hdzProperty)

@@ -1,0 +1,181 @@
+// New file (not in the first commit): the EPIS contracts that 020's EPIS classes implement and the parts
+// call (namespace as the callers' usings name it). No file declared them; each holds the members its
+// callers reach through it, with the signatures of the 020 class that implements it.
+namespace QUADATO.Harness.Common.Interfaces
+{
+    public interface IHpDConfig
+    {
+        System.Collections.Generic.List<IHpDExportAction> ExportActions { get; set; }
+        bool IsInitialized { get; }
+        void LoadConfig();
+        IHpDStructuredBom StructuredBom { get; }
+    }
+
+    public interface IPropertyConf
+    {
+    }
+
+    public interface IHpDLocalConfig
+    {
+        IHpDGlobalDefinition HpDGlobalDef { get; }
+        bool IsInitialized { get; }
+        void LoadConfig();
+    }
+
+    public interface IInstallConfiguration
+    {
+        string ConfigPath { get; }
+        string EpisBinFolder { get; }
+        string EpisConfigFolder { get; }
+        bool IsLoaded { get; }
+        void LoadConfig();
+    }
+
+    public interface IErpPdmConfig
+    {
+        void LoadConfig();
+    }
+
+    public interface IEisFile
+    {
+    }
+
+    public interface IStructuredBOMProperties
+    {
+        System.Collections.Generic.IEnumerable<IEpisBOMProperty> MandatoryProperties { get; }
+        System.Collections.Generic.IEnumerable<IEpisBOMProperty> UserRequiredProperties { get; }
+        System.Collections.Generic.IEnumerable<IEpisBOMProperty> GroupUserRequiredProperties { get; }
+        void Load(IEPISInfo episInfo);
+    }
+
+    public interface IEPISInfo
+    {
+        IHpDConfig Config { get; }
+        IStructuredBOMProperties StructuredBOMProperties { get; }
+    }
+
+    public interface IBaseFileEpisConfig
+    {
+    }
+
+    public interface IBaseFileEpisEisConfig
+    {
+    }
+
+    public interface IDialogConfig
+    {
+        string ExternalMainName { get; }
+        string QuadatoCriterion { get; }
+        bool SumUpParts { get; }
+        bool UseExternalMainNameAsExtGroupName { get; }
+    }
+
+    public interface IFilterConfig
+    {
+        string ErpPropertyDescriptor { get; }
+        string SpecificPropertyDescriptor { get; }
+        string SpecificPropertyValue { get; }
+    }
+
+    public interface IHpDDefinition
+    {
+    }
+
+    public interface IHpDMetadata
+    {
+    }
+
+    public interface IHpDMenuItem
+    {
+        string ActionName { get; }
+    }
+
+    public interface IHpdMenuItemOptions
+    {
+    }
+
+    public interface IHpDExportAction
+    {
+        EpisCommandEnum Action { get; }
+        bool Mandatory(OutputDocumentTypes type);
+        bool Output(OutputDocumentTypes type);
+        bool Visible(OutputDocumentTypes type);
+    }
+
+    public interface IHpDExportActionBase
+    {
+    }
+
+    public interface IHpDExportActionProperty
+    {
+        bool Mandatory { get; }
+        bool Output { get; }
+        bool OutputSpecified { get; }
+        string PostProcessAction { get; }
+        string PreProcessAction { get; }
+        bool Visible { get; }
+    }
+
+    public interface IHpdExportActionScheme
+    {
+        string Language { get; }
+        bool Mandatory { get; }
+        bool Output { get; }
+        bool OutputSpecified { get; }
+        string PostProcessAction { get; }
+        string PreProcessAction { get; }
+        string SchemaName { get; }
+        bool Visible { get; }
+    }
+
+    public interface IHpDExportActionLocal
+    {
+        bool ShowOutputDocumentsDialog { get; }
+        bool ShowOutputDocumentsDialogSpecified { get; }
+    }
+
+    public interface IHpDGlobalDefinition
+    {
+        string ConfigFolder { get; }
+    }
+
+    public interface IHpDStructuredBom
+    {
+        IDialogConfig Dialog { get; }
+        IFilterConfig Filter { get; }
+        bool StoreAllExternalGroupnames { get; }
+        bool UseCriteronAsExtGroupName { get; }
+    }
+
+    public interface IContextMenuItemConf
+    {
+    }
+
+    public interface IStructuredBomViewGroup
+    {
+        object RepresentingObject { get; }
+    }
+
+    public interface IQuadatoToUserPropertyMapping
+    {
+        object RepresentingObject { get; }
+    }
+
+    public interface IEpisBOMProperty
+    {
+        string QuadatoPropertyDescriptor { get; }
+        string UserPropertyName { get; }
+    }
+
+    public interface IEpisFlatBOMPartExportSource
+    {
+        string GetEpisPropertyValue(IEpisBOMProperty property);
+    }
+
+    public interface IPathsTranslator
+    {
+        string P8PathToHpdPath(string p8Path);
+        string HpdPathToP8Path(string hpdPath);
+        string ReplaceEpisSystemVariables(string path);
+    }
+}

@@ -1,0 +1,17 @@
+// New file (not in the first commit): the attribute that marks which FLEX_PROPERTY a library entity member
+// holds ([PropAttribute(FLEX_PROPERTY.X)] in LibEntities); no file declared it.
+using System;
+
+namespace QUADATO.Harness.Core.Props
+{
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
+    public class PropAttribute : Attribute
+    {
+        public PropAttribute(FLEX_PROPERTY property)
+        {
+            Property = property;
+        }
+
+        public FLEX_PROPERTY Property { get; }
+    }
+}

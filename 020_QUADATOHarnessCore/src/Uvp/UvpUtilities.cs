@@ -1,0 +1,90 @@
+// New file (not in the first commit): QUADATO.Harness.Core.Uvp.UvpUtilities, which Uvp, UvProcessor and the
+// UV processors of 019/025 call but no file declared. Written from those callers.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Uvp;
+using QUADATO.Harness.Core.Props;
+
+namespace QUADATO.Harness.Core.Uvp
+{
+    public static class UvpUtilities
+    {
+        /// <summary>
+        /// Splits a UVP serialization string "Collector:Processor1:Processor2" into its chunks at the
+        /// Uvp.Delimiter; a delimiter inside quotes or brackets (processor parameters) does not split.
+        /// Null when the string is empty or a chunk is empty.
+        /// </summary>
+        public static string[] ParseUvpSerializationString(string serializationString)
+        {
+            if (string.IsNullOrEmpty(serializationString))
+                return null;
+            var chunks = new List<string>();
+            var current = new StringBuilder();
+            char delimiter = Uvp.Delimiter[0];
+            int depth = 0;
+            bool quoted = false;
+            foreach (char c in serializationString)
+            {
+                if (c == '"')
+                    quoted = !quoted;
+                else if (!quoted && c == '[')
+                    depth++;
+                else if (!quoted && c == ']' && depth > 0)
+                    depth--;
+                if (c == delimiter && depth == 0 && !quoted)
+                {
+                    chunks.Add(current.ToString());
+                    current.Clear();
+                    continue;
+                }
+                current.Append(c);
+            }
+            chunks.Add(current.ToString());
+            return chunks.Exists(string.IsNullOrWhiteSpace) ? null : chunks.ToArray();
+        }
+
+        /// <summary>True when both types are numeric, so a value of one converts to the other.</summary>
+        public static bool IsNumberConvertible(Type typeToProcess, Type processingType)
+        {
+            return typeToProcess != null && processingType != null &&
+                   ReflectionUtilities.IsNumeric(typeToProcess) && ReflectionUtilities.IsNumeric(processingType);
+        }
+
+        /// <summary>
+        /// The type a ValueHolder of the unit class yields (bool, FlexColor, DateTime, string or double, as
+        /// PropDef.DataType gives it); expectedType when the unit class is not set.
+        /// </summary>
+        public static Type GetReturnTypeForValueHolder(Type expectedType, UNIT_CLASS unitClass)
+        {
+            if (unitClass == UNIT_CLASS.NONE && expectedType != null)
+                return expectedType;
+            return new PropDef(unitClass, string.Empty, PROP_TYPE.CUSTOM).DataType;
+        }
+
+        /// <summary>
+        /// Whether output of type outputType (with unitClass when it is a ValueHolder) can feed an input of
+        /// type inputType: same type or descendant, numbers into numbers, or a ValueHolder whose unit class
+        /// yields the input type.
+        /// </summary>
+        public static bool AreTypesCompatible(Type outputType, Type inputType, UNIT_CLASS unitClass)
+        {
+            if (outputType == null || inputType == null)
+                return false;
+            if (ReflectionUtilities.IsTypeOrDescendant(outputType, inputType) || IsNumberConvertible(outputType, inputType))
+                return true;
+            if (outputType == typeof(ValueHolder))
+            {
+                var valueType = GetReturnTypeForValueHolder(null, unitClass);
+                return ReflectionUtilities.IsTypeOrDescendant(valueType, inputType) || IsNumberConvertible(valueType, inputType);
+            }
+            return false;
+        }
+
+        public static ValueHolder CloneValueHolder(ValueHolder valueHolder)
+        {
+            return valueHolder?.Clone();
+        }
+    }
+}

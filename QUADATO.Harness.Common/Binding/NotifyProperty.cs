@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace QUADATO.Harness.Common.Binding
+{
+    /// <summary>
+    /// Marks the bool property that tells whether a bound row is shown.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
+    public class ReportableVisibleAttribute : Attribute
+    {
+    }
+}
+
+namespace QUADATO.Harness.Common
+{
+    /// <summary>
+    /// Base of view models: PropertyChanged raised by RaisePropertyChanged / OnPropertyChanged
+    /// (null or empty name: all properties changed).
+    /// </summary>
+    public abstract class NotifyPropertyBase : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        protected virtual void OnPropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+
+    /// <summary>
+    /// A view model that raises the change of a property once: a change raised again while its
+    /// handlers still run (a handler setting the property back) is not raised a second time.
+    /// </summary>
+    public abstract class NotifyPropertyOnce : NotifyPropertyBase
+    {
+        private readonly HashSet<string> _raising = new HashSet<string>();
+
+        protected override void OnPropertyChanged(string propertyName)
+        {
+            string key = propertyName ?? string.Empty;
+            if (!_raising.Add(key))
+            {
+                return;
+            }
+            try
+            {
+                base.OnPropertyChanged(propertyName);
+            }
+            finally
+            {
+                _raising.Remove(key);
+            }
+        }
+    }
+}
+
+namespace QUADATO.Harness.Common.Events
+{
+    /// <summary>Progress of a long job, 0..1.</summary>
+    public delegate void ProgressHandler(float progress);
+}
+
+namespace QUADATO.Harness.Common.Utils
+{
+    /// <summary>
+    /// A switch over the run-time type of an object: Case&lt;T&gt;(f) adds a branch, Evaluate(obj) runs
+    /// the first branch whose type the object is (default(TResult) when none fits).
+    /// </summary>
+    public class TypeSwitchReturn<TResult>
+    {
+        private readonly List<KeyValuePair<Type, Func<object, TResult>>> _cases = new List<KeyValuePair<Type, Func<object, TResult>>>();
+        private Func<object, TResult> _default;
+
+        public TypeSwitchReturn<TResult> Case<T>(Func<T, TResult> func)
+        {
+            _cases.Add(new KeyValuePair<Type, Func<object, TResult>>(typeof(T), o => func((T)o)));
+            return this;
+        }
+
+        public TypeSwitchReturn<TResult> Default(Func<object, TResult> func)
+        {
+            _default = func;
+            return this;
+        }
+
+        public TResult Evaluate(object value)
+        {
+            if (value != null)
+            {
+                foreach (var c in _cases)
+                {
+                    if (c.Key.IsInstanceOfType(value))
+                    {
+                        return c.Value(value);
+                    }
+                }
+            }
+            return _default != null ? _default(value) : default(TResult);
+        }
+    }
+}

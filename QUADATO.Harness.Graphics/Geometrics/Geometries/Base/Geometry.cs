@@ -1,0 +1,68 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+
+namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Base
+{
+    /// <summary>
+    /// Root of every geometry a scene node holds. <see cref="InternalId"/> is the handle the
+    /// graphics plug-in gives the drawn shape (0 while not drawn).
+    /// </summary>
+    public abstract class Geometry : INotifyPropertyChanged, IDisposable
+    {
+        public Guid ID { get; set; } = Guid.NewGuid();
+
+        public long InternalId { get; set; }
+
+        public bool IsCreated => InternalId != 0;
+
+        public bool IsDisposed { get; private set; }
+
+        /// <summary>
+        /// Render quality the plug-in draws with (0..1); polycylinders interpolate their bends by it.
+        /// </summary>
+        public static float Quality { get; set; } = 0.5f;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public void RaisePropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
+        /// <summary>
+        /// Writes the geometry's own data; the serializers write the type name before it.
+        /// </summary>
+        public abstract void Write(BinaryWriter w);
+
+        public abstract void Read(BinaryReader r);
+
+        public virtual Geometry1 CloneGeometry()
+        {
+            var ms = new MemoryStream();
+            var w = new BinaryWriter(ms);
+            Write(w);
+            ms.Position = 0;
+            var copy = (Geometry1)Activator.CreateInstance(GetType(), true);
+            copy.Read(new BinaryReader(ms));
+            return copy;
+        }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+            InternalId = 0;
+        }
+    }
+
+    /// <summary>
+    /// Base of the concrete geometries (the plug-in's handlers take this type).
+    /// </summary>
+    public abstract class Geometry1 : Geometry
+    {
+        /// <summary>Triangle mesh of the geometry, when it has one (imported shells).</summary>
+        public float[] VertexArray { get; set; }
+
+        public int[] FaceArray { get; set; }
+    }
+}

@@ -1,0 +1,143 @@
+using System.IO;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
+using QUADATO.Harness.MathLib;
+
+namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
+{
+    internal static class GeometryIO
+    {
+        public static void Write(this BinaryWriter w, Point3 p)
+        {
+            w.Write(p.X);
+            w.Write(p.Y);
+            w.Write(p.Z);
+        }
+
+        public static Point3 ReadPoint3(this BinaryReader r) => new Point3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+    }
+
+    /// <summary>A sphere around a centre.</summary>
+    public class SphereGeometry : Geometry1
+    {
+        public SphereGeometry() { }
+
+        public SphereGeometry(Point3 center, float radius)
+        {
+            Center = center;
+            Radius = radius;
+        }
+
+        public Point3 Center { get; set; }
+
+        public float Radius { get; set; }
+
+        public override void Write(BinaryWriter w)
+        {
+            w.Write(Center);
+            w.Write(Radius);
+        }
+
+        public override void Read(BinaryReader r)
+        {
+            Center = r.ReadPoint3();
+            Radius = r.ReadSingle();
+        }
+    }
+
+    /// <summary>An axis-aligned box between two corners.</summary>
+    public class BoxGeometry : Geometry1
+    {
+        public BoxGeometry() { }
+
+        public BoxGeometry(Point3 min, Point3 max)
+        {
+            Min = min;
+            Max = max;
+        }
+
+        public Point3 Min { get; set; }
+
+        public Point3 Max { get; set; }
+
+        public override void Write(BinaryWriter w)
+        {
+            w.Write(Min);
+            w.Write(Max);
+        }
+
+        public override void Read(BinaryReader r)
+        {
+            Min = r.ReadPoint3();
+            Max = r.ReadPoint3();
+        }
+    }
+
+    /// <summary>A straight line between two points in space.</summary>
+    public class Line3DGeometry : Geometry1
+    {
+        public Line3DGeometry() { }
+
+        public Line3DGeometry(Point3 start, Point3 end)
+        {
+            Start = start;
+            End = end;
+        }
+
+        public Point3 Start { get; set; }
+
+        public Point3 End { get; set; }
+
+        public float Length => Start.DistanceTo(End);
+
+        public override void Write(BinaryWriter w)
+        {
+            w.Write(Start);
+            w.Write(End);
+        }
+
+        public override void Read(BinaryReader r)
+        {
+            Start = r.ReadPoint3();
+            End = r.ReadPoint3();
+        }
+    }
+
+    /// <summary>
+    /// A triangle mesh brought in by an import (vertices as x,y,z triples, faces as vertex index
+    /// triples).
+    /// </summary>
+    public class ImportedShellGeometry : QUADATO.Harness.Graphics.Base.SharedGeometryBase
+    {
+        public ImportedShellGeometry() { }
+
+        public ImportedShellGeometry(float[] vertices, int[] faces)
+        {
+            VertexArray = vertices;
+            FaceArray = faces;
+        }
+
+        public override void Write(BinaryWriter w)
+        {
+            var v = VertexArray ?? new float[0];
+            var f = FaceArray ?? new int[0];
+            w.Write(v.Length);
+            foreach (var x in v)
+                w.Write(x);
+            w.Write(f.Length);
+            foreach (var i in f)
+                w.Write(i);
+        }
+
+        public override void Read(BinaryReader r)
+        {
+            var v = new float[r.ReadInt32()];
+            for (int i = 0; i < v.Length; i++)
+                v[i] = r.ReadSingle();
+            var f = new int[r.ReadInt32()];
+            for (int i = 0; i < f.Length; i++)
+                f[i] = r.ReadInt32();
+            VertexArray = v;
+            FaceArray = f;
+        }
+    }
+}

@@ -1,0 +1,362 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
+using QUADATO.Harness.Graphics.Interfaces;
+using QUADATO.Harness.Graphics.LoadContext;
+using QUADATO.Harness.MathLib;
+
+namespace QUADATO.Harness.Graphics.Geometrics
+{
+    /// <summary>
+    /// One node of the scene tree: a name, a transform (translation, orientation as rotation
+    /// angles, scale) relative to its parent, a style, the geometries it draws and its sub-nodes.
+    /// The change flags tell the graphics plug-in what to redraw; the serializers write the tree
+    /// and read it back.
+    /// </summary>
+    public class SceneNode : IDisposable
+    {
+        private readonly List<SceneNode> _subNodes = new List<SceneNode>();
+        private readonly List<Geometry1> _geometries = new List<Geometry1>();
+        private readonly List<Geometry1> _deletedGeometries = new List<Geometry1>();
+        private readonly List<SceneNode> _deletedNodes = new List<SceneNode>();
+        private readonly Dictionary<SceneNodeDataType, object> _data = new Dictionary<SceneNodeDataType, object>();
+        private Vector3 _translation = Vector3.Zero;
+        private Vector3 _orientation = Vector3.Zero;
+        private Vector3 _scale = Vector3.Ones;
+        private Style _style;
+        private bool _isVisible = true;
+
+        public SceneNode() : this(null, null) { }
+
+        public SceneNode(string name, LoadingContext context)
+        {
+            Name = name;
+            LoadingContext = context;
+        }
+
+        public static SceneNode CreateNewNode(LoadingContext context) => new SceneNode(null, context);
+
+        public static SceneNode CreateNewNode(string name, LoadingContext context) => new SceneNode(name, context);
+
+        /// <summary>A node outside any document (construction helpers of a view).</summary>
+        public static SceneNode CreateNewNode(string name, bool isHelper) => new SceneNode(name, null) { IsHelper = isHelper };
+
+        public Guid ID { get; set; } = Guid.NewGuid();
+
+        public string Name { get; set; }
+
+        public bool IsHelper { get; private set; }
+
+        public LoadingContext LoadingContext { get; set; }
+
+        public ISceneLoader Loader { get; set; }
+
+        /// <summary>The renderable this node draws (null for plain nodes).</summary>
+        public object Renderable { get; set; }
+
+        public RENDERABLE_TYPE RenderableType { get; set; }
+
+        public int Flags { get; set; }
+
+        public bool HasFlag(ID_FLAG flag) => Flags.TestFlag((int)flag);
+
+        public long InternalId { get; set; }
+
+        public bool IsCreated => InternalId != 0;
+
+        public SceneNode Parent { get; private set; }
+
+        public IList<SceneNode> SubNodes => _subNodes;
+
+        public IList<Geometry1> Geometries => _geometries;
+
+        public IEnumerable<Geometry1> DeletedGeometries => _deletedGeometries;
+
+        public IEnumerable<SceneNode> DeletedNodes => _deletedNodes;
+
+        public bool HasDeletedGeometries => _deletedGeometries.Count > 0;
+
+        public bool HasDeletedSubNodes => _deletedNodes.Count > 0;
+
+        public Dictionary<string, string> UserProperties { get; } = new Dictionary<string, string>();
+
+        /// <summary>When set, this node's visibility wins over its sub-nodes' own.</summary>
+        public bool? ContentVisibilityOverride { get; set; }
+
+        public bool LightsOff { get; set; }
+
+        #region change flags
+
+        public bool IsGeometryChanged { get; private set; }
+        public bool IsGeometryCountChanged { get; private set; }
+        public bool IsStyleChanged { get; private set; }
+        public bool IsMatrixChanged { get; private set; }
+        public bool IsSubnodesChanged { get; private set; }
+        public bool IsVisibilityChanged { get; private set; }
+        public bool IsDeleted { get; private set; }
+        public bool IsDisposed { get; private set; }
+
+        public void ClearGeometryChanges()
+        {
+            IsGeometryChanged = IsGeometryCountChanged = false;
+            _deletedGeometries.Clear();
+        }
+
+        public void ClearChanges()
+        {
+            ClearGeometryChanges();
+            IsStyleChanged = IsMatrixChanged = IsSubnodesChanged = IsVisibilityChanged = false;
+            _deletedNodes.Clear();
+        }
+
+        public event EventHandler AfterUpdate;
+
+        public void RaiseAfterUpdate()
+        {
+            AfterUpdate?.Invoke(this, EventArgs.Empty);
+        }
+
+        #endregion
+
+        #region transform
+
+        public Vector3 Translation
+        {
+            get => _translation;
+            set { _translation = value; IsMatrixChanged = true; }
+        }
+
+        /// <summary>Rotation angles about X, Y and Z (radians).</summary>
+        public Vector3 Orientation
+        {
+            get => _orientation;
+            set { _orientation = value; IsMatrixChanged = true; }
+        }
+
+        public Vector3 Scale
+        {
+            get => _scale;
+            set { _scale = value; IsMatrixChanged = true; }
+        }
+
+        /// <summary>The node's own transform (relative to its parent).</summary>
+        public Matrix4 Matrix => Matrix4.FromTransform(_translation, _orientation, _scale);
+
+        public void SetMatrix(Matrix4 m)
+        {
+            Translation = m.Translation;
+            Orientation = m.Rotation;
+            Scale = m.Scale;
+        }
+
+        /// <summary>The transform from this node to the scene root.</summary>
+        public Matrix4 NetMatrix => Parent == null ? Matrix : Parent.NetMatrix * Matrix;
+
+        public Matrix4 GetNetMatrixWithoutScale()
+        {
+            var own = Matrix4.FromTransform(_translation, _orientation, Vector3.Ones);
+            return Parent == null ? own : Parent.GetNetMatrixWithoutScale() * own;
+        }
+
+        public void TranslateBy(Vector3 delta) => Translation = _translation + delta;
+
+        public void RotateBy(Vector3 angles) => Orientation = _orientation + angles;
+
+        /// <summary>Scales the node by a factor about a point given in the parent's space.</summary>
+        public void ScaleBy(float factor, Point3 about)
+        {
+            Scale = _scale * factor;
+            var t = new Point3(_translation);
+            Translation = (about + (t - about) * factor).ToVector3();
+        }
+
+        /// <summary>Takes the parent's transform into this node and detaches it from the parent's frame.</summary>
+        public void ApplyParentTransform()
+        {
+            if (Parent == null)
+                return;
+            SetMatrix(NetMatrix);
+        }
+
+        #endregion
+
+        public Style Style
+        {
+            get => _style;
+            set { _style = value; IsStyleChanged = true; }
+        }
+
+        public bool IsUsingSharedStyle => _style != null && LoadingContext != null && LoadingContext.StyleCache.ContainsKey(_style.ID);
+
+        public void SetStyleId(Guid id)
+        {
+            if (LoadingContext != null && LoadingContext.StyleCache.TryGetValue(id, out var s))
+                Style = s;
+        }
+
+        public bool IsVisible
+        {
+            get => _isVisible;
+            set
+            {
+                if (_isVisible == value)
+                    return;
+                _isVisible = value;
+                IsVisibilityChanged = true;
+            }
+        }
+
+        #region tree
+
+        public void Add(SceneNode node)
+        {
+            node.Parent?.Remove(node);
+            node.Parent = this;
+            _subNodes.Add(node);
+            IsSubnodesChanged = true;
+        }
+
+        public void Add(Geometry1 geometry)
+        {
+            _geometries.Add(geometry);
+            IsGeometryChanged = IsGeometryCountChanged = true;
+        }
+
+        public bool Remove(SceneNode node)
+        {
+            if (!_subNodes.Remove(node))
+                return false;
+            node.Parent = null;
+            _deletedNodes.Add(node);
+            IsSubnodesChanged = true;
+            return true;
+        }
+
+        public bool Remove(Geometry1 geometry)
+        {
+            if (!_geometries.Remove(geometry))
+                return false;
+            _deletedGeometries.Add(geometry);
+            IsGeometryChanged = IsGeometryCountChanged = true;
+            return true;
+        }
+
+        /// <summary>Moves a sub-node to another place among its siblings (drawing order).</summary>
+        public void MoveSubNode(SceneNode node, int index)
+        {
+            if (!_subNodes.Remove(node))
+                return;
+            _subNodes.Insert(Math.Max(0, Math.Min(index, _subNodes.Count)), node);
+            IsSubnodesChanged = true;
+        }
+
+        /// <summary>Removes all geometries (a renderable rebuilding its shape).</summary>
+        public void ClearGeometries()
+        {
+            foreach (var g in _geometries.ToList())
+                Remove(g);
+        }
+
+        /// <summary>Moves a geometry from one node to another.</summary>
+        public static void MoveGeometry(Geometry1 geometry, SceneNode from, SceneNode to)
+        {
+            from._geometries.Remove(geometry);
+            from.IsGeometryCountChanged = true;
+            to.Add(geometry);
+        }
+
+        /// <summary>All nodes below this one, depth first (without this node).</summary>
+        public IEnumerable<SceneNode> AllSubNodes()
+        {
+            foreach (var n in _subNodes)
+            {
+                yield return n;
+                foreach (var d in n.AllSubNodes())
+                    yield return d;
+            }
+        }
+
+        public IEnumerable<SceneNode> AllSubNodesWithThis()
+        {
+            yield return this;
+            foreach (var n in AllSubNodes())
+                yield return n;
+        }
+
+        public IEnumerable<SceneNode> SubNodesFlat => AllSubNodes();
+
+        public IEnumerable<SceneNode> ChildrenFlat() => AllSubNodes();
+
+        #endregion
+
+        #region data
+
+        public void SetData(object value, SceneNodeDataType type) => _data[type] = value;
+
+        public bool HasData(SceneNodeDataType type) => _data.ContainsKey(type);
+
+        public T GetData<T>(SceneNodeDataType type) => _data.TryGetValue(type, out var v) && v is T t ? t : default(T);
+
+        internal IEnumerable<KeyValuePair<SceneNodeDataType, object>> AllData => _data;
+
+        #endregion
+
+        /// <summary>
+        /// A deep copy of the node, its geometries and sub-nodes, with new ids; styles are shared.
+        /// </summary>
+        public SceneNode Copy()
+        {
+            var c = new SceneNode(Name, LoadingContext)
+            {
+                Loader = Loader,
+                RenderableType = RenderableType,
+                Flags = Flags,
+                _translation = _translation,
+                _orientation = _orientation,
+                _scale = _scale,
+                _style = _style,
+                _isVisible = _isVisible,
+                ContentVisibilityOverride = ContentVisibilityOverride
+            };
+            foreach (var kv in UserProperties)
+                c.UserProperties[kv.Key] = kv.Value;
+            foreach (var kv in _data)
+                c._data[kv.Key] = kv.Value;
+            foreach (var g in _geometries)
+                c.Add(g.CloneGeometry());
+            foreach (var n in _subNodes)
+                c.Add(n.Copy());
+            return c;
+        }
+
+        /// <summary>Sets the context on this node and all below it.</summary>
+        public void InitRecursive(LoadingContext context)
+        {
+            foreach (var n in AllSubNodesWithThis())
+                n.LoadingContext = context;
+        }
+
+        public void Dispose()
+        {
+            if (IsDisposed)
+                return;
+            DisposeImplementation();
+        }
+
+        protected virtual void DisposeImplementation()
+        {
+            foreach (var n in _subNodes.ToList())
+                n.Dispose();
+            foreach (var g in _geometries)
+                g.Dispose();
+            _geometries.Clear();
+            _subNodes.Clear();
+            Parent?._subNodes.Remove(this);
+            Parent = null;
+            IsDeleted = IsDisposed = true;
+        }
+
+        public override string ToString() => Name ?? ID.ToString("N");
+    }
+}

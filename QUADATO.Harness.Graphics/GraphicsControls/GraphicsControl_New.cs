@@ -1,0 +1,269 @@
+// Graphics control base written from its callers. The renderer is not rebuilt: this control (and
+// EmptyGraphicsControl) shows an empty view; scene, camera, selection and view arithmetic are real.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.LoadContext;
+using QUADATO.Harness.Graphics.Operators;
+using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.Graphics.Selection;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Geometries;
+
+namespace QUADATO.Harness.Graphics.GraphicsControls
+{
+    /// <summary>
+    /// Base of the graphics views. It keeps the scene (renderable tree over a scene node tree),
+    /// camera, selection and highlight and does the view arithmetic (window/world mapping, fitting
+    /// the camera to the scene's bounds). Drawing belongs to the graphics plug-in's controls; this
+    /// base paints an empty view, and picking finds nothing.
+    /// </summary>
+    public class GraphicsControl_New : UserControl, IGraphicsControl
+    {
+        private Camera _camera;
+        private LoadingContext _loadingContext;
+
+        public GraphicsControl_New() : this(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_OFFSCREEN) { }
+
+        public GraphicsControl_New(GRAPHIC_CONTROL_TYPE type)
+        {
+            ControlType = type;
+            _loadingContext = new LoadingContext();
+            Scene = new RenderableRoot(_loadingContext);
+            TopMostObjects = new RenderableRoot(_loadingContext);
+            EnvironmentObjects = new RenderableRoot(_loadingContext);
+            _camera = new Camera(this);
+            BackColor = System.Drawing.Color.White;
+        }
+
+        public GRAPHIC_CONTROL_TYPE ControlType { get; }
+
+        public RenderableRoot Scene { get; }
+
+        public SceneNode SceneNode => Scene.Node;
+
+        public RenderableRoot TopMostObjects { get; }
+
+        public RenderableRoot EnvironmentObjects { get; }
+
+        public SelectionSet SelectSet { get; } = new SelectionSet();
+
+        public HighLightSet HighLightSet { get; } = new HighLightSet();
+
+        public LoadingContext LoadingContext
+        {
+            get => _loadingContext;
+            set
+            {
+                _loadingContext = value;
+                SceneNode.InitRecursive(value);
+            }
+        }
+
+        /// <summary>Render quality (0..1) geometries are drawn with.</summary>
+        public float Quality
+        {
+            get => Geometrics.Geometries.Base.Geometry.Quality;
+            set => Geometrics.Geometries.Base.Geometry.Quality = value;
+        }
+
+        public Camera Camera
+        {
+            get => _camera;
+            set
+            {
+                _camera = value ?? new Camera(this);
+                _camera.GraphicControl = this;
+                UpdateCamera();
+            }
+        }
+
+        public event EventHandler CameraUpdated;
+
+        public bool AllowRedraw { get; set; } = true;
+
+        public bool AnimateCamera { get; set; }
+
+        public bool ForceFullUpdate { get; set; }
+
+        public bool IsInitialized { get; private set; }
+
+        /// <summary>Number of renders done (an empty view only counts them).</summary>
+        public int RenderCount { get; private set; }
+
+        public new bool Focus() => base.Focus();
+
+        public virtual void ForceInit()
+        {
+            if (!IsInitialized)
+                IsInitialized = true;
+        }
+
+        public void Render() => Render(false);
+
+        public virtual void Render(bool update)
+        {
+            if (update)
+                UpdateScene(false);
+            if (!AllowRedraw)
+                return;
+            RenderCount++;
+            Invalidate();
+        }
+
+        public void ForceUpdate() => Render(true);
+
+        public void UpdateScene() => UpdateScene(ForceFullUpdate);
+
+        /// <summary>Takes the scene's changes as drawn (an empty view has nothing to push).</summary>
+        public virtual void UpdateScene(bool full)
+        {
+            foreach (var n in SceneNode.AllSubNodesWithThis())
+                n.ClearChanges();
+            ForceFullUpdate = false;
+        }
+
+        public void UpdateCamera() => UpdateCamera(false);
+
+        public virtual void UpdateCamera(bool animate, bool render = false, bool raiseEvent = false)
+        {
+            CameraUpdated?.Invoke(this, EventArgs.Empty);
+            if (render)
+                Render();
+        }
+
+        public void Fit() => Fit(Scene.Children);
+
+        public void Fit(IEnumerable<IRenderable> renderables)
+        {
+            Camera = GetFittedCamera(renderables);
+            Render();
+        }
+
+        public Camera GetFittedCamera() => GetFittedCamera(Scene.Children);
+
+        /// <summary>
+        /// The current camera moved to look at the centre of the renderables' bounds from the same
+        /// direction, with a field that holds them (kept in the window's aspect ratio).
+        /// </summary>
+        public Camera GetFittedCamera(IEnumerable<IRenderable> renderables)
+        {
+            var cam = (Camera)_camera.Clone();
+            var boxes = renderables.Select(r => Transformed(r)).Where(b => b.IsValid()).ToList();
+            if (boxes.Count == 0)
+                return cam;
+            var box = new Box(boxes.SelectMany(b => new[] { b.Min, b.Max }));
+            var center = Point3.GetMidpoint(box.Min, box.Max);
+            float size = Math.Max(box.Max.DistanceTo(box.Min), 1e-3f);
+            Vector3 dir = cam.Target - cam.Position;
+            if (dir.Length < 1e-6f)
+                dir = new Vector3(0, 1, 0);
+            dir.Normalize();
+            cam.Target = center;
+            cam.Position = center - dir * (size * 2);
+            float aspect = GetWindowAspectRatio();
+            cam.Width = aspect >= 1 ? size * aspect : size;
+            cam.Height = aspect >= 1 ? size : size / aspect;
+            return cam;
+        }
+
+        private static Box Transformed(IRenderable r)
+        {
+            var b = r.BoundingBox;
+            if (!b.IsValid())
+                return b;
+            var m = r.GetNetTransform();
+            return new Box(new[] { m.TransformPoint(b.Min), m.TransformPoint(b.Max) });
+        }
+
+        public float GetWindowAspectRatio() => Height <= 0 ? 1f : (float)Width / Height;
+
+        /// <summary>Zooms by mouse wheel steps about a pixel of the window.</summary>
+        public void ZoomToPoint(int delta, Point pixel)
+        {
+            var before = WindowToWorld(PixelToWindow(pixel));
+            _camera.Zoom(delta > 0 ? 1.1f : 1 / 1.1f);
+            var after = WindowToWorld(PixelToWindow(pixel));
+            _camera.Target = _camera.Target + (before - after);
+            _camera.Position = _camera.Position + (before - after);
+            UpdateCamera(false, true);
+        }
+
+        public Point3 PixelToWindow(Point pixel)
+        {
+            float w = Math.Max(1, Width), h = Math.Max(1, Height);
+            return new Point3(2f * pixel.X / w - 1f, 1f - 2f * pixel.Y / h, 0f);
+        }
+
+        public Point3 WindowToWorld(Point3 window) => _camera.WindowToWorld(window);
+
+        public Point3 WorldToWindow(Point3 world) => _camera.WorldToWindow(world);
+
+        /// <summary>An empty view hits nothing: the highlight is cleared and null returned.</summary>
+        public virtual IRenderable HighLightByMouse(Point3 windowLoc, bool raw = false, bool add = false)
+        {
+            if (!add)
+                HighLightSet.Clear();
+            return null;
+        }
+
+        /// <summary>An empty view finds nothing in an area.</summary>
+        public virtual IList<IRenderable> SelectByArea(IRenderable clip, RectangleF windowArea) => new List<IRenderable>();
+
+        /// <summary>The view as an image (the empty view's background).</summary>
+        public virtual Image GetPreviewImage()
+        {
+            var bmp = new Bitmap(Math.Max(1, Width), Math.Max(1, Height));
+            using (var g = System.Drawing.Graphics.FromImage(bmp))
+                g.Clear(BackColor);
+            return bmp;
+        }
+
+        public virtual void on_KeyDown(object sender, KeyEventArgs e) { }
+
+        public virtual void on_KeyUp(object sender, KeyEventArgs e) { }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Scene.Dispose();
+                TopMostObjects.Dispose();
+                EnvironmentObjects.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>
+    /// The view used when no graphics plug-in gives a control: shows nothing, and answers both
+    /// as a 2D view (drawing order, helper layers) and as a 3D view (planes, switches).
+    /// </summary>
+    public class EmptyGraphicsControl : GraphicsControl_New, IGraphicsControl2D, IGraphicsControl3D
+    {
+        public EmptyGraphicsControl() : this(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_OFFSCREEN) { }
+
+        public EmptyGraphicsControl(GRAPHIC_CONTROL_TYPE type) : base(type)
+        {
+            ZOrderMng = new ZOrderManager(Scene);
+            GripPoints = new RenderableRoot(LoadingContext);
+            ClipPoints = new RenderableRoot(LoadingContext);
+            KeyPoints = new RenderableRoot(LoadingContext);
+            LinkLines = new RenderableRoot(LoadingContext);
+            Planes = new RenderableRoot(LoadingContext);
+        }
+
+        public ZOrderManager ZOrderMng { get; }
+        public RenderableRoot GripPoints { get; }
+        public RenderableRoot ClipPoints { get; }
+        public RenderableRoot KeyPoints { get; }
+        public RenderableRoot LinkLines { get; }
+        public RenderableRoot Planes { get; }
+        public bool PlanesVisible { get; set; }
+        public bool AxisVisible { get; set; }
+        public bool CubeVisible { get; set; }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
+using QUADATO.Harness.Graphics.Interfaces;
+using QUADATO.Harness.Graphics.Serializers;
+using QUADATO.Harness.Graphics.Utils;
+
+namespace QUADATO.Harness.Graphics.LoadContext
+{
+    /// <summary>
+    /// What the scenes of one document share while loaded: styles, nodes, geometries, images and
+    /// textures by id, and the loaders registered for a lifetime (disposed when it ends).
+    /// </summary>
+    public class LoadingContext : IDisposable
+    {
+        private readonly List<KeyValuePair<ISceneLoader, SerializerLifetime>> _serializers = new List<KeyValuePair<ISceneLoader, SerializerLifetime>>();
+
+        /// <summary>
+        /// Lets older loading code reach the context of the document being loaded; set for the
+        /// duration of a load and cleared afterwards.
+        /// </summary>
+        public static Func<LoadingContext> GetLoadingContextFunc { get; set; }
+
+        public LoadingContext() { }
+
+        public LoadingContext(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        public Dictionary<Guid, Style> StyleCache { get; } = new Dictionary<Guid, Style>();
+
+        public Dictionary<Guid, SceneNode> NodeCache { get; } = new Dictionary<Guid, SceneNode>();
+
+        public Dictionary<Guid, Geometry1> GeometryCache { get; } = new Dictionary<Guid, Geometry1>();
+
+        public Dictionary<string, System.Drawing.Image> ImageCache { get; } = new Dictionary<string, System.Drawing.Image>();
+
+        public Dictionary<string, Texture> TextureCache { get; } = new Dictionary<string, Texture>();
+
+        /// <summary>Whether <see cref="Dispose"/> also disposes the cached items.</summary>
+        public bool DisposeItems { get; set; } = true;
+
+        public IEnumerable<ISceneLoader> RegisteredSerializers => _serializers.Select(kv => kv.Key);
+
+        public void RegisterSerializer(ISceneLoader loader, SerializerLifetime lifetime)
+        {
+            if (loader == null || _serializers.Any(kv => ReferenceEquals(kv.Key, loader)))
+                return;
+            _serializers.Add(new KeyValuePair<ISceneLoader, SerializerLifetime>(loader, lifetime));
+            loader.IsRegistered = true;
+        }
+
+        /// <summary>
+        /// Disposes and unregisters the loaders whose lifetime ends now: the temporary ones, and
+        /// with <paramref name="all"/> every one but those meant to live forever.
+        /// </summary>
+        public void TestRegisteredSerializers(bool all)
+        {
+            foreach (var kv in _serializers.ToList())
+            {
+                if (kv.Value == SerializerLifetime.UnusedForever || !all && kv.Value != SerializerLifetime.TEMPORARY && kv.Value != SerializerLifetime.ViewTemporary)
+                    continue;
+                _serializers.Remove(kv);
+                kv.Key.IsRegistered = false;
+                (kv.Key as IDisposable)?.Dispose();
+            }
+        }
+
+        /// <summary>Hands the cached items and loaders of this context over to another.</summary>
+        public void MoveTo(LoadingContext target)
+        {
+            foreach (var kv in StyleCache) target.StyleCache[kv.Key] = kv.Value;
+            foreach (var kv in NodeCache) target.NodeCache[kv.Key] = kv.Value;
+            foreach (var kv in GeometryCache) target.GeometryCache[kv.Key] = kv.Value;
+            foreach (var kv in ImageCache) target.ImageCache[kv.Key] = kv.Value;
+            foreach (var kv in TextureCache) target.TextureCache[kv.Key] = kv.Value;
+            foreach (var kv in _serializers) target.RegisterSerializer(kv.Key, kv.Value);
+            StyleCache.Clear(); NodeCache.Clear(); GeometryCache.Clear(); ImageCache.Clear(); TextureCache.Clear();
+            _serializers.Clear();
+        }
+
+        public void Dispose()
+        {
+            TestRegisteredSerializers(true);
+            if (DisposeItems)
+            {
+                foreach (var s in StyleCache.Values) s.Dispose();
+                foreach (var i in ImageCache.Values) i.Dispose();
+                foreach (var t in TextureCache.Values) t.Dispose();
+            }
+            StyleCache.Clear(); NodeCache.Clear(); GeometryCache.Clear(); ImageCache.Clear(); TextureCache.Clear();
+        }
+    }
+}

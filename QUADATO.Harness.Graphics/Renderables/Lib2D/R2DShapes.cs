@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Flat;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Styling;
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib2D
+{
+    /// <summary>A 2D drawing shape made of points, drawn with a line width, pattern and colour.</summary>
+    public abstract class R2DPointShape : BaseRenderable_New
+    {
+        private Point3[] _points;
+
+        protected R2DPointShape(IEnumerable<Point3> points, float width, LPattern pattern, FlexColor color, bool register) : base((IRenderableParams)null)
+        {
+            _points = points.ToArray();
+            Width = width;
+            Style = new Style(ID) { LineColor = color, Color = color, LinePattern = pattern };
+            if (register)
+                Register();
+            Update();
+        }
+
+        public float Width { get; set; }
+
+        public Point3[] Points
+        {
+            get => _points;
+            set
+            {
+                _points = value ?? new Point3[0];
+                Update();
+            }
+        }
+
+        /// <summary>Sets the points without rebuilding (shapes that compute their points).</summary>
+        protected void SetPoints(Point3[] points) => _points = points;
+
+        /// <summary>Whether the last point joins the first.</summary>
+        protected abstract bool Closed { get; }
+
+        /// <summary>Length of the outline.</summary>
+        public float Perimeter
+        {
+            get
+            {
+                float len = 0f;
+                for (int i = 0; i + 1 < _points.Length; i++)
+                    len += _points[i].DistanceTo(_points[i + 1]);
+                if (Closed && _points.Length > 2)
+                    len += _points[_points.Length - 1].DistanceTo(_points[0]);
+                return len;
+            }
+        }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            if (Closed)
+                Node.Add(new PolygonGeometryZoomable(_points));
+            else
+                for (int i = 0; i + 1 < _points.Length; i++)
+                    Node.Add(new Line3DGeometry(_points[i], _points[i + 1]));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds() => _points;
+    }
+
+    public class R2DPolyline : R2DPointShape
+    {
+        public R2DPolyline(IEnumerable<Point3> points, bool register) : base(points, 0f, LPattern.Solid, FlexColor.Black, register) { }
+
+        protected override bool Closed => false;
+    }
+
+    public class R2DPolygon : R2DPointShape
+    {
+        public R2DPolygon(IEnumerable<Point3> points, bool register) : base(points, 0f, LPattern.Solid, FlexColor.Black, register) { }
+
+        public R2DPolygon(IEnumerable<Point3> points, float width, LPattern pattern, FlexColor color) : base(points, width, pattern, color, false) { }
+
+        protected override bool Closed => true;
+    }
+
+    /// <summary>A rectangle given by its four corners in order.</summary>
+    public class R2DRectangle : R2DPointShape
+    {
+        public R2DRectangle(Point3 p0, Point3 p1, Point3 p2, Point3 p3, bool register) : this(p0, p1, p2, p3, 0f, LPattern.Solid, FlexColor.Black, register) { }
+
+        public R2DRectangle(Point3 p0, Point3 p1, Point3 p2, Point3 p3, float width, LPattern pattern, FlexColor color, bool register)
+            : base(new[] { p0, p1, p2, p3 }, width, pattern, color, register) { }
+
+        protected override bool Closed => true;
+    }
+
+    /// <summary>A circle of a 2D drawing (drawn by chords).</summary>
+    public class R2DCircle : R2DPointShape
+    {
+        private const int Segments = 64;
+        private Point3 _center;
+        private float _radius;
+
+        public R2DCircle(Point3 center, float radius, float width, LPattern pattern, FlexColor color)
+            : base(new Point3[0], width, pattern, color, false)
+        {
+            _center = center;
+            _radius = radius;
+            Update();
+        }
+
+        public Point3 Center
+        {
+            get => _center;
+            set { _center = value; Update(); }
+        }
+
+        public float Radius
+        {
+            get => _radius;
+            set { _radius = value; Update(); }
+        }
+
+        protected override bool Closed => true;
+
+        public override void Update()
+        {
+            var pts = new Point3[Segments];
+            for (int i = 0; i < Segments; i++)
+            {
+                double a = 2 * Math.PI * i / Segments;
+                pts[i] = new Point3(_center.X + _radius * Math.Cos(a), _center.Y + _radius * Math.Sin(a), _center.Z);
+            }
+            SetPoints(pts);
+            base.Update();
+        }
+    }
+
+    /// <summary>A group of 2D renderables moved and selected together.</summary>
+    public class R2DGroup : BaseRenderable_New
+    {
+        public R2DGroup() : base((IRenderableParams)null) { }
+
+        /// <summary>The group's bounds are those of its members.</summary>
+        public override MathLib.Geometries.Box ComputeBoundingBox()
+        {
+            var boxes = Children.Select(c => c.BoundingBox).Where(b => b.IsValid()).ToList();
+            return boxes.Count == 0 ? MathLib.Geometries.Box.Invalid : new MathLib.Geometries.Box(boxes.SelectMany(b => new[] { b.Min, b.Max }));
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Core.Common;
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib2D
+{
+    /// <summary>Sort order of a table (one member per meaning; see README.md for other spellings).</summary>
+    public enum SortedOrder
+    {
+        NotSorted,
+        Ascending,
+        Descending
+    }
+
+    /// <summary>One column of a drawing table: its property name, header text and visibility.</summary>
+    public class TableColumnSetting
+    {
+        public TableColumnSetting() { }
+
+        public TableColumnSetting(string name, bool visible)
+        {
+            Name = name;
+            Visible = visible;
+        }
+
+        public string Name { get; set; }
+
+        private string _caption;
+
+        /// <summary>Header text; the name until set.</summary>
+        public string Caption
+        {
+            get => _caption ?? Name;
+            set => _caption = value;
+        }
+
+        public bool Visible { get; set; } = true;
+
+        public TableColumnSetting Clone() => (TableColumnSetting)MemberwiseClone();
+
+        public override string ToString() => Name;
+    }
+
+    /// <summary>
+    /// The columns of a drawing table in display order. Only visible columns make up the table
+    /// (<see cref="ColsCount"/>, <see cref="GetHeader"/>); sort columns are indices of visible
+    /// columns (-1: none).
+    /// </summary>
+    public class TableColumns : List<TableColumnSetting>
+    {
+        public TableColumns() { }
+
+        public TableColumns(IEnumerable<TableColumnSetting> columns) : base(columns) { }
+
+        public int ColsCount() => this.Count(c => c.Visible);
+
+        public IEnumerable<string> GetVisibleColumns() => this.Where(c => c.Visible).Select(c => c.Name);
+
+        public string[] GetHeader() => this.Where(c => c.Visible).Select(c => c.Caption).ToArray();
+
+        public bool ContainsKey(string name) => this.Any(c => c.Name == name);
+
+        public bool IsColumnVisible(string name) => this.Any(c => c.Name == name && c.Visible);
+
+        /// <summary>
+        /// Takes order and visibility from display settings (Text: column name, Value: visible).
+        /// Named columns come first in the settings' order; the others follow as they were.
+        /// </summary>
+        public void InitiateFromTableColumnSettings(IEnumerable<StringBoolStringTriple> settings)
+        {
+            var ordered = new List<TableColumnSetting>();
+            foreach (var s in settings)
+            {
+                var col = this.FirstOrDefault(c => c.Name == s.Text);
+                if (col == null || ordered.Contains(col))
+                    continue;
+                col.Visible = s.Value;
+                ordered.Add(col);
+            }
+            ordered.AddRange(this.Where(c => !ordered.Contains(c)).ToList());
+            Clear();
+            AddRange(ordered);
+        }
+
+        /// <summary>
+        /// The sort column in these columns for a sort column of <paramref name="oldColumns"/>:
+        /// the visible index of the same column here, -1 when it is gone or hidden.
+        /// </summary>
+        public int GetNewSortColumn(int oldSortColumn, TableColumns oldColumns)
+        {
+            var oldVisible = oldColumns?.Where(c => c.Visible).ToList();
+            if (oldVisible == null || oldSortColumn < 0 || oldSortColumn >= oldVisible.Count)
+                return -1;
+            var name = oldVisible[oldSortColumn].Name;
+            return this.Where(c => c.Visible).Select(c => c.Name).ToList().IndexOf(name);
+        }
+
+        public virtual TableColumns Clone()
+        {
+            var copy = (TableColumns)System.Activator.CreateInstance(GetType(), true);
+            copy.Clear();
+            copy.AddRange(this.Select(c => c.Clone()));
+            return copy;
+        }
+    }
+}

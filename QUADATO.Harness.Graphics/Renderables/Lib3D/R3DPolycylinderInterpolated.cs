@@ -1,0 +1,167 @@
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.MathLib;
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib3D
+{
+    /// <summary>
+    /// A wire, cable or bundle path: a tube of <see cref="Radius"/> through control points whose
+    /// bends are rounded by each point's radius (-1: the path runs through the point). Lengths are
+    /// measured on the interpolated centre line. Start and end vectors give the directions the path
+    /// leaves its end points in (Zero or Invalid when free).
+    /// </summary>
+    public class R3DPolycylinderInterpolated : BaseRenderable_New
+    {
+        private readonly PolycylinderGeometryInterpolated _geometry;
+        private readonly List<bool> _intersects = new List<bool>();
+
+        public R3DPolycylinderInterpolated(float radius, PathInterpolationAlg algorithm, IRenderableParams prms) : this(radius, prms)
+        {
+            Algorithm = algorithm;
+        }
+
+        public R3DPolycylinderInterpolated(float radius, IRenderableParams prms) : base(prms)
+        {
+            _geometry = new PolycylinderGeometryInterpolated(radius);
+            Node.Add(_geometry);
+        }
+
+        public PolycylinderGeometryInterpolated Geometry => _geometry;
+
+        /// <summary>How the path's owner computes bend radii (kept for the owner; the bends are drawn as arcs).</summary>
+        public PathInterpolationAlg Algorithm { get; set; }
+
+        /// <summary>Radius of the tube.</summary>
+        public float Radius
+        {
+            get => _geometry.Radius;
+            set
+            {
+                _geometry.Radius = value;
+                _geometry.SetAllPointsDirty();
+            }
+        }
+
+        public int Count => _geometry.Count;
+
+        public Point3 this[int index]
+        {
+            get => _geometry[index];
+            set => _geometry[index] = value;
+        }
+
+        public Vector3 StartVector { get; set; } = Vector3.Zero;
+
+        public Vector3 EndVector { get; set; } = Vector3.Zero;
+
+        /// <summary>The start vector scaled to the tube's bend length (the physical lead-out).</summary>
+        public Vector3 StartVectorPhys => StartVector * Radius;
+
+        public Vector3 EndVectorPhys => EndVector * Radius;
+
+        /// <summary>Length of the whole centre line.</summary>
+        public float Length => _geometry.Length;
+
+        /// <summary>Centre line length between control points i and j.</summary>
+        public float GetPointDistance(int i, int j) => _geometry.GetPointDistance(i, j);
+
+        public Point3[] InterpolatedPoints => _geometry.PolycylinderPoints;
+
+        /// <summary>Centre line points from control point i to the next one.</summary>
+        public Point3[] GetInterpolatedPoints(int index) => _geometry.GetInterpolatedPoints(index);
+
+        /// <summary>The centre line point that stands for control point i.</summary>
+        public Point3 GetInterpolatedPt(int index) => _geometry.PolycylinderPoints[_geometry.GetInterpolatedIndex(index)];
+
+        public float GetRadiusAtPoint(int index) => _geometry.GetBendRadius(index);
+
+        public void SetRadiusAtPoint(int index, float radius) => _geometry.SetBendRadius(index, radius);
+
+        /// <summary>Whether the path must run through control point i (not round it).</summary>
+        public bool IntersectsPoint(int index) => _intersects[index];
+
+        public void AddControlPoint(Point3 center, float radius, bool intersect)
+        {
+            _intersects.Add(intersect);
+            _geometry.AddPoint(center, intersect ? -1f : radius);
+        }
+
+        public void InsertControlPoint(int index, Point3 center, float radius, bool intersect)
+        {
+            _intersects.Insert(index, intersect);
+            _geometry.InsertPoint(index, center, intersect ? -1f : radius);
+        }
+
+        public void RemoveControlPointAt(int index)
+        {
+            _intersects.RemoveAt(index);
+            _geometry.RemovePointAt(index);
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            var pts = _geometry.PolycylinderPoints ?? new Point3[0];
+            var r = new Vector3(Radius, Radius, Radius);
+            return pts.SelectMany(p => new[] { p - r, p + r });
+        }
+    }
+
+    /// <summary>
+    /// A polycylinder that checks its bends: a bend whose arc radius is below
+    /// <see cref="MinBendRadiusRequired"/> times the tube radius breaks the minimum bend radius of
+    /// the bundle. <see cref="CheckCPLines"/> finds such bends; with
+    /// <see cref="BendHighlighting"/> they are shown in <see cref="HighlightCyl"/>.
+    /// </summary>
+    public class R3DPolycylinderBendChecking : R3DPolycylinderInterpolated
+    {
+        private readonly List<int> _tightBends = new List<int>();
+
+        public R3DPolycylinderBendChecking(float radius, IRenderableParams prms) : base(radius, prms) { }
+
+        public R3DPolycylinderBendChecking(float radius, PathInterpolationAlg algorithm, IRenderableParams prms) : base(radius, algorithm, prms) { }
+
+        /// <summary>Minimum bend radius as a multiple of the tube radius.</summary>
+        public float MinBendRadiusRequired { get; set; }
+
+        public bool BendHighlighting { get; set; }
+
+        /// <summary>The smallest bend radius the tube may have.</summary>
+        public float MinBendRadiusPhysical => MinBendRadiusRequired * Radius;
+
+        /// <summary>Indices of the control points whose bend is too tight (after <see cref="CheckCPLines"/>).</summary>
+        public IReadOnlyList<int> TightBends => _tightBends;
+
+        /// <summary>The bends drawn highlighted (empty unless bend highlighting is on).</summary>
+        public IEnumerable<int> HighlightCyl => BendHighlighting ? _tightBends : Enumerable.Empty<int>();
+
+        /// <summary>
+        /// Checks every inner bend against the minimum bend radius; sharp corners (a point the path
+        /// must run through) are bends of radius 0. Returns true when no bend is too tight.
+        /// </summary>
+        public bool CheckCPLines()
+        {
+            _tightBends.Clear();
+            float min = MinBendRadiusPhysical;
+            if (min <= 0f)
+                return true;
+            var pts = InterpolatedPoints;
+            for (int i = 1; i < Count - 1; i++)
+            {
+                // A straight run through a point is no bend at all.
+                Vector3 a = this[i] - this[i - 1], b = this[i + 1] - this[i];
+                if (a.Length < 1e-6f || b.Length < 1e-6f)
+                    continue;
+                a.Normalize();
+                b.Normalize();
+                if (a.DotProduct(b) > 0.99999f)
+                    continue;
+                if (Geometry.GetEffectiveBendRadius(i) < min)
+                    _tightBends.Add(i);
+            }
+            return _tightBends.Count == 0;
+        }
+    }
+}

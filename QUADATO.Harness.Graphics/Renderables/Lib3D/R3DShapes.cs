@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.Graphics.GraphicsControls;
+using QUADATO.Harness.MathLib;
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib3D
+{
+    /// <summary>A sphere in space (also used as an invisible pick helper of tiny radius).</summary>
+    public class R3DSphere : BaseRenderable_New
+    {
+        private readonly SphereGeometry _sphere;
+
+        public R3DSphere(Point3 center, float radius, bool register, IRenderableParams prms) : base(prms)
+        {
+            _sphere = new SphereGeometry(center, radius);
+            Node.Add(_sphere);
+            if (register)
+                Register();
+        }
+
+        public Point3 Center
+        {
+            get => _sphere.Center;
+            set => _sphere.Center = value;
+        }
+
+        public float Radius
+        {
+            get => _sphere.Radius;
+            set => _sphere.Radius = value;
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            var r = new Vector3(Radius, Radius, Radius);
+            yield return Center - r;
+            yield return Center + r;
+        }
+    }
+
+    /// <summary>A line in space with a width.</summary>
+    public class R3DLine : BaseRenderable_New
+    {
+        private readonly Line3DGeometry _line;
+
+        public R3DLine(Point3 start, Point3 end, IRenderableParams prms) : this(start, end, 0f, prms) { }
+
+        public R3DLine(Point3 start, Point3 end, float width, IRenderableParams prms) : base(prms)
+        {
+            _line = new Line3DGeometry(start, end);
+            Width = width;
+            Node.Add(_line);
+        }
+
+        public float Width { get; set; }
+
+        public Point3 Start
+        {
+            get => _line.Start;
+            set => _line.Start = value;
+        }
+
+        public Point3 End
+        {
+            get => _line.End;
+            set => _line.End = value;
+        }
+
+        public float Length => _line.Length;
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            yield return Start;
+            yield return End;
+        }
+    }
+
+    /// <summary>An empty renderable: a node other renderables or loaded nodes hang under.</summary>
+    public class R3DEmpty : BaseRenderable_New
+    {
+        public R3DEmpty(bool register, IRenderableParams prms) : base(prms)
+        {
+            if (register)
+                Register();
+        }
+
+        public R3DEmpty(bool register, IGraphicsControl view, IRenderableParams prms) : this(register, prms ?? view)
+        {
+            View = view;
+        }
+
+        public IGraphicsControl View { get; }
+    }
+}
