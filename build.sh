@@ -8,7 +8,8 @@ dotnet build Quadato.sln -nologo -v:q -clp:ErrorsOnly -m
 
 runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 dlls=()
-for proj in tests/*/*.Tests.csproj; do
+# every test project that the solution holds
+for proj in $(grep -o '"tests[\\/][^"]*\.Tests\.csproj"' Quadato.sln | tr -d '"' | tr '\\' /); do
   name="$(basename "$proj" .csproj)"
   dlls+=("$(dirname "$proj")/bin/Debug/$name.dll")
 done

@@ -61,14 +61,20 @@ namespace Quadato.DorvaLix.ApplicationFramework
       return Module1.GetCallingContextParameterNames(m_pContext);
     }
 
-    public unsafe void Dispose()
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+
+    /// <summary>Releases the native context (when this wrapper created it); derived contexts release theirs first.</summary>
+    protected virtual unsafe void Dispose(bool disposing)
     {
       if (m_bDelete && m_pContext != null)
       {
         Module1.DestroyCallingContext(m_pContext);
       }
       m_pContext = null;
-      GC.SuppressFinalize(this);
     }
   }
 }

@@ -16,6 +16,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class ArticlePropertyList : StorableObjectPropertyList
     {
+        public ArticlePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public ArticlePropertyList()
+        {
+        }
+
         /// <summary>
         /// With this attribute, corrupted-state exceptions raised during disposal reach this
         /// method's handlers instead of bypassing them. That keeps the finally blocks meaningful
@@ -83,7 +91,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             // The index is passed through unchanged to setProp. This class applies no range check,
             // so the limits on valid indexes are whatever setProp enforces.
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS, index, pv);
         }
 
         /// <summary>
@@ -96,7 +104,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 // This setter uses the setProp overload without an index. The indexed form lives
                 // in the set_ method with the same id just above.
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS, value);
             }
         }
 
@@ -107,272 +115,272 @@ namespace Quadato.DorvaLix.DataModel
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_2, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_2, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_2, value);
             }
         }
 
         [SpecialName]
         public void set_MESSAGEMGMT_MESSAGES(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.MESSAGEMGMT_MESSAGES, index, pv);
+            this.setProp(AnyPropertyId.MESSAGEMGMT_MESSAGES, index, pv);
         }
 
         public PropertyValue MESSAGEMGMT_MESSAGES
         {
             set
             {
-                this.setProp(ArticlePropertyId.MESSAGEMGMT_MESSAGES, value);
+                this.setProp(AnyPropertyId.MESSAGEMGMT_MESSAGES, value);
             }
         }
         [SpecialName]
         public void set_ARTICLE_CRAFT_PROCESS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_PROCESS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_PROCESS, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_PROCESS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_PROCESS, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_PROCESS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PARTNR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PARTNR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PARTNR, index, pv);
         }
 
         public PropertyValue ARTICLE_PARTNR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PARTNR, value);
+                this.setProp(AnyPropertyId.ARTICLE_PARTNR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TYPENR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TYPENR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TYPENR, index, pv);
         }
 
         public PropertyValue ARTICLE_TYPENR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TYPENR, value);
+                this.setProp(AnyPropertyId.ARTICLE_TYPENR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ORDERNR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ORDERNR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ORDERNR, index, pv);
         }
 
         public PropertyValue ARTICLE_ORDERNR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ORDERNR, value);
+                this.setProp(AnyPropertyId.ARTICLE_ORDERNR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DESCR1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DESCR1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DESCR1, index, pv);
         }
 
         public PropertyValue ARTICLE_DESCR1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DESCR1, value);
+                this.setProp(AnyPropertyId.ARTICLE_DESCR1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DESCR2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DESCR2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DESCR2, index, pv);
         }
 
         public PropertyValue ARTICLE_DESCR2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DESCR2, value);
+                this.setProp(AnyPropertyId.ARTICLE_DESCR2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DESCR3(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DESCR3, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DESCR3, index, pv);
         }
 
         public PropertyValue ARTICLE_DESCR3
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DESCR3, value);
+                this.setProp(AnyPropertyId.ARTICLE_DESCR3, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MANUFACTURER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MANUFACTURER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MANUFACTURER, index, pv);
         }
 
         public PropertyValue ARTICLE_MANUFACTURER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MANUFACTURER, value);
+                this.setProp(AnyPropertyId.ARTICLE_MANUFACTURER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUPPLIER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUPPLIER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUPPLIER, index, pv);
         }
 
         public PropertyValue ARTICLE_SUPPLIER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUPPLIER, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUPPLIER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_NOTE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_NOTE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_NOTE, index, pv);
         }
 
         public PropertyValue ARTICLE_NOTE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_NOTE, value);
+                this.setProp(AnyPropertyId.ARTICLE_NOTE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MACRO(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MACRO, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MACRO, index, pv);
         }
 
         public PropertyValue ARTICLE_MACRO
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MACRO, value);
+                this.setProp(AnyPropertyId.ARTICLE_MACRO, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CODELETTER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CODELETTER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CODELETTER, index, pv);
         }
 
         public PropertyValue ARTICLE_CODELETTER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CODELETTER, value);
+                this.setProp(AnyPropertyId.ARTICLE_CODELETTER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_HEIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_HEIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_HEIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_HEIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_HEIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_HEIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WIDTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WIDTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WIDTH, index, pv);
         }
 
         public PropertyValue ARTICLE_WIDTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WIDTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_WIDTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DEPTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DEPTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DEPTH, index, pv);
         }
 
         public PropertyValue ARTICLE_DEPTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DEPTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_DEPTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SPACING_WIDTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SPACING_WIDTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SPACING_WIDTH, index, pv);
         }
 
         /// <summary>
@@ -385,14 +393,14 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SPACING_WIDTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_SPACING_WIDTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SPACING_HEIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SPACING_HEIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SPACING_HEIGHT, index, pv);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never), Obsolete("This property has been deprecated.")]
@@ -400,70 +408,70 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SPACING_HEIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_SPACING_HEIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CHARACTERISTICS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CHARACTERISTICS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CHARACTERISTICS, index, pv);
         }
 
         public PropertyValue ARTICLE_CHARACTERISTICS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CHARACTERISTICS, value);
+                this.setProp(AnyPropertyId.ARTICLE_CHARACTERISTICS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MACRONAME(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MACRONAME, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MACRONAME, index, pv);
         }
 
         public PropertyValue ARTICLE_MACRONAME
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MACRONAME, value);
+                this.setProp(AnyPropertyId.ARTICLE_MACRONAME, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCISBUSCOUPLER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCISBUSCOUPLER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCISBUSCOUPLER, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCISBUSCOUPLER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCISBUSCOUPLER, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCISBUSCOUPLER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCISCPU(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCISCPU, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCISCPU, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCISCPU
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCISCPU, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCISCPU, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ADDITIONALTEXT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ADDITIONALTEXT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ADDITIONALTEXT, index, pv);
         }
 
         /// <summary>
@@ -475,112 +483,112 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ADDITIONALTEXT, value);
+                this.setProp(AnyPropertyId.ARTICLE_ADDITIONALTEXT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MOUNTINGSITE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MOUNTINGSITE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MOUNTINGSITE, index, pv);
         }
 
         public PropertyValue ARTICLE_MOUNTINGSITE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MOUNTINGSITE, value);
+                this.setProp(AnyPropertyId.ARTICLE_MOUNTINGSITE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PARTTYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PARTTYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PARTTYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_PARTTYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PARTTYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PARTTYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_VARIANT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_VARIANT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_VARIANT, index, pv);
         }
 
         public PropertyValue ARTICLE_VARIANT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_VARIANT, value);
+                this.setProp(AnyPropertyId.ARTICLE_VARIANT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ACCESSORYID(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ACCESSORYID, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ACCESSORYID, index, pv);
         }
 
         public PropertyValue ARTICLE_ACCESSORYID
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ACCESSORYID, value);
+                this.setProp(AnyPropertyId.ARTICLE_ACCESSORYID, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FUNCTIONGROUP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FUNCTIONGROUP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FUNCTIONGROUP, index, pv);
         }
 
         public PropertyValue ARTICLE_FUNCTIONGROUP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FUNCTIONGROUP, value);
+                this.setProp(AnyPropertyId.ARTICLE_FUNCTIONGROUP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PIECETYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PIECETYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PIECETYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_PIECETYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PIECETYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PIECETYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PRODUCTSUBGROUP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PRODUCTSUBGROUP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PRODUCTSUBGROUP, index, pv);
         }
 
         public PropertyValue ARTICLE_PRODUCTSUBGROUP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PRODUCTSUBGROUP, value);
+                this.setProp(AnyPropertyId.ARTICLE_PRODUCTSUBGROUP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ASSEMBLY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ASSEMBLY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ASSEMBLY, index, pv);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never), Obsolete("This property is for internal use only.")]
@@ -588,392 +596,392 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ASSEMBLY, value);
+                this.setProp(AnyPropertyId.ARTICLE_ASSEMBLY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CABLETYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CABLETYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CABLETYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_CABLETYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CABLETYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_CABLETYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CABLEWIRECOUNT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CABLEWIRECOUNT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CABLEWIRECOUNT, index, pv);
         }
 
         public PropertyValue ARTICLE_CABLEWIRECOUNT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CABLEWIRECOUNT, value);
+                this.setProp(AnyPropertyId.ARTICLE_CABLEWIRECOUNT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CABLEWIRECROSSSECTION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CABLEWIRECROSSSECTION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CABLEWIRECROSSSECTION, index, pv);
         }
 
         public PropertyValue ARTICLE_CABLEWIRECROSSSECTION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CABLEWIRECROSSSECTION, value);
+                this.setProp(AnyPropertyId.ARTICLE_CABLEWIRECROSSSECTION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_VOLTAGE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_VOLTAGE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_VOLTAGE, index, pv);
         }
 
         public PropertyValue ARTICLE_VOLTAGE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_VOLTAGE, value);
+                this.setProp(AnyPropertyId.ARTICLE_VOLTAGE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CABLEDISPLAYFORM(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CABLEDISPLAYFORM, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CABLEDISPLAYFORM, index, pv);
         }
 
         public PropertyValue ARTICLE_CABLEDISPLAYFORM
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CABLEDISPLAYFORM, value);
+                this.setProp(AnyPropertyId.ARTICLE_CABLEDISPLAYFORM, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PINCOUNT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PINCOUNT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PINCOUNT, index, pv);
         }
 
         public PropertyValue ARTICLE_PINCOUNT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PINCOUNT, value);
+                this.setProp(AnyPropertyId.ARTICLE_PINCOUNT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CONNECTIONCROSSSECTION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CONNECTIONCROSSSECTION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CONNECTIONCROSSSECTION, index, pv);
         }
 
         public PropertyValue ARTICLE_CONNECTIONCROSSSECTION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CONNECTIONCROSSSECTION, value);
+                this.setProp(AnyPropertyId.ARTICLE_CONNECTIONCROSSSECTION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICE_ID(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICE_ID, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICE_ID, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICE_ID
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICE_ID, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICE_ID, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCOBJECT_DESCRIPTION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCOBJECT_DESCRIPTION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCOBJECT_DESCRIPTION, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCOBJECT_DESCRIPTION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCOBJECT_DESCRIPTION, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCOBJECT_DESCRIPTION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CONNECTIONDESIGNATION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CONNECTIONDESIGNATION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CONNECTIONDESIGNATION, index, pv);
         }
 
         public PropertyValue ARTICLE_CONNECTIONDESIGNATION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CONNECTIONDESIGNATION, value);
+                this.setProp(AnyPropertyId.ARTICLE_CONNECTIONDESIGNATION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ASSEMBLY_POS_PLACE_SPREADED(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ASSEMBLY_POS_PLACE_SPREADED, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ASSEMBLY_POS_PLACE_SPREADED, index, pv);
         }
 
         public PropertyValue ARTICLE_ASSEMBLY_POS_PLACE_SPREADED
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ASSEMBLY_POS_PLACE_SPREADED, value);
+                this.setProp(AnyPropertyId.ARTICLE_ASSEMBLY_POS_PLACE_SPREADED, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PRODUCTGROUP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PRODUCTGROUP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PRODUCTGROUP, index, pv);
         }
 
         public PropertyValue ARTICLE_PRODUCTGROUP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PRODUCTGROUP, value);
+                this.setProp(AnyPropertyId.ARTICLE_PRODUCTGROUP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_QUANTITYUNIT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_QUANTITYUNIT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_QUANTITYUNIT, index, pv);
         }
 
         public PropertyValue ARTICLE_QUANTITYUNIT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_QUANTITYUNIT, value);
+                this.setProp(AnyPropertyId.ARTICLE_QUANTITYUNIT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PRICEUNIT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PRICEUNIT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PRICEUNIT, index, pv);
         }
 
         public PropertyValue ARTICLE_PRICEUNIT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PRICEUNIT, value);
+                this.setProp(AnyPropertyId.ARTICLE_PRICEUNIT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_GROUPNUMBER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_GROUPNUMBER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_GROUPNUMBER, index, pv);
         }
 
         public PropertyValue ARTICLE_GROUPNUMBER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_GROUPNUMBER, value);
+                this.setProp(AnyPropertyId.ARTICLE_GROUPNUMBER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PICTUREFILE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PICTUREFILE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PICTUREFILE, index, pv);
         }
 
         public PropertyValue ARTICLE_PICTUREFILE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PICTUREFILE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PICTUREFILE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WEIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WEIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WEIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_WEIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WEIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_WEIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MOUNTINGSPACE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MOUNTINGSPACE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MOUNTINGSPACE, index, pv);
         }
 
         public PropertyValue ARTICLE_MOUNTINGSPACE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MOUNTINGSPACE, value);
+                this.setProp(AnyPropertyId.ARTICLE_MOUNTINGSPACE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CERTIFICATE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE, index, pv);
         }
 
         public PropertyValue ARTICLE_CERTIFICATE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE, value);
+                this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CERTIFICATE_UL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE_UL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE_UL, index, pv);
         }
 
         public PropertyValue ARTICLE_CERTIFICATE_UL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE_UL, value);
+                this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE_UL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CERTIFICATE_VDE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE_VDE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE_VDE, index, pv);
         }
 
         public PropertyValue ARTICLE_CERTIFICATE_VDE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE_VDE, value);
+                this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE_VDE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ATTRIBUTE_VALUE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ATTRIBUTE_VALUE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ATTRIBUTE_VALUE, index, pv);
         }
 
         public PropertyValue ARTICLE_ATTRIBUTE_VALUE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ATTRIBUTE_VALUE, value);
+                this.setProp(AnyPropertyId.ARTICLE_ATTRIBUTE_VALUE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCISPOWERSUPPLY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCISPOWERSUPPLY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCISPOWERSUPPLY, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCISPOWERSUPPLY
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCISPOWERSUPPLY, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCISPOWERSUPPLY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCISBUSDISTRIBUTOR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCISBUSDISTRIBUTOR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCISBUSDISTRIBUTOR, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCISBUSDISTRIBUTOR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCISBUSDISTRIBUTOR, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCISBUSDISTRIBUTOR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_IS_ACCESSORY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_IS_ACCESSORY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_IS_ACCESSORY, index, pv);
         }
 
         public PropertyValue ARTICLE_IS_ACCESSORY
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_IS_ACCESSORY, value);
+                this.setProp(AnyPropertyId.ARTICLE_IS_ACCESSORY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CABLELENGTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CABLELENGTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CABLELENGTH, index, pv);
         }
 
         public PropertyValue ARTICLE_CABLELENGTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CABLELENGTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_CABLELENGTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ERPNR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ERPNR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ERPNR, index, pv);
         }
 
         public PropertyValue ARTICLE_ERPNR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ERPNR, value);
+                this.setProp(AnyPropertyId.ARTICLE_ERPNR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PREASSEMBLED(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PREASSEMBLED, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PREASSEMBLED, index, pv);
         }
 
         [Obsolete("This property is for internal use only."), EditorBrowsable(EditorBrowsableState.Never)]
@@ -981,56 +989,56 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PREASSEMBLED, value);
+                this.setProp(AnyPropertyId.ARTICLE_PREASSEMBLED, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DELIVERYLENGTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DELIVERYLENGTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DELIVERYLENGTH, index, pv);
         }
 
         public PropertyValue ARTICLE_DELIVERYLENGTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DELIVERYLENGTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_DELIVERYLENGTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WEIGHT_DISPLAY_UNIT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WEIGHT_DISPLAY_UNIT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WEIGHT_DISPLAY_UNIT, index, pv);
         }
 
         public PropertyValue ARTICLE_WEIGHT_DISPLAY_UNIT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WEIGHT_DISPLAY_UNIT, value);
+                this.setProp(AnyPropertyId.ARTICLE_WEIGHT_DISPLAY_UNIT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_UNIQUEID(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_UNIQUEID, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_UNIQUEID, index, pv);
         }
 
         public PropertyValue ARTICLE_UNIQUEID
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_UNIQUEID, value);
+                this.setProp(AnyPropertyId.ARTICLE_UNIQUEID, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SYMBOLFILE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SYMBOLFILE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SYMBOLFILE, index, pv);
         }
 
         [Obsolete("This property has been deprecated."), EditorBrowsable(EditorBrowsableState.Never)]
@@ -1038,14 +1046,14 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SYMBOLFILE, value);
+                this.setProp(AnyPropertyId.ARTICLE_SYMBOLFILE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SYMBOLNUMBER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SYMBOLNUMBER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SYMBOLNUMBER, index, pv);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never), Obsolete("This property has been deprecated.")]
@@ -1053,287 +1061,287 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SYMBOLNUMBER, value);
+                this.setProp(AnyPropertyId.ARTICLE_SYMBOLNUMBER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BENDINGRADIUS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BENDINGRADIUS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BENDINGRADIUS, index, pv);
         }
 
         public PropertyValue ARTICLE_BENDINGRADIUS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BENDINGRADIUS, value);
+                this.setProp(AnyPropertyId.ARTICLE_BENDINGRADIUS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CABLEDESIGNATION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CABLEDESIGNATION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CABLEDESIGNATION, index, pv);
         }
 
         public PropertyValue ARTICLE_CABLEDESIGNATION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CABLEDESIGNATION, value);
+                this.setProp(AnyPropertyId.ARTICLE_CABLEDESIGNATION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_OUTERDIAMETER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_OUTERDIAMETER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_OUTERDIAMETER, index, pv);
         }
 
         public PropertyValue ARTICLE_OUTERDIAMETER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_OUTERDIAMETER, value);
+                this.setProp(AnyPropertyId.ARTICLE_OUTERDIAMETER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_COPPERNUMBER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_COPPERNUMBER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_COPPERNUMBER, index, pv);
         }
 
         public PropertyValue ARTICLE_COPPERNUMBER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_COPPERNUMBER, value);
+                this.setProp(AnyPropertyId.ARTICLE_COPPERNUMBER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CABLEWEIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CABLEWEIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CABLEWEIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_CABLEWEIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CABLEWEIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_CABLEWEIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WIRECROSSSECTION_UNIT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WIRECROSSSECTION_UNIT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WIRECROSSSECTION_UNIT, index, pv);
         }
 
         public PropertyValue ARTICLE_WIRECROSSSECTION_UNIT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WIRECROSSSECTION_UNIT, value);
+                this.setProp(AnyPropertyId.ARTICLE_WIRECROSSSECTION_UNIT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WIRECROSSSECTION_AND_DIAMETER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WIRECROSSSECTION_AND_DIAMETER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WIRECROSSSECTION_AND_DIAMETER, index, pv);
         }
 
         public PropertyValue ARTICLE_WIRECROSSSECTION_AND_DIAMETER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WIRECROSSSECTION_AND_DIAMETER, value);
+                this.setProp(AnyPropertyId.ARTICLE_WIRECROSSSECTION_AND_DIAMETER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_VOLTAGETYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_VOLTAGETYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_VOLTAGETYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_VOLTAGETYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_VOLTAGETYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_VOLTAGETYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ELECTRICALCURRENT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ELECTRICALCURRENT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ELECTRICALCURRENT, index, pv);
         }
 
         public PropertyValue ARTICLE_ELECTRICALCURRENT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ELECTRICALCURRENT, value);
+                this.setProp(AnyPropertyId.ARTICLE_ELECTRICALCURRENT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ELECTRICALPOWER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ELECTRICALPOWER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ELECTRICALPOWER, index, pv);
         }
 
         public PropertyValue ARTICLE_ELECTRICALPOWER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ELECTRICALPOWER, value);
+                this.setProp(AnyPropertyId.ARTICLE_ELECTRICALPOWER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_HOLDINGPOWER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_HOLDINGPOWER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_HOLDINGPOWER, index, pv);
         }
 
         public PropertyValue ARTICLE_HOLDINGPOWER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_HOLDINGPOWER, value);
+                this.setProp(AnyPropertyId.ARTICLE_HOLDINGPOWER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_POWERDISSIPATION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_POWERDISSIPATION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_POWERDISSIPATION, index, pv);
         }
 
         public PropertyValue ARTICLE_POWERDISSIPATION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_POWERDISSIPATION, value);
+                this.setProp(AnyPropertyId.ARTICLE_POWERDISSIPATION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TRIGGERCURRENT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TRIGGERCURRENT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TRIGGERCURRENT, index, pv);
         }
 
         public PropertyValue ARTICLE_TRIGGERCURRENT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TRIGGERCURRENT, value);
+                this.setProp(AnyPropertyId.ARTICLE_TRIGGERCURRENT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_3DMACRO(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_3DMACRO, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_3DMACRO, index, pv);
         }
 
         public PropertyValue ARTICLE_3DMACRO
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_3DMACRO, value);
+                this.setProp(AnyPropertyId.ARTICLE_3DMACRO, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_ELECTRICAL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_ELECTRICAL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_ELECTRICAL, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_ELECTRICAL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_ELECTRICAL, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_ELECTRICAL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PANELMOUNTINGSPACE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PANELMOUNTINGSPACE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PANELMOUNTINGSPACE, index, pv);
         }
 
         public PropertyValue ARTICLE_PANELMOUNTINGSPACE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PANELMOUNTINGSPACE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PANELMOUNTINGSPACE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DOORMOUNTINGSPACE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DOORMOUNTINGSPACE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DOORMOUNTINGSPACE, index, pv);
         }
 
         public PropertyValue ARTICLE_DOORMOUNTINGSPACE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DOORMOUNTINGSPACE, value);
+                this.setProp(AnyPropertyId.ARTICLE_DOORMOUNTINGSPACE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_COLOR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_COLOR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_COLOR, index, pv);
         }
 
         public PropertyValue ARTICLE_COLOR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_COLOR, value);
+                this.setProp(AnyPropertyId.ARTICLE_COLOR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MATERIAL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MATERIAL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MATERIAL, index, pv);
         }
 
         public PropertyValue ARTICLE_MATERIAL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MATERIAL, value);
+                this.setProp(AnyPropertyId.ARTICLE_MATERIAL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DEGOFPROTECTION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DEGOFPROTECTION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DEGOFPROTECTION, index, pv);
         }
 
         public PropertyValue ARTICLE_DEGOFPROTECTION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DEGOFPROTECTION, value);
+                this.setProp(AnyPropertyId.ARTICLE_DEGOFPROTECTION, value);
             }
         }
 
@@ -1344,7 +1352,7 @@ namespace Quadato.DorvaLix.DataModel
         [SpecialName]
         public void set_ARTICLE_RATEDCROSSSECTIION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_RATEDCROSSSECTIION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_RATEDCROSSSECTIION, index, pv);
         }
 
         [Obsolete("This property is for internal use only."), EditorBrowsable(EditorBrowsableState.Never)]
@@ -1352,1267 +1360,1267 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_RATEDCROSSSECTIION, value);
+                this.setProp(AnyPropertyId.ARTICLE_RATEDCROSSSECTIION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CROSSSECTIONFROM(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CROSSSECTIONFROM, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CROSSSECTIONFROM, index, pv);
         }
 
         public PropertyValue ARTICLE_CROSSSECTIONFROM
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CROSSSECTIONFROM, value);
+                this.setProp(AnyPropertyId.ARTICLE_CROSSSECTIONFROM, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CROSSSECTIONTILL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CROSSSECTIONTILL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CROSSSECTIONTILL, index, pv);
         }
 
         public PropertyValue ARTICLE_CROSSSECTIONTILL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CROSSSECTIONTILL, value);
+                this.setProp(AnyPropertyId.ARTICLE_CROSSSECTIONTILL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_AWGFROM(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_AWGFROM, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_AWGFROM, index, pv);
         }
 
         public PropertyValue ARTICLE_AWGFROM
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_AWGFROM, value);
+                this.setProp(AnyPropertyId.ARTICLE_AWGFROM, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_AWGTILL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_AWGTILL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_AWGTILL, index, pv);
         }
 
         public PropertyValue ARTICLE_AWGTILL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_AWGTILL, value);
+                this.setProp(AnyPropertyId.ARTICLE_AWGTILL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CURRENTIEC(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CURRENTIEC, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CURRENTIEC, index, pv);
         }
 
         public PropertyValue ARTICLE_CURRENTIEC
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CURRENTIEC, value);
+                this.setProp(AnyPropertyId.ARTICLE_CURRENTIEC, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_VOLTAGEIEC(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_VOLTAGEIEC, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_VOLTAGEIEC, index, pv);
         }
 
         public PropertyValue ARTICLE_VOLTAGEIEC
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_VOLTAGEIEC, value);
+                this.setProp(AnyPropertyId.ARTICLE_VOLTAGEIEC, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CURRENTUL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CURRENTUL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CURRENTUL, index, pv);
         }
 
         public PropertyValue ARTICLE_CURRENTUL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CURRENTUL, value);
+                this.setProp(AnyPropertyId.ARTICLE_CURRENTUL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_VOLTAGEUL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_VOLTAGEUL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_VOLTAGEUL, index, pv);
         }
 
         public PropertyValue ARTICLE_VOLTAGEUL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_VOLTAGEUL, value);
+                this.setProp(AnyPropertyId.ARTICLE_VOLTAGEUL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CURRENTCSA(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CURRENTCSA, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CURRENTCSA, index, pv);
         }
 
         public PropertyValue ARTICLE_CURRENTCSA
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CURRENTCSA, value);
+                this.setProp(AnyPropertyId.ARTICLE_CURRENTCSA, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_VOLTAGECSA(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_VOLTAGECSA, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_VOLTAGECSA, index, pv);
         }
 
         public PropertyValue ARTICLE_VOLTAGECSA
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_VOLTAGECSA, value);
+                this.setProp(AnyPropertyId.ARTICLE_VOLTAGECSA, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_MECHANICS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_MECHANICS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_MECHANICS, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_MECHANICS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_MECHANICS, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_MECHANICS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CONTACTOR_ARRANGEMENT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CONTACTOR_ARRANGEMENT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CONTACTOR_ARRANGEMENT, index, pv);
         }
 
         public PropertyValue ARTICLE_CONTACTOR_ARRANGEMENT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CONTACTOR_ARRANGEMENT, value);
+                this.setProp(AnyPropertyId.ARTICLE_CONTACTOR_ARRANGEMENT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_AIRGAP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_AIRGAP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_AIRGAP, index, pv);
         }
 
         public PropertyValue ARTICLE_AIRGAP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_AIRGAP, value);
+                this.setProp(AnyPropertyId.ARTICLE_AIRGAP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CREEPAGEDISTANCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CREEPAGEDISTANCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CREEPAGEDISTANCE, index, pv);
         }
 
         public PropertyValue ARTICLE_CREEPAGEDISTANCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CREEPAGEDISTANCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_CREEPAGEDISTANCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_STANDARDINVERS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_STANDARDINVERS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_STANDARDINVERS, index, pv);
         }
 
         public PropertyValue ARTICLE_STANDARDINVERS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_STANDARDINVERS, value);
+                this.setProp(AnyPropertyId.ARTICLE_STANDARDINVERS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CONTACTTYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CONTACTTYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CONTACTTYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_CONTACTTYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CONTACTTYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_CONTACTTYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DESIGN(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DESIGN, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DESIGN, index, pv);
         }
 
         public PropertyValue ARTICLE_DESIGN
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DESIGN, value);
+                this.setProp(AnyPropertyId.ARTICLE_DESIGN, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CONNECTIONMETHOD(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CONNECTIONMETHOD, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CONNECTIONMETHOD, index, pv);
         }
 
         public PropertyValue ARTICLE_CONNECTIONMETHOD
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CONNECTIONMETHOD, value);
+                this.setProp(AnyPropertyId.ARTICLE_CONNECTIONMETHOD, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ADVANCECONTACTS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ADVANCECONTACTS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ADVANCECONTACTS, index, pv);
         }
 
         public PropertyValue ARTICLE_ADVANCECONTACTS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ADVANCECONTACTS, value);
+                this.setProp(AnyPropertyId.ARTICLE_ADVANCECONTACTS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CODING(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CODING, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CODING, index, pv);
         }
 
         public PropertyValue ARTICLE_CODING
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CODING, value);
+                this.setProp(AnyPropertyId.ARTICLE_CODING, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FIRMWAREVERSION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FIRMWAREVERSION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FIRMWAREVERSION, index, pv);
         }
 
         public PropertyValue ARTICLE_FIRMWAREVERSION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FIRMWAREVERSION, value);
+                this.setProp(AnyPropertyId.ARTICLE_FIRMWAREVERSION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCTYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCTYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCTYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCTYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCTYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCTYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ADDRESSRANGE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ADDRESSRANGE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ADDRESSRANGE, index, pv);
         }
 
         public PropertyValue ARTICLE_ADDRESSRANGE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ADDRESSRANGE, value);
+                this.setProp(AnyPropertyId.ARTICLE_ADDRESSRANGE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SALESPRICE_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SALESPRICE_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SALESPRICE_1, index, pv);
         }
 
         public PropertyValue ARTICLE_SALESPRICE_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SALESPRICE_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_SALESPRICE_1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SALESPRICE_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SALESPRICE_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SALESPRICE_2, index, pv);
         }
 
         public PropertyValue ARTICLE_SALESPRICE_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SALESPRICE_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_SALESPRICE_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PURCHASEPRICE_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PURCHASEPRICE_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PURCHASEPRICE_1, index, pv);
         }
 
         public PropertyValue ARTICLE_PURCHASEPRICE_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PURCHASEPRICE_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_PURCHASEPRICE_1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PURCHASEPRICE_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PURCHASEPRICE_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PURCHASEPRICE_2, index, pv);
         }
 
         public PropertyValue ARTICLE_PURCHASEPRICE_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PURCHASEPRICE_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_PURCHASEPRICE_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PACKAGINGPRICE_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PACKAGINGPRICE_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PACKAGINGPRICE_1, index, pv);
         }
 
         public PropertyValue ARTICLE_PACKAGINGPRICE_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PACKAGINGPRICE_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_PACKAGINGPRICE_1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PACKAGINGPRICE_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PACKAGINGPRICE_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PACKAGINGPRICE_2, index, pv);
         }
 
         public PropertyValue ARTICLE_PACKAGINGPRICE_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PACKAGINGPRICE_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_PACKAGINGPRICE_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CERTIFICATE_CE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE_CE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE_CE, index, pv);
         }
 
         public PropertyValue ARTICLE_CERTIFICATE_CE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE_CE, value);
+                this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE_CE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_INTRINSICSAFETY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_INTRINSICSAFETY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_INTRINSICSAFETY, index, pv);
         }
 
         public PropertyValue ARTICLE_INTRINSICSAFETY
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_INTRINSICSAFETY, value);
+                this.setProp(AnyPropertyId.ARTICLE_INTRINSICSAFETY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SHORTCIRCUITRESISTANT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SHORTCIRCUITRESISTANT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SHORTCIRCUITRESISTANT, index, pv);
         }
 
         public PropertyValue ARTICLE_SHORTCIRCUITRESISTANT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SHORTCIRCUITRESISTANT, value);
+                this.setProp(AnyPropertyId.ARTICLE_SHORTCIRCUITRESISTANT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PANELHEIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PANELHEIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PANELHEIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_PANELHEIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PANELHEIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_PANELHEIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PANELWIDTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PANELWIDTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PANELWIDTH, index, pv);
         }
 
         public PropertyValue ARTICLE_PANELWIDTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PANELWIDTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_PANELWIDTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PANELDEPTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PANELDEPTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PANELDEPTH, index, pv);
         }
 
         public PropertyValue ARTICLE_PANELDEPTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PANELDEPTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_PANELDEPTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DOORHEIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DOORHEIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DOORHEIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_DOORHEIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DOORHEIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_DOORHEIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DOORWIDTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DOORWIDTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DOORWIDTH, index, pv);
         }
 
         public PropertyValue ARTICLE_DOORWIDTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DOORWIDTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_DOORWIDTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DOORDEPTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DOORDEPTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DOORDEPTH, index, pv);
         }
 
         public PropertyValue ARTICLE_DOORDEPTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DOORDEPTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_DOORDEPTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PACKAGINGQUANTITY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PACKAGINGQUANTITY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PACKAGINGQUANTITY, index, pv);
         }
 
         public PropertyValue ARTICLE_PACKAGINGQUANTITY
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PACKAGINGQUANTITY, value);
+                this.setProp(AnyPropertyId.ARTICLE_PACKAGINGQUANTITY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PE_WIRE_COUNT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PE_WIRE_COUNT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PE_WIRE_COUNT, index, pv);
         }
 
         public PropertyValue ARTICLE_PE_WIRE_COUNT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PE_WIRE_COUNT, value);
+                this.setProp(AnyPropertyId.ARTICLE_PE_WIRE_COUNT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PRESSURE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PRESSURE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PRESSURE, index, pv);
         }
 
         public PropertyValue ARTICLE_PRESSURE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PRESSURE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PRESSURE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ADJUSTRANGE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ADJUSTRANGE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ADJUSTRANGE, index, pv);
         }
 
         public PropertyValue ARTICLE_ADJUSTRANGE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ADJUSTRANGE, value);
+                this.setProp(AnyPropertyId.ARTICLE_ADJUSTRANGE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FLOW(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FLOW, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FLOW, index, pv);
         }
 
         public PropertyValue ARTICLE_FLOW
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FLOW, value);
+                this.setProp(AnyPropertyId.ARTICLE_FLOW, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_THREAD(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_THREAD, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_THREAD, index, pv);
         }
 
         public PropertyValue ARTICLE_THREAD
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_THREAD, value);
+                this.setProp(AnyPropertyId.ARTICLE_THREAD, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_INNERDIAMETER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_INNERDIAMETER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_INNERDIAMETER, index, pv);
         }
 
         public PropertyValue ARTICLE_INNERDIAMETER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_INNERDIAMETER, value);
+                this.setProp(AnyPropertyId.ARTICLE_INNERDIAMETER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_STROKELENGTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_STROKELENGTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_STROKELENGTH, index, pv);
         }
 
         public PropertyValue ARTICLE_STROKELENGTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_STROKELENGTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_STROKELENGTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CONNECTION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CONNECTION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CONNECTION, index, pv);
         }
 
         public PropertyValue ARTICLE_CONNECTION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CONNECTION, value);
+                this.setProp(AnyPropertyId.ARTICLE_CONNECTION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_ELECTRICAL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_ELECTRICAL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_ELECTRICAL, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_ELECTRICAL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_ELECTRICAL, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_ELECTRICAL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_FLUID(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_FLUID, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_FLUID, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_FLUID
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_FLUID, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_FLUID, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_MECHANICS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_MECHANICS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_MECHANICS, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_MECHANICS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_MECHANICS, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_MECHANICS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_HYDRAULICS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_HYDRAULICS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_HYDRAULICS, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_HYDRAULICS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_HYDRAULICS, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_HYDRAULICS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_PNEUMATICS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_PNEUMATICS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_PNEUMATICS, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_PNEUMATICS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_PNEUMATICS, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_PNEUMATICS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_LUBRICATION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_LUBRICATION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_LUBRICATION, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_LUBRICATION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_LUBRICATION, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_LUBRICATION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_COOLING(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_COOLING, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_COOLING, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_COOLING
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_COOLING, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_COOLING, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PRODUCTTOPGROUP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PRODUCTTOPGROUP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PRODUCTTOPGROUP, index, pv);
         }
 
         public PropertyValue ARTICLE_PRODUCTTOPGROUP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PRODUCTTOPGROUP, value);
+                this.setProp(AnyPropertyId.ARTICLE_PRODUCTTOPGROUP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WEAR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WEAR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WEAR, index, pv);
         }
 
         public PropertyValue ARTICLE_WEAR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WEAR, value);
+                this.setProp(AnyPropertyId.ARTICLE_WEAR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SPARE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SPARE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SPARE, index, pv);
         }
 
         public PropertyValue ARTICLE_SPARE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SPARE, value);
+                this.setProp(AnyPropertyId.ARTICLE_SPARE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MAINTENANCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MAINTENANCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MAINTENANCE, index, pv);
         }
 
         public PropertyValue ARTICLE_MAINTENANCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MAINTENANCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_MAINTENANCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_LIFETIME(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_LIFETIME, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_LIFETIME, index, pv);
         }
 
         public PropertyValue ARTICLE_LIFETIME
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_LIFETIME, value);
+                this.setProp(AnyPropertyId.ARTICLE_LIFETIME, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_STRESS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_STRESS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_STRESS, index, pv);
         }
 
         public PropertyValue ARTICLE_STRESS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_STRESS, value);
+                this.setProp(AnyPropertyId.ARTICLE_STRESS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_USAGE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_USAGE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_USAGE, index, pv);
         }
 
         public PropertyValue ARTICLE_USAGE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_USAGE, value);
+                this.setProp(AnyPropertyId.ARTICLE_USAGE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_GROUPSYMBOLMACRO(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_GROUPSYMBOLMACRO, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_GROUPSYMBOLMACRO, index, pv);
         }
 
         public PropertyValue ARTICLE_GROUPSYMBOLMACRO
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_GROUPSYMBOLMACRO, value);
+                this.setProp(AnyPropertyId.ARTICLE_GROUPSYMBOLMACRO, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FREE_DATA_DESCRIPTION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_DESCRIPTION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_DESCRIPTION, index, pv);
         }
 
         public PropertyValue ARTICLE_FREE_DATA_DESCRIPTION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_DESCRIPTION, value);
+                this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_DESCRIPTION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FREE_DATA_VALUE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_VALUE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_VALUE, index, pv);
         }
 
         public PropertyValue ARTICLE_FREE_DATA_VALUE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_VALUE, value);
+                this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_VALUE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FREE_DATA_UNIT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_UNIT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_UNIT, index, pv);
         }
 
         public PropertyValue ARTICLE_FREE_DATA_UNIT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_UNIT, value);
+                this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_UNIT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_1, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_2, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_3(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_3, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_3, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_3
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_3, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_3, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SPACING_LEFT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SPACING_LEFT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SPACING_LEFT, index, pv);
         }
 
         public PropertyValue ARTICLE_SPACING_LEFT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SPACING_LEFT, value);
+                this.setProp(AnyPropertyId.ARTICLE_SPACING_LEFT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SPACING_RIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SPACING_RIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SPACING_RIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_SPACING_RIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SPACING_RIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_SPACING_RIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SPACING_ABOVE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SPACING_ABOVE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SPACING_ABOVE, index, pv);
         }
 
         public PropertyValue ARTICLE_SPACING_ABOVE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SPACING_ABOVE, value);
+                this.setProp(AnyPropertyId.ARTICLE_SPACING_ABOVE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SPACING_BELOW(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SPACING_BELOW, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SPACING_BELOW, index, pv);
         }
 
         public PropertyValue ARTICLE_SPACING_BELOW
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SPACING_BELOW, value);
+                this.setProp(AnyPropertyId.ARTICLE_SPACING_BELOW, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SPACING_FRONT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SPACING_FRONT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SPACING_FRONT, index, pv);
         }
 
         public PropertyValue ARTICLE_SPACING_FRONT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SPACING_FRONT, value);
+                this.setProp(AnyPropertyId.ARTICLE_SPACING_FRONT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SPACING_REAR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SPACING_REAR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SPACING_REAR, index, pv);
         }
 
         public PropertyValue ARTICLE_SPACING_REAR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SPACING_REAR, value);
+                this.setProp(AnyPropertyId.ARTICLE_SPACING_REAR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_HYDRAULICS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_HYDRAULICS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_HYDRAULICS, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_HYDRAULICS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_HYDRAULICS, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_HYDRAULICS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_PNEUMATICS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_PNEUMATICS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_PNEUMATICS, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_PNEUMATICS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_PNEUMATICS, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_PNEUMATICS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DOOR_RABBET(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DOOR_RABBET, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DOOR_RABBET, index, pv);
         }
 
         public PropertyValue ARTICLE_DOOR_RABBET
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DOOR_RABBET, value);
+                this.setProp(AnyPropertyId.ARTICLE_DOOR_RABBET, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DOOR_OFFSET_TOP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DOOR_OFFSET_TOP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DOOR_OFFSET_TOP, index, pv);
         }
 
         public PropertyValue ARTICLE_DOOR_OFFSET_TOP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DOOR_OFFSET_TOP, value);
+                this.setProp(AnyPropertyId.ARTICLE_DOOR_OFFSET_TOP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DOOR_OFFSET_RIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DOOR_OFFSET_RIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DOOR_OFFSET_RIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_DOOR_OFFSET_RIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DOOR_OFFSET_RIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_DOOR_OFFSET_RIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SIDEPANELPROJECTIONFRONT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELPROJECTIONFRONT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SIDEPANELPROJECTIONFRONT, index, pv);
         }
 
         public PropertyValue ARTICLE_SIDEPANELPROJECTIONFRONT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELPROJECTIONFRONT, value);
+                this.setProp(AnyPropertyId.ARTICLE_SIDEPANELPROJECTIONFRONT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SIDEPANELPROJECTIONBACK(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELPROJECTIONBACK, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SIDEPANELPROJECTIONBACK, index, pv);
         }
 
         public PropertyValue ARTICLE_SIDEPANELPROJECTIONBACK
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELPROJECTIONBACK, value);
+                this.setProp(AnyPropertyId.ARTICLE_SIDEPANELPROJECTIONBACK, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SIDEPANELPROJECTIONTOP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELPROJECTIONTOP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SIDEPANELPROJECTIONTOP, index, pv);
         }
 
         public PropertyValue ARTICLE_SIDEPANELPROJECTIONTOP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELPROJECTIONTOP, value);
+                this.setProp(AnyPropertyId.ARTICLE_SIDEPANELPROJECTIONTOP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SIDEPANELPROJECTIONBOTTOM(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELPROJECTIONBOTTOM, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SIDEPANELPROJECTIONBOTTOM, index, pv);
         }
 
         public PropertyValue ARTICLE_SIDEPANELPROJECTIONBOTTOM
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELPROJECTIONBOTTOM, value);
+                this.setProp(AnyPropertyId.ARTICLE_SIDEPANELPROJECTIONBOTTOM, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SIDEPANELDISTANCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELDISTANCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SIDEPANELDISTANCE, index, pv);
         }
 
         public PropertyValue ARTICLE_SIDEPANELDISTANCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELDISTANCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_SIDEPANELDISTANCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SIDEPANELDEPTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELDEPTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SIDEPANELDEPTH, index, pv);
         }
 
         public PropertyValue ARTICLE_SIDEPANELDEPTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SIDEPANELDEPTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_SIDEPANELDEPTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REARPANELPROJECTIONLEFT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REARPANELPROJECTIONLEFT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REARPANELPROJECTIONLEFT, index, pv);
         }
 
         public PropertyValue ARTICLE_REARPANELPROJECTIONLEFT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REARPANELPROJECTIONLEFT, value);
+                this.setProp(AnyPropertyId.ARTICLE_REARPANELPROJECTIONLEFT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REARPANELPROJECTIONRIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REARPANELPROJECTIONRIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REARPANELPROJECTIONRIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_REARPANELPROJECTIONRIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REARPANELPROJECTIONRIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_REARPANELPROJECTIONRIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REARPANELPROJECTIONTOP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REARPANELPROJECTIONTOP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REARPANELPROJECTIONTOP, index, pv);
         }
 
         public PropertyValue ARTICLE_REARPANELPROJECTIONTOP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REARPANELPROJECTIONTOP, value);
+                this.setProp(AnyPropertyId.ARTICLE_REARPANELPROJECTIONTOP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REARPANELPROJECTIONBOTTOM(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REARPANELPROJECTIONBOTTOM, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REARPANELPROJECTIONBOTTOM, index, pv);
         }
 
         public PropertyValue ARTICLE_REARPANELPROJECTIONBOTTOM
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REARPANELPROJECTIONBOTTOM, value);
+                this.setProp(AnyPropertyId.ARTICLE_REARPANELPROJECTIONBOTTOM, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REARPANELDISTANCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REARPANELDISTANCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REARPANELDISTANCE, index, pv);
         }
 
         public PropertyValue ARTICLE_REARPANELDISTANCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REARPANELDISTANCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_REARPANELDISTANCE, value);
             }
         }
 
@@ -2622,224 +2630,224 @@ namespace Quadato.DorvaLix.DataModel
         [SpecialName]
         public void set_ARTICLE_REARPANELDPEPTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REARPANELDPEPTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REARPANELDPEPTH, index, pv);
         }
 
         public PropertyValue ARTICLE_REARPANELDPEPTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REARPANELDPEPTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_REARPANELDPEPTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TOPPANELPROJECTIONLEFT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TOPPANELPROJECTIONLEFT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TOPPANELPROJECTIONLEFT, index, pv);
         }
 
         public PropertyValue ARTICLE_TOPPANELPROJECTIONLEFT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TOPPANELPROJECTIONLEFT, value);
+                this.setProp(AnyPropertyId.ARTICLE_TOPPANELPROJECTIONLEFT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TOPPANELPROJECTIONRIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TOPPANELPROJECTIONRIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TOPPANELPROJECTIONRIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_TOPPANELPROJECTIONRIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TOPPANELPROJECTIONRIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_TOPPANELPROJECTIONRIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TOPPANELPROJECTIONFRONT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TOPPANELPROJECTIONFRONT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TOPPANELPROJECTIONFRONT, index, pv);
         }
 
         public PropertyValue ARTICLE_TOPPANELPROJECTIONFRONT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TOPPANELPROJECTIONFRONT, value);
+                this.setProp(AnyPropertyId.ARTICLE_TOPPANELPROJECTIONFRONT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TOPPANELPROJECTIONBACK(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TOPPANELPROJECTIONBACK, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TOPPANELPROJECTIONBACK, index, pv);
         }
 
         public PropertyValue ARTICLE_TOPPANELPROJECTIONBACK
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TOPPANELPROJECTIONBACK, value);
+                this.setProp(AnyPropertyId.ARTICLE_TOPPANELPROJECTIONBACK, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TOPPANELDISTANCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TOPPANELDISTANCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TOPPANELDISTANCE, index, pv);
         }
 
         public PropertyValue ARTICLE_TOPPANELDISTANCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TOPPANELDISTANCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_TOPPANELDISTANCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TOPPANELDPEPTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TOPPANELDPEPTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TOPPANELDPEPTH, index, pv);
         }
 
         public PropertyValue ARTICLE_TOPPANELDPEPTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TOPPANELDPEPTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_TOPPANELDPEPTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BOTTOMPANELPROJECTIONLEFT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELPROJECTIONLEFT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELPROJECTIONLEFT, index, pv);
         }
 
         public PropertyValue ARTICLE_BOTTOMPANELPROJECTIONLEFT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELPROJECTIONLEFT, value);
+                this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELPROJECTIONLEFT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BOTTOMPANELPROJECTIONRIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELPROJECTIONRIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELPROJECTIONRIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_BOTTOMPANELPROJECTIONRIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELPROJECTIONRIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELPROJECTIONRIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BOTTOMPANELPROJECTIONFRONT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELPROJECTIONFRONT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELPROJECTIONFRONT, index, pv);
         }
 
         public PropertyValue ARTICLE_BOTTOMPANELPROJECTIONFRONT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELPROJECTIONFRONT, value);
+                this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELPROJECTIONFRONT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BOTTOMPANELPROJECTIONBACK(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELPROJECTIONBACK, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELPROJECTIONBACK, index, pv);
         }
 
         public PropertyValue ARTICLE_BOTTOMPANELPROJECTIONBACK
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELPROJECTIONBACK, value);
+                this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELPROJECTIONBACK, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BOTTOMPANELDISTANCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELDISTANCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELDISTANCE, index, pv);
         }
 
         public PropertyValue ARTICLE_BOTTOMPANELDISTANCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELDISTANCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELDISTANCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BOTTOMPANELDEPTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELDEPTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELDEPTH, index, pv);
         }
 
         public PropertyValue ARTICLE_BOTTOMPANELDEPTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BOTTOMPANELDEPTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_BOTTOMPANELDEPTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PROFILEHEIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PROFILEHEIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PROFILEHEIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_PROFILEHEIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PROFILEHEIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_PROFILEHEIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PROFILEDEPTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PROFILEDEPTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PROFILEDEPTH, index, pv);
         }
 
         public PropertyValue ARTICLE_PROFILEDEPTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PROFILEDEPTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_PROFILEDEPTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_VPROFILEWIDTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_VPROFILEWIDTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_VPROFILEWIDTH, index, pv);
         }
 
         public PropertyValue ARTICLE_VPROFILEWIDTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_VPROFILEWIDTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_VPROFILEWIDTH, value);
             }
         }
 
@@ -2850,231 +2858,231 @@ namespace Quadato.DorvaLix.DataModel
         [SpecialName]
         public void set_ARTICLE_VPROFILEDPETH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_VPROFILEDPETH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_VPROFILEDPETH, index, pv);
         }
 
         public PropertyValue ARTICLE_VPROFILEDPETH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_VPROFILEDPETH, value);
+                this.setProp(AnyPropertyId.ARTICLE_VPROFILEDPETH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PROFILEDISTANCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PROFILEDISTANCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PROFILEDISTANCE, index, pv);
         }
 
         public PropertyValue ARTICLE_PROFILEDISTANCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PROFILEDISTANCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PROFILEDISTANCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DOORTYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DOORTYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DOORTYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_DOORTYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DOORTYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_DOORTYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_HINGEPOSITION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_HINGEPOSITION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_HINGEPOSITION, index, pv);
         }
 
         public PropertyValue ARTICLE_HINGEPOSITION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_HINGEPOSITION, value);
+                this.setProp(AnyPropertyId.ARTICLE_HINGEPOSITION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DOORTHICKNESS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DOORTHICKNESS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DOORTHICKNESS, index, pv);
         }
 
         public PropertyValue ARTICLE_DOORTHICKNESS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DOORTHICKNESS, value);
+                this.setProp(AnyPropertyId.ARTICLE_DOORTHICKNESS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_LUBRICATION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_LUBRICATION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_LUBRICATION, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_LUBRICATION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_LUBRICATION, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_LUBRICATION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_COOLING(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_COOLING, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_COOLING, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_COOLING
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_COOLING, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_COOLING, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_PROCESS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_PROCESS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_PROCESS, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_PROCESS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_PROCESS, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_PROCESS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WIDTHTOP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WIDTHTOP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WIDTHTOP, index, pv);
         }
 
         public PropertyValue ARTICLE_WIDTHTOP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WIDTHTOP, value);
+                this.setProp(AnyPropertyId.ARTICLE_WIDTHTOP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WIDTHBOTTOM(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WIDTHBOTTOM, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WIDTHBOTTOM, index, pv);
         }
 
         public PropertyValue ARTICLE_WIDTHBOTTOM
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WIDTHBOTTOM, value);
+                this.setProp(AnyPropertyId.ARTICLE_WIDTHBOTTOM, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BARGEOMETRY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BARGEOMETRY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BARGEOMETRY, index, pv);
         }
 
         public PropertyValue ARTICLE_BARGEOMETRY
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BARGEOMETRY, value);
+                this.setProp(AnyPropertyId.ARTICLE_BARGEOMETRY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BARCOUNT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BARCOUNT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BARCOUNT, index, pv);
         }
 
         public PropertyValue ARTICLE_BARCOUNT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BARCOUNT, value);
+                this.setProp(AnyPropertyId.ARTICLE_BARCOUNT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BARDISTANCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BARDISTANCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BARDISTANCE, index, pv);
         }
 
         public PropertyValue ARTICLE_BARDISTANCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BARDISTANCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_BARDISTANCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BARMOUNTINGPLATEDISTANCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BARMOUNTINGPLATEDISTANCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BARMOUNTINGPLATEDISTANCE, index, pv);
         }
 
         public PropertyValue ARTICLE_BARMOUNTINGPLATEDISTANCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BARMOUNTINGPLATEDISTANCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_BARMOUNTINGPLATEDISTANCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BUSBARHOLDERPARTNR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BUSBARHOLDERPARTNR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BUSBARHOLDERPARTNR, index, pv);
         }
 
         public PropertyValue ARTICLE_BUSBARHOLDERPARTNR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BUSBARHOLDERPARTNR, value);
+                this.setProp(AnyPropertyId.ARTICLE_BUSBARHOLDERPARTNR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BUSBARHOLDERVARIANT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BUSBARHOLDERVARIANT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BUSBARHOLDERVARIANT, index, pv);
         }
 
         public PropertyValue ARTICLE_BUSBARHOLDERVARIANT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BUSBARHOLDERVARIANT, value);
+                this.setProp(AnyPropertyId.ARTICLE_BUSBARHOLDERVARIANT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_SUMMARY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_SUMMARY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_SUMMARY, index, pv);
         }
 
         [Obsolete("This property is for internal use only."), EditorBrowsable(EditorBrowsableState.Never)]
@@ -3082,399 +3090,399 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_SUMMARY, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_SUMMARY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_INSERTPOINTOFFSETX(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_INSERTPOINTOFFSETX, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_INSERTPOINTOFFSETX, index, pv);
         }
 
         public PropertyValue ARTICLE_INSERTPOINTOFFSETX
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_INSERTPOINTOFFSETX, value);
+                this.setProp(AnyPropertyId.ARTICLE_INSERTPOINTOFFSETX, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_IDENTCODE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_IDENTCODE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_IDENTCODE, index, pv);
         }
 
         public PropertyValue ARTICLE_IDENTCODE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_IDENTCODE, value);
+                this.setProp(AnyPropertyId.ARTICLE_IDENTCODE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_IDENTTYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_IDENTTYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_IDENTTYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_IDENTTYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_IDENTTYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_IDENTTYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SNAPHEIGHT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SNAPHEIGHT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SNAPHEIGHT, index, pv);
         }
 
         public PropertyValue ARTICLE_SNAPHEIGHT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SNAPHEIGHT, value);
+                this.setProp(AnyPropertyId.ARTICLE_SNAPHEIGHT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CUSTOM_DATA_INDEX(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CUSTOM_DATA_INDEX, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CUSTOM_DATA_INDEX, index, pv);
         }
 
         public PropertyValue ARTICLE_CUSTOM_DATA_INDEX
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CUSTOM_DATA_INDEX, value);
+                this.setProp(AnyPropertyId.ARTICLE_CUSTOM_DATA_INDEX, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CUSTOM_DATA_VALUE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CUSTOM_DATA_VALUE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CUSTOM_DATA_VALUE, index, pv);
         }
 
         public PropertyValue ARTICLE_CUSTOM_DATA_VALUE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CUSTOM_DATA_VALUE, value);
+                this.setProp(AnyPropertyId.ARTICLE_CUSTOM_DATA_VALUE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REPORT_IDENTIFIER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REPORT_IDENTIFIER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REPORT_IDENTIFIER, index, pv);
         }
 
         public PropertyValue ARTICLE_REPORT_IDENTIFIER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REPORT_IDENTIFIER, value);
+                this.setProp(AnyPropertyId.ARTICLE_REPORT_IDENTIFIER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MIDDLEOFFSET(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MIDDLEOFFSET, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MIDDLEOFFSET, index, pv);
         }
 
         public PropertyValue ARTICLE_MIDDLEOFFSET
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MIDDLEOFFSET, value);
+                this.setProp(AnyPropertyId.ARTICLE_MIDDLEOFFSET, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WALLTHICKNESS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WALLTHICKNESS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WALLTHICKNESS, index, pv);
         }
 
         public PropertyValue ARTICLE_WALLTHICKNESS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WALLTHICKNESS, value);
+                this.setProp(AnyPropertyId.ARTICLE_WALLTHICKNESS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REF_CONSTRUCTION_NAME(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REF_CONSTRUCTION_NAME, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REF_CONSTRUCTION_NAME, index, pv);
         }
 
         public PropertyValue ARTICLE_REF_CONSTRUCTION_NAME
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REF_CONSTRUCTION_NAME, value);
+                this.setProp(AnyPropertyId.ARTICLE_REF_CONSTRUCTION_NAME, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_COILVOLTAGE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_COILVOLTAGE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_COILVOLTAGE, index, pv);
         }
 
         public PropertyValue ARTICLE_COILVOLTAGE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_COILVOLTAGE, value);
+                this.setProp(AnyPropertyId.ARTICLE_COILVOLTAGE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ECABINET_MACRO(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ECABINET_MACRO, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ECABINET_MACRO, index, pv);
         }
 
         public PropertyValue ARTICLE_ECABINET_MACRO
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ECABINET_MACRO, value);
+                this.setProp(AnyPropertyId.ARTICLE_ECABINET_MACRO, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_PLACEMENT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_PLACEMENT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_PLACEMENT, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_PLACEMENT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_PLACEMENT, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_PLACEMENT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DISCOUNT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DISCOUNT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DISCOUNT, index, pv);
         }
 
         public PropertyValue ARTICLE_DISCOUNT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DISCOUNT, value);
+                this.setProp(AnyPropertyId.ARTICLE_DISCOUNT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MANUFACTURER_NAME(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MANUFACTURER_NAME, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MANUFACTURER_NAME, index, pv);
         }
 
         public PropertyValue ARTICLE_MANUFACTURER_NAME
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MANUFACTURER_NAME, value);
+                this.setProp(AnyPropertyId.ARTICLE_MANUFACTURER_NAME, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUPPLIER_NAME(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUPPLIER_NAME, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUPPLIER_NAME, index, pv);
         }
 
         public PropertyValue ARTICLE_SUPPLIER_NAME
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUPPLIER_NAME, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUPPLIER_NAME, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PIPECLASS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PIPECLASS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PIPECLASS, index, pv);
         }
 
         public PropertyValue ARTICLE_PIPECLASS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PIPECLASS, value);
+                this.setProp(AnyPropertyId.ARTICLE_PIPECLASS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WIDTHRATING(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WIDTHRATING, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WIDTHRATING, index, pv);
         }
 
         public PropertyValue ARTICLE_WIDTHRATING
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WIDTHRATING, value);
+                this.setProp(AnyPropertyId.ARTICLE_WIDTHRATING, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PRESSURELEVEL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PRESSURELEVEL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PRESSURELEVEL, index, pv);
         }
 
         public PropertyValue ARTICLE_PRESSURELEVEL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PRESSURELEVEL, value);
+                this.setProp(AnyPropertyId.ARTICLE_PRESSURELEVEL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_NORM(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_NORM, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_NORM, index, pv);
         }
 
         public PropertyValue ARTICLE_NORM
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_NORM, value);
+                this.setProp(AnyPropertyId.ARTICLE_NORM, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REPORT_SYMBOL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REPORT_SYMBOL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REPORT_SYMBOL, index, pv);
         }
 
         public PropertyValue ARTICLE_REPORT_SYMBOL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REPORT_SYMBOL, value);
+                this.setProp(AnyPropertyId.ARTICLE_REPORT_SYMBOL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CAN_BE_LINED_UP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CAN_BE_LINED_UP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CAN_BE_LINED_UP, index, pv);
         }
 
         public PropertyValue ARTICLE_CAN_BE_LINED_UP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CAN_BE_LINED_UP, value);
+                this.setProp(AnyPropertyId.ARTICLE_CAN_BE_LINED_UP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PRESSURE_FULL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PRESSURE_FULL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PRESSURE_FULL, index, pv);
         }
 
         public PropertyValue ARTICLE_PRESSURE_FULL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PRESSURE_FULL, value);
+                this.setProp(AnyPropertyId.ARTICLE_PRESSURE_FULL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ADJUSTRANGE_FULL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ADJUSTRANGE_FULL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ADJUSTRANGE_FULL, index, pv);
         }
 
         public PropertyValue ARTICLE_ADJUSTRANGE_FULL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ADJUSTRANGE_FULL, value);
+                this.setProp(AnyPropertyId.ARTICLE_ADJUSTRANGE_FULL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FLOW_FULL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FLOW_FULL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FLOW_FULL, index, pv);
         }
 
         public PropertyValue ARTICLE_FLOW_FULL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FLOW_FULL, value);
+                this.setProp(AnyPropertyId.ARTICLE_FLOW_FULL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WEIGHT_FULL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WEIGHT_FULL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WEIGHT_FULL, index, pv);
         }
 
         public PropertyValue ARTICLE_WEIGHT_FULL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WEIGHT_FULL, value);
+                this.setProp(AnyPropertyId.ARTICLE_WEIGHT_FULL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FREE_DATA_FULL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_FULL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_FULL, index, pv);
         }
 
         public PropertyValue ARTICLE_FREE_DATA_FULL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_FULL, value);
+                this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_FULL, value);
             }
         }
 
@@ -3485,301 +3493,301 @@ namespace Quadato.DorvaLix.DataModel
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_4(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_4, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_4, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_4
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_4, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_4, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_5(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_5, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_5, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_5
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_5, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_5, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_6(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_6, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_6, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_6
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_6, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_6, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_7(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_7, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_7, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_7
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_7, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_7, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_8(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_8, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_8, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_8
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_8, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_8, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_9(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_9, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_9, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_9
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_9, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_9, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_10(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_10, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_10, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_10
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_10, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_10, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_11(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_11, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_11, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_11
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_11, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_11, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_12(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_12, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_12, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_12
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_12, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_12, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_13(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_13, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_13, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_13
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_13, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_13, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_14(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_14, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_14, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_14
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_14, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_14, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_15(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_15, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_15, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_15
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_15, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_15, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_16(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_16, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_16, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_16
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_16, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_16, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_17(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_17, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_17, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_17
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_17, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_17, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_18(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_18, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_18, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_18
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_18, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_18, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_19(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_19, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_19, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_19
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_19, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_19, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_20(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_20, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_20, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_20
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_20, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_20, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BUSBARRAILPARTNR(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BUSBARRAILPARTNR, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BUSBARRAILPARTNR, index, pv);
         }
 
         public PropertyValue ARTICLE_BUSBARRAILPARTNR
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BUSBARRAILPARTNR, value);
+                this.setProp(AnyPropertyId.ARTICLE_BUSBARRAILPARTNR, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BUSBARRAILVARIANT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BUSBARRAILVARIANT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BUSBARRAILVARIANT, index, pv);
         }
 
         public PropertyValue ARTICLE_BUSBARRAILVARIANT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BUSBARRAILVARIANT, value);
+                this.setProp(AnyPropertyId.ARTICLE_BUSBARRAILVARIANT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_WIRETYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_WIRETYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WIRETYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_WIRETYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_WIRETYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_WIRETYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CONNECTION_WIRECROSSSECTION_UNIT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CONNECTION_WIRECROSSSECTION_UNIT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CONNECTION_WIRECROSSSECTION_UNIT, index, pv);
         }
 
         public PropertyValue ARTICLE_CONNECTION_WIRECROSSSECTION_UNIT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CONNECTION_WIRECROSSSECTION_UNIT, value);
+                this.setProp(AnyPropertyId.ARTICLE_CONNECTION_WIRECROSSSECTION_UNIT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ASSEMBLYVARIANT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ASSEMBLYVARIANT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ASSEMBLYVARIANT, index, pv);
         }
 
         [Obsolete("This property is for internal use only."), EditorBrowsable(EditorBrowsableState.Never)]
@@ -3787,378 +3795,378 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ASSEMBLYVARIANT, value);
+                this.setProp(AnyPropertyId.ARTICLE_ASSEMBLYVARIANT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BENDINGRADIUS_COPPER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BENDINGRADIUS_COPPER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BENDINGRADIUS_COPPER, index, pv);
         }
 
         public PropertyValue ARTICLE_BENDINGRADIUS_COPPER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BENDINGRADIUS_COPPER, value);
+                this.setProp(AnyPropertyId.ARTICLE_BENDINGRADIUS_COPPER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DISCONTINUED(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DISCONTINUED, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DISCONTINUED, index, pv);
         }
 
         public PropertyValue ARTICLE_DISCONTINUED
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DISCONTINUED, value);
+                this.setProp(AnyPropertyId.ARTICLE_DISCONTINUED, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BUNDLE_MAXDIAMETER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BUNDLE_MAXDIAMETER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BUNDLE_MAXDIAMETER, index, pv);
         }
 
         public PropertyValue ARTICLE_BUNDLE_MAXDIAMETER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BUNDLE_MAXDIAMETER, value);
+                this.setProp(AnyPropertyId.ARTICLE_BUNDLE_MAXDIAMETER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_BUNDLE_MINDIAMETER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_BUNDLE_MINDIAMETER, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_BUNDLE_MINDIAMETER, index, pv);
         }
 
         public PropertyValue ARTICLE_BUNDLE_MINDIAMETER
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_BUNDLE_MINDIAMETER, value);
+                this.setProp(AnyPropertyId.ARTICLE_BUNDLE_MINDIAMETER, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_ADDRESSRANGE_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_ADDRESSRANGE_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_ADDRESSRANGE_2, index, pv);
         }
 
         public PropertyValue ARTICLE_ADDRESSRANGE_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_ADDRESSRANGE_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_ADDRESSRANGE_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_COOLINGLUBRICANT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_COOLINGLUBRICANT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_COOLINGLUBRICANT, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_COOLINGLUBRICANT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_COOLINGLUBRICANT, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_COOLINGLUBRICANT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_GASTECHNOLOGY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_GASTECHNOLOGY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_GASTECHNOLOGY, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_GASTECHNOLOGY
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_GASTECHNOLOGY, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_GASTECHNOLOGY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CRAFT_FLUID_UNDEFINED(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CRAFT_FLUID_UNDEFINED, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CRAFT_FLUID_UNDEFINED, index, pv);
         }
 
         public PropertyValue ARTICLE_CRAFT_FLUID_UNDEFINED
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CRAFT_FLUID_UNDEFINED, value);
+                this.setProp(AnyPropertyId.ARTICLE_CRAFT_FLUID_UNDEFINED, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_COOLINGLUBRICANT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_COOLINGLUBRICANT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_COOLINGLUBRICANT, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_COOLINGLUBRICANT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_COOLINGLUBRICANT, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_COOLINGLUBRICANT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_GASTECHNOLOGY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_GASTECHNOLOGY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_GASTECHNOLOGY, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_GASTECHNOLOGY
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_GASTECHNOLOGY, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_GASTECHNOLOGY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SUBCRAFT_FLUID_UNDEFINED(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_FLUID_UNDEFINED, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_FLUID_UNDEFINED, index, pv);
         }
 
         public PropertyValue ARTICLE_SUBCRAFT_FLUID_UNDEFINED
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SUBCRAFT_FLUID_UNDEFINED, value);
+                this.setProp(AnyPropertyId.ARTICLE_SUBCRAFT_FLUID_UNDEFINED, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_INSTALLATION_DEPTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_INSTALLATION_DEPTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_INSTALLATION_DEPTH, index, pv);
         }
 
         public PropertyValue ARTICLE_INSTALLATION_DEPTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_INSTALLATION_DEPTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_INSTALLATION_DEPTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCSTATIONTYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCSTATIONTYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCSTATIONTYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCSTATIONTYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCSTATIONTYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCSTATIONTYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CERTIFICATE_ATEX(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE_ATEX, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE_ATEX, index, pv);
         }
 
         public PropertyValue ARTICLE_CERTIFICATE_ATEX
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CERTIFICATE_ATEX, value);
+                this.setProp(AnyPropertyId.ARTICLE_CERTIFICATE_ATEX, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_RAILCROSSSECTION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_RAILCROSSSECTION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_RAILCROSSSECTION, index, pv);
         }
 
         public PropertyValue ARTICLE_RAILCROSSSECTION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_RAILCROSSSECTION, value);
+                this.setProp(AnyPropertyId.ARTICLE_RAILCROSSSECTION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_RAILMATERIAL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_RAILMATERIAL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_RAILMATERIAL, index, pv);
         }
 
         public PropertyValue ARTICLE_RAILMATERIAL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_RAILMATERIAL, value);
+                this.setProp(AnyPropertyId.ARTICLE_RAILMATERIAL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_CONDUCTIVITY(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_CONDUCTIVITY, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_CONDUCTIVITY, index, pv);
         }
 
         public PropertyValue ARTICLE_CONDUCTIVITY
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_CONDUCTIVITY, value);
+                this.setProp(AnyPropertyId.ARTICLE_CONDUCTIVITY, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TEMPERATURE_COEFFICIENT(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TEMPERATURE_COEFFICIENT, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TEMPERATURE_COEFFICIENT, index, pv);
         }
 
         public PropertyValue ARTICLE_TEMPERATURE_COEFFICIENT
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TEMPERATURE_COEFFICIENT, value);
+                this.setProp(AnyPropertyId.ARTICLE_TEMPERATURE_COEFFICIENT, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FLUID_WALLTHICKNESS(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FLUID_WALLTHICKNESS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FLUID_WALLTHICKNESS, index, pv);
         }
 
         public PropertyValue ARTICLE_FLUID_WALLTHICKNESS
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FLUID_WALLTHICKNESS, value);
+                this.setProp(AnyPropertyId.ARTICLE_FLUID_WALLTHICKNESS, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REF_TERMINAL_OFFSET_X(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REF_TERMINAL_OFFSET_X, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REF_TERMINAL_OFFSET_X, index, pv);
         }
 
         public PropertyValue ARTICLE_REF_TERMINAL_OFFSET_X
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REF_TERMINAL_OFFSET_X, value);
+                this.setProp(AnyPropertyId.ARTICLE_REF_TERMINAL_OFFSET_X, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REF_TERMINAL_OFFSET_Y(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REF_TERMINAL_OFFSET_Y, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REF_TERMINAL_OFFSET_Y, index, pv);
         }
 
         public PropertyValue ARTICLE_REF_TERMINAL_OFFSET_Y
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REF_TERMINAL_OFFSET_Y, value);
+                this.setProp(AnyPropertyId.ARTICLE_REF_TERMINAL_OFFSET_Y, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_DESIGNATION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_DESIGNATION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_DESIGNATION, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_DESIGNATION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_DESIGNATION, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_DESIGNATION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_EXTERNAL_DOCUMENT_URL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_URL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_URL, index, pv);
         }
 
         public PropertyValue ARTICLE_EXTERNAL_DOCUMENT_URL
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_EXTERNAL_DOCUMENT_URL, value);
+                this.setProp(AnyPropertyId.ARTICLE_EXTERNAL_DOCUMENT_URL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TERMINALSIZE_SOURCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TERMINALSIZE_SOURCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TERMINALSIZE_SOURCE, index, pv);
         }
 
         public PropertyValue ARTICLE_TERMINALSIZE_SOURCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TERMINALSIZE_SOURCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_TERMINALSIZE_SOURCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TERMINALSIZE_DESTINATION(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TERMINALSIZE_DESTINATION, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TERMINALSIZE_DESTINATION, index, pv);
         }
 
         public PropertyValue ARTICLE_TERMINALSIZE_DESTINATION
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TERMINALSIZE_DESTINATION, value);
+                this.setProp(AnyPropertyId.ARTICLE_TERMINALSIZE_DESTINATION, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICE_INDEX(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICE_INDEX, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICE_INDEX, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICE_INDEX
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICE_INDEX, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICE_INDEX, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MACRODEFINED(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MACRODEFINED, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MACRODEFINED, index, pv);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never), Obsolete("This property has been deprecated.")]
@@ -4166,105 +4174,105 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MACRODEFINED, value);
+                this.setProp(AnyPropertyId.ARTICLE_MACRODEFINED, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_TAB_WIDTH(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_TAB_WIDTH, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_TAB_WIDTH, index, pv);
         }
 
         public PropertyValue ARTICLE_TAB_WIDTH
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_TAB_WIDTH, value);
+                this.setProp(AnyPropertyId.ARTICLE_TAB_WIDTH, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_SLOT_GAP(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_SLOT_GAP, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_SLOT_GAP, index, pv);
         }
 
         public PropertyValue ARTICLE_SLOT_GAP
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_SLOT_GAP, value);
+                this.setProp(AnyPropertyId.ARTICLE_SLOT_GAP, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DISTANCE_WIRE_HOLD_BACK_NOSE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DISTANCE_WIRE_HOLD_BACK_NOSE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DISTANCE_WIRE_HOLD_BACK_NOSE, index, pv);
         }
 
         public PropertyValue ARTICLE_DISTANCE_WIRE_HOLD_BACK_NOSE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DISTANCE_WIRE_HOLD_BACK_NOSE, value);
+                this.setProp(AnyPropertyId.ARTICLE_DISTANCE_WIRE_HOLD_BACK_NOSE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_MODULE_POS_PLACE_SPREADED(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_MODULE_POS_PLACE_SPREADED, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MODULE_POS_PLACE_SPREADED, index, pv);
         }
 
         public PropertyValue ARTICLE_MODULE_POS_PLACE_SPREADED
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_MODULE_POS_PLACE_SPREADED, value);
+                this.setProp(AnyPropertyId.ARTICLE_MODULE_POS_PLACE_SPREADED, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCISMOUNTEDONHEADMODULE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCISMOUNTEDONHEADMODULE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCISMOUNTEDONHEADMODULE, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCISMOUNTEDONHEADMODULE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCISMOUNTEDONHEADMODULE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCISMOUNTEDONHEADMODULE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_3(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_3, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_3, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_3
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_3, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_3, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_DISASSEMBLE_MODE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_DISASSEMBLE_MODE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_DISASSEMBLE_MODE, index, pv);
         }
 
         public PropertyValue ARTICLE_DISASSEMBLE_MODE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_DISASSEMBLE_MODE, value);
+                this.setProp(AnyPropertyId.ARTICLE_DISASSEMBLE_MODE, value);
             }
         }
 
@@ -4275,966 +4283,966 @@ namespace Quadato.DorvaLix.DataModel
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_1, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_2, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_3(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_3, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_3, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_3
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_3, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_3, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_4(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_4, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_4, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_4
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_4, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_4, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_5(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_5, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_5, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_5
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_5, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_5, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_6(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_6, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_6, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_6
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_6, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_6, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_7(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_7, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_7, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_7
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_7, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_7, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_8(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_8, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_8, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_8
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_8, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_8, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_9(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_9, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_9, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_9
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_9, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_9, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_10(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_10, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_10, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_10
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_10, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_10, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_11(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_11, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_11, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_11
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_11, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_11, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENAME_12(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_12, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_12, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENAME_12
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENAME_12, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENAME_12, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_1, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_2, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_3(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_3, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_3, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_3
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_3, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_3, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_4(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_4, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_4, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_4
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_4, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_4, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_5(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_5, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_5, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_5
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_5, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_5, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_6(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_6, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_6, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_6
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_6, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_6, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_7(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_7, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_7, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_7
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_7, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_7, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_8(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_8, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_8, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_8
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_8, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_8, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_9(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_9, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_9, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_9
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_9, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_9, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_10(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_10, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_10, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_10
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_10, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_10, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_11(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_11, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_11, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_11
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_11, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_11, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCDEVICENUMBER_12(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_12, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_12, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCDEVICENUMBER_12
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCDEVICENUMBER_12, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCDEVICENUMBER_12, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_4(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_4, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_4, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_4
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_4, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_4, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_5(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_5, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_5, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_5
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_5, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_5, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_6(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_6, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_6, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_6
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_6, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_6, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_7(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_7, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_7, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_7
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_7, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_7, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_8(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_8, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_8, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_8
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_8, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_8, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_9(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_9, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_9, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_9
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_9, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_9, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_10(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_10, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_10, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_10
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_10, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_10, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_11(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_11, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_11, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_11
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_11, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_11, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_12(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_12, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_12, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_12
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_12, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_12, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_3(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_3, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_3, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_3
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_3, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_3, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_4(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_4, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_4, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_4
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_4, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_4, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_5(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_5, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_5, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_5
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_5, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_5, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_6(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_6, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_6, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_6
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_6, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_6, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_7(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_7, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_7, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_7
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_7, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_7, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_8(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_8, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_8, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_8
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_8, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_8, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_9(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_9, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_9, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_9
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_9, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_9, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_10(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_10, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_10, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_10
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_10, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_10, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_11(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_11, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_11, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_11
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_11, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_11, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_12(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_12, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_12, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_12
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_12, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_12, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FREE_DATA_IDENTNAME(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_IDENTNAME, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_IDENTNAME, index, pv);
         }
 
         public PropertyValue ARTICLE_FREE_DATA_IDENTNAME
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_IDENTNAME, value);
+                this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_IDENTNAME, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_FREE_DATA_NEWVALUE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_NEWVALUE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_NEWVALUE, index, pv);
         }
 
         public PropertyValue ARTICLE_FREE_DATA_NEWVALUE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_FREE_DATA_NEWVALUE, value);
+                this.setProp(AnyPropertyId.ARTICLE_FREE_DATA_NEWVALUE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCTEMPLATEREFERENCE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCTEMPLATEREFERENCE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCTEMPLATEREFERENCE, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCTEMPLATEREFERENCE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCTEMPLATEREFERENCE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCTEMPLATEREFERENCE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCAXIS_DEVICETYPE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCAXIS_DEVICETYPE, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCAXIS_DEVICETYPE, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCAXIS_DEVICETYPE
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCAXIS_DEVICETYPE, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCAXIS_DEVICETYPE, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_2, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_3(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_3, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_3, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_3
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_3, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_3, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_4(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_4, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_4, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_4
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_4, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_4, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_5(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_5, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_5, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_5
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_5, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_5, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_6(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_6, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_6, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_6
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_6, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_6, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_7(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_7, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_7, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_7
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_7, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_7, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_8(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_8, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_8, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_8
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_8, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_8, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_9(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_9, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_9, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_9
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_9, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_9, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_10(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_10, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_10, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_10
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_10, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_10, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_11(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_11, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_11, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_11
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_11, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_11, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_12(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_12, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_12, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_12
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_12, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_12, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_2(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_2, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_2, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_2
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_2, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_2, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_3(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_3, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_3, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_3
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_3, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_3, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_4(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_4, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_4, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_4
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_4, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_4, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_5(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_5, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_5, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_5
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_5, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_5, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_6(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_6, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_6, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_6
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_6, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_6, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_7(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_7, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_7, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_7
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_7, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_7, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_8(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_8, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_8, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_8
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_8, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_8, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_9(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_9, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_9, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_9
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_9, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_9, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_10(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_10, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_10, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_10
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_10, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_10, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_11(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_11, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_11, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_11
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_11, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_11, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_12(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_12, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_12, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_12
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_12, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_12, value);
             }
         }
 
@@ -5245,91 +5253,91 @@ namespace Quadato.DorvaLix.DataModel
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_INPUTS_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_1, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_INPUTS_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_INPUTS_1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_1, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_DATALENGTH_OUTPUTS_1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_TYPIDENTIFIER_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_1, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_TYPIDENTIFIER_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_TYPIDENTIFIER_1, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_PLCGROUP_INDEXINFILE_1(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_1, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_1, index, pv);
         }
 
         public PropertyValue ARTICLE_PLCGROUP_INDEXINFILE_1
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_PLCGROUP_INDEXINFILE_1, value);
+                this.setProp(AnyPropertyId.ARTICLE_PLCGROUP_INDEXINFILE_1, value);
             }
         }
 
         [SpecialName]
         public void set_PART_LASTCHANGE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.PART_LASTCHANGE, index, pv);
+            this.setProp(AnyPropertyId.PART_LASTCHANGE, index, pv);
         }
 
         public PropertyValue PART_LASTCHANGE
         {
             set
             {
-                this.setProp(ArticlePropertyId.PART_LASTCHANGE, value);
+                this.setProp(AnyPropertyId.PART_LASTCHANGE, value);
             }
         }
 
         [SpecialName]
         public void set_PART_CREATE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.PART_CREATE, index, pv);
+            this.setProp(AnyPropertyId.PART_CREATE, index, pv);
         }
 
         public PropertyValue PART_CREATE
         {
             set
             {
-                this.setProp(ArticlePropertyId.PART_CREATE, value);
+                this.setProp(AnyPropertyId.PART_CREATE, value);
             }
         }
 
         [SpecialName]
         public void set_PART_USEMOUNTINGRAIL(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.PART_USEMOUNTINGRAIL, index, pv);
+            this.setProp(AnyPropertyId.PART_USEMOUNTINGRAIL, index, pv);
         }
 
         [Obsolete("This property is for internal use only."), EditorBrowsable(EditorBrowsableState.Never)]
@@ -5337,86 +5345,83 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                this.setProp(ArticlePropertyId.PART_USEMOUNTINGRAIL, value);
+                this.setProp(AnyPropertyId.PART_USEMOUNTINGRAIL, value);
             }
         }
 
         [SpecialName]
         public void set_ARTICLE_REF_TERMINAL_NAME(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.ARTICLE_REF_TERMINAL_NAME, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_REF_TERMINAL_NAME, index, pv);
         }
 
         public PropertyValue ARTICLE_REF_TERMINAL_NAME
         {
             set
             {
-                this.setProp(ArticlePropertyId.ARTICLE_REF_TERMINAL_NAME, value);
+                this.setProp(AnyPropertyId.ARTICLE_REF_TERMINAL_NAME, value);
             }
         }
 
         [SpecialName]
         public void set_PART_LASTCHANGE_USER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.PART_LASTCHANGE_USER, index, pv);
+            this.setProp(AnyPropertyId.PART_LASTCHANGE_USER, index, pv);
         }
 
         public PropertyValue PART_LASTCHANGE_USER
         {
             set
             {
-                this.setProp(ArticlePropertyId.PART_LASTCHANGE_USER, value);
+                this.setProp(AnyPropertyId.PART_LASTCHANGE_USER, value);
             }
         }
 
         [SpecialName]
         public void set_PART_LASTCHANGE_DATE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.PART_LASTCHANGE_DATE, index, pv);
+            this.setProp(AnyPropertyId.PART_LASTCHANGE_DATE, index, pv);
         }
 
         public PropertyValue PART_LASTCHANGE_DATE
         {
             set
             {
-                this.setProp(ArticlePropertyId.PART_LASTCHANGE_DATE, value);
+                this.setProp(AnyPropertyId.PART_LASTCHANGE_DATE, value);
             }
         }
 
         [SpecialName]
         public void set_PART_CREATE_USER(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.PART_CREATE_USER, index, pv);
+            this.setProp(AnyPropertyId.PART_CREATE_USER, index, pv);
         }
 
         public PropertyValue PART_CREATE_USER
         {
             set
             {
-                this.setProp(ArticlePropertyId.PART_CREATE_USER, value);
+                this.setProp(AnyPropertyId.PART_CREATE_USER, value);
             }
         }
 
         [SpecialName]
         public void set_PART_CREATE_DATE(int index, PropertyValue pv)
         {
-            this.setProp(ArticlePropertyId.PART_CREATE_DATE, index, pv);
+            this.setProp(AnyPropertyId.PART_CREATE_DATE, index, pv);
         }
 
         public PropertyValue PART_CREATE_DATE
         {
             set
             {
-                this.setProp(ArticlePropertyId.PART_CREATE_DATE, value);
+                this.setProp(AnyPropertyId.PART_CREATE_DATE, value);
             }
         }
 
         /// <summary>
-        /// IndexerName gives this indexer the member name ARTICLE_CPMS_GUID. Writing list[i] = v
-        /// therefore stores slot i of ARTICLE_CPMS_GUID. All indexers in a C# class must share one
-        /// IndexerName, so any second indexer would also be named ARTICLE_CPMS_GUID.
+        /// Writing list[i] = v stores slot i of ARTICLE_CPMS_GUID.
         /// </summary>
-        [IndexerName("ARTICLE_CPMS_GUID")]
         public PropertyValue this[int index]
         {
             set
@@ -5424,7 +5429,7 @@ namespace Quadato.DorvaLix.DataModel
 				// This is the indexed write for ARTICLE_CPMS_GUID. It takes the place of the set_
 				// method that every other id uses, because a method with that name would clash
 				// with the indexer's own accessor.
-				setProp(ArticlePropertyId.ARTICLE_CPMS_GUID, index, value);
+				setProp(AnyPropertyId.ARTICLE_CPMS_GUID, index, value);
 			}
 		}
 
@@ -5436,7 +5441,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-				setProp(ArticlePropertyId.ARTICLE_CPMS_GUID, value);
+				setProp(AnyPropertyId.ARTICLE_CPMS_GUID, value);
 			}
         }
 	}

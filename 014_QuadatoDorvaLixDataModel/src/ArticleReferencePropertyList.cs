@@ -14,6 +14,14 @@ namespace Quadato.DorvaLix.DataModel
   /// </summary>
   public class ArticleReferencePropertyList : StorableObjectPropertyList
   {
+      public ArticleReferencePropertyList(StorableObject obj) : base(obj)
+      {
+      }
+
+      public ArticleReferencePropertyList()
+      {
+      }
+
     /// <summary>
     /// This is the indexed form of DESIGNATION_PLANT; the index goes to setProp unchecked. All
     /// `set_*` methods below follow this pattern with their own id.

@@ -13,6 +13,14 @@ namespace Quadato.DorvaLix.DataModel
     [Obsolete("This method has been deprecated.")]
     public class CommunicationEntityPropertyList : StorableObjectPropertyList
     {
+        public CommunicationEntityPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public CommunicationEntityPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

@@ -17,7 +17,7 @@ namespace Quadato.DorvaLix.DataModel
         /// ushort.MaxValue marks an unset template index; the connection starts as a read-only
         /// template candidate with template checking off.
         /// </summary>
-        public unsafe Connection() : base(0L)
+        public unsafe Connection() : base(null)
         {
             this.m_pTmplt = null;
             this.m_nTemplateIndex = ushort.MaxValue;

@@ -74,7 +74,7 @@ namespace Quadato.DorvaLix.DataModel
         /// <summary>
         /// An unbound wrapper.
         /// </summary>
-        public unsafe ConnectionPointsInfo() : base(0L)
+        public unsafe ConnectionPointsInfo() : base(null)
         {
         }
 

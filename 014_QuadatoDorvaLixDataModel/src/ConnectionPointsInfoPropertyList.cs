@@ -10,6 +10,14 @@ namespace Quadato.DorvaLix.DataModel
 	/// </summary>
 	public class ConnectionPointsInfoPropertyList : StorableObjectPropertyList
 	{
+		public ConnectionPointsInfoPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public ConnectionPointsInfoPropertyList()
+		{
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel {
 	/// </summary>
 	/// <seealso cref="T:Quadato.DorvaLix.DataModel.Connection" />
 	public class ConnectionPropertyList : global::Quadato.DorvaLix.DataModel.StorableObjectPropertyList {
+		public ConnectionPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public ConnectionPropertyList()
+		{
+		}
+
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.DESIGNATION_PLANT" />.
 		/// </summary>
@@ -3826,13 +3834,10 @@ namespace Quadato.DorvaLix.DataModel {
 		/// <summary>
 		/// Sets the property <see cref="F:Quadato.DorvaLix.DataModel.Properties.Connection.POTENTIAL_NETNAME" />.
 		/// </summary>
-		[global::System.Runtime.CompilerServices.IndexerName("POTENTIAL_NETNAME")]
 		public global::Quadato.DorvaLix.DataModel.PropertyValue this[int index] {
 			set {
 				// Indexed write to the same id 33007 as POTENTIAL_NETNAME, passing the index
-				// through to setProp. The IndexerName attribute exposes this indexer under the
-				// name POTENTIAL_NETNAME to languages that use named indexed properties. The valid
-				// index range is decided by setProp, not here.
+				// through to setProp. The valid index range is decided by setProp, not here.
 				setProp(33007, index, value);
 			}
 		}

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel;
 
 public class ContextPropertyPlacementPropertyList : PropertyPlacementPropertyList
 {
+	public ContextPropertyPlacementPropertyList(StorableObject obj) : base(obj)
+	{
+	}
+
+	public ContextPropertyPlacementPropertyList()
+	{
+	}
+
 	private void ReleaseManaged()
 	{
 	}

@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class DeletedObjectInfoPropertyList : SymbolReferencePropertyList
     {
+        public DeletedObjectInfoPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public DeletedObjectInfoPropertyList()
+        {
+        }
+
         /// <summary>
         /// Left empty, so all release work falls to SymbolReferencePropertyList.
         /// </summary>

@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class OptionGroupPropertyList : OptionBasePropertyList
     {
+        public OptionGroupPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public OptionGroupPropertyList()
+        {
+        }
+
         /// <summary>
         /// Left empty, so all release work falls to OptionBasePropertyList.
         /// </summary>

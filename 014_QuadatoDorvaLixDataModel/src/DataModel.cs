@@ -15,6 +15,14 @@ namespace Quadato.DorvaLix.DataModel
 {
 	public class PCTLoopPlacementPropertyList : SymbolReferencePropertyList
 	{
+		public PCTLoopPlacementPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public PCTLoopPlacementPropertyList()
+		{
+		}
+
 		private void ReleaseManaged()
 		{
 		}
@@ -58,6 +66,14 @@ namespace Quadato.DorvaLix.DataModel
 
 	public class ProcessDefinitionPropertyList : PotentialDefinitionPropertyList
 	{
+		public ProcessDefinitionPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public ProcessDefinitionPropertyList()
+		{
+		}
+
 		private void ReleaseManaged()
 		{
 		}
@@ -94,6 +110,14 @@ namespace Quadato.DorvaLix.DataModel
 
 	public class PCTFunctionPlacementPropertyList : PCTLoopPlacementPropertyList
 	{
+		public PCTFunctionPlacementPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public PCTFunctionPlacementPropertyList()
+		{
+		}
+
 		private void ReleaseManaged()
 		{
 		}

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel
 	/// <summary>Properties of Quadato.DorvaLix.DataModel.DeviceGroup</summary>
 	public class DeviceGroupPropertyList : GroupPropertyList
 	{
+		public DeviceGroupPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public DeviceGroupPropertyList()
+		{
+		}
+
 		private void onManagedDispose()
 		{
 		}

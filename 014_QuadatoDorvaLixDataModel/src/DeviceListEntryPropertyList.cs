@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class DeviceListEntryPropertyList : StorableObjectPropertyList
     {
+        public DeviceListEntryPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public DeviceListEntryPropertyList()
+        {
+        }
+
         private void EmptyStepOne()
         {
         }

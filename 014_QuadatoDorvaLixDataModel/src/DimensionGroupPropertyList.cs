@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class DimensionGroupPropertyList : GroupPropertyList
     {
+        public DimensionGroupPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public DimensionGroupPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel;
 
 public class DocumentBasePropertyList : GroupPropertyList
 {
+    public DocumentBasePropertyList(StorableObject obj) : base(obj)
+    {
+    }
+
+    public DocumentBasePropertyList()
+    {
+    }
+
     /// <summary>
     /// Only forwards to GroupPropertyList, so documents attach no properties of their own.
     /// </summary>

@@ -59,7 +59,7 @@ namespace Quadato.DorvaLix.DataModel
     /// For internal use only.
     /// </summary>
     public unsafe DynamicConnectionLine()
-      : base(0L)
+      : base(null)
     {
     }
     /// <summary>Property List</summary>

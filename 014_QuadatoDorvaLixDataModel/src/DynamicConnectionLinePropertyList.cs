@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel {
     /// SymbolReferencePropertyList.
     /// </summary>
     public class DynamicConnectionLinePropertyList : SymbolReferencePropertyList {
+        public DynamicConnectionLinePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public DynamicConnectionLinePropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Security;
+namespace Quadato.DorvaLix.DataModel {
 
 /// <summary>
 /// Opaque 16-byte native macro-variant value. It is copied and released only through the native
@@ -24,4 +25,5 @@ public struct EMacroVariant
 	{
 		Module1.uho(A_0);
 	}
+}
 }

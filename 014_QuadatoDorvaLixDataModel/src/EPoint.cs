@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Security;
+namespace Quadato.DorvaLix.DataModel {
 
 /// <summary>
 /// Opaque 16-byte native point. It has a copy routine but no destroy routine, so it needs no
@@ -19,4 +20,5 @@ public struct EPoint
 	{
 		Module1.sba(A_0, A_1);
 	}
+}
 }

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Security;
+namespace Quadato.DorvaLix.DataModel {
 
 /// <summary>
 /// Opaque 32-byte native 3D point. Unlike EPoint, it must be released with Destroy.
@@ -23,4 +24,5 @@ public struct EPoint3D
 	{
 		Module1.saa(A_0);
 	}
+}
 }

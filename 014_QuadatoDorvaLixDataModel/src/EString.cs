@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Security;
+namespace Quadato.DorvaLix.DataModel {
 
 /// <summary>
 /// Opaque 40-byte image of a native string object. Managed code must never read or write its
@@ -24,4 +25,5 @@ public struct EString
 	{
 		Module1.rsb(A_0);
 	}
+}
 }

@@ -12,6 +12,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class FunctionBasePropertyList : SymbolReferencePropertyList
     {
+        public FunctionBasePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public FunctionBasePropertyList()
+        {
+        }
+
         /// <summary>
         /// This is called only from Dispose(true), before the base class is disposed.
         /// </summary>

@@ -66,7 +66,7 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     [Obsolete("This constructor has been deprecated. Please use other constructors.")]
     public unsafe FunctionDefinition()
-      : base(0L)
+      : base(null)
     {
       // Project therefore returns null for instances created through this constructor.
       this.m_pProject = (Project) null;

@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class FunctionDefinitionPropertyList : StorableObjectPropertyList
     {
+        public FunctionDefinitionPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public FunctionDefinitionPropertyList()
+        {
+        }
+
         private void EmptyStepOne()
         {
         }

@@ -16,7 +16,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 // This property has no indexed set_ method beside it, unlike every other property
                 // in this list, so only the plain write is available for id 20222.
-                setProp((AnyPropertyId)(PropertyId)20222, value);
+                setProp((AnyPropertyId)20222, value);
             }
         }
 
@@ -26,7 +26,7 @@ namespace Quadato.DorvaLix.DataModel
         /// indexed and plain writes to different properties.
         /// </summary>
         public void set_FUNC_DISTRIBUTED_TERMINALINDEX(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20223, index, pv); }
+                             { setProp((AnyPropertyId)20223, index, pv); }
         /// <summary>
         /// Writes without an index. The value lands on the same id 20223 as the indexed method
         /// above.
@@ -35,7 +35,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20223, value);
+                setProp((AnyPropertyId)20223, value);
             }
         }
 
@@ -44,7 +44,7 @@ namespace Quadato.DorvaLix.DataModel
         /// marked obsolete.
         /// </summary>
         public void set_FUNC_AUTO_INSERTNOTPLACED(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20224, index, pv); }
+                             { setProp((AnyPropertyId)20224, index, pv); }
         /// <summary>
         /// EditorBrowsable Never hides this member from IntelliSense, and Obsolete makes every
         /// caller compile with a warning. Both attributes must stay together with the matching set_
@@ -56,17 +56,17 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20224, value);
+                setProp((AnyPropertyId)20224, value);
             }
         }
 
         public void set_FUNC_PINORTERMINALDESCRIPTION(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20225, index, pv); }
+                             { setProp((AnyPropertyId)20225, index, pv); }
         public PropertyValue FUNC_PINORTERMINALDESCRIPTION
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20225, value);
+                setProp((AnyPropertyId)20225, value);
             }
         }
 
@@ -75,77 +75,77 @@ namespace Quadato.DorvaLix.DataModel
         /// own property.
         /// </summary>
         public void set_FUNC_CONNECTIONDESIGNATION3(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20226, index, pv); }
+                             { setProp((AnyPropertyId)20226, index, pv); }
         public PropertyValue FUNC_CONNECTIONDESIGNATION3
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20226, value);
+                setProp((AnyPropertyId)20226, value);
             }
         }
 
         public void set_FUNC_CONNECTIONDESIGNATION4(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20227, index, pv); }
+                             { setProp((AnyPropertyId)20227, index, pv); }
         public PropertyValue FUNC_CONNECTIONDESIGNATION4
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20227, value);
+                setProp((AnyPropertyId)20227, value);
             }
         }
 
         public void set_FUNC_TERMINAL_SECONDARY(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20228, index, pv); }
+                             { setProp((AnyPropertyId)20228, index, pv); }
         public PropertyValue FUNC_TERMINAL_SECONDARY
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20228, value);
+                setProp((AnyPropertyId)20228, value);
             }
         }
 
         public void set_FUNC_TERMINAL_STRIP_DONT_USE_MAINTERMINAL(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20229, index, pv); }
+                             { setProp((AnyPropertyId)20229, index, pv); }
         public PropertyValue FUNC_TERMINAL_STRIP_DONT_USE_MAINTERMINAL
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20229, value);
+                setProp((AnyPropertyId)20229, value);
             }
         }
 
         public void set_FUNC_TERMINAL_FUNCTION(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20230, index, pv); }
+                             { setProp((AnyPropertyId)20230, index, pv); }
         public PropertyValue FUNC_TERMINAL_FUNCTION
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20230, value);
+                setProp((AnyPropertyId)20230, value);
             }
         }
 
         public void set_FUNC_TERMINAL_HAS_LED(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20231, index, pv); }
+                             { setProp((AnyPropertyId)20231, index, pv); }
         public PropertyValue FUNC_TERMINAL_HAS_LED
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20231, value);
+                setProp((AnyPropertyId)20231, value);
             }
         }
 
         public void set_FUNC_TERMINAL_IS_OPEN(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20232, index, pv); }
+                             { setProp((AnyPropertyId)20232, index, pv); }
         public PropertyValue FUNC_TERMINAL_IS_OPEN
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20232, value);
+                setProp((AnyPropertyId)20232, value);
             }
         }
 
         public void set_FUNC_EXTENSION_IDENTNAME(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20233, index, pv); }
+                             { setProp((AnyPropertyId)20233, index, pv); }
         /// <summary>
         /// Hidden and marked obsolete like the other internal-only members. The indexed
         /// set_FUNC_EXTENSION_IDENTNAME above carries no such attributes, so it stays visible and
@@ -157,17 +157,17 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20233, value);
+                setProp((AnyPropertyId)20233, value);
             }
         }
 
         public void set_FUNC_FORM_CONNECTIONDIAGRAM(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20234, index, pv); }
+                             { setProp((AnyPropertyId)20234, index, pv); }
         public PropertyValue FUNC_FORM_CONNECTIONDIAGRAM
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20234, value);
+                setProp((AnyPropertyId)20234, value);
             }
         }
 
@@ -177,17 +177,17 @@ namespace Quadato.DorvaLix.DataModel
         /// sequence.
         /// </summary>
         public void set_CABLING_PATH(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20237, index, pv); }
+                             { setProp((AnyPropertyId)20237, index, pv); }
         public PropertyValue CABLING_PATH
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20237, value);
+                setProp((AnyPropertyId)20237, value);
             }
         }
 
         public void set_FUNC_WITH_ARTICLE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20239, index, pv); }
+                             { setProp((AnyPropertyId)20239, index, pv); }
         /// <summary>
         /// Internal-only attributes apply to this property alone. The set_FUNC_WITH_ARTICLE method
         /// above writes the same id 20239 with no warning.
@@ -198,7 +198,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20239, value);
+                setProp((AnyPropertyId)20239, value);
             }
         }
 
@@ -207,22 +207,22 @@ namespace Quadato.DorvaLix.DataModel
         /// 20257. A full cable length is not computed from the others in this list.
         /// </summary>
         public void set_FUNC_CABLING_LENGTH(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20240, index, pv); }
+                             { setProp((AnyPropertyId)20240, index, pv); }
         public PropertyValue FUNC_CABLING_LENGTH
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20240, value);
+                setProp((AnyPropertyId)20240, value);
             }
         }
 
         public void set_FUNC_CABLING_CP_ADDITIONAL_LENGTH(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20241, index, pv); }
+                             { setProp((AnyPropertyId)20241, index, pv); }
         public PropertyValue FUNC_CABLING_CP_ADDITIONAL_LENGTH
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20241, value);
+                setProp((AnyPropertyId)20241, value);
             }
         }
 
@@ -231,52 +231,52 @@ namespace Quadato.DorvaLix.DataModel
         /// not shift neighbours to fill the gap.
         /// </summary>
         public void set_FUNC_SOURCE_CP_LENGTH(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20243, index, pv); }
+                             { setProp((AnyPropertyId)20243, index, pv); }
         public PropertyValue FUNC_SOURCE_CP_LENGTH
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20243, value);
+                setProp((AnyPropertyId)20243, value);
             }
         }
 
         public void set_CABLING_STRUCTURE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20245, index, pv); }
+                             { setProp((AnyPropertyId)20245, index, pv); }
         public PropertyValue CABLING_STRUCTURE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20245, value);
+                setProp((AnyPropertyId)20245, value);
             }
         }
 
         public void set_FUNC_DEST_CP_LENGTH(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20246, index, pv); }
+                             { setProp((AnyPropertyId)20246, index, pv); }
         public PropertyValue FUNC_DEST_CP_LENGTH
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20246, value);
+                setProp((AnyPropertyId)20246, value);
             }
         }
 
         public void set_FUNC_DISTRIBUTED_TERMINAL_CROSSREFERENCE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20252, index, pv); }
+                             { setProp((AnyPropertyId)20252, index, pv); }
         public PropertyValue FUNC_DISTRIBUTED_TERMINAL_CROSSREFERENCE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20252, value);
+                setProp((AnyPropertyId)20252, value);
             }
         }
 
         public void set_FUNC_PLCCPU_NAME(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20253, index, pv); }
+                             { setProp((AnyPropertyId)20253, index, pv); }
         public PropertyValue FUNC_PLCCPU_NAME
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20253, value);
+                setProp((AnyPropertyId)20253, value);
             }
         }
 
@@ -285,12 +285,12 @@ namespace Quadato.DorvaLix.DataModel
         /// The index is passed separately to setProp.
         /// </summary>
         public void set_FUNC_PLCGROUP_STARTADDRESS_2(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20255, index, pv); }
+                             { setProp((AnyPropertyId)20255, index, pv); }
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_2
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20255, value);
+                setProp((AnyPropertyId)20255, value);
             }
         }
 
@@ -299,22 +299,22 @@ namespace Quadato.DorvaLix.DataModel
         /// additional lengths.
         /// </summary>
         public void set_FUNC_CABLELENGTH_FULL(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20257, index, pv); }
+                             { setProp((AnyPropertyId)20257, index, pv); }
         public PropertyValue FUNC_CABLELENGTH_FULL
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20257, value);
+                setProp((AnyPropertyId)20257, value);
             }
         }
 
         public void set_FUNC_PLCMODULE_SORTCODE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20258, index, pv); }
+                             { setProp((AnyPropertyId)20258, index, pv); }
         public PropertyValue FUNC_PLCMODULE_SORTCODE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20258, value);
+                setProp((AnyPropertyId)20258, value);
             }
         }
 
@@ -323,22 +323,22 @@ namespace Quadato.DorvaLix.DataModel
         /// other untouched.
         /// </summary>
         public void set_FUNC_PLCRIGHTRACKSIZE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20259, index, pv); }
+                             { setProp((AnyPropertyId)20259, index, pv); }
         public PropertyValue FUNC_PLCRIGHTRACKSIZE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20259, value);
+                setProp((AnyPropertyId)20259, value);
             }
         }
 
         public void set_FUNC_PLCLEFTRACKSIZE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20260, index, pv); }
+                             { setProp((AnyPropertyId)20260, index, pv); }
         public PropertyValue FUNC_PLCLEFTRACKSIZE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20260, value);
+                setProp((AnyPropertyId)20260, value);
             }
         }
 
@@ -347,7 +347,7 @@ namespace Quadato.DorvaLix.DataModel
         /// use only.
         /// </summary>
         public void set_FUNC_TERMINAL_CONVERTED_MAINFUNCTION_TO_TERMINALMAIN(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20262, index, pv); }
+                             { setProp((AnyPropertyId)20262, index, pv); }
         /// <summary>
         /// The attribute order is swapped here compared with the other internal-only members. That
         /// has no effect, because C# attribute order does not change meaning.
@@ -358,7 +358,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20262, value);
+                setProp((AnyPropertyId)20262, value);
             }
         }
 
@@ -368,162 +368,162 @@ namespace Quadato.DorvaLix.DataModel
         /// 20279.
         /// </summary>
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_4(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20263, index, pv); }
+                             { setProp((AnyPropertyId)20263, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_4
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20263, value);
+                setProp((AnyPropertyId)20263, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_5(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20264, index, pv); }
+                             { setProp((AnyPropertyId)20264, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_5
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20264, value);
+                setProp((AnyPropertyId)20264, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_6(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20265, index, pv); }
+                             { setProp((AnyPropertyId)20265, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_6
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20265, value);
+                setProp((AnyPropertyId)20265, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_7(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20266, index, pv); }
+                             { setProp((AnyPropertyId)20266, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_7
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20266, value);
+                setProp((AnyPropertyId)20266, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_8(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20267, index, pv); }
+                             { setProp((AnyPropertyId)20267, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_8
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20267, value);
+                setProp((AnyPropertyId)20267, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_9(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20268, index, pv); }
+                             { setProp((AnyPropertyId)20268, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_9
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20268, value);
+                setProp((AnyPropertyId)20268, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_10(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20269, index, pv); }
+                             { setProp((AnyPropertyId)20269, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_10
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20269, value);
+                setProp((AnyPropertyId)20269, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_11(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20270, index, pv); }
+                             { setProp((AnyPropertyId)20270, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_11
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20270, value);
+                setProp((AnyPropertyId)20270, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_12(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20271, index, pv); }
+                             { setProp((AnyPropertyId)20271, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_12
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20271, value);
+                setProp((AnyPropertyId)20271, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_13(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20272, index, pv); }
+                             { setProp((AnyPropertyId)20272, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_13
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20272, value);
+                setProp((AnyPropertyId)20272, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_14(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20273, index, pv); }
+                             { setProp((AnyPropertyId)20273, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_14
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20273, value);
+                setProp((AnyPropertyId)20273, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_15(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20274, index, pv); }
+                             { setProp((AnyPropertyId)20274, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_15
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20274, value);
+                setProp((AnyPropertyId)20274, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_16(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20275, index, pv); }
+                             { setProp((AnyPropertyId)20275, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_16
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20275, value);
+                setProp((AnyPropertyId)20275, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_17(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20276, index, pv); }
+                             { setProp((AnyPropertyId)20276, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_17
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20276, value);
+                setProp((AnyPropertyId)20276, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_18(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20277, index, pv); }
+                             { setProp((AnyPropertyId)20277, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_18
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20277, value);
+                setProp((AnyPropertyId)20277, value);
             }
         }
 
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_19(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20278, index, pv); }
+                             { setProp((AnyPropertyId)20278, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_19
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20278, value);
+                setProp((AnyPropertyId)20278, value);
             }
         }
 
@@ -532,12 +532,12 @@ namespace Quadato.DorvaLix.DataModel
         /// property resumes at 20280.
         /// </summary>
         public void set_FUNC_ARTICLE_EXTERNAL_DOCUMENT_20(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20279, index, pv); }
+                             { setProp((AnyPropertyId)20279, index, pv); }
         public PropertyValue FUNC_ARTICLE_EXTERNAL_DOCUMENT_20
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20279, value);
+                setProp((AnyPropertyId)20279, value);
             }
         }
 
@@ -546,12 +546,12 @@ namespace Quadato.DorvaLix.DataModel
         /// FUNC_DISTRIBUTED_TERMINALINDEX at 20223 and the cross-reference at 20252.
         /// </summary>
         public void set_FUNC_DISTRIBUTED_TERMINAL(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20280, index, pv); }
+                             { setProp((AnyPropertyId)20280, index, pv); }
         public PropertyValue FUNC_DISTRIBUTED_TERMINAL
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20280, value);
+                setProp((AnyPropertyId)20280, value);
             }
         }
 
@@ -560,52 +560,52 @@ namespace Quadato.DorvaLix.DataModel
         /// The two are different properties even though their names overlap.
         /// </summary>
         public void set_FUNC_PLCCOMMUNICATIONENTITY_TRANSMISSIONRATE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20282, index, pv); }
+                             { setProp((AnyPropertyId)20282, index, pv); }
         public PropertyValue FUNC_PLCCOMMUNICATIONENTITY_TRANSMISSIONRATE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20282, value);
+                setProp((AnyPropertyId)20282, value);
             }
         }
 
         public void set_FUNC_TERMINAL_HAS_PLUGADAPTER(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20283, index, pv); }
+                             { setProp((AnyPropertyId)20283, index, pv); }
         public PropertyValue FUNC_TERMINAL_HAS_PLUGADAPTER
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20283, value);
+                setProp((AnyPropertyId)20283, value);
             }
         }
 
         public void set_FUNC_ARTICLE_CONSTRUCTION(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20284, index, pv); }
+                             { setProp((AnyPropertyId)20284, index, pv); }
         public PropertyValue FUNC_ARTICLE_CONSTRUCTION
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20284, value);
+                setProp((AnyPropertyId)20284, value);
             }
         }
 
         public void set_FUNC_FUNCTIONALTEXT(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20285, index, pv); }
+                             { setProp((AnyPropertyId)20285, index, pv); }
         public PropertyValue FUNC_FUNCTIONALTEXT
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20285, value);
+                setProp((AnyPropertyId)20285, value);
             }
         }
 
         public void set_FUNC_ISPLACEDIN_FUNCTIONAL(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20286, index, pv); }
+                             { setProp((AnyPropertyId)20286, index, pv); }
         public PropertyValue FUNC_ISPLACEDIN_FUNCTIONAL
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20286, value);
+                setProp((AnyPropertyId)20286, value);
             }
         }
 
@@ -614,42 +614,42 @@ namespace Quadato.DorvaLix.DataModel
         /// a separate property with its own value.
         /// </summary>
         public void set_FUNCTION_EDP_ADAPTER(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20287, index, pv); }
+                             { setProp((AnyPropertyId)20287, index, pv); }
         public PropertyValue FUNCTION_EDP_ADAPTER
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20287, value);
+                setProp((AnyPropertyId)20287, value);
             }
         }
 
         public void set_FUNCTION_EDP_ADAPTER_ADDITIONAL(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20288, index, pv); }
+                             { setProp((AnyPropertyId)20288, index, pv); }
         public PropertyValue FUNCTION_EDP_ADAPTER_ADDITIONAL
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20288, value);
+                setProp((AnyPropertyId)20288, value);
             }
         }
 
         public void set_FUNC_PLCMODULE_ISINTEGRATED(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20289, index, pv); }
+                             { setProp((AnyPropertyId)20289, index, pv); }
         public PropertyValue FUNC_PLCMODULE_ISINTEGRATED
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20289, value);
+                setProp((AnyPropertyId)20289, value);
             }
         }
 
         public void set_FUNC_TERMINAL_STRIP_ALLOW_SAME_NAME_IN_MULTILEVEL(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20290, index, pv); }
+                             { setProp((AnyPropertyId)20290, index, pv); }
         public PropertyValue FUNC_TERMINAL_STRIP_ALLOW_SAME_NAME_IN_MULTILEVEL
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20290, value);
+                setProp((AnyPropertyId)20290, value);
             }
         }
 
@@ -658,42 +658,42 @@ namespace Quadato.DorvaLix.DataModel
         /// The lock flag follows at 20293.
         /// </summary>
         public void set_FUNC_TERMINAL_SWITCHABLE_JUMPER_INTERN(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20291, index, pv); }
+                             { setProp((AnyPropertyId)20291, index, pv); }
         public PropertyValue FUNC_TERMINAL_SWITCHABLE_JUMPER_INTERN
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20291, value);
+                setProp((AnyPropertyId)20291, value);
             }
         }
 
         public void set_FUNC_TERMINAL_SWITCHABLE_JUMPER_EXTERN(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20292, index, pv); }
+                             { setProp((AnyPropertyId)20292, index, pv); }
         public PropertyValue FUNC_TERMINAL_SWITCHABLE_JUMPER_EXTERN
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20292, value);
+                setProp((AnyPropertyId)20292, value);
             }
         }
 
         public void set_FUNC_TERMINAL_SWITCH_LOCK(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20293, index, pv); }
+                             { setProp((AnyPropertyId)20293, index, pv); }
         public PropertyValue FUNC_TERMINAL_SWITCH_LOCK
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20293, value);
+                setProp((AnyPropertyId)20293, value);
             }
         }
 
         public void set_FUNC_DEVICETYPE_MANUAL(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20294, index, pv); }
+                             { setProp((AnyPropertyId)20294, index, pv); }
         public PropertyValue FUNC_DEVICETYPE_MANUAL
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20294, value);
+                setProp((AnyPropertyId)20294, value);
             }
         }
 
@@ -702,32 +702,32 @@ namespace Quadato.DorvaLix.DataModel
         /// declared here.
         /// </summary>
         public void set_FUNC_CONNECTIONCROSSSECTIONS(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20295, index, pv); }
+                             { setProp((AnyPropertyId)20295, index, pv); }
         public PropertyValue FUNC_CONNECTIONCROSSSECTIONS
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20295, value);
+                setProp((AnyPropertyId)20295, value);
             }
         }
 
         public void set_FUNC_ALLCONNECTIONCROSSSECTIONS(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20296, index, pv); }
+                             { setProp((AnyPropertyId)20296, index, pv); }
         public PropertyValue FUNC_ALLCONNECTIONCROSSSECTIONS
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20296, value);
+                setProp((AnyPropertyId)20296, value);
             }
         }
 
         public void set_FUNC_DEPENDEDALLCONNECTIONCROSSSECTIONS(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20297, index, pv); }
+                             { setProp((AnyPropertyId)20297, index, pv); }
         public PropertyValue FUNC_DEPENDEDALLCONNECTIONCROSSSECTIONS
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20297, value);
+                setProp((AnyPropertyId)20297, value);
             }
         }
 
@@ -736,22 +736,22 @@ namespace Quadato.DorvaLix.DataModel
         /// at 20255. Setting one does not go through the other in this list.
         /// </summary>
         public void set_FUNC_PLCGROUP_STARTADDRESS_2_INDIRECT(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20298, index, pv); }
+                             { setProp((AnyPropertyId)20298, index, pv); }
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_2_INDIRECT
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20298, value);
+                setProp((AnyPropertyId)20298, value);
             }
         }
 
         public void set_FUNC_PLCADDRESSRANGE_2(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20299, index, pv); }
+                             { setProp((AnyPropertyId)20299, index, pv); }
         public PropertyValue FUNC_PLCADDRESSRANGE_2
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20299, value);
+                setProp((AnyPropertyId)20299, value);
             }
         }
 
@@ -760,52 +760,52 @@ namespace Quadato.DorvaLix.DataModel
         /// 20304, 20306 and 20314. None of them forwards to another.
         /// </summary>
         public void set_FUNC_CROSSREFERENCE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20300, index, pv); }
+                             { setProp((AnyPropertyId)20300, index, pv); }
         public PropertyValue FUNC_CROSSREFERENCE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20300, value);
+                setProp((AnyPropertyId)20300, value);
             }
         }
 
         public void set_FUNC_PLCPAIRCROSSREFERENCE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20301, index, pv); }
+                             { setProp((AnyPropertyId)20301, index, pv); }
         public PropertyValue FUNC_PLCPAIRCROSSREFERENCE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20301, value);
+                setProp((AnyPropertyId)20301, value);
             }
         }
 
         public void set_FUNC_MANUALCROSSREFERENCE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20302, index, pv); }
+                             { setProp((AnyPropertyId)20302, index, pv); }
         public PropertyValue FUNC_MANUALCROSSREFERENCE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20302, value);
+                setProp((AnyPropertyId)20302, value);
             }
         }
 
         public void set_FUNC_CONTACTIMAGE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20303, index, pv); }
+                             { setProp((AnyPropertyId)20303, index, pv); }
         public PropertyValue FUNC_CONTACTIMAGE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20303, value);
+                setProp((AnyPropertyId)20303, value);
             }
         }
 
         public void set_FUNC_CROSSREFERENCETODIRECTLYCONNECTEDCOUNTERPART(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20304, index, pv); }
+                             { setProp((AnyPropertyId)20304, index, pv); }
         public PropertyValue FUNC_CROSSREFERENCETODIRECTLYCONNECTEDCOUNTERPART
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20304, value);
+                setProp((AnyPropertyId)20304, value);
             }
         }
 
@@ -813,72 +813,72 @@ namespace Quadato.DorvaLix.DataModel
         /// The id jumps from 20304 to 20306 here. Keep this id as it is.
         /// </summary>
         public void set_FUNC_MAINCROSSREFERENCE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20306, index, pv); }
+                             { setProp((AnyPropertyId)20306, index, pv); }
         public PropertyValue FUNC_MAINCROSSREFERENCE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20306, value);
+                setProp((AnyPropertyId)20306, value);
             }
         }
 
         public void set_FUNC_ARTICLE_USED_SAFETYRELATEDVALUE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20307, index, pv); }
+                             { setProp((AnyPropertyId)20307, index, pv); }
         public PropertyValue FUNC_ARTICLE_USED_SAFETYRELATEDVALUE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20307, value);
+                setProp((AnyPropertyId)20307, value);
             }
         }
 
         public void set_FUNC_PLC_BUSSYSTEM(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20308, index, pv); }
+                             { setProp((AnyPropertyId)20308, index, pv); }
         public PropertyValue FUNC_PLC_BUSSYSTEM
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20308, value);
+                setProp((AnyPropertyId)20308, value);
             }
         }
 
         public void set_FUNC_PLC_DNS(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20309, index, pv); }
+                             { setProp((AnyPropertyId)20309, index, pv); }
         public PropertyValue FUNC_PLC_DNS
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20309, value);
+                setProp((AnyPropertyId)20309, value);
             }
         }
 
         public void set_FUNC_PLCISMASTER(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20310, index, pv); }
+                             { setProp((AnyPropertyId)20310, index, pv); }
         public PropertyValue FUNC_PLCISMASTER
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20310, value);
+                setProp((AnyPropertyId)20310, value);
             }
         }
 
         public void set_FUNC_PLC_BUS_ADDRESS(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20311, index, pv); }
+                             { setProp((AnyPropertyId)20311, index, pv); }
         public PropertyValue FUNC_PLC_BUS_ADDRESS
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20311, value);
+                setProp((AnyPropertyId)20311, value);
             }
         }
 
         public void set_FUNC_PLC_SUBSLOT(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20312, index, pv); }
+                             { setProp((AnyPropertyId)20312, index, pv); }
         public PropertyValue FUNC_PLC_SUBSLOT
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20312, value);
+                setProp((AnyPropertyId)20312, value);
             }
         }
 
@@ -887,32 +887,32 @@ namespace Quadato.DorvaLix.DataModel
         /// set that one.
         /// </summary>
         public void set_FUNC_PLC_TRANSMISSIONRATE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20313, index, pv); }
+                             { setProp((AnyPropertyId)20313, index, pv); }
         public PropertyValue FUNC_PLC_TRANSMISSIONRATE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20313, value);
+                setProp((AnyPropertyId)20313, value);
             }
         }
 
         public void set_FUNC_CROSSREFERENCEMAINFUNCTION(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20314, index, pv); }
+                             { setProp((AnyPropertyId)20314, index, pv); }
         public PropertyValue FUNC_CROSSREFERENCEMAINFUNCTION
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20314, value);
+                setProp((AnyPropertyId)20314, value);
             }
         }
 
         public void set_FUNC_PLCCPU_RELATEDPLCSCHEMA(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20315, index, pv); }
+                             { setProp((AnyPropertyId)20315, index, pv); }
         public PropertyValue FUNC_PLCCPU_RELATEDPLCSCHEMA
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20315, value);
+                setProp((AnyPropertyId)20315, value);
             }
         }
 
@@ -920,7 +920,7 @@ namespace Quadato.DorvaLix.DataModel
         /// The ids skip 20316 to 20318 before this entry. Keep 20319 as it is.
         /// </summary>
         public void set_FUNC_PLCCONFIGURATIONPROJECT_CPU(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20319, index, pv); }
+                             { setProp((AnyPropertyId)20319, index, pv); }
         /// <summary>
         /// Internal-only property. It is paired with an unmarked indexed setter that writes id
         /// 20319.
@@ -931,12 +931,12 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20319, value);
+                setProp((AnyPropertyId)20319, value);
             }
         }
 
         public void set_FUNC_PLCSTATIONNAME_CPU(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20320, index, pv); }
+                             { setProp((AnyPropertyId)20320, index, pv); }
         /// <summary>
         /// Internal-only property. It is paired with an unmarked indexed setter that writes id
         /// 20320.
@@ -947,7 +947,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20320, value);
+                setProp((AnyPropertyId)20320, value);
             }
         }
 
@@ -955,22 +955,22 @@ namespace Quadato.DorvaLix.DataModel
         /// The two LOGDEF flags take ids 20321 and 20322. Each is set on its own.
         /// </summary>
         public void set_FUNC_LOGDEF_ISEXTERN(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20321, index, pv); }
+                             { setProp((AnyPropertyId)20321, index, pv); }
         public PropertyValue FUNC_LOGDEF_ISEXTERN
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20321, value);
+                setProp((AnyPropertyId)20321, value);
             }
         }
 
         public void set_FUNC_LOGDEF_ISCABLE(int index, PropertyValue pv)
-                             { setProp((AnyPropertyId)(PropertyId)20322, index, pv); }
+                             { setProp((AnyPropertyId)20322, index, pv); }
         public PropertyValue FUNC_LOGDEF_ISCABLE
         {
             set
             {
-                setProp((AnyPropertyId)(PropertyId)20322, value);
+                setProp((AnyPropertyId)20322, value);
             }
         }
 

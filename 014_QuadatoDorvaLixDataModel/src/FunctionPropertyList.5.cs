@@ -5,6 +5,14 @@ namespace Quadato.DorvaLix.DataModel
 {
     public partial class FunctionPropertyList : FunctionBasePropertyList
     {
+        public FunctionPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public FunctionPropertyList()
+        {
+        }
+
         /// <summary>
         /// SpecialName gives this method accessor metadata, so tools that understand that
         /// convention can pair it with the plain property below as an indexed setter. Keep the name

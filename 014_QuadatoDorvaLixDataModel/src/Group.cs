@@ -56,7 +56,7 @@ namespace Quadato.DorvaLix.DataModel
     /// For internal use only.
     /// </summary>
     public unsafe Group()
-      : base(0L)
+      : base(null)
     {
     }
     /// <summary>

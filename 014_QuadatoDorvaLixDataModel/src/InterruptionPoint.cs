@@ -57,7 +57,7 @@ namespace Quadato.DorvaLix.DataModel
     /// For internal use only.
     /// </summary>
     public unsafe InterruptionPoint()
-      : base(0L)
+      : base(null)
     {
       // Only the first element of the native initial sort-id table is used.
       this.m_iSortId = Module1.InitialSortId[0];

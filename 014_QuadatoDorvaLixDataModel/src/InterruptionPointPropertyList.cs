@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel
 	/// </summary>
 	public class InterruptionPointPropertyList : FunctionBasePropertyList
 	{
+		public InterruptionPointPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public InterruptionPointPropertyList()
+		{
+		}
+
 		/// <summary>
 		/// As in the other lists, the index is passed to setProp unchecked.
 		/// </summary>
@@ -95,7 +103,6 @@ namespace Quadato.DorvaLix.DataModel
 		/// The int indexer carries the metadata name FUNCTION_EXTERNALCROSSREFERENCE, so list[i] =
 		/// v sets the external cross-reference at index i.
 		/// </summary>
-		[IndexerName("FUNCTION_EXTERNALCROSSREFERENCE")]
 		public PropertyValue this[int index] { set { setProp(AnyPropertyId.FUNCTION_EXTERNALCROSSREFERENCE, index, value); } }
 		public PropertyValue FUNCTION_EXTERNALCROSSREFERENCE { set { setProp(AnyPropertyId.FUNCTION_EXTERNALCROSSREFERENCE, value); } }
 

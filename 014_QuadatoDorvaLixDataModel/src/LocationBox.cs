@@ -52,7 +52,7 @@ namespace Quadato.DorvaLix.DataModel
     /// For internal use only.
     /// </summary>
     public unsafe LocationBox()
-      : base(0L)
+      : base(null)
     {
     }
     /// <summary>

@@ -10,6 +10,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class LocationBoxPropertyList : FunctionBasePropertyList
     {
+        public LocationBoxPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public LocationBoxPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

@@ -3,6 +3,14 @@ namespace Quadato.DorvaLix.DataModel {
     /// Property list for locations (WBS elements), built on StorableObjectPropertyList.
     /// </summary>
     public class LocationPropertyList : StorableObjectPropertyList {
+        public LocationPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public LocationPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {
@@ -25,7 +33,7 @@ namespace Quadato.DorvaLix.DataModel {
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_NAME(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_NAME, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_NAME, index, pv);
         }
         /// <summary>
         /// Object location name 
@@ -33,12 +41,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_NAME {
             set {
-                this.setProp(DataPropertyIds.LOCATION_NAME, value);
+                this.setProp(AnyPropertyId.LOCATION_NAME, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_FULLNAME(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_FULLNAME, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_FULLNAME, index, pv);
         }
         /// <summary>
         /// Object's full location designation 
@@ -46,12 +54,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_FULLNAME {
             set {
-                this.setProp(DataPropertyIds.LOCATION_FULLNAME, value);
+                this.setProp(AnyPropertyId.LOCATION_FULLNAME, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_DESCRIPTION(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_DESCRIPTION, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_DESCRIPTION, index, pv);
         }
         /// <summary>
         /// Location description
@@ -59,12 +67,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_DESCRIPTION {
             set {
-                this.setProp(DataPropertyIds.LOCATION_DESCRIPTION, value);
+                this.setProp(AnyPropertyId.LOCATION_DESCRIPTION, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_FULLNAME_WITHPREFIX(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_FULLNAME_WITHPREFIX, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_FULLNAME_WITHPREFIX, index, pv);
         }
         /// <summary>
         /// Full plant location designation for the specific object including the plant prefix if the object is a part of a plant structure. 
@@ -77,12 +85,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_FULLNAME_WITHPREFIX {
             set {
-                this.setProp(DataPropertyIds.LOCATION_FULLNAME_WITHPREFIX, value);
+                this.setProp(AnyPropertyId.LOCATION_FULLNAME_WITHPREFIX, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_TYPENAME(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_TYPENAME, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_TYPENAME, index, pv);
         }
         /// <summary>
         /// Name of a location type including category (for example, ">KKS<DK", where ">>" is a separator).
@@ -90,12 +98,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_TYPENAME {
             set {
-                this.setProp(DataPropertyIds.LOCATION_TYPENAME, value);
+                this.setProp(AnyPropertyId.LOCATION_TYPENAME, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_USE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_USE, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_USE, index, pv);
         }
         /// <summary>
         /// Status of the object use.
@@ -108,12 +116,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_USE {
             set {
-                this.setProp(DataPropertyIds.LOCATION_USE, value);
+                this.setProp(AnyPropertyId.LOCATION_USE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_TYPENAME_NR(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_TYPENAME_NR, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_TYPENAME_NR, index, pv);
         }
         /// <summary>
         /// Name of a location type excluding category (for example, "KKS").
@@ -121,12 +129,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_TYPENAME_NR {
             set {
-                this.setProp(DataPropertyIds.LOCATION_TYPENAME_NR, value);
+                this.setProp(AnyPropertyId.LOCATION_TYPENAME_NR, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_DESCRIPTION_2(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_DESCRIPTION_2, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_DESCRIPTION_2, index, pv);
         }
         /// <summary>
         /// Secondary object location description 
@@ -134,12 +142,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_DESCRIPTION_2 {
             set {
-                this.setProp(DataPropertyIds.LOCATION_DESCRIPTION_2, value);
+                this.setProp(AnyPropertyId.LOCATION_DESCRIPTION_2, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_DESCRIPTION_3(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_DESCRIPTION_3, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_DESCRIPTION_3, index, pv);
         }
         /// <summary>
         /// Default value is "External Description Change"
@@ -147,12 +155,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_DESCRIPTION_3 {
             set {
-                this.setProp(DataPropertyIds.LOCATION_DESCRIPTION_3, value);
+                this.setProp(AnyPropertyId.LOCATION_DESCRIPTION_3, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_DESCRIPTION_SUPPLEMENTARYFIELD(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_DESCRIPTION_SUPPLEMENTARYFIELD, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_DESCRIPTION_SUPPLEMENTARYFIELD, index, pv);
         }
         /// <summary>
         /// Object's location supplementary field description 
@@ -160,12 +168,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_DESCRIPTION_SUPPLEMENTARYFIELD {
             set {
-                this.setProp(DataPropertyIds.LOCATION_DESCRIPTION_SUPPLEMENTARYFIELD, value);
+                this.setProp(AnyPropertyId.LOCATION_DESCRIPTION_SUPPLEMENTARYFIELD, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_NAMEPART(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_NAMEPART, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_NAMEPART, index, pv);
         }
         /// <summary>
         /// Location name appended to the name of the superior object location (<see cref="F:Quadato.DorvaLix.DataModel.DataPropertyIds.LOCATION_UPPERLOCATION"/>, LOCATION_UPPER_LOCATION) along with the appropriate delimiters for the currently selected location code.
@@ -174,12 +182,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_NAMEPART {
             set {
-                this.setProp(DataPropertyIds.LOCATION_NAMEPART, value);
+                this.setProp(AnyPropertyId.LOCATION_NAMEPART, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_UPPERLOCATION(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_UPPERLOCATION, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_UPPERLOCATION, index, pv);
         }
         /// <summary>
         /// The upper location of this object.
@@ -187,12 +195,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_UPPERLOCATION {
             set {
-                this.setProp(DataPropertyIds.LOCATION_UPPERLOCATION, value);
+                this.setProp(AnyPropertyId.LOCATION_UPPERLOCATION, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_LOCATION_UPPERLOCATION_DESCRIPTION(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.LOCATION_UPPERLOCATION_DESCRIPTION, index, pv);
+            this.setProp(AnyPropertyId.LOCATION_UPPERLOCATION_DESCRIPTION, index, pv);
         }
         /// <summary>
         /// Upper location description for automatic WBS elementsconstraints with location option). 
@@ -201,12 +209,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue LOCATION_UPPERLOCATION_DESCRIPTION {
             set {
-                this.setProp(DataPropertyIds.LOCATION_UPPERLOCATION_DESCRIPTION, value);
+                this.setProp(AnyPropertyId.LOCATION_UPPERLOCATION_DESCRIPTION, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_WRITEPROTECTED(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.WRITEPROTECTED, index, pv);
+            this.setProp(AnyPropertyId.WRITEPROTECTED, index, pv);
         }
         /// <summary>
         /// Write protection status for a plant WBS element.
@@ -217,12 +225,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue WRITEPROTECTED {
             set {
-                this.setProp(DataPropertyIds.WRITEPROTECTED, value);
+                this.setProp(AnyPropertyId.WRITEPROTECTED, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_WRITEPROTECTED_AUTOMATIC(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.WRITEPROTECTED_AUTOMATIC, index, pv);
+            this.setProp(AnyPropertyId.WRITEPROTECTED_AUTOMATIC, index, pv);
         }
         /// <summary>
         /// Automatic write protection status for the location type in the plant structure where it is applied. 
@@ -230,12 +238,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue WRITEPROTECTED_AUTOMATIC {
             set {
-                this.setProp(DataPropertyIds.WRITEPROTECTED_AUTOMATIC, value);
+                this.setProp(AnyPropertyId.WRITEPROTECTED_AUTOMATIC, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_FUNC_AML_GUID_TRANSIENT(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.FUNC_AML_GUID_TRANSIENT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_AML_GUID_TRANSIENT, index, pv);
         }
         /// <summary>
         /// Stores the AutomationML GUID when the QUADATO XML document is in transit.
@@ -245,16 +253,16 @@ namespace Quadato.DorvaLix.DataModel {
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         public PropertyValue FUNC_AML_GUID_TRANSIENT {
             set {
-                this.setProp(DataPropertyIds.FUNC_AML_GUID_TRANSIENT, value);
+                this.setProp(AnyPropertyId.FUNC_AML_GUID_TRANSIENT, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_AUTOMATIONML_OBJECTID(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.AUTOMATIONML_OBJECTID, index, pv);
+            this.setProp(AnyPropertyId.AUTOMATIONML_OBJECTID, index, pv);
         }
         public PropertyValue AUTOMATIONML_OBJECTID {
             set {
-                this.setProp(DataPropertyIds.AUTOMATIONML_OBJECTID, value);
+                this.setProp(AnyPropertyId.AUTOMATIONML_OBJECTID, value);
             }
         }
     }

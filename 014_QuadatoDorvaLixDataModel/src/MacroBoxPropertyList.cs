@@ -12,6 +12,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class MacroBoxPropertyList : SymbolReferencePropertyList
     {
+        public MacroBoxPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public MacroBoxPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }
@@ -304,7 +312,6 @@ namespace Quadato.DorvaLix.DataModel
         /// The indexer maps to MACROBOX_DIRECTORY (0x59e7), the last number in this class; list[i]
         /// = v sets that property at index i.
         /// </summary>
-        [IndexerName("MACROBOX_DIRECTORY")]
         public PropertyValue this[int index]
         {
             set

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel {
     /// it was inserted.
     /// </summary>
     public class MacroEntryPropertyList : PlacementPropertyList {
+        public MacroEntryPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public MacroEntryPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {
@@ -26,19 +34,19 @@ namespace Quadato.DorvaLix.DataModel {
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_MACRO(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_MACRO, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_MACRO, index, pv);
         }
         /// <summary>
         /// Macro ID for identifying the Macro in the Macro administration for old format .ema macro files (which are not defined by a QUADATO management unit). 
         /// </summary>
         public PropertyValue MACROBOX_MACRO {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_MACRO, value);
+                this.setProp(AnyPropertyId.MACROBOX_MACRO, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_MACRO_VERSION(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_MACRO_VERSION, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_MACRO_VERSION, index, pv);
         }
         /// <summary>
         /// For old format .ema macros which are not defined by an QUADATO management unit: 
@@ -46,120 +54,120 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue MACROBOX_MACRO_VERSION {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_MACRO_VERSION, value);
+                this.setProp(AnyPropertyId.MACROBOX_MACRO_VERSION, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_MACRO_SOURCE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_MACRO_SOURCE, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_MACRO_SOURCE, index, pv);
         }
         /// <summary>
         /// Company that originally defined the  .ema macro file. This property is evaluated when inserting a macro which is not defined by a QUADATO management unit, but is an .ema macro file defined by a third-party provider. 
         /// </summary>
         public PropertyValue MACROBOX_MACRO_SOURCE {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_MACRO_SOURCE, value);
+                this.setProp(AnyPropertyId.MACROBOX_MACRO_SOURCE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_MACRO_DESCRIPTION(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_MACRO_DESCRIPTION, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_MACRO_DESCRIPTION, index, pv);
         }
         /// <summary>
         /// For old format .ema macros which are not defined by an QUADATO management unit: Description of the Macro. 
         /// </summary>
         public PropertyValue MACROBOX_MACRO_DESCRIPTION {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_MACRO_DESCRIPTION, value);
+                this.setProp(AnyPropertyId.MACROBOX_MACRO_DESCRIPTION, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_SOURCEPROJECT(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_SOURCEPROJECT, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_SOURCEPROJECT, index, pv);
         }
         /// <summary>
         /// Path of the project from which a Macro was inserted or copied. The path is only specified if it is saved within a Macro administration variant. 
         /// </summary>
         public PropertyValue MACROBOX_SOURCEPROJECT {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_SOURCEPROJECT, value);
+                this.setProp(AnyPropertyId.MACROBOX_SOURCEPROJECT, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_INSERTED_BY(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_INSERTED_BY, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_INSERTED_BY, index, pv);
         }
         /// <summary>
         /// Function by which the Macro was inserted = "MacroPlacement" 
         /// </summary>
         public PropertyValue MACROBOX_INSERTED_BY {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_INSERTED_BY, value);
+                this.setProp(AnyPropertyId.MACROBOX_INSERTED_BY, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_REPRESENTATION_TYPE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_REPRESENTATION_TYPE, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_REPRESENTATION_TYPE, index, pv);
         }
         /// <summary>
         /// Representation type of the Macro within a project (for example, Graphical for graphical Macros) 
         /// </summary>
         public PropertyValue MACROBOX_REPRESENTATION_TYPE {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_REPRESENTATION_TYPE, value);
+                this.setProp(AnyPropertyId.MACROBOX_REPRESENTATION_TYPE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_VARIANT(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_VARIANT, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_VARIANT, index, pv);
         }
         /// <summary>
         /// Macro variant 
         /// </summary>
         public PropertyValue MACROBOX_VARIANT {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_VARIANT, value);
+                this.setProp(AnyPropertyId.MACROBOX_VARIANT, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_NAME(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_NAME, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_NAME, index, pv);
         }
         /// <summary>
         /// Macro name 
         /// </summary>
         public PropertyValue MACROBOX_NAME {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_NAME, value);
+                this.setProp(AnyPropertyId.MACROBOX_NAME, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_TYPE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_TYPE, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_TYPE, index, pv);
         }
         /// <summary>
         /// Primary type of macro that is currently being placed on a page within the project. 
         /// </summary>
         public PropertyValue MACROBOX_TYPE {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_TYPE, value);
+                this.setProp(AnyPropertyId.MACROBOX_TYPE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_USAGE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_USAGE, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_USAGE, index, pv);
         }
         /// <summary>
         /// Usage of macro. 
         /// </summary>
         public PropertyValue MACROBOX_USAGE {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_USAGE, value);
+                this.setProp(AnyPropertyId.MACROBOX_USAGE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_USEPROTECTEDGROUP(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_USEPROTECTEDGROUP, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_USEPROTECTEDGROUP, index, pv);
         }
         /// <summary>
         /// Read protection property for the macro – read protection was not selected.
@@ -169,24 +177,24 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue MACROBOX_USEPROTECTEDGROUP {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_USEPROTECTEDGROUP, value);
+                this.setProp(AnyPropertyId.MACROBOX_USEPROTECTEDGROUP, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_INSERTMODE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_INSERTMODE, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_INSERTMODE, index, pv);
         }
         /// <summary>
         /// Insertion mode used last when inserting a macro that was defined by a QUADATO management unit. 
         /// </summary>
         public PropertyValue MACROBOX_INSERTMODE {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_INSERTMODE, value);
+                this.setProp(AnyPropertyId.MACROBOX_INSERTMODE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_USECONNECTIONPOINTDESIGNATION(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_USECONNECTIONPOINTDESIGNATION, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_USECONNECTIONPOINTDESIGNATION, index, pv);
         }
         /// <summary>
         /// Either manual or automatic connection point designation of a macro. 
@@ -196,16 +204,16 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue MACROBOX_USECONNECTIONPOINTDESIGNATION {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_USECONNECTIONPOINTDESIGNATION, value);
+                this.setProp(AnyPropertyId.MACROBOX_USECONNECTIONPOINTDESIGNATION, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_MACROBOX_DIRECTORY(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.MACROBOX_DIRECTORY, index, pv);
+            this.setProp(AnyPropertyId.MACROBOX_DIRECTORY, index, pv);
         }
         public PropertyValue MACROBOX_DIRECTORY {
             set {
-                this.setProp(DataPropertyIds.MACROBOX_DIRECTORY, value);
+                this.setProp(AnyPropertyId.MACROBOX_DIRECTORY, value);
             }
         }
     }

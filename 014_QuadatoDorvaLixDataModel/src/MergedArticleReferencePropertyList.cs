@@ -15,6 +15,14 @@ namespace Quadato.DorvaLix.DataModel
   /// </summary>
   public class MergedArticleReferencePropertyList : StorableObjectPropertyList
   {
+      public MergedArticleReferencePropertyList(StorableObject obj) : base(obj)
+      {
+      }
+
+      public MergedArticleReferencePropertyList()
+      {
+      }
+
     /// <summary>
     /// Empty on purpose for now. Dispose(true) still calls it before base cleanup, so managed
     /// release code can be added here without changing the disposal order.
@@ -4889,7 +4897,6 @@ namespace Quadato.DorvaLix.DataModel
     /// DMPLAOBJECT_FULLDESIGNATION with an index. It writes id 44009 at the given index, the same
     /// id the property below writes whole.
     /// </summary>
-    [IndexerName("DMPLAOBJECT_FULLDESIGNATION")]
     public PropertyValue this[int index]
     {
       set

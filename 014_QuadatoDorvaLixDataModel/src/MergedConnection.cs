@@ -24,7 +24,7 @@ namespace Quadato.DorvaLix.DataModel
     /// One or more Placement arguments have not been initialized.
     /// </exception>
     public unsafe MergedConnection(Connection connection)
-      : base(0L)
+      : base(null)
     {
       // The flag becomes true only after Create succeeds. On failure the finally block disposes
       // the half-built base state before the exception propagates.
@@ -77,7 +77,7 @@ namespace Quadato.DorvaLix.DataModel
     /// For internal use only.
     /// </summary>
     public unsafe MergedConnection()
-      : base(0L)
+      : base(null)
     {
     }
     /// <summary>

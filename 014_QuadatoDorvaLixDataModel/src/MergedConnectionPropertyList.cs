@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel;
 
 public class MergedConnectionPropertyList : StorableObjectPropertyList
 {
+    public MergedConnectionPropertyList(StorableObject obj) : base(obj)
+    {
+    }
+
+    public MergedConnectionPropertyList()
+    {
+    }
+
     /// <summary>
     /// Only forwards to the base, so merged connections attach the same properties as any storable
     /// object.

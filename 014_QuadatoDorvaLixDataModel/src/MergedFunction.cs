@@ -25,7 +25,7 @@ namespace Quadato.DorvaLix.DataModel
     /// One or more Function arguments have not been initialized.
     /// </exception>
     public unsafe MergedFunction(Function3D function)
-      : base(0L)
+      : base(null)
     {
       // The flag becomes true only after Create succeeds. On failure the finally block disposes
       // the base state before the exception propagates.
@@ -50,7 +50,7 @@ namespace Quadato.DorvaLix.DataModel
     /// One or more Function arguments have not been initialized.
     /// </exception>
     public unsafe MergedFunction(Function function)
-      : base(0L)
+      : base(null)
     {
       // This constructor uses the same guard as the Function3D overload: the base state is
       // released if Create throws.
@@ -101,7 +101,7 @@ namespace Quadato.DorvaLix.DataModel
     /// For internal use only.
     /// </summary>
     public unsafe MergedFunction()
-      : base(0L)
+      : base(null)
     {
     }
     /// <summary>

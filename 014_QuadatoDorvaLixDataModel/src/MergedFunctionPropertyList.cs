@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class MergedFunctionPropertyList : StorableObjectPropertyList
     {
+        public MergedFunctionPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public MergedFunctionPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Security;
+namespace Quadato.DorvaLix.DataModel {
 
 /// <summary>
 /// Opaque 24-byte native handle. The declared size must match the native layout, because instances
@@ -385,4 +386,5 @@ public struct DMCabRoutingSegmentHandle
 	{
 		Module1.uei(A_0);
 	}
+}
 }

@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel;
 /// </summary>
 public class NetDefinitionPointPropertyList : PotentialDefinitionPropertyList
 {
+	public NetDefinitionPointPropertyList(StorableObject obj) : base(obj)
+	{
+	}
+
+	public NetDefinitionPointPropertyList()
+	{
+	}
+
 	private void ReleaseManagedResources()
 	{
 	}

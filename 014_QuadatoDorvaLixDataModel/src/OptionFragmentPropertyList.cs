@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel {
     /// fragment, and sets whether the option is active.
     /// </summary>
     public class OptionFragmentPropertyList : OptionBasePropertyList {
+        public OptionFragmentPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public OptionFragmentPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {
@@ -26,7 +34,7 @@ namespace Quadato.DorvaLix.DataModel {
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_OPTIONGROUP_NAME(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.OPTIONGROUP_NAME, index, pv);
+            this.setProp(AnyPropertyId.OPTIONGROUP_NAME, index, pv);
         }
         /// <summary>
         /// OptionGroup name
@@ -34,12 +42,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue OPTIONGROUP_NAME {
             set {
-                this.setProp(DataPropertyIds.OPTIONGROUP_NAME, value);
+                this.setProp(AnyPropertyId.OPTIONGROUP_NAME, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_OPTION_NAME(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.OPTION_NAME, index, pv);
+            this.setProp(AnyPropertyId.OPTION_NAME, index, pv);
         }
         /// <summary>
         /// Option name
@@ -47,12 +55,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue OPTION_NAME {
             set {
-                this.setProp(DataPropertyIds.OPTION_NAME, value);
+                this.setProp(AnyPropertyId.OPTION_NAME, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_OPTIONFRAGMENT_NAME(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.OPTIONFRAGMENT_NAME, index, pv);
+            this.setProp(AnyPropertyId.OPTIONFRAGMENT_NAME, index, pv);
         }
         /// <summary>
         /// OptionFragment name
@@ -60,12 +68,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue OPTIONFRAGMENT_NAME {
             set {
-                this.setProp(DataPropertyIds.OPTIONFRAGMENT_NAME, value);
+                this.setProp(AnyPropertyId.OPTIONFRAGMENT_NAME, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_OPTION_ISACTIVE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.OPTION_ISACTIVE, index, pv);
+            this.setProp(AnyPropertyId.OPTION_ISACTIVE, index, pv);
         }
         /// <summary>
         /// Option (OptionFragment) is activated when True.
@@ -73,12 +81,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue OPTION_ISACTIVE {
             set {
-                this.setProp(DataPropertyIds.OPTION_ISACTIVE, value);
+                this.setProp(AnyPropertyId.OPTION_ISACTIVE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_OPTIONGROUP_DESCR(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.OPTIONGROUP_DESCR, index, pv);
+            this.setProp(AnyPropertyId.OPTIONGROUP_DESCR, index, pv);
         }
         /// <summary>
         /// OptionGroup description
@@ -86,12 +94,12 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue OPTIONGROUP_DESCR {
             set {
-                this.setProp(DataPropertyIds.OPTIONGROUP_DESCR, value);
+                this.setProp(AnyPropertyId.OPTIONGROUP_DESCR, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_OPTIONFRAGMENT_DESCR(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.OPTIONFRAGMENT_DESCR, index, pv);
+            this.setProp(AnyPropertyId.OPTIONFRAGMENT_DESCR, index, pv);
         }
         /// <summary>
         /// OptionFragment description
@@ -99,16 +107,16 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         public PropertyValue OPTIONFRAGMENT_DESCR {
             set {
-                this.setProp(DataPropertyIds.OPTIONFRAGMENT_DESCR, value);
+                this.setProp(AnyPropertyId.OPTIONFRAGMENT_DESCR, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_OPTION_DESCR(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.OPTION_DESCR, index, pv);
+            this.setProp(AnyPropertyId.OPTION_DESCR, index, pv);
         }
         public PropertyValue OPTION_DESCR {
             set {
-                this.setProp(DataPropertyIds.OPTION_DESCR, value);
+                this.setProp(AnyPropertyId.OPTION_DESCR, value);
             }
         }
     }

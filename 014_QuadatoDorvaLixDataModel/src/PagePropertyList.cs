@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel
 	/// </summary>
 	public class PagePropertyList : DocumentBasePropertyList
 	{
+		public PagePropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public PagePropertyList()
+		{
+		}
+
 		/// <summary>
 		/// The custom fields map to ids as 40100 plus the field number: FIELD01 is 40101, FIELD37
 		/// is 40137, FIELD99 is 40199, and this FIELD100 is 40200. Obsolete with false gives

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel {
     /// entry to setProp.
     /// </summary>
     public class PipingDefinitionPropertyList : PotentialDefinitionPropertyList {
+        public PipingDefinitionPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public PipingDefinitionPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {
@@ -26,100 +34,100 @@ namespace Quadato.DorvaLix.DataModel {
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_ARTICLE_MATERIAL(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.ARTICLE_MATERIAL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_MATERIAL, index, pv);
         }
         /// <summary>
         /// Write-only. There is no getter, so values cannot be read back through this list.
         /// </summary>
         public PropertyValue ARTICLE_MATERIAL {
             set {
-                this.setProp(DataPropertyIds.ARTICLE_MATERIAL, value);
+                this.setProp(AnyPropertyId.ARTICLE_MATERIAL, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_ARTICLE_PIPECLASS(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.ARTICLE_PIPECLASS, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PIPECLASS, index, pv);
         }
         public PropertyValue ARTICLE_PIPECLASS {
             set {
-                this.setProp(DataPropertyIds.ARTICLE_PIPECLASS, value);
+                this.setProp(AnyPropertyId.ARTICLE_PIPECLASS, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_ARTICLE_WIDTHRATING(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.ARTICLE_WIDTHRATING, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_WIDTHRATING, index, pv);
         }
         public PropertyValue ARTICLE_WIDTHRATING {
             set {
-                this.setProp(DataPropertyIds.ARTICLE_WIDTHRATING, value);
+                this.setProp(AnyPropertyId.ARTICLE_WIDTHRATING, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_ARTICLE_PRESSURELEVEL(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.ARTICLE_PRESSURELEVEL, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_PRESSURELEVEL, index, pv);
         }
         public PropertyValue ARTICLE_PRESSURELEVEL {
             set {
-                this.setProp(DataPropertyIds.ARTICLE_PRESSURELEVEL, value);
+                this.setProp(AnyPropertyId.ARTICLE_PRESSURELEVEL, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_ARTICLE_NORM(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.ARTICLE_NORM, index, pv);
+            this.setProp(AnyPropertyId.ARTICLE_NORM, index, pv);
         }
         public PropertyValue ARTICLE_NORM {
             set {
-                this.setProp(DataPropertyIds.ARTICLE_NORM, value);
+                this.setProp(AnyPropertyId.ARTICLE_NORM, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_CONNECTION_MEDIUM(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.CONNECTION_MEDIUM, index, pv);
+            this.setProp(AnyPropertyId.CONNECTION_MEDIUM, index, pv);
         }
         public PropertyValue CONNECTION_MEDIUM {
             set {
-                this.setProp(DataPropertyIds.CONNECTION_MEDIUM, value);
+                this.setProp(AnyPropertyId.CONNECTION_MEDIUM, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_CONNECTION_STATE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.CONNECTION_STATE, index, pv);
+            this.setProp(AnyPropertyId.CONNECTION_STATE, index, pv);
         }
         public PropertyValue CONNECTION_STATE {
             set {
-                this.setProp(DataPropertyIds.CONNECTION_STATE, value);
+                this.setProp(AnyPropertyId.CONNECTION_STATE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_CONNECTION_PRESSURE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.CONNECTION_PRESSURE, index, pv);
+            this.setProp(AnyPropertyId.CONNECTION_PRESSURE, index, pv);
         }
         public PropertyValue CONNECTION_PRESSURE {
             set {
-                this.setProp(DataPropertyIds.CONNECTION_PRESSURE, value);
+                this.setProp(AnyPropertyId.CONNECTION_PRESSURE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_CONNECTION_TEMPERATURE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.CONNECTION_TEMPERATURE, index, pv);
+            this.setProp(AnyPropertyId.CONNECTION_TEMPERATURE, index, pv);
         }
         public PropertyValue CONNECTION_TEMPERATURE {
             set {
-                this.setProp(DataPropertyIds.CONNECTION_TEMPERATURE, value);
+                this.setProp(AnyPropertyId.CONNECTION_TEMPERATURE, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_CONNECTION_FLOW(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.CONNECTION_FLOW, index, pv);
+            this.setProp(AnyPropertyId.CONNECTION_FLOW, index, pv);
         }
         public PropertyValue CONNECTION_FLOW {
             set {
-                this.setProp(DataPropertyIds.CONNECTION_FLOW, value);
+                this.setProp(AnyPropertyId.CONNECTION_FLOW, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_CONNECTION_PLAOBJECT(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.CONNECTION_PLAOBJECT, index, pv);
+            this.setProp(AnyPropertyId.CONNECTION_PLAOBJECT, index, pv);
         }
         /// <summary>
         /// Connection Point Piping: PCF Pipeline Reference
@@ -129,16 +137,16 @@ namespace Quadato.DorvaLix.DataModel {
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         public PropertyValue CONNECTION_PLAOBJECT {
             set {
-                this.setProp(DataPropertyIds.CONNECTION_PLAOBJECT, value);
+                this.setProp(AnyPropertyId.CONNECTION_PLAOBJECT, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_CONNECTION_PIPENAME(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.CONNECTION_PIPENAME, index, pv);
+            this.setProp(AnyPropertyId.CONNECTION_PIPENAME, index, pv);
         }
         public PropertyValue CONNECTION_PIPENAME {
             set {
-                this.setProp(DataPropertyIds.CONNECTION_PIPENAME, value);
+                this.setProp(AnyPropertyId.CONNECTION_PIPENAME, value);
             }
         }
         /// <summary>
@@ -147,11 +155,11 @@ namespace Quadato.DorvaLix.DataModel {
         /// </summary>
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_PIPELINE_CHANGE_SOURCE_TARGET(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.PIPELINE_CHANGE_SOURCE_TARGET, index, pv);
+            this.setProp(AnyPropertyId.PIPELINE_CHANGE_SOURCE_TARGET, index, pv);
         }
         public PropertyValue PIPELINE_CHANGE_SOURCE_TARGET {
             set {
-                this.setProp(DataPropertyIds.PIPELINE_CHANGE_SOURCE_TARGET, value);
+                this.setProp(AnyPropertyId.PIPELINE_CHANGE_SOURCE_TARGET, value);
             }
         }
     }

@@ -3,6 +3,14 @@ namespace Quadato.DorvaLix.DataModel {
     /// Property list for placeholder texts. It adds nothing to the graphics TextPropertyList.
     /// </summary>
     public class PlaceHolderTextPropertyList : Quadato.DorvaLix.DataModel.Graphics.TextPropertyList {
+        public PlaceHolderTextPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public PlaceHolderTextPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {

@@ -11,13 +11,21 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class PlacementPropertyList : StorableObjectPropertyList
     {
+        public PlacementPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public PlacementPropertyList()
+        {
+        }
+
         /// <summary>
         /// The indexed form passes the index straight through to setProp without checking it. Range
         /// rules for the index come only from the base list.
         /// </summary>
         public void set_WRITEPROTECTED_AUTOMATIC(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)3015, index, pv);
+            base.setProp((AnyPropertyId)3015, index, pv);
         }
 
         /// <summary>
@@ -33,7 +41,7 @@ namespace Quadato.DorvaLix.DataModel
             // through the base list, not through this type.
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)3015, value);
+                base.setProp((AnyPropertyId)3015, value);
             }
         }
 
@@ -44,27 +52,27 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_INSTANCE_REVISIONMARKER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)10152, index, pv);
+            base.setProp((AnyPropertyId)10152, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISIONMARKER
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)10152, value);
+                base.setProp((AnyPropertyId)10152, value);
             }
         }
 
         public void set_INSTANCE_REVISIONID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)10153, index, pv);
+            base.setProp((AnyPropertyId)10153, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISIONID
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)10153, value);
+                base.setProp((AnyPropertyId)10153, value);
             }
         }
 
@@ -74,7 +82,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_INSTANCE_REVISIONID_NR(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)10170, index, pv);
+            base.setProp((AnyPropertyId)10170, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
@@ -83,7 +91,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)10170, value);
+                base.setProp((AnyPropertyId)10170, value);
             }
         }
 
@@ -94,66 +102,66 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_INSTANCE_REVISION_LOG_MARKER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19030, index, pv);
+            base.setProp((AnyPropertyId)19030, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_MARKER
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19030, value);
+                base.setProp((AnyPropertyId)19030, value);
             }
         }
 
         public void set_INSTANCE_REVISION_LOG_MARKER_FORMAT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19031, index, pv);
+            base.setProp((AnyPropertyId)19031, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_MARKER_FORMAT
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19031, value);
+                base.setProp((AnyPropertyId)19031, value);
             }
         }
 
         public void set_INSTANCE_REVISION_LOG_DATE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19032, index, pv);
+            base.setProp((AnyPropertyId)19032, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_DATE
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19032, value);
+                base.setProp((AnyPropertyId)19032, value);
             }
         }
 
         public void set_INSTANCE_REVISION_LOG_USER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19033, index, pv);
+            base.setProp((AnyPropertyId)19033, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_USER
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19033, value);
+                base.setProp((AnyPropertyId)19033, value);
             }
         }
 
         public void set_INSTANCE_REVISION_LOG_TIME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19034, index, pv);
+            base.setProp((AnyPropertyId)19034, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_TIME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19034, value);
+                base.setProp((AnyPropertyId)19034, value);
             }
         }
     }
@@ -167,11 +175,19 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class GroupPropertyList : PlacementPropertyList
     {
+        public GroupPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public GroupPropertyList()
+        {
+        }
+
         /// <summary>
         /// The base call must stay, because without it the attached properties collected by the
         /// base lists would be dropped from the array.
         /// </summary>
-        private protected override void addAttachedProperties(global::Quadato.DorvaLix.Base.stl_set_for_ms_cpp array)
+        private protected override void addAttachedProperties(global::Quadato.DorvaLix.DataModel.stl_set_for_ms_cpp array)
         {
             base.addAttachedProperties(array);
         }
@@ -185,29 +201,37 @@ namespace Quadato.DorvaLix.DataModel.MasterData
     /// </summary>
     public class SymbolVariantPropertyList : GroupPropertyList
     {
+        public SymbolVariantPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public SymbolVariantPropertyList()
+        {
+        }
+
         public void set_SYMBVAR_NAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)16901, index, pv);
+            base.setProp((AnyPropertyId)16901, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue SYMBVAR_NAME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)16901, value);
+                base.setProp((AnyPropertyId)16901, value);
             }
         }
 
         public void set_SYMBVAR_CONPOINTSCOUNT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)16902, index, pv);
+            base.setProp((AnyPropertyId)16902, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue SYMBVAR_CONPOINTSCOUNT
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)16902, value);
+                base.setProp((AnyPropertyId)16902, value);
             }
         }
     }
@@ -222,55 +246,63 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class BlockPropertyList : PlacementPropertyList
     {
+        public BlockPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public BlockPropertyList()
+        {
+        }
+
         public void set_INSTANCE_XCOORD(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19002, index, pv);
+            base.setProp((AnyPropertyId)19002, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_XCOORD
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19002, value);
+                base.setProp((AnyPropertyId)19002, value);
             }
         }
 
         public void set_INSTANCE_YCOORD(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19003, index, pv);
+            base.setProp((AnyPropertyId)19003, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_YCOORD
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19003, value);
+                base.setProp((AnyPropertyId)19003, value);
             }
         }
 
         public void set_INSTANCE_PATHID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19005, index, pv);
+            base.setProp((AnyPropertyId)19005, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PATHID
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19005, value);
+                base.setProp((AnyPropertyId)19005, value);
             }
         }
 
         public void set_INSTANCE_POSID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19006, index, pv);
+            base.setProp((AnyPropertyId)19006, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_POSID
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19006, value);
+                base.setProp((AnyPropertyId)19006, value);
             }
         }
 
@@ -280,27 +312,27 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_INSTANCE_FULLPLACEMENTLOCATION(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19007, index, pv);
+            base.setProp((AnyPropertyId)19007, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_FULLPLACEMENTLOCATION
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19007, value);
+                base.setProp((AnyPropertyId)19007, value);
             }
         }
 
         public void set_INSTANCE_USER_DEFINED_PROPERTYSET(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19008, index, pv);
+            base.setProp((AnyPropertyId)19008, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_USER_DEFINED_PROPERTYSET
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19008, value);
+                base.setProp((AnyPropertyId)19008, value);
             }
         }
 
@@ -310,7 +342,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_INSTANCE_USER_DEFINED_PROPERTYSET_CHANGED(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19009, index, pv);
+            base.setProp((AnyPropertyId)19009, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
@@ -319,20 +351,20 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19009, value);
+                base.setProp((AnyPropertyId)19009, value);
             }
         }
 
         public void set_INSTANCE_PAGETYPE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19020, index, pv);
+            base.setProp((AnyPropertyId)19020, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGETYPE
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19020, value);
+                base.setProp((AnyPropertyId)19020, value);
             }
         }
 
@@ -342,40 +374,40 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_INSTANCE_TYPE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19021, index, pv);
+            base.setProp((AnyPropertyId)19021, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_TYPE
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19021, value);
+                base.setProp((AnyPropertyId)19021, value);
             }
         }
 
         public void set_INSTANCE_PAGENAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19022, index, pv);
+            base.setProp((AnyPropertyId)19022, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGENAME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19022, value);
+                base.setProp((AnyPropertyId)19022, value);
             }
         }
 
         public void set_INSTANCE_PAGEFULLNAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19023, index, pv);
+            base.setProp((AnyPropertyId)19023, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGEFULLNAME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19023, value);
+                base.setProp((AnyPropertyId)19023, value);
             }
         }
 
@@ -385,14 +417,14 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_INSTANCE_ACTIVE_PROPERTYSET(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19307, index, pv);
+            base.setProp((AnyPropertyId)19307, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_ACTIVE_PROPERTYSET
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19307, value);
+                base.setProp((AnyPropertyId)19307, value);
             }
         }
 
@@ -404,7 +436,7 @@ namespace Quadato.DorvaLix.DataModel
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         public void set_INSTANCE_USE_3D_PROPERTYSET(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19309, index, pv);
+            base.setProp((AnyPropertyId)19309, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
@@ -413,7 +445,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19309, value);
+                base.setProp((AnyPropertyId)19309, value);
             }
         }
     }
@@ -424,7 +456,15 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class ViewPartPropertyList : BlockPropertyList
     {
-        private protected override void addAttachedProperties(global::Quadato.DorvaLix.Base.stl_set_for_ms_cpp array)
+        public ViewPartPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public ViewPartPropertyList()
+        {
+        }
+
+        private protected override void addAttachedProperties(global::Quadato.DorvaLix.DataModel.stl_set_for_ms_cpp array)
         {
             base.addAttachedProperties(array);
         }
@@ -439,68 +479,76 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// </summary>
     public class GraphicalPlacementPropertyList : PlacementPropertyList
     {
+        public GraphicalPlacementPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public GraphicalPlacementPropertyList()
+        {
+        }
+
         public void set_INSTANCE_XCOORD(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19002, index, pv);
+            base.setProp((AnyPropertyId)19002, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_XCOORD
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19002, value);
+                base.setProp((AnyPropertyId)19002, value);
             }
         }
 
         public void set_INSTANCE_YCOORD(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19003, index, pv);
+            base.setProp((AnyPropertyId)19003, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_YCOORD
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19003, value);
+                base.setProp((AnyPropertyId)19003, value);
             }
         }
 
         public void set_INSTANCE_PATHID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19005, index, pv);
+            base.setProp((AnyPropertyId)19005, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PATHID
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19005, value);
+                base.setProp((AnyPropertyId)19005, value);
             }
         }
 
         public void set_INSTANCE_POSID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19006, index, pv);
+            base.setProp((AnyPropertyId)19006, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_POSID
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19006, value);
+                base.setProp((AnyPropertyId)19006, value);
             }
         }
 
         public void set_INSTANCE_FULLPLACEMENTLOCATION(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19007, index, pv);
+            base.setProp((AnyPropertyId)19007, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_FULLPLACEMENTLOCATION
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19007, value);
+                base.setProp((AnyPropertyId)19007, value);
             }
         }
 
@@ -510,66 +558,66 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// </summary>
         public void set_INSTANCE_COLOR(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19010, index, pv);
+            base.setProp((AnyPropertyId)19010, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_COLOR
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19010, value);
+                base.setProp((AnyPropertyId)19010, value);
             }
         }
 
         public void set_INSTANCE_LAYER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19019, index, pv);
+            base.setProp((AnyPropertyId)19019, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_LAYER
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19019, value);
+                base.setProp((AnyPropertyId)19019, value);
             }
         }
 
         public void set_INSTANCE_PAGETYPE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19020, index, pv);
+            base.setProp((AnyPropertyId)19020, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGETYPE
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19020, value);
+                base.setProp((AnyPropertyId)19020, value);
             }
         }
 
         public void set_INSTANCE_PAGENAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19022, index, pv);
+            base.setProp((AnyPropertyId)19022, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGENAME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19022, value);
+                base.setProp((AnyPropertyId)19022, value);
             }
         }
 
         public void set_INSTANCE_PAGEFULLNAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19023, index, pv);
+            base.setProp((AnyPropertyId)19023, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGEFULLNAME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19023, value);
+                base.setProp((AnyPropertyId)19023, value);
             }
         }
 
@@ -579,14 +627,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// </summary>
         public void set_INSTANCE_PAGENOMINATION(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19024, index, pv);
+            base.setProp((AnyPropertyId)19024, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PAGENOMINATION
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19024, value);
+                base.setProp((AnyPropertyId)19024, value);
             }
         }
 
@@ -595,27 +643,27 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// </summary>
         public void set_INSTANCE_PARAMETRICRULE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19100, index, pv);
+            base.setProp((AnyPropertyId)19100, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_PARAMETRICRULE
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19100, value);
+                base.setProp((AnyPropertyId)19100, value);
             }
         }
 
         public void set_INSTANCE_INVISIBLE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19101, index, pv);
+            base.setProp((AnyPropertyId)19101, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_INVISIBLE
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19101, value);
+                base.setProp((AnyPropertyId)19101, value);
             }
         }
 
@@ -627,7 +675,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         public void set_DMG_TEXT_MOVEMENT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19202, index, pv);
+            base.setProp((AnyPropertyId)19202, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
@@ -636,7 +684,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19202, value);
+                base.setProp((AnyPropertyId)19202, value);
             }
         }
     }
@@ -650,29 +698,37 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class PlcIOPropertyList : StorableObjectPropertyList
     {
+        public PlcIOPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public PlcIOPropertyList()
+        {
+        }
+
         public void set_FUNC_PLCCONFIGURATIONPROJECT_INDIRECT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20108, index, pv);
+            base.setProp((AnyPropertyId)20108, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCCONFIGURATIONPROJECT_INDIRECT
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20108, value);
+                base.setProp((AnyPropertyId)20108, value);
             }
         }
 
         public void set_FUNCTION_PLCIMPORTCOMPARE_MARKEDTOBEDELETED(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20186, index, pv);
+            base.setProp((AnyPropertyId)20186, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue FUNCTION_PLCIMPORTCOMPARE_MARKEDTOBEDELETED
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20186, value);
+                base.setProp((AnyPropertyId)20186, value);
             }
         }
 
@@ -682,7 +738,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_FUNCTION_RELATED_OBJECT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20195, index, pv);
+            base.setProp((AnyPropertyId)20195, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
@@ -691,7 +747,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20195, value);
+                base.setProp((AnyPropertyId)20195, value);
             }
         }
 
@@ -701,79 +757,79 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_FUNC_PLCTERMINAL_NO_ADRESSING(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20380, index, pv);
+            base.setProp((AnyPropertyId)20380, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCTERMINAL_NO_ADRESSING
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20380, value);
+                base.setProp((AnyPropertyId)20380, value);
             }
         }
 
         public void set_FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20384, index, pv);
+            base.setProp((AnyPropertyId)20384, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20384, value);
+                base.setProp((AnyPropertyId)20384, value);
             }
         }
 
         public void set_FUNC_PLC_SIGNALRANGE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20388, index, pv);
+            base.setProp((AnyPropertyId)20388, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLC_SIGNALRANGE
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20388, value);
+                base.setProp((AnyPropertyId)20388, value);
             }
         }
 
         public void set_FUNC_PLCSTATIONNAME_INDIRECT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20420, index, pv);
+            base.setProp((AnyPropertyId)20420, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCSTATIONNAME_INDIRECT
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20420, value);
+                base.setProp((AnyPropertyId)20420, value);
             }
         }
 
         public void set_FUNC_PLCCPU_INDIRECT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20434, index, pv);
+            base.setProp((AnyPropertyId)20434, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue FUNC_PLCCPU_INDIRECT
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)20434, value);
+                base.setProp((AnyPropertyId)20434, value);
             }
         }
 
         public void set_PLCIOENTRY_COMMUNICATIONENTITY_NAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23400, index, pv);
+            base.setProp((AnyPropertyId)23400, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue PLCIOENTRY_COMMUNICATIONENTITY_NAME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23400, value);
+                base.setProp((AnyPropertyId)23400, value);
             }
         }
 
@@ -783,7 +839,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_PLCIOENTRY_PLCBOX_DBOBJECTID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23401, index, pv);
+            base.setProp((AnyPropertyId)23401, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
@@ -792,13 +848,13 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23401, value);
+                base.setProp((AnyPropertyId)23401, value);
             }
         }
 
         public void set_PLCIOENTRY_DBOBJECTID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23402, index, pv);
+            base.setProp((AnyPropertyId)23402, index, pv);
         }
 
         [global::System.Obsolete("This property is for internal use only.")]
@@ -807,20 +863,20 @@ namespace Quadato.DorvaLix.DataModel
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23402, value);
+                base.setProp((AnyPropertyId)23402, value);
             }
         }
 
         public void set_PLCIOENTRY_DIRECTION(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23403, index, pv);
+            base.setProp((AnyPropertyId)23403, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue PLCIOENTRY_DIRECTION
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23403, value);
+                base.setProp((AnyPropertyId)23403, value);
             }
         }
 
@@ -830,27 +886,27 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_AUTOMATIONML_OBJECTID(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)25030, index, pv);
+            base.setProp((AnyPropertyId)25030, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue AUTOMATIONML_OBJECTID
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)25030, value);
+                base.setProp((AnyPropertyId)25030, value);
             }
         }
 
         public void set_AUTOMATIONML_OBJECTID_2(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)25031, index, pv);
+            base.setProp((AnyPropertyId)25031, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue AUTOMATIONML_OBJECTID_2
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)25031, value);
+                base.setProp((AnyPropertyId)25031, value);
             }
         }
     }
@@ -863,7 +919,15 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class OptionBasePropertyList : StorableObjectPropertyList
     {
-        private protected override void addAttachedProperties(global::Quadato.DorvaLix.Base.stl_set_for_ms_cpp array)
+        public OptionBasePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public OptionBasePropertyList()
+        {
+        }
+
+        private protected override void addAttachedProperties(global::Quadato.DorvaLix.DataModel.stl_set_for_ms_cpp array)
         {
             base.addAttachedProperties(array);
         }
@@ -876,68 +940,76 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public class OptionPropertyList : OptionBasePropertyList
     {
+        public OptionPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public OptionPropertyList()
+        {
+        }
+
         public void set_INSTANCE_REVISION_LOG_MARKER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19030, index, pv);
+            base.setProp((AnyPropertyId)19030, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_MARKER
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19030, value);
+                base.setProp((AnyPropertyId)19030, value);
             }
         }
 
         public void set_INSTANCE_REVISION_LOG_MARKER_FORMAT(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19031, index, pv);
+            base.setProp((AnyPropertyId)19031, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_MARKER_FORMAT
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19031, value);
+                base.setProp((AnyPropertyId)19031, value);
             }
         }
 
         public void set_INSTANCE_REVISION_LOG_DATE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19032, index, pv);
+            base.setProp((AnyPropertyId)19032, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_DATE
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19032, value);
+                base.setProp((AnyPropertyId)19032, value);
             }
         }
 
         public void set_INSTANCE_REVISION_LOG_USER(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19033, index, pv);
+            base.setProp((AnyPropertyId)19033, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_USER
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19033, value);
+                base.setProp((AnyPropertyId)19033, value);
             }
         }
 
         public void set_INSTANCE_REVISION_LOG_TIME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19034, index, pv);
+            base.setProp((AnyPropertyId)19034, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue INSTANCE_REVISION_LOG_TIME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)19034, value);
+                base.setProp((AnyPropertyId)19034, value);
             }
         }
 
@@ -947,66 +1019,66 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public void set_OPTIONGROUP_NAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23100, index, pv);
+            base.setProp((AnyPropertyId)23100, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue OPTIONGROUP_NAME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23100, value);
+                base.setProp((AnyPropertyId)23100, value);
             }
         }
 
         public void set_OPTION_NAME(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23101, index, pv);
+            base.setProp((AnyPropertyId)23101, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue OPTION_NAME
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23101, value);
+                base.setProp((AnyPropertyId)23101, value);
             }
         }
 
         public void set_OPTION_ISACTIVE(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23103, index, pv);
+            base.setProp((AnyPropertyId)23103, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue OPTION_ISACTIVE
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23103, value);
+                base.setProp((AnyPropertyId)23103, value);
             }
         }
 
         public void set_OPTIONGROUP_DESCR(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23104, index, pv);
+            base.setProp((AnyPropertyId)23104, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue OPTIONGROUP_DESCR
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23104, value);
+                base.setProp((AnyPropertyId)23104, value);
             }
         }
 
         public void set_OPTION_DESCR(int index, global::Quadato.DorvaLix.DataModel.PropertyValue pv)
         {
-            base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23106, index, pv);
+            base.setProp((AnyPropertyId)23106, index, pv);
         }
 
         public global::Quadato.DorvaLix.DataModel.PropertyValue OPTION_DESCR
         {
             set
             {
-                base.setProp((global::Quadato.DorvaLix.DataModel.Properties.AnyPropertyId)23106, value);
+                base.setProp((AnyPropertyId)23106, value);
             }
         }
     }
@@ -1019,7 +1091,15 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// </summary>
     public class ShieldingPropertyList : GraphicalPlacementPropertyList
     {
-        private protected override void addAttachedProperties(global::Quadato.DorvaLix.Base.stl_set_for_ms_cpp array)
+        public ShieldingPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public ShieldingPropertyList()
+        {
+        }
+
+        private protected override void addAttachedProperties(global::Quadato.DorvaLix.DataModel.stl_set_for_ms_cpp array)
         {
             base.addAttachedProperties(array);
         }

@@ -13,6 +13,14 @@ namespace Quadato.DorvaLix.DataModel;
 /// </summary>
 public class PotentialDefinitionPropertyList : SymbolReferencePropertyList
 {
+	public PotentialDefinitionPropertyList(StorableObject obj) : base(obj)
+	{
+	}
+
+	public PotentialDefinitionPropertyList()
+	{
+	}
+
 	private void ReleaseManagedResources()
 	{
 	}

@@ -16,7 +16,7 @@ namespace Quadato.DorvaLix.DataModel
 			// assigned here cannot be read back through this member, and reads must go through
 			// whatever other API the list offers. Assigning forwards the PropertyValue and the key
 			// straight to setProp with no validation at this level.
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORSTREET, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORSTREET, value); }
 		}
 		
 		/// <summary>
@@ -27,7 +27,7 @@ namespace Quadato.DorvaLix.DataModel
 			// Indexed form of PROJ_CREATORPOBOX. The index is forwarded untouched to the
 			// three-argument setProp overload, so any bounds or negative-index handling belongs to
 			// setProp, not to this method.
-			setProp(Properties.ProjectProperties.PROJ_CREATORPOBOX, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORPOBOX, index, pv);
 		}
 		
 		/// <summary>
@@ -38,7 +38,7 @@ namespace Quadato.DorvaLix.DataModel
 			// This writes the same key as set_PROJ_CREATORPOBOX but through the two-argument
 			// setProp overload without an index. Which element that affects for a multi-valued
 			// property is decided inside setProp.
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORPOBOX, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORPOBOX, value); }
 		}
 		
 		/// <summary>
@@ -47,7 +47,7 @@ namespace Quadato.DorvaLix.DataModel
 		public void set_PROJ_CREATORZIPCODE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
 			// The index is forwarded unchecked, as with every set_ method in this class.
-			setProp(Properties.ProjectProperties.PROJ_CREATORZIPCODE, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORZIPCODE, index, pv);
 		}
 		
 		/// <summary>
@@ -57,7 +57,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The ZIP code is stored as given. It is not checked against PROJ_CREATORCITY or
 			// PROJ_CREATORCOUNTRY.
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORZIPCODE, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORZIPCODE, value); }
 		}
 		
 		/// <summary>
@@ -65,7 +65,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CREATORCITY(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CREATORCITY, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORCITY, index, pv);
 		}
 		
 		/// <summary>
@@ -73,7 +73,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORCITY
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORCITY, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORCITY, value); }
 		}
 		
 		/// <summary>
@@ -81,7 +81,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CREATORCOUNTRY(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CREATORCOUNTRY, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORCOUNTRY, index, pv);
 		}
 		
 		/// <summary>
@@ -89,7 +89,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORCOUNTRY
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORCOUNTRY, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORCOUNTRY, value); }
 		}
 		
 		/// <summary>
@@ -97,7 +97,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CREATORTELEPHONE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CREATORTELEPHONE, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORTELEPHONE, index, pv);
 		}
 		
 		/// <summary>
@@ -105,7 +105,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORTELEPHONE
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORTELEPHONE, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORTELEPHONE, value); }
 		}
 		
 		/// <summary>
@@ -113,7 +113,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CREATORFAX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CREATORFAX, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORFAX, index, pv);
 		}
 		
 		/// <summary>
@@ -121,7 +121,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORFAX
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORFAX, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORFAX, value); }
 		}
 		
 		/// <summary>
@@ -129,7 +129,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CREATOREMAIL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CREATOREMAIL, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATOREMAIL, index, pv);
 		}
 		
 		/// <summary>
@@ -137,7 +137,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATOREMAIL
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_CREATOREMAIL, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATOREMAIL, value); }
 		}
 		
 		/// <summary>
@@ -148,7 +148,7 @@ namespace Quadato.DorvaLix.DataModel
 			// The combined ZIP code and PO box value is a separate key from PROJ_CREATORZIPCODE
 			// and PROJ_CREATORPOBOX. Setting it does not update those two, and setting them does
 			// not update this one.
-			setProp(Properties.ProjectProperties.PROJ_CREATORZIPCODEPOBOX, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORZIPCODEPOBOX, index, pv);
 		}
 		
 		/// <summary>
@@ -158,7 +158,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// This setter writes only the combined key; the individual ZIP code and PO box keys
 			// stay as they were.
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORZIPCODEPOBOX, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORZIPCODEPOBOX, value); }
 		}
 		
 		/// <summary>
@@ -166,7 +166,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CREATORREGION(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CREATORREGION, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORREGION, index, pv);
 		}
 		
 		/// <summary>
@@ -174,7 +174,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORREGION
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORREGION, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORREGION, value); }
 		}
 		
 		/// <summary>
@@ -182,7 +182,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CREATORLONGNAME(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CREATORLONGNAME, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORLONGNAME, index, pv);
 		}
 		
 		/// <summary>
@@ -192,7 +192,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The value is stored under its own key. Writing it leaves the separate street, city
 			// and country keys untouched.
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORLONGNAME, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORLONGNAME, value); }
 		}
 		
 		/// <summary>
@@ -200,7 +200,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CREATORNUMBER(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CREATORNUMBER, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORNUMBER, index, pv);
 		}
 		
 		/// <summary>
@@ -208,7 +208,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORNUMBER
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORNUMBER, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORNUMBER, value); }
 		}
 		
 		/// <summary>
@@ -216,7 +216,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CREATORNOTE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CREATORNOTE, index, pv);
+			setProp(AnyPropertyId.PROJ_CREATORNOTE, index, pv);
 		}
 		
 		/// <summary>
@@ -224,7 +224,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CREATORNOTE
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_CREATORNOTE, value); }
+			set { setProp(AnyPropertyId.PROJ_CREATORNOTE, value); }
 		}
 		
 		/// <summary>
@@ -232,7 +232,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_DATEPERPAGETYPE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_DATEPERPAGETYPE, index, pv);
+			setProp(AnyPropertyId.PROJ_DATEPERPAGETYPE, index, pv);
 		}
 		
 		/// <summary>
@@ -243,7 +243,7 @@ namespace Quadato.DorvaLix.DataModel
 			// This is documented as internal use, but unlike the format properties it carries no
 			// Obsolete or EditorBrowsable attribute. It is therefore fully visible and compiles
 			// silently; only the summary warns callers off.
-			set { setProp(Properties.ProjectProperties.PROJ_DATEPERPAGETYPE, value); }
+			set { setProp(AnyPropertyId.PROJ_DATEPERPAGETYPE, value); }
 		}
 		
 		/// <summary>
@@ -251,7 +251,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_TIMEPERPAGETYPE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_TIMEPERPAGETYPE, index, pv);
+			setProp(AnyPropertyId.PROJ_TIMEPERPAGETYPE, index, pv);
 		}
 		
 		/// <summary>
@@ -261,7 +261,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// This is internal by summary only and has no attributes, the same as
 			// PROJ_DATEPERPAGETYPE.
-			set { setProp(Properties.ProjectProperties.PROJ_TIMEPERPAGETYPE, value); }
+			set { setProp(AnyPropertyId.PROJ_TIMEPERPAGETYPE, value); }
 		}
 		
 		/// <summary>
@@ -271,7 +271,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// PROJ_PAGECOUNT, PROJ_EDITEDPAGES and PROJ_GENERATEDPAGES are independent keys. This
 			// class does not keep the count equal to any sum of the other two.
-			setProp(Properties.ProjectProperties.PROJ_PAGECOUNT, index, pv);
+			setProp(AnyPropertyId.PROJ_PAGECOUNT, index, pv);
 		}
 		
 		/// <summary>
@@ -281,7 +281,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The page count is written directly. Nothing here checks it against the page counts
 			// set below.
-			set { setProp(Properties.ProjectProperties.PROJ_PAGECOUNT, value); }
+			set { setProp(AnyPropertyId.PROJ_PAGECOUNT, value); }
 		}
 		
 		/// <summary>
@@ -289,7 +289,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_EDITEDPAGES(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_EDITEDPAGES, index, pv);
+			setProp(AnyPropertyId.PROJ_EDITEDPAGES, index, pv);
 		}
 		
 		/// <summary>
@@ -299,7 +299,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// This is stored independently of PROJ_PAGECOUNT and can exceed it as far as this
 			// class is concerned.
-			set { setProp(Properties.ProjectProperties.PROJ_EDITEDPAGES, value); }
+			set { setProp(AnyPropertyId.PROJ_EDITEDPAGES, value); }
 		}
 		
 		/// <summary>
@@ -307,7 +307,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_GENERATEDPAGES(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_GENERATEDPAGES, index, pv);
+			setProp(AnyPropertyId.PROJ_GENERATEDPAGES, index, pv);
 		}
 		
 		/// <summary>
@@ -316,7 +316,7 @@ namespace Quadato.DorvaLix.DataModel
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_GENERATEDPAGES
 		{
 			// This is stored independently of PROJ_PAGECOUNT and PROJ_EDITEDPAGES.
-			set { setProp(Properties.ProjectProperties.PROJ_GENERATEDPAGES, value); }
+			set { setProp(AnyPropertyId.PROJ_GENERATEDPAGES, value); }
 		}
 		
 		/// <summary>
@@ -324,7 +324,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_PROJECTSTATUS(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_PROJECTSTATUS, index, pv);
+			setProp(AnyPropertyId.PROJ_PROJECTSTATUS, index, pv);
 		}
 		
 		/// <summary>
@@ -333,7 +333,7 @@ namespace Quadato.DorvaLix.DataModel
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_PROJECTSTATUS
 		{
 			// The status value is passed through without any check of its range.
-			set { setProp(Properties.ProjectProperties.PROJ_PROJECTSTATUS, value); }
+			set { setProp(AnyPropertyId.PROJ_PROJECTSTATUS, value); }
 		}
 		
 		/// <summary>
@@ -341,7 +341,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJECT_INSTALLATIONSPACECOUNT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJECT_INSTALLATIONSPACECOUNT, index, pv);
+			setProp(AnyPropertyId.PROJECT_INSTALLATIONSPACECOUNT, index, pv);
 		}
 		
 		/// <summary>
@@ -351,7 +351,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The count is not range-checked here, so zero or negative values go to setProp
 			// unchanged.
-			set { setProp(Properties.ProjectProperties.PROJECT_INSTALLATIONSPACECOUNT, value); }
+			set { setProp(AnyPropertyId.PROJECT_INSTALLATIONSPACECOUNT, value); }
 		}
 		
 		/// <summary>
@@ -359,7 +359,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJECT_POWERDISSIPATION_VOLTAGE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_VOLTAGE, index, pv);
+			setProp(AnyPropertyId.PROJECT_POWERDISSIPATION_VOLTAGE, index, pv);
 		}
 		
 		/// <summary>
@@ -370,7 +370,7 @@ namespace Quadato.DorvaLix.DataModel
 			// The PROJECT_POWERDISSIPATION_* keys use the PROJECT_ prefix rather than PROJ_, and
 			// they are addressed through the same Properties.ProjectProperties table. Keep the
 			// exact prefix when referring to them.
-			set { setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_VOLTAGE, value); }
+			set { setProp(AnyPropertyId.PROJECT_POWERDISSIPATION_VOLTAGE, value); }
 		}
 		
 		/// <summary>
@@ -378,7 +378,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJECT_POWERDISSIPATION_FREQUENCY(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_FREQUENCY, index, pv);
+			setProp(AnyPropertyId.PROJECT_POWERDISSIPATION_FREQUENCY, index, pv);
 		}
 		
 		/// <summary>
@@ -387,7 +387,7 @@ namespace Quadato.DorvaLix.DataModel
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJECT_POWERDISSIPATION_FREQUENCY
 		{
 			// The frequency is stored as given, with no unit conversion in this class.
-			set { setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_FREQUENCY, value); }
+			set { setProp(AnyPropertyId.PROJECT_POWERDISSIPATION_FREQUENCY, value); }
 		}
 		
 		/// <summary>
@@ -395,7 +395,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR, index, pv);
+			setProp(AnyPropertyId.PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR, index, pv);
 		}
 		
 		/// <summary>
@@ -405,7 +405,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// No range check is made here, so values outside zero to one are not rejected at this
 			// level.
-			set { setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR, value); }
+			set { setProp(AnyPropertyId.PROJECT_POWERDISSIPATION_SIMULTANEITYFACTOR, value); }
 		}
 		
 		/// <summary>
@@ -413,7 +413,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJECT_POWERDISSIPATION_POWER_OF_ZONE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_POWER_OF_ZONE, index, pv);
+			setProp(AnyPropertyId.PROJECT_POWERDISSIPATION_POWER_OF_ZONE, index, pv);
 		}
 		
 		/// <summary>
@@ -424,7 +424,7 @@ namespace Quadato.DorvaLix.DataModel
 			// This key holds a project-wide aggregated figure. This class does not compute it from
 			// the voltage, frequency or simultaneity factor, so callers must keep it consistent
 			// themselves.
-			set { setProp(Properties.ProjectProperties.PROJECT_POWERDISSIPATION_POWER_OF_ZONE, value); }
+			set { setProp(AnyPropertyId.PROJECT_POWERDISSIPATION_POWER_OF_ZONE, value); }
 		}
 		
 		/// <summary>
@@ -432,7 +432,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_CUSTOMER(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_CUSTOMER, index, pv);
+			setProp(AnyPropertyId.PROJ_CUSTOMER, index, pv);
 		}
 		
 		/// <summary>
@@ -441,7 +441,7 @@ namespace Quadato.DorvaLix.DataModel
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_CUSTOMER
 		{
 			// The customer value is written directly to its key.
-			set { setProp(Properties.ProjectProperties.PROJ_CUSTOMER, value); }
+			set { setProp(AnyPropertyId.PROJ_CUSTOMER, value); }
 		}
 		
 		/// <summary>
@@ -452,7 +452,7 @@ namespace Quadato.DorvaLix.DataModel
 			// The indexed setter has neither attribute, so callers can write PROJ_FORMATNAME_PAGE
 			// by index without any warning even though the plain property is marked internal. Keep
 			// the two in step if either one gains or loses the obsolete marking.
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PAGE, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_PAGE, index, pv);
 		}
 		
 		/// <summary>
@@ -466,7 +466,7 @@ namespace Quadato.DorvaLix.DataModel
 			// caller code compiles but raises a warning. EditorBrowsable(Never) only hides it from
 			// IntelliSense in other assemblies. Removing either attribute changes what callers
 			// see, not what is stored.
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PAGE, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_PAGE, value); }
 		}
 		
 		/// <summary>
@@ -474,7 +474,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_INTERRUPTIONPOINT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_INTERRUPTIONPOINT, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_INTERRUPTIONPOINT, index, pv);
 		}
 		
 		/// <summary>
@@ -487,7 +487,7 @@ namespace Quadato.DorvaLix.DataModel
 			// This is obsolete and hidden like the other PROJ_FORMATNAME_* setters. Assigning it
 			// compiles with a warning, and the value goes to the same key the indexed overload
 			// above writes.
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_INTERRUPTIONPOINT, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_INTERRUPTIONPOINT, value); }
 		}
 		
 		/// <summary>
@@ -495,7 +495,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_BUSBAR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_BUSBAR, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_BUSBAR, index, pv);
 		}
 		
 		/// <summary>
@@ -505,7 +505,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_BUSBAR
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_BUSBAR, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_BUSBAR, value); }
 		}
 		
 		/// <summary>
@@ -513,7 +513,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_STANDARDDEVICE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_STANDARDDEVICE, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_STANDARDDEVICE, index, pv);
 		}
 		
 		/// <summary>
@@ -523,7 +523,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_STANDARDDEVICE
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_STANDARDDEVICE, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_STANDARDDEVICE, value); }
 		}
 		
 		/// <summary>
@@ -531,7 +531,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_DEVICEBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_DEVICEBOX, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_DEVICEBOX, index, pv);
 		}
 		
 		/// <summary>
@@ -541,7 +541,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_DEVICEBOX
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_DEVICEBOX, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_DEVICEBOX, value); }
 		}
 		
 		/// <summary>
@@ -549,7 +549,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_PLC(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PLC, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_PLC, index, pv);
 		}
 		
 		/// <summary>
@@ -559,7 +559,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_PLC
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PLC, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_PLC, value); }
 		}
 		
 		/// <summary>
@@ -567,7 +567,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_TERMINALSTRIP(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_TERMINALSTRIP, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_TERMINALSTRIP, index, pv);
 		}
 		
 		/// <summary>
@@ -577,7 +577,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_TERMINALSTRIP
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_TERMINALSTRIP, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_TERMINALSTRIP, value); }
 		}
 		
 		/// <summary>
@@ -585,7 +585,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_PLUG(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PLUG, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_PLUG, index, pv);
 		}
 		
 		/// <summary>
@@ -595,7 +595,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_PLUG
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_PLUG, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_PLUG, value); }
 		}
 		
 		/// <summary>
@@ -603,7 +603,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_CABLE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_CABLE, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_CABLE, index, pv);
 		}
 		
 		/// <summary>
@@ -613,7 +613,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_CABLE
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_CABLE, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_CABLE, value); }
 		}
 		
 		/// <summary>
@@ -621,7 +621,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_FLUID(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_FLUID, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_FLUID, index, pv);
 		}
 		
 		/// <summary>
@@ -631,7 +631,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_FLUID
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_FLUID, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_FLUID, value); }
 		}
 		
 		/// <summary>
@@ -639,7 +639,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_DISTRIBUTOR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_DISTRIBUTOR, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_DISTRIBUTOR, index, pv);
 		}
 		
 		/// <summary>
@@ -649,7 +649,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_DISTRIBUTOR
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_DISTRIBUTOR, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_DISTRIBUTOR, value); }
 		}
 		
 		/// <summary>
@@ -657,7 +657,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATNAME_MECHANIC(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATNAME_MECHANIC, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATNAME_MECHANIC, index, pv);
 		}
 		
 		/// <summary>
@@ -667,7 +667,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATNAME_MECHANIC
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATNAME_MECHANIC, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATNAME_MECHANIC, value); }
 		}
 		
 		/// <summary>
@@ -677,7 +677,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// This indexed overload is unmarked while its plain property is obsolete. Code that
 			// switches to it to avoid the warning still writes the internal key.
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PAGE, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_PAGE, index, pv);
 		}
 		
 		/// <summary>
@@ -690,7 +690,7 @@ namespace Quadato.DorvaLix.DataModel
 			// The PROJ_FORMATDESC_* setters mirror the PROJ_FORMATNAME_* set one for one, with the
 			// same object kinds in the same order. When one group gains or loses a kind, the other
 			// should match so every name keeps a description key beside it.
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PAGE, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_PAGE, value); }
 		}
 		
 		/// <summary>
@@ -698,7 +698,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_INTERRUPTIONPOINT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_INTERRUPTIONPOINT, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_INTERRUPTIONPOINT, index, pv);
 		}
 		
 		/// <summary>
@@ -708,7 +708,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_INTERRUPTIONPOINT
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_INTERRUPTIONPOINT, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_INTERRUPTIONPOINT, value); }
 		}
 		
 		/// <summary>
@@ -716,7 +716,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_BUSBAR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_BUSBAR, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_BUSBAR, index, pv);
 		}
 		
 		/// <summary>
@@ -726,7 +726,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_BUSBAR
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_BUSBAR, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_BUSBAR, value); }
 		}
 		
 		/// <summary>
@@ -734,7 +734,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_STANDARDDEVICE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_STANDARDDEVICE, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_STANDARDDEVICE, index, pv);
 		}
 		
 		/// <summary>
@@ -744,7 +744,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_STANDARDDEVICE
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_STANDARDDEVICE, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_STANDARDDEVICE, value); }
 		}
 		
 		/// <summary>
@@ -752,7 +752,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_DEVICEBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_DEVICEBOX, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_DEVICEBOX, index, pv);
 		}
 		
 		/// <summary>
@@ -762,7 +762,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_DEVICEBOX
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_DEVICEBOX, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_DEVICEBOX, value); }
 		}
 		
 		/// <summary>
@@ -770,7 +770,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_PLC(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PLC, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_PLC, index, pv);
 		}
 		
 		/// <summary>
@@ -780,7 +780,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_PLC
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PLC, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_PLC, value); }
 		}
 		
 		/// <summary>
@@ -788,7 +788,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_TERMINALSTRIP(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_TERMINALSTRIP, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_TERMINALSTRIP, index, pv);
 		}
 		
 		/// <summary>
@@ -798,7 +798,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_TERMINALSTRIP
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_TERMINALSTRIP, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_TERMINALSTRIP, value); }
 		}
 		
 		/// <summary>
@@ -806,7 +806,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_PLUG(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PLUG, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_PLUG, index, pv);
 		}
 		
 		/// <summary>
@@ -816,7 +816,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_PLUG
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_PLUG, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_PLUG, value); }
 		}
 		
 		/// <summary>
@@ -824,7 +824,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_CABLE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_CABLE, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_CABLE, index, pv);
 		}
 		
 		/// <summary>
@@ -834,7 +834,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_CABLE
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_CABLE, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_CABLE, value); }
 		}
 		
 		/// <summary>
@@ -842,7 +842,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_FLUID(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_FLUID, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_FLUID, index, pv);
 		}
 		
 		/// <summary>
@@ -852,7 +852,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_FLUID
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_FLUID, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_FLUID, value); }
 		}
 		
 		/// <summary>
@@ -860,7 +860,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_DISTRIBUTOR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_DISTRIBUTOR, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_DISTRIBUTOR, index, pv);
 		}
 		
 		/// <summary>
@@ -870,7 +870,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_DISTRIBUTOR
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_DISTRIBUTOR, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_DISTRIBUTOR, value); }
 		}
 		
 		/// <summary>
@@ -878,7 +878,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_FORMATDESC_MECHANIC(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_FORMATDESC_MECHANIC, index, pv);
+			setProp(AnyPropertyId.PROJ_FORMATDESC_MECHANIC, index, pv);
 		}
 		
 		/// <summary>
@@ -888,7 +888,7 @@ namespace Quadato.DorvaLix.DataModel
 		[System.Obsolete("This property is for internal use only.")]
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_FORMATDESC_MECHANIC
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_FORMATDESC_MECHANIC, value); }
+			set { setProp(AnyPropertyId.PROJ_FORMATDESC_MECHANIC, value); }
 		}
 		
 		/// <summary>
@@ -896,7 +896,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT, index, pv);
+			setProp(AnyPropertyId.PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT, index, pv);
 		}
 		
 		/// <summary>
@@ -905,7 +905,7 @@ namespace Quadato.DorvaLix.DataModel
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT
 		{
 			// The value is passed through unchanged to setProp.
-			set { setProp(Properties.ProjectProperties.PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT, value); }
+			set { setProp(AnyPropertyId.PROJ_ADDITIONALINFO_DOCUMENTSTRUCTUREINFRONT, value); }
 		}
 		
 		/// <summary>
@@ -913,7 +913,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_SOURCELANGUAGE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_SOURCELANGUAGE, index, pv);
+			setProp(AnyPropertyId.PROJ_SOURCELANGUAGE, index, pv);
 		}
 		
 		/// <summary>
@@ -923,7 +923,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// This is marked internal in the summary but not attributed, so IntelliSense still
 			// offers it and assigning it gives no warning.
-			set { setProp(Properties.ProjectProperties.PROJ_SOURCELANGUAGE, value); }
+			set { setProp(AnyPropertyId.PROJ_SOURCELANGUAGE, value); }
 		}
 		
 		/// <summary>
@@ -931,7 +931,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BACKUP_FULL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BACKUP_FULL, index, pv);
+			setProp(AnyPropertyId.PROJ_BACKUP_FULL, index, pv);
 		}
 		
 		/// <summary>
@@ -942,7 +942,7 @@ namespace Quadato.DorvaLix.DataModel
 			// The PROJ_BACKUP_* setters are all documented as internal, yet none is attributed, so
 			// all of them stay visible and warning-free. Each one writes its own key; this class
 			// does not check that the settings are consistent with each other.
-			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_FULL, value); }
+			set { setProp(AnyPropertyId.PROJ_BACKUP_FULL, value); }
 		}
 		
 		/// <summary>
@@ -950,7 +950,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BACKUP_EXTDOCS(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BACKUP_EXTDOCS, index, pv);
+			setProp(AnyPropertyId.PROJ_BACKUP_EXTDOCS, index, pv);
 		}
 		
 		/// <summary>
@@ -958,7 +958,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_EXTDOCS
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_EXTDOCS, value); }
+			set { setProp(AnyPropertyId.PROJ_BACKUP_EXTDOCS, value); }
 		}
 		
 		/// <summary>
@@ -966,7 +966,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BACKUP_IMAGES(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BACKUP_IMAGES, index, pv);
+			setProp(AnyPropertyId.PROJ_BACKUP_IMAGES, index, pv);
 		}
 		
 		/// <summary>
@@ -974,7 +974,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_IMAGES
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_IMAGES, value); }
+			set { setProp(AnyPropertyId.PROJ_BACKUP_IMAGES, value); }
 		}
 		
 		/// <summary>
@@ -982,7 +982,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BACKUP_COMPRESS(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BACKUP_COMPRESS, index, pv);
+			setProp(AnyPropertyId.PROJ_BACKUP_COMPRESS, index, pv);
 		}
 		
 		/// <summary>
@@ -990,7 +990,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_COMPRESS
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_COMPRESS, value); }
+			set { setProp(AnyPropertyId.PROJ_BACKUP_COMPRESS, value); }
 		}
 		
 		/// <summary>
@@ -998,7 +998,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BACKUP_METHOD(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BACKUP_METHOD, index, pv);
+			setProp(AnyPropertyId.PROJ_BACKUP_METHOD, index, pv);
 		}
 		
 		/// <summary>
@@ -1006,7 +1006,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_METHOD
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_METHOD, value); }
+			set { setProp(AnyPropertyId.PROJ_BACKUP_METHOD, value); }
 		}
 		
 		/// <summary>
@@ -1014,7 +1014,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BACKUP_MEDIUM(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BACKUP_MEDIUM, index, pv);
+			setProp(AnyPropertyId.PROJ_BACKUP_MEDIUM, index, pv);
 		}
 		
 		/// <summary>
@@ -1022,7 +1022,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_MEDIUM
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_MEDIUM, value); }
+			set { setProp(AnyPropertyId.PROJ_BACKUP_MEDIUM, value); }
 		}
 		
 		/// <summary>
@@ -1030,7 +1030,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BACKUP_SPLITSIZE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BACKUP_SPLITSIZE, index, pv);
+			setProp(AnyPropertyId.PROJ_BACKUP_SPLITSIZE, index, pv);
 		}
 		
 		/// <summary>
@@ -1040,7 +1040,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The split size is passed through unchanged. No range or unit check happens here, so
 			// zero or negative values reach setProp as given.
-			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_SPLITSIZE, value); }
+			set { setProp(AnyPropertyId.PROJ_BACKUP_SPLITSIZE, value); }
 		}
 		
 		/// <summary>
@@ -1048,7 +1048,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BACKUP_BACKUPPATH(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BACKUP_BACKUPPATH, index, pv);
+			setProp(AnyPropertyId.PROJ_BACKUP_BACKUPPATH, index, pv);
 		}
 		
 		/// <summary>
@@ -1058,7 +1058,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The path is handed to setProp as-is. It is not normalised or checked for existence
 			// in this class.
-			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_BACKUPPATH, value); }
+			set { setProp(AnyPropertyId.PROJ_BACKUP_BACKUPPATH, value); }
 		}
 		
 		/// <summary>
@@ -1066,7 +1066,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BACKUP_DESCRIPTION(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BACKUP_DESCRIPTION, index, pv);
+			setProp(AnyPropertyId.PROJ_BACKUP_DESCRIPTION, index, pv);
 		}
 		
 		/// <summary>
@@ -1074,7 +1074,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BACKUP_DESCRIPTION
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BACKUP_DESCRIPTION, value); }
+			set { setProp(AnyPropertyId.PROJ_BACKUP_DESCRIPTION, value); }
 		}
 		
 		/// <summary>
@@ -1084,7 +1084,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// Unlike the plain property, this indexed form carries no Obsolete attribute and
 			// raises no warning.
-			setProp(Properties.ProjectProperties.PROJ_USESTRUCTUREASSIGNMENT, index, pv);
+			setProp(AnyPropertyId.PROJ_USESTRUCTUREASSIGNMENT, index, pv);
 		}
 		
 		/// <summary>
@@ -1097,7 +1097,7 @@ namespace Quadato.DorvaLix.DataModel
 			// This setter is obsolete and hidden, so each use produces a compiler warning.
 			// PROJ_STRUCTUREASSIGNMENTHIERARCHY below is marked the same way, and the two keys are
 			// set independently here; nothing in this class forces them to agree.
-			set { setProp(Properties.ProjectProperties.PROJ_USESTRUCTUREASSIGNMENT, value); }
+			set { setProp(AnyPropertyId.PROJ_USESTRUCTUREASSIGNMENT, value); }
 		}
 		
 		/// <summary>
@@ -1105,7 +1105,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_STRUCTUREASSIGNMENTHIERARCHY(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_STRUCTUREASSIGNMENTHIERARCHY, index, pv);
+			setProp(AnyPropertyId.PROJ_STRUCTUREASSIGNMENTHIERARCHY, index, pv);
 		}
 		
 		/// <summary>
@@ -1117,7 +1117,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// This setter is obsolete and hidden in the same way as PROJ_USESTRUCTUREASSIGNMENT.
 			// Setting one does not touch the other.
-			set { setProp(Properties.ProjectProperties.PROJ_STRUCTUREASSIGNMENTHIERARCHY, value); }
+			set { setProp(AnyPropertyId.PROJ_STRUCTUREASSIGNMENTHIERARCHY, value); }
 		}
 		
 		/// <summary>
@@ -1125,7 +1125,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_FUNCTION(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_FUNCTION, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_FUNCTION, index, pv);
 		}
 		
 		/// <summary>
@@ -1135,7 +1135,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The PROJ_BLOCKFORMAT_* setters each write one format key. The strings are not parsed
 			// or validated here.
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_FUNCTION, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_FUNCTION, value); }
 		}
 		
 		/// <summary>
@@ -1143,7 +1143,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT, index, pv);
 		}
 		
 		/// <summary>
@@ -1153,7 +1153,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The default text format is stored apart from PROJ_BLOCKFORMAT_TERMINAL. Setting one
 			// does not change the other.
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_TERMINAL_DEF_TEXT, value); }
 		}
 		
 		/// <summary>
@@ -1161,7 +1161,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_TERMINAL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_TERMINAL, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_TERMINAL, index, pv);
 		}
 		
 		/// <summary>
@@ -1170,7 +1170,7 @@ namespace Quadato.DorvaLix.DataModel
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_TERMINAL
 		{
 			// This is independent of the terminal default text key above.
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_TERMINAL, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_TERMINAL, value); }
 		}
 		
 		/// <summary>
@@ -1178,7 +1178,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT, index, pv);
 		}
 		
 		/// <summary>
@@ -1188,7 +1188,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The connector default text is its own key and is not derived from
 			// PROJ_BLOCKFORMAT_PLUG.
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT, value); }
 		}
 		
 		/// <summary>
@@ -1196,7 +1196,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_PLUG(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLUG, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_PLUG, index, pv);
 		}
 		
 		/// <summary>
@@ -1205,7 +1205,7 @@ namespace Quadato.DorvaLix.DataModel
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_PLUG
 		{
 			// This format is stored independently of PROJ_BLOCKFORMAT_CONNECTOR_DEF_TEXT.
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLUG, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_PLUG, value); }
 		}
 		
 		/// <summary>
@@ -1213,7 +1213,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_PLCBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLCBOX, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_PLCBOX, index, pv);
 		}
 		
 		/// <summary>
@@ -1223,7 +1223,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The value is stored without validation. It is separate from
 			// PROJ_BLOCKFORMAT_PLC_TERMINAL.
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLCBOX, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_PLCBOX, value); }
 		}
 		
 		/// <summary>
@@ -1231,7 +1231,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_PLC_TERMINAL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLC_TERMINAL, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_PLC_TERMINAL, index, pv);
 		}
 		
 		/// <summary>
@@ -1240,7 +1240,7 @@ namespace Quadato.DorvaLix.DataModel
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_PLC_TERMINAL
 		{
 			// This is independent of PROJ_BLOCKFORMAT_PLCBOX.
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLC_TERMINAL, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_PLC_TERMINAL, value); }
 		}
 		
 		/// <summary>
@@ -1248,7 +1248,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_CABLE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CABLE, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_CABLE, index, pv);
 		}
 		
 		/// <summary>
@@ -1256,7 +1256,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_CABLE
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CABLE, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_CABLE, value); }
 		}
 		
 		/// <summary>
@@ -1264,7 +1264,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_CONNECTION(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CONNECTION, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_CONNECTION, index, pv);
 		}
 		
 		/// <summary>
@@ -1272,7 +1272,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_CONNECTION
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_CONNECTION, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_CONNECTION, value); }
 		}
 		
 		/// <summary>
@@ -1280,7 +1280,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_INTERRUPTION_POINT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_INTERRUPTION_POINT, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_INTERRUPTION_POINT, index, pv);
 		}
 		
 		/// <summary>
@@ -1288,7 +1288,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_INTERRUPTION_POINT
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_INTERRUPTION_POINT, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_INTERRUPTION_POINT, value); }
 		}
 		
 		/// <summary>
@@ -1296,7 +1296,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_BLACKBOX(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_BLACKBOX, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_BLACKBOX, index, pv);
 		}
 		
 		/// <summary>
@@ -1304,7 +1304,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_BLACKBOX
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_BLACKBOX, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_BLACKBOX, value); }
 		}
 		
 		/// <summary>
@@ -1312,7 +1312,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL, index, pv);
 		}
 		
 		/// <summary>
@@ -1320,7 +1320,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_DEVICE_END_TERMINAL, value); }
 		}
 		
 		/// <summary>
@@ -1328,7 +1328,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_BUSBAR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_BUSBAR, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_BUSBAR, index, pv);
 		}
 		
 		/// <summary>
@@ -1336,7 +1336,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_BUSBAR
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_BUSBAR, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_BUSBAR, value); }
 		}
 		
 		/// <summary>
@@ -1344,7 +1344,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_FLUIDDEVICE(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_FLUIDDEVICE, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_FLUIDDEVICE, index, pv);
 		}
 		
 		/// <summary>
@@ -1352,7 +1352,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_FLUIDDEVICE
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_FLUIDDEVICE, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_FLUIDDEVICE, value); }
 		}
 		
 		/// <summary>
@@ -1360,7 +1360,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_DISTRIBUTOR(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_DISTRIBUTOR, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_DISTRIBUTOR, index, pv);
 		}
 		
 		/// <summary>
@@ -1368,7 +1368,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public Quadato.DorvaLix.DataModel.PropertyValue PROJ_BLOCKFORMAT_DISTRIBUTOR
 		{
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_DISTRIBUTOR, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_DISTRIBUTOR, value); }
 		}
 		
 		/// <summary>
@@ -1376,7 +1376,7 @@ namespace Quadato.DorvaLix.DataModel
 		/// </summary>
 		public void set_PROJ_BLOCKFORMAT_PLT(int index, Quadato.DorvaLix.DataModel.PropertyValue pv)
 		{
-			setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLT, index, pv);
+			setProp(AnyPropertyId.PROJ_BLOCKFORMAT_PLT, index, pv);
 		}
 		
 		/// <summary>
@@ -1387,7 +1387,7 @@ namespace Quadato.DorvaLix.DataModel
 			// This is the last block format key. Any added format follows the same pair: an
 			// indexed set_ method followed by a write-only property, both calling setProp with the
 			// same key.
-			set { setProp(Properties.ProjectProperties.PROJ_BLOCKFORMAT_PLT, value); }
+			set { setProp(AnyPropertyId.PROJ_BLOCKFORMAT_PLT, value); }
 		}
 	}
 }

@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel
 	/// <version>2.6</version>
 	public partial class ProjectPropertyList : StorableObjectPropertyList
 	{
+		public ProjectPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public ProjectPropertyList()
+		{
+		}
+
 		/// <summary>
 		/// User-defined file field.
 		/// <br/><b>Note:</b> Please access user-defined properties by identifying name.

@@ -1,7 +1,6 @@
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.Base.Internal;
-using Quadato.DorvaLix.Base.ISOCode;
-using Quadato.DorvaLix.Base.Units;
+using static Quadato.DorvaLix.Base.ISOCode;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.DataModel.Graphics;
-using Quadato.DorvaLix.DataModel.Properties;
+using static Quadato.DorvaLix.DataModel.Properties;
 using System.ComponentModel;
 namespace Quadato.DorvaLix.DataModel
 {

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel
 	/// <summary>Properties of Quadato.DorvaLix.DataModel.ReportBlockReference</summary>
 	public class ReportBlockReferencePropertyList : GroupPropertyList
 	{
+		public ReportBlockReferencePropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public ReportBlockReferencePropertyList()
+		{
+		}
+
 		private void onManagedDispose()
 		{
 		}

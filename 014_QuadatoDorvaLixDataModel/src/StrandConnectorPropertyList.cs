@@ -9,11 +9,17 @@ namespace Quadato.DorvaLix.DataModel;
 /// </summary>
 public class StrandConnectorPropertyList : SymbolReferencePropertyList
 {
+    public StrandConnectorPropertyList(StorableObject obj) : base(obj)
+    {
+    }
+
+    public StrandConnectorPropertyList()
+    {
+    }
+
     /// <summary>
-    /// IndexerName makes this indexer compile as STRANDCONNECTOR_DATA_AUTOMATIC, so this[i] writes
-    /// index i of property 19072.
+    /// this[i] writes index i of property 19072 (STRANDCONNECTOR_DATA_AUTOMATIC).
     /// </summary>
-    [IndexerName("STRANDCONNECTOR_DATA_AUTOMATIC")]
     public PropertyValue this[int index]
     {
         set => setProp((AnyPropertyId)19072, index, value);

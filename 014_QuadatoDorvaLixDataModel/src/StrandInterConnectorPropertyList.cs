@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel {
     /// SymbolReferencePropertyList.
     /// </summary>
     public class StrandInterConnectorPropertyList : SymbolReferencePropertyList {
+        public StrandInterConnectorPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public StrandInterConnectorPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {

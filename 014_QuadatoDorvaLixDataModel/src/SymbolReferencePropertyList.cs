@@ -10,6 +10,14 @@ namespace Quadato.DorvaLix.DataModel;
 /// </summary>
 public class SymbolReferencePropertyList : PlacementPropertyList
 {
+	public SymbolReferencePropertyList(StorableObject obj) : base(obj)
+	{
+	}
+
+	public SymbolReferencePropertyList()
+	{
+	}
+
 	private void ReleaseManaged()
 	{
 	}
@@ -185,10 +193,9 @@ public class SymbolReferencePropertyList : PlacementPropertyList
 	}
 
 	/// <summary>
-	/// IndexerName gives this indexer a distinct metadata name, so it shares id 19309 with
-	/// INSTANCE_USE_3D_PROPERTYSET and acts as that property's per-index setter.
+	/// Shares id 19309 with INSTANCE_USE_3D_PROPERTYSET and acts as that property's per-index
+	/// setter.
 	/// </summary>
-	[IndexerName("INSTANCE_USE_3D_PROPERTYSET")]
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	[Obsolete("This property is for internal use only.")]
 	public PropertyValue this[int index]

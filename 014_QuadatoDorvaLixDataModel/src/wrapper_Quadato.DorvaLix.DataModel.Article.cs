@@ -30,7 +30,7 @@ namespace Quadato.DorvaLix.DataModel
         /// <param name="strPartnr">The part number of the primary assignment.</param>
         /// <param name="strVariant">The part variant for the primary assignment.</param>
         public unsafe Article(Quadato.DorvaLix.DataModel.Project proj, string strPartnr, string strVariant) : 
-                base(0L)
+                base(null)
         {
             // When Create throws, the partly built object is disposed at once so no handle is left
             // behind; the exception still propagates.
@@ -52,7 +52,7 @@ namespace Quadato.DorvaLix.DataModel
         /// Initializes a data element representing an article without any detailed information.
         /// </summary>
         public unsafe Article() : 
-                base(0L)
+                base(null)
         {
         }
         private void disposeManaged()

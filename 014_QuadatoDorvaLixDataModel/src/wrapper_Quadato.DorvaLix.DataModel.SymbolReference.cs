@@ -46,7 +46,7 @@ namespace Quadato.DorvaLix.DataModel
         /// the element.
         /// </summary>
         public unsafe SymbolReference() : 
-                base(0L)
+                base(null)
         {
         }
         private void disposeManaged()

@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.E3D;
 /// </summary>
 public class AreaPropertyList : Function3DPropertyList
 {
+	public AreaPropertyList(StorableObject obj) : base(obj)
+	{
+	}
+
+	public AreaPropertyList()
+	{
+	}
+
 	private void ReleaseManagedResources()
 	{
 	}

@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class AuxiliaryLinePropertyList : Placement3DPropertyList
     {
+        public AuxiliaryLinePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public AuxiliaryLinePropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

@@ -19,7 +19,7 @@ public class BarBase :
   /// <summary>
   /// The zero argument leaves the wrapper unbound until a native object is created or bound.
   /// </summary>
-  public unsafe BarBase() : base(0L)
+  public unsafe BarBase() : base(null)
   {
   }
 

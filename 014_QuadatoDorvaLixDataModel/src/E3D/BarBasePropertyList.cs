@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class BarBasePropertyList : Function3DPropertyList
     {
+        public BarBasePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public BarBasePropertyList()
+        {
+        }
+
         private void EmptyStepOne()
         {
         }

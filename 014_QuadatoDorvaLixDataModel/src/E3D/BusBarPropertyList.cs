@@ -3,6 +3,14 @@ namespace Quadato.DorvaLix.DataModel.E3D {
     /// Property list for busbars, built on BarBasePropertyList, with two extra settable properties.
     /// </summary>
     public class BusBarPropertyList : BarBasePropertyList {
+        public BusBarPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public BusBarPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {
@@ -25,7 +33,7 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_COPPER_DRILLS(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.FUNCTION3D_COPPER_DRILLS, index, pv);
+            this.setProp(AnyPropertyId.FUNCTION3D_COPPER_DRILLS, index, pv);
         }
         /// <summary>
         /// Marked for internal use. Using it from add-in code gives an obsolete warning, and the
@@ -35,16 +43,16 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         public PropertyValue FUNCTION3D_COPPER_DRILLS {
             set {
-                this.setProp(DataPropertyIds.FUNCTION3D_COPPER_DRILLS, value);
+                this.setProp(AnyPropertyId.FUNCTION3D_COPPER_DRILLS, value);
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_COPPERBUNDLE_DESIGNATION(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.COPPERBUNDLE_DESIGNATION, index, pv);
+            this.setProp(AnyPropertyId.COPPERBUNDLE_DESIGNATION, index, pv);
         }
         public PropertyValue COPPERBUNDLE_DESIGNATION {
             set {
-                this.setProp(DataPropertyIds.COPPERBUNDLE_DESIGNATION, value);
+                this.setProp(AnyPropertyId.COPPERBUNDLE_DESIGNATION, value);
             }
         }
     }

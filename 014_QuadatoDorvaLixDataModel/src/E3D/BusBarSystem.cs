@@ -18,7 +18,7 @@ public class BusBarSystem :
   /// <summary>
   /// Unbound until a native object is created or bound.
   /// </summary>
-  public unsafe BusBarSystem() : base(0L)
+  public unsafe BusBarSystem() : base(null)
   {
   }
 

@@ -12,6 +12,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class BusBarSystemPropertyList : Function3DPropertyList
     {
+        public BusBarSystemPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public BusBarSystemPropertyList()
+        {
+        }
+
         private void EmptyStepOne()
         {
         }

@@ -3,6 +3,14 @@ namespace Quadato.DorvaLix.DataModel.E3D {
     /// Property list for components. It exposes nothing beyond Function3DPropertyList.
     /// </summary>
     public class ComponentPropertyList : Function3DPropertyList {
+        public ComponentPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public ComponentPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {

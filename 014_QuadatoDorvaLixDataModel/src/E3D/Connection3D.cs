@@ -20,7 +20,7 @@ public partial class Connection3D :
   /// <summary>
   /// Creates an unbound wrapper; the native object comes into being only when Create is called.
   /// </summary>
-  public unsafe Connection3D() : base(0L)
+  public unsafe Connection3D() : base(null)
   {
   }
 

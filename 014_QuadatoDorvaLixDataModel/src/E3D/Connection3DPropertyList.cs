@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class Connection3DPropertyList : ConnectionPropertyList
     {
+        public Connection3DPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public Connection3DPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

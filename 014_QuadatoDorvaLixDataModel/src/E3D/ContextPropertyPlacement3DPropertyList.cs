@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel.E3D {
     /// has comes from ContextPropertyPlacementPropertyList.
     /// </summary>
     public class ContextPropertyPlacement3DPropertyList : ContextPropertyPlacementPropertyList {
+        public ContextPropertyPlacement3DPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public ContextPropertyPlacement3DPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {

@@ -19,7 +19,7 @@ public class CopperBundle :
   /// <summary>
   /// The zero argument leaves the wrapper unbound until a native object is created or bound.
   /// </summary>
-  public unsafe CopperBundle() : base(0L)
+  public unsafe CopperBundle() : base(null)
   {
   }
 

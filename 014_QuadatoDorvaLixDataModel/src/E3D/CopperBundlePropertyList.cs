@@ -10,11 +10,18 @@ namespace Quadato.DorvaLix.DataModel.E3D
 	/// </summary>
 	public class CopperBundlePropertyList : Function3DPropertyList
 	{
+		public CopperBundlePropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public CopperBundlePropertyList()
+		{
+		}
+
 		/// <summary>
 		/// The indexer is renamed COPPERBUNDLE_DESIGNATION, so list[i] = v writes that id at index
 		/// i.
 		/// </summary>
-		[IndexerName("COPPERBUNDLE_DESIGNATION")]
 		public PropertyValue this[int index] { set { setProp(AnyPropertyId.COPPERBUNDLE_DESIGNATION, index, value); } }
 		public PropertyValue COPPERBUNDLE_DESIGNATION { set { setProp(AnyPropertyId.COPPERBUNDLE_DESIGNATION, value); } }
 

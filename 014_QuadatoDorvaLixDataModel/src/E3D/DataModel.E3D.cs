@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class InstallationSpacePropertyList : Function3DPropertyList
     {
+        public InstallationSpacePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public InstallationSpacePropertyList()
+        {
+        }
+
         /// <summary>
         /// Left empty, so disposing with true frees nothing of this class's own and the work falls
         /// to Function3DPropertyList.

@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class CabinetPropertyList : Function3DPropertyList
     {
+        public CabinetPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public CabinetPropertyList()
+        {
+        }
+
         /// <summary>
         /// Left empty, so all release work falls to Function3DPropertyList.
         /// </summary>

@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class MountingRailPropertyList : BarBasePropertyList
     {
+        public MountingRailPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public MountingRailPropertyList()
+        {
+        }
+
         /// <summary>
         /// Left empty, so all release work falls to BarBasePropertyList.
         /// </summary>

@@ -220,7 +220,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         }
 
         public unsafe Terminal()
-          : base(0L) {
+          : base(null) {
         }
 
         private void ReleaseManaged() {
@@ -638,7 +638,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         }
 
         public unsafe Cable()
-          : base(0L) {
+          : base(null) {
         }
 
         private void ReleaseManaged() {
@@ -763,7 +763,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         }
 
         public unsafe Harness()
-          : base(0L) {
+          : base(null) {
         }
 
         private void ReleaseManaged() {
@@ -817,7 +817,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         }
 
         public unsafe PLC()
-          : base(0L) {
+          : base(null) {
             m_pCommEntities = (CommunicationEntityContainer)null;
         }
 
@@ -929,7 +929,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         }
 
         public unsafe Plug()
-          : base(0L) {
+          : base(null) {
         }
 
         private void ReleaseManaged() {
@@ -1015,7 +1015,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         }
 
         public unsafe PlugStrip()
-          : base(0L) {
+          : base(null) {
         }
 
         private void ReleaseManaged() {
@@ -1109,7 +1109,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         }
 
         public unsafe Shield()
-          : base(0L) {
+          : base(null) {
         }
 
         private void ReleaseManaged() {

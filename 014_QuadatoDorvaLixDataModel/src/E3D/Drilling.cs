@@ -18,7 +18,7 @@ public class Drilling :
   /// <summary>
   /// Unbound until a native object is created or bound.
   /// </summary>
-  public unsafe Drilling() : base(0L)
+  public unsafe Drilling() : base(null)
   {
   }
 

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 	/// <summary>Properties of Quadato.DorvaLix.DataModel.E3D.Drilling</summary>
 	public class DrillingPropertyList : Function3DPropertyList
 	{
+		public DrillingPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public DrillingPropertyList()
+		{
+		}
+
 		private void onManagedDispose()
 		{
 		}

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel.E3D {
     /// properties.
     /// </summary>
     public class DuctPropertyList : BarBasePropertyList {
+        public DuctPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public DuctPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {

@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 	/// </summary>
 	public class Function3DPropertyList : Placement3DPropertyList
 	{
+		public Function3DPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public Function3DPropertyList()
+		{
+		}
+
 		private void onManagedDispose()
 		{
 		}

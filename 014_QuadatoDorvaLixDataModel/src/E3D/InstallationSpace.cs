@@ -38,7 +38,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		}
 
 		public unsafe InstallationSpace()
-			: base(0L)
+			: base(null)
 		{
 		}
 

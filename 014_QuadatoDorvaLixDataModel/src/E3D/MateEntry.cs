@@ -13,7 +13,7 @@ public class MateEntry :
   {
   }
 
-  public unsafe MateEntry() : base(0L)
+  public unsafe MateEntry() : base(null)
   {
   }
 

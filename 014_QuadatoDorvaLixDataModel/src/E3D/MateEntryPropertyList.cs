@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 	/// </summary>
 	public class MateEntryPropertyList : Placement3DPropertyList
 	{
+		public MateEntryPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public MateEntryPropertyList()
+		{
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{

@@ -18,7 +18,7 @@ public partial class MountingPanel :
   /// <summary>
   /// Unbound until one of the Create or CreateTransient overloads runs.
   /// </summary>
-  public unsafe MountingPanel() : base(0L)
+  public unsafe MountingPanel() : base(null)
   {
   }
 

@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class MountingPanelPropertyList : Function3DPropertyList
     {
+        public MountingPanelPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public MountingPanelPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

@@ -16,7 +16,7 @@ public class PlaceHolder3D :
   {
   }
 
-  public unsafe PlaceHolder3D() : base(0L)
+  public unsafe PlaceHolder3D() : base(null)
   {
   }
 

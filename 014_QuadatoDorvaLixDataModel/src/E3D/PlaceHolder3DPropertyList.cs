@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class PlaceHolder3DPropertyList : StorableObjectPropertyList
     {
+        public PlaceHolder3DPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public PlaceHolder3DPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

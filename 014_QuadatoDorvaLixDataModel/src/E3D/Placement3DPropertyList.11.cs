@@ -1,7 +1,6 @@
 using System;
 
 using Quadato.DorvaLix.Base;
-using Quadato.DorvaLix.Reflection;
 using Quadato.DorvaLix.DataModel;
 
 namespace Quadato.DorvaLix.DataModel.E3D

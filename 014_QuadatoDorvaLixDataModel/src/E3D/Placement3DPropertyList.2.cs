@@ -19,7 +19,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
             // This id leaves out the TerminalPosition part that the neighbouring terminal-position
             // ids carry. Search for Function3DMaxCrossSectionAWG, not a TerminalPosition name,
             // when tracing where this value is read.
-            this.setProp(PropertyId.Function3DMaxCrossSectionAWG, index, pv);
+            this.setProp(AnyPropertyId.Function3DMaxCrossSectionAWG, index, pv);
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 			// a value written here cannot be read back through this class.
 			set
 			{
-                this.setProp(PropertyId.Function3DMaxCrossSectionAWG, value);
+                this.setProp(AnyPropertyId.Function3DMaxCrossSectionAWG, value);
 			}
 		}
 
@@ -42,7 +42,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
             // The minimum torque is stored under a separate id further down. Nothing here checks
             // that the minimum stays at or below the maximum, so the two can be written in either
             // order.
-            this.setProp(PropertyId.Function3DTerminalPositionMaxTighteningTorque, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionMaxTighteningTorque, index, pv);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 			// one. Whatever default slot that overload uses is decided by the base class.
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionMaxTighteningTorque, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionMaxTighteningTorque, value);
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
             // The clamp space is described by six independent coordinates: start X/Y/Z and end
             // X/Y/Z. Each one is written on its own. No step here checks that start and end form a
             // valid box, and none sets a missing coordinate.
-            this.setProp(PropertyId.Function3DTerminalPositionClampSpaceStartXPos, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceStartXPos, index, pv);
         }
 
         /// <summary>
@@ -78,14 +78,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 			// caller moving the clamp space must write all six to keep the corners consistent.
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionClampSpaceStartXPos, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceStartXPos, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_CLAMPSPACE_STARTYPOS(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionClampSpaceStartYPos, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceStartYPos, index, pv);
         }
 
         /// <summary>
@@ -96,14 +96,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionClampSpaceStartYPos, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceStartYPos, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_CLAMPSPACE_STARTZPOS(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionClampSpaceStartZPos, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceStartZPos, index, pv);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionClampSpaceStartZPos, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceStartZPos, value);
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // The end coordinates mirror the start coordinates and take the same index. Use the
             // same index for a start/end pair so both corners describe the same entry.
-            this.setProp(PropertyId.Function3DTerminalPositionClampSpaceEndXPos, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceEndXPos, index, pv);
         }
 
         /// <summary>
@@ -134,14 +134,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionClampSpaceEndXPos, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceEndXPos, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_CLAMPSPACE_ENDYPOS(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionClampSpaceEndYPos, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceEndYPos, index, pv);
         }
 
         /// <summary>
@@ -152,14 +152,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionClampSpaceEndYPos, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceEndYPos, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_CLAMPSPACE_ENDZPOS(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionClampSpaceEndZPos, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceEndZPos, index, pv);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionClampSpaceEndZPos, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceEndZPos, value);
 			}
 		}
 
@@ -179,7 +179,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // The offset is stored apart from the start and end positions. It is not applied to
             // them here.
-            this.setProp(PropertyId.Function3DTerminalPositionClampSpaceOffset, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceOffset, index, pv);
         }
 
         /// <summary>
@@ -190,14 +190,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionClampSpaceOffset, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionClampSpaceOffset, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_HOLEDIAMETER(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionHoleDiameter, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionHoleDiameter, index, pv);
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionHoleDiameter, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionHoleDiameter, value);
 			}
 		}
 
@@ -218,7 +218,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
             // The operation vector is split into a position (XPOS/YPOS/ZPOS) and a direction
             // (XDIR/YDIR/ZDIR), six ids in all. Each is set independently, with no normalisation
             // or zero-length check in this class.
-            this.setProp(PropertyId.Function3DTerminalPositionOperationVecXPos, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecXPos, index, pv);
         }
 
         /// <summary>
@@ -229,14 +229,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionOperationVecXPos, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecXPos, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_OPERATIONVEC_YPOS(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionOperationVecYPos, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecYPos, index, pv);
         }
 
         /// <summary>
@@ -247,14 +247,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionOperationVecYPos, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecYPos, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_OPERATIONVEC_ZPOS(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionOperationVecZPos, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecZPos, index, pv);
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionOperationVecZPos, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecZPos, value);
 			}
 		}
 
@@ -274,7 +274,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // The direction components are written as given. A direction of (0, 0, 0) is not
             // rejected here.
-            this.setProp(PropertyId.Function3DTerminalPositionOperationVecXDir, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecXDir, index, pv);
         }
 
         /// <summary>
@@ -285,14 +285,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionOperationVecXDir, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecXDir, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_OPERATIONVEC_YDIR(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionOperationVecYDir, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecYDir, index, pv);
         }
 
         /// <summary>
@@ -303,14 +303,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionOperationVecYDir, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecYDir, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_OPERATIONVEC_ZDIR(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionOperationVecZDir, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecZDir, index, pv);
         }
 
         /// <summary>
@@ -321,7 +321,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionOperationVecZDir, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionOperationVecZDir, value);
 			}
 		}
 
@@ -330,7 +330,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // Screw drives are stored under a single id. Whatever form the value needs is left to
             // PropertyValue and the consumer, not checked here.
-            this.setProp(PropertyId.Function3DTerminalPositionScrewDrives, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionScrewDrives, index, pv);
         }
 
         /// <summary>
@@ -341,7 +341,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionScrewDrives, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionScrewDrives, value);
 			}
 		}
 
@@ -350,7 +350,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // This is the counterpart of the maximum tightening torque above. See the note there
             // on ordering.
-            this.setProp(PropertyId.Function3DTerminalPositionMinTighteningTorque, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionMinTighteningTorque, index, pv);
         }
 
         /// <summary>
@@ -361,14 +361,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionMinTighteningTorque, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionMinTighteningTorque, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_TERMINALPOSITION_STRIPPINGLENGTH(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DTerminalPositionStrippingLength, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionStrippingLength, index, pv);
         }
 
         /// <summary>
@@ -379,7 +379,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionStrippingLength, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionStrippingLength, value);
 			}
 		}
 
@@ -389,7 +389,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
             // The indexed setter for the source mate has no Obsolete or EditorBrowsable attribute.
             // Calls to it compile without the warning that the property below raises, and it stays
             // visible in IntelliSense.
-            this.setProp(PropertyId.Function3DSourceMate, index, pv);
+            this.setProp(AnyPropertyId.Function3DSourceMate, index, pv);
         }
 
         /// <summary>
@@ -403,7 +403,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 			// still be assigned.
 			set
 			{
-                this.setProp(PropertyId.Function3DSourceMate, value);
+                this.setProp(AnyPropertyId.Function3DSourceMate, value);
 			}
 		}
 
@@ -412,7 +412,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // This is the same situation as the source mate: the indexed form carries no Obsolete
             // marking while the property form does.
-            this.setProp(PropertyId.Function3DAdditionalMate, index, pv);
+            this.setProp(AnyPropertyId.Function3DAdditionalMate, index, pv);
         }
 
         /// <summary>
@@ -423,7 +423,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DAdditionalMate, value);
+                this.setProp(AnyPropertyId.Function3DAdditionalMate, value);
 			}
 		}
 
@@ -432,7 +432,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // Source, additional and target mate are three separate ids. Setting one never changes
             // the other two.
-            this.setProp(PropertyId.Function3DTargetMate, index, pv);
+            this.setProp(AnyPropertyId.Function3DTargetMate, index, pv);
         }
 
         /// <summary>
@@ -443,7 +443,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTargetMate, value);
+                this.setProp(AnyPropertyId.Function3DTargetMate, value);
 			}
 		}
 
@@ -452,7 +452,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // The outdated flag is a plain stored property. Setting it here triggers no refresh of
             // the 3D data.
-            this.setProp(PropertyId.Function3DOutdated, index, pv);
+            this.setProp(AnyPropertyId.Function3DOutdated, index, pv);
         }
 
         /// <summary>
@@ -462,7 +462,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DOutdated, value);
+                this.setProp(AnyPropertyId.Function3DOutdated, value);
 			}
 		}
 
@@ -471,7 +471,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // The id spells Plc in mixed case, while the member name uses PLC_BUS. Search by the
             // id name when looking for readers.
-            this.setProp(PropertyId.Function3DTerminalPositionPlcBusInterfaceName, index, pv);
+            this.setProp(AnyPropertyId.Function3DTerminalPositionPlcBusInterfaceName, index, pv);
         }
 
         /// <summary>
@@ -482,7 +482,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DTerminalPositionPlcBusInterfaceName, value);
+                this.setProp(AnyPropertyId.Function3DTerminalPositionPlcBusInterfaceName, value);
 			}
 		}
 
@@ -490,7 +490,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         public void set_FUNCTION3D_OPENING_FROM_FUNCTION(int index, PropertyValue pv)
         {
             // The indexed form carries no Obsolete warning. The property form below does.
-            this.setProp(PropertyId.Function3DOpeningFromFunction, index, pv);
+            this.setProp(AnyPropertyId.Function3DOpeningFromFunction, index, pv);
         }
 
         /// <summary>
@@ -501,7 +501,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DOpeningFromFunction, value);
+                this.setProp(AnyPropertyId.Function3DOpeningFromFunction, value);
 			}
 		}
 
@@ -510,7 +510,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             // The four Has... flags (mounting lines, points, grids, reference points) are
             // independent ids. Setting one does not clear or derive the others.
-            this.setProp(PropertyId.Function3DHasMountingLines, index, pv);
+            this.setProp(AnyPropertyId.Function3DHasMountingLines, index, pv);
         }
 
         /// <summary>
@@ -520,14 +520,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DHasMountingLines, value);
+                this.setProp(AnyPropertyId.Function3DHasMountingLines, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_HAS_MOUNTINGPOINTS(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DHasMountingPoints, index, pv);
+            this.setProp(AnyPropertyId.Function3DHasMountingPoints, index, pv);
         }
 
         /// <summary>
@@ -537,14 +537,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DHasMountingPoints, value);
+                this.setProp(AnyPropertyId.Function3DHasMountingPoints, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_HAS_MOUNTINGGRIDS(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DHasMountingGrids, index, pv);
+            this.setProp(AnyPropertyId.Function3DHasMountingGrids, index, pv);
         }
 
         /// <summary>
@@ -554,14 +554,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DHasMountingGrids, value);
+                this.setProp(AnyPropertyId.Function3DHasMountingGrids, value);
 			}
 		}
 
         [System.Runtime.CompilerServices.SpecialName]
         public void set_FUNCTION3D_HAS_REFERENCEPOINTS(int index, PropertyValue pv)
         {
-            this.setProp(PropertyId.Function3DHasReferencePoints, index, pv);
+            this.setProp(AnyPropertyId.Function3DHasReferencePoints, index, pv);
         }
 
         /// <summary>
@@ -571,7 +571,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-                this.setProp(PropertyId.Function3DHasReferencePoints, value);
+                this.setProp(AnyPropertyId.Function3DHasReferencePoints, value);
 			}
 		}
 
@@ -580,7 +580,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// Unlike the methods above, this one uses tab indentation. The behaviour is the same
 			// as the other indexed setters.
-			this.setProp(PropertyId.Function3DIsInNormalizedPosition, index, pv);
+			this.setProp(AnyPropertyId.Function3DIsInNormalizedPosition, index, pv);
 		}
 
 		/// <summary>
@@ -591,7 +591,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.Function3DIsInNormalizedPosition, value);
+				this.setProp(AnyPropertyId.Function3DIsInNormalizedPosition, value);
 			}
 		}
 
@@ -599,7 +599,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		public void set_FUNCTION3D_DRILLINGS(int index, PropertyValue pv)
 		{
 			// Drillings are internal-only on the property side. The indexed form is not marked.
-			this.setProp(PropertyId.Function3DDrillings, index, pv);
+			this.setProp(AnyPropertyId.Function3DDrillings, index, pv);
 		}
 
 		/// <summary>
@@ -610,7 +610,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.Function3DDrillings, value);
+				this.setProp(AnyPropertyId.Function3DDrillings, value);
 			}
 		}
 
@@ -619,7 +619,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The member is named WRITEPROTECTED, but the id is FunctionWriteProtection. Trace
 			// usages by the id.
-			this.setProp(PropertyId.FunctionWriteProtection, index, pv);
+			this.setProp(AnyPropertyId.FunctionWriteProtection, index, pv);
 		}
 
 		/// <summary>
@@ -629,7 +629,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionWriteProtection, value);
+				this.setProp(AnyPropertyId.FunctionWriteProtection, value);
 			}
 		}
 
@@ -638,7 +638,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// Automatic write protection is a separate id from manual write protection. Setting
 			// one leaves the other unchanged.
-			this.setProp(PropertyId.FunctionAutoWriteProtection, index, pv);
+			this.setProp(AnyPropertyId.FunctionAutoWriteProtection, index, pv);
 		}
 		
 		/// <summary>
@@ -648,7 +648,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionAutoWriteProtection, value);
+				this.setProp(AnyPropertyId.FunctionAutoWriteProtection, value);
 			}
 		}
 
@@ -657,7 +657,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// From here on the members use the FUNC_ prefix and map to Function... ids rather than
 			// Function3D... ids.
-			this.setProp(PropertyId.FunctionText, index, pv);
+			this.setProp(AnyPropertyId.FunctionText, index, pv);
 		}
 
 		/// <summary>
@@ -667,14 +667,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionText, value);
+				this.setProp(AnyPropertyId.FunctionText, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_SUPPRESSCROSSREFERENCE(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionSuppressCrossReference, index, pv);
+			this.setProp(AnyPropertyId.FunctionSuppressCrossReference, index, pv);
 		}
 		
 		/// <summary>
@@ -684,7 +684,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionSuppressCrossReference, value);
+				this.setProp(AnyPropertyId.FunctionSuppressCrossReference, value);
 			}
 		}
 
@@ -693,7 +693,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The member says DESIGNATION while the summary speaks of a destination device. The
 			// stored id is FunctionConnectionDesignation.
-			this.setProp(PropertyId.FunctionConnectionDesignation, index, pv);
+			this.setProp(AnyPropertyId.FunctionConnectionDesignation, index, pv);
 		}
 		
 		/// <summary>
@@ -703,14 +703,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionConnectionDesignation, value);
+				this.setProp(AnyPropertyId.FunctionConnectionDesignation, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_CONNECTIONDESCRIPTION(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionConnectionDescription, index, pv);
+			this.setProp(AnyPropertyId.FunctionConnectionDescription, index, pv);
 		}
 		
 		/// <summary>
@@ -720,14 +720,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionConnectionDescription, value);
+				this.setProp(AnyPropertyId.FunctionConnectionDescription, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_MOUNTINGLOCATION(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionMountingLocation, index, pv);
+			this.setProp(AnyPropertyId.FunctionMountingLocation, index, pv);
 		}
 		
 		/// <summary>
@@ -737,7 +737,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionMountingLocation, value);
+				this.setProp(AnyPropertyId.FunctionMountingLocation, value);
 			}
 		}
 
@@ -746,7 +746,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The member name uses GRAVINGTEXT and the id uses FunctionGravingText. Keep that
 			// spelling when searching.
-			this.setProp(PropertyId.FunctionGravingText, index, pv);
+			this.setProp(AnyPropertyId.FunctionGravingText, index, pv);
 		}
 		
 		/// <summary>
@@ -756,14 +756,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionGravingText, value);
+				this.setProp(AnyPropertyId.FunctionGravingText, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_COMPONENTTYPE(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionComponentType, index, pv);
+			this.setProp(AnyPropertyId.FunctionComponentType, index, pv);
 		}
 
 		/// <summary>
@@ -773,14 +773,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionComponentType, value);
+				this.setProp(AnyPropertyId.FunctionComponentType, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_TECHNICAL_CHARACTERISTIC(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionTechnicalCharacteristic, index, pv);
+			this.setProp(AnyPropertyId.FunctionTechnicalCharacteristic, index, pv);
 		}
 
 		/// <summary>
@@ -790,14 +790,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionTechnicalCharacteristic, value);
+				this.setProp(AnyPropertyId.FunctionTechnicalCharacteristic, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_TERMINALDESIGNATION(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionTerminalDesignation, index, pv);
+			this.setProp(AnyPropertyId.FunctionTerminalDesignation, index, pv);
 		}
 
 		/// <summary>
@@ -807,14 +807,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionTerminalDesignation, value);
+				this.setProp(AnyPropertyId.FunctionTerminalDesignation, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_TERMINALDESCRIPTION(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionTerminalDescription, index, pv);
+			this.setProp(AnyPropertyId.FunctionTerminalDescription, index, pv);
 		}
 		
 		/// <summary>
@@ -824,14 +824,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionTerminalDescription, value);
+				this.setProp(AnyPropertyId.FunctionTerminalDescription, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_PINORTERMINALNUMBER(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionPinOrTerminalNumber, index, pv);
+			this.setProp(AnyPropertyId.FunctionPinOrTerminalNumber, index, pv);
 		}
 
 		/// <summary>
@@ -841,7 +841,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionPinOrTerminalNumber, value);
+				this.setProp(AnyPropertyId.FunctionPinOrTerminalNumber, value);
 			}
 		}
 
@@ -850,7 +850,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The automatic text is stored under its own id, separate from FUNC_TEXT. Writing one
 			// does not update the other.
-			this.setProp(PropertyId.FunctionAutoText, index, pv);
+			this.setProp(AnyPropertyId.FunctionAutoText, index, pv);
 		}
 		
 		/// <summary>
@@ -860,14 +860,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionAutoText, value);
+				this.setProp(AnyPropertyId.FunctionAutoText, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_ADDITIONALIDENTIFYINGNAMEPART(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionAdditionalIdentifyingNamePart, index, pv);
+			this.setProp(AnyPropertyId.FunctionAdditionalIdentifyingNamePart, index, pv);
 		}
 		
 		/// <summary>
@@ -877,14 +877,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionAdditionalIdentifyingNamePart, value);
+				this.setProp(AnyPropertyId.FunctionAdditionalIdentifyingNamePart, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_OUTPUTASSEMBLY(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionOutputAssembly, index, pv);
+			this.setProp(AnyPropertyId.FunctionOutputAssembly, index, pv);
 		}
 
 		/// <summary>
@@ -894,14 +894,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionOutputAssembly, value);
+				this.setProp(AnyPropertyId.FunctionOutputAssembly, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_TERMINALLEVEL(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionTerminalLevel, index, pv);
+			this.setProp(AnyPropertyId.FunctionTerminalLevel, index, pv);
 		}
 		
 		/// <summary>
@@ -911,14 +911,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionTerminalLevel, value);
+				this.setProp(AnyPropertyId.FunctionTerminalLevel, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_DEVICETAGSEARCHDIRECTION(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionDeviceTagSearchDirection, index, pv);
+			this.setProp(AnyPropertyId.FunctionDeviceTagSearchDirection, index, pv);
 		}
 		
 		/// <summary>
@@ -928,7 +928,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionDeviceTagSearchDirection, value);
+				this.setProp(AnyPropertyId.FunctionDeviceTagSearchDirection, value);
 			}
 		}
 
@@ -937,7 +937,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The member carries a GED prefix that the id drops:
 			// FUNC_GEDNAMEWITHCONNECTIONDESIGNATION maps to FunctionNameWithConnectionDesignation.
-			this.setProp(PropertyId.FunctionNameWithConnectionDesignation, index, pv);
+			this.setProp(AnyPropertyId.FunctionNameWithConnectionDesignation, index, pv);
 		}
 		
 		/// <summary>
@@ -947,7 +947,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionNameWithConnectionDesignation, value);
+				this.setProp(AnyPropertyId.FunctionNameWithConnectionDesignation, value);
 			}
 		}
 
@@ -956,7 +956,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The member keeps the GED prefix while the id drops it. Both spell Adress with one d,
 			// and that spelling must be used to find the id.
-			this.setProp(PropertyId.FunctionNameWithPlcAdress, index, pv);
+			this.setProp(AnyPropertyId.FunctionNameWithPlcAdress, index, pv);
 		}
 		
 		/// <summary>
@@ -966,7 +966,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionNameWithPlcAdress, value);
+				this.setProp(AnyPropertyId.FunctionNameWithPlcAdress, value);
 			}
 		}
 
@@ -975,7 +975,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// This plural id is separate from the single FUNC_CONNECTIONDESIGNATION. Setting one
 			// never fills the other.
-			this.setProp(PropertyId.FunctionAllConnectionDesignations, index, pv);
+			this.setProp(AnyPropertyId.FunctionAllConnectionDesignations, index, pv);
 		}
 		
 		/// <summary>
@@ -985,14 +985,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionAllConnectionDesignations, value);
+				this.setProp(AnyPropertyId.FunctionAllConnectionDesignations, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_ALLCONNECTIONDESCRIPTIONS(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionAllConnectionDescriptions, index, pv);
+			this.setProp(AnyPropertyId.FunctionAllConnectionDescriptions, index, pv);
 		}
 		
 		/// <summary>
@@ -1002,14 +1002,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionAllConnectionDescriptions, value);
+				this.setProp(AnyPropertyId.FunctionAllConnectionDescriptions, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_CABLETYPE(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionCableType, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableType, index, pv);
 		}
 		
 		/// <summary>
@@ -1019,7 +1019,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableType, value);
+				this.setProp(AnyPropertyId.FunctionCableType, value);
 			}
 		}
 
@@ -1029,7 +1029,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 			// Cable length, cable length value and cable length unit are three separate ids.
 			// Nothing here keeps them in step, so a caller changing the value may also need to set
 			// the unit.
-			this.setProp(PropertyId.FunctionCableLength, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableLength, index, pv);
 		}
 
 		/// <summary>
@@ -1039,14 +1039,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableLength, value);
+				this.setProp(AnyPropertyId.FunctionCableLength, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_CABLEWIRECOUNT(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionCableWireCount, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableWireCount, index, pv);
 		}
 
 		/// <summary>
@@ -1056,7 +1056,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableWireCount, value);
+				this.setProp(AnyPropertyId.FunctionCableWireCount, value);
 			}
 		}
 
@@ -1066,7 +1066,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 			// Wire count and cross section are stored individually and also under the combined
 			// FunctionCableWireCountAndCrossSection id. Writing the parts does not rebuild the
 			// combined value here.
-			this.setProp(PropertyId.FunctionCableWireCrossSection, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableWireCrossSection, index, pv);
 		}
 		
 		/// <summary>
@@ -1076,14 +1076,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableWireCrossSection, value);
+				this.setProp(AnyPropertyId.FunctionCableWireCrossSection, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_CABLEVOLTAGE(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionCableVoltage, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableVoltage, index, pv);
 		}
 		
 		/// <summary>
@@ -1093,14 +1093,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableVoltage, value);
+				this.setProp(AnyPropertyId.FunctionCableVoltage, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_COMMENT(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionComment, index, pv);
+			this.setProp(AnyPropertyId.FunctionComment, index, pv);
 		}
 		
 		/// <summary>
@@ -1110,7 +1110,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionComment, value);
+				this.setProp(AnyPropertyId.FunctionComment, value);
 			}
 		}
 
@@ -1119,7 +1119,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The id is FunctionCableLengthValue, distinct from FunctionCableLength written by
 			// FUNC_CABLELENGTH.
-			this.setProp(PropertyId.FunctionCableLengthValue, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableLengthValue, index, pv);
 		}
 		
 		/// <summary>
@@ -1129,14 +1129,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableLengthValue, value);
+				this.setProp(AnyPropertyId.FunctionCableLengthValue, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_COILINDEX(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionCoilIndex, index, pv);
+			this.setProp(AnyPropertyId.FunctionCoilIndex, index, pv);
 		}
 		
 		/// <summary>
@@ -1146,14 +1146,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCoilIndex, value);
+				this.setProp(AnyPropertyId.FunctionCoilIndex, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_FULLCONNECTIONDESTINATIONNAME(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionFullConnectionDestinationName, index, pv);
+			this.setProp(AnyPropertyId.FunctionFullConnectionDestinationName, index, pv);
 		}
 		
 		/// <summary>
@@ -1163,14 +1163,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionFullConnectionDestinationName, value);
+				this.setProp(AnyPropertyId.FunctionFullConnectionDestinationName, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_SHOWCROSSREFERENCEBLOCK(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionShowCrossreferenceBlock, index, pv);
+			this.setProp(AnyPropertyId.FunctionShowCrossreferenceBlock, index, pv);
 		}
 		
 		/// <summary>
@@ -1180,7 +1180,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionShowCrossreferenceBlock, value);
+				this.setProp(AnyPropertyId.FunctionShowCrossreferenceBlock, value);
 			}
 		}
 
@@ -1189,7 +1189,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The id is spelled FunctionNoOfCrossreferencesInBluck, and that spelling must match
 			// when searching.
-			this.setProp(PropertyId.FunctionNoOfCrossreferencesInBluck, index, pv);
+			this.setProp(AnyPropertyId.FunctionNoOfCrossreferencesInBluck, index, pv);
 		}
 		
 		/// <summary>
@@ -1199,7 +1199,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionNoOfCrossreferencesInBluck, value);
+				this.setProp(AnyPropertyId.FunctionNoOfCrossreferencesInBluck, value);
 			}
 		}
 
@@ -1208,7 +1208,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The member is FUNC_PINANDJACK_PLUGSIDE, but the id is spelled FuncticionPinAndJack.
 			// Both names are needed to trace this value.
-			this.setProp(PropertyId.FuncticionPinAndJack, index, pv);
+			this.setProp(AnyPropertyId.FuncticionPinAndJack, index, pv);
 		}
 		
 		/// <summary>
@@ -1218,7 +1218,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FuncticionPinAndJack, value);
+				this.setProp(AnyPropertyId.FuncticionPinAndJack, value);
 			}
 		}
 
@@ -1227,7 +1227,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// This is the combined form of wire count and cross section. See the note on
 			// FUNC_CABLEWIRECOUNT about keeping them consistent.
-			this.setProp(PropertyId.FunctionCableWireCountAndCrossSection, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableWireCountAndCrossSection, index, pv);
 		}
 
 		/// <summary>
@@ -1237,14 +1237,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableWireCountAndCrossSection, value);
+				this.setProp(AnyPropertyId.FunctionCableWireCountAndCrossSection, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_COILVOLTAGE(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionCoilVoltage, index, pv);
+			this.setProp(AnyPropertyId.FunctionCoilVoltage, index, pv);
 		}
 		
 		/// <summary>
@@ -1254,14 +1254,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCoilVoltage, value);
+				this.setProp(AnyPropertyId.FunctionCoilVoltage, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_CONTACTORPOWER(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionContactorPower, index, pv);
+			this.setProp(AnyPropertyId.FunctionContactorPower, index, pv);
 		}
 		
 		/// <summary>
@@ -1271,14 +1271,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionContactorPower, value);
+				this.setProp(AnyPropertyId.FunctionContactorPower, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_PINCOUNT(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionPinCount, index, pv);
+			this.setProp(AnyPropertyId.FunctionPinCount, index, pv);
 		}
 		
 		/// <summary>
@@ -1288,14 +1288,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionPinCount, value);
+				this.setProp(AnyPropertyId.FunctionPinCount, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_CONNECTIONCROSSSECTION(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionConnectionCrossSection, index, pv);
+			this.setProp(AnyPropertyId.FunctionConnectionCrossSection, index, pv);
 		}
 
 		/// <summary>
@@ -1305,14 +1305,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionConnectionCrossSection, value);
+				this.setProp(AnyPropertyId.FunctionConnectionCrossSection, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_DEVICETAG_FULLNAME(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionDeviceTagFullName, index, pv);
+			this.setProp(AnyPropertyId.FunctionDeviceTagFullName, index, pv);
 		}
 		
 		/// <summary>
@@ -1322,7 +1322,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionDeviceTagFullName, value);
+				this.setProp(AnyPropertyId.FunctionDeviceTagFullName, value);
 			}
 		}
 
@@ -1330,7 +1330,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		public void set_FUNC_CABLEAUTOCREATED(int index, PropertyValue pv)
 		{
 			// This flag is stored as given. Setting it here creates or deletes no cable.
-			this.setProp(PropertyId.FunctionCableAutoCreated, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableAutoCreated, index, pv);
 		}
 
 		/// <summary>
@@ -1340,7 +1340,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableAutoCreated, value);
+				this.setProp(AnyPropertyId.FunctionCableAutoCreated, value);
 			}
 		}
 
@@ -1348,7 +1348,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		public void set_FUNC_CABLE_DONT_COUNT_CABLE(int index, PropertyValue pv)
 		{
 			// The member says DONT_COUNT_CABLE and the id says DoNotCountCables, in the plural.
-			this.setProp(PropertyId.FunctionCableDoNotCountCables, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableDoNotCountCables, index, pv);
 		}
 
 		/// <summary>
@@ -1358,7 +1358,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableDoNotCountCables, value);
+				this.setProp(AnyPropertyId.FunctionCableDoNotCountCables, value);
 			}
 		}
 
@@ -1367,7 +1367,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The id keeps the Manuel spelling of the member name. Use it as written when
 			// searching.
-			this.setProp(PropertyId.FunctionCableAllowOnlyManuelCableSelection, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableAllowOnlyManuelCableSelection, index, pv);
 		}
 
 		/// <summary>
@@ -1377,7 +1377,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableAllowOnlyManuelCableSelection, value);
+				this.setProp(AnyPropertyId.FunctionCableAllowOnlyManuelCableSelection, value);
 			}
 		}
 
@@ -1386,7 +1386,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The PE-wire and two-sided-shielding permissions are independent flags. Neither is
 			// derived from the cable type here.
-			this.setProp(PropertyId.FunctionCableAllowTwoPeWires, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableAllowTwoPeWires, index, pv);
 		}
 
 		/// <summary>
@@ -1396,14 +1396,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableAllowTwoPeWires, value);
+				this.setProp(AnyPropertyId.FunctionCableAllowTwoPeWires, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_CABLE_ALLOW_TWO_SIDED_SHIELDINGS(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionCableAllowTwoSidedShieldings, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableAllowTwoSidedShieldings, index, pv);
 		}
 
 		/// <summary>
@@ -1413,7 +1413,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableAllowTwoSidedShieldings, value);
+				this.setProp(AnyPropertyId.FunctionCableAllowTwoSidedShieldings, value);
 			}
 		}
 
@@ -1422,7 +1422,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// Writing this property only stores the value. No source or target is swapped by this
 			// class.
-			this.setProp(PropertyId.FunctionCableChangeSourceTarget, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableChangeSourceTarget, index, pv);
 		}
 
 		/// <summary>
@@ -1432,7 +1432,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableChangeSourceTarget, value);
+				this.setProp(AnyPropertyId.FunctionCableChangeSourceTarget, value);
 			}
 		}
 
@@ -1441,7 +1441,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The unit is stored apart from FunctionCableLengthValue. Changing it does not convert
 			// an existing length.
-			this.setProp(PropertyId.FunctionCableLengthUnit, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableLengthUnit, index, pv);
 		}
 
 		/// <summary>
@@ -1451,7 +1451,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableLengthUnit, value);
+				this.setProp(AnyPropertyId.FunctionCableLengthUnit, value);
 			}
 		}
 
@@ -1459,7 +1459,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		public void set_FUNC_CABLE_SPECIALCABLE(int index, PropertyValue pv)
 		{
 			// The member is FUNC_CABLE_SPECIALCABLE, but the id is FunctionCableIsSpecialCable.
-			this.setProp(PropertyId.FunctionCableIsSpecialCable, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableIsSpecialCable, index, pv);
 		}
 
 		/// <summary>
@@ -1469,14 +1469,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableIsSpecialCable, value);
+				this.setProp(AnyPropertyId.FunctionCableIsSpecialCable, value);
 			}
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public void set_FUNC_CABLE_DESIGNATION(int index, PropertyValue pv)
 		{
-			this.setProp(PropertyId.FunctionCableDesignation, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableDesignation, index, pv);
 		}
 
 		/// <summary>
@@ -1486,7 +1486,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableDesignation, value);
+				this.setProp(AnyPropertyId.FunctionCableDesignation, value);
 			}
 		}
 
@@ -1495,7 +1495,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			// The cross-section unit is separate from FunctionCableWireCrossSection. Changing it
 			// does not rescale stored cross sections.
-			this.setProp(PropertyId.FunctionCableCrossSectionUnit, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableCrossSectionUnit, index, pv);
 		}
 
 		/// <summary>
@@ -1505,7 +1505,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableCrossSectionUnit, value);
+				this.setProp(AnyPropertyId.FunctionCableCrossSectionUnit, value);
 			}
 		}
 
@@ -1515,7 +1515,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 			// The last entry follows the same pattern as the rest. New ids are added as a pair: an
 			// indexed set_ method plus a write-only property, both calling setProp with the same
 			// PropertyId.
-			this.setProp(PropertyId.FunctionCableDevTagIncludesSourceOrDestination, index, pv);
+			this.setProp(AnyPropertyId.FunctionCableDevTagIncludesSourceOrDestination, index, pv);
 		}
 
 		/// <summary>
@@ -1525,7 +1525,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		{
 			set
 			{
-				this.setProp(PropertyId.FunctionCableDevTagIncludesSourceOrDestination, value);
+				this.setProp(AnyPropertyId.FunctionCableDevTagIncludesSourceOrDestination, value);
 			}
 		}
 	}

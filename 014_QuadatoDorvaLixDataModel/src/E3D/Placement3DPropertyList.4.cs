@@ -6,6 +6,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
 {
     public partial class Placement3DPropertyList : StorableObjectPropertyList
     {
+        public Placement3DPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public Placement3DPropertyList()
+        {
+        }
+
 
         /// <summary>
         /// The [SpecialName] flag and the set_ prefix give this method the same name as the

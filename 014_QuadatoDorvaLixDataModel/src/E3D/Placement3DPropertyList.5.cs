@@ -10,7 +10,7 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// mismatch would silently write one property's value into another.
         /// </summary>
         public void set_FUNC_ALLCONNECTIONDIMENSIONS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_ALLCONNECTIONDIMENSIONS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_ALLCONNECTIONDIMENSIONS, index, pv);
         }
         
         /// <summary>
@@ -21,7 +21,7 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// </summary>
         public PropertyValue FUNC_ALLCONNECTIONDIMENSIONS {
             set {
-                this.setProp(Property.FUNC_ALLCONNECTIONDIMENSIONS, value);
+                this.setProp(AnyPropertyId.FUNC_ALLCONNECTIONDIMENSIONS, value);
             }
         }
         
@@ -30,42 +30,42 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// cable source never fills in the destination.
         /// </summary>
         public void set_FUNC_CABLE_SOURCE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_CABLE_SOURCE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_CABLE_SOURCE, index, pv);
         }
         
         public PropertyValue FUNC_CABLE_SOURCE {
             set {
-                this.setProp(Property.FUNC_CABLE_SOURCE, value);
+                this.setProp(AnyPropertyId.FUNC_CABLE_SOURCE, value);
             }
         }
         
         public void set_FUNC_CABLE_DESTINATION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_CABLE_DESTINATION, index, pv);
+            this.setProp(AnyPropertyId.FUNC_CABLE_DESTINATION, index, pv);
         }
         
         public PropertyValue FUNC_CABLE_DESTINATION {
             set {
-                this.setProp(Property.FUNC_CABLE_DESTINATION, value);
+                this.setProp(AnyPropertyId.FUNC_CABLE_DESTINATION, value);
             }
         }
         
         public void set_FUNC_TERMINALSIZE_SOURCE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_TERMINALSIZE_SOURCE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_TERMINALSIZE_SOURCE, index, pv);
         }
         
         public PropertyValue FUNC_TERMINALSIZE_SOURCE {
             set {
-                this.setProp(Property.FUNC_TERMINALSIZE_SOURCE, value);
+                this.setProp(AnyPropertyId.FUNC_TERMINALSIZE_SOURCE, value);
             }
         }
         
         public void set_FUNC_TERMINALSIZE_DESTINATION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_TERMINALSIZE_DESTINATION, index, pv);
+            this.setProp(AnyPropertyId.FUNC_TERMINALSIZE_DESTINATION, index, pv);
         }
         
         public PropertyValue FUNC_TERMINALSIZE_DESTINATION {
             set {
-                this.setProp(Property.FUNC_TERMINALSIZE_DESTINATION, value);
+                this.setProp(AnyPropertyId.FUNC_TERMINALSIZE_DESTINATION, value);
             }
         }
         
@@ -74,22 +74,22 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// Correcting it in only one place would break the build.
         /// </summary>
         public void set_FUNC_PLCTERMINAL_NO_ADRESSING(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCTERMINAL_NO_ADRESSING, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCTERMINAL_NO_ADRESSING, index, pv);
         }
         
         public PropertyValue FUNC_PLCTERMINAL_NO_ADRESSING {
             set {
-                this.setProp(Property.FUNC_PLCTERMINAL_NO_ADRESSING, value);
+                this.setProp(AnyPropertyId.FUNC_PLCTERMINAL_NO_ADRESSING, value);
             }
         }
         
         public void set_FUNC_PLCDEVICE_INDEX(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCDEVICE_INDEX, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCDEVICE_INDEX, index, pv);
         }
         
         public PropertyValue FUNC_PLCDEVICE_INDEX {
             set {
-                this.setProp(Property.FUNC_PLCDEVICE_INDEX, value);
+                this.setProp(AnyPropertyId.FUNC_PLCDEVICE_INDEX, value);
             }
         }
         
@@ -100,12 +100,12 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// does.
         /// </summary>
         public void set_FUNC_PLCGROUP_STARTADDRESS_3_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_3_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_3_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_3_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_3_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_3_INPUTS, value);
             }
         }
         
@@ -114,42 +114,42 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// was.
         /// </summary>
         public void set_FUNC_CABLE_SOURCE_WITH_PLCPLUG_DESIGNATION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_CABLE_SOURCE_WITH_PLCPLUG_DESIGNATION, index, pv);
+            this.setProp(AnyPropertyId.FUNC_CABLE_SOURCE_WITH_PLCPLUG_DESIGNATION, index, pv);
         }
         
         public PropertyValue FUNC_CABLE_SOURCE_WITH_PLCPLUG_DESIGNATION {
             set {
-                this.setProp(Property.FUNC_CABLE_SOURCE_WITH_PLCPLUG_DESIGNATION, value);
+                this.setProp(AnyPropertyId.FUNC_CABLE_SOURCE_WITH_PLCPLUG_DESIGNATION, value);
             }
         }
         
         public void set_FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS, index, pv);
         }
         
         public PropertyValue FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS {
             set {
-                this.setProp(Property.FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCTERMINAL_INDEX_OF_STARTADDRESS, value);
             }
         }
         
         public void set_FUNC_CABLE_DESTINATION_WITH_PLCPLUG_DESIGNATION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_CABLE_DESTINATION_WITH_PLCPLUG_DESIGNATION, index, pv);
+            this.setProp(AnyPropertyId.FUNC_CABLE_DESTINATION_WITH_PLCPLUG_DESIGNATION, index, pv);
         }
         
         public PropertyValue FUNC_CABLE_DESTINATION_WITH_PLCPLUG_DESIGNATION {
             set {
-                this.setProp(Property.FUNC_CABLE_DESTINATION_WITH_PLCPLUG_DESIGNATION, value);
+                this.setProp(AnyPropertyId.FUNC_CABLE_DESTINATION_WITH_PLCPLUG_DESIGNATION, value);
             }
         }
         
         public void set_FUNC_PLC_BUS_ADDRESS_2(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLC_BUS_ADDRESS_2, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLC_BUS_ADDRESS_2, index, pv);
         }
         
         public PropertyValue FUNC_PLC_BUS_ADDRESS_2 {
             set {
-                this.setProp(Property.FUNC_PLC_BUS_ADDRESS_2, value);
+                this.setProp(AnyPropertyId.FUNC_PLC_BUS_ADDRESS_2, value);
             }
         }
         
@@ -159,122 +159,122 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// are named, so keep each as written when calling it.
         /// </summary>
         public void set_FUNC_PLCBUS_ADDRESS_2_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCBUS_ADDRESS_2_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCBUS_ADDRESS_2_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLCBUS_ADDRESS_2_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLCBUS_ADDRESS_2_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLCBUS_ADDRESS_2_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLC_SIGNALRANGE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLC_SIGNALRANGE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLC_SIGNALRANGE, index, pv);
         }
         
         public PropertyValue FUNC_PLC_SIGNALRANGE {
             set {
-                this.setProp(Property.FUNC_PLC_SIGNALRANGE, value);
+                this.setProp(AnyPropertyId.FUNC_PLC_SIGNALRANGE, value);
             }
         }
         
         public void set_FUNCTION_TEMPLATE_DESCRIPTION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNCTION_TEMPLATE_DESCRIPTION, index, pv);
+            this.setProp(AnyPropertyId.FUNCTION_TEMPLATE_DESCRIPTION, index, pv);
         }
         
         public PropertyValue FUNCTION_TEMPLATE_DESCRIPTION {
             set {
-                this.setProp(Property.FUNCTION_TEMPLATE_DESCRIPTION, value);
+                this.setProp(AnyPropertyId.FUNCTION_TEMPLATE_DESCRIPTION, value);
             }
         }
         
         public void set_FUNC_PLC_BUS_INTERFACENAME_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLC_BUS_INTERFACENAME_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLC_BUS_INTERFACENAME_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLC_BUS_INTERFACENAME_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLC_BUS_INTERFACENAME_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLC_BUS_INTERFACENAME_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLC_BUS_INTERFACENAME_MASTER_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLC_BUS_INTERFACENAME_MASTER_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLC_BUS_INTERFACENAME_MASTER_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLC_BUS_INTERFACENAME_MASTER_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLC_BUS_INTERFACENAME_MASTER_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLC_BUS_INTERFACENAME_MASTER_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_4_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_4_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_4_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_4_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_4_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_4_INPUTS, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_5_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_5_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_5_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_5_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_5_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_5_INPUTS, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_6_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_6_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_6_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_6_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_6_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_6_INPUTS, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_7_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_7_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_7_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_7_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_7_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_7_INPUTS, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_8_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_8_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_8_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_8_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_8_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_8_INPUTS, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_9_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_9_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_9_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_9_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_9_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_9_INPUTS, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_10_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_10_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_10_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_10_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_10_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_10_INPUTS, value);
             }
         }
         
@@ -283,22 +283,22 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// GUID.
         /// </summary>
         public void set_FUNC_ARTICLE_AML_GUID(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_ARTICLE_AML_GUID, index, pv);
+            this.setProp(AnyPropertyId.FUNC_ARTICLE_AML_GUID, index, pv);
         }
         
         public PropertyValue FUNC_ARTICLE_AML_GUID {
             set {
-                this.setProp(Property.FUNC_ARTICLE_AML_GUID, value);
+                this.setProp(AnyPropertyId.FUNC_ARTICLE_AML_GUID, value);
             }
         }
         
         public void set_FUNC_PLCADDRESS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCADDRESS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCADDRESS, index, pv);
         }
         
         public PropertyValue FUNC_PLCADDRESS {
             set {
-                this.setProp(Property.FUNC_PLCADDRESS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCADDRESS, value);
             }
         }
         
@@ -308,7 +308,7 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// IntelliSense, even though both members write the same FUNC_DEVICETAG_GENERATED property.
         /// </summary>
         public void set_FUNC_DEVICETAG_GENERATED(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_DEVICETAG_GENERATED, index, pv);
+            this.setProp(AnyPropertyId.FUNC_DEVICETAG_GENERATED, index, pv);
         }
         
         /// <summary>
@@ -320,7 +320,7 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         public PropertyValue FUNC_DEVICETAG_GENERATED {
             set {
-                this.setProp(Property.FUNC_DEVICETAG_GENERATED, value);
+                this.setProp(AnyPropertyId.FUNC_DEVICETAG_GENERATED, value);
             }
         }
         
@@ -329,42 +329,42 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// members. Writing one through this class does not clear or update the other two.
         /// </summary>
         public void set_FUNC_PLCSYMBOLICADDRESS_MANUAL(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCSYMBOLICADDRESS_MANUAL, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCSYMBOLICADDRESS_MANUAL, index, pv);
         }
         
         public PropertyValue FUNC_PLCSYMBOLICADDRESS_MANUAL {
             set {
-                this.setProp(Property.FUNC_PLCSYMBOLICADDRESS_MANUAL, value);
+                this.setProp(AnyPropertyId.FUNC_PLCSYMBOLICADDRESS_MANUAL, value);
             }
         }
         
         public void set_FUNC_PLCSYMBOLICADDRESS_CALCULATED(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCSYMBOLICADDRESS_CALCULATED, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCSYMBOLICADDRESS_CALCULATED, index, pv);
         }
         
         public PropertyValue FUNC_PLCSYMBOLICADDRESS_CALCULATED {
             set {
-                this.setProp(Property.FUNC_PLCSYMBOLICADDRESS_CALCULATED, value);
+                this.setProp(AnyPropertyId.FUNC_PLCSYMBOLICADDRESS_CALCULATED, value);
             }
         }
         
         public void set_FUNC_PLCSYMBOLICADDRESS_AUTOMATIC(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCSYMBOLICADDRESS_AUTOMATIC, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCSYMBOLICADDRESS_AUTOMATIC, index, pv);
         }
         
         public PropertyValue FUNC_PLCSYMBOLICADDRESS_AUTOMATIC {
             set {
-                this.setProp(Property.FUNC_PLCSYMBOLICADDRESS_AUTOMATIC, value);
+                this.setProp(AnyPropertyId.FUNC_PLCSYMBOLICADDRESS_AUTOMATIC, value);
             }
         }
         
         public void set_FUNC_PLCDATATYPE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCDATATYPE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCDATATYPE, index, pv);
         }
         
         public PropertyValue FUNC_PLCDATATYPE {
             set {
-                this.setProp(Property.FUNC_PLCDATATYPE, value);
+                this.setProp(AnyPropertyId.FUNC_PLCDATATYPE, value);
             }
         }
         
@@ -374,62 +374,62 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// MANUAL, AUTOMATIC and CALCULATED members.
         /// </summary>
         public void set_FUNC_PLCPLUG_DESIGNATION_MANUAL(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCPLUG_DESIGNATION_MANUAL, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCPLUG_DESIGNATION_MANUAL, index, pv);
         }
         
         public PropertyValue FUNC_PLCPLUG_DESIGNATION_MANUAL {
             set {
-                this.setProp(Property.FUNC_PLCPLUG_DESIGNATION_MANUAL, value);
+                this.setProp(AnyPropertyId.FUNC_PLCPLUG_DESIGNATION_MANUAL, value);
             }
         }
         
         public void set_FUNC_PLCCHANNEL_DESIGNATION_MANUAL(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCCHANNEL_DESIGNATION_MANUAL, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCCHANNEL_DESIGNATION_MANUAL, index, pv);
         }
         
         public PropertyValue FUNC_PLCCHANNEL_DESIGNATION_MANUAL {
             set {
-                this.setProp(Property.FUNC_PLCCHANNEL_DESIGNATION_MANUAL, value);
+                this.setProp(AnyPropertyId.FUNC_PLCCHANNEL_DESIGNATION_MANUAL, value);
             }
         }
         
         public void set_FUNC_PLCSTATIONNAME(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCSTATIONNAME, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCSTATIONNAME, index, pv);
         }
         
         public PropertyValue FUNC_PLCSTATIONNAME {
             set {
-                this.setProp(Property.FUNC_PLCSTATIONNAME, value);
+                this.setProp(AnyPropertyId.FUNC_PLCSTATIONNAME, value);
             }
         }
         
         public void set_FUNC_PLCSTATIONTYPE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCSTATIONTYPE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCSTATIONTYPE, index, pv);
         }
         
         public PropertyValue FUNC_PLCSTATIONTYPE {
             set {
-                this.setProp(Property.FUNC_PLCSTATIONTYPE, value);
+                this.setProp(AnyPropertyId.FUNC_PLCSTATIONTYPE, value);
             }
         }
         
         public void set_FUNC_PLCRACK(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCRACK, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCRACK, index, pv);
         }
         
         public PropertyValue FUNC_PLCRACK {
             set {
-                this.setProp(Property.FUNC_PLCRACK, value);
+                this.setProp(AnyPropertyId.FUNC_PLCRACK, value);
             }
         }
         
         public void set_FUNC_PLCSOCKET(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCSOCKET, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCSOCKET, index, pv);
         }
         
         public PropertyValue FUNC_PLCSOCKET {
             set {
-                this.setProp(Property.FUNC_PLCSOCKET, value);
+                this.setProp(AnyPropertyId.FUNC_PLCSOCKET, value);
             }
         }
         
@@ -438,62 +438,62 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// carried out in this class.
         /// </summary>
         public void set_FUNC_PLC_IGNORE_BUSADDRESS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLC_IGNORE_BUSADDRESS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLC_IGNORE_BUSADDRESS, index, pv);
         }
         
         public PropertyValue FUNC_PLC_IGNORE_BUSADDRESS {
             set {
-                this.setProp(Property.FUNC_PLC_IGNORE_BUSADDRESS, value);
+                this.setProp(AnyPropertyId.FUNC_PLC_IGNORE_BUSADDRESS, value);
             }
         }
         
         public void set_FUNC_PLCDP_SYSTEM(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCDP_SYSTEM, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCDP_SYSTEM, index, pv);
         }
         
         public PropertyValue FUNC_PLCDP_SYSTEM {
             set {
-                this.setProp(Property.FUNC_PLCDP_SYSTEM, value);
+                this.setProp(AnyPropertyId.FUNC_PLCDP_SYSTEM, value);
             }
         }
         
         public void set_FUNC_PLCMASTER(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCMASTER, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCMASTER, index, pv);
         }
         
         public PropertyValue FUNC_PLCMASTER {
             set {
-                this.setProp(Property.FUNC_PLCMASTER, value);
+                this.setProp(AnyPropertyId.FUNC_PLCMASTER, value);
             }
         }
         
         public void set_FUNC_PLCDEVICE_ID(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCDEVICE_ID, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCDEVICE_ID, index, pv);
         }
         
         public PropertyValue FUNC_PLCDEVICE_ID {
             set {
-                this.setProp(Property.FUNC_PLCDEVICE_ID, value);
+                this.setProp(AnyPropertyId.FUNC_PLCDEVICE_ID, value);
             }
         }
         
         public void set_FUNC_PLCTYPE_ID(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCTYPE_ID, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCTYPE_ID, index, pv);
         }
         
         public PropertyValue FUNC_PLCTYPE_ID {
             set {
-                this.setProp(Property.FUNC_PLCTYPE_ID, value);
+                this.setProp(AnyPropertyId.FUNC_PLCTYPE_ID, value);
             }
         }
         
         public void set_FUNC_PLCOBJECT_DESCRIPTION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCOBJECT_DESCRIPTION, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCOBJECT_DESCRIPTION, index, pv);
         }
         
         public PropertyValue FUNC_PLCOBJECT_DESCRIPTION {
             set {
-                this.setProp(Property.FUNC_PLCOBJECT_DESCRIPTION, value);
+                this.setProp(AnyPropertyId.FUNC_PLCOBJECT_DESCRIPTION, value);
             }
         }
         
@@ -502,12 +502,12 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// parses nor compares it.
         /// </summary>
         public void set_FUNC_PLCFIRMWARE_VERSION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCFIRMWARE_VERSION, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCFIRMWARE_VERSION, index, pv);
         }
         
         public PropertyValue FUNC_PLCFIRMWARE_VERSION {
             set {
-                this.setProp(Property.FUNC_PLCFIRMWARE_VERSION, value);
+                this.setProp(AnyPropertyId.FUNC_PLCFIRMWARE_VERSION, value);
             }
         }
         
@@ -517,12 +517,12 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// FUNC_PLCGROUP_STARTADDRESS_INDIRECT further down. Each of them must be set on its own.
         /// </summary>
         public void set_FUNC_PLCGROUP_STARTADDRESS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS, value);
             }
         }
         
@@ -531,72 +531,72 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// FUNC_PLCSTATIONNAME. Setting one never writes the other through this class.
         /// </summary>
         public void set_FUNC_PLCSTATIONNAME_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCSTATIONNAME_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCSTATIONNAME_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLCSTATIONNAME_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLCSTATIONNAME_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLCSTATIONNAME_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLCRACK_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCRACK_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCRACK_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLCRACK_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLCRACK_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLCRACK_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLCSOCKET_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCSOCKET_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCSOCKET_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLCSOCKET_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLCSOCKET_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLCSOCKET_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLCMASTER_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCMASTER_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCMASTER_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLCMASTER_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLCMASTER_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLCMASTER_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLCDP_SYSTEM_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCDP_SYSTEM_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCDP_SYSTEM_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLCDP_SYSTEM_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLCDP_SYSTEM_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLCDP_SYSTEM_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLCBUS_ADDRESS_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCBUS_ADDRESS_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCBUS_ADDRESS_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLCBUS_ADDRESS_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLCBUS_ADDRESS_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLCBUS_ADDRESS_INDIRECT, value);
             }
         }
         
@@ -605,32 +605,32 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// FUNC_PLCRACK_INDIRECT. Setting one of them never changes the others.
         /// </summary>
         public void set_FUNC_PLCTHISRACK(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCTHISRACK, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCTHISRACK, index, pv);
         }
         
         public PropertyValue FUNC_PLCTHISRACK {
             set {
-                this.setProp(Property.FUNC_PLCTHISRACK, value);
+                this.setProp(AnyPropertyId.FUNC_PLCTHISRACK, value);
             }
         }
         
         public void set_FUNC_PLCCHANNEL_DESIGNATION_AUTOMATIC(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCCHANNEL_DESIGNATION_AUTOMATIC, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCCHANNEL_DESIGNATION_AUTOMATIC, index, pv);
         }
         
         public PropertyValue FUNC_PLCCHANNEL_DESIGNATION_AUTOMATIC {
             set {
-                this.setProp(Property.FUNC_PLCCHANNEL_DESIGNATION_AUTOMATIC, value);
+                this.setProp(AnyPropertyId.FUNC_PLCCHANNEL_DESIGNATION_AUTOMATIC, value);
             }
         }
         
         public void set_FUNCTION_TEMPLATE_COMBINATION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNCTION_TEMPLATE_COMBINATION, index, pv);
+            this.setProp(AnyPropertyId.FUNCTION_TEMPLATE_COMBINATION, index, pv);
         }
         
         public PropertyValue FUNCTION_TEMPLATE_COMBINATION {
             set {
-                this.setProp(Property.FUNCTION_TEMPLATE_COMBINATION, value);
+                this.setProp(AnyPropertyId.FUNCTION_TEMPLATE_COMBINATION, value);
             }
         }
         
@@ -639,82 +639,82 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// trigger any numbering itself.
         /// </summary>
         public void set_FUNC_PLCPREVENT_NUMERATION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCPREVENT_NUMERATION, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCPREVENT_NUMERATION, index, pv);
         }
         
         public PropertyValue FUNC_PLCPREVENT_NUMERATION {
             set {
-                this.setProp(Property.FUNC_PLCPREVENT_NUMERATION, value);
+                this.setProp(AnyPropertyId.FUNC_PLCPREVENT_NUMERATION, value);
             }
         }
         
         public void set_FUNC_PLCPLUG_DESIGNATION_AUTOMATIC(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCPLUG_DESIGNATION_AUTOMATIC, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCPLUG_DESIGNATION_AUTOMATIC, index, pv);
         }
         
         public PropertyValue FUNC_PLCPLUG_DESIGNATION_AUTOMATIC {
             set {
-                this.setProp(Property.FUNC_PLCPLUG_DESIGNATION_AUTOMATIC, value);
+                this.setProp(AnyPropertyId.FUNC_PLCPLUG_DESIGNATION_AUTOMATIC, value);
             }
         }
         
         public void set_FUNC_PLCADDRESSRANGE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCADDRESSRANGE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCADDRESSRANGE, index, pv);
         }
         
         public PropertyValue FUNC_PLCADDRESSRANGE {
             set {
-                this.setProp(Property.FUNC_PLCADDRESSRANGE, value);
+                this.setProp(AnyPropertyId.FUNC_PLCADDRESSRANGE, value);
             }
         }
         
         public void set_FUNC_PLCCPU(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCCPU, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCCPU, index, pv);
         }
         
         public PropertyValue FUNC_PLCCPU {
             set {
-                this.setProp(Property.FUNC_PLCCPU, value);
+                this.setProp(AnyPropertyId.FUNC_PLCCPU, value);
             }
         }
         
         public void set_FUNC_PLCCPU_INDIRECT(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCCPU_INDIRECT, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCCPU_INDIRECT, index, pv);
         }
         
         public PropertyValue FUNC_PLCCPU_INDIRECT {
             set {
-                this.setProp(Property.FUNC_PLCCPU_INDIRECT, value);
+                this.setProp(AnyPropertyId.FUNC_PLCCPU_INDIRECT, value);
             }
         }
         
         public void set_FUNC_PLCPLUG_AND_CONNPTDESIGNATION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCPLUG_AND_CONNPTDESIGNATION, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCPLUG_AND_CONNPTDESIGNATION, index, pv);
         }
         
         public PropertyValue FUNC_PLCPLUG_AND_CONNPTDESIGNATION {
             set {
-                this.setProp(Property.FUNC_PLCPLUG_AND_CONNPTDESIGNATION, value);
+                this.setProp(AnyPropertyId.FUNC_PLCPLUG_AND_CONNPTDESIGNATION, value);
             }
         }
         
         public void set_FUNC_PLCCHANNEL_DESIGNATION_CALCULATED(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCCHANNEL_DESIGNATION_CALCULATED, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCCHANNEL_DESIGNATION_CALCULATED, index, pv);
         }
         
         public PropertyValue FUNC_PLCCHANNEL_DESIGNATION_CALCULATED {
             set {
-                this.setProp(Property.FUNC_PLCCHANNEL_DESIGNATION_CALCULATED, value);
+                this.setProp(AnyPropertyId.FUNC_PLCCHANNEL_DESIGNATION_CALCULATED, value);
             }
         }
         
         public void set_FUNC_PLCMODULENAME(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCMODULENAME, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCMODULENAME, index, pv);
         }
         
         public PropertyValue FUNC_PLCMODULENAME {
             set {
-                this.setProp(Property.FUNC_PLCMODULENAME, value);
+                this.setProp(AnyPropertyId.FUNC_PLCMODULENAME, value);
             }
         }
         
@@ -722,22 +722,22 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// The value is stored as given. No I/O entries are changed here.
         /// </summary>
         public void set_FUNC_PLCDEACTIVATED_IO(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCDEACTIVATED_IO, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCDEACTIVATED_IO, index, pv);
         }
         
         public PropertyValue FUNC_PLCDEACTIVATED_IO {
             set {
-                this.setProp(Property.FUNC_PLCDEACTIVATED_IO, value);
+                this.setProp(AnyPropertyId.FUNC_PLCDEACTIVATED_IO, value);
             }
         }
         
         public void set_FUNC_PLCSAFETYADDRESS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCSAFETYADDRESS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCSAFETYADDRESS, index, pv);
         }
         
         public PropertyValue FUNC_PLCSAFETYADDRESS {
             set {
-                this.setProp(Property.FUNC_PLCSAFETYADDRESS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCSAFETYADDRESS, value);
             }
         }
         
@@ -746,22 +746,22 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// must each be set.
         /// </summary>
         public void set_FUNC_MOUNTINGPLATE_CAPTIONFORM(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_MOUNTINGPLATE_CAPTIONFORM, index, pv);
+            this.setProp(AnyPropertyId.FUNC_MOUNTINGPLATE_CAPTIONFORM, index, pv);
         }
         
         public PropertyValue FUNC_MOUNTINGPLATE_CAPTIONFORM {
             set {
-                this.setProp(Property.FUNC_MOUNTINGPLATE_CAPTIONFORM, value);
+                this.setProp(AnyPropertyId.FUNC_MOUNTINGPLATE_CAPTIONFORM, value);
             }
         }
         
         public void set_FUNC_MOUNTINGPLATE_FORMEVALUATION(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_MOUNTINGPLATE_FORMEVALUATION, index, pv);
+            this.setProp(AnyPropertyId.FUNC_MOUNTINGPLATE_FORMEVALUATION, index, pv);
         }
         
         public PropertyValue FUNC_MOUNTINGPLATE_FORMEVALUATION {
             set {
-                this.setProp(Property.FUNC_MOUNTINGPLATE_FORMEVALUATION, value);
+                this.setProp(AnyPropertyId.FUNC_MOUNTINGPLATE_FORMEVALUATION, value);
             }
         }
         
@@ -770,42 +770,42 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// them.
         /// </summary>
         public void set_FUNC_BOXFUNCTION_FIXEDSIZE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_BOXFUNCTION_FIXEDSIZE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_BOXFUNCTION_FIXEDSIZE, index, pv);
         }
         
         public PropertyValue FUNC_BOXFUNCTION_FIXEDSIZE {
             set {
-                this.setProp(Property.FUNC_BOXFUNCTION_FIXEDSIZE, value);
+                this.setProp(AnyPropertyId.FUNC_BOXFUNCTION_FIXEDSIZE, value);
             }
         }
         
         public void set_FUNC_PLCBUSINTERFACENAME_AND_PLCPLUG(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCBUSINTERFACENAME_AND_PLCPLUG, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCBUSINTERFACENAME_AND_PLCPLUG, index, pv);
         }
         
         public PropertyValue FUNC_PLCBUSINTERFACENAME_AND_PLCPLUG {
             set {
-                this.setProp(Property.FUNC_PLCBUSINTERFACENAME_AND_PLCPLUG, value);
+                this.setProp(AnyPropertyId.FUNC_PLCBUSINTERFACENAME_AND_PLCPLUG, value);
             }
         }
         
         public void set_FUNC_PLCISMOUNTEDONHEADMODULE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCISMOUNTEDONHEADMODULE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCISMOUNTEDONHEADMODULE, index, pv);
         }
         
         public PropertyValue FUNC_PLCISMOUNTEDONHEADMODULE {
             set {
-                this.setProp(Property.FUNC_PLCISMOUNTEDONHEADMODULE, value);
+                this.setProp(AnyPropertyId.FUNC_PLCISMOUNTEDONHEADMODULE, value);
             }
         }
         
         public void set_FUNC_ISPLACEDIN_FUNCTIONALOVERVIEW(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_ISPLACEDIN_FUNCTIONALOVERVIEW, index, pv);
+            this.setProp(AnyPropertyId.FUNC_ISPLACEDIN_FUNCTIONALOVERVIEW, index, pv);
         }
         
         public PropertyValue FUNC_ISPLACEDIN_FUNCTIONALOVERVIEW {
             set {
-                this.setProp(Property.FUNC_ISPLACEDIN_FUNCTIONALOVERVIEW, value);
+                this.setProp(AnyPropertyId.FUNC_ISPLACEDIN_FUNCTIONALOVERVIEW, value);
             }
         }
         
@@ -814,52 +814,52 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// validated here.
         /// </summary>
         public void set_FUNC_PLC_SUBNETMASK(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLC_SUBNETMASK, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLC_SUBNETMASK, index, pv);
         }
         
         public PropertyValue FUNC_PLC_SUBNETMASK {
             set {
-                this.setProp(Property.FUNC_PLC_SUBNETMASK, value);
+                this.setProp(AnyPropertyId.FUNC_PLC_SUBNETMASK, value);
             }
         }
         
         public void set_FUNC_PLC_BUS_INTERFACENAME(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLC_BUS_INTERFACENAME, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLC_BUS_INTERFACENAME, index, pv);
         }
         
         public PropertyValue FUNC_PLC_BUS_INTERFACENAME {
             set {
-                this.setProp(Property.FUNC_PLC_BUS_INTERFACENAME, value);
+                this.setProp(AnyPropertyId.FUNC_PLC_BUS_INTERFACENAME, value);
             }
         }
         
         public void set_FUNC_PLC_BUS_INTERFACENAME_MASTER(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLC_BUS_INTERFACENAME_MASTER, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLC_BUS_INTERFACENAME_MASTER, index, pv);
         }
         
         public PropertyValue FUNC_PLC_BUS_INTERFACENAME_MASTER {
             set {
-                this.setProp(Property.FUNC_PLC_BUS_INTERFACENAME_MASTER, value);
+                this.setProp(AnyPropertyId.FUNC_PLC_BUS_INTERFACENAME_MASTER, value);
             }
         }
         
         public void set_FUNC_LOGDEF_PLCDESTINATIONTRACKING(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_LOGDEF_PLCDESTINATIONTRACKING, index, pv);
+            this.setProp(AnyPropertyId.FUNC_LOGDEF_PLCDESTINATIONTRACKING, index, pv);
         }
         
         public PropertyValue FUNC_LOGDEF_PLCDESTINATIONTRACKING {
             set {
-                this.setProp(Property.FUNC_LOGDEF_PLCDESTINATIONTRACKING, value);
+                this.setProp(AnyPropertyId.FUNC_LOGDEF_PLCDESTINATIONTRACKING, value);
             }
         }
         
         public void set_FUNC_ARTICLEPLACEMENT_CAPTIONID(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_ARTICLEPLACEMENT_CAPTIONID, index, pv);
+            this.setProp(AnyPropertyId.FUNC_ARTICLEPLACEMENT_CAPTIONID, index, pv);
         }
         
         public PropertyValue FUNC_ARTICLEPLACEMENT_CAPTIONID {
             set {
-                this.setProp(Property.FUNC_ARTICLEPLACEMENT_CAPTIONID, value);
+                this.setProp(AnyPropertyId.FUNC_ARTICLEPLACEMENT_CAPTIONID, value);
             }
         }
         
@@ -868,32 +868,32 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// this class.
         /// </summary>
         public void set_FUNC_ARTICLEPLACEMENT_ROTATIONANGLE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_ARTICLEPLACEMENT_ROTATIONANGLE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_ARTICLEPLACEMENT_ROTATIONANGLE, index, pv);
         }
         
         public PropertyValue FUNC_ARTICLEPLACEMENT_ROTATIONANGLE {
             set {
-                this.setProp(Property.FUNC_ARTICLEPLACEMENT_ROTATIONANGLE, value);
+                this.setProp(AnyPropertyId.FUNC_ARTICLEPLACEMENT_ROTATIONANGLE, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_11_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_11_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_11_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_11_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_11_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_11_INPUTS, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_12_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_12_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_12_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_12_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_12_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_12_INPUTS, value);
             }
         }
         
@@ -903,12 +903,12 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// sits.
         /// </summary>
         public void set_FUNC_PLCGROUP_STARTADDRESS_2_INPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_2_INPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_2_INPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_2_INPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_2_INPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_2_INPUTS, value);
             }
         }
         
@@ -918,32 +918,32 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// this class, output variants exist only for numbers 2 to 4.
         /// </summary>
         public void set_FUNC_PLCGROUP_STARTADDRESS_2_OUTPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_2_OUTPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_2_OUTPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_2_OUTPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_2_OUTPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_2_OUTPUTS, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_3_OUTPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_3_OUTPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_3_OUTPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_3_OUTPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_3_OUTPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_3_OUTPUTS, value);
             }
         }
         
         public void set_FUNC_PLCGROUP_STARTADDRESS_4_OUTPUTS(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_4_OUTPUTS, index, pv);
+            this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_4_OUTPUTS, index, pv);
         }
         
         public PropertyValue FUNC_PLCGROUP_STARTADDRESS_4_OUTPUTS {
             set {
-                this.setProp(Property.FUNC_PLCGROUP_STARTADDRESS_4_OUTPUTS, value);
+                this.setProp(AnyPropertyId.FUNC_PLCGROUP_STARTADDRESS_4_OUTPUTS, value);
             }
         }
         
@@ -952,12 +952,12 @@ namespace Quadato.DorvaLix.DataModel.E3D {
         /// properties such as FUNC_BOXFUNCTION_FIXEDSIZE.
         /// </summary>
         public void set_FUNC_ARTICLEPLACEMENT_PLACEMENT_XSIZE(int index, PropertyValue pv) {
-            this.setProp(Property.FUNC_ARTICLEPLACEMENT_PLACEMENT_XSIZE, index, pv);
+            this.setProp(AnyPropertyId.FUNC_ARTICLEPLACEMENT_PLACEMENT_XSIZE, index, pv);
         }
         
         public PropertyValue FUNC_ARTICLEPLACEMENT_PLACEMENT_XSIZE {
             set {
-                this.setProp(Property.FUNC_ARTICLEPLACEMENT_PLACEMENT_XSIZE, value);
+                this.setProp(AnyPropertyId.FUNC_ARTICLEPLACEMENT_PLACEMENT_XSIZE, value);
             }
         }
     }

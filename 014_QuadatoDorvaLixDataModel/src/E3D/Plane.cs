@@ -91,7 +91,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		}
 
 		public unsafe Plane()
-			: base(0L)
+			: base(null)
 		{
 		}
 

@@ -18,7 +18,7 @@ public class RoutingAccessory :
   /// <summary>
   /// Unbound until a native object is created or bound.
   /// </summary>
-  public unsafe RoutingAccessory() : base(0L)
+  public unsafe RoutingAccessory() : base(null)
   {
   }
 

@@ -5,6 +5,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// \includedoc plplistwrappers_placement3d.txt
     public class RoutingAccessoryPropertyList : Placement3DPropertyList
     {
+        public RoutingAccessoryPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public RoutingAccessoryPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel.E3D {
     /// RoutingAccessoryPropertyList.
     /// </summary>
     public class RoutingHosePropertyList : RoutingAccessoryPropertyList {
+        public RoutingHosePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public RoutingHosePropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {

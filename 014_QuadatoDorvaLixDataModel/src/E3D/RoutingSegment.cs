@@ -18,7 +18,7 @@ public class RoutingSegment :
   /// <summary>
   /// Unbound until a native object is created or bound.
   /// </summary>
-  public unsafe RoutingSegment() : base(0L)
+  public unsafe RoutingSegment() : base(null)
   {
   }
 

@@ -12,6 +12,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// </summary>
     public class RoutingSegmentPropertyList : Function3DPropertyList
     {
+        public RoutingSegmentPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public RoutingSegmentPropertyList()
+        {
+        }
+
         private void EmptyStepOne()
         {
         }

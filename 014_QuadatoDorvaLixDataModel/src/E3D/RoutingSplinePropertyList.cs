@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel.E3D
     /// <summary>Property list for the object RoutingSpline.</summary>
     public class RoutingSplinePropertyList : RoutingSegmentPropertyList
     {
+        public RoutingSplinePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public RoutingSplinePropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

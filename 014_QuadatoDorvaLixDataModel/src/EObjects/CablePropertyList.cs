@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel.EObjects
     /// </summary>
     public class CablePropertyList : FunctionPropertyList
     {
+        public CablePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public CablePropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }
@@ -158,7 +166,6 @@ namespace Quadato.DorvaLix.DataModel.EObjects
         /// The indexer writes CABLE_DISTRIBUTORS (0x8927) only, so list[i] = v equals set with
         /// index i for that property.
         /// </summary>
-        [IndexerName("CABLE_DISTRIBUTORS")]
         public PropertyValue this[int index]
         {
             set

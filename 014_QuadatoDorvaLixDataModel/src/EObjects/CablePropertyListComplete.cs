@@ -10,6 +10,14 @@ namespace Quadato.DorvaLix.DataModel.EObjects
 	/// </summary>
 	public class CablePropertyListComplete : CablePropertyList
 	{
+		public CablePropertyListComplete(StorableObject obj) : base(obj)
+		{
+		}
+
+		public CablePropertyListComplete()
+		{
+		}
+
 		private Internal.fy m_pCblInterface;
 
 		[HandleProcessCorruptedStateExceptions]

@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel.EObjects
     /// </summary>
     public class PlugStripPropertyList : FunctionPropertyList
     {
+        public PlugStripPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public PlugStripPropertyList()
+        {
+        }
+
         /// <summary>
         /// IDs run consecutively from 35200 to 35212; reusing or shifting one would make two names
         /// write the same property.

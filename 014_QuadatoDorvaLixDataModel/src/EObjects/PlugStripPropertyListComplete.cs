@@ -10,6 +10,14 @@ namespace Quadato.DorvaLix.DataModel.EObjects
 	/// </summary>
 	public class PlugStripPropertyListComplete : PlugStripPropertyList
 	{
+		public PlugStripPropertyListComplete(StorableObject obj) : base(obj)
+		{
+		}
+
+		public PlugStripPropertyListComplete()
+		{
+		}
+
 		private fx m_pPSInterface;
 
 		[HandleProcessCorruptedStateExceptions]

@@ -47,7 +47,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects
         ///  <para>Create a new terminal strip.</para>
         /// </summary>
         public TerminalStrip()
-            :base(0L)
+            :base(null)
         {
         }
 

@@ -10,6 +10,14 @@ namespace Quadato.DorvaLix.DataModel.EObjects
     /// </summary>
     public class TerminalStripPropertyList : FunctionPropertyList
     {
+        public TerminalStripPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public TerminalStripPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }
@@ -189,7 +197,6 @@ namespace Quadato.DorvaLix.DataModel.EObjects
         /// The indexer writes the same number as TERMINALSTRIP_COUNTOFTERMINALMAINS, so list[i] = v
         /// equals set with index i for that property and no other.
         /// </summary>
-        [IndexerName("TERMINALSTRIP_COUNTOFTERMINALMAINS")]
         public PropertyValue this[int index]
         {
             set

@@ -10,6 +10,14 @@ namespace Quadato.DorvaLix.DataModel.EObjects
 	/// </summary>
 	public class TerminalStripPropertyListComplete : TerminalStripPropertyList
 	{
+		public TerminalStripPropertyListComplete(StorableObject obj) : base(obj)
+		{
+		}
+
+		public TerminalStripPropertyListComplete()
+		{
+		}
+
 		private fx m_pTSInterface;
 
 		[HandleProcessCorruptedStateExceptions]

@@ -8,7 +8,7 @@ namespace Quadato.DorvaLix.DataModel.Filters;
 /// </summary>
 internal class FunctionCategory : Part
 {
-    private Quadato.DorvaLix.DataModel.Graphics.Function.Enums.Category category;
+    private Quadato.DorvaLix.DataModel.Function.Enums.Category category;
 
     private unsafe DMFunctionQuery* q;
 

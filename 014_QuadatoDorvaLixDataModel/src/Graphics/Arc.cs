@@ -33,7 +33,7 @@ public partial class Arc : GraphicalPlacement
 ///  <para>Create a new arc.</para>
 /// </summary>
   public Arc()
-    : base(0L)
+    : base(null)
   {   
   }
 

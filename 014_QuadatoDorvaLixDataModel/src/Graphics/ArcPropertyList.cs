@@ -12,6 +12,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// </summary>
     public class ArcPropertyList : GraphicalPlacementPropertyList
     {
+        public ArcPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public ArcPropertyList()
+        {
+        }
+
         private void EmptyStepOne()
         {
         }

@@ -27,7 +27,7 @@ public class Comment : Text
 ///  <para>Create a new Comment.</para>
 /// </summary>
   public Comment()
-    : base(0L)
+    : base(null)
   {
   }
 

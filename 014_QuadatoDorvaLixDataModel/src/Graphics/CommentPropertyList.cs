@@ -3,6 +3,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics {
     /// Property list for comments. It inherits everything from TextPropertyList.
     /// </summary>
     public class CommentPropertyList : TextPropertyList {
+        public CommentPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public CommentPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {

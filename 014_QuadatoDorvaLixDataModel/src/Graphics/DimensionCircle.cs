@@ -15,7 +15,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		{
 		}
 
-		public unsafe DimensionCircle() : base(0L)
+		public unsafe DimensionCircle() : base(null)
 		{
 		}
 

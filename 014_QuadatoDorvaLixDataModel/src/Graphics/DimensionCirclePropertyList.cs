@@ -6,6 +6,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// \includedoc plplistwrappers_graphical_placement.txt
     public class DimensionCirclePropertyList : GraphicalPlacementPropertyList
     {
+        public DimensionCirclePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public DimensionCirclePropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }
@@ -18,7 +26,6 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// Both setters write property 19017; the indexer passes the index as well, so one indexed
         /// entry of the value can be set.
         /// </summary>
-        [IndexerName("INSTANCE_SIZE")]
         public PropertyValue this[int index] { set => setProp((AnyPropertyId)19017, index, value); }
         public PropertyValue INSTANCE_SIZE { set => setProp((AnyPropertyId)19017,value); }
 

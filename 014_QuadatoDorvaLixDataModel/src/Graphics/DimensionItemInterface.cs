@@ -16,7 +16,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		{
 		}
 
-		public unsafe DimensionItem() : base(0L)
+		public unsafe DimensionItem() : base(null)
 		{
 		}
 

@@ -3,6 +3,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics {
     /// Property list for dimension items. Its only added property is the dimension length.
     /// </summary>
     public class DimensionItemPropertyList : GraphicalPlacementPropertyList {
+        public DimensionItemPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public DimensionItemPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {
@@ -25,7 +33,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics {
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_INSTANCE_SIZE(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.INSTANCE_SIZE, index, pv);
+            this.setProp(AnyPropertyId.INSTANCE_SIZE, index, pv);
         }
         /// <summary>
         /// Length of the dimension (distance between the two connection points).
@@ -34,7 +42,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics {
         /// </summary>
         public PropertyValue INSTANCE_SIZE {
             set {
-                this.setProp(DataPropertyIds.INSTANCE_SIZE, value);
+                this.setProp(AnyPropertyId.INSTANCE_SIZE, value);
             }
         }
     }

@@ -1,6 +1,6 @@
 using System;
 using Quadato.DorvaLix.Base;
-using Quadato.DorvaLix.DataModel.Properties;
+using static Quadato.DorvaLix.DataModel.Properties;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 

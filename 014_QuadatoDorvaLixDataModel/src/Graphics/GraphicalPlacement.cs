@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace Quadato.DorvaLix.DataModel.Graphics
 {
     /// <summary>Class local instances of graphical objects placement.</summary>
-    public class GraphicalPlacement : Placement
+    public partial class GraphicalPlacement : Placement
     {
         /// <summary>
         /// Created on demand elsewhere; disposed with this placement when disposing is true, so a

@@ -14,7 +14,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		{
 		}
 
-		public unsafe HyperLink() : base(0L)
+		public unsafe HyperLink() : base(null)
 		{
 		}
 

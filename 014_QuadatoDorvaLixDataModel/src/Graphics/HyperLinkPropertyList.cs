@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 	/// </summary>
 	public class HyperLinkPropertyList : TextBasePropertyList
 	{
+		public HyperLinkPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public HyperLinkPropertyList()
+		{
+		}
+
 		public void set_TEXT_CONTENTS(int index, PropertyValue pv) { setProp(AnyPropertyId.TEXT_CONTENTS, index, pv); }
 		public PropertyValue TEXT_CONTENTS { set { setProp(AnyPropertyId.TEXT_CONTENTS, value); } }
 
@@ -21,7 +29,6 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// The int indexer is renamed to DESCRIPTION, so list[i] = v writes the description at
 		/// index i; the plain DESCRIPTION property sets it without an index.
 		/// </summary>
-		[IndexerName("DESCRIPTION")]
 		public PropertyValue this[int index] { set { setProp(AnyPropertyId.DESCRIPTION, index, value); } }
 		public PropertyValue DESCRIPTION { set { setProp(AnyPropertyId.DESCRIPTION, value); } }
 

@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// </summary>
     public class ImagePropertyList : RectanglePropertyList
     {
+        public ImagePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public ImagePropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }
@@ -34,7 +42,6 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// The indexer targets DESCRIPTION_ML (0x4b6a), so list[i] = v writes that property at
         /// index i, not FILE.
         /// </summary>
-        [IndexerName("DESCRIPTION_ML")]
         public PropertyValue this[int index]
         {
             set

@@ -12,7 +12,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		{
 		}
 
-		public unsafe Line() : base(0L)
+		public unsafe Line() : base(null)
 		{
 		}
 

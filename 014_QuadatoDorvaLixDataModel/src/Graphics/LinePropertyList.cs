@@ -8,11 +8,18 @@ namespace Quadato.DorvaLix.DataModel.Graphics;
 /// </summary>
 public class LinePropertyList : GraphicalPlacementPropertyList
 {
+    public LinePropertyList(StorableObject obj) : base(obj)
+    {
+    }
+
+    public LinePropertyList()
+    {
+    }
+
     /// <summary>
     /// The indexer compiles as LINE_END_Y, so this[i] writes index i of id 19313 in place of a
     /// set_LINE_END_Y method.
     /// </summary>
-    [IndexerName("LINE_END_Y")]
     public PropertyValue this[int index]
     {
         set => setProp((AnyPropertyId)19313, index, value);

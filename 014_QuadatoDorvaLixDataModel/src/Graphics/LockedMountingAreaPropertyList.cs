@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// </summary>
     public class LockedMountingAreaPropertyList : RectanglePropertyList
     {
+        public LockedMountingAreaPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public LockedMountingAreaPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

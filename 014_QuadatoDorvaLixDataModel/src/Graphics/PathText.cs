@@ -14,7 +14,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		{
 		}
 
-		public unsafe PathText() : base(0L)
+		public unsafe PathText() : base(null)
 		{
 		}
 

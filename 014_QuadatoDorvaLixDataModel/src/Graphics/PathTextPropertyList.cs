@@ -3,6 +3,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics {
     /// Property list for path texts. The one property it adds is PATHTEXT_FUNCTIONS.
     /// </summary>
     public class PathTextPropertyList : TextPropertyList {
+        public PathTextPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public PathTextPropertyList()
+        {
+        }
+
         private void ReleaseManaged() {
         }
         private void ReleaseUnmanaged() {
@@ -25,11 +33,11 @@ namespace Quadato.DorvaLix.DataModel.Graphics {
         }
         [global::System.Runtime.CompilerServices.SpecialName]
         public void set_PATHTEXT_FUNCTIONS(int index, PropertyValue pv) {
-            this.setProp(DataPropertyIds.PATHTEXT_FUNCTIONS, index, pv);
+            this.setProp(AnyPropertyId.PATHTEXT_FUNCTIONS, index, pv);
         }
         public PropertyValue PATHTEXT_FUNCTIONS {
             set {
-                this.setProp(DataPropertyIds.PATHTEXT_FUNCTIONS, value);
+                this.setProp(AnyPropertyId.PATHTEXT_FUNCTIONS, value);
             }
         }
     }

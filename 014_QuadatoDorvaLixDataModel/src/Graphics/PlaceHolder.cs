@@ -465,7 +465,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// before any caller can reach them.
 		/// </summary>
 		public PlaceHolder()
-			: base(0L)
+			: base(null)
 		{
 			Values = new ValuesClass(this);
 			Variables = new VariablesClass(this);

@@ -12,6 +12,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// </summary>
     public class PlaceHolderPropertyList : GraphicalPlacementPropertyList
     {
+        public PlaceHolderPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public PlaceHolderPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }
@@ -106,7 +114,6 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// <summary>
         /// The indexer writes PLACEHOLDER_DELETE_AFTER_USAGE_IN_COGINEER (0x4b73) only.
         /// </summary>
-        [IndexerName("PLACEHOLDER_DELETE_AFTER_USAGE_IN_COGINEER")]
         public PropertyValue this[int index]
         {
             set

@@ -26,7 +26,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		}
 
 		public unsafe PolyLine()
-			: base(0L)
+			: base(null)
 		{
 		}
 

@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// </summary>
     public class PolyLinePropertyList : GraphicalPlacementPropertyList
     {
+        public PolyLinePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public PolyLinePropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

@@ -2,6 +2,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics;
 
 public class PropertyPlacementPropertyList : TextBasePropertyList
 {
+	public PropertyPlacementPropertyList(StorableObject obj) : base(obj)
+	{
+	}
+
+	public PropertyPlacementPropertyList()
+	{
+	}
+
 	private void ReleaseManaged()
 	{
 	}

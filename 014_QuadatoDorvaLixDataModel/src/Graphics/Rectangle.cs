@@ -8,13 +8,13 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 	/// <summary>
 	/// Base rectangle wrapper; Image and LockedMountingArea derive from it and override its cast.
 	/// </summary>
-	public class Rectangle : GraphicalPlacement
+	public partial class Rectangle : GraphicalPlacement
 	{
 		private protected unsafe Rectangle(DmgRectangleHandle* handle) : base((DmgVisibleInstanceHandle*)(void*)handle)
 		{
 		}
 
-		public unsafe Rectangle() : base(0L)
+		public unsafe Rectangle() : base(null)
 		{
 		}
 

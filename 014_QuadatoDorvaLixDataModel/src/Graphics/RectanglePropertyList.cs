@@ -2,6 +2,14 @@ using Quadato.DorvaLix.Base;
 namespace Quadato.DorvaLix.DataModel.Graphics {
 	/// <summary>Properties of Quadato.DorvaLix.DataModel.Graphics.Rectangle</summary>
 	public class RectanglePropertyList : GraphicalPlacementPropertyList {
+		public RectanglePropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public RectanglePropertyList()
+		{
+		}
+
 		private void onManagedDispose()
 		{
 		}

@@ -26,7 +26,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		}
 
 		public unsafe Shielding()
-			: base(0L)
+			: base(null)
 		{
 		}
 

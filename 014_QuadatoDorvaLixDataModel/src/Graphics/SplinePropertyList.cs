@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     /// </summary>
     public class SplinePropertyList : PolyLinePropertyList
     {
+        public SplinePropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public SplinePropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }

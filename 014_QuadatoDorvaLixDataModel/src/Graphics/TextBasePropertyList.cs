@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics;
 
 public class TextBasePropertyList : GraphicalPlacementPropertyList
 {
+	public TextBasePropertyList(StorableObject obj) : base(obj)
+	{
+	}
+
+	public TextBasePropertyList()
+	{
+	}
+
 	private void ReleaseManaged()
 	{
 	}
@@ -42,7 +50,6 @@ public class TextBasePropertyList : GraphicalPlacementPropertyList
 	/// This indexer holds the per-index values of INSTANCE_SIZE under id 19017; no separate
 	/// set_INSTANCE_SIZE method is declared.
 	/// </summary>
-	[IndexerName("INSTANCE_SIZE")]
 	public PropertyValue this[int index]
 	{
 		set

@@ -11,13 +11,20 @@ namespace Quadato.DorvaLix.DataModel.Graphics;
 /// </summary>
 public class TextPropertyList : TextBasePropertyList
 {
+    public TextPropertyList(StorableObject obj) : base(obj)
+    {
+    }
+
+    public TextPropertyList()
+    {
+    }
+
     /// <summary>
     /// The indexer compiles as DMG_TEXT_PARTREF_REFPOINT and is hidden like that property; this[i]
     /// writes index i of id 19205.
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     [Obsolete("This property is for internal use only.")]
-    [IndexerName("DMG_TEXT_PARTREF_REFPOINT")]
     public PropertyValue this[int index]
     {
         set => setProp((AnyPropertyId)19205, index, value);

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics;
 
 public class TopologyLinePropertyList : LinePropertyList
 {
+    public TopologyLinePropertyList(StorableObject obj) : base(obj)
+    {
+    }
+
+    public TopologyLinePropertyList()
+    {
+    }
+
     /// <summary>
     /// Adds nothing beyond LinePropertyList, so the attached properties are exactly those of the
     /// base.

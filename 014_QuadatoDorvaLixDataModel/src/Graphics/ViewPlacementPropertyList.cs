@@ -11,11 +11,18 @@ namespace Quadato.DorvaLix.DataModel.Graphics;
 /// </summary>
 public class ViewPlacementPropertyList : GroupPropertyList
 {
+    public ViewPlacementPropertyList(StorableObject obj) : base(obj)
+    {
+    }
+
+    public ViewPlacementPropertyList()
+    {
+    }
+
     /// <summary>
-    /// IndexerName gives the indexer the name of the SHOWBLACKWIHTE property, so this[i] writes
-    /// index i of id 36526 and no separate set_ method exists for it.
+    /// this[i] writes index i of id 36526 (the SHOWBLACKWIHTE property); no separate set_ method
+    /// exists for it.
     /// </summary>
-    [IndexerName("DMG_VIEWPLACEMENT_SHOWBLACKWIHTE")]
     public PropertyValue this[int index]
     {
         set => setProp((AnyPropertyId)36526, index, value);

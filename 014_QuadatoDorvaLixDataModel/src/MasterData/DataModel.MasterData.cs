@@ -9,6 +9,14 @@ namespace Quadato.DorvaLix.DataModel.MasterData
     /// </summary>
     public class FunctionDefinitionLibraryPropertyList : StorableObjectPropertyList
     {
+        public FunctionDefinitionLibraryPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public FunctionDefinitionLibraryPropertyList()
+        {
+        }
+
         /// <summary>
         /// Left empty, so disposing with true frees nothing of this class's own and the work falls
         /// to the base class.

@@ -35,7 +35,7 @@ namespace Quadato.DorvaLix.DataModel.MasterData
 		/// itself so no native state is left half built.
 		/// </summary>
 		public unsafe FunctionDefinitionLibrary(Project project)
-			: base(0L)
+			: base(null)
 		{
 			m_pProject = project;
 			bool initialized = false;
@@ -54,7 +54,7 @@ namespace Quadato.DorvaLix.DataModel.MasterData
 		}
 
 		public unsafe FunctionDefinitionLibrary()
-			: base(0L)
+			: base(null)
 		{
 			m_pProject = null;
 		}

@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel.MasterData
 	/// </summary>
 	public class PlotFramePropertyList : DocumentBasePropertyList
 	{
+		public PlotFramePropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public PlotFramePropertyList()
+		{
+		}
+
 		/// <summary>
 		/// The indexed form passes the index through to setProp unchanged; this class does no range
 		/// check, so any bounds rule belongs to setProp.
@@ -151,11 +159,8 @@ namespace Quadato.DorvaLix.DataModel.MasterData
 		public PropertyValue FRAME_IMPORTERROR { set { setProp(AnyPropertyId.FRAME_IMPORTERROR, value); } }
 
 		/// <summary>
-		/// IndexerName gives the int indexer the metadata name FORM_BEHAVIOUR_PROPERTY_VAL_GRAPHIC
-		/// instead of Item, so it cannot clash with the plain property of the same name. Writing
-		/// list[i] = v sets that id at index i.
+		/// Writing list[i] = v sets FORM_BEHAVIOUR_PROPERTY_VAL_GRAPHIC at index i.
 		/// </summary>
-		[IndexerName("FORM_BEHAVIOUR_PROPERTY_VAL_GRAPHIC")]
 		public PropertyValue this[int index] { set { setProp(AnyPropertyId.FORM_BEHAVIOUR_PROPERTY_VAL_GRAPHIC, index, value); } }
 		/// <summary>
 		/// Unindexed companion of the indexer above; it forwards to the setProp overload that takes

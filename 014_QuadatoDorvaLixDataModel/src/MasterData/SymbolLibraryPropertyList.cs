@@ -15,6 +15,14 @@ namespace Quadato.DorvaLix.DataModel.MasterData
 	/// </summary>
 	public class SymbolLibraryPropertyList : StorableObjectPropertyList
 	{
+		public SymbolLibraryPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public SymbolLibraryPropertyList()
+		{
+		}
+
 		/// <summary>
 		/// SpecialName marks this method as an accessor-style member, the indexed counterpart of
 		/// the PROPUSER_LAST_USERCODE setter below. The index is passed to setProp unchanged; its

@@ -14,6 +14,14 @@ namespace Quadato.DorvaLix.DataModel.MasterData
     /// </summary>
     public class SymbolPropertyList : StorableObjectPropertyList
     {
+        public SymbolPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public SymbolPropertyList()
+        {
+        }
+
         #region Destructors
         /// <summary>
         /// Lets a corrupted-state exception raised during disposal reach this method's handlers on

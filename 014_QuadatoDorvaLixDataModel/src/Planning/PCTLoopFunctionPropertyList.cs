@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.Planning
 	/// </summary>
 	public class PCTLoopFunctionPropertyList : PlanningSegmentPropertyList
 	{
+		public PCTLoopFunctionPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public PCTLoopFunctionPropertyList()
+		{
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{

@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.Planning
 	/// </summary>
 	public class PCTLoopPropertyList : PlanningSegmentPropertyList
 	{
+		public PCTLoopPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public PCTLoopPropertyList()
+		{
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{

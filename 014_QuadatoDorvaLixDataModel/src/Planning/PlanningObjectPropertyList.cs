@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.Planning
 	/// </summary>
 	public class PlanningObjectPropertyList : PlanningSegmentPropertyList
 	{
+		public PlanningObjectPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public PlanningObjectPropertyList()
+		{
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{

@@ -17,6 +17,14 @@ namespace Quadato.DorvaLix.DataModel.Planning
 	/// </summary>
 	public class PlanningSegmentPropertyList : StorableObjectPropertyList
 	{
+		public PlanningSegmentPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public PlanningSegmentPropertyList()
+		{
+		}
+
 		/// <summary>
 		/// Called only from Dispose(true). It holds no work, so all managed release happens in the
 		/// base class.

@@ -10,6 +10,14 @@ namespace Quadato.DorvaLix.DataModel.Planning
     /// </summary>
     public class SegmentDefinitionPropertyList : StorableObjectPropertyList
     {
+        public SegmentDefinitionPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public SegmentDefinitionPropertyList()
+        {
+        }
+
         private void ReleaseManaged()
         {
         }
@@ -130,7 +138,6 @@ namespace Quadato.DorvaLix.DataModel.Planning
         /// The indexer maps only to DMPLAOBJECTDEFINITION_BEGINWITHPREFIX (0xac0e); other indexed
         /// writes need the named set_ methods.
         /// </summary>
-        [IndexerName("DMPLAOBJECTDEFINITION_BEGINWITHPREFIX")]
         public PropertyValue this[int index]
         {
             set

@@ -4,6 +4,14 @@ namespace Quadato.DorvaLix.DataModel.Planning;
 
 public class SegmentPlacementPropertyList : SymbolReferencePropertyList
 {
+	public SegmentPlacementPropertyList(StorableObject obj) : base(obj)
+	{
+	}
+
+	public SegmentPlacementPropertyList()
+	{
+	}
+
 	private void ReleaseManaged()
 	{
 	}
@@ -16,7 +24,6 @@ public class SegmentPlacementPropertyList : SymbolReferencePropertyList
 	/// The new modifier hides the inherited indexer for id 19309; through a
 	/// SymbolReferencePropertyList reference, the 3D property set is still the one written.
 	/// </summary>
-	[IndexerName("FUNC_CROSSREFERENCE")]
 	public new PropertyValue this[int index]
 	{
 		set

@@ -18,6 +18,14 @@ namespace Quadato.DorvaLix.DataModel.Planning
   /// </summary>
   public class SegmentTemplatePropertyList : StorableObjectPropertyList
   {
+      public SegmentTemplatePropertyList(StorableObject obj) : base(obj)
+      {
+      }
+
+      public SegmentTemplatePropertyList()
+      {
+      }
+
     /// <summary>
     /// Both branches only forward the flag to the base class, because this class keeps no state of
     /// its own to release. The attribute on the method has no effect here: it only changes which

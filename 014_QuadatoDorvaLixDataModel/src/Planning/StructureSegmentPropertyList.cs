@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.Planning
 	/// </summary>
 	public class StructureSegmentPropertyList : PlanningSegmentPropertyList
 	{
+		public StructureSegmentPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public StructureSegmentPropertyList()
+		{
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{

@@ -8,6 +8,14 @@ namespace Quadato.DorvaLix.DataModel.Planning
 	/// </summary>
 	public class VesselPropertyList : PlanningSegmentPropertyList
 	{
+		public VesselPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public VesselPropertyList()
+		{
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{

@@ -11,6 +11,14 @@ namespace Quadato.DorvaLix.DataModel.Topology
 	/// </summary>
 	public class RoutedConnectionPropertyList : ConnectionPropertyList
 	{
+		public RoutedConnectionPropertyList(StorableObject obj) : base(obj)
+		{
+		}
+
+		public RoutedConnectionPropertyList()
+		{
+		}
+
 		/// <summary>
 		/// The index addresses one element of CONNECTIONCABLING_SINGLELINE_CREATED, passed to
 		/// setProp unchanged.

@@ -6,6 +6,14 @@ namespace Quadato.DorvaLix.DataModel.Topology
     /// </summary>
     public class SegmentPropertyList : FunctionPropertyList
     {
+        public SegmentPropertyList(StorableObject obj) : base(obj)
+        {
+        }
+
+        public SegmentPropertyList()
+        {
+        }
+
         /// <summary>
         /// Empty; kept so Dispose has a managed cleanup step to run.
         /// </summary>

@@ -10,7 +10,7 @@ using QUADATO.Harness.MathLib.Styling;
 namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 {
     /// <summary>A 2D drawing shape made of points, drawn with a line width, pattern and colour.</summary>
-    public abstract class R2DPointShape : BaseRenderable_New
+    public abstract class R2DPointShape : BaseTransform2DVHSyncRenderable
     {
         private Point3[] _points;
 
@@ -23,8 +23,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                 Register();
             Update();
         }
-
-        public float Width { get; set; }
 
         public Point3[] Points
         {
@@ -94,6 +92,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public R2DRectangle(Point3 p0, Point3 p1, Point3 p2, Point3 p3, float width, LPattern pattern, FlexColor color, bool register)
             : base(new[] { p0, p1, p2, p3 }, width, pattern, color, register) { }
+
+        /// <summary>Units the corners were last given in (property pages).</summary>
+        public Unit2List Point1_U { get; } = new Unit2List();
+
+        public Unit2List Point2_U { get; } = new Unit2List();
+
+        public Unit2List Point3_U { get; } = new Unit2List();
+
+        public Unit2List Point4_U { get; } = new Unit2List();
 
         protected override bool Closed => true;
     }

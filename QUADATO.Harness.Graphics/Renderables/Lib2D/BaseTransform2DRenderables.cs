@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Core.Props.Collections;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.MathLib;
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib2D
+{
+    /// <summary>
+    /// A renderable of a 2D drawing (nailboard, cable drawing) that sits in a drawing layer and is
+    /// placed by a 2D transform: translation in the plane, rotation about Z, uniform scale.
+    /// </summary>
+    public abstract class BaseTransform2DLayerRenderable : BaseRenderable_New
+    {
+        protected BaseTransform2DLayerRenderable(IRenderableParams prms) : base(prms) { }
+
+        /// <summary>Name of the drawing layer the renderable is drawn in.</summary>
+        public string Layer { get; set; }
+
+        /// <summary>Line width of the renderable's outline.</summary>
+        public virtual float Width { get; set; }
+    }
+
+    /// <summary>
+    /// A 2D transform renderable whose transform and width are also read and written as value
+    /// holders, so property pages edit them with units. The numbers are the renderable's own; the
+    /// units a user last chose are kept beside them (<see cref="Unit2List"/>).
+    /// </summary>
+    public abstract class BaseTransform2DVHSyncRenderable : BaseTransform2DLayerRenderable
+    {
+        /// <summary>The units of a 2D value (x, y).</summary>
+        public class Unit2List : List<UNIT>
+        {
+            public Unit2List() : base(new[] { UNIT.NONE, UNIT.NONE }) { }
+        }
+
+        private readonly Unit2List _translationUnits = new Unit2List();
+        private int _rotationUnit;
+        private int _scaleUnit;
+        private int _widthUnit;
+
+        protected BaseTransform2DVHSyncRenderable(IRenderableParams prms) : base(prms) { }
+
+        /// <summary>Position in the drawing plane (x, y).</summary>
+        public ValueHolderList Translation_VH
+        {
+            get
+            {
+                var vhl = new ValueHolderList(2);
+                vhl[0].NumVal = Translation.X; vhl[0].UNIT = (int)_translationUnits[0];
+                vhl[1].NumVal = Translation.Y; vhl[1].UNIT = (int)_translationUnits[1];
+                return vhl;
+            }
+            set
+            {
+                if (value == null || value.Count < 2)
+                    return;
+                _translationUnits[0] = (UNIT)value[0].UNIT;
+                _translationUnits[1] = (UNIT)value[1].UNIT;
+                Translation = new Vector3((float)value[0].NumVal, (float)value[1].NumVal, Translation.Z);
+            }
+        }
+
+        /// <summary>Rotation about the drawing's normal (Z).</summary>
+        public ValueHolder Rotation_VH
+        {
+            get => new ValueHolder(Rotation.Z, _rotationUnit);
+            set
+            {
+                if (value == null)
+                    return;
+                _rotationUnit = value.UNIT;
+                Rotation = new Vector3(Rotation.X, Rotation.Y, (float)value.NumVal);
+            }
+        }
+
+        /// <summary>Uniform scale of the renderable.</summary>
+        public ValueHolder Scale_VH
+        {
+            get => new ValueHolder(Scale.X, _scaleUnit);
+            set
+            {
+                if (value == null)
+                    return;
+                _scaleUnit = value.UNIT;
+                float s = (float)value.NumVal;
+                Scale = new Vector3(s, s, Scale.Z);
+            }
+        }
+
+        /// <summary>Line width.</summary>
+        public ValueHolder Width_VH
+        {
+            get => new ValueHolder(Width, _widthUnit);
+            set
+            {
+                if (value == null)
+                    return;
+                _widthUnit = value.UNIT;
+                Width = (float)value.NumVal;
+            }
+        }
+    }
+}

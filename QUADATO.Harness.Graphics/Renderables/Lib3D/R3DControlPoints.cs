@@ -1,0 +1,180 @@
+using System.Collections.Generic;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.MathLib;
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib3D
+{
+    /// <summary>
+    /// A point of a 3D path (bundle control point, end point, tie ...) drawn as a ball of a radius
+    /// around its centre. The occurrence reads back centre, radius and colour from it.
+    /// </summary>
+    public class R3DControlPoint : BaseRenderable_New
+    {
+        private readonly SphereGeometry _sphere;
+
+        public R3DControlPoint() : this(Point3.Zero, 0f, null) { }
+
+        public R3DControlPoint(Point3 center, float radius, IRenderableParams prms) : base(prms)
+        {
+            _sphere = new SphereGeometry(center, radius);
+            Node.Add(_sphere);
+        }
+
+        public virtual Point3 Center
+        {
+            get => _sphere.Center;
+            set => _sphere.Center = value;
+        }
+
+        public virtual float Radius
+        {
+            get => _sphere.Radius;
+            set => _sphere.Radius = value;
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            var r = new Vector3(Radius, Radius, Radius);
+            yield return Center - r;
+            yield return Center + r;
+        }
+    }
+
+    /// <summary>A control point of a bundle that takes its direction from the path.</summary>
+    public class R3DNonOrientedControlPoint : R3DControlPoint
+    {
+        public R3DNonOrientedControlPoint() { }
+
+        public R3DNonOrientedControlPoint(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+    }
+
+    /// <summary>A control point with a direction of its own (pins of superpins).</summary>
+    public class R3DOrientedControlPoint : R3DControlPoint
+    {
+        public R3DOrientedControlPoint() { }
+
+        public R3DOrientedControlPoint(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+
+        public Vector3 Direction { get; set; } = Vector3.UnitZ;
+    }
+
+    /// <summary>The end of a path (wire end, shared point).</summary>
+    public class R3DEndPoint : R3DControlPoint
+    {
+        public R3DEndPoint() { }
+
+        public R3DEndPoint(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+    }
+
+    /// <summary>A splice or special component placed on a path.</summary>
+    public class R3DSplice : R3DControlPoint
+    {
+        public R3DSplice() { }
+
+        public R3DSplice(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+    }
+
+    /// <summary>A point whose look may be given by a library part (ties, labels).</summary>
+    public class R3DFlexiblePointBase : R3DControlPoint
+    {
+        public R3DFlexiblePointBase() { }
+
+        public R3DFlexiblePointBase(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+    }
+
+    /// <summary>A cable tie around a bundle.</summary>
+    public class R3DTie : R3DFlexiblePointBase
+    {
+        public R3DTie() { }
+
+        public R3DTie(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+    }
+
+    /// <summary>A wire label on a bundle.</summary>
+    public class R3DWireLabel : R3DFlexiblePointBase
+    {
+        public R3DWireLabel() { }
+
+        public R3DWireLabel(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+    }
+
+    /// <summary>Pins of connectors (superpins, connection pins).</summary>
+    public class R3DPinBase : R3DControlPoint
+    {
+        public R3DPinBase() { }
+
+        public R3DPinBase(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+    }
+
+    /// <summary>A connection pin of a connector, facing a direction.</summary>
+    public class R3DConnectionPin : R3DPinBase
+    {
+        public R3DConnectionPin() { }
+
+        public R3DConnectionPin(Point3 center, float radius, Vector3 direction, IRenderableParams prms) : base(center, radius, prms)
+        {
+            Direction = direction;
+        }
+
+        public Vector3 Direction { get; set; }
+    }
+
+    /// <summary>
+    /// A point of a flat cable: a rectangle of a width and height across the cable, turned by an
+    /// orientation (direction along the cable, normal of its face).
+    /// </summary>
+    public class R3DFlatPoint : R3DControlPoint
+    {
+        /// <summary>Along X, face up (Z).</summary>
+        public static readonly Vector3Pair DEFAULT_ORIENTATION = Vector3Pair.UnitXZ;
+
+        public R3DFlatPoint() : this(Point3.Zero, 0f, 0f, DEFAULT_ORIENTATION, null) { }
+
+        public R3DFlatPoint(Point3 center, float width, float height, Vector3Pair orientation, IRenderableParams prms)
+            : base(center, System.Math.Max(width, height) * 0.5f, prms)
+        {
+            Width = width;
+            Height = height;
+            Orientation = orientation;
+        }
+
+        public float Width { get; set; }
+
+        public float Height { get; set; }
+
+        public Vector3Pair Orientation { get; set; }
+    }
+
+    /// <summary>A tie on a flat cable.</summary>
+    public class R3DTieFlat : R3DFlatPoint
+    {
+        public R3DTieFlat() { }
+
+        public R3DTieFlat(Point3 center, float height, float width, Vector3Pair orientation, IRenderableParams prms)
+            : base(center, width, height, orientation, prms) { }
+    }
+
+    /// <summary>A wire label on a flat cable; <see cref="LabelWidth"/> is its extent along the cable.</summary>
+    public class R3DWireLabelFlat : R3DFlatPoint
+    {
+        public R3DWireLabelFlat() { }
+
+        public R3DWireLabelFlat(Point3 center, float height, float width, float labelWidth, Vector3Pair orientation, IRenderableParams prms)
+            : base(center, width, height, orientation, prms)
+        {
+            LabelWidth = labelWidth;
+        }
+
+        public float LabelWidth { get; set; }
+    }
+
+    /// <summary>A pin of a flat connector (a rectangle).</summary>
+    public class R3DFlatSuperPin : R3DFlatPoint
+    {
+        public R3DFlatSuperPin() { }
+
+        public R3DFlatSuperPin(Point3 center, float width, float height, Vector3Pair orientation, IRenderableParams prms)
+            : base(center, width, height, orientation, prms) { }
+    }
+}

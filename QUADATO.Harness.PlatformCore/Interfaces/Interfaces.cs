@@ -1,0 +1,43 @@
+// New file (issue 16): the interfaces by which occurrences (025) and lines are matched with platform objects.
+using System.Collections.Generic;
+using QUADATO.Harness.PlatformCore.P8Objects;
+using QUADATO.Harness.PlatformCore.XmlElements;
+
+namespace QUADATO.Harness.PlatformCore.Interfaces
+{
+    /// <summary>
+    /// Something that carries the identity of a platform object (025 BaseOccurrence, the lines).
+    /// </summary>
+    public interface IPlatformIdentifiable
+    {
+        string FullDt { get; }
+
+        string DisplayedDt { get; }
+
+        FullObjectId FullObjectId { get; }
+    }
+
+    /// <summary>
+    /// Something that this program's own id (the occurrence guid) names.
+    /// </summary>
+    public interface IIndentifiableByHarnessProDGuid
+    {
+        string HarnessProDGuid { get; }
+    }
+
+    /// <summary>
+    /// An occurrence that is written back to the platform in the exchange file.
+    /// </summary>
+    public interface IPlatformSynchronizable
+    {
+        bool P8Exportable { get; set; }
+    }
+
+    /// <summary>
+    /// Turns one occurrence (or line) into the items of the exchange file.
+    /// </summary>
+    public interface IPxfConverter
+    {
+        IEnumerable<PxfItemBase> ExportPxfItems();
+    }
+}

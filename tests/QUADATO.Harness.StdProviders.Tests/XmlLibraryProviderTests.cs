@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.Library;
+using QUADATO.Harness.Core.Library.Exceptions;
+using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.StdProviders.XML;
+using Xunit;
+
+namespace QUADATO.Harness.StdProviders.Tests
+{
+    /// <summary>A .hxlib library through XmlLibraryProvider, and through LibrarySystem from a .hxcn connection.</summary>
+    public class XmlLibraryProviderTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "QHStdProv_" + Guid.NewGuid().ToString("N"));
+
+        public XmlLibraryProviderTests()
+        {
+            // The article-import mode: parts are made without stamping the running licence into them.
+            GenericPart.TransferMode = true;
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            LibrarySystem.ClearLibraryProvider_NoEvents();
+            Directory.Delete(_dir, true);
+        }
+
+        private static string Encode(string password) =>
+            Convert.ToBase64String(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(password)));
+
+        private Connection MakeConnection(string libPath, string password = null)
+        {
+            var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME) { Description = "lib" };
+            cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = libPath;
+            if (password != null)
+                cn.AditionalInfo[XmlLibraryProvider.PasswordKey] = Encode(password);
+            return cn;
+        }
+
+        private static GenericPart MakePart(string name, Category category)
+        {
+            var part = new GenericPart(Guid.NewGuid().ToString("N"), new PartVersion(1, 0, 0).ToInt());
+            part.Name = name;
+            part.Variant = "";
+            part.Category = category;
+            part.Tags = new StringList();
+            return part;
+        }
+
+        [Fact]
+        public void PartsWrittenAreReadBackAndFoundByQueryThroughLibrarySystem()
+        {
+            string lib = Path.Combine(_dir, "parts.hxlib");
+            var category = new Category("Connectors", CategoryType.Connector);
+            var part = MakePart("X-100", category);
+            byte[] geometry = Enumerable.Range(0, 2000).Select(i => (byte)i).ToArray();
+
+            using (var provider = new XmlLibraryProvider())
+            {
+                provider.Connect(MakeConnection(lib), false);
+                provider.RegisterCategory(category);
+                provider.RegisterPart(part);
+                provider.RegisterPart(MakePart("Y-200", category));
+                int fid = provider.StorageOpenWrite(part.GuidVer);
+                provider.StorageSaveImmediately(fid, "3D", geometry);
+                provider.StorageClose(fid, true);
+            }
+            Assert.True(File.Exists(lib));
+
+            string hxcn = Path.Combine(_dir, "parts." + Connection.CONNECTION_EXT);
+            MakeConnection(lib).SaveToFile(hxcn);
+            LibrarySystem.ChangeLibraryProvider(Connection.LoadFromFile(hxcn));
+            var read = LibrarySystem.Provider;
+            Assert.IsType<XmlLibraryProvider>(read);
+
+            var back = read.GetPart(part.GuidVer);
+            Assert.Equal("X-100", back.Name);
+            Assert.Equal(CategoryType.Connector, back.PartType);
+            int rfid = read.StorageRead.StorageOpenRead(part.GuidVer);
+            Assert.Equal(geometry, read.StorageRead.StorageGetDataBuffer(rfid, "3D"));
+            read.StorageRead.StorageClose(rfid, false);
+
+            var found = read.GetPartsByName("X-100");
+            Assert.Equal(part.GuidVer, Assert.Single(found).GuidVer);
+        }
+
+        [Fact]
+        public void NewVersionCarriesThePartDataAndOldVersionIsGoneAfterReopen()
+        {
+            string lib = Path.Combine(_dir, "versions.hxlib");
+            var part = MakePart("Z-1", new Category("Seals", CategoryType.Connector));
+            var old = part.GuidVer;
+            int newVersion = new PartVersion(2, 0, 0).ToInt();
+            using (var provider = new XmlLibraryProvider())
+            {
+                provider.Connect(MakeConnection(lib), false);
+                provider.RegisterPart(part);
+                int fid = provider.StorageOpenWrite(old);
+                provider.StorageBeginSave(fid, "2D", 4);
+                provider.StorageSave(fid, "2D", new byte[] { 1, 2, 3, 9 }, 3);
+                provider.StorageEndSave(fid, "2D");
+                provider.StorageClose(fid, true);
+                provider.UpdatePartVersion(old, newVersion);
+            }
+
+            using (var provider = new XmlLibraryProvider())
+            {
+                provider.Connect(MakeConnection(lib), true);
+                Assert.False(provider.PartExists(old));
+                var moved = new GUIDVer(old.GUID, newVersion);
+                Assert.Equal("Z-1", provider.GetPart(moved).Name);
+                Assert.Equal(-1, provider.StorageOpenRead(old));
+                int fid = provider.StorageOpenRead(moved);
+                Assert.Equal(new byte[] { 1, 2, 3 }, provider.StorageGetDataBuffer(fid, "2D"));
+            }
+        }
+
+        [Fact]
+        public void ProtectedLibraryRefusesWrongPassword()
+        {
+            string lib = Path.Combine(_dir, "secret.hxlib");
+            using (var provider = new XmlLibraryProvider())
+                provider.Connect(MakeConnection(lib, "right"), false);
+
+            using (var provider = new XmlLibraryProvider())
+            {
+                Assert.Throws<FlexSecurityException>(() => provider.Connect(MakeConnection(lib, "wrong"), true));
+                Assert.Throws<FlexSecurityException>(() => provider.Connect(MakeConnection(lib), true));
+                provider.Connect(MakeConnection(lib, "right"), true);
+                Assert.True(provider.IsConnected());
+                Assert.Throws<LibraryProviderReadOnlyException>(() => provider.RegisterCategory(new Category("A", CategoryType.Connector)));
+            }
+        }
+    }
+}
