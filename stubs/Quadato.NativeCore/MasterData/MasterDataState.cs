@@ -46,14 +46,30 @@ namespace Quadato.NativeCore.MasterData
     {
         public int Type;
         public string Name;
+
+        /// <summary>The variant of a part ("" for a part without variants).</summary>
+        public string Variant = "";
         public MDDatabaseState Database;
         public readonly MDPropertyListState Properties = new MDPropertyListState();
 
+        /// <summary>The symbol positions of a part: per position, its tokens (library, ..., symbol number, variant).</summary>
+        public readonly SortedDictionary<int, List<string>> SymbolPositions = new SortedDictionary<int, List<string>>();
+
         public MDItemState Clone()
         {
-            MDItemState copy = new MDItemState { Type = this.Type, Name = this.Name, Database = this.Database };
-            this.Properties.CopyTo(copy.Properties);
+            MDItemState copy = new MDItemState { Type = this.Type, Name = this.Name, Variant = this.Variant, Database = this.Database };
+            this.CopyTo(copy);
             return copy;
+        }
+
+        public void CopyTo(MDItemState target)
+        {
+            this.Properties.CopyTo(target.Properties);
+            target.SymbolPositions.Clear();
+            foreach (KeyValuePair<int, List<string>> position in this.SymbolPositions)
+            {
+                target.SymbolPositions[position.Key] = new List<string>(position.Value);
+            }
         }
     }
 
@@ -106,7 +122,7 @@ namespace Quadato.NativeCore.MasterData
                     if (this.Items.TryGetValue(saved.Key, out current))
                     {
                         current.Properties.Values.Clear();
-                        saved.Value.Properties.CopyTo(current.Properties);
+                        saved.Value.CopyTo(current);
                     }
                     else
                     {

@@ -204,6 +204,8 @@ public static unsafe class NativeMasterData
 
     public static string GetItemName(BaseHandle* p) => Item(p).Name;
 
+    public static string GetItemVariant(BaseHandle* p) => Item(p).Variant;
+
     /// <summary>A new block standing for the item's database.</summary>
     public static DbAdoDatabase* GetItemDatabase(BaseHandle* p)
     {
@@ -220,6 +222,29 @@ public static unsafe class NativeMasterData
     public static void StoreItemProperties(BaseHandle* p, EPropertyList* list)
     {
         List(list).CopyTo(Item(p).Properties);
+    }
+
+    /// <summary>A token of a symbol position of the item; "" for one it does not hold.</summary>
+    public static string GetSymbolPositionToken(BaseHandle* p, int nPosition, int nToken)
+    {
+        List<string> tokens;
+        return Item(p).SymbolPositions.TryGetValue(nPosition, out tokens) && nToken >= 0 && nToken < tokens.Count ? tokens[nToken] : "";
+    }
+
+    public static void SetSymbolPositionToken(BaseHandle* p, int nPosition, int nToken, string strValue)
+    {
+        List<string> tokens;
+        MDItemState item = Item(p);
+        if (!item.SymbolPositions.TryGetValue(nPosition, out tokens))
+        {
+            tokens = new List<string>();
+            item.SymbolPositions[nPosition] = tokens;
+        }
+        while (tokens.Count <= nToken)
+        {
+            tokens.Add("");
+        }
+        tokens[nToken] = strValue ?? "";
     }
 
     // --- property lists ---

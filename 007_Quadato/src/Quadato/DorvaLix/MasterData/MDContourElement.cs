@@ -1,9 +1,5 @@
 using System;
 using System.Linq;
-using Quadato.DorvaLix.ServiceWrapper;
-using Quadato.DorvaLix.ServiceWrapper.ErrorHandling;
-using Quadato.DorvaLix.ServiceWrapper.SWIG;
-using Quadato.DorvaLix.ServiceWrapper.Standard;
 using Quadato.DorvaLix.MasterData;
 // File: Quadato.DorvaLix.MasterData/Quadato/DorvaLix/MasterData/MDContourElement.cs
 namespace Quadato.DorvaLix.MasterData { 

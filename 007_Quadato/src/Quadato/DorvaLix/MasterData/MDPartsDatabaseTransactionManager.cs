@@ -6,7 +6,7 @@ namespace Quadato.DorvaLix.MasterData
 	/// <summary>
 	/// Tracks at most one parts-database transaction through a single shared instance.
 	/// </summary>
-	internal class MDPartsDatabaseTransactionManager
+	internal partial class MDPartsDatabaseTransactionManager
 	{
 		protected static MDPartsDatabaseTransactionManager m_pInstance = null;
 		protected MDPartsDatabaseTransaction m_CurrentTransaction;

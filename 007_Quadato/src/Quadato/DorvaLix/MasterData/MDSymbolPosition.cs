@@ -1,8 +1,4 @@
 using System;
-using Quadato.DorvaLix.ServiceWrapper;
-using Quadato.DorvaLix.ServiceWrapper.ErrorHandling;
-using Quadato.DorvaLix.ServiceWrapper.SWIG;
-using Quadato.DorvaLix.ServiceWrapper.Standard;
 using Quadato.DorvaLix.MasterData;
 // File: Quadato.DorvaLix.MasterData/Quadato/DorvaLix/MasterData/MDSymbolPosition.cs
 namespace Quadato.DorvaLix.MasterData { 

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Quadato.DorvaLix.ServiceWrapper;
-using Quadato.DorvaLix.ServiceWrapper.ErrorHandling;
-using Quadato.DorvaLix.ServiceWrapper.SWIG;
-using Quadato.DorvaLix.ServiceWrapper.Standard;
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.MasterData;
 // File: Quadato.DorvaLix.MasterData/Quadato/DorvaLix/MasterData/MDUserDefinedPropertyDefinition.cs

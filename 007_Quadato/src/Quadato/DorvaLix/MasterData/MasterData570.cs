@@ -8,7 +8,6 @@ using System.Runtime.Remoting;
 using Quadato.DorvaLix.AF;
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.DataModel;
-using Quadato.DorvaLix.DataModel.Data;
 
 
 namespace Quadato.DorvaLix.MasterData

@@ -159,7 +159,7 @@ public sealed partial class MDPropertyValue : IDisposable
   }
 }
 
-public class PropertiesAndHandleObjectPropertyList : IDisposable
+public partial class PropertiesAndHandleObjectPropertyList : IDisposable
 {
   private PropertySetNotification m_BeforeSetProperty;
 

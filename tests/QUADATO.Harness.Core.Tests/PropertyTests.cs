@@ -1,0 +1,30 @@
+using QUADATO.Harness.Core.Props;
+using Xunit;
+
+namespace QUADATO.Harness.Core.Tests
+{
+    /// <summary>Property values typed with units are stored in SI units (the unit table UnitClassHolder loads).</summary>
+    public class PropertyTests
+    {
+        [Fact]
+        public void LengthIsParsedWithItsUnitAndStoredInMeters()
+        {
+            var strip = new Property(FLEX_PROPERTY.STRIP_LENGTH, true);
+
+            Assert.True(strip.Parse("5 mm"));
+            Assert.Equal(0.005, strip.ValueHolder.NumVal, 9);
+
+            Assert.True(strip.Parse("2in"));
+            Assert.Equal(0.0508, strip.ValueHolder.NumVal, 9);
+        }
+
+        [Fact]
+        public void TextThatIsNoNumberIsRefused()
+        {
+            var strip = new Property(FLEX_PROPERTY.STRIP_LENGTH, true);
+
+            Assert.False(strip.Parse("long", out string message));
+            Assert.False(string.IsNullOrEmpty(message));
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Core.Settings;
+using Xunit;
+
+namespace QUADATO.Harness.Core.Tests
+{
+    /// <summary>Studio, library and project settings are written as XML and read back.</summary>
+    public class SettingsTests
+    {
+        [Fact]
+        public void StudioSettingsSaveAndLoad()
+        {
+            var studio = StudioSettings.Instance;
+            bool expected = !studio.PreserveOriginalModel;
+            studio.PreserveOriginalModel = expected;
+
+            studio.SaveSingleton(true);
+            var loaded = (StudioSettings)studio.LoadFromFile();
+
+            Assert.NotNull(loaded);
+            Assert.Equal(expected, loaded.PreserveOriginalModel);
+        }
+
+        [Fact]
+        public void LibrarySettingsSaveAndLoad()
+        {
+            var library = LibrarySettings.Instance;
+            string expected = "export-" + Guid.NewGuid().ToString("N");
+            library.Path_LibraryExport = expected;
+
+            library.SaveSingleton(true);
+            var loaded = (LibrarySettings)library.LoadFromFile();
+
+            Assert.NotNull(loaded);
+            Assert.Equal(expected, loaded.Path_LibraryExport);
+        }
+
+        [Fact]
+        public void ProjectSettingsRoundTripAsXml()
+        {
+            var project = new ProjectSettings { NextRoundWireLength = WireRounding.WR_5 };
+            string file = Path.Combine(Path.GetTempPath(), "QHCoreProjectSettings_" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                Serializer.SerializeXML(file, project);
+                var loaded = (ProjectSettings)Serializer.Deserialize(typeof(ProjectSettings), file);
+
+                Assert.Equal(WireRounding.WR_5, loaded.NextRoundWireLength);
+                Assert.Equal(5.0, loaded.GetNextRoundWireLength());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}

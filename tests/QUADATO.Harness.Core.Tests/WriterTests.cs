@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using QUADATO.Harness.Core.Serialization.Managers;
+using QUADATO.Harness.Core.Serialization.Writers;
+using Xunit;
+
+namespace QUADATO.Harness.Core.Tests
+{
+    /// <summary>Zipper, the CSV and INI writers and the temp file manager.</summary>
+    public class WriterTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "QHCoreWriterTests_" + Guid.NewGuid().ToString("N"));
+
+        public WriterTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        [Fact]
+        public void ZipperPacksAndUnpacksAProjectFolder()
+        {
+            string project = Path.Combine(_dir, "project");
+            Directory.CreateDirectory(Path.Combine(project, "docs"));
+            File.WriteAllText(Path.Combine(project, "main.hxproj"), "project data");
+            File.WriteAllText(Path.Combine(project, "docs", "note.txt"), "note");
+            string zip = Path.Combine(_dir, "project.zip");
+
+            Zipper.ZipFolder(project, zip);
+            string target = Path.Combine(_dir, "unpacked");
+            Zipper.UnzipToFolder(zip, target);
+
+            Assert.Equal("project data", File.ReadAllText(Path.Combine(target, "main.hxproj")));
+            Assert.Equal("note", File.ReadAllText(Path.Combine(target, "docs", "note.txt")));
+        }
+
+        [Fact]
+        public void ZipperCompressesBytes()
+        {
+            byte[] data = Encoding.UTF8.GetBytes(new string('x', 1000));
+            Assert.Equal(data, Zipper.Decompress64(Zipper.Compress64(data)));
+        }
+
+        [Fact]
+        public void CsvWriterEndsEveryValueWithTheSeparatorAndKeepsExistingFiles()
+        {
+            string file = Path.Combine(_dir, "out.csv");
+            var csv = new CsvWriter(CsvSeparator.Semicolon, Encoding.UTF8, true);
+            csv.AddLine(new List<string> { "a", "b" });
+            csv.AddLine(new List<string> { "c" });
+
+            Assert.True(csv.WriteToFile(file));
+            Assert.Equal("\"a\";\"b\";" + Environment.NewLine + "\"c\";" + Environment.NewLine, File.ReadAllText(file));
+            Assert.False(csv.WriteToFile(file, overwrite: false));
+        }
+
+        [Fact]
+        public void IniWriterWritesSections()
+        {
+            string file = Path.Combine(_dir, "out.ini");
+            var ini = new IniWriter();
+            var section = new IniWriter.Section("General");
+            section.Values["Name"] = "Harness";
+            ini.Sections.Add(section);
+
+            Assert.True(ini.WriteToFile(file));
+            Assert.Equal("[General]" + Environment.NewLine + "\tName = Harness" + Environment.NewLine + Environment.NewLine, File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void TempFileManagerCreatesFilesAndFolders()
+        {
+            string file = TempFileManager.CreateTempFile("txt");
+            string dir = TempFileManager.CreateTempDir();
+
+            Assert.True(File.Exists(file));
+            Assert.EndsWith(".txt", file);
+            Assert.True(Directory.Exists(dir));
+            Assert.NotEqual(file, TempFileManager.GenerateTempFileName());
+        }
+    }
+}
