@@ -1,0 +1,232 @@
+// Drop-down pickers of the styling values of MathLib: line, hatch and fill patterns and the text location.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Linq;
+using System.Windows.Forms;
+using QUADATO.Harness.MathLib.Styling;
+
+namespace QUADATO.Harness.Primitives.Editors
+{
+    /// <summary>A drop-down list of enum values drawn by <see cref="DrawValue"/>; no selection stands for "no common value".</summary>
+    public abstract class EnumPickerBase<T> : ComboBox where T : struct
+    {
+        private bool _invalid;
+
+        protected EnumPickerBase(T[] values)
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+            DrawMode = DrawMode.OwnerDrawFixed;
+            foreach (T v in values) Items.Add(v);
+        }
+
+        /// <summary>Raised when the picked value changes.</summary>
+        public event EventHandler ValueChanged;
+
+        [DefaultValue(false)]
+        public bool IsControlInvalid
+        {
+            get => _invalid;
+            set { _invalid = value; Invalidate(); }
+        }
+
+        /// <summary>The picked value; null when none is picked.</summary>
+        protected T? PickedValue
+        {
+            get => SelectedItem is T v ? v : (T?)null;
+            set => SelectedIndex = value.HasValue ? Items.IndexOf(value.Value) : -1;
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            ValueChanged?.Invoke(this, e);
+        }
+
+        protected abstract void DrawValue(Graphics g, Rectangle r, T value, Color fore);
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0)
+                DrawValue(e.Graphics, Rectangle.Inflate(e.Bounds, -3, -2), (T)Items[e.Index], _invalid ? Color.Red : e.ForeColor);
+            e.DrawFocusRectangle();
+        }
+    }
+}
+
+namespace QUADATO.Harness.Primitives.Editors.Patterns
+{
+    using QUADATO.Harness.Primitives.Editors;
+
+    /// <summary>Picks a line pattern; each item shows a line drawn in that pattern.</summary>
+    public class ComboBoxPatternLine : EnumPickerBase<LPattern>
+    {
+        public ComboBoxPatternLine() : base(new[]
+        {
+            LPattern.Solid, LPattern.LongDash, LPattern.Dashes, LPattern.Phantom, LPattern.Dots, LPattern.Hidden,
+            LPattern.FineDashes, LPattern.ThinDashed, LPattern.Center
+        })
+        {
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public LPattern LinePattern
+        {
+            get => PickedValue ?? LPattern.None;
+            set => PickedValue = value;
+        }
+
+        /// <summary>Dash lengths (in line widths) of the patterns the list shows.</summary>
+        internal static float[] DashOf(LPattern p)
+        {
+            switch (p)
+            {
+                case LPattern.LongDash: return new[] { 12f, 4f };
+                case LPattern.Dashes: return new[] { 6f, 3f };
+                case LPattern.Phantom: return new[] { 12f, 3f, 2f, 3f, 2f, 3f };
+                case LPattern.Dots: return new[] { 1f, 2f };
+                case LPattern.Hidden: return new[] { 4f, 3f };
+                case LPattern.FineDashes: return new[] { 3f, 2f };
+                case LPattern.ThinDashed: return new[] { 2f, 2f };
+                case LPattern.Center: return new[] { 12f, 3f, 3f, 3f };
+                default: return null;
+            }
+        }
+
+        protected override void DrawValue(Graphics g, Rectangle r, LPattern value, Color fore)
+        {
+            using (var pen = new Pen(fore, 1f))
+            {
+                float[] dash = DashOf(value);
+                if (dash != null) pen.DashPattern = dash;
+                int y = r.Top + r.Height / 2;
+                g.DrawLine(pen, r.Left, y, r.Right, y);
+            }
+        }
+    }
+
+    /// <summary>Picks a hatch pattern of closed areas.</summary>
+    public class ComboBoxPatternHatch : EnumPickerBase<HPattern>
+    {
+        public ComboBoxPatternHatch() : base((HPattern[])Enum.GetValues(typeof(HPattern)))
+        {
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public HPattern HatchPattern
+        {
+            get => PickedValue ?? HPattern.Undefined;
+            set => PickedValue = value;
+        }
+
+        protected override void DrawValue(Graphics g, Rectangle r, HPattern value, Color fore)
+            => TextRenderer.DrawText(g, value.ToString(), Font, r, fore, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+    }
+
+    /// <summary>Picks a fill pattern; <see cref="FPattern.Invalid"/> shows as no selection.</summary>
+    public class ComboBoxPatternFill : EnumPickerBase<FPattern>
+    {
+        public ComboBoxPatternFill() : base(((FPattern[])Enum.GetValues(typeof(FPattern))).Where(p => p != FPattern.Invalid).ToArray())
+        {
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public FPattern FillPattern
+        {
+            get => PickedValue ?? FPattern.Invalid;
+            set => PickedValue = value == FPattern.Invalid ? (FPattern?)null : value;
+        }
+
+        private static HatchStyle? HatchOf(FPattern p)
+        {
+            switch (p)
+            {
+                case FPattern.Hash: return HatchStyle.Cross;
+                case FPattern.Cross: return HatchStyle.DiagonalCross;
+                case FPattern.Bar: return HatchStyle.Vertical;
+                case FPattern.Backslash: case FPattern.Diag135L: case FPattern.Diag135R: return HatchStyle.BackwardDiagonal;
+                case FPattern.Slash: case FPattern.Diag45L: case FPattern.Diag45R: return HatchStyle.ForwardDiagonal;
+                case FPattern.Colon: return HatchStyle.DottedGrid;
+                case FPattern.Diamond: return HatchStyle.SolidDiamond;
+                case FPattern.Box: return HatchStyle.LargeGrid;
+                case FPattern.HatchVert: return HatchStyle.Vertical;
+                case FPattern.Double: return HatchStyle.DarkHorizontal;
+                case FPattern.Dash: return HatchStyle.DashedHorizontal;
+                case FPattern.SquareDash: return HatchStyle.OutlinedDiamond;
+                default: return null;
+            }
+        }
+
+        protected override void DrawValue(Graphics g, Rectangle r, FPattern value, Color fore)
+        {
+            var box = new Rectangle(r.Left, r.Top, Math.Min(40, r.Width), r.Height);
+            HatchStyle? h = HatchOf(value);
+            using (Brush b = h.HasValue ? (Brush)new HatchBrush(h.Value, fore, BackColor) : new SolidBrush(fore))
+                g.FillRectangle(b, box);
+            TextRenderer.DrawText(g, value.ToString(), Font, new Rectangle(box.Right + 4, r.Top, r.Width - box.Width - 4, r.Height), fore,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+        }
+    }
+}
+
+namespace QUADATO.Harness.Primitives.Editors.TextAlignment
+{
+    using QUADATO.Harness.Primitives.Editors;
+
+    /// <summary>Picks where a text stands: left/center/right by top/center/bottom. <see cref="FlexLocation.Invalid"/> shows as no selection.</summary>
+    public class ComboBoxLocationPicker : EnumPickerBase<ComboBoxLocationPicker.Place>
+    {
+        /// <summary>The nine places of the list, row by row.</summary>
+        public enum Place { TopLeft, TopCenter, TopRight, CenterLeft, CenterCenter, CenterRight, BottomLeft, BottomCenter, BottomRight }
+
+        private static readonly TxtHLocation[] H = { TxtHLocation.Left, TxtHLocation.Center, TxtHLocation.Right };
+        private static readonly TxtVLocation[] V = { TxtVLocation.Top, TxtVLocation.Center, TxtVLocation.Bottom };
+
+        public ComboBoxLocationPicker() : base((Place[])Enum.GetValues(typeof(Place)))
+        {
+        }
+
+        /// <summary>Shows the location without letting the user change it.</summary>
+        [DefaultValue(false)]
+        public bool ReadOnly
+        {
+            get => !Enabled;
+            set => Enabled = !value;
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public FlexLocation FLocation
+        {
+            get
+            {
+                Place? p = PickedValue;
+                return p.HasValue ? new FlexLocation(H[(int)p.Value % 3], V[(int)p.Value / 3]) : FlexLocation.Invalid;
+            }
+            set
+            {
+                int h = Array.IndexOf(H, value.HLocation), v = Array.IndexOf(V, value.VLocation);
+                PickedValue = h < 0 || v < 0 ? (Place?)null : (Place)(v * 3 + h);
+            }
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TxtHLocation HorizontalLocation => FLocation.HLocation;
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TxtVLocation VerticalLocation => FLocation.VLocation;
+
+        protected override void DrawValue(Graphics g, Rectangle r, Place value, Color fore)
+        {
+            // A small page with a bar where the text stands, then the place's name.
+            var page = new Rectangle(r.Left, r.Top, 18, r.Height);
+            g.DrawRectangle(SystemPens.ControlDark, page);
+            int col = (int)value % 3, row = (int)value / 3;
+            using (var b = new SolidBrush(fore))
+                g.FillRectangle(b, page.Left + 2 + col * 5, page.Top + 2 + row * Math.Max(1, (page.Height - 4) / 3), 4, 2);
+            TextRenderer.DrawText(g, H[col] + " / " + V[row], Font, new Rectangle(page.Right + 4, r.Top, r.Width - page.Width - 4, r.Height), fore,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+        }
+    }
+}
