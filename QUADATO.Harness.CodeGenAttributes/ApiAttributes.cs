@@ -216,7 +216,8 @@ namespace QUADATO.Harness.CodeGenAttributes
     }
 
     /// <summary>A class exposed by the generated API.</summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Struct | AttributeTargets.Enum, AllowMultiple = false, Inherited = false)]
+    /// <remarks>A class may carry one per document kind (each with its own API name).</remarks>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Struct | AttributeTargets.Enum, AllowMultiple = true, Inherited = false)]
     public class ApiClassAttribute : ApiAttribute
     {
         public ApiClassAttribute()
@@ -341,12 +342,6 @@ namespace QUADATO.Harness.CodeGenAttributes
     /// <summary>The class can be read through the API's data readers.</summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface, AllowMultiple = false, Inherited = true)]
     public class ApiDataReadableAttribute : Attribute
-    {
-    }
-
-    /// <summary>Setting the property through the API refreshes the views.</summary>
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Method, AllowMultiple = false, Inherited = true)]
-    public class ForceRefreshAttribute : Attribute
     {
     }
 }

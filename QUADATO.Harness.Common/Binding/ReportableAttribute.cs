@@ -52,3 +52,14 @@ namespace QUADATO.Harness.Common.Binding
         }
     }
 }
+
+namespace QUADATO.Harness.Common.Binding
+{
+    /// <summary>
+    /// Marks the string property of a row model that names the grid style of its row (null: the default style).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
+    public class ReportableRowStyleAttribute : Attribute
+    {
+    }
+}

@@ -131,21 +131,20 @@ namespace QUADATO.Harness.Common
         /// <summary>Callers also spell it: Drawing, GrafFrame, _2DWireHarnessDrawings.</summary>
         WireHarnessDrawings = 24,
         _2DWHDrawingsWithoutBranching = 25,
-        /// <summary>Callers also spell it: Harnesses3dStep.</summary>
         Step = 26,
-        /// <summary>Callers also spell it: ACIS_SAT_File, Harnesses3dAcisText.</summary>
+        /// <summary>Callers also spell it: ACIS_SAT_File.</summary>
         AcisText = 27,
-        /// <summary>Callers also spell it: ACIS_SAB_File, Harnesses3dAcisBinary.</summary>
+        /// <summary>Callers also spell it: ACIS_SAB_File.</summary>
         AcisBinary = 28,
-        /// <summary>Callers also spell it: IGES_File, Harnesses3dIges.</summary>
+        /// <summary>Callers also spell it: IGES_File.</summary>
         Iges = 29,
-        /// <summary>Callers also spell it: JT_File, Harnesses3dJtOpen.</summary>
+        /// <summary>Callers also spell it: JT_File.</summary>
         JtOpen = 30,
-        /// <summary>Callers also spell it: Parasolid_XT_File, Harnesses3dParasolid.</summary>
+        /// <summary>Callers also spell it: Parasolid_XT_File.</summary>
         Parasolid = 31,
-        /// <summary>Callers also spell it: PRC_File, Harnesses3dPrc3DReviewer.</summary>
+        /// <summary>Callers also spell it: PRC_File.</summary>
         Prc3DReviewer = 32,
-        /// <summary>Callers also spell it: VRML_File, Harnesses3dVrml.</summary>
+        /// <summary>Callers also spell it: VRML_File.</summary>
         Vrml = 33,
         CableUnits3dStep = 34,
         CableUnits3dAcisText = 35,
@@ -158,5 +157,13 @@ namespace QUADATO.Harness.Common
         /// <summary>Callers also spell it: HpD2PdmTransfer.</summary>
         PdmTransfer = 42,
         Mwb = 43,
+        Harnesses3dStep = 44,
+        Harnesses3dAcisText = 45,
+        Harnesses3dAcisBinary = 46,
+        Harnesses3dIges = 47,
+        Harnesses3dJtOpen = 48,
+        Harnesses3dParasolid = 49,
+        Harnesses3dPrc3DReviewer = 50,
+        Harnesses3dVrml = 51,
     }
 }

@@ -5,8 +5,7 @@ using Xunit;
 namespace QUADATO.Harness.Core.Tests
 {
     /// <summary>
-    /// The JSON messages the EPIS pipe server receives are read into their actions. (The pipe itself is
-    /// opened in message transmission mode, which Mono does not support on Linux: PlatformNotSupportedException.)
+    /// The JSON messages the EPIS pipe server receives are read into their actions (the pipe itself: PipeServerTests).
     /// </summary>
     public class EpisMessageTests
     {

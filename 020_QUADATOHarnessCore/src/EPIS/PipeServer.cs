@@ -47,8 +47,9 @@ namespace QUADATO.Harness.Core.EPIS
         {
             // One instance with message mode and asynchronous options. Only a single client can be
             // connected, and the next one waits until Start is called again after the reply.
+            // Mono has no message mode on Linux; the single Read below takes the whole message, so byte mode serves there.
             this._pipeServerStream = new NamedPipeServerStream(this.PipeName, PipeDirection.InOut, 1,
-                PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+                Type.GetType("Mono.Runtime") != null ? PipeTransmissionMode.Byte : PipeTransmissionMode.Message, PipeOptions.Asynchronous);
             this._pipeServerStream.BeginWaitForConnection(this.WaitForConnectionCallBack, this._pipeServerStream);
         }
 

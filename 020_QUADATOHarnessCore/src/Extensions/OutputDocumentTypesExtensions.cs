@@ -249,35 +249,35 @@ namespace QUADATO.Harness.Core.Extensions
             // Harness and cable-unit variants set only their category here. Their OutputString is
             // filled in by the loop below, while ExportScheme stays empty, so HasSchema returns
             // false for them.
-            _data.Add(OutputDocumentTypes.Step, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Harnesses3dStep, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.AcisBinary, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Harnesses3dAcisBinary, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.AcisText, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Harnesses3dAcisText, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Iges, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Harnesses3dIges, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.JtOpen, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Harnesses3dJtOpen, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Parasolid, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Harnesses3dParasolid, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Prc3DReviewer, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Harnesses3dPrc3DReviewer, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
-            _data.Add(OutputDocumentTypes.Vrml, new OutputDocumentTypesData()
+            _data.Add(OutputDocumentTypes.Harnesses3dVrml, new OutputDocumentTypesData()
             {
                 ExportType = ExportType.WireHarnessGroup,
             });
