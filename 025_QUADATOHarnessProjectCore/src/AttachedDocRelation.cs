@@ -1,12 +1,10 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Reflection;
 using System;
-using QUADATO.Harness.ProjectCore.Common;
 
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.ProjectCore.Attakable;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.ComponentModel;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Core.Interfaces.SerDes;
-using QUADATO.Harness.Core.Providers;
 using QUADATO.Harness.Core.Props.Collections;
 
 

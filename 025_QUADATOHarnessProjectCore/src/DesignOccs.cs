@@ -3,10 +3,7 @@ namespace QUADATO.Harness.ProjectCore
 	using QUADATO.Harness.Common;
 	using QUADATO.Harness.Common.Uvp;
 	using QUADATO.Harness.Core;
-	using QUADATO.Harness.Core.Config;
-	using QUADATO.Harness.Core.InteropServices;
 	using QUADATO.Harness.Core.Props;
-	using QUADATO.Harness.Core.UvpExt;
 	using QUADATO.Harness.PlatformCore;
 	using System;
 
@@ -29,7 +26,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// GENPURPOSE gives the value a unit class, so the grid handles it as a ValueHolder rather
 		/// than as free text.
 		/// </summary>
-		[UvpProperty(nameof(PreferedPlating), nameof(PropertyGridResources.pgnPreferedPlating), nameof(PropertyGridResources.pgdPreferedPlating), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.GENPURPOSE)]
+		[UvpProperty(nameof(PreferedPlating), nameof(PropertyGridResources.pgnPreferedPlating), nameof(PropertyGridResources.pgdPreferedPlating), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.NONE)]
 		ValueHolder PreferedPlating { get; }
 		/// <summary>
 		/// Properties without a UnitClass, such as ints, strings and bools, are shown without unit
@@ -81,13 +78,13 @@ namespace QUADATO.Harness.ProjectCore
 		/// The first argument comes from nameof, so renaming the property changes its registered
 		/// name too. The resource keys are separate arguments and do not follow a rename.
 		/// </summary>
-		[UvpProperty(nameof(MinBendRadius_VH), nameof(PropertyGridResources.pgnMaxBendRadius), nameof(PropertyGridResources.pgdMaxBendRadius), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.MIN_BEND_RADIUS)]
+		[UvpProperty(nameof(MinBendRadius_VH), nameof(PropertyGridResources.pgnMaxBendRadius), nameof(PropertyGridResources.pgdMaxBendRadius), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder MinBendRadius_VH { get; }
 		/// <summary>
 		/// RATIO_PERCENT shows the value as a percentage. A stored ratio of 0.6 would appear as 60
 		/// %.
 		/// </summary>
-		[UvpProperty(nameof(FillRatioMax_VH), nameof(PropertyGridResources.pgnFillRatioMax), nameof(PropertyGridResources.pgdFillRatioMax), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO_PERCENT)]
+		[UvpProperty(nameof(FillRatioMax_VH), nameof(PropertyGridResources.pgnFillRatioMax), nameof(PropertyGridResources.pgdFillRatioMax), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
 		ValueHolder FillRatioMax_VH { get; }
 	}
 
@@ -104,7 +101,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// interfaces share no base that carries it. Keep the two attributes in step if the label
 		/// or unit changes.
 		/// </summary>
-		[UvpProperty(nameof(RatedCurrent_VH), nameof(PropertyGridResources.pgnRatedCurrent), nameof(PropertyGridResources.pgdRatedCurrent), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.ELCURRENT)]
+		[UvpProperty(nameof(RatedCurrent_VH), nameof(PropertyGridResources.pgnRatedCurrent), nameof(PropertyGridResources.pgdRatedCurrent), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.CURRENT)]
 		ValueHolder RatedCurrent_VH { get; }
 		[UvpProperty(nameof(TimeToRespond_VH), nameof(PropertyGridResources.pgnResponseTime), nameof(PropertyGridResources.pgdResponseTime), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.TIME)]
 		ValueHolder TimeToRespond_VH { get; }
@@ -129,7 +126,7 @@ namespace QUADATO.Harness.ProjectCore
 	public interface IUVPDOccLight
 		: IUVPDOccSpecialComponentBase
 	{
-		[UvpProperty(nameof(RatedCurrent_VH), nameof(PropertyGridResources.pgnRatedCurrent), nameof(PropertyGridResources.pgdRatedCurrent), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.ELCURRENT)]
+		[UvpProperty(nameof(RatedCurrent_VH), nameof(PropertyGridResources.pgnRatedCurrent), nameof(PropertyGridResources.pgdRatedCurrent), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.CURRENT)]
 		ValueHolder RatedCurrent_VH { get; }
 		[UvpProperty(nameof(PowerConsumption_VH), nameof(PropertyGridResources.pgnConsumption), nameof(PropertyGridResources.pgdConsumption), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.POWER)]
 		ValueHolder PowerConsumption_VH { get; }
@@ -203,7 +200,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// COREDIAMETER is a separate unit class from LENGTH, so the core size can convert
 		/// differently from OutsideDiameter.
 		/// </summary>
-		[UvpProperty(nameof(CoreDiameter), nameof(PropertyGridResources.pgnCoreSize), nameof(PropertyGridResources.pgdCoreSize), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.COREDIAMETER)]
+		[UvpProperty(nameof(CoreDiameter), nameof(PropertyGridResources.pgnCoreSize), nameof(PropertyGridResources.pgdCoreSize), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder CoreDiameter { get; }
 	}
 
@@ -274,7 +271,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// LengthCorrection is a RATIO_PERCENT value, not a length. A stored 0.05 would appear as 5
 		/// %.
 		/// </summary>
-		[UvpProperty(nameof(LengthCorrection), nameof(PropertyGridResources.pgnLengthCorrection), nameof(PropertyGridResources.pgdLengthCorrection), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO_PERCENT)]
+		[UvpProperty(nameof(LengthCorrection), nameof(PropertyGridResources.pgnLengthCorrection), nameof(PropertyGridResources.pgdLengthCorrection), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
 		ValueHolder LengthCorrection { get; }
 	}
 
@@ -304,7 +301,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// PreferedPlating is a plain string with no unit class. The two share a name and resource
 		/// keys, but a caller cannot treat them as one type.
 		/// </summary>
-		[UvpProperty(nameof(PreferedPlating), nameof(PropertyGridResources.pgnPreferedPlating), nameof(PropertyGridResources.pgdPreferedPlating), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.GENPURPOSE)]
+		[UvpProperty(nameof(PreferedPlating), nameof(PropertyGridResources.pgnPreferedPlating), nameof(PropertyGridResources.pgdPreferedPlating), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.NONE)]
 		ValueHolder PreferedPlating { get; }
 		[UvpProperty(nameof(CavitySize), nameof(PropertyGridResources.pgnCavitySize), nameof(PropertyGridResources.pgdCavitySize), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder CavitySize { get; }
@@ -348,7 +345,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// TwistFactor_VH uses UNIT_CLASS.MIN_BEND_RADIUS, so it is shown and converted the same
 		/// way as the tubing's MinBendRadius_VH.
 		/// </summary>
-		[UvpProperty(nameof(TwistFactor_VH), nameof(PropertyGridResources.pgnTwistFactor), nameof(PropertyGridResources.pgdTwistFactor), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.MIN_BEND_RADIUS)]
+		[UvpProperty(nameof(TwistFactor_VH), nameof(PropertyGridResources.pgnTwistFactor), nameof(PropertyGridResources.pgdTwistFactor), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder TwistFactor_VH { get; }
 	}
 }

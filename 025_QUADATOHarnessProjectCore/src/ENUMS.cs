@@ -4,14 +4,12 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Values;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Attributes;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.ProjectCore.Occurrences.Parameters;
 
 namespace QUADATO.Harness.ProjectCore
 {

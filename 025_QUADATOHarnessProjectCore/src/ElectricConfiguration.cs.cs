@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using QUADATO.Harness.Common.Forms;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Setups;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.ProjectCore.Restraints;
 using QUADATO.Harness.Core.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore

@@ -4,8 +4,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.ProjectCore.Restraints;
-using QUADATO.Harness.Common.Forms;
 using QUADATO.Harness.Core.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore

@@ -17,12 +17,9 @@ namespace QUADATO.Harness.ProjectCore
     using QUADATO.Harness.Common.Extensions;
     using QUADATO.Harness.Common.LrsSystem;
     using QUADATO.Harness.Common.Interfaces;
-    using QUADATO.Harness.Common.Converters;
     using QUADATO.Harness.Core;
     using QUADATO.Harness.Core.Common;
-    using QUADATO.Harness.Core.Common.Interfaces;
     using QUADATO.Harness.Core.Controls;
-    using QUADATO.Harness.Core.Geometry;
     using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Core.Serialization;
     using QUADATO.Harness.Core.Serialization.Interfaces;
@@ -31,18 +28,14 @@ namespace QUADATO.Harness.ProjectCore
     using QUADATO.Harness.Core.Graphicals;
     using QUADATO.Harness.Core.Settings;
     using QUADATO.Harness.Graphics;
-    using QUADATO.Harness.Graphics.Common;
-    using QUADATO.Harness.Graphics.Graphicals;
-    using QUADATO.Harness.Graphics.Primitives;
-    using QUADATO.Harness.Graphics.Rendering;
     using QUADATO.Harness.Graphics.Renderables;
-    using QUADATO.Harness.Graphics.Renderables.Specific;
     using QUADATO.Harness.Graphics.Renderables.Common;
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.IO;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Exports;
   
     #endregion
 

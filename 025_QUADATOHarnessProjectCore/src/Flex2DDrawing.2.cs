@@ -5,7 +5,6 @@ using System.Drawing;
 
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Serialization.Interfaces;
-using QUADATO.Harness.Core.Ids;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
@@ -18,9 +17,7 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Helpers;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Extensions;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.Common.StdLib.Units;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Uvp;
 using System.Drawing.Imaging;

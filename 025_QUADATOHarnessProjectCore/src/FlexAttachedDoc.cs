@@ -1,6 +1,5 @@
 using System;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.ProjectCore.WorkSpaceManagement;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Interfaces;
 

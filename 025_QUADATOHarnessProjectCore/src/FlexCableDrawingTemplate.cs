@@ -4,15 +4,11 @@ using System.Linq;
 using System.IO;
 
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Messages;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Definitions.FrameworkRelated;
-using QUADATO.Harness.MathLib.DataStructures2D;
-using QUADATO.Harness.MathLib.DataStructures3D;
 using QUADATO.Harness.Core.Settings;
 
 namespace QUADATO.Harness.ProjectCore

@@ -17,25 +17,15 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
-using QUADATO.Harness.MathLib.Heaps;
 using QUADATO.Harness.MathLib.Interpolation;
-using QUADATO.Harness.PlatformCore.Actions.States;
-using QUADATO.Harness.ProjectCore.Actions;
-using QUADATO.Harness.ProjectCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Components.Contacts;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.TermPoints;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Attributes;
-using QUADATO.Harness.Common.Attributes.Persistence;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Persistence.Serialization;
-using QUADATO.Harness.Graphics.BubbleLib.Renderables;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.PropertyGridEx;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -4,7 +4,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Interfaces;
@@ -17,13 +16,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Dimensions;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Enums;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces.AddInfo;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces.SubPart;
 using QUADATO.Harness.ProjectCore.Tools;
 using System;
 using System.Collections.Generic;
@@ -36,7 +29,7 @@ namespace QUADATO.Harness.ProjectCore
     {
         #region API functions
 
-        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.API)]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.Published)]
         public void ExportDesigner(string path)
         {
             if (IsOpened)

@@ -1,12 +1,8 @@
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System.Collections.Generic;
 using DevComponents.DotNetBar;
-using QUADATO.Harness.Core.SchematicBase;
-using QUADATO.Harness.IO.SchematicWPF.Graphics;
-using QUADATO.Harness.ProjectCore.Components;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using QUADATO.Harness.ProjectCore.Projecting;
 using System.Linq;
 using System;
 using QUADATO.Harness.Common;
@@ -15,16 +11,12 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.Common.Logs;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Primitives;
-using QUADATO.Harness.Primitives.Geometrics;
 using QUADATO.Harness.MathLib;
 namespace QUADATO.Harness.ProjectCore
 {
 	public abstract partial class FlexDesigner : FlexBaseDesigner
 	{
-		[Serializable]
 		public new abstract partial class FlexDesignerData : FlexBaseDesigner.FlexBaseDesignerData
 		{
 			private bool CorrectMissingCableWireSpliceRelation()

@@ -5,15 +5,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using QUADATO.Harness.Graphics.Renderables.Designer;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Topology;
-using QUADATO.Harness.Common.Extensions.Enumerables;
-using QUADATO.Harness.Configuration;
 using QUADATO.Harness.Graphics.Renderables;
-using QUADATO.Harness.Graphics.Renderables.DataAccess;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Graphics.Renderables.Actions;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -3,13 +3,10 @@ using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Dxf;
-using QUADATO.Harness.Graphics.Matrices;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.ProjectCore.ExtensibilityInterfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
@@ -18,7 +15,6 @@ namespace QUADATO.Harness.ProjectCore
     public abstract partial class FlexDesigner : FlexBaseDesigner
     {
     #region Nested class - FlexDesignerData
-        [System.Serializable]
         public abstract partial class FlexDesignerData : FlexBaseDesigner.FlexBaseDesignerData
         {
             private bool CorrectRemoveShortPolycylinders()

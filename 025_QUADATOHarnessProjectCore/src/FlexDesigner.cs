@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using QUADATO.Harness.Core.Environment;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Core.Geometry;
-using QUADATO.Harness.Core.Services;
 
 using QUADATO.Harness.Core.Tasks;
 

@@ -1,11 +1,6 @@
-using QUADATO.Harness.Core.Cables;
-using QUADATO.Harness.Common.History;
 using QUADATO.Harness.Core.Serialization.Interfaces;
 using QUADATO.Harness.Core.Serialization.Managers;
-using QUADATO.Harness.Core.Ids;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Schema.CableDrawing;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;

@@ -1,22 +1,13 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Generic;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Language;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Report;
 using QUADATO.Harness.Common.Uvp;
-using QUADATO.Harness.CoreInterfaces.Config;
-using QUADATO.Harness.CoreInterfaces.Occurrences.Nailboard;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.ProjectCore.DataProviders;
-using QUADATO.Harness.ProjectCore.DataProviders.CableProtectionProviders;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreators;
-using QUADATO.Harness.ProjectCore.Elements.Generic;
-using QUADATO.Harness.ProjectCore.Elements.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
@@ -27,25 +18,14 @@ using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
 using QUADATO.Harness.ProjectCore.Tools.NailBoard;
-using Global.Harness.DependencyIntroduction;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.CoreShared.Occurrences.Drawings;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Core.Serialization.Interfaces;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.StudioServiceCore;
 using QUADATO.Harness.Graphics.Interfaces;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.DecorableElements;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Elements;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Elements.Flex2DDrawings;
-using QUADATO.Harness.Graphics.Renderables.Views;
-using QUADATO.Harness.Graphics.Renderables.Views.Lib2D;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations.DecorationsSelectors;
-using QUADATO.Harness.ProjectCore.Elements.Nailboard.Arrangers;
-using QUADATO.Harness.Resources;
 
 
 namespace QUADATO.Harness.ProjectCore {

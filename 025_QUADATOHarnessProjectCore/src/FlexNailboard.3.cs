@@ -3,26 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using QUADATO.Harness.Core.Appearance;
-using QUADATO.Harness.Core.Code;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Core;
-using QUADATO.Harness.Core.Drawings;
-using QUADATO.Harness.Core.Drawings.Flex2D;
-using QUADATO.Harness.Core.Labels;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.Names;
-using QUADATO.Harness.Core.Serialization.Basic;
 using QUADATO.Harness.Core.Serialization.Interfaces;
-using QUADATO.Harness.Graphics.Data;
-using QUADATO.Harness.MathLib.Drawing;
-using QUADATO.Harness.MathLib.Geometry2D;
-using QUADATO.Harness.MathLib.Geometry3D;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Platform.Common.Attributes;
-using QUADATO.Harness.Platform.Common.Utility;
-using QUADATO.Harness.Primitives.DataAccess;
-using QUADATO.Harness.Primitives.Drawing3D;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
@@ -30,6 +15,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
 using QUADATO.Harness.ProjectCore.Tools.NailBoard;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.ProjectCore.Report;
+using QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.ProjectCore
 {

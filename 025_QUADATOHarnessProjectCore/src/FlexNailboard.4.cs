@@ -4,38 +4,19 @@ using System.Linq;
 using System.Xml.Serialization;
 
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Drawing;
-using QUADATO.Harness.Core.Managers;
-using QUADATO.Harness.Core.PartsDb;
-using QUADATO.Harness.Core.Serialization.Enums;
 using QUADATO.Harness.Core.Serialization.Interfaces;
 using QUADATO.Harness.Core.Settings.Interfaces;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Primitives;
-using QUADATO.Harness.Graphics.Primitives.Pcf;
-using QUADATO.Harness.Graphics.V2D;
-using QUADATO.Harness.Graphics.Visualization;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.PlatformCore.Common;
-using QUADATO.Harness.PlatformCore.Controllers;
-using QUADATO.Harness.PlatformCore.Filters;
 using QUADATO.Harness.ProjectCore.Commands;
-using QUADATO.Harness.ProjectCore.GraphArtifacts;
-using QUADATO.Harness.ProjectCore.GraphArtifacts.BackMarkings;
-using QUADATO.Harness.ProjectCore.GraphArtifacts.Dimensions;
-using QUADATO.Harness.ProjectCore.GraphArtifacts.Flex3D;
-using QUADATO.Harness.ProjectCore.Managers.Nailboard2D;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.EspecialPositions;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.PartsDB2;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Uvp;
-using QUADATO.Harness.ProjectCore.Occurrences.Base;
 
 namespace QUADATO.Harness.ProjectCore
 {

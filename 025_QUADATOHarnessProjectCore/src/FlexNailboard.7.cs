@@ -17,7 +17,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.ProjectCore.Occurrences.SynConfig;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Tools.NailBoard;
 using QUADATO.Harness.Graphics.Operators;

@@ -15,16 +15,11 @@ namespace QUADATO.Harness.ProjectCore
   using QUADATO.Harness.Core.Serialization.Interfaces;
   using QUADATO.Harness.Core.Settings;
   using QUADATO.Harness.Graphics;
-  using QUADATO.Harness.Graphics.ControlElements;
   using QUADATO.Harness.Graphics.Renderables.Common;
-  using QUADATO.Harness.Graphics.Renderables.GraphLib;
   using QUADATO.Harness.Graphics.Renderables.Lib2D;
-  using QUADATO.Harness.Graphics.Renderables.Primitives;
   using QUADATO.Harness.IO;
-  using QUADATO.Harness.IO.FormatIO;
   using QUADATO.Harness.MathLib.Styling;
   using QUADATO.Harness.Primitives;
-  using QUADATO.Harness.Primitives.GURs;
   using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
   using QUADATO.Harness.ProjectCore.Occurrences;
   using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;

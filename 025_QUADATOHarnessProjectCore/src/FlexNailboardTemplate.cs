@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 
-using QUADATO.Harness.Messages;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.MathLib.DataStructures2D;
-using QUADATO.Harness.MathLib.DataStructures3D;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -4,7 +4,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.ReportLots;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

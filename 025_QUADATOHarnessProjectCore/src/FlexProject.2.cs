@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
-using QUADATO.Harness.ProjectCore.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Serialization;
-using QUADATO.Harness.Core.Serialization.Attributes;
 using QUADATO.Harness.Core.Serialization.Managers;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Core.Interfaces;

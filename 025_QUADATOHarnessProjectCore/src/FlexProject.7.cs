@@ -6,7 +6,6 @@ using System.IO;
 
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.HardwareInventory;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Serialization.Interfaces;
@@ -24,19 +23,11 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.Exceptions;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.DataStructures;
-using QUADATO.Harness.Core.Persistence;
-using QUADATO.Harness.Core.ProcessorData;
-using QUADATO.Harness.Core.ProcessorData.Reports;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Helpers;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Primitives.Exceptions;
 using QUADATO.Harness.Core.Lampy;
-using QUADATO.Harness.IO.Exceptions;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Interfaces.Projects;
-using QUADATO.Harness.Core.Translate.CSV;
 using static QUADATO.Harness.IO.FlexIOBase;
 using static QUADATO.Harness.Core.Relations.RelationHolder2;
 

@@ -2,34 +2,18 @@ using System;
 using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Events;
-using QUADATO.Harness.Common.Messages;
-using QUADATO.Harness.Common.Modularization;
-using QUADATO.Harness.Common.Options;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Resources;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Modularization.InternalModules;
 using QUADATO.Harness.Core.Serialization.Interfaces;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Attributes;
-using QUADATO.Harness.Graphics.PrintExport;
-using QUADATO.Harness.Graphics.Views;
-using QUADATO.Harness.IO.Archive;
-using QUADATO.Harness.Logging;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.PlatformCore.DcoManager;
-using QUADATO.Harness.PlatformCore.StandardProviders;
-using QUADATO.Harness.Primitives.Entities;
-using QUADATO.Harness.Primitives.EntityContext;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis;
-using QUADATO.Harness.ProjectCore.Report.Zuken;
-using Vectorable = QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Vectorable;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -20,23 +20,10 @@ using QUADATO.Harness.Primitives;
 using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
-using QUADATO.Harness.ProjectCore.Events.Interfaces;
 using QUADATO.Harness.ProjectCore.Exceptions;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Enums;
-using QUADATO.Harness.ProjectCore.Occurrences.Filters;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Report;
-using QUADATO.Harness.ProjectCore.Report.Macros;
-using QUADATO.Harness.ProjectCore.Report.Macros.Filters;
-using QUADATO.Harness.ProjectCore.Report.Macros.Repository;
-using QUADATO.Harness.ProjectCore.Report.Macros.Repository.ViewItems;
-using QUADATO.Harness.ProjectCore.Report.Macros.Repository.ViewItems.LogicElements;
-using QUADATO.Harness.ProjectCore.Report.Reports.Parts;
-using QUADATO.Harness.ProjectCore.Types;
-using QUADATO.Harness.ProjectCore.Types.Enums;
-using QUADATO.Harness.ProjectCore.Wires;
-using QUADATO.Harness.StdProviders.Repositories;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -4,20 +4,13 @@ using System.Linq;
 using System.IO;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Configurations;
-using QUADATO.Harness.Core.Initializations;
-using QUADATO.Harness.Messages;
-using QUADATO.Harness.Common.Messages;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.DataStructures;
-using QUADATO.Harness.Core.Serialization.Enums;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.DataStructures2D;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Serialization.Interfaces;
 using QUADATO.Harness.Core.Serialization.Managers;
-using QUADATO.Harness.MathLib.DataStructures3D;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -20,10 +20,7 @@ using QUADATO.Harness.Core.Serialization.Managers;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Properties_Locations_Connections;
-using QUADATO.Harness.ProjectCore.Properties_Locations_Connections.Schemes;
 using QUADATO.Harness.ProjectCore.Report;
-using QUADATO.Harness.ProjectCore.Schemes;
 
 #pragma warning disable 01591
 

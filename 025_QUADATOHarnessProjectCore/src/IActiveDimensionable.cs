@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.PlatformCore.LocalCs;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 

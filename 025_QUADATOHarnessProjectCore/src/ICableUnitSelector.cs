@@ -1,4 +1,5 @@
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -1,13 +1,7 @@
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.Checkers;
 using System.Collections.Generic;
-using QUADATO.Harness.ProjectCore.Library.Hardware;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Validators;
-using QUADATO.Harness.ProjectCore.Validators.DisplayConfiguration;
-using QUADATO.Harness.ProjectCore.Validators.Standard;
-using QUADATO.Harness.ProjectCore.DataTableEntries;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Renderables.Notes;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences;

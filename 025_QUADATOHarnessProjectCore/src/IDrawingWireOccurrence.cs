@@ -1,9 +1,7 @@
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.ProjectCore.Checkers;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Validators;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -1,6 +1,5 @@
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Tables;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
@@ -8,22 +7,13 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Interfaces;
-using QUADATO.Harness.Core.Serialization.Mergables;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.StdProviders.Relations;
-using QUADATO.Harness.StdProviders.UndoCommands;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Events;
-using QUADATO.Harness.Core.EventPropagation;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.FlexControls;
-using QUADATO.Harness.Graphics.Controllers;
-using QUADATO.Harness.Graphics.DrawingModes;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.IO.Delimited.ObjectHandling;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Interpolation.Flat;
@@ -31,15 +21,10 @@ using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Primitives.SystemSource;
-using QUADATO.Harness.ProjectCore.Occurrences.RapidPrototyping;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Symbols;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.Configuration;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.OccVirtual;
 
 namespace QUADATO.Harness.ProjectCore {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
@@ -9,19 +8,11 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Interfaces;
-using QUADATO.Harness.Core.Serialization.Mergables;
-using QUADATO.Harness.Core.EventPropagation;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Renderables.Symbols;
-using QUADATO.Harness.Graphics.Controllers;
-using QUADATO.Harness.Graphics.DrawingModes;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.SystemSource;
-using QUADATO.Harness.ProjectCore.Occurrences.RapidPrototyping;
 using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;

@@ -6,13 +6,10 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Interfaces;
-using QUADATO.Harness.Core.Serialization.Mergables;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.RapidPrototyping;
 using QUADATO.Harness.StdProviders;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.ProjectCore.StdProviders;
 
 namespace QUADATO.Harness.ProjectCore {
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Core.Serialization.Mergables;
 
 namespace QUADATO.Harness.ProjectCore {
     public interface IFlexStudioDocumentWithDataSource : IFlexStudioDocument {

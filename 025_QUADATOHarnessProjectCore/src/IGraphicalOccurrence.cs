@@ -1,6 +1,4 @@
-using QUADATO.Harness.Graphics.DrawingModes;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Interface;
 using System.Collections.Generic;
 using QUADATO.Harness.MathLib;
 

@@ -1,17 +1,11 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.EventPropagation;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Serialization;
-using QUADATO.Harness.Core.Imaging;
-using QUADATO.Harness.Graphics.Controllers;
-using QUADATO.Harness.Graphics.DrawingModes;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.SystemSource;
-using QUADATO.Harness.ProjectCore.Occurrences.RapidPrototyping;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Core.LibEntities;

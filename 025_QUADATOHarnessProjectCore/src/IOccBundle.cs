@@ -3,24 +3,16 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Core.EventPropagation;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Graphics.Controllers;
-using QUADATO.Harness.Graphics.DrawingModes;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.SystemSource;
-using QUADATO.Harness.ProjectCore.Occurrences.RapidPrototyping;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.OccVirtual;
-using QUADATO.Harness.ProjectCore.StdProviders;
-using QUADATO.Harness.ProjectCore.StdProviders.UndoCommands;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -8,24 +8,14 @@ using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Interfaces;
-using QUADATO.Harness.Core.Serialization.Mergables;
-using QUADATO.Harness.Core.EventPropagation;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Symbols;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.SystemSource;
-using QUADATO.Harness.ProjectCore.Occurrences.RapidPrototyping;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Interface;
-using QUADATO.Harness.ProjectCore.StdProviders;
-using QUADATO.Harness.StdProviders.Relations;
 using QUADATO.Harness.Core.Tasks;
 
 namespace QUADATO.Harness.ProjectCore {

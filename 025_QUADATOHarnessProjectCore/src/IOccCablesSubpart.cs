@@ -5,32 +5,19 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Core.EventPropagation;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Interfaces;
-using QUADATO.Harness.Core.Serialization.Mergables;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Graphics.Controllers;
-using QUADATO.Harness.Graphics.DrawingModes;
-using QUADATO.Harness.Graphics.FlexControls.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.SystemSource;
-using QUADATO.Harness.ProjectCore.Occurrences.RapidPrototyping;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Interface;
-using QUADATO.Harness.ProjectCore.Occurrences.MaterialBill;
-using QUADATO.Harness.ProjectCore.StdProviders;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.StdProviders.Relations;
 
 namespace QUADATO.Harness.ProjectCore {
     /// <summary>

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.StdProviders;
 
 namespace QUADATO.Harness.ProjectCore {
     /// <summary>

@@ -1,6 +1,5 @@
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Core.LibEntities.Lib;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Graphics;
@@ -11,7 +10,7 @@ namespace QUADATO.Harness.ProjectCore {
     /// <summary>
     /// Represents wire object
     /// </summary>
-    public interface IOccWire : IOccCablesSubpart, IFlexibleLength, IDesignerOccurrence, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, System.ICloneable, QUADATO.Harness.Core.Interfaces.ISelectableHl<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ISelectable<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntity<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, QUADATO.Harness.Core.Interfaces.IParentOf<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Core.Interfaces.IChildOf<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, QUADATO.Harness.PlatformCore.Interfaces.IPlatformIdentifiable, QUADATO.Harness.PlatformCore.Interfaces.IIndentifiableByHarnessProDGuid, IExtendible, IControlPathBase {
+    public interface IOccWire : IOccCablesSubpart, IFlexibleLength, IDesignerOccurrence, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, System.ICloneable, QUADATO.Harness.Core.Interfaces.ISelectableHl<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ISelectable<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Common.Interfaces.ITreeEntity<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, QUADATO.Harness.Core.Interfaces.IParentOf<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Core.Interfaces.IChildOf<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, QUADATO.Harness.PlatformCore.Interfaces.IPlatformIdentifiable, QUADATO.Harness.PlatformCore.Interfaces.IIndentifiableByHarnessProDGuid, IExtendible, IControlPathBase {
         /// <summary>
         /// Wire Core Diameter property
         /// </summary>

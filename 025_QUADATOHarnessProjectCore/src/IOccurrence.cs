@@ -6,7 +6,6 @@ namespace QUADATO.Harness.ProjectCore {
     using QUADATO.Harness.Common.Uvp;
     using QUADATO.Harness.Core;
     using QUADATO.Harness.Core.Common;
-    using QUADATO.Harness.Core.Exceptions;
     using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Core.LibEntities;
     using QUADATO.Harness.Core.Relations;

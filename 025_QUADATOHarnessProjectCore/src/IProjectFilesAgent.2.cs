@@ -3,7 +3,7 @@ namespace QUADATO.Harness.ProjectCore {
     /// <summary>
     /// Handles the project's file on disk: locking, reading, writing, backups.
     /// </summary>
-    public interface IProjectFilesAgent {
+    public partial interface IProjectFilesAgent {
 
         string GetFileExtension();
 

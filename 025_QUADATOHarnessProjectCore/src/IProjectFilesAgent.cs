@@ -5,7 +5,7 @@ namespace QUADATO.Harness.ProjectCore
     /// <summary>
     /// All the file related actions and project agent logic.
     /// </summary>
-    public interface IProjectFilesAgent
+    public partial interface IProjectFilesAgent
     {
         string GetDocumentErrorMessages(string docId);
     }

@@ -1,7 +1,6 @@
 namespace QUADATO.Harness.ProjectCore {
     using System.Collections.Generic;
     using System.Drawing;
-    using QUADATO.Harness.LrsInterface;
     using QUADATO.Harness.ProjectCore.Report;
     using QUADATO.Harness.Common;
 

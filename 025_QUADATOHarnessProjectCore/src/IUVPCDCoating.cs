@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Platform;
 namespace QUADATO.Harness.ProjectCore {
 
     /// <summary>
@@ -13,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore {
         /// <summary>
         /// Shown as a length, so the panel converts it to the user's length unit.
         /// </summary>
-        [UvpProperty("CoatingLength", "pgnCoatingLength", "pgdCoatingLength", "PropGrid", UnitClass = UNIT_CLASS.UNIT_LENGTH)]
+        [UvpProperty("CoatingLength", "pgnCoatingLength", "pgdCoatingLength", "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
         ValueHolder CoatingLength { get; }
 
         [UvpProperty("CoatingMaterialStr", "pgnCoatingMaterial", "pgdCoatingMaterial", "PropGrid")]

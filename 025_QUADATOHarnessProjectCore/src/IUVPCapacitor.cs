@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Platform;
 namespace QUADATO.Harness.ProjectCore {
 
 	/// <summary>
@@ -22,7 +21,7 @@ namespace QUADATO.Harness.ProjectCore {
 		/// <summary>
 		/// Values shown with voltage and capacity units.
 		/// </summary>
-		[UvpProperty("MaxVoltage", "pgnMaxVoltage", "pgdMaxVoltage", "PropGrid", UNIT_CLASS.UNIT_VOLTAGE)]
+		[UvpProperty("MaxVoltage", "pgnMaxVoltage", "pgdMaxVoltage", "PropGrid", UNIT_CLASS.VOLTAGE)]
 		ValueHolder MaxVoltage {
 			get;
 		}
@@ -30,7 +29,7 @@ namespace QUADATO.Harness.ProjectCore {
 		/// <summary>
 		/// Capacity, shown in capacitance units.
 		/// </summary>
-		[UvpProperty("Capacity", "pgnCapacity", "pgdCapacity", "PropGrid", UNIT_CLASS.UNIT_CAPACITY)]
+		[UvpProperty("Capacity", "pgnCapacity", "pgdCapacity", "PropGrid", UNIT_CLASS.CAPACITY)]
 		ValueHolder Capacity {
 			get;
 		}

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Platform;
 namespace QUADATO.Harness.ProjectCore {
 
 	/// <summary>

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Platform;
 namespace QUADATO.Harness.ProjectCore {
 
 	/// <summary>
@@ -15,7 +14,7 @@ namespace QUADATO.Harness.ProjectCore {
 		/// Range of diameters the sleeve fits, shown in length units.
 		/// </summary>
 		[UvpProperty("DiameterInterval", "pgnDiameterInterval", "pgdDiameterInterval", Environment = UVPEnvironment.LRS,
-			 LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.UNIT_LENGTH)]
+			 LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder DiameterInterval {
 			get;
 		}
@@ -24,13 +23,13 @@ namespace QUADATO.Harness.ProjectCore {
 		/// Density and crossing are both shown as percentages.
 		/// </summary>
 		[UvpProperty("Density", "pgnDensity", "pgdDensity", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.UNIT_PERCENT)]
+			 UnitClass = UNIT_CLASS.RATIO)]
 		ValueHolder Density {
 			get;
 		}
 
 		[UvpProperty("Crossing", "pgnCrossing", "pgdCrossing", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.UNIT_PERCENT)]
+			 UnitClass = UNIT_CLASS.RATIO)]
 		ValueHolder Crossing {
 			get;
 		}
@@ -39,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore {
 		/// Length correction uses its own unit class, not plain length.
 		/// </summary>
 		[UvpProperty("LengthCorrection", "pgnLengthCorrection", "pgdLengthCorrection", Environment = UVPEnvironment.LRS,
-			 LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.UNIT_LENGTH_CORRECTION)]
+			 LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder LengthCorrection {
 			get;
 		}

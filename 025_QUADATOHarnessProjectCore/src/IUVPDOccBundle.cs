@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Platform;
 namespace QUADATO.Harness.ProjectCore {
 
 	/// <summary>
@@ -11,7 +10,7 @@ namespace QUADATO.Harness.ProjectCore {
 	public interface IUVPDOccBundle: IUVPOccurrence {
 
 		[UvpProperty("Length_VH", "pgnLength", "pgdLength", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.UNIT_LENGTH)]
+			 UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder Length_VH {
 			get;
 		}
@@ -20,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore {
 		/// Length before any correction is applied, shown in length units.
 		/// </summary>
 		[UvpProperty("RawLength_VH", "pgnRawLength", "pgdRawLength", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.UNIT_LENGTH)]
+			 UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder RawLength_VH {
 			get;
 		}
@@ -29,7 +28,7 @@ namespace QUADATO.Harness.ProjectCore {
 		/// Outside diameter of the bundle, shown in length units.
 		/// </summary>
 		[UvpProperty("OutsideDiameter", "pgnOutsideDiameter", "pgdOutsideDiameter", Environment = UVPEnvironment.LRS,
-			 LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.UNIT_LENGTH)]
+			 LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder OutsideDiameter {
 			get;
 		}

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Platform;
 namespace QUADATO.Harness.ProjectCore {
 
 	/// <summary>
@@ -20,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore {
 		/// Produced length is kept apart from the design length and shown in length units.
 		/// </summary>
 		[UvpProperty("ProducedLength", "pgnProducedLength", "pgdProducedLength", Environment = UVPEnvironment.LRS,
-			 LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.UNIT_LENGTH)]
+			 LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder ProducedLength {
 			get;
 		}

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Platform;
 namespace QUADATO.Harness.ProjectCore {
 
 	/// <summary>
@@ -20,13 +19,13 @@ namespace QUADATO.Harness.ProjectCore {
 		/// Values shown with voltage units and with capacity units.
 		/// </summary>
 		[UvpProperty("MaxVoltage_VH", "pgnMaxVoltage", "pgdMaxVoltage", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.UNIT_VOLTAGE)]
+			 UnitClass = UNIT_CLASS.VOLTAGE)]
 		ValueHolder MaxVoltage_VH {
 			get;
 		}
 
 		[UvpProperty("Capacity_VH", "pgnCapacity", "pgdCapacity", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.UNIT_CAPACITY)]
+			 UnitClass = UNIT_CLASS.CAPACITY)]
 		ValueHolder Capacity_VH {
 			get;
 		}

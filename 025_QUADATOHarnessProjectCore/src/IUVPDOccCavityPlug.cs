@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Platform;
 namespace QUADATO.Harness.ProjectCore {
 
 	/// <summary>
@@ -14,7 +13,7 @@ namespace QUADATO.Harness.ProjectCore {
 		/// Size of the cavity the plug fills, shown in length units.
 		/// </summary>
 		[UvpProperty("CavitySize", "pgnCavitySize", "pgdCavitySize", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.UNIT_LENGTH)]
+			 UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder CavitySize {
 			get;
 		}

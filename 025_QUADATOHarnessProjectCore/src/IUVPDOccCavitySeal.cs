@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Platform;
 namespace QUADATO.Harness.ProjectCore {
 
 	/// <summary>
@@ -11,7 +10,7 @@ namespace QUADATO.Harness.ProjectCore {
 	public interface IUVPDOccCavitySeal: IUVPOccurrence, IUVPLibProperties {
 
 		[UvpProperty("CavitySize", "pgnCavitySize", "pgdCavitySize", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.UNIT_LENGTH)]
+			 UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder CavitySize {
 			get;
 		}
@@ -20,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore {
 		/// The property key is DiameterInterval, but it is labeled with the plain diameter texts.
 		/// </summary>
 		[UvpProperty("DiameterInterval", "pgnDiameter", "pgdDiameter", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.UNIT_LENGTH)]
+			 UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder DiameterInterval {
 			get;
 		}

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnCoreSize",
       "pgdCoreSize",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
-      UnitClass = UNIT_CLASS.CALCMODE_SIZE,
+      UnitClass = UNIT_CLASS.LENGTH,
       LrsNamespace = "PropGrid"
       )
     ]
@@ -57,7 +57,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdResistivity",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.RESISTIVITY_WIRE
+      UnitClass = UNIT_CLASS.RESISTIVITY
       )
     ]
     ValueHolder Resistivity { get; }
@@ -91,7 +91,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdMaxCurrent",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.CALCMODE_CURRENT
+      UnitClass = UNIT_CLASS.CURRENT
       )
     ]
     ValueHolder MaxCurrent { get; }

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore
     "pgnOutsideDiameter",
     "pgdOutsideDiameter",
     Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
-    UnitClass = UNIT_CLASS.CALCMODE_DIAMETER,
+    UnitClass = UNIT_CLASS.LENGTH,
     LrsNamespace = "PropGrid"
     )
   ]

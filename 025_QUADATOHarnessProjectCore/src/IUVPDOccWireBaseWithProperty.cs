@@ -41,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdMaxVoltage",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.CALCMODE_VOLTAGE
+      UnitClass = UNIT_CLASS.VOLTAGE
       )
     ]
     ValueHolder MaxVoltage { get; }
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdMaxBendRadius",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.RADIUS
+      UnitClass = UNIT_CLASS.LENGTH
       )
     ]
     ValueHolder MinBendRadius_VH { get; }

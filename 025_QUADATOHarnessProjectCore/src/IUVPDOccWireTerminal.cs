@@ -22,7 +22,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdBaseMaterial",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.IMPLEMENTER_ONLY
+      UnitClass = UNIT_CLASS.CUSTOM
       )
     ]
     ValueHolder BaseMaterial { get; }
@@ -33,7 +33,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdPlating",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.IMPLEMENTER_ONLY
+      UnitClass = UNIT_CLASS.CUSTOM
       )
     ]
     ValueHolder Plating { get; }
@@ -57,7 +57,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdWireTerminalGender",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.IMPLEMENTER_ONLY
+      UnitClass = UNIT_CLASS.CUSTOM
       )
     ]
     String Gender { get; }
@@ -81,7 +81,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnCoreSize",
       "pgdCoreSize",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
-      UnitClass = UNIT_CLASS.CALCMODE_SIZE,
+      UnitClass = UNIT_CLASS.LENGTH,
       LrsNamespace = "PropGrid"
       )
     ]
@@ -96,7 +96,7 @@ namespace QUADATO.Harness.ProjectCore
     "pgnOutsideDiameter",
     "pgdOutsideDiameter",
     Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
-    UnitClass = UNIT_CLASS.CALCMODE_DIAMETER,
+    UnitClass = UNIT_CLASS.LENGTH,
     LrsNamespace = "PropGrid"
     )
   ]
@@ -111,7 +111,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnStripLength",
       "pgdStripLength",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
-      UnitClass = UNIT_CLASS.CALCMODE_DIAMETER,
+      UnitClass = UNIT_CLASS.LENGTH,
       LrsNamespace = "PropGrid"
       )
     ]
@@ -122,7 +122,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnAddOnLength",
       "pgdAddOnLength",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
-      UnitClass = UNIT_CLASS.CALCMODE_DIAMETER,
+      UnitClass = UNIT_CLASS.LENGTH,
       LrsNamespace = "PropGrid"
       )
     ]

@@ -20,7 +20,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdThickness",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.CALCMODE_DIAMETER
+      UnitClass = UNIT_CLASS.LENGTH
       )
     ]
     ValueHolder Thickness_VH { get; }
@@ -31,7 +31,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdWidth",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.CALCMODE_DIAMETER
+      UnitClass = UNIT_CLASS.LENGTH
       )
     ]
     ValueHolder Width_VH { get; }
@@ -42,7 +42,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdOverlapLength",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.CALCMODE_DIAMETER
+      UnitClass = UNIT_CLASS.LENGTH
       )
     ]
     ValueHolder OverlapL_VH { get; }
@@ -57,7 +57,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgdOverlapRatio",
       Environment = UVPEnvironment.PLATFORM_PROJECT_FORMBOARD,
       LrsNamespace = "PropGrid",
-      UnitClass = UNIT_CLASS.GENERIC
+      UnitClass = UNIT_CLASS.NONE
       )
     ]
     ValueHolder OverlapP_VH { get; }

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnManufacturingColor",
       "pgdManufacturingColor",
       "PropGrid",
-      UNIT_CLASS.IMPLEMENTER_ONLY
+      UNIT_CLASS.CUSTOM
       )
     ]
     ValueHolder ManufacturingColor {
@@ -108,7 +108,7 @@ namespace QUADATO.Harness.ProjectCore
     "pgnMinimumOrderQuantity",
     "pgdMinimumOrderQuantity",
     "PropGrid",
-    UNIT_CLASS.IMPLEMENTER_ONLY
+    UNIT_CLASS.CUSTOM
     )
   ]
     ValueHolder MinimumOrderQuantity {
@@ -147,7 +147,7 @@ namespace QUADATO.Harness.ProjectCore
     "pgnWeightPerItem",
     "pgdWeightPerItem",
     "PropGrid",
-    UNIT_CLASS.WEIGHT
+    UNIT_CLASS.MASS
     )
   ]
     ValueHolder WeightPerItem {
@@ -162,7 +162,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnWeightPerUnit",
       "pgdWeightPerUnit",
       "PropGrid",
-      UNIT_CLASS.WEIGHT_PER_LENGTH
+      UNIT_CLASS.MASS_PER_LENGTH
       )
     ]
     ValueHolder WeightPerUnit {

@@ -18,7 +18,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnRatedCurrent",
       "pgdRatedCurrent",
       "PropGrid",
-      UNIT_CLASS.CALCMODE_CURRENT
+      UNIT_CLASS.CURRENT
       )]
     ValueHolder RatedCurrent {
       get;

@@ -29,7 +29,7 @@ namespace QUADATO.Harness.ProjectCore
     "pgnDiameter",
     "pgdDiameter",
     "PropGrid",
-    UNIT_CLASS.DIAMETER
+    UNIT_CLASS.LENGTH
     )
   ]
     ValueHolder Diameter {
@@ -44,7 +44,7 @@ namespace QUADATO.Harness.ProjectCore
     "pgnLength",
     "pgdLength",
     "PropGrid",
-    UNIT_CLASS.DIAMETER
+    UNIT_CLASS.LENGTH
     )
   ]
     ValueHolder Length {

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.ProjectCore
     "pgnTotalWeight",
     "pgdTotalWeight",
     "PropGrid",
-    UNIT_CLASS.WEIGHT
+    UNIT_CLASS.MASS
     )]
     ValueHolder TotalWeight {
       get;

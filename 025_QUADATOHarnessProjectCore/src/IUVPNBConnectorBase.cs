@@ -19,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore
     "pgnCavitySize",
     "pgdCavitySize",
     "PropGrid",
-    UNIT_CLASS.DIAMETER
+    UNIT_CLASS.LENGTH
     )]
     ValueHolder CavitySize {
       get;

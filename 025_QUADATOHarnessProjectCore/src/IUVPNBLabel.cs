@@ -30,7 +30,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnWidth",
       "pgdWidth",
       "PropGrid",
-            UnitClass = UNIT_CLASS.DIAMETER)]
+            UnitClass = UNIT_CLASS.LENGTH)]
     ValueHolder LabelWidth {
       get;
       }
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.ProjectCore
     "pgnSize",
     "pgdSize",
     "PropGrid",
-          UnitClass = UNIT_CLASS.DIAMETER
+          UnitClass = UNIT_CLASS.LENGTH
     )]
     ValueHolder LabelSize_VH {
       get;

@@ -15,13 +15,13 @@ namespace QUADATO.Harness.ProjectCore {
     /// <summary>
     /// Strip and coating lengths use the diameter unit class of the calculation mode.
     /// </summary>
-    [UvpProperty("StripLength", "pgnStripLength", "pgdStripLength", Environment = UVPEnvironment.PLATFORM_PROJECT, UnitClass = UNIT_CLASS.CALCMODE_DIAMETER, LrsNamespace = "PropGrid")]
+    [UvpProperty("StripLength", "pgnStripLength", "pgdStripLength", Environment = UVPEnvironment.PLATFORM_PROJECT, UnitClass = UNIT_CLASS.LENGTH, LrsNamespace = "PropGrid")]
     ValueHolder StripLength { get; }
 
     [UvpProperty("Coating", "pgnCoating", "pgdCoating", Environment = UVPEnvironment.PLATFORM_PROJECT, LrsNamespace = "PropGrid")]
     bool Coating { get; }
 
-    [UvpProperty("CoatingLength", "pgnCoatingLength", "pgdCoatingLength", Environment = UVPEnvironment.PLATFORM_PROJECT, UnitClass = UNIT_CLASS.CALCMODE_DIAMETER, LrsNamespace = "PropGrid")]
+    [UvpProperty("CoatingLength", "pgnCoatingLength", "pgdCoatingLength", Environment = UVPEnvironment.PLATFORM_PROJECT, UnitClass = UNIT_CLASS.LENGTH, LrsNamespace = "PropGrid")]
     ValueHolder CoatingLength { get; }
 
     [UvpProperty("CoatingMaterialStr", "pgnCoatingMaterial", "pgdCoatingMaterial", Environment = UVPEnvironment.PLATFORM_PROJECT, LrsNamespace = "PropGrid")]
@@ -31,7 +31,7 @@ namespace QUADATO.Harness.ProjectCore {
     /// Nested wire object using the Studio resource namespace and OCC_TYPE.nWIRE keys instead of
     /// PropGrid texts.
     /// </summary>
-    [UvpProperty("WireForUvp", "OCC_TYPE.nWIRE", "OCC_TYPE.nWIRE", Environment = UVPEnvironment.PLATFORM_PROJECT, UnitClass = UNIT_CLASS.CALCMODE_SIZE, LrsNamespace = "Studio")]
+    [UvpProperty("WireForUvp", "OCC_TYPE.nWIRE", "OCC_TYPE.nWIRE", Environment = UVPEnvironment.PLATFORM_PROJECT, UnitClass = UNIT_CLASS.LENGTH, LrsNamespace = "Studio")]
     IUVPNBWireOccurrence WireForUvp { get; }
     }
   }

@@ -18,7 +18,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnSize",
       "pgdSize",
       "PropGrid",
-      UNIT_CLASS.DIAMETER
+      UNIT_CLASS.LENGTH
       )]
     ValueHolder SpliceSize_VH {
       get;
@@ -29,7 +29,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnAddOnLength",
       "pgdAddOnLength",
       "PropGrid",
-      UNIT_CLASS.DIAMETER
+      UNIT_CLASS.LENGTH
       )
     ]
     ValueHolder AddOnLength {
@@ -41,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore
       "pgnStripLength",
       "pgdStripLength",
       "PropGrid",
-      UNIT_CLASS.DIAMETER
+      UNIT_CLASS.LENGTH
       )]
     ValueHolder StripLength {
       get;

@@ -3,13 +3,11 @@ namespace QUADATO.Harness.ProjectCore
     using Common;
     using Common.Persistence;
     using Common.Uvp;
-    using Core.Globals;
     using Core.Props;
     using Core.Props.Collections;
     using Core.Relations;
     using Core.Serialization;
     using MathLib.Styling;
-    using UI.Models.Relations;
 
     /// <summary>
     /// Property grid description of a tie occurrence, shown in every environment; each member's

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore
         [UvpPropertyAttribute(nameof(ElClass), "pgnClass", "pgdClass", "PropGrid")]
         string ElClass { get; }
 
-        [UvpPropertyAttribute(nameof(MaxVoltage), "pgnMaxVoltage", "pgdMaxVoltage", "PropGrid", UNIT_CLASS.ELECTRICAL_VOLTAGE)]
+        [UvpPropertyAttribute(nameof(MaxVoltage), "pgnMaxVoltage", "pgdMaxVoltage", "PropGrid", UNIT_CLASS.VOLTAGE)]
         ValueHolder MaxVoltage { get; }
 
         /// <summary>

@@ -5,11 +5,9 @@ namespace QUADATO.Harness.ProjectCore
     using Common.Uvp;
     using Core.Props;
     using Core.Props.Collections;
-    using UI.Models.Relations;
     using Core.Relations;
     using Common.Persistence;
     using MathLib.Styling;
-    using Core.Globals;
 
     /// <summary>
     /// The grid class name "IWireNBOccurrence" is not the interface name, so lookups by that name
@@ -36,7 +34,7 @@ namespace QUADATO.Harness.ProjectCore
         /// Uses the CORE_SIZE unit class, not LENGTH, so the value is converted with core size
         /// units.
         /// </summary>
-        [UvpPropertyAttribute("CoreSize", "pgnCoreSize", "pgdCoreSize", "PropGrid", UNIT_CLASS.CORE_SIZE)]
+        [UvpPropertyAttribute("CoreSize", "pgnCoreSize", "pgdCoreSize", "PropGrid", UNIT_CLASS.AREA)]
         ValueHolder CoreSize_VH { get; }
 
         [UvpPropertyAttribute("SeparationCode", "pgnSeparationCode", "pgdSeparationCode", "PropGrid")]
@@ -58,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore
         /// The value is given in current units, while MaxVoltage on the base is given in voltage
         /// units.
         /// </summary>
-        [UvpPropertyAttribute(nameof(MaxCurrent), "pgnMaxCurrent", "pgdMaxCurrent", "PropGrid", UNIT_CLASS.ELECTRICAL_CURRENT)]
+        [UvpPropertyAttribute(nameof(MaxCurrent), "pgnMaxCurrent", "pgdMaxCurrent", "PropGrid", UNIT_CLASS.CURRENT)]
         ValueHolder MaxCurrent { get; }
 
         #endregion Properties

@@ -1,7 +1,6 @@
 namespace QUADATO.Harness.ProjectCore
 {
     using System;
-    using Core.Printing.Interfaces;
 	using Core.Serialization;
 	using Common;
 	using Common.Persistence;

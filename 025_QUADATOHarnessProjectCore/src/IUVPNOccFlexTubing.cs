@@ -23,10 +23,10 @@ namespace QUADATO.Harness.ProjectCore
 		/// The member is a minimum bend radius but reuses the "MaxBendRadius" label keys and the
 		/// DISTANCE unit class.
 		/// </summary>
-		[UvpPropertyAttribute("MinBendRadius_VH", "pgnMaxBendRadius", "pgdMaxBendRadius", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.DISTANCE)]
+		[UvpPropertyAttribute("MinBendRadius_VH", "pgnMaxBendRadius", "pgdMaxBendRadius", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder MinBendRadius_VH { get; }
 
-		[UvpPropertyAttribute("FillRatioMax_VH", "pgnFillRatioMax", "pgdFillRatioMax", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.PERCENTAGE)]
+		[UvpPropertyAttribute("FillRatioMax_VH", "pgnFillRatioMax", "pgdFillRatioMax", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
 		ValueHolder FillRatioMax_VH { get; }
 	}
 }

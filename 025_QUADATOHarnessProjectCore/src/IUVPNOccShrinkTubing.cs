@@ -1,7 +1,6 @@
 namespace QUADATO.Harness.ProjectCore
 {
 	using System;
-	using Core.Printing.Interfaces;
 	using Core.Serialization;
 	using Common;
 	using Common.Persistence;
@@ -23,7 +22,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// <summary>
 		/// Given as a percentage, like the braided sleeve's length correction.
 		/// </summary>
-		[UvpPropertyAttribute("LengthCorrection", "pgnLengthCorrection", "pgdLengthCorrection", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.PERCENTAGE)]
+		[UvpPropertyAttribute("LengthCorrection", "pgnLengthCorrection", "pgdLengthCorrection", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
 		ValueHolder LengthCorrection { get; }
 	}
 }

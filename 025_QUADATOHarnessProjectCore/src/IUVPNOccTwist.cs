@@ -17,7 +17,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// <summary>
 		/// Uses the DISTANCE unit class, not LENGTH.
 		/// </summary>
-		[UvpPropertyAttribute("TwistFactor_VH", "pgnTwistFactor", "pgdTwistFactor", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.DISTANCE)]
+		[UvpPropertyAttribute("TwistFactor_VH", "pgnTwistFactor", "pgdTwistFactor", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder TwistFactor_VH { get; }
 
 	}

@@ -3,7 +3,6 @@ namespace QUADATO.Harness.ProjectCore
 	using System;
 	using Common.Persistence;
 	using Common.Uvp;
-	using Core.Printing.Interfaces;
 	using Core.Props.Collections;
 
 	/// <summary>

@@ -1,16 +1,11 @@
 namespace QUADATO.Harness.ProjectCore
 {
-	using Core.Printing.Interfaces;
 	using Core.Serialization;
 	using Common;
 	using Common.Persistence;
 	using Common.Uvp;
 	using Core.Props;
 	using Core.Props.Collections;
-	using Core.Graphics;
-	using Core.Props.Collections.Prototype;
-	using Core.Props.Collections.States;
-	using Core.Props.Collections.StateValues;
 	using Core.MultiLanguage;
 
 	/// <summary>
@@ -19,7 +14,7 @@ namespace QUADATO.Harness.ProjectCore
 	[UvpClassAttribute("IUVPNBResistor", "OCC_TYPE.cRESISTOR", "OCC_TYPE.cRESISTOR", "Studio", UVPEnvironment.All)]
 	public interface IUVPResistor : IUVPNBSplice, IUVPNBConnectorBase, IUVPPlatformFunctionProperties
 	{
-		[UvpPropertyAttribute("Resistance", "pgnResistance", "pgdResistance", "PropGrid", UNIT_CLASS.ELECTRICAL_RESISTANCE)]
+		[UvpPropertyAttribute("Resistance", "pgnResistance", "pgdResistance", "PropGrid", UNIT_CLASS.RESISTANCE)]
 		ValueHolder Resistance { get; }
 
 		[UvpPropertyAttribute("PowerDissipation", "pgnPowerDissipation", "pgdPowerDissipation", "PropGrid", UNIT_CLASS.POWER)]

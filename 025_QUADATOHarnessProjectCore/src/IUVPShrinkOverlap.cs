@@ -1,6 +1,5 @@
 namespace QUADATO.Harness.ProjectCore
 {
-   using Core.Printing.Interfaces;
 	using Core.Serialization;
    using Common;
    using Common.Persistence;

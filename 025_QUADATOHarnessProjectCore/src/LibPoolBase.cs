@@ -6,11 +6,9 @@ using System.Text;
 using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Serialization;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Disabled;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Library.Collections;
@@ -22,8 +20,6 @@ using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Managers;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.UpdateOldVersionDataBase;
-using QUADATO.Harness.CoreControls.Commands;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
@@ -35,9 +31,6 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.StdProviders;
 using C1.Win.C1FlexGrid;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Core.StorageAndLog;
-using QUADATO.Harness.Core.ECADData;
-using QUADATO.Harness.Graphics.Renderables.Nailboard.Utils;
 
 namespace QUADATO.Harness.ProjectCore
 {

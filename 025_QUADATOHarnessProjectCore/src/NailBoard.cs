@@ -2,8 +2,6 @@ namespace QUADATO.Harness.ProjectCore
 {
     using System;
     using System.Collections.Generic;
-    using Core.ConvertersWrappers;
-    using Core.OccurrenceExtension;
     using Core.Props;
     using Core.Props.Collections;
     using Core.Props.Exceptions;

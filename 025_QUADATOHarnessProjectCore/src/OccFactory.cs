@@ -18,16 +18,14 @@ using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.DesignerSettings;
-using QUADATO.Harness.Core.Settings.MyUserSettings;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.ProjectCore.Forms;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.Primitives.Forms;
+using static QUADATO.Harness.Core.Settings.DesignerSettings;
 
 
 namespace QUADATO.Harness.ProjectCore

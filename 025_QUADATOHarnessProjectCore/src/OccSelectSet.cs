@@ -5,13 +5,10 @@ using System.Linq;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Base;
-using QUADATO.Harness.Graphics.DrawingSheet;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Selection;
-using QUADATO.Harness.Graphics.Selection.EventArgs;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using EventArgs = System.EventArgs;
-using QUADATO.Harness.ProjectCore.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Document;
 using QUADATO.Harness.Common.Extensions;
 

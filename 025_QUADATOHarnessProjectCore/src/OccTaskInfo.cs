@@ -9,7 +9,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 using QUADATO.Harness.Core.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore

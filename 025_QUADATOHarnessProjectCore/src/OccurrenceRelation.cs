@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Common.Exceptions;
-using QUADATO.Harness.ProjectCore.Common;
 using QUADATO.Harness.ProjectCore.Occurrences;
 
 using QUADATO.Harness.Common.Persistence;

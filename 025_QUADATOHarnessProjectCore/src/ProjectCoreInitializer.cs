@@ -2,8 +2,8 @@ using System.Collections.Generic;
 
 using QUADATO.Harness.Core.Reflection;
 using QUADATO.Harness.Common.Persistence.Reflection;
-using QUADATO.Harness.ProjectCore.ReportSource;
 using QUADATO.Harness.ProjectCore.Organization.Autochecks;
+using static QUADATO.Harness.ProjectCore.ReportSource;
 
 namespace QUADATO.Harness.ProjectCore
 {

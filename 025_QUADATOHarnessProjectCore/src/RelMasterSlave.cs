@@ -1,4 +1,3 @@
-using QUADATO.Harness.ProjectCore.Common;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Reflection;
 using System;
-using QUADATO.Harness.ProjectCore.Common;
 
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Extensions;

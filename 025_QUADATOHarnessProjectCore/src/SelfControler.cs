@@ -11,7 +11,6 @@ using QUADATO.Harness.Core;
 using System.Collections;
 using QUADATO.Harness.Common.Reflection;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Common;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Utils;

@@ -6,30 +6,18 @@ using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Graphics.Context;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Graphics.Renderables.Composers;
-using QUADATO.Harness.Graphics.Renderables.Composers.TwoD;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
-using QUADATO.Harness.Graphics.Context.Cables;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
-using QUADATO.Harness.ProjectCore.Occurrences.Drawing.SymbolRenderer;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
-using QUADATO.Harness.ProjectCore.Multilanguage;
 using System.Xml.Serialization;
 using QUADATO.Harness.StdProviders;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.Core.LibEntities.CableDrawing;
-using QUADATO.Harness.Core.LibEntities.Support;
-using QUADATO.Harness.Core.LibEntities.CableDrawing.Symbols;
-using QUADATO.Harness.Core.LibEntities.CableDrawing.Symbols.Controls;
 using QUADATO.Harness.ProjectCore.CableUnitGraph;
-using QUADATO.Harness.Core.LibEntities.CableDrawing.Symbols.Connectors;
-using QUADATO.Harness.Core.LibEntities.Support.CableDrawing;
 
 namespace QUADATO.Harness.ProjectCore
 {

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
-using QUADATO.Harness.ProjectCore.Occurrences.Drawing.Rendering.Operators;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.Core.LibEntities;

@@ -126,6 +126,14 @@ namespace QUADATO.Harness.Graphics.Geometrics
             }
         }
 
+        public IEnumerable<T> ChildrenFlat<T>() => ChildrenFlat().OfType<T>();
+
+        public void AddRange(IEnumerable<IRenderable> children)
+        {
+            foreach (var c in children.ToList())
+                Add(c);
+        }
+
         public void ForEach(Action<IRenderable> action)
         {
             foreach (var c in _children.ToList())
@@ -157,10 +165,13 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public RenderableActionType DisabledActions { get; set; }
 
-        /// <summary>The colour of the renderable's style.</summary>
-        public FlexColor? Color
+        /// <summary>Drawing order among siblings: higher is drawn over lower.</summary>
+        public int RenderPriority { get; set; }
+
+        /// <summary>The colour of the renderable's style (<see cref="FlexColor.Invalid"/> when it has none).</summary>
+        public FlexColor Color
         {
-            get => Style?.Color;
+            get => Style?.Color ?? FlexColor.Invalid;
             set
             {
                 if (Style == null)
@@ -171,7 +182,31 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         #region transform
 
-        public Transform Transform => new Transform(Node.Matrix);
+        public Matrix4Transform Transform
+        {
+            get => new Matrix4Transform(Node.Matrix, Translation, Rotation, Scale);
+            set
+            {
+                Translation = value.Translation;
+                Rotation = value.Rotation;
+                Scale = value.Scale;
+            }
+        }
+
+        /// <summary>The renderable's own properties (name - value), kept with its scene node.</summary>
+        public Dictionary<string, string> Properties
+        {
+            get => Node.UserProperties;
+            set
+            {
+                if (ReferenceEquals(value, Node.UserProperties))
+                    return;
+                Node.UserProperties.Clear();
+                if (value != null)
+                    foreach (var kv in value)
+                        Node.UserProperties[kv.Key] = kv.Value;
+            }
+        }
 
         public Vector3 Translation
         {
@@ -234,6 +269,31 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         /// <summary>Rebuilds the node's geometries from the renderable's data.</summary>
         public virtual void Update() { }
+
+        public RenderableUpdateType _needUpdate { get; set; }
+
+        /// <summary>
+        /// Brings the renderable up to date: its contents (or whatever is marked in
+        /// <see cref="_needUpdate"/>), and with <paramref name="children"/> its children too. The
+        /// transform lives in the node, so there is nothing more to do for it.
+        /// </summary>
+        public void Update(bool contents, bool transform, bool children)
+        {
+            if (contents || (_needUpdate & (RenderableUpdateType.Drawing | RenderableUpdateType.ConentsAll)) != 0)
+                Update();
+            _needUpdate = RenderableUpdateType.None;
+            if (children)
+                foreach (var c in _children.OfType<BaseRenderable_New>().ToList())
+                    c.Update(contents || c._needUpdate != RenderableUpdateType.None, transform, true);
+        }
+
+        /// <summary>Updates what <paramref name="type"/> names at once.</summary>
+        public void ForceUpdate(RenderableUpdateType type)
+        {
+            _needUpdate |= type;
+            Update(false, (type & (RenderableUpdateType.Transformation | RenderableUpdateType.Translation)) != 0,
+                (type & RenderableUpdateType.ConentsAll) != 0);
+        }
 
         public bool IsDisposed { get; private set; }
 

@@ -33,6 +33,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             ControlType = type;
             _loadingContext = new LoadingContext();
             Scene = new RenderableRoot(_loadingContext);
+            SceneManager = new ControlSceneManager(Scene);
             TopMostObjects = new RenderableRoot(_loadingContext);
             EnvironmentObjects = new RenderableRoot(_loadingContext);
             _camera = new Camera(this);
@@ -42,6 +43,8 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         public GRAPHIC_CONTROL_TYPE ControlType { get; }
 
         public RenderableRoot Scene { get; }
+
+        public ControlSceneManager SceneManager { get; }
 
         public SceneNode SceneNode => Scene.Node;
 
@@ -115,6 +118,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         }
 
         public void ForceUpdate() => Render(true);
+
+        /// <summary>The view is drawn whole whatever part is named.</summary>
+        public void ForceUpdate(QUADATO.Harness.Graphics.Renderables.Common.RenderableUpdateType type) => Render(true);
 
         public void UpdateScene() => UpdateScene(ForceFullUpdate);
 

@@ -20,6 +20,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         RenderableRoot Scene { get; }
 
+        /// <summary>Saves and loads the scene's graphics and tells of unsaved changes.</summary>
+        ControlSceneManager SceneManager { get; }
+
         SceneNode SceneNode { get; }
 
         Camera Camera { get; set; }
@@ -57,6 +60,8 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         void Render(bool update);
 
         void ForceUpdate();
+
+        void ForceUpdate(QUADATO.Harness.Graphics.Renderables.Common.RenderableUpdateType type);
 
         void UpdateScene();
 

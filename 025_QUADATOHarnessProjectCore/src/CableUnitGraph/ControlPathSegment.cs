@@ -7,7 +7,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,9 +6,7 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.DataStructures;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.StringComparer;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Graphics.Views.Graph;
 using QUADATO.Harness.MathLib.Graph;
 using QUADATO.Harness.MathLib.Graph.Converters.DOT;
 using QUADATO.Harness.ProjectCore.Organization;
@@ -21,11 +19,8 @@ using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph;
 using QUADATO.Harness.ProjectCore.Tools.Designer.CableUnitValidation;
 using QUADATO.Harness.StdProviders;
-using QUADATO.Harness.Template.PST;
-using JetBrains.Annotations;
 using EnumerableExtension = QUADATO.Harness.Common.Extensions.EnumerableExtension;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.Graphics.Extensions;
 using QUADATO.Harness.MathLib;
 
 namespace QUADATO.Harness.ProjectCore.CableUnitGraph

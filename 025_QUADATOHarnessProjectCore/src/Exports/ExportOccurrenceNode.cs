@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
-using QUADATO.Harness.Graphics.Geometrics.Geometries.CSGOperations;
-using QUADATO.Harness.Graphics.Geometrics.Geometries.Transform;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.Graphics.Geometrics.Geometries.Mesh;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Graphics.Renderables;
 using System.Linq;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Graphics.InteractionTools.Viewport;
 namespace QUADATO.Harness.ProjectCore.Exports
 {
 	/// <summary>

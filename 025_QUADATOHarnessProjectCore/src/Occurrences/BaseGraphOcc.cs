@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Interfaces.Editing;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Editors.Styling;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Collections;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Core.Editable;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -20,16 +17,11 @@ using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.StorageProviders;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.MathLib.Extensions;
-using QUADATO.Harness.Core.Annotations2D.Interfaces;
-using QUADATO.Harness.Core.Annotations2D;
-using QUADATO.Harness.Core.Library.Attributes;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Annotationable;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
@@ -813,7 +805,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
                 PropertyType = "BooleanProperty",
                 IsReadOnly = false,
                 Style = PropertyStyle.Hidden,
-                DataRequest = ApiDataReaderRequest.Manipulation
+                DataRequest = ApiDataReaderRequest.Write
                 ),
                 Editable
                 (

@@ -4,17 +4,13 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Reporting.Common;
-using QUADATO.Harness.Designer;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using QUADATO.Harness.LibraryManagement;
-using QUADATO.Harness.LibraryManagement.Internal;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences
 {
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wire, ApiName = "BaseWsAccessoryOccurrence")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "BaseWsAccessoryOccurrence")]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "BaseWdAccessoryOccurrence")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] {"Selectable"})]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "P8Exportable", "CableUnit" }, IgnoreOnlyInClassApiNames = new[] { "OccWsUserDefinedAccessory", "OccWdUserDefinedAccessory" }, InheritThisAttribute = false)]

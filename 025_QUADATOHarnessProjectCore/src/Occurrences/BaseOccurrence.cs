@@ -5,30 +5,18 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using QUADATO.Harness.AppCore.Helpers;
-using QUADATO.Harness.AppCore.PropGrid;
-using QUADATO.Harness.AppCore.PropGrid.PropEditors;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Commands;
-using QUADATO.Harness.Common.Commands.Contexts;
-using QUADATO.Harness.Common.Commands.Menus;
-using QUADATO.Harness.Common.Diagnostics;
-using QUADATO.Harness.Common.Enums;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.Messaging;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Units;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Core.Commands.Recordable.Commands;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Commands.SessionMessaging;
-using QUADATO.Harness.Core.Commands.SubSessionMessaging;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
@@ -36,27 +24,17 @@ using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.Modifiers;
 using QUADATO.Harness.Core.MultiLanguage;
-using QUADATO.Harness.Core.Occurrences;
-using QUADATO.Harness.Core.P8.SyncCb;
-using QUADATO.Harness.Core.P8.WSCreator;
-using QUADATO.Harness.Core.Primitives;
 using QUADATO.Harness.Core.Properties;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Validation;
-using QUADATO.Harness.Core.Workflow;
-using QUADATO.Harness.Graphics.Renderables.Any;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.GraphicsGL;
 using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.PlatformCore.P8Objects;
-using QUADATO.Harness.ProjectCore.DocWork;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
@@ -927,7 +905,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             DataRequest = ApiDataReaderRequest.Occurrence,
             PropertyType = "IList<ElectricalOption>",
             IsReadOnly = false,
-            Style = PropertyStyle.EnabledEditable,
+            Style = PropertyStyle.Default,
             ApiClassNames = new[] {
             "BaseWsAssembly",
             "BaseWsAccessoryOccurrence",
@@ -1171,14 +1149,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
 
         public IEnumerable<IRelation> ConstraintsAsSlave { get { return ConstraintsRelations.Where(rel => rel.Order == 1); } }
 
-        [Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.String)]
+        [Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.STRING)]
         public virtual string ERPNumber
         {
             get { return GetERPNumber(); }
         }
 
-        [Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Years)]
-        [ApiProperty(ApiName = "LeadTime", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "TimeProperty", IsReadOnly = false, Style = PropertyStyle.EnabledEditable, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent",
+        [Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TIME)]
+        [ApiProperty(ApiName = "LeadTime", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "TimeProperty", IsReadOnly = false, Style = PropertyStyle.Default, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent",
             "OccWdRapidCable", "OccWsRapidCable", "OccWdRapidRibbonCable", "OccWsRapidRibbonCable", "OccWdRapidWire", "OccWsRapidWire"}, DocumentationPath = "docs/members[@name='Properties']/LeadTime/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual ValueHolder LeadTime
         {
@@ -1203,8 +1181,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             }
         }
 
-        [Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.String)]
-        [ApiProperty(ApiName = "ProductColor", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "TextProperty", IsReadOnly = false, Style = PropertyStyle.EnabledEditable, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent",
+        [Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.STRING)]
+        [ApiProperty(ApiName = "ProductColor", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "TextProperty", IsReadOnly = false, Style = PropertyStyle.Default, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent",
             "OccWdRapidCable", "OccWsRapidCable", "OccWdRapidRibbonCable", "OccWsRapidRibbonCable", "OccWdRapidWire", "OccWsRapidWire"}, DocumentationPath = "docs/members[@name='Properties']/ProductColor/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual ValueHolder ManufacturingColor
         {
@@ -1226,8 +1204,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             }
         }
 
-        [Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Temperature)]
-        [ApiProperty(ApiName = "Temperature", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "TemperatureProperty", IsReadOnly = false, Style = PropertyStyle.EnabledEditable, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent",
+        [Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TEMPERATURE)]
+        [ApiProperty(ApiName = "Temperature", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "TemperatureProperty", IsReadOnly = false, Style = PropertyStyle.Default, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent",
             "OccWdRapidCable", "OccWsRapidCable", "OccWdRapidRibbonCable", "OccWsRapidRibbonCable", "OccWdRapidWire", "OccWsRapidWire"}, DocumentationPath = "docs/members[@name='Properties']/Temperature/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual ValueHolder Temperature
         {
@@ -1250,7 +1228,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
         }
 
         [Editable(Name = "pgnMinimumOrderQuantity", Description = "pgdMinimumOrderQuantity", Category = "pgcAdvanced")]
-        [ApiProperty(ApiName = "QuantityPerPack", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "DecimalProperty", IsReadOnly = false, Style = PropertyStyle.EnabledEditable, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent",
+        [ApiProperty(ApiName = "QuantityPerPack", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "DecimalProperty", IsReadOnly = false, Style = PropertyStyle.Default, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent",
             "OccWdRapidCable", "OccWsRapidCable", "OccWdRapidRibbonCable", "OccWsRapidRibbonCable", "OccWdRapidWire", "OccWsRapidWire" }, DocumentationPath = "docs/members[@name='Properties']/QuantityPerPack/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual ValueHolder MinimumOrderQuantity
         {
@@ -1272,8 +1250,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             }
         }
 
-        [Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Currency)]
-        [ApiProperty(ApiName = "CostPerItem", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "CurrencyProperty", IsReadOnly = false, Style = PropertyStyle.EnabledEditable, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent"
+        [Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MONEY)]
+        [ApiProperty(ApiName = "CostPerItem", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "CurrencyProperty", IsReadOnly = false, Style = PropertyStyle.Default, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent"
             }, DocumentationPath = "docs/members[@name='Properties']/CostPerItem/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual ValueHolder CostPerItem
         {
@@ -1297,8 +1275,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             }
         }
 
-        [Editable(Name = "pgnCostPerUnit", Description = "pgdCostPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Currency)]
-        [ApiProperty(ApiName = "CostPerUnit", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "CurrencyProperty", IsReadOnly = false, Style = PropertyStyle.EnabledEditable, ApiClassNames = new[] { "OccWdRapidCable", "OccWsRapidCable", "OccWdRapidRibbonCable", "OccWsRapidRibbonCable", "OccWdRapidWire", "OccWsRapidWire"}, DocumentationPath = "docs/members[@name='Properties']/CostPerUnit/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
+        [Editable(Name = "pgnCostPerUnit", Description = "pgdCostPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MONEY)]
+        [ApiProperty(ApiName = "CostPerUnit", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "CurrencyProperty", IsReadOnly = false, Style = PropertyStyle.Default, ApiClassNames = new[] { "OccWdRapidCable", "OccWsRapidCable", "OccWdRapidRibbonCable", "OccWsRapidRibbonCable", "OccWdRapidWire", "OccWsRapidWire"}, DocumentationPath = "docs/members[@name='Properties']/CostPerUnit/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual ValueHolder CostPerUnit
         {
             get
@@ -1319,8 +1297,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             }
         }
 
-        [Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Mass)]
-        [ApiProperty(ApiName = "WeightPerItem", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "MassProperty", IsReadOnly = false, Style = PropertyStyle.EnabledEditable, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent" }, DocumentationPath = "docs/members[@name='Properties']/WeightPerItem/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
+        [Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MASS)]
+        [ApiProperty(ApiName = "WeightPerItem", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "MassProperty", IsReadOnly = false, Style = PropertyStyle.Default, ApiClassNames = new[] { "BaseWdRapidConnectableObject", "BaseWsRapidConnectableObject", "BaseWdRapidSpecialComponent", "BaseWsRapidSpecialComponent" }, DocumentationPath = "docs/members[@name='Properties']/WeightPerItem/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual ValueHolder WeightPerItem
         {
             get
@@ -1341,8 +1319,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             }
         }
 
-        [Editable(Name = "pgnWeightPerUnit", Description = "pgdWeightPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LengthDensity)]
-        [ApiProperty(ApiName = "WeightPerUnit", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "LengthDensityProperty", IsReadOnly = false, Style = PropertyStyle.EnabledEditable, ApiClassNames = new[] { "OccWdRapidCable", "OccWsRapidCable", "OccWdRapidRibbonCable",
+        [Editable(Name = "pgnWeightPerUnit", Description = "pgdWeightPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MASS_PER_LENGTH)]
+        [ApiProperty(ApiName = "WeightPerUnit", DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "LengthDensityProperty", IsReadOnly = false, Style = PropertyStyle.Default, ApiClassNames = new[] { "OccWdRapidCable", "OccWsRapidCable", "OccWdRapidRibbonCable",
             "OccWsRapidRibbonCable", "OccWdRapidWire", "OccWsRapidWire" }, DocumentationPath = "docs/members[@name='Properties']/WeightPerUnit/*", DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual ValueHolder WeightPerUnit
         {
@@ -1548,7 +1526,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
            IsReadOnly = true,
            PropertyType = "IOccCableUnit",
             DataRequest = ApiDataReaderRequest.Occurrence,
-           Style = PropertyStyle.EnabledEditable,
+           Style = PropertyStyle.Default,
            ApiClassNames = new[] { "OccWsTerminalStrip", "BaseWsAccessoryOccurrence", "BaseWsAssembly", "BaseWsCable", "OccWsInsulator", "OccWsWireTerminal", "OccWsMultipleSeal", "OccWsCavitySeal", "OccWsCavityPlug", "OccWsBundle", "OccWsTwist", "OccWsConnectableObject",  "OccWsTerminal", "OccWsSignalDevice",
            "OccWsRelayContactor", "OccWsSensorSwitchPushbutton", "OccWsLeadingPart", "OccWsLoop", "BaseWsSpecialComponent", "OccWdTerminalStrip", "BaseWdAccessoryOccurrence", "BaseWdAssembly", "BaseWdCable", "OccWdInsulator", "OccWdWireTerminal", "OccWdMultipleSeal", "OccWdCavitySeal", "OccWdCavityPlug",
           "OccWdBundle", "OccWdTwist", "OccWdConnectableObject",  "OccWdTerminal", "OccWdSignalDevice", "OccWdRelayContactor", "OccWdSensorSwitchPushbutton",
@@ -2420,7 +2398,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             PropertyType = "IOccWireHarness",
             IsReadOnly = false,
             DataRequest = ApiDataReaderRequest.Occurrence,
-            Style = PropertyStyle.EnabledEditable,
+            Style = PropertyStyle.Default,
             ApiClassNames = new[] {
                 "BaseWsAssembly",
                 "BaseWsAccessoryOccurrence",
@@ -2532,7 +2510,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             DataRequest = ApiDataReaderRequest.Occurrence,
             PropertyType = "LibraryPartNumber",
             IsReadOnly = false,
-            Style = PropertyStyle.EnabledEditable,
+            Style = PropertyStyle.Default,
             DocumentationPath = "docs/members[@name='Properties']/Supplier/*",
             DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual string Supplier => GetCurrentSupplier().GetNameIdDisplayString();
@@ -2541,7 +2519,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             DataRequest = ApiDataReaderRequest.Occurrence,
             PropertyType = "LibraryPartNumber",
             IsReadOnly = false,
-            Style = PropertyStyle.EnabledEditable,
+            Style = PropertyStyle.Default,
             DocumentationPath = "docs/members[@name='Properties']/Manufacturer/*",
             DocumentationFile = "../../Documentation/docsOccProperties.xml")]
         public virtual string Manufacturer => GetCurrentManufacturer().GetNameIdDisplayString();

@@ -14,7 +14,6 @@ namespace QUADATO.Harness.ProjectCore.Organization
     using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Core.LibEntities;
     using QUADATO.Harness.Core.Lrs;
-    using QUADATO.Harness.Core.Mutation;
     using QUADATO.Harness.Core.Serialization.Interfaces;
     using QUADATO.Harness.Core.Settings;
     using QUADATO.Harness.Graphics;
@@ -138,7 +137,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
         public StringDict StoredNodesPositions { get => CableDrawingData.StoredNodePositions; }
 
 
-        [APIMacroFunctionAttribute(APIMacroFunctionAttribute.APIMacroFunctionStatus.Public)]
+        [APIMacroFunctionAttribute(APIMacroFunctionAttribute.APIMacroFunctionStatus.Published)]
         public FlexCableDrawing SaveAs(string newName)
         {
             Log.WriteVerbose("SaveAs, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", ToString(), Name, newName, ID);

@@ -7,7 +7,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Extensions;
 
-using QUADATO.Harness.ProjectCore.Drawings;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 

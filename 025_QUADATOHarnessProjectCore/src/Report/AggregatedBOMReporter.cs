@@ -1,14 +1,9 @@
 namespace QUADATO.Harness.ProjectCore.Report
 {
     using System;
-    using QUADATO.Harness.Common.ExposedClasses;
     using QUADATO.Harness.Common.Persistence;
-    using QUADATO.Harness.Common.Props;
     using QUADATO.Harness.Core;
-    using QUADATO.Harness.Core.Enums;
     using QUADATO.Harness.ProjectCore.Occurrences;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Bunch;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Part;
 
     /// <summary>
     /// The serialized name "bomreporter" is kept by this aggregated class; renaming it would stop

@@ -4,7 +4,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Schemes;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences;

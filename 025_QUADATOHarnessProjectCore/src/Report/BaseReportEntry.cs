@@ -4,20 +4,13 @@ using System.Linq;
 using System.Text;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Props.UnitClassProp;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Reports.RepEntry;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Common;
 using QUADATO.Harness.Core.Serialization.Interfaces;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Refs.Repositories;
-using QUADATO.Harness.Core.Refs.Repositories.Virtual;
-using QUADATO.Harness.Core.Refs.Repositories.Persister;
-using QUADATO.Harness.Core.PropertyMapping;
 using System.Linq.Expressions;
-using QUADATO.Harness.Common.Patterns.Facade;
 
 namespace QUADATO.Harness.ProjectCore.Report
 {

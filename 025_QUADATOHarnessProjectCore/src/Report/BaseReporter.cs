@@ -12,9 +12,7 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Extensions.StdProviders.MathLib.Props;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.ProjectCore.BL.Providers;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
@@ -23,7 +21,6 @@ using QUADATO.Harness.ProjectCore.Properties;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Service;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Core.Common;
 

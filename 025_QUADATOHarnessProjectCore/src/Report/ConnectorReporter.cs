@@ -19,7 +19,6 @@ using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Settings;
-using OccurrenceExtensions = QUADATO.Harness.ProjectCore.Occurrences.Extensions.OccurrenceExtensions;
 
 namespace QUADATO.Harness.ProjectCore.Report
 {

@@ -3,41 +3,20 @@ namespace QUADATO.Harness.ProjectCore.Report
     using System;
     using System.Collections.Generic;
     using QUADATO.Harness.Common.Extensions;
-    using QUADATO.Harness.Common.Localize;
     using QUADATO.Harness.Common.LrsSystem;
     using QUADATO.Harness.Common.Persistence;
-    using QUADATO.Harness.Common.Persistence.Helpers;
-    using QUADATO.Harness.Common.Props;
     using QUADATO.Harness.Core;
-    using QUADATO.Harness.Core.Enums;
-    using QUADATO.Harness.DocumentManagementIO;
-    using QUADATO.Harness.Graphics.Enums;
-    using QUADATO.Harness.Graphics.Geometries.Base;
-    using QUADATO.Harness.Graphics.Styling.StylingProps;
     using QUADATO.Harness.IO;
     using QUADATO.Harness.MathLib;
-    using QUADATO.Harness.MathLib.Base;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Bunch;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Lines;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Part;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-    using QUADATO.Harness.ProjectCore.Occurrences.Graph.Base;
     using QUADATO.Harness.ProjectCore.Organization;
-    using QUADATO.Harness.ProjectCore.ProjElements;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-    using QUADATO.Harness.ProjectCore.Tools.CableDrawing.HarnessModification;
-    using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Misc;
-    using QUADATO.Harness.ProjectCore.TwoD;
-    using QUADATO.Harness.ProjectCore.Occurrences.OccPDevices.OccProtevMon;
-    using Settings;
     using OccCAttachedPart = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCAttachedPart;
-    using OccCPart = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCPart;
 
     using QUADATO.Harness.ProjectCore.Reports.Reporters;
-    using QUADATO.Harness.ProjectCore.Occurrences.Graph;
 
     /// <summary>
     /// Holds one shared FlexReport plus a reporter for each report kind. Every source added here

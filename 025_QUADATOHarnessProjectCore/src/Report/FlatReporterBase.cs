@@ -2,11 +2,8 @@ namespace QUADATO.Harness.ProjectCore.Report
 {
     using System;
     using System.Collections.Generic;
-    using QUADATO.Harness.Common.Props;
     using QUADATO.Harness.Core;
-    using QUADATO.Harness.Core.Enums;
     using QUADATO.Harness.ProjectCore.Occurrences;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Part;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
     /// <summary>

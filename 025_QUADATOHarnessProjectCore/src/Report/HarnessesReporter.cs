@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Properties;
 using System.Drawing;
-using QUADATO.Harness.PlatformCore.Report;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 

@@ -4,7 +4,6 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib.Extensions;
-using QUADATO.Harness.PlatformCore.Report;
 using QUADATO.Harness.ProjectCore.Reports.Formaters.Editors;
 using System;
 using System.Collections.Generic;

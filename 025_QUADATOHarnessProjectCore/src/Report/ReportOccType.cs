@@ -4,13 +4,11 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Resources;
 using QUADATO.Harness.MathLib;
 
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.ProjectCortexHandling;
 
 namespace QUADATO.Harness.ProjectCore.Report
 {

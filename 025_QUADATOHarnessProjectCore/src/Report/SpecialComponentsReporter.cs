@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
@@ -12,16 +11,12 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Common;
 using Occ = QUADATO.Harness.ProjectCore.Occurrences;
 using Designer = QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using Common = QUADATO.Harness.Core.LibEntities.EntityProperties.Common;
 using CoreUtils = QUADATO.Harness.Core.Utils;
 using CoreExt = QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using static QUADATO.Harness.ProjectCore.GeneratedReport;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.ProjectCore.Manufacturing;
-using QUADATO.Harness.ProjectCore.Manufacturing.AssociationDataFormaters;
 
 namespace QUADATO.Harness.ProjectCore.Report
 {

@@ -6,9 +6,7 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Graphics.TableCols;
 using QUADATO.Harness.Common.IoC;
-using QUADATO.Harness.ProjectCore.JoiningGrid;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
@@ -25,7 +23,7 @@ namespace QUADATO.Harness.ProjectCore.Reports
     /// Registered as one shared instance, so the visible-column lists below are shared by every
     /// caller and must not be modified.
     /// </summary>
-    [IoCRegister(typeof(IReportColumnServiceForNailboard), LifeDefinition.SingleInstance)]
+    [IoCRegister(typeof(IReportColumnServiceForNailboard), LifeDefinition.Singleton)]
     public class ReportColumnService : IReportColumnServiceForNailboard
     {
         #region m

@@ -10,7 +10,7 @@ namespace QUADATO.Harness.ProjectCore.Reports
             /// <summary>
             /// Marker returned when no unit class is found.
             /// </summary>
-            public const UNIT_CLASS NOT_FOUND = UNIT_CLASS.CU_NOT_SPEC;
+            public const UNIT_CLASS NOT_FOUND = UNIT_CLASS.NONE;
 
             /// <summary>
             /// NaN marks a missing number. Test it with double.IsNaN, because NaN is never equal to

@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.StringComparer;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using System.Collections.Generic;
 

@@ -1,8 +1,6 @@
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.VariableProvider;
-using QUADATO.Harness.Core.Settings.VariableProvider.Services;
 using QUADATO.Harness.Core.Utils;
 using System;
 using System.Collections.Generic;
@@ -13,7 +11,7 @@ namespace QUADATO.Harness.ProjectCore.Tools
     /// <summary>
     /// Translate QUADATO P8 Variables to HarnessProject Design Application Varaibles and viceversa
     /// </summary>
-    [Common.IoC.IoCRegister(typeof(IPathsTranslator), Common.IoC.LifeDefinition.SingleInstance)]
+    [Common.IoC.IoCRegister(typeof(IPathsTranslator), Common.IoC.LifeDefinition.Singleton)]
     public class PathsTranslator : IPathsTranslator
     {
         /// <summary>

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.Core.Props;
 
-using the_string = QUADATO.Harness.ProjectCore.t.t_system;
 
 namespace QUADATO.Harness.ProjectCore.UvProcessors
 {

@@ -2,7 +2,6 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Primitives.Collections;
 
 namespace QUADATO.Harness.ProjectCore.UvProcessors
 {

@@ -8,7 +8,6 @@ using C1.Win.C1FlexGrid;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
-using QUADATO.Harness.Primitives.Grids.FlexGrid.Editors;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Core.Utils;
 

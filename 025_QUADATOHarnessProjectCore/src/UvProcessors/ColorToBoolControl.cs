@@ -9,7 +9,6 @@ using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
-using QUADATO.Harness.Primitives.Grids.FlexGrid.Editors;
 
 namespace QUADATO.Harness.ProjectCore.UvProcessors
 {

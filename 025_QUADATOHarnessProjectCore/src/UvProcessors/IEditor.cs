@@ -4,7 +4,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Primitives.Collections;
 
 namespace QUADATO.Harness.ProjectCore.UvProcessors
 

@@ -4,7 +4,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Uvp;
 
-using the_string = QUADATO.Harness.ProjectCore.t.t_system;
 using QUADATO.Harness.Common.LrsSystem;
 using System.Globalization;
 using QUADATO.Harness.MathLib.Styling;

@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.Common;
 
 using lrs = QUADATO.Harness.Common.LrsSystem.LRS;
-using the_string = QUADATO.Harness.ProjectCore.t.t_system;
 
 namespace QUADATO.Harness.ProjectCore.UvProcessors
 {

@@ -4,7 +4,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Primitives.Collections;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis;
@@ -13,7 +12,6 @@ using System.Drawing;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore.Report;
-using QUADATO.Harness.Graphics.Renderables.Nailboard.Forms;
 
 namespace QUADATO.Harness.ProjectCore.UvProcessors
 {

@@ -6,7 +6,6 @@ using QUADATO.Harness.Primitives.Editors.ColorPicker;
 using DevComponents.DotNetBar.Controls;
 using static QUADATO.Harness.Common.Singleton<QUADATO.Harness.Common.LrsSystem.LRS>;
 using QUADATO.Harness.Primitives.StdControls;
-using QUADATO.Harness.Primitives.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.UvProcessors
 {

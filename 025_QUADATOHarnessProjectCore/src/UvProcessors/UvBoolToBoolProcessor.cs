@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.Logs;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Uvp;
 using System;

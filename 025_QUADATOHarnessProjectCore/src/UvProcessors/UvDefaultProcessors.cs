@@ -6,15 +6,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
-using QUADATO.Harness.Common.Resources;
-using QUADATO.Harness.Common.Xml;
-using QUADATO.Harness.Core.Reporting;
 using QUADATO.Harness.Core.Uvp;
-using QUADATO.Harness.Core.Grid;
 using QUADATO.Harness.Core.MultiLanguage;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Core.Project;
-using QUADATO.Harness.Core.View;
 using QUADATO.Harness.ProjectCore.Properties;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Common.Uvp;

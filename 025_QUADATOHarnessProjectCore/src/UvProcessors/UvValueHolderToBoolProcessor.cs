@@ -5,7 +5,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Logic;
 using QUADATO.Harness.Core.Uvp;
-using QUADATO.Harness.Core.Device.Types;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core;
 

@@ -14,7 +14,6 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Primitives.Editors.ColorPicker;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
-using QUADATO.Harness.Primitives.Grids.FlexGrid.Editors;
 using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;

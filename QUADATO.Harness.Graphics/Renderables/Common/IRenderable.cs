@@ -16,7 +16,34 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         Rotate = 2,
         Scale = 4,
         Flip = 8,
-        Delete = 16
+        Delete = 16,
+        ChangeThickness = 32,
+        ChangeColor = 64,
+        /// <summary>Following the renderable's link to its source.</summary>
+        HyperLink = 128,
+        /// <summary>Being picked into the selection.</summary>
+        CanBeSelected = 256
+    }
+
+    /// <summary>What of a renderable is to be brought up to date at the next update.</summary>
+    [Flags]
+    public enum RenderableUpdateType
+    {
+        None = 0,
+        /// <summary>The transform (callers also spell it URT_Transform).</summary>
+        Transformation = 1,
+        Translation = 2,
+        /// <summary>The drawn geometry (callers also spell it URT_Draw3D).</summary>
+        Drawing = 4,
+        /// <summary>A redraw of the view (callers also spell it URT_Invalidate).</summary>
+        Refresh = 8,
+        /// <summary>The contents of the renderable and of all its children.</summary>
+        ConentsAll = 16,
+        ViewTransformation = 32,
+        /// <summary>Values converted to display units (annotations).</summary>
+        Converter = 64,
+        /// <summary>Everything (callers also spell it ALL, RUT_FULL_UPDATE).</summary>
+        All = Transformation | Translation | Drawing | Refresh | ConentsAll
     }
 
     /// <summary>
@@ -61,11 +88,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         object Tag { get; set; }
 
-        FlexColor? Color { get; set; }
+        FlexColor Color { get; set; }
 
         RenderableActionType DisabledActions { get; set; }
 
-        Transform Transform { get; }
+        Matrix4Transform Transform { get; set; }
 
         Vector3 Translation { get; set; }
 
@@ -86,6 +113,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         void EndEdit();
 
         void Update();
+
+        /// <summary>Parts of the renderable marked out of date (see <see cref="RenderableUpdateType"/>).</summary>
+        RenderableUpdateType _needUpdate { get; set; }
     }
 
     /// <summary>A renderable placed by a transform of its own.</summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
@@ -20,6 +21,22 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         /// <summary>Line width of the renderable's outline.</summary>
         public virtual float Width { get; set; }
+
+        /// <summary>The renderable's defining points (snap and hook-up points of the drawing).</summary>
+        public virtual List<Point3> KeyPoints => GetKeyPointsForBounds().ToList();
+
+        /// <summary>Where a leader or annotation hooks onto the renderable: its placement.</summary>
+        public virtual Point3 GetHookUpDefaultPosition() => Translation.ToPoint3();
+
+        /// <summary>
+        /// The best hook-up point: the centre of the renderable's bounds placed by its
+        /// translation, or the default position when it has no bounds.
+        /// </summary>
+        public virtual Point3 GetOptimalHookUpPoint()
+        {
+            var box = BoundingBox;
+            return box.IsValid() ? box.Center + Translation : GetHookUpDefaultPosition();
+        }
     }
 
     /// <summary>
@@ -101,5 +118,26 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                 Width = (float)value.NumVal;
             }
         }
+    }
+
+    /// <summary>
+    /// A 2D transform renderable that is moved, turned and scaled as a whole by fixed grips (a
+    /// placed symbol): its parts are not reshaped one by one.
+    /// </summary>
+    public abstract class BaseTransform2DFixedGripRenderable : BaseTransform2DVHSyncRenderable
+    {
+        protected BaseTransform2DFixedGripRenderable(IRenderableParams prms) : base(prms) { }
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib2D
+{
+    /// <summary>
+    /// A renderable that draws nothing itself and only holds others under a transform (the
+    /// stand-in scene of a drawing that has no open view).
+    /// </summary>
+    public class EmptyTransformRenderable : BaseTransform2DVHSyncRenderable
+    {
+        public EmptyTransformRenderable() : base((IRenderableParams)null) { }
     }
 }

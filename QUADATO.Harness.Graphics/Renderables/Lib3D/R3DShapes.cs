@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     }
 
     /// <summary>An empty renderable: a node other renderables or loaded nodes hang under.</summary>
-    public class R3DEmpty : BaseRenderable_New
+    public class R3DEmpty : R3DBaseTransformRenderable
     {
         public R3DEmpty(bool register, IRenderableParams prms) : base(prms)
         {
@@ -91,5 +91,39 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         }
 
         public IGraphicsControl View { get; }
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib3D
+{
+    /// <summary>A plane of four corners in space (a support plane of the designer).</summary>
+    public class R3DFreePlane : R3DBaseTransformRenderable
+    {
+        private readonly Point3[] _corners;
+
+        public R3DFreePlane(Point3 p0, Point3 p1, Point3 p2, Point3 p3, IRenderableParams prms) : base(prms)
+        {
+            _corners = new[] { p0, p1, p2, p3 };
+            Update();
+        }
+
+        public Point3 GetCorner(int index) => _corners[index];
+
+        public void SetCorner(int index, Point3 p)
+        {
+            _corners[index] = p;
+            Update();
+        }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            for (int i = 0; i < 4; i++)
+                Node.Add(new Line3DGeometry(_corners[i], _corners[(i + 1) % 4]));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds() => _corners;
     }
 }

@@ -5,7 +5,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.StdLibraries;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Settings;
@@ -16,7 +15,6 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abst
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
-using QUADATO.Harness.ProjectCore.StdLibraries;
 using StringBoolStringTriple = QUADATO.Harness.Core.Common.StringBoolStringTriple;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard

@@ -10,9 +10,7 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.CodeGenAttributes.Base;
 
-using QUADATO.Harness.Graphics.Components3D;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
@@ -88,7 +86,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Color/*",
             PropertyType = "ColorProperty",
-            DataRequest = ApiDataReaderRequest.EllmerDesignerIO)]
+            DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral")]
         public virtual FlexColor Color
         {

@@ -3,17 +3,14 @@ using System.Linq;
 using System.Collections.Generic;
 
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.CodeGenAttributes.Base;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Graphics.Common;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Graphics.Components3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 

@@ -5,17 +5,13 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Renderables;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
-using QUADATO.Harness.ProjectCore.Serializers;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Graphics.Geometrics;
-using QUADATO.Harness.Graphics.Common;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.CodeGenAttributes;
@@ -30,7 +26,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
     /// materials, and only scaling is disabled for it.
     /// </summary>
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "OccWsAuxiliaryPoint")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Design, ApiName = "OccWdAuxiliaryPoint")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccWdAuxiliaryPoint")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Exportable3D", "Selectable", "Supplier", "Manufacturer", "InBom", "P8Exportable", "Anchored" })]
     [SerializedClass("occ_s3point")]
     public class OccSupportControlPoint : BaseSimpleGraphOcc
@@ -159,7 +155,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
         [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Color/*",
             PropertyType = "ColorProperty",
-            DataRequest = ApiAttribute.ApiDataReaderRequest.DataOnly)]
+            DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral")]
         public virtual FlexColor Color
         {
@@ -313,7 +309,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
     }
 
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "OccWsAuxiliaryControlPoint")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Design, ApiName = "OccWdAuxiliaryControlPoint")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccWdAuxiliaryControlPoint")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Anchored" })]
     [SerializedClass("occ_s3linecp")]
     public class OccSupportControlPointLine : OccSupportControlPointVis

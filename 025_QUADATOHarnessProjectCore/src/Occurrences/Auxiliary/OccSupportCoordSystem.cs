@@ -2,15 +2,11 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Renderables;
-using QUADATO.Harness.Core.Occurrences;
 
-using QUADATO.Harness.ProjectCore.Serializers;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Graphics.Geometrics;
-using QUADATO.Harness.Graphics.Common;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.CodeGenAttributes;
@@ -25,7 +21,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
     /// from the API.
     /// </summary>
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "OccWsAuxiliaryCoordinateSystem")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Design, ApiName = "OccWdAuxiliaryCoordinateSystem")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccWdAuxiliaryCoordinateSystem")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Exportable3D", "Color" })]
     [SerializedClass("occ_s3coordsys")]
     public class OccSupportCoordSystem : OccSupportBase
@@ -66,8 +62,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
         [ApiProperty(ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Size/*",
             PropertyType = "LengthProperty",
-            DataRequest = ApiAttribute.ApiDataReaderRequest.DataOnly)]
-        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH_DESIGN_STANDARD)]
+            DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Size_VH
         {
             // Size is read from and written to the R3DCoordinateSystem renderable. Before Create,

@@ -24,8 +24,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
     /// Auxiliary line whose two ends are bound to control points 0 and 1; it follows them when they
     /// move and deletes itself when one is deleted.
     /// </summary>
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ProjectsOrPartsOrParentStructures, ApiName = "OccWsAuxiliaryLine")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WireHarness, ApiName = "OccWdAuxiliaryLine")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project, ApiName = "OccWsAuxiliaryLine")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdAuxiliaryLine")]
     [SerializedClass("occ_s3line")]
     public class OccSupportLine : OccSupportBaseWithPoints
     {
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             }
         }
 
-        [Editable(Name = "pgnStartPoint", Description = "pgdStartPoint", Category = "pgcPosition", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnStartPoint", Description = "pgdStartPoint", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolderList Start
         {
             get
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             }
         }
 
-        [Editable(Name = "pgnEndPoint", Description = "pgdEndPoint", Category = "pgcPosition", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnEndPoint", Description = "pgdEndPoint", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolderList End
         {
             get

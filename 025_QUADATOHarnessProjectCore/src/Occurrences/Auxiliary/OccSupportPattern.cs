@@ -19,8 +19,8 @@ using QUADATO.Harness.Common.Persistence;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
 {
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wd, ApiName = "OccWdPattern")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Ws, ApiName = "OccWsPattern")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdPattern")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsPattern")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new []{"Exportable3D", "P8Exportable"})]
     [SerializedClass("occ_s3pattern")]
     public class OccSupportPattern : BaseRefGraphOccWsp, IRigidOccGroupMaster, IHarnessSeparator
@@ -338,7 +338,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
 
         // The UI wrappers hold only the target property name, which the editor resolves by
         // reflection. Their setters deliberately do nothing.
-        [Editable("pgnDistanceX", "pgdDistanceX", "pgcGeneral", UNIT_CLASS.UC_LENGTH,
+        [Editable("pgnDistanceX", "pgdDistanceX", "pgcGeneral", UNIT_CLASS.LENGTH,
             Editor = "QUADATO.Harness.Designer.Controls.PropEditors.PatternLengthEditor, QUADATO.Harness.Designer")]
         public PropGridUIItem<ValueHolderLight> DistanceX_UI
         {
@@ -351,7 +351,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             }
         }
 
-        [Editable("pgnDistanceY", "pgdDistanceY", "pgcGeneral", UNIT_CLASS.UC_LENGTH,
+        [Editable("pgnDistanceY", "pgdDistanceY", "pgcGeneral", UNIT_CLASS.LENGTH,
             Editor = "QUADATO.Harness.Designer.Controls.PropEditors.PatternLengthEditor, QUADATO.Harness.Designer")]
         public PropGridUIItem<ValueHolderLight> DistanceY_UI
         {
@@ -364,7 +364,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             }
         }
 
-        [Editable("pgnDistanceZ", "pgdDistanceZ", "pgcGeneral", UNIT_CLASS.UC_LENGTH,
+        [Editable("pgnDistanceZ", "pgdDistanceZ", "pgcGeneral", UNIT_CLASS.LENGTH,
             Editor = "QUADATO.Harness.Designer.Controls.PropEditors.PatternLengthEditor, QUADATO.Harness.Designer")]
         public PropGridUIItem<ValueHolderLight> DistanceZ_UI
         {
@@ -378,7 +378,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
         }
 
 
-        [Editable("pgnOddRowOffset", "pgdOddRowOffset", "pgcGeneral", UNIT_CLASS.UC_LENGTH,
+        [Editable("pgnOddRowOffset", "pgdOddRowOffset", "pgcGeneral", UNIT_CLASS.LENGTH,
             Editor = "QUADATO.Harness.Designer.Controls.PropEditors.PatternLengthEditor, QUADATO.Harness.Designer")]
         public PropGridUIItem<ValueHolderLight> OddRowOffset_UI
         {
@@ -438,7 +438,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             {
             }
         }
-        [ApiProperty(ApiName = "Separator", DocumentationPath = "docs/members[@name='Properties']/Separator/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Required)]
+        [ApiProperty(ApiName = "Separator", DocumentationPath = "docs/members[@name='Properties']/Separator/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Read)]
         public string Separator
         {
             get
@@ -499,7 +499,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             }
         }
 
-        [ApiProperty(ApiName = "Prefix", DocumentationPath = "docs/members[@name='Properties']/Prefix/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Required)]
+        [ApiProperty(ApiName = "Prefix", DocumentationPath = "docs/members[@name='Properties']/Prefix/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Read)]
         public string Prefix
         {
             get

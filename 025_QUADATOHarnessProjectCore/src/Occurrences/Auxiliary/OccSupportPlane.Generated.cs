@@ -21,8 +21,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
     /// Auxiliary rectangle with corners A to D taken from the R3DFreePlane; A and C are the
     /// editable corners, and B and D follow from them.
     /// </summary>
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ProjectsOrPartsOrParentStructures, ApiName = "OccWsAuxiliaryPlane")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WireHarness, ApiName = "OccWdAuxiliaryPlane")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project, ApiName = "OccWsAuxiliaryPlane")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdAuxiliaryPlane")]
     [SerializedClass("occ_s3plane")]
     public class OccSupportPlane : OccSupportBaseWithPoints
     {
@@ -40,8 +40,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
 
         #region "Properties"
 
-        [ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Width/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.DataDescriptor)]
-        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length)]
+        [ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Width/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Width_VH
         {
             get
@@ -58,8 +58,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             }
         }
 
-        [ApiProperty(ApiName = "Height", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Height/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.DataDescriptor)]
-        [Editable(Name = "pgnHeight", Description = "pgdHeight", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length)]
+        [ApiProperty(ApiName = "Height", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Height/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnHeight", Description = "pgdHeight", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Height_VH
         {
             get

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using QUADATO.Harness.ProjectCore.Occurrences.Connection;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
@@ -8,7 +7,6 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibEntities.UVPN;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
@@ -27,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     /// </summary>
     [Serializable]
     [SerializedClass("occcbraidedsleeve")]
-    [ApiClass(DocumentSelection                  = ApiAttribute.DocumentSelectionFlags.PROJECT,
+    [ApiClass(DocumentSelection                  = ApiAttribute.DocumentSelectionFlags.Project,
               ApiName                            = "OccCdBraidedSleeve")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "LibraryName",
                                                              "Selectable",
@@ -166,7 +164,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
          [Editable(Name          = "pgnDensity",
                   Description    = "pgdDensity",
                   Category       = "pgcGeneral",
-                  UnitClass      = UNIT_CLASS.PERCENT,
+                  UnitClass      = UNIT_CLASS.RATIO,
                   ReadOnly       = true)]
         public ValueHolder Density_UI
         {
@@ -191,7 +189,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
          [Editable(Name          = "pgnCrossing",
                   Description    = "pgdCrossing",
                   Category       = "pgcGeneral",
-                  UnitClass      = UNIT_CLASS.PERCENT,
+                  UnitClass      = UNIT_CLASS.RATIO,
                   ReadOnly       = true)]
         public ValueHolder Crossing_UI
         {
@@ -220,7 +218,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [Editable(Name          = "pgnLengthCorrection",
                   Description   = "pgdLengthCorrection",
                   Category      = "pgcGeneral",
-                  UnitClass     = UNIT_CLASS.LENGTH_CORRECTION,
+                  UnitClass     = UNIT_CLASS.LENGTH,
                   ReadOnly      = true)]
         public ValueHolder LengthCorrection_UI
         {

@@ -6,7 +6,6 @@ using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
@@ -16,7 +15,6 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
-using QUADATO.Harness.ProjectCore.Occurrences.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
@@ -455,9 +453,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         DocumentationFile = "../../Documentation/docsOccProperties.xml",
         DocumentationPath = "docs/members[@name='Properties']/OverriddenDirection/*",
         PropertyType = "ApiBendEdgeDirection",
-        Style = PropertyStyle.Write,
+        Style = PropertyStyle.WriteOnly,
         NullCheckEnabled = false,
-        DataRequest = ApiDataReaderRequest.manualOnly)]
+        DataRequest = ApiDataReaderRequest.None)]
     [Editable(Name = "pgnOutlineType",
         Description = "pgdOutlineType",
         Category = "pgcAppearance",
@@ -854,7 +852,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnWeightPerUnit",
        Description = "pgdWeightPerUnit",
        Category = "pgcAdvanced",
-       UnitClass = UNIT_CLASS.WeightPerUnitLength)]
+       UnitClass = UNIT_CLASS.MASS_PER_LENGTH)]
     public override ValueHolder WeightPerUnit
       {
       get
@@ -877,7 +875,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnCostPerUnit",
        Description = "pgdCostPerUnit",
        Category = "pgcAdvanced",
-       UnitClass = UNIT_CLASS.CostPerUnit)]
+       UnitClass = UNIT_CLASS.COST_PER_LENGTH)]
     public override ValueHolder CostPerUnit
       {
       get
@@ -898,7 +896,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnTemperature",
        Description = "pgdTemperature",
        Category = "pgcAdvanced",
-       UnitClass = UNIT_CLASS.Temperature,
+       UnitClass = UNIT_CLASS.TEMPERATURE,
        ReadOnly = true)]
     public override ValueHolder Temperature
       {
@@ -940,7 +938,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnManufacturingColor",
        Description = "pgdManufacturingColor",
        Category = "pgcAdvanced",
-       UnitClass = UNIT_CLASS.Special)]
+       UnitClass = UNIT_CLASS.NONE)]
     public override ValueHolder ManufacturingColor
       {
       get
@@ -961,7 +959,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnLeadTime",
        Description = "pgdLeadTime",
        Category = "pgcAdvanced",
-       UnitClass = UNIT_CLASS.Time)]
+       UnitClass = UNIT_CLASS.TIME)]
     public override ValueHolder LeadTime
       {
       get
@@ -982,7 +980,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnThickness",
        Description = "pgdThickness",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.LinearDimension,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder WrapTypeThickness_VH
       {
@@ -1005,7 +1003,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnWidth",
        Description = "pgdWidth",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.LinearDimension,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder WrapTypeWidth_VH
       {
@@ -1027,7 +1025,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnOverlapLength",
        Description = "pgdOverlapLength",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.LinearDimension,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder OverlapLength_VH
       {
@@ -1054,7 +1052,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnOverlapRatio",
        Description = "pgdOverlapRatio",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.Ratio,
+       UnitClass = UNIT_CLASS.RATIO,
        ReadOnly = true)]
     public ValueHolder OverlapRatio_VH
       {
@@ -1079,7 +1077,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnInnerDiameter",
        Description = "pgdInnerDiameter",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.LinearDimension,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder InnerDiameter_VH
       {
@@ -1101,7 +1099,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnMaxBendRadius",
        Description = "pgdMaxBendRadius",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.Radius,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder MinBendRadius_VH
       {
@@ -1123,7 +1121,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnFillRatioMax",
        Description = "pgdFillRatioMax",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.Ratio,
+       UnitClass = UNIT_CLASS.RATIO,
        ReadOnly = true)]
     public ValueHolder FillRatioMax_VH
       {
@@ -1148,7 +1146,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnFillRatio",
        Description = "pgdFillRatio",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.Ratio,
+       UnitClass = UNIT_CLASS.RATIO,
        ReadOnly = true)]
     public virtual ValueHolder CurrentlyFillRatio_VH
       {
@@ -1172,7 +1170,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnDiameter",
        Description = "pgdDiameter",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.LinearDimension,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder Diameter_UI
       {
@@ -1195,7 +1193,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     [Editable(Name = "pgnShrinkDiameter",
        Description = "pgdShrinkDiameter",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.LinearDimension,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder ShrinkDiameter_UI
       {
@@ -1216,7 +1214,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     [Editable(Name = "pgnLengthCorrection",
        Description = "pgdLengthCorrection",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.Ratio,
+       UnitClass = UNIT_CLASS.RATIO,
        ReadOnly = true)]
     public ValueHolder LengthCorrection_UI
       {
@@ -1254,7 +1252,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnThickness",
        Description = "pgdThickness",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.LinearDimension,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder Thickness_UI
       {
@@ -1276,7 +1274,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnMaxDiameter",
        Description = "pgdMaxDiameter",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.LinearDimension,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder MaxDiameter_UI
       {
@@ -1298,7 +1296,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnDiameterInterval",
        Description = "pgdDiameterInterval",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.LinearDimension,
+       UnitClass = UNIT_CLASS.LENGTH,
        ReadOnly = true)]
     public ValueHolder DiameterInterval_UI
       {
@@ -1320,7 +1318,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnDensity",
        Description = "pgdDensity",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.Special,
+       UnitClass = UNIT_CLASS.NONE,
        ReadOnly = true)]
     public ValueHolder Density_UI
       {
@@ -1341,7 +1339,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     [Editable(Name = "pgnCrossing",
        Description = "pgdCrossing",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.Special,
+       UnitClass = UNIT_CLASS.NONE,
        ReadOnly = true)]
     public ValueHolder Crossing_UI
       {

@@ -22,7 +22,6 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Connection;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
@@ -37,7 +36,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     /// </summary>
     [Serializable]
     [SerializedClass("occcbundleprotection")]
-    [ApiClass(DocumentSelection                  = ApiAttribute.DocumentSelectionFlags.PROJECT,
+    [ApiClass(DocumentSelection                  = ApiAttribute.DocumentSelectionFlags.Project,
               ApiName                            = "BaseCdSurfaceProtection")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "LineW_VH",
                                                              "Selectable",

@@ -73,7 +73,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/OverriddenDirection/*",
             Style = PropertyStyle.NotNullable,
             NullCheckEnabled = false,
-            DataRequest = ApiDataReaderRequest.Single)]
+            DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnOutlineType", Description = "pgdOutlineType", Category = "pgcAppearance",
             Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.BendPicker")]
         public DirectionEnum OverriddenDirection

@@ -2,35 +2,22 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
     using QUADATO.Harness.CodeGenAttributes;
     using QUADATO.Harness.Common;
-    using QUADATO.Harness.Common.Attributes;
-    using QUADATO.Harness.Common.Collections;
-    using QUADATO.Harness.Common.Defaults;
     using QUADATO.Harness.Common.Extensions;
     using QUADATO.Harness.Common.Interfaces;
-    using QUADATO.Harness.Common.Nums;
     using QUADATO.Harness.Common.Persistence;
-    using QUADATO.Harness.Common.Prima;
     using QUADATO.Harness.Common.Uvp;
     using QUADATO.Harness.Core;
     using QUADATO.Harness.Core.Attributes;
     using QUADATO.Harness.Core.Common;
-    using QUADATO.Harness.Core.Exceptions;
-    using QUADATO.Harness.Core.Exprs;
     using QUADATO.Harness.Core.Interfaces;
-    using QUADATO.Harness.Core.Logging;
     using QUADATO.Harness.Core.Lrs;
     using QUADATO.Harness.Core.Relations;
-    using QUADATO.Harness.Core.Signaling;
     using QUADATO.Harness.Graphics.GraphicsControls;
-    using QUADATO.Harness.Graphics.Include;
-    using QUADATO.Harness.Graphics.Layers;
     using QUADATO.Harness.Graphics.NonInclude;
     using QUADATO.Harness.Graphics.Operators;
-    using QUADATO.Harness.Graphics.OperatorSets.Commands;
     using QUADATO.Harness.Graphics.Renderables;
     using QUADATO.Harness.Graphics.Renderables.CableDrawing;
     using QUADATO.Harness.Graphics.Renderables.Common;
-    using QUADATO.Harness.Graphics.Renderables.Include;
     using QUADATO.Harness.Graphics.Renderables.Lib2D;
     using QUADATO.Harness.Graphics.Renderables.Nailboard;
     using QUADATO.Harness.MathLib;
@@ -39,33 +26,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     using QUADATO.Harness.Primitives;
     using QUADATO.Harness.ProjectCore.Organization;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Dialogs;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Interfaces;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Connectors;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Cores;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Notes;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Shields;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.SpecialConnectorData;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Structures.Lines;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Wires;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Wrappings;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-    using QUADATO.Harness.ProjectCore.Priv;
     using QUADATO.Harness.ProjectCore.Tools;
     using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-    using QUADATO.Harness.ProjectCore.Tools.Database;
-    using QUADATO.Harness.ProjectCore.Uvp.Implementation.Base;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Connectors;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Cores;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Notes;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Shields;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.SpecialConnectorData;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Wires;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Wrappings;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -73,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration", "LineW_VH", "Manufacturer", "Selectable", "Supplier" })]
     [SerializedClass("occccableunit")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ProjectOpen, ApiName = "OccCdCableUnit")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project, ApiName = "OccCdCableUnit")]
     [Serializable]
     public class OccCCableUnit : OccCGraphDerrivedBase, IDrawingDerivationRoot, IUVPCDOccCableUnit
     {
@@ -237,8 +202,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             return new List<BaseOccurrence>();
         }
 
-        [Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", Category = "pgcGeneral", ReadOnly = true, UnitClass = UNIT_CLASS.UC_UNKNOWN)]
-        [ApiProperty(PropertyType = "TextProperty", ApiName = "ERPNumber", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ERPNumberRW/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectOpen)]
+        [Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", Category = "pgcGeneral", ReadOnly = true, UnitClass = UNIT_CLASS.NONE)]
+        [ApiProperty(PropertyType = "TextProperty", ApiName = "ERPNumber", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ERPNumberRW/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
         public string ERPNumberCustom
         {
             get
@@ -252,8 +217,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             }
         }
 
-        [Editable(Name = "pgnDescription", Description = "pgdDescription", Category = "pgcGeneral", ReadOnly = true, UnitClass = UNIT_CLASS.UC_UNKNOWN)]
-        [ApiProperty(PropertyType = "TextProperty", ApiName = "Description", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Description/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectOpen)]
+        [Editable(Name = "pgnDescription", Description = "pgdDescription", Category = "pgcGeneral", ReadOnly = true, UnitClass = UNIT_CLASS.NONE)]
+        [ApiProperty(PropertyType = "TextProperty", ApiName = "Description", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Description/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
         public string Description
         {
             get
@@ -267,8 +232,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             }
         }
 
-        [Editable(Name = "pgnPartNumber", Description = "pgdPartNumber", Category = "pgcGeneral", ReadOnly = true, UnitClass = UNIT_CLASS.UC_UNKNOWN)]
-        [ApiProperty(PropertyType = "TextProperty", ApiName = "PartNumber", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PartNumber/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectOpen)]
+        [Editable(Name = "pgnPartNumber", Description = "pgdPartNumber", Category = "pgcGeneral", ReadOnly = true, UnitClass = UNIT_CLASS.NONE)]
+        [ApiProperty(PropertyType = "TextProperty", ApiName = "PartNumber", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PartNumber/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
         public string PartNumber
         {
             get

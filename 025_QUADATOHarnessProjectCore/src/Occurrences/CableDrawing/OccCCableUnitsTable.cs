@@ -2,7 +2,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
     using QUADATO.Harness.CodeGenAttributes;
     using QUADATO.Harness.Common;
-    using QUADATO.Harness.Common.Collections;
     using QUADATO.Harness.Common.Extensions;
     using QUADATO.Harness.Common.Interfaces;
     using QUADATO.Harness.Common.Persistence;
@@ -10,12 +9,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     using QUADATO.Harness.Core;
     using QUADATO.Harness.Core.Attributes;
     using QUADATO.Harness.Core.Common;
-    using QUADATO.Harness.Core.Exceptions;
     using QUADATO.Harness.Core.Interfaces;
-    using QUADATO.Harness.Core.Logging;
     using QUADATO.Harness.Core.Lrs;
     using QUADATO.Harness.Core.Relations;
-    using QUADATO.Harness.Core.Signaling;
     using QUADATO.Harness.Graphics.Renderables;
     using QUADATO.Harness.Graphics.Renderables.CableDrawing;
     using QUADATO.Harness.Graphics.Renderables.Common;
@@ -25,66 +21,25 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     using QUADATO.Harness.Primitives;
     using QUADATO.Harness.ProjectCore.Organization;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.CableSizeDistributions;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.CoreSetLogicTables;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Dialogs;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Interfaces;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Connectors;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Cores;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.CorrectingTubes;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.MarkingLabels.Wire;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Notes;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Shields;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.ShrinkTubes;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.SpecialConnectorData;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Wires;
-    using QUADATO.Harness.ProjectCore.Occurrences.CommonLib.Wrappings;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-    using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Relationships;
-    using QUADATO.Harness.ProjectCore.Priv;
-    using QUADATO.Harness.ProjectCore.Priv.DBDataStructs;
     using QUADATO.Harness.ProjectCore.Tools;
     using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-    using QUADATO.Harness.ProjectCore.Tools.CableProject;
-    using QUADATO.Harness.ProjectCore.Tools.Database;
-    using QUADATO.Harness.ProjectCore.Tools.ERP;
-    using QUADATO.Harness.ProjectCore.Tools.Mate;
-    using QUADATO.Harness.ProjectCore.Tools.Organizers;
-    using QUADATO.Harness.ProjectCore.Tools.PlotCreation;
-    using QUADATO.Harness.ProjectCore.Tools.PlotCreation.WireMap;
-    using QUADATO.Harness.ProjectCore.Tools.ReportCreation.CableFlowApp;
-    using QUADATO.Harness.ProjectCore.Tools.Tables;
-    using QUADATO.Harness.ProjectCore.Uvp.Implementation.Base;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Wires;
     using System.Linq;
     using QUADATO.Harness.MathLib.Geometries;
-    using QUADATO.Harness.Graphics.Include;
-    using QUADATO.Harness.Graphics.Layers;
     using QUADATO.Harness.Graphics.Operators;
-    using QUADATO.Harness.Graphics.OperatorSets.Commands;
-    using QUADATO.Harness.Graphics.Renderables.Include;
     using QUADATO.Harness.Graphics.Renderables.Lib2D;
     using QUADATO.Harness.Graphics.GraphicsControls;
     using QUADATO.Harness.Graphics.NonInclude;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Connectors;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Cores;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.CorrectingTubes;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Shields;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.ShrinkTubes;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.SpecialConnectorData;
-    using QUADATO.Harness.ProjectCore.Uvp.Interfaces.NBOcc.Wrappings;
 
     /// <summary>
     /// Occurrence representing CableUnitsTable.
     /// </summary>
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ProjectOpen, ApiName = "OccCdCableUnitsTable")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project, ApiName = "OccCdCableUnitsTable")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Selectable", "LibraryName", "Supplier", "Manufacturer", "ERPNumber", "ManufacturingColor", "LeadTime", "Temperature", "MinimumOrderQuantity", "CostPerItem", "CostPerUnit", "WeightPerItem", "WeightPerUnit", "Width_VH", "Color", "Rotation_VH", "Scale_VH", "AvoidApplyDisplayConfiguration" })]
     [SerializedClass("OccCCableUnitsTable")]
-    [UvpClass("OccCCableUnitsTable", "OCC_TYPE.cCABLEUNITS_TABLE", "OCC_TYPE.cCABLEUNITS_TABLE", "Studio", UVPEnvironment.Desighner)]
+    [UvpClass("OccCCableUnitsTable", "OCC_TYPE.cCABLEUNITS_TABLE", "OCC_TYPE.cCABLEUNITS_TABLE", "Studio", UVPEnvironment.Designer)]
     public class OccCCableUnitsTable : OccNTable, ITranslateableTableOccurrence
     {
         /// <summary>

@@ -5,22 +5,17 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Serialization;
-using QUADATO.Harness.Core.Serialization.Deserialization;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Math3d;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.ProjectCore.BOMs;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.AssemblyMembers;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization;
@@ -564,7 +559,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		/// <summary>
 		/// Gets and sets the value of the LineW_VH property
 		/// </summary>
-		[EditableAttribute(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.VECTOR)]
+		[EditableAttribute(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.COORDINATE)]
         public override ValueHolder LineW_VH
         {
             get { return base.LineW_VH;}
@@ -682,7 +677,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		/// Gets the resistivity of this wire occurrence.
 		/// </summary>
 		[EditableAttribute(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", 
-			UnitClass = UNIT_CLASS.RESITIVITY, ReadOnly = true)]
+			UnitClass = UNIT_CLASS.RESISTIVITY, ReadOnly = true)]
         [ApiPropertyAttribute(ApiName="Resistivity", PropertyType="ResistivityProperty", 
 			DocumentationFile="../../Documentation/docsOccProperties.xml", 
 			DocumentationPath="docs/members[@name='Properties']/Resistivity/*",
@@ -736,7 +731,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		/// Gets the maximal bending radius of this wire occurrence.
 		/// </summary>
 		[EditableAttribute(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", 
-                           UnitClass = UNIT_CLASS.NUMBER_NOUNIT, ReadOnly = true)]
+                           UnitClass = UNIT_CLASS.NUMBER, ReadOnly = true)]
         [ApiPropertyAttribute(ApiName="MinimalBendingRadiusFactor", PropertyType="DecimalProperty", 
 			DocumentationFile="../../Documentation/docsOccProperties.xml", 
 			DocumentationPath="docs/members[@name='Properties']/MinBendingRadiusFactor/*",
@@ -756,7 +751,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		/// Gets the value of the OutsideDiameter_VH property
 		/// </summary>
 		[EditableAttribute(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral",
-                           UnitClass = UNIT_CLASS.VECTOR, ReadOnly = true)]
+                           UnitClass = UNIT_CLASS.COORDINATE, ReadOnly = true)]
 		public override HarnessCore.Props.ValueHolder OutsideDiameter_VH
         {
 			get

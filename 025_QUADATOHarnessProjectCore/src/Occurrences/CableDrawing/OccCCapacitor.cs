@@ -69,8 +69,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*",
             PropertyType = "VoltageProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.Single)]
-        [Editable("pgnMaxVoltage", "pgdMaxVoltage", "pgcGeneral", UnitClass = UNIT_CLASS.UC_VOLTAGE, ReadOnly = true)]
+            DataRequest = ApiDataReaderRequest.Read)]
+        [Editable("pgnMaxVoltage", "pgdMaxVoltage", "pgcGeneral", UnitClass = UNIT_CLASS.VOLTAGE, ReadOnly = true)]
         public ValueHolder MaxVoltage => CapacitorEntity?.MaxVoltage?.ValueHolder;
 
         [ApiProperty(
@@ -79,8 +79,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/Capacity/*",
             PropertyType = "CapacitanceProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.Single)]
-        [Editable("pgnCapacity", "pgdCapacity", "pgcGeneral", UnitClass = UNIT_CLASS.UC_CAPACITANCE, ReadOnly = true)]
+            DataRequest = ApiDataReaderRequest.Read)]
+        [Editable("pgnCapacity", "pgdCapacity", "pgcGeneral", UnitClass = UNIT_CLASS.CAPACITANCE, ReadOnly = true)]
         public ValueHolder Capacity => CapacitorEntity?.Capacity?.ValueHolder;
 
         public override SpecialComponentTypeOcc SpecialComponentType => SpecialComponentTypeOcc.Capacitor;

@@ -4,7 +4,6 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.ProjectCore.Organization;
@@ -17,7 +16,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     [Serializable]
     [ApiClass(
         ApiName = "OccCdClip",
-        DocumentSelection = ApiAttribute.DocumentSelectionFlags.CABEL_DOCUMENT_ONLY
+        DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing
         )]
     [SerializedClass("occcontrolclip")]
     public class OccCClip :

@@ -1,9 +1,7 @@
 using QUADATO.Harness.Core.Collections;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Primitives;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Primitives.Primitives;
 using System.Linq;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;

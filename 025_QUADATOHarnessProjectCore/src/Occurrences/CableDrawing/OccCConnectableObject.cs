@@ -8,22 +8,13 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.Logging;
-using QUADATO.Harness.Core.PropertyValues;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Template.Renderables;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.Values;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Wire;
-using QUADATO.Harness.Graphics.Templating;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.PlatformCore.Entities.Ent;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Managers;
-using QUADATO.Harness.ProjectCore.Occurrences.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
@@ -33,10 +24,10 @@ using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Reports;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Core;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
@@ -44,7 +35,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     /// Occurrence for CConnectableObject and CAssemblyConnectableObject
     /// </summary>
     [ApiClass(ApiName = "BaseCdConnectableObject",
-        DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cd)]
+        DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [Serializable]
     [SerializedClass("occcconnectable")]
     public class OccCConnectableObject : OccCNonGraphDerrivedBase,
@@ -399,7 +390,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [ApiProperty(PropertyType = "TextProperty",
             IsReadOnly = true,
             ApiName = "RefDes",
-            DataRequest = ApiDataReaderRequest.Attributes,
+            DataRequest = ApiDataReaderRequest.AllProperties,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/RefDes/*")]
         [Editable(Name = "pgnREFDES", Description = "pgdREFDES", Category = "pgcGeneral")]
@@ -411,7 +402,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [ApiProperty(PropertyType = "IntegerProperty",
             IsReadOnly = true,
             ApiName = "NumberOfPins",
-            DataRequest = ApiDataReaderRequest.Attributes,
+            DataRequest = ApiDataReaderRequest.AllProperties,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/NumberOfPins/*")]
         [Editable(ReadOnly = true, Name = "pgnPinCount", Description = "pgdPinCount", Category = "pgcGeneral")]

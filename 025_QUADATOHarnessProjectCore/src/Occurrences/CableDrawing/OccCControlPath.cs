@@ -8,7 +8,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     using QUADATO.Harness.Core;
     using QUADATO.Harness.Core.Appearance;
     using QUADATO.Harness.Core.Attributes;
-    using QUADATO.Harness.Core.Data;
     using QUADATO.Harness.Core.Props;
     using QUADATO.Harness.Core.Relations;
     using QUADATO.Harness.Core.Settings;
@@ -17,7 +16,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     using QUADATO.Harness.Graphics;
     using QUADATO.Harness.Graphics.Operators;
     using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-    using QUADATO.Harness.Graphics.Renderables.CableDrawing.UtilityClasses;
     using QUADATO.Harness.Graphics.Renderables.Common;
     using QUADATO.Harness.Graphics.Renderables.Lib2D;
     using QUADATO.Harness.MathLib;
@@ -39,7 +37,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     using System.Collections.Generic;
     using System.Linq;
     using System.Text;
-    using QUADATO.Harness.Primitives.Actions.Framework;
 
     /// <summary>
     /// Base class of all the control path types, everything that needs to have controlpoints and be rendered is described here.
@@ -1608,7 +1605,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Color/*",
             PropertyType = "ColorProperty",
-            DataRequest = ApiDataReaderRequest.WithoutPropertyValues)]
+            DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcAppearance")]
         public virtual FlexColor ColorMajor
         {
@@ -1641,9 +1638,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/Length/*",
             PropertyType = "LengthProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.WithoutPropertyValues)]
+            DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name = "pgnLength", Description = "pgdLength",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length,
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH,
             ReadOnly = true)]
         public virtual ValueHolder Length_VH
         {
@@ -1677,9 +1674,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*",
             PropertyType = "LengthProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.WithoutPropertyValues)]
+            DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public virtual ValueHolder OutsideDiameter_VH
         {
             get { return _outsideDiameter; }
@@ -1803,7 +1800,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             IsReadOnly = false,
             Style = PropertyStyle.Structure,
             NullCheckEnabled = false,
-            DataRequest = ApiDataReaderRequest.WithoutPropertyValues)]
+            DataRequest = ApiDataReaderRequest.None)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio", Name = "pgnFillPattern", Description = "pgdFillPattern", Category = "pgcAppearance")]
         [ForceLoad]
         public virtual AppearanceEditData FillPattern
@@ -1841,7 +1838,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/ElClass/*",
             PropertyType = "TextProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.WithoutPropertyValues)]
+            DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name = "pgnClass", Description = "pgdClass", Category = "pgcAdvanced", ReadOnly = true)]
         public string ElClass
         {

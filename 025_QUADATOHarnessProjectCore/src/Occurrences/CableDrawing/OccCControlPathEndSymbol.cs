@@ -18,7 +18,6 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.Symbols;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib;
@@ -26,14 +25,12 @@ using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Lists;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.PlatformCore.Properties;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.Resources;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {

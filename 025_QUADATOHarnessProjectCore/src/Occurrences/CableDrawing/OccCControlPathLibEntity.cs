@@ -5,93 +5,35 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 
-using QUADATO.Harness.Constants.ProjectConstants;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Constraints;
-using QUADATO.Harness.Core.Derivation;
-using QUADATO.Harness.Core.Exceptions;
 
-using QUADATO.Harness.Core.Helpers;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibProp;
-using QUADATO.Harness.Core.LibPropGenes;
-using QUADATO.Harness.Core.Precision;
-using QUADATO.Harness.Core.Printing;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Attributes;
-using QUADATO.Harness.Common.Conversion;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Legacy1;
-using QUADATO.Harness.Common.Media;
-using QUADATO.Harness.Common.Printing;
-using QUADATO.Harness.Common.PropGrid;
-using QUADATO.Harness.Common.Shared;
 
-using QUADATO.Harness.Cfg;
-using QUADATO.Harness.ProjectCore.Common.NullObjects;
-using QUADATO.Harness.ProjectCore.Cfg;
 
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables;
-using QUADATO.Harness.Graphics.Renderables.Vec2D;
-using QUADATO.Harness.Graphics.Occurrences;
-using QUADATO.Harness.Graphics.Occurrences.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Graphics.Occurrences.Uml2D;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Composite;
 
-using QUADATO.Harness.Common.UserSettings.Preferences.Other;
-using QUADATO.Harness.Core.Dependency;
-using QUADATO.Harness.Core.Display;
-using QUADATO.Harness.Graphics.Renderables.Pages;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Generic;
-using QUADATO.Harness.MathLib.Vec2D;
-using QUADATO.Harness.ProjectCore.Common.Access;
-using QUADATO.Harness.ProjectCore.Common.Process;
-using QUADATO.Harness.ProjectCore.Common.XSignals;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Cable;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Exterior_Merged;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Leading_Merged;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Non_Graph;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCDirector;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.PointBase;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Wire;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.ProjectCore.XSignals.Data.Interior;
-using QUADATO.Harness.ProjectProperties;
-using QUADATO.Harness.ProjectProperties.Editors;
 
-using QUADATO.Harness.ProjectCore.Helpers;
-using QUADATO.Harness.ProjectCore.Interfaces;
-using QUADATO.Harness.ProjectCore.LibEntities;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Action;
-using QUADATO.Harness.ProjectCore.Occurrences.Graph;
-using QUADATO.Harness.ProjectCore.Occurrences.Graph.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Graph.Graph2D;
-using QUADATO.Harness.ProjectCore.Occurrences.Graph.Graph3D;
-using QUADATO.Harness.ProjectCore.Occurrences.Lib;
-using QUADATO.Harness.ProjectCore.Occurrences.Lib3X.Lib3DLib;
-using QUADATO.Harness.ProjectCore.Occurrences.Lib3X.RapidPrototype;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Proxy;
-using QUADATO.Harness.ProjectCore.Occurrences.Secondary;
-using QUADATO.Harness.ProjectCore.Occurrences.Secondary.Misc;
-using QUADATO.Harness.ProjectCore.Occurrences.Secondary.MiscPartNos;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools;
-using QUADATO.Harness.ProjectCore.Tools.Verification;
 
 using QUADATO.Harness.CodeGenAttributes;
+using QUADATO.Harness.Common.Persistence;
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
 	/// <summary>	Abstract class that represents a styleable control path in a cable drawing
@@ -117,7 +59,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		[Editable(Name = Constants.PgnCostPerUnit,
 			Description = Constants.PgdCostPerUnit,
 			Category = Constants.PgcAdvanced,
-			UnitClass = UNIT_CLASS.UNIT_CURRENCY_PER_DISTANCE)]
+			UnitClass = UNIT_CLASS.COST_PER_LENGTH)]
 		public override ValueHolder CostPerUnit
 		{
 			get
@@ -142,7 +84,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		[Editable(Name = Constants.PgnWeightPerUnit,
 			 Description = Constants.PgdWeightPerUnit,
 			 Category = Constants.PgcAdvanced,
-			 UnitClass = UNIT_CLASS.UNIT_MASS_PER_DISTANCE)]
+			 UnitClass = UNIT_CLASS.MASS_PER_LENGTH)]
 		public override ValueHolder WeightPerUnit
 		{
 			get
@@ -164,7 +106,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		[Editable(Name = Constants.PgnTemperature,
 			Description = Constants.PgdTemperature,
 			Category = Constants.PgcAdvanced,
-			UnitClass = UNIT_CLASS.UNIT_TEMPERATURE)]
+			UnitClass = UNIT_CLASS.TEMPERATURE)]
 		public override ValueHolder Temperature
 		{
 			get
@@ -187,7 +129,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			Name = Constants.PgnLeadTime,
 			Description = Constants.PgdLeadTime,
 			Category = Constants.PgcAdvanced,
-			UnitClass = UNIT_CLASS.UNIT_TIME)]
+			UnitClass = UNIT_CLASS.TIME)]
 		public override ValueHolder LeadTime
 		{
 			get

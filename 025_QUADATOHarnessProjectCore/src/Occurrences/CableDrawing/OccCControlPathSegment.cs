@@ -2,43 +2,24 @@ using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Types;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Helpers;
-using QUADATO.Harness.Core.Helpers.CableDrawing.Occurrences;
-using QUADATO.Harness.Core.Helpers.Extensions;
 using QUADATO.Harness.Core.Helpers.Independent;
-using QUADATO.Harness.Core.Helpers.Independent.IndependentWrappers;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Managers;
-using QUADATO.Harness.Core.Occurrences;
-using QUADATO.Harness.Core.Occurrences.CableDrawing;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Graphics.Common.Enums;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Lists;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.PlatformCore.Nodes.Interfaces;
-using QUADATO.Harness.PlatformCore.Plugins;
-using QUADATO.Harness.PlatformCore.Platform;
-using QUADATO.Harness.Primitives.Enums;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
-using QUADATO.Harness.ProjectCore.Nodes;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.IO;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Versioning;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Versioning.Changes;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Settings.CableDrawing.Norms;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.StdProviders.DataReaders;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,7 +30,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 	/// Represents a segment of the control path of a cable drawing.
 	/// </summary>
 	[SerializedClass("occccontrolpathsegment")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ProjectDocument, ApiName = "OccCdControlPathSegment"), ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project, ApiName = "OccCdControlPathSegment"), ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
 	{
 		"AvoidApplyDisplayConfiguration",
 		"LineW_VH",

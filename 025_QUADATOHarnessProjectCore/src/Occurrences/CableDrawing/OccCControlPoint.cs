@@ -6,12 +6,10 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Tools;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
@@ -26,10 +24,7 @@ using QUADATO.Harness.ProjectCore.CableUnitGraph;
 using QUADATO.Harness.CodeGenAttributes;
 
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Occurrences.Widgets;
-using QUADATO.Harness.ProjectCore.Organization.Widgets;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Settings.Definitions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {

@@ -5,7 +5,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Settings;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.LibEntities;
@@ -65,7 +64,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         #region UVPN
 
         [EditableAttribute(Name = "pgnInnerDiameter", Description = "pgdInnerDiameter",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.ULENGTH, ReadOnly = true)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder InnerDiameter_VH
         {
             get
@@ -81,7 +80,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
         // The property label refers to a maximum, but the value read is the library BendRadius.
         [EditableAttribute(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.RADIUS, ReadOnly = true)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder MinBendRadius_VH
         {
             get
@@ -95,7 +94,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         }
 
         [EditableAttribute(Name = "pgnFillRatioMax", Description = "pgdFillRatioMax",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.UMLENGTH, ReadOnly = true)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder FillRatioMax_VH
         {
             get
@@ -120,11 +119,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ApiName = "CurrentlyFilled",
             PropertyType = "PercentProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.ForceData,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilled/*")]
         [EditableAttribute(Name = "pgnFillRatio", Description = "pgdFillRatio",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.UMLENGTH, ReadOnly = true)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public virtual ValueHolder CurrentlyFillRatio_VH
         {
             get

@@ -5,15 +5,8 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Helpers;
-using QUADATO.Harness.Core.Helpers.CableDrawing.Occurrences;
-using QUADATO.Harness.Core.Helpers.Independent.IndependentWrappers;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities.Entities;
-using QUADATO.Harness.Core.LibEntities.Interfaces;
-using QUADATO.Harness.Core.Occurrences;
-using QUADATO.Harness.Core.Occurrences.CableDrawing;
-using QUADATO.Harness.Core.Occurrences.CableDrawing.Base.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
@@ -21,8 +14,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Plugins;
-using QUADATO.Harness.StdProviders.DataReaders;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
@@ -30,7 +21,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 	/// Represents a Fuse occurrence.
 	/// </summary>
 	[SerializedClass("occcfuse")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ProjectDocument, ApiName = "OccCdFuse"), ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project, ApiName = "OccCdFuse"), ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
 	{
 		"RefDes",
 		"ShowDrawing",
@@ -105,7 +96,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		/// Gets the time to respond value. 
 		/// </summary>
 		[ApiProperty(ApiName = "TimeToRespond", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TimeToRespond/*", PropertyType = "TimeProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
-		[Editable("pgnResponseTime", "pgdResponseTime", "pgcGeneral", UNIT_CLASS.SPEED)]
+		[Editable("pgnResponseTime", "pgdResponseTime", "pgcGeneral", UNIT_CLASS.VELOCITY)]
 		public ValueHolder TimeToRespond => FuseEntity?.TimeToRespond?.ValueHolder;
 		#endregion
 		public override SpecialComponentTypeOcc SpecialComponentType => SpecialComponentTypeOcc.Fuse;

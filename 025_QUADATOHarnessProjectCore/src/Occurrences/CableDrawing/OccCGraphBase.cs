@@ -11,8 +11,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Graphics.Renderables.Cut;
-using QUADATO.Harness.ProjectCore.Shapes;
 using System.Linq;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
@@ -24,14 +22,12 @@ using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.ConnectorComponent;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Core.Relations;
-using Trace = QUADATO.Harness.PlatformCore.Trace;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
 
@@ -41,8 +37,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     /// Base class for all graphic occurrences in cable drawings
     /// </summary>
     [Serializable]
-    [ApiPropertyRedefine(ApiName = "Manufacturer", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ManufacturerRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Regular, DataRequest = ApiDataReaderRequest.Cached, HpdName = "Manufacturer")]
-    [ApiPropertyRedefine(ApiName = "Supplier", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SupplierRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Regular, DataRequest = ApiDataReaderRequest.Cached, HpdName = "Supplier")]
+    [ApiPropertyRedefine(ApiName = "Manufacturer", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ManufacturerRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Cached, HpdName = "Manufacturer")]
+    [ApiPropertyRedefine(ApiName = "Supplier", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SupplierRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Cached, HpdName = "Supplier")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "InBom", "P8Exportable", "Anchored" })]
     [SerializedClassAttribute("occcgraphbase")]
     public abstract class OccCGraphBase : BaseGraphOcc, ICableDrawingOccurrence, IOccBoundingBox, IOccGroupMaster
@@ -336,7 +332,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             set => _lineW = (float)value.NumVal;
         }
 
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.cLabCtrlCDTranslate", Name = "pgnTranslation2", Description = "pgdTranslation2", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH_POINT2)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.cLabCtrlCDTranslate", Name = "pgnTranslation2", Description = "pgdTranslation2", Category = "pgcPosition", UnitClass = UNIT_CLASS.COORDINATE)]
         public virtual ValueHolderList Translation_VH
         {
             get
@@ -436,7 +432,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             }
         }
 
-        [ApiProperty(ApiName = "ElectricalOptions", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ElectricalOptionsRO/*", PropertyType = "IList<ElectricalOption>", IsReadOnly = true, Style = PropertyStyle.Regular, DataRequest = ApiDataReaderRequest.Cached, ApiClassNames = new string[] { "OccCdCable", "OccCdBundle", "OccCdCableWire", "BaseCdSpecialComponent", "BaseCdSurfaceProtection", "OccCdTwist", "OccCdCableTie", "OccCdClip", "OccCdLabel" })]
+        [ApiProperty(ApiName = "ElectricalOptions", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ElectricalOptionsRO/*", PropertyType = "IList<ElectricalOption>", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Cached, ApiClassNames = new string[] { "OccCdCable", "OccCdBundle", "OccCdCableWire", "BaseCdSpecialComponent", "BaseCdSurfaceProtection", "OccCdTwist", "OccCdCableTie", "OccCdClip", "OccCdLabel" })]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.ctrlElectricalOptions", Name = "pgnElOptions", Description = "pgdElOptions", Category = "pgcAdvanced", ReadOnly = true)]
         public override ExchElOptions ElOptions
         {

@@ -4,7 +4,6 @@ using System.Drawing;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.RegionalInfo;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
@@ -12,11 +11,9 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.Graphics.Geometry;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Behaviours;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
@@ -44,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-		[Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Weight)]
+		[Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MASS)]
 		public override ValueHolder WeightPerItem
 		{
 			get
@@ -72,7 +69,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-		[Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Temperature, ReadOnly = true)]
+		[Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TEMPERATURE, ReadOnly = true)]
 		public override ValueHolder Temperature
 		{
 			get
@@ -98,7 +95,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-		[Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Color)]
+		[Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.COLOR)]
 		public override ValueHolder ManufacturingColor
 		{
 			get
@@ -111,7 +108,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-		[Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Time)]
+		[Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TIME)]
 		public override ValueHolder LeadTime
 		{
 			get

@@ -7,14 +7,11 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Tools;
 
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Diagram;
 
 using QUADATO.Harness.Graphics.Operators;
 
@@ -27,26 +24,15 @@ using QUADATO.Harness.Common.Persistence;
 
 using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.PlatformCore.Settings.Products;
 using QUADATO.Harness.Core.Settings;
 
 using QUADATO.Harness.ProjectCore.Organization;
 
-using QUADATO.Harness.ProjectCore.Occurrences.Widgets;
-using QUADATO.Harness.ProjectCore.Occurrences.Widgets.Decorations;
-using QUADATO.Harness.ProjectCore.Organization.Widgets;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Settings.Definitions;
 using QUADATO.Harness.ProjectCore.Tools;
-using QUADATO.Harness.Core.RelationTargets.DynamicCommands;
-using QUADATO.Harness.Graphics.Renderables.Diagram.Cables.Drawing2D;
-using QUADATO.Harness.Graphics.Renderables.DIN.Drawing2D;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
-using QUADATO.Harness.Graphics.Renderables.Diagram.AdditionalSymbols.AdditionalSymbols_2D;
-using QUADATO.Harness.Graphics.Renderables.Diagram.AdditionalSymbols;
 using QUADATO.Harness.ProjectCore.Commands;
-using QUADATO.Harness.ProjectCore.Organization.Export;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ApiName = "MaterialCode",
             PropertyType = "TextProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.ForceData,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*")]
         [EditableAttribute(Name = "pgnMaterialCode", Description = "pgdMaterialCode",

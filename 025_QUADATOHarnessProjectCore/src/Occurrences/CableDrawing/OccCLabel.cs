@@ -3,10 +3,8 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Tools;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
@@ -18,9 +16,6 @@ using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Occurrences.Widgets;
-using QUADATO.Harness.ProjectCore.Occurrences.Widgets.Decorations;
-using QUADATO.Harness.ProjectCore.Organization.Widgets;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Graphics.NonInclude;
@@ -144,7 +139,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// Read or write if exist actual customized text in label.
         /// General Category
         /// </summary>
-        [ApiProperty(ApiName = "CustomizedText", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.DataReader,
+        [ApiProperty(ApiName = "CustomizedText", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Read,
             IsReadOnly = true, DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/CustomizedText/*")]
         public bool CustomizedText
@@ -163,7 +158,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// Read or write an actuall string of label.
         /// </summary>
         [ApiProperty(ApiName = "LabelText", PropertyType = "TextProperty", Style = PropertyStyle.Default,
-            DataRequest = ApiDataReaderRequest.DataReader, IsReadOnly = true,
+            DataRequest = ApiDataReaderRequest.Read, IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelText/*")]
         public string LabelText
         {
@@ -180,7 +175,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Get the reference to this class to label can be edited in PropertyGrid.
         /// </summary>
-        [Editable(Name = "pgnLabelText", Description = "pgdLabelText", Category = "pgcGeneral", Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlLabelText, QUADATO.Harness.Designer", UnitClass = UNIT_CLASS.String, ReadOnly = true)]
+        [Editable(Name = "pgnLabelText", Description = "pgdLabelText", Category = "pgcGeneral", Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlLabelText, QUADATO.Harness.Designer", UnitClass = UNIT_CLASS.STRING, ReadOnly = true)]
         [ForceRefresh]
         public OccCLabel LabelTextPG
         {
@@ -201,7 +196,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// Read or write width of drawing.
         /// Dimensions Category
         /// </summary>
-        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Width
         {
             get
@@ -225,7 +220,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// Read or write height of drawing.
         /// Dimensions Category
         /// </summary>
-        [Editable(Name = "pgnHeight", Description = "pgdHeight", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnHeight", Description = "pgdHeight", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Height
         {
             get
@@ -247,9 +242,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// Read width of drawing.
         /// Dimensions Category
         /// </summary>
-        [ApiProperty(ApiName = "LabelWidth", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.DataReader,
+        [ApiProperty(ApiName = "LabelWidth", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Read,
             IsReadOnly = true, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelWidth/*")]
-        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder Width_RO
         {
             get
@@ -262,7 +257,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// Read height of drawing.
         /// Dimensions Category
         /// </summary>
-        [Editable(Name = "pgnHeight", Description = "pgdHeight", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+        [Editable(Name = "pgnHeight", Description = "pgdHeight", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder Height_RO
         {
             get
@@ -274,7 +269,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Move the abstractProperty to own property.
         /// </summary>
-        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder LineW_VH
         {
             get
@@ -321,7 +316,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// Shows size of only symbol as ValueHolder box. Otherwise references to null.
         /// Dimensions Category
         /// </summary>
-        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder LabelSize_VH
         {
             get

@@ -1,7 +1,6 @@
 using System;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.Symbols;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Common.Persistence;

@@ -7,20 +7,13 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.MathLib.FlexBoolean;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.CableDrawing;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.CableDrawing.Splices;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.PhysicalInterfaces;
-using QUADATO.Harness.ProjectCore.Export.PHX.GraphicsExport;
-using Common = QUADATO.Harness.ProjectCore.PhysicalConnectivity.PhysicalInterfaces.Common;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.FlexCableDrawingNames | ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdLight")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing | ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdLight")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "RefDes", "ShowDrawing", "ShowSymbol", "PinCount", "CavitySize", "SpliceSize_VH", "AvoidApplyDisplayConfiguration", "Supplier", "Manufacturer", "WeightPerItem", "CostPerItem", "Temperature", "MinimumOrderQuantity", "ManufacturingColor", "LeadTime", "Selectable", "LibraryName", "ERPNumber" })]
     [SerializedClass("occclight")]
     public class OccCLight : OccCSpecialComponentBase, IUVPLight
@@ -90,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/RatedCurrent/*",
             PropertyType = "CurrentProperty", IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.CableDrawingDefinition)]
+            DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable("pgnRatedCurrent", "pgdRatedCurrent", "pgcGeneral", UNIT_CLASS.CURRENT, readOnly: true)]
         public ValueHolder RatedCurrent
         {
@@ -109,7 +102,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/PowerConsumption/*",
             PropertyType = "PowerProperty", IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.CableDrawingDefinition)]
+            DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable("pgnConsumption", "pgdConsumption", "pgcGeneral", UNIT_CLASS.POWER, readOnly: true)]
         public ValueHolder PowerConsumption
         {

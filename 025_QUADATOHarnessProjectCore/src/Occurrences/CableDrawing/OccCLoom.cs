@@ -5,7 +5,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Settings;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.LibEntities;
@@ -57,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         #region UVPN
 
         [EditableAttribute(Name = "pgnThickness", Description = "pgdThickness",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.ULENGTH, ReadOnly = true)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder Thickness_UI
         {
             get
@@ -73,7 +72,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         }
 
         [EditableAttribute(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.ULENGTH, ReadOnly = true)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder MaxDiameter_UI
         {
             get

@@ -17,32 +17,16 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
-using QUADATO.Harness.MathLib.FlexBoolean;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.MetaData;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.CableDrawing;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.CableDrawing.Splices;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.PhysicalInterfaces;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.PhysicalInterfaces.Common;
-using QUADATO.Harness.ProjectCore.Primitives;
 using QUADATO.Harness.ProjectCore.Properties;
-using QUADATO.Harness.ProjectCore.View;
-using QUADATO.Harness.ProjectCore.View.Base;
-using QUADATO.Harness.ProjectCore.View.CableDrawing;
 using R2D = QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using Property = QUADATO.Harness.Core.Props.Property;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.DesignerSchematic.ComponentInfoProviders.Split;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using R2DUd = QUADATO.Harness.Graphics.Renderables.UniversalDrawing;
-using OccUd = QUADATO.Harness.ProjectCore.Occurrences.UniversalDrawing;
-using QUADATO.Harness.Graphics.Decorators;
-using QUADATO.Harness.ProjectCore.Export.PHX.GraphicsExport;
 using Config = QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
-using QUADATO.Harness.MathLib.FlexCollections;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
@@ -50,7 +34,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     /// {68c3403b-50b0-4fa9-b287-2ec24eb35996}
     /// Loops occurrence 
     /// </summary>
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.FlexCableDrawingNames | ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdLoop")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing | ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdLoop")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "Manufacturer", "Supplier" })]
     [SerializedClass("occcloop")]
     [Serializable]
@@ -124,7 +108,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/Diameter/*",
             PropertyType = "LengthProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.CableDrawingDefinition)]
+            DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnDiameter", Description = "pgdDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder Diameter
         {
@@ -150,7 +134,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/Length/*",
             PropertyType = "LengthProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.CableDrawingDefinition)]
+            DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder Length
         {
@@ -175,7 +159,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/NumberOfLoops/*",
             PropertyType = "UnsignedIntegerProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.CableDrawingDefinition)]
+            DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnLoops", Description = "pgdLoops", Category = "pgcGeneral", ReadOnly = true)]
         public int LoopsCount { get { return _loopsCount; }}
 
@@ -186,7 +170,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/LoopSize/*",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.CableDrawingDefinition)]
+            DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh()]
         public ValueHolder VisualDiameter_VH

@@ -4,38 +4,24 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 	using System.Collections.Generic;
 	using System.Linq;
 	using Common;
-	using Common.Localization;
 	using Common.Persistence;
 	using Core;
 	using Core.Attributes;
 	using Core.Interfaces;
 	using Core.LibEntities.Enums;
-	using Core.LibEntities.PartLibraries;
 	using Core.Props;
 	using Core.Props.Collections;
 	using Core.Relations;
 	using Core.Settings;
 	using QUADATO.Harness.CodeGenAttributes;
 	using QUADATO.Harness.Common.Extensions;
-	using QUADATO.Harness.Common.P8;
-	using QUADATO.Harness.Common.UndoEngine;
 	using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
-	using QUADATO.Harness.ProjectCore.Extensions;
 	using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-	using QUADATO.Harness.ProjectCore.Occurrences.CabinetDBView;
-	using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Constraints;
 	using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 	using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-	using QUADATO.Harness.ProjectCore.Occurrences.Designer.Enums;
-	using QUADATO.Harness.ProjectCore.Occurrences.Enums;
 	using QUADATO.Harness.ProjectCore.Organization;
 	using QUADATO.Harness.ProjectCore.Tools;
 	using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-	using QUADATO.Harness.ProjectCore.UvpCalculation;
-	using QUADATO.Harness.Common.UndoEngine.Base;
-	using QUADATO.Harness.Common.UndoEngine.Commands;
-	using QUADATO.Harness.Common.UndoEngine.Execution;
-	using QUADATO.Harness.Core.Relations.Constraints.Tools;
 	using QUADATO.Harness.Graphics;
 	using QUADATO.Harness.Graphics.Operators;
 	using QUADATO.Harness.Graphics.Renderables.CableDrawing;
@@ -51,6 +37,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
 	using Common.LrsSystem;
 	using QUADATO.Harness.Graphics.GraphicsControls;
+using static QUADATO.Harness.ProjectCore.Extensions;
 
 	/// <content>
 	/// Basic functions.
@@ -58,10 +45,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 	[Serializable]
 	[SerializedClass("occcnodeb")]
 
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.BundledConnectionDocument, ApiName = "OccCdWireEnd")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.BundledConnectionDocument, ApiName = "OccCdInsulatorEnd")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.BundledConnectionDocument, ApiName = "OccCdShieldEnd")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.BundledConnectionDocument, ApiName = "OccCdTwistEnd")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccCdWireEnd")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccCdInsulatorEnd")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccCdShieldEnd")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccCdTwistEnd")]
 
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
 	{
@@ -1186,7 +1173,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-		[Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcAppearance", UnitClass = UNIT_CLASS.UCLASS_LENGTH)]
+		[Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
 		[ForceRefresh]
 		public ValueHolder DisplayLength_UI
 		{
@@ -1238,7 +1225,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		}
 
 
-		[Editable(Name = "pgnCoatingWidth", Description = "pgdCoatingWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.UCLASS_LENGTH)]
+		[Editable(Name = "pgnCoatingWidth", Description = "pgdCoatingWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder DisplayWidth_UI
 		{
 			get
@@ -1262,7 +1249,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-		[Editable(Name = "pgnTranslation2", Description = "pgdTranslation2", Category = "pgcPosition", UnitClass = UNIT_CLASS.UCLASS_LENGTH, ReadOnly = true)]
+		[Editable(Name = "pgnTranslation2", Description = "pgdTranslation2", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public override ValueHolderList Translation_VH
 		{
 			get
@@ -1302,7 +1289,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		/// <summary>
 		/// Gets or sets the coating material.
 		/// </summary>
-		[Editable(Name = "pgnCoatingMaterial", Description = "pgdCoatingMaterial", Category = "pgcGeneral", UnitClass = UNIT_CLASS.UCLASS_LENGTH, ReadOnly = true)]
+		[Editable(Name = "pgnCoatingMaterial", Description = "pgdCoatingMaterial", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public CoatingMaterial CoatingMaterial
 		{
 			get
@@ -1340,7 +1327,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		/// <summary>
 		/// Gets or sets the coating length.
 		/// </summary>
-		[Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.UCLASS_LENGTH, ReadOnly = true)]
+		[Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder CoatingLength
 		{
 			get
@@ -1358,7 +1345,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
 
 		[Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral",
-			UnitClass = UNIT_CLASS.UCLASS_LENGTH, ReadOnly = true)]
+			UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder StripLength
 		{
 			get

@@ -2,7 +2,6 @@ using System;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;

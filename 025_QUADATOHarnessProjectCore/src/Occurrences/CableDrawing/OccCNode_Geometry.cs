@@ -1,36 +1,22 @@
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
 	using Common;
-	using Common.Localization;
 	using Common.Persistence;
 	using Core;
 	using Core.Attributes;
 	using Core.Interfaces;
 	using Core.LibEntities.Enums;
-	using Core.LibEntities.PartLibraries;
 	using Core.Props;
 	using Core.Props.Collections;
 	using Core.Relations;
 	using Core.Settings;
 	using QUADATO.Harness.Common.Extensions;
-	using QUADATO.Harness.Common.P8;
-	using QUADATO.Harness.Common.UndoEngine;
 	using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
-	using QUADATO.Harness.ProjectCore.Extensions;
 	using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-	using QUADATO.Harness.ProjectCore.Occurrences.CabinetDBView;
-	using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Constraints;
 	using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-	using QUADATO.Harness.ProjectCore.Occurrences.Designer.Enums;
-	using QUADATO.Harness.ProjectCore.Occurrences.Enums;
 	using QUADATO.Harness.ProjectCore.Organization;
 	using QUADATO.Harness.ProjectCore.Tools;
 	using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-	using QUADATO.Harness.ProjectCore.UvpCalculation;
-	using QUADATO.Harness.Common.UndoEngine.Base;
-	using QUADATO.Harness.Common.UndoEngine.Commands;
-	using QUADATO.Harness.Common.UndoEngine.Execution;
-	using QUADATO.Harness.Core.Relations.Constraints.Tools;
 	using QUADATO.Harness.Graphics;
 	using QUADATO.Harness.Graphics.Operators;
 	using QUADATO.Harness.Graphics.Renderables.CableDrawing;
@@ -45,6 +31,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 	using MathLib.Utils;
 
 	using Common.LrsSystem;
+using static QUADATO.Harness.ProjectCore.Extensions;
 
 	/// <content>
 	/// Coating geometry.

@@ -6,98 +6,41 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 
-using QUADATO.Harness.Constants.ProjectConstants;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Constraints;
-using QUADATO.Harness.Core.Derivation;
-using QUADATO.Harness.Core.Exceptions;
 
-using QUADATO.Harness.Core.Helpers;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibProp;
-using QUADATO.Harness.Core.LibPropGenes;
-using QUADATO.Harness.Core.Precision;
-using QUADATO.Harness.Core.Printing;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Attributes;
-using QUADATO.Harness.Common.Conversion;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Legacy1;
-using QUADATO.Harness.Common.Media;
-using QUADATO.Harness.Common.Printing;
-using QUADATO.Harness.Common.PropGrid;
-using QUADATO.Harness.Common.Shared;
 
-using QUADATO.Harness.Cfg;
-using QUADATO.Harness.ProjectCore.Common.NullObjects;
-using QUADATO.Harness.ProjectCore.Cfg;
 
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables;
-using QUADATO.Harness.Graphics.Renderables.Vec2D;
-using QUADATO.Harness.Graphics.Occurrences;
-using QUADATO.Harness.Graphics.Occurrences.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Graphics.Occurrences.Uml2D;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Composite;
 
-using QUADATO.Harness.Common.UserSettings.Preferences.Other;
-using QUADATO.Harness.Core.Dependency;
-using QUADATO.Harness.Core.Display;
-using QUADATO.Harness.Graphics.Renderables.Pages;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Generic;
-using QUADATO.Harness.MathLib.Vec2D;
-using QUADATO.Harness.ProjectCore.Common.Access;
-using QUADATO.Harness.ProjectCore.Common.Process;
-using QUADATO.Harness.ProjectCore.Common.XSignals;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Cable;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Exterior_Merged;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Leading_Merged;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Non_Graph;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCDirector;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.PointBase;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Wire;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.ProjectCore.XSignals.Data.Interior;
-using QUADATO.Harness.ProjectProperties;
-using QUADATO.Harness.ProjectProperties.Editors;
 
-using QUADATO.Harness.ProjectCore.Helpers;
-using QUADATO.Harness.ProjectCore.Interfaces;
-using QUADATO.Harness.ProjectCore.LibEntities;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Action;
-using QUADATO.Harness.ProjectCore.Occurrences.Graph;
-using QUADATO.Harness.ProjectCore.Occurrences.Graph.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Graph.Graph2D;
-using QUADATO.Harness.ProjectCore.Occurrences.Graph.Graph3D;
-using QUADATO.Harness.ProjectCore.Occurrences.Lib;
-using QUADATO.Harness.ProjectCore.Occurrences.Lib3X.Lib3DLib;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Proxy;
-using QUADATO.Harness.ProjectCore.Occurrences.Secondary;
-using QUADATO.Harness.ProjectCore.Occurrences.Secondary.Misc;
-using QUADATO.Harness.ProjectCore.Occurrences.Secondary.MiscPartNos;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools;
-using QUADATO.Harness.ProjectCore.Tools.Verification;
 
 using QUADATO.Harness.CodeGenAttributes;
+using QUADATO.Harness.Common.Persistence;
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
 	/// <summary>	Abstract class that represents a cable drawing occurrence without own graphics. </summary>
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] {"CostPerUnit", "WeightPerUnit", "InBom", "P8Exportable"})]
-	[ApiPropertyRedefine(ApiName = "Manufacturer", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ManufacturerRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Visible, DataRequest = ApiDataReaderRequest.EarliestPossible, HpdName = "Manufacturer")]
-	[ApiPropertyRedefine(ApiName = "Supplier", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SupplierRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Visible, DataRequest = ApiDataReaderRequest.EarliestPossible, HpdName = "Supplier")]
+	[ApiPropertyRedefine(ApiName = "Manufacturer", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ManufacturerRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, HpdName = "Manufacturer")]
+	[ApiPropertyRedefine(ApiName = "Supplier", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SupplierRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, HpdName = "Supplier")]
 	[Serializable]
 	[SerializedClass("occcnongraphbase")]
 	public abstract class OccCNonGraphBase : BaseNonGraphOcc, ICableDrawingOccurrence
@@ -370,8 +313,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			 DocumentationPath = "docs/members[@name='Properties']/ElectricalOptions/*",
 			 PropertyType = "IList<ElectricalOption>",
 			 IsReadOnly = true,
-			 Style = PropertyStyle.Visible,
-			 DataRequest = ApiDataReaderRequest.EarliestPossible,
+			 Style = PropertyStyle.Default,
+			 DataRequest = ApiDataReaderRequest.Read,
 			 ApiClassNames = new string[] { "BaseCdConnectableObject" })]
 		[Editable(
 			Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.ctrlElectricalOptionsNB",

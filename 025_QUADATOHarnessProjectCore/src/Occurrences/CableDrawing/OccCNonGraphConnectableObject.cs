@@ -5,11 +5,11 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.AssemblyMembers;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using System.Collections.Generic;
+using QUADATO.Harness.Core;
 using CODEGEN = QUADATO.Harness.CodeGenAttributes;
 
 #pragma warning disable 1591

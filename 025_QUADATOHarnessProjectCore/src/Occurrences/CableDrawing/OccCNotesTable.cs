@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Diagram;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.ProjectCore.Collections;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Graphics.Operators;
@@ -18,19 +16,14 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SupportClasses;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.ProjectCore.Occurrences.Cable;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Diagram.Occurrences.Management;
-using QUADATO.Harness.PlatformCore.CssModel;
-using QUADATO.Harness.IO.XML;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.ProjectCore.Diagram.Services.StylingService;
 using QUADATO.Harness.CodeGenAttributes;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
-    [ApiClassAttribute(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElectricalNailing, ApiName = "OccNbNotesTable")]
+    [ApiClassAttribute(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbNotesTable")]
     [ApiClassAttribute(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdNotesTable")]
     [SerializedClass("occcnotestable")]
     [UvpClass("OccCNotesTable", "OCC_TYPE.bNOTES_TABLE", "OCC_TYPE.bNOTES_TABLE", "Studio", UVPEnvironment.Nailboard | UVPEnvironment.CableDrawing)]

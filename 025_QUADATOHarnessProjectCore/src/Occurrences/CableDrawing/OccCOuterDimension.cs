@@ -3,17 +3,13 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Exceptions;
-using QUADATO.Harness.Core.Infrastructure;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.PropGridUtils;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Enums;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
@@ -28,19 +24,16 @@ using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 using System.Text;
 using System;
-using QUADATO.Harness.Core.PropertiesCalculator;
 using QUADATO.Harness.CodeGenAttributes;
-using TypeDescriptorCore;
-using TypeDescriptorCore.CollectionEditor;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdOuterDimension")]
     [ApiPropertyRedefine(ApiName = "Selectable", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Selectable/*",
-        PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.ReadWrite, DataRequest = ApiDataReaderRequest.LOAD_OBJECT, HpdName = "Selectable", DerivationCase = MemberDerivationCase.Redefine)]
+        PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, HpdName = "Selectable", DerivationCase = MemberDerivationCase.Redefinition)]
     [ApiPropertyRedefine(ApiName = "AvoidDisplayConfiguration", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*",
-          PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.ReadWrite, DataRequest = ApiDataReaderRequest.LOAD_OBJECT, HpdName = "AvoidApplyDisplayConfiguration", DerivationCase = MemberDerivationCase.Redefine)]
+          PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, HpdName = "AvoidApplyDisplayConfiguration", DerivationCase = MemberDerivationCase.Redefinition)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "LineW_VH", "Manufacturer", "Supplier" })]
     [SerializedClass("occcouterdim")]
     public class OccCOuterDimension : OccCGraphBase, ICableDrawingUpdatable, IOccNDimensionWithLines

@@ -1,34 +1,23 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.ColorProcessing.Colors;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.CommonLibs.QuadatoIntegration.API.GeneratorIO;
-using QUADATO.Harness.CommonLibs.QuadatoIntegration.API.UserInterface;
-using QUADATO.Harness.CommonLibs.Geometry.Geometries.Lines;
-using QUADATO.Harness.CommonLibs.Geometry.Objects2D.Intersections;
-using QUADATO.Harness.CommonLibs.MultilineText;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.Utils.ColorUtils;
-using QUADATO.Harness.ErrorHandling.Log;
 using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Interfaces.CommonLibs.Geometry.Objects2D.Intersections;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Modifications;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Loaders;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 using System;
 using System.Collections.Generic;
@@ -41,7 +30,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 /// </summary>
 [Serializable]
 [SerializedClass("occcpin")]
-[ApiClass(ApiName = "OccCdPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CreateProject)]
+[ApiClass(ApiName = "OccCdPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project)]
 public class OccCPin : OccCControlPoint, IVirtualOccGroupMaster, IOccGroupMaster, IDrawingPin, IOccWithTransformMaster, Base.IOccWithCachedProperties
 {
 	#region Serialized
@@ -373,7 +362,7 @@ public class OccCPin : OccCControlPoint, IVirtualOccGroupMaster, IOccGroupMaster
 		Name = "pgnTranslation2",
 		Description = "pgdTranslation2",
 		Category = "pgcPosition",
-		UnitClass = Common.UNIT_CLASS.Default,
+		UnitClass = Common.UNIT_CLASS.NONE,
 		ReadOnly = true)]
 	public override ValueHolderList Translation_VH
 	{
@@ -388,7 +377,7 @@ public class OccCPin : OccCControlPoint, IVirtualOccGroupMaster, IOccGroupMaster
 	}
 
 	[ApiProperty(ApiName = "RefDes",
-		DataRequest = ApiDataReaderRequest.RefresPropertyCache,
+		DataRequest = ApiDataReaderRequest.Cached,
 		DocumentationFile = "../../Documentation/docsOccProperties.xml",
 		DocumentationPath = "docs/members[@name='Properties']/RefDes/*",
 		PropertyType = "TextProperty", IsReadOnly = true)]

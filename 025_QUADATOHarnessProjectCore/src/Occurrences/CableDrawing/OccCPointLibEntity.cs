@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.CableUnitGraph;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.Symbols;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Common;
@@ -75,7 +74,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// Dimensions of renderable
         /// </summary>
         [EditableAttribute(Name = "pgnSize", Description = "pgdSize",
-            Category = "pgcAppearance", UnitClass = UNIT_CLASS.ULENGTH, ReadOnly = true)]
+            Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder Size_VH_RO
         {
             get => _size;
@@ -95,7 +94,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// Line width
         /// </summary>
         [EditableAttribute(Name = "pgnLineWidth", Description = "pgdLineWidth",
-            Category = "pgcAppearance", UnitClass = UNIT_CLASS.ULENGTH, ReadOnly = true)]
+            Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder LineW_VH_RO
         {
             get => LineW_VH;

@@ -6,24 +6,15 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Graphics.Decorators;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.Interfaces;
 using QUADATO.Harness.MathLib.Extensions;
-using QUADATO.Harness.MathLib.Geometry;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
-using QUADATO.Harness.ProjectCore.MetaData;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.CableDrawing;
-using QUADATO.Harness.ProjectCore.PhysicalConnectivity.PhysicalInterfaces;
-using QUADATO.Harness.ProjectCore.Primitives;
-using Common = QUADATO.Harness.ProjectCore.PhysicalConnectivity.PhysicalInterfaces.Common;
 using Config = QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.FlexBoolean;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {

@@ -1,38 +1,22 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Structs;
 using QUADATO.Harness.Core.LibEntities.Entities;
-using QUADATO.Harness.Core.Localization;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems.Abstract;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.General;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Products;
-using QUADATO.Harness.ProjectCore.Serialization;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.ProjectCore.Tools.General;
-using QUADATO.Harness.ProjectCore.Tools.NonGraphic;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.StdProviders.Persistence;
 using CODEGEN = QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Core.DrawingAbstract;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore.Tools;
-using QUADATO.Harness.Common.Library;
-using QUADATO.Harness.Core.Accessors;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibEntities.Classes;
-using QUADATO.Harness.Core.LibEntities.Content;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.ModelAbstract;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Category;
-using QUADATO.Harness.StdProviders.GraphicProviders.Renderables.CableDrawing;
 using System;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
@@ -67,7 +51,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Resistance/*",
             IsReadOnly = true,
-            DataRequest = CODEGEN.ApiDataReaderRequest.DataBase)]
+            DataRequest = CODEGEN.ApiDataReaderRequest.LibraryData)]
         [Editable("pgnResistance", "pgdResistance", "pgcGeneral", UNIT_CLASS.RESISTANCE, editable: true)]
         public ValueHolder Resistance
         {
@@ -84,7 +68,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/PowerDissipation/*",
             IsReadOnly = true,
-            DataRequest = CODEGEN.ApiDataReaderRequest.DataBase)]
+            DataRequest = CODEGEN.ApiDataReaderRequest.LibraryData)]
         [Editable("pgnPowerDissipation", "pgdPowerDissipation", "pgcGeneral", UNIT_CLASS.POWER, editable: true)]
         public ValueHolder PowerDissipation
         {

@@ -7,12 +7,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     using C1.Win.C1FlexGrid;
 
     using QUADATO.Harness.Common;
-    using QUADATO.Harness.Common.Core.Conversion;
     using QUADATO.Harness.Common.Extensions;
-    using QUADATO.Harness.Common.Mapping.Attributes;
     using QUADATO.Harness.Common.Persistence;
     using QUADATO.Harness.Core;
-    using QUADATO.Harness.Core.Actions;
     using QUADATO.Harness.Core.Appearance;
     using QUADATO.Harness.Core.Attributes;
     using QUADATO.Harness.Core.Common;
@@ -26,8 +23,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     using QUADATO.Harness.MathLib.Utils;
     using QUADATO.Harness.ProjectCore.CableUnitGraph;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-    using QUADATO.Harness.ProjectCore.Occurrences.Drawing.Base;
-    using QUADATO.Harness.ProjectCore.Occurrences.Layouting;
     using QUADATO.Harness.ProjectCore.Organization;
     using QUADATO.Harness.ProjectCore.Tools;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;

@@ -10,28 +10,18 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Organization.UserManagement;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Tools;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Converter;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Components;
-using QUADATO.Harness.ProjectCore.Occurrences.Structure;
-using QUADATO.Harness.ProjectCore.Occurrences.Structure.Base;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.ProjectCore.Validation;
-using QUADATO.Harness.ProjectCore.Validation.CableDrawing;
-using QUADATO.Harness.ProjectCore.Validation.Common;
-using QUADATO.Harness.ProjectCore.Validation.Structure;
 using CodeGenAttributes = QUADATO.Harness.CodeGenAttributes;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
@@ -341,9 +331,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <userGroup>Cable Planner, API/SDK User</userGroup>
         /// <since>V2.7</since>
         //---------------------------------------------------------------------------
-        [CodeGenAttributes.ApiProperty(ApiName = "CrossSection", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = CodeGenAttributes.ApiDataReaderRequest.CatalogData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*")]
+        [CodeGenAttributes.ApiProperty(ApiName = "CrossSection", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = CodeGenAttributes.ApiDataReaderRequest.LibraryData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*")]
         [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.Area, ReadOnly = true)]
+            UnitClass = UNIT_CLASS.AREA, ReadOnly = true)]
         public ValueHolder CoreSize_VH
         {
             get
@@ -370,7 +360,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <userGroup>Cable Planner, API/SDK User</userGroup>
         /// <since>V2.7</since>
         //---------------------------------------------------------------------------
-        [CodeGenAttributes.ApiProperty(ApiName = "MaterialCode", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = CodeGenAttributes.ApiDataReaderRequest.CatalogData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*")]
+        [CodeGenAttributes.ApiProperty(ApiName = "MaterialCode", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = CodeGenAttributes.ApiDataReaderRequest.LibraryData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*")]
         [Editable(Name = "pgnMaterialCode", Description = "pgdMaterialCode", Category = "pgcAdvanced")]
         public string MaterialCode
         {

@@ -6,7 +6,6 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Generic;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
@@ -24,7 +23,6 @@ using QUADATO.Harness.MathLib.Lists;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
-using QUADATO.Harness.ProjectCore.FlexTypes;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
@@ -752,14 +750,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [ApiProperty(
             ApiName = "LineThickness",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/LineThickness/*")]
         [Editable(
             Name = "pgnLineWidth",
             Description = "pgdLineWidth",
             Category = "pgcAppearance",
-            UnitClass = UNIT_CLASS.LEN2)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder LineWidth_VH
         {
             // The width, offset and colour holders are cloned both ways, so outside edits never
@@ -779,7 +777,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [ApiProperty(
             ApiName = "Color",
             PropertyType = "ColorProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Color/*")]
         [Editable(
@@ -803,7 +801,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ApiName = "OuterOverlapLength",
             IsReadOnly = true,
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/OuterOverlap/*")]
         [Editable(
@@ -811,7 +809,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ReadOnly = true,
             Description = "pgdOverlapLengthOuter",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.LEN2)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public ValueHolder OverlapLengthOuter
         {
@@ -842,7 +840,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ApiName = "InnerOverlapLength",
             IsReadOnly = true,
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/InnerOverlap/*")]
         [Editable(
@@ -850,7 +848,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ReadOnly = true,
             Description = "pgdOverlapLengthInner",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.LEN2)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public ValueHolder OverlapLengthInner
         {
@@ -886,7 +884,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ApiName = "TotalOverlapLength",
             IsReadOnly = true,
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/TotalOverlapLength/*")]
         [Editable(
@@ -894,7 +892,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ReadOnly = true,
             Description = "pgdOverlapLengthTotal",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.LEN2)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public ValueHolder OverlapLengthTotal
         {
@@ -922,7 +920,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ApiName = "OverlappingComponent",
             IsReadOnly = true,
             PropertyType = "BooleanProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/OverlappingComponent/*")]
         [Editable(
@@ -939,7 +937,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [ApiProperty(
             ApiName = "ShowInnerLine",
             PropertyType = "BooleanProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ShowInnerLine/*")]
         [Editable(
@@ -962,14 +960,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [ApiProperty(
             ApiName = "OuterOffset",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/OuterOffset/*")]
         [Editable(
             Name = "pgnOuterOffset",
             Description = "pgdOuterOffset",
             Category = "pgcAppearance",
-            UnitClass = UNIT_CLASS.LEN2)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OuterOffset
         {
             get => _outerOffset.Clone();
@@ -986,14 +984,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [ApiProperty(
             ApiName = "InnerOffset",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/InnerOffset/*")]
         [Editable(
             Name = "pgnInnerOffset",
             Description = "pgdInnerOffset",
             Category = "pgcAppearance",
-            UnitClass = UNIT_CLASS.LEN2)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder InnerOffset
         {
             get => _innerOffset.Clone();
@@ -1011,21 +1009,21 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             Name = "pgnShrinkDiameter",
             Description = "pgdShrinkDiameter",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.LEN2)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder ShrinkDiameter => GetLibEntityShrinkTube().ShrinkDiameter.ValueHolder;
 
         [Editable(
             Name = "pgnBeforeShrink",
             Description = "pgdBeforeShrink",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.LEN2)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder BeforeShrink => GetLibEntityShrinkTube().BeforeShrink.ValueHolder;
 
         [ApiProperty(
             ApiName = "LengthCorrection",
             IsReadOnly = true,
             PropertyType = "PercentProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/LengthCorrection/*")]
         [Editable(
@@ -1033,7 +1031,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ReadOnly = true,
             Description = "pgdLengthCorrection",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.DIM_PERC)]
+            UnitClass = UNIT_CLASS.RATIO)]
         public ValueHolder LengthCorrection
         {
             // Returns ValueHolder.Invalid instead of null when nothing is set; a null value in the
@@ -1052,7 +1050,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ApiName = "Length",
             IsReadOnly = true,
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.SingleItem,
+            DataRequest = ApiDataReaderRequest.Read,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Length/*")]
         [Editable(
@@ -1060,7 +1058,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ReadOnly = true,
             Description = "pgdLength",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.LEN2)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder Length_VH
         {
             // Returns ValueHolder.Invalid until a length is assigned; the overlap setters update

@@ -5,34 +5,20 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.ActionsQueue;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Attributes.Descriptor;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.ObjectLoading;
-using QUADATO.Harness.Core.Organization;
-using QUADATO.Harness.Core.Organization.UserManagement;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Converter;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Components;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Structure;
-using QUADATO.Harness.ProjectCore.Occurrences.Structure.Base;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Persistence.Data;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.ProjectCore.Validation;
-using QUADATO.Harness.ProjectCore.Validation.Common;
-using QUADATO.Harness.ProjectCore.Validation.CableDrawing;
-using QUADATO.Harness.ProjectCore.Validation.Structure;
 using CodeGenAttributes = QUADATO.Harness.CodeGenAttributes;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
@@ -196,7 +182,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <since>V2.7</since>
         //------------------------------------------------
         [Editable(Name = "pgnDiameter", Description = "pgdDiameter", Category = "pgcGeneral",
-        UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+        UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder Diameter_UI
         {
             get
@@ -216,7 +202,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <since>V2.7</since>
         //------------------------------------------------
         [Editable(Name = "pgnShrinkDiameter", Description = "pgdShrinkDiameter", Category = "pgcGeneral",
-        UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+        UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder ShrinkDiameter_UI
         {
             get
@@ -236,7 +222,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <since>V2.7</since>
         //------------------------------------------------
         [Editable(Name = "pgnLengthCorrection", Description = "pgdLengthCorrection", Category = "pgcGeneral",
-        UnitClass = UNIT_CLASS.LxL, ReadOnly = true)]
+        UnitClass = UNIT_CLASS.AREA, ReadOnly = true)]
         public ValueHolder LengthCorrection_UI
         {
             get

@@ -9,9 +9,7 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Graphics.DecoratedRendering;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.Symbols;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
@@ -27,7 +25,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Report;
-using QUADATO.Harness.ProjectCore.Report.Components;
 using QUADATO.Harness.ProjectCore.Reports;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
@@ -40,7 +37,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     /// <summary>
     /// Represents the occurrence of a cable drawing special component
     /// </summary>
-    [ApiClass("BaseCdSpecialComponent", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CD)]
+    [ApiClass("BaseCdSpecialComponent", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnoreProperties("Size_VH")]
     public abstract class OccCSpecialComponentBase : OccCPointLibEntityWithConnPtSizeable, IOccWithSide, IOccLayoutPins, ISpecialComponentTableSource, ILibraryPart, IOccSpecialComponent, IOccCWithSymbolsAndTables<OccBaseNailboard, OccBaseNailboard>
     {
@@ -362,7 +359,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [Editable("pgnSize",
                     Description = "pgdSize",
                     Category = "pgcAppearance",
-                  UnitClass = UNIT_CLASS.Length)]
+                  UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder Size_VH
         {
             get
@@ -382,7 +379,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Name used in the drawing
         /// </summary>
-        [ApiProperty("RefDes", "../../Documentation/docsOccProperties.xml", "docs/members[@name='Properties']/RefDes/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.DataReader1, PropertyType = "TextProperty")]
+        [ApiProperty("RefDes", "../../Documentation/docsOccProperties.xml", "docs/members[@name='Properties']/RefDes/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, PropertyType = "TextProperty")]
         [Editable("pgnREFDES",
                     Description = "pgdREFDES",
                     Category = "pgcGeneral")]
@@ -489,7 +486,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Number of pins/points.
         /// </summary>
-        [ApiProperty("NumberOfPins", "../../Documentation/docsOccProperties.xml", "docs/members[@name='Properties']/NumberOfPins/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.DataReader1, PropertyType = "IntegerProperty")]
+        [ApiProperty("NumberOfPins", "../../Documentation/docsOccProperties.xml", "docs/members[@name='Properties']/NumberOfPins/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, PropertyType = "IntegerProperty")]
         [Editable("pgnPinCount",
                     Description = "pgdPinCount",
                     Category = "pgcGeneral",
@@ -513,11 +510,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Cavity size of the library special component.
         /// </summary>
-        [ApiProperty("CavitySize", "../../Documentation/docsOccProperties.xml", "docs/members[@name='Properties']/CavitySize/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.DataReader1, PropertyType = "LengthProperty")]
+        [ApiProperty("CavitySize", "../../Documentation/docsOccProperties.xml", "docs/members[@name='Properties']/CavitySize/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, PropertyType = "LengthProperty")]
         [Editable("pgnCavitySize",
                     Description = "pgdCavitySize",
                     Category = "pgcAdvanced",
-                    UnitClass = UNIT_CLASS.Length,
+                    UnitClass = UNIT_CLASS.LENGTH,
                     ReadOnly = true)]
         public ValueHolder CavitySize
         {
@@ -533,11 +530,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Size of the library special component.
         /// </summary>
-        [ApiProperty("SpecialComponentSize", "../../Documentation/docsOccProperties.xml", "docs/members[@name='Properties']/SpliceSize/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.DataReader1, PropertyType = "LengthProperty")]
+        [ApiProperty("SpecialComponentSize", "../../Documentation/docsOccProperties.xml", "docs/members[@name='Properties']/SpliceSize/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, PropertyType = "LengthProperty")]
         [Editable("pgnSize",
                     Description = "pgdSize",
                     Category = "pgcAdvanced",
-                    UnitClass = UNIT_CLASS.Length)]
+                    UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder SpliceSize_VH
         {
             get

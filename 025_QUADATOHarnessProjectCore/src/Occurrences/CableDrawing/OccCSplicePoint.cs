@@ -1,8 +1,6 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Persistence.Serializable;
-using QUADATO.Harness.CommonLibs.QuadatoIntegration.API.GeneratorIO;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.LibEntities.Enums;
@@ -18,8 +16,6 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItem
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
-using QUADATO.Harness.ProjectCore.Occurrences.Generation2D;
-using QUADATO.Harness.ProjectCore.Occurrences.ProjectData.LibraryData;
 using System;
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 
@@ -29,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 /// </summary>
 [Serializable]
 [SerializedClass("occcsplice")]
-[ApiClass(ApiName = "OccCdSplice", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CreateProject)]
+[ApiClass(ApiName = "OccCdSplice", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project)]
 [ApiIgnoreProperties(
 	IgnoredPropertiesHpdNames = new String[]
 	{
@@ -53,7 +49,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 		nameof(OccCSpecialComponentBase.ERPNumber)
 	}
 	)]
-public class OccCSplicePoint: OccCSpecialComponentBase, ISpecialComponentTableSource, ILibraryPart, IOccurrence, Core.Relations.IRelationTarget, ICloneable, Core.Interfaces.ISelectableHl<BaseOccurrence>, Core.Interfaces.ISelectable<BaseOccurrence>, Core.Interfaces.ITreeEntityDescriptor<BaseOccurrence>, Core.Interfaces.ITreeEntity<BaseOccurrence>, Common.Interfaces.IIDentifiable, Core.Interfaces.IParentOf<BaseOccurrence>, Core.Interfaces.IChildOf<BaseOccurrence>, Common.Interfaces.INameable, Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, PlatformCore.Interfaces.IPlatformIdentifiable, PlatformCore.Interfaces.IIndentifiableByHarnessProDGuid, IUVPNBSplice, IUVPNBConnectorBase, IUVPNBLibOccurrence, IUVPNBOccurrence, IUVPOccurrence, IUVPLibProperties, IUVPPlatformIdentifiable, IUVPPlatformFunctionProperties, IDecorableOccurrence, IStyleableOccurrence, IGraphicalOccurrence, IDecorable
+public class OccCSplicePoint: OccCSpecialComponentBase, ISpecialComponentTableSource, ILibraryPart, IOccurrence, Core.Relations.IRelationTarget, ICloneable, Core.Interfaces.ISelectableHl<BaseOccurrence>, Core.Interfaces.ISelectable<BaseOccurrence>, Core.Interfaces.ITreeEntityDescriptor<BaseOccurrence>, Common.Interfaces.ITreeEntity<BaseOccurrence>, Common.Interfaces.IIDentifiable, Core.Interfaces.IParentOf<BaseOccurrence>, Core.Interfaces.IChildOf<BaseOccurrence>, Common.Interfaces.INameable, Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, PlatformCore.Interfaces.IPlatformIdentifiable, PlatformCore.Interfaces.IIndentifiableByHarnessProDGuid, IUVPNBSplice, IUVPNBConnectorBase, IUVPNBLibOccurrence, IUVPNBOccurrence, IUVPOccurrence, IUVPLibProperties, IUVPPlatformIdentifiable, IUVPPlatformFunctionProperties, IDecorableOccurrence, IStyleableOccurrence, IGraphicalOccurrence, IDecorable
 {
 	#region Constructor
 	public OccCSplicePoint()

@@ -5,13 +5,10 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Selection;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Geometry;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
@@ -97,7 +94,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		#endregion
 
 		#region properties
-        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.uncLength)]
+        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder LineW_VH
         {
             get => base.LineW_VH;

@@ -8,36 +8,22 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.ObjectLoading;
-using QUADATO.Harness.Core.Organization;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Attributes.Descriptor;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Organization.UserManagement;
-using QUADATO.Harness.Core.Tools;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Converter;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Components;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Structure.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Structure;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
-using QUADATO.Harness.ProjectCore.Validation.CableDrawing;
-using QUADATO.Harness.ProjectCore.Validation;
-using QUADATO.Harness.ProjectCore.Validation.Common;
-using QUADATO.Harness.ProjectCore.Validation.Structure;
 
 
 
@@ -154,9 +140,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <userGroup>API/SDK User, Fiber Optic Engineer, Cable Planner, Elec.Schematic Engineer, Harness Designer</userGroup>
         /// <since>V2.7</since>
         //---------------------------------------------------------------------------
-        [ApiProperty(ApiName = "TieWidth", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CatalogData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TieWidth/*")]
+        [ApiProperty(ApiName = "TieWidth", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.LibraryData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TieWidth/*")]
         [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+            UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder TieWidth
         {
             get
@@ -184,7 +170,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <since>V2.7</since>
         //---------------------------------------------------------------------------
         [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+            UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder TieSize_VH
         {
             get
@@ -202,9 +188,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <userGroup>API/SDK User, Fiber Optic Engineer, Cable Planner, Elec.Schematic Engineer, Harness Designer</userGroup>
         /// <since>V2.7</since>
         //---------------------------------------------------------------------------
-        [ApiProperty(ApiName = "MaxDiameter", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CatalogData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxDiameter/*")]
+        [ApiProperty(ApiName = "MaxDiameter", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.LibraryData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxDiameter/*")]
         [Editable(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+            UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder TieMaxDiameter_UI
         {
             get

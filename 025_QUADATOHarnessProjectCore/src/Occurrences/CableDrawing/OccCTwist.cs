@@ -3,20 +3,13 @@ using System;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Attributes.Descriptor;
-using QUADATO.Harness.Core.Organization;
-using QUADATO.Harness.Core.Organization.UserManagement;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Structure.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Structure;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.ProjectCore.Validation.CableDrawing;
-using QUADATO.Harness.ProjectCore.Validation.Structure;
 
 
 

@@ -44,8 +44,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
              DocumentationFile = "../../Documentation/docsOccProperties.xml",
              DocumentationPath = "docs/members[@name='Properties']/TwistFactor/*",
              IsReadOnly = true,
-             DataRequest = ApiDataReaderRequest.Single)]
-        [Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcGeneral", UnitClass = UNIT_CLASS.UC_NUMBER, ReadOnly = true)]
+             DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMBER, ReadOnly = true)]
         [ForceRefresh]
         public ValueHolder TwistFactor_VH
         {

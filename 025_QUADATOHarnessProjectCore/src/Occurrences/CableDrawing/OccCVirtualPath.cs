@@ -7,7 +7,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.StdProviders.Documents;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {

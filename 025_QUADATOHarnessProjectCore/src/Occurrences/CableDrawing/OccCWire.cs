@@ -8,9 +8,7 @@ using QUADATO.Harness.CodeGenAttributes.DataRequesterAttributes;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Projects;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Tools;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
@@ -24,8 +22,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
-using QUADATO.Harness.StdProviders.Documents;
-using QUADATO.Harness.StdProviders.Documents.Transactions;
+using QUADATO.Harness.Core.Relations;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
@@ -199,7 +196,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets/Sets line width of the wire in mm.
         /// </summary>
-        [EditableAttribute(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_LENGTH)]
+        [EditableAttribute(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder LineW_VH
         {
             get { return base.LineW_VH; }
@@ -233,7 +230,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets Length of the wire in mm.
         /// </summary>
-        [EditableAttribute(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_LENGTH, ReadOnly = true)]
+        [EditableAttribute(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public override ValueHolder Length_VH
         {
             get
@@ -246,7 +243,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets Temperature property.
         /// </summary>
-        [EditableAttribute(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_TEMPERATURE)]
+        [EditableAttribute(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TEMPERATURE)]
         public override ValueHolder Temperature
         {
             get
@@ -266,7 +263,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets lead time property.
         /// </summary>
-        [EditableAttribute(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_NIJE)]
+        [EditableAttribute(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.NONE)]
         public override ValueHolder LeadTime
         {
             get
@@ -284,7 +281,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets outside diameter property.
         /// </summary>
-        [EditableAttribute(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_LENGTH, ReadOnly = true)]
+        [EditableAttribute(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public override ValueHolder OutsideDiameter_VH
         {
             get
@@ -304,8 +301,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets core size property.
         /// </summary>
-        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OccConstructor, PropertyType = "AreaProperty")]
-        [EditableAttribute(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_AREA, ReadOnly = true)]
+        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "AreaProperty")]
+        [EditableAttribute(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA, ReadOnly = true)]
         public ValueHolder CoreSize_VH
         {
             get
@@ -338,7 +335,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets separation code property.
         /// </summary>
-        [ApiProperty(ApiName = "SeparationCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SeparationCode/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OccConstructor, PropertyType = "TextProperty")]
+        [ApiProperty(ApiName = "SeparationCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SeparationCode/*", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "TextProperty")]
         [EditableAttribute(Name = "pgnSeparationCode", Description = "pgdSeparationCode", Category = "pgcAdvanced", ReadOnly = true)]
         public string SeparationCode
         {
@@ -348,7 +345,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets resistivity property.
         /// </summary>
-        [EditableAttribute(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_RESISTIVITY, ReadOnly = true)]
+        [EditableAttribute(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.RESISTIVITY, ReadOnly = true)]
         public ValueHolder Resistivity
         {
             get
@@ -369,7 +366,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets maximal voltage property.
         /// </summary>
-        [EditableAttribute(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_VOLTAGE, ReadOnly = true)]
+        [EditableAttribute(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLTAGE, ReadOnly = true)]
         public ValueHolder MaxVoltage
         {
             get
@@ -388,7 +385,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets maximal current property.
         /// </summary>
-        [EditableAttribute(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_ELEC_CURRENT, ReadOnly = true)]
+        [EditableAttribute(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CURRENT, ReadOnly = true)]
         public ValueHolder MaxCurrent
         {
             get
@@ -408,7 +405,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <summary>
         /// Gets minimal bend radius property.
         /// </summary>
-        [EditableAttribute(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.BAS_UNIT_CLASS_BEND_RADIUS, ReadOnly = true)]
+        [EditableAttribute(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder MinBendRadius
         {
             get
@@ -746,7 +743,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         }
 
         #region DirectionEnum support
-        [ApiProperty(ApiName = "OverriddenDirection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverriddenDirection/*", Style = PropertyStyle.AffectsAll, IsReadOnly = false, DataRequest = ApiDataReaderRequest.OccConstructor, PropertyType = "ApiBendEdgeDirection", NullCheckEnabled = false)]
+        [ApiProperty(ApiName = "OverriddenDirection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverriddenDirection/*", Style = PropertyStyle.AffectsAll, IsReadOnly = false, DataRequest = ApiDataReaderRequest.Occurrence, PropertyType = "ApiBendEdgeDirection", NullCheckEnabled = false)]
         [EditableAttribute(Name = "pgnOutlineType", Description = "pgdOutlineType", Category = "pgcAppearance", Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.BendPicker")]
         public DirectionEnum OverriddenDirection
         {

@@ -1,20 +1,14 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Structs;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Entities;
-using QUADATO.Harness.Core.Localization;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.General;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Serialization;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.ProjectCore.Tools.General;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.StdProviders.Persistence;
 using System.Collections.Generic;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.ProjectCore.Occurrences;
@@ -67,7 +61,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         public IEnumerable<OccCNode> Nodes => CableDrawingUtilities.WtermGetNodes(this);
 
         #region WireTerminal[]pg
-        [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.SHORTLENGTH)]
+        [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder StripLength
         {
             get
@@ -83,7 +77,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 return new ValueHolder(0.0, Core.Settings.Settings.GetUnits().Length);
             }
         }
-        [Editable(Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.SHORTLENGTH)]
+        [Editable(Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder AddOnLength
         {
             get
@@ -96,7 +90,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 return new ValueHolder(0.0, Core.Settings.Settings.GetUnits().Length);
             }
         }
-        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.SHORTLENGTH)]
+        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter
         {
             get
@@ -110,7 +104,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             }
         }
 
-        [Editable(Name = "pgnInsulationCrimp", Description = "pgdInsulationCrimp", Category = "pgcGeneral", UnitClass = UNIT_CLASS.BOOLEAN)]
+        [Editable(Name = "pgnInsulationCrimp", Description = "pgdInsulationCrimp", Category = "pgcGeneral", UnitClass = UNIT_CLASS.BOOL)]
         public bool InsulationCrimp
         {
             get
@@ -128,7 +122,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
         // The display name reuses the insulation crimp key while the description uses the core
         // size key, so both rows may show the same label in the property grid.
-        [Editable(Name = "pgnInsulationCrimp", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.INTERVAL)]
+        [Editable(Name = "pgnInsulationCrimp", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NONE)]
         public ValueHolder CoreSizeInterval
         {
             get
@@ -173,7 +167,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 return new ValueHolder("");
             }
         }
-        [Editable(Name = "pgnPullOfForce", Description = "pgdPullOfForce", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.PULLFORCE)]
+        [Editable(Name = "pgnPullOfForce", Description = "pgdPullOfForce", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.FORCE)]
         public ValueHolder PullOfForce
         {
             get

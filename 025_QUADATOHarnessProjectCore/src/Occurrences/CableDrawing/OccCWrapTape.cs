@@ -4,9 +4,7 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Conn;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
@@ -27,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     /// </summary>
     [Serializable]
 	[SerializedClass("occcwraptape")]
-	[ApiClass(ApiName = "OccCdWrapTape", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CdOcc)]
+	[ApiClass(ApiName = "OccCdWrapTape", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[]
 	{
 		nameof(OccCBundleProtection.LibraryName),
@@ -73,7 +71,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 	        return displayConfig?.AsCableDrawingDisplayConfiguration.WrapTape;
         }
 
-        [Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uncLength, ReadOnly = true)]
+        [Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder WrapTypeThickness_VH
 		{
 			// Read-only and computed on every read; nothing is stored, so a change of library
@@ -102,7 +100,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-	    [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uncLength, ReadOnly = true)]
+	    [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder WrapTypeWidth_VH
 		{
 			get
@@ -121,7 +119,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-		[Editable(Name = "pgnOverlapLength", Description = "pgdOverlapLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uncLength, ReadOnly = true)]
+		[Editable(Name = "pgnOverlapLength", Description = "pgdOverlapLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder OverlapLength_VH
 		{
 			get
@@ -137,7 +135,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-		[Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uncPercent, ReadOnly = true)]
+		[Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO, ReadOnly = true)]
 		public ValueHolder OverlapRatio_VH
 		{
 			get

@@ -5,21 +5,16 @@ using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Persistence.PersistenceServices;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Comparers;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Tools;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.GraphicsUtilities.Display;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.DisplayConfiguration;
 using QUADATO.Harness.ProjectCore.DisplayConfiguration.DisplayConfigItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems;
@@ -27,17 +22,11 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abst
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.DrawingOccurrences.GenericDrawingOccurrences.Base;
-using QUADATO.Harness.ProjectCore.Options;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.ThicknessHolders.Implementations.BaseDrawing;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters;
-using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Interfaces;
-using QUADATO.Harness.ProjectCore.Tools.UI;
-using QUADATO.Harness.ProjectCore.WireProperties;
-using QUADATO.Harness.StdProviders.MessageStatusProviders;
+using static QUADATO.Harness.ProjectCore.DisplayConfiguration;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing {
     /// <summary>
@@ -365,8 +354,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing {
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*",
             PropertyType = "VoltageProperty", IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.WholeProject)]
-        [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Voltage, ReadOnly = true)]
+            DataRequest = ApiDataReaderRequest.AllProperties)]
+        [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLTAGE, ReadOnly = true)]
         public ValueHolder MaxVoltage {
             get {
                 // Voltage comes straight from the library cable; without one an empty ValueHolder

@@ -17,7 +17,6 @@ using QUADATO.Harness.ProjectCore.DisplayConfiguration.DisplayConfigItems;
 using QUADATO.Harness.ProjectCore.DisplayConfiguration.DisplayConfigItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 

@@ -2,7 +2,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Factories;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.CodeGenAttributes;

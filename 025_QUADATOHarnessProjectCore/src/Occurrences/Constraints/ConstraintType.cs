@@ -17,10 +17,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Primitives;
-using QUADATO.Harness.ProjectCore.ProjectCortexHandling;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph;
-using QUADATO.Harness.Resources;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Constraints
 {

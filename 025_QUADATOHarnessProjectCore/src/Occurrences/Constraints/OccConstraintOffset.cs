@@ -18,9 +18,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Constraints
     /// <summary>
     /// Constraint between objects that result into an offset
     /// </summary>
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wire,
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram,
                ApiName = "BaseWsConstraint")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wiring,
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram,
                ApiName = "BaseWdConstraint")]
     public abstract class OccConstraintOffset : BaseOccConstraint
     {

@@ -10,7 +10,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Constraints
 {
     [Serializable]
     [SerializedClass("o3_CPoOnFa")]    //OccC-PointOnFace
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.SLD,    ApiName = "OccWsConstraintOffset")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic,    ApiName = "OccWsConstraintOffset")]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Device, ApiName = "OccWdConstraintOffset")]
     public class OccConstraintPointOnFace : OccConstraintOffset
     {

@@ -10,7 +10,6 @@ using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Core.CodeReflection;
 using System.Linq;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Constraints
@@ -20,9 +19,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Constraints
     /// </summary>
     [Serializable]
     [SerializedClass("o3_CSimple")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wire,
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram,
                ApiName = "OccWsConstraintSimple")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wiring,
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram,
                ApiName = "OccWdConstraintSimple")]
     public class OccConstraintSimple : OccConstraintOffset
     {

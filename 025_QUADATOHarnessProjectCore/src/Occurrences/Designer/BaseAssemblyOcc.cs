@@ -5,19 +5,13 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.DocEntities.Exchange;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.LibReferences;
-using QUADATO.Harness.Core.Printing;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Resources;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Tree;
-using QUADATO.Harness.Core.UI;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
@@ -33,8 +27,8 @@ using System.Xml.Linq;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document, ApiName = "BaseWsAssembly")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ExternalDocument, ApiName = "BaseWdAssembly")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing, ApiName = "BaseWsAssembly")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing, ApiName = "BaseWdAssembly")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "Supplier", "Manufacturer", "InBom" })]
     public abstract class BaseAssemblyOcc : BaseNonGraphOcc, IHarnessSeparator, ILibraryPart, IOccurrence, IIndentifiableByHarnessProDGuid, IPlatformIdentifiable, IManagedByObjectLoader, IPlatformSynchronizable, IIDentifiable, IConnectablePart, I3DExportableMaster, IRigidOccGroupMaster, IVirtualOccGroupMaster, IOccRapidPrototypeable, IUVPDBaseAssemblyOcc
     {
@@ -100,8 +94,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "BreakUpInBillOfMaterials", PropertyType = "BooleanProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BreakUpInBillOfMaterials/*", DataRequest = ApiDataReaderRequest.Explicit)]
-        [Editable(Name = "pgnExpandPartNr", Description = "pgdExpandPartNr", Category = "pgcAdvanced", ReadOnly = false, UnitClass = UNIT_CLASS.STAMP)]
+        [ApiProperty(ApiName = "BreakUpInBillOfMaterials", PropertyType = "BooleanProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BreakUpInBillOfMaterials/*", DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnExpandPartNr", Description = "pgdExpandPartNr", Category = "pgcAdvanced", ReadOnly = false, UnitClass = UNIT_CLASS.ENUM)]
         [ForceLoad]
         public bool ExpandPartNr
         {
@@ -129,8 +123,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "WireHarnessSeparator", PropertyType = "BooleanProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/WireHarnessSeparator/*", DataRequest = ApiDataReaderRequest.Explicit)]
-        [Editable(Name = "pgnHarnessIDSeparation", Description = "pgdHarnessIDSeparation", Category = "pgcAdvanced", ReadOnly = false, UnitClass = UNIT_CLASS.STAMP)]
+        [ApiProperty(ApiName = "WireHarnessSeparator", PropertyType = "BooleanProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/WireHarnessSeparator/*", DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnHarnessIDSeparation", Description = "pgdHarnessIDSeparation", Category = "pgcAdvanced", ReadOnly = false, UnitClass = UNIT_CLASS.ENUM)]
         [ForceLoad]
         public Boolean HarnessIDSeparation
         {
@@ -148,7 +142,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         }
 
-        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", ReadOnly = false, UnitClass = UNIT_CLASS.DISTANCE)]
+        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", ReadOnly = false, UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolderList Translation_VH
         {
             get
@@ -172,7 +166,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", ReadOnly = true, UnitClass = UNIT_CLASS.DISTANCE)]
+        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", ReadOnly = true, UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolderList Translation_VH_R
         {
             get
@@ -386,8 +380,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "PreferAssemblyDeviceDrawing", PropertyType = "BooleanProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PreferAssemblyDeviceDrawing/*", DataRequest = ApiDataReaderRequest.Explicit)]
-        [Editable(Name = "pgnASMDeviceDrawing", Description = "pgdASMDeviceDrawing", Category = "pgcAdvanced", ReadOnly = false, UnitClass = UNIT_CLASS.STAMP)]
+        [ApiProperty(ApiName = "PreferAssemblyDeviceDrawing", PropertyType = "BooleanProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PreferAssemblyDeviceDrawing/*", DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnASMDeviceDrawing", Description = "pgdASMDeviceDrawing", Category = "pgcAdvanced", ReadOnly = false, UnitClass = UNIT_CLASS.ENUM)]
         public Boolean UseDrawingInNBCD
         {
             get

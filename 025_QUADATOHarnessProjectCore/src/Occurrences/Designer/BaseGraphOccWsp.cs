@@ -13,7 +13,6 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Topologies;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Renderables;
@@ -21,9 +20,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
-using QUADATO.Harness.ProjectCore.Characterizations;
-using QUADATO.Harness.ProjectCore.Connections;
-using QUADATO.Harness.ProjectCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using System;
 using System.Linq;
@@ -43,8 +39,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationPath = "docs/members[@name='Properties']/Supplier/*",
 			IsReadOnly = false,
 			IsRpEnabled = GenerateRpProperty.OverrideValue,
-            Style = PropertyStyle.ReferenceProperty, 
-			DataRequest = ApiDataReaderRequest.AllPropertyDefinitions,
+            Style = PropertyStyle.Reference, 
+			DataRequest = ApiDataReaderRequest.AllProperties,
 			HpdName = "Supplier")]
     [ApiPropertyRedefine(ApiName = "Manufacturer",
             PropertyType = "LibraryPartNumber",
@@ -52,8 +48,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationPath = "docs/members[@name='Properties']/Manufacturer/*",
 			IsReadOnly = false,
 			IsRpEnabled = GenerateRpProperty.OverrideValue,            
-			Style = PropertyStyle.ReferenceProperty, 
-			DataRequest = ApiDataReaderRequest.AllPropertyDefinitions,
+			Style = PropertyStyle.Reference, 
+			DataRequest = ApiDataReaderRequest.AllProperties,
 			HpdName = "Manufacturer")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] {"Supplier", "Manufacturer", "InBom", "P8Exportable"}, InheritThisAttribute = false)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] {"Anchored" }, InheritThisAttribute = false)]
@@ -181,8 +177,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             PropertyType = "TransformProperty<LengthProperty>",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Position/*",
-            Style = PropertyStyle.ReferenceProperty,            
-            DataRequest = ApiDataReaderRequest.AllPropertyDefinitions,
+            Style = PropertyStyle.Reference,            
+            DataRequest = ApiDataReaderRequest.AllProperties,
 			ApiClassNames = new[] 
 			{ 
 				"OccWdAuxiliaryControlPoint", "OccWsAuxiliaryControlPoint", "OccWdAuxiliaryCoordinateSystem", "OccWsAuxiliaryCoordinateSystem", "OccWdAuxiliaryPlane", "OccWsAuxiliaryPlane", "OccWdAuxiliaryPoint", "OccWsAuxiliaryPoint", 
@@ -191,7 +187,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				"OccWdSharedControlPoint", "OccWsSharedControlPoint", "OccWsContinuousControlPoint", "OccWdContinuousControlPoint", "OccWdDrawing", "OccWdAuxiliaryPin",
                 "BaseWsLabel", "BaseWdLabel", "OccWsAuxiliaryPin"
 			})]
-        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolderList Translation_VH
         {
             get
@@ -230,15 +226,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             PropertyType = "TransformProperty<AngleProperty>",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Rotation/*",
-            Style = PropertyStyle.ReferenceProperty,            
-            DataRequest = ApiDataReaderRequest.AllPropertyDefinitions,
+            Style = PropertyStyle.Reference,            
+            DataRequest = ApiDataReaderRequest.AllProperties,
 			ApiClassNames = new[] 
 			{ 
 				"OccWdAuxiliaryControlPoint", "OccWsAuxiliaryControlPoint", "OccWdAuxiliaryCoordinateSystem", "OccWsAuxiliaryCoordinateSystem", "OccWdAuxiliaryPlane", "OccWsAuxiliaryPlane", "OccWdAuxiliaryPoint", "OccWsAuxiliaryPoint", 
 				"BaseWdConnectableObject", "BaseWsConnectableObject", "OccWsDrawing", "BaseWdLeadingPart", "BaseWsLeadingPart", "OccWdEnclosure", "OccWsEnclosure", "OccWdLayoutSpace", "OccWsLayoutSpace", "OccWdTerminalStrip", "OccWsTerminalStrip", "BaseWdAssembly", "BaseWsAssembly", 
 				"OccWdImage", "OccWsImage", "OccWdLoop", "OccWsLoop", "OccWdDrawing", "OccWsRibbonControlPoint", "OccWdRibbonControlPoint"
 			})]
-        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DRotationEditor, QUADATO.Harness.Designer", Name = "pgnRotation", Description = "pgdRotation", Category = "pgcPosition", UnitClass = UNIT_CLASS.Angle)]
+        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DRotationEditor, QUADATO.Harness.Designer", Name = "pgnRotation", Description = "pgdRotation", Category = "pgcPosition", UnitClass = UNIT_CLASS.ANGLE)]
         public virtual ValueHolderList Rotation_VH
         {
             get
@@ -276,8 +272,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Exportable3D/*",
             PropertyType = "BooleanProperty",
-            Style = PropertyStyle.ReferenceProperty,
-            DataRequest = ApiDataReaderRequest.AllPropertyDefinitions)]
+            Style = PropertyStyle.Reference,
+            DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnExportable3D", Description = "pgdExportable3D", Category = "pgcAdvanced")]
         public override bool Exportable3D
         {
@@ -471,7 +467,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// Lead Time in sales rollup (rapid prototype).
 		/// Used lib value or user input if occurrence has RP mode activated.
 		/// </summary>
-		[Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Time)]
+		[Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TIME)]
         public virtual QUADATO.Harness.Core.Props.ValueHolder LeadTime_RP
 		{
 			get
@@ -514,7 +510,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// Temperature in sales rollup (rapid prototype)
         /// Used lib value or user input if occurrence has RP mode activated.
 		/// </summary>
-		[Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Absolute_Temperature)]
+		[Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TEMPERATURE)]
         public virtual QUADATO.Harness.Core.Props.ValueHolder Temperature_RP
 		{
 			get
@@ -548,7 +544,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// Minimal Order Quantity in sales rollup (rapid prototype)
         /// Used lib value or user input if occurrence has RP mode activated.
 		/// </summary>
-		[Editable(Name = "pgnMinimumOrderQuantity", Description = "pgdMinimumOrderQuantity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Count )]
+		[Editable(Name = "pgnMinimumOrderQuantity", Description = "pgdMinimumOrderQuantity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.COUNT )]
         [ForceRefresh()]
         public virtual QUADATO.Harness.Core.Props.ValueHolder MinimumOrderQuantity_RP
 		{
@@ -609,7 +605,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// Cost per item in sales rollup (rapid prototype)
         /// Used lib value or user input if occurrence has RP mode activated.
 		/// </summary>
-		[Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Currency)]
+		[Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MONEY)]
         public virtual QUADATO.Harness.Core.Props.ValueHolder CostPerItem_RP
 		{
 			get
@@ -648,7 +644,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// Cost per unit in sales rollup (rapid prototype)
         /// Used lib value or user input if occurrence has RP mode activated.
 		/// </summary>
-		[Editable(Name = "pgnCostPerUnit", Description = "pgdCostPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Currency)]
+		[Editable(Name = "pgnCostPerUnit", Description = "pgdCostPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MONEY)]
         public virtual QUADATO.Harness.Core.Props.ValueHolder CostPerUnit_RP
 		{
 			get
@@ -683,7 +679,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// Weight per item in sales rollup (rapid prototype)
         /// Used lib value or user input if occurrence has RP mode activated.
 		/// </summary>
-		[Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Mass)]
+		[Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MASS)]
         public virtual QUADATO.Harness.Core.Props.ValueHolder WeightPerItem_RP
 		{
 			get
@@ -720,7 +716,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// Weight per unit in sales rollup (rapid prototype)
         /// Used lib value or user input if occurrence has RP mode activated.
 		/// </summary>
-		[Editable(Name = "pgnWeightPerUnit", Description = "pgdWeightPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Mass_Weight_Per_Unit)]
+		[Editable(Name = "pgnWeightPerUnit", Description = "pgdWeightPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MASS_PER_LENGTH)]
         public virtual QUADATO.Harness.Core.Props.ValueHolder WeightPerUnit_RP
 		{
 			get
@@ -755,7 +751,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// Manufacturing color in sales rollup (rapid prototype)
         /// Used lib value or user input if occurrence has RP mode activated.
 		/// </summary>
-		[Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Color)]
+		[Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.COLOR)]
         public virtual QUADATO.Harness.Core.Props.ValueHolder ManufacturingColor_RP
 		{
 			get

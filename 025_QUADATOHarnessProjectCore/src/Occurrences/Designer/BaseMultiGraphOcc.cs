@@ -19,8 +19,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// Složený grafický objekt objektu. Jedna se o obdobu objektu symbol v EPLANU, skládajici se z více nimezi sebou transformačně navázaných primitiv
     /// </summary>
     [Serializable]
-    [ApiPropertyRedefine(HpdName = "Supplier", ApiName = "Supplier", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Supplier/*", PropertyType = "LibraryPartNumber", DataRequest = ApiDataReaderRequest.Edit, Style = PropertyStyle.Standard, IsRpEnabled = GenerateRpProperty.NoTriState)]
-    [ApiPropertyRedefine(HpdName = "Manufacturer", ApiName = "Manufacturer", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Manufacturer/*", PropertyType = "LibraryPartNumber", DataRequest = ApiDataReaderRequest.Edit, Style = PropertyStyle.Standard, IsRpEnabled = GenerateRpProperty.NoTriState)]
+    [ApiPropertyRedefine(HpdName = "Supplier", ApiName = "Supplier", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Supplier/*", PropertyType = "LibraryPartNumber", DataRequest = ApiDataReaderRequest.Write, Style = PropertyStyle.Default, IsRpEnabled = GenerateRpProperty.None)]
+    [ApiPropertyRedefine(HpdName = "Manufacturer", ApiName = "Manufacturer", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Manufacturer/*", PropertyType = "LibraryPartNumber", DataRequest = ApiDataReaderRequest.Write, Style = PropertyStyle.Default, IsRpEnabled = GenerateRpProperty.None)]
     [ApiIgnoreProperties(
         IgnoredPropertiesHpdNames = new[]
                                     {

@@ -3,28 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.License;
-using QUADATO.Harness.Common.Outputs;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Common.Determinators;
-using QUADATO.Harness.Core.Common.Outputs;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibEntities.Placeholders;
-using QUADATO.Harness.Core.Placeholders;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Graphics.Providers.Fabric;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.R3D;
-using QUADATO.Harness.Graphics.Views;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.CodeGenAttributes;
@@ -53,9 +44,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Init();
         }
 
-        [ApiProperty(ApiName = "Position", PropertyType = "TransformProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Yes, IsReadOnly = true, Style = PropertyStyle.ReadWrite, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Position/*")]
+        [ApiProperty(ApiName = "Position", PropertyType = "TransformProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Read, IsReadOnly = true, Style = PropertyStyle.Default, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Position/*")]
         [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer",
-            Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+            Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public override ValueHolderList Translation_VH
         {
             get
@@ -68,9 +59,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "Rotation", PropertyType = "TransformProperty<AngleProperty>", DataRequest = ApiDataReaderRequest.Yes, IsReadOnly = true, Style = PropertyStyle.ReadWrite, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rotation/*")]
+        [ApiProperty(ApiName = "Rotation", PropertyType = "TransformProperty<AngleProperty>", DataRequest = ApiDataReaderRequest.Read, IsReadOnly = true, Style = PropertyStyle.Default, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rotation/*")]
         [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DRotationEditor, QUADATO.Harness.Designer",
-            Name = "pgnRotation", Description = "pgdRotation", Category = "pgcPosition", UnitClass = UNIT_CLASS.Angle, ReadOnly = true)]
+            Name = "pgnRotation", Description = "pgdRotation", Category = "pgcPosition", UnitClass = UNIT_CLASS.ANGLE, ReadOnly = true)]
         public override ValueHolderList Rotation_VH
         {
             get

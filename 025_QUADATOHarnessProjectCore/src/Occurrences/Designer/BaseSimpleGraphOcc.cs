@@ -13,7 +13,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// Jednoduchý grafický objekt pro návrháře (objects)
     /// </summary>
     /// <remarks>Transient graphical element for designer (obects)</remarks>
-    [ApiPropertyRedefine(ApiName = "QuadatoExport", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/QuadatoExport/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Edit, IsRpEnabled = GenerateRpProperty.NoTriState,HpdName = "P8Exportable")]
+    [ApiPropertyRedefine(ApiName = "QuadatoExport", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/QuadatoExport/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Write, IsRpEnabled = GenerateRpProperty.None,HpdName = "P8Exportable")]
     [Serializable]
     public abstract class BaseSimpleGraphOcc : BaseGraphOccWsp
     {

@@ -1,9 +1,4 @@
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Graphics.Collections;
-using QUADATO.Harness.ProjectCore.Core;
-using QUADATO.Harness.Graphics.Renderables.Common.Interfaces;
-using QUADATO.Harness.Graphics.Rendering;
-using QUADATO.Harness.Graphics.Services;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.Common.Extensions;

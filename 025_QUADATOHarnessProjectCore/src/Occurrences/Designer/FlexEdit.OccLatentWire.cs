@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.ErrorMessages;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.MathLib;
@@ -10,11 +9,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.MathLib.Styling;
 using System.Drawing;
-using QUADATO.Harness.Core.ErrorMessages;
-using QUADATO.Harness.Core.Ext;
-using QUADATO.Harness.ProjectCore.Algorithms;
-using QUADATO.Harness.ProjectCore.Algorithms.InsulatedWire;
-using QUADATO.Harness.ProjectCore.Algorithms.LatentWire;
 using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
 using System.Linq;
 using QUADATO.Harness.Core.Attributes;
@@ -31,10 +25,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	/// in which case the _RP fields override them.
 	/// </summary>
 	[Serializable]
-	[ApiClass(ApiName="OccWsLatentWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.wireStudySingle_WD)]
-	[ApiClass(ApiName="OccWdLatentWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.wiringDiagramSingle_WD)]
-    [ApiClass(ApiName="OccWsRapidLatentWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.wireStudySingle_WD)]
-    [ApiClass(ApiName="OccWdRapidLatentWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.wiringDiagramSingle_WD)]
+	[ApiClass(ApiName="OccWsLatentWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
+	[ApiClass(ApiName="OccWdLatentWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
+    [ApiClass(ApiName="OccWsRapidLatentWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
+    [ApiClass(ApiName="OccWdRapidLatentWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
 	[SerializedClass("o3_latetwire")]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] 
 	{ 
@@ -190,7 +184,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-        [ApiProperty(ApiName = "Imprint", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Property)]
+        [ApiProperty(ApiName = "Imprint", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnImprint", Description = "pgdImprint", Category = "pgcAdvanced")]
 		public string Imprint
 		{
@@ -236,7 +230,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
         
-        [ApiProperty(ApiName = "Strands", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Property)]
+        [ApiProperty(ApiName = "Strands", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnStrands", Description = "pgdStrands", Category = "pgcAdvanced")]
         public string Strands
         {
@@ -251,7 +245,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
         
-        [ApiProperty(ApiName = "Insulation", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Insulation/*", PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Property)]
+        [ApiProperty(ApiName = "Insulation", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Insulation/*", PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnInsulation", Description = "pgdInsulation", Category = "pgcGeneral")]
         public bool Insulation
         {
@@ -276,7 +270,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
 		}
 
-        [ApiProperty(ApiName = "MaterialCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Property)]
+        [ApiProperty(ApiName = "MaterialCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnMaterialCode", Description = "pgdMaterialCode", Category = "pgcAdvanced")]
         public string MaterialCode
 		{
@@ -291,7 +285,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[Editable(Name = "pgnCoreSize", Description="pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CABLE_CORESIZE)]
+		[Editable(Name = "pgnCoreSize", Description="pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
 		public ValueHolder CoreSize
 		{
 			get
@@ -312,7 +306,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-        [Editable(Name = "pgnOutsideDiameter", Description="pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.WIRE_DIAMETER)]
+        [Editable(Name = "pgnOutsideDiameter", Description="pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter
 		{
 			get
@@ -331,9 +325,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Property, ApiClassNames = new[] { "OccWsLatentWire", "OccWdLatentWire" })]
-        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Property, ApiClassNames = new[] { "OccWsRapidLatentWire", "OccWdRapidLatentWire" })]
-        [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CABLE_CORESIZE)]
+        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties, ApiClassNames = new[] { "OccWsLatentWire", "OccWdLatentWire" })]
+        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.AllProperties, ApiClassNames = new[] { "OccWsRapidLatentWire", "OccWdRapidLatentWire" })]
+        [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
         public virtual ValueHolder CoreDiameter_RP
         {
             get
@@ -351,9 +345,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Property, ApiClassNames = new[] { "OccWsLatentWire", "OccWdLatentWire" })]
-        [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Property, ApiClassNames = new[] { "OccWsRapidLatentWire", "OccWdRapidLatentWire" })]
-        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.WIRE_DIAMETER)]
+        [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties, ApiClassNames = new[] { "OccWsLatentWire", "OccWdLatentWire" })]
+        [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.AllProperties, ApiClassNames = new[] { "OccWsRapidLatentWire", "OccWdRapidLatentWire" })]
+        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter_RP
         {
             get
@@ -368,8 +362,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Property, ApiClassNames = new[] { "OccWsLatentWire", "OccWdLatentWire" })]
-        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Property, ApiClassNames = new[] { "OccWsRapidLatentWire", "OccWdRapidLatentWire" })]
+        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties, ApiClassNames = new[] { "OccWsLatentWire", "OccWdLatentWire" })]
+        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.AllProperties, ApiClassNames = new[] { "OccWsRapidLatentWire", "OccWdRapidLatentWire" })]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral")]
         public FlexColor Color_RP
         {

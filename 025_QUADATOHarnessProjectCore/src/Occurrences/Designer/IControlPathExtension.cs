@@ -3,9 +3,7 @@ using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
-using QUADATO.Harness.ProjectCore.Organization.EndingInfos.ControlPathEnds;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

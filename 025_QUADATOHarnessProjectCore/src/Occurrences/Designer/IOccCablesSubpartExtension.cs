@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using QUADATO.Harness.Core.Occurrences;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

@@ -7,9 +7,8 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.PlatformCore.Extensions;
+using QUADATO.Harness.Core.Common;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -66,7 +65,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         public static PinType GetPinType(this IOccPin pin)
         {
-            if (pin?.PinInfo != null && pin.PinInfo.PinType != PinType.NotSet)
+            if (pin?.PinInfo != null && pin.PinInfo.PinType != PinType.Undefined)
             {
                 return pin.PinInfo.PinType;
             }
@@ -79,7 +78,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             return PinInfo.ComposePinName(pin.GetPinType(), pin.PlugDT, pin.PinDesignation, pin.Level, pin.ConnectionPointDesignationsString);
         }
 
-        public static bool HasMatchingPin(this IPinDesignation pin, PinID searchedPin, PinType pinType = PinType.NotSet)
+        public static bool HasMatchingPin(this IPinDesignation pin, PinID searchedPin, PinType pinType = PinType.Undefined)
         {
             return pin.GetPinIDs().Any(p => searchedPin.Equals(p, pinType));
         }
@@ -146,7 +145,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             //get the type of the pin
             PinType newPintype = newPinInfo.PinType;
 
-            if (newPintype == PinType.NotSet)
+            if (newPintype == PinType.Undefined)
             {
                 if (pinOcc is OccDummyPin || pinOcc is OccDummyPinVirtual)
                 {

@@ -12,21 +12,16 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.ProjectCore.Localization;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Renderables.SchemeView;
-using QUADATO.Harness.ProjectCore.Controlers;
 
 using Vector3 = QUADATO.Harness.MathLib.Vector3;
 using Point3 = QUADATO.Harness.MathLib.Point3;
 
-using Package;
-using QUADATO.Harness.AppCore.Document;
 using QUADATO.Harness.AppCore;
 using CodeGenAttributes = QUADATO.Harness.CodeGenAttributes;
 
@@ -225,8 +220,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// End point of leading path.
     /// </summary>
     [Serializable, SerializedClass("o3_eptlp")]
-    [QUADATO.Harness.CodeGenAttributes.ApiClass(ApiName = "OccWsLeadingPartEndPoint", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.WsHarness)]
-    [QUADATO.Harness.CodeGenAttributes.ApiClass(ApiName = "OccWdLeadingPartEndPoint", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.WdHarness)]
+    [QUADATO.Harness.CodeGenAttributes.ApiClass(ApiName = "OccWsLeadingPartEndPoint", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Workspace)]
+    [QUADATO.Harness.CodeGenAttributes.ApiClass(ApiName = "OccWdLeadingPartEndPoint", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Workdesk)]
     public class OccEndPointLeadingPart : OccEndPoint, ITransformRelatedObjects, ITypedGraphOcc<R3DEndPoint>, IEndPointLeadingPart
     {
      

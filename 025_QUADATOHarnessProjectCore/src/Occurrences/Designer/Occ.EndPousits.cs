@@ -12,33 +12,25 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.ProjectCore.Localization;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Renderables.SchemeView;
-using QUADATO.Harness.ProjectCore.Controlers;
 
 using Vector3 = QUADATO.Harness.MathLib.Vector3;
 using Point3 = QUADATO.Harness.MathLib.Point3;
 
-using Package;
-using QUADATO.Harness.AppCore.Document;
 using QUADATO.Harness.AppCore;
 using CodeGenAttributes = QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Common.Report;
-using QUADATO.Harness.Core.ExportImport;
-using QUADATO.Harness.Core.ConnectedCables;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
   /// <summary>
   /// Endpoint occurrence.
   /// </summary>
-    [Serializable, SerializedClass("o3_ept"), CodeGenAttributes.ApiClass(DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.WsHarness, ApiName = "OccWsEndControlPoint"), CodeGenAttributes.ApiClass(DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.WdHarness, ApiName = "OccWdEndControlPoint"), CodeGenAttributes.ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Selectable", "Supplier", "Manufacturer", "InBom", "P8Exportable", "Color" })]
+    [Serializable, SerializedClass("o3_ept"), CodeGenAttributes.ApiClass(DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsEndControlPoint"), CodeGenAttributes.ApiClass(DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdEndControlPoint"), CodeGenAttributes.ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Selectable", "Supplier", "Manufacturer", "InBom", "P8Exportable", "Color" })]
    public class OccEndPoint : OccOrientedControlPoint, ITypedGraphOcc<R3DEndPoint>
    {
     // Tally of wires that end on one connector, kept in a dictionary keyed by connector ID so

@@ -8,13 +8,10 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Types;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
-using QUADATO.Harness.ControlSeries;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
     /// <summary>
@@ -22,8 +19,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
     /// Wiring System Annotations are connected directly with the Wiring System parts.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.OnlyProject, ApiName = "OccWsAnnotation", GenerateUserDefinedProperties = false)]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.OnlyDevice, ApiName = "OccWdAnnotation", GenerateUserDefinedProperties = false)]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project, ApiName = "OccWsAnnotation", GenerateUserDefinedProperties = false)]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Device, ApiName = "OccWdAnnotation", GenerateUserDefinedProperties = false)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new [] { "Exportable3D" , "Supplier", "Manufacturer", "InBom", "P8Exportable", "Anchored" })]
     [SerializedClass("o3_annot")]
     public class OccAnnotation : BaseGraphOccWsp, IParentDependent {
@@ -156,7 +153,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         /// </summary>
         [ApiProperty(ApiName = "Text", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/TextAnnotation/*", PropertyType = "TextProperty",
-            DataRequest = ApiDataReaderRequest.Renderable)]
+            DataRequest = ApiDataReaderRequest.Occurrence)]
         [Editable(Name = "pgnText", Description = "pgdText", Category = "pgcGeneral")]
         public string Text {
             get {
@@ -174,7 +171,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         /// </summary>
         [ApiProperty(ApiName = "TextColor", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/TextColor/*", PropertyType = "ColorProperty",
-            DataRequest = ApiDataReaderRequest.Renderable)]
+            DataRequest = ApiDataReaderRequest.Occurrence)]
         [Editable(Name = "pgnTextColor", Description = "pgdTextColor", Category = "pgcAppearance")]
         public FlexColor TextColor {
             get {
@@ -190,7 +187,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         /// </summary>
         [ApiProperty(ApiName = "BackgroundColor", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/BackgroundColor/*", PropertyType = "ColorProperty",
-            DataRequest = ApiDataReaderRequest.Renderable)]
+            DataRequest = ApiDataReaderRequest.Occurrence)]
         [Editable(Name = "pgnBackgroundColor", Description = "pgdBackgroundColor", Category = "pgcAppearance")]
         public FlexColor BackgroundColor {
             get {
@@ -206,7 +203,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         /// </summary>
         [ApiProperty(ApiName = "LineColor", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/LineColor/*", PropertyType = "ColorProperty",
-            DataRequest = ApiDataReaderRequest.Renderable)]
+            DataRequest = ApiDataReaderRequest.Occurrence)]
         [Editable(Name = "pgnLineColor", Description = "pgdLineColor", Category = "pgcAppearance")]
         public FlexColor LineColor {
             get {

@@ -5,14 +5,10 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.Geometry;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.ActiveDimensions;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.ProjectCore.Interfaces.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Annotations;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.CodeGenAttributes;
@@ -22,8 +18,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// <summary>
     /// Occurrences
     /// </summary>
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WsDocument, ApiName="OccWsAssembly")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WdDocument, ApiName="OccWdAssembly")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName="OccWsAssembly")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName="OccWdAssembly")]
     [SerializedClass("o3_asm")]
     [Serializable]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames=new string[]{"P8Exportable", "ExpandPartNr", "HarnessIDSeparation", "UseDrawingInNBCD"})]
@@ -58,8 +54,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// <summary>
     /// Occurrences
     /// </summary>
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WsDocument, ApiName="OccWsDevice")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WdDocument, ApiName="OccWdDevice")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName="OccWsDevice")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName="OccWdDevice")]
     [SerializedClass("o3_dev")]
     [Serializable]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames=new string[]{"P8Exportable", "ExpandPartNr", "HarnessIDSeparation", "UseDrawingInNBCD"})]

@@ -25,9 +25,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "BreakUpInBillOfMaterials", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/BreakUpInBillOfMaterials/*",
-           PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnExpandPartNr", Description = "pgdExpandPartNr", Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.UC_BOOL, ReadOnly=true )]
+            UnitClass = UNIT_CLASS.BOOL, ReadOnly=true )]
         public bool ExpandPartNr
         {
             // Always false and the setter ignores input, so Bill of Materials break-up can never

@@ -12,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [Serializable]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsAssemblyAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Worksheet, ApiName = "OccWdAssemblyAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWdAssemblyAccessory")]
     [SerializedClass("o3_asmEC")]
     public class OccAssemblyEC : OccAssemblyBaseEC, IUVPDOccAssembly, IUVPDBaseAssemblyOcc
     {

@@ -3,7 +3,6 @@ using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.ProjectCore.Connectivity;
 
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer

@@ -1,21 +1,14 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Xml;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.DevicesGraphic;
-using QUADATO.Harness.Graphics.DevicesTree;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Primitives.UIP;
-using QUADATO.Harness.Primitives.UIP.DialogsConnector;
-using QUADATO.Harness.Primitives.UIP.UIPObjects;
 using System.Linq;
 using System.Runtime.CompilerServices;
 
@@ -26,8 +19,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer;
 /// entry, while the length correction can be overridden per occurrence and is persisted under
 /// "_lc".
 /// </summary>
-[ApiClass("OccWsBraidedSleeve", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WORK_SCHEMA)]
-[ApiClass("OccWdBraidedSleeve", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WIRING)]
+[ApiClass("OccWsBraidedSleeve", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+[ApiClass("OccWdBraidedSleeve", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
 [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "InBom", "P8Exportable", "Length_VH", "Supplier", "Manufacturer" })]
 [SerializedClass("o3_brsleeve")]
 public class OccBraidedSleeve : OccSurfaceProtectionBase, IUVPDOccBraidedSleeve, IUVPOccurrence, IUVPLibProperties
@@ -35,20 +28,20 @@ public class OccBraidedSleeve : OccSurfaceProtectionBase, IUVPDOccBraidedSleeve,
 	[Serialized("_lc")]
 	private ValueHolder _lengthCorrection = null;
 
-	[ApiProperty(ApiName = "DiameterRange", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/DiameterRange/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
-	[Editable("pgnDiameterInterval", "pgdDiameterInterval", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_LENGTH)]
+	[ApiProperty(ApiName = "DiameterRange", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/DiameterRange/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
+	[Editable("pgnDiameterInterval", "pgdDiameterInterval", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 	public ValueHolder DiameterInterval => GetLibEntityBraidedSleeve().Diameter.ValueHolder;
 
-	[ApiProperty(ApiName = "KnittedDensity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/KnittedDensity/*", PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
-	[Editable("pgnDensity", "pgdDensity", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_RATIO)]
+	[ApiProperty(ApiName = "KnittedDensity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/KnittedDensity/*", PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
+	[Editable("pgnDensity", "pgdDensity", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
 	public ValueHolder Density => GetLibEntityBraidedSleeve().Density.ValueHolder;
 
-	[ApiProperty(ApiName = "BraidCrossing", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BraidCrossing/*", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
-	[Editable("pgnCrossing", "pgdCrossing", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_RATIO)]
+	[ApiProperty(ApiName = "BraidCrossing", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BraidCrossing/*", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
+	[Editable("pgnCrossing", "pgdCrossing", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
 	public ValueHolder Crossing => GetLibEntityBraidedSleeve().Crossing.ValueHolder;
 
-	[ApiProperty(ApiName = "LengthCorrection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LengthCorrection/*", PropertyType = "PercentProperty", DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
-	[Editable("pgnLengthCorrection", "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_RNG_PERCENT)]
+	[ApiProperty(ApiName = "LengthCorrection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LengthCorrection/*", PropertyType = "PercentProperty", DataRequest = ApiDataReaderRequest.Ui)]
+	[Editable("pgnLengthCorrection", "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
 	[ForceRefresh]
 	public ValueHolder LengthCorrection
 	{

@@ -5,17 +5,12 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Logging;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Generic;
-using QUADATO.Harness.Core.Globalization;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Providers;
 using QUADATO.Harness.PlatformCore.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
@@ -24,8 +19,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// Repräsentiert eine Geflochtene Hülle in einem Design.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Circuit, ApiName = "OccWsBraidedSleeveAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Terminal, ApiName = "OccWdBraidedSleeveAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "OccWsBraidedSleeveAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Device, ApiName = "OccWdBraidedSleeveAccessory")]
     [SerializedClass("o3_brsleeveEC")]
     public class OccBraidedSleeveEC : OccSurfaceProtectionBaseEC, IUVPDOccBraidedSleeve
     {
@@ -52,13 +47,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/DiameterRange/*",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.No, 
+            DataRequest = ApiDataReaderRequest.None, 
             IsReadOnly = true)]
         [Editable(
             Name = "pgnDiameterInterval",
             Description = "pgdDiameterInterval",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         public ValueHolder DiameterInterval
         {
@@ -72,13 +67,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/KnittedDensity/*",
             PropertyType = "PercentProperty",
-            DataRequest = ApiDataReaderRequest.No, 
+            DataRequest = ApiDataReaderRequest.None, 
             IsReadOnly = true)]
         [Editable(
             Name = "pgnDensity",
             Description = "pgdDensity",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.Number
+            UnitClass = UNIT_CLASS.NUMBER
         )]
         public ValueHolder Density
         {
@@ -92,13 +87,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/BraidCrossing/*",
             PropertyType = "DecimalProperty",
-            DataRequest = ApiDataReaderRequest.No, 
+            DataRequest = ApiDataReaderRequest.None, 
             IsReadOnly = true)]
         [Editable(
             Name = "pgnCrossing",
             Description = "pgdCrossing",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.Number
+            UnitClass = UNIT_CLASS.NUMBER
         )]
         public ValueHolder Crossing
         {
@@ -112,12 +107,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/LengthCorrection/*",
             PropertyType = "PercentProperty",
-            DataRequest = ApiDataReaderRequest.No)]
+            DataRequest = ApiDataReaderRequest.None)]
         [Editable(
             Name = "pgnLengthCorrection",
             Description = "pgdLengthCorrection",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.Percentage)]
+            UnitClass = UNIT_CLASS.RATIO)]
         [ForceRefresh]
         public ValueHolder LengthCorrection
         {

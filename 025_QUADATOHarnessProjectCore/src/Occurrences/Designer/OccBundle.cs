@@ -7,17 +7,14 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Computations;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.XmlData;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Style;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Algorithms;
 using QUADATO.Harness.MathLib.Styling;
@@ -25,9 +22,6 @@ using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
-using QUADATO.Harness.ProjectCore.Organization.EndingInfos.Designer;
-using QUADATO.Harness.StdProviders.Organizers.Flex_Workspace;
-using QUADATO.Harness.StdProviders.Organizers.Flex_Workspace.Designer;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -36,8 +30,8 @@ using System.Linq;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
     [Serializable]
-    [ApiClass(ApiName = "OccWsBundle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Sheet)]
-    [ApiClass(ApiName = "OccWdBundle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.JalteviaJson | ApiAttribute.DocumentSelectionFlags.JalteviaXml)]
+    [ApiClass(ApiName = "OccWsBundle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
+    [ApiClass(ApiName = "OccWdBundle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API | ApiAttribute.DocumentSelectionFlags.API)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new [] { nameof(BaseGraphOccWsp.Supplier), nameof(BaseGraphOccWsp.Manufacturer), nameof(InBom), "P8Exportable", nameof(OutsideDiameter), nameof(PG_Color), nameof(PG_StripColor) })]
     [SerializedClass("o3_bundle")]
     public class OccBundle : OccControlPath, IOccBundle
@@ -93,7 +87,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         #region Properties
 
         #region SurfaceProtection based
-        [Editable(Name = "pgnFillRatio", Description = "pgdFillRatio", UnitClass = UNIT_CLASS.UNDEFINED, Category = "pgcGeneral")]
+        [Editable(Name = "pgnFillRatio", Description = "pgdFillRatio", UnitClass = UNIT_CLASS.NONE, Category = "pgcGeneral")]
         public virtual ValueHolder FillRatio
         {
             get
@@ -136,7 +130,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", UnitClass = UNIT_CLASS.RADIUS, Category = "pgcAdvanced")]
+        [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", UnitClass = UNIT_CLASS.LENGTH, Category = "pgcAdvanced")]
         public ValueHolder MinBendRadius_VH
         {
             get
@@ -149,7 +143,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [Editable(Name = "pgnFillRatioMax", Description = "pgdFillRatioMax", UnitClass = UNIT_CLASS.UNDEFINED, Category = "pgcGeneral"), ForceRefresh]
+        [Editable(Name = "pgnFillRatioMax", Description = "pgdFillRatioMax", UnitClass = UNIT_CLASS.NONE, Category = "pgcGeneral"), ForceRefresh]
         public ValueHolder FillRatioMax_VH
         {
             get
@@ -209,7 +203,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [Editable(Name = "pgnDensity", Description = "pgdDensity", UnitClass = UNIT_CLASS.REAL, Category = "pgcGeneral")]
+        [Editable(Name = "pgnDensity", Description = "pgdDensity", UnitClass = UNIT_CLASS.NUMBER, Category = "pgcGeneral")]
         public ValueHolder Density
         {
             get
@@ -222,7 +216,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [Editable(Name = "pgnCrossing", Description = "pgdCrossing", UnitClass = UNIT_CLASS.REAL, Category = "pgcGeneral")]
+        [Editable(Name = "pgnCrossing", Description = "pgdCrossing", UnitClass = UNIT_CLASS.NUMBER, Category = "pgcGeneral")]
         public ValueHolder Crossing
         {
             get
@@ -271,7 +265,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", UnitClass = UNIT_CLASS.UNDEFINED, Category = "pgcGeneral"), ForceRefresh]
+        [Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", UnitClass = UNIT_CLASS.NONE, Category = "pgcGeneral"), ForceRefresh]
         public ValueHolder OverlapP_VH
         {
             get
@@ -367,7 +361,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", UnitClass = UNIT_CLASS.REAL, Category = "pgcGeneral")]
+        [Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", UnitClass = UNIT_CLASS.NUMBER, Category = "pgcGeneral")]
         public override string ERPNumber => SurfaceProtection == null ? string.Empty : SurfaceProtection.ERPNumber;
 
         protected override FlexColor Color_Major
@@ -431,7 +425,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [Editable(Name = "pgnOutsideDiameter", Description = "pgnOutsideDiameter", UnitClass = UNIT_CLASS.LENGTH, Category = "pgcGeneral")]
         [ApiProperty(
            ApiName = "OutsideDiameter",
-           Style = PropertyStyle.ReadOnly_Data,
+           Style = PropertyStyle.ReadOnly,
            PropertyType = "LengthProperty",
            DataRequest = ApiDataReaderRequest.Read,
            DocumentationFile = "../../Documentation/docsOccProperties.xml",
@@ -1740,7 +1734,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [Editable(Name = "pgnMaterial", Description = "pgdMaterial", Category = "pgcGeneral", Editor = "QUADATO.Harness.AppCore.PropGrid.PIMaterialSelectorStudio")]
         [ApiProperty(
             ApiName = "Material",
-            Style = PropertyStyle.ReadOnly_Data,
+            Style = PropertyStyle.ReadOnly,
             NullCheckEnabled = false,
             PropertyType = "MaterialInfo",
             DataRequest = ApiDataReaderRequest.Read,

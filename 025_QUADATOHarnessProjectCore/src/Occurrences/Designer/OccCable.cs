@@ -1,14 +1,10 @@
-using QUADATO.Harness.AppCore.ConnAssignment.ConnAssignmentInfo;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Console;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.AppAggregator;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
@@ -17,9 +13,6 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Dialogs;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Electrical;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Shared;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
 using QUADATO.Harness.ProjectCore.Tools;
@@ -91,7 +84,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                       DocumentationFile	= "../../Documentation/docsOccProperties.xml",
                       DocumentationPath	= "docs/members[@name='Properties']/ElClass/*",
                       PropertyType		= "TextProperty",
-                      DataRequest = ApiDataReaderRequest.Exec )]
+                      DataRequest = ApiDataReaderRequest.Read )]
         [Editable( Name = "pgnClass", Description = "pgdClass", Category = "pgcAdvanced" )]
         public string ElClass
         {
@@ -119,7 +112,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                       DocumentationFile = "../../Documentation/docsOccProperties.xml",
                       DocumentationPath = "docs/members[@name='Properties']/SeparationCode/*",
                       PropertyType = "TextProperty",
-                      DataRequest = ApiDataReaderRequest.Exec )]
+                      DataRequest = ApiDataReaderRequest.Read )]
         [Editable( Name = "pgnSeparationCode", Description = "pgdSeparationCode", Category = "pgcAdvanced" )]
         public string SeparationCode
         {
@@ -170,7 +163,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [Editable( Name = "pgnOutsideDiameter",
 					Description = "pgdOutsideDiameter",
 					Category = "pgcGeneral",
-					UnitClass = UNIT_CLASS.DIST )]
+					UnitClass = UNIT_CLASS.LENGTH )]
         public override ValueHolder OutsideDiameter
         {
             // The catalogue's numeric diameter is wrapped in the current default distance unit,
@@ -183,7 +176,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                       DocumentationPath	= "docs/members[@name='Properties']/ManufacturedLength/*", 
                       PropertyType		= "LengthProperty",
                       IsReadOnly		= true,
-                      DataRequest = ApiDataReaderRequest.Exec )]
+                      DataRequest = ApiDataReaderRequest.Read )]
         public ValueHolder ProducedLength
         {
             get
@@ -199,8 +192,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                       DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", 
                       PropertyType      = "VoltageProperty", 
                       IsReadOnly        = true,
-                      DataRequest = ApiDataReaderRequest.Exec )]
-        [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLT)]
+                      DataRequest = ApiDataReaderRequest.Read )]
+        [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLTAGE)]
         public ValueHolder MaxVoltage {
             get {
                 var a_libEntity = GetLibEntity();

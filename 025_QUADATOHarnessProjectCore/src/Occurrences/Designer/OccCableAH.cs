@@ -5,12 +5,9 @@ using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Common.Cloning;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.ProjectCore.Geometry;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Core.Units;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Interfaces;
@@ -58,7 +55,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnLength",
             Description = "pgdLength",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.uc_length)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder Length_VH
         {
             get
@@ -101,7 +98,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnFillRatio",
             Description = "pgdFillRatio",
             Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.uc_percentage)]
+            UnitClass = UNIT_CLASS.RATIO)]
         public override ValueHolder FillRatio
         {
             get { return new ValueHolder(FlexDesigner.GetFillRatio(this, this.Designer)); }
@@ -181,7 +178,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnOutsideDiameter",
             Description = "pgdOutsideDiameter",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.uc_length)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder OutsideDiameter
         {
             // Diameter is read from the library entry; it throws if the library entity is missing
@@ -194,7 +191,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnProducedLength",
             Description = "pgdProducedLength",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.uc_length)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder ProducedLength
         {
             get
@@ -350,7 +347,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			Name = "pgnMaxVoltage",
 			Description = "pgdMaxVoltage",
 			Category = "pgcAdvanced",
-			UnitClass = UNIT_CLASS.uc_voltage
+			UnitClass = UNIT_CLASS.VOLTAGE
 		)]
 		public ValueHolder MaxVoltage
 		{
@@ -506,7 +503,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         Name = "pgnERPNumber",
         Description = "pgdERPNumber",
         Category = "pgcGeneral",
-        UnitClass = UNIT_CLASS.uc_string)]
+        UnitClass = UNIT_CLASS.STRING)]
         public override string ERPNumber
         {
             get { return this.GetERPNumber(); }

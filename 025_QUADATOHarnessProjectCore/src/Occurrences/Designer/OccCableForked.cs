@@ -31,9 +31,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "PG_StripColor", "Algorithm", "PathInterpolationRadius_VH", "P8Exportable", "Manufacturer", "Supplier" })]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Exportable3D", "MinBendRadius_VH", "InBom", "Selectable", "Length_VH", "BendHighlighting", "OutsideDiameter", "HasFixedLength", "RequiredFixedLength", "HasSnap", "HasLengthAnnotation", "PG_Color", "ElClass", "SeparationCode", "ProducedLength", "MaxVoltage" }, IgnoreOnlyInClassApiNames = new string[] { "OccWsRapidCable", "OccWdRapidCable" })]
 	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "BaseWsCable")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wiring, ApiName = "BaseWdCable")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "BaseWdCable")]
 	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsRapidCable", GenerateAccessEnd = false)]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wiring, ApiName = "OccWdRapidCable", GenerateAccessEnd = false)]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdRapidCable", GenerateAccessEnd = false)]
 	public class OccCableForked : OccCable, IUVPDOccCable, IUVPDOccWireBaseWithProperty, IUVPDOccWireBase, IUVPOccurrence, IUVPLibProperties, IUVPPlatformIdentifiable, IUVPPlatformFunctionProperties, ICorrectSnapLength
 	{
 		[SerializedAttribute("FixedLengthByUser")]
@@ -158,7 +158,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[Editable(Name = "pgnOutsideDiameter", Description = "pgnOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CUT_SIZE)]
+		[Editable(Name = "pgnOutsideDiameter", Description = "pgnOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
 		public ValueHolder OutsideDiameter_Editable
 		{
 			get
@@ -175,10 +175,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.METER_SMALL)]
+		[Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
 		public override ValueHolder MinBendRadius_VH => LibEntityCable.MinBendRadius.ValueHolder;
 
-		[Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.METER_SMALL)]
+		[Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder MinBendRadius_RP
 		{
 			get
@@ -224,7 +224,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <summary>
 		/// Gets a value of fixed length required, overriden for definition with lib value from Cable instead of Wire
 		/// </summary>
-		[Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.FixedLengthTextField, QUADATO.Harness.Designer", Name = "pgnRequiredFixedLength", Description = "pgdRequiredFixedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CUT_SIZE)]
+		[Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.FixedLengthTextField, QUADATO.Harness.Designer", Name = "pgnRequiredFixedLength", Description = "pgdRequiredFixedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
 		[ForceRefresh]
 		public override ValueHolder RequiredFixedLength
 		{
@@ -251,7 +251,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.FixedLengthTextField, QUADATO.Harness.Designer", Name = "pgnRequiredFixedLength", Description = "pgdRequiredFixedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CUT_SIZE, ReadOnly = true)]
+		[Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.FixedLengthTextField, QUADATO.Harness.Designer", Name = "pgnRequiredFixedLength", Description = "pgdRequiredFixedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA, ReadOnly = true)]
 		[ForceRefresh]
 		public ValueHolder RequiredFixedLength_RO => RequiredFixedLength;
 

@@ -10,52 +10,20 @@ using DevComponents.DotNetBar;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Proxies;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Ctrl;
-using QUADATO.Harness.Core.Ctrl.Menu;
-using QUADATO.Harness.Core.Ctrl.ToolStrips;
-using QUADATO.Harness.Core.Data.Selectors;
-using QUADATO.Harness.Core.Graphics;
-using QUADATO.Harness.Core.Graphics.Internal;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LinkedDocument;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Util;
-using QUADATO.Harness.Diagnostics;
-using QUADATO.Harness.Exceptions.Markers;
-using QUADATO.Harness.General;
-using QUADATO.Harness.GeneralUI;
-using QUADATO.Harness.Graphics.Primitives;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Primitives.Collections;
-using QUADATO.Harness.Primitves.Lib;
-using QUADATO.Harness.PlatformCore.Configuration;
-using QUADATO.Harness.PlatformCore.WorkstepInfo;
-using QUADATO.Harness.ProjectCore.Container;
-using QUADATO.Harness.ProjectCore.Interfaces;
-using QUADATO.Harness.ProjectCore.LibEntities;
-using QUADATO.Harness.ProjectCore.Locations;
-using QUADATO.Harness.ProjectCore.Occurrences.CoreDesigner;
-using QUADATO.Harness.ProjectCore.Occurrences.Data;
-using QUADATO.Harness.ProjectCore.Selection;
-using QUADATO.Harness.RefreshTables;
-using QUADATO.Harness.RefreshTables.Filters;
-using QUADATO.Harness.Rule.Data.Occurrence.TimeScheduleRules;
 
 using QUADATO.Harness.PlatformCore.Interfaces;
 
 using System.Linq;
-using QUADATO.Harness.Core.Data;
-using QUADATO.Harness.Core.Data.View;
-using QUADATO.Harness.Core.RegularExpressions;
-using QUADATO.Harness.Rule;
 using System.Drawing;
 
 //! Defining Designer-occurrences
@@ -65,8 +33,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     ///  Occurrence representing an encapsulated Forked Cable on schematic
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WSD, ApiName = "OccWsCableAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD, ApiName = "OccWdCableAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsCableAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdCableAccessory")]
     [SerializedClass("o3_cblEC")]
     public class OccCableForkedEC : BaseEncapsulatedOcc, IOccCable
     {
@@ -135,11 +103,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "OutsideDiameter",
             PropertyType = ApiPropertyType.LengthProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*")]
-        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uLENGTH)]
+        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter
         {
             get
@@ -156,11 +124,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "ManufacturedLength",
             PropertyType = ApiPropertyType.LengthProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ManufacturedLength/*")]
-        [Editable(Name = "pgnProducedLength", Description = "pgdProducedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uLENGTH)]
+        [Editable(Name = "pgnProducedLength", Description = "pgdProducedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder ProducedLength
         {
             get
@@ -180,7 +148,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "Color",
             PropertyType = ApiPropertyType.ColorProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ColorRO/*")]
@@ -201,10 +169,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "Length",
             PropertyType = ApiPropertyType.LengthProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Length/*")]
-        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uLENGTH)]
+        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [QUADATO.Harness.Core.Attributes.ForceRefreshAttribute()]
         public ValueHolder Length_VH
         {
@@ -234,11 +202,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "MinBendingRadiusFactor",
             PropertyType = ApiPropertyType.DecimalProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*")]
-        [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.uTHICKNESS)]
+        [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder MinBendRadius_VH
         {
             get
@@ -255,11 +223,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "MaxVoltage",
             PropertyType = ApiPropertyType.VoltageProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*")]
-        [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.uVOLTAGE)]
+        [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLTAGE)]
         public ValueHolder MaxVoltage
         {
             get

@@ -10,25 +10,17 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.MathLib.Affine3D;
 using QUADATO.Harness.PlatformCore.Enums;
-using QUADATO.Harness.ProjectCore.Configuration;
-using QUADATO.Harness.ProjectCore.Systems;
-using QUADATO.Harness.ProjectCore.Systems.Base;
-using QUADATO.Harness.ProjectCore.Tools.Common.PropGrid;
 using QUADATO.Harness.ProjectCore.Tools.Designer;
 using QUADATO.Harness.ProjectCore.CableUnitGraph;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Members;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using QUADATO.Harness.ProjectCore.Resources;
 using QUADATO.Harness.ProjectCore.Tools.Designer.CableUnitValidation;
 using QUADATO.Harness.MathLib.Graph;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits;
 using QUADATO.Harness.MathLib.Interpolation.Flat;
-using QUADATO.Harness.ProjectCore.Tools.Designer.CompCore.CompCoreClassic;
-using QUADATO.Harness.ProjectCore.Units;
-using QUADATO.Harness.Primitives.Designer;
 using QUADATO.Harness.PlatformCore.Interfaces;
+using QUADATO.Harness.Common.Interfaces;
+using QUADATO.Harness.Common.Persistence;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -38,7 +30,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [Serializable]
     [SerializedClass("OccCableUnit")]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.UvpApi, ApiName = "OccWsCableUnit")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.UvpDocumentApi, ApiName = "OccWdCableUnit")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.UvpApi, ApiName = "OccWdCableUnit")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new []{"Exportable3D", "P8Exportable"})]
     public class OccCableUnit : BaseVirtualOccGroup, IExportableGroupMaster
     {
@@ -183,8 +175,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	    /// ERP Number.
 	    /// </summary>
 	    [ApiProperty(ApiName = "ERPNumber", DocumentationFile = "../../Documentation/docsOccProperties.xml",
-	        DocumentationPath = "docs/members[@name='Properties']/ERPNumberRW/*", PropertyType = "TextProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Property)]
-	    [Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.ERP_NUMBER)]
+	        DocumentationPath = "docs/members[@name='Properties']/ERPNumberRW/*", PropertyType = "TextProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.AllProperties)]
+	    [Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.STRING)]
 	    public string ERPNumberCustom {
 	        get { return _erpNumberCustom; }
 	        set {
@@ -195,8 +187,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	    }
 
 	    [ApiProperty(ApiName = "Description", DocumentationFile = "../../Documentation/docsOccProperties.xml",
-	        DocumentationPath = "docs/members[@name='Properties']/Description/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Property)]
-	    [Editable(Name = "pgnDescription", Description = "pgdDescription", Category = "pgcGeneral", UnitClass = UNIT_CLASS.ERP_NUMBER)]
+	        DocumentationPath = "docs/members[@name='Properties']/Description/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
+	    [Editable(Name = "pgnDescription", Description = "pgdDescription", Category = "pgcGeneral", UnitClass = UNIT_CLASS.STRING)]
 	    public string Description {
 	        get { return _description; }
 	        set {
@@ -206,8 +198,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	    }
 
 	    [ApiProperty(ApiName = "PartNumber", DocumentationFile = "../../Documentation/docsOccProperties.xml",
-	        DocumentationPath = "docs/members[@name='Properties']/PartNumber/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Property)]
-	    [Editable(Name = "pgnPartNumber", Description = "pgdPartNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.ERP_NUMBER)]
+	        DocumentationPath = "docs/members[@name='Properties']/PartNumber/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
+	    [Editable(Name = "pgnPartNumber", Description = "pgdPartNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.STRING)]
 	    public string PartNumber {
 	        get { return _partNumber; }
 	        set {

@@ -10,19 +10,11 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Graphics.FlexComponents;
 using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.GeneralClasses;
-using QUADATO.Harness.MathLib.OccClasses.Selectables;
-using QUADATO.Harness.MathLib.Geometrics.Primitives;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Core;
-using QUADATO.Harness.ProjectCore.Core.BaseComponents;
-using QUADATO.Harness.ProjectCore.Core.EntityObjComponents;
-using QUADATO.Harness.ProjectCore.Orgs;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -35,10 +27,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[ApiClass("OccWsRapidInsulator", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
 	[ApiClass("OccWdRapidInsulator", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Layout)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "MaterialCode", "Thickness" }, IgnoreOnlyInClassApiNames = new[] { "OccWsRapidInsulator", "OccWdRapidInsulator" })]
-	[ApiPropertyRedefine("OutsideDiameter", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "OutsideDiameter" + Constants.APIMemberPath, ApiName = "OutsideDiameter", PropertyType = Constants.PROPERTY_TYPE_LENGTH, IsReadOnly = false, DataRequest = ApiDataReaderRequest.Reader, HpdName = "OutsideDiameter", Style = PropertyStyle.ReadOnlyInScheme, ApiClassNames = new[] { "OccWsRapidInsulator", "OccWdRapidInsulator" })]
-	[ApiPropertyRedefine("OutsideDiameter", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "OutsideDiameter" + Constants.APIMemberPath, ApiName = "OutsideDiameter", PropertyType = Constants.PROPERTY_TYPE_LENGTH, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Reader, HpdName = "OutsideDiameter", Style = PropertyStyle.ReadOnlyInScheme, ApiClassNames = new[] { "OccWsInsulator", "OccWdInsulator" })]
-	[ApiPropertyRedefine("Color", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "Color" + Constants.APIMemberPath, ApiName = "Color", PropertyType = Constants.PROPERTY_TYPE_COLOR, IsReadOnly = false, DataRequest = ApiDataReaderRequest.Reader, HpdName = Constants.PG_COLOR, Style = PropertyStyle.ReadOnlyInScheme, ApiClassNames = new[] { "OccWsRapidInsulator", "OccWdRapidInsulator" })]
-	[ApiPropertyRedefine("Color", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "ColorRO" + Constants.APIMemberPath, ApiName = "Color", PropertyType = Constants.PROPERTY_TYPE_COLOR, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Reader, HpdName = Constants.PG_COLOR, Style = PropertyStyle.ReadOnlyInScheme, ApiClassNames = new[] { "OccWsInsulator", "OccWdInsulator" })]
+	[ApiPropertyRedefine("OutsideDiameter", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "OutsideDiameter" + Constants.APIMemberPath, ApiName = "OutsideDiameter", PropertyType = Constants.PROPERTY_TYPE_LENGTH, IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read, HpdName = "OutsideDiameter", Style = PropertyStyle.ReadOnly, ApiClassNames = new[] { "OccWsRapidInsulator", "OccWdRapidInsulator" })]
+	[ApiPropertyRedefine("OutsideDiameter", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "OutsideDiameter" + Constants.APIMemberPath, ApiName = "OutsideDiameter", PropertyType = Constants.PROPERTY_TYPE_LENGTH, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, HpdName = "OutsideDiameter", Style = PropertyStyle.ReadOnly, ApiClassNames = new[] { "OccWsInsulator", "OccWdInsulator" })]
+	[ApiPropertyRedefine("Color", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "Color" + Constants.APIMemberPath, ApiName = "Color", PropertyType = Constants.PROPERTY_TYPE_COLOR, IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read, HpdName = Constants.PG_COLOR, Style = PropertyStyle.ReadOnly, ApiClassNames = new[] { "OccWsRapidInsulator", "OccWdRapidInsulator" })]
+	[ApiPropertyRedefine("Color", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "ColorRO" + Constants.APIMemberPath, ApiName = "Color", PropertyType = Constants.PROPERTY_TYPE_COLOR, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, HpdName = Constants.PG_COLOR, Style = PropertyStyle.ReadOnly, ApiClassNames = new[] { "OccWsInsulator", "OccWdInsulator" })]
 	[SerializedClass("o3_cinsulG")]
 	public class OccCablesInsulatorGraph : OccCablesSubpartGraph
 	{
@@ -132,7 +124,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <summary>
 		/// Gets or sets the imprint
 		/// </summary>
-		[ApiProperty(ApiName = "Imprint", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "Imprint" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_TEXT, DataRequest = ApiDataReaderRequest.Reader)]
+		[ApiProperty(ApiName = "Imprint", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "Imprint" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_TEXT, DataRequest = ApiDataReaderRequest.Read)]
 		[Editable(Name = "pgnImprint", Description = "pgdImprint", Category = "pgcAdvanced")]
 		public string Imprint
 		{
@@ -170,8 +162,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <summary>
 		/// Gets thickness of insulator
 		/// </summary>
-		[ApiProperty(ApiName = "Thickness", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "Thickness" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_LENGTH, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Reader)]
-		[Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length)]
+		[ApiProperty(ApiName = "Thickness", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "Thickness" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_LENGTH, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
+		[Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder Thickness
 		{
 			get
@@ -188,8 +180,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <summary>
 		/// Gets or sets thickness of insulator that has prototype (creator) origin
 		/// </summary>
-		[ApiProperty(ApiName = "Thickness", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "Thickness" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_LENGTH, IsReadOnly = false, DataRequest = ApiDataReaderRequest.Reader, ApiClassNames = new[] { "OccWdRapidInsulator", "OccWsRapidInsulator" })]
-		[Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length)]
+		[ApiProperty(ApiName = "Thickness", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "Thickness" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_LENGTH, IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read, ApiClassNames = new[] { "OccWdRapidInsulator", "OccWsRapidInsulator" })]
+		[Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
 		[ForceRefresh]
 		public ValueHolder Thickness_RP
 		{
@@ -222,7 +214,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <summary>
 		/// Gets the material code of insulator
 		/// </summary>
-		[ApiProperty(ApiName = "MaterialCode", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "MaterialCode" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_TEXT, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Reader)]
+		[ApiProperty(ApiName = "MaterialCode", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "MaterialCode" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_TEXT, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
 		[Editable(Name = "pgnMaterialCode", Description = "pgdMaterialCode", Category = "pgcAdvanced")]
 		public string MaterialCode
 		{
@@ -240,7 +232,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <summary>
 		/// Gets or sets the material code of insulator (prototype origin)
 		/// </summary>
-		[ApiProperty(ApiName = "MaterialCode", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "MaterialCode" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_TEXT, IsReadOnly = false, DataRequest = ApiDataReaderRequest.Reader, ApiClassNames = new[] { "OccWdRapidInsulator", "OccWsRapidInsulator" })]
+		[ApiProperty(ApiName = "MaterialCode", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "MaterialCode" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_TEXT, IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read, ApiClassNames = new[] { "OccWdRapidInsulator", "OccWsRapidInsulator" })]
 		[Editable(Name = "pgnMaterialCode", Description = "pgdMaterialCode", Category = "pgcAdvanced")]
 		public string MaterialCode_RP
 		{
@@ -269,7 +261,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// Gets or sets the outside diameter
 		/// </summary>
 		[ForceRefresh]
-		[Editable(Name = "pgnOutsideDiameter", Description = "pgnOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+		[Editable(Name = "pgnOutsideDiameter", Description = "pgnOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder OutsideDiameter_Editable
 		{
 			get

@@ -23,11 +23,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// <summary>
     /// <para>Cable shield graph.</para>
     /// </summary>
-    [ApiClass(ApiName = "BaseWsShield", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WS)]
-    [ApiClass(ApiName = "BaseWdShield", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD)]
-    [ApiPropertyRedefine(ApiName = "Length", HpdName = "Length_VH", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.LengthRequest | ApiDataReaderRequest.LengthSumRequest | ApiDataReaderRequest.LengthScaleReplacementRequest, DerivationCase = MemberDerivationCase.HarnessDb, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*")]
-	[ApiPropertyRedefine(ApiName = "Color", HpdName = "PG_Color", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ColorRequest | ApiDataReaderRequest.ColorInstR5Request | ApiDataReaderRequest.ColorRuleR5Request | ApiDataReaderRequest.ColorSymbVarRequest | ApiDataReaderRequest.ColorAssignRequest | ApiDataReaderRequest.ColorProductionReplacementRequest | ApiDataReaderRequest.ColorBomReplacementRequest, DerivationCase = MemberDerivationCase.HarnessDb, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*")]
-	[ApiPropertyRedefine(ApiName = "OutsideDiameter", HpdName = "OutsideDiameter", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OutDiameterRequest, DerivationCase = MemberDerivationCase.HarnessDb, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*")]
+    [ApiClass(ApiName = "BaseWsShield", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+    [ApiClass(ApiName = "BaseWdShield", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
+    [ApiPropertyRedefine(ApiName = "Length", HpdName = "Length_VH", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Length | ApiDataReaderRequest.Length | ApiDataReaderRequest.Length, DerivationCase = MemberDerivationCase.HarnessDb, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*")]
+	[ApiPropertyRedefine(ApiName = "Color", HpdName = "PG_Color", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Color | ApiDataReaderRequest.Color | ApiDataReaderRequest.Color | ApiDataReaderRequest.Color | ApiDataReaderRequest.Color | ApiDataReaderRequest.Color | ApiDataReaderRequest.Color, DerivationCase = MemberDerivationCase.HarnessDb, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*")]
+	[ApiPropertyRedefine(ApiName = "OutsideDiameter", HpdName = "OutsideDiameter", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Length, DerivationCase = MemberDerivationCase.HarnessDb, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*")]
 	[SerializedClass("o3_cshieldG")]
     [System.Serializable]
     public class OccCablesShieldGraph : OccCablesSubpartGraph
@@ -76,7 +76,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <summary>
         ///     <para>Gets material code.</para>
         /// </summary>
-        [ApiProperty(ApiName = "MaterialCode", IsReadOnly = true, PropertyType = "TextProperty", DerivationCase = MemberDerivationCase.HarnessDb, DataRequest = ApiDataReaderRequest.MaterialCodeRequest, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*")]
+        [ApiProperty(ApiName = "MaterialCode", IsReadOnly = true, PropertyType = "TextProperty", DerivationCase = MemberDerivationCase.HarnessDb, DataRequest = ApiDataReaderRequest.LibraryData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*")]
         [Editable(Name = "pgnMaterialCode", Description = "pgdMaterialCode", Category = "pgcAdvanced")]
 		public string MaterialCode
 		{
@@ -91,7 +91,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         ///     <para>Gets or sets imprint.</para>
         /// </summary>
-        [ApiProperty(ApiName = "Imprint", PropertyType = "TextProperty", DerivationCase = MemberDerivationCase.HarnessDb, DataRequest = ApiDataReaderRequest.ImprintRequest, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*")]
+        [ApiProperty(ApiName = "Imprint", PropertyType = "TextProperty", DerivationCase = MemberDerivationCase.HarnessDb, DataRequest = ApiDataReaderRequest.LibraryData, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*")]
         [Editable(Name = "pgnImprint", Description = "pgdImprint", Category = "pgcAdvanced")]
 		public string Imprint
 		{
@@ -116,8 +116,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         ///     <para>Gets core diameter.</para>
         /// </summary>
-        [ApiProperty(ApiName = "CrossSection", IsReadOnly = true, PropertyType = "AreaProperty", DerivationCase = MemberDerivationCase.HarnessDb, DataRequest = ApiDataReaderRequest.CrossSectionRequest, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*")]
-        [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Area_UC)]
+        [ApiProperty(ApiName = "CrossSection", IsReadOnly = true, PropertyType = "AreaProperty", DerivationCase = MemberDerivationCase.HarnessDb, DataRequest = ApiDataReaderRequest.Length, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*")]
+        [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
 		public virtual ValueHolder CoreDiameter
 		{
 			get
@@ -313,8 +313,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	/// <summary>
 	/// <para>Conductive cable shield graph.</para>
 	/// </summary>
-	[ApiClass(ApiName = "OccWsConductiveShield", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WS)]
-	[ApiClass(ApiName = "OccWdConductiveShield", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD)]
+	[ApiClass(ApiName = "OccWsConductiveShield", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+	[ApiClass(ApiName = "OccWdConductiveShield", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Selectable", "RawLength_VH", "Algorithm", "CableLength_VH", "PathInterpolationRadius_VH", "BendHighlighting"})]
 	[SerializedClass("o3_cshieldGC")]
     [System.Serializable]
@@ -440,7 +440,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         ///     <para>Gets standard length of wire including length of shield wire.</para>
         /// </summary>
-        [Editable(Name = "pgnRawLength", Description = "pgdRawLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length_UC)]
+        [Editable(Name = "pgnRawLength", Description = "pgdRawLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder RawLengthWithShieldWire_VH
         {
             get
@@ -461,7 +461,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         ///     <para>Gets total length of wire.</para>
         /// </summary>
-        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length_UC)]
+        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder Length_VH
         {
             get 

@@ -1,25 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CO = QUADATO.Harness.Core.Organization;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Common.Logging;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.Occurrences.Composition;
-using OBA = QUADATO.Harness.Core.OccurrenceAttributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
-using QUADATO.Harness.ProjectCore.Occurrences.Graph;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.Core.Occurrences.DataSources;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.ProjectCore.Occurrences.Constraints.Cable;
-using QUADATO.Harness.ProjectCore.Occurrences.Substitutions;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Attributes;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -378,7 +372,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		// Returns a clone so callers can change the value without altering the cable's raw length.
 		public virtual ValueHolder RawLength_VH => ((IFlexibleLength)GetTopCable()).RawLength_VH.Clone();
 
-		[ApiProperty(ApiName="Length", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name='Properties']/Length/*", PropertyType="LengthProperty", IsReadOnly=true, DataRequest=ApiDataReaderRequest.Single)]
+		[ApiProperty(ApiName="Length", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name='Properties']/Length/*", PropertyType="LengthProperty", IsReadOnly=true, DataRequest=ApiDataReaderRequest.Read)]
 		[Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 		public virtual ValueHolder Length_VH
 		{
@@ -582,7 +576,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		
 		#region Public members of IOccurrence ------------------//
-		[Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcGeneral", UnitClass = UNIT_CLASS.TWIST_FACTOR)]
+		[Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
 		public ValueHolder TwistFactor_VH => (GetLibSubEntity() as CableEntTwist).TwistFactor_VH;
 		#endregion Public members of IOccurrence ------------------//
 

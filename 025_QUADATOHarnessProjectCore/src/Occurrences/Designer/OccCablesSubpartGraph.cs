@@ -7,7 +7,6 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
@@ -16,12 +15,12 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Extensions;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Utilities;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
 using QUADATO.Harness.ProjectCore.Organization.Support;
+using QUADATO.Harness.CodeGenAttributes;
 using CoreUtils = QUADATO.Harness.Core.Utils.Utils;
+using static QUADATO.Harness.ProjectCore.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -101,12 +100,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         #region Properties
 
-        [ApiProperty(ApiName = "CableLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CableLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Basic)]
+        [ApiProperty(ApiName = "CableLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CableLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(
             Name = "pgnCableLength",
             Description = "pgdCableLength",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.length)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder CableLength_VH
         {
             get
@@ -1660,7 +1659,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnLength",
             Description = "pgdLength",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.length)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder Length_VH => CoreUtils.RoundLengthProperty((float)NonRoundedLength_VH.NumVal, FlexProject.CurrentProject?.Settings).ValueHolder;
 
         public override ValueHolder NonRoundedLength_VH
@@ -1683,7 +1682,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnRawLength",
             Description = "pgdRawLength",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.length)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder RawLength_VH
         {
             get

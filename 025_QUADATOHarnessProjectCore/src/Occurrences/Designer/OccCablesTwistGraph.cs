@@ -9,26 +9,14 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Props.UnifiedPropertyGrid;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Graphics.FlexComponents;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Textures;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.GeneralClasses;
-using QUADATO.Harness.MathLib.Geometrics.Polylines;
-using QUADATO.Harness.MathLib.OccClasses.Selectables;
-using QUADATO.Harness.MathLib.Po3Core;
-using QUADATO.Harness.MathLib.RouteSupport;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Core;
-using QUADATO.Harness.ProjectCore.Core.BaseComponents;
-using QUADATO.Harness.ProjectCore.Core.EntityObjComponents;
-using QUADATO.Harness.ProjectCore.Orgs;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -71,8 +59,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <summary>
 		/// Gets the twist factor. The twist factor specifies the section length in mm per one turn.
 		/// </summary>
-		[ApiProperty(ApiName = "TwistFactor", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "TwistFactorRO" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_DECIMAL, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Reader)]
-		[Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Count)]
+		[ApiProperty(ApiName = "TwistFactor", DocumentationFile = Constants.OccPropertiesDataRelativeFilePath, DocumentationPath = Constants.OccPropertiesDataPath + "TwistFactorRO" + Constants.APIMemberPath, PropertyType = Constants.PROPERTY_TYPE_DECIMAL, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
+		[Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcGeneral", UnitClass = UNIT_CLASS.COUNT)]
 		public ValueHolder TwistFactor_VH
 		{
 			get
@@ -90,7 +78,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <summary>
 		/// Gets or sets the color of wire bundle
 		/// </summary>
-		[Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcAppearance", UnitClass = UNIT_CLASS.Count, ReadOnly = true)]
+		[Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcAppearance", UnitClass = UNIT_CLASS.COUNT, ReadOnly = true)]
 		public override FlexMultiColor Color
 		{
 			get { return base.Color; }

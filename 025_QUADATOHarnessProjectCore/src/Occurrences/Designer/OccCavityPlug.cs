@@ -8,7 +8,6 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Units;
 using QUADATO.Harness.PlatformCore;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
@@ -17,8 +16,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// Occurrence of a library cavity plug, which fills an unused pin cavity.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WS, ApiName = "OccWsCavityPlug")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD, ApiName = "OccWdCavityPlug")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsCavityPlug")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdCavityPlug")]
     [SerializedClass("o3_plug")]
     public class OccCavityPlug : OccAttachedPart, IOccCavityPlug, IUVPDOccCavityPlug
     {
@@ -38,7 +37,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "CavitySize",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CavitySize/*",
-            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder CavitySize
         {
             get

@@ -15,7 +15,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
   /// </summary>
   [Serializable]
   [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsCavityPlugAccessory")]
-  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Worksheet, ApiName = "OccWdCavityPlugAccessory")]
+  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWdCavityPlugAccessory")]
   [SerializedClass("o3_plugEC")]
   public class OccCavityPlugEC : OccAttachedPartEC, IOccCavityPlug, IDesignerOccurrence, IUVPDOccCavityPlug
   {
@@ -60,9 +60,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [ApiProperty(ApiName = "CavitySize", DocumentationFile = "../../Documentation/docsOccProperties.xml",
        DocumentationPath = "docs/members[@name='Properties']/CavitySize/*", PropertyType = "LengthProperty", IsReadOnly = true,
-        DataRequest = ApiDataReaderRequest.Item)]
+        DataRequest = ApiDataReaderRequest.Read)]
     [Editable(Name = "pgnCavitySize", Description = "pgdCavitySize", Category = "pgcGeneral",
-        UnitClass = UNIT_CLASS.UC_LENGTH)]
+        UnitClass = UNIT_CLASS.LENGTH)]
     public ValueHolder CavitySize
     {
       // Read from the library entity on every access, read-only in the grid and the API.

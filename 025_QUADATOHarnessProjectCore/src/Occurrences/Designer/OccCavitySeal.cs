@@ -8,7 +8,6 @@ using QUADATO.Harness.Core.Props;
 using System;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Units;
 using QUADATO.Harness.PlatformCore;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
@@ -18,8 +17,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// entity is missing or of another type.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WS, ApiName = "OccWsCavitySeal")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD, ApiName = "OccWdCavitySeal")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsCavitySeal")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdCavitySeal")]
     [SerializedClass("o3_seal")]
     public class OccCavitySeal : OccAttachedPart, IOccCavitySeal, IUVPDOccCavitySeal
     {
@@ -38,7 +37,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "CavitySize",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CavitySize/*",
-            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder CavitySize
         {
             get
@@ -52,7 +51,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "Diameter",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Diameter/*",
-            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder DiameterInterval
         {
             get

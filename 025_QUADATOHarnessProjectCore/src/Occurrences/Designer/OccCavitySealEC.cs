@@ -16,7 +16,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [Serializable]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsCavitySealAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Worksheet, ApiName = "OccWdCavitySealAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWdCavitySealAccessory")]
     [SerializedClass("o3_sealEC")]
     public class OccCavitySealEC : OccAttachedPartEC, IOccCavitySeal, IDesignerOccurrence, IUVPDOccCavitySeal
     {
@@ -61,9 +61,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "CavitySize", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/CavitySize/*", PropertyType = "LengthProperty", 
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnCavitySize", Description = "pgdCavitySize", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.UC_LENGTH)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder CavitySize
         {
             get
@@ -87,9 +87,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "Diameter", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/Diameter/*", PropertyType = "LengthProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnDiameter", Description = "pgdDiameter", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.UC_LENGTH)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder DiameterInterval
         {
             get

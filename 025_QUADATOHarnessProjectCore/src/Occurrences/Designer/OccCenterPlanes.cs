@@ -5,7 +5,6 @@ using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.InternalGraphics;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Attributes;
@@ -166,8 +165,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.DataReaderRequestAllDataFilter)]
-        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.LTH)]
+        [ApiProperty(ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
+        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.LENGTH)]
         public ValueHolder Size
         {
             get

@@ -1,7 +1,6 @@
 using System;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Traits;
 using QUADATO.Harness.Core.Attributes;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer

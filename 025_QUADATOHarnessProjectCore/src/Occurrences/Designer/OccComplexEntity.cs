@@ -11,7 +11,6 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Annotations;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 
@@ -26,8 +25,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
     [SerializedClass("ocplx")]
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WsDocument, ApiName="OccWsComplexEntity")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WdDocument, ApiName="OccWdComplexEntity")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName="OccWsComplexEntity")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName="OccWdComplexEntity")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames=new string[]{"Exportable3D", "P8Exportable"})]
     public class OccComplexEntity : BaseVirtualOccGroup
     {

@@ -377,7 +377,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// assembly coordinate system.
     /// </summary>
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsHandle")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wire, ApiName = "OccWdHandle")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdHandle")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[]
     {
         "Exportable3D",

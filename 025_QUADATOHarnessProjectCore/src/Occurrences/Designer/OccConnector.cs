@@ -23,17 +23,13 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Settings.Enums;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Core.Constraint;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using UNIT_CLASS = QUADATO.Harness.Common.UNIT_CLASS;
 using IRenderable = QUADATO.Harness.Graphics.Renderables.Common.IRenderable;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.ProjectCore.Occurrences.InRouteWire;
-using QUADATO.Harness.Core.P8Adapter;
 using QUADATO.Harness.Core.Relations;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
@@ -154,7 +150,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "RefDes", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/RefDes/*",
-			PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.EnterpriseServer)]
+			PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.LibraryData)]
 		[Editable("pgnREFDES", "pgdREFDES", "pgcGeneral")]
 		[ForceRefresh]
 		public string RefDes //pgnREFDES pgdREFDES pgcGeneral
@@ -194,8 +190,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "PreferredCoating", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/PreferredCoating/*",
-			PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.EnterpriseServer)]
-		[Editable("pgnPreferedPlating", "pgdPreferedPlating", "pgcGeneral", UnitClass = UNIT_CLASS.PREDEFINED)]
+			PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.LibraryData)]
+		[Editable("pgnPreferedPlating", "pgdPreferedPlating", "pgcGeneral", UnitClass = UNIT_CLASS.CUSTOM)]
 		public ValueHolder PreferedPlating => GetPreferedPlating().ValueHolder;
 
 		[Editable("pgnHarness", "pgdHarness", "pgcGeneral",
@@ -248,13 +244,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "CavitySize", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/CavitySize/*",
-			PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.EnterpriseServer)]
+			PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.LibraryData)]
 		[Editable("pgnCavitySize", "pgdCavitySize", "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder CavitySize => GetCavitySize()?.ValueHolder;
 
 		[ApiProperty(ApiName = "StrippingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/StrippingLength/*",
-			PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.EnterpriseServer)]
+			PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.LibraryData)]
 		[Editable("pgnStripLength", "pgdStripLength", "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder StripLength => GetPinStripLength()?.ValueHolder;
 
@@ -269,7 +265,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[Editable("pgnCoreSize", "pgdCoreSize", "pgcGeneral", UnitClass = UNIT_CLASS.MULTIPLEINTERVAL)]
+		[Editable("pgnCoreSize", "pgdCoreSize", "pgcGeneral", UnitClass = UNIT_CLASS.NONE)]
 		public ValueHolder CoreSizeInterval
 		{
 			get
@@ -305,7 +301,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[Editable("pgnPlating", "pgdPlating", "pgcAdvanced", UnitClass = UNIT_CLASS.PREDEFINED)]
+		[Editable("pgnPlating", "pgdPlating", "pgcAdvanced", UnitClass = UNIT_CLASS.CUSTOM)]
 		public ValueHolder Plating
 		{
 			get
@@ -323,7 +319,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[Editable("pgnPullOfForce", "pgdPullOfForce", "pgcAdvanced", UnitClass = UNIT_CLASS.PULLFORCE)]
+		[Editable("pgnPullOfForce", "pgdPullOfForce", "pgcAdvanced", UnitClass = UNIT_CLASS.FORCE)]
 		public ValueHolder PullOfForce
 		{
 			get
@@ -355,7 +351,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		[Editable("pgnApplicator", "pgdApplicator", "pgcAdvanced", Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlApplicator, QUADATO.Harness.Designer")]
 		public object PG_Applicator => this;
 
-		[Editable("pgnBaseMaterial", "pgdBaseMaterial", "pgcAdvanced", UnitClass = UNIT_CLASS.PREDEFINED)]
+		[Editable("pgnBaseMaterial", "pgdBaseMaterial", "pgcAdvanced", UnitClass = UNIT_CLASS.CUSTOM)]
 		public ValueHolder BaseMaterial
 		{
 			get
@@ -376,7 +372,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*",
-			PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.EnterpriseServer)]
+			PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.LibraryData)]
 		[Editable("pgnAddOnLength", "pgdAddOnLength", "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder AddOnLength => AddOnLength_VH;
 
@@ -397,7 +393,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "CavityPlugRequired", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/CavityPlugRequired/*",
-			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.EnterpriseServer)]
+			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.LibraryData)]
 		[Editable("pgnPlugRequired", "pgdPlugRequired", "pgcAdvanced")]
 		public bool PlugRequired
 		{
@@ -411,7 +407,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "WireTerminalRequired", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/WireTerminalRequired/*",
-			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.EnterpriseServer, Style = PropertyStyle.WriteOnly)]
+			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.LibraryData, Style = PropertyStyle.WriteOnly)]
 		[Editable("pgnWireTerminalRequired", "pgdWireTerminalRequired", "pgcAdvanced")]
 		[ForceRefresh]
 		public bool WireTerminalRequired
@@ -433,7 +429,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "WireTerminalOnPinRequired", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/WireTerminalOnPinRequired/*",
-			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.EnterpriseServer, Style = PropertyStyle.WriteOnly)]
+			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.LibraryData, Style = PropertyStyle.WriteOnly)]
 		[Editable("pgnTerminalOnPin", "pgdTerminalOnPin", "pgcAdvanced")]
 		[ForceRefresh]
 		public bool TerminalOnPinRequired
@@ -453,7 +449,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "CavitySealRequired", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/CavitySealRequired/*",
-			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.EnterpriseServer, Style = PropertyStyle.WriteOnly)]
+			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.LibraryData, Style = PropertyStyle.WriteOnly)]
 		[Editable("pgnSealRequired", "pgdSealRequired", "pgcAdvanced")]
 		[ForceRefresh]
 		public bool SealRequired
@@ -476,7 +472,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "MultipleSealRequired", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/MultipleSeal/*",
-			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.EnterpriseServer, Style = PropertyStyle.WriteOnly)]
+			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.LibraryData, Style = PropertyStyle.WriteOnly)]
 		[Editable("pgnMultiSealRequired", "pgdMultiSealRequired", "pgcAdvanced")]
 		[ForceRefresh]
 		public bool MultiplePinSealRequired
@@ -507,7 +503,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[Editable("pgnConnectorGender", "pgdConnectorGender", "pgcAdvanced", UnitClass = UNIT_CLASS.PREDEFINED)]
+		[Editable("pgnConnectorGender", "pgdConnectorGender", "pgcAdvanced", UnitClass = UNIT_CLASS.CUSTOM)]
 		public string Gender
 		{
 			get
@@ -526,7 +522,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "Gender", IsReadOnly = true, CodeSuffix = ".ToString()",
 			PropertyType = "TextProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml",
-			DocumentationPath = "docs/members[@name='Properties']/Gender/*", DataRequest = ApiDataReaderRequest.EnterpriseServer)]
+			DocumentationPath = "docs/members[@name='Properties']/Gender/*", DataRequest = ApiDataReaderRequest.LibraryData)]
 		public Gender GenderType
 		{
 			get
@@ -666,7 +662,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		[ApiProperty(ApiName = "WireHarnessSeparator", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/WireHarnessSeparator/*",
-			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.EnterpriseServer)]
+			PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.LibraryData)]
 		[Editable("pgnHarnessIDSeparation", "pgdHarnessIDSeparation", "pgcAdvanced", UnitClass = UNIT_CLASS.BOOL)]
 		[ForceLoad()]
 		public bool HarnessIDSeparation

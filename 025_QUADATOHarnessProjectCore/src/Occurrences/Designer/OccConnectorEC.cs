@@ -56,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       /// </summary>
       [ApiProperty(ApiName = "RefDes",
                    PropertyType = "TextProperty",
-                   DataRequest = ApiDataReaderRequest.Load,
+                   DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*")]
       [Editable(Name = ResourcesGenerated.pgnREFDES,
                 Description = ResourcesGenerated.pgdREFDES,

@@ -3,12 +3,9 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Serialization;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Params;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
@@ -17,21 +14,14 @@ using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.IO.Interfaces;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.Primitives.Abstracts;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
-using QUADATO.Harness.ProjectCore.Occurrences.LoopTypes;
-using QUADATO.Harness.ProjectCore.Occurrences.Report.Summarized;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
-using QUADATO.Harness.ProjectCore.Xml;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;
 using System.Linq;
-using TG = QUADATO.Harness.Graphics.Renderables.Common.RenderableTesselationConfig.TesselGroup;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -217,7 +207,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*",
-                    PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.RequiresDataFromPG)]
+                    PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
         [Editable(Name = "pgnColor", Description = "pgdColor",
                                     Category = "pgcGeneral")]
         public FlexColor PG_Color
@@ -233,7 +223,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         [ApiProperty(ApiName = "StripeColor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StripeColor/*",
-                    PropertyType = "ColorProperty", IsReadOnly = true, Style = PropertyStyle.DoesNotRequireDesignerBinding, DataRequest = ApiDataReaderRequest.RequiresDataFromPG)]
+                    PropertyType = "ColorProperty", IsReadOnly = true, Style = PropertyStyle.OwnImplementation, DataRequest = ApiDataReaderRequest.Ui)]
         [Editable(Name = "pgnStripeColor", Description = "pgdStripeColor",
                                     Category = "pgcGeneral", ReadOnly = true)]
         public FlexColor PG_StripColor => Color_Minor;

@@ -6,21 +6,14 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Utils;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.SessionMessaging;
-using QUADATO.Harness.Core.Identification;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Relations.Visitors;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Graphics.MathLib;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Connection2;
-using QUADATO.Harness.ProjectCore.Occurrences.Helper.Structures;
-using QUADATO.Harness.ProjectCore.Occurrences.Shared;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
-using QUADATO.Harness.ProjectCore.Relations.RelationVisitors;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

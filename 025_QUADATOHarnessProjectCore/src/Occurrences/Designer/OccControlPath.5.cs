@@ -17,7 +17,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Lists;
-using QUADATO.Harness.ProjectCore.Common;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
     #region Slected Abstract Class

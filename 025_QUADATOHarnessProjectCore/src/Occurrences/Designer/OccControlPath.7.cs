@@ -9,41 +9,22 @@ using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.CollectionTypes;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.LRS;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Selection;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Interfaces;
-using QUADATO.Harness.Core.Serialization.SerializationTypes;
-using QUADATO.Harness.Core.Serialization.SerializationTypes.LRS;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.CollectionTypes;
-using QUADATO.Harness.Core.Relations.Enums.LRS;
-using QUADATO.Harness.Core.Relations.Exceptions;
 
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Renderables.Utils;
-using QUADATO.Harness.Graphics.Renderables.Base;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Geometry;
-using QUADATO.Harness.Graphics.Renderables.Geometry.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.Tools;
 
-using QUADATO.Harness.MathLib.Geometry3D;
 
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Primitives.Attributes;
-using QUADATO.Harness.ProjectCore.Occurrences.Virtual;
-using QUADATO.Harness.ProjectCore.Occurrences.Base;
-using QUADATO.Harness.ProjectCore.CableDuctClasses;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.DataTransfer;
 #endregion
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer

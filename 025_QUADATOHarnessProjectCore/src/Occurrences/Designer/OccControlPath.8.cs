@@ -11,13 +11,11 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.CoreUx.Support;
 
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Interfaces;
-using QUADATO.Harness.Core.Undo;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -25,14 +23,10 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Occurrences.Core;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.Primitives;
-using QUADATO.Harness.ProjectCore.ProjectElements;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 
-using QUADATO.Harness.Serialize;
 
 #endregion
 

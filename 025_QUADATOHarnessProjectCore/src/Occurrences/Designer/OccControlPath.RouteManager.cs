@@ -7,15 +7,10 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.ProjectCore.Occurrences.Core;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.ProjectElements;
 using QUADATO.Harness.ProjectCore.Tools;
-using QUADATO.Harness.ProjectCore.Tools.Assignment;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.Serialize;
-using QUADATO.Harness.Spilogic;
 
 #endregion
 

@@ -20,7 +20,6 @@ using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using Style = QUADATO.Harness.Graphics.Geometrics.Style;
-using QUADATO.Harness.ProjectCore.Occurrences.LibEntities;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.MathLib.Styling;
@@ -300,7 +299,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         /// Control path length without attached equipments and jackets
         /// </summary>
-        [ApiProperty(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ALL_PROPS)]
+        [ApiProperty(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder Length_VH => Utils.RoundLengthProperty((float) NonRoundedLength_VH.NumVal, FlexProject.CurrentProject?.Settings).ValueHolder;
 
@@ -327,7 +326,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         /// Control path length with res. length of attached equipment and jackets
         /// </summary>
-        [ApiProperty(ApiName = "RawLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RawLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ALL_PROPS)]
+        [ApiProperty(ApiName = "RawLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RawLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnRawLength", Description = "pgdRawLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder RawLength_VH
         {
@@ -349,7 +348,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "BendingRadiiCheck", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BendingRadiiCheck/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ALL_PROPS)]
+        [ApiProperty(ApiName = "BendingRadiiCheck", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BendingRadiiCheck/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnBendHighlighting", Description = "pgdBendHighlighting", Category = "pgcAdvanced")]
         public bool BendHighlighting
         {
@@ -363,11 +362,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ALL_PROPS)]
+        [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder OutsideDiameter => new ValueHolder(Radius * 2d, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 
-        [ApiProperty(ApiName = "Interpolation", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Interpolation/*", PropertyType = "ApiPathInterpolationAlgorithm", IsReadOnly = false, Style = PropertyStyle.ReadWriteAtFirstLoad, DataRequest = ApiDataReaderRequest.ALL_PROPS)]
+        [ApiProperty(ApiName = "Interpolation", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Interpolation/*", PropertyType = "ApiPathInterpolationAlgorithm", IsReadOnly = false, Style = PropertyStyle.ReadOnly, DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnPathInterpolationAlg", Description = "pgdPathInterpolationAlg", Category = "pgcAdvanced")]
         [ForceLoad]
         public PathInterpolationAlg Algorithm
@@ -383,7 +382,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             set => SetInterpolationAlg(value, false);
         }
 
-        [ApiProperty(ApiName = "BendingRadius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BendingRadius/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.ALL_PROPS)]
+        [ApiProperty(ApiName = "BendingRadius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BendingRadius/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnPathInterpolationRadius", Description = "pgdPathInterpolationRadius", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder PathInterpolationRadius_VH
         {
@@ -408,7 +407,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [Editable(Editor = "QUADATO.Harness.Workdesk.Controls.PropEditors.ctrlRegenerateADimensions, QUADATO.Harness.Workdesk", Name = "pgnActDimRegen", Description = "pgdActDimRegen", Category = "pgcAdvanced")]
         public IActiveDimensionable ActiveDimensionsRegen => this;
 
-        [ApiProperty(ApiName = "FixedLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedLength/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ALL_PROPS, Style = PropertyStyle.ReadWrite | PropertyStyle.ReadOnlyAtRuntime)]
+        [ApiProperty(ApiName = "FixedLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedLength/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.AllProperties, Style = PropertyStyle.Default | PropertyStyle.ReadOnly)]
         [Editable(Name = "pgnHasFixedLength", Description = "pgdHasFixedLength", Category = "pgcGeneral")]
         [ForceLoad]
         public virtual bool HasFixedLength
@@ -425,7 +424,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ForceLoad]
         public virtual bool HasFixedLength_RO => HasFixedLength;
 
-        [ApiProperty(ApiName = "RequiredLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RequiredLength/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.ALL_PROPS, Style = PropertyStyle.ReadWrite | PropertyStyle.ReadOnlyAtRuntime)]
+        [ApiProperty(ApiName = "RequiredLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RequiredLength/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.AllProperties, Style = PropertyStyle.Default | PropertyStyle.ReadOnly)]
         [Editable(Name = "pgnRequiredFixedLength", Description = "pgdRequiredFixedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public virtual ValueHolder RequiredFixedLength
@@ -441,7 +440,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
         
-        [ApiProperty(ApiName = "SnapToRequiredLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SnapToRequiredLength/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ALL_PROPS)]
+        [ApiProperty(ApiName = "SnapToRequiredLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SnapToRequiredLength/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnFixedLengthSnap", Description = "pgnFixedLengthDefaultSnapping",Category = "pgcGeneral")]
         [ForceLoad]
         public bool HasSnap
@@ -484,7 +483,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "LengthAnnotationVisibility", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LengthAnnotationVisibility/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ALL_PROPS)]
+        [ApiProperty(ApiName = "LengthAnnotationVisibility", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LengthAnnotationVisibility/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnLengthAnnotation", Description = "pgdLengthAnnotation", Category = "pgcGeneral")]
         public bool HasLengthAnnotation
         {

@@ -8,7 +8,6 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Geometrics;
@@ -268,7 +267,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [EditableAttribute(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral")]
         [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", IsReadOnly = true, DocumentationPath = "docs/members[@name='Properties']/ColorRO/*",
-            DocumentationFile = "../../Documentation/docsOccProperties.xml", DataRequest = ApiDataReaderRequest.Mandatory)]
+            DocumentationFile = "../../Documentation/docsOccProperties.xml", DataRequest = ApiDataReaderRequest.Read)]
         public virtual FlexColor Color
         {
             get { return ToTypedRenderable()?.Color ?? FlexColor.Invalid; }

@@ -5,8 +5,8 @@ using QUADATO.Harness.Common.Persistence;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WS, ApiName = "OccWsUserDefinedAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD, ApiName = "OccWdUserDefinedAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsUserDefinedAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdUserDefinedAccessory")]
     [SerializedClass("o3_custattpart")]
     public class OccCustomAttachedPart : OccAttachedPart, IUVPDOccCustomAttachedPart
     {

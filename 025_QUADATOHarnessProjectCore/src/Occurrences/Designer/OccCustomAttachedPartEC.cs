@@ -12,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [System.Serializable]
     [SerializedClass("o3_custattpartEC")]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsUserDefinedAccessoryAccessory", GenerateAccessEnd = false)]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Worksheet, ApiName = "OccWdUserDefinedAccessoryAccessory", GenerateAccessEnd = false)]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWdUserDefinedAccessoryAccessory", GenerateAccessEnd = false)]
     public class OccCustomAttachedPartEC : OccAttachedPartEC, IUVPDOccCustomAttachedPart
     {
         public OccCustomAttachedPartEC()

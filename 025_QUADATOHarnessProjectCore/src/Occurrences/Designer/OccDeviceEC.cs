@@ -12,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [Serializable]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsDeviceAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Worksheet, ApiName = "OccWdDeviceAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWdDeviceAccessory")]
     [SerializedClass("o3_devC")]
     public class OccDeviceEC : OccAssemblyBaseEC, IUVPDOccDevice
     {

@@ -6,10 +6,8 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Database;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.LibEntities.Placeholders;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Serialization;
@@ -19,10 +17,7 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Common.LibraryFiles;
-using QUADATO.Harness.Common.Outputs;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Common.Settings;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -34,8 +29,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [ApiClass(ApiName = "OccWsAuxiliaryVirtualPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
     [ApiClass(ApiName = "OccWdAuxiliaryVirtualPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "ParentRefDes", "PreferedPlating", "CavitySize", "StripLength", "MultiWireTerminal", "FunctionDefinitionName", "Customized" })]
-    [ApiPropertyRedefine(ApiName = "FixedExtraLength", PropertyType = "LengthProperty", Style = PropertyStyle.ReadWrite,
-        IsReadOnly = false, DataRequest = ApiDataReaderRequest.Yes, IsRpEnabled = GenerateRpProperty.False,
+    [ApiPropertyRedefine(ApiName = "FixedExtraLength", PropertyType = "LengthProperty", Style = PropertyStyle.Default,
+        IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read, IsRpEnabled = GenerateRpProperty.None,
         IsRpReadOnly = true, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", HpdName = "AddOnLength")]
     [SerializedClass("o3_dpinvirt")]
     public class OccDummyPinVirtual : OccVirtualPin, IUVPDOccPin
@@ -74,7 +69,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 _connectionPointDesignations = new StringList(this._name.Enumerate());
             }
         }
-        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.Yes, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*")]
+        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.Read, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*")]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral")]
         public override FlexColor Color
         {
@@ -95,7 +90,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 }
             }
         }
-        [Editable(Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder AddOnLength
         {
             set

@@ -16,11 +16,10 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore.Commands;
-using QUADATO.Harness.ProjectCore.Events;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
-using QUADATO.Harness.ProjectCore.Occurrences.Wires;
 using QUADATO.Harness.ProjectCore.Tools.Designer;
 using QUADATO.Harness.PlatformCore.Enums;
+using QUADATO.Harness.CodeGenAttributes;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

@@ -8,10 +8,8 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.CustomProperties;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
@@ -38,10 +36,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[Serializable]
 	[ApiIgnoreProperties( IgnoredPropertiesHpdNames = new[] { "Manufacturer", "Supplier", "P8Exportable" },
 	IgnoreOnlyInClassApiNames = new[] { "OccWsRapidRibbonCable", "OccWdRapidRibbonCable" })]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.FlexDesigner, ApiName = "OccWsRibbonCable")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.FlexWorkDesk, ApiName = "OccWdRibbonCable")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.FlexDesigner, ApiName = "OccWsRapidRibbonCable")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.FlexWorkDesk, ApiName = "OccWdRapidRibbonCable")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccWsRibbonCable")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdRibbonCable")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccWsRapidRibbonCable")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdRapidRibbonCable")]
 	[SerializedClass( "o3_flapath" )]
 	public class OccFlatCable : BaseMultiGraphOcc, ITypedGraphOcc<R3DFlatPath>,
 		IOccCable,
@@ -767,7 +765,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		#region Properties
 
-		[ApiProperty(ApiName = "ElClass",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ElClass/*", PropertyType = "TextProperty", DataRequest = ApiAttribute.ApiDataReaderRequest.PropertyValuesOnRequest)]
+		[ApiProperty(ApiName = "ElClass",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ElClass/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
 		[Editable( Name = "pgnClass", Description = "pgdClass", Category = "pgcAdvanced" )]
 		public string ElClass
 		{
@@ -783,7 +781,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[ApiProperty(ApiName = "SeparationCode",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SeparationCode/*", PropertyType = "TextProperty", DataRequest = ApiAttribute.ApiDataReaderRequest.PropertyValuesOnRequest)]
+		[ApiProperty(ApiName = "SeparationCode",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SeparationCode/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
 		[Editable( Name = "pgnSeparationCode", Description = "pgdSeparationCode", Category = "pgcAdvanced" )]
 		public string SeparationCode
 		{
@@ -820,7 +818,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[ApiProperty(ApiName = "Size",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.PropertyValuesOnRequest)]
+		[ApiProperty(ApiName = "Size",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
 		[Editable( Name = "pgnFCSize", Description = "pgdFCSize", Category = "pgcGeneral", ReadOnly = true )]
 		public string PG_FCSize
 		{
@@ -830,7 +828,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[ApiProperty(ApiName = "Color",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.PropertyValuesOnRequest)]
+		[ApiProperty(ApiName = "Color",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
 		[Editable( Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral", ReadOnly = true )]
 		public FlexColor Color
 		{
@@ -840,7 +838,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[ApiProperty(ApiName = "NumberOfWires",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/NumberOfWires/*", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.PropertyValuesOnRequest)]
+		[ApiProperty(ApiName = "NumberOfWires",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/NumberOfWires/*", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
 		[Editable( Name = "pgnWireCount", Description = "pgdWireCount", Category = "pgcGeneral", ReadOnly = true )]
 		public int WireCount
 		{
@@ -855,7 +853,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[ApiProperty(ApiName = "ManufacturedLength",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ManufacturedLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.PropertyValuesOnRequest)]
+		[ApiProperty(ApiName = "ManufacturedLength",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ManufacturedLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
 		public ValueHolder ProducedLength
 		{
 			get
@@ -1223,8 +1221,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			__indexer.SwapCPID( ptFromID, ptToID );
 		}
 
-		[ApiProperty(ApiName = "Length",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.PropertyValuesOnRequest)]
-		[Editable( Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.ulClass_Length )]
+		[ApiProperty(ApiName = "Length",DocumentationFile ="../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
+		[Editable( Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH )]
 		public ValueHolder Length_VH
 		{
 			get

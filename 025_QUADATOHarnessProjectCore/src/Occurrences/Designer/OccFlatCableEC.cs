@@ -10,52 +10,20 @@ using DevComponents.DotNetBar;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Proxies;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Ctrl;
-using QUADATO.Harness.Core.Ctrl.Menu;
-using QUADATO.Harness.Core.Ctrl.ToolStrips;
-using QUADATO.Harness.Core.Data.Selectors;
-using QUADATO.Harness.Core.Graphics;
-using QUADATO.Harness.Core.Graphics.Internal;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LinkedDocument;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Util;
-using QUADATO.Harness.Diagnostics;
-using QUADATO.Harness.Exceptions.Markers;
-using QUADATO.Harness.General;
-using QUADATO.Harness.GeneralUI;
-using QUADATO.Harness.Graphics.Primitives;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Primitives.Collections;
-using QUADATO.Harness.Primitves.Lib;
-using QUADATO.Harness.PlatformCore.Configuration;
-using QUADATO.Harness.PlatformCore.WorkstepInfo;
-using QUADATO.Harness.ProjectCore.Container;
-using QUADATO.Harness.ProjectCore.Interfaces;
-using QUADATO.Harness.ProjectCore.LibEntities;
-using QUADATO.Harness.ProjectCore.Locations;
-using QUADATO.Harness.ProjectCore.Occurrences.CoreDesigner;
-using QUADATO.Harness.ProjectCore.Occurrences.Data;
-using QUADATO.Harness.ProjectCore.Selection;
-using QUADATO.Harness.RefreshTables;
-using QUADATO.Harness.RefreshTables.Filters;
-using QUADATO.Harness.Rule.Data.Occurrence.TimeScheduleRules;
 
 using QUADATO.Harness.PlatformCore.Interfaces;
 
 using System.Linq;
-using QUADATO.Harness.Core.Data;
-using QUADATO.Harness.Core.Data.View;
-using QUADATO.Harness.Core.RegularExpressions;
-using QUADATO.Harness.Rule;
 using System.Drawing;
 
 //! Defining Designer-occurrences
@@ -65,8 +33,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     ///  Occurrence representing an encapsulated Flat Cable in schematic
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WSD, ApiName = "OccWsRibbonCableAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD, ApiName = "OccWdRibbonCableAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsRibbonCableAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdRibbonCableAccessory")]
     [SerializedClass("o3_fcblEC")]
     public class OccFlatCableEC : BaseEncapsulatedOcc, IOccCable
     {
@@ -148,11 +116,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "ManufacturedLength",
             PropertyType = ApiPropertyType.LengthProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ManufacturedLength/*")]
-        [Editable(Name = "pgnProducedLength", Description = "pgdProducedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uLENGTH)]
+        [Editable(Name = "pgnProducedLength", Description = "pgdProducedLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder ProducedLength
         {
             get
@@ -186,10 +154,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "Length",
             PropertyType = ApiPropertyType.LengthProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Length/*")]
-        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.uLENGTH)]
+        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [QUADATO.Harness.Core.Attributes.ForceRefreshAttribute()]
         public ValueHolder Length_VH
         {
@@ -219,7 +187,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "NumberOfWires",
             PropertyType = ApiPropertyType.DecimalProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/NumberOfWires/*")]
@@ -240,7 +208,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "Size",
             PropertyType = ApiPropertyType.TextProperty,
-            DataRequest = ApiDataReaderRequest.Manipulation,
+            DataRequest = ApiDataReaderRequest.Write,
             IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Size/*")]

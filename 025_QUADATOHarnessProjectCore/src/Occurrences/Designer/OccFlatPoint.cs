@@ -25,8 +25,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	/// Represents oriented control point - a RampOfCable - for flats
 	/// </summary>
 	[Serializable]
-	[CodeGenAttributes.ApiClass(ApiName = "OccWsRibbonControlPoint", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.DocumentSelectionWorkspace)]
-	[CodeGenAttributes.ApiClass(ApiName = "OccWdRibbonControlPoint", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.DocumentSelectionWiredrawing)]
+	[CodeGenAttributes.ApiClass(ApiName = "OccWsRibbonControlPoint", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Workspace)]
+	[CodeGenAttributes.ApiClass(ApiName = "OccWdRibbonControlPoint", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
 	[CodeGenAttributes.ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "Selectable", "Supplier", "Manufacturer", "InBom", "P8Exportable", "Color" })]
 	[SerializedClass("o3_fpt")]
 	public class OccFlatPoint : OccOrientedControlPoint, ITypedGraphOcc<R3DFlatPoint>, IFlatPoint
@@ -124,7 +124,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-		[CodeGenAttributes.ApiProperty(ApiName = "IsFoldUp", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/IsFoldUp/*", PropertyType = "BooleanProperty", IsReadOnly = false, DataRequest = CodeGenAttributes.ApiDataReaderRequest.Request, Style = CodeGenAttributes.PropertyStyle.ReadWire)]
+		[CodeGenAttributes.ApiProperty(ApiName = "IsFoldUp", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/IsFoldUp/*", PropertyType = "BooleanProperty", IsReadOnly = false, DataRequest = CodeGenAttributes.ApiDataReaderRequest.Read, Style = CodeGenAttributes.PropertyStyle.Default)]
 		[Editable(Name = "pgnFoldUpDown", Description = "pgdFoldUpDown", Category = "pgcGeneral", Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FlatFoldUpDown")]
 		public bool FoldUp
 		{
@@ -143,7 +143,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 
-		[CodeGenAttributes.ApiProperty(ApiName = "IsFoldLeft", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/IsFoldLeft/*", PropertyType = "BooleanProperty", IsReadOnly = false, DataRequest = CodeGenAttributes.ApiDataReaderRequest.Request, Style = CodeGenAttributes.PropertyStyle.ReadWire)]
+		[CodeGenAttributes.ApiProperty(ApiName = "IsFoldLeft", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/IsFoldLeft/*", PropertyType = "BooleanProperty", IsReadOnly = false, DataRequest = CodeGenAttributes.ApiDataReaderRequest.Read, Style = CodeGenAttributes.PropertyStyle.Default)]
 		[Editable(Name = "pgnFoldLeftRight", Description = "pgdFoldLeftRight", Category = "pgcGeneral", Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FlatFoldLeftRight")]
 		public bool FoldLeft
 		{
@@ -162,7 +162,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			return baseType | (PointType & FoldType.FOLD_DIR);
 		}
 
-		[Editable(Name = "pgnBendRadius", Description = "pgdBendRadius", Category = "pgcGeneral", UnitClass = UNIT_CLASS.UC_LENGTH)]
+		[Editable(Name = "pgnBendRadius", Description = "pgdBendRadius", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 		[ForceRefresh]
 		public ValueHolder DBG_BendRadius 
 		{
@@ -367,7 +367,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		}
 
 
-		[CodeGenAttributes.ApiProperty(ApiName = "FoldType", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FoldType/*", PropertyType = "ApiFoldType", IsReadOnly = false, DataRequest = CodeGenAttributes.ApiDataReaderRequest.Request, Style = CodeGenAttributes.PropertyStyle.ReadWire)]
+		[CodeGenAttributes.ApiProperty(ApiName = "FoldType", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FoldType/*", PropertyType = "ApiFoldType", IsReadOnly = false, DataRequest = CodeGenAttributes.ApiDataReaderRequest.Read, Style = CodeGenAttributes.PropertyStyle.Default)]
 		public FoldType PointType
 		{
 			get

@@ -16,8 +16,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// The actual geometry retrieved by the load-3d-library-item-method is a R3DFlatSuperPin.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WireSet, ApiName = "OccWsRibbonPin")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wiredoc, ApiName = "OccWdRibbonPin")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWsRibbonPin")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdRibbonPin")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "Exportable3D" })]
     [ApiPropertyRedefine(
         ApiName = "RefDes",
@@ -25,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         DocumentationPath = "docs/members[@name='Properties']/RefDesRO/*",
         PropertyType = "TextProperty",
         IsReadOnly = true,
-        DataRequest = ApiDataReaderRequest.ReadData,
+        DataRequest = ApiDataReaderRequest.Read,
         HpdName = "ParentRefDes")]
     [SerializedClass("o3_fspin")]
     public class OccFlatSuperPin : OccSuperPin, IFlatPoint, ITypedGraphOcc<R3DFlatSuperPin>

@@ -17,8 +17,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     ///     The flexible tubing occurrence.
     /// </summary>
     [Serializable]
-    [ApiClass(ApiName = "OccWsFlexibleTubing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WSK)]
-    [ApiClass(ApiName = "OccWdFlexibleTubing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD)]
+    [ApiClass(ApiName = "OccWsFlexibleTubing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+    [ApiClass(ApiName = "OccWdFlexibleTubing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "InBom", "P8Exportable", "Length_VH", "Supplier", "Manufacturer" })]
     [SerializedClass("o3_flextube")]
     public class OccFlexTubing : OccSurfaceProtectionBase, IUVPDOccFlexTubing
@@ -63,7 +63,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "OutsideDiameter", PropertyType = "LengthProperty", IsReadOnly = true)]
         [DocumentationInclude(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length_Length)]
+        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter_VH => this.OuterDiameter.ValueHolder;
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "InsideDiameter", PropertyType = "LengthProperty", IsReadOnly = true)]
         [DocumentationInclude(ApiName = "InsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/InsideDiameter/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnInnerDiameter", Description = "pgdInnerDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length_Length)]
+        [Editable(Name = "pgnInnerDiameter", Description = "pgdInnerDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder InnerDiameter_VH => this.InnerDiameter.ValueHolder;
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "MinBendingRadiusFactor", PropertyType = "DecimalProperty", IsReadOnly = true)]
         [DocumentationInclude(ApiName = "MinBendingRadiusFactor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length_Length1)]
+        [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder MinBendRadius_VH => this.MinBendRadius.ValueHolder;
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "FillRatio", IsReadOnly = false, PropertyType = "PercentProperty")]
         [DocumentationInclude(ApiName = "FillRatio", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FillRatio/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnFillRatioMax", Description = "pgdFillRatioMax", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Fill_Ratio)]
+        [Editable(Name = "pgnFillRatioMax", Description = "pgdFillRatioMax", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
         [ForceRefresh]
         public ValueHolder FillRatioMax_VH
         {

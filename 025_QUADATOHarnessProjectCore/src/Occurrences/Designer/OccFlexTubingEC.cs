@@ -4,17 +4,12 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Logging;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Generic;
-using QUADATO.Harness.Core.Globalization;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Providers;
 using QUADATO.Harness.PlatformCore.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
@@ -23,8 +18,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// Repräsentiert eine Schutzschlauchart in einem Design.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Circuit, ApiName = "OccWsFlexibleTubingAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Terminal, ApiName = "OccWdFlexibleTubingAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "OccWsFlexibleTubingAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Device, ApiName = "OccWdFlexibleTubingAccessory")]
     [SerializedClass("o3_flextubeEC")]
     public class OccFlexTubingEC : OccSurfaceProtectionBaseEC, IUVPDOccFlexTubing
     {
@@ -57,13 +52,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile="../../Documentation/docsOccProperties.xml",
             DocumentationPath="docs/members[@name='Properties']/OutsideDiameter/*",
             PropertyType="LengthProperty",
-            DataRequest=ApiDataReaderRequest.No, 
+            DataRequest=ApiDataReaderRequest.None, 
             IsReadOnly = true)]
         [Editable(
             Name = "pgnOutsideDiameter",
             Description = "pgdOutsideDiameter",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         public ValueHolder OutsideDiameter_VH
         {
@@ -77,13 +72,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/InsideDiameter/*",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.No,
+            DataRequest = ApiDataReaderRequest.None,
             IsReadOnly = true)]
         [Editable(
             Name = "pgnInnerDiameter",
             Description = "pgdInnerDiameter",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         public ValueHolder InnerDiameter_VH
         {
@@ -97,13 +92,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*",
             PropertyType = "DecimalProperty",
-            DataRequest = ApiDataReaderRequest.No, 
+            DataRequest = ApiDataReaderRequest.None, 
             IsReadOnly = true)]
         [Editable(
             Name = "pgnMaxBendRadius",
             Description = "pgdMaxBendRadius",
             Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.Factor
+            UnitClass = UNIT_CLASS.RATIO
         )]
         public ValueHolder MinBendRadius_VH
         {
@@ -117,13 +112,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/FillRatio/*",
             PropertyType = "PercentProperty",
-            DataRequest = ApiDataReaderRequest.No, 
+            DataRequest = ApiDataReaderRequest.None, 
             IsReadOnly = true)]
         [Editable(
             Name = "pgnFillRatioMax",
             Description = "pgdFillRatioMax",
             Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.Percentage,
+            UnitClass = UNIT_CLASS.RATIO,
             ReadOnly = true
         )]
         [ForceRefresh]

@@ -4,7 +4,6 @@ using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Occurrences.Occurrence_Properties;
 using System;
 using System.Collections.Generic;
 

@@ -13,7 +13,6 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Relations;
 using QUADATO.Harness.StdProviders.Support.ADXXOccurrences;
 using System;
 using System.Collections.Generic;
@@ -42,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		protected string _description = string.Empty;
 
 		[ApiProperty(ApiName = "ERPNumber", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ERPNumberRW/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Read)]
-		[Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Text)]
+		[Editable(Name = "pgnERPNumber", Description = "pgdERPNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.STRING)]
 		public string ERPNumberCustom
 		{
 			get
@@ -57,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		}
 
 		[ApiProperty(ApiName = "Description", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Description/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Read)]
-		[Editable(Name = "pgnDescription", Description = "pgdDescription", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Text)]
+		[Editable(Name = "pgnDescription", Description = "pgdDescription", Category = "pgcGeneral", UnitClass = UNIT_CLASS.STRING)]
 		public string Description
 		{
 			get
@@ -72,7 +71,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		}
 
 		[ApiProperty(ApiName = "PartNumber", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PartNumber/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Read)]
-		[Editable(Name = "pgnPartNumber", Description = "pgdPartNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Text)]
+		[Editable(Name = "pgnPartNumber", Description = "pgdPartNumber", Category = "pgcGeneral", UnitClass = UNIT_CLASS.STRING)]
 		public string PartNumber
 		{
 			get

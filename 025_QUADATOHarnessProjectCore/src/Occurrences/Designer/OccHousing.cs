@@ -2,7 +2,6 @@ using System;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.ProjectCore.Connectivity;
 using QUADATO.Harness.Core.Props.Collections;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer

@@ -19,7 +19,6 @@ using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Serializers;
-using QUADATO.Harness.Graphics.Textures;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.StdProviders.Support.ADXXOccurrences;
@@ -138,7 +137,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		}
 
 		[ApiProperty(ApiName = "Height", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Height/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Read)]
-		[Editable(Category="pgcAdvanced", Description="pgdHeight", Name="pgnHeight", UnitClass=UNIT_CLASS.Length)]
+		[Editable(Category="pgcAdvanced", Description="pgdHeight", Name="pgnHeight", UnitClass=UNIT_CLASS.LENGTH)]
 		[ForceRefresh()]
 		public ValueHolder Height_VH
 		{
@@ -200,7 +199,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		}
 
 		[ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Width/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Read)]
-		[Editable(Category="pgcAdvanced", Description="pgdWidth", Name="pgnWidth", UnitClass=UNIT_CLASS.Length)]
+		[Editable(Category="pgcAdvanced", Description="pgdWidth", Name="pgnWidth", UnitClass=UNIT_CLASS.LENGTH)]
 		[ForceRefresh()]
 		public ValueHolder Width_VH
 		{

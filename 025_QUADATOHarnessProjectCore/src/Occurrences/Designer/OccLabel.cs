@@ -5,12 +5,9 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Entities;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Propagations;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Rep;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -19,10 +16,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Interpolation.Flat;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.PlatformCore.Undo;
-using QUADATO.Harness.ProjectCore.Management;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Utils;
 using QUADATO.Harness.CodeGenAttributes;
 using System.Linq;
 
@@ -30,15 +24,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
     // Persisted under the tag "o3_label" and exposed to the API under four names; the wire-level
     // API names drop the part properties listed in the second ignore attribute.
     [Serializable]
-    [ApiClass(ApiName = "OccWsLabel", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematics, GenerateAccessEnd = false)]
-    [ApiClass(ApiName = "OccWdLabel", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Introduction, GenerateAccessEnd = false)]
-    [ApiClass(ApiName = "BaseWsLabel", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematics)]
-    [ApiClass(ApiName = "BaseWdLabel", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Introduction)]
+    [ApiClass(ApiName = "OccWsLabel", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, GenerateAccessEnd = false)]
+    [ApiClass(ApiName = "OccWdLabel", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Documentation, GenerateAccessEnd = false)]
+    [ApiClass(ApiName = "BaseWsLabel", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
+    [ApiClass(ApiName = "BaseWdLabel", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Documentation)]
     [SerializedClass("o3_label")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "MaxDiameter_VH" })]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "Exportable3D", "Supplier", "Manufacturer", "InBom", "P8Exportable", "PathInterpolationRadius_VH", "PathInterpolationRadiusReal_VH", "Width_VH", "CustomizedText", "Color", "Anchored" }, IgnoreOnlyInClassApiNames = new[] { "OccWsLabel", "OccWdLabel" })]
-    [ApiPropertyRedefine(ApiName = "Width", PropertyType = "LengthProperty", DocumentationPath = @"docs/members[@name='Properties']/Size/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = false, HpdName = "Width_VH", DataRequest = ApiDataReaderRequest.Yes)]
-    [ApiPropertyRedefine(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", IsReadOnly = false, HpdName = "Color", DataRequest = ApiDataReaderRequest.Yes)]
+    [ApiPropertyRedefine(ApiName = "Width", PropertyType = "LengthProperty", DocumentationPath = @"docs/members[@name='Properties']/Size/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = false, HpdName = "Width_VH", DataRequest = ApiDataReaderRequest.Read)]
+    [ApiPropertyRedefine(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", IsReadOnly = false, HpdName = "Color", DataRequest = ApiDataReaderRequest.Read)]
     public class OccLabel : OccTie, ITypedGraphOcc<R3DFlexiblePointBase>, ILibraryPart, IOccLabel {
         /// <summary>
         /// Hodnota textu Labelu
@@ -224,7 +218,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         /// Použitá šírka spoje
         /// </summary>
         /// <value>Šírka spoje</value>
-        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.DUCT_SIZE)]
+        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder Width_VH {
             get { return _width; }
             // Every width change calls Update, which redraws with the new value.
@@ -254,7 +248,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         /// <para>Ak je customizovany nepozaduje se jeho prepisovani pri zmene vodice/kabelu odkazujiciho sa na Label</para> 
         /// </summary>
         /// <value>⊤ = je customizovany, ⊥ instance je považovaná za standardní</value>
-        [ApiProperty(ApiName = "Customized", PropertyType = "BooleanProperty", DocumentationPath = @"docs/members[@name='Properties']/Customized/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", DataRequest = ApiDataReaderRequest.Yes)]
+        [ApiProperty(ApiName = "Customized", PropertyType = "BooleanProperty", DocumentationPath = @"docs/members[@name='Properties']/Customized/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", DataRequest = ApiDataReaderRequest.Read)]
         public bool CustomizedText {
             get { return _customizedText; }
             // Marking the whole document dirty forces a full redraw, and the tree view name is

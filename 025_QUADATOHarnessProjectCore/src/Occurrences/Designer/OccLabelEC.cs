@@ -4,37 +4,23 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Context;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibEntities.Builders;
-using QUADATO.Harness.Core.Plugins;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Snapshot;
-using QUADATO.Harness.Extensions;
-using QUADATO.Harness.MathLib.Primitives;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.MathLib.Topology;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Common.Helpers;
-using QUADATO.Harness.ProjectCore.Common.Properties;
-using QUADATO.Harness.ProjectCore.Core.Actualization;
-using QUADATO.Harness.ProjectCore.Core.Updates;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.ExtENV;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Primitives;
-using QUADATO.Harness.ProjectCore.Occurrences.NonGraphical.Designer;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
+using QUADATO.Harness.Common.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
 	/// <summary>
 	/// Occurrence of a label. Label is a name tag for wire end. Normally it is a text displayed on the wire intended to be mounted on wrire to identyfy its wire endings.
 	/// </summary>
-	[Serializable, SerializedClass("o3_labelEC"), ApiClass(ApiName = "OccWsLabelAccessory",  DocumentSelection = ApiAttribute.DocumentSelectionFlags.Spatial), ApiClass(ApiName = "OccWdLabelAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
+	[Serializable, SerializedClass("o3_labelEC"), ApiClass(ApiName = "OccWsLabelAccessory",  DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer), ApiClass(ApiName = "OccWdLabelAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
 	public class OccLabelEC : BaseEncapsulatedOcc, IOccLabel, IOccurrence, IRelationTarget, ICloneable,
 							   ISelectableHl<BaseOccurrence>, ISelectable<BaseOccurrence>,
 							   ITreeEntityDescriptor<BaseOccurrence>, ITreeEntity<BaseOccurrence>, IIDentifiable,
@@ -140,7 +126,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         ///   <c>true</c> if [customized text]; otherwise, <c>false</c>.
         /// </value>
-        [ApiProperty(ApiName = "Customized", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Customized/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.CurrentState)]
+        [ApiProperty(ApiName = "Customized", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Customized/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ReadOnly)]
         public bool CustomizedText
 		{
 			get { return _customizedText; }
@@ -160,7 +146,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// <value>
 		/// The color.
 		/// </value>
-        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CurrentState)]
+        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
 		[Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral", ReadOnly = true)]
 		public virtual FlexColor Color
 		{

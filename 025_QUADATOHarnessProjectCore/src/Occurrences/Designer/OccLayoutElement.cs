@@ -171,7 +171,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// Layout space that collects enclosures and can hold one placeholder enclosure.
     /// </summary>
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsLayoutSpace")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wire, ApiName = "OccWdLayoutSpace")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdLayoutSpace")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[]
     {
         "Exportable3D"

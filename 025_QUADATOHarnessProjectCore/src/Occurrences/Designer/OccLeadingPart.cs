@@ -13,7 +13,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
-using QUADATO.Harness.ProjectCore.Occurrences.Routing;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using System;
@@ -28,8 +27,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [Serializable]
     [SerializedClass("o3_lp")]
-    [ApiClass(ApiName = "BaseWsLeadingPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Ws)]
-    [ApiClass(ApiName = "BaseWdLeadingPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wd)]
+    [ApiClass(ApiName = "BaseWsLeadingPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+    [ApiClass(ApiName = "BaseWdLeadingPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
     public class OccLeadingPart : BaseGraphOccWsp, ITypedGraphOcc<R3DLeadingPath>, ILibraryPart, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IPlatformSynchronizable, IOccGroupMaster, ITransformRelatedObjects, IUVPDOccLeadingPart
     {
         /// <summary>
@@ -421,7 +420,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// class is <see cref="UNIT_CLASS.DISTANCE"/>.
         /// </summary>
         /// <value>The translation (position)</value>
-        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", UnitClass = UNIT_CLASS.DISTANCE, ReadOnly = true)]
+        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolderList Translation_VH_R { get { return base.Translation_VH; } }
 
         /// <summary>

@@ -1,12 +1,10 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Xml;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
@@ -19,26 +17,26 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer;
 /// and cannot be edited through the scripting interface.
 /// </summary>
 [Serializable]
-[ApiClass("OccWsLoom", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WORK_SCHEMA)]
-[ApiClass("OccWdLoom", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WIRING)]
+[ApiClass("OccWsLoom", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+[ApiClass("OccWdLoom", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
 [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "InBom", "P8Exportable", "Length_VH", "Supplier", "Manufacturer" })]
 [SerializedClass("o3_loom")]
 public class OccLoom : OccSurfaceProtectionBase, IUVPDOccLoom, IUVPOccurrence, IUVPLibProperties
 {
 	// Shown in the editor as the maximum diameter. It returns the holder of the catalogue property
 	// itself, not a copy.
-	[Editable("pgnMaxDiameter", "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_LENGTH)]
+	[Editable("pgnMaxDiameter", "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 	public ValueHolder OutsideDiameter_VH => MaxDiameter.ValueHolder;
 
-	[ApiProperty(ApiName = "Thickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Thickness/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
-	[Editable("pgnThickness", "pgdThickness", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_LENGTH)]
+	[ApiProperty(ApiName = "Thickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Thickness/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
+	[Editable("pgnThickness", "pgdThickness", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 	public ValueHolder Thickness_VH => Thickness.ValueHolder;
 
 	// Unlike wrap tape, the thickness is not scaled by layers. The catalogue value is returned as
 	// is.
 	public Property Thickness => LibEntity.Thickness;
 
-	[ApiProperty(ApiName = "MaximalDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaximalDiameter/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
+	[ApiProperty(ApiName = "MaximalDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaximalDiameter/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
 	public Property MaxDiameter => LibEntity.MaxDiameter;
 
 	// Null if the library entity is not a Loom, in which case every property above throws when

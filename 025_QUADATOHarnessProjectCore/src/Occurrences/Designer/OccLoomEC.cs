@@ -4,17 +4,12 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Logging;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Generic;
-using QUADATO.Harness.Core.Globalization;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Providers;
 using QUADATO.Harness.PlatformCore.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
@@ -23,8 +18,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// Repräsentiert eine Leitungsschutzhülse in einem Design.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Circuit, ApiName = "OccWsLoomAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Terminal, ApiName = "OccWdLoomAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "OccWsLoomAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Device, ApiName = "OccWdLoomAccessory")]
     [SerializedClass("o3_loomEC")]
     public class OccLoomEC : OccSurfaceProtectionBaseEC, IUVPDOccLoom
     {
@@ -47,7 +42,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnMaxDiameter",
             Description = "pgdMaxDiameter",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         public ValueHolder OutsideDiameter_VH
         {
@@ -61,13 +56,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Thickness/*",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.No, 
+            DataRequest = ApiDataReaderRequest.None, 
             IsReadOnly = true)]
         [Editable(
             Name = "pgnThickness",
             Description = "pgdThickness",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         public ValueHolder Thickness_VH
         {
@@ -101,7 +96,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/MaximalDiameter/*",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.No,
+            DataRequest = ApiDataReaderRequest.None,
             IsReadOnly = true)]
         public Property MaxDiameter
         {

@@ -11,7 +11,6 @@ using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Common.Traits;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
@@ -22,8 +21,8 @@ using QUADATO.Harness.MathLib.Extensions;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Harness, ApiName = "OccWsLoop")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Spec, ApiName = "OccWdLoop")] 
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccWsLoop")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Documentation, ApiName = "OccWdLoop")] 
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] {"Supplier", "Manufacturer"})]
     [SerializedClass("o3_loopLP")]
     public class OccLoop : OccGrommetBase, IUVPDOccLoop
@@ -49,7 +48,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "NumberOfLoops", DocumentationFile = "../../Documentation/docsOccProperties.xml",
                      DocumentationPath = "docs/members[@name='Properties']/NumberOfLoops/*",
                      PropertyType = "UnsignedIntegerProperty",
-                     DataRequest = ApiDataReaderRequest.Editable)]
+                     DataRequest = ApiDataReaderRequest.Write)]
         [Editable(Name = "pgnLoopNumber", Description = "pgdLoopNumber", Category = "pgcGeneral")]
         [ForceRefresh]
         public int LoopCount
@@ -73,8 +72,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "Diameter", DocumentationFile = "../../Documentation/docsOccProperties.xml",
                      DocumentationPath = "docs/members[@name='Properties']/Diameter/*",
                      PropertyType = "LengthProperty",
-                     DataRequest = ApiDataReaderRequest.Editable)]
-        [Editable(Name = "pgnDiameter", Description = "pgnDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.WIRE_LENGTH)]
+                     DataRequest = ApiDataReaderRequest.Write)]
+        [Editable(Name = "pgnDiameter", Description = "pgnDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public ValueHolder Diameter_VH
         {
@@ -100,8 +99,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml",
                      DocumentationPath = "docs/members[@name='Properties']/LoopLength/*",
                      PropertyType = "LengthProperty",
-                     IsReadOnly = true, DataRequest = ApiDataReaderRequest.Editable)]
-        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.WIRE_LENGTH)]
+                     IsReadOnly = true, DataRequest = ApiDataReaderRequest.Write)]
+        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public ValueHolder Length_VH
         {

@@ -1,6 +1,5 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Persistence.Active;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Graphics.LoadContext;

@@ -6,8 +6,8 @@ using QUADATO.Harness.Common.Persistence;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WS, ApiName = "OccWsMultipleSeal")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD, ApiName = "OccWdMultipleSeal")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsMultipleSeal")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdMultipleSeal")]
     [SerializedClass("o3_mpseal")]
     public class OccMultiplePinSeal : OccAttachedPart, IUVPDOccMultiplePinSeal
     {

@@ -10,7 +10,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [System.Serializable]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsMultipleSealAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Worksheet, ApiName = "OccWdMultipleSealAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWdMultipleSealAccessory")]
     [SerializedClass("o3_mpsealEC")]
     public class OccMultiplePinSealEC : OccAttachedPartEC, IUVPDOccMultiplePinSeal
     {

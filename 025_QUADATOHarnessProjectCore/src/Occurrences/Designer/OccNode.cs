@@ -22,7 +22,6 @@ using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Extensions;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using QUADATO.Harness.ProjectCore.Organization.Extensions;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
@@ -386,7 +385,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         /// <returns>Pin collection</returns>
         public IEnumerable<IOccPin> Pins => _organizer?.GetMasterOccs(this, RelationType.ASO_OBJECTS_NODE)?.OfType<IOccPin>() ?? Enumerable.Empty<IOccPin>();
 
-        [Editable(Name = "pgnUntwisted", Description = "pgdUntwisted", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnUntwisted", Description = "pgdUntwisted", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder UntwistedLength {
             // With graphical stripping the untwisted length is forced to 0 and that 0 overwrites
             // the stored value, so a value set earlier is lost on the next read.
@@ -406,7 +405,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             }
         }
 
-        [Editable(Name = "pgnUntwisted", Description = "pgdUntwisted", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnUntwisted", Description = "pgdUntwisted", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder UntwistedLengthReadOnly => UntwistedLength;
 
         [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlCustomizeStripLength, QUADATO.Harness.Designer", Name = "pgnCustomizedStripLength", Description = "pgdCustomizedStripLength", Category = "pgcGeneral")]
@@ -430,7 +429,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             }
         }
 
-        [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public ValueHolder StripLength {
             // Reading recalculates the value from wire, pin, terminal or graphic data whenever
@@ -465,7 +464,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             }
         }
 
-        [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder StripLengthReadOnly => StripLength;
 
         [ApiProperty(ApiName = "Coating", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Coating/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
@@ -484,7 +483,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             }
         }
 
-        [Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public ValueHolder CoatingLength {
             get {
@@ -524,7 +523,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             }
         }
 
-        [Editable(Name = "pgnCoatingMaterial", Description = "pgdCoatingMaterial", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnCoatingMaterial", Description = "pgdCoatingMaterial", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public CoatingMaterial CoatingMaterial {
             get {
@@ -543,7 +542,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         public string CoatingMaterialStr => Singleton<LRS>.Instance.GetEnum<CoatingMaterial>("PropGrid", CoatingMaterial);
 
         [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence)]
-        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter {
             get {
                 var wire = GetWire();
@@ -640,7 +639,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         }
 
         [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence)]
-        [Editable(Name = "pgnCoreSize", Description = "pgdCoreDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Area)]
+        [Editable(Name = "pgnCoreSize", Description = "pgdCoreDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
         public ValueHolder CoreDiameter {
             get {
                 var wire = GetWire();

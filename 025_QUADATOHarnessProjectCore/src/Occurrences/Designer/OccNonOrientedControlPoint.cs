@@ -27,7 +27,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Selectable", "Color" })]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "InBom", "P8Exportable", "PathInterpolationRadiusReal_VH", "PathInterpolationRadius_VH", "Supplier", "Manufacturer" }
         , InheritThisAttribute = false)]
-    [ApiPropertyRedefine(ApiName = "QuadatoExport", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/QuadatoExport/*", DataRequest = ApiDataReaderRequest.NoReadersForRead, 
+    [ApiPropertyRedefine(ApiName = "QuadatoExport", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/QuadatoExport/*", DataRequest = ApiDataReaderRequest.None, 
         HpdName = "P8Exportable", PropertyType = "BooleanProperty", IsRpEnabled = GenerateRpProperty.None)]
     [SerializedClass("o3_ncpt")]
     public class OccNonOrientedControlPoint : OccControlPoint, ITypedGraphOcc<R3DNonOrientedControlPoint>
@@ -62,10 +62,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         #region public properties
 
         [ApiProperty(ApiName = "BendingRadius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BendingRadius/*",
-            PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.NoReadersForRead,
+            PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.None,
                DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
         [Editable(Name = "pgnPathInterpolationRadius", Description = "pgdPathInterpolationRadius", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.PHYSICS_LENGTH)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public ValueHolder PathInterpolationRadius_VH
         {
@@ -99,10 +99,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         [ApiProperty(ApiName = "ActualBendingRadius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ActualBendingRadius/*",
-            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.NoReadersForRead,
+            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None,
                 DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
         [Editable(Name = "pgnPathInterpolationRadiusReal", Description = "pgdPathInterpolationRadiusReal", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.PHYSICS_LENGTH)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder PathInterpolationRadiusReal_VH
         {
             get

@@ -13,7 +13,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.StdProviders.Installers;
-using QUADATO.Harness.Primitives.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

@@ -9,9 +9,7 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Collections;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
@@ -30,8 +28,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [Serializable]
     [Common.Persistence.SerializedClass("o3_part")]
-    [CodeGenAttributes.ApiClass(ApiName = "OccWsPart", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.WiringScheme)]
-    [CodeGenAttributes.ApiClass(ApiName = "OccWdPart", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Wiring)]
+    [CodeGenAttributes.ApiClass(ApiName = "OccWsPart", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
+    [CodeGenAttributes.ApiClass(ApiName = "OccWdPart", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
     public class OccPart : OccPartBase, ILibraryPart, IUVPDOccPart
     {
         #region Field
@@ -139,7 +137,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             get { return true; }
         }
 
-        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlScaleEdit, QUADATO.Harness.Designer", Description = "pgdScale", Name = "pgnScale", Category = "pgcPosition", UnitClass = UNIT_CLASS.cucRatio)]
+        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlScaleEdit, QUADATO.Harness.Designer", Description = "pgdScale", Name = "pgnScale", Category = "pgcPosition", UnitClass = UNIT_CLASS.RATIO)]
         public override ValueHolder Scale_VH
         {
             get
@@ -159,8 +157,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             PropertyType = "TransformProperty<LengthProperty>",
             IsReadOnly = false,
             IsRpReadOnly = true,
-            DataRequest = CodeGenAttributes.ApiDataReaderRequest.NeedTopUp)]
-        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Description = "pgdTranslation", Name = "pgnTranslation", Category = "pgcPosition", ReadOnly = true, UnitClass = UNIT_CLASS.cucLength)]
+            DataRequest = CodeGenAttributes.ApiDataReaderRequest.Read)]
+        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Description = "pgdTranslation", Name = "pgnTranslation", Category = "pgcPosition", ReadOnly = true, UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolderList Translation_VH_R
         {
             get { return base.Translation_VH; }
@@ -173,8 +171,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             PropertyType = "TransformProperty<AngleProperty>",
             IsReadOnly = false,
             IsRpReadOnly = true,
-            DataRequest = CodeGenAttributes.ApiDataReaderRequest.NeedTopUp)]
-        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DRotationEditor, QUADATO.Harness.Designer", Description = "pgdRotation", Name = "pgnRotation", Category = "pgcPosition", ReadOnly = true, UnitClass = UNIT_CLASS.cucAngle)]
+            DataRequest = CodeGenAttributes.ApiDataReaderRequest.Read)]
+        [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DRotationEditor, QUADATO.Harness.Designer", Description = "pgdRotation", Name = "pgnRotation", Category = "pgcPosition", ReadOnly = true, UnitClass = UNIT_CLASS.ANGLE)]
         public ValueHolderList Rotation_VH_R
         {
             get { return base.Rotation_VH; }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Dimensioning;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
@@ -11,16 +10,12 @@ using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Generating;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.ProjectCore.CoreObjects;
-using QUADATO.Harness.Common.Titling;
-using LoadContext = QUADATO.Harness.Core.Occurrences.LoadContext;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
     /// <summary>
@@ -73,7 +68,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             PropertyType = "DecimalProperty",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Transparency/*",
-            DataRequest = ApiDataReaderRequest.Generate,
+            DataRequest = ApiDataReaderRequest.Read,
             Style = PropertyStyle.EnabledIfOriginalMaterialExists)]
         [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlColorSlider, QUADATO.Harness.Designer",
             Name = "pgnTransparency", Description = "pgdTransparency", Category = "pgcGeneral")]
@@ -140,7 +135,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             PropertyType = "MaterialInfo",
             IsReadOnly = false,
             IsRpReadOnly = true,
-            DataRequest = ApiDataReaderRequest.Generate)]
+            DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PIMaterialSelectorStudioPart", Name = "pgnMaterial",
             Description = "pgdMaterial", Category = "pgcGeneral")]
         [ForceLoad]

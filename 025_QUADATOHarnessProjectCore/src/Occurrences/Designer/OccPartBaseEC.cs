@@ -1,22 +1,14 @@
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Enums;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Logging;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Generic;
-using QUADATO.Harness.Core.Globalization;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Providers;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Services;
-using QUADATO.Harness.ProjectCore.Relations;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

@@ -22,8 +22,6 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore.FunctionDefinitions;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Formboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Harness;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
@@ -35,8 +33,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [ApiClass(ApiName = "OccWsInlineRibbonPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.LdContext)]
     [ApiClass(ApiName = "OccWsPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.LdContext)]
-    [ApiClass(ApiName = "OccWdInlineRibbonPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WdContext)]
-    [ApiClass(ApiName = "OccWdPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WdContext)]
+    [ApiClass(ApiName = "OccWdInlineRibbonPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
+    [ApiClass(ApiName = "OccWdPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]{"Supplier","Manufacturer","InBom","P8Exportable","Color"})]
     //Ignored only in inline pin case
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] {"MultiWireTerminal","PreferedPlating",
@@ -48,15 +46,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
     //for ws pin and wd pin property FixedExtraLength is read only
     [ApiPropertyRedefine(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", ApiClassNames = new string[]{"OccWsPin"},
-        PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes, IsRpEnabled = GenerateRpProperty.GenerateRpPropertyYes, IsRpReadOnly = false,
-        Style = PropertyStyle.Dynamic, HpdName = "AddOnLength")]
+        PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, IsRpEnabled = GenerateRpProperty.Generate, IsRpReadOnly = false,
+        Style = PropertyStyle.Calculated, HpdName = "AddOnLength")]
     [ApiPropertyRedefine(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", ApiClassNames = new string[]{"OccWdPin"},
-        PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes, IsRpEnabled = GenerateRpProperty.GenerateRpPropertyYes, IsRpReadOnly = false,
+        PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, IsRpEnabled = GenerateRpProperty.Generate, IsRpReadOnly = false,
         HpdName = "AddOnLength")]
     //Inline pin case
     [ApiPropertyRedefine(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*",
         ApiClassNames = new string[] { "OccWsInlineRibbonPin", "OccWdInlineRibbonPin" },
-        PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes, HpdName = "AddOnLength")]
+        PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, HpdName = "AddOnLength")]
     public class OccPin : OccOrientedControlPoint, ITypedGraphOcc<R3DPinBase>, IOccPinDesignation, IOccPin
     {
         #region Data members
@@ -171,7 +169,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         /// Parent connector RefDes
         /// </summary>
-        [ApiProperty(ApiName = "RefDes", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+        [ApiProperty(ApiName = "RefDes", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnREFDES", Description = "pgdREFDES", Category = "pgcGeneral")]
         [ForceRefresh]
         public string ParentRefDes
@@ -246,7 +244,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Flag determines if special multiple wire terminalation is allowed.
         /// This flag is set from user, and depends on PinInfo property MultipleWireTerminal
         /// </summary>
-        [ApiProperty(ApiName = "MultipleWireTerminal", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MultipleWireTerminal/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+        [ApiProperty(ApiName = "MultipleWireTerminal", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MultipleWireTerminal/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnMultipleWireTerminal", Description = "pgdMultipleWireTerminal", Category = "pgcAdvanced")]
         public virtual bool MultiWireTerminal
         {
@@ -260,10 +258,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Get by pin info, or value from Preferred value from connector if is not customized
         /// </summary>
         [ApiProperty(ApiName = "PreferredCoating", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PreferredCoating/*", ApiClassNames = new string[]{"OccWsInlineRibbonPin","OccWdInlineRibbonPin","OccWsPin"},
-            Style = PropertyStyle.Dynamic, PropertyType = "TextProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.GenerateRpPropertyYes, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+            Style = PropertyStyle.Calculated, PropertyType = "TextProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.Generate, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.Read)]
         [ApiProperty(ApiName = "PreferredCoating", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PreferredCoating/*", ApiClassNames = new string[]{"OccWdPin"},
-            PropertyType = "TextProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.GenerateRpPropertyYes, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
-        [Editable(Name = "pgnPreferedPlating", Description = "pgdPlating", Category = "pgcGeneral", UnitClass = UNIT_CLASS.UNIT_CLASS_STRING)]
+            PropertyType = "TextProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.Generate, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnPreferedPlating", Description = "pgdPlating", Category = "pgcGeneral", UnitClass = UNIT_CLASS.STRING)]
         public string PreferedPlating
         {
             get
@@ -277,8 +275,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// This begins contact part and retains also for terminated connections.
         /// Set won't have any effect since proper value is specified in connector module.
         /// </summary>
-        [ApiProperty(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
-        [Editable(Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.UNIT_CLASS_LENGTH, ReadOnly = true)]
+        [ApiProperty(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public virtual ValueHolder AddOnLength
         {
             get
@@ -293,10 +291,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Get by pin info, or maximal designated cavity size if is not customized
         /// </summary>
         [ApiProperty(ApiName = "CavitySize", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CavitySize/*", ApiClassNames = new string[]{"OccWsInlineRibbonPin","OccWdInlineRibbonPin","OccWsPin"},
-            Style = PropertyStyle.Dynamic, PropertyType = "LengthProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.GenerateRpPropertyYes, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+            Style = PropertyStyle.Calculated, PropertyType = "LengthProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.Generate, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.Read)]
         [ApiProperty(ApiName = "CavitySize", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CavitySize/*", ApiClassNames = new string[]{"OccWdPin"},
-            PropertyType = "LengthProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.GenerateRpPropertyYes, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
-        [Editable(Name = "pgnCavitySize", Description = "pgdCavitySize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.UNIT_CLASS_LENGTH, ReadOnly = true)]
+            PropertyType = "LengthProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.Generate, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnCavitySize", Description = "pgdCavitySize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder CavitySize
         {
             get
@@ -309,10 +307,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Returns stripping length in milimeters.
         /// </summary>
         [ApiProperty(ApiName = "StrippingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StrippingLengthRO/*", ApiClassNames = new string[]{"OccWsInlineRibbonPin","OccWdInlineRibbonPin","OccWsPin"},
-            Style = PropertyStyle.Dynamic, PropertyType = "LengthProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.GenerateRpPropertyYes, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+            Style = PropertyStyle.Calculated, PropertyType = "LengthProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.Generate, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.Read)]
         [ApiProperty(ApiName = "StrippingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StrippingLengthRO/*", ApiClassNames = new string[]{"OccWdPin"},
-            PropertyType = "LengthProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.GenerateRpPropertyYes, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
-        [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.UNIT_CLASS_LENGTH, ReadOnly = true)]
+            PropertyType = "LengthProperty", IsReadOnly = true, IsRpEnabled = GenerateRpProperty.Generate, IsRpReadOnly = false, DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder StripLength
         {
             get
@@ -385,7 +383,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Composes full designation of pin: PinInfo + " (" + PlugDesignation + ")" 
         /// the "PlugDesignation" is composition of PinDesignations and Level (direction).
         /// </summary>
-        [ApiProperty(ApiName = "FullPinName", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FullPinName/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+        [ApiProperty(ApiName = "FullPinName", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FullPinName/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnFullPinName", Description = "pgdFullPinName", Category = "pgcGeneral", ReadOnly = true)]
         public string FullPinName
         {
@@ -420,7 +418,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Contact coil index designation.
         /// </summary>
         [ApiProperty(ApiName = "ContactCoilIndex", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ContactCoilIndex/*", ApiClassNames = new string[]{"OccWsPin","OccWdPin"},
-            Style = PropertyStyle.Dynamic, PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+            Style = PropertyStyle.Calculated, PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnContactCoilIndex", Description = "pgdContactCoilIndex", Category = "pgcGeneral")]
         [ForceRefresh]
         public string ContactCoilIndex
@@ -454,7 +452,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         /// Connection point designations as a single string.
         /// </summary>
-        [ApiProperty(ApiName = "ConnectionPointDesignations", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ConnectionPointDesignations/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+        [ApiProperty(ApiName = "ConnectionPointDesignations", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ConnectionPointDesignations/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnCPD", Description = "pgdCPD", Category = "pgcGeneral")]
         [ForceRefresh]
         public string ConnectionPointDesignationsString
@@ -474,7 +472,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         /// Designation of functional definition on this pin - applies to o3_connector definitions of functional pins (e.g. digital input or output)
         /// </summary>
-        [ApiProperty(ApiName = "FunctionDefinition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FunctionDefinition/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+        [ApiProperty(ApiName = "FunctionDefinition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FunctionDefinition/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnFunctionDefinition", Description = "pgdFunctionDefinition", Category = "pgcGeneral", ReadOnly = true)]
         public string FunctionDefinitionName
         {
@@ -1142,7 +1140,7 @@ public override void InternalSnaphotCreate(object origInvoker, object forcedInvo
             /// <summary>
             /// Are the pin requirements customized
             /// </summary>
-            [ApiProperty(ApiName = "CustomizedPinRequirements", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CustomizedPinRequirements/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ApiDataReaderRequestYes)]
+            [ApiProperty(ApiName = "CustomizedPinRequirements", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CustomizedPinRequirements/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Read)]
             public bool Customized
             {
                 get

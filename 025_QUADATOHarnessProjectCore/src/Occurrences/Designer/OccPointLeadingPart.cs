@@ -9,12 +9,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	using QUADATO.Harness.Core.Relations;
 	using QUADATO.Harness.Core.Settings;
 	using QUADATO.Harness.Graphics;
-	using QUADATO.Harness.Graphics.RenderData.Renderables.R3DDefinition.Common;
 	using QUADATO.Harness.Graphics.Renderables.Common;
 	using QUADATO.Harness.Graphics.Renderables.Lib3D;
-	using QUADATO.Harness.Graphics.Renderables.Lib3D.LowLevel;
 	using QUADATO.Harness.MathLib;
-	using QUADATO.Harness.ProjectCore.Common;
 	using System;
 	using System.Collections.Generic;
 	
@@ -70,8 +67,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		public float MinDiameter => (float) MinDiameter_VH.NumVal;
 
-		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "CurrentlyFilled", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilledLP/*", PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OnlyAsDataTableValue)]
-		[Editable(Name = "pgnFillRatio", Description = "pgdFillRatio", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.wUC_FILL_RATIO)]
+		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "CurrentlyFilled", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilledLP/*", PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+		[Editable(Name = "pgnFillRatio", Description = "pgdFillRatio", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.RATIO)]
 		public ValueHolder FillRatio
 		{
 			get
@@ -80,8 +77,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "MinDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinDiameterLP/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OnlyAsDataTableValue)]
-		[Editable(Name = "pgnMinDiameter", Description = "pgdMinDiameter", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.wUC_LENGTH, ReadOnly = true)]
+		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "MinDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinDiameterLP/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+		[Editable(Name = "pgnMinDiameter", Description = "pgdMinDiameter", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder MinDiameter_VH
 		{
 			// Reads from the first child renderable cast to R3DLeadingClip. Throws if there is no
@@ -95,8 +92,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "MaxDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxDiameterLP/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OnlyAsDataTableValue)]
-		[Editable(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.wUC_LENGTH, ReadOnly = true)]
+		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "MaxDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxDiameterLP/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+		[Editable(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder MaxDiameter_VH
 		{
 			get

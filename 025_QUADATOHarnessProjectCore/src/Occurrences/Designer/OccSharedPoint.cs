@@ -9,8 +9,6 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Commands.SessionMessaging;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Handlers;
-using QUADATO.Harness.Core.Ontology;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
@@ -18,10 +16,7 @@ using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.Extensions;
-using QUADATO.Harness.ProjectCore.Occurrences.Session;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
-using QUADATO.Harness.ProjectCore.Occurrences.Workspace;
 using QUADATO.Harness.CodeGenAttributes;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer

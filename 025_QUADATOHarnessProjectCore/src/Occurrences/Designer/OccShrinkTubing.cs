@@ -12,8 +12,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// <summary>
     ///     The shrink tubing occurrence.
     /// </summary>
-    [ApiClass(ApiName = "OccWsShrinkTubing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WSK)]
-    [ApiClass(ApiName = "OccWdShrinkTubing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD)]
+    [ApiClass(ApiName = "OccWsShrinkTubing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+    [ApiClass(ApiName = "OccWdShrinkTubing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "InBom", "P8Exportable", "Length_VH", "Supplier", "Manufacturer" })]
     [SerializedClass("o3_shrinktub")]
     public class OccShrinkTubing : OccSurfaceProtectionBase, IOccShrinkTubing, IUVPDOccShrinkTubing
@@ -62,7 +62,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "Diameter", PropertyType = "LengthProperty", IsReadOnly = true)]
         [DocumentationInclude(ApiName = "Diameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Diameter/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnBeforeShrink", Description = "pgdBeforeShrink", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length_Length)]
+        [Editable(Name = "pgnBeforeShrink", Description = "pgdBeforeShrink", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder BeforeShrink
         {
             get { return this.GetLibEntityShrinkTube().BeforeShrink.ValueHolder; }
@@ -75,7 +75,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "ShrinkDiameter", PropertyType = "LengthProperty", IsReadOnly = true)]
         [DocumentationInclude(ApiName = "ShrinkDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ShrinkDiameter/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnShrinkDiameter", Description = "pgdShrinkDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length_Length)]
+        [Editable(Name = "pgnShrinkDiameter", Description = "pgdShrinkDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder ShrinkDiameter
         {
             get { return this.GetLibEntityShrinkTube().ShrinkDiameter.ValueHolder; }
@@ -88,7 +88,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "LengthCorrection", PropertyType = "PercentProperty")]
         [DocumentationInclude(ApiName = "LengthCorrection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LengthCorrection/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnLengthCorrection", Description = "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Fill_Ratio)]
+        [Editable(Name = "pgnLengthCorrection", Description = "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
         [ForceRefresh]
         public ValueHolder LengthCorrection
         {

@@ -5,17 +5,12 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Logging;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Generic;
-using QUADATO.Harness.Core.Globalization;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Providers;
 using QUADATO.Harness.PlatformCore.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
@@ -24,8 +19,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// Repräsentiert einen Schrumpfschlauch in einem Design.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Circuit, ApiName = "OccWsShrinkTubingAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Terminal, ApiName = "OccWdShrinkTubingAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "OccWsShrinkTubingAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Device, ApiName = "OccWdShrinkTubingAccessory")]
     [SerializedClass("o3_shrinktubEC")]
     public class OccShrinkTubingEC : OccSurfaceProtectionBaseEC, IOccShrinkTubing, IUVPDOccShrinkTubing
     {
@@ -62,13 +57,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Diameter/*",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.No, 
+            DataRequest = ApiDataReaderRequest.None, 
             IsReadOnly = true)]
         [Editable(
             Name = "pgnBeforeShrink",
             Description = "pgdBeforeShrink",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         public ValueHolder BeforeShrink
         {
@@ -82,13 +77,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ShrinkDiameter/*",
             PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.No, 
+            DataRequest = ApiDataReaderRequest.None, 
             IsReadOnly = true)]
         [Editable(
             Name = "pgnShrinkDiameter",
             Description = "pgdShrinkDiameter",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         public ValueHolder ShrinkDiameter
         {
@@ -102,12 +97,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/LengthCorrection/*",
             PropertyType = "PercentProperty",
-            DataRequest = ApiDataReaderRequest.No)]
+            DataRequest = ApiDataReaderRequest.None)]
         [Editable(
             Name = "pgnLengthCorrection",
             Description = "pgdLengthCorrection",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.Percentage
+            UnitClass = UNIT_CLASS.RATIO
         )]
         [ForceLoad]
         public ValueHolder LengthCorrection
@@ -148,7 +143,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnOverlapLengthOuter",
             Description = "pgdOverlapLengthOuter",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         [ForceRefresh]
         public ValueHolder OverlapLengthOuter
@@ -194,7 +189,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnOverlapLengthInner",
             Description = "pgdOverlapLengthInner",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         [ForceRefresh]
         public ValueHolder OverlapLengthInner
@@ -236,7 +231,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnLength",
             Description = "pgdLength",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.Length
+            UnitClass = Common.UNIT_CLASS.LENGTH
         )]
         [ForceRefresh]
         public override ValueHolder Length_VHRW

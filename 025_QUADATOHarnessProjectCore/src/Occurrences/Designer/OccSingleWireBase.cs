@@ -192,11 +192,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     }
 
     [Editable(Name = "pgnConnectedPins", Description = "pgdConnectedPins", Category = "pgcGeneral")]
-    [ApiProperty(ApiName = "ConnectedPins", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ConnectedPins/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.IUserISettings, DerivationCase = MemberDerivationCase.PLC)]
+    [ApiProperty(ApiName = "ConnectedPins", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ConnectedPins/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui, DerivationCase = MemberDerivationCase.PLC)]
     public string ConnectedPinsUI => OccSingleWireBase.GetConnectedPinsInfo((IOccWire) this);
 
     [Editable(Name = "pgnClass", Description = "pgdClass", Category = "pgcAdvanced")]
-    [ApiProperty(ApiName = "ElClass", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ElClass/*", PropertyType = "TextProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.IUserISettings)]
+    [ApiProperty(ApiName = "ElClass", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ElClass/*", PropertyType = "TextProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui)]
     public string ElClass
     {
       get => this._elClass;
@@ -209,7 +209,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     }
 
     [Editable(Name = "pgnSeparationCode", Description = "pgdSeparationCode", Category = "pgcAdvanced")]
-    [ApiProperty(ApiName = "SeparationCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SeparationCode/*", PropertyType = "TextProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.IUserISettings)]
+    [ApiProperty(ApiName = "SeparationCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SeparationCode/*", PropertyType = "TextProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui)]
     public string SeparationCode
     {
       get => this._separationCode;
@@ -222,7 +222,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     }
 
     [Editable(Name = "pgnMaterialCode", Description = "pgdMaterialCode", Category = "pgcAdvanced", ReadOnly = true)]
-    [ApiProperty(ApiName = "MaterialCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.IUserISettings, DerivationCase = MemberDerivationCase.PLC)]
+    [ApiProperty(ApiName = "MaterialCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui, DerivationCase = MemberDerivationCase.PLC)]
     public string MaterialCode
     {
       get
@@ -276,7 +276,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public override ValueHolder ManufacturingColor => !this.IsFreeWire ? new ValueHolder(this.LibEntityCableWire.ColorCode) : base.ManufacturingColor;
 
     [Editable(Name = "pgnImprint", Description = "pgdImprint", Category = "pgcAdvanced")]
-    [ApiProperty(ApiName = "Imprint", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.IUserISettings, DerivationCase = MemberDerivationCase.PLC)]
+    [ApiProperty(ApiName = "Imprint", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Ui, DerivationCase = MemberDerivationCase.PLC)]
     public string Imprint
     {
       get
@@ -339,14 +339,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public override ValueHolder Length_VH => Utils.RoundLengthProperty((float) this.NonRoundedLength_VH.NumVal, FlexProject.CurrentProject?.Settings).ValueHolder;
 
     [Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 52)]
-    [ApiProperty(ApiName = "Resistivity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*", PropertyType = "ResistivityProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.IUserISettings)]
+    [ApiProperty(ApiName = "Resistivity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*", PropertyType = "ResistivityProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
     public ValueHolder Resistivity
     {
       get => !this.RapidPrototype ? (this.LibEntityIWire != null ? this.LibEntityIWire.Resistivity.ValueHolder : new ValueHolder()) : this.Resistivity_RP;
     }
 
     [Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 52)]
-    [ApiProperty(ApiName = "Resistivity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*", PropertyType = "ResistivityProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.IUserISettings, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
+    [ApiProperty(ApiName = "Resistivity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*", PropertyType = "ResistivityProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
     public ValueHolder Resistivity_RP
     {
       get
@@ -364,14 +364,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     }
 
     [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 50)]
-    [ApiProperty(ApiName = "MaxVoltage", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", PropertyType = "VoltageProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.IUserISettings)]
+    [ApiProperty(ApiName = "MaxVoltage", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", PropertyType = "VoltageProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
     public ValueHolder MaxVoltage
     {
       get => !this.RapidPrototype ? (this.LibEntityIWire != null ? this.LibEntityIWire.Voltage.ValueHolder : new ValueHolder()) : this.MaxVoltage_RP;
     }
 
     [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 50)]
-    [ApiProperty(ApiName = "MaxVoltage", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", PropertyType = "VoltageProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.IUserISettings, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
+    [ApiProperty(ApiName = "MaxVoltage", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", PropertyType = "VoltageProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
     public ValueHolder MaxVoltage_RP
     {
       get
@@ -389,7 +389,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     }
 
     [Editable(Name = "pgnStrands", Description = "pgdStrands", Category = "pgcAdvanced")]
-    [ApiProperty(ApiName = "Strands", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.IUserISettings)]
+    [ApiProperty(ApiName = "Strands", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
     public string Strands
     {
       get
@@ -401,7 +401,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     }
 
     [Editable(Name = "pgnStrands", Description = "pgdStrands", Category = "pgcAdvanced")]
-    [ApiProperty(ApiName = "Strands", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*", PropertyType = "TextProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.IUserISettings, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
+    [ApiProperty(ApiName = "Strands", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*", PropertyType = "TextProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
     public string Strands_RP
     {
       get
@@ -419,21 +419,21 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     }
 
     [Editable(Name = "pgnInsulation", Description = "pgdInsulation", Category = "pgcGeneral")]
-    [ApiProperty(ApiName = "Insulation", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Insulation/*", PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.IUserISettings)]
+    [ApiProperty(ApiName = "Insulation", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Insulation/*", PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
     public virtual bool Insulation
     {
       get => this.LibEntityIWire is ILibWire libEntityIwire ? Convert.ToBoolean(libEntityIwire.Insulation.ValueHolder.NumVal) : true;
     }
 
     [Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 51)]
-    [ApiProperty(ApiName = "MaxCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*", PropertyType = "CurrentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.IUserISettings)]
+    [ApiProperty(ApiName = "MaxCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*", PropertyType = "CurrentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
     public ValueHolder MaxCurrent
     {
       get => !this.RapidPrototype ? (this.LibEntityIWire != null ? this.LibEntityIWire.Current.ValueHolder : new ValueHolder()) : this.MaxCurrent_RP;
     }
 
     [Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 51)]
-    [ApiProperty(ApiName = "MaxCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*", PropertyType = "CurrentProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.IUserISettings, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
+    [ApiProperty(ApiName = "MaxCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*", PropertyType = "CurrentProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
     public ValueHolder MaxCurrent_RP
     {
       get
@@ -638,7 +638,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     }
 
     [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral")]
-    [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", Style = PropertyStyle.Visual, PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.IUserISettings, DerivationCase = MemberDerivationCase.PLC)]
+    [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", Style = PropertyStyle.Default, PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui, DerivationCase = MemberDerivationCase.PLC)]
     public virtual FlexColor Color_RP
     {
       get

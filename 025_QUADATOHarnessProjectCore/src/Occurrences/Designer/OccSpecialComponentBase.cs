@@ -3,56 +3,40 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QUADATO.Harness.ProjectCore.DataStructures.Support;
-using QUADATO.Harness.ProjectCore.Exchange.Formats_Recco.ConfiguredEntities;
-using QUADATO.Harness.ProjectCore.Exchange.ImportOperations.Communication;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Renderables;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Renderables.Lib3D;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.Properties.Designer;
 using System.Xml.Serialization;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Persistence.TypeSerializers;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Controls.PropertyChildView;
-using QUADATO.Harness.Core.CrossReferences;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Issues;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Styling;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.MathLib.Topo;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.MathLib.Vectors;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Conventions;
-using QUADATO.Harness.ProjectCore.Workspace;
-using QUADATO.Harness.StdProviders.Settings;
 
 #endregion
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ws, ApiName = "BaseWsSpecialComponent")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.wd, ApiName = "BaseWdSpecialComponent")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.ws, ApiName = "BaseWsRapidSpecialComponent", GenerateAccessEnd = false)]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.wd, ApiName = "BaseWdRapidSpecialComponent", GenerateAccessEnd = false)]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "BaseWsSpecialComponent")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "BaseWdSpecialComponent")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "BaseWsRapidSpecialComponent", GenerateAccessEnd = false)]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "BaseWdRapidSpecialComponent", GenerateAccessEnd = false)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "Manufacturer", "Supplier", "P8Exportable" })]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "Exportable3D" }, IgnoreOnlyInClassApiNames = new[] { "BaseWsRapidSpecialComponent", "BaseWdRapidSpecialComponent" }, InheritThisAttribute = true)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "InBom", "Selectable", "Anchored", "Color", "RefDes", "Size_VH", "AddOnLength", "PreferedPlating", "StripLength", "CavitySize", "PlugRequired", "WireTerminalRequired", "TerminalOnPinRequired", "SealRequired", "MultiplePinSealRequired" }, IgnoreOnlyInClassApiNames = new[] { "BaseWsRapidSpecialComponent", "BaseWdRapidSpecialComponent" })]
@@ -90,7 +74,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationFile = "../../Documentation/docsOccProperties.xml",
 	        DocumentationPath = "docs/members[@name='Properties']/RefDes/*",
 	        PropertyType = "TextProperty",
-	        DataRequest = ApiDataReaderRequest.NoCache)]
+	        DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name =            "pgnREFDES",
                   Description =     "pgdREFDES",
                   Category =        "pgcGeneral")]
@@ -122,11 +106,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationPath = "docs/members[@name='Properties']/Size/*",
 	        PropertyType = "LengthProperty",
 	        IsReadOnly = true, 
-	        DataRequest = ApiDataReaderRequest.NoCache)]
+	        DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name =            "pgnSize",
                   Description =     "pgdSize",
                   Category =        "pgcGeneral",
-                  UnitClass =       UNIT_CLASS.Length)]
+                  UnitClass =       UNIT_CLASS.LENGTH)]
         public ValueHolder Size_VH
         {
             get
@@ -169,11 +153,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*",
 	        PropertyType = "LengthProperty",
 	        IsReadOnly = true,
-	        DataRequest = ApiDataReaderRequest.NoCache)]
+	        DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name =            "pgnAddOnLength",
                   Description =     "pgdAddOnLength",
                   Category =        "pgcGeneral",
-                  UnitClass =       UNIT_CLASS.Length)]
+                  UnitClass =       UNIT_CLASS.LENGTH)]
         public ValueHolder AddOnLength
         {
             get 
@@ -188,11 +172,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationPath = "docs/members[@name='Properties']/PreferredCoating/*",
 	        PropertyType = "TextProperty",
 	        IsReadOnly = true,
-	        DataRequest = ApiDataReaderRequest.NoCache)]
+	        DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name =            "pgnPreferedPlating",
                   Description =     "pgdPreferedPlating",
                   Category =        "pgcGeneral",
-                  UnitClass =       UNIT_CLASS.NoUnit)]
+                  UnitClass =       UNIT_CLASS.NONE)]
         public ValueHolder PreferedPlating
         {
             get
@@ -205,11 +189,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationPath = "docs/members[@name='Properties']/StrippingLength/*",
 	        PropertyType = "LengthProperty",
 	        IsReadOnly = true,
-	        DataRequest = ApiDataReaderRequest.NoCache)]
+	        DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name =            "pgnStripLength",
                   Description =     "pgdStripLength",
                   Category =        "pgcGeneral",
-                  UnitClass =       UNIT_CLASS.Length,
+                  UnitClass =       UNIT_CLASS.LENGTH,
                   ReadOnly =        true)]
         public ValueHolder StripLength
         {
@@ -223,11 +207,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationPath = "docs/members[@name='Properties']/CavitySize/*",
 	        PropertyType = "LengthProperty",
 	        IsReadOnly = true,
-	        DataRequest = ApiDataReaderRequest.NoCache)]
+	        DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name =            "pgnCavitySize",
                   Description =     "pgdCavitySize" ,
                   Category =        "pgcGeneral",
-                  UnitClass =       UNIT_CLASS.Length,
+                  UnitClass =       UNIT_CLASS.LENGTH,
                   ReadOnly =        true)] 
         public ValueHolder CavitySize
         {
@@ -241,7 +225,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationFile = "../../Documentation/docsOccProperties.xml",
 	        DocumentationPath = "docs/members[@name='Properties']/CavityPlugRequired/*",
 	        PropertyType = "BooleanProperty",
-	        DataRequest = ApiDataReaderRequest.NoCache)]
+	        DataRequest = ApiDataReaderRequest.None)]
         [Editable(Name =            "pgnPlugRequired",
                   Description =     "pgdPlugRequired",
                   Category =        "pgcAdvanced")]
@@ -259,8 +243,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationFile = "../../Documentation/docsOccProperties.xml",
 	        DocumentationPath = "docs/members[@name='Properties']/WireTerminalRequired/*",
 	        PropertyType = "BooleanProperty",
-	        DataRequest = ApiDataReaderRequest.NoCache,
-	        Style = PropertyStyle.ro)]
+	        DataRequest = ApiDataReaderRequest.None,
+	        Style = PropertyStyle.ReadOnly)]
         [Editable(Name =            "pgnWireTerminalRequired",
                   Description =     "pgdWireTerminalRequired",
                   Category =        "pgcAdvanced")]
@@ -285,8 +269,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationFile = "../../Documentation/docsOccProperties.xml",
 	        DocumentationPath = "docs/members[@name='Properties']/WireTerminalOnPinRequired/*",
 	        PropertyType = "BooleanProperty",
-	        DataRequest = ApiDataReaderRequest.NoCache,
-	        Style = PropertyStyle.ro)]
+	        DataRequest = ApiDataReaderRequest.None,
+	        Style = PropertyStyle.ReadOnly)]
         [Editable(Name =            "pgnTerminalOnPin",
                   Description =     "pgdTerminalOnPin",
                   Category =        "pgcAdvanced")]
@@ -311,8 +295,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationFile = "../../Documentation/docsOccProperties.xml",
 	        DocumentationPath = "docs/members[@name='Properties']/CavitySealRequired/*",
 	        PropertyType = "BooleanProperty",
-	        DataRequest = ApiDataReaderRequest.NoCache,
-	        Style = PropertyStyle.ro)]
+	        DataRequest = ApiDataReaderRequest.None,
+	        Style = PropertyStyle.ReadOnly)]
         [Editable(Name =            "pgnSealRequired",
                   Description =     "pgdSealRequired",
                   Category =        "pgcAdvanced")]
@@ -338,8 +322,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	        DocumentationFile = "../../Documentation/docsOccProperties.xml",
 	        DocumentationPath = "docs/members[@name='Properties']/MultipleSeal/*",
 	        PropertyType = "BooleanProperty",
-	        DataRequest = ApiDataReaderRequest.NoCache,
-	        Style = PropertyStyle.ro)]
+	        DataRequest = ApiDataReaderRequest.None,
+	        Style = PropertyStyle.ReadOnly)]
         [Editable(Name =            "pgnMultiSealRequired",
                   Description =     "pgdMultiSealRequired",
                   Category =        "pgcAdvanced")]

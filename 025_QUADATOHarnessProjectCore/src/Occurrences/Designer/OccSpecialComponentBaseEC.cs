@@ -2,43 +2,16 @@ using System.Drawing;
 using System.Xml.Serialization;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Constants;
-using QUADATO.Harness.Common.Enums;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Shapes;
-using QUADATO.Harness.Common.Shapes.Base;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Entities;
-using QUADATO.Harness.Core.LibEntities.Entities.Style;
-using QUADATO.Harness.Core.LibEntities.Entities.Style.Enums;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.LibEntities.Managers;
-using QUADATO.Harness.Core.Managers;
-using QUADATO.Harness.Core.Managers.TextManagement;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Request.DataRequests;
-using QUADATO.Harness.Core.Request.DataRequests.Enums;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.ProjectCore.Constants;
-using QUADATO.Harness.ProjectCore.Constants.Resources;
-using QUADATO.Harness.ProjectCore.Helpers;
-using QUADATO.Harness.ProjectCore.Occurrences.Dimensions;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
-using QUADATO.Harness.ProjectCore.Occurrences.Menus;
-using QUADATO.Harness.ProjectCore.Occurrences.Pin;
-using QUADATO.Harness.ProjectCore.Occurrences.Properties;
-using QUADATO.Harness.ProjectCore.Occurrences.Regions;
-using QUADATO.Harness.ProjectCore.Occurrences.Separators;
-using QUADATO.Harness.ProjectCore.Occurrences.Settings;
-using QUADATO.Harness.ProjectCore.Occurrences.Settings.Groups;
-using QUADATO.Harness.ProjectCore.Occurrences.Style;
-using QUADATO.Harness.StdProviders.Resources;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -73,7 +46,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Gets or sets RefDes ID
         /// </summary>
         [
-        ApiProperty( ApiName = "RefDes", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Part),
+        ApiProperty( ApiName = "RefDes", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Occurrence),
         EditableAttribute( Name = "pgnREFDES", Description = "pgdREFDES", Category = "pgcGeneral" ),
         ForceRefreshAttribute()
         ]
@@ -92,7 +65,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Gets size of accessory
         /// </summary>
         [
-        ApiProperty( ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Part),
+        ApiProperty( ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence),
         EditableAttribute( Name = "pgnSize", Description = "pgdSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH )
         ]
         public ValueHolder Size_VH { get { return LibEntity.Size.ValueHolder; } }
@@ -101,7 +74,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Gets add on length
         /// </summary>
         [
-        ApiProperty( ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Part),
+        ApiProperty( ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence),
         EditableAttribute( Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH )
         ]
         public ValueHolder AddOnLength { get { return GetAddOnLength()?.ValueHolder; } }
@@ -110,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Gets prefered plating
         /// </summary>
         [
-        ApiProperty( ApiName = "PreferredCoating", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PreferredCoating/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Part),
+        ApiProperty( ApiName = "PreferredCoating", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PreferredCoating/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence),
         EditableAttribute( Name = "pgnPreferedPlating", Description = "pgdPreferedPlating", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NONE )
         ]
         public ValueHolder PreferedPlating { get { return GetPreferedPlating()?.ValueHolder; } }
@@ -119,7 +92,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Gets strip length
         /// </summary>
         [
-        ApiProperty( ApiName = "StrippingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StrippingLengthRO/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Part),
+        ApiProperty( ApiName = "StrippingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StrippingLengthRO/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence),
         EditableAttribute( Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true )
         ]
         public ValueHolder StripLength { get { return GetPinStripLength()?.ValueHolder; } }
@@ -128,7 +101,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Gets cavity size
         /// </summary>
         [
-        ApiProperty( ApiName = "CavitySize", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CavitySize/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Part),
+        ApiProperty( ApiName = "CavitySize", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CavitySize/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence),
         EditableAttribute( Name = "pgnCavitySize", Description = "pgdCavitySize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true )
         ]
         public ValueHolder CavitySize { get { return GetCavitySize()?.ValueHolder; } }

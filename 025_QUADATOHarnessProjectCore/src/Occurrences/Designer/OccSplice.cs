@@ -1,21 +1,14 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Hpd;
-using QUADATO.Harness.Common.Instrumentation;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Filters;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Core.Report;
-using QUADATO.Harness.ProjectCore.ImpExp.Hpd.Loaders;
-using QUADATO.Harness.ProjectCore.LibraryManip;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
-using QUADATO.Harness.ProjectCore.Utils;
 using LibEntities = QUADATO.Harness.Core.LibEntities;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
@@ -36,7 +29,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public OccSplice(FlexBaseOrganizer workspace) : base(workspace) { _type = OCC_TYPE.wSPLICE; }
 
         [ApiProperty(ApiName = "EmbeddedLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/EmbeddedLength/*",
-            PropertyType = "LengthProperty", IsReadOnly = true, Style = PropertyStyle.Direct, DataRequest = ApiDataReaderRequest.Designer, ApiClassNames = new[] { "OccWsSplice", "OccWdSplice" })]
+            PropertyType = "LengthProperty", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.ProjectData, ApiClassNames = new[] { "OccWsSplice", "OccWdSplice" })]
         [Editable(Name = "pgnEmbededLength", Description = "pgdEmbededLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder EmbededLength
         {
@@ -50,7 +43,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         [ApiProperty(ApiName = "SpliceType", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SpliceType/*",
-            PropertyType = "ApiSpliceType", IsReadOnly = true, Style = PropertyStyle.Direct, DataRequest = ApiDataReaderRequest.Designer)]
+            PropertyType = "ApiSpliceType", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnSpliceType", Description = "pgdSpliceType", Category = "pgcAdvanced")]
         public string SpliceType
         {

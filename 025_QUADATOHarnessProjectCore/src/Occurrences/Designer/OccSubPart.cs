@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Exchange.Attributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.ContentViews.Attributes;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
@@ -14,9 +12,7 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.ProjectCore.Connectivity;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
-using QUADATO.Harness.StdProviders.SubAssembly.Descriptor;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -26,8 +22,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// on when they arrive from the direct master.
     /// </summary>
     [Serializable]
-    [ApiClass(ApiName = "OccWsSubPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Wire)]
-    [ApiClass(ApiName = "OccWdSubPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Loom)]
+    [ApiClass(ApiName = "OccWsSubPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
+    [ApiClass(ApiName = "OccWdSubPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Exportable3D", "Supplier", "Manufacturer", "InBom", "P8Exportable", "PG_Harness", "Anchored" })]
     [SerializedClass("o3_spart")]
     public class OccSubPart : OccPartBase,  ITransformRelatedObjects, IUVPDOccSubPart, IUVPDOccPart, IUVPOccurrence, IUVPLibProperties
@@ -71,11 +67,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
-        [ApiProperty(ApiName = "Position", PropertyType = "TransformProperty<LengthProperty>", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Position/*", IsReadOnly = false, IsRpReadOnly = true, Style = PropertyStyle.Normal, DataRequest = ApiDataReaderRequest.LightWeight)]
+        [ApiProperty(ApiName = "Position", PropertyType = "TransformProperty<LengthProperty>", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Position/*", IsReadOnly = false, IsRpReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read)]
         public override ValueHolderList Translation_VH { get=>base.Translation_VH; set => base.Translation_VH = value; }
 
         [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DRotationEditor, QUADATO.Harness.Designer", Name = "pgnRotation", Description = "pgdRotation", Category = "pgcPosition", UnitClass = UNIT_CLASS.ANGLE, ReadOnly = true)]
-        [ApiProperty(ApiName = "Rotation", PropertyType = "TransformProperty<AngleProperty>", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rotation/*", IsReadOnly = false, IsRpReadOnly = true, Style = PropertyStyle.Normal, DataRequest = ApiDataReaderRequest.LightWeight)]
+        [ApiProperty(ApiName = "Rotation", PropertyType = "TransformProperty<AngleProperty>", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rotation/*", IsReadOnly = false, IsRpReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read)]
         public override ValueHolderList Rotation_VH { get=>base.Rotation_VH; set=>base.Rotation_VH = value; }
 
         [Editable(Name = "pgnSelectable", Description = "pgdSelectable", Category = "pgcGeneral")]
@@ -109,7 +105,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             set => GetParentPart().PG_Harness = value;
         }
 
-        [ApiProperty(ApiName = "ElectricalOptions", PropertyType = "IList<ElectricalOption>", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ElectricalOptions/*", DataRequest = ApiDataReaderRequest.LightWeight, Style = PropertyStyle.Normal)]
+        [ApiProperty(ApiName = "ElectricalOptions", PropertyType = "IList<ElectricalOption>", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ElectricalOptions/*", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.Default)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.ctrlElectricalOptions", Name = "pgnElOptions", Description = "pgdElOptions", Category = "pgcAdvanced")]
         public override ExchElOptions ElOptions
         {

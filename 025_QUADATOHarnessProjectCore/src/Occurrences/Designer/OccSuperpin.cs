@@ -13,15 +13,10 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.Data;
 using QUADATO.Harness.Core.Controls;
 using System.Windows.Forms;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.CableUnits;
-using QUADATO.Harness.Core.Reporting;
-using QUADATO.Harness.Core.Controls.Objects;
-using QUADATO.Harness.Core.Controls.ConnDrawer;
 using Common=QUADATO.Harness.Core.Common;
 
 using QUADATO.Harness.Common;
@@ -29,32 +24,19 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Diagnostics;
-using QUADATO.Harness.Common.Interfaces.Numbering;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Providers;
 using DscSerializedAttribute = QUADATO.Harness.Common.Persistence.SerializedAttribute;
 
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Compounds;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.R2D;
-using QUADATO.DataDescription;
 
-using QUADATO.Harness.ProjectCore.Ports;
-using QUADATO.Harness.ProjectCore.UserVisibleProperties.ProjectComplex;
-using QUADATO.Harness.ProjectCore.UserVisibleProperties.ProjectComplexGeneric;
-using IUVPDOccSuperPin = QUADATO.Harness.ProjectCore.UserVisibleProperties.ProjectComplexGeneric.IUVPDOccSuperPin;
-using QUADATO.Harness.PlatformCore.DataContracts;
+using IUVPDOccSuperPin = QUADATO.Harness.ProjectCore.IUVPDOccSuperPin;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.LibEntities;
-using QUADATO.Harness.ProjectCore.Organization.Common;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.Organization.ThreeDGeneration;
-using QUADATO.Harness.ProjectCore.ProjectExchange;
+using QUADATO.Harness.CodeGenAttributes;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -67,8 +49,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Topology, ApiName = "OccWdGroupedPin")]
 		[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "MultiWireTerminal", "PreferedPlating", "CavitySize", "StripLength", "FullPinName", "ConnectionPointDesignationsString", "FunctionDefinitionName", "Customized" })]
 		[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Exportable3D" }, InheritThisAttribute = false)]
-		[ApiPropertyRedefine(ApiName = "RefDes", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Out, HpdName = "ParentRefDes")]
-		[ApiPropertyRedefine(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Out, HpdName = "AddOnLength")]
+		[ApiPropertyRedefine(ApiName = "RefDes", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None, HpdName = "ParentRefDes")]
+		[ApiPropertyRedefine(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None, HpdName = "AddOnLength")]
 	[SerializedClass("o3_spin")]
 	public class OccSuperPin : OccPin, IVirtualPinCarrierRP, IUVPDOccSuperPin
 	{
@@ -373,15 +355,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "OccWsAuxiliaryPin")]
 		[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Topology, ApiName = "OccWdAuxiliaryPin")]
 		[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "ParentRefDes", "MultiWireTerminal", "PreferedPlating", "CavitySize", "StripLength", "FunctionDefinitionName", "Customized" })]
-		[ApiPropertyRedefine(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", PropertyType = "LengthProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Out, HpdName = "AddOnLength")]
+		[ApiPropertyRedefine(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", PropertyType = "LengthProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.None, HpdName = "AddOnLength")]
 	[SerializedClass("o3_dpin")]
 	public class OccDummyPin : OccPin
 	{
 		[DscSerialized("minRad")]
 	    protected float _minRad = 0;
 
-		[ApiProperty(ApiName = "Radius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Radius/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Out)]
-		[Editable(Name = "pgnRadius", Description = "pgdRadius", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+		[ApiProperty(ApiName = "Radius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Radius/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.None)]
+		[Editable(Name = "pgnRadius", Description = "pgdRadius", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Radius_VH
 		{
 			get { return new ValueHolder{ UNIT = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length), NumVal = Radius}; }
@@ -397,7 +379,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [DscSerialized("addOn")]
         private ValueHolder _addOnLength = new ValueHolder(0.0d);
 
-        [Editable(Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length)]
+        [Editable(Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder AddOnLength
         {
             get

@@ -8,8 +8,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     ///     Surface protection occurrence for wires and cables.
     /// </summary>
     [Serializable]
-    [ApiClass(ApiName = "OccWsSurfaceProtection", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WSK)]
-    [ApiClass(ApiName = "OccWdSurfaceProtection", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD)]
+    [ApiClass(ApiName = "OccWsSurfaceProtection", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+    [ApiClass(ApiName = "OccWdSurfaceProtection", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "InBom", "P8Exportable", "Length_VH", "Supplier", "Manufacturer" })]
     [SerializedClass("o3_sf")]
     public class OccSurfaceProtection : OccSurfaceProtectionBase, IUVPDOccSurfaceProtection

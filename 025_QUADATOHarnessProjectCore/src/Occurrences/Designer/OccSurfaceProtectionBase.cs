@@ -13,7 +13,6 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.Validation;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
@@ -27,8 +26,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// <summary>
     ///     Base occurrence for surface protection.
     /// </summary>
-    [ApiClass(ApiName = "BaseWsSurfaceProtection", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WSK)]
-    [ApiClass(ApiName = "BaseWdSurfaceProtection", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD)]
+    [ApiClass(ApiName = "BaseWsSurfaceProtection", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+    [ApiClass(ApiName = "BaseWdSurfaceProtection", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk)]
     [Serializable]
     public abstract class OccSurfaceProtectionBase : BaseNonGraphOcc, IOccDesignerSurfaceProtection
     {
@@ -132,7 +131,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "Length", PropertyType = "LengthProperty", IsReadOnly = true)]
         [DocumentationInclude(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length_Length)]
+        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Length_VH => Utils.RoundLengthProperty((float)this.NonRoundedLength_VH.NumVal, FlexProject.CurrentProject?.Settings).ValueHolder;
 
         /// <summary>

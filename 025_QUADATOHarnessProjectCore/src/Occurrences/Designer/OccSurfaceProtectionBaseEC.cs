@@ -4,26 +4,13 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Context;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibEntities.Builders;
-using QUADATO.Harness.Core.Plugins;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Routing;
-using QUADATO.Harness.Core.Topology;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Primitives;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.MathLib.Topology;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Core.Actualization;
-using QUADATO.Harness.ProjectCore.Core.Updates;
-using QUADATO.Harness.ProjectCore.ExtENV;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.ExtENV;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Primitives;
-using QUADATO.Harness.ProjectCore.Occurrences.NonGraphical.Designer;
 using System;
 using MathLib = QUADATO.Harness.MathLib;
 
@@ -96,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The PG color.
         /// </value>
-        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CurrentState)]
+        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral")]
         public FlexColor PG_Color
         {
@@ -126,8 +113,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The length.
         /// </value>
-        [ApiProperty(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.CurrentState)]
-        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.length)]
+        [ApiProperty(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.ReadOnly)]
+        [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder Length_VHRW
         {
             get { return NonRoundedLength_VH; }

@@ -4,33 +4,18 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Context;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibEntities.Builders;
-using QUADATO.Harness.Core.Plugins;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Routing;
-using QUADATO.Harness.Core.Topology;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Primitives;
-using QUADATO.Harness.MathLib.Topology;
-using QUADATO.Harness.ProjectCore.Common.Properties;
-using QUADATO.Harness.ProjectCore.Core;
-using QUADATO.Harness.ProjectCore.Core.Actualization;
-using QUADATO.Harness.ProjectCore.Core.Advanced;
-using QUADATO.Harness.ProjectCore.Core.Updates;
-using QUADATO.Harness.ProjectCore.ExtENV;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.ExtENV;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Primitives;
-using QUADATO.Harness.ProjectCore.Occurrences.NonGraphical.Designer;
 using System;
+using QUADATO.Harness.Core.Props;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
 	/// <summary>
 	/// Ocurrence of a surface protection
 	/// </summary>
-	[Serializable, SerializedClass("o3_sfEC"), ApiClass(ApiName = "OccWsSurfaceProtectionAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Spatial), ApiClass(ApiName = "OccWdSurfaceProtectionAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
+	[Serializable, SerializedClass("o3_sfEC"), ApiClass(ApiName = "OccWsSurfaceProtectionAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer), ApiClass(ApiName = "OccWdSurfaceProtectionAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
 	public class OccSurfaceProtectionEC : OccSurfaceProtectionBaseEC, IUVPDOccSurfaceProtection
 	{
         /// <summary>

@@ -12,15 +12,11 @@ using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Report;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
-using QUADATO.Harness.ProjectCore.Occurrences.Components;
-using QUADATO.Harness.ProjectCore.Utils;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

@@ -24,8 +24,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 #nullable enable
     [Serializable]
     [SerializedClass("o3_tie")]
-    [ApiClass(ApiName = "BaseWsCableTie", DocumentSelection = ApiAttribute.DocumentSelectionFlags.W2D)]
-    [ApiClass(ApiName = "BaseWdCableTie", DocumentSelection = ApiAttribute.DocumentSelectionFlags.W3D)]
+    [ApiClass(ApiName = "BaseWsCableTie", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
+    [ApiClass(ApiName = "BaseWdCableTie", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
     public class OccTie : 
       OccNonOrientedControlPoint,
       ITypedGraphOcc<R3DTie>,
@@ -80,7 +80,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public float Width => (float)this.Width_VH.NumVal;
 
-        [ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", IsReadOnly = true, PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.DefaultPriceRequest)]
+        [ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", IsReadOnly = true, PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.LibraryData)]
         [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", ReadOnly = true, UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder Width_VH
         {
@@ -92,7 +92,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", IsReadOnly = true, PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.DefaultPriceRequest)]
+        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", IsReadOnly = true, PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.LibraryData)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral", ReadOnly = true)]
         public override FlexColor Color
         {
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "MaximalDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaximalDiameter/*", IsReadOnly = true, PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.DefaultPriceRequest)]
+        [ApiProperty(ApiName = "MaximalDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaximalDiameter/*", IsReadOnly = true, PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.LibraryData)]
         [Editable(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder MaxDiameter_VH => this.LibEntityTie.MaxBundleDiameter.ValueHolder;
 

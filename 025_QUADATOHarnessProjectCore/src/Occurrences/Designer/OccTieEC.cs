@@ -4,27 +4,12 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Context;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibEntities.Builders;
-using QUADATO.Harness.Core.Plugins;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Snapshot;
-using QUADATO.Harness.Core.Topology;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Primitives;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.MathLib.Topology;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Common.Properties;
-using QUADATO.Harness.ProjectCore.Core.Actualization;
-using QUADATO.Harness.ProjectCore.ExtENV;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Electrics;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.ExtENV;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Primitives;
-using QUADATO.Harness.ProjectCore.Occurrences.NonGraphical.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Primitives;
 using System;
 
 
@@ -33,7 +18,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// <summary>
     /// Occurrence of a cable tie
     /// </summary>
-    [Serializable, SerializedClass("o3_tieEC"), ApiClass(ApiName = "OccWsCableTieAccessory",  DocumentSelection = ApiAttribute.DocumentSelectionFlags.Spatial), ApiClass(ApiName = "OccWdCableTieAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
+    [Serializable, SerializedClass("o3_tieEC"), ApiClass(ApiName = "OccWsCableTieAccessory",  DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer), ApiClass(ApiName = "OccWdCableTieAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
     public class OccTieEC : BaseEncapsulatedOcc
     {
         /// <summary>
@@ -78,8 +63,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The width.
         /// </value>
-        [ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CurrentState)]
-        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", ReadOnly = true, UnitClass = UNIT_CLASS.length)]
+        [ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", ReadOnly = true, UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder Width_VH
         {
             get
@@ -96,7 +81,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The color.
         /// </value>
-        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CurrentState)]
+        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral", ReadOnly = true)]
         public virtual FlexColor Color
         {
@@ -112,8 +97,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The maximum diameter.
         /// </value>
-        [ApiProperty(ApiName = "MaximalDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaximalDiameter/*",  PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CurrentState)]
-        [Editable(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.length)]
+        [ApiProperty(ApiName = "MaximalDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaximalDiameter/*",  PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+        [Editable(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder MaxDiameter_VH
         {
             get

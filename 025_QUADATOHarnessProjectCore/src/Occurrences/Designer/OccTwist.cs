@@ -1,18 +1,13 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Persistence.Active;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.Occurrences.Occurrence_Properties;
-using QUADATO.Harness.ProjectCore.Occurrences.Routing;
 using QUADATO.Harness.Common.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Graphics.Geometrics;
-using QUADATO.Harness.Graphics.Textures;
-using QUADATO.Harness.ProjectCore.Occurrences.Layout;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.Graphics.LoadContext;
@@ -56,8 +51,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             this.AddRemovedField("twistfactorah", typeof(float), null);
         }
 
-        [ApiProperty(ApiName = "TwistFactor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TwistFactor/*", PropertyType = "DecimalProperty", DataRequest = ApiDataReaderRequest.DataReaderRequestAllDataFilter)]
-        [Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.LTH_FACTOR)]
+        [ApiProperty(ApiName = "TwistFactor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TwistFactor/*", PropertyType = "DecimalProperty", DataRequest = ApiDataReaderRequest.AllProperties)]
+        [Editable(Name = "pgnTwistFactor", Description = "pgdTwistFactor", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.RATIO)]
         [ForceRefresh]
         public ValueHolder TwistFactor_VH
         {

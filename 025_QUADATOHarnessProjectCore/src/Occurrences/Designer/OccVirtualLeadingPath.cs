@@ -4,8 +4,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	using QUADATO.Harness.Core.Attributes;
 	using QUADATO.Harness.Core.Props;
 	using QUADATO.Harness.Core.Relations;
-	using QUADATO.Harness.Core.UI.Common;
-	using QUADATO.Harness.Graphics.RenderData.Renderables;
 	using QUADATO.Harness.Graphics.Renderables;
 	using QUADATO.Harness.Graphics.Renderables.Common;
 	using QUADATO.Harness.MathLib;
@@ -50,8 +48,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		[SerializedAttribute("maxbr")]
 		private float _maxBendRadius;
 		
-		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "CurrentlyFilled", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilledLP/*", PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OnlyAsDataTableValue)]
-		[Editable(Name = "pgnFillRatio", Description = "pgdFillRatio", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.wUC_FILL_RATIO)]
+		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "CurrentlyFilled", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilledLP/*", PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+		[Editable(Name = "pgnFillRatio", Description = "pgdFillRatio", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.RATIO)]
 		public ValueHolder FillRatio
 		{
 			get
@@ -159,8 +157,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "MinDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinDiameterLP/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OnlyAsDataTableValue)]
-		[Editable(Name = "pgnMinDiameter", Description = "pgdMinDiameter", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.wUC_LENGTH, ReadOnly = true)]
+		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "MinDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinDiameterLP/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+		[Editable(Name = "pgnMinDiameter", Description = "pgdMinDiameter", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder MinDiameter_VH
 		{
 			get
@@ -173,8 +171,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "MaxDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxDiameterLP/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OnlyAsDataTableValue)]
-		[Editable(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.wUC_LENGTH, ReadOnly = true)]
+		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "MaxDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxDiameterLP/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+		[Editable(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder MaxDiameter_VH
 		{
 			get
@@ -429,8 +427,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.OnlyAsDataTableValue)]
-		[Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.wUC_LENGTH)]
+		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+		[Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.LENGTH)]
 		public ValueHolder Length_VH
 		{
 			get {

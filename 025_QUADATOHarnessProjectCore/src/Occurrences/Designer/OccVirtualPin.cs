@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Model;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
@@ -31,7 +30,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		"P8Exportable", 
 		"Color"})]
 	[QUADATO.Harness.Common.Persistence.SerializedClassAttribute("o3_aha")]
-	public class OccVirtualPin:BaseNonGraphOcc, IOccPin, IDesignerOccurrence, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, System.ICloneable, QUADATO.Harness.Core.Interfaces.ISelectableHl<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ISelectable<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntity<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, QUADATO.Harness.Core.Interfaces.IParentOf<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.IChildOf<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, QUADATO.Harness.PlatformCore.Interfaces.IPlatformIdentifiable, QUADATO.Harness.PlatformCore.Interfaces.IIndentifiableByHarnessProDGuid, IOccPinDesignation, QUADATO.Harness.Core.Interfaces.IPinDesignation, IHarnessSeparator, IUVPDOccPin, IUVPOccurrence, IUVPLibProperties
+	public class OccVirtualPin:BaseNonGraphOcc, IOccPin, IDesignerOccurrence, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, System.ICloneable, QUADATO.Harness.Core.Interfaces.ISelectableHl<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ISelectable<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.ITreeEntity<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, QUADATO.Harness.Core.Interfaces.IParentOf<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.IChildOf<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, QUADATO.Harness.PlatformCore.Interfaces.IPlatformIdentifiable, QUADATO.Harness.PlatformCore.Interfaces.IIndentifiableByHarnessProDGuid, IOccPinDesignation, QUADATO.Harness.Core.Interfaces.IPinDesignation, IHarnessSeparator, IUVPDOccPin, IUVPOccurrence, IUVPLibProperties
 	{
 		[SerializedAttribute("pinnfoid")]
 		private string _pinInfoID;
@@ -339,7 +338,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			yield break;
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="RefDes", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/RefDesRO/*", PropertyType="TextProperty", IsReadOnly=true, DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="RefDes", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/RefDesRO/*", PropertyType="TextProperty", IsReadOnly=true, DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
 		[EditableAttribute(Name="pgnREFDES", Description="pgdREFDES", Category="pgcGeneral")]
 		[ForceRefreshAttribute]
 		public string ParentRefDes
@@ -359,8 +358,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="PinInput", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/PinInput/*", PropertyType="BooleanProperty", IsReadOnly=true, DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
-		[EditableAttribute(Name="pgnIsInput", Description="pgdIsInput", Category="pgcAdvanced", UnitClass=UNIT_CLASS.DATEI)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="PinInput", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/PinInput/*", PropertyType="BooleanProperty", IsReadOnly=true, DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
+		[EditableAttribute(Name="pgnIsInput", Description="pgdIsInput", Category="pgcAdvanced", UnitClass=UNIT_CLASS.STRING)]
 		public bool IsInput
 		{
 			get
@@ -382,7 +381,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="Color", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/Color/*", PropertyType="ColorProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="Color", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/Color/*", PropertyType="ColorProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
 		[EditableAttribute(Name="pgnColor", Description="pgdColor", Category="pgcGeneral")]
 		public virtual FlexColor Color
 		{
@@ -411,8 +410,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="PreferredCoating", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/PreferredCoating/*", Style=CodeGenAttributes.PropertyStyle.ReadOnlyField, PropertyType="TextProperty", IsReadOnly=true, IsRpEnabled=CodeGenAttributes.GenerateRpProperty.Yes, IsRpReadOnly=false, DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
-		[EditableAttribute(Name="pgnPreferedPlating", Description="pgdPlating", Category="pgcGeneral", UnitClass=UNIT_CLASS.DATEI)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="PreferredCoating", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/PreferredCoating/*", Style=CodeGenAttributes.PropertyStyle.ReadOnly, PropertyType="TextProperty", IsReadOnly=true, IsRpEnabled=CodeGenAttributes.GenerateRpProperty.Generate, IsRpReadOnly=false, DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
+		[EditableAttribute(Name="pgnPreferedPlating", Description="pgdPlating", Category="pgcGeneral", UnitClass=UNIT_CLASS.STRING)]
 		public string PreferedPlating
 		{
 			get
@@ -427,8 +426,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="FixedExtraLength", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/FixedExtraLength/*", Style=CodeGenAttributes.PropertyStyle.ReadOnlyField, PropertyType="LengthProperty", IsReadOnly=true, IsRpEnabled=CodeGenAttributes.GenerateRpProperty.Yes, IsRpReadOnly=false, DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
-		[EditableAttribute(Name="pgnAddOnLength", Description="pgdAddOnLength", Category="pgcGeneral", UnitClass=UNIT_CLASS.UNIT_LONG)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="FixedExtraLength", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/FixedExtraLength/*", Style=CodeGenAttributes.PropertyStyle.ReadOnly, PropertyType="LengthProperty", IsReadOnly=true, IsRpEnabled=CodeGenAttributes.GenerateRpProperty.Generate, IsRpReadOnly=false, DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
+		[EditableAttribute(Name="pgnAddOnLength", Description="pgdAddOnLength", Category="pgcGeneral", UnitClass=UNIT_CLASS.LENGTH)]
 		public virtual ValueHolder AddOnLength
 		{
 			// A user-set value always wins; clearing it back to null returns to the inherited
@@ -449,8 +448,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="CavitySize", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/CavitySize/*", Style=CodeGenAttributes.PropertyStyle.ReadOnlyField, PropertyType="LengthProperty", IsReadOnly=true, IsRpEnabled=CodeGenAttributes.GenerateRpProperty.Yes, IsRpReadOnly=false, DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
-		[EditableAttribute(Name="pgnCavitySize", Description="pgdCavitySize", Category="pgcGeneral", UnitClass=UNIT_CLASS.UNIT_LONG)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="CavitySize", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/CavitySize/*", Style=CodeGenAttributes.PropertyStyle.ReadOnly, PropertyType="LengthProperty", IsReadOnly=true, IsRpEnabled=CodeGenAttributes.GenerateRpProperty.Generate, IsRpReadOnly=false, DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
+		[EditableAttribute(Name="pgnCavitySize", Description="pgdCavitySize", Category="pgcGeneral", UnitClass=UNIT_CLASS.LENGTH)]
 		public ValueHolder CavitySize
 		{
 			get
@@ -469,8 +468,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="StrippingLength", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/StrippingLengthRO/*", Style=CodeGenAttributes.PropertyStyle.ReadOnlyField, PropertyType="LengthProperty", IsReadOnly=true, IsRpEnabled=CodeGenAttributes.GenerateRpProperty.Yes, IsRpReadOnly=false, DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
-		[EditableAttribute(Name="pgnStripLength", Description="pgdStripLength", Category="pgcGeneral", UnitClass=UNIT_CLASS.UNIT_LONG)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="StrippingLength", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/StrippingLengthRO/*", Style=CodeGenAttributes.PropertyStyle.ReadOnly, PropertyType="LengthProperty", IsReadOnly=true, IsRpEnabled=CodeGenAttributes.GenerateRpProperty.Generate, IsRpReadOnly=false, DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
+		[EditableAttribute(Name="pgnStripLength", Description="pgdStripLength", Category="pgcGeneral", UnitClass=UNIT_CLASS.LENGTH)]
 		public ValueHolder StripLength
 		{
 			get
@@ -489,7 +488,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[EditableAttribute(Name="pgnPreferedPlating", Description="pgdPlating", Category="pgcGeneral", UnitClass=UNIT_CLASS.DATEI)]
+		[EditableAttribute(Name="pgnPreferedPlating", Description="pgdPlating", Category="pgcGeneral", UnitClass=UNIT_CLASS.STRING)]
 		public string PreferedPlatingReadOnly
 		{
 			get
@@ -498,7 +497,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[EditableAttribute(Name="pgnAddOnLength", Description="pgdAddOnLength", Category="pgcGeneral", UnitClass=UNIT_CLASS.UNIT_LONG, ReadOnly=true)]
+		[EditableAttribute(Name="pgnAddOnLength", Description="pgdAddOnLength", Category="pgcGeneral", UnitClass=UNIT_CLASS.LENGTH, ReadOnly=true)]
 		public virtual ValueHolder AddOnLengthReadOnly
 		{
 			get
@@ -507,7 +506,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[EditableAttribute(Name="pgnCavitySize", Description="pgdCavitySize", Category="pgcGeneral", UnitClass=UNIT_CLASS.UNIT_LONG, ReadOnly=true)]
+		[EditableAttribute(Name="pgnCavitySize", Description="pgdCavitySize", Category="pgcGeneral", UnitClass=UNIT_CLASS.LENGTH, ReadOnly=true)]
 		public ValueHolder CavitySizeReadOnly
 		{
 			get
@@ -516,7 +515,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[EditableAttribute(Name="pgnStripLength", Description="pgdStripLength", Category="pgcGeneral", UnitClass=UNIT_CLASS.UNIT_LONG, ReadOnly=true)]
+		[EditableAttribute(Name="pgnStripLength", Description="pgdStripLength", Category="pgcGeneral", UnitClass=UNIT_CLASS.LENGTH, ReadOnly=true)]
 		public ValueHolder StripLengthReadOnly
 		{
 			get
@@ -562,7 +561,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="MultipleWireTerminal", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/MultipleWireTerminal/*", PropertyType="BooleanProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="MultipleWireTerminal", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/MultipleWireTerminal/*", PropertyType="BooleanProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
 		[EditableAttribute(Name="pgnMultipleWireTerminal", Description="pgdMultipleWireTerminal", Category="pgcAdvanced")]
 		public virtual bool MultiWireTerminal
 		{
@@ -633,7 +632,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="FullPinName", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/FullPinName/*", PropertyType="TextProperty", IsReadOnly=true, DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="FullPinName", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/FullPinName/*", PropertyType="TextProperty", IsReadOnly=true, DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
 		[EditableAttribute(Name="pgnFullPinName", Description="pgdFullPinName", Category="pgcGeneral", ReadOnly=true)]
 		public virtual string FullPinName
 		{
@@ -677,7 +676,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		
 		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="ContactCoilIndex", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/ContactCoilIndex/*", ApiClassNames=new string[]{
 			"OccWsVirtualPin", 
-			"OccWdVirtualPin"}, Style=CodeGenAttributes.PropertyStyle.ReadOnlyField, PropertyType="TextProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
+			"OccWdVirtualPin"}, Style=CodeGenAttributes.PropertyStyle.ReadOnly, PropertyType="TextProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
 		[EditableAttribute(Name="pgnContactCoilIndex", Description="pgdContactCoilIndex", Category="pgcGeneral")]
 		[ForceRefreshAttribute]
 		public string ContactCoilIndex
@@ -724,7 +723,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="ConnectionPointDesignations", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/ConnectionPointDesignations/*", PropertyType="TextProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="ConnectionPointDesignations", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/ConnectionPointDesignations/*", PropertyType="TextProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
 		[EditableAttribute(Name="pgnCPD", Description="pgdCPD", Category="pgcGeneral")]
 		[ForceRefreshAttribute]
 		public string ConnectionPointDesignationsString
@@ -739,7 +738,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="FunctionDefinition", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/FunctionDefinition/*", PropertyType="TextProperty", IsReadOnly=true, DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="FunctionDefinition", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/FunctionDefinition/*", PropertyType="TextProperty", IsReadOnly=true, DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
 		[EditableAttribute(Name="pgnFunctionDefinition", Description="pgdFunctionDefinition", Category="pgcGeneral", ReadOnly=true)]
 		public string FunctionDefinitionName
 		{
@@ -1078,7 +1077,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 		}
 		
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="CustomizedPinRequirements", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/CustomizedPinRequirements/*", PropertyType="BooleanProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.UnitClass)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName="CustomizedPinRequirements", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name=\'Properties\']/CustomizedPinRequirements/*", PropertyType="BooleanProperty", DataRequest=CodeGenAttributes.ApiDataReaderRequest.Length)]
 		public bool Customized
 		{
 			get

@@ -21,11 +21,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [Serializable]
     [ApiClass(ApiName = "OccWsRibbonCableWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
-    [ApiClass(ApiName = "OccWdRibbonCableWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Assembly)]
+    [ApiClass(ApiName = "OccWdRibbonCableWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Device)]
     [ApiClass(ApiName = "OccWsRapidRibbonCableWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
-    [ApiClass(ApiName = "OccWdRapidRibbonCableWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Assembly)]
+    [ApiClass(ApiName = "OccWdRapidRibbonCableWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Device)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "P8Exportable" }, IgnoreOnlyInClassApiNames = new string[] { "OccWsRapidRibbonCableWire", "OccWdRapidRibbonCableWire" })]
-    [ApiPropertyRedefine(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed, HpdName = "Length_VH", DerivationCase = MemberDerivationCase.DerivationWithDeclare)]
+    [ApiPropertyRedefine(ApiName = "Length", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData, HpdName = "Length_VH", DerivationCase = MemberDerivationCase.Derived)]
     [SerializedClass("o3_virtwire")]
     public class OccVirtualWire : OccCablesSubpart, IOccWire, IFlexibleLength
     {
@@ -204,8 +204,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "MinBendingRadiusFactor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed)]
-        [EditableAttribute(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.ucFlatRadiusRatio)]
+        [ApiProperty(ApiName = "MinBendingRadiusFactor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
+        [EditableAttribute(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.RATIO)]
         public ValueHolder MinBendRadius_VH
         {
             get
@@ -219,7 +219,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [EditableAttribute(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.ucLength)]
+        [EditableAttribute(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder Length_VH
         {
             get
@@ -273,7 +273,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "ConnectedPins", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ConnectedPins/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed, DerivationCase = MemberDerivationCase.DerivationWithDeclare)]
+        [ApiProperty(ApiName = "ConnectedPins", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ConnectedPins/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData, DerivationCase = MemberDerivationCase.Derived)]
         [EditableAttribute(Name = "pgnConnectedPins", Description = "pgdConnectedPins", Category = "pgcGeneral")]
         public string ConnectedPinsUI
         {
@@ -283,7 +283,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "Imprint", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Is2DAllowed, DerivationCase = MemberDerivationCase.DerivationWithDeclare)]
+        [ApiProperty(ApiName = "Imprint", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.ProjectData, DerivationCase = MemberDerivationCase.Derived)]
         [EditableAttribute(Name = "pgnImprint", Description = "pgdImprint", Category = "pgcAdvanced")]
         public string Imprint
         {
@@ -329,7 +329,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "Strands", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed)]
+        [ApiProperty(ApiName = "Strands", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
         [EditableAttribute(Name = "pgnStrands", Description = "pgdStrands", Category = "pgcAdvanced")]
         public string Strands
         {
@@ -344,7 +344,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "MaterialCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed, DerivationCase = MemberDerivationCase.DerivationWithDeclare)]
+        [ApiProperty(ApiName = "MaterialCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData, DerivationCase = MemberDerivationCase.Derived)]
         [EditableAttribute(Name = "pgnMaterialCode", Description = "pgdMaterialCode", Category = "pgcAdvanced")]
         public string MaterialCode
         {
@@ -378,8 +378,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed, DerivationCase = MemberDerivationCase.DerivationWithDeclare)]
-        [EditableAttribute(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.ucArea)]
+        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData, DerivationCase = MemberDerivationCase.Derived)]
+        [EditableAttribute(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
         public ValueHolder CoreDiameter
         {
             get
@@ -389,8 +389,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed, DerivationCase = MemberDerivationCase.DerivationWithDeclare)]
-        [EditableAttribute(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.ucLength)]
+        [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData, DerivationCase = MemberDerivationCase.Derived)]
+        [EditableAttribute(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter
         {
             get
@@ -410,8 +410,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "Resistivity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*", PropertyType = "ResistivityProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed)]
-        [EditableAttribute(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.ucResistivity)]
+        [ApiProperty(ApiName = "Resistivity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*", PropertyType = "ResistivityProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
+        [EditableAttribute(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.RESISTIVITY)]
         public ValueHolder Resistivity
         {
             get
@@ -425,8 +425,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "MaxVoltage", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", PropertyType = "VoltageProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed)]
-        [EditableAttribute(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.ucVoltage)]
+        [ApiProperty(ApiName = "MaxVoltage", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", PropertyType = "VoltageProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
+        [EditableAttribute(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLTAGE)]
         public ValueHolder MaxVoltage
         {
             get
@@ -440,8 +440,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "MaxCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*", PropertyType = "CurrentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed)]
-        [EditableAttribute(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.ucCurrent)]
+        [ApiProperty(ApiName = "MaxCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*", PropertyType = "CurrentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
+        [EditableAttribute(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CURRENT)]
         public ValueHolder MaxCurrent
         {
             get
@@ -574,7 +574,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             return fs;
         }
 
-        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Is2DAllowed, DerivationCase = MemberDerivationCase.DerivationWithDeclare)]
+        [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData, DerivationCase = MemberDerivationCase.Derived)]
         [EditableAttribute(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral", ReadOnly = true)]
         public FlexColor Color_PG
         {
@@ -584,7 +584,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [ApiProperty(ApiName = "StripeColor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StripeColor/*", PropertyType = "ColorProperty", IsReadOnly = true, Style = PropertyStyle.Advanced, DataRequest = ApiDataReaderRequest.Is2DAllowed)]
+        [ApiProperty(ApiName = "StripeColor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StripeColor/*", PropertyType = "ColorProperty", IsReadOnly = true, Style = PropertyStyle.Advanced, DataRequest = ApiDataReaderRequest.ProjectData)]
         [EditableAttribute(Name = "pgnStripeColor", Description = "pgdStripeColor", Category = "pgcGeneral", ReadOnly = true)]
         public FlexColor PG_StripColor
         {

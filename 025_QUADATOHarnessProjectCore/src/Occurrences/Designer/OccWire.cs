@@ -1,15 +1,11 @@
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.ProjectCore.Interface;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Graphing;
-using QUADATO.Harness.MathLib.MathObjects;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore.P8Objects;
-using QUADATO.Harness.ProjectCore.Providers;
 using QUADATO.Harness.Core;
 using System;
 
@@ -34,10 +30,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new [] { "Exportable3D", "RequiredFixedLength", "HasSnap", "HasLengthAnnotation", "InBom", "HasFixedLength", "Supplier", "Manufacturer", "P8Exportable", "SeparationCode", "ElClass" }, IgnoreOnlyInClassApiNames = new [] { "OccWsCableWire", "OccWdCableWire", "OccWdsShieldWire", "OccWdShieldWire" })]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new [] { "Exportable3D", "RequiredFixedLength", "HasSnap", "HasLengthAnnotation", "InBom", "HasFixedLength", "Supplier", "Manufacturer", "P8Exportable", "SeparationCode", "ElClass", "OutsideDiameter", "CoreDiameter", "Color_RP", "MaterialCode", "MaxVoltage", "MaxCurrent", "Resistivity", "Strands" }, IgnoreOnlyInClassApiNames = new [] { "OccWsRapidCableWire", "OccWdRapidCableWire" })]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new [] { "Manufacturer", "Supplier", "P8Exportable", "OutsideDiameter", "CoreDiameter", "Color_RP", "MaterialCode", "MaxVoltage", "MaxCurrent", "Resistivity", "Strands" }, IgnoreOnlyInClassApiNames = new [] { "OccWsRapidWire", "OccWdRapidWire" })]    
-    [ApiPropertyRedefine(ApiName = "OutsideDiameter", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.DataReader, HpdName = "OutsideDiameter", Style = PropertyStyle.Default, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", DerivationCase = MemberDerivationCase.Redefinition, ApiClassNames = new [] { "OccWsWire", "OccWdWire", "OccWsCableWire", "OccWdCableWire", "OccWdsShieldWire", "OccWdShieldWire" })]
-    [ApiPropertyRedefine(ApiName = "CrossSection", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.DataReader, HpdName = "CoreDiameter", Style = PropertyStyle.Default, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", DerivationCase = MemberDerivationCase.Redefinition, ApiClassNames = new [] { "OccWsWire", "OccWdWire", "OccWsCableWire", "OccWdCableWire", "OccWdsShieldWire", "OccWdShieldWire" })]
-    [ApiPropertyRedefine(ApiName = "MinBendingRadiusFactor", PropertyType = "DecimalProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.DataReader, HpdName = "MinBendRadius_VH", Style = PropertyStyle.Default, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*", ApiClassNames = new [] { "OccWsRapidWire", "OccWdRapidWire", "OccWsRapidCableWire", "OccWdRapidCableWire", "OccWdsShieldWire", "OccWdShieldWire" })]
-    [ApiPropertyRedefine(ApiName = "Length", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.DataReader, HpdName = "Length_VH", DerivationCase = MemberDerivationCase.Redefinition, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*")]
+    [ApiPropertyRedefine(ApiName = "OutsideDiameter", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, HpdName = "OutsideDiameter", Style = PropertyStyle.Default, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", DerivationCase = MemberDerivationCase.Redefinition, ApiClassNames = new [] { "OccWsWire", "OccWdWire", "OccWsCableWire", "OccWdCableWire", "OccWdsShieldWire", "OccWdShieldWire" })]
+    [ApiPropertyRedefine(ApiName = "CrossSection", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, HpdName = "CoreDiameter", Style = PropertyStyle.Default, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", DerivationCase = MemberDerivationCase.Redefinition, ApiClassNames = new [] { "OccWsWire", "OccWdWire", "OccWsCableWire", "OccWdCableWire", "OccWdsShieldWire", "OccWdShieldWire" })]
+    [ApiPropertyRedefine(ApiName = "MinBendingRadiusFactor", PropertyType = "DecimalProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read, HpdName = "MinBendRadius_VH", Style = PropertyStyle.Default, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*", ApiClassNames = new [] { "OccWsRapidWire", "OccWdRapidWire", "OccWsRapidCableWire", "OccWdRapidCableWire", "OccWdsShieldWire", "OccWdShieldWire" })]
+    [ApiPropertyRedefine(ApiName = "Length", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read, HpdName = "Length_VH", DerivationCase = MemberDerivationCase.Redefinition, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*")]
 
     #endregion
     [Serializable]

@@ -2,29 +2,22 @@ using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Courses;
-using QUADATO.Harness.Core.Operations;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Knowledge;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Application;
-using QUADATO.Harness.ProjectCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using QUADATO.Harness.ProjectCore.PlatformCore.Occurrences;
 using System.Linq;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
@@ -108,13 +101,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             IsRpEnabled = GenerateRpProperty.Generate,
             IsRpReadOnly = false,
             DataRequest = ApiDataReaderRequest.Ui)]
-        [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CROSSSECTION)]
+        [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
         public virtual ValueHolder CoreDiameter
         {
             get { return CoreDiameterProperty.ValueHolder; }
         }
 
-        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.DISTANCE)]
+        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder OutsideDiameter
         {
             get { return OutsideDiameterProperty.ValueHolder; }

@@ -65,7 +65,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "Color",
                      PropertyType = "ColorProperty",
                      IsReadOnly = true,
-                     DataRequest = ApiDataReaderRequest.Load,
+                     DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*")]
         [Editable(Name = ResourcesGenerated.pgnColor, Description = ResourcesGenerated.pgdColor, Category = ResourcesGenerated.pgcGeneral)]
         public FlexColor PG_Color
@@ -77,10 +77,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         [ApiProperty(ApiName = "Length",
                      PropertyType = "LengthProperty",
-                     DataRequest = ApiDataReaderRequest.Load,
+                     DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*")]
         [Editable(Name = ResourcesGenerated.pgnLength, Description = ResourcesGenerated.pgdLength, Category = ResourcesGenerated.pgcGeneral, 
-                    UnitClass = Common.UNIT_CLASS.UNIT_CLASS_WIRE_LENGTH)]
+                    UnitClass = Common.UNIT_CLASS.LENGTH)]
         public ValueHolder Length_VH
         {
             get { return _vh; }
@@ -101,25 +101,25 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "CrossSection",
                      PropertyType = "AreaProperty",
                      IsReadOnly = true,
-                     DataRequest = ApiDataReaderRequest.Load,
+                     DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*")]
         [Editable(Name = ResourcesGenerated.pgnCoreSize, Description = ResourcesGenerated.pgdCoreSize, Category = ResourcesGenerated.pgcGeneral, 
-                    UnitClass = Common.UNIT_CLASS.UNIT_CLASS_WIRE_CROSSSECTION)]
+                    UnitClass = Common.UNIT_CLASS.AREA)]
         public ValueHolder CoreDiameter => LibEntity.CoreSize.ValueHolder;
 
 
         [ApiProperty(ApiName = "OutsideDiameter",
                      PropertyType = "LengthProperty",
                      IsReadOnly = true,
-                     DataRequest = ApiDataReaderRequest.Load,
+                     DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*")]
         [Editable(Name = ResourcesGenerated.pgnOutsideDiameter, Description = ResourcesGenerated.pgdOutsideDiameter, Category = ResourcesGenerated.pgcGeneral, 
-                    UnitClass = Common.UNIT_CLASS.UNIT_CLASS_WIRE_LENGTH)]
+                    UnitClass = Common.UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter =>  LibEntity.OutsideDiameter.ValueHolder;
 
         [ApiProperty(ApiName = "Imprint",
                      PropertyType = "TextProperty",
-                     DataRequest = ApiDataReaderRequest.Load,
+                     DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*")]
         [Editable(Name = ResourcesGenerated.pgnImprint, Description = ResourcesGenerated.pgdImprint, Category = ResourcesGenerated.pgcAdvanced)]
         public string Imprint
@@ -146,7 +146,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "MaterialCode",
                      PropertyType = "TextProperty",
                      IsReadOnly = true,
-                     DataRequest = ApiDataReaderRequest.Load,
+                     DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*")]
         [Editable(Name = ResourcesGenerated.pgnMaterialCode, Description = ResourcesGenerated.pgdMaterialCode, Category = ResourcesGenerated.pgcAdvanced, 
                     ReadOnly = true)]
@@ -155,10 +155,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "MinBendingRadiusFactor",
                      PropertyType = "DecimalProperty",
                      IsReadOnly = true,
-                     DataRequest = ApiDataReaderRequest.Load,
+                     DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*")]
         [Editable(Name = ResourcesGenerated.pgnMaxBendRadius, Description = ResourcesGenerated.pgdMaxBendRadius, Category = ResourcesGenerated.pgcAdvanced, 
-                    UnitClass = Common.UNIT_CLASS.UNIT_CLASS_PROPRATIO)]
+                    UnitClass = Common.UNIT_CLASS.RATIO)]
         public ValueHolder MinBendRadius_VH => LibEntity?.MaxBendRadius.ValueHolder;
 
 

@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.ProjectCore.Documents;
 using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.MathLib;
@@ -55,34 +54,34 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       [ApiProperty(ApiName = "Resistivity",
                    PropertyType = "ResistivityProperty",
                    IsReadOnly = true,
-                   DataRequest = ApiDataReaderRequest.Load,
+                   DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*")]
       [Editable(Name = ResourcesGenerated.pgnResistivity, Description = ResourcesGenerated.pgdResistivity, Category = ResourcesGenerated.pgcAdvanced, 
-                    UnitClass = Common.UNIT_CLASS.UNIT_CLASS_COIL_RESISTANCE_PERLENGTH)]
+                    UnitClass = Common.UNIT_CLASS.RESISTIVITY)]
       public ValueHolder Resistivity => LibEntity.Resistivity.ValueHolder;
       
       [ApiProperty(ApiName = "MaxVoltage",
                    PropertyType = "VoltageProperty",
                    IsReadOnly = true,
-                   DataRequest = ApiDataReaderRequest.Load,
+                   DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*")]
       [Editable(Name = ResourcesGenerated.pgnMaxVoltage, Description = ResourcesGenerated.pgdMaxVoltage, Category = ResourcesGenerated.pgcAdvanced, 
-                    UnitClass = Common.UNIT_CLASS.UNIT_CLASS_WIRE_MAX_VOLTAGE)]
+                    UnitClass = Common.UNIT_CLASS.VOLTAGE)]
       public ValueHolder MaxVoltage => LibEntity.Voltage.ValueHolder;
       
       [ApiProperty(ApiName = "MaxCurrent",
                    PropertyType = "CurrentProperty",
                    IsReadOnly = true,
-                   DataRequest = ApiDataReaderRequest.Load,
+                   DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*")]
       [Editable(Name = ResourcesGenerated.pgnMaxCurrent, Description = ResourcesGenerated.pgdMaxCurrent, Category = ResourcesGenerated.pgcAdvanced, 
-                    UnitClass = Common.UNIT_CLASS.UNIT_CLASS_WIRE_MAX_CURRENT)]
+                    UnitClass = Common.UNIT_CLASS.CURRENT)]
       public ValueHolder MaxCurrent => LibEntity.Current.ValueHolder;
 
       [ApiProperty(ApiName = "Strands",
                    PropertyType = "TextProperty",
                    IsReadOnly = true,
-                   DataRequest = ApiDataReaderRequest.Load,
+                   DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*")]
       [Editable(Name = ResourcesGenerated.pgnStrands, Description = ResourcesGenerated.pgdStrands, Category = ResourcesGenerated.pgcAdvanced)]
       public string Strands => LibEntity.Strands.ValueHolder.StrVal;
@@ -90,7 +89,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       [ApiProperty(ApiName = "Insulation",
                    PropertyType = "BooleanProperty",
                    IsReadOnly = true,
-                   DataRequest = ApiDataReaderRequest.Load,
+                   DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Insulation/*")]
       [Editable(Name = ResourcesGenerated.pgnInsulation, Description = ResourcesGenerated.pgdInsulation, Category = ResourcesGenerated.pgcGeneral)]
       public bool Insulation => Convert.ToBoolean(LibEntity.Insulation.ValueHolder.NumVal); 

@@ -9,16 +9,11 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Discovery;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.LibEntities.Plating;
-using QUADATO.Harness.Core.Manager;
-using QUADATO.Harness.Core.Programming;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Units;
 using QUADATO.Harness.PlatformCore;
 using Enum = System.Enum;
 using WireTerminalGender = QUADATO.Harness.Core.LibEntities.Enums.Gender;
@@ -31,8 +26,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// WireTerminal.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WS, ApiName = "OccWsWireTerminal")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WD, ApiName = "OccWdWireTerminal")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsWireTerminal")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdWireTerminal")]
     [SerializedClass("o3_term")]
     public class OccWireTerminal : OccAttachedPart, IHarnessSeparator, IOccTerminal, IUVPDOccWireTerminal
     {
@@ -110,7 +105,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "StrippingLength",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StrippingLengthRO/*",
-            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder StripLength
         {
             get
@@ -124,7 +119,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "FixedExtraLength",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*",
-            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder AddOnLength
         {
             get
@@ -138,7 +133,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "OutsideDiameter",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*",
-            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder OutsideDiameter
         {
             get
@@ -149,11 +144,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        [EditableAttribute(Name = "pgnInsulationCrimp", Description = "pgdInsulationCrimp", Category = "pgcGeneral", UnitClass = UNIT_CLASS.BOOLEAN)]
+        [EditableAttribute(Name = "pgnInsulationCrimp", Description = "pgdInsulationCrimp", Category = "pgcGeneral", UnitClass = UNIT_CLASS.BOOL)]
         [ApiProperty(
             ApiName = "InsulationCrimp",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/InsulationCrimp/*",
-            PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public Boolean InsulationCrimp
         {
             get
@@ -170,7 +165,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "CrossSection",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*",
-            PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder CoreSizeInterval
         {
             get
@@ -185,7 +180,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "BaseMaterial",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BaseMaterial/*",
-            PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder BaseMaterial
         {
             get
@@ -199,7 +194,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "Coating",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Coating/*",
-            PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder Plating
         {
             get
@@ -213,7 +208,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "PullOffForce",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PullOffForce/*",
-            PropertyType = "ForceProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "ForceProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public ValueHolder PullOfForce
         {
             get
@@ -228,7 +223,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "WithProtection",
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/WithProtection/*",
-            PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         public Boolean WithProtection
         {
             get
@@ -243,7 +238,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(
             ApiName = "WireTerminalType", CodeSuffix = ".ToString()", IsReadOnly = true,
             DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/WireTerminalType/*",
-            PropertyType = "TextProperty", DataRequest = ApiAttribute.ApiDataReaderRequest.Data)]
+            PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Read)]
         public String Gender
         {
             get

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     [Serializable]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWsWireTerminalAccessory")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Worksheet, ApiName = "OccWdWireTerminalAccessory")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace, ApiName = "OccWdWireTerminalAccessory")]
     [SerializedClass("o3_termEC")]
     public class OccWireTerminalEC : OccAttachedPartEC, IOccTerminal, IDesignerOccurrence, IUVPDOccWireTerminal
     {
@@ -73,9 +73,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "StrippingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/StrippingLengthRO/*", PropertyType = "LengthProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.UC_LENGTH)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder StripLength
         {
             get
@@ -98,9 +98,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "FixedExtraLength", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/FixedExtraLength/*", PropertyType = "LengthProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnAddOnLength", Description = "pgdAddOnLength", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.UC_LENGTH)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder AddOnLength
         {
             get
@@ -119,9 +119,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "OutsideDiameter", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", PropertyType = "LengthProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.UC_LENGTH)]
+            UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter
         {
             get
@@ -140,9 +140,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.UC_AREA)]
+            UnitClass = UNIT_CLASS.AREA)]
         public ValueHolder CoreSizeInterval
         {
             get
@@ -163,9 +163,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "InsulationCrimp", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/InsulationCrimp/*", PropertyType = "BooleanProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnInsulationCrimp", Description = "pgdInsulationCrimp", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.UC_BOOL)]
+            UnitClass = UNIT_CLASS.BOOL)]
         public bool InsulationCrimp
         {
             get
@@ -182,9 +182,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "BaseMaterial", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/BaseMaterial/*", PropertyType = "TextProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnBaseMaterial", Description = "pgdBaseMaterial", Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.UC_STRING)]
+            UnitClass = UNIT_CLASS.STRING)]
         public ValueHolder BaseMaterial
         {
             get
@@ -203,9 +203,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "Coating", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/Coating/*", PropertyType = "TextProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnPlating", Description = "pgdPlating", Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.UC_STRING)]
+            UnitClass = UNIT_CLASS.STRING)]
         public ValueHolder Plating
         {
             get
@@ -224,9 +224,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "PullOffForce", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/PullOffForce/*", PropertyType = "ForceProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnPullOfForce", Description = "pgdPullOfForce", Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.UC_FORCE)]
+            UnitClass = UNIT_CLASS.FORCE)]
         public ValueHolder PullOfForce
         {
             get
@@ -247,7 +247,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [ApiProperty(ApiName = "WithProtection", DocumentationFile = "../../Documentation/docsOccProperties.xml",
            DocumentationPath = "docs/members[@name='Properties']/WithProtection/*", PropertyType = "BooleanProperty",
-           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Item)]
+           IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnWithProtection", Description = "pgdWithProtection", Category = "pgcAdvanced")]
         public bool WithProtection
         {
@@ -263,10 +263,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// Wire terminal specific value.  Resolved from database
         /// </summary>
         [Editable(Name = "pgnWireTerminalGender", Description = "pgdWireTerminalGender", Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.UC_STRING)]
+            UnitClass = UNIT_CLASS.STRING)]
         [ApiProperty(ApiName = "WireTerminalType", CodeSuffix = ".ToString()", IsReadOnly = true,
             PropertyType = "TextProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml",
-           DocumentationPath = "docs/members[@name='Properties']/WireTerminalType/*", DataRequest = ApiDataReaderRequest.Item)]
+           DocumentationPath = "docs/members[@name='Properties']/WireTerminalType/*", DataRequest = ApiDataReaderRequest.Read)]
         public String Gender
         {
             get

@@ -1,13 +1,10 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.ReviseV11.Editors;
-using QUADATO.Harness.Core.Xml;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.MathLib.Utils;
 using System;
@@ -20,8 +17,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer;
 /// as a percentage of width ("lapp"), and setting either one recomputes the other.
 /// </summary>
 [Serializable]
-[ApiClass("OccWsWrapTape", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WORK_SCHEMA)]
-[ApiClass("OccWdWrapTape", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WIRING)]
+[ApiClass("OccWsWrapTape", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workspace)]
+[ApiClass("OccWdWrapTape", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
 [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "InBom", "P8Exportable", "Length_VH", "Supplier", "Manufacturer" })]
 [SerializedClass("o3_wrap")]
 public class OccWrapTape : OccSurfaceProtectionBase, IUVPDOccWrapTape, IUVPOccurrence, IUVPLibProperties
@@ -32,15 +29,15 @@ public class OccWrapTape : OccSurfaceProtectionBase, IUVPDOccWrapTape, IUVPOccur
 	[Serialized("lapp")]
 	protected ValueHolder _overlapP = null;
 
-	[Editable("pgnThickness", "pgdThickness", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_LENGTH)]
+	[Editable("pgnThickness", "pgdThickness", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 	public ValueHolder Thickness_VH => Thickness.ValueHolder;
 
-	[ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Width/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
-	[Editable("pgnWidth", "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_LENGTH)]
+	[ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Width/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
+	[Editable("pgnWidth", "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 	public ValueHolder Width_VH => Width.ValueHolder;
 
-	[ApiProperty(ApiName = "OverlappingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlappingLength/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
-	[Editable("pgnOverlapLength", "pgdOverlapLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_LENGTH)]
+	[ApiProperty(ApiName = "OverlappingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlappingLength/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Ui)]
+	[Editable("pgnOverlapLength", "pgdOverlapLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 	[ForceRefresh]
 	public ValueHolder OverlapL_VH
 	{
@@ -56,8 +53,8 @@ public class OccWrapTape : OccSurfaceProtectionBase, IUVPDOccWrapTape, IUVPOccur
 		}
 	}
 
-	[ApiProperty(ApiName = "OverlapRatio", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlapRatio/*", PropertyType = "PercentProperty", DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
-	[Editable("pgnOverlapRatio", "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMERIC_RNG_PERCENT)]
+	[ApiProperty(ApiName = "OverlapRatio", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlapRatio/*", PropertyType = "PercentProperty", DataRequest = ApiDataReaderRequest.Ui)]
+	[Editable("pgnOverlapRatio", "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
 	[ForceRefresh]
 	public ValueHolder OverlapP_VH
 	{
@@ -83,7 +80,7 @@ public class OccWrapTape : OccSurfaceProtectionBase, IUVPDOccWrapTape, IUVPOccur
 
 	// Effective thickness is the catalogue thickness multiplied by the number of layers the
 	// overlap produces. Example: 0.2 thickness at 50% overlap gives 2 layers, so 0.4.
-	[ApiProperty(ApiName = "Thickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Thickness/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CALLBACK_REQUEST)]
+	[ApiProperty(ApiName = "Thickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Thickness/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
 	public Property Thickness
 	{
 		get

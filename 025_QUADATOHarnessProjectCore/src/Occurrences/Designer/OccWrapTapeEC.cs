@@ -6,22 +6,9 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibEntities.Builders;
-using QUADATO.Harness.Core.Plugins;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Routing;
-using QUADATO.Harness.Core.Topology;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Primitives;
-using QUADATO.Harness.MathLib.Topology;
-using QUADATO.Harness.ProjectCore.Common.Properties;
-using QUADATO.Harness.ProjectCore.Core.Actualization;
-using QUADATO.Harness.ProjectCore.Core.Updates;
-using QUADATO.Harness.ProjectCore.ExtENV;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.ExtENV;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Primitives;
-using QUADATO.Harness.ProjectCore.Occurrences.NonGraphical.Designer;
 using System;
 using MathLib = QUADATO.Harness.MathLib;
 
@@ -30,7 +17,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	/// <summary>
 	/// Occurrence of a wrap tape
 	/// </summary>
-	[Serializable, SerializedClass("o3_wrapEC"), ApiClass(ApiName = "OccWsWrapTapeAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Spatial), ApiClass(ApiName = "OccWdWrapTapeAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
+	[Serializable, SerializedClass("o3_wrapEC"), ApiClass(ApiName = "OccWsWrapTapeAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer), ApiClass(ApiName = "OccWdWrapTapeAccessory", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
     public class OccWrapTapeEC : OccSurfaceProtectionBaseEC, IUVPDOccWrapTape
     {
         // Persistent Variables
@@ -80,7 +67,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The thickness as ValueHoler.
         /// </value>
-        [Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcGeneral", UnitClass = UNIT_CLASS.length)]
+        [Editable(Name = "pgnThickness", Description = "pgdThickness", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Thickness_VH
         {
             get
@@ -95,8 +82,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The width.
         /// </value>
-        [ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Width/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CurrentState)]
-        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.length)]
+        [ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Width/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
+        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Width_VH
         {
             get
@@ -111,8 +98,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The overlap length value holder.
         /// </value>
-        [ApiProperty(ApiName = "OverlappingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlappingLength/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.CurrentState)]
-        [Editable(Name = "pgnOverlapLength", Description = "pgdOverlapLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.length)]
+        [ApiProperty(ApiName = "OverlappingLength", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlappingLength/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.ReadOnly)]
+        [Editable(Name = "pgnOverlapLength", Description = "pgdOverlapLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefreshAttribute]
         public ValueHolder OverlapL_VH
         {
@@ -136,8 +123,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The overlap ratio value holder.
         /// </value>
-        [ApiProperty(ApiName = "OverlapRatio", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlapRatio/*", PropertyType = "PercentProperty", DataRequest = ApiDataReaderRequest.CurrentState)]
-        [Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.ratio)]
+        [ApiProperty(ApiName = "OverlapRatio", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlapRatio/*", PropertyType = "PercentProperty", DataRequest = ApiDataReaderRequest.ReadOnly)]
+        [Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
         [ForceRefreshAttribute]
         public ValueHolder OverlapP_VH
         {
@@ -244,7 +231,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <value>
         /// The thickness.
         /// </value>
-        [ApiProperty(ApiName = "Thickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Thickness/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.CurrentState)]
+        [ApiProperty(ApiName = "Thickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Thickness/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
         public Property Thickness
         {
             get

@@ -5,12 +5,10 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Ext;
 using QUADATO.Harness.Core.Library.Interfaces;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.LoadContext;
-using QUADATO.Harness.ProjectCore.Algorithms;
 using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer

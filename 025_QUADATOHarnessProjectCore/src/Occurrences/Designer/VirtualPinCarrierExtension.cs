@@ -4,7 +4,6 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.Occurrences;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

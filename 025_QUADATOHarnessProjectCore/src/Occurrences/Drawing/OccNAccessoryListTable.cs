@@ -12,11 +12,8 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Presentation;
-using QUADATO.Harness.Core.Persistence;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Nailboard;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.IoC;
@@ -28,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
 	[SerializedClassAttribute("o2_slatbl")]
 	[ApiClassAttribute(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbAccessoryListTable")]
 	[ApiClassAttribute(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdAccessoryListTable")]
-	[UvpClassAttribute("OccNAccessoryListTable", "OCC_TYPE.nACCESSORYLIST_TABLE", "OCC_TYPE.nACCESSORYLIST_TABLE", "Studio", QUADATO.Harness.Common.Uvp.UVPEnvironment.Studio | QUADATO.Harness.Common.Uvp.UVPEnvironment.PlugIn)]
+	[UvpClassAttribute("OccNAccessoryListTable", "OCC_TYPE.nACCESSORYLIST_TABLE", "OCC_TYPE.nACCESSORYLIST_TABLE", "Studio", QUADATO.Harness.Common.Uvp.UVPEnvironment.Studio | QUADATO.Harness.Common.Uvp.UVPEnvironment.Plugin)]
 	public class OccNAccessoryListTable : OccNBaseMaterialTable, IDrawingTableReadFromEditingForm
 	{
 		#region Fields

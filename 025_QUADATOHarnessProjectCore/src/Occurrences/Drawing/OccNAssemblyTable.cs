@@ -11,7 +11,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     [Common.Persistence.SerializedClass("o2_asstbl")]
     [Common.Uvp.UvpClass("OccNAssemblyTable", "OCC_TYPE.nASSEMBLY_TABLE", "OCC_TYPE.nASSEMBLY_TABLE", "Studio", Common.Uvp.UVPEnvironment.Studio | Common.Uvp.UVPEnvironment.Explorer)]
     [CodeGenAttributes.ApiClass(ApiName = "OccNbAssemblyTable", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Nailboard)]
-    [CodeGenAttributes.ApiClass(ApiName = "OccCdAssemblyTable", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Cabinet)]
+    [CodeGenAttributes.ApiClass(ApiName = "OccCdAssemblyTable", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Device)]
     [Serializable]
     public class OccNAssemblyTable : OccNBaseMaterialTable
     {

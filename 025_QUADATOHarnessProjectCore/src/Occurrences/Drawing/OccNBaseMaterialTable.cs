@@ -9,8 +9,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
-using QUADATO.Harness.Core.Presentation;
-using QUADATO.Harness.Common.MathLib;
 using QUADATO.Harness.AppCore.Interfaces;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Uvp;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using Core = QUADATO.Harness.Core;
 using Graphics = QUADATO.Harness.Graphics;
 using Math = QUADATO.Harness.MathLib;

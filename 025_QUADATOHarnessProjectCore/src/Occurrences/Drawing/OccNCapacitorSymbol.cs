@@ -1,10 +1,7 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
-using QUADATO.Harness.Core.Managers;
-using QUADATO.Harness.Core.RelationActionMgr;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Graphics.Internal;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

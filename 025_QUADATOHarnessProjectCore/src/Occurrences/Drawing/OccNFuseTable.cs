@@ -4,8 +4,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.Core.Managers;
-using QUADATO.Harness.Graphics.Internal;
 
 //ReSharper disable ArrangeThisQualifier
 namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing

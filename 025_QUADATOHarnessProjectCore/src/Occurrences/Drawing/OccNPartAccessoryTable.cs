@@ -25,12 +25,12 @@ using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
 {
     [SerializedClass("o2_partaccesorytable")]
-    [UvpClass("OccNPartAccessoryTable", "OCC_TYPE.nPARTACCESSORY_TABLE", "OCC_TYPE.nPARTACCESSORY_TABLE", "Studio", UVPEnvironment.UVP_WD_STUDIO | UVPEnvironment.UVP_WD_API)]
+    [UvpClass("OccNPartAccessoryTable", "OCC_TYPE.nPARTACCESSORY_TABLE", "OCC_TYPE.nPARTACCESSORY_TABLE", "Studio", UVPEnvironment.Studio | UVPEnvironment.Server)]
     [ApiClass(
         DocumentSelection = ApiAttribute.DocumentSelectionFlags.Occurrences,
         ApiName = "OccNbPartAccessoryTable")]
     [ApiClass(
-        DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cable,
+        DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing,
         ApiName = "OccCdPartAccessoryTable")]
     [Serializable]
     public class OccNPartAccessoryTable : OccNBasePartTable

@@ -8,41 +8,23 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Graphics.Occurrences;
-using QUADATO.Harness.Graphics.Common;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Symbolic2D;
-using QUADATO.Harness.Platform;
-using QUADATO.Harness.Globalization;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
-using QUADATO.Harness.Graphics.Common.Renderer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.Graphics.Selectors2D;
 using QUADATO.Harness.StdProviders;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.ProjectCore.Occurrences.Database;
 
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Tree;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Platform;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Database;
-using QUADATO.Harness.Graphics.Occurrences;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Globalization;
-using QUADATO.Harness.Core.Managers;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.RelationActionMgr;
-using QUADATO.Harness.Common.Configuration;
-using QUADATO.Harness.ProjectCore.Managers;
-using QUADATO.Harness.Common.ExceptionHandling;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Symbolic2D;
 
 //ReSharper disable ArrangeThisQualifier
 //ReSharper disable InconsistentNaming
@@ -80,7 +62,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     /// <summary>
     /// Returns Text on top of this simple text.
     /// </summary>
-    [ApiProperty(ApiName = "Text", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Text/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.DrawingDataReader)]
+    [ApiProperty(ApiName = "Text", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Text/*", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.Read)]
     [UvcProperty("TextUI")]
     [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.MultiTextEditor", Name = "pgnText", Description = "pgdText", Category = "pgcGeneral")]
     public string TextUI
@@ -131,7 +113,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     /// <summary>
     /// Returns Alignment of this simple text.
     /// </summary>
-    [ApiProperty(ApiName = "Alignment", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/NbTextAlignment/*", PropertyType = "ApiTextAlignment", DataRequest = ApiDataReaderRequest.DrawingDataReader, Style = PropertyStyle.ReadOnly)]
+    [ApiProperty(ApiName = "Alignment", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/NbTextAlignment/*", PropertyType = "ApiTextAlignment", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.ReadOnly)]
     [Editable(Name = "pgnAlignment", Description = "pgdAlignment", Category = "pgcAppearance")]
     [ForceRefresh]
     public FlexAlignment AlignmentUI
@@ -156,7 +138,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     /// <summary>
     /// Returns space between lines of the text.
     /// </summary>
-    [ApiProperty(ApiName = "LineSpacing", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/LineSpacing/*", PropertyType = "DecimalProperty", DataRequest = ApiDataReaderRequest.DrawingDataReader, Style = PropertyStyle.ReadOnly)]
+    [ApiProperty(ApiName = "LineSpacing", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/LineSpacing/*", PropertyType = "DecimalProperty", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.ReadOnly)]
     [Editable(Name = "pgnTextSpacing", Description = "pgdTextSpacing", Category = "pgcAppearance")]
     [ForceRefresh]
     public FlexSpacing LineSpacingUI
@@ -181,7 +163,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     /// <summary>
     /// Returns Font in which text is written.
     /// </summary>
-    [ApiProperty(ApiName = "Font", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Font/*", PropertyType = "ApiFont", DataRequest = ApiDataReaderRequest.DrawingDataReader, Style = PropertyStyle.ReadOnly)]
+    [ApiProperty(ApiName = "Font", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Font/*", PropertyType = "ApiFont", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.ReadOnly)]
     [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FontEditor", Name = "pgnFont", Description = "pgdFont", Category = "pgcAppearance")]
     public FlexFont FontUI
     {
@@ -205,7 +187,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     /// <summary>
     /// Returns Rotation of this simple text.
     /// </summary>
-    [ApiProperty(ApiName = "TextAngle", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/TextAngle/*", PropertyType = "AngleProperty", DataRequest = ApiDataReaderRequest.DrawingDataReader)]
+    [ApiProperty(ApiName = "TextAngle", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/TextAngle/*", PropertyType = "AngleProperty", DataRequest = ApiDataReaderRequest.Read)]
     [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBModify", Name = "pgnRotationText2", Description = "pgdRotationText2", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.ANGLE)]
     public ValueHolder TextRotation_VH
     {

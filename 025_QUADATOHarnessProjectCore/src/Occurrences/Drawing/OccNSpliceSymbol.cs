@@ -5,8 +5,8 @@ using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Occurrence_Properties;
 using System;
+using QUADATO.Harness.Core.Common;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
 {
@@ -18,7 +18,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     [ApiClass(ApiName = "OccNbSpliceSymbol", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
     [ApiClass(ApiName = "OccCdSpliceSymbol", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [SerializedClass(name: "o2_splicesmbl")]
-    [UvpClass("OccNSpliceSymbol", UvpDefinition = "OCC_TYPE.nSPLICE_SYMBOL", UvpCategory = "OCC_TYPE.nSPLICE_SYMBOL", UvpClassScope = "Studio", WhenCalculationEnvironment = UVPEnvironment.StudioEnvironment | UVPEnvironment.GraphicsEnvironment)]
+    [UvpClass("OccNSpliceSymbol", "OCC_TYPE.nSPLICE_SYMBOL", "OCC_TYPE.nSPLICE_SYMBOL", "Studio", UVPEnvironment.Studio | UVPEnvironment.Graphics)]
     public class OccNSpliceSymbol : OccNBaseComponentSymbol
     {
         public OccNSpliceSymbol() : base()

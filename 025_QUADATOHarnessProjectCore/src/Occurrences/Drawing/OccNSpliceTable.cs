@@ -5,8 +5,8 @@ using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Occurrence_Properties;
 using System.Linq;
+using QUADATO.Harness.Core.Common;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
 {
@@ -18,7 +18,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     [ApiClass(ApiName = "OccCdSpliceTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "UnconnectedPins", "UnconnectedWires" })]
     [SerializedClass(name: "o2_spltable")]
-    [UvpClass("OccNSpliceTable", UvpDefinition = "OCC_TYPE.nSPLICE_TABLE", UvpCategory = "OCC_TYPE.nSPLICE_TABLE", UvpClassScope = "Studio", WhenCalculationEnvironment = UVPEnvironment.StudioEnvironment | UVPEnvironment.GraphicsEnvironment)]
+    [UvpClass("OccNSpliceTable", UvpDefinition = "OCC_TYPE.nSPLICE_TABLE", UvpCategory = "OCC_TYPE.nSPLICE_TABLE", UvpClassScope = "Studio", WhenCalculationEnvironment = UVPEnvironment.Studio | UVPEnvironment.Graphics)]
     public class OccNSpliceTable : OccNBaseComponentTable
     {
         public OccNSpliceTable()

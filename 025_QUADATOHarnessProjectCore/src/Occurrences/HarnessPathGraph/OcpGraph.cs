@@ -8,7 +8,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.MathLib.Graph;
 using QUADATO.Harness.MathLib.Graph.Algorithms;
-using QUADATO.Harness.MathLib.SegmentsNodes;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.HarnessPathGraph

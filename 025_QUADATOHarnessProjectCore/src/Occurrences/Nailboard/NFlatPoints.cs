@@ -8,19 +8,12 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Helpers;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Symbols;
-using QUADATO.Harness.Graphics.Renderables.Text;
-using QUADATO.Harness.Graphics.Transaction;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.PN;
-using QUADATO.Harness.ProjectCore.Symbols;
-using QUADATO.Harness.ProjectCore.UsefulDataLibraries;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -378,7 +371,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "ShowCableTies",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ShowCableTies/*",
-            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.BooleanProperty, IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Draw)]
+            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.BooleanProperty, IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
         [QUADATO.Harness.Core.Attributes.EditableAttribute(Name = "pgnShowTies", Description = "pgdShowTies", Category = "pgcAppearance")]
         [ForceLoadAttribute]
         public bool ShowTies
@@ -401,7 +394,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "Size",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/TieSize/*",
-            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.LengthProperty, IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Draw, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Derivable, DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.Obligatory)]
+            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.LengthProperty, IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Calculated, DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.Direct)]
         [EditableAttribute(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
         public QUADATO.Harness.Core.Props.ValueHolder TieSize_VH
         {
@@ -412,7 +405,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "TieWidth",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/TieWidth/*",
-            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.LengthProperty, IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Draw)]
+            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.LengthProperty, IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
         [EditableAttribute(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
         public QUADATO.Harness.Core.Props.ValueHolder TieWidth
         {
@@ -430,7 +423,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "MaxDiameter",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/MaxDiameter/*",
-            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.LengthProperty, IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Draw)]
+            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.LengthProperty, IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
         [EditableAttribute(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
         public QUADATO.Harness.Core.Props.ValueHolder TieMaxDiameter_UI
         {

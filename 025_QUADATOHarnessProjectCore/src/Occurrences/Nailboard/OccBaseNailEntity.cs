@@ -7,12 +7,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Core.Library.Interfaces;
     using QUADATO.Harness.Core.Relations;
-    using QUADATO.Harness.Core.Utilities;
     using QUADATO.Harness.Graphics.Renderables.Common;
-    using QUADATO.Harness.Graphics.Renderables.Entity;
     using QUADATO.Harness.Graphics.Renderables.Lib2D;
     using QUADATO.Harness.Graphics.Renderables.Nailboard;
-    using QUADATO.Harness.Graphics.Styles;
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.ProjectCore;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;

@@ -57,7 +57,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// A fixed item does not come from the design, so it has no derived-drawing representative.
         /// </summary>
         public override IDerivedDrawingOccurrence GetDerivedDrawingRepresentative() { return null;}
-        public override QUADATO.Harness.Core.Relations.OccurrenceActionType GetDefaultDisabledActions()
+        public override QUADATO.Harness.ProjectCore.OccurrenceActionType GetDefaultDisabledActions()
         {
             // Every geometric edit and deletion is blocked by default, which keeps the item where
             // it was placed.

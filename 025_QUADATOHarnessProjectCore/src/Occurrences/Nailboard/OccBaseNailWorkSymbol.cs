@@ -15,12 +15,10 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-using QUADATO.Harness.Core.Props.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Graphic;
 using QUADATO.Harness.Graphics.NonInclude;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
@@ -34,39 +32,39 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
                        DocumentationFile = "../../Documentation/docsOccProperties.xml",
                        DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*",
                        PropertyType = "BooleanProperty",
-                       DerivationCase = MemberDerivationCase.MDC_NONVIRTUAL_OVERRIDE,
-                       DataRequest = ApiDataReaderRequest.ApiDRRefreshRemote,
-                       Style = PropertyStyle.SystemInternal)]
+                       DerivationCase = MemberDerivationCase.Redefinition,
+                       DataRequest = ApiDataReaderRequest.Cached,
+                       Style = PropertyStyle.Hidden)]
     [ApiPropertyRedefine(ApiName = "Rotation",
                          DocumentationFile = "../../Documentation/docsOccProperties.xml",
                          DocumentationPath = "docs/members[@name='Properties']/Rotation2D/*",
                          PropertyType = "AngleProperty",
 
-                         DerivationCase = MemberDerivationCase.MDC_NONVIRTUAL_OVERRIDE,
-                         DataRequest = ApiDataReaderRequest.ApiDRRefreshRemote,
+                         DerivationCase = MemberDerivationCase.Redefinition,
+                         DataRequest = ApiDataReaderRequest.Cached,
                          HpdName = "Rotation_VH",
                          IsReadOnly = false,
-                         Style = PropertyStyle.SystemInternal)]
+                         Style = PropertyStyle.Hidden)]
     [ApiPropertyRedefine(ApiName = "Scale",
                          DocumentationFile = "../../Documentation/docsOccProperties.xml",
                          DocumentationPath = "docs/members[@name='Properties']/Scale/*",
                          PropertyType = "DecimalProperty",
 
-                         DerivationCase = MemberDerivationCase.MDC_NONVIRTUAL_OVERRIDE,
-                         DataRequest = ApiDataReaderRequest.ApiDRRefreshRemote,
+                         DerivationCase = MemberDerivationCase.Redefinition,
+                         DataRequest = ApiDataReaderRequest.Cached,
                          HpdName = "Scale_VH",
                          IsReadOnly = false,
-                         Style = PropertyStyle.SystemInternal)]
+                         Style = PropertyStyle.Hidden)]
     [ApiPropertyRedefine(ApiName = "Selectable",
                          DocumentationFile = "../../Documentation/docsOccProperties.xml",
                          DocumentationPath = "docs/members[@name='Properties']/Selectable/*",
                          PropertyType = "BooleanProperty",
 
-                         DerivationCase = MemberDerivationCase.MDC_NONVIRTUAL_OVERRIDE,
-                         DataRequest = ApiDataReaderRequest.ApiDRRefreshRemote,
+                         DerivationCase = MemberDerivationCase.Redefinition,
+                         DataRequest = ApiDataReaderRequest.Cached,
                          IsReadOnly = false,
                          HpdName = "Selectable",
-                         Style = PropertyStyle.SystemInternal)]
+                         Style = PropertyStyle.Hidden)]
     public abstract class OccBaseNailWorkSymbol : OccBaseNailWork, ICableDrawingOccurrence, IParentDependent {
         #region propreties
         public override ValueHolder Width_VH {

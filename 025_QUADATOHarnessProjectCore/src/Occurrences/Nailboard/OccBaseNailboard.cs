@@ -8,13 +8,11 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Collections;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Modules.CableDrawing;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Drawing.Commands.Modify;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -28,10 +26,7 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Cable;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Externals;
-using QUADATO.Harness.ProjectCore.Occurrences.HarMeasure;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
@@ -48,10 +43,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [Serializable]
     [ApiPropertyRedefine(ApiName = "Manufacturer", HpdName = "Manufacturer", DocumentationFile = "../../Documentation/docsOccProperties.xml",
         DocumentationPath = "docs/members[@name='Properties']/ManufacturerRO/*", PropertyType = "LibraryPartNumber",
-        DataRequest = ApiDataReaderRequest.DrawingParts, Style = PropertyStyle.SimpleExport, IsReadOnly = true)]
+        DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.OwnImplementation, IsReadOnly = true)]
     [ApiPropertyRedefine(ApiName = "Supplier", HpdName = "Supplier", DocumentationFile = "../../Documentation/docsOccProperties.xml",
         DocumentationPath = "docs/members[@name='Properties']/SupplierRO/*", PropertyType = "LibraryPartNumber",
-        DataRequest = ApiDataReaderRequest.DrawingParts, Style = PropertyStyle.SimpleExport, IsReadOnly = true)]
+        DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.OwnImplementation, IsReadOnly = true)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]{"InBom", "P8Exportable", "Anchored"})]
     public abstract class OccBaseNailboard : BaseGraphOcc, IPropertyGridQuery, IDrawingGraphicalOccurrence, IOccNCDBoundingBox
     {
@@ -139,9 +134,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnLineWidth, Description = Resources.pgdLineWidth, Category = Resources.pgcAppearance, UnitClass = UNIT_CLASS.UC_LENGTH)]
+        [Editable(Name = Resources.pgnLineWidth, Description = Resources.pgdLineWidth, Category = Resources.pgcAppearance, UnitClass = UNIT_CLASS.LENGTH)]
         [ApiProperty(ApiName = "LineThickness", DocumentationFile = "../../Documentation/docsOccProperties.xml",
-            DocumentationPath = "docs/members[@name='Properties']/LineThickness/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.DrawingParts)]
+            DocumentationPath = "docs/members[@name='Properties']/LineThickness/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         public virtual ValueHolder Width_VH
         {
             get
@@ -168,7 +163,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnLineWidth, Description = Resources.pgdLineWidth, Category = Resources.pgcAppearance, UnitClass = UNIT_CLASS.UC_LENGTH)]
+        [Editable(Name = Resources.pgnLineWidth, Description = Resources.pgdLineWidth, Category = Resources.pgcAppearance, UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder Width_VH_RO
         {
             get
@@ -179,7 +174,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         [Editable(Name = Resources.pgnLinePattern, Description = Resources.pgdLinePattern, Category = Resources.pgcAppearance)]
         [ApiProperty(ApiName = "LinePattern", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LinePattern/*",
-                PropertyType = "ApiLinePattern", IsReadOnly = false, Style = PropertyStyle.SimpleExport, DataRequest = ApiDataReaderRequest.DrawingParts, NullCheckEnabled = false,
+                PropertyType = "ApiLinePattern", IsReadOnly = false, Style = PropertyStyle.OwnImplementation, DataRequest = ApiDataReaderRequest.Occurrence, NullCheckEnabled = false,
                 //because this is the base type for all graphical objects
                 ApiClassNames = new[] {"OccNbArc", "OccNbLine", "OccNbPolyline", "OccNbSpline", "OccNbPolygon", "OccNbRectangle",
 			"OccNbCircle", "OccNbEllipse", "OccNbGrid", "BaseNbAnnotation", "OccCdArc", "OccCdLine", "OccCdPolyline", "OccCdSpline",
@@ -220,7 +215,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         [Editable(Name = Resources.pgnColor, Description = Resources.pgdColor, Category = Resources.pgcAppearance)]
         [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*",
-         PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.DrawingParts)]
+         PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         [CopyAfterUpdate(false)]
         public virtual FlexColor Color
         {
@@ -242,9 +237,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Editor = PropGridEditorTypes.nLabCtrlNBTranslate, Name = Resources.pgnTranslation2, Description = Resources.pgdTranslation2, Category = Resources.pgcPosition, UnitClass = UNIT_CLASS.UC_LENGTH)]
+        [Editable(Editor = PropGridEditorTypes.nLabCtrlNBTranslate, Name = Resources.pgnTranslation2, Description = Resources.pgdTranslation2, Category = Resources.pgcPosition, UnitClass = UNIT_CLASS.LENGTH)]
         [ApiProperty(ApiName = "Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Position2D/*",
-            PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.DrawingParts, Style = PropertyStyle.SimpleExport,
+            PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.OwnImplementation,
             ApiClassNames = new string[]
 			{
 				"OccNbPart", "OccCdPart",
@@ -254,7 +249,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				"OccCdRectangle", "OccCdGrid", "OccNbPlotFrame", "OccCdPlotFrame"
 			})]
         [ApiProperty(ApiName = "Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Position2D/*",
-            PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.DrawingParts, Style = PropertyStyle.SimpleExport, IsReadOnly = true,
+            PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.OwnImplementation, IsReadOnly = true,
             ApiClassNames = new string[]
             {
                 "BaseNbControlPoint"
@@ -283,9 +278,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Editor = PropGridEditorTypes.n1LabCtrlNBRotation, Name = Resources.pgnRotation2, Description = Resources.pgdRotation2, Category = Resources.pgcPosition, UnitClass = UNIT_CLASS.UC_ANGLE)]
+        [Editable(Editor = PropGridEditorTypes.n1LabCtrlNBRotation, Name = Resources.pgnRotation2, Description = Resources.pgdRotation2, Category = Resources.pgcPosition, UnitClass = UNIT_CLASS.ANGLE)]
         [ApiProperty(ApiName = "Rotation", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rotation2D/*",
-            PropertyType = "AngleProperty", DataRequest = ApiDataReaderRequest.DrawingParts)]
+            PropertyType = "AngleProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         public virtual ValueHolder Rotation_VH
         {
             set
@@ -307,9 +302,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Editor = PropGridEditorTypes.n1LabCtrlNBScale, Name = Resources.pgnScale2, Description = Resources.pgdScale2, Category = Resources.pgcPosition, UnitClass = UNIT_CLASS.UC_UNDEFINED)]
+        [Editable(Editor = PropGridEditorTypes.n1LabCtrlNBScale, Name = Resources.pgnScale2, Description = Resources.pgdScale2, Category = Resources.pgcPosition, UnitClass = UNIT_CLASS.NONE)]
         [ApiProperty(ApiName = "Scale", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Scale/*",
-            PropertyType = "DecimalProperty", DataRequest = ApiDataReaderRequest.DrawingParts)]
+            PropertyType = "DecimalProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         public virtual ValueHolder Scale_VH
         {
             get
@@ -334,7 +329,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [Editable(Editor = PropGridEditorTypes.ctrlElectricalOptionsNB, Name = Resources.pgnElOptions, Description = Resources.pgdElOptions, Category = Resources.pgcAdvanced, ReadOnly = true)]
         [ApiProperty(ApiName = "ElectricalOptions", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ElectricalOptionsRO/*", PropertyType = "IList<ElectricalOption>",
-            DataRequest = ApiDataReaderRequest.DrawingParts, Style = PropertyStyle.SimpleExport, IsReadOnly = true,
+            DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.OwnImplementation, IsReadOnly = true,
             ApiClassNames = new string[]
 			{
 				"OccNbCable",
@@ -399,7 +394,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         [Editable(Name = Resources.pgnAvoidApplyDisplayConfiguration, Description = Resources.pgdAvoidApplyDisplayConfiguration, Category = Resources.pgcAdvanced)]
         [ApiProperty(ApiName = "AvoidDisplayConfiguration", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*",
-            PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.DrawingParts)]
+            PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         public virtual bool AvoidApplyDisplayConfiguration
         {
             get

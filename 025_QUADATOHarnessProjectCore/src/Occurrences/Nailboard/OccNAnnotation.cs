@@ -1,16 +1,13 @@
-using QUADATO.Harness.MathLib.Translators;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QUADATO.Harness.ProjectCore.Tools.BaseDrawingMR;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.ProjectCore.Organization;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
     using System.Diagnostics.CodeAnalysis;
-    using Attributes;
     using CableDrawing;
 	using CableDrawing.Base;
     using Common;
@@ -26,6 +23,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     using Graphics.Renderables.Lib2D;
     using MathLib;
     using MathLib.Styling;
+using QUADATO.Harness.Core.Attributes;
 
     /// <summary>
     /// This occurrence represents text (e.g. on 2D/3D-Board or cable duct footprints, rings, connection points...).
@@ -48,7 +46,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             PropertyType = "Transform2DProperty<LengthProperty>",
             DocumentationFile = @"../../Documentation/docsOccProperties.xml",
             DocumentationPath = @"docs/members[@name='Properties']/TextPosition/*",
-            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Hpd,
+            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read,
             Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.VHObject, 
             ApiClassNames = new[] { "BaseNbAnnotation", "BaseCdAnnotation" })]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnTextPosition", Description = "pgdTextPosition", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.SupportsMultipleSelection)]
@@ -77,7 +75,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             PropertyType = "TextProperty",
             DocumentationFile = @"../../Documentation/docsOccProperties.xml",
             DocumentationPath = @"docs/members[@name='Properties']/AnnotationText/*",
-            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Hpd)]
+            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.MultiTextEditor", Name = "pgnText", Description = "pgdText", Category = "pgcGeneral")]
         public virtual string TextUI
         {
@@ -92,7 +90,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             PropertyType = "ApiFont",
             DocumentationFile = @"../../Documentation/docsOccProperties.xml",
             DocumentationPath = @"docs/members[@name='Properties']/Font/*",
-            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Hpd,
+            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read,
             IsReadOnly = true, 
             Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.VHObject,
             ApiClassNames = new[] { "BaseNbAnnotation", "BaseCdAnnotation" })]
@@ -110,7 +108,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             PropertyType = "DecimalProperty",
             DocumentationFile = @"../../Documentation/docsOccProperties.xml",
             DocumentationPath = @"docs/members[@name='Properties']/LineSpacing/*",
-            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Hpd,
+            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read,
             Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.VHObject,
             ApiClassNames = new[] { "BaseNbAnnotation", "BaseCdAnnotation" })]
         [Editable(Name = "pgnTextSpacing", Description = "pgdTextSpacing", Category = "pgcAppearance")]
@@ -128,7 +126,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             PropertyType = "AngleProperty",
             DocumentationFile = @"../../Documentation/docsOccProperties.xml",
             DocumentationPath = @"docs/members[@name='Properties']/TextAngle/*",
-            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Hpd)]
+            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnRotationText2", Description = "pgdRotationText2", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.ANGLE)]
         public virtual ValueHolder TextRotation_VH
         {

@@ -3,29 +3,24 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Props.BaseProps;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.TemplateBased;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
-using QUADATO.Harness.ProjectCore.Occurrences.Occs2D;
-using QUADATO.Harness.ProjectCore.Occurrences.Uvp;
-using QUADATO.Harness.ProjectCore.Occurrences.Uvp.Interfaces;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Reports;
-using QUADATO.Harness.ProjectCore.Syncing;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Graphics.Operators;
+using QUADATO.Harness.Common.Interfaces;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
 	[QUADATO.Harness.CodeGenAttributes.ApiClass(DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "BaseNbAssembly")]
@@ -36,7 +31,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		"Supplier"
 	})]
 	[QUADATO.Harness.Common.Persistence.SerializedClass("o2_ass")]
-	public class OccNAssembly : OccBaseNailWorkBunchSymbol, ILib2DViewOccurrence, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, System.ICloneable, ISelectableHl<BaseOccurrence>, ISelectable<BaseOccurrence>, ITreeEntityDescriptor<BaseOccurrence>, ITreeEntity<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, IParentOf<BaseOccurrence>, IChildOf<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, IManagedByObjectLoader, IOccRapidPrototypeable, QUADATO.Harness.PlatformCore.Interfaces.IPlatformIdentifiable, QUADATO.Harness.PlatformCore.Interfaces.IIndentifiableByHarnessProDGuid, IDrawingLibraryPart, ILibraryPart, IParentDependent, IConnectorTableSource, IConnectableOccurrence2D, IAssemblyMemberOccurrence, IUVPNBConnector, IUVPNBConnectorBase, IUVPNBLibOccurrence, IUVPNBOccurrence, IUVPOccurrence, IUVPLibProperties, QUADATO.Harness.ProjectCore.Occurrences.Common.IUVPPlatformIdentifiable, QUADATO.Harness.ProjectCore.Occurrences.Uvp.Common.IUVPPlatformFunctionProperties, QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.ICableDrawingLibEntity, QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.ICableDrawingOccurrence, IDrawingOccurrence, IAssembly2DOccurrence
+	public class OccNAssembly : OccBaseNailWorkBunchSymbol, ILib2DViewOccurrence, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, System.ICloneable, ISelectableHl<BaseOccurrence>, ISelectable<BaseOccurrence>, ITreeEntityDescriptor<BaseOccurrence>, ITreeEntity<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, IParentOf<BaseOccurrence>, IChildOf<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, IManagedByObjectLoader, IOccRapidPrototypeable, QUADATO.Harness.PlatformCore.Interfaces.IPlatformIdentifiable, QUADATO.Harness.PlatformCore.Interfaces.IIndentifiableByHarnessProDGuid, IDrawingLibraryPart, ILibraryPart, IParentDependent, IConnectorTableSource, IConnectableOccurrence2D, IAssemblyMemberOccurrence, IUVPNBConnector, IUVPNBConnectorBase, IUVPNBLibOccurrence, IUVPNBOccurrence, IUVPOccurrence, IUVPLibProperties, QUADATO.Harness.ProjectCore.Occurrences.Common.IUVPPlatformIdentifiable, QUADATO.Harness.Core.Uvp.Uvp.Common.IUVPPlatformFunctionProperties, QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.ICableDrawingLibEntity, QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.ICableDrawingOccurrence, IDrawingOccurrence, IAssembly2DOccurrence
 	{
 		[QUADATO.Harness.Common.Persistence.Serialized("pts2")]
 		protected ConnectingPointInfoInfoList _connectingPoints = null;

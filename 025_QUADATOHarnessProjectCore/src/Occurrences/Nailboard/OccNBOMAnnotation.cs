@@ -1,46 +1,34 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Language;
-using QUADATO.Harness.Common.Math;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.RedPillsApi;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.DataStructures;
-using QUADATO.Harness.Core.Fields;
-using QUADATO.Harness.Core.I18N;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Diagnostics;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Visualization;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.DataHolders;
-using QUADATO.Harness.MathLib.Fields3D;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
-using QUADATO.Harness.ProjectCore.Occurrences.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.BaseNailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.QueryInformation;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Properties;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.ProjectCore.Tools.Nailboard_Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -151,7 +139,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             set { }
         }
 
-        [ApiProperty(ApiName = "QuantifierFont", PropertyType = "ApiFont", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.ApiObject, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/QuantifierFont/*", IsReadOnly = true )]
+        [ApiProperty(ApiName = "QuantifierFont", PropertyType = "ApiFont", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/QuantifierFont/*", IsReadOnly = true )]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FontEditor", Name = QuantityFontEditableName, Description = "pgdFont", Category = "pgcAccessoryBalloon")]
         [QUADATO.Harness.ProjectCore.Tools.BaseDrawing.CopyAfterUpdateAttribute(false)]
         public FlexFont QuantityFont
@@ -175,7 +163,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(ApiName = "QuantifierColor", PropertyType = "ColorProperty", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.ApiObject, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/QuantifierColor/*")]
+        [ApiProperty(ApiName = "QuantifierColor", PropertyType = "ColorProperty", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/QuantifierColor/*")]
         [Editable(Name = QuantityColorEditableName, Description = "pgdColor", Category = "pgcAccessoryBalloon")]
         [QUADATO.Harness.ProjectCore.Tools.BaseDrawing.CopyAfterUpdateAttribute(false)]
         public FlexColor QuantityColor
@@ -198,7 +186,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(ApiName = "QuantifierTextRotation", PropertyType = "AngleProperty", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.ApiObject, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/QuantifierTextRotation/*")]
+        [ApiProperty(ApiName = "QuantifierTextRotation", PropertyType = "AngleProperty", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/QuantifierTextRotation/*")]
         [Editable(Name = QuantityRotationEditableName, Description = "pgdRotationText2", Category = "pgcAccessoryBalloon", UnitClass = UNIT_CLASS.ANGLE)]
         [QUADATO.Harness.ProjectCore.Tools.BaseDrawing.CopyAfterUpdateAttribute(false)]
         public ValueHolder QuantityTextRotation
@@ -240,7 +228,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(ApiName = "ShowAccessory", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ApiObject, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ShowAccessory/*")]
+        [ApiProperty(ApiName = "ShowAccessory", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ShowAccessory/*")]
         [Editable(Name = "pgnShowAccessory", Description = "pgdShowAccessory", Category = "pgcAccessoryBalloon")]
         [ForceLoad]
         [QUADATO.Harness.ProjectCore.Tools.BaseDrawing.CopyAfterUpdateAttribute(false)]
@@ -259,7 +247,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(ApiName = "AggregateAccessory", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ApiObject, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AggregateAccessory/*")]
+        [ApiProperty(ApiName = "AggregateAccessory", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AggregateAccessory/*")]
         [Editable(Name = "pgnAggregate", Description = "pgdAggregate", Category = "pgcAccessoryBalloon")]
         [ForceLoad]
         [QUADATO.Harness.ProjectCore.Tools.BaseDrawing.CopyAfterUpdateAttribute(false)]
@@ -310,7 +298,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(ApiName = "AccessoryQuantifierPositions", PropertyType = "ApiAccessoryQuantifierPosition", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.ApiObject, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AccessoryQuantifierPositions/*", NullCheckEnabled = false)]
+        [ApiProperty(ApiName = "AccessoryQuantifierPositions", PropertyType = "ApiAccessoryQuantifierPosition", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AccessoryQuantifierPositions/*", NullCheckEnabled = false)]
         [Editable(Name = QuantityPositionEditableName, Description = "pgdQuantityPosition", Category = "pgcAccessoryBalloon")]
         [QUADATO.Harness.ProjectCore.Tools.BaseDrawing.CopyAfterUpdateAttribute(false)]
         public AnnotationQuantityPosition QuantityPosition
@@ -327,7 +315,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(ApiName = "AccessoryAnnotationPositions", PropertyType = "ApiAccessoryAnnotationPosition", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.ApiObject, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AccessoryAnnotationPositions/*", NullCheckEnabled = false)]
+        [ApiProperty(ApiName = "AccessoryAnnotationPositions", PropertyType = "ApiAccessoryAnnotationPosition", Style = PropertyStyle.Symbol, DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AccessoryAnnotationPositions/*", NullCheckEnabled = false)]
         [Editable(Name = AccAnnGridTypeEditableName, Description = "pgdGridType", Category = "pgcAccessoryBalloon")]
         [QUADATO.Harness.ProjectCore.Tools.BaseDrawing.CopyAfterUpdateAttribute(false)]
         public AnnotationGridType GridType
@@ -359,7 +347,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             set => base.FontUI = value;
         }
 
-        [ApiProperty(ApiName = "TextColor", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.ApiObject, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TextColor/*")]
+        [ApiProperty(ApiName = "TextColor", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TextColor/*")]
         [Editable(Name = "pgnTextColor", Description = "pgdTextColor", Category = "pgcAppearance")]
         [QUADATO.Harness.ProjectCore.Tools.BaseDrawing.CopyAfterUpdateAttribute(false)]
         public FlexColor TextColor
@@ -497,7 +485,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(ApiName = "AccessoryNumbers", PropertyType = "IReadOnlyList<AccessoryAnnotationNumber>", Style = PropertyStyle.Symbol, IsReadOnly = true, DataRequest = ApiDataReaderRequest.ApiObject, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AccessoryNumbers/*")]
+        [ApiProperty(ApiName = "AccessoryNumbers", PropertyType = "IReadOnlyList<AccessoryAnnotationNumber>", Style = PropertyStyle.Symbol, IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AccessoryNumbers/*")]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.AccessoryNumbersEditor", Name = "pgnAccessoryNumbers", Description = "pgdAccessoryNumbers", Category = "pgcAccessoryBalloon")]
         public AccessoryBomNumbers AccessoryBomNumbers
         {

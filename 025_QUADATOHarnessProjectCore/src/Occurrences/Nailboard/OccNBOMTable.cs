@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.StringComparer;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Enumerations;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Core.Relations;
@@ -12,14 +10,12 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Lib2D.Properties;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.TableCols;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
-using QUADATO.Harness.ProjectCore.Enumerations;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Tools;
+using QUADATO.Harness.CodeGenAttributes;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -29,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
   [System.Serializable]
   [SerializedClass("o2_bomtbl")]
   [UvpClass("OccNBOMTable", "OCC_TYPE.nBOM_TABLE", "OCC_TYPE.nBOM_TABLE", "Studio",
-    UVPEnvironment.CbNb)]
+    UVPEnvironment.Nailboard)]
   [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard,
             ApiName = "OccNbBOMTable")]
   [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing,

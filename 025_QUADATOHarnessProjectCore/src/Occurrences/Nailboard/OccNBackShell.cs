@@ -10,8 +10,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// Backshell variant of a library part. It hides library commercial and transform properties
 	/// from the API.
 	/// </summary>
-	[ApiClass(ApiName = "OccNbBackShell", DocumentSelection = ApiAttribute.DocumentSelectionFlags.NBDOC)]
-	[ApiClass(ApiName = "OccCdBackShell", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDDOC)]
+	[ApiClass(ApiName = "OccNbBackShell", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+	[ApiClass(ApiName = "OccCdBackShell", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
 	[SerializedClass("o2_partbacksh")]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
 	{

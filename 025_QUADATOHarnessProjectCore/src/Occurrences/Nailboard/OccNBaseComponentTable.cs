@@ -4,12 +4,10 @@ using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Common.UidGen;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Wpf;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables;
@@ -17,21 +15,19 @@ using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.ProjectCore.CommandFlow;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Reports;
-using QUADATO.Harness.ProjectCore.Settings;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 
-	[ApiClass(ApiName = "OccNbBaseComponentTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.FLATNAILBOARD)]
-	[ApiClass(ApiName = "OccCdBaseComponentTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.FLAT_CAB_DRAWING)]
+	[ApiClass(ApiName = "OccNbBaseComponentTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+	[ApiClass(ApiName = "OccCdBaseComponentTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
 	//--------------------------------------------------------------------------
 	public abstract class OccNBaseComponentTable : OccNCommonTable
 	{
@@ -118,7 +114,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 		/// <summary>
 		/// Show the unconnected pins
 		/// </summary>
-		[ApiProperty(ApiName = "UnconnectedPins", DataRequest = ApiDataReaderRequest.MASTER,
+		[ApiProperty(ApiName = "UnconnectedPins", DataRequest = ApiDataReaderRequest.LibraryData,
 			DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/UnconnectedPins/*",
 			PropertyType = "BooleanProperty"
@@ -158,7 +154,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 		/// <summary>
 		/// Show the unconnected wires
 		/// </summary>
-		[ApiProperty(ApiName = "UnconnectedWires", DataRequest = ApiDataReaderRequest.MASTER,
+		[ApiProperty(ApiName = "UnconnectedWires", DataRequest = ApiDataReaderRequest.LibraryData,
 			DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/UnconnectedWires/*",
 			PropertyType = "BooleanProperty"

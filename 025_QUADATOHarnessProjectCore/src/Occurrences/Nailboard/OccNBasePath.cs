@@ -2,13 +2,11 @@ using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Log;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.ProjectCore.ObjectQuery.Result;
 using System;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
@@ -51,7 +49,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             DocumentationPath = "docs/members[@name='Properties']/Length/*",
             PropertyType = "LengthProperty",
             IsReadOnly = true, 
-            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.MASTER_FATHER)]
+            DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.LibraryData)]
         public virtual ValueHolder Length_VH
         {
             get
@@ -82,7 +80,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*",
             PropertyType = "LengthProperty",
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.MASTER_FATHER)]
+            DataRequest = ApiDataReaderRequest.LibraryData)]
         public virtual ValueHolder OutsideDiameter_VH
         {
             get

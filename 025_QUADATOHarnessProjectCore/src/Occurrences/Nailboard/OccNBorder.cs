@@ -4,11 +4,9 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Base;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Core.Props.ExtProperties;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
@@ -30,7 +28,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [ApiClass(ApiName = "OccNbDrawingBorder",
         DocumentSelection = ApiAttribute.DocumentSelectionFlags.ControlledProduct)]
     [ApiClass(ApiName = "OccCdDrawingBorder",
-        DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawingProduct)]
+        DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     public class OccNBorder : OccBaseNailSymbol, ICableDrawingOccurrence
     {
         public OccNBorder()

@@ -4,7 +4,6 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Structs;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
@@ -13,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
   /// Nailboard copy of a 3D braided sleeve. Diameter, density and crossing are read live from the
   /// library; length correction is a snapshot saved with the board.
   /// </summary>
-  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailBoardOcc, ApiName = "OccNbBraidedSleeve")]
+  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbBraidedSleeve")]
   [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { ApiPropertyIgnoreList.LibraryName_STR, ApiPropertyIgnoreList.Selectable_STR, ApiPropertyIgnoreList.Color_STR,
                                       ApiPropertyIgnoreList.AvoidApplyDisplayConfiguration_STR, ApiPropertyIgnoreList.Length_VH_STR, ApiPropertyIgnoreList.OutsideDiameter_VH_STR,
                                       ApiPropertyIgnoreList.Width_VH_STR, ApiPropertyIgnoreList.Supplier_STR,
@@ -94,7 +93,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// unit class UNIT_CLASS.PERCENT
     /// </summary>
     [EditableAttribute( Name = "pgnLengthCorrection", Description = "pgdLengthCorrection",
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.PERCENT,
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,
       ReadOnly = true)]
     public ValueHolder LengthCorrection_UI
     {

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Common.AshxData;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
@@ -19,30 +18,19 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard.Helpers;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.PlatformCore.DataReader;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Containers;
-using QUADATO.Harness.ProjectCore.OccurrenceTableEntries;
-using QUADATO.Harness.ProjectCore.Organizers.Nailboard;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
-using QUADATO.Harness.ProjectCore.Tools.BOMTrading.Row2DBuilders;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Core.Annotation;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.PlatformCore.Docs;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.Primitives.BOM;
-using QUADATO.Harness.Primitives.Docs;
-using QUADATO.Harness.Primitives.Drawing.Docs;
-using Platform = QUADATO.Harness.PlatformCore.Platform;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
     [Serializable]
     [SerializedClass("o2_bundl")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailboardOnly, ApiName = "OccNbBundle")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbBundle")]
     [ApiIgnoreProperties(
         IgnoredPropertiesHpdNames = new[] { "LibraryName", "Manufacturer", "Supplier" }
     )]
@@ -62,7 +50,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(
             PropertyType = nameof(TextProperty),
             IsReadOnly = true,
-            DataRequest = ApiDataReaderRequest.WhenProjectSynchronizing,
+            DataRequest = ApiDataReaderRequest.ProjectData,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ElClass/*",
             ApiName = "ElClass")]

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// <summary>
 	/// Class containing OccNBundleProtection Occurrence
 	/// </summary>
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.FLATNAILBOARD,
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard,
 		ApiName = "BaseNbSurfaceProtection"
 	)]
 	public abstract class OccNBundleProtection : OccNBundle, IOccDrawingSurfaceProtection

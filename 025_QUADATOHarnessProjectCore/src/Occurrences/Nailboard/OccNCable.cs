@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Annotation;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
@@ -16,19 +15,12 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.Primitives.BOM;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.OccurrenceTableEntries;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
-using QUADATO.Harness.ProjectCore.Tools.BOMTrading.Row2DBuilders;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.PlatformCore.Docs;
-using QUADATO.Harness.Primitives.Docs;
-using QUADATO.Harness.Primitives.Drawing.Docs;
-using Platform = QUADATO.Harness.PlatformCore.Platform;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -50,7 +42,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             Name = "pgnOutsideDiameter",
             Description = "pgdOutsideDiameter",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.LENGTH_DIAMETER,
+            UnitClass = UNIT_CLASS.LENGTH,
             ReadOnly = true)]
         public override ValueHolder OutsideDiameter_VH
         {

@@ -29,14 +29,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// </summary>
     [Serializable()]
     [SerializedClass("o2_cablef")]
-    [ApiClass(ApiName = "OccNbCable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.PROJECT_GRAPHICAL)]
+    [ApiClass(ApiName = "OccNbCable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Selectable", "AvoidApplyDisplayConfiguration" })]
     public class OccNCableFork : OccBaseNailWorkBunchSymbol, IDrawingLibraryPart, IParentDependent, IOccNControlPathTableItem, IUVPNBCable
     {
         [SerializedAttribute("elclass")]
         protected String _elClass;
 
-        [ApiProperty(ApiName = "ElectricalClass", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.LIB_DATA, DocumentationPath = "docs/members[@name='Properties']/ElClass/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
+        [ApiProperty(ApiName = "ElectricalClass", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.LibraryData, DocumentationPath = "docs/members[@name='Properties']/ElClass/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
         [Editable(Name = "pgnClass", Description = "pgdClass", Category = "pgcAdvanced", ReadOnly = true)]
         public String ElClassUI
         {
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [SerializedAttribute("lngthui")]
         protected Single _length;
 
-        [ApiProperty(ApiName = "Length", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.LIB_DATA, DocumentationPath = "docs/members[@name='Properties']/Length/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
+        [ApiProperty(ApiName = "Length", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.LibraryData, DocumentationPath = "docs/members[@name='Properties']/Length/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
         [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public virtual ValueHolder Length_VH
         {
@@ -74,7 +74,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [NonSerialized]
         private Dictionary<string, CableEntity> _libSubEntities;
 
-        [ApiProperty(ApiName = "OutsideDiameter", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.LIB_DATA, DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
+        [ApiProperty(ApiName = "OutsideDiameter", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.LibraryData, DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
         [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder OutsideDiameter_VH
         {
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             set { }
         }
 
-        [ApiProperty(ApiName = "MaximalVoltage", PropertyType = "VoltageProperty", DataRequest = ApiDataReaderRequest.LIB_DATA, DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
+        [ApiProperty(ApiName = "MaximalVoltage", PropertyType = "VoltageProperty", DataRequest = ApiDataReaderRequest.LibraryData, DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
         [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLTAGE, ReadOnly = true)]
         public ValueHolder MaxVoltage
         {

@@ -6,7 +6,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Scalars;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;

@@ -9,7 +9,6 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard.Helpers;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.Core.Protection;
 using QUADATO.Harness.CodeGenAttributes;
 using System;
 using System.Collections.Generic;
@@ -22,7 +21,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// </summary>
     [Serializable()]
     [SerializedClass("o2_cablefi")]
-    [ApiClass(ApiName = "OccNbInsulator", DocumentSelection = ApiAttribute.DocumentSelectionFlags.PROJECT_GRAPHICAL)]
+    [ApiClass(ApiName = "OccNbInsulator", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Width_VH", "Color" })]
     public class OccNCableForkInsulator : OccNCableForkTopLayer
     {
@@ -40,7 +39,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
 
 
-        [ApiProperty(ApiName = "MaterialCode", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.LIB_DATA, DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
+        [ApiProperty(ApiName = "MaterialCode", PropertyType = "TextProperty", DataRequest = ApiDataReaderRequest.LibraryData, DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = true)]
         [Editable(Name = "pgnMaterialCode", Description = "pgdMaterialCode", Category = "pgcAdvanced")]
         public String MaterialCode
         {

@@ -50,7 +50,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.FULL)]
+        [ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*", PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.AREA, ReadOnly = true)]
         public ValueHolder CoreSize_VH
         {
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         #endregion
 
         #region advanced
-        [ApiProperty(ApiName = "MaterialCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.FULL)]
+        [ApiProperty(ApiName = "MaterialCode", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.AllProperties)]
         [Editable(Name = "pgnMaterialCode", Description = "pgdMaterialCode", Category = "pgcAdvanced")]
         public string MaterialCode
         {

@@ -11,7 +11,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities.Entities;
-using QUADATO.Harness.Core.Vertices;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
@@ -56,7 +55,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// Null when there is no Capacitor library entity or no value for it; this holds for
         /// MaxVoltage and Capacity.
         /// </summary>
-        [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcGeneral", UnitClass = UNIT_CLASS.ELECTRIC_POTENTIAL, ReadOnly = true)]
+        [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcGeneral", UnitClass = UNIT_CLASS.VOLTAGE, ReadOnly = true)]
         public ValueHolder MaxVoltage
         {
             get

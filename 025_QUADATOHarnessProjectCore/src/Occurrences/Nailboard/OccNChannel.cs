@@ -1,14 +1,11 @@
-using QUADATO.Harness.ApiHelper;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Graphics.ColorPalette;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Graphics.Renderables.Nailboard.Helpers;
-using QUADATO.Harness.Graphics.Renderables.Plan;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
@@ -18,9 +15,7 @@ using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Core.Settings;
 using System.Collections.Generic;
 using System.Linq;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.Items;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
-using QUADATO.Harness.ProjectCore.Library;
 using QUADATO.Harness.Graphics.NonInclude;
 using System;
 using QUADATO.Harness.Common.Extensions;
@@ -35,8 +30,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// </summary>
 	[Serializable]
 	[ApiIgnoreProperties( IgnoredPropertiesHpdNames = new[] { "ERPNumber", "LeadTime", "Temperature", "MinimumOrderQuantity", "CostPerUnit", "WeightPerUnit" } )]
-	[ApiPropertyRedefine( ApiName = "Manufacturer", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ManufacturerRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Normal, DataRequest = ApiDataReaderRequest.Auto, HpdName = "Manufacturer" )]
-	[ApiPropertyRedefine( ApiName = "Supplier", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SupplierRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Normal, DataRequest = ApiDataReaderRequest.Auto, HpdName = "Supplier" )]
+	[ApiPropertyRedefine( ApiName = "Manufacturer", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ManufacturerRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, HpdName = "Manufacturer" )]
+	[ApiPropertyRedefine( ApiName = "Supplier", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SupplierRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, HpdName = "Supplier" )]
 	public abstract class OccNChannel : OccNControlPath, IStyleableOccurrence, IOccNControlPathTableItem
 	{
 		protected abstract R2DChannel CreateNewRndr( List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Pattern fillPattern, bool register );
@@ -139,7 +134,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// <summary>
 		/// Gets or sets visual appearance of channel.
 		/// </summary>
-		[ApiProperty( ApiName = "Hatch", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Hatch/*", PropertyType = "HatchInfo", IsReadOnly = false, Style = PropertyStyle.Normal, NullCheckEnabled = false, DataRequest = ApiDataReaderRequest.Auto )]
+		[ApiProperty( ApiName = "Hatch", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Hatch/*", PropertyType = "HatchInfo", IsReadOnly = false, Style = PropertyStyle.Default, NullCheckEnabled = false, DataRequest = ApiDataReaderRequest.Read )]
 		[Editable( Editor = "QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio", Name = "pgnFillPattern", Description = "pgdFillPattern", Category = "pgcAppearance" ), ForceLoad]
 		public AppearanceEditData FillPattern
 		{

@@ -8,11 +8,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.PlatformCore.Docs;
-using QUADATO.Harness.Primitives.BOM;
-using QUADATO.Harness.Primitives.Docs;
-using QUADATO.Harness.Primitives.Drawing.Docs;
-using Platform = QUADATO.Harness.PlatformCore.Platform;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {

@@ -4,21 +4,17 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.ExtCore;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Base;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Core.Props.ExtProperties;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Search.Interfaces;
 using QUADATO.Harness.Graphics.Base;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -82,7 +78,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             Name = "pgnTablePosition1",
             Description = "pgdTablePosition1",
             Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.POINTXY,
+            UnitClass = UNIT_CLASS.COORDINATE,
             Options = EditableOptions.ModifyPoint)]
         [ForceRefresh]
         public ValueHolderList TableTopPosition_VH
@@ -108,7 +104,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             Name = "pgnTablePosition2",
             Description = "pgdTablePosition2",
             Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.POINTXY,
+            UnitClass = UNIT_CLASS.COORDINATE,
             Options = EditableOptions.ModifyPoint)]
         [ForceRefresh]
         public ValueHolderList TableBottomPosition_VH
@@ -156,7 +152,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             Name = "pgnScale2",
             Description = "pgdScale2",
             Category = "pgcPosition",
-            UnitClass = UNIT_CLASS.SCALE1)]
+            UnitClass = UNIT_CLASS.RATIO)]
         public override ValueHolder Scale_VH
         {
             get

@@ -5,15 +5,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	using System.Collections.Generic;
 	using System.Linq;
 	using QUADATO.Harness.Common;
-	using QUADATO.Harness.Core.Altium;
 	using QUADATO.Harness.Core.LibEntities;
 	using QUADATO.Harness.Core.LibEntities.Enums;
-	using QUADATO.Harness.Core.Policies;
 	using QUADATO.Harness.Core.Props;
 	using QUADATO.Harness.Core.Props.Collections;
 	using QUADATO.Harness.Core.Relations;
 	using QUADATO.Harness.Core.Utils;
-	using QUADATO.Harness.ProjectCore.Organizer;
 	using QUADATO.Harness.ProjectCore.Report;
 	using Harness.Core.Properties;
 	using Harness.ProjectCore.Reports;
@@ -23,23 +20,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	using Harness.Common.Utils;
 	using Harness.Core.Attributes;
 	using Harness.Core.Interfaces;
-	using Harness.Core.LibEntities.Lib2D;
-	using Harness.CoreSupport.DocumentData;
-	using Harness.Graphics.Drawings.Columns;
 	using Harness.Graphics.Renderables.Common;
 	using Harness.Graphics.Renderables.Lib2D;
 	using Harness.Graphics.Renderables.Nailboard;
 	using Harness.Graphics.Operators;
-	using Harness.Graphics.Style;
 	using Harness.Primitives;
-	using Harness.Primitives.FlexGrid;
-	using Harness.Primitives.PropGrid;
-	using Loader;
 	using PlatformCore;
 	using PlatformCore.Interfaces;
 	using ProjectCore.Occurrences.Common2D;
 	using ProjectCore.Occurrences.Drawing;
-	using ProjectCore.Occurrences.Graphical2D;
 	using ProjectCore.Occurrences.Designer;
 
 
@@ -297,7 +286,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// </summary>
 		[Editable(Name = "pgnWeightPerItem",
 			Description = "pgdWeightPerItem", Category = "pgcAdvanced",
-			UnitClass = UNIT_CLASS.eMASS)]
+			UnitClass = UNIT_CLASS.MASS)]
 		public override ValueHolder WeightPerItem
 		{
 			get
@@ -317,7 +306,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[Editable(Name = "pgnTemperature",
 			Description = "pgdTemperature",
 			Category = "pgcAdvanced",
-			UnitClass = UNIT_CLASS.eTEMPERATURE)]
+			UnitClass = UNIT_CLASS.TEMPERATURE)]
 		public override ValueHolder Temperature
 		{
 			get
@@ -350,7 +339,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[Editable(Name = "pgnManufacturingColor",
 			Description = "pgdManufacturingColor",
 			Category = "pgcAdvanced",
-			UnitClass = UNIT_CLASS.eLABEL)]
+			UnitClass = UNIT_CLASS.STRING)]
 		public override ValueHolder ManufacturingColor
 		{
 			get
@@ -366,7 +355,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// </summary>
 		[Editable(Name = "pgnCostPerItem",
 			Description = "pgdCostPerItem", Category = "pgcAdvanced",
-			UnitClass = UNIT_CLASS.eMONEY)]
+			UnitClass = UNIT_CLASS.MONEY)]
 		public override ValueHolder CostPerItem
 		{
 			get
@@ -383,7 +372,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[Editable(Name = "pgnLeadTime",
 			Description = "pgdLeadTime",
 			Category = "pgcAdvanced",
-			UnitClass = UNIT_CLASS.eTIME)]
+			UnitClass = UNIT_CLASS.TIME)]
 		public override ValueHolder LeadTime
 		{
 			get
@@ -401,7 +390,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/RefDes/*",
 			PropertyType = "TextProperty",
-			DataRequest = ApiDataReaderRequest.NailboardCollect, IsReadOnly = true)]
+			DataRequest = ApiDataReaderRequest.ProjectData, IsReadOnly = true)]
 		[Editable(Name = "pgnREFDES", Description = "pgdREFDES", Category = "pgcGeneral")]
 		public string RefDes
 		{
@@ -415,7 +404,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/NumberOfPins/*",
 			PropertyType = "IntegerProperty",
-			DataRequest = ApiDataReaderRequest.NailboardCollect, IsReadOnly = true)]
+			DataRequest = ApiDataReaderRequest.ProjectData, IsReadOnly = true)]
 		[Editable(Name = "pgnPinCount", Description = "pgdPinCount", Category = "pgcGeneral", ReadOnly = true)]
 		public int PinCount
 		{
@@ -499,7 +488,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[Editable(Name = "pgnCavitySize",
 		   Description = "pgdCavitySize",
 		   Category = "pgcAdvanced",
-		   UnitClass = UNIT_CLASS.eLENGTH)]
+		   UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder CavitySize
 		{
 			get

@@ -12,11 +12,7 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.CodeGenAttributes.AttributeProcessor;
-using QUADATO.Harness.CodeGenAttributes.Common;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Common;
-using QUADATO.Harness.Graphics.Decorations.D095;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -24,10 +20,8 @@ using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.PlatformCore.Extensions;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-using QUADATO.Harness.ProjectCore.Tools.Drawing;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 
 using QUADATO.Harness.MathLib.Utils;
@@ -265,11 +259,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
   #region OccNConnectorSymbol
 
   [Serializable]
-  [ApiClass( DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailboardDocument, ApiName = "OccNbConnectableObjectSymbol" )]
-  [ApiClass( DocumentSelection = ApiAttribute.DocumentSelectionFlags.DrawingDocument, ApiName = "OccCdConnectableObjectSymbol" )]
+  [ApiClass( DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbConnectableObjectSymbol" )]
+  [ApiClass( DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing, ApiName = "OccCdConnectableObjectSymbol" )]
   [ApiIgnoreProperties( IgnoredPropertiesHpdNames = new string[] { "Selectable", "Rotation_VH", "Scale_VH", "AvoidApplyDisplayConfiguration" } )]
   [SerializedClass( "o2_connsmbl" )]
-  [UvpClass( "OccNConnectorSymbol", "OCC_TYPE.nCONNECTOR_SYMBOL", "OCC_TYPE.nCONNECTOR_SYMBOL", "Studio", UVPEnvironment.StudioKnowledgePartsEditor )]
+  [UvpClass( "OccNConnectorSymbol", "OCC_TYPE.nCONNECTOR_SYMBOL", "OCC_TYPE.nCONNECTOR_SYMBOL", "Studio", UVPEnvironment.Studio )]
   public class OccNConnectorSymbol : OccNEntitySymbol, IRelativePositionNOcc, ICableDrawingOccurrence
   {
 

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QUADATO.Harness.AppCore.Wrappers;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.IO;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core;
@@ -24,6 +22,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
+using QUADATO.Harness.Core.Attributes;
 using OCC_TYPE = QUADATO.Harness.ProjectCore.OCC_TYPE;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
@@ -94,7 +93,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			get => ConnTableColsUI;
 		}
 
-		[ApiProperty(ApiName = "UnconnectedPins", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/UnconnectedPins/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.NailboardAndCableDrawing)]
+		[ApiProperty(ApiName = "UnconnectedPins", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/UnconnectedPins/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ProjectData)]
 		[Editable(Name = "pgnUnconnectedPins", Description = "pgdUnconnectedPins", Category = "pgcAdvanced")]
 		public bool UnconnectedPins
 		{
@@ -119,7 +118,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			get => !(GetRenderable() is R2DConnectorTable connTable) || connTable.UnconnectedPins;
 		}
 
-		[ApiProperty(ApiName = "UnconnectedWires", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/UnconnectedWires/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.NailboardAndCableDrawing)]
+		[ApiProperty(ApiName = "UnconnectedWires", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/UnconnectedWires/*", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.ProjectData)]
 		[Editable(Name = "pgnUnconnectedWires", Description = "pgdUnconnectedWires", Category = "pgcAdvanced")]
 		public bool UnconnectedWires
 		{

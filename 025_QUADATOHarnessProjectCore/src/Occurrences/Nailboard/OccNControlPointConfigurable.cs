@@ -2,8 +2,6 @@ using System;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.EPLANOM;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore.Tools;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard

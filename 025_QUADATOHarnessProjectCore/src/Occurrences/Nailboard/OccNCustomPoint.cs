@@ -17,9 +17,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.ProjectCore.Graph;
-using QUADATO.Harness.ProjectCore.Master;
-using QUADATO.Harness.ProjectCore.Object;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
@@ -29,7 +26,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
   #region OccNCustomPoint
 
-  [ApiClass( DocumentSelection = ApiAttribute.DocumentSelectionFlags.ProjectStructure,
+  [ApiClass( DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project,
             ApiName = "OccNbCustomPoint" )]
   [ApiIgnoreProperties( IgnoredPropertiesHpdNames = new[]
                                                     {
@@ -67,7 +64,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
     [ApiProperty( ApiName = "UserDefined", DocumentationFile = "../../Documentation/docsOccProperties.xml",
                  DocumentationPath = "docs/members[@name='Properties']/UserDefined/*",
-                 DataRequest = ApiDataReaderRequest.DataCacheOnly,
+                 DataRequest = ApiDataReaderRequest.Cached,
                  PropertyType = "BooleanProperty" )]
     [Editable( Name = "pgnShowCustomPt", Description = "pgdShowCustomPt", Category = "pgcAdvanced" )]
     public bool ShowCustoms

@@ -4,15 +4,11 @@ using System.Linq;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Editors;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
-using QUADATO.Harness.ProjectCore.Occurrences.EPLANOM;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
-using QUADATO.Harness.ProjectCore.This;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {

@@ -17,17 +17,12 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Filters.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Filters.Nailboard.FlexEplus2D;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Grouping;
-using QUADATO.Harness.PlatformCore.Display;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.PlatformCore.DataRequest;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -43,8 +38,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		DocumentationFile = "../../Documentation/docsOccProperties.xml",
 		PropertyType = "BooleanProperty",
 		IsReadOnly = false,
-		Style = PropertyStyle.HpdReadWrite,
-		DataRequest = ApiDataReaderRequest.HpdRequest,
+		Style = PropertyStyle.Default,
+		DataRequest = ApiDataReaderRequest.Read,
 		HpdName = "Selectable",
 		DerivationCase = MemberDerivationCase.ReToolInterface)]
 	[ApiPropertyRedefine(
@@ -53,8 +48,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		DocumentationFile = "../../Documentation/docsOccProperties.xml",
 		PropertyType = "BooleanProperty",
 		IsReadOnly = false,
-		Style = PropertyStyle.HpdReadWrite,
-		DataRequest = ApiDataReaderRequest.HpdRequest,
+		Style = PropertyStyle.Default,
+		DataRequest = ApiDataReaderRequest.Read,
 		HpdName = "AvoidApplyDisplayConfiguration",
 		DerivationCase = MemberDerivationCase.ReToolInterface)]
 	[ApiPropertyRedefine(
@@ -63,8 +58,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		DocumentationFile = "../../Documentation/docsOccProperties.xml",
 		PropertyType = "LengthProperty",
 		IsReadOnly = false,
-		Style = PropertyStyle.HpdReadWrite,
-		DataRequest = ApiDataReaderRequest.HpdRequest,
+		Style = PropertyStyle.Default,
+		DataRequest = ApiDataReaderRequest.Read,
 		HpdName = "Width_VH",
 		DerivationCase = MemberDerivationCase.ReToolInterface)]
 	[ApiPropertyRedefine(
@@ -73,12 +68,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		DocumentationFile = "../../Documentation/docsOccProperties.xml",
 		PropertyType = "ColorProperty",
 		IsReadOnly = false,
-		Style = PropertyStyle.HpdReadWrite,
-		DataRequest = ApiDataReaderRequest.HpdRequest,
+		Style = PropertyStyle.Default,
+		DataRequest = ApiDataReaderRequest.Read,
 		HpdName = "Color",
 		DerivationCase = MemberDerivationCase.ReToolInterface)]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailboardHarness, ApiName = "OccNbDimension")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cabinet, ApiName = "OccCdDimension")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbDimension")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Device, ApiName = "OccCdDimension")]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Manufacturer", "Scale_VH", "Supplier", "Rotation_VH" })]
 	[SerializedClass("o2_dim")]
 	public class OccNDimension : OccBaseNailEntity, IClippableObject, IOccNDimensionWithLines
@@ -129,7 +124,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[Editable(Name = "pgnShowUnits", Description = "pgdShowUnits", Category = "pgcGeneral", ReadOnly = true)]
 		public bool ShowUnits_RO => ShowUnits;
 
-		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPoint1", Description = "pgdPoint1", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length, Options = EditableOptions.DisplayNotation)]
+		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPoint1", Description = "pgdPoint1", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.DisplayNotation)]
 		[ForceRefresh]
 		public ValueHolderList Point1_VH
 		{
@@ -146,7 +141,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPoint2", Description = "pgdPoint2", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length, Options = EditableOptions.DisplayNotation)]
+		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPoint2", Description = "pgdPoint2", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.DisplayNotation)]
 		[ForceRefresh]
 		public ValueHolderList Point2_VH
 		{
@@ -193,7 +188,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[Editable(Name = "pgnText", Description = "pgdText", Category = "pgcGeneral", ReadOnly = false, UnitClass = UNIT_CLASS.Length)]
+		[Editable(Name = "pgnText", Description = "pgdText", Category = "pgcGeneral", ReadOnly = false, UnitClass = UNIT_CLASS.LENGTH)]
 		[ForceLoad]
 		public string TextUI
 		{

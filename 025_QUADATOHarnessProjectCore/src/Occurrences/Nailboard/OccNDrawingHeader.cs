@@ -13,14 +13,10 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Graphics.Geometry.Wrapper;
-using QUADATO.Harness.Core.DataSources;
-using QUADATO.Harness.Core.Util;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core.Events;
-using QUADATO.Harness.Core.EventsArgs;
 using QUADATO.Harness.Core.Props;
 
 

@@ -5,36 +5,27 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Model;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.DataProvider;
-using QUADATO.Harness.ProjectCore.Model;
-using QUADATO.Harness.ProjectCore.Model.AnnotationData;
-using QUADATO.Harness.ProjectCore.Model.AnnotationData.DataProvider;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Model.Editing;
-using QUADATO.Harness.ProjectCore.ProcessingContext;
-using QUADATO.Harness.ProjectCore.SelectOperations;
-using QUADATO.Harness.Core.Collections.Ordering;
 using QUADATO.Harness.Core.Props.Collections;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {    
     //Arcs serve to draw circular arcs
     [System.Serializable]
-    [ApiClass(ApiName = "OccNbArc", DocumentSelection = ApiAttribute.DocumentSelectionFlags.SchematicDiagram)]
-    [ApiClass(ApiName = "OccCdArc", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDiagram)]
+    [ApiClass(ApiName = "OccNbArc", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
+    [ApiClass(ApiName = "OccCdArc", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration" })]
     [SerializedClass("o2_arc")]
     public class OccNArc:OccBaseNailEntity
     {
         #region API-Properties
-        [ApiProperty(ApiName = "Radius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Radius/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.MinimumContext)]
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBModify", Name = "pgnRadius", Description = "pgdRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
+        [ApiProperty(ApiName = "Radius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Radius/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBModify", Name = "pgnRadius", Description = "pgdRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
         [ForceRefresh]
         public ValueHolder Radius_VH
         {
@@ -47,8 +38,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             set { var cirArc = GetRenderable() as R2DCircularArc; if (cirArc != null)cirArc.Radius_VH = value; }
         }
 
-        [ApiProperty(ApiName = "Angle", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Angle/*", PropertyType = "AngleProperty", DataRequest = ApiDataReaderRequest.MinimumContext)]
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBModify", Name = "pgnAngle", Description = "pgdAngle", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_ANGLE)]
+        [ApiProperty(ApiName = "Angle", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Angle/*", PropertyType = "AngleProperty", DataRequest = ApiDataReaderRequest.Read)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBModify", Name = "pgnAngle", Description = "pgdAngle", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.ANGLE)]
         public ValueHolder Angle_VH
         {
             get { var cirArc = GetRenderable() as R2DCircularArc; return cirArc != null ? cirArc.Angle_VH : ValueHolder.Invalid; }
@@ -70,8 +61,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         // Changing the start point can move other points of the arc, so ForceRefresh and
         // ChangeReferencedRelations make the grid reload the related values and update linked
         // relations.
-        [ApiProperty(ApiName = "StartingPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StartingPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.MinimumContext, Style=PropertyStyle.Point2D)]
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnStartPoint", Description="pgdStartPoint", Category="pgcAdvanced", UnitClass= UNIT_CLASS.UC_LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
+        [ApiProperty(ApiName = "StartingPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StartingPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Read, Style=PropertyStyle.Point2D)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnStartPoint", Description="pgdStartPoint", Category="pgcAdvanced", UnitClass= UNIT_CLASS.LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
         [ForceRefresh]
         public ValueHolderList StartPoint_VH
         {
@@ -80,8 +71,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
         // Exposed to the API as CenterPointPosition but bound to the arc's middle point, not to
         // Center_VH.
-        [ApiProperty(ApiName = "CenterPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CenterPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.MinimumContext, Style = PropertyStyle.Point2D)]
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnMiddlePoint", Description = "pgdMiddlePoint", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
+        [ApiProperty(ApiName = "CenterPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CenterPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.Point2D)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnMiddlePoint", Description = "pgdMiddlePoint", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
         [ForceRefresh]
         public ValueHolderList MiddlePoint_VH
         {
@@ -89,8 +80,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             get { var cirArc = GetRenderable() as R2DCircularArc; return cirArc != null ? cirArc.MiddlePoint_VH : null; }
             set { var cirArc = GetRenderable() as R2DCircularArc; if (cirArc != null)cirArc.MiddlePoint_VH = value; }
         }
-        [ApiProperty(ApiName = "EndPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/EndPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.MinimumContext, Style = PropertyStyle.Point2D)]
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnEndPoint", Description="pgdEndPoint", Category="pgcAdvanced", UnitClass= UNIT_CLASS.UC_LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
+        [ApiProperty(ApiName = "EndPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/EndPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.Point2D)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnEndPoint", Description="pgdEndPoint", Category="pgcAdvanced", UnitClass= UNIT_CLASS.LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
         [ForceRefresh]
         public ValueHolderList EndPoint_VH
         {
@@ -143,8 +134,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         #endregion
     }
     [System.Serializable]
-    [ApiClass(ApiName = "OccNbCircle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.SchematicDiagram)]
-    [ApiClass(ApiName = "OccCdCircle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDiagram)]
+    [ApiClass(ApiName = "OccNbCircle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
+    [ApiClass(ApiName = "OccCdCircle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration" })]
     [SerializedClass("o2_circle")]
     public class OccNCircle:OccBaseNailEntity, IFillable
@@ -159,8 +150,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             get { var cir = GetRenderable() as R2DCircle; return cir != null ? cir.Center_VH : null; }
             set { var cir = GetRenderable() as R2DCircle; if (cir != null)cir.Center_VH = value; }
         }
-        [ApiProperty(ApiName = "Radius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Radius/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.MinimumContext, Style = PropertyStyle.Point2D)]
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBModify", Name = "pgnRadius", Description = "pgdRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
+        [ApiProperty(ApiName = "Radius", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Radius/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.Point2D)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBModify", Name = "pgnRadius", Description = "pgdRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
         [ForceRefresh]
         public ValueHolder Radius_VH
         {
@@ -169,7 +160,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             get { var cir = GetRenderable() as R2DCircle; return cir != null ? cir.Radius_VH : ValueHolder.Invalid; }
             set { var cir = GetRenderable() as R2DCircle; if (cir != null)cir.Radius_VH = value; }
         }
-        [ApiProperty(ApiName = "Filling", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Filling/*", PropertyType = "ApiFilling", DataRequest = ApiDataReaderRequest.MinimumContext, Style = PropertyStyle.Point2D)]
+        [ApiProperty(ApiName = "Filling", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Filling/*", PropertyType = "ApiFilling", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.Point2D)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FillEditor", Name = "pgnFill", Description = "pgdFill", Category = "pgcAppearance")]
         public FlexFill FillUI
         {
@@ -233,8 +224,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     }
     //Ellipses  serve to draw circles and ellipses
     [System.Serializable]
-    [ApiClass(ApiName = "OccNbEllipse", DocumentSelection = ApiAttribute.DocumentSelectionFlags.SchematicDiagram)]
-    [ApiClass(ApiName = "OccCdEllipse", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDiagram)]
+    [ApiClass(ApiName = "OccNbEllipse", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic)]
+    [ApiClass(ApiName = "OccCdEllipse", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration" })]
     [SerializedClass("o2_ellipse")]
     public class OccNEllipse:OccBaseNailEntity, IFillable
@@ -250,8 +241,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
         // Published to the API as MainVertexPosition; editing it can change the ellipse shape,
         // hence the refresh and the relation update.
-        [ApiProperty(ApiName = "MainVertexPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MainVertexPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.MinimumContext, Style = PropertyStyle.Point2D)]
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnMajor", Description="pgdMajor", Category="pgcAdvanced", UnitClass= UNIT_CLASS.UC_LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
+        [ApiProperty(ApiName = "MainVertexPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MainVertexPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.Point2D)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnMajor", Description="pgdMajor", Category="pgcAdvanced", UnitClass= UNIT_CLASS.LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
         [ForceRefresh]
         public ValueHolderList Major_VH
         {
@@ -260,8 +251,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
         // Published to the API as AuxiliaryVertexPosition; it is handled the same way as the major
         // vertex.
-        [ApiProperty(ApiName = "AuxiliaryVertexPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AuxiliaryVertexPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.MinimumContext, Style = PropertyStyle.Point2D)]
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnMinor", Description="pgdMinor", Category="pgcAdvanced", UnitClass= UNIT_CLASS.UC_LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
+        [ApiProperty(ApiName = "AuxiliaryVertexPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AuxiliaryVertexPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.Point2D)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnMinor", Description="pgdMinor", Category="pgcAdvanced", UnitClass= UNIT_CLASS.LENGTH, Options = EditableOptions.ChangeReferencedRelations)]
         [ForceRefresh]
         public ValueHolderList Minor_VH
         {
@@ -269,7 +260,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             set { var ell = GetRenderable() as R2DEllipse; if (ell != null)ell.Minor_VH = value; }
         }
 
-        [ApiProperty(ApiName = "Filling", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Filling/*", PropertyType = "ApiFilling", DataRequest = ApiDataReaderRequest.MinimumContext, Style = PropertyStyle.Point2D)]
+        [ApiProperty(ApiName = "Filling", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Filling/*", PropertyType = "ApiFilling", DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.Point2D)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FillEditor", Name = "pgnFill", Description = "pgdFill", Category = "pgcAppearance")]
         public FlexFill FillUI
         {

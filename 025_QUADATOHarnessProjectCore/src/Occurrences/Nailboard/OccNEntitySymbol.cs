@@ -14,25 +14,18 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Graphicals;
-using QUADATO.Harness.Core.Partmanagement;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.UndoRedo;
-using QUADATO.Harness.Core.Transactions;
 using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Common.Surface;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
-using QUADATO.Harness.MathLib.Utils.Math2D;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-using QUADATO.Harness.ProjectCore.Occurrences.Commands;
-using QUADATO.Harness.ProjectCore.Occurrences.Layout;
-using QUADATO.Harness.ProjectCore.Occurrences.Layout.RenderableDragModifiers;
+using static QUADATO.Harness.MathLib.Utils.Math2D;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -94,7 +87,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// Gets or sets pins visibility state.
 		/// </summary>
 		/// <exception cref="System.NullReferenceException"/>
-		[ApiProperty(ApiName = "Pins2DVisible", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.UiUpdate, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Pins2DVisible/*")]
+		[ApiProperty(ApiName = "Pins2DVisible", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Pins2DVisible/*")]
 		[Editable(Name = "pgn2DPinVisible", Description = "pgd2DPinVisible", Category = "pgcAdvanced")]
 		public bool Pins2DVisible
 		{
@@ -110,7 +103,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// Gets or sets wire symbols visibility state.
 		/// </summary>
 		/// <exception cref="System.NullReferenceException"/>
-		[ApiProperty(ApiName = "WireSymbol", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.UiUpdate, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/WireSymbol/*")]
+		[ApiProperty(ApiName = "WireSymbol", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Ui, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/WireSymbol/*")]
 		[Editable(Name = "pgnWireSymbol", Description = "pgdWireSymbol", Category = "pgcAdvanced")]
 		public bool WireSymbolsVisible
 		{

@@ -5,7 +5,6 @@ using QUADATO.Harness.Common.Persistence;
 
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 
-using QUADATO.Harness.ProjectCore.Attributes;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
@@ -117,7 +116,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		[Core.Attributes.Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FanEditor",
 			Name = "pgnFan", Description = "pgdFan", Category = "pgcAdvanced")]
-		public Interfaces.IFanPoint FanInfoUI
+		public QUADATO.Harness.ProjectCore.IFanPoint FanInfoUI
 		{
 			// The value is always rebuilt from this point by the helper, so the property grid's
 			// editor works on a derived view rather than on a stored field.
@@ -157,7 +156,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// Exposes the same object through the interface type that IOccFanSpecialComponent
 		/// requires.
 		/// </summary>
-		public Interfaces.IFanSupport FanSupport => FanSupp;
+		public QUADATO.Harness.ProjectCore.IFanSupport FanSupport => FanSupp;
 
 		#endregion
 	}

@@ -5,7 +5,6 @@ using QUADATO.Harness.Common.Persistence;
 
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 
-using QUADATO.Harness.ProjectCore.Attributes;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
@@ -133,7 +132,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		[Core.Attributes.Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FanEditor",
 			Name = "pgnFan", Description = "pgdFan", Category = "pgcAdvanced")]
-		public Interfaces.IFanPoint FanInfoUI
+		public QUADATO.Harness.ProjectCore.IFanPoint FanInfoUI
 		{
 			// Always derived from this point by the helper, so the grid shows the current fan
 			// state.
@@ -168,7 +167,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// </summary>
 		public Organization.FanSupport FanSupp { get { return _fanSupp; } set { _fanSupp = value; } }
 
-		public Interfaces.IFanSupport FanSupport => FanSupp;
+		public QUADATO.Harness.ProjectCore.IFanSupport FanSupport => FanSupp;
 
 		#endregion
 	}

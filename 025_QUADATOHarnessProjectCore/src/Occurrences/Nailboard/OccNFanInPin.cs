@@ -1,8 +1,6 @@
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.IO;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
@@ -22,11 +20,8 @@ using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
-using QUADATO.Harness.ProjectCore.IO;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Decorations;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Utils;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Design;
@@ -63,8 +58,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         [ApiProperty(ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "LengthProperty",
-            IsReadOnly = false, DataRequest = ApiDataReaderRequest.Default)]
-        [EditableAttribute(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.ulLength)]
+            IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read)]
+        [EditableAttribute(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Size_VH
         {
             get { return ToValueHolder(Size, _Size_U); }

@@ -8,7 +8,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Util;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

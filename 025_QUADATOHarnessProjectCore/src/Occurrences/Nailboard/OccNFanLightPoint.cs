@@ -5,7 +5,6 @@ using QUADATO.Harness.Common.Persistence;
 
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 
-using QUADATO.Harness.ProjectCore.Attributes;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
@@ -117,7 +116,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		[Core.Attributes.Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FanEditor",
 			Name = "pgnFan", Description = "pgdFan", Category = "pgcAdvanced")]
-		public Interfaces.IFanPoint FanInfoUI
+		public QUADATO.Harness.ProjectCore.IFanPoint FanInfoUI
 		{
 			// Always recomputed by the helper from this instance rather than read from a stored
 			// field.
@@ -152,7 +151,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// </summary>
 		public Organization.FanSupport FanSupp { get { return _fanSupp; } set { _fanSupp = value; } }
 
-		public Interfaces.IFanSupport FanSupport => FanSupp;
+		public QUADATO.Harness.ProjectCore.IFanSupport FanSupport => FanSupp;
 
 		#endregion
 	}

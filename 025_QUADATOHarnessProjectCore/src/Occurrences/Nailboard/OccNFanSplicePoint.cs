@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using QUADATO.Harness.MathLib.LinearAlgebra;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore;
 
@@ -121,7 +120,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
 
 
-        [QUADATO.Harness.Core.Attributes.Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.WEIGHT)]
+        [QUADATO.Harness.Core.Attributes.Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.MASS)]
         public override ValueHolder WeightPerItem
         {
             get
@@ -134,7 +133,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [QUADATO.Harness.Core.Attributes.Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.TEMPERATUR)]
+        [QUADATO.Harness.Core.Attributes.Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.TEMPERATURE)]
         public override ValueHolder Temperature
         {
             get
@@ -160,7 +159,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [QUADATO.Harness.Core.Attributes.Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.VALUE)]
+        [QUADATO.Harness.Core.Attributes.Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.NUMBER)]
         public override ValueHolder ManufacturingColor
         {
             get
@@ -173,7 +172,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
         
-        [QUADATO.Harness.Core.Attributes.Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.PROTDUCTCOST)]
+        [QUADATO.Harness.Core.Attributes.Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.MONEY)]
         public override ValueHolder CostPerItem
         {
             get
@@ -262,7 +261,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// Reported as a Splice even though it fans, so consumers keyed on component type handle it
         /// like a splice.
         /// </summary>
-        public override Designer.SpecialComponentTypeOcc SpecialComponentType
+        public override QUADATO.Harness.ProjectCore.SpecialComponentTypeOcc SpecialComponentType
         {
             get 
             {

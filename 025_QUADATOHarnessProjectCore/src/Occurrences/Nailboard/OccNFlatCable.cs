@@ -1,47 +1,37 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Generic.Extensions;
 using System.Linq;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Connectives;
-using QUADATO.Harness.Core.Helper;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Managers;
-using QUADATO.Harness.Core.Protections;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Renderables;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Utils;
-using QUADATO.Harness.Common.Values;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Interpolation.Flat;
-using QUADATO.Harness.MathLib.Interpolation.Line;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.FlatAppearance;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
 using QUADATO.Harness.ProjectCore.Organization;
-using F=QUADATO.Harness.MathLib.StructuringTools.Fill;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
     [Serializable]
-    [ApiClass(DocumentSelection = ApiClassAttribute.DocumentSelectionFlags.Document | ApiClassAttribute.DocumentSelectionFlags.Construction,
+    [ApiClass(DocumentSelection = ApiClassAttribute.DocumentSelectionFlags.Drawing | ApiClassAttribute.DocumentSelectionFlags.Designer,
               ApiName = "OccNbRibbonCable" )]
     [SerializedClass("o2_cablefl")]
     public class OccNFlatCable : OccNBasePath, IDrawingLibraryPart, IOccRapidPrototypeable, IOccNControlPathTableItem
@@ -85,7 +75,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 DocumentationPath= "docs/members[@name='Properties']/ElClass/*",
                 PropertyType = "TextProperty",
                 IsReadOnly = true,
-                DataRequest = ApiDataReaderRequest.Graphicals)]
+                DataRequest = ApiDataReaderRequest.Occurrence)]
             [ Editable( Name = "pgnClass", Description = "pgdClass", Category = "pgcAdvanced", ReadOnly = true ) ]
             public string ElClassUI
             {
@@ -111,7 +101,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 }
             }
 
-            [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+            [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
             public override ValueHolder OutsideDiameter_VH
             {
                 get

@@ -20,7 +20,6 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.Designer;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
@@ -36,7 +35,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	[QUADATO.Harness.CodeGenAttributes.ApiClassAttribute(DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.All, ApiName = "OccNbRibbonLabel")]
 	[QUADATO.Harness.CodeGenAttributes.ApiIgnorePropertiesAttribute(IgnoredPropertiesHpdNames = new string[] { "Width_VH", "AvoidApplyDisplayConfiguration" })]
 	[Serializable]
-	public class OccNFlatLabelPoint : OccNFlatPointConfigurable, IDrawingLibraryPart, ILibraryPart, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, ICloneable, QUADATO.Harness.Core.Interfaces.ISelectableHl<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ISelectable<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntity<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, QUADATO.Harness.Core.Interfaces.IParentOf<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.IChildOf<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IOccNLabelPoint, IDerivedDrawingOccurrence, IDrawingOccurrence, ILib2DViewOccurrence, IOccLabel, IDecorableOccurrence, IStyleableOccurrence, IGraphicalOccurrence, IDecorable, IUVPNBLabel, IUVPNBLibOccurrence, IUVPNBOccurrence, IUVPOccurrence, IUVPLibProperties
+	public class OccNFlatLabelPoint : OccNFlatPointConfigurable, IDrawingLibraryPart, ILibraryPart, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, ICloneable, QUADATO.Harness.Core.Interfaces.ISelectableHl<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ISelectable<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.ITreeEntity<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, QUADATO.Harness.Core.Interfaces.IParentOf<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.IChildOf<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IOccNLabelPoint, IDerivedDrawingOccurrence, IDrawingOccurrence, ILib2DViewOccurrence, IOccLabel, IDecorableOccurrence, IStyleableOccurrence, IGraphicalOccurrence, IDecorable, IUVPNBLabel, IUVPNBLibOccurrence, IUVPNBOccurrence, IUVPOccurrence, IUVPLibProperties
 	{
 		[NonSerialized]
 		private bool _initLabelView;
@@ -69,7 +68,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName = "LabelText", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelText/*", IsReadOnly = true, PropertyType = "TextProperty", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.LocalUIStyle)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName = "LabelText", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelText/*", IsReadOnly = true, PropertyType = "TextProperty", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Editor)]
 		[QUADATO.Harness.Core.Attributes.EditableAttribute(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlLabelText, QUADATO.Harness.Designer", Name = "pgnLabelText", Description = "pgdLabelText", Category = "pgcGeneral", ReadOnly = true)]
 		public OccNFlatLabelPoint LabelTextPG
 		{
@@ -133,8 +132,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelSize/*", IsReadOnly = false, PropertyType = "LengthProperty", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.LocalUIStyle, DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.NewlyGenerated)]
-		[QUADATO.Harness.Core.Attributes.EditableAttribute(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.SIZE, ReadOnly = true)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelSize/*", IsReadOnly = false, PropertyType = "LengthProperty", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Editor, DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.Direct)]
+		[QUADATO.Harness.Core.Attributes.EditableAttribute(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public QUADATO.Harness.Core.Props.ValueHolder LabelSize_VH
 		{
 			get
@@ -146,9 +145,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName = "LabelTextPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelTextPosition/*", IsReadOnly = false, PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.LocalUIStyle)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName = "LabelTextPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelTextPosition/*", IsReadOnly = false, PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Editor)]
 		[QUADATO.Harness.Core.Attributes.ForceRefreshAttribute()]
-		[QUADATO.Harness.Core.Attributes.EditableAttribute(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPosition", Description = "pgdPosition", Category = "pgcPosition", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.SIZE, Options = QUADATO.Harness.Core.Attributes.EditableOptions.PureEditor)]
+		[QUADATO.Harness.Core.Attributes.EditableAttribute(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPosition", Description = "pgdPosition", Category = "pgcPosition", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH, Options = QUADATO.Harness.Core.Attributes.EditableOptions.PureEditor)]
 		public ValueHolderList TextCenter_VH
 		{
 			get
@@ -172,7 +171,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName = "LabelFont", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelFont/*", IsReadOnly = false, PropertyType = "ApiFont", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.LocalUIStyle)]
+		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName = "LabelFont", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelFont/*", IsReadOnly = false, PropertyType = "ApiFont", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Editor)]
 		[QUADATO.Harness.Core.Attributes.EditableAttribute(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FontEditor", Name = "pgnFont", Description = "pgdFont", Category = "pgcAppearance")]
 		public FlexFont FontUI
 		{
@@ -196,7 +195,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		}
 
 		[QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute(ApiName = "LabelWidth", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelWidth/*", IsReadOnly = true, PropertyType = "LengthProperty", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
-		[QUADATO.Harness.Core.Attributes.EditableAttribute(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.SIZE, ReadOnly = true)]
+		[QUADATO.Harness.Core.Attributes.EditableAttribute(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public QUADATO.Harness.Core.Props.ValueHolder LabelWidth
 		{
 			get

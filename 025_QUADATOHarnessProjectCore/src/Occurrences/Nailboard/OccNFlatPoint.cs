@@ -4,14 +4,12 @@ using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Tree;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Rendering;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
@@ -22,7 +20,6 @@ using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.MasterSlave.Me;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -34,7 +31,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	[QUADATO.Harness.CodeGenAttributes.ApiIgnorePropertiesAttribute(IgnoredPropertiesHpdNames = new string[] { "Selectable", "Manufacturer", "Supplier" }, IgnoreOnlyInClassApiNames = new string[] { "BaseNbRibbonPoint", "OccNbRibbonConnectorPoint", "OccNbRibbonInlineConnectorPoint", "OccNbRibbonControlPoint" })]
 	[QUADATO.Harness.CodeGenAttributes.ApiIgnorePropertiesAttribute(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration", "Width_VH" })]
 	[Serializable]
-	public class OccNFlatPoint : OccNBasePoint, IStyleableOccurrence, IGraphicalOccurrence, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, ICloneable, QUADATO.Harness.Core.Interfaces.ISelectableHl<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ISelectable<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntity<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, QUADATO.Harness.Core.Interfaces.IParentOf<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.IChildOf<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IDecorable
+	public class OccNFlatPoint : OccNBasePoint, IStyleableOccurrence, IGraphicalOccurrence, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, ICloneable, QUADATO.Harness.Core.Interfaces.ISelectableHl<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ISelectable<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.ITreeEntity<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.IIDentifiable, QUADATO.Harness.Core.Interfaces.IParentOf<BaseOccurrence>, QUADATO.Harness.Core.Interfaces.IChildOf<BaseOccurrence>, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IManagedByObjectLoader, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IDecorable
 	{
 		[QUADATO.Harness.Common.Persistence.SerializedAttribute("typef")]
 		protected FoldType _ftype;

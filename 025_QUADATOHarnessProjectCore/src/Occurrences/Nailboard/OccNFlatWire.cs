@@ -16,13 +16,9 @@ using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.PlatformCore.Service;
-using QUADATO.Harness.ProjectCore.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
-using QUADATO.Harness.ProjectCore.PropertiesCore;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Service;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -128,7 +124,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// <summary>
 		/// Raw manufacturer color. Use the 'decoded' property 'Color' instead to access the color. 
 		/// </summary>
-		[Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LITERAL)]
+		[Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.STRING)]
 		public override ValueHolder ManufacturingColor
         {
 			get
@@ -166,7 +162,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.PHYSICAL_LENGTH, ReadOnly = true)]
+        [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public override ValueHolder OutsideDiameter_VH
         {
             get
@@ -208,7 +204,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
 
         [ApiProperty(DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Resistivity/*", ApiName = "Resistivity", PropertyType = "ResistivityProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
-        [Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.SPECIFIC_RESISTANCE, ReadOnly = true)]
+        [Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.RESISTIVITY, ReadOnly = true)]
         public ValueHolder Resistivity
         {
             get
@@ -252,7 +248,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
 
         [ApiProperty(DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/MinBendingRadiusFactor/*", ApiName = "MinimalBendingRadiusFactor", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
-        [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.FACTOR, ReadOnly = true)]
+        [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.RATIO, ReadOnly = true)]
         public ValueHolder MinBendRadius
         {
             get

@@ -4,7 +4,6 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Structs;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
@@ -13,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
   /// Nailboard copy of a 3D flexible tubing. Inner diameter and bend radius are read live from the
   /// library; the fill ratios are snapshots saved with the board.
   /// </summary>
-  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailBoardOcc, ApiName = "OccNbFlexibleTubing")]
+  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbFlexibleTubing")]
   [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { ApiPropertyIgnoreList.LibraryName_STR, ApiPropertyIgnoreList.Selectable_STR, ApiPropertyIgnoreList.Color_STR,
                                       ApiPropertyIgnoreList.AvoidApplyDisplayConfiguration_STR, ApiPropertyIgnoreList.Length_VH_STR, ApiPropertyIgnoreList.OutsideDiameter_VH_STR,
                                       ApiPropertyIgnoreList.Width_VH_STR, ApiPropertyIgnoreList.Supplier_STR,
@@ -52,7 +51,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// unit class UNIT_CLASS.BEND_RADIUS
     /// </summary>
     [EditableAttribute( Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius",
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.BEND_RADIUS, 
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.LENGTH, 
       ReadOnly = true)]
     public ValueHolder MinBendRadius_VH
     {
@@ -74,7 +73,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// unit class  UNIT_CLASS.PERCENT
     /// </summary>
     [EditableAttribute( Name = PropNames.Group_General_FillRatioMax_STR, Description = PropDescs.Group_General_FillRatioMax_STR,
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.PERCENT,
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,
       ReadOnly = true)]
     public ValueHolder FillRatioMax_VH
     {
@@ -90,9 +89,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// </summary>
     [ApiProperty(ApiName = "CurrentlyFilled", DocumentationFile = "../../Documentation/docsOccProperties.xml",
       DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilled/*", PropertyType = ApiAttribute.PropertyTypes.PercentProperty,
-      IsReadOnly = true, DataRequest = ApiDataReaderRequest.Bundle)]
+      IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
     [EditableAttribute( Name = PropNames.Group_General_FillRatio_STR, Description = PropDescs.Group_General_FillRatio_STR,
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.PERCENT,
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,
       ReadOnly = true)]
     public virtual ValueHolder CurrentlyFillRatio_VH
     {

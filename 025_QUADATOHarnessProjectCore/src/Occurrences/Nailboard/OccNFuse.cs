@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using QUADATO.Harness.MathLib.LinearAlgebra;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore;
 
@@ -24,7 +23,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [SerializedClass("occnfuse")]
     public class OccNFuse 
     : OccNSpecialComponentBase
-    , Interfaces.IUVPFuse
+    , QUADATO.Harness.ProjectCore.IUVPFuse
     {
         public OccNFuse()
         {
@@ -57,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [QUADATO.Harness.Core.Attributes.Editable("pgnRatedCurrent",
                                                 "pgdRatedCurrent",
                                                 "pgcGeneral",
-                                                QUADATO.Harness.Common.UNIT_CLASS.CURRENTINTENSITY,
+                                                QUADATO.Harness.Common.UNIT_CLASS.CURRENT,
                                                 true)]
         public ValueHolder RatedCurrent
         {
@@ -86,7 +85,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 
        
-        public override Designer.SpecialComponentTypeOcc SpecialComponentType
+        public override QUADATO.Harness.ProjectCore.SpecialComponentTypeOcc SpecialComponentType
         {
             get
             {

@@ -23,9 +23,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration", "Manufacturer", "Scale_VH", "Selectable", "Supplier", "Rotation_VH" })]
     public class OccNGlobalGrid : OccBaseNailStatic
     {
-        [ApiProperty(DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/GridDistance/*", ApiName = "Distance", PropertyType = "Transform2DProperty<LengthProperty>", Style = PropertyStyle.Guardian, DataRequest = ApiDataReaderRequest.Read)]
+        [ApiProperty(DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/GridDistance/*", ApiName = "Distance", PropertyType = "Transform2DProperty<LengthProperty>", Style = PropertyStyle.Hidden, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnSpacing2", Description = "pgdSpacing2",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.PHYSICAL_LENGTH)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolderList Size_VH
         {
             get
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/LinePattern/*", ApiName = "LinePattern", NullCheckEnabled = false, PropertyType = "ApiGridLinePattern", Style = PropertyStyle.Guardian, DataRequest = ApiDataReaderRequest.Read)]
+        [ApiProperty(DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/LinePattern/*", ApiName = "LinePattern", NullCheckEnabled = false, PropertyType = "ApiGridLinePattern", Style = PropertyStyle.Hidden, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnLinePattern", Description = "pgdLinePattern",
             Category = "pgcAppearance")]
         public virtual EPattern PatternX
@@ -76,7 +76,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.PHYSICAL_LENGTH)]
+        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder Width_VH
         {
             get

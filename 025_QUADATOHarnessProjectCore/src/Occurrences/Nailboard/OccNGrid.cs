@@ -8,7 +8,6 @@ using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Graphics.Renderables.Lib;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.MathLib.Styling;
 
@@ -50,8 +49,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// </code>
     /// </example>    
     [SerializedClass("o2_grid")]
-    [ApiClass(ApiName = "OccNbGrid", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nb)]
-    [ApiClass(ApiName = "OccCdGrid", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cd)]
+    [ApiClass(ApiName = "OccNbGrid", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+    [ApiClass(ApiName = "OccCdGrid", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnorePropertiesAttribute(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration" })]
     [Serializable]
     public class OccNGrid : OccBaseNailEntity
@@ -66,7 +65,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// units: <see cref="UNIT_CLASS.LENGTH"/>.
     /// </remarks>
     [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPoint1", Description = "pgdPoint1", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.IncludeSubProperties)]
-    [ApiProperty(ApiName = "Point1Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point1Position/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]  
+    [ApiProperty(ApiName = "Point1Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point1Position/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]  
     [ForceRefresh]    
     public ValueHolderList Point1_VH {
       // Each read looks up the renderable again rather than caching it, so the value always comes
@@ -93,7 +92,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// units: <see cref="UNIT_CLASS.LENGTH"/>.
     /// </remarks>
     [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPoint2", Description = "pgdPoint2", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.IncludeSubProperties)]
-    [ApiProperty(ApiName = "Point2Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point2Position/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]  
+    [ApiProperty(ApiName = "Point2Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point2Position/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]  
     [ForceRefresh]    
     public ValueHolderList Point2_VH {
       // The upper right corner reads as null when the renderable is missing or of another type.
@@ -119,7 +118,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// units: <see cref="UNIT_CLASS.LENGTH"/>.
     /// </remarks>
     [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPoint3", Description = "pgdPoint3", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.IncludeSubProperties)]
-    [ApiProperty(ApiName = "Point3Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point3Position/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]  
+    [ApiProperty(ApiName = "Point3Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point3Position/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]  
     [ForceRefresh]    
     public ValueHolderList Point3_VH {
       // The lower left corner is read from the current R2DGrid, or is null when there is none.
@@ -143,7 +142,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// units: <see cref="UNIT_CLASS.LENGTH"/>.
     /// </remarks>
     [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPoint4", Description = "pgdPoint4", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.IncludeSubProperties)]
-    [ApiProperty(ApiName = "Point4Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point4Position/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]  
+    [ApiProperty(ApiName = "Point4Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point4Position/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]  
     [ForceRefresh]    
     public ValueHolderList Point4_VH {
       // The lower right corner is read from the current R2DGrid, or is null when there is none.
@@ -164,7 +163,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// Number of columns.
     /// </summary>
     [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nIntLabCtrlNB", Name = "pgnDividing1", Description="pgdDividing1", Category = "pgcGeneral")]
-    [ApiProperty(ApiName = "Columns", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Columns/*", PropertyType = "UnsignedIntegerProperty", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]
+    [ApiProperty(ApiName = "Columns", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Columns/*", PropertyType = "UnsignedIntegerProperty", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]
     public int Dividing1UI {
       // A missing grid reads as 0 columns, which cannot be told apart from a grid that really
       // holds 0.
@@ -185,7 +184,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// Number of rows.
     /// </summary>
     [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nIntLabCtrlNB", Name = "pgnDividing2", Description = "pgdDividing2", Category = "pgcGeneral")]
-    [ApiProperty(ApiName = "Rows", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rows/*", PropertyType = "UnsignedIntegerProperty", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]
+    [ApiProperty(ApiName = "Rows", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rows/*", PropertyType = "UnsignedIntegerProperty", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]
     public int Dividing2UI {
       // As with columns, a missing grid reads as 0 rows.
       get {

@@ -1,4 +1,3 @@
-using QUADATO.Harness.MathLib.LinearAlgebra;
 using QUADATO.Harness.MathLib;
 
 using QUADATO.Harness.Common.Exceptions;

@@ -116,7 +116,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         }
 
         [EditableAttribute( Name = "pgnTranslation2", Description = "pgdTranslation2",
-            Category = "pgcPosition", UnitClass = UNIT_CLASS.UC_MEASURE )]
+            Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH )]
         public override ValueHolderList Translation_VH
         {
             get { return base.Translation_VH; }
@@ -133,11 +133,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         [ApiProperty( ApiName = "ERPNumber",
             IsReadOnly = true,
             PropertyType = "TextProperty",
-            DataRequest = ApiDataReaderRequest.HardwareSelection,
+            DataRequest = ApiDataReaderRequest.LibraryData,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ERPNumberRW/*" )]
         [EditableAttribute( Name = "pgnERPNumber", Description = "pgdERPNumber",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.UC_PURE, ReadOnly = true )]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMBER, ReadOnly = true )]
         public string ERPNumberCustom
         {
             get { return _erpNumberCustom; }
@@ -151,11 +151,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         [ApiProperty( ApiName = "Description",
             IsReadOnly = true,
             PropertyType = "TextProperty",
-            DataRequest = ApiDataReaderRequest.HardwareSelection,
+            DataRequest = ApiDataReaderRequest.LibraryData,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Description/*" )]
         [EditableAttribute( Name = "pgnDescription", Description = "pgdDescription",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.UC_PURE, ReadOnly = true )]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMBER, ReadOnly = true )]
         public string Description
         {
             get { return _description; }
@@ -169,11 +169,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         [ApiProperty( ApiName = "PartNumber",
             IsReadOnly = true,
             PropertyType = "TextProperty",
-            DataRequest = ApiDataReaderRequest.HardwareSelection,
+            DataRequest = ApiDataReaderRequest.LibraryData,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/PartNumber/*" )]
         [EditableAttribute( Name = "pgnPartNumber", Description = "pgdPartNumber",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.UC_PURE, ReadOnly = true )]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMBER, ReadOnly = true )]
         public string PartNumber
         {
             get { return _partNumber; }

@@ -10,8 +10,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// Housing variant of a library part. It hides library commercial and transform properties from
 	/// the API.
 	/// </summary>
-	[ApiClass(ApiName = "OccNbHousing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.NBDOC)]
-	[ApiClass(ApiName = "OccCdHousing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDDOC)]
+	[ApiClass(ApiName = "OccNbHousing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+	[ApiClass(ApiName = "OccCdHousing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
 	[SerializedClass("o2_parthouse")]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
 	{

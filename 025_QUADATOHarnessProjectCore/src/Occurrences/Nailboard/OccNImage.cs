@@ -23,8 +23,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// Class represents an image in the project. 
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Native, ApiName = "OccNbImage")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Circuit, ApiName = "OccCdImage")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.API, ApiName = "OccNbImage")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Schematic, ApiName = "OccCdImage")]
     [ApiPropertyRedefine(
         ApiName = "LineThickness",
         DocumentationFile = "../../Documentation/docsOccProperties.xml",

@@ -11,28 +11,16 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Collections;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Core.PropTables;
-using QUADATO.Harness.Core.Refactorings;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Settings.Config;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Primitives;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Contact.R3;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
-using QUADATO.Harness.ProjectCore.PropTables;
-using QUADATO.Harness.ProjectCore.Props;
-using QUADATO.Harness.ProjectCore.Settings;
-using QUADATO.Harness.ProjectCore.Settings.ConfigSets;
-using QUADATO.Harness.ProjectCore.Signal.R3;
-using QUADATO.Harness.ProjectCore.Styling;
-using QUADATO.Harness.ProjectCore.Supplier.Components.Nailboard;
+using QUADATO.Harness.CodeGenAttributes;
 
-using Attribute = QUADATO.Harness.Core.Attribute;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -40,10 +28,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	[SerializedClass("o2_inndim")]
 	[ApiClass(ApiName = "OccNbInnerDimension", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Harness)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Manufacturer", "Scale_VH", "Supplier", "Rotation_VH" })]
-	[ApiPropertyRedefine(ApiName = "Selectable", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Selectable/*", PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.OccProperty, HpdName = "Selectable", DerivationCase = MemberDerivationCase.Direct)]
-	[ApiPropertyRedefine(ApiName = "AvoidDisplayConfiguration", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*", PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.OccProperty, HpdName = "AvoidApplyDisplayConfiguration", DerivationCase = MemberDerivationCase.Direct)]
-	[ApiPropertyRedefine(ApiName = "LineThickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LineThickness/*", PropertyType = "LengthProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.OccProperty, HpdName = "Width_VH", DerivationCase = MemberDerivationCase.Direct)]
-	[ApiPropertyRedefine(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.OccProperty, HpdName = "Color", DerivationCase = MemberDerivationCase.Direct)]
+	[ApiPropertyRedefine(ApiName = "Selectable", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Selectable/*", PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "Selectable", DerivationCase = MemberDerivationCase.Direct)]
+	[ApiPropertyRedefine(ApiName = "AvoidDisplayConfiguration", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*", PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "AvoidApplyDisplayConfiguration", DerivationCase = MemberDerivationCase.Direct)]
+	[ApiPropertyRedefine(ApiName = "LineThickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LineThickness/*", PropertyType = "LengthProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "Width_VH", DerivationCase = MemberDerivationCase.Direct)]
+	[ApiPropertyRedefine(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "Color", DerivationCase = MemberDerivationCase.Direct)]
 	public class OccNInnerDimension : OccBaseNailboard, IStyleableOccurrence, IOccNDimension
 	{
 		protected static readonly Version _Version25HF1 = new Version(6, 5);
@@ -190,7 +178,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[Editable(Name = "pgnText", Description = "pgdText", Category = "pgcGeneral", ReadOnly = false, UnitClass = UNIT_CLASS.Length)]
+		[Editable(Name = "pgnText", Description = "pgdText", Category = "pgcGeneral", ReadOnly = false, UnitClass = UNIT_CLASS.LENGTH)]
 		[ForceLoad]
 		public string TextUI
 		{
@@ -317,7 +305,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[Editable(Name = "pgnRotationText2", Description = "pgdRotationText2", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Angle, Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBModify")]
+		[Editable(Name = "pgnRotationText2", Description = "pgdRotationText2", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.ANGLE, Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBModify")]
 		public ValueHolder TextRotation_VH
 		{
 			get

@@ -2,7 +2,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
     using QUADATO.Harness.Core;
     using QUADATO.Harness.Core.Attributes;
-    using QUADATO.Harness.Core.Drawing;
     using QUADATO.Harness.Core.LibEntities;
     using QUADATO.Harness.Core.Props;
     using QUADATO.Harness.Core.Props.Collections;
@@ -17,15 +16,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     using QUADATO.Harness.MathLib.Styling;
     using QUADATO.Harness.MathLib.Utils;
     using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
-    using QUADATO.Harness.ProjectCore.Occurrences.Cable;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
     using QUADATO.Harness.ProjectCore.Organization;
     using System.Collections.Generic;
     using QUADATO.Harness.ProjectCore.Occurrences;
-    using QUADATO.Harness.ProjectCore.Occurrences.Core;
-    using QUADATO.Harness.ProjectCore.Occurrences.Designer.Interfaces;
     using QUADATO.Harness.Common;
     using QUADATO.Harness.Common.Extensions;
     using QUADATO.Harness.Core.Interfaces;
@@ -180,8 +176,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelSize/*",
           PropertyType = "LengthProperty", Style = PropertyStyle.Optional,
           IsReadOnly = false, DataRequest = ApiDataReaderRequest.None,
-          DerivationCase = MemberDerivationCase.BothButNoDerived)]
-        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+          DerivationCase = MemberDerivationCase.Both)]
+        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder LabelSize_VH
         {
             get { return Size_VH; }
@@ -193,7 +189,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "LabelTextPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelTextPosition/*",
           PropertyType = "Transform2DProperty<LengthProperty>", Style = PropertyStyle.Optional,
           IsReadOnly = false, DataRequest = ApiDataReaderRequest.None)]
-        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPosition", Description = "pgdPosition", Category = "pgcPosition", UnitClass = UNIT_CLASS.Length, Options = EditableOptions.CompoundItem)]
+        [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnPosition", Description = "pgdPosition", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.CompoundItem)]
         [ForceRefresh()]
         public ValueHolderList TextCenter_VH
         {
@@ -256,7 +252,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "LabelWidth", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LabelWidth/*",
           PropertyType = "LengthProperty",
           IsReadOnly = true, DataRequest = ApiDataReaderRequest.None)]
-        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+        [Editable(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder LabelWidth
         {
             get

@@ -14,13 +14,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	using QUADATO.Harness.MathLib;
 	using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 	using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-	using QUADATO.Harness.ProjectCore.Occurrences.Designer.Interfaces;
 	using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
 	using System;
 
 	[Serializable]
 	[ApiClass(ApiName = "OccNbLabelSymbol", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
-	[ApiClass(ApiName = "OccCdLabelSymbol", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing2D)]
+	[ApiClass(ApiName = "OccCdLabelSymbol", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Selectable", "Rotation_VH", "Scale_VH", "AvoidApplyDisplayConfiguration" })]
     [SerializedClass("o2_lblsmbl")]
     [UvpClass("OccNLabelSymbol", "OCC_TYPE.nLABEL_SYMBOL", "OCC_TYPE.nLABEL_SYMBOL", "Studio",

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [Serializable]
     [ApiClass( ApiName = "BaseNbLeadingPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WithNeighbors )]
     [ApiPropertyRedefine( ApiName = "Selectable", PropertyType = "BooleanProperty", Style = PropertyStyle.Editor,
-        DataRequest = ApiDataReaderRequest.Selection,
+        DataRequest = ApiDataReaderRequest.Occurrence,
         DocumentationPath = "docs/members[@name='Properties']/Selectable/*", DocumentationFile = "../../Documentation/docsOccProperties.xml", IsReadOnly = false,
         HpdName = "Selectable" )]
     public abstract class OccNLeadingElement : OccBaseNailWorkBunchSymbol,

@@ -7,8 +7,6 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.StateMachines;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Strategies;
 
 
 #endregion

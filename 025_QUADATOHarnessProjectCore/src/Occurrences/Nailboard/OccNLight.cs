@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using QUADATO.Harness.MathLib.LinearAlgebra;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore;
 
@@ -24,7 +23,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [SerializedClass("occnlight")]
     public class OccNLight 
     : OccNSpecialComponentBase
-    , Interfaces.IUVPLight
+    , QUADATO.Harness.ProjectCore.IUVPLight
     {
         public OccNLight()
         {
@@ -58,7 +57,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [QUADATO.Harness.Core.Attributes.Editable("pgnRatedCurrent",
                                                  "pgdRatedCurrent",
                                                  "pgcGeneral",
-                                                 QUADATO.Harness.Common.UNIT_CLASS.CURRENTINTENSITY,
+                                                 QUADATO.Harness.Common.UNIT_CLASS.CURRENT,
                                                  true)]
         public ValueHolder RatedCurrent
         {
@@ -84,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 return LightEntity?.Consumption?.ValueHolder;
             }
         }
-        public override Designer.SpecialComponentTypeOcc SpecialComponentType
+        public override QUADATO.Harness.ProjectCore.SpecialComponentTypeOcc SpecialComponentType
         {
             get 
             {

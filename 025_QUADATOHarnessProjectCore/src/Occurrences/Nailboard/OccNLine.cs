@@ -9,7 +9,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Graphics.Renderables.Lib;
 
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
@@ -37,8 +36,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
     /// </code>
     /// </example>
     [SerializedClass("o2_line")]
-    [ApiClass(ApiName = "OccNbLine", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nb)]
-    [ApiClass(ApiName = "OccCdLine", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cd)]
+    [ApiClass(ApiName = "OccNbLine", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+    [ApiClass(ApiName = "OccCdLine", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnorePropertiesAttribute(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration" })]
     [Serializable]
   public class OccNLine : OccBaseNailEntity {
@@ -53,7 +52,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         /// units: <see cref="UNIT_CLASS.LENGTH"/>.
         /// </remarks>
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnStartPoint", Description = "pgdStartPoint", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.IncludeSubProperties)]
-        [ApiProperty(ApiName = "StartingPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StartingPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]  
+        [ApiProperty(ApiName = "StartingPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/StartingPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]  
         [ForceRefresh]                
         public ValueHolderList StartPoint_VH {
             // The start point reads as null when the renderable is missing or is not an R2DLine.
@@ -77,7 +76,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         /// units: <see cref="UNIT_CLASS.LENGTH"/>.
         /// </remarks>
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnEndPoint", Description = "pgdEndPoint", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.IncludeSubProperties)]
-        [ApiProperty(ApiName = "EndPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/EndPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]  
+        [ApiProperty(ApiName = "EndPointPosition", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/EndPointPosition/*", PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]  
         [ForceRefresh]                
         public ValueHolderList EndPoint_VH {
             // The end point reads as null under the same conditions as the start point.

@@ -3,7 +3,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Transactions.Interfaces;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
@@ -20,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	{
 		protected HELPER_TYPE _helperType;
 
-		[Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LengthExtended)]
+		[Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
 		public override ValueHolder Width_VH
 		{
 			get

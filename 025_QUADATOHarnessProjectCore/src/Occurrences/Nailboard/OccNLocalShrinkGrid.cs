@@ -5,7 +5,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     using Core;
     using Core.Attributes;
     using Core.Props;
-    using QUADATO.Harness.ProjectCore.Occurrences.Common;
     using Graphics;
     using Graphics.Renderables.Common;
     using Graphics.Renderables.Lib2D;
@@ -25,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		"Supplier",
 		"Rotation_VH"
 	})]
-    [QUADATO.Harness.CodeGenAttributes.ApiClass(ApiName = "LocalGridNbStyle", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.NAILBOARD)]
+    [QUADATO.Harness.CodeGenAttributes.ApiClass(ApiName = "LocalGridNbStyle", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Nailboard)]
     public class OccNLocalShrinkGrid : OccNLocalGrid
     {
         /// <summary>

@@ -1,34 +1,22 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.UidGen;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.VH.Converter;
-using QUADATO.Harness.Core.VH.Providers;
-using QUADATO.Harness.ProjectCore.CommandFlow;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.Core.Interaction.VH;
-using QUADATO.Harness.Core.Wpf;
-using QUADATO.Harness.ProjectCore.LibEntities;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.UndoRedo;
-using QUADATO.Harness.Core.Settings.UnitSystem.Helper;
-using QUADATO.Harness.ProjectCore.Settings;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.GraphicalInterfaces;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core.Properties;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System.Drawing;
-using QUADATO.Harness.ProjectCore.Occurrences.Export.Sap;
 using Designer = QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.MathLib.Styling;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
@@ -37,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// Class containing OccNLoom Occurrence
 	/// </summary>
 	[SerializedClass("o2_loom")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.FLATNAILBOARD,
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard,
 		ApiName = "OccNbLoom"
 	)]
 	[ApiIgnoreProperties(InheritThisAttribute = true, IgnoredPropertiesHpdNames = new string[] { nameof(LibraryName), nameof(Selectable), nameof(Color), nameof(AvoidApplyDisplayConfiguration), nameof(Length_VH), nameof(OutsideDiameter_VH), nameof(Width_VH), nameof(Supplier), nameof(Manufacturer), nameof(ElClassUI), nameof(FillPattern) })]

@@ -10,20 +10,13 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Rels2D2D;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core.Settings;
 
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.ProjectCore.Occurrences.Easyboard;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Core.Service.Logging;
-using QUADATO.Harness.Core.EntityLib;
-using QUADATO.Harness.ProjectCore.Language;
-using QUADATO.Harness.Core.Translation;
-using QUADATO.Harness.Core.PropGrid;
 
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 #endregion Using directives
@@ -34,7 +27,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// Base class for occurrence creation from nail component from library.
 	/// </summary>
 	[Serializable]
-    [ApiClass(ApiName = "OccNbNail", DocumentSelection = ApiAttribute.DocumentSelectionFlags.NonreferenceDocument)]
+    [ApiClass(ApiName = "OccNbNail", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
                          {
                          "AvoidApplyDisplayConfiguration",
@@ -131,8 +124,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// <summary>
 		/// Value of nail length or width. Only for nails with offsets.
 		/// </summary>
-		[ApiProperty(ApiName = "Size", PropertyType = "LengthProperty", DataRequest=ApiDataReaderRequest.Default, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*")]
-		[Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.UC_LENGTH)]
+		[ApiProperty(ApiName = "Size", PropertyType = "LengthProperty", DataRequest=ApiDataReaderRequest.Read, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*")]
+		[Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Size_VH
         {
             get

@@ -2,7 +2,6 @@ using System;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.Xml;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities.Enums;
@@ -12,22 +11,14 @@ using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.NBExport;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
 using System.Collections.Generic;
 using System.Linq;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Storage;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using ObjectReader = QUADATO.Harness.Common.Persistence.ObjectReader;
-using ObjectWriter = QUADATO.Harness.Common.Persistence.ObjectWriter;
-using QUADATO.Harness.ProjectCore.Tools.Export.UVP;
-using QUADATO.Harness.ProjectCore.Logging;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Nbc;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Core.AdditionalData;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -36,7 +27,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// the stored flags and through the DisabledActions override.
     /// </summary>
     [Serializable]
-    [ApiClass(ApiName = "BaseNbNodeEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ProjectDocument)]
+    [ApiClass(ApiName = "BaseNbNodeEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "LibraryName", "Selectable", "Supplier", "Manufacturer", "ERPNumber", "ManufacturingColor", "LeadTime", "Temperature",
         "MinimumOrderQuantity", "CostPerItem", "CostPerUnit", "WeightPerItem", "WeightPerUnit","Width_VH",
         "Color", "Rotation_VH", "Scale_VH", "AvoidApplyDisplayConfiguration" })]
@@ -159,7 +150,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	    /// <summary>
 	/// Coating material to use in the process to be applied in the node occurrence
 	/// </summary>
-	[Editable(Name = "pgnCoatingMaterial", Description = "pgdCoatingMaterial", Category = "pgcGeneral", UnitClass = UNIT_CLASS.POSITIVE_LENGTH, 
+	[Editable(Name = "pgnCoatingMaterial", Description = "pgdCoatingMaterial", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, 
         ReadOnly = true)]
 	[ApiProperty(ApiName = "CoatingMaterial", CodeSuffix = ".ToString()", 
        IsReadOnly = true, PropertyType = "TextProperty",
@@ -201,8 +192,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			[ApiProperty(ApiName = "CoatingLength",
      DocumentationFile = "../../Documentation/docsOccProperties.xml",
      DocumentationPath = "docs/members[@name='Properties']/CoatingLengthRO/*",
-     PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.WithoutData)]
-      [Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.POSITIVE_LENGTH, 
+     PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None)]
+      [Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, 
           ReadOnly = true)]
 			public ValueHolder CoatingLength
         {
@@ -221,8 +212,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
           [ApiProperty(ApiName = "StrippingLength",
      DocumentationFile = "../../Documentation/docsOccProperties.xml",
      DocumentationPath = "docs/members[@name='Properties']/StrippingLengthRO/*",
-     PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.WithoutData)]
-      [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.POSITIVE_LENGTH,
+     PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None)]
+      [Editable(Name = "pgnStripLength", Description = "pgdStripLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH,
           ReadOnly = true)]
           public ValueHolder StripLength
         {

@@ -1,7 +1,6 @@
 using System;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.Xml;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities.Enums;
@@ -11,11 +10,7 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Tools;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Storage;
-using ObjectReader = QUADATO.Harness.Common.Persistence.ObjectReader;
-using ObjectWriter = QUADATO.Harness.Common.Persistence.ObjectWriter;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Core.AdditionalData;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {

@@ -20,48 +20,48 @@ using System.Collections.Generic;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
-    [ApiClassAttribute(ApiName = "OccNbOuterDimension", DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailBoardOnly)]
+    [ApiClassAttribute(ApiName = "OccNbOuterDimension", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
     [Serializable]
     [SerializedClass("o2_outdim")]
     [ApiPropertyRedefineAttribute(ApiName = "Selectable", 
                                   PropertyType = "BooleanProperty",
                                   IsReadOnly = false,
-                                  Style = PropertyStyle.ApiAndDynCmdGenerated,
-                                  DataRequest = ApiDataReaderRequest.Get,
+                                  Style = PropertyStyle.OwnImplementation,
+                                  DataRequest = ApiDataReaderRequest.Read,
                                   DocumentationFile = "../../Documentation/docsOccProperties.xml",
                                   DocumentationPath = "docs/members[@name='Properties']/Selectable/*",
                                   HpdName = "Selectable",
-                                  DerivationCase = MemberDerivationCase.ParentFinalObject)]
+                                  DerivationCase = MemberDerivationCase.Derived)]
 
     [ApiPropertyRedefineAttribute(ApiName = "AvoidDisplayConfiguration",
                                   PropertyType = "BooleanProperty",
                                   IsReadOnly = false,
-                                  Style = PropertyStyle.ApiAndDynCmdGenerated,
-                                  DataRequest = ApiDataReaderRequest.Get,
+                                  Style = PropertyStyle.OwnImplementation,
+                                  DataRequest = ApiDataReaderRequest.Read,
                                   DocumentationFile = "../../Documentation/docsOccProperties.xml",
                                   DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*",
                                   HpdName = "AvoidApplyDisplayConfiguration",
-                                  DerivationCase = MemberDerivationCase.ParentFinalObject)]
+                                  DerivationCase = MemberDerivationCase.Derived)]
 
     [ApiPropertyRedefineAttribute(ApiName = "LineThickness",
                                   PropertyType = "LengthProperty",
                                   IsReadOnly = false,
-                                  Style = PropertyStyle.ApiAndDynCmdGenerated,
-                                  DataRequest = ApiDataReaderRequest.Get,
+                                  Style = PropertyStyle.OwnImplementation,
+                                  DataRequest = ApiDataReaderRequest.Read,
                                   DocumentationFile = "../../Documentation/docsOccProperties.xml",
                                   DocumentationPath = "docs/members[@name='Properties']/LineThickness/*",
                                   HpdName = "Width_VH",
-                                  DerivationCase = MemberDerivationCase.ParentFinalObject)]
+                                  DerivationCase = MemberDerivationCase.Derived)]
 
     [ApiPropertyRedefineAttribute(ApiName = "Color",
                                   PropertyType = "ColorProperty",
                                   IsReadOnly = false,
-                                  Style = PropertyStyle.ApiAndDynCmdGenerated,
-                                  DataRequest = ApiDataReaderRequest.Get,
+                                  Style = PropertyStyle.OwnImplementation,
+                                  DataRequest = ApiDataReaderRequest.Read,
                                   DocumentationFile = "../../Documentation/docsOccProperties.xml",
                                   DocumentationPath = "docs/members[@name='Properties']/Color/*",
                                   HpdName = "Color",
-                                  DerivationCase = MemberDerivationCase.ParentFinalObject)]
+                                  DerivationCase = MemberDerivationCase.Derived)]
 
     [ApiIgnorePropertiesAttribute(IgnoredPropertiesHpdNames = new string[] { "Manufacturer", "Scale_VH", "Supplier", "Rotation_VH" })]
     public class OccNOuterDimension : OccBaseNailboard, IStyleableOccurrence, IOccNDimensionWithLines

@@ -20,7 +20,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -28,8 +27,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// Library part placed on a nailboard or cable drawing. It is exposed to the API under one name
 	/// per document kind and keeps its library identity, so it can be rotated and attached.
 	/// </summary>
-	[ApiClass(ApiName = "OccNbPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.NBDOC)]
-	[ApiClass(ApiName = "OccCdPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDDOC)]
+	[ApiClass(ApiName = "OccNbPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+	[ApiClass(ApiName = "OccCdPart", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
 	[SerializedClass("o2_part")]
 	[UvpClass("OccNPart", "OCC_TYPE.nPART", "OCC_TYPE.nPART", "Studio", UVPEnvironment.NonStudio)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]

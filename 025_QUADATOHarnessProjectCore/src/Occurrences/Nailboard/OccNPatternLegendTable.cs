@@ -28,10 +28,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// objects using it. It reads channels and flat cables on a nailboard, or bundle protections on
 	/// a cable drawing.
 	/// </summary>
-	[ApiClass(ApiName = "OccNbPatternLegendTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.NBDOC)]
-	[ApiClass(ApiName = "OccCdPatternLegendTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDDOC)]
+	[ApiClass(ApiName = "OccNbPatternLegendTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+	[ApiClass(ApiName = "OccCdPatternLegendTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
 	[SerializedClass("o2_patlegtbl")]
-	[UvpClass("OccNPatternLegendTable", "OCC_TYPE.nPATTERN_LEGEND_TABLE", "OCC_TYPE.nPATTERN_LEGEND_TABLE", "Studio", UVPEnvironment.NonStudio|UVPEnvironment.EDN)]
+	[UvpClass("OccNPatternLegendTable", "OCC_TYPE.nPATTERN_LEGEND_TABLE", "OCC_TYPE.nPATTERN_LEGEND_TABLE", "Studio", UVPEnvironment.NonStudio|UVPEnvironment.Designer)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]
 	{
 		"AvoidApplyDisplayConfiguration"

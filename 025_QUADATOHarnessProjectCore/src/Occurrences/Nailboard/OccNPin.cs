@@ -4,8 +4,6 @@ using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Loggers;
-using QUADATO.Harness.Common.Misc;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core;
@@ -16,9 +14,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Specialized;
-using QUADATO.Harness.Core.Stats;
-using QUADATO.Harness.Graphics.Data.Settings;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Graphics.Operators;
@@ -27,20 +22,16 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Proxies;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Proxies;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools;
-using QUADATO.Harness.ProjectCore.Utilities;
-using QUADATO.Harness.StdProviders.Logger;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
   [Serializable]
   [ApiClass(ApiName = "OccNbPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Interactive)]
   [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Manufacturer" , "Supplier" , "Selectable" })]
-  [ApiPropertyRedefine(ApiName = "LineThickness", HpdName = "Width_VH", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LineThickness/*", PropertyType = "LengthProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.ReadRequired, DerivationCase = MemberDerivationCase.Instance | MemberDerivationCase.Setter)]
-  [ApiPropertyRedefine(ApiName = "Color", HpdName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.ReadRequired, DerivationCase = MemberDerivationCase.Instance | MemberDerivationCase.Setter)]
+  [ApiPropertyRedefine(ApiName = "LineThickness", HpdName = "Width_VH", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LineThickness/*", PropertyType = "LengthProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read, DerivationCase = MemberDerivationCase.Direct | MemberDerivationCase.Direct)]
+  [ApiPropertyRedefine(ApiName = "Color", HpdName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read, DerivationCase = MemberDerivationCase.Direct | MemberDerivationCase.Direct)]
   [SerializedClass("o2_pin")]
   public class OccNPin : OccBaseNailWorkBunch, IParentDependent, IStyleableOccurrence, IGraphicalOccurrence, IOccurrence, IRelationTarget, ICloneable, ISelectableHl<BaseOccurrence>, ISelectable<BaseOccurrence>, ITreeEntityDescriptor<BaseOccurrence>, ITreeEntity<BaseOccurrence>, IIDentifiable, IParentOf<BaseOccurrence>, IChildOf<BaseOccurrence>, INameable, IManagedByObjectLoader, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IDecorable, IDrawingPin, IDrawingPoint, IDrawingOccurrence
   {
@@ -85,8 +76,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     
     // Pin appearance is held by the slaved wire nodes: getters read the first node, setters write
     // every node. With no wire nodes the getter returns Invalid and the setter does nothing.
-    [ApiProperty(ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "LengthProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.ReadRequired)]
-    [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length)]
+    [ApiProperty(ApiName = "Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Size/*", PropertyType = "LengthProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read)]
+    [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
     public ValueHolder Size_VH
     {
       get
@@ -123,7 +114,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       }
     }
     
-    [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.Length)]
+    [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
     public override ValueHolder Width_VH
     {
       get
@@ -171,7 +162,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       }
     }
     
-    [ApiProperty(ApiName = "RefDes", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadRequired)]
+    [ApiProperty(ApiName = "RefDes", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
     [Editable(Name = "pgnREFDES", Description = "pgdREFDES", Category = "pgcGeneral", ReadOnly = true)]
     public virtual string ConnectorName
     {
@@ -187,8 +178,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       }
     }
     
-    [ApiProperty(ApiName = "CavitySize", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CavitySize/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadRequired)]
-    [Editable(Name = "pgnCavitySize", Description = "pgdCavitySize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Length, ReadOnly = true)]
+    [ApiProperty(ApiName = "CavitySize", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CavitySize/*", PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
+    [Editable(Name = "pgnCavitySize", Description = "pgdCavitySize", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
     public ValueHolder CavitySize
     {
       get
@@ -253,7 +244,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       }
     }
     
-    [ApiProperty(ApiName = "IsFlat", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/IsFlat/*", PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadRequired)]
+    [ApiProperty(ApiName = "IsFlat", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/IsFlat/*", PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
     public bool IsFlatPin
     {
       get
@@ -485,7 +476,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       }
     }
     
-    [ApiProperty(ApiName = "IsGrouped", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/IsGrouped/*", PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadRequired)]
+    [ApiProperty(ApiName = "IsGrouped", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/IsGrouped/*", PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
     public bool IsSuperPin
     {
       get

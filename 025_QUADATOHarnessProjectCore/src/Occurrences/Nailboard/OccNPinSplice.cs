@@ -4,7 +4,6 @@ using System.Linq;
 
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
@@ -15,11 +14,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Manufacturer", "Supplier", "Selectable", "AvoidApplyDisplayConfiguration" })]
     [ApiPropertyRedefine(ApiName = nameof(LineThickness), HpdName = "Width_VH",
         DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LineThickness/*",
-        PropertyType = nameof(LengthProperty), IsReadOnly = false, DataRequest = ApiDataReaderRequest.Optional,
+        PropertyType = nameof(LengthProperty), IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read,
         DerivationCase = MemberDerivationCase.Derived)]
     [ApiPropertyRedefine(ApiName = nameof(Color), HpdName = "Color",
         DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*",
-        PropertyType = nameof(ColorProperty), IsReadOnly = false, DataRequest = ApiDataReaderRequest.Optional,
+        PropertyType = nameof(ColorProperty), IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read,
         DerivationCase = MemberDerivationCase.Derived)]
     [SerializedClassAttribute("o2_pinsplice")]
     [ApiClass(ApiName = "OccNbSpecialComponentPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.IgnoreProtectionScheme)]

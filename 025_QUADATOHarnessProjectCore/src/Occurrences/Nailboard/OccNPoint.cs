@@ -45,8 +45,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
     /// </code>
     /// </example>
     [SerializedClass("o2_point")]
-    [ApiClass(ApiName = "OccNbPoint", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nb)]
-    [ApiClass(ApiName = "OccCdPoint", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cd)]
+    [ApiClass(ApiName = "OccNbPoint", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+    [ApiClass(ApiName = "OccCdPoint", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnorePropertiesAttribute(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration", "Rotation_VH", "Scale_VH", "Width_VH" })]
     [Serializable]
     public class OccNPoint : OccBaseNailEntity {
@@ -86,7 +86,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         /// units: <see cref="UNIT_CLASS.LENGTH"/>.
         /// </remarks>
         [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced")]
-        [ApiProperty(ApiName="Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name='Properties']/Size/*", PropertyType = "DecimalProperty", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]  
+        [ApiProperty(ApiName="Size", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name='Properties']/Size/*", PropertyType = "DecimalProperty", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]  
         public float Size_VH {
             // A missing point reads as size 0f, which looks the same as a real zero size.
             get {

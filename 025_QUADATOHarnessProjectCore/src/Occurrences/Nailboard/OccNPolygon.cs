@@ -47,8 +47,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
     /// </code>
     /// </example>
     [SerializedClass("o2_polygon")]
-    [ApiClass(ApiName = "OccNbPolygon", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nb)]
-    [ApiClass(ApiName = "OccCdPolygon", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cd)]
+    [ApiClass(ApiName = "OccNbPolygon", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+    [ApiClass(ApiName = "OccCdPolygon", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnorePropertiesAttribute(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration" })]
     [Serializable]
   public class OccNPolygon : OccBaseNailEntity, IFillable, IMultiplePoints2DObject {
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         /// Lists of points' positions composing this polygon (in the drawing ACS).
         /// </summary>
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.Point2ListEditorNB", Name = "pgnPoints", Description = "pgdPoints", Category = "pgcAdvanced", Options = EditableOptions.IncludeSubProperties)]
-        [ApiProperty(ApiName = "PointsPositions", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PointsPositions/*", PropertyType = "List<Transform2DProperty<LengthProperty>>", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]
+        [ApiProperty(ApiName = "PointsPositions", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PointsPositions/*", PropertyType = "List<Transform2DProperty<LengthProperty>>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]
         [ForceRefresh]  
         public ValueHolderListList Points_VH {
             // The whole point list reads as null when the renderable is missing or is not an
@@ -81,7 +81,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         /// See <see cref="IFillable"/>.
         /// </summary>
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FillEditor", Name = "pgnFill", Description = "pgdFill", Category = "pgcAppearance")]
-        [ApiProperty(ApiName = "Filling", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Filling/*", PropertyType = "ApiFilling", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]    
+        [ApiProperty(ApiName = "Filling", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Filling/*", PropertyType = "ApiFilling", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]    
         public FlexFill FillUI {
             // The cast reads the Fill declared on BaseTransform2DFilledRenderable, so a same-named
             // member hidden on R2DPolygon is bypassed. With no polygon the result is

@@ -48,8 +48,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
     /// </code>
     /// </example>
     [SerializedClass("o2_pline")]
-    [ApiClass(ApiName = "OccNbPolyline", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nb)]
-    [ApiClass(ApiName = "OccCdPolyline", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cd)]
+    [ApiClass(ApiName = "OccNbPolyline", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+    [ApiClass(ApiName = "OccCdPolyline", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnorePropertiesAttribute(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration" })]
     [Serializable]
     public class OccNPolyline : OccBaseNailEntity, IMultiplePoints2DObject {
@@ -60,7 +60,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         /// Lists of points' positions composing this polyline (in the drawing ACS).
         /// </summary>
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.Point2ListEditorNB", Name = "pgnPoints", Description = "pgdPoints", Category = "pgcAdvanced", Options = EditableOptions.IncludeSubProperties)]
-        [ApiProperty(ApiName = "PointsPositions", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PointsPositions/*", PropertyType = "List<Transform2DProperty<LengthProperty>>", DataRequest = ApiDataReaderRequest.PointList, Style = PropertyStyle.Get)]
+        [ApiProperty(ApiName = "PointsPositions", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PointsPositions/*", PropertyType = "List<Transform2DProperty<LengthProperty>>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.ReadOnly)]
         [ForceRefresh]   
         public ValueHolderListList Points_VH {
             // The point list reads as null when the renderable is missing or is not an

@@ -345,7 +345,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         #region ApiProperties
 
-        [ApiProperty(PropertyType = "TextProperty", ApiName = "PrinterName", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/PrinterName/*", DataRequest = ApiDataReaderRequest.DocumentData, Style = PropertyStyle.OutputParameter)]
+        [ApiProperty(PropertyType = "TextProperty", ApiName = "PrinterName", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/PrinterName/*", DataRequest = ApiDataReaderRequest.ProjectData, Style = PropertyStyle.WriteOnly)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.PrinterListComboBox", Name = "pgnPrinterName", Description = "pgdPrinterName", Category = "pgcPrint", UnitClass = UNIT_CLASS.NONE)]
         [ForceRefresh]
         public ValueHolder PrinterName
@@ -395,7 +395,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(PropertyType = "DecimalProperty", ApiName = "PrintScale", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/PrintScale/*", Style = PropertyStyle.OutputParameter, DataRequest = ApiDataReaderRequest.DocumentData)]
+        [ApiProperty(PropertyType = "DecimalProperty", ApiName = "PrintScale", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/PrintScale/*", Style = PropertyStyle.WriteOnly, DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnPrintScale", Description = "pgdPrintScale", Category = "pgcGeneral")]
         [ForceRefresh]
         public float PrintScale
@@ -414,7 +414,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(PropertyType = "BooleanProperty", ApiName = "MultiPage", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/MultiPage/*", DataRequest = ApiDataReaderRequest.DocumentData)]
+        [ApiProperty(PropertyType = "BooleanProperty", ApiName = "MultiPage", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/MultiPage/*", DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnMultipage", Description = "pgdMultipage", Category = "pgcGeneral")]
         [ForceRefresh]
         public bool Multipage
@@ -525,7 +525,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             (Drawing.CurrentView as IGraphicsControl2D)?.RefreshGrips(grippables);
         }
 
-        [ApiProperty(PropertyType = "IntegerProperty", ApiName = "MultiPageRows", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/MultiPageRows/*", DataRequest = ApiDataReaderRequest.DocumentData)]
+        [ApiProperty(PropertyType = "IntegerProperty", ApiName = "MultiPageRows", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/MultiPageRows/*", DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnMultipageRows", Description = "pgdMultipageRows", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMBER)]
         [ForceRefresh]
         public int MultipageRows
@@ -543,7 +543,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(PropertyType = "IntegerProperty", ApiName = "MultiPageColumns", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/MultiPageColumns/*", DataRequest = ApiDataReaderRequest.DocumentData)]
+        [ApiProperty(PropertyType = "IntegerProperty", ApiName = "MultiPageColumns", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/MultiPageColumns/*", DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnMultipageColumns", Description = "pgdMultipageColumns", Category = "pgcGeneral", UnitClass = UNIT_CLASS.NUMBER)]
         [ForceRefresh]
         public int MultipageColumns
@@ -559,7 +559,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(PropertyType = "LengthProperty[]", ApiName = "Margins", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Margins/*", Style = PropertyStyle.OutputParameter, DataRequest = ApiDataReaderRequest.DocumentData)]
+        [ApiProperty(PropertyType = "LengthProperty[]", ApiName = "Margins", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/Margins/*", Style = PropertyStyle.WriteOnly, DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnMargins", Description = "pgdMargins", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         public ValueHolderList Margins
@@ -573,7 +573,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(PropertyType = "BooleanProperty", ApiName = "ShowPageNumbering", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/ShowPageNumbering/*", DataRequest = ApiDataReaderRequest.DocumentData)]
+        [ApiProperty(PropertyType = "BooleanProperty", ApiName = "ShowPageNumbering", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/ShowPageNumbering/*", DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnPageNumbering", Description = "pgnPageNumbering", Category = "pgcGeneral")]
         [ForceRefresh]
         public bool PageNumbering
@@ -587,7 +587,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(PropertyType = "ApiHorizontalVerticalAlignment", ApiName = "AlignPageNumbering", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/AlignPageNumbering/*", DataRequest = ApiDataReaderRequest.DocumentData, Style = PropertyStyle.OutputParameter)]
+        [ApiProperty(PropertyType = "ApiHorizontalVerticalAlignment", ApiName = "AlignPageNumbering", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/AlignPageNumbering/*", DataRequest = ApiDataReaderRequest.ProjectData, Style = PropertyStyle.WriteOnly)]
         [Editable(Name = "pgnPageNumberingAlign", Description = "pgdPageNumberingAlign", Category = "pgcGeneral")]
         [ForceRefresh]
         public FlexLocation PageNumberingLocation
@@ -603,7 +603,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(PropertyType = "BooleanProperty", ApiName = "ShowPrintScale", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/ShowPrintScale/*", DataRequest = ApiDataReaderRequest.DocumentData)]
+        [ApiProperty(PropertyType = "BooleanProperty", ApiName = "ShowPrintScale", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/ShowPrintScale/*", DataRequest = ApiDataReaderRequest.ProjectData)]
         [Editable(Name = "pgnShowScale", Description = "pgnShowScale", Category = "pgcGeneral")]
         [ForceRefresh]
         public bool ShowScale
@@ -617,7 +617,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [ApiProperty(PropertyType = "ApiHorizontalVerticalAlignment", ApiName = "ScaleAlignment", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/ScaleAlignment/*", DataRequest = ApiDataReaderRequest.DocumentData, Style = PropertyStyle.OutputParameter)]
+        [ApiProperty(PropertyType = "ApiHorizontalVerticalAlignment", ApiName = "ScaleAlignment", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/ScaleAlignment/*", DataRequest = ApiDataReaderRequest.ProjectData, Style = PropertyStyle.WriteOnly)]
         [Editable(Name = "pgnScaleAlign", Description = "pgdScaleAlign", Category = "pgcGeneral")]
         [ForceRefresh]
         public FlexLocation ScaleLocation

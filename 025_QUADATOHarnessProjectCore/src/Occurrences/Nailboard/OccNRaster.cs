@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Core.Transactions.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
@@ -23,7 +22,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// </summary>
 	[Serializable]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration", "Manufacturer", "Scale_VH", "Supplier", "Rotation_VH" })]
-	[ApiClass(DocumentSelection=ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName="OccNbRaster"), ApiClass(DocumentSelection=ApiAttribute.DocumentSelectionFlags.Cabinet, ApiName="OccCdRaster")]
+	[ApiClass(DocumentSelection=ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName="OccNbRaster"), ApiClass(DocumentSelection=ApiAttribute.DocumentSelectionFlags.Device, ApiName="OccCdRaster")]
 	[SerializedClass("o2_rastr")]
 	public class OccNRaster : OccBaseNailboard
 	{
@@ -52,8 +51,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			this._name = Singleton<LRS>.Instance["Studio", "OccNRaster", "OccNRaster"];
 		}
 
-		[ApiProperty(ApiName = "Size", PropertyType = "Transform2DProperty<LengthProperty>", Style = PropertyStyle.Expert, DataRequest = ApiDataReaderRequest.Yes, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RasterSize/*")]
-		[Editable(Name = "pgnSize2", Description = "pgdSize2", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LengthExtended)]
+		[ApiProperty(ApiName = "Size", PropertyType = "Transform2DProperty<LengthProperty>", Style = PropertyStyle.Advanced, DataRequest = ApiDataReaderRequest.Read, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RasterSize/*")]
+		[Editable(Name = "pgnSize2", Description = "pgdSize2", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolderList Size_VH
 		{
 			get
@@ -77,7 +76,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[ApiProperty(ApiName = "NumberOfHorizontalFields", PropertyType = "UnsignedIntegerProperty", DataRequest = ApiDataReaderRequest.Yes, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/NumberOfHorizontalFields/*")]
+		[ApiProperty(ApiName = "NumberOfHorizontalFields", PropertyType = "UnsignedIntegerProperty", DataRequest = ApiDataReaderRequest.Read, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/NumberOfHorizontalFields/*")]
 		[Editable(Name = "pgnHCount", Description = "pgdHCount", Category = "pgcAdvanced")]
 		public int CountX_UI
 		{
@@ -101,7 +100,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[ApiProperty(ApiName = "NumberOfVerticalFields", PropertyType = "UnsignedIntegerProperty", DataRequest = ApiDataReaderRequest.Yes, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/NumberOfVerticalFields/*")]
+		[ApiProperty(ApiName = "NumberOfVerticalFields", PropertyType = "UnsignedIntegerProperty", DataRequest = ApiDataReaderRequest.Read, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/NumberOfVerticalFields/*")]
 		[Editable(Name = "pgnVCount", Description = "pgdVCount", Category = "pgcAdvanced")]
 		public int CountY_UI
 		{
@@ -124,7 +123,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[ApiProperty(ApiName = "ShowBorder", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Yes, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ShowBorder/*")]
+		[ApiProperty(ApiName = "ShowBorder", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Read, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ShowBorder/*")]
 		[Editable(Name = "pgnShowBorder", Description = "pgdShowBorder", Category = "pgcAdvanced")]
 		public bool ShowBorder_UI
 		{
@@ -144,7 +143,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[ApiProperty(ApiName = "ShowLabel", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Yes, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ShowLabel/*")]
+		[ApiProperty(ApiName = "ShowLabel", PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Read, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ShowLabel/*")]
 		[Editable(Name = "pgnShowRasterLabel", Description = "pgdShowRasterLabel", Category = "pgcAdvanced")]
 		public bool ShowLabel_UI
 		{
@@ -164,7 +163,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[ApiProperty(ApiName = "Description", PropertyType = "ApiRasterLabelType", Style = PropertyStyle.Expert, DataRequest = ApiDataReaderRequest.Yes, NullCheckEnabled = false, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RasterDescription/*")]
+		[ApiProperty(ApiName = "Description", PropertyType = "ApiRasterLabelType", Style = PropertyStyle.Advanced, DataRequest = ApiDataReaderRequest.Read, NullCheckEnabled = false, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RasterDescription/*")]
 		[Editable(Name = "pgnDescType", Description = "pgdDescType", Category = "pgcAdvanced", Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.RasterLabelTypeEditor")]
 		public LabelDescriptor LabelType_UI
 		{
@@ -190,8 +189,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		}
 
 		[Editable(Name = "pgnLocation", Description = "pgdLocation", Category = "pgcAdvanced")]
-		[ApiProperty(ApiName = "LabelHorizontalLocation", PropertyType = "ApiTextHorizontalAlign", Style = PropertyStyle.Expert, DataRequest = ApiDataReaderRequest.Yes, NullCheckEnabled = false, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RasterHorizontalLocation/*")]
-		[ApiProperty(ApiName = "LabelVerticalLocation", PropertyType = "ApiTextVerticalAlign", Style = PropertyStyle.Expert, DataRequest = ApiDataReaderRequest.Yes, NullCheckEnabled = false, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RasterVerticalLocation/*")]
+		[ApiProperty(ApiName = "LabelHorizontalLocation", PropertyType = "ApiTextHorizontalAlign", Style = PropertyStyle.Advanced, DataRequest = ApiDataReaderRequest.Read, NullCheckEnabled = false, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RasterHorizontalLocation/*")]
+		[ApiProperty(ApiName = "LabelVerticalLocation", PropertyType = "ApiTextVerticalAlign", Style = PropertyStyle.Advanced, DataRequest = ApiDataReaderRequest.Read, NullCheckEnabled = false, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RasterVerticalLocation/*")]
 		public FlexLocation LabelAlign_UI
 		{
 			get

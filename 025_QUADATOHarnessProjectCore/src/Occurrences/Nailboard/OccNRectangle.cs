@@ -26,7 +26,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [Serializable]
     [SerializedClass ("o2_rect")]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbRectangle")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cabledrawing, ApiName = "OccCdRectangle")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdRectangle")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration" })]
     public class OccNRectangle : OccBaseNailEntity, IFillable
     {
@@ -34,7 +34,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         // The first corner is read straight from the renderable's value holders. Without an
         // R2DRectangle renderable the getter returns null, and callers must handle that.
-        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point1Position/*", ApiName = "Point1Position", Style = PropertyStyle.ReadWrite, DataRequest = ApiDataReaderRequest.SingleModeRead, PropertyType = "Transform2DProperty<LengthProperty>")]
+        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point1Position/*", ApiName = "Point1Position", Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, PropertyType = "Transform2DProperty<LengthProperty>")]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Category = "pgcAdvanced", Name = "pgnPoint1", Description = "pgdPoint1", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.NotTransferredToSnapShot)]
         [ForceRefresh]
         public ValueHolderList Point1_VH
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         #region Point2
 
-        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point2Position/*", ApiName = "Point2Position", Style = PropertyStyle.ReadWrite, DataRequest = ApiDataReaderRequest.SingleModeRead, PropertyType = "Transform2DProperty<LengthProperty>")]
+        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point2Position/*", ApiName = "Point2Position", Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, PropertyType = "Transform2DProperty<LengthProperty>")]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Category = "pgcAdvanced", Name = "pgnPoint2", Description = "pgdPoint2", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.NotTransferredToSnapShot)]
         [ForceRefresh]
         public ValueHolderList Point2_VH
@@ -83,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         #region Point3
 
-        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point3Position/*", ApiName = "Point3Position", Style = PropertyStyle.ReadWrite, DataRequest = ApiDataReaderRequest.SingleModeRead, PropertyType = "Transform2DProperty<LengthProperty>")]
+        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point3Position/*", ApiName = "Point3Position", Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, PropertyType = "Transform2DProperty<LengthProperty>")]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Category = "pgcAdvanced", Name = "pgnPoint3", Description = "pgdPoint3", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.NotTransferredToSnapShot)]
         [ForceRefresh]
         public ValueHolderList Point3_VH
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         #region Point4
 
-        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point4Position/*", ApiName = "Point4Position", Style = PropertyStyle.ReadWrite, DataRequest = ApiDataReaderRequest.SingleModeRead, PropertyType = "Transform2DProperty<LengthProperty>")]
+        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Point4Position/*", ApiName = "Point4Position", Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, PropertyType = "Transform2DProperty<LengthProperty>")]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Category = "pgcAdvanced", Name = "pgnPoint4", Description = "pgdPoint4", UnitClass = UNIT_CLASS.LENGTH, Options = EditableOptions.NotTransferredToSnapShot)]
         [ForceRefresh]
         public ValueHolderList Point4_VH
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         #region NRectFilling
 
-        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Filling/*", ApiName = "Filling", Style = PropertyStyle.ReadWrite, DataRequest = ApiDataReaderRequest.SingleModeRead, PropertyType = "ApiFilling")]
+        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Filling/*", ApiName = "Filling", Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, PropertyType = "ApiFilling")]
         [Editable (Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FillEditor", Category = "pgcAppearance", Name = "pgnFill", Description = "pgdFill")]
         public FlexFill FillUI
         {

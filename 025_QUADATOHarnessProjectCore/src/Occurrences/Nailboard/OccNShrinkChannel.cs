@@ -7,34 +7,27 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.MathLib.Primitives;
 using QUADATO.Harness.MathLib.Lists;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Graphics.Helpers;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.MathLib.Accumulations;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.MathLib.Collections;
-using QUADATO.Harness.Graphics.Renderables.PrimitivesDrawer;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Renderables.CommonWires;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using System.Diagnostics.Contracts;
 using System.Drawing;
-using QUADATO.Harness.Core.Relations.Snapshots;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
 	/// <summary>
 	/// 단축 라인 오퍼런스
 	/// </summary>
-	[Serializable, SerializedClass("o2_shrchnl"), ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailboardDrawingView, ApiName = "OccNbGap"), ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration", "Manufacturer", "Rotation_VH", "Scale_VH", "Selectable", "Supplier" })]
+	[Serializable, SerializedClass("o2_shrchnl"), ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbGap"), ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration", "Manufacturer", "Rotation_VH", "Scale_VH", "Selectable", "Supplier" })]
 	public class OccNShrinkChannel : OccBaseNailboard
 	{
 		/// <summary>
@@ -134,7 +127,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// <value>The real length string.</value>
 		/// <remarks>실제 지름 길이 값을 문자열로 반환한다.</remarks>
 		[Editable(Name = "pgnShrinkRealLen", Description = "pgdShrinkRealLen", Category = "pgcAdvanced", ReadOnly = true)]
-		[ApiProperty(ApiName = "ActualLength", DataRequest = ApiDataReaderRequest.SelectedOccs, IsReadOnly = true, PropertyType = "LengthProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ActualGapLength/*")]
+		[ApiProperty(ApiName = "ActualLength", DataRequest = ApiDataReaderRequest.Occurrence, IsReadOnly = true, PropertyType = "LengthProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ActualGapLength/*")]
 		public string RealLengthStr
 		{
 			get
@@ -149,7 +142,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// <value>The shrink length string.</value>
 		/// <remarks>샤프트에 표시될 라벨과 동일하다.</remarks>
 		[Editable(Name = "pgnShrinkShrinkLen", Description = "pgdShrinkShrinkLen", Category = "pgcAdvanced", ReadOnly = true)]
-		[ApiProperty(ApiName = "Shrinking", DataRequest = ApiDataReaderRequest.SelectedOccs, IsReadOnly = true, PropertyType = "LengthProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ShrinkingGapLength/*")]
+		[ApiProperty(ApiName = "Shrinking", DataRequest = ApiDataReaderRequest.Occurrence, IsReadOnly = true, PropertyType = "LengthProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ShrinkingGapLength/*")]
 		public string ShrinkLengthStr
 		{
 			get
@@ -163,7 +156,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// </summary>
 		/// <value>The cut length string.</value>
 		[Editable(Name = "pgnShrinkCutLen", Description = "pgdShrinkCutLen", Category = "pgcAdvanced", ReadOnly = true)]
-		[ApiProperty(ApiName = "GapLength", DataRequest = ApiDataReaderRequest.SelectedOccs, IsReadOnly = true, PropertyType = "LengthProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/GapLength/*")]
+		[ApiProperty(ApiName = "GapLength", DataRequest = ApiDataReaderRequest.Occurrence, IsReadOnly = true, PropertyType = "LengthProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/GapLength/*")]
 		public string CutLengthStr
 		{
 			get
@@ -176,7 +169,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// 단축 비율
 		/// </summary>
 		[Editable(Name = "pgnShrinkRatio", Description = "pgdShrinkRatio", Category = "pgcAdvanced", ReadOnly = true)]
-		[ApiProperty(ApiName = "ResidualLengthRatio", DataRequest = ApiDataReaderRequest.SelectedOccs, IsReadOnly = true, PropertyType = "PercentProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/GapResidualLengthRatio/*")]
+		[ApiProperty(ApiName = "ResidualLengthRatio", DataRequest = ApiDataReaderRequest.Occurrence, IsReadOnly = true, PropertyType = "PercentProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/GapResidualLengthRatio/*")]
 		public string RatioStr
 		{
 			get

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.Xml;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
@@ -25,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// <summary>
 	/// Class representing shrink tubing component occurrence in the nailboard.
 	/// </summary>
-	[ApiClass(ApiName = "OccNbShrinkTubingOverlap", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ProjectDocument)]
+	[ApiClass(ApiName = "OccNbShrinkTubingOverlap", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Project)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new [] { "AvoidApplyDisplayConfiguration", "Color", "LinePattern", "Scale_VH", "Selectable", "Rotation_VH", "Width_VH"})]
 	[SerializedClass("occnshrinktubeoverlap")]
 	public class OccNShrinkTubeOverlap : OccBaseNailWork, IUVPShrinkOverlap, IUVPNOccShrinkTubing
@@ -152,9 +151,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [ApiProperty(ApiName = "OuterOverlapLength",
        DocumentationFile = "../../Documentation/docsOccProperties.xml",
        DocumentationPath = "docs/members[@name='Properties']/OuterOverlap/*",
-       PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.WithoutData)]
+       PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None)]
     [Editable(Name = "pgnOverlapLengthOuter", Description = "pgdOverlapLengthOuter", Category = "pgcGeneral", 
-        UnitClass = UNIT_CLASS.POSITIVE_LENGTH, ReadOnly = true)]
+        UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
     [ForceRefresh]
     public ValueHolder OverlapLengthOuter
     {
@@ -180,9 +179,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [ApiProperty(ApiName = "InnerOverlapLength",
        DocumentationFile = "../../Documentation/docsOccProperties.xml",
        DocumentationPath = "docs/members[@name='Properties']/InnerOverlap/*",
-       PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.WithoutData)]
+       PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None)]
     [Editable(Name = "pgnOverlapLengthInner", Description = "pgdOverlapLengthInner", Category = "pgcGeneral",
-        UnitClass = UNIT_CLASS.POSITIVE_LENGTH, ReadOnly = true)]
+        UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
     [ForceRefresh]
     public ValueHolder OverlapLengthInner
     {
@@ -219,9 +218,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [ApiProperty(ApiName = "TotalOverlapLength",
        DocumentationFile = "../../Documentation/docsOccProperties.xml",
        DocumentationPath = "docs/members[@name='Properties']/TotalOverlapLength/*",
-       PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.WithoutData)]
+       PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None)]
     [Editable(Name = "pgnOverlapLengthTotal", Description = "pgdOverlapLengthTotal", Category = "pgcGeneral",
-        UnitClass = UNIT_CLASS.POSITIVE_LENGTH, ReadOnly = true)]
+        UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
     [ForceRefresh]
     public ValueHolder OverlapLengthTotal
     {
@@ -256,7 +255,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [ApiProperty(ApiName = "OverlappingComponent",
        DocumentationFile = "../../Documentation/docsOccProperties.xml",
        DocumentationPath = "docs/members[@name='Properties']/OverlappingComponent/*",
-       PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.WithoutData)]
+       PropertyType = "BooleanProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None)]
     [Editable(Name = "pgnComponentOverlapped", Description = "pgdComponentOverlapped", Category = "pgcGeneral")]
     [ForceRefresh]
     public bool ComponentOverlapped
@@ -268,7 +267,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	    /// <summary>
     /// Vertical holder containing information about shrink diameter in nbc editor pgd.physical
     /// </summary>
-    [Editable(Name = "pgnShrinkDiameter", Description = "pgdShrinkDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.POSITIVE_LENGTH)]
+    [Editable(Name = "pgnShrinkDiameter", Description = "pgdShrinkDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 	public ValueHolder ShrinkDiameter
 	{
 		// Reads from the library entity on every access, so the value follows the library and
@@ -279,7 +278,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	    /// <summary>
     /// Vertical holder containing information about diameter in nbc editor pgd.physical
     /// </summary>
-    [Editable(Name = "pgnBeforeShrink", Description = "pgdBeforeShrink", Category = "pgcGeneral", UnitClass = UNIT_CLASS.POSITIVE_LENGTH)]
+    [Editable(Name = "pgnBeforeShrink", Description = "pgdBeforeShrink", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
 	public ValueHolder BeforeShrink
 	{
 		get { return GetLibEntityShrinkTube().BeforeShrink.ValueHolder; }
@@ -292,8 +291,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[ApiProperty(ApiName = "LengthCorrection", 
        DocumentationFile = "../../Documentation/docsOccProperties.xml",
        DocumentationPath = "docs/members[@name='Properties']/LengthCorrection/*", 
-       PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.WithoutData)]
-		[Editable(Name = "pgnLengthCorrection", Description = "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH_CORRECTION, 
+       PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None)]
+		[Editable(Name = "pgnLengthCorrection", Description = "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, 
         ReadOnly = true)]
         public ValueHolder LengthCorrection
 		{
@@ -322,8 +321,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[ApiProperty(ApiName = "Length",
        DocumentationFile = "../../Documentation/docsOccProperties.xml",
        DocumentationPath = "docs/members[@name='Properties']/Length/*",
-       PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.WithoutData)]
-		[Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.POSITIVE_LENGTH, ReadOnly = true)]
+       PropertyType = "LengthProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.None)]
+		[Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public virtual ValueHolder Length_VH
         {
 			get

@@ -4,9 +4,7 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Structs;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -14,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
   /// Nailboard copy of a 3D shrink tubing. Diameters come live from the library; length correction
   /// is a snapshot saved with the board.
   /// </summary>
-  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailBoardOcc, ApiName = "OccNbShrinkTubing")]
+  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbShrinkTubing")]
   [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { ApiPropertyIgnoreList.LibraryName_STR, ApiPropertyIgnoreList.Selectable_STR, ApiPropertyIgnoreList.Color_STR,
                                       ApiPropertyIgnoreList.AvoidApplyDisplayConfiguration_STR, ApiPropertyIgnoreList.Length_VH_STR, ApiPropertyIgnoreList.OutsideDiameter_VH_STR,
                                       ApiPropertyIgnoreList.Width_VH_STR, ApiPropertyIgnoreList.Supplier_STR,
@@ -79,7 +77,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// unit class UNIT_CLASS.PERCENT
     /// </summary>
     [EditableAttribute( Name = "pgnLengthCorrection", Description = "pgdLengthCorrection",
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.PERCENT, 
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO, 
       ReadOnly = true)]
     public ValueHolder LengthCorrection
     {

@@ -33,7 +33,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			DocumentationPath = "docs/members[@name='Properties']/ShowDrawingNB/*",
 			PropertyType = "BooleanProperty",
-			DataRequest = ApiDataReaderRequest.Literal)]
+			DataRequest = ApiDataReaderRequest.None)]
 		public bool ShowSplices
 		{
 			// Reads the flag from the current renderable, so before a renderable exists this
@@ -70,7 +70,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			DocumentationPath = "docs/members[@name='Properties']/NumberOfPins/*",
 			PropertyType = "IntegerProperty",
 			IsReadOnly = true,
-			DataRequest = ApiDataReaderRequest.Literal)]
+			DataRequest = ApiDataReaderRequest.None)]
 		public int PinCount
 		{
 			get
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			DocumentationPath = "docs/members[@name='Properties']/CavitySize/*",
 			PropertyType = "LengthProperty",
 			IsReadOnly = true,
-			DataRequest = ApiDataReaderRequest.Literal)]
+			DataRequest = ApiDataReaderRequest.None)]
 		public ValueHolder CavitySize
 		{
 			get
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			DocumentationPath = "docs/members[@name='Properties']/SpliceSize/*",
 			PropertyType = "LengthProperty",
 			IsReadOnly = true,
-			DataRequest = ApiDataReaderRequest.Literal)]
+			DataRequest = ApiDataReaderRequest.None)]
 		public ValueHolder SpliceSize_VH
 		{
 			get { return Size_VH; }
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			DocumentationPath = "docs/members[@name='Properties']/RefDes/*",
 			PropertyType = "TextProperty",
 			IsReadOnly = true,
-			DataRequest = ApiDataReaderRequest.Literal)]
+			DataRequest = ApiDataReaderRequest.None)]
 		public string RefDes
 		{
 			// The reference designator is the occurrence name itself, so renaming the occurrence

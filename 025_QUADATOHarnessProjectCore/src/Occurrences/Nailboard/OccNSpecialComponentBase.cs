@@ -16,9 +16,7 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
-using QUADATO.Harness.ProjectCore.Occurrences.Convenience;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Report;
@@ -34,7 +32,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
 	[ApiClass(
 		ApiName = "BaseNbSpecialComponent",
-		DocumentSelection = ApiAttribute.DocumentSelectionFlags.LibraryData)]
+		DocumentSelection = ApiAttribute.DocumentSelectionFlags.Library)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new [] { "Width_VH", "AvoidApplyDisplayConfiguration" })]
 	public abstract partial class OccNSpecialComponentBase : OccNControlPointConfigurable, ISpecialComponentTableSource, ILibraryPart, IDrawingSpliceOccurrence, IOccSpecialComponent
 	{

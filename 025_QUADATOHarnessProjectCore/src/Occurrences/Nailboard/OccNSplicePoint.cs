@@ -5,12 +5,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     using Common.Persistence;
     using Core;
     using Core.Attributes;
-    using Core.Infos;
     using Core.LibEntities;
     using Core.LibEntities.Entities;
     using Core.LibEntities.Enums;
     using Core.Props;
-    using QUADATO.Harness.ProjectCore.Occurrences.Common;
     using Graphics;
     using Graphics.NonInclude;
     using Graphics.Renderables.Nailboard;
@@ -46,7 +44,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         /// Gets weight per item.
         /// </summary>
-        [Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_WEIGHT)]
+        [Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MASS)]
         public override ValueHolder WeightPerItem
         {
             get
@@ -64,7 +62,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         /// Gets temperature. 
         /// </summary>
-        [Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_TEMP)]
+        [Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TEMPERATURE)]
         public override ValueHolder Temperature
         {
             get
@@ -96,7 +94,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         /// Gets manufacturing color.
         /// </summary>
-        [Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_NONE)]
+        [Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.NONE)]
         public override ValueHolder ManufacturingColor
         {
             get
@@ -112,7 +110,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         /// Gets cost per item value.
         /// </summary>
-        [Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_CURRENCY)]
+        [Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MONEY)]
         public override ValueHolder CostPerItem
         {
             get
@@ -128,7 +126,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         /// Gets the LeadTime.
         /// </summary>
-        [Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_TIME)]
+        [Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TIME)]
         public override ValueHolder LeadTime
         {
 

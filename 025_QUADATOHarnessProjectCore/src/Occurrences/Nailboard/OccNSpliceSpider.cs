@@ -19,17 +19,14 @@ using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Transformations;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.MathLib.Transformation;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Properties;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.StdProviders;
-using LinePattern = QUADATO.Harness.MathLib.Styling.LinePattern;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -38,10 +35,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 	[Serializable]
 	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbSpiderDiagram")]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Bundle, ApiName = "OccCdSpiderDiagram")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer, ApiName = "OccCdSpiderDiagram")]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new [] {"LibraryName", "Supplier", "Manufacturer", "ERPNumber",  "ManufacturingColor", "LeadTime", "Temperature", "MinimumOrderQuantity", "CostPerItem", "CostPerUnit", "WeightPerItem", "WeightPerUnit", "Rotation_VH"})]
 	[SerializedClass(Name = "o2_splspider")]
-	[UvpClass(Identifier = "OccNSpliceSpider", InternationalDescription = "OCC_TYPE.nSPLICE_SPIDER_DIAGRAM", LocalizedDescription = "OCC_TYPE.nSPLICE_SPIDER_DIAGRAM", SupportedEnvironments = UVPEnvironment.NailboardDesigner | UVPEnvironment.CableStudio)]
+	[UvpClass("OccNSpliceSpider", "OCC_TYPE.nSPLICE_SPIDER_DIAGRAM", "OCC_TYPE.nSPLICE_SPIDER_DIAGRAM", "Studio", UVPEnvironment.Nailboard | UVPEnvironment.Studio)]
 	public class OccNSpliceSpider : OccBaseNailWork, IDecorableOccurrence, IOccRapidPrototypeable, IStyleableOccurrence, ICableDrawingOccurrence
 	{
 
@@ -92,8 +89,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		#region Public Properties
 
-		[ApiProperty(ApiName = "LegLength", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/LegLength/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.MATH)]
-		[Editable(Name = "pgnLegLength", Description = "pgdLegLength", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.Distance)]
+		[ApiProperty(ApiName = "LegLength", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/LegLength/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Length)]
+		[Editable(Name = "pgnLegLength", Description = "pgdLegLength", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder LegLength_VH
 		{
 			get
@@ -158,7 +155,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		/// <summary>
 		/// Master-Bezug
 		/// </summary>
-		[UvpProperty(Available = Available.PropGrid, ApiName = "Splice", DisplayName = "pgnSplice", Description = "pgdSplice")]
+		[UvpProperty("Splice", "pgnSplice", "pgdSplice", "PropGrid")]
 		public IUVPNBSplice Splice
 		{
 			get

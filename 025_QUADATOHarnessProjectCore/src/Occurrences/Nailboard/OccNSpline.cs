@@ -21,13 +21,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [Serializable]
     [SerializedClass ("o2_spline")]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbSpline")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cabledrawing, ApiName = "OccCdSpline")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdSpline")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration" })]
     public class OccNSpline : OccBaseNailEntity, IMultiplePoints2DObject
     {
         #region Points
 
-        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PointsPositions/*", ApiName = "PointsPositions", Style = PropertyStyle.ReadWrite, DataRequest = ApiDataReaderRequest.SingleModeRead, PropertyType = "List<Transform2DProperty<LengthProperty>>")]
+        [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/PointsPositions/*", ApiName = "PointsPositions", Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, PropertyType = "List<Transform2DProperty<LengthProperty>>")]
         [Editable (Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.Point2ListEditorNB", Category = "pgcAdvanced", Name = "pgnPoints", Description = "pgdPoints", Options = EditableOptions.NotTransferredToSnapShot)]
         [ForceRefresh]
         public ValueHolderListList Points_VH

@@ -11,7 +11,6 @@ using Point2 = QUADATO.Harness.MathLib.Point2;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Exchangers;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;

@@ -7,22 +7,15 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Common.ClassExtensions;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Core.Objects;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Appearance;
-using QUADATO.Harness.PlatformCore.Storage;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Report;
-using QUADATO.Harness.Graphics.Renderables.Symbols;
-using QUADATO.Harness.CodeGenAttributes.XmlDoc;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.MathLib.Advanced.Intersection;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.Core.Structures;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 
@@ -35,12 +28,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// </summary>
 	[Serializable]
 	[SerializedClass("o2_sptbl")]
-	[UvpClass("OccNSurfProtectionTable", "OCC_TYPE.nSURFACE_PROTECTION_TABLE", "OCC_TYPE.nSURFACE_PROTECTION_TABLE", "Studio", UVPEnvironment.CD | UVPEnvironment.CG)]
-	[QUADATO.Harness.CodeGenAttributes.ApiClassAttribute(QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.NbDrawing, "OccNbSurfProtectionTable")]
-	[QUADATO.Harness.CodeGenAttributes.ApiClassAttribute(QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.CdDrawing, "OccCdSurfProtectionTable")]
+	[UvpClass("OccNSurfProtectionTable", "OCC_TYPE.nSURFACE_PROTECTION_TABLE", "OCC_TYPE.nSURFACE_PROTECTION_TABLE", "Studio", UVPEnvironment.CableDrawing | UVPEnvironment.Graphics)]
+	[QUADATO.Harness.CodeGenAttributes.ApiClassAttribute(QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Nailboard, "OccNbSurfProtectionTable")]
+	[QUADATO.Harness.CodeGenAttributes.ApiClassAttribute(QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.CableDrawing, "OccCdSurfProtectionTable")]
     [QUADATO.Harness.CodeGenAttributes.ApiIgnoreProperties
         (IgnoredPropertiesHpdNames = new string[]{"AvoidApplyDisplayConfiguration"})]
-	public class OccNSurfProtectionTable : OccNTable, ITranslateableTableOccurrence, QUADATO.Harness.PlatformCore.Interfaces.IDecorable
+	public class OccNSurfProtectionTable : OccNTable, ITranslateableTableOccurrence, QUADATO.Harness.ProjectCore.IDecorable
 	{
 		#region Constructor/destructor
 		public OccNSurfProtectionTable()

@@ -10,7 +10,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
   /// Nailboard copy of a 3D surface protection. It adds no properties of its own; it only fixes the
   /// occurrence type and chooses its display settings.
   /// </summary>
-  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailBoardOcc, ApiName = "OccNbSurfaceProtection")]
+  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbSurfaceProtection")]
   [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { ApiPropertyIgnoreList.LibraryName_STR, ApiPropertyIgnoreList.Selectable_STR, ApiPropertyIgnoreList.Color_STR,
                                       ApiPropertyIgnoreList.AvoidApplyDisplayConfiguration_STR, ApiPropertyIgnoreList.Length_VH_STR, ApiPropertyIgnoreList.OutsideDiameter_VH_STR,
                                       ApiPropertyIgnoreList.Width_VH_STR, ApiPropertyIgnoreList.Supplier_STR,

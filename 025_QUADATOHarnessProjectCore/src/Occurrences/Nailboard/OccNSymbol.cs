@@ -8,8 +8,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Cable;
-using QUADATO.Harness.ProjectCore.Occurrences.Cable.Data;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 
 #pragma warning disable CS0219
@@ -27,8 +25,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [Serializable]
     [SerializedClass ("o2_symbol")]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbDrawing")]
-    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cabledrawing, ApiName = "OccCdDrawing")]
-    [ApiPropertyRedefine(ApiName = "Selectable", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Selectable/*", HpdName = "Selectable", PropertyType = "BooleanProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.SingleModeRead, Style = PropertyStyle.ReadOnly)]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdDrawing")]
+    [ApiPropertyRedefine(ApiName = "Selectable", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Selectable/*", HpdName = "Selectable", PropertyType = "BooleanProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read, Style = PropertyStyle.ReadOnly)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Supplier", "Manufacturer", "Color", "Width_VH", "AvoidApplyDisplayConfiguration" }, InheritThisAttribute = false)]
     public class OccNSymbol : OccBaseNailSymbol, IDrawingFreeObject, ICableDrawingOccurrence
     {

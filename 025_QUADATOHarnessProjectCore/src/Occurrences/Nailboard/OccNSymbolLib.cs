@@ -1,7 +1,6 @@
 using System;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Uvp;
-using QUADATO.Harness.CodeGenAttributes.XmlDoc;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.PlatformCore.Interfaces;
 
@@ -13,19 +12,19 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// <depends on="ProjectCore.Occurrences.Nailboard.OccNSymbol"/>
 	[Serializable]
 	[SerializedClass("o2_symlib")]
-	[UvpClass("OccNSymbolLib", "OCC_TYPE.nSYMBOL_LIB", "OCC_TYPE.nSYMBOL_LIB", "Studio", UVPEnvironment.CD|UVPEnvironment.CG)]
-	[QUADATO.Harness.CodeGenAttributes.ApiClassAttribute(QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.NbDrawing, "OccNbSymbol")]
-	[QUADATO.Harness.CodeGenAttributes.ApiClassAttribute(QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.CdDrawing, "OccCdSymbol")]
+	[UvpClass("OccNSymbolLib", "OCC_TYPE.nSYMBOL_LIB", "OCC_TYPE.nSYMBOL_LIB", "Studio", UVPEnvironment.CableDrawing|UVPEnvironment.Graphics)]
+	[QUADATO.Harness.CodeGenAttributes.ApiClassAttribute(QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Nailboard, "OccNbSymbol")]
+	[QUADATO.Harness.CodeGenAttributes.ApiClassAttribute(QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.CableDrawing, "OccCdSymbol")]
 	[QUADATO.Harness.CodeGenAttributes.ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] {
 		"Supplier",
 		"Manufacturer",
 		"Color",
 		"Width_VH"})]
-	[QUADATO.Harness.CodeGenAttributes.ApiPropertyRedefine(ApiName = "AvoidDisplayConfiguration", HpdName = "AvoidApplyDisplayConfiguration", PropertyType = "BooleanProperty", DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.RedefinitionMemberDataBinding, IsReadOnly = false, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Optional, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read | QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Write, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*" )]
-	[QUADATO.Harness.CodeGenAttributes.ApiPropertyRedefine(ApiName = "Rotation", HpdName = "Rotation_VH", PropertyType = "AngleProperty", DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.RedefinitionMemberDataBinding, IsReadOnly = false, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Optional, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read | QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Write, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rotation2D/*" )]
-	[QUADATO.Harness.CodeGenAttributes.ApiPropertyRedefine(ApiName = "Scale", HpdName = "Scale_VH", PropertyType = "DecimalProperty", DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.RedefinitionMemberDataBinding, IsReadOnly = false, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Optional, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read | QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Write, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Scale/*" )]
-	[QUADATO.Harness.CodeGenAttributes.ApiPropertyRedefine(ApiName = "Selectable", HpdName = "Selectable", PropertyType = "BooleanProperty", DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.RedefinitionMemberDataBinding, IsReadOnly = false, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Optional, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read | QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Write, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Selectable/*" )]
-	public class OccNSymbolLib : OccNSymbol, QUADATO.Harness.PlatformCore.Interfaces.IDecorable
+	[QUADATO.Harness.CodeGenAttributes.ApiPropertyRedefine(ApiName = "AvoidDisplayConfiguration", HpdName = "AvoidApplyDisplayConfiguration", PropertyType = "BooleanProperty", DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.Redefinition, IsReadOnly = false, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Optional, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read | QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Write, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*" )]
+	[QUADATO.Harness.CodeGenAttributes.ApiPropertyRedefine(ApiName = "Rotation", HpdName = "Rotation_VH", PropertyType = "AngleProperty", DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.Redefinition, IsReadOnly = false, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Optional, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read | QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Write, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rotation2D/*" )]
+	[QUADATO.Harness.CodeGenAttributes.ApiPropertyRedefine(ApiName = "Scale", HpdName = "Scale_VH", PropertyType = "DecimalProperty", DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.Redefinition, IsReadOnly = false, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Optional, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read | QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Write, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Scale/*" )]
+	[QUADATO.Harness.CodeGenAttributes.ApiPropertyRedefine(ApiName = "Selectable", HpdName = "Selectable", PropertyType = "BooleanProperty", DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.Redefinition, IsReadOnly = false, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Optional, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read | QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Write, DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Selectable/*" )]
+	public class OccNSymbolLib : OccNSymbol, QUADATO.Harness.ProjectCore.IDecorable
 	{
 		#region Constructor/destructor
 		// Parameterless constructor, needed to create the object without a drawing.

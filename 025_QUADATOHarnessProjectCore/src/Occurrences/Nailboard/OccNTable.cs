@@ -63,7 +63,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		}
 
 		#region UVP_PROPERTIES
-		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnTablePosition1", Description = "pgdTablePosition1", Options = EditableOptions.UvpModifiable, Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_POINT2D)]
+		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnTablePosition1", Description = "pgdTablePosition1", Options = EditableOptions.UvpModifiable, Category = "pgcAdvanced", UnitClass = UNIT_CLASS.COORDINATE)]
 		[ForceRefresh]
 		public ValueHolderList TableTopPosition_VH
 		{
@@ -82,7 +82,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		}
 
 		#if !QUADATO_SWAGGER
-		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnTablePosition2", Description = "pgdTablePosition2", Options = EditableOptions.UvpModifiable, Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UC_POINT2D)]
+		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.nLabCtrlNBModify", Name = "pgnTablePosition2", Description = "pgdTablePosition2", Options = EditableOptions.UvpModifiable, Category = "pgcAdvanced", UnitClass = UNIT_CLASS.COORDINATE)]
 		[ForceRefresh]
 		#endif
 		public ValueHolderList TableBottomPosition_VH
@@ -127,7 +127,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		public override Flex2DDrawing Drawing => base.Drawing;
 
 		/// <summary>PropertyHolder for Scale</summary>
-		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBScale", Name = "pgnScale2", Description = "pgdScale2", Category = "pgcPosition", UnitClass = UNIT_CLASS.UC_NO_CLASS)]
+		[Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.n1LabCtrlNBScale", Name = "pgnScale2", Description = "pgdScale2", Category = "pgcPosition", UnitClass = UNIT_CLASS.NONE)]
 		public override ValueHolder Scale_VH
 		{
 			get

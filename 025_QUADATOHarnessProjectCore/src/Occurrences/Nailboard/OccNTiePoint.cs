@@ -4,21 +4,16 @@ using System.Collections.Generic;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Persistence.Deserialize;
-using QUADATO.Harness.Common.Persistence.Serialize;
 using QUADATO.Harness.PlatformCore.Interfaces;
 
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.AttachableData;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Options;
 
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.MathLib.Utils.Collisions;
 
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 
@@ -28,16 +23,12 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
-using QUADATO.Harness.ProjectCore.Occurrences.Common.Operators.Part;
 
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Attributes;
 using QUADATO.Harness.Graphics.Renderables.Common;
 
 using Drg = QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using Des = QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using DID = QUADATO.Harness.ProjectCore.Occurrences.Drawing.DesignGeometry;
 
 using CodeGenAttribute = QUADATO.Harness.CodeGenAttributes.ApiClassAttribute;
 using ApiMemberAttribute = QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute;
@@ -50,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// from the designer tie it was derived from.
     /// </summary>
     [Serializable]
-    [CodeGen(ApiName = @"OccNbCableTie", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.OperatingDocument)]
+    [CodeGen(ApiName = @"OccNbCableTie", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Drawing)]
     [CodeGenAttributes.ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { @"Width_VH", @"AvoidApplyDisplayConfiguration" })]
     [SerializedClass("o2_tiept")]
     public class OccNTiePoint : OccNControlPointConfigurable, IOccNTiePoint, IDrawingLibraryPart, ILibraryPart, IOccurrence, QUADATO.Harness.Core.Relations.IRelationTarget, ICloneable, ISelectable<BaseOccurrence>, ITreeEntityDescriptor<BaseOccurrence>, ITreeEntity<BaseOccurrence>, IIDentifiable, IParentOf<BaseOccurrence>, IChildOf<BaseOccurrence>, INameable, IManagedByObjectLoader, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IDerivedDrawingOccurrence, IDrawingOccurrence, ILib2DViewOccurrence, IOccTie, IDecorableOccurrence, IUVPNBTie, IUVPNBLibOccurrence, IUVPNBOccurrence
@@ -70,7 +61,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         /// Defines if the cable tie will be shown as a native point or as a symbol
         /// </summary>
-        [ApiMember(ApiName = @"ShowCableTies", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/ShowCableTies/*", PropertyType = @"BooleanProperty", IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Model)]
+        [ApiMember(ApiName = @"ShowCableTies", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/ShowCableTies/*", PropertyType = @"BooleanProperty", IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.LibraryData)]
         [Editable(Name = @"pgnShowTies", Description = @"pgdShowTies", Category = @"pgcAppearance")]
         [ForceLoad]
         public bool ShowTies
@@ -93,7 +84,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         /// Contains the Size of a Cabletie
         /// </summary>
-        [ApiMember(ApiName = @"Size", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/TieSize/*", PropertyType = @"LengthProperty", IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Model, Style = CodeGenAttributes.PropertyStyle.Both, DerivationCase = CodeGenAttributes.MemberDerivationCase.Both)]
+        [ApiMember(ApiName = @"Size", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/TieSize/*", PropertyType = @"LengthProperty", IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.LibraryData, Style = CodeGenAttributes.PropertyStyle.Default, DerivationCase = CodeGenAttributes.MemberDerivationCase.Both)]
         [Editable(Name = @"pgnSize", Description = @"pgdSize", Category = @"pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH,ReadOnly=true)]
 
         public ValueHolder TieSize_VH { get { return Size_VH; } set { } }
@@ -101,7 +92,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         /// Contains the Width of a Cabletie
         /// </summary>
-        [ApiMember(ApiName = @"TieWidth", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/TieWidth/*", PropertyType = @"LengthProperty", IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Model)]
+        [ApiMember(ApiName = @"TieWidth", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/TieWidth/*", PropertyType = @"LengthProperty", IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.LibraryData)]
         [Editable(Name = @"pgnWidth", Description = @"pgdWidth", Category = @"pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
         public ValueHolder TieWidth
         {
@@ -123,7 +114,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         /// Contains the max bundle diameter of a Cabletie
         /// </summary>
-        [ApiMember(ApiName = @"MaxDiameter", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/MaxDiameter/*", PropertyType = @"LengthProperty", IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Model)]
+        [ApiMember(ApiName = @"MaxDiameter", DocumentationFile = @"../../Documentation/docsOccProperties.xml", DocumentationPath = @"docs/members[@name='Properties']/MaxDiameter/*", PropertyType = @"LengthProperty", IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.LibraryData)]
         [Editable(Name = @"pgnMaxDiameter", Description = @"pgdMaxDiameter", Category = @"pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly=true)]
         public ValueHolder TieMaxDiameter_UI
         {

@@ -5,15 +5,10 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Persistence.Serialize;
-using QUADATO.Harness.Common.Persistence.Deserialize;
 
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.PreferenceValues;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Dependencies;
-using QUADATO.Harness.Core.Reports.BOM;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.LibEntities;
 
@@ -30,13 +25,9 @@ using Drg = QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Attributes;
-using QUADATO.Harness.Graphics.Transactions;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.StdProviders;
 
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.PlatformCore.Drg;
 
 using CodeGenAttribute = QUADATO.Harness.CodeGenAttributes.ApiClassAttribute;
 
@@ -47,11 +38,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// never independent and takes its transform from the master point.
     /// </summary>
     [Serializable]
-    [CodeGen(ApiName = @"OccNbCableTieSymbol", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.OperatingDocument)]
-    [CodeGen(ApiName = @"OccCdCableTieSymbol", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.CablePlanDocument)]
+    [CodeGen(ApiName = @"OccNbCableTieSymbol", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Drawing)]
+    [CodeGen(ApiName = @"OccCdCableTieSymbol", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [CodeGenAttributes.ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { @"Selectable", @"Rotation_VH", @"Scale_VH", @"AvoidApplyDisplayConfiguration" })]
     [SerializedClass("o2_tiesmbl")]
-    [UvpClass("OccNTieSymbol", "OCC_TYPE.nTIE_SYMBOL", "OCC_TYPE.nTIE_SYMBOL", "Studio", UVPEnvironment.NailBoard | UVPEnvironment.CablePlan)]
+    [UvpClass("OccNTieSymbol", "OCC_TYPE.nTIE_SYMBOL", "OCC_TYPE.nTIE_SYMBOL", "Studio", UVPEnvironment.Nailboard | UVPEnvironment.CableDrawing)]
     public class OccNTieSymbol : OccBaseNailWorkSymbol, IDecorableOccurrence, IUVPNBTie
     {
         public OccNTieSymbol()

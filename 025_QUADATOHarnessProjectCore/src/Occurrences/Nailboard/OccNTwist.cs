@@ -9,13 +9,10 @@ using System;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.CodeGenAttributes.DataRequest;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Layers;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.InterfacesPlatform;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
@@ -38,7 +35,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <summary>
         ///  Twist factor of this occurrence is specified as the ratio of length that is build up by the twisting strands (here:the wire core) to the overall length of the occurrence.
         /// </summary>
-        [ApiProperty(ApiName = "TwistFactor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TwistFactorRO/*", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Get)]
+        [ApiProperty(ApiName = "TwistFactor", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TwistFactorRO/*", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnTwistFactor",
             Description = "pgdTwistFactor",
             Category = "pgcGeneral",
@@ -96,18 +93,18 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             set { }
         }
 
-        protected override ChannelSettings GetBundleSettings(DisplayConfigurations.Nailboard.DisplayConfiguration style)
+        protected override ChannelSettings GetBundleSettings(QUADATO.Harness.ProjectCore.DisplayConfiguration style)
         {
             return style.AsNailboardDisplayConfiguration.Twist;
         }
 
-        protected override R2DChannel CreateNewRndr(System.Collections.Generic.List<QUADATO.Harness.Graphics.Renderables.Nailboard.Helpers.HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Core.Appearance.Pattern fillPattern, bool register)
+        protected override R2DChannel CreateNewRndr(System.Collections.Generic.List<QUADATO.Harness.Graphics.Renderables.Nailboard.HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Core.Appearance.Pattern fillPattern, bool register)
         {
             return new R2DTwist(segmentInfos, segHatchCfg, fillPattern, register );
         }
 
         // Returns false, so display-configuration colour is not applied to twists.
-        protected override bool ApplyColor(DisplayConfigurations.Nailboard.DisplayConfiguration style)
+        protected override bool ApplyColor(QUADATO.Harness.ProjectCore.DisplayConfiguration style)
         {
             return false;
         }

@@ -23,9 +23,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	using QUADATO.Harness.MathLib.Utils;
 	using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 	using QUADATO.Harness.ProjectCore.Organization;
-	using QUADATO.Harness.ProjectCore.UI;
-	using QUADATO.Harness.Core.Dialogs;
-	using QUADATO.Harness.ProjectCore.Occurrences.Nailboard2D;
 	using QUADATO.Harness.Common.Extensions;
 	using QUADATO.Harness.PlatformCore.Commands;
 	using QUADATO.Harness.StdProviders;
@@ -34,7 +31,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// Provides support to show wires in view.Covers Nwires which are associated with OccNControlPath
 	/// Handles Rapid prototyping , 2d graphics.
 	/// </summary>
-	[ApiClass(ApiName = "OccNbWire", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Yes)]
+	[ApiClass(ApiName = "OccNbWire", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Default)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames=new[] { "AvoidApplyDisplayConfiguration" })]
 	public class OccNWireBase : OccNControlPath, IDrawingWireOccurrence
 	{
@@ -165,7 +162,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[Editable(Name = "pgnCostPerUnit", Description = "pgdCostPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CUCurrentRatio)]
+		[Editable(Name = "pgnCostPerUnit", Description = "pgdCostPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.RATIO)]
 		public override ValueHolder CostPerUnit
 		{
 			get
@@ -178,7 +175,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[Editable(Name = "pgnWeightPerUnit", Description = "pgdWeightPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CUDecimal64)]
+		[Editable(Name = "pgnWeightPerUnit", Description = "pgdWeightPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.NUMBER)]
 		public override ValueHolder WeightPerUnit
 		{
 			get
@@ -189,7 +186,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CUTemperature)]
+		[Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TEMPERATURE)]
 		public override ValueHolder Temperature
 		{
 			get
@@ -211,7 +208,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CUUIntegerBased)]
+		[Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.COUNT)]
 		public override ValueHolder LeadTime
 		{
 			get
@@ -253,7 +250,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[ApiProperty(ApiName = "ProductColor", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			   DocumentationPath = "docs/members[@name='Properties']/ProductColor/*",
 			   PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly, CodeSuffix = ".StrVal")]
-		[Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CUText)]
+		[Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.STRING)]
 		public override ValueHolder ManufacturingColor
 		{
 			get
@@ -366,7 +363,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 		}
 
-		[Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CUDistLarge, ReadOnly = true)]
+		[Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public override ValueHolder OutsideDiameter_VH
 		{
 			get
@@ -390,7 +387,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[ApiProperty(ApiName = "CrossSection", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			   DocumentationPath = "docs/members[@name='Properties']/CrossSection/*",
 			   PropertyType = "AreaProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
-		[Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CUDiameter, ReadOnly = true)]
+		[Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
 		public ValueHolder CoreSize_VH
 		{
 			get
@@ -456,7 +453,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[ApiProperty(ApiName = "Resistivity", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			   DocumentationPath = "docs/members[@name='Properties']/Resistivity/*",
 			   PropertyType = "ResistivityProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
-		[Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CUResistivityPM, ReadOnly = true)]
+		[Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.RESISTIVITY, ReadOnly = true)]
 		public ValueHolder Resistivity
 		{
 			get
@@ -480,7 +477,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[ApiProperty(ApiName = "MaximalVoltage", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			   DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*",
 			   PropertyType = "VoltageProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
-		[Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CUTension, ReadOnly = true)]
+		[Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLTAGE, ReadOnly = true)]
 		public ValueHolder MaxVoltage
 		{
 			get
@@ -504,7 +501,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[ApiProperty(ApiName = "MaximalCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			   DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*",
 			   PropertyType = "CurrentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
-		[Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CUCurrent, ReadOnly = true)]
+		[Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CURRENT, ReadOnly = true)]
 		public ValueHolder MaxCurrent
 		{
 			get
@@ -529,7 +526,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		[ApiProperty(ApiName = "MinimalBendingRadiusFactor", DocumentationFile = "../../Documentation/docsOccProperties.xml",
 			   DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*",
 			   PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
-		[Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CUuDecimal_4Dg4, ReadOnly = true)]
+		[Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.NUMBER, ReadOnly = true)]
 		public ValueHolder MinBendRadius
 		{
 			get

@@ -3,7 +3,6 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Units;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;

@@ -1,47 +1,32 @@
-using QUADATO.Harness.Acquisition;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Ctors;
-using QUADATO.Harness.Common.Parameters;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Dialogues.Manager;
 using QUADATO.Harness.Core.Lrs;
-using QUADATO.Harness.Core.MultiPoint;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Transactions;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Plat;
-using QUADATO.Harness.PlatformCore.Extensions;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.ComponentModel;
-using QUADATO.Harness.ProjectCore.Extensions;
-using QUADATO.Harness.ProjectCore.Occurrences.Ctors;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
-using QUADATO.Harness.ProjectCore.Occurrences.Report;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
-using QUADATO.Harness.ProjectCore.Tools.BaseDrawing.Settings;
-using QUADATO.Harness.ProjectCore.Transactions;
 using QUADATO.Harness.StdProviders;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Obsolete;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.PlatformCore.Customization.ModelAdjustments;
 using QUADATO.Harness.ProjectCore.Customization.ModelAdjustments;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using static QUADATO.Harness.ProjectCore.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -51,7 +36,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// column.
 	/// </summary>
 	[Serializable]
-	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Cabledefinitions, ApiName = "OccCdWireRunTable")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdWireRunTable")]
 	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbWireRunTable")]
 	[SerializedClass("o2_wruntbl")]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames=new string[]{"AvoidApplyDisplayConfiguration"})]

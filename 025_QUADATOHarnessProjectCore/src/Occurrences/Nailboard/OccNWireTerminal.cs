@@ -11,7 +11,6 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Standard;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System.Collections.Generic;
 using System.Linq;
@@ -169,7 +168,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// Gets the insulation crimp property.
         /// </summary>
         [Editable(Name = "pgnInsulationCrimp", Description = "pgdInsulationCrimp", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.BOOLEAN)]
+            UnitClass = UNIT_CLASS.BOOL)]
         public bool InsulationCrimp
         {
             get
@@ -186,7 +185,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// Gets the core size as value holder.
         /// </summary>
         [Editable(Name = "pgnInsulationCrimp", Description = "pgdCoreSize", Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.CROSS_SECTION)]
+            UnitClass = UNIT_CLASS.AREA)]
         public ValueHolder CoreSizeInterval
         {
             get

@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.Core.Structs;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -13,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
   /// Nailboard copy of a 3D wrap tape. Overlap length and ratio are copied once at construction and
   /// saved with the board; thickness and width are read live from the library entity.
   /// </summary>
-  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.NailBoardOcc, ApiName = "OccNbWrapTape")]
+  [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard, ApiName = "OccNbWrapTape")]
   [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { ApiPropertyIgnoreList.LibraryName_STR, ApiPropertyIgnoreList.Selectable_STR, ApiPropertyIgnoreList.Color_STR,
                                       ApiPropertyIgnoreList.AvoidApplyDisplayConfiguration_STR, ApiPropertyIgnoreList.Length_VH_STR, ApiPropertyIgnoreList.OutsideDiameter_VH_STR,
                                       ApiPropertyIgnoreList.Width_VH_STR, ApiPropertyIgnoreList.Supplier_STR,
@@ -95,7 +94,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// unit class UNIT_CLASS.PERCENT
     /// </summary>
     [EditableAttribute( Name = PropNames.Group_General_OverlapRatio_STR, Description = PropDescs.Group_General_OverlapRatio_STR,
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.PERCENT,
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,
       ReadOnly = true)]
     public ValueHolder OverlapRatio_VH
     {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.ProjectCore.Graph;
-using QUADATO.Harness.ProjectCore.Master;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 using QUADATO.Harness.MathLib.Utils;

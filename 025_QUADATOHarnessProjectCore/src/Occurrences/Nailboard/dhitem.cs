@@ -3,7 +3,6 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Terminals;
 using QUADATO.Harness.ProjectCore.Organization;
 using System;
 using System.Collections.Generic;

@@ -72,11 +72,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
                      DocumentationPath = "docs/members[@name='Properties']/AdditionalSpace/*",
                      ApiName = "AdditionalSpace",
                      PropertyType = "LengthProperty",
-                     DataRequest = ApiDataReaderRequest.Minimal)]
+                     DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnAditionalSpacing",
                  Description = "pgdAditionalSpacing",
                  Category = "pgcGeneral",
-                 UnitClass = UNIT_CLASS.distance)]
+                 UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder AditionalSpacing
         {
             get { return _textDist_VH; }
@@ -88,7 +88,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
                      DocumentationPath = "docs/members[@name='Properties']/Flipped/*",
                      ApiName = "Flipped",
                      PropertyType = "BooleanProperty",
-                     DataRequest = ApiDataReaderRequest.Minimal)]
+                     DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnFlip",
                  Description = "pgdFlip",
                  Category = "pgcGeneral")]
@@ -116,7 +116,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
                      DocumentationPath = "docs/members[@name='Properties']/AnchorPointAtStart/*",
                      ApiName = "AnchorPointAtStart",
                      PropertyType = "BooleanProperty",
-                     DataRequest = ApiDataReaderRequest.Minimal)]
+                     DataRequest = ApiDataReaderRequest.Read)]
         [Editable(Name = "pgnAnchor",
                        Description = "pgdAnchor",
                        Category = "pgcGeneral",

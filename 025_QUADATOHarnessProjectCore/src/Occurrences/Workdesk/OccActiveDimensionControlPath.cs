@@ -600,7 +600,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         [Editable(Name = "pgnPointDistance",
             Description = "pgdPointDistance",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.lengths,
+            UnitClass = Common.UNIT_CLASS.LENGTH,
             Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.wdskActiveDimensionDistanceEditor")]
         public ValueHolderList DimLength_VHL
         {
@@ -626,11 +626,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         [Editable(Name = "pgnPointDistance", 
             Description = "pgdPointDistance", 
             Category = "pgcGeneral", 
-            UnitClass = Common.UNIT_CLASS.lengths)]
+            UnitClass = Common.UNIT_CLASS.LENGTH)]
         [ApiProperty(ApiName = "Distance", IsReadOnly= true, 
         PropertyType = "LengthProperty", CodeSuffix = ".StrVal", 
         DocumentationFile = "../../Documentation/docsOccProperties.xml",
-        DocumentationPath = "docs/members[@name='Properties']/Distance/*", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.SpecifyOccName)]
+        DocumentationPath = "docs/members[@name='Properties']/Distance/*", DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Occurrence)]
         public ValueHolder DimLength_ReadOnly
         {
             get
@@ -646,7 +646,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         [Editable(Name = "pgnSegLength",
             Description = "pgdSegLength",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.lengths,
+            UnitClass = Common.UNIT_CLASS.LENGTH,
             Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.wdskActiveDimensionLengthEditor")]
         public ValueHolderList DimSegLength_VHL
         {
@@ -672,7 +672,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         [Editable(Name = "pgnSegLength",
             Description = "pgdSegLength",
             Category = "pgcGeneral",
-            UnitClass = Common.UNIT_CLASS.lengths)]
+            UnitClass = Common.UNIT_CLASS.LENGTH)]
         public ValueHolder DimSegLength_ReadOnly
         {
             get

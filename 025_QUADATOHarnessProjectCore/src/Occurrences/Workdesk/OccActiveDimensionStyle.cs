@@ -24,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
     /// </summary>
     [Serializable]
     [SerializedClass("DSKdimStyle")]
-    [ApiClass(ApiName = "ActiveDimensionStyle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Either, GenerateUserDefinedProperties = false)]
+    [ApiClass(ApiName = "ActiveDimensionStyle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Default, GenerateUserDefinedProperties = false)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] {"Supplier", "Manufacturer", "InBom", "P8Exportable"})]
     public class OccActiveDimensionStyle : BaseOccurrence, IPropertyGridQuery
     {
@@ -127,7 +127,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         }
 
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcGeneral")]
-        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.SFlexColor, DocumentationFile = "../../Documentation/docsOccProperties.xml",
+        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.Color, DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Color/*")]
         public FlexColor Color
         {
@@ -160,8 +160,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             set { _dimStyle.ChangeFont(value); }
         }
 
-        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.SPACING_SHORT_OR_LONG)]
-        [ApiProperty(ApiName = "LineThickness", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.SFlexColor, DocumentationFile = "../../Documentation/docsOccProperties.xml",
+        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
+        [ApiProperty(ApiName = "LineThickness", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Color, DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/LineThickness/*")]
         public ValueHolder LineWidth_VH
         {

@@ -160,7 +160,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         }
 
         [Editable(Name = "pgnLineColor", Description = "pgdLineColor", Category = "pgcAppearance")]
-        [ApiProperty(ApiName = "LineColor", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.SFlexColor, DocumentationFile = "../../Documentation/docsOccProperties.xml",
+        [ApiProperty(ApiName = "LineColor", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.Color, DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/LineColor/*")]
         public FlexColor LineColor
         {
@@ -176,7 +176,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         }
 
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcAppearance")]
-        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.SFlexColor, DocumentationFile = "../../Documentation/docsOccProperties.xml",
+        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.Color, DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Color/*")]
         public FlexColor FaceColor
         {

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
     /// </summary>
     [Serializable]
     [SerializedClass("DSKgrid")]
-    [ApiClass(ApiName = "GlobalGridStyle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Either, GenerateUserDefinedProperties = false)]
+    [ApiClass(ApiName = "GlobalGridStyle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Default, GenerateUserDefinedProperties = false)]
     public class OccGridGlobal : OccGridBaseGeneric<R3DGridGlobal>
     {
         [Serialized("size")]
@@ -74,7 +74,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             _size_vh[1].NumVal = sz.Y;
         }
 
-        [Editable(Name = "pgnSpacing2", Description = "pgdSpacing2", Category = "pgcGeneral", UnitClass = UNIT_CLASS.SPACING_SHORT_OR_LONG)]
+        [Editable(Name = "pgnSpacing2", Description = "pgdSpacing2", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolderList Size_VH
         {
             // The renderable's size wins when valid and non-zero, so the list is refreshed from it

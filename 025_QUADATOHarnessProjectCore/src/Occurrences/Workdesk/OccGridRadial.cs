@@ -18,7 +18,7 @@ using QUADATO.Harness.Graphics.Renderables.Workdesk;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
 {
-    [ApiClass(ApiName = "RadialGridStyle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.PPDefault,
+    [ApiClass(ApiName = "RadialGridStyle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Default,
       GenerateUserDefinedProperties = false)]
     [Serializable]
     [SerializedClass("DSKgridR")]
@@ -88,10 +88,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             }
         }
 
-        [Editable(Name = "pgnRadialGridCircDist", Description="pgdRadialGridCircDist", Category = "pgcGeneral", UnitClass = UNIT_CLASS.tLENGTH)]
+        [Editable(Name = "pgnRadialGridCircDist", Description="pgdRadialGridCircDist", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         [ApiProperty(ApiName = "FixedNumberOfCircles", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/FixedNumberOfCircles/*", PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.FromUI)]
+            DataRequest = ApiDataReaderRequest.Ui)]
         public ValueHolder CircsDistance
         {
             get => _circDistance;

@@ -8,10 +8,8 @@ using ApiPropertyAttribute = QUADATO.Harness.CodeGenAttributes.ApiPropertyAttrib
 using ApiDataReaderRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest;
 using ApiIgnorePropertiesAttribute = QUADATO.Harness.CodeGenAttributes.ApiIgnorePropertiesAttribute;
 using EditableAttribute = QUADATO.Harness.Core.Attributes.EditableAttribute;
-using ForceRefreshAttribute = QUADATO.Harness.Core.Attributes.ForceRefreshAttribute;
 using SerializedClassAttribute = QUADATO.Harness.Common.Persistence.SerializedClassAttribute;
 using UNIT_CLASS = QUADATO.Harness.Common.UNIT_CLASS;
-using QUADATO.Harness.ProjectCore.Data.GraphDynamics;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Graphics.Renderables.Workdesk;
 using QUADATO.Harness.Core;
@@ -20,7 +18,7 @@ using QUADATO.Harness.MathLib;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
 {
-    [ApiClass(ApiName = "OccWdDrawing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.PPDefault)]
+    [ApiClass(ApiName = "OccWdDrawing", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Default)]
     [Serializable]
     [SerializedClass("o3_vSmbl")]
     [ApiIgnoreProperties( IgnoredPropertiesHpdNames = new[] {"Exportable3D", "Supplier", "Manufacturer", "InBom", "P8Exportable" })]
@@ -53,11 +51,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
 
 
         #region OccVectorSymbol interface
-        [Editable(Name = "pgnWidth", Description="pgdWidth", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.tLENGTH)]
+        [Editable(Name = "pgnWidth", Description="pgdWidth", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         [ApiProperty(ApiName = "Width", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Width/*", PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.FromUI)]
+            DataRequest = ApiDataReaderRequest.Ui)]
         public ValueHolder Width_VH
         {
             get
@@ -84,11 +82,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             }
         }
 
-        [Editable(Name = "pgnHeight", Description="pgdHeight", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.tLENGTH)]
+        [Editable(Name = "pgnHeight", Description="pgdHeight", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.LENGTH)]
         [ForceRefresh]
         [ApiProperty(ApiName = "Height", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/Height/*", PropertyType = "LengthProperty",
-            DataRequest = ApiDataReaderRequest.FromUI)]
+            DataRequest = ApiDataReaderRequest.Ui)]
         public ValueHolder Height_VH
         {
             get
@@ -148,7 +146,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         }
         [Editable(Name = "pgnScale", Description="pgdScale", Category = "pgcPosition", UnitClass = UNIT_CLASS.RATIO)]
         [ApiProperty(ApiName = "Scale", PropertyType = "DecimalProperty", DocumentationFile = "../../Documentation/docsOccProperties.xml",
-            DocumentationPath = "docs/members[@name='Properties']/Scale/*", DataRequest = ApiDataReaderRequest.FromUI)]
+            DocumentationPath = "docs/members[@name='Properties']/Scale/*", DataRequest = ApiDataReaderRequest.Ui)]
         public override ValueHolder Scale_VH
         {
             // Only the X component is exposed, because the scale is set uniformly on all axes.

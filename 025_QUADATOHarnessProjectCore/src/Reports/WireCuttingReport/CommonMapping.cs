@@ -2,6 +2,7 @@
 
 namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
     using System.Xml.Serialization;
+using QUADATO.Harness.Core.Props;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.SerializableAttribute()]

@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Graphics.Extensions;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
@@ -21,7 +20,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-using QUADATO.Harness.ProjectCore.Tools.Nailboard;
 
 namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
 {

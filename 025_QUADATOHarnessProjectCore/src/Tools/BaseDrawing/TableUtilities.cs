@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Graphics.TableCols;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using System.Linq;
 using static QUADATO.Harness.Graphics.Renderables.Lib2D.TableConfiguration;

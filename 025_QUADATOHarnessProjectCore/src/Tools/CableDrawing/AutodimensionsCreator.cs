@@ -11,7 +11,6 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
     using QUADATO.Harness.Primitives;
     using QUADATO.Harness.ProjectCore.CableUnitGraph;
     using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems;
-    using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableUnitLayout;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;

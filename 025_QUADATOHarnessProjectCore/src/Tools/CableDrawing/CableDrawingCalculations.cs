@@ -4,16 +4,11 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Resources;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Graphics.Renderables.Common;
 
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Tools.CableDrawing.ViewLayouting.Structures;
-using QUADATO.Harness.ProjectCore.ProjectCortexHandling;
-using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Collectors;
-using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Constraints;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;

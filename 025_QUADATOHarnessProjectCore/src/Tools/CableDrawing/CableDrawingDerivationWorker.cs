@@ -5,20 +5,13 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
     using System.Linq;
     using QUADATO.Harness.Common;
     using QUADATO.Harness.Common.Extensions;
-    using QUADATO.Harness.IO.ReportManager;
     using QUADATO.Harness.Primitives;
     using QUADATO.Harness.ProjectCore.CableUnitGraph;
-    using QUADATO.Harness.ProjectCore.GadgetManager;
-    using QUADATO.Harness.ProjectCore.Miscellaneous.Exceptions;
     using QUADATO.Harness.ProjectCore.Occurrences;
-    using QUADATO.Harness.ProjectCore.Occurrences.ElectricalData.ConnectionBehavioral;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-    using QUADATO.Harness.ProjectCore.Occurrences.Descriptive;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
     using QUADATO.Harness.ProjectCore.Organization;
-    using QUADATO.Harness.ProjectCore.Properties2D.CableDrawing;
-    using QUADATO.Harness.ProjectCore.Properties3D.CableDrawing;
     using QUADATO.Harness.ProjectCore.Report;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters;
 

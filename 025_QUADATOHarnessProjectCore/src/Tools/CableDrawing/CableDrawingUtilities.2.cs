@@ -4,40 +4,25 @@ using System.Linq;
 
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.BasicGeometries;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base.Constraints;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base.Geometries;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Connectors;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Geometries;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Interfaces;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Symbols;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Symbols.ProtectionSymbols;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters;
 
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Connections.Database;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Library.Interfaces;
-using QUADATO.Harness.Core.LibraryProvider.FileSystem;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.SceneView;
-using QUADATO.Harness.Graphics.Providers;
-using QUADATO.Harness.Graphics.Symbols;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.MathLib.Utils.Math2D;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Serialization;
+using static QUADATO.Harness.MathLib.Utils.Math2D;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Connections.OrganizerConnections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.ProjectCore.CableUnitGraph;

@@ -14,22 +14,15 @@ using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Organizing;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Schemas;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters;
-using QUADATO.Harness.ProjectCore.Tools.Materials;
-using QUADATO.Harness.StdProviders.Symbols.Schematic;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.ProjectCore.Violations;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
-using QUADATO.Harness.ProjectCore.Tools.Progress;
-using QUADATO.Harness.ProjectCore.Measurements;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 {

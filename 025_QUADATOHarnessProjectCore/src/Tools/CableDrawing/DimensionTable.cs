@@ -4,19 +4,16 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Resources;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Common.Collections;
 
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Report.StructuredBOM.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.StdProviders.Tools.CableDrawing.SchematicView.Dimensions;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 {

@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Historization;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Engineering;
 using QUADATO.Harness.ProjectCore.Organization;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing

@@ -3,7 +3,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Resources;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.MathLib.Geometries;
@@ -11,7 +10,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.ProjectCortexHandling;
 
 using Enums = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 

@@ -2,11 +2,8 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Resources;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Common.Collections;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-using QUADATO.Harness.ProjectCore.Tools.DocComparer.Outcomes;
 
 namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 {

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Tools.NailBoard.MatingComponents;
 
 namespace QUADATO.Harness.ProjectCore.Tools.NailBoard
 {

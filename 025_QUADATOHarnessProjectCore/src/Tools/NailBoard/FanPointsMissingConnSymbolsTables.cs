@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Tools.NailBoard.MatingComponents;
 
 namespace QUADATO.Harness.ProjectCore.Tools.NailBoard
 {

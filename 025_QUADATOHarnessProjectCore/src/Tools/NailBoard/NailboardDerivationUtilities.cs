@@ -2,19 +2,14 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Places;
-using QUADATO.Harness.ProjectCore.Names;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using Nh = QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using Dsg = QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using HarnessBrowser.Common.External;
 using static QUADATO.Harness.ProjectCore.Occurrences.NailboardHelpers;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.ExceptionHandling;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Helpers;
-using QUADATO.Harness.ProjectCore.Tools.NailBoard.MatingComponents;
 using QUADATO.Harness.ProjectCore.Tools.NailBoard;
 
 namespace QUADATO.Harness.ProjectCore.Tools.NailBoard

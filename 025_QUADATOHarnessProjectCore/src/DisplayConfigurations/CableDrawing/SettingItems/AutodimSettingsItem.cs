@@ -4,7 +4,6 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abst
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
-using ApiDLL = QUADATO.Harness.PlatformCore.Internal;
 
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems
@@ -14,7 +13,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// persisted and scripting contract, so renaming a C# member is safe but changing these strings
     /// breaks saved projects and scripts.
     /// </summary>
-    [SerializedClass("autodimsettitem"), ApiClass("AutoDimensionCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ApiMp)]
+    [SerializedClass("autodimsettitem"), ApiClass("AutoDimensionCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API)]
     public class AutodimSettingsItem : DisplayConfigurationSettingsItem
     {
         [Serialized("AutoDimsTotalLen")]

@@ -7,13 +7,13 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abst
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems
 {
     [SerializedClass("cdCableElements")]
-    [CodeGenAttributes.ApiClass(ApiName = "CableSubPartsCdSetting", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+    [CodeGenAttributes.ApiClass(ApiName = "CableSubPartsCdSetting", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
     public class CableElementsSettingsItem : DisplayConfigurationSettingsItem
     {
         [SerializedAttribute(@"applyColorToCableElements")]
         protected bool _applyColorForCables;
 
-        [CodeGenAttributes.ApiProperty(ApiName = "ApplyColorToCables", PropertyType = "BooleanProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ApplyColorToCables/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+        [CodeGenAttributes.ApiProperty(ApiName = "ApplyColorToCables", PropertyType = "BooleanProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ApplyColorToCables/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
         [Settings(Name = "pgnApplyColorToCables", Description = "pgdApplyColorToCables", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.NONE)]
         public bool ApplyColorForCables
         {

@@ -6,7 +6,6 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
-using ApiDLL = QUADATO.Harness.PlatformCore.Internal;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems
 {
@@ -14,7 +13,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// Clip settings add no fields of their own; they only bind the inherited decorations to the
     /// leading part context type.
     /// </summary>
-    [Serializable, SerializedClass("ctrlclipsi"), ApiClass("ClipCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ApiMp)]
+    [Serializable, SerializedClass("ctrlclipsi"), ApiClass("ClipCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API)]
     public class ClipSettingItem : DecorablePathControlPointSettingItem
     {
         public ClipSettingItem() : base()

@@ -5,7 +5,6 @@ using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
-using ApiDLL = QUADATO.Harness.PlatformCore.Internal;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems
 {
@@ -13,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// Drawing settings for connectable object symbols at path ends, with a wire visibility flag on
     /// top of the inherited decorations.
     /// </summary>
-    [SerializedClass("cpendsymbolsi"), ApiClass("ConnectableObjectDrawingCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ApiMp)]
+    [SerializedClass("cpendsymbolsi"), ApiClass("ConnectableObjectDrawingCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API)]
     public class ControlPathEndSymbolSettingItem : DecorableSettingsItem
     {
         #region FIELDS

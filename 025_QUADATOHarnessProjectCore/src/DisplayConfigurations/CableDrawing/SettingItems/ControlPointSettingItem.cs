@@ -9,7 +9,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// Displayconfiguration setting for control points
     /// </summary>
     [Serializable]
-    [SerializedClass("cpsettingsitem"), ApiClass("ControlPointCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ApiMp)]
+    [SerializedClass("cpsettingsitem"), ApiClass("ControlPointCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API)]
     public class ControlPointSettingItem : PointSettingsItem
     {
         public ControlPointSettingItem() : base()

@@ -8,6 +8,7 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems
 {
@@ -15,7 +16,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// Label settings add a text height to the inherited decorable control point settings.
     /// </summary>
     [Serializable]
-    [SerializedClass("ctrllblsi"), ApiClass("LabelCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ApiMp)]
+    [SerializedClass("ctrllblsi"), ApiClass("LabelCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API)]
     public class LabelSettingItem : DecorablePathControlPointSettingItem
     {
 
@@ -36,7 +37,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
 
         #region PROPERTIES
         [ApiProperty("Height", PropertyType = "LengthProperty")]
-        [Editable(Name = "pgnHeight", Description = "pgdHeight", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.UC_LENGTH)]
+        [Editable(Name = "pgnHeight", Description = "pgdHeight", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Height
         {
             get

@@ -15,7 +15,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
 {
     [Serializable()]
     [SerializedClass("loopsi")]
-    [CodeGenAttributes.ApiClass(ApiName = "LoopCdSetting", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+    [CodeGenAttributes.ApiClass(ApiName = "LoopCdSetting", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
     public class LoopCableDrawingSettings : LoopSettings
     {
         #region Serialization
@@ -61,7 +61,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             return clone;
         }
 
-        [CodeGenAttributes.ApiProperty(ApiName = "Size", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/Size/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+        [CodeGenAttributes.ApiProperty(ApiName = "Size", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/Size/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
         [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Size_VH
         {

@@ -9,7 +9,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using QUADATO.Harness.MathLib.Styling;
-using ApiDLL = QUADATO.Harness.PlatformCore.Internal;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems
 {
@@ -18,7 +17,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// placed.
     /// </summary>
     [Serializable]
-    [SerializedClass("nodesettitem"), ApiClass("CoatingCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ApiMp)]
+    [SerializedClass("nodesettitem"), ApiClass("CoatingCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API)]
     public class NodeSettingsItem : DecorableSettingsItem
     {
         #region FIELDS
@@ -99,7 +98,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         /// Display length
         /// </summary>
         [ApiProperty("CoatingLength", PropertyType = "LengthProperty")]
-        [Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.UC_LENGTH)]
+        [Editable(Name = "pgnCoatingLength", Description = "pgdCoatingLength", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder DisplayLength
         {
             get
@@ -138,7 +137,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         /// Display width
         /// </summary>
         [ApiProperty("CoatingWidth", PropertyType = "LengthProperty")]
-        [Editable(Name = "pgnCoatingWidth", Description = "pgdCoatingWidth", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.UC_LENGTH)]
+        [Editable(Name = "pgnCoatingWidth", Description = "pgdCoatingWidth", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder DisplayWidth
         {
             get

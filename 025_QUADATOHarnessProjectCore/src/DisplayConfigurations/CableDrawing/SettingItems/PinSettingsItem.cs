@@ -11,7 +11,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// <summary>
     /// Pin settings derive from control point settings and change only the default size.
     /// </summary>
-    [ApiClass("PinCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ApiMp)]
+    [ApiClass("PinCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API)]
     [SerializedClass("pinsi")]
     public class PinSettingsItem : ControlPointSettingItem
     {

@@ -17,7 +17,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// each at its own offset, plus colour and line width.
     /// </summary>
     [SerializedClass("shrinktubeoverlapsi")]
-    [CodeGenAttributes.ApiClass(ApiName = "ShrinkTubeOverlapCdSetting", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+    [CodeGenAttributes.ApiClass(ApiName = "ShrinkTubeOverlapCdSetting", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
     public class ShrinkTubeOverlapSettingsItem : DecorableSettingsItem
     {
         #region SerializationProperties
@@ -38,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         #endregion
 
         #region Properties
-        [CodeGenAttributes.ApiProperty(ApiName = "ShowInnerLine", PropertyType = "BooleanProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ShowInnerLine/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+        [CodeGenAttributes.ApiProperty(ApiName = "ShowInnerLine", PropertyType = "BooleanProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ShowInnerLine/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
         [Editable(Name = "pgnShowInner", Description = "pgdShowInner", Category = "pgcAppearance")]
         public bool ShowInner
         {
@@ -46,7 +46,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             set { _showInner = value; }
         }
 
-        [CodeGenAttributes.ApiProperty(ApiName = "OuterOffset", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/OuterOffset/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+        [CodeGenAttributes.ApiProperty(ApiName = "OuterOffset", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/OuterOffset/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
         [Editable(Name = "pgnOuterOffset", Description = "pgdOuterOffset", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder OuterOffset
         {
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             set { _outerOffset = value.Clone(); }
         }
 
-        [CodeGenAttributes.ApiProperty(ApiName = "InnerOffset", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/InnerOffset/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+        [CodeGenAttributes.ApiProperty(ApiName = "InnerOffset", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/InnerOffset/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
         [Editable(Name = "pgnInnerOffset", Description = "pgdInnerOffset", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder InnerOffset
         {
@@ -64,7 +64,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             set { _innerOffset = value.Clone(); }
         }
 
-        [CodeGenAttributes.ApiProperty(ApiName = "LineThickness", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/LineThickness/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+        [CodeGenAttributes.ApiProperty(ApiName = "LineThickness", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/LineThickness/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
         [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder LineWidth_VH
         {
@@ -72,7 +72,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             set { _lineWidth = value.Clone(); }
         }
 
-        [CodeGenAttributes.ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/Color/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+        [CodeGenAttributes.ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/Color/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcAppearance")]
         public virtual FlexColor Color
         {

@@ -6,7 +6,7 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abst
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems
 {
-    [CodeGenAttributes.ApiClass(ApiName = "OrganizerCdSetting", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+    [CodeGenAttributes.ApiClass(ApiName = "OrganizerCdSetting", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
     [SerializedClass("cdSurfaceProtectionsSettings")]
     public class SurfaceProtectionsSettings : DisplayConfigurationSettingsItem
     {
@@ -16,7 +16,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         [SerializedAttribute(@"applyColorToBundles")]
         protected bool _applyColorForBundles;
 
-        [CodeGenAttributes.ApiProperty(ApiName = "ApplyColorToSurfaceProtections", PropertyType = "BooleanProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ApplyColorToSurfaceProtections/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+        [CodeGenAttributes.ApiProperty(ApiName = "ApplyColorToSurfaceProtections", PropertyType = "BooleanProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ApplyColorToSurfaceProtections/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
         [Settings(Name = "pgnApplyColorToSurfaceProtection", Description = "pgdApplyColorToSurfaceProtection", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.NONE)]
         public bool ApplyColorToSurfaceProtection
         {
@@ -24,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             set { _applyColorToSurfaceProtection = value; }
         }
 
-        [CodeGenAttributes.ApiProperty(ApiName = "ApplyColorToBundles", PropertyType = "BooleanProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ApplyColorToBundles/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Api2)]
+        [CodeGenAttributes.ApiProperty(ApiName = "ApplyColorToBundles", PropertyType = "BooleanProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ApplyColorToBundles/*", DocumentSelection = CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.API)]
         [Settings(Name = "pgnApplyColorToBundles", Description = "pgdApplyColorToBundles", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.NONE)]
         public bool ApplyColorForBundles
         {

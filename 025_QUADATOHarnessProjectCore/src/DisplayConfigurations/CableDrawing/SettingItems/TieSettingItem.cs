@@ -10,7 +10,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// type.
     /// </summary>
     [Serializable]
-    [ApiClass("CableTieCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ApiMp)]
+    [ApiClass("CableTieCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API)]
     [SerializedClass("ctrltiesi")]
     public class TieSettingItem : DecorablePathControlPointSettingItem
     {

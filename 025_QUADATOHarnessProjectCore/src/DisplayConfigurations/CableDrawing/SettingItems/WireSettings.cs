@@ -6,7 +6,6 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Settings;
-using ApiDLL = QUADATO.Harness.PlatformCore.Internal;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems
 {
@@ -14,7 +13,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// Wire drawing settings; the class name differs from the file name, while the serialized key
     /// is what saved projects use.
     /// </summary>
-    [SerializedClass("wiresettingsitem"), ApiClass("WireCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ApiMp)]
+    [SerializedClass("wiresettingsitem"), ApiClass("WireCdSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.API)]
     public class WireSettings : DisplayConfigurationSettingsItem
     {
         #region FIELDS
@@ -23,7 +22,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
 
         #region PROPERTIES
         [ApiProperty("LineThickness", PropertyType = "LengthProperty")]
-        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.UC_LENGTH)]
+        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder LineWidth_VH
         {
             get { return _lineWidth; }

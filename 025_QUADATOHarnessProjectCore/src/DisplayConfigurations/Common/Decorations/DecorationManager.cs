@@ -1,5 +1,4 @@
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Diagnostics;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
@@ -11,7 +10,6 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Geometries;
-using QUADATO.Harness.MathLib.Layouts;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using System;

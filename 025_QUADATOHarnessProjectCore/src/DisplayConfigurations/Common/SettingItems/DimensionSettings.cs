@@ -11,7 +11,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
     /// Automation name DimensionSetting and the saved element name "dimensionSettings" must stay
     /// stable for scripts and stored files.
     /// </summary>
-    [ApiClass(ApiName="DimensionSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+    [ApiClass(ApiName="DimensionSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
     [SerializedClass("dimensionSettings")]
     public class DimensionSettings : DisplayConfigurationSettingsItem
     {
@@ -37,7 +37,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
 
         #region Properties
 
-        [ApiProperty(ApiName = "Prefix", PropertyType = "TextProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Prefix/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Prefix", PropertyType = "TextProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Prefix/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnDimTextPrefix", Category = "pgcStyleSet")]
         public string Prefix
         {
@@ -45,7 +45,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
             set { _prefix = value; }
         }
 
-        [ApiProperty(ApiName = "Suffix", PropertyType = "TextProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Suffix/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Suffix", PropertyType = "TextProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Suffix/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnDimTextSuffix", Category = "pgcStyleSet")]
         public string Suffix
         {
@@ -53,7 +53,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
             set { _suffix = value; }
         }
 
-        [ApiProperty(ApiName = "ShowUnits", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/ShowUnits/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "ShowUnits", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/ShowUnits/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnShowUnits", Category = "pgcStyleSet", Description = "pgdShowUnits")]
         public bool ShowUnits
         {
@@ -61,7 +61,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
             set { _showUnits = value; }
         }
 
-        [ApiProperty(ApiName = "ShowLines", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/ShowLines/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "ShowLines", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/ShowLines/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnShowLines", Description = "pgdShowLines", Category = "pgcStyleSet")]
         public bool ShowLines
         {
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
             set { _showLines = value; }
         }
 
-        [ApiProperty(ApiName = "Font", PropertyType = "ApiFont", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Font/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Font", PropertyType = "ApiFont", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Font/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FontEditor", Name = "pgnFont", Description = "pgdFont", Category = "pgcStyleSet")]
         public FlexFont Font
         {
@@ -77,7 +77,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
             set { _font = value; }
         }
 
-        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Color/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Color/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcStyleSet")]
         public FlexColor Color
         {

@@ -13,7 +13,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
     /// Exposed to automation as DrawingNotesTableSetting and saved under the element name
     /// "notesTableSettings"; renaming either string breaks existing scripts or saved files.
     /// </summary>
-    [ApiClass(ApiName = "DrawingNotesTableSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+    [ApiClass(ApiName = "DrawingNotesTableSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
     [SerializedClass("notesTableSettings")]
     public class NotesTableSettings : DecorableSettingsItem
     {
@@ -27,7 +27,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
         protected bool _showNumbers;
         [Serialized("showBorder")]
         protected bool _borderVisibility;
-        [ApiProperty(ApiName = "ShowNumbers", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/ShowNumbers/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "ShowNumbers", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/ShowNumbers/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnShowNumbers", Description = "pgdShowNumbers", Category = "pgcAdvanced")]
         public bool ShowNumbers
         {
@@ -35,7 +35,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
             set { _showNumbers = value; }
         }
 
-        [ApiProperty(ApiName = "Font", PropertyType = "ApiFont", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Font/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Font", PropertyType = "ApiFont", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Font/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FontEditor", Name = "pgnFont", Description = "pgdFont", Category = "pgcAppearance")]
         public FlexFont FontUI
         {
@@ -43,7 +43,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
             set { _font = value; }
         }
 
-        [ApiProperty(ApiName = "ShowBorder", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/ShowBorder/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "ShowBorder", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/ShowBorder/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnShowBorder", Description = "pgdShowBorder", Category = "pgcAdvanced")]
         public bool BorderVisibility
         {

@@ -1,7 +1,5 @@
-using QUADATO.Harness.Common.DataStructures.Points;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.ElectricComponentLib;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
@@ -10,8 +8,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Tools;
-using QUADATO.Harness.ProjectCore.Routing.Nailboard;
-using QUADATO.Harness.StandardProviders;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreators
 {

@@ -1,7 +1,6 @@
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreators
 {
     using QUADATO.Harness.Core.LibEntities;
-    using QUADATO.Harness.Graphics.Renderables.Drawing;
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.Drawing;

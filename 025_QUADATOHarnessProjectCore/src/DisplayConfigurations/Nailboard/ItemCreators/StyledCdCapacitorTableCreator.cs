@@ -5,7 +5,6 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-    using QUADATO.Harness.Common.Logging;
     using QUADATO.Harness.Core.LibEntities;
     using System.Linq;
 

@@ -9,7 +9,6 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
     using QUADATO.Harness.Core.LibEntities;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
     using QUADATO.Harness.ProjectCore.Organization;
-    using QUADATO.Harness.ProjectCore.Graphics.Renderables.Drawing;
     using QUADATO.Harness.Core.Common;
     using System.Linq;
 

@@ -3,7 +3,6 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-    using QUADATO.Harness.ProjectCore.Graphics.Renderables.Drawing;
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.Drawing;

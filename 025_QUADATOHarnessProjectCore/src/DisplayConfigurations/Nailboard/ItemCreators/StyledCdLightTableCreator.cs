@@ -10,7 +10,6 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.ProjectCore.Organization;
     using QUADATO.Harness.Core.LibEntities;
-    using QUADATO.Harness.ProjectCore.Graphics.Renderables.Drawing;
     using QUADATO.Harness.Core.Common;
 
     /// <summary>

@@ -17,7 +17,6 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
     using static QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.EnumConversions;
     using QUADATO.Harness.ProjectCore.CableUnitGraph;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.FlexCableEnums;
 
     /// <summary>
     /// Creator of point symbol styled component renderables

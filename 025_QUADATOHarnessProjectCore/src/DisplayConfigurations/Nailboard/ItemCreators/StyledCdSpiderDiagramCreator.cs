@@ -7,11 +7,9 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.MathLib.Styling;
     using QUADATO.Harness.MathLib.Utils;
-    using QUADATO.Harness.ProjectCore.Graphics.Renderables.Drawing;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
-    using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.FlexCableEnums;
     using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
     using QUADATO.Harness.ProjectCore.Organization;

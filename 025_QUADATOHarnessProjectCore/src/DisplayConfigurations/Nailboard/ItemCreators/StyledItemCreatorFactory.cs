@@ -2,15 +2,13 @@ using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Occurrences.Common2D;
-using QUADATO.Harness.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.UVPropVarContent;
 using QUADATO.Harness.ProjectCore.Tools.NailBoard;
+using QUADATO.Harness.ProjectCore.Controls.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreators
 {

@@ -1,7 +1,5 @@
-using QUADATO.Harness.Common.Warnings;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.LibEntities.DrawingStyles;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 

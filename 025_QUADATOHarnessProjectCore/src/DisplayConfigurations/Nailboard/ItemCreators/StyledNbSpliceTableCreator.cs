@@ -3,8 +3,6 @@ using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Item;
-using QUADATO.Harness.ProjectCore.Routing.Nailboard;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreators
 {

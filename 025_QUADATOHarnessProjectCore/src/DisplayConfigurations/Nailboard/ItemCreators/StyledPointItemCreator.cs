@@ -1,6 +1,5 @@
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Graphics.Arrangers;
 using QUADATO.Harness.Core;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreators

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
-using QUADATO.Harness.Occurrences.Common2D;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Arrangers;
-using QUADATO.Harness.ProjectCore.Occurrences.Organizers;
-using QUADATO.Harness.ProjectCore.Occurrences.UVPropVarContent;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreators
 {

@@ -1,4 +1,3 @@
-using QUADATO.Diagnostics;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
@@ -8,7 +7,7 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using Debug = QUADATO.Diagnostics.Debug;
+using QUADATO.Harness.Common;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems
 {

@@ -1,8 +1,8 @@
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Common.Mt;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
+using QUADATO.Harness.ProjectCore.Controls.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems
 {

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
@@ -210,7 +209,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// Gets or sets the rotation of the annotation text.
 		/// </summary>
 		[ApiProperty(ApiName = "TextRotation", PropertyType = "AngleProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/TextRotation/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
-		[EditableAttribute(Name = "pgnTextRotation", Description = "pgdRotationText2", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.UNIT_CLASS_ANGLE)]
+		[EditableAttribute(Name = "pgnTextRotation", Description = "pgdRotationText2", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.ANGLE)]
 		public ValueHolder TextRotation
 		{
 			// The value is the holder itself, not a copy, so changes made through it affect these
@@ -290,7 +289,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// Gets or sets the quantity text rotation.
 		/// </summary>
 		[ApiProperty(ApiName = "QuantifierTextRotation", PropertyType = "AngleProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/QuantifierTextRotation/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
-		[EditableAttribute(Name = "pgnQuantityRotation", Description = "pgdRotationText2", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.UNIT_CLASS_ANGLE)]
+		[EditableAttribute(Name = "pgnQuantityRotation", Description = "pgdRotationText2", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.ANGLE)]
 		public ValueHolder QuantityTextRotation
 		{
 			// This is a separate holder from TextRotation, so the quantity and the description

@@ -1,7 +1,6 @@
 using System;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.Occurrences.UVPropVarContent;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems
 {

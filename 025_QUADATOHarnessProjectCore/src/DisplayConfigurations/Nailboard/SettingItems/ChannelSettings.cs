@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Appearance;

@@ -1,9 +1,9 @@
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.CodeGenAttributes;
+using QUADATO.Harness.Common;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems
 {

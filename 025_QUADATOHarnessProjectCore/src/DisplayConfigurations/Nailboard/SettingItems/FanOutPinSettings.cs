@@ -1,20 +1,14 @@
-using QUADATO.Harness.AliasDataProvider.V3.Attributes;
-using QUADATO.Harness.Backing;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Graphics;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderers.Nailboard;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Primitives.Styling;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.ProjectCore.VdEntities;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -23,7 +17,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
     /// <summary>
     /// Fan out pin setup
     /// </summary>
-    [ApiClass(ApiName = "PinNbSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+    [ApiClass(ApiName = "PinNbSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
     [SerializedClass("fanOutPinSettings")]
     public class FanOutPinSettings : PointSettingsItem, IPropertyGridQuery
     {
@@ -218,7 +212,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
         /// <summary>
         /// Use default settings
         /// </summary>
-        [ApiProperty(ApiName = "DefaultNote", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/DefaultNote/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+        [ApiProperty(ApiName = "DefaultNote", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/DefaultNote/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
         [EditableAttribute(Name = "pgnNoteUseDefault", Description = "pgdNoteUseDefault", Category = "pgcStyleSet")]
         [ForceLoadAttribute()]
         public bool NoteUseDefault
@@ -327,18 +321,18 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
         /// <summary>
         /// VAlign offset
         /// </summary>
-        [EditableAttribute(Name = "pgnVAlignOffset", Description = "pgdVAlignOffset", Category = "pgcStyleSet", ReadOnly = false, UnitClass = UNIT_CLASS.LEN)]
+        [EditableAttribute(Name = "pgnVAlignOffset", Description = "pgdVAlignOffset", Category = "pgcStyleSet", ReadOnly = false, UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder VAlignOffset { get { return _valignOffset; } set { _valignOffset = value; } }
         /// <summary>
         /// VAlign offset
         /// </summary>
-        [EditableAttribute(Name = "pgnVAlignOffset", Description = "pgdVAlignOffset", Category = "pgcStyleSet", ReadOnly = true, UnitClass = UNIT_CLASS.LEN)]
+        [EditableAttribute(Name = "pgnVAlignOffset", Description = "pgdVAlignOffset", Category = "pgcStyleSet", ReadOnly = true, UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder VAlignOffset_RO { get { return VAlignOffset; } }
 
         /// <summary>
         /// Show wire terminal
         /// </summary>
-        [ApiProperty(ApiName = "ShowWireTerminal", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ShowWireTerminal/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+        [ApiProperty(ApiName = "ShowWireTerminal", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ShowWireTerminal/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
         [EditableAttribute(Name = "pgnShowWireTerminal", Description = "pgdShowWireTerminal", Category = "pgcStyleSet")]
         public bool ShowWireTerminal
         {

@@ -1,20 +1,14 @@
-using QUADATO.Harness.AliasDataProvider.V3.Attributes;
-using QUADATO.Harness.Backing;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Graphics;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderers.Nailboard;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Primitives.Styling;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.ProjectCore.VdEntities;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -25,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 	/// <summary>
 	/// Fan point setting
 	/// </summary>
-	[ApiClass(ApiName = "FanPointNbSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+	[ApiClass(ApiName = "FanPointNbSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
 	[SerializedClass("fanPointSettings")]
 	public class FanPointSetting : LineFontSettingsItem, IPropertyGridQuery
 	{
@@ -214,7 +208,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// <summary>
 		/// Fan in pin point
 		/// </summary>
-		[ApiProperty(ApiName = "FanInPins", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/FanInPins/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+		[ApiProperty(ApiName = "FanInPins", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/FanInPins/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
 		[EditableAttribute(Name = "pgnFanIn", Description = "pgdFanIn", Category = "pgcStyleSet")]
 		[ForceLoadAttribute()]
 		public bool FanIn
@@ -237,7 +231,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// <summary>
 		/// Wire span
 		/// </summary>
-		[ApiProperty(ApiName = "WireSpan", PropertyType = "AngleProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/WireSpan/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+		[ApiProperty(ApiName = "WireSpan", PropertyType = "AngleProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/WireSpan/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
 		[EditableAttribute(Name = "pgnSpan", Description = "pgdSpan", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.ANGLE)]
 		public ValueHolder Span
 		{
@@ -248,7 +242,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// <summary>
 		/// Note type
 		/// </summary>
-		[ApiProperty(ApiName = "PinNoteType", PropertyType = "ApiPinNoteType", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/PinNoteType/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+		[ApiProperty(ApiName = "PinNoteType", PropertyType = "ApiPinNoteType", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/PinNoteType/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
 		[EditableAttribute(Name = "pgnNoteType", Description = "pgdNoteType", Category = "pgcStyleSet")]
 		public QUADATO.Harness.ProjectCore.FanOutPinNote NoteType
 		{
@@ -259,7 +253,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// <summary>
 		/// Show units in note
 		/// </summary>
-		[ApiProperty(ApiName = "ShowUnits", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ShowUnits/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+		[ApiProperty(ApiName = "ShowUnits", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/ShowUnits/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
 		[EditableAttribute(Name = "pgnShowUnits", Description = "pgdShowUnits", Category = "pgcStyleSet")]
 		public bool ShowUnits
 		{
@@ -270,7 +264,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// <summary>
 		/// Align text
 		/// </summary>
-		[ApiProperty(ApiName = "AlignText", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/AlignText/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+		[ApiProperty(ApiName = "AlignText", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/AlignText/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
 		[EditableAttribute(Name = "pgnAlignText", Description = "pgdAlignText", Category = "pgcStyleSet")]
 		[ForceLoadAttribute()]
 		public bool AlignText
@@ -282,7 +276,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// <summary>
 		/// External pin notes
 		/// </summary>
-		[ApiProperty(ApiName = "PinNotes", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/PinNotes/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+		[ApiProperty(ApiName = "PinNotes", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/PinNotes/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
 		[EditableAttribute(Name = "pgnPinNotes", Description = "pgdPinNotes", Category = "pgcStyleSet")]
 		public bool PinNotes
 		{
@@ -293,7 +287,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// <summary>
 		/// Inner pin notes
 		/// </summary>
-		[ApiProperty(ApiName = "InnerPinNotes", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/InnerPinNotes/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+		[ApiProperty(ApiName = "InnerPinNotes", PropertyType = "BooleanProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/InnerPinNotes/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
 		[EditableAttribute(Name = "pgnInnerPinNotes", Description = "pgdInnerPinNotes", Category = "pgcStyleSet")]
 		[ForceLoadAttribute()]
 		public bool InnerPinNotes
@@ -330,8 +324,8 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// <summary>
 		/// Size of a symbol
 		/// </summary>
-		[ApiProperty(ApiName = "Size", PropertyType = "LengthProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/Size/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
-		[EditableAttribute(Name = "pgnSize", Description = "pgdSize", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LEN)]
+		[ApiProperty(ApiName = "Size", PropertyType = "LengthProperty", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/Size/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
+		[EditableAttribute(Name = "pgnSize", Description = "pgdSize", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder Size
 		{
 			get { return _size; }
@@ -353,13 +347,13 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// <summary>
 		/// VAlign offset
 		/// </summary>
-		[EditableAttribute(Name = "pgnVAlignOffset", Description = "pgdVAlignOffset", Category = "pgcStyleSet", ReadOnly = false, UnitClass = UNIT_CLASS.LEN)]
+		[EditableAttribute(Name = "pgnVAlignOffset", Description = "pgdVAlignOffset", Category = "pgcStyleSet", ReadOnly = false, UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder VAlignOffset { get { return _valignOffset; } set { _valignOffset = value; } }
 
 		/// <summary>
 		/// VAlign offset
 		/// </summary>
-		[EditableAttribute(Name = "pgnVAlignOffset", Description = "pgdVAlignOffset", Category = "pgcStyleSet", ReadOnly = true, UnitClass = UNIT_CLASS.LEN)]
+		[EditableAttribute(Name = "pgnVAlignOffset", Description = "pgdVAlignOffset", Category = "pgcStyleSet", ReadOnly = true, UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder VAlignOffset_RO { get { return VAlignOffset; } }
 		#endregion
 

@@ -11,14 +11,14 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
     /// <summary>
     /// Label settings
     /// </summary>
-    [ApiClass(ApiName = "LabelNbSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+    [ApiClass(ApiName = "LabelNbSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
     [SerializedClass("labelSettings")]
     public class LabelSettings : DecorablePointSettingsItem
     {
         /// <summary>
         /// Font used for text
         /// </summary>
-        [ApiProperty(ApiName = "Font", PropertyType = "ApiFont", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/Font/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+        [ApiProperty(ApiName = "Font", PropertyType = "ApiFont", DocumentationFile = @"../../../Documentation/docsDisplayConfig.xml", DocumentationPath = @"docs/members[@name=""DisplayConfigurations""]/Font/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
         [EditableAttribute(Name = "pgnFont", Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FontEditor", Description = "pgdFont", Category = "pgcStyleSet")]
         public FlexFont Font
         {

@@ -2,8 +2,8 @@ using System;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using QUADATO.Harness.ProjectCore.Controls.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems
 {

@@ -1,18 +1,12 @@
-using QUADATO.Harness.AliasDataProvider.V3.Attributes;
-using QUADATO.Harness.Backing;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Graphics;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderers.Nailboard;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Primitives.Styling;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.ProjectCore.VdEntities;
 using System;
 using System.Windows.Forms;
 
@@ -22,7 +16,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
     /// Setting for leading part
     /// </summary>
     [SerializedClass("LeadingPartSettings")]
-    [ApiClass(ApiName = "LeadingPartSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Document)]
+    [ApiClass(ApiName = "LeadingPartSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Drawing)]
     public class LeadingPartSettings : DecorableSettingsItem
     {
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Mt;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Props;
@@ -10,6 +9,7 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using QUADATO.Harness.ProjectCore.Controls.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems
 {
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		[ApiProperty(ApiName = "LegLength", PropertyType = "LengthProperty",
 			DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath =
 			"docs/members[@name=\"DisplayConfigurations\"]/LegLength/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.DisplayConfiguration)]
-		[Editable(Name = "pgnLegLength", Description = "pgdLegLength", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.BasicDimension)]
+		[Editable(Name = "pgnLegLength", Description = "pgdLegLength", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
 		public ValueHolder LegLength
 		{
 			get => _legLength;

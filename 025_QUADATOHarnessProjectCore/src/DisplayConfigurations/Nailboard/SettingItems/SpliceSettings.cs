@@ -1,6 +1,5 @@
 using System;
 
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;

@@ -1,6 +1,5 @@
 using System;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.Common.Mt;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Attributes;

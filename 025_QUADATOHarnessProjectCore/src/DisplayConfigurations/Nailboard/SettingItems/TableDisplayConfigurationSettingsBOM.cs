@@ -3,13 +3,9 @@ using System.Diagnostics.CodeAnalysis;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Diagnostics;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SupportClasses;
-using QUADATO.Harness.Graphics.TableCols;
 
-using Debug = QUADATO.Diagnostics.Debug;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems
 {

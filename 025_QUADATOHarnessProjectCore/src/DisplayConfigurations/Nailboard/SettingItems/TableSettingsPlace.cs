@@ -4,6 +4,7 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using System;
+using QUADATO.Harness.ProjectCore.Controls.Interfaces;
 
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems

@@ -11,6 +11,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
     using QUADATO.Harness.Graphics.Renderables.Common;
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.Core;
+using QUADATO.Harness.ProjectCore.Organization;
     using R2DBases = QUADATO.Harness.Graphics.Renderables.Lib2D;
     using global::QUADATO.Harness.Common.Extensions;
     using global::QUADATO.Harness.Common.Persistence;

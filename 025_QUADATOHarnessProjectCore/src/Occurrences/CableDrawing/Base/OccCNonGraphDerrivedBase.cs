@@ -1,13 +1,8 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Holders;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.RedPill;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Licensing.Silicon;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base.Assembly;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base.ConnectableAccessory;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
 using System;
@@ -88,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
             }
         }
 
-        [Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UMweight)]
+        [Editable(Name = "pgnWeightPerItem", Description = "pgdWeightPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MASS)]
         public override ValueHolder WeightPerItem
         {
             get
@@ -105,7 +100,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
             }
         }
 
-        [Editable(Name = "pgnWeightPerUnit", Description = "pgdWeightPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UMweight_per_length_user1)]
+        [Editable(Name = "pgnWeightPerUnit", Description = "pgdWeightPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MASS_PER_LENGTH)]
         public override ValueHolder WeightPerUnit
         {
             get
@@ -119,7 +114,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
             }
         }
 
-        [Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UMtemperature, ReadOnly = true)]
+        [Editable(Name = "pgnTemperature", Description = "pgdTemperature", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TEMPERATURE, ReadOnly = true)]
         public override ValueHolder Temperature
         {
             get
@@ -147,7 +142,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
             }
         }
 
-        [Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UMcolor)]
+        [Editable(Name = "pgnManufacturingColor", Description = "pgdManufacturingColor", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.COLOR)]
         public override ValueHolder ManufacturingColor
         {
             get
@@ -161,7 +156,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
             }
         }
 
-        [Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UMcurrency)]
+        [Editable(Name = "pgnCostPerItem", Description = "pgdCostPerItem", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MONEY)]
         public override ValueHolder CostPerItem
         {
             get
@@ -175,7 +170,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
             }
         }
 
-        [Editable(Name = "pgnCostPerUnit", Description = "pgdCostPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UMcurrency)]
+        [Editable(Name = "pgnCostPerUnit", Description = "pgdCostPerUnit", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.MONEY)]
         public override ValueHolder CostPerUnit
         {
             get
@@ -189,7 +184,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
             }
         }
 
-        [Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.UMtime)]
+        [Editable(Name = "pgnLeadTime", Description = "pgdLeadTime", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.TIME)]
         public override ValueHolder LeadTime
         {
             get

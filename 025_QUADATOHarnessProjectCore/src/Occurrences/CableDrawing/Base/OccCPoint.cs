@@ -4,75 +4,37 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Identities;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Meta;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Identities;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Ontology;
-using QUADATO.Harness.Core.Parts;
-using QUADATO.Harness.Core.Parts.PropertyQualifier;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Utilities;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Callbacks;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.Interfaces;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.CableDrawing.Symbols;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Nailboard.OverviewSymbols;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Visitors;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.IO.Cgm;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Graph;
-using QUADATO.Harness.MathLib.Graph.Extensions;
 using QUADATO.Harness.MathLib.Lists;
-using QUADATO.Harness.MathLib.Primitives;
-using QUADATO.Harness.MathLib.Primitives.FakeTransform;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.CableUnitGraph;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
-using QUADATO.Harness.ProjectCore.Occurrences.Electrical;
-using QUADATO.Harness.ProjectCore.Occurrences.Electrical.External;
-using QUADATO.Harness.ProjectCore.Occurrences.Electrical.Mainline;
-using QUADATO.Harness.ProjectCore.Occurrences.Electrical.Satellite;
-using QUADATO.Harness.ProjectCore.Occurrences.GenericConnector;
-using QUADATO.Harness.ProjectCore.Occurrences.GenericConnector.Relations;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.BoardProfiles;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.NailboardGroups;
-using QUADATO.Harness.ProjectCore.Occurrences.NBComponentLibrary;
-using QUADATO.Harness.ProjectCore.Operations;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Parts;
-using QUADATO.Harness.ProjectCore.Relations;
-using QUADATO.Harness.ProjectCore.Relations.CableDrawing;
-using QUADATO.Harness.ProjectCore.Relations.CableDrawing.Mainline;
-using QUADATO.Harness.ProjectCore.Relations.Common;
-using QUADATO.Harness.ProjectCore.Relations.Nailboard;
-using QUADATO.Harness.ProjectCore.SystemExtension.Extensions;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 using QUADATO.Harness.StdProviders;
-using QUADATO.Harness.StdProviders.Platform.ModifySignals;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.PlatformCore.Identities;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.CodeGenAttributes.DataModel;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using static QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableDrawingUtilities;
 
@@ -291,11 +253,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
         /// <summary>
         /// Size of the symbol.
         /// </summary>
-        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAppearance", UnitClass = UNIT_CLASS.ucDim)]
+        [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
 
         [ApiProperty(
             ApiName = "Size",
-            DataRequest = ApiDataReaderRequest.NONE,
+            DataRequest = ApiDataReaderRequest.None,
             PropertyType = nameof(LengthProperty),
             DocumentationPath = "docs/members[@name='Properties']/DrawingSizeCP/*",
             DocumentationFile = "../../Documentation/docsOccProperties.xml")]
@@ -338,7 +300,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
         }
 
         
-        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.ucDim)]
+        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcAppearance", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder LineW_VH
         {
             get

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport;
-using QUADATO.Harness.Common.Logger;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits
 {

@@ -10,7 +10,6 @@ using QUADATO.Harness.Core.Serialization.Managers;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Graphics.Common.LibraryProvider;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.ComplexEntities

@@ -11,7 +11,6 @@ using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.ProjectCore.Occurrences.CompositeOrganizers;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.ComplexEntities
 {

@@ -6,7 +6,6 @@ using QUADATO.Harness.PlatformCore.DataModels;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.PlatformCore.P8Objects;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Extensions;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Finders;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform

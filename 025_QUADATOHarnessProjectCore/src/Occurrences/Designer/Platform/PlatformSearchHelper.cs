@@ -7,18 +7,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
     using QUADATO.Harness.Common.Interfaces;
     using QUADATO.Harness.Core;
     using QUADATO.Harness.Core.Common;
-    using QUADATO.Harness.Core.Functions;
     using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Core.LibEntities;
-    using QUADATO.Harness.Core.LibEntities.Busses;
-    using QUADATO.Harness.Core.Spaces;
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.MathLib.Extensions;
     using QUADATO.Harness.PlatformCore.DataModels;
-    using QUADATO.Harness.PlatformCore.Extensions;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-    using QUADATO.Harness.ProjectCore.Organization.CablesTreeInfos;
     using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
     using static QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.IConnectablePartExtension;
 

@@ -1,4 +1,3 @@
-using QUADATO.Harness.Core.LibEntities.Types;
 using QUADATO.Harness.PlatformCore.DataModels;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform

@@ -2,14 +2,12 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Exceptions;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Logger;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
 using System.Linq;
-using QUADATO.Harness.Core.Relations.Implementation;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules
 {

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Reflection;
 using QUADATO.Harness.Common.Exceptions;
-using QUADATO.Harness.Common.Logger;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Relations.Implementation;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules
 {

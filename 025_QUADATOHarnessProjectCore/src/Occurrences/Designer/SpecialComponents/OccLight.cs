@@ -1,32 +1,17 @@
 using System.Collections.Generic;
 
-using QUADATO.Harness.Common.Attributes;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.Common.Logical;
-using QUADATO.Harness.Common.Math;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Util;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Io;
 using QUADATO.Harness.Core.LibEntities.Entities;
-using QUADATO.Harness.Core.Occurrences;
-using QUADATO.Harness.Core.Occurrences.Constraints;
-using QUADATO.Harness.Core.Occurrences.Designer;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Relations.Graph;
-using QUADATO.Harness.Core.Util;
-using QUADATO.Harness.ProjectCore.Drawing;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Graph.Traverser;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Relations;
-using QUADATO.Harness.StandardProviders.Occurrences.Designer.Constraints;
-using QUADATO.Harness.Common.Persistence.XML;
-using UVP.EniBusinessProcess.Core;
 using QUADATO.Harness.PlatformCore.Interfaces;
+using QUADATO.Harness.Common;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
 {

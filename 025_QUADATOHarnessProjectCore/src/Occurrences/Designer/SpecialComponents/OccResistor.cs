@@ -3,12 +3,10 @@ using System.ComponentModel;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
-using QUADATO.Harness.Common.Environment;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.LibraryParts;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
 {
@@ -58,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
         /// <summary>
         /// Resistance of resistor
         /// </summary>
-        [Editable("pgnResistance", "pgdResistance", "pgcGeneral", UNIT_CLASS.ResistanceValue, ReadOnly = true)]
+        [Editable("pgnResistance", "pgdResistance", "pgcGeneral", UNIT_CLASS.RESISTANCE, ReadOnly = true)]
         public ValueHolder Resistance
         {
             // Yields null when the library entity is missing or is not a Resistor.
@@ -68,7 +66,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
         /// <summary>
         /// Resistance of resistor
         /// </summary>
-        [Editable("pgnResistance", "pgdResistance", "pgcGeneral", UNIT_CLASS.ResistanceValue, ReadOnly = false)]
+        [Editable("pgnResistance", "pgdResistance", "pgcGeneral", UNIT_CLASS.RESISTANCE, ReadOnly = false)]
         public ValueHolder Resistance_RP
         {
             // Throws if Init has not run, so any new constructor must call Init.
@@ -79,7 +77,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
         /// <summary>
         /// Power dissipation of resistor
         /// </summary>
-        [Editable("pgnPowerDissipation", "pgdPowerDissipation", "pgcGeneral", UNIT_CLASS.PowerRating, ReadOnly = true)]
+        [Editable("pgnPowerDissipation", "pgdPowerDissipation", "pgcGeneral", UNIT_CLASS.POWER, ReadOnly = true)]
         public ValueHolder PowerDissipation
         {
             get { return ResistorEntity?.PowerDissipation?.ValueHolder; }
@@ -88,7 +86,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
         /// <summary>
         /// Power dissipation of resistor
         /// </summary>
-        [Editable("pgnPowerDissipation", "pgdPowerDissipation", "pgcGeneral", UNIT_CLASS.PowerRating, ReadOnly = false)]
+        [Editable("pgnPowerDissipation", "pgdPowerDissipation", "pgcGeneral", UNIT_CLASS.POWER, ReadOnly = false)]
         public ValueHolder PowerDissipation_RP
         {
             get { return _powerdissipationRP.ValueHolder; }

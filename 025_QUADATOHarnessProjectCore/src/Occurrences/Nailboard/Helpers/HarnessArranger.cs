@@ -7,7 +7,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.RPathEngine;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

@@ -11,7 +11,6 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore.Report.StructuredBOM;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Resources;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces
 {

@@ -1,13 +1,11 @@
 using System;
 
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Enums;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Resources;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -15,10 +13,10 @@ using QUADATO.Harness.Graphics.Renderables.Nailboard;
 
 
 
-using QUADATO.Harness.Common.Collections;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
+using QUADATO.Harness.Common.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces
 {

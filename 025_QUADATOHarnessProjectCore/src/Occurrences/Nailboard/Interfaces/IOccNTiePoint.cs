@@ -4,14 +4,12 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Resources;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib.Styling;
 
 
-using QUADATO.Harness.Common.Collections;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces
 {

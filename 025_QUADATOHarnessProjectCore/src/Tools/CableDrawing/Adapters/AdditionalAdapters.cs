@@ -12,9 +12,7 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.ProjectCore.Occurrences.Harness.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Tools.Harness.AdapterFactories;
 using OccTerminalStrip = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccTerminalStrip;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters

@@ -4,37 +4,20 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
     using System.Collections.Generic;
     using System.Data.OleDb;
     using System.Linq;
-    using QUADATO.Harness.Common.DataTypes;
     using QUADATO.Harness.Common.Extensions;
-    using QUADATO.Harness.Common.LdbsSystem.PropertyDatabase;
-    using QUADATO.Harness.Common.Logging;
     using QUADATO.Harness.Common.Persistence;
-    using QUADATO.Harness.Common.Persistence.Helpers;
-    using QUADATO.Harness.Common.Props;
     using QUADATO.Harness.Core;
-    using QUADATO.Harness.Core.Enums;
     using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Core.LibEntities;
     using QUADATO.Harness.Core.Props.Collections;
     using QUADATO.Harness.Core.Relations;
-    using QUADATO.Harness.DocumentManagementIO;
-    using QUADATO.Harness.Graphics.Enums;
-    using QUADATO.Harness.Graphics.Geometries;
-    using QUADATO.Harness.Graphics.Geometries.Base;
-    using QUADATO.Harness.Graphics.Graph;
-    using QUADATO.Harness.Graphics.Polylines;
-    using QUADATO.Harness.Graphics.Styling.Base;
-    using QUADATO.Harness.Graphics.Styling.StylingProps;
     using QUADATO.Harness.IO;
     using QUADATO.Harness.MathLib;
-    using QUADATO.Harness.MathLib.Base;
     using QUADATO.Harness.Primitives;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-    using QUADATO.Harness.ProjectCore.Occurrences.Graph.Base;
     using QUADATO.Harness.ProjectCore.Organization;
-    using QUADATO.Harness.ProjectCore.TwoD;
     using ProjectCore.Occurrences.CableDrawing.Base;
     using ICableDrawingOccurrence = ProjectCore.Occurrences.CableDrawing.ICableDrawingOccurrence;
     /// <summary>
@@ -236,7 +219,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
         /// casts throw if the 2D occurrence is not an ICableDrawingOccurrence.
         /// </summary>
         public virtual bool RelationEquals(FlexCableDrawing organizer2D, BaseOccurrence occ2D, FlexDesigner organizer3D,
-            BaseOccurrence occ3D, CableUnitGraph.CuLayoutGraph sourceGraph)
+            BaseOccurrence occ3D, QUADATO.Harness.ProjectCore.CableUnitGraph.CuLayoutGraph sourceGraph)
         {
             var cableUnit2D = ((ICableDrawingOccurrence)occ2D).GetCableUnit();
             int cableUnit2DPos = ((ICableDrawingOccurrence)occ2D).GetSubCableUnitIndex();

@@ -2,7 +2,6 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.Structures;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;

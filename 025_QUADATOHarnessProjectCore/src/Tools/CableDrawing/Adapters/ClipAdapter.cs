@@ -4,7 +4,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Organization;
 using Designer = QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Enums;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 {
@@ -15,7 +14,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
     /// </summary>
     internal class ClipAdapter : BasePointWithSymbolAdapter
     {
-        public override void CopyProperties(BaseOccurrence occ3D, BaseOccurrence occ2D, Designer.OccCableUnit cableUnit3D, FlexDesigner designer3D, string elConfigId)
+        public override void CopyProperties(BaseOccurrence occ3D, BaseOccurrence occ2D, QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCableUnit cableUnit3D, FlexDesigner designer3D, string elConfigId)
         {
             base.CopyProperties(occ3D, occ2D, cableUnit3D, designer3D, elConfigId);
 

@@ -12,15 +12,13 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
     using ProjectCore.Organization;
     using Occurrences;
     using Occurrences.CableDrawing;
-    using Occurrences.CableDrawing.str;
-    using Occurrences.CableDrawing.pn;
     using Occurrences.Designer;
     using Report;
-    using Report.Occurrence;
     using CableUnitGraph;
     using ProjectCore.Occurrences.CableDrawing.Base;
     using Occurrences.Nailboard;
     using Common.Interfaces;
+using QUADATO.Harness.ProjectCore.CableUnitGraph;
 
     /// <summary>
     /// Adapter pre konektory a terminaly.

@@ -7,11 +7,9 @@ using QUADATO.Harness.ProjectCore.CableUnitGraph;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
-using QUADATO.Harness.ProjectCore.Occurrences.Tools;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Tools.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Occurrence;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;

@@ -1,10 +1,8 @@
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Enums;
 using QUADATO.Harness.ProjectCore.Organization;
 using Designer = QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Variant;
 using QUADATO.Harness.Primitives;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
@@ -16,7 +14,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
     /// </summary>
     internal class LabelAdapter : BasePointWithSymbolAdapter
     {
-        public override void CopyProperties(BaseOccurrence occ3D, BaseOccurrence occ2D, Designer.OccCableUnit cableUnit3D, FlexDesigner designer3D, string elConfigId)
+        public override void CopyProperties(BaseOccurrence occ3D, BaseOccurrence occ2D, QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCableUnit cableUnit3D, FlexDesigner designer3D, string elConfigId)
         {
             base.CopyProperties(occ3D, occ2D, cableUnit3D, designer3D, elConfigId);
 

@@ -8,7 +8,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Organization.Design;
+using QUADATO.Harness.ProjectCore.Occurrences;
 using OccCControlPoint = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCControlPoint;
 using OccCPin = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCPin;
 using OccCSpecialComponentBase = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCSpecialComponentBase;

@@ -9,7 +9,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using System.Drawing;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.ProjectCore.CableUnitGraph.Layout;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.MathLib.Extensions;

@@ -1,6 +1,4 @@
-using QUADATO.Harness.Common.Args;
 using QUADATO.Harness.MathLib.Graph.CuGraphs;
-using QUADATO.Harness.PlatformCore.Extensions;
 using System;
 using System.Collections.Generic;
 

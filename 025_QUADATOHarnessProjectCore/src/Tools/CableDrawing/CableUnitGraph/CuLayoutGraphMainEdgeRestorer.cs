@@ -1,5 +1,4 @@
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Log;
 using QUADATO.Harness.MathLib.Graph;
 using QUADATO.Harness.ProjectCore.CableUnitGraph;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
@@ -7,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
+using static QUADATO.Harness.Common.Log;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph
 {

@@ -1,10 +1,7 @@
-using QUADATO.Harness.Common.ProgressLibrary;
-using QUADATO.Harness.Core.Logic.Schemes;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph;
 using QUADATO.Harness.ProjectCore.CableUnitGraph;
-using QUADATO.Harness.ProjectCore.Plugins;
 using QUADATO.Harness.MathLib.Graph.CuGraphs;
 
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph

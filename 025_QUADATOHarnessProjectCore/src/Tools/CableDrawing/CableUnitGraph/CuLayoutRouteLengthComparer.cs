@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Logs.Spezialized;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Organization;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
-using QUADATO.Harness.Common.Comparers;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.MathLib.Graph.CuGraphs;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

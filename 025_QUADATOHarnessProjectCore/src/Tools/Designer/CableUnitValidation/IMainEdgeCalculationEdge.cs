@@ -4,16 +4,12 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Resources;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Common.Collections;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph;
-using QUADATO.Harness.ProjectCore.ProjectCortexHandling;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Report.ObjectModel;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 
 namespace QUADATO.Harness.ProjectCore.Tools.Designer.CableUnitValidation

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using QUADATO.Harness.Core.Interfaces.DecorationEngine;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib.Styling;
@@ -16,7 +15,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
     /// <summary>
     /// A decoration item managing the look of a control point (decorator).
     /// </summary>
-    [ApiClass(ApiName = "BaseCdSpecialComponentSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDOnly)]
+    [ApiClass(ApiName = "BaseCdSpecialComponentSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     public abstract class DecorablePathControlPointSettingItem : DecorableSettingsItem
     {
         #region fields
@@ -56,7 +55,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         #region properties
 
         /// <summary>Gets or sets the value <see cref="QUADATO.Harness.MathLib.Styling.LPattern"/> for the "Line pattern".</summary>
-        [ApiPropertyAttribute(ApiName = "LinePattern", PropertyType = "ApiLinePattern", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/LinePattern/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDOnly)]
+        [ApiPropertyAttribute(ApiName = "LinePattern", PropertyType = "ApiLinePattern", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/LinePattern/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
         [Editable(Name = "pgnLinePattern", Description = "pgdLinePattern", Category = "pgcStyleSet")]
         public LPattern Pattern
         {
@@ -67,8 +66,8 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         }
 
         /// <summary>Gets or sets the line thickness on this <see cref="QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract.DisplayConfigurationSettingsItem"/>.</summary>
-        [ApiPropertyAttribute(ApiName = "LineThickness", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/LineThickness/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDOnly)]
-        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.Length)]
+        [ApiPropertyAttribute(ApiName = "LineThickness", PropertyType = "LengthProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/LineThickness/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
+        [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder LineWidth
         {
             // The holder is kept by reference, so a caller changing the returned instance changes
@@ -80,7 +79,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         /// <summary>
         /// Gets and sets the color of the setting item
         /// </summary>
-        [ApiPropertyAttribute(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/Color/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CDOnly)]
+        [ApiPropertyAttribute(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/Color/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcStyleSet")]
         public virtual FlexColor Color
         {

@@ -13,7 +13,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
         /// <summary>
         /// Defines whether this <see cref="DecorablePlaceableSettingsItem"/> is placed or not.
         /// </summary>
-        [ApiProperty(ApiName = "Place", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Place/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Place", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Place/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnPlace", Description = "pgdPlace", Category = "pgcStyleSet")]
         public bool Place
         {

@@ -3,13 +3,14 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using System;
+using QUADATO.Harness.ProjectCore.Controls.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract
 {
     /// <summary>
     /// Combines line style with the place flag and a decoration set for point-like components.
     /// </summary>
-    [ApiClass(ApiName = "BaseNbSpecialComponentSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+    [ApiClass(ApiName = "BaseNbSpecialComponentSetting", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
     public abstract class DecorablePointSettingsItem : LineStyleSettingsItem, IStyleDisplayableDefinition, IDecorationDefinition, IDecorable
     {
         #region Member
@@ -43,7 +44,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
 
         #region Properties
 
-        [ApiProperty(ApiName = "Place", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Place/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Place", PropertyType = "BooleanProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Place/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnPlace", Description = "pgdPlace", Category = "pgcStyleSet")]
         public bool Place
         {

@@ -46,7 +46,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
         }
         #endregion
 
-        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Color/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Color", PropertyType = "ColorProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Color/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnColor", Description = "pgdColor", Category = "pgcStyleSet")]
         public MathLib.Styling.FlexColor Color
         {

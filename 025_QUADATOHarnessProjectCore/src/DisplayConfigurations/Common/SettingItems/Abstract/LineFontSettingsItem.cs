@@ -42,7 +42,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
         }
         #endregion
 
-        [ApiProperty(ApiName = "Font", PropertyType = "ApiFont", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Font/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Font", PropertyType = "ApiFont", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Font/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.FontEditor", Name = "pgnFont", Description = "pgdFont", Category = "pgcStyleSet")]
         public MathLib.Styling.FlexFont Font
         {

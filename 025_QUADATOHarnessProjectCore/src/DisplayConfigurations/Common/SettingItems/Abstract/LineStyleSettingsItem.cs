@@ -29,7 +29,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
         {
         }
 
-        [ApiProperty(ApiName = "LinePattern", PropertyType = "ApiLinePattern", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/LinePattern/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "LinePattern", PropertyType = "ApiLinePattern", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/LinePattern/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnLinePattern", Description = "pgdLinePattern", Category = "pgcStyleSet")]
         public LPattern Pattern
         {
@@ -37,7 +37,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
             set { _pattern = value; }
         }
 
-        [ApiProperty(ApiName = "LineThickness", PropertyType = "LengthProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/LineThickness/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "LineThickness", PropertyType = "LengthProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/LineThickness/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnLineWidth", Description = "pgdLineWidth", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder LineWidth
         {

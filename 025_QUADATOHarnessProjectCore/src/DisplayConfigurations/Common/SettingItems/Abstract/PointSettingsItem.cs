@@ -46,7 +46,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
             return base.CloneMe(item);
         }
 
-        [ApiProperty(ApiName = "Size", PropertyType = "LengthProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Size/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.E3D)]
+        [ApiProperty(ApiName = "Size", PropertyType = "LengthProperty", DocumentationFile = ApiAttribute.DocumentationFile, DocumentationPath = ApiAttribute.DispConfigDocPath + "/Size/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
         [Editable(Name = "pgnSize", Description = "pgdSize", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Size
         {

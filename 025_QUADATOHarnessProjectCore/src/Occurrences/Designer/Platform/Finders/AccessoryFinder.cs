@@ -1,9 +1,9 @@
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.PlatformCore.DataModels;
 using QUADATO.Harness.PlatformCore.Enums;
-using QUADATO.Harness.ProjectCore.Extensions;
 using System.Collections.Generic;
 using System.Linq;
+using static QUADATO.Harness.ProjectCore.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Finders
 {

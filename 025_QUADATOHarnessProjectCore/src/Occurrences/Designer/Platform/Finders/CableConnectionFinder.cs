@@ -1,8 +1,7 @@
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Utility;
 using QUADATO.Harness.PlatformCore.DataModels;
 using QUADATO.Harness.PlatformCore.Enums;
-using QUADATO.Harness.ProjectCore.Extensions;
+using static QUADATO.Harness.ProjectCore.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Finders
 {

@@ -1,7 +1,7 @@
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.PlatformCore.DataModels;
-using QUADATO.Harness.ProjectCore.Extensions;
 using System.Linq;
+using static QUADATO.Harness.ProjectCore.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Finders
 {

@@ -2,10 +2,10 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.PlatformCore.DataModels;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using CoreConnectableObjType = QUADATO.Harness.Core.LibEntities.Enums.ConnectableObjectType;
+using static QUADATO.Harness.ProjectCore.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Finders
 {

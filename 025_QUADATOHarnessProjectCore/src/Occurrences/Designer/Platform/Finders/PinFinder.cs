@@ -1,11 +1,9 @@
 using System.Linq;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.LibEntities.Types;
 using QUADATO.Harness.PlatformCore.DataModels;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.FunctionDefinitions;
 using QUADATO.Harness.PlatformCore.Interfaces;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Finders
 {

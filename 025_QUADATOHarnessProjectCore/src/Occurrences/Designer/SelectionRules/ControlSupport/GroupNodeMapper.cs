@@ -7,6 +7,7 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.MathLib.Graph.Converters.DOT;
 using QUADATO.Harness.Primitives;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.NodeMappers;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport {
     using QUADATO.Harness.Core.DataStructures;
-    using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Items;
 
     /// <summary>
     /// Represents selector for occurrences

@@ -4,9 +4,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Contro
     using System.Linq;
     using System;
     using Common;
-    using Data;
     using QUADATO.Harness.Common.Extensions;
     using MathLib.Graph.Algorithms;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.NodeMappers;
 
     /// <summary>
     /// Works out which selection groups of a virtual group must, may or must not be selected when

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using QUADATO.Harness.Common.Interfaces;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.NodeMappers.Interfaces;
 using QUADATO.Harness.Common.Extensions;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport
 {

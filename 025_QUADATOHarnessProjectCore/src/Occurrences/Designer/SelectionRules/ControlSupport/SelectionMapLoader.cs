@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
-using QUADATO.Harness.Common.Comparer;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core.Interfaces;

@@ -6,6 +6,7 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Primitives;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.NodeMappers;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport
 {

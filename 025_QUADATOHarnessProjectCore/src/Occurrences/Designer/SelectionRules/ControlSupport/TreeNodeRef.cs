@@ -1,6 +1,7 @@
 #nullable enable
 
 using QUADATO.Harness.Common;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.NodeMappers;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport
 {

@@ -9,7 +9,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Core.Serialization.Writers;
-using QUADATO.Harness.Core.Units;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore.Reports.WireCuttingReport.ObjectModel;
 

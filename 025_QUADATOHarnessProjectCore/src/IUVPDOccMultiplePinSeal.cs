@@ -1,0 +1,11 @@
+// Added for the build (no file of the first commit holds it): the property-grid description
+// interface that the occurrence classes implement, with the bases their declarations list.
+namespace QUADATO.Harness.ProjectCore
+{
+    /// <summary>
+    /// Designer occurrences placed from a library part, like IUVPDOccWrapTape.
+    /// </summary>
+    public interface IUVPDOccMultiplePinSeal : IUVPOccurrence, IUVPLibProperties
+    {
+    }
+}

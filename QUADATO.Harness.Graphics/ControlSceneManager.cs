@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.Serialization.Interfaces;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.Graphics.Serializers;
+using QUADATO.Harness.MathLib;
+
+namespace QUADATO.Harness.Graphics
+{
+    /// <summary>
+    /// Keeps the graphics of one scene (a view's renderable root, a clipboard or symbol group):
+    /// writes the scene's node tree and custom settings into a document and loads them back under
+    /// the root, and tells when the scene has unsaved changes.
+    /// </summary>
+    public class ControlSceneManager
+    {
+        /// <summary>Value of the "NEW_SER_FLAG" chunk: the scene is stored as a binary node tree.</summary>
+        public const string NEW_SER_FLAG_BIN = "BIN";
+
+        /// <summary>Value of a library pool's "NEW_SER_POOL" buffer: its parts are stored the same way.</summary>
+        public static readonly byte[] NEW_SER_POOL_BIN = Encoding.ASCII.GetBytes(NEW_SER_FLAG_BIN);
+
+        private bool _dirty;
+
+        public ControlSceneManager(IRenderable root)
+        {
+            RootRenderable = root;
+        }
+
+        public IRenderable RootRenderable { get; }
+
+        /// <summary>Values stored beside the scene (e.g. "mtx_" + id: a placement matrix).</summary>
+        public Dictionary<string, object> CustomSettings { get; } = new Dictionary<string, object>();
+
+        public bool Dirty
+        {
+            get => _dirty;
+            set
+            {
+                if (_dirty == value)
+                    return;
+                _dirty = value;
+                DirtyChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler DirtyChanged;
+
+        private SceneNode RootNode => (RootRenderable as BaseRenderable_New)?.Node;
+
+        /// <summary>Writes the scene under <paramref name="name"/> when it has changes.</summary>
+        public void Save(IFlexWriter writer, string name)
+        {
+            if (Dirty)
+                Save(writer, name, true, true);
+        }
+
+        /// <summary>
+        /// Writes the whole scene, its custom settings and the format flag under
+        /// <paramref name="name"/>; with <paramref name="changeSaveFlag"/> the nodes count as saved.
+        /// </summary>
+        public void Save(IFlexWriter writer, string name, bool fullSave, bool changeSaveFlag)
+        {
+            if (RootNode == null)
+                return;
+            SceneNodeSerializerFactory.GetIFlexSerializer(writer, name).Serialize(RootNode, fullSave, changeSaveFlag, true);
+            writer.Write(name + "_CS", WriteCustomSettings(), false);
+            writer.Write("NEW_SER_FLAG", Encoding.ASCII.GetBytes(NEW_SER_FLAG_BIN), false);
+            Dirty = false;
+        }
+
+        /// <summary>Loads the scene a pool's document holds under <paramref name="name"/>.</summary>
+        public void LoadEntityGraphics(IFlexReader reader, ILibPool pool, string name) => LoadEntityGraphics(reader, name, false, false);
+
+        public void LoadEntityGraphics(IFlexReader reader, string name, bool renumber, bool readOnly) =>
+            LoadEntityGraphics(reader, name, renumber, readOnly, out _);
+
+        /// <summary>
+        /// Hangs the scene stored under <paramref name="name"/> below the root. With
+        /// <paramref name="renumber"/> the loaded nodes get new ids; <paramref name="renumbered"/>
+        /// maps the stored ids to them.
+        /// </summary>
+        public void LoadEntityGraphics(IFlexReader reader, string name, bool renumber, bool readOnly, out Dictionary<string, string> renumbered)
+        {
+            var loader = new SceneLoaderFlex(reader, name, readOnly) { ForceRenumber = renumber };
+            loader.LoadData(SerializerLifetime.Normal, readOnly, RootNode?.LoadingContext);
+            loader.AddToScene(RootRenderable, out _);
+            renumbered = new Dictionary<string, string>(loader.RndRenumberDict);
+            ReadCustomSettings(reader.ReadChunk(name + "_CS"));
+        }
+
+        private byte[] WriteCustomSettings()
+        {
+            using (var ms = new MemoryStream())
+            using (var w = new BinaryWriter(ms))
+            {
+                foreach (var kv in CustomSettings)
+                {
+                    if (kv.Value is Matrix4 m)
+                    {
+                        w.Write(kv.Key);
+                        w.Write((byte)1);
+                        for (int r = 0; r < 4; r++)
+                            for (int c = 0; c < 4; c++)
+                                w.Write(m[r, c]);
+                    }
+                    else if (kv.Value is string s)
+                    {
+                        w.Write(kv.Key);
+                        w.Write((byte)2);
+                        w.Write(s);
+                    }
+                }
+                w.Flush();
+                return ms.ToArray();
+            }
+        }
+
+        private void ReadCustomSettings(byte[] data)
+        {
+            if (data == null)
+                return;
+            using (var r = new BinaryReader(new MemoryStream(data)))
+            {
+                while (r.BaseStream.Position < r.BaseStream.Length)
+                {
+                    string key = r.ReadString();
+                    if (r.ReadByte() == 1)
+                    {
+                        var m = new Matrix4();
+                        for (int i = 0; i < 4; i++)
+                            for (int c = 0; c < 4; c++)
+                                m[i, c] = r.ReadSingle();
+                        CustomSettings[key] = m;
+                    }
+                    else
+                        CustomSettings[key] = r.ReadString();
+                }
+            }
+        }
+    }
+}

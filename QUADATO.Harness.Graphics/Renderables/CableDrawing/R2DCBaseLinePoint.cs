@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.Graphics.NonInclude;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Styling;
+
+namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
+{
+    /// <summary>
+    /// A point symbol on a control path of a cable drawing (fuse, resistor, clip, tie ...), drawn
+    /// with a line width and pattern. Its <see cref="Size"/> is the one set, else the width
+    /// (obesity) of the control path it sits on.
+    /// </summary>
+    public abstract class R2DCBaseLinePoint : BaseTransformRenderable_NI
+    {
+        private float _size;
+
+        public float LineWidth { get; set; }
+
+        public LPattern LinePattern { get; set; }
+
+        /// <summary>Drawn width of the control path the point sits on.</summary>
+        public float ControlPathObesity { get; set; }
+
+        public float Size
+        {
+            get => _size > 0f ? _size : ControlPathObesity;
+            set => _size = value;
+        }
+
+        /// <summary>Whether a size of its own was set (else it follows the control path).</summary>
+        public bool IsSizeSet => _size > 0f;
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            float h = Size / 2f;
+            yield return new Point3(-h, -h, 0f);
+            yield return new Point3(h, h, 0f);
+        }
+    }
+
+    public class R2DCFuse : R2DCBaseLinePoint { }
+
+    public class R2DCResistor : R2DCBaseLinePoint { }
+
+    public class R2DCLight : R2DCBaseLinePoint { }
+
+    public class R2DCCapacitor : R2DCBaseLinePoint { }
+
+    public class R2DCClip : R2DCBaseLinePoint { }
+
+    public class R2DCTie : R2DCBaseLinePoint { }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints
+{
+    /// <summary>A splice on a control path of a cable drawing.</summary>
+    public class R2DSplicePoint : R2DCBaseLinePoint { }
+}

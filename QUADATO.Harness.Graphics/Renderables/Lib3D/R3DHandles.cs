@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.MathLib;
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib3D
+{
+    /// <summary>
+    /// A coordinate system placed in space: three unit axes from its centre, turned and scaled by
+    /// the renderable's transform.
+    /// </summary>
+    public abstract class R3DCoordinateSystemBase : R3DBaseTransformRenderable
+    {
+        private Point3 _center;
+
+        protected R3DCoordinateSystemBase(Point3 center, IRenderableParams prms) : base(prms)
+        {
+            Center = center;
+        }
+
+        public Point3 Center
+        {
+            get => _center;
+            set
+            {
+                _center = value;
+                Update();
+            }
+        }
+
+        /// <summary>The user placed it (not taken over from an import or a library part).</summary>
+        public bool CreatedByUser { get; set; }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            Node.Add(new Line3DGeometry(_center, _center + Vector3.UnitX));
+            Node.Add(new Line3DGeometry(_center, _center + Vector3.UnitY));
+            Node.Add(new Line3DGeometry(_center, _center + Vector3.UnitZ));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            yield return _center;
+            yield return _center + new Vector3(1f, 1f, 1f);
+        }
+    }
+
+    /// <summary>A handle of a library part (where it is grabbed and placed from).</summary>
+    public abstract class R3DHandleBase : R3DCoordinateSystemBase
+    {
+        protected R3DHandleBase(Point3 center, IRenderableParams prms, bool register) : base(center, prms)
+        {
+            if (register)
+                Register();
+        }
+    }
+
+    /// <summary>A handle at a position of the part's 3 x 3 grid (or a wire / sliding handle).</summary>
+    public class R3DHandle : R3DHandleBase
+    {
+        public R3DHandle(Point3 center, IRenderableParams prms, HandleGridPosition position) : this(center, prms, position, false) { }
+
+        public R3DHandle(Point3 center, IRenderableParams prms, HandleGridPosition position, bool editable) : base(center, prms, true)
+        {
+            Position = position;
+            Editable = editable;
+        }
+
+        public HandleGridPosition Position { get; set; }
+
+        public bool Editable { get; set; }
+    }
+
+    /// <summary>
+    /// The main handle of a part; it names the mounting points of other parts it may be placed
+    /// on (given as one text, names apart by ';' or ',').
+    /// </summary>
+    public class R3DMainHandle : R3DHandleBase
+    {
+        public R3DMainHandle(Point3 center, IRenderableParams prms, bool editable, bool register, string matchingMountingPoints)
+            : base(center, prms, register)
+        {
+            Editable = editable;
+            MatchingMountingPointsNames = (matchingMountingPoints ?? string.Empty)
+                .Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).ToList();
+        }
+
+        public bool Editable { get; set; }
+
+        public List<string> MatchingMountingPointsNames { get; set; }
+    }
+
+    /// <summary>A named point other parts' main handles are mounted on.</summary>
+    public class R3DMountingPoint : R3DHandleBase
+    {
+        public R3DMountingPoint(Point3 center, IRenderableParams prms, bool register, string name) : base(center, prms, register)
+        {
+            Name = name;
+        }
+    }
+}

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using QUADATO.Harness.Core.Appearance;
+using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.Graphics.Renderables.Lib2D;
+using QUADATO.Harness.Graphics.Renderables.Nailboard.Helpers;
+using QUADATO.Harness.MathLib;
+
+namespace QUADATO.Harness.Graphics.Renderables.Nailboard.Helpers
+{
+    /// <summary>Where the straight part of a channel segment meets the bend arc at one of its ends.</summary>
+    public struct CurvePts
+    {
+        public Point3 LimitPoint;
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.Nailboard
+{
+    /// <summary>
+    /// A channel of a nailboard (bundle, cable, twist, shield ...): straight segments of a width
+    /// (obesity) joined by bend arcs, with shrink segments laid over runs of them.
+    /// </summary>
+    public abstract class R2DChannel : BaseTransform2DVHSyncRenderable
+    {
+        private List<HSegmentInfo> _normal;
+        private List<HSegmentInfo> _shrink = new List<HSegmentInfo>();
+
+        protected R2DChannel(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Pattern fillPattern, bool register) : base((IRenderableParams)null)
+        {
+            _normal = segmentInfos ?? new List<HSegmentInfo>();
+            SegmentHatchConfig = segHatchCfg;
+            FillPattern = fillPattern;
+            if (_normal.Count > 0)
+                Obesity = _normal[0].Obesity;
+            if (register)
+                Register();
+            Update();
+        }
+
+        /// <summary>Width of the channel.</summary>
+        public float Obesity { get; set; }
+
+        public SegHatchConfig SegmentHatchConfig { get; set; }
+
+        public Pattern FillPattern { get; set; }
+
+        public List<HSegmentInfo> NormalSegmentInfos
+        {
+            get => _normal;
+            set
+            {
+                _normal = value ?? new List<HSegmentInfo>();
+                Update();
+            }
+        }
+
+        public List<HSegmentInfo> ShrinkSegmentInfos
+        {
+            get => _shrink;
+            set
+            {
+                _shrink = value ?? new List<HSegmentInfo>();
+                Update();
+            }
+        }
+
+        /// <summary>Makes room for a new normal segment at <paramref name="index"/> (filled by the next update of the infos).</summary>
+        public void InsertNewNormalHSegment(int index)
+        {
+            var at = Math.Max(0, Math.Min(index, _normal.Count));
+            var copy = at < _normal.Count ? _normal[at] : (_normal.Count > 0 ? _normal[_normal.Count - 1] : null);
+            _normal.Insert(at, copy == null ? new HSegmentInfo(Point3.Zero, Point3.Zero, 0f, 0f, null, null, Obesity)
+                : new HSegmentInfo(copy.Start, copy.End, copy.StartBendRadius, copy.EndBendRadius, copy.StartRelations, copy.EndRelations, copy.Obesity));
+        }
+
+        public void RemoveNormalHSegment(int index)
+        {
+            if (index >= 0 && index < _normal.Count)
+                _normal.RemoveAt(index);
+        }
+
+        /// <summary>Adds a shrink laid over the normal segments <paramref name="startSegInd"/>..<paramref name="endSegInd"/>.</summary>
+        public void InsertNewShrinkHSegment(int shrinkIndex, int startSegInd, int endSegInd)
+        {
+            var at = Math.Max(0, Math.Min(shrinkIndex, _shrink.Count));
+            Point3 start = startSegInd >= 0 && startSegInd < _normal.Count ? _normal[startSegInd].Start : Point3.Zero;
+            Point3 end = endSegInd >= 0 && endSegInd < _normal.Count ? _normal[endSegInd].End : start;
+            _shrink.Insert(at, new HSegmentInfo(start, end, 0f, 0f, null, null, Obesity));
+        }
+
+        public void RemoveShrinkHSegment(int shrinkIndex, int startSegInd, int endSegInd)
+        {
+            if (shrinkIndex >= 0 && shrinkIndex < _shrink.Count)
+                _shrink.RemoveAt(shrinkIndex);
+        }
+
+        /// <summary>
+        /// The points where the straight part of normal segment <paramref name="index"/> ends: at
+        /// each end the bend arc of that point's radius takes r·tan(θ/2) of the segment, θ being the
+        /// turn to the neighbouring segment (none at the channel's ends); at most half the segment.
+        /// </summary>
+        public void GetStreightLimitPoints(int index, ref CurvePts limitsStart, ref CurvePts limitsEnd)
+        {
+            if (index < 0 || index >= _normal.Count)
+                return;
+            var seg = _normal[index];
+            Vector3 dir = seg.End - seg.Start;
+            float len = dir.Length;
+            if (len <= 0f)
+            {
+                limitsStart.LimitPoint = seg.Start;
+                limitsEnd.LimitPoint = seg.End;
+                return;
+            }
+            dir = dir * (1f / len);
+            float ts = index > 0 ? TangentLength(_normal[index - 1], seg, seg.StartBendRadius) : 0f;
+            float te = index + 1 < _normal.Count ? TangentLength(seg, _normal[index + 1], seg.EndBendRadius) : 0f;
+            limitsStart.LimitPoint = seg.Start + dir * Math.Min(ts, len / 2f);
+            limitsEnd.LimitPoint = seg.End - dir * Math.Min(te, len / 2f);
+        }
+
+        private static float TangentLength(HSegmentInfo a, HSegmentInfo b, float radius)
+        {
+            Vector3 da = a.End - a.Start, db = b.End - b.Start;
+            if (radius <= 0f || da.Length <= 0f || db.Length <= 0f)
+                return 0f;
+            double cos = Math.Max(-1.0, Math.Min(1.0, da.DotProduct(db) / (da.Length * db.Length)));
+            double turn = Math.Acos(cos);
+            return (float)(radius * Math.Tan(turn / 2));
+        }
+
+        /// <summary>The channel's centre line drawn segment by segment.</summary>
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            foreach (var s in _normal)
+                Node.Add(new Line3DGeometry(s.Start, s.End));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            foreach (var s in _normal)
+            {
+                yield return s.Start;
+                yield return s.End;
+            }
+        }
+    }
+
+    public class R2DBundle : R2DChannel
+    {
+        public R2DBundle(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Pattern fillPattern, bool register) : base(segmentInfos, segHatchCfg, fillPattern, register) { }
+    }
+
+    public class R2DTwist : R2DChannel
+    {
+        public R2DTwist(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Pattern fillPattern, bool register) : base(segmentInfos, segHatchCfg, fillPattern, register) { }
+    }
+
+    public class R2DCable : R2DChannel
+    {
+        public R2DCable(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, bool register) : base(segmentInfos, segHatchCfg, null, register) { }
+    }
+
+    public class R2DCableForkInsulator : R2DChannel
+    {
+        public R2DCableForkInsulator(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Pattern fillPattern, bool register) : base(segmentInfos, segHatchCfg, fillPattern, register) { }
+    }
+
+    public class R2DCableForkTwist : R2DChannel
+    {
+        public R2DCableForkTwist(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Pattern fillPattern, bool register) : base(segmentInfos, segHatchCfg, fillPattern, register) { }
+    }
+
+    public class R2DCableForkShield : R2DChannel
+    {
+        public R2DCableForkShield(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, bool register) : base(segmentInfos, segHatchCfg, null, register) { }
+    }
+}

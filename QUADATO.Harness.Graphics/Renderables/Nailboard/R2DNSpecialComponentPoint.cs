@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.Graphics.Renderables.Lib2D;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Styling;
+
+namespace QUADATO.Harness.Graphics.Renderables.Nailboard
+{
+    /// <summary>
+    /// A special component on a nailboard path (splice, fuse, resistor, light, capacitor): a
+    /// control point of a size with the component's symbol of its own size, turned to the path.
+    /// In splice view the symbol is drawn instead of the plain point.
+    /// </summary>
+    public abstract class R2DNSpecialComponentPoint : BaseTransform2DVHSyncRenderable
+    {
+        private Point3 _center;
+
+        protected R2DNSpecialComponentPoint(Point3 center, float size, float rotation, bool spliceView, float componentSize, FlexColor color, bool register)
+            : base((IRenderableParams)null)
+        {
+            _center = center;
+            Size = size;
+            ComponentSize = componentSize;
+            SpliceView = spliceView;
+            Style = new Style(ID) { Color = color, LineColor = color };
+            Rotation = new Vector3(0f, 0f, rotation);
+            if (register)
+                Register();
+            Update();
+        }
+
+        public Point3 Center
+        {
+            get => _center;
+            set { _center = value; Update(); }
+        }
+
+        /// <summary>Size of the control point.</summary>
+        public float Size { get; set; }
+
+        /// <summary>Size of the component's symbol.</summary>
+        public float ComponentSize { get; set; }
+
+        /// <summary>Whether the component's symbol is shown (else the plain point).</summary>
+        public bool SpliceView { get; set; }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            Node.Add(new SphereGeometry(_center, (SpliceView ? ComponentSize : Size) / 2f));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            float r = (SpliceView ? ComponentSize : Size) / 2f;
+            yield return _center - new Vector3(r, r, 0f);
+            yield return _center + new Vector3(r, r, 0f);
+        }
+    }
+
+    public class R2DNSplice : R2DNSpecialComponentPoint
+    {
+        public R2DNSplice(Point3 center, float size, float rotation, bool spliceView, float componentSize, FlexColor color, bool register)
+            : base(center, size, rotation, spliceView, componentSize, color, register) { }
+    }
+
+    public class R2DNFuse : R2DNSpecialComponentPoint
+    {
+        public R2DNFuse(Point3 center, float size, float rotation, bool spliceView, float componentSize, FlexColor color, bool register)
+            : base(center, size, rotation, spliceView, componentSize, color, register) { }
+    }
+
+    public class R2DNResistor : R2DNSpecialComponentPoint
+    {
+        public R2DNResistor(Point3 center, float size, float rotation, bool spliceView, float componentSize, FlexColor color, bool register)
+            : base(center, size, rotation, spliceView, componentSize, color, register) { }
+    }
+
+    public class R2DNLight : R2DNSpecialComponentPoint
+    {
+        public R2DNLight(Point3 center, float size, float rotation, bool spliceView, float componentSize, FlexColor color, bool register)
+            : base(center, size, rotation, spliceView, componentSize, color, register) { }
+    }
+
+    public class R2DNCapacitor : R2DNSpecialComponentPoint
+    {
+        public R2DNCapacitor(Point3 center, float size, float rotation, bool spliceView, float componentSize, FlexColor color, bool register)
+            : base(center, size, rotation, spliceView, componentSize, color, register) { }
+    }
+}
