@@ -22,6 +22,12 @@ namespace QUADATO.Harness.Primitives.Grids
         public T Data { get; }
 
         public int Level { get; }
+
+        /// <summary>Two row data of the same item on the same level stand for the same row (e.g. after the grid was rebuilt).</summary>
+        public override bool Equals(object obj) =>
+            obj is RowData<T> o && o.Level == Level && EqualityComparer<T>.Default.Equals(o.Data, Data);
+
+        public override int GetHashCode() => (Data == null ? 0 : EqualityComparer<T>.Default.GetHashCode(Data)) ^ Level;
     }
 }
 
@@ -82,6 +88,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
             Grid.Click += Grid_Click;
             Grid.SelChange += Grid_SelChange;
             SetupColumns();
+            OnGridBound();
             return this;
         }
 
@@ -171,10 +178,21 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
                 for (int i = 0; i < _data.Count; i++) FillRow(Grid.Rows.Fixed + i, _data[i]);
             }
             finally { Grid.EndUpdate(); }
+            OnRowsLoaded();
             OnAfterDataLoaded?.Invoke(this);
         }
 
-        private void FillRow(int row, T item)
+        /// <summary>Called when <see cref="BindGrid"/> has set up the grid's columns.</summary>
+        protected virtual void OnGridBound()
+        {
+        }
+
+        /// <summary>Called when the rows were (re)built, before <see cref="OnAfterDataLoaded"/>.</summary>
+        protected virtual void OnRowsLoaded()
+        {
+        }
+
+        protected virtual void FillRow(int row, T item)
         {
             Row r = Grid.Rows[row];
             r.UserData = item;
@@ -233,7 +251,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
             OnRowSelectionChanged?.Invoke(GetSelectedData().ToList());
         }
 
-        private void UnhookGrid()
+        protected virtual void UnhookGrid()
         {
             if (Grid == null) return;
             Grid.BeforeSort -= Grid_BeforeSort;

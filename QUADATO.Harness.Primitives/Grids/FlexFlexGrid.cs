@@ -102,10 +102,14 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
         {
             if (Rows.Count <= Rows.Fixed) return;
             Select(Rows.Fixed, Cols.Fixed, Rows.Count - 1, Cols.Count - 1);
+            if (SelectionMode == SelectionModeEnum.ListBox)
+                for (int i = Rows.Fixed; i < Rows.Count; i++) Rows[i].Selected = true;
         }
 
         public void DeselectAll()
         {
+            if (SelectionMode == SelectionModeEnum.ListBox)
+                foreach (Row r in Rows.Selected) r.Selected = false;
             Select(-1, -1);
         }
 
@@ -126,7 +130,14 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
                 if (_storedSelection.Any(k => Equals(k, key))) indexes.Add(i);
             }
             if (indexes.Count == 0) return;
-            Select(indexes.Min(), Col >= Cols.Fixed ? Col : Cols.Fixed, indexes.Max(), Cols.Count - 1);
+            if (SelectionMode == SelectionModeEnum.ListBox)
+            {
+                foreach (Row r in Rows.Selected) r.Selected = false;
+                Select(indexes.Min(), Col >= Cols.Fixed ? Col : Cols.Fixed, indexes.Min(), Cols.Count - 1);
+                foreach (int i in indexes) Rows[i].Selected = true;
+            }
+            else
+                Select(indexes.Min(), Col >= Cols.Fixed ? Col : Cols.Fixed, indexes.Max(), Cols.Count - 1);
             ShowCell(indexes.Min(), Cols.Fixed);
         }
 

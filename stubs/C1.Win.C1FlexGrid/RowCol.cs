@@ -54,7 +54,12 @@ namespace C1.Win.C1FlexGrid
         /// <summary>The outline node of this row (a node row only).</summary>
         public Node Node => IsNode ? (_node ?? (_node = new Node(this))) : null;
 
-        public bool Selected => _grid != null && _grid.IsRowSelected(Index);
+        /// <summary>Whether the row is selected; setting it adds/removes the row in ListBox mode.</summary>
+        public bool Selected
+        {
+            get => _grid != null && _grid.IsRowSelected(Index);
+            set => _grid?.SetRowSelected(this, value);
+        }
 
         public object this[int col]
         {
@@ -283,6 +288,25 @@ namespace C1.Win.C1FlexGrid
         public CellStyle Highlight => this["Highlight"];
         public int Count => _styles.Count;
 
+        /// <summary>Adds a style of that name that copies the look of <paramref name="basedOn"/> (or returns the one that stands already).</summary>
+        public CellStyle Add(string name, CellStyle basedOn)
+        {
+            if (_styles.TryGetValue(name, out CellStyle s)) return s;
+            s = Add(name);
+            if (basedOn == null) return s;
+            s.BackColor = basedOn.BackColor;
+            s.ForeColor = basedOn.ForeColor;
+            s.Font = basedOn.Font;
+            s.TextAlign = basedOn.TextAlign;
+            s.ImageAlign = basedOn.ImageAlign;
+            s.DataType = basedOn.DataType;
+            s.Display = basedOn.Display;
+            s.Border.Style = basedOn.Border.Style;
+            s.Border.Color = basedOn.Border.Color;
+            s.Border.Width = basedOn.Border.Width;
+            return s;
+        }
+
         /// <summary>Adds a style of that name, or returns the one that stands already.</summary>
         public CellStyle Add(string name)
         {
@@ -361,7 +385,12 @@ namespace C1.Win.C1FlexGrid
         internal Node(Row row) { Row = row; }
 
         public Row Row { get; }
-        public int Level => Row._level;
+        /// <summary>The outline level; setting it moves the node (with the rows below it) in the tree.</summary>
+        public int Level
+        {
+            get => Row._level;
+            set { Row._level = value; Row.Grid?.Invalidate(); }
+        }
 
         public object Data
         {
