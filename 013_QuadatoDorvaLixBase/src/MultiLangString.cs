@@ -5,8 +5,16 @@ namespace Quadato.DorvaLix.Base
 	/// </summary>
 	public class MultiLangString
 	{
+		private string m_strText = string.Empty;
+
 		public MultiLangString()
 		{
+		}
+
+		/// <summary>The text in all its languages, as one string.</summary>
+		public string GetAsString()
+		{
+			return this.m_strText;
 		}
 	}
 }

@@ -96,7 +96,7 @@ namespace Quadato.DorvaLix.DataModel
         /// <summary>
         /// An unbound wrapper with a zero handle until a native block is created or attached.
         /// </summary>
-        public unsafe Block() : base((long)0)
+        public unsafe Block() : base((DmgInstanceHandle*)0)
         {
         }
     }

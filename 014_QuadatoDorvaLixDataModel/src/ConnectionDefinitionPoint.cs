@@ -9,7 +9,7 @@ namespace Quadato.DorvaLix.DataModel
     /// A Function subtype for connection definition points with its own property list and handle
     /// conversion.
     /// </summary>
-    public class ConnectionDefinitionPoint : Function
+    public partial class ConnectionDefinitionPoint : Function
     {
         public ConnectionDefinitionPointPropertyList Properties
         {
@@ -104,7 +104,7 @@ namespace Quadato.DorvaLix.DataModel
         /// <summary>
         /// An unbound wrapper with a zero handle.
         /// </summary>
-        public unsafe ConnectionDefinitionPoint() : base((long)0)
+        public unsafe ConnectionDefinitionPoint() : base((DMFunctionHandle*)0)
         {
         }
     }

@@ -14,14 +14,14 @@ namespace Quadato.DorvaLix.DataModel
         /// Creates a new instance of DataModelException with custom message.
         /// </summary>
         /// <param name="txt">custom message</param> 
-        public DataModelException(string txt) : base(txt, MessageLevel.Error_3)
+        public DataModelException(string txt) : base(txt, MessageLevel.Error)
         {
         }
 
         /// <summary>
         /// Creates a new instance of DataModelException with default message.
         /// </summary>
-        public DataModelException() : base("", MessageLevel.Error_3)
+        public DataModelException() : base("", MessageLevel.Error)
         {
         }
     }
@@ -1287,7 +1287,7 @@ namespace Quadato.DorvaLix.DataModel
         /// Creates an instance of data model exception with custom message.    
         /// </summary>
         /// <param name="txt">custom exception message</param>
-        public LockingExceptionFailedLockAttempt(string txt, string sDbObjectId) : base(txt, MessageLevel.Error_3)
+        public LockingExceptionFailedLockAttempt(string txt, string sDbObjectId) : base(txt, MessageLevel.Error)
         {
             // Records the id of the database object that could not be locked, so handlers can read
             // it back from the base LockingException.

@@ -64,6 +64,7 @@ namespace Quadato.DorvaLix.DataModel
     /// </summary>
     public virtual Placement[] SubPlacements
     {
+      get => this.getSubPlacements();
       set
       {
         // The current sub placements are read before ungrouping, because the getter would return a

@@ -115,203 +115,119 @@ namespace Quadato.DorvaLix.DataModel
             return CreateStorableObject(rhObject, nTypeId) as InterruptionPoint;
         }
 
+        /// <summary>The managed class of each native type id, by its full name.</summary>
+        private static readonly System.Collections.Generic.Dictionary<InternalTypeIds.TypeIds, string> s_classNames = new System.Collections.Generic.Dictionary<InternalTypeIds.TypeIds, string>
+        {
+            { InternalTypeIds.TypeIds.StorableObject, "Quadato.DorvaLix.DataModel.StorableObject" },
+            { InternalTypeIds.TypeIds.Placement, "Quadato.DorvaLix.DataModel.Placement" },
+            { InternalTypeIds.TypeIds.Group, "Quadato.DorvaLix.DataModel.Group" },
+            { InternalTypeIds.TypeIds.SymbolVariant, "Quadato.DorvaLix.DataModel.MasterData.SymbolVariant" },
+            { InternalTypeIds.TypeIds.Block, "Quadato.DorvaLix.DataModel.Block" },
+            { InternalTypeIds.TypeIds.ViewPart, "Quadato.DorvaLix.DataModel.ViewPart" },
+            { InternalTypeIds.TypeIds.GraphicalPlacement, "Quadato.DorvaLix.DataModel.Graphics.GraphicalPlacement" },
+            { InternalTypeIds.TypeIds.PlcIO, "Quadato.DorvaLix.DataModel.PlcIO" },
+            { InternalTypeIds.TypeIds.OptionBase, "Quadato.DorvaLix.DataModel.OptionBase" },
+            { InternalTypeIds.TypeIds.Option, "Quadato.DorvaLix.DataModel.Option" },
+            { InternalTypeIds.TypeIds.Shielding, "Quadato.DorvaLix.DataModel.Graphics.Shielding" },
+            { InternalTypeIds.TypeIds.SymbolReference, "Quadato.DorvaLix.DataModel.SymbolReference" },
+            { InternalTypeIds.TypeIds.SegmentPlacement, "Quadato.DorvaLix.DataModel.Planning.SegmentPlacement" },
+            { InternalTypeIds.TypeIds.TextBase, "Quadato.DorvaLix.DataModel.Graphics.TextBase" },
+            { InternalTypeIds.TypeIds.PropertyPlacement, "Quadato.DorvaLix.DataModel.Graphics.PropertyPlacement" },
+            { InternalTypeIds.TypeIds.ContextPropertyPlacement, "Quadato.DorvaLix.DataModel.ContextPropertyPlacement" },
+            { InternalTypeIds.TypeIds.FunctionBase, "Quadato.DorvaLix.DataModel.FunctionBase" },
+            { InternalTypeIds.TypeIds.Function, "Quadato.DorvaLix.DataModel.Function" },
+            { InternalTypeIds.TypeIds.Connection, "Quadato.DorvaLix.DataModel.Connection" },
+            { InternalTypeIds.TypeIds.SymbolLibrary, "Quadato.DorvaLix.DataModel.MasterData.SymbolLibrary" },
+            { InternalTypeIds.TypeIds.Placement3D, "Quadato.DorvaLix.DataModel.E3D.Placement3D" },
+            { InternalTypeIds.TypeIds.Function3D, "Quadato.DorvaLix.DataModel.E3D.Function3D" },
+            { InternalTypeIds.TypeIds.Drilling, "Quadato.DorvaLix.DataModel.E3D.Drilling" },
+            { InternalTypeIds.TypeIds.DeviceGroup, "Quadato.DorvaLix.DataModel.DeviceGroup" },
+            { InternalTypeIds.TypeIds.ReportBlockReference, "Quadato.DorvaLix.DataModel.ReportBlockReference" },
+            { InternalTypeIds.TypeIds.Rectangle, "Quadato.DorvaLix.DataModel.Graphics.Rectangle" },
+            { InternalTypeIds.TypeIds.Project, "Quadato.DorvaLix.DataModel.Project" },
+            { InternalTypeIds.TypeIds.BusBarSystem, "Quadato.DorvaLix.DataModel.E3D.BusBarSystem" },
+            { InternalTypeIds.TypeIds.Arc, "Quadato.DorvaLix.DataModel.Graphics.Arc" },
+            { InternalTypeIds.TypeIds.RoutingSegment, "Quadato.DorvaLix.DataModel.E3D.RoutingSegment" },
+            { InternalTypeIds.TypeIds.BarBase, "Quadato.DorvaLix.DataModel.E3D.BarBase" },
+            { InternalTypeIds.TypeIds.FunctionDefinition, "Quadato.DorvaLix.DataModel.FunctionDefinition" },
+            { InternalTypeIds.TypeIds.ConnectionDefinitionPoint, "Quadato.DorvaLix.DataModel.ConnectionDefinitionPoint" },
+            { InternalTypeIds.TypeIds.PlanningSegment, "Quadato.DorvaLix.DataModel.Planning.PlanningSegment" },
+            { InternalTypeIds.TypeIds.StrandConnector, "Quadato.DorvaLix.DataModel.StrandConnector" },
+            { InternalTypeIds.TypeIds.ViewPlacement, "Quadato.DorvaLix.DataModel.Graphics.ViewPlacement" },
+            { InternalTypeIds.TypeIds.Text, "Quadato.DorvaLix.DataModel.Graphics.Text" },
+            { InternalTypeIds.TypeIds.Line, "Quadato.DorvaLix.DataModel.Graphics.Line" },
+            { InternalTypeIds.TypeIds.TopologyLine, "Quadato.DorvaLix.DataModel.Graphics.TopologyLine" },
+            { InternalTypeIds.TypeIds.Plane, "Quadato.DorvaLix.DataModel.E3D.Plane" },
+            { InternalTypeIds.TypeIds.MergedConnection, "Quadato.DorvaLix.DataModel.MergedConnection" },
+            { InternalTypeIds.TypeIds.DocumentBase, "Quadato.DorvaLix.DataModel.DocumentBase" },
+            { InternalTypeIds.TypeIds.PlotFrame, "Quadato.DorvaLix.DataModel.MasterData.PlotFrame" },
+            { InternalTypeIds.TypeIds.HyperLink, "Quadato.DorvaLix.DataModel.Graphics.HyperLink" },
+            { InternalTypeIds.TypeIds.InterruptionPoint, "Quadato.DorvaLix.DataModel.InterruptionPoint" },
+            { InternalTypeIds.TypeIds.CopperBundle, "Quadato.DorvaLix.DataModel.E3D.CopperBundle" },
+            { InternalTypeIds.TypeIds.LocationBox, "Quadato.DorvaLix.DataModel.LocationBox" },
+            { InternalTypeIds.TypeIds.Connection3D, "Quadato.DorvaLix.DataModel.E3D.Connection3D" },
+            { InternalTypeIds.TypeIds.DimensionGroup, "Quadato.DorvaLix.DataModel.DimensionGroup" },
+            { InternalTypeIds.TypeIds.LockedMountingArea, "Quadato.DorvaLix.DataModel.Graphics.LockedMountingArea" },
+            { InternalTypeIds.TypeIds.PolyLine, "Quadato.DorvaLix.DataModel.Graphics.PolyLine" },
+            { InternalTypeIds.TypeIds.Spline, "Quadato.DorvaLix.DataModel.Graphics.Spline" },
+            { InternalTypeIds.TypeIds.MountingPanel, "Quadato.DorvaLix.DataModel.E3D.MountingPanel" },
+            { InternalTypeIds.TypeIds.Symbol, "Quadato.DorvaLix.DataModel.MasterData.Symbol" },
+            { InternalTypeIds.TypeIds.Page, "Quadato.DorvaLix.DataModel.Page" },
+            { InternalTypeIds.TypeIds.MergedFunction, "Quadato.DorvaLix.DataModel.MergedFunction" },
+            { InternalTypeIds.TypeIds.TerminalStrip, "Quadato.DorvaLix.DataModel.EObjects.TerminalStrip" },
+            { InternalTypeIds.TypeIds.SegmentDefinition, "Quadato.DorvaLix.DataModel.Planning.SegmentDefinition" },
+            { InternalTypeIds.TypeIds.Image, "Quadato.DorvaLix.DataModel.Graphics.Image" },
+            { InternalTypeIds.TypeIds.PlaceHolder3D, "Quadato.DorvaLix.DataModel.E3D.PlaceHolder3D" },
+            { InternalTypeIds.TypeIds.PlaceHolder, "Quadato.DorvaLix.DataModel.Graphics.PlaceHolder" },
+            { InternalTypeIds.TypeIds.MacroBox, "Quadato.DorvaLix.DataModel.MacroBox" },
+            { InternalTypeIds.TypeIds.Cable, "Quadato.DorvaLix.DataModel.EObjects.Cable" },
+            { InternalTypeIds.TypeIds.PotentialDefinition, "Quadato.DorvaLix.DataModel.PotentialDefinition" },
+            { InternalTypeIds.TypeIds.NetDefinitionPoint, "Quadato.DorvaLix.DataModel.NetDefinitionPoint" },
+            { InternalTypeIds.TypeIds.Area, "Quadato.DorvaLix.DataModel.E3D.Area" },
+            { InternalTypeIds.TypeIds.Article, "Quadato.DorvaLix.DataModel.Article" },
+            { InternalTypeIds.TypeIds.RoutingAccessory, "Quadato.DorvaLix.DataModel.E3D.RoutingAccessory" },
+            { InternalTypeIds.TypeIds.RoutingSpline, "Quadato.DorvaLix.DataModel.E3D.RoutingSpline" },
+            { InternalTypeIds.TypeIds.DimensionCircle, "Quadato.DorvaLix.DataModel.Graphics.DimensionCircle" },
+            { InternalTypeIds.TypeIds.ArticleReference, "Quadato.DorvaLix.DataModel.ArticleReference" },
+            { InternalTypeIds.TypeIds.ContextPropertyPlacement3D, "Quadato.DorvaLix.DataModel.E3D.ContextPropertyPlacement3D" },
+            { InternalTypeIds.TypeIds.Component, "Quadato.DorvaLix.DataModel.E3D.Component" },
+            { InternalTypeIds.TypeIds.PipingDefinition, "Quadato.DorvaLix.DataModel.PipingDefinition" },
+            { InternalTypeIds.TypeIds.BusBar, "Quadato.DorvaLix.DataModel.E3D.BusBar" },
+            { InternalTypeIds.TypeIds.DynamicConnectionLine, "Quadato.DorvaLix.DataModel.DynamicConnectionLine" },
+            { InternalTypeIds.TypeIds.RoutingHose, "Quadato.DorvaLix.DataModel.E3D.RoutingHose" },
+            { InternalTypeIds.TypeIds.OptionFragment, "Quadato.DorvaLix.DataModel.OptionFragment" },
+            { InternalTypeIds.TypeIds.PlaceHolderText, "Quadato.DorvaLix.DataModel.PlaceHolderText" },
+            { InternalTypeIds.TypeIds.Location, "Quadato.DorvaLix.DataModel.Location" },
+            { InternalTypeIds.TypeIds.Comment, "Quadato.DorvaLix.DataModel.Graphics.Comment" },
+            { InternalTypeIds.TypeIds.StrandInterConnector, "Quadato.DorvaLix.DataModel.StrandInterConnector" },
+            { InternalTypeIds.TypeIds.PathText, "Quadato.DorvaLix.DataModel.Graphics.PathText" },
+            { InternalTypeIds.TypeIds.Duct, "Quadato.DorvaLix.DataModel.E3D.Duct" },
+            { InternalTypeIds.TypeIds.DimensionItem, "Quadato.DorvaLix.DataModel.Graphics.DimensionItem" },
+            { InternalTypeIds.TypeIds.PlugStrip, "Quadato.DorvaLix.DataModel.EObjects.PlugStrip" },
+            { InternalTypeIds.TypeIds.FunctionDefinitionLibrary, "Quadato.DorvaLix.DataModel.MasterData.FunctionDefinitionLibrary" },
+            { InternalTypeIds.TypeIds.InstallationSpace, "Quadato.DorvaLix.DataModel.E3D.InstallationSpace" },
+            { InternalTypeIds.TypeIds.OptionGroup, "Quadato.DorvaLix.DataModel.OptionGroup" },
+            { InternalTypeIds.TypeIds.Cabinet, "Quadato.DorvaLix.DataModel.E3D.Cabinet" },
+            { InternalTypeIds.TypeIds.DeletedObjectInfo, "Quadato.DorvaLix.DataModel.DeletedObjectInfo" },
+            { InternalTypeIds.TypeIds.MountingRail, "Quadato.DorvaLix.DataModel.E3D.MountingRail" },
+            { InternalTypeIds.TypeIds.MergedArticleReference, "Quadato.DorvaLix.DataModel.MergedArticleReference" },
+            { InternalTypeIds.TypeIds.MateEntry, "Quadato.DorvaLix.DataModel.E3D.MateEntry" },
+            { InternalTypeIds.TypeIds.ConnectionPointsInfo, "Quadato.DorvaLix.DataModel.ConnectionPointsInfo" },
+        };
+
+        /// <summary>
+        /// A new, empty object of the managed class of the type id (its parameterless constructor); a plain StorableObject for
+        /// a type id without a class of its own, or whose class is not in this assembly.
+        /// </summary>
         private static StorableObject NewObject(ushort nTypeId)
         {
-            switch ((InternalTypeIds.TypeIds)nTypeId)
+            string strClass;
+            System.Type type = s_classNames.TryGetValue((InternalTypeIds.TypeIds)nTypeId, out strClass) ? typeof(InternalObjectFactory).Assembly.GetType(strClass) : null;
+            if (type == null || type.IsAbstract)
             {
-                case InternalTypeIds.TypeIds.StorableObject:
-                    return new Quadato.DorvaLix.DataModel.StorableObject();
-                case InternalTypeIds.TypeIds.Placement:
-                    return new Quadato.DorvaLix.DataModel.Placement();
-                case InternalTypeIds.TypeIds.Group:
-                    return new Quadato.DorvaLix.DataModel.Group();
-                case InternalTypeIds.TypeIds.SymbolVariant:
-                    return new Quadato.DorvaLix.DataModel.MasterData.SymbolVariant();
-                case InternalTypeIds.TypeIds.Block:
-                    return new Quadato.DorvaLix.DataModel.Block();
-                case InternalTypeIds.TypeIds.ViewPart:
-                    return new Quadato.DorvaLix.DataModel.ViewPart();
-                case InternalTypeIds.TypeIds.GraphicalPlacement:
-                    return new Quadato.DorvaLix.DataModel.Graphics.GraphicalPlacement();
-                case InternalTypeIds.TypeIds.PlcIO:
-                    return new Quadato.DorvaLix.DataModel.PlcIO();
-                case InternalTypeIds.TypeIds.OptionBase:
-                    return new Quadato.DorvaLix.DataModel.OptionBase();
-                case InternalTypeIds.TypeIds.Option:
-                    return new Quadato.DorvaLix.DataModel.Option();
-                case InternalTypeIds.TypeIds.Shielding:
-                    return new Quadato.DorvaLix.DataModel.Graphics.Shielding();
-                case InternalTypeIds.TypeIds.SymbolReference:
-                    return new Quadato.DorvaLix.DataModel.SymbolReference();
-                case InternalTypeIds.TypeIds.SegmentPlacement:
-                    return new Quadato.DorvaLix.DataModel.Planning.SegmentPlacement();
-                case InternalTypeIds.TypeIds.TextBase:
-                    return new Quadato.DorvaLix.DataModel.Graphics.TextBase();
-                case InternalTypeIds.TypeIds.PropertyPlacement:
-                    return new Quadato.DorvaLix.DataModel.Graphics.PropertyPlacement();
-                case InternalTypeIds.TypeIds.ContextPropertyPlacement:
-                    return new Quadato.DorvaLix.DataModel.ContextPropertyPlacement();
-                case InternalTypeIds.TypeIds.FunctionBase:
-                    return new Quadato.DorvaLix.DataModel.FunctionBase();
-                case InternalTypeIds.TypeIds.Function:
-                    return new Quadato.DorvaLix.DataModel.Function();
-                case InternalTypeIds.TypeIds.Connection:
-                    return new Quadato.DorvaLix.DataModel.Connection();
-                case InternalTypeIds.TypeIds.SymbolLibrary:
-                    return new Quadato.DorvaLix.DataModel.MasterData.SymbolLibrary();
-                case InternalTypeIds.TypeIds.Placement3D:
-                    return new Quadato.DorvaLix.DataModel.E3D.Placement3D();
-                case InternalTypeIds.TypeIds.Function3D:
-                    return new Quadato.DorvaLix.DataModel.E3D.Function3D();
-                case InternalTypeIds.TypeIds.Drilling:
-                    return new Quadato.DorvaLix.DataModel.E3D.Drilling();
-                case InternalTypeIds.TypeIds.DeviceGroup:
-                    return new Quadato.DorvaLix.DataModel.DeviceGroup();
-                case InternalTypeIds.TypeIds.ReportBlockReference:
-                    return new Quadato.DorvaLix.DataModel.ReportBlockReference();
-                case InternalTypeIds.TypeIds.Rectangle:
-                    return new Quadato.DorvaLix.DataModel.Graphics.Rectangle();
-                case InternalTypeIds.TypeIds.Project:
-                    return new Quadato.DorvaLix.DataModel.Project();
-                case InternalTypeIds.TypeIds.BusBarSystem:
-                    return new Quadato.DorvaLix.DataModel.E3D.BusBarSystem();
-                case InternalTypeIds.TypeIds.Arc:
-                    return new Quadato.DorvaLix.DataModel.Graphics.Arc();
-                case InternalTypeIds.TypeIds.RoutingSegment:
-                    return new Quadato.DorvaLix.DataModel.E3D.RoutingSegment();
-                case InternalTypeIds.TypeIds.BarBase:
-                    return new Quadato.DorvaLix.DataModel.E3D.BarBase();
-                case InternalTypeIds.TypeIds.FunctionDefinition:
-                    return new Quadato.DorvaLix.DataModel.FunctionDefinition();
-                case InternalTypeIds.TypeIds.ConnectionDefinitionPoint:
-                    return new Quadato.DorvaLix.DataModel.ConnectionDefinitionPoint();
-                case InternalTypeIds.TypeIds.PlanningSegment:
-                    return new Quadato.DorvaLix.DataModel.Planning.PlanningSegment();
-                case InternalTypeIds.TypeIds.StrandConnector:
-                    return new Quadato.DorvaLix.DataModel.StrandConnector();
-                case InternalTypeIds.TypeIds.ViewPlacement:
-                    return new Quadato.DorvaLix.DataModel.Graphics.ViewPlacement();
-                case InternalTypeIds.TypeIds.Text:
-                    return new Quadato.DorvaLix.DataModel.Graphics.Text();
-                case InternalTypeIds.TypeIds.Line:
-                    return new Quadato.DorvaLix.DataModel.Graphics.Line();
-                case InternalTypeIds.TypeIds.TopologyLine:
-                    return new Quadato.DorvaLix.DataModel.Graphics.TopologyLine();
-                case InternalTypeIds.TypeIds.Plane:
-                    return new Quadato.DorvaLix.DataModel.E3D.Plane();
-                case InternalTypeIds.TypeIds.MergedConnection:
-                    return new Quadato.DorvaLix.DataModel.MergedConnection();
-                case InternalTypeIds.TypeIds.DocumentBase:
-                    return new Quadato.DorvaLix.DataModel.DocumentBase();
-                case InternalTypeIds.TypeIds.PlotFrame:
-                    return new Quadato.DorvaLix.DataModel.MasterData.PlotFrame();
-                case InternalTypeIds.TypeIds.HyperLink:
-                    return new Quadato.DorvaLix.DataModel.Graphics.HyperLink();
-                case InternalTypeIds.TypeIds.InterruptionPoint:
-                    return new Quadato.DorvaLix.DataModel.InterruptionPoint();
-                case InternalTypeIds.TypeIds.CopperBundle:
-                    return new Quadato.DorvaLix.DataModel.E3D.CopperBundle();
-                case InternalTypeIds.TypeIds.LocationBox:
-                    return new Quadato.DorvaLix.DataModel.LocationBox();
-                case InternalTypeIds.TypeIds.Connection3D:
-                    return new Quadato.DorvaLix.DataModel.E3D.Connection3D();
-                case InternalTypeIds.TypeIds.DimensionGroup:
-                    return new Quadato.DorvaLix.DataModel.DimensionGroup();
-                case InternalTypeIds.TypeIds.LockedMountingArea:
-                    return new Quadato.DorvaLix.DataModel.Graphics.LockedMountingArea();
-                case InternalTypeIds.TypeIds.PolyLine:
-                    return new Quadato.DorvaLix.DataModel.Graphics.PolyLine();
-                case InternalTypeIds.TypeIds.Spline:
-                    return new Quadato.DorvaLix.DataModel.Graphics.Spline();
-                case InternalTypeIds.TypeIds.MountingPanel:
-                    return new Quadato.DorvaLix.DataModel.E3D.MountingPanel();
-                case InternalTypeIds.TypeIds.Symbol:
-                    return new Quadato.DorvaLix.DataModel.MasterData.Symbol();
-                case InternalTypeIds.TypeIds.Page:
-                    return new Quadato.DorvaLix.DataModel.Page();
-                case InternalTypeIds.TypeIds.MergedFunction:
-                    return new Quadato.DorvaLix.DataModel.MergedFunction();
-                case InternalTypeIds.TypeIds.TerminalStrip:
-                    return new Quadato.DorvaLix.DataModel.EObjects.TerminalStrip();
-                case InternalTypeIds.TypeIds.SegmentDefinition:
-                    return new Quadato.DorvaLix.DataModel.Planning.SegmentDefinition();
-                case InternalTypeIds.TypeIds.Image:
-                    return new Quadato.DorvaLix.DataModel.Graphics.Image();
-                case InternalTypeIds.TypeIds.PlaceHolder3D:
-                    return new Quadato.DorvaLix.DataModel.E3D.PlaceHolder3D();
-                case InternalTypeIds.TypeIds.PlaceHolder:
-                    return new Quadato.DorvaLix.DataModel.Graphics.PlaceHolder();
-                case InternalTypeIds.TypeIds.MacroBox:
-                    return new Quadato.DorvaLix.DataModel.MacroBox();
-                case InternalTypeIds.TypeIds.Cable:
-                    return new Quadato.DorvaLix.DataModel.EObjects.Cable();
-                case InternalTypeIds.TypeIds.PotentialDefinition:
-                    return new Quadato.DorvaLix.DataModel.PotentialDefinition();
-                case InternalTypeIds.TypeIds.NetDefinitionPoint:
-                    return new Quadato.DorvaLix.DataModel.NetDefinitionPoint();
-                case InternalTypeIds.TypeIds.Area:
-                    return new Quadato.DorvaLix.DataModel.E3D.Area();
-                case InternalTypeIds.TypeIds.Article:
-                    return new Quadato.DorvaLix.DataModel.Article();
-                case InternalTypeIds.TypeIds.RoutingAccessory:
-                    return new Quadato.DorvaLix.DataModel.E3D.RoutingAccessory();
-                case InternalTypeIds.TypeIds.RoutingSpline:
-                    return new Quadato.DorvaLix.DataModel.E3D.RoutingSpline();
-                case InternalTypeIds.TypeIds.DimensionCircle:
-                    return new Quadato.DorvaLix.DataModel.Graphics.DimensionCircle();
-                case InternalTypeIds.TypeIds.ArticleReference:
-                    return new Quadato.DorvaLix.DataModel.ArticleReference();
-                case InternalTypeIds.TypeIds.ContextPropertyPlacement3D:
-                    return new Quadato.DorvaLix.DataModel.E3D.ContextPropertyPlacement3D();
-                case InternalTypeIds.TypeIds.Component:
-                    return new Quadato.DorvaLix.DataModel.E3D.Component();
-                case InternalTypeIds.TypeIds.PipingDefinition:
-                    return new Quadato.DorvaLix.DataModel.PipingDefinition();
-                case InternalTypeIds.TypeIds.BusBar:
-                    return new Quadato.DorvaLix.DataModel.E3D.BusBar();
-                case InternalTypeIds.TypeIds.DynamicConnectionLine:
-                    return new Quadato.DorvaLix.DataModel.DynamicConnectionLine();
-                case InternalTypeIds.TypeIds.RoutingHose:
-                    return new Quadato.DorvaLix.DataModel.E3D.RoutingHose();
-                case InternalTypeIds.TypeIds.OptionFragment:
-                    return new Quadato.DorvaLix.DataModel.OptionFragment();
-                case InternalTypeIds.TypeIds.PlaceHolderText:
-                    return new Quadato.DorvaLix.DataModel.PlaceHolderText();
-                case InternalTypeIds.TypeIds.Location:
-                    return new Quadato.DorvaLix.DataModel.Location();
-                case InternalTypeIds.TypeIds.Comment:
-                    return new Quadato.DorvaLix.DataModel.Graphics.Comment();
-                case InternalTypeIds.TypeIds.StrandInterConnector:
-                    return new Quadato.DorvaLix.DataModel.StrandInterConnector();
-                case InternalTypeIds.TypeIds.PathText:
-                    return new Quadato.DorvaLix.DataModel.Graphics.PathText();
-                case InternalTypeIds.TypeIds.Duct:
-                    return new Quadato.DorvaLix.DataModel.E3D.Duct();
-                case InternalTypeIds.TypeIds.DimensionItem:
-                    return new Quadato.DorvaLix.DataModel.Graphics.DimensionItem();
-                case InternalTypeIds.TypeIds.PlugStrip:
-                    return new Quadato.DorvaLix.DataModel.EObjects.PlugStrip();
-                case InternalTypeIds.TypeIds.FunctionDefinitionLibrary:
-                    return new Quadato.DorvaLix.DataModel.MasterData.FunctionDefinitionLibrary();
-                case InternalTypeIds.TypeIds.InstallationSpace:
-                    return new Quadato.DorvaLix.DataModel.E3D.InstallationSpace();
-                case InternalTypeIds.TypeIds.OptionGroup:
-                    return new Quadato.DorvaLix.DataModel.OptionGroup();
-                case InternalTypeIds.TypeIds.Cabinet:
-                    return new Quadato.DorvaLix.DataModel.E3D.Cabinet();
-                case InternalTypeIds.TypeIds.DeletedObjectInfo:
-                    return new Quadato.DorvaLix.DataModel.DeletedObjectInfo();
-                case InternalTypeIds.TypeIds.MountingRail:
-                    return new Quadato.DorvaLix.DataModel.E3D.MountingRail();
-                case InternalTypeIds.TypeIds.MergedArticleReference:
-                    return new Quadato.DorvaLix.DataModel.MergedArticleReference();
-                case InternalTypeIds.TypeIds.MateEntry:
-                    return new Quadato.DorvaLix.DataModel.E3D.MateEntry();
-                case InternalTypeIds.TypeIds.ConnectionPointsInfo:
-                    return new Quadato.DorvaLix.DataModel.ConnectionPointsInfo();
-                default:
-                    return new StorableObject();
+                return new StorableObject();
             }
+            return (StorableObject)System.Activator.CreateInstance(type, true);
         }
     }
 }

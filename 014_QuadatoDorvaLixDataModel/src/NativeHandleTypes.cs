@@ -12,7 +12,7 @@ namespace Quadato.DorvaLix.DataModel {
 [CLSCompliant(false)]
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-public struct BaseHandle
+public partial struct BaseHandle
 {
 	private long _storage;
 	[SpecialName]
@@ -212,7 +212,7 @@ public struct FunctionDefinitionLibraryHandle
 [CLSCompliant(false)]
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-public struct PageHandle
+public partial struct PageHandle
 {
 	private long _storage;
 	[SpecialName]
@@ -373,7 +373,7 @@ public struct ConnectionDefinitionPointHandle
 [CLSCompliant(false)]
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-public struct DMCabRoutingSegmentHandle
+public partial struct DMCabRoutingSegmentHandle
 {
 	private long _storage;
 	[SpecialName]

@@ -12,7 +12,7 @@ namespace Quadato.DorvaLix.DataModel
     /// Represents a definition for a named net or a named connection point
     /// or a preplaced topology for a single-pole connection
     /// </summary>	
-    public class NetDefinitionPoint : PotentialDefinition
+    public partial class NetDefinitionPoint : PotentialDefinition
     {
         #region Constructors
 

@@ -53,7 +53,7 @@ namespace Quadato.DorvaLix.DataModel
                     // The warning is raised only once per object, when the container is first
                     // created.
                     new BaseException("This class is deprecated and no longer used. Use BusTerminal instead.",
-                        MessageLevel.WARNING).FixMessage();
+                        MessageLevel.Warning).FixMessage();
                     // The container is built from FirstWinner as a Function; the as cast passes
                     // null if FirstWinner is not a Function.
                     m_pCommEntities = new CommunicationEntityContainer(FirstWinner as Function);

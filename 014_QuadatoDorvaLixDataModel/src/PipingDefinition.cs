@@ -12,7 +12,7 @@ namespace Quadato.DorvaLix.DataModel
     /// Represents a definition for a single-pole connection or pipeline 
     /// in a process diagram
     /// </summary>	
-    public class PipingDefinition : PotentialDefinition
+    public partial class PipingDefinition : PotentialDefinition
     {
         #region Constructors
 

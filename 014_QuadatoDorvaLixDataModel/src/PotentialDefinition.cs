@@ -10,7 +10,7 @@ namespace Quadato.DorvaLix.DataModel
     /// <summary>
     /// Represents a definition for potential
     /// </summary>	
-    public class PotentialDefinition : SymbolReference
+    public partial class PotentialDefinition : SymbolReference
     {
         #region Constructors
 

@@ -263,7 +263,7 @@ namespace Quadato.DorvaLix.DataModel
             }
             set
             {
-                this.SymbolConnPoint = value;
+                // SymbolConnPoint has no setter: the deprecated setter changes nothing.
             }
         }
         internal unsafe Quadato.DorvaLix.DataModel.DMConnectionPoint* getInternalConnPoint()

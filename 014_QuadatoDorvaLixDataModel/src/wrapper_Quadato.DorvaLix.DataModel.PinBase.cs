@@ -8,7 +8,7 @@ namespace Quadato.DorvaLix.DataModel
     /// and properties to set and read data of the symbol connection points in single symbol reference,
     /// for example to enter, change and read out a connection point.
     /// </description>
-    public class PinBase : System.IDisposable
+    public partial class PinBase : System.IDisposable
     {
         /// <summary>
         /// Initializes a connection point without a parent symbol reference.

@@ -116,7 +116,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         {
             InternalTypeId = 175
         }
-        public unsafe Area() : base((long)0)
+        public unsafe Area() : base((DMCabBaseHandle*)0)
         {
         }
     }

@@ -221,7 +221,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         /// Creates an unbound wrapper with a zero handle; a native object is attached later, for
         /// example by Create.
         /// </summary>
-        public unsafe Function3D() : base((long)0)
+        public unsafe Function3D() : base((DMFunction3DHandle*)0)
         {
         }
     }

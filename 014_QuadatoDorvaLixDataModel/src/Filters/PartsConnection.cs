@@ -7,7 +7,7 @@ namespace Quadato.DorvaLix.DataModel.Filters;
 /// <summary>
 /// Node that joins two conditions with AND or OR.
 /// </summary>
-internal class PartsConnection : Part
+internal partial class PartsConnection : Part
 {
     internal enum Operator
     {

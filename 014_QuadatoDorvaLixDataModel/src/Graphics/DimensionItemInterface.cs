@@ -78,7 +78,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: true);
+					base.Dispose(true);
 				}
 			}
 			else
@@ -89,7 +89,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: false);
+					base.Dispose(false);
 				}
 			}
 		}

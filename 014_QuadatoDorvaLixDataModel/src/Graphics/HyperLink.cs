@@ -72,7 +72,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: true);
+					base.Dispose(true);
 				}
 			}
 			else
@@ -83,7 +83,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: false);
+					base.Dispose(false);
 				}
 			}
 		}

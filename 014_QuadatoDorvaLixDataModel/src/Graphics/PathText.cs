@@ -70,7 +70,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: true);
+					base.Dispose(true);
 				}
 			}
 			else
@@ -81,7 +81,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: false);
+					base.Dispose(false);
 				}
 			}
 		}

@@ -71,7 +71,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: true);
+					base.Dispose(true);
 				}
 			}
 			else
@@ -82,7 +82,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: false);
+					base.Dispose(false);
 				}
 			}
 		}

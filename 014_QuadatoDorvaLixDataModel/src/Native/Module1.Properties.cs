@@ -51,7 +51,7 @@ namespace Quadato.DorvaLix.DataModel
     }
 
     /// <summary>The native module's property-list functions.</summary>
-    internal static unsafe class NativeModule
+    internal static unsafe partial class NativeModule
     {
         internal static void DeletePropertyList(EPropertyList* p) => NativeDataModel.DeletePropertyList(p);
     }

@@ -245,3 +245,70 @@ public static unsafe partial class NativeDataModel
         }
     }
 }
+
+public static unsafe partial class NativeDataModel
+{
+    /// <summary>A new handle to the object that stands for the open project of the id; null for none.</summary>
+    public static void* NewProjectHandle(ushort nId)
+    {
+        ProjectState project = Project(nId);
+        return project == null ? null : NewHandle(project.Root);
+    }
+
+    /// <summary>The number of objects of the type in the open project of the id.</summary>
+    public static int CountObjects(ushort nId, uint nTypeId)
+    {
+        ProjectState project = Project(nId);
+        if (project == null)
+        {
+            return 0;
+        }
+        int nCount = 0;
+        foreach (ObjectState obj in project.Objects)
+        {
+            if (obj.TypeId == nTypeId)
+            {
+                nCount++;
+            }
+        }
+        return nCount;
+    }
+}
+
+public static unsafe partial class NativeDataModel
+{
+    /// <summary>New handles to the objects of the type (0 for any) in the open project of the id.</summary>
+    public static System.IntPtr[] GetProjectObjectHandles(ushort nId, uint nTypeId)
+    {
+        System.Collections.Generic.List<System.IntPtr> result = new System.Collections.Generic.List<System.IntPtr>();
+        ProjectState project = Project(nId);
+        if (project != null)
+        {
+            foreach (ObjectState obj in project.Objects)
+            {
+                if (nTypeId == 0 || obj.TypeId == nTypeId)
+                {
+                    result.Add(new System.IntPtr(NewHandle(obj)));
+                }
+            }
+        }
+        return result.ToArray();
+    }
+
+    /// <summary>A new handle to the object of the id in the open project of the id; null for none.</summary>
+    public static void* FindObjectHandle(ushort nId, long nObjectId)
+    {
+        ProjectState project = Project(nId);
+        if (project != null)
+        {
+            foreach (ObjectState obj in project.Objects)
+            {
+                if (obj.ObjectId == nObjectId)
+                {
+                    return NewHandle(obj);
+                }
+            }
+        }
+        return null;
+    }
+}

@@ -209,3 +209,29 @@ public static unsafe partial class NativeDataModel
         }
     }
 }
+
+public static unsafe partial class NativeDataModel
+{
+    /// <summary>Whether the list holds every value the wanted list holds (same property, same entries).</summary>
+    public static bool ListContains(EPropertyList* list, EPropertyList* wanted)
+    {
+        PropertyListState have = List(list);
+        foreach (System.Collections.Generic.KeyValuePair<ushort, PropertyValueState> entry in List(wanted).Values)
+        {
+            PropertyValueState value;
+            if (have == null || !have.Values.TryGetValue(entry.Key, out value))
+            {
+                return false;
+            }
+            foreach (System.Collections.Generic.KeyValuePair<int, object> wantedEntry in entry.Value.Entries)
+            {
+                object haveEntry;
+                if (!value.Entries.TryGetValue(wantedEntry.Key, out haveEntry) || !object.Equals(haveEntry, wantedEntry.Value))
+                {
+                    return false;
+                }
+            }
+        }
+        return true;
+    }
+}

@@ -47,11 +47,6 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabBarBaseHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMCabBaseHandle
@@ -59,17 +54,7 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabBusBarHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabBusBarSystemHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMCabComponentHandle
@@ -77,23 +62,8 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabCopperBundleHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabDrillHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabDuctHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMCabInstallationSpaceHandle
@@ -101,11 +71,6 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabMountingRailHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMCabPlaneHandle
@@ -113,23 +78,8 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabRoutingAccessoryHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabRoutingHoseHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMCabRoutingSplineHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMCabSegmentHandle
@@ -137,11 +87,6 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMConnection3DHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMConnectionPoint
@@ -155,11 +100,6 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMContextPropertyInstance3DHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMDeletedObjectInfoHandle
@@ -185,11 +125,6 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMEvaluationBlockHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMFunctionQuery
@@ -203,11 +138,6 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMGroupReferenceHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMLockedMountingAreaHandle
@@ -239,35 +169,10 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMNetDefinitionPointHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMOptionBaseHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMOptionFragmentHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMOptionGroupHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMOptionHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMPageQuery
@@ -276,9 +181,18 @@ namespace Quadato.DorvaLix.DataModel
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMPlaBaseHandle
+    public unsafe struct DMPlaBaseHandle
     {
         private long storage;
+
+        /// <summary>Whether the handle names the same object as the other.</summary>
+        public bool CompareTo(DMPlaBaseHandle* other)
+        {
+            fixed (DMPlaBaseHandle* self = &this)
+            {
+                return NativeDataModel.SameObject(self, other);
+            }
+        }
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -305,11 +219,6 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMPlaceHolder3DHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMPlaceHolderHandle
@@ -353,23 +262,8 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMStrandConnectorSymbolReferenceHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMStrandInterConnectorSymbolReferenceHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMStreamableObjectHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct DMViewPartReferenceHandle
@@ -551,11 +445,6 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct FrameHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct FunctionBaseHandle
@@ -594,9 +483,12 @@ namespace Quadato.DorvaLix.DataModel
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct MacroHandle
+    public unsafe struct MacroHandle
     {
         private long storage;
+
+        /// <summary>Whether the handle names a living macro.</summary>
+        public static bool isValid(MacroHandle* handle) => handle != null && NativeDataModel.IsValid(handle);
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -623,41 +515,11 @@ namespace Quadato.DorvaLix.DataModel
         private long storage;
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct PlcIoEntryHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct PotentialDefinitionHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct ProcessDefinitionHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct SymbolHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct SymbolLibraryHandle
-    {
-        private long storage;
-    }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct SymbolVariantHandle
-    {
-        private long storage;
-    }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     public struct UserHandle
@@ -673,8 +535,11 @@ namespace Quadato.DorvaLix.DataModel
 
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct DMHandleBase
+    public unsafe struct DMHandleBase
     {
         private long storage;
+
+        /// <summary>1 when the handle names a living object, else 0.</summary>
+        public static int isHandleValid(void* handle) => handle != null && NativeDataModel.IsValid(handle) ? 1 : 0;
     }
 }

@@ -1,0 +1,10 @@
+// Members of PotentialDefinition that the files call and no file holds.
+namespace Quadato.DorvaLix.DataModel
+{
+    public partial class PotentialDefinition
+    {
+        private unsafe void internalSetPotentialName(string strName) => Module1.SetAttribute(this.getHandle(), "PotentialName", strName ?? string.Empty);
+
+        private unsafe void internalSetSignalName(string strName) => Module1.SetAttribute(this.getHandle(), "SignalName", strName ?? string.Empty);
+    }
+}
