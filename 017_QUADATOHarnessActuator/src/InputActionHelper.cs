@@ -1,4 +1,3 @@
-using QUADATO.Harness.Actuator.Actions;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables;

@@ -8,12 +8,10 @@ using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ImportExport;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Core.Graphicals;
-using QUADATO.Harness.Core.Exchange.Logger;
 using QUADATO.Harness.Core.SymbolDerivation;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.ExceptionServices;
-using QUADATO.Harness.Core.Exceptions;
 using System;
 using QUADATO.Harness.Core.Settings;
 

@@ -2,19 +2,12 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Core.Controls.Scene3D;
-using QUADATO.Harness.Core.Logic.Import;
 using QUADATO.Harness.Core.SymbolDerivation;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Boundaries;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Geometries;
-using QUADATO.Harness.MathLib.Logic;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.MathLib.Utils.Base;
-using QUADATO.Harness.Core.Services.Scene3D;
-using QUADATO.Harness.Core.Services.Scene3D.Base;
 using System.Security;
 
 namespace QUADATO.Harness.ImportExport

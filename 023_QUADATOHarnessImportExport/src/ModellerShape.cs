@@ -1,4 +1,3 @@
-using QUADATO.Harness.MathLib.Boundaries;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Geometries;
 using System;

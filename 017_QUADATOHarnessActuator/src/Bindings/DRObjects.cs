@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Aspects;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.ProjectCore;

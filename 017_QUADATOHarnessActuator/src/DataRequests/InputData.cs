@@ -6,7 +6,6 @@ using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Library.Collections;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Topology.Physical3D;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.GraphicsControls;

@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
@@ -21,7 +20,7 @@ using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.IoC;
-using QUADATO.Harness.ImportExport.Modeller;
+using static QUADATO.Harness.ImportExport.Modeller;
 using QUADATO.Harness.Actuator.Commands.Designer;
 using QUADATO.Harness.Actuator.Commands.CableDrawing;
 using QUADATO.Harness.Core.Graphicals;
@@ -31,8 +30,6 @@ using System.Windows.Forms;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Graphics.Selection;
-using QUADATO.Harness.Graphics.Graphics.Interactive;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.PositionAlgorithm;
 #endregion Using directives
 
 namespace QUADATO.Harness.Actuator.DataRequests

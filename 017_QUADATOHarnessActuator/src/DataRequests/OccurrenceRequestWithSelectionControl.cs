@@ -14,7 +14,6 @@ using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Occurrences;
 
 using QUADATO.Harness.Actuator.Commands.Designer;
 using QUADATO.Harness.Actuator.Operators.InputOperators.Selection;

@@ -20,7 +20,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSup
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.PositionAlgorithm;
 
 #endregion Using directives
 

@@ -1,4 +1,3 @@
-using QUADATO.Harness.Core.Operators;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Actuator.Operators.Lib3D;

@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl;
-using QUADATO.Harness.Core.DataStructures.MimicModel;
 using QUADATO.Harness.Graphics.Interfaces;
 
 namespace QUADATO.Harness.Actuator.DataRequests

@@ -13,7 +13,6 @@ using QUADATO.Harness.Core.Library.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Primitives.Forms;
-using QUADATO.Harness.Primitives.Previews;
 using QUADATO.Harness.Primitives.Utils;
 using QUADATO.Harness.ProjectCore;
 

@@ -8,7 +8,6 @@ using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.Primitives.Grids.FlexGrid.Binders;
-using QUADATO.Harness.Primitives.Grids.FlexGrid.Extensions;
 using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.Primitives.Forms;
 using QUADATO.Harness.Primitives.Utils;

@@ -5,7 +5,6 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
-using QUADATO.Harness.Graphics.Geometrics.MetaGeometries;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables;

@@ -8,13 +8,11 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
-using QUADATO.Harness.Graphics.Geometrics.MetaGeometries;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
-using Primitives.Settings;
 
 
 namespace QUADATO.Harness.Actuator.Operators

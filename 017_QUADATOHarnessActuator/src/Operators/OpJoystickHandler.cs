@@ -3,7 +3,6 @@ namespace QUADATO.Harness.Actuator.Operators
    using System;
    using QUADATO.Harness.Graphics.GraphicsControls;
    using QUADATO.Harness.Graphics.Operators;
-   using QUADATO.Harness.Common.WinAPI;
    using QUADATO.Harness.Core;
    using QUADATO.Harness.Core.Settings;
    using QUADATO.Harness.MathLib;

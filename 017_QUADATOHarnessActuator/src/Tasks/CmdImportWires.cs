@@ -5,27 +5,22 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.ImportExport;
-using QUADATO.Harness.ImportExport.Modeller.ImportExport;
 using QUADATO.Harness.PlatformCore.P8Objects;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Supports;
 using System.Linq;
 using System;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Actuator.Commands.Designer.CmdD3DPlaceCableBase;
+using static QUADATO.Harness.Actuator.Commands.Designer.CmdD3DPlaceCableBase;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Actuator.Assembly;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Wires;
-using QUADATO.Harness.Graphics.Scenes.Interfaces;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.UIFactory;
-using QUADATO.Harness.Actuator.Commands.Designer.CmdD3DPlaceCableForked;
+using static QUADATO.Harness.Actuator.Commands.Designer.CmdD3DPlaceCableForked;
 
 namespace QUADATO.Harness.Actuator.Tasks
 {

@@ -3,7 +3,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences;
 using QUADATO.Harness.API.Occurrences.Nailboard;
-using QUADATO.Harness.API.Styling.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib.Styling;
 using HPD = QUADATO.Harness.ProjectCore.Occurrences.Nailboard;

@@ -7,7 +7,6 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Settings.Common;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
-using QUADATO.Harness.API.Commands;
 
 namespace QUADATO.Harness.API.Common
 {

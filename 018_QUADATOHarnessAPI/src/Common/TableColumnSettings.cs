@@ -1,6 +1,5 @@
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.ProjectPeripherals.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using HPromise = QUADATO.Harness.ProjectCore;
 

@@ -16,7 +16,6 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.Report.Binders;
 using System;
 using System.Linq;
 using System.Reflection;

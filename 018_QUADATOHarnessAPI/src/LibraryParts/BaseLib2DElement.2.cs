@@ -1,4 +1,3 @@
-using QUADATO.Harness.API.Enums;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Library;

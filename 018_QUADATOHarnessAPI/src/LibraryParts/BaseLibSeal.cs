@@ -1,6 +1,5 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.DataStructures;
-using QUADATO.Harness.API.Enums;
 using QUADATO.Harness.API.Internal.Factories;
 using QUADATO.Harness.API.LibraryParts.Interfaces;
 using QUADATO.Harness.Core.LibEntities;

@@ -10,7 +10,6 @@ using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.CableDrawing;
 using QUADATO.Harness.Actuator.Commands.Designer;
-using QUADATO.Harness.ProjectCore.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Actuator.Commands.Common;

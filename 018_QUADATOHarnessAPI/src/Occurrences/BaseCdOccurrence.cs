@@ -10,7 +10,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.CableDrawing;
 using QUADATO.Harness.Actuator.Commands.Common;
-using QUADATO.Harness.ProjectCore.Interfaces;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;

@@ -8,7 +8,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Internal.Factories;
-using QUADATO.Harness.API.Internal.Wrappers.CommonWrappers;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core.Events;

@@ -1,6 +1,5 @@
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.Report;
 
 namespace QUADATO.Harness.API.Settings
 {

@@ -1,7 +1,6 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Settings.Common;
-using QUADATO.Harness.Drawing;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;

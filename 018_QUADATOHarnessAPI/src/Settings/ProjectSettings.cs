@@ -4,7 +4,6 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Nailboard;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.Report;
 using HpdProjectSettings = QUADATO.Harness.Core.Settings.ProjectSettings;
 
 namespace QUADATO.Harness.API.Settings

@@ -1,6 +1,5 @@
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Graphics;
 using QUADATO.Harness.API.Settings.Common;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib;

@@ -1,7 +1,6 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Graphics;
 using QUADATO.Harness.API.Settings.Common;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib;

@@ -1,9 +1,7 @@
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Graphics.Selection;
-using QUADATO.Harness.EventsEx.Selection;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using System;

@@ -1,8 +1,6 @@
-using QUADATO.Harness.Common.Properties;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Computation;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Utils;

@@ -1,11 +1,9 @@
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Common.Properties;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Computation;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.GraphicsControls;

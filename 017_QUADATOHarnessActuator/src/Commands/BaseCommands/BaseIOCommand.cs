@@ -1,7 +1,6 @@
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Common.IO;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Graphics.GraphicsControls;
 

@@ -1,16 +1,11 @@
-using QUADATO.Harness.Actuator.Actions;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Graphics.Extensions;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Single;
 using QUADATO.Harness.Graphics.Selection;
-using QUADATO.Harness.EventsEx.Selection;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.MathLib;

@@ -1,6 +1,5 @@
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.IO.Reporting;
 
 namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 {

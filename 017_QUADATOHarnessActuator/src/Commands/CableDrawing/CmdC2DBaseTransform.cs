@@ -11,7 +11,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.Core.Relations;
 using System.Linq;
-using QUADATO.Harness.ProjectCore.OccurrencesLists;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Actuator.Operators;
@@ -21,15 +20,11 @@ using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Actuator.Operators.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.ProjectCore.ReferenceObjects;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.Occurrences.Lib2D;
 using QUADATO.Harness.Actuator.Commands.Nailboard;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Actuator.Operators.Common;
-using QUADATO.Harness.Actuator.Commands.CommonOcc.CopyPasteHandlers;
 
 namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 {

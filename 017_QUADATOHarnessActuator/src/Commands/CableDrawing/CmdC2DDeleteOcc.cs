@@ -8,7 +8,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Primitives.ImportExport;
 
 namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 {

@@ -4,7 +4,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Exceptions;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;

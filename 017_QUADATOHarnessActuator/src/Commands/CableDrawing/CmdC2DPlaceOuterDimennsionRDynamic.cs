@@ -1,5 +1,4 @@
 using System.Linq;
-using QUADATO.Harness.Commands;
 
 using LRS = QUADATO.Harness.Common.LrsSystem.LRS;
 using QUADATO.Harness.ProjectCore.Occurrences;
@@ -8,10 +7,8 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Actuator.Commands.Common2D;
-using QUADATO.Harness.Actuator.Operators.Dimensioning;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Exceptions;
 
 namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 {

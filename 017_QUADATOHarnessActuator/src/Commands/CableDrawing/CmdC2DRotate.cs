@@ -5,7 +5,6 @@ using QUADATO.Harness.Actuator.Operators.CableDrawing;
 using QUADATO.Harness.Actuator.Operators.Lib2D;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.Properties;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;

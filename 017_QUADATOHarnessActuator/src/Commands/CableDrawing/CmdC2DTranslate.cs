@@ -1,7 +1,6 @@
 using QUADATO.Harness.Actuator.Commands.Nailboard;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Common.Commands;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;

@@ -5,7 +5,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Commands;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Controls;
@@ -17,11 +16,8 @@ using QUADATO.Harness.Primitives.ActuatorControls.Transform2D;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Graphics.Renderables.OrganizeUnits;
 using QUADATO.Harness.Graphics.Selection;
-using QUADATO.Harness.Graphics.DrawingTypes;
 using System.Windows.Forms;
-using QUADATO.Harness.Common.Commands.ViewManipulator;
 
 
 namespace QUADATO.Harness.Actuator.Commands.CableDrawing

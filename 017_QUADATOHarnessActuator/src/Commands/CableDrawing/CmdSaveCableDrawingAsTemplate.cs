@@ -2,7 +2,6 @@ using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.ProjectCore.IO;
 
 namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 {

@@ -1,8 +1,6 @@
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Database;
-using QUADATO.Harness.ProjectCore.Occurrences.OccProps;
 
 namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 {

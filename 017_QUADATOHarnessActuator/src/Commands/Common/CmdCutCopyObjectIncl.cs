@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
-using QUADATO.Harness.Actuator.Managers;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Events;
 using QUADATO.Harness.Core.LibEntities;

@@ -10,7 +10,6 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Graphics.GraphicsControls.Events;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
-using QUADATO.Harness.Actuator.Managers;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Events;

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
-using QUADATO.Harness.Common.Structures;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Graphics.GraphicsControls;

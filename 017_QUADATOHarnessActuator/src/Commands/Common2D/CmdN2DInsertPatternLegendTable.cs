@@ -1,17 +1,14 @@
 using QUADATO.Harness.Actuator.Operators.Nailboard;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Math;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Common.Nailboard;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Fiber.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using static QUADATO.Harness.ProjectCore.DrawAttributeNames_Nailboard2D;
 

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Math;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Graphics.Renderables.Common;

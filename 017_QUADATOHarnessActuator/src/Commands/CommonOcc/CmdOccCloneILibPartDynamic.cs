@@ -1,6 +1,5 @@
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Actuator.Commands.Designer;
-using QUADATO.Harness.Core.Commands.Designer;
 using QUADATO.Harness.MathLib;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using QUADATO.Harness.Actuator.Commands.Recordable;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
@@ -13,7 +12,7 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.OccBundle;
+using static QUADATO.Harness.ProjectCore.Occurrences.Designer.OccBundle;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
 

@@ -15,7 +15,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.DataStructures;
-using QUADATO.Harness.Core.DataStructures.PointStructures;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Hierarchy;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Organization.Support;

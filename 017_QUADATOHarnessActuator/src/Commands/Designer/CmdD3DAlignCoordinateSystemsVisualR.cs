@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Actuator.Commands.Lib;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Graphics.GraphicsControls;

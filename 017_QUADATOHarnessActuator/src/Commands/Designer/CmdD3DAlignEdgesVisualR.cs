@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Actuator.Commands.Lib;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.Curves;
 using QUADATO.Harness.ProjectCore;
 
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Actuator.Commands.Lib;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
@@ -9,7 +8,6 @@ using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.Curves;
 using QUADATO.Harness.ProjectCore;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Constants;
 using QUADATO.Harness.Common.Exceptions;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
@@ -12,15 +11,12 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.IO.Import.Modeller;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Algorithms;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Functions;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.PlatformCore.Trace;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

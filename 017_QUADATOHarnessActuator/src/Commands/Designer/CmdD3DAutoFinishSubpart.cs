@@ -1,4 +1,3 @@
-using QUADATO.Harness.ProjectCore.FlexWires;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -1,16 +1,10 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using QUADATO.Harness.Actuator.Commands.Annotations;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Actuator.Commands.Designer.Apply;
 using QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities;
-using QUADATO.Harness.Actuator.Commands.Designer.Managing;
-using QUADATO.Harness.Actuator.Commands.Interfaces;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
-using QUADATO.Harness.Actuator.Commands.Lib3D.View;
-using QUADATO.Harness.Actuator.Commands.MyEnvironment;
 using QUADATO.Harness.Actuator.Operators;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
@@ -22,21 +16,14 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Renderables.Auxiliary;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Services;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Components.Designer;
-using QUADATO.Harness.ProjectCore.Components.QReport;
-using QUADATO.Harness.ProjectCore.CstrSettings;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using QUADATO.Harness.ProjectCore.QReport;
-using QUADATO.Harness.Services.Interfaces;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -1,20 +1,15 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using QUADATO.Harness.Actuator.Commands.Annotations;
-using QUADATO.Harness.Actuator.Commands.Interfaces;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
-using QUADATO.Harness.Actuator.Operators.Lib3D.Base3DConstructWithHelpers;
+using static QUADATO.Harness.Actuator.Operators.Lib3D.Base3DConstructWithHelpers;
 using QUADATO.Harness.Actuator.Operators.Lib3D.Construction;
-using QUADATO.Harness.Actuator.Operators.Lib3D.Text;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Common.Commands;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Graphics.Renderables.Auxiliary;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
@@ -23,7 +18,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using QUADATO.Harness.Common.Serialization;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -4,7 +4,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.OccProducts.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Common;

@@ -15,7 +15,7 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.RouteManager;
+using static QUADATO.Harness.ProjectCore.Occurrences.Designer.RouteManager;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

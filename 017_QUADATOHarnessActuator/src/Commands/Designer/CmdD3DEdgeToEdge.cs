@@ -10,7 +10,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.Graphics.Renderables.Auxiliary;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
 using QUADATO.Harness.Graphics.Renderables.Common;
 

@@ -1,9 +1,7 @@
 using QUADATO.Harness.Actuator.Commands.Lib3D;
-using QUADATO.Harness.Actuator.Commands.Workspace;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Exchange;
-using QUADATO.Harness.Core.Exchange.Logger;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Interfaces;

@@ -16,8 +16,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Actuator.DialogComps;
-using QUADATO.Harness.Actuator.Operators.Common;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;

@@ -1,19 +1,12 @@
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Actuator.UI;
-using QUADATO.Harness.Actuator.Operators.Controls;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using SDG = QUADATO.Harness.Actuator.Features;
-using QUADATO.Harness.ProjectCore.OccProducts.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Graphics.Controls;
-using QUADATO.Harness.Graphics.Features;
-using QUADATO.Harness.Graphics.Features.Interfaces;
-using QUADATO.Harness.Graphics.Primitives;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Graphics;

@@ -9,7 +9,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.OccProducts.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 
 using QUADATO.Harness.Core;
@@ -20,11 +19,9 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Actuator.Commands.Common;
-using QUADATO.Harness.ProjectCore.RelationActions;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Actuator.Extensions;
 using QUADATO.Harness.Actuator.Commands.Designer.Import;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

@@ -1,37 +1,21 @@
 using System;
 using System.Linq;
-using QUADATO.Harness.Core.PartEntities;
 using QUADATO.Harness.Core.Library.Interfaces;
-using QUADATO.Harness.ImportExport.Graphics;
-using QUADATO.Harness.ProjectCore.LibraryPart.FlatSimple;
-using QUADATO.Harness.ProjectCore.Occurrences.NonDesigner;
-using QUADATO.Harness.ProjectCore.Organization.Maintainer;
-using QUADATO.Harness.ProjectCore.Organization.NonDesigner;
-using QUADATO.Harness.ProjectCore.Organization.Commands.LibraryParts;
 
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.CoreEntities;
-using QUADATO.Harness.Core.EnvDefinition;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.Services;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ImportExport;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.LibraryPart.Hierarchical;
-using QUADATO.Harness.ProjectCore.LibraryPart.Lines;
-using QUADATO.Harness.ProjectCore.LibraryPart.Schematics;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using QUADATO.Harness.ProjectCore.Organization.Designer.PartSelection;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.Organization.Support.CommandData;
-using QUADATO.Harness.Primitives.Collection;
 
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Operators.Lib3D;

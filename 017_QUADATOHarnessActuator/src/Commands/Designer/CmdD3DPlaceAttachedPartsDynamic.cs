@@ -8,12 +8,8 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Organization.Comparers;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.UserChangeInterfaces;
-using QUADATO.Harness.ProjectCore.Utils;
-using QUADATO.Harness.ProjectCore.Visualization;
 using System.Linq;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

@@ -11,22 +11,14 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.Commands.Switch;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
-using QUADATO.Harness.ProjectCore.UserChangeInterfaces;
-using QUADATO.Harness.Core.Data;
-using QUADATO.Harness.ProjectCore.Organization.Basis;
-using QUADATO.Harness.ProjectCore.Organization.Comparers;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.Organization.Workdesk;
-using QUADATO.Harness.ProjectCore.Visualization;
 using static QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer.Input;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

@@ -5,20 +5,16 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.ImportExport.Modeller;
-using QUADATO.Harness.ImportExport.Modeller.CmdParams;
+using static QUADATO.Harness.ImportExport.Modeller;
 using QUADATO.Harness.Graphics.Renderables;
-using QUADATO.Harness.Graphics.Renderables.Text3d;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.Graphics.Utils;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Device;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.StdProviders.Part.CommandsParam;
 using System.Drawing.Drawing2D;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer {

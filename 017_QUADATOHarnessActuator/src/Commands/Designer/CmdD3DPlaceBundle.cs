@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
-using QUADATO.Harness.Actuator.Commands.Designer.PlaceCommands;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Common;

@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.WinForms.Common;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;

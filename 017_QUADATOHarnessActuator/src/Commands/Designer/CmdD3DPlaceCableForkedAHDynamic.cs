@@ -4,7 +4,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Graphics.Primitives;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;

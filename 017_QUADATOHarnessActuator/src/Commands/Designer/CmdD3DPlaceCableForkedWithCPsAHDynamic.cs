@@ -4,8 +4,6 @@ using System.Linq;
 
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.Organization.Support.InsertionData;
-using QUADATO.Harness.ProjectCore.Commands.Processor;
 
 using QUADATO.Harness.Actuator.Commands.Designer.Import;
 using QUADATO.Harness.Common.Extensions;
@@ -16,7 +14,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Lists;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.PlatformCore.CommonUtilities;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

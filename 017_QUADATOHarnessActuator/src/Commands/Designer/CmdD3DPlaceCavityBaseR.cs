@@ -1,9 +1,7 @@
-using Quadato.DorvaLix.DataModel.Graphics.HOOPS;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Primitives.Geometry;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

@@ -1,11 +1,9 @@
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
-using QUADATO.Harness.Primitives.Geometry;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.LibEntities;
-using Quadato.DorvaLix.DataModel.Graphics.HOOPS;
 using QUADATO.Harness.Actuator.DataRequests;
 using Quadato.DorvaLix.HEServices;
 using QUADATO.Harness.Core.Common;

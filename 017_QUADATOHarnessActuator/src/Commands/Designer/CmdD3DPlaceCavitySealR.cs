@@ -1,16 +1,13 @@
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
-using QUADATO.Harness.Primitives.Geometry;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities;
-using Quadato.DorvaLix.DataModel.Graphics.HOOPS;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
 using System.Linq;
-using QUADATO.Harness.Primitives.Geometry.ObjectPresenters;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

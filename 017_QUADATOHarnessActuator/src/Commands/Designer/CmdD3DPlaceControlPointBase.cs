@@ -21,16 +21,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     using QUADATO.Harness.Graphics.Renderables.Workdesk;
     using QUADATO.Harness.Graphics.Selection;
     using QUADATO.Harness.MathLib;
-    using QUADATO.Harness.MathLib.Collections.Supermarket;
     using QUADATO.Harness.MathLib.Interpolation.Flat;
-    using QUADATO.Harness.MathLib.Masks;
     using QUADATO.Harness.MathLib.Utils;
     using QUADATO.Harness.ProjectCore;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
     using QUADATO.Harness.ProjectCore.Organization.Support;
-    using QUADATO.Harness.Common.Algorithms;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -19,7 +19,6 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
-using QUADATO.Harness.Core.XMLSerializerOptions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

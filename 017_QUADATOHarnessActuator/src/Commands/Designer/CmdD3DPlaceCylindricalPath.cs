@@ -22,7 +22,6 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.Workdesk.R3DDimensionalHelper;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;

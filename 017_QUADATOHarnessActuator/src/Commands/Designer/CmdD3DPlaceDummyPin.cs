@@ -7,9 +7,7 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
-using QUADATO.Harness.Core.Selection;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Scenes;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.ProjectCore;
@@ -20,7 +18,6 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Graphics.Renderables;
-using QUADATO.Harness.Graphics.Renderables.Designer;
 using QUADATO.Harness.Graphics.Selection;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

@@ -7,17 +7,13 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.Text3d;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.ChildLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Device;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.StdProviders.Part.CommandsParam;
 using System.Drawing.Drawing2D;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer {

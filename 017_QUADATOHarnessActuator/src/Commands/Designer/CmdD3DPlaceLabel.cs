@@ -13,7 +13,6 @@ using QUADATO.Harness.ProjectCore.Organization.Support;
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {
     using QUADATO.Harness.ProjectCore;
-    using QUADATO.Harness.ProjectCore.Graphics.Primitives.Designer;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Organization.Support;

@@ -4,7 +4,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Graphics.Primitives.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 

@@ -1,13 +1,11 @@
 using System.Linq;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Graphics.Primitives.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Organization.Designer;
-    using QUADATO.Harness.ProjectCore.Graphics.Primitives.Designer;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Organization.Support;
 

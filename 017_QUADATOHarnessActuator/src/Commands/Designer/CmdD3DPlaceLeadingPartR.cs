@@ -1,18 +1,15 @@
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.RiskActions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.ProjectCore.Graphics.Primitives.Designer;
 using QUADATO.Harness.Core.LibEntities;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
@@ -22,7 +19,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     using QUADATO.Harness.Common;
     using QUADATO.Harness.Core.Commands;
     using QUADATO.Harness.Core.Commands.Interfaces;
-    using QUADATO.Harness.Core.Config;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Organization.Support;

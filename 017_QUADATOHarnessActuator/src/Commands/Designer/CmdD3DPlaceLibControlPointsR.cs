@@ -5,25 +5,19 @@ using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.Plugins.Calculations;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Renderables;
-using QUADATO.Harness.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Graphics.Renderables;
-using QUADATO.Harness.Graphics.Renderables.Designer;
-using QUADATO.Harness.Graphics.Scenes;
 using QUADATO.Harness.Primitives.ActionControls;
 using QUADATO.Harness.Core.Commands.Interfaces;
-using QUADATO.Harness.Primitives.LrsInterpreter;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

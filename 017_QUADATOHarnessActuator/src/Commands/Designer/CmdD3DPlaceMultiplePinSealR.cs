@@ -1,4 +1,3 @@
-using Quadato.DorvaLix.DataModel.Graphics.HOOPS;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Commands.Recordable;
@@ -6,7 +5,6 @@ using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Primitives.Geometry;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

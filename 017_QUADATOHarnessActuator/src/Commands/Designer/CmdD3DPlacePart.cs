@@ -1,5 +1,4 @@
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Graphics.Primitives.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

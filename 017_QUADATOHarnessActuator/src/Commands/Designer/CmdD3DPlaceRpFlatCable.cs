@@ -1,11 +1,9 @@
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.Actuator.Operators.Designer;
-using QUADATO.Harness.Block;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Interfaces.SettingsServices;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Primitives.ActionControls;

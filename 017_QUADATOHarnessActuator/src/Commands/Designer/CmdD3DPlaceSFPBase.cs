@@ -11,7 +11,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Commands.SessionMessaging;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.CommonOperations;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;

@@ -8,7 +8,6 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Routing;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System.Linq;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer.PredefinedData;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.LibEntities;
@@ -10,7 +9,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.Actuator.Commands.Designer.PartsAndSheeting;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

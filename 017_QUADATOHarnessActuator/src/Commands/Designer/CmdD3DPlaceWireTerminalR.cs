@@ -10,7 +10,6 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.ProjectCore.Utils.Linq;
 using QUADATO.Harness.Actuator.DataRequests;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

@@ -7,7 +7,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Support;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Core;

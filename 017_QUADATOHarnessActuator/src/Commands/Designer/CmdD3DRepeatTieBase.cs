@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using QUADATO.Harness.Core.Commands.Components;
 
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore;
@@ -13,9 +12,7 @@ using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.ProjectCore.Connectivity;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.ProjectCore.Connectivity.Designer;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -32,7 +32,6 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.Graphics.Selection;
-using QUADATO.Harness.ProjectCore.Occurrences.Constructors;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Commands.Components;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
-using QUADATO.Harness.Actuator.ViewModel;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Helpers;
 using QUADATO.Harness.Core.Events;
 using static QUADATO.Harness.Actuator.Views.Dialogs.MessageBoxDialogView;
 using QUADATO.Harness.ProjectCore.Occurrences;

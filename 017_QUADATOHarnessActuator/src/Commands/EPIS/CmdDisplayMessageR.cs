@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using QUADATO.Harness.Actuator.DataRequests;
-using QUADATO.Harness.AppCore.Extension;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
@@ -12,16 +11,10 @@ using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Core.Controls.Interfaces;
-using QUADATO.Harness.Core.EPIS.Integration.SCode.MessageManager;
-using QUADATO.Harness.Core.EPIS.Interception;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Session.Sessions;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Organization.DataInterchange.AutoMapper.TargetModels.HRN;
-using QUADATO.Harness.Scripting;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {

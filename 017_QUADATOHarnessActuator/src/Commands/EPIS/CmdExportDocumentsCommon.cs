@@ -7,16 +7,10 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
-using QUADATO.Harness.Core.Controls.Interfaces;
 using QUADATO.Harness.Core.EPIS;
-using QUADATO.Harness.Core.EPIS.Contracts;
-using QUADATO.Harness.Core.EPIS.Extensions;
-using QUADATO.Harness.Core.EPIS.Queries;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Session.Sessions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.StdProviders.EPIS.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {

@@ -2,7 +2,6 @@ using QUADATO.Harness.Actuator.Commands.EPIS.Interfaces;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.EPIS;
-using QUADATO.Harness.Core.Session.Sessions;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {

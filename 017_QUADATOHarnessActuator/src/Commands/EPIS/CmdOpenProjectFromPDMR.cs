@@ -8,7 +8,6 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.Utils;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Collector;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Settings;

@@ -1,6 +1,5 @@
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Collector;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Collector;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.ImportExport;

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Collector;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Actuator.Commands.EPIS.HelperCommands;

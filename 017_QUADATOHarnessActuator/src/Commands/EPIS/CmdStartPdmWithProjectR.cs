@@ -1,6 +1,5 @@
 using QUADATO.Harness.Actuator.Commands.EPIS.HelperCommands;
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Collector;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.ProjectCore;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using QUADATO.Harness.Actuator.Commands.EPIS.HelperCommands;
 using QUADATO.Harness.Actuator.Commands.Project;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Collector;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Settings;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using QUADATO.Harness.Actuator.Commands.EPIS.Recordable;
-using QUADATO.Harness.Actuator.Commands.Recordable.Project;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.Core.Commands.Interfaces;
@@ -10,18 +8,9 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Core.Controls.Interfaces;
 using QUADATO.Harness.Core.EPIS;
-using QUADATO.Harness.Core.EPIS.Contracts;
-using QUADATO.Harness.Core.EPIS.Progress;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.AppCore.Extension;
-using QUADATO.Harness.AppCore.Progress;
-using QUADATO.Harness.AppCore.Selection;
-using QUADATO.Harness.ProjectCore.Commands.Undo;
-using QUADATO.Harness.ProjectProcess.FlexClipboard;
-using QUADATO.Harness.Scripting;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {

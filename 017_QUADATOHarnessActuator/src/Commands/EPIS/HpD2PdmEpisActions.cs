@@ -4,8 +4,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Core.Controls.Interfaces;
-using QUADATO.Harness.StdProviders.EPIS.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {

@@ -10,7 +10,6 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Core.Properties.Property;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.GraphicsControls;

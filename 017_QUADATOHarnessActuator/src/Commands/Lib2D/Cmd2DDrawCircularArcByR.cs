@@ -6,7 +6,6 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Style;
 using System;
 using System.Collections.Generic;
 using Action = QUADATO.Harness.Common.Actions.Action;

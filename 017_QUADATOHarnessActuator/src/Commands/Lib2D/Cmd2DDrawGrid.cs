@@ -7,7 +7,6 @@ using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Actuator.Operators.Lib2D;
-using QUADATO.Harness.Actuator.UICustomizations;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Actuator.Operators;
@@ -16,7 +15,6 @@ using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Graphics.Renderables.Symbols2D;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib2D
 {

@@ -6,12 +6,10 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Actuator.Operators.Lib2D;
-using QUADATO.Harness.Actuator.UICustomizations;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Graphics.Renderables.Symbols2D;
 using QUADATO.Harness.Core;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib2D

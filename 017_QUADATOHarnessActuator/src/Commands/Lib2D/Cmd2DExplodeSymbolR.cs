@@ -5,28 +5,18 @@ using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.BasicMath;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Support;
-using QUADATO.Harness.Graphics.Shapes;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Primitives.Forms;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.LogFile;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Core.Selection;
-using QUADATO.Harness.Graphics.Renderables.Import.Nfpl;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Actuator.DataRequests;
-using QUADATO.Harness.Actuator.Commands.Lib2D.Tools;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Actuator.Interfaces;
-using QUADATO.Harness.Graphics.Renderables.Enums;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.WingedEdge;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib2D
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Actuator.Commands.Common;
-using QUADATO.Harness.Actuator.Commands.Interfaces;
 using QUADATO.Harness.Actuator.Operators.Lib2D;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Graphics.GraphicsControls;

@@ -2,7 +2,6 @@ using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Modules;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.SymbolDerivation;
 using QUADATO.Harness.Graphics;

@@ -9,7 +9,6 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Graphics.Importers;
 using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables;

@@ -1,14 +1,12 @@
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Core.Core;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.ExposedActions;
 using QUADATO.Harness.Common;
 using System.Collections.Generic;
 using System.Linq;

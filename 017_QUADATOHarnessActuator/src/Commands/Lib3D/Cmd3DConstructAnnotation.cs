@@ -6,7 +6,6 @@ using System.Drawing;
 
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Common.ActionsManager;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
@@ -17,7 +16,6 @@ using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Primitives.ActionControls;
-using QUADATO.Harness.Primitives.ActionControls.Icons;
 using QUADATO.Harness.Primitives.Editors;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Actuator.Operators.Lib3D.Construction;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Core.Entities;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Commands;
@@ -12,13 +11,8 @@ using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Primitives.Renderables;
-using QUADATO.Harness.Primitives.Renderables.Primitive3D;
-using QUADATO.Harness.ReferenceStorage;
-using QUADATO.Harness.Primitives.Renderables.Other;
 
 using QUADATO.Harness.Actuator.Operators;
-using QUADATO.Harness.Actuator.Operators.ShapingOperators;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Actuator.Operators.Lib3D.Construction;

@@ -5,7 +5,6 @@ using System.Drawing;
 
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Common.ActionsManager;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
@@ -14,7 +13,6 @@ using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Primitives.ActionControls;
-using QUADATO.Harness.Primitives.ActionControls.Icons;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Actuator.Operators.Lib3D.Construction;
 using QUADATO.Harness.Actuator.Operators.Lib3D;

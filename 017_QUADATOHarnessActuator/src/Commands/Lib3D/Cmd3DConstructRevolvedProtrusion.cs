@@ -7,7 +7,6 @@ using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.UI;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;

@@ -8,7 +8,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Graphics.Renderables.Shapes;
 using QUADATO.Harness.Graphics.Selection;
 using System.Text;
 using QUADATO.Harness.Graphics.Geometrics;

@@ -28,9 +28,6 @@ using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.StdProviders.HelperClasses;
-using QUADATO.Harness.StdProviders.MasterData.Storage.Importers;
-using QUADATO.Harness.StdProviders.MasterData.Storage.StorageHelpers;
 using QUADATO.Harness.StdProviders.SqlCommon.SqlHelpers;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib3D

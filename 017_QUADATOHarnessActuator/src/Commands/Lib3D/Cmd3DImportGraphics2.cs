@@ -4,7 +4,6 @@ using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.Exchange;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Graphics.Importers;
 using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using System;

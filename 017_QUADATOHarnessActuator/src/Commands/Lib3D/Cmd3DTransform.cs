@@ -20,7 +20,6 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 	using Harness.Graphics.Selection;
 	using Harness.Common.LrsSystem;
 	using Harness.Primitives.ActionControls;
-	using Harness.Graphics.Renderables.Lib3D.R3DCoordinateSystem;
 	using Harness.Common.Extensions;
 	using Harness.Core.Relations;
 	using Harness.Actuator.Commands.Common;

@@ -23,7 +23,6 @@ using QUADATO.Harness.Graphics.Serializers;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.Primitives.Utils;
-using QUADATO.Harness.StdProviders.HelperClasses;
 using QUADATO.Harness.StdProviders.MasterData;
 using QUADATO.Harness.StdProviders.SqlCommon.SqlHelpers;
 using QUADATO.Harness.StdProviders.Storage;

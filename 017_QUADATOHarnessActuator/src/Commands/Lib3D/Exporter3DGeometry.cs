@@ -5,7 +5,6 @@ using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Utils;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Exchange;
-using QUADATO.Harness.Core.Exchange.Logger;
 using QUADATO.Harness.Exchange;
 using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Common;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.LibEntities.Lib3D;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.Geometrics;

@@ -8,7 +8,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Actuator.Commands.Common2D;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.Core.Utilities;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities.Enums;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Core.Undo;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;

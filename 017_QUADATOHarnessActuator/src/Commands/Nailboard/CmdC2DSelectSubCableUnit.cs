@@ -1,10 +1,8 @@
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
-using QUADATO.Harness.Actuator.Commands.Primitives;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Actuator.Operators.Nailboard;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Configurations;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;

@@ -13,44 +13,23 @@ using QUADATO.Harness.Actuator.Operators;
 using QUADATO.Harness.Actuator.Operators.Lib2D;
 using QUADATO.Harness.Actuator.Operators.Nailboard;
 using QUADATO.Harness.Core.Commands.Interfaces;
-using QUADATO.Harness.Core.Common.Events;
-using QUADATO.Harness.Core.CommandBuilder;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Graphics.Materials;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Lib2D;
-using QUADATO.Harness.MathLib.Primitives;
-using QUADATO.Harness.PlatformCore.PropertyReflectionEditor;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.CommandBuilder;
-using QUADATO.Harness.ProjectCore.CommandBuilders;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Props;
 using QUADATO.Harness.Actuator.Operators;
-using QUADATO.Harness.MathLib.Debug;
-using QUADATO.Harness.StdProviders.Primitives.Graphics2D;
 using QUADATO.Harness.Primitives.ActuatorControls.Transform2D;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Actuator.Command;
-using QUADATO.Harness.Core.CommandBuilder;
 using QUADATO.Harness.Primitives.ActionControls;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.ProjectCore.Occurrences.Layer;
-using QUADATO.Harness.Graphics.Renderables.Schematics;
-using QUADATO.Harness.Core.Props.UnitPropConverters;
-using QUADATO.Harness.ProjectCore.CommandBuilders.Pool;
-using QUADATO.Harness.ProjectCore.Relations.OccRelActions.Lib2D.DynamicCreation;
 
 using CommandData = System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, object>>;
-using QUADATO.Harness.ProjectCore.Occurrences.Body;
-using QUADATO.Harness.Primitives.PrimitivesFactory;
 
 namespace QUADATO.Harness.Actuator.Commands.Nailboard
 {

@@ -13,7 +13,6 @@ using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.ProjectCore.DataExchange;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ImportExport;
 using static QUADATO.Harness.ImportExport._2DProjectExchangeTypes;

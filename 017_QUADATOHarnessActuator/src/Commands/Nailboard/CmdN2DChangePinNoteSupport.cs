@@ -3,7 +3,6 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Common;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;

@@ -1,16 +1,12 @@
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Actuator.Tools.Commency;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Controlers;
-using QUADATO.Harness.Graphics.Dim2DRenderables;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Graphics.Styling;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;

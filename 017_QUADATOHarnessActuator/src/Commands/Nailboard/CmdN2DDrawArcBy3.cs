@@ -1,29 +1,18 @@
 using QUADATO.Harness.Actuator.Commands.Lib2D;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.Graphics.Controlers;
-using QUADATO.Harness.Graphics.Dim2DRenderables;
-using QUADATO.Harness.Graphics.Layout;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Operators;
 using System.Windows.Forms;
 using static QUADATO.Harness.ImportExport._2DProjectExchangeTypes;
-using QUADATO.Harness.Graphics.Locks;
 using QUADATO.Harness.MathLib;
 using static QUADATO.Harness.ImportExport.BaseProjectExchangeTypes;
-using QUADATO.Harness.Graphics.Renderables.Common.Attributes;
-using QUADATO.Harness.Graphics.Renderables.Common.Attributes.Lib2D;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Graphics.Snap;
-using QUADATO.Harness.Graphics.Styling;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.ProjectCore.Tools.Rendering2D;
-using QUADATO.Harness.Graphics.ScreenAdornerWnds;
-using QUADATO.Harness.Actuator.Tools.Commency;
 using QUADATO.Harness.Core.Relations;
 
 namespace QUADATO.Harness.Actuator.Commands.Nailboard

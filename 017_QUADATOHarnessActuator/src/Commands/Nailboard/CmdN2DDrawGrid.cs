@@ -1,5 +1,4 @@
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Actuator.Commands.Base;
 using QUADATO.Harness.Actuator.Commands.Lib2D;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;

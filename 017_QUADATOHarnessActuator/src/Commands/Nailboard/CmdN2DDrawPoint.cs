@@ -1,6 +1,5 @@
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Actuator.Commands.Lib2D;
-using QUADATO.Harness.Actuator.Sections.Base;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Primitives;

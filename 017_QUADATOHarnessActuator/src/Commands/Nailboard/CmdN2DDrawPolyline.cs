@@ -1,8 +1,6 @@
 using QUADATO.Harness.Core.Relations;
 
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Graphics.Overlays;
-using QUADATO.Harness.Graphics.Renderables.Common.Polylines;
 
 using OpCreateEventArgs = QUADATO.Harness.Graphics.Operators.OpCreateEventArgs<QUADATO.Harness.Graphics.Renderables.Common.IRenderable>;
 

@@ -1,24 +1,17 @@
 using QUADATO.Harness.Core.Relations;
 
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Graphics.Overlays;
-using QUADATO.Harness.Graphics.Renderables.Common.Polylines;
 
 using OpCreateEventArgs = QUADATO.Harness.Graphics.Operators.OpCreateEventArgs<QUADATO.Harness.Graphics.Renderables.Common.IRenderable>;
 
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Shapes;
 
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.Curves;
-using QUADATO.Harness.MathLib.Geometry;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Graphics.Renderables.Primitives;
 
-using QUADATO.Harness.Graphics.Renderables.Primitives.LinePattern;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Actuator.Commands.Lib2D;
 

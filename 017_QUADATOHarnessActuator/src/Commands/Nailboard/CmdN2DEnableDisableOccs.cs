@@ -1,5 +1,4 @@
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.CommandBuilder;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 

@@ -1,4 +1,3 @@
-using QUADATO.Harness.MathLib.Geometry;
 
 using QUADATO.Harness.Graphics.GraphicsControls;
 

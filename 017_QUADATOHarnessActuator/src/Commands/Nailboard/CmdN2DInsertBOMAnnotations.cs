@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Core.Commands.Interfaces;
-using QUADATO.Harness.Core.Events.EventArguments;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
@@ -10,7 +9,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
-using QUADATO.Harness.ProjectCore.Tools.Miscellaneous;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Actuator.Commands.Nailboard;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.Common2D;
-using QUADATO.Harness.Actuator.Strategies.Project._2D.Placement.Occurrences;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib;

@@ -11,8 +11,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.Structures;
-using QUADATO.Harness.Common.WinAPI;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Graphics.GraphicsControls;

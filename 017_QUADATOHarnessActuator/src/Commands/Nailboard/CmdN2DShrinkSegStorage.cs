@@ -1,11 +1,9 @@
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.CommandBuilder;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using System.Collections.Generic;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.CommandBuilders;
 
 
 namespace QUADATO.Harness.Actuator.Commands.Nailboard

@@ -1,5 +1,5 @@
 using QUADATO.Harness.Actuator.Commands.Designer.Import;
-using QUADATO.Harness.Actuator.DataRequests.FilePathRequest;
+using static QUADATO.Harness.Actuator.DataRequests.FilePathRequest;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.IoC;

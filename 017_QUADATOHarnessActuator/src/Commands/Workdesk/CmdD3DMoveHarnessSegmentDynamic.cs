@@ -4,7 +4,6 @@ using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Graph;
-using QUADATO.Harness.ProjectCore.Occurrences.BaseExtensions;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.HarnessPathGraph;
 using QUADATO.Harness.ProjectCore;

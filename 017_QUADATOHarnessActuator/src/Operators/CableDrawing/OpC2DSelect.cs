@@ -16,7 +16,6 @@ using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Common.Primitives;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;

@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.Configuration;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Utils;
@@ -11,7 +10,6 @@ using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Interpolation.Flat;
 using QUADATO.Harness.MathLib.Lists;
-using QUADATO.Harness.MathLib.Primitives;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;

@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.Configuration;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Utils;
@@ -10,7 +9,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Interpolation.Flat;
-using QUADATO.Harness.MathLib.Primitives;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;

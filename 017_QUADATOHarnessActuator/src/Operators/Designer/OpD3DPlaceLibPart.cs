@@ -15,7 +15,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.DataHolders;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Extensions;
+using static QUADATO.Harness.ProjectCore.Extensions;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;

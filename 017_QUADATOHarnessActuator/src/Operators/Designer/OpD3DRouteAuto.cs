@@ -1,17 +1,14 @@
 #region Using directives
 
-using QUADATO.Harness.Actuator.WireConnectVisual;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Primitives3d;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core;
 using OccCavity = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCavity;
 using OccCrimp = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCrimp;
-using QUADATO.Harness.UI.UndoRedo;
 using QUADATO.Harness.PlatformCore;
 
 #endregion

@@ -2,16 +2,13 @@
 
 using System;
 using System.Linq;
-using QUADATO.Harness.Actuator.WireConnectVisual;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives3d;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.UI.UndoRedo;
 using QUADATO.Harness.PlatformCore;
 using OccCavity = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCavity;
 

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Core; using ContextTypes = QUADATO.Harness.Core.EventHandlerContextTypes;
-using QUADATO.Harness.Core.Keys;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.ProjectCore;
 using System;

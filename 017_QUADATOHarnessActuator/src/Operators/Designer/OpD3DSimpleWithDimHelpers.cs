@@ -1,5 +1,4 @@
 using QUADATO.Harness.Actuator.Operators.Workdesk;
-using QUADATO.Harness.Graphics.Operators.EditDialog;
 using QUADATO.Harness.Graphics.Renderables.Workdesk;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;

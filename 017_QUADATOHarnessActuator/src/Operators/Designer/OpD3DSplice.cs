@@ -6,20 +6,13 @@ using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.Lib3D.Shapes;
-using QUADATO.Harness.Graphics.Renderables.MeshManipulation;
-using QUADATO.Harness.Graphics.Renderables.MeshObjects;
 using QUADATO.Harness.Graphics.Renderables.Workdesk;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.MathLib.Surfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.StdProviders.Components;
-using QUADATO.Harness.StdProviders.Helpers;
-using QUADATO.Harness.Graphics.GraphicsBase;
 
 namespace QUADATO.Harness.Actuator.Operators.Designer
 {

@@ -4,7 +4,6 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.MeshObjects;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;

@@ -1,25 +1,18 @@
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Eventing;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
-using QUADATO.Harness.MathLib.FlexGrid;
 using QUADATO.Harness.MathLib.Geometries;
-using QUADATO.Harness.MathLib.Helpers;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Core.TypeInfo;
-using QUADATO.Harness.Graphics.Commands.MUI;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Core.Actions;
 using System.Windows.Forms;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Core.Forms;
 using QUADATO.Harness.Core.Settings;
 
 namespace QUADATO.Harness.Actuator.Operators.Lib2D

@@ -1,9 +1,6 @@
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Operators;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Graphics.Renderables.Common.Support;
-using QUADATO.Harness.Graphics.Renderables.Inputs;
 
 namespace QUADATO.Harness.Actuator.Operators.Lib2D
 {

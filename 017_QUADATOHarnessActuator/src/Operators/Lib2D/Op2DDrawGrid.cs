@@ -4,7 +4,6 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
-using QUADATO.Harness.Graphics.Renderables.Helper;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.MathLib;

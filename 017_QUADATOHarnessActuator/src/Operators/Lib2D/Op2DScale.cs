@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics;

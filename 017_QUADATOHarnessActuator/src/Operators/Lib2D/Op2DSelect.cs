@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QUADATO.Harness.Graphics.Commands;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -9,7 +8,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.MathLib.Visitors;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Events;
 using XForms = System.Windows.Forms;

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Operators;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Common;
@@ -12,5 +11,6 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
     /// </summary>
     public delegate void Op2DModifyObjectEventHandler(object sender, EventArgs<R2DGripPoint> e);
     public delegate void Op2DModifyingObjectEventHandler(object sender, EventArgs<R2DGripPoint> e);
-    public delegate void Op2DTransformObjectEventHandler(object sender, System.EventArgs e);
+    // Stands twice: the built copy is in Operators/Lib2D/Op2DBaseTransform.cs.
+    // public delegate void Op2DTransformObjectEventHandler(object sender, System.EventArgs e);
 }

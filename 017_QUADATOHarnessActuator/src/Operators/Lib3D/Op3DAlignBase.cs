@@ -8,7 +8,6 @@ using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Hardware;
 
 namespace QUADATO.Harness.Actuator.Operators.Lib3D {
     /// <summary>

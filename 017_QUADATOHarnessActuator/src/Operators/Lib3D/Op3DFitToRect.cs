@@ -1,6 +1,5 @@
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Components;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.GraphicsControls;
 

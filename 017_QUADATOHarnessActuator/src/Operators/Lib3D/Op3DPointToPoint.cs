@@ -6,7 +6,8 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 	using QUADATO.Harness.Graphics.Renderables.Common;
 	using QUADATO.Harness.MathLib;
 
-	public delegate bool OpObjectSelectingEventHandler(object sender, IRenderable renderable);
+	// Stands twice: the built copy is Operators/Lib3D/OpObjectSelectingEventHandler.cs.
+	// public delegate bool OpObjectSelectingEventHandler(object sender, IRenderable renderable);
 
 	/// <summary>
 	/// Picks two key points: the first one fixes the object being moved, and the second is the

@@ -5,7 +5,6 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 	using System.Windows.Forms;
 
 	using QUADATO.Harness.Core;
-	using QUADATO.Harness.Graphics.Data;
 	using QUADATO.Harness.Graphics.GraphicsControls;
 	using QUADATO.Harness.Graphics.Operators;
 	using QUADATO.Harness.Graphics.Renderables;

@@ -8,7 +8,6 @@ using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.Errors;
 
 namespace QUADATO.Harness.Actuator.Operators.Nailboard
 {

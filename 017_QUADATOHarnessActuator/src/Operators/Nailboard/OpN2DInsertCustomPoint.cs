@@ -12,7 +12,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.ProjectCore.Files;
 
 namespace QUADATO.Harness.Actuator.Operators.Nailboard
 {

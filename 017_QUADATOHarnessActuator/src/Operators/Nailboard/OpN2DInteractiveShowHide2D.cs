@@ -4,7 +4,6 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
     using QUADATO.Harness.Actuator.Commands.CommonOcc;
     using QUADATO.Harness.Core;
     using QUADATO.Harness.Core.Commands;
-    using QUADATO.Harness.Graphics.MathLib.Primitives;
     using QUADATO.Harness.Graphics.Operators;
     using QUADATO.Harness.Graphics.Renderables.Common;
     using QUADATO.Harness.MathLib.Styling;

@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Operators.Lib2D;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Commands;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.MisApp;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Actions.Symbol2DActions;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Primitives;
-using QUADATO.Harness.Resources;
 
 namespace QUADATO.Harness.Actuator.Operators.Nailboard {
   /// <summary>

@@ -5,9 +5,6 @@ using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Workdesk;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Connectivity;
-using QUADATO.Harness.ProjectCore.Technics;
-using QUADATO.Harness.ProjectCore.Specs;
 using QUADATO.Harness.Primitives;
 
 namespace QUADATO.Harness.Actuator.Operators.Nailboard

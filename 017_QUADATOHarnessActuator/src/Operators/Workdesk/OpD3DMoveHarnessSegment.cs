@@ -15,7 +15,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.HarnessPathGraph;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
-using QUADATO.Harness.ProjectCore.Settings.GlobalSettings;
 
 namespace QUADATO.Harness.Actuator.Operators.Workdesk
 {

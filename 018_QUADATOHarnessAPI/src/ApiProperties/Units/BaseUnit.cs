@@ -2,7 +2,6 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.StringComparer;
 using QUADATO.Harness.Core.Props;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using QUADATO.Harness.API.Attributes;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Library;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using QUADATO.Harness.API.Attributes;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Library;

@@ -1,5 +1,4 @@
 using QUADATO.Harness.API.Common;
-using QUADATO.Harness.API.DataStructures.DataStructureConverters;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.Core.Common;

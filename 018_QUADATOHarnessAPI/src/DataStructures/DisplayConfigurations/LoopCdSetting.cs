@@ -5,7 +5,6 @@ using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Components;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems;
 
 namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations

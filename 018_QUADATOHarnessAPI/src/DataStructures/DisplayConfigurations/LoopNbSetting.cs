@@ -4,7 +4,6 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Components;
 
 namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 {

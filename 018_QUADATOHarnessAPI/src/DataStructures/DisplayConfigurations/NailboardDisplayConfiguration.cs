@@ -7,8 +7,6 @@ using System;
 using System.Linq;
 
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.DataStructures.Ribbon;
-using QUADATO.Harness.API.DataStructures.Helpers;
 using QUADATO.Harness.API.Common;
 
 namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations

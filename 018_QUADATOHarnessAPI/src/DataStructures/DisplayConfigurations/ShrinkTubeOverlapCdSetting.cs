@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Components;
 using System.Drawing;
 
 namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations

@@ -9,7 +9,7 @@ using SettingItemBase = QUADATO.Harness.ProjectCore.DisplayConfigurations.Common
 using HpdSpiderDiagram = QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems.SpiderDiagramSettings;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
-using QUADATO.Harness.API.Common.Extensions;
+using static QUADATO.Harness.API.Common.Extensions;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.DataStructures.Appearance;
-using QUADATO.Harness.API.DataStructures.Attributes;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal.Factories;
 using QUADATO.Harness.API.LibraryParts;

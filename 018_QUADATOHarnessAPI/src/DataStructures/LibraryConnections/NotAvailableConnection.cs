@@ -1,5 +1,4 @@
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.Exceptions;
 
 
 namespace QUADATO.Harness.API.DataStructures.LibraryConnections

@@ -1,7 +1,6 @@
 using System.Drawing;
 using QUADATO.Harness.API;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.Primitives.Styling;
 using HpDColor = QUADATO.Harness.MathLib.Styling.FlexColor;
 using HpDRPCableDefinition = QUADATO.Harness.Core.DataStructures.RPCableDefinition;
 using QUADATO.Harness.API.Internal;

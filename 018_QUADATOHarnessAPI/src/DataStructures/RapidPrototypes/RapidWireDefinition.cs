@@ -1,7 +1,6 @@
 using System.Drawing;
 using QUADATO.Harness.API;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.Primitives.Styling;
 using HpDColor = QUADATO.Harness.MathLib.Styling.FlexColor;
 using HPDRPWireDefinition = QUADATO.Harness.Core.DataStructures.RPWireDefinition;
 using QUADATO.Harness.API.Internal;

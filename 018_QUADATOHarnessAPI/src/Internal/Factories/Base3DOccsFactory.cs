@@ -1,17 +1,12 @@
-using QUADATO.Harness.API.Internal.Factories.Occs;
 using QUADATO.Harness.API.Occurrences;
-using QUADATO.Harness.Occurrences.Designer.Tools;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.ProjectCore.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.ThreeD;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
-using QUADATO.Harness.ProjectCore.Workdesk;
 using OccLabel = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccLabel;
 
 namespace QUADATO.Harness.API.Internal.Factories

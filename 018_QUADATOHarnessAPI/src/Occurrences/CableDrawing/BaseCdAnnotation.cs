@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Commands;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;

@@ -14,7 +14,6 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
   using QUADATO.Harness.ProjectCore;
   using QUADATO.Harness.ProjectCore.Occurrences;
   using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-  using QUADATO.Harness.ProjectCore.Occurrences.Cultures;
 
   /// <summary>
   /// BaseCdDrawableOccurrence class represents graphic occurrences in cable drawing document.

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using QUADATO.Harness.API.DataStructures;
 using System.Linq.Expressions;
-using QUADATO.Harness.API.Occurrences.Graphical;
-using QUADATO.Harness.API.Common.Extensions;
+using static QUADATO.Harness.API.Common.Extensions;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.ApiProperties;

@@ -7,7 +7,6 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     using QUADATO.Harness.API;
     using QUADATO.Harness.API.ApiProperties;
     using QUADATO.Harness.API.Exceptions;
-    using QUADATO.Harness.API.Extension;
     using QUADATO.Harness.API.Interfaces;
     using QUADATO.Harness.API.Internal;
     using QUADATO.Harness.API.Occurrences.Interfaces;

@@ -8,7 +8,6 @@ using System.Reflection;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.Report;
 using System.Collections.Generic;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
@@ -22,7 +21,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Shared.Annotation;
 using ApiFont = QUADATO.Harness.API.Settings.Common.ApiFont;
 
 #endregion

@@ -2,17 +2,11 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
     using DataStructures;
     using DataStructures.Appearance;
-    using Enums;
     using Exceptions;
-    using Expressions;
     using Interfaces;
-    using MathLib.ImmutableCollections;
     using ProjectCore;
     using ProjectCore.Occurrences.CableDrawing;
     using ProjectCore.Occurrences.CableDrawing.Enums;
-    using ProjectCore.Occurrences.CableDrawing.Interfaces;
-    using ProjectCore.Occurrences.Enums;
-    using ProjectCore.Occurrences.Structs;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

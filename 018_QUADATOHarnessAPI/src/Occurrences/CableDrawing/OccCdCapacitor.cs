@@ -1,6 +1,6 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
-using QUADATO.Harness.API.Common.Extensions;
+using static QUADATO.Harness.API.Common.Extensions;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core.Props;
@@ -9,18 +9,15 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using QUADATO.Harness.API.SharedTypes.Properties.PropertyExtensions;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.API.Interfaces;
 using HpdApi = QUADATO.Harness.API.Common.Api;
-using QUADATO.Harness.API.Occurrences.Interfaces.Graphical;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.API.Occurrences.Interfaces.MountingDevices;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {

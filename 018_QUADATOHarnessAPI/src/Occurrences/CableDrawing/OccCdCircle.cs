@@ -1,6 +1,5 @@
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.DataAccessHandling;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Exceptions;
@@ -18,7 +17,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using QUADATO.Harness.API.ApiProperties.Common;
 using System.Drawing;
 using QUADATO.Harness.MathLib.Styling;
 

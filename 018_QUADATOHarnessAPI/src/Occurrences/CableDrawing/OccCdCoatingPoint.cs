@@ -1,15 +1,12 @@
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.DataAccessHandling;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.ProjectCore.Occurrences.DevProject;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using OccurrenceInterfaces = QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Lines;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.Occurrences;
@@ -20,8 +17,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using QUADATO.Harness.API.ApiProperties.Common;
-using QUADATO.Harness.MathLib.Validity;
 using OccCCoatingPoint = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCCoatingPoint;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing

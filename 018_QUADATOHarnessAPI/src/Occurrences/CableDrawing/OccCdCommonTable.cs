@@ -6,17 +6,14 @@ using System.Drawing.Design;
 
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
-using QUADATO.Harness.API.Common.Extensions;
+using static QUADATO.Harness.API.Common.Extensions;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Occurrences.Graphical;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Occurrences.Connections;
 using QUADATO.Harness.API.Occurrences;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.DataStructures.DrawingTables;
-using QUADATO.Harness.API.SharedTypes.Properties;
 using HpdApi = QUADATO.Harness.API.Common.Api;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
@@ -27,7 +24,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.API.Interfaces;
-using QUADATO.Harness.API.Occurrences.Interfaces.Graphical;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {

@@ -1,11 +1,8 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.CoreProps;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Occurrences.DataStructures;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Types.Pin;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using static QUADATO.Harness.API.CoreProps.OccPropertyAccessProvider;
 using static QUADATO.Harness.API.CoreProps.ParametricRegenerationPreferences;

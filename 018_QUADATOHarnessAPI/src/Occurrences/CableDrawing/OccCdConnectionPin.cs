@@ -1,11 +1,9 @@
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.DataAccessHandling;
 using QUADATO.Harness.API.DataStructures;
 using OccurrenceInterfaces = QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.DevProject;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Exceptions;
@@ -15,7 +13,6 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;
 using ProjProps = QUADATO.Harness.ProjectCore.Props;
-using QUADATO.Harness.API.ApiProperties.Common;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {

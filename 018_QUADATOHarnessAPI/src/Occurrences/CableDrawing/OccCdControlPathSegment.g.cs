@@ -10,25 +10,18 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.GeometricObjects;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Occurrences.CableDrawing;
-using QUADATO.Harness.CableDrawing;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.MathLib.Lists;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Managers;
-using QUADATO.Harness.Core.EPProperties;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.CableDrawing.DI.Factories;
-using QUADATO.Harness.Core.Props.Units;
 using CD = QUADATO.Harness.CableDrawing;
 using Point2 = QUADATO.Harness.MathLib.Point2;
 using OccCControlPathSegment = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCControlPathSegment;
-using QUADATO.Harness.API.Custom_Attributes;
 
 
 

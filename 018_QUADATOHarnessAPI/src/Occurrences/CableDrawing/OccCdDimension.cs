@@ -23,7 +23,6 @@ using System.Reflection;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Graphics.Drawing.Shapes;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils.Dimensions;
 

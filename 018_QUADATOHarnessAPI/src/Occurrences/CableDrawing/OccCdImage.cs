@@ -17,7 +17,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.BaseCableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using CommonCore = QUADATO.Harness.API.Common;
 using CoreProps = QUADATO.Harness.Core.Props;

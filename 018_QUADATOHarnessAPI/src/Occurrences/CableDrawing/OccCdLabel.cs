@@ -16,11 +16,8 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal;
-using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Docks;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.API.Commands;
-using QUADATO.Harness.ProjectCore.Occurrences.BaseFunctions;
 using HpdOcc = QUADATO.Harness.ProjectCore.Occurrences;
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {

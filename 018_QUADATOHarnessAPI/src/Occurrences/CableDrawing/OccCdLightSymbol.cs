@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using QUADATO.Harness.API.ApiProperties.Font;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Common;

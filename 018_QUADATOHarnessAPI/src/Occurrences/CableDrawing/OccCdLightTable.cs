@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
-using QUADATO.Harness.API.ApiProperties.Font;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Common;

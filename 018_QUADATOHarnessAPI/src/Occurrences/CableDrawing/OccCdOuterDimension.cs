@@ -9,7 +9,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
     using QUADATO.Harness.API.ApiProperties;
     using QUADATO.Harness.API.Common.Enums;
-    using QUADATO.Harness.API.Common.Validations;
+    using static QUADATO.Harness.API.Common.Validations;
     using QUADATO.Harness.API.Exceptions;
     using QUADATO.Harness.API.Internal;
     using QUADATO.Harness.API.Occurrences.Interfaces;

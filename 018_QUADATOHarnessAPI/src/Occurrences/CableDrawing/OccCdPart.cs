@@ -2,11 +2,9 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.Common.CommandFramework;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Domain;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
@@ -16,15 +14,10 @@ using System.ComponentModel;
 using System.Linq;
 
 using QUADATO.Harness.API.Common;
-using QUADATO.Harness.Core.Domain;
-using QUADATO.Harness.ProjectCore.Props;
-using QUADATO.Harness.API.Common.Exceptions;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Occurrences.Interfaces.Definition;
 using System.Reflection;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;
-using QUADATO.Harness.Interaction;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {

@@ -1,8 +1,6 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.CoreProps;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Occurrences.DataStructures;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;

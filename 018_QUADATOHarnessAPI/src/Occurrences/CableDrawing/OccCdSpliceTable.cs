@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal;
-using QUADATO.Harness.API.Occurrences.Common;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;

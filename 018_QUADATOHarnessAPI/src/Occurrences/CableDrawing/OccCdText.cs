@@ -6,7 +6,6 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     using System.Linq;
     using Common;
     using Common.Enums;
-    using Common.Transaction;
     using Exceptions;
     using Interfaces;
     using Internal;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.CoreProps;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Occurrences.Interfaces;

@@ -1,4 +1,3 @@
-using QUADATO.Harness.API.CoreProps;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 

@@ -1,5 +1,4 @@
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Core.Exceptions;
 
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {

@@ -1,5 +1,4 @@
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Core.Exceptions;
 using QUADATO.Harness.API.LibraryParts;
 
 namespace QUADATO.Harness.API.Occurrences.Interfaces

@@ -1,7 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
     using ApiProperties;
-    using ApiPropertys;
     using Common.Enums;
     using DataStructures;
     using Settings.Common;

@@ -1,7 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
     using ApiProperties;
-    using ApiPropertys;
     using DataStructures;
     /// <summary>
     /// A 2Darc inside the 2DPage

@@ -2,7 +2,6 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
     using ApiProperties;
     using DataStructures.Appearance;
-    using InterfaceExceptions;
 
     /// <summary>
     /// Occurrence of a bundle

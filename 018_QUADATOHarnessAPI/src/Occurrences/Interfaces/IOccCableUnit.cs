@@ -1,7 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
     using ApiProperties;
-    using InterfaceExceptions;
     using Projects.Documents;
     using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
     using System.Collections.Generic;
     using ApiProperties;
-    using InterfaceExceptions;
 
     /// <summary>
     /// Occurrence of a complex entity

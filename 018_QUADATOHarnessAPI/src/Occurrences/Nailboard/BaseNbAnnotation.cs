@@ -14,8 +14,6 @@ using QUADATO.Harness.API.Settings.Common;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Events;
-using QUADATO.Harness.Core.Layers;
-using QUADATO.Harness.Core.Nailboard;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib;

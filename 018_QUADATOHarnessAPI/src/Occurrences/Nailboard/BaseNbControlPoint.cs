@@ -22,7 +22,6 @@ using QUADATO.Harness.Core.Props;
 using System.Reflection;
 using System.ComponentModel;
 using System.Linq.Expressions;
-using QUADATO.Harness.API.Occurrences.Nailboard.Internal;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {

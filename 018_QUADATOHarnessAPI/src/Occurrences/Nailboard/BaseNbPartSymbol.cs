@@ -3,7 +3,6 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.Enums.PropertyAndAttributes;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.LibraryParts;
@@ -15,7 +14,7 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.API.Common.Extensions;
+using static QUADATO.Harness.API.Common.Extensions;
 using HpdEnums = QUADATO.Harness.ProjectCore.Occurrences.Enums;
 using PropertyAttributes = QUADATO.Harness.Core.Props.PropertyAttributes;
 using System;

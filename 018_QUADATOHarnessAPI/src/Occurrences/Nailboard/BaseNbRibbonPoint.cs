@@ -13,7 +13,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.API.Occurrences.Nailboard.Internal;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Common;
 

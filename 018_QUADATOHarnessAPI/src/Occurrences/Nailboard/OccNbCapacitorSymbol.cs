@@ -1,10 +1,9 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.Validations;
+using static QUADATO.Harness.API.Common.Validations;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal;
-using QUADATO.Harness.API.Occurrences.Enums;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;

@@ -6,7 +6,6 @@ using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;
-using QUADATO.Harness.Core.Occurrences.Uids;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.ProjectCore;

@@ -6,20 +6,13 @@ using System.Linq.Expressions;
 
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.DataStructures.DrawingTables;
-using QUADATO.Harness.API.DataStructures.DrawingTables.Baseclasses;
-using QUADATO.Harness.API.DataStructures.DrawingTables.Columns;
-using QUADATO.Harness.API.Drawing;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Nailboard.DrawingTables;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Geometry;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Configurations;
-using QUADATO.Harness.ProjectCore.Database.Transaction;
-using QUADATO.Harness.ProjectCore.Graphical;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 

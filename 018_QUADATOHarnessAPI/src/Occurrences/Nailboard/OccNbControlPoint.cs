@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using QUADATO.Harness.API;
-using QUADATO.Harness.API.Attributes;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Internal;

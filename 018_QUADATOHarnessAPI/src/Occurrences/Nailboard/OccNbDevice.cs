@@ -1,5 +1,4 @@
 using QUADATO.Harness.API;
-using QUADATO.Harness.API.Attributes;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;

@@ -12,15 +12,10 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Core.Props.Base;
-using QUADATO.Harness.Core.Props.Base.SubElements;
-using QUADATO.Harness.MathLib.Geometry2D;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.StaticSolid;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.ProjectCore.Order;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {

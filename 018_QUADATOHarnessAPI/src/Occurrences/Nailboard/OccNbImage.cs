@@ -5,8 +5,6 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Schematics.IO;
-using QUADATO.Harness.Core.UndoRedo.Commands;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,7 +1,6 @@
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.Core.UndoRedo.Commands;
 using CoreOccurrence = QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard

@@ -8,8 +8,6 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Geometry.Interfaces;
-using QUADATO.Harness.API.Geometry.Series;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Occurrences.Interfaces;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using QUADATO.Harness.API.ApiGeometry;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;

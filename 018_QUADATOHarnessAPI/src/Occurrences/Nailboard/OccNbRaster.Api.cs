@@ -18,7 +18,6 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 

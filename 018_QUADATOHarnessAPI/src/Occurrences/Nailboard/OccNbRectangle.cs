@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.DataStructures;
-using QUADATO.Harness.API.Helper;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Exceptions;
 using System;
@@ -18,8 +17,6 @@ using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.API.Occurrences.Interfaces.Misc;
-using QUADATO.Harness.Primitives.ValueTypes;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {

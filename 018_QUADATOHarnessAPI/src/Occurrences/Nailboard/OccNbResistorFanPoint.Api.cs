@@ -2,10 +2,7 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Settings.Common;
-using QUADATO.Harness.MathLib.Transform;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.Graphics.Fonts;
-using QUADATO.Harness.MathLib.Geometry;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Primitives;
 

@@ -6,24 +6,19 @@ using System.Reflection;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.Obsolete;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Settings.Common;
-using QUADATO.Harness.API.Settings.Enums;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Core.Enums.Settings;
 using QUADATO.Harness.Core.Events;
-using QUADATO.Harness.Core.Occurrences.Interfaces.Nailboard;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.BaseTypes;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
-using QUADATO.Harness.API.Occurrences.Enum;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.Graphics.Visual.Interfaces;
 using QUADATO.Harness.MathLib.Styling;
 using ExpectedOccType=QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNCableForkShield;
 using System.Linq;
@@ -28,7 +26,6 @@ using QUADATO.Harness.API.ApiProperties;
 
 using System.Linq.Expressions;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.API.ApiCommands;
 using QUADATO.Harness.API.Common;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard

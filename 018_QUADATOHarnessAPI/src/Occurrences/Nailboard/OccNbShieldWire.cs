@@ -4,11 +4,8 @@ using System.Linq;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.Obsolete;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.Core.Enums.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Occurrences.BaseTypes;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard

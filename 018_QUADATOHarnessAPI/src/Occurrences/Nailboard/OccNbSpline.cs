@@ -9,7 +9,6 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Resources;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props;
@@ -17,8 +16,6 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.ProjectStructure;
-using QUADATO.Harness.ProjectCore.Occurrences.Wires;
 using DataProperties = QUADATO.Harness.API.ApiProperties;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard

@@ -9,8 +9,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
-using QUADATO.Harness.Core.Undo;
-using QUADATO.Harness.ProjectCore.Undo.Occurrences;
 using QUADATO.Harness.API.ApiProperties;
 using System.ComponentModel;
 using QUADATO.Harness.Common;

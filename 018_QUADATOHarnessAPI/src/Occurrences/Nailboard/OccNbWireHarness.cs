@@ -1,5 +1,4 @@
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Attributes;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.DataStructures;

@@ -4,13 +4,11 @@ using System.ComponentModel;
 using System.Drawing;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
-using QUADATO.Harness.API.Common.Documentation;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Settings.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.CS.Documentation.Annotations;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 

@@ -1,13 +1,11 @@
 using System.ComponentModel;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
-using QUADATO.Harness.API.Common.Documentation;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Plugins.Core;
 using ProjectCore = QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.CS.Documentation.Annotations;
 using System;
 using System.Collections.Generic;
 using HpdApiValidations = QUADATO.Harness.API.Common.OccurrencePropertyExtension;

@@ -8,7 +8,6 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Enums;
 using OccLabel = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccLabel;
 using static QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Common;

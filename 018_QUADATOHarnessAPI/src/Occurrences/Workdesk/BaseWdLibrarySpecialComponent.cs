@@ -2,15 +2,10 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.DataStructures;
-using QUADATO.Harness.API.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Geometry;
 using QUADATO.Harness.API.Interfaces;
-using QUADATO.Harness.API.ListSynchronizations;
 using QUADATO.Harness.API.Occurrences;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.Common.MathLib.Vectors;
-using QUADATO.Harness.Common.Primitives;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System.Linq.Expressions;
 

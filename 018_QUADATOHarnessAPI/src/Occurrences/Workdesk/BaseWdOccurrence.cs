@@ -2,11 +2,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.Common;
-using QUADATO.Harness.Primitives.Common.Drawing;
-using QUADATO.Harness.Primitives.Graphics;
-using QUADATO.Harness.ProjectCore.Common.Enums;
-using QUADATO.Harness.ProjectCore.Undo;
 using System.Collections.Generic;
 using hpdOcc = QUADATO.Harness.ProjectCore.Occurrences;
 

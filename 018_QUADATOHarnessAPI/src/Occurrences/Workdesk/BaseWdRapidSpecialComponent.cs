@@ -5,11 +5,9 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Geometry;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.Occurrences;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.Common.MathLib.Vectors;
 
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

@@ -3,10 +3,7 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.Common;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Model;
-using QUADATO.Harness.ProjectCore.Occurrences.Logical;
 using System.Collections.Generic;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

@@ -6,7 +6,6 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Undo;
 using System.Collections.Generic;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

@@ -5,7 +5,6 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
-using QUADATO.Harness.ProjectCore.Undo;
 using System.Collections.Generic;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

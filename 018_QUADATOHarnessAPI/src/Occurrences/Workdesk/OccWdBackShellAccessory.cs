@@ -4,10 +4,8 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Common.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Undo;
 using System.Collections.Generic;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

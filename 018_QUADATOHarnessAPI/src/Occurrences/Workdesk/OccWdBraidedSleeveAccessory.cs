@@ -3,12 +3,11 @@ using System.Collections.Generic;
 
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.Extensions;
+using static QUADATO.Harness.API.Common.Extensions;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Common;
-using QUADATO.Harness.API.Exceptions.EventLogging;
 using DataStructures = QUADATO.Harness.API.DataStructures;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

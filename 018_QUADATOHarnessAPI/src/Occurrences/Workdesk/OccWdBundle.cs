@@ -8,21 +8,18 @@ using System.Reflection;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.DataStructures.Appearance;
-using QUADATO.Harness.API.DataStructures.Common;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.DeviceEntities;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Props;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 
 #endregion

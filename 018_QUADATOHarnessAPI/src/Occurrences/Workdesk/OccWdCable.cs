@@ -2,17 +2,15 @@ using System;
 
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Studio;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.Extensions;
+using static QUADATO.Harness.API.Common.Extensions;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Common;
-using QUADATO.Harness.API.Exceptions.EventLogging;
 using DataStructures = QUADATO.Harness.API.DataStructures;
 
 using D = QUADATO.Harness.Drawing;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Occurrences.Specification.Interfaces;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;

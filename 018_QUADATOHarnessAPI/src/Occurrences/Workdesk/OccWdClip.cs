@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Collections.Occurrences;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;

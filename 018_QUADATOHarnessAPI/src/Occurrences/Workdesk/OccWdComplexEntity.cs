@@ -1,6 +1,4 @@
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Collections.Occurrences;
-using QUADATO.Harness.API.Collections.Rules;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using System.Collections.Generic;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
@@ -9,20 +7,9 @@ using QUADATO.Harness.API.Exceptions;
 using System.Linq;
 using System;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.API.Occurrences.Wiring;
-using QUADATO.Harness.API.Occurrences.Schematics;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.ProjectCore.Rules;
-using QUADATO.Harness.API.Occurrences.Drawings;
-using QUADATO.Harness.API.Occurrences.DesignerHistory;
-using QUADATO.Harness.API.Occurrences.BoardRouting.Pouring;
-using QUADATO.Harness.API.Occurrences.Electrical;
-using QUADATO.Harness.API.Occurrences.Panels;
-using QUADATO.Harness.API.Occurrences.BoardRouting;
-using QUADATO.Harness.ProjectCore.Rules.RuleGenerics;
 using System.Reflection;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.API.Occurrences.WorkflowConfiguration;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

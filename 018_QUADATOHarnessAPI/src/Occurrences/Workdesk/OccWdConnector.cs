@@ -6,23 +6,16 @@ using System.Linq.Expressions;
 
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.PropertyStorageContext;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Properties;
-using QUADATO.Harness.API.Properties.Definitions;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Occurrences.Workdesk;
 using QUADATO.Harness.API.DataStructures;
 
-using QUADATO.Harness.API.Properties.Enums;
 
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Core.Occurrences;
 using QUADATO.Harness.Core.Properties;
-using QUADATO.Harness.Core.Properties.Enums;
-using QUADATO.Harness.Core.Properties.PropertyDefinitions;
 
 using HPD = QUADATO.Harness.ProjectCore;
 

@@ -6,10 +6,7 @@ using System.Linq.Expressions;
 
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.PropertyStorageContext;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Properties;
-using QUADATO.Harness.API.Properties.Definitions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Occurrences.Workdesk;
 using QUADATO.Harness.API.DataStructures;

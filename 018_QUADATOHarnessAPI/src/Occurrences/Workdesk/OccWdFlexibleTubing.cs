@@ -4,17 +4,11 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Helpers;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.BaseUnits;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
-using QUADATO.Harness.ProjectCore.PlusHarness;
-using QUADATO.Harness.ProjectCore.PlusHarness.Hpa;
-using QUADATO.Harness.ProjectCore.SupportClasses.PartLibrary;
 using HpdOccurrences=QUADATO.Harness.ProjectCore.Occurrences;
 using HpdBaseOccurrence=QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
 

@@ -1,12 +1,6 @@
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.ForExport;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Parts;
-using QUADATO.Harness.API.Parts.Interfaces;
-using QUADATO.Harness.API.Placements.WD.Interfaces;
-using QUADATO.Harness.API.Programming;
-using QUADATO.Harness.API.Source;
 using QUADATO.Harness.API.LibraryParts;
 
 using QUADATO_HPD_Stereotypes;
@@ -19,9 +13,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.ComponentModel;
 using ET_COMP_LIB = QUADATO.Harness.API.Placements.Occd.ET_COMP_LIB;
-using QUADATO.Harness.API.Placements.Occd;
 using QUADATO.Harness.API.Occurrences.Workdesk;
-using QUADATO.Harness.API.Graphics.Wd;
 using HpdApiException = QUADATO.Harness.API.Exceptions.HpdApiException;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

@@ -1,10 +1,6 @@
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.ForExport;
-using QUADATO.Harness.API.Graphics.Wd;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Programming;
-using QUADATO.Harness.API.Source;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 using System;

@@ -1,14 +1,8 @@
-using QUADATO.Harness.API.CableUnits;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.CommonWD;
-using QUADATO.Harness.API.ForExport;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Programming;
-using QUADATO.Harness.API.Source;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.API.Graphics.Wd;
 using System;
 using System.Collections.Generic;
 using System.Linq;

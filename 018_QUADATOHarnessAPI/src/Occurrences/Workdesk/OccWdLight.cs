@@ -5,7 +5,6 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.StdProviders.StorageManager;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

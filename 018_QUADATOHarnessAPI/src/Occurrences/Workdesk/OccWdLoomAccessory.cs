@@ -8,7 +8,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System.Reflection;
 using System.ComponentModel;
-using QUADATO.Harness.StdProviders.StorageManager;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

@@ -7,24 +7,17 @@ using System.Linq.Expressions;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Models;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Commands;
 using QUADATO.Harness.API.LibraryParts;
 
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Creations;
-using QUADATO.Harness.Core.PropViews;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Props.Assemble;
 
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Cables;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Structure;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

@@ -7,22 +7,17 @@ using System.Reflection.Emit;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.Errors;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Occurrences.Partslist.Interfaces;
-using QUADATO.Harness.API.Workdesk.RP;
-using QUADATO.Harness.ConfigFile;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
-using QUADATO.Harness.ProjectCore.SystemConstants.ComplexEntity;
 using ElectricalOption = QUADATO.Harness.API.ApiProperties.ElectricalOption;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk {

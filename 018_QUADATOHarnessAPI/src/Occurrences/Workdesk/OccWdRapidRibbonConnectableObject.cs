@@ -7,12 +7,8 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     using API.Exceptions;
     using API.LibraryParts;
     using API.Occurrences.Interfaces;
-    using API.Occurrences.ReadOnly;
-    using ProjectCore.Drawing;
     using ProjectCore.Occurrences;
     using ProjectCore.Occurrences.Designer;
-    using ProjectCore.Occurrences.ReadOnly;
-    using ProjectCore.Slds;
 
     /// <summary>
     /// "Rapid" ribbon connectable object on instance level.

@@ -10,7 +10,6 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     using API.LibraryParts;
     using API.Occurrences.Interfaces;
     using ProjectCore.Occurrences.Designer;
-    using ProjectCore.Occurrences.ReadOnly;
 
     /// <summary>
     /// "Rapid" splice on instance level.

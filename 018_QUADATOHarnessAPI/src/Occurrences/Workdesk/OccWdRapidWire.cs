@@ -13,8 +13,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Columns;
-using QUADATO.Harness.ProjectCore.History;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 

@@ -7,7 +7,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Parts.Interfaces;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using ProjectCoreDesignerOccurrences = QUADATO.Harness.ProjectCore.Occurrences.Designer;

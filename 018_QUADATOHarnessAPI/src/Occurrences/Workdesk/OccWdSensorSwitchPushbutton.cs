@@ -9,9 +9,7 @@ using QUADATO.Harness.API.Exceptions ;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrenceProperties;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.UserDefProp;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 
 
-using QUADATO.Harness.API.Occurrences.DataOccurrence;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Exceptions;

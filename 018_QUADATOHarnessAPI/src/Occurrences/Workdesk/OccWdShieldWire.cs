@@ -5,16 +5,12 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Geometry;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Occurrences.Interfaces.Project;
-using QUADATO.Harness.API.Occurrences.Interfaces.Schematic;
 using QUADATO.Harness.AppCore;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Schematic;
 using Plugins.Core.Common.ProjectConverters;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

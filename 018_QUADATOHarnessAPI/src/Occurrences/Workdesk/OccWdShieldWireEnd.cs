@@ -4,7 +4,6 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Occurrences.Interfaces.Schematic;
 using QUADATO.Harness.AppCore;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore.Occurrences;

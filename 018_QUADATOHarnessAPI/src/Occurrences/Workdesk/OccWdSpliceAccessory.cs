@@ -5,10 +5,7 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Internal.Mappers;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Project;
-using QUADATO.Harness.API.Project.DocumentTree;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

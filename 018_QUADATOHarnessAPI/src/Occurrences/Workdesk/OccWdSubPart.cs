@@ -6,19 +6,15 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.DataStructures.Appearance;
-using QUADATO.Harness.API.DataStructures.Geometry;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Occurrences.Workdesk;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Helpers;
-using QUADATO.Harness.ProjectCore.PlacementPoints;
 using System.Collections.Generic;
 using System.Reflection;
 using Constants = QUADATO.Harness.API.Common.Constants;
-using QUADATO.Harness.API.Provider;
 using PropertyInfo = System.Reflection.PropertyInfo;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

@@ -5,9 +5,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.ProjectCore.Occurrences.Helpers;
 using System.Collections.Generic;
-using QUADATO.Harness.ProjectCore.PlacementPoints;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

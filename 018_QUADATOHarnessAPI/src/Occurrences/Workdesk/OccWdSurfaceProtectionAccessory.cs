@@ -11,7 +11,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.API.ApiProperties;
 using System.Reflection;
-using QUADATO.Harness.ProjectCore.Occurrences.Helpers;
 using Constants = QUADATO.Harness.API.Common.Constants;
 using System.Collections.Generic;
 using QUADATO.Harness.Core;

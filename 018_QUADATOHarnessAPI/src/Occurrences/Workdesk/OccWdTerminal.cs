@@ -8,19 +8,12 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.Core.Common.EntityImplementation;
-using QUADATO.Harness.Core.Graphics;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Holders;
-using QUADATO.Harness.ProjectCore.Occurrences.Helpers;
-using QUADATO.Harness.ProjectCore.PlacementPoints;
 using QUADATO.Harness.API.Occurrences.Workdesk;
-using QUADATO.Harness.API.Provider;
 using Constants = QUADATO.Harness.API.Common.Constants;
-using QUADATO.Harness.ProjectCore.Core;
 using static QUADATO.Harness.API.Occurrences.Workdesk.OccWdConnectableObjectHelper;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

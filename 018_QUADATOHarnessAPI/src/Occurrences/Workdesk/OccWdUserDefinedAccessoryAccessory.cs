@@ -4,7 +4,6 @@ using System.Linq;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Occurrences.Workdesk.LibraryParts;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.LibraryParts;

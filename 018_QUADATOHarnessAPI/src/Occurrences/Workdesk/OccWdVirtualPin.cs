@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Drawing;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Attributes;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;

@@ -9,7 +9,6 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.Core.CommandsSystem;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;

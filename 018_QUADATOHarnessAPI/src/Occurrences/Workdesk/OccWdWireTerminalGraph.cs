@@ -8,11 +8,8 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal.Factories;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Project;
-using QUADATO.Harness.API.Project.DocumentTree;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.Core.ComplexStructs;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

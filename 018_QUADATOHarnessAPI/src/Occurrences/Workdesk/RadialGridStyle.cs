@@ -7,7 +7,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Geo;
 
 using QUADATO.Harness.MathLib.Styling;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Clone;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.DataStructures;

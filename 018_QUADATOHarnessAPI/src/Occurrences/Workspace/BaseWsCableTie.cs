@@ -1,5 +1,4 @@
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Clone;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Exceptions;

@@ -1,7 +1,6 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Data;
 using QUADATO.Harness.API.Common;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace

@@ -3,10 +3,7 @@ using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.StructureTrees;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Schematic.Designer;
-using QUADATO.Harness.ProjectCore.Wiring.Designer.BaseParts;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

@@ -7,10 +7,9 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Extensions;
+using static QUADATO.Harness.ProjectCore.Extensions;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.UserDefinedProperties;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

@@ -12,7 +12,6 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
     using QUADATO.Harness.API.Occurrences.Interfaces;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-    using QUADATO.Harness.ProjectCore.StorageCommands;
 
     /// <summary>
     /// Base class for workspace occurrences. 

@@ -6,7 +6,6 @@ using System.Linq;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Symbols;
 
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;

@@ -1,14 +1,9 @@
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.BundleRouting;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Drawing;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.LibraryParts;
-using QUADATO.Harness.API.Occurrences.Designer;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.OccurrenceTypes;
-using QUADATO.Harness.ProjectCore.Occurrences.BundleRouting;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System;
 using System.Collections.Generic;

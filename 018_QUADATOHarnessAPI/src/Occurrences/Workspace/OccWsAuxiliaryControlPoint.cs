@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using System.Drawing.Design;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.API.Collections;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.Geometrics;
-using QUADATO.Harness.API.Data;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Facility;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.PropertyHandlers;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.Primitives;

@@ -6,10 +6,8 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using System.Collections.Generic;
 using System.Linq;
 using hpdM = QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.API.AddIns.Executables;
 using System;
 using launchAPI = QUADATO.Harness.API.AddIns.LaunchApi;
-using QUADATO.Harness.API.Occurrences.Logical;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

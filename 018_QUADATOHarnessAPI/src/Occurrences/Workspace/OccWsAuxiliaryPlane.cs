@@ -3,10 +3,8 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using System.Collections.Generic;
 using hpdM = QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.API.AddIns.Executables;
 using System;
 using launchAPI = QUADATO.Harness.API.AddIns.LaunchApi;
-using QUADATO.Harness.API.Occurrences.Logical;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 

@@ -6,7 +6,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.ExtensionMethods;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;

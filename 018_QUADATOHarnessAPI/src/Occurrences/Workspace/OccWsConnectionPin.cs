@@ -6,13 +6,9 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Extensions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.References;
-using QUADATO.Harness.Primitives.Common;
-using QUADATO.Harness.Primitives.Common.Extensions;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

@@ -7,7 +7,6 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Diag;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 

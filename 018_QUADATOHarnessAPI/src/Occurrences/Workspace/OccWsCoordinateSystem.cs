@@ -20,23 +20,10 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.Primitives;
 
 using Extension = QUADATO.Harness.API.Common.Extensions;
-using QUADATO.Harness.API.ExtensionMethods;
 
-using QUADATO.Harness.ProjectCore.Occurrences.Documentation;
-using QUADATO.Harness.API.Occurrences.DataStructures;
 using System.Linq;
-using QUADATO.Harness.API.Report;
-using QUADATO.Harness.API.APIAccessors.CableDefinition.Report;
-using QUADATO.Harness.Report;
-using QUADATO.Harness.Drawing3D;
-using QUADATO.Harness.Primitives.Drawing3D;
-using QUADATO.Harness.ProjectCore.System;
-using QUADATO.Harness.Core.Networking;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore.Documents.System;
-using QUADATO.Harness.API.Importers;
 using System.Reflection;
-using QUADATO.Harness.AppCore.Communication.Capabilities;
 #endregion
 
 namespace QUADATO.Harness.API.Occurrences.Workspace

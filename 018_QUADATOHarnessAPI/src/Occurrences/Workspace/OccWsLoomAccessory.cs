@@ -5,7 +5,6 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Project;
 using HPD = QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core.Props;
 

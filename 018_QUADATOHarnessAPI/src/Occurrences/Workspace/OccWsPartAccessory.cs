@@ -4,7 +4,6 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Project;
 using HPD = QUADATO.Harness.ProjectCore;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace

@@ -8,7 +8,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Occurrences.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Exceptions;

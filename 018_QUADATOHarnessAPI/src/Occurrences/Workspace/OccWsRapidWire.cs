@@ -6,7 +6,6 @@ using System.Reflection;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Common.UI;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.LibraryParts;

@@ -15,8 +15,6 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
     using Interfaces;
     using Internal.Factories;
     using LibraryParts;
-    using PropertiesDialogPages;
-    using PropertiesDialogs;
     using static Common.Validations;
     using OccVirtualWire = ProjectCore.Occurrences.Designer.OccVirtualWire;
 

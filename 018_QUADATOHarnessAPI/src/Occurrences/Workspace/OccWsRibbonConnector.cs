@@ -5,9 +5,7 @@ using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.Wiring.Tree;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Wiring.Designer.BaseParts;
 using System;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace

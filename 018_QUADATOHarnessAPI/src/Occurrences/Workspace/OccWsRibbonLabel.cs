@@ -4,8 +4,6 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Schematic.Designer;
-using QUADATO.Harness.ProjectCore.Wiring.Designer.BaseParts;
 using System;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace

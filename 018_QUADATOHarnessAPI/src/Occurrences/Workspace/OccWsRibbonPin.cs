@@ -10,7 +10,6 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Relations;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

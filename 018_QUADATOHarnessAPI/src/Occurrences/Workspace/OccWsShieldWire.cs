@@ -4,7 +4,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.API.Occurrences.Collections;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Settings;
 using System.Linq.Expressions;
@@ -12,7 +11,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Primitives.Base;
 
 using ProjIO = QUADATO.Harness.ProjectCore.Occurrences;
 using ProjOccInt = QUADATO.Harness.API.Occurrences.Interfaces;

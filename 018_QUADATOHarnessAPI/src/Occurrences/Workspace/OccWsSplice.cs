@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.ProjectCore.SpecialPartCreation;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.Occurrences.Internals;
 using QUADATO.Harness.API.Common;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace

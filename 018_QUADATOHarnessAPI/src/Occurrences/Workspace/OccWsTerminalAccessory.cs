@@ -1,14 +1,11 @@
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.ProjectCore.Occurrences.Base.Connectable;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Internal.Factories;
-using QUADATO.Harness.MathLib.Interfaces;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.LibraryParts;
-using QUADATO.Harness.Core.Intefaces;
 using QUADATO.Harness.API.Common;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace

@@ -5,8 +5,6 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.ProjectCore.SpecialPartCreation;
-using QUADATO.Harness.API.Occurrences.Internals;
 using QUADATO.Harness.API.Common;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace

@@ -8,7 +8,6 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 	using QUADATO.Harness.API.Occurrences.Interfaces;
 	using QUADATO.Harness.ProjectCore.Occurrences;
 	using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-	using QUADATO.Harness.ProjectCore.Project;
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;

@@ -10,7 +10,6 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.DataStructures;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.LibraryParts;
-using QUADATO.Harness.API.Models;
 using QUADATO.Harness.API.Occurrences;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
@@ -18,7 +17,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.SpecialComponents.LibraryParts;
 using QUADATO.Harness.Core;
 using quadato = QUADATO.Harness;
 namespace QUADATO.Harness.API.Occurrences.Workspace

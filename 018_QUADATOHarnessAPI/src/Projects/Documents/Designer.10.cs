@@ -1,4 +1,3 @@
-using QUADATO.Harness.Actuator.Commands.Designer.Link_Commands;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;

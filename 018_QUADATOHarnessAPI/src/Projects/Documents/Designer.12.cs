@@ -20,28 +20,19 @@ using CoreLibEnt = QUADATO.Harness.Core.LibEntities;
 using CoreLibEntsEnum = QUADATO.Harness.Core.LibEntities.Enums;
 using CoreCollections = QUADATO.Harness.Core.Collections;
 using QUADATO.Harness.Core.Appearance;
-using QUADATO.Harness.Core.Common.Library.Cache.DataAccessLayer.Model;
-using QUADATO.Harness.Core.Occurrences;
 using System.Windows.Forms;
 using System.Linq.Expressions;
-using QUADATO.Harness.API.Projects.General;
-using QUADATO.Harness.Core.Calculators;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Helpers;
 using QUADATO.Harness.Core.LibEntities;
 using org.llrplib.Helpers.XML;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.API.Projects.Documents;
 using QUADATO.Harness.API.DataStructures.RapidPrototypes;
-using QUADATO.Harness.Core.Logging;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.Actuator.Commands.Designer.Remove_Layers_Commands;
-using QUADATO.Harness.RapidPrototypes;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.API.Occurrences.ConnectionControlling;
 using OccConn = QUADATO.Harness.API.Occurrences.ConnectionControlling;
 
 namespace QUADATO.Harness.API.Projects.Documents

@@ -7,7 +7,6 @@ namespace QUADATO.Harness.API.Projects.Documents
     using QUADATO.Harness.API.Exceptions;
     using QUADATO.Harness.API.LibraryParts;
     using QUADATO.Harness.API.LibraryParts.CableEntities;
-    using QUADATO.Harness.API.Legacy;
     using QUADATO.Harness.API.Occurrences;
     using QUADATO.Harness.API.Occurrences.Interfaces;
     using QUADATO.Harness.Core.Commands;
@@ -21,16 +20,13 @@ namespace QUADATO.Harness.API.Projects.Documents
     using QUADATO.Harness.IO;
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.ProjectCore;
-    using QUADATO.Harness.ProjectCore.Occurrences.Connectors;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-    using QUADATO.Harness.ProjectCore.Occurrences.Wires;
     using QUADATO.Harness.Actuator.Commands.Designer;
     using QUADATO.Harness.Actuator.Commands.Designer.Constraints;
     using QUADATO.Harness.Actuator.Commands.Designer.Import;
     using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands.AttachedParts;
     using QUADATO.Harness.Actuator.Commands.Designer.Support;
     using QUADATO.Harness.Actuator.DataRequests;
-    using QUADATO.Harness.Actuator.Enums;
     using System;
     using System.Diagnostics.CodeAnalysis;
     using System.Collections.Generic;

@@ -7,19 +7,13 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using QUADATO.Harness.API.ProjectList;
-using QUADATO.Harness.API.ProjectSection;
-using QUADATO.Harness.API.SelectionSet;
 using QUADATO.Harness.API.Workers;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
-using QUADATO.Harness.Core.Commands.Invokers;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.Graphics.Renderers;
-using QUADATO.Harness.Graphics.Views;
 using QUADATO.Harness.ProjectCore;
 
 namespace QUADATO.Harness.API.Projects.Documents

@@ -22,7 +22,6 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Actuator.Commands.Common;
-using QUADATO.Harness.Actuator.Commands.Common.Commands;
 using QUADATO.Harness.Actuator.Commands.Common2D;
 using QUADATO.Harness.Actuator.Commands.EPIS;
 using QUADATO.Harness.Actuator.Commands.Lib2D;
@@ -40,7 +39,6 @@ using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Nailboard.Commands;
 using QUADATO.Harness.Nailboard.Commands.Comon2D;
-using QUADATO.Harness.Actuator.Commands.Nailboard.Interfaces;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using BaseOccurrence = QUADATO.Harness.API.Occurrences.BaseOccurrence;
 

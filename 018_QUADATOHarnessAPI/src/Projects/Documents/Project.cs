@@ -23,7 +23,6 @@ using QUADATO.Harness.Core.Library.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.Primitives.Previews;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Exceptions;
 using QUADATO.Harness.ProjectCore.Organization;

@@ -13,14 +13,12 @@ using QUADATO.Harness.Actuator.Commands.Project;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Common.Enums;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Exceptions;
-using QUADATO.Harness.Report.Commands;
 using ReportMetaDataCmds = QUADATO.Harness.ProjectCore.ReportMetaDataCmds;
 
 namespace QUADATO.Harness.API.Projects.Documents

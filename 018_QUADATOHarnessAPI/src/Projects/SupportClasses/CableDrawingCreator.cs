@@ -1,7 +1,6 @@
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Projects.Documents;
-using QUADATO.Harness.API.Projects.Documents.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore;
 using System.Linq;
 

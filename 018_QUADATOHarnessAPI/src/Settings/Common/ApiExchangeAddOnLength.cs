@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Settings.DesignerSettings;
+using static QUADATO.Harness.Core.Settings.DesignerSettings;
 
 namespace QUADATO.Harness.API.Settings.Common
 {

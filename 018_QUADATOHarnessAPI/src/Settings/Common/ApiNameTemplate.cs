@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using QUADATO.Harness.API.ApiProperties;
-using QUADATO.Harness.Core.Settings.DesignerSettings;
+using static QUADATO.Harness.Core.Settings.DesignerSettings;
 
 namespace QUADATO.Harness.API.Settings.Common
 {

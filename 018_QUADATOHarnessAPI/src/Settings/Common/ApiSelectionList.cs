@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using QUADATO.Harness.Core.Common.Definitions;
 using QUADATO.Harness.Core.Settings.ComponentValues;
 
 namespace QUADATO.Harness.API.Settings.Common

@@ -1,7 +1,7 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.Core.Settings.ProjectSettings;
-using QUADATO.Harness.Core.Settings.StudioSettings;
+using static QUADATO.Harness.Core.Settings.ProjectSettings;
+using static QUADATO.Harness.Core.Settings.StudioSettings;
 using HpdAutoBackupSettings = QUADATO.Harness.Core.Settings.StudioSettings.AutoBackupSettings;
 using AHS = QUADATO.Harness.API.Common.Extensions.EnumExtension<QUADATO.Harness.Core.Settings.StudioSettings.AutoBackupSettings.AutoBackupHpdTypes, QUADATO.Harness.API.Common.Enums.ApiAutoBackupType>;
 using AHT = QUADATO.Harness.API.Common.Extensions.EnumExtension<QUADATO.Harness.API.Common.Enums.ApiAutoBackupType, QUADATO.Harness.Core.Settings.StudioSettings.AutoBackupSettings.AutoBackupHpdTypes>;

@@ -15,19 +15,12 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.UserInterface.Dialogs;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
-using QUADATO.Harness.Core.Builders.Style;
-using QUADATO.Harness.ProjectCore.Additional;
 using QUADATO.Harness.Actuator.Commands.Designer.Support;
-using QUADATO.Harness.Core.Resources;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Actuator.Commands.Designer.xRouting;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.DynamicCode;
-using QUADATO.Harness.Core.Builders;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands {
     /// <summary>

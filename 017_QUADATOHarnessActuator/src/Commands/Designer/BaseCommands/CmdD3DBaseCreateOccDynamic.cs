@@ -1,7 +1,6 @@
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Designer.Support;
 using QUADATO.Harness.Actuator.DataRequests;
-using QUADATO.Harness.Core.DynamicCode;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Workdesk;

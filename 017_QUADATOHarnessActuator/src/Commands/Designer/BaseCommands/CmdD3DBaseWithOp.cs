@@ -8,10 +8,7 @@ using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Logging;
-using QUADATO.Harness.Core.Resources.Commands;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Graphics.Common.RequestProviders;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Workdesk;
 using QUADATO.Harness.MathLib;
@@ -21,8 +18,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.PropertiesSetups;
-using QUADATO.Harness.UserInterface.Dialogs;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands {
     /// <summary>

@@ -10,7 +10,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.Search;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 {

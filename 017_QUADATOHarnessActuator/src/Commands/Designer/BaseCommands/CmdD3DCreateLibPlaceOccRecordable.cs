@@ -4,7 +4,6 @@ using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Entities.Database;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;

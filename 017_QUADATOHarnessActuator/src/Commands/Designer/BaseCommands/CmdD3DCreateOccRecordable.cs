@@ -5,7 +5,6 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Entities.Database;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Relations;

@@ -10,8 +10,6 @@ using QUADATO.Harness.Actuator.Commands.Designer.Routing;
 using System.Linq;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Proxies.Designer.Occurrences;
-using QUADATO.Harness.Common.ValueTypes;
 using QUADATO.Harness.MathLib;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.CableUnit

@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.Selection;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.ComplexEntities;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

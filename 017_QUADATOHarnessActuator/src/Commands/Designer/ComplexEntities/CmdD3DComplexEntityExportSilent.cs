@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Designer;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
 {

@@ -6,7 +6,6 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Designer;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;

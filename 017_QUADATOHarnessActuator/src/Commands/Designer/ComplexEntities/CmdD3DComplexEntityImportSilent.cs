@@ -4,7 +4,6 @@ using System.Linq;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Core.Serialization.Interfaces;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
-using QUADATO.Harness.Actuator.Dialogs.Designer;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.IoC;
@@ -20,16 +19,11 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Exchange;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.ComplexEntities;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Visitors;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Visitors.CableUnit;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Visitors.ComplexEntity;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Visitors.Helpers;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities

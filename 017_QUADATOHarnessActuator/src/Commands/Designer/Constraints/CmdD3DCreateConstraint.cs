@@ -5,14 +5,12 @@ using System.Collections.ObjectModel;
 
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Json;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Actuator.DataRequests;
-using QUADATO.Harness.Actuator.Commands.Designer.Views;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.Commands;

@@ -4,11 +4,9 @@ using System.Linq;
 using System.ComponentModel;
 
 using QUADATO.Harness.Core.Commands.Interfaces;
-using QUADATO.Harness.Core.Commands.Operators;
 
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.PlatformCore.Extensions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

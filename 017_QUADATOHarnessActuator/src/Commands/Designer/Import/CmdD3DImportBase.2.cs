@@ -14,7 +14,6 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Param;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
@@ -23,9 +22,7 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.Actuator.Commands.Occurrence;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Actuator.Commands.Designer.Space;
 
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Import

@@ -1,7 +1,6 @@
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Structs;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using QUADATO.Harness.Common.Utils;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer.Types;
 using QUADATO.Harness.Core.Exchange;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.IO;
@@ -12,7 +11,6 @@ using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Textures;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
@@ -28,14 +26,11 @@ using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Graphics.Interfaces;
 using System.Collections.Generic;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Structs;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Tasks;
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.ProjectCore.Ducts;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.Parts;
 
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Import

@@ -10,7 +10,6 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Textures;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
@@ -20,7 +19,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Graphics.Graphicals;
 using QUADATO.Harness.Graphics.GraphicsControls;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Import

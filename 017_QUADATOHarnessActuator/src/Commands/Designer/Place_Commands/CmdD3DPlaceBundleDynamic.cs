@@ -6,7 +6,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using VectorEx = QUADATO.Harness.MathLib.Vector3;
 using P3 = QUADATO.Harness.MathLib.Point3;
-using QUADATO.Harness.Actuator.CommandPresenters;
 using QUADATO.Harness.Actuator.DataRequests;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands

@@ -8,9 +8,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using _3DM = QUADATO.Harness.MathLib.Utils.Math3D;
 using _EXT = QUADATO.Harness.Common.Extensions.GeneralExtensions;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.ColorModel;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Core.ColorModel;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 {

@@ -2,7 +2,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 {
     using System.Collections.Generic;
 
-    using QUADATO.Harness.ImportExport.Modeller.Rules;
     using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
     using QUADATO.Harness.Actuator.DataRequests;
     using QUADATO.Harness.Core;

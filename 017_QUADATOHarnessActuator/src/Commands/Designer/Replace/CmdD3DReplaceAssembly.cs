@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
-using QUADATO.Harness.Actuator.Commands.Designer.Syntax;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
@@ -26,8 +25,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.ProjectCore.Properties;
-using QUADATO.Harness.PropPageControls;
-using QUADATO.Harness.Serialize.PersistedFlatWireOcc;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 {

@@ -8,7 +8,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.UI.Selection;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable;
@@ -18,7 +17,6 @@ using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using QUADATO.Harness.Core.Models.Enums;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Selection;
@@ -28,8 +26,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using QUADATO.Harness.ProjectCore.Part;
-using QUADATO.Harness.Properties;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 {

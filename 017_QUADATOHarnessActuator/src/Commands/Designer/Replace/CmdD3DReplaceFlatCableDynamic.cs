@@ -19,7 +19,6 @@ using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Exceptions;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Settings;
 

@@ -1,6 +1,5 @@
 namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 {
-    using QUADATO.Harness.MathLib.Types;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using System;
 

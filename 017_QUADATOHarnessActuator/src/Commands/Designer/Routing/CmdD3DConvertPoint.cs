@@ -22,7 +22,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
     using ProjectCore;
     using ProjectCore.Occurrences;
     using ProjectCore.Occurrences.Designer;
-    using ProjectCore.Occurrences.Designer.Wires;
     using ProjectCore.Occurrences.Workdesk;
 
     /// <summary>

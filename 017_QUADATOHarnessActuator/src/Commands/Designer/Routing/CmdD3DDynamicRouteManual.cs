@@ -16,13 +16,11 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Primitives.ActionControls;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.SubPartsSupport;
 using System.Windows.Forms;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
-using QUADATO.Harness.Graphics.MiniMap;
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {
     /// <summary>

@@ -3,7 +3,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Common.Facade;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

@@ -1,20 +1,15 @@
-using QUADATO.Harness.Actuator.Views.Designer.Routing;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using QUADATO.Harness.Graphics.Renderables.Designer;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.ProjectCore.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Data.Adapters;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Actuator.Commands.Designer.OccWire;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Core.Utils;
 

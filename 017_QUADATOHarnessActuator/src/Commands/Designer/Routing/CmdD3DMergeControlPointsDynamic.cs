@@ -1,7 +1,6 @@
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.Core.Organization;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
-using QUADATO.Harness.Actuator.Commands.Designer.Edit;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
@@ -9,7 +8,6 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.Common.Facade;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

@@ -11,7 +11,6 @@ using System;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.Core.Commands.SessionMessaging;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Facade;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

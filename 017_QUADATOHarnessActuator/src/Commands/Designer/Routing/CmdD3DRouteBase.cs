@@ -14,7 +14,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Cameras;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.Primitives;

@@ -2,7 +2,6 @@ using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Actuator.Properties;
-using QUADATO.Harness.Graphics.HighlightUtils;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

@@ -15,7 +15,6 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.ResourceUtils;
 using QUADATO.Harness.Common.LrsSystem;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing

@@ -4,35 +4,19 @@ using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.Occurrence;
-using QUADATO.Harness.Graphics.Renderables.Tap;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.CommonModel;
-using QUADATO.Harness.ProjectCore.Enumerators;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Graphs;
-using QUADATO.Harness.ProjectCore.Occurrences.Administrator;
-using QUADATO.Harness.ProjectCore.Occurrences.Administrator.DCF;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.ModelGenerator;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.RouteManager;
+using static QUADATO.Harness.ProjectCore.Occurrences.Designer.RouteManager;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
-using QUADATO.Harness.ProjectCore.Numbers;
-using QUADATO.Harness.ProjectCore.Attachments;
-using QUADATO.Harness.ProjectCore.ExternalEntities.Core;
-using QUADATO.Harness.Genealogy.Interface;
-using QUADATO.Harness.Core.Commands.Groups;
-using QUADATO.Harness.Core.Commands.Messages;
 using QUADATO.Harness.Core.Commands.Interfaces;
-using QUADATO.Harness.ImportExport.Modeller;
-using QUADATO.Harness.ImportExport.Modeller.XMLObjects;
+using static QUADATO.Harness.ImportExport.Modeller;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Actuator.Operators.Designer;
-using QUADATO.Harness.Actuator.Commands.Designer.Occurrences;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

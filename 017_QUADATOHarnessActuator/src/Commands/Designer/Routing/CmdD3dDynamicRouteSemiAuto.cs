@@ -8,24 +8,16 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Core.Controls.Tools;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.Utils.Indexing;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.MiniMap;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Operators.Events;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Symbols;
 using QUADATO.Harness.Graphics.Selection;
-using QUADATO.Harness.PlatformCore.Tools.Initialization;
 using QUADATO.Harness.Primitives.ActionControls;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.DrawingIO.InternalProvider;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.SubPartsSupport;
 using QUADATO.Harness.ProjectCore.Reports;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing

@@ -3,7 +3,6 @@ using System.Linq;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Actuator.Commands.Designer.Replace;
-using QUADATO.Harness.Organization;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

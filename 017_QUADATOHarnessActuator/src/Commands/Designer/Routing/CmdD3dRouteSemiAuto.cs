@@ -10,17 +10,14 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Graphics.MiniMap;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Symbols;
 using QUADATO.Harness.Graphics.Selection; 
 using QUADATO.Harness.Primitives.ActionControls;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.SubPartsSupport;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -30,7 +27,6 @@ using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Common.Interfaces;
 using System.ComponentModel;
 using QUADATO.Harness.ProjectCore.Reports;
-using QUADATO.Harness.ProjectCore.DrawingIO.InternalProvider;
 using Action = QUADATO.Harness.Common.Actions.Action;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing

@@ -15,7 +15,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using QUADATO.Harness.ProjectCore.Point;
 
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing

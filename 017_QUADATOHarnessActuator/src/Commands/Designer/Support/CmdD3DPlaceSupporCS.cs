@@ -10,7 +10,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
     using QUADATO.Harness.Graphics.Renderables.Common;
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.MathLib.Geometries;
-    using QUADATO.Harness.Primitives.Geometrics3D;
     using QUADATO.Harness.ProjectCore;
     using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
     using QUADATO.Harness.ProjectCore.Organization.Designer;

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
-using QUADATO.Harness.Actuator.View;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.Core.WYSIWYG;
-using QUADATO.Harness.ProjectCore.Occurrences.Lib3D;
 using QUADATO.Harness.Core.Common;
 using Message=QUADATO.Harness.Core.Message;
 using static QUADATO.Harness.ProjectCore.OrganizerCore;

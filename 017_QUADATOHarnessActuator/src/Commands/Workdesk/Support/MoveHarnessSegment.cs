@@ -16,7 +16,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.Common.DataStructures;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Common;
 
 namespace QUADATO.Harness.Actuator.Commands.Workdesk.Support
 {

@@ -4,7 +4,6 @@ using QUADATO.Harness.Core.Constants;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;

@@ -2,7 +2,6 @@ using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.Settings;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
@@ -6,7 +5,6 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.Lib3D.Gauges;
 using QUADATO.Harness.MathLib;
 using System.Drawing;
 using System.Linq;
@@ -14,8 +12,6 @@ using System.Windows.Forms;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Lib3D.Occurances;
-using QUADATO.Harness.Graphics.Helper;
 
 namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 {

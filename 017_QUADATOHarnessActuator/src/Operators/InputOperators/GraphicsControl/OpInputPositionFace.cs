@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Common.Language;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Collections;

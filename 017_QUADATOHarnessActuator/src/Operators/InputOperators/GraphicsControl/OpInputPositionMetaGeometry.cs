@@ -11,13 +11,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
     using Actuator.Commands.Designer;
     using Actuator.Commands.Designer.Support;
     using Actuator.Operators.Designer;
-    using Actuator.Operators.Designer.Support;
     using Actuator.Properties;
-    using Attributes;
-    using Collections.Generic;
-    using Commands.Recordable.Interfaces;
-    using Commands.Recordable.Recorder;
-    using Commands.Recordable.Recorder.Serializer;
     using Common;
     using Common.Actions;
     using Common.Extensions;
@@ -27,17 +21,12 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
     using Core.Collections;
     using Core.Commands.Recordable.Recorder.Serializer;
     using Core.Settings;
-    using Geometrics;
-    using Geometrics.MetaGeometries;
     using MathLib;
     using MathLib.Extensions;
     using MathLib.Geometries;
     using MathLib.Utils;
     using Operators;
     using ProjectCore;
-    using Renderables;
-    using Renderables.Common;
-    using Renderables.Lib3D;
     using Selection;
     using Occurrences = ProjectCore.Occurrences;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Factories;
-using QUADATO.Harness.Core.Graphicals.Drawables;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;

@@ -2,7 +2,6 @@
 
     using System;
     using QUADATO.Harness.Core;
-    using QUADATO.Harness.Core.Event;
     using QUADATO.Harness.Core.Graphicals;
     using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Graphics.GraphicsControls;

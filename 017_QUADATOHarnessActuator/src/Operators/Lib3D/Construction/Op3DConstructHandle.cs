@@ -4,8 +4,6 @@ using System;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.CableManagement.Interfaces;
-using QUADATO.Harness.Core.Event;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics.GraphicsControls;

@@ -1,7 +1,6 @@
 #region using directives
 
     using QUADATO.Harness.Core;
-    using QUADATO.Harness.Core.Event;
     using QUADATO.Harness.Core.Graphicals;
     using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Graphics.GraphicsControls;

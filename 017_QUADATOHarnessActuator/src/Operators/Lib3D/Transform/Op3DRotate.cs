@@ -1,9 +1,7 @@
-using QUADATO.Harness.Actuator.Action;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Pick;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;

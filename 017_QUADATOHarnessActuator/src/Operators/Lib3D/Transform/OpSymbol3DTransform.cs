@@ -1,4 +1,3 @@
-using QUADATO.Harness.Core.Operators;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Graphics.GraphicsControls;

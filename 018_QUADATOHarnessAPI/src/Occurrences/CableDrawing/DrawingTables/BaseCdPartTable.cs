@@ -1,7 +1,6 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Common.Enums;
-using QUADATO.Harness.API.CoreProps;
 using QUADATO.Harness.API.DataStructures.DrawingTables;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;

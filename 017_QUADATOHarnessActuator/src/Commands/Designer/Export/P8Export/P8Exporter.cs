@@ -4,7 +4,6 @@ using QUADATO.Harness.Common.Reflection;
 using QUADATO.Harness.Common.Utils;
 using QUADATO.Harness.Core.Serialization.Managers;
 using QUADATO.Harness.PlatformCore.DataModels;
-using QUADATO.Harness.PlatformCore.DataModels.Extensions;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.PlatformCore.Pxf;
 using QUADATO.Harness.PlatformCore.ProjectProperties;

@@ -1,7 +1,6 @@
 using System;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
-using QUADATO.Harness.Actuator.Commands.Designer.SimpleCommands;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Extensions;
@@ -11,8 +10,6 @@ using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
-using QUADATO.Harness.Graphics.Renderables.Primitives;
-using QUADATO.Harness.Extensions;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;

@@ -10,7 +10,6 @@ using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Extensions;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;

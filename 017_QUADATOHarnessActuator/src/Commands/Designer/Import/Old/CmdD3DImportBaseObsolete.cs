@@ -17,14 +17,13 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Tasks;
-using QUADATO.Harness.Core.UndoRedo;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using CATEGORY = QUADATO.Harness.Core.LibEntities.CategoryType;
-using QUADATO.Harness.ProjectCore.Extensions;
+using static QUADATO.Harness.ProjectCore.Extensions;
 using QUADATO.Harness.Actuator.Commands.Common;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Actuator.Commands.Designer.Elements;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;

@@ -9,7 +9,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Library.Events;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Common.Stereotypes;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using CATEGORY = QUADATO.Harness.Core.LibEntities.CategoryType;
 using QUADATO.Harness.Core.Settings;

@@ -15,9 +15,7 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.Occurrence;
 using QUADATO.Harness.Core.Events;
-using QUADATO.Harness.Core.Utils.Messaging;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Relations;
@@ -32,18 +30,14 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 
 using QUADATO.Harness.Actuator.Commands.Common;
-using QUADATO.Harness.Actuator.Commands.Designer.Transform;
 using QUADATO.Harness.Actuator.Commands.Designer.Replace;
-using QUADATO.Harness.Actuator.Commands.Designer.Library;
 using QUADATO.Harness.Actuator.Commands.Designer.Import.ImportItems;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
-using QUADATO.Harness.Actuator.Commands.Designer.Delete;
 using QUADATO.Harness.Actuator.Tasks;
 using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.ComponentBase;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;
 
 using QUADATO.Harness.Graphics;

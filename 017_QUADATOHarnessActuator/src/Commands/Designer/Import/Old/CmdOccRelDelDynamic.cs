@@ -5,7 +5,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.UndoRedo;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;

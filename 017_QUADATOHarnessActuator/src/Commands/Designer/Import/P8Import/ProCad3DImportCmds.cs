@@ -3,14 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core.Props;
 
-using QUADATO.Harness.Core.IO.Containers;
 
-using QUADATO.Harness.Core.File;
-using QUADATO.Harness.Core.Conversion;
 
-using QUADATO.Harness.Graphics.Tesselators;
-using QUADATO.Harness.MathLib.Shapes;
-using QUADATO.Harness.Graphics.Primitives;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform;
 using QUADATO.Harness.Actuator.Commands.Common;
@@ -19,19 +13,11 @@ using QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import.PropertyUpdater
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Helpers;
-using QUADATO.Harness.Core.Base;
-using QUADATO.Harness.Core.ProductStructureComposites;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.PlatformCore.P8Objects;
 using QUADATO.Harness.Core.Commands.Events;
-using QUADATO.Harness.Core.P8Objects.Proficad.Device;
-using QUADATO.Harness.Core.P8Objects;
-using QUADATO.Harness.Core.Transactions;
-using QUADATO.Harness.Interface;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Exceptions;
 using System.Collections;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
@@ -40,8 +26,6 @@ using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Core.Common.Reflection;
-using QUADATO.Harness.Settings;
 using QUADATO.Harness.PlatformCore.DataModels;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import

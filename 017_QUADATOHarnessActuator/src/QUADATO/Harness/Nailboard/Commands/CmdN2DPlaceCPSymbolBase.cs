@@ -5,8 +5,6 @@ using QUADATO.Harness.Actuator.Commands.Common2D;
 using QUADATO.Harness.Actuator.Forms;
 using QUADATO.Harness.Actuator.Operators.Nailboard;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Extend;
-using QUADATO.Harness.Common.Forms;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Controls;
@@ -19,7 +17,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Symbol;
 
 using AcAp = QUADATO.Harness.Actuator.Properties;
 

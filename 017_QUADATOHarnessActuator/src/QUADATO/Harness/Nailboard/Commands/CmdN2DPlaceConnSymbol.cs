@@ -1,4 +1,3 @@
-using QUADATO.Harness.Common.Extend;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Graphics.Renderables.Common;

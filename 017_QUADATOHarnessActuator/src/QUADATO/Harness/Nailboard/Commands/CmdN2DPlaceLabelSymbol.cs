@@ -3,9 +3,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
 using QUADATO.Harness.Actuator.Operators.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Components;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Symbol;
-using QUADATO.Harness.Core.Providers.Lib2D;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 
 namespace QUADATO.Harness.Nailboard.Commands

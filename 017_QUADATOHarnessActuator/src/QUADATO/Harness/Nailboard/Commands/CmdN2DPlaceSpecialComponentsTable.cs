@@ -5,7 +5,6 @@ using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Nailboard;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -17,11 +16,9 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Common.Properties.WireTails;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.ProjectCore.Views;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 
 

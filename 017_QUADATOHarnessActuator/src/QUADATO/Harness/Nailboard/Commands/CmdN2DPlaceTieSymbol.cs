@@ -15,7 +15,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
-using QUADATO.Harness.ProjectCore.Views;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 
 

@@ -1,6 +1,5 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.PlatformCore.DataModels.Finder;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.FunctionDefinitions;
 using QUADATO.Harness.PlatformCore.Interfaces;

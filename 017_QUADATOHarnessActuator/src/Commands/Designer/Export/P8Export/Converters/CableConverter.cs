@@ -1,7 +1,5 @@
-using QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Commands;
 using QUADATO.Harness.PlatformCore.ProjectProperties;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.ResourceLocator;
 using QUADATO.Harness.PlatformCore.FunctionDefinitions;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Core.Props;

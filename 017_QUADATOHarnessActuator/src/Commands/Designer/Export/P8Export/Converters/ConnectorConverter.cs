@@ -1,6 +1,4 @@
 using System.Linq;
-using QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Commands;
-using QUADATO.Harness.PlatformCore.GenderQuerrySupport;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.PlatformCore.FunctionDefinitions;
 using QUADATO.Harness.PlatformCore.Enums;

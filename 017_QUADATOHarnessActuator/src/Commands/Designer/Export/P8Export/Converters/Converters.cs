@@ -13,7 +13,6 @@ using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.PlatformCore.P8Objects;
 using QUADATO.Harness.PlatformCore.ProjectProperties;
-using QUADATO.Harness.PlatformCore.P8Objects.Export_Wrappers;
 using QUADATO.Harness.PlatformCore.XmlElements;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;

@@ -9,15 +9,12 @@ using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.PlatformCore.DataModels;
-using QUADATO.Harness.PlatformCore.DataModels.Finder;
 using QUADATO.Harness.PlatformCore.Enums;
-using QUADATO.Harness.PlatformCore.Extensions;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.PlatformCore.XmlElements;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.StdProviders.Storage;
-using QUADATO.Harness.ProjectCore.Storages.Designer;
 using QUADATO.Harness.PlatformCore.P8Objects;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters

@@ -1,17 +1,14 @@
 using QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.PlatformCore.Enums;
-using QUADATO.Harness.PlatformCore.Extensions;
 using QUADATO.Harness.PlatformCore.FunctionDefinitions;
 using QUADATO.Harness.PlatformCore.P8Objects;
 using QUADATO.Harness.PlatformCore.ProjectProperties;
 using QUADATO.Harness.PlatformCore.XmlElements;
-using QUADATO.Harness.ProjectActivities;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

@@ -1,5 +1,4 @@
 using QUADATO.Harness.Actuator.Operators.Nailboard;
-using QUADATO.Harness.Core.Nailboard;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;

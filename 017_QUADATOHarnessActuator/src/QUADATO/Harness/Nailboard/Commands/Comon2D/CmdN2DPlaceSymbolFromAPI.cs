@@ -4,17 +4,11 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.Core.Actions;
-using QUADATO.Harness.Actuator.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-using QUADATO.Harness.Actuator.Commands.ObjectSnap.TempPoints;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Actuator.Actions;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Nailboard.Occurrences.Common2D;
 using QUADATO.Harness.Graphics.Geometrics;
-using QUADATO.Harness.MathLib.Mtx;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.Core.Graphicals;
 
