@@ -13,7 +13,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.AppCore.Documents;
-using QUADATO.Harness.AppCore.FormsCommon;
 using QUADATO.Harness.AppCore.Interfaces;
 using QUADATO.Harness.AppCore.Shared;
 using QUADATO.Harness.AppCore.UIProvider;
@@ -29,7 +28,6 @@ using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.EPIS.Config;
 using QUADATO.Harness.Core.Events;
-using QUADATO.Harness.Core.InputManager;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Core.Library;
@@ -37,11 +35,9 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Plugin;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Primitives.Editors.PropertyEditors;
 using QUADATO.Harness.Primitives.Treeviews;
-using QUADATO.Harness.SpaceMouse;
 using Action = QUADATO.Harness.Common.Actions.Action;
 using CommandInvoker = QUADATO.Harness.Core.Commands.CommandInvoker;
 using TabItem = DevComponents.DotNetBar.TabItem;
@@ -1180,7 +1176,7 @@ namespace QUADATO.Harness.AppCore {
       this.dotNetBarManager1.Images = this.imlToolbar16;
       this.dotNetBarManager1.LeftDockSite = this.dockSite1;
       this.dotNetBarManager1.LicenseKey = "YOUR-DOTNETBAR-LICENSE-KEY";
-      this.langRes1.SetLRSable(this.dotNetBarManager1, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.dotNetBarManager1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.dotNetBarManager1.ParentForm = this;
       this.dotNetBarManager1.RightDockSite = this.dockSite2;
       this.dotNetBarManager1.ShowCustomizeContextMenu = false;
@@ -1199,7 +1195,7 @@ namespace QUADATO.Harness.AppCore {
       this.dockSite4.Dock = System.Windows.Forms.DockStyle.Bottom;
       this.dockSite4.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
       this.dockSite4.Location = new System.Drawing.Point(0, 639);
-      this.langRes1.SetLRSable(this.dockSite4, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.dockSite4, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.dockSite4.Name = "dockSite4";
       this.dockSite4.Size = new System.Drawing.Size(796, 0);
       this.dockSite4.TabIndex = 3;
@@ -1209,7 +1205,7 @@ namespace QUADATO.Harness.AppCore {
       // 
       this.imlToolbar16.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
       this.imlToolbar16.ImageSize = new System.Drawing.Size(16, 16);
-      this.langRes1.SetLRSable(this.imlToolbar16, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.imlToolbar16, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.imlToolbar16.TransparentColor = System.Drawing.SystemColors.Control;
       // 
       // dockSite1
@@ -1218,7 +1214,7 @@ namespace QUADATO.Harness.AppCore {
       this.dockSite1.Dock = System.Windows.Forms.DockStyle.Left;
       this.dockSite1.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
       this.dockSite1.Location = new System.Drawing.Point(0, 50);
-      this.langRes1.SetLRSable(this.dockSite1, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.dockSite1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.dockSite1.Name = "dockSite1";
       this.dockSite1.Size = new System.Drawing.Size(0, 589);
       this.dockSite1.TabIndex = 1;
@@ -1230,7 +1226,7 @@ namespace QUADATO.Harness.AppCore {
       this.dockSite2.Dock = System.Windows.Forms.DockStyle.Right;
       this.dockSite2.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
       this.dockSite2.Location = new System.Drawing.Point(796, 50);
-      this.langRes1.SetLRSable(this.dockSite2, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.dockSite2, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.dockSite2.Name = "dockSite2";
       this.dockSite2.Size = new System.Drawing.Size(0, 589);
       this.dockSite2.TabIndex = 1;
@@ -1241,7 +1237,7 @@ namespace QUADATO.Harness.AppCore {
       this.dockSite8.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
       this.dockSite8.Dock = System.Windows.Forms.DockStyle.Bottom;
       this.dockSite8.Location = new System.Drawing.Point(0, 639);
-      this.langRes1.SetLRSable(this.dockSite8, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.dockSite8, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.dockSite8.Name = "dockSite8";
       this.dockSite8.Size = new System.Drawing.Size(796, 0);
       this.dockSite8.TabIndex = 7;
@@ -1252,7 +1248,7 @@ namespace QUADATO.Harness.AppCore {
       this.dockSite5.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
       this.dockSite5.Dock = System.Windows.Forms.DockStyle.Left;
       this.dockSite5.Location = new System.Drawing.Point(0, 50);
-      this.langRes1.SetLRSable(this.dockSite5, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.dockSite5, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.dockSite5.Name = "dockSite5";
       this.dockSite5.Size = new System.Drawing.Size(0, 589);
       this.dockSite5.TabIndex = 4;
@@ -1263,7 +1259,7 @@ namespace QUADATO.Harness.AppCore {
       this.dockSite6.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
       this.dockSite6.Dock = System.Windows.Forms.DockStyle.Right;
       this.dockSite6.Location = new System.Drawing.Point(796, 50);
-      this.langRes1.SetLRSable(this.dockSite6, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.dockSite6, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.dockSite6.Name = "dockSite6";
       this.dockSite6.Size = new System.Drawing.Size(0, 589);
       this.dockSite6.TabIndex = 5;
@@ -1280,7 +1276,7 @@ namespace QUADATO.Harness.AppCore {
       this.dockSite7.Controls.Add(this.ribbCmdRecorder);
       this.dockSite7.Dock = System.Windows.Forms.DockStyle.Top;
       this.dockSite7.Location = new System.Drawing.Point(0, 0);
-      this.langRes1.SetLRSable(this.dockSite7, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.dockSite7, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.dockSite7.Name = "dockSite7";
       this.dockSite7.Size = new System.Drawing.Size(796, 50);
       this.dockSite7.TabIndex = 0;
@@ -1296,7 +1292,7 @@ namespace QUADATO.Harness.AppCore {
       this.barMenu.DockSide = DevComponents.DotNetBar.eDockSide.Top;
       this.barMenu.Font = new System.Drawing.Font("Segoe UI", 9F);
       this.barMenu.Location = new System.Drawing.Point(0, 0);
-      this.langRes1.SetLRSable(this.barMenu, QUADATO.Harness.Common.LrsSystem.LRSOption.ControlInclude);
+      this.langRes1.SetLRSable(this.barMenu, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
       this.barMenu.MenuBar = true;
       this.barMenu.Name = "barMenu";
       this.barMenu.Size = new System.Drawing.Size(36, 24);
@@ -1320,7 +1316,7 @@ namespace QUADATO.Harness.AppCore {
       this.ribbDoc.GrabHandleStyle = DevComponents.DotNetBar.eGrabHandleStyle.Office2003;
       this.ribbDoc.ImageSize = DevComponents.DotNetBar.eBarImageSize.Medium;
       this.ribbDoc.Location = new System.Drawing.Point(54, 25);
-      this.langRes1.SetLRSable(this.ribbDoc, QUADATO.Harness.Common.LrsSystem.LRSOption.ControlInclude);
+      this.langRes1.SetLRSable(this.ribbDoc, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
       this.ribbDoc.Name = "ribbDoc";
       this.ribbDoc.Size = new System.Drawing.Size(43, 25);
       this.ribbDoc.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -1343,7 +1339,7 @@ namespace QUADATO.Harness.AppCore {
       this.ribbCTRL.GrabHandleStyle = DevComponents.DotNetBar.eGrabHandleStyle.Office2003;
       this.ribbCTRL.ImageSize = DevComponents.DotNetBar.eBarImageSize.Medium;
       this.ribbCTRL.Location = new System.Drawing.Point(105, 25);
-      this.langRes1.SetLRSable(this.ribbCTRL, QUADATO.Harness.Common.LrsSystem.LRSOption.ControlInclude);
+      this.langRes1.SetLRSable(this.ribbCTRL, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
       this.ribbCTRL.Name = "ribbCTRL";
       this.ribbCTRL.Size = new System.Drawing.Size(43, 25);
       this.ribbCTRL.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -1365,7 +1361,7 @@ namespace QUADATO.Harness.AppCore {
       this.ribbCmd.Font = new System.Drawing.Font("Segoe UI", 9F);
       this.ribbCmd.GrabHandleStyle = DevComponents.DotNetBar.eGrabHandleStyle.Office2003;
       this.ribbCmd.Location = new System.Drawing.Point(172, 25);
-      this.langRes1.SetLRSable(this.ribbCmd, QUADATO.Harness.Common.LrsSystem.LRSOption.ControlInclude);
+      this.langRes1.SetLRSable(this.ribbCmd, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
       this.ribbCmd.Name = "ribbCmd";
       this.ribbCmd.Size = new System.Drawing.Size(43, 25);
       this.ribbCmd.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -1377,7 +1373,7 @@ namespace QUADATO.Harness.AppCore {
       // ribbCmdRecorder
       // 
       this.imlCmdRecorder.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlCmdRecorder.ImageStream")));
-      this.langRes1.SetLRSable(this.imlCmdRecorder, QUADATO.Harness.Common.LrsSystem.LRSOption.ControlInclude);
+      this.langRes1.SetLRSable(this.imlCmdRecorder, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
       this.imlCmdRecorder.TransparentColor = System.Drawing.Color.Transparent;
       this.imlCmdRecorder.Images.SetKeyName(0, "Cmd_Rec.png");
       this.imlCmdRecorder.Images.SetKeyName(1, "Cmd_Play.png");
@@ -1399,7 +1395,7 @@ namespace QUADATO.Harness.AppCore {
             this.btnPlayOne,
             this.btnStop});
       this.ribbCmdRecorder.Location = new System.Drawing.Point(254, 25);
-      this.langRes1.SetLRSable(this.ribbCmdRecorder, QUADATO.Harness.Common.LrsSystem.LRSOption.ControlInclude);
+      this.langRes1.SetLRSable(this.ribbCmdRecorder, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
       this.ribbCmdRecorder.Name = "ribbCmdRecorder";
       this.ribbCmdRecorder.Size = new System.Drawing.Size(105, 25);
       this.ribbCmdRecorder.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -1412,7 +1408,7 @@ namespace QUADATO.Harness.AppCore {
 
       this.alpFront.SetAction(this.btnRecord, null);
       this.btnRecord.ImageIndex = 0;
-      this.langRes1.SetLRSable(this.btnRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLCHelper);
+      this.langRes1.SetLRSable(this.btnRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.btnRecord.Name = "btnRecord";
       this.btnRecord.Tag = "@CmdRec";
       this.btnRecord.Text = "Rec";
@@ -1422,7 +1418,7 @@ namespace QUADATO.Harness.AppCore {
       // 
       this.alpFront.SetAction(this.btnPlay, null);
       this.btnPlay.ImageIndex = 1;
-      this.langRes1.SetLRSable(this.btnPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.btnPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.btnPlay.Name = "btnPlay";
       this.btnPlay.Tag = "@CmdPlay";
       this.btnPlay.Text = "Play";
@@ -1431,7 +1427,7 @@ namespace QUADATO.Harness.AppCore {
       // 
       this.alpFront.SetAction(this.btnPlayOne, null);
       this.btnPlayOne.ImageIndex = 2;
-      this.langRes1.SetLRSable(this.btnPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.btnPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.btnPlayOne.Name = "btnPlayOne";
       this.btnPlayOne.Tag = "@CmdPlayOne";
       this.btnPlayOne.Text = "PlayOne";
@@ -1440,7 +1436,7 @@ namespace QUADATO.Harness.AppCore {
       // 
       this.alpFront.SetAction(this.btnStop, null);
       this.btnStop.ImageIndex = 3;
-      this.langRes1.SetLRSable(this.btnStop, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.btnStop, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.btnStop.Name = "btnStop";
       this.btnStop.Tag = "@CmdStop";
       this.btnStop.Text = "Stop";
@@ -1451,7 +1447,7 @@ namespace QUADATO.Harness.AppCore {
       this.dockSite3.Dock = System.Windows.Forms.DockStyle.Top;
       this.dockSite3.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
       this.dockSite3.Location = new System.Drawing.Point(0, 50);
-      this.langRes1.SetLRSable(this.dockSite3, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.dockSite3, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.dockSite3.Name = "dockSite3";
       this.dockSite3.Size = new System.Drawing.Size(796, 0);
       this.dockSite3.TabIndex = 2;
@@ -1461,25 +1457,25 @@ namespace QUADATO.Harness.AppCore {
       // 
       this.imlSideBar24.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
       this.imlSideBar24.ImageSize = new System.Drawing.Size(24, 24);
-      this.langRes1.SetLRSable(this.imlSideBar24, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.imlSideBar24, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.imlSideBar24.TransparentColor = System.Drawing.Color.Transparent;
       // 
       // buttonItem1
       // 
       this.alpFront.SetAction(this.buttonItem1, null);
-      this.langRes1.SetLRSable(this.buttonItem1, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.buttonItem1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.buttonItem1.Name = "buttonItem1";
       // 
       // cmnTCloseAll
       // 
       this.alpFront.SetAction(this.cmnTCloseAll, null);
-      this.langRes1.SetLRSable(this.cmnTCloseAll, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.cmnTCloseAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.cmnTCloseAll.Name = "cmnTCloseAll";
       // 
       // buttonItem2
       // 
       this.alpFront.SetAction(this.buttonItem2, null);
-      this.langRes1.SetLRSable(this.buttonItem2, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.buttonItem2, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.buttonItem2.Name = "buttonItem2";
       // 
       // alpFront
@@ -1500,7 +1496,7 @@ namespace QUADATO.Harness.AppCore {
       this.acSaveAll.Enabled = false;
       this.acSaveAll.GlobalShortCut = true;
       this.acSaveAll.HelpTopic = null;
-      this.langRes1.SetLRSable(this.acSaveAll, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.acSaveAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.acSaveAll.MappedAction = "SaveAll_Glob";
       this.acSaveAll.Name = "acSaveAll";
       this.acSaveAll.Text = "Save all";
@@ -1511,7 +1507,7 @@ namespace QUADATO.Harness.AppCore {
       this.acCloseAll.CParent = this.components;
       this.acCloseAll.GlobalShortCut = true;
       this.acCloseAll.HelpTopic = null;
-      this.langRes1.SetLRSable(this.acCloseAll, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.acCloseAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.acCloseAll.Name = "acCloseAll";
       this.acCloseAll.Text = "Close All";
       this.acCloseAll.Execute += new System.EventHandler(this.acCloseAll_Execute);
@@ -1520,7 +1516,7 @@ namespace QUADATO.Harness.AppCore {
       // 
       this.acExit.CParent = this.components;
       this.acExit.GlobalShortCut = true;
-      this.langRes1.SetLRSable(this.acExit, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.acExit, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.acExit.MappedAction = "Exit_Glob";
       this.acExit.Name = "acExit";
       this.acExit.Text = "Exit";
@@ -1532,7 +1528,7 @@ namespace QUADATO.Harness.AppCore {
       this.acHelpArrow.CParent = this.components;
       this.acHelpArrow.GlobalShortCut = true;
       this.acHelpArrow.HelpTopic = null;
-      this.langRes1.SetLRSable(this.acHelpArrow, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.acHelpArrow, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.acHelpArrow.Name = "acHelpArrow";
       this.acHelpArrow.ShortCut = System.Windows.Forms.Keys.F1 | System.Windows.Forms.Keys.Control;
       this.acHelpArrow.Text = "Help";
@@ -1543,7 +1539,7 @@ namespace QUADATO.Harness.AppCore {
       // 
       this.acHelp.CParent = this.components;
       this.acHelp.GlobalShortCut = true;
-      this.langRes1.SetLRSable(this.acHelp, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.acHelp, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.acHelp.Name = "acHelp";
       this.acHelp.ShortCut = System.Windows.Forms.Keys.F1;
       this.acHelp.Text = "Help";
@@ -1553,7 +1549,7 @@ namespace QUADATO.Harness.AppCore {
       // acClose
       // 
       this.acClose.CParent = this.components;
-      this.langRes1.SetLRSable(this.acClose, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.acClose, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.acClose.Name = "acClose";
       this.acClose.Text = "Close";
       this.acClose.ToolTipText = "Close current document";
@@ -1562,7 +1558,7 @@ namespace QUADATO.Harness.AppCore {
       // acCloseAllButMe
       // 
       this.acCloseAllButMe.CParent = this.components;
-      this.langRes1.SetLRSable(this.acCloseAllButMe, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.acCloseAllButMe, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.acCloseAllButMe.Name = "acCloseAllButMe";
       this.acCloseAllButMe.Text = "Close other documents";
       this.acCloseAllButMe.ToolTipText = "Close all documents but this";
@@ -1572,7 +1568,7 @@ namespace QUADATO.Harness.AppCore {
       // 
       this.alpFront.SetAction(this.cmnTab, null);
       this.cmnTab.AutoExpandOnClick = true;
-      this.langRes1.SetLRSable(this.cmnTab, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this.cmnTab, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.cmnTab.Name = "cmnTab";
       this.cmnTab.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.tpbiClose,
@@ -1613,7 +1609,7 @@ namespace QUADATO.Harness.AppCore {
       this.contextMenuBar1.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.cmnTab});
       this.contextMenuBar1.Location = new System.Drawing.Point(273, 146);
-      this.langRes1.SetLRSable(this.contextMenuBar1, QUADATO.Harness.Common.LrsSystem.LRSOption.ControlInclude);
+      this.langRes1.SetLRSable(this.contextMenuBar1, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
       this.contextMenuBar1.Name = "contextMenuBar1";
       this.contextMenuBar1.Size = new System.Drawing.Size(235, 25);
       this.contextMenuBar1.Stretch = true;
@@ -1634,7 +1630,7 @@ namespace QUADATO.Harness.AppCore {
       this.mainUI_page1.Dock = System.Windows.Forms.DockStyle.Fill;
       this.mainUI_page1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.mainUI_page1.Location = new System.Drawing.Point(0, 50);
-      this.langRes1.SetLRSable(this.mainUI_page1, QUADATO.Harness.Common.LrsSystem.LRSOption.ControlInclude);
+      this.langRes1.SetLRSable(this.mainUI_page1, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
       this.mainUI_page1.Name = "mainUI_page1";
       this.mainUI_page1.Size = new System.Drawing.Size(796, 589);
       this.mainUI_page1.TabIndex = 8;
@@ -1655,7 +1651,7 @@ namespace QUADATO.Harness.AppCore {
       this.Controls.Add(this.dockSite7);
       this.Controls.Add(this.dockSite8);
       this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.FontInclude);
+      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.Name = "BaseApp";
       this.Text = "";
       this.dockSite7.ResumeLayout(false);

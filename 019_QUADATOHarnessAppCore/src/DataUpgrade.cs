@@ -1,4 +1,3 @@
-using QUADATO.Harness.AppCore.Exceptions;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Common;
@@ -20,7 +19,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.PlatformCore.FunctionDefinitions;
 using QUADATO.Harness.StdProviders;
 using QUADATO.Harness.StdProviders.MasterData;
-using QUADATO.Harness.StdProviders.MasterData.Storage.StorageHelpers;
 using QUADATO.Harness.StdProviders.SQL;
 using QUADATO.Harness.StdProviders.Storage;
 using QUADATO.Harness.StdProviders.XML;
@@ -220,7 +218,7 @@ namespace QUADATO.Harness.AppCore
       /// </summary>
       public string CreateNewName(string oldName, string guid, PartVersion partVersion, ValueHolder fixedLength)
       {
-        Property property = new Property(UNIT_CLASS.CLASS_LENGTH, ValueHolder.Invalid)
+        Property property = new Property(UNIT_CLASS.LENGTH, ValueHolder.Invalid)
         {
           ValueHolder = fixedLength
         };
@@ -410,15 +408,15 @@ namespace QUADATO.Harness.AppCore
           throw new PartNotFoundException("Failed to get database read access, part " + part.Name + " seems to be invalid.");
         }
         cable.Load(num, provider.StorageRead);
-        UNIT uNIT = UNIT.U_NOUNIT;
-        Core.Props.UnitClass unitType = UNIT_CLASS.SQUARE_SECTION.ToUnitClass();
+        UNIT uNIT = UNIT.NONE;
+        Core.Props.UnitClass unitType = UNIT_CLASS.AREA.ToUnitClass();
         UNIT uNIT2 = Settings.GetUnits().GetDefaultUnit(unitType).UnitID;
         // The platform default cross-section unit is used unless the platform cannot handle it, in
         // which case square millimetres is used.
         int _;
         if (!FuncTemplateWireDimensionSolver.IsCrossSectionUnitSupportedInPlatform(uNIT2, out _))
         {
-          uNIT2 = UNIT.U_SQUARE_MILLIMETER;
+          uNIT2 = UNIT.MILLIMETER;
         }
         foreach (CableEntWireBase item in cable.ChildrenWiresFlattened())
         {
@@ -429,7 +427,7 @@ namespace QUADATO.Harness.AppCore
           UNIT uNIT3 = (UNIT)item.CoreSize.ValueHolder.UNIT;
           // The first conducting wire sets the reference unit. Later wires whose unit differs from
           // it are moved to the default unit; only the unit tag changes, not the numeric value.
-          if (uNIT == UNIT.U_NOUNIT)
+          if (uNIT == UNIT.NONE)
           {
             uNIT = ((!FuncTemplateWireDimensionSolver.IsCrossSectionUnitSupportedInPlatform(uNIT3, out _)) ? uNIT2 : uNIT3);
           }

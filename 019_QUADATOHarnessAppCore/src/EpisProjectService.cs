@@ -7,7 +7,7 @@ namespace QUADATO.Harness.AppCore
     /// <summary>
     /// Interface between EPIS and its dependency on the open project.
     /// </summary>
-    [IoCRegister(typeof(IEpisProjectService), LifeDefinition.InstancePerDependency)]
+    [IoCRegister(typeof(IEpisProjectService), LifeDefinition.Transient)]
     public class EpisProjectService : IEpisProjectService
     {
         /// <returns>The name of the current project.</returns>

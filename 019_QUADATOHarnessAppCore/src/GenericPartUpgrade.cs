@@ -14,7 +14,7 @@ namespace QUADATO.Harness.AppCore
     /// <summary>
     /// Upgrade method for generic part
     /// </summary>
-    [IoCRegister(LifeDefinition.InstancePerDependency, typeof(IDataUpgradeManager))]
+    [IoCRegister(LifeDefinition.Transient, typeof(IDataUpgradeManager))]
     public class GenericPartUpgrade : IDataUpgradeManager
     {
         /// <summary>

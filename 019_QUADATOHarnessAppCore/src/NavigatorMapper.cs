@@ -5,7 +5,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.ScrollBar;
 using DevComponents.AdvTree;
 using QUADATO.Harness.AppCore.Interfaces;
-using QUADATO.Harness.DatabaseSchema;
 using QUADATO.Harness.ProjectCore;
 
 using QUADATO.Harness.Common;

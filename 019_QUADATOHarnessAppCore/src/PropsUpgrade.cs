@@ -5,7 +5,6 @@ using System.Linq;
 
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.StringComparer;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
@@ -104,7 +103,7 @@ namespace QUADATO.Harness.AppCore
             // renumbered by name. ToDictionary throws if two system definitions share a name.
             Dictionary<string, PropID> propIdDict = PropDefArray.Instance.GetSystemPropDefs()
                 .Select(pd => (PropID)pd)
-                .Where(pid => !pid.Type.HasFlag(PROP_TYPE.USER_DEF))
+                .Where(pid => !pid.Type.HasFlag(PROP_TYPE.USER))
                 .ToDictionary(p => p.Name, p => p);
 
             // Iterates a copy because entries are removed and re-added under a new key inside the
@@ -127,11 +126,11 @@ namespace QUADATO.Harness.AppCore
                     prop.ValueHolder.Boolean = false;
                 }
 
-                if (unitClass == UNIT_CLASS.INTERVAL || unitClass == UNIT_CLASS.WIRE_CROSS_SECTION)
+                if (unitClass == UNIT_CLASS.NONE || unitClass == UNIT_CLASS.AREA)
                 {
                     // Interval support is cleared before re-parsing the stored text, so the value
                     // is rebuilt from its string form.
-                    prop.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.none;
+                    prop.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NO_INTERVAL;
                     prop.Parse(prop.ValueString());
                 }
             }
@@ -172,7 +171,7 @@ namespace QUADATO.Harness.AppCore
         {
             if (part.Properties.Contains(FLEX_PROPERTY.THICKNESS)
                 && part.Properties[FLEX_PROPERTY.THICKNESS] is Property p
-                && p.ValueHolder != null && p.ValueHolder.UNIT == (int)UNIT.M)
+                && p.ValueHolder != null && p.ValueHolder.UNIT == (int)UNIT.METER)
             {
                 // Converts a thickness stored in metres to the millimetre scale, for example 0.002
                 // becomes 2. The unit code itself is left unchanged.
@@ -192,10 +191,10 @@ namespace QUADATO.Harness.AppCore
                 {
                     // Prefers the platform default cross-section unit, falling back to MM2 when
                     // that unit is unsupported as well.
-                    UNIT platformUnit = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.WIRE_CROSS_SECTION.ToUnitClass()).UnitID;
+                    UNIT platformUnit = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.AREA.ToUnitClass()).UnitID;
                     if (!FuncTemplateWireDimensionSolver.IsCrossSectionUnitSupportedInPlatform(platformUnit, out _))
                     {
-                        platformUnit = UNIT.MM2;
+                        platformUnit = UNIT.SQUARE_MILLIMETER;
                     }
 
                     valueHolder.UNIT = (int)platformUnit;

@@ -23,7 +23,7 @@ namespace QUADATO . Harness . AppCore . Settings {
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.chFlat.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chFlat.Location = new System.Drawing.Point(3, 3);
-			this.langRes1.SetLRSable(this.chFlat, QUADATO.Harness.Common.LrsSystem.LRSOption.None);
+			this.langRes1.SetLRSable(this.chFlat, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
 			this.chFlat.Name = "chFlatCable";
 			this.chFlat.Size = new System.Drawing.Size(170, 25);
 			this.chFlat.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -43,7 +43,7 @@ namespace QUADATO . Harness . AppCore . Settings {
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.chFlat);
 			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.None);
+			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
 			this.Name = "RpCableP8Def";
 			this.Size = new System.Drawing.Size(178, 33);
 			this.Leave += new System.EventHandler(this.RPCableP8Def_Leave);

@@ -1,14 +1,13 @@
+using static QUADATO.Harness.Hoops.Hoops3d;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Extensions;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Hoops.Hoops3d;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using System.Collections.Generic;

@@ -5,14 +5,12 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Structures;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
-using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric.Base;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.LoadContext;
@@ -23,7 +21,6 @@ using QUADATO.Harness.MathLib.DataHolders;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Lists;
-using QUADATO.Harness.MathLib.Utils.ShellUtils;
 
 namespace QUADATO.Harness.Graphics.Hoops
 {

@@ -21,10 +21,10 @@ namespace QUADATO.Harness.Graphics.Hoops
         /// </summary>
         static HoopsLoader()
         {
-            SimpleIoCContainer.Register(typeof(ICompatabilitySerializer), LifeDefinition.StaticInstance, () => new HsfCompatabilitySerializer(), null);
-            SimpleIoCContainer.Register(typeof(IGraphicsLibrary), LifeDefinition.SingleInstance, () => new HoopsLibrary_New(), null);
-            SimpleIoCContainer.Register(typeof(ILegacyImageImporter), LifeDefinition.SingleInstance, () => new LegacyImageImporter(), null);
-            SimpleIoCContainer.Register(typeof(IGraphicsControlForImport3DPreview), LifeDefinition.StaticInstance, () => new HoopsControl3DLib(Core.Graphicals.DriverType.OpenGL, Core.Graphicals.AntialiasingType.None), null);
+            SimpleIoCContainer.Register(typeof(ICompatabilitySerializer), LifeDefinition.Static, () => new HsfCompatabilitySerializer(), null);
+            SimpleIoCContainer.Register(typeof(IGraphicsLibrary), LifeDefinition.Singleton, () => new HoopsLibrary_New(), null);
+            SimpleIoCContainer.Register(typeof(ILegacyImageImporter), LifeDefinition.Singleton, () => new LegacyImageImporter(), null);
+            SimpleIoCContainer.Register(typeof(IGraphicsControlForImport3DPreview), LifeDefinition.Static, () => new HoopsControl3DLib(Core.Graphicals.DriverType.OpenGL, Core.Graphicals.AntialiasingType.None), null);
 
         }
 

@@ -13,7 +13,6 @@ using QUADATO.Harness.Graphics.Geometrics.Geometries;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.Hoops;
 using QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Base;
-using QUADATO.Harness.Graphics.Textures;
 using QUADATO.Harness.Hoops;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;

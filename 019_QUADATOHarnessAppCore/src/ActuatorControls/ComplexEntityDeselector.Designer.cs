@@ -47,7 +47,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             this.btnUncheckAll.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
             this.btnUncheckAll.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_UncheckAll;
             this.btnUncheckAll.Location = new System.Drawing.Point(32, 321);
-            this.langRes1.SetLRSable(this.btnUncheckAll, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLanguageSetting);
+            this.langRes1.SetLRSable(this.btnUncheckAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnUncheckAll.Name = "btnUncheckAll";
             this.btnUncheckAll.Size = new System.Drawing.Size(23, 23);
             this.btnUncheckAll.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -60,7 +60,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             this.btnCheckAll.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
             this.btnCheckAll.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_CheckAll;
             this.btnCheckAll.Location = new System.Drawing.Point(3, 321);
-            this.langRes1.SetLRSable(this.btnCheckAll, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLanguageSetting);
+            this.langRes1.SetLRSable(this.btnCheckAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnCheckAll.Name = "btnCheckAll";
             this.btnCheckAll.Size = new System.Drawing.Size(23, 23);
             this.btnCheckAll.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -88,7 +88,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             this.tvOccs.HotTracking = true;
             this.tvOccs.LicenseKey = "<DOTNETBAR_LICENSE_KEY>";
             this.tvOccs.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.tvOccs, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLanguageSetting);
+            this.langRes1.SetLRSable(this.tvOccs, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.tvOccs.MultiSelect = true;
             this.tvOccs.MultiSelectRule = DevComponents.AdvTree.eMultiSelectRule.AnyNode;
             this.tvOccs.Name = "tvOccs";
@@ -105,12 +105,12 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             // nodeConnector1
             // 
             this.nodeConnector1.LineColor = System.Drawing.SystemColors.ControlText;
-            this.langRes1.SetLRSable(this.nodeConnector1, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLanguageSetting);
+            this.langRes1.SetLRSable(this.nodeConnector1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // elementStyle1
             // 
             this.elementStyle1.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            this.langRes1.SetLRSable(this.elementStyle1, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLanguageSetting);
+            this.langRes1.SetLRSable(this.elementStyle1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.elementStyle1.Name = "elementStyle1";
             this.elementStyle1.TextColor = System.Drawing.SystemColors.ControlText;
             // 
@@ -127,7 +127,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             this.Controls.Add(this.btnUncheckAll);
             this.Controls.Add(this.btnCheckAll);
             this.Controls.Add(this.tvOccs);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLanguageSetting);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "ComplexEntityDeselector";
             this.Size = new System.Drawing.Size(250, 347);
             ((System.ComponentModel.ISupportInitialize)(this.tvOccs)).EndInit();

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Common.Settings;
 using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Common.LrsSystem;

@@ -1,3 +1,4 @@
+using static QUADATO.Harness.Actuator.Commands.Designer.Constraints.CmdD3DCreateConstraint;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -7,7 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using QUADATO.Harness.Actuator.Commands.Designer.Constraints.CmdD3DCreateConstraint;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Common.LrsSystem;
@@ -21,7 +21,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
     /// <summary>
     /// Registered with the IoC container as the IConstrainInfo implementation.
     /// </summary>
-    [IoCRegister(typeof(IConstrainInfo), LifeDefinition.Instance)]
+    [IoCRegister(typeof(IConstrainInfo), LifeDefinition.Singleton)]
     public class CreateConstraintInfo : UserControl, IConstrainInfo {
 
         private BaseOccurrence _master;

@@ -459,7 +459,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       grbDataProps.DrawTitleBox = false;
       grbDataProps.IsControlInvalid = false;
       grbDataProps.Location = new Point(4, 4);
-      langRes1.SetLRSable(grbDataProps, LRSOption.Yes);
+      langRes1.SetLRSable(grbDataProps, LRSOption.Translate);
       grbDataProps.Name = "grbDataProps";
       grbDataProps.Padding = new Padding(10, 2, 2, 2);
       grbDataProps.Size = new Size(590, 110);
@@ -491,7 +491,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       lblDoNotImportLines.ForeColor = SystemColors.WindowText;
       lblDoNotImportLines.IsControlInvalid = false;
       lblDoNotImportLines.Location = new Point(175, 43);
-      langRes1.SetLRSable(lblDoNotImportLines, LRSOption.Yes);
+      langRes1.SetLRSable(lblDoNotImportLines, LRSOption.Translate);
       lblDoNotImportLines.Name = "lblDoNotImportLines";
       lblDoNotImportLines.Size = new Size(154, 16);
       lblDoNotImportLines.TabIndex = 7;
@@ -505,7 +505,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       txtComment.ButtonCustom2.Tooltip = "";
       txtComment.IsControlInvalid = false;
       txtComment.Location = new Point(183, 62);
-      langRes1.SetLRSable(txtComment, LRSOption.No);
+      langRes1.SetLRSable(txtComment, LRSOption.Ignore);
       txtComment.Name = "txtComment";
       txtComment.Size = new Size(68, 21);
       txtComment.TabIndex = 8;
@@ -524,7 +524,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       nudRow2.InputHorizontalAlignment = DevComponents.Editors.eHorizontalAlignment.Left;
       nudRow2.IsControlInvalid = false;
       nudRow2.Location = new Point(487, 62);
-      langRes1.SetLRSable(nudRow2, LRSOption.Yes);
+      langRes1.SetLRSable(nudRow2, LRSOption.Translate);
       nudRow2.MaxValue = 100;
       nudRow2.MinValue = 0;
       nudRow2.Name = "nudRow2";
@@ -542,7 +542,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       lblTo2.ForeColor = SystemColors.WindowText;
       lblTo2.IsControlInvalid = false;
       lblTo2.Location = new Point(467, 22);
-      langRes1.SetLRSable(lblTo2, LRSOption.Yes);
+      langRes1.SetLRSable(lblTo2, LRSOption.Translate);
       lblTo2.Name = "lblTo2";
       lblTo2.Size = new Size(6, 15);
       lblTo2.TabIndex = 11;
@@ -557,7 +557,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       lblRows.ForeColor = SystemColors.WindowText;
       lblRows.IsControlInvalid = false;
       lblRows.Location = new Point(391, 43);
-      langRes1.SetLRSable(lblRows, LRSOption.Yes);
+      langRes1.SetLRSable(lblRows, LRSOption.Translate);
       lblRows.Name = "lblRows";
       lblRows.Size = new Size(32, 16);
       lblRows.TabIndex = 13;
@@ -576,7 +576,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       nudRow1.InputHorizontalAlignment = DevComponents.Editors.eHorizontalAlignment.Left;
       nudRow1.IsControlInvalid = false;
       nudRow1.Location = new Point(403, 62);
-      langRes1.SetLRSable(nudRow1, LRSOption.Yes);
+      langRes1.SetLRSable(nudRow1, LRSOption.Translate);
       nudRow1.MaxValue = 100;
       nudRow1.MinValue = 0;
       nudRow1.Name = "nudRow1";
@@ -594,7 +594,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       lblTo1.ForeColor = SystemColors.WindowText;
       lblTo1.IsControlInvalid = false;
       lblTo1.Location = new Point(467, 66);
-      langRes1.SetLRSable(lblTo1, LRSOption.Yes);
+      langRes1.SetLRSable(lblTo1, LRSOption.Translate);
       lblTo1.Name = "lblTo1";
       lblTo1.Size = new Size(6, 15);
       lblTo1.TabIndex = 15;
@@ -609,7 +609,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       lblSeparator.ForeColor = SystemColors.WindowText;
       lblSeparator.IsControlInvalid = false;
       lblSeparator.Location = new Point(14, 2);
-      langRes1.SetLRSable(lblSeparator, LRSOption.Yes);
+      langRes1.SetLRSable(lblSeparator, LRSOption.Translate);
       lblSeparator.Name = "lblSeparator";
       lblSeparator.Size = new Size(58, 16);
       lblSeparator.TabIndex = 0;
@@ -628,7 +628,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       nudColumn2.InputHorizontalAlignment = DevComponents.Editors.eHorizontalAlignment.Left;
       nudColumn2.IsControlInvalid = false;
       nudColumn2.Location = new Point(487, 18);
-      langRes1.SetLRSable(nudColumn2, LRSOption.Yes);
+      langRes1.SetLRSable(nudColumn2, LRSOption.Translate);
       nudColumn2.MaxValue = 100;
       nudColumn2.MinValue = 0;
       nudColumn2.Name = "nudColumn2";
@@ -645,7 +645,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       txtSeparator.ButtonCustom2.Tooltip = "";
       txtSeparator.IsControlInvalid = false;
       txtSeparator.Location = new Point(183, 18);
-      langRes1.SetLRSable(txtSeparator, LRSOption.No);
+      langRes1.SetLRSable(txtSeparator, LRSOption.Ignore);
       txtSeparator.Name = "txtSeparator";
       txtSeparator.Size = new Size(68, 21);
       txtSeparator.TabIndex = 6;
@@ -659,7 +659,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       chkNext.FocusCuesEnabled = false;
       chkNext.IsControlInvalid = false;
       chkNext.Location = new Point(175, -1);
-      langRes1.SetLRSable(chkNext, LRSOption.Yes);
+      langRes1.SetLRSable(chkNext, LRSOption.Translate);
       chkNext.Name = "chkNext";
       chkNext.Size = new Size(103, 16);
       chkNext.TabIndex = 5;
@@ -674,7 +674,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       lblColums.ForeColor = SystemColors.WindowText;
       lblColums.IsControlInvalid = false;
       lblColums.Location = new Point(391, -1);
-      langRes1.SetLRSable(lblColums, LRSOption.Yes);
+      langRes1.SetLRSable(lblColums, LRSOption.Translate);
       lblColums.Name = "lblColums";
       lblColums.Size = new Size(48, 16);
       lblColums.TabIndex = 9;
@@ -688,7 +688,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       chkSpace.FocusCuesEnabled = false;
       chkSpace.IsControlInvalid = false;
       chkSpace.Location = new Point(26, 53);
-      langRes1.SetLRSable(chkSpace, LRSOption.Yes);
+      langRes1.SetLRSable(chkSpace, LRSOption.Translate);
       chkSpace.Name = "chkSpace";
       chkSpace.Size = new Size(51, 16);
       chkSpace.TabIndex = 3;
@@ -703,7 +703,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       chkSemicolon.FocusCuesEnabled = false;
       chkSemicolon.IsControlInvalid = false;
       chkSemicolon.Location = new Point(26, 35);
-      langRes1.SetLRSable(chkSemicolon, LRSOption.Yes);
+      langRes1.SetLRSable(chkSemicolon, LRSOption.Translate);
       chkSemicolon.Name = "chkSemicolon";
       chkSemicolon.Size = new Size(72, 16);
       chkSemicolon.TabIndex = 2;
@@ -723,7 +723,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       nudColumn1.InputHorizontalAlignment = DevComponents.Editors.eHorizontalAlignment.Left;
       nudColumn1.IsControlInvalid = false;
       nudColumn1.Location = new Point(403, 18);
-      langRes1.SetLRSable(nudColumn1, LRSOption.Yes);
+      langRes1.SetLRSable(nudColumn1, LRSOption.Translate);
       nudColumn1.MaxValue = 100;
       nudColumn1.MinValue = 0;
       nudColumn1.Name = "nudColumn1";
@@ -740,7 +740,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       chkComma.FocusCuesEnabled = false;
       chkComma.IsControlInvalid = false;
       chkComma.Location = new Point(26, 17);
-      langRes1.SetLRSable(chkComma, LRSOption.Yes);
+      langRes1.SetLRSable(chkComma, LRSOption.Translate);
       chkComma.Name = "chkComma";
       chkComma.Size = new Size(59, 16);
       chkComma.TabIndex = 1;
@@ -755,7 +755,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       chkTAB.FocusCuesEnabled = false;
       chkTAB.IsControlInvalid = false;
       chkTAB.Location = new Point(26, 71);
-      langRes1.SetLRSable(chkTAB, LRSOption.Yes);
+      langRes1.SetLRSable(chkTAB, LRSOption.Translate);
       chkTAB.Name = "chkTAB";
       chkTAB.Size = new Size(42, 16);
       chkTAB.TabIndex = 4;
@@ -771,7 +771,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       grbPreveiw.DrawTitleBox = false;
       grbPreveiw.IsControlInvalid = false;
       grbPreveiw.Location = new Point(4, 120);
-      langRes1.SetLRSable(grbPreveiw, LRSOption.Yes);
+      langRes1.SetLRSable(grbPreveiw, LRSOption.Translate);
       grbPreveiw.Name = "grbPreveiw";
       grbPreveiw.Padding = new Padding(10, 2, 2, 2);
       grbPreveiw.Size = new Size(590, 146);
@@ -800,7 +800,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       flxPreview.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
       flxPreview.ColumnInfo = "6,0,0,0,0,90,Columns:";
       flxPreview.Location = new Point(13, 5);
-      langRes1.SetLRSable(flxPreview, LRSOption.Yes);
+      langRes1.SetLRSable(flxPreview, LRSOption.Translate);
       flxPreview.Name = "flxPreview";
       flxPreview.Rows.DefaultSize = 18;
       flxPreview.Size = new Size(564, 118);
@@ -822,7 +822,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
       Controls.Add(grbPreveiw);
       Controls.Add(grbDataProps);
       Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
-      langRes1.SetLRSable(this, LRSOption.Yes);
+      langRes1.SetLRSable(this, LRSOption.Translate);
       Name = "ImportFileToTable";
       Size = new Size(596, 271);
       grbDataProps.ResumeLayout(false);

@@ -272,7 +272,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			btnApply.Image = ((System.Drawing.Image) (resources.GetObject("btnApply.Image")));
 			btnApply.ImageFixedSize = new System.Drawing.Size(16, 16);
 			btnApply.Location = new System.Drawing.Point(195, 474);
-			langRes1.SetLRSable(btnApply, LRSOption.CreateNew);
+			langRes1.SetLRSable(btnApply, LRSOption.Translate);
 			btnApply.Name = "btnApply";
 			btnApply.Size = new System.Drawing.Size(23, 23);
 			btnApply.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2010;
@@ -288,7 +288,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			btnCancel.Image = ((System.Drawing.Image) (resources.GetObject("btnCancel.Image")));
 			btnCancel.ImageFixedSize = new System.Drawing.Size(16, 16);
 			btnCancel.Location = new System.Drawing.Point(224, 474);
-			langRes1.SetLRSable(btnCancel, LRSOption.CreateNew);
+			langRes1.SetLRSable(btnCancel, LRSOption.Translate);
 			btnCancel.Name = "btnCancel";
 			btnCancel.Size = new System.Drawing.Size(23, 23);
 			btnCancel.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2010;
@@ -303,7 +303,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			btnCheckAll.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
 			btnCheckAll.Image = Resources._16_CheckAll;
 			btnCheckAll.Location = new System.Drawing.Point(3, 474);
-			langRes1.SetLRSable(btnCheckAll, LRSOption.CreateNew);
+			langRes1.SetLRSable(btnCheckAll, LRSOption.Translate);
 			btnCheckAll.Name = "btnCheckAll";
 			btnCheckAll.Size = new System.Drawing.Size(23, 23);
 			btnCheckAll.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2010;
@@ -317,7 +317,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			btnUncheckAll.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
 			btnUncheckAll.Image = Resources._16_UncheckAll;
 			btnUncheckAll.Location = new System.Drawing.Point(32, 474);
-			langRes1.SetLRSable(btnUncheckAll, LRSOption.CreateNew);
+			langRes1.SetLRSable(btnUncheckAll, LRSOption.Translate);
 			btnUncheckAll.Name = "btnUncheckAll";
 			btnUncheckAll.Size = new System.Drawing.Size(23, 23);
 			btnUncheckAll.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2010;
@@ -331,7 +331,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			btnAdd.Image = GetBtnAddImage();
 			btnAdd.ImageFixedSize = new System.Drawing.Size(16, 16);
 			btnAdd.Location = new System.Drawing.Point(3, 33);
-			langRes1.SetLRSable(btnAdd, LRSOption.CreateNew);
+			langRes1.SetLRSable(btnAdd, LRSOption.Translate);
 			btnAdd.Name = "btnAdd";
 			btnAdd.AccessibleName = "btnAdd";
 			btnAdd.Size = new System.Drawing.Size(23, 23);
@@ -346,7 +346,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			btnRemove.Image = GetBtnRemoveImage();
 			btnRemove.ImageFixedSize = new System.Drawing.Size(16, 16);
 			btnRemove.Location = new System.Drawing.Point(32, 33);
-			langRes1.SetLRSable(btnRemove, LRSOption.CreateNew);
+			langRes1.SetLRSable(btnRemove, LRSOption.Translate);
 			btnRemove.Name = "btnRemove";
 			btnRemove.AccessibleName = "btnRemove";
 			btnRemove.Size = new System.Drawing.Size(23, 23);
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			lblGroupOccName.ForeColor = SystemColors.InactiveCaptionText;
 			lblGroupOccName.Image = GetOccLabelImage();
 			lblGroupOccName.Location = new System.Drawing.Point(3, 4);
-			langRes1.SetLRSable(lblGroupOccName, QUADATO.Harness.Common.LrsSystem.LRSOption.Localize);
+			langRes1.SetLRSable(lblGroupOccName, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			lblGroupOccName.Name = "lblGroupOccName";
 			lblGroupOccName.Size = new System.Drawing.Size(244, 23);
 			lblGroupOccName.TabIndex = 2;
@@ -393,7 +393,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			tvOccs.HotTracking = true;
 			tvOccs.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
 			tvOccs.Location = new System.Drawing.Point(3, 62);
-			langRes1.SetLRSable(tvOccs, QUADATO.Harness.Common.LrsSystem.LRSOption.Localize | LRSOption.CreateNew | LRSOption.AllowRename);
+			langRes1.SetLRSable(tvOccs, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate | LRSOption.Translate | LRSOption.Translate);
 			tvOccs.MultiSelect = true;
 			tvOccs.MultiSelectRule = DevComponents.AdvTree.eMultiSelectRule.AnyNode;
 			tvOccs.Name = "tvOccs";
@@ -413,12 +413,12 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			// nodeConnector1
 			//
 			nodeConnector1.LineColor = SystemColors.ControlText;
-			langRes1.SetLRSable(nodeConnector1, LRSOption.CreateNew);
+			langRes1.SetLRSable(nodeConnector1, LRSOption.Translate);
 			//
 			// elementStyle1
 			//
 			elementStyle1.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			langRes1.SetLRSable(elementStyle1, LRSOption.CreateNew);
+			langRes1.SetLRSable(elementStyle1, LRSOption.Translate);
 			elementStyle1.Name = "elementStyle1";
 			elementStyle1.TextColor = SystemColors.ControlText;
 			//
@@ -434,7 +434,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 			Controls.Add(btnCheckAll);
 			Controls.Add(btnApply);
 			Controls.Add(tvOccs);
-			langRes1.SetLRSable(this, LRSOption.CreateNew);
+			langRes1.SetLRSable(this, LRSOption.Translate);
 			Name = "OccurrenceSelectorControl";
 			Size = new System.Drawing.Size(250, 500);
 			((System.ComponentModel.ISupportInitialize) (langRes1)).EndInit();

@@ -203,7 +203,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             bar1.Dock = DockStyle.Bottom;
             bar1.Items.AddRange(new BaseItem[] { biAll });
             bar1.Location = new Point(0, 181);
-            langRes1.SetLRSable(bar1, Common.LrsSystem.LRSOption.Text);
+            langRes1.SetLRSable(bar1, Common.LrsSystem.LRSOption.Translate);
             bar1.Name = "bar1";
             bar1.Size = new Size(171, 25);
             bar1.Stretch = true;
@@ -214,7 +214,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             // 
             // biAll
             // 
-            langRes1.SetLRSable(biAll, Common.LrsSystem.LRSOption.Text);
+            langRes1.SetLRSable(biAll, Common.LrsSystem.LRSOption.Translate);
             biAll.Name = "biAll";
             biAll.Text = "Show all";
             biAll.Tooltip = "Show all";
@@ -232,7 +232,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             listViewItem2.StateImageIndex = 0;
             listView1.Items.AddRange(new ListViewItem[] { listViewItem1, listViewItem2, listViewItem3, listViewItem4, listViewItem5, listViewItem6 });
             listView1.Location = new Point(0, 0);
-            langRes1.SetLRSable(listView1, Common.LrsSystem.LRSOption.Text);
+            langRes1.SetLRSable(listView1, Common.LrsSystem.LRSOption.Translate);
             listView1.Name = "listView1";
             listView1.Size = new Size(171, 182);
             listView1.TabIndex = 0;
@@ -244,7 +244,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             // 
             // columnHeader1
             // 
-            langRes1.SetLRSable(columnHeader1, Common.LrsSystem.LRSOption.Text);
+            langRes1.SetLRSable(columnHeader1, Common.LrsSystem.LRSOption.Translate);
             columnHeader1.Width = 147;
             // 
             // langRes1
@@ -263,7 +263,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             KeyPreview = true;
-            langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.Text);
+            langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.Translate);
             Name = "SelectEntity";
             ShowInTaskbar = false;
             SizeGripStyle = SizeGripStyle.Show;

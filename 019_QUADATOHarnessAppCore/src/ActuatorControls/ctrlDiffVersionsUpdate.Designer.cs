@@ -32,7 +32,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             this.btnReplace.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnReplace.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
             this.btnReplace.Location = new System.Drawing.Point(164, 211);
-            this.langRes1.SetLRSable(this.btnReplace, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnReplace, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnReplace.Margin = new System.Windows.Forms.Padding(5);
             this.btnReplace.Name = "btnReplace";
             this.btnReplace.Size = new System.Drawing.Size(83, 23);
@@ -47,7 +47,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             this.btnDeselAll.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
             this.btnDeselAll.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_UncheckAll;
             this.btnDeselAll.Location = new System.Drawing.Point(31, 211);
-            this.langRes1.SetLRSable(this.btnDeselAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnDeselAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnDeselAll.Name = "btnDeselAll";
             this.btnDeselAll.Size = new System.Drawing.Size(27, 21);
             this.btnDeselAll.TabIndex = 6;
@@ -61,7 +61,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             this.btnSelAll.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
             this.btnSelAll.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_CheckAll;
             this.btnSelAll.Location = new System.Drawing.Point(3, 211);
-            this.langRes1.SetLRSable(this.btnSelAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnSelAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnSelAll.Name = "btnSelAll";
             this.btnSelAll.Size = new System.Drawing.Size(27, 21);
             this.btnSelAll.TabIndex = 5;
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             this.flxObjects.ExtendLastCol = true;
             this.flxObjects.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.flxObjects.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.flxObjects, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.flxObjects, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.flxObjects.Name = "flxObjects";
             this.flxObjects.Rows.DefaultSize = 18;
             this.flxObjects.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.ListBox;
@@ -108,7 +108,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             this.Controls.Add(this.btnReplace);
             this.Controls.Add(this.flxObjects);
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "ctrlDiffVersionsUpdate";
             this.Size = new System.Drawing.Size(252, 254);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

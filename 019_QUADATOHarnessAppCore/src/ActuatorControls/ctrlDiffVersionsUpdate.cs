@@ -6,10 +6,8 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Actuator.Commands.Designer;
 using QUADATO.Harness.AppCore.Properties;
-using QUADATO.Harness.ProjectCore.Settings;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Core.Data.Constants;
 using QUADATO.Harness.Core.Utils;
 
 namespace QUADATO.Harness.AppCore.ActuatorControls

@@ -1,7 +1,7 @@
+using static QUADATO.Harness.Actuator.Commands.Designer.CmdD3DPlaceFlatCable;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using QUADATO.Harness.Actuator.Commands.Designer.CmdD3DPlaceFlatCable;
 using QUADATO.Harness.AppCore.PropGrid.PropEditors;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
@@ -194,7 +194,7 @@ public class ctrlPlaceFlatPath : UserControl, IFlatCableControl, IFlexDynamicCon
 		this.sldrWires.Dock = System.Windows.Forms.DockStyle.Bottom;
 		this.sldrWires.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Top;
 		this.sldrWires.Location = new System.Drawing.Point(0, 44);
-		this.langRes1.SetLRSable(this.sldrWires, QUADATO.Harness.Common.LrsSystem.LRSOption.ChildControl);
+		this.langRes1.SetLRSable(this.sldrWires, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 		this.sldrWires.Name = "sldrWires";
 		this.sldrWires.Size = new System.Drawing.Size(225, 42);
 		this.sldrWires.Style = DevComponents.DotNetBar.eDotNetBarStyle.OfficeXP;
@@ -209,7 +209,7 @@ public class ctrlPlaceFlatPath : UserControl, IFlatCableControl, IFlexDynamicCon
 		this.langRes1.Parent = this;
 		// foldUpDown
 		this.foldUpDown.Location = new System.Drawing.Point(130, 3);
-		this.langRes1.SetLRSable(this.foldUpDown, QUADATO.Harness.Common.LrsSystem.LRSOption.FirstLevel);
+		this.langRes1.SetLRSable(this.foldUpDown, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
 		this.foldUpDown.Margin = new System.Windows.Forms.Padding(10, 3, 3, 3);
 		this.foldUpDown.Name = "foldUpDown";
 		this.foldUpDown.ReadOnly = false;
@@ -219,7 +219,7 @@ public class ctrlPlaceFlatPath : UserControl, IFlatCableControl, IFlexDynamicCon
 		// foldType
 		this.foldType.FoldCount = -1;
 		this.foldType.Location = new System.Drawing.Point(3, 3);
-		this.langRes1.SetLRSable(this.foldType, QUADATO.Harness.Common.LrsSystem.LRSOption.FirstLevel);
+		this.langRes1.SetLRSable(this.foldType, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
 		this.foldType.Name = "foldType";
 		this.foldType.ReadOnly = false;
 		this.foldType.Size = new System.Drawing.Size(114, 38);
@@ -231,7 +231,7 @@ public class ctrlPlaceFlatPath : UserControl, IFlatCableControl, IFlexDynamicCon
 		this.Controls.Add(this.foldUpDown);
 		this.Controls.Add(this.foldType);
 		this.Controls.Add(this.sldrWires);
-		this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.ChildControl);
+		this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 		this.Name = "ctrlPlaceFlatPath";
 		this.Size = new System.Drawing.Size(225, 86);
 		((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

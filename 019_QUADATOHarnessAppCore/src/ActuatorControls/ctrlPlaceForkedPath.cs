@@ -1,3 +1,4 @@
+using static QUADATO.Harness.Actuator.Commands.Designer.CmdD3DPlaceCableForked;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -5,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using QUADATO.Harness.Actuator.Commands.Designer.CmdD3DPlaceCableForked;
 using QUADATO.Harness.AppCore.Properties;
 using QUADATO.Harness.AppCore.StudioCommon.TreeView;
 using QUADATO.Harness.Common;
@@ -234,7 +234,7 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 		this.btnRight.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
 		this.btnRight.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_InsulationEnd;
 		this.btnRight.Location = new System.Drawing.Point(47, 5);
-		this.langRes1.SetLRSable(this.btnRight, QUADATO.Harness.Common.LrsSystem.LRSOption.FirstLevel);
+		this.langRes1.SetLRSable(this.btnRight, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
 		this.btnRight.Margin = new System.Windows.Forms.Padding(5);
 		this.btnRight.Name = "btnRight";
 		this.btnRight.Size = new System.Drawing.Size(28, 28);
@@ -245,7 +245,7 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 		this.btnLeft.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
 		this.btnLeft.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_InsulationStart;
 		this.btnLeft.Location = new System.Drawing.Point(9, 5);
-		this.langRes1.SetLRSable(this.btnLeft, QUADATO.Harness.Common.LrsSystem.LRSOption.FirstLevel);
+		this.langRes1.SetLRSable(this.btnLeft, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
 		this.btnLeft.Margin = new System.Windows.Forms.Padding(5);
 		this.btnLeft.Name = "btnLeft";
 		this.btnLeft.Size = new System.Drawing.Size(28, 28);
@@ -272,7 +272,7 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 		this.tvCableParts.KeyboardSearchEnabled = false;
 		this.tvCableParts.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
 		this.tvCableParts.Location = new System.Drawing.Point(3, 41);
-		this.langRes1.SetLRSable(this.tvCableParts, QUADATO.Harness.Common.LrsSystem.LRSOption.ChildControl);
+		this.langRes1.SetLRSable(this.tvCableParts, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 		this.tvCableParts.MultiNodeDragDropAllowed = false;
 		this.tvCableParts.MultiSelect = true;
 		this.tvCableParts.MultiSelectRule = DevComponents.AdvTree.eMultiSelectRule.AnyNode;
@@ -289,11 +289,11 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 		this.tvCableParts.BeforeNodeSelect += new DevComponents.AdvTree.AdvTreeNodeCancelEventHandler(this.tvCableParts_BeforeNodeSelect);
 		// nConn
 		this.nConn.LineColor = System.Drawing.SystemColors.ControlText;
-		this.langRes1.SetLRSable(this.nConn, QUADATO.Harness.Common.LrsSystem.LRSOption.FirstLevel);
+		this.langRes1.SetLRSable(this.nConn, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
 		// esMystyle
 		this.esMystyle.Class = "";
 		this.esMystyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-		this.langRes1.SetLRSable(this.esMystyle, QUADATO.Harness.Common.LrsSystem.LRSOption.FirstLevel);
+		this.langRes1.SetLRSable(this.esMystyle, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
 		this.esMystyle.Name = "esMystyle";
 		this.esMystyle.TextColor = System.Drawing.SystemColors.ControlText;
 		// ctrlPlaceForkedPath
@@ -301,7 +301,7 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 		this.Controls.Add(this.btnLeft);
 		this.Controls.Add(this.btnRight);
 		this.Controls.Add(this.tvCableParts);
-		this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.FirstLevel);
+		this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
 		this.Name = "ctrlPlaceForkedPath";
 		this.Size = new System.Drawing.Size(207, 253);
 		((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

@@ -1,3 +1,4 @@
+using static QUADATO.Harness.Core.Settings.Settings;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
@@ -7,9 +8,7 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Core.Graphicals;
-using QUADATO.Harness.Graphics.Textures;
 using QUADATO.Harness.Graphics.Geometrics;
-using QUADATO.Harness.Core.Settings.Settings;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Interpolation;
 using QUADATO.Harness.Graphics.LoadContext;

@@ -3,7 +3,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Graphics.Tools;
 using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.Primitives.Utils;
 using System;

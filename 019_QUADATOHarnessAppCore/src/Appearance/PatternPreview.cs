@@ -13,7 +13,6 @@ using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Nailboard.Pattern;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 

@@ -1,6 +1,5 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.PlatformCore.PlatformApi;
 using System.Collections.Generic;
 using System.Windows.Forms;
 namespace QUADATO.Harness.AppCore.AttributeEvents

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.AppCore.Bindings
 			case UNIT_CLASS.ANGLE:
 				flag = ConvertProp.TryParseAngle(text, out val, out valueInfo);
 				break;
-			case UNIT_CLASS.DIMENSION:
+			case UNIT_CLASS.LENGTH:
 				flag = ConvertProp.TryParseLength(text, out val, out valueInfo);
 				break;
 			}

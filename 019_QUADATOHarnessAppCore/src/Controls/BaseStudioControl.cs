@@ -11,7 +11,6 @@ using QUADATO.Harness.AppCore.PropGrid;
 using QUADATO.Harness.AppCore.Shared;
 using QUADATO.Harness.AppCore.StudioCommon.TreeView;
 using QUADATO.Harness.AppCore.UIProvider;
-using QUADATO.Harness.AppCore.Utils;
 using QUADATO.Harness.AppCore.Views;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Events;
@@ -1796,7 +1795,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             // langRes1
             // 
-            this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // alpBaseLC
             // 
@@ -1826,27 +1825,27 @@ namespace QUADATO.Harness.AppCore.Controls
             // acCmdRecord
             // 
             this.acCmdRecord.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // acCmdPlay
             // 
             this.acCmdPlay.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // acCmdPlayOne
             // 
             this.acCmdPlayOne.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // acCmdStop
             // 
             this.acCmdStop.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // acFitScene
             // 
             this.acFitScene.CParent = this.components;
-            this.langRes1.SetLRSable(this.acFitScene, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acFitScene, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acFitScene.MappedAction = "ViewFit_Glob";
             this.acFitScene.Name = "acFitScene";
             this.acFitScene.Text = "Fit scene";
@@ -1856,7 +1855,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acShowProperties
             // 
             this.acShowProperties.CParent = this.components;
-            this.langRes1.SetLRSable(this.acShowProperties, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acShowProperties, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acShowProperties.Name = "acShowProperties";
             this.acShowProperties.Text = "Show Properties";
             this.acShowProperties.ToolTipText = "Show Properties";
@@ -1865,7 +1864,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acReInvoke
             // 
             this.acReInvoke.CParent = this.components;
-            this.langRes1.SetLRSable(this.acReInvoke, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acReInvoke, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acReInvoke.MappedAction = "ReinvokeLastCommand_Glob";
             this.acReInvoke.Name = "acReInvoke";
             this.acReInvoke.Execute += new System.EventHandler(this.acReInvoke_Execute);
@@ -1874,7 +1873,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.acZoomEntity.CParent = this.components;
             this.acZoomEntity.Enabled = false;
-            this.langRes1.SetLRSable(this.acZoomEntity, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acZoomEntity, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acZoomEntity.MappedAction = "ZoomTo_Glob";
             this.acZoomEntity.Name = "acZoomEntity";
             this.acZoomEntity.Text = "Zoom to";
@@ -1884,7 +1883,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acSelectAll
             // 
             this.acSelectAll.CParent = this.components;
-            this.langRes1.SetLRSable(this.acSelectAll, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acSelectAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acSelectAll.MappedAction = "SelectAll_Glob";
             this.acSelectAll.Name = "acSelectAll";
             this.acSelectAll.Text = "Select All";
@@ -1894,7 +1893,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acShowAllHidden
             // 
             this.acShowAllHidden.CParent = this.components;
-            this.langRes1.SetLRSable(this.acShowAllHidden, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acShowAllHidden, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acShowAllHidden.MappedAction = "ShowAllHidden_Glob";
             this.acShowAllHidden.Name = "acShowAllHidden";
             this.acShowAllHidden.Text = "Show all";
@@ -1905,7 +1904,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.acHideAllNotMe.CParent = this.components;
             this.acHideAllNotMe.Enabled = false;
-            this.langRes1.SetLRSable(this.acHideAllNotMe, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acHideAllNotMe, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acHideAllNotMe.MappedAction = "HideAllNotMe_Glob";
             this.acHideAllNotMe.Name = "acHideAllNotMe";
             this.acHideAllNotMe.Text = "Hide all but not me";
@@ -1916,7 +1915,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.acHide.CParent = this.components;
             this.acHide.Enabled = false;
-            this.langRes1.SetLRSable(this.acHide, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acHide, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acHide.MappedAction = "Hide_Glob";
             this.acHide.Name = "acHide";
             this.acHide.Text = "Hide";
@@ -1927,7 +1926,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.acShow.CParent = this.components;
             this.acShow.Enabled = false;
-            this.langRes1.SetLRSable(this.acShow, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acShow, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acShow.MappedAction = "Show_Glob";
             this.acShow.Name = "acShow";
             this.acShow.Text = "Show";
@@ -1938,7 +1937,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.acPrint.CParent = this.components;
             this.acPrint.HelpTopic = "common_commands.htm";
-            this.langRes1.SetLRSable(this.acPrint, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acPrint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acPrint.MappedAction = "Print_Glob";
             this.acPrint.Name = "acPrint";
             this.acPrint.Text = "Print";
@@ -1948,20 +1947,20 @@ namespace QUADATO.Harness.AppCore.Controls
             // acSearch
             // 
             this.acSearch.CParent = this.components;
-            this.langRes1.SetLRSable(this.acSearch, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acSearch, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acSearch.Name = "acSearch";
             this.acSearch.Execute += new System.EventHandler(this.acSearch_Execute);
             // 
             // acViewcmb
             // 
             this.acViewcmb.CParent = this.components;
-            this.langRes1.SetLRSable(this.acViewcmb, QUADATO.Harness.Common.LrsSystem.LRSOption.NotLRSable);
+            this.langRes1.SetLRSable(this.acViewcmb, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.acViewcmb.Name = "acViewcmb";
             // 
             // acLblSearch
             // 
             this.acLblSearch.CParent = this.components;
-            this.langRes1.SetLRSable(this.acLblSearch, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acLblSearch, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acLblSearch.Name = "acLblSearch";
             this.acLblSearch.Text = "Search";
             this.acLblSearch.ToolTipText = "Fulltext search";
@@ -1969,7 +1968,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acExpandTV
             // 
             this.acExpandTV.CParent = this.components;
-            this.langRes1.SetLRSable(this.acExpandTV, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acExpandTV, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acExpandTV.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Expand.ToBitmap();
             this.acExpandTV.Name = "acExpandTV";
             this.acExpandTV.Text = "Expand all";
@@ -1979,7 +1978,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acCollapseTV
             // 
             this.acCollapseTV.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCollapseTV, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acCollapseTV, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acCollapseTV.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Collapse.ToBitmap();
             this.acCollapseTV.Name = "acCollapseTV";
             this.acCollapseTV.Text = "Collapse all";
@@ -1989,7 +1988,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acShowCmd
             // 
             this.acShowCmd.CParent = this.components;
-            this.langRes1.SetLRSable(this.acShowCmd, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acShowCmd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acShowCmd.Name = "acShowCmd";
             this.acShowCmd.Text = "Show Commands";
             this.acShowCmd.ToolTipText = "Show a command window";
@@ -1999,7 +1998,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.acDeleteView.CParent = this.components;
             this.acDeleteView.HelpTopic = "wsp_scene_control_commands.htm";
-            this.langRes1.SetLRSable(this.acDeleteView, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acDeleteView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acDeleteView.Name = "acDeleteView";
             this.acDeleteView.Text = "Delete view";
             this.acDeleteView.ToolTipText = "Delete view";
@@ -2009,7 +2008,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.acSaveView.CParent = this.components;
             this.acSaveView.HelpTopic = "wsp_scene_control_commands.htm";
-            this.langRes1.SetLRSable(this.acSaveView, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acSaveView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acSaveView.Name = "acSaveView";
             this.acSaveView.Text = "Save view";
             this.acSaveView.ToolTipText = "Save view";
@@ -2018,7 +2017,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acIsolationMode
             // 
             this.acIsolationMode.CParent = this.components;
-            this.langRes1.SetLRSable(this.acIsolationMode, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acIsolationMode, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acIsolationMode.MappedAction = "IsolationMode_Glob";
             this.acIsolationMode.Name = "acIsolationMode";
             this.acIsolationMode.Text = "IsolationMode";
@@ -2028,7 +2027,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acHiddenSelectMode
             // 
             this.acHiddenSelectMode.CParent = this.components;
-            this.langRes1.SetLRSable(this.acHiddenSelectMode, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acHiddenSelectMode, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acHiddenSelectMode.MappedAction = "HiddenSelectMode_Glob";
             this.acHiddenSelectMode.Name = "acHiddenSelectMode";
             this.acHiddenSelectMode.Text = "HiddenSelectMode";
@@ -2038,7 +2037,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // acShowView
             // 
             this.acShowView.CParent = this.components;
-            this.langRes1.SetLRSable(this.acShowView, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.acShowView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acShowView.Name = "acShowView";
             this.acShowView.Text = "#Show Views";
             this.acShowView.ToolTipText = "#Show Views";
@@ -2048,7 +2047,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.alpBaseLC.SetAction(this.dCIProps, null);
             this.dCIProps.Control = this.panelDockContainer1;
-            this.langRes1.SetLRSable(this.dCIProps, QUADATO.Harness.Common.LrsSystem.LRSOption.NotLRSable);
+            this.langRes1.SetLRSable(this.dCIProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.dCIProps.Name = "dCIProps";
             this.dCIProps.Text = "Properties";
             this.dCIProps.VisibleChanged += new System.EventHandler(this.dCIProps_VisibleChanged);
@@ -2058,7 +2057,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.panelDockContainer1.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
             this.panelDockContainer1.Controls.Add(this.pnlProps);
             this.panelDockContainer1.Location = new System.Drawing.Point(3, 23);
-            this.langRes1.SetLRSable(this.panelDockContainer1, QUADATO.Harness.Common.LrsSystem.LRSOption.NotLRSable);
+            this.langRes1.SetLRSable(this.panelDockContainer1, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.panelDockContainer1.Name = "panelDockContainer1";
             this.panelDockContainer1.Size = new System.Drawing.Size(184, 1508);
             this.panelDockContainer1.Style.Alignment = System.Drawing.StringAlignment.Center;
@@ -2076,7 +2075,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.pnlProps.Controls.Add(this.propEditGrp1);
             this.pnlProps.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlProps.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.pnlProps, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.pnlProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.pnlProps.Name = "pnlProps";
             this.pnlProps.Size = new System.Drawing.Size(184, 1508);
             this.pnlProps.TabIndex = 1;
@@ -2087,7 +2086,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.propEditGrp1.CommandType = null;
             this.propEditGrp1.Dock = System.Windows.Forms.DockStyle.Top;
             this.propEditGrp1.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.propEditGrp1, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.propEditGrp1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.propEditGrp1.Name = "propEditGrp1";
             this.propEditGrp1.Size = new System.Drawing.Size(184, 248);
             this.propEditGrp1.TabIndex = 0;
@@ -2097,7 +2096,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.alpBaseLC.SetAction(this.dCICmd, null);
             this.dCICmd.Control = this.pDCCmd;
-            this.langRes1.SetLRSable(this.dCICmd, QUADATO.Harness.Common.LrsSystem.LRSOption.NotLRSable);
+            this.langRes1.SetLRSable(this.dCICmd, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.dCICmd.Name = "dCICmd";
             this.dCICmd.Text = "Command";
             this.dCICmd.VisibleChanged += new System.EventHandler(this.dCICmd_VisibleChanged);
@@ -2109,7 +2108,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.pDCCmd.Controls.Add(this.pnlCmdHeader);
             this.pDCCmd.Controls.Add(this.lblCommandText);
             this.pDCCmd.Location = new System.Drawing.Point(3, 23);
-            this.langRes1.SetLRSable(this.pDCCmd, QUADATO.Harness.Common.LrsSystem.LRSOption.NotLRSable);
+            this.langRes1.SetLRSable(this.pDCCmd, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.pDCCmd.Name = "pDCCmd";
             this.pDCCmd.Size = new System.Drawing.Size(184, 1508);
             this.pDCCmd.Style.Alignment = System.Drawing.StringAlignment.Center;
@@ -2125,7 +2124,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.pnlCommand.BackColor = System.Drawing.SystemColors.Control;
             this.pnlCommand.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlCommand.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.pnlCommand, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.pnlCommand, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.pnlCommand.Name = "pnlCommand";
             this.pnlCommand.Size = new System.Drawing.Size(184, 1398);
             this.pnlCommand.TabIndex = 3;
@@ -2136,7 +2135,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.pnlCmdHeader.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
             this.pnlCmdHeader.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnlCmdHeader.Location = new System.Drawing.Point(0, 1398);
-            this.langRes1.SetLRSable(this.pnlCmdHeader, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.pnlCmdHeader, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.pnlCmdHeader.Name = "pnlCmdHeader";
             this.pnlCmdHeader.Size = new System.Drawing.Size(184, 25);
             this.pnlCmdHeader.Style.Alignment = System.Drawing.StringAlignment.Center;
@@ -2156,7 +2155,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.lblCommandText.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblCommandText.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.lblCommandText.Location = new System.Drawing.Point(0, 1423);
-            this.langRes1.SetLRSable(this.lblCommandText, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.lblCommandText, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblCommandText.Name = "lblCommandText";
             this.lblCommandText.PaddingLeft = 5;
             this.lblCommandText.PaddingRight = 5;
@@ -2170,7 +2169,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.alpBaseLC.SetAction(this.dciViews, null);
             this.dciViews.Control = this.pdcViews;
-            this.langRes1.SetLRSable(this.dciViews, QUADATO.Harness.Common.LrsSystem.LRSOption.NotLRSable);
+            this.langRes1.SetLRSable(this.dciViews, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.dciViews.Name = "dciViews";
             this.dciViews.Text = "Views";
             this.dciViews.VisibleChanged += new System.EventHandler(this.dciViews_VisibleChanged);
@@ -2183,7 +2182,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.pdcViews.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
             this.pdcViews.Controls.Add(this.viewsControl);
             this.pdcViews.Location = new System.Drawing.Point(3, 23);
-            this.langRes1.SetLRSable(this.pdcViews, QUADATO.Harness.Common.LrsSystem.LRSOption.NotLRSable);
+            this.langRes1.SetLRSable(this.pdcViews, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.pdcViews.Name = "pdcViews";
             this.pdcViews.Size = new System.Drawing.Size(184, 1508);
             this.pdcViews.Style.Alignment = System.Drawing.StringAlignment.Center;
@@ -2199,7 +2198,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.viewsControl.BackColor = System.Drawing.SystemColors.Control;
             this.viewsControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.viewsControl.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.viewsControl, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.viewsControl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.viewsControl.Name = "viewsControl";
             this.viewsControl.PassiveMode = false;
             this.viewsControl.Size = new System.Drawing.Size(184, 1508);
@@ -2220,7 +2219,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dotNetBarManager1.BottomDockSite = this.dockSite4;
             this.dotNetBarManager1.LeftDockSite = this.dockSite1;
             this.dotNetBarManager1.LicenseKey = "<DOTNETBAR_LICENSE_KEY>";
-            this.langRes1.SetLRSable(this.dotNetBarManager1, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.dotNetBarManager1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.dotNetBarManager1.ParentForm = null;
             this.dotNetBarManager1.ParentUserControl = this;
             this.dotNetBarManager1.RightDockSite = this.dockSite2;
@@ -2240,7 +2239,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dockSite4.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.dockSite4.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
             this.dockSite4.Location = new System.Drawing.Point(0, 1559);
-            this.langRes1.SetLRSable(this.dockSite4, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.dockSite4, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.dockSite4.Name = "dockSite4";
             this.dockSite4.Size = new System.Drawing.Size(1929, 0);
             this.dockSite4.TabIndex = 3;
@@ -2252,7 +2251,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dockSite1.Dock = System.Windows.Forms.DockStyle.Left;
             this.dockSite1.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
             this.dockSite1.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.dockSite1, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.dockSite1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.dockSite1.Name = "dockSite1";
             this.dockSite1.Size = new System.Drawing.Size(0, 1559);
             this.dockSite1.TabIndex = 0;
@@ -2266,7 +2265,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dockSite2.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer(new DevComponents.DotNetBar.DocumentBaseContainer[] {
             new DevComponents.DotNetBar.DocumentBarContainer(this.barProperties, 190, 1559)}, DevComponents.DotNetBar.eOrientation.Vertical);
             this.dockSite2.Location = new System.Drawing.Point(1736, 0);
-            this.langRes1.SetLRSable(this.dockSite2, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.dockSite2, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.dockSite2.Name = "dockSite2";
             this.dockSite2.Size = new System.Drawing.Size(193, 1559);
             this.dockSite2.TabIndex = 1;
@@ -2293,7 +2292,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dciViews});
             this.barProperties.LayoutType = DevComponents.DotNetBar.eLayoutType.DockContainer;
             this.barProperties.Location = new System.Drawing.Point(3, 0);
-            this.langRes1.SetLRSable(this.barProperties, QUADATO.Harness.Common.LrsSystem.LRSOption.NotLRSable);
+            this.langRes1.SetLRSable(this.barProperties, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.barProperties.Name = "barProperties";
             this.barProperties.SelectedDockTab = 1;
             this.barProperties.Size = new System.Drawing.Size(190, 1559);
@@ -2310,7 +2309,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dockSite8.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.dockSite8.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.dockSite8.Location = new System.Drawing.Point(0, 1559);
-            this.langRes1.SetLRSable(this.dockSite8, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.dockSite8, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.dockSite8.Name = "dockSite8";
             this.dockSite8.Size = new System.Drawing.Size(1929, 0);
             this.dockSite8.TabIndex = 7;
@@ -2321,7 +2320,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dockSite5.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.dockSite5.Dock = System.Windows.Forms.DockStyle.Left;
             this.dockSite5.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.dockSite5, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.dockSite5, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.dockSite5.Name = "dockSite5";
             this.dockSite5.Size = new System.Drawing.Size(0, 1559);
             this.dockSite5.TabIndex = 4;
@@ -2332,7 +2331,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dockSite6.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.dockSite6.Dock = System.Windows.Forms.DockStyle.Right;
             this.dockSite6.Location = new System.Drawing.Point(1929, 0);
-            this.langRes1.SetLRSable(this.dockSite6, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.dockSite6, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.dockSite6.Name = "dockSite6";
             this.dockSite6.Size = new System.Drawing.Size(0, 1559);
             this.dockSite6.TabIndex = 5;
@@ -2343,7 +2342,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dockSite7.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.dockSite7.Dock = System.Windows.Forms.DockStyle.Top;
             this.dockSite7.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.dockSite7, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.dockSite7, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.dockSite7.Name = "dockSite7";
             this.dockSite7.Size = new System.Drawing.Size(1929, 0);
             this.dockSite7.TabIndex = 6;
@@ -2355,7 +2354,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.dockSite3.Dock = System.Windows.Forms.DockStyle.Top;
             this.dockSite3.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
             this.dockSite3.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.dockSite3, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.dockSite3, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.dockSite3.Name = "dockSite3";
             this.dockSite3.Size = new System.Drawing.Size(1929, 0);
             this.dockSite3.TabIndex = 2;
@@ -2369,7 +2368,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.pnlGrphControl.Controls.Add(this.grphControl_x);
             this.pnlGrphControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlGrphControl.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.pnlGrphControl, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.pnlGrphControl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.pnlGrphControl.Name = "pnlGrphControl";
             this.pnlGrphControl.Size = new System.Drawing.Size(1736, 1559);
             this.pnlGrphControl.TabIndex = 8;
@@ -2377,7 +2376,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // grphControl_x
             // 
             this.grphControl_x.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.grphControl_x, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this.grphControl_x, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grphControl_x.Name = "grphControl_x";
             this.grphControl_x.Size = new System.Drawing.Size(1, 1);
             this.grphControl_x.TabIndex = 0;
@@ -2659,7 +2658,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.Controls.Add(this.dockSite6);
             this.Controls.Add(this.dockSite7);
             this.Controls.Add(this.dockSite8);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.ByBinary);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "BaseStudioControl";
             this.Size = new System.Drawing.Size(1929, 1559);
             ((System.ComponentModel.ISupportInitialize)(this.alpBaseLC)).EndInit();

@@ -8,7 +8,6 @@ using QUADATO.Harness.ProjectCore.Tools.DocComparer;
 using QUADATO.Harness.Primitives.Grids;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.Primitives.StdControls;
-using QUADATO.Harness.Primitives.StdControls.ImageEx;
 using QUADATO.Harness.Primitives.Utils;
 using System;
 using System.Collections;
@@ -609,7 +608,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             // _toolTipInfo
             // 
-            this.langRes1.SetLRSable(this._toolTipInfo, LRSOption.Yes);
+            this.langRes1.SetLRSable(this._toolTipInfo, LRSOption.Translate);
             // 
             // langRes1
             // 
@@ -619,27 +618,27 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.superTooltip1.DefaultTooltipSettings = superTooltipInfo1;
             this.superTooltip1.LicenseKey = "YOUR-DOTNETBAR-LICENSE-KEY";
-            this.langRes1.SetLRSable(this.superTooltip1, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.superTooltip1, LRSOption.Translate);
             // 
             // acCmdRecord
             // 
             this.acCmdRecord.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdRecord, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.acCmdRecord, LRSOption.Translate);
             // 
             // acCmdPlay
             // 
             this.acCmdPlay.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdPlay, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.acCmdPlay, LRSOption.Translate);
             // 
             // acCmdPlayOne
             // 
             this.acCmdPlayOne.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdPlayOne, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.acCmdPlayOne, LRSOption.Translate);
             // 
             // acCmdStop
             // 
             this.acCmdStop.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdStop, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.acCmdStop, LRSOption.Translate);
             // 
             // lbCompareToDoc
             // 
@@ -652,7 +651,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.lbCompareToDoc.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lbCompareToDoc.IsControlInvalid = false;
             this.lbCompareToDoc.Location = new System.Drawing.Point(82, 7);
-            this.langRes1.SetLRSable(this.lbCompareToDoc, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lbCompareToDoc, LRSOption.Translate);
             this.lbCompareToDoc.Name = "lbCompareToDoc";
             this.lbCompareToDoc.Size = new System.Drawing.Size(140, 15);
             this.lbCompareToDoc.TabIndex = 4;
@@ -672,7 +671,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.btnExport.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.btnExport.IsControlInvalid = false;
             this.btnExport.Location = new System.Drawing.Point(260, 417);
-            this.langRes1.SetLRSable(this.btnExport, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnExport, LRSOption.Translate);
             this.btnExport.Name = "btnExport";
             this.btnExport.Size = new System.Drawing.Size(123, 16);
             this.btnExport.TabIndex = 7;
@@ -685,7 +684,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.alpBaseLC.SetAction(this.buttonItem1, null);
             this.buttonItem1.AutoExpandOnClick = true;
-            this.langRes1.SetLRSable(this.buttonItem1, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.buttonItem1, LRSOption.Translate);
             this.buttonItem1.Name = "buttonItem1";
             this.buttonItem1.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.btnZoomTo});
@@ -695,7 +694,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.alpBaseLC.SetAction(this.btnZoomTo, null);
             this.btnZoomTo.Icon = ((System.Drawing.Icon)(resources.GetObject("btnZoomTo.Icon")));
-            this.langRes1.SetLRSable(this.btnZoomTo, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnZoomTo, LRSOption.Translate);
             this.btnZoomTo.Name = "btnZoomTo";
             this.btnZoomTo.Text = "#ZoomTo";
             this.btnZoomTo.Click += new System.EventHandler(this.btnZoomTo_Click);
@@ -704,7 +703,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.lblCompareTo.AutoSize = true;
             this.lblCompareTo.Location = new System.Drawing.Point(8, 8);
-            this.langRes1.SetLRSable(this.lblCompareTo, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblCompareTo, LRSOption.Translate);
             this.lblCompareTo.Name = "lblCompareTo";
             this.lblCompareTo.Size = new System.Drawing.Size(75, 13);
             this.lblCompareTo.TabIndex = 0;
@@ -728,7 +727,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.fgResultGrid.FocusRect = FocusRectEnum.None;
             this.fgResultGrid.IsControlInvalid = false;
             this.fgResultGrid.Location = new System.Drawing.Point(7, 28);
-            this.langRes1.SetLRSable(this.fgResultGrid, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.fgResultGrid, LRSOption.Translate);
             this.fgResultGrid.Name = "fgResultGrid";
             this.fgResultGrid.Rows.Count = 1;
             this.fgResultGrid.Rows.DefaultSize = 18;
@@ -746,7 +745,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // imlOccs
             // 
             this.imlOccs.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlOccs.ImageStream")));
-            this.langRes1.SetLRSable(this.imlOccs, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.imlOccs, LRSOption.Translate);
             this.imlOccs.TransparentColor = System.Drawing.Color.Transparent;
             this.imlOccs.Images.SetKeyName(0, "16_Harness.ico");
             this.imlOccs.Images.SetKeyName(1, "16_Wire.ico");
@@ -791,7 +790,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.contextMenuBar1.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.buttonItem1});
             this.contextMenuBar1.Location = new System.Drawing.Point(224, 368);
-            this.langRes1.SetLRSable(this.contextMenuBar1, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.contextMenuBar1, LRSOption.Translate);
             this.contextMenuBar1.Name = "contextMenuBar1";
             this.contextMenuBar1.Size = new System.Drawing.Size(75, 25);
             this.contextMenuBar1.Stretch = true;
@@ -810,7 +809,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.btnRefresh.Image = Properties.Resources._16_ProcessTasks;
             this.btnRefresh.IsControlInvalid = false;
             this.btnRefresh.Location = new System.Drawing.Point(363, 4);
-            this.langRes1.SetLRSable(this.btnRefresh, LRSOption.No);
+            this.langRes1.SetLRSable(this.btnRefresh, LRSOption.Ignore);
             this.btnRefresh.Name = "btnRefresh";
             this.btnRefresh.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
             this.btnRefresh.Size = new System.Drawing.Size(24, 21);
@@ -831,7 +830,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.Controls.Add(this.btnExport);
             this.Controls.Add(this.fgResultGrid);
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.langRes1.SetLRSable(this, LRSOption.Yes);
+            this.langRes1.SetLRSable(this, LRSOption.Translate);
             this.Name = "CompareResultControl";
             this.Size = new System.Drawing.Size(390, 436);
             ((System.ComponentModel.ISupportInitialize)(this.alpBaseLC)).EndInit();

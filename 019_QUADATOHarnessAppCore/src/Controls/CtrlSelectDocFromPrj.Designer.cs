@@ -77,28 +77,28 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             // langRes1
             // 
-            this.langRes1.SetLRSable(this._toolTipInfo, LRSOption.Normal);
+            this.langRes1.SetLRSable(this._toolTipInfo, LRSOption.Default);
             this.langRes1.ControlClass = "CtrlSelectDocFromPrj";
             // 
             // acCmdRecord
             // 
             this.acCmdRecord.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdRecord, LRSOption.Normal);
+            this.langRes1.SetLRSable(this.acCmdRecord, LRSOption.Default);
             // 
             // acCmdPlay
             // 
             this.acCmdPlay.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdPlay, LRSOption.Normal);
+            this.langRes1.SetLRSable(this.acCmdPlay, LRSOption.Default);
             // 
             // acCmdPlayOne
             // 
             this.acCmdPlayOne.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdPlayOne, LRSOption.Normal);
+            this.langRes1.SetLRSable(this.acCmdPlayOne, LRSOption.Default);
             // 
             // acCmdStop
             // 
             this.acCmdStop.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdStop, LRSOption.Normal);
+            this.langRes1.SetLRSable(this.acCmdStop, LRSOption.Default);
             // 
             // txSelectedDoc
             // 
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.AppCore.Controls
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.txSelectedDoc.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txSelectedDoc.Location = new System.Drawing.Point(6, 374);
-            this.langRes1.SetLRSable(this.txSelectedDoc, LRSOption.CurrentValue);
+            this.langRes1.SetLRSable(this.txSelectedDoc, LRSOption.Translate);
             this.txSelectedDoc.Name = "txSelectedDoc";
             this.txSelectedDoc.ReadOnly = true;
             this.txSelectedDoc.Size = new System.Drawing.Size(712, 20);
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // 
             this.lbSelectedDoc.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.lbSelectedDoc.Location = new System.Drawing.Point(6, 351);
-            this.langRes1.SetLRSable(this.lbSelectedDoc, LRSOption.Normal);
+            this.langRes1.SetLRSable(this.lbSelectedDoc, LRSOption.Default);
             this.lbSelectedDoc.Name = "lbSelectedDoc";
             this.lbSelectedDoc.Size = new System.Drawing.Size(712, 21);
             this.lbSelectedDoc.TabIndex = 4;
@@ -136,7 +136,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.twSelectDoc.ListWorkdesks = false;
             this.twSelectDoc.ListWorkspaces = false;
             this.twSelectDoc.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.twSelectDoc, LRSOption.Normal);
+            this.langRes1.SetLRSable(this.twSelectDoc, LRSOption.Default);
             this.twSelectDoc.Name = "twSelectDoc";
             this.twSelectDoc.Size = new System.Drawing.Size(715, 344);
             this.twSelectDoc.TabIndex = 0;
@@ -149,7 +149,7 @@ namespace QUADATO.Harness.AppCore.Controls
             this.Controls.Add(this.txSelectedDoc);
             this.Controls.Add(this.lbSelectedDoc);
             this.Controls.Add(this.twSelectDoc);
-            this.langRes1.SetLRSable(this, LRSOption.Normal);
+            this.langRes1.SetLRSable(this, LRSOption.Default);
             this.Name = "CtrlSelectDocFromPrj";
             this.Size = new System.Drawing.Size(721, 397);
             ((System.ComponentModel.ISupportInitialize)(this.alpBaseLC)).EndInit();

@@ -135,34 +135,34 @@ namespace QUADATO.Harness.AppCore.Controls
       // 
       // langRes1
       // 
-      this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.langRes1.ControlClass = "CtrlSelectObjectsToCompare";
       // 
       // superTooltip1
       // 
       this.superTooltip1.DefaultTooltipSettings = superTooltipInfo1;
       this.superTooltip1.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
-      this.langRes1.SetLRSable(this.superTooltip1, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.superTooltip1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       // 
       // acCmdRecord
       // 
       this.acCmdRecord.CParent = this.components;
-      this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       // 
       // acCmdPlay
       // 
       this.acCmdPlay.CParent = this.components;
-      this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       // 
       // acCmdPlayOne
       // 
       this.acCmdPlayOne.CParent = this.components;
-      this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       // 
       // acCmdStop
       // 
       this.acCmdStop.CParent = this.components;
-      this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       // 
       // lblGeneralEntities
       // 
@@ -171,7 +171,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblGeneralEntities.ForeColor = System.Drawing.SystemColors.WindowText;
       this.lblGeneralEntities.IsControlInvalid = false;
       this.lblGeneralEntities.Location = new System.Drawing.Point(3, 7);
-      this.langRes1.SetLRSable(this.lblGeneralEntities, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblGeneralEntities, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblGeneralEntities.Name = "lblGeneralEntities";
       this.lblGeneralEntities.Size = new System.Drawing.Size(175, 20);
       this.lblGeneralEntities.TabIndex = 12;
@@ -184,7 +184,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblSurfaceProtections.ForeColor = System.Drawing.SystemColors.WindowText;
       this.lblSurfaceProtections.IsControlInvalid = false;
       this.lblSurfaceProtections.Location = new System.Drawing.Point(203, 7);
-      this.langRes1.SetLRSable(this.lblSurfaceProtections, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblSurfaceProtections, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblSurfaceProtections.Name = "lblSurfaceProtections";
       this.lblSurfaceProtections.Size = new System.Drawing.Size(194, 20);
       this.lblSurfaceProtections.TabIndex = 12;
@@ -197,7 +197,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkHarness.FocusCuesEnabled = false;
       this.chkHarness.IsControlInvalid = false;
       this.chkHarness.Location = new System.Drawing.Point(12, 35);
-      this.langRes1.SetLRSable(this.chkHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkHarness.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkHarness.Name = "chkHarness";
       this.chkHarness.Size = new System.Drawing.Size(18, 24);
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkWire.FocusCuesEnabled = false;
       this.chkWire.IsControlInvalid = false;
       this.chkWire.Location = new System.Drawing.Point(12, 60);
-      this.langRes1.SetLRSable(this.chkWire, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkWire.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkWire.Name = "chkWire";
       this.chkWire.Size = new System.Drawing.Size(18, 24);
@@ -223,7 +223,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkConnector.FocusCuesEnabled = false;
       this.chkConnector.IsControlInvalid = false;
       this.chkConnector.Location = new System.Drawing.Point(12, 85);
-      this.langRes1.SetLRSable(this.chkConnector, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkConnector, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkConnector.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkConnector.Name = "chkConnector";
       this.chkConnector.Size = new System.Drawing.Size(18, 24);
@@ -236,7 +236,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkSplicePoint.FocusCuesEnabled = false;
       this.chkSplicePoint.IsControlInvalid = false;
       this.chkSplicePoint.Location = new System.Drawing.Point(12, 110);
-      this.langRes1.SetLRSable(this.chkSplicePoint, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkSplicePoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkSplicePoint.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkSplicePoint.Name = "chkSplicePoint";
       this.chkSplicePoint.Size = new System.Drawing.Size(18, 24);
@@ -249,7 +249,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkCable.FocusCuesEnabled = false;
       this.chkCable.IsControlInvalid = false;
       this.chkCable.Location = new System.Drawing.Point(12, 135);
-      this.langRes1.SetLRSable(this.chkCable, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkCable.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkCable.Name = "chkCable";
       this.chkCable.Size = new System.Drawing.Size(18, 24);
@@ -262,7 +262,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkFlatCable.FocusCuesEnabled = false;
       this.chkFlatCable.IsControlInvalid = false;
       this.chkFlatCable.Location = new System.Drawing.Point(12, 160);
-      this.langRes1.SetLRSable(this.chkFlatCable, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkFlatCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkFlatCable.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkFlatCable.Name = "chkFlatCable";
       this.chkFlatCable.Size = new System.Drawing.Size(18, 24);
@@ -275,7 +275,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkBundle.FocusCuesEnabled = false;
       this.chkBundle.IsControlInvalid = false;
       this.chkBundle.Location = new System.Drawing.Point(12, 185);
-      this.langRes1.SetLRSable(this.chkBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkBundle.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkBundle.Name = "chkBundle";
       this.chkBundle.Size = new System.Drawing.Size(18, 24);
@@ -288,7 +288,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkLoom.FocusCuesEnabled = false;
       this.chkLoom.IsControlInvalid = false;
       this.chkLoom.Location = new System.Drawing.Point(210, 35);
-      this.langRes1.SetLRSable(this.chkLoom, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkLoom, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkLoom.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkLoom.Name = "chkLoom";
       this.chkLoom.Size = new System.Drawing.Size(18, 24);
@@ -301,7 +301,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkWrapTape.FocusCuesEnabled = false;
       this.chkWrapTape.IsControlInvalid = false;
       this.chkWrapTape.Location = new System.Drawing.Point(210, 60);
-      this.langRes1.SetLRSable(this.chkWrapTape, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkWrapTape, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkWrapTape.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkWrapTape.Name = "chkWrapTape";
       this.chkWrapTape.Size = new System.Drawing.Size(18, 24);
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkBraidedSleeve.FocusCuesEnabled = false;
       this.chkBraidedSleeve.IsControlInvalid = false;
       this.chkBraidedSleeve.Location = new System.Drawing.Point(210, 85);
-      this.langRes1.SetLRSable(this.chkBraidedSleeve, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkBraidedSleeve, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkBraidedSleeve.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkBraidedSleeve.Name = "chkBraidedSleeve";
       this.chkBraidedSleeve.Size = new System.Drawing.Size(18, 24);
@@ -327,7 +327,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkLoops.FocusCuesEnabled = false;
       this.chkLoops.IsControlInvalid = false;
       this.chkLoops.Location = new System.Drawing.Point(412, 110);
-      this.langRes1.SetLRSable(this.chkLoops, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkLoops, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkLoops.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkLoops.Name = "chkLoops";
       this.chkLoops.Size = new System.Drawing.Size(18, 24);
@@ -340,7 +340,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblLeadingParts.ForeColor = System.Drawing.SystemColors.WindowText;
       this.lblLeadingParts.IsControlInvalid = false;
       this.lblLeadingParts.Location = new System.Drawing.Point(400, 7);
-      this.langRes1.SetLRSable(this.lblLeadingParts, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblLeadingParts, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLeadingParts.Margin = new System.Windows.Forms.Padding(0);
       this.lblLeadingParts.Name = "lblLeadingParts";
       this.lblLeadingParts.Size = new System.Drawing.Size(174, 23);
@@ -354,7 +354,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblOthers.ForeColor = System.Drawing.SystemColors.WindowText;
       this.lblOthers.IsControlInvalid = false;
       this.lblOthers.Location = new System.Drawing.Point(403, 133);
-      this.langRes1.SetLRSable(this.lblOthers, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblOthers, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblOthers.Name = "lblOthers";
       this.lblOthers.Size = new System.Drawing.Size(171, 20);
       this.lblOthers.TabIndex = 12;
@@ -368,7 +368,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblFlexTubing.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_FlexTubing1;
       this.lblFlexTubing.IsControlInvalid = false;
       this.lblFlexTubing.Location = new System.Drawing.Point(228, 110);
-      this.langRes1.SetLRSable(this.lblFlexTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblFlexTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblFlexTubing.Name = "lblFlexTubing";
       this.lblFlexTubing.Size = new System.Drawing.Size(169, 23);
       this.lblFlexTubing.TabIndex = 24;
@@ -382,7 +382,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblBraidedSleeve.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_BraidedSleeving;
       this.lblBraidedSleeve.IsControlInvalid = false;
       this.lblBraidedSleeve.Location = new System.Drawing.Point(228, 85);
-      this.langRes1.SetLRSable(this.lblBraidedSleeve, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblBraidedSleeve, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblBraidedSleeve.Name = "lblBraidedSleeve";
       this.lblBraidedSleeve.Size = new System.Drawing.Size(169, 23);
       this.lblBraidedSleeve.TabIndex = 23;
@@ -396,7 +396,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblWrapTape.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Wrap;
       this.lblWrapTape.IsControlInvalid = false;
       this.lblWrapTape.Location = new System.Drawing.Point(228, 60);
-      this.langRes1.SetLRSable(this.lblWrapTape, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblWrapTape, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblWrapTape.Name = "lblWrapTape";
       this.lblWrapTape.Size = new System.Drawing.Size(169, 23);
       this.lblWrapTape.TabIndex = 22;
@@ -410,7 +410,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblLoom.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Loom;
       this.lblLoom.IsControlInvalid = false;
       this.lblLoom.Location = new System.Drawing.Point(228, 35);
-      this.langRes1.SetLRSable(this.lblLoom, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblLoom, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLoom.Name = "lblLoom";
       this.lblLoom.Size = new System.Drawing.Size(169, 23);
       this.lblLoom.TabIndex = 21;
@@ -424,7 +424,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblBundle.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Bundle;
       this.lblBundle.IsControlInvalid = false;
       this.lblBundle.Location = new System.Drawing.Point(32, 185);
-      this.langRes1.SetLRSable(this.lblBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblBundle.Name = "lblBundle";
       this.lblBundle.Size = new System.Drawing.Size(146, 23);
       this.lblBundle.TabIndex = 20;
@@ -438,7 +438,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblFlatCable.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_FlatCable;
       this.lblFlatCable.IsControlInvalid = false;
       this.lblFlatCable.Location = new System.Drawing.Point(32, 160);
-      this.langRes1.SetLRSable(this.lblFlatCable, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblFlatCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblFlatCable.Name = "lblFlatCable";
       this.lblFlatCable.Size = new System.Drawing.Size(146, 23);
       this.lblFlatCable.TabIndex = 19;
@@ -452,7 +452,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblCable.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Cable;
       this.lblCable.IsControlInvalid = false;
       this.lblCable.Location = new System.Drawing.Point(32, 135);
-      this.langRes1.SetLRSable(this.lblCable, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblCable.Name = "lblCable";
       this.lblCable.Size = new System.Drawing.Size(146, 23);
       this.lblCable.TabIndex = 18;
@@ -466,7 +466,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblSplicePoint.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Splice;
       this.lblSplicePoint.IsControlInvalid = false;
       this.lblSplicePoint.Location = new System.Drawing.Point(32, 110);
-      this.langRes1.SetLRSable(this.lblSplicePoint, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblSplicePoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblSplicePoint.Name = "lblSplicePoint";
       this.lblSplicePoint.Size = new System.Drawing.Size(146, 23);
       this.lblSplicePoint.TabIndex = 17;
@@ -480,7 +480,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblConnector.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Connector;
       this.lblConnector.IsControlInvalid = false;
       this.lblConnector.Location = new System.Drawing.Point(32, 85);
-      this.langRes1.SetLRSable(this.lblConnector, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblConnector, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblConnector.Name = "lblConnector";
       this.lblConnector.Size = new System.Drawing.Size(146, 23);
       this.lblConnector.TabIndex = 16;
@@ -494,7 +494,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblWire.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Wire;
       this.lblWire.IsControlInvalid = false;
       this.lblWire.Location = new System.Drawing.Point(32, 60);
-      this.langRes1.SetLRSable(this.lblWire, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblWire.Name = "lblWire";
       this.lblWire.Size = new System.Drawing.Size(146, 23);
       this.lblWire.TabIndex = 15;
@@ -508,7 +508,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblHarness.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Harness;
       this.lblHarness.IsControlInvalid = false;
       this.lblHarness.Location = new System.Drawing.Point(32, 35);
-      this.langRes1.SetLRSable(this.lblHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblHarness.Name = "lblHarness";
       this.lblHarness.Size = new System.Drawing.Size(146, 23);
       this.lblHarness.TabIndex = 14;
@@ -521,7 +521,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkShrinkTubing.FocusCuesEnabled = false;
       this.chkShrinkTubing.IsControlInvalid = false;
       this.chkShrinkTubing.Location = new System.Drawing.Point(210, 135);
-      this.langRes1.SetLRSable(this.chkShrinkTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkShrinkTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkShrinkTubing.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkShrinkTubing.Name = "chkShrinkTubing";
       this.chkShrinkTubing.Size = new System.Drawing.Size(18, 24);
@@ -534,7 +534,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkLeadingClip.FocusCuesEnabled = false;
       this.chkLeadingClip.IsControlInvalid = false;
       this.chkLeadingClip.Location = new System.Drawing.Point(412, 85);
-      this.langRes1.SetLRSable(this.chkLeadingClip, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkLeadingClip, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkLeadingClip.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkLeadingClip.Name = "chkLeadingClip";
       this.chkLeadingClip.Size = new System.Drawing.Size(18, 24);
@@ -547,7 +547,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkLeadingGrommet.FocusCuesEnabled = false;
       this.chkLeadingGrommet.IsControlInvalid = false;
       this.chkLeadingGrommet.Location = new System.Drawing.Point(412, 60);
-      this.langRes1.SetLRSable(this.chkLeadingGrommet, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkLeadingGrommet, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkLeadingGrommet.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkLeadingGrommet.Name = "chkLeadingGrommet";
       this.chkLeadingGrommet.Size = new System.Drawing.Size(18, 24);
@@ -560,7 +560,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkLeadingPart.FocusCuesEnabled = false;
       this.chkLeadingPart.IsControlInvalid = false;
       this.chkLeadingPart.Location = new System.Drawing.Point(412, 35);
-      this.langRes1.SetLRSable(this.chkLeadingPart, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkLeadingPart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkLeadingPart.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkLeadingPart.Name = "chkLeadingPart";
       this.chkLeadingPart.Size = new System.Drawing.Size(18, 24);
@@ -573,7 +573,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkControlPoint.FocusCuesEnabled = false;
       this.chkControlPoint.IsControlInvalid = false;
       this.chkControlPoint.Location = new System.Drawing.Point(412, 210);
-      this.langRes1.SetLRSable(this.chkControlPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkControlPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkControlPoint.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkControlPoint.Name = "chkControlPoint";
       this.chkControlPoint.Size = new System.Drawing.Size(18, 24);
@@ -586,7 +586,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkLabelPoint.FocusCuesEnabled = false;
       this.chkLabelPoint.IsControlInvalid = false;
       this.chkLabelPoint.Location = new System.Drawing.Point(412, 185);
-      this.langRes1.SetLRSable(this.chkLabelPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkLabelPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkLabelPoint.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkLabelPoint.Name = "chkLabelPoint";
       this.chkLabelPoint.Size = new System.Drawing.Size(18, 24);
@@ -599,7 +599,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkTiePoint.FocusCuesEnabled = false;
       this.chkTiePoint.IsControlInvalid = false;
       this.chkTiePoint.Location = new System.Drawing.Point(412, 158);
-      this.langRes1.SetLRSable(this.chkTiePoint, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkTiePoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkTiePoint.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkTiePoint.Name = "chkTiePoint";
       this.chkTiePoint.Size = new System.Drawing.Size(18, 24);
@@ -612,7 +612,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkSurfaceProtection.FocusCuesEnabled = false;
       this.chkSurfaceProtection.IsControlInvalid = false;
       this.chkSurfaceProtection.Location = new System.Drawing.Point(210, 158);
-      this.langRes1.SetLRSable(this.chkSurfaceProtection, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkSurfaceProtection, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkSurfaceProtection.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkSurfaceProtection.Name = "chkSurfaceProtection";
       this.chkSurfaceProtection.Size = new System.Drawing.Size(18, 24);
@@ -625,7 +625,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkFlexTubing.FocusCuesEnabled = false;
       this.chkFlexTubing.IsControlInvalid = false;
       this.chkFlexTubing.Location = new System.Drawing.Point(210, 110);
-      this.langRes1.SetLRSable(this.chkFlexTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkFlexTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkFlexTubing.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkFlexTubing.Name = "chkFlexTubing";
       this.chkFlexTubing.Size = new System.Drawing.Size(18, 24);
@@ -639,7 +639,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblShrinkTubing.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_ShrinkTube;
       this.lblShrinkTubing.IsControlInvalid = false;
       this.lblShrinkTubing.Location = new System.Drawing.Point(228, 135);
-      this.langRes1.SetLRSable(this.lblShrinkTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblShrinkTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblShrinkTubing.Name = "lblShrinkTubing";
       this.lblShrinkTubing.Size = new System.Drawing.Size(169, 23);
       this.lblShrinkTubing.TabIndex = 25;
@@ -653,7 +653,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblSurfaceProtection.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_SurfaceProtection;
       this.lblSurfaceProtection.IsControlInvalid = false;
       this.lblSurfaceProtection.Location = new System.Drawing.Point(228, 160);
-      this.langRes1.SetLRSable(this.lblSurfaceProtection, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblSurfaceProtection, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblSurfaceProtection.Name = "lblSurfaceProtection";
       this.lblSurfaceProtection.Size = new System.Drawing.Size(169, 23);
       this.lblSurfaceProtection.TabIndex = 26;
@@ -667,7 +667,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblLeadingPart.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_LeadingPart;
       this.lblLeadingPart.IsControlInvalid = false;
       this.lblLeadingPart.Location = new System.Drawing.Point(434, 35);
-      this.langRes1.SetLRSable(this.lblLeadingPart, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblLeadingPart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLeadingPart.Name = "lblLeadingPart";
       this.lblLeadingPart.Size = new System.Drawing.Size(140, 23);
       this.lblLeadingPart.TabIndex = 27;
@@ -681,7 +681,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblLeadingGrommet.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Grommet;
       this.lblLeadingGrommet.IsControlInvalid = false;
       this.lblLeadingGrommet.Location = new System.Drawing.Point(434, 60);
-      this.langRes1.SetLRSable(this.lblLeadingGrommet, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblLeadingGrommet, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLeadingGrommet.Name = "lblLeadingGrommet";
       this.lblLeadingGrommet.Size = new System.Drawing.Size(140, 23);
       this.lblLeadingGrommet.TabIndex = 28;
@@ -695,7 +695,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblControlPoint.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_InsertControlPoint;
       this.lblControlPoint.IsControlInvalid = false;
       this.lblControlPoint.Location = new System.Drawing.Point(434, 210);
-      this.langRes1.SetLRSable(this.lblControlPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblControlPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblControlPoint.Name = "lblControlPoint";
       this.lblControlPoint.Size = new System.Drawing.Size(140, 23);
       this.lblControlPoint.TabIndex = 29;
@@ -709,7 +709,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblLeadingClip.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Clip;
       this.lblLeadingClip.IsControlInvalid = false;
       this.lblLeadingClip.Location = new System.Drawing.Point(434, 85);
-      this.langRes1.SetLRSable(this.lblLeadingClip, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblLeadingClip, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLeadingClip.Name = "lblLeadingClip";
       this.lblLeadingClip.Size = new System.Drawing.Size(140, 23);
       this.lblLeadingClip.TabIndex = 30;
@@ -723,7 +723,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblTiePoint.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Tie;
       this.lblTiePoint.IsControlInvalid = false;
       this.lblTiePoint.Location = new System.Drawing.Point(434, 160);
-      this.langRes1.SetLRSable(this.lblTiePoint, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblTiePoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblTiePoint.Name = "lblTiePoint";
       this.lblTiePoint.Size = new System.Drawing.Size(140, 23);
       this.lblTiePoint.TabIndex = 32;
@@ -737,7 +737,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblLabelPoint.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_LabelLib;
       this.lblLabelPoint.IsControlInvalid = false;
       this.lblLabelPoint.Location = new System.Drawing.Point(434, 185);
-      this.langRes1.SetLRSable(this.lblLabelPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblLabelPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLabelPoint.Name = "lblLabelPoint";
       this.lblLabelPoint.Size = new System.Drawing.Size(140, 23);
       this.lblLabelPoint.TabIndex = 33;
@@ -751,7 +751,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblLoops.Image = ((System.Drawing.Image)(resources.GetObject("lblLoops.Image")));
       this.lblLoops.IsControlInvalid = false;
       this.lblLoops.Location = new System.Drawing.Point(434, 110);
-      this.langRes1.SetLRSable(this.lblLoops, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblLoops, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLoops.Name = "lblLoops";
       this.lblLoops.Size = new System.Drawing.Size(140, 23);
       this.lblLoops.TabIndex = 27;
@@ -765,7 +765,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.lblTwist.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_TwistedPair;
       this.lblTwist.IsControlInvalid = false;
       this.lblTwist.Location = new System.Drawing.Point(32, 210);
-      this.langRes1.SetLRSable(this.lblTwist, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.lblTwist, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblTwist.Name = "lblTwist";
       this.lblTwist.Size = new System.Drawing.Size(146, 23);
       this.lblTwist.TabIndex = 20;
@@ -778,7 +778,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.chkTwist.FocusCuesEnabled = false;
       this.chkTwist.IsControlInvalid = false;
       this.chkTwist.Location = new System.Drawing.Point(12, 210);
-      this.langRes1.SetLRSable(this.chkTwist, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this.chkTwist, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkTwist.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
       this.chkTwist.Name = "chkTwist";
       this.chkTwist.Size = new System.Drawing.Size(18, 24);
@@ -835,7 +835,7 @@ namespace QUADATO.Harness.AppCore.Controls
       this.Controls.Add(this.chkTwist);
       this.Controls.Add(this.lblTwist);
       this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectLRS);
+      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.Name = "CtrlSelectObjectsToCompare";
       this.Size = new System.Drawing.Size(577, 320);
       ((System.ComponentModel.ISupportInitialize)(this.alpBaseLC)).EndInit();

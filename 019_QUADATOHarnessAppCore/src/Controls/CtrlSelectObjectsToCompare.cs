@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Keys;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Primitives.Forms.StdForms;
 using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.ProjectCore.Tools.DocComparer;
 

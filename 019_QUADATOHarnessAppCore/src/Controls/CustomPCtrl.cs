@@ -12,7 +12,6 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
-using QUADATO.Harness.Primitives.Grids.FlexGrid.Enums;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Primitives.ActionControls;
@@ -813,13 +812,13 @@ namespace QUADATO.Harness.AppCore.Controls
 				// under the new unit class instead of being replaced.
 				if (numval.EqualsWithEps(-1.00))
 				{
-					p.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.No;
+					p.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NO_INTERVAL;
 					p.Parse(p.ValueHolder.StrVal);
 					p.SetUpStrVal();
 				}
 				else	
 					p.ValueHolder.SetUp(numval, strval);
-				p.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.No;
+				p.ValueHolder.IntervalSupp = INTERVAL_SUPPORT.NO_INTERVAL;
 				row.ImageAlign = imagea;
 				_fbProp.ReloadSingle(row);
 			});
@@ -840,88 +839,88 @@ namespace QUADATO.Harness.AppCore.Controls
 		{
 			// A date is stored as the file time (UTC) of today's midnight, converted to double,
 			// and shown as the short date.
-			SetRowProp(UNIT_CLASS.DateTime, (double)DateTime.Now.Date.ToFileTimeUtc(), DateTime.Now.ToShortDateString());
+			SetRowProp(UNIT_CLASS.DATETIME, (double)DateTime.Now.Date.ToFileTimeUtc(), DateTime.Now.ToShortDateString());
 		}
 
 		private void acColor_Execute(object sender, EventArgs e)
 		{
 			// A colour starts as blue, stored as its ARGB integer converted to double.
-			SetRowProp(UNIT_CLASS.Color, (double)Color.Blue.ToArgb(), "");
+			SetRowProp(UNIT_CLASS.COLOR, (double)Color.Blue.ToArgb(), "");
 		}
 
 		private void acText_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Text, -1.00, "");
+			SetRowProp(UNIT_CLASS.STRING, -1.00, "");
 		}
 
 		private void acBool_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Boolean, 0.00, "false", C1.Win.C1FlexGrid.ImageAlignEnum.LeftCenter);
+			SetRowProp(UNIT_CLASS.BOOL, 0.00, "false", C1.Win.C1FlexGrid.ImageAlignEnum.LeftCenter);
 		}
 
 		private void acArea_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Area, -1.00, "");
+			SetRowProp(UNIT_CLASS.AREA, -1.00, "");
 		}
 
 		private void acWeight_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Weight, -1.00, "");
+			SetRowProp(UNIT_CLASS.MASS, -1.00, "");
 		}
 
 		private void acLen_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Length, -1.00, "");
+			SetRowProp(UNIT_CLASS.LENGTH, -1.00, "");
 		}
 
 		private void acVolume_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Volume, -1.00, "");
+			SetRowProp(UNIT_CLASS.VOLUME, -1.00, "");
 		}
 
 		private void acVoltage_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Voltage, -1.00, "");
+			SetRowProp(UNIT_CLASS.VOLTAGE, -1.00, "");
 		}
 
 		private void acCurrent_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Current, -1.00, "");
+			SetRowProp(UNIT_CLASS.CURRENT, -1.00, "");
 		}
 
 		private void acResistence_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Resistance, -1.00, "");
+			SetRowProp(UNIT_CLASS.RESISTANCE, -1.00, "");
 		}
 
 		private void acResistivity_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Resistivity, -1.00, "");
+			SetRowProp(UNIT_CLASS.RESISTIVITY, -1.00, "");
 		}
 
 		private void acCapacity_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Capacity, -1.00, "");
+			SetRowProp(UNIT_CLASS.CAPACITY, -1.00, "");
 		}
 
 		private void acTime_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Time, -1.00, "");
+			SetRowProp(UNIT_CLASS.TIME, -1.00, "");
 		}
 
 		private void acAngle_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Angle, -1.00, "");
+			SetRowProp(UNIT_CLASS.ANGLE, -1.00, "");
 		}
 
 		private void acCurrency_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Currency, -1.00, "");
+			SetRowProp(UNIT_CLASS.MONEY, -1.00, "");
 		}
 
 		private void acTemperature_Execute(object sender, EventArgs e)
 		{
-			SetRowProp(UNIT_CLASS.Temperature, -1.00, "");
+			SetRowProp(UNIT_CLASS.TEMPERATURE, -1.00, "");
 		}
 
 		public void DisableContextMenu()

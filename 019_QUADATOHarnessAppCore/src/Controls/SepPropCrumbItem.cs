@@ -1,6 +1,5 @@
 using DevComponents.DotNetBar;
 using QUADATO.Harness.AppCore.Forms;
-using QUADATO.Harness.AppCore.FormsCommon;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Uvp;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util.BaseControls;
 using DevComponents.DotNetBar;
-using QUADATO.Harness.AppCore.FormsCommon;
 using QUADATO.Harness.Actuator;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;

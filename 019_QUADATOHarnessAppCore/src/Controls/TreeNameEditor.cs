@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.Rendering;
 using QUADATO.Harness.AppCore.Controls.TreeNamesEditor;
 using QUADATO.Harness.AppCore.Forms;
-using QUADATO.Harness.AppCore.FormsCommon;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Uvp;

@@ -12,7 +12,6 @@ using System.Reflection;
 using System.Drawing;
 using DevComponents.DotNetBar;
 using System.Text;
-using QUADATO.Harness.Core.Core2;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Common.Uvp;
 
@@ -424,16 +423,16 @@ namespace QUADATO.Harness.AppCore.Controls
 
             if (type == typeof(string))
                 return Singleton<LRS>.Instance["Library",
-                    prefixLrs + UNIT_CLASS.TEXT_DESC.ToString(), string.Empty];
+                    prefixLrs + UNIT_CLASS.STRING.ToString(), string.Empty];
             else if (type == typeof(int) || type == typeof(double) || type == typeof(float))
                 return Singleton<LRS>.Instance["Library",
-                    prefixLrs + UNIT_CLASS.FLOAT.ToString(), string.Empty];
+                    prefixLrs + UNIT_CLASS.NUMBER.ToString(), string.Empty];
             else if (type == typeof(FlexColor))
                 return Singleton<LRS>.Instance["Library",
                     prefixLrs + UNIT_CLASS.COLOR.ToString(), string.Empty];
             else if (type == typeof(bool))
                 return Singleton<LRS>.Instance["Library",
-                    prefixLrs + UNIT_CLASS.INTEGER.ToString(), string.Empty];
+                    prefixLrs + UNIT_CLASS.COUNT.ToString(), string.Empty];
         
             return type.Name;
         }
@@ -598,7 +597,7 @@ namespace QUADATO.Harness.AppCore.Controls
                     && this._editedUvp.DataCollector.UnitClass == UNIT_CLASS.COLOR)
                     return true;
                 else if (this._targetType == typeof(bool)
-                    && this._editedUvp.DataCollector.UnitClass == UNIT_CLASS.INTEGER)
+                    && this._editedUvp.DataCollector.UnitClass == UNIT_CLASS.COUNT)
                     return true;
                 else
                     return false;

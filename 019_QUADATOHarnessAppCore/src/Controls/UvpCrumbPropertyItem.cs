@@ -14,6 +14,7 @@ using QUADATO.Harness.Common;
 
 namespace QUADATO.Harness.AppCore.Controls
 {
+    using Graphics = System.Drawing.Graphics; // the namespace QUADATO.Harness.Graphics hides the type
     /// <summary>
     /// A crumb bar item representing a UVP data property.
     /// </summary>

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 namespace QUADATO.Harness.AppCore.Controls
 {
+    using Graphics = System.Drawing.Graphics; // the namespace QUADATO.Harness.Graphics hides the type
     /// <summary>
     /// This groups two-column items to share one measuring surface and the widest name and
     /// description widths, so their columns line up. It owns a bitmap and a graphics that must be

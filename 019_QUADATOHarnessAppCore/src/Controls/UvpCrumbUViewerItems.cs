@@ -16,6 +16,7 @@ using QUADATO.Harness.Common.LrsSystem;
 
 namespace QUADATO.Harness.AppCore.Controls
 {
+    using Graphics = System.Drawing.Graphics; // the namespace QUADATO.Harness.Graphics hides the type
 	#region class UvpCrumbSeparatorItem : UvpCrumbItem
 	/// <summary>
 	/// Menu entry that draws a centred label between two horizontal rules, to set the processor

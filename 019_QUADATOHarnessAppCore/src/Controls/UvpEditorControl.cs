@@ -281,7 +281,7 @@ namespace QUADATO.Harness.AppCore.Controls
                         if (i == 0 && UvpPropertyInfoEqualityComparer.Instance.Equals(pInfo, firstProperty))
                         {
                             DcAggregationFunctions firstAggregation = Uvp.DataCollector.GetAggregationFunction(0);
-                            if (firstAggregation != DcAggregationFunctions.NONE)
+                            if (firstAggregation != DcAggregationFunctions.None)
                                 firstCrumbItem = uvpItem.GetContextItem(firstAggregation);
                             else firstCrumbItem = uvpItem;
                         }
@@ -692,7 +692,7 @@ namespace QUADATO.Harness.AppCore.Controls
                         return;
                     }
                     
-                    if (funcType != DcAggregationFunctions.NONE)
+                    if (funcType != DcAggregationFunctions.None)
                     {
                         UvpCrumbAggregFuncItem afItem = propertyItem.GetContextItem(funcType);
                         if (afItem == null)

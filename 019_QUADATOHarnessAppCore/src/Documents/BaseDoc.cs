@@ -1,18 +1,12 @@
 #region NameSpace(s)
 using DevComponents.DotNetBar.Rendering;
-using QUADATO.Harness.AppCore.Commands.History;
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.AppCore.UIProvider;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Common.DebugInfo;
-using QUADATO.Harness.Common.Diagnostic;
-using QUADATO.Harness.Common.Docking;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Filters;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.ProgressProvider;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Events;
 using QUADATO.Harness.Core.Commands.Recordable;
@@ -564,7 +558,7 @@ namespace QUADATO.Harness.AppCore.Documents
             this._pnlPotemkin.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this._pnlPotemkin.Dock = System.Windows.Forms.DockStyle.Fill;
             this._pnlPotemkin.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this._pnlPotemkin, Common.LrsSystem.LRSOption.LRSable);
+            this.langRes1.SetLRSable(this._pnlPotemkin, Common.LrsSystem.LRSOption.Translate);
             this._pnlPotemkin.Name = "pnlPotemkin";
             this._pnlPotemkin.Size = new System.Drawing.Size(574, 488);
             this._pnlPotemkin.TabIndex = 0;
@@ -574,7 +568,7 @@ namespace QUADATO.Harness.AppCore.Documents
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.Controls.Add(this._pnlPotemkin);
             this.DoubleBuffered = true;
-            this.langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.LRSable);
+            this.langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.Translate);
             this.Name = "BaseDoc";
             this.Size = new System.Drawing.Size(574, 488);
             ((System.ComponentModel.ISupportInitialize)(this._alp_Main)).EndInit();

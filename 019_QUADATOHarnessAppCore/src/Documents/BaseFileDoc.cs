@@ -1,16 +1,10 @@
 #region NameSpace(s)
-using QUADATO.Harness.AppCore.Components;
 using QUADATO.Harness.AppCore.UIProvider;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Core.Commands.Console;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Core.Tools;
-using QUADATO.Harness.Core.Unions.SB;
-using QUADATO.Harness.Core.Unions.SB.Enums;
-using QUADATO.Harness.Core.XMLSerializers;
 using QUADATO.Harness.Primitives.ActionControls;
 using System;
 using System.Collections.Generic;
@@ -145,14 +139,14 @@ namespace QUADATO.Harness.AppCore.Documents
             acSave.CParent = components;
             acSave.GlobalShortCut = true;
             acSave.HelpTopic = "common_commands.htm";
-            langRes1.SetLRSable(acSave, Common.LrsSystem.LRSOption.LRSable);
+            langRes1.SetLRSable(acSave, Common.LrsSystem.LRSOption.Translate);
             acSave.MappedAction = "Save_Glob";
             acSave.Name = "acSave";
             acSave.Text = "Save";
             acSave.ToolTipText = "Save";
             acSave.Execute += acSave_Execute;
 
-            langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.LRSable);
+            langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.Translate);
             Name = "BaseFileDoc";
 
             ((System.ComponentModel.ISupportInitialize)(_alp_Main)).EndInit();

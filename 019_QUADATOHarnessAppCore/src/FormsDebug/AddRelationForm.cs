@@ -4,14 +4,9 @@ using System.Windows.Forms;
 
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Elements;
-using QUADATO.Harness.Core.Rel;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.EntityBuilder;
-using QUADATO.Harness.Intfs;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Nodes;
 using QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.AppCore.FormsDebug

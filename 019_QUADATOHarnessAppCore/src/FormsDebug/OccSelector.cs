@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Linq;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Signaling;
 using QUADATO.Harness.Common;
 
 namespace QUADATO.Harness.AppCore.FormsDebug

@@ -11,7 +11,6 @@ using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.MathLib;
 
 using QUADATO.Harness.Core.Tasks;
-using QUADATO.Harness.Core.Types;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Settings;
 
@@ -19,7 +18,6 @@ using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Primitives.Wizards;
 
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Reports.Export;
 using QUADATO.Harness.ProjectCore.Reports.WireCuttingReport;
 
 

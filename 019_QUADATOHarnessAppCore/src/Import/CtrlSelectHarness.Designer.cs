@@ -31,7 +31,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.checkBoxStd1.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.checkBoxStd1.FocusCuesEnabled = false;
             this.checkBoxStd1.Location = new System.Drawing.Point(0, 0);
-            this.langResHar.SetLRSable(this.checkBoxStd1, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+            this.langResHar.SetLRSable(this.checkBoxStd1, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.checkBoxStd1.Name = "checkBoxStd1";
             this.checkBoxStd1.Size = new System.Drawing.Size(0, 0);
             this.checkBoxStd1.TabIndex = 0;
@@ -49,7 +49,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.flxHarness.ExtendLastCol = true;
             this.flxHarness.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.flxHarness.Location = new System.Drawing.Point(12, 41);
-            this.langResHar.SetLRSable(this.flxHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+            this.langResHar.SetLRSable(this.flxHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.flxHarness.Name = "flxHarness";
             this.flxHarness.Rows.Count = 10;
             this.flxHarness.Rows.DefaultSize = 18;
@@ -68,7 +68,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.chkAllHarnesses.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chkAllHarnesses.FocusCuesEnabled = false;
             this.chkAllHarnesses.Location = new System.Drawing.Point(20, 237);
-            this.langResHar.SetLRSable(this.chkAllHarnesses, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langResHar.SetLRSable(this.chkAllHarnesses, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkAllHarnesses.Name = "chkAllHarnesses";
             this.chkAllHarnesses.Size = new System.Drawing.Size(89, 15);
             this.chkAllHarnesses.TabIndex = 12;
@@ -81,7 +81,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.lblHarness.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblHarness.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblHarness.Location = new System.Drawing.Point(20, 20);
-            this.langResHar.SetLRSable(this.lblHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langResHar.SetLRSable(this.lblHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblHarness.Name = "lblHarness";
             this.lblHarness.Size = new System.Drawing.Size(78, 15);
             this.lblHarness.TabIndex = 8;
@@ -100,7 +100,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.Controls.Add(this.flxHarness);
             this.Controls.Add(this.chkAllHarnesses);
             this.Controls.Add(this.lblHarness);
-            this.langResHar.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langResHar.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "CtrlSelectHarness";
             this.Size = new System.Drawing.Size(516, 276);
             ((System.ComponentModel.ISupportInitialize)(this.flxHarness)).EndInit();

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.txtFileName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.txtFileName.Location = new System.Drawing.Point(21, 127);
-            this.langRes1.SetLRSable(this.txtFileName, LRSOption.User0);
+            this.langRes1.SetLRSable(this.txtFileName, LRSOption.Translate);
             this.txtFileName.Name = "txtFileName";
             this.txtFileName.Size = new System.Drawing.Size(398, 20);
             this.txtFileName.TabIndex = 4;
@@ -72,7 +72,7 @@ namespace QUADATO.Harness.AppCore.Import
             | System.Windows.Forms.AnchorStyles.Right)));
             this.txtInfo.Enabled = false;
             this.txtInfo.Location = new System.Drawing.Point(21, 161);
-            this.langRes1.SetLRSable(this.txtInfo, LRSOption.User0);
+            this.langRes1.SetLRSable(this.txtInfo, LRSOption.Translate);
             this.txtInfo.Multiline = true;
             this.txtInfo.Name = "txtInfo";
             this.txtInfo.Size = new System.Drawing.Size(398, 63);
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.panel1.Controls.Add(this.cmbFileType);
             this.panel1.Controls.Add(this.btnBrowseTemplate);
             this.panel1.Location = new System.Drawing.Point(21, 36);
-            this.langRes1.SetLRSable(this.panel1, LRSOption.Caption);
+            this.langRes1.SetLRSable(this.panel1, LRSOption.Translate);
             this.panel1.Margin = new System.Windows.Forms.Padding(0);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(398, 24);
@@ -100,7 +100,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.cmbFileType.FormattingEnabled = true;
             this.cmbFileType.ItemHeight = 15;
             this.cmbFileType.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.cmbFileType, LRSOption.User0);
+            this.langRes1.SetLRSable(this.cmbFileType, LRSOption.Translate);
             this.cmbFileType.Margin = new System.Windows.Forms.Padding(0);
             this.cmbFileType.Name = "cmbFileType";
             this.cmbFileType.Size = new System.Drawing.Size(374, 21);
@@ -114,7 +114,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.btnBrowseTemplate.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
             this.btnBrowseTemplate.Font = new System.Drawing.Font("Tahoma", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Regular | System.Drawing.FontStyle.Bold))), System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.btnBrowseTemplate.Location = new System.Drawing.Point(373, 0);
-            this.langRes1.SetLRSable(this.btnBrowseTemplate, LRSOption.None);
+            this.langRes1.SetLRSable(this.btnBrowseTemplate, LRSOption.Default);
             this.btnBrowseTemplate.Name = "btnBrowseTemplate";
             this.btnBrowseTemplate.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
             this.btnBrowseTemplate.Size = new System.Drawing.Size(25, 21);
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.lblTemplate.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblTemplate.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblTemplate.Location = new System.Drawing.Point(25, 10);
-            this.langRes1.SetLRSable(this.lblTemplate, LRSOption.Caption);
+            this.langRes1.SetLRSable(this.lblTemplate, LRSOption.Translate);
             this.lblTemplate.Name = "lblTemplate";
             this.lblTemplate.Size = new System.Drawing.Size(168, 23);
             this.lblTemplate.TabIndex = 9;
@@ -145,7 +145,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.lblDir.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblDir.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblDir.Location = new System.Drawing.Point(25, 58);
-            this.langRes1.SetLRSable(this.lblDir, LRSOption.Caption);
+            this.langRes1.SetLRSable(this.lblDir, LRSOption.Translate);
             this.lblDir.Name = "lblDir";
             this.lblDir.Size = new System.Drawing.Size(168, 23);
             this.lblDir.TabIndex = 10;
@@ -159,7 +159,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.lblFileName.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblFileName.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblFileName.Location = new System.Drawing.Point(25, 104);
-            this.langRes1.SetLRSable(this.lblFileName, LRSOption.Caption);
+            this.langRes1.SetLRSable(this.lblFileName, LRSOption.Translate);
             this.lblFileName.Name = "lblFileName";
             this.lblFileName.Size = new System.Drawing.Size(168, 23);
             this.lblFileName.TabIndex = 11;
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.directoryChoosertxt1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.directoryChoosertxt1.InitialPath = "";
             this.directoryChoosertxt1.Location = new System.Drawing.Point(21, 81);
-            this.langRes1.SetLRSable(this.directoryChoosertxt1, LRSOption.User0);
+            this.langRes1.SetLRSable(this.directoryChoosertxt1, LRSOption.Translate);
             this.directoryChoosertxt1.Name = "directoryChoosertxt1";
             this.directoryChoosertxt1.Path = "";
             this.directoryChoosertxt1.ReadOnly = false;
@@ -202,7 +202,7 @@ namespace QUADATO.Harness.AppCore.Import
             this.Controls.Add(this.directoryChoosertxt1);
             this.Controls.Add(this.txtInfo);
             this.Controls.Add(this.txtFileName);
-            this.langRes1.SetLRSable(this, LRSOption.Caption);
+            this.langRes1.SetLRSable(this, LRSOption.Translate);
             this.Name = "ExportStep1Ctrl";
             this.Size = new System.Drawing.Size(447, 277);
             this.panel1.ResumeLayout(false);

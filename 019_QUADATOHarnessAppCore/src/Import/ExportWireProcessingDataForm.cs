@@ -11,7 +11,6 @@ using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Primitives.Browsers;
-using QUADATO.Harness.Primitives.Utilities;
 using QUADATO.Harness.Primitives.Wizards;
 using QUADATO.Harness.Primitives.Wizards.Events;
 using QUADATO.Harness.ProjectCore;

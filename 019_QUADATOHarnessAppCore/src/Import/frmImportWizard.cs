@@ -731,7 +731,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.wzpDataset.BackColor = System.Drawing.Color.Transparent;
       this.wzpDataset.Controls.Add(this.iftDataSelection);
       this.wzpDataset.Location = new System.Drawing.Point(7, 92);
-      this.langRes1.SetLRSable(this.wzpDataset, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.wzpDataset, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.wzpDataset.Name = "wzpDataset";
       this.wzpDataset.PageDescription = "Choose a separator and define data region";
       this.wzpDataset.PageTitle = "Valid data selection";
@@ -747,7 +747,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.iftDataSelection.BackColor = System.Drawing.Color.Transparent;
       this.iftDataSelection.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.iftDataSelection.Location = new System.Drawing.Point(0, 0);
-      this.langRes1.SetLRSable(this.iftDataSelection, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+      this.langRes1.SetLRSable(this.iftDataSelection, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.iftDataSelection.Name = "iftDataSelection";
       this.iftDataSelection.Size = new System.Drawing.Size(666, 370);
       this.iftDataSelection.TabIndex = 0;
@@ -765,7 +765,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.wzpColMapping.Controls.Add(this.grpOptions);
       this.wzpColMapping.Controls.Add(this.grpAttachedparts);
       this.wzpColMapping.Location = new System.Drawing.Point(7, 92);
-      this.langRes1.SetLRSable(this.wzpColMapping, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.wzpColMapping, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.wzpColMapping.Name = "wzpColMapping";
       this.wzpColMapping.PageDescription = "< Wizard step description >";
       this.wzpColMapping.PageTitle = "< Wizard step title >";
@@ -786,7 +786,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.llbSaveTemplate.ForeColor = System.Drawing.SystemColors.WindowText;
       this.llbSaveTemplate.IsControlInvalid = false;
       this.llbSaveTemplate.Location = new System.Drawing.Point(501, 345);
-      this.langRes1.SetLRSable(this.llbSaveTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.llbSaveTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.llbSaveTemplate.Name = "llbSaveTemplate";
       this.llbSaveTemplate.Size = new System.Drawing.Size(134, 15);
       this.llbSaveTemplate.TabIndex = 3;
@@ -800,7 +800,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbCaseSensitive.FocusCuesEnabled = false;
       this.chbCaseSensitive.IsControlInvalid = false;
       this.chbCaseSensitive.Location = new System.Drawing.Point(226, 345);
-      this.langRes1.SetLRSable(this.chbCaseSensitive, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbCaseSensitive, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbCaseSensitive.Name = "chbCaseSensitive";
       this.chbCaseSensitive.Size = new System.Drawing.Size(220, 16);
       this.chbCaseSensitive.TabIndex = 4;
@@ -814,7 +814,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbRapid.FocusCuesEnabled = false;
       this.chbRapid.IsControlInvalid = false;
       this.chbRapid.Location = new System.Drawing.Point(15, 345);
-      this.langRes1.SetLRSable(this.chbRapid, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbRapid, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbRapid.Name = "chbRapid";
       this.chbRapid.Size = new System.Drawing.Size(173, 16);
       this.chbRapid.TabIndex = 4;
@@ -830,7 +830,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.grpDatasource.DrawTitleBox = false;
       this.grpDatasource.IsControlInvalid = false;
       this.grpDatasource.Location = new System.Drawing.Point(4, 3);
-      this.langRes1.SetLRSable(this.grpDatasource, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.grpDatasource, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.grpDatasource.Name = "grpDatasource";
       this.grpDatasource.Padding = new System.Windows.Forms.Padding(10, 2, 10, 10);
       this.grpDatasource.Size = new System.Drawing.Size(649, 239);
@@ -867,7 +867,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.colMap.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
       this.colMap.IsControlInvalid = false;
       this.colMap.Location = new System.Drawing.Point(10, 2);
-      this.langRes1.SetLRSable(this.colMap, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.colMap, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.colMap.Name = "colMap";
       this.colMap.Rows.Count = 2;
       this.colMap.Rows.DefaultSize = 18;
@@ -890,7 +890,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.grpOptions.DrawTitleBox = false;
       this.grpOptions.IsControlInvalid = false;
       this.grpOptions.Location = new System.Drawing.Point(4, 248);
-      this.langRes1.SetLRSable(this.grpOptions, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.grpOptions, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.grpOptions.Name = "grpOptions";
       this.grpOptions.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
       this.grpOptions.Size = new System.Drawing.Size(461, 93);
@@ -922,7 +922,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbHighest.FocusCuesEnabled = false;
       this.chbHighest.IsControlInvalid = false;
       this.chbHighest.Location = new System.Drawing.Point(221, 52);
-      this.langRes1.SetLRSable(this.chbHighest, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbHighest, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbHighest.Name = "chbHighest";
       this.chbHighest.Size = new System.Drawing.Size(189, 16);
       this.chbHighest.TabIndex = 4;
@@ -936,7 +936,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbDeleteNL.FocusCuesEnabled = false;
       this.chbDeleteNL.IsControlInvalid = false;
       this.chbDeleteNL.Location = new System.Drawing.Point(221, 8);
-      this.langRes1.SetLRSable(this.chbDeleteNL, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbDeleteNL, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbDeleteNL.Name = "chbDeleteNL";
       this.chbDeleteNL.Size = new System.Drawing.Size(139, 16);
       this.chbDeleteNL.TabIndex = 2;
@@ -953,7 +953,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.rbUpdate.CheckValue = "Y";
       this.rbUpdate.IsControlInvalid = false;
       this.rbUpdate.Location = new System.Drawing.Point(13, 7);
-      this.langRes1.SetLRSable(this.rbUpdate, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.rbUpdate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.rbUpdate.Name = "rbUpdate";
       this.rbUpdate.Size = new System.Drawing.Size(106, 16);
       this.rbUpdate.TabIndex = 0;
@@ -968,7 +968,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbUpdateChanged.FocusCuesEnabled = false;
       this.chbUpdateChanged.IsControlInvalid = false;
       this.chbUpdateChanged.Location = new System.Drawing.Point(221, 30);
-      this.langRes1.SetLRSable(this.chbUpdateChanged, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbUpdateChanged, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbUpdateChanged.Name = "chbUpdateChanged";
       this.chbUpdateChanged.Size = new System.Drawing.Size(139, 16);
       this.chbUpdateChanged.TabIndex = 3;
@@ -982,7 +982,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.rbDeleteAll.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
       this.rbDeleteAll.IsControlInvalid = false;
       this.rbDeleteAll.Location = new System.Drawing.Point(13, 30);
-      this.langRes1.SetLRSable(this.rbDeleteAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.rbDeleteAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.rbDeleteAll.Name = "rbDeleteAll";
       this.rbDeleteAll.Size = new System.Drawing.Size(139, 16);
       this.rbDeleteAll.TabIndex = 1;
@@ -1000,7 +1000,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.grpAttachedparts.DrawTitleBox = false;
       this.grpAttachedparts.IsControlInvalid = false;
       this.grpAttachedparts.Location = new System.Drawing.Point(471, 248);
-      this.langRes1.SetLRSable(this.grpAttachedparts, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.grpAttachedparts, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.grpAttachedparts.Name = "grpAttachedparts";
       this.grpAttachedparts.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
       this.grpAttachedparts.Size = new System.Drawing.Size(185, 93);
@@ -1035,7 +1035,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbMandatory.FocusCuesEnabled = false;
       this.chbMandatory.IsControlInvalid = false;
       this.chbMandatory.Location = new System.Drawing.Point(13, 8);
-      this.langRes1.SetLRSable(this.chbMandatory, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbMandatory, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbMandatory.Name = "chbMandatory";
       this.chbMandatory.Size = new System.Drawing.Size(82, 16);
       this.chbMandatory.TabIndex = 0;
@@ -1049,7 +1049,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbOptional.FocusCuesEnabled = false;
       this.chbOptional.IsControlInvalid = false;
       this.chbOptional.Location = new System.Drawing.Point(13, 32);
-      this.langRes1.SetLRSable(this.chbOptional, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbOptional, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbOptional.Name = "chbOptional";
       this.chbOptional.Size = new System.Drawing.Size(71, 16);
       this.chbOptional.TabIndex = 1;
@@ -1065,7 +1065,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.wzpSource.Controls.Add(this.fchSourceFile);
       this.wzpSource.Controls.Add(this.btnBrowseTemplateN);
       this.wzpSource.Location = new System.Drawing.Point(7, 92);
-      this.langRes1.SetLRSable(this.wzpSource, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.wzpSource, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.wzpSource.Name = "wzpSource";
       this.wzpSource.PageDescription = "Select a file to import from and optionaly choose its type";
       this.wzpSource.PageTitle = "Data Source";
@@ -1082,7 +1082,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.lblImportType.ForeColor = System.Drawing.SystemColors.WindowText;
       this.lblImportType.IsControlInvalid = false;
       this.lblImportType.Location = new System.Drawing.Point(16, 92);
-      this.langRes1.SetLRSable(this.lblImportType, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.lblImportType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblImportType.Name = "lblImportType";
       this.lblImportType.Size = new System.Drawing.Size(60, 16);
       this.lblImportType.TabIndex = 2;
@@ -1095,7 +1095,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.panel1.Controls.Add(this.cmbFileType);
       this.panel1.Controls.Add(this.btnBrowseTemplate);
       this.panel1.Location = new System.Drawing.Point(8, 112);
-      this.langRes1.SetLRSable(this.panel1, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.panel1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.panel1.Margin = new System.Windows.Forms.Padding(0);
       this.panel1.Name = "panel1";
       this.panel1.Size = new System.Drawing.Size(649, 24);
@@ -1110,7 +1110,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.cmbFileType.IsControlInvalid = false;
       this.cmbFileType.ItemHeight = 15;
       this.cmbFileType.Location = new System.Drawing.Point(0, 0);
-      this.langRes1.SetLRSable(this.cmbFileType, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+      this.langRes1.SetLRSable(this.cmbFileType, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.cmbFileType.Margin = new System.Windows.Forms.Padding(0);
       this.cmbFileType.Name = "cmbFileType";
       this.cmbFileType.Size = new System.Drawing.Size(625, 21);
@@ -1123,7 +1123,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.btnBrowseTemplate.ColorTable = ((DevComponents.DotNetBar.eButtonColor)(3));
       this.btnBrowseTemplate.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.btnBrowseTemplate.Location = new System.Drawing.Point(624, 0);
-      this.langRes1.SetLRSable(this.btnBrowseTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+      this.langRes1.SetLRSable(this.btnBrowseTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.btnBrowseTemplate.Name = "btnBrowseTemplate";
       this.btnBrowseTemplate.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
       this.btnBrowseTemplate.Size = new System.Drawing.Size(25, 21);
@@ -1139,7 +1139,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.lblSourceFile.ForeColor = System.Drawing.SystemColors.WindowText;
       this.lblSourceFile.IsControlInvalid = false;
       this.lblSourceFile.Location = new System.Drawing.Point(16, 20);
-      this.langRes1.SetLRSable(this.lblSourceFile, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.lblSourceFile, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblSourceFile.Name = "lblSourceFile";
       this.lblSourceFile.Size = new System.Drawing.Size(65, 16);
       this.lblSourceFile.TabIndex = 0;
@@ -1156,7 +1156,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.fchSourceFile.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.fchSourceFile.InitialPath = "";
       this.fchSourceFile.Location = new System.Drawing.Point(8, 40);
-      this.langRes1.SetLRSable(this.fchSourceFile, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.fchSourceFile, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.fchSourceFile.Name = "fchSourceFile";
       this.fchSourceFile.Path = "";
       this.fchSourceFile.ReadOnly = false;
@@ -1173,7 +1173,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.btnBrowseTemplateN.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.btnBrowseTemplateN.IsControlInvalid = false;
       this.btnBrowseTemplateN.Location = new System.Drawing.Point(455, 204);
-      this.langRes1.SetLRSable(this.btnBrowseTemplateN, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+      this.langRes1.SetLRSable(this.btnBrowseTemplateN, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.btnBrowseTemplateN.Margin = new System.Windows.Forms.Padding(0);
       this.btnBrowseTemplateN.Name = "btnBrowseTemplateN";
       this.btnBrowseTemplateN.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
@@ -1222,7 +1222,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.wizzImport.HelpButtonVisible = false;
       this.wizzImport.LicenseKey = "DOTNETBAR-LICENSE-KEY-PLACEHOLDER";
       this.wizzImport.Location = new System.Drawing.Point(0, 0);
-      this.langRes1.SetLRSable(this.wizzImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.wizzImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.wizzImport.Name = "wizzImport";
       this.wizzImport.Size = new System.Drawing.Size(680, 509);
       this.wizzImport.TabIndex = 0;
@@ -1244,7 +1244,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.wzpProgress.Controls.Add(this.prgIMport);
       this.wzpProgress.Controls.Add(this.tivResult);
       this.wzpProgress.Location = new System.Drawing.Point(7, 92);
-      this.langRes1.SetLRSable(this.wzpProgress, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.wzpProgress, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.wzpProgress.Name = "wzpProgress";
       this.wzpProgress.PageDescription = "Please wait while importing. Post import results";
       this.wzpProgress.PageTitle = "Import result";
@@ -1260,7 +1260,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.contextMenuBar1.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.buttonItem1});
       this.contextMenuBar1.Location = new System.Drawing.Point(264, 200);
-      this.langRes1.SetLRSable(this.contextMenuBar1, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.contextMenuBar1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.contextMenuBar1.Name = "contextMenuBar1";
       this.contextMenuBar1.Size = new System.Drawing.Size(104, 25);
       this.contextMenuBar1.Stretch = true;
@@ -1273,7 +1273,7 @@ namespace QUADATO.Harness.AppCore.Import
       // buttonItem1
       // 
       this.buttonItem1.AutoExpandOnClick = true;
-      this.langRes1.SetLRSable(this.buttonItem1, QUADATO.Harness.Common.LrsSystem.LRSOption.Inherit);
+      this.langRes1.SetLRSable(this.buttonItem1, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
       this.buttonItem1.Name = "buttonItem1";
       this.buttonItem1.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.biCopyAll,
@@ -1284,7 +1284,7 @@ namespace QUADATO.Harness.AppCore.Import
       // biCopyAll
       // 
       this.biCopyAll.Image = Resources._16_CopyDoc;
-      this.langRes1.SetLRSable(this.biCopyAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.biCopyAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.biCopyAll.Name = "biCopyAll";
       this.biCopyAll.Text = "#Copy selected to clipboard";
       this.biCopyAll.Click += new System.EventHandler(this.biCopyAll_Click);
@@ -1292,7 +1292,7 @@ namespace QUADATO.Harness.AppCore.Import
       // biSave
       // 
       this.biSave.Image = Resources._16_Save;
-      this.langRes1.SetLRSable(this.biSave, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.biSave, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.biSave.Name = "biSave";
       this.biSave.Text = "#Save result";
       this.biSave.Click += new System.EventHandler(this.biSave_Click);
@@ -1302,7 +1302,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.tivResult.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
       this.contextMenuBar1.SetContextMenuEx(this.tivResult, this.buttonItem1);
       this.tivResult.Location = new System.Drawing.Point(9, 40);
-      this.langRes1.SetLRSable(this.tivResult, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.tivResult, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.tivResult.Name = "tivResult";
       this.tivResult.Size = new System.Drawing.Size(646, 316);
       this.tivResult.TabIndex = 1;
@@ -1312,7 +1312,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.prgIMport.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
       this.prgIMport.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
       this.prgIMport.Location = new System.Drawing.Point(9, 8);
-      this.langRes1.SetLRSable(this.prgIMport, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.prgIMport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.prgIMport.Name = "prgIMport";
       this.prgIMport.Size = new System.Drawing.Size(645, 24);
       this.prgIMport.TabIndex = 0;
@@ -1324,7 +1324,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.wzpDataSetBndl.BackColor = System.Drawing.Color.Transparent;
       this.wzpDataSetBndl.Controls.Add(this.iftDataSelectionBndl);
       this.wzpDataSetBndl.Location = new System.Drawing.Point(7, 72);
-      this.langRes1.SetLRSable(this.wzpDataSetBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.wzpDataSetBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.wzpDataSetBndl.Name = "wzpDataSetBndl";
       this.wzpDataSetBndl.PageDescription = "Choose a separator and define data region";
       this.wzpDataSetBndl.PageTitle = "Valid data selection";
@@ -1340,7 +1340,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.iftDataSelectionBndl.BackColor = System.Drawing.Color.Transparent;
       this.iftDataSelectionBndl.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.iftDataSelectionBndl.Location = new System.Drawing.Point(0, 0);
-      this.langRes1.SetLRSable(this.iftDataSelectionBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+      this.langRes1.SetLRSable(this.iftDataSelectionBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.iftDataSelectionBndl.Name = "iftDataSelectionBndl";
       this.iftDataSelectionBndl.Size = new System.Drawing.Size(593, 271);
       this.iftDataSelectionBndl.TabIndex = 1;
@@ -1358,7 +1358,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.wzpColMappingBndl.Controls.Add(this.grpDataSourceBndl);
       this.wzpColMappingBndl.Controls.Add(this.llbSaveTemplateBndl);
       this.wzpColMappingBndl.Location = new System.Drawing.Point(7, 72);
-      this.langRes1.SetLRSable(this.wzpColMappingBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.wzpColMappingBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.wzpColMappingBndl.Name = "wzpColMappingBndl";
       this.wzpColMappingBndl.PageDescription = "< Wizard step description >";
       this.wzpColMappingBndl.PageTitle = "< Wizard step title >";
@@ -1376,7 +1376,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbRapidBndl.FocusCuesEnabled = false;
       this.chbRapidBndl.IsControlInvalid = false;
       this.chbRapidBndl.Location = new System.Drawing.Point(17, 255);
-      this.langRes1.SetLRSable(this.chbRapidBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbRapidBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbRapidBndl.Name = "chbRapidBndl";
       this.chbRapidBndl.Size = new System.Drawing.Size(173, 16);
       this.chbRapidBndl.TabIndex = 12;
@@ -1390,7 +1390,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbCaseSensitiveBndl.FocusCuesEnabled = false;
       this.chbCaseSensitiveBndl.IsControlInvalid = false;
       this.chbCaseSensitiveBndl.Location = new System.Drawing.Point(201, 255);
-      this.langRes1.SetLRSable(this.chbCaseSensitiveBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbCaseSensitiveBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbCaseSensitiveBndl.Name = "chbCaseSensitiveBndl";
       this.chbCaseSensitiveBndl.Size = new System.Drawing.Size(220, 16);
       this.chbCaseSensitiveBndl.TabIndex = 11;
@@ -1409,7 +1409,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.grpOptionsBndl.DrawTitleBox = false;
       this.grpOptionsBndl.IsControlInvalid = false;
       this.grpOptionsBndl.Location = new System.Drawing.Point(3, 156);
-      this.langRes1.SetLRSable(this.grpOptionsBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.grpOptionsBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.grpOptionsBndl.Name = "grpOptionsBndl";
       this.grpOptionsBndl.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
       this.grpOptionsBndl.Size = new System.Drawing.Size(418, 93);
@@ -1441,7 +1441,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbHighestBndl.FocusCuesEnabled = false;
       this.chbHighestBndl.IsControlInvalid = false;
       this.chbHighestBndl.Location = new System.Drawing.Point(197, 52);
-      this.langRes1.SetLRSable(this.chbHighestBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbHighestBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbHighestBndl.Name = "chbHighestBndl";
       this.chbHighestBndl.Size = new System.Drawing.Size(188, 15);
       this.chbHighestBndl.TabIndex = 4;
@@ -1454,7 +1454,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbDeleteNLBndl.FocusCuesEnabled = false;
       this.chbDeleteNLBndl.IsControlInvalid = false;
       this.chbDeleteNLBndl.Location = new System.Drawing.Point(197, 8);
-      this.langRes1.SetLRSable(this.chbDeleteNLBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbDeleteNLBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbDeleteNLBndl.Name = "chbDeleteNLBndl";
       this.chbDeleteNLBndl.Size = new System.Drawing.Size(136, 15);
       this.chbDeleteNLBndl.TabIndex = 2;
@@ -1471,7 +1471,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.rbUpdateBndl.Enabled = false;
       this.rbUpdateBndl.IsControlInvalid = false;
       this.rbUpdateBndl.Location = new System.Drawing.Point(13, 7);
-      this.langRes1.SetLRSable(this.rbUpdateBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.rbUpdateBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.rbUpdateBndl.Name = "rbUpdateBndl";
       this.rbUpdateBndl.Size = new System.Drawing.Size(104, 15);
       this.rbUpdateBndl.TabIndex = 0;
@@ -1484,7 +1484,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbUpdateChangedBndl.FocusCuesEnabled = false;
       this.chbUpdateChangedBndl.IsControlInvalid = false;
       this.chbUpdateChangedBndl.Location = new System.Drawing.Point(197, 30);
-      this.langRes1.SetLRSable(this.chbUpdateChangedBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbUpdateChangedBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbUpdateChangedBndl.Name = "chbUpdateChangedBndl";
       this.chbUpdateChangedBndl.Size = new System.Drawing.Size(138, 15);
       this.chbUpdateChangedBndl.TabIndex = 3;
@@ -1498,7 +1498,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.rbDeleteAllBndl.Enabled = false;
       this.rbDeleteAllBndl.IsControlInvalid = false;
       this.rbDeleteAllBndl.Location = new System.Drawing.Point(13, 30);
-      this.langRes1.SetLRSable(this.rbDeleteAllBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.rbDeleteAllBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.rbDeleteAllBndl.Name = "rbDeleteAllBndl";
       this.rbDeleteAllBndl.Size = new System.Drawing.Size(137, 15);
       this.rbDeleteAllBndl.TabIndex = 1;
@@ -1514,7 +1514,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.grpAttachedpartsBndl.DrawTitleBox = false;
       this.grpAttachedpartsBndl.IsControlInvalid = false;
       this.grpAttachedpartsBndl.Location = new System.Drawing.Point(427, 156);
-      this.langRes1.SetLRSable(this.grpAttachedpartsBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.grpAttachedpartsBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.grpAttachedpartsBndl.Name = "grpAttachedpartsBndl";
       this.grpAttachedpartsBndl.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
       this.grpAttachedpartsBndl.Size = new System.Drawing.Size(155, 93);
@@ -1549,7 +1549,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbMandatoryBndl.FocusCuesEnabled = false;
       this.chbMandatoryBndl.IsControlInvalid = false;
       this.chbMandatoryBndl.Location = new System.Drawing.Point(13, 8);
-      this.langRes1.SetLRSable(this.chbMandatoryBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbMandatoryBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbMandatoryBndl.Name = "chbMandatoryBndl";
       this.chbMandatoryBndl.Size = new System.Drawing.Size(81, 15);
       this.chbMandatoryBndl.TabIndex = 0;
@@ -1563,7 +1563,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.chbOptionalBndl.FocusCuesEnabled = false;
       this.chbOptionalBndl.IsControlInvalid = false;
       this.chbOptionalBndl.Location = new System.Drawing.Point(13, 32);
-      this.langRes1.SetLRSable(this.chbOptionalBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.chbOptionalBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chbOptionalBndl.Name = "chbOptionalBndl";
       this.chbOptionalBndl.Size = new System.Drawing.Size(70, 15);
       this.chbOptionalBndl.TabIndex = 1;
@@ -1578,7 +1578,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.grpDataSourceBndl.DrawTitleBox = false;
       this.grpDataSourceBndl.IsControlInvalid = false;
       this.grpDataSourceBndl.Location = new System.Drawing.Point(4, 3);
-      this.langRes1.SetLRSable(this.grpDataSourceBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.grpDataSourceBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.grpDataSourceBndl.Name = "grpDataSourceBndl";
       this.grpDataSourceBndl.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
       this.grpDataSourceBndl.Size = new System.Drawing.Size(576, 149);
@@ -1615,7 +1615,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.colMapBndl.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
       this.colMapBndl.IsControlInvalid = false;
       this.colMapBndl.Location = new System.Drawing.Point(10, 2);
-      this.langRes1.SetLRSable(this.colMapBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.colMapBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.colMapBndl.Name = "colMapBndl";
       this.colMapBndl.Rows.Count = 2;
       this.colMapBndl.Rows.DefaultSize = 18;
@@ -1635,7 +1635,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.llbSaveTemplateBndl.ForeColor = System.Drawing.SystemColors.WindowText;
       this.llbSaveTemplateBndl.IsControlInvalid = false;
       this.llbSaveTemplateBndl.Location = new System.Drawing.Point(441, 256);
-      this.langRes1.SetLRSable(this.llbSaveTemplateBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.llbSaveTemplateBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.llbSaveTemplateBndl.Name = "llbSaveTemplateBndl";
       this.llbSaveTemplateBndl.Size = new System.Drawing.Size(134, 15);
       this.llbSaveTemplateBndl.TabIndex = 7;
@@ -1644,12 +1644,12 @@ namespace QUADATO.Harness.AppCore.Import
       // 
       // helpProvider1
       // 
-      this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+      this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       // 
       // imlIcons
       // 
       this.imlIcons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlIcons.ImageStream")));
-      this.langRes1.SetLRSable(this.imlIcons, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this.imlIcons, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.imlIcons.TransparentColor = System.Drawing.Color.Transparent;
       this.imlIcons.Images.SetKeyName(0, "48_ImportWires.ico");
       this.imlIcons.Images.SetKeyName(1, "48_ImportConnectors.ico");
@@ -1670,7 +1670,7 @@ namespace QUADATO.Harness.AppCore.Import
       this.Controls.Add(this.wizzImport);
       this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
       this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.Name = "frmImportWizard";
       this.helpProvider1.SetShowHelp(this, true);
       this.ShowIcon = false;

@@ -5,21 +5,13 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.Actuator.Commands.Designer.Import;
-using QUADATO.Harness.AppCore.Dialogs;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Core.Document;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.Plugins.Dialogs;
-using QUADATO.Harness.Core.Service;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.Import.Mapping;
-using QUADATO.Harness.DataLogic;
-using QUADATO.Harness.DataLogic.Library.LIbraryGenericPart;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Buttons;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Primitives;
 
@@ -358,10 +350,10 @@ namespace QUADATO.Harness.AppCore.Import
 			this.SuspendLayout();
 			// chbMandatory
 			this.chbMandatory.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.langRes1.SetLRSable(this.chbMandatory, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSapp);
+			this.langRes1.SetLRSable(this.chbMandatory, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// chbOptional
 			this.chbOptional.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.langRes1.SetLRSable(this.chbOptional, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSapp);
+			this.langRes1.SetLRSable(this.chbOptional, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// langRes1
 			this.langRes1.ControlClass = "frmImportWizardBundles";
 			// colMap
@@ -521,7 +513,7 @@ namespace QUADATO.Harness.AppCore.Import
 			this.label1.Font = new System.Drawing.Font("Tahoma", 36F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
 			this.label1.ForeColor = System.Drawing.Color.Maroon;
 			this.label1.Location = new System.Drawing.Point(214, 40);
-			this.langRes1.SetLRSable(this.label1, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSapp);
+			this.langRes1.SetLRSable(this.label1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.label1.Name = "label1";
 			this.label1.Size = new System.Drawing.Size(172, 58);
 			this.label1.TabIndex = 1;
@@ -529,7 +521,7 @@ namespace QUADATO.Harness.AppCore.Import
 			// frmImportWizardBundles
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.ClientSize = new System.Drawing.Size(607, 401);
-			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSapp);
+			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.Name = "frmImportWizardBundles";
 			((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.colMap)).EndInit();

@@ -424,7 +424,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             this.lbConns.FormattingEnabled = true;
             this.lbConns.IntegralHeight = false;
             this.lbConns.Location = new System.Drawing.Point(6, 29);
-            this.langRes1.SetLRSable(this.lbConns, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.lbConns, Common.LrsSystem.LRSOption.Translate);
             this.lbConns.Name = "lbConns";
             this.lbConns.Size = new System.Drawing.Size(387, 161);
             this.lbConns.TabIndex = 0;
@@ -438,7 +438,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             this.btnOk.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point(200, 408);
-            this.langRes1.SetLRSable(this.btnOk, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.btnOk, Common.LrsSystem.LRSOption.Translate);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(96, 26);
             this.btnOk.TabIndex = 1;
@@ -452,7 +452,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             this.btnCancel.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(304, 408);
-            this.langRes1.SetLRSable(this.btnCancel, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.btnCancel, Common.LrsSystem.LRSOption.Translate);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(96, 26);
             this.btnCancel.TabIndex = 2;
@@ -473,7 +473,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             this.grbConnections.DrawTitleBox = false;
             this.grbConnections.IsControlInvalid = false;
             this.grbConnections.Location = new System.Drawing.Point(8, 8);
-            this.langRes1.SetLRSable(this.grbConnections, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.grbConnections, Common.LrsSystem.LRSOption.Translate);
             this.grbConnections.Name = "grbConnections";
             this.grbConnections.Padding = new System.Windows.Forms.Padding(6, 4, 6, 6);
             this.grbConnections.Size = new System.Drawing.Size(401, 214);
@@ -516,7 +516,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             this.btntlbCreate,
             this.btntlbRemove});
             this.tlbConnections.Location = new System.Drawing.Point(6, 4);
-            this.langRes1.SetLRSable(this.tlbConnections, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.tlbConnections, Common.LrsSystem.LRSOption.Translate);
             this.tlbConnections.Name = "tlbConnections";
             this.tlbConnections.RoundCorners = false;
             this.tlbConnections.Size = new System.Drawing.Size(387, 25);
@@ -529,7 +529,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             // imgTlb
             // 
             this.imgTlb.ImageStream = ((System.Windows.Forms.ImageListStreamer )(resources.GetObject("imgTlb.ImageStream")));
-            this.langRes1.SetLRSable(this.imgTlb, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.imgTlb, Common.LrsSystem.LRSOption.Translate);
             this.imgTlb.TransparentColor = System.Drawing.Color.Transparent;
             this.imgTlb.Images.SetKeyName(0, "16_Add.ico");
             this.imgTlb.Images.SetKeyName(1, "16_New.ico");
@@ -539,7 +539,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             // 
             this.btntlbAdd.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
             this.btntlbAdd.ImageIndex = 0;
-            this.langRes1.SetLRSable(this.btntlbAdd, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.btntlbAdd, Common.LrsSystem.LRSOption.Translate);
             this.btntlbAdd.Name = "btntlbAdd";
             this.btntlbAdd.Text = "xAdd";
             this.btntlbAdd.Click += new System.EventHandler(this.btntlbAdd_Click);
@@ -548,7 +548,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             // 
             this.btntlbCreate.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
             this.btntlbCreate.ImageIndex = 1;
-            this.langRes1.SetLRSable(this.btntlbCreate, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.btntlbCreate, Common.LrsSystem.LRSOption.Translate);
             this.btntlbCreate.Name = "btntlbCreate";
             this.btntlbCreate.Text = "xCreate";
             this.btntlbCreate.Click += new System.EventHandler(this.btntlbCreate_Click);
@@ -557,14 +557,14 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             // 
             this.btntlbRemove.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
             this.btntlbRemove.ImageIndex = 2;
-            this.langRes1.SetLRSable(this.btntlbRemove, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.btntlbRemove, Common.LrsSystem.LRSOption.Translate);
             this.btntlbRemove.Name = "btntlbRemove";
             this.btntlbRemove.Text = "xRemove";
             this.btntlbRemove.Click += new System.EventHandler(this.btntlbRemove_Click);
             // 
             // langRes1
             // 
-            this.langRes1.SetLRSable(this.helpProvider1, Common.LrsSystem.LRSOption.HelpKeyword);
+            this.langRes1.SetLRSable(this.helpProvider1, Common.LrsSystem.LRSOption.Translate);
             this.langRes1.ControlClass = "OpenLibrary";
             this.langRes1.Namespace = "Controls";
             this.langRes1.Parent = this;
@@ -582,7 +582,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             this.grbInfo.DrawTitleBox = false;
             this.grbInfo.IsControlInvalid = false;
             this.grbInfo.Location = new System.Drawing.Point(8, 228);
-            this.langRes1.SetLRSable(this.grbInfo, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this.grbInfo, Common.LrsSystem.LRSOption.Translate);
             this.grbInfo.Name = "grbInfo";
             this.grbInfo.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grbInfo.Size = new System.Drawing.Size(401, 168);
@@ -631,7 +631,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
             this.helpProvider1.SetHelpString(this, "Using_Existing_Libraries.htm");
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-            this.langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.FormOptions);
+            this.langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.Translate);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "OpenLibrary";

@@ -56,7 +56,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.comDocProps.Dock = System.Windows.Forms.DockStyle.Top;
             this.comDocProps.DocName = "";
             this.comDocProps.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.comDocProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Normal);
+            this.langRes1.SetLRSable(this.comDocProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.comDocProps.Name = "comDocProps";
             this.comDocProps.Padding = new System.Windows.Forms.Padding(8, 8, 8, 0);
             this.comDocProps.Size = new System.Drawing.Size(264, 144);
@@ -71,7 +71,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             // 
             this.lblDescription.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblDescription.Location = new System.Drawing.Point(8, 0);
-            this.langRes1.SetLRSable(this.lblDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.Force);
+            this.langRes1.SetLRSable(this.lblDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblDescription.Name = "lblDescription";
             this.lblDescription.Size = new System.Drawing.Size(76, 20);
             this.lblDescription.TabIndex = 2;
@@ -88,7 +88,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.txtDescription.ButtonCustom2.Tooltip = "";
             this.txtDescription.Dock = System.Windows.Forms.DockStyle.Fill;
             this.txtDescription.Location = new System.Drawing.Point(8, 22);
-            this.langRes1.SetLRSable(this.txtDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.Normal);
+            this.langRes1.SetLRSable(this.txtDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.txtDescription.Multiline = true;
             this.txtDescription.Name = "txtDescription";
             this.txtDescription.AccessibleName ="txtDescription";
@@ -108,7 +108,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.pnlDescription.Controls.Add(this.txtDescription);
             this.pnlDescription.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlDescription.Location = new System.Drawing.Point(0, 144);
-            this.langRes1.SetLRSable(this.pnlDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.Force);
+            this.langRes1.SetLRSable(this.pnlDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.pnlDescription.Name = "pnlDescription";
             this.pnlDescription.Padding = new System.Windows.Forms.Padding(8, 22, 8, 8);
             this.pnlDescription.Size = new System.Drawing.Size(264, 311);
@@ -120,7 +120,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.pnlDescription);
             this.Controls.Add(this.comDocProps);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Force);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "NvgGeneralInfo";
             this.Size = new System.Drawing.Size(264, 455);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

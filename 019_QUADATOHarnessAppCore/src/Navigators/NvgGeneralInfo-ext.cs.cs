@@ -4,18 +4,13 @@ using System.Windows.Forms;
 
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Rgn;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Core.Elements;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Nodes;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.Elements;
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Intfs;
 using QUADATO.Harness.AppCore.Interfaces;
 using QUADATO.Harness.API.Plugins.Core;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;

@@ -35,7 +35,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             // 
             // comDocProps
             // 
-            this.langRes1.SetLRSable(this.comDocProps, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectName);
+            this.langRes1.SetLRSable(this.comDocProps, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
             this.comDocProps.Size = new System.Drawing.Size(255, 144);
             this.comDocProps.BeforeContentChange += new QUADATO.Harness.Primitives.CommonDocPropsUI.BeforeContentChangeEventHandler(this.comDocProps_BeforeContentChange);
             // 
@@ -45,7 +45,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.txtDescription.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtDescription.ButtonCustom.Tooltip = "";
             this.txtDescription.ButtonCustom2.Tooltip = "";
-            this.langRes1.SetLRSable(this.txtDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.ToolTip);
+            this.langRes1.SetLRSable(this.txtDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.ToolTipOnly);
             this.txtDescription.Size = new System.Drawing.Size(239, 229);
             this.txtDescription.TextChanged += new System.EventHandler(this.txtDescription_TextChanged);
             // 
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             // 
             this.lblDescription.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblDescription.Location = new System.Drawing.Point(12, 256);
-            this.langRes1.SetLRSable(this.lblDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectName);
+            this.langRes1.SetLRSable(this.lblDescription, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
             this.langRes1.ControlClass = "NvgGeneralInfoPrj";
             // 
             // pnlDescription
@@ -74,7 +74,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             // 
             this.lblRevision.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblRevision.Location = new System.Drawing.Point(12, 10);
-            this.langRes1.SetLRSable(this.lblRevision, QUADATO.Harness.Common.LrsSystem.LRSOption.ToolTip);
+            this.langRes1.SetLRSable(this.lblRevision, QUADATO.Harness.Common.LrsSystem.LRSOption.ToolTipOnly);
             this.lblRevision.Name = "lblRevision";
             this.lblRevision.Size = new System.Drawing.Size(48, 15);
             this.lblRevision.TabIndex = 9;
@@ -86,7 +86,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.pnlProject.Controls.Add(this.lblRevision);
             this.pnlProject.Dock = System.Windows.Forms.DockStyle.Top;
             this.pnlProject.Location = new System.Drawing.Point(0, 144);
-            this.langRes1.SetLRSable(this.pnlProject, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectName);
+            this.langRes1.SetLRSable(this.pnlProject, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
             this.pnlProject.Name = "pnlProject";
             this.pnlProject.Size = new System.Drawing.Size(255, 52);
             this.pnlProject.TabIndex = 11;
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.txtRevison.ButtonCustom.Tooltip = "";
             this.txtRevison.ButtonCustom2.Tooltip = "";
             this.txtRevison.Location = new System.Drawing.Point(12, 29);
-            this.langRes1.SetLRSable(this.txtRevison, QUADATO.Harness.Common.LrsSystem.LRSOption.ToolTip);
+            this.langRes1.SetLRSable(this.txtRevison, QUADATO.Harness.Common.LrsSystem.LRSOption.ToolTipOnly);
             this.txtRevison.Name = "txtRevison";
             this.txtRevison.Size = new System.Drawing.Size(235, 20);
             this.txtRevison.TabIndex = 11;
@@ -114,7 +114,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.pnlProject);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.ObjectName);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
             this.Name = "NvgGeneralInfoDrawing";
             this.Size = new System.Drawing.Size(255, 455);
             this.Controls.SetChildIndex(this.comDocProps, 0);

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common;
 using System.ComponentModel;
-using QUADATO.Harness.Primitives.CommonDocPropsUI;
-using QUADATO.Harness.Primitives.Layouts;
 using QUADATO.Harness.Primitives;
 
 namespace QUADATO.Harness.AppCore.Navigators

@@ -43,7 +43,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             // 
             this.imvPreview.Dock = System.Windows.Forms.DockStyle.Top;
             this.imvPreview.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.imvPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Normal);
+            this.langRes1.SetLRSable(this.imvPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.imvPreview.Name = "imvPreview";
             this.imvPreview.Size = new System.Drawing.Size(258, 272);
             this.imvPreview.TabIndex = 4;
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.lblCustomProps.BackgroundStyle.Class = "";
             this.lblCustomProps.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblCustomProps.Location = new System.Drawing.Point(12, 275);
-            this.langRes1.SetLRSable(this.lblCustomProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Force);
+            this.langRes1.SetLRSable(this.lblCustomProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblCustomProps.Name = "lblCustomProps";
             this.lblCustomProps.Size = new System.Drawing.Size(95, 15);
             this.lblCustomProps.TabIndex = 5;
@@ -75,7 +75,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             // 
             this.cpropEntity.Dock = System.Windows.Forms.DockStyle.Fill;
             this.cpropEntity.Location = new System.Drawing.Point(0, 272);
-            this.langRes1.SetLRSable(this.cpropEntity, QUADATO.Harness.Common.LrsSystem.LRSOption.Normal);
+            this.langRes1.SetLRSable(this.cpropEntity, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.cpropEntity.Name = "cpropEntity";
             this.cpropEntity.Padding = new System.Windows.Forms.Padding(8, 24, 8, 8);
             this.cpropEntity.Size = new System.Drawing.Size(258, 225);
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             this.Controls.Add(this.lblCustomProps);
             this.Controls.Add(this.cpropEntity);
             this.Controls.Add(this.imvPreview);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Force);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "NvgProperties";
             this.Size = new System.Drawing.Size(258, 497);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

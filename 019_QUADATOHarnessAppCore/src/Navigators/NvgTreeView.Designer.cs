@@ -2,7 +2,6 @@ using QUADATO.Harness.AppCore.StudioCommon.TreeView;
 using QUADATO.Harness.Common;
 using System;
 using System.Windows.Forms;
-using QUADATO.Harness.AppCore.Containers;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Primitives.Treeviews;
 

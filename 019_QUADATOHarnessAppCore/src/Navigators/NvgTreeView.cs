@@ -1,19 +1,13 @@
 using System.Collections.Generic;
 using QUADATO.Harness.AppCore.StudioCommon.TreeView;
-using QUADATO.Harness.AppCore.Utilities;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using System;
 using System.Windows.Forms;
-using QUADATO.Harness.AppCore.Containers;
 using System.Linq;
-using QUADATO.Harness.Core.Db;
-using QUADATO.Harness.Core.Entities;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.NVG;
-using QUADATO.Harness.Core.UI.Extensibility;
 using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.Primitives.Treeviews;
 

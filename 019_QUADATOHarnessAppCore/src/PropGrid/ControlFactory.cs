@@ -1,6 +1,5 @@
 using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
-using QUADATO.Harness.AppCore.PropGrid.ComboBoxes;
 using QUADATO.Harness.AppCore.PropGrid.PropEditors;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;

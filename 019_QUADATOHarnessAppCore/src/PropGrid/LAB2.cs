@@ -10,8 +10,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Settings.Units;
-using QUADATO.Harness.Core.Utils.Main;
 
 
 namespace QUADATO.Harness.AppCore.PropGrid
@@ -104,12 +102,12 @@ namespace QUADATO.Harness.AppCore.PropGrid
         {
             if (Utils.IsInDesigner())
                 return;
-            _p = new Property(UNIT_CLASS.UC_COORDINATE_XY, "aaa", PROP_TYPE.PRT_NUMERIC);
+            _p = new Property(UNIT_CLASS.COORDINATE, "aaa", PROP_TYPE.DOUBLE);
         }
 
         public void SetupUnitClass(UNIT_CLASS uc)
         {
-            _p = new Property(uc, "aaa", PROP_TYPE.PRT_NUMERIC);
+            _p = new Property(uc, "aaa", PROP_TYPE.DOUBLE);
             _p.ValueHolder.UNIT = Settings.GetUnits().GetDefaultUnit(uc);
         }
         /// <summary>

@@ -9,8 +9,6 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.Core.Utils.Main;
-using QUADATO.Harness.Core.Settings.Units;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Interfaces;
 
@@ -157,7 +155,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
         }
         void INIT()
         {
-            _p = new Property(UNIT_CLASS.UC_COORDINATE_XY, "aaa", PROP_TYPE.PRT_NUMERIC);
+            _p = new Property(UNIT_CLASS.COORDINATE, "aaa", PROP_TYPE.DOUBLE);
         }
         /// <summary>
         /// A blank box yields NaN for that component, which PrepareValueForSetToObj later replaces
@@ -288,7 +286,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
         }
         void INIT()
         {
-            _p = new Property(UNIT_CLASS.UC_COORDINATE_XY, "aaa", PROP_TYPE.PRT_NUMERIC);
+            _p = new Property(UNIT_CLASS.COORDINATE, "aaa", PROP_TYPE.DOUBLE);
         }
         /// <summary>
         /// A blank box yields NaN for that component; events stay off while parsing.

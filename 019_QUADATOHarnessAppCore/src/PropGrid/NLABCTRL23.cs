@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Core.Props.Operators.Units;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
@@ -61,9 +60,9 @@ namespace QUADATO.Harness.AppCore.PropGrid
         {
             if (Utils.IsInDesigner())
                 return null;
-            if (uc == UNIT_CLASS.UC_COORDINATE_XYZ)
-                uc = UNIT_CLASS.UC_LENGTH;
-            return new Property(uc, "nLabCtrl", PROP_TYPE.PRT_NUMERIC);
+            if (uc == UNIT_CLASS.COORDINATE)
+                uc = UNIT_CLASS.LENGTH;
+            return new Property(uc, "nLabCtrl", PROP_TYPE.DOUBLE);
         }
         #region Properties
         [Browsable(false)]
@@ -78,7 +77,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
             {
                 if (Utils.IsInDesigner())
                     return;
-                _p = new Property(value, "nLabCtrl", PROP_TYPE.PRT_NUMERIC);
+                _p = new Property(value, "nLabCtrl", PROP_TYPE.DOUBLE);
             }
         }
         #endregion

@@ -58,9 +58,9 @@ namespace QUADATO.Harness.AppCore.PropGrid
 			    _proptyp == typeof(byte) ||
 			    _proptyp == typeof(sbyte))
 			{
-				_prop = new Property(UNIT_CLASS.UC_LENGTH, "_txt", PROP_TYPE.PT_REGULAR);
+				_prop = new Property(UNIT_CLASS.LENGTH, "_txt", PROP_TYPE.DATA);
 			}
-			else _prop = new Property(UNIT_CLASS.UC_NONE, "_txt", PROP_TYPE.PT_REGULAR);
+			else _prop = new Property(UNIT_CLASS.NONE, "_txt", PROP_TYPE.DATA);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
 
 				// Only a shared value is rounded for display. A differing selection stays null and
 				// shows a blank box.
-				if (_origVal != null && _prop.PropDef.Unit_Class == UNIT_CLASS.UC_LENGTH)
+				if (_origVal != null && _prop.PropDef.Unit_Class == UNIT_CLASS.LENGTH)
 				{
 					_origVal = Core.Utils.Utils.RoundedValue(Convert.ToDouble(_origVal));
 				}
@@ -120,7 +120,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
 		/// </summary>
 		public object GetValue()
 		{
-			if (_prop != null && _prop.PropDef.Unit_Class == UNIT_CLASS.UC_LENGTH)
+			if (_prop != null && _prop.PropDef.Unit_Class == UNIT_CLASS.LENGTH)
 			{
 				if (_prop.Parse(Text))
 				{

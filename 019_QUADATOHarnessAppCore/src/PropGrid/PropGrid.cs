@@ -21,7 +21,6 @@ using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Actuator.Commands.Common;
-using QUADATO.Harness.Primitives.Previews;
 
 namespace QUADATO.Harness.AppCore.PropGrid {
     /// <summary>

@@ -1,6 +1,6 @@
+using static QUADATO.Harness.Core.Settings.DesignerSettings;
 using C1.Win.C1FlexGrid;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Core.Settings.DesignerSettings;
 using QUADATO.Harness.Primitives.Grids;
 using QUADATO.Harness.Primitives.Grids.FlexGrid.Binders;
 using System;

@@ -1,8 +1,8 @@
+using static QUADATO.Harness.Core.Settings.DesignerSettings;
 using System;
 using System.Collections.Generic;
 
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Settings.DesignerSettings;
 
 namespace QUADATO.Harness.AppCore.Settings
 {

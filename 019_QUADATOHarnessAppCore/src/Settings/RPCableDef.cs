@@ -46,9 +46,9 @@ namespace QUADATO.Harness.AppCore.Settings
             // The whole-number count from the spinner, range 1 to 100, is stored as a unitless
             // double property.
             ret.WireCount = new Property(
-                new PropDef(UNIT_CLASS.L_NONE,
+                new PropDef(UNIT_CLASS.NONE,
                     string.Empty,
-                    PROP_TYPE.LENGTH),
+                    PROP_TYPE.DOUBLE),
                 new ValueHolder((double)iiWireCount.Value));
             ret.WireOuterDiameter.Parse(peOuterDiameter.GetValueFromControl());
             ret.WireNamePrefix = txtWireNamePrefix.Text;
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblCableDiameter.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblCableDiameter.ForeColor = System.Drawing.SystemColors.WindowText;
             lblCableDiameter.Location = new System.Drawing.Point(3, 6);
-            langRes1.SetLRSable(lblCableDiameter, LRSOption.No);
+            langRes1.SetLRSable(lblCableDiameter, LRSOption.Ignore);
             lblCableDiameter.Name = "lblCableDiameter";
             lblCableDiameter.Size = new System.Drawing.Size(26, 16);
             lblCableDiameter.TabIndex = 9;
@@ -204,7 +204,7 @@ namespace QUADATO.Harness.AppCore.Settings
             peCableDiameter.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             peCableDiameter.ForeColor = System.Drawing.Color.Black;
             peCableDiameter.Location = new System.Drawing.Point(3, 26);
-            langRes1.SetLRSable(peCableDiameter, LRSOption.Yes);
+            langRes1.SetLRSable(peCableDiameter, LRSOption.Translate);
             peCableDiameter.MultiLine = false;
             peCableDiameter.Name = "peCableDiameter";
             peCableDiameter.ReadOnly = false;
@@ -223,7 +223,7 @@ namespace QUADATO.Harness.AppCore.Settings
             cpiCableColor.IntegralHeight = false;
             cpiCableColor.Items.AddRange(new object[] { "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color" });
             cpiCableColor.Location = new System.Drawing.Point(3, 72);
-            langRes1.SetLRSable(cpiCableColor, LRSOption.Yes);
+            langRes1.SetLRSable(cpiCableColor, LRSOption.Translate);
             cpiCableColor.Name = "cpiCableColor";
             cpiCableColor.ShowAlpha = true;
             cpiCableColor.Size = new System.Drawing.Size(189, 21);
@@ -236,7 +236,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblCableColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblCableColor.ForeColor = System.Drawing.SystemColors.WindowText;
             lblCableColor.Location = new System.Drawing.Point(3, 52);
-            langRes1.SetLRSable(lblCableColor, LRSOption.No);
+            langRes1.SetLRSable(lblCableColor, LRSOption.Ignore);
             lblCableColor.Name = "lblCableColor";
             lblCableColor.Size = new System.Drawing.Size(58, 16);
             lblCableColor.TabIndex = 11;
@@ -248,7 +248,7 @@ namespace QUADATO.Harness.AppCore.Settings
             iiWireCount.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
             iiWireCount.InputHorizontalAlignment = DevComponents.Editors.eHorizontalAlignment.Left;
             iiWireCount.Location = new System.Drawing.Point(3, 120);
-            langRes1.SetLRSable(iiWireCount, LRSOption.Yes);
+            langRes1.SetLRSable(iiWireCount, LRSOption.Translate);
             iiWireCount.MaxValue = 100;
             iiWireCount.MinValue = 1;
             iiWireCount.Name = "iiWireCount";
@@ -264,7 +264,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblWireCnt.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblWireCnt.ForeColor = System.Drawing.SystemColors.WindowText;
             lblWireCnt.Location = new System.Drawing.Point(3, 100);
-            langRes1.SetLRSable(lblWireCnt, LRSOption.No);
+            langRes1.SetLRSable(lblWireCnt, LRSOption.Ignore);
             lblWireCnt.Name = "lblWireCnt";
             lblWireCnt.Size = new System.Drawing.Size(57, 16);
             lblWireCnt.TabIndex = 14;
@@ -275,7 +275,7 @@ namespace QUADATO.Harness.AppCore.Settings
             peWireCoreSize.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             peWireCoreSize.ForeColor = System.Drawing.Color.Black;
             peWireCoreSize.Location = new System.Drawing.Point(3, 166);
-            langRes1.SetLRSable(peWireCoreSize, LRSOption.Yes);
+            langRes1.SetLRSable(peWireCoreSize, LRSOption.Translate);
             peWireCoreSize.MultiLine = false;
             peWireCoreSize.Name = "peWireCoreSize";
             peWireCoreSize.ReadOnly = false;
@@ -291,7 +291,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblWireCoreSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblWireCoreSize.ForeColor = System.Drawing.SystemColors.WindowText;
             lblWireCoreSize.Location = new System.Drawing.Point(3, 146);
-            langRes1.SetLRSable(lblWireCoreSize, LRSOption.No);
+            langRes1.SetLRSable(lblWireCoreSize, LRSOption.Ignore);
             lblWireCoreSize.Name = "lblWireCoreSize";
             lblWireCoreSize.Size = new System.Drawing.Size(70, 16);
             lblWireCoreSize.TabIndex = 15;
@@ -302,7 +302,7 @@ namespace QUADATO.Harness.AppCore.Settings
             peOuterDiameter.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             peOuterDiameter.ForeColor = System.Drawing.Color.Black;
             peOuterDiameter.Location = new System.Drawing.Point(3, 213);
-            langRes1.SetLRSable(peOuterDiameter, LRSOption.Yes);
+            langRes1.SetLRSable(peOuterDiameter, LRSOption.Translate);
             peOuterDiameter.MultiLine = false;
             peOuterDiameter.Name = "peOuterDiameter";
             peOuterDiameter.ReadOnly = false;
@@ -318,7 +318,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblWireOuterDiameter.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblWireOuterDiameter.ForeColor = System.Drawing.SystemColors.WindowText;
             lblWireOuterDiameter.Location = new System.Drawing.Point(3, 193);
-            langRes1.SetLRSable(lblWireOuterDiameter, LRSOption.No);
+            langRes1.SetLRSable(lblWireOuterDiameter, LRSOption.Ignore);
             lblWireOuterDiameter.Name = "lblWireOuterDiameter";
             lblWireOuterDiameter.Size = new System.Drawing.Size(100, 16);
             lblWireOuterDiameter.TabIndex = 17;
@@ -333,7 +333,7 @@ namespace QUADATO.Harness.AppCore.Settings
             cpiWireColor.IntegralHeight = false;
             cpiWireColor.Items.AddRange(new object[] { "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color" });
             cpiWireColor.Location = new System.Drawing.Point(3, 260);
-            langRes1.SetLRSable(cpiWireColor, LRSOption.Yes);
+            langRes1.SetLRSable(cpiWireColor, LRSOption.Translate);
             cpiWireColor.Name = "cpiWireColor";
             cpiWireColor.ShowAlpha = true;
             cpiWireColor.Size = new System.Drawing.Size(189, 21);
@@ -346,7 +346,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblWireColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblWireColor.ForeColor = System.Drawing.SystemColors.WindowText;
             lblWireColor.Location = new System.Drawing.Point(3, 240);
-            langRes1.SetLRSable(lblWireColor, LRSOption.No);
+            langRes1.SetLRSable(lblWireColor, LRSOption.Ignore);
             lblWireColor.Name = "lblWireColor";
             lblWireColor.Size = new System.Drawing.Size(54, 16);
             lblWireColor.TabIndex = 19;
@@ -359,7 +359,7 @@ namespace QUADATO.Harness.AppCore.Settings
             chShowBeforePlacing.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             chShowBeforePlacing.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             chShowBeforePlacing.Location = new System.Drawing.Point(3, 335);
-            langRes1.SetLRSable(chShowBeforePlacing, LRSOption.No);
+            langRes1.SetLRSable(chShowBeforePlacing, LRSOption.Ignore);
             chShowBeforePlacing.Name = "chShowBeforePlacing";
             chShowBeforePlacing.Size = new System.Drawing.Size(189, 25);
             chShowBeforePlacing.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2010;
@@ -372,7 +372,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblWireNamePrefix.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblWireNamePrefix.ForeColor = System.Drawing.SystemColors.WindowText;
             lblWireNamePrefix.Location = new System.Drawing.Point(3, 288);
-            langRes1.SetLRSable(lblWireNamePrefix, LRSOption.No);
+            langRes1.SetLRSable(lblWireNamePrefix, LRSOption.Ignore);
             lblWireNamePrefix.Name = "lblWireNamePrefix";
             lblWireNamePrefix.Size = new System.Drawing.Size(84, 16);
             lblWireNamePrefix.TabIndex = 22;
@@ -381,7 +381,7 @@ namespace QUADATO.Harness.AppCore.Settings
             txtWireNamePrefix.Border.Class = "TextBoxBorder";
             txtWireNamePrefix.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             txtWireNamePrefix.Location = new System.Drawing.Point(3, 308);
-            langRes1.SetLRSable(txtWireNamePrefix, LRSOption.Yes);
+            langRes1.SetLRSable(txtWireNamePrefix, LRSOption.Translate);
             txtWireNamePrefix.Name = "txtWireNamePrefix";
             txtWireNamePrefix.Size = new System.Drawing.Size(189, 21);
             txtWireNamePrefix.TabIndex = 28;
@@ -405,7 +405,7 @@ namespace QUADATO.Harness.AppCore.Settings
             Controls.Add(peCableDiameter);
             Controls.Add(lblCableDiameter);
             Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            langRes1.SetLRSable(this, LRSOption.No);
+            langRes1.SetLRSable(this, LRSOption.Ignore);
             Name = "RPCableDef";
             Size = new System.Drawing.Size(195, 371);
             Leave += RPConnectorDef_Leave;

@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.Primitives.Base;
 using QUADATO.Harness.Primitives.StdControls;
 
 namespace QUADATO.Harness.AppCore.Settings
@@ -44,7 +43,7 @@ namespace QUADATO.Harness.AppCore.Settings
             temp.Size.Parse(peShapeSize.GetValueFromControl());
             temp.SizePin.Parse(pePinSize.GetValueFromControl());
             // The pin count editor limits this to 0 to 100.
-            temp.PinCount = new Property(new PropDef(QUADATO.Harness.Common.UNIT_CLASS.PIECE_NUMBER, string.Empty, QUADATO.Harness.Common.PROP_TYPE.INT), new ValueHolder(iiPinCount.Value));
+            temp.PinCount = new Property(new PropDef(QUADATO.Harness.Common.UNIT_CLASS.COUNT, string.Empty, QUADATO.Harness.Common.PROP_TYPE.INT), new ValueHolder(iiPinCount.Value));
             temp.PinNamePrefix = txtPinNamePrefix.Text;
 
             // If no shape radio is checked, the shape falls back to None.
@@ -253,7 +252,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblShapeColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblShapeColor.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblShapeColor.Location = new System.Drawing.Point(3, 165);
-            this.langRes1.SetLRSable(this.lblShapeColor, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.lblShapeColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblShapeColor.Name = "lblShapeColor";
             this.lblShapeColor.Size = new System.Drawing.Size(83, 16);
             this.lblShapeColor.TabIndex = 3;
@@ -293,7 +292,7 @@ namespace QUADATO.Harness.AppCore.Settings
             "Color",
             "Color"});
             this.cpiShapeColor.Location = new System.Drawing.Point(3, 185);
-            this.langRes1.SetLRSable(this.cpiShapeColor, QUADATO.Harness.Common.LrsSystem.LRSOption.UseTypeLanguage);
+            this.langRes1.SetLRSable(this.cpiShapeColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cpiShapeColor.Name = "cpiShapeColor";
             this.cpiShapeColor.ShowAlpha = true;
             this.cpiShapeColor.Size = new System.Drawing.Size(172, 21);
@@ -307,7 +306,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.rbCylinder.CheckState = System.Windows.Forms.CheckState.Checked;
             this.rbCylinder.CheckValue = "Y";
             this.rbCylinder.Location = new System.Drawing.Point(3, 95);
-            this.langRes1.SetLRSable(this.rbCylinder, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.rbCylinder, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbCylinder.Name = "rbCylinder";
             this.rbCylinder.Size = new System.Drawing.Size(62, 16);
             this.rbCylinder.TabIndex = 14;
@@ -318,7 +317,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.rbBox.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rbBox.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbBox.Location = new System.Drawing.Point(3, 74);
-            this.langRes1.SetLRSable(this.rbBox, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.rbBox, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbBox.Name = "rbBox";
             this.rbBox.Size = new System.Drawing.Size(40, 16);
             this.rbBox.TabIndex = 13;
@@ -332,7 +331,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblShapeType.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblShapeType.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblShapeType.Location = new System.Drawing.Point(3, 31);
-            this.langRes1.SetLRSable(this.lblShapeType, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.lblShapeType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblShapeType.Name = "lblShapeType";
             this.lblShapeType.Size = new System.Drawing.Size(88, 16);
             this.lblShapeType.TabIndex = 8;
@@ -345,7 +344,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblShapeSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblShapeSize.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblShapeSize.Location = new System.Drawing.Point(3, 119);
-            this.langRes1.SetLRSable(this.lblShapeSize, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.lblShapeSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblShapeSize.Name = "lblShapeSize";
             this.lblShapeSize.Size = new System.Drawing.Size(77, 16);
             this.lblShapeSize.TabIndex = 9;
@@ -357,14 +356,14 @@ namespace QUADATO.Harness.AppCore.Settings
             | System.Windows.Forms.AnchorStyles.Right)));
             this.peShapeSize.ForeColor = System.Drawing.Color.Black;
             this.peShapeSize.Location = new System.Drawing.Point(3, 139);
-            this.langRes1.SetLRSable(this.peShapeSize, QUADATO.Harness.Common.LrsSystem.LRSOption.UseTypeLanguage);
+            this.langRes1.SetLRSable(this.peShapeSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.peShapeSize.MultiLine = false;
             this.peShapeSize.Name = "peShapeSize";
             this.peShapeSize.ReadOnly = false;
             this.peShapeSize.Size = new System.Drawing.Size(172, 20);
             this.peShapeSize.TabIndex = 15;
             this.peShapeSize.Tag = "@nolrs";
-            this.peShapeSize.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH_WIRING;
+            this.peShapeSize.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
             this.peShapeSize.Leave += new System.EventHandler(this.peSize_Leave);
             // cpiPinColor
             this.cpiPinColor.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
@@ -402,7 +401,7 @@ namespace QUADATO.Harness.AppCore.Settings
             "Color",
             "Color"});
             this.cpiPinColor.Location = new System.Drawing.Point(3, 328);
-            this.langRes1.SetLRSable(this.cpiPinColor, QUADATO.Harness.Common.LrsSystem.LRSOption.UseTypeLanguage);
+            this.langRes1.SetLRSable(this.cpiPinColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cpiPinColor.Name = "cpiPinColor";
             this.cpiPinColor.ShowAlpha = true;
             this.cpiPinColor.Size = new System.Drawing.Size(172, 21);
@@ -416,7 +415,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblPinColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPinColor.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblPinColor.Location = new System.Drawing.Point(3, 308);
-            this.langRes1.SetLRSable(this.lblPinColor, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.lblPinColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblPinColor.Name = "lblPinColor";
             this.lblPinColor.Size = new System.Drawing.Size(48, 16);
             this.lblPinColor.TabIndex = 11;
@@ -428,14 +427,14 @@ namespace QUADATO.Harness.AppCore.Settings
             | System.Windows.Forms.AnchorStyles.Right)));
             this.pePinSize.ForeColor = System.Drawing.Color.Black;
             this.pePinSize.Location = new System.Drawing.Point(3, 282);
-            this.langRes1.SetLRSable(this.pePinSize, QUADATO.Harness.Common.LrsSystem.LRSOption.UseTypeLanguage);
+            this.langRes1.SetLRSable(this.pePinSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.pePinSize.MultiLine = false;
             this.pePinSize.Name = "pePinSize";
             this.pePinSize.ReadOnly = false;
             this.pePinSize.Size = new System.Drawing.Size(172, 20);
             this.pePinSize.TabIndex = 18;
             this.pePinSize.Tag = "@nolrs";
-            this.pePinSize.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH_WIRING;
+            this.pePinSize.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
             this.pePinSize.Leave += new System.EventHandler(this.pePinSize_Leave);
             // lblPinSize
             this.lblPinSize.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
@@ -445,7 +444,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblPinSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPinSize.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblPinSize.Location = new System.Drawing.Point(3, 262);
-            this.langRes1.SetLRSable(this.lblPinSize, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.lblPinSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblPinSize.Name = "lblPinSize";
             this.lblPinSize.Size = new System.Drawing.Size(71, 16);
             this.lblPinSize.TabIndex = 13;
@@ -455,7 +454,7 @@ namespace QUADATO.Harness.AppCore.Settings
             | System.Windows.Forms.AnchorStyles.Right)));
             this.chFlat.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chFlat.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.chFlat, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.chFlat, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chFlat.Name = "chFlat";
             this.chFlat.Size = new System.Drawing.Size(170, 25);
             this.chFlat.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -467,7 +466,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.rbNone.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rbNone.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbNone.Location = new System.Drawing.Point(3, 53);
-            this.langRes1.SetLRSable(this.rbNone, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.rbNone, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbNone.Name = "rbNone";
             this.rbNone.Size = new System.Drawing.Size(48, 16);
             this.rbNone.TabIndex = 12;
@@ -485,7 +484,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblPinCount.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPinCount.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblPinCount.Location = new System.Drawing.Point(3, 215);
-            this.langRes1.SetLRSable(this.lblPinCount, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.lblPinCount, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblPinCount.Name = "lblPinCount";
             this.lblPinCount.Size = new System.Drawing.Size(52, 16);
             this.lblPinCount.TabIndex = 17;
@@ -498,7 +497,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.iiPinCount.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
             this.iiPinCount.InputHorizontalAlignment = DevComponents.Editors.eHorizontalAlignment.Left;
             this.iiPinCount.Location = new System.Drawing.Point(3, 235);
-            this.langRes1.SetLRSable(this.iiPinCount, QUADATO.Harness.Common.LrsSystem.LRSOption.UseTypeLanguage);
+            this.langRes1.SetLRSable(this.iiPinCount, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.iiPinCount.MaxValue = 100;
             this.iiPinCount.MinValue = 0;
             this.iiPinCount.Name = "iiPinCount";
@@ -512,7 +511,7 @@ namespace QUADATO.Harness.AppCore.Settings
             | System.Windows.Forms.AnchorStyles.Right)));
             this.chShowBeforePlacing.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chShowBeforePlacing.Location = new System.Drawing.Point(0, 403);
-            this.langRes1.SetLRSable(this.chShowBeforePlacing, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.chShowBeforePlacing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chShowBeforePlacing.Name = "chShowBeforePlacing";
             this.chShowBeforePlacing.Size = new System.Drawing.Size(178, 25);
             this.chShowBeforePlacing.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -526,7 +525,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblPinNamePrefix.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPinNamePrefix.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblPinNamePrefix.Location = new System.Drawing.Point(3, 356);
-            this.langRes1.SetLRSable(this.lblPinNamePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this.lblPinNamePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblPinNamePrefix.Name = "lblPinNamePrefix";
             this.lblPinNamePrefix.Size = new System.Drawing.Size(77, 16);
             this.lblPinNamePrefix.TabIndex = 24;
@@ -535,7 +534,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.txtPinNamePrefix.Border.Class = "TextBoxBorder";
             this.txtPinNamePrefix.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtPinNamePrefix.Location = new System.Drawing.Point(3, 376);
-            this.langRes1.SetLRSable(this.txtPinNamePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.UseTypeLanguage);
+            this.langRes1.SetLRSable(this.txtPinNamePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.txtPinNamePrefix.Name = "txtPinNamePrefix";
             this.txtPinNamePrefix.Size = new System.Drawing.Size(170, 21);
             this.txtPinNamePrefix.TabIndex = 25;
@@ -562,7 +561,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.Controls.Add(this.cpiShapeColor);
             this.Controls.Add(this.lblShapeColor);
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.UseLrsmember);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "RPConnectorDef";
             this.Size = new System.Drawing.Size(178, 438);
             this.Leave += new System.EventHandler(this.RPConnectorDef_Leave);

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.AppCore.Settings
             cableDef.Color = cpiCableColor.Color;
             cableDef.SizeHeigth.Parse(peSizeH.GetValueFromControl());
             cableDef.SizeWidth.Parse(peSizeW.GetValueFromControl());
-            cableDef.WireCount = new Property(new PropDef(UNIT_CLASS.Weight, string.Empty, PROP_TYPE.Integer), new ValueHolder((double)iiWireCount.Value));
+            cableDef.WireCount = new Property(new PropDef(UNIT_CLASS.MASS, string.Empty, PROP_TYPE.INT), new ValueHolder((double)iiWireCount.Value));
             cableDef.WireNamePrefix = txtWireNamePrefix.Text;
            
 
@@ -183,7 +183,7 @@ namespace QUADATO.Harness.AppCore.Settings
             cpiCableColor.FormattingEnabled = true;
             cpiCableColor.IntegralHeight = false;
             cpiCableColor.Items.AddRange(new object[] { "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color", "Color" });
-            langRes1.SetLRSable(cpiCableColor, LRSOption.AllowLRS);
+            langRes1.SetLRSable(cpiCableColor, LRSOption.Translate);
             cpiCableColor.Location = new System.Drawing.Point(3, 127);
             cpiCableColor.Name = "cpiCableColor";
             cpiCableColor.ShowAlpha = true;
@@ -197,7 +197,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblCableColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblCableColor.ForeColor = System.Drawing.SystemColors.WindowText;
             lblCableColor.Location = new System.Drawing.Point(3, 107);
-            langRes1.SetLRSable(lblCableColor, LRSOption.DoNotUseLRS);
+            langRes1.SetLRSable(lblCableColor, LRSOption.Ignore);
             lblCableColor.Name = "lblCableColor";
             lblCableColor.Size = new System.Drawing.Size(58, 16);
             lblCableColor.TabIndex = 11;
@@ -208,7 +208,7 @@ namespace QUADATO.Harness.AppCore.Settings
             iiWireCount.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             iiWireCount.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
             iiWireCount.InputHorizontalAlignment = eHorizontalAlignment.Left;
-            langRes1.SetLRSable(iiWireCount, LRSOption.AllowLRS);
+            langRes1.SetLRSable(iiWireCount, LRSOption.Translate);
             iiWireCount.Location = new System.Drawing.Point(3, 176);
             iiWireCount.MaxValue = 100;
             iiWireCount.MinValue = 1;
@@ -225,7 +225,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblWireCount.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblWireCount.ForeColor = System.Drawing.SystemColors.WindowText;
             lblWireCount.Location = new System.Drawing.Point(3, 156);
-            langRes1.SetLRSable(lblWireCount, LRSOption.DoNotUseLRS);
+            langRes1.SetLRSable(lblWireCount, LRSOption.Ignore);
             lblWireCount.Name = "lblWireCount";
             lblWireCount.Size = new System.Drawing.Size(57, 16);
             lblWireCount.TabIndex = 14;
@@ -235,7 +235,7 @@ namespace QUADATO.Harness.AppCore.Settings
             peSizeW.AllowZero = false;
             peSizeW.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             peSizeW.ForeColor = System.Drawing.Color.Black;
-            langRes1.SetLRSable(peSizeW, LRSOption.AllowLRS);
+            langRes1.SetLRSable(peSizeW, LRSOption.Translate);
             peSizeW.Location = new System.Drawing.Point(3, 26);
             peSizeW.MultiLine = false;
             peSizeW.Name = "peSizeW";
@@ -243,7 +243,7 @@ namespace QUADATO.Harness.AppCore.Settings
             peSizeW.Size = new System.Drawing.Size(179, 20);
             peSizeW.TabIndex = 11;
             peSizeW.Tag = "@nolrs";
-            peSizeW.Type = UNIT_CLASS.Length;
+            peSizeW.Type = UNIT_CLASS.LENGTH;
             peSizeW.Leave += new System.EventHandler(peWireCoreSize_Leave);
             // lblSizeW
             lblSizeW.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
@@ -252,7 +252,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblSizeW.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblSizeW.ForeColor = System.Drawing.SystemColors.WindowText;
             lblSizeW.Location = new System.Drawing.Point(3, 6);
-            langRes1.SetLRSable(lblSizeW, LRSOption.DoNotUseLRS);
+            langRes1.SetLRSable(lblSizeW, LRSOption.Ignore);
             lblSizeW.Name = "lblSizeW";
             lblSizeW.Size = new System.Drawing.Size(36, 16);
             lblSizeW.TabIndex = 15;
@@ -262,7 +262,7 @@ namespace QUADATO.Harness.AppCore.Settings
             peSizeH.AllowZero = false;
             peSizeH.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             peSizeH.ForeColor = System.Drawing.Color.Black;
-            langRes1.SetLRSable(peSizeH, LRSOption.AllowLRS);
+            langRes1.SetLRSable(peSizeH, LRSOption.Translate);
             peSizeH.Location = new System.Drawing.Point(3, 72);
             peSizeH.MultiLine = false;
             peSizeH.Name = "peSizeH";
@@ -270,7 +270,7 @@ namespace QUADATO.Harness.AppCore.Settings
             peSizeH.Size = new System.Drawing.Size(179, 20);
             peSizeH.TabIndex = 12;
             peSizeH.Tag = "@nolrs";
-            peSizeH.Type = UNIT_CLASS.Length;
+            peSizeH.Type = UNIT_CLASS.LENGTH;
             peSizeH.Leave += new System.EventHandler(peOuterDiameter_Leave);
             // lblSizeH
             lblSizeH.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
@@ -279,7 +279,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblSizeH.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblSizeH.ForeColor = System.Drawing.SystemColors.WindowText;
             lblSizeH.Location = new System.Drawing.Point(3, 52);
-            langRes1.SetLRSable(lblSizeH, LRSOption.DoNotUseLRS);
+            langRes1.SetLRSable(lblSizeH, LRSOption.Ignore);
             lblSizeH.Name = "lblSizeH";
             lblSizeH.Size = new System.Drawing.Size(33, 16);
             lblSizeH.TabIndex = 17;
@@ -291,7 +291,7 @@ namespace QUADATO.Harness.AppCore.Settings
             // chShowBeforePlacing
             chShowBeforePlacing.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             chShowBeforePlacing.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            langRes1.SetLRSable(chShowBeforePlacing, LRSOption.DoNotUseLRS);
+            langRes1.SetLRSable(chShowBeforePlacing, LRSOption.Ignore);
             chShowBeforePlacing.Location = new System.Drawing.Point(3, 252);
             chShowBeforePlacing.Name = "chShowBeforePlacing";
             chShowBeforePlacing.Size = new System.Drawing.Size(179, 25);
@@ -301,7 +301,7 @@ namespace QUADATO.Harness.AppCore.Settings
             // txtWireNamePrefix
             txtWireNamePrefix.Border.Class = "TextBoxBorder";
             txtWireNamePrefix.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            langRes1.SetLRSable(txtWireNamePrefix, LRSOption.AllowLRS);
+            langRes1.SetLRSable(txtWireNamePrefix, LRSOption.Translate);
             txtWireNamePrefix.Location = new System.Drawing.Point(3, 224);
             txtWireNamePrefix.Name = "txtWireNamePrefix";
             txtWireNamePrefix.Size = new System.Drawing.Size(177, 21);
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.AppCore.Settings
             lblPinNamePrefix.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             lblPinNamePrefix.ForeColor = System.Drawing.SystemColors.WindowText;
             lblPinNamePrefix.Location = new System.Drawing.Point(3, 204);
-            langRes1.SetLRSable(lblPinNamePrefix, LRSOption.DoNotUseLRS);
+            langRes1.SetLRSable(lblPinNamePrefix, LRSOption.Ignore);
             lblPinNamePrefix.Name = "lblPinNamePrefix";
             lblPinNamePrefix.Size = new System.Drawing.Size(84, 16);
             lblPinNamePrefix.TabIndex = 26;
@@ -334,7 +334,7 @@ namespace QUADATO.Harness.AppCore.Settings
             Controls.Add(cpiCableColor);
             Controls.Add(lblCableColor);
             Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            langRes1.SetLRSable(this, LRSOption.DoNotUseLRS);
+            langRes1.SetLRSable(this, LRSOption.Ignore);
             Name = "RPFlatCableDef";
             Size = new System.Drawing.Size(185, 283);
             Leave += new System.EventHandler(RPConnectorDef_Leave);

@@ -43,7 +43,7 @@ namespace QUADATO.Harness.AppCore.Settings
 
             RPSpecCompDef.Color = cpiSpecCompColor.Color;
             RPSpecCompDef.Size.Parse(((BasePropEdit)peSize).GetValueFromControl());
-            RPSpecCompDef.PinCount = new Property(new PropDef(Common.UNIT_CLASS.DT_INTEGER, string.Empty, Common.PROP_TYPE.SIMPLE),
+            RPSpecCompDef.PinCount = new Property(new PropDef(Common.UNIT_CLASS.COUNT, string.Empty, Common.PROP_TYPE.DATA),
                                                    new ValueHolder(iiPinCount.Value));
             RPSpecCompDef.PinNamePrefix = txtPinNamePrefix.Text;
             
@@ -181,7 +181,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblSize.ForeColor = SystemColors.WindowText;
             this.lblSize.Location = new Point(3, 6);
-            this.langRes1.SetLRSable(this.lblSize, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblSize, LRSOption.Translate);
             this.lblSize.Name = "lblSize";
             this.lblSize.Size = new Size(26, 16);
             this.lblSize.TabIndex = 9;
@@ -194,7 +194,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.peSize.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.peSize.ForeColor = Color.Black;
             this.peSize.Location = new Point(3, 26);
-            this.langRes1.SetLRSable(this.peSize, LRSOption.No);
+            this.langRes1.SetLRSable(this.peSize, LRSOption.Ignore);
             this.peSize.MultiLine = false;
             this.peSize.Name = "peSize";
             this.peSize.ReadOnly = false;
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.AppCore.Settings
             "Color",
             "Color"});
             this.cpiSpecCompColor.Location = new Point(3, 73);
-            this.langRes1.SetLRSable(this.cpiSpecCompColor, LRSOption.No);
+            this.langRes1.SetLRSable(this.cpiSpecCompColor, LRSOption.Ignore);
             this.cpiSpecCompColor.Name = "cpiSpecCompColor";
             this.cpiSpecCompColor.ShowAlpha = true;
             this.cpiSpecCompColor.Size = new Size(168, 21);
@@ -252,7 +252,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblSpecCompColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblSpecCompColor.ForeColor = SystemColors.WindowText;
             this.lblSpecCompColor.Location = new Point(3, 53);
-            this.langRes1.SetLRSable(this.lblSpecCompColor, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblSpecCompColor, LRSOption.Translate);
             this.lblSpecCompColor.Name = "lblColor";
             this.lblSpecCompColor.Size = new Size(31, 16);
             this.lblSpecCompColor.TabIndex = 11;
@@ -272,7 +272,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.iiPinCount.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
             this.iiPinCount.InputHorizontalAlignment = DevComponents.Editors.eHorizontalAlignment.Left;
             this.iiPinCount.Location = new Point(3, 128);
-            this.langRes1.SetLRSable(this.iiPinCount, LRSOption.No);
+            this.langRes1.SetLRSable(this.iiPinCount, LRSOption.Ignore);
             this.iiPinCount.MaxValue = 100;
             this.iiPinCount.MinValue = 0;
             this.iiPinCount.Name = "iiPinCount";
@@ -289,7 +289,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblPinCount.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPinCount.ForeColor = SystemColors.WindowText;
             this.lblPinCount.Location = new Point(3, 108);
-            this.langRes1.SetLRSable(this.lblPinCount, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblPinCount, LRSOption.Translate);
             this.lblPinCount.Name = "lblPinCount";
             this.lblPinCount.Size = new Size(52, 16);
             this.lblPinCount.TabIndex = 19;
@@ -300,7 +300,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.chShowBeforePlacing.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.chShowBeforePlacing.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chShowBeforePlacing.Location = new Point(3, 205);
-            this.langRes1.SetLRSable(this.chShowBeforePlacing, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.chShowBeforePlacing, LRSOption.Translate);
             this.chShowBeforePlacing.Name = "chShowBeforePlacing";
             this.chShowBeforePlacing.Size = new Size(168, 25);
             this.chShowBeforePlacing.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -315,7 +315,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblPinNamePrefix.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPinNamePrefix.ForeColor = SystemColors.WindowText;
             this.lblPinNamePrefix.Location = new Point(3, 156);
-            this.langRes1.SetLRSable(this.lblPinNamePrefix, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblPinNamePrefix, LRSOption.Translate);
             this.lblPinNamePrefix.Name = "lblPinNamePrefix";
             this.lblPinNamePrefix.Size = new Size(77, 16);
             this.lblPinNamePrefix.TabIndex = 26;
@@ -326,7 +326,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.txtPinNamePrefix.Border.Class = "TextBoxBorder";
             this.txtPinNamePrefix.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtPinNamePrefix.Location = new Point(3, 176);
-            this.langRes1.SetLRSable(this.txtPinNamePrefix, LRSOption.No);
+            this.langRes1.SetLRSable(this.txtPinNamePrefix, LRSOption.Ignore);
             this.txtPinNamePrefix.Name = "txtPinNamePrefix";
             this.txtPinNamePrefix.Size = new Size(168, 21);
             this.txtPinNamePrefix.TabIndex = 28;
@@ -346,7 +346,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.Controls.Add(this.peSize);
             this.Controls.Add(this.lblSize);
             this.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
-            this.langRes1.SetLRSable(this, LRSOption.Yes);
+            this.langRes1.SetLRSable(this, LRSOption.Translate);
             this.Name = "RPSpecialComponentDef";
             this.Size = new Size(174, 237);
             this.Leave += new EventHandler(this.RPConnectorDef_Leave);

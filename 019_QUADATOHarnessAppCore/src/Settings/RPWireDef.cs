@@ -179,7 +179,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblCoreSize.BackgroundStyle.CornerType = eCornerType.Square;
             this.lblCoreSize.ForeColor = SystemColors.WindowText;
             this.lblCoreSize.Location = new Point(3, 6);
-            this.langRes1.SetLRSable(this.lblCoreSize, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblCoreSize, LRSOption.Translate);
             this.lblCoreSize.Name = "lblCoreSize";
             this.lblCoreSize.Size = new Size(48, 16);
             this.lblCoreSize.TabIndex = 9;
@@ -192,14 +192,14 @@ namespace QUADATO.Harness.AppCore.Settings
             this.peCoreSize.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.peCoreSize.ForeColor = Color.Black;
             this.peCoreSize.Location = new Point(3, 26);
-            this.langRes1.SetLRSable(this.peCoreSize, LRSOption.No);
+            this.langRes1.SetLRSable(this.peCoreSize, LRSOption.Ignore);
             this.peCoreSize.MultiLine = false;
             this.peCoreSize.Name = "peCoreSize";
             this.peCoreSize.ReadOnly = false;
             this.peCoreSize.Size = new Size(174, 20);
             this.peCoreSize.TabIndex = 11;
             this.peCoreSize.Tag = "@nolrs";
-            this.peCoreSize.Type = UNIT_CLASS.UC_LENGTH;
+            this.peCoreSize.Type = UNIT_CLASS.LENGTH;
             this.peCoreSize.Leave += new EventHandler(this.peSize_Leave);
             // 
             // cpiBackgroundColor
@@ -233,7 +233,7 @@ namespace QUADATO.Harness.AppCore.Settings
             "Color",
             "Color"});
             this.cpiBackgroundColor.Location = new Point(3, 116);
-            this.langRes1.SetLRSable(this.cpiBackgroundColor, LRSOption.No);
+            this.langRes1.SetLRSable(this.cpiBackgroundColor, LRSOption.Ignore);
             this.cpiBackgroundColor.Name = "cpiBackgroundColor";
             this.cpiBackgroundColor.ShowAlpha = true;
             this.cpiBackgroundColor.Size = new Size(174, 21);
@@ -248,7 +248,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblColor.BackgroundStyle.CornerType = eCornerType.Square;
             this.lblColor.ForeColor = SystemColors.WindowText;
             this.lblColor.Location = new Point(3, 96);
-            this.langRes1.SetLRSable(this.lblColor, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblColor, LRSOption.Translate);
             this.lblColor.Name = "lblColor";
             this.lblColor.Size = new Size(31, 16);
             this.lblColor.TabIndex = 11;
@@ -261,14 +261,14 @@ namespace QUADATO.Harness.AppCore.Settings
             this.peOuterDiameter.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.peOuterDiameter.ForeColor = Color.Black;
             this.peOuterDiameter.Location = new Point(3, 72);
-            this.langRes1.SetLRSable(this.peOuterDiameter, LRSOption.No);
+            this.langRes1.SetLRSable(this.peOuterDiameter, LRSOption.Ignore);
             this.peOuterDiameter.MultiLine = false;
             this.peOuterDiameter.Name = "peOuterDiameter";
             this.peOuterDiameter.ReadOnly = false;
             this.peOuterDiameter.Size = new Size(174, 20);
             this.peOuterDiameter.TabIndex = 12;
             this.peOuterDiameter.Tag = "@nolrs";
-            this.peOuterDiameter.Type = UNIT_CLASS.UC_LENGTH;
+            this.peOuterDiameter.Type = UNIT_CLASS.LENGTH;
             this.peOuterDiameter.Leave += new EventHandler(this.peOuterDiameter_Leave);
             // 
             // lblOuterDiameter
@@ -279,7 +279,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblOuterDiameter.BackgroundStyle.CornerType = eCornerType.Square;
             this.lblOuterDiameter.ForeColor = SystemColors.WindowText;
             this.lblOuterDiameter.Location = new Point(3, 52);
-            this.langRes1.SetLRSable(this.lblOuterDiameter, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblOuterDiameter, LRSOption.Translate);
             this.lblOuterDiameter.Name = "lblOuterDiameter";
             this.lblOuterDiameter.Size = new Size(78, 16);
             this.lblOuterDiameter.TabIndex = 13;
@@ -296,7 +296,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.chShowBeforePlacing.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.chShowBeforePlacing.BackgroundStyle.CornerType = eCornerType.Square;
             this.chShowBeforePlacing.Location = new Point(3, 143);
-            this.langRes1.SetLRSable(this.chShowBeforePlacing, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.chShowBeforePlacing, LRSOption.Translate);
             this.chShowBeforePlacing.Name = "chShowBeforePlacing";
             this.chShowBeforePlacing.Size = new Size(174, 25);
             this.chShowBeforePlacing.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -315,7 +315,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.Controls.Add(this.peCoreSize);
             this.Controls.Add(this.lblCoreSize);
             this.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
-            this.langRes1.SetLRSable(this, LRSOption.Yes);
+            this.langRes1.SetLRSable(this, LRSOption.Translate);
             this.Name = "RPWireDef";
             this.Size = new Size(180, 177);
             this.Leave += new EventHandler(this.RPConnectorDef_Leave);

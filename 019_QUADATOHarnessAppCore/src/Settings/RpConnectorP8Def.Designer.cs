@@ -56,7 +56,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblShapeColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblShapeColor.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblShapeColor.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.lblShapeColor, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.lblShapeColor, Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblShapeColor.Location = new System.Drawing.Point(3, 165);
             this.lblShapeColor.Name = "lblShapeColor";
             this.lblShapeColor.Size = new System.Drawing.Size(83, 16);
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.AppCore.Settings
             "Color",
             "Color",
             "Color"});
-            this.langRes1.SetLRSable(this.cpiShapeColor, Harness.Common.LrsSystem.LRSOption.LRS_NONE);
+            this.langRes1.SetLRSable(this.cpiShapeColor, Harness.Common.LrsSystem.LRSOption.Ignore);
             this.cpiShapeColor.Location = new System.Drawing.Point(3, 185);
             this.cpiShapeColor.Name = "cpiShapeColor";
             this.cpiShapeColor.ShowAlpha = true;
@@ -121,7 +121,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.rbCylinder.CheckState = System.Windows.Forms.CheckState.Checked;
             this.rbCylinder.CheckValue = "Y";
             this.rbCylinder.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.rbCylinder, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.rbCylinder, Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbCylinder.Location = new System.Drawing.Point(3, 95);
             this.rbCylinder.Name = "rbCylinder";
             this.rbCylinder.Size = new System.Drawing.Size(62, 16);
@@ -138,7 +138,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.rbBox.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rbBox.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbBox.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.rbBox, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.rbBox, Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbBox.Location = new System.Drawing.Point(3, 74);
             this.rbBox.Name = "rbBox";
             this.rbBox.Size = new System.Drawing.Size(40, 16);
@@ -158,7 +158,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblShapeType.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblShapeType.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblShapeType.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.lblShapeType, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.lblShapeType, Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblShapeType.Location = new System.Drawing.Point(3, 31);
             this.lblShapeType.Name = "lblShapeType";
             this.lblShapeType.Size = new System.Drawing.Size(88, 16);
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblShapeSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblShapeSize.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblShapeSize.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.lblShapeSize, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.lblShapeSize, Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblShapeSize.Location = new System.Drawing.Point(3, 119);
             this.lblShapeSize.Name = "lblShapeSize";
             this.lblShapeSize.Size = new System.Drawing.Size(77, 16);
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.peShapeSize.EnterSelectsNextControl = true;
             this.peShapeSize.ForeColor = System.Drawing.Color.Black;
             this.peShapeSize.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.peShapeSize, Harness.Common.LrsSystem.LRSOption.LRS_NONE);
+            this.langRes1.SetLRSable(this.peShapeSize, Harness.Common.LrsSystem.LRSOption.Ignore);
             this.peShapeSize.Location = new System.Drawing.Point(3, 139);
             this.peShapeSize.MultiLine = false;
             this.peShapeSize.Name = "peShapeSize";
@@ -201,7 +201,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.peShapeSize.Size = new System.Drawing.Size(172, 20);
             this.peShapeSize.TabIndex = 15;
             this.peShapeSize.Tag = "@nolrs";
-            this.peShapeSize.Type = Harness.Common.UNIT_CLASS.UC_LENGTH;
+            this.peShapeSize.Type = Harness.Common.UNIT_CLASS.LENGTH;
             this.peShapeSize.Leave += new System.EventHandler(this.peSize_Leave);
             // 
             // cpiPinColor
@@ -243,7 +243,7 @@ namespace QUADATO.Harness.AppCore.Settings
             "Color",
             "Color",
             "Color"});
-            this.langRes1.SetLRSable(this.cpiPinColor, Harness.Common.LrsSystem.LRSOption.LRS_NONE);
+            this.langRes1.SetLRSable(this.cpiPinColor, Harness.Common.LrsSystem.LRSOption.Ignore);
             this.cpiPinColor.Location = new System.Drawing.Point(3, 328);
             this.cpiPinColor.Name = "cpiPinColor";
             this.cpiPinColor.ShowAlpha = true;
@@ -263,7 +263,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblPinColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPinColor.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblPinColor.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.lblPinColor, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.lblPinColor, Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblPinColor.Location = new System.Drawing.Point(3, 308);
             this.lblPinColor.Name = "lblPinColor";
             this.lblPinColor.Size = new System.Drawing.Size(48, 16);
@@ -279,7 +279,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.pePinSize.EnterSelectsNextControl = true;
             this.pePinSize.ForeColor = System.Drawing.Color.Black;
             this.pePinSize.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.pePinSize, Harness.Common.LrsSystem.LRSOption.LRS_NONE);
+            this.langRes1.SetLRSable(this.pePinSize, Harness.Common.LrsSystem.LRSOption.Ignore);
             this.pePinSize.Location = new System.Drawing.Point(3, 282);
             this.pePinSize.MultiLine = false;
             this.pePinSize.Name = "pePinSize";
@@ -287,7 +287,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.pePinSize.Size = new System.Drawing.Size(172, 20);
             this.pePinSize.TabIndex = 18;
             this.pePinSize.Tag = "@nolrs";
-            this.pePinSize.Type = Harness.Common.UNIT_CLASS.UC_LENGTH;
+            this.pePinSize.Type = Harness.Common.UNIT_CLASS.LENGTH;
             this.pePinSize.Leave += new System.EventHandler(this.pePinSize_Leave);
             // 
             // lblPinSize
@@ -302,7 +302,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblPinSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPinSize.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblPinSize.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.lblPinSize, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.lblPinSize, Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblPinSize.Location = new System.Drawing.Point(3, 262);
             this.lblPinSize.Name = "lblPinSize";
             this.lblPinSize.Size = new System.Drawing.Size(71, 16);
@@ -317,7 +317,7 @@ namespace QUADATO.Harness.AppCore.Settings
             // 
             // 
             this.chFlat.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            this.langRes1.SetLRSable(this.chFlat, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.chFlat, Harness.Common.LrsSystem.LRSOption.Translate);
             this.chFlat.Location = new System.Drawing.Point(3, 3);
             this.chFlat.Name = "chFlat";
             this.chFlat.Size = new System.Drawing.Size(170, 25);
@@ -335,7 +335,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.rbNone.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rbNone.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbNone.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.rbNone, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.rbNone, Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbNone.Location = new System.Drawing.Point(3, 53);
             this.rbNone.Name = "rbNone";
             this.rbNone.Size = new System.Drawing.Size(48, 16);
@@ -361,7 +361,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.lblPinCount.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPinCount.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblPinCount.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.lblPinCount, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this.lblPinCount, Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblPinCount.Location = new System.Drawing.Point(3, 215);
             this.lblPinCount.Name = "lblPinCount";
             this.lblPinCount.Size = new System.Drawing.Size(52, 16);
@@ -386,7 +386,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.iiPinCount.ButtonFreeText.Tooltip = "";
             this.iiPinCount.InputHorizontalAlignment = DevComponents.Editors.eHorizontalAlignment.Left;
             this.iiPinCount.IsControlInvalid = false;
-            this.langRes1.SetLRSable(this.iiPinCount, Harness.Common.LrsSystem.LRSOption.LRS_NONE);
+            this.langRes1.SetLRSable(this.iiPinCount, Harness.Common.LrsSystem.LRSOption.Ignore);
             this.iiPinCount.Location = new System.Drawing.Point(3, 235);
             this.iiPinCount.MaxValue = 100;
             this.iiPinCount.MinValue = 0;
@@ -418,7 +418,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.Controls.Add(this.cpiShapeColor);
             this.Controls.Add(this.lblShapeColor);
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0xEE)));
-            this.langRes1.SetLRSable(this, Harness.Common.LrsSystem.LRSOption.LRS_READABLE);
+            this.langRes1.SetLRSable(this, Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "RpConnectorP8Def";
             this.Size = new System.Drawing.Size(178, 365);
             this.Leave += new System.EventHandler(this.RPConnectorDef_Leave);

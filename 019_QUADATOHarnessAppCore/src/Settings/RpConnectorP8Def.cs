@@ -28,7 +28,7 @@ namespace QUADATO.Harness.AppCore.Settings {
 			cnDef.SizePin.Parse(pePinSize.GetValueFromControl());
 			// Pin count is stored as an integer-typed property holding a double, so it is compared
 			// with EqualsWithEps like the sizes.
-			cnDef.PinCount = new Property(new PropDef(UNIT_CLASS.UC_NONE, string.Empty, PROP_TYPE.PT_INTEGER),
+			cnDef.PinCount = new Property(new PropDef(UNIT_CLASS.NONE, string.Empty, PROP_TYPE.INT),
 				new ValueHolder(Convert.ToDouble(iiPinCount.Value)));
 			if (rbCylinder.Checked)
 				cnDef.Shape = RPConnectorShape.CS_CYLINDER;

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.AppCore.Settings
         public object PrepareValueForSetToObj(object valueinObj)
 		{
 			ValueHolder vh = new ValueHolder();
-			Property property = new Property(Common.UNIT_CLASS.unitcTime, vh);
+			Property property = new Property(Common.UNIT_CLASS.TIME, vh);
 
 			{
 				double unitlessValue;
@@ -39,7 +39,7 @@ namespace QUADATO.Harness.AppCore.Settings
 				// to give Parse a unit to read.
 				bool noUnitSpecified = double.TryParse(this.txtBox.Text.Trim(), out unitlessValue);
 
-                Unit unit = Common.UNIT_CLASS.unitcTime.ToUnitClass().Units[_timeUnit];
+                Unit unit = Common.UNIT_CLASS.TIME.ToUnitClass().Units[_timeUnit];
 
 				if (noUnitSpecified)
 				{
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.AppCore.Settings
 				return;
 			}
 
-			Property property = new Property(Common.UNIT_CLASS.unitcTime, vh);
+			Property property = new Property(Common.UNIT_CLASS.TIME, vh);
 			// The holder is shown in this control's unit, not the unit it arrived with.
 			property.ValueHolder.UNIT = _timeUnit;
 

@@ -54,7 +54,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this._flexFlexGrid1.ExtendLastCol = true;
             this._flexFlexGrid1.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this._flexFlexGrid1.Location = new System.Drawing.Point(0, 28);
-            this.langRes1.SetLRSable(this._flexFlexGrid1, QUADATO.Harness.Common.LrsSystem.LRSOption.LRS_Forced);
+            this.langRes1.SetLRSable(this._flexFlexGrid1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this._flexFlexGrid1.Name = "_flexFlexGrid1";
             this._flexFlexGrid1.Rows.DefaultSize = 17;
             this._flexFlexGrid1.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.ListBox;
@@ -66,7 +66,7 @@ namespace QUADATO.Harness.AppCore.Settings
             // 
             this.chUseGlobalAddOnLengthCorrection.AutoSize = true;
             this.chUseGlobalAddOnLengthCorrection.Location = new System.Drawing.Point(8, 6);
-            this.langRes1.SetLRSable(this.chUseGlobalAddOnLengthCorrection, QUADATO.Harness.Common.LrsSystem.LRSOption.LRS_Forced);
+            this.langRes1.SetLRSable(this.chUseGlobalAddOnLengthCorrection, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chUseGlobalAddOnLengthCorrection.Name = "chUseGlobalAddOnLengthCorrection";
             this.chUseGlobalAddOnLengthCorrection.Size = new System.Drawing.Size(189, 17);
             this.chUseGlobalAddOnLengthCorrection.TabIndex = 0;
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.AppCore.Settings
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.chUseGlobalAddOnLengthCorrection);
             this.Controls.Add(this._flexFlexGrid1);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.LRS_Forced);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "ctrlGlobalAddOnLength";
             this.Size = new System.Drawing.Size(206, 102);
             ((System.ComponentModel.ISupportInitialize)(this._flexFlexGrid1)).EndInit();

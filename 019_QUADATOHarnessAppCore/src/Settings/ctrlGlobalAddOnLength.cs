@@ -1,10 +1,10 @@
+using static QUADATO.Harness.Core.Settings.DesignerSettings;
 using System;
 using System.Windows.Forms;
 
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.Settings.DesignerSettings;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 
 namespace QUADATO.Harness.AppCore.Settings

@@ -132,7 +132,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.wizard1.HeaderStyle.TextColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.ItemText;
             this.wizard1.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
             this.wizard1.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.wizard1, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.wizard1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wizard1.Name = "wizard1";
             this.wizard1.Size = new System.Drawing.Size(607, 509);
             this.wizard1.TabIndex = 0;
@@ -169,7 +169,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.wizard.HeaderStyle.TextColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.ItemText;
             this.wizard.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
             this.wizard.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.wizard, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.wizard, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wizard.Name = "wizard1";
             this.wizard.Size = new System.Drawing.Size(607, 509);
             this.wizard.TabIndex = 0;
@@ -188,7 +188,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.wzpColMapping.Controls.Add(this.grpOptions);
             this.wzpColMapping.Controls.Add(this.grpAttachedparts);
             this.wzpColMapping.Location = new System.Drawing.Point(7, 92);
-            this.langRes1.SetLRSable(this.wzpColMapping, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.wzpColMapping, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wzpColMapping.Name = "wzpColMapping";
             this.wzpColMapping.PageDescription = "< Wizard step description >";
             this.wzpColMapping.PageTitle = "< Wizard step title >";
@@ -209,7 +209,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.llbSaveTemplate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.llbSaveTemplate.ForeColor = System.Drawing.SystemColors.WindowText;
             this.llbSaveTemplate.Location = new System.Drawing.Point(428, 345);
-            this.langRes1.SetLRSable(this.llbSaveTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.llbSaveTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.llbSaveTemplate.Name = "llbSaveTemplate";
             this.llbSaveTemplate.TabIndex = 3;
             this.llbSaveTemplate.Text = "#Save settings as template";
@@ -222,7 +222,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbCaseSensitive.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbCaseSensitive.FocusCuesEnabled = false;
             this.chbCaseSensitive.Location = new System.Drawing.Point(202, 345);
-            this.langRes1.SetLRSable(this.chbCaseSensitive, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbCaseSensitive, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbCaseSensitive.Name = "chbCaseSensitive";
             this.chbCaseSensitive.Size = new System.Drawing.Size(220, 16);
             this.chbCaseSensitive.TabIndex = 4;
@@ -235,7 +235,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbRapid.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbRapid.FocusCuesEnabled = false;
             this.chbRapid.Location = new System.Drawing.Point(15, 345);
-            this.langRes1.SetLRSable(this.chbRapid, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbRapid, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbRapid.Name = "chbRapid";
             this.chbRapid.Size = new System.Drawing.Size(173, 16);
             this.chbRapid.TabIndex = 4;
@@ -251,7 +251,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.grpDatasource.Controls.Add(this.colMap);
             this.grpDatasource.DrawTitleBox = false;
             this.grpDatasource.Location = new System.Drawing.Point(4, 3);
-            this.langRes1.SetLRSable(this.grpDatasource, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.grpDatasource, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpDatasource.Name = "grpDatasource";
             this.grpDatasource.Padding = new System.Windows.Forms.Padding(10, 2, 10, 10);
             this.grpDatasource.Size = new System.Drawing.Size(576, 239);
@@ -287,7 +287,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.colMap.ExtendLastCol = true;
             this.colMap.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.colMap.Location = new System.Drawing.Point(10, 2);
-            this.langRes1.SetLRSable(this.colMap, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.colMap, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.colMap.Name = "colMap";
             this.colMap.Rows.Count = 2;
             this.colMap.Rows.DefaultSize = 18;
@@ -309,7 +309,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.grpOptions.Controls.Add(this.rbDeleteAll);
             this.grpOptions.DrawTitleBox = false;
             this.grpOptions.Location = new System.Drawing.Point(4, 248);
-            this.langRes1.SetLRSable(this.grpOptions, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.grpOptions, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpOptions.Name = "grpOptions";
             this.grpOptions.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpOptions.Size = new System.Drawing.Size(418, 93);
@@ -340,7 +340,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbHighest.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbHighest.FocusCuesEnabled = false;
             this.chbHighest.Location = new System.Drawing.Point(197, 52);
-            this.langRes1.SetLRSable(this.chbHighest, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbHighest, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbHighest.Name = "chbHighest";
             this.chbHighest.Size = new System.Drawing.Size(189, 16);
             this.chbHighest.TabIndex = 4;
@@ -353,7 +353,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbDeleteNL.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbDeleteNL.FocusCuesEnabled = false;
             this.chbDeleteNL.Location = new System.Drawing.Point(197, 8);
-            this.langRes1.SetLRSable(this.chbDeleteNL, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbDeleteNL, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbDeleteNL.Name = "chbDeleteNL";
             this.chbDeleteNL.Size = new System.Drawing.Size(139, 16);
             this.chbDeleteNL.TabIndex = 2;
@@ -369,7 +369,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.rbUpdate.CheckState = System.Windows.Forms.CheckState.Checked;
             this.rbUpdate.CheckValue = "Y";
             this.rbUpdate.Location = new System.Drawing.Point(13, 7);
-            this.langRes1.SetLRSable(this.rbUpdate, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.rbUpdate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbUpdate.Name = "rbUpdate";
             this.rbUpdate.Size = new System.Drawing.Size(106, 16);
             this.rbUpdate.TabIndex = 0;
@@ -383,7 +383,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbUpdateChanged.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbUpdateChanged.FocusCuesEnabled = false;
             this.chbUpdateChanged.Location = new System.Drawing.Point(197, 30);
-            this.langRes1.SetLRSable(this.chbUpdateChanged, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbUpdateChanged, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbUpdateChanged.Name = "chbUpdateChanged";
             this.chbUpdateChanged.Size = new System.Drawing.Size(139, 16);
             this.chbUpdateChanged.TabIndex = 3;
@@ -396,7 +396,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.rbDeleteAll.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rbDeleteAll.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbDeleteAll.Location = new System.Drawing.Point(13, 30);
-            this.langRes1.SetLRSable(this.rbDeleteAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.rbDeleteAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbDeleteAll.Name = "rbDeleteAll";
             this.rbDeleteAll.Size = new System.Drawing.Size(139, 16);
             this.rbDeleteAll.TabIndex = 1;
@@ -412,7 +412,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.grpAttachedparts.Controls.Add(this.chbOptional);
             this.grpAttachedparts.DrawTitleBox = false;
             this.grpAttachedparts.Location = new System.Drawing.Point(428, 248);
-            this.langRes1.SetLRSable(this.grpAttachedparts, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.grpAttachedparts, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpAttachedparts.Name = "grpAttachedparts";
             this.grpAttachedparts.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpAttachedparts.Size = new System.Drawing.Size(155, 93);
@@ -446,7 +446,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbMandatory.CheckValue = "Y";
             this.chbMandatory.FocusCuesEnabled = false;
             this.chbMandatory.Location = new System.Drawing.Point(13, 8);
-            this.langRes1.SetLRSable(this.chbMandatory, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbMandatory, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbMandatory.Name = "chbMandatory";
             this.chbMandatory.Size = new System.Drawing.Size(82, 16);
             this.chbMandatory.TabIndex = 0;
@@ -459,7 +459,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbOptional.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbOptional.FocusCuesEnabled = false;
             this.chbOptional.Location = new System.Drawing.Point(13, 32);
-            this.langRes1.SetLRSable(this.chbOptional, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbOptional, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbOptional.Name = "chbOptional";
             this.chbOptional.Size = new System.Drawing.Size(71, 16);
             this.chbOptional.TabIndex = 1;
@@ -477,7 +477,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.wzpSource.Controls.Add(this.fchSourceFile);
             this.wzpSource.Controls.Add(this.btnBrowseTemplateN);
             this.wzpSource.Location = new System.Drawing.Point(7, 92);
-            this.langRes1.SetLRSable(this.wzpSource, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.wzpSource, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wzpSource.Name = "wzpSource";
             this.wzpSource.PageDescription = "Select a file to import from and optionaly choose its type";
             this.wzpSource.PageTitle = "Data Source";
@@ -493,7 +493,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.lblImportType.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblImportType.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblImportType.Location = new System.Drawing.Point(16, 92);
-            this.langRes1.SetLRSable(this.lblImportType, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.lblImportType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblImportType.Name = "lblImportType";
             this.lblImportType.Size = new System.Drawing.Size(60, 16);
             this.lblImportType.TabIndex = 2;
@@ -508,7 +508,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.panel1.Controls.Add(this.cmbFileType);
             this.panel1.Controls.Add(this.btnBrowseTemplate);
             this.panel1.Location = new System.Drawing.Point(8, 112);
-            this.langRes1.SetLRSable(this.panel1, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.panel1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.panel1.Margin = new System.Windows.Forms.Padding(0);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(576, 24);
@@ -524,7 +524,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.cmbFileType.FormattingEnabled = true;
             this.cmbFileType.ItemHeight = 15;
             this.cmbFileType.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.cmbFileType, QUADATO.Harness.Common.LrsSystem.LRSOption.LrsOnLoad);
+            this.langRes1.SetLRSable(this.cmbFileType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cmbFileType.Margin = new System.Windows.Forms.Padding(0);
             this.cmbFileType.Name = "cmbFileType";
             this.cmbFileType.Size = new System.Drawing.Size(552, 21);
@@ -538,7 +538,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.btnBrowseTemplate.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnBrowseTemplate.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.btnBrowseTemplate.Location = new System.Drawing.Point(551, 0);
-            this.langRes1.SetLRSable(this.btnBrowseTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.btnBrowseTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnBrowseTemplate.Name = "btnBrowseTemplate";
             this.btnBrowseTemplate.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
             this.btnBrowseTemplate.Size = new System.Drawing.Size(25, 21);
@@ -553,7 +553,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.lblSourceFile.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblSourceFile.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblSourceFile.Location = new System.Drawing.Point(16, 20);
-            this.langRes1.SetLRSable(this.lblSourceFile, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.lblSourceFile, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblSourceFile.Name = "lblSourceFile";
             this.lblSourceFile.Size = new System.Drawing.Size(65, 16);
             this.lblSourceFile.TabIndex = 0;
@@ -571,7 +571,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.fchSourceFile.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.fchSourceFile.InitialPath = "";
             this.fchSourceFile.Location = new System.Drawing.Point(8, 40);
-            this.langRes1.SetLRSable(this.fchSourceFile, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.fchSourceFile, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.fchSourceFile.Name = "fchSourceFile";
             this.fchSourceFile.Path = "";
             this.fchSourceFile.ReadOnly = false;
@@ -588,7 +588,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.btnBrowseTemplateN.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnBrowseTemplateN.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.btnBrowseTemplateN.Location = new System.Drawing.Point(382, 204);
-            this.langRes1.SetLRSable(this.btnBrowseTemplateN, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.btnBrowseTemplateN, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnBrowseTemplateN.Margin = new System.Windows.Forms.Padding(0);
             this.btnBrowseTemplateN.Name = "btnBrowseTemplateN";
             this.btnBrowseTemplateN.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
@@ -637,7 +637,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.wizzImport.HelpButtonVisible = false;
             this.wizzImport.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
             this.wizzImport.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.wizzImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.wizzImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wizzImport.Name = "wizzImport";
             this.wizzImport.Size = new System.Drawing.Size(607, 509);
             this.wizzImport.TabIndex = 0;
@@ -661,7 +661,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.wzpProgress.Controls.Add(this.prgIMport);
             this.wzpProgress.Controls.Add(this.tivResult);
             this.wzpProgress.Location = new System.Drawing.Point(7, 92);
-            this.langRes1.SetLRSable(this.wzpProgress, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.wzpProgress, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wzpProgress.Name = "wzpProgress";
             this.wzpProgress.PageDescription = "Please wait while importing. Post import results";
             this.wzpProgress.PageTitle = "Import result";
@@ -677,7 +677,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.contextMenuBar1.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.buttonItem1});
             this.contextMenuBar1.Location = new System.Drawing.Point(264, 200);
-            this.langRes1.SetLRSable(this.contextMenuBar1, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.contextMenuBar1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.contextMenuBar1.Name = "contextMenuBar1";
             this.contextMenuBar1.Size = new System.Drawing.Size(104, 25);
             this.contextMenuBar1.Stretch = true;
@@ -691,7 +691,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             // buttonItem1
             // 
             this.buttonItem1.AutoExpandOnClick = true;
-            this.langRes1.SetLRSable(this.buttonItem1, QUADATO.Harness.Common.LrsSystem.LRSOption.LrsNotOnLoad);
+            this.langRes1.SetLRSable(this.buttonItem1, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.buttonItem1.Name = "buttonItem1";
             this.buttonItem1.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.biCopyAll,
@@ -702,7 +702,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             // biCopyAll
             // 
             this.biCopyAll.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_CopyDoc;
-            this.langRes1.SetLRSable(this.biCopyAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.biCopyAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.biCopyAll.Name = "biCopyAll";
             this.biCopyAll.Text = "#Copy selected to clipboard";
             this.biCopyAll.Click += new System.EventHandler(this.biCopyAll_Click);
@@ -710,7 +710,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             // biSave
             // 
             this.biSave.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Save;
-            this.langRes1.SetLRSable(this.biSave, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.biSave, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.biSave.Name = "biSave";
             this.biSave.Text = "#Save result";
             this.biSave.Click += new System.EventHandler(this.biSave_Click);
@@ -722,7 +722,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             | System.Windows.Forms.AnchorStyles.Right)));
             this.contextMenuBar1.SetContextMenuEx(this.tivResult, this.buttonItem1);
             this.tivResult.Location = new System.Drawing.Point(9, 40);
-            this.langRes1.SetLRSable(this.tivResult, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.tivResult, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.tivResult.Name = "tivResult";
             this.tivResult.Size = new System.Drawing.Size(573, 316);
             this.tivResult.TabIndex = 1;
@@ -734,7 +734,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             | System.Windows.Forms.AnchorStyles.None)));
             this.prgIMport.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.prgIMport.Location = new System.Drawing.Point(9, 8);
-            this.langRes1.SetLRSable(this.prgIMport, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.prgIMport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.prgIMport.Name = "prgIMport";
             this.prgIMport.Size = new System.Drawing.Size(572, 24);
             this.prgIMport.TabIndex = 0;
@@ -748,7 +748,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.wzpDataset.BackColor = System.Drawing.Color.Transparent;
             this.wzpDataset.Controls.Add(this.iftDataSelection);
             this.wzpDataset.Location = new System.Drawing.Point(7, 92);
-            this.langRes1.SetLRSable(this.wzpDataset, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.wzpDataset, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wzpDataset.Name = "wzpDataset";
             this.wzpDataset.PageDescription = "Choose a separator and define data region";
             this.wzpDataset.PageTitle = "Valid data selection";
@@ -766,7 +766,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.iftDataSelection.BackColor = System.Drawing.Color.Transparent;
             this.iftDataSelection.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.iftDataSelection.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.iftDataSelection, QUADATO.Harness.Common.LrsSystem.LRSOption.LrsOnLoad);
+            this.langRes1.SetLRSable(this.iftDataSelection, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.iftDataSelection.Name = "iftDataSelection";
             this.iftDataSelection.Size = new System.Drawing.Size(593, 370);
             this.iftDataSelection.TabIndex = 0;
@@ -781,7 +781,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.wzpDataSetBndl.BackColor = System.Drawing.Color.Transparent;
             this.wzpDataSetBndl.Controls.Add(this.iftDataSelectionBndl);
             this.wzpDataSetBndl.Location = new System.Drawing.Point(7, 72);
-            this.langRes1.SetLRSable(this.wzpDataSetBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.wzpDataSetBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wzpDataSetBndl.Name = "wzpDataSetBndl";
             this.wzpDataSetBndl.PageDescription = "Choose a separator and define data region";
             this.wzpDataSetBndl.PageTitle = "Valid data selection";
@@ -799,7 +799,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.iftDataSelectionBndl.BackColor = System.Drawing.Color.Transparent;
             this.iftDataSelectionBndl.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.iftDataSelectionBndl.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.iftDataSelectionBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.LrsOnLoad);
+            this.langRes1.SetLRSable(this.iftDataSelectionBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.iftDataSelectionBndl.Name = "iftDataSelectionBndl";
             this.iftDataSelectionBndl.Size = new System.Drawing.Size(593, 271);
             this.iftDataSelectionBndl.TabIndex = 1;
@@ -819,7 +819,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.wzpColMappingBndl.Controls.Add(this.grpDataSourceBndl);
             this.wzpColMappingBndl.Controls.Add(this.llbSaveTemplateBndl);
             this.wzpColMappingBndl.Location = new System.Drawing.Point(7, 72);
-            this.langRes1.SetLRSable(this.wzpColMappingBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.wzpColMappingBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wzpColMappingBndl.Name = "wzpColMappingBndl";
             this.wzpColMappingBndl.PageDescription = "< Wizard step description >";
             this.wzpColMappingBndl.PageTitle = "< Wizard step title >";
@@ -837,7 +837,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbRapidBndl.Enabled = false;
             this.chbRapidBndl.FocusCuesEnabled = false;
             this.chbRapidBndl.Location = new System.Drawing.Point(17, 255);
-            this.langRes1.SetLRSable(this.chbRapidBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbRapidBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbRapidBndl.Name = "chbRapidBndl";
             this.chbRapidBndl.Size = new System.Drawing.Size(173, 16);
             this.chbRapidBndl.TabIndex = 12;
@@ -851,7 +851,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbCaseSensitiveBndl.Enabled = false;
             this.chbCaseSensitiveBndl.FocusCuesEnabled = false;
             this.chbCaseSensitiveBndl.Location = new System.Drawing.Point(201, 255);
-            this.langRes1.SetLRSable(this.chbCaseSensitiveBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbCaseSensitiveBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbCaseSensitiveBndl.Name = "chbCaseSensitiveBndl";
             this.chbCaseSensitiveBndl.Size = new System.Drawing.Size(220, 16);
             this.chbCaseSensitiveBndl.TabIndex = 11;
@@ -869,7 +869,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.grpOptionsBndl.Controls.Add(this.rbDeleteAllBndl);
             this.grpOptionsBndl.DrawTitleBox = false;
             this.grpOptionsBndl.Location = new System.Drawing.Point(3, 156);
-            this.langRes1.SetLRSable(this.grpOptionsBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.grpOptionsBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpOptionsBndl.Name = "grpOptionsBndl";
             this.grpOptionsBndl.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpOptionsBndl.Size = new System.Drawing.Size(418, 93);
@@ -900,7 +900,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbHighestBndl.Enabled = false;
             this.chbHighestBndl.FocusCuesEnabled = false;
             this.chbHighestBndl.Location = new System.Drawing.Point(197, 52);
-            this.langRes1.SetLRSable(this.chbHighestBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbHighestBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbHighestBndl.Name = "chbHighestBndl";
             this.chbHighestBndl.Size = new System.Drawing.Size(188, 15);
             this.chbHighestBndl.TabIndex = 4;
@@ -912,7 +912,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbDeleteNLBndl.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbDeleteNLBndl.FocusCuesEnabled = false;
             this.chbDeleteNLBndl.Location = new System.Drawing.Point(197, 8);
-            this.langRes1.SetLRSable(this.chbDeleteNLBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbDeleteNLBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbDeleteNLBndl.Name = "chbDeleteNLBndl";
             this.chbDeleteNLBndl.Size = new System.Drawing.Size(136, 15);
             this.chbDeleteNLBndl.TabIndex = 2;
@@ -928,7 +928,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.rbUpdateBndl.CheckValue = "Y";
             this.rbUpdateBndl.Enabled = false;
             this.rbUpdateBndl.Location = new System.Drawing.Point(13, 7);
-            this.langRes1.SetLRSable(this.rbUpdateBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.rbUpdateBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbUpdateBndl.Name = "rbUpdateBndl";
             this.rbUpdateBndl.Size = new System.Drawing.Size(104, 15);
             this.rbUpdateBndl.TabIndex = 0;
@@ -940,7 +940,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbUpdateChangedBndl.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbUpdateChangedBndl.FocusCuesEnabled = false;
             this.chbUpdateChangedBndl.Location = new System.Drawing.Point(197, 30);
-            this.langRes1.SetLRSable(this.chbUpdateChangedBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbUpdateChangedBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbUpdateChangedBndl.Name = "chbUpdateChangedBndl";
             this.chbUpdateChangedBndl.Size = new System.Drawing.Size(138, 15);
             this.chbUpdateChangedBndl.TabIndex = 3;
@@ -953,7 +953,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.rbDeleteAllBndl.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbDeleteAllBndl.Enabled = false;
             this.rbDeleteAllBndl.Location = new System.Drawing.Point(13, 30);
-            this.langRes1.SetLRSable(this.rbDeleteAllBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.rbDeleteAllBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbDeleteAllBndl.Name = "rbDeleteAllBndl";
             this.rbDeleteAllBndl.Size = new System.Drawing.Size(137, 15);
             this.rbDeleteAllBndl.TabIndex = 1;
@@ -967,7 +967,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.grpAttachedpartsBndl.Controls.Add(this.chbOptionalBndl);
             this.grpAttachedpartsBndl.DrawTitleBox = false;
             this.grpAttachedpartsBndl.Location = new System.Drawing.Point(427, 156);
-            this.langRes1.SetLRSable(this.grpAttachedpartsBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.grpAttachedpartsBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpAttachedpartsBndl.Name = "grpAttachedpartsBndl";
             this.grpAttachedpartsBndl.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpAttachedpartsBndl.Size = new System.Drawing.Size(155, 93);
@@ -1001,7 +1001,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbMandatoryBndl.Enabled = false;
             this.chbMandatoryBndl.FocusCuesEnabled = false;
             this.chbMandatoryBndl.Location = new System.Drawing.Point(13, 8);
-            this.langRes1.SetLRSable(this.chbMandatoryBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbMandatoryBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbMandatoryBndl.Name = "chbMandatoryBndl";
             this.chbMandatoryBndl.Size = new System.Drawing.Size(81, 15);
             this.chbMandatoryBndl.TabIndex = 0;
@@ -1014,7 +1014,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.chbOptionalBndl.Enabled = false;
             this.chbOptionalBndl.FocusCuesEnabled = false;
             this.chbOptionalBndl.Location = new System.Drawing.Point(13, 32);
-            this.langRes1.SetLRSable(this.chbOptionalBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.chbOptionalBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chbOptionalBndl.Name = "chbOptionalBndl";
             this.chbOptionalBndl.Size = new System.Drawing.Size(70, 15);
             this.chbOptionalBndl.TabIndex = 1;
@@ -1029,7 +1029,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.grpDataSourceBndl.Controls.Add(this.colMapBndl);
             this.grpDataSourceBndl.DrawTitleBox = false;
             this.grpDataSourceBndl.Location = new System.Drawing.Point(4, 3);
-            this.langRes1.SetLRSable(this.grpDataSourceBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.grpDataSourceBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpDataSourceBndl.Name = "grpDataSourceBndl";
             this.grpDataSourceBndl.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpDataSourceBndl.Size = new System.Drawing.Size(576, 149);
@@ -1065,7 +1065,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.colMapBndl.ExtendLastCol = true;
             this.colMapBndl.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.colMapBndl.Location = new System.Drawing.Point(10, 2);
-            this.langRes1.SetLRSable(this.colMapBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.colMapBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.colMapBndl.Name = "colMapBndl";
             this.colMapBndl.Rows.Count = 2;
             this.colMapBndl.Rows.DefaultSize = 18;
@@ -1085,7 +1085,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.llbSaveTemplateBndl.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.llbSaveTemplateBndl.ForeColor = System.Drawing.SystemColors.WindowText;
             this.llbSaveTemplateBndl.Location = new System.Drawing.Point(441, 256);
-            this.langRes1.SetLRSable(this.llbSaveTemplateBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.llbSaveTemplateBndl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.llbSaveTemplateBndl.Name = "llbSaveTemplateBndl";
             this.llbSaveTemplateBndl.TabIndex = 7;
             this.llbSaveTemplateBndl.Text = "#Save settings as template";
@@ -1093,12 +1093,12 @@ namespace QUADATO.Harness.AppCore.Shared {
             // 
             // helpProvider1
             // 
-            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.LrsOnLoad);
+            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // imlIcons
             // 
             this.imlIcons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlIcons.ImageStream")));
-            this.langRes1.SetLRSable(this.imlIcons, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this.imlIcons, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.imlIcons.TransparentColor = System.Drawing.Color.Transparent;
             this.imlIcons.Images.SetKeyName(0, "48_ImportWires.ico");
             this.imlIcons.Images.SetKeyName(1, "48_ImportConnectors.ico");
@@ -1119,7 +1119,7 @@ namespace QUADATO.Harness.AppCore.Shared {
             this.Controls.Add(this.wizzImport);
             this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Lrsable);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "WizardBaseForm";
             this.helpProvider1.SetShowHelp(this, true);
             this.Text = "#Form1";

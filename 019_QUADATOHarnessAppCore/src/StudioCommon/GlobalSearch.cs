@@ -11,7 +11,6 @@ using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.Core.Platform.Linked_Documents;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Utils;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;

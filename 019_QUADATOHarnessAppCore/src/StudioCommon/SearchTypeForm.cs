@@ -199,7 +199,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon
             // layoutPanel
             // 
             layoutPanel.Location = new System.Drawing.Point(0, 0);
-            langRes1.SetLRSable(layoutPanel, LrsSystem.LRSOption.Autosize);
+            langRes1.SetLRSable(layoutPanel, LrsSystem.LRSOption.Translate);
             layoutPanel.Name = "layoutPanel";
             layoutPanel.Size = new System.Drawing.Size(200, 100);
             layoutPanel.TabIndex = 0;
@@ -212,7 +212,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon
             btnOK.DialogResult = DialogResult.OK;
             btnOK.IsControlInvalid = false;
             btnOK.Location = new System.Drawing.Point(126, 530);
-            langRes1.SetLRSable(btnOK, LrsSystem.LRSOption.Autosize);
+            langRes1.SetLRSable(btnOK, LrsSystem.LRSOption.Translate);
             btnOK.Name = "btnOk";
             btnOK.Size = new System.Drawing.Size(82, 23);
             btnOK.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -228,7 +228,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon
             btnCancel.DialogResult = DialogResult.Cancel;
             btnCancel.IsControlInvalid = false;
             btnCancel.Location = new System.Drawing.Point(220, 530);
-            langRes1.SetLRSable(btnCancel, LrsSystem.LRSOption.Autosize);
+            langRes1.SetLRSable(btnCancel, LrsSystem.LRSOption.Translate);
             btnCancel.Name = "btnCancel";
             btnCancel.Size = new System.Drawing.Size(82, 23);
             btnCancel.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -244,7 +244,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon
             btnSelAll.Image = Resources._16_CheckAll;
             btnSelAll.IsControlInvalid = false;
             btnSelAll.Location = new System.Drawing.Point(12, 530);
-            langRes1.SetLRSable(btnSelAll, LrsSystem.LRSOption.Autosize);
+            langRes1.SetLRSable(btnSelAll, LrsSystem.LRSOption.Translate);
             btnSelAll.Name = "btnSelAll";
             btnSelAll.Size = new System.Drawing.Size(27, 23);
             btnSelAll.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -261,7 +261,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon
             btnDeselAll.Image = Resources._16_UncheckAll;
             btnDeselAll.IsControlInvalid = false;
             btnDeselAll.Location = new System.Drawing.Point(40, 530);
-            langRes1.SetLRSable(btnDeselAll, LrsSystem.LRSOption.Autosize);
+            langRes1.SetLRSable(btnDeselAll, LrsSystem.LRSOption.Translate);
             btnDeselAll.Name = "btnDeselAll";
             btnDeselAll.Size = new System.Drawing.Size(27, 23);
             btnDeselAll.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -311,7 +311,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon
             Controls.Add(btnSelAll);
             Controls.Add(btnDeselAll);
             Controls.Add(flexType);
-            langRes1.SetLRSable(this, LrsSystem.LRSOption.Autosize);
+            langRes1.SetLRSable(this, LrsSystem.LRSOption.Translate);
             MinimumSize = new System.Drawing.Size(270, 300);
             Name = "SearchTypeForm";
             Text = "SearchTypeForm";

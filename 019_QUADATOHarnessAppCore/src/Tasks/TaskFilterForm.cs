@@ -14,7 +14,6 @@ using QUADATO.Harness.Core.Settings;
 
 using C1.Win.C1FlexGrid;
 using System.Drawing;
-using QUADATO.Harness.PlatformCore.Modules;
 
 using QUADATO.Harness.Core.Commands;
 
@@ -530,7 +529,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.btnCancel.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(335, 507);
-            this.langRes1.SetLRSable(this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(82, 23);
             this.btnCancel.TabIndex = 0;
@@ -544,7 +543,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.btnOk.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point(247, 507);
-            this.langRes1.SetLRSable(this.btnOk, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnOk, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(82, 23);
             this.btnOk.TabIndex = 1;
@@ -560,7 +559,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.comboBoxEx1.FormattingEnabled = true;
             this.comboBoxEx1.ItemHeight = 15;
             this.comboBoxEx1.Location = new System.Drawing.Point(12, 28);
-            this.langRes1.SetLRSable(this.comboBoxEx1, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+            this.langRes1.SetLRSable(this.comboBoxEx1, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.comboBoxEx1.Name = "comboBoxEx1";
             this.comboBoxEx1.Size = new System.Drawing.Size(291, 21);
             this.comboBoxEx1.Sorted = true;
@@ -572,7 +571,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.labelX1.AutoSize = true;
             this.labelX1.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.labelX1.Location = new System.Drawing.Point(12, 52);
-            this.langRes1.SetLRSable(this.labelX1, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.labelX1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.labelX1.Name = "labelX1";
             this.labelX1.Size = new System.Drawing.Size(30, 16);
             this.labelX1.TabIndex = 5;
@@ -583,7 +582,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.labelX2.AutoSize = true;
             this.labelX2.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.labelX2.Location = new System.Drawing.Point(12, 8);
-            this.langRes1.SetLRSable(this.labelX2, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.labelX2, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.labelX2.Name = "labelX2";
             this.labelX2.Size = new System.Drawing.Size(67, 16);
             this.labelX2.TabIndex = 5;
@@ -596,7 +595,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.btnImport.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnImport.Image = Properties.Resources._16_Open;
             this.btnImport.Location = new System.Drawing.Point(395, 28);
-            this.langRes1.SetLRSable(this.btnImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnImport.Name = "btnImport";
             this.btnImport.Size = new System.Drawing.Size(27, 21);
             this.btnImport.TabIndex = 1;
@@ -610,7 +609,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.btnDeselAll.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnDeselAll.Image = Properties.Resources._16_UncheckAll;
             this.btnDeselAll.Location = new System.Drawing.Point(40, 507);
-            this.langRes1.SetLRSable(this.btnDeselAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnDeselAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnDeselAll.Name = "btnDeselAll";
             this.btnDeselAll.AccessibleName = "btnDeselAll";
             this.btnDeselAll.Size = new System.Drawing.Size(27, 21);
@@ -625,7 +624,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.btnRemove.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnRemove.Image = Properties.Resources._16_Delete;
             this.btnRemove.Location = new System.Drawing.Point(335, 28);
-            this.langRes1.SetLRSable(this.btnRemove, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnRemove, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnRemove.Name = "btnRemove";
             this.btnRemove.Size = new System.Drawing.Size(27, 21);
             this.btnRemove.TabIndex = 4;
@@ -639,7 +638,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.btnSelAll.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnSelAll.Image = Properties.Resources._16_CheckAll;
             this.btnSelAll.Location = new System.Drawing.Point(12, 507);
-            this.langRes1.SetLRSable(this.btnSelAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnSelAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnSelAll.Name = "btnSelAll";
             this.AccessibleName = "btnSelAll";
             this.btnSelAll.Size = new System.Drawing.Size(27, 21);
@@ -654,7 +653,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.btnAdd.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnAdd.Image = Properties.Resources._16_Add;
             this.btnAdd.Location = new System.Drawing.Point(307, 28);
-            this.langRes1.SetLRSable(this.btnAdd, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnAdd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnAdd.Name = "btnAdd";
             this.btnAdd.Size = new System.Drawing.Size(27, 21);
             this.btnAdd.TabIndex = 4;
@@ -668,7 +667,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.btnExport.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnExport.Image = Properties.Resources._16_Save;
             this.btnExport.Location = new System.Drawing.Point(367, 28);
-            this.langRes1.SetLRSable(this.btnExport, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnExport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnExport.Name = "btnExport";
             this.btnExport.Size = new System.Drawing.Size(27, 21);
             this.btnExport.TabIndex = 1;
@@ -684,15 +683,15 @@ namespace QUADATO.Harness.AppCore.Tasks
             // openFileDialog1
             // 
             this.openFileDialog1.FileName = "openFileDialog1";
-            this.langRes1.SetLRSable(this.openFileDialog1, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.openFileDialog1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // saveFileDialog1
             // 
-            this.langRes1.SetLRSable(this.saveFileDialog1, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.saveFileDialog1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // helpProvider1
             // 
-            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // _flexFlexGrid1
             // 
@@ -707,7 +706,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this._flexFlexGrid1.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this._flexFlexGrid1.IsControlInvalid = false;
             this._flexFlexGrid1.Location = new System.Drawing.Point(12, 72);
-            this.langRes1.SetLRSable(this._flexFlexGrid1, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+            this.langRes1.SetLRSable(this._flexFlexGrid1, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this._flexFlexGrid1.Name = "_flexFlexGrid1";
             this._flexFlexGrid1.Rows.DefaultSize = 18;
             this._flexFlexGrid1.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.ListBox;
@@ -738,7 +737,7 @@ namespace QUADATO.Harness.AppCore.Tasks
             this.helpProvider1.SetHelpKeyword(this, "wsp_task_list.htm");
             this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
             this.helpProvider1.SetHelpString(this, "wsp_task_list.htm");
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "TaskFilterForm";
             this.helpProvider1.SetShowHelp(this, true);
             this.ShowIcon = false;

@@ -674,7 +674,7 @@
             barTasks.Dock = System.Windows.Forms.DockStyle.Top;
             barTasks.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { biFind, biAddCustom, cmbVariants, btnConfig });
             barTasks.Location = new System.Drawing.Point(0, 0);
-            langRes1.SetLRSable(barTasks, LRSOption.UseLRS);
+            langRes1.SetLRSable(barTasks, LRSOption.Translate);
             barTasks.Name = "barTasks";
             barTasks.Size = new System.Drawing.Size(627, 28);
             barTasks.Stretch = true;
@@ -686,7 +686,7 @@
             // biFind
             // 
             biFind.Icon = ((System.Drawing.Icon)(resources.GetObject("biFind.Icon")));
-            langRes1.SetLRSable(biFind, LRSOption.UseLRS);
+            langRes1.SetLRSable(biFind, LRSOption.Translate);
             biFind.Name = "biFind";
             biFind.Text = "Process";
             biFind.Tooltip = "Perform task processing";
@@ -695,7 +695,7 @@
             // biAddCustom
             // 
             biAddCustom.Icon = ((System.Drawing.Icon)(resources.GetObject("biAddCustom.Icon")));
-            langRes1.SetLRSable(biAddCustom, LRSOption.UseLRS);
+            langRes1.SetLRSable(biAddCustom, LRSOption.Translate);
             biAddCustom.Name = "biAddCustom";
             biAddCustom.Text = "Add custom";
             biAddCustom.Tooltip = "Add a custom task";
@@ -707,7 +707,7 @@
             cmbVariants.ComboWidth = 85;
             cmbVariants.DropDownHeight = 106;
             cmbVariants.ItemHeight = 17;
-            langRes1.SetLRSable(cmbVariants, LRSOption.UseLRS);
+            langRes1.SetLRSable(cmbVariants, LRSOption.Translate);
             cmbVariants.Name = "cmbVariants";
             cmbVariants.Stretch = true;
             cmbVariants.Tooltip = "Predefined filters";
@@ -716,7 +716,7 @@
             // btnConfig
             // 
             btnConfig.Icon = Resources.btnConfig_Icon;
-            langRes1.SetLRSable(btnConfig, LRSOption.UseLRS);
+            langRes1.SetLRSable(btnConfig, LRSOption.Translate);
             btnConfig.Name = "btnConfig";
             btnConfig.Text = "Configure";
             btnConfig.Tooltip = "Configure filters";
@@ -726,7 +726,7 @@
             // 
             contextMenuBar1.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { buttonItem1 });
             contextMenuBar1.Location = new System.Drawing.Point(428, 24);
-            langRes1.SetLRSable(contextMenuBar1, LRSOption.UseLRS);
+            langRes1.SetLRSable(contextMenuBar1, LRSOption.Translate);
             contextMenuBar1.Name = "contextMenuBar1";
             contextMenuBar1.Size = new System.Drawing.Size(152, 25);
             contextMenuBar1.Stretch = true;
@@ -741,7 +741,7 @@
             // buttonItem1
             // 
             buttonItem1.AutoExpandOnClick = true;
-            langRes1.SetLRSable(buttonItem1, LRSOption.UseLRS);
+            langRes1.SetLRSable(buttonItem1, LRSOption.Translate);
             buttonItem1.Name = "buttonItem1";
             buttonItem1.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { biResolve, bitwDelete, bitwEdit, btnSelectAll });
             buttonItem1.Tag = "#nolrs";
@@ -751,7 +751,7 @@
             // biResolve
             // 
             biResolve.Image = Resources._16_ResolveTask;
-            langRes1.SetLRSable(biResolve, LRSOption.UseLRS);
+            langRes1.SetLRSable(biResolve, LRSOption.Translate);
             biResolve.Name = "biResolve";
             biResolve.Text = "Resolve Task";
             biResolve.Click += new System.EventHandler(biResolve_Click);
@@ -760,7 +760,7 @@
             // 
             bitwDelete.BeginGroup = true;
             bitwDelete.Image = ((System.Drawing.Image)(resources.GetObject("bitwDelete.Image")));
-            langRes1.SetLRSable(bitwDelete, LRSOption.UseLRS);
+            langRes1.SetLRSable(bitwDelete, LRSOption.Translate);
             bitwDelete.Name = "bitwDelete";
             bitwDelete.Text = "Delete";
             bitwDelete.Click += new System.EventHandler(bitwDelete_Click);
@@ -768,7 +768,7 @@
             // bitwEdit
             // 
             bitwEdit.Image = ((System.Drawing.Image)(resources.GetObject("bitwEdit.Image")));
-            langRes1.SetLRSable(bitwEdit, LRSOption.UseLRS);
+            langRes1.SetLRSable(bitwEdit, LRSOption.Translate);
             bitwEdit.Name = "bitwEdit";
             bitwEdit.Text = "Edit";
             bitwEdit.Click += new System.EventHandler(bitwEdit_Click);
@@ -776,7 +776,7 @@
             // btnSelectAll
             // 
             btnSelectAll.BeginGroup = true;
-            langRes1.SetLRSable(btnSelectAll, LRSOption.UseLRS);
+            langRes1.SetLRSable(btnSelectAll, LRSOption.Translate);
             btnSelectAll.Name = "btnSelectAll";
             btnSelectAll.Text = "Select all";
             btnSelectAll.Click += new System.EventHandler(btnSelectAll_Click);
@@ -793,7 +793,7 @@
             flexTask.ExtendLastCol = true;
             flexTask.FocusRect = FocusRectEnum.None;
             flexTask.Location = new System.Drawing.Point(0, 0);
-            langRes1.SetLRSable(flexTask, LRSOption.UseLanguageCode);
+            langRes1.SetLRSable(flexTask, LRSOption.Translate);
             flexTask.Name = "flexTask";
             flexTask.Rows.Count = 5;
             flexTask.Rows.DefaultSize = 17;
@@ -813,7 +813,7 @@
             panel1.Controls.Add(flexTask);
             panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             panel1.Location = new System.Drawing.Point(0, 28);
-            langRes1.SetLRSable(panel1, LRSOption.UseLRS);
+            langRes1.SetLRSable(panel1, LRSOption.Translate);
             panel1.Name = "panel1";
             panel1.Size = new System.Drawing.Size(627, 299);
             panel1.TabIndex = 3;
@@ -826,7 +826,7 @@
             // 
             // toolTip1
             // 
-            langRes1.SetLRSable(toolTip1, LRSOption.UseLRS);
+            langRes1.SetLRSable(toolTip1, LRSOption.Translate);
             //
             // TaskView
             //
@@ -835,7 +835,7 @@
             Controls.Add(contextMenuBar1);
             Controls.Add(panel1);
             Controls.Add(barTasks);
-            langRes1.SetLRSable(this, LRSOption.UseLRS);
+            langRes1.SetLRSable(this, LRSOption.Translate);
             Name = "TaskView";
             Size = new System.Drawing.Size(627, 327);
             ((System.ComponentModel.ISupportInitialize)barTasks).EndInit();

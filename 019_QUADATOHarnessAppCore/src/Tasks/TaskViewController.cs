@@ -1,6 +1,5 @@
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Tasks;
-using QUADATO.Harness.Actuator.Tasks.DataGrid;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;

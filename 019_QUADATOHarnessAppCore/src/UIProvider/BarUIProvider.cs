@@ -10,7 +10,6 @@ using QUADATO.Harness.API.Plugins.Core;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Geom;
 using QUADATO.Harness.Common.Interfaces.Plugins;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core;
@@ -24,6 +23,7 @@ using QUADATO.Harness.Primitives.Utils;
 
 namespace QUADATO.Harness.AppCore.UIProvider
 {
+    using Graphics = System.Drawing.Graphics; // the namespace QUADATO.Harness.Graphics hides the type
     public class BarUIProvider : BaseUIProvider
     {
         private class DictItem

@@ -18,6 +18,7 @@ using Action = QUADATO.Harness.Common.Actions.Action;
 
 namespace QUADATO.Harness.AppCore.UIProvider
 {
+    using Graphics = System.Drawing.Graphics; // the namespace QUADATO.Harness.Graphics hides the type
     internal class BarUISideBar : IDisposable
     {
         #region Public

@@ -455,7 +455,7 @@ namespace QUADATO.Harness.AppCore.Views
             this.btnShowAll,
             this.btnFitView});
             this.bar1.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.bar1, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.bar1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.bar1.Name = "bar1";
             this.bar1.Size = new System.Drawing.Size(293, 25);
             this.bar1.Stretch = true;
@@ -468,7 +468,7 @@ namespace QUADATO.Harness.AppCore.Views
             // iml16
             // 
             this.iml16.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("iml16.ImageStream")));
-            this.langRes1.SetLRSable(this.iml16, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.iml16, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.iml16.TransparentColor = System.Drawing.Color.Transparent;
             this.iml16.Images.SetKeyName(0, "16_AddCustomView.ico");
             this.iml16.Images.SetKeyName(1, "16_CustomView.ico");
@@ -489,7 +489,7 @@ namespace QUADATO.Harness.AppCore.Views
             // btnSaveView
             // 
             this.btnSaveView.ImageIndex = 0;
-            this.langRes1.SetLRSable(this.btnSaveView, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnSaveView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnSaveView.Name = "btnSaveView";
             this.btnSaveView.Text = "Add current view";
             this.btnSaveView.Click += new System.EventHandler(this.biSaveView_Click);
@@ -497,7 +497,7 @@ namespace QUADATO.Harness.AppCore.Views
             // btnDeleteView
             // 
             this.btnDeleteView.ImageIndex = 2;
-            this.langRes1.SetLRSable(this.btnDeleteView, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnDeleteView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnDeleteView.Name = "btnDeleteView";
             this.btnDeleteView.Text = "Delete view";
             this.btnDeleteView.Click += new System.EventHandler(this.biDeleteView_Click);
@@ -506,7 +506,7 @@ namespace QUADATO.Harness.AppCore.Views
             // 
             this.btnViewIso.BeginGroup = true;
             this.btnViewIso.ImageIndex = 7;
-            this.langRes1.SetLRSable(this.btnViewIso, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnViewIso, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnViewIso.Name = "btnViewIso";
             this.btnViewIso.Tag = "@btnViewIso";
             this.btnViewIso.Text = "Iso";
@@ -514,7 +514,7 @@ namespace QUADATO.Harness.AppCore.Views
             // btnViewTop
             // 
             this.btnViewTop.ImageIndex = 11;
-            this.langRes1.SetLRSable(this.btnViewTop, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnViewTop, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnViewTop.Name = "btnViewTop";
             this.btnViewTop.Tag = "@btnViewTop";
             this.btnViewTop.Text = "Top";
@@ -522,7 +522,7 @@ namespace QUADATO.Harness.AppCore.Views
             // btnViewBottom
             // 
             this.btnViewBottom.ImageIndex = 5;
-            this.langRes1.SetLRSable(this.btnViewBottom, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnViewBottom, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnViewBottom.Name = "btnViewBottom";
             this.btnViewBottom.Tag = "@btnViewBottom";
             this.btnViewBottom.Text = "Bottom";
@@ -530,7 +530,7 @@ namespace QUADATO.Harness.AppCore.Views
             // btnViewRight
             // 
             this.btnViewRight.ImageIndex = 10;
-            this.langRes1.SetLRSable(this.btnViewRight, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnViewRight, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnViewRight.Name = "btnViewRight";
             this.btnViewRight.Tag = "@btnViewRight";
             this.btnViewRight.Text = "Right";
@@ -538,7 +538,7 @@ namespace QUADATO.Harness.AppCore.Views
             // btnViewLeft
             // 
             this.btnViewLeft.ImageIndex = 8;
-            this.langRes1.SetLRSable(this.btnViewLeft, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnViewLeft, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnViewLeft.Name = "btnViewLeft";
             this.btnViewLeft.Tag = "@btnViewLeft";
             this.btnViewLeft.Text = "Left";
@@ -546,7 +546,7 @@ namespace QUADATO.Harness.AppCore.Views
             // btnViewFront
             // 
             this.btnViewFront.ImageIndex = 6;
-            this.langRes1.SetLRSable(this.btnViewFront, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnViewFront, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnViewFront.Name = "btnViewFront";
             this.btnViewFront.Tag = "@btnViewFront";
             this.btnViewFront.Text = "Front";
@@ -554,7 +554,7 @@ namespace QUADATO.Harness.AppCore.Views
             // btnViewRear
             // 
             this.btnViewRear.ImageIndex = 9;
-            this.langRes1.SetLRSable(this.btnViewRear, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnViewRear, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnViewRear.Name = "btnViewRear";
             this.btnViewRear.Tag = "@btnViewRear";
             this.btnViewRear.Text = "Rear";
@@ -563,7 +563,7 @@ namespace QUADATO.Harness.AppCore.Views
             // 
             this.btnShowAll.BeginGroup = true;
             this.btnShowAll.ImageIndex = 13;
-            this.langRes1.SetLRSable(this.btnShowAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnShowAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnShowAll.Name = "btnShowAll";
             this.btnShowAll.Tag = "@ShowAll";
             this.btnShowAll.Text = "#ShowAll";
@@ -571,7 +571,7 @@ namespace QUADATO.Harness.AppCore.Views
             // btnFitView
             // 
             this.btnFitView.ImageIndex = 14;
-            this.langRes1.SetLRSable(this.btnFitView, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnFitView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnFitView.Name = "btnFitView";
             this.btnFitView.Tag = "@FitScene";
             this.btnFitView.Text = "#Fit View";
@@ -596,7 +596,7 @@ namespace QUADATO.Harness.AppCore.Views
             this.cmnView,
             this.cmnEmptyView});
             this.contextMenuBar1.Location = new System.Drawing.Point(33, 78);
-            this.langRes1.SetLRSable(this.contextMenuBar1, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.contextMenuBar1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.contextMenuBar1.Name = "contextMenuBar1";
             this.contextMenuBar1.Size = new System.Drawing.Size(235, 25);
             this.contextMenuBar1.Stretch = true;
@@ -608,7 +608,7 @@ namespace QUADATO.Harness.AppCore.Views
             // cmnView
             // 
             this.cmnView.AutoExpandOnClick = true;
-            this.langRes1.SetLRSable(this.cmnView, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.cmnView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cmnView.Name = "cmnView";
             this.cmnView.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.biSetsCamera,
@@ -623,7 +623,7 @@ namespace QUADATO.Harness.AppCore.Views
             // biSetsCamera
             // 
             this.biSetsCamera.Image = Properties.Resources._16_views_camera;
-            this.langRes1.SetLRSable(this.biSetsCamera, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.biSetsCamera, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.biSetsCamera.Name = "biSetsCamera";
             this.biSetsCamera.Text = "#Sets camera";
             this.biSetsCamera.Click += new System.EventHandler(this.biCustomViewFlags_Click);
@@ -631,7 +631,7 @@ namespace QUADATO.Harness.AppCore.Views
             // biSetsVisiblity
             // 
             this.biSetsVisiblity.Image = Properties.Resources._16_views_visibility;
-            this.langRes1.SetLRSable(this.biSetsVisiblity, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.biSetsVisiblity, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.biSetsVisiblity.Name = "biSetsVisiblity";
             this.biSetsVisiblity.Text = "#Sets visibility";
             this.biSetsVisiblity.Click += new System.EventHandler(this.biCustomViewFlags_Click);
@@ -640,7 +640,7 @@ namespace QUADATO.Harness.AppCore.Views
             // 
             this.biDeleteView.BeginGroup = true;
             this.biDeleteView.ImageIndex = 2;
-            this.langRes1.SetLRSable(this.biDeleteView, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.biDeleteView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.biDeleteView.Name = "biDeleteView";
             this.biDeleteView.Text = "#Delete view";
             this.biDeleteView.Click += new System.EventHandler(this.biDeleteView_Click);
@@ -648,14 +648,14 @@ namespace QUADATO.Harness.AppCore.Views
             // biExecuteView
             // 
             this.biExecuteView.ImageIndex = 3;
-            this.langRes1.SetLRSable(this.biExecuteView, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.biExecuteView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.biExecuteView.Name = "biExecuteView";
             this.biExecuteView.Text = "#Use view";
             this.biExecuteView.Click += new System.EventHandler(this.listView_ItemActivate);
             // 
             // biRenameView
             // 
-            this.langRes1.SetLRSable(this.biRenameView, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.biRenameView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.biRenameView.Name = "biRenameView";
             this.biRenameView.Text = "#Rename view";
             this.biRenameView.Click += new System.EventHandler(this.biRenameView_Click);
@@ -663,7 +663,7 @@ namespace QUADATO.Harness.AppCore.Views
             // cmnEmptyView
             // 
             this.cmnEmptyView.AutoExpandOnClick = true;
-            this.langRes1.SetLRSable(this.cmnEmptyView, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.cmnEmptyView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cmnEmptyView.Name = "cmnEmptyView";
             this.cmnEmptyView.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.biSaveView});
@@ -673,7 +673,7 @@ namespace QUADATO.Harness.AppCore.Views
             // biSaveView
             // 
             this.biSaveView.ImageIndex = 0;
-            this.langRes1.SetLRSable(this.biSaveView, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.biSaveView, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.biSaveView.Name = "biSaveView";
             this.biSaveView.Text = "#Add current view";
             this.biSaveView.Click += new System.EventHandler(this.biSaveView_Click);
@@ -681,7 +681,7 @@ namespace QUADATO.Harness.AppCore.Views
             // biSaveView2
             // 
             this.biSaveView2.ImageIndex = 0;
-            this.langRes1.SetLRSable(this.biSaveView2, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.biSaveView2, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.biSaveView2.Name = "biSaveView2";
             this.biSaveView2.Text = "#Add current view";
             this.biSaveView2.Click += new System.EventHandler(this.biSaveView_Click);
@@ -705,7 +705,7 @@ namespace QUADATO.Harness.AppCore.Views
             this.listView.HideSelection = false;
             this.listView.LabelEdit = true;
             this.listView.Location = new System.Drawing.Point(3, 31);
-            this.langRes1.SetLRSable(this.listView, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+            this.langRes1.SetLRSable(this.listView, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.listView.Name = "listView";
             this.listView.Size = new System.Drawing.Size(287, 369);
             this.listView.TabIndex = 1;
@@ -724,7 +724,7 @@ namespace QUADATO.Harness.AppCore.Views
             this.Controls.Add(this.contextMenuBar1);
             this.Controls.Add(this.bar1);
             this.Controls.Add(this.listView);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "ViewsControl";
             this.Size = new System.Drawing.Size(293, 403);
             ((System.ComponentModel.ISupportInitialize)(this.bar1)).EndInit();

@@ -1,8 +1,8 @@
+using static QUADATO.Harness.Hoops.Hoops3d;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Base;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Settings;
@@ -14,7 +14,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Hoops;
-using QUADATO.Harness.Hoops.Hoops3d;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Utils;
@@ -195,7 +194,7 @@ namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
         public override void LoadSettings(Dictionary<string, object> data)
         { this._Gc2D.onLoadCtrlSettings(); }
         public override FlexClipboard.Type SupportedClipBoardTypeIn { get { return this._Gc2D.SupportedClipBoardTypeIn; } }
-        public override FlexClipboard.Type SupportedClipBoardTypeOut { get { return this._Gc2D.SupportedClipBoardTypeIn; } }
+        public override FlexClipboard.Type SupportedClipBoardTypeOut { get { return this._Gc2D.SupportedClipBoardTypeOut; } }
         public override IRenderableGroup GetGroupRenderable() { return this._Gc2D.GetGroupRenderable(); }
         public override int TextGreekingThreshold
         {

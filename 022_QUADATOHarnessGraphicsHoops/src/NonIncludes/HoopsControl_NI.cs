@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Graphics.Renderables.Common.Interactions;
 using QUADATO.Harness.Graphics.Hoops;
 using QUADATO.Harness.Graphics.Hoops.Diagnostics;
 using QUADATO.Harness.Common;

@@ -5,7 +5,6 @@ using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Report;
-using QUADATO.Harness.StdProviders.Lib2D;
 
 namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 {

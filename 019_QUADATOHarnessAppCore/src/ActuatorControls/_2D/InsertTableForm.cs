@@ -14,7 +14,6 @@ using QUADATO.Harness.AppCore.PropGrid;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.StringComparer;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
@@ -1050,14 +1049,14 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 				}
 			}
 			txtNote.Text = ((!_multi) ? tableConfiguration.Note : "");
-			PropDef property = new PropDef(UNIT_CLASS.DOUBLE, "LineWidth", PROP_TYPE.DOUBLE);
+			PropDef property = new PropDef(UNIT_CLASS.NUMBER, "LineWidth", PROP_TYPE.DOUBLE);
 			// When the widths differ, the property is created with an empty value.
 			// BorderLinesWidth then returns null for it.
-			peBorderWidth.Property = (sameBorderWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.BorderLines.Width, UNIT.mm)) : new Property(property, isEmptyValue: true));
+			peBorderWidth.Property = (sameBorderWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.BorderLines.Width, UNIT.MILLIMETER)) : new Property(property, isEmptyValue: true));
 			cmsBorderStyle.LinePattern = (sameBorderPattern ? tableConfiguration.TSettings.BorderLines.Pattern : LPattern.LINE_SOLID);
 			clrBorderColor.Color = (sameBorderColor ? tableConfiguration.TSettings.BorderLines.Color : FlexColor.Invalid);
-			property = new PropDef(UNIT_CLASS.DOUBLE, "LineWidth", PROP_TYPE.DOUBLE);
-			peInnerWidth.Property = (sameInnerWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.InnerLines.Width, UNIT.mm)) : new Property(property, isEmptyValue: true));
+			property = new PropDef(UNIT_CLASS.NUMBER, "LineWidth", PROP_TYPE.DOUBLE);
+			peInnerWidth.Property = (sameInnerWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.InnerLines.Width, UNIT.MILLIMETER)) : new Property(property, isEmptyValue: true));
 			cmsInnerStyle.LinePattern = (sameInnerPattern ? tableConfiguration.TSettings.InnerLines.Pattern : LPattern.LINE_SOLID);
 			clrInnerColor.Color = (sameInnerColor ? tableConfiguration.TSettings.InnerLines.Color : FlexColor.Invalid);
 			cmfCaptionFont.FontFamilyName = (sameCaptionFont ? tableConfiguration.TSettings.CaptionText.TextFont.FamilyName : "");
@@ -1546,7 +1545,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblInnerColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblInnerColor.Location = new System.Drawing.Point(4, 66);
-			this.langRes1.SetLRSable(this.lblInnerColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblInnerColor, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblInnerColor.Name = "lblInnerColor";
 			this.lblInnerColor.Size = new System.Drawing.Size(64, 20);
 			this.lblInnerColor.TabIndex = 4;
@@ -1557,7 +1556,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblBorderColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblBorderColor.Location = new System.Drawing.Point(4, 68);
-			this.langRes1.SetLRSable(this.lblBorderColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblBorderColor, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblBorderColor.Name = "lblBorderColor";
 			this.lblBorderColor.Size = new System.Drawing.Size(64, 20);
 			this.lblBorderColor.TabIndex = 4;
@@ -1568,7 +1567,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblInnerStyle.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblInnerStyle.Location = new System.Drawing.Point(4, 44);
-			this.langRes1.SetLRSable(this.lblInnerStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblInnerStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblInnerStyle.Name = "lblInnerStyle";
 			this.lblInnerStyle.Size = new System.Drawing.Size(64, 20);
 			this.lblInnerStyle.TabIndex = 2;
@@ -1579,7 +1578,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblBorderStyle.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblBorderStyle.Location = new System.Drawing.Point(4, 44);
-			this.langRes1.SetLRSable(this.lblBorderStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblBorderStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblBorderStyle.Name = "lblBorderStyle";
 			this.lblBorderStyle.Size = new System.Drawing.Size(64, 20);
 			this.lblBorderStyle.TabIndex = 2;
@@ -1590,7 +1589,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblInnerWidth.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblInnerWidth.Location = new System.Drawing.Point(4, 20);
-			this.langRes1.SetLRSable(this.lblInnerWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblInnerWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblInnerWidth.Name = "lblInnerWidth";
 			this.lblInnerWidth.Size = new System.Drawing.Size(64, 20);
 			this.lblInnerWidth.TabIndex = 0;
@@ -1653,7 +1652,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblBorderWidth.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblBorderWidth.Location = new System.Drawing.Point(4, 20);
-			this.langRes1.SetLRSable(this.lblBorderWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblBorderWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblBorderWidth.Name = "lblBorderWidth";
 			this.lblBorderWidth.Size = new System.Drawing.Size(64, 20);
 			this.lblBorderWidth.TabIndex = 0;
@@ -1696,7 +1695,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkHeaderBold.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkHeaderBold.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkHeaderBold.Location = new System.Drawing.Point(3, 3);
-			this.langRes1.SetLRSable(this.chkHeaderBold, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkHeaderBold, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkHeaderBold.Name = "chkHeaderBold";
 			this.chkHeaderBold.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.chkHeaderBold.Size = new System.Drawing.Size(44, 16);
@@ -1710,7 +1709,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkHeaderItalic.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkHeaderItalic.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkHeaderItalic.Location = new System.Drawing.Point(81, 3);
-			this.langRes1.SetLRSable(this.chkHeaderItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkHeaderItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkHeaderItalic.Name = "chkHeaderItalic";
 			this.chkHeaderItalic.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.chkHeaderItalic.Size = new System.Drawing.Size(46, 16);
@@ -1724,7 +1723,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkContentBold.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkContentBold.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkContentBold.Location = new System.Drawing.Point(3, 3);
-			this.langRes1.SetLRSable(this.chkContentBold, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkContentBold, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkContentBold.Name = "chkContentBold";
 			this.chkContentBold.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.chkContentBold.Size = new System.Drawing.Size(44, 16);
@@ -1738,7 +1737,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkContentItalic.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkContentItalic.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkContentItalic.Location = new System.Drawing.Point(82, 3);
-			this.langRes1.SetLRSable(this.chkContentItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkContentItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkContentItalic.Name = "chkContentItalic";
 			this.chkContentItalic.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.chkContentItalic.Size = new System.Drawing.Size(46, 16);
@@ -1782,7 +1781,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblHeaderFont.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblHeaderFont.Location = new System.Drawing.Point(4, 44);
-			this.langRes1.SetLRSable(this.lblHeaderFont, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblHeaderFont, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblHeaderFont.Name = "lblHeaderFont";
 			this.lblHeaderFont.Size = new System.Drawing.Size(64, 20);
 			this.lblHeaderFont.TabIndex = 2;
@@ -1793,7 +1792,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblHeaderSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblHeaderSize.Location = new System.Drawing.Point(4, 68);
-			this.langRes1.SetLRSable(this.lblHeaderSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblHeaderSize, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblHeaderSize.Name = "lblHeaderSize";
 			this.lblHeaderSize.Size = new System.Drawing.Size(64, 20);
 			this.lblHeaderSize.TabIndex = 4;
@@ -1804,7 +1803,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblContentFont.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblContentFont.Location = new System.Drawing.Point(4, 44);
-			this.langRes1.SetLRSable(this.lblContentFont, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblContentFont, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblContentFont.Name = "lblContentFont";
 			this.lblContentFont.Size = new System.Drawing.Size(64, 20);
 			this.lblContentFont.TabIndex = 2;
@@ -1815,7 +1814,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblContentSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblContentSize.Location = new System.Drawing.Point(4, 68);
-			this.langRes1.SetLRSable(this.lblContentSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblContentSize, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblContentSize.Name = "lblContentSize";
 			this.lblContentSize.Size = new System.Drawing.Size(64, 20);
 			this.lblContentSize.TabIndex = 4;
@@ -1858,7 +1857,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblHeaderLocation.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblHeaderLocation.Location = new System.Drawing.Point(4, 20);
-			this.langRes1.SetLRSable(this.lblHeaderLocation, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblHeaderLocation, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblHeaderLocation.Name = "lblHeaderLocation";
 			this.lblHeaderLocation.Size = new System.Drawing.Size(64, 20);
 			this.lblHeaderLocation.TabIndex = 0;
@@ -1869,7 +1868,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblContentLocation.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblContentLocation.Location = new System.Drawing.Point(4, 20);
-			this.langRes1.SetLRSable(this.lblContentLocation, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblContentLocation, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblContentLocation.Name = "lblContentLocation";
 			this.lblContentLocation.Size = new System.Drawing.Size(64, 20);
 			this.lblContentLocation.TabIndex = 0;
@@ -1934,7 +1933,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblHeaderColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblHeaderColor.Location = new System.Drawing.Point(4, 92);
-			this.langRes1.SetLRSable(this.lblHeaderColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblHeaderColor, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblHeaderColor.Name = "lblHeaderColor";
 			this.lblHeaderColor.Size = new System.Drawing.Size(64, 20);
 			this.lblHeaderColor.TabIndex = 6;
@@ -1946,7 +1945,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.sudHeaderSpacing.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.sudHeaderSpacing.Location = new System.Drawing.Point(71, 116);
-			this.langRes1.SetLRSable(this.sudHeaderSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.sudHeaderSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.sudHeaderSpacing.Name = "sudHeaderSpacing";
 			this.sudHeaderSpacing.Size = new System.Drawing.Size(89, 21);
 			this.sudHeaderSpacing.TabIndex = 5;
@@ -1973,7 +1972,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblHeaderSpacing.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblHeaderSpacing.Location = new System.Drawing.Point(4, 116);
-			this.langRes1.SetLRSable(this.lblHeaderSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblHeaderSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblHeaderSpacing.Name = "lblHeaderSpacing";
 			this.lblHeaderSpacing.Size = new System.Drawing.Size(64, 20);
 			this.lblHeaderSpacing.TabIndex = 6;
@@ -1984,7 +1983,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblContentColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblContentColor.Location = new System.Drawing.Point(4, 92);
-			this.langRes1.SetLRSable(this.lblContentColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblContentColor, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblContentColor.Name = "lblContentColor";
 			this.lblContentColor.Size = new System.Drawing.Size(64, 20);
 			this.lblContentColor.TabIndex = 6;
@@ -1995,7 +1994,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblContentSpacing.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblContentSpacing.Location = new System.Drawing.Point(4, 116);
-			this.langRes1.SetLRSable(this.lblContentSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblContentSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblContentSpacing.Name = "lblContentSpacing";
 			this.lblContentSpacing.Size = new System.Drawing.Size(64, 20);
 			this.lblContentSpacing.TabIndex = 6;
@@ -2007,7 +2006,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.sudHeaderSize.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.sudHeaderSize.Location = new System.Drawing.Point(72, 68);
-			this.langRes1.SetLRSable(this.sudHeaderSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.sudHeaderSize, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.sudHeaderSize.Name = "sudHeaderSize";
 			this.sudHeaderSize.Size = new System.Drawing.Size(85, 21);
 			this.sudHeaderSize.TabIndex = 5;
@@ -2024,7 +2023,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.sudContentSize.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.sudContentSize.Location = new System.Drawing.Point(71, 68);
-			this.langRes1.SetLRSable(this.sudContentSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.sudContentSize, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.sudContentSize.Name = "sudContentSize";
 			this.sudContentSize.Size = new System.Drawing.Size(89, 21);
 			this.sudContentSize.TabIndex = 5;
@@ -2041,7 +2040,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.sudContentSpacing.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.sudContentSpacing.Location = new System.Drawing.Point(71, 116);
-			this.langRes1.SetLRSable(this.sudContentSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.sudContentSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.sudContentSpacing.Name = "sudContentSpacing";
 			this.sudContentSpacing.Size = new System.Drawing.Size(89, 21);
 			this.sudContentSpacing.TabIndex = 5;
@@ -2089,7 +2088,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.btnOK.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
 			this.btnOK.Location = new System.Drawing.Point(251, 610);
-			this.langRes1.SetLRSable(this.btnOK, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.btnOK, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new System.Drawing.Size(120, 28);
 			this.btnOK.TabIndex = 2;
@@ -2103,7 +2102,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.btnCancel.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnCancel.Location = new System.Drawing.Point(377, 610);
-			this.langRes1.SetLRSable(this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Size = new System.Drawing.Size(120, 28);
 			this.btnCancel.TabIndex = 3;
@@ -2124,7 +2123,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.grbTable.Controls.Add(this.flxTable);
 			this.grbTable.Controls.Add(this.btnImport);
 			this.grbTable.Location = new System.Drawing.Point(8, 12);
-			this.langRes1.SetLRSable(this.grbTable, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.grbTable, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.grbTable.Name = "grbTable";
 			this.grbTable.Size = new System.Drawing.Size(503, 288);
 			this.grbTable.TabIndex = 0;
@@ -2150,7 +2149,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.lblNoteText.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.lblNoteText.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblNoteText.Location = new System.Drawing.Point(8, 236);
-			this.langRes1.SetLRSable(this.lblNoteText, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblNoteText, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblNoteText.Name = "lblNoteText";
 			this.lblNoteText.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.lblNoteText.Size = new System.Drawing.Size(68, 20);
@@ -2176,7 +2175,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblCaptionText.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblCaptionText.Location = new System.Drawing.Point(8, 88);
-			this.langRes1.SetLRSable(this.lblCaptionText, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblCaptionText, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblCaptionText.Name = "lblCaptionText";
 			this.lblCaptionText.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.lblCaptionText.Size = new System.Drawing.Size(68, 20);
@@ -2198,7 +2197,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.tblUse.Controls.Add(this.chkUseHeader, 2, 0);
 			this.tblUse.Controls.Add(this.chkAutosizeText, 3, 0);
 			this.tblUse.Location = new System.Drawing.Point(8, 24);
-			this.langRes1.SetLRSable(this.tblUse, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.tblUse, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.tblUse.Name = "tblUse";
 			this.tblUse.RowCount = 1;
 			this.tblUse.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
@@ -2212,7 +2211,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkUseNote.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkUseNote.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkUseNote.Location = new System.Drawing.Point(125, 3);
-			this.langRes1.SetLRSable(this.chkUseNote, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkUseNote, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkUseNote.Name = "chkUseNote";
 			this.chkUseNote.Padding = new System.Windows.Forms.Padding(16, 0, 0, 0);
 			this.chkUseNote.Size = new System.Drawing.Size(65, 16);
@@ -2226,7 +2225,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkUseCaption.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkUseCaption.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkUseCaption.Location = new System.Drawing.Point(3, 3);
-			this.langRes1.SetLRSable(this.chkUseCaption, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkUseCaption, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkUseCaption.Name = "chkUseCaption";
 			this.chkUseCaption.Padding = new System.Windows.Forms.Padding(16, 0, 0, 0);
 			this.chkUseCaption.Size = new System.Drawing.Size(62, 16);
@@ -2240,7 +2239,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkUseHeader.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkUseHeader.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkUseHeader.Location = new System.Drawing.Point(247, 3);
-			this.langRes1.SetLRSable(this.chkUseHeader, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkUseHeader, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkUseHeader.Name = "chkUseHeader";
 			this.chkUseHeader.Padding = new System.Windows.Forms.Padding(16, 0, 0, 0);
 			this.chkUseHeader.Size = new System.Drawing.Size(77, 16);
@@ -2254,7 +2253,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkAutosizeText.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkAutosizeText.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkAutosizeText.Location = new System.Drawing.Point(369, 3);
-			this.langRes1.SetLRSable(this.chkAutosizeText, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkAutosizeText, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkAutosizeText.Name = "chkAutosizeText";
 			this.chkAutosizeText.Padding = new System.Windows.Forms.Padding(16, 0, 0, 0);
 			this.chkAutosizeText.Size = new System.Drawing.Size(85, 16);
@@ -2278,7 +2277,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.tblColsRows.Controls.Add(this.nudColumns, 1, 0);
 			this.tblColsRows.Controls.Add(this.nudRows, 3, 0);
 			this.tblColsRows.Location = new System.Drawing.Point(8, 52);
-			this.langRes1.SetLRSable(this.tblColsRows, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.tblColsRows, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.tblColsRows.Name = "tblColsRows";
 			this.tblColsRows.RowCount = 1;
 			this.tblColsRows.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
@@ -2292,7 +2291,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.lblColumns.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblColumns.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.lblColumns.Location = new System.Drawing.Point(3, 3);
-			this.langRes1.SetLRSable(this.lblColumns, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblColumns, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblColumns.Name = "lblColumns";
 			this.lblColumns.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.lblColumns.Size = new System.Drawing.Size(78, 16);
@@ -2306,7 +2305,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.lblRows.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblRows.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.lblRows.Location = new System.Drawing.Point(254, 3);
-			this.langRes1.SetLRSable(this.lblRows, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblRows, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblRows.Name = "lblRows";
 			this.lblRows.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.lblRows.Size = new System.Drawing.Size(63, 16);
@@ -2318,7 +2317,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.nudColumns.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.nudColumns.Location = new System.Drawing.Point(87, 3);
-			this.langRes1.SetLRSable(this.nudColumns, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.nudColumns, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.nudColumns.Name = "nudColumns";
 			this.nudColumns.Size = new System.Drawing.Size(161, 21);
 			this.nudColumns.TabIndex = 1;
@@ -2329,7 +2328,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.nudRows.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.nudRows.Location = new System.Drawing.Point(323, 3);
-			this.langRes1.SetLRSable(this.nudRows, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.nudRows, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.nudRows.Name = "nudRows";
 			this.nudRows.Size = new System.Drawing.Size(162, 21);
 			this.nudRows.TabIndex = 3;
@@ -2342,7 +2341,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.btnImport.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.btnImport.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
 			this.btnImport.Location = new System.Drawing.Point(358, 260);
-			this.langRes1.SetLRSable(this.btnImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.btnImport, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.btnImport.Name = "btnImport";
 			this.btnImport.Size = new System.Drawing.Size(128, 24);
 			this.btnImport.TabIndex = 7;
@@ -2364,7 +2363,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.tblStyles.Controls.Add(this.grbBorderSettings, 1, 1);
 			this.tblStyles.Controls.Add(this.grbCaptionSettings, 0, 0);
 			this.tblStyles.Location = new System.Drawing.Point(6, 300);
-			this.langRes1.SetLRSable(this.tblStyles, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.tblStyles, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.tblStyles.Name = "tblStyles";
 			this.tblStyles.RowCount = 2;
 			this.tblStyles.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 172F));
@@ -2382,7 +2381,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.grbInnerSettings.Controls.Add(this.lblInnerStyle);
 			this.grbInnerSettings.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.grbInnerSettings.Location = new System.Drawing.Point(341, 151);
-			this.langRes1.SetLRSable(this.grbInnerSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.grbInnerSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.grbInnerSettings.Name = "grbInnerSettings";
 			this.grbInnerSettings.Size = new System.Drawing.Size(164, 122);
 			this.grbInnerSettings.TabIndex = 5;
@@ -2397,7 +2396,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.peInnerWidth.ForeColor = System.Drawing.Color.Black;
 			this.peInnerWidth.IsControlInvalid = false;
 			this.peInnerWidth.Location = new System.Drawing.Point(72, 20);
-			this.langRes1.SetLRSable(this.peInnerWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.peInnerWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.peInnerWidth.MultiLine = false;
 			this.peInnerWidth.Name = "peInnerWidth";
 			this.peInnerWidth.ReadOnly = false;
@@ -2420,7 +2419,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.grbHeaderSettings.Controls.Add(this.sudHeaderSize);
 			this.grbHeaderSettings.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.grbHeaderSettings.Location = new System.Drawing.Point(172, 3);
-			this.langRes1.SetLRSable(this.grbHeaderSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.grbHeaderSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.grbHeaderSettings.Name = "grbHeaderSettings";
 			this.grbHeaderSettings.Size = new System.Drawing.Size(163, 142);
 			this.grbHeaderSettings.TabIndex = 1;
@@ -2436,7 +2435,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.tblHeader.Controls.Add(this.chkHeaderItalic, 1, 0);
 			this.tblHeader.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.tblHeader.Location = new System.Drawing.Point(3, 115);
-			this.langRes1.SetLRSable(this.tblHeader, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.tblHeader, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.tblHeader.Name = "tblHeader";
 			this.tblHeader.RowCount = 1;
 			this.tblHeader.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
@@ -2459,7 +2458,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.grbContentSettings.Controls.Add(this.sudContentSpacing);
 			this.grbContentSettings.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.grbContentSettings.Location = new System.Drawing.Point(341, 3);
-			this.langRes1.SetLRSable(this.grbContentSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.grbContentSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.grbContentSettings.Name = "grbContentSettings";
 			this.grbContentSettings.Size = new System.Drawing.Size(164, 142);
 			this.grbContentSettings.TabIndex = 2;
@@ -2475,7 +2474,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.tblContent.Controls.Add(this.chkContentItalic, 1, 0);
 			this.tblContent.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.tblContent.Location = new System.Drawing.Point(3, 115);
-			this.langRes1.SetLRSable(this.tblContent, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.tblContent, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.tblContent.Name = "tblContent";
 			this.tblContent.RowCount = 1;
 			this.tblContent.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
@@ -2494,7 +2493,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.grbNoteSettings.Controls.Add(this.lblNoteFont);
 			this.grbNoteSettings.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.grbNoteSettings.Location = new System.Drawing.Point(3, 151);
-			this.langRes1.SetLRSable(this.grbNoteSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.grbNoteSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.grbNoteSettings.Name = "grbNoteSettings";
 			this.grbNoteSettings.Size = new System.Drawing.Size(163, 122);
 			this.grbNoteSettings.TabIndex = 3;
@@ -2506,7 +2505,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.sudNoteSize.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.sudNoteSize.Location = new System.Drawing.Point(72, 44);
-			this.langRes1.SetLRSable(this.sudNoteSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.sudNoteSize, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.sudNoteSize.Name = "sudNoteSize";
 			this.sudNoteSize.Size = new System.Drawing.Size(87, 21);
 			this.sudNoteSize.TabIndex = 3;
@@ -2552,7 +2551,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.tblNote.Controls.Add(this.chkNoteItalic, 1, 0);
 			this.tblNote.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.tblNote.Location = new System.Drawing.Point(3, 95);
-			this.langRes1.SetLRSable(this.tblNote, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.tblNote, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.tblNote.Name = "tblNote";
 			this.tblNote.RowCount = 1;
 			this.tblNote.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
@@ -2566,7 +2565,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkNoteBold.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkNoteBold.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkNoteBold.Location = new System.Drawing.Point(3, 3);
-			this.langRes1.SetLRSable(this.chkNoteBold, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkNoteBold, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkNoteBold.Name = "chkNoteBold";
 			this.chkNoteBold.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.chkNoteBold.Size = new System.Drawing.Size(44, 16);
@@ -2579,7 +2578,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkNoteItalic.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkNoteItalic.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkNoteItalic.Location = new System.Drawing.Point(81, 3);
-			this.langRes1.SetLRSable(this.chkNoteItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkNoteItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkNoteItalic.Name = "chkNoteItalic";
 			this.chkNoteItalic.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.chkNoteItalic.Size = new System.Drawing.Size(46, 16);
@@ -2605,7 +2604,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblNoteColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblNoteColor.Location = new System.Drawing.Point(4, 68);
-			this.langRes1.SetLRSable(this.lblNoteColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblNoteColor, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblNoteColor.Name = "lblNoteColor";
 			this.lblNoteColor.Size = new System.Drawing.Size(64, 20);
 			this.lblNoteColor.TabIndex = 4;
@@ -2616,7 +2615,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblNoteSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblNoteSize.Location = new System.Drawing.Point(4, 44);
-			this.langRes1.SetLRSable(this.lblNoteSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblNoteSize, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblNoteSize.Name = "lblNoteSize";
 			this.lblNoteSize.Size = new System.Drawing.Size(64, 20);
 			this.lblNoteSize.TabIndex = 2;
@@ -2627,7 +2626,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblNoteFont.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblNoteFont.Location = new System.Drawing.Point(4, 20);
-			this.langRes1.SetLRSable(this.lblNoteFont, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblNoteFont, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblNoteFont.Name = "lblNoteFont";
 			this.lblNoteFont.Size = new System.Drawing.Size(64, 20);
 			this.lblNoteFont.TabIndex = 0;
@@ -2644,7 +2643,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.grbBorderSettings.Controls.Add(this.lblBorderWidth);
 			this.grbBorderSettings.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.grbBorderSettings.Location = new System.Drawing.Point(172, 151);
-			this.langRes1.SetLRSable(this.grbBorderSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.grbBorderSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.grbBorderSettings.Name = "grbBorderSettings";
 			this.grbBorderSettings.Size = new System.Drawing.Size(163, 122);
 			this.grbBorderSettings.TabIndex = 4;
@@ -2659,7 +2658,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.peBorderWidth.ForeColor = System.Drawing.Color.Black;
 			this.peBorderWidth.IsControlInvalid = false;
 			this.peBorderWidth.Location = new System.Drawing.Point(72, 20);
-			this.langRes1.SetLRSable(this.peBorderWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.None);
+			this.langRes1.SetLRSable(this.peBorderWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
 			this.peBorderWidth.MultiLine = false;
 			this.peBorderWidth.Name = "peBorderWidth";
 			this.peBorderWidth.ReadOnly = false;
@@ -2678,7 +2677,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.grbCaptionSettings.Controls.Add(this.sudCaptionSize);
 			this.grbCaptionSettings.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.grbCaptionSettings.Location = new System.Drawing.Point(3, 3);
-			this.langRes1.SetLRSable(this.grbCaptionSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.grbCaptionSettings, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.grbCaptionSettings.Name = "grbCaptionSettings";
 			this.grbCaptionSettings.Size = new System.Drawing.Size(163, 142);
 			this.grbCaptionSettings.TabIndex = 0;
@@ -2694,7 +2693,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.tblCaption.Controls.Add(this.chkCaptionItalic, 1, 0);
 			this.tblCaption.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.tblCaption.Location = new System.Drawing.Point(3, 115);
-			this.langRes1.SetLRSable(this.tblCaption, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.tblCaption, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.tblCaption.Name = "tblCaption";
 			this.tblCaption.RowCount = 1;
 			this.tblCaption.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
@@ -2708,7 +2707,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkCaptionBold.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkCaptionBold.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkCaptionBold.Location = new System.Drawing.Point(3, 3);
-			this.langRes1.SetLRSable(this.chkCaptionBold, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkCaptionBold, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkCaptionBold.Name = "chkCaptionBold";
 			this.chkCaptionBold.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.chkCaptionBold.Size = new System.Drawing.Size(44, 16);
@@ -2721,7 +2720,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.chkCaptionItalic.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.chkCaptionItalic.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chkCaptionItalic.Location = new System.Drawing.Point(81, 3);
-			this.langRes1.SetLRSable(this.chkCaptionItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.chkCaptionItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.chkCaptionItalic.Name = "chkCaptionItalic";
 			this.chkCaptionItalic.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);
 			this.chkCaptionItalic.Size = new System.Drawing.Size(46, 16);
@@ -2732,7 +2731,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblCaptionFont.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblCaptionFont.Location = new System.Drawing.Point(4, 20);
-			this.langRes1.SetLRSable(this.lblCaptionFont, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblCaptionFont, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblCaptionFont.Name = "lblCaptionFont";
 			this.lblCaptionFont.Size = new System.Drawing.Size(64, 20);
 			this.lblCaptionFont.TabIndex = 0;
@@ -2743,7 +2742,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblCaptionSize.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblCaptionSize.Location = new System.Drawing.Point(4, 44);
-			this.langRes1.SetLRSable(this.lblCaptionSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblCaptionSize, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblCaptionSize.Name = "lblCaptionSize";
 			this.lblCaptionSize.Size = new System.Drawing.Size(64, 20);
 			this.lblCaptionSize.TabIndex = 2;
@@ -2754,7 +2753,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			this.lblCaptionColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.lblCaptionColor.Location = new System.Drawing.Point(4, 68);
-			this.langRes1.SetLRSable(this.lblCaptionColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.lblCaptionColor, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.lblCaptionColor.Name = "lblCaptionColor";
 			this.lblCaptionColor.Size = new System.Drawing.Size(64, 20);
 			this.lblCaptionColor.TabIndex = 4;
@@ -2807,7 +2806,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.sudCaptionSize.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.sudCaptionSize.Location = new System.Drawing.Point(72, 44);
-			this.langRes1.SetLRSable(this.sudCaptionSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.sudCaptionSize, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.sudCaptionSize.Name = "sudCaptionSize";
 			this.sudCaptionSize.Size = new System.Drawing.Size(84, 21);
 			this.sudCaptionSize.TabIndex = 3;
@@ -2820,7 +2819,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// 
 			// helpProvider1
 			// 
-			this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			// 
 			// langRes1
 			// 
@@ -2842,7 +2841,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.helpProvider1.SetHelpKeyword(this, "2DEnt_Table.htm");
 			this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
 			this.helpProvider1.SetHelpString(this, "2DEnt_Table.htm");
-			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Both);
+			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfAndChildren);
 			this.Name = "InsertTableForm";
 			this.helpProvider1.SetShowHelp(this, true);
 			this.ShowIcon = false;

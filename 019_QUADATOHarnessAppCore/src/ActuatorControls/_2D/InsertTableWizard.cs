@@ -207,7 +207,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.wizImportTable.HelpButtonVisible = false;
 			this.wizImportTable.LicenseKey = "<DOTNETBAR_LICENSE_KEY>";
 			this.wizImportTable.Location = new System.Drawing.Point(0, 0);
-			this.langRes1.SetLRSable(this.wizImportTable, Common.LrsSystem.LRSOption.Optional);
+			this.langRes1.SetLRSable(this.wizImportTable, Common.LrsSystem.LRSOption.Translate);
 			this.wizImportTable.Name = "wizImportTable";
 			this.wizImportTable.Size = new System.Drawing.Size(528, 448);
 			this.wizImportTable.TabIndex = 0;
@@ -222,7 +222,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.wzpBrowse.Controls.Add(this.fchSourceFile);
 			this.wzpBrowse.Controls.Add(this.lblSourceFile);
 			this.wzpBrowse.Location = new System.Drawing.Point(7, 72);
-			this.langRes1.SetLRSable(this.wzpBrowse, Common.LrsSystem.LRSOption.Optional);
+			this.langRes1.SetLRSable(this.wzpBrowse, Common.LrsSystem.LRSOption.Translate);
 			this.wzpBrowse.Name = "wzpBrowse";
 			this.wzpBrowse.PageDescription = "Select source file for importing data to table";
 			this.wzpBrowse.PageHeaderImage = ((System.Drawing.Image)(resources.GetObject("wzpBrowse.PageHeaderImage")));
@@ -242,7 +242,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.fchSourceFile.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
 			this.fchSourceFile.InitialPath = "";
 			this.fchSourceFile.Location = new System.Drawing.Point(12, 32);
-			this.langRes1.SetLRSable(this.fchSourceFile, Common.LrsSystem.LRSOption.Required);
+			this.langRes1.SetLRSable(this.fchSourceFile, Common.LrsSystem.LRSOption.Translate);
 			this.fchSourceFile.Name = "fchSourceFile";
 			this.fchSourceFile.Path = "";
 			this.fchSourceFile.ReadOnly = false;
@@ -252,7 +252,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// lblSourceFile
 			this.lblSourceFile.AutoSize = true;
 			this.lblSourceFile.Location = new System.Drawing.Point(8, 8);
-			this.langRes1.SetLRSable(this.lblSourceFile, Common.LrsSystem.LRSOption.Optional);
+			this.langRes1.SetLRSable(this.lblSourceFile, Common.LrsSystem.LRSOption.Translate);
 			this.lblSourceFile.Name = "lblSourceFile";
 			this.lblSourceFile.Size = new System.Drawing.Size(61, 13);
 			this.lblSourceFile.TabIndex = 0;
@@ -261,7 +261,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.wzpValidData.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 			this.wzpValidData.Controls.Add(this.iftDataSelection);
 			this.wzpValidData.Location = new System.Drawing.Point(7, 72);
-			this.langRes1.SetLRSable(this.wzpValidData, Common.LrsSystem.LRSOption.Optional);
+			this.langRes1.SetLRSable(this.wzpValidData, Common.LrsSystem.LRSOption.Translate);
 			this.wzpValidData.Name = "wzpValidData";
 			this.wzpValidData.PageDescription = "Choose a supparator and valid data of the selected file";
 			this.wzpValidData.PageHeaderImage = ((System.Drawing.Image)(resources.GetObject("wzpValidData.PageHeaderImage")));
@@ -276,7 +276,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.iftDataSelection.BackColor = System.Drawing.SystemColors.Control;
 			this.iftDataSelection.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
 			this.iftDataSelection.Location = new System.Drawing.Point(0, 0);
-			this.langRes1.SetLRSable(this.iftDataSelection, Common.LrsSystem.LRSOption.Required);
+			this.langRes1.SetLRSable(this.iftDataSelection, Common.LrsSystem.LRSOption.Translate);
 			this.iftDataSelection.Name = "iftDataSelection";
 			this.iftDataSelection.Size = new System.Drawing.Size(514, 318);
 			this.iftDataSelection.TabIndex = 0;
@@ -290,7 +290,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(528, 448);
 			this.Controls.Add(this.wizImportTable);
-			this.langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.Optional);
+			this.langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.Translate);
 			this.MaximizeBox = false;
 			this.Name = "InsertTableWizard";
 			this.ShowIcon = false;

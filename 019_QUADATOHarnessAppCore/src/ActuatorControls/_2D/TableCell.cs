@@ -1,6 +1,5 @@
 using QUADATO.Harness.AppCore.ActuatorControls._2D;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Input;
 using QUADATO.Harness.Primitives.Browsers;
 using QUADATO.Harness.Primitives.Utils;
 

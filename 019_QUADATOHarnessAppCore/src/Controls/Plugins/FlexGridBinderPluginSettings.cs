@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using C1.Win.C1FlexGrid;
-using QUADATO.Harness.Primitives.Extensions;
 using QUADATO.Harness.Primitives.Grids.FlexGrid.Binders;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Interfaces;

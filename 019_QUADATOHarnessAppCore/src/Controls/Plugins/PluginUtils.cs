@@ -10,7 +10,6 @@ using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.AppCore.Exceptions;
 
 namespace QUADATO.Harness.AppCore.Controls.Plugins
 {

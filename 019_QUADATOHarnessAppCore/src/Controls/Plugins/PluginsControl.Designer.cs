@@ -42,7 +42,7 @@ namespace QUADATO.Harness.AppCore.Controls.Plugins
             this.btnAddPlugin.Image = QUADATO.Harness.AppCore.Properties.Resources._16_Add;
             this.btnAddPlugin.IsControlInvalid = false;
             this.btnAddPlugin.Location = new System.Drawing.Point(0, 422);
-            this.langRes1.SetLRSable(this.btnAddPlugin, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnAddPlugin, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnAddPlugin.Name = "btnAddPlugin";
             this.btnAddPlugin.Size = new System.Drawing.Size(130, 23);
             this.btnAddPlugin.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -58,7 +58,7 @@ namespace QUADATO.Harness.AppCore.Controls.Plugins
             this.btnRemovePlugin.Image = QUADATO.Harness.AppCore.Properties.Resources._16_Delete;
             this.btnRemovePlugin.IsControlInvalid = false;
             this.btnRemovePlugin.Location = new System.Drawing.Point(136, 422);
-            this.langRes1.SetLRSable(this.btnRemovePlugin, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnRemovePlugin, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnRemovePlugin.Name = "btnRemovePlugin";
             this.btnRemovePlugin.Size = new System.Drawing.Size(130, 23);
             this.btnRemovePlugin.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -80,7 +80,7 @@ namespace QUADATO.Harness.AppCore.Controls.Plugins
             this.gridPlugins.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.gridPlugins.IsControlInvalid = false;
             this.gridPlugins.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.gridPlugins, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.gridPlugins, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.gridPlugins.Name = "gridPlugins";
             this.gridPlugins.Rows.DefaultSize = 18;
             this.gridPlugins.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.ListBox;
@@ -96,7 +96,7 @@ namespace QUADATO.Harness.AppCore.Controls.Plugins
             this.lblRestart.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblRestart.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.lblRestart.Location = new System.Drawing.Point(0, 389);
-            this.langRes1.SetLRSable(this.lblRestart, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblRestart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblRestart.Name = "lblRestart";
             this.lblRestart.Size = new System.Drawing.Size(272, 23);
             this.lblRestart.TabIndex = 0;
@@ -109,7 +109,7 @@ namespace QUADATO.Harness.AppCore.Controls.Plugins
             this.Controls.Add(this.gridPlugins);
             this.Controls.Add(this.btnAddPlugin);
             this.Controls.Add(this.btnRemovePlugin);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "PluginsControl";
             this.Size = new System.Drawing.Size(272, 450);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

@@ -5,10 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
-using QUADATO.Harness.AppCore.Exceptions;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Extensions.PropertyGrid;
 using QUADATO.Harness.Common.Interfaces.Plugins;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Common.LrsSystem;

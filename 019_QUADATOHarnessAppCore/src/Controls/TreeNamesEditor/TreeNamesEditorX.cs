@@ -7,7 +7,7 @@ namespace QUADATO.Harness.AppCore.Controls.TreeNamesEditor
     /// </summary>
     public class TreeNamesEditorWorkspace : TreeNamesEditorX
     {
-        public override UVPEnvironment Environment { get { return UVPEnvironment.Workspace3D; } }
+        public override UVPEnvironment Environment { get { return UVPEnvironment.Workdesk; } }
     }
 
     public class TreeNamesEditorWorkdesk : TreeNamesEditorX
@@ -25,6 +25,6 @@ namespace QUADATO.Harness.AppCore.Controls.TreeNamesEditor
         /// <summary>
         /// The cable drawing editor reports CableChanging.
         /// </summary>
-        public override UVPEnvironment Environment { get { return UVPEnvironment.CableChanging; } }
+        public override UVPEnvironment Environment { get { return UVPEnvironment.CableDrawing; } }
     }
 }

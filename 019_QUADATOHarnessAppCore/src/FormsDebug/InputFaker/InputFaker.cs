@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.IoC;
-using QUADATO.Harness.Input;
-using QUADATO.Harness.Input.Fakes;
 
 namespace QUADATO.Harness.AppCore.FormsDebug.InputFaker
 {

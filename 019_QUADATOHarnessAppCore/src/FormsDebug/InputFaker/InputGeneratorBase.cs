@@ -1,4 +1,3 @@
-using QUADATO.Harness.Input;
 using QUADATO.Harness.MathLib.Utils;
 
 namespace QUADATO.Harness.AppCore.FormsDebug.InputFaker

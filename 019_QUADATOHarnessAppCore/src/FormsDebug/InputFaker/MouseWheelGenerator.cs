@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using QUADATO.Harness.Input;
 
 namespace QUADATO.Harness.AppCore.FormsDebug.InputFaker
 {

@@ -13,7 +13,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Subfiles;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 
 #endregion

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using static System.Windows.Forms.Control;
-using QUADATO.Harness.PlatformCore.Resources;
 using QUADATO.Harness.MathLib.Styling;
 using System.Windows.Forms.VisualStyles;
 

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 using static System.Windows.Forms.Control;
-using QUADATO.Harness.PlatformCore.Resources;
 using QUADATO.Harness.MathLib.Styling;
 using System.Windows.Forms.VisualStyles;
 

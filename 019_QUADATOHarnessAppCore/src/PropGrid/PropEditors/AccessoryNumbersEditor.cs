@@ -14,7 +14,6 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Primitives.Grids;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.Primitives.Grids.FlexGrid.Binders;
-using QUADATO.Harness.Primitives.Grids.Styles;
 
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 {

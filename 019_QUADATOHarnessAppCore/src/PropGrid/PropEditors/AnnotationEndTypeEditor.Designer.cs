@@ -51,7 +51,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.cmbEndType.FormattingEnabled = true;
             this.cmbEndType.ItemHeight = 14;
             this.cmbEndType.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.cmbEndType, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyText);
+            this.langRes1.SetLRSable(this.cmbEndType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cmbEndType.Name = "cmbEndType";
             this.cmbEndType.Size = new System.Drawing.Size(116, 20);
             this.cmbEndType.Style = DevComponents.DotNetBar.eDotNetBarStyle.VS2005;
@@ -64,14 +64,14 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.peEndSize.ForeColor = System.Drawing.Color.Black;
             this.peEndSize.Location = new System.Drawing.Point(0, 24);
-            this.langRes1.SetLRSable(this.peEndSize, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyText);
+            this.langRes1.SetLRSable(this.peEndSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.peEndSize.MultiLine = false;
             this.peEndSize.Name = "peEndSize";
             this.peEndSize.ReadOnly = false;
             this.peEndSize.Size = new System.Drawing.Size(116, 20);
             this.peEndSize.TabIndex = 6;
             this.peEndSize.Tag = "@nolrs";
-            this.peEndSize.Type = QUADATO.Harness.Common.UNIT_CLASS.eLENGTH;
+            this.peEndSize.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
             this.peEndSize.ValueChanged += new System.EventHandler(this.peEndSize_ValueChanged);
             // 
             // AnnotationEndTypeEditor
@@ -80,7 +80,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.peEndSize);
             this.Controls.Add(this.cmbEndType);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.ParentOnly);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
             this.Name = "AnnotationEndTypeEditor";
             this.Size = new System.Drawing.Size(117, 45);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

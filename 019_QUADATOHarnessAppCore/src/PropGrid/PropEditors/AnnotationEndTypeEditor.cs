@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Forms;
 
-using QUADATO.Harness.Annotations;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Misc;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Primitives.Editors.PropertyEditors;
@@ -78,7 +76,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 				}
 				cmbEndType.SelectedIndex = sameEndType ? selectedIndex : -1;
 
-				pdef = new PropDef(UNIT_CLASS.eLENGTH, "EndSize", PROP_TYPE.VALUE);
+				pdef = new PropDef(UNIT_CLASS.LENGTH, "EndSize", PROP_TYPE.DOUBLE);
 				// When sizes differ, no annotation's value holder is loaded into the field.
 				peEndSize.Property = sameEndSize ? new Property(pdef, acfgFirst.EndSizeVH) : new Property(pdef, true);
 			}

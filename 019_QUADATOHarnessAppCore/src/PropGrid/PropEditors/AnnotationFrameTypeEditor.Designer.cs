@@ -50,7 +50,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkVisible.FocusCuesEnabled = false;
             this.chkVisible.IsControlInvalid = false;
             this.chkVisible.Location = new System.Drawing.Point(0, 24);
-            this.langRes1.SetLRSable(this.chkVisible, QUADATO.Harness.Common.LrsSystem.LRSOption.ParentOnly);
+            this.langRes1.SetLRSable(this.chkVisible, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
             this.chkVisible.Name = "chkVisible";
             this.chkVisible.Size = new System.Drawing.Size(114, 21);
             this.chkVisible.Style = DevComponents.DotNetBar.eDotNetBarStyle.VS2005;
@@ -68,7 +68,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.cmbFrameType.FormattingEnabled = true;
             this.cmbFrameType.ItemHeight = 14;
             this.cmbFrameType.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.cmbFrameType, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyText);
+            this.langRes1.SetLRSable(this.cmbFrameType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cmbFrameType.Name = "cmbFrameType";
             this.cmbFrameType.Size = new System.Drawing.Size(116, 20);
             this.cmbFrameType.Style = DevComponents.DotNetBar.eDotNetBarStyle.VS2005;
@@ -81,7 +81,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.cmbFrameType);
             this.Controls.Add(this.chkVisible);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.ParentOnly);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.SelfOnly);
             this.Name = "AnnotationFrameTypeEditor";
             this.Size = new System.Drawing.Size(117, 49);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

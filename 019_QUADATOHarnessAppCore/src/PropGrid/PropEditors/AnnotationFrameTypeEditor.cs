@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Forms;
 
-using QUADATO.Harness.Annotations;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Misc;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 

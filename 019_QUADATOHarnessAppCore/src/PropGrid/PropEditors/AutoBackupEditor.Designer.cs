@@ -34,7 +34,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.peAutoBckPeriod.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.peAutoBckPeriod.ForeColor = System.Drawing.Color.Black;
             this.peAutoBckPeriod.Location = new System.Drawing.Point(12, 60);
-            this.langRes1.SetLRSable(this.peAutoBckPeriod, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.peAutoBckPeriod, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.peAutoBckPeriod.Name = "peAutoBckPeriod";
             this.peAutoBckPeriod.ReadOnly = false;
             this.peAutoBckPeriod.Size = new System.Drawing.Size(213, 20);
@@ -49,7 +49,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.rdbAdvanced.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rdbAdvanced.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rdbAdvanced.Location = new System.Drawing.Point(0, 40);
-            this.langRes1.SetLRSable(this.rdbAdvanced, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.rdbAdvanced, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rdbAdvanced.Name = "rdbAdvanced";
             this.rdbAdvanced.Size = new System.Drawing.Size(190, 15);
             this.rdbAdvanced.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -67,7 +67,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.rdbNone.CheckState = System.Windows.Forms.CheckState.Checked;
             this.rdbNone.CheckValue = "Y";
             this.rdbNone.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.rdbNone, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.rdbNone, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rdbNone.Name = "rdbNone";
             this.rdbNone.Size = new System.Drawing.Size(49, 15);
             this.rdbNone.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -82,7 +82,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.rdbSimple.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rdbSimple.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rdbSimple.Location = new System.Drawing.Point(0, 20);
-            this.langRes1.SetLRSable(this.rdbSimple, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.rdbSimple, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rdbSimple.Name = "rdbSimple";
             this.rdbSimple.Size = new System.Drawing.Size(84, 15);
             this.rdbSimple.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -104,7 +104,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.Controls.Add(this.rdbAdvanced);
             this.Controls.Add(this.rdbNone);
             this.Controls.Add(this.rdbSimple);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "AutoBackupEditor";
             this.Size = new System.Drawing.Size(241, 88);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         public BackgroundEditor()
         {
             InitializeComponent();
-            pt2CustomSize.SetupUnitClass(Common.UNIT_CLASS.SheetSize);
+            pt2CustomSize.SetupUnitClass(Common.UNIT_CLASS.LENGTH);
             pt2CustomSize.ValueChanged += new System.EventHandler(pt2CustomSize_ValueChanged);
         }
 

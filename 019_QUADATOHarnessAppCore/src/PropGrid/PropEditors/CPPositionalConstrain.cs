@@ -9,13 +9,11 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Common;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 using QUADATO.Harness.Actuator.Commands.Designer.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.Core.Tracing;
 
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 {

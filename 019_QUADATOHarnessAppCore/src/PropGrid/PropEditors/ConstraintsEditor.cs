@@ -14,7 +14,6 @@ using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
-using QUADATO.Harness.ProjectCore.Tables.CrossSection;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 
 // ReSharper disable once CheckNamespace

@@ -42,7 +42,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
             this.rdbVertical.AutoSize = true;
             this.rdbVertical.Location = new System.Drawing.Point(12, 36);
-            this.langRes1.SetLRSable(this.rdbVertical, QUADATO.Harness.Common.LrsSystem.LRSOption.Auto);
+            this.langRes1.SetLRSable(this.rdbVertical, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.rdbVertical.Name = "rdbVertical";
             this.rdbVertical.Size = new System.Drawing.Size(60, 17);
             this.rdbVertical.TabIndex = 2;
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
             this.rdbHorizontal.AutoSize = true;
             this.rdbHorizontal.Location = new System.Drawing.Point(12, 20);
-            this.langRes1.SetLRSable(this.rdbHorizontal, QUADATO.Harness.Common.LrsSystem.LRSOption.Auto);
+            this.langRes1.SetLRSable(this.rdbHorizontal, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.rdbHorizontal.Name = "rdbHorizontal";
             this.rdbHorizontal.Size = new System.Drawing.Size(72, 17);
             this.rdbHorizontal.TabIndex = 1;
@@ -70,7 +70,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
             this.rdbAligned.AutoSize = true;
             this.rdbAligned.Location = new System.Drawing.Point(12, 4);
-            this.langRes1.SetLRSable(this.rdbAligned, QUADATO.Harness.Common.LrsSystem.LRSOption.Auto);
+            this.langRes1.SetLRSable(this.rdbAligned, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.rdbAligned.Name = "rdbAligned";
             this.rdbAligned.Size = new System.Drawing.Size(60, 17);
             this.rdbAligned.TabIndex = 0;
@@ -91,7 +91,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.Controls.Add(this.rdbVertical);
             this.Controls.Add(this.rdbHorizontal);
             this.Controls.Add(this.rdbAligned);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Auto);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.Name = "DimensionTypeEditor";
             this.Size = new System.Drawing.Size(101, 58);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

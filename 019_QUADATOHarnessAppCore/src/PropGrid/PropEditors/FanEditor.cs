@@ -73,7 +73,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 var align = fp.FanSupp.VAlign;
                 // When a point has no stored offset, it shows 0 in the default short-distance
                 // unit.
-                var AlignOffset = fp.FanSupp.VAlignOffset ?? new ValueHolder(0d, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.VAL_LIN_DIST_SHORT));
+                var AlignOffset = fp.FanSupp.VAlignOffset ?? new ValueHolder(0d, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
                 // These four are first disabled and then re-enabled further down from the loaded
                 // check states.
                 lbVAlign.Enabled = lbVAlignOffset.Enabled = cmbVAlignType.Enabled = AlignOffsetText.Enabled = false;
@@ -115,15 +115,15 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 rdbFanOut.Checked = allFanIn ? !FanSupp.FanInMode : false;
                 SetControls();
 
-                var p = new PropDef(UNIT_CLASS.VAL_LIN_DIST, "WireSpan", PROP_TYPE.PI_TECH_PROPERTY);
+                var p = new PropDef(UNIT_CLASS.LENGTH, "WireSpan", PROP_TYPE.DATA);
                 // Property(p, true) builds an empty value, which marks a field that differs across
                 // the selection. PrepareCommand turns an empty string into null for that field.
                 peWireSpan.Property = sameWireSpans ? new Property(p, FanSupp.SpanVH) : new Property(p, true);
                 
-                p = new PropDef(UNIT_CLASS.VAL_LIN_DIST, "WireSpacing",PROP_TYPE.PI_TECH_PROPERTY);
+                p = new PropDef(UNIT_CLASS.LENGTH, "WireSpacing",PROP_TYPE.DATA);
                 peWireSpacing.Property = sameWireSpacing ? new Property(p, FanSupp.SpacingVH) : new Property(p, true);
                
-                p = new PropDef(UNIT_CLASS.VAL_LIN_DIST, "WireDirection", PROP_TYPE.PI_TECH_PROPERTY);
+                p = new PropDef(UNIT_CLASS.LENGTH, "WireDirection", PROP_TYPE.DATA);
                 peDirection.Property = sameDirection ? new Property(p, FanSupp.DirectionVH) : new Property(p, true);
                 
                 var sId = -1;
@@ -156,7 +156,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 } 
                 cmbInnerNoteType.SelectedIndex = sameInnerNoteType ? sId : -1;
               
-                p = new PropDef(UNIT_CLASS.STRING, "PlaceHolder", PROP_TYPE.PI_TECH_PROPERTY);
+                p = new PropDef(UNIT_CLASS.STRING, "PlaceHolder", PROP_TYPE.DATA);
                 tbInnerNotePrefix.Property = sameInnerNotePrefix ? new Property(p, new ValueHolder(FanSupp.InnerNotePrefix)) : new Property(p, true);
 
                 chkUnits.CheckState = sameShowUnits ? (FanSupp.ShowUnits ? CheckState.Checked : CheckState.Unchecked) : CheckState.Indeterminate;
@@ -166,7 +166,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 // Indeterminate, so the command gets a definite false for it.
                 chkShowInnerNote.CheckState = sameShowInners ? (FanSupp.ShowInners ? CheckState.Checked : CheckState.Unchecked) : CheckState.Unchecked;
 
-                p = new PropDef(UNIT_CLASS.VAL_LIN_DIST_SHORT, "PlaceHolder", PROP_TYPE.PI_TECH_PROPERTY);
+                p = new PropDef(UNIT_CLASS.LENGTH, "PlaceHolder", PROP_TYPE.DATA);
                 // With a multi-selection, alignment is not loaded, and the empty offset makes
                 // PrepareCommand pass null.
                 if (vals.Length > 1)
@@ -303,7 +303,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 peWireSpacing.Property.SetUpStrVal();
             }
             else
-                peWireSpacing.Property = new Property(new PropDef(UNIT_CLASS.VAL_LIN_DIST, "WireSpacing", PROP_TYPE.PI_TECH_PROPERTY), true);    //Empty
+                peWireSpacing.Property = new Property(new PropDef(UNIT_CLASS.LENGTH, "WireSpacing", PROP_TYPE.DATA), true);    //Empty
 
             // The editor has to be told to redraw because the holder was changed directly rather
             // than through a new Property.
@@ -326,7 +326,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 peWireSpan.Property.SetUpStrVal();
             }
             else
-                peWireSpan.Property = new Property(new PropDef(UNIT_CLASS.VAL_LIN_DIST, "WireSpan", PROP_TYPE.PI_TECH_PROPERTY), true);
+                peWireSpan.Property = new Property(new PropDef(UNIT_CLASS.LENGTH, "WireSpan", PROP_TYPE.DATA), true);
 
             peWireSpan.UpdateValue();    
             if (rdbFanOut.Checked)
@@ -478,7 +478,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.rdbFanIn.AutoSize = true;
             this.rdbFanIn.Checked = true;
             this.rdbFanIn.Location = new System.Drawing.Point(12, 4);
-            this.langRes1.SetLRSable(this.rdbFanIn, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.rdbFanIn, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rdbFanIn.Name = "rdbFanIn";
             this.rdbFanIn.Size = new System.Drawing.Size(55, 17);
             this.rdbFanIn.TabIndex = 0;
@@ -493,7 +493,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
             this.rdbFanOut.AutoSize = true;
             this.rdbFanOut.Location = new System.Drawing.Point(12, 20);
-            this.langRes1.SetLRSable(this.rdbFanOut, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.rdbFanOut, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rdbFanOut.Name = "rdbFanOut";
             this.rdbFanOut.Size = new System.Drawing.Size(63, 17);
             this.rdbFanOut.TabIndex = 1;
@@ -512,7 +512,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.grbFanOutOptions.Controls.Add(this.peWireSpacing);
             this.grbFanOutOptions.Controls.Add(this.peWireSpan);
             this.grbFanOutOptions.Location = new System.Drawing.Point(4, 40);
-            this.langRes1.SetLRSable(this.grbFanOutOptions, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.grbFanOutOptions, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grbFanOutOptions.Name = "grbFanOutOptions";
             this.grbFanOutOptions.Size = new System.Drawing.Size(197, 140);
             this.grbFanOutOptions.TabIndex = 2;
@@ -529,7 +529,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.cmbNoteType.IsControlInvalid = false;
             this.cmbNoteType.ItemHeight = 15;
             this.cmbNoteType.Location = new System.Drawing.Point(8, 112);
-            this.langRes1.SetLRSable(this.cmbNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableNoText);
+            this.langRes1.SetLRSable(this.cmbNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.cmbNoteType.Name = "cmbNoteType";
             this.cmbNoteType.Size = new System.Drawing.Size(179, 21);
             this.cmbNoteType.TabIndex = 5;
@@ -539,7 +539,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblNoteType.AutoSize = true;
             this.lblNoteType.Location = new System.Drawing.Point(16, 96);
-            this.langRes1.SetLRSable(this.lblNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.lblNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblNoteType.Name = "lblNoteType";
             this.lblNoteType.Size = new System.Drawing.Size(56, 13);
             this.lblNoteType.TabIndex = 4;
@@ -549,7 +549,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblWireSpacing.AutoSize = true;
             this.lblWireSpacing.Location = new System.Drawing.Point(16, 56);
-            this.langRes1.SetLRSable(this.lblWireSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.lblWireSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblWireSpacing.Name = "lblWireSpacing";
             this.lblWireSpacing.Size = new System.Drawing.Size(72, 13);
             this.lblWireSpacing.TabIndex = 2;
@@ -559,7 +559,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblWireSpan.AutoSize = true;
             this.lblWireSpan.Location = new System.Drawing.Point(16, 16);
-            this.langRes1.SetLRSable(this.lblWireSpan, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.lblWireSpan, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblWireSpan.Name = "lblWireSpan";
             this.lblWireSpan.Size = new System.Drawing.Size(58, 13);
             this.lblWireSpan.TabIndex = 0;
@@ -572,14 +572,14 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.peWireSpacing.ForeColor = System.Drawing.Color.Black;
             this.peWireSpacing.IsControlInvalid = false;
             this.peWireSpacing.Location = new System.Drawing.Point(8, 72);
-            this.langRes1.SetLRSable(this.peWireSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.peWireSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.peWireSpacing.MultiLine = false;
             this.peWireSpacing.Name = "peWireSpacing";
             this.peWireSpacing.ReadOnly = false;
             this.peWireSpacing.Size = new System.Drawing.Size(179, 20);
             this.peWireSpacing.TabIndex = 3;
             this.peWireSpacing.Tag = "@nolrs";
-            this.peWireSpacing.Type = QUADATO.Harness.Common.UNIT_CLASS.VAL_LIN_DIST;
+            this.peWireSpacing.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
             this.peWireSpacing.ValueChanged += new EventHandler(this.peWireSpacing_ValueChanged);
             // 
             // peWireSpan
@@ -589,21 +589,21 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.peWireSpan.ForeColor = System.Drawing.Color.Black;
             this.peWireSpan.IsControlInvalid = false;
             this.peWireSpan.Location = new System.Drawing.Point(8, 32);
-            this.langRes1.SetLRSable(this.peWireSpan, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.peWireSpan, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.peWireSpan.MultiLine = false;
             this.peWireSpan.Name = "peWireSpan";
             this.peWireSpan.ReadOnly = false;
             this.peWireSpan.Size = new System.Drawing.Size(179, 20);
             this.peWireSpan.TabIndex = 1;
             this.peWireSpan.Tag = "@nolrs";
-            this.peWireSpan.Type = QUADATO.Harness.Common.UNIT_CLASS.VAL_LIN_DIST;
+            this.peWireSpan.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
             this.peWireSpan.ValueChanged += new System.EventHandler(this.peWireSpan_ValueChanged);
             // 
             // lblDirection
             // 
             this.lblDirection.AutoSize = true;
             this.lblDirection.Location = new System.Drawing.Point(20, 180);
-            this.langRes1.SetLRSable(this.lblDirection, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.lblDirection, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblDirection.Name = "lblDirection";
             this.lblDirection.Size = new System.Drawing.Size(52, 13);
             this.lblDirection.TabIndex = 3;
@@ -616,14 +616,14 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.peDirection.ForeColor = System.Drawing.Color.Black;
             this.peDirection.IsControlInvalid = false;
             this.peDirection.Location = new System.Drawing.Point(12, 196);
-            this.langRes1.SetLRSable(this.peDirection, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.peDirection, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.peDirection.MultiLine = false;
             this.peDirection.Name = "peDirection";
             this.peDirection.ReadOnly = false;
             this.peDirection.Size = new System.Drawing.Size(179, 20);
             this.peDirection.TabIndex = 4;
             this.peDirection.Tag = "@nolrs";
-            this.peDirection.Type = QUADATO.Harness.Common.UNIT_CLASS.VAL_LIN_DIST;
+            this.peDirection.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
             this.peDirection.ValueChanged += new System.EventHandler(this.peDirection_ValueChanged);
             // 
             // chkUnits
@@ -639,7 +639,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkUnits.FocusCuesEnabled = false;
             this.chkUnits.IsControlInvalid = false;
             this.chkUnits.Location = new System.Drawing.Point(12, 222);
-            this.langRes1.SetLRSable(this.chkUnits, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.chkUnits, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkUnits.Name = "chkUnits";
             this.chkUnits.Size = new System.Drawing.Size(76, 15);
             this.chkUnits.TabIndex = 5;
@@ -662,7 +662,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkAlignText.FocusCuesEnabled = false;
             this.chkAlignText.IsControlInvalid = false;
             this.chkAlignText.Location = new System.Drawing.Point(12, 240);
-            this.langRes1.SetLRSable(this.chkAlignText, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.chkAlignText, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkAlignText.Name = "chkAlignText";
             this.chkAlignText.Size = new System.Drawing.Size(68, 15);
             this.chkAlignText.TabIndex = 6;
@@ -679,7 +679,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkShowNote.FocusCuesEnabled = false;
             this.chkShowNote.IsControlInvalid = false;
             this.chkShowNote.Location = new System.Drawing.Point(12, 260);
-            this.langRes1.SetLRSable(this.chkShowNote, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.chkShowNote, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkShowNote.Name = "chkShowNote";
             this.chkShowNote.Size = new System.Drawing.Size(63, 15);
             this.chkShowNote.TabIndex = 6;
@@ -696,7 +696,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkShowInnerNote.FocusCuesEnabled = false;
             this.chkShowInnerNote.IsControlInvalid = false;
             this.chkShowInnerNote.Location = new System.Drawing.Point(12, 280);
-            this.langRes1.SetLRSable(this.chkShowInnerNote, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.chkShowInnerNote, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkShowInnerNote.Name = "chkShowInnerNote";
             this.chkShowInnerNote.Size = new System.Drawing.Size(91, 15);
             this.chkShowInnerNote.TabIndex = 6;
@@ -707,7 +707,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lbVAlign.AutoSize = true;
             this.lbVAlign.Location = new System.Drawing.Point(27, 376);
-            this.langRes1.SetLRSable(this.lbVAlign, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.lbVAlign, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lbVAlign.Name = "lbVAlign";
             this.lbVAlign.Size = new System.Drawing.Size(58, 13);
             this.lbVAlign.TabIndex = 16;
@@ -717,7 +717,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lbVAlignOffset.AutoSize = true;
             this.lbVAlignOffset.Location = new System.Drawing.Point(27, 416);
-            this.langRes1.SetLRSable(this.lbVAlignOffset, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.lbVAlignOffset, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lbVAlignOffset.Name = "lbVAlignOffset";
             this.lbVAlignOffset.Size = new System.Drawing.Size(38, 13);
             this.lbVAlignOffset.TabIndex = 17;
@@ -734,7 +734,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.cmbVAlignType.IsControlInvalid = false;
             this.cmbVAlignType.ItemHeight = 14;
             this.cmbVAlignType.Location = new System.Drawing.Point(27, 392);
-            this.langRes1.SetLRSable(this.cmbVAlignType, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableNoText);
+            this.langRes1.SetLRSable(this.cmbVAlignType, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.cmbVAlignType.Name = "cmbVAlignType";
             this.cmbVAlignType.ReadOnly = false;
             this.cmbVAlignType.Size = new System.Drawing.Size(164, 20);
@@ -749,21 +749,21 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.AlignOffsetText.ForeColor = System.Drawing.Color.Black;
             this.AlignOffsetText.IsControlInvalid = false;
             this.AlignOffsetText.Location = new System.Drawing.Point(27, 432);
-            this.langRes1.SetLRSable(this.AlignOffsetText, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.AlignOffsetText, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.AlignOffsetText.MultiLine = false;
             this.AlignOffsetText.Name = "AlignOffsetText";
             this.AlignOffsetText.ReadOnly = false;
             this.AlignOffsetText.Size = new System.Drawing.Size(164, 20);
             this.AlignOffsetText.TabIndex = 14;
             this.AlignOffsetText.Tag = "@nolrs";
-            this.AlignOffsetText.Type = QUADATO.Harness.Common.UNIT_CLASS.VAL_LIN_DIST_SHORT;
+            this.AlignOffsetText.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
             this.AlignOffsetText.ValueChanged += new System.EventHandler(this.AlignOffsetText_ValueChanged);
             // 
             // lblInnerNoteType
             // 
             this.lblInnerNoteType.AutoSize = true;
             this.lblInnerNoteType.Location = new System.Drawing.Point(27, 298);
-            this.langRes1.SetLRSable(this.lblInnerNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.lblInnerNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblInnerNoteType.Name = "lblInnerNoteType";
             this.lblInnerNoteType.Size = new System.Drawing.Size(81, 13);
             this.lblInnerNoteType.TabIndex = 19;
@@ -780,7 +780,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.cmbInnerNoteType.IsControlInvalid = false;
             this.cmbInnerNoteType.ItemHeight = 14;
             this.cmbInnerNoteType.Location = new System.Drawing.Point(27, 314);
-            this.langRes1.SetLRSable(this.cmbInnerNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableNoText);
+            this.langRes1.SetLRSable(this.cmbInnerNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.cmbInnerNoteType.Name = "cmbInnerNoteType";
             this.cmbInnerNoteType.ReadOnly = false;
             this.cmbInnerNoteType.Size = new System.Drawing.Size(164, 20);
@@ -792,7 +792,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblInnerNotePrefix.AutoSize = true;
             this.lblInnerNotePrefix.Location = new System.Drawing.Point(27, 337);
-            this.langRes1.SetLRSable(this.lblInnerNotePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.lblInnerNotePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblInnerNotePrefix.Name = "lblInnerNotePrefix";
             this.lblInnerNotePrefix.Size = new System.Drawing.Size(86, 13);
             this.lblInnerNotePrefix.TabIndex = 21;
@@ -805,7 +805,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.tbInnerNotePrefix.ForeColor = System.Drawing.Color.Black;
             this.tbInnerNotePrefix.IsControlInvalid = false;
             this.tbInnerNotePrefix.Location = new System.Drawing.Point(27, 353);
-            this.langRes1.SetLRSable(this.tbInnerNotePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this.tbInnerNotePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.tbInnerNotePrefix.MultiLine = false;
             this.tbInnerNotePrefix.Name = "tbInnerNotePrefix";
             this.tbInnerNotePrefix.ReadOnly = false;
@@ -836,7 +836,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.Controls.Add(this.grbFanOutOptions);
             this.Controls.Add(this.rdbFanOut);
             this.Controls.Add(this.rdbFanIn);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSableStd);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "FanEditor";
             this.Size = new System.Drawing.Size(208, 463);
             this.grbFanOutOptions.ResumeLayout(false);

@@ -6,10 +6,7 @@ using DevComponents.DotNetBar;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Graphics.Definitions;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.NonGeometry;
-using QUADATO.Harness.Primitives.SingleTypeLists.Labels;
 using QUADATO.Harness.Primitives.StdControls;
 
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
@@ -55,7 +52,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 								| System.Windows.Forms.AnchorStyles.Right));
 			this.chkUseFilling.AutoSize = true;
 			this.chkUseFilling.Location = new System.Drawing.Point(4, 4);
-			this.langRes1.SetLRSable(this.chkUseFilling, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.chkUseFilling, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.chkUseFilling.Name = "chkUseFilling";
 			this.chkUseFilling.Size = new System.Drawing.Size(38, 17);
 			this.chkUseFilling.TabIndex = 0;
@@ -72,7 +69,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.fppFillPattern.FormattingEnabled = true;
 			this.fppFillPattern.ItemHeight = 15;
 			this.fppFillPattern.Location = new System.Drawing.Point(0, 22);
-			this.langRes1.SetLRSable(this.fppFillPattern, QUADATO.Harness.Common.LrsSystem.LRSOption.StringTable);
+			this.langRes1.SetLRSable(this.fppFillPattern, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.fppFillPattern.Name = "fppFillPattern";
 			this.fppFillPattern.Size = new System.Drawing.Size(150, 21);
 			this.fppFillPattern.TabIndex = 1;
@@ -84,7 +81,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 								| System.Windows.Forms.AnchorStyles.Right));
 			this.lblColors.AutoSize = true;
 			this.lblColors.Location = new System.Drawing.Point(4, 44);
-			this.langRes1.SetLRSable(this.lblColors, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.lblColors, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.lblColors.Name = "lblColors";
 			this.lblColors.Size = new System.Drawing.Size(108, 13);
 			this.lblColors.TabIndex = 2;
@@ -106,7 +103,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			"Color",
 			"Color"});
 			this.cpiBackgroundColor.Location = new System.Drawing.Point(0, 84);
-			this.langRes1.SetLRSable(this.cpiBackgroundColor, QUADATO.Harness.Common.LrsSystem.LRSOption.StringTable);
+			this.langRes1.SetLRSable(this.cpiBackgroundColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.cpiBackgroundColor.Name = "cpiBackgroundColor";
 			this.cpiBackgroundColor.ReadOnly = false;
 			this.cpiBackgroundColor.Size = new System.Drawing.Size(150, 22);
@@ -129,7 +126,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			"Color",
 			"Color"});
 			this.cpiFillColor.Location = new System.Drawing.Point(0, 60);
-			this.langRes1.SetLRSable(this.cpiFillColor, QUADATO.Harness.Common.LrsSystem.LRSOption.StringTable);
+			this.langRes1.SetLRSable(this.cpiFillColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.cpiFillColor.Name = "cpiFillColor";
 			this.cpiFillColor.ReadOnly = false;
 			this.cpiFillColor.Size = new System.Drawing.Size(150, 22);
@@ -151,7 +148,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.Controls.Add(this.fppFillPattern);
 			this.Controls.Add(this.cpiFillColor);
 			this.Controls.Add(this.chkUseFilling);
-			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.Name = "FillEditor";
 			this.Size = new System.Drawing.Size(152, 111);
 			((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

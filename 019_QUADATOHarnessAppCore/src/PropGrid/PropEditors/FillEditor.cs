@@ -3,13 +3,9 @@ using System.Windows.Forms;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.NonGeometry;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Graphics.GraphicsPrimitives.Definitions;
 using DevComponents.DotNetBar;
-using QUADATO.Harness.Graphics.Definitions;
-using QUADATO.Harness.Primitives.SingleTypeLists.Labels;
 
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 {

@@ -2,10 +2,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.FanOuts;
-using QUADATO.Harness.ProjectCore.Occurrences.Topology;
-using QUADATO.Harness.ProjectCore.Occurrences.Topology.Managers;
-using QUADATO.Harness.ProjectCore.Visualization;
 
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 {

@@ -10,18 +10,11 @@ using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Interfaces;
 using C1.Win.C1FlexGrid;
-using QUADATO.Harness.AppCore.Converters;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Services;
-using QUADATO.Harness.Core.Utils.DataStructures;
-using QUADATO.Harness.ProjectCore.Query;
-using QUADATO.Harness.ProjectCore.Settings;
-using QUADATO.Harness.ProjectCore.Enums;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Exceptions;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.Primitives.Extensions;
 using QUADATO.Harness.Core.Settings;
 
 #endregion

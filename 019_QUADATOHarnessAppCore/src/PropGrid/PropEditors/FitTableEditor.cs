@@ -5,7 +5,6 @@ using DevComponents.DotNetBar;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.ProjectCore.Tables;
 
 // ReSharper disable once CheckNamespace
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors

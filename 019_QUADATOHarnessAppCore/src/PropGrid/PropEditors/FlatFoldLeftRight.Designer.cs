@@ -45,7 +45,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.btnFoldLeft.Enabled = false;
 			this.btnFoldLeft.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Left;
 			this.btnFoldLeft.Location = new System.Drawing.Point(5, 5);
-			this.langRes1.SetLRSable(this.btnFoldLeft, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.btnFoldLeft, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.btnFoldLeft.Margin = new System.Windows.Forms.Padding(5);
 			this.btnFoldLeft.Name = "btnFoldLeft";
 			this.btnFoldLeft.Size = new System.Drawing.Size(28, 28);
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.btnFoldRight.Enabled = false;
 			this.btnFoldRight.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Right;
 			this.btnFoldRight.Location = new System.Drawing.Point(43, 5);
-			this.langRes1.SetLRSable(this.btnFoldRight, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.btnFoldRight, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.btnFoldRight.Margin = new System.Windows.Forms.Padding(5);
 			this.btnFoldRight.Name = "btnFoldRight";
 			this.btnFoldRight.Size = new System.Drawing.Size(28, 28);
@@ -78,7 +78,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.btnFoldLeft);
 			this.Controls.Add(this.btnFoldRight);
-			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.Name = "FlatFoldLeftRight";
 			this.Size = new System.Drawing.Size(76, 38);
 			((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

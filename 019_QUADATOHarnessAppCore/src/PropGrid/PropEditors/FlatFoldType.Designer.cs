@@ -51,7 +51,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.btnFold.Enabled = false;
 			this.btnFold.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Flip;
 			this.btnFold.Location = new System.Drawing.Point(43, 5);
-			this.langRes1.SetLRSable(this.btnFold, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.btnFold, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.btnFold.Margin = new System.Windows.Forms.Padding(5);
 			this.btnFold.Name = "btnFold";
 			this.btnFold.Size = new System.Drawing.Size(28, 28);
@@ -65,7 +65,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.btnDFold.Enabled = false;
 			this.btnDFold.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_DoubleFlip;
 			this.btnDFold.Location = new System.Drawing.Point(81, 5);
-			this.langRes1.SetLRSable(this.btnDFold, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.btnDFold, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.btnDFold.Margin = new System.Windows.Forms.Padding(5);
 			this.btnDFold.Name = "btnDFold";
 			this.btnDFold.Size = new System.Drawing.Size(28, 28);
@@ -78,7 +78,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.btnPlain.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
 			this.btnPlain.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Straight;
 			this.btnPlain.Location = new System.Drawing.Point(5, 5);
-			this.langRes1.SetLRSable(this.btnPlain, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.btnPlain, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.btnPlain.Margin = new System.Windows.Forms.Padding(5);
 			this.btnPlain.Name = "btnPlain";
 			this.btnPlain.Size = new System.Drawing.Size(28, 28);
@@ -98,7 +98,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.Controls.Add(this.btnFold);
 			this.Controls.Add(this.btnDFold);
 			this.Controls.Add(this.btnPlain);
-			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.Name = "FlatFoldType";
 			this.Size = new System.Drawing.Size(114, 38);
 			((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

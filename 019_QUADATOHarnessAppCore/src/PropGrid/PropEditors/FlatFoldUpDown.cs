@@ -4,11 +4,9 @@ using System.Windows.Forms;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Actuator;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Input;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.StdProviders.Display;
 
 
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {

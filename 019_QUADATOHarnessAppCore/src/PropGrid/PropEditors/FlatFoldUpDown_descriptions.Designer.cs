@@ -26,7 +26,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.btnFoldUp.Enabled = false;
             this.btnFoldUp.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Up1;
             this.btnFoldUp.Location = new System.Drawing.Point(5, 5);
-            this.langRes1.SetLRSable(this.btnFoldUp, QUADATO.Harness.Common.LrsSystem.LRSOption.PropDescription);
+            this.langRes1.SetLRSable(this.btnFoldUp, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnFoldUp.Margin = new System.Windows.Forms.Padding(5);
             this.btnFoldUp.Name = "btnFoldUp";
             this.btnFoldUp.Size = new System.Drawing.Size(28, 28);
@@ -40,7 +40,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.btnFoldDown.Enabled = false;
             this.btnFoldDown.Image = global::QUADATO.Harness.AppCore.Properties.Resources._16_Down1;
             this.btnFoldDown.Location = new System.Drawing.Point(43, 5);
-            this.langRes1.SetLRSable(this.btnFoldDown, QUADATO.Harness.Common.LrsSystem.LRSOption.PropDescription);
+            this.langRes1.SetLRSable(this.btnFoldDown, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnFoldDown.Margin = new System.Windows.Forms.Padding(5);
             this.btnFoldDown.Name = "btnFoldDown";
             this.btnFoldDown.Size = new System.Drawing.Size(28, 28);
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.btnFoldUp);
             this.Controls.Add(this.btnFoldDown);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.PropDescription);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "FlatFoldUpDown";
             this.Size = new System.Drawing.Size(76, 38);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

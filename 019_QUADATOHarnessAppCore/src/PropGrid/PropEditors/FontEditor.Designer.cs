@@ -31,7 +31,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.udsFontSize.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.udsFontSize.Location = new System.Drawing.Point(0, 23);
-            this.langRes1.SetLRSable(this.udsFontSize, QUADATO.Harness.Common.LrsSystem.LRSOption.PropName);
+            this.langRes1.SetLRSable(this.udsFontSize, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
             this.udsFontSize.Name = "udsFontSize";
             this.udsFontSize.Size = new System.Drawing.Size(188, 21);
             this.udsFontSize.TabIndex = 1;
@@ -52,7 +52,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.cbfFontName.IsControlInvalid = false;
             this.cbfFontName.ItemHeight = 16;
             this.cbfFontName.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.cbfFontName, QUADATO.Harness.Common.LrsSystem.LRSOption.PropName);
+            this.langRes1.SetLRSable(this.cbfFontName, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
             this.cbfFontName.Name = "cbfFontName";
             this.cbfFontName.Size = new System.Drawing.Size(188, 22);
             this.cbfFontName.TabIndex = 0;
@@ -68,7 +68,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.chkBold.FocusCuesEnabled = false;
             this.chkBold.IsControlInvalid = false;
             this.chkBold.Location = new System.Drawing.Point(0, 48);
-            this.langRes1.SetLRSable(this.chkBold, QUADATO.Harness.Common.LrsSystem.LRSOption.PropDescription);
+            this.langRes1.SetLRSable(this.chkBold, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkBold.Name = "chkBold";
             this.chkBold.Size = new System.Drawing.Size(185, 22);
             this.chkBold.TabIndex = 2;
@@ -86,7 +86,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.chkItalic.FocusCuesEnabled = false;
             this.chkItalic.IsControlInvalid = false;
             this.chkItalic.Location = new System.Drawing.Point(0, 68);
-            this.langRes1.SetLRSable(this.chkItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.PropDescription);
+            this.langRes1.SetLRSable(this.chkItalic, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkItalic.Name = "chkItalic";
             this.chkItalic.Size = new System.Drawing.Size(185, 20);
             this.chkItalic.TabIndex = 3;
@@ -104,7 +104,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.chkUnderlined.FocusCuesEnabled = false;
             this.chkUnderlined.IsControlInvalid = false;
             this.chkUnderlined.Location = new System.Drawing.Point(0, 86);
-            this.langRes1.SetLRSable(this.chkUnderlined, QUADATO.Harness.Common.LrsSystem.LRSOption.PropDescription);
+            this.langRes1.SetLRSable(this.chkUnderlined, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkUnderlined.Name = "chkUnderlined";
             this.chkUnderlined.Size = new System.Drawing.Size(185, 22);
             this.chkUnderlined.TabIndex = 4;
@@ -121,7 +121,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.comboBoxFontPicker1.IsControlInvalid = false;
             this.comboBoxFontPicker1.ItemHeight = 15;
             this.comboBoxFontPicker1.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.comboBoxFontPicker1, QUADATO.Harness.Common.LrsSystem.LRSOption.Custom);
+            this.langRes1.SetLRSable(this.comboBoxFontPicker1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.comboBoxFontPicker1.Name = "comboBoxFontPicker1";
             this.comboBoxFontPicker1.Size = new System.Drawing.Size(188, 21);
             this.comboBoxFontPicker1.TabIndex = 0;
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.numUpDownFontSizePicker1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.numUpDownFontSizePicker1.Location = new System.Drawing.Point(0, 27);
-            this.langRes1.SetLRSable(this.numUpDownFontSizePicker1, QUADATO.Harness.Common.LrsSystem.LRSOption.PropDescription);
+            this.langRes1.SetLRSable(this.numUpDownFontSizePicker1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.numUpDownFontSizePicker1.Name = "numUpDownFontSizePicker1";
             this.numUpDownFontSizePicker1.Size = new System.Drawing.Size(188, 20);
             this.numUpDownFontSizePicker1.TabIndex = 1;
@@ -158,7 +158,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             this.Controls.Add(this.udsFontSize);
             this.Controls.Add(this.cbfFontName);
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.PropDescription);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "FontEditor";
             this.Size = new System.Drawing.Size(188, 110);
             ((System.ComponentModel.ISupportInitialize)(this.udsFontSize)).EndInit();

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using QUADATO.Harness.StdProviders.Display;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.MathLib.Styling;
 

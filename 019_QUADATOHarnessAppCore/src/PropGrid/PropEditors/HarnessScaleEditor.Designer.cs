@@ -60,7 +60,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.nudRatio1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.nudRatio1.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.nudRatio1, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.nudRatio1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.nudRatio1.Minimum = new decimal(new int[] {
             1,
             0,
@@ -81,7 +81,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.nudRatio2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.nudRatio2.Location = new System.Drawing.Point(88, 3);
-            this.langRes1.SetLRSable(this.nudRatio2, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.nudRatio2, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.nudRatio2.Minimum = new decimal(new int[] {
             1,
             0,
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.lnkApply.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.lnkApply.Location = new System.Drawing.Point(12, 32);
-            this.langRes1.SetLRSable(this.lnkApply, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lnkApply, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lnkApply.Name = "lnkApply";
             this.lnkApply.Size = new System.Drawing.Size(132, 16);
             this.lnkApply.TabIndex = 1;
@@ -118,7 +118,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.lblColon.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lblColon.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.lblColon.Location = new System.Drawing.Point(74, 0);
-            this.langRes1.SetLRSable(this.lblColon, QUADATO.Harness.Common.LrsSystem.LRSOption.No);
+            this.langRes1.SetLRSable(this.lblColon, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.lblColon.Name = "lblColon";
             this.lblColon.Size = new System.Drawing.Size(8, 24);
             this.lblColon.TabIndex = 1;
@@ -138,7 +138,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.tlpScale.Controls.Add(this.nudRatio2, 2, 0);
             this.tlpScale.Controls.Add(this.lblColon, 1, 0);
             this.tlpScale.Location = new System.Drawing.Point(2, 2);
-            this.langRes1.SetLRSable(this.tlpScale, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this.tlpScale, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.tlpScale.Name = "tlpScale";
             this.tlpScale.RowCount = 1;
             this.tlpScale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
@@ -157,7 +157,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.tlpScale);
             this.Controls.Add(this.lnkApply);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Yes);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "HarnessScaleEditor";
             this.Size = new System.Drawing.Size(160, 50);
             ((System.ComponentModel.ISupportInitialize)(this.nudRatio1)).EndInit();

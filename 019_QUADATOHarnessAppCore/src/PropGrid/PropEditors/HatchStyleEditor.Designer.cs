@@ -60,7 +60,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.chkCrossLines.BackgroundStyle.Class = "";
       this.chkCrossLines.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
       this.chkCrossLines.Location = new System.Drawing.Point(11, 217);
-      this.langRes1.SetLRSable(this.chkCrossLines, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.chkCrossLines, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkCrossLines.Name = "chkCrossLines";
       this.chkCrossLines.Size = new System.Drawing.Size(138, 18);
       this.chkCrossLines.TabIndex = 10;
@@ -78,7 +78,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.lblLineWidth.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
       this.lblLineWidth.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.lblLineWidth.Location = new System.Drawing.Point(8, 0);
-      this.langRes1.SetLRSable(this.lblLineWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.lblLineWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLineWidth.Name = "lblLineWidth";
       this.lblLineWidth.Size = new System.Drawing.Size(141, 15);
       this.lblLineWidth.TabIndex = 0;
@@ -95,7 +95,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.lblAngle.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
       this.lblAngle.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.lblAngle.Location = new System.Drawing.Point(8, 129);
-      this.langRes1.SetLRSable(this.lblAngle, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.lblAngle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblAngle.Name = "lblAngle";
       this.lblAngle.Size = new System.Drawing.Size(141, 15);
       this.lblAngle.TabIndex = 6;
@@ -112,7 +112,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.lblLineDist.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
       this.lblLineDist.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.lblLineDist.Location = new System.Drawing.Point(8, 43);
-      this.langRes1.SetLRSable(this.lblLineDist, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.lblLineDist, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLineDist.Name = "lblLineDist";
       this.lblLineDist.Size = new System.Drawing.Size(141, 15);
       this.lblLineDist.TabIndex = 2;
@@ -129,7 +129,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.lblColor.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
       this.lblColor.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.lblColor.Location = new System.Drawing.Point(8, 172);
-      this.langRes1.SetLRSable(this.lblColor, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.lblColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblColor.Name = "lblColor";
       this.lblColor.Size = new System.Drawing.Size(141, 15);
       this.lblColor.TabIndex = 8;
@@ -146,7 +146,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.lblLinePatt.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
       this.lblLinePatt.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.lblLinePatt.Location = new System.Drawing.Point(8, 86);
-      this.langRes1.SetLRSable(this.lblLinePatt, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.lblLinePatt, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblLinePatt.Name = "lblLinePatt";
       this.lblLinePatt.Size = new System.Drawing.Size(141, 15);
       this.lblLinePatt.TabIndex = 4;
@@ -163,7 +163,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.lblHatchStyle.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
       this.lblHatchStyle.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.lblHatchStyle.Location = new System.Drawing.Point(7, 5);
-      this.langRes1.SetLRSable(this.lblHatchStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.lblHatchStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblHatchStyle.Name = "lblHatchStyle";
       this.lblHatchStyle.Size = new System.Drawing.Size(142, 14);
       this.lblHatchStyle.TabIndex = 0;
@@ -186,7 +186,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.grpCustom.Dock = System.Windows.Forms.DockStyle.Top;
       this.grpCustom.DrawTitleBox = false;
       this.grpCustom.Location = new System.Drawing.Point(0, 51);
-      this.langRes1.SetLRSable(this.grpCustom, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.grpCustom, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.grpCustom.Name = "grpCustom";
       this.grpCustom.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
       this.grpCustom.Size = new System.Drawing.Size(157, 255);
@@ -243,7 +243,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             "Color",
             "Color"});
       this.cmbColor.Location = new System.Drawing.Point(8, 189);
-      this.langRes1.SetLRSable(this.cmbColor, QUADATO.Harness.Common.LrsSystem.LRSOption.SkipProcessing);
+      this.langRes1.SetLRSable(this.cmbColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.cmbColor.Name = "cmbColor";
       this.cmbColor.Size = new System.Drawing.Size(141, 22);
       this.cmbColor.TabIndex = 9;
@@ -258,7 +258,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.cmbLinePattern.FormattingEnabled = true;
       this.cmbLinePattern.ItemHeight = 15;
       this.cmbLinePattern.Location = new System.Drawing.Point(8, 103);
-      this.langRes1.SetLRSable(this.cmbLinePattern, QUADATO.Harness.Common.LrsSystem.LRSOption.SkipProcessing);
+      this.langRes1.SetLRSable(this.cmbLinePattern, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.cmbLinePattern.Name = "cmbLinePattern";
       this.cmbLinePattern.Size = new System.Drawing.Size(141, 21);
       this.cmbLinePattern.TabIndex = 5;
@@ -270,13 +270,13 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
       this.peLineDist.ForeColor = System.Drawing.Color.Black;
       this.peLineDist.Location = new System.Drawing.Point(8, 60);
-      this.langRes1.SetLRSable(this.peLineDist, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.peLineDist, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.peLineDist.Name = "peLineDist";
       this.peLineDist.ReadOnly = false;
       this.peLineDist.Size = new System.Drawing.Size(141, 20);
       this.peLineDist.TabIndex = 3;
       this.peLineDist.Tag = "@nolrs";
-      this.peLineDist.Type = QUADATO.Harness.Common.UNIT_CLASS.DIMENSION;
+      this.peLineDist.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
       this.peLineDist.ValueChanged += new System.EventHandler(this.peLineDist_ValueChanged);
       // 
       // peLineWidth
@@ -285,13 +285,13 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
       this.peLineWidth.ForeColor = System.Drawing.Color.Black;
       this.peLineWidth.Location = new System.Drawing.Point(8, 17);
-      this.langRes1.SetLRSable(this.peLineWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.peLineWidth, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.peLineWidth.Name = "peLineWidth";
       this.peLineWidth.ReadOnly = false;
       this.peLineWidth.Size = new System.Drawing.Size(141, 20);
       this.peLineWidth.TabIndex = 1;
       this.peLineWidth.Tag = "@nolrs";
-      this.peLineWidth.Type = QUADATO.Harness.Common.UNIT_CLASS.DIMENSION;
+      this.peLineWidth.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
       this.peLineWidth.ValueChanged += new System.EventHandler(this.peLineWidth_ValueChanged);
       // 
       // peAngle
@@ -300,13 +300,13 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
       this.peAngle.ForeColor = System.Drawing.Color.Black;
       this.peAngle.Location = new System.Drawing.Point(8, 146);
-      this.langRes1.SetLRSable(this.peAngle, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.peAngle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.peAngle.Name = "peAngle";
       this.peAngle.ReadOnly = false;
       this.peAngle.Size = new System.Drawing.Size(141, 20);
       this.peAngle.TabIndex = 7;
       this.peAngle.Tag = "@nolrs";
-      this.peAngle.Type = QUADATO.Harness.Common.UNIT_CLASS.NORMAL_ANGLE;
+      this.peAngle.Type = QUADATO.Harness.Common.UNIT_CLASS.ANGLE;
       this.peAngle.ValueChanged += new System.EventHandler(this.peAngle_ValueChanged);
       // 
       // cmbHatchPattern
@@ -319,7 +319,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.cmbHatchPattern.HatchPattern = QUADATO.Harness.MathLib.Styling.HPattern.Undefined;
       this.cmbHatchPattern.ItemHeight = 15;
       this.cmbHatchPattern.Location = new System.Drawing.Point(8, 22);
-      this.langRes1.SetLRSable(this.cmbHatchPattern, QUADATO.Harness.Common.LrsSystem.LRSOption.SkipProcessing);
+      this.langRes1.SetLRSable(this.cmbHatchPattern, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.cmbHatchPattern.Name = "cmbHatchPattern";
       this.cmbHatchPattern.Size = new System.Drawing.Size(141, 21);
       this.cmbHatchPattern.TabIndex = 1;
@@ -337,7 +337,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.pnlTop.Controls.Add(this.lblHatchStyle);
       this.pnlTop.Dock = System.Windows.Forms.DockStyle.Top;
       this.pnlTop.Location = new System.Drawing.Point(0, 0);
-      this.langRes1.SetLRSable(this.pnlTop, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this.pnlTop, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.pnlTop.Name = "pnlTop";
       this.pnlTop.Size = new System.Drawing.Size(157, 51);
       this.pnlTop.TabIndex = 3;
@@ -348,7 +348,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.Controls.Add(this.grpCustom);
       this.Controls.Add(this.pnlTop);
-      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.SetNeutral);
+      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.Name = "HatchStyleEditor";
       this.Size = new System.Drawing.Size(157, 303);
       this.grpCustom.ResumeLayout(false);

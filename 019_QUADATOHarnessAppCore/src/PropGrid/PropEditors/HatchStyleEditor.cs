@@ -2,12 +2,9 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.Drawings.Segments;
-using QUADATO.Harness.Drawings;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Units;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Props;
@@ -271,9 +268,9 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       // calls this with events already off.
       var ee = _enableEvents;
       _enableEvents = false;
-      SetPE(peAngle, _angle_VH, UNIT_CLASS.NORMAL_ANGLE, !_angleC);
-      SetPE(peLineDist, _lDist_VH, UNIT_CLASS.DIMENSION, !_ldistC);
-      SetPE(peLineWidth, _lwidth_VH, UNIT_CLASS.DIMENSION, !_lWidthC);
+      SetPE(peAngle, _angle_VH, UNIT_CLASS.ANGLE, !_angleC);
+      SetPE(peLineDist, _lDist_VH, UNIT_CLASS.LENGTH, !_ldistC);
+      SetPE(peLineWidth, _lwidth_VH, UNIT_CLASS.LENGTH, !_lWidthC);
       {
         cmbHatchPattern.HatchPattern = _hpattern;
         cmbLinePattern.LinePattern = _lpattern;

@@ -53,7 +53,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkHatchEnabled.CheckValue = "Y";
             this.chkHatchEnabled.FocusCuesEnabled = false;
             this.chkHatchEnabled.Location = new System.Drawing.Point(8, 4);
-            this.langRes1.SetLRSable(this.chkHatchEnabled, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyFull);
+            this.langRes1.SetLRSable(this.chkHatchEnabled, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkHatchEnabled.Name = "chkHatchEnabled";
             this.chkHatchEnabled.Size = new System.Drawing.Size(148, 18);
             this.chkHatchEnabled.TabIndex = 0;
@@ -80,7 +80,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkDefault.CheckValue = "Y";
             this.chkDefault.FocusCuesEnabled = false;
             this.chkDefault.Location = new System.Drawing.Point(8, 24);
-            this.langRes1.SetLRSable(this.chkDefault, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyFull);
+            this.langRes1.SetLRSable(this.chkDefault, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkDefault.Name = "chkDefault";
             this.chkDefault.Size = new System.Drawing.Size(144, 18);
             this.chkDefault.TabIndex = 2;
@@ -93,7 +93,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
             this.hseHatch.HideColorSettings = false;
             this.hseHatch.Location = new System.Drawing.Point(0, 40);
-            this.langRes1.SetLRSable(this.hseHatch, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyReverse);
+            this.langRes1.SetLRSable(this.hseHatch, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.hseHatch.Name = "hseHatch";
             this.hseHatch.ReadOnly = false;
             this.hseHatch.Size = new System.Drawing.Size(157, 308);
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.Controls.Add(this.chkDefault);
             this.Controls.Add(this.chkHatchEnabled);
             this.Controls.Add(this.hseHatch);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyFull);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "HatchStyleEditorExt";
             this.Size = new System.Drawing.Size(157, 348);
             this.Load += new System.EventHandler(this.HatchStyleEditorExt_Load);

@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using QUADATO.Harness.Actuator.Drawing;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Core.Devices;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Primitives.StdControls;
@@ -219,7 +217,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.cmbLayer.FormattingEnabled = true;
             this.cmbLayer.ItemHeight = 15;
             this.cmbLayer.Location = new System.Drawing.Point(0, 4);
-            this.langRes1.SetLRSable(this.cmbLayer, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyReverse);
+            this.langRes1.SetLRSable(this.cmbLayer, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cmbLayer.Name = "cmbLayer";
             this.cmbLayer.Size = new System.Drawing.Size(170, 21);
             this.cmbLayer.TabIndex = 0;
@@ -230,7 +228,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.lnkDefaultLayer.AutoSize = true;
             this.lnkDefaultLayer.Dock = System.Windows.Forms.DockStyle.Right;
             this.lnkDefaultLayer.Location = new System.Drawing.Point(91, 0);
-            this.langRes1.SetLRSable(this.lnkDefaultLayer, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyFull);
+            this.langRes1.SetLRSable(this.lnkDefaultLayer, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lnkDefaultLayer.Name = "lnkDefaultLayer";
             this.lnkDefaultLayer.Size = new System.Drawing.Size(70, 13);
             this.lnkDefaultLayer.TabIndex = 0;
@@ -245,7 +243,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
             this.pnlLink.Controls.Add(this.lnkDefaultLayer);
             this.pnlLink.Location = new System.Drawing.Point(4, 28);
-            this.langRes1.SetLRSable(this.pnlLink, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyFull);
+            this.langRes1.SetLRSable(this.pnlLink, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.pnlLink.Name = "pnlLink";
             this.pnlLink.Size = new System.Drawing.Size(161, 20);
             this.pnlLink.TabIndex = 1;
@@ -262,7 +260,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.pnlLink);
             this.Controls.Add(this.cmbLayer);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyFull);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "LayerEditor";
             this.Size = new System.Drawing.Size(170, 49);
             this.pnlLink.ResumeLayout(false);

@@ -129,7 +129,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblSpacing.AutoSize = true;
             this.lblSpacing.Location = new System.Drawing.Point(8, 28);
-            this.langRes1.SetLRSable(this.lblSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyFull);
+            this.langRes1.SetLRSable(this.lblSpacing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblSpacing.Name = "lblSpacing";
             this.lblSpacing.Size = new System.Drawing.Size(86, 13);
             this.lblSpacing.TabIndex = 1;
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.cmbAngle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbAngle.FormattingEnabled = true;
             this.cmbAngle.Location = new System.Drawing.Point(0, 4);
-            this.langRes1.SetLRSable(this.cmbAngle, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyReverse);
+            this.langRes1.SetLRSable(this.cmbAngle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cmbAngle.Name = "cmbAngle";
             this.cmbAngle.Size = new System.Drawing.Size(116, 21);
             this.cmbAngle.TabIndex = 0;
@@ -160,7 +160,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.cmbAngle);
             this.Controls.Add(this.lblSpacing);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.PropertyFull);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "LocalGridEditor";
             this.Size = new System.Drawing.Size(116, 46);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

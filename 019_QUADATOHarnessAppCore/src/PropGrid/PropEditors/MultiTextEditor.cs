@@ -164,7 +164,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.txtMulti.Dock = System.Windows.Forms.DockStyle.Top;
             this.txtMulti.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.txtMulti, QUADATO.Harness.Common.LrsSystem.LRSOption.Tooltip);
+            this.langRes1.SetLRSable(this.txtMulti, QUADATO.Harness.Common.LrsSystem.LRSOption.ToolTipOnly);
             this.txtMulti.Multiline = true;
             this.txtMulti.Name = "txtMulti";
             this.txtMulti.Size = new System.Drawing.Size(150, 50);
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.lnkApply.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.lnkApply.Location = new System.Drawing.Point(8, 54);
-            this.langRes1.SetLRSable(this.lnkApply, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+            this.langRes1.SetLRSable(this.lnkApply, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lnkApply.Name = "lnkApply";
             this.lnkApply.Size = new System.Drawing.Size(136, 16);
             this.lnkApply.TabIndex = 1;
@@ -198,7 +198,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.lnkApply);
             this.Controls.Add(this.txtMulti);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "MultiTextEditor";
             this.Size = new System.Drawing.Size(150, 71);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

@@ -2,8 +2,6 @@ using DevComponents.DotNetBar;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Interfaces;
-using QUADATO.Harness.Core.Ports;
-using QUADATO.Harness.Core.Substances;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Primitives.Editors;

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             _lineStyle = lineStyle;
             // The width editor gets a fresh Property holding the width as a real length in
             // millimetres; GetValue later reads it back through NumVal.
-            peWidth.Property = new Property(new PropDef(QUADATO.Harness.Common.UNIT_CLASS.Length, "LineWidth", QUADATO.Harness.Common.PROP_TYPE.Real), new ValueHolder((double)lineStyle.Width, QUADATO.Harness.Common.UNIT.Millimeter));
+            peWidth.Property = new Property(new PropDef(QUADATO.Harness.Common.UNIT_CLASS.LENGTH, "LineWidth", QUADATO.Harness.Common.PROP_TYPE.DOUBLE), new ValueHolder((double)lineStyle.Width, QUADATO.Harness.Common.UNIT.MILLIMETER));
             cmbStyle.LinePattern = lineStyle.Pattern;
             cmbColor.Color = lineStyle.Color;
             _killEvents = false;

@@ -75,7 +75,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.rdbStandard.CheckState = System.Windows.Forms.CheckState.Checked;
             this.rdbStandard.CheckValue = "Y";
             this.rdbStandard.Location = new System.Drawing.Point(12, 4);
-            this.langRes1.SetLRSable(this.rdbStandard, QUADATO.Harness.Common.LrsSystem.LRSOption.KeepTextUnchanged);
+            this.langRes1.SetLRSable(this.rdbStandard, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.rdbStandard.Name = "rdbStandard";
             this.rdbStandard.Size = new System.Drawing.Size(87, 15);
             this.rdbStandard.TabIndex = 0;
@@ -86,7 +86,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.rdbSymbol.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rdbSymbol.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rdbSymbol.Location = new System.Drawing.Point(12, 48);
-            this.langRes1.SetLRSable(this.rdbSymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.KeepTextUnchanged);
+            this.langRes1.SetLRSable(this.rdbSymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.rdbSymbol.Name = "rdbSymbol";
             this.rdbSymbol.Size = new System.Drawing.Size(114, 15);
             this.rdbSymbol.TabIndex = 1;
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.txtNailSymbol.Border.Class = "TextBoxBorder";
             this.txtNailSymbol.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtNailSymbol.Location = new System.Drawing.Point(0, 68);
-            this.langRes1.SetLRSable(this.txtNailSymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.KeyReplacementDisallowed);
+            this.langRes1.SetLRSable(this.txtNailSymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.txtNailSymbol.Name = "txtNailSymbol";
             this.txtNailSymbol.ReadOnly = true;
             this.txtNailSymbol.Size = new System.Drawing.Size(124, 20);
@@ -106,7 +106,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.btnBrowse.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right));
             this.btnBrowse.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.btnBrowse.Location = new System.Drawing.Point(124, 68);
-            this.langRes1.SetLRSable(this.btnBrowse, QUADATO.Harness.Common.LrsSystem.LRSOption.KeyReplacementDisallowed);
+            this.langRes1.SetLRSable(this.btnBrowse, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.btnBrowse.Name = "btnBrowse";
             this.btnBrowse.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
             this.btnBrowse.Size = new System.Drawing.Size(24, 20);
@@ -117,13 +117,13 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right);
             this.peNailSize.ForeColor = System.Drawing.Color.Black;
             this.peNailSize.Location = new System.Drawing.Point(0, 24);
-            this.langRes1.SetLRSable(this.peNailSize, QUADATO.Harness.Common.LrsSystem.LRSOption.KeepTextUnchanged);
+            this.langRes1.SetLRSable(this.peNailSize, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.peNailSize.Name = "peNailSize";
             this.peNailSize.ReadOnly = false;
             this.peNailSize.Size = new System.Drawing.Size(148, 20);
             this.peNailSize.TabIndex = 4;
             this.peNailSize.Tag = "@nolrs";
-            this.peNailSize.Type = QUADATO.Harness.Common.UNIT_CLASS.Dimension;
+            this.peNailSize.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
             this.peNailSize.ValueChanged += new System.EventHandler(this.peNailSize_ValueChanged);
             this.langRes1.ControlClass = "NailstyleEdit";
             this.langRes1.Namespace = "Controls";
@@ -135,7 +135,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.Controls.Add(this.txtNailSymbol);
             this.Controls.Add(this.rdbSymbol);
             this.Controls.Add(this.rdbStandard);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.KeepTextUnchanged);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.Name = "NailStyleEditor";
             this.Size = new System.Drawing.Size(148, 92);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();
@@ -164,7 +164,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 // A nail with no symbol chosen is shown as standard even when its Standard flag is
                 // false, since there is nothing to draw as a symbol.
                 rdbStandard.Checked = (_nailDef.Standard || _nailDef.SymbolId.isEmpty());
-                peNailSize.Property = new QUADATO.Harness.Core.Props.Property( new QUADATO.Harness.Core.Props.PropDef(UNIT_CLASS.Dimension,"NailSize",PROP_TYPE.Int), _nailDef.Size);
+                peNailSize.Property = new QUADATO.Harness.Core.Props.Property( new QUADATO.Harness.Core.Props.PropDef(UNIT_CLASS.LENGTH,"NailSize",PROP_TYPE.INT), _nailDef.Size);
                 // Set after rdbStandard so both buttons agree even if the radio group does not
                 // clear the other one by itself.
                 rdbSymbol.Checked = !rdbStandard.Checked;

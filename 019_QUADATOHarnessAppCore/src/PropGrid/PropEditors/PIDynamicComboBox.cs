@@ -119,7 +119,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         /// </summary>
         private void Init()
         {
-            _property = new Property(_unitClass, "_txt", PROP_TYPE.TEXT);
+            _property = new Property(_unitClass, "_txt", PROP_TYPE.STRING);
         }
 
         /// <summary>

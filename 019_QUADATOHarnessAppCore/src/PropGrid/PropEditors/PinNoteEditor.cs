@@ -132,7 +132,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         VAlignEnum verticalAlign = pinNote.VAlign;
         // A pin with no offset is shown as zero in the default text unit, e.g. 0 mm if that is the
         // configured unit.
-        ValueHolder vAlignOffset = pinNote.VAlignOffset ?? new ValueHolder(0d, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.PROPERTY_TEXT));
+        ValueHolder vAlignOffset = pinNote.VAlignOffset ?? new ValueHolder(0d, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.STRING));
 
         // These are disabled here and enabled again by SetControls at the end, once the checkboxes
         // hold their new states.
@@ -172,7 +172,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         this.chkShowUnits.CheckState = sameShowUnits ? ToCheckState(pinNote.ShowUnits) : CheckState.Indeterminate;
         this.chkAlignText.CheckState = sameAlignText ? ToCheckState(pinNote.AlignText) : CheckState.Indeterminate;
 
-        PropDef stringPropDef = new PropDef(UNIT_CLASS.TEXT, "PlaceHolder", PROP_TYPE.STR_VAL);
+        PropDef stringPropDef = new PropDef(UNIT_CLASS.STRING, "PlaceHolder", PROP_TYPE.STRING);
         this.tbInnerNotePrefix.Property = sameInnerNotePrefix ? new Property(stringPropDef, new ValueHolder(innerNotePrefix)) : new Property(stringPropDef, true);
         // Only the first sender is passed on, so senders must hold at least one element whenever
         // vals does.
@@ -212,7 +212,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         this.cmbInnerNoteType.SelectedIndex = sameInnerNoteType ? selectedItem : -1;
 
         // verticalAlign properties
-        PropDef vAlignPropDef = new PropDef(UNIT_CLASS.PROPERTY_TEXT, "PlaceHolder", PROP_TYPE.STR_VAL);
+        PropDef vAlignPropDef = new PropDef(UNIT_CLASS.STRING, "PlaceHolder", PROP_TYPE.STRING);
         // Vertical alignment and offset are not compared across pins; with several pins they are
         // blanked and disabled rather than shown as mixed.
         if (vals.Length > 1)
@@ -468,7 +468,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.chkAlignText.FocusCuesEnabled = false;
       this.chkAlignText.IsControlInvalid = false;
       this.chkAlignText.Location = new System.Drawing.Point(0, 224);
-      this.langRes1.SetLRSable(this.chkAlignText, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.chkAlignText, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkAlignText.Name = "chkAlignText";
       this.chkAlignText.Size = new System.Drawing.Size(68, 15);
       this.chkAlignText.TabIndex = 8;
@@ -488,7 +488,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.chkDefaults.FocusCuesEnabled = false;
       this.chkDefaults.IsControlInvalid = false;
       this.chkDefaults.Location = new System.Drawing.Point(0, 8);
-      this.langRes1.SetLRSable(this.chkDefaults, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.chkDefaults, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkDefaults.Name = "chkDefaults";
       this.chkDefaults.Size = new System.Drawing.Size(63, 15);
       this.chkDefaults.TabIndex = 7;
@@ -508,7 +508,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.chkShowUnits.FocusCuesEnabled = false;
       this.chkShowUnits.IsControlInvalid = false;
       this.chkShowUnits.Location = new System.Drawing.Point(0, 204);
-      this.langRes1.SetLRSable(this.chkShowUnits, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.chkShowUnits, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkShowUnits.Name = "chkShowUnits";
       this.chkShowUnits.Size = new System.Drawing.Size(76, 15);
       this.chkShowUnits.TabIndex = 9;
@@ -525,7 +525,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.cmbNoteType.IsControlInvalid = false;
       this.cmbNoteType.ItemHeight = 15;
       this.cmbNoteType.Location = new System.Drawing.Point(0, 48);
-      this.langRes1.SetLRSable(this.cmbNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsNo_LRS);
+      this.langRes1.SetLRSable(this.cmbNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.cmbNoteType.Name = "cmbNoteType";
       this.cmbNoteType.ReadOnly = false;
       this.cmbNoteType.Size = new System.Drawing.Size(216, 21);
@@ -536,7 +536,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       // 
       this.lblNoteType.AutoSize = true;
       this.lblNoteType.Location = new System.Drawing.Point(16, 32);
-      this.langRes1.SetLRSable(this.lblNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.lblNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblNoteType.Name = "lblNoteType";
       this.lblNoteType.Size = new System.Drawing.Size(56, 13);
       this.lblNoteType.TabIndex = 11;
@@ -546,7 +546,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       // 
       this.lblNoteFont.AutoSize = true;
       this.lblNoteFont.Location = new System.Drawing.Point(16, 76);
-      this.langRes1.SetLRSable(this.lblNoteFont, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.lblNoteFont, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblNoteFont.Name = "lblNoteFont";
       this.lblNoteFont.Size = new System.Drawing.Size(54, 13);
       this.lblNoteFont.TabIndex = 12;
@@ -565,7 +565,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.chkShowNote.FocusCuesEnabled = false;
       this.chkShowNote.IsControlInvalid = false;
       this.chkShowNote.Location = new System.Drawing.Point(0, 244);
-      this.langRes1.SetLRSable(this.chkShowNote, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.chkShowNote, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkShowNote.Name = "chkShowNote";
       this.chkShowNote.Size = new System.Drawing.Size(74, 15);
       this.chkShowNote.TabIndex = 14;
@@ -582,7 +582,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.chkShowInnerNote.FocusCuesEnabled = false;
       this.chkShowInnerNote.IsControlInvalid = false;
       this.chkShowInnerNote.Location = new System.Drawing.Point(0, 264);
-      this.langRes1.SetLRSable(this.chkShowInnerNote, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.chkShowInnerNote, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.chkShowInnerNote.Name = "chkShowInnerNote";
       this.chkShowInnerNote.Size = new System.Drawing.Size(102, 15);
       this.chkShowInnerNote.TabIndex = 13;
@@ -603,21 +603,21 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.AlignOffsetText.ForeColor = System.Drawing.Color.Black;
       this.AlignOffsetText.IsControlInvalid = false;
       this.AlignOffsetText.Location = new System.Drawing.Point(18, 416);
-      this.langRes1.SetLRSable(this.AlignOffsetText, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.AlignOffsetText, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.AlignOffsetText.MultiLine = false;
       this.AlignOffsetText.Name = "AlignOffsetText";
       this.AlignOffsetText.ReadOnly = false;
       this.AlignOffsetText.Size = new System.Drawing.Size(198, 20);
       this.AlignOffsetText.TabIndex = 3;
       this.AlignOffsetText.Tag = "@nolrs";
-      this.AlignOffsetText.Type = QUADATO.Harness.Common.UNIT_CLASS.PROPERTY_TEXT;
+      this.AlignOffsetText.Type = QUADATO.Harness.Common.UNIT_CLASS.STRING;
       this.AlignOffsetText.ValueChanged += new System.EventHandler(this.AlignOffsetText_ValueChanged);
       // 
       // lbVAlignOffset
       // 
       this.lbVAlignOffset.AutoSize = true;
       this.lbVAlignOffset.Location = new System.Drawing.Point(18, 400);
-      this.langRes1.SetLRSable(this.lbVAlignOffset, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.lbVAlignOffset, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lbVAlignOffset.Name = "lbVAlignOffset";
       this.lbVAlignOffset.Size = new System.Drawing.Size(38, 13);
       this.lbVAlignOffset.TabIndex = 13;
@@ -627,7 +627,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       // 
       this.lbVAlign.AutoSize = true;
       this.lbVAlign.Location = new System.Drawing.Point(18, 360);
-      this.langRes1.SetLRSable(this.lbVAlign, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.lbVAlign, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lbVAlign.Name = "lbVAlign";
       this.lbVAlign.Size = new System.Drawing.Size(58, 13);
       this.lbVAlign.TabIndex = 13;
@@ -637,7 +637,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       // 
       this.lblInnerNoteType.AutoSize = true;
       this.lblInnerNoteType.Location = new System.Drawing.Point(18, 282);
-      this.langRes1.SetLRSable(this.lblInnerNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.lblInnerNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblInnerNoteType.Name = "lblInnerNoteType";
       this.lblInnerNoteType.Size = new System.Drawing.Size(81, 13);
       this.lblInnerNoteType.TabIndex = 16;
@@ -654,7 +654,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.cmbInnerNoteType.IsControlInvalid = false;
       this.cmbInnerNoteType.ItemHeight = 14;
       this.cmbInnerNoteType.Location = new System.Drawing.Point(18, 298);
-      this.langRes1.SetLRSable(this.cmbInnerNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsNo_LRS);
+      this.langRes1.SetLRSable(this.cmbInnerNoteType, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.cmbInnerNoteType.Name = "cmbInnerNoteType";
       this.cmbInnerNoteType.ReadOnly = false;
       this.cmbInnerNoteType.Size = new System.Drawing.Size(198, 20);
@@ -673,7 +673,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.cmbVAlignType.IsControlInvalid = false;
       this.cmbVAlignType.ItemHeight = 14;
       this.cmbVAlignType.Location = new System.Drawing.Point(18, 376);
-      this.langRes1.SetLRSable(this.cmbVAlignType, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsNo_LRS);
+      this.langRes1.SetLRSable(this.cmbVAlignType, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
       this.cmbVAlignType.Name = "cmbVAlignType";
       this.cmbVAlignType.ReadOnly = false;
       this.cmbVAlignType.Size = new System.Drawing.Size(198, 20);
@@ -687,7 +687,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             | System.Windows.Forms.AnchorStyles.Right)));
       this.fontNoteEditor.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.fontNoteEditor.Location = new System.Drawing.Point(0, 92);
-      this.langRes1.SetLRSable(this.fontNoteEditor, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.fontNoteEditor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.fontNoteEditor.Name = "fontNoteEditor";
       this.fontNoteEditor.ReadOnly = false;
       this.fontNoteEditor.Size = new System.Drawing.Size(216, 108);
@@ -698,7 +698,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       // 
       this.lblInnerNotePrefix.AutoSize = true;
       this.lblInnerNotePrefix.Location = new System.Drawing.Point(18, 321);
-      this.langRes1.SetLRSable(this.lblInnerNotePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.lblInnerNotePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.lblInnerNotePrefix.Name = "lblInnerNotePrefix";
       this.lblInnerNotePrefix.Size = new System.Drawing.Size(86, 13);
       this.lblInnerNotePrefix.TabIndex = 18;
@@ -712,7 +712,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.tbInnerNotePrefix.ForeColor = System.Drawing.Color.Black;
       this.tbInnerNotePrefix.IsControlInvalid = false;
       this.tbInnerNotePrefix.Location = new System.Drawing.Point(18, 337);
-      this.langRes1.SetLRSable(this.tbInnerNotePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this.tbInnerNotePrefix, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.tbInnerNotePrefix.MultiLine = false;
       this.tbInnerNotePrefix.Name = "tbInnerNotePrefix";
       this.tbInnerNotePrefix.ReadOnly = false;
@@ -742,7 +742,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.Controls.Add(this.chkAlignText);
       this.Controls.Add(this.chkDefaults);
       this.Controls.Add(this.fontNoteEditor);
-      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.lrsLRS);
+      this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
       this.Name = "PinNoteEditor";
       this.Size = new System.Drawing.Size(229, 444);
       ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

@@ -14,7 +14,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.Graphics.Renderables.Lib2D.Shapes2D;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Core.Relations;
@@ -33,7 +32,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
     {
       this.InitializeComponent();
 
-      this.pt2ControlPoint.UnitClass = UNIT_CLASS.UC_XY;
+      this.pt2ControlPoint.UnitClass = UNIT_CLASS.COORDINATE;
       this.pt2ControlPoint.ValueChanged += new EventHandler(this.pt2ControlPoint_ValueChanged);
     }
 
@@ -529,7 +528,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.rdbLetters.AutoSize = true;
       this.rdbLetters.Checked = true;
       this.rdbLetters.Location = new System.Drawing.Point(12, 4);
-      this.langRes1.SetLRSable(this.rdbLetters, LRSOption.TRANSLATION);
+      this.langRes1.SetLRSable(this.rdbLetters, LRSOption.Translate);
       this.rdbLetters.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
       this.rdbLetters.Name = "rdbLetters";
       this.rdbLetters.Size = new System.Drawing.Size(57, 17);
@@ -546,7 +545,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.rdbNumbers.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
       this.rdbNumbers.AutoSize = true;
       this.rdbNumbers.Location = new System.Drawing.Point(12, 20);
-      this.langRes1.SetLRSable(this.rdbNumbers, LRSOption.TRANSLATION);
+      this.langRes1.SetLRSable(this.rdbNumbers, LRSOption.Translate);
       this.rdbNumbers.Name = "rdbNumbers";
       this.rdbNumbers.Size = new System.Drawing.Size(67, 17);
       this.rdbNumbers.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -562,7 +561,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.rdbBasicGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
       this.rdbBasicGrid.AutoSize = true;
       this.rdbBasicGrid.Location = new System.Drawing.Point(12, 36);
-      this.langRes1.SetLRSable(this.rdbBasicGrid, LRSOption.TRANSLATION);
+      this.langRes1.SetLRSable(this.rdbBasicGrid, LRSOption.Translate);
       this.rdbBasicGrid.Name = "rdbBasicGrid";
       this.rdbBasicGrid.Size = new System.Drawing.Size(73, 17);
       this.rdbBasicGrid.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -578,7 +577,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.rdbChessboard.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
       this.rdbChessboard.AutoSize = true;
       this.rdbChessboard.Location = new System.Drawing.Point(12, 52);
-      this.langRes1.SetLRSable(this.rdbChessboard, LRSOption.TRANSLATION);
+      this.langRes1.SetLRSable(this.rdbChessboard, LRSOption.Translate);
       this.rdbChessboard.Name = "rdbChessboard";
       this.rdbChessboard.Size = new System.Drawing.Size(81, 17);
       this.rdbChessboard.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -592,7 +591,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.chkReverse.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
       this.chkReverse.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
       this.chkReverse.Location = new System.Drawing.Point(12, 72);
-      this.langRes1.SetLRSable(this.chkReverse, LRSOption.TRANSLATION);
+      this.langRes1.SetLRSable(this.chkReverse, LRSOption.Translate);
       this.chkReverse.Name = "chkReverse";
       this.chkReverse.Size = new System.Drawing.Size(84, 21);
       this.chkReverse.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -615,7 +614,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.Controls.Add(this.rdbBasicGrid);
       this.Controls.Add(this.rdbNumbers);
       this.Controls.Add(this.rdbLetters);
-      this.langRes1.SetLRSable(this, LRSOption.TRANSLATION);
+      this.langRes1.SetLRSable(this, LRSOption.Translate);
       this.Name = "RasterLabelTypeEditor";
       this.Size = new System.Drawing.Size(101, 96);
       ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

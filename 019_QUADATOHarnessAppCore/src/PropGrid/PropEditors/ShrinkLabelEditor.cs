@@ -189,7 +189,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.rdbLength.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.rdbLength.CheckValue = "Y";
 			this.rdbLength.Location = new System.Drawing.Point(4, 4);
-			this.langRes1.SetLRSable(this.rdbLength, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.rdbLength, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.rdbLength.Name = "rdbLength";
 			this.rdbLength.Size = new System.Drawing.Size(87, 15);
 			this.rdbLength.Style = DevComponents.DotNetBar.eDotNetBarStyle.OfficeMobile2014;
@@ -207,7 +207,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.rdbCut.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.rdbCut.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
 			this.rdbCut.Location = new System.Drawing.Point(4, 24);
-			this.langRes1.SetLRSable(this.rdbCut, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.rdbCut, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.rdbCut.Name = "rdbCut";
 			this.rdbCut.Size = new System.Drawing.Size(73, 15);
 			this.rdbCut.Style = DevComponents.DotNetBar.eDotNetBarStyle.OfficeMobile2014;
@@ -225,7 +225,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.rdbRatio.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.rdbRatio.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
 			this.rdbRatio.Location = new System.Drawing.Point(4, 44);
-			this.langRes1.SetLRSable(this.rdbRatio, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.rdbRatio, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.rdbRatio.Name = "rdbRatio";
 			this.rdbRatio.Size = new System.Drawing.Size(78, 15);
 			this.rdbRatio.Style = DevComponents.DotNetBar.eDotNetBarStyle.OfficeMobile2014;
@@ -243,7 +243,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.rdbNone.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.rdbNone.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
 			this.rdbNone.Location = new System.Drawing.Point(4, 64);
-			this.langRes1.SetLRSable(this.rdbNone, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.rdbNone, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.rdbNone.Name = "rdbNone";
 			this.rdbNone.Size = new System.Drawing.Size(49, 15);
 			this.rdbNone.Style = DevComponents.DotNetBar.eDotNetBarStyle.OfficeMobile2014;
@@ -265,7 +265,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.Controls.Add(this.rdbRatio);
 			this.Controls.Add(this.rdbCut);
 			this.Controls.Add(this.rdbLength);
-			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.Name = "ShrinkLabelEditor";
 			this.Size = new System.Drawing.Size(140, 84);
 			((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

@@ -436,7 +436,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblColumns.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lblColumns.Location = new Point(0, 2);
-            this.langRes1.SetLRSable(this.lblColumns, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblColumns, LRSOption.Translate);
             this.lblColumns.Name = "lblColumns";
             this.lblColumns.Size = new Size(82, 18);
             this.lblColumns.TabIndex = 0;
@@ -447,7 +447,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblRows.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lblRows.Location = new Point(0, 18);
-            this.langRes1.SetLRSable(this.lblRows, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblRows, LRSOption.Translate);
             this.lblRows.Name = "lblRows";
             this.lblRows.Size = new Size(82, 18);
             this.lblRows.TabIndex = 2;
@@ -460,7 +460,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.btnEdit.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.btnEdit.IsControlInvalid = false;
             this.btnEdit.Location = new Point(82, 3);
-            this.langRes1.SetLRSable(this.btnEdit, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnEdit, LRSOption.Translate);
             this.btnEdit.Name = "btnEdit";
             this.btnEdit.Size = new Size(73, 24);
             this.btnEdit.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -472,7 +472,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblColumnsCount.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.lblColumnsCount.Location = new Point(88, 4);
-            this.langRes1.SetLRSable(this.lblColumnsCount, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblColumnsCount, LRSOption.Translate);
             this.lblColumnsCount.Name = "lblColumnsCount";
             this.lblColumnsCount.Size = new Size(41, 19);
             this.lblColumnsCount.TabIndex = 1;
@@ -483,7 +483,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblRowsCount.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.lblRowsCount.Location = new Point(88, 22);
-            this.langRes1.SetLRSable(this.lblRowsCount, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblRowsCount, LRSOption.Translate);
             this.lblRowsCount.Name = "lblRowsCount";
             this.lblRowsCount.Size = new Size(41, 15);
             this.lblRowsCount.TabIndex = 3;
@@ -494,7 +494,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblAutoSize.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lblAutoSize.Location = new Point(0, 85);
-            this.langRes1.SetLRSable(this.lblAutoSize, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblAutoSize, LRSOption.Translate);
             this.lblAutoSize.Name = "lblAutoSize";
             this.lblAutoSize.Size = new Size(84, 18);
             this.lblAutoSize.TabIndex = 10;
@@ -505,7 +505,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblUseHeader.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lblUseHeader.Location = new Point(0, 69);
-            this.langRes1.SetLRSable(this.lblUseHeader, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblUseHeader, LRSOption.Translate);
             this.lblUseHeader.Name = "lblUseHeader";
             this.lblUseHeader.Size = new Size(84, 18);
             this.lblUseHeader.TabIndex = 8;
@@ -519,7 +519,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkUseHeader.FocusCuesEnabled = false;
             this.chkUseHeader.IsControlInvalid = false;
             this.chkUseHeader.Location = new Point(92, 71);
-            this.langRes1.SetLRSable(this.chkUseHeader, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.chkUseHeader, LRSOption.Translate);
             this.chkUseHeader.Name = "chkUseHeader";
             this.chkUseHeader.Size = new Size(37, 19);
             this.chkUseHeader.TabIndex = 9;
@@ -532,7 +532,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkAutoSize.FocusCuesEnabled = false;
             this.chkAutoSize.IsControlInvalid = false;
             this.chkAutoSize.Location = new Point(92, 88);
-            this.langRes1.SetLRSable(this.chkAutoSize, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.chkAutoSize, LRSOption.Translate);
             this.chkAutoSize.Name = "chkAutoSize";
             this.chkAutoSize.Size = new Size(37, 19);
             this.chkAutoSize.TabIndex = 11;
@@ -545,7 +545,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkUseNote.FocusCuesEnabled = false;
             this.chkUseNote.IsControlInvalid = false;
             this.chkUseNote.Location = new Point(92, 54);
-            this.langRes1.SetLRSable(this.chkUseNote, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.chkUseNote, LRSOption.Translate);
             this.chkUseNote.Name = "chkUseNote";
             this.chkUseNote.Size = new Size(37, 19);
             this.chkUseNote.TabIndex = 7;
@@ -555,7 +555,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblUseNote.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lblUseNote.Location = new Point(0, 53);
-            this.langRes1.SetLRSable(this.lblUseNote, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblUseNote, LRSOption.Translate);
             this.lblUseNote.Name = "lblUseNote";
             this.lblUseNote.Size = new Size(84, 18);
             this.lblUseNote.TabIndex = 6;
@@ -566,7 +566,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // 
             this.lblUseCaption.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lblUseCaption.Location = new Point(0, 37);
-            this.langRes1.SetLRSable(this.lblUseCaption, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.lblUseCaption, LRSOption.Translate);
             this.lblUseCaption.Name = "lblUseCaption";
             this.lblUseCaption.Size = new Size(84, 18);
             this.lblUseCaption.TabIndex = 4;
@@ -579,7 +579,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.btnFit.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.btnFit.IsControlInvalid = false;
             this.btnFit.Location = new Point(3, 3);
-            this.langRes1.SetLRSable(this.btnFit, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.btnFit, LRSOption.Translate);
             this.btnFit.Name = "btnFit";
             this.btnFit.Size = new Size(73, 24);
             this.btnFit.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -596,7 +596,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.tlpButtons.Controls.Add(this.btnFit, 0, 0);
             this.tlpButtons.Dock = DockStyle.Bottom;
             this.tlpButtons.Location = new Point(0, 107);
-            this.langRes1.SetLRSable(this.tlpButtons, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.tlpButtons, LRSOption.Translate);
             this.tlpButtons.Name = "tlpButtons";
             this.tlpButtons.RowCount = 1;
             this.tlpButtons.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
@@ -617,7 +617,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkUseCaption.FocusCuesEnabled = false;
             this.chkUseCaption.IsControlInvalid = false;
             this.chkUseCaption.Location = new Point(92, 38);
-            this.langRes1.SetLRSable(this.chkUseCaption, LRSOption.Yes);
+            this.langRes1.SetLRSable(this.chkUseCaption, LRSOption.Translate);
             this.chkUseCaption.Name = "chkUseCaption";
             this.chkUseCaption.Size = new Size(37, 19);
             this.chkUseCaption.TabIndex = 13;
@@ -641,7 +641,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.Controls.Add(this.lblRows);
             this.Controls.Add(this.lblColumns);
             this.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
-            this.langRes1.SetLRSable(this, LRSOption.Yes);
+            this.langRes1.SetLRSable(this, LRSOption.Translate);
             this.Name = "TableEditor";
             this.Size = new Size(158, 138);
             this.tlpButtons.ResumeLayout(false);

@@ -2,17 +2,13 @@ using System;
 using DevComponents.DotNetBar;
 using System.Windows.Forms;
 using System.Drawing;
-using QUADATO.Harness.PlatformCore.Graphics.Renderables.Icons;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.AppCore.ActuatorControls._2D;
-using QUADATO.Harness.AppCore.HarnessProvider.Documentation;
 using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.PlatformCore.Resources;
-using QUADATO.Harness.AppCore.ActuatorControls.Explorer;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Graphics.GraphicsControls;
@@ -22,7 +18,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
-using QUADATO.Harness.Primitives.Enums;
 using QUADATO.Harness.Primitives.StdControls;
 
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors

@@ -147,7 +147,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.Binders
                         // The grid keeps only the bare name, without the bracket suffix.
                         this._grid[this._grid.Row, this._grid.Col] = name;
 
-                        if (uc == UNIT_CLASS.DATE)
+                        if (uc == UNIT_CLASS.DATETIME)
                         {
                             if (this.SetShortDate)
                             {
@@ -164,7 +164,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.Binders
                         {
                             p.ValueHolder = new ValueHolder(System.Drawing.Color.Black);
                         }
-                        else if (uc == UNIT_CLASS.BOOLEAN)
+                        else if (uc == UNIT_CLASS.BOOL)
                         {
                             // Boolean needs no default here; the cursor moves to the value cell
                             // next to the name.

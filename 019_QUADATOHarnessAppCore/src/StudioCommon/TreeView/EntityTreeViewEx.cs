@@ -6,7 +6,6 @@ using System.Linq;
 using System.Timers;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using QUADATO.Harness.AppCore.StudioCommon.EntityFormatting;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Common.Extensions;

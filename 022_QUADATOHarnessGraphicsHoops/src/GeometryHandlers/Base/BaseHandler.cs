@@ -5,9 +5,7 @@ using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
-using QUADATO.Harness.Graphics.Hoops.Geometrics.GeometryHandlerImpl;
 using QUADATO.Harness.Hoops;
-using QUADATO.Harness.Hoops.Classes;
 using QUADATO.Harness.MathLib;
 
 namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Base

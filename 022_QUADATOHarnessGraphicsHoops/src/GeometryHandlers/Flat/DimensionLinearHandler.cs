@@ -3,7 +3,6 @@ using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Flat;
 using QUADATO.Harness.Hoops;
-using QUADATO.Harness.Hoops.Classes;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;

@@ -3,7 +3,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Flat;
 using QUADATO.Harness.Hoops;
-using QUADATO.Harness.Hoops.Classes;
 using QUADATO.Harness.MathLib;
 
 namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Flat

@@ -4,7 +4,6 @@ using QUADATO.Harness.Graphics.Geometrics.Geometries;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
 using QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Base;
-using QUADATO.Harness.Graphics.Hoops.GeometrySerializers.Volumetric;
 using QUADATO.Harness.Hoops;
 using QUADATO.Harness.MathLib;
 using System;
