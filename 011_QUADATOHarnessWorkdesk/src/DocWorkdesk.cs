@@ -22,7 +22,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.Workdesk.Controls;
 using QUADATO.Harness.API.Plugins.Core;
 using QUADATO.Harness.AppCore.Controls;
-using QUADATO.Harness.AppCore.Controls.PropControls;
 using QUADATO.Harness.AppCore.Documents;
 using QUADATO.Harness.AppCore.PropGrid.PropEditors;
 using QUADATO.Harness.AppCore.UIProvider;
@@ -35,7 +34,6 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Primitives;
 
 using QUADATO.Harness.Actuator;
-using QUADATO.Harness.Actuator.Commands.Base;
 
 using Action = QUADATO.Harness.Common.Actions.Action;
 

@@ -5,25 +5,17 @@ using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Primitives;
-using QUADATO.Harness.Interfaces;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Printing;
 
 using QUADATO.Harness.Project;
 using QUADATO.Harness.Nailboard;
 using QUADATO.Harness.Workdesk;
-using QUADATO.Harness.Report;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Variant;
 
-using QUADATO.Harness.AppCore.Configuration;
-using QUADATO.Harness.AppCore.ContextMenu;
 using QUADATO.Harness.AppCore.Controls;
-using QUADATO.Harness.AppCore.Dialogs;
 using QUADATO.Harness.AppCore.Documents;
 using QUADATO.Harness.AppCore.UIProvider;
 
-using QUADATO.Harness.CableDrawing;
 
 using QUADATO.Harness.Studio.Controls;
 using QUADATO.Harness.Studio.Dialogs;

@@ -5,15 +5,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using QUADATO.Harness.AppCore.StudioCommon;
-using QUADATO.Harness.AppCore.StudioCommon.Notification;
 using QUADATO.Harness.AppCore.StudioCommon.TreeView;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.Logger;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Primitives;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.UpdateService;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Designer;
 using QUADATO.Harness.Primitives.Treeviews;
@@ -23,7 +19,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings;
-using QUADATO.Harness.ProjectCore.Occurrences.FormBoard;
 
 namespace QUADATO.Harness.Designer.Controls
 {

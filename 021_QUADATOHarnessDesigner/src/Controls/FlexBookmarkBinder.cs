@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using QUADATO.Harness.Primitives.Grids.FlexGrid.Binders;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Primitives.Grids;
-using QUADATO.Harness.Primitives.Grids.FlexGrid.Sorting;
-using QUADATO.Harness.Primitives.Grids.FlexGrid.Sorting.Comparers;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using C1.Win.C1FlexGrid;

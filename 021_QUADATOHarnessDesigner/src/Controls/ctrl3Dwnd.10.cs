@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
-using QUADATO.Harness.ActComponents;
 using QUADATO.Harness.AppCore.ActuatorControls;
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.AppCore.Extensions;
@@ -27,29 +26,18 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Events;
-using QUADATO.Harness.Core.FrmMgr;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Lampy;
-using QUADATO.Harness.Core.MyExceptions;
-using QUADATO.Harness.Core.ObjectInfo;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Designer.Commands;
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.ObjectUI;
-using QUADATO.Harness.ObjectUI.Controls;
-using QUADATO.Harness.ObjectUI.Interfaces;
-using QUADATO.Harness.Primitives.Catalog.WireHarness;
-using QUADATO.Harness.Primitives.Primitives2D;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Connections;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.SpecialOccurrences;
-using QUADATO.Harness.ProjectCore.View;
 using QUADATO.Harness.Studio;
 
 namespace QUADATO.Harness.Designer.Controls

@@ -13,7 +13,6 @@ using QUADATO.Harness.Actuator.Commands.Designer.Import;
 using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
-using QUADATO.Harness.Actuator.Commands.Report;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.AppCore;
 using QUADATO.Harness.AppCore.ActuatorControls;
@@ -21,20 +20,16 @@ using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.AppCore.Extensions;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Controls;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Rendering;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Import;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.Resources.Designer.Views.View3D;
 
 namespace QUADATO.Harness.Designer.Controls
 {

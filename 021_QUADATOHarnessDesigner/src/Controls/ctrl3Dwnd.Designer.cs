@@ -5,18 +5,7 @@ using System.Windows.Forms;
 
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Common.AppCore;
-using QUADATO.Harness.Common.Dialogs;
-using QUADATO.Harness.Common.Graphics;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Dialogs;
-using QUADATO.Harness.Core.Exceptions;
-using QUADATO.Harness.Core.Graphics;
-using QUADATO.Harness.Core.Harness;
-using QUADATO.Harness.Core.Harness.Editing;
-using QUADATO.Harness.Designer.Containers;
-using QUADATO.Harness.Designer.Dialogs;
-using QUADATO.Harness.Designer.Editing;
 using QUADATO.Harness.Designer.Properties;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore;

@@ -18,7 +18,6 @@ using QUADATO.Harness.Common.DataStructures;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCablesSubpartGraph;
 
 namespace QUADATO.Harness.Designer.Forms
 {

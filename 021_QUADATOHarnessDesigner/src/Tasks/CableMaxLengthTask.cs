@@ -15,13 +15,11 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.StdProviders;
 using QUADATO.Harness.Actuator.Commands;
-using QUADATO.Harness.Actuator.Commands.Designer.Common;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.LibEntities;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 
 
 namespace QUADATO.Harness.Designer.Tasks

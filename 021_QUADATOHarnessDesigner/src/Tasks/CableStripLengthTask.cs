@@ -13,11 +13,9 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Tasks;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 
 namespace QUADATO.Harness.Designer.Tasks
 {

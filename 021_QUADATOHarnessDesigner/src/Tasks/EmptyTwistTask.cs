@@ -13,11 +13,9 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.StdProviders;
-using QUADATO.Harness.Commands.Designer;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 
 
 namespace QUADATO.Harness.Designer.Tasks

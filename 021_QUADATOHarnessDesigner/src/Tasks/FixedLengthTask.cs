@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
-using QUADATO.Harness.Actuator.Commands.Designer.SMD;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Events;
 using QUADATO.Harness.Core.Common;
@@ -20,29 +19,14 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Core.Graphics;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.Actuator.Commands.Common;
-using QUADATO.Harness.Core.Extensions.svg;
-using QUADATO.Harness.Core.Menu.Designer;
-using QUADATO.Harness.Core.Project;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.CSO;
-using QUADATO.Harness.Primitives.Co;
-using QUADATO.Harness.Primitives.V3d;
-using QUADATO.Harness.Primitives.V;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
-using QUADATO.Harness.Core.Cores;
-using QUADATO.Harness.Core.Operations;
-using QUADATO.Harness.Core.DataConversion;
-using QUADATO.Harness.Core.Graphics.Interaction;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Core.Menu;
-using QUADATO.Harness.Core.Tables.Filtering;
 
 namespace QUADATO.Harness.Designer.Tasks
 {

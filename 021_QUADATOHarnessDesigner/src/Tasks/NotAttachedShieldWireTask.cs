@@ -1,8 +1,5 @@
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Core.Graphics;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.Core.Lib3D.Interfaces;
-using QUADATO.Harness.Core.Lib3D.Primitives;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Tasks;
@@ -11,8 +8,6 @@ using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
-using QUADATO.Harness.Primitives.V3d;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Utils;
 

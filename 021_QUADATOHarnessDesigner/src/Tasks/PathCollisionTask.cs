@@ -10,7 +10,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.MathLib.Lists;
-using QUADATO.Harness.ProjectCore.Occurrences.Layout3Dp;
 
 namespace QUADATO.Harness.Designer.Tasks
 {

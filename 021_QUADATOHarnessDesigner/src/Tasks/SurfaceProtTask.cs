@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
-using QUADATO.Harness.Actuator.Commands.Designer.SMD;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Events;
@@ -23,25 +22,10 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.StdProviders;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Core.Graphics;
-using QUADATO.Harness.ProjectCore.Occurrences.Common;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.Common;
-using QUADATO.Harness.Core.Extensions.svg;
-using QUADATO.Harness.Core.Menu.Designer;
-using QUADATO.Harness.Core.Project;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Primitives.CSO;
-using QUADATO.Harness.Primitives.Co;
-using QUADATO.Harness.Primitives.V3d;
-using QUADATO.Harness.Primitives.V;
-using QUADATO.Harness.Core.Cores;
-using QUADATO.Harness.Core.Operations;
-using QUADATO.Harness.Core.DataConversion;
-using QUADATO.Harness.Core.Graphics.Interaction;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Core.Menu;
-using QUADATO.Harness.Core.Tables.Filtering;
 
 namespace QUADATO.Harness.Designer.Tasks
 {

@@ -6,7 +6,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Geometry;
 using QUADATO.Harness.Core.Tasks;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;

@@ -12,7 +12,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using QUADATO.Harness.Designer.Configurator.Enums;
 
 namespace QUADATO.Harness.Designer.Tasks
 {

@@ -3,7 +3,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Tasks;
-using QUADATO.Harness.Designer.Helper;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

@@ -1,7 +1,6 @@
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
 using QUADATO.Harness.Core.Tasks;
 using QUADATO.Harness.Common.LrsSystem;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Occurrences.Interfaces;
 
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;

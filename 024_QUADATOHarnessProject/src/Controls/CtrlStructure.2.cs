@@ -15,8 +15,6 @@ using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.IO;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.Primitives.Forms;
-using QUADATO.Harness.Nailboard.Forms;
-using QUADATO.Harness.Report.Forms;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Common.LrsSystem;
 

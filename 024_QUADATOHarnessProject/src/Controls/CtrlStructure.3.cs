@@ -14,8 +14,6 @@ using Primitives = QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core.Controls;
 
-using QUADATO.Harness.Project.Forms;
-using QUADATO.Harness.AppCore.FormsCommon;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 
 #region using alias

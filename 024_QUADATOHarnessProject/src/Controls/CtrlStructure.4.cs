@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using QUADATO.Harness.AppCore.FormsCommon;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.Primitives.Collections;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Organization;

@@ -9,27 +9,20 @@ using QUADATO.Harness.Actuator;
 using QUADATO.Harness.AppCore;
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.AppCore.Forms;
-using QUADATO.Harness.AppCore.PlugIn;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Context;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.Primitives.Converters;
 using QUADATO.Harness.Primitives.Forms;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
-using QUADATO.Harness.Primitives.Previews;
-using QUADATO.Harness.Primitives.Services;
-using QUADATO.Harness.Primitives.StdForms;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Exceptions;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.DocComparer;
-using QUADATO.Harness.Graphics.Exceptions;
 using System.Linq.Expressions;
 
 namespace QUADATO.Harness.Project.Controls

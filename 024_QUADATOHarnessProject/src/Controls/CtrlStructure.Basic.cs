@@ -8,7 +8,6 @@ using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
 
 using QUADATO.Harness.Actuator;
-using QUADATO.Harness.CableDrawing.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
@@ -16,18 +15,11 @@ using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Designer.Forms;
 using QUADATO.Harness.IO;
-using QUADATO.Harness.Nailboard.Forms;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Primitives.Forms;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
-using QUADATO.Harness.Project.CommandLine;
-using QUADATO.Harness.Project.Forms;
-using QUADATO.Harness.Project.Organization;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.ComTCP;
 using QUADATO.Harness.ProjectCore.Organization;
-using QUADATO.Harness.Report.Forms;
-using QUADATO.Harness.Settings;
 
 using Settings = QUADATO.Harness.Project.Properties.Settings;
 

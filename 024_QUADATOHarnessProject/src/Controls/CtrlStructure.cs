@@ -8,18 +8,14 @@ using QUADATO.Harness.ProjectCore;
 using System.Drawing;
 using QUADATO.Harness.AppCore.Shared;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Actuator.Data;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
-using QUADATO.Harness.Core.Data;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Projects.Controls;
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.Primitives.StdControls;
-using QUADATO.Harness.Primitives.Previews;
 using System.Text;
 using QUADATO.Harness.Core.Lampy;
 using C1.Win.C1FlexGrid;
@@ -27,7 +23,6 @@ using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Controls;
 using System.Linq;
-using C1.Framework;
 using C1.Win.C1FlexGrid.Util;
 
 namespace QUADATO.Harness.Project.Controls

@@ -1,4 +1,3 @@
-using QUADATO.Harness.AppCore.FormsCommon;
 using QUADATO.Harness.AppCore.LibraryCommon;
 using QUADATO.Harness.AppCore.Navigators;
 using QUADATO.Harness.Common;

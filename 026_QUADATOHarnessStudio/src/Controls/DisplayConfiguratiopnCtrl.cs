@@ -14,7 +14,6 @@ using QUADATO.Harness.Core.Serialization.FlexStream;
 using QUADATO.Harness.Core.Serialization.Interfaces;
 using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.Core.Utils;
-using QUADATO.Harness.Drawing.Controls;
 
 namespace QUADATO.Harness.Studio.Controls
 {

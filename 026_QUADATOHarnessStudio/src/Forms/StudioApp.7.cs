@@ -7,25 +7,13 @@ using QUADATO.Harness.API.Plugins.Core;
 using QUADATO.Harness.AppCore;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
-using QUADATO.Harness.Common.Assembly;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Common.Selection;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Drawing;
-using QUADATO.Harness.GraphObj3D;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.Nail2D;
-using QUADATO.Harness.Nail3D;
-using QUADATO.Harness.PDM;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.Report;
-using QUADATO.Harness.Studio.HelperClasses;
 using QUADATO.Harness.Studio.Properties;
-using QUADATO.Harness.Window3D;
-using QUADATO.Harness.Workspace;
-using Nail3D;
 
 namespace QUADATO.Harness.Studio.Forms
 {

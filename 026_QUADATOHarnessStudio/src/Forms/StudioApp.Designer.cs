@@ -8,10 +8,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using QUADATO.Harness.Workdesk;
 using QUADATO.Harness.Nailboard;
-using QUADATO.Harness.Report;
-using QUADATO.Harness.CableDrawing;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Drawing;
 using QUADATO.Harness.Designer;
 
 namespace QUADATO.Harness.Studio.Forms

@@ -6,13 +6,9 @@ using System.Runtime.InteropServices;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.AppCore;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Menu;
-using QUADATO.Harness.Common.Report;
 using QUADATO.Harness.Project;
-using QUADATO.Harness.Studio.Docs;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Common.Entity;
 
 
 namespace QUADATO.Harness.Studio.Forms

@@ -1,8 +1,5 @@
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Sort.BaseClasses;
 using QUADATO.Harness.Common.Binding;
-using MathLibrary._3DMath;
-using QUADATO.Harness.Common.PropertyIndicator;
 using System.Collections.Generic;
 
 namespace QUADATO.Harness.Designer.Controls.P8ProjectImport

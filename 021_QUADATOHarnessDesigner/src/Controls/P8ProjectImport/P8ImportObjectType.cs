@@ -1,9 +1,5 @@
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Sort.BaseClasses;
 using QUADATO.Harness.Common.Binding;
-using MathLibrary._3DMath;
-using QUADATO.Harness.Common.PropertyIndicator;
-using QUADATO.Harness.Core.UpdateService;
 using QUADATO.Harness.PlatformCore.Enums;
 using System.Drawing;
 

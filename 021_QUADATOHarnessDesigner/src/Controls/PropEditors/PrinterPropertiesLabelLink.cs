@@ -1,5 +1,4 @@
 using QUADATO.Harness.Actuator.Commands.Nailboard;
-using QUADATO.Harness.AppCore.Utils;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Designer.Utils.Common;
 
 namespace QUADATO.Harness.Designer.Controls.PropEditors
     {

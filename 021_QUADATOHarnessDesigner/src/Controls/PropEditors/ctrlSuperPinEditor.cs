@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.AppCore.PropGrid.PropEditors;
-using QUADATO.Harness.AppCore.PropGrid.Definitions;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 

@@ -6,17 +6,13 @@ using System.Collections.Generic;
 
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Enums;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Organizers;
 using QUADATO.Harness.AppCore.PropGrid;
-using QUADATO.Harness.AppCore.PropGrid.Definitions;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel;
-using QUADATO.Harness.PlatformCore.Extensions;
 
 namespace QUADATO.Harness.Designer.Controls.PropEditors
   {

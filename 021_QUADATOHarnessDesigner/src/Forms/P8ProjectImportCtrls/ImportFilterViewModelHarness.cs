@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Binding;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Designer.Utility;
 
 namespace QUADATO.Harness.Designer.Forms.P8ProjectImportCtrls
 {

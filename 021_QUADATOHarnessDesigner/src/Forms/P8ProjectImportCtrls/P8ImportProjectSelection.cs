@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.PlatformCore.Enums;
-using QUADATO.Harness.PlatformCore.PlatformApi;
 using QUADATO.Harness.PlatformCore.ProjectImport;
 using QUADATO.Harness.Primitives.Utils;
 

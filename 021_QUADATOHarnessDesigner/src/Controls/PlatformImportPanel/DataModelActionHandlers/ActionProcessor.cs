@@ -12,7 +12,6 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel.Enums;
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewModels;
 using QUADATO.Harness.PlatformCore.DataModels;
-using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform;

@@ -16,7 +16,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.UIFactory;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Designer;
 using QUADATO.Harness.Core.Controls;

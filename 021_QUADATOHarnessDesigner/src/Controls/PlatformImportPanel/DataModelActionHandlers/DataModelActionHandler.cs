@@ -13,14 +13,11 @@ using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Core.Library.Sql;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.PlatformCore.Enums;
-using QUADATO.Harness.PlatformCore.Enums.Attributes;
-using QUADATO.Harness.PlatformCore.Enums.Extensions;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
@@ -29,7 +26,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.PlatformCore.ProjectImport;
 using QUADATO.Harness.MathLib.Utils;
-using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 using QUADATO.Harness.PlatformCore.DataModels;
 
 namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionHandlers

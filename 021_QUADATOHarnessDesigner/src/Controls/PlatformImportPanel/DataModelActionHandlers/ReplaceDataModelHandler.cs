@@ -1,8 +1,6 @@
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform;
-using Semper;
-using Atom;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Actuator.Commands;
 using QUADATO.Harness.PlatformCore.DataModels;

@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.PlatformCore.DataModels;
-using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 using QUADATO.Harness.PlatformCore.P8Objects;
 using QUADATO.Harness.PlatformCore.ProjectImport;
 using QUADATO.Harness.ProjectCore;

@@ -9,12 +9,9 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.PlatformCore.DataModels;
 using QUADATO.Harness.Core.Extensions;
 using System.Windows.Forms;
-using QUADATO.Harness.Actuator.Commands.Actions;
-using QUADATO.Harness.AppCore.Services;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.PlatformCore.P8Objects;
-using QUADATO.Harness.Ext.STD;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.PlatformCore.Interfaces;
@@ -30,7 +27,6 @@ using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.MathLib.Geometries;
-using QUADATO.Harness.ProjectCore.SchematicEntities.P8.Basic;
 using OccDesigner = QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using P8Objects = QUADATO.Harness.PlatformCore.P8Objects;
 
@@ -41,7 +37,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables;
 
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionHandlers;
-using QUADATO.Harness.PlatformCore.DataModels.HarnessSpecific;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Commands.Interfaces;

@@ -7,7 +7,6 @@ using QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionHandl
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel.Enums;
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewModels.Enums;
 using QUADATO.Harness.PlatformCore.DataModels;
-using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.ProjectImport;
 using QUADATO.Harness.ProjectCore;

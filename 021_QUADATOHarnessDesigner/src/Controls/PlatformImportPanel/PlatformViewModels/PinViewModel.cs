@@ -3,7 +3,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Common.Binding;
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewModels.Enums;
-using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 using QUADATO.Harness.ProjectCore;
 
 namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewModels

@@ -2,7 +2,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Utils;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Sorting;
 using System;
 using System.Collections.Generic;
 using System.Linq;
