@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.ExceptionServices;
 
-using Quadato.DorvaLix.Settings;
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.EObjects;

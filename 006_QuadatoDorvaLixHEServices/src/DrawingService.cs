@@ -4,13 +4,12 @@ using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Security;
 using System.Diagnostics.CodeAnalysis;
-using Quadato.DorvaLix.ManagedOwner;
 using Quadato.DorvaLix.HEServices;
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.Graphics;
 using Quadato.DorvaLix.DataModel.E3D;
 using Quadato.DorvaLix.DataModel.MasterData;
-using Quadato.DorvaLix.DataModel.MasterData.WindowMacro;
+using static Quadato.DorvaLix.DataModel.MasterData.WindowMacro;
 using Quadato.DorvaLix.Base;
 
 namespace Quadato.DorvaLix.HEServices

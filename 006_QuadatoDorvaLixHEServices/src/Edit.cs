@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Security;
 using System.Diagnostics.CodeAnalysis;
-using Quadato.DorvaLix.ManagedOwner;
 using Quadato.DorvaLix.HEServices;
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.Graphics;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.ExceptionServices;
 using System.Security;
 using System.Diagnostics.CodeAnalysis;
-using Quadato.DorvaLix.ManagedOwner;
 using Quadato.DorvaLix.HEServices;
 using Quadato.DorvaLix.DataModel.E3D;
 using Quadato.DorvaLix.Base;

@@ -6,13 +6,12 @@ using System.Reflection;
 using System.Security;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
-using Quadato.DorvaLix.ManagedOwner;
 using Quadato.DorvaLix.HEServices;
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.Graphics;
 using Quadato.DorvaLix.DataModel.E3D;
 using Quadato.DorvaLix.DataModel.MasterData;
-using Quadato.DorvaLix.DataModel.MasterData.WindowMacro;
+using static Quadato.DorvaLix.DataModel.MasterData.WindowMacro;
 
 namespace Quadato.DorvaLix.HEServices
 {

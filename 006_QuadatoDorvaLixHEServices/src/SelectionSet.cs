@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Quadato.DorvaLix.DataModel;
-using Quadato.DorvaLix.ManagedOwner;
 using Quadato.DorvaLix.HEServices;
 
 

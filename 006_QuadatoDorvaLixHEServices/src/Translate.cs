@@ -5,15 +5,11 @@ using System.Collections.Specialized;
 using System.Security;
 using System.Security.Permissions;
 using System.Diagnostics.CodeAnalysis;
-using Quadato.DorvaLix.ManagedOwner;
 using Quadato.DorvaLix.HEServices;
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.DataModel;
-using Quadato.DorvaLix.DataModel.Circuit;
 using Quadato.DorvaLix.DataModel.Graphics;
-using Quadato.DorvaLix.DataModel.Parts;
 using Quadato.DorvaLix.DataModel.MasterData;
-using Quadato.DorvaLix.DataModel.MasterData.Circuit;
 
 namespace Quadato.DorvaLix.HEServices
 {
