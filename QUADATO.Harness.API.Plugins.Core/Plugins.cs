@@ -46,6 +46,14 @@ namespace QUADATO.Harness.API.Plugins.Core
 
         void Terminate();
     }
+
+    /// <summary>
+    /// Runs a plug-in that the user starts (its button in the plug-ins menu).
+    /// </summary>
+    public interface IPluginExecuter
+    {
+        void ExecutePlugin(IHpDPluginInfo plugin);
+    }
 }
 
 namespace QUADATO.Harness.Common.Interfaces.Plugins

@@ -103,19 +103,20 @@ namespace QUADATO.Harness.CodeGenAttributes
     }
 
     /// <summary>
-    /// Kind of value of a generated property (callers mostly give the kind as a string).
+    /// Kinds of value of a generated property: the strings that ApiPropertyAttribute.PropertyType takes
+    /// (callers give the kind either as one of these or as the same string written out).
     /// </summary>
-    public enum ApiPropertyType
+    public static class ApiPropertyType
     {
-        Stored = 0,
-        LengthProperty = 1,
-        DecimalProperty = 2,
-        Metadata = 3,
-        PercentProperty = 4,
-        BooleanProperty = 5,
-        TextProperty = 6,
-        ColorProperty = 7,
-        VoltageProperty = 8,
+        public const string Stored = "Stored";
+        public const string LengthProperty = "LengthProperty";
+        public const string DecimalProperty = "DecimalProperty";
+        public const string Metadata = "Metadata";
+        public const string PercentProperty = "PercentProperty";
+        public const string BooleanProperty = "BooleanProperty";
+        public const string TextProperty = "TextProperty";
+        public const string ColorProperty = "ColorProperty";
+        public const string VoltageProperty = "VoltageProperty";
     }
 
     /// <summary>
@@ -339,9 +340,33 @@ namespace QUADATO.Harness.CodeGenAttributes
         public new string DocumentationFile { get; set; }
     }
 
-    /// <summary>The class can be read through the API's data readers.</summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface, AllowMultiple = false, Inherited = true)]
+    /// <summary>The class or property can be read through the API's data readers.</summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
     public class ApiDataReadableAttribute : Attribute
     {
+    }
+
+    /// <summary>A documentation path that the generated API documentation leaves out for the member.</summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Method | AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
+    public class SuppressApiDocAttribute : Attribute
+    {
+        public SuppressApiDocAttribute(string documentationPath)
+        {
+            DocumentationPath = documentationPath;
+        }
+
+        public string DocumentationPath { get; private set; }
+    }
+
+    /// <summary>The class is taken into the generated project of the given kind (e.g. ".NET").</summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface, AllowMultiple = true, Inherited = false)]
+    public class IncludeInProjectAttribute : Attribute
+    {
+        public IncludeInProjectAttribute(string project)
+        {
+            Project = project;
+        }
+
+        public string Project { get; private set; }
     }
 }

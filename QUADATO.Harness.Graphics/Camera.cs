@@ -83,6 +83,27 @@ namespace QUADATO.Harness.Graphics
             Up = Matrix4.FromRotation(angle, fwd).TransformVector(Up);
         }
 
+        /// <summary>Dolly by a view-space vector (x right, y up, z forward).</summary>
+        public virtual void Dolly(Vector3 offset) => Dolly(offset.X, offset.Y, offset.Z);
+
+        /// <summary>Ratio one zoom step scales the field by.</summary>
+        public float ZoomRatio { get; set; } = 1.1f;
+
+        public virtual void ZoomIn()
+        {
+            Zoom(ZoomRatio);
+            Update();
+        }
+
+        public virtual void ZoomOut()
+        {
+            Zoom(1f / ZoomRatio);
+            Update();
+        }
+
+        /// <summary>Brings the view in line with the camera's values (the control redraws).</summary>
+        public virtual void Synchronize() => Update();
+
         /// <summary>Scales the field of view (factor above 1 zooms in).</summary>
         public void Zoom(float factor)
         {

@@ -28,5 +28,17 @@ namespace QUADATO.Harness.Common.Extensions
         {
             FlexIOBase.DeleteFile(path, force);
         }
+
+        /// <summary>The file name (with extension) of the path.</summary>
+        public static string GetFileName(this string path)
+        {
+            return FlexIOBase.GetFileName(path);
+        }
+
+        /// <summary>The folder the path lies in.</summary>
+        public static string GetParentPath(this string path)
+        {
+            return FlexIOBase.GetParentPath(path);
+        }
     }
 }

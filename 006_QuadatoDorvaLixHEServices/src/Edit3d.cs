@@ -11,7 +11,7 @@ namespace Quadato.DorvaLix.HEServices
 	/// <summary>
 	/// Edit3D functions
 	/// </summary>
-	public class Edit3D : IDisposable
+	public partial class Edit3D : IDisposable
 	{
 
     /// <summary>

@@ -33,11 +33,11 @@ namespace Quadato.DorvaLix.DataModel
     
     public static EsLocationService.ELocationInsertMode TranslateRelativePosition(Quadato.DorvaLix.DataModel.Project.LocationRelativePosition eSource)
     {
-      // Any value other than Default or After falls through to the End insert mode.
+      // Any value other than Before (the default) or After falls through to the End insert mode.
       EsLocationService.ELocationInsertMode target = EsLocationService.ELocationInsertMode.LocationInsertMode_End;
       switch (eSource)
       {
-        case Quadato.DorvaLix.DataModel.Project.LocationRelativePosition.Default:
+        case Quadato.DorvaLix.DataModel.Project.LocationRelativePosition.Before:
         {
           target = EsLocationService.ELocationInsertMode.LocationInsertMode_Default;
           break;
@@ -53,12 +53,12 @@ namespace Quadato.DorvaLix.DataModel
     
     public static EsLocationService.ELocationInsertMode TranslateSortOrder(Quadato.DorvaLix.DataModel.Project.LocationSortOrder eSource)
     {
-      // Any value other than Default or Alphabetic falls through to NoOrder, which is the same
-      // result as Default.
+      // Any value other than Back (the default) or Alphabetic falls through to NoOrder, which is the
+      // same result as Back.
       EsLocationService.ELocationInsertMode target = EsLocationService.ELocationInsertMode.LocationInsertMode_NoOrder;
       switch (eSource)
       {
-        case Quadato.DorvaLix.DataModel.Project.LocationSortOrder.Default:
+        case Quadato.DorvaLix.DataModel.Project.LocationSortOrder.Back:
         {
           target = EsLocationService.ELocationInsertMode.LocationInsertMode_NoOrder;
           break;

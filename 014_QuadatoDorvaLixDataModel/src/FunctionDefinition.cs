@@ -9,7 +9,7 @@ namespace Quadato.DorvaLix.DataModel
   /// <summary>
   /// This class encapsulates the properties and behavior of a function definition.
   /// </summary>
-  public class FunctionDefinition : StorableObject
+  public partial class FunctionDefinition : StorableObject
   {
     /// <summary>
     /// These fields are public, static and not readonly, so any caller can change the sentinel

@@ -213,6 +213,7 @@ namespace Quadato.DorvaLix.DataModel
             { InternalTypeIds.TypeIds.MergedArticleReference, "Quadato.DorvaLix.DataModel.MergedArticleReference" },
             { InternalTypeIds.TypeIds.MateEntry, "Quadato.DorvaLix.DataModel.E3D.MateEntry" },
             { InternalTypeIds.TypeIds.ConnectionPointsInfo, "Quadato.DorvaLix.DataModel.ConnectionPointsInfo" },
+            { InternalTypeIds.TypeIds.RoutedConnection, "Quadato.DorvaLix.DataModel.Topology.RoutedConnection" },
         };
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Quadato.DorvaLix.DataModel
     /// <seealso cref="Quadato::DorvaLix::ApplicationFramework::ActionCallingContext"/>
     /// <seealso cref="Quadato::DorvaLix::ApplicationFramework::IAction"/>
     /// <seealso cref="Quadato::DorvaLix::ApplicationFramework::CallContextArgument::getDMBaseHandleContext"/>
-    public class StorableObjectContext : Quadato.DorvaLix.ApplicationFramework.ActionCallingContext
+    public partial class StorableObjectContext : Quadato.DorvaLix.ApplicationFramework.ActionCallingContext
     {
         /// <summary>
         /// All release work lives in disposeUnmanaged, so both dispose paths do the same thing.

@@ -1,4 +1,5 @@
 using QUADATO.Harness.Common.Actions;
+using Action = QUADATO.Harness.Common.Actions.Action;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.MathLib;

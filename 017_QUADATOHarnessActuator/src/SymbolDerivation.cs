@@ -9,6 +9,7 @@ using QUADATO.Harness.ImportExport;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.SymbolDerivation;
+using QUADATO.Harness.Core.Exchange;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.ExceptionServices;
@@ -163,7 +164,7 @@ namespace QUADATO.Harness.Actuator
             //save STEP file
             var stepnodes = _nodes.Select(node => new ExportRenderableNode(node, true));
             //export node into temporal solid file
-            return exp.Export3D(filename, "Scene", stepnodes, LoggerType.E3DExportImportStep);
+            return exp.Export3D(filename, "Scene", stepnodes, LoggerType.WinForm);
         }
         #endregion
     }

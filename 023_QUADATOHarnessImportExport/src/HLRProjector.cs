@@ -153,7 +153,7 @@ namespace QUADATO.Harness.ImportExport
     /// Collects projected curves per kind, merging duplicates so visible edges override hidden
     /// copies, then turns them into 2D renderables.
     /// </summary>
-    public class HLRProjector : IDisposable
+    public partial class HLRProjector : IDisposable
     {
         private float CurveParameterEPS;
 

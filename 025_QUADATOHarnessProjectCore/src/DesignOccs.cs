@@ -297,7 +297,7 @@ namespace QUADATO.Harness.ProjectCore
 		[UvpProperty(nameof(StripLength), nameof(PropertyGridResources.pgnStripLength), nameof(PropertyGridResources.pgdStripLength), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder StripLength { get; }
 		/// <summary>
-		/// This is a ValueHolder with UNIT_CLASS.GENPURPOSE, whereas the pin version of
+		/// This is a ValueHolder with UNIT_CLASS.NONE, whereas the pin version of
 		/// PreferedPlating is a plain string with no unit class. The two share a name and resource
 		/// keys, but a caller cannot treat them as one type.
 		/// </summary>
@@ -342,7 +342,7 @@ namespace QUADATO.Harness.ProjectCore
 		: IUVPDOccBundle
 	{
 		/// <summary>
-		/// TwistFactor_VH uses UNIT_CLASS.MIN_BEND_RADIUS, so it is shown and converted the same
+		/// TwistFactor_VH uses UNIT_CLASS.LENGTH, so it is shown and converted the same
 		/// way as the tubing's MinBendRadius_VH.
 		/// </summary>
 		[UvpProperty(nameof(TwistFactor_VH), nameof(PropertyGridResources.pgnTwistFactor), nameof(PropertyGridResources.pgdTwistFactor), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Core.IO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -124,7 +125,7 @@ namespace QUADATO.Harness.ProjectCore
                             // replace them.
                             if (!FlexIO.FileExists(newFile))
                             {
-                                FlexIO.CopyFile(file, newFile, OVER_MODE.Orignore, false, false);
+                                FlexIO.CopyFile(file, newFile, OVER_MODE.NO_OVERWRITE, false, false);
                             }
                         }
                     }
@@ -218,7 +219,7 @@ namespace QUADATO.Harness.ProjectCore
 
                     if (FlexIO.FileExists(libraryItemPath))
                     {
-                        FlexIO.CopyFile(libraryItemPath, libraryItemPathInTempFolder, OVER_MODE.Over, false, false);
+                        FlexIO.CopyFile(libraryItemPath, libraryItemPathInTempFolder, OVER_MODE.OVERWRITE, false, false);
                     }
                 }
 

@@ -1,4 +1,5 @@
 using System;
+using CableUnitValidation = QUADATO.Harness.ProjectCore.Tools.Designer.CableUnitValidation;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common;
@@ -503,9 +504,9 @@ namespace QUADATO.Harness.ProjectCore
         {
             switch (sortedOrder)
             {
-                case Graphics.Renderables.Lib2D.SortedOrder.ASCENDING: return System.Windows.Forms.SortOrder.Ascending;
-                case Graphics.Renderables.Lib2D.SortedOrder.DESCENDING: return System.Windows.Forms.SortOrder.Descending;
-                case Graphics.Renderables.Lib2D.SortedOrder.NONE: return System.Windows.Forms.SortOrder.None;
+                case Graphics.Renderables.Lib2D.SortedOrder.Ascending: return System.Windows.Forms.SortOrder.Ascending;
+                case Graphics.Renderables.Lib2D.SortedOrder.Descending: return System.Windows.Forms.SortOrder.Descending;
+                case Graphics.Renderables.Lib2D.SortedOrder.NotSorted: return System.Windows.Forms.SortOrder.None;
             }
 
             // Any value not listed above maps to None.
@@ -529,8 +530,8 @@ namespace QUADATO.Harness.ProjectCore
         {
             switch (sortOrder)
             {
-                case Graphics.Renderables.Lib2D.SortedOrder.ASCENDING: return C1.Win.C1FlexGrid.SortFlags.Ascending;
-                case Graphics.Renderables.Lib2D.SortedOrder.DESCENDING: return C1.Win.C1FlexGrid.SortFlags.Descending;
+                case Graphics.Renderables.Lib2D.SortedOrder.Ascending: return C1.Win.C1FlexGrid.SortFlags.Ascending;
+                case Graphics.Renderables.Lib2D.SortedOrder.Descending: return C1.Win.C1FlexGrid.SortFlags.Descending;
             }
 
             // NONE and any unlisted value map to SortFlags.None.

@@ -248,7 +248,7 @@ namespace QUADATO.Harness.ProjectCore
                 }
                 catch (Exception e)
                 {
-                    Log.Error("FromStarString() failed", Log.VerbosityLevel.Full);
+                    Log.Error("FromStarString() failed", Log.VerbosityLevel.High);
                     Log.WriteException(e);
                 }
             }

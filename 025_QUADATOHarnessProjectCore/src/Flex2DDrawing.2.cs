@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using System;
 using System.Linq;
 using System.Collections.Generic;

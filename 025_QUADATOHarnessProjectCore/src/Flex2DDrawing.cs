@@ -1172,7 +1172,7 @@ namespace QUADATO.Harness.ProjectCore
 
         private Property CreateBomNoProperty(string bomNr)
         {
-            return new Property(UNIT_CLASS.ValueString, new ValueHolder(bomNr));
+            return new Property(UNIT_CLASS.STRING, new ValueHolder(bomNr));
         }
 
         /// <summary>

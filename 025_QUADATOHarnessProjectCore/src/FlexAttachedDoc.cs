@@ -88,8 +88,8 @@ namespace QUADATO.Harness.ProjectCore
                 return false;
             }
 
-            _commonDocProps.CreatedDate = FlexIOBase.GetFileTime(Path, FILE_TIME.FILE_TIME_CREATED);
-            _commonDocProps.LastModified = FlexIOBase.GetFileTime(Path, FILE_TIME.FILE_TIME_MODIFIED);
+            _commonDocProps.CreatedDate = FlexIOBase.GetFileTime(Path, FILE_TIME.CREATED);
+            _commonDocProps.LastModified = FlexIOBase.GetFileTime(Path, FILE_TIME.LAST_MODIFIED);
 
             return true;
         }
@@ -155,7 +155,7 @@ namespace QUADATO.Harness.ProjectCore
                 // The name is changed before copying, because Path is built from it; on failure
                 // the name is restored. The old file is copied, not moved, so it stays on disk.
                 _commonDocProps.Name = newName;
-                FlexIOBase.CopyFile(oldPath, Path, OVER_MODE.CF_COPY_AND_REPLACE, false, false);
+                FlexIOBase.CopyFile(oldPath, Path, OVER_MODE.OVERWRITE, false, false);
             }
             catch
             {

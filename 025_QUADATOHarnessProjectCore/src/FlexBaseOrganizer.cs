@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
+using Image = System.Drawing.Image;
 using System.Linq;
 using System.Text;
 using QUADATO.Harness.Common.LrsSystem;

@@ -36,6 +36,17 @@ namespace QUADATO.Harness.ProjectCore
 
         private Dictionary<string, BaseRenderable_New> _rnds;
 
+        /// <summary>
+        /// The preview camera: a clone of the current view's camera, fitted to the scene on request.
+        /// </summary>
+        public override CameraBase CreatePreviewCamera(bool fit)
+        {
+            var previewCamera = ((CameraBase)CurrentView.Camera).Clone();
+            if (fit)
+                previewCamera = CurrentView.GetFittedCamera(CurrentView.Scene, previewCamera);
+            return previewCamera;
+        }
+
         protected FlexComplexEntity()
             : base()
         {
@@ -189,15 +200,15 @@ namespace QUADATO.Harness.ProjectCore
             {
                 switch (mode)
                 {
-                    case OVER_MODE.Ignore:
+                    case OVER_MODE.NO_OVERWRITE:
                         return;
-                    case OVER_MODE.OverWriteIfNew:
-                        if (this.GetFileTime(targetPath, FILE_TIME.LAST_CHANGED) > this.GetFileTime(sourcepath, FILE_TIME.LAST_CHANGED))
+                    case OVER_MODE.UPDATE:
+                        if (this.GetFileTime(targetPath, FILE_TIME.LAST_MODIFIED) > this.GetFileTime(sourcepath, FILE_TIME.LAST_MODIFIED))
                             return;
 
                         this._cont.RemoveContent(targetPath);
                         break;
-                    case OVER_MODE.OverWrite:
+                    case OVER_MODE.OVERWRITE:
                         this._cont.RemoveContent(targetPath);
                         break;
                 }

@@ -334,7 +334,7 @@ namespace QUADATO.Harness.ProjectCore {
         /// <summary>
         /// Macro function for SaveAs, returns new FlexDesigner object
         /// </summary>
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public FlexDesigner SaveAsDesigner ( string newName ) {
             Log.WriteVerbose ( "SaveAs, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", ToString ( ), Name, newName, ID );
             // Saving under the same name is rejected with null rather than overwriting the current

@@ -70,7 +70,7 @@ namespace QUADATO.Harness.ProjectCore
                     string sourcePath = FlexIOBase.BuildPath(FlexProject.CurrentProject.LibraryPool.DataPath, usedItem + ".hxlp");
                     string destinationPath = FlexIOBase.BuildPath(libPath, usedItem + ".hxlp");
                     if (FlexIOBase.FileExists(sourcePath))
-                        FlexIOBase.CopyFile(sourcePath, destinationPath, OVER_MODE.ALWAYS, false);
+                        FlexIOBase.CopyFile(sourcePath, destinationPath, OVER_MODE.OVERWRITE, false);
                 }
 
                 if (LibraryPool != null)

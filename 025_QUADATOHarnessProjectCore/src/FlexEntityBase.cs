@@ -285,6 +285,16 @@ namespace QUADATO.Harness.ProjectCore
         {
             get { return _readerStatus; }
         }
+
+        /// <summary>
+        /// The read error of this document (empty when it was read or is another document).
+        /// </summary>
+        public virtual string GetDocumentErrorMessages(string docId)
+        {
+            if (docId != _ID || _readerStatus != DataReaderStatus.Failed)
+                return string.Empty;
+            return LRS.Instance["Studio", MsgPrefix + "CannotBeRead", MsgPrefix + "CannotBeRead"];
+        }
         #endregion
 
         #region Public Methods
@@ -957,7 +967,7 @@ namespace QUADATO.Harness.ProjectCore
                     {
                         try
                         {
-                            CopyFile(t_path, this.Path, OVER_MODE.IGANORE_EXIST);
+                            CopyFile(t_path, this.Path, OVER_MODE.NO_OVERWRITE);
                         }
                         catch (Exception e)
                         {
@@ -988,7 +998,7 @@ namespace QUADATO.Harness.ProjectCore
                 _backupMode = BackupMode.Backup;
                 try
                 {
-                    CopyFile(t_path, this.Path, OVER_MODE.IGANORE_EXIST);
+                    CopyFile(t_path, this.Path, OVER_MODE.NO_OVERWRITE);
                 }
                 catch (Exception e)
                 {
@@ -1076,7 +1086,7 @@ namespace QUADATO.Harness.ProjectCore
                 {
                     // Copy then delete emulates a rename; a failed copy is only logged, and the
                     // old backup is still deleted afterwards.
-                    CopyFile(oldPath, newPath, OVER_MODE.IGANORE_EXIST);
+                    CopyFile(oldPath, newPath, OVER_MODE.NO_OVERWRITE);
                 }
                 catch (Exception e)
                 {

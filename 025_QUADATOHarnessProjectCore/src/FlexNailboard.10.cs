@@ -463,7 +463,7 @@ namespace QUADATO.Harness.ProjectCore
             {
                 get
                 {
-                    return UnitClassToString(UNIT_CLASS.COREDIA, _coreDim);
+                    return UnitClassToString(UNIT_CLASS.LENGTH, _coreDim);
                 }
             }
             public ValueHolder StripLengthFrom
@@ -616,7 +616,7 @@ namespace QUADATO.Harness.ProjectCore
             /// Item weight uses MASS while unit weight uses WEIGHT; the two unit classes may format
             /// differently.
             /// </summary>
-            public string WeightUnitStr { get => UnitClassToString(UNIT_CLASS.WEIGHT, _weightUnit); }
+            public string WeightUnitStr { get => UnitClassToString(UNIT_CLASS.MASS, _weightUnit); }
 
             public string SupplierNumber { get => _suppNumber; set => _suppNumber = value; }
             public string SupplierCompany { get => _suppCompany; set => _suppCompany = value; }

@@ -421,7 +421,7 @@ namespace QUADATO.Harness.ProjectCore
 
 				_lgridAngle = null;
 				_lgridLineW = null;
-				_lgridLineP = EPattern.SimpleLine;
+				_lgridLineP = EPattern.Solid;
 				_lgridLineC = FlexColor.Gray25;
 
 				_sgridAngle = null;
@@ -430,7 +430,7 @@ namespace QUADATO.Harness.ProjectCore
 				_sgridMulti = 1;
 				_sgridDivid = 4;
 				_sgridLineW = null;
-				_sgridLineP = EPattern.SimpleLine;
+				_sgridLineP = EPattern.Solid;
 				_sgridLineC = FlexColor.Gray25;
 
 				// Older files still contain "nsrc", "bomtbl", "wirerun" and "surfprottbl". Each

@@ -1,3 +1,4 @@
+using QUADATO.Harness.ProjectCore.Controls.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;

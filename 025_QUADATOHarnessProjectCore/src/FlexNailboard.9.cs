@@ -117,7 +117,7 @@ namespace QUADATO.Harness.ProjectCore
                     occ.UpdateHarnessScale(oldOcc);
                 }
                 
-                if (ar == ArrangeType.Flat || ar == ArrangeType.Unknown)
+                if (ar == ArrangeType.Layout || ar == ArrangeType.Unknown)
                 {
                     // New layout type
 

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Geometrics;
 using System;
 using System.Collections.Generic;
 using System.IO;

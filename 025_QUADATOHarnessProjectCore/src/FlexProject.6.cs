@@ -14,7 +14,7 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.StdProviders;
 using QUADATO.Harness.IO;
-using static QUADATO.Harness.ProjectCore.Organization.FlexBaseOrganizer;
+using static QUADATO.Harness.ProjectCore.FlexBaseOrganizer;
 using System.Data;
 using System.Linq.Expressions;
 using FlexCableDrawing = QUADATO.Harness.ProjectCore.Organization.FlexCableDrawing;
@@ -473,11 +473,11 @@ namespace QUADATO.Harness.ProjectCore
             Dictionary<GUIDVer, GUIDVer> mapping = new Dictionary<GUIDVer, GUIDVer>();
             if (unifyMaterials)
             {
-                // GetAllColorMaterials fills this through the ref argument, and only that output
+                // GetAllColorMaterials fills this through the out argument, and only that output
                 // is used here; the returned sequence is only materialized. The cast assumes the
                 // library provider derives from ProjectLibPartsCacheProviderBase.
                 Dictionary<string, List<GUIDVer>> duplicatesMaterialPair = null;
-                (this.LibraryPool.LibraryProvider as ProjectLibPartsCacheProviderBase).GetAllColorMaterials(ref duplicatesMaterialPair).ToList();
+                (this.LibraryPool.LibraryProvider as ProjectLibPartsCacheProviderBase).GetAllColorMaterials(out duplicatesMaterialPair).ToList();
                 foreach (var content in duplicatesMaterialPair)
                 {
                     GUIDVer principleGuid = content.Value[0];

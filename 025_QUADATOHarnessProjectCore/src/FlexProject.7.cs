@@ -577,8 +577,8 @@ namespace QUADATO.Harness.ProjectCore
     /// </summary>
     private void SetCommonPropsDateTimes(ICommonDocProps flexEntity)
     {
-      flexEntity.CommonProps.CreatedDate = GetFileTime(flexEntity.Path, FILE_TIME.CREATE);
-      flexEntity.CommonProps.LastModified = GetFileTime(flexEntity.Path, FILE_TIME.LASTWRITE);
+      flexEntity.CommonProps.CreatedDate = GetFileTime(flexEntity.Path, FILE_TIME.CREATED);
+      flexEntity.CommonProps.LastModified = GetFileTime(flexEntity.Path, FILE_TIME.LAST_MODIFIED);
     }
 
     /// <summary>

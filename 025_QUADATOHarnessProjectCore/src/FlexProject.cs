@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Geometrics;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -464,7 +465,7 @@ namespace QUADATO.Harness.ProjectCore
         #endregion
 
         #region project operations
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public bool DeleteVariant(FlexVariant variant)
         {
             // The variant is deleted after all of its documents, because it is added last to the
@@ -480,7 +481,7 @@ namespace QUADATO.Harness.ProjectCore
         /// </summary>
         /// <param name="document"></param>
         /// <returns></returns>
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public bool DeleteDocument(IFlexStudioDocument document)
         {
             // A revision's own documents and all revisions of the document, with their documents,
@@ -518,7 +519,7 @@ namespace QUADATO.Harness.ProjectCore
             return true;
         }
 
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public bool RenameDocument(IFlexStudioDocument document, string newName)
         {
 
@@ -626,7 +627,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <summary>
         /// Saves the project: changes related to the removal of files are deferred until all files have been saved.
         /// </summary>
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public void SaveProject()
         {
             // Closed or read-only projects are never saved.
@@ -686,7 +687,7 @@ namespace QUADATO.Harness.ProjectCore
 
         #region Promoting methods
 
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public FlexRevision ReviseDocument(IFlexStudioDocument document)
         {
             string creatorText = string.Empty;
@@ -702,7 +703,7 @@ namespace QUADATO.Harness.ProjectCore
         /// </summary>
         /// <param name="document"></param>
         /// <returns></returns>
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public bool PromotedDocument(IFlexStudioDocument document, out IFlexStudioDocument newDocument)
         {
 

@@ -1096,7 +1096,7 @@ namespace QUADATO.Harness.ProjectCore
                     FlexIOBase.CopyFile(
                         xsltPath,
                         FlexIOBase.BuildPath(FlexIOBase.GetParentPath(filePath), xsltName),
-                        OVER_MODE.Yes);
+                        OVER_MODE.OVERWRITE);
 
                     FlexIOBase.WriteXMLWithStyleSheet(filePath, rSet, XmlWriteMode.WriteSchema, null, xsltName);
                 }

@@ -168,7 +168,7 @@ namespace QUADATO.Harness.ProjectCore
         /// project folder and its library files into the library pool, then loads, renders,
         /// re-saves and releases the document. Any failure removes the temp folder.
         /// </summary>
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public FlexDesigner ImportDesigner(string path)
         {
             string tmpDir = FlexIOBase.BuildPath(FlexIOBase.GetTempDir(), Guid.NewGuid().ToString("N"));
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.ProjectCore
                             while (FlexIOBase.FileExists(finalFilePath));
                         }
 
-                        FlexIOBase.CopyFile(tmpFilePath, finalFilePath, OVER_MODE.OVER_NONE);
+                        FlexIOBase.CopyFile(tmpFilePath, finalFilePath, OVER_MODE.NO_OVERWRITE);
                     }
                     // copy libData to libPool
                     if (FlexIOBase.DirExists(libDir))
@@ -248,7 +248,7 @@ namespace QUADATO.Harness.ProjectCore
                             // replaces them.
                             if (!FlexIOBase.FileExists(FlexIOBase.BuildPath(FlexProject.CurrentProject.LibraryPool.DataPath, FlexIOBase.GetFileName(file))))
                             {
-                                FlexIOBase.CopyFile(file, FlexIOBase.BuildPath(FlexProject.CurrentProject.LibraryPool.DataPath, FlexIOBase.GetFileName(file)), OVER_MODE.OVER_NONE);
+                                FlexIOBase.CopyFile(file, FlexIOBase.BuildPath(FlexProject.CurrentProject.LibraryPool.DataPath, FlexIOBase.GetFileName(file)), OVER_MODE.NO_OVERWRITE);
                             }
                         }
                     }

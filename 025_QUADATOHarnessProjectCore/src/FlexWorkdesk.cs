@@ -16,6 +16,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
+using Image = System.Drawing.Image;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Persistence.Serialization;
@@ -78,7 +79,7 @@ namespace QUADATO.Harness.ProjectCore
         /// </summary>
         /// <param name="newName">the new name for the FlexWorkdesk</param>
         /// <returns></returns>
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public FlexWorkdesk SaveAs(string newName)
         {
             // Returns null when the base call yields a designer that is not a FlexWorkdesk, so

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.ProjectCore
         /// </summary>
         /// <param name="newName">the new name for the FlexWorkspace</param>
         /// <returns></returns>
-        [APIMacroFunction]
+        [APIMacroFunction(APIMacroFunctionAttribute.APIMacroFunctionStatus.InUse)]
         public FlexWorkspace SaveAs(string newName)
         {
             // Returns null when the base call yields a designer that is not a FlexWorkspace.

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Common;
 using System;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;

@@ -1,4 +1,6 @@
+using QUADATO.Harness.Graphics.Geometrics;
 using System;
+using Constants = QUADATO.Harness.Core.Constants.Constants;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -131,7 +133,7 @@ namespace QUADATO.Harness.ProjectCore
         public SortedOccurrences CreateOccurrenceFromLibrary(string ID, int version, FlexBaseOrganizer org, bool sShowLinkedPartsDialog, LinkType autoImport, bool encapsulated, bool placeAsGrapicObject = false)
         {
             bool cancelled;
-            ValueHolder encLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length));
+            ValueHolder encLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             return CreateOccurrenceFromLibrary(ID, version, org, false, false, sShowLinkedPartsDialog, autoImport, encapsulated, encLength, placeAsGrapicObject, out cancelled);
         }
 

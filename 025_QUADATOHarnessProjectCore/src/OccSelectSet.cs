@@ -9,7 +9,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using EventArgs = System.EventArgs;
-using QUADATO.Harness.ProjectCore.Occurrences.Document;
 using QUADATO.Harness.Common.Extensions;
 
 

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Core.Exchange;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -340,14 +341,14 @@ namespace QUADATO.Harness.ProjectCore
 
 			// Zero-radius invisible circles named top_circle and bottom_circle mark the ring's
 			// extreme points by name.
-			R2DCircle topCircle = new R2DCircle(center + (Vector3.UnitY * outerRadius), 0f, 0f, LPattern.NoLine, FlexColor.White);
+			R2DCircle topCircle = new R2DCircle(center + (Vector3.UnitY * outerRadius), 0f, 0f, LPattern.None, FlexColor.White);
 			topCircle.Name = "top_circle";
 			loop2DRnds.Add(topCircle);
 
 			R2DCircle bottomCircle = new R2DCircle(center + (Vector3.NegativeUnitY * outerRadius),
 												   0f,
 												   0f,
-												   LPattern.NoLine, FlexColor.White);
+												   LPattern.None, FlexColor.White);
 			bottomCircle.Name = "bottom_circle";
 			loop2DRnds.Add(bottomCircle);
 
@@ -386,12 +387,12 @@ namespace QUADATO.Harness.ProjectCore
 			outer.Name = "outline_circle";
 			loop2DRnds.Add(outer);
 
-			R2DCircle topCircle = new R2DCircle(center + (Vector3.UnitY * outerRadius), 0f, 0f, LPattern.NoLine, FlexColor.White);
+			R2DCircle topCircle = new R2DCircle(center + (Vector3.UnitY * outerRadius), 0f, 0f, LPattern.None, FlexColor.White);
 			topCircle.Name = "top_circle";
 			loop2DRnds.Add(topCircle);
 
 			R2DCircle bottomCircle = new R2DCircle(center + (Vector3.NegativeUnitY * outerRadius), 0f, 0f,
-												   LPattern.NoLine, FlexColor.White);
+												   LPattern.None, FlexColor.White);
 			bottomCircle.Name = "bottom_circle";
 			loop2DRnds.Add(bottomCircle);
 
@@ -488,7 +489,7 @@ namespace QUADATO.Harness.ProjectCore
 			imageEntity.LastUpdate.ValueHolder = new ValueHolder(new FileInfo(filename).LastWriteTime);
 			imageEntity.Category = new Category("__import__", CategoryType.EXTERNAL);
 			imageEntity.PartNames.Add(FlexIOBase.GetFileName(filename), PartnameType.None, "*");
-			imageEntity.Properties.Add(new Property(new PropDef(UNIT_CLASS.NONE, Singleton<LRS>.Instance["Imported_from", "Imported from"], PROP_TYPE.STR), new ValueHolder(filename)));
+			imageEntity.Properties.Add(new Property(new PropDef(UNIT_CLASS.NONE, Singleton<LRS>.Instance["Imported_from", "Imported from"], PROP_TYPE.STRING), new ValueHolder(filename)));
 
 			_projectLibCacheProvider.CreateFileFromImport(tempFile, imageEntity);
 
@@ -604,7 +605,7 @@ namespace QUADATO.Harness.ProjectCore
 			// Non-tracking imports get no source-path property and no import-list entry, so they
 			// are never reused by path or checked for updates.
 			if (!nonTrackingImport)
-				part3D.Properties.Add(new Property(new PropDef(UNIT_CLASS.NONE, Singleton<LRS>.Instance["Imported_from", "Imported from"], PROP_TYPE.STR), new ValueHolder(importPath)));
+				part3D.Properties.Add(new Property(new PropDef(UNIT_CLASS.NONE, Singleton<LRS>.Instance["Imported_from", "Imported from"], PROP_TYPE.STRING), new ValueHolder(importPath)));
 
 			// lastFileName is the stream the importer wrote; it is null if the callback never ran,
 			// which root1 being non-null should rule out.

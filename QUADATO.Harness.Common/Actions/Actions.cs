@@ -17,6 +17,7 @@ namespace QUADATO.Harness.Common.Actions
         private bool _checked;
         private bool _visible = true;
         private string _text;
+        private System.Drawing.Image _image;
 
         public Action()
         {
@@ -49,6 +50,16 @@ namespace QUADATO.Harness.Common.Actions
         public string ToolTipText { get; set; }
 
         public string HelpTopic { get; set; }
+
+        /// <summary>The image of the action's button.</summary>
+        public System.Drawing.Image Image
+        {
+            get { return _image; }
+            set { _image = value; OnChanged(); }
+        }
+
+        /// <summary>The list provider that holds the action (set when it is added to one).</summary>
+        public ActionListProvider Provider { get; set; }
 
         /// <summary>The program's mappable action (keyboard map entry) this action answers to.</summary>
         public object MappedAction { get; set; }
@@ -132,6 +143,8 @@ namespace QUADATO.Harness.Common.Actions
     public class ActionListProvider : Component, IExtenderProvider, ISupportInitialize
     {
         private readonly Dictionary<object, Action> _bindings = new Dictionary<object, Action>();
+        private readonly Dictionary<object, EventHandler> _providedHandlers = new Dictionary<object, EventHandler>();
+        private System.Action<IComponent, Action, EventHandler, bool> _eventProvider;
         private readonly List<Control> _shortcutControls = new List<Control>();
         private bool _enabled = true;
 
@@ -193,7 +206,18 @@ namespace QUADATO.Harness.Common.Actions
             if (action != null && !Actions.Contains(action))
             {
                 Actions.Add(action);
+                action.Provider = this;
             }
+        }
+
+        /// <summary>
+        /// While a provider is set (null removes it), SetAction wires a component it links to an action through
+        /// it (On true, with the handler that executes the action) and unwires one it unlinks (On false), instead
+        /// of its own click wiring (e.g. for ribbon items, whose events the UI provider knows).
+        /// </summary>
+        public void SetEventProvider(System.Action<IComponent, Action, EventHandler, bool> provider)
+        {
+            _eventProvider = provider;
         }
 
         public bool CanExtend(object extendee)
@@ -222,6 +246,13 @@ namespace QUADATO.Harness.Common.Actions
                 return;
             }
             _bindings.Remove(component);
+            EventHandler provided;
+            if (old != null && _eventProvider != null && component is IComponent oldComponent
+                && _providedHandlers.TryGetValue(component, out provided))
+            {
+                _providedHandlers.Remove(component);
+                _eventProvider(oldComponent, old, provided, false);
+            }
             if (action == null)
             {
                 return;
@@ -235,6 +266,12 @@ namespace QUADATO.Harness.Common.Actions
                     action.DoExecute();
                 }
             };
+            if (_eventProvider != null && component is IComponent newComponent)
+            {
+                _providedHandlers[component] = click;
+                _eventProvider(newComponent, action, click, true);
+                return;
+            }
             EventHandler changed = (s, e) => Apply(component, action);
             var item = component as ToolStripItem;
             if (item != null)
@@ -363,7 +400,7 @@ namespace QUADATO.Harness.Common.Actions
     /// </summary>
     public static class ActionMappedKeyProvider
     {
-        private static readonly Dictionary<string, Keys> _keys = new Dictionary<string, Keys>(StringComparer.Ordinal);
+        private static readonly Dictionary<string, Keys> _keys = new Dictionary<string, Keys>(System.StringComparer.Ordinal);
 
         public static void SetKey(string mappedAction, Keys keys)
         {

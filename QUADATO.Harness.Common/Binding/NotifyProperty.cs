@@ -67,8 +67,8 @@ namespace QUADATO.Harness.Common
 
 namespace QUADATO.Harness.Common.Events
 {
-    /// <summary>Progress of a long job, 0..1.</summary>
-    public delegate void ProgressHandler(float progress);
+    /// <summary>Progress of a long job, 0..1, reported by the sender.</summary>
+    public delegate void ProgressHandler(object sender, float progress);
 }
 
 namespace QUADATO.Harness.Common.Utils

@@ -146,9 +146,10 @@ namespace QUADATO.Harness.Common
             WriteLine(VerbosityLevel.Debug, "", Format(format, args));
         }
 
-        public static void Verbose(string format, params object[] args)
+        /// <summary>Whether verbose lines are written (the verbosity reaches High).</summary>
+        public static bool Verbose
         {
-            WriteVerbose(format, args);
+            get { return Verbosity >= VerbosityLevel.High; }
         }
 
         public static void Warn(string format, params object[] args)

@@ -152,6 +152,14 @@ namespace QUADATO.Harness.Common
     public sealed class NotNullAttribute : Attribute
     {
     }
+
+    /// <summary>
+    /// Marks a parameter, return value, field or property that may be null (an annotation for readers and tools).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
+    public sealed class MaybeNullAttribute : Attribute
+    {
+    }
 }
 
 namespace QUADATO.Harness.Common.Events

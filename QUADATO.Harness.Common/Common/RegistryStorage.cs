@@ -38,7 +38,7 @@ namespace QUADATO.Harness.Common
 
         private readonly RegistryHive _hive;
         private readonly string _keyPath;
-        private readonly Dictionary<string, object> _changed = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, object> _changed = new Dictionary<string, object>(System.StringComparer.OrdinalIgnoreCase);
 
         public RegistryStorage(RegistryHive hive, string keyPath)
         {

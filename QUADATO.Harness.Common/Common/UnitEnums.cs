@@ -128,4 +128,15 @@ namespace QUADATO.Harness.Common
         /// <summary>Callers also spell it: LengthPercent.</summary>
         LENGTH_PERCENT = 13,
     }
+
+    /// <summary>
+    /// Time units a time editor shows its value in: the IDs (UNIT values) of those units of UNIT_CLASS.TIME, so
+    /// they key the class's unit list and set a ValueHolder's unit.
+    /// </summary>
+    public enum trem_value
+    {
+        trem_seconds = UNIT.SECOND,
+        /// <summary>Minutes (unit 14 of the unit table; no UNIT member names it).</summary>
+        trem_minutes = 14,
+    }
 }

@@ -18,6 +18,26 @@ namespace QUADATO.Harness.Common.Extensions
             }
         }
 
+        /// <summary>Adds the items in order.</summary>
+        public static void AddRange<T>(this ICollection<T> list, params T[] items)
+        {
+            foreach (T item in items)
+            {
+                list.Add(item);
+            }
+        }
+
+        /// <summary>The items of an untyped sequence (e.g. a control collection), each cast to T, as a list.</summary>
+        public static List<T> ToList<T>(this IEnumerable source)
+        {
+            var result = new List<T>();
+            foreach (object item in source)
+            {
+                result.Add((T)item);
+            }
+            return result;
+        }
+
         /// <summary>Runs the action on each item as it is enumerated (lazily) and passes the item on.</summary>
         public static IEnumerable<T> BeforeEach<T>(this IEnumerable<T> source, Action<T> action)
         {

@@ -15,6 +15,24 @@ namespace QUADATO.Harness.Common.Extensions
             return value is T;
         }
 
+        /// <summary>
+        /// The attribute T on the enum member the (boxed) value names; null when it has none or the value names no
+        /// single member.
+        /// </summary>
+        public static T GetAttributeOfType<T>(this object enumValue) where T : Attribute
+        {
+            Type type = enumValue.GetType();
+            string name = Enum.GetName(type, enumValue);
+            System.Reflection.FieldInfo field = name == null ? null : type.GetField(name);
+            return field == null ? null : (T)Attribute.GetCustomAttribute(field, typeof(T), false);
+        }
+
+        /// <summary>The name of the object's type (for log lines).</summary>
+        public static string GetTypeName(this object value)
+        {
+            return value.GetType().Name;
+        }
+
         /// <summary>A clone of the object (it must be ICloneable) as T.</summary>
         public static T CloneAs<T>(this ICloneable value)
         {

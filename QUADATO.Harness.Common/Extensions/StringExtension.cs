@@ -31,6 +31,12 @@ namespace QUADATO.Harness.Common.Extensions
         }
 
         /// <summary>string.Format with the current culture; the text itself when no arguments are given.</summary>
+        /// <summary>The text without the given characters at its start and its end.</summary>
+        public static string TrimBothEnds(this string text, char[] chars)
+        {
+            return text.Trim(chars);
+        }
+
         public static string FormatMe(this string format, params object[] args)
         {
             if (format == null)

@@ -216,7 +216,7 @@ namespace QUADATO.Harness.Common.LrsSystem
             Dictionary<string, Dictionary<string, string>> texts;
             if (!_languages.TryGetValue(language, out texts))
             {
-                texts = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+                texts = new Dictionary<string, Dictionary<string, string>>(System.StringComparer.OrdinalIgnoreCase);
                 _languages[language] = texts;
                 LoadDefaultFiles(language, texts);
             }
@@ -233,7 +233,7 @@ namespace QUADATO.Harness.Common.LrsSystem
                 Dictionary<string, string> texts;
                 if (!target.TryGetValue(name, out texts))
                 {
-                    texts = new Dictionary<string, string>(StringComparer.Ordinal);
+                    texts = new Dictionary<string, string>(System.StringComparer.Ordinal);
                     target[name] = texts;
                 }
                 foreach (XmlElement s in section.GetElementsByTagName("s"))
@@ -252,7 +252,7 @@ namespace QUADATO.Harness.Common.LrsSystem
                 Dictionary<string, string> texts;
                 if (!all.TryGetValue(section, out texts))
                 {
-                    texts = new Dictionary<string, string>(StringComparer.Ordinal);
+                    texts = new Dictionary<string, string>(System.StringComparer.Ordinal);
                     all[section] = texts;
                 }
                 texts[key] = text;
@@ -292,7 +292,7 @@ namespace QUADATO.Harness.Common.LrsSystem
                 string lrsDir = Path.Combine(Path.Combine(dir, "Lrs"), symbol);
                 if (Directory.Exists(lrsDir))
                 {
-                    foreach (string file in Directory.GetFiles(lrsDir, "*.xml").OrderBy(f => f, StringComparer.Ordinal))
+                    foreach (string file in Directory.GetFiles(lrsDir, "*.xml").OrderBy(f => f, System.StringComparer.Ordinal))
                     {
                         try
                         {

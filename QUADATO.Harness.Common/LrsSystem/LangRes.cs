@@ -187,7 +187,7 @@ namespace QUADATO.Harness.Common.LrsSystem.LangResImpl
     public class Recipe
     {
         private static readonly Recipe _default = CreateDefault();
-        private readonly Dictionary<string, List<string>> _properties = new Dictionary<string, List<string>>(StringComparer.Ordinal);
+        private readonly Dictionary<string, List<string>> _properties = new Dictionary<string, List<string>>(System.StringComparer.Ordinal);
 
         public static Recipe DefaultRecipe
         {

@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Common.Uvp
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
     public class UvcClassAttribute : Attribute
     {
-        private static readonly Dictionary<string, Type> _classes = new Dictionary<string, Type>(StringComparer.Ordinal);
+        private static readonly Dictionary<string, Type> _classes = new Dictionary<string, Type>(System.StringComparer.Ordinal);
 
         public UvcClassAttribute(string name)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.LoadContext;
@@ -11,7 +12,7 @@ using QUADATO.Harness.MathLib.DataHolders;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
 
-namespace QUADATO.Harness.Graphics.Geometrics
+namespace QUADATO.Harness.Graphics.Renderables.Common
 {
     /// <summary>
     /// A renderable drawn through a scene node of its own: the node's transform is the
@@ -147,7 +148,18 @@ namespace QUADATO.Harness.Graphics.Geometrics
         public bool Visible
         {
             get => Node.IsVisible;
-            set => Node.IsVisible = value;
+            set => SetVisibility(value, null);
+        }
+
+        public event EventHandler VisibleChanged;
+
+        /// <summary>Shows or hides the renderable; <paramref name="caller"/> is passed on as the sender of <see cref="VisibleChanged"/>.</summary>
+        public void SetVisibility(bool visible, object caller)
+        {
+            if (Node.IsVisible == visible)
+                return;
+            Node.IsVisible = visible;
+            VisibleChanged?.Invoke(caller ?? this, EventArgs.Empty);
         }
 
         /// <summary>Whether the renderable shows in the renderable tree of the view.</summary>
@@ -159,11 +171,31 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public bool Highlighted { get; set; }
 
+        public bool IsHighlighted => Highlighted;
+
+        /// <summary>Whether the renderable is in a view's selection (set by the selection set).</summary>
+        public bool IsSelected { get; private set; }
+
+        public virtual void OnSelect() => IsSelected = true;
+
+        public virtual void OnDeselect() => IsSelected = false;
+
+        public virtual void OnHighlight() => Highlighted = true;
+
+        public virtual void OnDeHighlight() => Highlighted = false;
+
         public bool TransferSelection { get; set; }
 
         public object Tag { get; set; }
 
         public RenderableActionType DisabledActions { get; set; }
+
+        public long GS_ID => Node.InternalId;
+
+        public GRAPH_TYPE CurrentContent { get; set; } = GRAPH_TYPE.All;
+
+        /// <summary>What kind of content the renderable is (how the plug-in styles it).</summary>
+        public GRAPH_TYPE ContentType { get; set; }
 
         /// <summary>Drawing order among siblings: higher is drawn over lower.</summary>
         public int RenderPriority { get; set; }
@@ -208,6 +240,9 @@ namespace QUADATO.Harness.Graphics.Geometrics
             }
         }
 
+        /// <summary>The renderable's own placement (relative to its parent), as a matrix.</summary>
+        public Transform Position => new Transform(Node.Matrix);
+
         public Vector3 Translation
         {
             get => Node.Translation;
@@ -243,11 +278,70 @@ namespace QUADATO.Harness.Graphics.Geometrics
         /// <summary>Bounds of the renderable in its own space.</summary>
         public virtual Box BoundingBox => ComputeBoundingBox();
 
+        public Box BoundingBoxLocal => ComputeBoundingBox();
+
+        public Sphere BoundingSphere
+        {
+            get
+            {
+                var b = BoundingBox;
+                if (!b.IsValid())
+                    return Sphere.Invalid;
+                var m = GetNetTransform();
+                var min = m.TransformPoint(b.Min);
+                var max = m.TransformPoint(b.Max);
+                return new Sphere(Point3.GetMidpoint(min, max), min.DistanceTo(max) / 2f);
+            }
+        }
+
+        public bool Contains(IRenderable child) => _children.Contains(child);
+
+        public RenderableSubEntity SubEntity { get; set; }
+
+        public void ClearChildrenOnly() => ClearChildren();
+
+        public bool Dirty
+        {
+            get => (_needUpdate & RenderableUpdateType.Drawing) != 0;
+            set => _needUpdate = value ? _needUpdate | RenderableUpdateType.Drawing : _needUpdate & ~RenderableUpdateType.Drawing;
+        }
+
+        public event EventHandler Updated;
+
         public virtual Box ComputeBoundingBox()
         {
             var pts = GetKeyPointsForBounds().ToList();
             return pts.Count == 0 ? Box.Invalid : new Box(pts);
         }
+
+        #region key points
+
+        public virtual bool OwnCalculateKeyPoints { get; set; }
+
+        public virtual bool DelayedKeyPoints { get; set; }
+
+        /// <summary>The renderable's defining points, in its own space.</summary>
+        public virtual List<Point3> PrepareKeyPoints(Operators.FMouseEventArgs e) => GetKeyPointsForBounds().ToList();
+
+        /// <summary>Index of each key point (0, 1, ...).</summary>
+        public virtual List<int> PrepareKeyPointsOffsets(Operators.FMouseEventArgs e) => Enumerable.Range(0, PrepareKeyPoints(e).Count).ToList();
+
+        public virtual Point3 GetKeyPointPosition(int index)
+        {
+            var pts = PrepareKeyPoints(null);
+            return index >= 0 && index < pts.Count ? pts[index] : Point3.Invalid;
+        }
+
+        public virtual List<Point3> GetKeyPointsPositions(Operators.FMouseEventArgs e) => PrepareKeyPoints(e);
+
+        /// <summary>Takes key points from the renderable's space into the view's.</summary>
+        public virtual Matrix4 GetKeyPointsTransform() => GetNetTransform();
+
+        /// <summary>A marker for a key point of <paramref name="parent"/>.</summary>
+        public virtual Operators.IKeyPoint GetNewKeyPointInstance(Point3 position, IRenderable parent, int index)
+            => new Renderables.Lib2D.R2DKeyPoint(position, parent) { LinkIndex = index };
+
+        #endregion
 
         /// <summary>Points that bound the renderable (its geometry's defining points).</summary>
         protected virtual IEnumerable<Point3> GetKeyPointsForBounds() => Enumerable.Empty<Point3>();
@@ -282,6 +376,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
             if (contents || (_needUpdate & (RenderableUpdateType.Drawing | RenderableUpdateType.ConentsAll)) != 0)
                 Update();
             _needUpdate = RenderableUpdateType.None;
+            Updated?.Invoke(this, EventArgs.Empty);
             if (children)
                 foreach (var c in _children.OfType<BaseRenderable_New>().ToList())
                     c.Update(contents || c._needUpdate != RenderableUpdateType.None, transform, true);

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Common;
 // Graphics control base written from its callers. The renderer is not rebuilt: this control (and
 // EmptyGraphicsControl) shows an empty view; scene, camera, selection and view arithmetic are real.
 using System;
@@ -21,7 +22,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
     /// the camera to the scene's bounds). Drawing belongs to the graphics plug-in's controls; this
     /// base paints an empty view, and picking finds nothing.
     /// </summary>
-    public class GraphicsControl_New : UserControl, IGraphicsControl
+    public partial class GraphicsControl_New : UserControl, IGraphicsControl
     {
         private Camera _camera;
         private LoadingContext _loadingContext;
@@ -36,6 +37,11 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             SceneManager = new ControlSceneManager(Scene);
             TopMostObjects = new RenderableRoot(_loadingContext);
             EnvironmentObjects = new RenderableRoot(_loadingContext);
+            KeyPoints = new RenderableRoot(_loadingContext);
+            Construction = new RenderableRoot(_loadingContext);
+            ConstructionLines = new RenderableRoot(_loadingContext);
+            ConstructionMarkers = new RenderableRoot(_loadingContext);
+            ConstructionVolWYSIWYG = new RenderableRoot(_loadingContext);
             _camera = new Camera(this);
             BackColor = System.Drawing.Color.White;
         }
@@ -51,6 +57,18 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         public RenderableRoot TopMostObjects { get; }
 
         public RenderableRoot EnvironmentObjects { get; }
+
+        public RenderableRoot KeyPoints { get; }
+
+        public RenderableRoot Construction { get; }
+
+        public RenderableRoot ConstructionLines { get; }
+
+        public RenderableRoot ConstructionMarkers { get; }
+
+        public RenderableRoot ConstructionVolWYSIWYG { get; }
+
+        public SceneNode ConstructionVolWYSIWYGNode => ConstructionVolWYSIWYG.Node;
 
         public SelectionSet SelectSet { get; } = new SelectionSet();
 
@@ -188,7 +206,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         public float GetWindowAspectRatio() => Height <= 0 ? 1f : (float)Width / Height;
 
         /// <summary>Zooms by mouse wheel steps about a pixel of the window.</summary>
-        public void ZoomToPoint(int delta, Point pixel)
+        public void ZoomToPoint(int delta, Point pixel) => DoZoomToPoint(delta, pixel);
+
+        protected virtual void DoZoomToPoint(int delta, Point pixel)
         {
             var before = WindowToWorld(PixelToWindow(pixel));
             _camera.Zoom(delta > 0 ? 1.1f : 1 / 1.1f);
@@ -206,6 +226,21 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         public Point3 WindowToWorld(Point3 window) => _camera.WindowToWorld(window);
 
+        /// <summary>The pixel (x right, y down; z kept) of a window point (-1..1 both ways).</summary>
+        public virtual Point3 WindowToPixel(Point3 window)
+        {
+            float w = Math.Max(1, Width), h = Math.Max(1, Height);
+            return new Point3((window.X + 1f) * w / 2f, (1f - window.Y) * h / 2f, window.Z);
+        }
+
+        public virtual Point3 WorldToPixel(Point3 world) => WindowToPixel(WorldToWindow(world));
+
+        /// <summary>Raised before a renderable enters the selection; a handler may cancel it.</summary>
+        public event EventHandler<QUADATO.Harness.Common.Events.CancelableEventArgs<IRenderable>> SelectChanging;
+
+        /// <summary>Raised before a renderable is highlighted; a handler may cancel it.</summary>
+        public event EventHandler<QUADATO.Harness.Common.Events.CancelableEventArgs<IRenderable>> HighlightChanging;
+
         public Point3 WorldToWindow(Point3 world) => _camera.WorldToWindow(world);
 
         /// <summary>An empty view hits nothing: the highlight is cleared and null returned.</summary>
@@ -217,10 +252,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         }
 
         /// <summary>An empty view finds nothing in an area.</summary>
-        public virtual IList<IRenderable> SelectByArea(IRenderable clip, RectangleF windowArea) => new List<IRenderable>();
 
         /// <summary>The view as an image (the empty view's background).</summary>
-        public virtual Image GetPreviewImage()
+        public virtual System.Drawing.Image GetPreviewImage()
         {
             var bmp = new Bitmap(Math.Max(1, Width), Math.Max(1, Height));
             using (var g = System.Drawing.Graphics.FromImage(bmp))
@@ -228,9 +262,28 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             return bmp;
         }
 
-        public virtual void on_KeyDown(object sender, KeyEventArgs e) { }
+        public event KeyEventHandler on_KeyDown;
 
-        public virtual void on_KeyUp(object sender, KeyEventArgs e) { }
+        public event KeyEventHandler on_KeyUp;
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            on_KeyDown?.Invoke(this, e);
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            on_KeyUp?.Invoke(this, e);
+        }
+
+        private QUADATO.Harness.Core.UIFactory.UserControlFactory _userControlFactory;
+
+        public void SetUserControlFactory(QUADATO.Harness.Core.UIFactory.UserControlFactory factory) => _userControlFactory = factory;
+
+        public T UserControlFactory_Create<T>(QUADATO.Harness.Core.UIFactory.UIObject requestedType, params object[] ctorParams) where T : class
+            => _userControlFactory?.CreateUIControl(requestedType, ctorParams) as T;
 
         protected override void Dispose(bool disposing)
         {
@@ -239,6 +292,11 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
                 Scene.Dispose();
                 TopMostObjects.Dispose();
                 EnvironmentObjects.Dispose();
+                KeyPoints.Dispose();
+                Construction.Dispose();
+                ConstructionLines.Dispose();
+                ConstructionMarkers.Dispose();
+                ConstructionVolWYSIWYG.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -257,7 +315,6 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             ZOrderMng = new ZOrderManager(Scene);
             GripPoints = new RenderableRoot(LoadingContext);
             ClipPoints = new RenderableRoot(LoadingContext);
-            KeyPoints = new RenderableRoot(LoadingContext);
             LinkLines = new RenderableRoot(LoadingContext);
             Planes = new RenderableRoot(LoadingContext);
         }
@@ -265,9 +322,13 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         public ZOrderManager ZOrderMng { get; }
         public RenderableRoot GripPoints { get; }
         public RenderableRoot ClipPoints { get; }
-        public RenderableRoot KeyPoints { get; }
         public RenderableRoot LinkLines { get; }
         public RenderableRoot Planes { get; }
+        public Renderables.Lib2D.R2DBackground Background { get; } = new Renderables.Lib2D.R2DBackground();
+        public Renderables.Nailboard.R2DGlobalGrid GlobalGrid { get; } = new Renderables.Nailboard.R2DGlobalGrid();
+        public Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; } = new Renderables.Nailboard.R2DLocalRotateGrid();
+        public Renderables.Nailboard.R2DLocalShrinkGrid LocalShrinkGrid { get; } = new Renderables.Nailboard.R2DLocalShrinkGrid();
+        public void RefreshGrips(List<Renderables.Lib2D.IGrippable> rndrs) => ShowGrips(GripPoints, rndrs);
         public bool PlanesVisible { get; set; }
         public bool AxisVisible { get; set; }
         public bool CubeVisible { get; set; }

@@ -14,7 +14,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
     /// A graphics view: its renderable scene, camera, selection and highlight, and the calls that
     /// redraw it and map between window and world.
     /// </summary>
-    public interface IGraphicsControl : IRenderableParams
+    public interface IGraphicsControl : IRenderableParams, IDisposable
     {
         GRAPHIC_CONTROL_TYPE ControlType { get; }
 
@@ -38,6 +38,29 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         /// <summary>Renderables of the surroundings (grid, planes).</summary>
         RenderableRoot EnvironmentObjects { get; }
+
+        /// <summary>Key point markers shown to snap to.</summary>
+        RenderableRoot KeyPoints { get; }
+
+        /// <summary>Helper renderables of a construction in progress.</summary>
+        RenderableRoot Construction { get; }
+
+        RenderableRoot ConstructionLines { get; }
+
+        RenderableRoot ConstructionMarkers { get; }
+
+        /// <summary>Construction renderables drawn as they will look (solid volumes).</summary>
+        RenderableRoot ConstructionVolWYSIWYG { get; }
+
+        SceneNode ConstructionVolWYSIWYGNode { get; }
+
+        QUADATO.Harness.Core.Utils.FlexClipboard.Type SupportedClipBoardTypeIn { get; }
+
+        QUADATO.Harness.Core.Utils.FlexClipboard.Type SupportedClipBoardTypeOut { get; }
+
+        Cursor Cursor { get; set; }
+
+        Form FindForm();
 
         bool AllowRedraw { get; set; }
 
@@ -87,16 +110,41 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         Point3 WorldToWindow(Point3 world);
 
+        Point3 WorldToPixel(Point3 world);
+
+        Point3 PixelToWorld(Point3 pixel);
+
+        Point3 PixelToWorld(Point3 pixel, Plane clipPlane);
+
+        Point3 PixelToWorld(Point3 pixel, Ray clipRay);
+
+        /// <summary>The renderables under a window point, below <paramref name="ir"/> (none in an empty view).</summary>
+        IEnumerable<IRenderable> SelectByMouse(IRenderable ir, Point3 windowPos);
+
+        event EventHandler<QUADATO.Harness.Common.Events.CancelableEventArgs<IRenderable>> SelectChanging;
+
+        event EventHandler<QUADATO.Harness.Common.Events.CancelableEventArgs<IRenderable>> HighlightChanging;
+
         /// <summary>Highlights what lies under the mouse and returns it (null where nothing is hit).</summary>
         IRenderable HighLightByMouse(Point3 windowLoc, bool raw = false, bool add = false);
 
         /// <summary>Selects what lies in a window area; returns the renderables found.</summary>
-        IList<IRenderable> SelectByArea(IRenderable clip, RectangleF windowArea);
+        RenderableList SelectByArea(IRenderable clip, MathLib.Geometries.Rect windowArea);
 
-        Image GetPreviewImage();
+        System.Drawing.Image GetPreviewImage();
 
-        void on_KeyDown(object sender, KeyEventArgs e);
+        /// <summary>Shows the renderable tree of the view (of the scene only, or with the helper layers).</summary>
+        void ShowRenderableTreeForm(bool sceneonly);
 
-        void on_KeyUp(object sender, KeyEventArgs e);
+        /// <summary>Key presses in the view (the keyboard operators listen to them).</summary>
+        event KeyEventHandler on_KeyDown;
+
+        event KeyEventHandler on_KeyUp;
+
+        /// <summary>Sets the factory the view makes its user controls (editors, panels) with.</summary>
+        void SetUserControlFactory(QUADATO.Harness.Core.UIFactory.UserControlFactory factory);
+
+        /// <summary>A user control of the requested kind from the view's factory (null without one).</summary>
+        T UserControlFactory_Create<T>(QUADATO.Harness.Core.UIFactory.UIObject requestedType, params object[] ctorParams) where T : class;
     }
 }

@@ -1,7 +1,10 @@
+using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Renderables.Lib2D;
+using System.Collections.Generic;
 using QUADATO.Harness.Graphics.Operators;
 
-namespace QUADATO.Harness.Graphics
+namespace QUADATO.Harness.Graphics.GraphicsControls
 {
     /// <summary>A 2D view: drawing order and the helper layers (grip, clip, key points, link lines).</summary>
     public interface IGraphicsControl2D : GraphicsControls.IGraphicsControl
@@ -15,10 +18,21 @@ namespace QUADATO.Harness.Graphics
         RenderableRoot KeyPoints { get; }
 
         RenderableRoot LinkLines { get; }
+
+        Renderables.Lib2D.R2DBackground Background { get; }
+
+        Renderables.Nailboard.R2DGlobalGrid GlobalGrid { get; }
+
+        Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; }
+
+        Renderables.Nailboard.R2DLocalShrinkGrid LocalShrinkGrid { get; }
+
+        /// <summary>Shows the grips of <paramref name="rndrs"/> (and only of them) in the grip layer.</summary>
+        void RefreshGrips(List<IGrippable> rndrs);
     }
 }
 
-namespace QUADATO.Harness.Graphics.Geometrics
+namespace QUADATO.Harness.Graphics.GraphicsControls
 {
     /// <summary>A 3D view: the construction planes and the axis and view cube switches.</summary>
     public interface IGraphicsControl3D : GraphicsControls.IGraphicsControl

@@ -23,6 +23,12 @@ namespace QUADATO.Harness.Graphics.Interfaces
         DWG
     }
 
+    /// <summary>Something that holds graphics views (a document, a command's context).</summary>
+    public interface IControlCollection
+    {
+        IEnumerable<IWithGraphicsControl> Views { get; }
+    }
+
     /// <summary>Something that works in a graphics view.</summary>
     public interface IWithGraphicsControl
     {
@@ -54,11 +60,33 @@ namespace QUADATO.Harness.Graphics.Interfaces
         IEnumerable<SceneNode> Import3D(string path, LoadContext.LoadingContext context);
     }
 
-    /// <summary>Writes scene nodes to a 3D file.</summary>
-    public interface IExport3D
+    /// <summary>Writes a tree of export nodes to a 3D file (the outcome in OperationResult).</summary>
+    public interface IExport3D : QUADATO.Harness.Core.Exchange.IExchange
     {
-        bool OperationResult { get; }
+        bool Export3D(string filename, string name, IEnumerable<ExportNode> nodes, QUADATO.Harness.Core.Exchange.LoggerType type = QUADATO.Harness.Core.Exchange.LoggerType.LOGGER_TYPE_COMMON);
 
-        void Export3D(string path, IEnumerable<SceneNode> nodes);
+        bool Export3DWithProgressBar(string filename, string name, IEnumerable<ExportNode> nodes, QUADATO.Harness.Core.Exchange.LoggerType type = QUADATO.Harness.Core.Exchange.LoggerType.LOGGER_TYPE_COMMON);
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Interfaces
+{
+    /// <summary>Reads 3D files (through the exchange libraries) into scene nodes of a loading context.</summary>
+    public interface IImport3D : QUADATO.Harness.Core.Exchange.IExchange
+    {
+        /// <summary>
+        /// The files' scene nodes, styled with <paramref name="defaultStyle"/> where they bring no
+        /// style; the serializer and loader given keep the nodes' data (with the exact shapes when
+        /// <paramref name="saveBrep"/> is set).
+        /// </summary>
+        IEnumerable<SceneNode> Import3D(IList<string> paths, LoadContext.LoadingContext context, Style defaultStyle, System.Func<Serializers.ISceneNodeSerializer> getSerializer, System.Func<Serializers.ISceneNodeSerializer, ISceneLoader> getLoader, bool saveBrep);
+    }
+
+    /// <summary>An importer that tells how far it has got.</summary>
+    public interface IImport3DWithProgressEvent : IImport3D
+    {
+        event System.EventHandler<QUADATO.Harness.Core.Events.MultiProgressChangedEventArgs> ProgressMade;
+
+        void SetShowProgress(bool showProgress);
     }
 }

@@ -32,6 +32,9 @@ namespace QUADATO.Harness.Graphics.LoadContext
 
         public string Name { get; }
 
+        /// <summary>Resolves the materials of placed parts to styles (set by the document).</summary>
+        public IMaterialStyleResolver InstanceMaterialResolver { get; set; }
+
         public Dictionary<Guid, Style> StyleCache { get; } = new Dictionary<Guid, Style>();
 
         public Dictionary<Guid, SceneNode> NodeCache { get; } = new Dictionary<Guid, SceneNode>();

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.LoadContext;
@@ -21,6 +22,8 @@ namespace QUADATO.Harness.Graphics.NonInclude
 
         protected BaseRenderable_NI(LoadingContext context) : base(context) { }
 
+        protected BaseRenderable_NI(Renderables.IRenderableParams prms) : base(prms) { }
+
         public long KeyId { get; }
     }
 
@@ -30,6 +33,8 @@ namespace QUADATO.Harness.Graphics.NonInclude
         public BaseTransformRenderable_NI() { }
 
         public BaseTransformRenderable_NI(long keyId) : base(keyId) { }
+
+        protected BaseTransformRenderable_NI(Renderables.IRenderableParams prms) : base(prms) { }
     }
 
     /// <summary>Base of the older (kernel-bound) 2D views: drawing order and helper layers.</summary>
@@ -42,14 +47,21 @@ namespace QUADATO.Harness.Graphics.NonInclude
             ZOrderMng = new ZOrderManager(Scene);
             GripPoints = new RenderableRoot(LoadingContext);
             ClipPoints = new RenderableRoot(LoadingContext);
-            KeyPoints = new RenderableRoot(LoadingContext);
             LinkLines = new RenderableRoot(LoadingContext);
         }
+
+        /// <summary>Called when the view zooms (2D views may rescale what keeps its size on screen).</summary>
+        public virtual void OnZoom() { }
 
         public ZOrderManager ZOrderMng { get; }
         public RenderableRoot GripPoints { get; }
         public RenderableRoot ClipPoints { get; }
-        public RenderableRoot KeyPoints { get; }
         public RenderableRoot LinkLines { get; }
+        public Renderables.Lib2D.R2DBackground Background { get; } = new Renderables.Lib2D.R2DBackground();
+        public Renderables.Nailboard.R2DGlobalGrid GlobalGrid { get; } = new Renderables.Nailboard.R2DGlobalGrid();
+        public Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; } = new Renderables.Nailboard.R2DLocalRotateGrid();
+        public Renderables.Nailboard.R2DLocalShrinkGrid LocalShrinkGrid { get; } = new Renderables.Nailboard.R2DLocalShrinkGrid();
+
+        public virtual void RefreshGrips(System.Collections.Generic.List<Renderables.Lib2D.IGrippable> rndrs) => ShowGrips(GripPoints, rndrs);
     }
 }

@@ -7,7 +7,7 @@ namespace QUADATO.Harness.Graphics.Operators
     /// A point operators snap to: its place, and the renderable it belongs to (with the index of
     /// the point on that renderable).
     /// </summary>
-    public interface IKeyPoint
+    public interface IKeyPoint : IRenderable
     {
         Point3 Center { get; set; }
 

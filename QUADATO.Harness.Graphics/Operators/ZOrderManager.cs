@@ -55,9 +55,15 @@ namespace QUADATO.Harness.Graphics.Operators
 
         private List<IRenderable> Order => _scene?.Children.ToList() ?? new List<IRenderable>();
 
+        /// <summary>While false, drawing order changes are not made (batches of deletes switch it off).</summary>
+        public bool SwitchOn { get; set; } = true;
+
+        /// <summary>Puts a renderable at its place in the drawing order.</summary>
+        public void SetZOrder(IRenderable r) => UpdateZOrder(r);
+
         private void Place(IRenderable r, int index)
         {
-            if (_scene == null || r == null)
+            if (_scene == null || r == null || !SwitchOn)
                 return;
             _scene.MoveChild(r, index);
         }

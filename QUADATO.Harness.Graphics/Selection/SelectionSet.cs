@@ -15,38 +15,61 @@ namespace QUADATO.Harness.Graphics.Selection
     }
 
     /// <summary>
-    /// The renderables a view has picked (selection) or marks under the mouse (highlight), in
-    /// order of picking, with filters that decide what may enter: by type (the type or a subtype),
-    /// by instance, or by a custom method. Filters can be pushed and popped around an operator.
+    /// The things (renderables of a view, or occurrences of a document) picked (selection) or
+    /// marked under the mouse (highlight), in order of picking, with filters that decide what may
+    /// enter: by type (the type or a subtype), by instance, by a custom method, and by a
+    /// pre-selector of the set's own. <see cref="FilterType"/> flags turn the pre-selector on
+    /// (<see cref="SelectionFilterType.DisabledActions"/>, <see cref="SelectionFilterType.Custom"/>)
+    /// and invert the type, instance and custom filters (<see cref="SelectionFilterType.Negative"/>).
+    /// Filters can be pushed and popped around an operator. Derived sets follow each change
+    /// through the Select/DeSelect hooks.
     /// </summary>
-    public abstract class BaseSelectionSet
+    public abstract class BaseSelectionSet<T> : IEnumerable<T> where T : class
     {
-        private readonly List<IRenderable> _items = new List<IRenderable>();
+        private readonly List<T> _items = new List<T>();
         private readonly Stack<Settings> _stack = new Stack<Settings>();
 
         private class Settings
         {
-            public Type FilterType;
+            public SelectionFilterType FilterType;
             public List<Type> FilterTypeList;
-            public List<IRenderable> FilterInstanceList;
-            public Func<IRenderable, bool> Custom;
+            public List<T> FilterInstanceList;
+            public Func<T, bool> Custom;
             public bool ColoredSelect;
             public bool RaiseSelChanged;
         }
 
+        /// <summary>A check of the set's own that comes before its filters (see <see cref="_filter"/>).</summary>
+        public abstract class SelectorPre
+        {
+            protected SelectorPre(BaseSelectionSet<T> owner)
+            {
+                Owner = owner;
+            }
+
+            public BaseSelectionSet<T> Owner { get; }
+
+            /// <summary>Whether the owner's filters are inverted.</summary>
+            public bool Negative => (Owner.FilterType & SelectionFilterType.Negative) != 0;
+
+            public virtual bool CanSelect(T item) => true;
+        }
+
+        /// <summary>The pre-selector consulted while <see cref="FilterType"/> has DisabledActions or Custom.</summary>
+        protected SelectorPre _filter;
+
         /// <summary>Whether changes raise <see cref="SelectionChanged"/>.</summary>
         public bool RaiseSelChanged { get; set; } = true;
 
-        /// <summary>Only renderables of this type (or a subtype) may enter; null: any.</summary>
-        public Type FilterType { get; set; }
+        public virtual SelectionFilterType FilterType { get; set; }
 
-        /// <summary>Only renderables of one of these types (or subtypes) may enter; null: any.</summary>
+        /// <summary>Only items of one of these types (or subtypes) may enter; null: any.</summary>
         public List<Type> FilterTypeList { get; set; }
 
-        /// <summary>Only these renderables may enter; null: any.</summary>
-        public List<IRenderable> FilterInstanceList { get; set; }
+        /// <summary>Only these items may enter; null: any.</summary>
+        public List<T> FilterInstanceList { get; set; }
 
-        public Func<IRenderable, bool> CustomSelSetFilterMethod { get; set; }
+        public Func<T, bool> CustomSelSetFilterMethod { get; set; }
 
         /// <summary>Selected items are drawn in the selection colour.</summary>
         public bool ColoredSelect { get; set; } = true;
@@ -58,52 +81,110 @@ namespace QUADATO.Harness.Graphics.Selection
         public int Count => _items.Count;
 
         /// <summary>The last item picked, or null.</summary>
-        public IRenderable SelectedItem => _items.Count == 0 ? null : _items[_items.Count - 1];
+        public T SelectedItem => _items.Count == 0 ? null : _items[_items.Count - 1];
 
-        public IEnumerable<IRenderable> Selected() => _items;
+        public IEnumerable<T> Selected() => _items;
 
-        public IRenderable[] GetSelectionArray() => _items.ToArray();
+        /// <summary>Whether the item is in the set.</summary>
+        public bool Selected(T item) => _items.Contains(item);
 
-        public IRenderable[] ToArray() => _items.ToArray();
+        public T[] GetSelectionArray() => _items.ToArray();
 
-        public bool Contains(IRenderable r) => _items.Contains(r);
+        public T[] ToArray() => _items.ToArray();
+
+        public bool Contains(T r) => _items.Contains(r);
 
         public bool Any() => _items.Count > 0;
 
-        /// <summary>Whether the filters let the renderable in.</summary>
-        public virtual bool PassesFilter(IRenderable r)
+        public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => _items.GetEnumerator();
+
+        /// <summary>Whether the item may enter the set.</summary>
+        public bool CanSelect(T item) => _Selectable(item);
+
+        /// <summary>The items picked renderables stand for in this set (the renderables themselves by default).</summary>
+        public virtual IEnumerable<T> Filter(IEnumerable<IRenderable> renderables) => renderables.OfType<T>().Where(CanSelect);
+
+        /// <summary>Whether the filters let the item in.</summary>
+        public virtual bool PassesFilter(T r)
         {
             if (r == null)
                 return false;
-            if (FilterType != null && !FilterType.IsInstanceOfType(r))
+            if ((FilterType & (SelectionFilterType.DisabledActions | SelectionFilterType.Custom)) != 0 && _filter != null && !_filter.CanSelect(r))
                 return false;
-            if (FilterTypeList != null && !FilterTypeList.Any(t => t.IsInstanceOfType(r)))
-                return false;
-            if (FilterInstanceList != null && !FilterInstanceList.Contains(r))
-                return false;
-            return CustomSelSetFilterMethod == null || CustomSelSetFilterMethod(r);
+            bool pass = (FilterTypeList == null || FilterTypeList.Any(t => t.IsInstanceOfType(r)))
+                && (FilterInstanceList == null || FilterInstanceList.Contains(r))
+                && (CustomSelSetFilterMethod == null || CustomSelSetFilterMethod(r));
+            return (FilterType & SelectionFilterType.Negative) != 0 ? !pass : pass;
         }
 
-        /// <summary>Adds the renderable when the filters let it in and it is not there yet.</summary>
-        public bool Add(IRenderable r)
+        protected virtual bool _Selectable(T item) => PassesFilter(item) && SelTypeMatch(item);
+
+        #region hooks of derived sets
+
+        /// <summary>Whether the item is of a kind the set takes.</summary>
+        protected virtual bool SelTypeMatch(T item) => true;
+
+        /// <summary>Lets the item be added (a selection set).</summary>
+        protected virtual bool SelectNodeImpl(T item) => true;
+
+        protected virtual bool DeSelectNodeImpl(T item) => true;
+
+        /// <summary>Lets the item be added (a highlight set).</summary>
+        protected virtual bool HighlightNodeImpl(T item) => true;
+
+        protected virtual bool DeHighlightNodeImpl(T item) => true;
+
+        /// <summary>Whether this set marks highlight (and asks the highlight hooks).</summary>
+        protected virtual bool IsHighlightSet => false;
+
+        /// <summary>After an item has entered the set.</summary>
+        protected virtual void SelectNode(T item) { }
+
+        /// <summary>After an item has left the set.</summary>
+        protected virtual void DeSelectNode(T item) { }
+
+        /// <summary>Tells the item it is now selected.</summary>
+        protected virtual void SelectingEntity(T item) { }
+
+        /// <summary>Tells the item it is no longer selected.</summary>
+        protected virtual void DeSelectingEntity(T item) { }
+
+        /// <summary>After the set has been emptied.</summary>
+        protected virtual void AfterClear() { }
+
+        #endregion
+
+        /// <summary>Adds the item when the filters let it in and it is not there yet.</summary>
+        public bool Add(T r)
         {
-            if (!PassesFilter(r) || _items.Contains(r))
+            if (r == null || _items.Contains(r) || !_Selectable(r))
+                return false;
+            if (!(IsHighlightSet ? HighlightNodeImpl(r) : SelectNodeImpl(r)))
                 return false;
             _items.Add(r);
+            SelectNode(r);
+            SelectingEntity(r);
             OnSelectionChanged(SelectionActionType.Add);
             return true;
         }
 
-        public void Add(IEnumerable<IRenderable> items)
+        public void Add(IEnumerable<T> items)
         {
-            foreach (var r in items)
+            foreach (var r in items.ToList())
                 Add(r);
         }
 
-        public bool Remove(IRenderable r)
+        public bool Remove(T r)
         {
-            if (!_items.Remove(r))
+            if (r == null || !_items.Contains(r))
                 return false;
+            if (!(IsHighlightSet ? DeHighlightNodeImpl(r) : DeSelectNodeImpl(r)))
+                return false;
+            _items.Remove(r);
+            DeSelectNode(r);
+            DeSelectingEntity(r);
             OnSelectionChanged(SelectionActionType.Remove);
             return true;
         }
@@ -112,13 +193,17 @@ namespace QUADATO.Harness.Graphics.Selection
         {
             if (_items.Count == 0)
                 return;
+            var old = _items.ToList();
             _items.Clear();
+            foreach (var r in old)
+                DeSelectingEntity(r);
+            AfterClear();
             OnSelectionChanged(SelectionActionType.Clear);
         }
 
         public void ClearFilters()
         {
-            FilterType = null;
+            FilterType = 0;
             FilterTypeList = null;
             FilterInstanceList = null;
             CustomSelSetFilterMethod = null;
@@ -162,17 +247,26 @@ namespace QUADATO.Harness.Graphics.Selection
     }
 
     /// <summary>The picked renderables of a view.</summary>
-    public class SelectionSet : BaseSelectionSet
+    public class SelectionSet : BaseSelectionSet<IRenderable>
     {
+        protected override void SelectingEntity(IRenderable item) => item.OnSelect();
+
+        protected override void DeSelectingEntity(IRenderable item) => item.OnDeselect();
     }
 
     /// <summary>The renderables marked under the mouse.</summary>
-    public class HighLightSet : BaseSelectionSet
+    public class HighLightSet : BaseSelectionSet<IRenderable>
     {
         /// <summary>Picks take the renderable hit, not the one it transfers selection to.</summary>
         public bool RawSelection { get; set; }
 
         public bool IsRawPostSelector() => RawSelection;
+
+        protected override bool IsHighlightSet => true;
+
+        protected override void SelectingEntity(IRenderable item) => item.OnHighlight();
+
+        protected override void DeSelectingEntity(IRenderable item) => item.OnDeHighlight();
 
         /// <summary>What picks hit: renderables, or their planes, edges or vertices.</summary>
         public SelectionType SelectionType { get; set; } = SelectionType.Renderable;

@@ -1,5 +1,7 @@
 // New file (issue 16): the interfaces by which occurrences (025) and lines are matched with platform objects.
 using System.Collections.Generic;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.P8Objects;
 using QUADATO.Harness.PlatformCore.XmlElements;
 
@@ -8,7 +10,7 @@ namespace QUADATO.Harness.PlatformCore.Interfaces
     /// <summary>
     /// Something that carries the identity of a platform object (025 BaseOccurrence, the lines).
     /// </summary>
-    public interface IPlatformIdentifiable
+    public interface IPlatformIdentifiable : IIndentifiableByHarnessProDGuid
     {
         string FullDt { get; }
 
@@ -23,6 +25,25 @@ namespace QUADATO.Harness.PlatformCore.Interfaces
     public interface IIndentifiableByHarnessProDGuid
     {
         string HarnessProDGuid { get; }
+    }
+
+    /// <summary>
+    /// A platform object known by its name in the platform (matched with occurrence names).
+    /// </summary>
+    public interface IPlatformNameable
+    {
+        string P8Name { get; }
+    }
+
+    /// <summary>
+    /// A line of platform data: what kind of object it is, and which library categories hold the parts
+    /// that can stand for it.
+    /// </summary>
+    public interface IPlatformDatum
+    {
+        ImportType ImportType { get; }
+
+        CategoryType[] GetCategoryTypes();
     }
 
     /// <summary>

@@ -4,35 +4,47 @@
 using System;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.PlatformCore.Enums;
+using QUADATO.Harness.Common.Persistence;
 
 namespace QUADATO.Harness.PlatformCore.P8Objects
 {
-    [Serializable]
-    public class Article
+    [SerializedClass("p8art")]
+    public class Article : IPersistentIdentifiable, ICloneable
     {
         /// <summary>
-        /// The position of the article on its function (1 is the main article).
+        /// The slot of the article on its function (1 is the main article; -1 while not placed).
         /// </summary>
+        [Serialized("index")]
         public int Index { get; set; }
 
+        [Serialized("partNumber")]
         public string PartNumber { get; set; }
 
+        [Serialized("partVariant")]
         public string PartVariant { get; set; }
 
+        [Serialized("quantity")]
         public double Quantity { get; set; } = 1;
 
+        [Serialized("partType")]
         public PlatformPartType PartType { get; set; }
 
+        [Serialized("partNumberType")]
         public PartAllocation PartNumberType { get; set; }
 
+        [Serialized("productSubGroup")]
+        public ProductSubGroups ProductSubGroup { get; set; } = ProductSubGroups.Around;
+
         /// <summary>
-        /// The library part's guid on this side, when the article came from here.
+        /// The occurrence (or pin id with guid) on this side that the article stands for.
         /// </summary>
+        [Serialized("harnessGuid")]
         public string HarnessGuid { get; set; }
 
         /// <summary>
         /// The length for articles counted by length (wires, tubes); null otherwise.
         /// </summary>
+        [Serialized("subsetLength")]
         public ValueHolder SubsetLength { get; set; }
 
         /// <summary>
@@ -44,7 +56,19 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
 
         public string GetName() => string.IsNullOrEmpty(PartVariant) ? PartNumber : PartNumber + " (" + PartVariant + ")";
 
+        /// <summary>
+        /// Whether the article is one of the object's articles (017 ConverterBase.GetDataModel).
+        /// </summary>
+        public bool Match(P8ObjectBase dataObject) => dataObject != null && dataObject.Articles.Exists(a => a.PersistentId == PersistentId);
+
+        /// <summary>
+        /// An empty article in the same slot: written to the exchange file it clears the slot.
+        /// </summary>
+        public Article ToVoid() => new Article { Index = Index, PartNumber = string.Empty, PartVariant = string.Empty, Quantity = 0 };
+
         public Article Clone() => (Article)MemberwiseClone();
+
+        object ICloneable.Clone() => Clone();
 
         public override string ToString() => GetName();
     }

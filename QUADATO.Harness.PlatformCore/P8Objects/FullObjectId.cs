@@ -1,5 +1,6 @@
 // New file (issue 16): the identity of an object in a platform project.
 using System;
+using QUADATO.Harness.Common.Persistence;
 
 namespace QUADATO.Harness.PlatformCore.P8Objects
 {
@@ -7,21 +8,23 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
     /// A platform object is named by the table (object type) it lives in and its id there, written
     /// "table/id". Ids below zero are artificial: objects made up on this side that the platform never had.
     /// </summary>
-    [Serializable]
+    [SerializedClass("p8fullid")]
     public sealed class FullObjectId : IEquatable<FullObjectId>
     {
         private const char Separator = '/';
 
         public static readonly FullObjectId Invalid = new FullObjectId(0, 0);
 
-        public int TableId { get; }
+        [Serialized("p8TypeId")]
+        public int P8TypeId { get; private set; }
 
-        public int ObjectId { get; }
+        [Serialized("p8ObjectId")]
+        public int P8ObjectId { get; private set; }
 
         public FullObjectId(int tableId, int objectId)
         {
-            TableId = tableId;
-            ObjectId = objectId;
+            P8TypeId = tableId;
+            P8ObjectId = objectId;
         }
 
         /// <summary>
@@ -32,24 +35,29 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
             string[] parts = (text ?? string.Empty).Split(Separator);
             if (parts.Length == 2 && int.TryParse(parts[0], out int table) && int.TryParse(parts[1], out int id))
             {
-                TableId = table;
-                ObjectId = id;
+                P8TypeId = table;
+                P8ObjectId = id;
             }
         }
 
-        public bool IsValid => TableId != 0 && ObjectId != 0;
+        public bool IsValid => P8TypeId != 0 && P8ObjectId != 0;
 
-        public bool IsArtificial => ObjectId < 0;
+        public bool IsArtificial => P8ObjectId < 0;
+
+        /// <summary>
+        /// An id the platform gave (valid and not made up on this side).
+        /// </summary>
+        public bool IsPlatformOrigin => IsValid && !IsArtificial;
 
         public static explicit operator string(FullObjectId id) => id?.ToString();
 
-        public override string ToString() => $"{TableId}{Separator}{ObjectId}";
+        public override string ToString() => $"{P8TypeId}{Separator}{P8ObjectId}";
 
-        public bool Equals(FullObjectId other) => !(other is null) && other.TableId == TableId && other.ObjectId == ObjectId;
+        public bool Equals(FullObjectId other) => !(other is null) && other.P8TypeId == P8TypeId && other.P8ObjectId == P8ObjectId;
 
         public override bool Equals(object obj) => Equals(obj as FullObjectId);
 
-        public override int GetHashCode() => (TableId * 397) ^ ObjectId;
+        public override int GetHashCode() => (P8TypeId * 397) ^ P8ObjectId;
 
         public static bool operator ==(FullObjectId a, FullObjectId b) => a is null ? b is null : a.Equals(b);
 

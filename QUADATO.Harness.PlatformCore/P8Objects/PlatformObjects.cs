@@ -15,6 +15,8 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
         /// The functions that carry a function definition (the kinds this program can place), then every
         /// connection.
         /// </summary>
+        public IEnumerable<P8ObjectBase> GetAllObjects() => Functions.Cast<P8ObjectBase>().Concat(Connections);
+
         public P8ObjectBaseList GetAllSupportedFunctionsAndConnections() =>
             new P8ObjectBaseList(Functions.Where(f => f.FunctionDefinition != null).Cast<P8ObjectBase>().Concat(Connections));
     }

@@ -76,46 +76,53 @@ namespace QUADATO.Harness.PlatformCore.Pxf
         }
 
         /// <summary>
-        /// Reads the file's items into lines: a function line per device, a connection line per
-        /// connection, each with its articles (the first as main article line, the others as accessory
-        /// lines below it). Connections are linked to the functions their source and target name.
+        /// Reads the file's items into lines (DataModelBuilder): a function line per device, a
+        /// connection line per connection, each with its articles.
         /// </summary>
-        public static List<BaseLine> ReadLines(string path)
+        public static List<BaseLine> ReadLines(string path) => DataModelBuilder.Build(ReadProject(path).GetAllObjects());
+
+        /// <summary>
+        /// Reads the file's items into platform objects: a function per device (below a harness
+        /// function when the device names its harness), a connection per connection with its ends
+        /// on the functions the source and target name.
+        /// </summary>
+        public static PlatformObjects ReadProject(string path)
         {
             var items = ReadRoots(path).SelectMany(r => r.Items).ToList();
-            var functions = new List<FunctionLine>();
-            var connections = new List<ConnectionLine>();
+            var project = new PlatformObjects();
+            var harnesses = new Dictionary<string, Function>();
 
             foreach (var device in items.OfType<PxfDevice>())
             {
                 var function = new Function();
                 FillObject(function, device);
-                var line = new FunctionLine(function);
-                AddArticleLines(line, function);
-                functions.Add(line);
+                string harnessName = device.GetAttribute(P8PropertyIds.HarnessName);
+                if (!string.IsNullOrEmpty(harnessName))
+                {
+                    if (!harnesses.TryGetValue(harnessName, out var harness))
+                    {
+                        harnesses[harnessName] = harness = new Function { ImportType = ImportType.Harness, FullName = harnessName, VisibleName = harnessName };
+                        project.Functions.Add(harness);
+                    }
+                    function.Parent = P8Reference<P8ObjectBase>.Create(harness);
+                }
+                project.Functions.Add(function);
             }
 
             foreach (var item in items.OfType<PxfConnection>())
             {
+                string source = item.GetAttribute(P8PropertyIds.Source);
+                string target = item.GetAttribute(P8PropertyIds.Target);
                 var connection = new P8Objects.Connection
                 {
-                    SourceConnectionEnd = item.GetAttribute(P8PropertyIds.Source),
-                    TargetConnectionEnd = item.GetAttribute(P8PropertyIds.Target)
+                    ImportType = ImportType.Connection,
+                    SourceConnectionEnd = new ConnectionEnd(FindEndFunction(project.Functions, source), source),
+                    TargetConnectionEnd = new ConnectionEnd(FindEndFunction(project.Functions, target), target)
                 };
                 FillObject(connection, item);
-                var line = new ConnectionLine(connection)
-                {
-                    SourceParentLine = FindEndFunction(functions, connection.SourceConnectionEnd),
-                    TargetParentLine = FindEndFunction(functions, connection.TargetConnectionEnd)
-                };
-                line.SourceParentLine?.LinkedConnections.Add(line);
-                if (line.TargetParentLine != line.SourceParentLine)
-                    line.TargetParentLine?.LinkedConnections.Add(line);
-                AddArticleLines(line, connection);
-                connections.Add(line);
+                project.Connections.Add(connection);
             }
-
-            return functions.Cast<BaseLine>().Concat(connections).ToList();
+            return project;
         }
 
         private static void FillObject(P8ObjectBase target, PxfItemBase item)
@@ -166,26 +173,16 @@ namespace QUADATO.Harness.PlatformCore.Pxf
             }
         }
 
-        private static void AddArticleLines(ObjectLine line, P8ObjectBase dataObject)
-        {
-            var articles = dataObject.Articles.Where(a => a.IsValid).ToList();
-            if (articles.Count == 0)
-                return;
-            line.AddChildLine(new MainArticleLine(articles[0]));
-            foreach (var accessory in articles.Skip(1))
-                line.AddChildLine(new AccessoryLine(accessory, line));
-        }
-
         /// <summary>
         /// A connection end names a pin as "device:pin"; the function is the device part.
         /// </summary>
-        private static FunctionLine FindEndFunction(IEnumerable<FunctionLine> functions, string end)
+        private static Function FindEndFunction(IEnumerable<Function> functions, string end)
         {
             if (string.IsNullOrEmpty(end))
                 return null;
             int sep = end.LastIndexOf(':');
             string device = sep > 0 ? end.Substring(0, sep) : end;
-            return functions.FirstOrDefault(f => f.Name == end) ?? functions.FirstOrDefault(f => f.Name == device);
+            return functions.FirstOrDefault(f => f.FullName == end) ?? functions.FirstOrDefault(f => f.FullName == device);
         }
 
         private static IEnumerable<string> SplitDocuments(string text)

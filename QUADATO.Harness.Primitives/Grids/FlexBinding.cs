@@ -1,6 +1,7 @@
 // Binding of a list of row models to a FlexFlexGrid: one row per item, one column per [Reportable] property.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
@@ -38,7 +39,9 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
     /// Order, with the LRS caption), each item a row whose UserData is the item. A property marked
     /// [ReportableRowStyle] names the grid style of its row. Edits of editable columns are written back to the item;
     /// items that raise PropertyChanged update their row. A click on a column header sorts by that column's
-    /// comparison (see <see cref="SetComparison"/>), else by the column's values.
+    /// comparison (see <see cref="SetComparison"/>), else by the column's values. A bound collection that raises
+    /// CollectionChanged is followed (new items as the last rows, removed items' rows go); the row of an item with a
+    /// public bool IsVisible property is hidden while it is false.
     /// </summary>
     public class FlexBinding<T> : IDisposable where T : class
     {
@@ -47,6 +50,8 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
         private readonly Dictionary<string, Comparison<T>> _comparisons = new Dictionary<string, Comparison<T>>();
         private readonly List<(PropertyInfo prop, ReportableAttribute attr)> _columns;
         private readonly PropertyInfo _rowStyleProperty;
+        private readonly PropertyInfo _isVisibleProperty;
+        private INotifyCollectionChanged _source;
         private List<T> _data = new List<T>();
         private Comparison<T> _defaultComparison;
         private Comparison<T> _currentComparison;
@@ -60,6 +65,9 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
                 .ToList();
             _rowStyleProperty = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .FirstOrDefault(p => p.GetCustomAttributes(true).Any(a => a.GetType().Name == RowStyleAttributeName));
+            _isVisibleProperty = typeof(T).GetProperty("IsVisible", BindingFlags.Public | BindingFlags.Instance);
+            if (_isVisibleProperty != null && (_isVisibleProperty.PropertyType != typeof(bool) || !_isVisibleProperty.CanRead))
+                _isVisibleProperty = null;
         }
 
         public FlexFlexGrid Grid { get; private set; }
@@ -103,6 +111,9 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
         public FlexBinding<T> BindData(IEnumerable<T> data)
         {
             foreach (T item in _data.OfType<INotifyPropertyChanged>().Cast<T>()) ((INotifyPropertyChanged)item).PropertyChanged -= Item_PropertyChanged;
+            if (_source != null) _source.CollectionChanged -= Source_CollectionChanged;
+            _source = data as INotifyCollectionChanged;
+            if (_source != null) _source.CollectionChanged += Source_CollectionChanged;
             _data = data?.ToList() ?? new List<T>();
             foreach (INotifyPropertyChanged item in _data.OfType<INotifyPropertyChanged>()) item.PropertyChanged += Item_PropertyChanged;
             Comparison<T> order = _currentComparison ?? _defaultComparison;
@@ -202,6 +213,27 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
                 string style = _rowStyleProperty.GetValue(item) as string;
                 r.Style = style == null ? null : Grid.Styles[style];
             }
+            if (_isVisibleProperty != null) r.Visible = (bool)_isVisibleProperty.GetValue(item);
+        }
+
+        /// <summary>Follows the bound collection: added items become the last rows, removed items lose their rows.</summary>
+        private void Source_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                BindData((IEnumerable<T>)sender);
+                return;
+            }
+            foreach (T item in (e.OldItems ?? new T[0]).OfType<T>())
+            {
+                if (_data.Remove(item) && item is INotifyPropertyChanged n) n.PropertyChanged -= Item_PropertyChanged;
+            }
+            foreach (T item in (e.NewItems ?? new T[0]).OfType<T>())
+            {
+                _data.Add(item);
+                if (item is INotifyPropertyChanged n) n.PropertyChanged += Item_PropertyChanged;
+            }
+            LoadRows();
         }
 
         private void Item_PropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -263,6 +295,8 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
         public void Dispose()
         {
             foreach (INotifyPropertyChanged item in _data.OfType<INotifyPropertyChanged>()) item.PropertyChanged -= Item_PropertyChanged;
+            if (_source != null) _source.CollectionChanged -= Source_CollectionChanged;
+            _source = null;
             UnhookGrid();
             Grid = null;
         }

@@ -92,6 +92,41 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
         /// <summary>The selected scrollable rows, in grid order.</summary>
         public IEnumerable<Row> GetSelectedRows() => Rows.Selected;
 
+        /// <summary>
+        /// Puts the selected cells on the clipboard as text: cells separated by tabs, rows by line breaks (in
+        /// list selection mode the whole selected rows).
+        /// </summary>
+        public void CopySelectionToClipboard()
+        {
+            IEnumerable<int> rows;
+            int left, right;
+            if (SelectionMode == SelectionModeEnum.ListBox)
+            {
+                rows = GetSelectedRows().Select(r => r.Index).ToList();
+                left = 0;
+                right = Cols.Count - 1;
+            }
+            else
+            {
+                CellRange sel = Selection;
+                if (!sel.IsValid) return;
+                rows = Enumerable.Range(sel.TopRow, sel.BottomRow - sel.TopRow + 1);
+                left = sel.LeftCol;
+                right = sel.RightCol;
+            }
+            var text = new System.Text.StringBuilder();
+            foreach (int r in rows)
+            {
+                for (int c = left; c <= right; c++)
+                {
+                    if (c > left) text.Append('\t');
+                    text.Append(Convert.ToString(this[r, c]));
+                }
+                text.Append(Environment.NewLine);
+            }
+            if (text.Length > 0) System.Windows.Forms.Clipboard.SetText(text.ToString());
+        }
+
         /// <summary>Runs <paramref name="action"/> on every selected row.</summary>
         public void ForAllSelected(Action<Row> action)
         {

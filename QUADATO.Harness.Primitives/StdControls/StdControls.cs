@@ -107,9 +107,15 @@ namespace QUADATO.Harness.Primitives.StdControls
         }
     }
 
-    public class RadioButtonStd : RadioButton
+    /// <summary>A DotNetBar-style radio button: a CheckBoxX in radio style (checking one unchecks its radio siblings).</summary>
+    public class RadioButtonStd : CheckBoxX
     {
         private bool _invalid;
+
+        public RadioButtonStd()
+        {
+            CheckBoxStyle = eCheckBoxStyle.RadioButton;
+        }
 
         [DefaultValue(false)]
         public bool IsControlInvalid
@@ -495,6 +501,43 @@ namespace QUADATO.Harness.Primitives.StdControls
                 _label.Bounds = new Rectangle(0, 0, _labelWidth, ClientSize.Height);
                 _track.Bounds = new Rectangle(_labelWidth, 0, Math.Max(0, ClientSize.Width - _labelWidth), ClientSize.Height);
             }
+        }
+    }
+
+    /// <summary>
+    /// A list view whose selection is finished with one click (or Enter) on an item: <see cref="SelectFinished"/>
+    /// follows the item's activation (set Activation to OneClick for the one click).
+    /// </summary>
+    public class ListViewStdOneClick : ListView
+    {
+        public event EventHandler SelectFinished;
+
+        protected override void OnItemActivate(EventArgs e)
+        {
+            base.OnItemActivate(e);
+            SelectFinished?.Invoke(this, e);
+        }
+    }
+
+    /// <summary>
+    /// The text box of a text action on a ribbon or side bar: <see cref="EnterUp"/> follows the release of the
+    /// Enter key in it (the moment the action takes the text). Multiline, so that its height follows the bar;
+    /// Enter does not break the line (AcceptsReturn stays off).
+    /// </summary>
+    public class MultiLineTextBoxStd : TextBox
+    {
+        public MultiLineTextBoxStd()
+        {
+            Multiline = true;
+        }
+
+        public event EventHandler EnterUp;
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            if (e.KeyCode == Keys.Enter)
+                EnterUp?.Invoke(this, EventArgs.Empty);
         }
     }
 }

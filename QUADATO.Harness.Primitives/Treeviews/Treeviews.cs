@@ -42,6 +42,13 @@ namespace QUADATO.Harness.Primitives.Treeviews
             Data = data;
         }
 
+        /// <summary>A node with a name (its key, e.g. of a fixed group node) besides its text.</summary>
+        public DatTreeNode(string name, string text, T data) : base(text)
+        {
+            Name = name;
+            Data = data;
+        }
+
         public T Data { get; set; }
     }
 

@@ -22,6 +22,20 @@ namespace QUADATO.Harness.StdProviders.MasterData
 
         public override SupportedFeatures SupportedFeatures => base.SupportedFeatures | SupportedFeatures.MasterDataFeatures | SupportedFeatures.Import3DfromP8;
 
+        /// <summary>
+        /// The master data also name the 3D macro of each article (P8MacroFinder) and keep its
+        /// connection point pattern (ConnectionPointPatternFinder).
+        /// </summary>
+        protected override void OpenStore(Connection connection, bool readOnly)
+        {
+            base.OpenStore(connection, readOnly);
+            if (!readOnly)
+            {
+                SqlHelper.Execute(Sql, null, P8MacroFinder.CreateTable);
+                SqlHelper.Execute(Sql, null, ConnectionPointPatternFinder.CreateTable);
+            }
+        }
+
         public override IStorageRead StorageRead => _storage ?? (_storage = new MasterDataProxyStorage(this));
 
         /// <summary>

@@ -153,6 +153,9 @@ namespace DevComponents.DotNetBar
         public string LicenseKey { get; set; }
         public int DelayTooltipHideDuration { get; set; }
 
+        /// <summary>The settings a tooltip starts from (its colour); texts set per control replace it.</summary>
+        public SuperTooltipInfo DefaultTooltipSettings { get; set; } = new SuperTooltipInfo();
+
         public void SetSuperTooltip(Control control, SuperTooltipInfo info)
         {
             if (control == null) return;

@@ -20,6 +20,7 @@ namespace QUADATO.Harness.Hoops
             public string Name;
             public long Parent;
             public object Data;
+            public readonly Dictionary<string, object> Attrs = new Dictionary<string, object>();
             public readonly List<long> Children = new List<long>();
         }
 
@@ -27,6 +28,26 @@ namespace QUADATO.Harness.Hoops
         private static readonly Dictionary<long, Entry> _entries = new Dictionary<long, Entry>();
         private static readonly Dictionary<string, long> _paths = new Dictionary<string, long>();
         internal static long Open = 0;
+
+        public static IEnumerable<Entry> ChildrenOf(long id)
+        {
+            lock (_entries)
+                return _entries.TryGetValue(id, out var e) ? e.Children.Select(c => _entries[c]).ToList() : new List<Entry>();
+        }
+
+        public static void Reparent(long id, long newParent)
+        {
+            lock (_entries)
+            {
+                if (!_entries.TryGetValue(id, out var e))
+                    return;
+                if (e.Parent != 0 && _entries.TryGetValue(e.Parent, out var old))
+                    old.Children.Remove(id);
+                e.Parent = newParent;
+                if (newParent != 0 && _entries.TryGetValue(newParent, out var p))
+                    p.Children.Add(id);
+            }
+        }
 
         public static long Add(string kind, string name, long parent, object data)
         {
@@ -110,7 +131,7 @@ namespace QUADATO.Harness.Hoops
     }
 
     /// <summary>A segment: a node of the kernel's scene holding geometries and sub-segments.</summary>
-    public class Segment : Key
+    public partial class Segment : Key
     {
         public Segment(string path) : base(KeyDatabase.SegmentByPath(path)) { }
 
@@ -118,11 +139,11 @@ namespace QUADATO.Harness.Hoops
 
         public string Name => KeyDatabase.Get(KeyId)?.Name;
 
-        public IEnumerable<Key> Geometries => Children(e => e.Kind != "segment");
+        public List<Geometry> Geometries => ChildKeys(e => e.Kind != "segment").Select(k => Geometry.Wrap(k.KeyId)).ToList();
 
-        public IEnumerable<Segment> SubSegments => Children(e => e.Kind == "segment").Select(k => new Segment(k.KeyId));
+        public IEnumerable<Segment> SubSegments => ChildKeys(e => e.Kind == "segment").Select(k => new Segment(k.KeyId));
 
-        private IEnumerable<Key> Children(Func<KeyDatabase.Entry, bool> which)
+        private IEnumerable<Key> ChildKeys(Func<KeyDatabase.Entry, bool> which)
         {
             var e = KeyDatabase.Get(KeyId);
             if (e == null)
@@ -152,7 +173,7 @@ namespace QUADATO.Harness.Hoops
     }
 
     /// <summary>Inserts, edits, reads back and deletes geometries in the open segment.</summary>
-    public class GeometryHandlerImpl
+    public partial class GeometryHandlerImpl
     {
         private static long Insert(string kind, object data) => KeyDatabase.Add(kind, kind, KeyDatabase.Open, data);
 
@@ -238,7 +259,7 @@ namespace QUADATO.Harness.Hoops
     }
 
     /// <summary>Deletes nodes (segments) of the kernel scene.</summary>
-    public class NodeHandlerImpl
+    public partial class NodeHandlerImpl
     {
         public void Delete(long key) => KeyDatabase.Delete(key);
     }
@@ -257,7 +278,7 @@ namespace QUADATO.Harness.Hoops
     /// A kernel window. The stand-in has no display: it keeps the driver name, size and the
     /// settings the plug-in makes, and counts updates.
     /// </summary>
-    public class Hoops3d : IDisposable
+    public partial class Hoops3d : IDisposable
     {
         /// <summary>An off-screen (image) window.</summary>
         public Hoops3d(string driver, int width, int height)

@@ -38,6 +38,18 @@ public static unsafe partial class Module1
         return NativeHandle.Get<CallingContextState>(p).Names.ToArray();
     }
 
+    /// <summary>Hands the data-model object of the handle to the action through the calling context.</summary>
+    public static void SetCallingContextObject(AfActionCallingContext* p, void* hObject)
+    {
+        NativeHandle.Get<CallingContextState>(p).Object = NativeDataModel.Object(hObject);
+    }
+
+    /// <summary>A new handle to the data-model object the calling context holds; null for none.</summary>
+    public static void* GetCallingContextObject(AfActionCallingContext* p)
+    {
+        return NativeDataModel.NewHandle(NativeHandle.Get<CallingContextState>(p).Object);
+    }
+
     public static bool IsActionRegistered(string strName)
     {
         return NativeCoreHost.FindAction(strName) != null;
@@ -122,4 +134,7 @@ internal sealed class CallingContextState
 {
     public readonly List<string> Names = new List<string>();
     public readonly Dictionary<string, string> Values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>The data-model object handed to the action; none when not set.</summary>
+    public Quadato.DorvaLix.DataModel.ObjectState Object;
 }

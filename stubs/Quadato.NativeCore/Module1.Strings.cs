@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using Quadato.DorvaLix.Base.Internal;
 
 public static unsafe partial class Module1
 {

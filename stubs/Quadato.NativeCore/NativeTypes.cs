@@ -8,10 +8,17 @@ public struct EProgress
     private long storage;
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 8)]
-public struct EString
+namespace Quadato.DorvaLix.Base.Internal
 {
-    private long storage;
+    /// <summary>
+    /// The native string as 013's string services hand it over. Not global: the C++/CLI parts (007, 006, 014) each
+    /// declare their own copy, which stays the one their code names.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    public struct EString
+    {
+        private long storage;
+    }
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]

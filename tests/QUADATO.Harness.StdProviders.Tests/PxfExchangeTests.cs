@@ -59,15 +59,19 @@ namespace QUADATO.Harness.StdProviders.Tests
             Assert.Equal("17/101", x1.ID);
             Assert.Equal(5, x1.GetDataObject().FunctionDefinition.Id);
             Assert.Equal("CON-4", x1.PartNumber);
-            Assert.Equal("CON-4", x1.GetMainArticleLine().Article.PartNumber);
-            var seal = Assert.Single(x1.GetChildrenLines().OfType<AccessoryLine>());
-            Assert.Equal(4, seal.Article.Quantity);
-            Assert.Equal(PartAllocation.Accessory, seal.Article.PartNumberType);
-            Assert.Same(x1, seal.GetParentLine());
+            Assert.Equal("CON-4", x1.GetMainArticleLine().GetName());
+            // An accessory of quantity 4 gives one line per piece.
+            var seals = x1.GetChildrenLines().OfType<AccessoryLine>().ToList();
+            Assert.Equal(new[] { 0, 1, 2, 3 }, seals.Select(s => s.QuantityIndex));
+            Assert.All(seals, s => Assert.Equal("SEAL-4", s.GetName()));
+            Assert.Equal(PartAllocation.Accessory, seals[0].PartNumberType);
+            Assert.Same(x1, seals[0].GetParentLine());
 
             Assert.Same(x1, wire.SourceParentLine);
             Assert.Same(x2, wire.TargetParentLine);
             Assert.Contains(wire, x2.LinkedConnections);
+            Assert.Equal("1", wire.GetSource().PinId.TerminalPinDesignation);
+            Assert.Same(x2.GetDataObjectFunction(), wire.GetTarget().Function.GetReference());
         }
     }
 }

@@ -1,6 +1,8 @@
+using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.E3D;
 using Quadato.DorvaLix.DataModel.Internal;
+using Quadato.DorvaLix.DataModel.MasterData;
 using Xunit;
 
 namespace Quadato.DorvaLix.DataModel.Tests
@@ -114,6 +116,29 @@ namespace Quadato.DorvaLix.DataModel.Tests
 
             Assert.Throws<InsufficientLicenceException>(() => new Page(project, DocumentTypeManager.DocumentType.Circuit, null));
             Assert.Empty(new DMObjectsFinder(project).GetPages(null));
+        }
+
+        [Fact]
+        public void WindowMacroMadeOfPlacementsOpensWithTheirValues()
+        {
+            const string file = "$(MD_PROJECTS)/Macro.qdx";
+            Project project = Open(file);
+            Placement3D[] placements = new Placement3D[2];
+            for (int i = 0; i < 2; i++)
+            {
+                ObjectState state = NewNativeObject(file, InternalTypeIds.TypeIds.Function3D);
+                placements[i] = (Placement3D)StorableObject.FromStringIdentifier(ProjectId(file) + "/" + state.ObjectId, ushort.MaxValue);
+                placements[i].Properties.FUNC_TEXT = "pump " + i;
+            }
+            new WindowMacro().Create("Pump", 0, placements, false, new MultiLangString());
+
+            WindowMacro macro = new WindowMacro();
+            macro.Open("Pump.emacro", project);
+
+            Assert.Equal(2, macro.TopLevelObjects3D.Length);
+            Assert.Equal("pump 1", (string)((UniversalPropertyList)macro.TopLevelObjects3D[1].Properties)[AnyPropertyId.FunctionText]);
+            Assert.Throws<MacroVariantNotFoundException>(() => new WindowMacro().Open("Pump", project, 1));
+            Assert.Throws<MacroMissingException>(() => new WindowMacro().Open("Valve", project));
         }
     }
 }

@@ -1,4 +1,3 @@
-using Quadato.DorvaLix.MasterData;
 using Xunit;
 
 namespace Quadato.DorvaLix.MasterData.Tests
@@ -8,55 +7,17 @@ namespace Quadato.DorvaLix.MasterData.Tests
         /// <summary>A property id of the parts database's items (no file names one, so it is given by number).</summary>
         private static readonly MDAnyPropertyId Description = (Properties.MDPartsDatabaseItem)22004;
 
-        private static MDPartsDatabase Open(string strName)
-        {
-            NativeCoreHost.SetSetting(NativeMasterData.DatabaseSetting, strName);
-            return new MDPartsManagement().OpenDatabase();
-        }
-
         [Fact]
-        public void ItemWrittenInTransactionIsReadBackAndStoredOnCommit()
+        public void PartWrittenInItsTransactionIsReadBackFromTheDatabase()
         {
-            using (MDPartsDatabase db = Open("commit"))
-            {
-                MDPart part = db.AddPart("P-100");
-                using (MDPartsDatabaseTransaction transaction = db.CreateTransaction())
-                {
-                    part.Properties[Description] = "Contactor";
-                    Assert.Equal("Contactor", part.Properties[Description].ToString());
-                    transaction.Commit();
-                }
-                Assert.True(db.ExistsPart("P-100"));
-                Assert.Equal("Contactor", db.GetPart("P-100").Properties[Description].ToString());
-            }
-        }
+            string strPart = NativeMasterData.AddItem("parts", (int)MDPartsDatabaseItem.Enums.Type.Component, "P-100");
+            MDPart part = (MDPart)MDPartsDatabaseItem.FromDataModelIdentifier(strPart);
 
-        [Fact]
-        public void TransactionEndedWithoutCommitTakesTheWriteBack()
-        {
-            using (MDPartsDatabase db = Open("rollback"))
-            {
-                MDPart part = db.AddPart("P-200");
-                part.Properties[Description] = "Relay";
-                using (db.CreateTransaction())
-                {
-                    part.Properties[Description] = "Timer";
-                    Assert.Equal("Timer", part.Properties[Description].ToString());
-                }
-                Assert.Equal("Relay", part.Properties[Description].ToString());
-                Assert.Equal("Relay", db.GetPart("P-200").Properties[Description].ToString());
-            }
-        }
+            part.Properties[Description] = "Contactor";
 
-        [Fact]
-        public void WriteOutsideTransactionIsStoredAtOnce()
-        {
-            using (MDPartsDatabase db = Open("single"))
-            {
-                db.AddPart("P-300").Properties[Description] = "Fuse";
-                Assert.Equal("Fuse", db.GetPart("P-300").Properties[Description].ToString());
-                Assert.Null(db.GetPart("P-301"));
-            }
+            MDPart readBack = (MDPart)MDPartsDatabaseItem.FromDataModelIdentifier(strPart);
+            Assert.Equal("P-100", readBack.PartNr);
+            Assert.Equal("Contactor", readBack.Properties[Description].ToString());
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Quadato.DorvaLix.DataModel.E3D;
 /// <summary>
 /// 3D cabinet backed by a cab-base handle.
 /// </summary>
-public class Cabinet : Function3D
+public partial class Cabinet : Function3D
 {
     /// <summary>
     /// Hides the base DMClassId, so reflection on Cabinet finds id 179 rather than the parent's.

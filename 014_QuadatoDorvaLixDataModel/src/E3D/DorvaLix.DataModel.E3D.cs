@@ -282,7 +282,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
             }
         }
 
-        public class Bridge
+        public partial class Bridge
         {
             public Terminal Term;
             public Terminal.Bridge.BridgeInfo[] BridgeSegments;
@@ -385,7 +385,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
                 this._bIsVertical = false;
             }
 
-            public class BridgeInfo
+            public partial class BridgeInfo
             {
                 public Connection Conn;
                 [EditorBrowsable(EditorBrowsableState.Never)]
@@ -608,7 +608,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         }
     }
 
-    public class Cable : Function
+    public partial class Cable : Function
     {
         internal unsafe Cable(
           DMFunctionTemplate* hTmplt,

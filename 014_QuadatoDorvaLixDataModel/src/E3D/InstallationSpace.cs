@@ -8,7 +8,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 	/// Function3D subtype; the public constructor passes 0 to the base, and Create or
 	/// CreateTransient then supplies the native object.
 	/// </summary>
-	public class InstallationSpace : Function3D
+	public partial class InstallationSpace : Function3D
 	{
 		protected internal enum DMClassId
 		{

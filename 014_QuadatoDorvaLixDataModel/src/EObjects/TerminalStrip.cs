@@ -14,7 +14,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects
     ///   <para>The following code shows how to get the bridges of every TerminalStrip and then call RemoveBridges and CreateBridges to remove and create bridges again:</para>
     ///   <code sample>Function3DAC.cs,12</code>
     /// </summary>
-    public class TerminalStrip : Function
+    public partial class TerminalStrip : Function
     {
         /// <summary>
         /// Builds a strip from a function template; the arguments are forwarded to Function
@@ -33,7 +33,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects
             // the caller never receives.
             try
             {
-                // Throws unless the handle's category falls in the range given by 102 and 122.
+                // Throws unless the handle's category is 102 (TerminalDefText); 122 is the number of the message.
                 this.testCategory(handle, 102, 122);
             }
             catch {
@@ -46,7 +46,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects
         ///  <para>Initializes a new instance of the Quadato.DorvaLix.DataModel.EObjects.TerminalStrip class.</para>
         ///  <para>Create a new terminal strip.</para>
         /// </summary>
-        public TerminalStrip()
+        public unsafe TerminalStrip()
             :base(null)
         {
         }

@@ -86,6 +86,14 @@ namespace Quadato.DorvaLix.DataModel
             Module1.SetAttribute(this.getHandle(), "FunctionDefinition", oFunctionDefinition);
         }
 
+        /// <summary>Creates the function in the project (on no page) as a function of the definition, with its category.</summary>
+        public virtual unsafe void Create(Project oProject, FunctionDefinition oFunctionDefinition)
+        {
+            this.createInternal(Module1.GetProjectId(oProject.getHandle()));
+            Module1.SetAttribute(this.getHandle(), "FunctionDefinition", oFunctionDefinition);
+            Module1.SetAttribute(this.getHandle(), "Category", Module1.GetAttribute(oFunctionDefinition.getHandle(), "Category", Function.Enums.Category.Invalid));
+        }
+
         /// <summary>Creates the function on the page with the category.</summary>
         public virtual unsafe void Create(Page oPage, Function.Enums.Category eCategory)
         {
@@ -244,13 +252,19 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        /// <summary>Checks that the handle is a function of one of the categories in the range.</summary>
-        internal unsafe void testCategory(DMFunctionHandle* handle, int nFirst, int nLast)
+        /// <summary>Checks that the handle is a function of the category; else throws with the message of the number.</summary>
+        internal unsafe void testCategory(DMFunctionHandle* handle, short nCategory, uint nMessageId)
         {
-            int nCategory = (int)Module1.GetAttribute((BaseHandle*)handle, "Category", Function.Enums.Category.Invalid);
-            if (nCategory < nFirst || nCategory > nLast)
+            this.testCategory(handle, new Function.Enums.Category[] { (Function.Enums.Category)nCategory }, nMessageId);
+        }
+
+        /// <summary>Checks that the handle is a function of one of the categories; else throws with the message of the number.</summary>
+        internal unsafe void testCategory(DMFunctionHandle* handle, Function.Enums.Category[] categories, uint nMessageId)
+        {
+            Function.Enums.Category eCategory = Module1.GetAttribute((BaseHandle*)handle, "Category", Function.Enums.Category.Invalid);
+            if (System.Array.IndexOf(categories, eCategory) < 0)
             {
-                throw new WrongCategoryException();
+                throw new WrongCategoryException(Resource1.GetString(nMessageId));
             }
         }
 

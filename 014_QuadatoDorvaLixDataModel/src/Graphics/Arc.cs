@@ -32,7 +32,7 @@ public partial class Arc : GraphicalPlacement
 ///  <para>Initializes a new instance of the Graphics.Arc class.</para>
 ///  <para>Create a new arc.</para>
 /// </summary>
-  public Arc()
+  public unsafe Arc()
     : base(null)
   {   
   }

@@ -26,7 +26,7 @@ public class Comment : Text
 ///  <para>Initializes a new instance of the Graphics.Comment class.</para>
 ///  <para>Create a new Comment.</para>
 /// </summary>
-  public Comment()
+  public unsafe Comment()
     : base(null)
   {
   }

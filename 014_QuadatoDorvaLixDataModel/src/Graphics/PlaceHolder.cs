@@ -206,7 +206,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 			}
 		}
 
-		public class Variable
+		public partial class Variable
 		{
 			private PlaceHolder _source;
 
@@ -464,7 +464,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// The three collection views are bound to this instance, so they must be created here
 		/// before any caller can reach them.
 		/// </summary>
-		public PlaceHolder()
+		public unsafe PlaceHolder()
 			: base(null)
 		{
 			Values = new ValuesClass(this);

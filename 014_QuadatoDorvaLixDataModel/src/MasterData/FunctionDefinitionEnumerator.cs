@@ -6,7 +6,7 @@ namespace Quadato.DorvaLix.DataModel.MasterData
     /// Enumerates a fixed array of function definitions; the index starts before the first element
     /// and Current is only valid after MoveNext returns true.
     /// </summary>
-    public class FunctionDefinitionEnumerator : global::System.Collections.Generic.IEnumerator<FunctionDefinition>
+    public partial class FunctionDefinitionEnumerator : global::System.Collections.Generic.IEnumerator<FunctionDefinition>
     {
         private FunctionDefinition[] m_arrFunctionDefinitions;
         private int m_iCurrent;

@@ -8,7 +8,7 @@ namespace Quadato.DorvaLix.DataModel.MasterData
 	/// Library of function definitions; enumeration yields a new FunctionDefinitionEnumerator over
 	/// this instance each time.
 	/// </summary>
-	public class FunctionDefinitionLibrary : StorableObject, IEnumerable<FunctionDefinition>, IEnumerable
+	public partial class FunctionDefinitionLibrary : StorableObject, IEnumerable<FunctionDefinition>, IEnumerable
 	{
 		protected internal enum DMClassId
 		{

@@ -99,12 +99,12 @@ namespace QUADATO.Harness.Actuator.Bindings
           // PDF and printable exclude each other: when both rows are selected, or the other one
           // already outputs, neither is switched on here, so one check never leaves both set.
           if ( outputType.IsPdfOutputType() &&
-               ( outputType == OutputDocumentTypes.Output_Printable
-                 && ( backlogSelectedOutputs.Contains( OutputDocumentTypes.OutputPDF )
-                 || forwardSelectedOutputs.Contains( OutputDocumentTypes.OutputPDF ) )
-              || outputType == OutputDocumentTypes.OutputPDF
-                 && ( backlogSelectedOutputs.Contains( OutputDocumentTypes.Output_Printable )
-                 || forwardSelectedOutputs.Contains( OutputDocumentTypes.Output_Printable ) ) ) )
+               ( outputType == OutputDocumentTypes.Pdf
+                 && ( backlogSelectedOutputs.Contains( OutputDocumentTypes.Pdf )
+                 || forwardSelectedOutputs.Contains( OutputDocumentTypes.Pdf ) )
+              || outputType == OutputDocumentTypes.Pdf
+                 && ( backlogSelectedOutputs.Contains( OutputDocumentTypes.Pdf )
+                 || forwardSelectedOutputs.Contains( OutputDocumentTypes.Pdf ) ) ) )
             continue;
 
           Row row = GetRow(outputType);
@@ -351,16 +351,16 @@ namespace QUADATO.Harness.Actuator.Bindings
 
         // Only ticking enforces the PDF/printable exclusion; unticking one leaves the other as it
         // is. A disabled (mandatory) partner is never cleared.
-        if ((data.DocumentType == OutputDocumentTypes.OutputPDF ||
-            data.DocumentType == OutputDocumentTypes.Output_Printable) &&
+        if ((data.DocumentType == OutputDocumentTypes.Pdf ||
+            data.DocumentType == OutputDocumentTypes.Pdf) &&
             doOutput)
         {
-          OutputDocument coupledDocumentType = data.DocumentType == OutputDocumentTypes.OutputPDF ?
-                                                                   GetDataSourceItem(OutputDocumentTypes.Output_Printable) :
-                                                                   GetDataSourceItem(OutputDocumentTypes.OutputPDF);
-          Row coupledRow = data.DocumentType == OutputDocumentTypes.OutputPDF ?
-                                                GetRow(OutputDocumentTypes.Output_Printable) :
-                                                GetRow(OutputDocumentTypes.OutputPDF);
+          OutputDocument coupledDocumentType = data.DocumentType == OutputDocumentTypes.Pdf ?
+                                                                   GetDataSourceItem(OutputDocumentTypes.Pdf) :
+                                                                   GetDataSourceItem(OutputDocumentTypes.Pdf);
+          Row coupledRow = data.DocumentType == OutputDocumentTypes.Pdf ?
+                                                GetRow(OutputDocumentTypes.Pdf) :
+                                                GetRow(OutputDocumentTypes.Pdf);
 
           if (coupledDocumentType != null && coupledRow != null && !_disabledDocumentTypes.Contains(coupledDocumentType.DocumentType))
           {

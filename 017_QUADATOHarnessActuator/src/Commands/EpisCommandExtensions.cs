@@ -22,7 +22,7 @@ namespace QUADATO.Harness.Actuator.Commands
             // Stops the command before the modal error box is shown and before the failure is
             // logged.
             command.Break();
-            FlexMessageBox.ShowText(FlexMessageBox.Type.Error, string.Format("{0} {1}", Singleton<LRS>.Instance["Commands", EPIS.Constants.ActionCompletedWithErrors],
+            FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, string.Format("{0} {1}", Singleton<LRS>.Instance["Commands", EPIS.Constants.ActionCompletedWithErrors],
                 dialogMessage));
             Log.Error(string.Format("{0}: {1} - Break.", command, action));
         }
@@ -35,7 +35,7 @@ namespace QUADATO.Harness.Actuator.Commands
         {
             command.Break();
             FlexMessageBox.ShowText(
-                FlexMessageBox.Type.Error,
+                FlexMessageBox.Type.ERROR,
                     $"{Singleton<LRS>.Instance["Commands", EPIS.Constants.ActionCompletedWithErrors]} {Singleton<LRS>.Instance["Epis", EPIS.Constants.PdmRemoteExecuteStep]}");
             Log.Error($"{command}: cmdErpPdmProgramProject - Break (PDM return code: {returnCode})"
             );

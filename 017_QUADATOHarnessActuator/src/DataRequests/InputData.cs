@@ -147,6 +147,17 @@ namespace QUADATO.Harness.Actuator.DataRequests
         {
             return input is TInput;
         }
+
+        // The dialog's value is already an Input, so recording and replaying pass it through.
+        public object ConvertToObject(Input input)
+        {
+            return input;
+        }
+
+        public Input ConvertToInput(object data)
+        {
+            return (Input)data;
+        }
     }
 
     public class DistanceRequest : BaseWithCameraRequest<float>, IDataRequestConvertor

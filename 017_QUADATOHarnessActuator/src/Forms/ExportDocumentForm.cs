@@ -14,6 +14,7 @@ namespace QUADATO.Harness.Actuator.Forms
   using Core.Extensions;
   using DevComponents.DotNetBar;
   using Primitives.Utils;
+  using QUADATO.Harness.Actuator.Bindings;
 
   public partial class ExportDocumentForm : System.Windows.Forms.Form
   {
@@ -208,10 +209,10 @@ namespace QUADATO.Harness.Actuator.Forms
         // disables the row of the other.
         if (mt == OutputDocumentTypes._2DWHDrawingsWithoutBranching)
         {
-          this._binder.DisableRow(OutputDocumentTypes._2DWireHarnessDrawings, true);
+          this._binder.DisableRow(OutputDocumentTypes.WireHarnessDrawings, true);
         }
 
-        if (mt == OutputDocumentTypes._2DWireHarnessDrawings)
+        if (mt == OutputDocumentTypes.WireHarnessDrawings)
         {
           this._binder.DisableRow(OutputDocumentTypes._2DWHDrawingsWithoutBranching, true);
         }
@@ -379,7 +380,7 @@ namespace QUADATO.Harness.Actuator.Forms
       edc.OutputTypes.Clear();
       edc.OutputTypes.AddRange(edc.OutputDocumentSettings.Output);
 
-      edc.EpisCommnad = this._edc?.EpisCommnad ?? EpisCommandEnum.Standard;
+      edc.EpisCommnad = this._edc?.EpisCommnad ?? EpisCommandEnum.Unknown;
       edc.LocalExportAction = this._edc?.LocalExportAction;
 
       return edc;

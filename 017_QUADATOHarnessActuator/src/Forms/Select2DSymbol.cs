@@ -17,6 +17,7 @@ using QUADATO.Harness.Primitives.Utils;
 using QUADATO.Harness.ProjectCore;
 
 using View = QUADATO.Harness.Core.LibEntities.View;
+using QUADATO.Harness.Primitives.Previews;
 
 namespace QUADATO.Harness.Actuator.Forms
 {

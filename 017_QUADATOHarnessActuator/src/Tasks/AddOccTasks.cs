@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Actuator.Tasks
         #region constructors
         public AddOccTasks(FlexBaseOrganizer org, string occName, string libName, string libVariant, CategoryType[] libCat, OCC_TYPE octype, bool useRapidProtype,
             bool caseSensitiveName, bool placeGraphically, params Type[] typeOfOcc)
-            : base(string.Empty, occName, octype, org, ComposeMessage(_lrs, Common.LrsSystem.LRS.Instance.GetEnum<OCC_TYPE>("Studio", octype), occName), TASK_TYPE.TA_ADD_OCCURENCE, true)
+            : base(string.Empty, occName, octype, org, ComposeMessage(_lrs, Common.LrsSystem.LRS.Instance.GetEnum<OCC_TYPE>("Studio", octype), occName), TASK_TYPE.ADD_OCC, true)
         {
             this._useRapidProtype = useRapidProtype;
             this._caseSensitive = caseSensitiveName;
@@ -284,7 +284,7 @@ namespace QUADATO.Harness.Actuator.Tasks
 
         protected bool ShowRapidMessage()
         {
-            return Core.Controls.FlexMessageBox.Info(Core.Controls.FlexMessageBox.Buttons.YesNo, "PlaceRapid") == System.Windows.Forms.DialogResult.Yes;
+            return Core.Controls.FlexMessageBox.Info(Core.Controls.FlexMessageBox.Buttons.YES_NO, "PlaceRapid") == System.Windows.Forms.DialogResult.Yes;
         }
 
         /// <summary>

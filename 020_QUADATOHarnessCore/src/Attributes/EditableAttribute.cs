@@ -47,6 +47,22 @@ namespace QUADATO.Harness.Core.Attributes
         }
 
         /// <summary>
+        /// Name only (the rest by named arguments); the category stays null as with the parameterless one.
+        /// </summary>
+        public EditableAttribute(string name) :
+            this()
+        {
+            _name = name;
+        }
+
+        public EditableAttribute(string name, string description) :
+            this()
+        {
+            _name = name;
+            _description = description;
+        }
+
+        /// <summary>
         /// The category is only set by the parameterized constructors; with the parameterless one
         /// it stays null, unlike name and description, which start empty.
         /// </summary>

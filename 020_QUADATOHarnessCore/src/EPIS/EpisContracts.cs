@@ -9,6 +9,7 @@ namespace QUADATO.Harness.Common.Interfaces
         bool IsInitialized { get; }
         void LoadConfig();
         IHpDStructuredBom StructuredBom { get; }
+        IHpDDefinition Definition { get; }
     }
 
     public interface IPropertyConf
@@ -79,6 +80,39 @@ namespace QUADATO.Harness.Common.Interfaces
 
     public interface IHpDDefinition
     {
+        bool BackupFiles { get; }
+        string BomHpd2PdmPostProcess { get; }
+        string BomHpd2PdmPreProcess { get; }
+        string DocumentHpd2PdmPostProcess { get; }
+        string DocumentHpd2PdmPreProcess { get; }
+        string ErpPdmProgram { get; }
+        string ErpPdmProgramCheckIn { get; }
+        string ErpPdmProgramInsert { get; }
+        string ErpPdmProgramOutgoingParameter { get; }
+        int ErpPdmProgramProcessTimeout { get; }
+        int ErpPdmProgramSuccessExitCode { get; }
+        string ErpPdmProgramUndo { get; }
+        string ForceSynchronizationPrefix { get; }
+        bool ImportEmptyProperties { get; }
+        string LocalProjectsPath { get; }
+        int PostProcessTimeout { get; }
+        int PreProcessTimeout { get; }
+        string ProjectHeaderHpd2PdmPostProcess { get; }
+        string ProjectHeaderHpd2PdmPreProcess { get; }
+        string ProjectHeaderPdm2HpdPostProcess { get; }
+        string ProjectHeaderPdm2HpdPreProcess { get; }
+        string ProjectHpd2PdmPostProcess { get; }
+        string ProjectHpd2PdmPreProcess { get; }
+        string ProjectPdm2HpdPostProcess { get; }
+        string ProjectPdm2HpdPreProcess { get; }
+        bool RemoveProjectFromHpd { get; }
+        string TransferpathHpd2PdmBom { get; }
+        string TransferpathHpd2PdmData { get; }
+        string TransferpathHpd2PdmProjects { get; }
+        string TransferpathPdm2HpdData { get; }
+        string TransferpathPdm2HpdMessage { get; }
+        string TransferpathPdm2HpdParts { get; }
+        string TransferpathPdm2HpdProjects { get; }
     }
 
     public interface IHpDMetadata
@@ -100,6 +134,10 @@ namespace QUADATO.Harness.Common.Interfaces
         bool Mandatory(OutputDocumentTypes type);
         bool Output(OutputDocumentTypes type);
         bool Visible(OutputDocumentTypes type);
+        string PreProcessAction(OutputDocumentTypes type);
+        string PostProcessAction(OutputDocumentTypes type);
+        string SchemaName(OutputDocumentTypes type);
+        string Language(OutputDocumentTypes type);
     }
 
     public interface IHpDExportActionBase

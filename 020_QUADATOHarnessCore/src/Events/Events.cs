@@ -337,6 +337,29 @@ namespace QUADATO.Harness.Core.Events
         /// Unlike PropGrid_Update, this reloads the property grid rather than only refreshing it.
         /// </summary>
         PropGrid_Reload,
+
+        // Events the parts raise or listen to that no member above stands for (callers' names).
+
+        /// <summary>The selected variant of the project changed (task views re-filter).</summary>
+        SelectedVariantChanged,
+
+        /// <summary>A studio document became the active one.</summary>
+        OnAfterStudioDocActivate,
+
+        /// <summary>A studio document enables or disables its draw-check button.</summary>
+        OnEnableDrawCheckButton,
+
+        /// <summary>An object's display is refreshed without rebuilding it (after a property edit).</summary>
+        ObjectLightRefresh,
+
+        /// <summary>A command was executed (e.g. resolving a task).</summary>
+        CommandExecuted,
+
+        /// <summary>A graphics transaction is flushed.</summary>
+        FlushTransactionEvent,
+
+        /// <summary>A graphics transaction is flushed with a full refresh of the view.</summary>
+        FlushTransactionFullRefreshEvent,
     }
 
     /// <summary>

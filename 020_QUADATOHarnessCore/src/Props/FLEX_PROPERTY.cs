@@ -86,6 +86,10 @@ namespace QUADATO.Harness.Core.Props
 		PART_TYPE,
 		MANUFACTURER,
 		PART_VARIANT,
-		FIXED_LENGTH
+		FIXED_LENGTH,
+		/// <summary>The generated data of a part (text).</summary>
+		GEN_DATA,
+		/// <summary>The id of the part type's generated data (text; seeded from GEN_DATA when a part is upgraded).</summary>
+		PART_TYPE_DATA_ID
 	}
 }

@@ -128,6 +128,10 @@ namespace QUADATO.Harness.Core.Props
 			new PropDefNamed(Singleton<LRS>.Instance["ManufacturerCompany", "ManufacturerCompany"], "aaaaaa", UNIT_CLASS.STRING, PROP_TYPE.DATA_LIST),
 			new PropDefNamed(Singleton<LRS>.Instance["PartVariant", "PartVariant"], "c39f56", UNIT_CLASS.STRING, PROP_TYPE.DATA_LIST),
 			new PropDefNamed(Singleton<LRS>.Instance["FixedLength", "Fixed length"], "c39f57", UNIT_CLASS.LENGTH, PROP_TYPE.DATA),
+			// GEN_DATA and PART_TYPE_DATA_ID (019 PropsUpgrade) were not in the first commit's table; their stored
+			// names continue the series above.
+			new PropDefNamed(Singleton<LRS>.Instance["GenData", "Generated data"], "c39f58", UNIT_CLASS.STRING, PROP_TYPE.DATA),
+			new PropDefNamed(Singleton<LRS>.Instance["PartTypeDataId", "Part type data id"], "c39f59", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 		};
 
 		private PropDefArray()

@@ -15,6 +15,8 @@ namespace QUADATO.Harness.Core.UIFactory
         frm_Designer_TerminalSelector,
         frm_Designer_ConnectCableWires,
         ctrl_Designer_ForkedPathPlace,
-        ctrl_Designer_FlatPathPlace
+        ctrl_Designer_FlatPathPlace,
+        /// <summary>The dialog that replaces an assembly occurrence.</summary>
+        frm_Designer_AssemblyReplace
 	}
 }

@@ -635,7 +635,7 @@ namespace QUADATO.Harness.Project.Controls
                 n.CompareResultData = res;
                 if (n != null && n.ReaderStatus != DataReaderStatus.NotInitialized)
                 {
-                    var prop = RestoreBeltatroDoc(n, true);
+                    var prop = RestoreFlexisDoc(n, true);
                     OpenHpDStudioDoc(n);
                     // The row is refreshed if restoring changed something or the document ended up
                     // unread after opening.

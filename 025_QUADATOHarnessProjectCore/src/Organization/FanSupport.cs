@@ -271,10 +271,10 @@ namespace QUADATO.Harness.ProjectCore.Organization
             _isFanIn = fanInMode;
             _span = span;
             // The unit fields default to MM even though the span and the direction hold radians.
-            _spanU = UNIT.MM;
-            _spacingU = UNIT.MM;
+            _spanU = UNIT.MILLIMETER;
+            _spacingU = UNIT.MILLIMETER;
             _direction = direction;
-            _directionU = UNIT.MM;
+            _directionU = UNIT.MILLIMETER;
             _noteType = noteType;
             _innerNoteType = innerNoteType;
             _innerNotePrefix = innerNotePrefix;

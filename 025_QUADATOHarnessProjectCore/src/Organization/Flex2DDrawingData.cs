@@ -97,7 +97,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
       _ggridWidth = null;
       _ggridHeight = null;
       _ggridLineW = null;
-      _ggridLineP = EPattern.Dashed;
+      _ggridLineP = EPattern.Dashes;
       _ggridLineC = FlexColor.Gray25;
       _layerMan = new LayerManager(this);
       _surfProtReport = new ReportEntryLightList();

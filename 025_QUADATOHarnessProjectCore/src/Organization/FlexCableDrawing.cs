@@ -1,3 +1,4 @@
+using QUADATO.Harness.ProjectCore.Controls.Interfaces;
 namespace QUADATO.Harness.ProjectCore.Organization
 {
     using QUADATO.Harness.Common;
@@ -380,7 +381,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                                 // in the pool are kept.
                                 if (!FlexIOBase.FileExists(FlexIOBase.BuildPath(FlexProject.CurrentProject.LibraryPool.DataPath, FlexIOBase.GetFileName(libCachefilename))))
                                 {
-                                    FlexIOBase.CopyFile(libCachefilename, FlexIOBase.BuildPath(FlexProject.CurrentProject.LibraryPool.DataPath, FlexIOBase.GetFileName(libCachefilename)), OVER_MODE.INFLUENCE, false);
+                                    FlexIOBase.CopyFile(libCachefilename, FlexIOBase.BuildPath(FlexProject.CurrentProject.LibraryPool.DataPath, FlexIOBase.GetFileName(libCachefilename)), OVER_MODE.UPDATE, false);
                                 }
                             }
                         }
@@ -1263,7 +1264,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                             {
                                 var opp = graph.GetSideForNode(connector);
                                 var spliceUp = graph.IsOnOutwardDirection(connector, this);
-                                if (spliceUp != null && opp != DirectionEnum.None)
+                                if (spliceUp != null && opp != DirectionEnum.Unset)
                                 {
                                     // When the node is outward, the side value itself is used as
                                     // the direction. Otherwise Left maps to 1 and anything else

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.Common;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -104,27 +104,27 @@ namespace QUADATO.Harness.ProjectCore.Report
                 // Adding properties
                 if (!header.Properties.ContainsKey("SupplierNr"))
                     header.Properties.Add("SupplierNr",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetSupplier(occ).Name)));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetSupplier(occ).Name)));
                 if (!header.Properties.ContainsKey("SupplierCompany"))
                     header.Properties.Add("SupplierCompany",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetSupplier(occ).Company)));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetSupplier(occ).Company)));
                 if (!header.Properties.ContainsKey("SupplierCompanyAndNumber"))
                     header.Properties.Add("SupplierCompanyAndNumber",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetSupplierAndNumber(occ))));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetSupplierAndNumber(occ))));
                 if (!header.Properties.ContainsKey("ManufacturerNr"))
                     header.Properties.Add("ManufacturerNr",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetManufacturer(occ).Name)));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetManufacturer(occ).Name)));
                 if (!header.Properties.ContainsKey("ManufacturerCompany"))
                     header.Properties.Add("ManufacturerCompany",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetManufacturer(occ).Company)));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetManufacturer(occ).Company)));
                 if (!header.Properties.ContainsKey("ManufacturerCompanyAndNumber"))
                     header.Properties.Add("ManufacturerCompanyAndNumber",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetManufacturerAndNumber(occ))));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetManufacturerAndNumber(occ))));
                 if (!header.Properties.ContainsKey("InternalNr"))
                     header.Properties.Add("InternalNr",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetInternalNr(occ).Name)));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetInternalNr(occ).Name)));
                 if (!header.Properties.ContainsKey("ERPNr"))
-                    header.Properties.Add("ERPNr", new Property(UNIT_CLASS.Undefined, new ValueHolder(occ.ERPNumber)));
+                    header.Properties.Add("ERPNr", new Property(UNIT_CLASS.NONE, new ValueHolder(occ.ERPNumber)));
             }
 
 
@@ -168,7 +168,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                         // class unit. For example 20 per meter over a length of 3 gives 60 g
                         // before the conversion.
                         var weight = weightPerMeter.ValueHolder.NumVal * length.ValueHolder.NumVal;
-                        weight = UNIT_CLASS.Mass.ToUnitClass().ValueFromUnit(weight, UNIT.G);
+                        weight = UNIT_CLASS.MASS.ToUnitClass().ValueFromUnit(weight, UNIT.GRAM);
                         totalWeight += weight;
                     }
                 }
@@ -176,7 +176,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             // Assigned by indexer rather than Add, so a TotalWeight already present from the base
             // entry is overwritten instead of causing a duplicate-key exception.
             header.Properties["TotalWeight"] =
-                new Property(UNIT_CLASS.Mass, new ValueHolder(totalWeight, weightUnit));
+                new Property(UNIT_CLASS.MASS, new ValueHolder(totalWeight, weightUnit));
 
             // Adding connections in form of relations
             foreach (var sp in baseSubReportEntries)
@@ -211,7 +211,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             header.Type = type;
             if (!header.Properties.ContainsKey("OccType"))
                 header.Properties.Add("OccType",
-                    new Property(UNIT_CLASS.Undefined,
+                    new Property(UNIT_CLASS.NONE,
                         new ValueHolder(
                             Singleton<LRS>.Instance["Studio",
                                 GetOccurrenceName(sp),
@@ -223,32 +223,32 @@ namespace QUADATO.Harness.ProjectCore.Report
                 // by the base reporter take precedence.
                 if (!header.Properties.ContainsKey("SupplierNr"))
                     header.Properties.Add("SupplierNr",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetSupplierNr(sp))));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetSupplierNr(sp))));
                 if (!header.Properties.ContainsKey("SupplierCompany"))
                     header.Properties.Add("SupplierCompany",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetSupplierName(sp))));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetSupplierName(sp))));
                 if (!header.Properties.ContainsKey("SupplierCompanyAndNumber"))
                     header.Properties.Add("SupplierCompanyAndNumber",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetSupplierAndNumber(sp))));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetSupplierAndNumber(sp))));
                 if (!header.Properties.ContainsKey("ManufacturerNr"))
                     header.Properties.Add("ManufacturerNr",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetManufacturerNr(sp))));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetManufacturerNr(sp))));
                 if (!header.Properties.ContainsKey("ManufacturerCompany"))
                     header.Properties.Add("ManufacturerCompany",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetManufacturerName(sp))));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetManufacturerName(sp))));
                 if (!header.Properties.ContainsKey("ManufacturerCompanyAndNumber"))
                     header.Properties.Add("ManufacturerCompanyAndNumber",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetManufacturerAndNumber(sp))));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetManufacturerAndNumber(sp))));
                 if (!header.Properties.ContainsKey("InternalNr"))
                     header.Properties.Add("InternalNr",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetInternalNr(sp).Name)));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetInternalNr(sp).Name)));
                 if (!header.Properties.ContainsKey("ERPNr"))
-                    header.Properties.Add("ERPNr", new Property(UNIT_CLASS.Undefined, new ValueHolder(sp.ERPNumber)));
+                    header.Properties.Add("ERPNr", new Property(UNIT_CLASS.NONE, new ValueHolder(sp.ERPNumber)));
                 // Records the nearest enclosing assembly by name, which may differ from the
                 // assembly currently being reported when parts are nested.
                 if (!header.Properties.ContainsKey("PartOf"))
                     header.Properties.Add("PartOf",
-                        new Property(UNIT_CLASS.Undefined, new ValueHolder(GetNameOfMasterAssembly(sp))));
+                        new Property(UNIT_CLASS.NONE, new ValueHolder(GetNameOfMasterAssembly(sp))));
             }
 
             // Items priced per unit keep the per-unit cost and weight and drop the per-item

@@ -187,47 +187,47 @@ namespace QUADATO.Harness.ProjectCore.Report
             BaseReportEntry entry = repEntries.First();
 
             entry.OrigPartNames = occs.Select(o => o.Name).ToList();
-            entry.Properties["Project"] = new Property(UNIT_CLASS.String, new ValueHolder(GetProjects(occs)));
-            entry.Properties["Variant"] = new Property(UNIT_CLASS.String, new ValueHolder(GetVariants(occs)));
+            entry.Properties["Project"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetProjects(occs)));
+            entry.Properties["Variant"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetVariants(occs)));
 
-            entry.Properties["OccName"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.Name));
-            entry.Properties["ObjectNames"] = new Property(UNIT_CLASS.String, new ValueHolder(GetObjectNames(occs)));
+            entry.Properties["OccName"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.Name));
+            entry.Properties["ObjectNames"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetObjectNames(occs)));
 
-            entry.Properties["HarnessID"] = new Property(UNIT_CLASS.String, new ValueHolder(GetHarnessNames(occs)));
-            entry.Properties["WireHarnessErpNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetHarnessErps(occs)));
-            entry.Properties["WireHarnessPartNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetHarnessPartNumbers(occs)));
-            entry.Properties["WireHarnessDescription"] = new Property(UNIT_CLASS.String, new ValueHolder(GetHarnessDescriptions(occs)));
+            entry.Properties["HarnessID"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetHarnessNames(occs)));
+            entry.Properties["WireHarnessErpNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetHarnessErps(occs)));
+            entry.Properties["WireHarnessPartNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetHarnessPartNumbers(occs)));
+            entry.Properties["WireHarnessDescription"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetHarnessDescriptions(occs)));
 
-            entry.Properties["CableUnitID"] = new Property(UNIT_CLASS.String, new ValueHolder(GetCableUnitNames(occs)));
-            entry.Properties["CableUnitErpNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetCableUnitErps(occs)));
-            entry.Properties["CableUnitPartNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetCableUnitPartNumbers(occs)));
-            entry.Properties["CableUnitDescription"] = new Property(UNIT_CLASS.String, new ValueHolder(GetCableUnitDescription(occs)));
+            entry.Properties["CableUnitID"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetCableUnitNames(occs)));
+            entry.Properties["CableUnitErpNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetCableUnitErps(occs)));
+            entry.Properties["CableUnitPartNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetCableUnitPartNumbers(occs)));
+            entry.Properties["CableUnitDescription"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetCableUnitDescription(occs)));
 
-            entry.Properties["OccType"] = new Property(UNIT_CLASS.String, new ValueHolder(Singleton<LRS>.Instance["Studio", BOMReporter.GetOccurrenceName(mainOcc), BOMReporter.GetOccurrenceName(mainOcc)]));
-            entry.Properties["PartNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.LibraryName));
-            entry.Properties["LibVariant"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.LibraryVariant));
-            entry.Properties["SupplierNr"] = new Property(UNIT_CLASS.String, new ValueHolder(GetSupplierNr(occs)));
-            entry.Properties["SupplierCompany"] = new Property(UNIT_CLASS.String, new ValueHolder(GetSupplierCompany(occs)));
-            entry.Properties["SupplierCompanyAndNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetSupplierAndNumberBOM(occs)));
-            entry.Properties["SupplierID"] = new Property(UNIT_CLASS.Index, new ValueHolder(GetSupplierIDBOM(occs)));
+            entry.Properties["OccType"] = new Property(UNIT_CLASS.STRING, new ValueHolder(Singleton<LRS>.Instance["Studio", BOMReporter.GetOccurrenceName(mainOcc), BOMReporter.GetOccurrenceName(mainOcc)]));
+            entry.Properties["PartNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.LibraryName));
+            entry.Properties["LibVariant"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.LibraryVariant));
+            entry.Properties["SupplierNr"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplierNr(occs)));
+            entry.Properties["SupplierCompany"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplierCompany(occs)));
+            entry.Properties["SupplierCompanyAndNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplierAndNumberBOM(occs)));
+            entry.Properties["SupplierID"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(GetSupplierIDBOM(occs)));
 
-            entry.Properties["ManufacturerNr"] = new Property(UNIT_CLASS.String, new ValueHolder(GetManufacturerNr(occs)));
-            entry.Properties["ManufacturerCompany"] = new Property(UNIT_CLASS.String, new ValueHolder(GetManufacturerCompany(occs)));
-            entry.Properties["ManufacturerCompanyAndNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetManufacturerAndNumberBOM(occs)));
-            entry.Properties["ManufacturerID"] = new Property(UNIT_CLASS.Index, new ValueHolder(GetManufacturerIDBOM(occs)));
-            entry.Properties["InternalNr"] = new Property(UNIT_CLASS.String, new ValueHolder(GetInternalNr(mainOcc).Name));
-            entry.Properties["ERPNr"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.ERPNumber));
-            entry.Properties["ErpNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.ERPNumber));
-            entry.Properties["LibID"] = new Property(UNIT_CLASS.String, new ValueHolder(GetLibraryID(mainOcc)));
-            entry.Properties["LibVersionInt"] = new Property(UNIT_CLASS.Index, new ValueHolder(GetLibraryVersion(mainOcc)));
-            entry.Properties["Count"] = new Property(UNIT_CLASS.Index, new ValueHolder(occs.Count));
+            entry.Properties["ManufacturerNr"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetManufacturerNr(occs)));
+            entry.Properties["ManufacturerCompany"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetManufacturerCompany(occs)));
+            entry.Properties["ManufacturerCompanyAndNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetManufacturerAndNumberBOM(occs)));
+            entry.Properties["ManufacturerID"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(GetManufacturerIDBOM(occs)));
+            entry.Properties["InternalNr"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetInternalNr(mainOcc).Name));
+            entry.Properties["ERPNr"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.ERPNumber));
+            entry.Properties["ErpNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.ERPNumber));
+            entry.Properties["LibID"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetLibraryID(mainOcc)));
+            entry.Properties["LibVersionInt"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(GetLibraryVersion(mainOcc)));
+            entry.Properties["Count"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(occs.Count));
 
-            entry.Properties["Amount"] = new Property(UNIT_CLASS.Index, new ValueHolder(occs.Count));
+            entry.Properties["Amount"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(occs.Count));
             // For item rows the length is only set when the option is on. Otherwise the Length
             // property is not set here.
             if (_zeroForEmptyLength)
             {
-                entry.Properties["Length"] = new Property(UNIT_CLASS.Length, new ValueHolder(0d, Settings.GetUnits().Length));
+                entry.Properties["Length"] = new Property(UNIT_CLASS.LENGTH, new ValueHolder(0d, Settings.GetUnits().Length));
             }
 
             // Lead time, colour, order quantity, temperature, costs and weights need a library
@@ -235,26 +235,26 @@ namespace QUADATO.Harness.ProjectCore.Report
             if (lEnt != null)
             {
                 entry.Properties["LibVersion"] = lEnt.Version.Clone();
-                entry.Properties["LeadTime"] = new Property(UNIT_CLASS.Time, GetBOMLeadTime(occs, mainOcc, lEnt));
-                entry.Properties["ManufacturingColor"] = new Property(UNIT_CLASS.String, GetBOMManufacturingColor(occs, mainOcc, lEnt));
-                entry.Properties["MinimumOrderQuantity"] = new Property(UNIT_CLASS.Index, GetBOMMinimumOrderQuantity(occs, mainOcc, lEnt));
-                entry.Properties["Temperature"] = new Property(UNIT_CLASS.Temperature, GetBOMTemperature(occs, mainOcc, lEnt));
+                entry.Properties["LeadTime"] = new Property(UNIT_CLASS.TIME, GetBOMLeadTime(occs, mainOcc, lEnt));
+                entry.Properties["ManufacturingColor"] = new Property(UNIT_CLASS.STRING, GetBOMManufacturingColor(occs, mainOcc, lEnt));
+                entry.Properties["MinimumOrderQuantity"] = new Property(UNIT_CLASS.COUNT, GetBOMMinimumOrderQuantity(occs, mainOcc, lEnt));
+                entry.Properties["Temperature"] = new Property(UNIT_CLASS.TEMPERATURE, GetBOMTemperature(occs, mainOcc, lEnt));
 
                 // The rounded-up order quantity drives TotalCost. TotalCostRaw and TotalWeight use
                 // the plain part count instead.
                 double toOrder = GetMinimumOrderQuantity(occs, mainOcc, lEnt);
 
-                entry.Properties["ToOrder"] = new Property(UNIT_CLASS.Index, new ValueHolder(toOrder));
-                entry.Properties["TotalCost"] = new Property(UNIT_CLASS.Cost, GetBOMTotalCostCountable(occs, toOrder, mainOcc, lEnt));
-                entry.Properties["TotalCostRaw"] = new Property(UNIT_CLASS.Cost, GetBOMTotalCostCountableRaw(occs, toOrder, mainOcc, lEnt));
-                entry.Properties["TotalWeight"] = new Property(UNIT_CLASS.Mass, GetBOMTotalWeightCountable(occs, toOrder, mainOcc, lEnt));
-                entry.Properties["CostItem"] = new Property(UNIT_CLASS.Cost, GetBOMCostItem(occs, mainOcc, lEnt));
-                entry.Properties["WeightItem"] = new Property(UNIT_CLASS.Mass, GetBOMWeightItem(occs, mainOcc, lEnt));
+                entry.Properties["ToOrder"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(toOrder));
+                entry.Properties["TotalCost"] = new Property(UNIT_CLASS.MONEY, GetBOMTotalCostCountable(occs, toOrder, mainOcc, lEnt));
+                entry.Properties["TotalCostRaw"] = new Property(UNIT_CLASS.MONEY, GetBOMTotalCostCountableRaw(occs, toOrder, mainOcc, lEnt));
+                entry.Properties["TotalWeight"] = new Property(UNIT_CLASS.MASS, GetBOMTotalWeightCountable(occs, toOrder, mainOcc, lEnt));
+                entry.Properties["CostItem"] = new Property(UNIT_CLASS.MONEY, GetBOMCostItem(occs, mainOcc, lEnt));
+                entry.Properties["WeightItem"] = new Property(UNIT_CLASS.MASS, GetBOMWeightItem(occs, mainOcc, lEnt));
             }
             else
             {
-                entry.Properties["CostItem"] = new Property(UNIT_CLASS.Cost, new ValueHolder(0d));
-                entry.Properties["WeightItem"] = new Property(UNIT_CLASS.None, new ValueHolder(0d));
+                entry.Properties["CostItem"] = new Property(UNIT_CLASS.MONEY, new ValueHolder(0d));
+                entry.Properties["WeightItem"] = new Property(UNIT_CLASS.NONE, new ValueHolder(0d));
             }
 
             yield return entry;
@@ -274,41 +274,41 @@ namespace QUADATO.Harness.ProjectCore.Report
 
             BaseReportEntry entry = repEntries.First();
 
-            entry.Properties["Project"] = new Property(UNIT_CLASS.String, new ValueHolder(GetProjects(occs)));
-            entry.Properties["Variant"] = new Property(UNIT_CLASS.String, new ValueHolder(GetVariants(occs)));
+            entry.Properties["Project"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetProjects(occs)));
+            entry.Properties["Variant"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetVariants(occs)));
 
-            entry.Properties["HarnessID"] = new Property(UNIT_CLASS.String, new ValueHolder(GetHarnessNames(occs)));
-            entry.Properties["WireHarnessErpNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetHarnessErps(occs)));
-            entry.Properties["WireHarnessPartNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetHarnessPartNumbers(occs)));
-            entry.Properties["WireHarnessDescription"] = new Property(UNIT_CLASS.String, new ValueHolder(GetHarnessDescriptions(occs)));
+            entry.Properties["HarnessID"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetHarnessNames(occs)));
+            entry.Properties["WireHarnessErpNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetHarnessErps(occs)));
+            entry.Properties["WireHarnessPartNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetHarnessPartNumbers(occs)));
+            entry.Properties["WireHarnessDescription"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetHarnessDescriptions(occs)));
 
-            entry.Properties["CableUnitID"] = new Property(UNIT_CLASS.String, new ValueHolder(GetCableUnitNames(occs)));
-            entry.Properties["CableUnitErpNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetCableUnitErps(occs)));
-            entry.Properties["CableUnitPartNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetCableUnitPartNumbers(occs)));
-            entry.Properties["CableUnitDescription"] = new Property(UNIT_CLASS.String, new ValueHolder(GetCableUnitDescription(occs)));
+            entry.Properties["CableUnitID"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetCableUnitNames(occs)));
+            entry.Properties["CableUnitErpNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetCableUnitErps(occs)));
+            entry.Properties["CableUnitPartNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetCableUnitPartNumbers(occs)));
+            entry.Properties["CableUnitDescription"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetCableUnitDescription(occs)));
 
-            entry.Properties["ObjectNames"] = new Property(UNIT_CLASS.String, new ValueHolder(GetObjectNames(occs)));
-            entry.Properties["OccName"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.Name));
-            entry.Properties["OccType"] = new Property(UNIT_CLASS.String, new ValueHolder(Singleton<LRS>.Instance["Studio", BOMReporter.GetOccurrenceName(mainOcc), BOMReporter.GetOccurrenceName(mainOcc)]));
-            entry.Properties["PartNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.LibraryName));
-            entry.Properties["LibVariant"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.LibraryVariant));
-            entry.Properties["SupplierNr"] = new Property(UNIT_CLASS.String, new ValueHolder(GetSupplierNr(occs)));
-            entry.Properties["SupplierCompany"] = new Property(UNIT_CLASS.String, new ValueHolder(GetSupplierCompany(occs)));
-            entry.Properties["SupplierCompanyAndNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetSupplierAndNumberBOM(occs)));
-            entry.Properties["SupplierID"] = new Property(UNIT_CLASS.Index, new ValueHolder(GetSupplierIDBOM(occs)));
+            entry.Properties["ObjectNames"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetObjectNames(occs)));
+            entry.Properties["OccName"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.Name));
+            entry.Properties["OccType"] = new Property(UNIT_CLASS.STRING, new ValueHolder(Singleton<LRS>.Instance["Studio", BOMReporter.GetOccurrenceName(mainOcc), BOMReporter.GetOccurrenceName(mainOcc)]));
+            entry.Properties["PartNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.LibraryName));
+            entry.Properties["LibVariant"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.LibraryVariant));
+            entry.Properties["SupplierNr"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplierNr(occs)));
+            entry.Properties["SupplierCompany"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplierCompany(occs)));
+            entry.Properties["SupplierCompanyAndNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplierAndNumberBOM(occs)));
+            entry.Properties["SupplierID"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(GetSupplierIDBOM(occs)));
 
-            entry.Properties["ManufacturerNr"] = new Property(UNIT_CLASS.String, new ValueHolder(GetManufacturerNr(occs)));
-            entry.Properties["ManufacturerCompany"] = new Property(UNIT_CLASS.String, new ValueHolder(GetManufacturerCompany(occs)));
-            entry.Properties["ManufacturerCompanyAndNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(GetManufacturerAndNumberBOM(occs)));
-            entry.Properties["ManufacturerID"] = new Property(UNIT_CLASS.Index, new ValueHolder(GetManufacturerIDBOM(occs)));
-            entry.Properties["InternalNr"] = new Property(UNIT_CLASS.String, new ValueHolder(GetInternalNr(mainOcc).Name));
-            entry.Properties["ERPNr"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.ERPNumber));
-            entry.Properties["ErpNumber"] = new Property(UNIT_CLASS.String, new ValueHolder(mainOcc.ERPNumber));
-            entry.Properties["LibID"] = new Property(UNIT_CLASS.String, new ValueHolder(GetLibraryID(mainOcc)));
-            entry.Properties["LibVersionInt"] = new Property(UNIT_CLASS.Index, new ValueHolder(GetLibraryVersion(mainOcc)));
-            entry.Properties["Count"] = new Property(UNIT_CLASS.Index, new ValueHolder(occs.Count));
+            entry.Properties["ManufacturerNr"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetManufacturerNr(occs)));
+            entry.Properties["ManufacturerCompany"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetManufacturerCompany(occs)));
+            entry.Properties["ManufacturerCompanyAndNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetManufacturerAndNumberBOM(occs)));
+            entry.Properties["ManufacturerID"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(GetManufacturerIDBOM(occs)));
+            entry.Properties["InternalNr"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetInternalNr(mainOcc).Name));
+            entry.Properties["ERPNr"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.ERPNumber));
+            entry.Properties["ErpNumber"] = new Property(UNIT_CLASS.STRING, new ValueHolder(mainOcc.ERPNumber));
+            entry.Properties["LibID"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetLibraryID(mainOcc)));
+            entry.Properties["LibVersionInt"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(GetLibraryVersion(mainOcc)));
+            entry.Properties["Count"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(occs.Count));
 
-            entry.Properties["Amount"] = new Property(UNIT_CLASS.Index, new ValueHolder(occs.Count));
+            entry.Properties["Amount"] = new Property(UNIT_CLASS.COUNT, new ValueHolder(occs.Count));
 
             // The summed length is computed once and used for both the Length column and the
             // non-rapid-prototype totals.
@@ -319,20 +319,20 @@ namespace QUADATO.Harness.ProjectCore.Report
             if (lEnt != null)
             {
                 entry.Properties["LibVersion"] = lEnt.Version.Clone();
-                entry.Properties["LeadTime"] = new Property(UNIT_CLASS.Time, GetBOMLeadTime(occs, mainOcc, lEnt));
-                entry.Properties["ManufacturingColor"] = new Property(UNIT_CLASS.String, GetBOMManufacturingColor(occs, mainOcc, lEnt));
-                entry.Properties["Temperature"] = new Property(UNIT_CLASS.Temperature, GetBOMTemperature(occs, mainOcc, lEnt));
+                entry.Properties["LeadTime"] = new Property(UNIT_CLASS.TIME, GetBOMLeadTime(occs, mainOcc, lEnt));
+                entry.Properties["ManufacturingColor"] = new Property(UNIT_CLASS.STRING, GetBOMManufacturingColor(occs, mainOcc, lEnt));
+                entry.Properties["Temperature"] = new Property(UNIT_CLASS.TEMPERATURE, GetBOMTemperature(occs, mainOcc, lEnt));
 
-                entry.Properties["TotalCost"] = new Property(UNIT_CLASS.Cost, GetBOMTotalCostMaterial(occs, length, mainOcc, lEnt));
-                entry.Properties["TotalCostRaw"] = new Property(UNIT_CLASS.Cost, GetBOMTotalCostMaterial(occs, length, mainOcc, lEnt));
-                entry.Properties["TotalWeight"] = new Property(UNIT_CLASS.Mass, GetBOMTotalWeightMaterial(occs, length, mainOcc, lEnt));
-                entry.Properties["CostUnit"] = new Property(UNIT_CLASS.Cost, GetBOMCostUnit(occs, mainOcc, lEnt));
-                entry.Properties["WeightUnit"] = new Property(UNIT_CLASS.MassPerLength, GetBOMWeightUnit(occs, mainOcc, lEnt));
+                entry.Properties["TotalCost"] = new Property(UNIT_CLASS.MONEY, GetBOMTotalCostMaterial(occs, length, mainOcc, lEnt));
+                entry.Properties["TotalCostRaw"] = new Property(UNIT_CLASS.MONEY, GetBOMTotalCostMaterial(occs, length, mainOcc, lEnt));
+                entry.Properties["TotalWeight"] = new Property(UNIT_CLASS.MASS, GetBOMTotalWeightMaterial(occs, length, mainOcc, lEnt));
+                entry.Properties["CostUnit"] = new Property(UNIT_CLASS.MONEY, GetBOMCostUnit(occs, mainOcc, lEnt));
+                entry.Properties["WeightUnit"] = new Property(UNIT_CLASS.MASS_PER_LENGTH, GetBOMWeightUnit(occs, mainOcc, lEnt));
             }
             else
             {
-                entry.Properties["CostItem"] = new Property(UNIT_CLASS.Cost, new ValueHolder(0d));
-                entry.Properties["WeightItem"] = new Property(UNIT_CLASS.None, new ValueHolder(0d));
+                entry.Properties["CostItem"] = new Property(UNIT_CLASS.MONEY, new ValueHolder(0d));
+                entry.Properties["WeightItem"] = new Property(UNIT_CLASS.NONE, new ValueHolder(0d));
             }
 
             yield return entry;

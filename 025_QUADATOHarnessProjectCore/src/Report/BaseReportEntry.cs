@@ -326,7 +326,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 		{
 			var unitClass = GetProperty(columnName);
 			
-			return unitClass != null ? unitClass.PropDef.UnitClass.Type : UNIT_CLASS.UCL_NONE;
+			return unitClass != null ? unitClass.PropDef.UnitClass.Type : UNIT_CLASS.NONE;
 		}
 
 		private Property GetProperty(string columnName)

@@ -877,8 +877,8 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Properties.Add("P8FullDT", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.FullDt)));
             re.Properties.Add("P8DisplayedDT", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.DisplayedDt)));
             re.Properties.Add("MaterialCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.MaterialCode)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
-            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.OutsideDiameter.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
+            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.OutsideDiameter.Clone()));
 
             // The base entry already sets PartNumber when a library entity exists; the library
             // name is used only when it did not, and never for rapid prototypes.
@@ -934,7 +934,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                    new ValueHolder(string.Join(StudioSettings.Instance.ExportReportValuesDelimiter, parentBundles.Select(o => o.Name)))));
             }
 
-            re.Properties.Add("CoreDiameter", new Property(Common.UNIT_CLASS.KVALUE, occ.CoreDiameter.Clone()));
+            re.Properties.Add("CoreDiameter", new Property(Common.UNIT_CLASS.RATIO, occ.CoreDiameter.Clone()));
 
             // get parent cable
             OccCableAH parentCable = occ.ParentOrganizer.GetMasterOccsFirstIs<OccCableAH>(occ) as OccCableAH;
@@ -967,7 +967,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Properties.Add("WireStrands", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Strands)));
             // Convert.ToBoolean turns the insulation value into the Boolean the report column
             // expects.
-            re.Properties.Add("Insulation", new Property(Common.UNIT_CLASS.BOOLEAN, new ValueHolder(Convert.ToBoolean(occ.Insulation))));
+            re.Properties.Add("Insulation", new Property(Common.UNIT_CLASS.BOOL, new ValueHolder(Convert.ToBoolean(occ.Insulation))));
 
             re.Properties.Add("LabelName", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLabelNames(occ))));
             re.Properties.Add("LabelText", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLabelTexts(occ))));
@@ -992,8 +992,8 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Type = ReportType.Wire;
 
             re.Properties.Add("MaterialCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.MaterialCode)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
-            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.OutsideDiameter.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
+            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.OutsideDiameter.Clone()));
             // Assigned with the indexer because the base entry may already hold
             // ManufacturingColor; this wire's own colour always wins.
             re.Properties["ManufacturingColor"] = new Property(Common.UNIT_CLASS.STRING, occ.ManufacturingColor.Clone());
@@ -1007,12 +1007,12 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 re.Properties.Add("ManufacturingColor", new Property(Common.UNIT_CLASS.STRING, occ.ManufacturingColor.Clone()));
             }
-            re.Properties.Add("CoreDiameter", new Property(Common.UNIT_CLASS.KVALUE, occ.CoreDiameter.Clone()));
+            re.Properties.Add("CoreDiameter", new Property(Common.UNIT_CLASS.RATIO, occ.CoreDiameter.Clone()));
             re.Properties.Add("Imprint", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Imprint)));
             re.Properties.Add("WireStrands", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Strands)));
-            re.Properties.Add("Insulation", new Property(Common.UNIT_CLASS.BOOLEAN, new ValueHolder(Convert.ToBoolean(occ.Insulation))));
+            re.Properties.Add("Insulation", new Property(Common.UNIT_CLASS.BOOL, new ValueHolder(Convert.ToBoolean(occ.Insulation))));
             // Indexer, so the twist state replaces any earlier WireTwisted value.
-            re.Properties["WireTwisted"] = new Property(Common.UNIT_CLASS.BOOLEAN, new ValueHolder(occ.IsTwisted()));
+            re.Properties["WireTwisted"] = new Property(Common.UNIT_CLASS.BOOL, new ValueHolder(occ.IsTwisted()));
             ret.Add(re);
 
             return ret;
@@ -1213,8 +1213,8 @@ namespace QUADATO.Harness.ProjectCore.Report
             BaseReportEntry re = CreateBaseEntryFromOcc(occ);
             re.Type = ReportType.SurfaceProtection;
 
-            re.Properties.Add("MaxDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.MaxDiameter_VH.Clone()));
-            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.DISTANCE, occ.Width_VH.Clone()));
+            re.Properties.Add("MaxDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.MaxDiameter_VH.Clone()));
+            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.LENGTH, occ.Width_VH.Clone()));
             re.Properties.Add("Color", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Color)));
 
             ret.Add(re);
@@ -1234,8 +1234,8 @@ namespace QUADATO.Harness.ProjectCore.Report
             BaseReportEntry re = CreateBaseEntryFromOcc(occ);
             re.Type = ReportType.SurfaceProtection;
 
-            re.Properties.Add("MaxDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.MaxDiameter_VH.Clone()));
-            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.DISTANCE, occ.Width_VH.Clone()));
+            re.Properties.Add("MaxDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.MaxDiameter_VH.Clone()));
+            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.LENGTH, occ.Width_VH.Clone()));
             re.Properties.Add("Color", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Color)));
 
             ret.Add(re);
@@ -1255,8 +1255,8 @@ namespace QUADATO.Harness.ProjectCore.Report
             BaseReportEntry re = CreateBaseEntryFromOcc(occ);
             re.Type = ReportType.SurfaceProtection;
 
-            re.Properties.Add("MaxDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.MaxDiameter_VH.Clone()));
-            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.DISTANCE, occ.Width_VH.Clone()));
+            re.Properties.Add("MaxDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.MaxDiameter_VH.Clone()));
+            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.LENGTH, occ.Width_VH.Clone()));
             re.Properties.Add("Color", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Color)));
 
             ret.Add(re);
@@ -1279,7 +1279,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             // Line breaks become "|" so a multi-line label stays in one report cell; for example
             // "A" + newline + "B" becomes "A|B".
             re.Properties.Add("LabelText", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.LabelText.Replace(Environment.NewLine, "|"))));
-            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.DISTANCE, occ.Width_VH.Clone()));
+            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.LENGTH, occ.Width_VH.Clone()));
             re.Properties.Add("Color", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Color)));
 
             ret.Add(re);
@@ -1300,7 +1300,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Type = ReportType.SurfaceProtection;
 
             re.Properties.Add("LabelText", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.LabelText)));
-            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.DISTANCE, occ.Width_VH.Clone()));
+            re.Properties.Add("Width", new Property(Common.UNIT_CLASS.LENGTH, occ.Width_VH.Clone()));
             re.Properties.Add("Color", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Color)));
 
             ret.Add(re);
@@ -1343,7 +1343,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Properties.Add("P8DisplayedDT", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.DisplayedDt)));
             re.Properties.Add("P8FunctionText", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.FunctionText.GetCurrent())));
             re.Properties.Add("CableName", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Name)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.ProducedLength.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.ProducedLength.Clone()));
             // True only when the cable's library entity has a non-empty fixed length.
             re.Properties.Add("FixedLength", CreateFixedLengthProperty(occ));
             re.Properties.Add("LabelName", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLabelNames(occ))));
@@ -1368,7 +1368,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Type = ReportType.Cable;
 
             re.Properties.Add("CableName", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Name)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.ProducedLength.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.ProducedLength.Clone()));
             re.Properties.Add("FixedLength", CreateFixedLengthProperty(occ));
             re.Properties.Add("LabelName", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLabelNames(occ))));
             re.Properties.Add("LabelText", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLabelTexts(occ))));
@@ -1402,9 +1402,9 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Type = ReportType.Cable;
 
             re.Properties.Add("CableName", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Name)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.ProducedLength.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.ProducedLength.Clone()));
             re.Properties.Add("FixedLength", CreateFixedLengthProperty(occ));
-            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.OutsideDiameter.Clone()));
+            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.OutsideDiameter.Clone()));
 
             ret.Add(re);
 
@@ -1437,9 +1437,9 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Properties.Add("P8DisplayedDT", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.DisplayedDt)));
             re.Properties.Add("P8FunctionText", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.FunctionText.GetCurrent())));
             re.Properties.Add("CableName", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Name)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.ProducedLength.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.ProducedLength.Clone()));
             re.Properties.Add("FixedLength", CreateFixedLengthProperty(occ));
-            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.OutsideDiameter.Clone()));
+            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.OutsideDiameter.Clone()));
 
             IEnumerable<IOccBundle> parentBundles = occ.GetParentChannels();
 
@@ -1489,9 +1489,9 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Type = ReportType.Cable;
 
             re.Properties.Add("CableName", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Name)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
             re.Properties.Add("FixedLength", CreateFixedLengthProperty(occ));
-            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.OutsideDiameter.Clone()));
+            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.OutsideDiameter.Clone()));
 
             // Here the outer colour and material come from the top insulator's library entity
             // instead of an occurrence.
@@ -1530,10 +1530,10 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
 
             re.Properties.Add("MaterialCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.MaterialCode)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
             re.Properties["ManufacturingColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode));
             re.Properties.Add("ColorCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode)));
-            re.Properties.Add("Thickness", new Property(Common.UNIT_CLASS.DISTANCE, occ.Thickness.Clone()));
+            re.Properties.Add("Thickness", new Property(Common.UNIT_CLASS.LENGTH, occ.Thickness.Clone()));
 
             ret.Add(re);
 
@@ -1558,11 +1558,11 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
 
             re.Properties.Add("MaterialCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.MaterialCode)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
             re.Properties["ManufacturingColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode));
             re.Properties.Add("ColorCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode)));
-            re.Properties.Add("Thickness", new Property(Common.UNIT_CLASS.DISTANCE, occ.Thickness.Clone()));
-            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.OutsideDiameter.Clone()));
+            re.Properties.Add("Thickness", new Property(Common.UNIT_CLASS.LENGTH, occ.Thickness.Clone()));
+            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.OutsideDiameter.Clone()));
 
             re.Properties["DisplayColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLocalizedColorName(occ.Color.Major)));
             re.Properties["DisplayStripeColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLocalizedColorName(occ.Color.Minor)));
@@ -1590,7 +1590,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
 
             re.Properties.Add("MaterialCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.MaterialCode)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
             re.Properties["ManufacturingColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode));
             re.Properties.Add("ColorCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode)));
 
@@ -1620,10 +1620,10 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
 
             re.Properties.Add("MaterialCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.MaterialCode)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
             re.Properties["ManufacturingColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode));
             re.Properties.Add("ColorCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode)));
-            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.OutsideDiameter.Clone()));
+            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.OutsideDiameter.Clone()));
             re.Properties["DisplayColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLocalizedColorName(occ.Color.Major)));
             re.Properties["DisplayStripeColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLocalizedColorName(occ.Color.Minor)));
             ret.Add(re);
@@ -1652,11 +1652,11 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Properties.Add("P8FullDT", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.FullDt)));
             re.Properties.Add("P8DisplayedDT", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.DisplayedDt)));
             re.Properties.Add("MaterialCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.MaterialCode)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
-            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.OutsideDiameter.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
+            re.Properties.Add("OutsideDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.OutsideDiameter.Clone()));
             re.Properties["ManufacturingColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode));
             re.Properties.Add("ColorCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.ColorCode)));
-            re.Properties.Add("CoreDiameter", new Property(Common.UNIT_CLASS.KVALUE, occ.CoreDiameter.Clone()));
+            re.Properties.Add("CoreDiameter", new Property(Common.UNIT_CLASS.RATIO, occ.CoreDiameter.Clone()));
             re.Properties["DisplayColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLocalizedColorName(occ.Color.Major)));
 
             OccShieldWire shieldWire = occ.ShieldWire;
@@ -1698,7 +1698,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Properties.Add("P8FullDT", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.FullDt)));
             re.Properties.Add("P8DisplayedDT", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.DisplayedDt)));
             re.Properties.Add("MaterialCode", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.MaterialCode)));
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
             re.Properties.Add("CoreDiameter", occ.CoreDiameterProperty.Clone());
             re.Properties.Add("OutsideDiameter", occ.OutsideDiameterProperty.Clone());
             re.Properties["DisplayColor"] = new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLocalizedColorName(occ.Color.Major)));
@@ -1742,7 +1742,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Properties.Add("LabelName", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLabelNames(occ))));
             re.Properties.Add("LabelText", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(GetLabelTexts(occ))));
             re.Properties.Add("Imprint", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.Imprint)));
-            re.Properties["WireTwisted"] = new Property(Common.UNIT_CLASS.BOOLEAN, new ValueHolder(occ.IsTwisted()));
+            re.Properties["WireTwisted"] = new Property(Common.UNIT_CLASS.BOOL, new ValueHolder(occ.IsTwisted()));
             ret.Add(re);
 
             return ret;
@@ -1763,7 +1763,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 return Utils.Utils.RoundLengthProperty((float)vh.NumVal, FlexProject.CurrentProject.Settings);
             }
 
-            return new Property(Common.UNIT_CLASS.DISTANCE, vh);
+            return new Property(Common.UNIT_CLASS.LENGTH, vh);
         }
 
         /// <summary>
@@ -1798,7 +1798,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             // Always written as a Boolean column, even when the answer is false.
             bool fixedLength = EvaluateFixedLength(occ);
             
-            return new Property(UNIT_CLASS.BOOLEAN, new ValueHolder(fixedLength));
+            return new Property(UNIT_CLASS.BOOL, new ValueHolder(fixedLength));
         }
 
         /// <summary>
@@ -1873,7 +1873,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
             // Every surface-protection part records its length and colour; the type-specific
             // overloads add their own fields to the first entry.
-            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.DISTANCE, occ.Length_VH.Clone()));
+            re.Properties.Add("Length", new Property(Common.UNIT_CLASS.LENGTH, occ.Length_VH.Clone()));
             re.Properties.Add("Color", new Property(Common.UNIT_CLASS.STRING, new ValueHolder(occ.PG_Color)));
 
             ret.Add(re);
@@ -1966,8 +1966,8 @@ namespace QUADATO.Harness.ProjectCore.Report
 
             re.Properties.Add("Width", occ.Width.Clone());
             re.Properties.Add("Thickness", occ.Thickness.Clone());
-            re.Properties.Add("OverlapLength", new Property(Common.UNIT_CLASS.DISTANCE, occ.OverlapL_VH.Clone()));
-            re.Properties.Add("OverlapRatio", new Property(Common.UNIT_CLASS.PRECENT, occ.OverlapP_VH.Clone()));
+            re.Properties.Add("OverlapLength", new Property(Common.UNIT_CLASS.LENGTH, occ.OverlapL_VH.Clone()));
+            re.Properties.Add("OverlapRatio", new Property(Common.UNIT_CLASS.RATIO, occ.OverlapP_VH.Clone()));
 
             return reps;
         }
@@ -1990,8 +1990,8 @@ namespace QUADATO.Harness.ProjectCore.Report
 
             re.Properties.Add("Width", occ.Width.Clone());
             re.Properties.Add("Thickness", occ.Thickness.Clone());
-            re.Properties.Add("OverlapLength", new Property(Common.UNIT_CLASS.DISTANCE, occ.OverlapL_VH.Clone()));
-            re.Properties.Add("OverlapRatio", new Property(Common.UNIT_CLASS.PRECENT, occ.OverlapP_VH.Clone()));
+            re.Properties.Add("OverlapLength", new Property(Common.UNIT_CLASS.LENGTH, occ.OverlapL_VH.Clone()));
+            re.Properties.Add("OverlapRatio", new Property(Common.UNIT_CLASS.RATIO, occ.OverlapP_VH.Clone()));
 
             return reps;
         }
@@ -2011,7 +2011,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 // The property key is spelled "FillRation"; report templates read it by this exact
                 // key.
-                reps[0].Properties.Add("FillRation", new Property(Common.UNIT_CLASS.PRECENT, occ.FillRatioMax_VH.Clone()));
+                reps[0].Properties.Add("FillRation", new Property(Common.UNIT_CLASS.RATIO, occ.FillRatioMax_VH.Clone()));
             }
 
             return reps;
@@ -2028,7 +2028,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             List<BaseReportEntry> reps = CreateRepEntrySurfProtectionBase(occ);
             if (reps != null && reps.Count > 0)
             {
-                reps[0].Properties.Add("FillRation", new Property(Common.UNIT_CLASS.PRECENT, occ.FillRatioMax_VH.Clone()));
+                reps[0].Properties.Add("FillRation", new Property(Common.UNIT_CLASS.RATIO, occ.FillRatioMax_VH.Clone()));
             }
 
             return reps;
@@ -2047,13 +2047,13 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 BaseReportEntry re = reps[0];
 
-                re.Properties.Add("DiameterInterval", new Property(Common.UNIT_CLASS.DISTANCE, occ.DiameterInterval.Clone()));
-                re.Properties.Add("Density", new Property(Common.UNIT_CLASS.PRECENT, occ.Density.Clone()));
+                re.Properties.Add("DiameterInterval", new Property(Common.UNIT_CLASS.LENGTH, occ.DiameterInterval.Clone()));
+                re.Properties.Add("Density", new Property(Common.UNIT_CLASS.RATIO, occ.Density.Clone()));
                 re.Properties.Add("Crossing", new Property(Common.UNIT_CLASS.ANGLE, occ.Crossing.Clone()));
-                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.PRECENT, occ.LengthCorrection.Clone()));
+                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
                 // Amount to order is the routed length plus the part's length correction, in the
                 // current length unit; for example 500 + 25 gives 525.
-                re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.DISTANCE, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), Settings.Settings.GetUnits().Length)));
+                re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.LENGTH, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), Settings.Settings.GetUnits().Length)));
             }
 
             return reps;
@@ -2072,11 +2072,11 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 BaseReportEntry re = reps[0];
 
-                re.Properties.Add("DiameterInterval", new Property(Common.UNIT_CLASS.DISTANCE, occ.DiameterInterval.Clone()));
-                re.Properties.Add("Density", new Property(Common.UNIT_CLASS.PRECENT, occ.Density.Clone()));
+                re.Properties.Add("DiameterInterval", new Property(Common.UNIT_CLASS.LENGTH, occ.DiameterInterval.Clone()));
+                re.Properties.Add("Density", new Property(Common.UNIT_CLASS.RATIO, occ.Density.Clone()));
                 re.Properties.Add("Crossing", new Property(Common.UNIT_CLASS.ANGLE, occ.Crossing.Clone()));
                 // This variant writes no ToOrder value, only the correction itself.
-                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.PRECENT, occ.LengthCorrection.Clone()));
+                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
             }
 
             return reps;
@@ -2095,11 +2095,11 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 BaseReportEntry re = reps[0];
 
-                re.Properties.Add("Diameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.BeforeShrink.Clone()));
-                re.Properties.Add("ShrinkDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.ShrinkDiameter.Clone()));
-                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.PRECENT, occ.LengthCorrection.Clone()));
+                re.Properties.Add("Diameter", new Property(Common.UNIT_CLASS.LENGTH, occ.BeforeShrink.Clone()));
+                re.Properties.Add("ShrinkDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.ShrinkDiameter.Clone()));
+                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
                 // Same order length rule as the braided sleeve: routed length plus correction.
-                re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.DISTANCE, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), Settings.Settings.GetUnits().Length)));
+                re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.LENGTH, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), Settings.Settings.GetUnits().Length)));
             }
 
             return reps;
@@ -2118,9 +2118,9 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 BaseReportEntry re = reps[0];
 
-                re.Properties.Add("Diameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.BeforeShrink.Clone()));
-                re.Properties.Add("ShrinkDiameter", new Property(Common.UNIT_CLASS.DISTANCE, occ.ShrinkDiameter.Clone()));
-                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.PRECENT, occ.LengthCorrection.Clone()));
+                re.Properties.Add("Diameter", new Property(Common.UNIT_CLASS.LENGTH, occ.BeforeShrink.Clone()));
+                re.Properties.Add("ShrinkDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.ShrinkDiameter.Clone()));
+                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
             }
 
             return reps;
@@ -2513,7 +2513,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                     if (occ.WeightPerItem.StrVal != string.Empty)
                     {
-                        re.Properties.Add("WeightItem", new Property(UNIT_CLASS.WEIGHT, occ.WeightPerItem.Clone()));
+                        re.Properties.Add("WeightItem", new Property(UNIT_CLASS.MASS, occ.WeightPerItem.Clone()));
                     }
 
                     re.Properties.Add("LeadTime", new Property(UNIT_CLASS.TIME, occ.LeadTime.Clone()));
@@ -2549,7 +2549,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                         if (grOcc.WeightPerItem.StrVal != string.Empty)
                         {
-                            re.Properties.Add("WeightItem", new Property(UNIT_CLASS.WEIGHT, grOcc.WeightPerItem.Clone()));
+                            re.Properties.Add("WeightItem", new Property(UNIT_CLASS.MASS, grOcc.WeightPerItem.Clone()));
                         }
 
                         re.Properties.Add("LeadTime", new Property(UNIT_CLASS.TIME, grOcc.LeadTime.Clone()));
@@ -2860,14 +2860,14 @@ namespace QUADATO.Harness.ProjectCore.Report
                 // from selects the From or To column set, for the two ends of a wire.
                 if (from)
                 {
-                    re.Properties["CoatingFrom"] = new Property(UNIT_CLASS.BOOLEAN, new ValueHolder(node.Coating));
-                    re.Properties["CoatingLengthFrom"] = new Property(UNIT_CLASS.DISTANCE, node.CoatingLength.Clone());
+                    re.Properties["CoatingFrom"] = new Property(UNIT_CLASS.BOOL, new ValueHolder(node.Coating));
+                    re.Properties["CoatingLengthFrom"] = new Property(UNIT_CLASS.LENGTH, node.CoatingLength.Clone());
                     re.Properties["CoatingMaterialFrom"] = CreateCoatingMaterialProperty("CoatingMaterialFrom", node);
                 }
                 else
                 {
-                    re.Properties["CoatingTo"] = new Property(UNIT_CLASS.BOOLEAN, new ValueHolder(node.Coating));
-                    re.Properties["CoatingLengthTo"] = new Property(UNIT_CLASS.DISTANCE, node.CoatingLength.Clone());
+                    re.Properties["CoatingTo"] = new Property(UNIT_CLASS.BOOL, new ValueHolder(node.Coating));
+                    re.Properties["CoatingLengthTo"] = new Property(UNIT_CLASS.LENGTH, node.CoatingLength.Clone());
                     re.Properties["CoatingMaterialTo"] = CreateCoatingMaterialProperty("CoatingMaterialTo", node);
                 }
             }
@@ -2875,11 +2875,11 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 if (from)
                 {
-                    re.Properties["CoatingFrom"] = new Property(UNIT_CLASS.BOOLEAN, new ValueHolder(node.Coating));
+                    re.Properties["CoatingFrom"] = new Property(UNIT_CLASS.BOOL, new ValueHolder(node.Coating));
                 }
                 else
                 {
-                    re.Properties["CoatingTo"] = new Property(UNIT_CLASS.BOOLEAN, new ValueHolder(node.Coating));
+                    re.Properties["CoatingTo"] = new Property(UNIT_CLASS.BOOL, new ValueHolder(node.Coating));
                 }
             }
         }
@@ -2887,10 +2887,10 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected void AddCoatingProperties(BaseReportEntry re, OccNode node)
         {
             // Single-ended form without a From or To suffix.
-            re.Properties["Coating"] = new Property(UNIT_CLASS.BOOLEAN, new ValueHolder(node.Coating));
+            re.Properties["Coating"] = new Property(UNIT_CLASS.BOOL, new ValueHolder(node.Coating));
             if(node.Coating)
             {
-                re.Properties["CoatingLength"] = new Property(UNIT_CLASS.DISTANCE, node.CoatingLength.Clone());
+                re.Properties["CoatingLength"] = new Property(UNIT_CLASS.LENGTH, node.CoatingLength.Clone());
                 re.Properties["CoatingMaterial"] = CreateCoatingMaterialProperty("CoatingMaterial", node);
             }
         }
@@ -2994,14 +2994,14 @@ namespace QUADATO.Harness.ProjectCore.Report
             // wire-terminal library entity.
             if (temp != null)
             {
-                re.Properties["TerminatorOuterDiameter"] = new Property(UNIT_CLASS.DISTANCE, temp);
+                re.Properties["TerminatorOuterDiameter"] = new Property(UNIT_CLASS.LENGTH, temp);
             }
 
             temp = GetPinTerminalCoreSizeInterval(pin);
 
             if (temp != null)
             {
-                re.Properties["TerminatorCoreSize"] = new Property(UNIT_CLASS.KVALUE, temp);
+                re.Properties["TerminatorCoreSize"] = new Property(UNIT_CLASS.RATIO, temp);
             }
         }
 

@@ -1,3 +1,4 @@
+using QUADATO.Harness.ProjectCore.Report;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -98,7 +99,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
             // Translation is converted into the display distance unit, with the precision taken
             // from the units setting.
-            UnitClass uc = UNIT_CLASS.DISTANCE.ToUnitClass();
+            UnitClass uc = UNIT_CLASS.LENGTH.ToUnitClass();
             int units = Settings.Settings.GetUnits().Length;
             double posX = uc.ValueToUnit(occ.Translation.X, units, true);
             double posY = uc.ValueToUnit(occ.Translation.Y, units, true);
@@ -514,12 +515,12 @@ namespace QUADATO.Harness.ProjectCore.Report
                 ValueHolder value = GetWireTerminalOutsideDiameter(sourcePin, wire);
                 if (value != null)
                 {
-                    repWire.Properties.Add(nameof(PropNameInReport.TerminatorOuterDiameter), new Property(UNIT_CLASS.DISTANCE, value));
+                    repWire.Properties.Add(nameof(PropNameInReport.TerminatorOuterDiameter), new Property(UNIT_CLASS.LENGTH, value));
                 }
                 value = GetWireTerminalCoreSizeInterval(sourcePin, wire);
                 if (value != null)
                 {
-                    repWire.Properties.Add(nameof(PropNameInReport.TerminatorCoreSize), new Property(UNIT_CLASS.SQUAREMM, value));
+                    repWire.Properties.Add(nameof(PropNameInReport.TerminatorCoreSize), new Property(UNIT_CLASS.AREA, value));
                 }
 
                 // Applicator data comes from the wire terminal at this pin end. Assembly connector
@@ -565,7 +566,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             repWire.Properties.Add(nameof(PropNameInReport.WireName), new Property(UNIT_CLASS.CUSTOM, new ValueHolder(GetWireName(wire))));
 
             //twisted pair properties
-            repWire.Properties[PropNameInReport.WireTwisted.ToString()] = new Property(UNIT_CLASS.BOOLEAN, new ValueHolder(wire.IsTwisted()));
+            repWire.Properties[PropNameInReport.WireTwisted.ToString()] = new Property(UNIT_CLASS.BOOL, new ValueHolder(wire.IsTwisted()));
 
             if (wire.IsTwisted())
             {
@@ -670,7 +671,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             // Strip length and coating describe the From end only.
             if (nodeFrom != null)
             {
-                repWire.Properties.Add(nameof(PropNameInReport.StripLength), new Property(UNIT_CLASS.DISTANCE, nodeFrom.StripLength.Clone()));
+                repWire.Properties.Add(nameof(PropNameInReport.StripLength), new Property(UNIT_CLASS.LENGTH, nodeFrom.StripLength.Clone()));
                 AddCoatingProperties(repWire, nodeFrom);
             }
 

@@ -99,17 +99,17 @@ namespace QUADATO.Harness.ProjectCore.Report
 						BaseReportEntry newReportEntry = repEntry[0];
 
 						// Count is the number of grouped occurrences, written as text.
-						newReportEntry.Properties["Count"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(entry.Value.Count.ToString()));
+						newReportEntry.Properties["Count"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(entry.Value.Count.ToString()));
 
-						newReportEntry.Properties["OccName"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(GetOccurrenceNames(entry.Value)));
-						newReportEntry.Properties["ERPNr"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(GetErpNumbers(entry.Value)));
+						newReportEntry.Properties["OccName"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(GetOccurrenceNames(entry.Value)));
+						newReportEntry.Properties["ERPNr"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(GetErpNumbers(entry.Value)));
 						// Only group master occurrences contribute descriptions; the cast is
 						// needed because GetDescriptions reads the group master Description.
-						newReportEntry.Properties["Description"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(GetDescriptions(entry.Value.Where(o => o is IExportableGroupMaster).Cast<IExportableGroupMaster>())));
+						newReportEntry.Properties["Description"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(GetDescriptions(entry.Value.Where(o => o is IExportableGroupMaster).Cast<IExportableGroupMaster>())));
 
-						newReportEntry.Properties["Document"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(GetDocumentNames(entry.Value)));
-						newReportEntry.Properties["DocumentDescription"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(GetDocumentDescription(entry.Value)));
-						newReportEntry.Properties["DocumentRevision"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(GetDocumentRevisionTexts(entry.Value)));
+						newReportEntry.Properties["Document"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(GetDocumentNames(entry.Value)));
+						newReportEntry.Properties["DocumentDescription"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(GetDocumentDescription(entry.Value)));
+						newReportEntry.Properties["DocumentRevision"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(GetDocumentRevisionTexts(entry.Value)));
 
 						newRepEntries.Add(newReportEntry);
 					}
@@ -138,12 +138,12 @@ namespace QUADATO.Harness.ProjectCore.Report
 
 			if (report != null && report.Count > 0)
 			{
-				report[0].Properties["ERPNr"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(occ.ERPNumber));
-				report[0].Properties[nameof(IExportableGroupMaster.PartNumber)] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(occ.PartNumber));
-				report[0].Properties[nameof(IExportableGroupMaster.Description)] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(occ.Description));
-				report[0].Properties["Document"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(((IOccurrence)occ).ParentOrganizer.Name));
-				report[0].Properties["DocumentRevision"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(((IOccurrence)occ).ParentOrganizer.RevisionText));
-				report[0].Properties["DocumentDescription"] = new Property(Common.UNIT_CLASS.NOUNIT_CLASS, new ValueHolder(((IOccurrence)occ).ParentOrganizer.Description));
+				report[0].Properties["ERPNr"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.ERPNumber));
+				report[0].Properties[nameof(IExportableGroupMaster.PartNumber)] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.PartNumber));
+				report[0].Properties[nameof(IExportableGroupMaster.Description)] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.Description));
+				report[0].Properties["Document"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(((IOccurrence)occ).ParentOrganizer.Name));
+				report[0].Properties["DocumentRevision"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(((IOccurrence)occ).ParentOrganizer.RevisionText));
+				report[0].Properties["DocumentDescription"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(((IOccurrence)occ).ParentOrganizer.Description));
 			}
 
 			return report;

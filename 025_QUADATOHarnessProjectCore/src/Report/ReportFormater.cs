@@ -248,7 +248,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                                 missingColumns[repColumn] = repColumn;
                             }
                             break;
-                        case UNIT_CLASS.COLORREF:
+                        case UNIT_CLASS.COLOR:
                             if (!IsUsedColumn(pair.Key, true))
                             {
                                 ReportColumn repColumn = new ReportColumn(pair.Key, pair.Key, ColumnFormating.Color, true);

@@ -84,7 +84,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 			totalSumm.Properties.Add(
 				"OccType",
 				new Property(
-					Common.UNIT_CLASS.NOUNIT_CLASS,
+					Common.UNIT_CLASS.NONE,
 					new ValueHolder(LRS.Instance["Total", "Total"])));
 
 			// Set the leadTime(max), weights(totals) and cost(totals), for materials
@@ -170,7 +170,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 			totalSumm.Properties.Add(
 					"TotalWeight",
 					new Property(
-					Common.UNIT_CLASS.DOUBLE_CLASS_MULTILINE,
+					Common.UNIT_CLASS.NUMBER,
 					new ValueHolder(
 						reelWeight + itemWeight,
 						 Settings.GetUnits().Mass)));
@@ -178,7 +178,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 			totalSumm.Properties.Add(
 					"LeadTime",
 					new Property(
-					Common.UNIT_CLASS.TIME_CLASS,
+					Common.UNIT_CLASS.TIME,
 					new ValueHolder(
 						leadTime,
 						Common.UNIT.DAY)));
@@ -186,7 +186,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 			totalSumm.Properties.Add(
 					"TotalCost",
 					new Property(
-					Common.UNIT_CLASS.COST_CLASS,
+					Common.UNIT_CLASS.MONEY,
 					new ValueHolder(
 						reelCost + itemCost,
 						Settings.GetUnits().Currency)));
@@ -194,7 +194,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 			totalSumm.Properties.Add(
 					"TotalCostRaw",
 					new Property(
-					Common.UNIT_CLASS.COST_CLASS,
+					Common.UNIT_CLASS.MONEY,
 					new ValueHolder(
 						reelCostRaw + itemCostRaw,
 						Settings.GetUnits().Currency)));
@@ -205,12 +205,12 @@ namespace QUADATO.Harness.ProjectCore.Report
 			temperature.NumVal = vMinTemp;
 			temperature.NumVal_Lower = vMaxTemp;
 			temperature.UNIT = Settings.GetUnits().Temperature;
-			temperature.IntervalSupp = Common.INTERVAL_SUPPORT.USED;
+			temperature.IntervalSupp = Common.INTERVAL_SUPPORT.BOTH;
 
 			totalSumm.Properties.Add(
 					"Temperature",
 					new Property(
-						Common.UNIT_CLASS.TEMPERATURE_CLASS,
+						Common.UNIT_CLASS.TEMPERATURE,
 						temperature));
 
 			totalSumm.Sortable = false;

@@ -14,7 +14,6 @@ using Designer = QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using CoreUtils = QUADATO.Harness.Core.Utils;
 using CoreExt = QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.LibEntities.Enums;
-using static QUADATO.Harness.ProjectCore.GeneratedReport;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Common.Persistence;
 
@@ -318,12 +317,12 @@ namespace QUADATO.Harness.ProjectCore.Report
             UnitClass lengthUnitClass = CoreExt.UnitClassExtension.ToUnitClass(UNIT_CLASS.LENGTH);
             int lengthUnit = Core.Settings.Settings.GetUnits().Length;
 
-            spliceEntry.Properties.Add("PositionX", new Property(UNIT_CLASS.DOUBLE, new ValueHolder((double)lengthUnitClass.ValueToUnit(occ.Translation.X, lengthUnit, true))));
-            spliceEntry.Properties.Add("PositionY", new Property(UNIT_CLASS.DOUBLE, new ValueHolder((double)lengthUnitClass.ValueToUnit(occ.Translation.Y, lengthUnit, true))));
-            spliceEntry.Properties.Add("PositionZ", new Property(UNIT_CLASS.DOUBLE, new ValueHolder((double)lengthUnitClass.ValueToUnit(occ.Translation.Z, lengthUnit, true))));
-            spliceEntry.Properties.Add("PositionRX", new Property(UNIT_CLASS.DOUBLE, new ValueHolder((double)AngleUtils.RadiansToDegrees(occ.Rotation.X))));
-            spliceEntry.Properties.Add("PositionRY", new Property(UNIT_CLASS.DOUBLE, new ValueHolder((double)AngleUtils.RadiansToDegrees(occ.Rotation.Y))));
-            spliceEntry.Properties.Add("PositionRZ", new Property(UNIT_CLASS.DOUBLE, new ValueHolder((double)AngleUtils.RadiansToDegrees(occ.Rotation.Z))));
+            spliceEntry.Properties.Add("PositionX", new Property(UNIT_CLASS.NUMBER, new ValueHolder((double)lengthUnitClass.ValueToUnit(occ.Translation.X, lengthUnit, true))));
+            spliceEntry.Properties.Add("PositionY", new Property(UNIT_CLASS.NUMBER, new ValueHolder((double)lengthUnitClass.ValueToUnit(occ.Translation.Y, lengthUnit, true))));
+            spliceEntry.Properties.Add("PositionZ", new Property(UNIT_CLASS.NUMBER, new ValueHolder((double)lengthUnitClass.ValueToUnit(occ.Translation.Z, lengthUnit, true))));
+            spliceEntry.Properties.Add("PositionRX", new Property(UNIT_CLASS.NUMBER, new ValueHolder((double)AngleUtils.RadiansToDegrees(occ.Rotation.X))));
+            spliceEntry.Properties.Add("PositionRY", new Property(UNIT_CLASS.NUMBER, new ValueHolder((double)AngleUtils.RadiansToDegrees(occ.Rotation.Y))));
+            spliceEntry.Properties.Add("PositionRZ", new Property(UNIT_CLASS.NUMBER, new ValueHolder((double)AngleUtils.RadiansToDegrees(occ.Rotation.Z))));
             spliceEntry.Properties.Add("Seal", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealName(occ))));
             spliceEntry.Properties.Add("SealVariant", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealVariant(occ))));
             spliceEntry.Properties.Add("SealSupplier", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealSupplier((IOccPin)occ))));
@@ -515,7 +514,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 var wireTerminalCoreSizeInterval = GetWireTerminalCoreSizeInterval(sourcePin, wire);
                 if (wireTerminalCoreSizeInterval != null)
                 {
-                    wireEntry.Properties.Add("TerminatorCoreSize", new Property(UNIT_CLASS.CSA, wireTerminalCoreSizeInterval));
+                    wireEntry.Properties.Add("TerminatorCoreSize", new Property(UNIT_CLASS.AREA, wireTerminalCoreSizeInterval));
                 }
 
                 var terminal = wire.GetWireTerminal(sourcePin);

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore.Report
     #region WireListReport
     [Serializable]
     [SerializedClass("wirelstrep")]
-    [ExposeReport(isExposed: true)]
+    [ExposeReport(exposed: true)]
     public class WireListReporter : BaseReporter
     {
         [Serialized("repcbl")]

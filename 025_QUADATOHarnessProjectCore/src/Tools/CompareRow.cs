@@ -20,7 +20,7 @@ namespace QUADATO.Harness.ProjectCore.Tools
             // not guarded.
             _sortCol = sortCol < 0 ? 0 : sortCol;
             // NoAction sorts ascending.
-            _sortOrder = sortOrder == SortedOrder.NoAction ? SortedOrder.ASC : sortOrder;
+            _sortOrder = sortOrder == SortedOrder.NotSorted ? SortedOrder.Ascending : sortOrder;
             _stringComparer = Common.StringComparer.StringComparer.TextDoubleComparer_Default();
         }
 
@@ -33,7 +33,7 @@ namespace QUADATO.Harness.ProjectCore.Tools
                 (x[_sortCol] == null || y[_sortCol] == null))
                 return 0;
 
-            int ascFactor = _sortOrder == SortedOrder.ASC ? 1 : -1;
+            int ascFactor = _sortOrder == SortedOrder.Ascending ? 1 : -1;
 
             return _stringComparer.Compare(x[this._sortCol], y[this._sortCol]) * ascFactor;
         }

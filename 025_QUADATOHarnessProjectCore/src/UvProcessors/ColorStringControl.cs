@@ -1,3 +1,4 @@
+using QUADATO.Harness.Primitives.Grids.FlexGrid.Editors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,6 +1,7 @@
 using System;
 
 using System.Windows;
+using FontStyle = System.Drawing.FontStyle;
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
     /// </summary>
     public Interval()
     {
-      _UnitClass = UNIT_CLASS.None;
+      _UnitClass = UNIT_CLASS.NONE;
       _SeparatorsRequired = 1;
     }
 

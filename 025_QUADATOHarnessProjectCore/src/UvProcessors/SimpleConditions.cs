@@ -94,7 +94,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             // constructor leaves them at 0 and the enum's zero value.
             _Value = default(T);
             _SeparatorsRequired = 1;
-            _UnitClass = UNIT_CLASS.UC_DIMENSIONLESS;
+            _UnitClass = UNIT_CLASS.NUMBER;
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             // Switching to IN turns a simple comparison into an interval that keeps the comparison
             // value as lower endpoint, plus the result value and unit class; the operator itself
             // is dropped.
-            if (Operator == Comparation.IN)
+            if (Operator == Comparation.C_IN)
             {
                 SimpleCondition<bool> sc = Conditions[Index] as SimpleCondition<bool>;
                 if (sc == null)

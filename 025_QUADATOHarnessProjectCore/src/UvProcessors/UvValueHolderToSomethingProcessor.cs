@@ -186,7 +186,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
                 SimpleCondition<T> simpleCondition = (condition as SimpleCondition<T>);
                 // IN needs an interval; use the derived SetOperator, which swaps the condition
                 // type first.
-                if (Operator != Comparation.IN)
+                if (Operator != Comparation.C_IN)
                 {
                     simpleCondition.ConditionOperator = Operator;
                     this[Index] = simpleCondition;
@@ -202,7 +202,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             {
                 // An interval is always IN, so IN is a no-op success and every other operator is
                 // refused here.
-                if (Operator != Comparation.IN)
+                if (Operator != Comparation.C_IN)
                 {
                     return false;
                 }
@@ -421,7 +421,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             // Get the condition to change
             ICondition<T> cond = Conditions[Index];
             
-            if (cond is SimpleCondition<T> && Operator == Comparation.IN)
+            if (cond is SimpleCondition<T> && Operator == Comparation.C_IN)
             {
                 return true;
             }

@@ -351,7 +351,7 @@ namespace QUADATO.Harness.Studio.Controls
             int step = currentStep++;
             progress.DoProgress((float)step / totalStep,
                Singleton<LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...", 0);
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OpenProject, this, new object[] { unpackCommand.ExtractedProjectPath });
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Open, this, new object[] { unpackCommand.ExtractedProjectPath });
          }
          progress.EndProgress();
       }
@@ -384,7 +384,7 @@ namespace QUADATO.Harness.Studio.Controls
          }
 
          if (FlexIOBase.FileExists(openDoc))
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OpenProject, this, new object[] { openDoc });
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Open, this, new object[] { openDoc });
          else
             FlexMessageBox.Error("Studio", "OpenProjectNotExist");
          _killClick = false;
@@ -396,7 +396,7 @@ namespace QUADATO.Harness.Studio.Controls
       private void NewProject(string template)
       {
          _killClick = true;
-         Singleton<EventProvider>.Instance.Invoke(NamedEvents.NewProject, this, new object[] { template });
+         Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_New, this, new object[] { template });
          _killClick = false;
       }
 

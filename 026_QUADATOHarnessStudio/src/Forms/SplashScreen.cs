@@ -42,17 +42,16 @@ namespace QUADATO.Harness.Studio.Forms
             // bit".
             lblPlatformVal.Text = IntPtr.Size * 8 + " bit";
             AppUtils.SetupDesignationLabel(lblBeta);
-            // All out values start as null, false or LAMPA_ERROR, so anything GetInfo leaves unset
-            // hides the expiry text.
+            // GetInfo sets every out value; without an expiry date the expiry text stays hidden.
             string pLicenceID = null;
             string text = string.Empty;
-            LAMPA_TYPE pType = LAMPA_TYPE.LAMPA_ERROR;
-            LAMPA_TYPE pLicenceMode = LAMPA_TYPE.LAMPA_ERROR;
+            LAMPA_TYPE pType = LAMPA_TYPE.NONE;
+            LAMPA_TYPE pLicenceMode = LAMPA_TYPE.NONE;
             bool pHasExpDate = false;
             DateTime? pExpDate = default(DateTime?);
             bool pHasQAExpDate = false;
             DateTime? pQAExpDate = default(DateTime?);
-            Lamparna.Instance.GetInfo(ref pLicenceID, ref text, ref pType, ref pHasExpDate, ref pExpDate, ref pLicenceMode, ref pHasQAExpDate, ref pQAExpDate);
+            Lamparna.Instance.GetInfo(out pLicenceID, out text, out pType, out pHasExpDate, out pExpDate, out pLicenceMode, out pHasQAExpDate, out pQAExpDate);
             if (pHasExpDate && pExpDate.HasValue)
             {
                 // Now is converted to UTC before subtracting, so the expiry date is compared as a

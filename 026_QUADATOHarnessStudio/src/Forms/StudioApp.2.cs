@@ -113,24 +113,24 @@ namespace QUADATO.Harness.Studio.Forms
 		protected override BaseDoc CreateFirstDocument()
 		{
 			base.CreateFirstDocument();
-			EventProvider.Instance.Register(NamedEvents.CreateNewProject, OnNewProject);
-			EventProvider.Instance.Register(NamedEvents.LoadProject, OnOpenProject);
-			EventProvider.Instance.Register(NamedEvents.ChangedProjectEntity, OnChangedProjectEntity);
-			EventProvider.Instance.Register(NamedEvents.RefreshProject, OnRefreshProject);
-			EventProvider.Instance.Register(NamedEvents.ProjectSettingsChanged, OnModifiedProjectSettings);
-			EventProvider.Instance.RegisterBefore(NamedEvents.LoadEntity, OnEntityBeforeOpen);
-			EventProvider.Instance.Register(NamedEvents.LoadEntity, OnEntityOpen);
-			EventProvider.Instance.Register(NamedEvents.BackupEntity, OnEntityBackup);
-			EventProvider.Instance.Register(NamedEvents.DepositEntity, OnEntityDeposit);
-			EventProvider.Instance.Register(NamedEvents.CloseEntity, OnEntityClose);
-			EventProvider.Instance.Register(NamedEvents.SaveEntity, OnEntitySave);
-			EventProvider.Instance.Register(NamedEvents.ProjectEntityHierarchyChanged, RefreshUI);
-			EventProvider.Instance.Register(NamedEvents.SaveAllDocuments, OnSaveAllDocuments);
-			EventProvider.Instance.Register(NamedEvents.CloseProject, OnCloseProject);
-			EventProvider.Instance.Register(NamedEvents.EntityNavigatorsUpdate, OnEntityNavigatorsUpdate);
-			EventProvider.Instance.Register(NamedEvents.PropertyChange, OnPropertyChange);
-			EventProvider.Instance.Register(NamedEvents.EntitySaveAs, OnDocumentSaveAs);
-			EventProvider.Instance.Register(NamedEvents.EntitySettingsChange, OnEntitySettingsChange);
+			EventProvider.Instance.Register(NamedEvents.Project_New, OnNewProject);
+			EventProvider.Instance.Register(NamedEvents.Project_Open, OnOpenProject);
+			EventProvider.Instance.Register(NamedEvents.ProjectEntity_Changed, OnChangedProjectEntity);
+			EventProvider.Instance.Register(NamedEvents.Project_Refresh, OnRefreshProject);
+			EventProvider.Instance.Register(NamedEvents.Project_SettingsModified, OnModifiedProjectSettings);
+			EventProvider.Instance.RegisterBefore(NamedEvents.Entity_Open, OnEntityBeforeOpen);
+			EventProvider.Instance.Register(NamedEvents.Entity_Open, OnEntityOpen);
+			EventProvider.Instance.Register(NamedEvents.Entity_Backup, OnEntityBackup);
+			EventProvider.Instance.Register(NamedEvents.Entity_Deposit, OnEntityDeposit);
+			EventProvider.Instance.Register(NamedEvents.Entity_Close, OnEntityClose);
+			EventProvider.Instance.Register(NamedEvents.Entity_Save, OnEntitySave);
+			EventProvider.Instance.Register(NamedEvents.Project_Structure_Update, RefreshUI);
+			EventProvider.Instance.Register(NamedEvents.Project_Save_All_Documents, OnSaveAllDocuments);
+			EventProvider.Instance.Register(NamedEvents.Project_Close, OnCloseProject);
+			EventProvider.Instance.Register(NamedEvents.Entity_Navigators_Update, OnEntityNavigatorsUpdate);
+			EventProvider.Instance.Register(NamedEvents.PropGrid_Update, OnPropertyChange);
+			EventProvider.Instance.Register(NamedEvents.Document_AfterSaveAs, OnDocumentSaveAs);
+			EventProvider.Instance.Register(NamedEvents.Entity_Settings_Change, OnEntitySettingsChange);
 			// Handlers are registered before the command-line project is opened, because opening
 			// it raises these events.
 			if (_defaultProjectPath != null && FlexIOBase.FileExists(_defaultProjectPath))

@@ -499,6 +499,10 @@ namespace QUADATO.Harness.Studio.Forms {
                    && ParseExtArgs_Name(args[3], out docName);
         }
 
+        private bool ParseExtArgs_EntityType(string arg, out FlexDocType type) {
+            return Enum.TryParse(arg, out type);
+        }
+
         private bool ParseExtArgs_Name(string arg, out string name) {
             name = arg;
             return !name.IsNullOrWhiteSpace();
@@ -576,22 +580,22 @@ namespace QUADATO.Harness.Studio.Forms {
         protected override void Dispose(bool disposing) {
             // Unsubscribes from the singleton event provider, which outlives this form. Each
             // handler registered at setup must be removed here, or the provider would keep the
-            // disposed form alive and call into it. OpenEntity uses DeRegisterBefore because its
+            // disposed form alive and call into it. Entity_Open uses DeRegisterBefore because its
             // handler was registered as a before-event.
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.NewProject, OnNewProject);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.OpenProject, OnOpenProject);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ChangedProjectEntity, OnChangedProjectEntity);
-            Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.OpenEntity, OnEntityBeforeOpen);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.OpenEntity, OnEntityOpen);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.BackupEntity, OnEntityBackup);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.DepositEntity, OnEntityDeposit);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ModifiedProjectSettings, OnModifiedProjectSettings);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.CloseEntity, OnEntityClose);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.SaveEntity, OnEntitySave);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.WindowsRefreshed, OnEntityNavigatorsUpdate);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.PropertiesChanged, OnPropertyChange);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.SaveEntityAs, OnDocumentSaveAs);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ProjectSettingsChanged, OnEntitySettingsChange);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_New, OnNewProject);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_Open, OnOpenProject);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ProjectEntity_Changed, OnChangedProjectEntity);
+            Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.Entity_Open, OnEntityBeforeOpen);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Entity_Open, OnEntityOpen);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Entity_Backup, OnEntityBackup);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Entity_Deposit, OnEntityDeposit);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_SettingsModified, OnModifiedProjectSettings);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Entity_Close, OnEntityClose);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Entity_Save, OnEntitySave);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Entity_Navigators_Update, OnEntityNavigatorsUpdate);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.PropGrid_Update, OnPropertyChange);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Document_AfterSaveAs, OnDocumentSaveAs);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Entity_Settings_Change, OnEntitySettingsChange);
 			if (disposing && xcomponents != null) {
 				xcomponents.Dispose();
             }

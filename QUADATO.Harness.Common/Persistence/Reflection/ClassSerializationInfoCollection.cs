@@ -162,7 +162,7 @@ namespace QUADATO.Harness.Common.Persistence.Reflection
             {
                 return;
             }
-            var loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).Select(a => a.GetName().Name), StringComparer.OrdinalIgnoreCase);
+            var loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).Select(a => a.GetName().Name), System.StringComparer.OrdinalIgnoreCase);
             foreach (string file in System.IO.Directory.GetFiles(dir, "*.dll"))
             {
                 string name = System.IO.Path.GetFileNameWithoutExtension(file);

@@ -50,17 +50,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
     /// Something drawn in a graphics view: a node of the renderable tree with an id, a transform,
     /// a look and children. Occurrences of the model own their renderables.
     /// </summary>
-    public interface IRenderable : IDisposable, QUADATO.Harness.Core.Interfaces.IBatchEditable
+    public interface IRenderable : IDisposable, QUADATO.Harness.Core.Interfaces.IBatchEditable, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<IRenderable>, QUADATO.Harness.Core.Interfaces.ISelectableHl<IRenderable>
     {
-        string ID { get; }
-
-        string Name { get; set; }
-
-        IRenderable Parent { get; }
-
-        IEnumerable<IRenderable> Children { get; }
-
-        int ChildCount { get; }
+        new string Name { get; set; }
 
         void Add(IRenderable child);
 
@@ -75,11 +67,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <summary>Whether the renderable hangs in a scene (has a parent chain up to a root).</summary>
         bool Attached { get; }
 
-        bool Visible { get; set; }
+        new bool Selectable { get; set; }
 
-        bool Selectable { get; set; }
-
-        bool Highlightable { get; set; }
+        new bool Highlightable { get; set; }
 
         bool Highlighted { get; set; }
 
@@ -108,6 +98,38 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         Box BoundingBox { get; }
 
+        /// <summary>Bounds in the renderable's own space.</summary>
+        Box BoundingBoxLocal { get; }
+
+        /// <summary>The sphere round the renderable's bounds, placed by its net transform.</summary>
+        Sphere BoundingSphere { get; }
+
+        Box ComputeBoundingBox();
+
+        /// <summary>Whether <paramref name="child"/> is one of the renderable's direct children.</summary>
+        bool Contains(IRenderable child);
+
+        /// <summary>Unlinks all children without disposing them.</summary>
+        void ClearChildrenOnly();
+
+        /// <summary>Puts the renderable where it can be found by id.</summary>
+        void Register();
+
+        /// <summary>What of the renderable the last pick hit (null: the whole).</summary>
+        RenderableSubEntity SubEntity { get; set; }
+
+        /// <summary>Marks the renderable to be redrawn at the next update.</summary>
+        bool Dirty { get; set; }
+
+        /// <summary>Raised after the renderable has been brought up to date.</summary>
+        event EventHandler Updated;
+
+        /// <summary>Key of the renderable's segment in the graphics kernel (0 while it has none).</summary>
+        long GS_ID { get; }
+
+        /// <summary>Which kinds of its content the renderable shows now.</summary>
+        GRAPH_TYPE CurrentContent { get; set; }
+
         bool BeginEdit();
 
         void EndEdit();
@@ -118,8 +140,37 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         RenderableUpdateType _needUpdate { get; set; }
     }
 
-    /// <summary>A renderable placed by a transform of its own.</summary>
-    public interface ITransformRenderable : IRenderable
+    /// <summary>
+    /// Something that offers key points (snap points) to operators: which points, the index
+    /// offsets they carry, the transform that takes them into the view, and the marker to show
+    /// for each.
+    /// </summary>
+    public interface IWithKeypoints
     {
+        /// <summary>The owner computes the key points itself (the renderable does not update them).</summary>
+        bool OwnCalculateKeyPoints { get; set; }
+
+        /// <summary>Key points are computed only when asked (after a delay), as they cost some work.</summary>
+        bool DelayedKeyPoints { get; set; }
+
+        List<Point3> PrepareKeyPoints(Operators.FMouseEventArgs e);
+
+        List<int> PrepareKeyPointsOffsets(Operators.FMouseEventArgs e);
+
+        /// <summary>Where key point <paramref name="index"/> is now (in the owner's space).</summary>
+        Point3 GetKeyPointPosition(int index);
+
+        List<Point3> GetKeyPointsPositions(Operators.FMouseEventArgs e);
+
+        Matrix4 GetKeyPointsTransform();
+
+        Operators.IKeyPoint GetNewKeyPointInstance(Point3 position, IRenderable parent, int index);
+    }
+
+    /// <summary>A renderable placed by a transform of its own.</summary>
+    public interface ITransformRenderable : IRenderable, IWithKeypoints
+    {
+        /// <summary>The renderable's own placement (relative to its parent).</summary>
+        Transform Position { get; }
     }
 }

@@ -26,6 +26,36 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
                 _registry.Remove(renderable.ID);
         }
 
+        /// <summary>The registry of renderables by id.</summary>
+        public static RenderableCacheAccess RenderableCache { get; } = new RenderableCacheAccess();
+
+        /// <summary>The registry seen as a cache: find by id, and follow a renumbering of ids.</summary>
+        public class RenderableCacheAccess
+        {
+            internal RenderableCacheAccess() { }
+
+            public IRenderable Find(string id) => RenderableConfig.Find(id);
+
+            /// <summary>Files the renderables registered under old ids under their new ones (old id - new id).</summary>
+            public void RenumberHash(Dictionary<string, string> oldNewIds)
+            {
+                if (oldNewIds == null)
+                    return;
+                lock (_registry)
+                {
+                    var moved = new List<KeyValuePair<string, WeakReference>>();
+                    foreach (var kv in oldNewIds)
+                        if (_registry.TryGetValue(kv.Key, out var w))
+                        {
+                            _registry.Remove(kv.Key);
+                            moved.Add(new KeyValuePair<string, WeakReference>(kv.Value, w));
+                        }
+                    foreach (var kv in moved)
+                        _registry[kv.Key] = kv.Value;
+                }
+            }
+        }
+
         /// <summary>The registered renderable of that id, or null.</summary>
         public static IRenderable Find(string id)
         {

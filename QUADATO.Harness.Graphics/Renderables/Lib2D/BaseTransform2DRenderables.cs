@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Graphics.Geometrics;
@@ -12,7 +13,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// A renderable of a 2D drawing (nailboard, cable drawing) that sits in a drawing layer and is
     /// placed by a 2D transform: translation in the plane, rotation about Z, uniform scale.
     /// </summary>
-    public abstract class BaseTransform2DLayerRenderable : BaseRenderable_New
+    public abstract class BaseTransform2DLayerRenderable : NonInclude.BaseTransformRenderable_NI
     {
         protected BaseTransform2DLayerRenderable(IRenderableParams prms) : base(prms) { }
 
@@ -105,6 +106,66 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                 Scale = new Vector3(s, s, Scale.Z);
             }
         }
+
+        /// <summary>A point of the drawing plane as a value holder list (x, y) in the units last chosen for it.</summary>
+        protected internal static ValueHolderList PointToVH(Point3 p, Unit2List units)
+        {
+            var vhl = new ValueHolderList(2);
+            vhl[0].NumVal = p.X; vhl[0].UNIT = (int)units[0];
+            vhl[1].NumVal = p.Y; vhl[1].UNIT = (int)units[1];
+            return vhl;
+        }
+
+        /// <summary>
+        /// The point a value holder list (x, y) gives, keeping z of <paramref name="old"/> and the
+        /// units given; <paramref name="old"/> itself when the list is incomplete.
+        /// </summary>
+        protected internal static Point3 PointFromVH(ValueHolderList value, Unit2List units, Point3 old)
+        {
+            if (value == null || value.Count < 2)
+                return old;
+            units[0] = (UNIT)value[0].UNIT;
+            units[1] = (UNIT)value[1].UNIT;
+            return new Point3((float)value[0].NumVal, (float)value[1].NumVal, old.IsValid() ? old.Z : 0f);
+        }
+
+        #region undo records
+
+        /// <summary>
+        /// Records the transform before a change (Translate, Rotate, Scale as vectors, Origin as
+        /// the point it turns and scales about); <see cref="FillTransformUndoList"/> adds the values
+        /// after it.
+        /// </summary>
+        public void AddToTransformUndoList(Dictionary<string, ChangedItem> items)
+        {
+            items["Translate"] = new ChangedItem(this, nameof(Translation), Translation, null);
+            items["Rotate"] = new ChangedItem(this, nameof(Rotation), Rotation, null);
+            items["Scale"] = new ChangedItem(this, nameof(Scale), Scale, null);
+            items["Origin"] = new ChangedItem(this, "Origin", Translation.ToPoint3(), null);
+        }
+
+        public void FillTransformUndoList(Dictionary<string, ChangedItem> items)
+        {
+            Fill(items, "Translate", Translation);
+            Fill(items, "Rotate", Rotation);
+            Fill(items, "Scale", Scale);
+            Fill(items, "Origin", Translation.ToPoint3());
+        }
+
+        /// <summary>Records the renderable's shape (its key points) before a change; <see cref="FillModifyUndoList"/> adds it after.</summary>
+        public void AddToModifyUndoList(Dictionary<string, ChangedItem> items) => items["Modify"] = new ChangedItem(this, nameof(KeyPoints), KeyPoints, null);
+
+        public void FillModifyUndoList(Dictionary<string, ChangedItem> items) => Fill(items, "Modify", KeyPoints);
+
+        private void Fill(Dictionary<string, ChangedItem> items, string key, object value)
+        {
+            if (items.TryGetValue(key, out var item))
+                item.NewValue = value;
+            else
+                items[key] = new ChangedItem(this, key, null, value);
+        }
+
+        #endregion
 
         /// <summary>Line width.</summary>
         public ValueHolder Width_VH

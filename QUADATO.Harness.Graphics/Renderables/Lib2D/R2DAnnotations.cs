@@ -6,6 +6,8 @@ using QUADATO.Harness.Graphics.Geometrics.Geometries.Flat;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils.Dimensions;
@@ -66,7 +68,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     }
 
     /// <summary>A straight line of a 2D drawing with width, pattern and colour.</summary>
-    public class R2DLine : BaseRenderable_New
+    public class R2DLine : BaseTransform2DVHSyncRenderable
     {
         private Point3 _start, _end;
 
@@ -82,8 +84,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                 Register();
             Update();
         }
-
-        public float Width { get; set; }
 
         public Point3 StartPoint
         {
@@ -104,6 +104,26 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                 Update();
             }
         }
+
+        private readonly Unit2List _startUnits = new Unit2List();
+        private readonly Unit2List _endUnits = new Unit2List();
+
+        public ValueHolderList StartPoint_VH
+        {
+            get => PointToVH(_start, _startUnits);
+            set => StartPoint = PointFromVH(value, _startUnits, _start);
+        }
+
+        public ValueHolderList EndPoint_VH
+        {
+            get => PointToVH(_end, _endUnits);
+            set => EndPoint = PointFromVH(value, _endUnits, _end);
+        }
+
+        /// <summary>The start in the line's own space (before its transform).</summary>
+        public Point3 StartPointRaw => _start;
+
+        public Point3 EndPointRaw => _end;
 
         public float Length => _start.DistanceTo(_end);
 
@@ -127,7 +147,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// chosen; a measuring text (made from two points) shows their distance unless a custom text
     /// is set.
     /// </summary>
-    public class R2DText : BaseRenderable_New
+    public class R2DText : BaseTransform2DVHSyncRenderable
     {
         /// <summary>Unit appended to measured values when <see cref="ShowUnits"/> is on (drawings are in millimetres).</summary>
         public static string UnitText { get; set; } = "mm";
@@ -197,6 +217,71 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             get => _point2;
             set { _point2 = value; if (_measures) OriginalText = ComputeOriginalText(); Update(); }
         }
+
+        private readonly Unit2List _textPositionUnits = new Unit2List();
+        private readonly Unit2List _point1Units = new Unit2List();
+        private readonly Unit2List _point2Units = new Unit2List();
+        private int _textRotationUnit;
+
+        /// <summary>The text's place as a value holder list (x, y) for property pages.</summary>
+        public ValueHolderList TextPosition_VH
+        {
+            get => PointToVH(TextPosition, _textPositionUnits);
+            set
+            {
+                TextPosition = PointFromVH(value, _textPositionUnits, TextPosition);
+                Update();
+            }
+        }
+
+        /// <summary>The text's rotation (radians) as a value holder.</summary>
+        public ValueHolder TextRotation_VH
+        {
+            get => new ValueHolder(TextRotation, _textRotationUnit);
+            set
+            {
+                if (value == null)
+                    return;
+                _textRotationUnit = value.UNIT;
+                TextRotation = (float)value.NumVal;
+                Update();
+            }
+        }
+
+        public ValueHolderList Point1_VH
+        {
+            get => PointToVH(_point1, _point1Units);
+            set => Point1 = PointFromVH(value, _point1Units, _point1);
+        }
+
+        public ValueHolderList Point2_VH
+        {
+            get => PointToVH(_point2, _point2Units);
+            set => Point2 = PointFromVH(value, _point2Units, _point2);
+        }
+
+        public FlexFont FontUI
+        {
+            get => TextFont;
+            set
+            {
+                TextFont = value;
+                if (Style != null)
+                    Style.Font = value;
+                Update();
+            }
+        }
+
+        public FlexLocation LocationUI
+        {
+            get => Location;
+            set { Location = value; Update(); }
+        }
+
+        /// <summary>How the lines of the text are aligned to each other.</summary>
+        public FlexAlignment AlignmentUI { get; set; } = FlexAlignment.Default;
+
+        public FlexSpacing LineSpacingUI { get; set; } = FlexSpacing.Default;
 
         /// <summary>The measured distance as text (two decimals at most).</summary>
         public virtual string ComputeOriginalText() => FormatValue(_point1.DistanceTo(_point2));

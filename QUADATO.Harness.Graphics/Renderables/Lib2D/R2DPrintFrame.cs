@@ -23,7 +23,17 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         public R2DPrintFrame(string name) : base((IRenderableParams)null)
         {
             Name = name;
+            Add(new R2DInnerGrid(this));
         }
+
+        /// <summary>Number of page (row, column) counted row by row from the top left, from 1.</summary>
+        public static int GetPageNumber(int row, int column, int columns) => row * columns + column + 1;
+
+        /// <summary>The page number text: "page/pages".</summary>
+        public static string CreatePageNumberText(int pageNumber, int rows, int columns) => pageNumber + "/" + rows * columns;
+
+        /// <summary>The scale text: "1:scale".</summary>
+        public static string CreateScaleText(float scale) => "1:" + scale.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         public float Scale => _scale;
 
@@ -105,5 +115,68 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             yield return Point3.Zero;
             yield return new Point3(PageWidth * Columns, PageHeight * Rows, 0f);
         }
+    }
+
+    /// <summary>
+    /// The page grid inside a print frame: places the texts (page numbers, scale) of each page
+    /// cell at one of its corners or edges.
+    /// </summary>
+    public class R2DInnerGrid : BaseTransform2DVHSyncRenderable
+    {
+        private readonly R2DPrintFrame _frame;
+
+        public R2DInnerGrid(R2DPrintFrame frame) : base((IRenderableParams)null)
+        {
+            _frame = frame;
+        }
+
+        /// <summary>
+        /// Where a text goes in page cell (row, column), relative to the frame: the lower left
+        /// corner of the text's box placed at <paramref name="location"/> in the cell (rows count
+        /// from the top).
+        /// </summary>
+        public Point3 CalculateTextPosition(string text, MathLib.Styling.FlexLocation location, MathLib.Styling.FlexFont font, int row, int column)
+        {
+            float w = _frame.PageWidth, h = _frame.PageHeight;
+            float x0 = column * w, y0 = (_frame.Rows - row - 1) * h;
+            float textW = (text ?? string.Empty).Length * font.Size * 0.6f, textH = font.Size;
+            float x;
+            switch (location.HLocation)
+            {
+                case MathLib.Styling.TxtHLocation.Right: x = x0 + w - textW; break;
+                case MathLib.Styling.TxtHLocation.Center: x = x0 + (w - textW) / 2; break;
+                default: x = x0; break;
+            }
+            float y;
+            switch (location.VLocation)
+            {
+                case MathLib.Styling.TxtVLocation.Top: y = y0 + h - textH; break;
+                case MathLib.Styling.TxtVLocation.Center: y = y0 + (h - textH) / 2; break;
+                default: y = y0; break;
+            }
+            return new Point3(x, y, 0f);
+        }
+    }
+
+    /// <summary>A renderable that shows grips to be dragged when it is selected.</summary>
+    public interface IGrippable
+    {
+    }
+
+    /// <summary>
+    /// A text of a print frame (page number, scale). It remembers where the user last dragged it
+    /// (<see cref="LastPos"/>) until its occurrence has taken the new place over.
+    /// </summary>
+    public class R2DPrintFrameText : R2DText, IGrippable
+    {
+        public R2DPrintFrameText(Point3 position, float rotation, string text, TextBrackets brackets, MathLib.Styling.FlexFont font, MathLib.Styling.FlexLocation location, MathLib.Styling.FlexColor color, bool register)
+            : base(position, rotation, text, brackets, font, location, color, register) { }
+
+        /// <summary>Where the text was last dragged to (invalid when not since taken over).</summary>
+        public MathLib.Point2 LastPos { get; private set; } = MathLib.Point2.Invalid;
+
+        public void UpdateLastPosition(MathLib.Point2 position) => LastPos = position;
+
+        public void ResetLastPosition() => LastPos = MathLib.Point2.Invalid;
     }
 }

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Flat;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 
@@ -33,6 +36,44 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                 Update();
             }
         }
+
+        /// <summary>The points as value holder lists (x, y), for property pages; set as a whole.</summary>
+        public ValueHolderListList Points_VH
+        {
+            get => new ValueHolderListList(_points.Select(p => PointToVH(p, new Unit2List())));
+            set
+            {
+                if (value == null)
+                    return;
+                Points = value.Select((v, i) => PointFromVH(v, new Unit2List(), i < _points.Length ? _points[i] : Point3.Zero)).ToArray();
+            }
+        }
+
+        /// <summary>How a closed shape is filled.</summary>
+        public FlexFill Fill
+        {
+            get => _fill;
+            set
+            {
+                _fill = value;
+                Update();
+            }
+        }
+
+        private FlexFill _fill = FlexFill.Default;
+
+        /// <summary>Whether the fill is drawn (the fill's own switch).</summary>
+        public bool FillEnable
+        {
+            get => _fill.Enable;
+            set => Fill = new FlexFill(value, _fill.Pattern, _fill.BackgroundColor, _fill.FillColor);
+        }
+
+        /// <summary>The shape keeps its size on the drawing when the view zooms (is not drawn zoom-independent).</summary>
+        public bool DoNotIgnoreZoomable { get; set; }
+
+        /// <summary>The line width is in drawing units and grows with the zoom (not a fixed pixel width).</summary>
+        public bool ZoomableLineWidth { get; set; }
 
         /// <summary>Sets the points without rebuilding (shapes that compute their points).</summary>
         protected void SetPoints(Point3[] points) => _points = points;
@@ -93,6 +134,21 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         public R2DRectangle(Point3 p0, Point3 p1, Point3 p2, Point3 p3, float width, LPattern pattern, FlexColor color, bool register)
             : base(new[] { p0, p1, p2, p3 }, width, pattern, color, register) { }
 
+        private void SetCorner(int i, Point3 p)
+        {
+            var pts = Points;
+            pts[i] = p;
+            Points = pts;
+        }
+
+        public Point3 ApexPoint1 { get => Points[0]; set => SetCorner(0, value); }
+
+        public Point3 ApexPoint2 { get => Points[1]; set => SetCorner(1, value); }
+
+        public Point3 ApexPoint3 { get => Points[2]; set => SetCorner(2, value); }
+
+        public Point3 ApexPoint4 { get => Points[3]; set => SetCorner(3, value); }
+
         /// <summary>Units the corners were last given in (property pages).</summary>
         public Unit2List Point1_U { get; } = new Unit2List();
 
@@ -106,14 +162,18 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     }
 
     /// <summary>A circle of a 2D drawing (drawn by chords).</summary>
-    public class R2DCircle : R2DPointShape
+    public class R2DCircle : R2DPointShape, ICircularRenderable
     {
         private const int Segments = 64;
+        private readonly Unit2List _centerUnits = new Unit2List();
+        private int _radiusUnit;
         private Point3 _center;
         private float _radius;
 
-        public R2DCircle(Point3 center, float radius, float width, LPattern pattern, FlexColor color)
-            : base(new Point3[0], width, pattern, color, false)
+        public R2DCircle(Point3 center, float radius, float width, LPattern pattern, FlexColor color) : this(center, radius, width, pattern, color, false) { }
+
+        public R2DCircle(Point3 center, float radius, float width, LPattern pattern, FlexColor color, bool register)
+            : base(new Point3[0], width, pattern, color, register)
         {
             _center = center;
             _radius = radius;
@@ -126,10 +186,30 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             set { _center = value; Update(); }
         }
 
+        public Point3 CenterRaw => _center;
+
         public float Radius
         {
             get => _radius;
             set { _radius = value; Update(); }
+        }
+
+        public ValueHolderList Center_VH
+        {
+            get => PointToVH(_center, _centerUnits);
+            set => Center = PointFromVH(value, _centerUnits, _center);
+        }
+
+        public ValueHolder Radius_VH
+        {
+            get => new ValueHolder(_radius, _radiusUnit);
+            set
+            {
+                if (value == null)
+                    return;
+                _radiusUnit = value.UNIT;
+                Radius = (float)value.NumVal;
+            }
         }
 
         protected override bool Closed => true;
@@ -144,6 +224,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             }
             SetPoints(pts);
             base.Update();
+        }
+    }
+
+    /// <summary>The background (paper) of a 2D view: a rectangle filled in its colour behind the drawing.</summary>
+    public class R2DBackground : BaseTransform2DVHSyncRenderable
+    {
+        public R2DBackground() : base((IRenderableParams)null)
+        {
+            Selectable = false;
         }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Flat;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
@@ -18,12 +19,33 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public TableSettings(FlexFont font, FlexColor textColor)
         {
-            Font = font;
-            TextColor = textColor;
+            InnerText = new TextStyle(FlexLocation.Default, font, textColor);
+            CaptionText = new TextStyle(FlexLocation.Default, font, textColor);
+            HeaderText = new TextStyle(FlexLocation.Default, font, textColor);
+            NoteText = new TextStyle(FlexLocation.Default, font, textColor);
         }
 
-        public FlexFont Font { get; set; }
-        public FlexColor TextColor { get; set; }
+        /// <summary>Font of the cells (that of <see cref="InnerText"/>).</summary>
+        public FlexFont Font
+        {
+            get => InnerText.TextFont;
+            set => InnerText.TextFont = value;
+        }
+
+        /// <summary>Colour of the cells' text (that of <see cref="InnerText"/>).</summary>
+        public FlexColor TextColor
+        {
+            get => InnerText.Color;
+            set => InnerText.Color = value;
+        }
+
+        /// <summary>Text style of the cells.</summary>
+        public TextStyle InnerText { get; set; }
+        public TextStyle CaptionText { get; set; }
+        public TextStyle HeaderText { get; set; }
+        public TextStyle NoteText { get; set; }
+        public LineStyle BorderLines { get; set; } = new LineStyle();
+        public LineStyle InnerLines { get; set; } = new LineStyle();
         public bool UseCaption { get; set; }
         public bool UseNote { get; set; }
         public bool UseHeader { get; set; } = true;
@@ -36,7 +58,17 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         public int SortColumn { get; set; } = -1;
         public SortedOrder SortOrder { get; set; }
 
-        public TableSettings Clone() => (TableSettings)MemberwiseClone();
+        public TableSettings Clone()
+        {
+            var copy = (TableSettings)MemberwiseClone();
+            copy.InnerText = InnerText.Clone();
+            copy.CaptionText = CaptionText.Clone();
+            copy.HeaderText = HeaderText.Clone();
+            copy.NoteText = NoteText.Clone();
+            copy.BorderLines = BorderLines.Clone();
+            copy.InnerLines = InnerLines.Clone();
+            return copy;
+        }
     }
 
     /// <summary>The content and layout of a drawing table (cells as [column, row]).</summary>
@@ -110,7 +142,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// content row (plus header, caption and note rows when used), hanging down from its top
     /// position. The layout is rebuilt as text and line geometries on every change.
     /// </summary>
-    public class R2DTable : BaseRenderable_New
+    public class R2DTable : BaseTransform2DVHSyncRenderable
     {
         private Point3 _top;
 
@@ -148,6 +180,23 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         {
             get => new Point3(_top.X, _top.Y - TableConfigurationUI.RealTbSize.Y, _top.Z);
             set => TableTopPosition = new Point3(value.X, value.Y + TableConfigurationUI.RealTbSize.Y, value.Z);
+        }
+
+        private readonly BaseTransform2DVHSyncRenderable.Unit2List _topUnits = new BaseTransform2DVHSyncRenderable.Unit2List();
+        private readonly BaseTransform2DVHSyncRenderable.Unit2List _bottomUnits = new BaseTransform2DVHSyncRenderable.Unit2List();
+
+        /// <summary>The top position as a value holder list (x, y) for property pages.</summary>
+        public ValueHolderList TableTopPosition_VH
+        {
+            get => PointToVH(TableTopPosition, _topUnits);
+            set => TableTopPosition = PointFromVH(value, _topUnits, TableTopPosition);
+        }
+
+        /// <summary>The lower left corner as a value holder list (x, y); setting it moves the table.</summary>
+        public ValueHolderList TableBottomPosition_VH
+        {
+            get => PointToVH(TableBottomPosition, _bottomUnits);
+            set => TableBottomPosition = PointFromVH(value, _bottomUnits, TableBottomPosition);
         }
 
         public void RefreshContent() => Update();

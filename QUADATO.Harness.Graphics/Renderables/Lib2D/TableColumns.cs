@@ -12,6 +12,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         Descending
     }
 
+    /// <summary>A drawing whose custom (user-defined) properties can be shown as table columns.</summary>
+    public interface ICustomPropertiesSource
+    {
+        IEnumerable<string> CustomPropertyNames { get; }
+    }
+
     /// <summary>One column of a drawing table: its property name, header text and visibility.</summary>
     public class TableColumnSetting
     {
@@ -46,7 +52,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// (<see cref="ColsCount"/>, <see cref="GetHeader"/>); sort columns are indices of visible
     /// columns (-1: none).
     /// </summary>
-    public class TableColumns : List<TableColumnSetting>
+    public class TableColumns : List<TableColumnSetting>, QUADATO.Harness.Core.Interfaces.ITableColumns
     {
         public TableColumns() { }
 
@@ -56,7 +62,30 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public IEnumerable<string> GetVisibleColumns() => this.Where(c => c.Visible).Select(c => c.Name);
 
-        public string[] GetHeader() => this.Where(c => c.Visible).Select(c => c.Caption).ToArray();
+        public string[] GetHeader() => GetHeader(true);
+
+        /// <summary>Header texts of the visible columns, or of all columns when <paramref name="onlyVisible"/> is false.</summary>
+        public string[] GetHeader(bool onlyVisible) => this.Where(c => c.Visible || !onlyVisible).Select(c => c.Caption).ToArray();
+
+        /// <summary>
+        /// Adds a column (hidden) for each custom property of the drawing that the columns lack.
+        /// A drawing tells its custom properties through <see cref="ICustomPropertiesSource"/>.
+        /// </summary>
+        public void UpdateCustomPropsList(object drawing)
+        {
+            if (!(drawing is ICustomPropertiesSource source))
+                return;
+            foreach (var name in source.CustomPropertyNames)
+                if (!ContainsKey(name))
+                    Add(new TableColumnSetting(name, false));
+        }
+
+        /// <summary>Sets the visibility of the column of that name (if there is one).</summary>
+        protected void SetColumnVisible(string name, bool visible)
+        {
+            foreach (var c in this.Where(c => c.Name == name))
+                c.Visible = visible;
+        }
 
         public bool ContainsKey(string name) => this.Any(c => c.Name == name);
 

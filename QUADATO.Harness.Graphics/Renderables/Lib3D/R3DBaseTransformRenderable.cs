@@ -1,4 +1,5 @@
 using System;
+using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Graphics.Geometrics;
@@ -16,6 +17,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         private readonly int[] _rotationUnits = new int[3];
 
         protected R3DBaseTransformRenderable(IRenderableParams prms) : base(prms) { }
+
+        /// <summary>A 3D marker for a key point of <paramref name="parent"/>.</summary>
+        public override Operators.IKeyPoint GetNewKeyPointInstance(Point3 position, Common.IRenderable parent, int index)
+            => new R3DKeyPoint(position, null) { Link = parent, LinkIndex = index };
 
         /// <summary>
         /// Euler angles (about X, then Y; none about Z) that turn the Z axis onto

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
 using QUADATO.Harness.Graphics.GraphicsControls;
@@ -55,13 +56,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         public float Width { get; set; }
 
-        public Point3 Start
+        public Point3 StartPoint
         {
             get => _line.Start;
             set => _line.Start = value;
         }
 
-        public Point3 End
+        public Point3 EndPoint
         {
             get => _line.End;
             set => _line.End = value;
@@ -71,8 +72,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         protected override IEnumerable<Point3> GetKeyPointsForBounds()
         {
-            yield return Start;
-            yield return End;
+            yield return StartPoint;
+            yield return EndPoint;
         }
     }
 

@@ -12,74 +12,22 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// the line from the fan centre, with a note placed along that line (<see cref="NoteRatio"/>:
     /// 0 at the pin, 1 at the fan centre) and an inner note.
     /// </summary>
-    public class R2DFanInPin : BaseTransform2DVHSyncRenderable
+    public class R2DFanInPin : R2DFanNotePoint
     {
-        private Point3 _center;
-
         public R2DFanInPin(Point3 center, Point3 fanCenter, bool showNote, bool showInner, string noteText, string innerText,
-            FlexFont noteFont, bool alignText, float size, bool register) : base((IRenderableParams)null)
+            FlexFont noteFont, bool alignText, float size, bool register)
+            : base(center, fanCenter, showNote, showInner, noteText, innerText, noteFont, alignText, size)
         {
-            _center = center;
-            FanCenter = fanCenter;
-            ShowNote = showNote;
-            ShowInner = showInner;
-            NoteText = noteText;
-            InnerText = innerText;
-            NoteFont = noteFont;
-            AlignText = alignText;
-            Size = size;
+            InnerNoteRatio = 0.5f;
             if (register)
                 Register();
             Update();
         }
 
-        public Point3 Center
+        public bool ShowInner
         {
-            get => _center;
-            set { _center = value; Update(); }
-        }
-
-        public Point3 FanCenter { get; set; }
-
-        public bool ShowNote { get; set; }
-
-        public bool ShowInner { get; set; }
-
-        public string NoteText { get; set; }
-
-        public string InnerText { get; set; }
-
-        public FlexFont NoteFont { get; set; }
-
-        public bool AlignText { get; set; }
-
-        public float Size { get; set; }
-
-        public float NoteRatio { get; set; }
-
-        public float InnerNoteRatio { get; set; } = 0.5f;
-
-        public VAlignEnum VAlign { get; set; }
-
-        public float VAlignOffset { get; set; }
-
-        public void PropageteFanProps(Point3 fanCenter, bool showNote, bool showInner, FlexFont noteFont, bool alignText, VAlignEnum vAlign, float vAlignOffset)
-        {
-            FanCenter = fanCenter;
-            ShowNote = showNote;
-            ShowInner = showInner;
-            NoteFont = noteFont;
-            AlignText = alignText;
-            VAlign = vAlign;
-            VAlignOffset = vAlignOffset;
-            Update();
-        }
-
-        public void PropagatePinPositions(Point3 center, float noteRatio, float innerNoteRatio)
-        {
-            NoteRatio = noteRatio;
-            InnerNoteRatio = innerNoteRatio;
-            Center = center;
+            get => _showInner;
+            set => _showInner = value;
         }
 
         /// <summary>Height of the note's text in drawing units (metres).</summary>
@@ -134,20 +82,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
                 NoteRatio = minRatio;
         }
 
-        public override void Update()
-        {
-            if (IsEditing)
-                return;
-            Node.ClearGeometries();
-            Node.Add(new SphereGeometry(_center, Size / 2f));
-        }
-
-        protected override IEnumerable<Point3> GetKeyPointsForBounds()
-        {
-            var r = new Vector3(Size / 2f, Size / 2f, 0f);
-            yield return _center - r;
-            yield return _center + r;
-        }
     }
 
     /// <summary>A wire of a fan-in between the fan point and the fan-in pin, of a length and width.</summary>

@@ -125,6 +125,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public EPattern PatternX { get; set; }
 
         public float Radius { get; set; } = 1f;
+
+        /// <summary>Direction (radians) the grid is turned to (that of the path it helps along).</summary>
+        public float DirectionAngle { get; set; }
     }
 
     /// <summary>A helper grid of rays from its centre, one every <see cref="Angle"/> step.</summary>
@@ -165,6 +168,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public EPattern PatternX { get; set; }
 
         public ValueHolderList Size_VH { get; set; } = new ValueHolderList(2);
+
+        /// <summary>The cell size (x, y): the numbers of <see cref="Size_VH"/>.</summary>
+        public Point2 Size => Size_VH == null || Size_VH.Count < 2 ? Point2.Invalid : new Point2(Size_VH[0].NumVal, Size_VH[1].NumVal);
     }
 
     /// <summary>
@@ -200,6 +206,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             _corners[index] = p;
             Update();
         }
+
+        public Point3 ApexPoint1 { get => _corners[0]; set => SetCorner(0, value); }
+
+        public Point3 ApexPoint2 { get => _corners[1]; set => SetCorner(1, value); }
+
+        public Point3 ApexPoint3 { get => _corners[2]; set => SetCorner(2, value); }
+
+        public Point3 ApexPoint4 { get => _corners[3]; set => SetCorner(3, value); }
 
         private ValueHolderList GetVH(int i)
         {

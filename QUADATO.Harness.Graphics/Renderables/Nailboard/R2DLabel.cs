@@ -15,16 +15,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// itself (a box of <see cref="LabelWidth"/> across the path) is drawn instead of the point.
     /// While edited it shows a grip at the text centre.
     /// </summary>
-    public class R2DLabel : BaseTransform2DVHSyncRenderable
+    public class R2DLabel : R2DNailboardPoint
     {
-        private Point3 _center;
         private R2DKeyPoint _grip;
 
         public R2DLabel(Point3 center, float size, bool labelView, float radius, Point3 textCenter, string text, FlexFont font, FlexColor color,
-            float labelWidth, float angle, float pathThickness, bool register) : base((IRenderableParams)null)
+            float labelWidth, float angle, float pathThickness, bool register) : base(center, size)
         {
-            _center = center;
-            Size = size;
             LabelView = labelView;
             Radius = radius;
             TextCenter = textCenter;
@@ -39,12 +36,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             Update();
         }
 
-        public Point3 Center
-        {
-            get => _center;
-            set { _center = value; Update(); }
-        }
-
         public Point3 TextCenter { get; set; }
 
         public string LabelText { get; set; }
@@ -52,8 +43,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public FlexFont LabelFont { get; set; }
 
         public bool LabelView { get; set; }
-
-        public float Size { get; set; }
 
         public float Radius { get; set; }
 
@@ -81,19 +70,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             _grip = null;
         }
 
-        public override void Update()
-        {
-            if (IsEditing)
-                return;
-            Node.ClearGeometries();
-            Node.Add(new SphereGeometry(_center, (LabelView ? Radius : Size) / 2f));
-        }
-
-        protected override IEnumerable<Point3> GetKeyPointsForBounds()
-        {
-            float r = (LabelView ? Radius : Size) / 2f;
-            yield return _center - new Vector3(r, r, 0f);
-            yield return _center + new Vector3(r, r, 0f);
-        }
+        protected override float DrawnSize => LabelView ? Radius : Size;
     }
 }

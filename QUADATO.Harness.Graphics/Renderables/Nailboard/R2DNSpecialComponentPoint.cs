@@ -12,15 +12,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// control point of a size with the component's symbol of its own size, turned to the path.
     /// In splice view the symbol is drawn instead of the plain point.
     /// </summary>
-    public abstract class R2DNSpecialComponentPoint : BaseTransform2DVHSyncRenderable
+    public abstract class R2DNSpecialComponentPoint : R2DNailboardPoint
     {
-        private Point3 _center;
-
         protected R2DNSpecialComponentPoint(Point3 center, float size, float rotation, bool spliceView, float componentSize, FlexColor color, bool register)
-            : base((IRenderableParams)null)
+            : base(center, size)
         {
-            _center = center;
-            Size = size;
             ComponentSize = componentSize;
             SpliceView = spliceView;
             Style = new Style(ID) { Color = color, LineColor = color };
@@ -30,35 +26,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             Update();
         }
 
-        public Point3 Center
-        {
-            get => _center;
-            set { _center = value; Update(); }
-        }
-
-        /// <summary>Size of the control point.</summary>
-        public float Size { get; set; }
-
         /// <summary>Size of the component's symbol.</summary>
         public float ComponentSize { get; set; }
 
         /// <summary>Whether the component's symbol is shown (else the plain point).</summary>
         public bool SpliceView { get; set; }
 
-        public override void Update()
-        {
-            if (IsEditing)
-                return;
-            Node.ClearGeometries();
-            Node.Add(new SphereGeometry(_center, (SpliceView ? ComponentSize : Size) / 2f));
-        }
-
-        protected override IEnumerable<Point3> GetKeyPointsForBounds()
-        {
-            float r = (SpliceView ? ComponentSize : Size) / 2f;
-            yield return _center - new Vector3(r, r, 0f);
-            yield return _center + new Vector3(r, r, 0f);
-        }
+        protected override float DrawnSize => SpliceView ? ComponentSize : Size;
     }
 
     public class R2DNSplice : R2DNSpecialComponentPoint

@@ -75,9 +75,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         }
 
         /// <summary>The visible segments drawn as lines.</summary>
+        /// <summary>While false, wires are not redrawn (their points are being moved one by one).</summary>
+        public static bool CanUpdate { get; set; } = true;
+
         public override void Update()
         {
-            if (IsEditing)
+            if (IsEditing || !CanUpdate)
                 return;
             Node.ClearGeometries();
             foreach (var s in _segments.Where(s => s.VisibleFan))

@@ -28,24 +28,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// point of a size at its centre with a note and an inner note; the fan centre is the point
     /// the fan of wires spreads from. A wire terminal symbol may be drawn at it.
     /// </summary>
-    public class R2DWireNode : BaseTransform2DVHSyncRenderable
+    public class R2DWireNode : R2DFanNotePoint
     {
-        private Point3 _center;
         private R2DWireTerminal _terminal;
 
         public R2DWireNode(Point3 center, Point3 fanCenter, bool showNote, bool showInnerNote, string noteText, string innerText,
             bool alignText, FlexFont noteFont, float size, bool register, VAlignEnum vAlign, float vAlignOffset, float wireObesity)
-            : base((IRenderableParams)null)
+            : base(center, fanCenter, showNote, showInnerNote, noteText, innerText, noteFont, alignText, size)
         {
-            _center = center;
-            FanCenter = fanCenter;
-            ShowNote = showNote;
-            ShowInnerNote = showInnerNote;
-            NoteText = noteText;
-            InnerText = innerText;
-            AlignText = alignText;
-            NoteFont = noteFont;
-            Size = size;
             VAlign = vAlign;
             VAlignOffset = vAlignOffset;
             WireObesity = wireObesity;
@@ -54,62 +44,16 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             Update();
         }
 
-        public Point3 Center
+        public bool ShowInnerNote
         {
-            get => _center;
-            set { _center = value; Update(); }
+            get => _showInner;
+            set => _showInner = value;
         }
-
-        public Point3 FanCenter { get; set; }
-
-        public bool ShowNote { get; set; }
-
-        public bool ShowInnerNote { get; set; }
-
-        public string NoteText { get; set; }
-
-        public string InnerText { get; set; }
-
-        public bool AlignText { get; set; }
-
-        public FlexFont NoteFont { get; set; }
-
-        public float Size { get; set; }
-
-        /// <summary>Where along the line from the fan centre the note stands (0 at the node).</summary>
-        public float NoteRatio { get; set; }
-
-        public float InnerNoteRatio { get; set; }
-
-        public VAlignEnum VAlign { get; set; }
-
-        public float VAlignOffset { get; set; }
 
         public float WireObesity { get; set; }
 
         /// <summary>The node shows the settings of its fan (nothing set on the node itself).</summary>
         public bool Default { get; set; } = true;
-
-        /// <summary>Takes over the note settings of the fan the node belongs to.</summary>
-        public void PropageteFanProps(Point3 fanCenter, bool showNote, bool showInner, FlexFont noteFont, bool alignText, VAlignEnum vAlign, float vAlignOffset)
-        {
-            FanCenter = fanCenter;
-            ShowNote = showNote;
-            ShowInnerNote = showInner;
-            NoteFont = noteFont;
-            AlignText = alignText;
-            VAlign = vAlign;
-            VAlignOffset = vAlignOffset;
-            Update();
-        }
-
-        /// <summary>Takes over the position and note places of the pin the node stands at.</summary>
-        public void PropagatePinPositions(Point3 center, float noteRatio, float innerNoteRatio)
-        {
-            NoteRatio = noteRatio;
-            InnerNoteRatio = innerNoteRatio;
-            Center = center;
-        }
 
         public bool HasWireTerminalSymbol => _terminal != null;
 
@@ -144,20 +88,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             _terminal = null;
         }
 
-        public override void Update()
-        {
-            if (IsEditing)
-                return;
-            Node.ClearGeometries();
-            Node.Add(new SphereGeometry(_center, Size / 2f));
-        }
-
-        protected override IEnumerable<Point3> GetKeyPointsForBounds()
-        {
-            var r = new Vector3(Size / 2f, Size / 2f, 0f);
-            yield return _center - r;
-            yield return _center + r;
-        }
     }
 }
 

@@ -2,10 +2,12 @@ using QUADATO.Harness.Graphics.Renderables.Lib2D;
 
 namespace QUADATO.Harness.Graphics.Renderables.Nailboard
 {
-    /// <summary>
-    /// The columns of a connector table. They are filled from the connector report the table
-    /// shows (the report's properties), so a new set starts empty.
-    /// </summary>
+    // The column sets of the drawing tables. Their columns are filled from the report the table
+    // shows (the report's properties) and from the drawing's custom properties
+    // (TableColumns.UpdateCustomPropsList), so a new set starts empty; the sets differ in type
+    // only, which tells the tables and display settings apart.
+
+    /// <summary>The columns of a connector table.</summary>
     public class ConnectorTableCols : TableColumns
     {
         /// <param name="assignEvent">Whether the table follows later changes of the report's columns.</param>
@@ -17,15 +19,123 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public bool AssignEvent { get; }
     }
 
-    /// <summary>The columns of an assembly table, filled from the assembly report like <see cref="ConnectorTableCols"/>.</summary>
-    public class AssemblyTableCols : TableColumns
+    /// <summary>
+    /// A column set made for a new table (<see cref="Init"/>) or read from a document.
+    /// </summary>
+    public abstract class InitTableCols : TableColumns
     {
-        /// <param name="init">Whether the set is being made for a new table (not read from a document).</param>
-        public AssemblyTableCols(bool init = false)
+        protected InitTableCols(bool init)
         {
             Init = init;
         }
 
+        /// <summary>Whether the set is being made for a new table (not read from a document).</summary>
         public bool Init { get; }
+    }
+
+    /// <summary>A column set that has the columns "PartOf" (the assembly a row belongs to) and "OccName".</summary>
+    public abstract class PartOfTableCols : InitTableCols
+    {
+        protected PartOfTableCols(bool init) : base(init) { }
+
+        public bool PartOfColumnVisible
+        {
+            get => IsColumnVisible("PartOf");
+            set => SetColumnVisible("PartOf", value);
+        }
+
+        public bool NameColumnVisible
+        {
+            get => IsColumnVisible("OccName");
+            set => SetColumnVisible("OccName", value);
+        }
+    }
+
+    /// <summary>The columns of an assembly table.</summary>
+    public class AssemblyTableCols : PartOfTableCols
+    {
+        public AssemblyTableCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The columns of an accessory list table.</summary>
+    public class AccessoryListTableCols : PartOfTableCols
+    {
+        public AccessoryListTableCols(bool init = false) : base(init) { }
+
+        /// <summary>Whether the "Count" column shows.</summary>
+        public bool QuantityColumnVisible
+        {
+            get => IsColumnVisible("Count");
+            set => SetColumnVisible("Count", value);
+        }
+    }
+
+    /// <summary>The columns of a part accessory table.</summary>
+    public class PartAccessoryCols : InitTableCols
+    {
+        public PartAccessoryCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The columns of a special components (splice, resistor, capacitor, fuse ...) table.</summary>
+    public class SpecialComponentsTableCols : InitTableCols
+    {
+        public SpecialComponentsTableCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The texts shown at the legs of a splice spider.</summary>
+    public class SpliceSpiderCols : InitTableCols
+    {
+        public SpliceSpiderCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The columns of a surface protection pattern legend table.</summary>
+    public class PatternLegendTableCols : InitTableCols
+    {
+        public PatternLegendTableCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The columns of a bill of materials table.</summary>
+    public class BOMTableCols : InitTableCols
+    {
+        public BOMTableCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The columns of a control path table.</summary>
+    public class ControlPathTableCols : InitTableCols
+    {
+        public ControlPathTableCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The columns of a surface protection table.</summary>
+    public class SurfProtTableCols : InitTableCols
+    {
+        public SurfProtTableCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The columns of a wire run table.</summary>
+    public class WireRunTableCols : InitTableCols
+    {
+        public WireRunTableCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The columns of a harnesses table.</summary>
+    public class HarnessesTableCols : InitTableCols
+    {
+        public HarnessesTableCols(bool init = false) : base(init) { }
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
+{
+    /// <summary>The columns of a cable drawing's notes table.</summary>
+    public class CuNotesTableCols : Nailboard.InitTableCols
+    {
+        public CuNotesTableCols(bool init = false) : base(init) { }
+    }
+
+    /// <summary>The columns of a cable drawing's cable units table.</summary>
+    public class CableUnitsTableCols : Nailboard.InitTableCols
+    {
+        public CableUnitsTableCols(bool init = false) : base(init) { }
     }
 }

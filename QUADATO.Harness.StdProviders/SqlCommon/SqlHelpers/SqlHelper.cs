@@ -57,11 +57,18 @@ namespace QUADATO.Harness.StdProviders.SqlCommon.SqlHelpers
         /// also closes the database connection it opened. The name is not used by SQL Server
         /// transactions begun with an isolation level, so an empty one is fine.
         /// </summary>
-        public static IDbTransaction BeginTransaction(Connection connection, IsolationLevel isolationLevel, string name)
+        public static IDbTransaction BeginTransaction(this Connection connection, IsolationLevel isolationLevel, string name)
         {
             var sql = Open(connection);
             return new OwningTransaction(string.IsNullOrEmpty(name) ? sql.BeginTransaction(isolationLevel) : sql.BeginTransaction(isolationLevel, name));
         }
+
+        /// <summary>
+        /// The SQL Server transaction behind a transaction begun by BeginTransaction (or the transaction
+        /// itself), with its connection.
+        /// </summary>
+        public static SqlTransaction GetSqlTransaction(IDbTransaction transaction) =>
+            transaction is OwningTransaction owning ? owning.Inner : transaction as SqlTransaction;
 
         public static SqlCommand Command(SqlConnection connection, SqlTransaction transaction, string text, params (string name, object value)[] parameters)
         {
@@ -104,6 +111,8 @@ namespace QUADATO.Harness.StdProviders.SqlCommon.SqlHelpers
             }
 
             public IDbConnection Connection => _connection;
+
+            public SqlTransaction Inner => _inner;
 
             public IsolationLevel IsolationLevel => _inner.IsolationLevel;
 

@@ -43,3 +43,16 @@ public static class EFileNameUtility
         EFileType_PxfContourDefinition,
     }
 }
+
+namespace Quadato.DorvaLix.DataModel
+{
+    /// <summary>The modes a user has a project database open in.</summary>
+    public enum DbPtOpenMode
+    {
+        Standard,
+        ReadOnly,
+        Export,
+        Exclusive,
+        LocalPlanning,
+    }
+}

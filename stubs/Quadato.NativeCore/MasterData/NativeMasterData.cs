@@ -11,9 +11,6 @@ public static unsafe class NativeMasterData
 {
     private static readonly Dictionary<string, MDDatabaseState> s_databases = new Dictionary<string, MDDatabaseState>(StringComparer.OrdinalIgnoreCase);
 
-    /// <summary>Name of the parts database the host has open (the setting the host stand-in may set).</summary>
-    public const string DatabaseSetting = "USER.MasterData@PartsDatabase";
-
     public static void* Allocate(ulong nSize)
     {
         void* p = Marshal.AllocHGlobal((IntPtr)(long)Math.Max(nSize, 8UL)).ToPointer();
@@ -48,20 +45,27 @@ public static unsafe class NativeMasterData
 
     // --- parts databases ---
 
-    /// <summary>Opens the host's parts database: the one the setting names (a database kept by the core for its run).</summary>
-    public static DbAdoDatabase* OpenDatabase()
+    /// <summary>
+    /// The host's part: puts an empty item of that type and name into the parts database of that name (kept by the core
+    /// for its run) and gives its data-model identifier ("database|type|name").
+    /// </summary>
+    public static string AddItem(string strDatabase, int nType, string strName)
     {
-        string strName = Module1.GetStringSetting(DatabaseSetting, 0);
-        MDDatabaseState state;
+        MDDatabaseState db;
         lock (s_databases)
         {
-            if (!s_databases.TryGetValue(strName, out state))
+            if (!s_databases.TryGetValue(strDatabase, out db))
             {
-                state = new MDDatabaseState { Name = strName };
-                s_databases[strName] = state;
+                db = new MDDatabaseState { Name = strDatabase };
+                s_databases[strDatabase] = db;
             }
         }
-        return NativeHandle.New<DbAdoDatabase>(state);
+        string strKey = MDDatabaseState.Key(nType, strName);
+        if (!db.Items.ContainsKey(strKey))
+        {
+            db.Items[strKey] = new MDItemState { Type = nType, Name = strName, Database = db };
+        }
+        return strDatabase + "|" + nType + "|" + strName;
     }
 
     public static void CloseDatabase(DbAdoDatabase* p)
@@ -90,20 +94,6 @@ public static unsafe class NativeMasterData
     {
         MDItemState item;
         return Database(p).Items.TryGetValue(MDDatabaseState.Key(nType, strName), out item) ? NativeHandle.New<BaseHandle>(item) : null;
-    }
-
-    /// <summary>Adds an empty item of that type and name; null when one exists already.</summary>
-    public static BaseHandle* CreateItem(DbAdoDatabase* p, int nType, string strName)
-    {
-        MDDatabaseState db = Database(p);
-        string strKey = MDDatabaseState.Key(nType, strName);
-        if (db.Items.ContainsKey(strKey))
-        {
-            return null;
-        }
-        MDItemState item = new MDItemState { Type = nType, Name = strName, Database = db };
-        db.Items[strKey] = item;
-        return NativeHandle.New<BaseHandle>(item);
     }
 
     /// <summary>New handles to the items of that type, ordered by name.</summary>
@@ -143,6 +133,39 @@ public static unsafe class NativeMasterData
             }
         }
         return db.Items.TryGetValue(MDDatabaseState.Key(nItemType, parts[2]), out item) ? NativeHandle.New<BaseHandle>(item) : null;
+    }
+
+    // --- the host's parts management ---
+
+    private static readonly List<MDItemState> s_selectedItems = new List<MDItemState>();
+
+    /// <summary>The host's part: the user selects the items (data-model identifiers) in the parts management.</summary>
+    public static void SelectItems(params string[] identifiers)
+    {
+        List<MDItemState> items = new List<MDItemState>();
+        foreach (string strIdentifier in identifiers)
+        {
+            BaseHandle* handle = ParseItemIdentifier(strIdentifier, 65535);
+            if (handle != null)
+            {
+                items.Add(Item(handle));
+                DeleteHandle(handle);
+            }
+        }
+        lock (s_selectedItems)
+        {
+            s_selectedItems.Clear();
+            s_selectedItems.AddRange(items);
+        }
+    }
+
+    /// <summary>New handles to the items selected in the parts management.</summary>
+    public static IntPtr[] GetSelectedItems()
+    {
+        lock (s_selectedItems)
+        {
+            return s_selectedItems.ConvertAll(item => new IntPtr(NativeHandle.New<BaseHandle>(item))).ToArray();
+        }
     }
 
     // --- symbol libraries ---

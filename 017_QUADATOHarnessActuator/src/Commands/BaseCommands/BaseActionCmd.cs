@@ -30,15 +30,15 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 
         protected ActionListProvider _actionListProvider;
 
-        protected Common.Actions.Action _actAbort;
-        protected Common.Actions.Action _actProceed;
+        protected QUADATO.Harness.Common.Actions.Action _actAbort;
+        protected QUADATO.Harness.Common.Actions.Action _actProceed;
         protected bool _isShown;
         protected bool _exposeActions = true;
 
         protected bool _render = true;
 
         protected int _stage;
-        protected const TextBoxEvents TxtBoxEvents = TextBoxEvents.SelectTextOnFocus | TextBoxEvents.EnableDecimalSeparatpr | TextBoxEvents.SelectedTextAlignLeft;
+        protected const TextBoxEvents TxtBoxEvents = TextBoxEvents.SelectTextOnFocus | TextBoxEvents.EnableDecimalSeparator | TextBoxEvents.SelectedTextAlignLeft;
 
         /// <summary>
         /// Group under which the abort and proceed buttons are exposed.
@@ -51,7 +51,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 
         internal event EPEventHandler OnStageChanged;
         protected BaseActionCmd(IGraphicsControl view, IRenderable parentNode)
-            : this(view, parentNode, CmdRunEnv.NewHistory)
+            : this(view, parentNode, CmdRunEnv.NotSet)
         {
 
         }
@@ -338,7 +338,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
         {
         }
 
-        protected ActionControlLabel CreateLabel(Common.Actions.Action act, string category, string id)
+        protected ActionControlLabel CreateLabel(QUADATO.Harness.Common.Actions.Action act, string category, string id)
         {
             return new ActionControlLabel(act, category, id);
         }
@@ -435,11 +435,11 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
             return System.Activator.CreateInstance(System.Type.GetType(controlFullName, true, true)) as IPropertyBarControl;
         }
 
-        internal static Common.Actions.Action CreateAbortAction()
+        internal static QUADATO.Harness.Common.Actions.Action CreateAbortAction()
         {
-            return new Common.Actions.Action()
+            return new QUADATO.Harness.Common.Actions.Action()
             {
-                MappedAction = MappableAction.COMMON_ABORT.ToString(),
+                MappedAction = MappableAction.Abort_Glob.ToString(),
                 GlobalShortCut = true,
                 Name = "Abort",
                 Text = "@Abort",
@@ -447,9 +447,9 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
             };
         }
 
-        internal static Common.Actions.Action CreateProceedAction()
+        internal static QUADATO.Harness.Common.Actions.Action CreateProceedAction()
         {
-            return new Common.Actions.Action()
+            return new QUADATO.Harness.Common.Actions.Action()
             {
                 GlobalShortCut = true,
                 Name = "Next",

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		}
 
 		protected BaseActionCmdSimple(IGraphicsControl view, bool interactive)
-						: this(view, CmdRunEnv.Interactive, interactive)
+						: this(view, CmdRunEnv.NotSet, interactive)
 		{
 		}
 
@@ -65,7 +65,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		}
 
 		protected BaseActionCmdSimple(IGraphicsControl view, IRenderable parentNode)
-			: this(view, CmdRunEnv.Interactive)
+			: this(view, CmdRunEnv.NotSet)
 		{
 			_ParentNode = parentNode;
 		}
@@ -208,7 +208,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		{
 			if (_OpWorker != null)
 				((Graphics.Operators.BaseOperator)_OpWorker).Detach();
-			_cmdStatus = CommandStatus.Suspended;
+			_cmdStatus = CommandStatus.SUSPENDED;
 			DoHideActions();
 		}
 
@@ -216,7 +216,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		{
 			if (_OpWorker != null)
 				((Graphics.Operators.BaseOperator)_OpWorker).Attach();
-			_cmdStatus = CommandStatus.Active;
+			_cmdStatus = CommandStatus.WORKING;
 			DoShowActions();
 		}
 

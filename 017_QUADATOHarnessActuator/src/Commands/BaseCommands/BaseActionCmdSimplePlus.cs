@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		public bool CheckPasteFilterRecursively = true;
 
 		protected BaseActionCmdSimplePlus(IGraphicsControl GraphicsControl) :
-																						this(GraphicsControl, CmdRunEnv.Interactive)
+																						this(GraphicsControl, CmdRunEnv.NotSet)
 		{ }
 
 		protected BaseActionCmdSimplePlus(IGraphicsControl GraphicsControl, CmdRunEnv environment) :
@@ -187,7 +187,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		protected override void SetUpActions()
 		{
 			actDelete = new Action();
-			actDelete.MappedAction = MappableAction.Action_DeleteObject.ToString();
+			actDelete.MappedAction = MappableAction.DeleteItem_Glob.ToString();
 			actDelete.Name = "Del";
 			actDelete.Text = "Delete";
 			actDelete.ToolTipText = "Delete selected entities";
@@ -195,7 +195,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 			_ActionListProvider.AddAction(actDelete);
 
 			actUndo = new Action();
-			actUndo.MappedAction = MappableAction.Action_Undo.ToString();
+			actUndo.MappedAction = MappableAction.Undo_Glob.ToString();
 			actUndo.Name = "Undo";
 			actUndo.Text = "Undo";
 			actUndo.ToolTipText = "Undo last operation";
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 			_ActionListProvider.AddAction(actUndo);
 
 			actRedo = new Action();
-			actRedo.MappedAction = MappableAction.Action_Redo.ToString();
+			actRedo.MappedAction = MappableAction.Redo_Glob.ToString();
 			actRedo.Name = "Redo";
 			actRedo.Text = "Redo";
 			actRedo.ToolTipText = "Redo last undone operation";
@@ -226,7 +226,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		protected void SetUpCopyAction()
 		{
 			acCopy = new Action();
-			acCopy.MappedAction = MappableAction.Action_Copy.ToString();
+			acCopy.MappedAction = MappableAction.Copy_Glob.ToString();
 			acCopy.Name = "Copy";
 			acCopy.Text = "Copy";
 			acCopy.ToolTipText = "Copy selected entities";
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		protected void SetUpCutAction()
 		{
 			acCut = new Action();
-			acCut.MappedAction = MappableAction.Action_Cut.ToString();
+			acCut.MappedAction = MappableAction.Cut_Glob.ToString();
 			acCut.Name = "Cut";
 			acCut.Text = "Cut";
 			acCut.ToolTipText = "Cut selected entities";
@@ -248,7 +248,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		protected void SetUpPasteAction()
 		{
 			acPaste = new Action();
-			acPaste.MappedAction = MappableAction.Action_Paste.ToString();
+			acPaste.MappedAction = MappableAction.Paste_Glob.ToString();
 			acPaste.Name = "Paste";
 			acPaste.Text = "Paste";
 			acPaste.ToolTipText = "Paste selected entities";

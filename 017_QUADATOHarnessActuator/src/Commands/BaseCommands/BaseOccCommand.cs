@@ -125,7 +125,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
         public override void Suspend()
         {
             DoHideActions();
-            _cmdStatus = CommandStatus.Suspended;
+            _cmdStatus = CommandStatus.SUSPENDED;
         }
 
         /// <summary>

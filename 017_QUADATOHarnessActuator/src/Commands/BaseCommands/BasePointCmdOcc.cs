@@ -49,18 +49,18 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 
         public override void Suspend()
         {
-            _cmdStatus = Core.Commands.CommandStatus.Suspended;
+            _cmdStatus = Core.Commands.CommandStatus.SUSPENDED;
         }
 
         public override void Awake()
         {
-            _cmdStatus = Core.Commands.CommandStatus.Running;
+            _cmdStatus = Core.Commands.CommandStatus.WORKING;
         }
 
 
         public override void Finish()
         {
-            Finish(Core.Commands.CommandStatus.Finished);
+            Finish(Core.Commands.CommandStatus.FINISHED_SUCCESSFUL);
         }
 
         /// <summary>

@@ -14,6 +14,10 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
             _repeatable = false;
         }
 
+        public override string UndoName { get; set; }
+
+        public override string UndoDescription { get; set; }
+
         public override void Suspend()
         {
         }

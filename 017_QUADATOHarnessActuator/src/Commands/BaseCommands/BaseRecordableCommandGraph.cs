@@ -75,6 +75,12 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
             return _reqProceed ?? (_reqProceed = new ProceedRequest(this, onProceed));
         }
 
+        protected override DataRequest<AbortData> CreateAbortRequest()
+        {
+            // One abort request per command; answering it breaks the command.
+            return _reqAbort ?? (_reqAbort = new AbortRequestImpl(this, Break));
+        }
+
         #region parent
 
         /// <summary>

@@ -10,6 +10,7 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Graphics.GraphicsControls;
+using QUADATO.Harness.ProjectCore;
 
 namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 {

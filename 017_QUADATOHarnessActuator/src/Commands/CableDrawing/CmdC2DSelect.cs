@@ -251,7 +251,7 @@ public class CmdC2DSelect : Cmd2DSelect
 					CmdOccMultiCmdHandler cmdOccMultiCmdHandler = new CmdOccMultiCmdHandler(_cableDrawing, false, false, false);
 					cmdOccMultiCmdHandler.CreateCommandsFromRelActionItem(new List<DynamicCommandItem>
 					{
-						new DynamicCommandItem(this, DynamicCommands.ChangeProperties, list)
+						new DynamicCommandItem(this, DynamicCommands.CmdPropertyStorage, list)
 					});
 					cmdOccMultiCmdHandler.Execute();
 					cmdOccMultiCmdHandler.Dispose();
@@ -295,7 +295,7 @@ public class CmdC2DSelect : Cmd2DSelect
 				};
 				cmdOccMultiCmdHandler.CreateCommandsFromRelActionItem(new List<DynamicCommandItem>
 				{
-					new DynamicCommandItem(this, DynamicCommands.ChangeProperties, list)
+					new DynamicCommandItem(this, DynamicCommands.CmdPropertyStorage, list)
 				});
 				// A cable unit goes straight to the invoker, not into _multiCommandAll. The return
 				// below skips the clip and relation handling.

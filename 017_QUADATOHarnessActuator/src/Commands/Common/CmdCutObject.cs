@@ -177,7 +177,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
             // clipboard is touched.
             if (dataStore.Count == 0)
             {
-                _cmdStatus = CommandStatus.Failed;
+                _cmdStatus = CommandStatus.FINISHED_UNSUCCESSFUL;
                 OnAfterExecute(new CommandBaseEventArgs());
                 return;
             }
@@ -190,7 +190,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
             //only Cut ( not copy )
             if (!_cut)
             {
-                _cmdStatus = CommandStatus.Failed;
+                _cmdStatus = CommandStatus.FINISHED_UNSUCCESSFUL;
                 OnAfterExecute(new CommandBaseEventArgs());
                 return;
             }
@@ -336,15 +336,15 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 
                 //Our store
                 if (_cut)
-                    lst = _graphicsControl.SceneManager.Relations.InvokeRelatedObjects(store.Item, store.Item.ID, RelationAction.ForceCutClpBrd);
+                    lst = _graphicsControl.SceneManager.Relations.InvokeRelatedObjects(store.Item, store.Item.ID, RelationAction.Cut);
                 else
-                    lst = _graphicsControl.SceneManager.Relations.InvokeRelatedObjects(store.Item, store.Item.ID, RelationAction.ForceCopyClpBrd);
+                    lst = _graphicsControl.SceneManager.Relations.InvokeRelatedObjects(store.Item, store.Item.ID, RelationAction.Copy);
                 
                 foreach (var item in lst)
                 {
                     // Only results that match the mode, either cut or copy, are taken as extra
                     // clipboard objects; the rest stay in lst and become commands.
-                    if ((item.Command == DynamicCommands.ForceCopyClpBrd && !_cut) || (item.Command == DynamicCommands.ForceCutClpBrd && _cut))
+                    if ((item.Command == DynamicCommands.CmdCopy && !_cut) || (item.Command == DynamicCommands.CmdCut && _cut))
                     {
                         // The check by renderable ID keeps the same related object from being
                         // added twice.

@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			}
 			else
 			{
-				this._cmdStatus = CommandStatus.Finished;
+				this._cmdStatus = CommandStatus.FINISHED_SUCCESSFUL;
 				this.OnAfterExecute(new CommandBaseEventArgs());
 			}
 		}
@@ -124,7 +124,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 		{
 			this.OnBeforeExecute(new CommandBaseEventArgs());
 
-			this._cmdStatus = CommandStatus.Executing;
+			this._cmdStatus = CommandStatus.WORKING;
 			// If any single item forbids moving, the whole command breaks before anything changes,
 			// so it never moves only part of the items.
 			foreach (GroupItem item in this._items)

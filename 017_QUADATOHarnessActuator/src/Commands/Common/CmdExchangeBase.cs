@@ -151,14 +151,14 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 
           switch (OperationResult)
           {
-            case ExchangeResult.Succeeded:
+            case ExchangeResult.Ok:
               if (!SuppressErrorDialogs)
               {
                 FlexMessageBox.Info("Commands", "io" + _UndoName + "Succeeded", nativeFilename);
               }
               break;
 
-            case ExchangeResult.Warned:
+            case ExchangeResult.Warning:
               if (!SuppressErrorDialogs)
               {
                 FlexMessageBox.Warning("Commands", "io" + _UndoName + "Warning", nativeFilename, Logger.FileName);
@@ -166,11 +166,11 @@ namespace QUADATO.Harness.Actuator.Commands.Common
               // Warned counts as success here, although the final line would return false for it.
               return true;
 
-            case ExchangeResult.Cancelled:
+            case ExchangeResult.Cancel:
               QUADATO.Harness.Common.Log.WriteVerbose("CmdExchangeBase - {0} cancelled {1}", _UndoName, containerFilePath);
               return false;
 
-            default: //ExchangeResult.Failed
+            default: //ExchangeResult.Error
 
               QUADATO.Harness.Common.Log.Error("CmdExchangeBase - {0} failed {1}", _UndoName, nativeFilename);
 
@@ -186,7 +186,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
       {
         // Any exception from DoExchange or the reporting is recorded as Failed and shown with the
         // log path, so the command returns false instead of throwing.
-        OperationResult = ExchangeResult.Failed;
+        OperationResult = ExchangeResult.Error;
 
         QUADATO.Harness.Common.Log.Error("CmdExchangeBase - {0} failed.  {1} ", _UndoName, ex.ToString());
 
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
         QUADATO.Harness.Common.Log.EndTaskGroup();
       }
 
-      return OperationResult == ExchangeResult.Succeeded;
+      return OperationResult == ExchangeResult.Ok;
     }
 
     protected abstract string ComposeFilter(string[] extensions);

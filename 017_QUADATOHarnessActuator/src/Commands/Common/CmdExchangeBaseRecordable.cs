@@ -105,7 +105,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
       var fileWritten = _finishedCmds.OfType<ICommandExchange>().Select(ice => ice.FileName).FirstOrDefault();
       switch (OperationResult)
       {
-        case ExchangeResult.Succeeded:
+        case ExchangeResult.Ok:
           if (ShowExportResult)
           {
             FlexMessageBox.Info("Commands", "ioExportSucceeded", fileWritten);
@@ -113,14 +113,14 @@ namespace QUADATO.Harness.Actuator.Commands.Common
           Finish();
           break;
 
-        case ExchangeResult.Cancelled:
+        case ExchangeResult.Cancel:
           QUADATO.Harness.Common.Log.WriteVerbose("CmdExportGraphics - Export cancelled {0}", fileWritten);
           Break();
           break;
 
         // Any result other than Succeeded or Cancelled, including Warned, ends up here and breaks
         // the command.
-        default: //ExchangeResult.Failed
+        default: //ExchangeResult.Error
 
           QUADATO.Harness.Common.Log.Error("CmdExportGraphics : Export failed {0}", fileWritten);
           if (ShowExportResult)

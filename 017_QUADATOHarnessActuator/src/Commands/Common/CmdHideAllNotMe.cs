@@ -268,7 +268,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 
 			_org.CurrentView.Render();
 
-			_cmdStatus = CommandStatus.Finished;
+			_cmdStatus = CommandStatus.FINISHED_SUCCESSFUL;
 		}
 
 		public override void Dispose()

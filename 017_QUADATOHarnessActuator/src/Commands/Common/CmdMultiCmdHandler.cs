@@ -59,12 +59,12 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 				Command cmd = null;
 				// Delete commands made from relations turn off relation checking, so one delete
 				// does not trigger another through the same relations.
-				if (item.Command == DynamicCommands.Delete)
+				if (item.Command == DynamicCommands.CmdDeleteGraph)
 				{
 					cmd = new CmdDeleteGraph(this._graphicsControl, (IRenderable)item.Item);
                     ((CmdDeleteGraph)cmd).CheckRelations = false;
 				}
-				else if (item.Command == DynamicCommands.ChangeProperty)
+				else if (item.Command == DynamicCommands.CmdPropertyChange)
 				{
 					// All ChangeProperty items go into one shared command. The Contains check
 					// keeps it from being listed more than once.

@@ -87,7 +87,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
         {
             // Only the status changes here; the stored original values in the dictionary are kept
             // while suspended.
-            _cmdStatus = CommandStatus.Suspended;
+            _cmdStatus = CommandStatus.SUSPENDED;
         }
 
         public override void Awake()

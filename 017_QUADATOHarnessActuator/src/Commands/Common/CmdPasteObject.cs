@@ -91,7 +91,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
       }
       else
       {
-        _cmdStatus = CommandStatus.Break;
+        _cmdStatus = CommandStatus.FINISHED_UNSUCCESSFUL;
         OnAfterExecute(new CommandBaseEventArgs());  
       }
     }
@@ -208,11 +208,11 @@ namespace QUADATO.Harness.Actuator.Commands.Common
       // each of its descendants, is invalidated.
       if(b is R3DFileRenderable )
       {
-        b._needUpdate = RenderableUpdateType.URT_Transform|RenderableUpdateType.URT_Draw3D;
+        b._needUpdate = RenderableUpdateType.Transformation|RenderableUpdateType.Drawing;
       }
       else
       {
-        b._needUpdate = RenderableUpdateType.URT_Invalidate|RenderableUpdateType.URT_Transform;
+        b._needUpdate = RenderableUpdateType.Refresh|RenderableUpdateType.Transformation;
         UpdateChildren(b);
       }      
       parent.Add(b);
@@ -242,7 +242,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
     {
       foreach(IRenderable r in parent.Children)
       {
-        r._needUpdate = RenderableUpdateType.URT_Invalidate|RenderableUpdateType.URT_Transform;
+        r._needUpdate = RenderableUpdateType.Refresh|RenderableUpdateType.Transformation;
         UpdateChildren(r);
       }
     }

@@ -210,7 +210,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 				// Loads from a temporary copy so later writes to the clipboard file do not affect
 				// this command's loader.
 				string copiedPath = TempFileManager.GenerateTempFileName();
-				FlexIOBase.CopyFile(clpFilePath, copiedPath, OVER_MODE.Skip);
+				FlexIOBase.CopyFile(clpFilePath, copiedPath, OVER_MODE.NO_OVERWRITE);
 
 				// ForceRenumber gives pasted nodes fresh IDs; RndRenumberDict maps each stored ID
 				// to its new one, and every custom-data key is translated through it.

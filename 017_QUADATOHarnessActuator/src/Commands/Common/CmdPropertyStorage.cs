@@ -43,7 +43,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 
 		protected List<ChangedItem> _changedItems = new List<ChangedItem>();
 		protected bool _forceRender = true;
-		protected CommandStatus _finishStatus = CommandStatus.Finished;
+		protected CommandStatus _finishStatus = CommandStatus.FINISHED_SUCCESSFUL;
 		protected bool _handleRelations = true;
 
 		public CmdPropertyStorage(IGraphicsControl GraphicsControl, bool forceRender)
@@ -268,7 +268,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			this._invoker.ExecuteCommand(cMultiCmd);
 			// Marks this command as only executed; the combined multi-command pushed to the
 			// invoker carries the undoable work.
-			this._finishStatus = CommandStatus.Executed;
+			this._finishStatus = CommandStatus.FINISHED_SUCCESSFUL;
 		}
 
 		#endregion

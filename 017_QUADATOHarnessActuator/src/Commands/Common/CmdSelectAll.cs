@@ -43,7 +43,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 		{
 			base.Execute();
 			Redo();
-			Finish(CommandStatus.Executed);
+			Finish(CommandStatus.FINISHED_SUCCESSFUL);
 		}
 
 		/// <summary>
@@ -104,7 +104,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 		{
 			base.Execute();
 			Redo();
-			Finish(CommandStatus.Executed);
+			Finish(CommandStatus.FINISHED_SUCCESSFUL);
 		}
 
 		public override void Undo()

@@ -46,7 +46,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
                 ConvertProp.ParseLength(txt.Action.Text, out result, out unit);
                 // The parsed value is written back in canonical form, so the box shows normalized
                 // text with its unit.
-                string text = ConvertProp.ValueToString(result, UNIT_CLASS.Length, unit, int.MaxValue, true);
+                string text = ConvertProp.ValueToString(result, UNIT_CLASS.LENGTH, unit, int.MaxValue, true);
                 txt.Action.Text = text;
                 txt.UpdateText(text);
                 ValueHolderLight val = new ValueHolderLight(result, unit);
@@ -265,7 +265,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
         {
             // Uses the same formatting as the length text-box echo, so displayed and re-parsed
             // text agree.
-            return ConvertProp.ValueToString(v.SIValue, UNIT_CLASS.Length, v.Unit, int.MaxValue, true);
+            return ConvertProp.ValueToString(v.SIValue, UNIT_CLASS.LENGTH, v.Unit, int.MaxValue, true);
         }
 
         public void Dispose()

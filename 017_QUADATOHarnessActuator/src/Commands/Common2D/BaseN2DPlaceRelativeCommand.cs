@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 
             if (ConvertProp.ParseLength(ac.Text, out val, out prec))
             {
-                ac.Text = ConvertProp.ValueToString(val, UNIT_CLASS.UC_SURFACELOAD, prec);
+                ac.Text = ConvertProp.ValueToString(val, UNIT_CLASS.PRESSURE, prec);
             }
             return val;
         }

@@ -211,7 +211,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 
         private void CmdN2DPlaceControlPathTable_ControlPointSelected(object sender, OpSelectOccEventArgs<BaseOccurrence> e)
         {
-            Common.Log.WriteVerbose("CmdPtSelected: {0}, SelPtName: {1}, SelPtID: {2}"
+            QUADATO.Harness.Common.Log.WriteVerbose("CmdPtSelected: {0}, SelPtName: {1}, SelPtID: {2}"
                                   , _stage.ToString(), (e.SelectedOcc != null) ? e.SelectedOcc.Name : "NULL"
                                   , (e.SelectedOcc != null) ? e.SelectedOcc.ID : "NULL");
 
@@ -266,7 +266,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 
         private void CmdN2DPlaceControlPathTable_CableDrawingEntitySelected(object sender, OpSelectOccEventArgs<BaseOccurrence> e)
         {
-            Common.Log.WriteVerbose("CmdPtSelected: {0}, SelPtName: {1}, SelPtID: {2}"
+            QUADATO.Harness.Common.Log.WriteVerbose("CmdPtSelected: {0}, SelPtName: {1}, SelPtID: {2}"
                                   , _stage.ToString(), (e.SelectedOcc != null) ? e.SelectedOcc.Name : "NULL"
                                   , (e.SelectedOcc != null) ? e.SelectedOcc.ID : "NULL");
 
@@ -305,7 +305,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
         /// </summary>
         protected override void Cmd2DCommand_ObjectCreated(object sender, OpCreateEventArgs<IRenderable> e)
         {
-            Common.Log.WriteVerbose("CmdObjCreated: " + ToString());
+            QUADATO.Harness.Common.Log.WriteVerbose("CmdObjCreated: " + ToString());
 
             if (_occPt != null)
             {

@@ -245,13 +245,13 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 		public override void Suspend()
 		{
 			DoHideActions();
-			_cmdStatus = CommandStatus.Suspended;
+			_cmdStatus = CommandStatus.SUSPENDED;
 		}
 
 		public override void Awake()
 		{
 			DoShowActions();
-			_cmdStatus = CommandStatus.Active;
+			_cmdStatus = CommandStatus.WORKING;
 		}
 
 		public override void Break()

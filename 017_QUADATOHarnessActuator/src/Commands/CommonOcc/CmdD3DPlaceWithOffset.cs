@@ -16,6 +16,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using Action = QUADATO.Harness.Common.Actions.Action;
+using QUADATO.Harness.Actuator.Operators.Lib3D;
 
 namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 {
@@ -169,7 +170,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 			_actOffsetVal = new Action
 			{
 				Name = "OffsetVal",
-				Text = ConvertProp.ValueToString(0f, UNIT_CLASS.UNIT_CLASS_LENGTH, null, int.MaxValue),
+				Text = ConvertProp.ValueToString(0f, UNIT_CLASS.LENGTH, null, int.MaxValue),
 				LRSable = false
 			};
 			_actOffsetVal.Execute += actOffsetVal_Execute;
@@ -188,7 +189,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 		{
 			List<ActionControlBase> list = base.CreateExposedActionList();
 			list.Add(new ActionControlLabel(_actOffsetLbl, "", "OffsetLbl"));
-			list.Add(ActHelper.CreateTBox(_actOffsetVal, "", "OffsetVal", TextBoxEvents.TextChangeCommit, 64));
+			list.Add(ActHelper.CreateTBox(_actOffsetVal, "", "OffsetVal", TextBoxEvents.TextChanged, 64));
 			return list;
 		}
 

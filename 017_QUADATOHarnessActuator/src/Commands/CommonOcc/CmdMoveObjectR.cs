@@ -7,6 +7,7 @@ using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.Actuator.Commands.BaseCommands;
 
 namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 {

@@ -160,7 +160,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
                 List<IUndoable> toRemove = new List<IUndoable>();
                 for (int i = 0; i < _commands.Count; i++)
                 {
-                    if (_commands[i].Status == CommandStatus.Failed)
+                    if (_commands[i].Status == CommandStatus.FINISHED_UNSUCCESSFUL)
                     {
                         toRemove.Add(_commands[i]);
                     }
@@ -206,7 +206,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
         {
             foreach (IUndoable cmd in _commands.ToList())
             {
-                if (cmd.Status == CommandStatus.Executed)
+                if (cmd.Status == CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     cmd.Break();
                 }
@@ -234,7 +234,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
             {
                 foreach (IUndoable cmd in this.ReverseEnumerator)
                 {
-                    if (cmd.Status == CommandStatus.Finished)
+                    if (cmd.Status == CommandStatus.FINISHED_SUCCESSFUL)
                     {
                         Log.WriteVerbose("Undoing command: {0}", Utils.ToString(cmd));
                         cmd.Undo();
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
             {
                 foreach (IUndoable cmd in this)
                 {
-                    if (cmd.Status == CommandStatus.Finished)
+                    if (cmd.Status == CommandStatus.FINISHED_SUCCESSFUL)
                     {
                         Log.WriteVerbose("Undoing command {0}", Utils.ToString(cmd));
                         cmd.Undo();
@@ -270,7 +270,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
             DisableTreeViewUpdate();
             foreach (IUndoable cmd in this)
             {
-                if (cmd.Status == CommandStatus.Finished)
+                if (cmd.Status == CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     cmd.Redo();
                 }
@@ -346,7 +346,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 
             // raise own event for allowing command to process post execution of command (e.g. adding a command to the invokers CommandQueue)
             OnAfterExecuteSubCommand((CommandBase)cmd);
-            if (cmd.Status == CommandStatus.Failed)
+            if (cmd.Status == CommandStatus.FINISHED_UNSUCCESSFUL)
             {
                 return false;
             }
@@ -377,7 +377,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
         /// </summary>
         private bool CheckAllFinished()
         {
-            return this._commands.All(c => c.Status == CommandStatus.Finished || c.Status == CommandStatus.Failed);
+            return this._commands.All(c => c.Status == CommandStatus.FINISHED_SUCCESSFUL || c.Status == CommandStatus.FINISHED_UNSUCCESSFUL);
         }
 
         /// <summary>

@@ -85,12 +85,12 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 
 			switch (command)
 			{
-				case DynamicCommands.DeleteOcc:
+				case DynamicCommands.CmdDeleteOcc:
 					cmd = new CmdDeleteOcc(org, item);
 					((CmdDeleteOcc)cmd).CheckRelations = dci.Data is bool && (bool)dci.Data;
 					break;
 
-				case DynamicCommands.DeleteOccInView:
+				case DynamicCommands.DeleteMultipleOcc:
 					{
 						// A Data that is not a sequence of occurrences gives an empty list, so the
 						// delete runs on nothing instead of failing.
@@ -100,7 +100,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.ChangeProperties:
+				case DynamicCommands.CmdPropertyStorage:
 					{
 						if (cmdChgProps == null)
 						{
@@ -115,7 +115,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 
 				// Same flow as ChangeProperties but uses the CmdPropertyChange subclass; Data must
 				// be a List<ChangedItem>.
-				case DynamicCommands.ChangePropertiesSelected:
+				case DynamicCommands.CmdPropertyChange:
 					{
 						if (cmdChgProps == null)
 						{
@@ -128,7 +128,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.ModifyPath:
+				case DynamicCommands.CmdModifyPath:
 					cmd = new CmdD3DModifyPath(org, dci.Item as IControlPathSignalHandler, (OccControlPath.ActionData)dci.Data);
 					break;
 
@@ -141,7 +141,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.MergeBundlesSP:
+				case DynamicCommands.CmdMergeBundlesSP:
 					{
 						OccBundle.MergeSPData md = (OccBundle.MergeSPData)dci.Data;
 
@@ -149,18 +149,18 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.AttachPart:
+				case DynamicCommands.CmdAttachParts:
 					{
 						BaseNonGraphOcc.AttachedPartHelpStruct apa = (BaseNonGraphOcc.AttachedPartHelpStruct)dci.Data;
 						cmd = new CmdD3DAttachPart(org, apa.Parent, dci.Item as BaseOccurrence, apa.CmdType, apa.ShowAttachedPartsDialog, apa.AutoAttached);
 						break;
 					}
 
-				case DynamicCommands.InvokeRelated:
+				case DynamicCommands.CmdInvokeRelatedObjects:
 					cmd = new CmdD3DInvokeRelatedObjects(org, (dci.Item as BaseOccurrence).ID, (RelationAction)dci.Data);
 					break;
 
-				case DynamicCommands.ConvertPoint:
+				case DynamicCommands.CmdConvertControlPoint:
 					{
 						OccControlPoint.ConvertActionData data = dci.Data as OccControlPoint.ConvertActionData;
 						string id = data.SourcePointID;
@@ -189,7 +189,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.ReconnectPath:
+				case DynamicCommands.CmdReconnectPath:
 					{
 						OccControlPath.ReconnectData rd = (OccControlPath.ReconnectData)dci.Data;
 
@@ -197,7 +197,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.PostDeleteOcc:
+				case DynamicCommands.CmdConditionalPostDelete:
 					{
 						// Checked in this order, so a type matching more than one base class gets
 						// the first command that matches; anything else falls back to the generic
@@ -224,11 +224,11 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.CmdD3DUpdateBundle:
+				case DynamicCommands.CmdUpdateBundleSP:
 					cmd = new CmdD3dUpdateBundleSP(dci.Item as OccBundle, dci.Data as OccSurfaceProtectionBase);
 					break;
 
-				case DynamicCommands.CmdD3DUpdateBundleRad:
+				case DynamicCommands.CmdUpdateBundleRad:
 					{
 						cmd = new CmdD3DUpdateBundleRad(dci.Item as OccBundle);
 
@@ -242,11 +242,11 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.CmdD3DUpdateCP:
+				case DynamicCommands.CmdUpdateControlPoint:
 					cmd = new CmdD3DUpdateCP(org as FlexDesigner, (dci.Item as BaseOccurrence).ID, (OccControlPoint.UpdateMode)dci.Data);
 					break;
 
-				case DynamicCommands.CmdD3DValidatePath:
+				case DynamicCommands.CmdValidatePath:
 					{
 						// Item1 is the string and Item2 the bundle list, and the constructor takes
 						// them in reverse order.
@@ -259,11 +259,11 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 					cmd = new CmdD3DRemoveClipFromBundleDynamic(org as FlexDesigner, ((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)dci.Item).ID, dci.Data as string);
 					break;
 
-				case DynamicCommands.CmdD3DUpdateVectors:
+				case DynamicCommands.CmdUpdateVects:
 					cmd = new CmdD3DUpdateVectorsDynamic(org as FlexDesigner, dci.Data as IEnumerable<string>);
 					break;
 
-				case DynamicCommands.CmdN2DUpdateWireFanIn:
+				case DynamicCommands.CmdUpdateWireFanInWire:
 					{
 						// A null Data passes a null colour instead of throwing.
 						string destWireColor = dci.Data != null ? dci.Data.ToString() : null;
@@ -271,13 +271,13 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.EnableDisableOccs:
+				case DynamicCommands.CmdEnableDisableOccs:
 					{
 						cmd = new CmdN2DEnableDisableOccs(org as FlexNailboard, (QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNailboard)dci.Item, (bool)dci.Data, false);
 						break;
 					}
 
-				case DynamicCommands.Nodereattach:
+				case DynamicCommands.CmdReattachNode:
 					{
 						OccNode.CmdReattachData data = dci.Data as OccNode.CmdReattachData;
 
@@ -295,11 +295,11 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.InvalidateInnerOuterPointsFirst:
+				case DynamicCommands.CmdReevaluateInnerOuterPointsFirst:
 					cmd = new CmdD3DInvalidateInnerOuterPointsFirst(org, dci.Item as BaseOccurrence);
 					break;
 
-				case DynamicCommands.InvalidateInnerOuterPointsLast:
+				case DynamicCommands.CmdReevaluateInnerOuterPointsLast:
 					cmd = new CmdD3DInvalidateInnerOuterPointsLast(org, dci.Item as BaseOccurrence);
 					break;
 
@@ -312,7 +312,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 				
-				case DynamicCommands.PublishOperationalTask:
+				case DynamicCommands.PublishTask:
 					{
 						CmdPublishOccTask.Data data = (dci.Data as CmdPublishOccTask.Data);
 						if(data != null)

@@ -26,9 +26,9 @@ using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
 using QUADATO.Harness.Actuator.Operators;
 using QUADATO.Harness.Actuator.DataRequests;
-using CurveNode = QUADATO.Harness.Common.Data.Graphing.TreeNode<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>;
 using QUADATO.Harness.Graphics.Renderables.Workdesk;
 using QUADATO.Harness.Actuator.Commands.Designer.Support;
+using QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -10,6 +10,7 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Common.Extensions;
+using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

@@ -9,6 +9,7 @@ using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
+using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -12,6 +12,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
 using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.Actuator.Commands.CommonOcc;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

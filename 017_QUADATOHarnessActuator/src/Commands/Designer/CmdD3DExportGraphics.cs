@@ -8,6 +8,7 @@ using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore;
 using System.Linq;
+using QUADATO.Harness.Graphics.Geometrics;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {
@@ -80,7 +81,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 // Only the first file name is exported; any others are ignored.
                 export3D.Export3DWithProgressBar(filenames[0], _organizer.Name,
-                    _organizer.Get3DExportNodeStructure().Cast<ExportNode>(), LoggerType.LoggerRegister);
+                    _organizer.Get3DExportNodeStructure().Cast<ExportNode>(), LoggerType.WinForm);
             }
             else
             {

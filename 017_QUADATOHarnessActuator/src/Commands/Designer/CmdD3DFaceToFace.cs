@@ -98,7 +98,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             _actionListProvider.AddAction(_actOffsetVal);
             // The field starts at zero, written in the user's default length unit at full
             // precision.
-            _actOffsetVal.Text = ConvertProp.ValueToString(0f, UNIT_CLASS.UCLS_LENGTH, Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UCLS_LENGTH), int.MaxValue, true);
+            _actOffsetVal.Text = ConvertProp.ValueToString(0f, UNIT_CLASS.LENGTH, Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH), int.MaxValue, true);
 
             base.SetUpActions();
         }

@@ -353,7 +353,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         private void TransformToPlainPoint(OccFlatPoint fp)
         {
-            if (fp == null || fp.PointType == FoldType.Plain)
+            if (fp == null || fp.PointType == FoldType.None)
                 return;
 
             SetFoldCountOnPoint(fp, 0, fp.FoldUp);
@@ -1253,7 +1253,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 {
                     switch (fp.PointType)
                     {
-                        case FoldType.Plain:
+                        case FoldType.None:
                         case FoldType.Folded:
                             _actCtrl.FoldSingleEnabled = true;
                             _actCtrl.FoldDoubleEnabled = true;

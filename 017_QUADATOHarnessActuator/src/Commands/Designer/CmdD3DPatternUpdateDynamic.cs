@@ -23,6 +23,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Designer.Import;
+using QUADATO.Harness.Core.Commands.Events;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 { 
@@ -52,11 +53,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // Sub-commands that already ran, such as the clones, are accepted without running
             // again; only a failed status stops the batch.
-            if(cmd.Status == CommandStatus.Executed)
+            if(cmd.Status == CommandStatus.FINISHED_SUCCESSFUL)
             {
                 return base.ExecuteCommand(cmd);
             }
-            return cmd.Status != CommandStatus.Failed;
+            return cmd.Status != CommandStatus.FINISHED_UNSUCCESSFUL;
         }
 
         public void CreateOccurrences()

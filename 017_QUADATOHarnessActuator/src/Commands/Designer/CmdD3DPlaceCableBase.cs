@@ -802,10 +802,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 {
                     // The stored offset is shown in the current length unit each time the action
                     // list is rebuilt.
-                    actFaceOffsetVal.Text = ConvertProp.ValueToString(_faceOffset, QUADATO.Harness.Common.UNIT_CLASS.LINEAR, null, int.MaxValue, true);
+                    actFaceOffsetVal.Text = ConvertProp.ValueToString(_faceOffset, QUADATO.Harness.Common.UNIT_CLASS.LENGTH, null, int.MaxValue, true);
                     acl.Add(new ActionControlLabel(actFaceOffset, "aLen", "FaceOffset"));
                     acl.Add(ActHelper.CreateTBox(actFaceOffsetVal, "aLen", "FaceOffsetVal",
-                        QUADATO.Harness.Primitives.ActionControls.TextBoxEvents.ValueChanged, 64));
+                        QUADATO.Harness.Primitives.ActionControls.TextBoxEvents.TextChanged, 64));
                 }
             }
             return acl;
@@ -826,7 +826,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // Text that cannot be parsed leaves the offset as it was and no render is done.
             if (!ConvertProp.ParseLength(actFaceOffsetVal.Text, ref val, ref unit))
                 return false;
-            ActHelper.UpdateText(actFaceOffsetVal, val, QUADATO.Harness.Common.UNIT_CLASS.LINEAR, (int?)unit);
+            ActHelper.UpdateText(actFaceOffsetVal, val, QUADATO.Harness.Common.UNIT_CLASS.LENGTH, (int?)unit);
             FaceOffset = val;
             return true;
         }

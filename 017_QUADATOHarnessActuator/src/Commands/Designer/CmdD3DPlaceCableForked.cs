@@ -419,7 +419,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     if (_cmdCC.Count > 0 && _cmdCC[_cmdCC.Count - 1].IsWorking) description = ((ICableSubcmdDescription)_cmdCC[_cmdCC.Count - 1]).GetDescription(_activeEntity.IsTopEntity() ? OccCablesSubpartGraph.SIDE.BOTH : Side);
                     break;
                 case StageConnectWires:
-                    description = Common.Singleton<LRS>.Instance["Commands", "csdForkedConnectWires", "csdForkedConnectWires"];
+                    description = QUADATO.Harness.Common.Singleton<LRS>.Instance["Commands", "csdForkedConnectWires", "csdForkedConnectWires"];
                     break;
             }
             this.SetDescription(description);

@@ -397,7 +397,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // If resulting points wasn't found, alert user and repeat distance input
             if (!target.IsValid())
             {
-                ActHelper.ShowTboxBallon(actBoxRealLength, Singleton<LRS>.Instance["Commands", "cmdEnterValLessBallon", "enter value < {0}"].FormatMe(ConvertProp.ValueToString(traversedLength, UNIT_CLASS.Length, null, int.MaxValue, true)));
+                ActHelper.ShowTboxBallon(actBoxRealLength, Singleton<LRS>.Instance["Commands", "cmdEnterValLessBallon", "enter value < {0}"].FormatMe(ConvertProp.ValueToString(traversedLength, UNIT_CLASS.LENGTH, null, int.MaxValue, true)));
                 return;
             }
 

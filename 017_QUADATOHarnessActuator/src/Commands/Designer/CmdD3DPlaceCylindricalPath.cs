@@ -8,6 +8,7 @@ using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Actions;
+using Action = QUADATO.Harness.Common.Actions.Action;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
@@ -108,7 +109,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          set
          {
             _offset = value;
-            ActHelper.UpdateText(actFaceOffsetVal, _offset, UNIT_CLASS.Length);
+            ActHelper.UpdateText(actFaceOffsetVal, _offset, UNIT_CLASS.LENGTH);
          }
       }
 
@@ -132,7 +133,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                return;
             }
 
-            ActHelper.UpdateText(actDiamVal, value, UNIT_CLASS.Length);
+            ActHelper.UpdateText(actDiamVal, value, UNIT_CLASS.LENGTH);
          }
       }
 
@@ -347,7 +348,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
          if (HelperType == Base3DConstructWithHelpers.HelperTypes.Face)
          {
-            actFaceOffsetVal.Text = ConvertProp.ValueToString(FaceOffset, UNIT_CLASS.Length);
+            actFaceOffsetVal.Text = ConvertProp.ValueToString(FaceOffset, UNIT_CLASS.LENGTH);
             actionField.Add(new ActionControlLabel(actFaceOffset, "aLen", "FaceOffset"));
             actionField.Add(ActHelper.CreateTBox(actFaceOffsetVal, "aLen", "FaceOffsetVal"));
          }
@@ -418,7 +419,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          {
             ieObject = _organizer;
             var alg = OccControlPath.GetAlgorithmByOrganizer(_organizer);
-            ValueHolder defaultUnitLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length));
+            ValueHolder defaultUnitLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             walg = new PathInterpolationAlgorithm(alg, defaultUnitLength);
          }
 
@@ -550,7 +551,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
          // The text is rewritten in the unit the user typed, and only then is the radius set,
          // which writes the text again through DiameterActionVal.
-         ActHelper.UpdateText(actDiamVal, actionVal, UNIT_CLASS.Length, (int)rx);
+         ActHelper.UpdateText(actDiamVal, actionVal, UNIT_CLASS.LENGTH, (int)rx);
          Radius = 0.5f*actionVal;
          return true;
       }
@@ -568,7 +569,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          }
         
          // The offset may be negative or zero; unlike the diameter it is not clamped.
-         ActHelper.UpdateText(actFaceOffsetVal, actionVal, UNIT_CLASS.Length, (int)rx);
+         ActHelper.UpdateText(actFaceOffsetVal, actionVal, UNIT_CLASS.LENGTH, (int)rx);
 
          _offset = actionVal;
          return true;

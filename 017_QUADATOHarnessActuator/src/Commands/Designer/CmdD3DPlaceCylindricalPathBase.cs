@@ -35,7 +35,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// <summary>
         /// Action to remove last created point until this command finishes.
         /// </summary>
-        Common.Actions.Action _actUndoPoint;
+        QUADATO.Harness.Common.Actions.Action _actUndoPoint;
 
         protected float _offset;
 
@@ -302,7 +302,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // Backspace removes the last point. LRSable is false, so the action is not localised
             // through LRS.
             _actUndoPoint =
-                new Common.Actions.Action
+                new QUADATO.Harness.Common.Actions.Action
                 {
                     LRSable = false,
                     ShortCut = Keys.Back,

@@ -18,6 +18,7 @@ using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform;
 using QUADATO.Harness.Common.DataStructures;
 using QUADATO.Harness.PlatformCore.P8Objects;
+using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -19,6 +19,7 @@ using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
+using QUADATO.Harness.Core;
 
 
 

@@ -181,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             List<ActionControlBase> retVal = base.CreateExposedActionList();
             retVal.Add(new Primitives.ActionControls.ActionControlLabel(_actOffsetLbl, "", "OffsetLbl"));
             retVal.Add(
-                ActHelper.CreateTBox(_actOffsetVal, "", "OffsetVal", Primitives.ActionControls.TextBoxEvents.Enter | Primitives.ActionControls.TextBoxEvents.Update, 64));
+                ActHelper.CreateTBox(_actOffsetVal, "", "OffsetVal", Primitives.ActionControls.TextBoxEvents.Enter | Primitives.ActionControls.TextBoxEvents.TextChanged, 64));
 
             return retVal;
         }
@@ -361,7 +361,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // The parsed precision is passed back so the text box keeps the digits the user typed.
             ConvertProp.ParseLength(_actOffsetVal.Text, out _offset, out int precision);
-            ActHelper.UpdateText(_actOffsetVal, _offset, UNIT_CLASS.Length, precision);
+            ActHelper.UpdateText(_actOffsetVal, _offset, UNIT_CLASS.LENGTH, precision);
         }
 
         /// <summary>
@@ -375,7 +375,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 return;
 
             _offset = op.RadiusLib;
-            ActHelper.UpdateText(_actOffsetVal, _offset, UNIT_CLASS.Length);
+            ActHelper.UpdateText(_actOffsetVal, _offset, UNIT_CLASS.LENGTH);
         }
 
         /// <summary>

@@ -33,12 +33,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             var result = (ExchangeResult)frm.Run(Singleton<LRS>.Instance["Printing", "Printing"],
                                                  _organizer.Name, DoWork, _organizer.CurrentView.FindForm());
 
-            if (result == ExchangeResult.Failed)
+            if (result == ExchangeResult.Error)
             {
                 Log.Error(string.Format("CmdD3DPrint - Print \"{0}\" failed", _organizer.Name));
                 FlexMessageBox.Error("Commands", "ioPrintFailed", _organizer.Name);
             }
-            else if (result == ExchangeResult.Cancelled)
+            else if (result == ExchangeResult.Cancel)
             {
                 Log.WriteVerbose("CmdD3DPrint - Print \"{0}\" cancelled", _organizer.Name);
             }

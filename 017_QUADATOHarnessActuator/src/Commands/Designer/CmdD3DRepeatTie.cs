@@ -216,7 +216,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // A typed count is turned into a spacing and shown in the distance box, so OK reads a
             // single distance.
             _dist = GetDistFromCount(_count);
-            ActHelper.UpdateText(actBoxDist, _dist, UNIT_CLASS.Length);
+            ActHelper.UpdateText(actBoxDist, _dist, UNIT_CLASS.LENGTH);
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (_dist < _tie.Width)
             {
                 _dist = _tie.Width;
-                ActHelper.UpdateText(actBoxDist, _dist, UNIT_CLASS.Length);
+                ActHelper.UpdateText(actBoxDist, _dist, UNIT_CLASS.LENGTH);
                 ActHelper.ShowTboxBallon(actBoxDist,
                     QUADATO.Harness.Common.Singleton<LRS>.Instance["Commands", "cmdRepeatTieWidthBallon", "cmdRepeatTieWidthBallon"]);   //不能小于 绎合线 宽度
             }

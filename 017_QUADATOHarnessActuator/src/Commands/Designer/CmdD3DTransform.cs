@@ -45,22 +45,22 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     /// <summary>
     /// Abort action - breaking command
     /// </summary>
-    private Common.Actions.Action actAbort;
+    private QUADATO.Harness.Common.Actions.Action actAbort;
 
     /// <summary>
     /// global coordinate system switch action
     /// </summary>
-    private Common.Actions.Action actGCS;
+    private QUADATO.Harness.Common.Actions.Action actGCS;
 
     /// <summary>
     /// local coordinate system switch action
     /// </summary>
-    private Common.Actions.Action actLCS;
+    private QUADATO.Harness.Common.Actions.Action actLCS;
 
     /// <summary>
     /// main handle coordinate system switch action
     /// </summary>
-    private Common.Actions.Action actHCS;
+    private QUADATO.Harness.Common.Actions.Action actHCS;
 
     /// <summary>
     /// Global control
@@ -80,53 +80,53 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     /// <summary>
     /// label action for x dimension of moving after click on OK button
     /// </summary>
-    Common.Actions.Action actMoveLbl;
+    QUADATO.Harness.Common.Actions.Action actMoveLbl;
 
     /// <summary>
     /// Txt input action for x dimension of moving after click on OK button
     /// </summary>
-    Common.Actions.Action actMoveTxt;
+    QUADATO.Harness.Common.Actions.Action actMoveTxt;
 
     /// <summary>
     /// moving in X axis 
     /// </summary>
-    Common.Actions.Action actMoveX;
+    QUADATO.Harness.Common.Actions.Action actMoveX;
 
     /// <summary>
     /// moving in Y axis 
     /// </summary>
-    Common.Actions.Action actMoveY;
+    QUADATO.Harness.Common.Actions.Action actMoveY;
 
     /// <summary>
     /// moving in Z axis 
     /// </summary>
-    Common.Actions.Action actMoveZ;
+    QUADATO.Harness.Common.Actions.Action actMoveZ;
 
     /// <summary>
     /// label action for rotation angle
     /// </summary>
-    Common.Actions.Action actLblRotate;
+    QUADATO.Harness.Common.Actions.Action actLblRotate;
 
     /// <summary>
     /// txt action for textbox input with rotation angle 
     /// </summary>
-    Common.Actions.Action actRotate;
+    QUADATO.Harness.Common.Actions.Action actRotate;
 
     #region SubTypeOperations
     /// <summary>
     /// Transform rotation axis X action.
     /// </summary>
-    protected Common.Actions.Action actBtnRotateX;
+    protected QUADATO.Harness.Common.Actions.Action actBtnRotateX;
 
     /// <summary>
     /// Transform rotation axis Y action.
     /// </summary>
-    protected Common.Actions.Action actBtnRotateY;
+    protected QUADATO.Harness.Common.Actions.Action actBtnRotateY;
 
     /// <summary>
     /// Transform rotation exis Z action.
     /// </summary>
-    protected Common.Actions.Action actBtnRotateZ;
+    protected QUADATO.Harness.Common.Actions.Action actBtnRotateZ;
 
     #endregion
 
@@ -577,7 +577,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         if(parent.Anchored || (parent.IsAssemblySubpart()
           && parent.GetMasterAssembly().Anchored))
         {
-          _cmdStatus = CommandStatus.Finished;
+          _cmdStatus = CommandStatus.FINISHED_SUCCESSFUL;
           OnAfterExecute(new CommandBaseEventArgs());
           if (_invoker != null)
           {
@@ -659,7 +659,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         // selection together.
         _cmdMulti = multiCmd;
 
-        _cmdStatus = CommandStatus.Finished;
+        _cmdStatus = CommandStatus.FINISHED_SUCCESSFUL;
         OnAfterExecute(new CommandBaseEventArgs());
         if (_invoker != null)
         {
@@ -786,7 +786,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         _ActionListProvider.AddAction(actAbort);
 
         //gcs
-        actGCS = new Common.Actions.Action();
+        actGCS = new QUADATO.Harness.Common.Actions.Action();
         actGCS.Name = "GCS";
         actGCS.Text = "Global";
         actGCS.Execute += actGCS_Execute;
@@ -794,7 +794,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         _ActionListProvider.AddAction(actGCS);
 
         //lcs
-        actLCS = new Common.Actions.Action();
+        actLCS = new QUADATO.Harness.Common.Actions.Action();
         actLCS.Name = "LCS";
         actLCS.Text = "Local (object)";
         actLCS.Execute += actLCS_Execute;
@@ -802,7 +802,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         _ActionListProvider.AddAction(actLCS);
 
         //hcs
-        actHCS = new Common.Actions.Action();
+        actHCS = new QUADATO.Harness.Common.Actions.Action();
         actHCS.Name = "HCS";
         actHCS.Text = "Main handle";
         actHCS.Execute += actHCS_Execute;
@@ -815,24 +815,24 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
           SetUpActions_Translate();
 
           // rotate
-          actLblRotate = new Common.Actions.Action();
+          actLblRotate = new QUADATO.Harness.Common.Actions.Action();
           actLblRotate.Name = "TransRotate";
           actLblRotate.Text = "Rotation:";
           _ActionListProvider.AddAction(actLblRotate);
 
-          actRotate = new Common.Actions.Action();
+          actRotate = new QUADATO.Harness.Common.Actions.Action();
           actRotate.Name = "Rotation";
           actRotate.Text = "";
           actRotate.Execute += actRotate_ExecuteX;
           _ActionListProvider.AddAction(actRotate);
 
-          actBtnRotateX = new Common.Actions.Action();
+          actBtnRotateX = new QUADATO.Harness.Common.Actions.Action();
           actBtnRotateX.Name = "actBtnRotateX";
           actBtnRotateX.Text = "Rotate X";
           actBtnRotateX.Execute += (s, e) => DoRotateSelectedOccurrences(GetWorkspaceRotateMatrix(ConvertAngleVal(actRotate), 0, 0));
           _ActionListProvider.AddAction(actBtnRotateX);
 
-          actBtnRotateY = new Common.Actions.Action();
+          actBtnRotateY = new QUADATO.Harness.Common.Actions.Action();
           actBtnRotateY.Name = "actBtnRotateY";
           actBtnRotateY.Text = "Rotate Y";
           actBtnRotateY.Execute += (s, e) => DoRotateSelectedOccurrences(GetWorkspaceRotateMatrix(0, ConvertAngleVal(actRotate), 0));
@@ -842,7 +842,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
           // still reference it in other states.
           if(!LocalCoordinates)
           {
-            actBtnRotateZ = new Common.Actions.Action();
+            actBtnRotateZ = new QUADATO.Harness.Common.Actions.Action();
             actBtnRotateZ.Name = "actBtnRotateZ";
             actBtnRotateZ.Text = "Rotate Z";
             actBtnRotateZ.Execute += (s, e) => DoRotateSelectedOccurrences(GetWorkspaceRotateMatrix(0, 0, ConvertAngleVal(actRotate)));
@@ -2396,30 +2396,30 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     private void SetUpActions_Rotate()
     {
       // Rotate action
-      actLblRotate = new Common.Actions.Action();
+      actLblRotate = new QUADATO.Harness.Common.Actions.Action();
       actLblRotate.Name = "TransRotate";
       actLblRotate.Text = "Rotation:";
       _ActionListProvider.AddAction(actLblRotate);
 
-      actRotate = new Common.Actions.Action();
+      actRotate = new QUADATO.Harness.Common.Actions.Action();
       actRotate.Name = "Rotation";
       actRotate.Text = "";
       actRotate.Execute += actRotate_ExecuteX;
       _ActionListProvider.AddAction(actRotate);
 
-      actBtnRotateX = new Common.Actions.Action();
+      actBtnRotateX = new QUADATO.Harness.Common.Actions.Action();
       actBtnRotateX.Name = "actBtnRotateX";
       actBtnRotateX.Text = "Rotate X";
       actBtnRotateX.Execute += (s, e) => DoRotateSelectedOccurrences(GetWorkspaceRotateMatrix(ConvertAngleVal(actRotate), 0, 0));
       _ActionListProvider.AddAction(actBtnRotateX);
 
-      actBtnRotateY = new Common.Actions.Action();
+      actBtnRotateY = new QUADATO.Harness.Common.Actions.Action();
       actBtnRotateY.Name = "actBtnRotateY";
       actBtnRotateY.Text = "Rotate Y";
       actBtnRotateY.Execute += (s, e) => DoRotateSelectedOccurrences(GetWorkspaceRotateMatrix(0, ConvertAngleVal(actRotate), 0));
       _ActionListProvider.AddAction(actBtnRotateY);
 
-      actBtnRotateZ = new Common.Actions.Action();
+      actBtnRotateZ = new QUADATO.Harness.Common.Actions.Action();
       actBtnRotateZ.Name = "actBtnRotateZ";
       actBtnRotateZ.Text = "Rotate Z";
       actBtnRotateZ.Execute += (s, e) => DoRotateSelectedOccurrences(GetWorkspaceRotateMatrix(0, 0, ConvertAngleVal(actRotate)));
@@ -2429,38 +2429,38 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     private void SetUpActions_Translate()
     {
       // Translate action
-      actMoveLbl = new Common.Actions.Action();
+      actMoveLbl = new QUADATO.Harness.Common.Actions.Action();
       actMoveLbl.Name = "TranslateLbl";
       actMoveLbl.Text = "Translate:";
       _ActionListProvider.AddAction(actMoveLbl);
 
-      actMoveTxt = new Common.Actions.Action();
+      actMoveTxt = new QUADATO.Harness.Common.Actions.Action();
       actMoveTxt.Name = "Translate";
       actMoveTxt.Text = "";
       actMoveTxt.LRSable = false;
       actMoveTxt.Execute += actMoveTxt_Execute;
       _ActionListProvider.AddAction(actMoveTxt);
 
-      actMoveX = new Common.Actions.Action();
+      actMoveX = new QUADATO.Harness.Common.Actions.Action();
       actMoveX.Name = "MoveX";
       actMoveX.Text = "Move X";
       actMoveX.Execute += actMoveX_Execute;
       _ActionListProvider.AddAction(actMoveX);
 
-      actMoveY = new Common.Actions.Action();
+      actMoveY = new QUADATO.Harness.Common.Actions.Action();
       actMoveY.Name = "MoveY";
       actMoveY.Text = "Move Y";
       actMoveY.Execute += actMoveY_Execute;
       _ActionListProvider.AddAction(actMoveY);
 
-      actMoveZ = new Common.Actions.Action();
+      actMoveZ = new QUADATO.Harness.Common.Actions.Action();
       actMoveZ.Name = "MoveZ";
       actMoveZ.Text = "Move Z";
       actMoveZ.Execute += actMoveZ_Execute;
       _ActionListProvider.AddAction(actMoveZ);
     }
 
-    private float Val2Mt(Common.Actions.Action ac)
+    private float Val2Mt(QUADATO.Harness.Common.Actions.Action ac)
     {
       float retVal = 0;
       int unit = 0;
@@ -2470,24 +2470,24 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       return retVal;
     }
 
-    private void ConvertLengthVal(Common.Actions.Action ac)
+    private void ConvertLengthVal(QUADATO.Harness.Common.Actions.Action ac)
     {
       float fLen = 0;
       int unit = 0;
       ConvertProp.ParseLength(ac.Text, ref fLen, ref unit);
       // Rewrites the text box in normalized form, using the unit parsed from the input.
-      ac.Text = ConvertProp.ValueToString(fLen, UNIT_CLASS.e_Length_Z, unit);
+      ac.Text = ConvertProp.ValueToString(fLen, UNIT_CLASS.LENGTH, unit);
     }
 
     /// <summary>
     /// Also rewrites the text box. Each rotate button re-reads and normalizes the text before
     /// rotating.
     /// </summary>
-    private float ConvertAngleVal(Common.Actions.Action ac)
+    private float ConvertAngleVal(QUADATO.Harness.Common.Actions.Action ac)
     {
       float fAngle = 0;
       ConvertProp.ParseAngle(ac.Text, ref fAngle);
-      ac.Text = ConvertProp.ValueToString(fAngle, UNIT_CLASS.e_Angle);
+      ac.Text = ConvertProp.ValueToString(fAngle, UNIT_CLASS.ANGLE);
       return fAngle;
     }
     private void UpdateManipulatorOriginObjects()

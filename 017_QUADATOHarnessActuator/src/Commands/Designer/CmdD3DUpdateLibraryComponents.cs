@@ -15,6 +15,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.Actuator.Commands.BaseCommands;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer {
   /// <summary>

@@ -25,7 +25,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       get
       {
-        if (SourceCmd != null && SourceCmd.Status == Core.Commands.CommandStatus.Finished)
+        if (SourceCmd != null && SourceCmd.Status == Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
         {
           return SourceCmd.GetDepOccurrences();
         }

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
       switch (dci.Command)
       {
-      case DynamicCommands.OldImportHost:
+      case DynamicCommands.RunOldImportCmd:
         ImportOld.CmdD3DImportHost.Data hostData = dci.Data as ImportOld.CmdD3DImportHost.Data;
         return hostData == null ? null : new ImportOld.CmdD3DImportHost(dsgn, hostData);
       case DynamicCommands.PlaceCableForked:

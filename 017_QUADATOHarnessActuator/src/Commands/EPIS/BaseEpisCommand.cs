@@ -5,7 +5,7 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.IO;
-using Action = QUADATO.Harness.Core.Controls.FlexMessageBox.Action;
+using QUADATO.Harness.Core.IO;
 
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
@@ -23,7 +23,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             FlexIO.CreateDir(dir);
             dir = FlexIO.BuildPath(dir, FlexIO.GetFileName(fileToBackup));
 
-            FlexIO.CopyFile(fileToBackup, dir, IO.OVER_MODE.Overwrite);
+            FlexIO.CopyFile(fileToBackup, dir, IO.OVER_MODE.OVERWRITE);
         }
 
         public static IEPISInfo EpisInfo

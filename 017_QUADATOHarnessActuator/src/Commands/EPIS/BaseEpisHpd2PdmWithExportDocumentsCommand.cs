@@ -116,7 +116,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             });
             // The BOM dialog is requested only when the structured BOM is flagged for export; the
             // export config decides whether a second request exists.
-            if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.ProjectStructuredBom, OutputDocumentSetting.Export))
+            if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.StructuredBom, OutputDocumentSetting.Export))
             {
                 CmdExportStructuredBomCommon.InitializeStructuredBomConfig(_structuredBomConfig);
                 yield return new DialogRequest<StructuredBOMConfig>(this, HandleStructuredBOMConfig, new OpInputDialogWithArgs<StructuredBOMConfig>.Args()
@@ -132,7 +132,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             _exportConfig = config;
             // When a BOM dialog follows, saving, exporting and Process wait for its handler so
             // they do not run twice.
-            if (!config.OutputDocumentSettings.Contains(OutputDocumentTypes.ProjectStructuredBom, OutputDocumentSetting.Export))
+            if (!config.OutputDocumentSettings.Contains(OutputDocumentTypes.StructuredBom, OutputDocumentSetting.Export))
             {
                 BeginProgress();
                 SaveProjectWithProgress();
@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     } // Execution from initial command failure or user abort
                 }
 
-                if ((_exportConfig?.OutputDocumentSettings.Contains(OutputDocumentTypes.ProjectStructuredBom, OutputDocumentSetting.Export) ?? false))
+                if ((_exportConfig?.OutputDocumentSettings.Contains(OutputDocumentTypes.StructuredBom, OutputDocumentSetting.Export) ?? false))
                 {
                     episExportStep = Constants.ExportBomStep;
                     ProgressHolder.UpdateProgress(Singleton<LRS>.Instance["Epis", episExportStep] + " ...");
@@ -253,7 +253,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             {
                 // Project transfer and metadata transfer are separate document types, so either
                 // one can run without the other.
-                if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.HpD2PdmTransfer, OutputDocumentSetting.Export)) // CheckOut Transfer folder
+                if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.PdmTransfer, OutputDocumentSetting.Export)) // CheckOut Transfer folder
                 {
                     if (!_episActions.ProjectHpd2PdmPreProcess())
                     {
@@ -272,7 +272,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                         return false;
                     }
                 }
-                if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.HpD2PdmTransferMetadata, OutputDocumentSetting.Export)) //TransferMetadata
+                if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.Metadata, OutputDocumentSetting.Export)) //TransferMetadata
                 {
                     if (!_episActions.ProjectHeaderHpd2PdmPreProcess())
                     {

@@ -8,7 +8,6 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.Commands;
-using Action = QUADATO.Harness.Core.Controls.FlexMessageBox.Action;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {
@@ -47,7 +46,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             var cmdCallExternalProcessAction = new CmdCallExternalProcessAction(process, timeout * 60, arguments);
             cmdCallExternalProcessAction.Execute();
 
-            if (cmdCallExternalProcessAction.Status == CommandStatus.Finished)
+            if (cmdCallExternalProcessAction.Status == CommandStatus.FINISHED_SUCCESSFUL)
                 return cmdCallExternalProcessAction.ReturnCode;
 
             // Any status other than Finished, including cancel or timeout, turns into

@@ -1,5 +1,6 @@
 using QUADATO.Harness.Actuator.Commands.EPIS.Interfaces;
 using QUADATO.Harness.Actuator.DataRequests;
+using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Actuator.Properties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
@@ -38,6 +39,12 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         }
 
         ~BaseEpisRecordableCommand() { }
+
+        protected override DataRequest<AbortData> CreateAbortRequest()
+        {
+            // One abort request per command; answering it breaks the command.
+            return _reqAbort ?? (_reqAbort = new AbortRequestImpl(this, Break));
+        }
 
         /// <summary>
         /// Modifies the filename until it doesnt exist
@@ -168,13 +175,13 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             // just the step name.
             if (e is IO.IOExceptions.FileIOException)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] +
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] +
                     Environment.NewLine + Singleton<LRS>.Instance["Epis", episExportStep] +
                     Environment.NewLine + e.Message);
             }
             else
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] +
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] +
                     Environment.NewLine + Singleton<LRS>.Instance["Epis", episExportStep]);
             }
 

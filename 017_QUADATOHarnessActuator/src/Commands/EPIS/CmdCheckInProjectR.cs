@@ -14,7 +14,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 	[CommandRecord("episCheckInProject")]
 	public class CmdCheckInProjectR : BaseEpisHpd2PdmWithExportDocumentsCommand
 	{
-		public CmdCheckInProjectR(bool shiftPressed) : base(EpisCommandEnum.CmdCheckInProject, true, shiftPressed, "CheckInProject")
+		public CmdCheckInProjectR(bool shiftPressed) : base(EpisCommandEnum.CheckInProject, true, shiftPressed, "CheckInProject")
 		{
 		}
 
@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
 			SetProgressTransferingToPdm();
 
-			var cmdErpPdmProgramProject = new CmdCallErpPdmProgramProject(EpisCommandEnum.CmdCheckInProject, nameZipPrj, true);
+			var cmdErpPdmProgramProject = new CmdCallErpPdmProgramProject(EpisCommandEnum.CheckInProject, nameZipPrj, true);
 			cmdErpPdmProgramProject.WaitForRun = true;
 			cmdErpPdmProgramProject.Execute();
 			// If the program never finishes, the project stays open and is not checked in.
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 			else
 			{
 				Break();
-				FlexMessageBox.ShowText(FlexMessageBox.Type.Error,
+				FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR,
 					LRS["Commands", Constants.ActionCompletedWithErrors] + " " + LRS["Epis", Constants.PdmRemoteExecuteStep]);
 
 				Log.Error($"{this}: cmdErpPdmProgramProject - Break (PDM return code: {cmdErpPdmProgramProject.ReturnCode})", Log.VerbosityLevel.Minimal);

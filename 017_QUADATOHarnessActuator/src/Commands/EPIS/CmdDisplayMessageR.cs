@@ -76,19 +76,19 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 					switch (_level)
 					{
 						case 0:
-							FlexMessageBox.ShowText(FlexMessageBox.Type.Information, FlexMessageBox.Buttons.OK,
+							FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, FlexMessageBox.Buttons.OK,
 								string.Format(Singleton<LRS>.Instance["Epis", nameof(Keys.PdmMessageReceived), nameof(Keys.PdmMessageReceived)], messageText), HEADER);
 							break;
 						case 1:
-							FlexMessageBox.ShowText(FlexMessageBox.Type.Warning, FlexMessageBox.Buttons.OK,
+							FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING, FlexMessageBox.Buttons.OK,
 								string.Format(Singleton<LRS>.Instance["Epis", nameof(Keys.PdmMessageReceived), nameof(Keys.PdmMessageReceived)], messageText), HEADER);
 							break;
 						case 2:
-							FlexMessageBox.ShowText(FlexMessageBox.Type.Error, FlexMessageBox.Buttons.OK,
+							FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexMessageBox.Buttons.OK,
 								string.Format(Singleton<LRS>.Instance["Epis", nameof(Keys.PdmMessageReceived), nameof(Keys.PdmMessageReceived)], messageText), HEADER);
 							break;
 						default:
-							FlexMessageBox.ShowText(FlexMessageBox.Type.Error, FlexMessageBox.Buttons.OK,
+							FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexMessageBox.Buttons.OK,
 							string.Format(Singleton<LRS>.Instance["Epis", nameof(Keys.PdmCriticalMessageReceived), nameof(Keys.PdmCriticalMessageReceived)], messageText), HEADER);
 							break;
 					}

@@ -57,7 +57,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 			// The simple BOM is left out of the report export.
 			var outputReportTypes = _exportConfig.OutputDocumentSettings
 				.Where(ot => ot.Type.IsReportOutputType() && 
-					ot.Type != OutputDocumentTypes.SimpleBom)
+					ot.Type != OutputDocumentTypes.BOM)
 				.Select(p => p.Type).ToList();
 
 			//Sources

@@ -82,13 +82,13 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 _exportConfig = new ExportDocumentsConfig ();
             }
 
-            (EpisInfo.Config as HpDConfig)?.LoadOutputDocumentSettings (EpisCommandEnum.ExportDocumentsCommand, _exportConfig, firstExport);
+            (EpisInfo.Config as HpDConfig)?.LoadOutputDocumentSettings (EpisCommandEnum.ExportDocument, _exportConfig, firstExport);
             // These fields are set after loading so the loaded settings can never override the
             // command type, the Shift-forced dialog or the local export action.
-            _exportConfig.EpisCommnad = EpisCommandEnum.ExportDocumentsCommand;
+            _exportConfig.EpisCommnad = EpisCommandEnum.ExportDocument;
             _exportConfig.ForceShowDialog = shiftPressed;
             _exportConfig.LocalExportAction =
-                EpisInfo.LocalConfig.ExportActions.Find (f => f.Action == EpisCommandEnum.ExportDocumentsCommand);
+                EpisInfo.LocalConfig.ExportActions.Find (f => f.Action == EpisCommandEnum.ExportDocument);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             _exportConfig = config;
 
-            if (!config.OutputDocumentSettings.Contains (OutputDocumentTypes.StructuredBOMReport, OutputDocumentSetting.WithProperties))
+            if (!config.OutputDocumentSettings.Contains (OutputDocumentTypes.StructuredBom, OutputDocumentSetting.WithProperties))
                 Process ();
         }
 
@@ -179,9 +179,9 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         private void Process ()
         {
             int stepCount = 3
-                + (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.ReleaseProject, OutputDocumentSetting.WithProperties) ? 1 : 0)
-                + (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.ReleaseInformation, OutputDocumentSetting.WithProperties) ? 1 : 0)
-                + (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.StructuredBOMReport, OutputDocumentSetting.WithProperties) ? 1 : 0)
+                + (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.Project, OutputDocumentSetting.WithProperties) ? 1 : 0)
+                + (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.Metadata, OutputDocumentSetting.WithProperties) ? 1 : 0)
+                + (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.StructuredBom, OutputDocumentSetting.WithProperties) ? 1 : 0)
                 + (_exportConfig.OutputDocumentSettings.Any() ? 1 : 0);
 
             float stepSizePercent = 1.0f / stepCount;
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             (string, string) currentStep = (string.Empty, string.Empty);
             try
             {
-                if (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.ReleaseProject, OutputDocumentSetting.WithProperties))
+                if (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.Project, OutputDocumentSetting.WithProperties))
                 {
                     currentStep = Constants.ExportProjectStep;
                     if (!ExportProject (stepSizePercent, ref overallProgressPercent))
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     }
                 }
 
-                if (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.ReleaseInformation, OutputDocumentSetting.WithProperties))
+                if (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.Metadata, OutputDocumentSetting.WithProperties))
                 {
                     currentStep = Constants.ExportMetadataStep;
                     if (!ExportMetadata(stepSizePercent, ref overallProgressPercent))
@@ -213,7 +213,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     }
                 }
 
-                if (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.StructuredBOMReport, OutputDocumentSetting.WithProperties))
+                if (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.StructuredBom, OutputDocumentSetting.WithProperties))
                 {
                     currentStep = Constants.ExportBomStep;
                     if (!ExportBom(stepSizePercent, ref overallProgressPercent))
@@ -277,7 +277,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
             if (ProgressHolder.IsCanceled || !packProjectCmd.IsFinished)
             {
-                FlexMessageBox.ShowText (FlexMessageBox.Type.Alert, Singleton<LRS>.Instance ["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance ["Epis", Constants.ExportProjectStep.Item1, Constants.ExportProjectStep.Item2]);
+                FlexMessageBox.ShowText (FlexMessageBox.Type.WARNING, Singleton<LRS>.Instance ["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance ["Epis", Constants.ExportProjectStep.Item1, Constants.ExportProjectStep.Item2]);
                 Log.Error ("{0}: cmdPackProject - Break.", this);
                 return false;
             }
@@ -301,7 +301,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         private bool CallErpPdmProgram ()
         {
             var callErpPdmProgramCommand = new CmdCallErpPdmProgramProject(
-                EpisCommandEnum.ExportDocumentsCommand,
+                EpisCommandEnum.ExportDocument,
                 FlexProject.CurrentProject.NameZipPrj,
                 withConfirmation: false,
                 dbSyncCommand: false,
@@ -311,7 +311,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             int exitCodePdm = callErpPdmProgramCommand.ReturnCode;
             if (ProgressHolder.IsCanceled || !callErpPdmProgramCommand.IsFinished || exitCodePdm != EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode)
             {
-                FlexMessageBox.ShowText (FlexMessageBox.Type.Alert, Singleton<LRS>.Instance ["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance ["Epis", Constants.PdmRemoteExecuteStep.Item1, Constants.PdmRemoteExecuteStep.Item2]);
+                FlexMessageBox.ShowText (FlexMessageBox.Type.WARNING, Singleton<LRS>.Instance ["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance ["Epis", Constants.PdmRemoteExecuteStep.Item1, Constants.PdmRemoteExecuteStep.Item2]);
                 Log.Error  ($"{this}: cmdErpPdmProgramProject - Break (PDM return code: {callErpPdmProgramCommand.ReturnCode})");
                 return false;
             }
@@ -331,7 +331,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
             if (ProgressHolder.IsCanceled || !CreateMetadataFile())
             {
-                FlexMessageBox.ShowText (FlexMessageBox.Type.Alert, Singleton<LRS>.Instance ["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance [ "Epis", Constants.ExportMetadataStep.Item1, Constants.ExportMetadataStep.Item2 ]);
+                FlexMessageBox.ShowText (FlexMessageBox.Type.WARNING, Singleton<LRS>.Instance ["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance [ "Epis", Constants.ExportMetadataStep.Item1, Constants.ExportMetadataStep.Item2 ]);
                 Log.Error ("{0}: cmdProjectsExportPropertiesToMetafile - Break.", this);
                 return false;
             }
@@ -361,7 +361,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
             if (ProgressHolder.IsCanceled || !exportBOMMetadataCommand.IsFinished)
             {
-                FlexMessageBox.ShowText (FlexMessageBox.Type.Alert, Singleton<LRS>.Instance ["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance ["Epis", Constants.ExportBomStep.Item1, Constants.ExportBomStep.Item2]);
+                FlexMessageBox.ShowText (FlexMessageBox.Type.WARNING, Singleton<LRS>.Instance ["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance ["Epis", Constants.ExportBomStep.Item1, Constants.ExportBomStep.Item2]);
                 Log.Error ("{0}: cmdExportStructuredBOM - Break.", this);
                 return false;
             }
@@ -403,7 +403,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     showDialog = PrepareExportDocumentsConfig
                 });
 
-            if (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.StructuredBOMReport, OutputDocumentSetting.WithProperties))
+            if (_exportConfig.OutputDocumentSettings.Contains (OutputDocumentTypes.StructuredBom, OutputDocumentSetting.WithProperties))
             {
                 CmdExportStructuredBomCommon.InitializeStructuredBomConfig (_structuredBomConfig);
                 

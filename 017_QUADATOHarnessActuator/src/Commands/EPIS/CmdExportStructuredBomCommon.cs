@@ -20,6 +20,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using QUADATO.Harness.Common.Interfaces;
 
     /// <summary>
     /// Command to Export StructuredBom

@@ -136,15 +136,15 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
         private bool CallErpPdmProgram()
         {
-            var callErpPdmProgram = new CmdCallErpPdmProgramProject(Common.Interfaces.EpisCommandEnum.ExpStructuredBom, FlexProject.CurrentProject.NameZipPrj, false, false, false);
+            var callErpPdmProgram = new CmdCallErpPdmProgramProject(QUADATO.Harness.Common.Interfaces.EpisCommandEnum.ExportBom, FlexProject.CurrentProject.NameZipPrj, false, false, false);
             callErpPdmProgram.Execute();
             var exitCode = callErpPdmProgram.ReturnCode;
             // A user cancel is treated the same as a failed or unsuccessful run: the user sees an
             // error message and the return code is logged.
             if (ProgressHolder.IsCanceled || !callErpPdmProgram.IsFinished || exitCode != EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance["Epis", Constants.PdmRemoteExecuteStep]);
-                Common.Log.Error($"{this}: cmdErpPdmProgramProject - Break (PDM return code: {callErpPdmProgram.ReturnCode})");
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance["Epis", Constants.PdmRemoteExecuteStep]);
+                QUADATO.Harness.Common.Log.Error($"{this}: cmdErpPdmProgramProject - Break (PDM return code: {callErpPdmProgram.ReturnCode})");
                 return false;
             }
 

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
     public class CmdInsertProjectInTpR : BaseEpisHpd2PdmWithExportDocumentsCommand
     {
         public CmdInsertProjectInTpR(bool shiftPressed) :
-            base(EpisCommandEnum.InsertProjectInTPCommand, true, shiftPressed, "InsertProject")
+            base(EpisCommandEnum.InsertProjectInTP, true, shiftPressed, "InsertProject")
         {
         }
 
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             SetProgressTransferingToPdm();
 
             var callErpPdmProgramCommand = new CmdCallErpPdmProgramProject
-                (EpisCommandEnum.InsertProjectInTPCommand, projNameZip, true, false, true);
+                (EpisCommandEnum.InsertProjectInTP, projNameZip, true, false, true);
 
             // Waits for the PDM program to exit, so its return code is available below.
             callErpPdmProgramCommand.WaitForRun = true;
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             else
             {
                 Break();
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Alert, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance["Epis", Constants.PdmRemoteExecuteStep]);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] + " " + Singleton<LRS>.Instance["Epis", Constants.PdmRemoteExecuteStep]);
                 Log.Error($"{this}: cmdErpPdmProgramProject - Break (PDM return code: {exitCodePdm})");
                 return;
             }

@@ -72,11 +72,11 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             try
             {
-                ProgressHolder.BeginProgress(Singleton<Common.LrsSystem.LRS>.Instance["Epis", "OpenProjectPdm", "Open project from PDM in progress"], false);
+                ProgressHolder.BeginProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", "OpenProjectPdm", "Open project from PDM in progress"], false);
                 if (FlexProject.CurrentProject != null)
                 {
                     ProgressHolder.TotalSteps++;
-                    ProgressHolder.UpdateProgress(Singleton<Common.LrsSystem.LRS>.Instance["Project", "ProjectClose", "Closing project"] + " ...");
+                    ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Project", "ProjectClose", "Closing project"] + " ...");
                     CommandBase commandBase = new CmdCloseProject();
                     commandBase.Execute();
                     if (commandBase.IsCanceled)
@@ -125,7 +125,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     List<string> files = FlexIOBase.GetFiles(fileDropPath, false, ZipPrjFilter);
                     if (files.Count == 0)
                     {
-                        FlexMessageBox.ShowText(FlexMessageBox.Type.Error, string.Format(Singleton< Common.LrsSystem.LRS >.Instance["Epis", "ProjectDoesNotExist", "Project does not exist in {0}"], fileDropPath));
+                        FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, string.Format(Singleton< QUADATO.Harness.Common.LrsSystem.LRS >.Instance["Epis", "ProjectDoesNotExist", "Project does not exist in {0}"], fileDropPath));
                         Log.WriteVerbose("{0}: cmdOpenProjectFromPDM - Break.", new object[]
                         {
                     this
@@ -149,7 +149,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                         sourceFileName = ((CmdSelectFileFromFolder)commandBase2).SelectedFileName;
                     }
                 }
-                ProgressHolder.UpdateProgress(Singleton<Common.LrsSystem.LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
+                ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
                 string fileDropPath2 = EpisInfo.Config.Definition.TransferpathPdm2HpdProjects;
                 string text2 = EpisInfo.Config.Definition.LocalProjectsPath;
                 // When no local projects path is configured, the default projects root from studio
@@ -172,10 +172,10 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 }
                 else
                 {
-                    ProgressHolder.UpdateProgress(Singleton<Common.LrsSystem.LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
+                    ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
                     if (!_episActions.ProjectPdm2HpdPreProcess())
                     {
-                        this.BreakCommand(Singleton<Common.LrsSystem.LRS>.Instance["Commands", Constants.PreActionStep], "PreProjectPdmToHpd");
+                        this.BreakCommand(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", Constants.PreActionStep], "PreProjectPdmToHpd");
                         return;
                     }
                     // The project is unpacked into the local projects path, overwriting read-only
@@ -195,17 +195,17 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     {
                         if (cmdUnpackProject.Message.IsNotNullOrEmpty())
                         {
-                            FlexMessageBox.ShowText(FlexMessageBox.Type.Error, cmdUnpackProject.Message);
+                            FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, cmdUnpackProject.Message);
                         }
                         else
                         {
-                            FlexMessageBox.ShowText(FlexMessageBox.Type.Error, Singleton<Common.LrsSystem.LRS>.Instance["Studio", "restore_project_failed", "Restore project action failed."]);
+                            FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Studio", "restore_project_failed", "Restore project action failed."]);
                         }
                         Break();
                     }
                     else
                     {
-                        ProgressHolder.UpdateProgress(Singleton<Common.LrsSystem.LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
+                        ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
                         // Read-only attributes are applied before opening, so the opened project
                         // sees its final file state.
                         this.SetDocumentReadOnly(cmdUnpackProject.ExtractedProjectPath, readOnly);
@@ -220,13 +220,13 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                         commandBase6.Execute();
                         if (commandBase6.IsCanceled)
                         {
-                            FlexMessageBox.ShowText(FlexMessageBox.Type.Error, string.Format(Singleton<Common.LrsSystem.LRS>.Instance["Epis", "OpeningProjectFailed", "Failed to open project {0}."], newProjectPath));
+                            FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, string.Format(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", "OpeningProjectFailed", "Failed to open project {0}."], newProjectPath));
                             Break();
                         }
                         else
                         {
                             var dictionary = new EpisProjectPropertyMappingDict();
-                            ProgressHolder.UpdateProgress(Singleton<Common.LrsSystem.LRS>.Instance["Epis", "ImportData", "Import data"] + " ...");
+                            ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", "ImportData", "Import data"] + " ...");
                             // Metadata is looked up at transferFolder/archiveName/archiveName.xml.
                             var metadataFilePath = FlexIOBase.CombinePath(new[] { fileDropPath2, sourceFileName, sourceFileName + ".xml" });
                             EpisInfo.Config.Metadata.ForEach(metadata => {
@@ -246,10 +246,10 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                             CommandBase commandBase5 = new CmdImportProjectPropertiesFromMetafile(metadataFilePath, dictionary, importEmptyProperties, EpisInfo.Config.Definition.BackupFiles);
                             commandBase5.Execute();
 
-                            ProgressHolder.UpdateProgress(Singleton<Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep] + " ...");
+                            ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep] + " ...");
                             if (!_episActions.ProjectPdm2HpdPostProcess())
                             {
-                                this.BreakCommand(Singleton<Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep], "PostProjectPdmToHpd");
+                                this.BreakCommand(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep], "PostProjectPdmToHpd");
                                 return;
                             }
                             if (EpisInfo.Config.Definition.BackupFiles)
@@ -266,7 +266,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                                 }
                             }
                             FlexIOBase.DeleteFile(sourceFileName, true);
-                            ProgressHolder.UpdateProgress(Singleton<Common.LrsSystem.LRS>.Instance["Epis", "ImportData", "Importing data"] + " ...");
+                            ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", "ImportData", "Importing data"] + " ...");
                         }
                     }
                 }
@@ -282,7 +282,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             {
                 // For a project picked from the folder the message shows an empty name, since only
                 // an explicit name is stored.
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, string.Format(Singleton<Common.LrsSystem.LRS>.Instance["Epis", "OpeningProjectFailed", "Failed to open project {0}."], _hxzprjName ?? string.Empty));
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, string.Format(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", "OpeningProjectFailed", "Failed to open project {0}."], _hxzprjName ?? string.Empty));
                 Log.WriteException(ex, true);
                 Break();
             }
@@ -297,7 +297,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             // 0.25 * 0.5 = 0.5.
             float currentStepProgressWeight = (float)CmdUnpackProject.TotalStep / (float)ProgressHolder.TotalSteps;
             float totalProgress = (float)(ProgressHolder.CurrentStep) / (float)(ProgressHolder.TotalSteps) + currentStepProgressWeight * progress;
-            ProgressHolder.UpdateProgress(totalProgress, Singleton< Common.LrsSystem.LRS >.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
+            ProgressHolder.UpdateProgress(totalProgress, Singleton< QUADATO.Harness.Common.LrsSystem.LRS >.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
         }
 
         /// <summary>

@@ -67,10 +67,10 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             BeginProgress();
             if (!_episActions.ProjectHeaderPdm2HpdPreProcess())
             {
-                this.BreakCommand(Singleton<Common.LrsSystem.LRS>.Instance["Commands", Constants.PreActionStep], "PreProjectPdm2Hpd");
+                this.BreakCommand(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", Constants.PreActionStep], "PreProjectPdm2Hpd");
                 return;
             }
-            ProgressHolder.UpdateProgress(Singleton<Common.LrsSystem.LRS>.Instance["Epis", Constants.UpdateProjectHeaderStep] + " ...");
+            ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", Constants.UpdateProjectHeaderStep] + " ...");
             var importEmptyProperties = EpisInfo.Config.Definition.ImportEmptyProperties;
             var command = (CommandBase)new CmdImportProjectPropertiesFromMetafile(_metadataFile, dictionary, importEmptyProperties);
             command.Execute();
@@ -78,7 +78,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             // run.
             if (!command.IsFinished)
             {
-                this.BreakCommand(Singleton<Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep], "PostProjectPdm2Hpd");
+                this.BreakCommand(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep], "PostProjectPdm2Hpd");
                 return;
             }
 
@@ -86,7 +86,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
             if (!_episActions.ProjectHeaderPdm2HpdPostProcess())
             {
-                this.BreakCommand(Singleton<Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep], "PostProjectPdm2Hpd");
+                this.BreakCommand(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep], "PostProjectPdm2Hpd");
             }
 
             // Finish is reached even after the post action breaks the command, so the saved

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
     public class CmdSaveProjectToPdmR : BaseEpisHpd2PdmWithExportDocumentsCommand
     {
         public CmdSaveProjectToPdmR(bool shiftPressed)
-            : base(EpisCommandEnum.HPD2PDM_SAVE, true, shiftPressed, "SaveProject")
+            : base(EpisCommandEnum.SaveProject, true, shiftPressed, "SaveProject")
         {
         }
 
@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             // already under way cannot be stopped here.
             ProgressHolder.SetCancelable(false);
 
-            var pdmCommand = new CmdCallErpPdmProgramProject(EpisCommandEnum.HPD2PDM_SAVE, FlexProject.CurrentProject.NameZipPrj) 
+            var pdmCommand = new CmdCallErpPdmProgramProject(EpisCommandEnum.SaveProject, FlexProject.CurrentProject.NameZipPrj) 
             {
                 WaitForRun = true
             };
@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             pdmCommand.Execute();
             if (!pdmCommand.IsFinished)
             {
-                this.BreakCommand(Singleton<Common.LrsSystem.LRS>.Instance["Epis", Constants.PdmTransferStep], "cmdErpPdmProgramProject");
+                this.BreakCommand(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", Constants.PdmTransferStep], "cmdErpPdmProgramProject");
                 return;
             }
             
@@ -67,11 +67,11 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             {
                 Break();
                 FlexMessageBox.ShowText(
-                    FlexMessageBox.Type.Error,
-                    Singleton<Common.LrsSystem.LRS>.Instance["Commands", Constants.ActionCompletedWithErrors]
-                    + " " + Singleton<Common.LrsSystem.LRS>.Instance["Epis", Constants.PdmRemoteExecuteStep]);
+                    FlexMessageBox.Type.ERROR,
+                    Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", Constants.ActionCompletedWithErrors]
+                    + " " + Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", Constants.PdmRemoteExecuteStep]);
 
-                Common.Log.Error($"{this}: cmdErpPdmProgramProject - Break (PDM return code: {pdmCommand.ReturnCode})");
+                QUADATO.Harness.Common.Log.Error($"{this}: cmdErpPdmProgramProject - Break (PDM return code: {pdmCommand.ReturnCode})");
                 return;
             }
             

@@ -28,7 +28,7 @@ public class CmdStartPdmR : BaseEpisRecordableCommand
 	/// </summary>
 	private void Process()
 	{
-		new CmdCallErpPdmProgramProject(EpisCommandEnum.START).Execute();
+		new CmdCallErpPdmProgramProject(EpisCommandEnum.StartPdm).Execute();
 		Finish();
 	}
 

@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             string projectName = FlexProject.CurrentProject.NameZipPrj;
             // The result of the PDM call is not checked; the command finishes whenever a project
             // is open.
-            new CmdCallErpPdmProgramProject(Common.Interfaces.EpisCommandEnum.StartPdmWithProject, projectName, false, false, false).Execute();
+            new CmdCallErpPdmProgramProject(QUADATO.Harness.Common.Interfaces.EpisCommandEnum.StartPdmWithProject, projectName, false, false, false).Execute();
             Finish();
         }
 

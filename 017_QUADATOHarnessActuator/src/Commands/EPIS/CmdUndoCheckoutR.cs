@@ -46,7 +46,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 Break();
                 return;
 			}
-            if (_showDialog && FlexMessageBox.Warning(FlexMessageBox.Buttons.YesNo, "Epis", "UndoCheckoutConfirm", false) != DialogResult.Yes)
+            if (_showDialog && FlexMessageBox.Warning(FlexMessageBox.Buttons.YES_NO, "Epis", "UndoCheckoutConfirm", false) != DialogResult.Yes)
             {
                 Break();
                 return;
@@ -80,7 +80,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             else
             {
                 // The PDM program is called only after the local files have been handled.
-                new CmdCallErpPdmProgramProject(Common.Interfaces.EpisCommandEnum.UndoCheckout, projectNameZip, false, true, false).Execute();
+                new CmdCallErpPdmProgramProject(QUADATO.Harness.Common.Interfaces.EpisCommandEnum.UndoCheckOutProject, projectNameZip, false, true, false).Execute();
                 this.Finish();
             }
 	    }

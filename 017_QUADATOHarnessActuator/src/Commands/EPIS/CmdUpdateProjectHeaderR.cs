@@ -38,7 +38,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 				// Break is called before the error box, so the command already counts as broken
 				// while the box is open.
 				Break();
-				FlexMessageBox.ShowText(FlexMessageBox.Type.Error,
+				FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR,
 					Singleton<LRS>.Instance["Epis", Constants.MetadataFileDoesNotExists]);
 				return;
 			}

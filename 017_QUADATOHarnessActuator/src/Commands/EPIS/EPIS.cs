@@ -109,12 +109,12 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
             if (e is FileIOException)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] + Environment.NewLine + Singleton<LRS>.Instance["Epis", episExportStep] + Environment.NewLine + e.Message);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] + Environment.NewLine + Singleton<LRS>.Instance["Epis", episExportStep] + Environment.NewLine + e.Message);
                 Log.WriteMessageWithException(episExportStep.logMessage, e);
             }
             else
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] + Environment.NewLine + Singleton<LRS>.Instance["Epis", episExportStep]);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<LRS>.Instance["Commands", Constants.ActionCompletedWithErrors] + Environment.NewLine + Singleton<LRS>.Instance["Epis", episExportStep]);
                 Log.WriteMessageWithException(episExportStep.logMessage, e);
             }
         }
@@ -283,7 +283,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
             if (cmdUnpackProject.IsCanceled)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, Singleton<LRS>.Instance["Epis", "restore_project_failed", "Restore project action failed."]);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<LRS>.Instance["Epis", "restore_project_failed", "Restore project action failed."]);
 
                 Break();
                 return;
@@ -304,7 +304,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
             if (cmdOpenProject.IsCanceled)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, string.Format(Singleton<LRS>.Instance["Epis", "OpeningProjectFailed", "Failed to open project {0}."], hxprojName));
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, string.Format(Singleton<LRS>.Instance["Epis", "OpeningProjectFailed", "Failed to open project {0}."], hxprojName));
 
                 Break();
                 return;

@@ -39,11 +39,11 @@ public class EpisCommandFactory : IEpisCommandFactory
 		RedPillMod.AssertNotNullRedPill(SimpleIoCContainer.GetInstance<IEpisProjectService>(), "developer.b");
 		switch (episCommandEnum)
 		{
-		case EpisCommandEnum.FILECHECKOUT:
-		case EpisCommandEnum.FILECHECKOUTLOCALONLY:
+		case EpisCommandEnum.CheckOutProject:
+		case EpisCommandEnum.CheckOutProjectLocalOnly:
 		{
 			// The LOCALONLY variant differs only in this flag.
-			bool localPath = episCommandEnum == EpisCommandEnum.FILECHECKOUTLOCALONLY;
+			bool localPath = episCommandEnum == EpisCommandEnum.CheckOutProjectLocalOnly;
 			if (data is FilePathAction filePathAction)
 			{
 				// An empty path uses the constructor without a file.
@@ -57,22 +57,22 @@ public class EpisCommandFactory : IEpisCommandFactory
 		{
 			switch (episCommandEnum)
 			{
-			case EpisCommandEnum.FILECHECKIN:
+			case EpisCommandEnum.CheckInProject:
 				result = new CmdCheckInProjectR(false);
 				break;
-			case EpisCommandEnum.FILESAVETOPDM:
+			case EpisCommandEnum.SaveProject:
 				result = new CmdSaveProjectToPdmR(askIfSave: false);
 				break;
-			case EpisCommandEnum.EXPORTDOCUMENTS:
+			case EpisCommandEnum.ExportDocument:
 				result = CreateExportDocumentsCommand(data);
 				break;
-			case EpisCommandEnum.EXPORTSTRUCTUREDBOM:
+			case EpisCommandEnum.ExportBom:
 				result = new CmdExportStructuredBomR(false);
 				break;
-			case EpisCommandEnum.FILECHECKOUTUNDO:
+			case EpisCommandEnum.UndoCheckOutProject:
 				result = new CmdUndoCheckoutR(false);
 				break;
-			case EpisCommandEnum.PROJECTHEADERPDMTOHPD:
+			case EpisCommandEnum.ProjectHeaderPdmToHpd:
 			{
 				// Without a non-empty path this action yields null.
 				if (data is FilePathAction filePathAction2 && filePathAction2.FilePath.IsNotNullOrEmpty())
@@ -81,7 +81,7 @@ public class EpisCommandFactory : IEpisCommandFactory
 				}
 				break;
 			}
-			case EpisCommandEnum.PROJECTHEADERHPDTOPDM:
+			case EpisCommandEnum.ProjectHeaderHpdToPdm:
 				result = CreateProjectHeaderHpdToPdmCommand();
 				break;
 			}
@@ -97,15 +97,15 @@ public class EpisCommandFactory : IEpisCommandFactory
 		EpisCommandEnum episCommandEnum = EpisCommandEnumParser.Parse(data.ActionName);
 		switch (episCommandEnum)
 		{
-		case EpisCommandEnum.OPENPROJECT:
+		case EpisCommandEnum.OpenProject:
 			if (data is FilePathAction filePathAction && filePathAction.FilePath.IsNotNullOrEmpty())
 			{
 				return new CmdOpenProject(episInfo.Config.Definition.LocalProjectsPath, filePathAction.FilePath);
 			}
 			break;
-		case EpisCommandEnum.FILESAVETOPDM:
+		case EpisCommandEnum.SaveProject:
 			return new CmdSaveProject();
-		case EpisCommandEnum.CLOSEPROJECT:
+		case EpisCommandEnum.CloseProject:
 			return new CmdCloseProject();
 		}
 		return null;
@@ -139,7 +139,7 @@ public class EpisCommandFactory : IEpisCommandFactory
 			OutputDocumentTypes outputDocumentTypes = ((OutputDocumentTypes[])Enum.GetValues(typeof(OutputDocumentTypes))).FirstOrDefault((OutputDocumentTypes dt) => dt.GetXmlConfigItem() == type);
 			// An unsupported type is only logged; an export with an empty config is still
 			// returned.
-			if (outputDocumentTypes == OutputDocumentTypes.Undefined)
+			if (outputDocumentTypes == OutputDocumentTypes.None)
 			{
 				Log.Warn("EPIS: ExportDocuments action - unsupported ExportType " + type);
 			}
@@ -148,15 +148,15 @@ public class EpisCommandFactory : IEpisCommandFactory
 			{
 				return new CmdExportDocumentsR(shouldCloseProjectAfterExport: false);
 			}
-			if (outputDocumentTypes != OutputDocumentTypes.Undefined)
+			if (outputDocumentTypes != OutputDocumentTypes.None)
 			{
 				// PartGroup 0 leaves the group Undefined.
 				DrawingSourceType group = DrawingSourceType.Undefined;
-				if (exportDocumentAction.PartGroup == PartGroupType.Cables)
+				if (exportDocumentAction.PartGroup == PartGroupType.CableUnit)
 				{
-					group = DrawingSourceType.Cable;
+					group = DrawingSourceType.CableUnit;
 				}
-				else if (exportDocumentAction.PartGroup == PartGroupType.Harness)
+				else if (exportDocumentAction.PartGroup == PartGroupType.WireHarness)
 				{
 					group = DrawingSourceType.Harness;
 				}
@@ -191,7 +191,7 @@ public class EpisCommandFactory : IEpisCommandFactory
 	private Command CreateProjectHeaderHpdToPdmCommand()
 	{
 		ExportDocumentsConfig exportDocumentsConfig = new ExportDocumentsConfig();
-		exportDocumentsConfig.AddOutputType(OutputDocumentTypes.HpdProject);
+		exportDocumentsConfig.AddOutputType(OutputDocumentTypes.Project);
 		exportDocumentsConfig.ShowDialog = false;
 		return new CmdExportDocumentsR(exportDocumentsConfig, null);
 	}

@@ -1,5 +1,6 @@
 using System;
 using QUADATO.Harness.Actuator.Commands.EPIS.Interfaces;
+using QUADATO.Harness.Common.LrsSystem;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {

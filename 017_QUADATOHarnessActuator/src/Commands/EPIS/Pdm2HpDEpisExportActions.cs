@@ -1,6 +1,7 @@
 using System;
 using QUADATO.Harness.Actuator.Commands.EPIS.Interfaces;
 using QUADATO.Harness.Common.Interfaces;
+using QUADATO.Harness.Common.LrsSystem;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {
@@ -14,7 +15,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 		{
 		}
 
-		public bool PreProcess(EpisCommandEnum episCommand, Common.OutputDocumentTypes documentType)
+		public bool PreProcess(EpisCommandEnum episCommand, QUADATO.Harness.Common.OutputDocumentTypes documentType)
 		{
 			try
 			{
@@ -50,7 +51,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
 		}
 
-		public bool PostProcess(EpisCommandEnum episCommand, Common.OutputDocumentTypes documentType, string exportFilePath)
+		public bool PostProcess(EpisCommandEnum episCommand, QUADATO.Harness.Common.OutputDocumentTypes documentType, string exportFilePath)
 		{
 			try
 			{
@@ -86,7 +87,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 		/// <summary>
 		/// Returns an empty string when no language is set, so no flag is added.
 		/// </summary>
-		private string GetLanguage(Common.OutputDocumentTypes documentType, IHpDExportAction globalAction)
+		private string GetLanguage(QUADATO.Harness.Common.OutputDocumentTypes documentType, IHpDExportAction globalAction)
 		{
 			var language = globalAction.Language(documentType) ?? string.Empty;
 			if (language != string.Empty)
@@ -97,7 +98,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 			return language;
 		}
 
-		private string GetSchemaName(Common.OutputDocumentTypes documentType, IHpDExportAction globalAction)
+		private string GetSchemaName(QUADATO.Harness.Common.OutputDocumentTypes documentType, IHpDExportAction globalAction)
 		{
 			var schemaName = globalAction.SchemaName(documentType) ?? string.Empty;
 			if (schemaName != string.Empty)

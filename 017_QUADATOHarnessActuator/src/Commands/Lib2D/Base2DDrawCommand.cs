@@ -180,14 +180,14 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
             // another command runs. Awake reverses these steps in the opposite order.
             DoHideActions();
             _OpDraw.Detach();
-            _cmdStatus = CommandStatus.Suspended;
+            _cmdStatus = CommandStatus.SUSPENDED;
         }
 
         public override void Awake()
         {
             DoShowActions();
             _OpDraw.Attach();
-            _cmdStatus = CommandStatus.Active;
+            _cmdStatus = CommandStatus.WORKING;
         }
 
 

@@ -16,7 +16,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
         {
             base.Execute();
             SetEnvObjects(gridVisible: false);
-            ((IGraphicsControl2D)_graphicsControl).HelperType = HELPER_TYPE.FREE_DRAWING;
+            ((IGraphicsControl2D)_graphicsControl).HelperType = HELPER_TYPE.Free;
             Break();
         }
     }

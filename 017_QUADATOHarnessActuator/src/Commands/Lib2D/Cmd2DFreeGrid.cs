@@ -16,7 +16,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
         {
             base.Execute();
             SetEnvObjects(gridVisible: true);
-            ((IGraphicsControl2D)_graphicsControl).HelperType = HELPER_TYPE.FREE_GRID;
+            ((IGraphicsControl2D)_graphicsControl).HelperType = HELPER_TYPE.Free_Grid;
             Break();
         }
     }

@@ -4,6 +4,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
     using QUADATO.Harness.Actuator.Operators.Lib2D;
     using QUADATO.Harness.Common;
     using QUADATO.Harness.Common.Actions;
+    using Action = QUADATO.Harness.Common.Actions.Action;
     using QUADATO.Harness.Common.Extensions;
     using QUADATO.Harness.Common.LrsSystem;
     using QUADATO.Harness.Core.Commands;
@@ -51,7 +52,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
             string fileNameWithoutExt = FlexIOBase.GetFileNameWithoutExt(((Cmd2DImportSymbolWorker)command).Filename);
             // Placement starts only when the worker finished successfully and the exchange itself
             // reported success.
-            if (command.Status == CommandStatus.FINISHED_SUCCESS && ((Cmd2DImportSymbolWorker)command).OperationResult == ExchangeResult.SUCCESS)
+            if (command.Status == CommandStatus.FINISHED_SUCCESS && ((Cmd2DImportSymbolWorker)command).OperationResult == ExchangeResult.Ok)
             {
                 _CreatedEntity = ((Cmd2DImportSymbolWorker)command).ImportedSymbol;
                 // The imported symbol is named after its file, without the extension.
@@ -68,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                 _OpDraw.OperatorBreak += Cmd2DCommand_KillMe;
                 return;
             }
-            else if (((Cmd2DImportSymbolWorker)command).OperationResult == ExchangeResult.ERROR)
+            else if (((Cmd2DImportSymbolWorker)command).OperationResult == ExchangeResult.Error)
             {
                 Log.Error("Cmd2DImportSymbol - Import failed {0}", new object[1] { fileNameWithoutExt });
                 MsgBoxWithLog.ShowError(Singleton<LRS>.Instance["Commands", "ioImportFailed", "ioImportFailed"].FormatMe(fileNameWithoutExt), Logger.FileName);

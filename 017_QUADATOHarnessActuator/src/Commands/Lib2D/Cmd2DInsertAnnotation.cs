@@ -3,6 +3,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
     using QUADATO.Harness.Actuator.Operators.Lib2D;
     using QUADATO.Harness.Common;
     using QUADATO.Harness.Common.Actions;
+    using Action = QUADATO.Harness.Common.Actions.Action;
     using QUADATO.Harness.Common.LrsSystem;
     using QUADATO.Harness.Core.Common;
     using QUADATO.Harness.Core.Settings;
@@ -13,6 +14,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
     using QUADATO.Harness.Primitives.ActionControls;
     using System;
     using System.Collections.Generic;
+    using QUADATO.Harness.Graphics.GraphicsControls;
 
     /// <summary>
     /// Inserts a text annotation in two stages. Stage 0 places the mark point. Stage 1 sets the

@@ -16,7 +16,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
         {
             base.Execute();
             SetEnvObjects(true);
-            ((IGraphicsControl2D)_graphicsControl).HelperType = HELPER_TYPE.VISIBLE_GRID;
+            ((IGraphicsControl2D)_graphicsControl).HelperType = HELPER_TYPE.Grid;
             Break();
         }
     }

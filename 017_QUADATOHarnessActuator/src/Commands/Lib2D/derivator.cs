@@ -82,9 +82,9 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
 
     public void Compute()
     {
-      // Filtering and the model re-send happen only when DirtyFlag.Both is set. Otherwise only the
+      // Filtering and the model re-send happen only when DirtyFlag.Hard is set. Otherwise only the
       // parameters are rewritten.
-      if (InputData.Dirty == DirtyFlag.Both)
+      if (InputData.Dirty == DirtyFlag.Hard)
       {
         FilterRenderables();
 
@@ -99,7 +99,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
         _comunnicationThread = new Thread(() =>
         {
           var sw = FileManager.OpenUpdateSharedMemFile(_sharedFileGUID);
-          if (InputData.Dirty == DirtyFlag.Both)
+          if (InputData.Dirty == DirtyFlag.Hard)
             SceneNodeSerializerFactory.GetIFlexSerializer(sw, _sharedFileGUID + MODEL).Serialize(Current3DModel, true, false, false);
 
           // Parameters are written on every run, even when the model was not re-sent.

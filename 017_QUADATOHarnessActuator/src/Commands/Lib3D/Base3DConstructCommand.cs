@@ -185,14 +185,14 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             DoHideActions();
             _opConstruct.Detach();
-            _cmdStatus = CommandStatus.Suspended;
+            _cmdStatus = CommandStatus.SUSPENDED;
         }
 
         public override void Awake()
         {
             DoShowActions();
             _opConstruct.Attach();
-            _cmdStatus = CommandStatus.Running;
+            _cmdStatus = CommandStatus.WORKING;
         }
 
         public override void Dispose()
@@ -258,13 +258,13 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 controls.Add(new ActionControlLabel(actLabelX, "aCoord", "X"));
                 // The coordinate boxes react on enter, leave and while typing. 64 is passed
                 // through to ActHelper unchanged.
-                controls.Add(ActHelper.CreateTBox(actBoxX, "aCoord", "Xval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanging, 64));
+                controls.Add(ActHelper.CreateTBox(actBoxX, "aCoord", "Xval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanged, 64));
                 if (_enableLock && actLockY != null) controls.Add(new ActionControlButton(actLockY, "aCoord", "LockY"));
                 controls.Add(new ActionControlLabel(actLabelY, "aCoord", "Y"));
-                controls.Add(ActHelper.CreateTBox(actBoxY, "aCoord", "Yval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanging, 64));
+                controls.Add(ActHelper.CreateTBox(actBoxY, "aCoord", "Yval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanged, 64));
                 if (_enableLock && actLockZ != null) controls.Add(new ActionControlButton(actLockZ, "aCoord", "LockZ"));
                 controls.Add(new ActionControlLabel(actLabelZ, "aCoord", "Z"));
-                controls.Add(ActHelper.CreateTBox(actBoxZ, "aCoord", "Zval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanging, 64));
+                controls.Add(ActHelper.CreateTBox(actBoxZ, "aCoord", "Zval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanged, 64));
                 // The point is submitted only through OK, which parses all three boxes together in
                 // actOK_Execute.
                 controls.Add(new ActionControl_OK_Button(actOK, "aCoord", "OK"));
@@ -280,11 +280,11 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             return new List<ActionControlBase>
                        {
                            new ActionControlLabel(actLabelRotX, "aCoord", "rX"),
-                           ActHelper.CreateTBox(actBoxRX, "aCoord", "Xval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanging, 64),
+                           ActHelper.CreateTBox(actBoxRX, "aCoord", "Xval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanged, 64),
                            new ActionControlLabel(actLabelRotY, "aCoord", "rY"),
-                           ActHelper.CreateTBox(actBoxRY, "aCoord", "Yval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanging, 64),
+                           ActHelper.CreateTBox(actBoxRY, "aCoord", "Yval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanged, 64),
                            new ActionControlLabel(actLabelRotZ, "aCoord", "rZ"),
-                           ActHelper.CreateTBox(actBoxRZ, "aCoord", "Zval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanging, 64),
+                           ActHelper.CreateTBox(actBoxRZ, "aCoord", "Zval", TextBoxEvents.Leave | TextBoxEvents.Enter | TextBoxEvents.TextChanged, 64),
                            new ActionControl_OK_Button(actOK, "aCoord", "OK")
                        };
         }
@@ -336,7 +336,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             return new[]
                 {
-                    ActHelper.CreateTBox(actBoxRealLength, "aLen", "LenHeight", TextBoxEvents.TextChanging, 64)
+                    ActHelper.CreateTBox(actBoxRealLength, "aLen", "LenHeight", TextBoxEvents.TextChanged, 64)
                     
                 }.ToList();
         }
@@ -347,7 +347,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             return new[]
                 {
-                    ActHelper.CreateTBox(actBoxRealAngle, "aLen", "Angle", TextBoxEvents.TextChanging, 64)
+                    ActHelper.CreateTBox(actBoxRealAngle, "aLen", "Angle", TextBoxEvents.TextChanged, 64)
                 }.ToList();
         }
 

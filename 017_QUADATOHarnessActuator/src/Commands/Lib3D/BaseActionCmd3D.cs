@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             DoHideActions();
             Operator.Detach();
-            _cmdStatus = CommandStatus.Suspended;
+            _cmdStatus = CommandStatus.SUSPENDED;
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             DoShowActions();
             Operator.Attach();
-            _cmdStatus = CommandStatus.Running;
+            _cmdStatus = CommandStatus.WORKING;
         }
 
         public override void Dispose()

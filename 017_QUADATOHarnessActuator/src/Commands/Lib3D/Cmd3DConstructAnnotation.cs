@@ -232,7 +232,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             acl.Add(new ActionControlCheck(actUnderline, "aFont", "Underlined", _underlined));
 
             acl.Add(new ActionControlLabel(actTextLbl, "aPropText", "lblText"));
-            acl.Add(ActHelper.CreateTBox(actText, "aPropText", "Text", QUADATO.Harness.Primitives.ActionControls.TextBoxEvents.Confirmation | QUADATO.Harness.Primitives.ActionControls.TextBoxEvents.TextChanged, 128));
+            acl.Add(ActHelper.CreateTBox(actText, "aPropText", "Text", QUADATO.Harness.Primitives.ActionControls.TextBoxEvents.Enter | QUADATO.Harness.Primitives.ActionControls.TextBoxEvents.TextChanged, 128));
 
             // The OK button appears only once the created label is attached.
             if ((_opConstruct != null && _opConstruct.CreatedObject != null) && _opConstruct.CreatedObject.Attached)

@@ -16,6 +16,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Actuator.Operators.Lib3D.Construction;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using static QUADATO.Harness.Actuator.Operators.Lib3D.Base3DConstructWithHelpers;
+using QUADATO.Harness.Core.Common;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib3D
 {

@@ -9,7 +9,6 @@ using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
-using MathLibHelpers = QUADATO.Harness.MathLib.MathLibHelpers;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib3D
 {

@@ -19,6 +19,7 @@ using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Core.Settings;
 using static QUADATO.Harness.Actuator.Operators.Lib3D.Base3DConstructWithHelpers;
 using Action = QUADATO.Harness.Common.Actions.Action;
+using QUADATO.Harness.Core.Common;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib3D
 {
@@ -77,14 +78,14 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             actPntDistX.Name = "PntDistX";
             // Both cell size boxes start from the library settings, formatted as lengths, and are
             // excluded from LRS storage.
-            actPntDistX.Text = ConvertProp.ValueToString(LibrarySettings.Instance.GridCellWidth3D, UNIT_CLASS.Length);
+            actPntDistX.Text = ConvertProp.ValueToString(LibrarySettings.Instance.GridCellWidth3D, UNIT_CLASS.LENGTH);
             actPntDistX.Execute += actPntDistX_Execute;
             actPntDistX.LRSable = false;
             this._actionListProvider.AddAction(actPntDistX);
 
             actPntDistY = new Action();
             actPntDistY.Name = "PntDistY";
-            actPntDistY.Text = ConvertProp.ValueToString(LibrarySettings.Instance.GridCellHeight3D, UNIT_CLASS.Length);
+            actPntDistY.Text = ConvertProp.ValueToString(LibrarySettings.Instance.GridCellHeight3D, UNIT_CLASS.LENGTH);
             actPntDistY.Execute += actPntDistY_Execute;
             actPntDistY.LRSable = false;
             this._actionListProvider.AddAction(actPntDistY);

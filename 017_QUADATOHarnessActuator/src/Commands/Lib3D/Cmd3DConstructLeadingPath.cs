@@ -35,15 +35,15 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         protected R3DLeadingPath _createdPath;
         protected float _defBendCheckFact = 1.0f;
  
-        protected Common.Actions.Action actBend;
-        protected Common.Actions.Action actBendVal;
-        protected Common.Actions.Action actDiam;
-        protected Common.Actions.Action actDiamVal;
-        protected Common.Actions.Action actFaceOffset;
-        protected Common.Actions.Action actFaceOffsetVal;
-        protected Common.Actions.Action actBoxX, actBoxY, actBoxZ;
-        protected Common.Actions.Action actLabelX, actLabelZ, actLabelY;
-        protected Common.Actions.Action actOK, actFinish;
+        protected QUADATO.Harness.Common.Actions.Action actBend;
+        protected QUADATO.Harness.Common.Actions.Action actBendVal;
+        protected QUADATO.Harness.Common.Actions.Action actDiam;
+        protected QUADATO.Harness.Common.Actions.Action actDiamVal;
+        protected QUADATO.Harness.Common.Actions.Action actFaceOffset;
+        protected QUADATO.Harness.Common.Actions.Action actFaceOffsetVal;
+        protected QUADATO.Harness.Common.Actions.Action actBoxX, actBoxY, actBoxZ;
+        protected QUADATO.Harness.Common.Actions.Action actLabelX, actLabelZ, actLabelY;
+        protected QUADATO.Harness.Common.Actions.Action actOK, actFinish;
         protected Op3DConstructLeadingPath _op;
         private float _faceOffset;
 
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             set
             {
                 _radius = value;
-                ActHelper.UpdateText(actDiamVal, _radius * 2, UNIT_CLASS.LengthOthers);
+                ActHelper.UpdateText(actDiamVal, _radius * 2, UNIT_CLASS.LENGTH);
             }
         }
         public override Operators.Lib3D.Base3DConstructWithHelpers Operator
@@ -224,7 +224,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         }
         protected override void SetUpActions()
         {
-            actFace = new Common.Actions.Action()
+            actFace = new QUADATO.Harness.Common.Actions.Action()
             {
                 Name = "Face",
                 Text = "Face",
@@ -232,7 +232,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 Image = Properties.Resources._16_Face.ToBitmap()
             };
 
-            actNothing = new Common.Actions.Action()
+            actNothing = new QUADATO.Harness.Common.Actions.Action()
             {
                 Name = "Free",
                 Text = "Free",
@@ -240,7 +240,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 Image = Properties.Resources._16_Free1.ToBitmap()
             };
 
-            actKeyPoint = new Common.Actions.Action()
+            actKeyPoint = new QUADATO.Harness.Common.Actions.Action()
             {
                 Name = "KeyPoint",
                 Text = "KeyPoint",
@@ -259,78 +259,78 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             _actionListProvider.AddAction(actFace);
             _actionListProvider.AddAction(actNothing);
 
-            actFaceOffset = new Common.Actions.Action();
+            actFaceOffset = new QUADATO.Harness.Common.Actions.Action();
             actFaceOffset.Name = "FaceOffset";
             actFaceOffset.Text = "Face Offset:";
             _actionListProvider.AddAction(actFaceOffset);
 
-            actFaceOffsetVal = new Common.Actions.Action();
+            actFaceOffsetVal = new QUADATO.Harness.Common.Actions.Action();
             actFaceOffsetVal.Name = "FaceOffsetValue";
             actFaceOffsetVal.LRSable = false;
             actFaceOffsetVal.Execute += new EventHandler(actFaceOffsetVal_Execute);
             _actionListProvider.AddAction(actFaceOffsetVal);
 
-            actBend = new Common.Actions.Action();
+            actBend = new QUADATO.Harness.Common.Actions.Action();
             actBend.Name = "BendRadius";
             actBend.Text = "Minimal bend radius:";
             _actionListProvider.AddAction(actBend);
 
-            actBendVal = new Common.Actions.Action();
+            actBendVal = new QUADATO.Harness.Common.Actions.Action();
             actBendVal.Name = "BendRadiusValue";
             actBendVal.Text = _defBendCheckFact.ToString();
             actBendVal.LRSable = false;
             actBendVal.Execute += new EventHandler(actBendVal_Execute);
             _actionListProvider.AddAction(actBendVal);
 
-            actDiam = new Common.Actions.Action();
+            actDiam = new QUADATO.Harness.Common.Actions.Action();
             actDiam.Name = "Diameter";
             actDiam.Text = "Path diameter:";
             _actionListProvider.AddAction(actDiam);
 
-            actDiamVal = new Common.Actions.Action();
+            actDiamVal = new QUADATO.Harness.Common.Actions.Action();
             actDiamVal.Name = "DiameterValue";
-            actDiamVal.Text = ConvertProp.ValueToString(Radius * 2, UNIT_CLASS.LengthOthers);
+            actDiamVal.Text = ConvertProp.ValueToString(Radius * 2, UNIT_CLASS.LENGTH);
             actDiamVal.LRSable = false;
             actDiamVal.Execute += new EventHandler(actRadVal_Execute);
             _actionListProvider.AddAction(actDiamVal);
 
-            actFinish = new Common.Actions.Action();
+            actFinish = new QUADATO.Harness.Common.Actions.Action();
             actFinish.Name = "Finish";
             actFinish.Text = "Finish";
             actFinish.Execute += new EventHandler(actFinish_Execute);
             _actionListProvider.AddAction(actFinish);
 
-            actLabelX = new Common.Actions.Action();
+            actLabelX = new QUADATO.Harness.Common.Actions.Action();
             actLabelX.Name = "Xcoord";
             actLabelX.Text = " X:";
             _actionListProvider.AddAction(actLabelX);
 
-            actLabelY = new Common.Actions.Action();
+            actLabelY = new QUADATO.Harness.Common.Actions.Action();
             actLabelY.Name = "Ycoord";
             actLabelY.Text = " Y:";
             _actionListProvider.AddAction(actLabelY);
 
-            actLabelZ = new Common.Actions.Action();
+            actLabelZ = new QUADATO.Harness.Common.Actions.Action();
             actLabelZ.Name = "Zcoord";
             actLabelZ.Text = " Z:";
             _actionListProvider.AddAction(actLabelZ);
 
-            actBoxX = new Common.Actions.Action();
+            actBoxX = new QUADATO.Harness.Common.Actions.Action();
             actBoxX.Name = "XcoordVal";
             actBoxX.LRSable = false;
             _actionListProvider.AddAction(actBoxX);
 
-            actBoxY = new Common.Actions.Action();
+            actBoxY = new QUADATO.Harness.Common.Actions.Action();
             actBoxY.Name = "YcoordVal";
             actBoxY.LRSable = false;
             _actionListProvider.AddAction(actBoxY);
 
-            actBoxZ = new Common.Actions.Action();
+            actBoxZ = new QUADATO.Harness.Common.Actions.Action();
             actBoxZ.Name = "ZcoordVal";
             actBoxZ.LRSable = false;
             _actionListProvider.AddAction(actBoxZ);
 
-            actOK = new Common.Actions.Action();
+            actOK = new QUADATO.Harness.Common.Actions.Action();
             actOK.Name = "EnterVals";
             actOK.Text = "OK";
             actOK.Execute += new EventHandler(actOK_Execute);
@@ -349,7 +349,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             if (HelperType == Operators.Lib3D.Base3DConstructWithHelpers.HelperTypes.Face)
             {
-                actFaceOffsetVal.Text = ConvertProp.ValueToString(FaceOffset, UNIT_CLASS.LengthOthers);
+                actFaceOffsetVal.Text = ConvertProp.ValueToString(FaceOffset, UNIT_CLASS.LENGTH);
                 actControlLst.Add(new ActionControlLabel(actFaceOffset, "aLen", "FaceOffset"));
                 actControlLst.Add(ActHelper.CreateTBox(actFaceOffsetVal, "aLen", "FaceOffsetVal", TextBoxEvents.TextChanged));
             }
@@ -361,11 +361,11 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             actControlLst.Add(ActHelper.CreateTBox(actDiamVal, "aLen", "RadVal", TextBoxEvents.TextChanged));
 
             actControlLst.Add(new ActionControlLabel(actLabelX, "aCoord", "X"));
-            actControlLst.Add(ActHelper.CreateTBox(actBoxX, "aCoord", "Xval", TextBoxEvents.KeyDown));
+            actControlLst.Add(ActHelper.CreateTBox(actBoxX, "aCoord", "Xval", TextBoxEvents.Enter));
             actControlLst.Add(new ActionControlLabel(actLabelY, "aCoord", "Y"));
-            actControlLst.Add(ActHelper.CreateTBox(actBoxY, "aCoord", "Yval", TextBoxEvents.KeyDown));
+            actControlLst.Add(ActHelper.CreateTBox(actBoxY, "aCoord", "Yval", TextBoxEvents.Enter));
             actControlLst.Add(new ActionControlLabel(actLabelZ, "aCoord", "Z"));
-            actControlLst.Add(ActHelper.CreateTBox(actBoxZ, "aCoord", "Zval", TextBoxEvents.KeyDown));
+            actControlLst.Add(ActHelper.CreateTBox(actBoxZ, "aCoord", "Zval", TextBoxEvents.Enter));
 
             actControlLst.Add(new ActionControl_OK_Button(actOK, "aCoord", "OK"));
             return actControlLst;
@@ -563,7 +563,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 newRad = Radius * 2;
             }
 
-            ActHelper.UpdateText(actDiamVal, newRad, UNIT_CLASS.LengthOthers, test);
+            ActHelper.UpdateText(actDiamVal, newRad, UNIT_CLASS.LENGTH, test);
 
             if (_op == null)
                 return false;
@@ -584,7 +584,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             if (!ConvertProp.ParseLength(actFaceOffsetVal.Text, ref newOffset, ref test))
                 return false;
 
-            ActHelper.UpdateText(actFaceOffsetVal, newOffset, UNIT_CLASS.LengthOthers, test);
+            ActHelper.UpdateText(actFaceOffsetVal, newOffset, UNIT_CLASS.LENGTH, test);
 
             if (_op == null)
                 return false;

@@ -129,10 +129,10 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 l.AddRange(CreateExposedActions_InputRadius());
                 l.Add(new ActionControlLabel(actLblRcnt, "aLen", "RayCount"));
                 l.Add(ActHelper.CreateTBox(actBoxRcnt, "aLen", "rc",
-                    TextBoxEvents.EnableEvents | TextBoxEvents.LeaveFocus, 64));
+                    TextBoxEvents.All | TextBoxEvents.Leave, 64));
                 l.Add(new ActionControlLabel(actLblCdist, "aLen", "CircleDistance"));
                 l.Add(ActHelper.CreateTBox(actBoxCdist, "aLen", "cd",
-                    TextBoxEvents.EnableEvents | TextBoxEvents.LeaveFocus, 64));
+                    TextBoxEvents.All | TextBoxEvents.Leave, 64));
             }
 
             return l;

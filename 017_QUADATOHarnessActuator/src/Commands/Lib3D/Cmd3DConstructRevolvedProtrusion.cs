@@ -138,7 +138,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             var CONV_FACTOR = (float)(2 * Math.PI); // 360 deg. Revol angle A
                                                     // A_user = CONV_FACTOR * A_internal
             var FULL_ROT_USER = CONV_FACTOR;
-            var FULL_ROT_TXT = ConvertProp.ValueToString(FULL_ROT_USER, UNIT_CLASS.UC_ANGLE);
+            var FULL_ROT_TXT = ConvertProp.ValueToString(FULL_ROT_USER, UNIT_CLASS.ANGLE);
             actA360.Text = FULL_ROT_TXT;
             actA360.Execute += actA360_Execute;
             _actionListProvider.AddAction(actA360);

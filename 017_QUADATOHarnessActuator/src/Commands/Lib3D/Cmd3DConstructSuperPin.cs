@@ -98,15 +98,15 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             vhSizeL.NumVal *= .1f;
 
             // LRSable is false, so these values are not kept between uses of the command.
-            actBoxSizeW = new Action { Name = "WidthVal", LRSable = false, Text = ConvertProp.ValueToString(vhSizeW, UNIT_CLASS.Length) };
+            actBoxSizeW = new Action { Name = "WidthVal", LRSable = false, Text = ConvertProp.ValueToString(vhSizeW, UNIT_CLASS.LENGTH) };
             actBoxSizeW.Execute += actBoxWidth_Execute;
             _actionListProvider.AddAction(actBoxSizeW);
 
-            actBoxSizeH = new Action { Name = "HeightVal", LRSable = false, Text = ConvertProp.ValueToString(vhSizeH, UNIT_CLASS.Length) };
+            actBoxSizeH = new Action { Name = "HeightVal", LRSable = false, Text = ConvertProp.ValueToString(vhSizeH, UNIT_CLASS.LENGTH) };
             actBoxSizeH.Execute += actBoxHeight_Execute;
             _actionListProvider.AddAction(actBoxSizeH);
 
-            actBoxSizeL = new Action { Name = "LengthVal", LRSable = false, Text = ConvertProp.ValueToString(vhSizeL, UNIT_CLASS.Length) };
+            actBoxSizeL = new Action { Name = "LengthVal", LRSable = false, Text = ConvertProp.ValueToString(vhSizeL, UNIT_CLASS.LENGTH) };
             actBoxSizeL.Execute += actBoxLength_Execute;
             _actionListProvider.AddAction(actBoxSizeL);
         }
@@ -116,13 +116,13 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             List<ActionControlBase> retList = base.CreateExposedActionList();
 
             retList.Add(new ActionControlLabel(actLabelSizeW, "aGeometry", "Width"));
-            retList.Add(ActHelper.CreateTBox(actBoxSizeW, "aGeometry", "WidthVal", TextBoxEvents.TBoxExecFloatLength, 64));
+            retList.Add(ActHelper.CreateTBox(actBoxSizeW, "aGeometry", "WidthVal", TextBoxEvents.All, 64));
 
             retList.Add(new ActionControlLabel(actLabelSizeH, "aGeometry", "Height"));
-            retList.Add(ActHelper.CreateTBox(actBoxSizeH, "aGeometry", "HeightVal", TextBoxEvents.TBoxExecFloatLength, 64));
+            retList.Add(ActHelper.CreateTBox(actBoxSizeH, "aGeometry", "HeightVal", TextBoxEvents.All, 64));
 
             retList.Add(new ActionControlLabel(actLabelSizeL, "aGeometry", "Length"));
-            retList.Add(ActHelper.CreateTBox(actBoxSizeL, "aGeometry", "LengthVal", TextBoxEvents.TBoxExecFloatLength, 64));
+            retList.Add(ActHelper.CreateTBox(actBoxSizeL, "aGeometry", "LengthVal", TextBoxEvents.All, 64));
             return retList;
         }
 
@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             // Writes the clamped value back in the user's own number format, so the box shows what
             // was actually applied.
-            ActHelper.UpdateText(actBoxSizeL, tempLen, UNIT_CLASS.Length, numFormat);
+            ActHelper.UpdateText(actBoxSizeL, tempLen, UNIT_CLASS.LENGTH, numFormat);
         }
 
         private void actBoxHeight_Execute(object sender, System.EventArgs e)
@@ -163,7 +163,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             size.z = tempLen;
             ((Op3DConstructFlatSuperPin)Operator).PinSize = size;
 
-            ActHelper.UpdateText(actBoxSizeH, tempLen, UNIT_CLASS.Length, numFormat);
+            ActHelper.UpdateText(actBoxSizeH, tempLen, UNIT_CLASS.LENGTH, numFormat);
         }
 
         private void actBoxWidth_Execute(object sender, System.EventArgs e)
@@ -180,7 +180,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             size.x = tempLen;
             ((Op3DConstructFlatSuperPin)Operator).PinSize = size;
 
-            ActHelper.UpdateText(actBoxSizeW, tempLen, UNIT_CLASS.Length, numFormat);
+            ActHelper.UpdateText(actBoxSizeW, tempLen, UNIT_CLASS.LENGTH, numFormat);
         }
 
         #endregion Actions

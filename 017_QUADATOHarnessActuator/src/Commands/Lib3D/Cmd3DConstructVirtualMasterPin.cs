@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             // When enabled pins exist the user has to confirm. Any answer but Yes ends this
             // command and all others that are running.
-            if (_enabledPinsInScene && FlexMessageBox.Warning(FlexMessageBox.Buttons.YesNo, "Library", "Cmd3DConstructVirtualMasterPin.DeletePins", false) != DialogResult.Yes)
+            if (_enabledPinsInScene && FlexMessageBox.Warning(FlexMessageBox.Buttons.YES_NO, "Library", "Cmd3DConstructVirtualMasterPin.DeletePins", false) != DialogResult.Yes)
             {
                 _invoker?.KillAllRunningAndSuspendedCommands(this);
                 Break();

@@ -101,13 +101,13 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
                 // Only the first file name is used, and the exported root is named "Scene".
                 export3DControl.Export3DWithProgressBar(filenames[0], "Scene",
-                                us, Core.Exchange.Logger.LoggerType.WinForm);
+                                us, Core.Exchange.LoggerType.WinForm);
 
                 return export3DControl.OperationResult;
             }
             // A scene that is not a BaseRenderable_New cannot be walked, so the export reports
             // failure.
-            return ExchangeResult.Failed;
+            return ExchangeResult.Error;
         }
     }
 }

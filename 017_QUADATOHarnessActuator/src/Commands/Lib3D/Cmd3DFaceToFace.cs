@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             _actionListProvider.AddAction(_actOffsetVal);
 
             // The field starts at zero offset, shown in the user's default linear unit.
-            _actOffsetVal.Text = 0.0f.ValueToString( UNIT_CLASS.LINEAR_MILLIMETERS, Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LINEAR_MILLIMETERS ), int.MaxValue, true );
+            _actOffsetVal.Text = 0.0f.ValueToString( UNIT_CLASS.LENGTH, Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ), int.MaxValue, true );
 
             base.SetUpActions();
         }
@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             List<ActionControlBase> al = base.CreateExposedActionList();
 
             al.Add(new Primitives.ActionControls.ActionControlLabel(_actOffsetLbl, "", "OffsetLbl"));
-            al.Add(ActHelper.CreateTBox(_actOffsetVal, "", "OffsetVal", Primitives.ActionControls.TextBoxEvents.KeyExecute, 64));
+            al.Add(ActHelper.CreateTBox(_actOffsetVal, "", "OffsetVal", Primitives.ActionControls.TextBoxEvents.Enter, 64));
 
             return al;
         }

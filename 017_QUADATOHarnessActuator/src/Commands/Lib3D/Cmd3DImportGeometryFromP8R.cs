@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Actuator.DataRequests;
+using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
@@ -90,6 +91,12 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             {
                 ImportGeometry();
             });
+        }
+
+        protected override DataRequest<AbortData> CreateAbortRequest()
+        {
+            // One abort request per command; answering it breaks the command.
+            return _reqAbort ?? (_reqAbort = new AbortRequestImpl(this, Break));
         }
 
         protected override BaseRecordableCommand CreateClone()

@@ -30,8 +30,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 {
 	public class Cmd3DPattern : BaseActionCmd
 	{
-		private static TextBoxEvents tBoxEvents = TextBoxEvents.On_Enter | TextBoxEvents.On_Focus_Leave |
-		                                          TextBoxEvents.On_Text_Change;
+		private static TextBoxEvents tBoxEvents = TextBoxEvents.Enter | TextBoxEvents.Leave |
+		                                          TextBoxEvents.TextChanged;
 
 		protected List<ActionControlBase> _actionControls = null;
 		private List<ActionControlBase> _actionControlsAdditional = null;

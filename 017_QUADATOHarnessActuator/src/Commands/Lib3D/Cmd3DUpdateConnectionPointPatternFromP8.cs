@@ -1,4 +1,5 @@
 using QUADATO.Harness.Actuator.DataRequests;
+using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
@@ -65,6 +66,11 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             yield return new EmptyRequest(this, UpdateConnectionPointPatterns);
             yield break;
+        }
+
+        protected override DataRequest<AbortData> CreateAbortRequest()
+        {
+            return new AbortRequestImpl(this, Break);
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ImportExport;
 using System.Collections.Generic;
 using System.IO;
+using QUADATO.Harness.Graphics.Geometrics;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib3D
 {
@@ -46,7 +47,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             // Starts pessimistic so an exception type not caught below leaves UNSUCCESSFUL rather
             // than the previous call's result.
-            OperationResult = ExchangeResult.UNSUCCESSFUL;
+            OperationResult = ExchangeResult.Error;
 
             // Cleared when no progress bar is wanted, so a bar from an earlier call is never
             // driven by this export's events.
@@ -70,7 +71,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 // export marked CORRUPTED, not a failure.
                 if (errors!=null && errors.Count > 0)
                 {
-                    OperationResult = ExchangeResult.CORRUPTED;
+                    OperationResult = ExchangeResult.Warning;
 
                     foreach(string error in errors)
                     {
@@ -84,12 +85,12 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 // before reporting success.
                 if (!File.Exists(filename))
                 {
-                    OperationResult = ExchangeResult.UNSUCCESSFUL;
+                    OperationResult = ExchangeResult.Error;
                     logger.WriteLog($"Export file {filename} was not created.");
                     return false;
                 }
 
-                OperationResult = ExchangeResult.SUCCESSFUL;
+                OperationResult = ExchangeResult.Ok;
                 logger.WriteLog($"Export succeded.");
 
                 return true;
@@ -102,7 +103,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
                 logger.WriteErrorLog($"Exporter3DGeometry - ImportExportException {ex.Message}; {ex.Code} - {ex.Description}");
 
-                OperationResult = ExchangeResult.UNSUCCESSFUL;
+                OperationResult = ExchangeResult.Error;
                 return false;
 
             }
@@ -126,7 +127,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
         private void CancelImport(ExportLogger logger)
         {
-            OperationResult = ExchangeResult.CANCELED;
+            OperationResult = ExchangeResult.Cancel;
             logger.WriteLog("Export cancelled.");
         }
 

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             // Becomes SUCCESSFUL only after every file has been yielded; any yield break leaves
             // CANCELED from CancelImport.
-            OperationResult = ExchangeResult.UNSUCCESSFUL;
+            OperationResult = ExchangeResult.Error;
             if (ShowProgress)
             {
                 _progress = SimpleIoCContainer.GetInstance<IProgress>();
@@ -201,7 +201,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             Log.EndTaskGroup();
 
-            OperationResult = ExchangeResult.SUCCESSFUL;
+            OperationResult = ExchangeResult.Ok;
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         /// </summary>
         private void CancelImport(SceneNode root)
         {
-            OperationResult = ExchangeResult.CANCELED;
+            OperationResult = ExchangeResult.Cancel;
 
             if(root is not null)
             {

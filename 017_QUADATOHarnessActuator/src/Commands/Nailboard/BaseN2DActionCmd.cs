@@ -45,7 +45,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             this.DoShowActions();
             _OpAction.Attach();
-            _cmdStatus = CommandStatus.Running;
+            _cmdStatus = CommandStatus.WORKING;
         }
         public override void Finish()
         {

@@ -214,16 +214,16 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             // end of the list: with 4 items, FREE maps to 0 and VISIBLE_GRID maps to 3.
             switch (((BaseN2DMoveHSegmentsOp)_OpWorker).LocalGrid.HelperType)
             {
-                case HELPER_TYPE.FREE:
+                case HELPER_TYPE.Free:
                     ind = _actionList.Count - 4;
                     break;
-                case HELPER_TYPE.HIDDEN_GRID:
+                case HELPER_TYPE.Hidden_Grid:
                     ind = _actionList.Count - 3;
                     break;
-                case HELPER_TYPE.FREE_GRID:
+                case HELPER_TYPE.Free_Grid:
                     ind = _actionList.Count - 2;
                     break;
-                case HELPER_TYPE.VISIBLE_GRID:
+                case HELPER_TYPE.Grid:
                     ind = _actionList.Count - 1;
                     break;
             }
@@ -330,7 +330,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             if (_OpWorker != null)
             {
-                ((BaseN2DMoveHSegmentsOp)_OpWorker).HelperType = HELPER_TYPE.FREE;
+                ((BaseN2DMoveHSegmentsOp)_OpWorker).HelperType = HELPER_TYPE.Free;
             }
         }
 
@@ -338,7 +338,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             if (_OpWorker != null)
             {
-                ((BaseN2DMoveHSegmentsOp)_OpWorker).HelperType = HELPER_TYPE.VISIBLE_GRID;
+                ((BaseN2DMoveHSegmentsOp)_OpWorker).HelperType = HELPER_TYPE.Grid;
             }
         }
 
@@ -346,7 +346,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             if (_OpWorker != null)
             {
-                ((BaseN2DMoveHSegmentsOp)_OpWorker).HelperType = HELPER_TYPE.FREE_GRID;
+                ((BaseN2DMoveHSegmentsOp)_OpWorker).HelperType = HELPER_TYPE.Free_Grid;
             }
         }
 
@@ -354,7 +354,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             if (_OpWorker != null)
             {
-                ((BaseN2DMoveHSegmentsOp)_OpWorker).HelperType = HELPER_TYPE.HIDDEN_GRID;
+                ((BaseN2DMoveHSegmentsOp)_OpWorker).HelperType = HELPER_TYPE.Hidden_Grid;
             }
         }
 
@@ -382,7 +382,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         protected bool TryConvertToDistance(string text, out float distance)
         {
             distance = 0;
-            var prop = new Property(QUADATO.Harness.Common.UNIT_CLASS.LENGTH, "ToLength", QUADATO.Harness.Common.PROP_TYPE.REAL);
+            var prop = new Property(QUADATO.Harness.Common.UNIT_CLASS.LENGTH, "ToLength", QUADATO.Harness.Common.PROP_TYPE.DOUBLE);
             if (!string.IsNullOrEmpty(text))
             {
                 if (prop.Parse(text))  // Convert to distance

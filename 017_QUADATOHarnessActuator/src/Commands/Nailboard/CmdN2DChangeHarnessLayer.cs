@@ -15,8 +15,6 @@ using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ImportExport;
-using static QUADATO.Harness.ImportExport._2DProjectExchangeTypes;
-using static QUADATO.Harness.ImportExport.BaseProjectExchangeTypes;
 
 namespace QUADATO.Harness.Actuator.Commands.Nailboard
 {

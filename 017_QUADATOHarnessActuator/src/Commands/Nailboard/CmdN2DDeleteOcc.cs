@@ -17,7 +17,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Policy;
-using static QUADATO.Harness.ImportExport._2DProjectExchangeTypes;
 
 namespace QUADATO.Harness.Actuator.Commands.Nailboard
 {

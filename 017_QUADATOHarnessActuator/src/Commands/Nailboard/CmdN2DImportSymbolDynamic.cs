@@ -59,7 +59,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
             // Only a finished worker with a successful result creates the symbol; a cancelled or
             // other outcome breaks without logging.
-            if ((importSymbolWorkerCmd.Status == CommandStatus.Finished) && (importSymbolWorkerCmd.OperationResult == ExchangeResult.Success))
+            if ((importSymbolWorkerCmd.Status == CommandStatus.FINISHED_SUCCESSFUL) && (importSymbolWorkerCmd.OperationResult == ExchangeResult.Ok))
             {
                 _CreatedEntity = importSymbolWorkerCmd.ImportedSymbol;
                 _CreatedEntity.Name = symName;
@@ -81,7 +81,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 Finish();
                 return;
             }
-            else if(importSymbolWorkerCmd.OperationResult == ExchangeResult.Failed)
+            else if(importSymbolWorkerCmd.OperationResult == ExchangeResult.Error)
             {
                 Log.Error("Cmd2DImportSymbolDynamic - Import failed {0}", symName);
             }

@@ -178,7 +178,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             var symbol = new R2DDimension(
                 _occParentPt1.Center,
                 _occParentPt2.Center, _occParentPt2.Center,
-                MathLib.Utils.Dimensions.DimOrientation.DONeither,
+                MathLib.Utils.Dimensions.DimOrientation.Aligned,
                 true,
                 text,
                 TextBrackets.TBOuter,

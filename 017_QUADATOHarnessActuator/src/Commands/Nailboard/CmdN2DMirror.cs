@@ -313,17 +313,17 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         bool _cancelled;
 
         #region Action members
-        Common.Actions.Action _actlblx;
-        Common.Actions.Action _actlbly;
-        Common.Actions.Action _actlbldistance;
-        Common.Actions.Action _actlblangle;
-        Common.Actions.Action _acttxtx;
-        Common.Actions.Action _acttxty;
-        Common.Actions.Action _acttxtdistance;
-        Common.Actions.Action _acttxtangle;
-        Common.Actions.Action _actbtnok;
-        Common.Actions.Action _actbtnpolar;
-        Common.Actions.Action _actbtnangular;
+        QUADATO.Harness.Common.Actions.Action _actlblx;
+        QUADATO.Harness.Common.Actions.Action _actlbly;
+        QUADATO.Harness.Common.Actions.Action _actlbldistance;
+        QUADATO.Harness.Common.Actions.Action _actlblangle;
+        QUADATO.Harness.Common.Actions.Action _acttxtx;
+        QUADATO.Harness.Common.Actions.Action _acttxty;
+        QUADATO.Harness.Common.Actions.Action _acttxtdistance;
+        QUADATO.Harness.Common.Actions.Action _acttxtangle;
+        QUADATO.Harness.Common.Actions.Action _actbtnok;
+        QUADATO.Harness.Common.Actions.Action _actbtnpolar;
+        QUADATO.Harness.Common.Actions.Action _actbtnangular;
         #endregion
 
         #region Helper members
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
             System.Windows.Forms.OpenFileDialog fileDialog = new System.Windows.Forms.OpenFileDialog();
             fileDialog.InitialDirectory = String.IsNullOrEmpty(Core.Settings.Settings.Common.Path_ImageImport) ? Core.IO.FlexIO.GetPersonalDir() : Core.Settings.Settings.Common.Path_ImageImport;
-            fileDialog.Filter = Common.LrsSystem.LRS.Instance["ImageFile_Filter", "Image Files (*.bmp,*.png,*.jpg,*.gif)|*.BMP;*.JPG;*.GIF;*.PNG"];
+            fileDialog.Filter = QUADATO.Harness.Common.LrsSystem.LRS.Instance["ImageFile_Filter", "Image Files (*.bmp,*.png,*.jpg,*.gif)|*.BMP;*.JPG;*.GIF;*.PNG"];
             fileDialog.CheckFileExists = true;
             fileDialog.CheckPathExists = true;
 
@@ -373,13 +373,13 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 _cancelled = false;
                 // The cancel handler is registered only while the progress form runs, so
                 // _cancelled tells a user cancel apart from a failed import.
-                Common.Singleton<Core.Events.EventProvider>.Instance.Register(Core.Events.NamedEvents.CancelProgressForm, OnCancel);
+                QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Register(Core.Events.NamedEvents.CancelProgressForm, OnCancel);
 
                 // The folder is remembered for the next import whether or not the import succeeds.
                 Core.Settings.Settings.Common.Path_ImageImport = IO.FlexIOBase.GetParentPath(fileDialog.FileName);
-                _occImage = new Primitives.Forms.ProgressFormCancel().Run(Common.LrsSystem.LRS.Instance["Importing", "Importing"], IO.FlexIOBase.GetFileName(fileDialog.FileName), ImportImage, _graphicsControl.FindForm(), new object[] { fileDialog.FileName }) as OccNImage;
+                _occImage = new Primitives.Forms.ProgressFormCancel().Run(QUADATO.Harness.Common.LrsSystem.LRS.Instance["Importing", "Importing"], IO.FlexIOBase.GetFileName(fileDialog.FileName), ImportImage, _graphicsControl.FindForm(), new object[] { fileDialog.FileName }) as OccNImage;
 
-                Common.Singleton<Core.Events.EventProvider>.Instance.DeRegister(Core.Events.NamedEvents.CancelProgressForm, OnCancel);
+                QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.DeRegister(Core.Events.NamedEvents.CancelProgressForm, OnCancel);
 
                 if (_occImage != null)
                 {
@@ -418,7 +418,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                     if (!_cancelled)
                     {                        
                         Log.Error("CmdN2DImportImage - Import failed {0}", IO.FlexIOBase.GetFileName(fileDialog.FileName));
-                        Primitives.Forms.MsgBoxWithLog.ShowError(Common.LrsSystem.LRS.Instance["Commands", "ioImportFailed", "ioImportFailed"].FormatMe(IO.FlexIOBase.GetFileName(fileDialog.FileName)), Core.Exchange.Logger.FileName);
+                        Primitives.Forms.MsgBoxWithLog.ShowError(QUADATO.Harness.Common.LrsSystem.LRS.Instance["Commands", "ioImportFailed", "ioImportFailed"].FormatMe(IO.FlexIOBase.GetFileName(fileDialog.FileName)), Core.Exchange.Logger.FileName);
                     }
                     Break();
                 }

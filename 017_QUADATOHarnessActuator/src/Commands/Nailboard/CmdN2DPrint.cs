@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                     Log.Error(WarningMessage);
                     if (_blockWarningMessages == false)
                     {
-                        FlexMessageBox.ShowText(FlexMessageBox.Type.Error, WarningMessage);
+                        FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, WarningMessage);
                     }
                     return false;
                 }
@@ -170,7 +170,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
                     if (_blockWarningMessages == false)
                     {
-                        FlexMessageBox.ShowText(FlexMessageBox.Type.Error, WarningMessage);
+                        FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, WarningMessage);
                     }
                     return false;
                 }

@@ -13,6 +13,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
     using System.Collections.Generic;
     using static QUADATO.Harness.Actuator.Operators.Nailboard.BaseN2DMoveHSegmentsOp;
+    using QUADATO.Harness.ProjectCore;
 
 
     /// <summary>

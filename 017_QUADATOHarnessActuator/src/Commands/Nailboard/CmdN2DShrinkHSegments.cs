@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
         public CmdN2DShrinkHSegments(FlexNailboard nailboard) : base(nailboard) {
             // Used only to parse and reformat the typed distance as a length value.
-            _converttolength = new Property(Common.UNIT_CLASS.LENGTH, "ToLength", PROP_TYPE.REAL);
+            _converttolength = new Property(QUADATO.Harness.Common.UNIT_CLASS.LENGTH, "ToLength", PROP_TYPE.DOUBLE);
         }
 
         public override void Execute()
@@ -192,7 +192,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         }
 
 
-        void CmdN2DShrinkHSegments_HSegmentShrink(object sender, Common.Events.CancelableEventArgs<OpN2DShrinkHSegments.BeforeShrinkSegmentMoveArgs> e)
+        void CmdN2DShrinkHSegments_HSegmentShrink(object sender, QUADATO.Harness.Common.Events.CancelableEventArgs<OpN2DShrinkHSegments.BeforeShrinkSegmentMoveArgs> e)
         {
             // The shrink is cancelled up front and only re-enabled once the shrink marker has been
             // created and registered, so any early exit (no shrink ID, no path, renderable not

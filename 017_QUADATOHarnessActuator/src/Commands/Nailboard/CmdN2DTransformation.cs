@@ -147,7 +147,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
       float value = 0;
       int n;
       ConvertProp.ParseLength(ac.Text, out value, out n);
-      ac.Text = ConvertProp.ValueToString(value, UNIT_CLASS.UC_LENGTH, n);
+      ac.Text = ConvertProp.ValueToString(value, UNIT_CLASS.LENGTH, n);
       return value;
     }
   }
@@ -235,7 +235,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
     {
       float value = 0;
       ConvertProp.ParseAngle(ac.Text, out value);
-      ac.Text = ConvertProp.ValueToString(value, UNIT_CLASS.UC_ANGLE);
+      ac.Text = ConvertProp.ValueToString(value, UNIT_CLASS.ANGLE);
       return value;
     }
   }

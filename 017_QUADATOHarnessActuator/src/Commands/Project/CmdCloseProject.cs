@@ -25,7 +25,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 {
                     // Closing is left to the OnCloseProject handlers, which may refuse; success is
                     // judged only by whether CurrentProject became null.
-                    EventProvider.Instance.Invoke(NamedEvents.OnCloseProject, this);
+                    EventProvider.Instance.Invoke(NamedEvents.Project_Close, this);
 
                     // Terminate command execution if the project could not be closed
                     if (FlexProject.CurrentProject != null)

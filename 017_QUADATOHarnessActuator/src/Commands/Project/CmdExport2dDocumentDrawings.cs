@@ -124,7 +124,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 PdfSharp.Pdf.PdfDocument outputDocument = new PdfSharp.Pdf.PdfDocument();
                 outputDocument.PageLayout = PdfSharp.Pdf.PdfPageLayout.OneColumn;
 
-                if (_outputType == OutputDocumentTypes.Combined_PDF_Printout)
+                if (_outputType == OutputDocumentTypes.Pdf)
                 {
                     foreach (Pair<string, string> itPdfFileName in pdfFileNames)
                     {
@@ -169,7 +169,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                         return;
                     }
 
-                    FlexIOBase.CopyFile(tempExportFile, exportName, OVER_MODE.update, false, false);
+                    FlexIOBase.CopyFile(tempExportFile, exportName, OVER_MODE.UPDATE, false, false);
                     outputAllFiles.Add(exportName);
 
                     // The temp folder is removed before the post action, which receives only the
@@ -213,7 +213,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                                 return;
                             }
 
-                            FlexIOBase.CopyFile(pdfFileName, exportName, OVER_MODE.update, false, false);
+                            FlexIOBase.CopyFile(pdfFileName, exportName, OVER_MODE.UPDATE, false, false);
                             outputAllFiles.Add(exportName);
 
                             if (!PostProcess(exportName))
@@ -303,13 +303,13 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         {
             // Example: for a project "P" with "-" as the separator, the combined name is
             // P-<scheme>-<culture>, and each single-drawing name adds -<drawing name>.
-            if (_outputType == OutputDocumentTypes.Combined_PDF_Printout)
+            if (_outputType == OutputDocumentTypes.Pdf)
             {
                 return projectName + TransferDirSubDirSeparator +
                        _outputType.GetExportScheme() + TransferDirSubDirSeparator +
                        EPISInfo.GetCurrentProjectCultureCode();
             }
-            else if (_outputType == OutputDocumentTypes.Drawing)
+            else if (_outputType == OutputDocumentTypes.WireHarnessDrawings)
             {
                 return projectName + TransferDirSubDirSeparator +
                        _outputType.GetExportScheme() + TransferDirSubDirSeparator +

@@ -96,7 +96,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
             string outputFileName)
         {
             _typesToExport = new OutputDocumentTypesList();
-            _outputType = OutputDocumentTypes.Invalid;
+            _outputType = OutputDocumentTypes.None;
             _outputFileName = outputFileName;
             if (drawingsIDs != null)
             {
@@ -110,7 +110,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         {
             StaticInitialize();
             _typesToExport = new OutputDocumentTypesList();
-            _outputType = OutputDocumentTypes.Invalid;
+            _outputType = OutputDocumentTypes.None;
         }
 
         /// <summary>
@@ -137,39 +137,39 @@ namespace QUADATO.Harness.Actuator.Commands.Project
 
                     switch (typeKey)
                     {
-                        case OutputDocumentTypes.Dwg_Project:
+                        case OutputDocumentTypes.Dwg:
                             extension   = "dwg";
                             exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_DWG;
                             directory   = hpdDefinition.TransferpathHpd2PdmDxfdwg;
                             break;
-                        case OutputDocumentTypes.Dxf_Project:
+                        case OutputDocumentTypes.Dxf:
                             extension   = "dxf";
                             exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_DXF;
                             directory   = hpdDefinition.TransferpathHpd2PdmDxfdwg;
                             break;
-                        case OutputDocumentTypes.Bitmap_Project:
+                        case OutputDocumentTypes.Bmp:
                             extension   = "bmp";
                             exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_BITMAP;
                             directory   = hpdDefinition.TransferpathHpd2PdmImages;
                             break;
-                        case OutputDocumentTypes.Jpeg_Project:
+                        case OutputDocumentTypes.Jpg:
                             extension   = "jpg";
                             exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_JPEG;
                             directory   = hpdDefinition.TransferpathHpd2PdmImages;
                             break;
-                        case OutputDocumentTypes.ScalableVectorGraphics_Project:
+                        case OutputDocumentTypes.Svg:
                             extension   = "svg";
                             exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_SVG;
                             directory   = hpdDefinition.TransferpathHpd2PdmImages;
                             break;
-                        case OutputDocumentTypes.TaggedInternetGraphic_Project:
+                        case OutputDocumentTypes.Tiff:
                             extension = "tiff";
                             exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_TIF;
                             directory   = hpdDefinition.TransferpathHpd2PdmImages;
                             break;
                         // Both PDF types share the PDF directory, which CreateDirectory keeps flat
                         // with no scheme or language subfolder.
-                        case OutputDocumentTypes.PdfProject_Project:
+                        case OutputDocumentTypes.Pdf:
                             extension   = "pdf";
                             exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_PDF;
                             directory   = hpdDefinition.TransferpathHpd2PdmPdf;
@@ -179,31 +179,31 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                             exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_PDF;
                             directory   = hpdDefinition.TransferpathHpd2PdmPdf;
                             break;
-                        case OutputDocumentTypes.BoM_Project:
+                        case OutputDocumentTypes.BOM:
                             directory   = hpdDefinition.TransferpathHpd2PdmBom;
                             break;
                         case OutputDocumentTypes.HtmlBoM_Project:
                             directory   = hpdDefinition.TransferpathHpd2PdmBom;
                             break;
-                        case OutputDocumentTypes.Html_Project:
+                        case OutputDocumentTypes.Html:
                             directory   = hpdDefinition.TransferpathHpd2PdmProjects;
                             break;
-                        case OutputDocumentTypes.Project_Project:
+                        case OutputDocumentTypes.Project:
                             directory   = hpdDefinition.TransferpathHpd2PdmProjects;
                             break;
-                        case OutputDocumentTypes.CSV:
+                        case OutputDocumentTypes.Csv:
                             extension   = "csv";
                             directory   = hpdDefinition.TransferpathHpd2PdmDocuments;
                             break;
-                        case OutputDocumentTypes.TXT:
+                        case OutputDocumentTypes.Txt:
                             extension   = "txt";
                             directory   = hpdDefinition.TransferpathHpd2PdmDocuments;
                             break;
-                        case OutputDocumentTypes.XLSX:
+                        case OutputDocumentTypes.Xlsx:
                             extension   = "xlsx";
                             directory   = hpdDefinition.TransferpathHpd2PdmDocuments;
                             break;
-                        case OutputDocumentTypes.XML:
+                        case OutputDocumentTypes.Xml:
                             extension   = "xml";
                             directory   = hpdDefinition.TransferpathHpd2PdmDocuments;
                             break;
@@ -211,31 +211,31 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                             extension = "stp";
                             directory = hpdDefinition.TransferpathHpd2PdmStep;
                             break;
-                        case OutputDocumentTypes.ACIS_SAB_File:
+                        case OutputDocumentTypes.AcisBinary:
                             extension = "sab";
                             directory = hpdDefinition.TransferpathHpd2PdmData;
                             break;
-                        case OutputDocumentTypes.ACIS_SAT_File:
+                        case OutputDocumentTypes.AcisText:
                             extension = "sat";
                             directory = hpdDefinition.TransferpathHpd2PdmData;
                             break;
-                        case OutputDocumentTypes.IGES_File:
+                        case OutputDocumentTypes.Iges:
                             extension = "igs";
                             directory = hpdDefinition.TransferpathHpd2PdmData;
                             break;
-                        case OutputDocumentTypes.JT_File:
+                        case OutputDocumentTypes.JtOpen:
                             extension = "jt";
                             directory = hpdDefinition.TransferpathHpd2PdmData;
                             break;
-                        case OutputDocumentTypes.Parasolid_XT_File:
+                        case OutputDocumentTypes.Parasolid:
                             extension = "x_t";
                             directory = hpdDefinition.TransferpathHpd2PdmData;
                             break;
-                        case OutputDocumentTypes.PRC_File:
+                        case OutputDocumentTypes.Prc3DReviewer:
                             extension = "prc";
                             directory = hpdDefinition.TransferpathHpd2PdmData;
                             break;
-                        case OutputDocumentTypes.VRML_File:
+                        case OutputDocumentTypes.Vrml:
                             extension = "vrml";
                             directory = hpdDefinition.TransferpathHpd2PdmVrml;
                             break;
@@ -328,9 +328,9 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         {
             switch (exportType)
             {
-                case OutputDocumentTypes.Project_Project:
-                case OutputDocumentTypes.Html_Project:
-                case OutputDocumentTypes.BoM_Project:
+                case OutputDocumentTypes.Project:
+                case OutputDocumentTypes.Html:
+                case OutputDocumentTypes.BOM:
                 case OutputDocumentTypes.HtmlBoM_Project:
                     return false;
             }
@@ -372,13 +372,13 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 IGraphicsControl itemCtrl = null;
                 if (drawing2D is FlexCableDrawing)
                 {
-                    itemCtrl = Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl
+                    itemCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl
                         (
                         GRAPHIC_CONTROL_TYPE.Graphic_Control_2d, DriverType.Software, AntialiasingType.NoAntialias);
                 }
                 else if (drawing2D is FlexNailboard)
                 {
-                    itemCtrl = Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl
+                    itemCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl
                         (
                         GRAPHIC_CONTROL_TYPE.Graphic_Control_PNB, DriverType.Software, AntialiasingType.NoAntialias);
                 }

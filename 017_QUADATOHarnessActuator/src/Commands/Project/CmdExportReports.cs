@@ -104,17 +104,17 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 // run.
                 switch (fileFormat.Item1)
                 {
-                    case OutputDocumentTypes.TXT:
+                    case OutputDocumentTypes.Txt:
                         report2D.Grid.ExportGridContentToTXT(fileFormat.Item2, false, "\t", 0, keepHeaders);
                         break;
-                    case OutputDocumentTypes.XML:
+                    case OutputDocumentTypes.Xml:
                         report.ExportReportDataToXML(fileFormat.Item2);
                         break;
-                    case OutputDocumentTypes.XLSX:
+                    case OutputDocumentTypes.Xlsx:
                         report2D.Grid.ExportGridDataToXLSX(fileFormat.Item2, exportAsNumber: true,
                              tableColumnToSkip: 0, keepHeaders: keepHeaders, sheetName: report.Name);
                         break;
-                    case OutputDocumentTypes.CSV:
+                    case OutputDocumentTypes.Csv:
                         // CSV is written with semicolons as separators, and TXT with tabs.
                         report2D.Grid.ExportGridContentToTXT(fileFormat.Item2, false, @";", 0, keepHeaders);
                         break;

@@ -210,7 +210,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         {
             // New custom properties are always created with the Enum unit class, whatever the
             // value holds.
-            Property newProperty = new Property(UNIT_CLASS.Enum, new ValueHolder(episProp.Value.PropertyValue));
+            Property newProperty = new Property(UNIT_CLASS.ENUM, new ValueHolder(episProp.Value.PropertyValue));
             newProperty.PropDef.Name = episProp.Key;
             FlexProject.CurrentProject.CommonProps.CustomProps.Add(newProperty);
         }

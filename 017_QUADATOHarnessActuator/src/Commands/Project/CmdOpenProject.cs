@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
 
                 if (FlexIOBase.FileExists(_projectFilePath))
                     // Open the project
-                   EventProvider.Instance.Invoke(NamedEvents.OnOpenProject, this, _projectFilePath);
+                   EventProvider.Instance.Invoke(NamedEvents.Project_Open, this, _projectFilePath);
                 else
                 {
                     Log.WriteVerbose("{0} failed: {1}", this, "Project file not found.");

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 {
                     // Listeners get OnSaveProject before the project is written, so they can push
                     // their state into it first.
-                    EventProvider.Instance.Invoke(NamedEvents.OnSaveProject, this);
+                    EventProvider.Instance.Invoke(NamedEvents.Project_Save, this);
                     FlexProject.CurrentProject.Write();
                 }
                 else

@@ -206,7 +206,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                         if (_overwriteMode == OverwriteMode.AskOverwrite)
                         {
                             string question = LRS.Instance["Studio", "ProjectAlreadyExistOverwrite", "ProjectAlreadyExistOverwrite"];
-                            if (FlexMessageBox.ShowText(FlexMessageBox.Type.Question, FlexMessageBox.Buttons.YesNo, question) == DialogResult.No)
+                            if (FlexMessageBox.ShowText(FlexMessageBox.Type.QUESTION, FlexMessageBox.Buttons.YES_NO, question) == DialogResult.No)
                             {
                                 Break();
                                 return;

@@ -183,7 +183,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // only the right-click hides.
             _View.SelectByMouse(E.WindowLoc, E.CTRL, true);
             _visibilityStatus = true;
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         public override void Dispose()

@@ -1,4 +1,4 @@
-using QUADATO.Harness.Core; using ContextTypes = QUADATO.Harness.Core.EventHandlerContextTypes;
+using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Selection;

@@ -1,9 +1,7 @@
-using QUADATO.Harness.Core; using ContextTypes = QUADATO.Harness.Core.EventHandlerContextTypes;
+using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.ProjectCore;
 using System;
-using DS = QUADATO.Harness.Core.EShiftCtl;
-using VC = QUADATO.Harness.Core.EShiftCtl;
 
 
 namespace QUADATO.Harness.Actuator.Operators.Designer

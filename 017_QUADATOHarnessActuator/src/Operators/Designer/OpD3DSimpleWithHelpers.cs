@@ -5,11 +5,9 @@ using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using System.Collections.Generic;
-using QUADATO.Harness.Core; using ContextTypes = QUADATO.Harness.Core.EventHandlerContextTypes;
+using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Core.Interfaces;
-using DS = QUADATO.Harness.Core.EShiftCtl;
-using VC = QUADATO.Harness.Core.EShiftCtl;
 
 
 namespace QUADATO.Harness.Actuator.Operators.Designer

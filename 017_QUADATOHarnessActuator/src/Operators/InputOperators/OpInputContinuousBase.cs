@@ -59,7 +59,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators
         protected OpInputBase(ICommand requestor)
         {
             _requestor = requestor;
-            _state = OperatorState.Initialized;
+            _state = OperatorState.Ready;
         }
 
         #endregion Constructor
@@ -68,7 +68,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators
 
         public bool IsAttached
         {
-            get { return _state == OperatorState.Attached; }
+            get { return _state == OperatorState.Running; }
         }
 
         public virtual void Dispose()
@@ -83,7 +83,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators
             // per attachment.
             if (IsAttached)
                 return;
-            _state = OperatorState.Attached;
+            _state = OperatorState.Running;
             OnAttach();
         }
 
@@ -99,7 +99,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators
             if (IsAttached)
             {
                 BaseOperator.LogVerbose("Detach {0}".FormatMe(this.GetTypeName()));
-                _state = OperatorState.Dettached;
+                _state = OperatorState.Ready;
                 OnDetach();
             }
         }
@@ -115,7 +115,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators
         /// <summary>
         /// This event will be raised when the input completes with the entered value.
         /// </summary>
-        public event Events.UserInput ValueConfirmed;
+        public event Core.Commands.Recordable.Events.UserInput ValueConfirmed;
 
         #endregion Interface Members
 
@@ -147,7 +147,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators
         {
         }
 
-        public event Events.UserInput ContinuousValue;
+        public event Core.Commands.Recordable.Events.UserInput ContinuousValue;
 
         protected virtual void RaiseContinuousValue(Input input)
         {

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		#region === Constants ================================================
 		protected const float CONSTRUCT_WIDTH = 0.00018f;
 		protected const float HELP_WIDTH = 0.00013f;
-		protected const LPattern HELP_PATTERN = LPattern.DASHED;
+		protected const LPattern HELP_PATTERN = LPattern.Dashes;
 		#endregion
 
 		#region === Data =====================================================
@@ -166,7 +166,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			if(_Disposed) return EventResult.STOP;
 			// In keypoint mode, clip points must be collected before AdjustByHelper, so the shape
 			// under the cursor can be snapped to on this same move.
-			if(((IGraphicsControl2D)_View).HelperType == HELPER_TYPE.KEYPOINT) PrepareForKeypoints(E);
+			if(((IGraphicsControl2D)_View).HelperType == HELPER_TYPE.Keypoints) PrepareForKeypoints(E);
 			AdjustByHelper(E);
 			return EventResult.SUCCESS;
 		}
@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		public override EventResult OnLMouseMove(object sender, FMouseEventArgs E)
 		{
 			if(_Disposed) return EventResult.STOP;
-			if(((IGraphicsControl2D)_View).HelperType == HELPER_TYPE.KEYPOINT) PrepareForKeypoints(E);
+			if(((IGraphicsControl2D)_View).HelperType == HELPER_TYPE.Keypoints) PrepareForKeypoints(E);
 			AdjustByHelper(E);
 			return EventResult.SUCCESS;
 		}
@@ -219,7 +219,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			// Leaving keypoint mode discards the collected clip points and rebuilds the guide
 			// lines.
-			if(OldHelper == HELPER_TYPE.KEYPOINT) ResetClipPoints();
+			if(OldHelper == HELPER_TYPE.Keypoints) ResetClipPoints();
 		}
 
 		// Начать порядок кликабельных точек, уникальность для точек
@@ -264,12 +264,12 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			switch(((IGraphicsControl2D)_View).HelperType)
 			{
-				case HELPER_TYPE.KEYPOINT:
+				case HELPER_TYPE.Keypoints:
 					// Only the keypoint, grid and ortho modes set ComputedWorldLoc. Ortho uses the
 					// same grid rounding. Off and polar leave it untouched.
 					E.ComputedWorldLoc = AdjustByKeypoints(E.WorldLoc);
 					break;
-				case HELPER_TYPE.GRID:
+				case HELPER_TYPE.Grid:
 					E.ComputedWorldLoc = AdjustByGrid(E.WorldLoc);
 					break;
 				case HELPER_TYPE.ORTHO:

@@ -9,6 +9,7 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
+using QUADATO.Harness.Graphics.Renderables.Nailboard;
 
 namespace QUADATO.Harness.Actuator.Operators.Lib2D
 {

@@ -50,14 +50,14 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			base.OnLMouseDown(sender, E);
 			NextStep(E.ComputedWorldLoc);
-			return EventResult.HANDLED;
+			return EventResult.OK;
 		}
 
 		public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
 		{
 			base.On_MouseMove(sender, E);
 			InnerStep(E.ComputedWorldLoc);
-			return EventResult.HANDLED;
+			return EventResult.OK;
 		}
 
 		/// <summary>
@@ -65,7 +65,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		/// </summary>
 		public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
 		{
-			return EventResult.HANDLED;
+			return EventResult.OK;
 		}
 
 		public void NextStepDynamic(Point3 lp)

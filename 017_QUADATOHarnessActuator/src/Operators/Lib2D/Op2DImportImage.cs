@@ -72,7 +72,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 
             NextStep(E.ComputedWorldLoc);
 
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
@@ -82,12 +82,12 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 
             InnerStep(E.ComputedWorldLoc);
 
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
         {
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         public void SetSymbol(R2DImage image)
@@ -166,7 +166,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 					// All four corners start at the click point, and mouse moves then stretch
 					// them.
 					_kp = new R2DKeyPoint(lp, null);
-                    _hrect = new R2DRectangle(lp, lp, lp, lp, CONSTRUCT_WIDTH, LPattern.Dash, FlexColor.Gray40, false);
+                    _hrect = new R2DRectangle(lp, lp, lp, lp, CONSTRUCT_WIDTH, LPattern.Dashes, FlexColor.Gray40, false);
 
                     _ConstructNode.BeginEdit();
                     _ConstructNode.Add(_kp);

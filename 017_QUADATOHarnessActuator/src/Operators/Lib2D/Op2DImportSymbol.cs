@@ -34,19 +34,19 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			base.OnLMouseDown(sender, E);
 			NextStep(E.ComputedWorldLoc);
-			return EventResult.HANDLED;
+			return EventResult.OK;
 		}
 
 		public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
 		{
 			base.On_MouseMove(sender, E);
 			InnerStep(E.ComputedWorldLoc);
-			return EventResult.HANDLED;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
 		{
-			return EventResult.HANDLED;
+			return EventResult.OK;
 		}
 
 		/// <summary>

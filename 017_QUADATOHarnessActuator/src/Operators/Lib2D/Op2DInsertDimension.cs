@@ -61,19 +61,19 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			base.OnLMouseDown(sender, E);
 			NextStep(E.ComputedWorldLoc);
-			return EventResult.HANDLED;
+			return EventResult.OK;
 		}
 
 		public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
 		{
 			base.On_MouseMove(sender, E);
 			InnerStep(E.ComputedWorldLoc);
-			return EventResult.HANDLED;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
 		{
-			return EventResult.HANDLED;
+			return EventResult.OK;
 		}
 
 		public void SetDefaultFont(FlexFont textFont)
@@ -109,7 +109,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			{
 				case 1:
 					_kp1 = new R2DKeyPoint(lp);
-					_hline = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Dashed, FlexColor.Gray40, false);
+					_hline = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Dashes, FlexColor.Gray40, false);
 					// The helper line is set as construction-only; it is removed on completion or
 					// disposal.
 					_hline.MortifyRenderable(true);

@@ -39,9 +39,9 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			_chainMeasure = chainMeasure;
 			this._defFont = defFont;
-			_prop = new Property(UNIT_CLASS.DISTANCE, "measure2D", PROP_TYPE.READONLY)
+			_prop = new Property(UNIT_CLASS.LENGTH, "measure2D", PROP_TYPE.READONLY)
 			{
-				ValueHolder = { UNIT = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.DISTANCE) }
+				ValueHolder = { UNIT = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH) }
 			};
 		}
 

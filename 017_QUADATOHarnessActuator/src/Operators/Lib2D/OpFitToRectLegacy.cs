@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                 }
             }
 
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
     }
 }

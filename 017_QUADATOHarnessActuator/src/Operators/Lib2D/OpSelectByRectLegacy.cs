@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             // Unlike fitting, this also runs for an empty rectangle, such as a plain click.
             _View.SelectByArea(WinRect);
 
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
     }
 }

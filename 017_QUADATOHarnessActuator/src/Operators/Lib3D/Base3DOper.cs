@@ -108,7 +108,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
         /// </summary>
         /// <param name="sender">Ausloeser</param>
         /// <param name="E">Parameter</param>
-        /// <returns>EventResult.HANDLED - Ereignis wurde behandelt oder EventResult.UNHANDLED - Ereignis wurde NICHT behandelt</returns>
+        /// <returns>EventResult.OK - Ereignis wurde behandelt oder EventResult.UNHANDLED - Ereignis wurde NICHT behandelt</returns>
         public override EventResult OnMMouseDown(object sender, FMouseEventArgs E) {
             // Cleared before the Running check so that a press arriving during cleanup never
             // leaves a stale panning flag behind.
@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
             else
                 BeginOrbit(E);
 
-            return EventResult.HANDLED;   // Aufrufer soll MMouseMove verwenden
+            return EventResult.OK;   // Aufrufer soll MMouseMove verwenden
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
         /// </summary>
         /// <param name="sender">Ausloeser</param>
         /// <param name="E">Parameter</param>
-        /// <returns>EventResult.HANDLED - Ereignis wurde behandelt oder EventResult.UNHANDLED - Ereignenis wurde NICHT behandelt</returns>
+        /// <returns>EventResult.OK - Ereignis wurde behandelt oder EventResult.UNHANDLED - Ereignenis wurde NICHT behandelt</returns>
         public override EventResult OnMMouseMove(object sender, FMouseEventArgs E) {
             if (!Running) {
                 // Kann sein, das der Operator schon freigegeben ist, aber von Aufräumaktionen noch eine Maustaste empfängt
@@ -184,7 +184,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
                     Orbit(E);
                 }
             }
-            return EventResult.HANDLED;   // Aufrufer soll MMouseMove verwenden
+            return EventResult.OK;   // Aufrufer soll MMouseMove verwenden
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
         /// </summary>
         /// <param name="sender">Ausloeser</param>
         /// <param name="E">Parameter</param>
-        /// <returns>EventResult.HANDLED - Ereignis wurde behandelt oder EventResult.UNHANDLED - Ereignenis wurde NICHT behandelt</returns>
+        /// <returns>EventResult.OK - Ereignis wurde behandelt oder EventResult.UNHANDLED - Ereignenis wurde NICHT behandelt</returns>
         public override EventResult OnMMouseUp(object sender, FMouseEventArgs E) {
             Point3 ptCurrentW = E.WorldLoc;
             _View.Cursor = Cursors.Default;
@@ -200,7 +200,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
             // release after a drag is consumed.
             return (!Running || ptCurrentW == _ptRealFirst)
                        ? base.OnMMouseUp(sender, E)
-                       : EventResult.HANDLED;
+                       : EventResult.OK;
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
             // direction; the zoom is centred on the cursor pixel.
             View.ZoomToPoint(E.Delta * Settings.Common.MouseZoomDirection, new Point((int)E.PixelLoc.X, (int)E.PixelLoc.Y));
             _View.Render(false);
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         /// <summary>

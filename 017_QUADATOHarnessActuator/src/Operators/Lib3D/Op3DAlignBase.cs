@@ -90,7 +90,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
             base.On_MouseMove(sender, E);
 
             ((IGraphicsControl3D)_View).Planes.Highlightable = oldHighLight;
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
             IRenderable rend = _View.HighLightSet.SelectedItem;
             // A click on empty space is swallowed and the step does not advance.
             if (rend == null)
-                return EventResult.HANDLED; // nur Selektierte zulässig
+                return EventResult.OK; // nur Selektierte zulässig
 
             if (_step == 0) {
                 if (ObjectSelecting != null) {
@@ -115,7 +115,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
                 }
                 // in Subrenderable suchen, dass das Event raised ax. bevor OpEnd gesetzt wird 
                 if (!ComputeValsBefore(E, rend.SubEntity))
-                    return EventResult.HANDLED;
+                    return EventResult.OK;
 
 
                 // Walks up to the direct child of the scene, so the whole top-level object is
@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
 
             // Step 0 is the source pick and any later step is the target pick.
             _step++;
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         /// <summary>

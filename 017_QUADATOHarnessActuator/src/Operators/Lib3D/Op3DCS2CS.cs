@@ -64,7 +64,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
             _View.HighLightSet.FilterType = SelectionFilterType.SelectOnly;
             _View.HighLightSet.FilterTypeList = new List<Type> { typeof(R3DCoordinateSystemBase) };
             _View.HighLightByMouse(E.WindowLoc);
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs E) {
             R3DCoordinateSystemBase org = _View.HighLightSet.SelectedItem as R3DCoordinateSystemBase;
             if (org == null)
-                return EventResult.HANDLED;
+                return EventResult.OK;
 
             SceneNode n = org.Node;
             // Post-increment: the first valid pick stores the source system, every later pick
@@ -138,7 +138,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
                 }
                 RaiseStageFinished(); // beendet Operator; Transformation ist gesetzt und auslesbar
             }
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
     }

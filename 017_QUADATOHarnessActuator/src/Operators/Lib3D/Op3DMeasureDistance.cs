@@ -55,8 +55,8 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 			if (this._chainMeasure)
 				this.AddChainLengthText();
 
-			this._prop = new Property(UNIT_CLASS.UC_LENGTH, "measure3D", PROP_TYPE.PVT_DOUBLE);
-			this._prop.ValueHolder.UNIT = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH);
+			this._prop = new Property(UNIT_CLASS.LENGTH, "measure3D", PROP_TYPE.DOUBLE);
+			this._prop.ValueHolder.UNIT = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
 
 			this._rawSelect = true;
 		}
@@ -228,7 +228,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 				this._View.Render();
 			}
 
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		/// <summary>
@@ -248,7 +248,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 
 			this._View.Render(true);
 
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		private Vector3 GetDisplacementVector(R3DMeasure measure)

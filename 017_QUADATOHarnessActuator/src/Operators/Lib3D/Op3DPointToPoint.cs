@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 			base.On_MouseMove(sender, E);
 			view3D.Planes.Highlightable = isHighlightable;
 
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnLMouseDown(object sender, FMouseEventArgs E)
@@ -71,14 +71,14 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 			IRenderable parent = this._keyPointParent;
 
 			if (parent == null)
-				return EventResult.Ok;
+				return EventResult.OK;
 
 			switch (this._step)
 			{
 				case 0:
 					// A subscriber may veto the object; returning false leaves the step at zero.
 					if (this.ObjectSelecting != null && !this.ObjectSelecting(this, parent))
-						return EventResult.Ok;
+						return EventResult.OK;
 
 					// Walks up to the direct child of the scene, so the whole top-level object is
 					// moved rather than the sub-part that owns the key point.

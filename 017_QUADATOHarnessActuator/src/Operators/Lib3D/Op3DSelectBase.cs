@@ -64,7 +64,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 					kpts.ProcessHelpers(E, true, true);
 				}
 			}
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnMMouseUp(object sender, FMouseEventArgs E)
@@ -105,7 +105,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 				// Selecting can finish the operator; once it is finished, no rectangle selection
 				// or camera change should follow.
 				if (this._finished)
-					return EventResult.Ok;
+					return EventResult.OK;
 
 				// A rectangle drag starts only when the click selected nothing. The same flag
 				// gates the later move and up events.
@@ -122,14 +122,14 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 					this.HandleShiftLMB();
 				}
 			}
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnLMouseMove(object sender, FMouseEventArgs E)
 		{
 			if (this._multiselect && this._doSelect && this._selectByRectangleEnabled)
 				_opSelectByRect.OnLMouseMove(sender, E);
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
@@ -141,7 +141,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 				hiddenSel = _View.SelectByMouse(_View.Scene, E.WindowLoc);
 				this.SelectHidden(hiddenSel, this._appendselect);
 				_View?.Refresh();
-				return EventResult.Ok;
+				return EventResult.OK;
 			}
 			if (this._multiselect)
 			{
@@ -151,7 +151,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 					_opSelectByRect.OnLMouseUp(sender, E);
 				}
 			}
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
@@ -163,7 +163,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 
 			// A right click during a pending rectangle drag is ignored.
 			if (this._doSelect)
-				return EventResult.Ok;
+				return EventResult.OK;
 
 			// With several objects selected, a right click clears the selection; otherwise it
 			// selects the object under the cursor.

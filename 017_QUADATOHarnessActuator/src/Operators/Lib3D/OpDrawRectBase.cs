@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 			// may end up left of or above LeftTop.
 			this._winRect.LeftTop = this._winRect.RightBottom = e.WindowLoc.ToPoint2();
 
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnLMouseMove(object sender, FMouseEventArgs e)
@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 			this._winRect.RightBottom = e.WindowLoc.ToPoint2();
 			this.DrawRect();
 
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnLMouseUp(object sender, FMouseEventArgs e)
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 			
 			this.ClearRect();
 
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 
 		/// <summary>

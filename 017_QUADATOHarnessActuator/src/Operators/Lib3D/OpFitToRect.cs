@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 				}
 			}
 
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 	}
 
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 
 			this._View.SelectByArea(this.WinRect);
 
-			return EventResult.Ok;
+			return EventResult.OK;
 		}
 	}
 }

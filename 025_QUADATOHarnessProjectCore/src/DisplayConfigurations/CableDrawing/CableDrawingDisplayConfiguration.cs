@@ -2,6 +2,7 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Common.Uvp;
+using SurfaceProtectionsSettings = QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems.SurfaceProtectionsSettings;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;

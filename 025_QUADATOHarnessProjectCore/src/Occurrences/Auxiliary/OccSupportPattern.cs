@@ -63,7 +63,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
 
         private void Init()
         {
-            _type = OCC_TYPE.S3PATTERN;
+            _type = OCC_TYPE.sPATTERN;
 
             _treeNodeVisible = true;
             _independent = true;
@@ -695,7 +695,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
 
         protected static void FillDefaultPatternSettings(PatternSettings settings)
         {
-            var lengthClass = Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.UC_LENGTH];
+            var lengthClass = Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.LENGTH];
             var defaultUnitIndex = Settings.GetUnits().Length;
             var defaultDistance = (float)lengthClass.ValueFromUnit(10d, (UNIT)defaultUnitIndex);
             

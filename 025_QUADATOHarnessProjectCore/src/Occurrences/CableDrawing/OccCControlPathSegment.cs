@@ -6,7 +6,6 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Helpers.Independent;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.Common;
 using System;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Props;

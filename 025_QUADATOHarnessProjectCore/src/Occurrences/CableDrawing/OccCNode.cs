@@ -1,3 +1,4 @@
+using QUADATO.Harness.Core.Utils;
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
 	using System;
@@ -158,10 +159,10 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 			_position = Point2.Zero;
 			// The default display length is 0.02 and the width 0.002 in the default length unit,
 			// so a new coating is drawn ten times longer than it is wide.
-			_displayLength = new ValueHolder(0.02f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UCLASS_LENGTH));
-			_displayWidth = new ValueHolder(0.002f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UCLASS_LENGTH));
-			_stripLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UCLASS_LENGTH));
-			_coatingLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UCLASS_LENGTH));
+			_displayLength = new ValueHolder(0.02f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+			_displayWidth = new ValueHolder(0.002f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+			_stripLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+			_coatingLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			_color = FlexColor.Black;
 			_coatingMaterial = CoatingMaterial.MANUFACTURER_SPECIFIC;
 			_coatingVisible = true;
@@ -1259,8 +1260,8 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 				if (this.Point != null)
 				{
 					var result = new ValueHolderList(2);
-					result[0] = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UCLASS_LENGTH));
-					result[1] = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UCLASS_LENGTH));
+					result[0] = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+					result[1] = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 					return result;
 				}
 				return new ValueHolderList(2);

@@ -54,7 +54,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		public OccCNonGraphBase()
 		{
 			// removing the occurrence is always enabled by default
-			_disabledActions = _disabledActions & ~OccurrenceActionType.Remove;
+			_disabledActions = _disabledActions & ~OccurrenceActionType.Delete;
 		}
 
 		/// <summary>	Constructor. </summary>
@@ -62,7 +62,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		{
 			// Both constructors clear the Remove bit, so this occurrence can be deleted whatever
 			// the base class disables by default.
-			_disabledActions = _disabledActions & ~OccurrenceActionType.Remove;
+			_disabledActions = _disabledActions & ~OccurrenceActionType.Delete;
 		}
 		
         /// <summary>	Constructor. </summary>

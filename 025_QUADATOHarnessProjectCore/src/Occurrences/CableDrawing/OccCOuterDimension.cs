@@ -328,7 +328,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             }
 
             // A null point maps to the origin.
-            return Point2.Zero;
+            return QUADATO.Harness.MathLib.Point2.Zero;
         }
 
         protected virtual void SaveNonCustomValueVisuals()
@@ -374,8 +374,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             _length = new ValueHolder(0.0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 
             // init positions
-            _dimLinePosition1 = Point2.Zero;
-            _dimLinePosition2 = Point2.Zero;
+            _dimLinePosition1 = QUADATO.Harness.MathLib.Point2.Zero;
+            _dimLinePosition2 = QUADATO.Harness.MathLib.Point2.Zero;
 
             // init visuals
             _showUnits = true;
@@ -401,7 +401,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             _textSuffix = "]";
 
             // init pattern
-            _pattern = LPattern.Dash;
+            _pattern = LPattern.Dashes;
 
             // init width
             _width = new ValueHolder(0.00018000000272877514, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
@@ -441,7 +441,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         {
             // Anything other than exactly two values, which are x and y, yields the origin.
             if (vhlWithPositions == null || vhlWithPositions.Count != 2)
-                return Point2.Zero;
+                return QUADATO.Harness.MathLib.Point2.Zero;
 
             return new Point2((float)vhlWithPositions[0].NumVal, (float)vhlWithPositions[1].NumVal);
         }

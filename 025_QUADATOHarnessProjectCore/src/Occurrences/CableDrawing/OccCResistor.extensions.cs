@@ -52,7 +52,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/Resistance/*",
             IsReadOnly = true,
             DataRequest = CODEGEN.ApiDataReaderRequest.LibraryData)]
-        [Editable("pgnResistance", "pgdResistance", "pgcGeneral", UNIT_CLASS.RESISTANCE, editable: true)]
+        [Editable("pgnResistance", "pgdResistance", "pgcGeneral", UNIT_CLASS.RESISTANCE, readOnly: false)]
         public ValueHolder Resistance
         {
             get
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationPath = "docs/members[@name='Properties']/PowerDissipation/*",
             IsReadOnly = true,
             DataRequest = CODEGEN.ApiDataReaderRequest.LibraryData)]
-        [Editable("pgnPowerDissipation", "pgdPowerDissipation", "pgcGeneral", UNIT_CLASS.POWER, editable: true)]
+        [Editable("pgnPowerDissipation", "pgdPowerDissipation", "pgcGeneral", UNIT_CLASS.POWER, readOnly: false)]
         public ValueHolder PowerDissipation
         {
             get

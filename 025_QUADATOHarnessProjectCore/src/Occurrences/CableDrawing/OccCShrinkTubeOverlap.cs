@@ -111,7 +111,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             _overlapLengthInner = _overlapLengthOuter.Clone();
 
             // Default line width is 1 * 0.0005 * 5 = 0.0025, in the default LEN2 unit.
-            _lineWidth = new ValueHolder(1 * 0.0005f * 5, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LEN2));
+            _lineWidth = new ValueHolder(1 * 0.0005f * 5, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 
             Color = FlexColor.Black;
         }

@@ -42,7 +42,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		private void Initialize()
         {
             _avoidApplyDisplayConfiguration = false;
-            _linePattern = LPattern.PATTERN_DEFAULT;
+            _linePattern = LPattern.Solid;
             _lineW = 0.00025f;
         }
 		#endregion

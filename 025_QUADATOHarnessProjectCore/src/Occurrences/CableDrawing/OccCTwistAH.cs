@@ -40,7 +40,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         #region properties
         [ApiProperty(
              PropertyType = "DecimalProperty",
-             ApiName = nameof(TwistFactor),
+             ApiName = "TwistFactor",
              DocumentationFile = "../../Documentation/docsOccProperties.xml",
              DocumentationPath = "docs/members[@name='Properties']/TwistFactor/*",
              IsReadOnly = true,

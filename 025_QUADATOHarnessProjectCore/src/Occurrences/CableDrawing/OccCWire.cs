@@ -4,7 +4,6 @@ using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
-using QUADATO.Harness.CodeGenAttributes.DataRequesterAttributes;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.LibEntities;
@@ -33,7 +32,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     [SerializedClass("occcwire")]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdWire")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "ElClass", "FillPattern" })]
-    public class OccCWire : OccCControlPathLibEntity, IOccCWire
+    public class OccCWire : OccCControlPathLibEntity, IOccCWire, IUserBendableControlPath
     {
         // ------------------- Public Section --------------------
 

@@ -15,7 +15,6 @@ using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.DisplayConfiguration.DisplayConfigItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.SettingItems;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;

@@ -13,8 +13,6 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.ProjectCore.DisplayConfiguration.DisplayConfigItems;
-using QUADATO.Harness.ProjectCore.DisplayConfiguration.DisplayConfigItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Organization;

@@ -38,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Constraints
                         Name = name,
                         PlanePoint = pofArgs.PlanePoint,
                         MastersPlane = pofArgs.Plane,
-                        Offset_VHL = new ValueHolderLight(pofArgs.Offset, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UCLASS_LENGTH)),
+                        Offset_VHL = new ValueHolderLight(pofArgs.Offset, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)),
                     };
 
 

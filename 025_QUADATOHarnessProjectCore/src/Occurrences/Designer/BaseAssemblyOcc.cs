@@ -1,3 +1,4 @@
+using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
@@ -191,9 +192,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             var tmpPoint3 = GetOrigin();
             var retval = new ValueHolderList();
 
-            retval.Add(new ValueHolder(tmpPoint3.X, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.DISTANCE)));
-            retval.Add(new ValueHolder(tmpPoint3.Y, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.DISTANCE)));
-            retval.Add(new ValueHolder(tmpPoint3.Z, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.DISTANCE)));
+            retval.Add(new ValueHolder(tmpPoint3.X, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
+            retval.Add(new ValueHolder(tmpPoint3.Y, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
+            retval.Add(new ValueHolder(tmpPoint3.Z, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
 
             return retval;
         }

@@ -449,14 +449,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             {
                 if (this.RapidPrototype && _coreSize_RP != null)
                 {
-                    return new Property(UNIT_CLASS.CABLE_CORESIZE, _coreSize_RP);
+                    return new Property(UNIT_CLASS.AREA, _coreSize_RP);
                 }
                 else
                 {
                     var entity = GetLibSubEntity();
                     if (entity is CableEntWire)
                         return (entity as CableEntWire).CoreSize;
-                    return new Property(UNIT_CLASS.CABLE_CORESIZE, new ValueHolder(0.0, 1));
+                    return new Property(UNIT_CLASS.AREA, new ValueHolder(0.0, 1));
                 }
             }
         }
@@ -467,7 +467,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             {
                 // Cloned so that callers editing the property's holder cannot change the stored
                 // override or the library value.
-                return new Property(UNIT_CLASS.WIRE_DIAMETER, this.OutsideDiameter.Clone());
+                return new Property(UNIT_CLASS.LENGTH, this.OutsideDiameter.Clone());
             }
         }
 

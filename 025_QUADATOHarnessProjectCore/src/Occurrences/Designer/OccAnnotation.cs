@@ -47,7 +47,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         private void Init() {
             // Init runs in both constructors, so objects created by persistence and by the
             // organizer start with the same type, tree visibility and disabled actions.
-            _type = _type = OCC_TYPE.OccAnnotation;
+            _type = _type = OCC_TYPE.wANNOTATION;
             _treeNodeVisible = true;
             // New annotations start independent. AfterFullLoaded sets this flag again from the
             // relations.

@@ -23,7 +23,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [SerializedClass("o3_asm")]
     [Serializable]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames=new string[]{"P8Exportable", "ExpandPartNr", "HarnessIDSeparation", "UseDrawingInNBCD"})]
-    public class OccAssembly : BaseAssemblyOcc, QUADATO.Harness.ProjectCore.Interfaces.IUVPDOccAssembly
+    public class OccAssembly : BaseAssemblyOcc, QUADATO.Harness.ProjectCore.IUVPDOccAssembly
     {
         // Parameterless constructor for deserialization; it skips the base organizer constructor,
         // so the assembly is marked independent and typed here directly.
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [SerializedClass("o3_dev")]
     [Serializable]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames=new string[]{"P8Exportable", "ExpandPartNr", "HarnessIDSeparation", "UseDrawingInNBCD"})]
-    public class OccDevice : BaseAssemblyOcc, QUADATO.Harness.ProjectCore.Interfaces.IUVPDOccDevice
+    public class OccDevice : BaseAssemblyOcc, QUADATO.Harness.ProjectCore.IUVPDOccDevice
     {
         // Mirrors OccAssembly; only the occurrence type differs, wDEVICE instead of wASSEMBLY.
         public OccDevice()

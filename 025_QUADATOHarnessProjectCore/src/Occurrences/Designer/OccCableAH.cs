@@ -1,4 +1,5 @@
 using System;
+using LibEntities = QUADATO.Harness.Core.LibEntities;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
@@ -31,7 +32,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [SerializedClass("o3_cableah")]
     [Serializable]
     [Obsolete("Use OccCableForked instead of 'OccCableAH'")]
-    public class OccCableAH : OccBundle, IOccCable, QUADATO.Harness.ProjectCore.Interfaces.IUVPDOccCable
+    public class OccCableAH : OccBundle, IOccCable, QUADATO.Harness.ProjectCore.IUVPDOccCable
     {
         [Serialized("twisted")]
         protected bool _isTwisted = false;

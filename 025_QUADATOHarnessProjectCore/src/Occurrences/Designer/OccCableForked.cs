@@ -617,14 +617,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 						Cache_Put("Length", cachedValue);
 					}
 				}
-				return new ValueHolder(cachedValue, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.CUT_SIZE));
+				return new ValueHolder(cachedValue, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.AREA));
 			}
 		}
 
 		/// <summary>
 		/// Raw length of wire (not fittetd)
 		/// </summary>
-		public override ValueHolder RawLength_VH => new ValueHolder(ComputeRawLength(), Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.CUT_SIZE));
+		public override ValueHolder RawLength_VH => new ValueHolder(ComputeRawLength(), Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.AREA));
 
 		public bool FixedLengthByUser
 		{

@@ -145,7 +145,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         // Marks the group as a cable unit that is visible in the tree and independent.
         public OccCableUnit(FlexDesigner designer) : base(designer)
         {
-            _type = OCC_TYPE.CABLE_UNIT;
+            _type = OCC_TYPE.wCABLEUNIT;
             _treeNodeVisible = true;
             _independent = true;
         }

@@ -270,7 +270,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				{
 					// The unit is fixed on first use from the length settings; later reads only
 					// refresh the number.
-					_editableDiam = new ValueHolder(baseRadius * 2, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length));
+					_editableDiam = new ValueHolder(baseRadius * 2, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 				}
 				// Re-synced on every read so the cached holder always reflects baseRadius, even
 				// after SetDiameter changed it directly.
@@ -331,7 +331,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				// entity.
 				var cable = GetTopCable().GetLibEntity() as Cable;
 				if (cable == null)
-					return new ValueHolder(1.0, QUADATO.Harness.Common.UNIT.undefined);
+					return new ValueHolder(1.0, QUADATO.Harness.Common.UNIT.NONE);
 
 				return cable.MinBendRadius.ValueHolder;
 			}

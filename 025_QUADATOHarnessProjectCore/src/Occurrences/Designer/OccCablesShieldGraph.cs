@@ -139,7 +139,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     return shieldEnt.CoreSize;
 				// A shield that does not act as a wire reports zero core area, so GetRadius then
 				// depends on the slaves alone.
-				return new Property(UNIT_CLASS.Area_UC, new ValueHolder(0d, 1));
+				return new Property(UNIT_CLASS.AREA, new ValueHolder(0d, 1));
 			}
 		}
 
@@ -554,7 +554,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             get
             {
                 // Diameter is twice the radius computed by GetRadius, in the default length unit.
-                return new Property(UNIT_CLASS.Length_UC, new ValueHolder(GetRadius() * 2f, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length_UC)));
+                return new Property(UNIT_CLASS.LENGTH, new ValueHolder(GetRadius() * 2f, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
             }
         }
 

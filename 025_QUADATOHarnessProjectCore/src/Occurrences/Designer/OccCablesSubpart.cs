@@ -389,7 +389,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		{
 			get
 			{
-				Property prop = new Property(UNIT_CLASS.LENGTH, "Length", PROP_TYPE.NUM);
+				Property prop = new Property(UNIT_CLASS.LENGTH, "Length", PROP_TYPE.DOUBLE);
 
 				if (!Cache_TryGetValueAs<float>("Length", out float length))
 				{

@@ -1674,7 +1674,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     val = RecurseLength(this) + GetAddonLengthOnPoint(OuterPoint1) + GetAddonLengthOnPoint(OuterPoint2) + GetConnectionLengthOnPoint(OuterPoint1) + GetConnectionLengthOnPoint(OuterPoint2);
                     Cache_Put("Length", val);
                 }
-                return new ValueHolder(val, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.length));
+                return new ValueHolder(val, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             }
         }
 
@@ -1692,7 +1692,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     val = RecurseRawLength();
                     Cache_Put("RawLen", val);
                 }
-                return new ValueHolder(val, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.length));
+                return new ValueHolder(val, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             }
         }
 

@@ -1000,7 +1000,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 			if (connRes == null)
 			{
-				return new Property(UNIT_CLASS.PREDEFINED, new ValueHolder( String.Empty ));
+				return new Property(UNIT_CLASS.CUSTOM, new ValueHolder( String.Empty ));
 			}
 
 			return connRes.Finishing;

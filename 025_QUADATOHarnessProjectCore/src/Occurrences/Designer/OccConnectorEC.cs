@@ -58,9 +58,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                    PropertyType = "TextProperty",
                    DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/RefDes/*")]
-      [Editable(Name = ResourcesGenerated.pgnREFDES,
-                Description = ResourcesGenerated.pgdREFDES,
-                Category = ResourcesGenerated.pgcGeneral)]
+      [Editable(Name = PropertyGridResources.pgnREFDES,
+                Description = PropertyGridResources.pgdREFDES,
+                Category = PropertyGridResources.pgcGeneral)]
       [ForceRefresh]
       public string RefDes
       {
@@ -72,9 +72,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       /// Localized text of ConnectableObjectType for the property grid, looked up in the "PropGrid"
       /// enum group; it follows the library entity on every read.
       /// </summary>
-      [Editable(Name = ResourcesGenerated.pgnConnectorType,
-                Description = ResourcesGenerated.pgdConnectorType,
-                Category = ResourcesGenerated.pgcGeneral)]      
+      [Editable(Name = PropertyGridResources.pgnConnectorType,
+                Description = PropertyGridResources.pgdConnectorType,
+                Category = PropertyGridResources.pgcGeneral)]      
       public string ConnectableObjectType_PG => Singleton<LRS>.Instance.GetEnum("PropGrid", ConnectableObjectType);   
 
       #endregion

@@ -130,7 +130,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
         public override Property GetAddOnLength()
         {
-            return new Property(UNIT_CLASS.Length, _addOnLength);
+            return new Property(UNIT_CLASS.LENGTH, _addOnLength);
         }
         public override PinInfo PinInfo
         {

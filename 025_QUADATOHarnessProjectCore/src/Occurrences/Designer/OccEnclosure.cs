@@ -29,8 +29,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// _categoriesVisibility.
     /// </summary>
     [Serializable]
-    [ApiClass(DocumentSelection = DocumentSelectionFlags.WiringSchematic, ApiName = "OccWsEnclosure")]
-    [ApiClass(DocumentSelection = DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdEnclosure")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWsEnclosure")]
+    [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdEnclosure")]
     [SerializedClass("OccEnclosure")]
     public class OccEnclosure : OccLayoutElement, IUVPDOccEnclosure
     {

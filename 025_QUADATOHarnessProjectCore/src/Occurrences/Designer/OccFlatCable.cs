@@ -1253,7 +1253,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				{
 					result += superpin.AddOnLength.NumVal;
 				}
-				return new ValueHolder( result, Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.ulClass_Length ) );
+				return new ValueHolder( result, Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ) );
 			}
 		}
 
@@ -1276,7 +1276,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				if (GraphicLoaded)
 					_lenCache = ( float )Cartographer.GetMaximalLength();
 
-				return new ValueHolder( _lenCache, Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.ulClass_Length ) );
+				return new ValueHolder( _lenCache, Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ) );
 			}
 		}
 
@@ -2161,7 +2161,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			if ((fcp != null) && fcp.IsFolded)
 			{
 				// The bend direction comes from the LineDown flag in the point type.
-				fcp.FoldInfo.BendUp = Utils.TestFlag((int)point.PointType, (int)FoldType.LineDown);
+				fcp.FoldInfo.BendUp = Utils.TestFlag((int)point.PointType, (int)FoldType.FoldDir);
 			}
 		}
 

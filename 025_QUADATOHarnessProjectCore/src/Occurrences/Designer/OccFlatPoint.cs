@@ -54,7 +54,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		// Holds the bend radius for the property grid; its value is refreshed from the cable on
 		// every read.
-		private ValueHolder _vh_rad = new ValueHolder(0.0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+		private ValueHolder _vh_rad = new ValueHolder(0.0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 
 		public OccFlatPoint()
 		{
@@ -111,8 +111,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     // Every branch keeps the current FOLD_DIR bit through ToFoldType, so changing
                     // the fold count never flips the up/down direction.
                     case 0: FoldAtPoint(ToFoldType(0)); break;
-                    case 1: FoldAtPoint(ToFoldType(FoldType.FOLDED)); break;
-                    case 2: FoldAtPoint(ToFoldType(FoldType.DOUBLE_FOLD)); break;
+                    case 1: FoldAtPoint(ToFoldType(FoldType.Folded)); break;
+                    case 2: FoldAtPoint(ToFoldType(FoldType.DoubleFold)); break;
                     default:
                         break;
                 }
@@ -130,14 +130,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		{
 			get
 			{
-				return Utils.TestFlag((int)this.PointType, (int)FoldType.FOLD_DIR);
+				return Utils.TestFlag((int)this.PointType, (int)FoldType.FoldDir);
 			}
 			set
 			{
 				if (value)
-					_foldType |= FoldType.FOLD_DIR;
+					_foldType |= FoldType.FoldDir;
 				else
-					_foldType &= ~FoldType.FOLD_DIR;
+					_foldType &= ~FoldType.FoldDir;
 				if (FlatCable != null)
 					FlatCable.SyncFoldUp(this);
 			}
@@ -159,7 +159,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		private FoldType ToFoldType(FoldType baseType)
 		{
-			return baseType | (PointType & FoldType.FOLD_DIR);
+			return baseType | (PointType & FoldType.FoldDir);
 		}
 
 		[Editable(Name = "pgnBendRadius", Description = "pgdBendRadius", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
@@ -392,7 +392,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		{
 			get
 			{
-				return Utils.TestFlag((int)PointType, (int)FoldType.FOLDED);
+				return Utils.TestFlag((int)PointType, (int)FoldType.Folded);
 			}
 		}
 
@@ -400,7 +400,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		{
 			get
 			{
-				return Utils.TestFlag((int)PointType, (int)FoldType.DOUBLE_FOLD);
+				return Utils.TestFlag((int)PointType, (int)FoldType.DoubleFold);
 			}
 		}
 
@@ -431,7 +431,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			if (name == "EditType")
 			{
 				// EditType is hidden for points carrying the DOES_PRINT flag.
-				return !Utils.TestFlag((int)PointType, (int)FoldType.DOES_PRINT);
+				return !Utils.TestFlag((int)PointType, (int)FoldType.DoesPrint);
 			}
 			// The user may choose up or down only for a simple fold whose outgoing normal is
 			// exactly opposite the incoming one, or for any double fold; elsewhere the direction
@@ -485,11 +485,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				return;
 			// With no fold, a positive dot product between in and out directions (less than 90
 			// degrees apart) makes a BEND; otherwise the point is ANGLED.
-			FoldType foldType = foldCount == 1 ? FoldType.FOLDED :
-								foldCount == 0 ? (orientationIn.Direction.DotProduct(orientationOut.Direction) > 0 ? FoldType.BEND : FoldType.ANGLED) :
-								FoldType.DOUBLE_FOLD;
+			FoldType foldType = foldCount == 1 ? FoldType.Folded :
+								foldCount == 0 ? (orientationIn.Direction.DotProduct(orientationOut.Direction) > 0 ? FoldType.Bend : FoldType.Angled) :
+								FoldType.DoubleFold;
 			if (foldUp)
-				foldType |= FoldType.FOLD_DIR;
+				foldType |= FoldType.FoldDir;
 			_foldType = foldType;
 
 			// Orientations are stored before the cable syncs, so the cable reads the new vectors

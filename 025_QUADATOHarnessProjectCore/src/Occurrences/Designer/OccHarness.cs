@@ -13,7 +13,6 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.StdProviders.Support.ADXXOccurrences;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,8 +23,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	/// A harness group with no geometry of its own: its members are the occurrences linked to it by
 	/// OccAssembly relations, and it passes visibility and P8 export settings down to them.
 	/// </summary>
-	[ApiClass(DocumentSelection = DocumentSelectionFlags.WireSpread, ApiName = "OccWsWireHarness")]
-	[ApiClass(DocumentSelection = DocumentSelectionFlags.WireDetectedLayout, ApiName = "OccWdWireHarness")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWsWireHarness")]
+	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram, ApiName = "OccWdWireHarness")]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Supplier", "Manufacturer", "InBom" })]
 	[SerializedClass("o3_harness")]
 	[Serializable]
@@ -119,9 +118,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				Point3 origin = this.GetOrigin();
 				ValueHolderList valueHolderLists = new ValueHolderList();
-				valueHolderLists.Add(new ValueHolder((double)origin.X, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length)));
-				valueHolderLists.Add(new ValueHolder((double)origin.Y, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length)));
-				valueHolderLists.Add(new ValueHolder((double)origin.Z, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length)));
+				valueHolderLists.Add(new ValueHolder((double)origin.X, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
+				valueHolderLists.Add(new ValueHolder((double)origin.Y, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
+				valueHolderLists.Add(new ValueHolder((double)origin.Z, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
 				return valueHolderLists;
 			}
 			set

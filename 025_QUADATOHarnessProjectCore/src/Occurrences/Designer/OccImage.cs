@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Utils;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
@@ -21,7 +22,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Serializers;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
-using QUADATO.Harness.StdProviders.Support.ADXXOccurrences;
 using QUADATO.Harness.Primitives;
 using System;
 using System.Collections.Generic;
@@ -37,8 +37,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	/// A picture item: the image is read from the parts library after load and shown on an
 	/// ImageBackground3D with its own size and an optional border.
 	/// </summary>
-	[ApiClass(ApiName="OccWsImage", DocumentSelection=DocumentSelectionFlags.WireSpread)]
-	[ApiClass(ApiName="OccWdImage", DocumentSelection=DocumentSelectionFlags.WireDetectedLayout)]
+	[ApiClass(ApiName="OccWsImage", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
+	[ApiClass(ApiName="OccWdImage", DocumentSelection = ApiAttribute.DocumentSelectionFlags.WiringDiagram)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames=new string[] { "Exportable3D", "Supplier", "Manufacturer", "InBom", "P8Exportable" })]
 	[SerializedClass("o3_img")]
 	[Serializable]
@@ -147,7 +147,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				if (this._height_VH == null)
 				{
-					this._height_VH = new ValueHolder((double)this.Height, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length));
+					this._height_VH = new ValueHolder((double)this.Height, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 				}
 				this._height_VH.NumVal = (double)this.Height;
 				return this._height_VH;
@@ -208,7 +208,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				if (this._width_VH == null)
 				{
-					this._width_VH = new ValueHolder((double)this.Width, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length));
+					this._width_VH = new ValueHolder((double)this.Width, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 				}
 				this._width_VH.NumVal = (double)this.Width;
 				return this._width_VH;

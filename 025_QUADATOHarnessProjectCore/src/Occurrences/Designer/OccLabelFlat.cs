@@ -144,7 +144,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         /// Typ bodu
         /// </summary>
         public FoldType PointType {
-            get { return FoldType.Normal; }
+            get { return FoldType.None; }
         }
 
 

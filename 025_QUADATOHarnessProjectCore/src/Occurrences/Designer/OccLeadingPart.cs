@@ -417,7 +417,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         /// <summary>
         /// Gets the translation (position) of the object. The unit 
-        /// class is <see cref="UNIT_CLASS.DISTANCE"/>.
+        /// class is <see cref="UNIT_CLASS.LENGTH"/>.
         /// </summary>
         /// <value>The translation (position)</value>
         [Editable(Editor = "QUADATO.Harness.Designer.Controls.PropEditors.ctrlD3DTranslationEditor, QUADATO.Harness.Designer", Name = "pgnTranslation", Description = "pgdTranslation", Category = "pgcPosition", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]

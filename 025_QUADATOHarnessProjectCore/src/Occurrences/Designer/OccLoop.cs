@@ -80,7 +80,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             get
             {
                 var torus = FindChildByType<R3DTorus>(GetRenderable());
-                return new ValueHolder(torus.GetDiameter(), Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.WIRE_LENGTH));
+                return new ValueHolder(torus.GetDiameter(), Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             }
             set
             {
@@ -115,7 +115,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 }
                 else
                 {
-                    return new ValueHolder(GetPathLength(), Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.WIRE_LENGTH));
+                    return new ValueHolder(GetPathLength(), Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
                 }
             }
             set

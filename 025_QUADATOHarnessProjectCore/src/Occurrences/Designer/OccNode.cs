@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Geometrics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,16 +26,16 @@ using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
-    [ApiClass(ApiName = "OccWsInsulatorEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElPl)]
-    [ApiClass(ApiName = "OccWsShieldEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElPl)]
-    [ApiClass(ApiName = "OccWsShieldWireEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElPl, GenerateUserDefinedProperties=false)]
-    [ApiClass(ApiName = "OccWsCablesTwistEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElPl)]
-    [ApiClass(ApiName = "OccWsWireEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElPl)]
-    [ApiClass(ApiName = "OccWdInsulatorEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElBd)]
-    [ApiClass(ApiName = "OccWdShieldEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElBd)]
-    [ApiClass(ApiName = "OccWdShieldWireEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElBd, GenerateUserDefinedProperties = false)]
-    [ApiClass(ApiName = "OccWdCablesTwistEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElBd)]
-    [ApiClass(ApiName = "OccWdWireEnd", DocumentSelection = ApiExport.ApiAttribute.DocumentSelectionFlags.ElBd)]
+    [ApiClass(ApiName = "OccWsInsulatorEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElPl)]
+    [ApiClass(ApiName = "OccWsShieldEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElPl)]
+    [ApiClass(ApiName = "OccWsShieldWireEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElPl, GenerateUserDefinedProperties=false)]
+    [ApiClass(ApiName = "OccWsCablesTwistEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElPl)]
+    [ApiClass(ApiName = "OccWsWireEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElPl)]
+    [ApiClass(ApiName = "OccWdInsulatorEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElBd)]
+    [ApiClass(ApiName = "OccWdShieldEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElBd)]
+    [ApiClass(ApiName = "OccWdShieldWireEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElBd, GenerateUserDefinedProperties = false)]
+    [ApiClass(ApiName = "OccWdCablesTwistEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElBd)]
+    [ApiClass(ApiName = "OccWdWireEnd", DocumentSelection = ApiAttribute.DocumentSelectionFlags.ElBd)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]{"Supplier", "Manufacturer", "InBom", "P8Exportable", "Color"})]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]{"CustomizeStripLength", "Coating"}, IgnoreOnlyInClassApiNames = new string[]{"OccWsInsulatorEnd", "OccWsShieldEnd", "OccWsShieldWireEnd", "OccWsCablesTwistEnd", "OccWdInsulatorEnd", "OccWdShieldEnd", "OccWdShieldWireEnd", "OccWdCablesTwistEnd"})]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]{"CoreDiameter"}, IgnoreOnlyInClassApiNames = new string[]{"OccWsCablesTwistEnd", "OccWdCablesTwistEnd"})]
@@ -832,7 +833,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             var part = _organizer.GetMasterOccsFirstIs<OccCablesSubpart>(this) as OccCablesSubpart;
             if (IsStripLenGraphical) {
                 var _valueStrippingLength = new ValueHolder(GetStripLenFromCableSubpart(), Settings.GetUnits().Length);
-                _stripLengthInternal = new Property(UNIT_CLASS.Length, _valueStrippingLength);
+                _stripLengthInternal = new Property(UNIT_CLASS.LENGTH, _valueStrippingLength);
                 _customizeStripLength = false;
                 return;
             }
@@ -848,7 +849,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                     else if (cw is CableEntShield shield)
                         value = ((CableEntWireBase) shield).StripLen.ValueHolder.Clone();
                 }
-                _stripLengthInternal = new Property(UNIT_CLASS.Length, value);
+                _stripLengthInternal = new Property(UNIT_CLASS.LENGTH, value);
                 return;
             }
             // A cable subpart that is neither insulator nor shield leaves the strip length
@@ -869,7 +870,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                     if (pin != null)
                         value.NumVal = pin.GetPinStripLength().ValueHolder.NumVal;
                 }
-                _stripLengthInternal = new Property(UNIT_CLASS.Length, value) {ValueHolder = value};
+                _stripLengthInternal = new Property(UNIT_CLASS.LENGTH, value) {ValueHolder = value};
                 return;
             }
 
@@ -884,7 +885,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             else
                 value = new ValueHolder(0, Settings.GetUnits().Length);
 
-            _coatingLength = new Property(UNIT_CLASS.Length, value) {ValueHolder = value};
+            _coatingLength = new Property(UNIT_CLASS.LENGTH, value) {ValueHolder = value};
         }
 
         #region P8 Properties

@@ -9,7 +9,6 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.StdProviders.Installers;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.CodeGenAttributes;
@@ -75,7 +74,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 {
                     // The holder is created once in the default length unit and reused; each read
                     // refreshes its number from the stored radius.
-                    _interpolationRadius = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.PHYSICS_LENGTH));
+                    _interpolationRadius = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
                 }
                 _interpolationRadius.NumVal = PathInterpolationRadius;
                 return _interpolationRadius;
@@ -207,6 +206,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                   && ShouldIntersectPoint( null ))
                 return false;
             return true;
+        }
+
+        /// <summary>
+        /// A non-oriented point is a bend: the paths through it are interpolated with its bending
+        /// radius instead of passing through the point itself.
+        /// </summary>
+        public override bool ShouldIntersectPoint(OccControlPath controlPath = null)
+        {
+            return false;
         }
 
         public override void SetVisibility(bool visible, object caller)

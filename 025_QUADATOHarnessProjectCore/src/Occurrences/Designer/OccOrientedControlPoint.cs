@@ -12,7 +12,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
-using QUADATO.Harness.StdProviders.Installers;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

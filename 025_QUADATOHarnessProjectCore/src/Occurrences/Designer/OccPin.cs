@@ -344,7 +344,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // A customized pin takes plating straight from PinInfo; PinInfo is not null-checked on
             // this path, so a customized pin must have a resolvable PinInfo.
             if (_customized)
-                return new Property(UNIT_CLASS.UNIT_CLASS_STRING, new ValueHolder(PinInfo.Plating));
+                return new Property(UNIT_CLASS.STRING, new ValueHolder(PinInfo.Plating));
 
             if (Connector != null)
                 return Connector.GetPreferedPlating();
@@ -353,7 +353,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 return SpecialComponent.GetPreferedPlating();
 
             // do not know if this pin has connector or SC as parent (most likely not possible)
-            return new Property(new PropDef(UNIT_CLASS.UNIT_CLASS_LENGTH, string.Empty, PROP_TYPE.PROP_PREDEFINED), true);
+            return new Property(new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DATA), true);
         }
 
         /// <summary>
@@ -1212,12 +1212,12 @@ public override void InternalSnaphotCreate(object origInvoker, object forcedInvo
                 // connector's value is used, and with no parent a predefined empty length property
                 // is returned.
                 if (_customized)
-                    return new Property(UNIT_CLASS.UNIT_CLASS_LENGTH, string.Empty, PROP_TYPE.PROP_VARIABLE) { ValueHolder = PinInfo.CavitySize };
+                    return new Property(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.CUSTOM) { ValueHolder = PinInfo.CavitySize };
                 if (Connector != null)
                     return Connector.GetCavitySize();
                 if (SpecialComponent != null)
                     return SpecialComponent.GetCavitySize();
-                return new Property(new PropDef(UNIT_CLASS.UNIT_CLASS_LENGTH, string.Empty, PROP_TYPE.PROP_PREDEFINED), true);
+                return new Property(new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DATA), true);
             }
 
             /// <summary>
@@ -1226,12 +1226,12 @@ public override void InternalSnaphotCreate(object origInvoker, object forcedInvo
             public Property GetPinStripLength()
             {
                 if (_customized)
-                    return new Property(UNIT_CLASS.UNIT_CLASS_LENGTH, string.Empty, PROP_TYPE.PROP_VARIABLE) { ValueHolder = PinInfo.StripLength };
+                    return new Property(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.CUSTOM) { ValueHolder = PinInfo.StripLength };
                 if(Connector != null)
                     return Connector.GetPinStripLength();
                 if (SpecialComponent != null)
                     return SpecialComponent.GetPinStripLength();
-                return new Property(new PropDef(UNIT_CLASS.UNIT_CLASS_LENGTH, string.Empty, PROP_TYPE.PROP_PREDEFINED), true);
+                return new Property(new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DATA), true);
             }
 
             /// <summary>
@@ -1242,7 +1242,7 @@ public override void InternalSnaphotCreate(object origInvoker, object forcedInvo
                 // Customized pins read the add-on length from PinInfo; otherwise the parent
                 // supplies it, so changing the connector's value changes every non-customized pin.
                 if (_customized)
-                    return new Property(UNIT_CLASS.UNIT_CLASS_LENGTH, this.PinInfo.WireAddOnLen);
+                    return new Property(UNIT_CLASS.LENGTH, this.PinInfo.WireAddOnLen);
                 else
                     return this.GetExtraLengthFromParent();
             }

@@ -1001,7 +1001,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         // Without a library finishing, an empty text property is returned, so PreferedPlating
         // never gives null.
-        public Core.Props.Property GetPreferedPlating() => LibEntity?.Finishing ?? new Core.Props.Property(UNIT_CLASS.NoUnit, new ValueHolder(string.Empty));
+        public Core.Props.Property GetPreferedPlating() => LibEntity?.Finishing ?? new Core.Props.Property(UNIT_CLASS.NONE, new ValueHolder(string.Empty));
 
         // The component counts as bundled only with exactly two bundle masters. One bundle or
         // three do not count.

@@ -366,7 +366,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		[Editable(Name = "pgnRadius", Description = "pgdRadius", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public ValueHolder Radius_VH
 		{
-			get { return new ValueHolder{ UNIT = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length), NumVal = Radius}; }
+			get { return new ValueHolder{ UNIT = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH), NumVal = Radius}; }
 			set
             {
                 // The entered value becomes the lower bound, not the radius itself; the shown
@@ -411,7 +411,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             _independent = true;
             _disabledActions |= OccurrenceActionType.Rotate;
             _addOnLength = new ValueHolder();
-            _addOnLength.UNIT = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length);
+            _addOnLength.UNIT = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
             _addOnLength.NumVal = 0.0;
             // The connection point designations start from this pin's own name.
             _connectionPointDesignations = new StringList(_name.Enumerate()); 
@@ -518,7 +518,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		public override Property GetAddOnLength()
 		{
-			return new Property(UNIT_CLASS.Length, _addOnLength);
+			return new Property(UNIT_CLASS.LENGTH, _addOnLength);
 		}
 
 		public void CreateRenderable(Point3 pos, IRenderable parent)

@@ -86,8 +86,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		private void InitializeRemovedFields()
 		{
 			this.AddRemovedField("maxd", typeof(float), value => {
-				Property prop = new Property(Common.UNIT_CLASS.wUC_LENGTH, "Length",
-				                             Common.PROP_TYPE.wPT_REAL_1);
+				Property prop = new Property(Common.UNIT_CLASS.LENGTH, "Length",
+				                             Common.PROP_TYPE.DOUBLE);
 				prop.Set((float) value);
 				_maxDiameter = prop.ValueHolder;
 			}, null);
@@ -423,7 +423,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		{
 			get
 			{
-				return new ValueHolder((double) ComputePartialLength(), Core.Settings.Settings.GetUnits().GetDefaultUnit(Common.UNIT_CLASS.wUC_LENGTH));
+				return new ValueHolder((double) ComputePartialLength(), Core.Settings.Settings.GetUnits().GetDefaultUnit(Common.UNIT_CLASS.LENGTH));
 			}
 		}
 		
@@ -440,8 +440,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		{
 			get
 			{
-				Property prop = new Property(Common.UNIT_CLASS.wUC_LENGTH, "Length",
-				                             Common.PROP_TYPE.wPT_REAL_1);
+				Property prop = new Property(Common.UNIT_CLASS.LENGTH, "Length",
+				                             Common.PROP_TYPE.DOUBLE);
 				prop.Set(ComputeFullLength());
 				return prop.ValueHolder;
 			}

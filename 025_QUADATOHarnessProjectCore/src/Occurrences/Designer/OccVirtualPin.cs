@@ -1096,13 +1096,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		{
 			if (this._customCavitySize != null)
 			{
-				return new Property(UNIT_CLASS.UNIT_LONG, this._customCavitySize);
+				return new Property(UNIT_CLASS.LENGTH, this._customCavitySize);
 			}
 			// Customized mode reads the library pin directly and throws when it cannot be
 			// resolved, for example without a parent part.
 			if (this._customized)
 			{
-				return new Property(UNIT_CLASS.UNIT_LONG, "", PROP_TYPE.AUTOIS) { ValueHolder = this.PinInfo.CavitySize };
+				return new Property(UNIT_CLASS.LENGTH, "", PROP_TYPE.AUTO) { ValueHolder = this.PinInfo.CavitySize };
 			}
 			if (this.Connector != null)
 			{
@@ -1114,18 +1114,18 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 			// With neither a custom value nor a parent, an empty auto property is returned; cavity
 			// size uses AUTOIS while strip length below uses AUTO.
-			return new Property(new PropDef(UNIT_CLASS.UNIT_LONG, "", PROP_TYPE.AUTOIS), true);
+			return new Property(new PropDef(UNIT_CLASS.LENGTH, "", PROP_TYPE.AUTO), true);
 		}
 		
 		public Property GetPinStripLength()
 		{
 			if (this._customStripLength != null)
 			{
-				return new Property(UNIT_CLASS.UNIT_LONG, this._customStripLength);
+				return new Property(UNIT_CLASS.LENGTH, this._customStripLength);
 			}
 			if (this._customized)
 			{
-				return new Property(UNIT_CLASS.UNIT_LONG, "", PROP_TYPE.AUTOIS) { ValueHolder = this.PinInfo.StripLength };
+				return new Property(UNIT_CLASS.LENGTH, "", PROP_TYPE.AUTO) { ValueHolder = this.PinInfo.StripLength };
 			}
 			if (this.Connector != null)
 			{
@@ -1135,20 +1135,20 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				return this.SpecialComponent.GetPinStripLength();
 			}
-			return new Property(new PropDef(UNIT_CLASS.UNIT_LONG, "", PROP_TYPE.AUTO), true);
+			return new Property(new PropDef(UNIT_CLASS.LENGTH, "", PROP_TYPE.AUTO), true);
 		}
 		
 		public virtual Property GetAddOnLength()
 		{
 			if (this._customAddOnLength != null)
 			{
-				return new Property(UNIT_CLASS.UNIT_LONG, this._customAddOnLength);
+				return new Property(UNIT_CLASS.LENGTH, this._customAddOnLength);
 			}
 			// Customized pins take the wire add-on length from the library pin; otherwise the
 			// parent's extra length applies.
 			if (this._customized)
 			{
-				return new Property(UNIT_CLASS.UNIT_LONG, this.PinInfo.WireAddOnLen);
+				return new Property(UNIT_CLASS.LENGTH, this.PinInfo.WireAddOnLen);
 			}
 			return this.GetExtraLengthFromParent();
 		}

@@ -215,7 +215,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 if (entWire != null)
                     return entWire.MaxBendRadius_VH;
 
-                return new ValueHolder(0.0, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ucFlatRadiusRatio));
+                return new ValueHolder(0.0, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.RATIO));
             }
         }
 
@@ -404,7 +404,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // For a shield, its core diameter is used as the outside diameter, in the default
                 // length unit.
                 if (entShield != null)
-                    return new ValueHolder(((LibEntities.CableEntShield)entShield).CoreDiameter, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ucLength));
+                    return new ValueHolder(((LibEntities.CableEntShield)entShield).CoreDiameter, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 
                 return new ValueHolder(0.0, 1);
             }
@@ -633,7 +633,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 if (entWire != null)
                     return ((LibEntities.CableEntWire)entWire).CoreSize;
 
-                return new Props.Property(UNIT_CLASS.ucLength, new ValueHolder(0.0, 1));
+                return new Props.Property(UNIT_CLASS.LENGTH, new ValueHolder(0.0, 1));
             }
         }
 
@@ -643,7 +643,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             {
                 // A cloned value is wrapped here, so changing the returned property does not
                 // change the catalogue value.
-                return new Props.Property(UNIT_CLASS.ucLength, this.OutsideDiameter.Clone());
+                return new Props.Property(UNIT_CLASS.LENGTH, this.OutsideDiameter.Clone());
             }
         }
 

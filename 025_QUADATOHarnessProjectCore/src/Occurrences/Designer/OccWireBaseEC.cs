@@ -67,7 +67,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                      IsReadOnly = true,
                      DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ColorRO/*")]
-        [Editable(Name = ResourcesGenerated.pgnColor, Description = ResourcesGenerated.pgdColor, Category = ResourcesGenerated.pgcGeneral)]
+        [Editable(Name = PropertyGridResources.pgnColor, Description = PropertyGridResources.pgdColor, Category = PropertyGridResources.pgcGeneral)]
         public FlexColor PG_Color
         {
             // Cast through FlexColor so the grid and scripting show one color built from the multi
@@ -79,7 +79,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                      PropertyType = "LengthProperty",
                      DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Length/*")]
-        [Editable(Name = ResourcesGenerated.pgnLength, Description = ResourcesGenerated.pgdLength, Category = ResourcesGenerated.pgcGeneral, 
+        [Editable(Name = PropertyGridResources.pgnLength, Description = PropertyGridResources.pgdLength, Category = PropertyGridResources.pgcGeneral, 
                     UnitClass = Common.UNIT_CLASS.LENGTH)]
         public ValueHolder Length_VH
         {
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                      IsReadOnly = true,
                      DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CrossSection/*")]
-        [Editable(Name = ResourcesGenerated.pgnCoreSize, Description = ResourcesGenerated.pgdCoreSize, Category = ResourcesGenerated.pgcGeneral, 
+        [Editable(Name = PropertyGridResources.pgnCoreSize, Description = PropertyGridResources.pgdCoreSize, Category = PropertyGridResources.pgcGeneral, 
                     UnitClass = Common.UNIT_CLASS.AREA)]
         public ValueHolder CoreDiameter => LibEntity.CoreSize.ValueHolder;
 
@@ -113,7 +113,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                      IsReadOnly = true,
                      DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OutsideDiameter/*")]
-        [Editable(Name = ResourcesGenerated.pgnOutsideDiameter, Description = ResourcesGenerated.pgdOutsideDiameter, Category = ResourcesGenerated.pgcGeneral, 
+        [Editable(Name = PropertyGridResources.pgnOutsideDiameter, Description = PropertyGridResources.pgdOutsideDiameter, Category = PropertyGridResources.pgcGeneral, 
                     UnitClass = Common.UNIT_CLASS.LENGTH)]
         public ValueHolder OutsideDiameter =>  LibEntity.OutsideDiameter.ValueHolder;
 
@@ -121,7 +121,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                      PropertyType = "TextProperty",
                      DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Imprint/*")]
-        [Editable(Name = ResourcesGenerated.pgnImprint, Description = ResourcesGenerated.pgdImprint, Category = ResourcesGenerated.pgcAdvanced)]
+        [Editable(Name = PropertyGridResources.pgnImprint, Description = PropertyGridResources.pgdImprint, Category = PropertyGridResources.pgcAdvanced)]
         public string Imprint
         {
             // On first read of an empty imprint the library default is cached in the field, so
@@ -148,7 +148,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                      IsReadOnly = true,
                      DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaterialCode/*")]
-        [Editable(Name = ResourcesGenerated.pgnMaterialCode, Description = ResourcesGenerated.pgdMaterialCode, Category = ResourcesGenerated.pgcAdvanced, 
+        [Editable(Name = PropertyGridResources.pgnMaterialCode, Description = PropertyGridResources.pgdMaterialCode, Category = PropertyGridResources.pgcAdvanced, 
                     ReadOnly = true)]
         public string MaterialCode => LibEntity?.MaterialCode.ValueHolder.StrVal;
 
@@ -157,7 +157,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                      IsReadOnly = true,
                      DataRequest = ApiDataReaderRequest.Read,
                      DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MinBendingRadiusFactor/*")]
-        [Editable(Name = ResourcesGenerated.pgnMaxBendRadius, Description = ResourcesGenerated.pgdMaxBendRadius, Category = ResourcesGenerated.pgcAdvanced, 
+        [Editable(Name = PropertyGridResources.pgnMaxBendRadius, Description = PropertyGridResources.pgdMaxBendRadius, Category = PropertyGridResources.pgcAdvanced, 
                     UnitClass = Common.UNIT_CLASS.RATIO)]
         public ValueHolder MinBendRadius_VH => LibEntity?.MaxBendRadius.ValueHolder;
 

@@ -56,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                    IsReadOnly = true,
                    DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*")]
-      [Editable(Name = ResourcesGenerated.pgnResistivity, Description = ResourcesGenerated.pgdResistivity, Category = ResourcesGenerated.pgcAdvanced, 
+      [Editable(Name = PropertyGridResources.pgnResistivity, Description = PropertyGridResources.pgdResistivity, Category = PropertyGridResources.pgcAdvanced, 
                     UnitClass = Common.UNIT_CLASS.RESISTIVITY)]
       public ValueHolder Resistivity => LibEntity.Resistivity.ValueHolder;
       
@@ -65,7 +65,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                    IsReadOnly = true,
                    DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*")]
-      [Editable(Name = ResourcesGenerated.pgnMaxVoltage, Description = ResourcesGenerated.pgdMaxVoltage, Category = ResourcesGenerated.pgcAdvanced, 
+      [Editable(Name = PropertyGridResources.pgnMaxVoltage, Description = PropertyGridResources.pgdMaxVoltage, Category = PropertyGridResources.pgcAdvanced, 
                     UnitClass = Common.UNIT_CLASS.VOLTAGE)]
       public ValueHolder MaxVoltage => LibEntity.Voltage.ValueHolder;
       
@@ -74,7 +74,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                    IsReadOnly = true,
                    DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*")]
-      [Editable(Name = ResourcesGenerated.pgnMaxCurrent, Description = ResourcesGenerated.pgdMaxCurrent, Category = ResourcesGenerated.pgcAdvanced, 
+      [Editable(Name = PropertyGridResources.pgnMaxCurrent, Description = PropertyGridResources.pgdMaxCurrent, Category = PropertyGridResources.pgcAdvanced, 
                     UnitClass = Common.UNIT_CLASS.CURRENT)]
       public ValueHolder MaxCurrent => LibEntity.Current.ValueHolder;
 
@@ -83,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                    IsReadOnly = true,
                    DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Strands/*")]
-      [Editable(Name = ResourcesGenerated.pgnStrands, Description = ResourcesGenerated.pgdStrands, Category = ResourcesGenerated.pgcAdvanced)]
+      [Editable(Name = PropertyGridResources.pgnStrands, Description = PropertyGridResources.pgdStrands, Category = PropertyGridResources.pgcAdvanced)]
       public string Strands => LibEntity.Strands.ValueHolder.StrVal;
 
       [ApiProperty(ApiName = "Insulation",
@@ -91,7 +91,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                    IsReadOnly = true,
                    DataRequest = ApiDataReaderRequest.Read,
                    DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Insulation/*")]
-      [Editable(Name = ResourcesGenerated.pgnInsulation, Description = ResourcesGenerated.pgdInsulation, Category = ResourcesGenerated.pgcGeneral)]
+      [Editable(Name = PropertyGridResources.pgnInsulation, Description = PropertyGridResources.pgdInsulation, Category = PropertyGridResources.pgcGeneral)]
       public bool Insulation => Convert.ToBoolean(LibEntity.Insulation.ValueHolder.NumVal); 
      
      #endregion
@@ -231,7 +231,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       /// Built fresh on each read from Length in the default wire length unit, so edits to the
       /// returned holder are lost; the number is taken without unit conversion.
       /// </summary>
-      public ValueHolder RawLength_VH => new ValueHolder(ComputePartialLength(), Settings.GetUnits().GetDefaultUnit(Common.UNIT_CLASS.UNIT_CLASS_WIRE_LENGTH));
+      public ValueHolder RawLength_VH => new ValueHolder(ComputePartialLength(), Settings.GetUnits().GetDefaultUnit(Common.UNIT_CLASS.LENGTH));
 
       /// <summary>
       /// The whole stored length counts as the partial length, since this wire has no segments;

@@ -336,7 +336,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
 				// properties, and the table is left unsorted.
 				AccessoryListTableCols cols = new AccessoryListTableCols(true);
 				cols.UpdateCustomPropsList(this.Drawing);
-				return this.GetTableContent(cols, 0, SortedOrder.NOT_SORTED);
+				return this.GetTableContent(cols, 0, SortedOrder.NotSorted);
 			}
 		}
 

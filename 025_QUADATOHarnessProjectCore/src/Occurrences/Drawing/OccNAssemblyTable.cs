@@ -234,7 +234,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
             }
             Graphics.Renderables.Nailboard.AssemblyTableCols cols = new Graphics.Renderables.Nailboard.AssemblyTableCols(true);
             cols.UpdateCustomPropsList(Drawing);
-            return GetTableContent(cols, 0, Graphics.Renderables.Lib2D.SortedOrder.Asc);
+            return GetTableContent(cols, 0, Graphics.Renderables.Lib2D.SortedOrder.Ascending);
         }
 
         protected override DisplayConfigurations.Nailboard.SettingItems.TableDisplayConfigurationSettings GetProperDisplayConfiguration(DisplayConfiguration displayConfiguration)

@@ -12,7 +12,6 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using QUADATO.Harness.Graphics.Selectors2D;
 using QUADATO.Harness.StdProviders;
 using QUADATO.Harness.Common.Extensions;
 

@@ -48,7 +48,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
             return displayConfiguration?.SpliceSymbol;
         }
 
-        [UvpProperty(Name = "Splice", NameResource = "pgnSplice", DescriptionResource = "pgdSplice", Category = "PropGrid")]
+        [UvpProperty("Splice", "pgnSplice", "pgdSplice", "PropGrid")]
         public IUVPNBSplice Splice
         {
             get

@@ -18,7 +18,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     [ApiClass(ApiName = "OccCdSpliceTable", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "UnconnectedPins", "UnconnectedWires" })]
     [SerializedClass(name: "o2_spltable")]
-    [UvpClass("OccNSpliceTable", UvpDefinition = "OCC_TYPE.nSPLICE_TABLE", UvpCategory = "OCC_TYPE.nSPLICE_TABLE", UvpClassScope = "Studio", WhenCalculationEnvironment = UVPEnvironment.Studio | UVPEnvironment.Graphics)]
+    [UvpClass("OccNSpliceTable", "OCC_TYPE.nSPLICE_TABLE", "OCC_TYPE.nSPLICE_TABLE", "Studio", UVPEnvironment.Studio | UVPEnvironment.Graphics)]
     public class OccNSpliceTable : OccNBaseComponentTable
     {
         public OccNSpliceTable()
@@ -36,7 +36,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
             _type = OCC_TYPE.nSPLICE_TABLE;
         }
 
-        [UvpProperty(Name = "Splice", NameResource = "pgnSplice", DescriptionResource = "pgdSplice", Category = "PropGrid")]
+        [UvpProperty("Splice", "pgnSplice", "pgdSplice", "PropGrid")]
         public IUVPNBSplice Splice
         {
             get

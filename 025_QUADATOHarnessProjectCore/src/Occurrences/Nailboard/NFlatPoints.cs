@@ -371,7 +371,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "ShowCableTies",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ShowCableTies/*",
-            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.BooleanProperty, IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
+            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiPropertyType.BooleanProperty, IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
         [QUADATO.Harness.Core.Attributes.EditableAttribute(Name = "pgnShowTies", Description = "pgdShowTies", Category = "pgcAppearance")]
         [ForceLoadAttribute]
         public bool ShowTies
@@ -394,7 +394,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "Size",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/TieSize/*",
-            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.LengthProperty, IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Calculated, DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.Direct)]
+            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiPropertyType.LengthProperty, IsReadOnly = false, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read, Style = QUADATO.Harness.CodeGenAttributes.PropertyStyle.Calculated, DerivationCase = QUADATO.Harness.CodeGenAttributes.MemberDerivationCase.Direct)]
         [EditableAttribute(Name = "pgnSize", Description = "pgdSize", Category = "pgcAdvanced", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
         public QUADATO.Harness.Core.Props.ValueHolder TieSize_VH
         {
@@ -405,7 +405,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "TieWidth",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/TieWidth/*",
-            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.LengthProperty, IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
+            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiPropertyType.LengthProperty, IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
         [EditableAttribute(Name = "pgnWidth", Description = "pgdWidth", Category = "pgcGeneral", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
         public QUADATO.Harness.Core.Props.ValueHolder TieWidth
         {
@@ -423,7 +423,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         [ApiProperty(ApiName = "MaxDiameter",
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/MaxDiameter/*",
-            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiAttribute.PropTypes.LengthProperty, IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
+            PropertyType = QUADATO.Harness.CodeGenAttributes.ApiPropertyType.LengthProperty, IsReadOnly = true, DataRequest = QUADATO.Harness.CodeGenAttributes.ApiDataReaderRequest.Read)]
         [EditableAttribute(Name = "pgnMaxDiameter", Description = "pgdMaxDiameter", Category = "pgcGeneral", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.LENGTH, ReadOnly = true)]
         public QUADATO.Harness.Core.Props.ValueHolder TieMaxDiameter_UI
         {

@@ -112,7 +112,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <value>
         /// The layer UI.
         /// </value>
-        [Editable(Editor = PropGridEditorTypes.LayerEditor, Name = Resources.pgnLayer, Description = Resources.pgdLayer, Category = Resources.pgcGeneral)]
+        [Editable(Editor = PropGridEditorTypes.LayerEditor, Name = PropertyGridResources.pgnLayer, Description = PropertyGridResources.pgdLayer, Category = PropertyGridResources.pgcGeneral)]
         [ForceRefresh]
         public virtual LayerDataStorage Layer_UI
         {
@@ -134,7 +134,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnLineWidth, Description = Resources.pgdLineWidth, Category = Resources.pgcAppearance, UnitClass = UNIT_CLASS.LENGTH)]
+        [Editable(Name = PropertyGridResources.pgnLineWidth, Description = PropertyGridResources.pgdLineWidth, Category = PropertyGridResources.pgcAppearance, UnitClass = UNIT_CLASS.LENGTH)]
         [ApiProperty(ApiName = "LineThickness", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/LineThickness/*", PropertyType = "LengthProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         public virtual ValueHolder Width_VH
@@ -163,7 +163,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnLineWidth, Description = Resources.pgdLineWidth, Category = Resources.pgcAppearance, UnitClass = UNIT_CLASS.LENGTH)]
+        [Editable(Name = PropertyGridResources.pgnLineWidth, Description = PropertyGridResources.pgdLineWidth, Category = PropertyGridResources.pgcAppearance, UnitClass = UNIT_CLASS.LENGTH)]
         public virtual ValueHolder Width_VH_RO
         {
             get
@@ -172,7 +172,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnLinePattern, Description = Resources.pgdLinePattern, Category = Resources.pgcAppearance)]
+        [Editable(Name = PropertyGridResources.pgnLinePattern, Description = PropertyGridResources.pgdLinePattern, Category = PropertyGridResources.pgcAppearance)]
         [ApiProperty(ApiName = "LinePattern", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LinePattern/*",
                 PropertyType = "ApiLinePattern", IsReadOnly = false, Style = PropertyStyle.OwnImplementation, DataRequest = ApiDataReaderRequest.Occurrence, NullCheckEnabled = false,
                 //because this is the base type for all graphical objects
@@ -204,7 +204,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnLinePattern, Description = Resources.pgdLinePattern, Category = Resources.pgcAppearance)]
+        [Editable(Name = PropertyGridResources.pgnLinePattern, Description = PropertyGridResources.pgdLinePattern, Category = PropertyGridResources.pgcAppearance)]
         public virtual LPattern LinePattern_RO
         {
             get
@@ -213,7 +213,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnColor, Description = Resources.pgdColor, Category = Resources.pgcAppearance)]
+        [Editable(Name = PropertyGridResources.pgnColor, Description = PropertyGridResources.pgdColor, Category = PropertyGridResources.pgcAppearance)]
         [ApiProperty(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*",
          PropertyType = "ColorProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         [CopyAfterUpdate(false)]
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Editor = PropGridEditorTypes.nLabCtrlNBTranslate, Name = Resources.pgnTranslation2, Description = Resources.pgdTranslation2, Category = Resources.pgcPosition, UnitClass = UNIT_CLASS.LENGTH)]
+        [Editable(Editor = PropGridEditorTypes.nLabCtrlNBTranslate, Name = PropertyGridResources.pgnTranslation2, Description = PropertyGridResources.pgdTranslation2, Category = PropertyGridResources.pgcPosition, UnitClass = UNIT_CLASS.LENGTH)]
         [ApiProperty(ApiName = "Position", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Position2D/*",
             PropertyType = "Transform2DProperty<LengthProperty>", DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.OwnImplementation,
             ApiClassNames = new string[]
@@ -278,7 +278,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Editor = PropGridEditorTypes.n1LabCtrlNBRotation, Name = Resources.pgnRotation2, Description = Resources.pgdRotation2, Category = Resources.pgcPosition, UnitClass = UNIT_CLASS.ANGLE)]
+        [Editable(Editor = PropGridEditorTypes.n1LabCtrlNBRotation, Name = PropertyGridResources.pgnRotation2, Description = PropertyGridResources.pgdRotation2, Category = PropertyGridResources.pgcPosition, UnitClass = UNIT_CLASS.ANGLE)]
         [ApiProperty(ApiName = "Rotation", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Rotation2D/*",
             PropertyType = "AngleProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         public virtual ValueHolder Rotation_VH
@@ -302,7 +302,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Editor = PropGridEditorTypes.n1LabCtrlNBScale, Name = Resources.pgnScale2, Description = Resources.pgdScale2, Category = Resources.pgcPosition, UnitClass = UNIT_CLASS.NONE)]
+        [Editable(Editor = PropGridEditorTypes.n1LabCtrlNBScale, Name = PropertyGridResources.pgnScale2, Description = PropertyGridResources.pgdScale2, Category = PropertyGridResources.pgcPosition, UnitClass = UNIT_CLASS.NONE)]
         [ApiProperty(ApiName = "Scale", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Scale/*",
             PropertyType = "DecimalProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         public virtual ValueHolder Scale_VH
@@ -326,7 +326,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Editor = PropGridEditorTypes.ctrlElectricalOptionsNB, Name = Resources.pgnElOptions, Description = Resources.pgdElOptions, Category = Resources.pgcAdvanced, ReadOnly = true)]
+        [Editable(Editor = PropGridEditorTypes.ctrlElectricalOptionsNB, Name = PropertyGridResources.pgnElOptions, Description = PropertyGridResources.pgdElOptions, Category = PropertyGridResources.pgcAdvanced, ReadOnly = true)]
         [ApiProperty(ApiName = "ElectricalOptions", DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/ElectricalOptionsRO/*", PropertyType = "IList<ElectricalOption>",
             DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.OwnImplementation, IsReadOnly = true,
@@ -374,7 +374,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnSupplierID, Description = Resources.pgdSupplierID, Category = Resources.pgcAdvanced)]
+        [Editable(Name = PropertyGridResources.pgnSupplierID, Description = PropertyGridResources.pgdSupplierID, Category = PropertyGridResources.pgcAdvanced)]
         public override string Supplier
         {
             get
@@ -383,7 +383,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnManufacturerID, Description = Resources.pgdManufacturerID, Category = Resources.pgcAdvanced)]
+        [Editable(Name = PropertyGridResources.pgnManufacturerID, Description = PropertyGridResources.pgdManufacturerID, Category = PropertyGridResources.pgcAdvanced)]
         public override string Manufacturer
         {
             get
@@ -392,7 +392,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = Resources.pgnAvoidApplyDisplayConfiguration, Description = Resources.pgdAvoidApplyDisplayConfiguration, Category = Resources.pgcAdvanced)]
+        [Editable(Name = PropertyGridResources.pgnAvoidApplyDisplayConfiguration, Description = PropertyGridResources.pgdAvoidApplyDisplayConfiguration, Category = PropertyGridResources.pgcAdvanced)]
         [ApiProperty(ApiName = "AvoidDisplayConfiguration", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*",
             PropertyType = "BooleanProperty", DataRequest = ApiDataReaderRequest.Occurrence)]
         public virtual bool AvoidApplyDisplayConfiguration
@@ -1228,7 +1228,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         protected virtual string LengthToString(float value)
         {
             // The value is taken to be in the project's length unit.
-            Property prp = new Property(UNIT_CLASS.UC_LENGTH, new ValueHolder(value, (UNIT)Settings.GetUnits().Length));
+            Property prp = new Property(UNIT_CLASS.LENGTH, new ValueHolder(value, (UNIT)Settings.GetUnits().Length));
             prp.SetUpStrVal();
             return prp.ValueString();
         }
@@ -1245,7 +1245,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 return string.Empty;
             }
 
-            Property prp = new Property(UNIT_CLASS.UC_LENGTH, valueVH);
+            Property prp = new Property(UNIT_CLASS.LENGTH, valueVH);
             prp.SetUpStrVal();
             return prp.ValueString();
         }
@@ -1257,7 +1257,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <returns>converted string</returns>
         protected virtual string LengthToStringWithoutUnit(float value)
         {
-            Property prp = new Property(UNIT_CLASS.UC_LENGTH, new ValueHolder(value, (UNIT)Settings.GetUnits().Length));
+            Property prp = new Property(UNIT_CLASS.LENGTH, new ValueHolder(value, (UNIT)Settings.GetUnits().Length));
             prp.SetUpStrVal();
             return prp.ValueHolder.StrVal;
         }
@@ -1269,7 +1269,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <returns>converted string</returns>
         protected string LengthToStringWithoutUnit(ValueHolder vh)
         {
-            Property prp = new Property(UNIT_CLASS.UC_LENGTH, vh);
+            Property prp = new Property(UNIT_CLASS.LENGTH, vh);
             prp.SetUpStrVal();
             return prp.ValueHolder.StrVal;
         }

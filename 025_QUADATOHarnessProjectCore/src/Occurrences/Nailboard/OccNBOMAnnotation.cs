@@ -468,7 +468,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             {
                 // Until an accessory frame has been set explicitly, the accessory frame type
                 // mirrors the main frame type. Visibility always comes from its own field.
-                return new AnnotationConfiguration(_accessoryFrameSet ? _accessoryFrame : FrameSettings.FrameType, _accessoryFrameVisible, AnnotationEndType.NONE, 0, UNIT.PT);
+                return new AnnotationConfiguration(_accessoryFrameSet ? _accessoryFrame : FrameSettings.FrameType, _accessoryFrameVisible, AnnotationEndType.NONE, 0, UNIT.POINT);
             }
             set
             {

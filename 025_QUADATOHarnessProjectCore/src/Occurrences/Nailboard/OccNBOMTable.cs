@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Lib2D.Properties;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations;

@@ -343,7 +343,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 		public string[,] GetTableContent(ISpecialComponentTableSource occSplice, SpecialComponentsTableCols cols)
 		{
 			// A sort column of -1 with Unsorted keeps source order; the header is still added.
-			return GetTableContent(occSplice, cols, -1, SortedOrder.Unsorted);
+			return GetTableContent(occSplice, cols, -1, SortedOrder.NotSorted);
 		}
 		//--------------------------------------------------------------------------
 		private string[,] GetTableContent(ISpecialComponentTableSource occSplice, SpecialComponentsTableCols cols, int sortCol, SortedOrder sortOrder)

@@ -90,7 +90,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// pgnLengthCorrection / pgdLengthCorrection
     /// Category pgcGeneral
-    /// unit class UNIT_CLASS.PERCENT
+    /// unit class UNIT_CLASS.RATIO
     /// </summary>
     [EditableAttribute( Name = "pgnLengthCorrection", Description = "pgdLengthCorrection",
       Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,

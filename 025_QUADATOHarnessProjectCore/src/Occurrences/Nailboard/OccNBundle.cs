@@ -48,7 +48,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// </summary>
         /// <value>The class of the electrical.</value>
         [ApiProperty(
-            PropertyType = nameof(TextProperty),
+            PropertyType = nameof(ApiPropertyType.TextProperty),
             IsReadOnly = true,
             DataRequest = ApiDataReaderRequest.ProjectData,
             DocumentationFile = "../../Documentation/docsOccProperties.xml",

@@ -128,7 +128,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     {
       get
       {
-        return UnitClassToString( UNIT_CLASS.CORECROSS, _wireCoreDim );
+        return UnitClassToString( UNIT_CLASS.AREA, _wireCoreDim );
       }
     }
     public float WireLength { set { _wireLength = value; } }
@@ -174,7 +174,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     {
       get
       {
-        return UnitClassToString( UNIT_CLASS.CORECROSS, _termCoreSize );
+        return UnitClassToString( UNIT_CLASS.AREA, _termCoreSize );
       }
     }
 

@@ -201,7 +201,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 {
                     OccNControlPoint inst = SelfControler<BaseOccurrence>.FindInstance(ptId) as OccNControlPoint;
                     if (inst != null)
-                        if (inst.DState != OccNControlPoint.DeviceState.Empty)
+                        if (inst.DState != DerivationState.Derived)
                             return true;
                 }
                 return false;

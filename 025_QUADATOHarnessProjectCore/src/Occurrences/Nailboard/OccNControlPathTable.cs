@@ -208,7 +208,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         public string[,] GetTableContent(BaseOccurrence occPt, ControlPathTableCols cols)
         {
-            return GetTableContent(occPt, cols, -1, SortedOrder.NONE);
+            return GetTableContent(occPt, cols, -1, SortedOrder.NotSorted);
         }
 
         private string[,] GetTableContent(BaseOccurrence occPt, ControlPathTableCols cols, int sortCol, SortedOrder sortOrder)
@@ -223,7 +223,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                     tableContentRows.Add(GetContentRow(occCPath, cols));
                 }
                 // Rows are sorted after they are all collected. A sort column of -1 with
-                // SortedOrder.NONE is what the two-argument overload passes for unsorted content.
+                // SortedOrder.NotSorted is what the two-argument overload passes for unsorted content.
                 tableContentRows.Sort(new CompareRow(sortCol, sortOrder));
             }
 
@@ -461,18 +461,18 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                         data = occCPath.ParentPathName;
                     break;
                 case "colPathLength":
-                    data = UnitClassToString(UNIT_CLASS.VH_LENGTH, occCPath.Length_VH.Clone());
+                    data = UnitClassToString(UNIT_CLASS.LENGTH, occCPath.Length_VH.Clone());
                     break;
                 case "colPathColor":
                     data = occCPath.ManufacturingColor.StrVal;
                     break;
                 case "colPathOuterDim":
-                    data = UnitClassToString(UNIT_CLASS.VH_LENGTH, occCPath.OutsideDiameter_VH.Clone());
+                    data = UnitClassToString(UNIT_CLASS.LENGTH, occCPath.OutsideDiameter_VH.Clone());
                     break;
                 case "colPathCoreSize":
                     var coreSize = string.Empty;
                     if (occCPath is IUVPNBWireOccurrence nbWire)
-                        coreSize = UnitClassToString(UNIT_CLASS.VH_CROSS_SECTION, nbWire.CoreSize_VH.Clone());
+                        coreSize = UnitClassToString(UNIT_CLASS.AREA, nbWire.CoreSize_VH.Clone());
                     data = coreSize;
                     break;
                 case "colErpNumber":
@@ -543,18 +543,18 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                     }
                     break;
                 case "colPathLength":
-                    data = UnitClassToString(UNIT_CLASS.VH_LENGTH, occCPath.Length_VH.Clone());
+                    data = UnitClassToString(UNIT_CLASS.LENGTH, occCPath.Length_VH.Clone());
                     break;
                 case "colPathColor":
                     data = cPath.ManufacturingColor.StrVal;
                     break;
                 case "colPathOuterDim":
-                    data = UnitClassToString(UNIT_CLASS.VH_LENGTH, cPath.OutsideDiameter_VH.Clone());
+                    data = UnitClassToString(UNIT_CLASS.LENGTH, cPath.OutsideDiameter_VH.Clone());
                     break;
                 case "colPathCoreSize":
                     var coreSize = string.Empty;
                     if (cPath is IUVPNBWireOccurrence nbWire)
-                        coreSize = UnitClassToString(UNIT_CLASS.VH_CROSS_SECTION, nbWire.CoreSize_VH.Clone());
+                        coreSize = UnitClassToString(UNIT_CLASS.AREA, nbWire.CoreSize_VH.Clone());
                     data = coreSize;
                     break;
                 case "colErpNumber":

@@ -381,7 +381,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				Width_VH = _NonCustomValueWidth;
 			if (_NonCustomValueFont.IsValid())
 				FontUI = _NonCustomValueFont;
-			if (_NonCustomValueLPattern != LPattern.NoValue)
+			if (_NonCustomValueLPattern != LPattern.None)
 				LinePattern = _NonCustomValueLPattern;
 		}
 
@@ -393,7 +393,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			// With this constructor the width is 0.00018 in the project's length unit.
 			_NonCustomValueWidth.NumVal = .00018f;
 			_NonCustomValueWidth.UNIT = Settings.GetUnits().Length;
-			_NonCustomValueLPattern = LPattern.Solid100;
+			_NonCustomValueLPattern = LPattern.Solid;
 		}
 
 

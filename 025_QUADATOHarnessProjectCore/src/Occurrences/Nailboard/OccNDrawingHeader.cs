@@ -150,7 +150,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                         case DHItem.DHEntityType.Project:
                             // Only custom properties can vanish from a project; built-in
                             // properties are always kept.
-                            if (item.RelProp.Type.HasFlag(PROP_TYPE.CustomProp))
+                            if (item.RelProp.Type.HasFlag(PROP_TYPE.CUSTOM))
                             {
                                 toRemove = !IsInCustomProps(Drawing.ProjCommonProps, item.RelProp.Name);
                             }
@@ -161,7 +161,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                             break;
 
                         case DHItem.DHEntityType.Variant:
-                            if (item.RelProp.Type.HasFlag(PROP_TYPE.CustomProp))
+                            if (item.RelProp.Type.HasFlag(PROP_TYPE.CUSTOM))
                             {
                                 toRemove = !IsInCustomProps(Drawing.VarCommonProps, item.RelProp.Name);
                             }
@@ -173,11 +173,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
                         case DHItem.DHEntityType.Nailboard:
                         case DHItem.DHEntityType.CableDrawing:
-                            if (item.RelProp.Type.HasFlag(PROP_TYPE.CustomProp))
+                            if (item.RelProp.Type.HasFlag(PROP_TYPE.CUSTOM))
                             {
                                 toRemove = !IsInCustomProps(Drawing.CommonProps, item.RelProp.Name);
                             }
-                            else if (item.RelProp.Type.HasFlag(PROP_TYPE.DataSourceSpecific))
+                            else if (item.RelProp.Type.HasFlag(PROP_TYPE.DATA_LIST))
                             {
                                 // A data-source field stays linked only while the drawing still
                                 // has off-line storage for its DataSourceID.
@@ -196,7 +196,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                             {
                                 if (item.RelId == cp.ParentID)
                                 {
-                                    if (item.RelProp.Type.HasFlag(PROP_TYPE.CustomProp))
+                                    if (item.RelProp.Type.HasFlag(PROP_TYPE.CUSTOM))
                                     {
                                         toRemove = !IsInCustomProps(cp, item.RelProp.Name);
                                     }

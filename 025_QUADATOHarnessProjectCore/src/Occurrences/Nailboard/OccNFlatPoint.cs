@@ -70,13 +70,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		protected OccNFlatPoint(FlexNailboard nailboard, OccNonOrientedControlPoint occFlatPt) : base(nailboard, occFlatPt.ID, occFlatPt.Name, occFlatPt.Properties, occFlatPt.RapidPrototype)
 		{
 			Init(occFlatPt.Center);
-			_ftype = FoldType.Straight;
+			_ftype = FoldType.None;
 			_type = OCC_TYPE.nFLAT_POINT;
 		}
 
 		protected OccNFlatPoint(FlexNailboard nailboard, string uidW, string nameW, PropertyList props, bool rapid) : base(nailboard, uidW, nameW, props, rapid)
 		{
-			_ftype = FoldType.Straight;
+			_ftype = FoldType.None;
 			_type = OCC_TYPE.nFLAT_POINT;
 		}
 

@@ -29,7 +29,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// </summary>
     [Serializable]
     [SerializedClass("o2_wirefl")]
-    [ApiClass(ApiName = "OccNbRibbonCableWire", DocumentSelection = ApiDocumentSelection.ApiNailboard)]
+    [ApiClass(ApiName = "OccNbRibbonCableWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] {"Color", "AvoidApplyDisplayConfiguration" })]
     public class OccNFlatWire : OccNBasePath, IDrawingWireOccurrence
     {

@@ -48,7 +48,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// pgnMaxBendRadius / pgdMaxBendRadius 
     /// Category pgcGeneral
-    /// unit class UNIT_CLASS.BEND_RADIUS
+    /// unit class UNIT_CLASS.LENGTH
     /// </summary>
     [EditableAttribute( Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius",
       Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.LENGTH, 
@@ -70,7 +70,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// pgnFillRatioMax / pgdFillRatioMax
     /// Category pgcGeneral
-    /// unit class  UNIT_CLASS.PERCENT
+    /// unit class  UNIT_CLASS.RATIO
     /// </summary>
     [EditableAttribute( Name = PropNames.Group_General_FillRatioMax_STR, Description = PropDescs.Group_General_FillRatioMax_STR,
       Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,
@@ -85,10 +85,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// pgnFillRatio / pgdFillRatio
     /// Category pgcGeneral
-    /// unit class UNIT_CLASS.PERCENT
+    /// unit class UNIT_CLASS.RATIO
     /// </summary>
     [ApiProperty(ApiName = "CurrentlyFilled", DocumentationFile = "../../Documentation/docsOccProperties.xml",
-      DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilled/*", PropertyType = ApiAttribute.PropertyTypes.PercentProperty,
+      DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilled/*", PropertyType = ApiPropertyType.PercentProperty,
       IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
     [EditableAttribute( Name = PropNames.Group_General_FillRatio_STR, Description = PropDescs.Group_General_FillRatio_STR,
       Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,

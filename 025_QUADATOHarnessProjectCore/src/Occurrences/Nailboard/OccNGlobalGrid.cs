@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
@@ -18,8 +19,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// current view, so every accessor reads or writes through it and falls back when none is
     /// found.
     /// </summary>
-    [ApiClass(ApiName = "GlobalGridNbStyle", DocumentSelection = ApiDocumentSelection.ApiNailboard)]
-	[ApiClass(ApiName = "GlobalGridCdStyle", DocumentSelection = ApiDocumentSelection.ApiCableDiagram)]
+    [ApiClass(ApiName = "GlobalGridNbStyle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
+	[ApiClass(ApiName = "GlobalGridCdStyle", DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "AvoidApplyDisplayConfiguration", "Manufacturer", "Scale_VH", "Selectable", "Supplier", "Rotation_VH" })]
     public class OccNGlobalGrid : OccBaseNailStatic
     {

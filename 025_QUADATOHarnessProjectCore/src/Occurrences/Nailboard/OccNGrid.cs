@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using System;
 
 using QUADATO.Harness.Core;

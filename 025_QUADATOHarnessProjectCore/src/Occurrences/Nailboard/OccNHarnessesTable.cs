@@ -1,3 +1,4 @@
+using Persistence = QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
@@ -8,7 +9,6 @@ using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
-using QUADATO.Harness.ProjectCore.Entities;
 using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 using static QUADATO.Harness.Common.Uvp.UVPEnvironment;

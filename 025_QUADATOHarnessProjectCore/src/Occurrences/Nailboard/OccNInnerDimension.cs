@@ -26,12 +26,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
 	[Serializable]
 	[SerializedClass("o2_inndim")]
-	[ApiClass(ApiName = "OccNbInnerDimension", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Harness)]
+	[ApiClass(ApiName = "OccNbInnerDimension", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Designer)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Manufacturer", "Scale_VH", "Supplier", "Rotation_VH" })]
-	[ApiPropertyRedefine(ApiName = "Selectable", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Selectable/*", PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "Selectable", DerivationCase = MemberDerivationCase.Direct)]
-	[ApiPropertyRedefine(ApiName = "AvoidDisplayConfiguration", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*", PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "AvoidApplyDisplayConfiguration", DerivationCase = MemberDerivationCase.Direct)]
-	[ApiPropertyRedefine(ApiName = "LineThickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LineThickness/*", PropertyType = "LengthProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "Width_VH", DerivationCase = MemberDerivationCase.Direct)]
-	[ApiPropertyRedefine(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = false, Style = PropertyStyle.Control, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "Color", DerivationCase = MemberDerivationCase.Direct)]
+	[ApiPropertyRedefine(ApiName = "Selectable", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Selectable/*", PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Editor, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "Selectable", DerivationCase = MemberDerivationCase.Direct)]
+	[ApiPropertyRedefine(ApiName = "AvoidDisplayConfiguration", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/AvoidDisplayConfiguration/*", PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Editor, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "AvoidApplyDisplayConfiguration", DerivationCase = MemberDerivationCase.Direct)]
+	[ApiPropertyRedefine(ApiName = "LineThickness", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LineThickness/*", PropertyType = "LengthProperty", IsReadOnly = false, Style = PropertyStyle.Editor, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "Width_VH", DerivationCase = MemberDerivationCase.Direct)]
+	[ApiPropertyRedefine(ApiName = "Color", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*", PropertyType = "ColorProperty", IsReadOnly = false, Style = PropertyStyle.Editor, DataRequest = ApiDataReaderRequest.AllProperties, HpdName = "Color", DerivationCase = MemberDerivationCase.Direct)]
 	public class OccNInnerDimension : OccBaseNailboard, IStyleableOccurrence, IOccNDimension
 	{
 		protected static readonly Version _Version25HF1 = new Version(6, 5);
@@ -460,7 +460,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				Width_VH = _NonCustomValueWidth;
 			if (_NonCustomValueFont.IsValid())
 				FontUI = _NonCustomValueFont;
-			if (_NonCustomValueLPattern != LPattern.PatternBlank)
+			if (_NonCustomValueLPattern != LPattern.None)
 				LinePattern = _NonCustomValueLPattern;
 		}
 
@@ -473,7 +473,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			_NonCustomValueWidth = new ValueHolder();
 			_NonCustomValueWidth.NumVal = 0.0002500000118743628;
 			_NonCustomValueWidth.UNIT = Harness.Core.Settings.Settings.GetUnits().Length;
-			_NonCustomValueLPattern = LPattern.PatternContinuous;
+			_NonCustomValueLPattern = LPattern.Solid;
 		}
 
 		public override IDerivedDrawingOccurrence GetDerivedDrawingRepresentative()

@@ -390,7 +390,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                     }
                 }
 
-                if( arrangeType == ArrangeType.Trace )
+                if( arrangeType == ArrangeType.Retrace )
                 {
                     // The rotation makes the sender's local point direction line up with the
                     // incoming angle, as adjusted by AlignSenderAngle. Example: a sender angle of

@@ -242,7 +242,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 }
 
                 // Continuous is the fallback pattern when the current view holds no shrink grid.
-                return EPattern.Continuous;
+                return EPattern.Solid;
             }
 
             set
@@ -345,7 +345,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // These defaults are what callers get when no renderable exists: no angle or width, a
             // continuous gray line, and dividing 4 over multipling 1.
             angle = lineWidht = null;
-            linePattern = EPattern.Continuous;
+            linePattern = EPattern.Solid;
             lineColor = FlexColor.Gray25;
             dividing = 4;
             multipling = 1;
@@ -357,7 +357,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 // A fresh holder in the angle unit class is built from the renderable's float
                 // angle on each call.
                 angle = new ValueHolder();
-                angle.UNIT = (int)UNIT_CLASS.UC_ANGLE;
+                angle.UNIT = (int)UNIT_CLASS.ANGLE;
                 angle.NumVal = r2d.Angle.Angle;
 
                 dividing = r2d.Dividing.Dividing;

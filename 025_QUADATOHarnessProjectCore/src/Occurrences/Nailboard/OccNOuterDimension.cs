@@ -174,7 +174,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             get
             {
-                return (GetRenderable() is R2DDimension dim) ? dim.Orientation : DimOrientation.Hor;
+                return (GetRenderable() is R2DDimension dim) ? dim.Orientation : DimOrientation.Horizontal;
             }
             set
             {

@@ -13,7 +13,6 @@ using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.SQLite;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;

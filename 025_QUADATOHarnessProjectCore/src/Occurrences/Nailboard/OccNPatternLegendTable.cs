@@ -14,7 +14,6 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.SQLite;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.PlatformCore.Interfaces;

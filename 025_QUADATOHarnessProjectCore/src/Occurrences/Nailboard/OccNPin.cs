@@ -523,7 +523,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         if (occNwireNode != null)
           return occNwireNode.VAlignOffset;
         else
-          return new ValueHolderLight(0.0f, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length));
+          return new ValueHolderLight(0.0f, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
       }
       set
       {

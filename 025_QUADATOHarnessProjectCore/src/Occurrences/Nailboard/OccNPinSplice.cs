@@ -12,13 +12,13 @@ using QUADATO.Harness.Graphics.Operators;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Manufacturer", "Supplier", "Selectable", "AvoidApplyDisplayConfiguration" })]
-    [ApiPropertyRedefine(ApiName = nameof(LineThickness), HpdName = "Width_VH",
+    [ApiPropertyRedefine(ApiName = "LineThickness", HpdName = "Width_VH",
         DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LineThickness/*",
-        PropertyType = nameof(LengthProperty), IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read,
+        PropertyType = nameof(ApiPropertyType.LengthProperty), IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read,
         DerivationCase = MemberDerivationCase.Derived)]
     [ApiPropertyRedefine(ApiName = nameof(Color), HpdName = "Color",
         DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Color/*",
-        PropertyType = nameof(ColorProperty), IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read,
+        PropertyType = nameof(ApiPropertyType.ColorProperty), IsReadOnly = false, DataRequest = ApiDataReaderRequest.Read,
         DerivationCase = MemberDerivationCase.Derived)]
     [SerializedClassAttribute("o2_pinsplice")]
     [ApiClass(ApiName = "OccNbSpecialComponentPin", DocumentSelection = ApiAttribute.DocumentSelectionFlags.IgnoreProtectionScheme)]

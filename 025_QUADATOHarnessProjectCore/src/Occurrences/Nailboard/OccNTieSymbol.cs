@@ -86,6 +86,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             return Drawing.GetMasterOccsFirstIs<IUVPNBTie>(this) as IUVPNBTie;
         }
 
+        // The symbol shows its tie: the tie values are those of the tie it belongs to (none while
+        // it has no tie).
+        public ValueHolder TieWidth => GetTie()?.TieWidth;
+
+        public FlexColor TieColor => GetTie()?.TieColor ?? FlexColor.Invalid;
+
+        public ValueHolder TieSize_VH => GetTie()?.TieSize_VH;
+
         #region Override
 
         public override void Create2DRenderable(IRenderable parentRndr, ZOrderManager zorderMan)

@@ -23,7 +23,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// Twist occurrence
     /// </summary>
-    [Serializable, SerializedClass("o2_twist"), ApiClass(ApiName = "OccNbTwist", DocumentSelection = TV_ENUM_INFO.NAILBOARD)]
+    [Serializable, SerializedClass("o2_twist"), ApiClass(ApiName = "OccNbTwist", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "ElClassUI", "LibraryName", "Manufacturer", "Supplier" })]
     public class OccNTwist : OccNBundle, IUVPNOccTwist
     {

@@ -24,7 +24,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 	using QUADATO.Harness.ProjectCore.Organization;
 	using QUADATO.Harness.Common.Extensions;
-	using QUADATO.Harness.PlatformCore.Commands;
 	using QUADATO.Harness.StdProviders;
 
 	/// <summary>
@@ -113,7 +112,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					return true;
 				}
 
-				if (_initDState != DerivationState.NotDerived)
+				if (_initDState != DerivationState.Derived)
 				{
 					return true;
 				}
@@ -825,7 +824,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			else
 				color = stripColor = default(FlexColor);
 
-			R2DWire s2DWire = new R2DWire(GetWSegmentInfos(), _initObesity, CoreSize_VH, LPattern.Continuous, color, true);
+			R2DWire s2DWire = new R2DWire(GetWSegmentInfos(), _initObesity, CoreSize_VH, LPattern.Solid, color, true);
 			parentRndr.Add(s2DWire);
 			AddRenderable(s2DWire);
 
@@ -943,10 +942,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 							{
 								float length;
 
-								// Standard arrangement keeps the designed length. Any other
+								// Layout arrangement keeps the designed length. Any other
 								// arrangement measures the straight distance between the two point
 								// centres.
-								if (arrangeType == ArrangeType.Standard)
+								if (arrangeType == ArrangeType.Layout)
 									length = _myLngs[i];
 								else
 									length = ((ptFrom.Center - ptTo.Center).ToVector3()).Length;
@@ -964,7 +963,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 							// Wires sharing a path can only shorten its stored length, never
 							// lengthen it, and can only raise its bend radius. The path therefore
 							// ends up with the minimum length and the maximum radius of its wires.
-							if (arrangeType == ArrangeType.Standard
+							if (arrangeType == ArrangeType.Layout
 								&& wPath.MyLengths.Count > 0 && wPath.MyLengths[0] > _myLngs[i])
 							{
 								wPath.MyLengths[0] = _myLngs[i];

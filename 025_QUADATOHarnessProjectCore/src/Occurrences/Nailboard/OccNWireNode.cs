@@ -148,7 +148,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		{
 			_independent = false;
 			_initVAlign = VAlignEnum.Top;
-            _valignOffset = new ValueHolderLight(0f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.length));
+            _valignOffset = new ValueHolderLight(0f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			_treeNodeVisible = false;
 
             _isCoatingEnabled = false;
@@ -1036,7 +1036,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			    _initVAlign = VAlignEnum.Top;
 				// Without a renderable the stored offset is replaced by a fresh zero in the
 				// default length unit, matching the Top reset above.
-				_valignOffset = new ValueHolderLight(0f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.length));
+				_valignOffset = new ValueHolderLight(0f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			}
 		}
 

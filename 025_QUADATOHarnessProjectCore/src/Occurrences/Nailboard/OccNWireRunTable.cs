@@ -21,7 +21,6 @@ using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.PlatformCore;
-using QUADATO.Harness.ProjectCore.Customization.ModelAdjustments;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,3 +1,4 @@
+using Persistence = QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;

@@ -91,7 +91,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// pgnOverlapRatio / pgdOverlapRatio
     /// Category pgcGeneral
-    /// unit class UNIT_CLASS.PERCENT
+    /// unit class UNIT_CLASS.RATIO
     /// </summary>
     [EditableAttribute( Name = PropNames.Group_General_OverlapRatio_STR, Description = PropDescs.Group_General_OverlapRatio_STR,
       Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,

@@ -220,7 +220,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             _termPartNr = _termVariant = _termSupplier = _termManufacturer = string.Empty;
             // Unknown is the default when a file holds neither "wcmat2" nor a parsable "wcmat"
             // entry.
-            _wireCoatingMaterial = CoatingMaterial.Unknown;
+            _wireCoatingMaterial = CoatingMaterial.NotSet;
             _removedFieldHandler = new RemovedFieldHandler();
             // Files that still hold the older "wcmat" text entry are read through this handler.
             // The text is parsed as a CoatingMaterial name; if it does not parse, the material

@@ -463,7 +463,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 
 			//Append the relation property
-			if (RelProp.Type.HasFlag(PROP_TYPE.STANDARD))
+			if (RelProp.Type.HasFlag(PROP_TYPE.DATA))
 			{
 				switch (RelProp.Name)
 				{
@@ -499,7 +499,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			{
 				translated += RelProp.ToString() + " {" + LRS.Instance["Custom", "Custom"] + "}";
 			}
-			else if (RelProp.Type.HasFlag(PROP_TYPE.TECHNICAL))
+			else if (RelProp.Type.HasFlag(PROP_TYPE.DATA))
 			{
 				// for datasource
 				if (DataSourceID != null)
@@ -650,7 +650,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					if (source != null)
 					{
 						//Fill value according to the relProp
-						if (RelProp.Type.HasFlag(PROP_TYPE.STANDARD))
+						if (RelProp.Type.HasFlag(PROP_TYPE.DATA))
 						{
 							switch (RelProp.Name)
 							{
@@ -695,7 +695,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 							Property prop = source.CustomProps[new PropDef(RelProp)];
 							Value = prop != null ? prop.ValueString() : string.Empty;
 						}
-						else if (RelProp.Type.HasFlag(PROP_TYPE.TECHNICAL))
+						else if (RelProp.Type.HasFlag(PROP_TYPE.DATA))
 						{
 							//for data sources
 							if (DataSourceID != null)
@@ -747,7 +747,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 								switch (RelProp.Name)
 								{
 									case PROP_UNIT_LENGTH:
-										unitClass = UNIT_CLASS.DISTANCE;
+										unitClass = UNIT_CLASS.LENGTH;
 										break;
 									case PROP_UNIT_AREA:
 										unitClass = UNIT_CLASS.AREA;
@@ -762,10 +762,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 										unitClass = UNIT_CLASS.MASS_PER_LENGTH;
 										break;
 									case PROP_UNIT_VOLTAGE:
-										unitClass = UNIT_CLASS.ELECTRIC_POTENTIAL;
+										unitClass = UNIT_CLASS.VOLTAGE;
 										break;
 									case PROP_UNIT_CURRENT:
-										unitClass = UNIT_CLASS.ELECTRIC_CURRENT;
+										unitClass = UNIT_CLASS.CURRENT;
 										break;
 									case PROP_UNIT_RESISTIVITY:
 										unitClass = UNIT_CLASS.RESISTIVITY;
@@ -780,7 +780,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 										unitClass = UNIT_CLASS.TEMPERATURE;
 										break;
 									case PROP_UNIT_CURRENCY:
-										unitClass = UNIT_CLASS.CURRENCY;
+										unitClass = UNIT_CLASS.MONEY;
 										break;
 									case PROP_UNIT_TIME:
 										unitClass = UNIT_CLASS.TIME;

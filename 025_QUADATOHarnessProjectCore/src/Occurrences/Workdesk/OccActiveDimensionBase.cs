@@ -64,8 +64,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             // Transform is disabled by default, so dimensions follow their points rather than
             // being moved on their own.
             _disabledActions = GetDefaultDisabledActions();
-            _len_VH = new ValueHolder(0.0, Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.distance));
-            _textDist_VH = new ValueHolder(0.0, Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.distance));
+            _len_VH = new ValueHolder(0.0, Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+            _textDist_VH = new ValueHolder(0.0, Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
         }
 
         [ApiProperty(DocumentationFile = "../../Documentation/docsOccProperties.xml",
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
                         _len_VH.NumVal = Math3D.Distance(DimensionStartPoint, DimensionEndPoint);
                         // Refreshes the text form so GetDisplayedText shows the new distance in
                         // the current units.
-                        _len_VH.ConvertToStrVal(UNIT_CLASS.distance);
+                        _len_VH.ConvertToStrVal(UNIT_CLASS.LENGTH);
                     }
                 }
             }

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         protected override void Init()
         {
             base.Init();
-            _segLen_VH = new ValueHolder(0.0, Core.Settings.Settings.GetUnits().GetDefaultUnit(QUADATO.Harness.Common.UNIT_CLASS.lengths));            
+            _segLen_VH = new ValueHolder(0.0, Core.Settings.Settings.GetUnits().GetDefaultUnit(QUADATO.Harness.Common.UNIT_CLASS.LENGTH));            
         }
         #endregion
 
@@ -478,7 +478,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             if (_segLen_VH != null && StartPoint != null && EndPoint != null && GetPath<IControlPath>() != null)
             {
                 _segLen_VH.NumVal = GetPath<IControlPath>().GetSegmentLength(StartPoint, EndPoint);
-                _segLen_VH.ConvertToStrVal(Common.UNIT_CLASS.lengths);
+                _segLen_VH.ConvertToStrVal(Common.UNIT_CLASS.LENGTH);
             }
         }
 

@@ -75,7 +75,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             }
             
             // Default width is 0.0003 in the default short-or-long spacing unit.
-            _lineWidth = new ValueHolder(0.0003f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.SPACING_SHORT_OR_LONG));
+            _lineWidth = new ValueHolder(0.0003f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 
             // ReSharper disable once InvokeAsExtensionMethod
             Extension.AddRemovedField(this, "font", typeof(FlexFont), (value) => { __font = (FlexFont) value; });

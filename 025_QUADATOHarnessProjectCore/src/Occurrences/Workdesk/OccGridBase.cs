@@ -77,7 +77,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             _col = FlexColor.Gold;
             _faceCol = FlexColor.Green;
             _lwidth_vh.NumVal = 1;
-            _lpat = EPattern.NoSolid;
+            _lpat = EPattern.None;
         }
 
         public abstract Point3 AlignToGrid(Point3 pt);

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         /// </summary>
         protected override void Init_VH()
         {
-            var def = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.SPACING_SHORT_OR_LONG);
+            var def = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
             _size_vh = new ValueHolderList();
             _size_vh.Add(new ValueHolder(0, def));
             _size_vh.Add(new ValueHolder(0, def));

@@ -46,7 +46,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         protected override void Init_VH()
         {
             //ReSharper disable once UnusedVariable
-            var supportedUnits = QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.tLENGTH);
+            var supportedUnits = QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
 
             base.Init_VH();
         }

@@ -62,7 +62,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             {
                 if (_width_VH == null)
                 {
-                    var defUnit = QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.tLENGTH);
+                    var defUnit = QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
                     _width_VH = new ValueHolder(Width, defUnit);
                 }
                 // The cached holder is refreshed on every read so it always shows the renderable's
@@ -93,7 +93,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             {
                 if (_height_VH == null)
                 {
-                    var defUnit = QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.tLENGTH);
+                    var defUnit = QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
                     _height_VH = new ValueHolder(Height, defUnit);
                 }
                 // The cached holder is refreshed on every read so it always shows the renderable's

@@ -8,7 +8,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.ProjectCore.Organization.Support;
-using static QUADATO.Harness.ProjectCore.Organization.Designer.FlexBaseDesigner;
+using static QUADATO.Harness.ProjectCore.FlexBaseDesigner;
 using static QUADATO.Harness.ProjectCore.Organization.Support.SortedOccurrencesExtension;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;

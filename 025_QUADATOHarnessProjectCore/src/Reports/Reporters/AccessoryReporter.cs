@@ -229,7 +229,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
                 Item.LibVersion = 0;
                 Item.OrigOcc = string.Empty;
                 Item.OrigOccType = OCC_TYPE.bOTHERS_ROW_TABLE;
-                Item.Properties.Add("OccName",new Core.Props.Property(UNIT_CLASS.UNIT_NONE, new Core.Props.ValueHolder(masterName)));
+                Item.Properties.Add("OccName",new Core.Props.Property(UNIT_CLASS.NONE, new Core.Props.ValueHolder(masterName)));
 
                 _accessories = new List<AccessoryReportHierarchyItem>();
             }
@@ -356,9 +356,9 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
                     // example, masters [T, C, H] with separator " / " gives "H / C / T".
                     masterNames.Remove(masterNames.Length - separator.Length, separator.Length);
 
-                    accReportEntry.Properties["PartOf"] = new Core.Props.Property(UNIT_CLASS.UNIT_NONE, new Core.Props.ValueHolder(masterNames.ToString()));
+                    accReportEntry.Properties["PartOf"] = new Core.Props.Property(UNIT_CLASS.NONE, new Core.Props.ValueHolder(masterNames.ToString()));
                     // PartOfID holds the direct master, not the outermost one.
-                    accReportEntry.Properties["PartOfID"] = new Core.Props.Property(UNIT_CLASS.UNIT_NONE, new Core.Props.ValueHolder(masters.First().ID));
+                    accReportEntry.Properties["PartOfID"] = new Core.Props.Property(UNIT_CLASS.NONE, new Core.Props.ValueHolder(masters.First().ID));
 
                     parent.AddAccessory(accReportEntry);
                     return true;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Events;
@@ -126,7 +127,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
                     }
                     // With no endless text minimum configured, no wire counts as imprintable.
                     bool isImprintable = limits.EndlessTextMinimalLength != null && length.ValueHolder.NumVal >= limits.EndlessTextMinimalLength;
-                    rep.Properties.Add("EndlessImprintable", new Property(UNIT_CLASS.CLASS_BOOLEAN, new ValueHolder(isImprintable)));
+                    rep.Properties.Add("EndlessImprintable", new Property(UNIT_CLASS.BOOL, new ValueHolder(isImprintable)));
                     //"Too short" imprintable wire. Wire isn't printed normally
                     if (!isImprintable && !rep.Properties["Imprint"].GetDisplayValue().IsNullOrWhiteSpace())
                     {
@@ -149,7 +150,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
                         if (!rep.Properties.TryGetValue("PinTo", out Property _))
                         {
                             rep.Properties.Add("PinTo",
-                                new Property(UNIT_CLASS.CLASS_STRING, new ValueHolder("")));
+                                new Property(UNIT_CLASS.STRING, new ValueHolder("")));
                         }
                     }
                     // end note is connector except (splice)
@@ -161,7 +162,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
                         if (!rep.Properties.TryGetValue("PinFrom", out Property _))
                         {
                             rep.Properties.Add("PinFrom",
-                                new Property(UNIT_CLASS.CLASS_STRING, new ValueHolder("")));
+                                new Property(UNIT_CLASS.STRING, new ValueHolder("")));
                         }
                     }
                     /*
@@ -178,7 +179,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
                             // Thickness is checked only when a maximum is configured; AWG sizes
                             // are converted to CSA and the converted value replaces the stored
                             // number.
-                            if (coreDiameter.ValueHolder.UNIT == (int)UNIT_CLASS.CLASS_CORE_DIA)//AWG
+                            if (coreDiameter.ValueHolder.UNIT == (int)UNIT_CLASS.LENGTH)//AWG
                             {
                                 if (Core.Utils.Utils.AWGToCSA(coreDiameter.ValueHolder.StrVal, ref csa))
                                 {
@@ -240,7 +241,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
             // and entries without a property compare as an empty string. If all are equal,
             // FirstOrDefault returns 0.
             repEntries = base.HandleFinishedReport(repEntries);
-            var emptyProp = new Property(UNIT_CLASS.CLASS_STRING, new ValueHolder());
+            var emptyProp = new Property(UNIT_CLASS.STRING, new ValueHolder());
             repEntries.Sort((rep1, rep2) =>  _config.SortingOptions.SortByProperty.
                                                 Select(prop => CompareProperties
                                                                 (
@@ -251,7 +252,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
             int count = 1;//row counter inc. from 1
             repEntries.ForEach(i => 
             i.Properties.Add("WcrCounter",
-                new Property(UNIT_CLASS.CLASS_STRING,
+                new Property(UNIT_CLASS.STRING,
                     new ValueHolder((count++).ToString()))));//insert idx
             return repEntries;
         }
@@ -309,7 +310,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
         /// <param name="messasge">occ name</param>
         void ReportInfo(string messasge)
         {
-            WireInforReported?.Invoke(this, new QUADATO.Harness.Common.Events.EventArgs<TaskInfo>(new TaskInfo(TASK_TYPE.TASK_ANALYSIS, messasge, false)));
+            WireInforReported?.Invoke(this, new QUADATO.Harness.Common.Events.EventArgs<TaskInfo>(new TaskInfo(TASK_TYPE.INFO, messasge, false)));
         }
         /// <summary>
         /// Create default coating length property with value 0.
@@ -320,7 +321,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
         {
             // Zero in the current settings' length unit; SetUpStrVal makes the display string
             // match the value.
-            var prop = new Property(UNIT_CLASS.CLASS_LENGTH, new ValueHolder(0d, Core.Settings.Settings.GetUnits().Length));
+            var prop = new Property(UNIT_CLASS.LENGTH, new ValueHolder(0d, Core.Settings.Settings.GetUnits().Length));
             prop.SetUpStrVal();
             return prop;
         }

@@ -74,11 +74,11 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
             };
             var success = transformer.Transform(items, _config);
             // The exported count is reported only when the run was not cancelled.
-            TaskInfo endCondition = !_canceled ? new TaskInfo(TASK_TYPE.TT_INFORMATION, Singleton<LRS>.Instance["Exchange", "exportedWires", "Exported {0} wires"].FormatMe(transformer.ExportedCount)) : new TaskInfo(TASK_TYPE.TT_CANCELED, Singleton<LRS>.Instance["Exchange", "exportCanceled", "Export canceled"]);
+            TaskInfo endCondition = !_canceled ? new TaskInfo(TASK_TYPE.INFO, Singleton<LRS>.Instance["Exchange", "exportedWires", "Exported {0} wires"].FormatMe(transformer.ExportedCount)) : new TaskInfo(TASK_TYPE.CRITICAL, Singleton<LRS>.Instance["Exchange", "exportCanceled", "Export canceled"]);
             // A failure without cancelling is reported as a write error on the target file, shown
             // with the cancelled task type.
             if(!success && !_canceled) {
-                endCondition = new TaskInfo(TASK_TYPE.TT_CANCELED, Singleton<LRS>.Instance["Exchange", "wcrErrWritingFile", "Error when writing file! Close target file."]);
+                endCondition = new TaskInfo(TASK_TYPE.CRITICAL, Singleton<LRS>.Instance["Exchange", "wcrErrWritingFile", "Error when writing file! Close target file."]);
             }
             RaiseWireInfo(endCondition);
         }

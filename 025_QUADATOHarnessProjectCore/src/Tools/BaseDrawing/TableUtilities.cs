@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Core.Appearance;
@@ -7,7 +8,6 @@ using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using System.Linq;
 using static QUADATO.Harness.Graphics.Renderables.Lib2D.TableConfiguration;
 using QUADATO.Harness.Common.Extensions;
-using static QUADATO.Harness.Graphics.Renderables.Lib2D.TableColumn;
 
 namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
 {

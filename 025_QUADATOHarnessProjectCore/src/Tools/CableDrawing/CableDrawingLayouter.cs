@@ -1,3 +1,4 @@
+using QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -372,7 +373,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                   Vector3 rpVector = relativePos.RelativePosition;
                   // The stored vector is mirrored when the node now lies on the other side from
                   // when it was saved, unless the saved side is Undefined.
-                  if (node.Position.Side != relativePos.Side && relativePos.Side != DirectionEnum.Undefined)
+                  if (node.Position.Side != relativePos.Side && relativePos.Side != DirectionEnum.Unset)
                      rpVector *= -1;
 
                   Point3 newSurrNodePos = Math2D.GetRelativePoint((Point3)node.GetPosition(organizer),
@@ -731,7 +732,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                      DirectionEnum nodeDir;
                      if (directions.TryGetValue(leadingBaseNode.ID, out nodeDir))
                      {
-                        if (nodeDir != DirectionEnum.Undefined)
+                        if (nodeDir != DirectionEnum.Unset)
                            direction = nodeDir;
                      }
                      DeploySurroundingNodes(leadingBaseNode, firstChildNode, startNode, direction, graph, deltaHeight, visitedNodes);
@@ -1100,7 +1101,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                      float endNodeAngle = AngleUtils.ToAngleIn2PI(leadingPartRotation + lp.Rotation);
                      DirectionEnum direction1 = 
                         (endNodeAngle > 3/2f * Math.PI || endNodeAngle < Math.PI / 2f) ? DirectionEnum.Right : 
-                        ((endNodeAngle > Math.PI / 2f && endNodeAngle < 3 / 2f * Math.PI) ? DirectionEnum.Left : DirectionEnum.Undefined);
+                        ((endNodeAngle > Math.PI / 2f && endNodeAngle < 3 / 2f * Math.PI) ? DirectionEnum.Left : DirectionEnum.Unset);
                      endNodeDirDict[endNode.ID] = direction1;
                      translationVector = translationVector.Rotate2D(leadingPartRotation);
                      relativePoint = Math2D.GetRelativePoint((Point3)endNode.Translation, translationVector);

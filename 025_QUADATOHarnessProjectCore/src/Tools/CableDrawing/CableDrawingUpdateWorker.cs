@@ -740,7 +740,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 					AdapterFactory.GetAdapter(nonPointOcc).CreateRelationshipsDuringUpdate(nonPointOcc, organizer2D, organizer3D);
 				}
 			}
-			CableUnitChangeStatus changed = (removalResult == CableUnitChangeStatus.Changed || result.Changed == CableUnitChangeStatus.Changed) ? CableUnitChangeStatus.Changed : CableUnitChangeStatus.NotNeeded;
+			CableUnitChangeStatus changed = (removalResult == CableUnitChangeStatus.Changed || result.Changed == CableUnitChangeStatus.Changed) ? CableUnitChangeStatus.Changed : CableUnitChangeStatus.Unchanged;
 			List<string> occs3d = cableUnit3D.GetAllOccurrences().Select((BaseOccurrence occ) => occ.ID).ToList();
 			foreach (BaseOccurrence occurrence in organizer2D.GetOrganizerOccurrences().Where((BaseOccurrence occ) => occ is ICableDrawingDerrivedOcc derivedOcc && occs3d.Contains(derivedOcc.IDW)))
 			{
@@ -869,7 +869,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			{
 				AdapterFactory.GetAdapter(occurrence, this)?.CreateRelationsshipsForAdditionalOccs(occurrence, cableUnit2D, organizer3D, organizer2D, occTracker);
 			}
-			return new OccUpdateResult(cuOccurrences, ((cuOccurrences.Count <= 0) ? CableUnitChangeStatus.NotNeeded : CableUnitChangeStatus.Changed));
+			return new OccUpdateResult(cuOccurrences, ((cuOccurrences.Count <= 0) ? CableUnitChangeStatus.Unchanged : CableUnitChangeStatus.Changed));
 		}
 
 		/// <summary>

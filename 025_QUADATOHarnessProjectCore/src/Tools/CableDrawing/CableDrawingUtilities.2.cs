@@ -47,9 +47,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                 if (graphOcc is IOccWithSide)
                 {
                     DirectionEnum sheetSide = ExtendsToStatic(graphOcc as IOccWithSide);
-                    // DirectionEnum.None means the element has no side, so any view passes. Left
+                    // DirectionEnum.Unset means the element has no side, so any view passes. Left
                     // needs the LeftSideView flag and every other side needs RightSideView.
-                    if (sheetSide != DirectionEnum.None)
+                    if (sheetSide != DirectionEnum.Unset)
                         if (!graphicsLibView.DocumentType.HasFlag(sheetSide == DirectionEnum.Left ? ViewDocumentType.LeftSideView : ViewDocumentType.RightSideView))
                             ret = false;
                 }

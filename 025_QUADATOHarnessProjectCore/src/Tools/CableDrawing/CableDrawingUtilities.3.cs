@@ -131,7 +131,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// </summary>
         /// <param name="cPath">Input <see cref="OccCControlPath">control path</see> to get its content.</param>
         /// <returns></returns>
-        public static IEnumerable<OccCControlPath> CpathGetAllContent(OccCControlPath cPath)
+        public static IEnumerable<OccCControlPath> CpathGetAllContent(this OccCControlPath cPath)
         {
             // Non-content paths yield nothing. The method is lazy, so nothing is collected until
             // the result is enumerated.
@@ -446,7 +446,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// </summary>
         /// <param name="cpoint">Point to be queried</param>
         /// <returns>List of control paths, empty list or null.</returns>
-        public static IEnumerable<OccCControlPath> CpointGetControlPaths(OccCPoint cpoint)
+        public static IEnumerable<OccCControlPath> CpointGetControlPaths(this OccCPoint cpoint)
         {
             // ConnectableObject is a CPoint too
             if ((cpoint != null) && (cpoint.ParentOrganizer != null))

@@ -135,7 +135,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 
 		#region SPECIALCOMPONENT
 
-		public static OccCShrinkTubeOverlap SpecialComponentGetOverlap(OccCSpecialComponentBase specialComponent)
+		public static OccCShrinkTubeOverlap SpecialComponentGetOverlap(this OccCSpecialComponentBase specialComponent)
 		{
 			if (specialComponent != null && specialComponent.ParentOrganizer != null)
 			{
@@ -147,7 +147,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			}
 		}
 
-		public static OccNBaseComponentTable SpecialComponentGetTable(OccCSpecialComponentBase specialComponent)
+		public static OccNBaseComponentTable SpecialComponentGetTable(this OccCSpecialComponentBase specialComponent)
 		{
 			if (specialComponent != null && specialComponent.ParentOrganizer != null)
 			{
@@ -303,14 +303,14 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				mainEdge.OverriddenDirection = direction;
 
 				// Undefined clears all bend points, so the edge goes back to automatic routing.
-				if (direction == DirectionEnum.Undefined && mainEdge.BendPoints.Count > 0)
+				if (direction == DirectionEnum.Unset && mainEdge.BendPoints.Count > 0)
 				{
 					mainEdge.BendPoints = new Point2List();
 				}
 
 				// A forced direction needs at least one bend point. Point2.Zero is added as the
 				// single placeholder when the list is empty. Existing bend points are kept.
-				if (direction != DirectionEnum.Undefined && mainEdge.BendPoints.Count == 0)
+				if (direction != DirectionEnum.Unset && mainEdge.BendPoints.Count == 0)
 				{
 					mainEdge.BendPoints = new Point2List() { Point2.Zero };
 				}

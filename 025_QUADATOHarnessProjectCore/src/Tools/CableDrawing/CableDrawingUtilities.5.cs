@@ -255,7 +255,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing {
         /// </summary>
         /// <param name="userInput"></param>
         /// <returns></returns>
-        static public BaseOccurrence GetLayoutOccurrence(BaseOccurrence userInput) {
+        static public BaseOccurrence GetLayoutOccurrence(this BaseOccurrence userInput) {
             if(userInput == null) {
                 return null;
             }

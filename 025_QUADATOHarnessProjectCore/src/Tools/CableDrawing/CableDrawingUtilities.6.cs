@@ -328,7 +328,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             }
         }
 
-        public static OccNBOMAnnotation OccGetBomAnnotation(BaseOccurrence occ)
+        public static OccNBOMAnnotation OccGetBomAnnotation(this BaseOccurrence occ)
         {
             if (occ != null && occ.ParentOrganizer is FlexCableDrawing parentCd)
             {

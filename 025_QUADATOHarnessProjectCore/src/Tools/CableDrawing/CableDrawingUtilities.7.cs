@@ -1,3 +1,4 @@
+using Enums = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -382,7 +382,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// Reason is that TransformMaster renderable is created only once with the same parent and 
         /// visualization occurrence.
         /// </summary>
-        public static bool OccWithSideUpdateRenderable(IOccWithSide occSide)
+        public static bool OccWithSideUpdateRenderable(this IOccWithSide occSide)
         {
             if (occSide == null)
             {
@@ -486,7 +486,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// <param name="occConnPoints"></param>
         /// <param name="viewID"></param>
         /// <returns></returns>
-        public static ConnectingPointInfo ConnPointInfoGetConnectingPointInfo(IOccConnectionPoints occConnPoints, string viewID)
+        public static ConnectingPointInfo ConnPointInfoGetConnectingPointInfo(this IOccConnectionPoints occConnPoints, string viewID)
         {
             // The first connecting point whose view matches is returned. Null means the view has
             // none.
@@ -527,7 +527,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// </summary>
         /// <param name="graphOcc"></param>
         /// <returns></returns>
-        public static View OccCGraphGetView(OccCGraphBase graphOcc)
+        public static View OccCGraphGetView(this OccCGraphBase graphOcc)
         {
             if (graphOcc == null)
                 return null;

@@ -1,3 +1,4 @@
+using Enums = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using System.Collections.Generic;
 
 using QUADATO.Harness.ProjectCore.Organization;
@@ -49,7 +50,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         public bool AddDimension(OccCOuterDimension dimension, OccCCableUnit cableUnit, int cuIndex,
             Enums.DirectionEnum hDirection, Enums.VerticalDirectionEnum vDirection)
         {
-            if (dimension == null || cableUnit == null || hDirection == Enums.DirectionEnum.None || vDirection == Enums.VerticalDirectionEnum.None)
+            if (dimension == null || cableUnit == null || hDirection == Enums.DirectionEnum.Unset || vDirection == Enums.VerticalDirectionEnum.Unset)
             {
                 return false;
             }

@@ -277,8 +277,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		{
 			if (!srcOcc.TwistFactor_VH.NumVal.EqualsWithEps(trgtOcc.TwistFactor_VH.NumVal))
 			{
-				string val = srcOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.CLASS_AxisMeasureUnit);
-				string val2 = trgtOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.CLASS_AxisMeasureUnit);
+				string val = srcOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.LENGTH);
+				string val2 = trgtOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.LENGTH);
 				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nTWISTAH, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.TwistFactor, val, val2, srcOcc.GetFullElementName()));
 			}
 			CompareChannels(srcOcc, trgtOcc, result, OCC_TYPE.nTWISTAH);
@@ -288,11 +288,11 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		{
 			if (!LenghtsEqual(srcOcc.Length_VH.NumVal, trgtOcc.Length_VH.NumVal))
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, trgtOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.GetFullElementName()));
+				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, trgtOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.GetFullElementName()));
 			}
 			if (!srcOcc.OutsideDiameter_VH.NumVal.EqualsWithEps(trgtOcc.OutsideDiameter_VH.NumVal))
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.OutsideDiameter, trgtOcc.OutsideDiameter_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.OutsideDiameter_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.GetFullElementName()));
+				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.OutsideDiameter, trgtOcc.OutsideDiameter_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.OutsideDiameter_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.GetFullElementName()));
 			}
 			if (srcOcc.Supplier != trgtOcc.Supplier)
 			{
@@ -322,11 +322,11 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			// Lengths use a 1 % relative tolerance, while diameters use EqualsWithEps.
 			if (!LenghtsEqual(srcOcc.Length_VH.NumVal, trgtOcc.Length_VH.NumVal))
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, sourceName, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, trgtOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.GetFullElementName()));
+				result.Add(new CompareResultRow(srcOcc.ID, sourceName, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, trgtOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.GetFullElementName()));
 			}
 			if (!srcOcc.OutsideDiameter_VH.NumVal.EqualsWithEps(trgtOcc.OutsideDiameter_VH.NumVal))
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, sourceName, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.OutsideDiameter, trgtOcc.OutsideDiameter_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.OutsideDiameter_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.GetFullElementName()));
+				result.Add(new CompareResultRow(srcOcc.ID, sourceName, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.OutsideDiameter, trgtOcc.OutsideDiameter_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.OutsideDiameter_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.GetFullElementName()));
 			}
 			if (srcOcc.Supplier != trgtOcc.Supplier)
 			{
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			string sourceName = (text.IsNullOrEmpty() ? srcOcc.Name : $"{text}/{srcOcc.Name}");
 			if (!LenghtsEqual(srcOcc.Length_VH.NumVal, trgtOcc.Length_VH.NumVal))
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, sourceName, OCC_TYPE.nWIRE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, trgtOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.GetFullElementName()));
+				result.Add(new CompareResultRow(srcOcc.ID, sourceName, OCC_TYPE.nWIRE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, trgtOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.GetFullElementName()));
 			}
 			if (srcOcc.Supplier != trgtOcc.Supplier)
 			{
@@ -391,7 +391,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		{
 			if (!LenghtsEqual(srcOcc.Length_VH.NumVal, trgtOcc.Length_VH.NumVal))
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nFLATCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, trgtOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.GetFullElementName()));
+				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nFLATCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, trgtOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.GetFullElementName()));
 			}
 			if (srcOcc.Supplier != trgtOcc.Supplier)
 			{
@@ -408,7 +408,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			// Cavity sizes are compared for exact equality with no tolerance.
 			if (srcOcc.CavitySize != trgtOcc.CavitySize)
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nCONNECTOR, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.CavitySize, trgtOcc.CavitySize.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.CavitySize.ConvertToStrVal(UNIT_CLASS.CLASS_Lenght), srcOcc.GetFullElementName()));
+				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nCONNECTOR, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.CavitySize, trgtOcc.CavitySize.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.CavitySize.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.GetFullElementName()));
 			}
 		}
 
@@ -533,7 +533,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			// The value is cast to float for formatting, using each side's own display unit.
 			if (!LenghtsEqual(num, num2))
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, eBII, srcOcc.Name, occTypeName, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, ConvertProp.ValueToString((float)num2, UNIT_CLASS.CLASS_Lenght, trgtOcc.Length_VH.UNIT, int.MaxValue, true), ConvertProp.ValueToString((float)num, UNIT_CLASS.CLASS_Lenght, srcOcc.Length_VH.UNIT, int.MaxValue, true)));
+				result.Add(new CompareResultRow(srcOcc.ID, eBII, srcOcc.Name, occTypeName, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, ConvertProp.ValueToString((float)num2, UNIT_CLASS.LENGTH, trgtOcc.Length_VH.UNIT, int.MaxValue, true), ConvertProp.ValueToString((float)num, UNIT_CLASS.LENGTH, srcOcc.Length_VH.UNIT, int.MaxValue, true)));
 			}
 			// One diameter row at most. When both the maximum and the minimum differ, the minimum
 			// pair is the one shown, because it is assigned last.
@@ -551,7 +551,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 					sourceValue = num5;
 					targetValue = num6;
 				}
-				result.Add(new CompareResultRow(srcOcc.ID, eBII, srcOcc.Name, occTypeName, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.OutsideDiameter, ConvertProp.ValueToString((float)targetValue, UNIT_CLASS.CLASS_Lenght, trgtOcc.OutsideDiameter_VH.UNIT, int.MaxValue, true), ConvertProp.ValueToString((float)sourceValue, UNIT_CLASS.CLASS_Lenght, srcOcc.OutsideDiameter_VH.UNIT, int.MaxValue, true)));
+				result.Add(new CompareResultRow(srcOcc.ID, eBII, srcOcc.Name, occTypeName, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.OutsideDiameter, ConvertProp.ValueToString((float)targetValue, UNIT_CLASS.LENGTH, trgtOcc.OutsideDiameter_VH.UNIT, int.MaxValue, true), ConvertProp.ValueToString((float)sourceValue, UNIT_CLASS.LENGTH, srcOcc.OutsideDiameter_VH.UNIT, int.MaxValue, true)));
 			}
 		}
 

@@ -6,7 +6,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using Nh = QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using Dsg = QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using static QUADATO.Harness.ProjectCore.Occurrences.NailboardHelpers;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Helpers;
@@ -266,7 +265,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.NailBoard
 								null,
 								0f,
 								preferedPlane,
-								arrangeType == ArrangeType.Outline ? Point3.Zero : new Point3(ctrlPoint.Center.X, ctrlPoint.Center.Y, 0),
+								arrangeType == ArrangeType.Layout ? Point3.Zero : new Point3(ctrlPoint.Center.X, ctrlPoint.Center.Y, 0),
 								mainPath.ID,
 								arrangeType);
 						}
@@ -301,9 +300,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.NailBoard
 				// when arranging as outline.
 				foreach (var item in noccs.Values)
 				{
-					if (item is OccNControlPoint cpt && cpt.DState == GraphicalDerivationState.dsUnprocessed)
+					if (item is OccNControlPoint cpt && cpt.DState == DerivationState.Derived)
 					{
-						Point3 pos = (arrangeType == ArrangeType.Outline) ? defaultPosition : new Point3(cpt.Center.X, cpt.Center.Y, 0);
+						Point3 pos = (arrangeType == ArrangeType.Layout) ? defaultPosition : new Point3(cpt.Center.X, cpt.Center.Y, 0);
 						cpt.ArrangeSinglePoint(pos);
 						defaultPosition += new Point3(0, 0.1f, 0f);
 					}
@@ -322,7 +321,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.NailBoard
 							// The first point is cast without a check; a first point that is not a
 							// flat point leads to a null dereference.
 							var startPoint = (SelfControler<BaseOccurrence>.FindInstance(flatCable.MyPoints[0]) as OccNFlatPoint);
-							var orig = arrangeType == ArrangeType.Outline ? Point3.Zero : new Point3(startPoint.Center.X, startPoint.Center.Y, 0);
+							var orig = arrangeType == ArrangeType.Layout ? Point3.Zero : new Point3(startPoint.Center.X, startPoint.Center.Y, 0);
 							startPoint.ArrangeRelationPoints(flatCable, null, 0, 0, 1, true, 0, orig);
 						}
 					}

@@ -9,30 +9,9 @@ namespace Quadato.DorvaLix.MasterData
 {
     public partial class MDPartsDatabase
     {
-        /// <summary>The database over a native database this object opened itself and closes.</summary>
-        internal unsafe static MDPartsDatabase Open()
-        {
-            MDPartsDatabase db = new MDPartsDatabase(NativeMasterData.OpenDatabase());
-            db._bDelete = true;
-            return db;
-        }
-
         ~MDPartsDatabase()
         {
             this.Dispose(false);
-        }
-
-        /// <summary>The part of that part number; null when the database holds none.</summary>
-        public MDPart GetPart(string partnr)
-        {
-            return (MDPart)this.GetItem(MDPartsDatabaseItem.Enums.Type.Component, partnr);
-        }
-
-        /// <summary>Adds an empty part of that part number; null when the database holds one already.</summary>
-        public unsafe MDPart AddPart(string partnr)
-        {
-            BaseHandle* handle = NativeMasterData.CreateItem(this.m_pAdoDatabase, (int)MDPartsDatabaseItem.Enums.Type.Component, partnr);
-            return (MDPart)this.wrapAndRelease(handle);
         }
 
         private unsafe MDAddress[] GetAddresses(MDPartsDatabaseItem.Enums.Type type)

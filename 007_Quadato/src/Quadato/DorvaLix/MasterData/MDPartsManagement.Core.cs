@@ -1,18 +1,28 @@
-// The parts of MDPartsManagement that no file holds: the host's parts database, and the items selected in its parts
-// management (the host stand-in shows no parts management, so none is selected).
+// The part of MDPartsManagement that no file holds: the items selected in the host's parts management, each wrapped
+// in the class of its type.
+using System;
+using System.Collections.Generic;
+
 namespace Quadato.DorvaLix.MasterData
 {
     public partial class MDPartsManagement
     {
-        /// <summary>Opens the parts database the host works with.</summary>
-        public MDPartsDatabase OpenDatabase()
+        /// <summary>The selected items (the stand-in's parts database holds no sub-items to include).</summary>
+        public unsafe MDPartsDatabaseItem[] GetSelectedPartDatabaseItems(bool bIncludeSubItems)
         {
-            return MDPartsDatabase.Open();
-        }
-
-        public MDPartsDatabaseItem[] GetSelectedPartDatabaseItems(bool bIncludeSubItems)
-        {
-            return new MDPartsDatabaseItem[0];
+            List<MDPartsDatabaseItem> items = new List<MDPartsDatabaseItem>();
+            foreach (IntPtr handle in NativeMasterData.GetSelectedItems())
+            {
+                try
+                {
+                    items.Add(MDPartsDatabase.wrapItem(null, (BaseHandle*)handle.ToPointer()));
+                }
+                finally
+                {
+                    Module1.DeleteHandle((BaseHandle*)handle.ToPointer());
+                }
+            }
+            return items.ToArray();
         }
     }
 }

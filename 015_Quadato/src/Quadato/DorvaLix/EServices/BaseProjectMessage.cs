@@ -102,7 +102,7 @@ namespace Quadato.DorvaLix.EServices
     /// Group, id, category and done state are read through m_hPMsg on each call, not from the
     /// fields of the base class.
     /// </summary>
-    public class ProjectMessage : BaseProjectMessage
+    public partial class ProjectMessage : BaseProjectMessage
     {
         /* unmanaged reference */
         private unsafe ProjectMessageHandle* m_hPMsg;

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands {
         protected bool _syncDimensionToHighlightedOcc;
         bool _detachOpEvent;
         protected bool _tempFixDistance;
-        Common.Actions.Action actPolar, actCartesian, actRelative, actAbsolute;
+        QUADATO.Harness.Common.Actions.Action actPolar, actCartesian, actRelative, actAbsolute;
 
         protected CmdD3DBaseConstructionAlphaDimension(FlexDesigner dsgn, BaseOccurrence occ) : base(dsgn, occ) {
             // Construction starts in relative mode, so typed values are offsets from the previous
@@ -203,10 +203,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands {
             if (UseWYSIWYG) {
                 // Each action is created and registered only once, so repeated setup calls do not
                 // add duplicates to the provider.
-                if (actAbsolute == null) { actAbsolute = new Common.Actions.Action(); actAbsolute.Name = "absAng"; actAbsolute.Text = "#Absolute"; actAbsolute.Execute += actAbsolute_Execute; _actionListProvider.AddAction(actAbsolute); }
-                if (actRelative == null) { actRelative = new Common.Actions.Action(); actRelative.Name = "relAng"; actRelative.Text = "#Relative Coords"; actRelative.Execute += actRelative_Execute; _actionListProvider.AddAction(actRelative); }
-                if (actPolar == null) { actPolar = new Common.Actions.Action(); actPolar.Name = "polar"; actPolar.Text = "#Polar"; actPolar.Execute += actPolar_Execute; _actionListProvider.AddAction(actPolar); }
-                if (actCartesian == null) { actCartesian = new Common.Actions.Action(); actCartesian.Name = "cart"; actCartesian.Text = "#Cartesian"; actCartesian.Execute += actCartesian_Execute; _actionListProvider.AddAction(actCartesian); }
+                if (actAbsolute == null) { actAbsolute = new QUADATO.Harness.Common.Actions.Action(); actAbsolute.Name = "absAng"; actAbsolute.Text = "#Absolute"; actAbsolute.Execute += actAbsolute_Execute; _actionListProvider.AddAction(actAbsolute); }
+                if (actRelative == null) { actRelative = new QUADATO.Harness.Common.Actions.Action(); actRelative.Name = "relAng"; actRelative.Text = "#Relative Coords"; actRelative.Execute += actRelative_Execute; _actionListProvider.AddAction(actRelative); }
+                if (actPolar == null) { actPolar = new QUADATO.Harness.Common.Actions.Action(); actPolar.Name = "polar"; actPolar.Text = "#Polar"; actPolar.Execute += actPolar_Execute; _actionListProvider.AddAction(actPolar); }
+                if (actCartesian == null) { actCartesian = new QUADATO.Harness.Common.Actions.Action(); actCartesian.Name = "cart"; actCartesian.Text = "#Cartesian"; actCartesian.Execute += actCartesian_Execute; _actionListProvider.AddAction(actCartesian); }
             }
             SetUpActions_InputDistance();
             SetUpActions_InputAngle();

@@ -358,11 +358,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
             return new List<ActionControlBase>()
             {
                 new ActionControlLabel(actLabelRotX, "aCoord", "rX"),
-                ActHelper.CreateTBox(actBoxX, "aCoord", "Xval", TextBoxEvents.Length),
+                ActHelper.CreateTBox(actBoxX, "aCoord", "Xval", TextBoxEvents.All),
                 new ActionControlLabel(actLabelRotY, "aCoord", "rY"),
-                ActHelper.CreateTBox(actBoxY, "aCoord", "Yval", TextBoxEvents.Length),
+                ActHelper.CreateTBox(actBoxY, "aCoord", "Yval", TextBoxEvents.All),
                 new ActionControlLabel(actLabelRotZ, "aCoord", "rZ"),
-                ActHelper.CreateTBox(actBoxZ, "aCoord", "Zval", TextBoxEvents.Length),
+                ActHelper.CreateTBox(actBoxZ, "aCoord", "Zval", TextBoxEvents.All),
                 new ActionControl_OK_Button(actOK, "aCoord", "OK")
             };
         }
@@ -440,7 +440,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
         {
             return new[]
             {
-                ActHelper.CreateTBox(actBoxRealLength, category, "LenHeight", TextBoxEvents.Length)
+                ActHelper.CreateTBox(actBoxRealLength, category, "LenHeight", TextBoxEvents.All)
             }.ToList();
         }
 
@@ -453,7 +453,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
         {
             return new[]
             {
-                ActHelper.CreateTBox(actBoxRealWidth, category, "LenWidth", TextBoxEvents.Length)
+                ActHelper.CreateTBox(actBoxRealWidth, category, "LenWidth", TextBoxEvents.All)
             }.ToList();
         }
 
@@ -466,7 +466,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
         {
             return new[]
             {
-                ActHelper.CreateTBox(actBoxRealAngle, category, "Angle", TextBoxEvents.Length)
+                ActHelper.CreateTBox(actBoxRealAngle, category, "Angle", TextBoxEvents.All)
             }.ToList();
         }
         #endregion

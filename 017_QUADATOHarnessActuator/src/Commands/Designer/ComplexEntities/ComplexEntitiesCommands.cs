@@ -158,13 +158,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
             }
             if (FlexProject.LoadException is WrongVersionException)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Critical ,
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR ,
                     Singleton<LRS>.Instance["Studio", "ComplexEntityCannotBeOpened-OldVersion", "ComplexEntityCannotBeOpened-OldVersion"] + $" [{(FlexProject.LoadException as WrongVersionException).Version}]"); 
                 FlexProject.LoadException = null;
             }
             else if (FlexProject.LoadException is OpenErrorExceptionL)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Critical, FlexProject.LoadException.Message);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexProject.LoadException.Message);
                 FlexProject.LoadException = null;
             }
             else FlexMessageBox.Error("Studio", "ComplexEntityCannotBeOpened");

@@ -12,6 +12,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.PlatformCore.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
 {
@@ -49,9 +50,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
         {
             if (_organizer == null)
             {
-                Common.Log.Error(
+                QUADATO.Harness.Common.Log.Error(
                     "When creating command CmdD3DLockEndPointsToConnector, passed organizer is null.",
-                    Common.Log.VerbosityLevel.Error);
+                    QUADATO.Harness.Common.Log.VerbosityLevel.Error);
             }
 
             _undoName = Singleton<LRS>.Instance["PropGrid", "pgnLocked", "Locked to connector"];
@@ -64,9 +65,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
             // Mismatched organizers are only logged. The command is still built.
             if (_endPoints.Any(ep => !(ep.ParentOrganizer == org)))
             {
-                Common.Log.Error(
+                QUADATO.Harness.Common.Log.Error(
                     "When creating command CmdD3DLockEndPointsToConnector, some of the passed end points are not in the passed organizer.",
-                    Common.Log.VerbosityLevel.Error);
+                    QUADATO.Harness.Common.Log.VerbosityLevel.Error);
             }
 
             InitializeCommand();
@@ -126,7 +127,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
             var handler = EndPointLocked;
             if (handler != null)
             {
-                Common.Log.Write("End point connected.", Common.Log.VerbosityLevel.Info);
+                QUADATO.Harness.Common.Log.Write("End point connected.", QUADATO.Harness.Common.Log.VerbosityLevel.Info);
                 var e = new EventArgs();
                 handler(this, e);
             }

@@ -153,7 +153,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
             // re-run the filter while items are being removed.
             var deleted = GetOccsByFilter(includeFunction).ToList(); 
 
-            return new DynamicCommandItem(null, DynamicCommands.CmdOccRemove, deleted);
+            return new DynamicCommandItem(null, DynamicCommands.DeleteMultipleOcc, deleted);
         }
 
         protected void InitPrevState(Predicate<BaseOccurrence> includeFunction)
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
                 .Select(kvp => SelfControler<BaseOccurrence>.FindInstance(kvp.Key))
                 .ToList();
 
-            return new DynamicCommandItem(null, DynamicCommands.CmdOccRemove, deleted);
+            return new DynamicCommandItem(null, DynamicCommands.DeleteMultipleOcc, deleted);
         }
 
         /// <summary>
@@ -295,12 +295,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 
         private void AddMessageInfo(string format, params object[] objs)
         {
-            AddMessage(TASK_TYPE.TT_INF, format, objs);
+            AddMessage(TASK_TYPE.INFO, format, objs);
         }
 
         private void AddMessageError(string format, params object[] objs)
         {
-            AddMessage(TASK_TYPE.TT_ERR, format, objs);
+            AddMessage(TASK_TYPE.ERROR, format, objs);
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
         private List<string[]> _data;
         private VoidDelegate _clearAll;
         private VoidDelegate _afterImport;
-        public Common.Events.ProgressHandler ProgHandler;
+        public QUADATO.Harness.Common.Events.ProgressHandler ProgHandler;
         public ShouldCancelDelegate ShouldCancel;
         protected bool _canceled;
         private Func<int> _getDeletedCnt;
@@ -73,7 +73,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
                     _afterImport();
                 DeletedCount = _getDeletedCnt != null ? _getDeletedCnt() : 0;
             }
-            return _canceled ? CommandStatus.Canceled : CommandStatus.Closed;
+            return _canceled ? CommandStatus.FINISHED_UNSUCCESSFUL : CommandStatus.FINISHED_SUCCESSFUL;
         }
 
         protected virtual void ProcessData(List<string[]> data)

@@ -6,7 +6,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using _3DM = QUADATO.Harness.MathLib.Utils.Math3D;
-using _EXT = QUADATO.Harness.Common.Extensions.GeneralExtensions;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Graphics;
 

@@ -121,7 +121,7 @@ public  class CmdD3DPlaceGraphicalAccessoryR : BaseRecordableOccCommand, ICreate
     {
         // A finished inner placement is undone so its occurrence is removed; an unfinished one is
         // only broken.
-        if (((ICommand)_placeCommand)?.Status == CommandStatus.Finished)
+        if (((ICommand)_placeCommand)?.Status == CommandStatus.FINISHED_SUCCESSFUL)
             ((IUndoable)_placeCommand).Undo();
         else
             ((ICommand)_placeCommand)?.Break();
@@ -194,7 +194,7 @@ public  class CmdD3DPlaceGraphicalAccessoryR : BaseRecordableOccCommand, ICreate
     {
         // If the inner placement did not finish, this command is broken too and no master is
         // requested.
-        if (((ICommand)_placeCommand).Status != CommandStatus.Finished)
+        if (((ICommand)_placeCommand).Status != CommandStatus.FINISHED_SUCCESSFUL)
         {
             base.Break();
             return;

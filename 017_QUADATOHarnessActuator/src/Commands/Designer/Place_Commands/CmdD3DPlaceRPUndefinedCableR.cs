@@ -128,7 +128,7 @@ public class CmdD3DPlaceRPUndefinedCableR : BaseRecordableOccMulticommand, ICrea
 		Article article = ((BaseLine)_model).GetDataObject()?.Articles.FirstOrDefault();
 		if (article != null)
 		{
-			article.ProductSubGroup = ProductSubGroups.FlatCable;
+			article.ProductSubGroup = ProductSubGroups.Flat;
 		}
 	}
 

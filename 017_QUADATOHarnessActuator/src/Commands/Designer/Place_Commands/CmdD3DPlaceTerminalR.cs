@@ -14,6 +14,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Organization.Support;
+    using QUADATO.Harness.Core.LibEntities.Enums;
 
     /// <summary>
     /// Recordable command for placing terminals.

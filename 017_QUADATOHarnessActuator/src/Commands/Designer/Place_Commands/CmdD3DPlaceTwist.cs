@@ -22,7 +22,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         }
 
         /// <inheritdoc />
-        protected override BaseCmdD3DBaseWithOp CloneCommand()
+        protected override CmdD3DBaseWithOp CloneCommand()
         {
             return new CmdD3DPlaceTwist(this.Designer, this.RuntimeEnvironment);
         }

@@ -110,7 +110,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             // Reaching this stage means the replacement failed. The user sees _fail_message and
             // the command ends.
-            FlexMessageBox.ShowText(FlexMessageBox.Type.Information, _fail_message);
+            FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, _fail_message);
             Break();
             return;
         }

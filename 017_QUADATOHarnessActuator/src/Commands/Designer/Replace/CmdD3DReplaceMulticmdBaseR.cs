@@ -233,7 +233,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             SubcommandFinished -= ASubcommandFinished;
             base.OnBatchFinished(sender, ea);
-            if (Status == CommandStatus.Finished)
+            if (Status == CommandStatus.FINISHED_SUCCESSFUL)
                 _createdOccurrence = GetCreatedOccurrences().LastOrDefault();
         }
         

@@ -9,7 +9,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using ContourPtList = System.Collections.Generic.List<System.Collections.Generic.List<QUADATO.Harness.MathLib.Point3D_2D>>;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

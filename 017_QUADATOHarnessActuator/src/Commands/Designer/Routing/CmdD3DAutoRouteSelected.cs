@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
    {
       #region Fields
 
-      private Common.Actions.Action acWires;
+      private QUADATO.Harness.Common.Actions.Action acWires;
       /// <summary>
       /// Label text with a {0} placeholder for the wire count.
       /// </summary>
@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
       {
          base.SetUpActions();
 
-         acWires = new Common.Actions.Action("acWires", lrs.FormatMe(0), _actionListProvider) {LRSable = false};
+         acWires = new QUADATO.Harness.Common.Actions.Action("acWires", lrs.FormatMe(0), _actionListProvider) {LRSable = false};
       }
 
       private void Prepare()

@@ -23,6 +23,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
     using ProjectCore.Occurrences;
     using ProjectCore.Occurrences.Designer;
     using ProjectCore.Occurrences.Workdesk;
+    using QUADATO.Harness.ProjectCore;
+    using QUADATO.Harness.ProjectCore.Occurrences;
+    using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
     /// <summary>
     /// Converts one control point to another, transfering all the controls and occurrences to the new one.

@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Actuator.Operators.Designer;
-using Message=QUADATO.Harness.Core.Message;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			base.Execute();
 			_index = _cp.GetControlPointOrder(Occurrence.ID);
 			Redo();
-			_cmdStatus = CommandStatus.Break;
+			_cmdStatus = CommandStatus.FINISHED_UNSUCCESSFUL;
 		}
 
 		public override void Undo()

@@ -10,6 +10,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
     using ProjectCore;
     using ProjectCore.Occurrences;
     using ProjectCore.Occurrences.Designer;
+    using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
     /// <summary>
     /// D3D operation - update a bundle's radius.

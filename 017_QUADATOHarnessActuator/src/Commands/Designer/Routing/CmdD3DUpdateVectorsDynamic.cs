@@ -4,6 +4,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
     using ProjectCore;
     using ProjectCore.Occurrences.Designer;
     using Commands.BaseCommands;
+    using QUADATO.Harness.ProjectCore;
 
     /// <summary>
     /// Updates the start and end vectors of the given slaved paths

@@ -106,7 +106,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             {
                 // With no usable wire, OK returns the operator to step 0 so wires can be picked
                 // again.
-                dr =FlexMessageBox.Warning(FlexMessageBox.Buttons.OKCancel, "Designer", "no_wires_selected", false);
+                dr =FlexMessageBox.Warning(FlexMessageBox.Buttons.OK_CANCEL, "Designer", "no_wires_selected", false);
                 if (dr == System.Windows.Forms.DialogResult.OK) { RouteOperator.Step = 0; }                
             }
             else
@@ -268,7 +268,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             }
             else
             {
-                dr = FlexMessageBox.Warning(FlexMessageBox.Buttons.OKCancel, "Designer", "cannot_route_no_connection", false);
+                dr = FlexMessageBox.Warning(FlexMessageBox.Buttons.OK_CANCEL, "Designer", "cannot_route_no_connection", false);
                 if (dr == System.Windows.Forms.DialogResult.OK) { RouteOperator.Step = 2; }
             }
             // Runs on every outcome before dr decides whether the command stays, finishes or

@@ -7,7 +7,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.Common;
-using Message=QUADATO.Harness.Core.Message;
 using static QUADATO.Harness.ProjectCore.OrganizerCore;
 using System.Linq;
 using static QUADATO.Harness.Core.Common.Constants;

@@ -15,6 +15,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
 	using Graphics.Renderables;
 	using Graphics.Renderables.Common;
 	using Graphics.Renderables.Lib3D;
+	using QUADATO.Harness.ProjectCore;
+	using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 	/// <summary>
 	/// Builds non-selectable, non-highlightable copies of cylindrical paths and their control

@@ -70,22 +70,22 @@ public class CmdCallErpPdmProgramProject : CmdCallErpPdmProgram
 		// Only these actions add an -export value; others send just the flags.
 		switch (_commandType)
 		{
-		case EpisCommandEnum.INSERT:
+		case EpisCommandEnum.StartPdmWithProject:
 			stringBuilder.Append(" -export \"StartPDMWithProject\" ");
 			break;
-		case EpisCommandEnum.EXPORTSTRUCTUREDBOM:
+		case EpisCommandEnum.ExportBom:
 			stringBuilder.Append(" -export \"Export_Structured_BOM\" ");
 			break;
-		case EpisCommandEnum.EXPORTDOCUMENTS:
+		case EpisCommandEnum.ExportDocument:
 			stringBuilder.Append(" -export \"ExportDocuments\" ");
 			break;
-		case EpisCommandEnum.PROJECTINSERT:
+		case EpisCommandEnum.InsertProjectInTP:
 			stringBuilder.Append(" -export \"InsertProjectInTP\" ");
 			break;
-		case EpisCommandEnum.FILESAVETOPDM:
+		case EpisCommandEnum.SaveProject:
 			stringBuilder.Append(" -export \"SaveProjectInTP\" ");
 			break;
-		case EpisCommandEnum.FILECHECKIN:
+		case EpisCommandEnum.CheckInProject:
 			stringBuilder.Append(" -export \"CheckInProjectInTP\" ");
 			break;
 		}

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.ActionPanel
         private Action _actBoxDistance;
 
         //ActionControls Events
-        const TextBoxEvents TBOX_EVENTS = TextBoxEvents.TextChanged | TextBoxEvents.MouseWheel | TextBoxEvents.EnterKeyPress;
+        const TextBoxEvents TBOX_EVENTS = TextBoxEvents.TextChanged | TextBoxEvents.MouseWheel | TextBoxEvents.Enter;
         private const string _cat = "aCoord";
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.ActionPanel
         private Action _actBoxZ;
 
         //ActionControls Events
-        const TextBoxEvents TBOX_EVENTS = TextBoxEvents.TextChanged | TextBoxEvents.MouseWheel | TextBoxEvents.EnterKeyPress;
+        const TextBoxEvents TBOX_EVENTS = TextBoxEvents.TextChanged | TextBoxEvents.MouseWheel | TextBoxEvents.Enter;
 
         private const string _cat = "aCoord";
 

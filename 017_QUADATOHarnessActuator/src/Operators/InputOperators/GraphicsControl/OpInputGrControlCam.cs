@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 beginOrbit(E);
             }
 
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         private void beginOrbit(FMouseEventArgs E)
@@ -198,7 +198,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 }
             }
 
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         public override EventResult OnMMouseUp(object sender, FMouseEventArgs E)
@@ -214,7 +214,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 return base.OnMMouseUp(sender, E);
             }
 
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         protected void Orbit(FMouseEventArgs E)
@@ -474,7 +474,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         {
             if (!HandleCamera)
             {
-                return EventResult.HANDLED;
+                return EventResult.OK;
             }
 
             var needsUpdate = BeforeZoomToPoint();
@@ -486,7 +486,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             View.Render(needsUpdate);
             AfterZoomToPoint();
 
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         protected virtual bool BeforeZoomToPoint()

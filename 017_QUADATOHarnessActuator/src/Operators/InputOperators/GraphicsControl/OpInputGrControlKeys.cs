@@ -26,13 +26,13 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         protected override EventResult OnKeyDown(object sender, FKeyEventArg E)
         {
             RaiseContinuousValue(new KeyInput(E.KeyCode));
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         protected override EventResult OnKeyUp(object sender, FKeyEventArg E)
         {
             RaiseValueConfirmed(new KeyInput(E.KeyCode));
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         #endregion Protected Methods

@@ -65,7 +65,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             LogKeyEvent("Down", e);
             // The key is marked handled only when the override reports Processed, so unprocessed
             // keys still reach the view.
-            if (OnKeyDown(sender, new FKeyEventArg(e)) == EventResult.Processed)
+            if (OnKeyDown(sender, new FKeyEventArg(e)) == EventResult.OK)
             {
                 e.Handled = true;
             }
@@ -74,10 +74,15 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         private void _OnKeyUp(object sender, KeyEventArgs e)
         {
             LogKeyEvent("Up", e);
-            if (OnKeyUp(sender, new FKeyEventArg(e)) == EventResult.Processed)
+            if (OnKeyUp(sender, new FKeyEventArg(e)) == EventResult.OK)
             {
                 e.Handled = true;
             }
+        }
+
+        private void LogKeyEvent(string direction, KeyEventArgs e)
+        {
+            BaseOperator.LogVerbose("Key{0} {1} in {2}".FormatMe(direction, e.KeyCode, GetType().Name));
         }
 
         #endregion
@@ -87,12 +92,12 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         /// </summary>
         protected virtual EventResult OnKeyDown(object sender, FKeyEventArg E)
         {
-            return EventResult.NotProcessed;
+            return EventResult.NOT_HANDLED;
         }
 
         protected virtual EventResult OnKeyUp(object sender, FKeyEventArg E)
         {
-            return EventResult.NotProcessed;
+            return EventResult.NOT_HANDLED;
         }
     }
 }

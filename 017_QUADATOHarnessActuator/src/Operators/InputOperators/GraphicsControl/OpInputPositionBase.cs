@@ -49,7 +49,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 RaiseValueConfirmed(GetMouseInput(e));
                 __lMousePressed = false;
             }
-            return EventResult.Processed;
+            return EventResult.OK;
         }
         public override EventResult OnLMouseMove(object sender, FMouseEventArgs e)
         {
@@ -67,7 +67,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             {
                 RaiseContinuousValue(GetMouseInput(e));
             }
-            return EventResult.Processed;
+            return EventResult.OK;
         }
 
         /// <summary>

@@ -199,7 +199,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             DeselectHelper();
             SelectHelper(e);
             base.On_MouseMove(sender, e);
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs e)
@@ -232,7 +232,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 if (check)
                 {
                     RaiseContinuousValue(GetMouseInput(_lastMouseArguments));
-                    return EventResult.HANDLED;
+                    return EventResult.OK;
                 }
             }
             return base.OnKeyUp(sender, E);

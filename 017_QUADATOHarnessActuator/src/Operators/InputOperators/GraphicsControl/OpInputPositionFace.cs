@@ -256,7 +256,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 }
                 ExposedActionControls.AddRange(CreateExposedActionList());
                 // some text field content can change outside of the ActOffsetValExecute
-                ActHelper.UpdateText(_actOffsetVal, Offset, UNIT_CLASS.DISTANCE);
+                ActHelper.UpdateText(_actOffsetVal, Offset, UNIT_CLASS.LENGTH);
             }
             base.OnAttach();
         }
@@ -332,7 +332,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             var labelOffset = new ActionControlLabel(_actOffsetLbl, StudioLanguage.GetText(_category, "offset_Info"), "lblOffset");
             // The typed value is committed on Enter or when focus is lost; the 64 is passed to the
             // helper as given.
-            var valOffset = ActHelper.CreateTBox(_actOffsetVal, StudioLanguage.GetText(_category, "offset_Info"), "valOffset", TextBoxEvents.ENTER_LOST, 64);
+            var valOffset = ActHelper.CreateTBox(_actOffsetVal, StudioLanguage.GetText(_category, "offset_Info"), "valOffset", TextBoxEvents.Enter | TextBoxEvents.Leave, 64);
             return new List<ActionControlBase>
             { 
                 labelOffset,

@@ -14,6 +14,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
     using Actuator.Properties;
     using Common;
     using Common.Actions;
+    using Action = QUADATO.Harness.Common.Actions.Action;
     using Common.Extensions;
     using Common.Interfaces;
     using Common.LrsSystem;
@@ -29,6 +30,12 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
     using ProjectCore;
     using Selection;
     using Occurrences = ProjectCore.Occurrences;
+    using QUADATO.Harness.Core.Commands.Interfaces;
+    using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
+    using QUADATO.Harness.Core.Common;
+    using QUADATO.Harness.Graphics.Operators;
+    using QUADATO.Harness.Graphics.Renderables.Common;
+    using QUADATO.Harness.ProjectCore;
 
     public class OpInputPositionMetaGeometry : OpInputPosition, IUserInputOperatorActionBar
     {
@@ -1128,13 +1135,13 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 
             ls.Add(
                 new Primitives.ActionControls.ActionControlLabel(_actOffsetLbl, _category, "lblOffset"),
-                this.ActHelper.CreateTBox(_actOffsetVal, _category, "valOffset", Primitives.ActionControls.TextBoxEvents.TBoxPosDBLen, 64));
+                this.ActHelper.CreateTBox(_actOffsetVal, _category, "valOffset", Primitives.ActionControls.TextBoxEvents.All, 64));
 
             if (this.AllowRotation)
             {
                 ls.Add(
                     new Primitives.ActionControls.ActionControlLabel(_actAngLbl, _category, "lblAngle"),
-                    this.ActHelper.CreateTBox(_actAngVal, _category, "valAngle", Primitives.ActionControls.TextBoxEvents.TBoxPosDBLen, 64),
+                    this.ActHelper.CreateTBox(_actAngVal, _category, "valAngle", Primitives.ActionControls.TextBoxEvents.All, 64),
                     new Primitives.ActionControls.ActionControl_OK_Button(_actRotate, _category, "rot"),
                     new Primitives.ActionControls.ActionControl_OK_Button(_actRotateBack, _category, "rotBack"));
             }

@@ -116,7 +116,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
 
             // In multi-select the right click confirms the accumulated selection.
             OnObjectsSelected(GetAllSelected());
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         #region Private implementation

@@ -96,13 +96,13 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
                 _hiddenselect = true;
                 // ALT press only records the mode. The hidden list is built on release, so no
                 // click selection happens here.
-                return EventResult.HANDLED;
+                return EventResult.OK;
             }
             _view.SelectByMouse(E.WindowLoc, E.CTRL, true);
             // The click may have completed the owning command. Starting a rectangle on a finished
             // tool is then skipped.
             if (_finished)
-                return EventResult.HANDLED;
+                return EventResult.OK;
             // An empty selection after the click means nothing was hit, so the drag becomes a
             // rectangle selection.
             _doSelect = (_view.SelectSet.Count == 0);
@@ -141,7 +141,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
                 {
                     _view.Refresh    ();
                 }
-                return EventResult.HANDLED;
+                return EventResult.OK;
             }
             if (_doSelect)
             {
@@ -162,7 +162,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
         {
             // While a rectangle drag is in progress the right button is swallowed.
             if (_doSelect)
-                return EventResult.HANDLED;
+                return EventResult.OK;
             // With more than one item selected the extra false argument is passed, so the existing
             // multi-selection goes through a different SelectByMouse overload than a single
             // selection.

@@ -102,7 +102,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
                 _view.Camera.UpdateOnly();
             }
             _view.Render(false);
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         public override EventResult On_MouseMove(object sender, FMouseEventArgs e)
@@ -113,7 +113,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
             // Moves and shows key point helpers under the cursor. Only highlighted key points can
             // be picked on click.
             _keyPointator.ProcessHelpers(e, true, true);
-            return EventResult.HANDLED;
+            return EventResult.OK;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs e)

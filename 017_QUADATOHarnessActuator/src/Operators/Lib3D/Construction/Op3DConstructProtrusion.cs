@@ -9,6 +9,7 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Utils;
+using QUADATO.Harness.MathLib.Lists;
 
 namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 {

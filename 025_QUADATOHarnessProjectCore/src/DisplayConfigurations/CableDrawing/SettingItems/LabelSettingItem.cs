@@ -61,7 +61,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         public override void Init()
         {
             base.Init();
-            _height = new ValueHolder(DefSize, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+            _height = new ValueHolder(DefSize, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
         }
 
         public override DisplayConfigurationSettingsItem CloneMe(DisplayConfigurationSettingsItem item)

@@ -37,9 +37,9 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         {
             // Defaults are 0.01 and 0.002 in the default length unit, e.g. 10 mm long and 2 mm
             // wide when that unit is metres.
-            _displayLength = new ValueHolder(0.01f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+            _displayLength = new ValueHolder(0.01f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             _displayColor = FlexColor.Black;
-            _displayWidth = new ValueHolder(0.002f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+            _displayWidth = new ValueHolder(0.002f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             _place = true;
         }
         #endregion

@@ -37,7 +37,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             base.Init();
             // The base Init must run first, then the size is set to 0.001 in the default length
             // unit, e.g. 1 mm when that unit is metres.
-            _size = _size = new ValueHolder(DefPinSize, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+            _size = _size = new ValueHolder(DefPinSize, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
         }
 
         #endregion

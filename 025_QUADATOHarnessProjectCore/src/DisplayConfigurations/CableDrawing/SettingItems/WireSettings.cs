@@ -54,7 +54,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
         {
             // The default width is 0.00025 in the default length unit, e.g. 0.25 mm when that unit
             // is metres.
-            _lineWidth = new ValueHolder(0.00025f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UC_LENGTH));
+            _lineWidth = new ValueHolder(0.00025f, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
         }
         #endregion
     }

@@ -81,9 +81,9 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
         {
             // Margin and rotation are stored in the current default distance and angle units, so
             // their values depend on the unit settings at construction time.
-            Margin = ValueHolderLight.FromUnit(1f, UNIT_CLASS.DIST, Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.DIST));
+            Margin = ValueHolderLight.FromUnit(1f, UNIT_CLASS.LENGTH, Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             Rotation = ValueHolderLight.FromUnit(0.0f, UNIT_CLASS.ANGLE, Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ANGLE));
-            _textLocation = new FlexLocation(TxtHLocation.Left, TxtVLocation.Middle);
+            _textLocation = new FlexLocation(TxtHLocation.Left, TxtVLocation.Center);
             _decorationType = DecorationType.Statictext;
 
             _priority = 1;

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Extensions;

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;

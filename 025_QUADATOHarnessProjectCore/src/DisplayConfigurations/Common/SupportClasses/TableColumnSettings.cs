@@ -96,13 +96,13 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SupportClasse
 				StringBoolStringTriple first = this.FirstOrDefault((StringBoolStringTriple colSetts) => colSetts.Value2 != StringBoolStringTriple.SORT_NONE);
 				if (first == null)
 				{
-					return SortedOrder.NONE;
+					return SortedOrder.NotSorted;
 				}
 				if (!(first.Value2 == StringBoolStringTriple.SORT_ASCENDING))
 				{
-					return SortedOrder.DESCENDING;
+					return SortedOrder.Descending;
 				}
-				return SortedOrder.ASCENDING;
+				return SortedOrder.Ascending;
 			}
 		}
 	}

@@ -1,6 +1,5 @@
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreators
 {
-    using static QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.EnumConversions;
     using QUADATO.Harness.Core;
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.MathLib.Geometries;
@@ -116,7 +115,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
         {
 
             // Middle alignment means the vertical offset is ignored for connector symbols.
-            get { return TxtVLocation.Middle; }
+            get { return TxtVLocation.Center; }
         }
 
         protected override TxtHLocation HorizontalLocation

@@ -1,6 +1,5 @@
 namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreators
 {
-    using static QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.EnumConversions;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.Drawing;

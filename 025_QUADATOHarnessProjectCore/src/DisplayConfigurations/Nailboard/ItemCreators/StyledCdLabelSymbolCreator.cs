@@ -11,8 +11,6 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
     using MathLib;
-    using static QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.EnumConversions;
-    using static QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.FlexCableEnums.NailboardEnums;
 
     /// <summary>
     /// Styled nail symbol creator for labels

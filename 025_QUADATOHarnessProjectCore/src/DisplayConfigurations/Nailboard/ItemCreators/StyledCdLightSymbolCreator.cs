@@ -6,7 +6,6 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
     using QUADATO.Harness.MathLib;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
-    using static QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.EnumConversions;
 
     /// <summary>
     /// Styled nail symbol creator for lights

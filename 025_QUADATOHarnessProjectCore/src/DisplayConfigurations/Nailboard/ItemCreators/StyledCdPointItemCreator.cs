@@ -15,7 +15,6 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
     using QUADATO.Harness.ProjectCore.Organization;
     using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
-    using static QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.EnumConversions;
     using QUADATO.Harness.ProjectCore.CableUnitGraph;
 
     /// <summary>
@@ -112,7 +111,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
                 // controller.
                 from = new Point2(dependantBox.Center.x, dependantBox.min.y);
                 to = new Point2(toMoveBox.Center.x, toMoveBox.max.y);
-            } else if (this.VerticalLocation == TxtVLocation.Middle) {
+            } else if (this.VerticalLocation == TxtVLocation.Center) {
                 // Middle: the vertical centres are aligned, and no vertical offset is added
                 // further down.
                 from = new Point2(dependantBox.Center.x, Math2D.GetCenterPoint(dependantBox.min, dependantBox.max).y);
@@ -141,7 +140,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
             // Measured again because the vertical move above changed where the symbol is.
             if (renderable != null)
                 toMoveBox = renderable.BoundingBox;
-            if (this.HorizontalLocation != TxtHLocation.Middle) {
+            if (this.HorizontalLocation != TxtHLocation.Center) {
                 if (this.HorizontalOffsetDirection == DirectionEnum.Left) {
                     // Left: the right edge of the symbol meets the left edge of the controller,
                     // and the multiplier of -1 then adds a gap.
@@ -162,7 +161,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
         /// </summary>
         protected virtual TxtHLocation HorizontalLocation
         {
-            get { return TxtHLocation.Middle; }
+            get { return TxtHLocation.Center; }
         }
 
 

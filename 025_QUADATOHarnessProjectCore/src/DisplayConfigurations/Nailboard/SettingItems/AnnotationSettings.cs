@@ -56,7 +56,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
             DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/TextRotation/*",
             DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
         [Editable(Name = "pgnTextRotation", Description = "pgdRotationText2", Category = "pgcStyleSet",
-            UnitClass = UNIT_CLASS.ANGLE_DEG)]
+            UnitClass = UNIT_CLASS.ANGLE)]
         public ValueHolder TextRotation
         {
           get { return _textRotation; }

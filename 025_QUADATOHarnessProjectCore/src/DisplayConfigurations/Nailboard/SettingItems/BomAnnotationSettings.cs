@@ -113,7 +113,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 				true,
 				AnnotationEndType.EndTypeFlag,
 				0.005f,
-				(UNIT)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UNIT_CLASS_2DGEOMETRIC_SIMPLE)
+				(UNIT)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.COORDINATE)
 			);
 			// A new holder is created on each Init, so a reset never shares a rotation object with
 			// a previous state or with a clone.
@@ -139,7 +139,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 				true,
 				AnnotationEndType.DoesNotExist,
 				0f,
-				(UNIT)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.UNIT_CLASS_2DGEOMETRIC_SIMPLE)
+				(UNIT)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.COORDINATE)
 			);
 		}
 

@@ -43,7 +43,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// Gets or sets the rounded bend radii value.
 		/// </summary>
 		[ApiProperty(ApiName = "RoundBendingRadii", PropertyType = "BooleanProperty", DocumentationFile = "../../../Documentation/docsDisplayConfig.xml", DocumentationPath = "docs/members[@name=\"DisplayConfigurations\"]/RoundBendingRadii/*", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
-		[SettingsAttribute(Name = "pgnRoundBendRadius", Description = "pgdRoundBendRadius", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.UNIT_CLASS_DISTANCE)]
+		[SettingsAttribute(Name = "pgnRoundBendRadius", Description = "pgdRoundBendRadius", Category = "pgcStyleSet", UnitClass = UNIT_CLASS.LENGTH)]
 		public bool UpdateRoundBendRadius
 		{
 			// This is a plain on/off flag, even though the attribute declares a distance unit

@@ -66,7 +66,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
         {
             // The offset is set here rather than in Init so that it is never null after
             // construction. It starts as zero in the default length unit.
-            _valignOffset = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(QUADATO.Harness.Common.UNIT_CLASS.LEN));
+            _valignOffset = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(QUADATO.Harness.Common.UNIT_CLASS.LENGTH));
         }
 
         #endregion

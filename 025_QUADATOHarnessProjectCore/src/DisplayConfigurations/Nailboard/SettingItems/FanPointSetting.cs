@@ -68,7 +68,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		{
 			// Created in the constructor so the offset exists even when Init is not called, for
 			// example before deserialization fills the fields.
-			_valignOffset = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(QUADATO.Harness.Common.UNIT_CLASS.LEN));
+			_valignOffset = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(QUADATO.Harness.Common.UNIT_CLASS.LENGTH));
 		}
 		#endregion
 
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 			_fanIn = false;
 			// The angle value is computed in radians, 2π·120/360 ≈ 2.094, yet it is tagged with
 			// the DEG unit.
-			_span = new ValueHolder((float)((2 * Math.PI * 120) / 360), QUADATO.Harness.Common.UNIT.DEG);
+			_span = new ValueHolder((float)((2 * Math.PI * 120) / 360), QUADATO.Harness.Common.UNIT.DEGREE);
 			_noteType = FanOutPinNote.fopPin;
 			_innerNoteType = FanOutInnerPinNote.Length;
 			_innerNotePrefix = "";
@@ -93,7 +93,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 			_alignText = false;
 			_pinNotes = true;
 			// DefSize comes from the base class and is taken in the current default length unit.
-			_size = new ValueHolder(DefSize, Settings.GetUnits().GetDefaultUnit(QUADATO.Harness.Common.UNIT_CLASS.LEN));
+			_size = new ValueHolder(DefSize, Settings.GetUnits().GetDefaultUnit(QUADATO.Harness.Common.UNIT_CLASS.LENGTH));
 		}
 
 		/// <summary>

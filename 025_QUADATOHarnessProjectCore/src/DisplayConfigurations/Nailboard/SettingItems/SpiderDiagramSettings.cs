@@ -53,7 +53,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 
 			// Default leg length is 0.025 in the default BasicDimension unit taken from the
 			// current settings, so the stored unit follows whatever that default is at Init time.
-			_legLength = new ValueHolder(0.025, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.BasicDimension));
+			_legLength = new ValueHolder(0.025, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			_columns = new ColumnsDictionary();
 			_place = false;
 			// The decoration set is created for OccNSpliceSpider, the same type

@@ -1,3 +1,5 @@
+using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using QUADATO.Harness.Common.Persistence;

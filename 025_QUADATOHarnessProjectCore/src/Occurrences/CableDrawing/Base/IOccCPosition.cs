@@ -8,7 +8,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
-using ChangeType = QUADATO.Harness.Core.LibEntities.View.ChangeType;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
 {

@@ -96,7 +96,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
             _segmentPositions = new Dictionary<string, Tuple<Point2, float>>();
 
             #region Configure Default Appearance
-            _linePattern = LPattern.Solid6;
+            _linePattern = LPattern.Solid;
             _lineW = 0.00025f;
 
             #endregion
@@ -104,7 +104,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
 
             // The default symbol size of 2.0e-3 is stored in the default dimension unit from the
             // settings.
-            _size = new ValueHolder(2.0e-3f, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ucDim));
+            _size = new ValueHolder(2.0e-3f, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             _maxRenderHeight = new OccCCachedValue<float>(ComputeMaxRenderHeight);
             // The layout graph is looked up lazily, on first use, and is kept until
             // ResetCachedProperties runs.
@@ -258,7 +258,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
         [ApiProperty(
             ApiName = "Size",
             DataRequest = ApiDataReaderRequest.None,
-            PropertyType = nameof(LengthProperty),
+            PropertyType = nameof(ApiPropertyType.LengthProperty),
             DocumentationPath = "docs/members[@name='Properties']/DrawingSizeCP/*",
             DocumentationFile = "../../Documentation/docsOccProperties.xml")]
 

@@ -70,9 +70,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits
             AddRuleBidirectional(typeof(IOccCablesSubpart), MatchType.CHILDREN, typeof(IOccCablesSubpart), MatchType.CHILDREN, RelationPrescription.ShouldContain);
             // STRICT matching on both sides limits this rule to exactly these types, unlike the
             // CHILDREN rules that also cover subclasses.
-            AddRuleBidirectional(typeof(OccCableAH), MatchType.STRICT, typeof(OccWire), MatchType.STRICT, RelationPrescription.ShouldContain);
-            AddRuleBidirectional(typeof(OccCable), MatchType.STRICT, typeof(OccVirtualWire), MatchType.CHILDREN, RelationPrescription.ShouldContain);
-            AddRuleBidirectional(typeof(OccCable), MatchType.STRICT, typeof(OccCablesSubpart), MatchType.CHILDREN, RelationPrescription.ShouldContain);
+            AddRuleBidirectional(typeof(OccCableAH), MatchType.Exact, typeof(OccWire), MatchType.Exact, RelationPrescription.ShouldContain);
+            AddRuleBidirectional(typeof(OccCable), MatchType.Exact, typeof(OccVirtualWire), MatchType.CHILDREN, RelationPrescription.ShouldContain);
+            AddRuleBidirectional(typeof(OccCable), MatchType.Exact, typeof(OccCablesSubpart), MatchType.CHILDREN, RelationPrescription.ShouldContain);
             AddRuleBidirectional(typeof(OccFlatCable), MatchType.CHILDREN, typeof(OccVirtualWire), MatchType.CHILDREN, RelationPrescription.ShouldContain);
             AddRuleBidirectional(typeof(IOccPin), MatchType.CHILDREN, typeof(OccConnector), MatchType.CHILDREN, RelationPrescription.ShouldContain);
             AddRule(typeof(IOccPin), MatchType.CHILDREN, typeof(BaseAssemblyOcc), MatchType.CHILDREN, RelationPrescription.ShouldContain);

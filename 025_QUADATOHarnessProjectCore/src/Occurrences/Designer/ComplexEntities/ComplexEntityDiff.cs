@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Serializers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

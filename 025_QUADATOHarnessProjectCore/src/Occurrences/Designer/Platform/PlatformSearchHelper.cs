@@ -15,7 +15,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
-    using static QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.IConnectablePartExtension;
 
     public static class PlatformSearchHelper
     {

@@ -39,12 +39,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules
 				.Concat(Occurrences.Designer.CableUnits.CURuleSet.Instance.TypeComparers)
 				.ToArray();
 			// setupneme hierarchii typů pro "accelerator"
-			var inheritance = comparers.Where(tc => tc.MatchType == MatchType.AllDE)
+			var inheritance = comparers.Where(tc => tc.MatchType == MatchType.CHILDREN)
 									   .Select(tc => tc.BaseType)
 									   .GetDerivedHarnessTypes();
 			// AllDE comparers map to every derived type of their base type; any other comparer
 			// maps only to its own base type.
-			var typeComparerDict = comparers.Select(tc => (tc.MatchType == MatchType.AllDE)
+			var typeComparerDict = comparers.Select(tc => (tc.MatchType == MatchType.CHILDREN)
 															  ? Tuple.Create(tc, inheritance[tc.BaseType])
 															  : Tuple.Create(tc, new List<Type> { tc.BaseType }))
 											.ToDictionary();

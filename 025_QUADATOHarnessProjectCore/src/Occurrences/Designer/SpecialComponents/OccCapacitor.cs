@@ -8,7 +8,6 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Relations.Graph;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.Common;
@@ -68,13 +67,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
         /// The unit class here is LINEAR_MASS_DENSITY, the same one used for Capacity_RP and in the
         /// report entry, so all three stay in step.
         /// </summary>
-        [Editable("pgnCapacity", "pgdCapacity", "pgcGeneral", UNIT_CLASS.LINEAR_MASS_DENSITY, ReadOnly = true)]
+        [Editable("pgnCapacity", "pgdCapacity", "pgcGeneral", UNIT_CLASS.MASS_PER_LENGTH, ReadOnly = true)]
         public ValueHolder Capacity
         {
             get => (CapacitorEntity?.Capacity)?.ValueHolder;
         }
 
-        [Editable("pgnCapacity", "pgdCapacity", "pgcGeneral", UNIT_CLASS.LINEAR_MASS_DENSITY, ReadOnly = false)]
+        [Editable("pgnCapacity", "pgdCapacity", "pgcGeneral", UNIT_CLASS.MASS_PER_LENGTH, ReadOnly = false)]
         public ValueHolder Capacity_RP
         {
             get => _capacityRP.ValueHolder;
@@ -144,7 +143,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
         public override void FillCustomReportProperties(Dictionary<string, Property> properties)
         {
             properties.Add("MaxVoltage", new Property(UNIT_CLASS.VOLTAGE, MaxVoltage));
-            properties.Add("Capacity", new Property(UNIT_CLASS.LINEAR_MASS_DENSITY, Capacity));
+            properties.Add("Capacity", new Property(UNIT_CLASS.MASS_PER_LENGTH, Capacity));
         }
     }
 }

@@ -8,7 +8,6 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Relations;
-using QUADATO.Harness.Core.Relations.Graph;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits;
 using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.Common;
@@ -49,14 +48,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
             this._timeToRespondRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.RESPONSE_TIME), true);
         }
 
-        [Editable("pgnRatedCurrent", "pgdRatedCurrent", "pgcGeneral", UNIT_CLASS.ELECTRIC_CURRENT, ReadOnly = true)]
+        [Editable("pgnRatedCurrent", "pgdRatedCurrent", "pgcGeneral", UNIT_CLASS.CURRENT, ReadOnly = true)]
         public ValueHolder RatedCurrent
         {
             // Null when no library entity is attached or the entity is not a Fuse.
             get => (  FuseEntity?.RatedCurrent)?.ValueHolder;
         }
 
-        [Editable("pgnRatedCurrent", "pgdRatedCurrent", "pgcGeneral", UNIT_CLASS.ELECTRIC_CURRENT, ReadOnly = false)]
+        [Editable("pgnRatedCurrent", "pgdRatedCurrent", "pgcGeneral", UNIT_CLASS.CURRENT, ReadOnly = false)]
         public ValueHolder RatedCurrent_RP
         {
             // The getter tolerates an uninitialized property and returns null, but the setter does
@@ -143,7 +142,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
         /// </summary>
         public override void FillCustomReportProperties(Dictionary<string, Property> properties)
         {
-            properties.Add("RatedCurrent", new Property(UNIT_CLASS.ELECTRIC_CURRENT, RatedCurrent));
+            properties.Add("RatedCurrent", new Property(UNIT_CLASS.CURRENT, RatedCurrent));
             properties.Add("TimeToRespond", new Property(UNIT_CLASS.TIME, TimeToRespond));
         }
 

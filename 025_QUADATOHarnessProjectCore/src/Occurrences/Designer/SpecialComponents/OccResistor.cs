@@ -139,8 +139,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
         {
             // Reports always use the library values, even in rapid-prototype mode, and may carry
             // null holders; Add throws if the base already filled these keys.
-            properties.Add("Resistance", new Property(UNIT_CLASS.ResistanceValue, Resistance));
-            properties.Add("PowerDissipation", new Property(UNIT_CLASS.PowerRating, PowerDissipation));
+            properties.Add("Resistance", new Property(UNIT_CLASS.RESISTANCE, Resistance));
+            properties.Add("PowerDissipation", new Property(UNIT_CLASS.POWER, PowerDissipation));
         }
 
         #endregion

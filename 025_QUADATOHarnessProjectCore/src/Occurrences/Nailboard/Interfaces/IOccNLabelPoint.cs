@@ -16,7 +16,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces
     /// <summary>
     /// Display settings for a nailboard label point.
     /// </summary>
-    public interface IOccNLabelPoint : IOccLabel
+    public interface IOccNLabelPoint : IOccLabel, IDerivedDrawingOccurrence
     {
         LayerDataStorage Layer_UI { get; set; }
         /// <summary>

@@ -16,7 +16,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces
     /// <summary>
     /// Display settings for a nailboard tie point: width, color, size and visibility.
     /// </summary>
-    public interface IOccNTiePoint : IOccTie
+    public interface IOccNTiePoint : IOccTie, IDerivedDrawingOccurrence
     {
         ValueHolder Width_VH { get; set; }
         FlexColor TieColor { get; set; }

@@ -234,7 +234,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport.Transformers
       else
       {
      return     GetRoundedValue(
-                valueHolder, UNIT_CLASS.AREA2,destinationUnit, digits: UnitsOptions.ValidDigitsCrossSection);
+                valueHolder, UNIT_CLASS.AREA,destinationUnit, digits: UnitsOptions.ValidDigitsCrossSection);
       }
     }
 

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 
 namespace Quadato.DorvaLix.EServices.Ged
 {
-  public class Interaction : IDisposable
+  public partial class Interaction : IDisposable
   {
     /// <summary>
     /// Every reference starts null until the native side sets it, so the properties return null

@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             }
             catch (Exception ex)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, LRS.Instance["cannot_write_file"].FormatMe(filename) + Environment.NewLine + "[" + ex.Message + "]"); ;
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, LRS.Instance["cannot_write_file"].FormatMe(filename) + Environment.NewLine + "[" + ex.Message + "]"); ;
             }
         }
 
@@ -206,7 +206,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         {
             // Coordinates are scaled by the ratio of the default distance unit; for example, with
             // a ratio of 1000, a point at 0.5 is written as 500.
-            v *= (float)Settings.GetUnits().GetDefaultUnit(Common.UNIT_CLASS.DISTANCE.ToUnitClass()).Ratio;
+            v *= (float)Settings.GetUnits().GetDefaultUnit(QUADATO.Harness.Common.UNIT_CLASS.LENGTH.ToUnitClass()).Ratio;
             return v.x + SEP + v.y + SEP + v.z;
         }
 

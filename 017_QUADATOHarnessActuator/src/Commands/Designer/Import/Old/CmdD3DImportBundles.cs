@@ -369,7 +369,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
             // Removes the trailing ", " separator before the column names are reported.
             result = result.Trim(' ').Trim(',');
-            _tasks.Add(new MessageTask(TASK_TYPE.REJECT, _lrs_CannotBeEmpty, result));
+            _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_CannotBeEmpty, result));
             return false;
         }
 
@@ -388,7 +388,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             }
             // Converts from the default dimension unit to model units by dividing by its ratio.
             // Example: with a ratio of 1000, an X of 1500 becomes 1.5.
-            pos *= 1.0f / (float)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.dimension.ToUnitClass()).Ratio;
+            pos *= 1.0f / (float)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH.ToUnitClass()).Ratio;
 
             if (FindUpdateByNameCP(values[0], pos, Vector3.Zero))
             {
@@ -429,7 +429,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             }
             if (_bndlDict.ContainsKey(name))
             {
-                _tasks.Add(new MessageTask(TASK_TYPE.REJECT, _lrs_DupName, name));
+                _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_DupName, name));
                 return false;
             }
 
@@ -452,7 +452,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
                 if (GetCPbyName(s) == null)
                 {
-                    _tasks.Add(new MessageTask(TASK_TYPE.REJECT, _lrs_cpNotFound, s));
+                    _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_cpNotFound, s));
                     return false;
                 }
             }
@@ -460,7 +460,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             //ovde se odracunava da li je tacka koja pripada postojecoj gran dozvoljena
             if (points.Skip(1, 1).ToList().Any(cpName => IsMiddlePointOfExistingBundle(cpName, _update ? name : string.Empty) && !IsLostPoint(cpName)))
             {
-                _tasks.Add(new MessageTask(TASK_TYPE.REJECT, _lrs_WrongBndlDef, name));
+                _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_WrongBndlDef, name));
                 return false;
             }
 
@@ -468,7 +468,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             // IndexOf lookups ambiguous.
             if (points.ToLookup(n => n).Any(g => g.CountAtLeast(2)))
             {
-                _tasks.Add(new MessageTask(TASK_TYPE.REJECT, _lrs_WrongBndlDef, name));
+                _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_WrongBndlDef, name));
                 return false;
             }
 

@@ -174,7 +174,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 			if (_hostData == null)
 			{
 				_hostData = new CmdD3DImportHost.Data(CreateWorker(), _importSettings, UpdateProgress, ShouldCancel);
-				_oldImport = new DynamicCommandItemDependant(DynamicCommands.CmdD3DImport, _hostData);
+				_oldImport = new DynamicCommandItemDependant(DynamicCommands.RunOldImportCmd, _hostData);
 			}
 
 			yield return _oldImport;

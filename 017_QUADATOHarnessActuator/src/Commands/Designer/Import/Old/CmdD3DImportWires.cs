@@ -1059,7 +1059,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         private void AddTaskNoWire(string occName, string libName, string libVariant)
         {
             _outputTasks.Add(new AddOccTasks(_organizer, occName, libName, libVariant, CategoryType.Cables.ToOneItemArray(), OCC_TYPE.Wire, _useRapidProto, _caseSensitiveNames, true, typeof(OccWire)));
-            AddMessage(TASK_TYPE.WARNING, _lrs_cannotfindInLib, libName);
+            AddMessage(TASK_TYPE.CRITICAL, _lrs_cannotfindInLib, libName);
         }
 
         private void AddMessage(TASK_TYPE type, string format, params object[] objs)

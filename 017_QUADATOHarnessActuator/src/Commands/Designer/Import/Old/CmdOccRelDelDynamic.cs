@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 		{
 			// Execute is the first Redo, so both paths share one implementation.
 			Redo();
-			_cmdStatus = CommandStatus.Finished;
+			_cmdStatus = CommandStatus.FINISHED_SUCCESSFUL;
 		}
 
 		public override void Undo()

@@ -143,7 +143,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import
                     if (cmd.CreatedOccurrence is BaseGraphOccWsp createdPlacedPart)
                     {
                         // Set position...
-                        Vector3 position = ParseVector(_createCommands[cmd].X, _createCommands[cmd].Y, _createCommands[cmd].Z, UNIT_CLASS.LEN_SHORT);
+                        Vector3 position = ParseVector(_createCommands[cmd].X, _createCommands[cmd].Y, _createCommands[cmd].Z, UNIT_CLASS.LENGTH);
 
                         // Position is applied before rotation, and both are separate transform
                         // commands run directly rather than queued in the batch.
@@ -288,7 +288,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import
                 return;
             }
 
-            Vector3 pos = ParseVector(conImpItem.X, conImpItem.Y, conImpItem.Z, UNIT_CLASS.LEN_SHORT);
+            Vector3 pos = ParseVector(conImpItem.X, conImpItem.Y, conImpItem.Z, UNIT_CLASS.LENGTH);
             Vector3 rot = ParseVector(conImpItem.Xrot, conImpItem.Yrot, conImpItem.Zrot, UNIT_CLASS.ANGLE);
 
             // part placement...

@@ -6,6 +6,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 
 namespace QUADATO.Harness.Nailboard.Commands
 {

@@ -159,10 +159,10 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             // flags is set.
             _showSymbol = true;
             _showDrawing = false;
-            _pattern = LPattern.Normal;
+            _pattern = LPattern.Solid;
             // The width is expressed in the current default length unit, so the stored number
             // depends on unit settings at the time Init runs.
-            _lineWidth = new ValueHolder(DefLineWidth, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.Length));
+            _lineWidth = new ValueHolder(DefLineWidth, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
         }
 
         /// <inheritdoc/>

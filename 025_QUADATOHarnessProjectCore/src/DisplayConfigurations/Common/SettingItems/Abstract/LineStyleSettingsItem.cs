@@ -52,7 +52,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
         public override void Init()
         {
             // New items start with a dashed line at DefLineWidth.
-            _pattern = LPattern.LineDashed;
+            _pattern = LPattern.Dashes;
             _lineWidth = new ValueHolder(DefLineWidth, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
         }
 

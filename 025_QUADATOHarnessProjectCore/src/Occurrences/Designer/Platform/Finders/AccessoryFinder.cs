@@ -113,8 +113,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Finders
          // rather than from the wire itself.
          switch (accLine.PartNumberType)
          {
-            case PartAllocation.SplicePointStart: connectedParent = cpath?.GetStartNode(); break;
-            case PartAllocation.SplicePointEnd: connectedParent = cpath?.GetEndNode(); break;
+            case PartAllocation.StartStrippingOrSplice: connectedParent = cpath?.GetStartNode(); break;
+            case PartAllocation.EndStrippingOrSplice: connectedParent = cpath?.GetEndNode(); break;
             default: break;
          }
 

@@ -220,7 +220,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport.Transformers.Kom
             {
                 if (_config.UnitsOptions.CrossSectionUnit == UNIT.AWG)
                 {
-                    return GetRoundedValue(w.CoreSize, UNIT_CLASS.SURFACE, UNIT.SQUARE_MILLIMETERS, 2);
+                    return GetRoundedValue(w.CoreSize, UNIT_CLASS.AREA, UNIT.MILLIMETER, 2);
                 }
                 else
                 {

@@ -11,6 +11,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.PlatformCore.DataModels.Finder;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 {

@@ -19,6 +19,8 @@ using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.PlatformCore.FunctionDefinitions;
 using QUADATO.Harness.PlatformCore.PlatformData;
+using QUADATO.Harness.PlatformCore.DataModels.Finder;
+using QUADATO.Harness.PlatformCore.Extensions;
 
 // ReSharper disable VirtualMemberCallInConstructor
 

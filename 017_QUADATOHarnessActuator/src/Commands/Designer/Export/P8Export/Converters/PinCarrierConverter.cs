@@ -16,6 +16,8 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.StdProviders.Storage;
 using QUADATO.Harness.PlatformCore.P8Objects;
+using QUADATO.Harness.PlatformCore.DataModels.Finder;
+using QUADATO.Harness.PlatformCore.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 {
@@ -71,7 +73,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 			// Picks the first child in this converter's category whose main article is a
 			// manufacturer part.
 			return fun?.Children.Where(c => (int)FunctionDefinitionCategory == c.FunctionDefinition.Category)
-				.Where(c=>c.MainArticle.PartNumberType == PartAllocation.MANUFACTURER)
+				.Where(c=>c.MainArticle.PartNumberType == PartAllocation.Main)
 				.OfType<TReturn>().FirstOrDefault();
 		}
 

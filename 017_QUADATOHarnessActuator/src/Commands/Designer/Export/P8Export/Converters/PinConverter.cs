@@ -16,6 +16,7 @@ using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.StdProviders.Storage;
+using QUADATO.Harness.PlatformCore.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 {

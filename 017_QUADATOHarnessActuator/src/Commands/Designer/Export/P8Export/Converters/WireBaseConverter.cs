@@ -14,6 +14,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.EndingInfos;
 using System.Linq;
+using QUADATO.Harness.PlatformCore.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 {

@@ -43,7 +43,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
                 return null; //cable wires are taken care of by the cable converter
             }
 
-            return OccurrenceToArticle(Occurrence, PartAllocation.Component, PlatformPartType.AccessoryPart);
+            return OccurrenceToArticle(Occurrence, PartAllocation.Component, PlatformPartType.ACCESSORY);
         }
 
         /// <summary>

@@ -1,0 +1,7 @@
+// Declared by no file: a check of interruption points.
+namespace Quadato.DorvaLix.EServices
+{
+    public interface IInterruptionPointVerification : IVerification
+    {
+    }
+}

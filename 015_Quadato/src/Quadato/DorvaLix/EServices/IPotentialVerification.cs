@@ -1,0 +1,7 @@
+// Declared by no file: a check of potential definitions.
+namespace Quadato.DorvaLix.EServices
+{
+    public interface IPotentialVerification : IVerification
+    {
+    }
+}

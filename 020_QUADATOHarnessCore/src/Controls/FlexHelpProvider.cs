@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+namespace QUADATO.Harness.Core
+{
+    /// <summary>
+    /// The help provider the program's forms put on the designer surface: a HelpProvider whose topics
+    /// (SetHelpKeyword) name pages of the program's help file (HelpNamespace). The first commit holds no
+    /// help file, so with none set F1 shows the help string.
+    /// </summary>
+    public class FlexHelpProvider : HelpProvider
+    {
+    }
+}

@@ -1,0 +1,26 @@
+// Added for the build (no file of the first commit holds it): the lookup of an occurrence by its ID
+// that the model writes as id.FindInstance() or id.FindInstance<T>().
+using QUADATO.Harness.ProjectCore.Occurrences;
+
+namespace QUADATO.Harness.ProjectCore
+{
+    public static class OccurrenceIdExtension
+    {
+        /// <summary>
+        /// The live occurrence with this ID; null when none exists (or the ID is null).
+        /// </summary>
+        public static BaseOccurrence FindInstance(this string id)
+        {
+            return id == null ? null : SelfControler<BaseOccurrence>.FindInstance(id);
+        }
+
+        /// <summary>
+        /// The live object of the kind <typeparamref name="T"/> (occurrence, organizer) with this
+        /// ID; null when none exists.
+        /// </summary>
+        public static T FindInstance<T>(this string id) where T : SelfControler<T>
+        {
+            return id == null ? null : SelfControler<T>.FindInstance(id);
+        }
+    }
+}

@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Interpolation.Flat;
+using QUADATO.Harness.MathLib.Lists;
+using QUADATO.Harness.MathLib.Styling;
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib3D
+{
+    /// <summary>
+    /// The path of a flat (ribbon) cable: branches (by id) of control points, each with its
+    /// position, orientation in and out, fold kind and the cable's section there. Drawn through
+    /// a <see cref="FlatPathGeometryInterpolated"/> of its branches (the plug-in draws that).
+    /// </summary>
+    public class R3DFlatPath : R3DBaseTransformRenderable
+    {
+        private readonly Dictionary<string, List<FlatControlPoint>> _branches = new Dictionary<string, List<FlatControlPoint>>();
+        private readonly Dictionary<string, BranchInfo> _branchInfos = new Dictionary<string, BranchInfo>();
+        private readonly Dictionary<string, (float Width, float Height)> _branchSizes = new Dictionary<string, (float, float)>();
+
+        public R3DFlatPath(FlexColor color, FlexColor stripeColor, IRenderableParams prms) : base(prms)
+        {
+            Color = color;
+            StripeColor = stripeColor;
+        }
+
+        /// <summary>Colour of the stripe that marks the cable's first wire.</summary>
+        public FlexColor StripeColor { get; set; }
+
+        /// <summary>
+        /// The orientation turned into the XY plane: the direction flattened onto the plane and
+        /// the normal along Z (machine placement lays the cable flat).
+        /// </summary>
+        public static Vector3Pair TransformToXYplane(Vector3Pair orientation)
+        {
+            var dir = new Vector3(orientation.Direction.X, orientation.Direction.Y, 0f);
+            if (dir.Length <= 0f)
+                dir = Vector3.UnitX;
+            return new Vector3Pair(dir.Normalized(), Vector3.UnitZ);
+        }
+
+        /// <summary>Number of control points of all branches.</summary>
+        public int CPCount => _branches.Values.Sum(b => b.Count);
+
+        /// <summary>Length of all branches' centre lines.</summary>
+        public float Length => _branches.Values.Sum(BranchLength);
+
+        private static float BranchLength(List<FlatControlPoint> points)
+        {
+            float len = 0f;
+            for (int i = 0; i + 1 < points.Count; i++)
+                len += points[i].PathPoint.DistanceTo(points[i + 1].PathPoint);
+            return len;
+        }
+
+        public List<FlatControlPoint> GetBranchPoints(string branchID) => _branches.TryGetValue(branchID, out var pts) ? pts : new List<FlatControlPoint>();
+
+        public void RemoveBranch(string branchID)
+        {
+            _branches.Remove(branchID);
+            _branchInfos.Remove(branchID);
+            _branchSizes.Remove(branchID);
+            Update();
+        }
+
+        public void GetBranchSize(string branchID, out float width, out float height)
+        {
+            if (_branchSizes.TryGetValue(branchID, out var size))
+            {
+                width = size.Width;
+                height = size.Height;
+            }
+            else
+                width = height = 0f;
+        }
+
+        /// <summary>Sets a branch's width (the height stays) and gives its points that width.</summary>
+        public void SetBranchSize(BranchInfo branch, float width)
+        {
+            GetBranchSize(branch.ID, out _, out float height);
+            _branchSizes[branch.ID] = (width, height);
+            _branchInfos[branch.ID] = branch;
+            foreach (var p in GetBranchPoints(branch.ID))
+                p.Width = width;
+            Update();
+        }
+
+        /// <summary>Gives every branch the part of <paramref name="width"/> its wires take of <paramref name="wireCount"/>.</summary>
+        public void FillBranchInfo(float width, int wireCount)
+        {
+            foreach (var info in _branchInfos.Values)
+            {
+                info.WireCount = wireCount;
+                float w = wireCount > 0 ? width * info.Count / wireCount : width;
+                GetBranchSize(info.ID, out _, out float height);
+                _branchSizes[info.ID] = (w, height);
+                foreach (var p in GetBranchPoints(info.ID))
+                    p.Width = w;
+            }
+            Update();
+        }
+
+        private List<FlatControlPoint> Branch(string branchID)
+        {
+            if (!_branches.TryGetValue(branchID, out var pts))
+                _branches[branchID] = pts = new List<FlatControlPoint>();
+            return pts;
+        }
+
+        /// <summary>Appends a point to a branch (the branch is made with that section when new).</summary>
+        public void AddControlPoint(BranchInfo branch, Point3 pathPoint, FoldType type, Vector3Pair orientationIn, Vector3Pair orientationOut, float width, float height, FlatControlPoint precedingPoint)
+        {
+            _branchInfos[branch.ID] = branch;
+            if (!_branchSizes.ContainsKey(branch.ID))
+                _branchSizes[branch.ID] = (width, height);
+            var pts = Branch(branch.ID);
+            // A new branch leaving another one starts at the point it leaves from.
+            if (pts.Count == 0 && precedingPoint != null)
+                pts.Add(precedingPoint);
+            pts.Add(new FlatControlPoint(type, pathPoint, orientationIn, width, height) { OrientationOut = orientationOut });
+            Update();
+        }
+
+        public void InsertControlPoint(string branchID, int index, Point3 pathPoint, FoldType type, Vector3Pair orientationIn, Vector3Pair orientationOut)
+        {
+            GetBranchSize(branchID, out float width, out float height);
+            var pts = Branch(branchID);
+            pts.Insert(Math.Max(0, Math.Min(index, pts.Count)), new FlatControlPoint(type, pathPoint, orientationIn, width, height) { OrientationOut = orientationOut });
+            Update();
+        }
+
+        public void RemoveControlPointAt(string branchID, int index)
+        {
+            var pts = GetBranchPoints(branchID);
+            if (index >= 0 && index < pts.Count)
+            {
+                pts.RemoveAt(index);
+                Update();
+            }
+        }
+
+        /// <summary>The control point, or null when there is none at that place.</summary>
+        public FlatControlPoint GetPoint(string branchID, int index)
+        {
+            var pts = GetBranchPoints(branchID);
+            return index >= 0 && index < pts.Count ? pts[index] : null;
+        }
+
+        /// <summary>
+        /// The direction towards the previous point, the position, and the direction towards the
+        /// next point (invalid where there is no such neighbour).
+        /// </summary>
+        public Point3List GetPointPos(string branchID, int index)
+        {
+            var pts = GetBranchPoints(branchID);
+            var list = new Point3List { Point3.Invalid, Point3.Invalid, Point3.Invalid };
+            if (index < 0 || index >= pts.Count)
+                return list;
+            var p = pts[index].PathPoint;
+            list[1] = p;
+            if (index > 0)
+                list[0] = new Point3((pts[index - 1].PathPoint - p).Normalized());
+            if (index + 1 < pts.Count)
+                list[2] = new Point3((pts[index + 1].PathPoint - p).Normalized());
+            return list;
+        }
+
+        public void SetPointPosition(string branchID, int index, Point3 position)
+        {
+            var p = GetPoint(branchID, index);
+            if (p == null)
+                return;
+            p.PathPoint = position;
+            Update();
+        }
+
+        public void SetPointOrientationIn(string branchID, int index, Vector3Pair orientation)
+        {
+            var p = GetPoint(branchID, index);
+            if (p == null)
+                return;
+            p.OrientationIn = orientation;
+            Update();
+        }
+
+        public void SetPointOrientationOut(string branchID, int index, Vector3Pair orientation)
+        {
+            var p = GetPoint(branchID, index);
+            if (p == null)
+                return;
+            p.OrientationOut = orientation;
+            Update();
+        }
+
+        /// <summary>Changes the kind of a point; a protected fold changes only when <paramref name="force"/> is set.</summary>
+        public void ChangeFoldType(string branchID, int index, FoldType type, bool force)
+        {
+            var p = GetPoint(branchID, index);
+            if (p == null || (!force && p.Type == FoldType.SimpleValidProtected))
+                return;
+            p.Type = type;
+            Update();
+        }
+
+        /// <summary>The angle (radians) the path turns by at a point; 0 at the ends of a branch.</summary>
+        public float GetAngleOnPoint(string branchID, int index)
+        {
+            var pts = GetBranchPoints(branchID);
+            if (index <= 0 || index + 1 >= pts.Count)
+                return 0f;
+            var a = (pts[index].PathPoint - pts[index - 1].PathPoint).Normalized();
+            var b = (pts[index + 1].PathPoint - pts[index].PathPoint).Normalized();
+            return (float)Math.Acos(Math.Max(-1f, Math.Min(1f, a.DotProduct(b))));
+        }
+
+        /// <summary>The cross sections the path is interpolated with around a point.</summary>
+        public IEnumerable<IPoint3> GetInterpolatedIPoints(string branchID, int index)
+        {
+            var p = GetPoint(branchID, index);
+            return p == null ? Enumerable.Empty<IPoint3>() : p.Interpolated.Cast<IPoint3>();
+        }
+
+        /// <summary>The path is drawn through its flat path geometry (which holds the branches).</summary>
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            Node.Add(new FlatPathGeometryInterpolated(_branches));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds() => _branches.Values.SelectMany(b => b.Select(p => p.PathPoint));
+    }
+}
