@@ -180,7 +180,7 @@ namespace QUADATO.Harness.Workdesk
             // acSave
             // 
             this.acSave.CParent = this.components;
-            this.langRes1.SetLRSable(this.acSave, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acSave, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // m_alp_Main
             // 
@@ -196,7 +196,7 @@ namespace QUADATO.Harness.Workdesk
             // 
             this.acSaveAsWorkdeskTempl.CParent = this.components;
             this.acSaveAsWorkdeskTempl.HelpTopic = "wsp_creating_workspace_workdesk_template.htm";
-            this.langRes1.SetLRSable(this.acSaveAsWorkdeskTempl, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acSaveAsWorkdeskTempl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acSaveAsWorkdeskTempl.Name = "acSaveAsWorkdeskTempl";
             this.acSaveAsWorkdeskTempl.Text = "Save as template";
             this.acSaveAsWorkdeskTempl.ToolTipText = "Save as template";
@@ -205,7 +205,7 @@ namespace QUADATO.Harness.Workdesk
             // acSaveAsDSK
             // 
             this.acSaveAsDSK.CParent = this.components;
-            this.langRes1.SetLRSable(this.acSaveAsDSK, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acSaveAsDSK, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acSaveAsDSK.Name = "acSaveAsDSK";
             this.acSaveAsDSK.Text = "SaveAsDSK";
             this.acSaveAsDSK.ToolTipText = "SaveAsDSK";
@@ -215,14 +215,14 @@ namespace QUADATO.Harness.Workdesk
             // 
             this.acCreateWorkspace.CParent = this.components;
             this.acCreateWorkspace.Execute += new System.EventHandler(this.acCreateWorkspace_Execute);
-            this.langRes1.SetLRSable(this.acCreateWorkspace, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acCreateWorkspace, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acCreateWorkspace.Name = "acCreateWorkspace";
             this.acCreateWorkspace.Text = "# Create Wsp #";
             this.acCreateWorkspace.ToolTipText = "# Create Wsp Tooltip #";
             // 
             // DocWorkdesk
             // 
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "DocWorkdesk";
             ((System.ComponentModel.ISupportInitialize)(this._alp_Main)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

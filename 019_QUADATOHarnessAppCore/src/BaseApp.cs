@@ -65,7 +65,7 @@ namespace QUADATO.Harness.AppCore {
     protected Dictionary<TabItem, BaseDoc> _documents_Rev;
     protected string _formTitle;
 
-    private IEnumerable<GraphicsControlBase> _oldGrControls;
+    private IEnumerable<GraphicsControl_New> _oldGrControls;
     private TabItem _RMselected;
 
     private SpaceMouse3DxWare _spaceMouse;
@@ -169,7 +169,7 @@ namespace QUADATO.Harness.AppCore {
 
       // Handlers are registered on the global event provider and never removed here. _Application
       // is set before any document exists.
-      Singleton<EventProvider>.Instance.Register(NamedEvents.SettingsChanged, Settings_Changed);
+      Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, Settings_Changed);
       Singleton<EventProvider>.Instance.Register(NamedEvents.CommandDescriptionUpdated, DescriptionUpdatedHandler);
       _Application = this;
       ChangeUIColor();
@@ -387,7 +387,7 @@ namespace QUADATO.Harness.AppCore {
       // built, and resumed near the end of this method.
       if (TabDocs.SelectedTab != null) {
         BaseDoc d = _documents_Rev[TabDocs.SelectedTab];
-        _oldGrControls = d.GetAllChildControls().OfType<GraphicsControlBase>();
+        _oldGrControls = d.GetAllChildControls().OfType<GraphicsControl_New>();
         _oldGrControls.ForEach(c => c.AllowRedraw = false);
       }
 
@@ -512,7 +512,7 @@ namespace QUADATO.Harness.AppCore {
     public virtual void acSaveAll_Execute(object sender, EventArgs e) {
       string errormsg;
       if (!IOUtils.HpdCanReadWrite(out errormsg)) {
-        FlexMessageBox.ShowText(FlexMessageBox.Type.Error, errormsg);
+        FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, errormsg);
         return;
       }
       OnSaveAllDocuments();
@@ -550,7 +550,7 @@ namespace QUADATO.Harness.AppCore {
       Enabled = true;
       if (sb.Length != 0) {
         sb.Insert(0, Singleton<LRS>.Instance["Core", "save_error", ""] + Environment.NewLine);
-        FlexMessageBox.ShowText(FlexMessageBox.Type.Error, sb.ToString());
+        FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, sb.ToString());
       }
       UI_Verbose_Save = true;
     }
@@ -805,7 +805,7 @@ namespace QUADATO.Harness.AppCore {
       if (e.OldTab == null || e.NewTab == null) return;
 
       var b = _documents_Rev[e.OldTab];
-      _oldGrControls = b.GetAllChildControls().OfType<GraphicsControlBase>();
+      _oldGrControls = b.GetAllChildControls().OfType<GraphicsControl_New>();
       _oldGrControls.ForEach(c => c.AllowRedraw = false);
       SelectedTabChanging(_documents_Rev[e.NewTab]);
 
@@ -911,7 +911,7 @@ namespace QUADATO.Harness.AppCore {
         if (saveResult == DialogResult.Yes) {
           string errormsg;
           if (!IOUtils.HpdCanReadWrite(out errormsg)) {
-            FlexMessageBox.ShowText(FlexMessageBox.Type.Error, errormsg);
+            FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, errormsg);
             return DialogResult.Cancel;
           }
           // A failed save normally stops the close and returns Cancel. With forceClose the

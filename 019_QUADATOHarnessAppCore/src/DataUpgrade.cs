@@ -410,7 +410,7 @@ namespace QUADATO.Harness.AppCore
         cable.Load(num, provider.StorageRead);
         UNIT uNIT = UNIT.NONE;
         Core.Props.UnitClass unitType = UNIT_CLASS.AREA.ToUnitClass();
-        UNIT uNIT2 = Settings.GetUnits().GetDefaultUnit(unitType).UnitID;
+        UNIT uNIT2 = Core.Settings.Settings.GetUnits().GetDefaultUnit(unitType).UnitID;
         // The platform default cross-section unit is used unless the platform cannot handle it, in
         // which case square millimetres is used.
         int _;

@@ -191,7 +191,7 @@ namespace QUADATO.Harness.AppCore
                 {
                     // Prefers the platform default cross-section unit, falling back to MM2 when
                     // that unit is unsupported as well.
-                    UNIT platformUnit = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.AREA.ToUnitClass()).UnitID;
+                    UNIT platformUnit = Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.AREA.ToUnitClass()).UnitID;
                     if (!FuncTemplateWireDimensionSolver.IsCrossSectionUnitSupportedInPlatform(platformUnit, out _))
                     {
                         platformUnit = UNIT.SQUARE_MILLIMETER;

@@ -312,7 +312,7 @@ namespace QUADATO.Harness.Project
         {
           // If the file changed on disk since it was loaded, the project is reloaded instead of
           // locked. The caller is told the lock failed.
-          if (FlexIOBase.GetFileTime(((FlexEntityBase<FlexProject>) this._flexProject).Path, FILE_TIME.LastWriteTime).ToString() != ((FlexEntityBase<FlexProject>) this._flexProject).CommonProps.LastModified.ToString())
+          if (FlexIOBase.GetFileTime(((FlexEntityBase<FlexProject>) this._flexProject).Path, FILE_TIME.LAST_MODIFIED).ToString() != ((FlexEntityBase<FlexProject>) this._flexProject).CommonProps.LastModified.ToString())
           {
             this.StartReloadProject();
             return LockResult.FailedFileNotExist;
@@ -741,7 +741,7 @@ namespace QUADATO.Harness.Project
         // The file's last write time is compared as text with the LastModified stored in the
         // loaded project. Only a different timestamp marks a reload; an event without a time
         // change is dropped.
-        if (FlexIOBase.GetFileTime(this._prereloadPath, FILE_TIME.LastWriteTime).ToString() != ((FlexEntityBase<FlexProject>) this._flexProject).CommonProps.LastModified.ToString())
+        if (FlexIOBase.GetFileTime(this._prereloadPath, FILE_TIME.LAST_MODIFIED).ToString() != ((FlexEntityBase<FlexProject>) this._flexProject).CommonProps.LastModified.ToString())
         {
           this._reloadPath = this._prereloadPath;
           this._projectReloadedRequired = true;
@@ -781,42 +781,42 @@ namespace QUADATO.Harness.Project
       this.fswProject.BeginInit();
       this.SuspendLayout();
       this.acSave.CParent = this.components;
-      this.langRes1.SetLRSable((IComponent) this.acSave, LRSOption.Yes);
+      this.langRes1.SetLRSable((IComponent) this.acSave, LRSOption.Translate);
       this._alp_Main.Actions.Add(this.acSaveAsPrjTempl);
       this._alp_Main.Actions.Add(this.acCleanUpCache);
       this._alp_Main.Actions.Add(this.acBackupProject);
       this.langRes1.ControlClass = "DocProject";
       this.langRes1.Namespace = "Studio";
       this.acSaveAsPrjTempl.CParent = this.components;
-      this.langRes1.SetLRSable((IComponent) this.acSaveAsPrjTempl, LRSOption.Yes);
+      this.langRes1.SetLRSable((IComponent) this.acSaveAsPrjTempl, LRSOption.Translate);
       this.acSaveAsPrjTempl.Name = "acSaveAsPrjTempl";
       this.acSaveAsPrjTempl.Text = "SaveProjectTemplate";
       this.acSaveAsPrjTempl.ToolTipText = "SaveProjectTemplate";
       this.acSaveAsPrjTempl.Execute += new EventHandler(this.acSaveAsPrjTempl_Execute);
       this.acCleanUpCache.CParent = this.components;
-      this.langRes1.SetLRSable((IComponent) this.acCleanUpCache, LRSOption.Yes);
+      this.langRes1.SetLRSable((IComponent) this.acCleanUpCache, LRSOption.Translate);
       this.acCleanUpCache.Name = "acCleanUpCache";
       this.acCleanUpCache.Text = "CleanUp cache";
       this.acCleanUpCache.ToolTipText = "CleanUp cache";
       this.acCleanUpCache.Execute += new EventHandler(this.acCleanUpCache_Execute);
       this.acBackupProject.CParent = this.components;
-      this.langRes1.SetLRSable((IComponent) this.acBackupProject, LRSOption.Yes);
+      this.langRes1.SetLRSable((IComponent) this.acBackupProject, LRSOption.Translate);
       this.acBackupProject.Name = "acBackupProject";
       this.acBackupProject.Text = "BackupProject";
       this.acBackupProject.ToolTipText = "BackupProjectTooltip";
       this.acBackupProject.Execute += new EventHandler(this.acBackupProject_Execute);
       this.fswProject.EnableRaisingEvents = true;
-      this.langRes1.SetLRSable((IComponent) this.fswProject, LRSOption.Yes);
+      this.langRes1.SetLRSable((IComponent) this.fswProject, LRSOption.Translate);
       this.fswProject.SynchronizingObject = (ISynchronizeInvoke) this;
       this.fswProject.Changed += new FileSystemEventHandler(this.fswProject_Changed);
       this.tmrProjectReload.Interval = 1000;
-      this.langRes1.SetLRSable((IComponent) this.tmrProjectReload, LRSOption.Yes);
+      this.langRes1.SetLRSable((IComponent) this.tmrProjectReload, LRSOption.Translate);
       this.tmrProjectReload.Tick += new EventHandler(this.tmrProjectReload_Tick);
       this.tmrAutoBackup.Interval = 600000;
-      this.langRes1.SetLRSable((IComponent) this.tmrAutoBackup, LRSOption.Yes);
+      this.langRes1.SetLRSable((IComponent) this.tmrAutoBackup, LRSOption.Translate);
       this.tmrAutoBackup.Tick += new EventHandler(this.tmrAutoBackup_Tick);
       this.CanClose = false;
-      this.langRes1.SetLRSable((IComponent) this, LRSOption.Yes);
+      this.langRes1.SetLRSable((IComponent) this, LRSOption.Translate);
       this.Name = "DocProject";
       this._alp_Main.EndInit();
       this.langRes1.EndInit();

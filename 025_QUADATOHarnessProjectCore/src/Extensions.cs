@@ -1,3 +1,4 @@
+using QUADATO.Harness.PlatformCore.Extensions;
 using System;
 using CableUnitValidation = QUADATO.Harness.ProjectCore.Tools.Designer.CableUnitValidation;
 using System.Collections.Generic;

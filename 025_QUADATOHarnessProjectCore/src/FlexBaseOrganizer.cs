@@ -3066,7 +3066,7 @@ namespace QUADATO.Harness.ProjectCore
 			if (Utils.IsTypeof<FlexCableDrawing>(org))
 				return CmdRunEnv.CableDrawing;
 
-			return CmdRunEnv.Unknown;
+			return CmdRunEnv.NotSet;
 		}
 	}
 }

@@ -74,7 +74,7 @@ namespace QUADATO.Harness.ProjectCore
                 // Deletion goes through a dynamic command built by the IoC command factory, and
                 // the command is disposed right after it executes.
                 var dynCmd = SimpleIoCContainer.GetInstance<IStudioCommandFactory>().CreateCommand(_organizer,
-                    new DynamicCommandItem(this, DynamicCommands.DeleteOccurrences, occsToDelete.ToArray()));
+                    new DynamicCommandItem(this, DynamicCommands.DeleteMultipleOcc, occsToDelete.ToArray()));
                 dynCmd.Execute();
                 dynCmd.Dispose();
             }

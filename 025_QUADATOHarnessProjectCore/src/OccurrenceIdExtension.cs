@@ -1,5 +1,8 @@
 // Added for the build (no file of the first commit holds it): the lookup of an occurrence by its ID
-// that the model writes as id.FindInstance() or id.FindInstance<T>().
+// that the model writes as id.FindInstance() or id.FindInstance<T>(), and the log line of an ID
+// change.
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.ProjectCore
@@ -21,6 +24,15 @@ namespace QUADATO.Harness.ProjectCore
         public static T FindInstance<T>(this string id) where T : SelfControler<T>
         {
             return id == null ? null : SelfControler<T>.FindInstance(id);
+        }
+
+        /// <summary>
+        /// Logs that an object's ID is about to change (the registry keeps the old key).
+        /// </summary>
+        public static void LogIDChanged(this IIDentifiable obj, string newID)
+        {
+            if (obj.ID != newID)
+                Log.WriteVerbose("ID changed [{0}]: {1} -> {2}", obj.GetType().Name, obj.ID, newID);
         }
     }
 }

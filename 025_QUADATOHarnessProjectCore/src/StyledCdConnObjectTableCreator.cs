@@ -193,7 +193,7 @@ namespace QUADATO.Harness.ProjectCore
 				{
 					// The symbol is also linked to the table with a Delete action, so the link is
 					// tied to the symbol as well as to the connectable object.
-					controllingOcc.ParentOrganizer.AddOccOccRelation(connObject.Symbol, dependant, RelationType.SymbolCommonTable, 0, new List<RelationAction>() { RelationAction.Delete }, false);
+					controllingOcc.ParentOrganizer.AddOccOccRelation(connObject.Symbol, dependant, RelationType.SymbolCommonTable, 0, new List<RelationAction>() { RelationAction.Deleted }, false);
 				}
 			}
 		}

@@ -18,6 +18,31 @@ namespace QUADATO.Harness.Common.Extensions
             }
         }
 
+        /// <summary>The items whose type is exactly T (subclasses left out).</summary>
+        public static IEnumerable<T> ExactType<T>(this IEnumerable source)
+        {
+            foreach (object item in source)
+            {
+                if (item != null && item.GetType() == typeof(T))
+                    yield return (T)item;
+            }
+        }
+
+        /// <summary>The items that are none of the given types (nor derive from them).</summary>
+        public static IEnumerable<T> WhereNotIsType<T>(this IEnumerable<T> source, params Type[] types)
+        {
+            return source.Where(item => item == null || !types.Any(t => t.IsInstanceOfType(item)));
+        }
+
+        /// <summary>Adds the item unless the collection holds it already; true when it was added.</summary>
+        public static bool AddIfNotPresent<T>(this ICollection<T> collection, T item)
+        {
+            if (collection.Contains(item))
+                return false;
+            collection.Add(item);
+            return true;
+        }
+
         /// <summary>Adds the items in order.</summary>
         public static void AddRange<T>(this ICollection<T> list, params T[] items)
         {

@@ -31,6 +31,20 @@ namespace QUADATO.Harness.Common.Extensions
         }
 
         /// <summary>string.Format with the current culture; the text itself when no arguments are given.</summary>
+        /// <summary>Reports the text as a developer failure (RedPillMod.FailByPET).</summary>
+        public static void FailByPET(this string message)
+        {
+            RedPillMod.FailByPET(message);
+        }
+
+        /// <summary>The text with its start replaced when it starts with oldStart (case-insensitively, as paths); else unchanged.</summary>
+        public static string ReplaceStart(this string text, string oldStart, string newStart)
+        {
+            if (text == null || string.IsNullOrEmpty(oldStart) || !text.StartsWith(oldStart, System.StringComparison.OrdinalIgnoreCase))
+                return text;
+            return newStart + text.Substring(oldStart.Length);
+        }
+
         /// <summary>The text without the given characters at its start and its end.</summary>
         public static string TrimBothEnds(this string text, char[] chars)
         {

@@ -89,6 +89,12 @@ namespace QUADATO.Harness.Common.LrsSystem
             get { return Get(section, key, defaultText); }
         }
 
+        /// <summary>The same lookup with the key and its default text as one pair.</summary>
+        public string this[string section, (string key, string defaultText) entry]
+        {
+            get { return Get(section, entry.key, entry.defaultText); }
+        }
+
         /// <summary>
         /// The text with {0}.. filled in from args.
         /// </summary>

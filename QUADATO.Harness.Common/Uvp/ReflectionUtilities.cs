@@ -267,6 +267,7 @@ namespace QUADATO.Harness.Common.Uvp
         public static readonly Type UvcClassAttributeType = typeof(UvcClassAttribute);
         public static readonly Type DcAggregationFunctionsType = typeof(DcAggregationFunctions);
         public static readonly object[] EmptyArrayObject = new object[0];
+        public static readonly string[] EmptyArrayString = new string[0];
         public static readonly Type[] EmptyArrayType = Type.EmptyTypes;
         public static readonly Type DoubleType = typeof(double);
         public static readonly Type IntType = typeof(int);

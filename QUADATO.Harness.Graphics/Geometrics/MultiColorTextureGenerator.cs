@@ -30,11 +30,35 @@ namespace QUADATO.Harness.Graphics.Geometrics
     {
         /// <summary>
         /// The style (kept in the context's caches by the stripes' colours and widths) whose diffuse
-        /// texture shows the stripes, one texture row shifted by one pixel against the next.
+        /// texture shows the stripes, one texture row shifted by one pixel against the next
+        /// (diagonal stripes, so the texture round a tube shows the twist).
         /// </summary>
         public static Style GetTwistedTexture(LoadContext.LoadingContext context, List<StripeParams> stripes)
+            => GetStripedStyle(context, "twist:", stripes, true);
+
+        /// <summary>
+        /// The style of a wire of <paramref name="color"/>: plainly its major colour, or with a
+        /// stripe of the minor colour (an eighth of the width) running along the wire.
+        /// </summary>
+        public static Style GetMulticolorTexture(LoadContext.LoadingContext context, FlexMultiColor color)
         {
-            string name = "twist:" + string.Join(";", stripes.Select(s => s.Color.ToArgb().ToString("X8") + "x" + s.Width));
+            if (color == null || !color.HasMinor)
+            {
+                var major = color == null ? FlexColor.Invalid : color.Major;
+                string name = "color:" + major.ToArgb().ToString("X8");
+                var plain = context.StyleCache.Values.FirstOrDefault(s => s.Name == name);
+                if (plain != null)
+                    return plain;
+                plain = new Style(name) { Color = major, LoadingContext = context };
+                context.StyleCache[plain.ID] = plain;
+                return plain;
+            }
+            return GetStripedStyle(context, "stripe:", new List<StripeParams> { new StripeParams(color.Major, 448), new StripeParams(color.Minor, 64) }, false);
+        }
+
+        private static Style GetStripedStyle(LoadContext.LoadingContext context, string kind, List<StripeParams> stripes, bool diagonal)
+        {
+            string name = kind + string.Join(";", stripes.Select(s => s.Color.ToArgb().ToString("X8") + "x" + s.Width));
             var existing = context.StyleCache.Values.FirstOrDefault(s => s.Name == name);
             if (existing != null)
                 return existing;
@@ -51,7 +75,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
             {
                 for (int y = 0; y < height; y++)
                     for (int c = 0; c < width; c++)
-                        bmp.SetPixel(c, y, columns[(c + y) % width]);
+                        bmp.SetPixel(c, y, columns[diagonal ? (c + y) % width : c]);
                 using (var ms = new MemoryStream())
                 {
                     bmp.Save(ms, ImageFormat.Png);

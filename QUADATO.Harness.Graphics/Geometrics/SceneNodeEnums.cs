@@ -53,9 +53,4 @@ namespace QUADATO.Harness.Graphics.Geometrics
         ModelMaterialGUID,
         ModelMaterialGUIDVer
     }
-
-    public static class SceneNodeFlagExtensions
-    {
-        public static bool TestFlag(this int flags, int flag) => (flags & flag) == flag;
-    }
 }

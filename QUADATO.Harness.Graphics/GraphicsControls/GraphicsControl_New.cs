@@ -38,6 +38,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             TopMostObjects = new RenderableRoot(_loadingContext);
             EnvironmentObjects = new RenderableRoot(_loadingContext);
             KeyPoints = new RenderableRoot(_loadingContext);
+            GripPoints = new RenderableRoot(_loadingContext);
             Construction = new RenderableRoot(_loadingContext);
             ConstructionLines = new RenderableRoot(_loadingContext);
             ConstructionMarkers = new RenderableRoot(_loadingContext);
@@ -59,6 +60,12 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         public RenderableRoot EnvironmentObjects { get; }
 
         public RenderableRoot KeyPoints { get; }
+
+        /// <summary>Grips of the selected renderables, to be dragged.</summary>
+        public RenderableRoot GripPoints { get; }
+
+        /// <summary>The manager of the scene's nodes (saving, loading, unsaved changes): the <see cref="SceneManager"/>.</summary>
+        public ControlSceneManager NodeManager => SceneManager;
 
         public RenderableRoot Construction { get; }
 
@@ -293,6 +300,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
                 TopMostObjects.Dispose();
                 EnvironmentObjects.Dispose();
                 KeyPoints.Dispose();
+                GripPoints.Dispose();
                 Construction.Dispose();
                 ConstructionLines.Dispose();
                 ConstructionMarkers.Dispose();
@@ -313,19 +321,17 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         public EmptyGraphicsControl(GRAPHIC_CONTROL_TYPE type) : base(type)
         {
             ZOrderMng = new ZOrderManager(Scene);
-            GripPoints = new RenderableRoot(LoadingContext);
             ClipPoints = new RenderableRoot(LoadingContext);
             LinkLines = new RenderableRoot(LoadingContext);
             Planes = new RenderableRoot(LoadingContext);
         }
 
         public ZOrderManager ZOrderMng { get; }
-        public RenderableRoot GripPoints { get; }
         public RenderableRoot ClipPoints { get; }
         public RenderableRoot LinkLines { get; }
         public RenderableRoot Planes { get; }
         public Renderables.Lib2D.R2DBackground Background { get; } = new Renderables.Lib2D.R2DBackground();
-        public Renderables.Nailboard.R2DGlobalGrid GlobalGrid { get; } = new Renderables.Nailboard.R2DGlobalGrid();
+        public Renderables.Lib2D.R2DGlobalGrid GlobalGrid { get; } = new Renderables.Lib2D.R2DGlobalGrid();
         public Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; } = new Renderables.Nailboard.R2DLocalRotateGrid();
         public Renderables.Nailboard.R2DLocalShrinkGrid LocalShrinkGrid { get; } = new Renderables.Nailboard.R2DLocalShrinkGrid();
         public void RefreshGrips(List<Renderables.Lib2D.IGrippable> rndrs) => ShowGrips(GripPoints, rndrs);

@@ -42,6 +42,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         /// <summary>Key point markers shown to snap to.</summary>
         RenderableRoot KeyPoints { get; }
 
+        /// <summary>Grips of the selected renderables.</summary>
+        RenderableRoot GripPoints { get; }
+
         /// <summary>Helper renderables of a construction in progress.</summary>
         RenderableRoot Construction { get; }
 

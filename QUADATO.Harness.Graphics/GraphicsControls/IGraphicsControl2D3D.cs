@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         Renderables.Lib2D.R2DBackground Background { get; }
 
-        Renderables.Nailboard.R2DGlobalGrid GlobalGrid { get; }
+        Renderables.Lib2D.R2DGlobalGrid GlobalGrid { get; }
 
         Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; }
 
@@ -44,5 +44,20 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         bool AxisVisible { get; set; }
 
         bool CubeVisible { get; set; }
+    }
+}
+
+namespace QUADATO.Harness.Graphics.GraphicsControls
+{
+    /// <summary>A 3D view of a library part: the part it shows.</summary>
+    public interface IGraphicsControl3DLib : IGraphicsControl3D
+    {
+        QUADATO.Harness.Core.LibEntities.LibEntity Entity { get; set; }
+    }
+
+    /// <summary>A view that draws the preview of a 3D import (its scene).</summary>
+    public interface IGraphicsControlForImport3DPreview
+    {
+        SceneNode SceneNode { get; }
     }
 }

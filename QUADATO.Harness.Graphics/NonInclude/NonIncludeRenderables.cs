@@ -45,7 +45,6 @@ namespace QUADATO.Harness.Graphics.NonInclude
         public GraphicsControl_NI(GRAPHIC_CONTROL_TYPE type) : base(type)
         {
             ZOrderMng = new ZOrderManager(Scene);
-            GripPoints = new RenderableRoot(LoadingContext);
             ClipPoints = new RenderableRoot(LoadingContext);
             LinkLines = new RenderableRoot(LoadingContext);
         }
@@ -54,11 +53,10 @@ namespace QUADATO.Harness.Graphics.NonInclude
         public virtual void OnZoom() { }
 
         public ZOrderManager ZOrderMng { get; }
-        public RenderableRoot GripPoints { get; }
         public RenderableRoot ClipPoints { get; }
         public RenderableRoot LinkLines { get; }
         public Renderables.Lib2D.R2DBackground Background { get; } = new Renderables.Lib2D.R2DBackground();
-        public Renderables.Nailboard.R2DGlobalGrid GlobalGrid { get; } = new Renderables.Nailboard.R2DGlobalGrid();
+        public Renderables.Lib2D.R2DGlobalGrid GlobalGrid { get; } = new Renderables.Lib2D.R2DGlobalGrid();
         public Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; } = new Renderables.Nailboard.R2DLocalRotateGrid();
         public Renderables.Nailboard.R2DLocalShrinkGrid LocalShrinkGrid { get; } = new Renderables.Nailboard.R2DLocalShrinkGrid();
 

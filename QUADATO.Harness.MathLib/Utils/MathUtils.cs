@@ -119,5 +119,11 @@ namespace QUADATO.Harness.MathLib.Utils
         {
             return Convert.ToBase64String(g.ToByteArray()).Replace('/', '_').Replace('+', '-').TrimEnd('=');
         }
+
+        /// <summary>The same for an ID in text form (an unreadable ID encodes as the empty GUID).</summary>
+        public static string EncodeGuidToBase64String(this string id)
+        {
+            return EncodeGuidToBase64String(ToGUID(id));
+        }
     }
 }

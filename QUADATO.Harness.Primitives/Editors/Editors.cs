@@ -144,6 +144,12 @@ namespace QUADATO.Harness.Primitives.Editors
             Maximum = 500;
         }
 
+        /// <summary>The designer's form: the picker joins the form's components.</summary>
+        public NumUpDownFontSizePicker(IContainer container) : this()
+        {
+            container?.Add(this);
+        }
+
         public event EventHandler FontSizeChanged;
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

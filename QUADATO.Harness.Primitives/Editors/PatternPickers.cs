@@ -71,6 +71,12 @@ namespace QUADATO.Harness.Primitives.Editors.Patterns
         {
         }
 
+        /// <summary>The designer's form: the picker joins the form's components.</summary>
+        public ComboBoxPatternLine(IContainer container) : this()
+        {
+            container?.Add(this);
+        }
+
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public LPattern LinePattern
         {
@@ -186,6 +192,12 @@ namespace QUADATO.Harness.Primitives.Editors.TextAlignment
 
         public ComboBoxLocationPicker() : base((Place[])Enum.GetValues(typeof(Place)))
         {
+        }
+
+        /// <summary>The designer's form: the picker joins the form's components.</summary>
+        public ComboBoxLocationPicker(IContainer container) : this()
+        {
+            container?.Add(this);
         }
 
         /// <summary>Shows the location without letting the user change it.</summary>

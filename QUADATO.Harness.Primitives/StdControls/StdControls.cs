@@ -266,43 +266,19 @@ namespace QUADATO.Harness.Primitives.StdControls
         }
     }
 
-    /// <summary>A titled group panel with the program's 2007 look.</summary>
-    public class GroupBoxStd : GroupBox
+    /// <summary>
+    /// A titled group panel with the program's 2007 look: a DotNetBar GroupPanel (a Panel, so it can stand where
+    /// panels are expected, e.g. a settings page).
+    /// </summary>
+    public class GroupBoxStd : GroupPanel
     {
         private bool _invalid;
-        private bool _drawTitleBox = true;
-        private Color _canvasColor = SystemColors.Control;
-
-        public GroupBoxStd()
-        {
-            Style.StyleChanged += (s, e) => Invalidate();
-        }
 
         [DefaultValue(false)]
         public bool IsControlInvalid
         {
             get => _invalid;
             set { _invalid = value; Invalidate(); }
-        }
-
-        public ElementStyle Style { get; } = new ElementStyle();
-        public ElementStyle StyleMouseDown { get; } = new ElementStyle();
-        public ElementStyle StyleMouseOver { get; } = new ElementStyle();
-        public eDotNetBarStyle ColorSchemeStyle { get; set; }
-
-        /// <summary>Draws the title in a box over the frame; otherwise the title stands on the frame line.</summary>
-        [DefaultValue(true)]
-        public bool DrawTitleBox
-        {
-            get => _drawTitleBox;
-            set { _drawTitleBox = value; Invalidate(); }
-        }
-
-        /// <summary>The colour behind the panel (the parent's colour around the rounded frame).</summary>
-        public Color CanvasColor
-        {
-            get => _canvasColor;
-            set { _canvasColor = value; Invalidate(); }
         }
 
         /// <summary>Sets the program's 2007 look: rounded frame, no title box, the form's background colour.</summary>
@@ -315,6 +291,7 @@ namespace QUADATO.Harness.Primitives.StdControls
             StyleMouseDown.CornerType = eCornerType.Square;
             StyleMouseOver.CornerType = eCornerType.Square;
             BackColor = Color.Transparent;
+            Invalidate();
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -65,8 +65,8 @@ namespace QUADATO.Harness.Workdesk.Controls
         public CtrlWorkdesk(BaseUIProvider uiprov, FlexWorkdesk flexWorkdesk) : base(uiprov, flexWorkdesk as FlexDesigner)
         {
             InitializeComponent();
-            _cmdEnvironment = CmdRunEnv.CMD_ENV_WORKDESK;
-            _hpdModule = HpDModule.MODULE_WORKDESK;
+            _cmdEnvironment = CmdRunEnv.Workdesk;
+            _hpdModule = HpDModule.WorkDesk;
             // Building this view sets the global view mode to horizontal for the whole
             // application, not just for this control.
             Core.Settings.Settings.ViewModeUI = VIEWMODE_UI.ID_VMODE_HORIZONTAL;
@@ -269,7 +269,7 @@ namespace QUADATO.Harness.Workdesk.Controls
             this.acMovePathSegment.CParent = this.components;
             this.acMovePathSegment.HelpTopic = "NLB_Moving_WireHarnessSegments.htm";
             this.acMovePathSegment.Execute += new System.EventHandler(this.acMovePathSegment_Execute);
-            this.langRes1.SetLRSable(this.acMovePathSegment, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acMovePathSegment, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acMovePathSegment.MappedAction = "MoveHarnessSegment_Wsp";
             this.acMovePathSegment.Name = "acMovePathSegment";
             this.acMovePathSegment.Text = "# Move Harness Segment #";
@@ -280,7 +280,7 @@ namespace QUADATO.Harness.Workdesk.Controls
             this.acImportSymbol.CParent = this.components;
             this.acImportSymbol.HelpTopic = "2D_Objects_Import.htm";
             this.acImportSymbol.Execute += new System.EventHandler(this.acImportDrawing_Execute);
-            this.langRes1.SetLRSable(this.acImportSymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acImportSymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acImportSymbol.MappedAction = "ImportSymbol_Wsp";
             this.acImportSymbol.Name = "acImportSymbol";
             this.acImportSymbol.Text = "# Import Symbol #";
@@ -289,7 +289,7 @@ namespace QUADATO.Harness.Workdesk.Controls
             // acDrawFree
             // 
             this.acDrawFree.CParent = this.components;
-            this.langRes1.SetLRSable(this.acDrawFree, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acDrawFree, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acDrawFree.MappedAction = "SelectHelperDrawFree_Wsp";
             this.acDrawFree.Name = "acDrawFree";
             this.acDrawFree.Text = "Free Drawing";
@@ -299,7 +299,7 @@ namespace QUADATO.Harness.Workdesk.Controls
             // acDrawHiddenGrid
             // 
             this.acDrawHiddenGrid.CParent = this.components;
-            this.langRes1.SetLRSable(this.acDrawHiddenGrid, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acDrawHiddenGrid, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acDrawHiddenGrid.MappedAction = "SelectHelperDrawHiddenGrid_Wsp";
             this.acDrawHiddenGrid.Name = "acDrawHiddenGrid";
             this.acDrawHiddenGrid.Text = "Hidden Grid";
@@ -309,7 +309,7 @@ namespace QUADATO.Harness.Workdesk.Controls
             // acDrawVisibleGrid
             // 
             this.acDrawVisibleGrid.CParent = this.components;
-            this.langRes1.SetLRSable(this.acDrawVisibleGrid, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acDrawVisibleGrid, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acDrawVisibleGrid.MappedAction = "SelectHelperDrawVisibleGrid_Wsp";
             this.acDrawVisibleGrid.Name = "acDrawVisibleGrid";
             this.acDrawVisibleGrid.Text = "Visible Grid";
@@ -319,7 +319,7 @@ namespace QUADATO.Harness.Workdesk.Controls
             // acDrawFreeGrid
             // 
             this.acDrawFreeGrid.CParent = this.components;
-            this.langRes1.SetLRSable(this.acDrawFreeGrid, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSOptionEnabled);
+            this.langRes1.SetLRSable(this.acDrawFreeGrid, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acDrawFreeGrid.MappedAction = "SelectHelperFreeGrid_Wsp";
             this.acDrawFreeGrid.Name = "acDrawFreeGrid";
             this.acDrawFreeGrid.Text = "Free Grid";

@@ -65,7 +65,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 		protected AppearanceBrowserViewModel(ILibraryProviderRead libraryProvider)
 		{
 			_libraryProvider = libraryProvider;
-			Singleton<EventProvider>.Instance.Register(NamedEvents.AppearancesChanged, OnAppearancesChanged);
+			Singleton<EventProvider>.Instance.Register(NamedEvents.Appearances_Changed, OnAppearancesChanged);
 		}
 
 		protected virtual void CreateListViewItemsAndImages()
@@ -111,7 +111,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 				if (invokeGlobalEvent)
 				{
 					FlexEventResult result = default(FlexEventResult);
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.AppearancesChanged, this, ref result);
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.Appearances_Changed, this, ref result);
 				}
 				if (!suppressEndUpdate)
 				{
@@ -129,7 +129,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 				if (invokeGlobalEvent)
 				{
 					FlexEventResult result = default(FlexEventResult);
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.AppearancesChanged, this, ref result);
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.Appearances_Changed, this, ref result);
 				}
 				RaisePropertyChanged("ListViewItems");
 			}
@@ -151,7 +151,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 
 		public void Dispose()
 		{
-			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.AppearancesChanged, OnAppearancesChanged);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Appearances_Changed, OnAppearancesChanged);
 			_items = null;
 			_images = null;
 			_guidDict = null;

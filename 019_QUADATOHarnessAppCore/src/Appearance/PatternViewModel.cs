@@ -356,7 +356,7 @@ namespace QUADATO.Harness.AppCore.Appearance
       PatternOutline patternOutline = new PatternOutline();
       // The defaults are given in degrees and millimetres and converted into the user's current
       // angle and length units.
-      UnitSettings units = Settings.GetUnits();
+      UnitSettings units = Core.Settings.Settings.GetUnits();
       UNIT units1 = (UNIT) units.Angle;
       UNIT units2 = (UNIT) units.Length;
       patternLine1.Enabled = new bool?(true);

@@ -1,4 +1,5 @@
 using QUADATO.Harness.Common;
+using QUADATO.Harness.PlatformCore.PlatformApi;
 using QUADATO.Harness.Common.Extensions;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -29,7 +29,7 @@ namespace QUADATO.Harness.AppCore.Bindings
 			_getter = getter;
 			_control = control;
 			_unitClass = unitClass;
-			_unit = Settings.GetUnits().GetDefaultUnit(unitClass);
+			_unit = Core.Settings.Settings.GetUnits().GetDefaultUnit(unitClass);
 		}
 
 		public override void ControlToModel()

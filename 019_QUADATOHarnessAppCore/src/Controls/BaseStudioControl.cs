@@ -80,7 +80,7 @@ namespace QUADATO.Harness.AppCore.Controls
 
         private IGraphicsControl _graphicsControl;
 
-        private OccurrenceBase[] _saveSS, _saveHS;
+        private BaseOccurrence[] _saveSS, _saveHS;
 
         private Primitives.ActionControls.ActionControlCombo _accSearch;
 
@@ -471,7 +471,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // Toolbar items are switched with '@' to '#' here and back in DeactivateControl.
             _barUIProvider.ChangeItemModifier(_tlbChangeItems, '@', '#');
 
-            Singleton<EventProvider>.Instance.Register(NamedEvents.ProjectSettingsChanged, RefreshUI);
+            Singleton<EventProvider>.Instance.Register(NamedEvents.Project_SettingsModified, RefreshUI);
             Singleton<EventProvider>.Instance.Register(NamedEvents.NewLibraryLoaded, LibraryChange);
             _occTreeView.Attach();
 
@@ -514,7 +514,7 @@ namespace QUADATO.Harness.AppCore.Controls
 
             _barUIProvider.ChangeItemModifier(_tlbChangeItems, '#', '@');
 
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ProjectSettingsChanged, RefreshUI);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_SettingsModified, RefreshUI);
             Singleton<EventProvider>.Instance.DeRegister(NamedEvents.NewLibraryLoaded, LibraryChange);
             _occTreeView.Detach();
             _barUIProvider.SideUiBarControl = null;

@@ -96,7 +96,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // nothing opens.
             var compDoc = ((FlexProject) Nailboard.Project).GetNailboards().SingleOrDefault(n => n.Name == _result.CompareSettings.TargetDocumentName);
             if (compDoc != null)
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OpenDocument, Nailboard, new object[] { compDoc });
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Open_Studio_Document, Nailboard, new object[] { compDoc });
         }
         #endregion
 

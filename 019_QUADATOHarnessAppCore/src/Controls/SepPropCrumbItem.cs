@@ -174,7 +174,7 @@ namespace QUADATO.Harness.AppCore.Controls
 
             switch (ItemType)
             {
-                case TreeNameItemType.Undefined:
+                case TreeNameItemType.Root:
                     return;
 
                 case TreeNameItemType.Separator:
@@ -192,7 +192,7 @@ namespace QUADATO.Harness.AppCore.Controls
 
                     break;
 
-                case TreeNameItemType.Property:
+                case TreeNameItemType.UvProperty:
                     UvpDialog uvpDialog = new UvpDialog(default(UVPEnvironment));
                     // The choice is limited to the template's occurrence class and string values.
                     // The result is kept in ItemText as serialized Uvp text.
@@ -253,7 +253,7 @@ namespace QUADATO.Harness.AppCore.Controls
         protected void InsertAddSeparatorAddProperty()
         {
             AddSubItemWithAddAction(TreeNameItemType.Separator, Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Controls", "TreeNameItem_AddSeparator", "Add separator"]);
-            AddSubItemWithAddAction(TreeNameItemType.Property, Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Controls", "TreeNameItem_AddProperty", "Add property"]);
+            AddSubItemWithAddAction(TreeNameItemType.UvProperty, Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Controls", "TreeNameItem_AddProperty", "Add property"]);
         }
 
         protected void InsertEditRemove()

@@ -119,7 +119,7 @@ namespace QUADATO.Harness.AppCore.Controls
                 return;
             }
 
-            if (parentItem != null && parentItem.ItemType != TreeNameItemType.Undefined)
+            if (parentItem != null && parentItem.ItemType != TreeNameItemType.Root)
             {
                 // When parentItem is not in the list, IndexOf returns -1 and the insert goes to
                 // index 0.

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.AppCore.Controls
         /// <param name="Class">The class the crumb bar item is to represent.</param>
         /// <exception cref="System.ArgumentNullException">Parameter <paramref name="Class"/> must not be null.</exception>
         public UvpCrumbClassItem(UvpCrumbTwoColumnItemGroup Group, UvpClassInfo Class)
-            :base(Group, Class == null ? string.Empty : Class.UiName, Class == null ? string.Empty : Class.UiDescription)
+            :base(Group, Class == null ? string.Empty : Class.UiName, Class == null ? string.Empty : Class.Description)
         {
             // The null checks in the base call only keep the chained constructor from
             // dereferencing a null class, so this throw is what actually rejects it.

@@ -77,7 +77,7 @@ namespace QUADATO.Harness.AppCore.Controls
         /// <param name="Property">The property the crumb bar item is to represent.</param>
         /// <exception cref="System.ArgumentNullException">Parameters <paramref name="Group"/> and <paramref name="Property"/> must not be null.</exception>
         public UvpCrumbPropertyItem(UvpCrumbTwoColumnItemGroup Group, UvpPropertyInfo Property)
-            :base(Group, Property.UiName, Property.UiDescription)
+            :base(Group, Property.UiName, Property.Description)
         {
             // These checks run only after the base call, which already reads Property.UiName, so a
             // null Property fails there first.
@@ -123,7 +123,7 @@ namespace QUADATO.Harness.AppCore.Controls
             if (_NameWidth <= 0)
             {
                 _NameWidth = _group.MeasureStringWidth(_uvpProperty.UiName, SystemFonts.MenuFont);
-                _DescriptionWidth = _group.MeasureStringWidth(_uvpProperty.UiDescription, SystemFonts.MenuFont);
+                _DescriptionWidth = _group.MeasureStringWidth(_uvpProperty.Description, SystemFonts.MenuFont);
             }
         }
         #endregion
@@ -546,7 +546,7 @@ namespace QUADATO.Harness.AppCore.Controls
         {
             get
             {
-                return _uvpProperty.UiDescription;
+                return _uvpProperty.Description;
             }
         }
 

@@ -223,7 +223,7 @@ namespace QUADATO.Harness.AppCore.Documents
             _previouslySelectedID = "#";
             _docName = "LibDoc";
             _expandSelected = true;
-            if (!Common.Utils.ControlUtils.IsInDesigner())
+            if (!Primitives.Utils.ControlUtils.IsInDesigner())
                 _sideBarText = Common.Singleton<LRS>.Instance["Controls", "sidebar", "sidebar"];
 
             _canClose = true;
@@ -231,7 +231,7 @@ namespace QUADATO.Harness.AppCore.Documents
             _isnewDoc = isnewDoc;
             // Must be balanced by the DeRegister in Dispose, or the singleton keeps this document
             // alive.
-            Common.Singleton<Core.Events.EventProvider>.Instance.Register(Core.Events.NamedEvents.SettingsChanged, OnSettingsChanged);
+            Common.Singleton<Core.Events.EventProvider>.Instance.Register(Core.Events.NamedEvents.Settings_Changed, OnSettingsChanged);
         }
 
         protected virtual void OnSettingsChanged(object sender, Core.Events.EPEventArg e)
@@ -273,7 +273,7 @@ namespace QUADATO.Harness.AppCore.Documents
                 _commandInvoker.CommandFinished -= OnCommandFinished;
                 _commandInvoker.HistoryChanged -= OnHistoryChanged;
                 _commandInvoker.CommandStart -= OnCommandStart;
-                Common.Singleton<Core.Events.EventProvider>.Instance.DeRegister(Core.Events.NamedEvents.SettingsChanged, OnSettingsChanged);
+                Common.Singleton<Core.Events.EventProvider>.Instance.DeRegister(Core.Events.NamedEvents.Settings_Changed, OnSettingsChanged);
                 _commandInvoker.Dispose();
                 _commandInvoker = null;
                 // Unhooks handlers before disposing each child so a late event cannot reach a
@@ -424,7 +424,7 @@ namespace QUADATO.Harness.AppCore.Documents
         protected virtual void OnDI_CreateControls()
         {
             langRes1.Namespace = _lrs_Namespace;
-            if (!Common.Utils.ControlUtils.IsInDesigner())
+            if (!Primitives.Utils.ControlUtils.IsInDesigner())
                 Common.Singleton<LRS>.Instance.Load(langRes1);
 
             _docActions = new Shared.ExposeActionImpl(_alp_Main, Name);
@@ -674,7 +674,7 @@ namespace QUADATO.Harness.AppCore.Documents
                 // Only library-connection errors are caught here; any other exception goes up to
                 // the caller.
                 _saved = ret = false;
-                Core.Controls.FlexMessageBox.ShowText(Core.Controls.FlexMessageBox.Type.Error, Core.Controls.FlexMessageBox.Buttons.OK, lpcEx.Message, false);
+                Core.Controls.FlexMessageBox.ShowText(Core.Controls.FlexMessageBox.Type.ERROR, Core.Controls.FlexMessageBox.Buttons.OK, lpcEx.Message, false);
             }
             return ret;
         }

@@ -74,7 +74,7 @@ namespace QUADATO.Harness.AppCore.Documents
             // touching any data if not.
             if (!IOUtils.HpdCanReadWrite(out string message))
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, message);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, message);
                 return;
             }
             SetCursor(true);
@@ -99,7 +99,7 @@ namespace QUADATO.Harness.AppCore.Documents
             if (err.Length > 0)
                 message = string.Concat(Common.Singleton<LRS>.Instance["Studio", "DocumentCannotBeSaved", "DocumentCannotBeSaved"], "\n\n", err);
 
-            FlexMessageBox.ShowText(FlexMessageBox.Type.Error, message);
+            FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, message);
         }
 
         protected void SetCursor(bool waitCursor)

@@ -435,7 +435,7 @@ namespace QUADATO.Harness.AppCore.Import
       _importInProgress = false;
       // The summary row is added after the counters are final. RunImport clears the list first, so
       // each run shows only its own results.
-      _tasks.Add(new TaskInfo(TASK_TYPE.TT_INFO, _lrs_importSuccFail, SuccessCount, FailedCount, DeletedCount));
+      _tasks.Add(new TaskInfo(TASK_TYPE.INFO, _lrs_importSuccFail, SuccessCount, FailedCount, DeletedCount));
     }
 
     void EnableOptions(bool enable)
@@ -462,7 +462,7 @@ namespace QUADATO.Harness.AppCore.Import
       }
       catch (Exception ex)
       {
-        FlexMessageBox.ShowText(FlexMessageBox.Type.Error, Singleton<LRS>.Instance["cannot_write_file", ""].FormatMe(fileDialog.FileName)
+        FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<LRS>.Instance["cannot_write_file", ""].FormatMe(fileDialog.FileName)
           + Environment.NewLine + "[" + ex.Message + "]");
       }
     }
@@ -580,7 +580,7 @@ namespace QUADATO.Harness.AppCore.Import
       if (_importInProgress)
       {
         if (!_cancelImport)
-          _cancelImport = FlexMessageBox.ShowText(FlexMessageBox.Type.Info, FlexMessageBox.Buttons.YesNo,
+          _cancelImport = FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, FlexMessageBox.Buttons.YesNo,
           Singleton<LRS>.Instance["Project", "cancel_import", "cancel_import"], false) == DialogResult.Yes;
       }
       else
@@ -626,7 +626,7 @@ namespace QUADATO.Harness.AppCore.Import
       }
       catch (Exception ex)
       {
-        FlexMessageBox.ShowText(FlexMessageBox.Type.Error, Singleton<LRS>.Instance["cannot_write_file", ""].FormatMe(dlg.FileName)
+        FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<LRS>.Instance["cannot_write_file", ""].FormatMe(dlg.FileName)
           + Environment.NewLine + "[" + ex.Message + "]");
       }
     }

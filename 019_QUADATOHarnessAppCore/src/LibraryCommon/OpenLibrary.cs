@@ -43,8 +43,8 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             InitializeComponent();
             // Snapshot of the library setting taken before any edits, so Cancel can put the
             // previous list back.
-            _cacheConnectionPaths = Settings.Common.Libraries.Clone();
-            BackColor = ((Office2007Renderer)Rendering.GlobalManager.Renderer).ColorTable.RibbonBar.Default.TopBackground.Start;
+            _cacheConnectionPaths = Core.Settings.Settings.Common.Libraries.Clone();
+            BackColor = ((Office2007Renderer)GlobalManager.Renderer).ColorTable.RibbonBar.Default.TopBackground.Start;
         }
         #endregion
 
@@ -149,7 +149,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             }
             else
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Warning, FlexMessageBox.Buttons.OK, Singleton<LRS>.Instance["Core", "wrong_db_version", "wrong_db_version"], false);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING, FlexMessageBox.Buttons.OK, Singleton<LRS>.Instance["Core", "wrong_db_version", "wrong_db_version"], false);
             }
         }
         /// <summary>Создать новый профиль.</summary>
@@ -238,7 +238,7 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
         {
             // Restores the snapshot taken in the constructor; OK does not write the setting here,
             // so any saving on OK is up to the caller.
-            Settings.Common.Libraries = _cacheConnectionPaths;
+            Core.Settings.Settings.Common.Libraries = _cacheConnectionPaths;
         }
         /// <summary>Выбор профиля двойным щелчком.</summary>
         /// <param name="sender">sender.</param>

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             {
                 components.Dispose();
             }
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ApplyFilter, ApplyFilterEvent);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.TreeView_ApplyFilter, ApplyFilterEvent);
             base.Dispose(disposing);
         }
 

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             _entityTreeView = treeView;
             // Paired with the DeRegister call in Dispose, so a disposed panel no longer receives
             // filter events.
-            Singleton<EventProvider>.Instance.Register(NamedEvents.ApplyFilter, ApplyFilterEvent);
+            Singleton<EventProvider>.Instance.Register(NamedEvents.TreeView_ApplyFilter, ApplyFilterEvent);
             SuspendLayout();
             _entityTreeView.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
                                                         | AnchorStyles.Left)

@@ -108,7 +108,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
         public void SetupUnitClass(UNIT_CLASS uc)
         {
             _p = new Property(uc, "aaa", PROP_TYPE.DOUBLE);
-            _p.ValueHolder.UNIT = Settings.GetUnits().GetDefaultUnit(uc);
+            _p.ValueHolder.UNIT = Core.Settings.Settings.GetUnits().GetDefaultUnit(uc);
         }
         /// <summary>
         /// Each box is parsed and then rewritten with its display form, so typed text is normalised

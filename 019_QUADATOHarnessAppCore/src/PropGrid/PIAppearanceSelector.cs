@@ -250,13 +250,13 @@ namespace QUADATO.Harness.AppCore.PropGrid
 		{
 			// The library-changed subscription is held by a singleton, so Dispose must deregister
 			// it or the control stays reachable and keeps reacting.
-			Singleton<EventProvider>.Instance.Register(NamedEvents.OnLibraryChanged, OnLibraryChanged);
+			Singleton<EventProvider>.Instance.Register(NamedEvents.Library_Changed, OnLibraryChanged);
 		}
 		protected abstract void OnLibraryChanged(object sender, EPEventArg e);
 		protected override void Dispose(bool disposing)
 		{
 			base.Dispose(disposing);
-			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.OnLibraryChanged, OnLibraryChanged);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Library_Changed, OnLibraryChanged);
 		}
 		public override void SetValue(object[] vals, object[] senders)
 		{

@@ -10,6 +10,7 @@ using System.ComponentModel.Design;
 using DevComponents.DotNetBar;
 
 using QUADATO.Harness.Common.Uvp;
+using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Core.Commands;
@@ -303,7 +304,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
                     // The new value is derived by the editor from the object's current property
                     // value, not read from a separate field.
                     newvalue = editor.PrepareValueForSetToObj(GetValueFromType(type, control.Name, o));
-                    if (o is IPropCmdChangeOwnGen && ea != null && Utils.Utils.TestFlag((int)ea.Options, (int)EditableAttribute.EditOption.ChangeOwn))
+                    if (o is IPropCmdChangeOwnGen && ea != null && Utils.Utils.TestFlag((int)ea.Options, (int)EditableOptions.ChangeOwn))
                     {
                         IPropCmdChangeOwnGen propertyChanger = o as IPropCmdChangeOwnGen;
                         var originalPropertyValues = propertyChanger.BeforePropChange(control.Name);

@@ -21,6 +21,7 @@ using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Actuator.Commands.Common;
+using QUADATO.Harness.Primitives.Previews;
 
 namespace QUADATO.Harness.AppCore.PropGrid {
     /// <summary>
@@ -124,8 +125,8 @@ namespace QUADATO.Harness.AppCore.PropGrid {
             _hoverTimer.Interval = 600;
             _hoverTimer.Tick += HoverTimer_Tick;
 
-            Singleton<EventProvider>.Instance.RegisterAfter(NamedEvents.EvSettingChanged, OnSettingsChanged);
-            Singleton<EventProvider>.Instance.Register(NamedEvents.EvForceReloadPropGrid, OnReloadPropGrid);
+            Singleton<EventProvider>.Instance.RegisterAfter(NamedEvents.Settings_Changed, OnSettingsChanged);
+            Singleton<EventProvider>.Instance.Register(NamedEvents.PropGrid_Reload, OnReloadPropGrid);
 
             #region uvp editing items
             cmStrip = new ContextMenuStrip();
@@ -574,8 +575,8 @@ namespace QUADATO.Harness.AppCore.PropGrid {
 
             // These registrations on the singleton would otherwise keep this control alive and
             // keep calling it after disposal.
-            Singleton<EventProvider>.Instance.DeRegisterAfter(NamedEvents.EvSettingChanged, OnSettingsChanged);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.EvForceReloadPropGrid, OnReloadPropGrid);
+            Singleton<EventProvider>.Instance.DeRegisterAfter(NamedEvents.Settings_Changed, OnSettingsChanged);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.PropGrid_Reload, OnReloadPropGrid);
 
             if (_tooltip != null) _tooltip.Dispose();
             if (_pgActiveProfile != null) Clear();
@@ -741,7 +742,7 @@ namespace QUADATO.Harness.AppCore.PropGrid {
             }
         }
 
-        private void DoPaint(Graphics graphics) {
+        private void DoPaint(System.Drawing.Graphics graphics) {
             _painter.Graphics = graphics;
             Rectangle rect = new Rectangle(_painter.GrpPaddingX, 0, Width - 2 * _painter.GrpPaddingX, 5);
             int StartY = 0;
@@ -1136,7 +1137,7 @@ namespace QUADATO.Harness.AppCore.PropGrid {
                 }
 
                 if (o is IPropCmdChangeOwnGen && atrs != null
-                    && Core.Utils.Utils.TestFlag((int)atrs.Options, (int)EditableAttribute.PropFlags.ExternalCommand)) {
+                    && Core.Utils.Utils.TestFlag((int)atrs.Options, (int)EditableOptions.ExternalCommand)) {
                     
                     var cmder = o as IPropCmdChangeOwnGen;
                     var changedItemsDict = cmder.BeforePropChange(editedControl.Name);

@@ -70,7 +70,7 @@ namespace QUADATO.Harness.AppCore.Settings
                 || ret.WireNamePrefix != _cableDef.WireNamePrefix)
             {
                 var def = new Property(
-                    PropDefArray.Instance.GetProperty(FLEX_PROPERTY.PART_VERSION_NO));
+                    PropDefArray.Instance.GetProperty(FLEX_PROPERTY.VERSION));
                 def.ValueString();
                 // A changed definition gets a fresh GUID with the PART_VERSION_NO value as its
                 // version, so it is never mistaken for the one it came from.

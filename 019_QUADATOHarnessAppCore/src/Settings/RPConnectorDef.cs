@@ -48,7 +48,7 @@ namespace QUADATO.Harness.AppCore.Settings
 
             // If no shape radio is checked, the shape falls back to None.
             if (rbCylinder.Checked)
-                temp.Shape = RPConnectorShape.Cylindrial;
+                temp.Shape = RPConnectorShape.Cylinder;
             else if (rbBox.Checked)
                 temp.Shape = RPConnectorShape.Box;
             else
@@ -67,7 +67,7 @@ namespace QUADATO.Harness.AppCore.Settings
                 !temp.SizePin.ValueHolder.NumVal.EqualsWithEps(_cnDef.SizePin.ValueHolder.NumVal) ||
                 temp.PinNamePrefix != _cnDef.PinNamePrefix)
             {
-                Property p = new Property(PropDefArray.Instance.GetProperty(Core.Props.FLEX_PROPERTY.CONNECTORTHICKNESS));
+                Property p = new Property(PropDefArray.Instance.GetProperty(Core.Props.FLEX_PROPERTY.THICKNESS));
                 p.ValueString();
                 // The identifier pairs a new GUID with the connector thickness setting truncated
                 // to int, so 2.9 is stored as 2.
@@ -98,7 +98,7 @@ namespace QUADATO.Harness.AppCore.Settings
             chShowBeforePlacing.Checked = _cnDef.ShowBeforePlace;
             txtPinNamePrefix.Text = _cnDef.PinNamePrefix;
             // Any shape other than Cylindrial or Box is shown as None.
-            if (_cnDef.Shape == RPConnectorShape.Cylindrial)
+            if (_cnDef.Shape == RPConnectorShape.Cylinder)
             {
                 rbCylinder.Checked = true;
             }

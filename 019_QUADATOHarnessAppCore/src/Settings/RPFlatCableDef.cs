@@ -53,7 +53,7 @@ namespace QUADATO.Harness.AppCore.Settings
                   !RealExtension.EqualsWithEps(cableDef.WireCount.ValueHolder.NumVal, _cableDef.WireCount.ValueHolder.NumVal) ||
                   cableDef.WireNamePrefix != _cableDef.WireNamePrefix )
             {
-                var type = PropDefArray.Instance.GetProperty(FLEX_PROPERTY.CableDef_Number);
+                var type = PropDefArray.Instance.GetProperty(FLEX_PROPERTY.VERSION);
                 Property prpType = new Property(type);
                 // Formats the new property's value before its number is read for the ID version
                 // below.

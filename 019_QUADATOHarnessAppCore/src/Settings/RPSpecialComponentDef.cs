@@ -56,7 +56,7 @@ namespace QUADATO.Harness.AppCore.Settings
                 RPSpecCompDef.PinNamePrefix!= _specCompDef.PinNamePrefix)
             {
                 // Create GUID
-                Property GuidPrg = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.GUID));
+                Property GuidPrg = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.PART_GUID));
                 // Called for its side effect on GuidPrg before NumVal is read as the version
                 // number.
                 GuidPrg.ValueString();

@@ -58,7 +58,7 @@ namespace QUADATO.Harness.AppCore.Settings
             if (aWire.Color != _wDef.Color || !aWire.OuterDiameter.ValueHolder.NumVal.EqualsWithEps(_wDef.OuterDiameter.ValueHolder.NumVal)
                 || !aWire.CoreSize.ValueHolder.NumVal.EqualsWithEps(_wDef.CoreSize.ValueHolder.NumVal))
             {
-                var id = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.FP_VERSION));
+                var id = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.VERSION));
                 id.ValueString(); //то есть если инкрементное значение в дефолтном, то весь дефолт. Да, это криво
 
                 // A changed definition gets a new GUID tagged with the current version number, so

@@ -31,11 +31,11 @@ namespace QUADATO.Harness.AppCore.Settings {
 			cnDef.PinCount = new Property(new PropDef(UNIT_CLASS.NONE, string.Empty, PROP_TYPE.INT),
 				new ValueHolder(Convert.ToDouble(iiPinCount.Value)));
 			if (rbCylinder.Checked)
-				cnDef.Shape = RPConnectorShape.CS_CYLINDER;
+				cnDef.Shape = RPConnectorShape.Cylinder;
 			else if (rbBox.Checked)
-				cnDef.Shape = RPConnectorShape.CS_BOX;
+				cnDef.Shape = RPConnectorShape.Box;
 			else
-				cnDef.Shape = RPConnectorShape.CS_NONE;
+				cnDef.Shape = RPConnectorShape.None;
 
 			// Any difference from the definition passed to SetValue yields a new definition with a
 			// new ID. If nothing differs, the original instance is returned unchanged. The prefix
@@ -72,9 +72,9 @@ namespace QUADATO.Harness.AppCore.Settings {
 			pePinSize.Property = _cnDef.SizePin.Clone();
 			// The control accepts values from 0 to 100.
 			iiPinCount.Value = Convert.ToInt32(_cnDef.PinCount.ValueHolder.NumVal);
-			if (_cnDef.Shape == RPConnectorShape.CS_CYLINDER)
+			if (_cnDef.Shape == RPConnectorShape.Cylinder)
 				rbCylinder.Checked = true;
-			else if (_cnDef.Shape == RPConnectorShape.CS_BOX)
+			else if (_cnDef.Shape == RPConnectorShape.Box)
 				rbBox.Checked = true;
 			else
 				rbNone.Checked = true;

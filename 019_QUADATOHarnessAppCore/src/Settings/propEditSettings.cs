@@ -51,7 +51,7 @@ namespace QUADATO.Harness.AppCore.Settings
     public propEditSettings()
     {
       // Designer instances skip initialisation, so the lists stay null there.
-      if (ControlUtils.IsInDesigner())
+      if (QUADATO.Harness.Primitives.Utils.ControlUtils.IsInDesigner())
         return;
       R2Ctrls = true;
       _grps = new List<SettingsPanel>();

@@ -319,7 +319,7 @@ namespace QUADATO.Harness.AppCore.Shared
 			_importInProgress = false;
 			// The summary row is added after the run, so it shows the counts reported by the
 			// command, including a run that was cancelled.
-			_tasks.Add(new TaskInfo(TASK_TYPE.Information, _lrs_importSuccFail, SuccessCount, FailedCount, 0));
+			_tasks.Add(new TaskInfo(TASK_TYPE.INFO, _lrs_importSuccFail, SuccessCount, FailedCount, 0));
 		}
 
 		private void _workerCmd_OnCancelQuery(object sender, QUADATO.Harness.Core.Events.EPCancelEventArg e)

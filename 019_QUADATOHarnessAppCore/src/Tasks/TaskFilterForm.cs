@@ -64,12 +64,10 @@ namespace QUADATO.Harness.AppCore.Tasks
             {
                 TASK_TYPE cur = tt;
 
-                // Only types declared after Intern are user-facing; the two excluded types never
-                // show up as rows. The "@" prefix marks an entry as a task type rather than free
-                // text.
-                if (cur > TASK_TYPE.Intern && 
-                    cur != TASK_TYPE.PartStorageChanged2 && 
-                    cur != TASK_TYPE.SynchronizeViewBoxes)
+                // Every task type except NONE and the ALL mask. The "@" prefix marks an entry as a
+                // task type rather than free text.
+                if (cur > TASK_TYPE.NONE &&
+                    cur != TASK_TYPE.ALL)
                 {
                     erg.Add("@" + cur.ToString());
                 }
@@ -91,14 +89,9 @@ namespace QUADATO.Harness.AppCore.Tasks
             {
                 TASK_TYPE cur = tt;
 
-                // Same rule as getAllTasks, but the three view box and view data types are also
-                // left out of the default set.
-                if (cur > TASK_TYPE.Intern &&
-                    cur != TASK_TYPE.PartStorageChanged2 &&
-                    cur != TASK_TYPE.SynchronizeViewBoxes &&
-                    cur != TASK_TYPE.ViewBoxChanged &&
-                    cur != TASK_TYPE.ViewDataChanged &&
-                    cur != TASK_TYPE.EditedViewBoxChanged)
+                // Same rule as getAllTasks.
+                if (cur > TASK_TYPE.NONE &&
+                    cur != TASK_TYPE.ALL)
                 {
                     erg.Add("@" + cur.ToString());
                 }
@@ -348,7 +341,7 @@ namespace QUADATO.Harness.AppCore.Tasks
 
                     // Only a failed write is caught and reported; the import path has no matching
                     // catch.
-                    Core.Controls.FlexMessageBox.ShowText(Core.Controls.FlexMessageBox.Type.Error, LRS.Instance["cannot_write_file", ""].FormatMe(saveFileDialog1.FileName) + Environment.NewLine + "[" + ex.Message + "]");
+                    Core.Controls.FlexMessageBox.ShowText(Core.Controls.FlexMessageBox.Type.ERROR, LRS.Instance["cannot_write_file", ""].FormatMe(saveFileDialog1.FileName) + Environment.NewLine + "[" + ex.Message + "]");
 
                 }
 

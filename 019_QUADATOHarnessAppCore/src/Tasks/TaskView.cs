@@ -167,7 +167,7 @@
         // Selects column 1 of the current row so the resolve step below works on the clicked row.
         flexTask.Select(flexTask.Row,1);
         if (ti is OccTaskInfo occTI) occTI.SelectOccInTreeView();
-        if (ti.Type == TASK_TYPE.Custom)
+        if (ti.Type == TASK_TYPE.CUSTOM)
         {
           // A custom task is marked resolved and the document flagged modified before the shared
           // resolve path runs.
@@ -501,7 +501,7 @@
           var taskModel = _binding.GetRowData(flexTask.Row);
           if (taskModel == null) return;
 
-          if (taskModel.Info.Type == TASK_TYPE.Custom)
+          if (taskModel.Info.Type == TASK_TYPE.CUSTOM)
           {
             taskModel.IsResolved = true;
             _organizer.OnDataModified(new DocChangedEventArg());

@@ -99,7 +99,7 @@ namespace QUADATO.Harness.AppCore.Tasks
                         var model = TaskModels[i];
                         var task = model.Info;
 
-                        if (task.Type == TASK_TYPE.IGNORE)
+                        if (task.Type == TASK_TYPE.NONE)
                         {
                             if (!markOnly)
                             {
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.AppCore.Tasks
                         {
                             // In markOnly mode stale tasks are kept and flagged as resolved;
                             // otherwise only unresolvable ones are kept.
-                            if (markOnly || task.Type == TASK_TYPE.UNRESOLVABLE)
+                            if (markOnly || task.Type == TASK_TYPE.ERROR)
                             {
                                 task.IsResolvable = false;
                                 model.IsResolved = true;

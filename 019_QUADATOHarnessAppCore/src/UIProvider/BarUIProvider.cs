@@ -190,11 +190,11 @@ namespace QUADATO.Harness.AppCore.UIProvider
         {
             switch (_ctrs[ie])
             {
-                case SHOW_ACTION_LEVEL.DOCUMENT:
+                case SHOW_ACTION_LEVEL.Main:
                     return _ribbonDoc;
-                case SHOW_ACTION_LEVEL.CONTROL:
+                case SHOW_ACTION_LEVEL.SubMain:
                     return _ribbonCTRL;
-                case SHOW_ACTION_LEVEL.COMMAND:
+                case SHOW_ACTION_LEVEL.Minor:
                     return _ribbonCMD;
                 default:
                     return null;
@@ -366,9 +366,9 @@ namespace QUADATO.Harness.AppCore.UIProvider
                     if (On)
                     {
                         _textEvents[b] = hndl;
-                        if ((d.Events & ActionControlTextBox.TextEvents.ChangeOnEnter) != 0)
+                        if ((d.Events & TextBoxEvents.Enter) != 0)
                             b.EnterUp += Txt_EnterUp;
-                        if ((d.Events & ActionControlTextBox.TextEvents.Changed) != 0)
+                        if ((d.Events & TextBoxEvents.TextChanged) != 0)
                             b.LostFocus += Txt_LostFocus;
                         b.TextChanged += Txt_TextChanged;
                         d.TextUpdated += rd_TextUpdated;
@@ -778,7 +778,7 @@ namespace QUADATO.Harness.AppCore.UIProvider
             raiseTextEvent(t);
             ActionControlTextBox c;
             if ((c = t.Tag as ActionControlTextBox) == null) return;
-            if ((c.Events & ActionControlTextBox.TextEvents.TabNext) != 0)
+            if ((c.Events & TextBoxEvents.TabNext) != 0)
                 SendKeys.SendWait("\t");
         }
 
@@ -793,7 +793,7 @@ namespace QUADATO.Harness.AppCore.UIProvider
         /// </summary>
         public void CleanNewlyAddedToparent(IExposeAction ie)
         {
-            if (!_ctrs.ContainsKey(ie) || _ctrs[ie] == SHOW_ACTION_LEVEL.CONTROL)
+            if (!_ctrs.ContainsKey(ie) || _ctrs[ie] == SHOW_ACTION_LEVEL.SubMain)
             {
                 foreach (BaseItem bi in _newlyAddedToParent)
                 {
@@ -821,7 +821,7 @@ namespace QUADATO.Harness.AppCore.UIProvider
                 return;
 
             List<ActionControlBase> sideBarActions = new List<ActionControlBase>();
-            bool showToolBox = _ctrs.ContainsKey(iExposeAction) && _ctrs[iExposeAction] == SHOW_ACTION_LEVEL.COMMAND;
+            bool showToolBox = _ctrs.ContainsKey(iExposeAction) && _ctrs[iExposeAction] == SHOW_ACTION_LEVEL.Minor;
 
             // While _isShowing is set, combo changes made during setup are not forwarded to the
             // command handlers.
@@ -988,7 +988,7 @@ namespace QUADATO.Harness.AppCore.UIProvider
         /// </summary>
         protected override void HideActions(IExposeAction iExposeAction)
         {
-            bool showToolBox = _ctrs.ContainsKey(iExposeAction) && _ctrs[iExposeAction] == SHOW_ACTION_LEVEL.COMMAND && _sideUiBarControl != null;
+            bool showToolBox = _ctrs.ContainsKey(iExposeAction) && _ctrs[iExposeAction] == SHOW_ACTION_LEVEL.Minor && _sideUiBarControl != null;
             if (iExposeAction == null || iExposeAction.ExposedMainActions == null || iExposeAction.ExposedMainActions.Count == 0 || !iExposeAction.IsShown)
                 return;
 

@@ -488,12 +488,12 @@ namespace QUADATO.Harness.AppCore.UIProvider
                 {
                     // Only the events the action control asks for are hooked. Unhooking without
                     // the checks is harmless for handlers that were never added.
-                    if ((acntb.Events & ActionControlTextBox.UIEvents.eKeyUpEnter) != 0)
+                    if ((acntb.Events & TextBoxEvents.Enter) != 0)
                     {
                         tb.EnterUp += Txt_EnterUp;
                     }
 
-                    if ((acntb.Events & ActionControlTextBox.UIEvents.eOnFocusLost) != 0)
+                    if ((acntb.Events & TextBoxEvents.Leave) != 0)
                     {
                         tb.LostFocus += Txt_LostFocus;
                     }
@@ -616,7 +616,7 @@ namespace QUADATO.Harness.AppCore.UIProvider
                 raise();
                 // With the Tab event set, Enter also sends a Tab key press, so focus moves to the
                 // next control.
-                if (((AC as ActionControlTextBox).Events & ActionControlTextBox.UIEvents.eKeyDownTab) != 0)
+                if (((AC as ActionControlTextBox).Events & TextBoxEvents.TabNext) != 0)
                 {
                     SendKeys.SendWait("\t");
                 }

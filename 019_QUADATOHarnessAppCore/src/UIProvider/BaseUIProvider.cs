@@ -73,7 +73,7 @@ namespace QUADATO.Harness.AppCore.UIProvider
         /// Null owners, owners already added and owners with ExposeActions false are ignored, so
         /// handlers are attached only once.
         /// </summary>
-        public void Add(IExposeAction ie, SHOW_ACTION_LEVEL level)
+        public void Add(IExposeAction ie, SHOW_ACTION_LEVEL level = SHOW_ACTION_LEVEL.Main)
         {
             if (ie == null)
             {

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.AppCore.Views
 
             UpdateActions();
 
-            Singleton<EventProvider>.Instance.Register(NamedEvents.ViewsChanged, OnViewsChanged);
+            Singleton<EventProvider>.Instance.Register(NamedEvents.Views_Changed, OnViewsChanged);
         }
 
         public void SetViewModel(ViewsViewModel vm)
@@ -390,7 +390,7 @@ namespace QUADATO.Harness.AppCore.Views
         {
             // The handler is removed from the global EventProvider on every Dispose call, since
             // that provider holds a reference to this control.
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ViewsChanged, OnViewsChanged);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Views_Changed, OnViewsChanged);
 
             if (disposing && (components != null))
             {

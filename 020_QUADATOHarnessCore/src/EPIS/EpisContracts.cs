@@ -14,6 +14,9 @@ namespace QUADATO.Harness.Common.Interfaces
 
     public interface IPropertyConf
     {
+        string PropertyName { get; }
+        string UserPropertyName { get; }
+        string PropertyType { get; }
     }
 
     public interface IHpDLocalConfig
@@ -53,6 +56,7 @@ namespace QUADATO.Harness.Common.Interfaces
     {
         IHpDConfig Config { get; }
         IStructuredBOMProperties StructuredBOMProperties { get; }
+        IEisFile EisFile { get; }
     }
 
     public interface IBaseFileEpisConfig
@@ -69,6 +73,12 @@ namespace QUADATO.Harness.Common.Interfaces
         string QuadatoCriterion { get; }
         bool SumUpParts { get; }
         bool UseExternalMainNameAsExtGroupName { get; }
+        bool SendAllGroups { get; }
+        bool ListOfGroups { get; }
+        bool SendAllGroupsEnabled { get; }
+        bool AutomaticCableLengthMapping { get; }
+        bool AutomaticCableLengthMappingEnabled { get; }
+        bool AutomaticCableLengthMappingVisible { get; }
     }
 
     public interface IFilterConfig
@@ -192,6 +202,10 @@ namespace QUADATO.Harness.Common.Interfaces
     public interface IStructuredBomViewGroup
     {
         object RepresentingObject { get; }
+        string Criterion { get; }
+        string ExternalGroupName { get; }
+        bool Output { get; }
+        System.Collections.Generic.List<IQuadatoToUserPropertyMapping> Properties { get; }
     }
 
     public interface IQuadatoToUserPropertyMapping
@@ -203,6 +217,8 @@ namespace QUADATO.Harness.Common.Interfaces
     {
         string QuadatoPropertyDescriptor { get; }
         string UserPropertyName { get; }
+        string PropertyType { get; }
+        EpisBOMPropertyType PropertyTypeParsed { get; }
     }
 
     public interface IEpisFlatBOMPartExportSource

@@ -50,7 +50,7 @@ namespace QUADATO.Harness.Core.Utils
         }
 
         /// <summary>True when the object's type is exactly T (subclasses do not match).</summary>
-        public static bool IsTypeof<T>(object o)
+        public static bool IsTypeof<T>(this object o)
         {
             return o != null && o.GetType() == typeof(T);
         }
@@ -113,7 +113,7 @@ namespace QUADATO.Harness.Core.Utils
             return o == null ? "null" : o.GetType().Name + " [" + o + "]";
         }
 
-        public static string RemoveNewLineFromString(string text)
+        public static string RemoveNewLineFromString(this string text)
         {
             return text == null ? null : Regex.Replace(text, @"\r\n|\r|\n", " ");
         }

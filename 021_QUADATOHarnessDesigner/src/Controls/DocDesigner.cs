@@ -297,12 +297,12 @@ namespace QUADATO.Harness.Designer.Controls
 			// acSave
 			// 
 			this.acSave.CParent = this.components;
-			langRes1.SetLRSable(acSave, LRSOption.NoLRSCaption);
+			langRes1.SetLRSable(acSave, LRSOption.Ignore);
 			langRes1.ControlClass = "DocWorkspace";
 			// 
 			// DocDesigner
 			// 
-			langRes1.SetLRSable(this, LRSOption.NoLRSCaption);
+			langRes1.SetLRSable(this, LRSOption.Ignore);
 
 			this.Name = "DocDesigner";
 			((System.ComponentModel.ISupportInitialize)(this._alp_Main)).EndInit();

@@ -11,6 +11,7 @@ using QUADATO.Harness.Core.Library;
 using System.Drawing;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Core.Settings;
+using QUADATO.Harness.Primitives.Grids.FlexGrid.Sorting;
 
 namespace QUADATO.Harness.Designer.Controls
 {

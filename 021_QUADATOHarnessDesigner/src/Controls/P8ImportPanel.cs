@@ -39,6 +39,7 @@ using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.Primitives.Grids.FlexGrid.Binding;
 using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.Primitives.Utils;
+using QUADATO.Harness.PlatformCore.Extensions;
 using Action = System.Action;
 using EventHandler = System.EventHandler;
 using ContextMenu = QUADATO.Harness.Designer.Controls.PlatformImportPanel.ContextMenu.ContextMenu;
@@ -594,7 +595,7 @@ namespace QUADATO.Harness.Designer.Controls
                     var artcile = ((PlatformCore.P8Objects.P8ObjectBase)viewModel.DataModel.GetDataObject()).Articles.FirstOrDefault();
                     if (artcile != null)
                     {
-                        artcile.ProductSubGroup = PlatformCore.Enums.ProductSubGroups.Ribbon_Cable;
+                        artcile.ProductSubGroup = PlatformCore.Enums.ProductSubGroups.Flat;
                     }
                 }
             }
@@ -1774,7 +1775,7 @@ namespace QUADATO.Harness.Designer.Controls
             this.txtSearchC.ButtonCustom2.Tooltip = "";
             this.txtSearchC.IsControlInvalid = false;
             this.txtSearchC.Location = new System.Drawing.Point(369, 29);
-            this.langRes1.SetLRSable(this.txtSearchC, QUADATO.Harness.Common.LrsSystem.LRSOption.NoText);
+            this.langRes1.SetLRSable(this.txtSearchC, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.tableLayoutPanel1.SetColumnSpan(this.txtSearchC, 2);
             this.txtSearchC.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.txtSearchC.Name = "txtSearchC";
@@ -1837,7 +1838,7 @@ namespace QUADATO.Harness.Designer.Controls
             this.fgConnections.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.fgConnections.IsControlInvalid = false;
             this.fgConnections.Location = new System.Drawing.Point(5, 31);
-            this.langRes1.SetLRSable(this.fgConnections, QUADATO.Harness.Common.LrsSystem.LRSOption.NoText);
+            this.langRes1.SetLRSable(this.fgConnections, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.fgConnections.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.fgConnections.Name = "fgWires";
             this.fgConnections.Rows.DefaultSize = 18;
@@ -1941,7 +1942,7 @@ namespace QUADATO.Harness.Designer.Controls
             this.fgConnectableObjects.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.fgConnectableObjects.IsControlInvalid = false;
             this.fgConnectableObjects.Location = new System.Drawing.Point(5, 5);
-            this.langRes1.SetLRSable(this.fgConnectableObjects, QUADATO.Harness.Common.LrsSystem.LRSOption.NoText);
+            this.langRes1.SetLRSable(this.fgConnectableObjects, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.fgConnectableObjects.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.fgConnectableObjects.Name = "fgConnectors";
             this.fgConnectableObjects.Rows.DefaultSize = 18;
@@ -1978,7 +1979,7 @@ namespace QUADATO.Harness.Designer.Controls
             this.txtFileName.Enabled = true;
             this.txtFileName.ReadOnly = true;
             this.txtFileName.Location = new System.Drawing.Point(66, 3);
-            this.langRes1.SetLRSable(this.txtFileName, QUADATO.Harness.Common.LrsSystem.LRSOption.NoText);
+            this.langRes1.SetLRSable(this.txtFileName, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.txtFileName.Name = "txtFileName";
             this.txtFileName.Size = new System.Drawing.Size(352, 21);
             this.txtFileName.TabIndex = 1;
@@ -2026,7 +2027,7 @@ namespace QUADATO.Harness.Designer.Controls
             this.btnExpand.Image = QUADATO.Harness.Designer.Properties.Resources._16_Expand.ToBitmap();
             this.btnExpand.IsControlInvalid = false;
             this.btnExpand.Location = new System.Drawing.Point(429, 3);
-            this.langRes1.SetLRSable(this.btnExpand, QUADATO.Harness.Common.LrsSystem.LRSOption.None);
+            this.langRes1.SetLRSable(this.btnExpand, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.btnExpand.Name = "btnExpand";
             this.btnExpand.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
             this.btnExpand.Size = new System.Drawing.Size(24, 21);
@@ -2044,7 +2045,7 @@ namespace QUADATO.Harness.Designer.Controls
             this.btnCollapse.Image = QUADATO.Harness.Designer.Properties.Resources._16_Collapse.ToBitmap();
             this.btnCollapse.IsControlInvalid = false;
             this.btnCollapse.Location = new System.Drawing.Point(429, 3);
-            this.langRes1.SetLRSable(this.btnCollapse, QUADATO.Harness.Common.LrsSystem.LRSOption.None);
+            this.langRes1.SetLRSable(this.btnCollapse, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.btnCollapse.Name = "btnCollapse";
             this.btnCollapse.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
             this.btnCollapse.Size = new System.Drawing.Size(24, 21);
@@ -2062,7 +2063,7 @@ namespace QUADATO.Harness.Designer.Controls
             this.btnSynchronizeSelection.Image = QUADATO.Harness.Designer.Properties.Resources._16_Synchronize.ToBitmap();
             this.btnSynchronizeSelection.IsControlInvalid = false;
             this.btnSynchronizeSelection.Location = new System.Drawing.Point(429, 3);
-            this.langRes1.SetLRSable(this.btnSynchronizeSelection, QUADATO.Harness.Common.LrsSystem.LRSOption.None);
+            this.langRes1.SetLRSable(this.btnSynchronizeSelection, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.btnSynchronizeSelection.Name = "btnSynchronizeSelection";
             this.btnSynchronizeSelection.Shape = new DevComponents.DotNetBar.RoundRectangleShapeDescriptor();
             this.btnSynchronizeSelection.Size = new System.Drawing.Size(24, 21);
@@ -2081,7 +2082,7 @@ namespace QUADATO.Harness.Designer.Controls
             // 
             // helpProvider1
             // 
-            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.None);
+            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             // 
             // toolTip
             // 

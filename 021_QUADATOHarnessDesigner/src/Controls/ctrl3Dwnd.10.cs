@@ -178,7 +178,7 @@ namespace QUADATO.Harness.Designer.Controls
         {
             // The selection dialog is registered under this organizer's ID, so each 3D window gets
             // its own instance; UnregisterFromIoC removes it by the same ID.
-            SimpleIoCContainer.Register(typeof(IfrmSelectEntity<BaseOccurrence>), LifeDefinition.LifeTimeContainer, () => new SelectOccurrence(
+            SimpleIoCContainer.Register(typeof(IfrmSelectEntity<BaseOccurrence>), LifeDefinition.Singleton, () => new SelectOccurrence(
                                                                                                                                    _organizer,
                                                                                                                                    GetTreeViewImgIndex,
                                                                                                                                    this.icons), _organizer.ID);

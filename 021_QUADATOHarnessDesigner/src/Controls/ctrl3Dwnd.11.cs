@@ -72,7 +72,7 @@ namespace QUADATO.Harness.Designer.Controls
             }
             else if (sourceOcc is OccControlPath)
             {
-                text = Common.Singleton<LRS>.Instance["Length", "Length"] + ": " + ((OccControlPath) sourceOcc).Length_VH.ValueToString(UNIT_CLASS.Dimension);
+                text = Common.Singleton<LRS>.Instance["Length", "Length"] + ": " + ((OccControlPath) sourceOcc).Length_VH.ValueToString(UNIT_CLASS.LENGTH);
 
                 if (sourceOcc is OccCablesSubpartGraph)
                 {
@@ -115,7 +115,7 @@ namespace QUADATO.Harness.Designer.Controls
             else if (sourceOcc is OccFlatCable)
             {
                 var cable = sourceOcc as OccFlatCable;
-                text = Common.Singleton<LRS>.Instance["Length", "Length"] + @": " + cable.Length_VH.ValueToString(UNIT_CLASS.Dimension);
+                text = Common.Singleton<LRS>.Instance["Length", "Length"] + @": " + cable.Length_VH.ValueToString(UNIT_CLASS.LENGTH);
             }
             else if (sourceOcc is OccLabel)
             {
@@ -131,8 +131,8 @@ namespace QUADATO.Harness.Designer.Controls
                     // The first master path's outside diameter is shown next to the tie's maximum
                     // diameter so the two can be compared; without a control path only the tie
                     // name is shown.
-                    text = Common.Singleton<LRS>.Instance["PropGrid", "pgnOutsideDiameter", "OutsideDiameter"] + ": " + topPath.OutsideDiameter.ValueToString(UNIT_CLASS.Dimension) + Environment.NewLine +
-                           Common.Singleton<LRS>.Instance["PropGrid", "pgnMaxDiameter", "MaxDiameter"] + @": " + tie.MaxDiameter_VH.ValueToString(UNIT_CLASS.Dimension);
+                    text = Common.Singleton<LRS>.Instance["PropGrid", "pgnOutsideDiameter", "OutsideDiameter"] + ": " + topPath.OutsideDiameter.ValueToString(UNIT_CLASS.LENGTH) + Environment.NewLine +
+                           Common.Singleton<LRS>.Instance["PropGrid", "pgnMaxDiameter", "MaxDiameter"] + @": " + tie.MaxDiameter_VH.ValueToString(UNIT_CLASS.LENGTH);
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace QUADATO.Harness.Designer.Controls
                 }
                 if (fRatio != null)
                 {
-                    text = Common.Singleton<LRS>.Instance["PropGrid", "pgnFillRatio", "Currently Fill"] + ": " + fRatio.ValueToString(UNIT_CLASS.Ratio) + @"%";
+                    text = Common.Singleton<LRS>.Instance["PropGrid", "pgnFillRatio", "Currently Fill"] + ": " + fRatio.ValueToString(UNIT_CLASS.RATIO) + @"%";
                 }
 
                 // End-point leading parts list their leading paths instead of a fill ratio, and

@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Designer.Controls
             {
                 switch (requestedType)
                 {
-                    case UIObject.utSelectOccForTerminal:
+                    case UIObject.frm_Designer_TerminalSelector:
                         // Both arguments use "as", so a wrong type gives null instead of throwing,
                         // but fewer than two parameters throws IndexOutOfRangeException.
                         return new SelectOccForTerminal(ctorParams[0] as Type, ctorParams[1] as BaseOccurrence, _treeView.ImageList);

@@ -196,55 +196,55 @@ namespace QUADATO.Harness.Designer.Controls
 			// alpBaseLC
 			// 
 			this.alpBaseLC.SetAction(this.dCIProps, null);
-			this.langRes1.SetLRSable(this.dCIProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.dCIProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.alpBaseLC.SetAction(this.dCICmd, null);
-			this.langRes1.SetLRSable(this.dCICmd, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.dCICmd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.alpBaseLC.SetAction(this.dciViews, null);
-			this.langRes1.SetLRSable(this.dciViews, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
-			this.langRes1.SetLRSable(this.grphControl_x, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
-			this.langRes1.SetLRSable(this.propEditGrp1, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.dciViews, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
+			this.langRes1.SetLRSable(this.grphControl_x, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
+			this.langRes1.SetLRSable(this.propEditGrp1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.propEditGrp1.Size = new System.Drawing.Size(167, 248);
-			this.langRes1.SetLRSable(this.viewsControl, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.viewsControl, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.viewsControl.Size = new System.Drawing.Size(184, 186);
-			this.langRes1.SetLRSable(this.dotNetBarManager1, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.dotNetBarManager1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acHide
 			// 
 			this.acHide.CParent = this.components;
-			this.langRes1.SetLRSable(this.acHide, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acHide, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acShow
 			// 
 			this.acShow.CParent = this.components;
-			this.langRes1.SetLRSable(this.acShow, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acShow, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acHideAllNotMe
 			// 
 			this.acHideAllNotMe.CParent = this.components;
-			this.langRes1.SetLRSable(this.acHideAllNotMe, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acHideAllNotMe, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acShowAllHidden
 			// 
 			this.acShowAllHidden.CParent = this.components;
-			this.langRes1.SetLRSable(this.acShowAllHidden, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acShowAllHidden, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acZoomEntity
 			// 
 			this.acZoomEntity.CParent = this.components;
-			this.langRes1.SetLRSable(this.acZoomEntity, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acZoomEntity, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acFitScene
 			// 
 			this.acFitScene.CParent = this.components;
 			this.acFitScene.HelpTopic = "wsp_scene_control_commands.htm";
-			this.langRes1.SetLRSable(this.acFitScene, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acFitScene, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acFitScene.Text = "Fit";
 			this.barProperties.Controls.Add(this.pDCTasks);
 			this.barProperties.Controls.Add(this.pDcP8Container);
 			this.barProperties.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.dCITask,
             this.dCiP8ContainerItem});
-			this.langRes1.SetLRSable(this.barProperties, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.barProperties, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.barProperties.SelectedDockTab = 0;
 			this.barProperties.Size = new System.Drawing.Size(190, 237);
 			this.barProperties.Text = "Properties";
@@ -252,13 +252,13 @@ namespace QUADATO.Harness.Designer.Controls
 			// acPrint
 			// 
 			this.acPrint.CParent = this.components;
-			this.langRes1.SetLRSable(this.acPrint, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPrint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acHiddenSelectMode
 			// 
 			this.acHiddenSelectMode.CParent = this.components;
-			this.langRes1.SetLRSable(this.acHiddenSelectMode, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
-			this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acHiddenSelectMode, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
+			this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.alpBaseLC.Actions.Add(this.acCmd3DBasic);
 			this.alpBaseLC.Actions.Add(this.acCmdPlacePart);
 			this.alpBaseLC.Actions.Add(this.acCmdPlaceLeadingPart);
@@ -422,28 +422,28 @@ namespace QUADATO.Harness.Designer.Controls
 			// acCmdRecord
 			// 
 			this.acCmdRecord.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acCmdPlay
 			// 
 			this.acCmdPlay.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acCmdPlayOne
 			// 
 			this.acCmdPlayOne.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acCmdStop
 			// 
 			this.acCmdStop.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			// 
 			// acCmd3DBasic
 			// 
 			this.acCmd3DBasic.CParent = this.components;
 			this.acCmd3DBasic.HelpTopic = "WDSK_Selecting.htm";
-			this.langRes1.SetLRSable(this.acCmd3DBasic, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmd3DBasic, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmd3DBasic.Name = "acCmd3DBasic";
 			this.acCmd3DBasic.Text = "Default command";
 			this.acCmd3DBasic.ToolTipText = "Default command";
@@ -453,7 +453,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCmdPlacePart.CParent = this.components;
 			this.acCmdPlacePart.HelpTopic = "WSP_OBJ_Part.htm";
-			this.langRes1.SetLRSable(this.acCmdPlacePart, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdPlacePart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmdPlacePart.MappedAction = "Place_Part_Wsp";
 			this.acCmdPlacePart.Name = "acCmdPlacePart";
 			this.acCmdPlacePart.Text = "Place part";
@@ -464,7 +464,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCmdPlaceLeadingPart.CParent = this.components;
 			this.acCmdPlaceLeadingPart.HelpTopic = "WSP_OBJ_Leading_Part.htm";
-			this.langRes1.SetLRSable(this.acCmdPlaceLeadingPart, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdPlaceLeadingPart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmdPlaceLeadingPart.MappedAction = "Place_LeadingP_Wsp";
 			this.acCmdPlaceLeadingPart.Name = "acCmdPlaceLeadingPart";
 			this.acCmdPlaceLeadingPart.Text = "Place leadingpart";
@@ -475,7 +475,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCmdPlaceConnector.CParent = this.components;
 			this.acCmdPlaceConnector.HelpTopic = "WSP_OBJ_Connector.htm";
-			this.langRes1.SetLRSable(this.acCmdPlaceConnector, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdPlaceConnector, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmdPlaceConnector.MappedAction = "Place_Connector_Wsp";
 			this.acCmdPlaceConnector.Name = "acCmdPlaceConnector";
 			this.acCmdPlaceConnector.Text = "Place connector";
@@ -486,7 +486,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCmd3DTranslate.CParent = this.components;
 			this.acCmd3DTranslate.HelpTopic = "wsp_object_control_commands.htm";
-			this.langRes1.SetLRSable(this.acCmd3DTranslate, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmd3DTranslate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmd3DTranslate.MappedAction = "Move_Wsp";
 			this.acCmd3DTranslate.Name = "acCmd3DTranslate";
 			this.acCmd3DTranslate.Text = "Translate";
@@ -497,7 +497,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCmd3DRotate.CParent = this.components;
 			this.acCmd3DRotate.HelpTopic = "wsp_object_control_commands.htm";
-			this.langRes1.SetLRSable(this.acCmd3DRotate, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmd3DRotate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmd3DRotate.MappedAction = "Rotate_Wsp";
 			this.acCmd3DRotate.Name = "acCmd3DRotate";
 			this.acCmd3DRotate.Text = "Rotate";
@@ -508,7 +508,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCmd3DScale.CParent = this.components;
 			this.acCmd3DScale.HelpTopic = "WDSK_Scale.htm";
-			this.langRes1.SetLRSable(this.acCmd3DScale, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmd3DScale, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmd3DScale.MappedAction = "Scale_Wsp";
 			this.acCmd3DScale.Name = "acCmd3DScale";
 			this.acCmd3DScale.Text = "Scale";
@@ -519,7 +519,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCmdPlaceWire.CParent = this.components;
 			this.acCmdPlaceWire.HelpTopic = "WSP_OBJ_Wire.htm";
-			this.langRes1.SetLRSable(this.acCmdPlaceWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdPlaceWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmdPlaceWire.MappedAction = "Place_Wire_Wsp";
 			this.acCmdPlaceWire.Name = "acCmdPlaceWire";
 			this.acCmdPlaceWire.Text = "Place wire";
@@ -530,7 +530,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCreateBundle.CParent = this.components;
 			this.acCreateBundle.HelpTopic = "WSP_OBJ_Bundle.htm";
-			this.langRes1.SetLRSable(this.acCreateBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCreateBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCreateBundle.MappedAction = "Place_Bundle_Wsp";
 			this.acCreateBundle.Name = "acCreateBundle";
 			this.acCreateBundle.Text = "CreateBundle";
@@ -541,7 +541,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCreateTwist.CParent = this.components;
 			this.acCreateTwist.HelpTopic = "WSP_OBJ_Twist.htm";
-			this.langRes1.SetLRSable(this.acCreateTwist, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCreateTwist, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCreateTwist.MappedAction = "Place_Twist_Wsp";
 			this.acCreateTwist.Name = "acCreateTwist";
 			this.acCreateTwist.Text = "CreateTwist";
@@ -552,7 +552,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAddWireToBundle.CParent = this.components;
 			this.acAddWireToBundle.HelpTopic = "WSP_Route_Add_Wire_To_Bundle.htm";
-			this.langRes1.SetLRSable(this.acAddWireToBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddWireToBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddWireToBundle.MappedAction = "AddW2B_Wsp";
 			this.acAddWireToBundle.Name = "acAddWireToBundle";
 			this.acAddWireToBundle.Text = "AddWireToBundle";
@@ -563,7 +563,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRemoveWireFromBundle.CParent = this.components;
 			this.acRemoveWireFromBundle.HelpTopic = "WSP_Route_Remove_Wire_From_Bundle.htm";
-			this.langRes1.SetLRSable(this.acRemoveWireFromBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRemoveWireFromBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRemoveWireFromBundle.MappedAction = "RemoveWFromB_Wsp";
 			this.acRemoveWireFromBundle.Name = "acRemoveWireFromBundle";
 			this.acRemoveWireFromBundle.Text = "RemoveWireFromBundle";
@@ -573,7 +573,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGTreview
 			// 
 			this.acDBGTreview.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGTreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGTreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGTreview.Name = "acDBGTreview";
 			this.acDBGTreview.Text = "OccTree";
 			this.acDBGTreview.ToolTipText = "OccTree";
@@ -583,7 +583,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acViewRight.CParent = this.components;
 			this.acViewRight.HelpTopic = "wsp_scene_control_commands.htm";
-			this.langRes1.SetLRSable(this.acViewRight, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acViewRight, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acViewRight.MappedAction = "ViewRight_Glob";
 			this.acViewRight.Name = "acViewRight";
 			this.acViewRight.Text = "View Right";
@@ -594,7 +594,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acViewLeft.CParent = this.components;
 			this.acViewLeft.HelpTopic = "wsp_scene_control_commands.htm";
-			this.langRes1.SetLRSable(this.acViewLeft, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acViewLeft, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acViewLeft.MappedAction = "ViewLeft_Glob";
 			this.acViewLeft.Name = "acViewLeft";
 			this.acViewLeft.Text = "View Left";
@@ -605,7 +605,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acViewTop.CParent = this.components;
 			this.acViewTop.HelpTopic = "wsp_scene_control_commands.htm";
-			this.langRes1.SetLRSable(this.acViewTop, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acViewTop, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acViewTop.MappedAction = "ViewTop_Glob";
 			this.acViewTop.Name = "acViewTop";
 			this.acViewTop.Text = "View Top";
@@ -616,7 +616,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acViewBottom.CParent = this.components;
 			this.acViewBottom.HelpTopic = "wsp_scene_control_commands.htm";
-			this.langRes1.SetLRSable(this.acViewBottom, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acViewBottom, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acViewBottom.MappedAction = "ViewBottom_Glob";
 			this.acViewBottom.Name = "acViewBottom";
 			this.acViewBottom.Text = "View Bottom";
@@ -627,7 +627,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acViewFront.CParent = this.components;
 			this.acViewFront.HelpTopic = "wsp_scene_control_commands.htm";
-			this.langRes1.SetLRSable(this.acViewFront, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acViewFront, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acViewFront.MappedAction = "ViewFront_Glob";
 			this.acViewFront.Name = "acViewFront";
 			this.acViewFront.Text = "View Front";
@@ -638,7 +638,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acViewRear.CParent = this.components;
 			this.acViewRear.HelpTopic = "wsp_scene_control_commands.htm";
-			this.langRes1.SetLRSable(this.acViewRear, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acViewRear, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acViewRear.MappedAction = "ViewBack_Glob";
 			this.acViewRear.Name = "acViewRear";
 			this.acViewRear.Text = "View Rear";
@@ -649,7 +649,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acViewZoom2Area.CParent = this.components;
 			this.acViewZoom2Area.HelpTopic = "wsp_scene_control_commands.htm";
-			this.langRes1.SetLRSable(this.acViewZoom2Area, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acViewZoom2Area, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acViewZoom2Area.MappedAction = "ViewFitRect_Glob";
 			this.acViewZoom2Area.Name = "acViewZoom2Area";
 			this.acViewZoom2Area.Text = "Zoom area";
@@ -660,7 +660,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acViewISO.CParent = this.components;
 			this.acViewISO.HelpTopic = "wsp_scene_control_commands.htm";
-			this.langRes1.SetLRSable(this.acViewISO, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acViewISO, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acViewISO.MappedAction = "ViewISO_Glob";
 			this.acViewISO.Name = "acViewISO";
 			this.acViewISO.Text = "ViewISO";
@@ -670,7 +670,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGHoopsSave
 			// 
 			this.acDBGHoopsSave.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGHoopsSave, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGHoopsSave, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGHoopsSave.Name = "acDBGHoopsSave";
 			this.acDBGHoopsSave.ShortCut = System.Windows.Forms.Keys.F9 | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt;
 			this.acDBGHoopsSave.ShortCutAccess = QUADATO.Harness.Common.Actions.ActionAccess.Desktop;
@@ -681,7 +681,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGHoopsCamera
 			// 
 			this.acDBGHoopsCamera.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGHoopsCamera, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGHoopsCamera, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGHoopsCamera.Name = "acDBGHoopsCamera";
 			this.acDBGHoopsCamera.Text = "CAMERA";
 			this.acDBGHoopsCamera.ToolTipText = "Show Camera properties";
@@ -690,7 +690,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGhoopstree
 			// 
 			this.acDBGhoopstree.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGhoopstree, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGhoopstree, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGhoopstree.Name = "acDBGhoopstree";
 			this.acDBGhoopstree.Text = "HoopsTree";
 			this.acDBGhoopstree.ToolTipText = "Hoops tree window";
@@ -699,7 +699,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGMetaGeoms
 			// 
 			this.acDBGMetaGeoms.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGMetaGeoms, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGMetaGeoms, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGMetaGeoms.Name = "acDBGMetaGeoms";
 			this.acDBGMetaGeoms.Text = "MetaGeoms";
 			this.acDBGMetaGeoms.ToolTipText = "Show MetaGeometries of selected occurrence";
@@ -708,7 +708,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGBoundingBox
 			// 
 			this.acDBGBoundingBox.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGBoundingBox, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGBoundingBox, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGBoundingBox.Name = "acDBGBoundingBox";
 			this.acDBGBoundingBox.Text = "BoundingBox";
 			this.acDBGBoundingBox.ToolTipText = "Show Bounding box of selected occurrence";
@@ -717,7 +717,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGBundleDiam
 			// 
 			this.acDBGBundleDiam.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGBundleDiam, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGBundleDiam, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGBundleDiam.Name = "acDBGBundleDiam";
 			this.acDBGBundleDiam.Text = "BundleDiam";
 			this.acDBGBundleDiam.ToolTipText = "Show layout in bundle";
@@ -726,7 +726,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGEndingInfo
 			// 
 			this.acDBGEndingInfo.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGEndingInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGEndingInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGEndingInfo.Name = "acDBGEndingInfo";
 			this.acDBGEndingInfo.Text = "EndingInfos";
 			this.acDBGEndingInfo.ToolTipText = "Display ending infos";
@@ -736,7 +736,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acDBGFps.CParent = this.components;
 			this.acDBGFps.GlobalShortCut = true;
-			this.langRes1.SetLRSable(this.acDBGFps, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGFps, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGFps.Name = "acDBGFps";
 			this.acDBGFps.ShortCut = System.Windows.Forms.Keys.F12 | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt;
 			this.acDBGFps.ShortCutAccess = QUADATO.Harness.Common.Actions.ActionAccess.Desktop;
@@ -748,7 +748,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acDBGRelGraph.CParent = this.components;
 			this.acDBGRelGraph.GlobalShortCut = true;
-			this.langRes1.SetLRSable(this.acDBGRelGraph, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGRelGraph, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGRelGraph.Name = "acDBGRelGraph";
 			this.acDBGRelGraph.ShortCut = System.Windows.Forms.Keys.F10 | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt;
 			this.acDBGRelGraph.ShortCutAccess = QUADATO.Harness.Common.Actions.ActionAccess.Desktop;
@@ -760,7 +760,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acDBGhoosStats.CParent = this.components;
 			this.acDBGhoosStats.GlobalShortCut = true;
-			this.langRes1.SetLRSable(this.acDBGhoosStats, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGhoosStats, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGhoosStats.Name = "acDBGhoosStats";
 			this.acDBGhoosStats.ShortCut = System.Windows.Forms.Keys.F11 | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt;
 			this.acDBGhoosStats.ShortCutAccess = QUADATO.Harness.Common.Actions.ActionAccess.Desktop;
@@ -772,7 +772,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acDBGIsolateCmd.CParent = this.components;
 			this.acDBGIsolateCmd.GlobalShortCut = true;
-			this.langRes1.SetLRSable(this.acDBGIsolateCmd, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGIsolateCmd, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGIsolateCmd.Name = "acDBGIsolateCmd";
 			this.acDBGIsolateCmd.Text = "IsolateOcc";
 			this.acDBGIsolateCmd.ToolTipText = "Deletes all nonselected occurrences";
@@ -781,7 +781,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGRendHAsh
 			// 
 			this.acDBGRendHAsh.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGRendHAsh, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGRendHAsh, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGRendHAsh.Name = "acDBGRendHAsh";
 			this.acDBGRendHAsh.Text = "RendHash";
 			this.acDBGRendHAsh.ToolTipText = "RendHash";
@@ -790,7 +790,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDBGTest
 			// 
 			this.acDBGTest.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDBGTest, QUADATO.Harness.Common.LrsSystem.LRSOption.Hidden);
+			this.langRes1.SetLRSable(this.acDBGTest, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
 			this.acDBGTest.Name = "acDBGTest";
 			this.acDBGTest.Text = "Test";
 			this.acDBGTest.ToolTipText = "Test action";
@@ -800,7 +800,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acImport3DGraphics.CParent = this.components;
 			this.acImport3DGraphics.HelpTopic = "WSP_OBJ_3D_Model_Import.htm";
-			this.langRes1.SetLRSable(this.acImport3DGraphics, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acImport3DGraphics, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acImport3DGraphics.MappedAction = "Import3D_Wsp";
 			this.acImport3DGraphics.Name = "acImport3DGraphics";
 			this.acImport3DGraphics.Text = "acImport3DGraphics";
@@ -811,7 +811,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acImportConns.CParent = this.components;
 			this.acImportConns.HelpTopic = "WSP_OBJ_Importing_Connectors.htm";
-			this.langRes1.SetLRSable(this.acImportConns, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acImportConns, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acImportConns.MappedAction = "Import_Conns_Wsp";
 			this.acImportConns.Name = "acImportConns";
 			this.acImportConns.Text = "Import connectors";
@@ -822,7 +822,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acImportWires.CParent = this.components;
 			this.acImportWires.HelpTopic = "WSP_OBJ_Importing_Wires.htm";
-			this.langRes1.SetLRSable(this.acImportWires, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acImportWires, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acImportWires.MappedAction = "ImportWires_Wsp";
 			this.acImportWires.Name = "acImportWires";
 			this.acImportWires.Text = "Import Wires";
@@ -833,7 +833,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acImportBndls.CParent = this.components;
 			this.acImportBndls.HelpTopic = "WSP_OBJ_Importing_Bundles.htm";
-			this.langRes1.SetLRSable(this.acImportBndls, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acImportBndls, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acImportBndls.MappedAction = "Import_Bndls_Wsp";
 			this.acImportBndls.Name = "acImportBndls";
 			this.acImportBndls.Text = "Import Bundles";
@@ -844,7 +844,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCmdPlaceCtrlPnt.CParent = this.components;
 			this.acCmdPlaceCtrlPnt.HelpTopic = "WSP_OBJ_Control_Point.htm";
-			this.langRes1.SetLRSable(this.acCmdPlaceCtrlPnt, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdPlaceCtrlPnt, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmdPlaceCtrlPnt.MappedAction = "Place_CPt_Wsp";
 			this.acCmdPlaceCtrlPnt.Name = "acCmdPlaceCtrlPnt";
 			this.acCmdPlaceCtrlPnt.Text = "CmdPlaceCtrlPnt";
@@ -854,7 +854,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acShowTaskList
 			// 
 			this.acShowTaskList.CParent = this.components;
-			this.langRes1.SetLRSable(this.acShowTaskList, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acShowTaskList, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acShowTaskList.Name = "acShowTaskList";
 			this.acShowTaskList.Text = "ShowTaskList";
 			this.acShowTaskList.ToolTipText = "ShowTaskList";
@@ -864,7 +864,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acManipulateFaceOnFace.CParent = this.components;
 			this.acManipulateFaceOnFace.HelpTopic = "WSP_Place_Face_On_Face.htm";
-			this.langRes1.SetLRSable(this.acManipulateFaceOnFace, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acManipulateFaceOnFace, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acManipulateFaceOnFace.MappedAction = "Face2Face_Wsp";
 			this.acManipulateFaceOnFace.Name = "acManipulateFaceOnFace";
 			this.acManipulateFaceOnFace.Text = "ManipulateFaceOnFace";
@@ -875,7 +875,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAddPlug.CParent = this.components;
 			this.acAddPlug.HelpTopic = "WSP_OBJ_Plug.htm";
-			this.langRes1.SetLRSable(this.acAddPlug, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddPlug, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddPlug.MappedAction = "Place_Plug_Wsp";
 			this.acAddPlug.Name = "acAddPlug";
 			this.acAddPlug.Text = "Add plug";
@@ -886,7 +886,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAddTermin.CParent = this.components;
 			this.acAddTermin.HelpTopic = "WSP_OBJ_Terminator.htm";
-			this.langRes1.SetLRSable(this.acAddTermin, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddTermin, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddTermin.MappedAction = "Place_Term_Wsp";
 			this.acAddTermin.Name = "acAddTermin";
 			this.acAddTermin.Text = "Add wire terminal";
@@ -897,7 +897,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAddSeal.CParent = this.components;
 			this.acAddSeal.HelpTopic = "WSP_OBJ_Seal.htm";
-			this.langRes1.SetLRSable(this.acAddSeal, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddSeal, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddSeal.MappedAction = "Place_Seal_Wsp";
 			this.acAddSeal.Name = "acAddSeal";
 			this.acAddSeal.Text = "Add seal";
@@ -908,7 +908,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAddAttached.CParent = this.components;
 			this.acAddAttached.HelpTopic = "WSP_OBJ_Attached_Part.htm";
-			this.langRes1.SetLRSable(this.acAddAttached, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddAttached, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddAttached.MappedAction = "Place_CSA_Wsp";
 			this.acAddAttached.Name = "acAddAttached";
 			this.acAddAttached.Text = "Add Attached part";
@@ -919,7 +919,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAddHarness.CParent = this.components;
 			this.acAddHarness.HelpTopic = "WSP_OBJ_Harness.htm";
-			this.langRes1.SetLRSable(this.acAddHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddHarness, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddHarness.MappedAction = "Place_Place_Harness_Wsp";
 			this.acAddHarness.Name = "acAddHarness";
 			this.acAddHarness.Text = "AddHarness";
@@ -930,7 +930,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAddTerminalStrip.CParent = this.components;
 			this.acAddTerminalStrip.HelpTopic = "WSP_Terminal_Strip.htm";
-			this.langRes1.SetLRSable(this.acAddTerminalStrip, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddTerminalStrip, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddTerminalStrip.MappedAction = "Place_TerminalStrip_Wsp";
 			this.acAddTerminalStrip.Name = "acAddTerminalStrip";
 			this.acAddTerminalStrip.Text = "AddTerminalStrip";
@@ -941,7 +941,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCUCreate.CParent = this.components;
 			this.acCUCreate.HelpTopic = "WSP_OBJ_CU_Creating.htm";
-			this.langRes1.SetLRSable(this.acCUCreate, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCUCreate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCUCreate.MappedAction = "CreateCableUnit_Wsp";
 			this.acCUCreate.Name = "acCUCreate";
 			this.acCUCreate.Text = "CreateCableUnit";
@@ -951,7 +951,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acCUAddOcc
 			// 
 			this.acCUAddOcc.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCUAddOcc, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCUAddOcc, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCUAddOcc.MappedAction = "AddToCableUnit_Wsp";
 			this.acCUAddOcc.Name = "acCUAddOcc";
 			this.acCUAddOcc.Text = "AddToCableUnit";
@@ -961,7 +961,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acCURemoveOcc
 			// 
 			this.acCURemoveOcc.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCURemoveOcc, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCURemoveOcc, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCURemoveOcc.MappedAction = "RemoveFromCableUnit_Wsp";
 			this.acCURemoveOcc.Name = "acCURemoveOcc";
 			this.acCURemoveOcc.Text = "RemoveFromCableUnit";
@@ -971,7 +971,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acCUModify
 			// 
 			this.acCUModify.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCUModify, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCUModify, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCUModify.MappedAction = "ModifyCableUnit_Wsp";
 			this.acCUModify.Name = "acCUModify";
 			this.acCUModify.Text = "ModifyCableUnit";
@@ -982,7 +982,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRoute.CParent = this.components;
 			this.acRoute.HelpTopic = "WSP_Route_AutoRoute.htm";
-			this.langRes1.SetLRSable(this.acRoute, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRoute, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRoute.MappedAction = "RouteAuto_Wsp";
 			this.acRoute.Name = "acRoute";
 			this.acRoute.Text = "AutoRoute";
@@ -993,7 +993,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRouteCables.CParent = this.components;
 			this.acRouteCables.HelpTopic = "WSP_Route_AutoRouteCable.htm";
-			this.langRes1.SetLRSable(this.acRouteCables, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRouteCables, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRouteCables.MappedAction = "RouteAutoCables_Wsp";
 			this.acRouteCables.Name = "acRouteCables";
 			this.acRouteCables.Text = "AutoRouteCables";
@@ -1003,7 +1003,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acAutoAttachParts
 			// 
 			this.acAutoAttachParts.CParent = this.components;
-			this.langRes1.SetLRSable(this.acAutoAttachParts, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAutoAttachParts, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAutoAttachParts.MappedAction = "AutoAttachParts_Wsp";
 			this.acAutoAttachParts.Name = "acAutoAttachParts";
 			this.acAutoAttachParts.Text = "AutoAttachParts";
@@ -1014,7 +1014,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRouteSemiAuto.CParent = this.components;
 			this.acRouteSemiAuto.HelpTopic = "WSP_Route_Route_Semi-Automatic.htm";
-			this.langRes1.SetLRSable(this.acRouteSemiAuto, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRouteSemiAuto, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRouteSemiAuto.MappedAction = "SemiRoute_Wsp";
 			this.acRouteSemiAuto.Name = "acRouteSemiAuto";
 			this.acRouteSemiAuto.Text = "Route SM";
@@ -1025,7 +1025,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRouteManual.CParent = this.components;
 			this.acRouteManual.HelpTopic = "WSP_Route_Manual_Route.htm";
-			this.langRes1.SetLRSable(this.acRouteManual, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRouteManual, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRouteManual.MappedAction = "RouteManual_Wsp";
 			this.acRouteManual.Name = "acRouteManual";
 			this.acRouteManual.Text = "Route Man";
@@ -1036,7 +1036,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acUnroute.CParent = this.components;
 			this.acUnroute.HelpTopic = "WSP_Route_Unroute.htm";
-			this.langRes1.SetLRSable(this.acUnroute, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acUnroute, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acUnroute.MappedAction = "acUnroute_Wsp";
 			this.acUnroute.Name = "acUnroute";
 			this.acUnroute.Text = "UnRoute";
@@ -1047,7 +1047,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acExportGraphics.CParent = this.components;
 			this.acExportGraphics.HelpTopic = "WSP_OBJ_3D_Model_Export.htm";
-			this.langRes1.SetLRSable(this.acExportGraphics, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acExportGraphics, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acExportGraphics.MappedAction = "Export_Wsp";
 			this.acExportGraphics.Name = "acExportGraphics";
 			this.acExportGraphics.Text = "!ExportGraphics";
@@ -1058,7 +1058,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceCable.CParent = this.components;
 			this.acPlaceCable.HelpTopic = "WSP_OBJ_Cable.htm";
-			this.langRes1.SetLRSable(this.acPlaceCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceCable.MappedAction = "Place_Place_Cable_Wsp";
 			this.acPlaceCable.Name = "acPlaceCable";
 			this.acPlaceCable.Text = "PlaceCable";
@@ -1069,7 +1069,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceCableAH.CParent = this.components;
 			this.acPlaceCableAH.HelpTopic = "WSP_OBJ_Empty_Cable.htm";
-			this.langRes1.SetLRSable(this.acPlaceCableAH, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceCableAH, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceCableAH.MappedAction = "Place_CableAH_Wsp";
 			this.acPlaceCableAH.Name = "acPlaceCableAH";
 			this.acPlaceCableAH.Text = "Place cable AH";
@@ -1080,7 +1080,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceTie.CParent = this.components;
 			this.acPlaceTie.HelpTopic = "WSP_OBJ_Tie.htm";
-			this.langRes1.SetLRSable(this.acPlaceTie, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceTie, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceTie.MappedAction = "Place_Tie_Wsp";
 			this.acPlaceTie.Name = "acPlaceTie";
 			this.acPlaceTie.Text = "Place Tie";
@@ -1091,7 +1091,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRouteAutoSel.CParent = this.components;
 			this.acRouteAutoSel.HelpTopic = "WSP_Route_AutoRoute_Selected.htm";
-			this.langRes1.SetLRSable(this.acRouteAutoSel, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRouteAutoSel, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRouteAutoSel.MappedAction = "AutoRouteSelected_Wsp";
 			this.acRouteAutoSel.Name = "acRouteAutoSel";
 			this.acRouteAutoSel.Text = "AutoRoute selected";
@@ -1102,7 +1102,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acShowFullPAth.CParent = this.components;
 			this.acShowFullPAth.HelpTopic = "WSP_ShowWholePath.htm";
-			this.langRes1.SetLRSable(this.acShowFullPAth, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acShowFullPAth, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acShowFullPAth.MappedAction = "ShowWholePath_Wsp";
 			this.acShowFullPAth.Name = "acShowFullPAth";
 			this.acShowFullPAth.Text = "Fullpath";
@@ -1113,7 +1113,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceSplice.CParent = this.components;
 			this.acPlaceSplice.HelpTopic = "WSP_OBJ_Special_Components.htm";
-			this.langRes1.SetLRSable(this.acPlaceSplice, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceSplice, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceSplice.MappedAction = "Place_Splice_Wsp";
 			this.acPlaceSplice.Name = "acPlaceSplice";
 			this.acPlaceSplice.Text = "Splice";
@@ -1123,7 +1123,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acPlaceFuse
 			// 
 			this.acPlaceFuse.CParent = this.components;
-			this.langRes1.SetLRSable(this.acPlaceFuse, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceFuse, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceFuse.MappedAction = "Place_Fuse_Wsp";
 			this.acPlaceFuse.Name = "acPlaceFuse";
 			this.acPlaceFuse.Text = "Fuse";
@@ -1133,7 +1133,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acPlaceLight
 			// 
 			this.acPlaceLight.CParent = this.components;
-			this.langRes1.SetLRSable(this.acPlaceLight, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceLight, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceLight.MappedAction = "Place_Light_Wsp";
 			this.acPlaceLight.Name = "acPlaceLight";
 			this.acPlaceLight.Text = "Light";
@@ -1143,7 +1143,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acPlaceCapacitor
 			// 
 			this.acPlaceCapacitor.CParent = this.components;
-			this.langRes1.SetLRSable(this.acPlaceCapacitor, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceCapacitor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceCapacitor.MappedAction = "Place_Capacitor_Wsp";
 			this.acPlaceCapacitor.Name = "acPlaceCapacitor";
 			this.acPlaceCapacitor.Text = "Capacitor";
@@ -1153,7 +1153,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acPlaceResistor
 			// 
 			this.acPlaceResistor.CParent = this.components;
-			this.langRes1.SetLRSable(this.acPlaceResistor, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceResistor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceResistor.MappedAction = "Place_Resistor_Wsp";
 			this.acPlaceResistor.Name = "acPlaceResistor";
 			this.acPlaceResistor.Text = "Resistor";
@@ -1164,7 +1164,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acBndlPt2Pt.CParent = this.components;
 			this.acBndlPt2Pt.HelpTopic = "WSP_Control_Point_On_Clip.htm";
-			this.langRes1.SetLRSable(this.acBndlPt2Pt, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acBndlPt2Pt, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acBndlPt2Pt.MappedAction = "Move_BndlPoint_Wsp";
 			this.acBndlPt2Pt.Name = "acBndlPt2Pt";
 			this.acBndlPt2Pt.Text = "BundleDiameter Point to Any Point";
@@ -1175,7 +1175,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceSurfProt.CParent = this.components;
 			this.acPlaceSurfProt.HelpTopic = "WSP_OBJ_Surface_Protection.htm";
-			this.langRes1.SetLRSable(this.acPlaceSurfProt, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceSurfProt, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceSurfProt.MappedAction = "Place_SF_Wsp";
 			this.acPlaceSurfProt.Name = "acPlaceSurfProt";
 			this.acPlaceSurfProt.Text = "Surface protection";
@@ -1186,7 +1186,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceWrap.CParent = this.components;
 			this.acPlaceWrap.HelpTopic = "WSP_OBJ_Wrap.htm";
-			this.langRes1.SetLRSable(this.acPlaceWrap, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceWrap, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceWrap.MappedAction = "Place_Wrap_Wsp";
 			this.acPlaceWrap.Name = "acPlaceWrap";
 			this.acPlaceWrap.Text = "Wrap";
@@ -1197,7 +1197,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceFlexTubing.CParent = this.components;
 			this.acPlaceFlexTubing.HelpTopic = "WSP_OBJ_Flexible_Tubing.htm";
-			this.langRes1.SetLRSable(this.acPlaceFlexTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceFlexTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceFlexTubing.MappedAction = "Place_FlexTub_Wsp";
 			this.acPlaceFlexTubing.Name = "acPlaceFlexTubing";
 			this.acPlaceFlexTubing.Text = "FlexTubing";
@@ -1208,7 +1208,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceLoom.CParent = this.components;
 			this.acPlaceLoom.HelpTopic = "WSP_OBJ_Loom.htm";
-			this.langRes1.SetLRSable(this.acPlaceLoom, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceLoom, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceLoom.MappedAction = "Place_Loom_Wsp";
 			this.acPlaceLoom.Name = "acPlaceLoom";
 			this.acPlaceLoom.Text = "Loom";
@@ -1219,7 +1219,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAddBundles2SFP.CParent = this.components;
 			this.acAddBundles2SFP.HelpTopic = "WSP_Stretch_Shrink_Surface_Protection.htm";
-			this.langRes1.SetLRSable(this.acAddBundles2SFP, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddBundles2SFP, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddBundles2SFP.MappedAction = "StrechSFP_Wsp";
 			this.acAddBundles2SFP.Name = "acAddBundles2SFP";
 			this.acAddBundles2SFP.Text = "Bndl2Sfp";
@@ -1230,7 +1230,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRemoveBundleFromSFP.CParent = this.components;
 			this.acRemoveBundleFromSFP.HelpTopic = "WSP_Stretch_Shrink_Surface_Protection.htm";
-			this.langRes1.SetLRSable(this.acRemoveBundleFromSFP, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRemoveBundleFromSFP, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRemoveBundleFromSFP.MappedAction = "RemoveSFP_Wsp";
 			this.acRemoveBundleFromSFP.Name = "acRemoveBundleFromSFP";
 			this.acRemoveBundleFromSFP.Text = "RemoveBfSFP";
@@ -1240,7 +1240,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acGotoWire
 			// 
 			this.acGotoWire.CParent = this.components;
-			this.langRes1.SetLRSable(this.acGotoWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acGotoWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acGotoWire.Name = "acGotoWire";
 			this.acGotoWire.Text = "GotoWire";
 			this.acGotoWire.ToolTipText = "GotoWire tooltip";
@@ -1250,7 +1250,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acConfigurations.CParent = this.components;
 			this.acConfigurations.HelpTopic = "WSP_Electrical_Options_Switch.htm";
-			this.langRes1.SetLRSable(this.acConfigurations, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acConfigurations, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acConfigurations.Name = "acConfigurations";
 			this.acConfigurations.Text = "Configurations";
 			this.acConfigurations.ToolTipText = "Configurations";
@@ -1259,7 +1259,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acReplace
 			// 
 			this.acReplace.CParent = this.components;
-			this.langRes1.SetLRSable(this.acReplace, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acReplace, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acReplace.MappedAction = "Replace_Wsp";
 			this.acReplace.Name = "acReplace";
 			this.acReplace.Text = "Replace";
@@ -1270,7 +1270,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPropagateHarnessID.CParent = this.components;
 			this.acPropagateHarnessID.Enabled = false;
-			this.langRes1.SetLRSable(this.acPropagateHarnessID, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPropagateHarnessID, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPropagateHarnessID.MappedAction = "PropagateHarness_Wsp";
 			this.acPropagateHarnessID.Name = "acPropagateHarnessID";
 			this.acPropagateHarnessID.Text = "PropagateHarnessID";
@@ -1280,7 +1280,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acGotoPin
 			// 
 			this.acGotoPin.CParent = this.components;
-			this.langRes1.SetLRSable(this.acGotoPin, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acGotoPin, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acGotoPin.Name = "acGotoPin";
 			this.acGotoPin.Text = "GotoPin";
 			this.acGotoPin.ToolTipText = "GotoPin tooltip";
@@ -1290,7 +1290,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acReconnect.CParent = this.components;
 			this.acReconnect.HelpTopic = "WSP_Reconnect.htm";
-			this.langRes1.SetLRSable(this.acReconnect, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acReconnect, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acReconnect.MappedAction = "Reconnect_Wsp";
 			this.acReconnect.Name = "acReconnect";
 			this.acReconnect.Text = "Reconnect";
@@ -1301,7 +1301,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCopyPath.CParent = this.components;
 			this.acCopyPath.HelpTopic = "WSP_Copy_Paste_Path.htm";
-			this.langRes1.SetLRSable(this.acCopyPath, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCopyPath, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCopyPath.MappedAction = "CopyPath_Wsp";
 			this.acCopyPath.Name = "acCopyPath";
 			this.acCopyPath.Text = "Copy path";
@@ -1312,7 +1312,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPastePath.CParent = this.components;
 			this.acPastePath.HelpTopic = "WSP_Copy_Paste_Path.htm";
-			this.langRes1.SetLRSable(this.acPastePath, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPastePath, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPastePath.MappedAction = "PAstePath_Wsp";
 			this.acPastePath.Name = "acPastePath";
 			this.acPastePath.Text = "Paste path";
@@ -1323,7 +1323,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acMergeBundles.CParent = this.components;
 			this.acMergeBundles.HelpTopic = "WSP_Merge_Bundles.htm";
-			this.langRes1.SetLRSable(this.acMergeBundles, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acMergeBundles, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acMergeBundles.MappedAction = "Merge_bundles_Wsp";
 			this.acMergeBundles.Name = "acMergeBundles";
 			this.acMergeBundles.Text = "Merge";
@@ -1334,7 +1334,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceLabel.CParent = this.components;
 			this.acPlaceLabel.HelpTopic = "WSP_OBJ_Label.htm";
-			this.langRes1.SetLRSable(this.acPlaceLabel, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceLabel, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceLabel.MappedAction = "acPlaceLabel_Wsp";
 			this.acPlaceLabel.Name = "acPlaceLabel";
 			this.acPlaceLabel.Text = "PlaceLabel";
@@ -1345,7 +1345,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRemoveSpecialComponent.CParent = this.components;
 			this.acRemoveSpecialComponent.HelpTopic = "WSP_Remove_From_Bundle.htm";
-			this.langRes1.SetLRSable(this.acRemoveSpecialComponent, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRemoveSpecialComponent, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRemoveSpecialComponent.MappedAction = "Remove_SPlice_Wsp";
 			this.acRemoveSpecialComponent.Name = "acRemoveSpecialComponent";
 			this.acRemoveSpecialComponent.Text = "SplOutBundle";
@@ -1356,7 +1356,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acMeasure.CParent = this.components;
 			this.acMeasure.HelpTopic = "WSP_Measure_Distance.htm";
-			this.langRes1.SetLRSable(this.acMeasure, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acMeasure, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acMeasure.MappedAction = "Measure_Wsp";
 			this.acMeasure.Name = "acMeasure";
 			this.acMeasure.Text = "Measure";
@@ -1367,7 +1367,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCS2CS.CParent = this.components;
 			this.acCS2CS.HelpTopic = "WSP_Align_Coordinate_Systems.htm";
-			this.langRes1.SetLRSable(this.acCS2CS, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCS2CS, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCS2CS.MappedAction = "Cs2CS_Wsp";
 			this.acCS2CS.Name = "acCS2CS";
 			this.acCS2CS.Text = "CS2CS";
@@ -1378,7 +1378,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acSplitBundle.CParent = this.components;
 			this.acSplitBundle.HelpTopic = "WSP_Split_Bundle.htm";
-			this.langRes1.SetLRSable(this.acSplitBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acSplitBundle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acSplitBundle.MappedAction = "Split_Bundle_Wsp";
 			this.acSplitBundle.Name = "acSplitBundle";
 			this.acSplitBundle.Text = "Split BundleDiameter";
@@ -1389,7 +1389,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRenderQuality.CParent = this.components;
 			this.acRenderQuality.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acRenderQuality, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRenderQuality, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRenderQuality.Name = "acRenderQuality";
 			this.acRenderQuality.Text = "RenderQuality";
 			this.acRenderQuality.ToolTipText = "RenderQuality";
@@ -1399,7 +1399,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acWorst.CParent = this.components;
 			this.acWorst.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acWorst, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acWorst, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acWorst.Name = "acWorst";
 			this.acWorst.Text = "Worst";
 			this.acWorst.ToolTipText = "Worst";
@@ -1409,7 +1409,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acLow.CParent = this.components;
 			this.acLow.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acLow, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acLow, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acLow.Name = "acLow";
 			this.acLow.Text = "Low";
 			this.acLow.ToolTipText = "Low";
@@ -1419,7 +1419,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acStandard.CParent = this.components;
 			this.acStandard.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acStandard, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acStandard, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acStandard.Name = "acStandard";
 			this.acStandard.Text = "Low";
 			this.acStandard.ToolTipText = "Low";
@@ -1429,7 +1429,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acHigh.CParent = this.components;
 			this.acHigh.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acHigh, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acHigh, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acHigh.Name = "acHigh";
 			this.acHigh.Text = "High";
 			this.acHigh.ToolTipText = "High";
@@ -1439,7 +1439,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acBest.CParent = this.components;
 			this.acBest.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acBest, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acBest, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acBest.Name = "acBest";
 			this.acBest.Text = "Best";
 			this.acBest.ToolTipText = "Best";
@@ -1449,7 +1449,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRenderMode.CParent = this.components;
 			this.acRenderMode.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acRenderMode, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRenderMode, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRenderMode.Name = "acRenderMode";
 			this.acRenderMode.Text = "RenderMode";
 			this.acRenderMode.ToolTipText = "RenderMode";
@@ -1459,7 +1459,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acSolid.CParent = this.components;
 			this.acSolid.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acSolid, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acSolid, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acSolid.Name = "acSolid";
 			this.acSolid.Text = "Solid";
 			this.acSolid.ToolTipText = "Solid";
@@ -1469,7 +1469,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acSolidWire.CParent = this.components;
 			this.acSolidWire.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acSolidWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acSolidWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acSolidWire.Name = "acSolidWire";
 			this.acSolidWire.Text = "SolidWire";
 			this.acSolidWire.ToolTipText = "SolidWire";
@@ -1479,7 +1479,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acWire.CParent = this.components;
 			this.acWire.HelpTopic = "wsp_render_settings.htm";
-			this.langRes1.SetLRSable(this.acWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acWire.Name = "acWire";
 			this.acWire.Text = "Wire";
 			this.acWire.ToolTipText = "Wire";
@@ -1489,7 +1489,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acEdgeParalellity.CParent = this.components;
 			this.acEdgeParalellity.HelpTopic = "WSP_Edge_Parallelism.htm";
-			this.langRes1.SetLRSable(this.acEdgeParalellity, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acEdgeParalellity, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acEdgeParalellity.MappedAction = "Edge2Edge_Wsp";
 			this.acEdgeParalellity.Name = "acEdgeParalellity";
 			this.acEdgeParalellity.Text = "EdgeParalellity";
@@ -1500,7 +1500,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPoint2Point.CParent = this.components;
 			this.acPoint2Point.HelpTopic = "WSP_Place_Point_To_Point.htm";
-			this.langRes1.SetLRSable(this.acPoint2Point, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPoint2Point, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPoint2Point.MappedAction = "Point2Point_Wsp";
 			this.acPoint2Point.Name = "acPoint2Point";
 			this.acPoint2Point.Text = "Point2Point";
@@ -1511,7 +1511,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acImportConnNAmes.CParent = this.components;
 			this.acImportConnNAmes.HelpTopic = "WSP_OBJ_Importing_Connector_Names.htm";
-			this.langRes1.SetLRSable(this.acImportConnNAmes, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acImportConnNAmes, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acImportConnNAmes.MappedAction = "Import_CNames_Wsp";
 			this.acImportConnNAmes.Name = "acImportConnNAmes";
 			this.acImportConnNAmes.Text = "Import connector names";
@@ -1521,7 +1521,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acExportWPD
 			// 
 			this.acExportWPD.CParent = this.components;
-			this.langRes1.SetLRSable(this.acExportWPD, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acExportWPD, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acExportWPD.MappedAction = "Import_CNames_Wsp";
 			this.acExportWPD.Name = "acExportWPD";
 			this.acExportWPD.Text = "Export wire processing data";
@@ -1532,7 +1532,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acRepeatTie.CParent = this.components;
 			this.acRepeatTie.HelpTopic = "WSP_Repeat_Tie.htm";
-			this.langRes1.SetLRSable(this.acRepeatTie, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acRepeatTie, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acRepeatTie.MappedAction = "Repeat_Tie_Wsp";
 			this.acRepeatTie.Name = "acRepeatTie";
 			this.acRepeatTie.Text = "RepeatTie";
@@ -1542,7 +1542,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acCreateReport
 			// 
 			this.acCreateReport.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCreateReport, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCreateReport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCreateReport.Name = "acCreateReport";
 			this.acCreateReport.Text = "CreateReport";
 			this.acCreateReport.ToolTipText = "CreateReportTooltip";
@@ -1552,7 +1552,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlace3DAnnotation.CParent = this.components;
 			this.acPlace3DAnnotation.HelpTopic = "WSP_OBJ_Annotation.htm";
-			this.langRes1.SetLRSable(this.acPlace3DAnnotation, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlace3DAnnotation, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlace3DAnnotation.MappedAction = "Place_Annot_Wsp";
 			this.acPlace3DAnnotation.Name = "acPlace3DAnnotation";
 			this.acPlace3DAnnotation.Text = "Place Annotation";
@@ -1562,7 +1562,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acShowHideCS
 			// 
 			this.acShowHideCS.CParent = this.components;
-			this.langRes1.SetLRSable(this.acShowHideCS, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acShowHideCS, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acShowHideCS.MappedAction = "ShowCoordiateSystemHandles_Wsp";
 			this.acShowHideCS.Name = "acShowHideCS";
 			this.acShowHideCS.Text = "Show/Hide Coordinate Systems";
@@ -1572,7 +1572,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acShowHideCPs
 			// 
 			this.acShowHideCPs.CParent = this.components;
-			this.langRes1.SetLRSable(this.acShowHideCPs, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acShowHideCPs, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acShowHideCPs.MappedAction = "acShowHideCPs_Wsp";
 			this.acShowHideCPs.Name = "acShowHideCPs";
 			this.acShowHideCPs.Text = "Show/Hide Control Points";
@@ -1583,7 +1583,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCmdPlaceFlatCable.CParent = this.components;
 			this.acCmdPlaceFlatCable.HelpTopic = "WSP_OBJ_Flat_Cable.htm";
-			this.langRes1.SetLRSable(this.acCmdPlaceFlatCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCmdPlaceFlatCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCmdPlaceFlatCable.MappedAction = "Place_FlatCable_Wsp";
 			this.acCmdPlaceFlatCable.Name = "acCmdPlaceFlatCable";
 			this.acCmdPlaceFlatCable.Text = "PlaceFlatCable";
@@ -1593,7 +1593,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acPlaceDummyPin
 			// 
 			this.acPlaceDummyPin.CParent = this.components;
-			this.langRes1.SetLRSable(this.acPlaceDummyPin, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceDummyPin, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceDummyPin.MappedAction = "Place_DummyPin_Wsp";
 			this.acPlaceDummyPin.Name = "acPlaceDummyPin";
 			this.acPlaceDummyPin.Text = "Place Dummy Pin";
@@ -1604,7 +1604,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceBraidedSleeve.CParent = this.components;
 			this.acPlaceBraidedSleeve.HelpTopic = "WSP_OBJ_Braided_Sleeve.htm";
-			this.langRes1.SetLRSable(this.acPlaceBraidedSleeve, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceBraidedSleeve, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceBraidedSleeve.MappedAction = "acPlaceBraidedSleeve_Wsp";
 			this.acPlaceBraidedSleeve.Name = "acPlaceBraidedSleeve";
 			this.acPlaceBraidedSleeve.Text = "PlaceBraidedSleeve";
@@ -1615,7 +1615,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceShrinkTubing.CParent = this.components;
 			this.acPlaceShrinkTubing.HelpTopic = "WSP_OBJ_Shrink_Tubing.htm";
-			this.langRes1.SetLRSable(this.acPlaceShrinkTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceShrinkTubing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceShrinkTubing.MappedAction = "acPlaceShrinkTubing_Wsp";
 			this.acPlaceShrinkTubing.Name = "acPlaceShrinkTubing";
 			this.acPlaceShrinkTubing.Text = "PlaceShrinkTubing";
@@ -1625,7 +1625,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acAdd2Bmk
 			// 
 			this.acAdd2Bmk.CParent = this.components;
-			this.langRes1.SetLRSable(this.acAdd2Bmk, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAdd2Bmk, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAdd2Bmk.MappedAction = "Add_2_BMK_Wsp";
 			this.acAdd2Bmk.Name = "acAdd2Bmk";
 			this.acAdd2Bmk.Text = "Add to bookmarks";
@@ -1636,7 +1636,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceAssembly.CParent = this.components;
 			this.acPlaceAssembly.HelpTopic = "WSP_OBJ_Assembly.htm";
-			this.langRes1.SetLRSable(this.acPlaceAssembly, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceAssembly, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceAssembly.MappedAction = "Place_ASM_Wsp";
 			this.acPlaceAssembly.Name = "acPlaceAssembly";
 			this.acPlaceAssembly.Text = "PlaceAssembly";
@@ -1647,7 +1647,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acConfigurationRefresh.CParent = this.components;
 			this.acConfigurationRefresh.HelpTopic = "WSP_Electrical_Options_Switch.htm";
-			this.langRes1.SetLRSable(this.acConfigurationRefresh, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acConfigurationRefresh, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acConfigurationRefresh.Name = "acConfigurationRefresh";
 			this.acConfigurationRefresh.Text = "ConfigurationRefresh";
 			this.acConfigurationRefresh.ToolTipText = "ConfigurationRefresh";
@@ -1657,7 +1657,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceNGPart.CParent = this.components;
 			this.acPlaceNGPart.HelpTopic = "WSP_OBJ_Non_Graphics.htm";
-			this.langRes1.SetLRSable(this.acPlaceNGPart, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceNGPart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceNGPart.MappedAction = "Place_NGPart_Wsp";
 			this.acPlaceNGPart.Name = "acPlaceNGPart";
 			this.acPlaceNGPart.Text = "PlaceNGPart";
@@ -1668,7 +1668,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceGraphicalAccessory.CParent = this.components;
 			this.acPlaceGraphicalAccessory.HelpTopic = "WSP_OBJ_GraphicalAccessory.htm";
-			this.langRes1.SetLRSable(this.acPlaceGraphicalAccessory, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceGraphicalAccessory, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceGraphicalAccessory.MappedAction = "Place_GraphicalAccessory_Wsp";
 			this.acPlaceGraphicalAccessory.Name = "acPlaceGraphicalAccessory";
 			this.acPlaceGraphicalAccessory.Text = "PlaceGraphicalAccessory";
@@ -1678,7 +1678,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acDeactivateWire
 			// 
 			this.acDeactivateWire.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDeactivateWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acDeactivateWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acDeactivateWire.Name = "acDeactivateWire";
 			this.acDeactivateWire.Text = "Deactivate Wire";
 			this.acDeactivateWire.ToolTipText = "Deactivate Wire";
@@ -1687,7 +1687,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acActivateWire
 			// 
 			this.acActivateWire.CParent = this.components;
-			this.langRes1.SetLRSable(this.acActivateWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acActivateWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acActivateWire.Name = "acActivateWire";
 			this.acActivateWire.Text = "Activate Wire";
 			this.acActivateWire.ToolTipText = "Activate Wire";
@@ -1696,7 +1696,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acAddRPPin
 			// 
 			this.acAddRPPin.CParent = this.components;
-			this.langRes1.SetLRSable(this.acAddRPPin, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddRPPin, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddRPPin.Name = "acAddRPPin";
 			this.acAddRPPin.Text = "##";
 			this.acAddRPPin.ToolTipText = "##";
@@ -1705,7 +1705,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acAddRPWire
 			// 
 			this.acAddRPWire.CParent = this.components;
-			this.langRes1.SetLRSable(this.acAddRPWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddRPWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddRPWire.Name = "acAddRPWire";
 			this.acAddRPWire.Text = "##";
 			this.acAddRPWire.ToolTipText = "##";
@@ -1715,7 +1715,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPattern.CParent = this.components;
 			this.acPattern.HelpTopic = "WSP_PatternCreating.htm";
-			this.langRes1.SetLRSable(this.acPattern, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPattern, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPattern.MappedAction = "acPattern_Wsp";
 			this.acPattern.Name = "acPattern";
 			this.acPattern.Text = "Pattern";
@@ -1726,7 +1726,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acConstraint.CParent = this.components;
 			this.acConstraint.HelpTopic = "WSP_Constraints_Create.htm";
-			this.langRes1.SetLRSable(this.acConstraint, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acConstraint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acConstraint.Name = "acConstraint";
 			this.acConstraint.Text = "#Add Constraint";
 			this.acConstraint.ToolTipText = "#Creates constraint between selected occurrences";
@@ -1735,7 +1735,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acCreateNailboard
 			// 
 			this.acCreateNailboard.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCreateNailboard, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCreateNailboard, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCreateNailboard.Name = "acCreateNailboard";
 			this.acCreateNailboard.Text = "CreateNailboard";
 			this.acCreateNailboard.ToolTipText = "CreateNailboardTooltip";
@@ -1744,7 +1744,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acCreateCableDrawing
 			// 
 			this.acCreateCableDrawing.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCreateCableDrawing, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCreateCableDrawing, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCreateCableDrawing.Name = "acCreateCableDrawing";
 			this.acCreateCableDrawing.Text = "CreateCableDrawing";
 			this.acCreateCableDrawing.ToolTipText = "CreateCableDrawingTooltip";
@@ -1754,7 +1754,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCECreate.CParent = this.components;
 			this.acCECreate.HelpTopic = "WSP_Complex_Entity_Overview.htm";
-			this.langRes1.SetLRSable(this.acCECreate, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCECreate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCECreate.MappedAction = "CECreate_Wsp";
 			this.acCECreate.Name = "acCECreate";
 			this.acCECreate.Text = "CreateComplexEntity";
@@ -1765,7 +1765,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCEAddOcc.CParent = this.components;
 			this.acCEAddOcc.HelpTopic = "WSP_Complex_Entity_Adding_Objects.htm";
-			this.langRes1.SetLRSable(this.acCEAddOcc, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCEAddOcc, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCEAddOcc.MappedAction = "CEAddOcc_Wsp";
 			this.acCEAddOcc.Name = "acCEAddOcc";
 			this.acCEAddOcc.Text = "AddOccurrenceToComplexEntity";
@@ -1776,7 +1776,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCERemoveOcc.CParent = this.components;
 			this.acCERemoveOcc.HelpTopic = "WSP_Complex_Entity_Removing_Objects.htm";
-			this.langRes1.SetLRSable(this.acCERemoveOcc, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCERemoveOcc, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCERemoveOcc.MappedAction = "CERemOcc_Wsp";
 			this.acCERemoveOcc.Name = "acCERemoveOcc";
 			this.acCERemoveOcc.Text = "RemoveOccurrenceFromComplexEntity";
@@ -1786,7 +1786,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acCEModify
 			// 
 			this.acCEModify.CParent = this.components;
-			this.langRes1.SetLRSable(this.acCEModify, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCEModify, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCEModify.Name = "acCEModify";
 			this.acCEModify.Text = "ModifyComplexEntity";
 			this.acCEModify.ToolTipText = "ModifyComplexEntityTooltip";
@@ -1796,7 +1796,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCEImport.CParent = this.components;
 			this.acCEImport.HelpTopic = "WSP_Complex_Entity_Import.htm";
-			this.langRes1.SetLRSable(this.acCEImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCEImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCEImport.MappedAction = "CEImport_Wsp";
 			this.acCEImport.Name = "acCEImport";
 			this.acCEImport.Text = "ImportComplexEntity";
@@ -1807,7 +1807,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acCEExport.CParent = this.components;
 			this.acCEExport.HelpTopic = "WSP_Complex_Entity_Export.htm";
-			this.langRes1.SetLRSable(this.acCEExport, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acCEExport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acCEExport.MappedAction = "CEExport_Wsp";
 			this.acCEExport.Name = "acCEExport";
 			this.acCEExport.Text = "ExportComplexEntity";
@@ -1818,7 +1818,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acImportImage.CParent = this.components;
 			this.acImportImage.HelpTopic = "WSP_OBJ_Import_Image.htm";
-			this.langRes1.SetLRSable(this.acImportImage, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acImportImage, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acImportImage.MappedAction = "ImportImage_Wsp";
 			this.acImportImage.Name = "acImportImage";
 			this.acImportImage.Text = "#ImportImage";
@@ -1829,7 +1829,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPWire.CParent = this.components;
 			this.acPlaceRPWire.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPWire, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPWire.MappedAction = "PlaceRPWire_Wsp";
 			this.acPlaceRPWire.Name = "acPlaceRPWire";
 			this.acPlaceRPWire.Text = "PlaceRPWire";
@@ -1840,7 +1840,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPCable.CParent = this.components;
 			this.acPlaceRPCable.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPCable.MappedAction = "PlaceRPCable_Wsp";
 			this.acPlaceRPCable.Name = "acPlaceRPCable";
 			this.acPlaceRPCable.Text = "PlaceRPCable";
@@ -1851,7 +1851,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPFCable.CParent = this.components;
 			this.acPlaceRPFCable.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPFCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPFCable, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPFCable.MappedAction = "PlaceRPFCable_Wsp";
 			this.acPlaceRPFCable.Name = "acPlaceRPFCable";
 			this.acPlaceRPFCable.Text = "PlaceRPFCable";
@@ -1862,7 +1862,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPConnector.CParent = this.components;
 			this.acPlaceRPConnector.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPConnector, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPConnector, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPConnector.MappedAction = "PlaceRPConn_Wsp";
 			this.acPlaceRPConnector.Name = "acPlaceRPConnector";
 			this.acPlaceRPConnector.Text = "PlaceRPConnector";
@@ -1873,7 +1873,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPSplice.CParent = this.components;
 			this.acPlaceRPSplice.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPSplice, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPSplice, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPSplice.MappedAction = "PlaceRPSplice_Wsp";
 			this.acPlaceRPSplice.Name = "acPlaceRPSplice";
 			this.acPlaceRPSplice.Text = "PlaceRPSplice";
@@ -1884,7 +1884,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPLight.CParent = this.components;
 			this.acPlaceRPLight.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPLight, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPLight, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPLight.MappedAction = "PlaceRPLight_Wsp";
 			this.acPlaceRPLight.Name = "acPlaceRPLight";
 			this.acPlaceRPLight.Text = "PlaceRPLight";
@@ -1895,7 +1895,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPResistor.CParent = this.components;
 			this.acPlaceRPResistor.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPResistor, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPResistor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPResistor.MappedAction = "PlaceRPResistor_Wsp";
 			this.acPlaceRPResistor.Name = "acPlaceRPResistor";
 			this.acPlaceRPResistor.Text = "PlaceRPResistor";
@@ -1906,7 +1906,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPCapacitor.CParent = this.components;
 			this.acPlaceRPCapacitor.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPCapacitor, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPCapacitor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPCapacitor.MappedAction = "PlaceRPCapacitor_Wsp";
 			this.acPlaceRPCapacitor.Name = "acPlaceRPCapacitor";
 			this.acPlaceRPCapacitor.Text = "PlaceRPCapacitor";
@@ -1917,7 +1917,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPFuse.CParent = this.components;
 			this.acPlaceRPFuse.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPFuse, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPFuse, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPFuse.MappedAction = "PlaceRPFuse_Wsp";
 			this.acPlaceRPFuse.Name = "acPlaceRPFuse";
 			this.acPlaceRPFuse.Text = "PlaceRPFuse";
@@ -1928,7 +1928,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceRPSpecialComponent.CParent = this.components;
 			this.acPlaceRPSpecialComponent.HelpTopic = "RP_Parts.htm";
-			this.langRes1.SetLRSable(this.acPlaceRPSpecialComponent, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceRPSpecialComponent, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceRPSpecialComponent.Name = "acPlaceRPSpecialComponent";
 			this.acPlaceRPSpecialComponent.Text = "PlaceRPSpecialComponent";
 			this.acPlaceRPSpecialComponent.ToolTipText = "PlaceRPSpecialComponentTooltip";
@@ -1937,7 +1937,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceMultiPinSeal.CParent = this.components;
 			this.acPlaceMultiPinSeal.HelpTopic = "WSP_OBJ_MPSeal.htm";
-			this.langRes1.SetLRSable(this.acPlaceMultiPinSeal, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceMultiPinSeal, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceMultiPinSeal.MappedAction = "PlaceMPSeal_Wsp";
 			this.acPlaceMultiPinSeal.Name = "acPlaceMultiPinSeal";
 			this.acPlaceMultiPinSeal.Text = "PlaceMultiPinSeal";
@@ -1947,7 +1947,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acQuadatoImport
 			// 
 			this.acQuadatoImport.CParent = this.components;
-			this.langRes1.SetLRSable(this.acQuadatoImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acQuadatoImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acQuadatoImport.MappedAction = "QuadatoImport_Wsp";
 			this.acQuadatoImport.Name = "acPlatformImport";
 			this.acQuadatoImport.Text = "QUADATO Import";
@@ -1957,7 +1957,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acP8Export
 			// 
 			this.acP8Export.CParent = this.components;
-			this.langRes1.SetLRSable(this.acP8Export, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acP8Export, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acP8Export.MappedAction = "P8Export_Wsp";
 			this.acP8Export.Name = "acPlatformExport";
 			this.acP8Export.Text = "P8 Export";
@@ -1968,7 +1968,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAuxCS.CParent = this.components;
 			this.acAuxCS.HelpTopic = "WSP_OBJ_AuxObjects.htm";
-			this.langRes1.SetLRSable(this.acAuxCS, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAuxCS, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAuxCS.Name = "acAuxCS";
 			this.acAuxCS.Text = "AuxCS";
 			this.acAuxCS.ToolTipText = "AuxCS";
@@ -1978,7 +1978,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAuxLine.CParent = this.components;
 			this.acAuxLine.HelpTopic = "nlb_free_line.htm";
-			this.langRes1.SetLRSable(this.acAuxLine, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAuxLine, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAuxLine.Name = "acAuxLine";
 			this.acAuxLine.Text = "acAuxLine";
 			this.acAuxLine.ToolTipText = "acAuxLine";
@@ -1988,7 +1988,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAuxPoint.CParent = this.components;
 			this.acAuxPoint.HelpTopic = "nlb_free_point.htm";
-			this.langRes1.SetLRSable(this.acAuxPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAuxPoint, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAuxPoint.Name = "acAuxPoint";
 			this.acAuxPoint.Text = "AuxPoint";
 			this.acAuxPoint.ToolTipText = "AuxPoint";
@@ -1998,7 +1998,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acAuxPlane.CParent = this.components;
 			this.acAuxPlane.HelpTopic = "WSP_OBJ_AuxObjects.htm";
-			this.langRes1.SetLRSable(this.acAuxPlane, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAuxPlane, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAuxPlane.Name = "acAuxPlane";
 			this.acAuxPlane.Text = "AuxPlane";
 			this.acAuxPlane.ToolTipText = "AuxPlane";
@@ -2007,7 +2007,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acShowP8
 			// 
 			this.acShowP8.CParent = this.components;
-			this.langRes1.SetLRSable(this.acShowP8, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acShowP8, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acShowP8.Name = "acShowPlatform";
 			this.acShowP8.Text = "#P8 Data exchange";
 			this.acShowP8.ToolTipText = "#P8 Data exchange tooltip";
@@ -2016,7 +2016,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acUpdatePartsFromLibrary
 			// 
 			this.acUpdatePartsFromLibrary.CParent = this.components;
-			this.langRes1.SetLRSable(this.acUpdatePartsFromLibrary, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acUpdatePartsFromLibrary, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acUpdatePartsFromLibrary.MappedAction = "acUpdatePartsFromLibrary";
 			this.acUpdatePartsFromLibrary.Name = "acUpdatePartsFromLibrary";
 			this.acUpdatePartsFromLibrary.Text = "#Update parts from library";
@@ -2026,7 +2026,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acInsertAuxObjects
 			// 
 			this.acInsertAuxObjects.CParent = this.components;
-			this.langRes1.SetLRSable(this.acInsertAuxObjects, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acInsertAuxObjects, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acInsertAuxObjects.Name = "acInsertAuxObjects";
 			this.acInsertAuxObjects.Text = "InsertAuxObjects";
 			// 
@@ -2034,7 +2034,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.acPlaceLoop.CParent = this.components;
 			this.acPlaceLoop.HelpTopic = "WSP_OBJ_Loop.htm";
-			this.langRes1.SetLRSable(this.acPlaceLoop, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acPlaceLoop, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acPlaceLoop.MappedAction = "Place_Loop_Wsp";
 			this.acPlaceLoop.Name = "acPlaceLoop";
 			this.acPlaceLoop.Text = "Loop";
@@ -2044,7 +2044,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acAddWireTerminalGraph
 			// 
 			this.acAddWireTerminalGraph.CParent = this.components;
-			this.langRes1.SetLRSable(this.acAddWireTerminalGraph, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acAddWireTerminalGraph, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acAddWireTerminalGraph.MappedAction = "Place_WireTerminalGr_Wsp";
 			this.acAddWireTerminalGraph.Name = "acAddWireTerminalGraph";
 			this.acAddWireTerminalGraph.Text = "AddWireTerminalGraph";
@@ -2054,7 +2054,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acWireTerminalMenu
 			// 
 			this.acWireTerminalMenu.CParent = this.components;
-			this.langRes1.SetLRSable(this.acWireTerminalMenu, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acWireTerminalMenu, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acWireTerminalMenu.Name = "acWireTerminalMenu";
 			this.acWireTerminalMenu.Text = "WireTerminalMenu";
 			this.acWireTerminalMenu.ToolTipText = "WireTerminalMe";
@@ -2063,7 +2063,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.alpBaseLC.SetAction(this.dCITask, null);
 			this.dCITask.Control = this.pDCTasks;
-			this.langRes1.SetLRSable(this.dCITask, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.dCITask, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.dCITask.Name = "dCITask";
 			this.dCITask.Text = "Task";
 			this.dCITask.VisibleChanged += new System.EventHandler(this.dCITask_VisibleChanged);
@@ -2073,7 +2073,7 @@ namespace QUADATO.Harness.Designer.Controls
 			this.pDCTasks.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
 			this.pDCTasks.DisabledBackColor = System.Drawing.Color.Empty;
 			this.pDCTasks.Location = new System.Drawing.Point(3, 23);
-			this.langRes1.SetLRSable(this.pDCTasks, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.pDCTasks, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.pDCTasks.Name = "pDCTasks";
 			this.pDCTasks.Size = new System.Drawing.Size(184, 186);
 			this.pDCTasks.Style.Alignment = System.Drawing.StringAlignment.Center;
@@ -2088,7 +2088,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.alpBaseLC.SetAction(this.dCiP8ContainerItem, null);
 			this.dCiP8ContainerItem.Control = this.pDcP8Container;
-			this.langRes1.SetLRSable(this.dCiP8ContainerItem, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.dCiP8ContainerItem, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.dCiP8ContainerItem.Name = "dCiP8ContainerItem";
 			this.dCiP8ContainerItem.Text = "P8 Data Exchange";
 			this.dCiP8ContainerItem.VisibleChanged += new System.EventHandler(this.dCiP8ContainerItem_VisibleChanged);
@@ -2098,7 +2098,7 @@ namespace QUADATO.Harness.Designer.Controls
 			this.pDcP8Container.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
 			this.pDcP8Container.DisabledBackColor = System.Drawing.Color.Empty;
 			this.pDcP8Container.Location = new System.Drawing.Point(3, 23);
-			this.langRes1.SetLRSable(this.pDcP8Container, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.pDcP8Container, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.pDcP8Container.Name = "pDcP8Container";
 			this.pDcP8Container.Size = new System.Drawing.Size(184, 186);
 			this.pDcP8Container.Style.Alignment = System.Drawing.StringAlignment.Center;
@@ -2112,14 +2112,14 @@ namespace QUADATO.Harness.Designer.Controls
 			// toolTip1
 			// 
 			this.toolTip1.AutomaticDelay = 0;
-			this.langRes1.SetLRSable(this.toolTip1, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.toolTip1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.toolTip1.UseAnimation = false;
 			this.toolTip1.UseFading = false;
 			// 
 			// acTSAddTerminal
 			// 
 			this.acTSAddTerminal.CParent = this.components;
-			this.langRes1.SetLRSable(this.acTSAddTerminal, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acTSAddTerminal, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acTSAddTerminal.MappedAction = "TSAddTerminal_Wsp";
 			this.acTSAddTerminal.Name = "acTSAddTerminal";
 			this.acTSAddTerminal.Text = "AddTerminalToTerminalStrip";
@@ -2129,7 +2129,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// acTSRemoveTerminal
 			// 
 			this.acTSRemoveTerminal.CParent = this.components;
-			this.langRes1.SetLRSable(this.acTSRemoveTerminal, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this.acTSRemoveTerminal, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.acTSRemoveTerminal.MappedAction = "TSRemoveTerminal_Wsp";
 			this.acTSRemoveTerminal.Name = "acTSRemoveTerminal";
 			this.acTSRemoveTerminal.Text = "RemoveTerminalFromTerminalStrip";
@@ -2140,7 +2140,7 @@ namespace QUADATO.Harness.Designer.Controls
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Modify);
+			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.Name = "ctrl3Dwnd";
 			this.Size = new System.Drawing.Size(402, 237);
 			((System.ComponentModel.ISupportInitialize)(this.barProperties)).EndInit();

@@ -345,7 +345,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.wizUpdateLibraryComponentsWizard.HelpButtonVisible = false;
             this.wizUpdateLibraryComponentsWizard.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
             this.wizUpdateLibraryComponentsWizard.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.wizUpdateLibraryComponentsWizard, Common.LrsSystem.LRSOption.AllOff);
+            this.langRes1.SetLRSable(this.wizUpdateLibraryComponentsWizard, Common.LrsSystem.LRSOption.Ignore);
             this.wizUpdateLibraryComponentsWizard.Name = "wizUpdateLibraryComponentsWizard";
             this.wizUpdateLibraryComponentsWizard.NextButtonText = "!Run";
             this.wizUpdateLibraryComponentsWizard.Size = new System.Drawing.Size(616, 445);
@@ -368,7 +368,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.wizardPage0.Controls.Add(this.rbUseVersion);
             this.wizardPage0.Controls.Add(this.lvItemsForReplace);
             this.wizardPage0.Location = new System.Drawing.Point(7, 72);
-            this.langRes1.SetLRSable(this.wizardPage0, Common.LrsSystem.LRSOption.Controller);
+            this.langRes1.SetLRSable(this.wizardPage0, Common.LrsSystem.LRSOption.Translate);
             this.wizardPage0.Name = "wizardPage0";
             this.wizardPage0.PageDescription = "page0";
             this.wizardPage0.PageTitle = "Page0 title";
@@ -392,7 +392,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.lblUpdatePartsBasedOn.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblUpdatePartsBasedOn.IsControlInvalid = false;
             this.lblUpdatePartsBasedOn.Location = new System.Drawing.Point(7, 277);
-            this.langRes1.SetLRSable(this.lblUpdatePartsBasedOn, Common.LrsSystem.LRSOption.Never);
+            this.langRes1.SetLRSable(this.lblUpdatePartsBasedOn, Common.LrsSystem.LRSOption.Ignore);
             this.lblUpdatePartsBasedOn.Name = "lblUpdatePartsBasedOn";
             this.lblUpdatePartsBasedOn.Size = new System.Drawing.Size(116, 16);
             this.lblUpdatePartsBasedOn.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
@@ -411,7 +411,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.rbUseRevision.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbUseRevision.IsControlInvalid = false;
             this.rbUseRevision.Location = new System.Drawing.Point(226, 277);
-            this.langRes1.SetLRSable(this.rbUseRevision, Common.LrsSystem.LRSOption.Never);
+            this.langRes1.SetLRSable(this.rbUseRevision, Common.LrsSystem.LRSOption.Ignore);
             this.rbUseRevision.Name = "rbUseRevision";
             this.rbUseRevision.Size = new System.Drawing.Size(369, 16);
             this.rbUseRevision.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
@@ -435,7 +435,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.rbUseVersion.CheckValue = "Y";
             this.rbUseVersion.IsControlInvalid = false;
             this.rbUseVersion.Location = new System.Drawing.Point(226, 299);
-            this.langRes1.SetLRSable(this.rbUseVersion, Common.LrsSystem.LRSOption.Never);
+            this.langRes1.SetLRSable(this.rbUseVersion, Common.LrsSystem.LRSOption.Ignore);
             this.rbUseVersion.Name = "rbUserVersion";
             this.rbUseVersion.Size = new System.Drawing.Size(369, 16);
             this.rbUseVersion.TabIndex = 0;
@@ -463,7 +463,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.lvItemsForReplace.DisabledBackColor = System.Drawing.Color.Empty;
             this.lvItemsForReplace.FullRowSelect = true;
             this.lvItemsForReplace.Location = new System.Drawing.Point(7, 0);
-            this.langRes1.SetLRSable(this.lvItemsForReplace, Common.LrsSystem.LRSOption.Never);
+            this.langRes1.SetLRSable(this.lvItemsForReplace, Common.LrsSystem.LRSOption.Ignore);
             this.lvItemsForReplace.Name = "lvItemsForReplace";
             this.lvItemsForReplace.Size = new System.Drawing.Size(588, 273);
             this.lvItemsForReplace.TabIndex = 1;
@@ -473,25 +473,25 @@ namespace QUADATO.Harness.Designer.Forms
             // 
             // colOccName
             // 
-            this.langRes1.SetLRSable(this.colOccName, Common.LrsSystem.LRSOption.AllOn);
+            this.langRes1.SetLRSable(this.colOccName, Common.LrsSystem.LRSOption.SelfAndChildren);
             this.colOccName.Text = "colOccName";
             this.colOccName.Width = 150;
             // 
             // colLibName
             // 
-            this.langRes1.SetLRSable(this.colLibName, Common.LrsSystem.LRSOption.AllOn);
+            this.langRes1.SetLRSable(this.colLibName, Common.LrsSystem.LRSOption.SelfAndChildren);
             this.colLibName.Text = "colLibName";
             this.colLibName.Width = 150;
             // 
             // colActualVersion
             // 
-            this.langRes1.SetLRSable(this.colActualVersion, Common.LrsSystem.LRSOption.AllOn);
+            this.langRes1.SetLRSable(this.colActualVersion, Common.LrsSystem.LRSOption.SelfAndChildren);
             this.colActualVersion.Text = "Actual Version";
             this.colActualVersion.Width = 120;
             // 
             // colHighestVersion
             // 
-            this.langRes1.SetLRSable(this.colHighestVersion, Common.LrsSystem.LRSOption.AllOn);
+            this.langRes1.SetLRSable(this.colHighestVersion, Common.LrsSystem.LRSOption.SelfAndChildren);
             this.colHighestVersion.Text = "Highest Version";
             this.colHighestVersion.Width = 120;
             // 
@@ -506,7 +506,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.wizardPage1.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
             this.wizardPage1.Controls.Add(this.lvFinishedCommands);
             this.wizardPage1.Location = new System.Drawing.Point(7, 72);
-            this.langRes1.SetLRSable(this.wizardPage1, Common.LrsSystem.LRSOption.Controller);
+            this.langRes1.SetLRSable(this.wizardPage1, Common.LrsSystem.LRSOption.Translate);
             this.wizardPage1.Name = "wizardPage1";
             this.wizardPage1.PageDescription = "Page1";
             this.wizardPage1.PageTitle = "Page1 title";
@@ -537,7 +537,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.lvFinishedCommands.DisabledBackColor = System.Drawing.Color.Empty;
             this.lvFinishedCommands.FullRowSelect = true;
             this.lvFinishedCommands.Location = new System.Drawing.Point(7, 0);
-            this.langRes1.SetLRSable(this.lvFinishedCommands, Common.LrsSystem.LRSOption.Controller);
+            this.langRes1.SetLRSable(this.lvFinishedCommands, Common.LrsSystem.LRSOption.Translate);
             this.lvFinishedCommands.MultiSelect = false;
             this.lvFinishedCommands.Name = "lvFinishedCommands";
             this.lvFinishedCommands.Size = new System.Drawing.Size(588, 304);
@@ -547,31 +547,31 @@ namespace QUADATO.Harness.Designer.Forms
             // 
             // colName1
             // 
-            this.langRes1.SetLRSable(this.colName1, Common.LrsSystem.LRSOption.AllOn);
+            this.langRes1.SetLRSable(this.colName1, Common.LrsSystem.LRSOption.SelfAndChildren);
             this.colName1.Text = "colOccName";
             this.colName1.Width = 150;
             // 
             // colLibName1
             // 
-            this.langRes1.SetLRSable(this.colLibName1, Common.LrsSystem.LRSOption.AllOn);
+            this.langRes1.SetLRSable(this.colLibName1, Common.LrsSystem.LRSOption.SelfAndChildren);
             this.colLibName1.Text = "colLibName";
             this.colLibName1.Width = 150;
             // 
             // colActualVersion1
             // 
-            this.langRes1.SetLRSable(this.colActualVersion1, Common.LrsSystem.LRSOption.AllOn);
+            this.langRes1.SetLRSable(this.colActualVersion1, Common.LrsSystem.LRSOption.SelfAndChildren);
             this.colActualVersion1.Text = "Actual Version";
             this.colActualVersion1.Width = 120;
             // 
             // colHighestVersion1
             // 
-            this.langRes1.SetLRSable(this.colHighestVersion1, Common.LrsSystem.LRSOption.AllOn);
+            this.langRes1.SetLRSable(this.colHighestVersion1, Common.LrsSystem.LRSOption.SelfAndChildren);
             this.colHighestVersion1.Text = "Highest Version";
             this.colHighestVersion1.Width = 120;
             // 
             // helpProvider1
             // 
-            this.langRes1.SetLRSable(this.helpProvider1, Common.LrsSystem.LRSOption.AllOff);
+            this.langRes1.SetLRSable(this.helpProvider1, Common.LrsSystem.LRSOption.Ignore);
             // 
             // langRes1
             // 
@@ -588,7 +588,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.helpProvider1.SetHelpKeyword(this, "WSP_Replace_AllPartsFrom_Library.htm");
             this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
             this.helpProvider1.SetHelpString(this, "WSP_Replace_AllPartsFrom_Library.htm");
-            this.langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.AllOn);
+            this.langRes1.SetLRSable(this, Common.LrsSystem.LRSOption.SelfAndChildren);
             this.MaximizeBox = false;
             this.Name = "UpdateLibraryComponentsWizard";
             this.helpProvider1.SetShowHelp(this, true);

@@ -91,7 +91,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.wizDesigner.HelpButtonVisible = false;
             this.wizDesigner.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
             this.wizDesigner.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.wizDesigner, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this.wizDesigner, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wizDesigner.Name = "wizWorkspace";
             this.wizDesigner.NextButtonTabIndex = 4;
             this.wizDesigner.NextButtonTabStop = false;
@@ -112,7 +112,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.wzpName.Controls.Add(this.txtName);
             this.wzpName.Controls.Add(this.lblName);
             this.wzpName.Location = new System.Drawing.Point(7, 72);
-            this.langRes1.SetLRSable(this.wzpName, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this.wzpName, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wzpName.Name = "wzpName";
             this.wzpName.PageDescription = "Enter a name of the new Workspace";
             this.wzpName.PageTitle = "Workspace name";
@@ -145,7 +145,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chkOpen.FocusCuesEnabled = false;
             this.chkOpen.IsControlInvalid = false;
             this.chkOpen.Location = new System.Drawing.Point(17, 215);
-            this.langRes1.SetLRSable(this.chkOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this.chkOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chkOpen.Name = "chkOpen";
             this.chkOpen.Size = new System.Drawing.Size(151, 16);
             this.chkOpen.TabIndex = 2;
@@ -163,7 +163,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.txtName.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtName.IsControlInvalid = false;
             this.txtName.Location = new System.Drawing.Point(12, 32);
-            this.langRes1.SetLRSable(this.txtName, QUADATO.Harness.Common.LrsSystem.LRSOption.DoNotTranslate);
+            this.langRes1.SetLRSable(this.txtName, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.txtName.Name = "txtName";
             this.txtName.Size = new System.Drawing.Size(485, 21);
             this.txtName.TabIndex = 1;
@@ -179,7 +179,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.lblName.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblName.IsControlInvalid = false;
             this.lblName.Location = new System.Drawing.Point(20, 12);
-            this.langRes1.SetLRSable(this.lblName, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this.lblName, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lblName.Name = "lblName";
             this.lblName.Size = new System.Drawing.Size(35, 16);
             this.lblName.TabIndex = 0;
@@ -194,7 +194,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.wzpTemplate.Controls.Add(this.rdbByTemplate);
             this.wzpTemplate.Controls.Add(this.rdbNoTemplate);
             this.wzpTemplate.Location = new System.Drawing.Point(7, 72);
-            this.langRes1.SetLRSable(this.wzpTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this.wzpTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wzpTemplate.Name = "wzpTemplate";
             this.wzpTemplate.NextButtonVisible = DevComponents.DotNetBar.eWizardButtonState.False;
             this.wzpTemplate.PageDescription = "Create an empty document or use some predefined template";
@@ -227,7 +227,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.fchTemplate.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.fchTemplate.InitialPath = "";
             this.fchTemplate.Location = new System.Drawing.Point(12, 68);
-            this.langRes1.SetLRSable(this.fchTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this.fchTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.fchTemplate.Name = "fchTemplate";
             this.fchTemplate.Path = "";
             this.fchTemplate.ReadOnly = false;
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.rdbByTemplate.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rdbByTemplate.IsControlInvalid = false;
             this.rdbByTemplate.Location = new System.Drawing.Point(32, 40);
-            this.langRes1.SetLRSable(this.rdbByTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this.rdbByTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rdbByTemplate.Name = "rdbByTemplate";
             this.rdbByTemplate.Size = new System.Drawing.Size(113, 16);
             this.rdbByTemplate.TabIndex = 1;
@@ -265,7 +265,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.rdbNoTemplate.CheckValue = "Y";
             this.rdbNoTemplate.IsControlInvalid = false;
             this.rdbNoTemplate.Location = new System.Drawing.Point(32, 12);
-            this.langRes1.SetLRSable(this.rdbNoTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this.rdbNoTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rdbNoTemplate.Name = "rdbNoTemplate";
             this.rdbNoTemplate.Size = new System.Drawing.Size(82, 16);
             this.rdbNoTemplate.TabIndex = 0;
@@ -274,7 +274,7 @@ namespace QUADATO.Harness.Designer.Forms
             // 
             // langRes1
             // 
-            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.DoNotTranslate);
+            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.langRes1.ControlClass = "WizNewDesigner";
             this.langRes1.Namespace = "Designer";
             this.langRes1.Parent = this;
@@ -282,7 +282,7 @@ namespace QUADATO.Harness.Designer.Forms
             // imlHeader
             // 
             this.imlHeader.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlHeader.ImageStream")));
-            this.langRes1.SetLRSable(this.imlHeader, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this.imlHeader, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.imlHeader.TransparentColor = System.Drawing.Color.Transparent;
             this.imlHeader.Images.SetKeyName(0, "48_AddNewWorkspace.ico");
             this.imlHeader.Images.SetKeyName(1, "48_AddNewWorkdesk.ico");
@@ -296,7 +296,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.helpProvider1.SetHelpKeyword(this, "wsp_creating_new_workspace.htm");
             this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
             this.helpProvider1.SetHelpString(this, "wsp_creating_new_workspace.htm");
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.AllowTranslation);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.MaximizeBox = false;
             this.MinimumSize = new System.Drawing.Size(534, 425);
             this.Name = "WizNewDesigner";

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnCancel.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(740, 410);
-            this.langRes1.SetLRSable(this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(101, 28);
             this.btnCancel.TabIndex = 10;
@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnOK.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnOK.Location = new System.Drawing.Point(626, 410);
-            this.langRes1.SetLRSable(this.btnOK, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnOK, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(99, 28);
             this.btnOK.TabIndex = 9;
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grpWires.Controls.Add(this.btnAddStart);
             this.grpWires.DrawTitleBox = false;
             this.grpWires.Location = new System.Drawing.Point(251, 3);
-            this.langRes1.SetLRSable(this.grpWires, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.grpWires, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpWires.Name = "grpWires";
             this.grpWires.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpWires.Size = new System.Drawing.Size(325, 386);
@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnAddEnd.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnAddEnd.Image = global::QUADATO.Harness.Designer.Properties.Resources._16_Right;
             this.btnAddEnd.Location = new System.Drawing.Point(262, 337);
-            this.langRes1.SetLRSable(this.btnAddEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnAddEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnAddEnd.Name = "btnAddEnd";
             this.btnAddEnd.Size = new System.Drawing.Size(50, 28);
             this.btnAddEnd.TabIndex = 19;
@@ -164,7 +164,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grdWires.ExtendLastCol = true;
             this.grdWires.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.grdWires.Location = new System.Drawing.Point(8, 5);
-            this.langRes1.SetLRSable(this.grdWires, QUADATO.Harness.Common.LrsSystem.LRSOption.Unknown);
+            this.langRes1.SetLRSable(this.grdWires, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.grdWires.Name = "grdWires";
             this.grdWires.Rows.DefaultSize = 18;
             this.grdWires.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.Row;
@@ -180,7 +180,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnDelEnd.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnDelEnd.Image = global::QUADATO.Harness.Designer.Properties.Resources._16_Delete;
             this.btnDelEnd.Location = new System.Drawing.Point(206, 337);
-            this.langRes1.SetLRSable(this.btnDelEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnDelEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnDelEnd.Name = "btnDelEnd";
             this.btnDelEnd.Size = new System.Drawing.Size(50, 28);
             this.btnDelEnd.TabIndex = 18;
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnDelStart.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnDelStart.Image = global::QUADATO.Harness.Designer.Properties.Resources._16_Delete;
             this.btnDelStart.Location = new System.Drawing.Point(64, 337);
-            this.langRes1.SetLRSable(this.btnDelStart, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnDelStart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnDelStart.Name = "btnDelStart";
             this.btnDelStart.Size = new System.Drawing.Size(50, 28);
             this.btnDelStart.TabIndex = 18;
@@ -206,7 +206,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnAddStart.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnAddStart.Image = global::QUADATO.Harness.Designer.Properties.Resources._16_Left;
             this.btnAddStart.Location = new System.Drawing.Point(8, 337);
-            this.langRes1.SetLRSable(this.btnAddStart, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnAddStart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnAddStart.Name = "btnAddStart";
             this.btnAddStart.Size = new System.Drawing.Size(50, 28);
             this.btnAddStart.TabIndex = 18;
@@ -223,7 +223,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grpPinsStart.Controls.Add(this.btnAddDummyPinStart);
             this.grpPinsStart.DrawTitleBox = false;
             this.grpPinsStart.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.grpPinsStart, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.grpPinsStart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpPinsStart.Name = "grpPinsStart";
             this.grpPinsStart.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpPinsStart.Size = new System.Drawing.Size(242, 386);
@@ -273,7 +273,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grdPinsStart.ExtendLastCol = true;
             this.grdPinsStart.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.grdPinsStart.Location = new System.Drawing.Point(8, 5);
-            this.langRes1.SetLRSable(this.grdPinsStart, QUADATO.Harness.Common.LrsSystem.LRSOption.Unknown);
+            this.langRes1.SetLRSable(this.grdPinsStart, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.grdPinsStart.Name = "grdPinsStart";
             this.grdPinsStart.Rows.DefaultSize = 18;
             this.grdPinsStart.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.Row;
@@ -290,7 +290,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnDelDummyPinStart.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnDelDummyPinStart.Image = global::QUADATO.Harness.Designer.Properties.Resources._16_Delete;
             this.btnDelDummyPinStart.Location = new System.Drawing.Point(41, 337);
-            this.langRes1.SetLRSable(this.btnDelDummyPinStart, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnDelDummyPinStart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnDelDummyPinStart.Name = "btnDelDummyPinStart";
             this.btnDelDummyPinStart.Size = new System.Drawing.Size(28, 28);
             this.btnDelDummyPinStart.TabIndex = 15;
@@ -303,7 +303,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnAddDummyPinStart.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnAddDummyPinStart.Image = global::QUADATO.Harness.Designer.Properties.Resources._16_DummyPin;
             this.btnAddDummyPinStart.Location = new System.Drawing.Point(7, 337);
-            this.langRes1.SetLRSable(this.btnAddDummyPinStart, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnAddDummyPinStart, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnAddDummyPinStart.Name = "btnAddDummyPinStart";
             this.btnAddDummyPinStart.Size = new System.Drawing.Size(28, 28);
             this.btnAddDummyPinStart.TabIndex = 14;
@@ -320,7 +320,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grpPinsEnd.Controls.Add(this.btnAddDummyPinEnd);
             this.grpPinsEnd.DrawTitleBox = false;
             this.grpPinsEnd.Location = new System.Drawing.Point(582, 3);
-            this.langRes1.SetLRSable(this.grpPinsEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.grpPinsEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpPinsEnd.Name = "grpPinsEnd";
             this.grpPinsEnd.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpPinsEnd.Size = new System.Drawing.Size(244, 386);
@@ -370,7 +370,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grdPinsEnd.ExtendLastCol = true;
             this.grdPinsEnd.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.grdPinsEnd.Location = new System.Drawing.Point(8, 5);
-            this.langRes1.SetLRSable(this.grdPinsEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.Unknown);
+            this.langRes1.SetLRSable(this.grdPinsEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.grdPinsEnd.Name = "grdPinsEnd";
             this.grdPinsEnd.Rows.DefaultSize = 18;
             this.grdPinsEnd.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.Row;
@@ -387,7 +387,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnDelDummyPinEnd.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnDelDummyPinEnd.Image = global::QUADATO.Harness.Designer.Properties.Resources._16_Delete;
             this.btnDelDummyPinEnd.Location = new System.Drawing.Point(210, 337);
-            this.langRes1.SetLRSable(this.btnDelDummyPinEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnDelDummyPinEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnDelDummyPinEnd.Name = "btnDelDummyPinEnd";
             this.btnDelDummyPinEnd.Size = new System.Drawing.Size(28, 28);
             this.btnDelDummyPinEnd.TabIndex = 15;
@@ -400,7 +400,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnAddDummyPinEnd.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
             this.btnAddDummyPinEnd.Image = global::QUADATO.Harness.Designer.Properties.Resources._16_DummyPin;
             this.btnAddDummyPinEnd.Location = new System.Drawing.Point(177, 337);
-            this.langRes1.SetLRSable(this.btnAddDummyPinEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this.btnAddDummyPinEnd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnAddDummyPinEnd.Name = "btnAddDummyPinEnd";
             this.btnAddDummyPinEnd.Size = new System.Drawing.Size(28, 28);
             this.btnAddDummyPinEnd.TabIndex = 14;
@@ -419,7 +419,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.tlpGrids.Controls.Add(this.grpPinsEnd, 2, 0);
             this.tlpGrids.Controls.Add(this.grpWires, 1, 0);
             this.tlpGrids.Location = new System.Drawing.Point(12, 12);
-            this.langRes1.SetLRSable(this.tlpGrids, QUADATO.Harness.Common.LrsSystem.LRSOption.Unknown);
+            this.langRes1.SetLRSable(this.tlpGrids, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.tlpGrids.Name = "tlpGrids";
             this.tlpGrids.RowCount = 1;
             this.tlpGrids.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
@@ -447,7 +447,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.helpProvider1.SetHelpKeyword(this, "WSP_Connecting_Disconnecting_Wires_Pins.htm");
             this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
             this.helpProvider1.SetHelpString(this, "WSP_Connecting_Disconnecting_Wires_Pins.htm");
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.TextLiteral);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.MaximizeBox = false;
             this.MinimumSize = new System.Drawing.Size(700, 34);
             this.Name = "frmConnectWires";

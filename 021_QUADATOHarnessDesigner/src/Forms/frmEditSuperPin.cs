@@ -752,7 +752,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grdWiresOnPin.ExtendLastCol = true;
             this.grdWiresOnPin.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.grdWiresOnPin.Location = new System.Drawing.Point(6, 236);
-            this.langRes1.SetLRSable(this.grdWiresOnPin, QUADATO.Harness.Common.LrsSystem.LRSOption.Custom);
+            this.langRes1.SetLRSable(this.grdWiresOnPin, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grdWiresOnPin.Name = "grdWiresOnPin";
             this.grdWiresOnPin.Rows.DefaultSize = 18;
             this.grdWiresOnPin.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.Row;
@@ -774,7 +774,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grdPins.ExtendLastCol = true;
             this.grdPins.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.grdPins.Location = new System.Drawing.Point(6, 3);
-            this.langRes1.SetLRSable(this.grdPins, QUADATO.Harness.Common.LrsSystem.LRSOption.Custom);
+            this.langRes1.SetLRSable(this.grdPins, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grdPins.Name = "grdPins";
             this.grdPins.Rows.DefaultSize = 18;
             this.grdPins.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.Row;
@@ -831,7 +831,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grdWires.ExtendLastCol = true;
             this.grdWires.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.grdWires.Location = new System.Drawing.Point(6, 3);
-            this.langRes1.SetLRSable(this.grdWires, QUADATO.Harness.Common.LrsSystem.LRSOption.Custom);
+            this.langRes1.SetLRSable(this.grdWires, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grdWires.Name = "grdWires";
             this.grdWires.Rows.DefaultSize = 18;
             this.grdWires.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.Row;
@@ -869,7 +869,7 @@ namespace QUADATO.Harness.Designer.Forms
             // 
             // helpProvider1
             // 
-            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Custom);
+            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // btnAddWire
             // 
@@ -913,7 +913,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.pnlButton.Controls.Add(this.btnAddWire);
             this.pnlButton.Controls.Add(this.btnRemoveWire);
             this.pnlButton.Name = "pnlButton";
-            this.langRes1.SetLRSable(this.pnlButton, QUADATO.Harness.Common.LrsSystem.LRSOption.None);
+            this.langRes1.SetLRSable(this.pnlButton, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.pnlButton.Size = new System.Drawing.Size(50, 90);
             this.pnlButton.Location = new System.Drawing.Point(0, 0);
             this.pnlButton.Padding = new System.Windows.Forms.Padding(0);
@@ -935,7 +935,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.tlpGrid.Controls.Add(this.grpUnconnectedWires, 0, 0);
             this.tlpGrid.Controls.Add(this.pnlButton, 1, 0);
             this.tlpGrid.Controls.Add(this.grpConnector, 2, 0);
-            this.langRes1.SetLRSable(this.tlpGrid, QUADATO.Harness.Common.LrsSystem.LRSOption.None);
+            this.langRes1.SetLRSable(this.tlpGrid, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
             this.tlpGrid.Name = "tlpGrid";
             this.tlpGrid.Size = new System.Drawing.Size(648, 376);
             this.tlpGrid.TabIndex = 14;

@@ -312,7 +312,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.wizAutoAttachedParts.HelpButtonVisible = false;
             this.wizAutoAttachedParts.LicenseKey = "DOTNETBAR-LICENSE-KEY";
             this.wizAutoAttachedParts.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.wizAutoAttachedParts, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.wizAutoAttachedParts, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wizAutoAttachedParts.Name = "wizAutoAttachedParts";
             this.wizAutoAttachedParts.NextButtonText = "!Run";
             this.wizAutoAttachedParts.Size = new System.Drawing.Size(616, 449);
@@ -332,7 +332,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.wizardPage0.BackButtonVisible = DevComponents.DotNetBar.eWizardButtonState.True;
             this.wizardPage0.Controls.Add(this.pnlPage1);
             this.wizardPage0.Location = new System.Drawing.Point(7, 72);
-            this.langRes1.SetLRSable(this.wizardPage0, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.wizardPage0, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wizardPage0.Name = "wizardPage0";
             this.wizardPage0.PageDescription = "page0";
             this.wizardPage0.PageTitle = "Page0 title";
@@ -348,7 +348,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.pnlPage1.Controls.Add(this.grpAutoAttachedParts);
             this.pnlPage1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlPage1.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.pnlPage1, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.pnlPage1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.pnlPage1.Name = "pnlPage1";
             this.pnlPage1.Size = new System.Drawing.Size(602, 319);
             this.pnlPage1.TabIndex = 0;
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grpDiameterSelect.DrawTitleBox = false;
             this.grpDiameterSelect.IsControlInvalid = false;
             this.grpDiameterSelect.Location = new System.Drawing.Point(5, 156);
-            this.langRes1.SetLRSable(this.grpDiameterSelect, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.grpDiameterSelect, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpDiameterSelect.Name = "grpDiameterSelect";
             this.grpDiameterSelect.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpDiameterSelect.Size = new System.Drawing.Size(586, 151);
@@ -401,7 +401,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.tlpProps.Controls.Add(this.chReplaceAllExistingWireTerminals, 1, 0);
             this.tlpProps.Controls.Add(this.chForceMutiWireTerminals, 0, 3);
             this.tlpProps.Location = new System.Drawing.Point(12, 7);
-            this.langRes1.SetLRSable(this.tlpProps, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.tlpProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.tlpProps.Name = "tlpProps";
             this.tlpProps.RowCount = 4;
             this.tlpProps.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 20F));
@@ -420,7 +420,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chOnlyRequiredWireTerminal.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chOnlyRequiredWireTerminal.CheckValue = "Y";
             this.chOnlyRequiredWireTerminal.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.chOnlyRequiredWireTerminal, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chOnlyRequiredWireTerminal, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chOnlyRequiredWireTerminal.Name = "chOnlyRequiredWireTerminal";
             this.chOnlyRequiredWireTerminal.Size = new System.Drawing.Size(181, 16);
             this.chOnlyRequiredWireTerminal.TabIndex = 0;
@@ -431,7 +431,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chReaplceAllExistingSeals.AutoSize = true;
             this.chReaplceAllExistingSeals.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chReaplceAllExistingSeals.Location = new System.Drawing.Point(286, 57);
-            this.langRes1.SetLRSable(this.chReaplceAllExistingSeals, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chReaplceAllExistingSeals, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chReaplceAllExistingSeals.Name = "chReaplceAllExistingSeals";
             this.chReaplceAllExistingSeals.Size = new System.Drawing.Size(138, 16);
             this.chReaplceAllExistingSeals.TabIndex = 5;
@@ -445,7 +445,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chOnlyRequiredPlugs.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chOnlyRequiredPlugs.CheckValue = "Y";
             this.chOnlyRequiredPlugs.Location = new System.Drawing.Point(3, 57);
-            this.langRes1.SetLRSable(this.chOnlyRequiredPlugs, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chOnlyRequiredPlugs, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chOnlyRequiredPlugs.Name = "chOnlyRequiredPlugs";
             this.chOnlyRequiredPlugs.Size = new System.Drawing.Size(142, 16);
             this.chOnlyRequiredPlugs.TabIndex = 2;
@@ -456,7 +456,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chReplaceAllExistingPlugs.AutoSize = true;
             this.chReplaceAllExistingPlugs.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chReplaceAllExistingPlugs.Location = new System.Drawing.Point(286, 30);
-            this.langRes1.SetLRSable(this.chReplaceAllExistingPlugs, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chReplaceAllExistingPlugs, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chReplaceAllExistingPlugs.Name = "chReplaceAllExistingPlugs";
             this.chReplaceAllExistingPlugs.Size = new System.Drawing.Size(139, 16);
             this.chReplaceAllExistingPlugs.TabIndex = 4;
@@ -470,7 +470,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chOnlyRequiredSeals.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chOnlyRequiredSeals.CheckValue = "Y";
             this.chOnlyRequiredSeals.Location = new System.Drawing.Point(3, 30);
-            this.langRes1.SetLRSable(this.chOnlyRequiredSeals, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chOnlyRequiredSeals, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chOnlyRequiredSeals.Name = "chOnlyRequiredSeals";
             this.chOnlyRequiredSeals.Size = new System.Drawing.Size(142, 16);
             this.chOnlyRequiredSeals.TabIndex = 1;
@@ -481,7 +481,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chReplaceAllExistingWireTerminals.AutoSize = true;
             this.chReplaceAllExistingWireTerminals.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chReplaceAllExistingWireTerminals.Location = new System.Drawing.Point(286, 3);
-            this.langRes1.SetLRSable(this.chReplaceAllExistingWireTerminals, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chReplaceAllExistingWireTerminals, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chReplaceAllExistingWireTerminals.Name = "chReplaceAllExistingWireTerminals";
             this.chReplaceAllExistingWireTerminals.Size = new System.Drawing.Size(183, 16);
             this.chReplaceAllExistingWireTerminals.TabIndex = 3;
@@ -492,7 +492,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chForceMutiWireTerminals.AutoSize = true;
             this.chForceMutiWireTerminals.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chForceMutiWireTerminals.Location = new System.Drawing.Point(3, 84);
-            this.langRes1.SetLRSable(this.chForceMutiWireTerminals, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chForceMutiWireTerminals, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chForceMutiWireTerminals.Name = "chForceMutiWireTerminals";
             this.chForceMutiWireTerminals.Size = new System.Drawing.Size(231, 16);
             this.chForceMutiWireTerminals.TabIndex = 6;
@@ -507,7 +507,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.grpAutoAttachedParts.DrawTitleBox = false;
             this.grpAutoAttachedParts.IsControlInvalid = false;
             this.grpAutoAttachedParts.Location = new System.Drawing.Point(5, 7);
-            this.langRes1.SetLRSable(this.grpAutoAttachedParts, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.grpAutoAttachedParts, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grpAutoAttachedParts.Name = "grpAutoAttachedParts";
             this.grpAutoAttachedParts.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grpAutoAttachedParts.Size = new System.Drawing.Size(586, 143);
@@ -546,7 +546,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.tlpAttachedParts.Controls.Add(this.chSeals, 0, 2);
             this.tlpAttachedParts.Controls.Add(this.chWireTerminals, 0, 0);
             this.tlpAttachedParts.Location = new System.Drawing.Point(12, 6);
-            this.langRes1.SetLRSable(this.tlpAttachedParts, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.tlpAttachedParts, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.tlpAttachedParts.Name = "tlpAttachedParts";
             this.tlpAttachedParts.RowCount = 4;
             this.tlpAttachedParts.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
@@ -565,7 +565,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.rbtAddSelected.CheckState = System.Windows.Forms.CheckState.Checked;
             this.rbtAddSelected.CheckValue = "Y";
             this.rbtAddSelected.Location = new System.Drawing.Point(285, 3);
-            this.langRes1.SetLRSable(this.rbtAddSelected, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.rbtAddSelected, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbtAddSelected.Name = "rbtAddSelected";
             this.rbtAddSelected.Size = new System.Drawing.Size(69, 16);
             this.rbtAddSelected.TabIndex = 3;
@@ -579,7 +579,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chPlugs.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chPlugs.CheckValue = "Y";
             this.chPlugs.Location = new System.Drawing.Point(3, 81);
-            this.langRes1.SetLRSable(this.chPlugs, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chPlugs, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chPlugs.Name = "chPlugs";
             this.chPlugs.Size = new System.Drawing.Size(52, 16);
             this.chPlugs.TabIndex = 2;
@@ -591,7 +591,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.rbtDeleteSelected.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rbtDeleteSelected.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbtDeleteSelected.Location = new System.Drawing.Point(285, 29);
-            this.langRes1.SetLRSable(this.rbtDeleteSelected, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.rbtDeleteSelected, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbtDeleteSelected.Name = "rbtDeleteSelected";
             this.rbtDeleteSelected.Size = new System.Drawing.Size(90, 16);
             this.rbtDeleteSelected.TabIndex = 4;
@@ -603,7 +603,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.rbtDeleteRedundatnt.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.rbtDeleteRedundatnt.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbtDeleteRedundatnt.Location = new System.Drawing.Point(285, 55);
-            this.langRes1.SetLRSable(this.rbtDeleteRedundatnt, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.rbtDeleteRedundatnt, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.rbtDeleteRedundatnt.Name = "rbtDeleteRedundatnt";
             this.rbtDeleteRedundatnt.Size = new System.Drawing.Size(113, 16);
             this.rbtDeleteRedundatnt.TabIndex = 5;
@@ -617,7 +617,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chSeals.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chSeals.CheckValue = "Y";
             this.chSeals.Location = new System.Drawing.Point(3, 55);
-            this.langRes1.SetLRSable(this.chSeals, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chSeals, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chSeals.Name = "chSeals";
             this.chSeals.Size = new System.Drawing.Size(51, 16);
             this.chSeals.TabIndex = 1;
@@ -631,7 +631,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chWireTerminals.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chWireTerminals.CheckValue = "Y";
             this.chWireTerminals.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.chWireTerminals, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chWireTerminals, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chWireTerminals.Name = "chWireTerminals";
             this.chWireTerminals.Size = new System.Drawing.Size(96, 16);
             this.chWireTerminals.TabIndex = 0;
@@ -647,7 +647,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.wizardPage1.Controls.Add(this.btnSaveLog);
             this.wizardPage1.Controls.Add(this.lvwOutput);
             this.wizardPage1.Location = new System.Drawing.Point(7, 72);
-            this.langRes1.SetLRSable(this.wizardPage1, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.wizardPage1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.wizardPage1.Name = "wizardPage1";
             this.wizardPage1.PageDescription = "Page1";
             this.wizardPage1.PageTitle = "Page1 title";
@@ -669,7 +669,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.btnSaveLog.ImagePosition = DevComponents.DotNetBar.eImagePosition.Right;
             this.btnSaveLog.IsControlInvalid = false;
             this.btnSaveLog.Location = new System.Drawing.Point(528, 298);
-            this.langRes1.SetLRSable(this.btnSaveLog, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.btnSaveLog, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnSaveLog.Name = "btnSaveLog";
             this.btnSaveLog.Size = new System.Drawing.Size(47, 16);
             this.btnSaveLog.TabIndex = 6;
@@ -690,7 +690,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.lvwOutput.DisabledBackColor = System.Drawing.Color.Empty;
             this.lvwOutput.FullRowSelect = true;
             this.lvwOutput.Location = new System.Drawing.Point(9, 12);
-            this.langRes1.SetLRSable(this.lvwOutput, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.lvwOutput, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.lvwOutput.MultiSelect = false;
             this.lvwOutput.Name = "lvwOutput";
             this.lvwOutput.Size = new System.Drawing.Size(588, 280);
@@ -700,19 +700,19 @@ namespace QUADATO.Harness.Designer.Forms
             // 
             // colName
             // 
-            this.langRes1.SetLRSable(this.colName, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.colName, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.colName.Text = "Item";
             this.colName.Width = 140;
             // 
             // colMessage
             // 
-            this.langRes1.SetLRSable(this.colMessage, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.colMessage, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.colMessage.Text = "Message";
             this.colMessage.Width = 405;
             // 
             // langRes1
             // 
-            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.HELPNODE);
+            this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.langRes1.ControlClass = "frmWizAutoAttachParts";
             this.langRes1.Namespace = "Designer";
             this.langRes1.Parent = this;
@@ -725,7 +725,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.chTerminalsOnPins.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chTerminalsOnPins.CheckValue = "Y";
             this.chTerminalsOnPins.Location = new System.Drawing.Point(3, 29);
-            this.langRes1.SetLRSable(this.chTerminalsOnPins, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this.chTerminalsOnPins, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.chTerminalsOnPins.Name = "chTerminalsOnPins";
             this.chTerminalsOnPins.Size = new System.Drawing.Size(107, 16);
             this.chTerminalsOnPins.TabIndex = 1;
@@ -740,7 +740,7 @@ namespace QUADATO.Harness.Designer.Forms
             this.helpProvider1.SetHelpKeyword(this, "WSP_Auto_Attach_Parts.htm");
             this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
             this.helpProvider1.SetHelpString(this, "WSP_Auto_Attach_Parts.htm");
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.TEXT);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.MaximizeBox = false;
             this.Name = "frmWizAutoAttachParts";
             this.helpProvider1.SetShowHelp(this, true);

@@ -70,16 +70,16 @@ namespace QUADATO.Harness.Designer.Tasks
                     var cableLenVH = cable.Length_VH;
                     string lengthStr;
                     string expectedStr;
-                    lengthStr = cableLenVH.ToValueString(UNIT_CLASS.LENGTH_M);
+                    lengthStr = cableLenVH.ToValueString(UNIT_CLASS.LENGTH);
                     // Any control path shows its required fixed length, even where Test used the
                     // library maximum.
                     if (cable is OccControlPath ocp)
                     {
-                        expectedStr = ocp.RequiredFixedLength.ToValueString(UNIT_CLASS.LENGTH_M);
+                        expectedStr = ocp.RequiredFixedLength.ToValueString(UNIT_CLASS.LENGTH);
                     }
                     else
                     {
-                        expectedStr = cl.GetMaxLength().ToValueString(UNIT_CLASS.LENGTH_M);
+                        expectedStr = cl.GetMaxLength().ToValueString(UNIT_CLASS.LENGTH);
                     }
 
                     return string.Format(Singleton<LRS>.Instance["Project", "task_CableLength", "task_CableLength"], lengthStr, expectedStr);

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Designer.Tasks
         private string _orgID;
 
         public DifferentVersionTask(IEnumerable<string> occurrences, FlexBaseOrganizer org, string libID)
-            : base(TASK_TYPE.TASK_DIFFERENT_VERSION_WARNING,
+            : base(TASK_TYPE.CHECK_LIBRARY_DIFFERENT_VERSIONS,
                    LRS.Instance["Project", "task_DifferentVersionTask", "task_DifferentVersionTask"])
         {
             _orgID = org.ID;

@@ -126,14 +126,14 @@ namespace QUADATO.Harness.Designer.Tasks
                 string expectedStr;
                 string tolRelStr;
                 string tolAbsStr;
-                lengthStr = path.Length_VH.ToValueString(UNIT_CLASS.LENGTH_M);
-                expectedStr = path.RequiredFixedLength.ConvertToStrVal(UNIT_CLASS.LENGTH_M);
+                lengthStr = path.Length_VH.ToValueString(UNIT_CLASS.LENGTH);
+                expectedStr = path.RequiredFixedLength.ConvertToStrVal(UNIT_CLASS.LENGTH);
                 // The relative tolerance is multiplied by 100 so it is shown as a percentage, for
                 // example 0.01 becomes 1.
-                tolRelStr = new ValueHolder(100*FixedLengthsHelper.GetRelativeTolerance(path)).ToValueString(UNIT_CLASS.NUMBER_DEC_NO_UNIT);
+                tolRelStr = new ValueHolder(100*FixedLengthsHelper.GetRelativeTolerance(path)).ToValueString(UNIT_CLASS.NUMBER);
                 // The absolute tolerance is wrapped in the unit of the required length so it
                 // converts like that value.
-                tolAbsStr = new ValueHolder(FixedLengthsHelper.GetAbsoluteTolerance(path), path.RequiredFixedLength.UNIT).ToValueString(UNIT_CLASS.LENGTH_M);
+                tolAbsStr = new ValueHolder(FixedLengthsHelper.GetAbsoluteTolerance(path), path.RequiredFixedLength.UNIT).ToValueString(UNIT_CLASS.LENGTH);
                 // The format arguments are ordered actual, expected, absolute tolerance, relative
                 // tolerance, which must match the placeholders of the localized text.
                 return string.Format(Singleton<LRS>.Instance["Project", "task_FixedLength", "task_FixedLength"], lengthStr, expectedStr, tolAbsStr, tolRelStr);

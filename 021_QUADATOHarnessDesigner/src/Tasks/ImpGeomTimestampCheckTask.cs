@@ -22,7 +22,7 @@ namespace QUADATO.Harness.Designer.Tasks
       : base(part, Singleton<LRS>.Instance["Designer", "newer_version_import", "Newer version of the source file exists"])
     {
       this.IsResolvable = true;
-      this.Type = TASK_TYPE.RAD_CHECK;
+      this.Type = TASK_TYPE.CHECK_IMPORTED_PARTS_TIMESTAMPS;
     }
 
     public override bool Execute(CommandInvoker ci)

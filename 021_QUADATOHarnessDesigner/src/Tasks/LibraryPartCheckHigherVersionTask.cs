@@ -26,7 +26,7 @@ namespace QUADATO.Harness.Designer.Tasks
     public LibraryPartCheckHigherVersionTask(BaseOccurrence occ)
       : base(occ, LibraryPartCheckHigherVersionTask._lrs)
     {
-      this.Type = TASK_TYPE.LIB_PART_ERROR;
+      this.Type = TASK_TYPE.CHECK_LIBRARY_PART_FOR_HIGHER_VERSION;
       // The replace command is built only to decide whether the task can be resolved; Execute
       // builds its own.
       ILibraryRePlaceCommand placeCommand = StudioCMDFactory.GetRePlaceCommand(occ, this.GetOrganizer(), (BookmarkList) null, new GUIDVer());

@@ -35,7 +35,7 @@ namespace QUADATO.Harness.Designer.Tasks
     public LibraryPartCheckStatusTask(BaseOccurrence occ)
       : base(occ, Singleton<LRS>.Instance["Project", "task_LibraryPartCheckStatusTask", "task_LibraryPartCheckStatusTask"])
     {
-      this.Type = TASK_TYPE.LIB_PART_ERROR_WARNING_OBSOLETE;
+      this.Type = TASK_TYPE.CHECK_LIBRARY_PART_FOR_STATUS;
       ILibraryRePlaceCommand replaceCommand = (ILibraryRePlaceCommand) null;
       if (this.OccResolvable(occ))
         replaceCommand = StudioCMDFactory.GetRePlaceCommand(occ, this.GetOrganizer(), (BookmarkList) null, new GUIDVer());

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.Designer.Tasks
       : base(wire, TaskInfo.ComposeMessage(NotAttachedSingleWireBaseTask._lrs, (object) ((BaseOccurrence) node).Name))
     {
       this._nodeID = ((SelfControler<BaseOccurrence>) node).ID;
-      this.Type = TASK_TYPE.NOT_ATTACHED_WIRE_ERROR_WARNING;
+      this.Type = TASK_TYPE.NOT_CONNECTED;
       this.IDForSelectSet.Clear();
       this.IDForSelectSet.Add(this._nodeID);
     }

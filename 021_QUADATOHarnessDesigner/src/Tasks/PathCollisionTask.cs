@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Designer.Tasks
         public PathCollisionTask(BaseOccurrence path, FlexColor hlColor, Point3ListList intersection)
             : base(path, _lrs)
         {
-            Type = TASK_TYPE.TASK_INTERSECTING_PATHS_3D;
+            Type = TASK_TYPE.PATH_COLLISION;
 
             _col = hlColor;
             _intersection = intersection;

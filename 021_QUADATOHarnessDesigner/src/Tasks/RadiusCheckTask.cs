@@ -15,7 +15,7 @@ namespace QUADATO.Harness.Designer.Tasks
     public RadiusCheckTask(BaseOccurrence bo)
       : base(bo, Singleton<LRS>.Instance["Project", "task_maxdiam", "task_maxdiam"])
     {
-      this.Type = TASK_TYPE.BUNDLE_MAX_DIAM;
+      this.Type = TASK_TYPE.DIAMETER;
     }
 
     public override bool IsActual()

@@ -30,7 +30,7 @@ namespace QUADATO.Harness.Designer.Tasks
         public TaskCavitySizeForWire(IOccPin pin)
             : base(pin as BaseOccurrence, _lrs)
 		{
-            Type = TASK_TYPE.TASK_CAVITY_SIZE_FOR_WIRE;
+            Type = TASK_TYPE.CAVITY_SIZE_WIRE;
 			IsResolvable = false;
 		}
         /// <summary>

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Designer.Tasks
         {
             ComposeMessage(occ);
             IsResolvable = true;
-            Type = Core.Tasks.TASK_TYPE.TASK_ATTACHED_PARTS_FOR_SIZE;
+            Type = Core.Tasks.TASK_TYPE.CHECK_ATTACHED_FOR_SIZE;
         }
 
         /// <summary>

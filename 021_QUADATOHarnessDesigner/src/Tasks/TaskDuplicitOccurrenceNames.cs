@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Designer.Tasks
         private FlexBaseOrganizer _org;
 
         public TaskDuplicitOccurrenceNames(string name, FlexBaseOrganizer org)
-                : base(Core.Tasks.TASK_TYPE.TASK_WARNING, Singleton<LRS>.Instance["Project", "task_samename", "task_samename"], false)
+                : base(Core.Tasks.TASK_TYPE.NON_UNIQUE_NAME, Singleton<LRS>.Instance["Project", "task_samename", "task_samename"], false)
         {
             _org = org;
             _name = name;

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Designer.Tasks
         private readonly string _designation;
 
         public TaskDuplicitTerminalDesignation(string designation, OccConnector occ, FlexBaseOrganizer org)
-         : base(occ.ID, occ.Name, occ.Type, org, Singleton<LRS>.Instance["Project", "task_duplicitTerminalDesignation", "task_duplicitTerminalDesignation"], Core.Tasks.TASK_TYPE.TASK_ELEC_TER_WIRE_DESIGNATION, false)
+         : base(occ.ID, occ.Name, occ.Type, org, Singleton<LRS>.Instance["Project", "task_duplicitTerminalDesignation", "task_duplicitTerminalDesignation"], Core.Tasks.TASK_TYPE.INVALID_TERMINAL_STRIP, false)
         {
             _designation = designation;
             IsResolvable = false;

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Designer.Tasks
         private readonly string[] _terminalIds;
 
         public TaskDuplicitTerminalDevicePosition(string devicePosition, OccConnector occ, string[] terminalIds, FlexBaseOrganizer org)
-         : base(occ.ID, occ.Name, occ.Type, org, Singleton<LRS>.Instance["Project", "task_duplicitTerminalDevicePosition", "task_duplicitTerminalDevicePosition"], Core.Tasks.TASK_TYPE.TASK_ELEC_TER_WIRE_DESIGNATION, false)
+         : base(occ.ID, occ.Name, occ.Type, org, Singleton<LRS>.Instance["Project", "task_duplicitTerminalDevicePosition", "task_duplicitTerminalDevicePosition"], Core.Tasks.TASK_TYPE.INVALID_TERMINAL_STRIP, false)
         {
             _devicePosition = devicePosition;
             IsResolvable = false;

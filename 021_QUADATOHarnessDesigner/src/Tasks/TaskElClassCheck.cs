@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Designer.Tasks
         /// <param name="occ">The bundle to be checked for invalid electrical class.</param>
         public TaskElClassCheck(BaseOccurrence occ) : base(occ, Common.Singleton<Common.LrsSystem.LRS>.Instance["Project", "task_TaskElClassCheck", "task_TaskElClassCheck"])
         {
-            Type = TASK_TYPE.ElectricalClassInvalid;
+            Type = TASK_TYPE.EL_CLASS;
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace QUADATO.Harness.Designer.Tasks
     {
         public TaskEmptyTerminalDesignation(OccConnector occ, FlexBaseOrganizer org)
             : base(occ.ID, occ.Name, occ.Type, org, Singleton<LRS>.Instance["Project", "task_missingTerminalDesignation", "task_missingTerminalDesignation"],
-                  Core.Tasks.TASK_TYPE.TASK_ELEC_TER_WIRE_DESIGNATION, false)
+                  Core.Tasks.TASK_TYPE.INVALID_TERMINAL_STRIP, false)
         {
 
             IsResolvable = false;

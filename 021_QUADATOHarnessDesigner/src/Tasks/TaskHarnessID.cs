@@ -30,7 +30,7 @@ namespace QUADATO.Harness.Designer.Tasks
             base(bo, Common.Singleton<Common.LrsSystem.LRS>.Instance["Project", "task_harnessID", "task_harnessID"])
         {
             IsResolvable = true;
-            Type = TASK_TYPE.HarnessIDNotSet;
+            Type = TASK_TYPE.HARNESS;
         }
 
         /// <summary>

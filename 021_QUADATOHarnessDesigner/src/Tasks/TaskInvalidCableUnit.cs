@@ -42,7 +42,7 @@ namespace QUADATO.Harness.Designer.Tasks
 		/// <param name="reason">The reason of invalidity.</param>
 		public TaskInvalidCableUnit(OccCableUnit cu, CableUnitInvalidityReason reason) : base(cu, Common.Singleton<Common.LrsSystem.LRS>.Instance["Project", "task_invalidCableUnit", "Cable unit is invalid"])
 		{
-			Type = TASK_TYPE.CableUnitError;
+			Type = TASK_TYPE.INVALID_CABLE_UNIT;
 			Reason = reason;
 			
 			_problematicOccurrences = new List<BaseOccurrence>();

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.Designer.Tasks
 			: base(occurrence, TaskInfo.ComposeMessage(_lrs, Common.Singleton<Common.LrsSystem.LRS>.Instance.GetEnum<OCC_TYPE>("Studio", attype)))
 		{
 			_type = attype;
-			Type = TASK_TYPE.MultipleAttachedPartsOnPin;
+			Type = TASK_TYPE.MORE_ATTACHED;
 			SetEntityName();
 
 			IsResolvable = true;

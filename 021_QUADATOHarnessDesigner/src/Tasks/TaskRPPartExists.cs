@@ -26,7 +26,7 @@ namespace QUADATO.Harness.Designer.Tasks
         {
             //Is resolvable only if there is a valid replace command we can use
             IsResolvable = StudioCMDFactory.GetRePlaceCommand(occ, org, null, GUIDVer.Empty) != null;
-            Type = TASK_TYPE.RP_PART_EXISTS;
+            Type = TASK_TYPE.RP_PART_INUSE;
         }
         
         /// <summary>

@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Designer.Tasks
 		protected TaskRedundantObjectOnPinBase(BaseOccurrence occurrence, IOccPin occPin, string msgLrstext)
 			: base(occurrence, TaskInfo.ComposeMessage(msgLrstext, occurrence.Name))
 		{
-			Type = TASK_TYPE.MultipleAttachedPartsOnPin;
+			Type = TASK_TYPE.MORE_ATTACHED;
 			// Only the pin ID is stored, and the pin is looked up again on each query, so a
 			// deleted pin ends the task.
 			_pinID = occPin.ID;

@@ -33,7 +33,7 @@ namespace QUADATO.Harness.Designer.Tasks
 
             // Using Entity field to save parent's name
             Entity = parentName;
-            Type = TASK_TYPE.ATTACHED_PART;
+            Type = TASK_TYPE.ADD_ATTACHED;
             _occtype = typ;
 		}
 

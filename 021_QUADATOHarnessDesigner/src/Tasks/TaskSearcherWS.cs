@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Designer.Tasks
 			try
 			{
 				// deactivate active dim
-				if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.TASK_POINTS_PATHS_INTERSECTION))
+				if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.PATH_COLLISION))
 				{
 					foreach (var occ in org.GetOrganizerOccurrences())
 					{
@@ -124,60 +124,60 @@ namespace QUADATO.Harness.Designer.Tasks
 					// tasks.
 					if ((org as FlexDesigner).IsPartOfConfiguration(occ))
 					{
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.BORING_SEARCH))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.NOT_CONNECTED))
 							TestNodeEnd(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.PATH_RADIUS))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.BEND))
 							TestBendRadius(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.TASK_POINTS_PATHS_INTERSECTION))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.PATH_COLLISION))
 							TestCollision(occ, infos, segSelectabilitiesAll);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_ATTACH_PART))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.ADD_ATTACHED))
 							TestAdd_attached(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_MUTIPLE_ATTACH_PART))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.MORE_ATTACHED))
 							TestMore_Attached(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.TEST_LIBS_VERSION))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_LIBRARY_DIFFERENT_VERSIONS))
 							FillLibGuidVersionsDictionary(occ, relGuid_Versions);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.TEST_DUPLICITY))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.NON_UNIQUE_NAME))
 							FillNamesDictionary(occ, dictPartsCount);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_WIRING_HARNESS) && harnessExists)
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.HARNESS) && harnessExists)
 							TestHarness(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.VIRTUAL_PATH_DIAMETER))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.DIAMETER))
 							TestDiameter(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.TEST_SURFACE))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.SURFACE_PROT))
 							TestSurface(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_WIRE_STRIP_LEN))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.STRIP_LEN))
 						{
 							TestStripLen(occ, infos);
 							TestCableStripLen(occ, infos);
 						}
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.TEST_HIGHER_LIBRARY_PART))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_LIBRARY_PART_FOR_HIGHER_VERSION))
 							TestLibraryPartCheckHigherVersion(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.TEST_CATALOGUE_PART_STATUS))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_LIBRARY_PART_FOR_STATUS))
 							TestLibraryPartCheckStatus(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.TEST_IMPORTED_PARTS_TIMESTAMP))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_IMPORTED_PARTS_TIMESTAMPS))
 							Test_Imported_parts_timestamps(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_ELECTRIC_CLASS))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.EL_CLASS))
 							TestElClass(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_SEPARATION_CODE))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.EL_SEPARATION))
 							TestElSeparationCode(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_FIXED_LENGTHS))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.FIXED_LENGTH_CHECK))
 							TestFixedLength(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_EMPTY_BUNDLES))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.EMPTY_BUNDLE))
 							TestEmptyBundl(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_EMPTY_TWIST))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.EMPTY_TWIST))
 							TestEmptyTwist(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_EMPTY_CABLEUNIT))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.EMPTY_CABLE_UNIT))
 							TestEmptyCableUnit(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_EMPTY_WIREHARNESS))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.EMPTY_WIRE_HARNESS))
 							TestEmptyWireHarness(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_ATTACH_SIZE))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_ATTACHED_FOR_SIZE))
 							Test_attached_for_size(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_WIRE_CAVITY))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CAVITY_SIZE_WIRE))
 							Test_cavitySize_against_wireSize(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_CABLE_LATENT_WIRE))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.LATENT_WIRE))
 							TestCableLatentWire(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_WIRE_NOT_ROUTED))
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.NON_ROUTET_WIRE))
 							TestWireNotRoutet(occ, infos);
-						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.RP_PART_EXISTS) && occ != null)
+						if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.RP_PART_INUSE) && occ != null)
 						{
 							// The && binds tighter than ||, so IsFreeWire limits only the OccWire
 							// case. Every listed type is cast to IOccRapidPrototypeable.
@@ -188,7 +188,7 @@ namespace QUADATO.Harness.Designer.Tasks
 									infos.Add(new TaskRPPartExists(occ, org));
 							}
 						}
-						if (filter.HasFlag(TASK_TYPE.CABLEUNIT_VALIDITY))
+						if (filter.HasFlag(TASK_TYPE.INVALID_CABLE_UNIT))
 						{
 							TestCableUnitValidity(occ, infos);
 						}
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.Designer.Tasks
 
 				// The terminal-strip checks run once over the whole design, not once per
 				// occurrence.
-				if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.CHECK_TERMINAL_DEVICE_POSITION))
+				if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.INVALID_TERMINAL_STRIP))
 				{
 					CreateDuplicitTerminalDevicePositionTasks(infos);
 					CreateDuplicitTerminalDesignationTasks(infos);
@@ -255,7 +255,7 @@ namespace QUADATO.Harness.Designer.Tasks
 			finally
 			{
 				// always reactivate dim
-				if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.TASK_POINTS_PATHS_INTERSECTION))
+				if (CoreUtils.TestFlag((long)filter, (long)TASK_TYPE.PATH_COLLISION))
 				{
 					foreach (var occ in segSelectabilitiesAll)
 					{

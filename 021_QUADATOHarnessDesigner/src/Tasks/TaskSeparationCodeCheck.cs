@@ -11,7 +11,7 @@ namespace QUADATO.Harness.Designer.Tasks
 	{
 		public TaskSeparationCodeCheck(BaseOccurrence occ, string bundlename) : base(occ, Singleton<LRS>.Instance["Project", "task_SeparationCodeCheck", "task_SeparationCodeCheck"] + " [" + bundlename + ']')
 		{
-			Type = TASK_TYPE.SeparationCodeCheck;
+			Type = TASK_TYPE.EL_SEPARATION;
 		}
 
 		public override bool IsActual()

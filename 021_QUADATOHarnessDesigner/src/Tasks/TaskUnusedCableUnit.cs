@@ -23,7 +23,7 @@ namespace QUADATO.Harness.Designer.Tasks
         public TaskUnusedCableUnit(OccCableUnit occ)
             : base(occ, LRS.Instance["Project", "task_unusedCableUnit", "Cable unit is not used."])
         {
-            Type = TASK_TYPE.TASK_UNUSED_CABLE_UNIT;
+            Type = TASK_TYPE.EMPTY_CABLE_UNIT;
 			IsResolvable = true;
         }
 
@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Designer.Tasks
             if (!(bo is OccCableUnit occunit))
                 return true;
 
-            return org.GetSlavedOccs(occunit, RelationType.CONNECTION).Count > 0;
+            return org.GetSlavedOccs(occunit, RelationType.Connection).Count > 0;
         }
 	}
 }

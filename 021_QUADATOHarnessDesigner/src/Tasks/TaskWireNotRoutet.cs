@@ -13,7 +13,7 @@ namespace QUADATO.Harness.Designer.Tasks
         public TaskWireNotRoutet(OccWire wire)
             : base(wire, _lrs)
         {
-            Type = TASK_TYPE.TASK_WIRE_NOT_ROUTED;
+            Type = TASK_TYPE.NON_ROUTET_WIRE;
             IsResolvable = false;
         }
         public override bool IsActual()

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Designer.Tasks
             ComposeEntity();
             ComposeMessage();
 
-            Type = TASK_TYPE.TASK_WIRE_STRIP_LENGTH;
+            Type = TASK_TYPE.STRIP_LEN;
             IsResolvable = true;
         }
         public override bool IsActual()

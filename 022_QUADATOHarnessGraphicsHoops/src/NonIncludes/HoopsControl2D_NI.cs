@@ -149,9 +149,9 @@ namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
 
             // Registers each manipulator under the Manipulators group through the global event
             // bus.
-            EventProvider.Instance.Invoke(NamedEvents.GRAPHICS_ADDRENDERABLE, this._Manipulators, new object[] { this.Translate2DManipulator });
-            EventProvider.Instance.Invoke(NamedEvents.GRAPHICS_ADDRENDERABLE, this._Manipulators, new object[] { this.Rotation2DManipulator });
-            EventProvider.Instance.Invoke(NamedEvents.GRAPHICS_ADDRENDERABLE, this._Manipulators, new object[] { this.Scale2DManipulator });
+            EventProvider.Instance.Invoke(NamedEvents.Renderable_Added, this._Manipulators, new object[] { this.Translate2DManipulator });
+            EventProvider.Instance.Invoke(NamedEvents.Renderable_Added, this._Manipulators, new object[] { this.Rotation2DManipulator });
+            EventProvider.Instance.Invoke(NamedEvents.Renderable_Added, this._Manipulators, new object[] { this.Scale2DManipulator });
         }
         protected virtual void CreateManipulatorsSegments()
         {

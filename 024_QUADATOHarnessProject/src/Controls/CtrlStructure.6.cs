@@ -24,6 +24,7 @@ using QUADATO.Harness.ProjectCore.Exceptions;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Tools.DocComparer;
 using System.Linq.Expressions;
+using QUADATO.Harness.Primitives.Previews;
 
 namespace QUADATO.Harness.Project.Controls
 {

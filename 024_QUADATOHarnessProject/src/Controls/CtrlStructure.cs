@@ -24,6 +24,7 @@ using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Controls;
 using System.Linq;
 using C1.Win.C1FlexGrid.Util;
+using QUADATO.Harness.Primitives.Previews;
 
 namespace QUADATO.Harness.Project.Controls
 {

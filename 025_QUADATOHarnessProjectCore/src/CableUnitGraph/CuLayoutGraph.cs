@@ -1,3 +1,4 @@
+using QUADATO.Harness.Common.StringComparer;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1057,7 +1057,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             // The delete is invoked inside its own command session and the session is disposed.
             // This collects the delete commands without keeping them as a real change.
             CmdSessionManager.Instance.BeginSession(this);
-            var commands = _organizer.InvokeRelatedObjectsOcc(this, ID, RelationAction.Delete, null, false).ToList();
+            var commands = _organizer.InvokeRelatedObjectsOcc(this, ID, RelationAction.Deleted, null, false).ToList();
             CmdSessionManager.Instance.EndSession();
             CmdSessionManager.Instance.DisposeSession(this);
 
@@ -1071,10 +1071,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             // Single Delete commands and DeleteList commands are both flattened into one array of
             // occurrences that would be removed.
             return commands.
-                Where(dc => dc.Command == DynamicCommands.Delete).
+                Where(dc => dc.Command == DynamicCommands.CmdDeleteOcc).
                 Select(dc => dc.Item as BaseOccurrence).
                 Concat(commands.
-                    Where(dc => dc.Command == DynamicCommands.DeleteList).
+                    Where(dc => dc.Command == DynamicCommands.DeleteMultipleOcc).
                     SelectMany(dc => dc.Data as List<BaseOccurrence>)).
                 ToArray();
         }
@@ -1871,7 +1871,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
         {
             outContinue = false;
-            outAction = RelationAction.NoCare;
+            outAction = RelationAction.Nothing;
             outData = null;
             outForcedInvoker = null;
 
@@ -1884,7 +1884,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData)
         {
             outContinue = false;
-            outAction = RelationAction.NoCare;
+            outAction = RelationAction.Nothing;
             outForcedInvoker = null;
             outData = null;
         }

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Common.StringComparer;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using System.Collections.Generic;
 

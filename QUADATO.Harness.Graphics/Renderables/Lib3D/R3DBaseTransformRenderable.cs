@@ -54,6 +54,22 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             }
         }
 
+        private int _scaleUnit;
+
+        /// <summary>Uniform scale of the renderable.</summary>
+        public ValueHolder Scale_VH
+        {
+            get => new ValueHolder(Scale.X, _scaleUnit);
+            set
+            {
+                if (value == null)
+                    return;
+                _scaleUnit = value.UNIT;
+                float f = (float)value.NumVal;
+                Scale = new Vector3(f, f, f);
+            }
+        }
+
         private static ValueHolderList ToVH(Vector3 v, int[] units)
         {
             var vhl = new ValueHolderList(3);

@@ -116,6 +116,27 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             Update();
         }
 
+        /// <summary>The corners in order (A, B, C, D).</summary>
+        public Point3[] Points => (Point3[])_corners.Clone();
+
+        /// <summary>
+        /// Moves corner A and/or the opposite corner C (null: it stays); B and D follow so that the
+        /// plane stays a rectangle with the directions of its sides.
+        /// </summary>
+        public void ChangePlanePoints(Point3? a, Point3? c)
+        {
+            var u = (_corners[1] - _corners[0]).Normalized();
+            var v = (_corners[3] - _corners[0]).Normalized();
+            var na = a ?? _corners[0];
+            var nc = c ?? _corners[2];
+            var d = nc - na;
+            _corners[0] = na;
+            _corners[1] = na + u * d.DotProduct(u);
+            _corners[2] = nc;
+            _corners[3] = na + v * d.DotProduct(v);
+            Update();
+        }
+
         public override void Update()
         {
             if (IsEditing)

@@ -157,6 +157,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public LocalGridDividing Dividing { get; set; } = new LocalGridDividing();
     }
 
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib2D
+{
     /// <summary>The background grid of a drawing: cells of <see cref="Size_VH"/> (x, y).</summary>
     public class R2DGlobalGrid : BaseTransform2DVHSyncRenderable
     {

@@ -94,11 +94,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public PatternLegendTableCols(bool init = false) : base(init) { }
     }
 
-    /// <summary>The columns of a bill of materials table.</summary>
-    public class BOMTableCols : InitTableCols
-    {
-        public BOMTableCols(bool init = false) : base(init) { }
-    }
 
     /// <summary>The columns of a control path table.</summary>
     public class ControlPathTableCols : InitTableCols
@@ -137,5 +132,14 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
     public class CableUnitsTableCols : Nailboard.InitTableCols
     {
         public CableUnitsTableCols(bool init = false) : base(init) { }
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib2D
+{
+    /// <summary>The columns of a bill of materials table.</summary>
+    public class BOMTableCols : Nailboard.InitTableCols
+    {
+        public BOMTableCols(bool init = false) : base(init) { }
     }
 }

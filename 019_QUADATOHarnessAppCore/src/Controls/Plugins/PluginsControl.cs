@@ -117,7 +117,7 @@ namespace QUADATO.Harness.AppCore.Controls.Plugins
             var existing = _data.FirstOrDefault(p => p.Path == path);
             if (existing != null)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Warn, Singleton<LRS>.Instance["Core", "DllAlreadyLoaded", "Plugin file has been already loaded. It needs to be removed first, before it's loaded again"]);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING, Singleton<LRS>.Instance["Core", "DllAlreadyLoaded", "Plugin file has been already loaded. It needs to be removed first, before it's loaded again"]);
                 return;
             }
 
@@ -128,7 +128,7 @@ namespace QUADATO.Harness.AppCore.Controls.Plugins
             }
             catch (PluginLoaderBaseException pe)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Warn, pe.Message);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING, pe.Message);
                 return;
             }
             catch (InvalidPluginFileException)

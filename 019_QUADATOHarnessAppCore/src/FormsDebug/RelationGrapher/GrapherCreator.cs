@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using QUADATO.Harness.Common;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core.Relations;

@@ -3,7 +3,6 @@
 using System;
 using System.Windows.Forms;
 
-using CellStyle = QUADATO.Harness.Primitives.StdControls.CellStyleStd;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Primitives.StdControls;

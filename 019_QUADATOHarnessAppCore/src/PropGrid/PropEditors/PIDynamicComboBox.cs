@@ -140,7 +140,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                     }
                     catch (Exception ex)
                     {
-                        Core.Controls.FlexMessageBox.ShowText(Core.Controls.FlexMessageBox.Type.Error, ex.Message);
+                        Core.Controls.FlexMessageBox.ShowText(Core.Controls.FlexMessageBox.Type.ERROR, ex.Message);
                         return null;
                     }
                 }

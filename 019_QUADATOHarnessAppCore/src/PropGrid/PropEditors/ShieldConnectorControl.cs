@@ -15,7 +15,6 @@ using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using CellStyle = QUADATO.Harness.Primitives.StdControls.CellStyleStd;
 
 #endregion
 

@@ -162,7 +162,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
         protected override RelationAction RelAction
         {
-            get { return RelationAction.Scaling; }
+            get { return RelationAction.Scale; }
         }
     }
 

@@ -137,36 +137,36 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
             // deregisters unconditionally.
             if (!_isTreeviewAttached)
             {
-                Singleton<EventProvider>.Instance.Register(NamedEvents.ClearTreeView, T_Clear);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.T_Added, T_Added);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.T_Removed, T_Removed);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.T_Added_Renamed, T_Added_Renamed);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.T_Added_Relation, T_Added_Relation);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.T_RelationRemoved, T_RelationRemoved);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.RefreshTreeViewIfExisting, TreeView_Refresh);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.BeginUpdateTreeView, TreeView_BeginUpdate);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.EndUpdateTreeView, TreeView_EndUpdate);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.SortTreeView, TreeView_SortNode);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.BlockTreeViewSortingGlobal, TreeView_BlockSortingGlobal);
-                Singleton<EventProvider>.Instance.Register(NamedEvents.UnblockTreeViewSortingGlobal, TreeView_UnblockSortingGlobal);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.TreeView_Clear, T_Clear);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.Occ_Added, T_Added);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.Occ_Removed, T_Removed);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.Occ_Renamed, T_Added_Renamed);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.Occ_Added_Relation, T_Added_Relation);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.Occ_RelationRemoved, T_RelationRemoved);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.Occ_TreeView_Refresh, TreeView_Refresh);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.TreeView_BeginUpdate, TreeView_BeginUpdate);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.TreeView_EndUpdate, TreeView_EndUpdate);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.TreeView_SortNode, TreeView_SortNode);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.TreeView_BlockSortingGlobal, TreeView_BlockSortingGlobal);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.TreeView_UnblockSortingGlobal, TreeView_UnblockSortingGlobal);
             }
             _isTreeviewAttached = true;
         }
 
         public virtual void Detach()
         {
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ClearTreeView, T_Clear);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.T_Added, T_Added);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.T_Removed, T_Removed);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.T_Added_Renamed, T_Added_Renamed);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.T_Added_Relation, T_Added_Relation);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.T_RelationRemoved, T_RelationRemoved);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.RefreshTreeViewIfExisting, TreeView_Refresh);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.BeginUpdateTreeView, TreeView_BeginUpdate);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.EndUpdateTreeView, TreeView_EndUpdate);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.SortTreeView, TreeView_SortNode);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.BlockTreeViewSortingGlobal, TreeView_BlockSortingGlobal);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.UnblockTreeViewSortingGlobal, TreeView_UnblockSortingGlobal);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.TreeView_Clear, T_Clear);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Occ_Added, T_Added);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Occ_Removed, T_Removed);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Occ_Renamed, T_Added_Renamed);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Occ_Added_Relation, T_Added_Relation);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Occ_RelationRemoved, T_RelationRemoved);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Occ_TreeView_Refresh, TreeView_Refresh);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.TreeView_BeginUpdate, TreeView_BeginUpdate);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.TreeView_EndUpdate, TreeView_EndUpdate);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.TreeView_SortNode, TreeView_SortNode);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.TreeView_BlockSortingGlobal, TreeView_BlockSortingGlobal);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.TreeView_UnblockSortingGlobal, TreeView_UnblockSortingGlobal);
             _isTreeviewAttached = false;
         }
 

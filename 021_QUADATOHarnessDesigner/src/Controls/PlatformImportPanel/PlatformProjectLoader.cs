@@ -13,6 +13,8 @@ using QUADATO.Harness.PlatformCore.ProjectImport;
 using System.Collections.Generic;
 using System;
 using System.Linq;
+using QUADATO.Harness.PlatformCore.ImportParser;
+using QUADATO.Harness.PlatformCore.PlatformApi;
 
 namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel
   {

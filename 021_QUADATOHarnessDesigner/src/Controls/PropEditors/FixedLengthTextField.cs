@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
                         return;
                         }
                     else
-                        Text = (senders[0] as OccControlPath).RequiredFixedLength.ToValueString(UNIT_CLASS.Lenght);
+                        Text = (senders[0] as OccControlPath).RequiredFixedLength.ToValueString(UNIT_CLASS.LENGTH);
                     }
                 }
             }
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             if (!string.IsNullOrWhiteSpace(Text) && ConvertProp.TryParseLength(Text, out len, out unit) && len > 0)
                 {
                 ValueHolder v = new ValueHolder(len, unit);
-                v.ConvertToStrVal(UNIT_CLASS.Lenght);
+                v.ConvertToStrVal(UNIT_CLASS.LENGTH);
                 return v;
                 }
             else

@@ -133,7 +133,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             // 
             this.rbSegLength.AutoSize = true;
             this.rbSegLength.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.rbSegLength, LRSOption.Description);
+            this.langRes1.SetLRSable(this.rbSegLength, LRSOption.Translate);
             this.rbSegLength.Name = "rbSegLength";
             this.rbSegLength.Size = new System.Drawing.Size(67, 17);
             this.rbSegLength.TabIndex = 0;
@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             // 
             this.rbPointDistance.AutoSize = true;
             this.rbPointDistance.Location = new System.Drawing.Point(3, 26);
-            this.langRes1.SetLRSable(this.rbPointDistance, LRSOption.Description);
+            this.langRes1.SetLRSable(this.rbPointDistance, LRSOption.Translate);
             this.rbPointDistance.Name = "rbPointDistance";
             this.rbPointDistance.Size = new System.Drawing.Size(62, 17);
             this.rbPointDistance.TabIndex = 1;
@@ -167,7 +167,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.rbPointDistance);
             this.Controls.Add(this.rbSegLength);
-            this.langRes1.SetLRSable(this, LRSOption.Description);
+            this.langRes1.SetLRSable(this, LRSOption.Translate);
             this.Name = "ctrlADimValSelector";
             this.Size = new System.Drawing.Size(96, 47);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

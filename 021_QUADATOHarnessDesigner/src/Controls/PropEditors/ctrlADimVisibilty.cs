@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             this.chbWires.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbWires.FocusCuesEnabled = false;
             this.chbWires.Location = new System.Drawing.Point(3, 3);
-            this.langRes1.SetLRSable(this.chbWires, LRSOption.Description);
+            this.langRes1.SetLRSable(this.chbWires, LRSOption.Translate);
             this.chbWires.Name = "chbWires";
             this.chbWires.Padding = new System.Windows.Forms.Padding(4, 0, 0, 0);
             this.chbWires.ReadOnly = false;
@@ -118,7 +118,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             this.chbCables.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbCables.FocusCuesEnabled = false;
             this.chbCables.Location = new System.Drawing.Point(3, 61);
-            this.langRes1.SetLRSable(this.chbCables, LRSOption.Description);
+            this.langRes1.SetLRSable(this.chbCables, LRSOption.Translate);
             this.chbCables.Name = "chbCables";
             this.chbCables.Padding = new System.Windows.Forms.Padding(4, 0, 0, 0);
             this.chbCables.ReadOnly = false;
@@ -135,7 +135,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             this.chbFlatCables.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbFlatCables.FocusCuesEnabled = false;
             this.chbFlatCables.Location = new System.Drawing.Point(3, 90);
-            this.langRes1.SetLRSable(this.chbFlatCables, LRSOption.Description);
+            this.langRes1.SetLRSable(this.chbFlatCables, LRSOption.Translate);
             this.chbFlatCables.Name = "chbFlatCables";
             this.chbFlatCables.Padding = new System.Windows.Forms.Padding(4, 0, 0, 0);
             this.chbFlatCables.ReadOnly = false;
@@ -152,7 +152,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             this.chbBundles.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.chbBundles.FocusCuesEnabled = false;
             this.chbBundles.Location = new System.Drawing.Point(3, 32);
-            this.langRes1.SetLRSable(this.chbBundles, LRSOption.Description);
+            this.langRes1.SetLRSable(this.chbBundles, LRSOption.Translate);
             this.chbBundles.Name = "chbBundles";
             this.chbBundles.Padding = new System.Windows.Forms.Padding(4, 0, 0, 0);
             this.chbBundles.ReadOnly = false;
@@ -175,7 +175,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             this.Controls.Add(this.chbFlatCables);
             this.Controls.Add(this.chbCables);
             this.Controls.Add(this.chbWires);
-            this.langRes1.SetLRSable(this, LRSOption.Description);
+            this.langRes1.SetLRSable(this, LRSOption.Translate);
             this.Name = "ctrlADimVisibilty";
             this.Size = new System.Drawing.Size(128, 123);
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

@@ -167,7 +167,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             cmbAlgorithm.IsControlInvalid = false;
             cmbAlgorithm.ItemHeight = 15;
             cmbAlgorithm.Location = new Point(0, 24);
-            langRes1.SetLRSable(cmbAlgorithm, LRSOption.Items);
+            langRes1.SetLRSable(cmbAlgorithm, LRSOption.Translate);
             cmbAlgorithm.Name = "cmbAlgorithm";
             cmbAlgorithm.ReadOnly = false;
             cmbAlgorithm.Size = new Size(393, 21);
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             // 
             ctrlRadius.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             ctrlRadius.Location = new Point(0, 71);
-            langRes1.SetLRSable(ctrlRadius, LRSOption.Text);
+            langRes1.SetLRSable(ctrlRadius, LRSOption.Translate);
             ctrlRadius.Name = "ctrlRadius";
             ctrlRadius.Size = new Size(393, 22);
             ctrlRadius.TabIndex = 3;
@@ -189,7 +189,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             lblRadius.ForeColor = SystemColors.WindowText;
             lblRadius.IsControlInvalid = false;
             lblRadius.Location = new Point(3, 48);
-            langRes1.SetLRSable(lblRadius, LRSOption.Text);
+            langRes1.SetLRSable(lblRadius, LRSOption.Translate);
             lblRadius.Name = "lblRadius";
             lblRadius.Size = new Size(393, 22);
             lblRadius.TabIndex = 2;
@@ -202,7 +202,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             lblAlgorithm.ForeColor = SystemColors.WindowText;
             lblAlgorithm.IsControlInvalid = false;
             lblAlgorithm.Location = new Point(3, 0);
-            langRes1.SetLRSable(lblAlgorithm, LRSOption.Text);
+            langRes1.SetLRSable(lblAlgorithm, LRSOption.Translate);
             lblAlgorithm.Name = "lblAlgorithm";
             lblAlgorithm.Size = new Size(393, 22);
             lblAlgorithm.TabIndex = 0;
@@ -222,7 +222,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             Controls.Add(cmbAlgorithm);
             Controls.Add(lblRadius);
             Controls.Add(ctrlRadius);
-            langRes1.SetLRSable(this, LRSOption.Text);
+            langRes1.SetLRSable(this, LRSOption.Translate);
             Name = "ctrlPathInterpolationAlgorithm";
             Size = new Size(393, 96);
             ((System.ComponentModel.ISupportInitialize)langRes1).EndInit();

@@ -76,7 +76,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             }
             var cmd = new CmdOccMultiCmdHandler(bo, true, false, false);
 
-            var prop = new Property(UNIT_CLASS.SCALING, new ValueHolder());
+            var prop = new Property(UNIT_CLASS.RATIO, new ValueHolder());
             if (!prop.Parse(txtValue.Text))
             {
                 txtValue.Text = string.Empty;
@@ -141,7 +141,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             {
                 // Formatting through Property produces text in the same form Parse accepts. It is
                 // also stored as the value to restore and compare against.
-                var prop = new Property(UNIT_CLASS.SCALING, vh.Clone());
+                var prop = new Property(UNIT_CLASS.RATIO, vh.Clone());
                 prop.SetUpStrVal();
                 txtValue.Text = prop.ValueHolder.StrVal;
                 defaultval = prop.ValueHolder.StrVal;
@@ -170,7 +170,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             if (executed)
                 return;
 
-            var prop = new Property(UNIT_CLASS.SCALING, new ValueHolder());
+            var prop = new Property(UNIT_CLASS.RATIO, new ValueHolder());
             if (!prop.Parse(txtValue.Text))
             {
                 txtValue.Text = defaultval;

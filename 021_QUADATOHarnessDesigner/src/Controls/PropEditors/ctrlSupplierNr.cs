@@ -13,6 +13,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.AppCore.PropGrid;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel;
+using QUADATO.Harness.PlatformCore.Extensions;
 
 namespace QUADATO.Harness.Designer.Controls.PropEditors
   {

@@ -9,6 +9,7 @@ using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.ProjectImport;
 using QUADATO.Harness.Primitives.Utils;
+using QUADATO.Harness.PlatformCore.PlatformApi;
 
 namespace QUADATO.Harness.Designer.Forms.P8ProjectImportCtrls
 {

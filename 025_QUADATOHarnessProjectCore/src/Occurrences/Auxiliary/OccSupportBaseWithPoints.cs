@@ -114,7 +114,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             if (origInvoker == prevInvoker)
             {
                 OccSupportControlPoint cp = origInvoker as OccSupportControlPoint;
-                if ((cp != null) && (action == RelationAction.Changed))           
+                if ((cp != null) && (action == RelationAction.Modify))           
                 {
                     // Records the point translation with the current rotation, scale and matrix,
                     // then refreshes snap points; the base handling is skipped.

@@ -129,11 +129,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
         {
             // A free point swallows Moved signals: nothing is returned and propagation stops, so
             // moving a related object does not drag this point along.
-            if (action == RelationAction.Moved)
+            if (action == RelationAction.Translation)
             {
                 outForcedInvoker = null;
                 outContinue = false;
-                outAction = RelationAction.Undefined;
+                outAction = RelationAction.Nothing;
                 outData = null;
                 return new List<DynamicCommandItem>();
             }
@@ -219,23 +219,23 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             out object outData, bool useSnapshot)
         {
             outData = null;
-            outAction = RelationAction.Undefined;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = null;
 
             var cmds = new List<DynamicCommandItem>();
 
-            if (action == RelationAction.Moved)
+            if (action == RelationAction.Translation)
             {
                 // A move is forwarded as a translation only when it comes from a helper object,
                 // and it keeps propagating so further dependants follow.
                 if (!(prevInvoker is OccSupportBase)) { return cmds; } // if the prevInvoker is not an OccSupportBase, the point does not need to be moved.
                 cmds.Add(new DynamicCommandItem(this, DynamicCommands.MoveTranslation, null));
-                outAction = RelationAction.Moved;
+                outAction = RelationAction.Translation;
                 outContinue = true;
                 return cmds;
             }
-            else if (action == RelationAction.Modified || action == RelationAction.MetaModified)
+            else if (action == RelationAction.Modify || action == RelationAction.MetaModified)
             {
                 // On a parent change, the point is repositioned to the parent feature chosen by
                 // its relation order. A meta change also copies the parent's rotation, which keeps
@@ -257,7 +257,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
                     {
                         changedItems.Add(new ChangedItem(this, "Rotation", Rotation, parent.Rotation, false));
                     }
-                    cmds.Add(new DynamicCommandItem(this, DynamicCommands.ChangeProperty, changedItems));
+                    cmds.Add(new DynamicCommandItem(this, DynamicCommands.CmdPropertyChange, changedItems));
                     return cmds;
                 }
             }

@@ -209,7 +209,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
 
             // A snapshot is kept only when the control point itself started the change; forwarded
             // or non-Changed signals leave the stored transform as it is.
-            if (origInvoker != prevInvoker || !(origInvoker is OccSupportControlPoint) || action != RelationAction.Changed)
+            if (origInvoker != prevInvoker || !(origInvoker is OccSupportControlPoint) || action != RelationAction.Modify)
                 return;
 
             var rel = _organizer.GetRelation(this, origInvoker as OccSupportControlPoint);
@@ -247,7 +247,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
         public override List<DynamicCommandItem> SendSignal(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
         {
             outData = null;
-            outAction = RelationAction.None;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = null;
             var outCommands = new List<DynamicCommandItem>();
@@ -262,12 +262,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
                     {
                         // Losing either control point deletes the whole line, and the deletion is
                         // passed on to further relations.
-                        outCommands.Add(new DynamicCommandItem(this, DynamicCommands.Delete, null));
+                        outCommands.Add(new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc, null));
                         outContinue = true;
                         outAction = RelationAction.Deleted;
                         return outCommands;
                     }
-                case RelationAction.Changed:
+                case RelationAction.Modify:
                 case RelationAction.BeforeChange:
                     {
                         // With no snapshot yet, a change produces no command.

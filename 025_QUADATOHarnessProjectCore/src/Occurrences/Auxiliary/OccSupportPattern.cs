@@ -546,7 +546,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
         {
             outData = null;
-            outAction = RelationAction.NONE;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = null;
             List<DynamicCommandItem> commandList = new List<DynamicCommandItem>();

@@ -167,7 +167,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
         public override List<DynamicCommandItem> SendSignal(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
         {
             outData = null;
-            outAction = RelationAction.None;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = null;
             var outCommands = new List<DynamicCommandItem>();
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
 
             switch (action)
             {
-                case RelationAction.Changed:
+                case RelationAction.Modify:
                     {
                         if (_internalCustomStorage == null)
                             return outCommands;
@@ -208,7 +208,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
 
                         // The change is passed on with outContinue true, so relations beyond the
                         // plane are signalled as well.
-                        outAction = RelationAction.Changed;
+                        outAction = RelationAction.Modify;
                         outContinue = true;
                         return outCommands;
                     }
@@ -216,7 +216,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
                     {
                         // Deleting any control point removes the plane, but that deletion is not
                         // passed on.
-                        outCommands.Add(new DynamicCommandItem(this, DynamicCommands.Delete, null));
+                        outCommands.Add(new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc, null));
 
                         return outCommands;
                     }

@@ -53,7 +53,7 @@ out bool outContinue, out RelationAction outAction, out object outData)
             outAction = action;
             outForcedInvoker = null;
             outContinue = false;
-            if (action == RelationAction.Delete)
+            if (action == RelationAction.Deleted)
             {
                 // A delete that starts from a nailboard leaves this part out of the snapshot and
                 // stops there.
@@ -88,7 +88,7 @@ out bool outContinue, out RelationAction outAction, out object outData)
             outAction = action;
             outForcedInvoker = null;
             outContinue = false;
-            if (action == RelationAction.Delete)
+            if (action == RelationAction.Deleted)
             {
                 // A delete that starts from a nailboard never spreads past this part.
                 if (origInvoker is Nailboard.OccBaseNailboard)

@@ -240,7 +240,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData)
 		{
 			outContinue = false;
-			outAction = RelationAction.None;
+			outAction = RelationAction.Nothing;
 
 			outForcedInvoker = null;
 			outData = null;
@@ -253,7 +253,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			out RelationAction outAction, out object outData, bool useSnapshot)
 		{
 			outContinue = false;
-			outAction = RelationAction.None;
+			outAction = RelationAction.Nothing;
 			outData = null;
 			outForcedInvoker = null;
 			return null;

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Core;
@@ -130,7 +131,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
             outContinue = false;
 
-            if (action == RelationAction.Translate) 
+            if (action == RelationAction.Translation) 
             {
                 // Pin moves never snapshot this point, because real wire ends rather than control
                 // points drive the harness view; propagation stops here.
@@ -228,7 +229,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
             outContinue = false;
 
-            if (action == RelationAction.Translate)
+            if (action == RelationAction.Translation)
             {
                 // Pin moves never move this point; an empty command list means no change.
                 if (origInvoker is OccCPin)

@@ -680,7 +680,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             // Only translation changes that carry a sequence of ChangedItem are handled. Any other
             // action returns an empty list with outContinue false, which stops propagation for
             // this occurrence.
-            if ((action == RelationAction.TranslationChanged) && (data is IEnumerable<ChangedItem>))
+            if ((action == RelationAction.Translation) && (data is IEnumerable<ChangedItem>))
             {
                 outData = data;
                 outContinue = true;

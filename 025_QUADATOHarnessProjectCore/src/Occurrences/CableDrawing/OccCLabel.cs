@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using QUADATO.Harness.Graphics.Renderables.CableDrawing;
 using System;
 using QUADATO.Harness.Core;

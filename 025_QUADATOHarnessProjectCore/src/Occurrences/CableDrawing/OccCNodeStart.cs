@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using System;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Organization;

@@ -65,7 +65,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			// Signals are never forwarded from this object. Every out value is cleared and null is
 			// returned.
 			outContinue = false;
-			outAction = RelationAction.Undefined;
+			outAction = RelationAction.Nothing;
 			outData = null;
 			outForcedInvoker = null;
 			return null;

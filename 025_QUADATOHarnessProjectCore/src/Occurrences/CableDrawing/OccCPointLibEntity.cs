@@ -229,7 +229,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             // Defaults to not continuing, so every early return leaves the signal stopped here.
             outContinue = false;
 
-            if (action != RelationAction.TRANSLATED)
+            if (action != RelationAction.Translation)
                 return;
 
             if ( origInvoker is OccCControlPoint && !(origInvoker is OccCPin) ||
@@ -280,7 +280,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             outForcedInvoker = null;
             outContinue = false;
 
-            if (action != RelationAction.TRANSLATED)
+            if (action != RelationAction.Translation)
                 return new List<DynamicCommandItem>();
 
             if (origInvoker is OccCControlPoint && !(origInvoker is OccCPin) ||

@@ -623,7 +623,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
             // Only translations make a snapshot; a move started from the nailboard stops here, so
             // the cable-drawing outline is not shifted by nailboard edits.
-            if (action == RelationAction.TRANSLATE)
+            if (action == RelationAction.Translation)
             {
                 if (origInvoker is OccBaseNailboard)
                 {
@@ -660,7 +660,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             outForcedInvoker = null;
             outContinue = true;
 
-            if (action == RelationAction.TRANSLATE)
+            if (action == RelationAction.Translation)
             {
                 // Matches InternalSnaphotCreate: nailboard moves are ignored, and the propagation
                 // stops.

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using System;
 using System.Linq;
 using System.Drawing;

@@ -624,7 +624,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     // Parts that are already attached do not trigger a second update.
                     if (this.GetAttachedParts().Contains(origInvoker as BaseOccurrence) == false)
                     {
-                        retVal.Add(new DynamicCommandItem(this, DynamicCommands.DYNAMIC_COMMAND_UPDATE));
+                        retVal.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand));
                         outContinue = true;
                         outAction = RelationAction.RELATION_NEW;
                         outData = null;
@@ -632,7 +632,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 }
                 else if (this.IsGraphicalAccessory() && prevInvoker == _organizer.GetMasterOccsFirst(this, RelationType.GRAPHICAL_ACCESORY))
                 {
-                    retVal.Add(new DynamicCommandItem(this, DynamicCommands.DYNAMIC_COMMAND_UPDATE));
+                    retVal.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand));
                     outContinue = true;
                     outAction = RelationAction.RELATION_NEW;
                     outData = null;

@@ -178,7 +178,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				// The accessory queues its own deletion and passes the same parent-deletion action
 				// on, so accessories nested below it are removed too.
-				ret.Add(new QUADATO.Harness.Core.Relations.DynamicCommandItem(this, DynamicCommands.dcDeleteSelection, null));
+				ret.Add(new QUADATO.Harness.Core.Relations.DynamicCommandItem(this, DynamicCommands.DeleteMultipleOcc, null));
 				outAction = RelationAction.RA_PARENT + (int)RelationAction.RA_PARENT_DEL;
 				outContinue = true;
 			}

@@ -919,7 +919,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // Only deletion stores a transform snapshot, so the placement can be restored from it;
             // the relation chain always continues with the same action.
-            if (action == RelationAction.Delete)
+            if (action == RelationAction.Deleted)
             {
                 this._internalCustomStorage = new TransformSnapshot(this.Translation, this.Rotation, this.Scale, this.Transform.Matrix);
             }

@@ -222,7 +222,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             List<DynamicCommandItem> ret = new List<DynamicCommandItem>();
             outData = data;
             outContinue = false;
-            outAction = RelationAction.Undefined;
+            outAction = RelationAction.Nothing;
             outForcedInvoker = forcedInvoker;
             // Signals from connectors, leading parts or parts pass on unchanged; those from others
             // stop here.
@@ -253,7 +253,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // Only a Changed action records the transform, so later steps can restore or compare
             // it.
-            if (action == RelationAction.Changed)
+            if (action == RelationAction.Modify)
                 _internalCustomStorage = new TransformSnapshot(Translation, Rotation, Scale, Transform.Matrix);
             outData = null;
             outAction = action;

@@ -43,7 +43,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // Every out value is reset first so that each switch branch starts from defined values
             // and the default branch can hand them to the base.
             outData = null;
-            outAction = RelationAction.NoAction;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = null;
 
@@ -68,7 +68,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     outContinue = true;
                     break;
                 }
-                case RelationAction.Modification:
+                case RelationAction.Modify:
                 {
                     // A modification only queues a refresh of the attached rendering properties.
                     ret.Add(new DynamicCommandItem(this, DynamicCommands.AttachRndPropertiesChange));
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             
             // Only a transformation stores a snapshot; for other actions the stored snapshot is
             // left unchanged.
-            if (action == RelationAction.Transformed)
+            if (action == RelationAction.Transform)
             {
                 // Translation, rotation, scale and the matrix are saved together, so the stored
                 // state is the transform as it stood before the change.

@@ -477,7 +477,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
             // Transforms are handled only when they come from the owning leading part. Those from
             // other invokers fall through and return no commands.
-            if (action == RelationAction.Translating || action == RelationAction.Rotating || action == RelationAction.Scaling)
+            if (action == RelationAction.Translation || action == RelationAction.Rotation || action == RelationAction.Scale)
                 if (prevInvoker is OccLeadingPart)
                 {
                     allDCI = this.HandleTransformations(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
@@ -510,7 +510,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public override void InternalSnaphotCreate(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data,
                                 out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData)
         {
-            if (action == RelationAction.Translating)
+            if (action == RelationAction.Translation)
             {
                 // Snapshot the transform before translating so it can be used later.
                 this._internalCustomStorage = new TransformSnapshot(this.Translation, this.Rotation, this.Scale, this.Transform.Matrix);

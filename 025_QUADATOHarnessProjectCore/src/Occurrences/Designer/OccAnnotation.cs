@@ -95,11 +95,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             List<DynamicCommandItem> dynamicCommands = new List<DynamicCommandItem>();
             outData = null;
             outContinue = true;
-            outAction = RelationAction.None;
+            outAction = RelationAction.Nothing;
             outForcedInvoker = null;
 
-            if (action == RelationAction.Move ||
-               action == RelationAction.Rotate ||
+            if (action == RelationAction.Translation ||
+               action == RelationAction.Rotation ||
                action == RelationAction.Scale ||
                action == RelationAction.SetTransform) {
                 //When graphic operation is send and the send is not from annotation (origInvoker is not the place where the whole process started)
@@ -118,15 +118,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                     // how the chain goes on.
                     outData = null;
                     outContinue = true;
-                    outAction = RelationAction.None;
+                    outAction = RelationAction.Nothing;
                     outForcedInvoker = null;
                 }
-            } else if (action == RelationAction.Delete) {
+            } else if (action == RelationAction.Deleted) {
                 //Send Detach in case when the parent is either deleted or is changed
                 if (!(origInvoker is OccAnnotation)) {
                     DynamicCommandItem dynCmdItem = new DynamicCommandItem(this, DynamicCommands.Detach, null);
                     outContinue = false;
-                    outAction = RelationAction.Delete;
+                    outAction = RelationAction.Deleted;
                     outData = null;
                     dynamicCommands.Add(dynCmdItem);
                 }
@@ -248,7 +248,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue,
             out RelationAction outAction, out object outData) {
 
-            if (action == RelationAction.Move ||
+            if (action == RelationAction.Translation ||
                 action == RelationAction.Detach) {
                 // A snapshot is stored only for Move and Detach. A Detach moves the annotation
                 // back to free space, so its translation, rotation, scale and matrix must be
@@ -269,7 +269,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         protected override bool FilterRotationDynamicCmdChangeItems(RelationAction action, ChangedItem chIt) {
             // For a rotation, only the Rotation change is kept in the dynamic command. Other
             // changed items are dropped. Every other action keeps all items.
-            if (action == RelationAction.Rotate) {
+            if (action == RelationAction.Rotation) {
                 if (chIt.PropertyName == "Rotation")
                     return true;
                 else

@@ -65,7 +65,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public override List<DynamicCommandItem> SendSignal(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
         {
-            outData = null; outAction = RelationAction.Undefined; outContinue = false; outForcedInvoker = null;
+            outData = null; outAction = RelationAction.Nothing; outContinue = false; outForcedInvoker = null;
             var ret = new List<DynamicCommandItem>();
             // Destroyed only when the deleted invoker is one of this part's masters and not an
             // encapsulated occurrence; any other signal stops here with no commands.

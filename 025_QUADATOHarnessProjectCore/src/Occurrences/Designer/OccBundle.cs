@@ -461,16 +461,16 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             List<DynamicCommandItem> sgnlList = new List<DynamicCommandItem>();
             List<ChangedItem> chilst = new List<ChangedItem>();
             outData = null;
-            outAction = RelationAction.NONE;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = null;
 
-            if(action == RelationAction.INVALIDATE && prevInvoker is OccSurfaceProtectionBase)
+            if(action == RelationAction.Invalidation && prevInvoker is OccSurfaceProtectionBase)
             {
-                sgnlList.Add(new DynamicCommandItem(this, DynamicCommands.UPDATE_RADIUS, DoUpdateOn.DoOnRedo));
-                sgnlList.Add(new DynamicCommandItem(this, DynamicCommands.UPDATE_RADIUS, DoUpdateOn.DoOnUndo));
+                sgnlList.Add(new DynamicCommandItem(this, DynamicCommands.CmdUpdateBundleRad, DoUpdateOn.DoOnRedo));
+                sgnlList.Add(new DynamicCommandItem(this, DynamicCommands.CmdUpdateBundleRad, DoUpdateOn.DoOnUndo));
             }
-            else if (action == RelationAction.INVALIDATE && 
+            else if (action == RelationAction.Invalidation && 
                      prevInvoker is OccControlPath && 
                      data == null && 
                      !_organizer.GetMasterOccsIs<OccControlPath>(this).Contains<BaseOccurrence>(prevInvoker as BaseOccurrence))
@@ -510,7 +510,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         switch(action)
                         {
                             case RelationAction.UPDATE_TERM:
-                            case RelationAction.INVALIDATE:
+                            case RelationAction.Invalidation:
                                 break;
                             case RelationAction.VALIDATE:
                                 if (path.IsMasterBundleOnPoint(prevInvoker as OccControlPoint))
@@ -1631,7 +1631,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         break;
                 }
 
-                if(dci.Command == DynamicCommands.REMOVE_OCC)
+                if(dci.Command == DynamicCommands.CmdDeleteOcc)
                 {
                     remOcc.Add(occ);
                 }
@@ -1663,7 +1663,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     {
                         kvp.Value.RemoveAll(dci =>
                         {
-                            if(dci.Command == DynamicCommands.RECONNECT)
+                            if(dci.Command == DynamicCommands.CmdReconnectPath)
                             {
                                 var data = (OccControlPath.ReconnectData)dci.Data;
                                 return data.PointIDFrom == null || data.PointIDTo == null || (myCp.Contains(SelfControler<BaseOccurrence>.FindInstance(data.PointIDFrom)) && myCp.Contains(SelfControler<BaseOccurrence>.FindInstance(data.PointIDTo)));

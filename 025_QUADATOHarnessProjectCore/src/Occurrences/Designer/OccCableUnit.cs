@@ -537,7 +537,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				if (origInvoker is BaseEncapsulatedOcc || prevInvoker is BaseEncapsulatedOcc)
 				{
 					outContinue = false;
-					outAction = RelationAction.None;
+					outAction = RelationAction.Nothing;
 					outData = null;
 					outForcedInvoker = null;
 					return new List<DynamicCommandItem>();

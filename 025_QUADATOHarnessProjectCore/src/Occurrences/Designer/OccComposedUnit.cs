@@ -347,7 +347,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public override List<DynamicCommandItem> SendSignal(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
         {
             outData = null;
-            outAction = RelationAction.None;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = null;
 

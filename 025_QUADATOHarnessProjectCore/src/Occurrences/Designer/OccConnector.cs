@@ -1518,7 +1518,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			var dynCmd = new List<DynamicCommandItem>();
 			outData = null;
 			outContinue = true;
-			outAction = RelationAction.DoNothing;
+			outAction = RelationAction.Nothing;
 			outForcedInvoker = null;
 
 			// Transformation

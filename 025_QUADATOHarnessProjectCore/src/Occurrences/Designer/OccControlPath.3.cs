@@ -38,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
             switch (action)
             {
-                case RelationAction.Delete:
+                case RelationAction.Deleted:
                     if (prevInvoker is OccEndPointLeadingPart jaltevia && jaltevia.IsInLeadingPath(this))
                     { }
                     else
@@ -105,7 +105,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                             // With no other bundle to merge into, this path is rebuilt and the
                             // delete continues to propagate.
                             retcmds.Add(new DynamicCommandItem(this, DynamicCommands.AssignControlPointConstruct, null));
-                            outAction = RelationAction.Delete;
+                            outAction = RelationAction.Deleted;
                             outContinue = true;
                         }
                     }
@@ -130,7 +130,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         ref outData, useSnapshot));
                             // The path is added to the session delete list only when the point
                             // handling decided to delete the path itself.
-                            if (outAction != RelationAction.Delete)
+                            if (outAction != RelationAction.Deleted)
                                 break;
                             RedPillMod.Assert(CmdSessionManager.Instance != null && CmdSessionManager.Instance.ActiveSession != null,
                                 "dev.user", "Control Path - Send Signal: No active session !");
@@ -139,7 +139,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     }
                     break;
 
-                case RelationAction.Change:
+                case RelationAction.Modify:
                     // Both Change and the fallback of Create treat the signal as a point move. The
                     // command is handled here and propagation stops with the action None.
                     if (prevInvoker is OccControlPoint && HasControlPoint((prevInvoker as OccControlPoint).ID))
@@ -148,7 +148,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         ad.controlPointID = (prevInvoker as BaseOccurrence).ID;
                         ad.cylinderIndices = Indexer.GetCylsOfPoint((prevInvoker as OccControlPoint).ID, false);
                         retcmds.AddRange(SendSignal_HandleCPTranslation(prevInvoker as OccControlPoint, ad));
-                        outAction = RelationAction.None;
+                        outAction = RelationAction.Nothing;
                         outContinue = true;
                     }
                     break;
@@ -169,20 +169,20 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         ad.controlPointID = (prevInvoker as BaseOccurrence).ID;
                         ad.cylinderIndices = Indexer.GetCylsOfPoint((prevInvoker as OccControlPoint).ID, false);
                         retcmds.Add(new DynamicCommandItem(this, DynamicCommands.AssignOrHandleControlPointSignalize, ad));
-                        outAction = RelationAction.None;
+                        outAction = RelationAction.Nothing;
                         outContinue = true;
                     }
                     else if ((prevInvoker is OccControlPoint && HasControlPoint((prevInvoker as OccControlPoint).ID)))
                     {
-                        ad.action = RelationAction.Change;
+                        ad.action = RelationAction.Modify;
                         ad.controlPointID = (prevInvoker as BaseOccurrence).ID;
                         ad.cylinderIndices = Indexer.GetCylsOfPoint((prevInvoker as OccControlPoint).ID, false);
                         retcmds.AddRange(SendSignal_HandleCPTranslation(prevInvoker as OccControlPoint, ad));
-                        outAction = RelationAction.None; outContinue = true;
+                        outAction = RelationAction.Nothing; outContinue = true;
                     }
                     break;
 
-                case RelationAction.None:
+                case RelationAction.Nothing:
                     break;
 
                 // Actions not handled here are passed to the base class, which sets every output.
@@ -199,7 +199,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             OccControlPoint cp = prevInvoker as OccControlPoint;
             List<DynamicCommandItem> retcmds = new List<DynamicCommandItem>();
             ActionData ad = new ActionData();
-            ad.action = RelationAction.Delete;
+            ad.action = RelationAction.Deleted;
             ad.controlPointID = cp.ID;
             ad.cylinderIndices = Indexer.GetCylsOfPoint(cp.ID, true);
             // Returns no commands when the deleted point is no longer listed among the valid
@@ -272,7 +272,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     {
                         if (newEndpoint is OccPointLeadingPart)
                         {
-                            retcmds.Add(new DynamicCommandItem(newEndpoint, DynamicCommands.Delete, ID));
+                            retcmds.Add(new DynamicCommandItem(newEndpoint, DynamicCommands.CmdDeleteOcc, ID));
                             Indexer.SetValidity(cylid, newEndpoint.ID, false);
                         }
                         newEndpoint = FindInstance(points[++idx]) as OccControlPoint;
@@ -289,7 +289,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     {
                         if (newEndpoint is OccPointLeadingPart)
                         {
-                            retcmds.Add(new DynamicCommandItem(newEndpoint, DynamicCommands.Delete, ID));
+                            retcmds.Add(new DynamicCommandItem(newEndpoint, DynamicCommands.CmdDeleteOcc, ID));
                             Indexer.SetValidity(cylid, newEndpoint.ID, false);
                         }
                         newEndpoint = FindInstance(points[--idx]) as OccControlPoint;
@@ -306,7 +306,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // endpoint. Every other type becomes an ordinary endpoint.
                 if (Utils.ObjectIs<OccMultiLayerEndPoint>(prevInvoker))
                     conversionType = OccControlPoint.ConvertActionData.ConversionType.ToMultilayerEndPoint;
-                retcmds.Add(new DynamicCommandItem(this, DynamicCommands.ConvertControlPoint,
+                retcmds.Add(new DynamicCommandItem(this, DynamicCommands.CmdConvertControlPoint,
                     new OccControlPoint.ConvertActionData(newEndpoint.ID, conversionType, cylid, true, true)));
                 if(Utils.IsTypeof<OccBundle>(this))
                 {//updating Bundle attachments
@@ -351,7 +351,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     {
                         _organizer.SetRelationsValidity(this, cpoint, false);
                     }
-                    outAction = RelationAction.Delete;
+                    outAction = RelationAction.Deleted;
                     outContinue = true;
                 }
             }
@@ -411,8 +411,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // The snapshot stops only Change signals, turning them into None. Every other action
             // passes through unchanged.
-            outContinue = action == RelationAction.Change;
-            outAction = outContinue ? RelationAction.None : action;
+            outContinue = action == RelationAction.Modify;
+            outAction = outContinue ? RelationAction.Nothing : action;
             outData = null;
             outForcedInvoker = forcedInvoker;
         }

@@ -590,7 +590,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         public static PathInterpolationAlg GetAlgorithmByOrganizer(FlexBaseOrganizer org) {
             // The designer settings apply only in the creation designer runtime. Everywhere else
             // the native algorithm is used.
-            if (org != null && org.IsRuntimeEnvironment(CmdRunEnv.CreationDesigner) && org is FlexDesigner) {
+            if (org != null && org.IsRuntimeEnvironment(CmdRunEnv.Designer) && org is FlexDesigner) {
                 return ((FlexDesigner)org).Settings.PathInterpolationAlg;
             }
             return PathInterpolationAlg.Native;

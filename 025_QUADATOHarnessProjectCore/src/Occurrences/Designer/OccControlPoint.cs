@@ -348,11 +348,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
         {
             outData = null;
-            outAction = RelationAction.Unknow;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = null;
 
-            if (action == RelationAction.Disconnect || action == RelationAction.Delete)
+            if (action == RelationAction.Disconnect || action == RelationAction.Deleted)
             {
                 bool hasBundle = false;
                 BaseOccurrence bundle = _organizer.GetSlavedOccsFirst(this);
@@ -407,7 +407,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     if (action == RelationAction.Disconnect && prevInvoker.GetType() == typeof(OccAnnotation))
                     {
                         outContinue = false;
-                        outAction = RelationAction.Unknow;
+                        outAction = RelationAction.Nothing;
                         outData = null;
                         outForcedInvoker = null;
                         return new List<DynamicCommandItem>();

@@ -483,12 +483,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             var ret = new List<DynamicCommandItem>();
             outData = null;
             outContinue = true;
-            outAction = RelationAction.Undefined;
+            outAction = RelationAction.Nothing;
             outForcedInvoker = null;
 
             // The enclosure reacts only to Moving signals whose previous invoker is its first
             // master layout space.
-            if (action == RelationAction.Moving && _organizer.GetMasterOccsFirstIs<OccLayoutSpace>(this) == prevInvoker)
+            if (action == RelationAction.Translation && _organizer.GetMasterOccsFirstIs<OccLayoutSpace>(this) == prevInvoker)
             {
                 // Moves that come through a constraint stop propagation here and add no command.
                 if (origInvoker is BaseOccConstraint || prevInvoker is BaseOccConstraint)
@@ -502,7 +502,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // keeps propagating as Moving.
                 var ic = new DynamicCommandItem(this, DynamicCommands.PointerTransform, null);
                 outContinue = true;
-                outAction = RelationAction.Moving;
+                outAction = RelationAction.Translation;
                 outData = null;
                 ret.Add(ic);
             }

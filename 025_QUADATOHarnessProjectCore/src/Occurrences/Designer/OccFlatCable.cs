@@ -1634,7 +1634,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		public override List< DynamicCommandItem > SendSignal( object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot )
 		{
 			outData = null;
-			outAction = RelationAction.None;
+			outAction = RelationAction.Nothing;
 			outContinue = false;
 			outForcedInvoker = null;
 			var sCommands = new List< DynamicCommandItem >();
@@ -1650,10 +1650,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			aData.cylinderIndices = new Dictionary< string, int >();
 			switch(action)
 			{
-			case RelationAction.Move:
-			case RelationAction.Rotate:
+			case RelationAction.Translation:
+			case RelationAction.Rotation:
 				sCommands.Add( new DynamicCommandItem(this, DynamicCommands.ControlPointTranslated, aData) );
-				outAction = RelationAction.Change;
+				outAction = RelationAction.Modify;
 				outContinue = true;
 				break;
 

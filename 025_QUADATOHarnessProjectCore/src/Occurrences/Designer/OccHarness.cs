@@ -208,7 +208,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				occurrence.RemoveFromHarness();
 				List<RelationAction> relationActions = new List<RelationAction>()
 				{
-					RelationAction.None
+					RelationAction.Nothing
 				};
 				// Skips linking the harness to itself if it appears in the input, while the other
 				// steps still run for it.
@@ -349,7 +349,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		public override List<DynamicCommandItem> SendSignal(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
 		{
 			outData = null;
-			outAction = RelationAction.None;
+			outAction = RelationAction.Nothing;
 			outContinue = false;
 			outForcedInvoker = null;
 			return new List<DynamicCommandItem>();

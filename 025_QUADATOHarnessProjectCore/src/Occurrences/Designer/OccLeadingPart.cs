@@ -458,7 +458,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             List<DynamicCommandItem> list = new List<DynamicCommandItem>();
             outData = null;
             outContinue = true;
-            outAction = RelationAction.None;
+            outAction = RelationAction.Nothing;
             outForcedInvoker = null;
             // Selection, activation and transform signals are handled only when they come from an
             // end point, a point, or a coordinate system. End points and coordinate systems are

@@ -479,7 +479,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             var actionData = new OccControlPath.ActionData
             {
-                action = RelationAction.eMove,
+                action = RelationAction.Translation,
                 controlPointID = cp.ID,
                 cylinderIndices = path.Indexer.GetCylsOfPoint(cp.ID, true)
             };

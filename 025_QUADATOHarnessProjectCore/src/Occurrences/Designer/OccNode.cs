@@ -911,7 +911,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         public override List<DynamicCommandItem> SendSignal(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue,
                                                             out RelationAction outAction, out object outData, bool useSnapshot) {
             outData = null;
-            outAction = RelationAction.None;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = null;
             var res = new List<DynamicCommandItem>();
@@ -954,7 +954,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                         // ToPointID stays empty here. The Reattach command receives only the
                         // source point and the cylinder and picks the target itself.
                         var data1 = new CmdReattachData {FromPointID = cPoint.ID, CylinderID = ((BaseRenderable_New) cylinder).ID, SourcePointIsLast = sourceControlPointIndex > 0};
-                        res.Add(new DynamicCommandItem(this, DynamicCommands.Reattach, data1));
+                        res.Add(new DynamicCommandItem(this, DynamicCommands.CmdReattachNode, data1));
                         // outContinue is false, so the signal stops at this node while the
                         // reattach data travels with the relation removal.
                         outAction = RelationAction.UpdateRelationData; //UpdateRelationData is needed to pass the variable on to remove relation

@@ -320,7 +320,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             outContinue = true;
             outAction = default(RelationAction);
             outForcedInvoker = null;
-            if (action == RelationAction.Delete)
+            if (action == RelationAction.Deleted)
             {
                 // A delete is forwarded to this part only when it comes from another part, subpart
                 // or coordinate system, or arrives directly from the assembly, enclosure, support
@@ -346,9 +346,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     {
                         // Any other qualifying delete queues a delete command for this part and
                         // lets the chain continue as a delete.
-                        DynamicCommandItem dynamicCommandItem = new DynamicCommandItem(this, DynamicCommands.acmDelete, null);
+                        DynamicCommandItem dynamicCommandItem = new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc, null);
                         outContinue = true;
-                        outAction = RelationAction.Delete;
+                        outAction = RelationAction.Deleted;
                         outData = null;
                         dynamicCommandItems.Add(dynamicCommandItem);
                     }
@@ -364,7 +364,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker,
             out bool outContinue, out RelationAction outAction, out object outData)
         {
-            if (action == RelationAction.Move)
+            if (action == RelationAction.Translation)
             {
                 // A snapshot of the transform is taken only for a move, so the state before the
                 // move can be restored or compared later; other actions leave the stored snapshot

@@ -846,12 +846,12 @@ public override void PropagateCableUnit(OccCableUnit cu)
 
         outData = null;
         outContinue = true;
-        outAction = RelationAction.Unknown;
+        outAction = RelationAction.Nothing;
         outForcedInvoker = null;
 
         // Transformations are followed only when the connector passed the signal on; moves
         // arriving from other invokers produce no commands.
-        if (action.IsAnyOf(RelationAction.Move, RelationAction.Scale, RelationAction.Rotate) && prevInvoker is OccConnector)
+        if (action.IsAnyOf(RelationAction.Translation, RelationAction.Scale, RelationAction.Rotation) && prevInvoker is OccConnector)
         {
             commandItems = HandleTransformations(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
         }
@@ -891,7 +891,7 @@ public override void InternalSnaphotCreate(object origInvoker, object forcedInvo
 {
     // Only a move stores a transform snapshot; scale and rotate leave the previous stored value in
     // place.
-    if (action == RelationAction.Move)
+    if (action == RelationAction.Translation)
     {
         _internalCustomStorage = new TransformSnapshot(Translation, Rotation, Scale, Transform.Matrix);
     }

@@ -163,14 +163,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			List<DynamicCommandItem> lst = new List<DynamicCommandItem>();
 			outData = null;
 			outContinue = true;
-			outAction = RelationAction.unknown;
+			outAction = RelationAction.Nothing;
 			outForcedInvoker = null;
 			
 			// Only transformations coming from the leading part are applied. For any other source,
 			// commands stay empty but propagation continues, since outContinue starts true.
 			if ((action == RelationAction.Translation ||
 				action == RelationAction.Rotation ||
-				action == RelationAction.Transformation) &&
+				action == RelationAction.Transform) &&
 				prevInvoker is OccLeadingPart) {
 				lst = HandleTransformations(origInvoker, forcedInvoker,
 					prevInvoker, action, relHolder, data,
@@ -178,7 +178,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 					out outAction, out outData, useSnapshot);
 			} else if (action == RelationAction.Update && prevInvoker is OccLeadingPart) {
 				DynamicCommandItem dci = new DynamicCommandItem(this,
-					DynamicCommands.RadiusChanged, null);
+					DynamicCommands.CmdUpdateBundleRad, null);
 				outContinue = true;
 				outAction = RelationAction.Update;
 				outData = null;
@@ -194,7 +194,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 												   out RelationAction outAction, out object outData)
 		{
 			// Stores the pre-transformation state so the transformation can be applied against it.
-			if (action == RelationAction.Transformation)
+			if (action == RelationAction.Transform)
 				this._internalCustomStorage = new TransformSnapshot((Point3) Translation, (Point3) Rotation, (Point3) Scale, Transform.Matrix);
 			outData = null;
 			outAction = action;

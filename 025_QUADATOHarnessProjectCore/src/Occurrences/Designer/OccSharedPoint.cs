@@ -71,10 +71,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // Deleting a bundle stops the signal here: the out values tell the caller not to
             // continue, and a conversion to an end point is queued whether or not the deleted
             // bundle was a master.
-            if (action == RelationAction.Delete && prevInvoker is OccBundle)
+            if (action == RelationAction.Deleted && prevInvoker is OccBundle)
             {
                 outData = null;
-                outAction = RelationAction.Undefined;
+                outAction = RelationAction.Nothing;
                 outContinue = false;
                 outForcedInvoker = null;
                 // The master list with the deleted bundle removed is not read afterwards.

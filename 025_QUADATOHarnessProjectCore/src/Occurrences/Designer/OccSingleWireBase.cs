@@ -1077,7 +1077,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       bool useSnapshot)
     {
       outData = (object) null;
-      outAction = RelationAction.NoAction;
+      outAction = RelationAction.Nothing;
       outContinue = false;
       outForcedInvoker = forcedInvoker;
       List<DynamicCommandItem> dynCmdItems = new List<DynamicCommandItem>();

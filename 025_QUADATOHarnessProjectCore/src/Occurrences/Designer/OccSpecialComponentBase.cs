@@ -755,7 +755,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             List<DynamicCommandItem> dynCommands = new List<DynamicCommandItem>();
 
             outContinue = false;
-            outAction = RelationAction.None;
+            outAction = RelationAction.Nothing;
             outForcedInvoker = null;
             outData = null;
 
@@ -796,7 +796,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // whichever branch ran above.
                 _organizer.SetRelationsValidity((BaseOccurrence)prevInvoker, this, false);
 
-                dynCommands.Add(new DynamicCommandItem(this, DynamicCommands.UpdateControlPoint, UpdateMode.Radius));
+                dynCommands.Add(new DynamicCommandItem(this, DynamicCommands.CmdUpdateControlPoint, UpdateMode.Radius));
 
                 return dynCommands;
             }
@@ -804,7 +804,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // Movement signals from end points, layout elements, the splice line master or this
             // component's own accessories stop here with no commands. Any other movement source
             // goes to the base handler.
-            if (action == RelationAction.Move || action == RelationAction.Rotate || action == RelationAction.Update)
+            if (action == RelationAction.Translation || action == RelationAction.Rotation || action == RelationAction.Update)
             {
                 if (prevInvoker.GetType() == typeof(OccEndPoint) || prevInvoker is OccLayoutElement)
                 {

@@ -217,7 +217,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             if ( RapidPrototype && action == RelationAction.NameChanged && Core.Utils.Utils.ObjectIs<OccVirtualPin>( prevInvoker ) && ((OccVirtualPin)prevInvoker).SuperPin == this )
             {
                 outContinue = true;
-                outAction = RelationAction.None;
+                outAction = RelationAction.Nothing;
                 outForcedInvoker = null;
                 outData = null;
                 return new List<DynamicCommandItem>();

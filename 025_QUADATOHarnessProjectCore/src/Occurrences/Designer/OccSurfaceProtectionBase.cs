@@ -335,7 +335,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             out RelationAction outAction, out object outData, bool useSnapshot)
         {
             outData = null;
-            outAction = RelationAction.NotSet;
+            outAction = RelationAction.Nothing;
             outContinue = true;
             outForcedInvoker = null;
 

@@ -274,7 +274,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
 
             // All changes go into one change command on the strip so they apply as a single step.
-            return new List<DynamicCommandItem>() { new DynamicCommandItem(this, DynamicCommands.cChange, changedItems) };
+            return new List<DynamicCommandItem>() { new DynamicCommandItem(this, DynamicCommands.Modification, changedItems) };
         }
     }
 }

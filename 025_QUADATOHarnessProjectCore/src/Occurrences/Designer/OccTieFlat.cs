@@ -113,7 +113,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
           bool useSnapshot)
         {
             outData = (object)null;
-            outAction = RelationAction.None;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = (object)null;
             List<DynamicCommandItem> commandItems = new List<DynamicCommandItem>();

@@ -305,21 +305,21 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		                                                    bool useSnapshot)
 		{
 			outData = null;
-			outAction = RelationAction.unknown;
+			outAction = RelationAction.Nothing;
 			outContinue = false;
 			outForcedInvoker = null;
 			List<DynamicCommandItem> outList = new List<DynamicCommandItem>();
 			if (action == RelationAction.Update) {
 				if (prevInvoker is OccControlPath) {
-					outList.Add(new DynamicCommandItem(this, DynamicCommands.DoUpdate, Core.DoUpdateOn.Start));
-					outList.Add(new DynamicCommandItem(this, DynamicCommands.DoUpdate, Core.DoUpdateOn.End));
+					outList.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand, Core.DoUpdateOn.Start));
+					outList.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand, Core.DoUpdateOn.End));
 				}
 				if (prevInvoker is OccLeadingPart || prevInvoker is OccEndPointLeadingPart) {
-					outList.Add(new DynamicCommandItem(this, DynamicCommands.RadiusChanged, null));
+					outList.Add(new DynamicCommandItem(this, DynamicCommands.CmdUpdateBundleRad, null));
 					outAction = RelationAction.Update;
 					outContinue = true;
 				}
-			} else if (action == RelationAction.Transformation || action == RelationAction.Translation) {
+			} else if (action == RelationAction.Transform || action == RelationAction.Translation) {
 				outAction = action;
 				outData = data;
 				outContinue = true;

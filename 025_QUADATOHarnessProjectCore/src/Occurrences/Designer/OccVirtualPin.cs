@@ -269,7 +269,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		public override List<DynamicCommandItem> SendSignal(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
 		{
 			outData = null;
-			outAction = RelationAction.NONE;
+			outAction = RelationAction.Nothing;
 			outContinue = false;
 			outForcedInvoker = null;
 			List<DynamicCommandItem> menuItems = new List<DynamicCommandItem>();
@@ -278,7 +278,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			// stops propagation.
 			if ((action == RelationAction.OCC_EXISTS) && (prevInvoker is IOccPin) && GetPinHolderList().Contains((IOccPin) prevInvoker))
 			{
-				menuItems.Add(new DynamicCommandItem(this, DynamicCommands.DELETE, null));
+				menuItems.Add(new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc, null));
 				outAction = RelationAction.OCC_EXISTS;
 				outContinue = true;
 			}

@@ -156,7 +156,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // from a cable, cable subpart or flat cable is forwarded, and it is then continued to
             // this wire.
             outData = null;
-            outAction = RelationAction.None;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outForcedInvoker = forcedInvoker;
             List<Harness.Core.Relations.DynamicCommandItem> items = new List<Core.Relations.DynamicCommandItem>();

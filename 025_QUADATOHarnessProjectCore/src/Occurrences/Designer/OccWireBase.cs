@@ -300,7 +300,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 foreach (OccBundle b in GetParentIBundles<IOccBundle>().Where(b => b.ObjectIs<OccBundle>()).Cast<OccBundle>())
                     commands.Add(new DynamicCommandItem(b, Core.DynamicCommands.BundleDelete, OccBundle.CommandSkipAction.OnRedo));
 
-                commands.Add(new DynamicCommandItem(this, Core.DynamicCommands.ElementDelete, null));
+                commands.Add(new DynamicCommandItem(this, Core.DynamicCommands.CmdDeleteOcc, null));
 
                 outAction = RelationAction.WireConnectPinWithHarness;
                 outContinue = true;
@@ -311,7 +311,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 foreach (OccBundle b in GetParentIBundles<IOccBundle>().Where(b => b.ObjectIs<OccBundle>()).Cast<OccBundle>())
                     commands.Add(new DynamicCommandItem(b, Core.DynamicCommands.BundleDelete, OccBundle.CommandSkipAction.OnRedo));
 
-                commands.Add(new DynamicCommandItem(this, Core.DynamicCommands.ElementDelete, null));
+                commands.Add(new DynamicCommandItem(this, Core.DynamicCommands.CmdDeleteOcc, null));
 
                 outAction = RelationAction.WireConnectPinWithHarness;
                 outContinue = true;

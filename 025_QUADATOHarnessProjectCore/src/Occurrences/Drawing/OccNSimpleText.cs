@@ -267,7 +267,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
     /// </summary>
     protected override RelationAction GetRelAction(RelationAction origRelAct)
     {
-      return RelationAction.NoAction;
+      return RelationAction.Nothing;
     }
     #endregion Protected method
 

@@ -56,22 +56,22 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // For Rotate and RotateReverse, GetRelAction decides whether the item follows the
             // rotation by moving or by turning. Any other result stops the signal from going
             // further.
-            if ((action == RelationAction.Rotate)||(action == RelationAction.RotateReverse))
+            if ((action == RelationAction.Rotation)||(action == RelationAction.RotateReverse))
             {
                 RelationAction relAction = this.GetRelAction(action);
                 switch(relAction)
                 {
-                    case RelationAction.Translate: 
+                    case RelationAction.Translation: 
                         this.InternalSnaphotRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
                         break;
-                    case RelationAction.Rotate:
+                    case RelationAction.Rotation:
                         this.InternalSnaphotRotateRotation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
                         break;
                     default:
                         outContinue = false;
                         outData = null;
                         outForcedInvoker = null;
-                        outAction = RelationAction.None;
+                        outAction = RelationAction.Nothing;
                         break;
                 }
             }
@@ -83,20 +83,20 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             // The same mapping as in the snapshot step, so snapshot and signal handling always
             // agree.
-            if ((action == RelationAction.Rotate)||(action == RelationAction.RotateReverse))
+            if ((action == RelationAction.Rotation)||(action == RelationAction.RotateReverse))
             {
                 RelationAction relAction = this.GetRelAction(action);
                 switch(relAction)
                 {
-                    case RelationAction.Translate: 
+                    case RelationAction.Translation: 
                         return this.SendSignalRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
-                    case RelationAction.Rotate:
+                    case RelationAction.Rotation:
                         return this.SendSignalRotateRotation(data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
                     default:
                         outContinue = false;
                         outData = null;
                         outForcedInvoker = null;
-                        outAction = RelationAction.None;
+                        outAction = RelationAction.Nothing;
                         return null;
                 }
             }

@@ -183,9 +183,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         // The two rotate actions go to their own snapshot handlers; every other action keeps the
         // base behaviour.
         public override void InternalSnaphotCreate(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData) {
-            if (action == RelationAction.ActionRotateRotation) {
+            if (action == RelationAction.RotateRotation) {
                 InternalSnaphotRotateRotation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
-            } else if (action == RelationAction.ActionRotateTranslation) {
+            } else if (action == RelationAction.RotateTranslation) {
                 InternalSnaphotRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
             } else {
                 base.InternalSnaphotCreate(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data, out outForcedInvoker, out outContinue, out outAction, out outData);
@@ -197,9 +197,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
         public override List<DynamicCommandItem> SendSignal(object origInvoker, object forcedInvoker, object prevInvoker,
             RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction,
             out object outData, bool useSnapshot) {
-            if (action == RelationAction.ActionRotateRotation) {
+            if (action == RelationAction.RotateRotation) {
                 return SendSignalRotateRotation(data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
-            } else if (action == RelationAction.ActionRotateTranslation) {
+            } else if (action == RelationAction.RotateTranslation) {
                 return SendSignalRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
             } else {
                 return base.SendSignal(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);

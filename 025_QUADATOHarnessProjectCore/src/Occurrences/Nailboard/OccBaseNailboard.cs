@@ -1726,7 +1726,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             outContinue = false;
             outData = null;
             outForcedInvoker = null;
-            outAction = RelationAction.NoAction;
+            outAction = RelationAction.Nothing;
         }
 
         public override List<DynamicCommandItem> SendSignal(
@@ -1804,7 +1804,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             outContinue = false;
             outData = null;
             outForcedInvoker = null;
-            outAction = RelationAction.NoAction;
+            outAction = RelationAction.Nothing;
             return null;
         }
 

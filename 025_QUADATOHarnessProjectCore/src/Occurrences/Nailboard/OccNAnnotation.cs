@@ -234,7 +234,7 @@ using QUADATO.Harness.Core.Attributes;
         {
             // Relation actions from masters are never passed on; SendSignal handles the moves
             // itself.
-            return RelationAction.None;
+            return RelationAction.Nothing;
         }
 
         /// <summary>To record the undo snapshot of the occurrence for incoming signals</summary>
@@ -254,9 +254,9 @@ using QUADATO.Harness.Core.Attributes;
             // For move-type actions the undo state is recorded here and the signal stops at this
             // annotation, so the base class records nothing further for it. The branches must stay
             // in step with the ones in SendSignal.
-            if (action == RelationAction.TranslateIfMyHrn || action == RelationAction.Translate ||
-                action == RelationAction.MoveIfMyHrn || action == RelationAction.Move ||
-                action == RelationAction.RotateTranslateIfMyHrn || action == RelationAction.RotateTranslate ||
+            if (action == RelationAction.TranslateIfMyHrn || action == RelationAction.Translation ||
+                action == RelationAction.TranslateIfMyHrn || action == RelationAction.Translation ||
+                action == RelationAction.RotateTranslateIfMyHrn || action == RelationAction.RotateTranslation ||
                 action == RelationAction.Update)
             {
                 // Old undo data is dropped first so a snapshot from an earlier action is never
@@ -276,7 +276,7 @@ using QUADATO.Harness.Core.Attributes;
                         outContinue = false;
                         outData = null;
                         outForcedInvoker = null;
-                        outAction = RelationAction.None;
+                        outAction = RelationAction.Nothing;
                         return;
                     }
                 }
@@ -284,7 +284,7 @@ using QUADATO.Harness.Core.Attributes;
                 {
                     // Rotate-translate without a master is handled as a rotation; every other
                     // case, and any case with a master, stores a transform list.
-                    if (action != RelationAction.RotateTranslateIfMyHrn && action != RelationAction.RotateTranslate ||
+                    if (action != RelationAction.RotateTranslateIfMyHrn && action != RelationAction.RotateTranslation ||
                         Drawing.GetMasterOccsFirst(this, RelationType.RelatedExtraGraphics) != null)
                     {
                         if (GetRenderable() is R2DAnnotation r)
@@ -298,7 +298,7 @@ using QUADATO.Harness.Core.Attributes;
                     outContinue = false;
                     outData = null;
                     outForcedInvoker = null;
-                    outAction = RelationAction.None;
+                    outAction = RelationAction.Nothing;
                     return;
                 }
             }
@@ -312,9 +312,9 @@ using QUADATO.Harness.Core.Attributes;
             List<IRelation> clips;
             // A Synchronize without snapshot is treated like a move, so the annotation follows its
             // master then too.
-            if (action == RelationAction.Synchronize && !useSnapshot || (action == RelationAction.TranslateIfMyHrn || action == RelationAction.Translate ||
-                action == RelationAction.MoveIfMyHrn || action == RelationAction.Move ||
-                action == RelationAction.RotateTranslateIfMyHrn || action == RelationAction.RotateTranslate ||
+            if (action == RelationAction.Synchronize && !useSnapshot || (action == RelationAction.TranslateIfMyHrn || action == RelationAction.Translation ||
+                action == RelationAction.TranslateIfMyHrn || action == RelationAction.Translation ||
+                action == RelationAction.RotateTranslateIfMyHrn || action == RelationAction.RotateTranslation ||
                 action == RelationAction.Update))
             {
                 if (prevInvoker is OccNHarness)
@@ -334,13 +334,13 @@ using QUADATO.Harness.Core.Attributes;
                         outContinue = false;
                         outData = null;
                         outForcedInvoker = null;
-                        outAction = RelationAction.None;
+                        outAction = RelationAction.Nothing;
                         return lstDynCmds;
                     }
                 }
                 else if (!IsMyHrnsSubHrns(origInvoker as IDrawingGraphicalOccurrence))
                 {
-                    if (action != RelationAction.RotateTranslateIfMyHrn && action != RelationAction.RotateTranslate ||
+                    if (action != RelationAction.RotateTranslateIfMyHrn && action != RelationAction.RotateTranslation ||
                         Nailboard.GetMasterOccsFirst(this, RelationType.RelatedExtraGraphics) != null)
                     {
                         var ad = prevInvoker as IDrawingGraphicalOccurrence;
@@ -364,7 +364,7 @@ using QUADATO.Harness.Core.Attributes;
                     outContinue = false;
                     outData = null;
                     outForcedInvoker = null;
-                    outAction = RelationAction.None;
+                    outAction = RelationAction.Nothing;
                     return lstDynCmds;
                 }
             }
@@ -384,7 +384,7 @@ using QUADATO.Harness.Core.Attributes;
                 outContinue = false;
                 outData = null;
                 outForcedInvoker = null;
-                outAction = RelationAction.None;
+                outAction = RelationAction.Nothing;
                 return lstDynCmds;
             }
 

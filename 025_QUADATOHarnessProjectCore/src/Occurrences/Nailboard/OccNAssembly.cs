@@ -611,7 +611,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			switch (action)
 			{
 			case RelationAction.Add:
-			case RelationAction.Delete:
+			case RelationAction.Deleted:
 			case RelationAction.Transform:
 			case RelationAction.AfterAdd:
 			case RelationAction.BeforeTransform:
@@ -623,7 +623,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				outContinue = true;
 				outData = null;
 				outForcedInvoker = null;
-				list.Add(new DynamicCommandItem(this, DynamicCommands.Update, DoUpdateOn.AfterAdd));
+				list.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand, DoUpdateOn.AfterAdd));
 				break;
 			case RelationAction.TranformFinalize:
 				outAction = RelationAction.TranformFinalize;

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Common.StringComparer;
 using System.Collections.Generic;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;

@@ -289,7 +289,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // Absolute nailboard translation and rotate-translation use this class's own handling.
             // All other actions go to the base class.
             if (action == RelationAction.NailBoardAbsoluteTranslation ||
-                action == RelationAction.RotateTranslationAction)
+                action == RelationAction.RotateTranslation)
             {
                 InternalSnaphotRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
             }
@@ -307,7 +307,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             bool useSnapshot)
         {
             if (action == RelationAction.NailBoardAbsoluteTranslation
-                || action == RelationAction.RotateTranslationAction)
+                || action == RelationAction.RotateTranslation)
             {
                 return SendSignalRotateTranslation(data, out outForcedInvoker,
                     out outContinue, out outAction, out outData, useSnapshot);

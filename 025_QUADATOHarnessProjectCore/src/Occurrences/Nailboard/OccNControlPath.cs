@@ -381,10 +381,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             List<DynamicCommandItem> diffComs = new List<DynamicCommandItem>();
             foreach (OccBaseNailWorkBunch occ in occParts.Values)
-                diffComs.AddRange(this.Nailboard.InvokeRelatedObjectsOcc(occ, occ.ID, RelationAction.Translate, translation, true));
+                diffComs.AddRange(this.Nailboard.InvokeRelatedObjectsOcc(occ, occ.ID, RelationAction.Translation, translation, true));
             // cest
             foreach (OccBaseNailWorkBunch occ in occPaths.Values)
-                diffComs.AddRange(this.Nailboard.InvokeRelatedObjectsOcc(occ, occ.ID, RelationAction.Translate, translation, true));
+                diffComs.AddRange(this.Nailboard.InvokeRelatedObjectsOcc(occ, occ.ID, RelationAction.Translation, translation, true));
         }
 
         // Sum of the stored segment lengths. An empty list gives 0.

@@ -136,7 +136,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// </summary>
         public List<OccNControlPath> GetControlPaths()
         {
-            return Nailboard.GetMasterOccsIs<OccNControlPath, OccNControlPath>(this);
+            return Nailboard.GetMasterOccsIs<OccNControlPath, OccNControlPath>(this).ToList();
         }
 
         public override List<string> GetNeighbourhoodPointsIDs()

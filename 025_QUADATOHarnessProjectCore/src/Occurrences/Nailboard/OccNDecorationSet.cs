@@ -81,7 +81,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       var items = new List<DynamicCommandItem>();
       switch (action)
       {
-        case RelationAction.Changed:
+        case RelationAction.Modify:
         case RelationAction.Attributes:
         case RelationAction.Contact:
         case RelationAction.Element:
@@ -96,8 +96,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
           items.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand, DoUpdateOn.AsyncUpdate));
           break;
         
-        case RelationAction.Delete:
-          outAction = RelationAction.Delete;
+        case RelationAction.Deleted:
+          outAction = RelationAction.Deleted;
           outContinue = true;
           outData = null;
           outForcedInvoker = null;

@@ -402,20 +402,20 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		protected override RelationAction GetRelAction(RelationAction origRelAct)
 		{
 			// Always returns None, so this dimension starts no relation action of its own.
-			return RelationAction.None;
+			return RelationAction.Nothing;
 		}
 
 		public override void InternalSnaphotCreate(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData)
 		{
 			// These actions take an undo snapshot before SendSignal changes the renderable; this
 			// list must stay in step with SendSignal, which also reacts to UpdateId.
-			if (action == RelationAction.ObjectModified ||
+			if (action == RelationAction.Modify ||
 				action == RelationAction.ClippingChanged ||
 				action == RelationAction.ColorChanged ||
 				action == RelationAction.LineThicknessChanged ||
 				action == RelationAction.LinePatternChanged ||
-				action == RelationAction.ObjectMoved ||
-				action == RelationAction.ObjectRotated)
+				action == RelationAction.Translation ||
+				action == RelationAction.Rotation)
 			{
 				// A signal passed on by a harness is handled in the else branch: only dimensions
 				// whose controller board is not in the invoking harness are recorded.
@@ -425,7 +425,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					{
 						// Move and rotate are snapshotted here only for a clipped dimension; an
 						// unclipped one uses the rotate/translation path.
-						if (action != RelationAction.ObjectMoved && action != RelationAction.ObjectRotated ||
+						if (action != RelationAction.Translation && action != RelationAction.Rotation ||
 							Nailboard.GetMasterOccsFirst(this, RelationType.IsPartOfControllerKey) != null)
 						{
 							// Clears any earlier snapshot so the Store methods start from the
@@ -450,7 +450,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 						}
 
 						//we try to send it to all other
-						outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.None;
+						outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.Nothing;
 						return;
 					}
 				}
@@ -475,7 +475,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					}
 
 					//we try to send it to all other
-					outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.None;
+					outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.Nothing;
 					return;
 				}
 			}
@@ -488,13 +488,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 											out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
 		{
 			if (action == RelationAction.UpdateId
-				|| action == RelationAction.ObjectModified ||
+				|| action == RelationAction.Modify ||
 				action == RelationAction.ClippingChanged ||
 				action == RelationAction.ColorChanged ||
 				action == RelationAction.LineThicknessChanged ||
 				action == RelationAction.LinePatternChanged ||
-				action == RelationAction.ObjectMoved ||
-				action == RelationAction.ObjectRotated)
+				action == RelationAction.Translation ||
+				action == RelationAction.Rotation)
 			{
 				if (!(prevInvoker is OccNHarness))//if prevInvoker is caller occ (Dimension from harness), I have to handle that
 				{
@@ -503,7 +503,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 						List<DynamicCommandItem> dynCmds = null;
 
 						//calling from other occurrence than nailboard or harness
-						if (action != RelationAction.ObjectMoved && action != RelationAction.ObjectRotated || _organizer.GetMasterOccsFirst(this, RelationType.IsPartOfControllerKey) != null)
+						if (action != RelationAction.Translation && action != RelationAction.Rotation || _organizer.GetMasterOccsFirst(this, RelationType.IsPartOfControllerKey) != null)
 						{
 							// This stays false, so the clip below always sets leader points
 							// directly and the undo list used is always the modify list.
@@ -540,7 +540,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 						}
 
 						//we try to send it to all other
-						outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.None;
+						outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.Nothing;
 
 						return dynCmds;
 
@@ -608,7 +608,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 							dynCmds = GetDynamicCmdsForUndoModifyList(ren);
 
 						//we do not have to send continuing
-						outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.None;
+						outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.Nothing;
 
 						return dynCmds;
 					}
@@ -630,7 +630,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				}
 
 				//we try to send it to other parent too
-				outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.None;
+				outContinue = false; outData = null; outForcedInvoker = null; outAction = RelationAction.Nothing;
 
 				return dynCmds;
 			}

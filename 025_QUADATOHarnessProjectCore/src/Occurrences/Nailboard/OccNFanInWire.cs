@@ -225,7 +225,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       switch (action)
       {
         case RelationAction.CHILD_TRANSFORM:
-        case RelationAction.CHILD_PROP_CHANGED:
+        case RelationAction.ChildrenPropertyChanged:
         case RelationAction.VISUAL_STYLE:
           //Occurrence was changed by one of its children
           if (prevInvoker is OccNFanInPin)

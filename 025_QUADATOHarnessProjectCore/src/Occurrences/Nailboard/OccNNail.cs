@@ -193,12 +193,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
             // The two rotate actions get nail-specific handling for turning around the middle
             // point; every other action uses the base snapshot logic.
-            if (action == RelationAction.TransformRotateRotation)
+            if (action == RelationAction.RotateRotation)
             {
                 InternalSnaphotRotateRotation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
 
             }
-            else if (action == RelationAction.TransformRotateTranslation)
+            else if (action == RelationAction.RotateTranslation)
             {
                 InternalSnaphotRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
             }
@@ -217,12 +217,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             // Uses the same action split as InternalSnaphotCreate, so the snapshot and the signal
             // take the same rotate handling.
-            if (action == RelationAction.TransformRotateRotation)
+            if (action == RelationAction.RotateRotation)
             {
                 return SendSignalRotateRotation(data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
             }
             
-            if (action == RelationAction.TransformRotateTranslation)
+            if (action == RelationAction.RotateTranslation)
             {
                 return SendSignalRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
             }

@@ -496,7 +496,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 outContinue = false;
                 outData = null;
                 outForcedInvoker = null;
-                outAction = RelationAction.None;
+                outAction = RelationAction.Nothing;
                 return;
             }
             base.InternalSnaphotCreate(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data, out outForcedInvoker, out outContinue, out outAction, out outData);
@@ -524,7 +524,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 outContinue = false;
                 outData = null;
                 outForcedInvoker = null;
-                outAction = RelationAction.None;
+                outAction = RelationAction.Nothing;
                 return ret;
             }
             return base.SendSignal(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);

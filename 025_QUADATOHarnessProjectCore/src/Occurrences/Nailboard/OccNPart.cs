@@ -66,12 +66,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		// action falls through to the base behaviour.
 		public override void InternalSnaphotCreate(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData)
 		{
-			if (action == RelationAction.ROTATE_ROTATION)
+			if (action == RelationAction.RotateRotation)
 			{
 				InternalSnaphotRotateRotation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
 				return;
 			}
-			if (action == RelationAction.ROTATE_TRANSLATION)
+			if (action == RelationAction.RotateTranslation)
 			{
 				InternalSnaphotRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
 				return;
@@ -83,11 +83,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		public override System.Collections.Generic.List<DynamicCommandItem> SendSignal(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action, RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
 		{
 			System.Collections.Generic.List<DynamicCommandItem> result;
-			if (action == RelationAction.ROTATE_ROTATION)
+			if (action == RelationAction.RotateRotation)
 			{
 				result = this.SendSignalRotateRotation(data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
 			}
-			else if (action == RelationAction.ROTATE_TRANSLATION)
+			else if (action == RelationAction.RotateTranslation)
 			{
 				result = this.SendSignalRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
 			}

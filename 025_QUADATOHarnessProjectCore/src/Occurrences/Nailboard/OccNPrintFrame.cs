@@ -170,11 +170,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // actions. GetRelAction then maps the action passed on from the frame.
             ParentOrganizer.AddOccOccRelation(this, printFrameText, RelationType.HIER_ACCOMP, 0, new List<RelationAction>
                                               {
-                                                  RelationAction.Delete,
+                                                  RelationAction.Deleted,
                                                   RelationAction.DrawingChange,
-                                                  RelationAction.Move,
+                                                  RelationAction.Translation,
                                                   RelationAction.WhichTarget,
-                                                  RelationAction.Whole,
+                                                  RelationAction.All,
                                                   RelationAction.Redraw,
                                                   RelationAction.Copy,
                                                   RelationAction.Paste
@@ -295,7 +295,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             {
                 return RelationAction.DrawingChange;
             }
-            return RelationAction.Delete;
+            return RelationAction.Deleted;
         }
 
         #endregion

@@ -219,9 +219,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         protected override RelationAction GetRelAction (RelationAction origRelAct)
         {
             if (origRelAct == RelationAction.RotateRotation)
-                return RelationAction.Rotate;
+                return RelationAction.Rotation;
             else
-                return RelationAction.Move;
+                return RelationAction.Translation;
         }
 
         /// <summary>

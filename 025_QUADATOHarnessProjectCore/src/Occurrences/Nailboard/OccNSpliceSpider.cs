@@ -243,7 +243,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData)
         {
             // Handle the case when Translate/Rotate command gets sent to this object.
-            if ((action == RelationAction.Translate) || (action == RelationAction.Rotate))
+            if ((action == RelationAction.Translation) || (action == RelationAction.Rotation))
             {
                 InternalSnaphotRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData);
             }
@@ -259,7 +259,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
 
             // Handle the case when Translate/Rotate command gets sent to this object
-            if ((action == RelationAction.Translate) || (action == RelationAction.Rotate))
+            if ((action == RelationAction.Translation) || (action == RelationAction.Rotation))
             {
                 return SendSignalRotateTranslation(data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);
             }

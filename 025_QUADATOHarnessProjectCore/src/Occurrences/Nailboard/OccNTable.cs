@@ -157,7 +157,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		protected override RelationAction GetRelAction(RelationAction origRelAct)
 		{
-			return RelationAction.Move;
+			return RelationAction.Translation;
 		}
 
 		public override Point3 GetLinkLinePosition()

@@ -1,3 +1,4 @@
+using QUADATO.Harness.PlatformCore.Extensions;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;

@@ -387,7 +387,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         /// <returns>List{DynamicCommandItem}.</returns>
         public override List<DynamicCommandItem> SendSignal(Object origInvoker, Object forcedInvoker, Object prevInvoker, RelationAction action, RelationHolder2 relHolder, Object data, out Object outForcedInvoker, out bool outContinue, out RelationAction outAction, out Object outData, bool useSnapshot)
         {
-            outAction = RelationAction.NONE;
+            outAction = RelationAction.Nothing;
             outContinue = false;
             outData = null;
             outForcedInvoker = null;
@@ -406,7 +406,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
                     {
                         dynCmds.Add(new DynamicCommandItem(this, DynamicCommands.INSERT_DELETE, null));
                         dynCmds.Add(new DynamicCommandItem(this, DynamicCommands.INSERT_INV_UPD, DoUpdateOn.MASTER_OCCS));                        
-                        outAction = RelationAction.NONE;
+                        outAction = RelationAction.Nothing;
                         outContinue = false;
                         break;
                     }

@@ -134,7 +134,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Designer
 
         private void AddCoordinateSystems(BaseOccurrence master, IEnumerable<BaseOccurrence> css, bool registerInOrganizer = true)
         {
-            this.AddMultiple(master, css, RelationType.SubPart, RelationActionDefaults.CoordinateSystem, registerInOrganizer);
+            this.AddMultiple(master, css, RelationType.Subpart, RelationActionDefaults.CoordinateSystem, registerInOrganizer);
         }
 
         public void AddLinkedParts(BaseOccurrence master, IEnumerable<BaseOccurrence> linked)
@@ -165,7 +165,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Designer
 
         private void AddSubparts(BaseOccurrence master, IEnumerable<BaseOccurrence> subparts, RelationAction[] relActions = null)
         {
-            this.AddMultiple(master, subparts, RelationType.SubPart, relActions ?? RelationActionDefaults.SubPart);
+            this.AddMultiple(master, subparts, RelationType.Subpart, relActions ?? RelationActionDefaults.SubPart);
         }
 
         private void AddNodes(BaseOccurrence path, IEnumerable<BaseOccurrence> nodes)

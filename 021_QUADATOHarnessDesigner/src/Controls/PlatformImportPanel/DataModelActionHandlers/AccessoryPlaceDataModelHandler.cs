@@ -87,10 +87,10 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                 {
                     switch (accLine.PartNumberType)
                     {
-                        case PartAllocation.ALLOCATION_START_1:
+                        case PartAllocation.StartStrippingOrSplice:
                             targetOcc = om.GetStartNode();
                             break;
-                        case PartAllocation.ALLOCATION_END_2:
+                        case PartAllocation.EndStrippingOrSplice:
                             targetOcc = om.GetEndNode();
                             break;
                         default:

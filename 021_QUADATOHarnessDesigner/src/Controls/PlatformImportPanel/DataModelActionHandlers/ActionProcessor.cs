@@ -15,6 +15,7 @@ using QUADATO.Harness.PlatformCore.DataModels;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform;
+using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 
 namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionHandlers
 {

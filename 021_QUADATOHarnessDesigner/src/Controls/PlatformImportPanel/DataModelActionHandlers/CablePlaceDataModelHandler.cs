@@ -19,6 +19,7 @@ using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Designer;
 using QUADATO.Harness.Core.Controls;
+using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 
 namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionHandlers
 {
@@ -144,7 +145,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
 
             if (article != null)
             {
-                article.ProductSubGroup = ProductSubGroups.P8_RP_FLAT_CABLE;
+                article.ProductSubGroup = ProductSubGroups.Flat;
                 // The project-wide definition is cloned so that the per-cable wire count and ID
                 // changes do not alter the project settings.
                 var configuration = (RPFlatCableDefinition)_org.Project.Settings.RPFlatCableDefinition.Clone();

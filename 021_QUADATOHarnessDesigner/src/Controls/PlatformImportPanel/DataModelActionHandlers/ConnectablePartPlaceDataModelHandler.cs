@@ -26,6 +26,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform;
 using System.Linq;
 using System.Windows.Forms;
+using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 using OccConnector = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccConnector;
 
 namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionHandlers;

@@ -27,6 +27,7 @@ using QUADATO.Harness.Graphics;
 using QUADATO.Harness.PlatformCore.ProjectImport;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.PlatformCore.DataModels;
+using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 
 namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionHandlers
 {
@@ -137,11 +138,11 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             // prototype definition.
             switch (pDatum.ImportType)
             {
-                case ImportType.EXCEL_CONNECTOR:
+                case ImportType.Connector:
                     return org.FlexLibraryPool.GetEntityRPConnector(org.Project.Settings.RPConnectorDefinition, ConnectableObjectType.Pin).GuidVer;
-                case ImportType.EXCEL_MODULE:
+                case ImportType.Device:
                     return org.FlexLibraryPool.GetEntityRPConnector(org.Project.Settings.RPConnectorDefinition, ConnectableObjectType.Device).GuidVer;
-                case ImportType.EXCEL_TERMINALS:
+                case ImportType.Terminal:
                     return org.FlexLibraryPool.GetEntityRPConnector(org.Project.Settings.RPConnectorDefinition, ConnectableObjectType.Terminal).GuidVer;
                 case ImportType.CARRIER_CARTRIDGE:
                     return org.FlexLibraryPool.GetEntityRPConnector(org.Project.Settings.RPConnectorDefinition, ConnectableObjectType.CarrierCartridge).GuidVer;
@@ -149,22 +150,22 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                     return org.FlexLibraryPool.GetEntityRPConnector(org.Project.Settings.RPConnectorDefinition, ConnectableObjectType.Carrier).GuidVer;
                 case ImportType.CARRIER_BLANK:
                     return org.FlexLibraryPool.GetEntityRPConnector(org.Project.Settings.RPConnectorDefinition, ConnectableObjectType.CarrierBlank).GuidVer;
-                case ImportType.EXCEL_SPLICE:
+                case ImportType.Splice:
                     return org.FlexLibraryPool.GetEntityRPSpecialEntity(org.Project.Settings.RPSpliceDefinition).GuidVer;
-                case ImportType.EXCEL_SPECIAL_LAMP:
+                case ImportType.LightSource:
                     return org.FlexLibraryPool.GetEntityRPSpecialEntity(org.Project.Settings.RPLightDefinition).GuidVer;
-                case ImportType.EXCEL_SPECIAL_RESISTOR:
+                case ImportType.Resistor:
                     return org.FlexLibraryPool.GetEntityRPSpecialEntity(org.Project.Settings.RPResistorDefinition).GuidVer;
-                case ImportType.EXCEL_SPECIAL_CAPACITOR:
+                case ImportType.Capacitor:
                     return org.FlexLibraryPool.GetEntityRPSpecialEntity(org.Project.Settings.RPCapacitorDefinition).GuidVer;
-                case ImportType.EXCEL_SPECIAL_FUSE:
+                case ImportType.SafetyFuse:
                     return org.FlexLibraryPool.GetEntityRPSpecialEntity(org.Project.Settings.RPFuseDefinition).GuidVer;
-                case ImportType.EXCEL_COMPONENT:
-                case ImportType.EXCEL_ACCESSORY:
+                case ImportType.Component:
+                case ImportType.Accessory:
                     return GUIDVer.Empty;
-                case ImportType.PLATFORM_WIRE:
+                case ImportType.Connection:
                     return org.FlexLibraryPool.GetEntityRPWire(org.Project.Settings.RPWireDefinition).GuidVer;
-                case ImportType.WIRE_ROUTE_CABLES:
+                case ImportType.Cable:
                     // The project's cable definition is cloned so that the edits below do not
                     // change the shared project settings.
                     var rpCable = (RPCableDefinition)org.Project.Settings.RPCableDefinition.Clone();
@@ -176,7 +177,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                     // entity, not one shared with earlier imports.
                     rpCable.ID = new GUIDVer(GuidUtils.GenerateGUID(), 1);
                     return org.FlexLibraryPool.GetEntityRPCable(rpCable).GuidVer;
-                case ImportType.WIRE_ROUTE_FLAT_CABLES:
+                case ImportType.FlatCable:
                     var rpFlatCable = (RPFlatCableDefinition)org.Project.Settings.RPFlatCableDefinition.Clone();
                     // This cast assumes WIRE_ROUTE_FLAT_CABLES data is always a CableLine.
                     rpFlatCable.WireCount.ValueHolder = new ValueHolder((double)((CableLine)model).ChildrenWires.Count);

@@ -36,29 +36,29 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                         case PlatformCore.Enums.ImportType.CARRIER_CARTRIDGE:
                         case PlatformCore.Enums.ImportType.CARRIER:
                         case PlatformCore.Enums.ImportType.CARRIER_BLANK:
-                        case PlatformCore.Enums.ImportType.EXCEL_COMPONENT:
-                        case PlatformCore.Enums.ImportType.EXCEL_MODULE:
-                        case PlatformCore.Enums.ImportType.EXCEL_SPECIAL_LAMP:
-                        case PlatformCore.Enums.ImportType.EXCEL_SPECIAL_RESISTOR:
-                        case PlatformCore.Enums.ImportType.EXCEL_SPECIAL_CAPACITOR:
-                        case PlatformCore.Enums.ImportType.EXCEL_SPECIAL_FUSE:
-                        case PlatformCore.Enums.ImportType.EXCEL_CONNECTOR:
-                        case PlatformCore.Enums.ImportType.EXCEL_SPLICE:
+                        case PlatformCore.Enums.ImportType.Component:
+                        case PlatformCore.Enums.ImportType.Device:
+                        case PlatformCore.Enums.ImportType.LightSource:
+                        case PlatformCore.Enums.ImportType.Resistor:
+                        case PlatformCore.Enums.ImportType.Capacitor:
+                        case PlatformCore.Enums.ImportType.SafetyFuse:
+                        case PlatformCore.Enums.ImportType.Connector:
+                        case PlatformCore.Enums.ImportType.Splice:
                             return new ConnectablePartPlaceDataModelHandler(org, dataSearcher, autoplace);
-                        case PlatformCore.Enums.ImportType.HARNESS:
+                        case PlatformCore.Enums.ImportType.Harness:
                             return new HarnessPlaceDataModelHandler(org, dataSearcher);
-                        case PlatformCore.Enums.ImportType.EXCEL_TERMINALS:
+                        case PlatformCore.Enums.ImportType.Terminal:
                             return new TerminalPlaceDataModelHandler(org, dataSearcher, autoplace);
-                        case PlatformCore.Enums.ImportType.TB_STRIP:
+                        case PlatformCore.Enums.ImportType.TerminalStrip:
                             return new TerminalStripPlaceDataModelHandler(org, dataSearcher, autoplace);
-                        case PlatformCore.Enums.ImportType.PLATFORM_WIRE:
+                        case PlatformCore.Enums.ImportType.Connection:
                             // Wires and cables also take autoplaceWires. Cables additionally need
                             // the source and target points from the action data.
                             return new WirePlaceDataModelHandler(org, dataSearcher, autoplace, autoplaceWires);
-                        case PlatformCore.Enums.ImportType.WIRE_ROUTE_CABLES:
-                        case PlatformCore.Enums.ImportType.WIRE_ROUTE_FLAT_CABLES:
+                        case PlatformCore.Enums.ImportType.Cable:
+                        case PlatformCore.Enums.ImportType.FlatCable:
                             return new CablePlaceDataModelHandler(org, dataSearcher, actionData.SourcePoint, actionData.TargetPoint, autoplace, autoplaceWires);
-                        case PlatformCore.Enums.ImportType.EXCEL_ACCESSORY:
+                        case PlatformCore.Enums.ImportType.Accessory:
                             return new AccessoryPlaceDataModelHandler(org, dataSearcher, autoplace);
                         default:
                             return null;

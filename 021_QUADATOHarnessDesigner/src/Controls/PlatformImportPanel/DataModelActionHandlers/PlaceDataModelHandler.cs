@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                 case ImportType.Fuse:
                     outCmd = new CmdD3DPlaceRPFuse(org);
                     break;
-                case ImportType.LightBulb:
+                case ImportType.LightSource:
                     outCmd = new CmdD3DPlaceRPLight(org);
                     break;
                 case ImportType.Resistor:

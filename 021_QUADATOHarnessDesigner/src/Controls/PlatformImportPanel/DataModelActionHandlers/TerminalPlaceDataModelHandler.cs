@@ -12,6 +12,7 @@ using QUADATO.Harness.PlatformCore.ProjectImport;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform;
+using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 
 namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionHandlers
 {

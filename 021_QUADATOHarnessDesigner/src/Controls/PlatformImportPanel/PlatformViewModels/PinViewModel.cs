@@ -4,6 +4,7 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Common.Binding;
 using QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewModels.Enums;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.PlatformCore.DataModels.Interfaces;
 
 namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewModels
 {

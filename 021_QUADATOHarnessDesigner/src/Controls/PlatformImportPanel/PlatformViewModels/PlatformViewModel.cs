@@ -178,11 +178,11 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
             {
                 switch (objectLine.ImportType)
                 {
-                    case ImportType.DEVICE_TAG_Harness:
+                    case ImportType.Harness:
                         return ImageType.Harness;
-                    case ImportType.DEVICE_TAG_Connector:
+                    case ImportType.Connector:
                         return ImageType.Connector;
-                    case ImportType.DEVICE_TAG_Terminal:
+                    case ImportType.Terminal:
                         return ImageType.Terminal;
                     case ImportType.ConnectableObject:
                         return ImageType.ConnectableObject;
@@ -194,23 +194,23 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
                         return ImageType.SignalDevice;
                     case ImportType.Splice:
                         return ImageType.Splice;
-                    case ImportType.DevicesCapacitor:
+                    case ImportType.Capacitor:
                         return ImageType.Capacitor;
-                    case ImportType.DevicesResistor:
+                    case ImportType.Resistor:
                         return ImageType.Resistor;
-                    case ImportType.DevicesLight:
+                    case ImportType.LightSource:
                         return ImageType.Light;
-                    case ImportType.ProtectionFuse:
+                    case ImportType.SafetyFuse:
                         return ImageType.SafetyFuse;
                     case ImportType.Node:
                         return ImageType.Assembly;
-                    case ImportType.DEVICE_TAG_Cable:
+                    case ImportType.Cable:
                         return ImageType.Cable;
                     case ImportType.FlatCable:
                         return ImageType.FlatCable;
-                    case ImportType.DEVICE_TAG_Terminalstrip:
+                    case ImportType.TerminalStrip:
                         return ImageType.TerminalStrip;
-                    case ImportType.ConnPoint:
+                    case ImportType.ConnectionPoint:
                         return ImageType.ConnectionPoint;
                     // Any import type not listed here falls back to Error, which means no icon.
                     default:

@@ -102,7 +102,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
         private DeviceGridViewModelBase CreateFunctionViewModel(
             BaseLine line)
         {
-            if (line.ImportType == ImportType.DEVICE_TAG_Terminalstrip)
+            if (line.ImportType == ImportType.TerminalStrip)
                 return 
                     CreateViewModel<TerminalStripViewModel>(line);
 

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints;
 using System.Xml.Serialization;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using QUADATO.Harness.PlatformCore.Extensions;
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
 {
     using System;
@@ -111,7 +112,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
                 bool isValidEndingOnCable = isValidTarget || isValidSource;
                 if (isValidEndingOnCable) {
                     var cableModelLine = isValidTarget ? connectionModel.SourceParentLine : connectionModel.TargetParentLine;
-                    if (!(cableModelLine is null) && cableModelLine.ImportType == BaseLine.ImportTypeIntern.Cable) {
+                    if (!(cableModelLine is null) && cableModelLine.ImportType == QUADATO.Harness.PlatformCore.Enums.ImportType.Cable) {
                         wireEnds.State = WireEndsState.OneSideOnCableShield;
                         wireEnds.SourceOccPin = sourcePinREsult;
                         wireEnds.TargetOccPin = targetPinResult;

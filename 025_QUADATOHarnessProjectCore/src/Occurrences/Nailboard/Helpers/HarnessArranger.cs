@@ -539,7 +539,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Helpers
         {
             // Moves the subharness together with its related occurrences through the nailboard
             // relation mechanism.
-            _nailboard.InvokeRelatedObjectsOcc(hrns, hrns.ID, RelationAction.Move, vector);
+            _nailboard.InvokeRelatedObjectsOcc(hrns, hrns.ID, RelationAction.Translation, vector);
 
             if (updateDecorations)
             {

@@ -1,3 +1,4 @@
+using QUADATO.Harness.PlatformCore.Extensions;
 using QUADATO.Harness.MathLib.Graph.CuGraphs;
 using System;
 using System.Collections.Generic;

@@ -114,7 +114,7 @@ namespace QUADATO.Harness.Core.Utils
             foreach (var item in dynCmdItemList)
             {
                 // Only length changes can affect fixed lengths; other commands are ignored.
-                if (item.Command != DynamicCommands.L_Change)
+                if (item.Command != DynamicCommands.Modification)
                 {
                     continue;
                 }
