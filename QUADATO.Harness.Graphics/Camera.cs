@@ -43,6 +43,15 @@ namespace QUADATO.Harness.Graphics
             GraphicControl?.UpdateCamera();
         }
 
+        /// <summary>Raises the change unless <paramref name="silent"/>; makes the control redraw when <paramref name="redraw"/>.</summary>
+        public void Update(bool silent, bool redraw)
+        {
+            if (!silent)
+                UpdateOnly();
+            if (redraw)
+                GraphicControl?.UpdateCamera();
+        }
+
         /// <summary>Raises the change without redrawing.</summary>
         public void UpdateOnly() => Updated?.Invoke(this, EventArgs.Empty);
 
@@ -61,7 +70,7 @@ namespace QUADATO.Harness.Graphics
         }
 
         /// <summary>Turns the position about the target (angles in radians: left-right, up-down).</summary>
-        public void Orbit(float horizontal, float vertical)
+        public virtual void Orbit(float horizontal, float vertical)
         {
             Vector3 offset = Position - Target;
             offset = Matrix4.FromRotation(horizontal, Up).TransformVector(offset);
@@ -76,7 +85,7 @@ namespace QUADATO.Harness.Graphics
         }
 
         /// <summary>Turns the up vector about the view direction.</summary>
-        public void Roll(float angle)
+        public virtual void Roll(float angle)
         {
             Vector3 fwd = Target - Position;
             fwd.Normalize();

@@ -39,6 +39,23 @@ namespace QUADATO.Harness.Graphics
         public List<StructureInfo> Children { get; } = new List<StructureInfo>();
     }
 
+    /// <summary>Which ends of a cylinder are closed.</summary>
+    public enum CAP_MODE
+    {
+        NONE,
+        FIRST,
+        SECOND,
+        BOTH
+    }
+
+    /// <summary>How the lines of a text align with each other.</summary>
+    public enum TxtAlignment
+    {
+        Left,
+        Center,
+        Right
+    }
+
     /// <summary>
     /// Drawing services of the graphics plug-in; <see cref="GraphicsControls.GraphicCtrlLoader"/>
     /// sets <see cref="Instance"/> to the plug-in's library when it loads the plug-in. What is
@@ -47,6 +64,18 @@ namespace QUADATO.Harness.Graphics
     public abstract class GraphicsLibrary
     {
         public static GraphicsLibrary Instance { get; set; }
+
+        /// <summary>How the kernel picks a segment: by itself, not at all, or through to what lies below.</summary>
+        public enum SegSelectability
+        {
+            Unspecified,
+            Selectable,
+            NotSelectable,
+            TRAVERSABLE
+        }
+
+        /// <summary>Sets how the kernel picks the renderable's segment; returns how it was picked before.</summary>
+        public abstract SegSelectability SetNativeSelection(IRenderable sg, SegSelectability selectable);
 
         /// <summary>The images loaded so far (none until the plug-in keeps them).</summary>
         public virtual Renderables.Common.ImageLibrary ImageLibrary => null;
@@ -58,6 +87,23 @@ namespace QUADATO.Harness.Graphics
         public abstract void InsertPolyline(Point3[] points);
 
         public abstract void SetTextAlignment(TxtHLocation hLocation, TxtVLocation vLocation);
+
+        /// <summary>Sets the text alignment with the alignment of the lines within a text.</summary>
+        public abstract void SetTextAlignment(TxtHLocation hLocation, TxtVLocation vLocation, TxtAlignment tAlignment);
+
+        /// <summary>Inserts a cylinder from p1 to p2 into the open segment, capped as given.</summary>
+        public abstract void InsertCylinder(Point3 p1, Point3 p2, float radius, CAP_MODE cap);
+
+        /// <summary>The colour the open segment draws the given content in.</summary>
+        public abstract FlexColor GetColor(GRAPH_TYPE type);
+
+        public abstract void SetColor(GRAPH_TYPE type, FlexColor color);
+
+        /// <summary>Shows or hides the given content of the open segment.</summary>
+        public abstract void SetVisibility(GRAPH_TYPE type, bool visible);
+
+        /// <summary>Inserts a polycylinder (a radius per point) into the open segment, capped as given.</summary>
+        public abstract void InsertPolycylinder(Point3[] points, float[] radii, CAP_MODE cap, float quality);
 
         public abstract void InsertPolygon(Point3[] points);
 

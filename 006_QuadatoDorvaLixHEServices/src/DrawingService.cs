@@ -67,9 +67,9 @@ namespace Quadato.DorvaLix.HEServices
 		/// <param name="pProject">Project handle</param>
 		public void CreateDisplayList(String strMacroFile, String strConverter, Int32 nVariant, Quadato.DorvaLix.DataModel.Project pProject)
 		{
-			// The representation type is left Undefined, so the full overload has to decide it by
+			// The representation type is left Default, so the full overload has to decide it by
 			// itself.
-			CreateDisplayList(strMacroFile, strConverter, Quadato.DorvaLix.DataModel.MasterData.WindowMacro.Enums.RepresentationType.Undefined, nVariant, pProject);
+			CreateDisplayList(strMacroFile, strConverter, Quadato.DorvaLix.DataModel.MasterData.WindowMacro.Enums.RepresentationType.Default, nVariant, pProject);
 		}
 
 

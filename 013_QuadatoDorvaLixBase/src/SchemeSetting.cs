@@ -9,6 +9,12 @@ namespace Quadato.DorvaLix.Base
 
 		protected bool m_bDelete;
 
+		protected unsafe SchemeSetting()
+		{
+			this.m_pSchemeSetting = null;
+			this.m_bDelete = false;
+		}
+
 		/// <summary>
 		/// m_bDelete stays false, so this wrapper does not take ownership of the native setting
 		/// passed in.

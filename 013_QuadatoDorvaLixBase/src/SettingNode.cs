@@ -12,6 +12,19 @@ namespace Quadato.DorvaLix.Base
 		/// </summary>
 		private bool m_bDelete;
 
+		protected SettingNode()
+		{
+		}
+
+		/// <summary>
+		/// With bDelete the wrapper owns the native node and frees it on Dispose.
+		/// </summary>
+		protected unsafe SettingNode(SSettingNode* pNode, [MarshalAs(UnmanagedType.U1)] bool bDelete)
+		{
+			this.m_pESNodeHandle = pNode;
+			this.m_bDelete = bDelete;
+		}
+
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{

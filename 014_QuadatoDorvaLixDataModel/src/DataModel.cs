@@ -653,7 +653,7 @@ namespace std
 
 namespace Quadato.DorvaLix.DataModel
 {
-	public class ProjectSchemeSetting : Quadato.DorvaLix.Base.SchemeSetting
+	public partial class ProjectSchemeSetting : Quadato.DorvaLix.Base.SchemeSetting
 	{
 		/// <summary>
 		/// If Set throws, flag stays false and the finally disposes the partly built object so its

@@ -654,7 +654,7 @@ namespace QUADATO.Harness.ProjectCore
                 {
                     DisplayConfigurationSettingsName.BOMTable,
                     new TableDisplayConfigurationSettingsBOM(typeof(OccNBOMTable),
-                                                             new QUADATO.Harness.Graphics.TableCols.BOMTableCols(true))
+                                                             new BOMTableCols(true))
                 },
                 {
                     DisplayConfigurationSettingsName.NotesTable, new NotesTableSettings()
@@ -936,7 +936,7 @@ namespace QUADATO.Harness.ProjectCore
 
             SurfaceProtectionLegendTable.UpdateColumns(new PatternLegendTableCols(true), _compatibilityVersion);
 
-            BOMTable.UpdateColumns(new QUADATO.Harness.Graphics.TableCols.BOMTableCols(true), _compatibilityVersion);
+            BOMTable.UpdateColumns(new BOMTableCols(true), _compatibilityVersion);
 
             SpliceTable.UpdateColumns(new SpecialComponentsTableCols(true), _compatibilityVersion);
 

@@ -178,6 +178,10 @@ namespace QUADATO.Harness.ProjectCore
         Designer = 1,
         /// <summary>Use occurrences to derivate active dimensions.</summary>
         Occurrence = 2,
+        /// <summary>Derived from a designer file; its parent designer id is kept in ParentID.</summary>
+        File = 3,
+        /// <summary>Derived from an occurrence of an organizer.</summary>
+        OrganizerOccurrence = 4,
     }
 
     /// <summary>

@@ -94,13 +94,13 @@ namespace QUADATO.Harness.ProjectCore
             {
                 case ConnectableObject _: return ConnectableObjectType.CONNECTING_LOCATION;
                 case Connector _: return ConnectableObjectType.OTHER;
-                case Terminal _: return ConnectableObjectType.TERMINAL;
+                case Terminal _: return ConnectableObjectType.Terminal;
                 
-                case WireTerminal _: return ConnectableObjectType.CABLE_TERMINAL;
+                case WireTerminal _: return ConnectableObjectType.WireTerminal;
 
                 case SensorSwitchPushbutton _: return ConnectableObjectType.SOCKET;
-                case RelayContactor _: return ConnectableObjectType.RELAY_CONTACTOR;
-                case SignalDevice _: return ConnectableObjectType.SIGNAL_DEVICE;
+                case RelayContactor _: return ConnectableObjectType.RelayContactor;
+                case SignalDevice _: return ConnectableObjectType.SignalDevice;
             }
 
             // An unrecognised entity type is reported and then treated as OTHER. A null occurrence
@@ -119,16 +119,16 @@ namespace QUADATO.Harness.ProjectCore
             // several of these takes the earlier one.
             switch (connObjType)
             {
-                case Device _: return ConnectableObject2DType.DEVICE;
-                case Assembly _: return ConnectableObject2DType.ASSEMBLY;
+                case Device _: return ConnectableObject2DType.Device;
+                case Assembly _: return ConnectableObject2DType.Assembly;
                 case ConnectableObject _: return ConnectableObject2DType.CONNECTING_LOCATION;
                 case Connector _: return ConnectableObject2DType.OTHER;
-                case Terminal _: return ConnectableObject2DType.TERMINAL;
-                case WireTerminal _: return ConnectableObject2DType.CABLE_TERMINAL;
+                case Terminal _: return ConnectableObject2DType.Terminal;
+                case WireTerminal _: return ConnectableObject2DType.WireTerminal;
 
                 case SensorSwitchPushbutton _: return ConnectableObject2DType.SOCKET;
-                case RelayContactor _: return ConnectableObject2DType.RELAY_CONTACTOR;
-                case SignalDevice _: return ConnectableObject2DType.SIGNAL_DEVICE;
+                case RelayContactor _: return ConnectableObject2DType.RelayContactor;
+                case SignalDevice _: return ConnectableObject2DType.SignalDevice;
             }
 
             // An unrecognised entity type is reported and then treated as OTHER. A null occurrence
@@ -142,13 +142,13 @@ namespace QUADATO.Harness.ProjectCore
             switch (connObjType)
             {
                 case ConnectableObjectType.CONNECTING_LOCATION: return PinType.INT;
-                case ConnectableObjectType.TERMINAL: return PinType.PART;
+                case ConnectableObjectType.Terminal: return PinType.PART;
                 // OTHER shares its pin type with cable terminals.
                 case ConnectableObjectType.OTHER:
-                case ConnectableObjectType.CABLE_TERMINAL: return PinType.INL;
+                case ConnectableObjectType.WireTerminal: return PinType.INL;
                 case ConnectableObjectType.SOCKET:
-                case ConnectableObjectType.SIGNAL_DEVICE: return PinType.W;
-                case ConnectableObjectType.RELAY_CONTACTOR: return PinType.ST;
+                case ConnectableObjectType.SignalDevice: return PinType.W;
+                case ConnectableObjectType.RelayContactor: return PinType.ST;
             }
 
             // Any value not listed above maps to INVALID.

@@ -115,7 +115,7 @@ using QUADATO.Harness.ProjectCore.Exports;
                 catch (Exception e) {
                     Log.Error("Project template version 2.4+ failed {0}", projFile + "  " + e.ToString());
 
-                    FlexMessageBox.ShowText(FlexMessageBox.Type.Warning,
+                    FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING,
                                             LRS.Instance["Commands", "ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(templatePath));
                     //clean extracted dir !!!
                     if (FlexIOBase.DirExists(_cachedDir)) {

@@ -44,8 +44,11 @@ using QUADATO.Harness.ProjectCore.Report;
 namespace QUADATO.Harness.ProjectCore
 {
     [UvpClassAttribute("FlexBaseOrganizer", "pgnFlex2DDrawing", "pgdFlex2DDrawing", "PropGrid", UVPEnvironment.Local)]
-    public abstract class Flex2DDrawing : FlexBaseOrganizer, IFlexStudioDocumentWithDataSource
+    public abstract class Flex2DDrawing : FlexBaseOrganizer, IFlexStudioDocumentWithDataSource, ICustomPropertiesSource
     {
+        /// <summary>Names of the document's custom properties, offered as extra table columns.</summary>
+        IEnumerable<string> ICustomPropertiesSource.CustomPropertyNames => CustomProperties.Select(p => p.PropertyName);
+
         private const string DATA_SOURCES = "srcs";
 
         protected EmptyTransformRenderable _dummyScene;
@@ -288,14 +291,14 @@ namespace QUADATO.Harness.ProjectCore
             var tables = sourceDrawing.GetOrganizerOccurrencesIs<OccBaseNailboard, BaseOccurrence>();
             foreach (BaseOccurrence occ in tables)
             {
-                if (occ.OfTypeExact<OccNBOMTable>() ||
-                    occ.OfTypeExact<OccNWireRunTable>() ||
-                    occ.OfTypeExact<OccNSurfProtectionTable>() ||
-                    occ.OfTypeExact<OccNPatternLegendTable>() ||
-                    occ.OfTypeExact<OccNTable>() ||
-                    occ.OfTypeExact<Occurrences.CableDrawing.OccCNotesTable>() ||
-                    occ.OfTypeExact<Occurrences.CableDrawing.OccCCableUnitsTable>() ||
-                    occ.OfTypeExact<OccNHarnessesTable>())
+                if (occ.IsTypeof<OccNBOMTable>() ||
+                    occ.IsTypeof<OccNWireRunTable>() ||
+                    occ.IsTypeof<OccNSurfProtectionTable>() ||
+                    occ.IsTypeof<OccNPatternLegendTable>() ||
+                    occ.IsTypeof<OccNTable>() ||
+                    occ.IsTypeof<Occurrences.CableDrawing.OccCNotesTable>() ||
+                    occ.IsTypeof<Occurrences.CableDrawing.OccCCableUnitsTable>() ||
+                    occ.IsTypeof<OccNHarnessesTable>())
                 {
                     CopyOccurrenceInTemplate(targetDrawing, targetScene, occ);
                 }
@@ -309,22 +312,22 @@ namespace QUADATO.Harness.ProjectCore
             var occList = sourceDrawing.GetOrganizerOccurrencesIs<OccBaseNailboard, BaseOccurrence>();
             foreach (BaseOccurrence occ in occList)
             {
-                if (occ.OfTypeExact<OccNPoint>() ||
-                    occ.OfTypeExact<OccNLine>() ||
-                    occ.OfTypeExact<OccNPolyline>() ||
-                    occ.OfTypeExact<OccNSpline>() ||
-                    occ.OfTypeExact<OccNArc>() ||
-                    occ.OfTypeExact<OccNPolygon>() ||
-                    occ.OfTypeExact<OccNGrid>() ||
-                    occ.OfTypeExact<OccNCircle>() ||
-                    occ.OfTypeExact<OccNImage>() ||
-                    occ.OfTypeExact<OccNSymbol>() ||
-                    occ.OfTypeExact<OccNSymbolLib>() ||
-                    occ.OfTypeExact<OccNText>() ||
-                    occ.OfTypeExact<OccNDimension>() ||
-                    occ.OfTypeExact<OccNAnnotation>() ||
-                    occ.OfTypeExact<OccNRectangle>() ||
-                    occ.OfTypeExact<OccNEllipse>())
+                if (occ.IsTypeof<OccNPoint>() ||
+                    occ.IsTypeof<OccNLine>() ||
+                    occ.IsTypeof<OccNPolyline>() ||
+                    occ.IsTypeof<OccNSpline>() ||
+                    occ.IsTypeof<OccNArc>() ||
+                    occ.IsTypeof<OccNPolygon>() ||
+                    occ.IsTypeof<OccNGrid>() ||
+                    occ.IsTypeof<OccNCircle>() ||
+                    occ.IsTypeof<OccNImage>() ||
+                    occ.IsTypeof<OccNSymbol>() ||
+                    occ.IsTypeof<OccNSymbolLib>() ||
+                    occ.IsTypeof<OccNText>() ||
+                    occ.IsTypeof<OccNDimension>() ||
+                    occ.IsTypeof<OccNAnnotation>() ||
+                    occ.IsTypeof<OccNRectangle>() ||
+                    occ.IsTypeof<OccNEllipse>())
                 {
                     CopyOccurrenceInTemplate(targetDrawing, targetScene, occ);
                 }
@@ -1146,13 +1149,13 @@ namespace QUADATO.Harness.ProjectCore
             _progressVal++;
             if (_progressVal <= _progressMax)
             {
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.UpdateStatusProgress, this, new object[] { (double)_progressVal / _progressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"] });
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, new object[] { (double)_progressVal / _progressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"] });
             }
         }
 
         public void RefreshTreeView()
         {
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProjectTreeReload, this);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_TreeView_Refresh, this);
         }
 
         private void StoreBOMlikeReport(List<BaseReportEntry> bomEntries, ReportEntryLightList saveTo)
@@ -1218,7 +1221,7 @@ namespace QUADATO.Harness.ProjectCore
 
         protected override void WriteSceneData(IGraphicsControl ctr, IFlexWriter flxWriter, ProgressHandler progressHandler)
         {
-            ctr.SceneManager.Save(flxWriter, GetOrganizerDataName(), _backupMode != BackupMode.NoBackup, GetDeletedRenderables(), progressHandler);
+            ctr.SceneManager.Save(flxWriter, GetOrganizerDataName(), _backupMode != BackupMode.Save, GetDeletedRenderables(), progressHandler);
         }
 
         protected override void WriteCommonData(IFlexWriter flxWriter)

@@ -256,9 +256,9 @@ namespace QUADATO.Harness.ProjectCore
 			}
 			GraphicsControl_New control = null;
 			if(GetDocumentType() == FlexDocType.Workspace)
-				control = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.Workspace, default(DriverType), default(AntialiasingType)) as GraphicsControl_New;
+				control = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_ECAD_WORKSPACE, default(DriverType), default(AntialiasingType)) as GraphicsControl_New;
 			else if(GetDocumentType() == FlexDocType.Workdesk)
-				control = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.Workdesk, default(DriverType), default(AntialiasingType)) as GraphicsControl_New;
+				control = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_WORK_DESK, default(DriverType), default(AntialiasingType)) as GraphicsControl_New;
 			control.LoadingContext = LoadingContext;
 			control.ForceInit();
 			CurrentView = control;

@@ -508,12 +508,12 @@ namespace QUADATO.Harness.ProjectCore
 
         public void ChangeOccurrence(BaseOccurrence occ)
         {
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeOccurrenceChange, this, occ);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, this, occ);
         }
 
         public void RenameOccurrence(BaseOccurrence occ)
         {
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeOccurrenceRename, this, occ);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Renamed, this, occ);
             OnDataModified(new DocChangedEventArg(occ));
         }
 
@@ -691,7 +691,7 @@ namespace QUADATO.Harness.ProjectCore
         #region reload occtreeview
         protected virtual void BeforeReloadOccTreeView() { }
 
-        protected virtual void AfterReloadOccTreeView() { Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccTreeViewReloaded, this); }
+        protected virtual void AfterReloadOccTreeView() { Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_EndUpdate, this); }
 
         /// <summary>
         /// ReloadOccTreeView
@@ -701,7 +701,7 @@ namespace QUADATO.Harness.ProjectCore
         {
             bool error = false;
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.BeforeOccTreeViewReload, this);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_BeginUpdate, this);
             BeforeReloadOccTreeView();
 
             // While the tree is rebuilt, GetOccurrenceByID uses the fast registration check for
@@ -715,7 +715,7 @@ namespace QUADATO.Harness.ProjectCore
                 // A designer adds only the occurrences that belong to its current configuration.
                 // Other organizers add all of them.
                 if (!(this is FlexDesigner) || ((FlexDesigner)this).IsPartOfConfiguration(bo))
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeCreateTreeNode, this, bo);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, bo);
             }
 
             // adding all relations
@@ -759,7 +759,7 @@ namespace QUADATO.Harness.ProjectCore
                         else
                         {
                             RelMasterSlave<BaseOccurrence, BaseOccurrence> rMS = new RelMasterSlave<BaseOccurrence, BaseOccurrence>(oMaster, oSlave, r.TreeViewVisible);
-                            Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeAddTreeNodeChilds, this, ref rMS);
+                            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, rMS);
                         }
                     }
                 }
@@ -858,11 +858,11 @@ namespace QUADATO.Harness.ProjectCore
             // and then its links to masters and slaves are added again.
             ForceFastIsOccRegistered = true;
             if (updateTreeview)
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccTreeViewReloadBegin, this);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_BeginUpdate, this);
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeRemoveTreeNode, this, occ);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Removed, this, occ);
             // add to master
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeCreateTreeNode, this, occ);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, occ);
 
             // Slave relations of occ make occ the master of each added child link. Master
             // relations below make occ the slave.
@@ -871,7 +871,7 @@ namespace QUADATO.Harness.ProjectCore
                 RelMasterSlave<BaseOccurrence, BaseOccurrence> rms = 
                     new RelMasterSlave<BaseOccurrence,BaseOccurrence>(occ, GetOccurrenceByRel(r), r.TreeViewVisible);
                 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeAddTreeNodeChilds, this, ref rms);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, rms);
             }
 
             foreach (IRelation r in GetMasterRelationsOcc(occ.ID))
@@ -879,11 +879,11 @@ namespace QUADATO.Harness.ProjectCore
                 RelMasterSlave<BaseOccurrence, BaseOccurrence> rms = 
                     new RelMasterSlave<BaseOccurrence, BaseOccurrence>(GetOccurrenceByRel(r), occ, r.TreeViewVisible);
 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeAddTreeNodeChilds, this, ref rms);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, rms);
             }
 
             if (updateTreeview)
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccTreeViewReloadEnded, this);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_EndUpdate, this);
 
             ForceFastIsOccRegistered = false;
         }
@@ -2010,8 +2010,8 @@ namespace QUADATO.Harness.ProjectCore
             // invoking all events
             foreach (var rel in relsToInvoke)
             {
-                FlexEventResult fer = FlexEventResult.Ignored;
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeAddRelation, this, ref fer, rel);
+                FlexEventResult fer = FlexEventResult.IGNORE;
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added_Relation, this, ref fer, rel);
             }
         }
 
@@ -2043,9 +2043,9 @@ namespace QUADATO.Harness.ProjectCore
             RelSnapshot snap = CreateRelationSnaphotOcc1Level(sourceOcc, null, organizer).Values.FirstOrDefault();
             if (snap == null) return;
 
-            FlexEventResult fer = FlexEventResult.Ignored;
+            FlexEventResult fer = FlexEventResult.IGNORE;
             foreach (var rmsOcc in RestoreRelationSnapshotOcc(destiantionOcc, snap, organizer))
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeAddRelation, this, ref fer, rmsOcc);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added_Relation, this, ref fer, rmsOcc);
         }
 
         /// <summary>
@@ -2247,15 +2247,15 @@ namespace QUADATO.Harness.ProjectCore
         /// <param name="slave"></param>
         /// <param name="relType"></param>
         /// <param name="order"></param>
-        /// <param name="actions"></param>
+        /// <param name="actions">none: the relation supports no actions</param>
         /// <param name="addToTreeView"></param>
-        public void AddOccOccRelation(BaseOccurrence master, BaseOccurrence slave, RelationType relType, int order, IEnumerable<RelationAction> actions, bool addToTreeView)
+        public void AddOccOccRelation(BaseOccurrence master, BaseOccurrence slave, RelationType relType, int order = 0, IEnumerable<RelationAction> actions = null, bool addToTreeView = true)
         {
             OccurrenceRelation oc = new OccurrenceRelation(master.ID, relType);
             OccurrenceRelation oc2 = new OccurrenceRelation(slave.ID, relType);
 
             // Both ends share one action list instance.
-            oc.RelationSupportedActions = oc2.RelationSupportedActions = actions.ToList();
+            oc.RelationSupportedActions = oc2.RelationSupportedActions = (actions ?? Enumerable.Empty<RelationAction>()).ToList();
             oc.Order = order;
             oc2.Order = order;
             oc.TreeViewVisible = addToTreeView;
@@ -2265,10 +2265,10 @@ namespace QUADATO.Harness.ProjectCore
 
             if (addToTreeView)
             {
-                FlexEventResult fer = FlexEventResult.Ignored;
+                FlexEventResult fer = FlexEventResult.IGNORE;
 
                 RelMasterSlave<BaseOccurrence, BaseOccurrence> rms = new RelMasterSlave<BaseOccurrence, BaseOccurrence>(master, slave, addToTreeView);
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeAddRelation, this, ref fer, rms);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added_Relation, this, ref fer, rms);
             }
 
             OnDataModified(new DocChangedEventArg(master));
@@ -2432,7 +2432,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <param name="data"></param>
         /// <param name="useSnapshot"></param>
         /// <returns></returns>
-        public List<DynamicCommandItem> InvokeRelatedObjectsOcc(object source, string ID, RelationAction action, object data, bool useSnapshot)
+        public List<DynamicCommandItem> InvokeRelatedObjectsOcc(object source, string ID, RelationAction action, object data = null, bool useSnapshot = false)
         {
             return _data.RelOcc_Occ.InvokeRelatedObjects(source, ID, action, data, useSnapshot);
         }
@@ -2444,7 +2444,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <param name="ID"></param>
         /// <param name="action"></param>
         /// <param name="data"></param>
-        public void ForceInternalSnapshotBuilding(object source, string ID, RelationAction action, object data)
+        public void ForceInternalSnapshotBuilding(object source, string ID, RelationAction action, object data = null)
         {
             _data.RelOcc_Occ.CreateInternalSnaphotInObjects(source, ID, action, data);
         }
@@ -2457,7 +2457,7 @@ namespace QUADATO.Harness.ProjectCore
         private void OnRemoveRelation(List<BaseOccurrence> masters, BaseOccurrence slave)
         {
             RelMasterSlave<List<BaseOccurrence>, BaseOccurrence> rel = new RelMasterSlave<List<BaseOccurrence>, BaseOccurrence>(masters, slave, true);
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeOnRemoveRelation, this, rel);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_RelationRemoved, this, rel);
         }
 
         /// <summary>
@@ -2475,7 +2475,7 @@ namespace QUADATO.Harness.ProjectCore
 
             // add to GC aka control using Occurrence Type settings
             if (addToTreeView)
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeCreateTreeNode, this, occurrence);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, occurrence);
 
             OnOccurrenceAdded(occurrence);
         }
@@ -2566,13 +2566,13 @@ namespace QUADATO.Harness.ProjectCore
                     // Renderable IDs are restored in a first full pass. Only after that do the
                     // IRenumerable items remap the IDs they reference, so every reference resolves
                     // against the restored IDs.
-                    EntityTreeTraverser.ForEach(_currentView.Scene, (B) =>
+                    EntityTreeTraverser.ForEach<IRenderable>(_currentView.Scene, (B) =>
                     {
                         if (_renumberDict.ContainsKey(B.ID))
                             B.CreateNewID(true, true, _renumberDict[B.ID]);
                     });
 
-                    EntityTreeTraverser.ForEach(_currentView.Scene, (B) =>
+                    EntityTreeTraverser.ForEach<IRenderable>(_currentView.Scene, (B) =>
                     {
                         if (B is IRenumerable)
                             ((IRenumerable)B).Renumber(_renumberDict);
@@ -2703,7 +2703,7 @@ namespace QUADATO.Harness.ProjectCore
 
                 // after ReNumber Relations
                 // There is problem with LatchPoints. See description in class LatchPoint2D
-                EntityTreeTraverser.ForEach(_currentView.Scene, B => { B.Dirty = true; });
+                EntityTreeTraverser.ForEach<IRenderable>(_currentView.Scene, B => { B.Dirty = true; });
 
                 _renumberDict = _data.RenumberOrganizerOccurrences(_renumberDict);
             }
@@ -2720,7 +2720,7 @@ namespace QUADATO.Harness.ProjectCore
             // 0.6 is reported as 0.2.
             double d = (double)f / 3.0;
             // 1/3 of progress = graphics objects saving
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.RaiseProgress, this, d, Singleton<LRS>.Instance["PleaseWait"]);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, d, Singleton<LRS>.Instance["PleaseWait"]);
         }
 
         protected bool _disposingData = false;
@@ -2761,7 +2761,7 @@ namespace QUADATO.Harness.ProjectCore
                 #region save scene informations: renderables
                 // THIS IS VERY BLOCKING OPERATION (especially for small machines)
                 WriteSceneData(_currentView, flxWriter, prgHandler);
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.RaiseProgress, this, (1.0 / 3.0), Singleton<LRS>.Instance["PleaseWait"]);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (1.0 / 3.0), Singleton<LRS>.Instance["PleaseWait"]);
 
                 #endregion
 
@@ -2780,11 +2780,11 @@ namespace QUADATO.Harness.ProjectCore
             // The whole FlexOrganizerData is serialized into one "content" chunk. ReadData reads
             // the same chunk name back.
             byte[] arr = FileManager.SerializeObject(_data);
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.RaiseProgress, this, (2.0/3.0), Singleton<LRS>.Instance["PleaseWait"]);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (2.0/3.0), Singleton<LRS>.Instance["PleaseWait"]);
 
             flxWriter.Write("content", arr, false);
             #endregion
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.RaiseProgress, this, 1.0, Singleton<LRS>.Instance["PleaseWait"]);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, 1.0, Singleton<LRS>.Instance["PleaseWait"]);
         }
 
         internal Image CreatePreview(bool fit)

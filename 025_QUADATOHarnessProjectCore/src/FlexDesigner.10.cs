@@ -61,7 +61,7 @@ namespace QUADATO.Harness.ProjectCore
                 // Silent mode sends the text to RedPillMod.FailByPET instead of showing a message
                 // box; deletion goes ahead either way.
                 if (!silent)
-                    FlexMessageBox.ShowText(FlexMessageBox.Type.Information, msgFormat);
+                    FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, msgFormat);
                 else
                     RedPillMod.FailByPET(msgFormat);
 

@@ -1,4 +1,5 @@
 using System;
+using QUADATO.Harness.MathLib.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 

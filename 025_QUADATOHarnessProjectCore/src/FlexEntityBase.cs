@@ -310,7 +310,7 @@ namespace QUADATO.Harness.ProjectCore
                     // returned string is null on success, the owner name when another user already
                     // holds the file, an empty string after a FormatException, and LOCK_UNDEF_ERR
                     // for any other failure.
-                    _flxWriter = OpenUpdate(Path, FlexStreamFileType.StorageFile, false, 512, false);
+                    _flxWriter = OpenUpdate(Path, FlexStreamFileType.Project, false, 512, false);
                 }
                 catch (  FileManager.FileAlreadyOpened e )
                 {
@@ -607,11 +607,11 @@ namespace QUADATO.Harness.ProjectCore
                 {
                     if (path == string.Empty)
                     {
-                        _flxWriter = OpenUpdate(Path, FlexStreamFileType.StorageFile, false, 512, false);
+                        _flxWriter = OpenUpdate(Path, FlexStreamFileType.Project, false, 512, false);
                     }
                     else
                     {
-                        _flxWriter = OpenUpdate(path, FlexStreamFileType.StorageFile, false, 512, false);
+                        _flxWriter = OpenUpdate(path, FlexStreamFileType.Project, false, 512, false);
                     }
                 }
 
@@ -633,7 +633,7 @@ namespace QUADATO.Harness.ProjectCore
                     // so the whole document is rewritten. The Backup mode set below stays in
                     // effect for the rest of this write and is reset to the saved mode once the
                     // write succeeds.
-                    _flxWriter = OpenUpdate(save_to_path, FlexStreamFileType.StorageFile, false, 512, true);
+                    _flxWriter = OpenUpdate(save_to_path, FlexStreamFileType.Project, false, 512, true);
                     _backupMode = BackupMode.Backup;
                 }
 

@@ -441,7 +441,7 @@ namespace QUADATO.Harness.ProjectCore
                     // Settings, so changing the unit setting changes its meaning.
                     if (_wireLength == 0)
                         return "";
-                    return UnitClassToString(UNIT_CLASS.LENGTH, new ValueHolder(_wireLength, Settings.GetUnits().Length));
+                    return UnitClassToString(UNIT_CLASS.LENGTH, new ValueHolder(_wireLength, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length));
                 }
             }
             public ValueHolder OutsideDiam
@@ -601,7 +601,7 @@ namespace QUADATO.Harness.ProjectCore
                 get {
                     if (_length == 0)
                         return "";
-                    return UnitClassToString(UNIT_CLASS.LENGTH, new ValueHolder(_length, Settings.GetUnits().Length));
+                    return UnitClassToString(UNIT_CLASS.LENGTH, new ValueHolder(_length, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length));
                 } 
             }
 

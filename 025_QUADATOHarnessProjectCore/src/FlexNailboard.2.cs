@@ -182,7 +182,7 @@ namespace QUADATO.Harness.ProjectCore {
                                     au.Key,
                                     aw,
                                     RelationType.ORGANIZER_DISCIPLINE,
-                                    relationActions: GetRelActs(RelationType.ORGANIZER_DISCIPLINE));
+                                    actions: GetRelActs(RelationType.ORGANIZER_DISCIPLINE));
                                 foreach (OccBaseNailboard bh in GetSlavedOccs(aw, RelationType.DECOROWNER_DECOR)) {
                                     // Only decorations of the same harness join the group, so a
                                     // decoration slaved from another harness is not pulled in.
@@ -191,7 +191,7 @@ namespace QUADATO.Harness.ProjectCore {
                                             au.Key,
                                             bh,
                                             RelationType.ORGANIZER_DISCIPLINE,
-                                            relationActions: GetRelActs(RelationType.ORGANIZER_DISCIPLINE));
+                                            actions: GetRelActs(RelationType.ORGANIZER_DISCIPLINE));
                                     }
                                 }
                             }
@@ -207,11 +207,11 @@ namespace QUADATO.Harness.ProjectCore {
         /// joins the template's sub-harness. The decoration set is then reassigned to the new root.
         /// </summary>
         public override void AddDrawingDerivationRootRelation(IDrawingDerivationRoot occDrawingDerivationRoot, IDrawingOccurrence occurrence, IDrawingOccurrence occSubRootComponentTemplete, bool addToTreeView = false) {
-            AddOccOccRelation(occDrawingDerivationRoot as BaseOccurrence, occurrence as BaseOccurrence, RelationType.ORGANIZER_DISCIPLINE, relationActions: GetRelActs(RelationType.ORGANIZER_DISCIPLINE), addToTreeView: addToTreeView);
+            AddOccOccRelation(occDrawingDerivationRoot as BaseOccurrence, occurrence as BaseOccurrence, RelationType.ORGANIZER_DISCIPLINE, actions: GetRelActs(RelationType.ORGANIZER_DISCIPLINE), addToTreeView: addToTreeView);
             if (occSubRootComponentTemplete != null) {
                 OccNSubHarness nsh = (occSubRootComponentTemplete as OccBaseNailboard).GetSubHarness();
                 if (nsh != null) {
-                    AddOccOccRelation(nsh, occurrence as BaseOccurrence, RelationType.ORGANIZER_DISCIPLINE, relationActions: GetRelActs(RelationType.ORGANIZER_DISCIPLINE), addToTreeView: addToTreeView);
+                    AddOccOccRelation(nsh, occurrence as BaseOccurrence, RelationType.ORGANIZER_DISCIPLINE, actions: GetRelActs(RelationType.ORGANIZER_DISCIPLINE), addToTreeView: addToTreeView);
                 }
             }
             (occurrence as OccBaseNailboard).AsDecorable.AssignDerivationRootToDecorationSet();

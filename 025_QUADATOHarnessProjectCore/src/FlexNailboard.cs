@@ -359,7 +359,7 @@ namespace QUADATO.Harness.ProjectCore
 
         switch (Settings.PreviewLayout)
         {
-          case CommonSettings.Preview2DMode.Border:
+          case CommonSettings.Preview2DMode.FitToBackground:
             List<IRenderable> list = new List<IRenderable>();
             foreach (OccNBorder occBorder in this.GetOrganizerOccurrences<OccNBorder, OccNBorder>())
             {
@@ -374,7 +374,7 @@ namespace QUADATO.Harness.ProjectCore
             CurrentView.Fit(list);
             break;
 
-          case CommonSettings.Preview2DMode.Content:
+          case CommonSettings.Preview2DMode.FitToAllEntities:
             CurrentView.Fit();
             break;
         }
@@ -564,7 +564,7 @@ namespace QUADATO.Harness.ProjectCore
         catch (Exception ex)
         {
           QUADATO.Harness.Common.Log.Error("Project template version 2.4+ failed {0}", locResTemplatePath + "  " + ex.ToString());
-          FlexMessageBox.ShowText(FlexMessageBox.Type.Warning, Singleton<LRS>.Instance["Commands", "ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(templatePath));
+          FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING, Singleton<LRS>.Instance["Commands", "ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(templatePath));
           if (FlexIOBase.DirExists(cacheDir))
           {
             // delete anyway, so we have just a possibility to the main directory

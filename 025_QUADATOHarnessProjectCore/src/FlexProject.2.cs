@@ -55,11 +55,11 @@ namespace QUADATO.Harness.ProjectCore
                     IGraphicsControl graphCtrl = null;
                     if (sourceDrawing is FlexNailboard)
                     {
-                        graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.NB_GRAPHICSCONTROL, DriverType.OPENGL, AntialiasingType.NO);
+                        graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_NAILBOARD, DriverType.OpenGL, AntialiasingType.None);
                     }
                     else if (sourceDrawing is FlexCableDrawing)
                     {
-                        graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.CD_GRAPHICSCONTROL, DriverType.OPENGL, AntialiasingType.NO);
+                        graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_KABELTYPLAN, DriverType.OpenGL, AntialiasingType.None);
                     }
                     // The renderables are moved under a fresh control's scene so the drawing can
                     // be written with a current view. RenderableRoot is cleared afterwards so the
@@ -369,7 +369,7 @@ namespace QUADATO.Harness.ProjectCore
                 {
                     // The progress event is raised before the path is checked, so progress
                     // advances even for a document that failed.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OPERATION_PROGRESSING, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
                 }
                 if (strDocPath == string.Empty)
                 {
@@ -407,7 +407,7 @@ namespace QUADATO.Harness.ProjectCore
                 strDocPath = CreateDesignerRevision(document as FlexBaseDesigner, revNr, out mutatedData);
                 if (progressFilter != null)
                 {
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OPERATION_PROGRESSING, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
                 }
                 if (strDocPath == string.Empty)
                 {
@@ -441,7 +441,7 @@ namespace QUADATO.Harness.ProjectCore
                 strDocPath = CreateNailboardRevision(document as FlexNailboard, revNr, mutatedData);
                 if (progressFilter != null)
                 {
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OPERATION_PROGRESSING, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
                 }
                 if (strDocPath == string.Empty)
                 {
@@ -468,7 +468,7 @@ namespace QUADATO.Harness.ProjectCore
                 strDocPath = CreateCableDrawingRevision(document as FlexCableDrawing, revNr, mutatedData);
                 if (progressFilter != null)
                 {
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OPERATION_PROGRESSING, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
                 }
                 if (strDocPath == string.Empty)
                 {
@@ -495,7 +495,7 @@ namespace QUADATO.Harness.ProjectCore
                 strDocPath = CreateReportRevision(document as FlexReport, revNr, mutatedData);
                 if (progressFilter != null)
                 {
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OPERATION_PROGRESSING, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (double)dProgressStatus++ / dProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], progressFilter);
                 }
                 if (strDocPath == string.Empty)
                 {
@@ -604,11 +604,11 @@ namespace QUADATO.Harness.ProjectCore
                     GraphicsControl_New graphCtrl = null;
                     if (sourceDesigner is FlexWorkspace)
                     {
-                        graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.WS_GRAPHICSCONTROL, DriverType.OPENGL, AntialiasingType.NO) as GraphicsControl_New;
+                        graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_ECAD_WORKSPACE, DriverType.OpenGL, AntialiasingType.None) as GraphicsControl_New;
                     }
                     else if (sourceDesigner is FlexWorkdesk)
                     {
-                        graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.WD_GRAPHICSCONTROL, DriverType.OPENGL, AntialiasingType.NO) as GraphicsControl_New;
+                        graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_WORK_DESK, DriverType.OpenGL, AntialiasingType.None) as GraphicsControl_New;
                     }
                     else
                     {
@@ -728,7 +728,7 @@ namespace QUADATO.Harness.ProjectCore
                     }
 
                     IGraphicsControl graphCtrl = null;
-                    graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.NB_GRAPHICSCONTROL, DriverType.OPENGL, AntialiasingType.NO);
+                    graphCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(QUADATO.Harness.Graphics.GraphicsControls.GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_NAILBOARD, DriverType.OpenGL, AntialiasingType.None);
                     graphCtrl.Camera = sourceNB.Camera;
                     sourceNB.CurrentView = graphCtrl;
 

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.ProjectCore
 					if (!sourceCD.Read(DataReaderRequest.Full))
 						return string.Empty;
 					IGraphicsControl viewForScene = null;
-					viewForScene = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.Silent, DriverType.STANDARD, AntialiasingType.Free);
+					viewForScene = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.Silent, DriverType.OpenGL, AntialiasingType.None);
 					viewForScene.Camera = sourceCD.Camera;
 					sourceCD.CurrentView = (viewForScene);
 

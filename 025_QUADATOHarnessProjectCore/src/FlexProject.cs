@@ -636,7 +636,7 @@ namespace QUADATO.Harness.ProjectCore
 
             bool projectResult = false;
 
-            Singleton<EventProvider>.Instance.InvokeSpecialBefore(NamedEvents.ProjectSave, this);
+            Singleton<EventProvider>.Instance.InvokeSpecialBefore(NamedEvents.Project_Save, this);
 
             //Save the project
             if (_projectRenamed)
@@ -878,9 +878,9 @@ namespace QUADATO.Harness.ProjectCore
                     GraphicsControl_New myControl = null;
 
                     if (sourceDesigner is FlexWorkspace)
-                        myControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHIC_DRIVER_WORKSPACE) as GraphicsControl_New;
+                        myControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_ECAD_WORKSPACE) as GraphicsControl_New;
                     else if (sourceDesigner is FlexWorkdesk)
-                        myControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHIC_DRIVER_WORKDESK) as GraphicsControl_New;
+                        myControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_WORK_DESK) as GraphicsControl_New;
                     else
                     {
                         if(sourceDesigner.CurrentView != null)

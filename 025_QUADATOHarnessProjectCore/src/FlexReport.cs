@@ -283,7 +283,7 @@ namespace QUADATO.Harness.ProjectCore
         public void CreateReporter(string repName, FlexReportTemplate template)
         {
             // find type
-            Type typ = Type.GetType(repName);
+            Type typ = System.Type.GetType(repName);
             if (typ == null)
             {
                 throw new ArgumentException("Reporter type not found.");

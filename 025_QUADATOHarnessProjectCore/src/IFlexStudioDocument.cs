@@ -16,6 +16,8 @@ namespace QUADATO.Harness.ProjectCore {
     /// Inherits IDisposable, so whoever holds a document should dispose it when done with it.
     /// </summary>
     public interface IFlexStudioDocument : IFlexSerializable, ICustomSerializable, IIDentifiable, IRenumberable, IDisposable, ICommonDocProps, IProjectFilesAgent {
+        /// <summary>The document id (one member for IIDentifiable.ID and IRenumberable.ID).</summary>
+        new string ID { get; set; }
         Version Version { get; }
         /// <summary>
         /// A separate Version value, so a document can report one version while declaring

@@ -501,7 +501,7 @@ namespace QUADATO.Harness.ProjectCore
         /// harness and cable unit naming, then library naming. A forced name is still made unique,
         /// so a taken "X" becomes the prefix, the separator and a counter.
         /// </summary>
-        public string GenerateOccName(BaseOccurrence occ, string forcedName)
+        public string GenerateOccName(BaseOccurrence occ, string forcedName = null)
         {
             FlexDesigner wsp = occ.ParentOrganizer as FlexDesigner;
 
@@ -616,8 +616,8 @@ namespace QUADATO.Harness.ProjectCore
                     {
                         // Tests single flags in a combined LinkType. Passing LinkAdd|LinkRequired
                         // selects both kinds, while passing LinkRequired alone skips "add" links.
-                        bool isAdd = (linkType | LinkType.LinkAdd) == linkType;
-                        bool isRequired = (linkType | LinkType.LinkRequired) == linkType;
+                        bool isAdd = (linkType | LinkType.Optional) == linkType;
+                        bool isRequired = (linkType | LinkType.Mandatory) == linkType;
                         foreach (var linkEntry in linksFiltered)
                         {
                             // Relies on the pool already existing, since this method reads the
@@ -638,11 +638,11 @@ namespace QUADATO.Harness.ProjectCore
                                     // quantity later becomes their length.
                                     for (int i = 0; i < (int)linkEntry.Count_Unit; i++)
                                     {
-                                        if (linkEntry.Type == LinkType.LinkRequired && isRequired)
+                                        if (linkEntry.Type == LinkType.Mandatory && isRequired)
                                         {
                                             linkedPartsGv.Add(linkEntry);
                                         }
-                                        if (linkEntry.Type == LinkType.LinkAdd && isAdd)
+                                        if (linkEntry.Type == LinkType.Optional && isAdd)
                                         {
                                             linkedPartsGv.Add(linkEntry);
                                         }
@@ -650,11 +650,11 @@ namespace QUADATO.Harness.ProjectCore
                                 }
                                 else
                                 {
-                                    if (linkEntry.Type == LinkType.LinkRequired && isRequired)
+                                    if (linkEntry.Type == LinkType.Mandatory && isRequired)
                                     {
                                         linkedPartsGv.Add(linkEntry);
                                     }
-                                    if (linkEntry.Type == LinkType.LinkAdd && isAdd)
+                                    if (linkEntry.Type == LinkType.Optional && isAdd)
                                     {
                                         linkedPartsGv.Add(linkEntry);
                                     }
@@ -732,7 +732,7 @@ namespace QUADATO.Harness.ProjectCore
             var filtered = new List<GUIDVerLinkEntry>(all.Count);
             foreach (var gv in all)
             {
-                if (gv.Type != LinkType.Redirect)
+                if (gv.Type != LinkType.AlternatePart)
                 {
                     filtered.Add(gv);
                 }
@@ -1381,9 +1381,9 @@ namespace QUADATO.Harness.ProjectCore
             // The option flags are stored as a number in a value holder and converted into the
             // enum, then into the individual requirement flags.
             ConnectorOptions connOpt = (ConnectorOptions)(int)libConn.Options.ValueHolder.NumVal;
-            mainOcc.WireTerminalRequired = connOpt.HasFlag(ConnectorOptions.TerminalRequired);
-            mainOcc.TerminalOnPinRequired = connOpt.HasFlag(ConnectorOptions.TerminalOnPinRequired);
-            mainOcc.SealRequired = connOpt.HasFlag(ConnectorOptions.SealRequired);
+            mainOcc.WireTerminalRequired = connOpt.HasFlag(ConnectorOptions.WireTerminalRequired);
+            mainOcc.TerminalOnPinRequired = connOpt.HasFlag(ConnectorOptions.TerminalOnPin);
+            mainOcc.SealRequired = connOpt.HasFlag(ConnectorOptions.MultiplePinSealRequired);
             mainOcc.PlugRequired = connOpt.HasFlag(ConnectorOptions.PlugRequired);
 
             // When the bit of value 8 is set in the options, the connector needs a multiple pin
@@ -1506,9 +1506,9 @@ namespace QUADATO.Harness.ProjectCore
             var sSplice = new SortedOccsSplice() { Occurrence = occ };
 
             ConnectorOptions connOpt = (ConnectorOptions)(int)libSpecialComp.Options.ValueHolder.NumVal;
-            occ.WireTerminalRequired = connOpt.HasFlag(ConnectorOptions.TerminalRequired);
-            occ.TerminalOnPinRequired = connOpt.HasFlag(ConnectorOptions.TerminalOnPinRequired);
-            occ.SealRequired = connOpt.HasFlag(ConnectorOptions.SealRequired);
+            occ.WireTerminalRequired = connOpt.HasFlag(ConnectorOptions.WireTerminalRequired);
+            occ.TerminalOnPinRequired = connOpt.HasFlag(ConnectorOptions.TerminalOnPin);
+            occ.SealRequired = connOpt.HasFlag(ConnectorOptions.MultiplePinSealRequired);
             occ.PlugRequired = connOpt.HasFlag(ConnectorOptions.PlugRequired);
 
             if (((int)connOpt & 8) == 8)

@@ -253,6 +253,12 @@ namespace QUADATO.Harness.ProjectCore
 			OnAfterSelectionChanged(SelectedItem);
 		}
 
+		/// <summary>Raises SelectionChanged now (callers pass null: no event data).</summary>
+		public void OnSelectionChanged(object arg)
+		{
+			OnSelectionChanged();
+		}
+
 		protected virtual void OnAfterSelectionChanged(BaseOccurrence occurrence)
 		{
 			var handler = AfterSelectionChanged;

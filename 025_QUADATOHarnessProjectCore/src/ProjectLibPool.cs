@@ -83,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore
 			query.Clauses.Add(new Core.Logic.Clause(pdPartNumber, caseSensitive ? Core.Logic.Comparation.Equal : Core.Logic.Comparation.EqualCaseInsensitive, new Core.Props.ValueHolder(partNumber)));
 			if (partVariant.IsNotNullOrEmpty())
 			{
-				PropDef pdPartVariant = PropDefArray.Instance[FLEX_PROPERTY.PART_PART_VARIANT];
+				PropDef pdPartVariant = PropDefArray.Instance[FLEX_PROPERTY.PART_VARIANT];
 				query.Clauses.Add(new Core.Logic.Clause(pdPartVariant, caseSensitive ? Core.Logic.Comparation.Equal : Core.Logic.Comparation.EqualCaseInsensitive, new Core.Props.ValueHolder(partVariant)));
 			}
 
@@ -448,7 +448,7 @@ namespace QUADATO.Harness.ProjectCore
 
 			// The handler sets _cancelled while the import runs; it is deregistered in the finally
 			// block so a failing import does not leave it attached.
-			Singleton<EventProvider>.Instance.Register(NamedEvents.EID_REQUEST_CANCEL, OnCancel);
+			Singleton<EventProvider>.Instance.Register(NamedEvents.Progress_Cancel, OnCancel);
 
 			string tempFile = TempFileManager.CreateTempFile("flp");
 			// Reset after registration so a cancel raised by an earlier import does not carry
@@ -464,7 +464,7 @@ namespace QUADATO.Harness.ProjectCore
 			}
 			finally
 			{
-				Singleton<EventProvider>.Instance.DeRegister(NamedEvents.EID_REQUEST_CANCEL, OnCancel);
+				Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Progress_Cancel, OnCancel);
 			}
 
 			import = LoadImportDatabase().FileImports;

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Studio
             // DocWelcome
             // 
             this.CanClose = false;
-            this.langRes1.SetLRSable(this, LRSOption.ComponentsAndChilds);
+            this.langRes1.SetLRSable(this, LRSOption.SelfAndChildren);
             this.Name = "DocWelcome";
             ((System.ComponentModel.ISupportInitialize)(this._alp_Main)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();

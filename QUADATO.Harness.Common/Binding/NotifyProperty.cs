@@ -74,17 +74,32 @@ namespace QUADATO.Harness.Common.Events
 namespace QUADATO.Harness.Common.Utils
 {
     /// <summary>
-    /// A switch over the run-time type of an object: Case&lt;T&gt;(f) adds a branch, Evaluate(obj) runs
-    /// the first branch whose type the object is (default(TResult) when none fits).
+    /// A switch over the run-time type of an object. Case&lt;T&gt;(f) is a strict branch: it takes only objects
+    /// whose type is exactly T. CaseIs&lt;T&gt;(f, strict: false) takes T and every type derived from it. Evaluate(obj)
+    /// runs the strict branch of the object's own type when there is one, else the first non-strict branch
+    /// the object is (in the order they were added), else Default (default(TResult) when none is set).
     /// </summary>
     public class TypeSwitchReturn<TResult>
     {
+        private readonly Dictionary<Type, Func<object, TResult>> _strictCases = new Dictionary<Type, Func<object, TResult>>();
         private readonly List<KeyValuePair<Type, Func<object, TResult>>> _cases = new List<KeyValuePair<Type, Func<object, TResult>>>();
         private Func<object, TResult> _default;
 
         public TypeSwitchReturn<TResult> Case<T>(Func<T, TResult> func)
         {
-            _cases.Add(new KeyValuePair<Type, Func<object, TResult>>(typeof(T), o => func((T)o)));
+            return CaseIs(func, true);
+        }
+
+        public TypeSwitchReturn<TResult> CaseIs<T>(Func<T, TResult> func, bool strict = false)
+        {
+            if (strict)
+            {
+                _strictCases[typeof(T)] = o => func((T)o);
+            }
+            else
+            {
+                _cases.Add(new KeyValuePair<Type, Func<object, TResult>>(typeof(T), o => func((T)o)));
+            }
             return this;
         }
 
@@ -98,6 +113,11 @@ namespace QUADATO.Harness.Common.Utils
         {
             if (value != null)
             {
+                Func<object, TResult> strictCase;
+                if (_strictCases.TryGetValue(value.GetType(), out strictCase))
+                {
+                    return strictCase(value);
+                }
                 foreach (var c in _cases)
                 {
                     if (c.Key.IsInstanceOfType(value))

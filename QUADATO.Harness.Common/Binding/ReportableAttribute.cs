@@ -63,3 +63,20 @@ namespace QUADATO.Harness.Common.Binding
     {
     }
 }
+
+namespace QUADATO.Harness.Common.Binding
+{
+    /// <summary>A reportable column that is the tree column of a grid shown as a tree.</summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false, Inherited = true)]
+    public class ReportableTreeAttribute : ReportableAttribute
+    {
+        /// <summary>The column holds the tree (its cells are indented by level and can fold).</summary>
+        public bool TreeColumn { get; set; }
+    }
+
+    /// <summary>Marks the bool property of a row model that tells whether its row's children are folded away.</summary>
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
+    public class ReportableCollapsedAttribute : Attribute
+    {
+    }
+}

@@ -88,6 +88,15 @@ namespace QUADATO.Harness.Common.Extensions
             return source == null || !source.Any();
         }
 
+        /// <summary>The results of <paramref name="func"/> called for the indexes 0 .. count-1 (a new item per call).</summary>
+        public static IEnumerable<T> RepeatCall<T>(Func<int, T> func, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                yield return func(i);
+            }
+        }
+
         public static IEnumerable<T> WhereNotNull<T>(this IEnumerable<T> source)
         {
             return source.Where(item => item != null);
@@ -164,6 +173,11 @@ namespace QUADATO.Harness.Common.Extensions
                 counts[item] = c - 1;
             }
             return nulls == 0 && counts.Values.All(c => c == 0);
+        }
+
+        public static IEnumerable<T> ToEnumerable<T>(this T[] array)
+        {
+            return array;
         }
 
         public static IEnumerable<T> ToEnumerable<T>(this Array array)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace QUADATO.Harness.Common.Reflection
 {
@@ -28,36 +30,61 @@ namespace QUADATO.Harness.Common.Reflection
 
         public TypeComparer(Type type, MatchType matchType)
         {
-            Type = type;
+            BaseType = type;
             MatchType = matchType;
         }
 
-        public Type Type { get; private set; }
+        /// <summary>The type of the rule that other types are matched against.</summary>
+        public Type BaseType { get; private set; }
 
         public MatchType MatchType { get; private set; }
 
+        private HashSet<Type> _accelerator;
+
+        /// <summary>
+        /// Sets up the accelerator: the types listed for this comparer (e.g. the known types derived from
+        /// BaseType) that match it are remembered, so Match answers them by a lookup. Types not listed
+        /// are still matched by the rule.
+        /// </summary>
+        public void InitializeAccelerator(IDictionary<TypeComparer, List<Type>> typesByComparer)
+        {
+            List<Type> types;
+            _accelerator = typesByComparer != null && typesByComparer.TryGetValue(this, out types) && types != null
+                ? new HashSet<Type>(types.Where(MatchByRule))
+                : null;
+        }
+
         public bool Match(Type other)
         {
-            if (other == null || Type == null)
+            if (other != null && _accelerator != null && _accelerator.Contains(other))
+            {
+                return true;
+            }
+            return MatchByRule(other);
+        }
+
+        private bool MatchByRule(Type other)
+        {
+            if (other == null || BaseType == null)
             {
                 return false;
             }
             switch (MatchType)
             {
                 case MatchType.Exact:
-                    return other == Type;
+                    return other == BaseType;
                 case MatchType.CHILDREN:
-                    return other != Type && Type.IsAssignableFrom(other);
+                    return other != BaseType && BaseType.IsAssignableFrom(other);
                 case MatchType.NO:
                     return false;
                 default:
-                    return Type.IsAssignableFrom(other);
+                    return BaseType.IsAssignableFrom(other);
             }
         }
 
         public override string ToString()
         {
-            return (Type == null ? "null" : Type.Name) + " (" + MatchType + ")";
+            return (BaseType == null ? "null" : BaseType.Name) + " (" + MatchType + ")";
         }
     }
 }

@@ -25,15 +25,33 @@ namespace QUADATO.Harness.Common.StringComparer
             return TextNumberComparer(CultureInfo.CurrentCulture, new char[0], true, false);
         }
 
+        /// <summary>
+        /// Like TextNumberComparer, but when decimals is set a number may carry decimals (the culture's decimal
+        /// separator followed by digits), compared by value: "Part1.25" before "Part1.5" before "Part10".
+        /// ignoreCase compares text without case; ignoreWhiteSpace leaves out white space.
+        /// </summary>
+        public static IComparer<string> TextDoubleComparer(CultureInfo culture, bool ignoreCase, bool ignoreWhiteSpace, bool decimals)
+        {
+            return new TextNumberComparerImpl(culture ?? CultureInfo.CurrentCulture, new char[0], ignoreCase, ignoreWhiteSpace, decimals);
+        }
+
+        /// <summary>The current culture, case ignored, decimals read.</summary>
+        public static IComparer<string> TextDoubleComparer_Default()
+        {
+            return TextDoubleComparer(CultureInfo.CurrentCulture, true, false, true);
+        }
+
         private sealed class TextNumberComparerImpl : IComparer<string>
         {
             private readonly CompareInfo _compare;
             private readonly CompareOptions _options;
             private readonly char[] _ignored;
             private readonly bool _ignoreWhiteSpace;
+            private readonly string _decimalSeparator;
 
-            public TextNumberComparerImpl(CultureInfo culture, char[] ignored, bool ignoreCase, bool ignoreWhiteSpace)
+            public TextNumberComparerImpl(CultureInfo culture, char[] ignored, bool ignoreCase, bool ignoreWhiteSpace, bool decimals = false)
             {
+                _decimalSeparator = decimals ? culture.NumberFormat.NumberDecimalSeparator : null;
                 _compare = culture.CompareInfo;
                 _options = ignoreCase ? CompareOptions.IgnoreCase : CompareOptions.None;
                 _ignored = ignored;
@@ -57,6 +75,11 @@ namespace QUADATO.Harness.Common.StringComparer
                         while (j < y.Length && char.IsDigit(y[j])) j++;
                         int result = CompareNumbers(x.Substring(si, i - si), y.Substring(sj, j - sj));
                         if (result != 0) return result;
+                        if (_decimalSeparator != null)
+                        {
+                            result = string.CompareOrdinal(Fraction(x, ref i), Fraction(y, ref j));
+                            if (result != 0) return result;
+                        }
                     }
                     else
                     {
@@ -68,6 +91,24 @@ namespace QUADATO.Harness.Common.StringComparer
                     }
                 }
                 return (x.Length - i).CompareTo(y.Length - j);
+            }
+
+            /// <summary>
+            /// The decimals after a number ("" when none), trailing zeros left out so they compare as text of
+            /// digits; moves the position past them.
+            /// </summary>
+            private string Fraction(string s, ref int pos)
+            {
+                int sep = pos;
+                if (!string.IsNullOrEmpty(_decimalSeparator) && string.CompareOrdinal(s, pos, _decimalSeparator, 0, _decimalSeparator.Length) == 0
+                    && sep + _decimalSeparator.Length < s.Length && char.IsDigit(s[sep + _decimalSeparator.Length]))
+                {
+                    int start = sep + _decimalSeparator.Length;
+                    pos = start;
+                    while (pos < s.Length && char.IsDigit(s[pos])) pos++;
+                    return s.Substring(start, pos - start).TrimEnd('0');
+                }
+                return string.Empty;
             }
 
             private string Clean(string s)

@@ -20,6 +20,24 @@ namespace QUADATO.Harness.Common.Uvp
         }
     }
 
+    /// <summary>Compares UVP properties by the property they describe (declaring type and name).</summary>
+    public sealed class UvpPropertyInfoEqualityComparer : IEqualityComparer<UvpPropertyInfo>
+    {
+        public static UvpPropertyInfoEqualityComparer Instance { get; } = new UvpPropertyInfoEqualityComparer();
+
+        public bool Equals(UvpPropertyInfo x, UvpPropertyInfo y)
+        {
+            if (ReferenceEquals(x, y)) return true;
+            if (x == null || y == null) return false;
+            return x.Property.DeclaringType == y.Property.DeclaringType && x.Property.Name == y.Property.Name;
+        }
+
+        public int GetHashCode(UvpPropertyInfo obj)
+        {
+            return obj?.Property == null ? 0 : obj.Property.Name.GetHashCode();
+        }
+    }
+
     /// <summary>Texts of UVP values for the user interface.</summary>
     public static class GeneralUtilities
     {

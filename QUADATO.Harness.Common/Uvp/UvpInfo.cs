@@ -189,6 +189,18 @@ namespace QUADATO.Harness.Common.Uvp
             get { return Attribute.UiDescription; }
         }
 
+        /// <summary>The type the property returns.</summary>
+        public Type ReturnType
+        {
+            get { return Property.PropertyType; }
+        }
+
+        /// <summary>The item type when the property returns a sequence (array, IEnumerable&lt;T&gt;; not string), else ReturnType.</summary>
+        public Type ReturnTypeAsSingleType
+        {
+            get { return ReturnType.GetEnumeratedType(); }
+        }
+
         public UNIT_CLASS UnitClass
         {
             get { return Attribute.UnitClass; }

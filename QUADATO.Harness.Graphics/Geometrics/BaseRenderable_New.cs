@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
     /// </summary>
     public abstract class BaseRenderable_New : ITransformRenderable
     {
-        private readonly List<IRenderable> _children = new List<IRenderable>();
+        private List<IRenderable> _children = new List<IRenderable>();
         private int _editDepth;
 
         protected BaseRenderable_New(IRenderableParams prms) : this(prms?.LoadingContext) { }
@@ -33,9 +33,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             ID = Node.ID.ToString();
         }
 
-        public SceneNode Node { get; }
+        public SceneNode Node { get; private set; }
 
-        public string ID { get; }
+        public string ID { get; private set; }
 
         public string Name
         {
@@ -62,6 +62,40 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         }
 
         public IList<Geometry1> Geometries => Node.Geometries;
+
+        /// <summary>
+        /// A copy of the renderable with a deep copy of its node (geometries, transform, style) and
+        /// clones of its children, under new ids, not attached, registered or selected. Data a
+        /// derived class holds in fields of its own is shared with the original.
+        /// </summary>
+        public virtual IRenderable Clone()
+        {
+            var c = (BaseRenderable_New)MemberwiseClone();
+            c.Node = Node.Copy();
+            c.Node.Renderable = c;
+            c.ID = c.Node.ID.ToString();
+            c.Parent = null;
+            c.IsSelected = false;
+            c._editDepth = 0;
+            c.NameChanged = null;
+            c.VisibleChanged = null;
+            c.Updated = null;
+            // The node copy holds copies of the children's nodes too: drop them for the children's own clones.
+            var childNodes = _children.OfType<BaseRenderable_New>().Select(b => Node.SubNodes.IndexOf(b.Node)).Where(i => i >= 0).OrderByDescending(i => i).ToList();
+            foreach (var i in childNodes)
+                c.Node.Remove(c.Node.SubNodes[i]);
+            c._children = new List<IRenderable>();
+            foreach (var child in _children.OfType<BaseRenderable_New>())
+                c.Add(child.Clone());
+            return c;
+        }
+
+        public QUADATO.Harness.Core.Interfaces.ILibPool LibPool { get; set; }
+
+        public bool HasBrep() => HasBrep(Node);
+
+        private static bool HasBrep(SceneNode node)
+            => node.Geometries.OfType<Geometrics.Geometries.Volumetric.ImportedShellGeometry>().Any() || node.SubNodes.Any(HasBrep);
 
         /// <summary>Puts the renderable in <see cref="RenderableConfig"/> so it can be found by id.</summary>
         public void Register() => RenderableConfig.Register(this);

@@ -147,6 +147,13 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         protected virtual RenderableList innerSelectByArea(Rect winRect) => SelectByArea(Scene, winRect);
 
+        /// <summary>The renderables under a window point, as hit and as selectable (the stand-in view picks nothing).</summary>
+        protected virtual void innerSelectByMouse(Point3 winPos, out RenderableList rawResult, out RenderableList result)
+        {
+            rawResult = new RenderableList();
+            result = new RenderableList();
+        }
+
         public virtual void BeginShellSelection() => ShellSelection = true;
 
         public virtual void EndShellSelection() => ShellSelection = false;
@@ -287,7 +294,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
                 var m = b.GetNetTransform();
                 int i = 0;
                 foreach (var p in b.PrepareKeyPoints(null))
-                    gripLayer.Add(new Renderables.Lib2D.R2DKeyPoint(m.TransformPoint(p), b) { LinkIndex = i++ });
+                    gripLayer.Add(new Renderables.Lib2D.R2DGripPoint(m.TransformPoint(p), b) { LinkIndex = i++ });
             }
         }
 

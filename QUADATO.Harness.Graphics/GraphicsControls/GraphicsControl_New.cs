@@ -113,7 +113,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         public bool AllowRedraw { get; set; } = true;
 
-        public bool AnimateCamera { get; set; }
+        public virtual bool AnimateCamera { get; set; }
 
         public bool ForceFullUpdate { get; set; }
 
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             return new Box(new[] { m.TransformPoint(b.Min), m.TransformPoint(b.Max) });
         }
 
-        public float GetWindowAspectRatio() => Height <= 0 ? 1f : (float)Width / Height;
+        public virtual float GetWindowAspectRatio() => Height <= 0 ? 1f : (float)Width / Height;
 
         /// <summary>Zooms by mouse wheel steps about a pixel of the window.</summary>
         public void ZoomToPoint(int delta, Point pixel) => DoZoomToPoint(delta, pixel);
@@ -231,7 +231,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             return new Point3(2f * pixel.X / w - 1f, 1f - 2f * pixel.Y / h, 0f);
         }
 
-        public Point3 WindowToWorld(Point3 window) => _camera.WindowToWorld(window);
+        public virtual Point3 WindowToWorld(Point3 window) => _camera.WindowToWorld(window);
 
         /// <summary>The pixel (x right, y down; z kept) of a window point (-1..1 both ways).</summary>
         public virtual Point3 WindowToPixel(Point3 window)
@@ -248,7 +248,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         /// <summary>Raised before a renderable is highlighted; a handler may cancel it.</summary>
         public event EventHandler<QUADATO.Harness.Common.Events.CancelableEventArgs<IRenderable>> HighlightChanging;
 
-        public Point3 WorldToWindow(Point3 world) => _camera.WorldToWindow(world);
+        public virtual Point3 WorldToWindow(Point3 world) => _camera.WorldToWindow(world);
 
         /// <summary>An empty view hits nothing: the highlight is cleared and null returned.</summary>
         public virtual IRenderable HighLightByMouse(Point3 windowLoc, bool raw = false, bool add = false)

@@ -90,3 +90,20 @@ namespace QUADATO.Harness.Graphics.Interfaces
         void SetShowProgress(bool showProgress);
     }
 }
+
+namespace QUADATO.Harness.Graphics.Interfaces
+{
+    /// <summary>The dialog of the 2D insert-table command: the table's cells, caption, note and settings the user gave.</summary>
+    public interface IfrmInsertTable
+    {
+        System.Windows.Forms.DialogResult ShowDialog();
+
+        string[,] Content { get; }
+
+        string Caption { get; }
+
+        string Note { get; }
+
+        Renderables.Lib2D.TableSettings GetTableSettings();
+    }
+}

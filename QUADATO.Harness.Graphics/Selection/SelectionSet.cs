@@ -211,6 +211,9 @@ namespace QUADATO.Harness.Graphics.Selection
 
         public void OnSelectionChanged() => OnSelectionChanged(Actiontype);
 
+        /// <summary>Raises the change now (callers pass no argument: null).</summary>
+        public void OnSelectionChanged(object arg) => OnSelectionChanged();
+
         protected void OnSelectionChanged(SelectionActionType action)
         {
             Actiontype = action;

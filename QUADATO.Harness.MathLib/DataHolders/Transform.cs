@@ -27,6 +27,24 @@ namespace QUADATO.Harness.MathLib.DataHolders
 
         public Vector3 Scale => Matrix.Scale;
 
+        /// <summary>Starts over from no transformation.</summary>
+        public void Init()
+        {
+            Matrix = Matrix4.Identity;
+        }
+
+        /// <summary>Starts over from <paramref name="matrix"/>.</summary>
+        public void Init(Matrix4 matrix)
+        {
+            Matrix = matrix;
+        }
+
+        /// <summary>Applies <paramref name="delta"/> after the steps so far.</summary>
+        public void TransformBy(Matrix4 delta)
+        {
+            Matrix = delta * Matrix;
+        }
+
         /// <summary>Moves by <paramref name="offset"/>.</summary>
         public void TranslateBy(Vector3 offset)
         {

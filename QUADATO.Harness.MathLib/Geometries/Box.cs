@@ -133,6 +133,9 @@ namespace QUADATO.Harness.MathLib.Geometries
         /// <summary>Middle of the top edge of the front (smallest Z) face.</summary>
         public Point3 CenterTopFront => new Point3((Min.X + Max.X) / 2, Max.Y, Min.Z);
 
+        /// <summary>Middle of the bottom edge of the front (smallest Z) face.</summary>
+        public Point3 CenterBottomFront => new Point3((Min.X + Max.X) / 2, Min.Y, Min.Z);
+
         /// <summary>Half the diagonal: radius of the sphere around the box.</summary>
         public float Radius => IsValid() ? (Max - Min).Length / 2 : float.NaN;
 

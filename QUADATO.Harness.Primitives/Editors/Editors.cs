@@ -45,9 +45,20 @@ namespace QUADATO.Harness.Primitives.Editors.ColorPicker
         [DefaultValue(false)]
         public bool AlphaEnabled { get; set; }
 
+        /// <summary>The alpha (0..1) a picked colour gets while <see cref="AlphaEnabled"/> is off.</summary>
+        [DefaultValue(1f)]
+        public float DisabledAlphaValue { get; set; } = 1f;
+
         /// <summary>Shows the alpha value beside the colour name.</summary>
         [DefaultValue(false)]
         public bool ShowAlpha { get; set; }
+
+        /// <summary>
+        /// The visual style the designer picks for the combo (DevComponents styles); the picker draws its
+        /// colour items the same way in every style.
+        /// </summary>
+        [DefaultValue(DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled)]
+        public DevComponents.DotNetBar.eDotNetBarStyle Style { get; set; } = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 
         [DefaultValue(false)]
         public bool IsControlInvalid
@@ -102,9 +113,16 @@ namespace QUADATO.Harness.Primitives.Editors.ColorPicker
                 }
             }
             else picked = (FlexColor)SelectedItem;
+            if (!AlphaEnabled) picked = picked.ChangeAlpha(DisabledAlphaValue);
             if (picked.Equals(_color)) return;
             Color = picked;
-            SelectedColorChanged?.Invoke(this, EventArgs.Empty);
+            OnSelectedColorChanged(EventArgs.Empty);
+        }
+
+        /// <summary>Raises <see cref="SelectedColorChanged"/> (the user picked another colour).</summary>
+        protected virtual void OnSelectedColorChanged(EventArgs e)
+        {
+            SelectedColorChanged?.Invoke(this, e);
         }
 
         protected override void OnDrawItem(DrawItemEventArgs e)

@@ -501,7 +501,7 @@ namespace QUADATO.Harness.Primitives.StdControls
     /// Enter key in it (the moment the action takes the text). Multiline, so that its height follows the bar;
     /// Enter does not break the line (AcceptsReturn stays off).
     /// </summary>
-    public class MultiLineTextBoxStd : TextBox
+    public class MultiLineTextBoxStd : DevComponents.DotNetBar.Controls.TextBoxX
     {
         public MultiLineTextBoxStd()
         {

@@ -142,6 +142,9 @@ namespace QUADATO.Harness.Primitives.Treeviews
             set => SelectedNode = value >= 0 && value < Nodes.Count ? Nodes[value] : null;
         }
 
+        /// <summary>The item of the selected node (its DataKey); default(T) when none is selected.</summary>
+        public T SelectedData => SelectedNode?.DataKey is T data ? data : default(T);
+
         /// <summary>Adds a node named <paramref name="category"/> for <paramref name="data"/>.</summary>
         public DatTreeNode<T> AddData(T data, string category)
         {

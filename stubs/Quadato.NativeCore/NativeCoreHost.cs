@@ -33,6 +33,15 @@ public static class NativeCoreHost
         }
     }
 
+    /// <summary>The paths of all settings set.</summary>
+    internal static List<string> SettingPaths()
+    {
+        lock (s_lock)
+        {
+            return new List<string>(s_settings.Keys);
+        }
+    }
+
     /// <summary>Sets a path variable, written $(NAME) in paths.</summary>
     public static void SetPathVariable(string strName, string strValue)
     {

@@ -9,8 +9,7 @@ namespace Quadato.DorvaLix.HEServices.Tests
 {
     /// <summary>
     /// A project opened through the data model is backed up into an archive by 006's Backup, on the native-core
-    /// stand-in, and restored from it; the restored project holds the function with its text. (006's Restore is in
-    /// HEServices.cs, which is not in the build yet: the host restores the archive here.)
+    /// stand-in, and restored from it by 006's Restore; the restored project holds the function with its text.
     /// </summary>
     public unsafe class BackupTests : IDisposable
     {
@@ -43,9 +42,9 @@ namespace Quadato.DorvaLix.HEServices.Tests
 
             new Backup().Project(List(file), "before rework", m_strFolder, List("Plant-1"), Backup.Type.MakeBackup, Backup.Medium.Disk, 0,
                 Backup.Amount.All, false, false, false);
-            string strRestored = NativeHEServices.RestoreProject(Path.Combine(m_strFolder, "Plant-1.bak"), m_strFolder, "Restored");
+            new Restore().Project(List(Path.Combine(m_strFolder, "Plant-1.bak")), m_strFolder, "Restored", false, true);
 
-            ushort nRestored = NativeHEServices.FindProjectId(strRestored);
+            ushort nRestored = NativeHEServices.FindProjectId(Path.Combine(m_strFolder, "Restored.qdx"));
             Function restored = (Function)StorableObject.FromStringIdentifier(nRestored + "/" + function.ObjectIdentifier, ushort.MaxValue);
             Assert.Equal("pump", (string)((UniversalPropertyList)restored.Properties)[AnyPropertyId.FUNC_TEXT]);
         }

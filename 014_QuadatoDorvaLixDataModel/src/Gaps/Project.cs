@@ -44,6 +44,9 @@ namespace Quadato.DorvaLix.DataModel
 
     public partial class Project
     {
+        /// <summary>Whether the project stands for a project object of the native core (an open project).</summary>
+        public unsafe bool IsValid => NativeDataModel.IsValid(this.getHandle());
+
         /// <summary>Adds a reference to the article (part) of the number and variant to the project.</summary>
         public virtual ArticleReference AddArticleReference(string strArticleNR, string strVariantNR, uint nCount, bool bClean)
         {

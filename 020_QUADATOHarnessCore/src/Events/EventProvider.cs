@@ -130,7 +130,7 @@ namespace QUADATO.Harness.Core.Events
 		#endregion
 
 		[System.Diagnostics.DebuggerStepThrough]
-		public bool Invoke(NamedEvents eventName, object sender, out FlexEventResult result, params object[] data)
+		public bool Invoke(NamedEvents eventName, object sender, ref FlexEventResult result, params object[] data)
 		{
 			return Invoke(eventName.ToString(), sender, out result, data);
 		}

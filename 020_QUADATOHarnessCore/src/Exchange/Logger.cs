@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Core.Exchange
         private static Verbosity _verbosity = Verbosity.VERBOSITY_DEFAULT;
 
         /// <summary>Where the log is written.</summary>
-        public static string LogPath
+        public static string FileName
         {
             get { return Path.Combine(Path.GetTempPath(), "QUADATO.Harness.ImportExport.log"); }
         }
@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Core.Exchange
         {
             lock (Sync)
             {
-                File.AppendAllText(LogPath, line + Environment.NewLine);
+                File.AppendAllText(FileName, line + Environment.NewLine);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Core.Interfaces
         /// <summary>
         /// fileChanged tells the storage whether the content changed while the file was open.
         /// </summary>
-        void StorageClose(int fid, bool fileChanged);
+        void StorageClose(int fid, bool fileChanged = false);
 
         /// <summary>
         /// When onlyQuickAccess is true, only chunks kept for fast access are read.

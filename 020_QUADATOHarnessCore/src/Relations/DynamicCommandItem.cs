@@ -13,7 +13,7 @@ namespace QUADATO.Harness.Core.Relations
         object _item;
         object _data;
         DynamicCommands _command;
-        public DynamicCommandItem(object item, DynamicCommands command, object data)
+        public DynamicCommandItem(object item, DynamicCommands command, object data = null)
         {
             _item = item;
             _command = command;

@@ -82,6 +82,34 @@ namespace QUADATO.Harness.Core.Uvp
             return false;
         }
 
+        /// <summary>
+        /// The text of a value of the unit class as the property editors show it, with its unit (e.g.
+        /// "12.5 mm"); ParseValueHolder reads it back. Empty when there is no valid value.
+        /// </summary>
+        public static string GetStringForValueHolder(this UNIT_CLASS unitClass, ValueHolder valueHolder)
+        {
+            if (valueHolder == null || !valueHolder.IsValid)
+                return string.Empty;
+            if (unitClass == UNIT_CLASS.STRING || unitClass == UNIT_CLASS.NONE)
+                return valueHolder.StrVal ?? string.Empty;
+            var property = new Property(new PropDef(unitClass, string.Empty, PROP_TYPE.CUSTOM), valueHolder.Clone());
+            property.SetUpStrVal();
+            return property.GetDisplayValue();
+        }
+
+        /// <summary>
+        /// The value a text gives in the unit class: a number with one of the class's units, or a bare
+        /// number in the class's default unit (as the property editors parse it); blank text gives an empty
+        /// value. ValueHolder.Invalid when the text does not parse.
+        /// </summary>
+        public static ValueHolder ParseValueHolder(UNIT_CLASS unitClass, string text)
+        {
+            if (unitClass == UNIT_CLASS.STRING || unitClass == UNIT_CLASS.NONE)
+                return new ValueHolder(text ?? string.Empty);
+            var property = new Property(new PropDef(unitClass, string.Empty, PROP_TYPE.CUSTOM), true);
+            return property.Parse(text) ? property.ValueHolder : ValueHolder.Invalid;
+        }
+
         public static ValueHolder CloneValueHolder(ValueHolder valueHolder)
         {
             return valueHolder?.Clone();

@@ -291,13 +291,13 @@ namespace QUADATO.Harness.Designer.Controls
             // Translate, rotate and scale share one command class and differ only in the transform
             // type; each passes its own action control so that control is tied to the running
             // command.
-            BaseActionCmdSimple cmd = new CmdD3DTransform((FlexDesigner)_organizer, TransformTypeDesigner.Translate, propEditGrp1, _cmdEnvironment);
+            BaseActionCmdSimple cmd = new CmdD3DTransform((FlexDesigner)_organizer, TransformTypeDesigner.Translation, propEditGrp1, _cmdEnvironment);
             this.RunCommand(cmd, _actionControlsDict[acCmd3DTranslate]);
         }
 
         private void actCmd3DRotate_Execute(object sender, EventArgs e)
         {
-            BaseActionCmdSimple cmd = new CmdD3DTransform((FlexDesigner)_organizer, TransformTypeDesigner.Rotate, propEditGrp1, _cmdEnvironment);
+            BaseActionCmdSimple cmd = new CmdD3DTransform((FlexDesigner)_organizer, TransformTypeDesigner.Rotation, propEditGrp1, _cmdEnvironment);
             this.RunCommand(cmd, _actionControlsDict[acCmd3DRotate]);
         }
 

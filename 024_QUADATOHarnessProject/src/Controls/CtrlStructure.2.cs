@@ -62,12 +62,12 @@ namespace QUADATO.Harness.Project.Controls
                         // insert after last doc
                         int index = nodeExternal != null ? nodeExternal.Row.Index + 1 + CountOfAddRevisonRows(nodeExternal) : row.Index + 1;
 
-                        LoadFlexDocumentInGrid(cableDrawing, index, 4, GetIconByDocumentType(FlexDocType.CableDrawingVariant, true));
+                        LoadFlexDocumentInGrid(cableDrawing, index, 4, GetIconByDocumentType(FlexDocType.CableDrawing, true));
 
                         // The row index is looked up again after insertion rather than reusing the
                         // computed index.
                         int newIndex = GetRowIndexByDataEntity(cableDrawing);
-                        ChangeRowByName(FlexDocType.CableDrawings, variant, newIndex, cableDrawing.Name, 4);
+                        ChangeRowByName(FlexDocType._CableDrawings, variant, newIndex, cableDrawing.Name, 4);
 
                         // The drawing is registered in the project only after its grid row exists.
                         // A failed creation leaves the project unchanged.
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.Project.Controls
             if (variants != null && variants.Count > 0)
             {
                 // find rootRow
-                Row row = FindSubRootRow(variants[0], FlexDocType.Reports);
+                Row row = FindSubRootRow(variants[0], FlexDocType._Reports);
                 // The row is the Reports group of the first variant. The variant is chosen later
                 // in the wizard.
                 AddReport(row, null, designer);
@@ -143,7 +143,7 @@ namespace QUADATO.Harness.Project.Controls
 
                         // from PopUp not direct row
                         if (row == null)
-                            row = FindSubRootRow(wizReport.Variant, FlexDocType.Reports);
+                            row = FindSubRootRow(wizReport.Variant, FlexDocType._Reports);
 
                         // expand
                         row.Node.Expanded = true;
@@ -157,7 +157,7 @@ namespace QUADATO.Harness.Project.Controls
                         LoadFlexDocumentInGrid(report, index, 4, GetIconByDocumentType(FlexDocType.Report, true));
 
                         int newIndex = GetRowIndexByDataEntity(report);
-                        ChangeRowByName(FlexDocType.Reports, variant, newIndex, report.Name, 4);
+                        ChangeRowByName(FlexDocType._Reports, variant, newIndex, report.Name, 4);
 
                         if (wizReport.OpenPromptly)
                             OpenHpDStudioDoc(report);
@@ -281,7 +281,7 @@ namespace QUADATO.Harness.Project.Controls
 					return
 						GetFirstDocByName<FlexNailboard>(name) ??
 						_flexPrj.CreateNailboard(new Flex2DDrawingInputs(name, _flexPrj, variant), variant);
-				case FlexDocType.CableDrawingVariant:
+				case FlexDocType.CableDrawing:
 					return
 						GetFirstDocByName<FlexCableDrawing>(name) ??
 						_flexPrj.CreateCableDrawing(new Flex2DDrawingInputs(name, _flexPrj, variant), variant);
@@ -381,7 +381,7 @@ namespace QUADATO.Harness.Project.Controls
 						OpenHpDStudioDoc((FlexNailboard)flexEntity);
                         break;
 
-                    case FlexDocType.CableDrawingVariant:
+                    case FlexDocType.CableDrawing:
 						rowChanged = RestoreFlexisDoc((FlexCableDrawing) flexEntity, promptForRestore);
 						OpenHpDStudioDoc((FlexCableDrawing)flexEntity);
                         break;
@@ -525,7 +525,7 @@ namespace QUADATO.Harness.Project.Controls
                         case FlexDocType.Nailboard:
                             rowChanged = RestoreFlexisDoc((FlexNailboard)dataEntity, false);
                             break;
-                        case FlexDocType.CableDrawingVariant:
+                        case FlexDocType.CableDrawing:
                             rowChanged = RestoreFlexisDoc((FlexCableDrawing)dataEntity, false);
                             break;
                         case FlexDocType.Report:

@@ -59,7 +59,7 @@ namespace QUADATO.Harness.Project.Controls
 							// silent pre-open restore is skipped without asking.
 							string rslt = flexEntity.Lock();
 							flexEntity.Release();
-							string date = IO.FlexIOBase.GetFileTime(path, IO.FILE_TIME.CHANGE).ToString();
+							string date = IO.FlexIOBase.GetFileTime(path, IO.FILE_TIME.LAST_MODIFIED).ToString();
 							if (((rslt != null) || (Core.Controls.FlexMessageBox.Warning(Core.Controls.FlexMessageBox.Buttons.YesNo, "Studio", new Core.Controls.MsgArgs("RestoreBeforeOpen", date)) == DialogResult.No)))
 							{
 								restoreAllowed = false;
@@ -93,7 +93,7 @@ namespace QUADATO.Harness.Project.Controls
 											// the entity from the restored file; the backup file
 											// no longer exists afterwards.
 											flexEntity.Delete();
-											IO.FlexIOBase.MoveFile(path, flexEntity.Path, IO.OVER_MODE.FULL);
+											IO.FlexIOBase.MoveFile(path, flexEntity.Path, IO.OVER_MODE.OVERWRITE);
 											result = flexEntity.Read();
 											this.Cursor = Cursors.Default;
 										}

@@ -434,7 +434,7 @@ namespace QUADATO.Harness.Project.Controls
                             // Expand first, then load the copy at row + 1 under the source node.
                             xrow.Node.Expanded = true;
                             LoadFlexDocumentInGrid(savedDesigner, row + 1, nextRow, GetIconByDocumentType(FlexDocType.Nailboard, true));
-                            ChangeRowByName(FlexDocType.NailboardOrganizer, variant, row, newName, nextRow);
+                            ChangeRowByName(FlexDocType._Nailboards, variant, row, newName, nextRow);
                             return true;
                         }
                         else
@@ -489,7 +489,7 @@ namespace QUADATO.Harness.Project.Controls
                             // it.
                             xRow.Node.Expanded = true;
                             LoadFlexDocumentInGrid(savedDrawing, row + 1, nextRow, GetIconByDocumentType(FlexDocType.CableDrawing, true));
-                            ChangeRowByName(FlexDocType.CableDrawingOrganizer, variant, row, newName, nextRow);
+                            ChangeRowByName(FlexDocType._CableDrawings, variant, row, newName, nextRow);
                             return true;
                         }
                         else

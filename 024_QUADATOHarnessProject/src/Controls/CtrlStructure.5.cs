@@ -29,7 +29,7 @@ namespace QUADATO.Harness.Project.Controls
             {
                 // Fixed tree depth: group row 3, document 4, revision 5, revision document 6.
                 // GetLevelByDocument must use the same numbers.
-                LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Workspaces", "Workspaces"], FlexDocType.Workspaces), index++, 3);
+                LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Workspaces", "Workspaces"], FlexDocType._Workspaces), index++, 3);
 
                 foreach (var w in _flexPrj.GetWorkspaces(variant))
                 {
@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Project.Controls
 
             if (Lamparna.Instance.IsWorkdeskAvailable())
             {
-                LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Workdesks", "Workdesks"], FlexDocType.Workdesks), index++, 3);
+                LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Workdesks", "Workdesks"], FlexDocType._Workdesks), index++, 3);
 
                 foreach (var w in _flexPrj.GetWorkdesks(variant))
                 {
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.Project.Controls
                 }
             }
 
-            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Nailboards", "Nailboards"], FlexDocType.Nailboards), index++, 3);
+            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Nailboards", "Nailboards"], FlexDocType._Nailboards), index++, 3);
 
             foreach (var nb in _flexPrj.GetNailboards(variant))
             {
@@ -109,7 +109,7 @@ namespace QUADATO.Harness.Project.Controls
 
             if (Lamparna.Instance.IsCableDrawingAvailable())
             {
-                LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["CableDrawings", "CableDrawings"], FlexDocType.CableDrawings), index++, 3);
+                LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["CableDrawings", "CableDrawings"], FlexDocType._CableDrawings), index++, 3);
 
                 foreach (var nb in _flexPrj.GetCableDrawings(variant))
                 {
@@ -132,7 +132,7 @@ namespace QUADATO.Harness.Project.Controls
                 }
             }
 
-            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Reports", "Reports"], FlexDocType.Reports), index++, 3);
+            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Reports", "Reports"], FlexDocType._Reports), index++, 3);
 
             foreach (var rep in _flexPrj.GetReports(variant))
             {
@@ -156,7 +156,7 @@ namespace QUADATO.Harness.Project.Controls
 
             // Attached documents have no revisions, so each one is a single row and index++ stays
             // in step.
-            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["AttachedDocs", "AttachedDocs"], FlexDocType.AttachedDocs), index++, 3);
+            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["AttachedDocs", "AttachedDocs"], FlexDocType._AttachedDocs), index++, 3);
 
             foreach (var ad in _flexPrj.GetAttachedDocs(variant))
             {
@@ -236,25 +236,25 @@ namespace QUADATO.Harness.Project.Controls
             switch (doc.Type)
             {
                 case FlexDocType.Workspace:
-                    return FlexDocType.Workspaces;
+                    return FlexDocType._Workspaces;
 
                 case FlexDocType.Workdesk:
-                    return FlexDocType.Workdesks;
+                    return FlexDocType._Workdesks;
 
                 case FlexDocType.Nailboard:
-                    return FlexDocType.Nailboards;
+                    return FlexDocType._Nailboards;
 
                 case FlexDocType.CableDrawing:
-                    return FlexDocType.CableDrawings;
+                    return FlexDocType._CableDrawings;
 
                 case FlexDocType.Report:
-                    return FlexDocType.Reports;
+                    return FlexDocType._Reports;
 
                 case FlexDocType.AttachedDoc:
-                    return FlexDocType.AttachedDocs;
+                    return FlexDocType._AttachedDocs;
 
                 default:
-                    return FlexDocType.Unknown;
+                    return FlexDocType.__Unknown;
             }
         }
 
@@ -312,15 +312,15 @@ namespace QUADATO.Harness.Project.Controls
                 case FlexDocType.Project: return 2;
                 case FlexDocType.Revision: return 5;
 
-                case FlexDocType.Workspaces:
-                case FlexDocType.Nailboards:
-                case FlexDocType.Reports:
-                case FlexDocType.Workdesks:
-                case FlexDocType.CableDrawings:
+                case FlexDocType._Workspaces:
+                case FlexDocType._Nailboards:
+                case FlexDocType._Reports:
+                case FlexDocType._Workdesks:
+                case FlexDocType._CableDrawings:
                     return 3;
 
-                case FlexDocType.AttachedDocs: return 3;
-                case FlexDocType.Varianty: return 2;
+                case FlexDocType._AttachedDocs: return 3;
+                case FlexDocType._Variants: return 2;
                 default: return 14;
             }
         }
@@ -407,7 +407,7 @@ namespace QUADATO.Harness.Project.Controls
             // This overload appends at the end, so the order of these calls is the top-to-bottom
             // order of the tree.
             LoadFlexDocumentInGrid(_flexPrj, 0, 0);
-            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Variants", "Variants"], FlexDocType.Varianty), 1);
+            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["Variants", "Variants"], FlexDocType._Variants), 1);
 
             var variants = _flexPrj.GetVariants();
             // Every project is expected to have at least one variant. The loop below still runs
@@ -420,7 +420,7 @@ namespace QUADATO.Harness.Project.Controls
                 LoadVariantInGrid(r);
             }
 
-            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["AttachedDocs", "AttachedDocs"], FlexDocType.AttachedDocs), 1);
+            LoadSubRootDocumentInGrid(new FlexSubRootDoc(LRS.Instance["AttachedDocs", "AttachedDocs"], FlexDocType._AttachedDocs), 1);
 
             foreach (var a in _flexPrj.GetAttachedDocs(true))
             {

@@ -108,7 +108,7 @@ namespace QUADATO.Harness.Project.Controls
 
             // Workspaces go under the workspace sub-root; every other designer type goes under the
             // workdesk sub-root of the same variant.
-            FlexDocType parentType = (designer is FlexWorkspace) ? FlexDocType.WorkspaceRoot : FlexDocType.WorkdeskRoot;
+            FlexDocType parentType = (designer is FlexWorkspace) ? FlexDocType._Workspaces : FlexDocType._Workdesks;
             iconIdx = GetIconByDocumentType(designer.Type, true);
             subRoot = FindSubRootRow(variant, parentType);
             subRoot.Node.Expanded = true;
@@ -263,7 +263,7 @@ namespace QUADATO.Harness.Project.Controls
 
                 // Folder rows have no data source of their own, so they are marked stale if any
                 // document of that kind in the parent variant is out of date.
-                if (curDataEntity.Type == FlexDocType.Reports)
+                if (curDataEntity.Type == FlexDocType._Reports)
                 {
                     FlexVariant variant = null;
                     row = flxStructure.Rows[flxStructure.RowSel];
@@ -280,7 +280,7 @@ namespace QUADATO.Harness.Project.Controls
                         }
                     }
                 }
-                else if (curDataEntity.Type == FlexDocType.Nailboards)
+                else if (curDataEntity.Type == FlexDocType._Nailboards)
                 {
                     FlexVariant variant = null;
                     row = flxStructure.Rows[flxStructure.RowSel];
@@ -297,7 +297,7 @@ namespace QUADATO.Harness.Project.Controls
                         }
                     }
                 }
-                else if (curDataEntity.Type == FlexDocType.CableDrawings)
+                else if (curDataEntity.Type == FlexDocType._CableDrawings)
                 {
                     FlexVariant variant = null;
                     row = flxStructure.Rows[flxStructure.RowSel];
@@ -370,28 +370,28 @@ namespace QUADATO.Harness.Project.Controls
                         case FlexDocType.Variant:
                             SetButtons(false, false, true, restbl, true, true, false, false, false, false, blnRenew);
                             break;
-                        case FlexDocType.WorkspaceRoot:
+                        case FlexDocType._Workspaces:
                             SetButtons(FlexProject.CurrentProject.CanCreateNewEntity(typeof(FlexWorkspace)), false, false, false, false, false, addEnable, false, false, false, false);
                             break;
-                        case FlexDocType.WorkdeskRoot:
+                        case FlexDocType._Workdesks:
                             SetButtons(FlexProject.CurrentProject.CanCreateNewEntity(typeof(FlexWorkdesk)), false, false, false, false, false, addEnable, false, false, false, false);
                             break;
-                        case FlexDocType.Nailboards:
+                        case FlexDocType._Nailboards:
                             SetButtons(FlexProject.CurrentProject.CanCreateNewEntity(typeof(FlexNailboard)), false, false, false, false, false, false, false, false, false, blnRenew);
                             break;
-                        case FlexDocType.CableDrawings:
+                        case FlexDocType._CableDrawings:
                             SetButtons(FlexProject.CurrentProject.CanCreateNewEntity(typeof(FlexCableDrawing)), false, false, false, false, false, false, false, false, false, blnRenew);
                             break;
-                        case FlexDocType.Reports:
+                        case FlexDocType._Reports:
                             SetButtons(FlexProject.CurrentProject.CanCreateNewEntity(typeof(FlexReport)), false, false, false, false, false, false, false, false, false, blnRenew);
                             break;
-                        case FlexDocType.AttachedDocuments:
+                        case FlexDocType._AttachedDocs:
                             SetButtons(FlexProject.CurrentProject.CanCreateNewEntity(typeof(FlexAttachedDoc)), false, false, false, false, false, false, false, false, false, false);
                             break;
                         case FlexDocType.AttachedDoc:
                             SetButtons(false, false, true, false, true, true, false, false, false, false, false);
                             break;
-                        case FlexDocType.Unknown:
+                        case FlexDocType.__Unknown:
                             SetButtons(false, false, false, false, true, false, false, false, false, false, false);
                             break;
                         case FlexDocType.Workspace:

@@ -362,7 +362,7 @@ namespace QUADATO.Harness.Project.Controls
                 // loaded on the following rows.
                 Node last = FlexRow.Node.GetNode(NodeTypeEnum.LastSibling);
                 int newIndex = (last != null) ? last.Row.Index : FlexRow.Index;
-                LoadFlexDocumentInGrid(variant, newIndex++, StructureStructure.Root + 1, GetIconByDocumentType(FlexDocType.VariantDoc, true));
+                LoadFlexDocumentInGrid(variant, newIndex++, StructureStructure.Root + 1, GetIconByDocumentType(FlexDocType.Variant, true));
                 LoadVariantInGrid(variant, newIndex);
             }
             else
@@ -373,12 +373,12 @@ namespace QUADATO.Harness.Project.Controls
 
         private void AddWorkspace()
         {
-            AddDesigner(FlexDocType.WorkspaceDoc);
+            AddDesigner(FlexDocType.Workspace);
         }
 
         private void AddWorkdesk()
         {
-            AddDesigner(FlexDocType.WorkdeskDoc);
+            AddDesigner(FlexDocType.Workdesk);
         }
 
         /// <summary>
@@ -392,7 +392,7 @@ namespace QUADATO.Harness.Project.Controls
             {
                 Row subRoot = FindSubRootRow(variants[0], FlexDocType.Workspace);
 
-                AddDesigner(subRoot, variants[0], workdesk, FlexDocType.WorkspaceDoc);
+                AddDesigner(subRoot, variants[0], workdesk, FlexDocType.Workspace);
             }
         }
 
@@ -421,7 +421,7 @@ namespace QUADATO.Harness.Project.Controls
 
                 switch (type)
                 {
-                    case FlexDocType.WorkspaceDoc:
+                    case FlexDocType.Workspace:
                         // With a workdesk given, the workspace is built from that workdesk and the
                         // wizard's template path is not used.
                         if (workdesk == null)
@@ -433,7 +433,7 @@ namespace QUADATO.Harness.Project.Controls
                             designer = _flexPrj.CreateWorkspace(workdesk, wiz.DesignerName, variant);
                         }
                         break;
-                    case FlexDocType.WorkdeskDoc:
+                    case FlexDocType.Workdesk:
                         designer = _flexPrj.CreateWorkdesk(wiz.DesignerName, variant, wiz.TemplatePath);
                         break;
                 }
@@ -455,10 +455,10 @@ namespace QUADATO.Harness.Project.Controls
                     int i = GetRowIndexByDataEntity(designer);
                     switch (type)
                     {
-                        case FlexDocType.WorkspaceDoc:
+                        case FlexDocType.Workspace:
                             ChangeRowByName(FlexDocType.Workspace, variant, i, designer.Name, StructureStructure.Root + 3);
                             break;
-                        case FlexDocType.WorkdeskDoc:
+                        case FlexDocType.Workdesk:
                             ChangeRowByName(FlexDocType.Workdesk, variant, i, designer.Name, StructureStructure.Root + 3);
                             break;
                     }
@@ -599,7 +599,7 @@ namespace QUADATO.Harness.Project.Controls
                         Node last = row.Node.GetNode(NodeTypeEnum.LastChild);
                         int newIndex = last != null ? last.Row.Index + 1 + CountOfAddRevisonRows(last) : row.Index + 1;
 
-                        LoadFlexDocumentInGrid(nailboard, newIndex, StructureStructure.Root + 3, GetIconByDocumentType(FlexDocType.NailboardDoc, true));
+                        LoadFlexDocumentInGrid(nailboard, newIndex, StructureStructure.Root + 3, GetIconByDocumentType(FlexDocType.Nailboard, true));
 
                         //what a hack
                         int newRowIndex = GetRowIndexByDataEntity(nailboard);

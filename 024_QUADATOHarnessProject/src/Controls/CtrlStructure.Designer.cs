@@ -63,7 +63,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             // langRes1
             // 
-            this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // alpBaseLC
             // 
@@ -79,28 +79,28 @@ namespace QUADATO.Harness.Project.Controls
             // acCmdRecord
             // 
             this.acCmdRecord.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // acCmdPlay
             // 
             this.acCmdPlay.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // acCmdPlayOne
             // 
             this.acCmdPlayOne.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // acCmdStop
             // 
             this.acCmdStop.CParent = this.components;
-            this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             // 
             // acTest
             // 
             this.acTest.CParent = this.components;
             this.acTest.LRSable = false;
-            this.langRes1.SetLRSable(this.acTest, QUADATO.Harness.Common.LrsSystem.LRSOption.Disabled);
+            this.langRes1.SetLRSable(this.acTest, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.acTest.Name = "acTest";
             this.acTest.Text = "Test";
             this.acTest.ToolTipText = "Test";
@@ -110,7 +110,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.acRev.CParent = this.components;
             this.acRev.LRSable = false;
-            this.langRes1.SetLRSable(this.acRev, QUADATO.Harness.Common.LrsSystem.LRSOption.Disabled);
+            this.langRes1.SetLRSable(this.acRev, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.acRev.Name = "acRev";
             this.acRev.Text = "RevCreator";
             this.acRev.ToolTipText = "Change Creator of all revisions in project";
@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Project.Controls
             // acUpdate
             // 
             this.acUpdate.CParent = this.components;
-            this.langRes1.SetLRSable(this.acUpdate, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.acUpdate, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.acUpdate.Name = "acUpdate";
             this.acUpdate.Text = "Update";
             this.acUpdate.ToolTipText = "UpdateTooltip";
@@ -129,7 +129,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.ctmActions, null);
             this.ctmActions.AutoExpandOnClick = true;
-            this.langRes1.SetLRSable(this.ctmActions, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmActions, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmActions.Name = "ctmActions";
             this.ctmActions.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.ctmOpen,
@@ -150,7 +150,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.ctmOpen, null);
             this.ctmOpen.ImageIndex = 0;
-            this.langRes1.SetLRSable(this.ctmOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmOpen.Name = "ctmOpen";
             this.ctmOpen.Text = "Open";
             this.ctmOpen.Click += new System.EventHandler(this.ctmOpen_Click);
@@ -159,7 +159,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.ctmAdd, null);
             this.ctmAdd.ImageIndex = 1;
-            this.langRes1.SetLRSable(this.ctmAdd, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmAdd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmAdd.Name = "ctmAdd";
             this.ctmAdd.Text = "Add";
             this.ctmAdd.Click += new System.EventHandler(this.ctmAdd_Click);
@@ -168,7 +168,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.ctmRename, null);
             this.ctmRename.ImageIndex = 2;
-            this.langRes1.SetLRSable(this.ctmRename, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmRename, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmRename.Name = "ctmRename";
             this.ctmRename.Text = "Rename";
             this.ctmRename.Click += new System.EventHandler(this.ctmRename_Click);
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.ctmCompareTo, null);
             this.ctmCompareTo.ImageIndex = 9;
-            this.langRes1.SetLRSable(this.ctmCompareTo, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmCompareTo, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmCompareTo.Name = "ctmCompareTo";
             this.ctmCompareTo.Text = "#CompareTo";
             this.ctmCompareTo.Click += new System.EventHandler(this.ctmCompare_Click);
@@ -186,7 +186,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.ctmRestore, null);
             this.ctmRestore.ImageIndex = 3;
-            this.langRes1.SetLRSable(this.ctmRestore, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmRestore, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmRestore.Name = "ctmRestore";
             this.ctmRestore.Text = "Restore";
             this.ctmRestore.Click += new System.EventHandler(this.ctmRestore_Click);
@@ -195,7 +195,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.ctmDelete, null);
             this.ctmDelete.ImageIndex = 4;
-            this.langRes1.SetLRSable(this.ctmDelete, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmDelete, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmDelete.Name = "ctmDelete";
             this.ctmDelete.Text = "Delete";
             this.ctmDelete.Click += new System.EventHandler(this.ctmDelete_Click);
@@ -205,7 +205,7 @@ namespace QUADATO.Harness.Project.Controls
             this.alpBaseLC.SetAction(this.ctmExport, null);
             this.ctmExport.BeginGroup = true;
             this.ctmExport.ImageIndex = 5;
-            this.langRes1.SetLRSable(this.ctmExport, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmExport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmExport.Name = "ctmExport";
             this.ctmExport.Text = "Export";
             this.ctmExport.Click += new System.EventHandler(this.ctmExport_Click);
@@ -214,7 +214,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.ctmImport, null);
             this.ctmImport.ImageIndex = 6;
-            this.langRes1.SetLRSable(this.ctmImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmImport.Name = "ctmImport";
             this.ctmImport.Text = "Import";
             this.ctmImport.Click += new System.EventHandler(this.ctmImport_Click);
@@ -224,7 +224,7 @@ namespace QUADATO.Harness.Project.Controls
             this.alpBaseLC.SetAction(this.ctmRevision, null);
             this.ctmRevision.BeginGroup = true;
             this.ctmRevision.ImageIndex = 7;
-            this.langRes1.SetLRSable(this.ctmRevision, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmRevision, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmRevision.Name = "ctmRevision";
             this.ctmRevision.Text = "Revision";
             this.ctmRevision.Click += new System.EventHandler(this.ctmRevision_Click);
@@ -233,7 +233,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.ctmPromote, null);
             this.ctmPromote.ImageIndex = 8;
-            this.langRes1.SetLRSable(this.ctmPromote, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.ctmPromote, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.ctmPromote.Name = "ctmPromote";
             this.ctmPromote.Text = "Promote";
             this.ctmPromote.Click += new System.EventHandler(this.ctmPromote_Click);
@@ -250,7 +250,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnOpen, null);
             this.btnOpen.ImageIndex = 0;
-            this.langRes1.SetLRSable(this.btnOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnOpen.Name = "btnOpen";
             this.btnOpen.Text = "OpenX";
             this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
@@ -259,7 +259,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnAdd, null);
             this.btnAdd.ImageIndex = 1;
-            this.langRes1.SetLRSable(this.btnAdd, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnAdd, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnAdd.Name = "btnAdd";
             this.btnAdd.Text = "AddX";
             this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
@@ -268,7 +268,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnRename, null);
             this.btnRename.ImageIndex = 2;
-            this.langRes1.SetLRSable(this.btnRename, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnRename, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnRename.Name = "btnRename";
             this.btnRename.Text = "RenameX";
             this.btnRename.Click += new System.EventHandler(this.btnRename_Click);
@@ -277,7 +277,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnRestore, null);
             this.btnRestore.ImageIndex = 3;
-            this.langRes1.SetLRSable(this.btnRestore, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnRestore, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnRestore.Name = "btnRestore";
             this.btnRestore.Text = "RestoreX";
             this.btnRestore.Click += new System.EventHandler(this.btnRestore_Click);
@@ -286,7 +286,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnDelete, null);
             this.btnDelete.ImageIndex = 4;
-            this.langRes1.SetLRSable(this.btnDelete, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnDelete, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnDelete.Name = "btnDelete";
             this.btnDelete.Text = "DeleteX";
             this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
@@ -295,7 +295,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnImport, null);
             this.btnImport.ImageIndex = 6;
-            this.langRes1.SetLRSable(this.btnImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnImport.Name = "btnImport";
             this.btnImport.Text = "Import";
             this.btnImport.Click += new System.EventHandler(this.btnImport_Click);
@@ -304,7 +304,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnExport, null);
             this.btnExport.ImageIndex = 5;
-            this.langRes1.SetLRSable(this.btnExport, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnExport, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnExport.Name = "btnExport";
             this.btnExport.Text = "Export";
             this.btnExport.Click += new System.EventHandler(this.btnExport_Click);
@@ -313,7 +313,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnRevision, null);
             this.btnRevision.ImageIndex = 7;
-            this.langRes1.SetLRSable(this.btnRevision, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnRevision, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnRevision.Name = "btnRevision";
             this.btnRevision.Text = "Revision";
             this.btnRevision.Click += new System.EventHandler(this.btnRevision_Click);
@@ -322,7 +322,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnPromote, null);
             this.btnPromote.ImageIndex = 8;
-            this.langRes1.SetLRSable(this.btnPromote, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnPromote, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnPromote.Name = "btnPromote";
             this.btnPromote.Text = "Promote";
             this.btnPromote.Click += new System.EventHandler(this.btnPromote_Click);
@@ -331,7 +331,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.alpBaseLC.SetAction(this.btnCompare, null);
             this.btnCompare.ImageIndex = 9;
-            this.langRes1.SetLRSable(this.btnCompare, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.btnCompare, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.btnCompare.Name = "btnCompare";
             this.btnCompare.Text = "#Compare";
             this.btnCompare.Click += new System.EventHandler(this.btnCompare_Click);
@@ -354,7 +354,7 @@ namespace QUADATO.Harness.Project.Controls
             this.tlpStructure.Controls.Add(this.grbCustomProps, 1, 1);
             this.tlpStructure.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tlpStructure.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.tlpStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.tlpStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.tlpStructure.Name = "tlpStructure";
             this.tlpStructure.Padding = new System.Windows.Forms.Padding(13);
             this.tlpStructure.RowCount = 2;
@@ -374,7 +374,7 @@ namespace QUADATO.Harness.Project.Controls
             this.grbStructure.DrawTitleBox = false;
             this.grbStructure.IsControlInvalid = false;
             this.grbStructure.Location = new System.Drawing.Point(16, 16);
-            this.langRes1.SetLRSable(this.grbStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.grbStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grbStructure.Name = "grbStructure";
             this.grbStructure.Padding = new System.Windows.Forms.Padding(12);
             this.tlpStructure.SetRowSpan(this.grbStructure, 2);
@@ -423,7 +423,7 @@ namespace QUADATO.Harness.Project.Controls
             this.flxStructure.FocusRect = C1.Win.C1FlexGrid.FocusRectEnum.None;
             this.flxStructure.IsControlInvalid = false;
             this.flxStructure.Location = new System.Drawing.Point(12, 38);
-            this.langRes1.SetLRSable(this.flxStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.ReadOnlyString);
+            this.langRes1.SetLRSable(this.flxStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.flxStructure.Name = "flxStructure";
             this.flxStructure.Rows.Count = 10;
             this.flxStructure.Rows.DefaultSize = 17;
@@ -460,7 +460,7 @@ namespace QUADATO.Harness.Project.Controls
             this.btnCompare,
             this.btnUpdate});
             this.barStructure.Location = new System.Drawing.Point(12, 12);
-            this.langRes1.SetLRSable(this.barStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.barStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.barStructure.Name = "barStructure";
             this.barStructure.PaddingBottom = 2;
             this.barStructure.RoundCorners = false;
@@ -474,7 +474,7 @@ namespace QUADATO.Harness.Project.Controls
             // imlCommands
             // 
             this.imlCommands.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlCommands.ImageStream")));
-            this.langRes1.SetLRSable(this.imlCommands, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.imlCommands, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.imlCommands.TransparentColor = System.Drawing.Color.Transparent;
             this.imlCommands.Images.SetKeyName(0, "16_Open.ico");
             this.imlCommands.Images.SetKeyName(1, "16_Add.ico");
@@ -496,7 +496,7 @@ namespace QUADATO.Harness.Project.Controls
             this.cmbActions.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.ctmActions});
             this.cmbActions.Location = new System.Drawing.Point(40, 77);
-            this.langRes1.SetLRSable(this.cmbActions, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.cmbActions, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cmbActions.Name = "cmbActions";
             this.cmbActions.Size = new System.Drawing.Size(188, 25);
             this.cmbActions.Stretch = true;
@@ -515,7 +515,7 @@ namespace QUADATO.Harness.Project.Controls
             this.grbPreview.DrawTitleBox = false;
             this.grbPreview.IsControlInvalid = false;
             this.grbPreview.Location = new System.Drawing.Point(841, 16);
-            this.langRes1.SetLRSable(this.grbPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.grbPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grbPreview.Name = "grbPreview";
             this.grbPreview.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grbPreview.Size = new System.Drawing.Size(250, 250);
@@ -553,7 +553,7 @@ namespace QUADATO.Harness.Project.Controls
             this.pnlPreview.BackColor = System.Drawing.Color.Transparent;
             this.pnlPreview.Controls.Add(this.imvPreview);
             this.pnlPreview.Location = new System.Drawing.Point(26, 20);
-            this.langRes1.SetLRSable(this.pnlPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.ReadOnlyString);
+            this.langRes1.SetLRSable(this.pnlPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.pnlPreview.Margin = new System.Windows.Forms.Padding(0);
             this.pnlPreview.Name = "pnlPreview";
             this.pnlPreview.Size = new System.Drawing.Size(192, 192);
@@ -566,7 +566,7 @@ namespace QUADATO.Harness.Project.Controls
             | System.Windows.Forms.AnchorStyles.Right)));
             this.imvPreview.BackColor = System.Drawing.Color.Transparent;
             this.imvPreview.Location = new System.Drawing.Point(0, 0);
-            this.langRes1.SetLRSable(this.imvPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.ReadOnlyString);
+            this.langRes1.SetLRSable(this.imvPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.imvPreview.Margin = new System.Windows.Forms.Padding(0);
             this.imvPreview.Name = "imvPreview";
             this.imvPreview.Size = new System.Drawing.Size(192, 192);
@@ -581,7 +581,7 @@ namespace QUADATO.Harness.Project.Controls
             this.grbCustomProps.DrawTitleBox = false;
             this.grbCustomProps.IsControlInvalid = false;
             this.grbCustomProps.Location = new System.Drawing.Point(841, 272);
-            this.langRes1.SetLRSable(this.grbCustomProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.grbCustomProps, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.grbCustomProps.Name = "grbCustomProps";
             this.grbCustomProps.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
             this.grbCustomProps.Size = new System.Drawing.Size(250, 223);
@@ -621,7 +621,7 @@ namespace QUADATO.Harness.Project.Controls
             | System.Windows.Forms.AnchorStyles.Right)));
             this.cpropProject.AutoSize = true;
             this.cpropProject.Location = new System.Drawing.Point(20, 7);
-            this.langRes1.SetLRSable(this.cpropProject, QUADATO.Harness.Common.LrsSystem.LRSOption.ReadOnlyString);
+            this.langRes1.SetLRSable(this.cpropProject, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
             this.cpropProject.Name = "cpropProject";
             this.cpropProject.Size = new System.Drawing.Size(208, 188);
             this.cpropProject.TabIndex = 2;
@@ -629,7 +629,7 @@ namespace QUADATO.Harness.Project.Controls
             // imlStructure
             // 
             this.imlStructure.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlStructure.ImageStream")));
-            this.langRes1.SetLRSable(this.imlStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this.imlStructure, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.imlStructure.TransparentColor = System.Drawing.Color.Transparent;
             this.imlStructure.Images.SetKeyName(0, "16_ProjectDocument.ico");
             this.imlStructure.Images.SetKeyName(1, "16_KaputDocument2.ico");
@@ -657,7 +657,7 @@ namespace QUADATO.Harness.Project.Controls
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.tlpStructure);
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Enabled);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "CtrlStructure";
             this.Size = new System.Drawing.Size(1107, 511);
             ((System.ComponentModel.ISupportInitialize)(this.alpBaseLC)).EndInit();

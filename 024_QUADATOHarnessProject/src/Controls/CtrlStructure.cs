@@ -126,7 +126,7 @@ namespace QUADATO.Harness.Project.Controls
 			}
 
 			this._lrsNamespace = "Project";
-			this._hpdModule = QUADATO.Harness.API.Plugins.Core.HpDModule.Projects;
+			this._hpdModule = QUADATO.Harness.API.Plugins.Core.HpDModule.ProjectPage;
 			cpropProject.DisableContextMenu();
 			Singleton<LRS>.Instance.Load(this.langRes1);
 

@@ -84,13 +84,13 @@ namespace QUADATO.Harness.Project.Controls
             // 
             // imvPreview
             // 
-            this.langRes1.SetLRSable(this.imvPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Ctrl);
+            this.langRes1.SetLRSable(this.imvPreview, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.imvPreview.ImageChanged += new QUADATO.Harness.Primitives.Previews.ImageViewBrowser2.ImageChangedHandler(this.imvPreview_ImageChanged);
             this.imvPreview.BeforeImageChanged += new QUADATO.Harness.Primitives.Previews.ImageViewBrowser2.BeforeImageChangedHandler(this.imvPreview_BeforeImageChanged);
             // 
             // cpropEntity
             // 
-            this.langRes1.SetLRSable(this.cpropEntity, QUADATO.Harness.Common.LrsSystem.LRSOption.Loca_Lrs_Properties);
+            this.langRes1.SetLRSable(this.cpropEntity, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.cpropEntity.BeforeChange += new QUADATO.Harness.Primitives.Grids.FlexGrid.FlexFlexGrid.BeforeChangeHandler(this.cpropEntity_BeforeChange);
             // 
             // _langRes1
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Project.Controls
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Loca_Lrs_Properties);
+            this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
             this.Name = "NvgPropertiesPrj";
             ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();
             this.ResumeLayout(false);

@@ -383,7 +383,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             var rndr = GetRenderable();
             if (rndr != null)
             {
-                rndr._needUpdate = RenderableUpdateType.ALL;
+                rndr._needUpdate = RenderableUpdateType.All;
                 rndr.Update();
             }
         }

@@ -215,7 +215,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
         [Serialized("p8QuantityIndex")]
         protected int _p8QuantityIndex = -1;
 
-        private BaseOccurrence()
+        protected BaseOccurrence()
         {
             _elOptions = new List<string>();
             _properties = new PropertyList();
@@ -572,7 +572,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
                     return (ParentOrganizer is FlexDesigner) && OccCableUnit.ShouldHaveCUrelation(this);
 
                 case "DBG_GuidVer":
-                    return (RedPillMod.IsActive || Settings.Settings.Common.UITest) && !string.IsNullOrWhiteSpace(DBG_GuidVer);
+                    return (RedPillMod.IsActive || QUADATO.Harness.Core.Settings.Settings.Common.UITest) && !string.IsNullOrWhiteSpace(DBG_GuidVer);
 
                 case "DBG_ComplexEntities":
                     return RedPillMod.IsActive && GetComplexEntities().Any();
@@ -2138,7 +2138,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
 
         protected IEnumerable<BaseOccurrence> GetMastersExceptVirtualGroup()
         {
-            return _organizer.GetMasterOccs(this).Where(bo => !bo.IsOfType<IDesignerVirtualOccGroupMaster>() || bo.IsOfType<OccComposedUnit>());
+            return _organizer.GetMasterOccs(this).Where(bo => !bo.ObjectIs<IDesignerVirtualOccGroupMaster>() || bo.ObjectIs<OccComposedUnit>());
         }
 
         public IEnumerable<OccComplexEntity> GetComplexEntities()
@@ -2584,7 +2584,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             int j = 0;
             foreach (PartnameValue pv in le.PartNames)
             {
-                if (j > 0 && pv.Type == PartnameType.InternalNr)
+                if (j > 0 && pv.Type == PartnameType.Internal)
                 {
                     return pv;
                 }
@@ -2622,7 +2622,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
 
             foreach (PartnameValue pv in le.PartNames)
             {
-                if (pv.Type == PartnameType.CrossReferenceNr)
+                if (pv.Type == PartnameType.CrossReference)
                 {
                     return pv;
                 }

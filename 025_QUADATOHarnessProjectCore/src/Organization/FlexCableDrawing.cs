@@ -1688,7 +1688,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
         private IGraphicsControl2D CreateCableDrawingGraphicControl()
         {
             DriverType tmpPreferredDriverType = DriverType.GDI;
-            IGraphicsControl tmpGraphicControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.CABLEDRAWING,
+            IGraphicsControl tmpGraphicControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_KABELTYPLAN,
                                                                                                       tmpPreferredDriverType, AntialiasingType.MSAA_HIGH);
             tmpGraphicControl.ForceInit();
             return tmpGraphicControl as IGraphicsControl2D;
@@ -1981,7 +1981,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                 CurrentView.AnimateCamera = false;
                 switch (Settings.PreviewLayout)
                 {
-                    case CommonSettings.Preview2DMode.Normal:
+                    case CommonSettings.Preview2DMode.FitToBackground:
                         // In normal mode the preview fits to the border renderables only. With no
                         // borders, Fit gets an empty list.
                         var l = new List<Graphics.Renderables.Common.IRenderable>();
@@ -1995,7 +1995,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                         }
                         CurrentView.Fit(l);
                         break;
-                    case CommonSettings.Preview2DMode.Geometry:
+                    case CommonSettings.Preview2DMode.FitToAllEntities:
                         CurrentView.Fit();
                         break;
                 }

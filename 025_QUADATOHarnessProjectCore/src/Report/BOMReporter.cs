@@ -1,4 +1,5 @@
 using QUADATO.Harness.Common;
+using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;

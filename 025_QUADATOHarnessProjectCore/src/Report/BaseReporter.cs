@@ -151,7 +151,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                         return LRSKEY_OccConnectableObject_CO;
                     case ConnectableObjectType.CO:
                         return LRSKEY_OccConnectableObject_Connector;
-                    case ConnectableObjectType.CableTerminal:
+                    case ConnectableObjectType.WireTerminal:
                         return LRSKEY_OccConnectableObject_Terminal;
                     case ConnectableObjectType.WireTerminal:
                         return LRSKEY_OccConnectableObject_WireTerminal;
@@ -265,7 +265,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 // with an empty name gives only the pin name.
                 if (sb.Length > 0)
                 {
-                    sb.Append(Settings.Settings.Common.SeparatorBetweenDeviceAndPin);
+                    sb.Append(QUADATO.Harness.Core.Settings.Settings.Common.SeparatorBetweenDeviceAndPin);
                 }
 
                 sb.Append(pin.Name);
@@ -293,7 +293,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             // not "X1" plus a trailing separator.
             if (sb.Length > 0 && pinName != null && pinName.Length > 0)
             {
-                sb.Append(Settings.Settings.Common.SeparatorBetweenDeviceAndPin);
+                sb.Append(QUADATO.Harness.Core.Settings.Settings.Common.SeparatorBetweenDeviceAndPin);
             }
 
             // Appending null leaves the text as it was.
@@ -311,7 +311,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         {
             // Super pins stand for their connector, so the connector's name is shown instead of
             // the pin's own name.
-            if (Utils.Utils.IsTypeof<OccSuperPin>(occ) || Utils.Utils.IsTypeof<OccFlatSuperPin>(occ))
+            if (QUADATO.Harness.Core.Utils.Utils.IsTypeof<OccSuperPin>(occ) || QUADATO.Harness.Core.Utils.Utils.IsTypeof<OccFlatSuperPin>(occ))
             {
                 // A flat super pin is cast to OccSuperPin here, so this relies on OccFlatSuperPin
                 // being an OccSuperPin.
@@ -715,7 +715,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 // The progress fraction and a localized wait text go to listeners of the
                 // ReportProgress event.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.ReportProgress, this, new object[] { value / maxvalue, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"] });
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, new object[] { value / maxvalue, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"] });
             }
         }
 
@@ -1760,7 +1760,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             if(FlexProject.CurrentProject != null && FlexProject.CurrentProject.Settings != null)
             {
                 // The value is narrowed to float before rounding.
-                return Utils.Utils.RoundLengthProperty((float)vh.NumVal, FlexProject.CurrentProject.Settings);
+                return QUADATO.Harness.Core.Utils.Utils.RoundLengthProperty((float)vh.NumVal, FlexProject.CurrentProject.Settings);
             }
 
             return new Property(Common.UNIT_CLASS.LENGTH, vh);
@@ -2053,7 +2053,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
                 // Amount to order is the routed length plus the part's length correction, in the
                 // current length unit; for example 500 + 25 gives 525.
-                re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.LENGTH, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), Settings.Settings.GetUnits().Length)));
+                re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.LENGTH, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
             }
 
             return reps;
@@ -2099,7 +2099,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 re.Properties.Add("ShrinkDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.ShrinkDiameter.Clone()));
                 re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
                 // Same order length rule as the braided sleeve: routed length plus correction.
-                re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.LENGTH, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), Settings.Settings.GetUnits().Length)));
+                re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.LENGTH, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
             }
 
             return reps;
@@ -2649,7 +2649,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 // separator + "0", a third "Len" + separator + "1".
                 while (repEnt.UserDefinedProperties.ContainsKey(id))
                 {
-                    id = prop.PropDef.Name + Settings.Settings.Common.NameSeparator + idAddOn++;
+                    id = prop.PropDef.Name + QUADATO.Harness.Core.Settings.Settings.Common.NameSeparator + idAddOn++;
                 }
 
                 // Clones are stored so later edits in the report never reach the occurrence.
@@ -3019,7 +3019,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 return string.Empty;
             }
 
-            return Utils.FlexColors.GetName(color);
+            return QUADATO.Harness.Core.Utils.FlexColors.GetName(color);
         }
 
         /// <summary>
@@ -3069,7 +3069,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                     if (connectorPin is OccSuperPin) // It could be because of the slice case
                     {
                         var occPins = shieldGraphCond.ParentOrganizer.GetSlavedOccsIs<IOccPin, IOccPin>(shieldGraphCond).Where(p =>
-                        Utils.Utils.IsTypeof<OccPin>(p) || Utils.Utils.IsTypeof<OccVirtualPin>(p) || Utils.Utils.IsTypeof<OccDummyPin>(p) || Utils.Utils.IsTypeof<OccDummyPinVirtual>(p)).ToList();
+                        QUADATO.Harness.Core.Utils.Utils.IsTypeof<OccPin>(p) || QUADATO.Harness.Core.Utils.Utils.IsTypeof<OccVirtualPin>(p) || QUADATO.Harness.Core.Utils.Utils.IsTypeof<OccDummyPin>(p) || QUADATO.Harness.Core.Utils.Utils.IsTypeof<OccDummyPinVirtual>(p)).ToList();
                         if (occPins.Count == 1)
                         {
                             connectorPin = occPins[0];
@@ -3211,7 +3211,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         {
             // A super pin's connection master is its connector; a flat super pin that is not an
             // OccSuperPin gives null.
-            if (Utils.Utils.IsTypeof<OccSuperPin>(occ) || Utils.Utils.IsTypeof<OccFlatSuperPin>(occ))
+            if (QUADATO.Harness.Core.Utils.Utils.IsTypeof<OccSuperPin>(occ) || QUADATO.Harness.Core.Utils.Utils.IsTypeof<OccFlatSuperPin>(occ))
             {
                 return (occ as OccSuperPin)?.Connector;
             }
@@ -4105,7 +4105,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected string GetTerminalLevelDesignation(IOccPin pin)
         {
             // Level designations apply only to pins on cable terminals.
-            if(pin?.Connector?.ConnectableObjectType == ConnectableObjectType.CableTerminal)
+            if(pin?.Connector?.ConnectableObjectType == ConnectableObjectType.WireTerminal)
             {
                 // Virtual pins carry their own level; other pins take it from their pin info.
                 var level = (pin is OccVirtualPin) ? ((OccVirtualPin)pin).Level : pin.PinInfo.Level;

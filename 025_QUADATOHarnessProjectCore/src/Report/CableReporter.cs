@@ -117,13 +117,13 @@ namespace QUADATO.Harness.ProjectCore.Report
             // lengths; the header gets one pair or the other, never both.
             if (occ.IsTwisted)
             {
-                h.Properties.Add("UnTwistedFrom", new Property(UNIT_CLASS.LENGTH, new ValueHolder(strippingFrom, Settings.Settings.GetUnits().Length)));
-                h.Properties.Add("UnTwistedTo", new Property(UNIT_CLASS.LENGTH, new ValueHolder(strippingTo, Settings.Settings.GetUnits().Length)));
+                h.Properties.Add("UnTwistedFrom", new Property(UNIT_CLASS.LENGTH, new ValueHolder(strippingFrom, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
+                h.Properties.Add("UnTwistedTo", new Property(UNIT_CLASS.LENGTH, new ValueHolder(strippingTo, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
             }
             else
             {
-                h.Properties.Add("StripLengthFrom", new Property(UNIT_CLASS.LENGTH, new ValueHolder(strippingFrom, Settings.Settings.GetUnits().Length)));
-                h.Properties.Add("StripLengthTo", new Property(UNIT_CLASS.LENGTH, new ValueHolder(strippingTo, Settings.Settings.GetUnits().Length)));
+                h.Properties.Add("StripLengthFrom", new Property(UNIT_CLASS.LENGTH, new ValueHolder(strippingFrom, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
+                h.Properties.Add("StripLengthTo", new Property(UNIT_CLASS.LENGTH, new ValueHolder(strippingTo, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
             }
 
             // Relations are added only after all wire rows exist, and the rows are appended after
@@ -352,13 +352,13 @@ namespace QUADATO.Harness.ProjectCore.Report
                         // pairs are swapped so From and To still match the cable direction.
                         if (topNodes[0] is OccNodeStart)
                         {
-                            rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(topNodes[0].StripLength.NumVal - nodes[0].StripLength.NumVal, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
-                            rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(topNodes[1].StripLength.NumVal - nodes[1].StripLength.NumVal, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(topNodes[0].StripLength.NumVal - nodes[0].StripLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(topNodes[1].StripLength.NumVal - nodes[1].StripLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
                         }
                         else
                         {
-                            rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(topNodes[0].StripLength.NumVal - nodes[0].StripLength.NumVal, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
-                            rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(topNodes[1].StripLength.NumVal - nodes[1].StripLength.NumVal, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(topNodes[0].StripLength.NumVal - nodes[0].StripLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(topNodes[1].StripLength.NumVal - nodes[1].StripLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
                         }
                     }
                 }
@@ -401,13 +401,13 @@ namespace QUADATO.Harness.ProjectCore.Report
                     {
                         if (topNodes[0] is OccNodeStart)
                         {
-                            rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(topNodes[0].StripLength.NumVal - nodes[0].StripLength.NumVal, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
-                            rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(topNodes[1].StripLength.NumVal - nodes[1].StripLength.NumVal, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(topNodes[0].StripLength.NumVal - nodes[0].StripLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(topNodes[1].StripLength.NumVal - nodes[1].StripLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
                         }
                         else
                         {
-                            rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(topNodes[0].StripLength.NumVal - nodes[0].StripLength.NumVal, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
-                            rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(topNodes[1].StripLength.NumVal - nodes[1].StripLength.NumVal, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(topNodes[0].StripLength.NumVal - nodes[0].StripLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(topNodes[1].StripLength.NumVal - nodes[1].StripLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
                         }
                     }
                 }
@@ -540,7 +540,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 var terminal = start.GetWireTerminal() as IOccTerminal;
                 // With no terminal on the wire end, a connector that is itself of type TERMINAL is
                 // used as the terminal, so its add-on length and part data are reported.
-                if (terminal == null && connector is OccConnector && ((OccConnector)connector).ConnectableObjectType == ConnectableObjectType.TERMINAL)
+                if (terminal == null && connector is OccConnector && ((OccConnector)connector).ConnectableObjectType == ConnectableObjectType.Terminal)
                 {
                     terminal = connector as IOccTerminal;
                 }
@@ -556,7 +556,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 }
                 else
                 {
-                    rep.Properties.Add("ConnectorAddOnLengthFrom", new Property(UNIT_CLASS.LENGTH, new ValueHolder(pinFrom.GetAddOnLength().ValueHolder.NumVal + terminal.AddOnLength.NumVal, Settings.Settings.GetUnits().Length)));
+                    rep.Properties.Add("ConnectorAddOnLengthFrom", new Property(UNIT_CLASS.LENGTH, new ValueHolder(pinFrom.GetAddOnLength().ValueHolder.NumVal + terminal.AddOnLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
                 }
 
                 if (terminal != null)
@@ -593,7 +593,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 // Conductive shields measure their bare length in the left direction of the
                 // shield; ordinary wires use the generic wire measure.
                 float nonCovWireFrom = ncWire != null ? GetNonCoveredShieldLength(pinFrom, ncWire, false, DirectionEnum.Left) : GetNonCoveredWireLength(pinFrom, occ, false);
-                rep.Properties.Add("NonCoveredWireFrom", GetRoundedLengthProperty(new ValueHolder(nonCovWireFrom, Settings.Settings.GetUnits().Length)));
+                rep.Properties.Add("NonCoveredWireFrom", GetRoundedLengthProperty(new ValueHolder(nonCovWireFrom, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
 
                 var zar = occ.GetParentEntity();
                 double residualLengthFrom = 0;
@@ -608,7 +608,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 // The From residual is the parent layer's start-side residual plus the wire's own
                 // non-covered length; for example 15 + 8 gives 23.
                 var mmm = residualLengthFrom + nonCovWireFrom;
-                rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(mmm, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                rep.Properties.Add("ResidualLengthFrom", GetRoundedLengthProperty(new ValueHolder(mmm, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
 
                 // When the wire sits in a twist group, the bare twisted length runs from the twist
                 // node up to the enclosing subpart's node at the same end. The residual of that
@@ -622,14 +622,14 @@ namespace QUADATO.Harness.ProjectCore.Report
                         var grandParEnd = ((grandPar.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeStart>(grandPar)) as OccNodeStart);
 
                         var nonCovTwistedLengthFrom = grandParEnd.StripLength.NumVal - zarStart.StripLength.NumVal;
-                        rep.Properties.Add("NonCoveredTwistedFrom", GetRoundedLengthProperty(new ValueHolder(nonCovTwistedLengthFrom, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                        rep.Properties.Add("NonCoveredTwistedFrom", GetRoundedLengthProperty(new ValueHolder(nonCovTwistedLengthFrom, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
 
                         // This overwrites the earlier residuals; the From residual added above was
                         // already written, so only the twisted value uses the new numbers.
                         ComputeResidualLength(grandPar, out residualLengthFrom, out residualLengthTo);
                         if (zar != null)
                         {
-                            rep.Properties.Add("ResidualTwistedFrom", GetRoundedLengthProperty(new ValueHolder(residualLengthFrom + nonCovTwistedLengthFrom, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualTwistedFrom", GetRoundedLengthProperty(new ValueHolder(residualLengthFrom + nonCovTwistedLengthFrom, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
                         }
                     }
                 }
@@ -680,7 +680,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 }
 
                 var terminal = end.GetWireTerminal() as IOccTerminal;
-                if (terminal == null && connector is OccConnector && ((OccConnector)connector).ConnectableObjectType == ConnectableObjectType.TERMINAL)
+                if (terminal == null && connector is OccConnector && ((OccConnector)connector).ConnectableObjectType == ConnectableObjectType.Terminal)
                 {
                     terminal = connector as IOccTerminal;
                 }
@@ -694,7 +694,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 }
                 else
                 {
-                    rep.Properties.Add("ConnectorAddOnLengthTo", new Property(UNIT_CLASS.LENGTH, new ValueHolder(pinTo.GetAddOnLength().ValueHolder.NumVal + terminal.AddOnLength.NumVal, Settings.Settings.GetUnits().Length)));
+                    rep.Properties.Add("ConnectorAddOnLengthTo", new Property(UNIT_CLASS.LENGTH, new ValueHolder(pinTo.GetAddOnLength().ValueHolder.NumVal + terminal.AddOnLength.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
                 }
 
                 if (terminal != null)
@@ -730,7 +730,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                 var ncWire = occ as OccCablesShieldGraphCond;
                 float nonCovWireTo = ncWire != null ? GetNonCoveredShieldLength(pinTo, ncWire, false, DirectionEnum.Right) : GetNonCoveredWireLength(pinTo, occ, false);
-                rep.Properties.Add("NonCoveredWireTo", GetRoundedLengthProperty(new ValueHolder(nonCovWireTo, Settings.Settings.GetUnits().Length)));
+                rep.Properties.Add("NonCoveredWireTo", GetRoundedLengthProperty(new ValueHolder(nonCovWireTo, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
 
                 var zar = occ.GetParentEntity();
 
@@ -744,7 +744,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 // On the To side the second residual output is used, matching the end side of the
                 // parent layer.
                 var mm = rLength1To + nonCovWireTo;
-                rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(mm, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                rep.Properties.Add("ResidualLengthTo", GetRoundedLengthProperty(new ValueHolder(mm, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
 
 
                 if (zar is OccCablesTwistGraph)
@@ -756,12 +756,12 @@ namespace QUADATO.Harness.ProjectCore.Report
                         var grandParEnd = ((grandPar.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeEnd>(grandPar)) as OccNodeEnd);
 
                         var nonCovTwistedLengthTo = grandParEnd.StripLength.NumVal - zarEnd.StripLength.NumVal;
-                        rep.Properties.Add("NonCoveredTwistedTo", GetRoundedLengthProperty(new ValueHolder(nonCovTwistedLengthTo, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                        rep.Properties.Add("NonCoveredTwistedTo", GetRoundedLengthProperty(new ValueHolder(nonCovTwistedLengthTo, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
 
                         ComputeResidualLength(grandPar, out rLength0To, out rLength1To);
                         if (zar != null)
                         {
-                            rep.Properties.Add("ResidualTwistedTo", GetRoundedLengthProperty(new ValueHolder(rLength1To + nonCovTwistedLengthTo, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
+                            rep.Properties.Add("ResidualTwistedTo", GetRoundedLengthProperty(new ValueHolder(rLength1To + nonCovTwistedLengthTo, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH))));
                         }
                     }
                 }

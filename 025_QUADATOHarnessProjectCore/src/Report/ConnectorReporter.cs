@@ -100,7 +100,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             // Translation is converted into the display distance unit, with the precision taken
             // from the units setting.
             UnitClass uc = UNIT_CLASS.LENGTH.ToUnitClass();
-            int units = Settings.Settings.GetUnits().Length;
+            int units = QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
             double posX = uc.ValueToUnit(occ.Translation.X, units, true);
             double posY = uc.ValueToUnit(occ.Translation.Y, units, true);
             double posZ = uc.ValueToUnit(occ.Translation.Z, units, true);

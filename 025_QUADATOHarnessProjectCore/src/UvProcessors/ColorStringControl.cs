@@ -256,7 +256,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 			if (grid[e.Row, e.Col] is FlexColor) {
 				FlexColor color;
 				Bitmap bitmap = new Bitmap(16, 16);
-				using (Graphics graphics = Graphics.FromImage(bitmap)) {
+				using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap)) {
 					if (grid[e.Row, e.Col] == null) {
 						color = FlexColor.White;
 					} else {

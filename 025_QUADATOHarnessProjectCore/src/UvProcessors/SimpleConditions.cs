@@ -186,15 +186,15 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             double eps = QUADATO.Harness.Core.Props.UnitClass.GetEpsilon(UnitClass);
             switch (_Operator)
             {
-                case Comparation.Equal:
+                case Comparation.C_EQUAL:
                     return RealExtension.EqualsWithEps(Value.NumVal, _ConditionValue.NumVal, eps);
-                case Comparation.GreatOrEqual:
+                case Comparation.C_GREATER_OR_EQUAL:
                     return RealExtension.DoubleGreatOrEqualWithEps(Value.NumVal, _ConditionValue.NumVal, eps);
-                case Comparation.Great:
+                case Comparation.C_GREATER:
                     return RealExtension.DoubleGreatWithEps(Value.NumVal, _ConditionValue.NumVal, eps);
-                case Comparation.LessOrEqual:
+                case Comparation.C_LESS_OR_EQUAL:
                     return RealExtension.DoubleLessOrEqualWithEps(Value.NumVal, _ConditionValue.NumVal, eps);
-                case Comparation.Less:
+                case Comparation.C_LESS:
                     return RealExtension.DoubleLessWithEps(Value.NumVal, _ConditionValue.NumVal, eps);
                 default:
                     // Any operator not listed makes the condition false for every input.

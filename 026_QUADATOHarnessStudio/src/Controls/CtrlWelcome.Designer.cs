@@ -133,7 +133,7 @@ namespace QUADATO.Harness.Studio.Controls
          // 
          // langRes1
          // 
-         this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this._toolTipInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          // 
          // alpBaseLC
          // 
@@ -151,22 +151,22 @@ namespace QUADATO.Harness.Studio.Controls
          // 
          // 
          this.acCmdRecord.CParent = this.components;
-         this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.acCmdRecord, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          // 
          // 
          // 
          this.acCmdPlay.CParent = this.components;
-         this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.acCmdPlay, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          // 
          // 
          // 
          this.acCmdPlayOne.CParent = this.components;
-         this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.acCmdPlayOne, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          // 
          // 
          // 
          this.acCmdStop.CParent = this.components;
-         this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.acCmdStop, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          // 
          // acNewProject
          // 
@@ -176,7 +176,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.acNewProject.CParent = this.components;
          this.acNewProject.GlobalShortCut = true;
          this.acNewProject.HelpTopic = "Creating_New_Project.htm";
-         this.langRes1.SetLRSable(this.acNewProject, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.acNewProject, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.acNewProject.MappedAction = "New_Glob";
          this.acNewProject.Name = "acNewProject";
          this.acNewProject.Text = "NewProject";
@@ -190,7 +190,7 @@ namespace QUADATO.Harness.Studio.Controls
          // 
          this.acOpenProject.CParent = this.components;
          this.acOpenProject.HelpTopic = "Creating_New_Project.htm";
-         this.langRes1.SetLRSable(this.acOpenProject, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.acOpenProject, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.acOpenProject.Name = "acOpenProject";
          this.acOpenProject.Text = "Open Project";
          this.acOpenProject.ToolTipText = "Open Project";
@@ -202,7 +202,7 @@ namespace QUADATO.Harness.Studio.Controls
          // 
          // 
          this.acClearHistory.CParent = this.components;
-         this.langRes1.SetLRSable(this.acClearHistory, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.acClearHistory, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.acClearHistory.Name = "acClearHistory";
          this.acClearHistory.Text = "ClearHist";
          this.acClearHistory.ToolTipText = "Clear project history";
@@ -215,7 +215,7 @@ namespace QUADATO.Harness.Studio.Controls
          // 
          this.acTest.CParent = this.components;
          this.acTest.LRSable = false;
-         this.langRes1.SetLRSable(this.acTest, QUADATO.Harness.Common.LrsSystem.LRSOption.ReferenceLRSable);
+         this.langRes1.SetLRSable(this.acTest, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
          this.acTest.Name = "acTest";
          this.acTest.Text = "Test";
          this.acTest.Execute += new System.EventHandler(this.acTest_Execute);
@@ -226,7 +226,7 @@ namespace QUADATO.Harness.Studio.Controls
          // 
          // 
          this.acRestoreProject.CParent = this.components;
-         this.langRes1.SetLRSable(this.acRestoreProject, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.acRestoreProject, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.acRestoreProject.Name = "acRestoreProject";
          this.acRestoreProject.Text = "RestoreProject";
          this.acRestoreProject.ToolTipText = "RestoreProjectTooltip";
@@ -248,7 +248,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lnkDocumentation.ForeColor = System.Drawing.SystemColors.WindowText;
          this.lnkDocumentation.IsControlInvalid = false;
          this.lnkDocumentation.Location = new System.Drawing.Point(560, 96);
-         this.langRes1.SetLRSable(this.lnkDocumentation, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.lnkDocumentation, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.lnkDocumentation.Name = "lnkDocumentation";
          this.lnkDocumentation.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
          this.lnkDocumentation.Size = new System.Drawing.Size(145, 16);
@@ -273,7 +273,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lnkWebPages.ForeColor = System.Drawing.SystemColors.WindowText;
          this.lnkWebPages.IsControlInvalid = false;
          this.lnkWebPages.Location = new System.Drawing.Point(544, 50);
-         this.langRes1.SetLRSable(this.lnkWebPages, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.lnkWebPages, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.lnkWebPages.Name = "lnkWebPages";
          this.lnkWebPages.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
          this.lnkWebPages.Size = new System.Drawing.Size(161, 16);
@@ -298,7 +298,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lnkAbout.ForeColor = System.Drawing.SystemColors.WindowText;
          this.lnkAbout.IsControlInvalid = false;
          this.lnkAbout.Location = new System.Drawing.Point(563, 118);
-         this.langRes1.SetLRSable(this.lnkAbout, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.lnkAbout, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.lnkAbout.Name = "lnkAbout";
          this.lnkAbout.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
          this.lnkAbout.Size = new System.Drawing.Size(142, 16);
@@ -317,7 +317,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lblCurrentVersion.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
          this.lblCurrentVersion.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
          this.lblCurrentVersion.Location = new System.Drawing.Point(24, 84);
-         this.langRes1.SetLRSable(this.lblCurrentVersion, QUADATO.Harness.Common.LrsSystem.LRSOption.ReferenceLRSable);
+         this.langRes1.SetLRSable(this.lblCurrentVersion, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
          this.lblCurrentVersion.Name = "lblCurrentVersion";
          this.lblCurrentVersion.Size = new System.Drawing.Size(92, 16);
          this.lblCurrentVersion.TabIndex = 9;
@@ -326,7 +326,7 @@ namespace QUADATO.Harness.Studio.Controls
          // imlOpenNew
          // 
          this.imlOpenNew.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlOpenNew.ImageStream")));
-         this.langRes1.SetLRSable(this.imlOpenNew, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.imlOpenNew, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.imlOpenNew.TransparentColor = System.Drawing.Color.Transparent;
          this.imlOpenNew.Images.SetKeyName(0, "16_NewProject.ico");
          this.imlOpenNew.Images.SetKeyName(1, "16_OpenProject.ico");
@@ -340,7 +340,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.btnRemove.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
          this.btnRemove.ImageIndex = 2;
          this.btnRemove.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
-         this.langRes1.SetLRSable(this.btnRemove, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.btnRemove, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.btnRemove.Name = "btnRemove";
          this.btnRemove.Text = "Remove";
          this.btnRemove.Click += new System.EventHandler(this.btnRemove_Click);
@@ -350,7 +350,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.alpBaseLC.SetAction(this.btnOpen, null);
          this.btnOpen.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
          this.btnOpen.ImageIndex = 1;
-         this.langRes1.SetLRSable(this.btnOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.btnOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.btnOpen.Name = "btnOpen";
          this.btnOpen.Text = "Open an existing project";
          this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
@@ -359,7 +359,7 @@ namespace QUADATO.Harness.Studio.Controls
          // 
          this.alpBaseLC.SetAction(this.lnkBrowse, null);
          this.lnkBrowse.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
-         this.langRes1.SetLRSable(this.lnkBrowse, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.lnkBrowse, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.lnkBrowse.Name = "lnkBrowse";
          this.lnkBrowse.Text = "Browse ...";
          this.lnkBrowse.Click += new System.EventHandler(this.lnkBrowse_Click);
@@ -369,7 +369,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.alpBaseLC.SetAction(this.btnNew, null);
          this.btnNew.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
          this.btnNew.ImageIndex = 0;
-         this.langRes1.SetLRSable(this.btnNew, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.btnNew, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.btnNew.Name = "btnNew";
          this.btnNew.Text = "New project";
          this.btnNew.Click += new System.EventHandler(this.btnNew_Click);
@@ -379,7 +379,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.alpBaseLC.SetAction(this.btnOpenFromHistory, null);
          this.btnOpenFromHistory.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
          this.btnOpenFromHistory.ImageIndex = 3;
-         this.langRes1.SetLRSable(this.btnOpenFromHistory, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.btnOpenFromHistory, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.btnOpenFromHistory.Name = "btnOpenFromHistory";
          this.btnOpenFromHistory.Text = "Open from project history";
          this.btnOpenFromHistory.Click += new System.EventHandler(this.btnOpenFromHistory_Click);
@@ -389,7 +389,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.alpBaseLC.SetAction(this.btnNewFromTemplate, null);
          this.btnNewFromTemplate.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
          this.btnNewFromTemplate.ImageIndex = 4;
-         this.langRes1.SetLRSable(this.btnNewFromTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.btnNewFromTemplate, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.btnNewFromTemplate.Name = "btnNewFromTemplate";
          this.btnNewFromTemplate.Text = "New project from template";
          this.btnNewFromTemplate.Click += new System.EventHandler(this.btnNewFromTemplate_Click);
@@ -410,7 +410,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lnkWhatsNew.ForeColor = System.Drawing.SystemColors.WindowText;
          this.lnkWhatsNew.IsControlInvalid = false;
          this.lnkWhatsNew.Location = new System.Drawing.Point(555, 24);
-         this.langRes1.SetLRSable(this.lnkWhatsNew, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.lnkWhatsNew, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.lnkWhatsNew.Name = "lnkWhatsNew";
          this.lnkWhatsNew.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
          this.lnkWhatsNew.Size = new System.Drawing.Size(150, 16);
@@ -429,7 +429,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lblLicensedProducts.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
          this.lblLicensedProducts.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
          this.lblLicensedProducts.Location = new System.Drawing.Point(24, 124);
-         this.langRes1.SetLRSable(this.lblLicensedProducts, QUADATO.Harness.Common.LrsSystem.LRSOption.ReferenceLRSable);
+         this.langRes1.SetLRSable(this.lblLicensedProducts, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
          this.lblLicensedProducts.Name = "lblLicensedProducts";
          this.lblLicensedProducts.Size = new System.Drawing.Size(106, 16);
          this.lblLicensedProducts.TabIndex = 11;
@@ -445,7 +445,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lblLicensedTo.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
          this.lblLicensedTo.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
          this.lblLicensedTo.Location = new System.Drawing.Point(24, 144);
-         this.langRes1.SetLRSable(this.lblLicensedTo, QUADATO.Harness.Common.LrsSystem.LRSOption.ReferenceLRSable);
+         this.langRes1.SetLRSable(this.lblLicensedTo, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
          this.lblLicensedTo.Name = "lblLicensedTo";
          this.lblLicensedTo.Size = new System.Drawing.Size(69, 16);
          this.lblLicensedTo.TabIndex = 12;
@@ -468,7 +468,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lnkSPDownload.ForeColor = System.Drawing.SystemColors.WindowText;
          this.lnkSPDownload.IsControlInvalid = false;
          this.lnkSPDownload.Location = new System.Drawing.Point(487, 72);
-         this.langRes1.SetLRSable(this.lnkSPDownload, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.lnkSPDownload, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.lnkSPDownload.Name = "lnkSPDownload";
          this.lnkSPDownload.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
          this.lnkSPDownload.Size = new System.Drawing.Size(218, 16);
@@ -487,7 +487,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lblPlatform.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
          this.lblPlatform.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
          this.lblPlatform.Location = new System.Drawing.Point(24, 104);
-         this.langRes1.SetLRSable(this.lblPlatform, QUADATO.Harness.Common.LrsSystem.LRSOption.ReferenceLRSable);
+         this.langRes1.SetLRSable(this.lblPlatform, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
          this.lblPlatform.Name = "lblPlatform";
          this.lblPlatform.Size = new System.Drawing.Size(54, 16);
          this.lblPlatform.TabIndex = 16;
@@ -496,7 +496,7 @@ namespace QUADATO.Harness.Studio.Controls
          // btnDBGDefaultProj
          // 
          this.alpBaseLC.SetAction(this.btnDBGDefaultProj, null);
-         this.langRes1.SetLRSable(this.btnDBGDefaultProj, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.btnDBGDefaultProj, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.btnDBGDefaultProj.Name = "btnDBGDefaultProj";
          this.btnDBGDefaultProj.Text = "DBG: Set default project";
          this.btnDBGDefaultProj.Tooltip = "Write path of selected project to args.txt";
@@ -512,7 +512,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.grbInfo.DrawTitleBox = false;
          this.grbInfo.IsControlInvalid = false;
          this.grbInfo.Location = new System.Drawing.Point(16, 456);
-         this.langRes1.SetLRSable(this.grbInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.grbInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.grbInfo.Name = "grbInfo";
          this.grbInfo.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
          this.grbInfo.Size = new System.Drawing.Size(1139, 227);
@@ -551,7 +551,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.picLogo.BackColor = System.Drawing.SystemColors.Window;
          this.picLogo.Image = global::QUADATO.Harness.Studio.Properties.Resources._03_welcome_logo;
          this.picLogo.Location = new System.Drawing.Point(742, 8);
-         this.langRes1.SetLRSable(this.picLogo, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.picLogo, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.picLogo.Margin = new System.Windows.Forms.Padding(0);
          this.picLogo.Name = "picLogo";
          this.picLogo.Size = new System.Drawing.Size(376, 188);
@@ -580,7 +580,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.pnlInfo.Controls.Add(this.lnkWhatsNew);
          this.pnlInfo.Controls.Add(this.pctboxPinkPanter);
          this.pnlInfo.Location = new System.Drawing.Point(20, 8);
-         this.langRes1.SetLRSable(this.pnlInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.pnlInfo, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.pnlInfo.Name = "pnlInfo";
          this.pnlInfo.Size = new System.Drawing.Size(724, 188);
          this.pnlInfo.TabIndex = 15;
@@ -588,7 +588,7 @@ namespace QUADATO.Harness.Studio.Controls
          // picREP
          // 
          this.picREP.Location = new System.Drawing.Point(200, 20);
-         this.langRes1.SetLRSable(this.picREP, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.picREP, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.picREP.Name = "picREP";
          this.picREP.Size = new System.Drawing.Size(48, 48);
          this.picREP.TabIndex = 22;
@@ -597,7 +597,7 @@ namespace QUADATO.Harness.Studio.Controls
          // picNB
          // 
          this.picNB.Location = new System.Drawing.Point(140, 20);
-         this.langRes1.SetLRSable(this.picNB, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.picNB, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.picNB.Name = "picNB";
          this.picNB.Size = new System.Drawing.Size(48, 48);
          this.picNB.TabIndex = 21;
@@ -606,7 +606,7 @@ namespace QUADATO.Harness.Studio.Controls
          // picDSK
          // 
          this.picDSK.Location = new System.Drawing.Point(80, 20);
-         this.langRes1.SetLRSable(this.picDSK, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.picDSK, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.picDSK.Name = "picDSK";
          this.picDSK.Size = new System.Drawing.Size(48, 48);
          this.picDSK.TabIndex = 20;
@@ -615,7 +615,7 @@ namespace QUADATO.Harness.Studio.Controls
          // picWSP
          // 
          this.picWSP.Location = new System.Drawing.Point(20, 20);
-         this.langRes1.SetLRSable(this.picWSP, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.picWSP, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.picWSP.Name = "picWSP";
          this.picWSP.Size = new System.Drawing.Size(48, 48);
          this.picWSP.TabIndex = 19;
@@ -626,7 +626,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.pctboxPinkPanter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
          this.pctboxPinkPanter.Image = ((System.Drawing.Image)(resources.GetObject("pctboxPinkPanter.Image")));
          this.pctboxPinkPanter.Location = new System.Drawing.Point(194, 32);
-         this.langRes1.SetLRSable(this.pctboxPinkPanter, QUADATO.Harness.Common.LrsSystem.LRSOption.ReferenceLRSable);
+         this.langRes1.SetLRSable(this.pctboxPinkPanter, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
          this.pctboxPinkPanter.Name = "pctboxPinkPanter";
          this.pctboxPinkPanter.Size = new System.Drawing.Size(280, 88);
          this.pctboxPinkPanter.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
@@ -644,7 +644,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.grbNewProject.DrawTitleBox = false;
          this.grbNewProject.IsControlInvalid = false;
          this.grbNewProject.Location = new System.Drawing.Point(16, 236);
-         this.langRes1.SetLRSable(this.grbNewProject, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.grbNewProject, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.grbNewProject.Name = "grbNewProject";
          this.grbNewProject.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
          this.grbNewProject.Size = new System.Drawing.Size(1139, 220);
@@ -683,7 +683,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.pnlNew.Controls.Add(this.barNew);
          this.pnlNew.Dock = System.Windows.Forms.DockStyle.Fill;
          this.pnlNew.Location = new System.Drawing.Point(10, 2);
-         this.langRes1.SetLRSable(this.pnlNew, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.pnlNew, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.pnlNew.Name = "pnlNew";
          this.pnlNew.Padding = new System.Windows.Forms.Padding(12, 0, 12, 6);
          this.pnlNew.Size = new System.Drawing.Size(745, 198);
@@ -696,7 +696,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lsbNew.HorizontalScrollbar = true;
          this.lsbNew.IntegralHeight = false;
          this.lsbNew.Location = new System.Drawing.Point(12, 25);
-         this.langRes1.SetLRSable(this.lsbNew, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.lsbNew, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.lsbNew.Name = "lsbNew";
          this.lsbNew.Size = new System.Drawing.Size(721, 167);
          this.lsbNew.TabIndex = 4;
@@ -715,7 +715,7 @@ namespace QUADATO.Harness.Studio.Controls
             this.btnNewFromTemplate,
             this.lnkBrowse});
          this.barNew.Location = new System.Drawing.Point(12, 0);
-         this.langRes1.SetLRSable(this.barNew, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.barNew, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.barNew.Name = "barNew";
          this.barNew.RoundCorners = false;
          this.barNew.Size = new System.Drawing.Size(721, 25);
@@ -729,7 +729,7 @@ namespace QUADATO.Harness.Studio.Controls
          // 
          this.ppNew.Dock = System.Windows.Forms.DockStyle.Right;
          this.ppNew.Location = new System.Drawing.Point(755, 2);
-         this.langRes1.SetLRSable(this.ppNew, QUADATO.Harness.Common.LrsSystem.LRSOption.Reserved);
+         this.langRes1.SetLRSable(this.ppNew, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
          this.ppNew.Name = "ppNew";
          this.ppNew.Size = new System.Drawing.Size(380, 198);
          this.ppNew.TabIndex = 8;
@@ -744,7 +744,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.grbOpenProject.DrawTitleBox = false;
          this.grbOpenProject.IsControlInvalid = false;
          this.grbOpenProject.Location = new System.Drawing.Point(16, 16);
-         this.langRes1.SetLRSable(this.grbOpenProject, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.grbOpenProject, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.grbOpenProject.Name = "grbOpenProject";
          this.grbOpenProject.Padding = new System.Windows.Forms.Padding(10, 2, 2, 2);
          this.grbOpenProject.Size = new System.Drawing.Size(1139, 220);
@@ -783,7 +783,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.pnlOpen.Controls.Add(this.barOpen);
          this.pnlOpen.Dock = System.Windows.Forms.DockStyle.Fill;
          this.pnlOpen.Location = new System.Drawing.Point(10, 2);
-         this.langRes1.SetLRSable(this.pnlOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.pnlOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.pnlOpen.Name = "pnlOpen";
          this.pnlOpen.Padding = new System.Windows.Forms.Padding(12, 0, 12, 6);
          this.pnlOpen.Size = new System.Drawing.Size(745, 198);
@@ -796,7 +796,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.lsbOpen.HorizontalScrollbar = true;
          this.lsbOpen.IntegralHeight = false;
          this.lsbOpen.Location = new System.Drawing.Point(12, 25);
-         this.langRes1.SetLRSable(this.lsbOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.lsbOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.lsbOpen.Name = "lsbOpen";
          this.lsbOpen.AccessibleName = "lsbOpen";
          this.lsbOpen.Size = new System.Drawing.Size(721, 167);
@@ -817,7 +817,7 @@ namespace QUADATO.Harness.Studio.Controls
             this.btnDBGDefaultProj,
             this.btnRemove});
          this.barOpen.Location = new System.Drawing.Point(12, 0);
-         this.langRes1.SetLRSable(this.barOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.barOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.barOpen.Name = "barOpen";
          this.barOpen.RoundCorners = false;
          this.barOpen.Size = new System.Drawing.Size(721, 25);
@@ -831,7 +831,7 @@ namespace QUADATO.Harness.Studio.Controls
          // 
          this.ppOpen.Dock = System.Windows.Forms.DockStyle.Right;
          this.ppOpen.Location = new System.Drawing.Point(755, 2);
-         this.langRes1.SetLRSable(this.ppOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Reserved);
+         this.langRes1.SetLRSable(this.ppOpen, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
          this.ppOpen.Name = "ppOpen";
          this.ppOpen.Size = new System.Drawing.Size(380, 198);
          this.ppOpen.TabIndex = 5;
@@ -839,7 +839,7 @@ namespace QUADATO.Harness.Studio.Controls
          // imlEnvironments
          // 
          this.imlEnvironments.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlEnvironments.ImageStream")));
-         this.langRes1.SetLRSable(this.imlEnvironments, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.imlEnvironments, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.imlEnvironments.TransparentColor = System.Drawing.Color.Transparent;
          this.imlEnvironments.Images.SetKeyName(0, "02A_WspOn.ico");
          this.imlEnvironments.Images.SetKeyName(1, "02C_WdskOn.ico");
@@ -855,7 +855,7 @@ namespace QUADATO.Harness.Studio.Controls
          // picCD
          // 
          this.picCD.Location = new System.Drawing.Point(260, 20);
-         this.langRes1.SetLRSable(this.picCD, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this.picCD, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.picCD.Name = "picCD";
          this.picCD.Size = new System.Drawing.Size(48, 48);
          this.picCD.TabIndex = 23;
@@ -868,7 +868,7 @@ namespace QUADATO.Harness.Studio.Controls
          this.Controls.Add(this.grbNewProject);
          this.Controls.Add(this.grbOpenProject);
          this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-         this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.NonLRSable);
+         this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore);
          this.Name = "CtrlWelcome";
          this.Padding = new System.Windows.Forms.Padding(16);
          this.Size = new System.Drawing.Size(1171, 699);

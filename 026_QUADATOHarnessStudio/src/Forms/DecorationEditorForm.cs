@@ -110,7 +110,7 @@ namespace QUADATO.Harness.Studio.Forms
             {
                 // Any missing link in the chain falls back to NONE, so a decoration that is not
                 // attached still opens the formula dialog.
-                return this.Decoration?.DecorationSet?.ParentItem?.DisplayConfiguration?.UvpEnvironment ?? UVPEnvironment.NONE;
+                return this.Decoration?.DecorationSet?.ParentItem?.DisplayConfiguration?.UvpEnvironment ?? UVPEnvironment.None;
             }
         }
         /// <summary>
@@ -538,7 +538,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.btnCancel.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point( 278, 511 );
-            this.langRes1.SetLRSable( this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size( 100, 28 );
             this.btnCancel.TabIndex = 23;
@@ -552,7 +552,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.btnOk.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point( 167, 511 );
-            this.langRes1.SetLRSable( this.btnOk, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.btnOk, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size( 100, 28 );
             this.btnOk.TabIndex = 22;
@@ -568,7 +568,7 @@ namespace QUADATO.Harness.Studio.Forms
             // priorityUpDown
             // 
             this.priorityUpDown.Location = new System.Drawing.Point( 209, 412 );
-            this.langRes1.SetLRSable( this.priorityUpDown, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.priorityUpDown, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.priorityUpDown.Maximum = new decimal( new int[] {
             99,
             0,
@@ -604,7 +604,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.tableLayoutPanel1.Controls.Add( this.rbBottomRightPos, 1, 2 );
             this.tableLayoutPanel1.Controls.Add( this.rbTopRightPos, 2, 0 );
             this.tableLayoutPanel1.Location = new System.Drawing.Point( 33, 415 );
-            this.langRes1.SetLRSable( this.tableLayoutPanel1, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.tableLayoutPanel1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowCount = 3;
             this.tableLayoutPanel1.RowStyles.Add( new System.Windows.Forms.RowStyle( System.Windows.Forms.SizeType.Percent, 33.33333F ) );
@@ -619,7 +619,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbBottomLeftPos.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbBottomLeftPos.IsControlInvalid = false;
             this.rbBottomLeftPos.Location = new System.Drawing.Point( 4, 46 );
-            this.langRes1.SetLRSable( this.rbBottomLeftPos, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbBottomLeftPos, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbBottomLeftPos.Name = "rbBottomLeftPos";
             this.rbBottomLeftPos.Size = new System.Drawing.Size( 14, 14 );
             this.rbBottomLeftPos.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -631,7 +631,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbBottomPos.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbBottomPos.IsControlInvalid = false;
             this.rbBottomPos.Location = new System.Drawing.Point( 25, 46 );
-            this.langRes1.SetLRSable( this.rbBottomPos, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbBottomPos, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbBottomPos.Name = "rbBottomPos";
             this.rbBottomPos.Size = new System.Drawing.Size( 14, 14 );
             this.rbBottomPos.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -643,7 +643,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbRightPos.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbRightPos.IsControlInvalid = false;
             this.rbRightPos.Location = new System.Drawing.Point( 46, 25 );
-            this.langRes1.SetLRSable( this.rbRightPos, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbRightPos, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbRightPos.Name = "rbRightPos";
             this.rbRightPos.Size = new System.Drawing.Size( 14, 14 );
             this.rbRightPos.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -655,7 +655,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbTopPos.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbTopPos.IsControlInvalid = false;
             this.rbTopPos.Location = new System.Drawing.Point( 25, 4 );
-            this.langRes1.SetLRSable( this.rbTopPos, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbTopPos, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbTopPos.Name = "rbTopPos";
             this.rbTopPos.Size = new System.Drawing.Size( 14, 14 );
             this.rbTopPos.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -667,7 +667,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbLeftPos.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbLeftPos.IsControlInvalid = false;
             this.rbLeftPos.Location = new System.Drawing.Point( 4, 25 );
-            this.langRes1.SetLRSable( this.rbLeftPos, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbLeftPos, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbLeftPos.Name = "rbLeftPos";
             this.rbLeftPos.Size = new System.Drawing.Size( 14, 14 );
             this.rbLeftPos.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -679,7 +679,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbTopLeftPos.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbTopLeftPos.IsControlInvalid = false;
             this.rbTopLeftPos.Location = new System.Drawing.Point( 4, 4 );
-            this.langRes1.SetLRSable( this.rbTopLeftPos, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbTopLeftPos, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbTopLeftPos.Name = "rbTopLeftPos";
             this.rbTopLeftPos.Size = new System.Drawing.Size( 14, 14 );
             this.rbTopLeftPos.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -692,7 +692,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbBottomRightPos.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbBottomRightPos.IsControlInvalid = false;
             this.rbBottomRightPos.Location = new System.Drawing.Point( 46, 46 );
-            this.langRes1.SetLRSable( this.rbBottomRightPos, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbBottomRightPos, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbBottomRightPos.Name = "rbBottomRightPos";
             this.rbBottomRightPos.Size = new System.Drawing.Size( 14, 14 );
             this.rbBottomRightPos.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -704,7 +704,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbTopRightPos.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
             this.rbTopRightPos.IsControlInvalid = false;
             this.rbTopRightPos.Location = new System.Drawing.Point( 46, 4 );
-            this.langRes1.SetLRSable( this.rbTopRightPos, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbTopRightPos, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbTopRightPos.Name = "rbTopRightPos";
             this.rbTopRightPos.Size = new System.Drawing.Size( 14, 14 );
             this.rbTopRightPos.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -716,7 +716,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.txtRotation.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtRotation.IsControlInvalid = false;
             this.txtRotation.Location = new System.Drawing.Point( 209, 370 );
-            this.langRes1.SetLRSable( this.txtRotation, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.txtRotation, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.txtRotation.Name = "txtRotation";
             this.txtRotation.Size = new System.Drawing.Size( 158, 21 );
             this.txtRotation.TabIndex = 12;
@@ -730,7 +730,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.cmbLocation.FormattingEnabled = true;
             this.cmbLocation.IsControlInvalid = false;
             this.cmbLocation.Location = new System.Drawing.Point( 209, 325 );
-            this.langRes1.SetLRSable( this.cmbLocation, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.cmbLocation, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.cmbLocation.Name = "cmbLocation";
             this.cmbLocation.ReadOnly = false;
             this.cmbLocation.Size = new System.Drawing.Size( 158, 22 );
@@ -743,7 +743,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.btnBrowseLibrarySymbol.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
             this.btnBrowseLibrarySymbol.IsControlInvalid = false;
             this.btnBrowseLibrarySymbol.Location = new System.Drawing.Point( 353, 225 );
-            this.langRes1.SetLRSable( this.btnBrowseLibrarySymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSDisAble );
+            this.langRes1.SetLRSable( this.btnBrowseLibrarySymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore );
             this.btnBrowseLibrarySymbol.Name = "btnBrowseLibrarySymbol";
             this.btnBrowseLibrarySymbol.Size = new System.Drawing.Size( 24, 20 );
             this.btnBrowseLibrarySymbol.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -757,7 +757,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.lbPriority.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lbPriority.IsControlInvalid = false;
             this.lbPriority.Location = new System.Drawing.Point( 207, 394 );
-            this.langRes1.SetLRSable( this.lbPriority, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.lbPriority, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.lbPriority.Name = "lbPriority";
             this.lbPriority.Size = new System.Drawing.Size( 140, 18 );
             this.lbPriority.TabIndex = 13;
@@ -769,7 +769,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.btnBrowsePropValue.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
             this.btnBrowsePropValue.IsControlInvalid = false;
             this.btnBrowsePropValue.Location = new System.Drawing.Point( 353, 181 );
-            this.langRes1.SetLRSable( this.btnBrowsePropValue, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSDisAble );
+            this.langRes1.SetLRSable( this.btnBrowsePropValue, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore );
             this.btnBrowsePropValue.Name = "btnBrowsePropValue";
             this.btnBrowsePropValue.Size = new System.Drawing.Size( 24, 20 );
             this.btnBrowsePropValue.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -813,7 +813,7 @@ namespace QUADATO.Harness.Studio.Forms
             "Color",
             "Color"} );
             this.cmbColor.Location = new System.Drawing.Point( 207, 279 );
-            this.langRes1.SetLRSable( this.cmbColor, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.cmbColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.cmbColor.Margin = new System.Windows.Forms.Padding( 0 );
             this.cmbColor.Name = "cmbColor";
             this.cmbColor.ShowAlpha = true;
@@ -830,7 +830,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbStaticText.FocusCuesEnabled = false;
             this.rbStaticText.IsControlInvalid = false;
             this.rbStaticText.Location = new System.Drawing.Point( 14, 117 );
-            this.langRes1.SetLRSable( this.rbStaticText, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbStaticText, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbStaticText.Name = "rbStaticText";
             this.rbStaticText.Size = new System.Drawing.Size( 323, 18 );
             this.rbStaticText.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -845,7 +845,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.lbRotation.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lbRotation.IsControlInvalid = false;
             this.lbRotation.Location = new System.Drawing.Point( 207, 349 );
-            this.langRes1.SetLRSable( this.lbRotation, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.lbRotation, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.lbRotation.Name = "lbRotation";
             this.lbRotation.Size = new System.Drawing.Size( 140, 18 );
             this.lbRotation.TabIndex = 17;
@@ -857,7 +857,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.lbFont.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lbFont.IsControlInvalid = false;
             this.lbFont.Location = new System.Drawing.Point( 33, 259 );
-            this.langRes1.SetLRSable( this.lbFont, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.lbFont, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.lbFont.Name = "lbFont";
             this.lbFont.Size = new System.Drawing.Size( 139, 18 );
             this.lbFont.TabIndex = 17;
@@ -869,7 +869,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.lbColor.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lbColor.IsControlInvalid = false;
             this.lbColor.Location = new System.Drawing.Point( 207, 259 );
-            this.langRes1.SetLRSable( this.lbColor, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.lbColor, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.lbColor.Name = "lbColor";
             this.lbColor.Size = new System.Drawing.Size( 140, 18 );
             this.lbColor.TabIndex = 17;
@@ -881,7 +881,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.lbAlignment.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lbAlignment.IsControlInvalid = false;
             this.lbAlignment.Location = new System.Drawing.Point( 207, 304 );
-            this.langRes1.SetLRSable( this.lbAlignment, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.lbAlignment, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.lbAlignment.Name = "lbAlignment";
             this.lbAlignment.Size = new System.Drawing.Size( 140, 18 );
             this.lbAlignment.TabIndex = 17;
@@ -896,7 +896,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbPropertyValue.FocusCuesEnabled = false;
             this.rbPropertyValue.IsControlInvalid = false;
             this.rbPropertyValue.Location = new System.Drawing.Point( 14, 160 );
-            this.langRes1.SetLRSable( this.rbPropertyValue, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbPropertyValue, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbPropertyValue.Name = "rbPropertyValue";
             this.rbPropertyValue.Size = new System.Drawing.Size( 323, 18 );
             this.rbPropertyValue.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -914,7 +914,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.rbLibrarySymbol.FocusCuesEnabled = false;
             this.rbLibrarySymbol.IsControlInvalid = false;
             this.rbLibrarySymbol.Location = new System.Drawing.Point( 14, 203 );
-            this.langRes1.SetLRSable( this.rbLibrarySymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.rbLibrarySymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.rbLibrarySymbol.Name = "rbLibrarySymbol";
             this.rbLibrarySymbol.Size = new System.Drawing.Size( 323, 19 );
             this.rbLibrarySymbol.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -929,7 +929,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.txtStaticText.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtStaticText.IsControlInvalid = false;
             this.txtStaticText.Location = new System.Drawing.Point( 30, 138 );
-            this.langRes1.SetLRSable( this.txtStaticText, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.txtStaticText, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.txtStaticText.Name = "txtStaticText";
             this.txtStaticText.PreventEnterBeep = true;
             this.txtStaticText.Size = new System.Drawing.Size( 347, 21 );
@@ -941,7 +941,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.btnBrowseDisplayCondition.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
             this.btnBrowseDisplayCondition.IsControlInvalid = false;
             this.btnBrowseDisplayCondition.Location = new System.Drawing.Point( 353, 81 );
-            this.langRes1.SetLRSable( this.btnBrowseDisplayCondition, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSDisAble );
+            this.langRes1.SetLRSable( this.btnBrowseDisplayCondition, QUADATO.Harness.Common.LrsSystem.LRSOption.Ignore );
             this.btnBrowseDisplayCondition.Name = "btnBrowseDisplayCondition";
             this.btnBrowseDisplayCondition.Size = new System.Drawing.Size( 24, 20 );
             this.btnBrowseDisplayCondition.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
@@ -955,7 +955,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.txtLibrarySymbol.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtLibrarySymbol.IsControlInvalid = false;
             this.txtLibrarySymbol.Location = new System.Drawing.Point( 30, 225 );
-            this.langRes1.SetLRSable( this.txtLibrarySymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.txtLibrarySymbol, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.txtLibrarySymbol.Name = "txtLibrarySymbol";
             this.txtLibrarySymbol.PreventEnterBeep = true;
             this.txtLibrarySymbol.ReadOnly = true;
@@ -969,7 +969,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.txtName.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtName.IsControlInvalid = false;
             this.txtName.Location = new System.Drawing.Point( 16, 32 );
-            this.langRes1.SetLRSable( this.txtName, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.txtName, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.txtName.Name = "txtName";
             this.txtName.PreventEnterBeep = true;
             this.txtName.Size = new System.Drawing.Size( 361, 21 );
@@ -981,7 +981,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.txtPropertyValue.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtPropertyValue.IsControlInvalid = false;
             this.txtPropertyValue.Location = new System.Drawing.Point( 30, 181 );
-            this.langRes1.SetLRSable( this.txtPropertyValue, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.txtPropertyValue, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.txtPropertyValue.Name = "txtPropertyValue";
             this.txtPropertyValue.PreventEnterBeep = true;
             this.txtPropertyValue.ReadOnly = true;
@@ -995,7 +995,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.lbName.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lbName.IsControlInvalid = false;
             this.lbName.Location = new System.Drawing.Point( 8, 8 );
-            this.langRes1.SetLRSable( this.lbName, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.lbName, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.lbName.Name = "lbName";
             this.lbName.Size = new System.Drawing.Size( 75, 23 );
             this.lbName.TabIndex = 8;
@@ -1007,7 +1007,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.txtDisplayConditionDesc.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtDisplayConditionDesc.IsControlInvalid = false;
             this.txtDisplayConditionDesc.Location = new System.Drawing.Point( 40, 81 );
-            this.langRes1.SetLRSable( this.txtDisplayConditionDesc, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.txtDisplayConditionDesc, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.txtDisplayConditionDesc.Name = "txtDisplayConditionDesc";
             this.txtDisplayConditionDesc.PreventEnterBeep = true;
             this.txtDisplayConditionDesc.ReadOnly = true;
@@ -1020,7 +1020,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.txtMargin.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.txtMargin.IsControlInvalid = false;
             this.txtMargin.Location = new System.Drawing.Point( 209, 458 );
-            this.langRes1.SetLRSable( this.txtMargin, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.txtMargin, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.txtMargin.Name = "txtMargin";
             this.txtMargin.Size = new System.Drawing.Size( 158, 21 );
             this.txtMargin.TabIndex = 18;
@@ -1031,7 +1031,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.lblMargin.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblMargin.IsControlInvalid = false;
             this.lblMargin.Location = new System.Drawing.Point( 207, 437 );
-            this.langRes1.SetLRSable( this.lblMargin, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.lblMargin, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.lblMargin.Name = "lblMargin";
             this.lblMargin.Size = new System.Drawing.Size( 140, 18 );
             this.lblMargin.TabIndex = 19;
@@ -1043,7 +1043,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.lblAlign.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblAlign.IsControlInvalid = false;
             this.lblAlign.Location = new System.Drawing.Point( 33, 394 );
-            this.langRes1.SetLRSable( this.lblAlign, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.lblAlign, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.lblAlign.Name = "lblAlign";
             this.lblAlign.Size = new System.Drawing.Size( 140, 18 );
             this.lblAlign.TabIndex = 20;
@@ -1053,7 +1053,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.feFont.Font = new System.Drawing.Font( "Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( ( byte ) ( 238 ) ) );
             this.feFont.Location = new System.Drawing.Point( 32, 278 );
-            this.langRes1.SetLRSable( this.feFont, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.feFont, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.feFont.Name = "feFont";
             this.feFont.ReadOnly = false;
             this.feFont.Size = new System.Drawing.Size( 160, 112 );
@@ -1065,7 +1065,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.chkDisplayCondition.EnableMarkup = false;
             this.chkDisplayCondition.FocusCuesEnabled = false;
             this.chkDisplayCondition.Location = new System.Drawing.Point( 16, 62 );
-            this.langRes1.SetLRSable( this.chkDisplayCondition, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this.chkDisplayCondition, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.chkDisplayCondition.Name = "chkDisplayCondition";
             this.chkDisplayCondition.Padding = new System.Windows.Forms.Padding( 4, 0, 0, 0 );
             this.chkDisplayCondition.ReadOnly = true;
@@ -1078,7 +1078,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             // helpProvider1
             // 
-            this.langRes1.SetLRSable( this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSUserValue );
+            this.langRes1.SetLRSable( this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             // 
             // DecorationEditorForm
             // 
@@ -1121,7 +1121,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.helpProvider1.SetHelpNavigator( this, System.Windows.Forms.HelpNavigator.Topic );
             this.helpProvider1.SetHelpString( this, "Decoration_Editor.htm" );
             this.KeyPreview = true;
-            this.langRes1.SetLRSable( this, QUADATO.Harness.Common.LrsSystem.LRSOption.LRSAble );
+            this.langRes1.SetLRSable( this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "DecorationEditorForm";

@@ -483,7 +483,7 @@ namespace QUADATO.Harness.Studio.Forms
 			displayStyleCtrl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			displayStyleCtrl.BackColor = Color.WhiteSmoke;
 			displayStyleCtrl.Location = new Point(0, 31);
-			langRes1.SetLRSable(displayStyleCtrl, LRSOption.Name);
+			langRes1.SetLRSable(displayStyleCtrl, LRSOption.NameOnly);
 			displayStyleCtrl.DisplayConfiguration = null;
 			displayStyleCtrl.Name = DisplayConfigurationControlName;
 			// Leaves room for the 31-pixel offset at the top and the bottom panel. Example: a
@@ -778,7 +778,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.btnOk.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
 			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(408, 18);
-			this.langRes1.SetLRSable(this.btnOk, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.btnOk, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(100, 28);
 			this.btnOk.TabIndex = 4;
@@ -792,7 +792,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.btnCancel.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnCancel.Location = new System.Drawing.Point(519, 18);
-			this.langRes1.SetLRSable(this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.btnCancel, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Size = new System.Drawing.Size(100, 28);
 			this.btnCancel.TabIndex = 5;
@@ -804,7 +804,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.langRes1.ControlClass = "NailboardDisplayConfigurationEditor";
 			this.langRes1.Namespace = "Studio";
 			this.langRes1.Parent = this;
-			this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.Tooltip);
+			this.langRes1.SetLRSable(this.helpProvider1, QUADATO.Harness.Common.LrsSystem.LRSOption.ToolTipOnly);
 			// 
 			// helpProvider1
 			// 
@@ -830,7 +830,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.btnImport,
             this.btnExport});
 			this.topBar.Location = new System.Drawing.Point(0, 0);
-			this.langRes1.SetLRSable(this.topBar, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.topBar, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.topBar.Name = "topBar";
 			this.topBar.Size = new System.Drawing.Size(633, 27);
 			this.topBar.Stretch = true;
@@ -842,7 +842,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// imlToolbar
 			// 
 			this.imlToolbar.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlToolbar.ImageStream")));
-			this.langRes1.SetLRSable(this.imlToolbar, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.imlToolbar, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.imlToolbar.TransparentColor = System.Drawing.Color.Transparent;
 			this.imlToolbar.Images.SetKeyName(0, "16_Add.ico");
 			this.imlToolbar.Images.SetKeyName(1, "16_Delete1.ico");
@@ -860,7 +860,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.cmbStyle.DropDownHeight = 212;
 			this.cmbStyle.DropDownWidth = 293;
 			this.cmbStyle.ItemHeight = 16;
-			this.langRes1.SetLRSable(this.cmbStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.cmbStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.cmbStyle.Name = "cmbStyle";
 			this.cmbStyle.SelectedIndexChanged += new System.EventHandler(this.cmbStyle_SelectedIndexChanged);
 			// 
@@ -868,7 +868,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.btnNew.AccessibleName = "btnNew";
 			this.btnNew.ImageIndex = 0;
-			this.langRes1.SetLRSable(this.btnNew, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.btnNew, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.btnNew.Name = "btnNew";
 			this.btnNew.Tooltip = "AddStyleTooltip";
 			this.btnNew.Click += new System.EventHandler(this.btnNew_Click);
@@ -877,7 +877,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.btnDelete.AccessibleName = "btnDelete";
 			this.btnDelete.ImageIndex = 1;
-			this.langRes1.SetLRSable(this.btnDelete, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.btnDelete, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.btnDelete.Name = "btnDelete";
 			this.btnDelete.Tooltip = "DeleteStyleTooltip";
 			this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
@@ -886,7 +886,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.btnSetDefault.AccessibleName = "btnSetDefault";
 			this.btnSetDefault.ImageIndex = 2;
-			this.langRes1.SetLRSable(this.btnSetDefault, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.btnSetDefault, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.btnSetDefault.Name = "btnSetDefault";
 			this.btnSetDefault.Tooltip = "SetDefaultTooltip";
 			this.btnSetDefault.Click += new System.EventHandler(this.btnSetDefault_Click);
@@ -895,7 +895,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.btnRename.AccessibleName = "btnRename";
 			this.btnRename.ImageIndex = 3;
-			this.langRes1.SetLRSable(this.btnRename, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.btnRename, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.btnRename.Name = "btnRename";
 			this.btnRename.Tooltip = "RenameTooltip";
 			this.btnRename.Click += new System.EventHandler(this.btnRename_Click);
@@ -905,7 +905,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.btnClone.AccessibleName = "btnClone";
 			this.btnClone.BeginGroup = true;
 			this.btnClone.ImageIndex = 4;
-			this.langRes1.SetLRSable(this.btnClone, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.btnClone, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.btnClone.Name = "btnClone";
 			this.btnClone.Tooltip = "CloneTooltip";
 			this.btnClone.Click += new System.EventHandler(this.btnClone_Click);
@@ -914,7 +914,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.btnImport.AccessibleName = "btnImport";
 			this.btnImport.ImageIndex = 5;
-			this.langRes1.SetLRSable(this.btnImport, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.btnImport, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.btnImport.Name = "btnImport";
 			this.btnImport.Tooltip = "ImportTooltip";
 			this.btnImport.Click += new System.EventHandler(this.btnImport_Click);
@@ -923,7 +923,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.btnExport.AccessibleName = "btnExport";
 			this.btnExport.ImageIndex = 6;
-			this.langRes1.SetLRSable(this.btnExport, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.btnExport, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.btnExport.Name = "btnExport";
 			this.btnExport.Tooltip = "ExportTooltip";
 			this.btnExport.Click += new System.EventHandler(this.btnExport_Click);
@@ -937,7 +937,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.panelBottom.Controls.Add(this.btnCancel);
 			this.panelBottom.Controls.Add(this.btnOk);
 			this.panelBottom.Location = new System.Drawing.Point(0, 572);
-			this.langRes1.SetLRSable(this.panelBottom, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.panelBottom, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.panelBottom.Name = "panelBottom";
 			this.panelBottom.Size = new System.Drawing.Size(633, 55);
 			this.panelBottom.TabIndex = 10;
@@ -951,7 +951,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.lbDefaultStyle.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.lbDefaultStyle.IsControlInvalid = false;
 			this.lbDefaultStyle.Location = new System.Drawing.Point(8, 25);
-			this.langRes1.SetLRSable(this.lbDefaultStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this.lbDefaultStyle, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.lbDefaultStyle.Name = "lbDefaultStyle";
 			this.lbDefaultStyle.Size = new System.Drawing.Size(375, 18);
 			this.lbDefaultStyle.TabIndex = 6;
@@ -965,7 +965,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.lbDefaulStyleLabel.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.lbDefaulStyleLabel.IsControlInvalid = false;
 			this.lbDefaulStyleLabel.Location = new System.Drawing.Point(8, 3);
-			this.langRes1.SetLRSable(this.lbDefaulStyleLabel, QUADATO.Harness.Common.LrsSystem.LRSOption.Name);
+			this.langRes1.SetLRSable(this.lbDefaulStyleLabel, QUADATO.Harness.Common.LrsSystem.LRSOption.NameOnly);
 			this.lbDefaulStyleLabel.Name = "lbDefaulStyleLabel";
 			this.lbDefaulStyleLabel.Size = new System.Drawing.Size(375, 18);
 			this.lbDefaulStyleLabel.TabIndex = 6;
@@ -980,7 +980,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.Controls.Add(this.panelBottom);
 			this.Controls.Add(this.topBar);
 			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Text);
+			this.langRes1.SetLRSable(this, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate);
 			this.Name = "DisplayConfigurationEditor";
 			this.helpProvider1.SetShowHelp(this, true);
 			this.ShowIcon = false;

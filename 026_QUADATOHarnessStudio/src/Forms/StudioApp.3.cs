@@ -337,25 +337,25 @@ namespace QUADATO.Harness.Studio.Forms
 			// unknown types are ignored.
 			switch (entityProp.Type)
 			{
-				case FlexDocType.DocVariant:
+				case FlexDocType.Variant:
 					doc = new DocVariant(_barUiProvider, false);
 					break;
-				case FlexDocType.DocWorkspace:
+				case FlexDocType.Workspace:
 					doc = new DocWorkspace(_barUiProvider, false);
 					break;
-				case FlexDocType.DocWorkdesk:
+				case FlexDocType.Workdesk:
 					doc = new DocWorkdesk(_barUiProvider, false);
 					break;
-				case FlexDocType.DocNailboard:
+				case FlexDocType.Nailboard:
 					doc = new DocNailboard(_barUiProvider, false);
 					break;
-				case FlexDocType.DocReport:
+				case FlexDocType.Report:
 					doc = new DocReport(_barUiProvider, false);
 					break;
-				case FlexDocType.DocCableDrawing:
+				case FlexDocType.CableDrawing:
 					doc = new DocCableDrawing(_barUiProvider, false);
 					break;
-				case FlexDocType.DocAttached:
+				case FlexDocType.AttachedDoc:
                     // Opens the attached file with its associated program; any failure is reported
                     // with the path rather than thrown.
                     try

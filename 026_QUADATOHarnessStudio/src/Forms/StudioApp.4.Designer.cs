@@ -33,7 +33,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnCmdPlaceCableAH)), null);
             this.btnCmdPlaceCableAH.ImageIndex = 112;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdPlaceCableAH)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdPlaceCableAH)), LRSOption.Translate);
             this.btnCmdPlaceCableAH.Name = "btnCmdPlaceCableAH";
             this.btnCmdPlaceCableAH.Tag = "@btnCmdPlaceCableAH";
             this.btnCmdPlaceCableAH.Text = "CableAH";
@@ -42,7 +42,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlaceRaster)), null);
             this.btnPlaceRaster.ImageIndex = 88;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceRaster)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceRaster)), LRSOption.Translate);
             this.btnPlaceRaster.Name = "btnPlaceRaster";
             this.btnPlaceRaster.Tag = "@PlaceRaster";
             this.btnPlaceRaster.Text = "Raster";
@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biRouteAuto)), null);
             this.biRouteAuto.BeginGroup = true;
             this.biRouteAuto.ImageIndex = 225;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteAuto)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteAuto)), LRSOption.Translate);
             this.biRouteAuto.Name = "biRouteAuto";
             this.biRouteAuto.Tag = "@Route";
             this.biRouteAuto.Text = "AutoRoute";
@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biRouteAutoCables)), null);
             this.biRouteAutoCables.ImageIndex = 226;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteAutoCables)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteAutoCables)), LRSOption.Translate);
             this.biRouteAutoCables.Name = "biRouteAutoCables";
             this.biRouteAutoCables.Tag = "@RouteCables";
             this.biRouteAutoCables.Text = "AutoRouteCables";
@@ -70,7 +70,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biRouteSM)), null);
             this.biRouteSM.ImageIndex = 99;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteSM)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteSM)), LRSOption.Translate);
             this.biRouteSM.Name = "biRouteSM";
             this.biRouteSM.Tag = "@RouteSM";
             this.biRouteSM.Text = "RouteSM";
@@ -79,7 +79,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biRouteMan)), null);
             this.biRouteMan.ImageIndex = 84;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteMan)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteMan)), LRSOption.Translate);
             this.biRouteMan.Name = "biRouteMan";
             this.biRouteMan.Tag = "@RouteMan";
             this.biRouteMan.Text = "RouteMan";
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biUnRoute)), null);
             this.biUnRoute.BeginGroup = true;
             this.biUnRoute.ImageIndex = 82;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biUnRoute)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biUnRoute)), LRSOption.Translate);
             this.biUnRoute.Name = "biUnRoute";
             this.biUnRoute.Tag = "@UnRoute";
             this.biUnRoute.Text = "UnRoute";
@@ -98,7 +98,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biRouteSel)), null);
             this.biRouteSel.ImageIndex = 80;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteSel)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRouteSel)), LRSOption.Translate);
             this.biRouteSel.Name = "biRouteSel";
             this.biRouteSel.Tag = "@RouteSel";
             this.biRouteSel.Text = "RouteSel";
@@ -108,7 +108,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biHighlt)), null);
             this.biHighlt.BeginGroup = true;
             this.biHighlt.ImageIndex = 100;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biHighlt)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biHighlt)), LRSOption.Translate);
             this.biHighlt.Name = "biHighlt";
             this.biHighlt.Tag = "@Highlight";
             this.biHighlt.Text = "Highlight";
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biShowFP)), null);
             this.biShowFP.ImageIndex = 113;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biShowFP)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biShowFP)), LRSOption.Translate);
             this.biShowFP.Name = "biShowFP";
             this.biShowFP.Tag = "@showFullPath";
             this.biShowFP.Text = "ShowFullP";
@@ -126,7 +126,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnCmdMoveHSegments)), null);
             this.btnCmdMoveHSegments.ImageIndex = 109;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdMoveHSegments)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdMoveHSegments)), LRSOption.Translate);
             this.btnCmdMoveHSegments.Name = "btnCmdMoveHSegments";
             this.btnCmdMoveHSegments.Tag = "@MoveHSegments";
             this.btnCmdMoveHSegments.Text = "Move";
@@ -135,7 +135,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnCmdManipulateFaceOnFace)), null);
             this.btnCmdManipulateFaceOnFace.ImageIndex = 67;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdManipulateFaceOnFace)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdManipulateFaceOnFace)), LRSOption.Translate);
             this.btnCmdManipulateFaceOnFace.Name = "btnCmdManipulateFaceOnFace";
             this.btnCmdManipulateFaceOnFace.Tag = "@btnCmdManipulateFaceOnFace";
             this.btnCmdManipulateFaceOnFace.Text = "btnCmdManipulateFaceOnFace";
@@ -145,7 +145,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnMoveBndlPt)), null);
             this.btnMoveBndlPt.BeginGroup = true;
             this.btnMoveBndlPt.ImageIndex = 115;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnMoveBndlPt)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnMoveBndlPt)), LRSOption.Translate);
             this.btnMoveBndlPt.Name = "btnMoveBndlPt";
             this.btnMoveBndlPt.Tag = "@BndlPt2Pt";
             this.btnMoveBndlPt.Text = "BndlPt2Pt";
@@ -153,7 +153,7 @@ namespace QUADATO.Harness.Studio.Forms
             // mnDrawings
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.mnDrawings)), null);
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.mnDrawings)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.mnDrawings)), LRSOption.Translate);
             this.mnDrawings.Name = "mnDrawings";
             this.mnDrawings.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.btnDrawPoint,
@@ -180,7 +180,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawPoint)), null);
             this.btnDrawPoint.ImageIndex = 30;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawPoint)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawPoint)), LRSOption.Translate);
             this.btnDrawPoint.Name = "btnDrawPoint";
             this.btnDrawPoint.Tag = "@AddPoint";
             this.btnDrawPoint.Text = "Point";
@@ -190,7 +190,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawLine)), null);
             this.btnDrawLine.BeginGroup = true;
             this.btnDrawLine.ImageIndex = 31;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawLine)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawLine)), LRSOption.Translate);
             this.btnDrawLine.Name = "btnDrawLine";
             this.btnDrawLine.Tag = "@AddLine";
             this.btnDrawLine.Text = "Line";
@@ -199,7 +199,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawPolyline)), null);
             this.btnDrawPolyline.ImageIndex = 32;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawPolyline)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawPolyline)), LRSOption.Translate);
             this.btnDrawPolyline.Name = "btnDrawPolyline";
             this.btnDrawPolyline.Tag = "@AddPolyline";
             this.btnDrawPolyline.Text = "Polyline";
@@ -208,7 +208,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawSpline)), null);
             this.btnDrawSpline.ImageIndex = 33;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawSpline)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawSpline)), LRSOption.Translate);
             this.btnDrawSpline.Name = "btnDrawSpline";
             this.btnDrawSpline.Tag = "@AddSpline";
             this.btnDrawSpline.Text = "Spline";
@@ -217,7 +217,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawRectangle)), null);
             this.btnDrawRectangle.ImageIndex = 34;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawRectangle)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawRectangle)), LRSOption.Translate);
             this.btnDrawRectangle.Name = "btnDrawRectangle";
             this.btnDrawRectangle.Tag = "@AddRectangle";
             this.btnDrawRectangle.Text = "Rectangle";
@@ -226,7 +226,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawGrid)), null);
             this.btnDrawGrid.ImageIndex = 35;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawGrid)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawGrid)), LRSOption.Translate);
             this.btnDrawGrid.Name = "btnDrawGrid";
             this.btnDrawGrid.Tag = "@AddGrid";
             this.btnDrawGrid.Text = "Grid";
@@ -235,7 +235,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawPolygon)), null);
             this.btnDrawPolygon.ImageIndex = 36;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawPolygon)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawPolygon)), LRSOption.Translate);
             this.btnDrawPolygon.Name = "btnDrawPolygon";
             this.btnDrawPolygon.Tag = "@AddPolygon";
             this.btnDrawPolygon.Text = "Polygon";
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawCircle3)), null);
             this.btnDrawCircle3.BeginGroup = true;
             this.btnDrawCircle3.ImageIndex = 37;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawCircle3)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawCircle3)), LRSOption.Translate);
             this.btnDrawCircle3.Name = "btnDrawCircle3";
             this.btnDrawCircle3.Tag = "@AddCircle3";
             this.btnDrawCircle3.Text = "Circle3";
@@ -254,7 +254,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawCircleR)), null);
             this.btnDrawCircleR.ImageIndex = 38;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawCircleR)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawCircleR)), LRSOption.Translate);
             this.btnDrawCircleR.Name = "btnDrawCircleR";
             this.btnDrawCircleR.Tag = "@AddCircleR";
             this.btnDrawCircleR.Text = "CircleR";
@@ -263,7 +263,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawEllipse3)), null);
             this.btnDrawEllipse3.ImageIndex = 39;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawEllipse3)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawEllipse3)), LRSOption.Translate);
             this.btnDrawEllipse3.Name = "btnDrawEllipse3";
             this.btnDrawEllipse3.Tag = "@AddEllipse3";
             this.btnDrawEllipse3.Text = "Ellipse3";
@@ -272,7 +272,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawEllipseR)), null);
             this.btnDrawEllipseR.ImageIndex = 40;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawEllipseR)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawEllipseR)), LRSOption.Translate);
             this.btnDrawEllipseR.Name = "btnDrawEllipseR";
             this.btnDrawEllipseR.Tag = "@AddEllipseR";
             this.btnDrawEllipseR.Text = "EllipseR";
@@ -281,7 +281,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawArc3)), null);
             this.btnDrawArc3.ImageIndex = 41;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawArc3)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawArc3)), LRSOption.Translate);
             this.btnDrawArc3.Name = "btnDrawArc3";
             this.btnDrawArc3.Tag = "@AddArc3";
             this.btnDrawArc3.Text = "Arc3";
@@ -290,7 +290,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawArcR)), null);
             this.btnDrawArcR.ImageIndex = 42;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawArcR)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawArcR)), LRSOption.Translate);
             this.btnDrawArcR.Name = "btnDrawArcR";
             this.btnDrawArcR.Tag = "@AddArcR";
             this.btnDrawArcR.Text = "ArcR";
@@ -300,7 +300,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnInsertTable)), null);
             this.btnInsertTable.BeginGroup = true;
             this.btnInsertTable.ImageIndex = 43;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnInsertTable)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnInsertTable)), LRSOption.Translate);
             this.btnInsertTable.Name = "btnInsertTable";
             this.btnInsertTable.Tag = "@AddTable";
             this.btnInsertTable.Text = "Table";
@@ -309,7 +309,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnInsertText)), null);
             this.btnInsertText.ImageIndex = 44;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnInsertText)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnInsertText)), LRSOption.Translate);
             this.btnInsertText.Name = "btnInsertText";
             this.btnInsertText.Tag = "@AddText";
             this.btnInsertText.Text = "Text";
@@ -318,7 +318,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnInsertAnnotation)), null);
             this.btnInsertAnnotation.ImageIndex = 45;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnInsertAnnotation)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnInsertAnnotation)), LRSOption.Translate);
             this.btnInsertAnnotation.Name = "btnInsertAnnotation";
             this.btnInsertAnnotation.Tag = "@AddAnnotation";
             this.btnInsertAnnotation.Text = "Annotation";
@@ -327,7 +327,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnInsertDimension)), null);
             this.btnInsertDimension.ImageIndex = 138;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnInsertDimension)), LRSOption.Tool);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnInsertDimension)), LRSOption.Translate);
             this.btnInsertDimension.Name = "btnInsertDimension";
             this.btnInsertDimension.Tag = "@AddDimension";
             this.btnInsertDimension.Text = "Dimension";
@@ -337,7 +337,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnReconnectWire)), null);
             this.btnReconnectWire.BeginGroup = true;
             this.btnReconnectWire.ImageIndex = 117;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnReconnectWire)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnReconnectWire)), LRSOption.Translate);
             this.btnReconnectWire.Name = "btnReconnectWire";
             this.btnReconnectWire.Tag = "@ReconnectWire";
             this.btnReconnectWire.Text = "ReconnectWire";
@@ -346,7 +346,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnRemoveFromHarness)), null);
             this.btnRemoveFromHarness.ImageIndex = 124;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnRemoveFromHarness)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnRemoveFromHarness)), LRSOption.Translate);
             this.btnRemoveFromHarness.Name = "btnRemoveFromHarness";
             this.btnRemoveFromHarness.Tag = "@RemoveFromHarness";
             this.btnRemoveFromHarness.Text = "RmvHrns";
@@ -356,7 +356,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlaceSymbolConnector)), null);
             this.btnPlaceSymbolConnector.ImageIndex = 125;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceSymbolConnector)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceSymbolConnector)), LRSOption.Translate);
             this.btnPlaceSymbolConnector.Name = "btnPlaceSymbolConnector";
             this.btnPlaceSymbolConnector.Tag = "@PlaceConnectorSymbol";
             this.btnPlaceSymbolConnector.Text = "Conn Symbol";
@@ -366,7 +366,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnCS2CS)), null);
             this.btnCS2CS.ImageIndex = 126;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCS2CS)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCS2CS)), LRSOption.Translate);
             this.btnCS2CS.Name = "btnCS2CS";
             this.btnCS2CS.Tag = "@CS2CS";
             this.btnCS2CS.Text = "CS2CS";
@@ -375,7 +375,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnRefreshReport)), null);
             this.btnRefreshReport.ImageIndex = 85;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnRefreshReport)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnRefreshReport)), LRSOption.Translate);
             this.btnRefreshReport.Name = "btnRefreshReport";
             this.btnRefreshReport.Tag = "@UpdateReport";
             this.btnRefreshReport.Text = "Update";
@@ -384,7 +384,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnConfigReport)), null);
             this.btnConfigReport.ImageIndex = 143;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnConfigReport)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnConfigReport)), LRSOption.Translate);
             this.btnConfigReport.Name = "btnConfigReport";
             this.btnConfigReport.Tag = "@ConfigReport";
             this.btnConfigReport.Text = "Config";
@@ -393,7 +393,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPoint2Point)), null);
             this.btnPoint2Point.ImageIndex = 135;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPoint2Point)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPoint2Point)), LRSOption.Translate);
             this.btnPoint2Point.Name = "btnPoint2Point";
             this.btnPoint2Point.Tag = "@Point2Point";
             this.btnPoint2Point.Text = "Point2Point";
@@ -402,7 +402,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnEdgeParalellity)), null);
             this.btnEdgeParalellity.ImageIndex = 136;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnEdgeParalellity)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnEdgeParalellity)), LRSOption.Translate);
             this.btnEdgeParalellity.Name = "btnEdgeParalellity";
             this.btnEdgeParalellity.Tag = "@EdgeParalellity";
             this.btnEdgeParalellity.Text = "EdgeParalellity";
@@ -412,7 +412,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnMeasure)), null);
             this.btnMeasure.BeginGroup = true;
             this.btnMeasure.ImageIndex = 47;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnMeasure)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnMeasure)), LRSOption.Translate);
             this.btnMeasure.Name = "btnMeasure";
             this.btnMeasure.Tag = "@Measure2D";
             this.btnMeasure.Text = "Measure";
@@ -422,7 +422,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnMeasure3D)), null);
             this.btnMeasure3D.BeginGroup = true;
             this.btnMeasure3D.ImageIndex = 47;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnMeasure3D)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnMeasure3D)), LRSOption.Translate);
             this.btnMeasure3D.Name = "btnMeasure3D";
             this.btnMeasure3D.Tag = "@Measure3D";
             this.btnMeasure3D.Text = "Measure";
@@ -433,7 +433,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biAddBundle2Sfp)), null);
             this.biAddBundle2Sfp.BeginGroup = true;
             this.biAddBundle2Sfp.ImageIndex = 110;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biAddBundle2Sfp)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biAddBundle2Sfp)), LRSOption.Translate);
             this.biAddBundle2Sfp.Name = "biAddBundle2Sfp";
             this.biAddBundle2Sfp.Tag = "@addBundle2SFP";
             this.biAddBundle2Sfp.Text = "AddBundle2Sfp";
@@ -442,7 +442,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biRemoveBndFromSFP)), null);
             this.biRemoveBndFromSFP.ImageIndex = 111;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRemoveBndFromSFP)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRemoveBndFromSFP)), LRSOption.Translate);
             this.biRemoveBndFromSFP.Name = "biRemoveBndFromSFP";
             this.biRemoveBndFromSFP.Tag = "@RemoveBundleFromSFP";
             this.biRemoveBndFromSFP.Text = "RemoveBndFromSFP";
@@ -451,7 +451,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biBendRadius)), null);
             this.biBendRadius.ImageIndex = 137;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biBendRadius)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biBendRadius)), LRSOption.Translate);
             this.biBendRadius.Name = "biBendRadius";
             this.biBendRadius.Tag = "@bendRadiusCheck";
             this.biBendRadius.Text = "BendRadius";
@@ -461,7 +461,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDimension)), null);
             this.btnDimension.ImageIndex = 138;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDimension)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDimension)), LRSOption.Translate);
             this.btnDimension.Name = "btnDimension";
             this.btnDimension.Tag = "@AddDimension";
             this.btnDimension.Text = "Dimension";
@@ -470,7 +470,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biRepeatTie)), null);
             this.biRepeatTie.ImageIndex = 140;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRepeatTie)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biRepeatTie)), LRSOption.Translate);
             this.biRepeatTie.Name = "biRepeatTie";
             this.biRepeatTie.Tag = "@RepeatTie";
             this.biRepeatTie.Text = "RepeatTie";
@@ -481,7 +481,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlace3DAnnotation)), null);
             this.btnPlace3DAnnotation.BeginGroup = true;
             this.btnPlace3DAnnotation.ImageIndex = 142;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlace3DAnnotation)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlace3DAnnotation)), LRSOption.Translate);
             this.btnPlace3DAnnotation.Name = "btnPlace3DAnnotation";
             this.btnPlace3DAnnotation.Tag = "@Place3DAnnotation";
             this.btnPlace3DAnnotation.Text = "Place3DAnnotation";
@@ -490,7 +490,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlacePartSymbol)), null);
             this.btnPlacePartSymbol.ImageIndex = 6;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlacePartSymbol)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlacePartSymbol)), LRSOption.Translate);
             this.btnPlacePartSymbol.Name = "btnPlacePartSymbol";
             this.btnPlacePartSymbol.Tag = "@PlacePartSymbol";
             this.btnPlacePartSymbol.Text = "PartSymbol";
@@ -501,7 +501,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biNewProj)), null);
             this.biNewProj.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.biNewProj.ImageIndex = 150;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biNewProj)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biNewProj)), LRSOption.Translate);
             this.biNewProj.Name = "biNewProj";
             this.biNewProj.Tag = "@NewProj";
             this.biNewProj.Text = "New";
@@ -511,7 +511,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biOpenProj)), null);
             this.biOpenProj.ImageIndex = 151;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biOpenProj)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biOpenProj)), LRSOption.Translate);
             this.biOpenProj.Name = "biOpenProj";
             this.biOpenProj.Tag = "@OpenProj";
             this.biOpenProj.Text = "Open";
@@ -521,7 +521,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biPlaceFlatCable)), null);
             this.biPlaceFlatCable.ImageIndex = 153;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biPlaceFlatCable)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biPlaceFlatCable)), LRSOption.Translate);
             this.biPlaceFlatCable.Name = "biPlaceFlatCable";
             this.biPlaceFlatCable.Tag = "@CmdPlaceFlatCable";
             this.biPlaceFlatCable.Text = "FlatCable";
@@ -532,7 +532,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.FitScene.BeginGroup = true;
             this.FitScene.ImageIndex = 19;
             this.FitScene.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.FitScene)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.FitScene)), LRSOption.Translate);
             this.FitScene.Name = "FitScene";
             this.FitScene.Tag = "@FitScene";
             this.FitScene.Text = "FitScene";
@@ -542,7 +542,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.buttonItem2)), null);
             this.buttonItem2.ImageIndex = 52;
             this.buttonItem2.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.buttonItem2)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.buttonItem2)), LRSOption.Translate);
             this.buttonItem2.Name = "buttonItem2";
             this.buttonItem2.Tag = "@FitBackgrnd";
             this.buttonItem2.Text = "FitBcgrnd";
@@ -553,7 +553,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.btnRenderQuality.BeginGroup = true;
             this.btnRenderQuality.ImageIndex = 129;
             this.btnRenderQuality.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnRenderQuality)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnRenderQuality)), LRSOption.Translate);
             this.btnRenderQuality.Name = "btnRenderQuality";
             this.btnRenderQuality.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.btnBest,
@@ -568,7 +568,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnBest)), null);
             this.btnBest.ImageIndex = 127;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnBest)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnBest)), LRSOption.Translate);
             this.btnBest.Name = "btnBest";
             this.btnBest.Tag = "@btnBest";
             this.btnBest.Text = "Best";
@@ -577,7 +577,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnHigh)), null);
             this.btnHigh.ImageIndex = 128;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnHigh)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnHigh)), LRSOption.Translate);
             this.btnHigh.Name = "btnHigh";
             this.btnHigh.Tag = "@btnHigh";
             this.btnHigh.Text = "High";
@@ -586,7 +586,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnStandard)), null);
             this.btnStandard.ImageIndex = 129;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnStandard)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnStandard)), LRSOption.Translate);
             this.btnStandard.Name = "btnStandard";
             this.btnStandard.Tag = "@btnStandard";
             this.btnStandard.Text = "Standard";
@@ -595,7 +595,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnLow)), null);
             this.btnLow.ImageIndex = 130;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnLow)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnLow)), LRSOption.Translate);
             this.btnLow.Name = "btnLow";
             this.btnLow.Tag = "@btnLow";
             this.btnLow.Text = "Low";
@@ -604,7 +604,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnWorst)), null);
             this.btnWorst.ImageIndex = 131;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnWorst)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnWorst)), LRSOption.Translate);
             this.btnWorst.Name = "btnWorst";
             this.btnWorst.Tag = "@btnWorst";
             this.btnWorst.Text = "Worst";
@@ -614,7 +614,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnRenderMode)), null);
             this.btnRenderMode.ImageIndex = 132;
             this.btnRenderMode.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnRenderMode)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnRenderMode)), LRSOption.Translate);
             this.btnRenderMode.Name = "btnRenderMode";
             this.btnRenderMode.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.btnSolid,
@@ -627,7 +627,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnSolid)), null);
             this.btnSolid.ImageIndex = 132;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnSolid)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnSolid)), LRSOption.Translate);
             this.btnSolid.Name = "btnSolid";
             this.btnSolid.Tag = "@btnSolid";
             this.btnSolid.Text = "Solid";
@@ -636,7 +636,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnSolidWire)), null);
             this.btnSolidWire.ImageIndex = 133;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnSolidWire)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnSolidWire)), LRSOption.Translate);
             this.btnSolidWire.Name = "btnSolidWire";
             this.btnSolidWire.Tag = "@btnSolidWire";
             this.btnSolidWire.Text = "Solid + Wire";
@@ -645,7 +645,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnWire)), null);
             this.btnWire.ImageIndex = 134;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnWire)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnWire)), LRSOption.Translate);
             this.btnWire.Name = "btnWire";
             this.btnWire.Tag = "@btnWire";
             this.btnWire.Text = "Wire";
@@ -654,7 +654,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnViewZoom2Area)), null);
             this.btnViewZoom2Area.ImageIndex = 20;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnViewZoom2Area)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnViewZoom2Area)), LRSOption.Translate);
             this.btnViewZoom2Area.Name = "btnViewZoom2Area";
             this.btnViewZoom2Area.Tag = "@btnViewZoom2Area";
             this.btnViewZoom2Area.Text = "btnViewZoom2Area";
@@ -663,7 +663,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnFitTiArea2D)), null);
             this.btnFitTiArea2D.ImageIndex = 20;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnFitTiArea2D)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnFitTiArea2D)), LRSOption.Translate);
             this.btnFitTiArea2D.Name = "btnFitTiArea2D";
             this.btnFitTiArea2D.Tag = "@FitToArea";
             this.btnFitTiArea2D.Text = "FitToArea";
@@ -673,7 +673,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawFree)), null);
             this.btnDrawFree.BeginGroup = true;
             this.btnDrawFree.ImageIndex = 53;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawFree)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawFree)), LRSOption.Translate);
             this.btnDrawFree.Name = "btnDrawFree";
             this.btnDrawFree.Tag = "@DrawFree";
             this.btnDrawFree.Text = "Free";
@@ -682,7 +682,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawKeypoints)), null);
             this.btnDrawKeypoints.ImageIndex = 54;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawKeypoints)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawKeypoints)), LRSOption.Translate);
             this.btnDrawKeypoints.Name = "btnDrawKeypoints";
             this.btnDrawKeypoints.Tag = "@DrawKeypoints";
             this.btnDrawKeypoints.Text = "Keypoints";
@@ -691,7 +691,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawHiddenGrid)), null);
             this.btnDrawHiddenGrid.ImageIndex = 55;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawHiddenGrid)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawHiddenGrid)), LRSOption.Translate);
             this.btnDrawHiddenGrid.Name = "btnDrawHiddenGrid";
             this.btnDrawHiddenGrid.Tag = "@DrawHiddenGrid";
             this.btnDrawHiddenGrid.Text = "HiddenGrid";
@@ -700,7 +700,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawFreeGrid)), null);
             this.btnDrawFreeGrid.ImageIndex = 56;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawFreeGrid)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawFreeGrid)), LRSOption.Translate);
             this.btnDrawFreeGrid.Name = "btnDrawFreeGrid";
             this.btnDrawFreeGrid.Tag = "@DrawFreeGrid";
             this.btnDrawFreeGrid.Text = "FreeGrid";
@@ -709,7 +709,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnDrawVisibleGrid)), null);
             this.btnDrawVisibleGrid.ImageIndex = 57;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawVisibleGrid)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnDrawVisibleGrid)), LRSOption.Translate);
             this.btnDrawVisibleGrid.Name = "btnDrawVisibleGrid";
             this.btnDrawVisibleGrid.Tag = "@DrawVisibleGrid";
             this.btnDrawVisibleGrid.Text = "VisibleGrid";
@@ -722,14 +722,14 @@ namespace QUADATO.Harness.Studio.Forms
             this.cbConfigurations.ComboWidth = 100;
             this.cbConfigurations.DropDownHeight = 106;
             this.cbConfigurations.ItemHeight = 17;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.cbConfigurations)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.cbConfigurations)), LRSOption.Translate);
             this.cbConfigurations.Name = "cbConfigurations";
             this.cbConfigurations.Tag = "@cbConfigurations";
             // 
             // labelItem1
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.labelItem1)), null);
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.labelItem1)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.labelItem1)), LRSOption.Translate);
             this.labelItem1.Name = "labelItem1";
             this.labelItem1.Stretch = true;
             this.labelItem1.Tag = "!nolrs";
@@ -738,7 +738,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.labelItem2)), null);
             this.labelItem2.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.labelItem2)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.labelItem2)), LRSOption.Translate);
             this.labelItem2.Name = "labelItem2";
             this.labelItem2.Tag = "!nolrs";
             this.labelItem2.Width = 100;
@@ -747,7 +747,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnBraidedSleeve)), null);
             this.btnBraidedSleeve.ImageIndex = 155;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnBraidedSleeve)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnBraidedSleeve)), LRSOption.Translate);
             this.btnBraidedSleeve.Name = "btnBraidedSleeve";
             this.btnBraidedSleeve.Tag = "@BraidedSleeve";
             this.btnBraidedSleeve.Text = "BraidedSleeve";
@@ -756,7 +756,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlaceShringTube)), null);
             this.btnPlaceShringTube.ImageIndex = 156;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceShringTube)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceShringTube)), LRSOption.Translate);
             this.btnPlaceShringTube.Name = "btnPlaceShringTube";
             this.btnPlaceShringTube.Tag = "@ShrinkTubing";
             this.btnPlaceShringTube.Text = "ShrinkTubing";
@@ -765,7 +765,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnCmdShrinkHSegments)), null);
             this.btnCmdShrinkHSegments.ImageIndex = 163;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdShrinkHSegments)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdShrinkHSegments)), LRSOption.Translate);
             this.btnCmdShrinkHSegments.Name = "btnCmdShrinkHSegments";
             this.btnCmdShrinkHSegments.Tag = "@ShrinkCPath";
             this.btnCmdShrinkHSegments.Text = "Shrink";
@@ -775,7 +775,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlaceSpliceSymbol)), null);
             this.btnPlaceSpliceSymbol.ImageIndex = 157;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceSpliceSymbol)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceSpliceSymbol)), LRSOption.Translate);
             this.btnPlaceSpliceSymbol.Name = "btnPlaceSpliceSymbol";
             this.btnPlaceSpliceSymbol.Tag = "@PlaceSpliceSymbol";
             this.btnPlaceSpliceSymbol.Text = "Splice Symbol";
@@ -785,7 +785,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlaceTieSymbol)), null);
             this.btnPlaceTieSymbol.ImageIndex = 158;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceTieSymbol)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceTieSymbol)), LRSOption.Translate);
             this.btnPlaceTieSymbol.Name = "btnPlaceTieSymbol";
             this.btnPlaceTieSymbol.Tag = "@PlaceTieSymbol";
             this.btnPlaceTieSymbol.Text = "Tie Symbol";
@@ -795,7 +795,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlaceLabelSymbol)), null);
             this.btnPlaceLabelSymbol.ImageIndex = 159;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceLabelSymbol)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceLabelSymbol)), LRSOption.Translate);
             this.btnPlaceLabelSymbol.Name = "btnPlaceLabelSymbol";
             this.btnPlaceLabelSymbol.Tag = "@PlaceLabelSymbol";
             this.btnPlaceLabelSymbol.Text = "Label Symbol";
@@ -805,7 +805,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnCmdPlaceAssembly)), null);
             this.btnCmdPlaceAssembly.ImageIndex = 161;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdPlaceAssembly)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdPlaceAssembly)), LRSOption.Translate);
             this.btnCmdPlaceAssembly.Name = "btnCmdPlaceAssembly";
             this.btnCmdPlaceAssembly.Tag = "@btnCmdPlaceAssembly";
             this.btnCmdPlaceAssembly.Text = "btnCmdPlaceAssembly";
@@ -815,7 +815,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnFlipVertical)), null);
             this.btnFlipVertical.BeginGroup = true;
             this.btnFlipVertical.ImageIndex = 165;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnFlipVertical)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnFlipVertical)), LRSOption.Translate);
             this.btnFlipVertical.Name = "btnFlipVertical";
             this.btnFlipVertical.Tag = "@FlipVertical";
             this.btnFlipVertical.Text = "FlipV";
@@ -824,7 +824,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnFlipHorizontal)), null);
             this.btnFlipHorizontal.ImageIndex = 166;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnFlipHorizontal)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnFlipHorizontal)), LRSOption.Translate);
             this.btnFlipHorizontal.Name = "btnFlipHorizontal";
             this.btnFlipHorizontal.Tag = "@FlipHorizontal";
             this.btnFlipHorizontal.Text = "FlipH";
@@ -833,7 +833,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnConfigurationRefresh)), null);
             this.btnConfigurationRefresh.ImageIndex = 85;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnConfigurationRefresh)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnConfigurationRefresh)), LRSOption.Translate);
             this.btnConfigurationRefresh.Name = "btnConfigurationRefresh";
             this.btnConfigurationRefresh.Tag = "@ConfigurationRefresh";
             this.btnConfigurationRefresh.Text = "Configuration Refresh";
@@ -843,7 +843,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlaceBOMAnnotation)), null);
             this.btnPlaceBOMAnnotation.ImageIndex = 174;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceBOMAnnotation)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceBOMAnnotation)), LRSOption.Translate);
             this.btnPlaceBOMAnnotation.Name = "btnPlaceBOMAnnotation";
             this.btnPlaceBOMAnnotation.Tag = "@PlaceBOMAnnotation";
             this.btnPlaceBOMAnnotation.Text = "BOMAnn";
@@ -853,7 +853,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biMergeBundle)), null);
             this.biMergeBundle.ImageIndex = 167;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biMergeBundle)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biMergeBundle)), LRSOption.Translate);
             this.biMergeBundle.Name = "biMergeBundle";
             this.biMergeBundle.Tag = "@MergeBundles";
             this.biMergeBundle.Text = "Merge bundles";
@@ -862,7 +862,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnPlaceBundleContent)), null);
             this.btnPlaceBundleContent.ImageIndex = 171;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceBundleContent)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnPlaceBundleContent)), LRSOption.Translate);
             this.btnPlaceBundleContent.Name = "btnPlaceBundleContent";
             this.btnPlaceBundleContent.Tag = "@PlaceBundleContent";
             this.btnPlaceBundleContent.Text = "BundleDiameter Cnt";
@@ -872,7 +872,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnCmdPlaceNGPart)), null);
             this.btnCmdPlaceNGPart.ImageIndex = 169;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdPlaceNGPart)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdPlaceNGPart)), LRSOption.Translate);
             this.btnCmdPlaceNGPart.Name = "btnCmdPlaceNGPart";
             this.btnCmdPlaceNGPart.Tag = "@btnCmdPlaceNGPart";
             this.btnCmdPlaceNGPart.Text = "btnCmdPlaceAssembly";
@@ -881,7 +881,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnCmdPlaceGraphicalAccessory)), null);
             this.btnCmdPlaceGraphicalAccessory.ImageIndex = 250;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdPlaceGraphicalAccessory)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdPlaceGraphicalAccessory)), LRSOption.Translate);
             this.btnCmdPlaceGraphicalAccessory.Name = "btnCmdPlaceGraphicalAccessory";
             this.btnCmdPlaceGraphicalAccessory.Tag = "@PlaceGraphicalAccessory";
             this.btnCmdPlaceGraphicalAccessory.Text = "btnCmdPlaceGraphicalAccessory";
@@ -891,7 +891,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.biPattern)), null);
             this.biPattern.BeginGroup = true;
             this.biPattern.ImageIndex = 173;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biPattern)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.biPattern)), LRSOption.Translate);
             this.biPattern.Name = "biPattern";
             this.biPattern.Tag = "@acPattern";
             this.biPattern.Text = "Pattern";
@@ -900,7 +900,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btnCmdSelectSubhrns)), null);
             this.btnCmdSelectSubhrns.ImageIndex = 176;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdSelectSubhrns)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btnCmdSelectSubhrns)), LRSOption.Translate);
             this.btnCmdSelectSubhrns.Name = "btnCmdSelectSubhrns";
             this.btnCmdSelectSubhrns.Tag = "@SelectSubHrns";
             this.btnCmdSelectSubhrns.Text = "SelSubHrns";
@@ -910,7 +910,7 @@ namespace QUADATO.Harness.Studio.Forms
             // 
             this.alpFront.SetAction(((System.ComponentModel.IComponent)(this.btn3DImportImage)), null);
             this.btn3DImportImage.ImageIndex = 178;
-            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btn3DImportImage)), LRSOption.GUI);
+            this.langRes1.SetLRSable(((System.ComponentModel.IComponent)(this.btn3DImportImage)), LRSOption.Translate);
             #endregion
         }
         #endregion

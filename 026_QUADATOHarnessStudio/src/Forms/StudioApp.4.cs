@@ -145,24 +145,24 @@ namespace QUADATO.Harness.Studio.Forms {
 
                 // Pins the PDM ribbon bar to the start of its dock row.
                 ribbPdm.DockOffset = 0;
-                InitPdmAction(acStartPDM, EpisCommandEnum.StartPDM, new ButtonItem[] { btnStartPDM, mnStartPDM });
-                InitPdmAction(acStartPDMWithProject, EpisCommandEnum.StartPDMWithProject, new ButtonItem[] { btnStartPDMWithProject, mnStartPDMWithProject });
+                InitPdmAction(acStartPDM, EpisCommandEnum.StartPdm, new ButtonItem[] { btnStartPDM, mnStartPDM });
+                InitPdmAction(acStartPDMWithProject, EpisCommandEnum.StartPdmWithProject, new ButtonItem[] { btnStartPDMWithProject, mnStartPDMWithProject });
                 InitPdmAction(acOpenProjectFromPDM, EpisCommandEnum.CheckOutAndOpenProject, new ButtonItem[] { btnOpenProjectFromPDM, mnOpenProjectFromPDM });
                 InitPdmAction(acCheckInProject, EpisCommandEnum.CheckInProject, new ButtonItem[] { btnCheckInProject, mnCheckInProject });
                 InitPdmAction(acSaveProject, EpisCommandEnum.SaveProject, new ButtonItem[] { btnSaveProject, mnSaveProject });
-                InitPdmAction(acInsertProjectInTP, EpisCommandEnum.AddProjectToTP, new ButtonItem[] { btnInsertProjectInTP, mnInsertProject });
+                InitPdmAction(acInsertProjectInTP, EpisCommandEnum.InsertProjectInTP, new ButtonItem[] { btnInsertProjectInTP, mnInsertProject });
                 InitPdmAction(acUndoCheckOut, EpisCommandEnum.UndoCheckOutProject, new ButtonItem[] { btnUndoCheckOutProject, mnUndoCheckOutProject });
-                InitPdmAction(acExportDocuments, EpisCommandEnum.ExportDocuments, new ButtonItem[] { btnExportDocuments, mnExportDocuments });
-                InitPdmAction(acExportStructuredBOM, EpisCommandEnum.ExportStructuredBOM, new ButtonItem[] { btnExportStructuredBOM, mnExportStructuredBOM });
-                InitPdmAction(acUpdateProjectHeader, EpisCommandEnum.QuickRefreshProjectHeader, new ButtonItem[] { btnUpdateProjectHeader, mnUpdateProjectHeader });
-                InitPdmAction(acAboutPDM, EpisCommandEnum.About, new ButtonItem[] { btnAboutPDM, mnAboutPDM });
+                InitPdmAction(acExportDocuments, EpisCommandEnum.ExportDocument, new ButtonItem[] { btnExportDocuments, mnExportDocuments });
+                InitPdmAction(acExportStructuredBOM, EpisCommandEnum.ExportBom, new ButtonItem[] { btnExportStructuredBOM, mnExportStructuredBOM });
+                InitPdmAction(acUpdateProjectHeader, EpisCommandEnum.ProjectHeaderPdmToHpd, new ButtonItem[] { btnUpdateProjectHeader, mnUpdateProjectHeader });
+                InitPdmAction(acAboutPDM, EpisCommandEnum.Info, new ButtonItem[] { btnAboutPDM, mnAboutPDM });
                 // The flag keeps the start-process items from being added a second time when this
                 // method runs again. Without it, each call would append another copy of every menu
                 // and ribbon item.
                 if (!_pdmStartProcessActionsLoaded) {
                     // Items come only from an HpDConfig. Any other config type, or a null list,
                     // yields an empty list and no items.
-                    var list = (episInfo.Config as HpDConfig)?.GetMenuItems(EpisCommandEnum.StartProcess);
+                    var list = (episInfo.Config as HpDConfig)?.GetMenuItems(EpisCommandEnum.StartPdm);
                     if (list == null) {
                         list = new List<IHpDMenuItem>();
                     }
@@ -182,7 +182,7 @@ namespace QUADATO.Harness.Studio.Forms {
                         };
                         // The text comes from the PDM configuration already localized, so the
                         // language resource must not overwrite it.
-                        this.langRes1.SetLRSable(action, LRSOption.Off);
+                        this.langRes1.SetLRSable(action, LRSOption.Ignore);
                         action.Execute += new System.EventHandler(this.acStartProcess_Execute);
 
                         // Tag carries the item's action parameter; all start-process actions share
@@ -475,7 +475,7 @@ namespace QUADATO.Harness.Studio.Forms {
         /// <param name="docName"></param>
         /// <returns>true pokud vse probehne v poradku, jinak fase</returns>
         private bool ParseExtArgs(string filepath, out FlexDocType type, out string docName, out string variantName) {
-            type = FlexDocType.Undefined;
+            type = FlexDocType.__Unknown;
             docName = string.Empty;
             variantName = string.Empty;
 

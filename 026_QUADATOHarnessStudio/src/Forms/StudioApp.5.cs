@@ -86,7 +86,7 @@ namespace QUADATO.Harness.Studio.Forms
 		    this.imlToolbar16.Images.SetKeyName(254, "16_TwistedPair.ico");
 		    
 			this.imlSideBar24.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlSideBar24.ImageStream")));
-			this.langRes1.SetLRSable(this.imlSideBar24, LRSOption.All);
+			this.langRes1.SetLRSable(this.imlSideBar24, LRSOption.SelfAndChildren);
 			this.imlSideBar24.Images.SetKeyName(0, "24_GeneralInfo.ico");
 			this.imlSideBar24.Images.SetKeyName(1, "24_GlobalSearching.ico");
 			this.imlSideBar24.Images.SetKeyName(2, "24_Nailboard2D.ico");
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.imlSideBar24.Images.SetKeyName(11, "24_NailboardSource.ico");
 			this.imlSideBar24.Images.SetKeyName(12, "24_Properties.ico");
 			this.imlCmdRecorder.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlCmdRecorder.ImageStream")));
-			this.langRes1.SetLRSable(this.imlCmdRecorder, LRSOption.Language);
+			this.langRes1.SetLRSable(this.imlCmdRecorder, LRSOption.Translate);
 			this.imlCmdRecorder.Images.SetKeyName(0, "Cmd_Rec.png");
 			this.imlCmdRecorder.Images.SetKeyName(1, "Cmd_Play.png");
 			this.imlCmdRecorder.Images.SetKeyName(2, "Cmd_Next.png");
@@ -124,7 +124,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.mnCE,
             this.lblView,
             this.cmbSearch});
-			this.langRes1.SetLRSable(this.barMenu, LRSOption.All);
+			this.langRes1.SetLRSable(this.barMenu, LRSOption.SelfAndChildren);
 			this.barMenu.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
 			this.barMenu.Size = new System.Drawing.Size(1380, 27);
 			// 
@@ -134,7 +134,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.ribbDoc.DockLine = 2;
 			this.ribbDoc.DockOffset = 699;
 			this.ribbDoc.Location = new System.Drawing.Point(699, 54);
-			this.langRes1.SetLRSable(this.ribbDoc, LRSOption.Language);
+			this.langRes1.SetLRSable(this.ribbDoc, LRSOption.Translate);
 			// 
 			// ribbCTRL
 			// 
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.ribbCTRL.DockLine = 2;
 			this.ribbCTRL.DockOffset = 547;
 			this.ribbCTRL.Location = new System.Drawing.Point(547, 54);
-			this.langRes1.SetLRSable(this.ribbCTRL, LRSOption.Language);
+			this.langRes1.SetLRSable(this.ribbCTRL, LRSOption.Translate);
 			// 
 			// ribbCmd
 			// 
@@ -150,7 +150,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.ribbCmd.DockLine = 2;
 			this.ribbCmd.DockOffset = 744;
 			this.ribbCmd.Location = new System.Drawing.Point(744, 54);
-			this.langRes1.SetLRSable(this.ribbCmd, LRSOption.Language);
+			this.langRes1.SetLRSable(this.ribbCmd, LRSOption.Translate);
 			// 
 			// ribbCmdRecorder
 			// 
@@ -158,47 +158,47 @@ namespace QUADATO.Harness.Studio.Forms
 			this.ribbCmdRecorder.DockLine = 2;
 			this.ribbCmdRecorder.DockOffset = 592;
 			this.ribbCmdRecorder.Location = new System.Drawing.Point(592, 54);
-			this.langRes1.SetLRSable(this.ribbCmdRecorder, LRSOption.Language);
+			this.langRes1.SetLRSable(this.ribbCmdRecorder, LRSOption.Translate);
 			//
 			//cmnTCloseAll
 			//
-			this.langRes1.SetLRSable(cmnTCloseAll, LRSOption.All);
+			this.langRes1.SetLRSable(cmnTCloseAll, LRSOption.SelfAndChildren);
 			// 
 			// dockSite4
 			// 
 			this.dockSite4.Location = new System.Drawing.Point(0, 550);
-			this.langRes1.SetLRSable(this.dockSite4, LRSOption.All);
+			this.langRes1.SetLRSable(this.dockSite4, LRSOption.SelfAndChildren);
 			this.dockSite4.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
 			this.dockSite4.Size = new System.Drawing.Size(1380, 0);
 			// 
 			// dockSite1
 			// 
 			this.dockSite1.Location = new System.Drawing.Point(0, 264);
-			this.langRes1.SetLRSable(this.dockSite1, LRSOption.All);
+			this.langRes1.SetLRSable(this.dockSite1, LRSOption.SelfAndChildren);
 			this.dockSite1.Size = new System.Drawing.Size(0, 286);
 			// 
 			// dockSite2
 			// 
 			this.dockSite2.Location = new System.Drawing.Point(1380, 264);
-			this.langRes1.SetLRSable(this.dockSite2, LRSOption.All);
+			this.langRes1.SetLRSable(this.dockSite2, LRSOption.SelfAndChildren);
 			this.dockSite2.Size = new System.Drawing.Size(0, 286);
 			// 
 			// dockSite3
 			// 
 			this.dockSite3.Location = new System.Drawing.Point(0, 264);
-			this.langRes1.SetLRSable(this.dockSite3, LRSOption.All);
+			this.langRes1.SetLRSable(this.dockSite3, LRSOption.SelfAndChildren);
 			this.dockSite3.Size = new System.Drawing.Size(1380, 0);
 			// 
 			// dockSite5
 			// 
 			this.dockSite5.Location = new System.Drawing.Point(0, 264);
-			this.langRes1.SetLRSable(this.dockSite5, LRSOption.All);
+			this.langRes1.SetLRSable(this.dockSite5, LRSOption.SelfAndChildren);
 			this.dockSite5.Size = new System.Drawing.Size(0, 286);
 			// 
 			// dockSite6
 			// 
 			this.dockSite6.Location = new System.Drawing.Point(1380, 264);
-			this.langRes1.SetLRSable(this.dockSite6, LRSOption.All);
+			this.langRes1.SetLRSable(this.dockSite6, LRSOption.SelfAndChildren);
 			this.dockSite6.Size = new System.Drawing.Size(0, 286);
 			// 
 			// dockSite7
@@ -214,7 +214,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.dockSite7.Controls.Add(this.ribbWspManipulations);
 			this.dockSite7.Controls.Add(this.ribbWspRP);
 			this.dockSite7.Controls.Add(this.ribbDsgCE);
-			this.langRes1.SetLRSable(this.dockSite7, LRSOption.All);
+			this.langRes1.SetLRSable(this.dockSite7, LRSOption.SelfAndChildren);
 			this.dockSite7.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
 			this.dockSite7.Size = new System.Drawing.Size(1380, 264);
 			this.dockSite7.Controls.SetChildIndex(this.ribbDsgCE, 0);
@@ -239,30 +239,30 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.dockSite8.Controls.Add(this.barStatus);
 			this.dockSite8.Location = new System.Drawing.Point(0, 550);
-			this.langRes1.SetLRSable(this.dockSite8, LRSOption.Language);
+			this.langRes1.SetLRSable(this.dockSite8, LRSOption.Translate);
 			this.dockSite8.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
 			this.dockSite8.Size = new System.Drawing.Size(1380, 24);
 			// 
 			// acHelpArrow
 			// 
 			this.acHelpArrow.CParent = this.components;
-			this.langRes1.SetLRSable(this.acHelpArrow, LRSOption.All);
+			this.langRes1.SetLRSable(this.acHelpArrow, LRSOption.SelfAndChildren);
 			//  
 			// acHelp
 			//  
 			this.acHelp.CParent = this.components;
-			this.langRes1.SetLRSable(this.acHelp, LRSOption.All);
+			this.langRes1.SetLRSable(this.acHelp, LRSOption.SelfAndChildren);
 			// 
 			// mainUI_page1
 			// 
 			this.mainUI_page1.Location = new System.Drawing.Point(0, 264);
-			this.langRes1.SetLRSable(this.mainUI_page1, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mainUI_page1, LRSOption.Translate);
 			this.mainUI_page1.Size = new System.Drawing.Size(1380, 286);
 			// 
 			// cmnTab
 			// 
 			this.cmnTab.Checked = true;
-			langRes1.SetLRSable(cmnTab, LRSOption.All);
+			langRes1.SetLRSable(cmnTab, LRSOption.SelfAndChildren);
 			
 			this.tpbiCloseAll.Enabled = false;
 			this.tpbiCloseAll.Tooltip = "Close All";
@@ -274,7 +274,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acSettings.CParent = this.components;
 			this.acSettings.GlobalShortCut = true;
-			this.langRes1.SetLRSable(this.acSettings, LRSOption.All);
+			this.langRes1.SetLRSable(this.acSettings, LRSOption.SelfAndChildren);
 			this.acSettings.MappedAction = "Settings_Glob";
 			this.acSettings.Name = "acSettings";
 			this.acSettings.Text = "Settings";
@@ -286,7 +286,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.acProjStructure.CParent = this.components;
 			this.acProjStructure.GlobalShortCut = true;
 			this.acProjStructure.HelpTopic = "common_commands.htm";
-			this.langRes1.SetLRSable(this.acProjStructure, LRSOption.All);
+			this.langRes1.SetLRSable(this.acProjStructure, LRSOption.SelfAndChildren);
 			this.acProjStructure.Name = "acProjStructure";
 			this.acProjStructure.Text = "Project Structure";
 			this.acProjStructure.ToolTipText = "Show project structure";
@@ -297,7 +297,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.acCloseProject.CParent = this.components;
 			this.acCloseProject.GlobalShortCut = true;
 			this.acCloseProject.HelpTopic = "common_commands.htm";
-			this.langRes1.SetLRSable(this.acCloseProject, LRSOption.All);
+			this.langRes1.SetLRSable(this.acCloseProject, LRSOption.SelfAndChildren);
 			this.acCloseProject.Name = "acCloseProject";
 			this.acCloseProject.Text = "Close project";
 			this.acCloseProject.ToolTipText = "Close whole project";
@@ -307,7 +307,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acAboutStudio.CParent = this.components;
 			this.acAboutStudio.GlobalShortCut = true;
-			this.langRes1.SetLRSable(this.acAboutStudio, LRSOption.All);
+			this.langRes1.SetLRSable(this.acAboutStudio, LRSOption.SelfAndChildren);
 			this.acAboutStudio.MappedAction = "About_Glob";
 			this.acAboutStudio.Name = "acAboutStudio";
 			this.acAboutStudio.Text = "AboutStudio";
@@ -318,7 +318,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acWebPages.CParent = this.components;
 			this.acWebPages.GlobalShortCut = true;
-			this.langRes1.SetLRSable(this.acWebPages, LRSOption.All);
+			this.langRes1.SetLRSable(this.acWebPages, LRSOption.SelfAndChildren);
 			this.acWebPages.Name = "acWebPages";
 			this.acWebPages.Text = "Web Pages";
 			this.acWebPages.ToolTipText = "Web Pages";
@@ -328,7 +328,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acInfoPortal.CParent = this.components;
 			this.acInfoPortal.GlobalShortCut = true;
-			this.langRes1.SetLRSable(this.acInfoPortal, LRSOption.All);
+			this.langRes1.SetLRSable(this.acInfoPortal, LRSOption.SelfAndChildren);
 			this.acInfoPortal.Name = "acInfoPortal";
 			this.acInfoPortal.Text = "QUADATO Info Portal";
 			this.acInfoPortal.ToolTipText = "QUADATO Info Portal web page";
@@ -338,7 +338,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acFullScreen.CParent = this.components;
 			this.acFullScreen.GlobalShortCut = true;
-			this.langRes1.SetLRSable(this.acFullScreen, LRSOption.All);
+			this.langRes1.SetLRSable(this.acFullScreen, LRSOption.SelfAndChildren);
 			this.acFullScreen.Name = "acFullScreen";
 			this.acFullScreen.ShortCut = System.Windows.Forms.Keys.F11;
 			this.acFullScreen.Text = "Full Screen";
@@ -348,7 +348,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// acStartPDM 
 			this.acStartPDM.CParent = this.components;
 			this.acStartPDM.LRSable = false;
-			this.langRes1.SetLRSable(this.acStartPDM, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acStartPDM, LRSOption.Translate);
 			this.acStartPDM.Name = "acStartPDM";
 			this.acStartPDM.Execute += new System.EventHandler(this.acStartPDM_Execute);
 			// 
@@ -356,7 +356,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acStartPDMWithProject.CParent = this.components;
 			this.acStartPDMWithProject.LRSable = false;
-			this.langRes1.SetLRSable(this.acStartPDMWithProject, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acStartPDMWithProject, LRSOption.Translate);
 			this.acStartPDMWithProject.Name = "acStartPDMWithProject";
 			this.acStartPDMWithProject.Execute += new System.EventHandler(this.acStartPDMWithProject_Execute);
 			// 
@@ -364,7 +364,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acOpenProjectFromPDM.CParent = this.components;
 			this.acOpenProjectFromPDM.LRSable = false;
-			this.langRes1.SetLRSable(this.acOpenProjectFromPDM, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acOpenProjectFromPDM, LRSOption.Translate);
 			this.acOpenProjectFromPDM.Name = "acOpenProjectFromPDM";
 			this.acOpenProjectFromPDM.Execute += new System.EventHandler(this.acOpenProjectFromPDM_Execute);
 			// 
@@ -372,7 +372,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acCheckInProject.CParent = this.components;
 			this.acCheckInProject.LRSable = false;
-			this.langRes1.SetLRSable(this.acCheckInProject, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acCheckInProject, LRSOption.Translate);
 			this.acCheckInProject.Name = "acCheckInProject";
 			this.acCheckInProject.Execute += new System.EventHandler(this.acCheckInProject_Execute);
 			// 
@@ -380,7 +380,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acSaveProject.CParent = this.components;
 			this.acSaveProject.LRSable = false;
-			this.langRes1.SetLRSable(this.acSaveProject, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acSaveProject, LRSOption.Translate);
 			this.acSaveProject.Name = "acSaveProject";
 			this.acSaveProject.Execute += new System.EventHandler(this.acSaveProject_Execute);
 			//
@@ -388,7 +388,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.acExportDocuments.CParent = this.components;
 			this.acExportDocuments.LRSable = false;
-			this.langRes1.SetLRSable(this.acExportDocuments, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acExportDocuments, LRSOption.Translate);
 			this.acExportDocuments.Name = "acExportDocuments";
 			this.acExportDocuments.Execute += new System.EventHandler(this.acExportDocuments_Execute);
 			// 
@@ -396,7 +396,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acUpdateProjectHeader.CParent = this.components;
 			this.acUpdateProjectHeader.LRSable = false;
-			this.langRes1.SetLRSable(this.acUpdateProjectHeader, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acUpdateProjectHeader, LRSOption.Translate);
 			this.acUpdateProjectHeader.Name = "acUpdateProjectHeader";
 			this.acUpdateProjectHeader.Execute += new System.EventHandler(this.acUpdateProjectHeader_Execute);
 			// 
@@ -404,7 +404,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acExportStructuredBOM.CParent = this.components;
 			this.acExportStructuredBOM.LRSable = false;
-			this.langRes1.SetLRSable(this.acExportStructuredBOM, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acExportStructuredBOM, LRSOption.Translate);
 			this.acExportStructuredBOM.Name = "acExportStructuredBOM";
 			this.acExportStructuredBOM.Execute += new System.EventHandler(this.acExportStructuredBom_Execute);
 			// 
@@ -412,7 +412,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acInsertProjectInTP.CParent = this.components;
 			this.acInsertProjectInTP.LRSable = false;
-			this.langRes1.SetLRSable(this.acInsertProjectInTP, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acInsertProjectInTP, LRSOption.Translate);
 			this.acInsertProjectInTP.Name = "acInsertProjectInTP";
 			this.acInsertProjectInTP.Execute += new System.EventHandler(this.acInsertProjectInTP_Execute);
 			// 
@@ -420,7 +420,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acUndoCheckOut.CParent = this.components;
 			this.acUndoCheckOut.LRSable = false;
-			this.langRes1.SetLRSable(this.acUndoCheckOut, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acUndoCheckOut, LRSOption.Translate);
 			this.acUndoCheckOut.Name = "acUndoCheckOut";
 			this.acUndoCheckOut.Execute += new System.EventHandler(this.acUndoCheckOutProject_Execute);
 			// 
@@ -428,7 +428,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.acAboutPDM.CParent = this.components;
 			this.acAboutPDM.LRSable = false;
-			this.langRes1.SetLRSable(this.acAboutPDM, LRSOption.Refresh);
+			this.langRes1.SetLRSable(this.acAboutPDM, LRSOption.Translate);
 			this.acAboutPDM.Name = "acAboutPDM";
 			this.acAboutPDM.Execute += new System.EventHandler(this.acAboutPDM_Execute);
 			
@@ -436,7 +436,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// acEditNailboardDisplayConfiguration
 			//
 			this.acEditNailboardDisplayConfiguration.CParent = this.components;
-			this.langRes1.SetLRSable(this.acEditNailboardDisplayConfiguration, LRSOption.All);
+			this.langRes1.SetLRSable(this.acEditNailboardDisplayConfiguration, LRSOption.SelfAndChildren);
 			this.acEditNailboardDisplayConfiguration.Name = "acEditNailboardDisplayConfiguration";
 			this.acEditNailboardDisplayConfiguration.Text = "Edit Nailboard Display Configuration";
 			this.acEditNailboardDisplayConfiguration.ToolTipText = "Edit Nailboard Display Configuration";
@@ -445,7 +445,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// acEditCableDrawingDisplayConfiguration
 			//
 			this.acEditCableDrawingDisplayConfiguration.CParent = this.components;
-			this.langRes1.SetLRSable(this.acEditCableDrawingDisplayConfiguration, LRSOption.All);
+			this.langRes1.SetLRSable(this.acEditCableDrawingDisplayConfiguration, LRSOption.SelfAndChildren);
 			this.acEditCableDrawingDisplayConfiguration.Name = "acEditCableDrawingDisplayConfiguration";
 			this.acEditCableDrawingDisplayConfiguration.Text = "Edit Cable Drawing Display Configuration";
 			this.acEditCableDrawingDisplayConfiguration.ToolTipText = "Edit Cable Drawing Display Configuration";
@@ -455,7 +455,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// acDownloadManager
 			// 
 			this.acDownloadManager.CParent = this.components;
-			this.langRes1.SetLRSable(this.acDownloadManager, LRSOption.All);
+			this.langRes1.SetLRSable(this.acDownloadManager, LRSOption.SelfAndChildren);
 			this.acDownloadManager.Name = "acDownloadManager";
 			this.acDownloadManager.Text = "Download Manager";
 			this.acDownloadManager.ToolTipText = "Download Manager tooltip";
@@ -465,7 +465,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(btnCmd3DTranslate, null);
 			this.btnCmd3DTranslate.ImageIndex = 2;
-			this.langRes1.SetLRSable(this.btnCmd3DTranslate, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmd3DTranslate, LRSOption.SelfAndChildren);
 			this.btnCmd3DTranslate.Name = "btnCmd3DTranslate";
 			this.btnCmd3DTranslate.Tag = "@btnCmd3DTranslate";
 			this.btnCmd3DTranslate.Text = "btnCmd3DTranslate";
@@ -475,7 +475,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.btnCmdPlaceConnector, null);
 			this.btnCmdPlaceConnector.BeginGroup = true;
 			this.btnCmdPlaceConnector.ImageIndex = 4;
-			this.langRes1.SetLRSable(this.btnCmdPlaceConnector, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlaceConnector, LRSOption.SelfAndChildren);
 			this.btnCmdPlaceConnector.Name = "btnCmdPlaceConnector";
 			this.btnCmdPlaceConnector.Tag = "@btnCmdPlaceConnector";
 			this.btnCmdPlaceConnector.Text = "btnCmdPlaceConnector";
@@ -484,7 +484,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.btnCmdPlaceWire, null);
 			this.btnCmdPlaceWire.ImageIndex = 5;
-			this.langRes1.SetLRSable(this.btnCmdPlaceWire, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlaceWire, LRSOption.SelfAndChildren);
 			this.btnCmdPlaceWire.Name = "btnCmdPlaceWire";
 			this.btnCmdPlaceWire.Tag = "@btnCmdPlaceWire";
 			this.btnCmdPlaceWire.Text = "btnCmdPlaceWire";
@@ -493,7 +493,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.alpFront.SetAction(this.btnCmdPlacePart, null);
 			this.btnCmdPlacePart.ImageIndex = 6;
-			this.langRes1.SetLRSable(this.btnCmdPlacePart, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlacePart, LRSOption.SelfAndChildren);
 			this.btnCmdPlacePart.Name = "btnCmdPlacePart";
 			this.btnCmdPlacePart.Tag = "@btnCmdPlacePart";
 			this.btnCmdPlacePart.Text = "btnCmdPlacePart";
@@ -502,7 +502,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.btnCmdPlaceLeadingPart, null);
 			this.btnCmdPlaceLeadingPart.ImageIndex = 7;
-			this.langRes1.SetLRSable(this.btnCmdPlaceLeadingPart, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlaceLeadingPart, LRSOption.SelfAndChildren);
 			this.btnCmdPlaceLeadingPart.Name = "btnCmdPlaceLeadingPart";
 			this.btnCmdPlaceLeadingPart.Tag = "@btnCmdPlaceLeadingPart";
 			this.btnCmdPlaceLeadingPart.Text = "btnCmdPlaceLeadingPart";
@@ -511,7 +511,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.alpFront.SetAction(this.btnCmd3DBasic, null);
 			this.btnCmd3DBasic.ImageIndex = 3;
-			this.langRes1.SetLRSable(this.btnCmd3DBasic, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmd3DBasic, LRSOption.SelfAndChildren);
 			this.btnCmd3DBasic.Name = "btnCmd3DBasic";
 			this.btnCmd3DBasic.Tag = "@btnCmd3DBasic";
 			this.btnCmd3DBasic.Text = "btnCmd3DBasic";
@@ -520,7 +520,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.alpFront.SetAction(this.btnCmdPlaceCable, null);
 			this.btnCmdPlaceCable.ImageIndex = 8;
-			this.langRes1.SetLRSable(this.btnCmdPlaceCable, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlaceCable, LRSOption.SelfAndChildren);
 			this.btnCmdPlaceCable.Name = "btnCmdPlaceCable";
 			this.btnCmdPlaceCable.Tag = "@btnCmdPlaceCable";
 			this.btnCmdPlaceCable.Text = "btnCmdPlaceCable";
@@ -530,7 +530,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.btnCmdPlaceSurfProtection, null);
 			this.btnCmdPlaceSurfProtection.BeginGroup = true;
 			this.btnCmdPlaceSurfProtection.ImageIndex = 9;
-			this.langRes1.SetLRSable(this.btnCmdPlaceSurfProtection, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlaceSurfProtection, LRSOption.SelfAndChildren);
 			this.btnCmdPlaceSurfProtection.Name = "btnCmdPlaceSurfProtection";
 			this.btnCmdPlaceSurfProtection.Tag = "@btnCmdPlaceSurfProtection";
 			this.btnCmdPlaceSurfProtection.Text = "btnCmdPlaceSurfProtection";
@@ -539,7 +539,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.btnCmdPlaceLoom, null);
 			this.btnCmdPlaceLoom.ImageIndex = 11;
-			this.langRes1.SetLRSable(this.btnCmdPlaceLoom, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlaceLoom, LRSOption.SelfAndChildren);
 			this.btnCmdPlaceLoom.Name = "btnCmdPlaceLoom";
 			this.btnCmdPlaceLoom.Tag = "@btnCmdPlaceLoom";
 			this.btnCmdPlaceLoom.Text = "btnCmdPlaceLoom";
@@ -548,7 +548,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.btnCmdPlaceAttachedPart, null);
 			this.btnCmdPlaceAttachedPart.ImageIndex = 10;
-			this.langRes1.SetLRSable(this.btnCmdPlaceAttachedPart, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlaceAttachedPart, LRSOption.SelfAndChildren);
 			this.btnCmdPlaceAttachedPart.Name = "btnCmdPlaceAttachedPart";
 			this.btnCmdPlaceAttachedPart.Tag = "@btnCmdPlaceAttachedPart";
 			this.btnCmdPlaceAttachedPart.Text = "btnCmdPlaceAttachedPart";
@@ -557,7 +557,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.btnCmd3DRotate, null);
 			this.btnCmd3DRotate.ImageIndex = 22;
-			this.langRes1.SetLRSable(this.btnCmd3DRotate, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmd3DRotate, LRSOption.SelfAndChildren);
 			this.btnCmd3DRotate.Name = "btnCmd3DRotate";
 			this.btnCmd3DRotate.Tag = "@btnCmd3DRotate";
 			this.btnCmd3DRotate.Text = "btnCmd3DRotate";
@@ -566,7 +566,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.btnCmd3DScale, null);
 			this.btnCmd3DScale.ImageIndex = 21;
-			this.langRes1.SetLRSable(this.btnCmd3DScale, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmd3DScale, LRSOption.SelfAndChildren);
 			this.btnCmd3DScale.Name = "btnCmd3DScale";
 			this.btnCmd3DScale.Tag = "@btnCmd3DScale";
 			this.btnCmd3DScale.Text = "btnCmd3DScale";
@@ -575,7 +575,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.biSave, null);
 			this.biSave.ImageIndex = 23;
-			this.langRes1.SetLRSable(this.biSave, LRSOption.All);
+			this.langRes1.SetLRSable(this.biSave, LRSOption.SelfAndChildren);
 			this.biSave.Name = "biSave";
 			this.biSave.Tag = "@pSave";
 			this.biSave.Text = "Save";
@@ -604,7 +604,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.btnCmdPlaceBundle, null);
 			this.btnCmdPlaceBundle.BeginGroup = true;
 			this.btnCmdPlaceBundle.ImageIndex = 69;
-			this.langRes1.SetLRSable(this.btnCmdPlaceBundle, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlaceBundle, LRSOption.SelfAndChildren);
 			this.btnCmdPlaceBundle.Name = "btnCmdPlaceBundle";
 			this.btnCmdPlaceBundle.Tag = "@btnCmdPlaceBundle";
 			this.btnCmdPlaceBundle.Text = "btnCmdPlaceBundle";
@@ -614,7 +614,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.btnCmdPlaceTwist, null);
 			this.btnCmdPlaceTwist.ImageIndex = 254;
-			this.langRes1.SetLRSable(this.btnCmdPlaceTwist, LRSOption.All);
+			this.langRes1.SetLRSable(this.btnCmdPlaceTwist, LRSOption.SelfAndChildren);
 			this.btnCmdPlaceTwist.Name = "btnCmdPlaceTwist";
 			this.btnCmdPlaceTwist.Tag = "@btnCmdPlaceTwist";
 			this.btnCmdPlaceTwist.Text = "btnCmdPlaceTwist";
@@ -622,7 +622,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// mnTools
 			// 
 			this.alpFront.SetAction(this.mnTools, null);
-			this.langRes1.SetLRSable(this.mnTools, LRSOption.All);
+			this.langRes1.SetLRSable(this.mnTools, LRSOption.SelfAndChildren);
 			this.mnTools.Name = "mnTools";
 			this.mnTools.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.biEditLayers,
@@ -659,7 +659,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// mnPlugins
 			//
 			this.alpFront.SetAction(this.mnPlugins, null);
-			this.langRes1.SetLRSable(this.mnPlugins, LRSOption.All);
+			this.langRes1.SetLRSable(this.mnPlugins, LRSOption.SelfAndChildren);
 			this.mnPlugins.Name = "mnPlugins";
 			this.mnPlugins.Text = "Plugins";
 			// 
@@ -668,7 +668,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.biEditLayers, null);
 			this.biEditLayers.BeginGroup = true;
 			this.biEditLayers.ImageIndex = 229;
-			this.langRes1.SetLRSable(this.biEditLayers, LRSOption.Language);
+			this.langRes1.SetLRSable(this.biEditLayers, LRSOption.Translate);
 			this.biEditLayers.Name = "biEditLayers";
 			this.biEditLayers.Tag = "@EditLayers";
 			this.biEditLayers.Text = "Layer Manager";
@@ -677,7 +677,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.biSortOccs, null);
 			this.biSortOccs.ImageIndex = 230;
-			this.langRes1.SetLRSable(this.biSortOccs, LRSOption.Language);
+			this.langRes1.SetLRSable(this.biSortOccs, LRSOption.Translate);
 			this.biSortOccs.Name = "biSortOccs";
 			this.biSortOccs.Tag = "@SortOccs";
 			this.biSortOccs.Text = "Sort Occurrences to Layers";
@@ -685,7 +685,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// biEditDH
 			//
 			this.alpFront.SetAction(this.biEditDH, null);
-			this.langRes1.SetLRSable(this.biEditDH, LRSOption.Language);
+			this.langRes1.SetLRSable(this.biEditDH, LRSOption.Translate);
 			this.biEditDH.Name = "biEditDH";
 			this.biEditDH.Tag = "@EditDH";
 			this.biEditDH.Text = "Edit DH";
@@ -695,7 +695,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.btnMeasure2D, null);
 			this.btnMeasure2D.BeginGroup = true;
 			this.btnMeasure2D.ImageIndex = 47;
-			this.langRes1.SetLRSable(this.btnMeasure2D, LRSOption.Language);
+			this.langRes1.SetLRSable(this.btnMeasure2D, LRSOption.Translate);
 			this.btnMeasure2D.Name = "btnMeasure2D";
 			this.btnMeasure2D.Tag = "@Measure2D";
 			this.btnMeasure2D.Text = "Measure";
@@ -705,7 +705,7 @@ namespace QUADATO.Harness.Studio.Forms
             //
             this.alpFront.SetAction(this.biPropagateHarnessID, null);
             this.biPropagateHarnessID.BeginGroup = true;
-            this.langRes1.SetLRSable(this.biPropagateHarnessID, LRSOption.Language);
+            this.langRes1.SetLRSable(this.biPropagateHarnessID, LRSOption.Translate);
             this.biPropagateHarnessID.Name = "biPropagateHarnessID";
             this.biPropagateHarnessID.Tag = "@biPropagateHarnessID";
             this.biPropagateHarnessID.Text = "biPropagateHarnessID";
@@ -715,7 +715,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.mnAutoAttachParts, null);
 			this.mnAutoAttachParts.ImageIndex = 81;
-			this.langRes1.SetLRSable(this.mnAutoAttachParts, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnAutoAttachParts, LRSOption.Translate);
 			this.mnAutoAttachParts.Name = "mnAutoAttachParts";
 			this.mnAutoAttachParts.Tag = "@btnAutoAttachParts";
 			this.mnAutoAttachParts.Text = "AutoAttachParts";
@@ -723,7 +723,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// mnUpdatePartsFromLibrary
 			//
 			this.alpFront.SetAction(this.mnUpdatePartsFromLibrary, null);
-			this.langRes1.SetLRSable(this.mnUpdatePartsFromLibrary, LRSOption.All);
+			this.langRes1.SetLRSable(this.mnUpdatePartsFromLibrary, LRSOption.SelfAndChildren);
 			this.mnUpdatePartsFromLibrary.Name = "mnUpdatePartsFromLibrary";
 			this.mnUpdatePartsFromLibrary.Tag = "@UpdatePartsFromLibrary";
 			this.mnUpdatePartsFromLibrary.Text = "Update Parts From Library";
@@ -733,7 +733,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mnAddWire2Bundle, null);
 			this.mnAddWire2Bundle.BeginGroup = true;
 			this.mnAddWire2Bundle.ImageIndex = 64;
-			this.langRes1.SetLRSable(this.mnAddWire2Bundle, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnAddWire2Bundle, LRSOption.Translate);
 			this.mnAddWire2Bundle.Name = "mnAddWire2Bundle";
 			this.mnAddWire2Bundle.Tag = "@AddWire2Bundle";
 			this.mnAddWire2Bundle.Text = "AddWire2Bundle";
@@ -742,7 +742,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.mnRemoveWireFromBundle, null);
 			this.mnRemoveWireFromBundle.ImageIndex = 68;
-			this.langRes1.SetLRSable(this.mnRemoveWireFromBundle, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnRemoveWireFromBundle, LRSOption.Translate);
 			this.mnRemoveWireFromBundle.Name = "mnRemoveWireFromBundle";
 			this.mnRemoveWireFromBundle.Tag = "@btnRemoveWireFromBundle";
 			this.mnRemoveWireFromBundle.Text = "RemoveWireFromBundle";
@@ -752,7 +752,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mnaddBundle2SFP, null);
 			this.mnaddBundle2SFP.BeginGroup = true;
 			this.mnaddBundle2SFP.ImageIndex = 110;
-			this.langRes1.SetLRSable(this.mnaddBundle2SFP, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnaddBundle2SFP, LRSOption.Translate);
 			this.mnaddBundle2SFP.Name = "mnaddBundle2SFP";
 			this.mnaddBundle2SFP.Tag = "@addBundle2SFP";
             this.mnaddBundle2SFP.Text = "AddBundle2Sfp"; 
@@ -761,7 +761,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.mnRemoveBundleFromSFP, null);
 			this.mnRemoveBundleFromSFP.ImageIndex = 111;
-			this.langRes1.SetLRSable(this.mnRemoveBundleFromSFP, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnRemoveBundleFromSFP, LRSOption.Translate);
 			this.mnRemoveBundleFromSFP.Name = "mnRemoveBundleFromSFP";
 			this.mnRemoveBundleFromSFP.Tag = "@RemoveBundleFromSFP";
 			this.mnRemoveBundleFromSFP.Text = "RemoveBndFromSFP";
@@ -771,7 +771,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mnEPAttern, null);
 			this.mnEPAttern.BeginGroup = true;
 			this.mnEPAttern.ImageIndex = 173;
-			this.langRes1.SetLRSable(this.mnEPAttern, LRSOption.All);
+			this.langRes1.SetLRSable(this.mnEPAttern, LRSOption.SelfAndChildren);
 			this.mnEPAttern.Name = "mnEPAttern";
 			this.mnEPAttern.Tag = "@acPattern";
 			this.mnEPAttern.Text = "Pattern";
@@ -781,7 +781,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mnEReconnectWire, null);
 			this.mnEReconnectWire.BeginGroup = true;
 			this.mnEReconnectWire.ImageIndex = 117;
-			this.langRes1.SetLRSable(this.mnEReconnectWire, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnEReconnectWire, LRSOption.Translate);
 			this.mnEReconnectWire.Name = "mnEReconnectWire";
 			this.mnEReconnectWire.Tag = "@ReconnectWire";
 			this.mnEReconnectWire.Text = "ReconnectWire";
@@ -790,7 +790,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.mnCp2LP, null);
 			this.mnCp2LP.ImageIndex = 115;
-			this.langRes1.SetLRSable(this.mnCp2LP, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnCp2LP, LRSOption.Translate);
 			this.mnCp2LP.Name = "mnCp2LP";
 			this.mnCp2LP.Tag = "@BndlPt2Pt";
 			this.mnCp2LP.Text = "BndlPt2Pt";
@@ -799,7 +799,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.mnERemoveSplice, null);
 			this.mnERemoveSplice.ImageIndex = 222;
-			this.langRes1.SetLRSable(this.mnERemoveSplice, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnERemoveSplice, LRSOption.Translate);
 			this.mnERemoveSplice.Name = "mnERemoveSplice";
 			this.mnERemoveSplice.Tag = "@RemoveSplice";
 			this.mnERemoveSplice.Text = "De-bundle";
@@ -809,7 +809,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mnRouteAuto, null);
 			this.mnRouteAuto.BeginGroup = true;
 			this.mnRouteAuto.ImageIndex = 225;
-			this.langRes1.SetLRSable(this.mnRouteAuto, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnRouteAuto, LRSOption.Translate);
 			this.mnRouteAuto.Name = "mnRouteAuto";
 			this.mnRouteAuto.Tag = "@Route";
 			this.mnRouteAuto.Text = "AutoRoute";
@@ -818,7 +818,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.mnRouteAutoCables, null);
 			this.mnRouteAutoCables.ImageIndex = 226;
-			this.langRes1.SetLRSable(this.mnRouteAutoCables, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnRouteAutoCables, LRSOption.Translate);
 			this.mnRouteAutoCables.Name = "mnRouteAutoCables";
 			this.mnRouteAutoCables.Tag = "@RouteCables";
 			this.mnRouteAutoCables.Text = "AutoRouteCables";
@@ -827,7 +827,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.alpFront.SetAction(this.mnRouteSelected, null);
 			this.mnRouteSelected.ImageIndex = 80;
-			this.langRes1.SetLRSable(this.mnRouteSelected, LRSOption.Language);    
+			this.langRes1.SetLRSable(this.mnRouteSelected, LRSOption.Translate);    
 			this.mnRouteSelected.Name = "mnRouteSelected";
 			this.mnRouteSelected.Tag = "@RouteSel";
 			this.mnRouteSelected.Text = "RouteSelected";
@@ -836,7 +836,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.mnRouteSM, null);
 			this.mnRouteSM.ImageIndex = 99;
-			this.langRes1.SetLRSable(this.mnRouteSM, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnRouteSM, LRSOption.Translate);
 			this.mnRouteSM.Name = "mnRouteSM";
 			this.mnRouteSM.Tag = "@RouteSM";
 			this.mnRouteSM.Text = "RouteSM";
@@ -845,7 +845,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.bitoolsrouteman, null);
 			this.bitoolsrouteman.ImageIndex = 84;
-			this.langRes1.SetLRSable(this.bitoolsrouteman, LRSOption.Language);
+			this.langRes1.SetLRSable(this.bitoolsrouteman, LRSOption.Translate);
 			this.bitoolsrouteman.Name = "bitoolsrouteman";
 			this.bitoolsrouteman.Tag = "@RouteMan";
 			this.bitoolsrouteman.Text = "RouteMan";
@@ -854,7 +854,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.bitoolsUnroute, null);
 			this.bitoolsUnroute.ImageIndex = 82;
-			this.langRes1.SetLRSable(this.bitoolsUnroute, LRSOption.Language);
+			this.langRes1.SetLRSable(this.bitoolsUnroute, LRSOption.Translate);
 			this.bitoolsUnroute.Name = "bitoolsUnroute";
 			this.bitoolsUnroute.Tag = "@UnRoute";
 			this.bitoolsUnroute.Text = "UnRoute";
@@ -863,7 +863,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.alpFront.SetAction(this.mnUpdateReport, null);
 			this.mnUpdateReport.ImageIndex = 85;
-			this.langRes1.SetLRSable(this.mnUpdateReport, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnUpdateReport, LRSOption.Translate);
 			this.mnUpdateReport.Name = "mnUpdateReport";
 			this.mnUpdateReport.Tag = "@UpdateReport";
 			this.mnUpdateReport.Text = "UpdateReport";
@@ -872,7 +872,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.alpFront.SetAction(this.mnConfigReport, null);
 			this.mnConfigReport.ImageIndex = 143;
-			this.langRes1.SetLRSable(this.mnConfigReport, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnConfigReport, LRSOption.Translate);
 			this.mnConfigReport.Name = "mnConfigReport";
 			this.mnConfigReport.Tag = "@ConfigReport";
 			this.mnConfigReport.Text = "Config Report";
@@ -881,7 +881,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// 
 			this.alpFront.SetAction(this.mnGotoSource, null);
 			this.mnGotoSource.ImageIndex = 221;
-			this.langRes1.SetLRSable(this.mnGotoSource, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnGotoSource, LRSOption.Translate);
 			this.mnGotoSource.Name = "mnGotoSource";
 			this.mnGotoSource.Tag = "@GotoSource";
 			this.mnGotoSource.Text = "GotoSource";
@@ -891,7 +891,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mnMeasure, null);
 			this.mnMeasure.BeginGroup = true;
 			this.mnMeasure.ImageIndex = 47;
-			this.langRes1.SetLRSable(this.mnMeasure, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnMeasure, LRSOption.Translate);
 			this.mnMeasure.Name = "mnMeasure";
 			this.mnMeasure.Tag = "@Measure3D";
 			this.mnMeasure.Text = "Measure";
@@ -902,7 +902,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mnRepeatTie, null);
 			this.mnRepeatTie.BeginGroup = true;
 			this.mnRepeatTie.ImageIndex = 140;
-			this.langRes1.SetLRSable(this.mnRepeatTie, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnRepeatTie, LRSOption.Translate);
 			this.mnRepeatTie.Name = "mnRepeatTie";
 			this.mnRepeatTie.Tag = "@RepeatTie";
 			this.mnRepeatTie.Text = "RepeatTie";
@@ -936,7 +936,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.mnSplitBundle, null);
 			this.mnSplitBundle.ImageIndex = 152;
-			this.langRes1.SetLRSable(this.mnSplitBundle, LRSOption.Language);
+			this.langRes1.SetLRSable(this.mnSplitBundle, LRSOption.Translate);
 			this.mnSplitBundle.Name = "mnSplitBundle";
 			this.mnSplitBundle.Tag = "@SplitBundle";
 			this.mnSplitBundle.Text = "SplitBundle";
@@ -947,7 +947,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//
 			this.alpFront.SetAction(this.biSplitBundle, null);
 			this.biSplitBundle.ImageIndex = 152;
-			this.langRes1.SetLRSable(this.biSplitBundle, LRSOption.All);
+			this.langRes1.SetLRSable(this.biSplitBundle, LRSOption.SelfAndChildren);
 			this.biSplitBundle.Name = "biSplitBundle";
 			this.biSplitBundle.Tag = "@SplitBundle";
 			this.biSplitBundle.Text = "SplitBundle";

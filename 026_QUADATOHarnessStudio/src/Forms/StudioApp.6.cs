@@ -20,7 +20,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mn3DPlaceSurfaceProtection, null);
 			this.mn3DPlaceSurfaceProtection.BeginGroup = true;
 			this.mn3DPlaceSurfaceProtection.ImageIndex = 9;
-			this.langRes1.SetLRSable(this.mn3DPlaceSurfaceProtection, LRSOption.IGNORED);
+			this.langRes1.SetLRSable(this.mn3DPlaceSurfaceProtection, LRSOption.Ignore);
 			this.mn3DPlaceSurfaceProtection.Name = "mn3DPlaceSurfaceProtection";
 
 			this.mn3DPlaceSurfaceProtection.Tag = "@btnCmdPlaceSurfProtection";
@@ -28,7 +28,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Loom
 			alpFront.SetAction(mn3DPlaceLoom, null);
 			mn3DPlaceLoom.ImageIndex = 11;
-			langRes1.SetLRSable(mn3DPlaceLoom, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn3DPlaceLoom, LRSOption.Ignore);
 			mn3DPlaceLoom.Name = "mn3DPlaceLoom";
 
 			mn3DPlaceLoom.Tag = "@btnCmdPlaceLoom";
@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//WAP TAPE
 			alpFront.SetAction(mn3DPlaceWapTape, null);
 			mn3DPlaceWapTape.ImageIndex = 76;
-			langRes1.SetLRSable(mn3DPlaceWapTape, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn3DPlaceWapTape, LRSOption.Ignore);
 			mn3DPlaceWapTape.Name = "mn3DPlaceWapTape";
 
 			mn3DPlaceWapTape.Tag = "@btnPlaceWrapTape";
@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//FlexTubing
 			alpFront.SetAction(mn3DPlaceFlexTubing, null);
 			mn3DPlaceFlexTubing.ImageIndex = 77;
-			langRes1.SetLRSable(mn3DPlaceFlexTubing, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn3DPlaceFlexTubing, LRSOption.Ignore);
 			mn3DPlaceFlexTubing.Name = "mn3DPlaceFlexTubing";
 
 			mn3DPlaceFlexTubing.Tag = "@btnPlaceFlexTubing";
@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Braided
 			alpFront.SetAction(mnPBraided, null);
 			mnPBraided.ImageIndex = 155;
-			langRes1.SetLRSable(this.mnPBraided, LRSOption.IGNORED);
+			langRes1.SetLRSable(this.mnPBraided, LRSOption.Ignore);
 			mnPBraided.Name = "mnPBraided";
 
 			mnPBraided.Tag = "@BraidedSleeve";
@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Shrink
 			alpFront.SetAction(mnPShrink, null);
 			mnPShrink.ImageIndex = 156;
-			langRes1.SetLRSable(mnPShrink, LRSOption.IGNORED);
+			langRes1.SetLRSable(mnPShrink, LRSOption.Ignore);
 			mnPShrink.Name = "mnPShrink";
 
 			mnPShrink.Tag = "@ShrinkTubing";
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(mn3DPlaceLabel, null);
 			mn3DPlaceLabel.BeginGroup = true;
 			mn3DPlaceLabel.ImageIndex = 75;
-			langRes1.SetLRSable(mn3DPlaceLabel, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn3DPlaceLabel, LRSOption.Ignore);
 			mn3DPlaceLabel.Name = "mn3DPlaceLabel";
 
 			mn3DPlaceLabel.Tag = "@btnPlaceLabel";
@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Tie
 			alpFront.SetAction(this.mn3DPlaceTie, null);
 			mn3DPlaceTie.ImageIndex = 71;
-			langRes1.SetLRSable(mn3DPlaceTie, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn3DPlaceTie, LRSOption.Ignore);
 			mn3DPlaceTie.Name = "mn3DPlaceTie";
 
 			mn3DPlaceTie.Tag = "@btnPlaceTie";
@@ -86,7 +86,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(mn3DPlaceLoop, null);
 			mn3DPlaceLoop.BeginGroup = true;
 			mn3DPlaceLoop.ImageIndex = 240;
-			langRes1.SetLRSable(this.mn3DPlaceLoop, LRSOption.ENABLED);
+			langRes1.SetLRSable(this.mn3DPlaceLoop, LRSOption.Translate);
 			mn3DPlaceLoop.Name = "mn3DPlaceLoop";
 
 			mn3DPlaceLoop.Tag = "@placeLoop";
@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(mn3DPlaceCavityPlug, null);
 			mn3DPlaceCavityPlug.BeginGroup = true;
 			mn3DPlaceCavityPlug.ImageIndex = 73;
-			langRes1.SetLRSable(mn3DPlaceCavityPlug, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn3DPlaceCavityPlug, LRSOption.Ignore);
 			mn3DPlaceCavityPlug.Name = "mn3DPlaceCavityPlug";
 
 			mn3DPlaceCavityPlug.Tag = "@btnPlaceCaviytPlug";
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Cavity sealplug
 			alpFront.SetAction(mn3DPlaceCavitySeal, null);
 			mn3DPlaceCavitySeal.ImageIndex = 74;
-			langRes1.SetLRSable(mn3DPlaceCavitySeal, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn3DPlaceCavitySeal, LRSOption.Ignore);
 			mn3DPlaceCavitySeal.Name = "mn3DPlaceCavitySeal";
 
 			mn3DPlaceCavitySeal.Tag = "@btnPlaceCavitySeal";
@@ -111,7 +111,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//MultipinCavity sealplug
 			alpFront.SetAction(mnPlaceMultiPinSeal, null);
 			mnPlaceMultiPinSeal.ImageIndex = 187;
-			langRes1.SetLRSable(mnPlaceMultiPinSeal, LRSOption.IGNORED);
+			langRes1.SetLRSable(mnPlaceMultiPinSeal, LRSOption.Ignore);
 			mnPlaceMultiPinSeal.Name = "mnPlaceMultiPinSeal";
 
 			mnPlaceMultiPinSeal.Tag = "@btnPlaceMultiPinSeal";
@@ -120,7 +120,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//WireTerminal
 			alpFront.SetAction(mn3DPlaceWireTerminalMenu, null);
 			mn3DPlaceWireTerminalMenu.ImageIndex = 72;
-			langRes1.SetLRSable(mn3DPlaceWireTerminalMenu, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn3DPlaceWireTerminalMenu, LRSOption.Ignore);
 			mn3DPlaceWireTerminalMenu.Name = "mn3DPlaceWireTerminalMenu";
 			this.mn3DPlaceWireTerminalMenu.SubItems.AddRange(new BaseItem[] { mnPlaceWireTerminalNG, mnPlaceWireTerminalG });
 			this.mn3DPlaceWireTerminalMenu.Tag = "@PlaceWireTerminalMenu";
@@ -128,7 +128,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mnPlaceWireTerminalNG, null);
 			mnPlaceWireTerminalNG.ImageIndex = 72;
-			langRes1.SetLRSable(mnPlaceWireTerminalNG, LRSOption.IGNORED);
+			langRes1.SetLRSable(mnPlaceWireTerminalNG, LRSOption.Ignore);
 			mnPlaceWireTerminalNG.Name = "mnPlaceWireTerminalNG";
 
 			mnPlaceWireTerminalNG.Tag = "@btnPlaceWireTerminal";
@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//WireTerminalG
 			alpFront.SetAction(mnPlaceWireTerminalG, null);
 			mnPlaceWireTerminalG.ImageIndex = 72;
-			langRes1.SetLRSable(mnPlaceWireTerminalG, LRSOption.IGNORED);
+			langRes1.SetLRSable(mnPlaceWireTerminalG, LRSOption.Ignore);
 			mnPlaceWireTerminalG.Name = "mnPlaceWireTerminalG";
 
 			mnPlaceWireTerminalG.Tag = "@btnPlaceWireTerminalG";
@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//AttachedPart
 			alpFront.SetAction(mn3DPlaceAttachedPart, null);
 			mn3DPlaceAttachedPart.ImageIndex = 10;
-			langRes1.SetLRSable(mn3DPlaceAttachedPart, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn3DPlaceAttachedPart, LRSOption.Ignore);
 			mn3DPlaceAttachedPart.Name = "mn3DPlaceAttachedPart";
 
 			mn3DPlaceAttachedPart.Tag = "@btnCmdPlaceAttachedPart";
@@ -153,7 +153,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mn3DPlaceAnnotation, null);
 			mn3DPlaceAnnotation.BeginGroup = true;
 			mn3DPlaceAnnotation.ImageIndex = 142;
-			this.langRes1.SetLRSable(this.mn3DPlaceAnnotation, LRSOption.IGNORED);
+			this.langRes1.SetLRSable(this.mn3DPlaceAnnotation, LRSOption.Ignore);
 			mn3DPlaceAnnotation.Name = "mn3DPlaceAnnotation";
 
 			mn3DPlaceAnnotation.Tag = "@Place3DAnnotation";
@@ -161,7 +161,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			//Insert Aux
 			this.alpFront.SetAction(this.mn3DInsertAuxObjects, null);
-			this.langRes1.SetLRSable(mn3DInsertAuxObjects, LRSOption.DISABLED);
+			this.langRes1.SetLRSable(mn3DInsertAuxObjects, LRSOption.Ignore);
 			mn3DInsertAuxObjects.Name = "mn3DInsertAuxObjects";
 			this.mn3DInsertAuxObjects.SubItems.AddRange(new BaseItem[] { this.mn3DPlaceDummyPin, this.mn3DAuxPoint, this.mn3DAuxLine, this.mn3DAuxPlane, this.mn3DAuxCS });
 			this.mn3DInsertAuxObjects.Tag = "@3DInsertAuxObjects";
@@ -169,7 +169,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Insert DummyPin
 			this.alpFront.SetAction(this.mn3DPlaceDummyPin, null);
 			this.mn3DPlaceDummyPin.ImageIndex = 154;
-			this.langRes1.SetLRSable(mn3DPlaceDummyPin, LRSOption.IGNORED);
+			this.langRes1.SetLRSable(mn3DPlaceDummyPin, LRSOption.Ignore);
 			mn3DPlaceDummyPin.Name = "mn3DPlaceDummyPin";
 
 			this.mn3DPlaceDummyPin.Tag = "@CmdPlaceDummyPin";
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Insert AuxPoint
 			this.alpFront.SetAction(this.mn3DAuxPoint, null);
 			this.mn3DAuxPoint.ImageIndex = 212;
-			this.langRes1.SetLRSable(this.mn3DAuxPoint, LRSOption.ENABLED);
+			this.langRes1.SetLRSable(this.mn3DAuxPoint, LRSOption.Translate);
 			this.mn3DAuxPoint.Name = "mn3DAuxPoint";
 
 			this.mn3DAuxPoint.Tag = "@auxPoint";
@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Insert AuxLine
 			this.alpFront.SetAction(this.mn3DAuxLine, null);
 			this.mn3DAuxLine.ImageIndex = 211;
-			this.langRes1.SetLRSable(this.mn3DAuxLine, LRSOption.ENABLED);
+			this.langRes1.SetLRSable(this.mn3DAuxLine, LRSOption.Translate);
 			this.mn3DAuxLine.Name = "mn3DAuxLine";
 
 			this.mn3DAuxLine.Tag = "@auxLine";
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Insert AuxPlane
 			this.alpFront.SetAction(this.mn3DAuxPlane, null);
 			this.mn3DAuxPlane.ImageIndex = 213;
-			this.langRes1.SetLRSable(this.mn3DAuxPlane, LRSOption.ENABLED);
+			this.langRes1.SetLRSable(this.mn3DAuxPlane, LRSOption.Translate);
 			this.mn3DAuxPlane.Name = "mn3DAuxPlane";
 
 			this.mn3DAuxPlane.Tag = "@auxPlane";
@@ -201,7 +201,7 @@ namespace QUADATO.Harness.Studio.Forms
 			//Insert AuxCS
 			this.alpFront.SetAction(this.mn3DAuxCS, null);
 			this.mn3DAuxCS.ImageIndex = 210;
-			this.langRes1.SetLRSable(this.mn3DAuxCS, LRSOption.ENABLED);
+			this.langRes1.SetLRSable(this.mn3DAuxCS, LRSOption.Translate);
 			this.mn3DAuxCS.Name = "mn3DAuxCS";
 
 			this.mn3DAuxCS.Tag = "@auxCS";
@@ -212,7 +212,7 @@ namespace QUADATO.Harness.Studio.Forms
 			this.alpFront.SetAction(this.mnPlaceImportedGraphics, null);
 			mnPlaceImportedGraphics.BeginGroup = true;
 			mnPlaceImportedGraphics.ImageIndex = 58;
-			this.langRes1.SetLRSable(this.mnPlaceImportedGraphics, LRSOption.IGNORED);
+			this.langRes1.SetLRSable(this.mnPlaceImportedGraphics, LRSOption.Ignore);
 			mnPlaceImportedGraphics.Name = "mnPlaceImportedGraphics";
 
 			mnPlaceImportedGraphics.Tag = "@btnImport3DGraphics";
@@ -220,7 +220,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			this.alpFront.SetAction(this.mn3DImportSymbol, null);
 			mn3DImportSymbol.ImageIndex = 46;
-			this.langRes1.SetLRSable(this.mn3DImportSymbol, LRSOption.IGNORED);
+			this.langRes1.SetLRSable(this.mn3DImportSymbol, LRSOption.Ignore);
 			mn3DImportSymbol.Name = "mn3DImportSymbol";
 
 			mn3DImportSymbol.Tag = "@ImportSymbol";
@@ -228,7 +228,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			this.alpFront.SetAction(this.mn3DImportImage, null);
 			mn3DImportImage.ImageIndex = 178;
-			this.langRes1.SetLRSable(this.mn3DImportImage, LRSOption.IGNORED);
+			this.langRes1.SetLRSable(this.mn3DImportImage, LRSOption.Ignore);
 			mn3DImportImage.Name = "mn3DImportImage";
 
 			mn3DImportImage.Tag = "@ImportImage";
@@ -243,7 +243,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(mn2DInsertControlPoint, null);
 			mn2DInsertControlPoint.BeginGroup = true;
 			mn2DInsertControlPoint.ImageIndex = 95;
-			langRes1.SetLRSable(mn2DInsertControlPoint, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DInsertControlPoint, LRSOption.Ignore);
 			mn2DInsertControlPoint.Name = "mn2DInsertControlPoint";
 
 			mn2DInsertControlPoint.Tag = "@InsertControlPoint";
@@ -252,7 +252,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DInsertNail, null);
 			mn2DInsertNail.ImageIndex = 96;
-			langRes1.SetLRSable(mn2DInsertNail, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DInsertNail, LRSOption.Ignore);
 			mn2DInsertNail.Name = "mn2DInsertNail";
 
 			mn2DInsertNail.Tag = "@InsertNail";
@@ -262,7 +262,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(mn2DPlaceSymbol, null);
 			mn2DPlaceSymbol.BeginGroup = true;
 			mn2DPlaceSymbol.ImageIndex = 86;
-			langRes1.SetLRSable(mn2DPlaceSymbol, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceSymbol, LRSOption.Ignore);
 			mn2DPlaceSymbol.Name = "mn2DPlaceSymbol";
 
 			mn2DPlaceSymbol.Tag = "@PlaceSymbol";
@@ -271,7 +271,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(biPlacePartSymbol, null);
 			biPlacePartSymbol.ImageIndex = 006;
-			langRes1.SetLRSable(biPlacePartSymbol, LRSOption.IGNORED);
+			langRes1.SetLRSable(biPlacePartSymbol, LRSOption.Ignore);
 			biPlacePartSymbol.Name = "biPlacePartSymbol";
 
 			biPlacePartSymbol.Tag = "@PlacePartSymbol";
@@ -281,7 +281,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(mn2DInsertOuterDimension, null);
 			mn2DInsertOuterDimension.BeginGroup = true;
 			mn2DInsertOuterDimension.ImageIndex = 97;
-			langRes1.SetLRSable(mn2DInsertOuterDimension, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DInsertOuterDimension, LRSOption.Ignore);
 			mn2DInsertOuterDimension.Name = "mn2DInsertOuterDimension";
 
 			mn2DInsertOuterDimension.Tag = "@InsertOuterDimension";
@@ -290,7 +290,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DInsertInnerDimension, null);
 			mn2DInsertInnerDimension.ImageIndex = 98;
-			langRes1.SetLRSable(mn2DInsertInnerDimension, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DInsertInnerDimension, LRSOption.Ignore);
 			mn2DInsertInnerDimension.Name = "mn2DInsertInnerDimension";
 
 			mn2DInsertInnerDimension.Tag = "@InsertInnerDimension";
@@ -299,7 +299,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceConnectorSymbol, null);
 			mn2DPlaceConnectorSymbol.ImageIndex = 125;
-			langRes1.SetLRSable(mn2DPlaceConnectorSymbol, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceConnectorSymbol, LRSOption.Ignore);
 			mn2DPlaceConnectorSymbol.Name = "mn2DPlaceConnectorSymbol";
 
 			mn2DPlaceConnectorSymbol.Tag = "@PlaceConnectorSymbol";
@@ -308,7 +308,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceConnectorTable, null);
 			mn2DPlaceConnectorTable.ImageIndex = 90;
-			langRes1.SetLRSable(mn2DPlaceConnectorTable, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceConnectorTable, LRSOption.Ignore);
 			mn2DPlaceConnectorTable.Name = "mn2DPlaceConnectorTable";
 
 			mn2DPlaceConnectorTable.Tag = "@PlaceConnectorTable";
@@ -317,7 +317,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlacePartAccessoryTable, null);
 			mn2DPlacePartAccessoryTable.ImageIndex = 253;
-			langRes1.SetLRSable(mn2DPlacePartAccessoryTable, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlacePartAccessoryTable, LRSOption.Ignore);
 			mn2DPlacePartAccessoryTable.Name = "mn2DPlacePartAccessoryTable";
 
 			mn2DPlacePartAccessoryTable.Tag = "@PlacePartAccessoryTable";
@@ -326,7 +326,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceSpliceSymbol, null);
 			mn2DPlaceSpliceSymbol.ImageIndex = 157;
-			langRes1.SetLRSable(mn2DPlaceSpliceSymbol, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceSpliceSymbol, LRSOption.Ignore);
 			mn2DPlaceSpliceSymbol.Name = "mn2DPlaceSpliceSymbol";
 
 			mn2DPlaceSpliceSymbol.Tag = "@PlaceSpliceSymbol";
@@ -335,7 +335,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceSpiderDiagram, null);
 			mn2DPlaceSpiderDiagram.ImageIndex = 93;
-			langRes1.SetLRSable(mn2DPlaceSpiderDiagram, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceSpiderDiagram, LRSOption.Ignore);
 			mn2DPlaceSpiderDiagram.Name = "mn2DPlaceSpiderDiagram";
 
 			mn2DPlaceSpiderDiagram.Tag = "@PlaceSpiderDiagram";
@@ -344,7 +344,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceSpliceTable, null);
 			mn2DPlaceSpliceTable.ImageIndex = 92;
-			langRes1.SetLRSable(mn2DPlaceSpliceTable, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceSpliceTable, LRSOption.Ignore);
 			mn2DPlaceSpliceTable.Name = "mn2DPlaceSpliceTable";
 
 			mn2DPlaceSpliceTable.Tag = "@PlaceSpliceTable";
@@ -353,7 +353,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceTieSymbol, null);
 			mn2DPlaceTieSymbol.ImageIndex = 158;
-			langRes1.SetLRSable(mn2DPlaceTieSymbol, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceTieSymbol, LRSOption.Ignore);
 			mn2DPlaceTieSymbol.Name = "mn2DPlaceTieSymbol";
 
 			mn2DPlaceTieSymbol.Tag = "@PlaceTieSymbol";
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceLabelSymbol, null);
 			mn2DPlaceLabelSymbol.ImageIndex = 159;
-			langRes1.SetLRSable(mn2DPlaceLabelSymbol, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceLabelSymbol, LRSOption.Ignore);
 			mn2DPlaceLabelSymbol.Name = "mn2DPlaceLabelSymbol";
 
 			mn2DPlaceLabelSymbol.Tag = "@PlaceLabelSymbol";
@@ -371,7 +371,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceBundleContent, null);
 			mn2DPlaceBundleContent.ImageIndex = 171;
-			langRes1.SetLRSable(mn2DPlaceBundleContent, LRSOption.ENABLED);
+			langRes1.SetLRSable(mn2DPlaceBundleContent, LRSOption.Translate);
 			mn2DPlaceBundleContent.Name = "mn2DPlaceBundleContent";
 
 			mn2DPlaceBundleContent.Tag = "@PlaceBundleContent";
@@ -379,7 +379,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceWireRunList, null);
 			mn2DPlaceWireRunList.ImageIndex = 91;
-			langRes1.SetLRSable(mn2DPlaceWireRunList, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceWireRunList, LRSOption.Ignore);
 			mn2DPlaceWireRunList.Name = "mn2DPlaceWireRunList";
 
 			mn2DPlaceWireRunList.Tag = "@PlaceWireRunList";
@@ -388,7 +388,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DInsertSurfaceProtectionTable, null);
 			mn2DInsertSurfaceProtectionTable.ImageIndex = 219;
-			langRes1.SetLRSable(mn2DInsertSurfaceProtectionTable, LRSOption.ENABLED);
+			langRes1.SetLRSable(mn2DInsertSurfaceProtectionTable, LRSOption.Translate);
 			mn2DInsertSurfaceProtectionTable.Name = "mn2DInsertSurfaceProtectionTable";
 
 			mn2DInsertSurfaceProtectionTable.Tag = "@InsertSurfaceProtectionTable";
@@ -396,7 +396,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DInsertSurfaceProtectionLegendTable, null);
 			mn2DInsertSurfaceProtectionLegendTable.ImageIndex = 218;
-			langRes1.SetLRSable(mn2DInsertSurfaceProtectionLegendTable, LRSOption.ENABLED);
+			langRes1.SetLRSable(mn2DInsertSurfaceProtectionLegendTable, LRSOption.Translate);
 			mn2DInsertSurfaceProtectionLegendTable.Name = "mn2DInsertSurfaceProtectionLegendTable";
 
 			mn2DInsertSurfaceProtectionLegendTable.Tag = "@InsertSurfaceProtectionLegendTable";
@@ -404,7 +404,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DInsertNotesTable, null);
 			mn2DInsertNotesTable.ImageIndex = 234;
-			langRes1.SetLRSable(mn2DInsertNotesTable, LRSOption.ENABLED);
+			langRes1.SetLRSable(mn2DInsertNotesTable, LRSOption.Translate);
 			mn2DInsertNotesTable.Name = "mn2DInsertNotesTable";
 
 			mn2DInsertNotesTable.Tag = "@insertNotesTable";
@@ -412,7 +412,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DInsertCuTable, null);
 			mn2DInsertCuTable.ImageIndex = 233;
-			langRes1.SetLRSable(mn2DInsertCuTable, LRSOption.ENABLED);
+			langRes1.SetLRSable(mn2DInsertCuTable, LRSOption.Translate);
 			mn2DInsertCuTable.Name = "mn2DInsertCuTable";
 
 			mn2DInsertCuTable.Tag = "@insertCuTable";
@@ -420,7 +420,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DInsertHarnessesTable, null);
 			mn2DInsertHarnessesTable.ImageIndex = 235;
-			langRes1.SetLRSable(mn2DInsertHarnessesTable, LRSOption.ENABLED);
+			langRes1.SetLRSable(mn2DInsertHarnessesTable, LRSOption.Translate);
 			mn2DInsertHarnessesTable.Name = "mn2DInsertHarnessesTable";
 
 			mn2DInsertHarnessesTable.Tag = "@insertHarnessesTable";
@@ -428,7 +428,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceBOMTable, null);
 			mn2DPlaceBOMTable.ImageIndex = 94;
-			langRes1.SetLRSable(mn2DPlaceBOMTable, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceBOMTable, LRSOption.Ignore);
 			mn2DPlaceBOMTable.Name = "mn2DPlaceBOMTable";
 
 			mn2DPlaceBOMTable.Tag = "@PlaceBOMTable";
@@ -437,7 +437,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceListOfAccessoriesTable, null);
 			mn2DPlaceListOfAccessoriesTable.ImageIndex = 252;
-			langRes1.SetLRSable(mn2DPlaceListOfAccessoriesTable, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceListOfAccessoriesTable, LRSOption.Ignore);
 			mn2DPlaceListOfAccessoriesTable.Name = "mn2DPlaceListOfAccessoriesTable";
 
 			mn2DPlaceListOfAccessoriesTable.Tag = "@PlaceAccessoryListTable";
@@ -446,7 +446,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceBOMAnnotation, null);
 			mn2DPlaceBOMAnnotation.ImageIndex = 174;
-			langRes1.SetLRSable(mn2DPlaceBOMAnnotation, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceBOMAnnotation, LRSOption.Ignore);
 			mn2DPlaceBOMAnnotation.Name = "mn2DPlaceBOMAnnotation";
 
 			mn2DPlaceBOMAnnotation.Tag = "@PlaceBOMAnnotation";
@@ -455,7 +455,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(mn2DPlaceBorder, null);
 			mn2DPlaceBorder.BeginGroup = true;
 			mn2DPlaceBorder.ImageIndex = 87;
-			langRes1.SetLRSable(mn2DPlaceBorder, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceBorder, LRSOption.Ignore);
 			mn2DPlaceBorder.Name = "mn2DPlaceBorder";
 
 			mn2DPlaceBorder.Tag = "@PlaceBorder";
@@ -463,7 +463,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceDH, null);
 			mn2DPlaceDH.ImageIndex = 89;
-			langRes1.SetLRSable(mn2DPlaceDH, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceDH, LRSOption.Ignore);
 			mn2DPlaceDH.Name = "mn2DPlaceDH";
 
 			mn2DPlaceDH.Tag = "@PlaceDH";
@@ -472,7 +472,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DPlaceRaster, null);
 			mn2DPlaceRaster.ImageIndex = 88;
-			langRes1.SetLRSable(mn2DPlaceRaster, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DPlaceRaster, LRSOption.Ignore);
 			mn2DPlaceRaster.Name = "mn2DPlaceRaster";
 
 			mn2DPlaceRaster.Tag = "@PlaceRaster";
@@ -480,7 +480,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DInsertPrintFrame, null);
 			mn2DInsertPrintFrame.ImageIndex = 195;
-			langRes1.SetLRSable(mn2DInsertPrintFrame, LRSOption.ENABLED);
+			langRes1.SetLRSable(mn2DInsertPrintFrame, LRSOption.Translate);
 			mn2DInsertPrintFrame.Name = "mn2DInsertPrintFrame";
 
 			mn2DInsertPrintFrame.Tag = "@InsertPrintFrame";
@@ -489,7 +489,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(mn2DImportSymbol, null);
 			mn2DImportSymbol.BeginGroup = true;
 			mn2DImportSymbol.ImageIndex = 46;
-			langRes1.SetLRSable(mn2DImportSymbol, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DImportSymbol, LRSOption.Ignore);
 			mn2DImportSymbol.Name = "mn2DImportSymbol";
 
 			mn2DImportSymbol.Tag = "@AddSymbol";
@@ -497,7 +497,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(mn2DImportImage, null);
 			mn2DImportImage.ImageIndex = 178;
-			langRes1.SetLRSable(mn2DImportImage, LRSOption.IGNORED);
+			langRes1.SetLRSable(mn2DImportImage, LRSOption.Ignore);
 			mn2DImportImage.Name = "mn2DImportImage";
 
 			mn2DImportImage.Tag = "@AddImage";
@@ -508,7 +508,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btn3DImportSymbol, null);
 			btn3DImportSymbol.ImageIndex = 46;
-			langRes1.SetLRSable(btn3DImportSymbol, LRSOption.IGNORED);
+			langRes1.SetLRSable(btn3DImportSymbol, LRSOption.Ignore);
 			btn3DImportSymbol.Name = "btn3DImportSymbol";
 
 			btn3DImportSymbol.Tag = "@ImportSymbol";
@@ -516,7 +516,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceSplice, null);
 			btnPlaceSplice.ImageIndex = 70;
-			langRes1.SetLRSable(btnPlaceSplice, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceSplice, LRSOption.Translate);
 			btnPlaceSplice.Name = "btnPlaceSplice";
 
 			btnPlaceSplice.Tag = "@PlaceSplice";
@@ -524,7 +524,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			this.alpFront.SetAction(this.btnPlaceFuse, null);
 			this.btnPlaceFuse.ImageIndex = 242;
-			this.langRes1.SetLRSable(this.btnPlaceFuse, LRSOption.ENABLED);
+			this.langRes1.SetLRSable(this.btnPlaceFuse, LRSOption.Translate);
 			this.btnPlaceFuse.Name = "btnPlaceFuse";
 
 			this.btnPlaceFuse.Tag = "@PlaceFuse";
@@ -532,7 +532,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			this.alpFront.SetAction(this.btnPlaceLight, null);
 			this.btnPlaceLight.ImageIndex = 243;
-			this.langRes1.SetLRSable(this.btnPlaceLight, LRSOption.ENABLED);
+			this.langRes1.SetLRSable(this.btnPlaceLight, LRSOption.Translate);
 			this.btnPlaceLight.Name = "btnPlaceLight";
 
 			this.btnPlaceLight.Tag = "@PlaceLight";
@@ -540,7 +540,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			this.alpFront.SetAction(this.btnPlaceCapacitor, null);
 			this.btnPlaceCapacitor.ImageIndex = 241;
-			this.langRes1.SetLRSable(this.btnPlaceCapacitor, LRSOption.ENABLED);
+			this.langRes1.SetLRSable(this.btnPlaceCapacitor, LRSOption.Translate);
 			this.btnPlaceCapacitor.Name = "btnPlaceCapacitor";
 
 			this.btnPlaceCapacitor.Tag = "@PlaceCapacitor";
@@ -548,7 +548,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			this.alpFront.SetAction(this.btnPlaceResistor, null);
 			this.btnPlaceResistor.ImageIndex = 244;
-			this.langRes1.SetLRSable(this.btnPlaceResistor, LRSOption.ENABLED);
+			this.langRes1.SetLRSable(this.btnPlaceResistor, LRSOption.Translate);
 			this.btnPlaceResistor.Name = "btnPlaceResistor";
 
 			this.btnPlaceResistor.Tag = "@PlaceResistor";
@@ -556,7 +556,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(this.btnPlaceTie, null);
 			btnPlaceTie.ImageIndex = 71;
-			langRes1.SetLRSable(btnPlaceTie, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceTie, LRSOption.Translate);
 			btnPlaceTie.Name = "btnPlaceTie";
 
 			btnPlaceTie.Tag = "@btnPlaceTie";
@@ -564,7 +564,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceWireTerminal, null);
 			btnPlaceWireTerminal.ImageIndex = 72;
-			langRes1.SetLRSable(btnPlaceWireTerminal, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceWireTerminal, LRSOption.Translate);
 			btnPlaceWireTerminal.Name = "btnPlaceWireTerminal";
 
 			btnPlaceWireTerminal.Tag = "@btnPlaceWireTerminal";
@@ -573,7 +573,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(btnPlaceCaviytPlug, null);
 			btnPlaceCaviytPlug.BeginGroup = true;
 			btnPlaceCaviytPlug.ImageIndex = 73;
-			langRes1.SetLRSable(btnPlaceCaviytPlug, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceCaviytPlug, LRSOption.Translate);
 			btnPlaceCaviytPlug.Name = "btnPlaceCaviytPlug";
 
 			btnPlaceCaviytPlug.Tag = "@btnPlaceCaviytPlug";
@@ -581,7 +581,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceLabel, null);
 			btnPlaceLabel.ImageIndex = 75;
-			langRes1.SetLRSable(btnPlaceLabel, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceLabel, LRSOption.Translate);
 			btnPlaceLabel.Name = "btnPlaceLabel";
 
 			btnPlaceLabel.Tag = "@btnPlaceLabel";
@@ -589,7 +589,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceCavitySeal, null);
 			btnPlaceCavitySeal.ImageIndex = 74;
-			langRes1.SetLRSable(btnPlaceCavitySeal, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceCavitySeal, LRSOption.Translate);
 			btnPlaceCavitySeal.Name = "btnPlaceCavitySeal";
 
 			btnPlaceCavitySeal.Tag = "@btnPlaceCavitySeal";
@@ -597,7 +597,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceWrapTape, null);
 			btnPlaceWrapTape.ImageIndex = 76;
-			langRes1.SetLRSable(btnPlaceWrapTape, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceWrapTape, LRSOption.Translate);
 			btnPlaceWrapTape.Name = "btnPlaceWrapTape";
 
 			btnPlaceWrapTape.Tag = "@btnPlaceWrapTape";
@@ -605,7 +605,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceFlexTubing, null);
 			btnPlaceFlexTubing.ImageIndex = 77;
-			langRes1.SetLRSable(btnPlaceFlexTubing, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceFlexTubing, LRSOption.Translate);
 			btnPlaceFlexTubing.Name = "btnPlaceFlexTubing";
 
 			btnPlaceFlexTubing.Tag = "@btnPlaceFlexTubing";
@@ -613,7 +613,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceHarness, null);
 			btnPlaceHarness.ImageIndex = 78;
-			langRes1.SetLRSable(btnPlaceHarness, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceHarness, LRSOption.Translate);
 			btnPlaceHarness.Name = "btnPlaceHarness";
 
 			btnPlaceHarness.Tag = "@btnPlaceHarness";
@@ -621,7 +621,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceTerminalStrip, null);
 			btnPlaceTerminalStrip.ImageIndex = 245;
-			langRes1.SetLRSable(btnPlaceTerminalStrip, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceTerminalStrip, LRSOption.Translate);
 			btnPlaceTerminalStrip.Name = "btnPlaceTerminalStrip";
 
 			btnPlaceTerminalStrip.Tag = "@btnPlaceTerminalStrip";
@@ -629,7 +629,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnUpdateNailboard, null);
 			btnUpdateNailboard.ImageIndex = 85;
-			langRes1.SetLRSable(btnUpdateNailboard, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnUpdateNailboard, LRSOption.Translate);
 			btnUpdateNailboard.Name = "btnUpdateNailboard";
 
 			btnUpdateNailboard.Tag = "@UpdateNail";
@@ -638,7 +638,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnInsertTableUnitsTable, null);
 			btnInsertTableUnitsTable.ImageIndex = 85;
-			langRes1.SetLRSable(btnInsertTableUnitsTable, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnInsertTableUnitsTable, LRSOption.Translate);
 			btnInsertTableUnitsTable.Name = "btnInsertTableUnitsTable";
 
 			btnInsertTableUnitsTable.Tag = "@InsertCableUnitsTable";
@@ -648,7 +648,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(btnPlaceSymbol, null);
 			btnPlaceSymbol.BeginGroup = true;
 			btnPlaceSymbol.ImageIndex = 86;
-			langRes1.SetLRSable(btnPlaceSymbol, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceSymbol, LRSOption.Translate);
 			btnPlaceSymbol.Name = "btnPlaceSymbol";
 
 			btnPlaceSymbol.Tag = "@PlaceSymbol";
@@ -657,7 +657,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceConnectorTable, null);
 			btnPlaceConnectorTable.ImageIndex = 90;
-			langRes1.SetLRSable(btnPlaceConnectorTable, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceConnectorTable, LRSOption.Translate);
 			btnPlaceConnectorTable.Name = "btnPlaceConnectorTable";
 
 			btnPlaceConnectorTable.Tag = "@PlaceConnectorTable";
@@ -666,7 +666,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlacePartAccessoryTable, null);
 			btnPlacePartAccessoryTable.ImageIndex = 253;
-			langRes1.SetLRSable(btnPlacePartAccessoryTable, LRSOption.IGNORED);
+			langRes1.SetLRSable(btnPlacePartAccessoryTable, LRSOption.Ignore);
 			btnPlacePartAccessoryTable.Name = "btnPlacePartAccessoryTable";
 
 			btnPlacePartAccessoryTable.Tag = "@PlacePartAccessoryTable";
@@ -675,7 +675,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceWireRunList, null);
 			btnPlaceWireRunList.ImageIndex = 91;
-			langRes1.SetLRSable(btnPlaceWireRunList, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceWireRunList, LRSOption.Translate);
 			btnPlaceWireRunList.Name = "btnPlaceWireRunList";
 
 			btnPlaceWireRunList.Tag = "@PlaceWireRunList";
@@ -683,7 +683,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnSpliceTable, null);
 			btnSpliceTable.ImageIndex = 92;
-			langRes1.SetLRSable(btnSpliceTable, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnSpliceTable, LRSOption.Translate);
 			btnSpliceTable.Name = "btnSpliceTable";
 
 			btnSpliceTable.Tag = "@PlaceSpliceTable";
@@ -692,7 +692,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceSpiderDiagram, null);
 			btnPlaceSpiderDiagram.ImageIndex = 93;
-			langRes1.SetLRSable(btnPlaceSpiderDiagram, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceSpiderDiagram, LRSOption.Translate);
 			btnPlaceSpiderDiagram.Name = "btnPlaceSpiderDiagram";
 
 			btnPlaceSpiderDiagram.Tag = "@PlaceSpiderDiagram";
@@ -701,7 +701,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceBOMTable, null);
 			btnPlaceBOMTable.ImageIndex = 94;
-			langRes1.SetLRSable(btnPlaceBOMTable, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnPlaceBOMTable, LRSOption.Translate);
 			btnPlaceBOMTable.Name = "btnPlaceBOMTable";
 
 			btnPlaceBOMTable.Tag = "@PlaceBOMTable";
@@ -710,7 +710,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnPlaceAccessoryListTable, null);
 			btnPlaceAccessoryListTable.ImageIndex = 252;
-			langRes1.SetLRSable(btnPlaceAccessoryListTable, LRSOption.IGNORED);
+			langRes1.SetLRSable(btnPlaceAccessoryListTable, LRSOption.Ignore);
 			btnPlaceAccessoryListTable.Name = "btnPlaceAccessoryListTable";
 
 			btnPlaceAccessoryListTable.Tag = "@PlaceAccessoryListTable";
@@ -719,7 +719,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(btnInsertControlPoint, null);
 			btnInsertControlPoint.BeginGroup = true;
 			btnInsertControlPoint.ImageIndex = 95;
-			langRes1.SetLRSable(btnInsertControlPoint, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnInsertControlPoint, LRSOption.Translate);
 			btnInsertControlPoint.Name = "btnInsertControlPoint";
 
 			btnInsertControlPoint.Tag = "@InsertControlPoint";
@@ -728,7 +728,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnInsertNail, null);
 			btnInsertNail.ImageIndex = 96;
-			langRes1.SetLRSable(btnInsertNail, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnInsertNail, LRSOption.Translate);
 			btnInsertNail.Name = "btnInsertNail";
 
 			btnInsertNail.Tag = "@InsertNail";
@@ -738,7 +738,7 @@ namespace QUADATO.Harness.Studio.Forms
 			alpFront.SetAction(btnInsertOuterDimension, null);
 			btnInsertOuterDimension.BeginGroup = true;
 			btnInsertOuterDimension.ImageIndex = 97;
-			langRes1.SetLRSable(btnInsertOuterDimension, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnInsertOuterDimension, LRSOption.Translate);
 			btnInsertOuterDimension.Name = "btnInsertOuterDimension";
 
 			btnInsertOuterDimension.Tag = "@InsertOuterDimension";
@@ -747,7 +747,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 			alpFront.SetAction(btnInsertInnerDimension, null);
 			btnInsertInnerDimension.ImageIndex = 98;
-			langRes1.SetLRSable(btnInsertInnerDimension, LRSOption.ENABLED);
+			langRes1.SetLRSable(btnInsertInnerDimension, LRSOption.Translate);
 			btnInsertInnerDimension.Name = "btnInsertInnerDimension";
 			#endregion
 		}

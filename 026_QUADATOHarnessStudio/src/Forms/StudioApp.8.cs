@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Studio.Forms
 				this.btnRemoveFromCableUnit
 			});
 			this.ribbNailMain.Location = new Point(0, 135);
-			this.langRes1.SetLRSable(this.ribbNailMain, LRSOption.Force);
+			this.langRes1.SetLRSable(this.ribbNailMain, LRSOption.Translate);
 			this.ribbNailMain.Name = "ribbNailMain";
 			this.ribbNailMain.Size = new Size(741, 25);
 			this.ribbNailMain.Style = eDotNetBarStyle.Office2007;
@@ -82,7 +82,7 @@ namespace QUADATO.Harness.Studio.Forms
 				this.biUnRoute
 			});
 			this.ribbWspManipulations.Location = new Point(926, 213);
-			this.langRes1.SetLRSable(this.ribbWspManipulations, LRSOption.Force);
+			this.langRes1.SetLRSable(this.ribbWspManipulations, LRSOption.Translate);
 			this.ribbWspManipulations.Name = "ribbWspManipulations";
 			this.ribbWspManipulations.Size = new Size(207, 25);
 			this.ribbWspManipulations.Style = eDotNetBarStyle.Office2007;
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.Studio.Forms
 				this.btnAddConstraint
 			});
 			this.ribbEdit3D.Location = new Point(0, 109);
-			this.langRes1.SetLRSable(this.ribbEdit3D, LRSOption.Force);
+			this.langRes1.SetLRSable(this.ribbEdit3D, LRSOption.Translate);
 			this.ribbEdit3D.Name = "ribbEdit3D";
 			this.ribbEdit3D.Size = new Size(360, 25);
 			this.ribbEdit3D.Style = eDotNetBarStyle.Office2007;
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.Studio.Forms
 				this.btnCopy2Clipboard
 			});
 			this.ribbReport.Location = new Point(0, 187);
-			this.langRes1.SetLRSable(this.ribbReport, LRSOption.Force);
+			this.langRes1.SetLRSable(this.ribbReport, LRSOption.Translate);
 			this.ribbReport.Name = "ribbReport";
 			this.ribbReport.Size = new Size(108, 25);
 			this.ribbReport.Style = eDotNetBarStyle.Office2007;
@@ -178,7 +178,7 @@ namespace QUADATO.Harness.Studio.Forms
 				this.btnRenderMode
 			});
 			this.barStatus.Location = new Point(0, 1);
-			this.langRes1.SetLRSable(this.barStatus, LRSOption.Force);
+			this.langRes1.SetLRSable(this.barStatus, LRSOption.Translate);
 			this.barStatus.Margin = new Padding(0);
 			this.barStatus.Name = "barStatus";
 			this.barStatus.PaddingBottom = 0;
@@ -211,7 +211,7 @@ namespace QUADATO.Harness.Studio.Forms
 				this.btnPlaceRPResistor
 			});
 			this.ribbWspRP.Location = new Point(0, 239);
-			this.langRes1.SetLRSable(this.ribbWspRP, LRSOption.Force);
+			this.langRes1.SetLRSable(this.ribbWspRP, LRSOption.Translate);
 			this.ribbWspRP.Name = "ribbWspRP";
 			this.ribbWspRP.Size = new Size(225, 25);
 			this.ribbWspRP.Style = eDotNetBarStyle.Office2007;
@@ -238,7 +238,7 @@ namespace QUADATO.Harness.Studio.Forms
 				this.btnExportCE
 			});
 			this.ribbDsgCE.Location = new Point(227, 239);
-			this.langRes1.SetLRSable(this.ribbDsgCE, LRSOption.Force);
+			this.langRes1.SetLRSable(this.ribbDsgCE, LRSOption.Translate);
 			this.ribbDsgCE.Name = "ribbDsgCE";
 			this.ribbDsgCE.Size = new Size(132, 25);
 			this.ribbDsgCE.Style = eDotNetBarStyle.Office2007;
@@ -270,7 +270,7 @@ namespace QUADATO.Harness.Studio.Forms
 				this.btnAboutPDM
 			});
 			this.ribbPdm.Location = new Point(0, 28);
-			this.langRes1.SetLRSable(this.ribbPdm, LRSOption.CommonOnly);
+			this.langRes1.SetLRSable(this.ribbPdm, LRSOption.SelfOnly);
 			this.ribbPdm.Name = "ribbPdm";
 			this.ribbPdm.Size = new Size(249, 25);
 			this.ribbPdm.Style = eDotNetBarStyle.Office2007;
@@ -281,7 +281,7 @@ namespace QUADATO.Harness.Studio.Forms
 			base.ClientSize = new Size(1380, 574);
 			base.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
 			base.KeyPreview = true;
-			this.langRes1.SetLRSable(this, LRSOption.CommonOnly);
+			this.langRes1.SetLRSable(this, LRSOption.SelfOnly);
 			base.Name = "StudioApp";
 			this.Text = BaseApp.FORM_CAPTION;
 			base.Load += new EventHandler(this.StudioApp_Load);

@@ -601,22 +601,22 @@ namespace QUADATO.Harness.Studio.Forms
 			// acSaveAll
 			this.acSaveAll.CParent = this.components;
 			this.acSaveAll.HelpTopic = "common_commands.htm";
-			this.langRes1.SetLRSable(this.acSaveAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Automatic);
+			this.langRes1.SetLRSable(this.acSaveAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
 			this.acSaveAll.ToolTipText = "Save all";
 			// acCloseAll
 			this.acCloseAll.CParent = this.components;
 			this.acCloseAll.Enabled = false;
 			this.acCloseAll.HelpTopic = "common_commands.htm";
-			this.langRes1.SetLRSable(this.acCloseAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Automatic);
+			this.langRes1.SetLRSable(this.acCloseAll, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
 			this.acCloseAll.ToolTipText = "Close All";
 			// acExit
 			this.acExit.CParent = this.components;
-			this.langRes1.SetLRSable(this.acExit, QUADATO.Harness.Common.LrsSystem.LRSOption.Automatic);
+			this.langRes1.SetLRSable(this.acExit, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
 			// dotNetBarManager1
-			this.langRes1.SetLRSable(this.dotNetBarManager1, QUADATO.Harness.Common.LrsSystem.LRSOption.Automatic);
+			this.langRes1.SetLRSable(this.dotNetBarManager1, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
 			// imlToolbar16
 			this.imlToolbar16.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlToolbar16.ImageStream")));
-			this.langRes1.SetLRSable(this.imlToolbar16, QUADATO.Harness.Common.LrsSystem.LRSOption.AutoInvariable);
+			this.langRes1.SetLRSable(this.imlToolbar16, QUADATO.Harness.Common.LrsSystem.LRSOption.Default);
 			this.imlToolbar16.Images.SetKeyName(0, "16_Undo.ico");
 			this.imlToolbar16.Images.SetKeyName(1, "16_Redo.ico");
 			this.imlToolbar16.Images.SetKeyName(2, "16_Move.ico");

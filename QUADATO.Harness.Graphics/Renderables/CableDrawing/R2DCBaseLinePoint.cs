@@ -11,7 +11,7 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
     /// with a line width and pattern. Its <see cref="Size"/> is the one set, else the width
     /// (obesity) of the control path it sits on.
     /// </summary>
-    public abstract class R2DCBaseLinePoint : BaseTransformRenderable_NI
+    public abstract class R2DCBaseLinePoint : BaseTransformRenderable_NI, IR2DBaseLinePoint
     {
         private float _size;
 
@@ -50,10 +50,68 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
     public class R2DCClip : R2DCBaseLinePoint { }
 
     public class R2DCTie : R2DCBaseLinePoint { }
+
+    /// <summary>A point symbol on a cable drawing's control path: its colour, size, line width and pattern.</summary>
+    public interface IR2DBaseLinePoint : Common.IRenderable
+    {
+        float Size { get; set; }
+
+        float LineWidth { get; set; }
+
+        LPattern LinePattern { get; set; }
+    }
 }
 
 namespace QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints
 {
     /// <summary>A splice on a control path of a cable drawing.</summary>
     public class R2DSplicePoint : R2DCBaseLinePoint { }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
+{
+    /// <summary>A label on a control path of a cable drawing: a box <see cref="Width"/> by <see cref="Height"/> round the point.</summary>
+    public class R2DCLabel : R2DCBaseLinePoint
+    {
+        private float _width;
+        private float _height;
+
+        public float Width
+        {
+            get => _width;
+            set { _width = value; Update(); }
+        }
+
+        public float Height
+        {
+            get => _height;
+            set { _height = value; Update(); }
+        }
+
+        private Point3[] Corners
+        {
+            get
+            {
+                float w = _width / 2f, h = _height / 2f;
+                return new[] { new Point3(-w, -h, 0f), new Point3(w, -h, 0f), new Point3(w, h, 0f), new Point3(-w, h, 0f) };
+            }
+        }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            var c = Corners;
+            for (int i = 0; i < c.Length; i++)
+                Node.Add(new Line3DGeometry(c[i], c[(i + 1) % c.Length]));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            var c = Corners;
+            yield return c[0];
+            yield return c[2];
+        }
+    }
 }

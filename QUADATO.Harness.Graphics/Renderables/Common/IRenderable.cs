@@ -115,6 +115,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <summary>Puts the renderable where it can be found by id.</summary>
         void Register();
 
+        /// <summary>Whether the renderable shows as a node of the renderable tree (user objects do, helpers do not).</summary>
+        bool TreeNodeVisible { get; set; }
+
+        /// <summary>The library pool the renderable loads shared graphics (imported files, shells) from.</summary>
+        QUADATO.Harness.Core.Interfaces.ILibPool LibPool { get; set; }
+
+        /// <summary>Whether the renderable (or one below it) holds the boundary shell of an imported solid.</summary>
+        bool HasBrep();
+
         /// <summary>What of the renderable the last pick hit (null: the whole).</summary>
         RenderableSubEntity SubEntity { get; set; }
 

@@ -158,6 +158,31 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public Unit2List Point4_U { get; } = new Unit2List();
 
+        /// <summary>The corners as value holders in the units last given for each (property pages).</summary>
+        public ValueHolderList Point1_VH
+        {
+            get => PointToVH(ApexPoint1, Point1_U);
+            set => ApexPoint1 = PointFromVH(value, Point1_U, ApexPoint1);
+        }
+
+        public ValueHolderList Point2_VH
+        {
+            get => PointToVH(ApexPoint2, Point2_U);
+            set => ApexPoint2 = PointFromVH(value, Point2_U, ApexPoint2);
+        }
+
+        public ValueHolderList Point3_VH
+        {
+            get => PointToVH(ApexPoint3, Point3_U);
+            set => ApexPoint3 = PointFromVH(value, Point3_U, ApexPoint3);
+        }
+
+        public ValueHolderList Point4_VH
+        {
+            get => PointToVH(ApexPoint4, Point4_U);
+            set => ApexPoint4 = PointFromVH(value, Point4_U, ApexPoint4);
+        }
+
         protected override bool Closed => true;
     }
 

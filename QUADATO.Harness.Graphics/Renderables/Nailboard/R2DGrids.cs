@@ -86,6 +86,22 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             set => Ratio = value / 1000f;
         }
 
+        /// <summary>The ratios offered to choose from, in promilles, ascending (5 = 0.5 %).</summary>
+        public int[] PROMILES { get; } = { 5, 10, 25, 50, 100, 250, 500 };
+
+        /// <summary>Index in <see cref="PROMILES"/> of the entry nearest the ratio.</summary>
+        public int RatioIndex
+        {
+            get
+            {
+                int best = 0;
+                for (int i = 1; i < PROMILES.Length; i++)
+                    if (Math.Abs(PROMILES[i] - RatioInPromiles) < Math.Abs(PROMILES[best] - RatioInPromiles))
+                        best = i;
+                return best;
+            }
+        }
+
         public int Dividing
         {
             get => _dividing;

@@ -19,5 +19,7 @@ namespace QUADATO.Harness.Core.LibEntities.Enums
 		Active = 0x05,
 		Obsolete = 0x06,
 		Baselined = 0x07,
+		/// <summary>No library part stands behind the object yet: it is still being planned (BaseOccurrence.PartStatus).</summary>
+		Planning = 0x08,
 	}
 }

@@ -16,7 +16,7 @@ namespace QUADATO.Harness.Core.Serialization.Interfaces
 
 		void EndUpdateChunk(string name);
 
-		void Write(String name, byte[] buffer, bool fastAccess);
+		void Write(String name, byte[] buffer, bool fastAccess = false);
 
 		void RemoveChunk(String name);
 

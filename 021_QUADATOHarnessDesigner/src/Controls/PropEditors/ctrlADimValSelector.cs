@@ -28,23 +28,23 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
         #region IPropertyBarControl Members
 
         /// <summary>
-        /// Neither button checked maps to Undefined, which is what a mixed or unknown value shows.
+        /// Neither button checked maps to NotSet, which is what a mixed or unknown value shows.
         /// </summary>
         private ActiveDimensionValueType DisplayedValue
         {
             get
             {
                 if (rbSegLength.Checked)
-                    return ActiveDimensionValueType.Distance;
+                    return ActiveDimensionValueType.SegmentLength;
                 else if (rbPointDistance.Checked)
                     return ActiveDimensionValueType.PointDistance;
-                return ActiveDimensionValueType.Undefined;
+                return ActiveDimensionValueType.NotSet;
             }
             set
             {
                 switch (value)
                 {
-                    case ActiveDimensionValueType.Distance:
+                    case ActiveDimensionValueType.SegmentLength:
                         // Both buttons are set explicitly, so the display stays right even while
                         // the buttons are not grouped exclusively.
                         rbPointDistance.Checked = false;
@@ -54,7 +54,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
                         rbPointDistance.Checked = true;
                         rbSegLength.Checked = false;
                         break;
-                    // Any other value, including Undefined, clears both buttons.
+                    // Any other value, including NotSet, clears both buttons.
                     default:
                         rbPointDistance.Checked = false;
                         rbSegLength.Checked = false;

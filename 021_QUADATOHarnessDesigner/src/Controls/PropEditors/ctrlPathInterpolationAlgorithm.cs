@@ -84,7 +84,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             var radius = !EnableRadius ? pia.PathInterpolationRadius_VH : ctrlRadius.PrepareValueForSetToObj(pia.PathInterpolationRadius_VH) as ValueHolder ?? pia.PathInterpolationRadius_VH;
             // This runs after the radius is read, so the read above still uses the visibility from
             // before this edit.
-            EnableRadius = selectedAlg == PathInterpolationAlg.ROUNDED;
+            EnableRadius = selectedAlg == PathInterpolationAlg.Rounded;
             return new PathInterpolationAlgorithm(alg, radius);
         }
 
@@ -108,7 +108,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             ctrlRadius.SetValue(radiuses, senders);
             // The radius is shown only when every selected object is ROUNDED. A mixed selection
             // hides it.
-            EnableRadius = algs.All(algVal => (PathInterpolationAlg)algVal == PathInterpolationAlg.ROUNDED);
+            EnableRadius = algs.All(algVal => (PathInterpolationAlg)algVal == PathInterpolationAlg.Rounded);
             _raiseEvent = true;
         }
 

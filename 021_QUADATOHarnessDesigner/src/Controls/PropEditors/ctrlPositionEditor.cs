@@ -52,14 +52,14 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
                         MathLib.Matrix4 transform = MathLib.Matrix4.Invalid;
                         switch (_TT)
                         {
-                            case TransformTypeDesigner.TRANSLATE:
+                            case TransformTypeDesigner.Translation:
                                 valuesForAll = (ValueHolderList)base.PrepareValueForSetToObj(childList[0].Translation_VH);
                                 // The delta is the entered value minus the master's translation.
                                 // For example, a master at (10,0,0) edited to (12,0,0) gives a
                                 // translation of (2,0,0).
                                 transform = MathLib.Matrix4.FromTranslation(new MathLib.Vector3((float)valuesForAll[0].NumVal, (float)valuesForAll[1].NumVal, (float)valuesForAll[2].NumVal) - new MathLib.Vector3((float)master.Translation_VH[0].NumVal, (float)master.Translation_VH[1].NumVal, (float)master.Translation_VH[2].NumVal));
                                 break;
-                            case TransformTypeDesigner.ROTATE:
+                            case TransformTypeDesigner.Rotation:
                                 valuesForAll = (ValueHolderList)base.PrepareValueForSetToObj(childList[0].Rotation_VH);
                                 MathLib.Point3 origin = master.GetOrigin();
                                 MathLib.DataHolders.Transform t = new MathLib.DataHolders.Transform();
@@ -91,15 +91,15 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
                 {
                     switch (_TT)
                     {
-                        case TransformTypeDesigner.TRANSLATE:
+                        case TransformTypeDesigner.Translation:
                             // A plain occurrence gets the edited values, prepared against its own
                             // current property, together with the transform type.
                             valuesForAll = (ValueHolderList)base.PrepareValueForSetToObj((o as BaseGraphOccWsp).Translation_VH);
                             break;
-                        case TransformTypeDesigner.ROTATE:
+                        case TransformTypeDesigner.Rotation:
                             valuesForAll = (ValueHolderList)base.PrepareValueForSetToObj((o as BaseGraphOccWsp).Rotation_VH);
                             break;
-                        case TransformTypeDesigner.SCALE:
+                        case TransformTypeDesigner.Scale:
                             valuesForAll = (ValueHolderList)base.PrepareValueForSetToObj((o as BaseGraphOccWsp).Scale_VH);
                             break;
                         default:
@@ -125,7 +125,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
     public class ctrlD3DTranslationEditor : ctrlPositionEditor
     {
         public ctrlD3DTranslationEditor()
-            : base(TransformTypeDesigner.TRANSLATE)
+            : base(TransformTypeDesigner.Translation)
         {
         }
     }
@@ -133,7 +133,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
     public class ctrlD3DRotationEditor : ctrlPositionEditor
     {
         public ctrlD3DRotationEditor()
-            : base(TransformTypeDesigner.ROTATE)
+            : base(TransformTypeDesigner.Rotation)
         {
         }
     }
@@ -141,7 +141,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
     public class ctrlD3DScaleEditor : ctrlPositionEditor
     {
         public ctrlD3DScaleEditor()
-            : base(TransformTypeDesigner.SCALE)
+            : base(TransformTypeDesigner.Scale)
         {
         }
     }

@@ -469,11 +469,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             // The terminal fields are written only for relays, matching ShowProperty, which shows
             // them only for relays.
             if (name == nameof(TerminalLevelDesignations))
-                return ConnectableObjectType == ConnectableObject2DType.ceType_Relay;
+                return ConnectableObjectType == ConnectableObject2DType.RelayContactor;
             if (name == nameof(TerminalDevicePosition))
-                return ConnectableObjectType == ConnectableObject2DType.ceType_Relay;
+                return ConnectableObjectType == ConnectableObject2DType.RelayContactor;
             if (name == nameof(IsInTerminalStrip))
-                return ConnectableObjectType == ConnectableObject2DType.ceType_Relay;
+                return ConnectableObjectType == ConnectableObject2DType.RelayContactor;
             return base.ShouldSerialize(name);
         }
 
@@ -526,11 +526,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             if (propertyName == nameof(TerminalDevicePosition))
             {
                 // The device position only matters for a relay placed in a terminal strip.
-                return ConnectableObjectType == ConnectableObject2DType.ceType_Relay && IsInTerminalStrip;
+                return ConnectableObjectType == ConnectableObject2DType.RelayContactor && IsInTerminalStrip;
             }
             if (propertyName == nameof(TerminalLevelDesignations))
             {
-                return ConnectableObjectType == ConnectableObject2DType.ceType_Relay;
+                return ConnectableObjectType == ConnectableObject2DType.RelayContactor;
             }
 
             return base.ShowProperty(propertyName);

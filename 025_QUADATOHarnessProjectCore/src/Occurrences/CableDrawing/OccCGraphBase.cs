@@ -144,7 +144,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             // the settings when the object is built.
             _lineW = 0.00025f;
             _linePattern = LPattern.Solid;
-            _lengthUnit = (UNIT)Settings.Settings.GetUnits().Length;
+            _lengthUnit = (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
         }
         #endregion
 
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             {
                 // only the rotation about the Z axis is relevant in 2D
                 Vector3 r = Rotation;
-                return ToValueHolder(r.Z, (UNIT)Settings.Settings.GetUnits().Angle);
+                return ToValueHolder(r.Z, (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Angle);
             }
             set
             {

@@ -426,7 +426,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             // reads. Arc points already loaded are not reloaded.
             if (LoopDrawingType == LoopDrawingType.Wire)
             {
-                _viewType = ViewDocumentType.Cabling;
+                _viewType = ViewDocumentType.CableDrawing;
                 return base.GetCableDrawingView();
             } else
             {
@@ -509,7 +509,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             _outerArcPoints = -1;
 
             // Starts in cabling view until GetCableDrawingView decides otherwise.
-            _viewType = ViewDocumentType.Cabling;
+            _viewType = ViewDocumentType.CableDrawing;
         }
 
 

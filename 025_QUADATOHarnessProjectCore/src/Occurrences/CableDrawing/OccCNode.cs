@@ -315,7 +315,7 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 				coatingRenderable.Length = this.RenderLength;
 				coatingRenderable.Color = this.Color;
 				// A full update is forced so width, length and color changes all show at once.
-				coatingRenderable._needUpdate = RenderableUpdateType.RUT_FULL_UPDATE;
+				coatingRenderable._needUpdate = RenderableUpdateType.All;
 				coatingRenderable.Update(true, true, true);
 			}
 		}
@@ -385,7 +385,7 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 				Point2 myPosition = point.Translation.ToPoint2();
 				// The comparer never returns 0 for equal distances. List.Sort only needs the first
 				// entry to be a nearest bend.
-				geometry.BendPositions.Sort((point1, point2) => Utils.Math2D.GetPointPointDistance(point1, myPosition) <= Utils.Math2D.GetPointPointDistance(point2, myPosition) ? -1 : 1);
+				geometry.BendPositions.Sort((point1, point2) => QUADATO.Harness.MathLib.Utils.Math2D.GetPointPointDistance(point1, myPosition) <= QUADATO.Harness.MathLib.Utils.Math2D.GetPointPointDistance(point2, myPosition) ? -1 : 1);
 
 				otherPosition = geometry.BendPositions[0];
 			}
@@ -495,7 +495,7 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 			Point2 myPosition = point.Translation.ToPoint2();
 			Point2 otherPosition = GetOtherPosition(point, controlSegment);
 
-			float dist = Utils.Math2D.GetPointPointDistance(myPosition, otherPosition);
+			float dist = QUADATO.Harness.MathLib.Utils.Math2D.GetPointPointDistance(myPosition, otherPosition);
 			// The coating takes at most 75 percent of the distance to the next bend or point. For
 			// example, a distance of 0.04 gives a maximum of 0.03.
 			lenght = MAX_LENGTH_RATIO * dist;

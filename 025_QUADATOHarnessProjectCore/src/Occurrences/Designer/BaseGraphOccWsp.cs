@@ -555,7 +555,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				// call therefore can change the field.
 				if (_rapidPrototype && _minimumOrderQuantity != null)
 				{
-					Property _tmp = new Property(FLEX_PROPERTY.MINIMUM_ORDER_QUANTITY, true);
+					Property _tmp = new Property(FLEX_PROPERTY.MIN_ORDER_QUANTITY, true);
 					if (!_tmp.Parse(_minimumOrderQuantity.StrVal))
 					{
 						_minimumOrderQuantity = new ValueHolder(1d, "1");

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             : base(organizer, libID, libVersion)
         {
             // Subclasses set their own type; the abstract base sets none.
-            _type = Common.OCC_TYPE.wASSEMBLY;
+            _type = OCC_TYPE.wASSEMBLY;
         }
         #endregion
 

@@ -467,8 +467,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
             if(action == RelationAction.Invalidation && prevInvoker is OccSurfaceProtectionBase)
             {
-                sgnlList.Add(new DynamicCommandItem(this, DynamicCommands.CmdUpdateBundleRad, DoUpdateOn.DoOnRedo));
-                sgnlList.Add(new DynamicCommandItem(this, DynamicCommands.CmdUpdateBundleRad, DoUpdateOn.DoOnUndo));
+                sgnlList.Add(new DynamicCommandItem(this, DynamicCommands.CmdUpdateBundleRad, DoUpdateOn.Redo));
+                sgnlList.Add(new DynamicCommandItem(this, DynamicCommands.CmdUpdateBundleRad, DoUpdateOn.Undo));
             }
             else if (action == RelationAction.Invalidation && 
                      prevInvoker is OccControlPath && 
@@ -543,11 +543,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         }
                         // Leading-part end points are never re-directed, and a point is
                         // re-directed only where this path is its master bundle.
-                        if(position <= min && cpS != null && !cpS.Is<OccEndPointLeadingPart>() && path.IsMasterBundleOnPoint(cpS))
+                        if(position <= min && cpS != null && !cpS.ObjectIs<OccEndPointLeadingPart>() && path.IsMasterBundleOnPoint(cpS))
                         {
                             commandItems.Add(new DynamicCommandItem(cpS, DynamicCommands.CP_FIND_DIRECTION, RelationAction.VALIDATE));
                         }
-                        if(position >= max && cpE != null && !cpE.Is<OccEndPointLeadingPart>() && path.IsMasterBundleOnPoint(cpE))
+                        if(position >= max && cpE != null && !cpE.ObjectIs<OccEndPointLeadingPart>() && path.IsMasterBundleOnPoint(cpE))
                         {
                             commandItems.Add(new DynamicCommandItem(cpE, DynamicCommands.CP_FIND_DIRECTION, RelationAction.VALIDATE));
                         }
@@ -1328,7 +1328,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public static List<OccControlPath> GetBundlesOverSplice(OccControlPath fromBundle, OccControlPoint endPoint, OccControlPath stopper)
         {
             var cpsToFinish = new List<OccControlPath>();
-            if(!endPoint.Is<OccSpecialComponentBase>() || endPoint.ParentOrganizer == null)
+            if(!endPoint.ObjectIs<OccSpecialComponentBase>() || endPoint.ParentOrganizer == null)
             {
                 return cpsToFinish;
             }
@@ -1368,7 +1368,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public static List<OccControlPath> GetBundlesOverSplice(OccControlPath fromBundle)
         {
             var cpsToFinish = new List<OccControlPath>();
-            if(fromBundle.Is<IOccBundle>())
+            if(fromBundle.ObjectIs<IOccBundle>())
             {
                 fromBundle.GetRealEndPoints(out OccOrientedControlPoint end1, out OccOrientedControlPoint end2);
                 cpsToFinish.AddRange(GetBundlesOverSplice(fromBundle, end1, fromBundle).AsEnumerable().Reverse());
@@ -1647,7 +1647,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 var innerbl = new List<BaseOccurrence>();
                 foreach(BaseOccurrence cp in _organizer.GetSlavedOccsIs<OccControlPath, BaseOccurrence>(this))
                 {
-                    if(cp.Is<OccCableForked>())
+                    if(cp.ObjectIs<OccCableForked>())
                     {
                         innerbl.Add(((OccCableForked)cp).GetTopCableEntity());
                     }

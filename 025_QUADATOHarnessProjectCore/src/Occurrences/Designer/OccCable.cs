@@ -168,7 +168,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // The catalogue's numeric diameter is wrapped in the current default distance unit,
             // with no conversion applied.
-            get { return new ValueHolder( LibEntityCable.OutsideDiameter.ValueHolder.NumVal, Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ) ); }
+            get { return new ValueHolder( LibEntityCable.OutsideDiameter.ValueHolder.NumVal, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ) ); }
         }
 
         [ApiProperty( ApiName			= "ManufacturedLength", 

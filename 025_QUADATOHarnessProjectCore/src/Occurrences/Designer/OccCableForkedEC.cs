@@ -78,7 +78,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // The value is built from the numeric length alone and labelled with the current
             // default length unit. The unit stored in _vh is not carried over.
-            get { return new ValueHolder(ComputePartialLength(), Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)); }
+            get { return new ValueHolder(ComputePartialLength(), QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)); }
         }
 
         /// <see cref="IFlexibleLength.ComputePartialLength" />

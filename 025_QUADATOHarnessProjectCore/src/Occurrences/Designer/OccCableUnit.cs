@@ -237,13 +237,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             if (missingOccs.Any())
             {
                 // The names are joined with ", " by the Aggregate extension.
-                Log.Warn($"Validation of {this}: Missing {missingOccs.Length} occurrences ({(missingOccs.Select(occ => occ.Name).Aggregate(", "))}).", Log.VerbosityLevel.DEVELOPMENT);
+                Log.Warn($"Validation of {this}: Missing {missingOccs.Length} occurrences ({(missingOccs.Select(occ => occ.Name).Aggregate(", "))}).", Log.VerbosityLevel.Debug);
                 return new CableUnitValidityResult(CableUnitInvalidityReason.SomeOccsMissing, missingOccs);
             }
             // Each connected component is validated on its own, and the unit is valid only if
             // every component passes. With zero components the unit is valid.
             var connectedComponents = constructedGraph.GetConnectedComponents(false).ToArray();
-            Log.Write($"Validation of {this}: Found {connectedComponents.Length} connected components", Log.VerbosityLevel.DEVELOPMENT);
+            Log.Write($"Validation of {this}: Found {connectedComponents.Length} connected components", Log.VerbosityLevel.Debug);
 	        
             foreach (var component in connectedComponents)
             {
@@ -260,7 +260,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // Control paths are expanded into themselves followed by their control points. Other
             // occurrences pass through unchanged. Distinct drops points shared by several paths.
-            return GetAllOccurrences().SelectManyConditional(occ => occ.IsOfType<OccControlPath>(),
+            return GetAllOccurrences().SelectManyConditional(occ => occ.ObjectIs<OccControlPath>(),
                 occ => GetPathControlPoints(occ).Prepend(occ), occ => occ.Enumerate()).Distinct();
         }
         
@@ -423,7 +423,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 {
                     return new CableUnitValidityResult();
                 }
-                Log.Warn("CuValidationGraph: Component contains neither wires nor Cables.", Log.VerbosityLevel.DEVELOPMENT);
+                Log.Warn("CuValidationGraph: Component contains neither wires nor Cables.", Log.VerbosityLevel.Debug);
                 return new CableUnitValidityResult(CableUnitInvalidityReason.NoWiresOrCables,  graph.GetNodes().Select(node => organizer.GetOccurrenceByID(node.ID)).WhereNotNull());
             }
 
@@ -497,7 +497,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <returns></returns>
         public override IEnumerable<BaseOccurrence> GetAllGraphicalSuborderedObjects()
 		{
-			return this.GetAllOccurrences().SelectManyConditional(occ => occ.IsOfType<OccControlPath>(), occ => GetPathControlPoints(occ).Where(cp => FilterGraphPoints(occ, cp)).Prepend(occ), occ => occ.Enumerate()).OfType<BaseGraphOcc>().Distinct();
+			return this.GetAllOccurrences().SelectManyConditional(occ => occ.ObjectIs<OccControlPath>(), occ => GetPathControlPoints(occ).Where(cp => FilterGraphPoints(occ, cp)).Prepend(occ), occ => occ.Enumerate()).OfType<BaseGraphOcc>().Distinct();
 		}
 
 		public override bool ShouldHaveRelation(BaseOccurrence occ)
@@ -620,9 +620,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				// The path keeps the points it owns, except pins, plus any dummy pins or shared
 				// points.
-				return (path.IsOwnedPoint(point) && !point.IsOfType<IOccPin>())
-				       || point.IsOfType<OccDummyPin>()
-				       || point.IsOfType<OccSharedPoint>();
+				return (path.IsOwnedPoint(point) && !point.ObjectIs<IOccPin>())
+				       || point.ObjectIs<OccDummyPin>()
+				       || point.ObjectIs<OccSharedPoint>();
 			}
 
 			return false;

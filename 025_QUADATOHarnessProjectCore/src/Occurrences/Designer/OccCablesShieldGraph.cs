@@ -257,7 +257,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // The geometry handler is detached and the removal event is raised before the IDs are
             // swapped, so listeners see this object under its old ID.
             this.GeometryUpdatedHandlerDettach();
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceRemoved, this, this);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Removed, this, this);
             // After the swap, the returned conductive shield takes over this object's identity,
             // and this instance should no longer be used.
             this.SwapIDs(occConductiveShield.ID);            
@@ -355,7 +355,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             occNonConductiveShield.__ForcedParentID = __ForcedParentID;
 
             this.GeometryUpdatedHandlerDettach();
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceRemoved, this, this);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Removed, this, this);
             this.SwapIDs(occNonConductiveShield.ID);
 
             this.Designer.ReloadOccInTreeview(occNonConductiveShield, updateTreeview);
@@ -519,7 +519,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             if (node != null)
                 return node.StripLength;
 
-            return new ValueHolder(base.GetStripLength(pin as OccControlPoint), Settings.Settings.GetUnits().Length);
+            return new ValueHolder(base.GetStripLength(pin as OccControlPoint), QUADATO.Harness.Core.Settings.Settings.GetUnits().Length);
         }
 
         public ValueHolder GetConnectionLength(OccControlPoint point)
@@ -541,12 +541,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // A shield has no twisted or untwisted share, so both are always zero in the current
             // length unit.
-            return new ValueHolder(0.0d, Settings.Settings.GetUnits().Length);
+            return new ValueHolder(0.0d, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length);
         }
 
         public ValueHolder GetUntwistedLength(IOccPin pin)
         {
-            return new ValueHolder(0.0d, Settings.Settings.GetUnits().Length);
+            return new ValueHolder(0.0d, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length);
         }
 
         public Property OutsideDiameterProperty
@@ -554,7 +554,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             get
             {
                 // Diameter is twice the radius computed by GetRadius, in the default length unit.
-                return new Property(UNIT_CLASS.LENGTH, new ValueHolder(GetRadius() * 2f, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
+                return new Property(UNIT_CLASS.LENGTH, new ValueHolder(GetRadius() * 2f, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
             }
         }
 

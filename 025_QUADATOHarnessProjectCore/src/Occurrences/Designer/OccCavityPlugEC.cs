@@ -28,7 +28,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public OccCavityPlugEC()
     {
       // The parameterless path sets the plug type directly.
-      _type = Common.OCC_TYPE.wCAVITY_PLUG;
+      _type = OCC_TYPE.wCAVITY_PLUG;
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       : base( organizer )
     {
       // Set after the base constructor runs, overriding any type it chose.
-      _type = Common.OCC_TYPE.wCAVITY_PLUG;
+      _type = OCC_TYPE.wCAVITY_PLUG;
     }
 
     /// <summary>

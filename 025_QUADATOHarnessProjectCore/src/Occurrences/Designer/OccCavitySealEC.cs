@@ -28,7 +28,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // The parameterless path does not chain to the organizer constructors, so the type is
             // set here as well.
-            _type = Common.OCC_TYPE.wCAVITY_SEAL;
+            _type = OCC_TYPE.wCAVITY_SEAL;
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             : base(organizer, libID, libVersion)
         {
             // Runs after the base constructor and overrides any type it set.
-            _type = Common.OCC_TYPE.wCAVITY_SEAL;
+            _type = OCC_TYPE.wCAVITY_SEAL;
         }
         #endregion
 

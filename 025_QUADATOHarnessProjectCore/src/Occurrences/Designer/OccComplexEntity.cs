@@ -109,7 +109,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // Complex entities are not listed under one another; among dependent occurrences only
             // annotations are shown.
-            return occ != null && (occ.Independent ? !occ.IsOfType<OccComplexEntity>() : occ.IsOfType<OccAnnotation>());
+            return occ != null && (occ.Independent ? !occ.ObjectIs<OccComplexEntity>() : occ.ObjectIs<OccAnnotation>());
         }
         #endregion
 
@@ -134,7 +134,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 return;
             }
 
-            organizer.AddOccOccRelation(ce, occ, RelationType.ut_ce_occ, actions: RelationActionDefaults.ComplexEntity, showInTreeView: showInTreeView);
+            organizer.AddOccOccRelation(ce, occ, RelationType.ut_ce_occ, actions: RelationActionDefaults.ComplexEntity, addToTreeView: showInTreeView);
         }
 
         private static void RemoveOccFromCE(OccComplexEntity ce, BaseOccurrence occ)

@@ -120,7 +120,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 case WireTerminal _:
                     return ConnectableObjectType.WireTerminal;
                 case SensorSwitchPushbutton _:
-                    return ConnectableObjectType.SwitchPushButton;
+                    return ConnectableObjectType.SensorSwitchPushbutton;
                 case RelayContactor _:
                     return ConnectableObjectType.RelayContactor;
                 case SignalDevice _:

@@ -1,4 +1,5 @@
 using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.MathLib.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             : base(organizer, libID, libVersion)
         {
             // Only this constructor sets the device type; the others reach it by chaining.
-            _type = Common.OCC_TYPE.wDEVICE;
+            _type = OCC_TYPE.wDEVICE;
         }
 
         #endregion

@@ -63,7 +63,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 _addOnLength = new ValueHolder(0, _organizer.Project.Settings.Units.Length);
                 // Keeps an already deserialized PinInfo; only a missing one gets the designer's
                 // default dummy pin color.
-                if (_pi == null) _pi = new PinInfo(this.Name, this.Name, false, false, false, 0, "", ((FlexDesigner)_organizer).Settings.DummyPinColor, 0, 0, PinType.Unknown);
+                if (_pi == null) _pi = new PinInfo(this.Name, this.Name, false, false, false, 0, "", ((FlexDesigner)_organizer).Settings.DummyPinColor, 0, 0, PinType.Undefined);
                 // The single designation is the pin's own name, which Name and FullPinName then
                 // read back.
                 _connectionPointDesignations = new StringList(this._name.Enumerate());

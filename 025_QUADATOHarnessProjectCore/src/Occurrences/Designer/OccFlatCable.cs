@@ -1174,7 +1174,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		public void UpdatePositionFromCP( OccControlPoint cp, OrientedPoint op )
 		{
-			if( ObjectIs<IFlatPoint>( cp ) )
+			if( cp.ObjectIs<IFlatPoint>() )
 			{
 				SyncPointPosition( (IFlatPoint)cp, op );
 			}
@@ -1253,7 +1253,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				{
 					result += superpin.AddOnLength.NumVal;
 				}
-				return new ValueHolder( result, Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ) );
+				return new ValueHolder( result, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ) );
 			}
 		}
 
@@ -1276,7 +1276,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				if (GraphicLoaded)
 					_lenCache = ( float )Cartographer.GetMaximalLength();
 
-				return new ValueHolder( _lenCache, Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ) );
+				return new ValueHolder( _lenCache, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ) );
 			}
 		}
 
@@ -1333,7 +1333,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		public void PointPositionUpdated( OccControlPoint ofp, Point3 position )
 		{
-			if( ! ObjectIs<IFlatPoint>( ofp ) )
+			if( ! ofp.ObjectIs<IFlatPoint>() )
 				return;
 			
 			// Begin/End bracket the position and orientation sync, so the renderable is edited as
@@ -1662,7 +1662,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				// Removing a fold or line point (not a plain Point), other than a flat super pin
 				// that is not in-line, only re-syncs the path. In other cases the cable is killed,
 				// unless a virtual wire in prototype mode triggered it.
-				if( (oFP.PointType != FoldType.Point) && ( !ObjectIs<OccFlatSuperPin>(oFP) || IsTypeof<OccInLineSuperPin>(oFP) ) )
+				if( (oFP.PointType != FoldType.Point) && ( !oFP.ObjectIs<OccFlatSuperPin>() || oFP.IsTypeof<OccInLineSuperPin>() ) )
 				{
 					sCommands.Add( new DynamicCommandItem(this, DynamicCommands.ControlPointTranslated, aData) );
 					break;
@@ -1670,7 +1670,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 				// In rapid-prototype mode, removing a virtual wire must not delete the cable
 				// itself.
-				if(!(ObjectIs<OccVirtualWire>(prevInvoker) && RapidPrototype))
+				if(!(prevInvoker.ObjectIs<OccVirtualWire>() && RapidPrototype))
 				{
 					sCommands.Add( new DynamicCommandItem(this, DynamicCommands.KillCommand2, null ) );
 					outContinue = true;
@@ -1742,7 +1742,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				data.Width = GetPoint( slave ).Width;
 				data.Type = slave.PointType;
 
-				data.Angle = ObjectIs<OccFlatPoint>( slave ) &&
+				data.Angle = slave.ObjectIs<OccFlatPoint>() &&
 				             ( ( OccFlatPoint )slave ).IsFolded
 								 ? GetFoldAngle( slave )
 								 : 0.0f;
@@ -1783,11 +1783,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			float result = GetDistance( pt1 as IFlatPoint, pt2 as IFlatPoint, CartographerFull.GetLength, computeAddon);
 			if( computeAddon)
 			{
-				if( ObjectIs<OccFlatSuperPin>( pt1 ) )
+				if( pt1.ObjectIs<OccFlatSuperPin>() )
 				{
 					result += ((OccFlatSuperPin)pt1).GetMaximalAddonLength( this);
 				}
-				if( ObjectIs<OccFlatSuperPin>( pt2 ) )
+				if( pt2.ObjectIs<OccFlatSuperPin>() )
 				{
 					result += ((OccFlatSuperPin)pt2).GetMaximalAddonLength( this);
 				}
@@ -1974,7 +1974,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// </summary>
 		public void UpdatePointOrientations( IFlatPoint point, Vector3 preferedNormal )
 		{
-			if( ! ObjectIs<OccFlatPoint>( point ) )
+			if( ! point.ObjectIs<OccFlatPoint>() )
 				return;
 			
 			Vector3Pair orIn, orOut;
@@ -2043,7 +2043,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		/// </summary>
 		public bool HasControlPoint( OccControlPoint cp )
 		{
-			return ObjectIs<IFlatPoint>(cp) && GetPoint((IFlatPoint) cp) != null;
+			return cp.ObjectIs<IFlatPoint>() && GetPoint((IFlatPoint) cp) != null;
 		}
 	
 		public bool HasControlPoint(string occID)
@@ -2206,7 +2206,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			RedPillMod.Assert( ofp != null, "dev.user", "Control point to be added is null. ", true, false, false );
 			InsertControlPoint( index, ofp, branchID );
 
-			if( IsTypeof<OccInLineSuperPin>( ofp ) )
+			if( ofp.IsTypeof<OccInLineSuperPin>() )
 			{
 				SyncPointOrientation( ofp );
 			}
@@ -2217,7 +2217,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		public void AddControlPointRelationOnly(BaseOccurrence cp)
 		{
 			IOccPin iCp = cp as IOccPin;
-			if ( ObjectIs<OccVirtualPin>(cp))
+			if ( cp.ObjectIs<OccVirtualPin>())
 				iCp = iCp.MetaPin;
 			AddRelationInternal(iCp as BaseOccurrence);
 		}
@@ -2267,7 +2267,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		protected void AddRelationInternal( BaseOccurrence cp )
 		{
-			Organizer.AddOccOccRelation( this, cp, RelationType.Polycylinder_ControlPoint, 0, RelationActionDefaults.ControlPoint, ( ObjectIs<OccTieFlat>( cp ) || ObjectIs<OccLabelFlat>( cp ) ) );
+			Organizer.AddOccOccRelation( this, cp, RelationType.Polycylinder_ControlPoint, 0, RelationActionDefaults.ControlPoint, ( cp.ObjectIs<OccTieFlat>() || cp.ObjectIs<OccLabelFlat>() ) );
 			RelationsContructor.CreateHarnessRelation( cp, GetParentHarness() );
 		}
 
@@ -2382,7 +2382,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		public int GetNextWireNum()
 		{
 			var allNums = Organizer.GetSlaveRelationsOcc( this )
-							.Where( r => ObjectIs<OccVirtualWire>( _organizer.GetOccurrenceByRel( r ) ) )
+							.Where( r => _organizer.GetOccurrenceByRel( r ).ObjectIs<OccVirtualWire>() )
 							.Select( r => r.Order )
 							.Distinct().OrderBy( n => n ).Select( n => n ).ToList();
 

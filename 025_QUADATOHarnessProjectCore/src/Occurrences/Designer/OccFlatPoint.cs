@@ -119,7 +119,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
                 if (bChanged)
                 {
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.FoldTypeChangedEvent, this, null, null);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Fold_Property_Changed, this, null, null);
                 }
             }
         }
@@ -499,7 +499,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			cable.SyncFoldUp(this);
 			cable.SyncPointOrientation(this, true, false);
 			if(!__constructing)
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.FoldTypeChangedEvent, this, null, null);
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Fold_Property_Changed, this, null, null);
 		}
 
 		public void SetOrientations(Vector3Pair? orientationIn, Vector3Pair? orientationOut)

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public OccMultiplePinSealEC()
         {
             // This constructor sets the multiple pin seal type directly.
-            _type = Common.OCC_TYPE.wMULTIPLEPIN_SEAL;
+            _type = OCC_TYPE.wMULTIPLEPIN_SEAL;
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // This constructor sets the cavity seal type, not the multiple pin seal type the
             // parameterless constructor uses, so the type depends on which constructor built the
             // object.
-            _type = Common.OCC_TYPE.wCAVITY_SEAL;
+            _type = OCC_TYPE.wCAVITY_SEAL;
         }
         #endregion
     }

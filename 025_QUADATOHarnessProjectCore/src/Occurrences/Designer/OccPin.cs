@@ -581,7 +581,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 {
                     if (PinInfo == null || PinInfo.PinType == PinType.Undefined)
                         return this.IsParentConnectorOfType(ConnectableObjectType.Pin);
-                    return PinInfo.PinType == PinType.Terminal;
+                    return PinInfo.PinType == PinType.TerminalPin;
                 }
                 return false;
             }

@@ -222,7 +222,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				// TERMINAL pins show the terminal designation instead.
 				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.NOPIN))
 				{
-					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.UNKNOWN)));
+					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.NotSet)));
 				}
 				return (this.PinInfo.PinType == PinType.PIN);
 			}

@@ -215,7 +215,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 if (entWire != null)
                     return entWire.MaxBendRadius_VH;
 
-                return new ValueHolder(0.0, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.RATIO));
+                return new ValueHolder(0.0, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.RATIO));
             }
         }
 
@@ -404,7 +404,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // For a shield, its core diameter is used as the outside diameter, in the default
                 // length unit.
                 if (entShield != null)
-                    return new ValueHolder(((LibEntities.CableEntShield)entShield).CoreDiameter, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+                    return new ValueHolder(((LibEntities.CableEntShield)entShield).CoreDiameter, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 
                 return new ValueHolder(0.0, 1);
             }
@@ -742,12 +742,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public ValueHolder GetTwistedLength()
         {
-            return new ValueHolder(0.0, Settings.Settings.GetUnits().Length);
+            return new ValueHolder(0.0, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length);
         }
 
         public ValueHolder GetUntwistedLength(IOccPin pin)
         {
-            return new ValueHolder(0.0, Settings.Settings.GetUnits().Length);
+            return new ValueHolder(0.0, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length);
         }
     }
 }

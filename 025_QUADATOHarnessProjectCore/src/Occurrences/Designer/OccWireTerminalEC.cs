@@ -38,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // The parameterless path sets the type here because it does not chain to the organizer
             // constructors; keep both assignments in step.
-            _type = Common.OCC_TYPE.wWIRE_TERMINAL;
+            _type = OCC_TYPE.wWIRE_TERMINAL;
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // The base constructor runs first, so this assignment overrides whatever type the base
             // set.
-            _type = Common.OCC_TYPE.wWIRE_TERMINAL;
+            _type = OCC_TYPE.wWIRE_TERMINAL;
         }
 
         #endregion

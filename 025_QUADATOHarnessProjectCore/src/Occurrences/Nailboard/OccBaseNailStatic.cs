@@ -61,7 +61,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             // Every geometric edit and deletion is blocked by default, which keeps the item where
             // it was placed.
-            return (QUADATO.Harness.Core.Relations.OccurrenceActionType.Translate | QUADATO.Harness.Core.Relations.OccurrenceActionType.Rotate | QUADATO.Harness.Core.Relations.OccurrenceActionType.Scale | QUADATO.Harness.Core.Relations.OccurrenceActionType.Delete | QUADATO.Harness.Core.Relations.OccurrenceActionType.FlipVertical | QUADATO.Harness.Core.Relations.OccurrenceActionType.FlipHorizontal);
+            return (OccurrenceActionType.Translate | OccurrenceActionType.Rotate | OccurrenceActionType.Scale | OccurrenceActionType.Delete | OccurrenceActionType.FlipVertical | OccurrenceActionType.FlipHorizontal);
         }
     }
 }

@@ -468,7 +468,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             {
                 // Until an accessory frame has been set explicitly, the accessory frame type
                 // mirrors the main frame type. Visibility always comes from its own field.
-                return new AnnotationConfiguration(_accessoryFrameSet ? _accessoryFrame : FrameSettings.FrameType, _accessoryFrameVisible, AnnotationEndType.NONE, 0, UNIT.POINT);
+                return new AnnotationConfiguration(_accessoryFrameSet ? _accessoryFrame : FrameSettings.FrameType, _accessoryFrameVisible, AnnotationEndType.aetNone, 0, UNIT.POINT);
             }
             set
             {
@@ -1326,11 +1326,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                     normalSegmentMin = NearestSegment(wire, wireRndr.GetSegmentInfos().Cast<ISegmentInfo>().ToList());
                 }
                 // For a wire, the fallback segment follows the side the wire fans out its hook-up
-                // from: the last segment for HookUpOption.END, otherwise segment 0.
+                // from: the last segment for HookUpOption.End, otherwise segment 0.
                 if (resultSegmentIndices.Count > 1 || resultSegmentIndices.Count == 0 && normalSegmentMin == -1)
                 {
                     wire.GetHookUpFanPoint(out HookUpOption option);
-                    if (option == HookUpOption.END)
+                    if (option == HookUpOption.End)
                     {
                         return wire.MySegments.Count - 1;
                     }

@@ -264,7 +264,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // accepts.
             this._initDState = DerivationState.Derived;
             // The size unit defaults to the length unit currently chosen in the settings.
-            this._Size_U = (UNIT)Settings.GetUnits().Length;
+            this._Size_U = (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
         }
 
         #region override BaseNailboard

@@ -1,4 +1,5 @@
 using QUADATO.Harness.CodeGenAttributes;
+using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
@@ -447,7 +448,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		public bool IsTopLevelLayer()
 		{
 			var masterOcc = Nailboard.GetMasterOccsFirst( this );
-			return masterOcc == null || masterOcc.OfTypeExact<OccNHarness>();
+			return masterOcc == null || masterOcc.IsTypeof<OccNHarness>();
 		}
 
 		/// <summary>

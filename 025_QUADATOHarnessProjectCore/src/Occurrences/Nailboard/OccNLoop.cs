@@ -245,7 +245,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 		}
 
 		private void PrepareUIProps() {
-			var x = new Property(PropDefArray.Instance[FLEX_PROPERTY.Diameter]);
+			var x = new Property(PropDefArray.Instance[FLEX_PROPERTY.DIAMETER]);
 			x.Set(_diameter);
 			x.SetUpStrVal();
 			_diameter_VH = x.ValueHolder.Clone();

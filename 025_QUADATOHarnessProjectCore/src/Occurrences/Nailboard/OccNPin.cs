@@ -523,7 +523,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         if (occNwireNode != null)
           return occNwireNode.VAlignOffset;
         else
-          return new ValueHolderLight(0.0f, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+          return new ValueHolderLight(0.0f, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
       }
       set
       {
@@ -550,7 +550,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       _cavitySize = occPin.CavitySize.Clone();
       _initCenter = occPin.Center;
       _initNoteText = occPin.Name;
-      _Size_U = (UNIT)Settings.Settings.GetUnits().Length;
+      _Size_U = (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
       _type = OCC_TYPE.nPIN;
       _libPinID = occPin.PinInfo.ID;
       _isFlatPin = false;
@@ -562,7 +562,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       _cavitySize = occVPin.CavitySize.Clone();
       _initCenter = Point3.Zero;
       _initNoteText = occVPin.Name;
-      _Size_U = (UNIT)Settings.Settings.GetUnits().Length;
+      _Size_U = (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
       _type = OCC_TYPE.nPIN;
       _libPinID = occVPin.PinInfo.ID;
       _isFlatPin = false;
@@ -576,7 +576,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       _cavitySize = occSPin.CavitySize.Clone();
       _initCenter = Point3.Zero;
       _initNoteText = occSPin.Name;
-      _Size_U = (UNIT)Settings.Settings.GetUnits().Length;
+      _Size_U = (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
       _type = OCC_TYPE.nPIN;
       _isSuperPin = true;
       _isTreeViewOrganizer = true;
@@ -589,7 +589,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       _cavitySize = ValueHolder.Invalid;
       _initCenter = occDPin.Center;
       _initNoteText = occDPin.Name + " - " + Singleton<UserTranslation>.Instance[null, "NotConnected"];
-      _Size_U = (UNIT)Settings.Settings.GetUnits().Length;
+      _Size_U = (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
       _type = OCC_TYPE.nPIN;
       _isFlatPin = false;
     }
@@ -600,7 +600,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       _cavitySize = ValueHolder.Invalid;
       _initCenter = Point3.Zero;
       _initNoteText = occVDPin.Name + " - " + Singleton<UserTranslation>.Instance[null, "NotConnected"];
-      _Size_U = (UNIT)Settings.Settings.GetUnits().Length;
+      _Size_U = (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
       _type = OCC_TYPE.nPIN;
       _isFlatPin = false;
     }
@@ -613,7 +613,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       _cavitySize = ValueHolder.Invalid;
       _initCenter = occCPt.Center;
       _initNoteText = occShieldCond.Name + " - " + Singleton<UserTranslation>.Instance[null, "NotConnected"];
-      _Size_U = (UNIT)Settings.Settings.GetUnits().Length;
+      _Size_U = (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
       _type = OCC_TYPE.nPIN;
       _isFlatPin = false;
     }
@@ -624,7 +624,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       _cavitySize = ValueHolder.Invalid;
       _initCenter = occCPt.Center;
       _initNoteText = occShieldWire.Name + " - " + Singleton<UserTranslation>.Instance[null, "NotConnected"];
-      _Size_U = (UNIT)Settings.Settings.GetUnits().Length;
+      _Size_U = (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
       _type = OCC_TYPE.nPIN;
       _isFlatPin = false;
     }

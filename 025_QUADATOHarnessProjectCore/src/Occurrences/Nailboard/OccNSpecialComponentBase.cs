@@ -381,7 +381,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					ret = OccNTable.FormatPropertyForUI(entry.UserDefinedProperties[col.Name]);
 				}
 
-				ret = Utils.Utils.RemoveNewLineFromString(ret);
+				ret = QUADATO.Harness.Core.Utils.Utils.RemoveNewLineFromString(ret);
 
 				content[index++] = ret;
 			}
@@ -547,7 +547,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					break;
 			}
 
-			content = Utils.Utils.RemoveNewLineFromString(content);
+			content = QUADATO.Harness.Core.Utils.Utils.RemoveNewLineFromString(content);
 			return content;
 		}
 

@@ -1556,14 +1556,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			OccNControlPath occPath = null;
 			foreach (OccNControlPath occFanMaster in this.Nailboard.GetMasterOccsIs<OccNControlPath>(fanPoint))
 			{
-				if (occFanMaster.GetItemPosition(fanPoint.ID) != HookUpOption.NONE)
+				if (occFanMaster.GetItemPosition(fanPoint.ID) != HookUpOption.None)
 				{
 					occPath = occFanMaster;
 					break;
 				}
 			}
 
-			HookUpOption hookPosition = HookUpOption.NONE;
+			HookUpOption hookPosition = HookUpOption.None;
 			if (occPath != null)
 				hookPosition = occPath.GetItemPosition(fanPoint.ID);
 
@@ -1602,7 +1602,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 						ret = Math2D.GetVectorFromTwoPointsAndSize(prevOccNControlPoint.Center, fanPoint.Center, 1.0F);
 					}
 					break;
-				case HookUpOption.NONE:
+				case HookUpOption.None:
 					ret = Vector3.Invalid;
 					break;
 			}
@@ -1816,7 +1816,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		public IFanPoint GetHookUpFanPoint(out HookUpOption option)
 		{
-			option = HookUpOption.NONE;
+			option = HookUpOption.None;
 			if (_myPts.Count > 1)
 			{
 				IFanPoint ifp1 = SelfControler<BaseOccurrence>.FindInstance(_myPts[1]) as IFanPoint;

@@ -50,7 +50,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                     // DirectionEnum.Unset means the element has no side, so any view passes. Left
                     // needs the LeftSideView flag and every other side needs RightSideView.
                     if (sheetSide != DirectionEnum.Unset)
-                        if (!graphicsLibView.DocumentType.HasFlag(sheetSide == DirectionEnum.Left ? ViewDocumentType.LeftSideView : ViewDocumentType.RightSideView))
+                        if (!graphicsLibView.DocumentType.HasFlag(sheetSide == DirectionEnum.Left ? ViewDocumentType.CableDrawingLeft : ViewDocumentType.CableDrawingRight))
                             ret = false;
                 }
 

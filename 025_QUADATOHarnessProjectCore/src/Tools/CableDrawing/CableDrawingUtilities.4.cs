@@ -41,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			// most one slave point. The slave's other relations are left untouched.
 			CpointRemoveRelationToPoint(masterPoint);
 			cableDrawing.AddOccOccRelation(masterPoint, slavePoint, RelationType.IgnoreConduit,
-				relationActions: new List<RelationAction> { RelationAction.Affect });
+				actions: new List<RelationAction> { RelationAction.Affect });
 
 			return true;
 		}

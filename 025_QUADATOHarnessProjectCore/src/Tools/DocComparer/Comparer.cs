@@ -182,19 +182,19 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private void CompareProperties(BaseOccurrence srcOcc, BaseOccurrence trgOcc, CompareResult result)
 		{
-			if (srcOcc.OfTypeExact<OccNBraidedSleeve>())
+			if (srcOcc.IsTypeof<OccNBraidedSleeve>())
 			{
 				CompareBraidedSleeve(srcOcc as OccNBraidedSleeve, trgOcc as OccNBraidedSleeve, result);
 			}
-			if (srcOcc.OfTypeExact<OccNBundle>())
+			if (srcOcc.IsTypeof<OccNBundle>())
 			{
 				CompareBundles(srcOcc as OccNBundle, trgOcc as OccNBundle, result);
 			}
-			if (srcOcc.OfTypeExact<OccNTwist>())
+			if (srcOcc.IsTypeof<OccNTwist>())
 			{
 				CompareTwist(srcOcc as OccNTwist, trgOcc as OccNTwist, result);
 			}
-			if (srcOcc.OfTypeExact<OccNCable>())
+			if (srcOcc.IsTypeof<OccNCable>())
 			{
 				CompareCables(srcOcc as OccNCable, trgOcc as OccNCable, result);
 			}
@@ -214,47 +214,47 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			{
 				CompareCableForkElements(srcOcc as OccNCableForkElement, trgOcc as OccNCableForkElement, result);
 			}
-			if (srcOcc.OfTypeExact<OccNFlatCable>())
+			if (srcOcc.IsTypeof<OccNFlatCable>())
 			{
 				CompareFlatCables(srcOcc as OccNFlatCable, trgOcc as OccNFlatCable, result);
 			}
-			if (srcOcc.OfTypeExact<OccNConnector>())
+			if (srcOcc.IsTypeof<OccNConnector>())
 			{
 				CompareConnector(srcOcc as OccNConnector, trgOcc as OccNConnector, result);
 			}
-			if (srcOcc.OfTypeExact<OccNFlexTubing>())
+			if (srcOcc.IsTypeof<OccNFlexTubing>())
 			{
 				CompareFlexTubing(srcOcc as OccNFlexTubing, trgOcc as OccNFlexTubing, result);
 			}
-			if (srcOcc.OfTypeExact<OccNLoom>())
+			if (srcOcc.IsTypeof<OccNLoom>())
 			{
 				CompareLoom(srcOcc as OccNLoom, trgOcc as OccNLoom, result);
 			}
-			if (srcOcc.IsOfType<OccNWireBase>())
+			if (srcOcc.ObjectIs<OccNWireBase>())
 			{
 				CompareWires(srcOcc as OccNWireBase, trgOcc as OccNWireBase, result);
 			}
-			if (srcOcc.OfTypeExact<OccNShrinkTubing>())
+			if (srcOcc.IsTypeof<OccNShrinkTubing>())
 			{
 				CompareShrinkTubing(srcOcc as OccNShrinkTubing, trgOcc as OccNShrinkTubing, result);
 			}
-			if (srcOcc.OfTypeExact<OccNSurfaceProtection>())
+			if (srcOcc.IsTypeof<OccNSurfaceProtection>())
 			{
 				CompareSurfaceProtection(srcOcc as OccNSurfaceProtection, trgOcc as OccNSurfaceProtection, result);
 			}
-			if (srcOcc.OfTypeExact<OccNWrapTape>())
+			if (srcOcc.IsTypeof<OccNWrapTape>())
 			{
 				CompareWrapTape(srcOcc as OccNWrapTape, trgOcc as OccNWrapTape, result);
 			}
-			if (srcOcc.OfTypeExact<OccNTiePoint>())
+			if (srcOcc.IsTypeof<OccNTiePoint>())
 			{
 				CompareTiePoint(srcOcc as OccNTiePoint, trgOcc as OccNTiePoint, result);
 			}
-			if (srcOcc.OfTypeExact<OccNLabelPoint>())
+			if (srcOcc.IsTypeof<OccNLabelPoint>())
 			{
 				CompareLabelPoint(srcOcc as OccNLabelPoint, trgOcc as OccNLabelPoint, result);
 			}
-			if (srcOcc.OfTypeExact<OccNFlatCable>())
+			if (srcOcc.IsTypeof<OccNFlatCable>())
 			{
 				CompareFlatCable(srcOcc as OccNFlatCable, trgOcc as OccNFlatCable, result);
 			}
@@ -903,103 +903,103 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			List<OccBaseNailWork> list = new List<OccBaseNailWork>();
 			foreach (BaseOccurrence occ in occList)
 			{
-				if (occ.OfTypeExact<OccNHarness>() && Settings.ObjectToCompare.Harness)
+				if (occ.IsTypeof<OccNHarness>() && Settings.ObjectToCompare.Harness)
 				{
 					list.Add(occ as OccNHarness);
 				}
-				if (occ.OfTypeExact<OccNSubHarness>() && Settings.ObjectToCompare.Harness)
+				if (occ.IsTypeof<OccNSubHarness>() && Settings.ObjectToCompare.Harness)
 				{
 					list.Add(occ as OccNSubHarness);
 				}
-				if (occ.IsOfType<OccNWireBase>() && Settings.ObjectToCompare.Wire)
+				if (occ.ObjectIs<OccNWireBase>() && Settings.ObjectToCompare.Wire)
 				{
 					list.Add(occ as OccNWireBase);
 				}
-				if (occ.OfTypeExact<OccNConnector>() && Settings.ObjectToCompare.Connector)
+				if (occ.IsTypeof<OccNConnector>() && Settings.ObjectToCompare.Connector)
 				{
 					list.Add(occ as OccNConnector);
 				}
-				if (occ.OfTypeExact<OccNSplicePoint>() && Settings.ObjectToCompare.SpecialComponentBase)
+				if (occ.IsTypeof<OccNSplicePoint>() && Settings.ObjectToCompare.SpecialComponentBase)
 				{
 					list.Add(occ as OccNSplicePoint);
 				}
-				if (occ.OfTypeExact<OccNCable>() && Settings.ObjectToCompare.Cable)
+				if (occ.IsTypeof<OccNCable>() && Settings.ObjectToCompare.Cable)
 				{
 					list.Add(occ as OccNCable);
 				}
-				if (occ.OfTypeExact<OccNFlatCable>() && Settings.ObjectToCompare.FlatCable)
+				if (occ.IsTypeof<OccNFlatCable>() && Settings.ObjectToCompare.FlatCable)
 				{
 					list.Add(occ as OccNFlatCable);
 				}
-				if (occ.OfTypeExact<OccNBundle>() && Settings.ObjectToCompare.Bundle)
+				if (occ.IsTypeof<OccNBundle>() && Settings.ObjectToCompare.Bundle)
 				{
 					list.Add(occ as OccNBundle);
 				}
-				if (occ.OfTypeExact<OccNTwist>() && Settings.ObjectToCompare.Twist)
+				if (occ.IsTypeof<OccNTwist>() && Settings.ObjectToCompare.Twist)
 				{
 					list.Add(occ as OccNTwist);
 				}
-				if (occ.OfTypeExact<OccNLoom>() && Settings.ObjectToCompare.Loom)
+				if (occ.IsTypeof<OccNLoom>() && Settings.ObjectToCompare.Loom)
 				{
 					list.Add(occ as OccNLoom);
 				}
-				if (occ.OfTypeExact<OccNWrapTape>() && Settings.ObjectToCompare.WrapTape)
+				if (occ.IsTypeof<OccNWrapTape>() && Settings.ObjectToCompare.WrapTape)
 				{
 					list.Add(occ as OccNWrapTape);
 				}
-				if (occ.OfTypeExact<OccNBraidedSleeve>() && Settings.ObjectToCompare.BraidedSleeve)
+				if (occ.IsTypeof<OccNBraidedSleeve>() && Settings.ObjectToCompare.BraidedSleeve)
 				{
 					list.Add(occ as OccNBraidedSleeve);
 				}
-				if (occ.OfTypeExact<OccNFlexTubing>() && Settings.ObjectToCompare.FlexTubing)
+				if (occ.IsTypeof<OccNFlexTubing>() && Settings.ObjectToCompare.FlexTubing)
 				{
 					list.Add(occ as OccNFlexTubing);
 				}
-				if (occ.OfTypeExact<OccNSurfaceProtection>() && Settings.ObjectToCompare.SurfaceProtection)
+				if (occ.IsTypeof<OccNSurfaceProtection>() && Settings.ObjectToCompare.SurfaceProtection)
 				{
 					list.Add(occ as OccNSurfaceProtection);
 				}
-				if (occ.OfTypeExact<OccNShrinkTubing>() && Settings.ObjectToCompare.ShrinkTubing)
+				if (occ.IsTypeof<OccNShrinkTubing>() && Settings.ObjectToCompare.ShrinkTubing)
 				{
 					list.Add(occ as OccNShrinkTubing);
 				}
-				if (occ.OfTypeExact<OccNLeadingPart>() && Settings.ObjectToCompare.LeadingPart)
+				if (occ.IsTypeof<OccNLeadingPart>() && Settings.ObjectToCompare.LeadingPart)
 				{
 					list.Add(occ as OccNLeadingPart);
 				}
-				if (occ.OfTypeExact<OccNLeadingGrommet>() && Settings.ObjectToCompare.LeadingPart)
+				if (occ.IsTypeof<OccNLeadingGrommet>() && Settings.ObjectToCompare.LeadingPart)
 				{
 					list.Add(occ as OccNLeadingGrommet);
 				}
-				if (occ.OfTypeExact<OccNLeadingClip>() && Settings.ObjectToCompare.LeadingPart)
+				if (occ.IsTypeof<OccNLeadingClip>() && Settings.ObjectToCompare.LeadingPart)
 				{
 					list.Add(occ as OccNLeadingClip);
 				}
-				if (occ.OfTypeExact<OccNTiePoint>() && Settings.ObjectToCompare.LeadingPart)
+				if (occ.IsTypeof<OccNTiePoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
 					list.Add(occ as OccNTiePoint);
 				}
-				if (occ.OfTypeExact<OccNFlatTiePoint>() && Settings.ObjectToCompare.LeadingPart)
+				if (occ.IsTypeof<OccNFlatTiePoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
 					list.Add(occ as OccNFlatTiePoint);
 				}
-				if (occ.OfTypeExact<OccNLabelPoint>() && Settings.ObjectToCompare.LeadingPart)
+				if (occ.IsTypeof<OccNLabelPoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
 					list.Add(occ as OccNLabelPoint);
 				}
-				if (occ.OfTypeExact<OccNFlatLabelPoint>() && Settings.ObjectToCompare.LeadingPart)
+				if (occ.IsTypeof<OccNFlatLabelPoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
 					list.Add(occ as OccNFlatLabelPoint);
 				}
-				if (occ.OfTypeExact<OccNCustomPoint>() && Settings.ObjectToCompare.LeadingPart)
+				if (occ.IsTypeof<OccNCustomPoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
 					list.Add(occ as OccNCustomPoint);
 				}
-				if (occ.OfTypeExact<OccNFlatPoint>() && Settings.ObjectToCompare.LeadingPart)
+				if (occ.IsTypeof<OccNFlatPoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
 					list.Add(occ as OccNFlatPoint);
 				}
-				if (occ.OfTypeExact<OccNLoop>() && Settings.ObjectToCompare.Loop)
+				if (occ.IsTypeof<OccNLoop>() && Settings.ObjectToCompare.Loop)
 				{
 					list.Add(occ as OccNLoop);
 				}

@@ -83,9 +83,46 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
             End = end;
         }
 
-        public Point3 Start { get; set; }
+        private Core.Props.ValueHolderLightVector _a;
+        private Core.Props.ValueHolderLightVector _b;
 
-        public Point3 End { get; set; }
+        /// <summary>The start point (SI); the units it is shown in stay those of <see cref="A_V3"/>.</summary>
+        public Point3 Start
+        {
+            get => _a;
+            set => _a.SetFrom(value, null);
+        }
+
+        public Point3 End
+        {
+            get => _b;
+            set => _b.SetFrom(value, null);
+        }
+
+        public Point3 A
+        {
+            get => Start;
+            set => Start = value;
+        }
+
+        public Point3 B
+        {
+            get => End;
+            set => End = value;
+        }
+
+        /// <summary>The start point with the unit each axis is shown in (property pages).</summary>
+        public Core.Props.ValueHolderLightVector A_V3
+        {
+            get => _a;
+            set => _a = value;
+        }
+
+        public Core.Props.ValueHolderLightVector B_V3
+        {
+            get => _b;
+            set => _b = value;
+        }
 
         public float Length => Start.DistanceTo(End);
 

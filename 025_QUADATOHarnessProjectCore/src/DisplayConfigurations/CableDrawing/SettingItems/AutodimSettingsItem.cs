@@ -66,7 +66,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             _autoDimsSurfaceProtections = true;
             _aAutoDimsCableEntities = true;
             _autoDimsLabelClipTieSplice = true;
-            _lctsAttachPosition = DimLabelAttachPosition.OUTERPATH;
+            _lctsAttachPosition = DimLabelAttachPosition.Outer;
             _autoDimsBranches = false;
         }
 

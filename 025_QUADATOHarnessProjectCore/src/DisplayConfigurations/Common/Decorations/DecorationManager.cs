@@ -215,7 +215,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
       // scale 2 becomes 10 wide. A scale of 0 would divide by zero here.
       decoratedBB = Matrix4.FromScale(new Vector3(1 / originalScale)) * decoratedBB;             // remove custom scale now
 
-      foreach (var pos in Utils.Enum<DecorationPosition>.GetValues())
+      foreach (var pos in QUADATO.Harness.Common.Utils.Enum<DecorationPosition>.GetValues())
       {
         // Decorations at one position are stacked in comparer order, so the lowest priority sits
         // closest to the object.

@@ -105,7 +105,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
             // Only the horizontal alignment is taken from the settings; the vertical one is always
             // Middle.
             FlexLocation loc = new FlexLocation(decoration.TextLocation.HLocation, TxtVLocation.Center);
-            R2DText text = new R2DText(Point3.Zero, (float)decoration.Rotation, decoration.StaticText, TextBrackets.No, decoration.Font, loc, decoration.Color, true);
+            R2DText text = new R2DText(Point3.Zero, (float)decoration.Rotation, decoration.StaticText, TextBrackets.None, decoration.Font, loc, decoration.Color, true);
 
             text.UvcManager.UpdateUvcFormulaByUvcAttribute("uvcText", decoration.UVPFormula);
             return text;

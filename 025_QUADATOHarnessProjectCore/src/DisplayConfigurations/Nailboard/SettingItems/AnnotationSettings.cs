@@ -79,7 +79,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
             base.Init();
             // Default: no frame, dash ends, size 0.005 in the default length unit.
             _annotationConfiguration = new AnnotationConfiguration(AnnotationFrameType.NONE, true, AnnotationEndType.DASH, 
-                0.005F, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+                0.005F, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			// Stored in radians, while the grid edits the value in degrees.
 			_textRotation = new ValueHolder(0.0, UNIT.RADIAN);
 		}

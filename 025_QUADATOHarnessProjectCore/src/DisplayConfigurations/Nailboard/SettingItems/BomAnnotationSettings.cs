@@ -129,7 +129,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 			_quantityColor = FlexColor.Black;
 			// The default layout is a solid frame with the quantity on the left.
 			_annotationGridType = AnnotationGridType.SolidFrame;
-			_annotationQuantityPosition = AnnotationQuantityPosition.Left;
+			_annotationQuantityPosition = AnnotationQuantityPosition.aqpLeft;
 			_textColor = FlexColor.Black;
 
 			// The accessory frame keeps the frame type but has no end marker and a zero size,

@@ -113,11 +113,11 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
                 case "VAlignOffset":
                     // An offset is editable only for alignments other than none and bottomFixed,
                     // which take no offset.
-                    return (!_noteUseDefault) && ShowOffsetVAlign && (_valign != VAlignEnum.none) && (_valign != VAlignEnum.bottomFixed);
+                    return (!_noteUseDefault) && ShowOffsetVAlign && (_valign != VAlignEnum.None) && (_valign != VAlignEnum.bottomFixed);
                 case "VAlignOffset_RO":
                     // The exact complement of the editable offset condition, limited to when
                     // defaults are off.
-                    return (!_noteUseDefault) && (!ShowOffsetVAlign || (_valign == VAlignEnum.none) || (_valign == VAlignEnum.bottomFixed));
+                    return (!_noteUseDefault) && (!ShowOffsetVAlign || (_valign == VAlignEnum.None) || (_valign == VAlignEnum.bottomFixed));
                 case "InnerNoteType":
                 case "InnerNotePrefix":
                     return (!_noteUseDefault) && (_innerPinNotes);

@@ -145,10 +145,10 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 				case "VAlignOffset":
 					// The none and bottomFixed alignments take no offset, so for them the offset
 					// appears read-only.
-					return ShowOffsetVAlign && (_valign != VAlignEnum.none) && (_valign != VAlignEnum.bottomFixed);
+					return ShowOffsetVAlign && (_valign != VAlignEnum.None) && (_valign != VAlignEnum.bottomFixed);
 
 				case "VAlignOffset_RO":
-					return !ShowOffsetVAlign || (_valign == VAlignEnum.none) || (_valign == VAlignEnum.bottomFixed);
+					return !ShowOffsetVAlign || (_valign == VAlignEnum.None) || (_valign == VAlignEnum.bottomFixed);
 
 				case "InnerNoteType_RO":
 				case "InnerNotePrefix_RO":

@@ -105,7 +105,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
 
             // The default symbol size of 2.0e-3 is stored in the default dimension unit from the
             // settings.
-            _size = new ValueHolder(2.0e-3f, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+            _size = new ValueHolder(2.0e-3f, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
             _maxRenderHeight = new OccCCachedValue<float>(ComputeMaxRenderHeight);
             // The layout graph is looked up lazily, on first use, and is kept until
             // ResetCachedProperties runs.

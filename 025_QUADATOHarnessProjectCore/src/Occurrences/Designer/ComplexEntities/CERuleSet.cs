@@ -116,9 +116,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.ComplexEntities
       // Both support-pattern rules skip virtual group masters, so a pattern never pulls a designer
       // group master into the block.
       AddRuleMasterSlave(typeof (OccSupportPattern), MatchType.Base, typeof (BaseOccurrence), MatchType.Base, RelationPrescription.ShouldContain,
-                         (m, s) => !s.IsOfType<IDesignerVirtualOccGroupMaster>());
+                         (m, s) => !s.ObjectIs<IDesignerVirtualOccGroupMaster>());
       AddRuleSlaveMaster(typeof (BaseOccurrence), MatchType.Base, typeof (OccSupportPattern), MatchType.Base, RelationPrescription.ShouldContain,
-                         (s, m) => !s.IsOfType<IDesignerVirtualOccGroupMaster>());
+                         (s, m) => !s.ObjectIs<IDesignerVirtualOccGroupMaster>());
       AddRule(typeof (BaseOccConstraint), MatchType.Base, typeof (BaseOccurrence), MatchType.Base, RelationPrescription.ShouldContain);
     }
   }

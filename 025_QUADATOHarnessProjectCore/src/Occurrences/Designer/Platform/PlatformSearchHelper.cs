@@ -210,7 +210,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
             return connectionPin;
         }
 
-        private static bool IsOfTypeSuperPin(BaseOccurrence occ) => occ.IsOfType<OccSuperPin>() || occ.IsOfType<OccSpecialComponentBase>();
+        private static bool IsOfTypeSuperPin(BaseOccurrence occ) => occ.ObjectIs<OccSuperPin>() || occ.ObjectIs<OccSpecialComponentBase>();
 
         private static QUADATO.Harness.MathLib.Point3 GetConnectablePartPosition(IConnectablePart occ)
         {

@@ -46,7 +46,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
             // Manual values typed in during rapid prototyping; they live on the occurrence, not on
             // the library part.
             _resistanceRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.RESISTANCE), true);
-            _powerdissipationRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.POWER_DISSIPATION), true);
+            _powerdissipationRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.MAX_POWER_DISSIPATION), true);
         }
 
         #endregion

@@ -29,7 +29,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Helpers
       // With an empty path ID the object stays empty: logged and returned with no points.
       if(mainPathIDW.IsNullOrEmpty())
       {
-        Log.Error("Trying to create SubharnessMainPath with main path being null or empty.", Log.VerbosityLevel.Info);
+        Log.Error("Trying to create SubharnessMainPath with main path being null or empty.", Log.VerbosityLevel.Normal);
         return;
       }
 

@@ -77,7 +77,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.Designer.PGTreeView
 
 		private IEnumerable<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence> GetChildren(IOccBundle iBundle) {
 			// Control paths that are part of a cable contribute no routed paths here.
-			if (iBundle == null || iBundle.IsOfType<OccControlPath>() && ((OccControlPath)iBundle).IsPartofCable) {
+			if (iBundle == null || iBundle.ObjectIs<OccControlPath>() && ((OccControlPath)iBundle).IsPartofCable) {
 				return Enumerable.Empty<BaseOccurrence>();
 			}
 			return iBundle.GetRoutedPaths();

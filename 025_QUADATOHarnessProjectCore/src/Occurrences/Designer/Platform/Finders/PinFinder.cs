@@ -52,7 +52,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Finders
         }
 
         /// <summary>
-        /// Any failure to resolve the pin's function gives PinType.NoDefinition, which is passed on
+        /// Any failure to resolve the pin's function gives PinType.Undefined, which is passed on
         /// to HasMatchingPin.
         /// </summary>
         private PinType GetPinTypeFromPinLine(PinLine connectionPointLine)
@@ -62,14 +62,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform.Finders
             if (f == null)
             {
                 Common.RedPillMod.Fail("dev.user", "Holy molly, PinType failure. Go to your favorite import export expert XYZ :D");
-                return PinType.NoDefinition;
+                return PinType.Undefined;
             }
 
             var ff = FunctionDefinitionFactory.GetFunctionDefinition(f.FunctionCategory, f.FunctionGroup, f.FunctionId);
             if (ff == null)
             {
                 Common.RedPillMod.Fail("dev.user", "Holy molly, PinType failure:) Go to your favorite import export expert XYZ :D");
-                return PinType.NoDefinition;
+                return PinType.Undefined;
             }
 
             return ff.GetPinTypeForNamingFromCategory();
