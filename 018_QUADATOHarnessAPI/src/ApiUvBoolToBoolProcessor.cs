@@ -5,6 +5,7 @@ using QUADATO.Harness.ProjectCore.UvProcessors;
 using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.API.Exceptions;
+using QUADATO.Harness.API.Settings.Common;
 
 namespace QUADATO.Harness.API
 {

@@ -6,6 +6,7 @@ using QUADATO.Harness.Core.Uvp;
 using QUADATO.Harness.MathLib.Styling;
 using System.Drawing;
 using QUADATO.Harness.API.Exceptions;
+using QUADATO.Harness.API.Settings.Common;
 
 namespace QUADATO.Harness.API
 {

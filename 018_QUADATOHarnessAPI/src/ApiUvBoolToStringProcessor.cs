@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.ProjectCore.UvProcessors;
 using QUADATO.Harness.Core.Uvp;
+using QUADATO.Harness.API.Settings.Common;
 
 namespace QUADATO.Harness.API
 {

@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using QUADATO.Harness.API.Common.Enums;
 
+namespace QUADATO.Harness.API.ApiProperties
+{
 /// <summary>
 /// Attribute for the unit class
 /// </summary>
@@ -16,4 +18,5 @@ internal class UnitClassAttribute : DescriptionAttribute
     {
         UnitClass = unitClass;
     }
+}
 }

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 
+namespace QUADATO.Harness.API.ApiProperties
+{
 /// <summary>
 /// Attribute for the unit symbols
 /// </summary>
@@ -18,4 +20,5 @@ internal class UnitSymbolsAttribute : DescriptionAttribute
         Symbols = new List<string> { DefaultSymbol };
         Symbols.AddRange(alternativeSymbols);
     }
+}
 }

@@ -135,7 +135,7 @@ namespace QUADATO.Harness.AppCore {
     public BaseApp() : this(null) { }
 
     public BaseApp(Form splash = null) {
-      __inDesigner = Utils.Utils.IsInDesigner();
+      __inDesigner = Core.Utils.Utils.IsInDesigner();
 
       _splash = splash;
       InitializeComponent();
@@ -249,7 +249,7 @@ namespace QUADATO.Harness.AppCore {
     protected override void OnClosing(System.ComponentModel.CancelEventArgs e) {
       // Tabbing out of a focused TextBox commits its pending edit before documents are checked for
       // changes; DoEvents lets that key be processed first.
-      if (Utils.Utils.GetFocusedControl(this) is TextBox) {
+      if (Core.Utils.Utils.GetFocusedControl(this) is TextBox) {
         SendKeys.Send("\t");
         Application.DoEvents();
       }
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.AppCore {
       AfterSelectedTabChanged();
       Primitives.Utils.UIFormSet.LoadForm(this.FormName, this);
       DestroySplashScreen();
-      Utils.Utils.LogMachineInfo();
+      Core.Utils.Utils.LogMachineInfo();
     }
     private void DestroySplashScreen() {
       if (_splash != null) {
@@ -782,7 +782,7 @@ namespace QUADATO.Harness.AppCore {
       var lcid = LRS.LangToLCID(Singleton<LRS>.Instance.Language);
       var ci = new System.Globalization.CultureInfo(lcid);
       var psi = new ProcessStartInfo {
-        FileName = Path.Combine(Utils.Utils.AssemblyPath, "Download\\Download.exe"),
+        FileName = Path.Combine(Core.Utils.Utils.AssemblyPath, "Download\\Download.exe"),
         Arguments = @"/Lang:" + ci.Name + @" /Product:Harness"
       };
 
@@ -873,7 +873,7 @@ namespace QUADATO.Harness.AppCore {
     private void tabDocs_TabItemClose(object sender, TabStripActionEventArgs e) {
       var d = SelectedDocument;
       if (d == null) return;
-      if (Utils.Utils.GetFocusedControl(this) is TextBox) {
+      if (Core.Utils.Utils.GetFocusedControl(this) is TextBox) {
         SendKeys.Send("\t");
         Application.DoEvents();
       }
@@ -1007,7 +1007,7 @@ namespace QUADATO.Harness.AppCore {
     /// command runs against the data.
     /// </summary>
     private void dotNetBarManager1_MouseDown(object sender, MouseEventArgs e) {
-      Control c = Utils.Utils.GetFocusedControl(this);
+      Control c = Core.Utils.Utils.GetFocusedControl(this);
       if (c is BasePropEdit baspe) {
         baspe.UpdateValue();
         return;

@@ -13,6 +13,7 @@ using QUADATO.Harness.MathLib.Styling;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Image = System.Drawing.Image; // Renderables.Common also holds an Image; the preview is a bitmap
 
 namespace QUADATO.Harness.Graphics.Hoops
 {

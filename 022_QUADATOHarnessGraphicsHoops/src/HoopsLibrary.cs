@@ -22,6 +22,7 @@ using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
+using Image = QUADATO.Harness.Hoops.Image; // Renderables.Common also holds an Image; the kernel image is meant
 
 namespace QUADATO.Harness.Graphics.Hoops
 {

@@ -19,6 +19,7 @@ using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Graphics.Utils;
 using System.Text.RegularExpressions;
+using Geometry = QUADATO.Harness.Graphics.Geometrics.Geometries.Base.Geometry; // the kernel stand-in also holds a Geometry; the scene geometry is meant
 
 namespace QUADATO.Harness.Graphics.Hoops
 {

@@ -1101,7 +1101,7 @@ namespace QUADATO.Harness.ProjectCore
             _data.RelOcc_Rend.RemoveRelations(occurrence.ID);
 
             OnDataModified(new DocChangedEventArg(occurrence));
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.InvokeRemoveFromSilentReportCache, this, occurrence);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.RemoveFromSilentReportCache, this, occurrence);
             OnOccurrenceRemoved(occurrence);
         }
 

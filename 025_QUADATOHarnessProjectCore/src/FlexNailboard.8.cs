@@ -38,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore
             if (ReaderStatus != DataReaderStatus.Full && !Read(DataReaderRequest.Full)) return false;
             var renderType = DriverType.GDI;
             var antialiasType = AntialiasingType.MSAA;
-            IGraphicsControl graphicsControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.OFFSCREEN, renderType, antialiasType);
+            IGraphicsControl graphicsControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.Silent, renderType, antialiasType);
             graphicsControl.ForceInit();
             var ctrl = graphicsControl as IGraphicsControl2D;
             RedPillMod.Assert(ctrl != null, "dev.user", "Offscreen control is not valid 2D control");

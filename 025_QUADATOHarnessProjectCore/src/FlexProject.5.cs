@@ -52,7 +52,7 @@ namespace QUADATO.Harness.ProjectCore
             System.Collections.Generic.List<FlexReport> ret = new System.Collections.Generic.List<FlexReport>();
 
             // A null variant throws here, because variant.ID is read without a check.
-            IRelationListCollection slaves = _data.RelVariant_Report.GetSlaves(variant.ID);
+            IEnumerable<IRelation> slaves = _data.RelVariant_Report.GetSlaves(variant.ID);
             foreach (IRelation slave in slaves)
             {
                 FlexReport report = (FlexReport)((ReportRelation)slave).GetObject();
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.ProjectCore
 
         protected FlexVariant GetVariant(FlexReport report)
         {
-            IRelationListCollection masters = _data.RelVariant_Report.GetMasters(report.ID);
+            IEnumerable<IRelation> masters = _data.RelVariant_Report.GetMasters(report.ID);
             foreach (IRelation master in masters)
             {
                 // Only the first master is returned, even when the report is linked to several
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.ProjectCore
         protected System.Collections.Generic.List<FlexVariant> GetVariants(FlexReport report)
         {
             System.Collections.Generic.List<FlexVariant> ret = new System.Collections.Generic.List<FlexVariant>();
-            IRelationListCollection masters = _data.RelVariant_Report.GetMasters(report.ID);
+            IEnumerable<IRelation> masters = _data.RelVariant_Report.GetMasters(report.ID);
             foreach (VariantRelation master in masters)
             {
                 ret.Add((FlexVariant)master.GetObject());
@@ -269,7 +269,7 @@ namespace QUADATO.Harness.ProjectCore
             }
             else
             {
-                IRelationListCollection slaves = _data.RelProject_AttachedDoc.GetSlaves(ID);
+                IEnumerable<IRelation> slaves = _data.RelProject_AttachedDoc.GetSlaves(ID);
                 foreach (IRelation slave in slaves)
                 {
                     FlexAttachedDoc doc = (FlexAttachedDoc)((AttachedDocRelation)slave).GetObject();

@@ -551,7 +551,7 @@ namespace QUADATO.Harness.ProjectCore
       reportSources[0] = new ReportSource(harnessCuID, harnessCuName, DerivationSourceDataType.HarnessOrCableUnit, designerID, designerName, DerivationSourceDataType.Designer);
       flatBomReporter.ReportSources = reportSources;
       
-      FlatBOMReportResult flatOutput = flatBomReporter.CreateReport(report);
+      var flatOutput = flatBomReporter.CreateReport(report);
       ReportEntriesAsStructuredBOMSource ret = new ReportEntriesAsStructuredBOMSource(flatOutput, externalGroupName, harnessCuID, harnessCuName);
 
       report.Dispose();
@@ -565,10 +565,10 @@ namespace QUADATO.Harness.ProjectCore
     /// </summary>
     private void LoadFlexDocumentDataSources(IFlexStudioDocumentWithDataSource document)
     {
-      if (((IProjectFilesAgent)document).ReaderStatus < DataReaderRequest.Common)
+      if (((IProjectFilesAgent)document).ReaderStatus < DataReaderStatus.Common)
         ((IProjectFilesAgent)document).Read(DataReaderRequest.Common);
 
-      if (document.DataSources == null && ((IProjectFilesAgent)document).ReaderStatus < DataReaderRequest.Metadata)
+      if (document.DataSources == null && ((IProjectFilesAgent)document).ReaderStatus < DataReaderStatus.Metadata)
         ((IProjectFilesAgent)document).Read(DataReaderRequest.Metadata);
     }
 

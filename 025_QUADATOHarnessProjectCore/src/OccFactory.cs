@@ -363,7 +363,7 @@ namespace QUADATO.Harness.ProjectCore
                 if (occ != null && occ.LibID != string.Empty)
                 {
                     if (occ is OccConnector && ((OccConnector)occ).ConnectableObjectType ==
-                        ConnectableObjectType.WireTerminalForConnector)
+                        ConnectableObjectType.WireTerminal)
                     {
                         return wsp.Settings.NameTemplateWireTerminal;
                     }

@@ -18,7 +18,7 @@ namespace QUADATO.Harness.ProjectCore
         /// Does not set a change time; it stays at DateTime.MinValue unless assigned.
         /// </summary>
         public ReportSource(string reportedObjectID, string reportedObjectName, DerivationSourceDataType type,
-            string parentID, string parentName, DerivationSourceDataType parentType, string elConfigId)
+            string parentID, string parentName, DerivationSourceDataType parentType, string elConfigId = null)
             : base(reportedObjectID, reportedObjectName, type, parentID, parentName, parentType, elConfigId)
         {
         }

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.ProjectCore
 
         public ArrangeType DesignerArrangeType;
 
-        public WCableUnit(string name, string id, string designerName, string designerId, ArrangeType designerArrangeType, bool isValid, bool use)
+        public WCableUnit(string name, string id, string designerName, string designerId, ArrangeType designerArrangeType, bool isValid, bool use = false)
         {
             CableUnitName = name;
             CableUnitID = id;

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore
 
         public ArrangeType DesignerArrangeType;
 
-        public WHarness(string name, string id, string designerName, string designerId, ArrangeType designerArrangeType, bool use)
+        public WHarness(string name, string id, string designerName, string designerId, ArrangeType designerArrangeType, bool use = false)
         {
             HarnessName = name;
             HarnessID = id;

@@ -88,6 +88,18 @@ namespace QUADATO.Harness.Common.Extensions
             return source == null || !source.Any();
         }
 
+        /// <summary>The items that are <typeparamref name="T"/>, given as <typeparamref name="LT"/> (null where an item is no LT).</summary>
+        public static IEnumerable<LT> OfType<T, LT>(this IEnumerable source) where LT : class
+        {
+            foreach (object item in source)
+            {
+                if (item is T)
+                {
+                    yield return item as LT;
+                }
+            }
+        }
+
         /// <summary>The results of <paramref name="func"/> called for the indexes 0 .. count-1 (a new item per call).</summary>
         public static IEnumerable<T> RepeatCall<T>(Func<int, T> func, int count)
         {

@@ -10,6 +10,12 @@ namespace QUADATO.Harness.Common.Extensions
     /// </summary>
     public static class ObjectExtension
     {
+        /// <summary>True when the value equals one of <paramref name="values"/>.</summary>
+        public static bool IsAnyOf<T>(this T value, params T[] values)
+        {
+            return values != null && values.Contains(value, EqualityComparer<T>.Default);
+        }
+
         public static bool ObjectIs<T>(this object value)
         {
             return value is T;

@@ -79,6 +79,15 @@ namespace QUADATO.Harness.Common.LrsSystem
             }
         }
 
+        /// <summary>
+        /// The text of a key that is its own section (as callers write this[key, key], e.g. "PleaseWait"); the
+        /// key itself when missing.
+        /// </summary>
+        public string this[string key]
+        {
+            get { return Get(key, key, key); }
+        }
+
         public string this[string section, string key]
         {
             get { return Get(section, key, key); }

@@ -8,10 +8,26 @@ using QUADATO.Harness.Primitives.Editors.ColorPicker;
 
 namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Sorting
 {
-    /// <summary>Hands a string comparer to a grid binder (the order of a column's texts).</summary>
-    public class FlexGridComparerStringWrapper
+    /// <summary>
+    /// Hands a string comparer to a grid binder (the order of a column's texts); as a comparer of grid rows it
+    /// orders them by the text of <see cref="Column"/>, reversed when <see cref="Ascending"/> is off.
+    /// </summary>
+    public class FlexGridComparerStringWrapper : IComparer
     {
         public IComparer<string> Comparer { get; set; }
+
+        /// <summary>The column whose texts are compared.</summary>
+        public int Column { get; set; }
+
+        public bool Ascending { get; set; } = true;
+
+        public int Compare(object x, object y)
+        {
+            string a = Convert.ToString(((Row)x)[Column]);
+            string b = Convert.ToString(((Row)y)[Column]);
+            int result = (Comparer ?? StringComparer.CurrentCulture).Compare(a, b);
+            return Ascending ? result : -result;
+        }
     }
 
     /// <summary>Sorts the scrollable rows of a grid by the text of one column with a string comparer.</summary>

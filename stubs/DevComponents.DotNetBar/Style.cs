@@ -276,6 +276,24 @@ namespace DevComponents.DotNetBar.Rendering
         internal static ColorScheme Colors { get; } = new ColorScheme();
     }
 
+    /// <summary>Switches the colour scheme every control paints with (019 BaseApp applies the user's UI colour).</summary>
+    public static class RibbonPredefinedColorSchemes
+    {
+        /// <summary>Tints the bar and panel colours with <paramref name="baseColor"/>; an empty colour keeps the scheme's own.</summary>
+        public static void ChangeOffice2010ColorTable(Control owner, eOffice2010ColorScheme scheme, Color baseColor)
+        {
+            var c = GlobalManager.Colors;
+            if (!baseColor.IsEmpty && baseColor.A != 0)
+            {
+                c.BarBackground = baseColor;
+                c.BarBackground2 = ControlPaint.Light(baseColor);
+                c.PanelBackground = baseColor;
+                c.PanelBorder = ControlPaint.Dark(baseColor);
+            }
+            owner?.Invalidate(true);
+        }
+    }
+
     public class Office2007Renderer : BaseRenderer
     {
         public Office2007ColorTable ColorTable { get; set; } = new Office2007ColorTable();

@@ -3,7 +3,6 @@ using System;
 using QUADATO.Harness.API.Exceptions;
 
 using HpdCommon = QUADATO.Harness.Common;
-using HpdUnitClasses = QUADATO.Harness.Common.UnitClasses;
 using HpdLib = QUADATO.Harness.Core.Props;
 
 namespace QUADATO.Harness.API.ApiProperties {

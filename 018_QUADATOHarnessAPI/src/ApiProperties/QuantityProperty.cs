@@ -95,7 +95,7 @@ namespace QUADATO.Harness.API.ApiProperties
         }
 
 
-        protected override void ParseUnitClassProperty(Property property)
+        protected override void ParseUnitClassProperty(Core.Props.Property property)
         {
             string value;
             // Parses the raw string entered for the property; on failure the input is rejected as

@@ -16,7 +16,7 @@ using Document = QUADATO.Harness.API.Projects.Documents.Document;
 
 namespace QUADATO.Harness.API.Common
 {
-    public static class Extensions
+    public static partial class Extensions
     {
         /// <summary>
         /// Reads the default symbol from the UnitSymbolsAttribute on the matching Unit member.
@@ -434,14 +434,14 @@ namespace QUADATO.Harness.API.Common
         /// <summary>
         /// Gets the information about wire harness.
         /// </summary>
-        internal static Projects.Documents.WireHarnessInfo GetWireHarnessInfoImplementation(this IOccWireHarness occ)
+        internal static Projects.WireHarnessInfo GetWireHarnessInfoImplementation(this IOccWireHarness occ)
         {
-            Projects.Documents.WireHarnessInfo wireHarnessInfo = null;
+            Projects.WireHarnessInfo wireHarnessInfo = null;
             try
             {
                 var basePath = (Occurrences.BaseOccurrence)occ;
                 var whOcc = basePath.HpdAccessBegin() as OccHarness;
-                wireHarnessInfo = new Projects.Documents.WireHarnessInfo(whOcc.ID, whOcc.Name, whOcc.ParentOrganizer.ID, whOcc.ParentOrganizer.Name);
+                wireHarnessInfo = new Projects.WireHarnessInfo(whOcc.ID, whOcc.Name, whOcc.ParentOrganizer.ID, whOcc.ParentOrganizer.Name);
                 basePath.HpdAccessEnd(whOcc);
             }
             catch (Exception e)

@@ -14,6 +14,7 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
+using QUADATO.Harness.API.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Common
 {

@@ -20,7 +20,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using NailboardUtilities = QUADATO.Harness.API.Common.NailboardUtilities;
 using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
 
 namespace QUADATO.Harness.API.Common

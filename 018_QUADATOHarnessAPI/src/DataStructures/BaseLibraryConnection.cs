@@ -68,7 +68,7 @@ namespace QUADATO.Harness.API.DataStructures
         /// Builds the connection object handed to the harness core, with any credentials this
         /// connection needs filled in.
         /// </summary>
-        internal abstract Connection GetHarnessConnection(string userName, string password);
+        internal abstract QUADATO.Harness.Core.Library.Connection GetHarnessConnection(string userName, string password);
         /// <summary>
         /// Writes this wrapper's current settings back to the connection file at ConnectionPath.
         /// </summary>

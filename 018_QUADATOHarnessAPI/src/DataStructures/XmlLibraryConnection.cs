@@ -167,9 +167,9 @@ namespace QUADATO.Harness.API.DataStructures
         /// Loads a fresh copy of the connection file on every call, so in-memory changes are not
         /// carried along unless they were saved.
         /// </summary>
-        internal override Connection GetHarnessConnection(string userName, string password)
+        internal override QUADATO.Harness.Core.Library.Connection GetHarnessConnection(string userName, string password)
         {
-            var connection = Connection.LoadFromFile(ConnectionPath);
+            var connection = QUADATO.Harness.Core.Library.Connection.LoadFromFile(ConnectionPath);
             if (_isPasswordProtected)
             {
                 // A password already stored in the file takes precedence over the password
@@ -202,7 +202,7 @@ namespace QUADATO.Harness.API.DataStructures
         /// </summary>
         void SetPassword(string hashPassword)
         {
-            var connection = Connection.LoadFromFile(ConnectionPath);
+            var connection = QUADATO.Harness.Core.Library.Connection.LoadFromFile(ConnectionPath);
             connection.AditionalInfo[_libPswKey] = hashPassword;
             connection.Save();
             _password = hashPassword;

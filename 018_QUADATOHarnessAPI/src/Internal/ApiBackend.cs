@@ -51,11 +51,11 @@ namespace QUADATO.Harness.API.Internal
 
             CheckApiCompatibility();
 
-            // When the caller is HpdDotNetUI these startup steps are skipped entirely, so only the
+            // When the caller is HarnessProD (the program itself) these startup steps are skipped entirely, so only the
             // version checks and the log line run. The order matters: logging starts before
             // argument parsing, and licensing must succeed before reflection and settings are
             // initialized.
-            if (caller != ApiCaller.HpdDotNetUI)
+            if (caller != ApiCaller.HarnessProD)
             {
                 InitializeAsmLoader(true, true, true);
                 InitializeDllReferences();

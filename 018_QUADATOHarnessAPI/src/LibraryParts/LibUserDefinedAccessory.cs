@@ -1,4 +1,3 @@
-using PExceptions = QUADATO.Harness.API.ApiProperties.PropertyExceptions;
 using libPart = QUADATO.Harness.Core.Library;
 using LibEntities = QUADATO.Harness.Core.LibEntities;
 using core = QUADATO.Harness.Core;

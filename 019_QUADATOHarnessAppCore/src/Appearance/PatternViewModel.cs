@@ -416,7 +416,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 
     public virtual bool ShowPropertiesCategory(string name) => true;
 
-    public EditableAttribute AlterAttribute(EditableAttribute originalValue) => originalValue;
+    public EditableAttribute AlterAttribute(EditableAttribute originalValue, string name) => originalValue;
 
     private IRenderable GetPreviewRenderable(Pattern pat)
     {

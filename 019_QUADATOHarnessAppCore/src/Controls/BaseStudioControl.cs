@@ -46,6 +46,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Image = System.Drawing.Image; // Renderables.Common also holds an Image
 using System.Linq;
 using System.Windows.Forms;
 using Action = QUADATO.Harness.Common.Actions.Action;

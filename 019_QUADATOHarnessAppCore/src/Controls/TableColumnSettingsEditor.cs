@@ -261,6 +261,17 @@ namespace QUADATO.Harness.AppCore.Controls
         }
 
         /// <summary>
+        /// Shows a copy of the settings given as the first value; the grid edits the copy, which
+        /// PrepareValueForSetToObj hands back. Any other value leaves the grid empty.
+        /// </summary>
+        public virtual void SetValue(object[] vals, object[] senders)
+        {
+            var settings = (vals != null && vals.Length > 0) ? vals[0] as TableColumnSettings : null;
+            _nbTableColumnSettings = settings?.Clone();
+            InitContent();
+        }
+
+        /// <summary>
         /// The incoming object is ignored, and the editor's current settings are returned in its
         /// place.
         /// </summary>

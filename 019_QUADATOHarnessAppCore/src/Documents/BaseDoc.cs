@@ -616,7 +616,7 @@ namespace QUADATO.Harness.AppCore.Documents
         {
             bool ret = true;
             if (BaseApp.UI_Verbose_Save)
-                Common.Singleton<Core.Events.EventProvider>.Instance.InvokeSpecialBefore(Core.Events.NamedEvents.SaveCurrentDocument, this);
+                Common.Singleton<Core.Events.EventProvider>.Instance.InvokeSpecialBefore(Core.Events.NamedEvents.Save, this);
 
             //  kill all running command which are waiting for postback 
             _commandInvoker.KillAllRunningAndSuspendedCommands(null);
@@ -665,8 +665,8 @@ namespace QUADATO.Harness.AppCore.Documents
 
                 if (BaseApp.UI_Verbose_Save)
                 {
-                    Common.Singleton<Core.Events.EventProvider>.Instance.InvokeSpecialOnlyEvent(Core.Events.NamedEvents.SaveCurrentDocument, this);
-                    Common.Singleton<Core.Events.EventProvider>.Instance.InvokeSpecialAfter(Core.Events.NamedEvents.SaveCurrentDocument, this);
+                    Common.Singleton<Core.Events.EventProvider>.Instance.InvokeSpecialOnlyEvent(Core.Events.NamedEvents.Save, this);
+                    Common.Singleton<Core.Events.EventProvider>.Instance.InvokeSpecialAfter(Core.Events.NamedEvents.Save, this);
                 }
             }
             catch (QUADATO.Harness.Core.Library.Exceptions.LibraryProviderConnectionException lpcEx)

@@ -227,7 +227,7 @@ namespace QUADATO.Harness.AppCore.Import
         {
             switch (machineType)
             {
-                case WCRMachineType.Komax:
+                case WCRMachineType.KOMAX:
                     return Lamparna.Instance.WireProcessingKomax(lease);
                 case WCRMachineType.CadCabel:
                     return Lamparna.Instance.WireProcessingCadCabel(lease);

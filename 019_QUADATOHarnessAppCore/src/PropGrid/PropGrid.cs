@@ -304,7 +304,7 @@ namespace QUADATO.Harness.AppCore.PropGrid {
                             if (m.ShowPropertiesCategory(ea?.Category) == false
                                 || m.ShowProperty(pi.Name) == false)
                                 continue;
-                            ea = m.AlterAttribute(ea);
+                            ea = m.AlterAttribute(ea, pi.Name);
                         }
                         PropertyDesc pd = new PropertyDesc(pi.Name, pi.PropertyType, ea, pi.CanWrite);
 

@@ -11,7 +11,7 @@ namespace QUADATO.Harness.AppCore.Settings
 
 		public DXFColorInverseCommon()
 		{
-            Singleton<EventProvider>.Instance.Register(NamedEvents.SettingsSend, new EPEventHandler(this.SettingsRefr));
+            Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, new EPEventHandler(this.SettingsRefr));
 		}
 
 		protected override void Dispose(bool disposing)
@@ -20,7 +20,7 @@ namespace QUADATO.Harness.AppCore.Settings
 			{
                 // A new delegate for the same method on this instance equals the registered one,
                 // so it removes it.
-                Singleton<EventProvider>.Instance.DeRegister(NamedEvents.SettingsSend, new EPEventHandler(this.SettingsRefr));
+                Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Settings_Changed, new EPEventHandler(this.SettingsRefr));
 			}
 			base.Dispose(disposing);
 		}

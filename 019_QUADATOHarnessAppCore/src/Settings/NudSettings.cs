@@ -60,7 +60,7 @@ namespace QUADATO.Harness.AppCore.Settings
     {
       // The upper bound comes from the common settings, so the range is re-read whenever
       // application settings change.
-      Singleton<EventProvider>.Instance.Register(NamedEvents.ApplicationSettingsChanged, SettingsRefr);
+      Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, SettingsRefr);
     }
 
     protected override void GetIntervalValues()
@@ -76,7 +76,7 @@ namespace QUADATO.Harness.AppCore.Settings
       {
         // Deregistering stops the singleton event provider from calling this control after
         // disposal.
-        Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ApplicationSettingsChanged, SettingsRefr);
+        Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Settings_Changed, SettingsRefr);
       }
     }
 
@@ -95,7 +95,7 @@ namespace QUADATO.Harness.AppCore.Settings
 
     public NudControlCPSize()
     {
-      Singleton<EventProvider>.Instance.Register(NamedEvents.ApplicationSettingsChanged, SettingsRefr);
+      Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, SettingsRefr);
     }
 
     protected override void GetIntervalValues()
@@ -109,7 +109,7 @@ namespace QUADATO.Harness.AppCore.Settings
       base.Dispose(disposing);
       if (!_disposed)
       {
-        Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ApplicationSettingsChanged, SettingsRefr);
+        Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Settings_Changed, SettingsRefr);
       }
     }
 
@@ -128,7 +128,7 @@ namespace QUADATO.Harness.AppCore.Settings
 
     public LsGridMultipleRatio2DSize()
     {
-      Singleton<EventProvider>.Instance.Register(NamedEvents.ApplicationSettingsChanged, SettingsRefr);
+      Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, SettingsRefr);
     }
 
     protected override void GetIntervalValues()
@@ -141,7 +141,7 @@ namespace QUADATO.Harness.AppCore.Settings
       base.Dispose(disposing);
       if (!_disposed)
       {
-        Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ApplicationSettingsChanged, SettingsRefr);
+        Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Settings_Changed, SettingsRefr);
       }
     }
 

@@ -38,14 +38,14 @@ namespace QUADATO.Harness.AppCore.Settings
 
             // Undoes the registration made in the constructor. A delegate built from the same
             // method on the same instance compares equal, so DeRegister can match it.
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.SettingsSend, new EPEventHandler(SettingsRefresh));
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Settings_Changed, new EPEventHandler(SettingsRefresh));
         }
 
         public TranslationSelector()
         {
             InitializeComponent();
 
-            Singleton<EventProvider>.Instance.Register(NamedEvents.SettingsSend, new EPEventHandler(SettingsRefresh));
+            Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, new EPEventHandler(SettingsRefresh));
         }
 
         private void SettingsRefresh(object sender, EPEventArg e)

@@ -360,6 +360,11 @@ namespace QUADATO.Harness.Core.Events
 
         /// <summary>A graphics transaction is flushed with a full refresh of the view.</summary>
         FlushTransactionFullRefreshEvent,
+
+        /// <summary>
+        /// An occurrence was removed (data: the occurrence): cached silent-report data of it is to be dropped.
+        /// </summary>
+        RemoveFromSilentReportCache,
     }
 
     /// <summary>

@@ -269,7 +269,7 @@ namespace QUADATO.Harness.Core.Props
             return ValueHolder.ToDateTime(p.ValueHolder);
         }
 
-        public static explicit operator FlexColor(Property p)
+        public static implicit operator FlexColor(Property p)
         {
             if (p == null)
             {
@@ -286,7 +286,7 @@ namespace QUADATO.Harness.Core.Props
             return new FlexColor((int)p.ValueHolder.NumVal);
         }
 
-        public static explicit operator bool(Property p)
+        public static implicit operator bool(Property p)
         {
             if (p == null)
             {

@@ -67,6 +67,12 @@ namespace QUADATO.Harness.Core.Utils
             return o is T;
         }
 
+        /// <summary>True when the object is a t or derives from it (the non-generic ObjectIs).</summary>
+        public static bool ObjectIs(object o, Type t)
+        {
+            return t != null && t.IsInstanceOfType(o);
+        }
+
         public static T ConvertAs<T>(object o) where T : class
         {
             return o as T;

@@ -149,9 +149,9 @@ namespace QUADATO.Harness.ProjectCore.Report
                 {
                     case ConnectableObjectType.Connector:
                         return LRSKEY_OccConnectableObject_CO;
-                    case ConnectableObjectType.CO:
+                    case ConnectableObjectType.ConnectableObject:
                         return LRSKEY_OccConnectableObject_Connector;
-                    case ConnectableObjectType.WireTerminal:
+                    case ConnectableObjectType.Terminal:
                         return LRSKEY_OccConnectableObject_Terminal;
                     case ConnectableObjectType.WireTerminal:
                         return LRSKEY_OccConnectableObject_WireTerminal;

@@ -141,6 +141,13 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
         {
         }
 
+        /// <summary>Sorts the scrollable rows of the grid with a comparer of rows (e.g. FlexGridComparerStringWrapper).</summary>
+        protected void SortRowsInternal(System.Collections.IComparer comparer)
+        {
+            if (_grid == null || comparer == null) return;
+            _grid.Sort(_grid.Rows.Fixed, _grid.Rows.Count - _grid.Rows.Fixed, comparer);
+        }
+
         /// <summary>A read-only grid lets no cell be edited.</summary>
         protected virtual void Grid_BeforeEdit(object sender, RowColEventArgs e)
         {

@@ -2,10 +2,8 @@ using ApiProp = QUADATO.Harness.API.ApiProperties;
 using static QUADATO.Harness.API.Common.Validations;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
-using DecoType = QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract.DecoratableSettingsItem.DecorationUsageType;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
-using Res = QUADATO.Harness.API.Studio.Properties.Resources;
 
 namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 {

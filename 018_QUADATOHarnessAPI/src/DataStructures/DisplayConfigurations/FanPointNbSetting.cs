@@ -5,7 +5,6 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using System.Drawing;
-using HpdVAlign = QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract.TextVerticalAlignItemBase.AlignType;
 using ApiProp = QUADATO.Harness.API.ApiProperties;
 
 namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations

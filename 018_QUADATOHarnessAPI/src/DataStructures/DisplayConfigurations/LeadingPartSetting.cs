@@ -1,7 +1,6 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Interfaces;
 using static QUADATO.Harness.API.Common.Extensions;
-using OperatorConstraints = QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract.OperatorConstraintsSettingsItem;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Hpdc = QUADATO.Harness.ProjectCore;
-using HpdcWindow = QUADATO.Harness.ProjectCore.DisplayConfigurationWindow;
 using Hpcc = QUADATO.Harness.ProjectCore.DisplayConfigurations.Common;
 using Hpcs = QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems;
 using Hpc = QUADATO.Harness.Core.Common;

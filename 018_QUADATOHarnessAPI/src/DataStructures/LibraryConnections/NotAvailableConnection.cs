@@ -26,7 +26,7 @@ namespace QUADATO.Harness.API.DataStructures.LibraryConnections
         /// <summary>
         /// Returns null, so callers must not pass the result on to the core unchecked.
         /// </summary>
-        internal override Connection GetHarnessConnection(string userName, string password) => null;
+        internal override QUADATO.Harness.Core.Library.Connection GetHarnessConnection(string userName, string password) => null;
 
         internal override void ResaveConnection() { }
 

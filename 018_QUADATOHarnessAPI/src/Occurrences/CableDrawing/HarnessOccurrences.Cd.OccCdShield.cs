@@ -21,9 +21,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 
 using MODEL = QUADATO.Harness.ProjectCore.Occurrences;
-using DRAWING = QUADATO.Harness.Drawing.Model.Occ;
 using CORE = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-using HiObjs = QUADATO.Harness.API.Internal.AllHiResObjects;
 using DIRECT = QUADATO.Harness.API.Occurrences;
 using OccCableDrawing = QUADATO.Harness.API.Occurrences.CableDrawing;
 

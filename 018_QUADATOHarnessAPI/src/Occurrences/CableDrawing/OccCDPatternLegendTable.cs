@@ -15,29 +15,14 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     using QUADATO.Harness.Core.Events;
     using QUADATO.Harness.Core.Props;
     using QUADATO.Harness.Core.Props.Collections;
-    using PCDD = QUADATO.Harness.Core.Props.Collections.PropertyCollectionDataDeclaration;
-    using PCDP = QUADATO.Harness.Core.Props.Collections.PropertyCollectionDataProvider;
     using HpdApi = QUADATO.Harness.ProjectCore.API;
-    using HpdEnums = QUADATO.Harness.ProjectCore.Common.Enums;
-    using HpdExtensions = QUADATO.Harness.ProjectCore.Common.Extensions;
     using QUADATO.Harness.ProjectCore;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-    using HpdBaseNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNail;
-    using HpdBaseNailDynamic = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNailDynamic;
     using HpdBaseNailStatic = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNailStatic;
-    using HpdBranchNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNBranch;
-    using HpdBreakoutNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNBreakout;
     using HpdConnectorNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNConnector;
-    using HpdExtrusionNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNExtrusion;
-    using HpdHoleNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNHole;
     using HpdHousingNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNHousing;
-    using HpdTerminationNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNTermination;
-    using HpdTerminationStripNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNTerminationStrip;
-    using HpdTrafoNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNTrafo;
     using HpdOccNPatternLegendTable = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNPatternLegendTable;
-    using HpdOccNailStatic = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNStatic;
-    using HpdOccNID = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNID;
 
     /// <summary>
     /// Occurrence for the table for the pattern legend.

@@ -12,7 +12,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;
-using ProjProps = QUADATO.Harness.ProjectCore.Props;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {

@@ -19,7 +19,6 @@ using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.MathLib.Lists;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.API.Exceptions;
-using CD = QUADATO.Harness.CableDrawing;
 using Point2 = QUADATO.Harness.MathLib.Point2;
 using OccCControlPathSegment = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCControlPathSegment;
 

@@ -15,7 +15,6 @@ using QUADATO.Harness.Core.Props.Collections;
 using HpdBase = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
 using HpdControlPathTable = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNControlPathTable;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using HpdTable = QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNailTable;
 
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing

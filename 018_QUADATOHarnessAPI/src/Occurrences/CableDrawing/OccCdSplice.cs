@@ -15,9 +15,7 @@ using System.Linq;
 using PropertyList = QUADATO.Harness.Core.Props.Collections.PropertyList;
 using Property = QUADATO.Harness.Core.Props.Property;
 using ElectricalOptions = QUADATO.Harness.API.BaseClasses.ElectricalOptions;
-using HPD_ElectricalOptions = QUADATO.Harness.Core.Attributes.ElectricalOptions;
 using HPD_Splice = QUADATO.Harness.Core.LibEntities.Entities.Splice;
-using Theme = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Theme;
 using QUADATO.Harness.Core.Props.Collections;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing

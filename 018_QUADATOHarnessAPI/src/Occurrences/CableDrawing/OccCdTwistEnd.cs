@@ -9,8 +9,6 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Interfaces;
 using QUADATO.Harness.API.Internal;
-using HPD_ElectricalOptions = QUADATO.Harness.Core.Attributes.ElectricalOptions;
-using Theme = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Theme;
 using QUADATO.Harness.Core.Props.Collections;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing

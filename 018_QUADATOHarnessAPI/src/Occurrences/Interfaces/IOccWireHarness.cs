@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using QUADATO.Harness.API;
+using QUADATO.Harness.API.Projects;
 using QUADATO.Harness.API.Projects.Documents;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Interfaces;

@@ -6,7 +6,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// <summary>
     /// Common special component contract shared by the rapid special component.
     /// </summary>
-    public interface ISpecialComponentBase : IVirtualPinsWrapper, IPinBase, IControlPoint, I3DOccurrence, IOccurrence, System.IEquatable<IOccurrence>, IApiObject, IUserDefinedProperties, QUADATO.Harness.API.LibraryParts.IReplaceable<QUADATO.Harness.API.LibraryParts.BaseLibSpecialComponent>, IWireHarnessAddable, ICableUnitAddable, ITranslatable, IElectricalOptionsMember, IPinHost, IComplexEntityAddable, IExportable3D, IGraphicalOccurrence
+    public interface ISpecialComponentBase : IVirtualPinsWrapper, IPinBase, IControlPoint, I3DOccurrence, IOccurrence, System.IEquatable<IOccurrence>, IApiObject, IUserDefinedProperties, IReplaceable<QUADATO.Harness.API.LibraryParts.BaseLibSpecialComponent>, IWireHarnessAddable, ICableUnitAddable, ITranslatable, IElectricalOptionsMember, IPinHost, IComplexEntityAddable, IExportable3D, IGraphicalOccurrence
     {
         /// <summary>
         /// Size (Size)

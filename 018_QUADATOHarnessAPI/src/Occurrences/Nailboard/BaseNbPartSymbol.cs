@@ -15,8 +15,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using static QUADATO.Harness.API.Common.Extensions;
-using HpdEnums = QUADATO.Harness.ProjectCore.Occurrences.Enums;
-using PropertyAttributes = QUADATO.Harness.Core.Props.PropertyAttributes;
 using System;
 
 using System.ComponentModel;

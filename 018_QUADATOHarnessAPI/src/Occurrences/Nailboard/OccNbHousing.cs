@@ -13,7 +13,6 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using HpD = QUADATO.Harness.ProjectCore;
 using HpDCore = QUADATO.Harness.Core;
 using HpCommon = QUADATO.Harness.Common;
-using HpDNav = QUADATO.Harness.ProjectCore.Navigators;
 using HpDOccNail = QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard

@@ -9,7 +9,6 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props;
-using ApiProperty = QUADATO.Harness.API.ApiProperties.ApiProperty;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using System;

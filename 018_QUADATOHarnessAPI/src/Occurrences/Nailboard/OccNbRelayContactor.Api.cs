@@ -10,7 +10,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
-using ApiOccurrenceFactory = QUADATO.Harness.API.Occurrences.ApiOccurrenceFactory;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {

@@ -7,9 +7,7 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using HpdIGraphicsContainer=QUADATO.Harness.ProjectCore.Occurrences.Interfaces.IGraphicsContainer;
 using HpdBaseOccurrence=QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
-using HpdObjectWithUserAttributes=QUADATO.Harness.ProjectCore.SupportClasses.UserAttributes.ObjectWithUserAttributes;
 
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

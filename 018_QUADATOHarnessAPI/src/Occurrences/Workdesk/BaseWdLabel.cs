@@ -9,7 +9,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using OccLabel = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccLabel;
-using static QUADATO.Harness.API.Common.Enums;
+using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Exceptions;
 using System.Drawing;

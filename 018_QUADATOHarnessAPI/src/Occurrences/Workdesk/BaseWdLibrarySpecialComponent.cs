@@ -9,11 +9,7 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System.Linq.Expressions;
 
-using CoreEntities = QUADATO.Harness.ProjectCore.LibEntities;
-using CoreGeoms = QUADATO.Harness.ProjectCore.Geometries;
 using CoreOccurrences = QUADATO.Harness.ProjectCore.Occurrences;
-using CorePrimitives = QUADATO.Harness.ProjectCore.Primitives;
-using CoreProperties = QUADATO.Harness.ProjectCore.LibEntityProperties;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

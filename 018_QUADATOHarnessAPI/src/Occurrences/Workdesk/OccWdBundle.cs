@@ -108,7 +108,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
         }
 
-        public Property RequiredLengthTolerance
+        public ApiProperties.Property RequiredLengthTolerance
         {
             get
             {

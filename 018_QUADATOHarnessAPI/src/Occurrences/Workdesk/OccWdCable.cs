@@ -13,7 +13,6 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Common;
 using DataStructures = QUADATO.Harness.API.DataStructures;
 
-using D = QUADATO.Harness.Drawing;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

@@ -9,6 +9,7 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Occurrences.Workdesk;
 
 using HPD = QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.API.ApiProperties;
 
 #endregion
 

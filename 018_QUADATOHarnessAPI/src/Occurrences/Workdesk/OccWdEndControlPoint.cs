@@ -11,8 +11,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using HpdOccurrences=QUADATO.Harness.ProjectCore.Occurrences;
 using HpdBaseOccurrence=QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
-using HpdPropertyStatus=QUADATO.Harness.Primitives.PropertyStatus;
-using HpdObjectWithUserAttributes=QUADATO.Harness.ProjectCore.SupportClasses.UserAttributes.ObjectWithUserAttributes;
 
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

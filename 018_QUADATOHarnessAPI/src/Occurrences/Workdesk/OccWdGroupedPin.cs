@@ -3,7 +3,6 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.LibraryParts;
 
-using QUADATO_HPD_Stereotypes;
 using QUADATO.Harness.ProjectCore;
 
 using System;
@@ -12,7 +11,6 @@ using System.Collections;
 using System.Linq;
 using System.Linq.Expressions;
 using System.ComponentModel;
-using ET_COMP_LIB = QUADATO.Harness.API.Placements.Occd.ET_COMP_LIB;
 using QUADATO.Harness.API.Occurrences.Workdesk;
 using HpdApiException = QUADATO.Harness.API.Exceptions.HpdApiException;
 

@@ -93,7 +93,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         /// The tolerance applied to the required length. It is available only while both
         /// FixedLength and CustomizedTolerance are true.
         /// </summary>
-        public Property RequiredLengthTolerance
+        public ApiProperties.Property RequiredLengthTolerance
         {
             get
             {

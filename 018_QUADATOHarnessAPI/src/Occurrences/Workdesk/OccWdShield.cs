@@ -7,7 +7,6 @@ using QUADATO.Harness.AppCore;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using Plugins.Core.Common.ProjectConverters;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

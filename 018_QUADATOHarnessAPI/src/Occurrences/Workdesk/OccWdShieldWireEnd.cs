@@ -8,7 +8,6 @@ using QUADATO.Harness.AppCore;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using Plugins.Core.Common.ProjectConverters;
 using System;
 using System.Linq;
 

@@ -92,7 +92,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         /// <exception cref="QUADATO.Harness.API.Exceptions.ArgumentException">
         /// Thrown if value argument is not instance of <see cref="LengthProperty"/> or <see cref="PercentProperty"/>.
         /// </exception>
-        public Property RequiredLengthTolerance
+        public ApiProperties.Property RequiredLengthTolerance
         {
             get
             {

@@ -123,7 +123,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         /// <seealso cref="CustomizedTolerance"/>
         ///     
         /// </summary>
-        public Property RequiredLengthTolerance
+        public ApiProperties.Property RequiredLengthTolerance
         {
             get
             {

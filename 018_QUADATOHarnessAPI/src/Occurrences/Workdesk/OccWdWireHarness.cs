@@ -13,6 +13,7 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.API.Projects;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

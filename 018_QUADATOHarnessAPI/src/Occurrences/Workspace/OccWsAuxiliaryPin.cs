@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using hpdM = QUADATO.Harness.ProjectCore;
 using System;
-using launchAPI = QUADATO.Harness.API.AddIns.LaunchApi;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

@@ -4,7 +4,6 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using System.Collections.Generic;
 using hpdM = QUADATO.Harness.ProjectCore;
 using System;
-using launchAPI = QUADATO.Harness.API.AddIns.LaunchApi;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 

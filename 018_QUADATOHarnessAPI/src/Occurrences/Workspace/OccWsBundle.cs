@@ -87,7 +87,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             }
         }
 
-        public Property RequiredLengthTolerance
+        public ApiProperties.Property RequiredLengthTolerance
         {
             get
             {

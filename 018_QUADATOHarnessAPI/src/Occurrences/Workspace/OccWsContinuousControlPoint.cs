@@ -8,13 +8,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.API.Occurrences.Workspace;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.ProjectCore;
-using ModelDataWorkspace = QUADATO.Harness.ProjectCore.Occurrences.Workspace;
 using ModelOccurrences = QUADATO.Harness.ProjectCore.Occurrences;
-using ModelOrganizesWorkspace = QUADATO.Harness.ProjectCore.Organizes.Workspace;
-using ModelDataTypes = QUADATO.Harness.ProjectCore.Organizes.BaseOrganize;
-using ModelDataOrganizesWorkspace = QUADATO.Harness.ProjectCore.Organizes.Workspace;
-using ModelGraph = QUADATO.Harness.ProjectCore.Graphs;
-using ModelTopology = QUADATO.Harness.ProjectCore.Topologies;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

@@ -1,7 +1,6 @@
 using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Occurrences.Interfaces;
-using Project3dHelper;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

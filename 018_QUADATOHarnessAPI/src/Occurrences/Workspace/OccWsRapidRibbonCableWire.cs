@@ -8,7 +8,6 @@ using HpdOccurrences = QUADATO.Harness.ProjectCore.Occurrences;
 using HpdOccurrencesDesigner = QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using ApiOccurrences = QUADATO.Harness.API.Occurrences;
 using ApiProperties = QUADATO.Harness.API.ApiProperties;
-using ApiStructures = QUADATO.Harness.API.Structures;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

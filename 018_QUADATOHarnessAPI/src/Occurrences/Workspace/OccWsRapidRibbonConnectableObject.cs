@@ -1,5 +1,4 @@
 using ApiInterfaces = QUADATO.Harness.API.Occurrences.Interfaces;
-using ApiStructures = QUADATO.Harness.API.Structures;
 using HpdOccurrences = QUADATO.Harness.ProjectCore.Occurrences;
 using HpdOccurrencesDesigner = QUADATO.Harness.ProjectCore.Occurrences.Designer;
 

@@ -96,7 +96,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 		/// <summary>
 		/// Gets and sets the tolerance for the required path length.
 		/// </summary>
-		public Property RequiredLengthTolerance
+		public ApiProperties.Property RequiredLengthTolerance
 		{
 			get
 			{

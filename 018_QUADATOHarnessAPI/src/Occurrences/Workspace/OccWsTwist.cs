@@ -93,7 +93,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         /// Property for fixed length tolerance value. Value is in absolute or
         /// relative format based on IsAbsolute property.
         /// </summary>
-        public Property RequiredLengthTolerance
+        public ApiProperties.Property RequiredLengthTolerance
         {
             get
             {

@@ -412,7 +412,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 		#region HarnessBase
 
 		/// <inheritdoc />
-		public Projects.Documents.WireHarnessInfo GetWireHarnessInfo()
+		public Projects.WireHarnessInfo GetWireHarnessInfo()
 		{
 			return Common.Extensions.GetWireHarnessInfoImplementation(this);
 		}

@@ -1023,7 +1023,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// Converts the position to meters, then accepts only cable drawing special components. Any
         /// other occurrence type is rejected with an ArgumentException.
         /// </summary>
-        internal override Nailboard.Commands.CmdN2DPlaceSpecialComponentsTable GetPlaceSpecialComponentTableCmd(Flex2DDrawing drawing, BaseOccurrence specialComponent, ApiWrp.Transform2DProperty<ApiWrp.LengthProperty> position)
+        internal override QUADATO.Harness.Nailboard.Commands.CmdN2DPlaceSpecialComponentsTable GetPlaceSpecialComponentTableCmd(Flex2DDrawing drawing, BaseOccurrence specialComponent, ApiWrp.Transform2DProperty<ApiWrp.LengthProperty> position)
         {
             var convertedPosition = ConvertToMeters(position);
             CoreLrs.Point3 pos = new CoreLrs.Point3((float)convertedPosition.X.Value, (float)convertedPosition.Y.Value, 0);
@@ -1042,7 +1042,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// Only a splice point in a cable drawing can carry a spider diagram. Any other occurrence
         /// is rejected.
         /// </summary>
-        internal override Nailboard.Commands.CmdN2DPlaceSpliceSpider GetPlaceSpiderDiagramCmd(Flex2DDrawing drawing, BaseOccurrence specialComponent, ApiWrp.Transform2DProperty<ApiWrp.LengthProperty> position)
+        internal override QUADATO.Harness.Nailboard.Commands.CmdN2DPlaceSpliceSpider GetPlaceSpiderDiagramCmd(Flex2DDrawing drawing, BaseOccurrence specialComponent, ApiWrp.Transform2DProperty<ApiWrp.LengthProperty> position)
         {
             var convertedPosition = ConvertToMeters(position);
             CoreLrs.Point3 pos = new CoreLrs.Point3((float)convertedPosition.X.Value, (float)convertedPosition.Y.Value, 0);

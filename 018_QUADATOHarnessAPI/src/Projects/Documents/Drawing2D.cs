@@ -1340,7 +1340,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// settings.
         /// Defines: Project settings, Library Paths, Accessory- and Session Symbol Settings, etc.
         /// </summary>
-        public DrawingSettings Settings => GetSettings() as DrawingSettings;
+        public QUADATO.Harness.API.Settings.DrawingSettings Settings => GetSettings() as QUADATO.Harness.API.Settings.DrawingSettings;
 
         /// <summary>
         /// Gets a camera for the current drawing.

@@ -19,7 +19,8 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Exceptions;
-using ReportMetaDataCmds = QUADATO.Harness.ProjectCore.ReportMetaDataCmds;
+using ApiPropertyAttribute = QUADATO.Harness.CodeGenAttributes.ApiPropertyAttribute;
+using ApiPropertyType = QUADATO.Harness.CodeGenAttributes.ApiPropertyType;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -29,7 +30,7 @@ namespace QUADATO.Harness.API.Projects.Documents
     public class Report: RevisionableDocument
     {
         private bool _reportDataLoaded = false;
-        private ReportData _reportData;
+        private Projects.Report.ReportData _reportData;
 
         #region BaseDocument overrides
 
@@ -515,7 +516,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             }
         }
 
-        public ReportData Data
+        public Projects.Report.ReportData Data
         {
             get
             {
@@ -532,7 +533,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                         return _reportData;
 
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Full);
-                    _reportData = new ReportData(hpdObject);
+                    _reportData = new Projects.Report.ReportData(hpdObject);
                     HpdAccessEnd(hpdObject);
                     _reportDataLoaded = true;
                     return _reportData;

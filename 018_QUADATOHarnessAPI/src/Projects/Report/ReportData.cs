@@ -1,3 +1,4 @@
+using QUADATO.Harness.API.Projects.Documents;
 namespace QUADATO.Harness.API.Projects.Report
 {
     #region Using Directives

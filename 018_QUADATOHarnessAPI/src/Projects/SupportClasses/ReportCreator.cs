@@ -19,7 +19,7 @@ namespace QUADATO.Harness.API.Projects.SupportClasses
     /// </summary>
     internal class ReportCreator
     {
-        public Report CreateReportInternal(FlexVariant variant, string name, IEnumerable<DerivationSource> sources,
+        public Documents.Report CreateReportInternal(FlexVariant variant, string name, IEnumerable<DerivationSource> sources,
             ApiReportType type, string templatePath, ElectricalConfigurationInfo electricalConfiguration)
         {
             ValidateArguments(variant, name, sources, templatePath);
@@ -46,7 +46,7 @@ namespace QUADATO.Harness.API.Projects.SupportClasses
             {
                 throw new OperationFailedException();
             }
-            return ApiObjectFactory.GetApiDocument(result) as Report;
+            return ApiObjectFactory.GetApiDocument(result) as Documents.Report;
         }
 
         private void ValidateArguments(FlexVariant variant, string name, IEnumerable<DerivationSource> sources, string templatePath)
@@ -115,7 +115,7 @@ namespace QUADATO.Harness.API.Projects.SupportClasses
 
         private Documents.ReportType GetReporterName(ApiReportType type)
         {
-            return Report.GetReportTypes().FirstOrDefault(t => t.Name == type.ToString());
+            return Documents.Report.GetReportTypes().FirstOrDefault(t => t.Name == type.ToString());
         }
 
         private string GetTemplateExtension()

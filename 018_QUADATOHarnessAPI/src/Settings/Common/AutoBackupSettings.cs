@@ -63,7 +63,7 @@ namespace QUADATO.Harness.API.Settings.Common
         /// </summary>
         internal HpdAutoBackupSettings ToHpd()
         {
-            return new HpdAutoBackupSettings(AHS.ToEnumT(BackupType), Time.GetValueHolder());
+            return new HpdAutoBackupSettings(AHS.ToEnum(BackupType), Time.GetValueHolder());
         }
 
         internal event PropertyChangedEventHandler PropertyChanged;

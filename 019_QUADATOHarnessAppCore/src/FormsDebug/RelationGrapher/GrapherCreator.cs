@@ -183,7 +183,7 @@ namespace QUADATO.Harness.AppCore.FormsDebug.RelationGrapher
       return $"{desc} [{( rel.IsValid ? "Valid" : "Invalid" )}, Order: {rel.Order}]";
     }
 
-    [MaybeNull]
+    [return: MaybeNull]
     private DotNode CreateNodeFromOcc( BaseOccurrence occ )
     {
       var          node = new DotNode( GetNodeName( occ ) );

@@ -7,6 +7,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.Binders
     using QUADATO.Harness.Common.LrsSystem;
     using QUADATO.Harness.Core.Props;
     using QUADATO.Harness.Primitives.Grids.FlexGrid;
+    using QUADATO.Harness.Primitives.Grids;
     using QUADATO.Harness.Primitives.Grids.FlexGrid.Binders;
 
     /// <summary>

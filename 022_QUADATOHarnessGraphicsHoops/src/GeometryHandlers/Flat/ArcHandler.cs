@@ -14,7 +14,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Flat
 	{
         public ArcHandler() : base(false) { }
 
-		public override Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometries.Base.Geometry1 geometry)
+		public override Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometrics.Geometries.Base.Geometry1 geometry)
 		{
 			var arc = (ArcFlatGeometry)geometry;
 			var start = arc.StartAngle;

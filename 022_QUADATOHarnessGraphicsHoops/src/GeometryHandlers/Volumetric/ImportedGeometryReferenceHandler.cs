@@ -15,7 +15,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
 	{
 		public ImportedGeometryReferenceHandler() : base(false, false) { }
 
-		public override Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometries.Base.Geometry1 geometry)
+		public override Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometrics.Geometries.Base.Geometry1 geometry)
 		{
 			var gr = geometry as ImportedGeometryReference;
 		    // The shared shell is looked up per node. A null result means there is nothing to
@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
         /// </summary>
         private static void DisposeImportedGeomHSF(object obj)
 	    {
-	        var geom = obj as Geometries.Base.Geometry1;
+	        var geom = obj as Geometrics.Geometries.Base.Geometry1;
 
 	        if (!geom.IsCreated)
 	        {
@@ -109,7 +109,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
 
 	    private static void DisposeImportedGeom(object obj)
 	    {
-	        var geom = obj as Geometries.Base.Geometry1;
+	        var geom = obj as Geometrics.Geometries.Base.Geometry1;
 
 	        if (!geom.IsCreated)
 	        {
@@ -118,7 +118,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
 	        geom.InternalId = 0;
         }
 
-		public override Matrix4? Update(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometries.Base.Geometry1 geometry)
+		public override Matrix4? Update(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometrics.Geometries.Base.Geometry1 geometry)
 		{
 			return null;
         }

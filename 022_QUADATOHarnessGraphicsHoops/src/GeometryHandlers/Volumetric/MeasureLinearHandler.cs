@@ -18,7 +18,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
         /// When the start and end points coincide, nothing is inserted and InternalId stays
         /// unchanged.
         /// </summary>
-        public override Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometries.Base.Geometry1 geometry)
+        public override Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometrics.Geometries.Base.Geometry1 geometry)
         {
             var measurement = (MeasureLinearGeometry)geometry;
             var startPt = measurement.StartPoint;

@@ -17,7 +17,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
 	{
 		public PolycylinderHandler() : base(true, false) { }
 
-		public override Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometries.Base.Geometry1 geometry)
+		public override Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometrics.Geometries.Base.Geometry1 geometry)
 		{
 			var pc = (PolycylinderGeometryBase)geometry;
 
@@ -33,7 +33,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
 			return null;
 		}
 
-		public override Matrix4? Update(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometries.Base.Geometry1 geometry)
+		public override Matrix4? Update(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometrics.Geometries.Base.Geometry1 geometry)
         {
 			var pc = (PolycylinderGeometryBase)geometry;
 

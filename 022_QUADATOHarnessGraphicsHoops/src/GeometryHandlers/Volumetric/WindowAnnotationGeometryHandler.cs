@@ -9,7 +9,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
 {
     internal class WindowAnnotationGeometryHandler : AnnotationHandler
     {
-        public override MathLib.Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometries.Base.Geometry1 geometry)
+        public override MathLib.Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometrics.Geometries.Base.Geometry1 geometry)
         {
             var annotation = (WindowAnnotationGeometry)geometry;
             var hCalls = GeometryHandlerFactory.Instance.GeometryHandlerImpl;

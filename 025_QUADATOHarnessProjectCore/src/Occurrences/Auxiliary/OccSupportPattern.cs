@@ -124,7 +124,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
                     return false;
                 return FirstChildGr.GetType() == typeof(OccConnector) &&
                        ((OccConnector) FirstChildGr).ConnectableObjectType ==
-                       ConnectableObjectType.CONNECTOR_TERMINAL;
+                       ConnectableObjectType.WireTerminal;
             }
         }
 

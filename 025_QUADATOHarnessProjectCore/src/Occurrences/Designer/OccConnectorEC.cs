@@ -112,11 +112,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             switch (le)
             {
                 case Connector _:
-                    return ConnectableObjectType.ConnectorPlug;
+                    return ConnectableObjectType.Connector;
                 case Terminal _:
                     return ConnectableObjectType.Terminal;
                 case ConnectableObject _:
-                    return ConnectableObjectType.GenericConnector;
+                    return ConnectableObjectType.Connector;
                 case WireTerminal _:
                     return ConnectableObjectType.WireTerminal;
                 case SensorSwitchPushbutton _:
@@ -129,7 +129,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // callers always get a value.
                 default:
                     RedPillMod.FailByPET("Unknown Connectable entity type! [{0}]".FormatMe(Name));
-                    return ConnectableObjectType.ConnectorPlug;
+                    return ConnectableObjectType.Connector;
             }
         }
       #endregion

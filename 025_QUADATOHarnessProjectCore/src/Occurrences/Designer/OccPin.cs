@@ -571,7 +571,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         return this.IsParentConnectorOfType(ConnectableObjectType.Terminal);
                     // PinDesignation is shown for a standard pin, TerminalDesignation for a
                     // terminal pin, so only one of the two aliases appears for a typed pin.
-                    return PinInfo.PinType == PinType.StandardPin;
+                    return PinInfo.PinType == PinType.ConnectorPin;
                 }
                 return false;
             }
@@ -590,7 +590,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 if (this.ShouldDisplayPinDesignationProps)
                 {
                     if (PinInfo == null || PinInfo.PinType == PinType.Undefined)
-                        return this.IsParentConnectorOfType(ConnectableObjectType.Plug);
+                        return this.IsParentConnectorOfType(ConnectableObjectType.Connector);
                     return PinInfo.IsPropertySupportedWithPinType(PinProperty.PlugDesignation);
                 }
                 return false;
@@ -600,7 +600,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 if (this.ShouldDisplayPinDesignationProps)
                 {
                     if (PinInfo == null || PinInfo.PinType == PinType.Undefined)
-                        return this.IsParentConnectorOfType(ConnectableObjectType.Switch);
+                        return this.IsParentConnectorOfType(ConnectableObjectType.SensorSwitchPushbutton);
                     return PinInfo.IsPropertySupportedWithPinType(PinProperty.ContactCoilIndex);
                 }
                 return false;

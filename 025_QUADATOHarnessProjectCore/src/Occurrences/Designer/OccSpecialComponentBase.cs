@@ -950,7 +950,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                    .Select(w => (IOccPin)w);
         }
 
-        public PinType GetPinType() => PinType.SpliceLine;
+        public PinType GetPinType() => PinType.SplicePin;
 
         #endregion
 

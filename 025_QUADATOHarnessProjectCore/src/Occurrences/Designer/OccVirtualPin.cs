@@ -193,7 +193,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				// With no library pin, or a pin of type NOPIN, visibility falls back to the
 				// connector's kind: Level is shown only for female connectors.
-				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.NOPIN))
+				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.Undefined))
 				{
 					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.FEMALE)));
 				}
@@ -201,7 +201,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 			if (name == "PlugDT")
 			{
-				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.NOPIN))
+				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.Undefined))
 				{
 					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.MALE)));
 				}
@@ -209,9 +209,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			}
 			if (name == "ContactCoilIndex")
 			{
-				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.NOPIN))
+				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.Undefined))
 				{
-					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.RELAY)));
+					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.RelayContactor)));
 				}
 				return this.PinInfo.IsPropertySupportedWithPinType(PinProperty.ContactCoilIndex);
 			}
@@ -220,19 +220,19 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				// Without a usable library pin, the pin designation is offered only when the
 				// connector's kind is UNKNOWN; otherwise only pins of type PIN show it, while
 				// TERMINAL pins show the terminal designation instead.
-				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.NOPIN))
+				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.Undefined))
 				{
 					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.NotSet)));
 				}
-				return (this.PinInfo.PinType == PinType.PIN);
+				return (this.PinInfo.PinType == PinType.ConnectorPin);
 			}
 			if (name == "TerminalDesignation")
 			{
-				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.NOPIN))
+				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.Undefined))
 				{
 					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.FEMALE)));
 				}
-				return (this.PinInfo.PinType == PinType.TERMINAL);
+				return (this.PinInfo.PinType == PinType.TerminalPin);
 			}
 			// Every property not matched above is shown; the function definition is hidden only
 			// when it resolves to an empty name.

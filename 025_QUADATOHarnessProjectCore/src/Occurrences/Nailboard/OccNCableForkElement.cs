@@ -112,7 +112,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             var ren = GetRenderable() as R2DChannel;
             if (ren != null)
             {
-                return ren.GetOptimalHookUpPoint(HookUpOption.DEFAULT);
+                return ren.GetOptimalHookUpPoint(HookUpOption.None);
             }
             return base.GetHookUpDefaultPosition();
         }

@@ -120,7 +120,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             BaseTransform2DVHSyncRenderable rndr = GetRenderable() as BaseTransform2DVHSyncRenderable;
             if (rndr != null)
-                return rndr.GetOptimalHookUpPoint(HookUpOption.Default);
+                return rndr.GetOptimalHookUpPoint(HookUpOption.None);
             return base.GetHookUpDefaultPosition();
         }
 

@@ -105,7 +105,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			Point3 result;
 			if (baseTransform2DVHSyncRenderable != null)
 			{
-				result = baseTransform2DVHSyncRenderable.GetOptimalHookUpPoint(HookUpOption.DEFAULT);
+				result = baseTransform2DVHSyncRenderable.GetOptimalHookUpPoint(HookUpOption.None);
 			}
 			else
 			{

@@ -1,0 +1,6 @@
+namespace QUADATO.Harness.API.LibraryParts.Interfaces
+{
+    public interface ILibGraphicalPart
+    {
+    }
+}
