@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Serialization.Interfaces;
@@ -91,6 +92,24 @@ namespace QUADATO.Harness.Graphics
             loader.AddToScene(RootRenderable, out _);
             renumbered = new Dictionary<string, string>(loader.RndRenumberDict);
             ReadCustomSettings(reader.ReadChunk(name + "_CS"));
+        }
+
+        /// <summary>
+        /// Gives every renderable below the root a new id (with its node) and returns the map old id to new id.
+        /// </summary>
+        public Dictionary<string, string> ReNumber()
+        {
+            var res = new Dictionary<string, string>();
+            if (RootRenderable == null)
+                return res;
+            foreach (var r in RootRenderable.ChildrenFlat().ToList())
+            {
+                string old = r.ID;
+                r.CreateNewID(true, true, null);
+                if (old != null)
+                    res[old] = r.ID;
+            }
+            return res;
         }
 
         private byte[] WriteCustomSettings()

@@ -9,6 +9,9 @@ namespace QUADATO.Harness.Graphics.Base
     /// </summary>
     public abstract class SharedGeometryBase : Geometry1
     {
+        /// <summary>Whether the shared geometry has been written already (it is written once).</summary>
+        public bool IsSaved { get; set; }
+
         public BinaryReader VerticeR { get; set; }
         public BinaryReader IndicesR { get; set; }
         public BinaryReader NormalsR { get; set; }
@@ -40,5 +43,15 @@ namespace QUADATO.Harness.Graphics.Base
     public interface ISceneNodeDeSerializer
     {
         System.Collections.Generic.IEnumerable<Geometrics.SceneNode> Deserialize(LoadContext.LoadingContext context, bool readOnly, Geometrics.Style defaultStyle, bool withStyles, bool withGeometries);
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Base
+{
+    /// <summary>A geometry of a scene node that points at a geometry several nodes share.</summary>
+    public interface IGeometryReference
+    {
+        /// <summary>The shared geometry this reference points at, as seen from <paramref name="node"/>.</summary>
+        QUADATO.Harness.Graphics.Base.SharedGeometryBase GetSharedGeometry(QUADATO.Harness.Graphics.Geometrics.SceneNode node);
     }
 }

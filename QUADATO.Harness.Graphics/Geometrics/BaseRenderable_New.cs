@@ -37,6 +37,27 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public string ID { get; private set; }
 
+        public void CreateNewID(bool withNode, bool updateCache, string newId)
+        {
+            Guid g;
+            if (newId == null)
+            {
+                g = Guid.NewGuid();
+                newId = g.ToString();
+            }
+            else if (!Guid.TryParse(newId, out g))
+                g = Guid.Empty;
+            ID = newId;
+            if (!withNode || g == Guid.Empty)
+                return;
+            var cache = Node.LoadingContext?.NodeCache;
+            if (updateCache && cache != null && cache.Find(Node.ID) == Node)
+                cache.Remove(Node.ID);
+            Node.ID = g;
+            if (updateCache && cache != null)
+                cache[g] = Node;
+        }
+
         public string Name
         {
             get => Node.Name;

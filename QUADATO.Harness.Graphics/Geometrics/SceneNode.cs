@@ -297,6 +297,9 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public bool HasData(SceneNodeDataType type) => _data.ContainsKey(type);
 
+        /// <summary>Drops the data attached to the node (it is made again on demand).</summary>
+        public void ClearData() => _data.Clear();
+
         public T GetData<T>(SceneNodeDataType type) => _data.TryGetValue(type, out var v) && v is T t ? t : default(T);
 
         internal IEnumerable<KeyValuePair<SceneNodeDataType, object>> AllData => _data;

@@ -136,6 +136,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         System.Drawing.Image GetPreviewImage();
 
+        /// <summary>An image of <paramref name="rnd"/> of the given size seen through <paramref name="cam"/>.</summary>
+        System.Drawing.Image GetPreviewImage(Size size, QUADATO.Harness.Core.Graphicals.CameraBase cam, IRenderable rnd);
+
         /// <summary>Shows the renderable tree of the view (of the scene only, or with the helper layers).</summary>
         void ShowRenderableTreeForm(bool sceneonly);
 

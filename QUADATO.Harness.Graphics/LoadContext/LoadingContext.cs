@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Graphics.LoadContext
 
         public Dictionary<Guid, Style> StyleCache { get; } = new Dictionary<Guid, Style>();
 
-        public Dictionary<Guid, SceneNode> NodeCache { get; } = new Dictionary<Guid, SceneNode>();
+        public SceneNodeManager NodeCache { get; } = new SceneNodeManager();
 
         public Dictionary<Guid, Geometry1> GeometryCache { get; } = new Dictionary<Guid, Geometry1>();
 
@@ -98,5 +98,12 @@ namespace QUADATO.Harness.Graphics.LoadContext
             }
             StyleCache.Clear(); NodeCache.Clear(); GeometryCache.Clear(); ImageCache.Clear(); TextureCache.Clear();
         }
+    }
+
+    /// <summary>The scene nodes a loading context has read, by id.</summary>
+    public class SceneNodeManager : Dictionary<Guid, SceneNode>
+    {
+        /// <summary>The node with the id, or null when none was read.</summary>
+        public SceneNode Find(Guid id) => TryGetValue(id, out var n) ? n : null;
     }
 }

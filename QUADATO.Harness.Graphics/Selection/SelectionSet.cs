@@ -26,7 +26,11 @@ namespace QUADATO.Harness.Graphics.Selection
     /// </summary>
     public abstract class BaseSelectionSet<T> : IEnumerable<T> where T : class
     {
-        private readonly List<T> _items = new List<T>();
+        /// <summary>The selected items in selection order (derived sets clear it when they rebuild).</summary>
+        protected readonly List<T> _selectedObjects = new List<T>();
+
+        /// <summary>The selected items by key, for fast look-up; kept with <see cref="_selectedObjects"/>.</summary>
+        protected readonly HashSet<T> _selectedObjectsDict = new HashSet<T>();
         private readonly Stack<Settings> _stack = new Stack<Settings>();
 
         private class Settings
@@ -78,27 +82,27 @@ namespace QUADATO.Harness.Graphics.Selection
 
         public event EventHandler SelectionChanged;
 
-        public int Count => _items.Count;
+        public int Count => _selectedObjects.Count;
 
         /// <summary>The last item picked, or null.</summary>
-        public T SelectedItem => _items.Count == 0 ? null : _items[_items.Count - 1];
+        public T SelectedItem => _selectedObjects.Count == 0 ? null : _selectedObjects[_selectedObjects.Count - 1];
 
-        public IEnumerable<T> Selected() => _items;
+        public IEnumerable<T> Selected() => _selectedObjects;
 
         /// <summary>Whether the item is in the set.</summary>
-        public bool Selected(T item) => _items.Contains(item);
+        public bool Selected(T item) => _selectedObjectsDict.Contains(item);
 
-        public T[] GetSelectionArray() => _items.ToArray();
+        public T[] GetSelectionArray() => _selectedObjects.ToArray();
 
-        public T[] ToArray() => _items.ToArray();
+        public T[] ToArray() => _selectedObjects.ToArray();
 
-        public bool Contains(T r) => _items.Contains(r);
+        public bool Contains(T r) => _selectedObjectsDict.Contains(r);
 
-        public bool Any() => _items.Count > 0;
+        public bool Any() => _selectedObjects.Count > 0;
 
-        public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
+        public IEnumerator<T> GetEnumerator() => _selectedObjects.GetEnumerator();
 
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => _items.GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => _selectedObjects.GetEnumerator();
 
         /// <summary>Whether the item may enter the set.</summary>
         public bool CanSelect(T item) => _Selectable(item);
@@ -159,11 +163,12 @@ namespace QUADATO.Harness.Graphics.Selection
         /// <summary>Adds the item when the filters let it in and it is not there yet.</summary>
         public bool Add(T r)
         {
-            if (r == null || _items.Contains(r) || !_Selectable(r))
+            if (r == null || _selectedObjectsDict.Contains(r) || !_Selectable(r))
                 return false;
             if (!(IsHighlightSet ? HighlightNodeImpl(r) : SelectNodeImpl(r)))
                 return false;
-            _items.Add(r);
+            _selectedObjects.Add(r);
+            _selectedObjectsDict.Add(r);
             SelectNode(r);
             SelectingEntity(r);
             OnSelectionChanged(SelectionActionType.Add);
@@ -178,11 +183,12 @@ namespace QUADATO.Harness.Graphics.Selection
 
         public bool Remove(T r)
         {
-            if (r == null || !_items.Contains(r))
+            if (r == null || !_selectedObjectsDict.Contains(r))
                 return false;
             if (!(IsHighlightSet ? DeHighlightNodeImpl(r) : DeSelectNodeImpl(r)))
                 return false;
-            _items.Remove(r);
+            _selectedObjects.Remove(r);
+            _selectedObjectsDict.Remove(r);
             DeSelectNode(r);
             DeSelectingEntity(r);
             OnSelectionChanged(SelectionActionType.Remove);
@@ -191,10 +197,11 @@ namespace QUADATO.Harness.Graphics.Selection
 
         public void Clear()
         {
-            if (_items.Count == 0)
+            if (_selectedObjects.Count == 0)
                 return;
-            var old = _items.ToList();
-            _items.Clear();
+            var old = _selectedObjects.ToList();
+            _selectedObjects.Clear();
+            _selectedObjectsDict.Clear();
             foreach (var r in old)
                 DeSelectingEntity(r);
             AfterClear();
@@ -257,8 +264,8 @@ namespace QUADATO.Harness.Graphics.Selection
         protected override void DeSelectingEntity(IRenderable item) => item.OnDeselect();
     }
 
-    /// <summary>The renderables marked under the mouse.</summary>
-    public class HighLightSet : BaseSelectionSet<IRenderable>
+    /// <summary>The renderables marked under the mouse: a selection set that selects by highlighting.</summary>
+    public class HighLightSet : SelectionSet
     {
         /// <summary>Picks take the renderable hit, not the one it transfers selection to.</summary>
         public bool RawSelection { get; set; }

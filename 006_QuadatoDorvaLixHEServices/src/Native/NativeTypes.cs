@@ -23,6 +23,9 @@ internal struct EsFunctionPlacementTools
     public bool bRemovalOfUnnecessaryProjectStructures;
     public bool bRemovalOfUnnecessaryDeviceTagNameParts;
     public bool bAdjustmentOfDeviceTagSeparator;
+
+    /// <summary>Set by the obsolete assignment-list calls: the PLC converters then use no scheme.</summary>
+    public static bool removeSchemeUsage;
 }
 
 /// <summary>The native display a drawing service draws into.</summary>

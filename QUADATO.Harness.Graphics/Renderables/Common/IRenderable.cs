@@ -136,6 +136,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <summary>Key of the renderable's segment in the graphics kernel (0 while it has none).</summary>
         long GS_ID { get; }
 
+        /// <summary>
+        /// Gives the renderable the id <paramref name="newId"/> (a new one when null); with
+        /// <paramref name="withNode"/> its scene node takes the id too, with <paramref name="updateCache"/>
+        /// the node is filed under it in its loading context.
+        /// </summary>
+        void CreateNewID(bool withNode, bool updateCache, string newId);
+
         /// <summary>Which kinds of its content the renderable shows now.</summary>
         GRAPH_TYPE CurrentContent { get; set; }
 
@@ -181,5 +188,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
     {
         /// <summary>The renderable's own placement (relative to its parent).</summary>
         Transform Position { get; }
+    }
+
+    /// <summary>A renderable that holds ids of other renderables and remaps them after renumbering.</summary>
+    public interface IRenumerable
+    {
+        /// <summary>Replaces each held id found in <paramref name="oldNewIds"/> (old id to new id).</summary>
+        void Renumber(Dictionary<string, string> oldNewIds);
     }
 }
