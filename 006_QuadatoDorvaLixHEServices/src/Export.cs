@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Security;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
+using System.IO;
 using Quadato.DorvaLix.HEServices;
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.Graphics;

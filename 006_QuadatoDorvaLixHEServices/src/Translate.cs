@@ -60,13 +60,13 @@ namespace Quadato.DorvaLix.HEServices
 		}
 
 
-		private String internalGetStringToDisplayInDialogs(MultiLangString oMLS, ISO639Code.Language lang)
+		private String internalGetStringToDisplayInDialogs(MultiLangString oMLS, ISOCode.Language lang)
 		{
-			ISO639Code.Language iLang = lang;
+			ISOCode.Language iLang = lang;
 
 			// DoNotSpecify is replaced by the current dialog language of the frame before the
 			// lookup.
-			if (lang == ISO639Code.Language.DoNotSpecify)
+			if (lang == ISOCode.Language.DoNotSpecify)
 			{
 				iLang = QUADATOFrame.Instance().DialogLanguage;
 			}

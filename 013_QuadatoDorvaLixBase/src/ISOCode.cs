@@ -10,6 +10,8 @@ namespace Quadato.DorvaLix.Base
 		/// </summary>
 		public enum Language
 		{
+			/// <summary>No language given (the host's number 0): the caller's current language applies.</summary>
+			DoNotSpecify = 0
 		}
 
 		private readonly Language m_language;

@@ -16,5 +16,11 @@ namespace Quadato.DorvaLix.Base
 		{
 			return this.m_strText;
 		}
+
+		/// <summary>The text to show in the language; the languages are not kept apart here, so it is the one text held.</summary>
+		public string GetStringToDisplay(ISOCode.Language language)
+		{
+			return this.m_strText;
+		}
 	}
 }

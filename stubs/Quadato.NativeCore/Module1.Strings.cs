@@ -19,6 +19,18 @@ public static unsafe partial class Module1
         return state == null ? StringState.Empty.Chars : state.Chars;
     }
 
+    /// <summary>Constructs the native string (any part's copy of the layout) in its block as an empty string.</summary>
+    public static void dfg(void* p)
+    {
+        NativeHandle.Attach(p, StringState.Empty);
+    }
+
+    /// <summary>Sets the text of the native string (any part's copy of the layout).</summary>
+    public static void dff(void* p, char* pText)
+    {
+        AssignEString((EString*)p, pText);
+    }
+
     public static ulong GetVectorSize(std.VectorBase* p)
     {
         List<IntPtr> items = NativeHandle.Get<List<IntPtr>>(p);

@@ -139,6 +139,25 @@ public static unsafe partial class NativeHEServices
     }
 
     /// <summary>
+    /// Takes the languages out of the languages the project's texts are displayed in. False (nothing taken out) when
+    /// one of them is not displayed.
+    /// </summary>
+    public static bool RemoveDisplayedLanguages(ushort nProjectId, ICollection<string> languages)
+    {
+        List<string> displayed = new List<string>(GetDisplayedLanguages(nProjectId).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
+        foreach (string strLanguage in languages)
+        {
+            if (!displayed.Contains(strLanguage))
+            {
+                return false;
+            }
+        }
+        displayed.RemoveAll(languages.Contains);
+        SetDisplayedLanguages(nProjectId, string.Join(";", displayed.ToArray()));
+        return true;
+    }
+
+    /// <summary>
     /// Compares the two open projects: true when they hold objects of the same types with the same values, in the same
     /// order (bCompareProperties off: the types only).
     /// </summary>
