@@ -109,6 +109,21 @@ namespace QUADATO.Harness.Common.Interfaces.Plugins
     }
 
     /// <summary>
+    /// The file is no plug-in the loader can take (IPluginLoader.LoadPath refused it); Path names it. Not a
+    /// PluginLoaderBaseException: 019's PluginsControl catches the two apart.
+    /// </summary>
+    public class InvalidPluginFileException : Exception
+    {
+        public InvalidPluginFileException(string path)
+            : base("Not a valid plug-in file: " + path)
+        {
+            Path = path;
+        }
+
+        public string Path { get; private set; }
+    }
+
+    /// <summary>
     /// The plug-in assembly was built for a newer API than the program supports.
     /// </summary>
     public class NotSupportedVersionException : PluginLoaderBaseException

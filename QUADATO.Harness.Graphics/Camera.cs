@@ -18,7 +18,14 @@ namespace QUADATO.Harness.Graphics
             GraphicControl = control;
         }
 
-        public IGraphicsControl GraphicControl { get; set; }
+        /// <summary>The control the camera belongs to (derived cameras move its kernel camera through it).</summary>
+        protected IGraphicsControl _gc;
+
+        public IGraphicsControl GraphicControl
+        {
+            get => _gc;
+            set => _gc = value;
+        }
 
         public event EventHandler Updated;
 

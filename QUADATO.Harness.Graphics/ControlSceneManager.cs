@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.Library;
+using QUADATO.Harness.Core.Library.Interfaces;
 using QUADATO.Harness.Core.Serialization.Interfaces;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -32,7 +35,42 @@ namespace QUADATO.Harness.Graphics
             RootRenderable = root;
         }
 
-        public IRenderable RootRenderable { get; }
+        public IRenderable RootRenderable { get; set; }
+
+        /// <summary>Master - slave relations between the scene's renderables (by id).</summary>
+        public QUADATO.Harness.Core.Relations.RelationHolder2 Relations { get; } = new QUADATO.Harness.Core.Relations.RelationHolder2();
+
+        public bool HasRelations(IRenderable renderable) => renderable != null && Relations.HasRelations(renderable.ID);
+
+        /// <summary>Copies of the relations to the masters of <paramref name="id"/>.</summary>
+        public List<QUADATO.Harness.Core.Relations.IRelation> GetMasterRelations(string id) => Relations.GetMasters(id, true).ToList();
+
+        /// <summary>Copies of the relations to the slaves of <paramref name="id"/>.</summary>
+        public List<QUADATO.Harness.Core.Relations.IRelation> GetSlaveRelations(string id) => Relations.GetSlaves(id, true).ToList();
+
+        /// <summary>Makes <paramref name="masters"/> the masters of <paramref name="id"/> (replacing those it had).</summary>
+        public void SetMasterRelations(string id, List<QUADATO.Harness.Core.Relations.IRelation> masters)
+        {
+            Relations.RemoveRelations(id, false);
+            foreach (var m in masters ?? new List<QUADATO.Harness.Core.Relations.IRelation>())
+            {
+                var self = m.Clone();
+                self.ID = id;
+                Relations.AddRelation(m, self);
+            }
+        }
+
+        /// <summary>Makes <paramref name="slaves"/> the slaves of <paramref name="id"/> (replacing those it had).</summary>
+        public void SetSlaveRelations(string id, List<QUADATO.Harness.Core.Relations.IRelation> slaves)
+        {
+            Relations.RemoveRelations(id, true);
+            foreach (var sl in slaves ?? new List<QUADATO.Harness.Core.Relations.IRelation>())
+            {
+                var self = sl.Clone();
+                self.ID = id;
+                Relations.AddRelation(self, sl);
+            }
+        }
 
         /// <summary>Values stored beside the scene (e.g. "mtx_" + id: a placement matrix).</summary>
         public Dictionary<string, object> CustomSettings { get; } = new Dictionary<string, object>();
@@ -72,6 +110,32 @@ namespace QUADATO.Harness.Graphics
             writer.Write(name + "_CS", WriteCustomSettings(), false);
             writer.Write("NEW_SER_FLAG", Encoding.ASCII.GetBytes(NEW_SER_FLAG_BIN), false);
             Dirty = false;
+        }
+
+        /// <summary>
+        /// Writes the whole scene under <paramref name="name"/> as a document saves it;
+        /// <paramref name="deletedRenderables"/> (ids of renderables removed since the last save)
+        /// are gone from the tree already, and <paramref name="progressHandler"/> hears the end.
+        /// </summary>
+        public void Save(IFlexWriter writer, string name, bool fullSave, List<string> deletedRenderables, ProgressHandler progressHandler)
+        {
+            Save(writer, name, fullSave, true);
+            progressHandler?.Invoke(this, 1f);
+        }
+
+        /// <summary>
+        /// Writes the scene into a library part's storage item (open for writing as
+        /// <paramref name="fid"/>) under <paramref name="name"/> (a 2D view's id), where
+        /// <see cref="LibPartLoader"/> reads it.
+        /// </summary>
+        public void Save(int fid, string name, bool fullSave, ProgressHandler progressHandler, List<string> deletedRenderables, ILibraryProvider provider)
+        {
+            var storage = provider?.GetStorageReadWrite();
+            if (RootNode == null || storage == null)
+                return;
+            SceneNodeSerializerFactory.GetSTDSerializer(storage, fid, name).Serialize(RootNode, fullSave, true, true);
+            Dirty = false;
+            progressHandler?.Invoke(this, 1f);
         }
 
         /// <summary>Loads the scene a pool's document holds under <paramref name="name"/>.</summary>
@@ -139,7 +203,7 @@ namespace QUADATO.Harness.Graphics
             }
         }
 
-        private void ReadCustomSettings(byte[] data)
+        internal void ReadCustomSettings(byte[] data)
         {
             if (data == null)
                 return;

@@ -48,6 +48,13 @@ namespace QUADATO.Harness.Graphics
         BOTH
     }
 
+    /// <summary>The winding order that makes a polygon's front face (as seen by the kernel).</summary>
+    public enum Handedness
+    {
+        left,
+        right
+    }
+
     /// <summary>How the lines of a text align with each other.</summary>
     public enum TxtAlignment
     {
@@ -64,6 +71,29 @@ namespace QUADATO.Harness.Graphics
     public abstract class GraphicsLibrary
     {
         public static GraphicsLibrary Instance { get; set; }
+
+        /// <summary>The kernel key of each renderable the library made a segment for.</summary>
+        protected readonly Dictionary<IRenderable, long> _ByIRend = new Dictionary<IRenderable, long>();
+
+        private readonly Dictionary<long, IRenderable> _byKey = new Dictionary<long, IRenderable>();
+
+        /// <summary>Whether the library draws for printing (text and line widths as on paper).</summary>
+        public bool Printing { get; set; }
+
+        /// <summary>Records the kernel key made for a renderable (its scene node takes the key).</summary>
+        protected void _Register(IRenderable ir, long key)
+        {
+            _ByIRend[ir] = key;
+            _byKey[key] = ir;
+            if (ir is BaseRenderable_New b)
+                b.Node.InternalId = key;
+        }
+
+        /// <summary>Whether a renderable was registered under the kernel key.</summary>
+        public bool Contains(long key) => _byKey.ContainsKey(key);
+
+        /// <summary>The renderable registered under a kernel key.</summary>
+        public IRenderable this[long key] => _byKey[key];
 
         /// <summary>How the kernel picks a segment: by itself, not at all, or through to what lies below.</summary>
         public enum SegSelectability
@@ -156,6 +186,9 @@ namespace QUADATO.Harness.Graphics
         public abstract void InsertText(IEnumerable<Point3> poss, IEnumerable<string> texts, FlexFont font, bool zoomable, bool transformable);
 
         public abstract void SetStaticModel(IRenderable br, bool enable);
+
+        /// <summary>Sets which winding order makes the front face of the renderable's polygons.</summary>
+        public abstract void SetPolygonHandedness(IRenderable br, Handedness handedness);
 
         public abstract void InsertText(IEnumerable<Point3> poss, IEnumerable<string> texts, FlexFont font, FlexSpacing spacing, bool zoomable, bool transformable);
 

@@ -369,6 +369,8 @@ namespace QUADATO.Harness.MathLib
 
         public static Matrix4 operator *(Matrix4 a, Matrix4 b) => Multiply(a, b);
         public static Point3 operator *(Matrix4 m, Point3 p) => m.TransformPoint(p);
+        /// <summary>Each point transformed (a new array).</summary>
+        public static Point3[] operator *(Matrix4 m, Point3[] points) => System.Array.ConvertAll(points, m.TransformPoint);
         public static Vector3 operator *(Matrix4 m, Vector3 v) => m.TransformVector(v);
 
         public static bool operator ==(Matrix4 a, Matrix4 b) => a.Equals(b);

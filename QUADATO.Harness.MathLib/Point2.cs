@@ -65,6 +65,12 @@ namespace QUADATO.Harness.MathLib
             return new Vector2(X, Y);
         }
 
+        /// <summary>The point half way to p (in the plane of the two; p's Z is halved with this point's 0).</summary>
+        public Point3 GetCenterPoint(Point3 p) => Math2D.GetCenterPoint(this, p);
+
+        /// <summary>The squared distance to p, as Math2D measures it.</summary>
+        public float GetPointPointDistanceSquared(Point3 p) => Math2D.GetPointPointDistanceSquared(this, p);
+
         public float DistanceTo(Point2 p)
         {
             float dx = X - p.X, dy = Y - p.Y;

@@ -150,8 +150,8 @@ namespace QUADATO.Harness.MathLib
             return Math.Abs(X - p.X) <= eps && Math.Abs(Y - p.Y) <= eps && Math.Abs(Z - p.Z) <= eps;
         }
 
-        /// <summary>Point given in spherical coordinates (radius, azimuth in the XY plane, elevation from it).</summary>
-        public static Point3 FromPolarCoordinates(float radius, float azimuth, float elevation)
+        /// <summary>Point given in spherical coordinates (radius, azimuth in the XY plane, elevation from it; without an elevation, in the XY plane).</summary>
+        public static Point3 FromPolarCoordinates(float radius, float azimuth, float elevation = 0f)
         {
             return new Point3(radius * Math.Cos(elevation) * Math.Cos(azimuth),
                               radius * Math.Cos(elevation) * Math.Sin(azimuth),

@@ -154,6 +154,9 @@ namespace QUADATO.Harness.MathLib
         public bool IsNaN() => float.IsNaN(X) || float.IsNaN(Y) || float.IsNaN(Z);
 
         /// <summary>The vector turned by <paramref name="angle"/> radians about the Z axis.</summary>
+        /// <summary>As Rotate2D(float), for an angle given as double.</summary>
+        public Vector3 Rotate2D(double angle) => Rotate2D((float) angle);
+
         public Vector3 Rotate2D(float angle)
         {
             double c = Math.Cos(angle), s = Math.Sin(angle);

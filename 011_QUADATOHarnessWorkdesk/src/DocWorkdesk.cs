@@ -123,7 +123,7 @@ namespace QUADATO.Harness.Workdesk
             // Arguments are the localisation section, the file extension, the event raised before
             // the path is chosen, and the message key used when a work board with that name
             // already exists.
-            this.SaveAs("Workdesk", "hxd", NamedEvents.BEFORE_WORKDESK_PATH_SELECT, "WorkdeskAlreadyExists");
+            this.SaveAs("Workdesk", "hxd", NamedEvents.Workdesk_SaveAs, "WorkdeskAlreadyExists");
         }
 
         private void acCreateWorkspace_Execute(object sender, EventArgs e)

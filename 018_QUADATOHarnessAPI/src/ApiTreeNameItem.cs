@@ -60,7 +60,7 @@ namespace QUADATO.Harness.API
             => new TreeNameItem
             {
                 ItemText = ItemText,
-                ItemType = ItemType
+                ItemType = (QUADATO.Harness.Core.Uvp.TreeNameItemType)ItemType
             };
     }
 }

@@ -38,6 +38,7 @@ using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Primitives.Editors.PropertyEditors;
 using QUADATO.Harness.Primitives.Treeviews;
+using QUADATO.Harness.Primitives.Utils;
 using Action = QUADATO.Harness.Common.Actions.Action;
 using CommandInvoker = QUADATO.Harness.Core.Commands.CommandInvoker;
 using TabItem = DevComponents.DotNetBar.TabItem;
@@ -170,7 +171,7 @@ namespace QUADATO.Harness.AppCore {
       // Handlers are registered on the global event provider and never removed here. _Application
       // is set before any document exists.
       Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, Settings_Changed);
-      Singleton<EventProvider>.Instance.Register(NamedEvents.CommandDescriptionUpdated, DescriptionUpdatedHandler);
+      Singleton<EventProvider>.Instance.Register(NamedEvents.Description_Display, DescriptionUpdatedHandler);
       _Application = this;
       ChangeUIColor();
 
@@ -902,7 +903,7 @@ namespace QUADATO.Harness.AppCore {
       // every other case saveResult stays Yes and the document closes without a prompt.
       if (documentToSave.Modified && !documentToSave.ReadOnly && !skipSave) {
         if (showSaveDlg) {
-          saveResult = FlexMessageBox.Warning(FlexMessageBox.Buttons.YesNoCancel, "Library", "DocChanged_SAVE", false);
+          saveResult = FlexMessageBox.Warning(FlexMessageBox.Buttons.YES_NO_CANCEL, "Library", "DocChanged_SAVE", false);
         }
 
         if (saveResult == DialogResult.Cancel)

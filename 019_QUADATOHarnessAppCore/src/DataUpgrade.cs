@@ -16,6 +16,7 @@ using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
+using QUADATO.Harness.Graphics.Serializers;
 using QUADATO.Harness.PlatformCore.FunctionDefinitions;
 using QUADATO.Harness.StdProviders;
 using QUADATO.Harness.StdProviders.MasterData;
@@ -373,7 +374,7 @@ namespace QUADATO.Harness.AppCore
             {
               LoadingContext = ctxLoad
             });
-            LibPartLoader.LoadEntityGraphics3D(null, ctxLoad, num, provider.StorageRead, emptyRenderable, false, out Dictionary<string, string> _, part.GuidVer, true, SerializerLifetime.Temporary, true);
+            LibPartLoader.LoadEntityGraphics3D(null, ctxLoad, num, provider.StorageRead, emptyRenderable, false, out Dictionary<string, string> _, part.GuidVer, true, SerializerLifetime.TEMPORARY, true);
             leadingPart.VirtualPathInfos.Clear();
             leadingPart.VirtualPathInfos.AddRange(LibPartLoader.GetLeadingPathInfos(emptyRenderable));
             emptyRenderable.Dispose();

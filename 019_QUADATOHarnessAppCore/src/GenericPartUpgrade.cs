@@ -28,7 +28,7 @@ namespace QUADATO.Harness.AppCore
             // instance.
             _upgradeDict = new Dictionary<GenericPartUpgradeType, IDataUpgrade>
         {
-            {GenericPartUpgradeType.Props, new PropsUpgrade() },
+            {GenericPartUpgradeType.Properties, new PropsUpgrade() },
             {GenericPartUpgradeType.Data, new DataUpgrade() }
         };
         }

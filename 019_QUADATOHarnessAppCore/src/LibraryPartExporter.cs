@@ -52,7 +52,7 @@ namespace QUADATO.Harness.AppCore
             if (FlexIOBase.FileExists(_path))
                 FlexIOBase.DeleteFile(_path, true);
 
-            _flexWriter = FileManager.OpenUpdate(_path, FlexStreamFileType.Data, true, 256, 500f);
+            _flexWriter = FileManager.OpenUpdate(_path, FlexStreamFileType.Misc, true, 256, 500f);
             _ms = new MemoryStream(500000);
 
             _flexWriter.Write("version", ApplicationInfo.CompatibilityRndrVersion, true);

@@ -56,7 +56,7 @@ namespace QUADATO.Harness.AppCore
             }
 
             _provider = provider;
-            _flexReader = FileManager.OpenRead(path, readUncompressed: true);
+            _flexReader = FileManager.OpenRead(path, true);
             _importStorage = new ImportStorage(_flexReader);
             _upgradeManager = SimpleIoCContainer.GetInstance<IDataUpgradeManager>();
             _memoryProvider = SimpleIoCContainer.GetInstance<IMemoryLibraryProvider>();
@@ -478,7 +478,7 @@ namespace QUADATO.Harness.AppCore
 
                 if (part.PropsVersion < 9003)
                 {
-                    var propertyUpgradedParts = _upgradeManager.Upgrade(partUpgradeData, GenericPartUpgradeType.Property, 9003);
+                    var propertyUpgradedParts = _upgradeManager.Upgrade(partUpgradeData, GenericPartUpgradeType.Properties, 9003);
                     SplitUpgradedParts(propertyUpgradedParts, upgradedParts, createdParts);
                 }
                 else
@@ -1142,7 +1142,7 @@ namespace QUADATO.Harness.AppCore
                 {
                     text += " - " + _currentText;
                 }
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.LibraryScanProgress, _sender, currentPercentage, text);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, _sender, currentPercentage, text);
                 Application.DoEvents();
             }
         }

@@ -137,7 +137,7 @@ namespace QUADATO.Harness.AppCore
 
             IEnumerable<Property> guidProperties = new List<Property>()
         {
-            part.Properties[FLEX_PROPERTY.GUID],
+            part.Properties[FLEX_PROPERTY.PART_GUID],
             part.Properties[FLEX_PROPERTY.GUID_REFER]
         }
         .WhereNotNull();

@@ -28,7 +28,13 @@ namespace QUADATO.Harness.Core
         /// </summary>
         None = 0,
         Start = 1,
-        End = 2
+        End = 2,
+        // Appended: the hook-up points 025 asks of its 2D renderables (GetOptimalHookUpPoint).
+        Center = 3,
+        CenterSLB = 4,
+        Auto = 5,
+        Vertex = 6
+
     }
 
     /// <summary>
@@ -43,7 +49,11 @@ namespace QUADATO.Harness.Core
         Keypoints = 1, // only g.SmartMark + circular point
         Hidden_Grid = 2, // invisible node-based grid
         Free_Grid = 3, // prevously my_virtual dot-based grid
-        Grid = 4 // node-based grid
+        Grid = 4, // node-based grid
+        // Appended for 025's nailboard local grid (OccNLocalGrid shows for these):
+        NAILBOARD = 5,
+        ALL = 6
+
     }
 
 
@@ -214,7 +224,11 @@ namespace QUADATO.Harness.Core
     {
         NotSet = 0,
         SegmentLength = 1,
-        PointDistance = 2
+        PointDistance = 2,
+        // Appended for 025's workdesk dimension styles:
+        Absolute = 3,
+        Difference = 4
+
     };
 
     public enum AutoBackupType
@@ -257,6 +271,10 @@ namespace QUADATO.Harness.Core
         /// &lt;
         /// </summary>
         aetArrow = 6,
+        // Appended for 025's annotation settings:
+        aetDash = 7,
+        aetFlag = 8
+
     }
     public enum AnnotationLeadLineType
     {
@@ -284,7 +302,10 @@ namespace QUADATO.Harness.Core
         aftCorners = 1,      //only corners
         aftCircle = 2,
         aftEllipse = 3,
-        aftLine = 4
+        aftLine = 4,
+        // Appended for 025's annotation settings (their default: no frame):
+        aftNone = 5
+
     };
     public enum AnnotationGridType
     {
@@ -293,7 +314,10 @@ namespace QUADATO.Harness.Core
         agtVerticalRowBellow = 2,
         agtVerticalRowAbove = 3,
         agtGridRight = 4,
-        agtGridLeft = 5
+        agtGridLeft = 5,
+        // Appended for 025's BOM annotation (its default layout):
+        agtSolidFrame = 6
+
     };
     #endregion
     //-------------------------------------------------------------------------------------------------------------
@@ -302,7 +326,11 @@ namespace QUADATO.Harness.Core
         Origin = 0,
         Handle = 1,
         CoordinateSystem = 2,
-        MountingPoint = 3
+        MountingPoint = 3,
+        // Appended for 025 (BaseNetDesigner, OccMountingPoint):
+        Point = 4,
+        ROTATE = 5
+
     };
 
     /// <summary>
@@ -325,7 +353,15 @@ namespace QUADATO.Harness.Core
         /// Width is not a position on the 3 x 3 grid; it follows the nine positions as a separate
         /// value.
         /// </summary>
-        Width = 9
+        Width = 9,
+        // Appended for 021's terminal-strip placement (TerminalStripPlaceDataModelHandler), which finds the
+        // strip's handles by these positions' names; no position above means them.
+        X2080 = 10,
+        WX2080 = 11,
+        X080 = 12,
+        // Appended for 025's OccComposedUnit (a handle placed relative to its unit):
+        Relative = 13
+
     };
 
     /// <summary>
@@ -353,7 +389,13 @@ namespace QUADATO.Harness.Core
         CaptionPosition,
         NotePosition,
         InnerPosition,
-        SymbolPosition
+        SymbolPosition,
+        // Appended for 025's OccNRectangle (its four corners by number):
+        Rect_Point1,
+        Rect_Point2,
+        Rect_Point3,
+        Rect_Point4
+
     };
 
     public enum CoordSysRenderableType
@@ -488,7 +530,27 @@ namespace QUADATO.Harness.Core
         /// <summary>
         /// Always
         /// </summary>
-        Always = 0x3
+        Always = 0x3,
+
+        // Appended: the data tags that the dynamic commands of 017/025 carry (DynamicCommandItem.Data), telling
+        // where in a batch an update goes (BeforeOthers, AfterOthers, BeforeAndAfter: 017 CmdOccMultiCmdHandler
+        // orders UpdateVisuOcc by them) or which side/part it concerns. Each has a bit of its own.
+        BeforeOthers = 0x4,
+        AfterOthers = 0x8,
+        BeforeAndAfter = BeforeOthers | AfterOthers,
+        BeforeRenderAndBeforeSetLocation = 0x10,
+        TextExtraction = 0x20,
+        CALC_LENGTH = 0x40,
+        SignalSender = 0x80,
+        D3_REP_PRODUCT_SYMBOL_2D = 0x100,
+        DoCreate = 0x200,
+        Child = 0x400,
+        Parent = 0x800,
+        Start = 0x1000,
+        End = 0x2000,
+        AfterAdd = 0x4000,
+        AsyncUpdate = 0x8000,
+        MASTER_OCCS = 0x10000
     };
 
     /// <summary>

@@ -7,6 +7,8 @@ namespace QUADATO.Harness.Core
     {
         Normal,
         Warning,
-        Error
+        Error,
+        /// <summary>An informative line (021 frmWizAutoAttachParts shows it blue, Normal black); appended.</summary>
+        Info
     }
 }

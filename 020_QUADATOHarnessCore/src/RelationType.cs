@@ -383,5 +383,9 @@ namespace QUADATO.Harness.Core
         VisualAssignment,
         WIRE,
         WireConnectionSpliceConnectionPoint,
+        // Appended for 025's nailboard wires (OccNWireBase): the master control path a wire is a member of, and a
+        // wire's relation to its fan point.
+        WireControlPathMember,
+        WireOccRelation,
     }
 }

@@ -33,6 +33,11 @@ namespace QUADATO.Harness.Core
         RightBackBottom,
         BackLeftBottom,
         LeftFrontBottom,
-        Iso
+        Iso,
+        // Appended for 025's preview camera (FLEXDesigner.4), iso views no member above means:
+        BottomRightFrontIsometric,
+        BottomRightTopIsometric,
+        BottomRightSideIsometric
+
     }
 }

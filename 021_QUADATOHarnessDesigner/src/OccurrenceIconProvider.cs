@@ -627,146 +627,145 @@ namespace QUADATO.Harness.Designer
         {
             switch (type)
             {
-                case OCC_TYPE.OCC_TYPE_PIN:
+                case OCC_TYPE.wPIN:
                     return 0;
-                case OCC_TYPE.OCC_TYPE_NODE:
+                case OCC_TYPE.wNODE:
                     return 166;
-                case OCC_TYPE.OCC_TYPE_CONNECTOR:
+                case OCC_TYPE.wCONNECTOR:
                     return 8;
-                case OCC_TYPE.OCC_TYPE_WIRE:
-                case OCC_TYPE.OCC_TYPE_LATENT_WIRE:
+                case OCC_TYPE.wWIRE:
+                case OCC_TYPE.wLATENT_WIRE:
                     return 4;
-                case OCC_TYPE.OCC_TYPE_SPLICE:
+                case OCC_TYPE.wSPLICE:
                     return 15;
-                case OCC_TYPE.OCC_TYPE_CABLE:
+                case OCC_TYPE.wCABLE:
                     return 7;
-                case OCC_TYPE.OCC_TYPE_LEADING_PART:
+                case OCC_TYPE.wLEADING_PART:
                     return 10;
-                case OCC_TYPE.OCC_TYPE_TIE:
+                case OCC_TYPE.wTIE:
                     return 3;
-                case OCC_TYPE.OCC_TYPE_SURFACE_PROTECTION:
+                case OCC_TYPE.wSURFACE_PROTECTION:
                     return 16;
-                case OCC_TYPE.OCC_TYPE_FLEX_TUBING:
+                case OCC_TYPE.wFLEXTUBING:
                     return 42;
-                case OCC_TYPE.OCC_TYPE_WRAP_TAPE:
+                case OCC_TYPE.wWRAP_TAPE:
                     return 5;
-                case OCC_TYPE.OCC_TYPE_BRAIDED_SLEEVE:
+                case OCC_TYPE.wBRAIDED_SLEEWE:
                     return 55;
-                case OCC_TYPE.OCC_TYPE_SHRINK_TUBING:
+                case OCC_TYPE.wSHRINK_TUBING:
                     return 54;
-                case OCC_TYPE.OCC_TYPE_LOOM:
+                case OCC_TYPE.wLOOM:
                     return 11;
-                case OCC_TYPE.OCC_TYPE_WIRE_TERMINAL:
+                case OCC_TYPE.wWIRE_TERMINAL:
                     return 2;
-                case OCC_TYPE.OCC_TYPE_LABEL:
+                case OCC_TYPE.wLABEL:
                     return 9;
-                case OCC_TYPE.OCC_TYPE_CAVITY_PLUG:
+                case OCC_TYPE.wCAVITY_PLUG:
                     return 13;
-                case OCC_TYPE.OCC_TYPE_CAVITY_SEAL:
+                case OCC_TYPE.wCAVITY_SEAL:
                     return 14;
-                case OCC_TYPE.OCC_TYPE_SUB_PART:
+                case OCC_TYPE.wPART:
                 // Sub parts and custom attached parts share icon 6 here, while
                 // GetTreeViewImgIndexEx gives sub parts 17 or 18.
-                case OCC_TYPE.OCC_TYPE_CUSTOM_ATTACHED_PART:
+                case OCC_TYPE.wCUSTOM_ATTACHED:
                     return 6;
-                case OCC_TYPE.OCC_TYPE_BUNDLE:
+                case OCC_TYPE.wBUNDLE:
                     return 23;
-                case OCC_TYPE.OCC_TYPE_HARNESS:
+                case OCC_TYPE.wHARNESS:
                     return 22;
                 // Bundle starts and node starts both use the generic start icon 21, because there
                 // is no cable part to refine it as GetTreeViewImgIndexEx does.
-                case OCC_TYPE.OCC_TYPE_BUNDLE_START:
-                case OCC_TYPE.OCC_TYPE_NODE_START:
+                case OCC_TYPE.cNODE_START:
+                case OCC_TYPE.wNODE_START:
                     return 21;
-                case OCC_TYPE.OCC_TYPE_BUNDLE_END:
+                case OCC_TYPE.cNODE_END:
                     return 20;
                 case OCC_TYPE.OCC_TYPE_CENTERPLANE:
                     return 34;
-                case OCC_TYPE.OCC_TYPE_POINT_LEADING_PART:
                 case OCC_TYPE.OCC_TYPE_ELEMENT_POINT:
                 case OCC_TYPE.OCC_TYPE_LAYOUT_POINT:
                 case OCC_TYPE.OCC_TYPE_ROUTING_POINT:
                     return 32;
-                case OCC_TYPE.OCC_TYPE_DUMMY_PIN:
+                case OCC_TYPE.wDUMMY_PIN:
                     return 53;
                 case OCC_TYPE.OCC_TYPE_INTERCONN_POINT:
                     return 1;
-                case OCC_TYPE.OCC_TYPE_FLAT_SUPER_PIN:
+                case OCC_TYPE.wFLATSUPER_PIN:
                     return 65;
-                case OCC_TYPE.OCC_TYPE_VIRTUAL_LEADING_PATH:
+                case OCC_TYPE.wVIRTUAL_LEADING_PATH:
                     return 31;
-                case OCC_TYPE.OCC_TYPE_VIRTUAL_WIRE:
+                case OCC_TYPE.wVIRTUAL_WIRE:
                     return 4;
-                case OCC_TYPE.OCC_TYPE_CABLES_SHIELD:
+                case OCC_TYPE.cSHIELD:
                     return 36;
-                case OCC_TYPE.OCC_TYPE_ANNOTATION:
+                case OCC_TYPE.wANNOTATION:
                     return 50;
                 case OCC_TYPE.OCC_TYPE_USER_COORD_SYS:
                     return 52;
-                case OCC_TYPE.OCC_TYPE_GROMMET:
+                case OCC_TYPE.wGROMMET:
                     return 56;
-                case OCC_TYPE.OCC_TYPE_HOUSING:
+                case OCC_TYPE.wHOUSING:
                     return 64;
-                case OCC_TYPE.OCC_TYPE_BACKSHELL:
+                case OCC_TYPE.wBACKSHELL:
                     return 176;
                 case OCC_TYPE.OCC_TYPE_INTERCONN_POINT_PIN:
                     return 60;
-                case OCC_TYPE.OCC_TYPE_ASSEMBLY:
+                case OCC_TYPE.wASSEMBLY:
                     return 57;
-                case OCC_TYPE.OCC_TYPE_DEVICE:
+                case OCC_TYPE.wDEVICE:
                     return 61;
-                case OCC_TYPE.OCC_TYPE_CLIP:
+                case OCC_TYPE.wCLIP:
                     return 58;
-                case OCC_TYPE.OCC_TYPE_FLAT_CABLE:
+                case OCC_TYPE.wFLATCABLE:
                     return 66;
                 case OCC_TYPE.OCC_TYPE_UCS_IMAGE:
                     return 76;
-                case OCC_TYPE.OCC_TYPE_MULTIPLE_PIN_SEAL:
+                case OCC_TYPE.wMULTIPLEPIN_SEAL:
                     return 80;
-                case OCC_TYPE.OCC_TYPE_COMPLEX_ENTITY:
+                case OCC_TYPE.wCOMPLEX_ENTITY:
                     return 81;
                 // Only the icon for a constraint shown under its own master, 83, is available
                 // without a parent.
                 case OCC_TYPE.OCC_TYPE_CONSTRAINT_POINT_ON_FACE:
                     return 83;
-                case OCC_TYPE.OCC_TYPE_CABLE_UNIT:
+                case OCC_TYPE.wCABLEUNIT:
                     return 97;
-                case OCC_TYPE.OCC_TYPE_LOOP:
+                case OCC_TYPE.wLOOP:
                     return 98;
-                case OCC_TYPE.OCC_TYPE_COMPONENT_FUSE:
+                case OCC_TYPE.wFuse:
                     return 100;
-                case OCC_TYPE.OCC_TYPE_COMPONENT_LAMP:
+                case OCC_TYPE.wLight:
                     return 101;
-                case OCC_TYPE.OCC_TYPE_COMPONENT_CAPACITOR:
+                case OCC_TYPE.wCapacitor:
                     return 99;
-                case OCC_TYPE.OCC_TYPE_COMPONENT_RESISTOR:
+                case OCC_TYPE.wResistor:
                     return 102;
-                case OCC_TYPE.OCC_TYPE_TERMINAL_STRIP:
+                case OCC_TYPE.wTerminalStrip:
                     return 103;
-                case OCC_TYPE.OCC_TYPE_LAYOUTSPACE:
+                case OCC_TYPE.wLayoutSpace:
                     return 115;
-                case OCC_TYPE.OCC_TYPE_ENCLOSURE:
+                case OCC_TYPE.wEnclosure:
                     return 114;
                 // Only the main handle icon 117 is returned for this type code.
                 case OCC_TYPE.OCC_TYPE_PADHANDLE:
                     return 117;
-                case OCC_TYPE.OCC_TYPE_MOUNTINGPOINT:
+                case OCC_TYPE.wMountingPoint:
                     return 118;
-                case OCC_TYPE.OCC_TYPE_TWIST:
+                case OCC_TYPE.cTWIST:
                     return 251;
-                case OCC_TYPE.OCC_TYPE_SUPPORTING_COORD_SYSTEM:
+                case OCC_TYPE.sCOORDINATESYSTEM:
                     return 90;
-                case OCC_TYPE.OCC_TYPE_SUPPORTING_PLANE:
+                case OCC_TYPE.sPLANE:
                     return 89;
-                case OCC_TYPE.OCC_TYPE_SUPPORTING_LINE:
+                case OCC_TYPE.sLINE:
                     return 88;
                 // Supporting points share the control point icon 96.
-                case OCC_TYPE.OCC_TYPE_SUPPORTING_POINT:
-                case OCC_TYPE.OCC_TYPE_CONTROL_POINT:
+                case OCC_TYPE.sPOINT:
+                case OCC_TYPE.nCONTROL_POINT:
                     return 96;
-                case OCC_TYPE.OCC_TYPE_SUPPORTING_PATTERN:
+                case OCC_TYPE.sPATTERN:
                     return 82;
-                case OCC_TYPE.OCC_TYPE_LINEAR_DIMENSION:
+                case OCC_TYPE.nDIMENSION:
                     return 77;
                 // Unlisted type codes fall back to the warning icon.
                 default:

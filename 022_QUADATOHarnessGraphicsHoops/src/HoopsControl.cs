@@ -338,8 +338,8 @@ public override LOD LevelOfDetail
 
                 // The event handlers are deregistered so the global provider no longer holds this
                 // control or calls into a freed kernel.
-                EventProvider.Instance.DeRegister(NamedEvents.GUIUpdated, ForceRefresh);
-                EventProvider.Instance.DeRegister(NamedEvents.GraphicInvalidate, ForceHoopsRefresh);
+                EventProvider.Instance.DeRegister(NamedEvents.UI_RefreshNeeded, ForceRefresh);
+                EventProvider.Instance.DeRegister(NamedEvents.GD_RefreshNeeded, ForceHoopsRefresh);
             }
             
         }
@@ -599,8 +599,8 @@ public override LOD LevelOfDetail
 
              this.UpdateScene(false);
              this.DoRender(true);
-             EventProvider.Instance.Register(NamedEvents.GUIUpdated, ForceRefresh);
-             EventProvider.Instance.Register(NamedEvents.GraphicInvalidate, ForceHoopsRefresh);
+             EventProvider.Instance.Register(NamedEvents.UI_RefreshNeeded, ForceRefresh);
+             EventProvider.Instance.Register(NamedEvents.GD_RefreshNeeded, ForceHoopsRefresh);
                 if (!_isInVSDesigner)
                 {
                     Log.WriteSuperVerbose("Ending of HoopsControl.InitMe() ID: {0}".FormatMe(Id));
@@ -1238,7 +1238,7 @@ public override LOD LevelOfDetail
                 var segment = ParseCubeSegment(resultString);
                 if (buttonDown && segment != NavigationCubeSegment.None)
                 {
-                    ((CameraBase)Camera).SetUpSTDView(segment);
+                    ((CameraBase)Camera).SetUpSTDView((ViewMode)segment);
                     Camera.Update(true, true);
                     _hoops3d.ClearCubeHighlight();
                     _lastButtonDown = false;
@@ -1275,13 +1275,13 @@ public override LOD LevelOfDetail
         private EventResult HoopsControl_on_MouseMove(object sender, FMouseEventArgs E)
         {
             UpdateCubeControl(E.WindowLoc, E.LButton);
-            return EventResult.Unhandled;
+            return EventResult.NOT_HANDLED;
         }
 
         private EventResult HoopsControl_on_MouseDown(object sender, FMouseEventArgs E)
         {
             UpdateCubeControl(E.WindowLoc, E.LButton);
-            return EventResult.Unhandled;
+            return EventResult.NOT_HANDLED;
         }
 
         protected override RenderableList innerSelectByArea(Rect winRect)
@@ -1331,11 +1331,11 @@ public override LOD LevelOfDetail
                     return 0.25f;
                 case ManipSize.Small:
                     return 0.5f;
-                case ManipSize.Normal:
+                case ManipSize.Medium:
                     return 1.0f;
                 case ManipSize.Large:
                     return 1.5f;
-                case ManipSize.Huge:
+                case ManipSize.XXL:
                     return 2.0f;
             }
             return 1.0f;
@@ -1457,7 +1457,7 @@ public override LOD LevelOfDetail
             // over remote desktop, or when the software driver is selected. Otherwise the preview
             // renders through the same hardware driver as the display.
             if (driver == string.Empty || Core.Utils.Utils.IsRuninngOnRemoteDesktop() ||
-                Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver == DriverType.Software)
+                Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver == DriverType.GDI)
             {
                 driverSeg = new Segment("?driver/image/preview");
             }
@@ -1481,7 +1481,7 @@ public override LOD LevelOfDetail
             // end of this method. An exception between here and the restore would leave the
             // control in VeryHigh and ShadedWithEdges.
             var oldQuality = Quality;
-            Quality = Quality.VeryHigh;
+            Quality = Quality.Best;
             var oldRenderMode = RenderMode;
             RenderMode = RenderMode.ShadedWithEdges;
 

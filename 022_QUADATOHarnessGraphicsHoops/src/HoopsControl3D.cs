@@ -16,6 +16,7 @@ using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
 using System;
 using System.Linq;
+using Style = QUADATO.Harness.Graphics.Geometrics.Style; // the kernel stand-in also holds a Style; the scene's style is meant
 
 namespace QUADATO.Harness.Graphics.Hoops
 {
@@ -41,7 +42,7 @@ namespace QUADATO.Harness.Graphics.Hoops
         /// Render modes that draw edges on top of faces; _SetRenderMode uses this to keep edges on
         /// for them.
         /// </summary>
-        private static readonly RenderMode[] wiredFaces = new RenderMode[] { RenderMode.PhysicalWiredFaces, RenderMode.NprWiredFaces, RenderMode.FastWiredFaces };
+        private static readonly RenderMode[] wiredFaces = new RenderMode[] { RenderMode.FlatWithEdges, RenderMode.PhongWithEdges, RenderMode.GouraudWithEdges };
         /// <summary>
         /// Saved visibility of rotate, translate, scale and simple-fold manipulators, in that index
         /// order, filled by PushManipulatorsVisibility and read by PopManipulatorsVisibility.
@@ -114,7 +115,7 @@ namespace QUADATO.Harness.Graphics.Hoops
                 return;
             // Plain wire mode draws edges only; every other mode draws faces, and the wired-face
             // modes also draw edges.
-            bool wire = _renderMode == RenderMode.Wire;
+            bool wire = _renderMode == RenderMode.Wireframe;
             bool face = false;
             if (!wire)
             {
@@ -125,19 +126,19 @@ namespace QUADATO.Harness.Graphics.Hoops
             // shading model, so the stored mode follows the settings rather than the caller.
             if (!wire)
             {
-                switch (Settings.Settings.Common.GraphicsSettings3D.ShadingModel)
+                switch (Core.Settings.Settings.Common.GraphicsSettings3D.ShadingModel)
                 {
-                    case ShadingModel.Physical:
-                        _renderMode = RenderMode.PhysicalSolidFaces;
+                    case ShadingModel.Flat:
+                        _renderMode = RenderMode.Flat;
                         break;
-                    case ShadingModel.Headsup:
-                        _renderMode = RenderMode.FastSolidFaces;
+                    case ShadingModel.Gouraud:
+                        _renderMode = RenderMode.Gouraud;
                         break;
-                    case ShadingModel.NonPhotorealistic:
-                        _renderMode = RenderMode.NprSolidFaces;
+                    case ShadingModel.Phong:
+                        _renderMode = RenderMode.Phong;
                         break;
-                    case ShadingModel.Illustrative:
-                        _renderMode = RenderMode.IllustrativeSolidFaces;
+                    case ShadingModel.Gooch:
+                        _renderMode = RenderMode.Gooch;
                         break;
                 }
             }
@@ -154,21 +155,21 @@ namespace QUADATO.Harness.Graphics.Hoops
                 case RenderMode.HiddenLine:
                     hlr = "hsra=zhlr";
                     break;
-                case RenderMode.PhysicalSolidFaces:
-                case RenderMode.PhysicalWiredFaces:
+                case RenderMode.Flat:
+                case RenderMode.FlatWithEdges:
                 case RenderMode.Raytraced:
                     hlr = "no lighting interpolation";
                     break;
-                case RenderMode.FastSolidFaces:
-                case RenderMode.FastWiredFaces:
+                case RenderMode.Gouraud:
+                case RenderMode.GouraudWithEdges:
                     hlr = "lighting interpolation = gouraud";
                     break;
-                case RenderMode.NprSolidFaces:
-                case RenderMode.NprWiredFaces:
+                case RenderMode.Phong:
+                case RenderMode.PhongWithEdges:
                     hlr = "lighting interpolation = phong";
                     break;
-                case RenderMode.IllustrativeWiredFaces:
-                case RenderMode.IllustrativeSolidFaces:
+                case RenderMode.GoochWithEdges:
+                case RenderMode.Gooch:
                     hlr = "lighting interpolation = gooch, gooch options=(diffuse weight=0.85, color range=(0,1))";
                     break;
             }
@@ -215,30 +216,30 @@ namespace QUADATO.Harness.Graphics.Hoops
             _keypointSeg.RenderingOptions = "depth range = (0, 0.1)";
             // The marker size is 0.4 of the key point radius after ToManScaleRatio conversion; for
             // example, a ratio result of 5 gives 2.
-            _hlMarkerSegment.MarkerSize = _keypointSeg.MarkerSize = 0.4 * ToManScaleRatio(Settings.Settings.Common.KeyPointRadius);
+            _hlMarkerSegment.MarkerSize = _keypointSeg.MarkerSize = 0.4 * ToManScaleRatio(Core.Settings.Settings.Common.KeyPointRadius);
             _metaGeometriesSeg.RenderingOptions = "depth range = (0, 0.1)";
 
             _hoops3d.Projection = ProjectionType.Perspective;
-            PlanesVisible = Settings.Settings.Common.CenterPlane3DVisible;
+            PlanesVisible = Core.Settings.Settings.Common.CenterPlane3DVisible;
 
             _envObjSeg.Visibility = "edges = off, faces = on, lines = on";
             _envObjSeg.RenderingOptions = "frame buffer effects = off";
-            var settings = Settings.Settings.Common.GraphicsSettings3D;
+            var settings = Core.Settings.Settings.Common.GraphicsSettings3D;
             CFR = new CFR(settings.CFREnabled, settings.CFRThreshold);
             CullingThreshold = settings.PixelCullingThreshold;
             BackplaneCulling = settings.BackfaceCulling;
             EnableSilhouette = settings.ContourEdges;
             EnableAmbientOcclusion = settings.LocalSoftShadows;
-            _origSceneSeg.Color = "face=" + Settings.Settings.Common.DefaultColor.ColorToString();
+            _origSceneSeg.Color = "face=" + Core.Settings.Settings.Common.DefaultColor.ColorToString();
 
             _sceneSeg.Color = "faces = (specular=dark gray, gloss=10)";
             // Screen door is used for fast transparency and blended otherwise; the same choice is
             // made again on settings and fast-transparency changes.
-            _sceneSeg.RenderingOptions = Settings.Settings.Common.GraphicsSettings3D.FastTransparency ? "transparency options=style=screen door" : "transparency options=style=blended";
+            _sceneSeg.RenderingOptions = Core.Settings.Settings.Common.GraphicsSettings3D.FastTransparency ? "transparency options=style=screen door" : "transparency options=style=blended";
             _manipulatorsSeg.RenderingOptions = "transparency=(hsra=depth peeling), frame buffer effects=off";
 
 
-            SDL = Settings.Settings.Common.SDL;
+            SDL = Core.Settings.Settings.Common.SDL;
             // A GUID in the style name gives each control its own style, so one control's shared
             // style update does not touch another's.
             DefaultGeometryStyle = new Style("Control" + Guid.NewGuid().ToString());
@@ -262,14 +263,14 @@ namespace QUADATO.Harness.Graphics.Hoops
             // redraws, so the view follows the new shading model right away.
             base.OnSettingsChanged(sender, e);
             _Gc3d.OnSettingsChanged();
-            var settings = Settings.Settings.Common.GraphicsSettings3D;
+            var settings = Core.Settings.Settings.Common.GraphicsSettings3D;
             CFR = new CFR(settings.CFREnabled, settings.CFRThreshold);
             CullingThreshold = settings.PixelCullingThreshold;
             BackplaneCulling = settings.BackfaceCulling;
             EnableSilhouette = settings.ContourEdges;
             EnableAmbientOcclusion = settings.LocalSoftShadows;
-            _origSceneSeg.Color = "face=" + Settings.Settings.Common.DefaultColor.ColorToString();
-            _hlMarkerSegment.MarkerSize = _keypointSeg.MarkerSize = 0.4 * ToManScaleRatio(Settings.Settings.Common.KeyPointRadius);
+            _origSceneSeg.Color = "face=" + Core.Settings.Settings.Common.DefaultColor.ColorToString();
+            _hlMarkerSegment.MarkerSize = _keypointSeg.MarkerSize = 0.4 * ToManScaleRatio(Core.Settings.Settings.Common.KeyPointRadius);
             var confPath = new Segment(_constructionVolWYSIWYG.InternalId);
             var rend = settings.FastTransparency ? "transparency options=style=screen door" : "transparency options=style=blended";
             // This sets only the scene segment; the call to _SetRenderMode below then overwrites
@@ -285,7 +286,7 @@ namespace QUADATO.Harness.Graphics.Hoops
             _sceneSeg.RenderingOptions = _SelectionRootSegment.RenderingOptions = FastTransparency ? "transparency options=style=screen door" : "transparency options=style=blended";
             // Silhouette edges are turned off during fast transparency even when contour edges are
             // enabled.
-            EnableSilhouette = !FastTransparency && Settings.Settings.Common.GraphicsSettings3D.ContourEdges;
+            EnableSilhouette = !FastTransparency && Core.Settings.Settings.Common.GraphicsSettings3D.ContourEdges;
         }
 
         protected override void SetDefaultCameraView()
@@ -293,7 +294,7 @@ namespace QUADATO.Harness.Graphics.Hoops
             // Camera is updated both before and after the isometric setup so the standard view
             // starts from, and ends with, the current camera state.
             UpdateCamera(false, false, true);
-            Camera.SetUpSTDView(ViewMode.Isometric);
+            Camera.SetUpSTDView(ViewMode.Iso);
             UpdateCamera(false, false, true);
             // Fits to the environment objects, not the model, so the default view frames the whole
             // work area.
@@ -381,7 +382,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 
             // Manipulator size is reapplied to each first sub node on every call, so a new
             // ManipulatorSize setting takes effect here.
-            var modelScale = new Vector3(ToManScaleRatio(Settings.Settings.Common.ManipulatorSize));
+            var modelScale = new Vector3(ToManScaleRatio(Core.Settings.Settings.Common.ManipulatorSize));
             Translate3DManipulator.Node.SubNodes[0].Scale = modelScale;
             Rotation3DManipulator.Node.SubNodes[0].Scale = modelScale;
             Scale3DManipulator.Node.SubNodes[0].Scale = modelScale;

@@ -80,10 +80,10 @@ namespace QUADATO.Harness.Graphics.Hoops
         /// </summary>
         public Image GetPreviewImage(SceneNode node, int width, int height)
         {
-            var previousDriver = Settings.Settings.Common.GraphicsSettings3D.DisplayDriver;
+            var previousDriver = Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver;
             try
             {
-                Settings.Settings.Common.GraphicsSettings3D.DisplayDriver = DriverType.Generic;
+                Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver = DriverType.GDI;
 
                 SetLoadingContext(node.LoadingContext);
 
@@ -104,7 +104,7 @@ namespace QUADATO.Harness.Graphics.Hoops
             }
             finally
             {
-                Settings.Settings.Common.GraphicsSettings3D.DisplayDriver = previousDriver;
+                Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver = previousDriver;
             }
         }
 
@@ -121,8 +121,8 @@ namespace QUADATO.Harness.Graphics.Hoops
             // Layouts without a case here keep the cloned camera's view direction.
             switch (LibrarySettings.Instance.Preview3DLayout)
             {
-                case CommonSettings.Preview3DMode.WorldIso:
-                    cam.SetUpSTDView(ViewMode.Isometric);
+                case CommonSettings.Preview3DMode.Iso:
+                    cam.SetUpSTDView(ViewMode.Iso);
                     break;
                 case CommonSettings.Preview3DMode.Top:
                     cam.SetUpSTDView(ViewMode.Top);

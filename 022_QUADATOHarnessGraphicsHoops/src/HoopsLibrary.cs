@@ -236,7 +236,7 @@ namespace QUADATO.Harness.Graphics.Hoops
         {
             // Centre and middle is the native anchor, so no text measurement is needed. Every
             // other alignment measures the text in the open segment and offsets the position.
-            if (hLocation.Equals(TxtHLocation.Center) && vLocation.Equals(TxtVLocation.Middle))
+            if (hLocation.Equals(TxtHLocation.Center) && vLocation.Equals(TxtVLocation.Center))
             {
                 return pos;
             }
@@ -558,7 +558,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 
         public override void SetColor(GRAPH_TYPE type, FlexColor color)
         {
-            string cString = Utils.ColorToString(color);
+            string cString = Core.Utils.Utils.ColorToString(color);
 
             string sType = GetGTColorString(type, cString);
             if (sType != "")
@@ -604,47 +604,47 @@ namespace QUADATO.Harness.Graphics.Hoops
                     s = @"+";
                     break;
 
-                case MSymbol.Times:
+                case MSymbol.Cross:
                     s = @"X";
                     break;
 
-                case MSymbol.Splat:
+                case MSymbol.Star:
                     s = @"*";
                     break;
 
-                case MSymbol.BlackBox:
+                case MSymbol.FilledInBox:
                     s = @"[*]";
                     break;
 
-                case MSymbol.WhiteBox:
+                case MSymbol.HollowBox:
                     s = @"[]";
                     break;
 
-                case MSymbol.XedBox:
+                case MSymbol.HollowCrossBox:
                     s = @"[x]";
                     break;
 
-                case MSymbol.BlackCirc:
+                case MSymbol.FilledInCircle:
                     s = @"(*)";
                     break;
 
-                case MSymbol.WhiteCirc:
+                case MSymbol.OpenCircle:
                     s = @"()";
                     break;
 
-                case MSymbol.XedCirc:
+                case MSymbol.OpenCrossCircle:
                     s = @"(x)";
                     break;
 
-                case MSymbol.BlackDia:
+                case MSymbol.FilledInDiamond:
                     s = @"<*>";
                     break;
 
-                case MSymbol.WhiteDia:
+                case MSymbol.HollowDiamond:
                     s = @"<>";
                     break;
 
-                case MSymbol.XedDia:
+                case MSymbol.HollowPlusDiamond:
                     s = @"<+>";
                     break;
 
@@ -733,13 +733,13 @@ namespace QUADATO.Harness.Graphics.Hoops
         {
             // This legacy value is drawn as ordinary dashes.
             if (pattern == LPattern.ToOlderRev4430)
-                pattern = LPattern.dashes;
+                pattern = LPattern.Solid;
 
             string retval = "";
 
             switch (startCap)
             {
-                case LCap.Butt:
+                case LCap.None:
                     retval = "|";
                     break;
 
@@ -751,7 +751,7 @@ namespace QUADATO.Harness.Graphics.Hoops
                     retval = "(";
                     break;
 
-                case LCap.Triangle:
+                case LCap.Mitre:
                     retval = "<";
                     break;
 
@@ -764,7 +764,7 @@ namespace QUADATO.Harness.Graphics.Hoops
             // dropped as well.
             switch (endCap)
             {
-                case LCap.Butt:
+                case LCap.None:
                     retval += "|";
                     break;
 
@@ -776,7 +776,7 @@ namespace QUADATO.Harness.Graphics.Hoops
                     retval += "(";
                     break;
 
-                case LCap.Triangle:
+                case LCap.Mitre:
                     retval += "<";
                     break;
 
@@ -787,63 +787,63 @@ namespace QUADATO.Harness.Graphics.Hoops
 
             switch (pattern)
             {
-                case LPattern.dashes:
+                case LPattern.Solid:
                     retval += "---";
                     break;
 
-                case LPattern.dashspace:
+                case LPattern.LongDash:
                     retval += "- -";
                     break;
 
-                case LPattern.longdash:
+                case LPattern.Dashes:
                     retval += "-- --";
                     break;
 
-                case LPattern.dashdot:
+                case LPattern.Phantom:
                     retval += "phantom";
                     break;
 
-                case LPattern.dots:
+                case LPattern.Dots:
                     retval += "...";
                     break;
 
-                case LPattern.dashdotdot:
+                case LPattern.Hidden:
                     retval += "-.-.";
                     break;
 
-                case LPattern.longdashdot:
+                case LPattern.FineDashes:
                     retval += "-..";
                     break;
 
-                case LPattern.longdashdotdot:
+                case LPattern.ThinDashed:
                     retval += "-...";
                     break;
 
-                case LPattern.centerline:
+                case LPattern.Center:
                     retval += "center";
                     break;
 
-                case LPattern.ArrowHead:
+                case LPattern.ArrowheadPatternMillimeters:
                     retval += "arrowhead";
                     break;
 
-                case LPattern.ArrowTail:
+                case LPattern.ArrowtailPatternMillimeters:
                     retval += "arrowtail";
                     break;
 
-                case LPattern.ArrowBoth:
+                case LPattern.ArrowBothPatternMillimeters:
                     retval += "arrowboth";
                     break;
 
-                case LPattern.ArrowHeadScreen:
+                case LPattern.ArrowheadPatternPixels:
                     retval += "arrowhead_px";
                     break;
 
-                case LPattern.ArrowTailScreen:
+                case LPattern.ArrowtailPatternPixels:
                     retval += "arrowtail_px";
                     break;
 
-                case LPattern.ArrowBothScreen:
+                case LPattern.ArrowBothPatternPixels:
                     retval += "arrowboth_px";
                     break;
 
@@ -877,31 +877,31 @@ namespace QUADATO.Harness.Graphics.Hoops
         {
             switch (pattern)
             {
-                case EPattern.Dashes:
+                case EPattern.Solid:
                     return "---";
 
-                case EPattern.DashSpace:
+                case EPattern.LongDash:
                     return "- -";
 
-                case EPattern.LongDash:
+                case EPattern.Dashes:
                     return "---- ----";
 
-                case EPattern.Dot:
+                case EPattern.Dots:
                     return "....";
 
-                case EPattern.DashDot:
+                case EPattern.Hidden:
                     return "-.-.";
 
-                case EPattern.DashDotDot:
+                case EPattern.FineDashes:
                     return "-..-..";
 
-                case EPattern.LongDashDot:
+                case EPattern.ThinDashed:
                     return "-...";
 
-                case EPattern.Centerline:
+                case EPattern.Center:
                     return "center";
 
-                case EPattern.Dashdot:
+                case EPattern.Phantom:
                     return "phantom";
 
                 // Unmapped edge patterns fall back to plain dashes.
@@ -965,8 +965,8 @@ namespace QUADATO.Harness.Graphics.Hoops
             // the background colour, and the pattern colour becomes the face contrast.
             // Transparency follows the chosen face colour's alpha.
             var color = pattern == FPattern.Solid ? patternColor : backgroundColor;
-            _segment.Color = string.Format("face = {0}", Utils.ColorToString(color));
-            _segment.Color = string.Format("face contrast = {0}", Utils.ColorToString(patternColor));
+            _segment.Color = string.Format("face = {0}", Core.Utils.Utils.ColorToString(color));
+            _segment.Color = string.Format("face contrast = {0}", Core.Utils.Utils.ColorToString(patternColor));
             _segment.Color = string.Format("faces=(transmission=(r={0} g={0} b={0}))", (1F - color.A).Real2Str());
         }
 
@@ -1047,7 +1047,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 
             switch (vLocation)
             {
-                case TxtVLocation.Middle:
+                case TxtVLocation.Center:
                     alignment += "*";
                     break;
                 case TxtVLocation.Top:
@@ -1077,7 +1077,7 @@ namespace QUADATO.Harness.Graphics.Hoops
                     break;
             }
 
-            if (hLocation == TxtHLocation.Center && vLocation == TxtVLocation.Middle)
+            if (hLocation == TxtHLocation.Center && vLocation == TxtVLocation.Center)
                 _segment.TextAlignment = null;
 
             _segment.TextAlignment = alignment;
@@ -1126,31 +1126,31 @@ namespace QUADATO.Harness.Graphics.Hoops
             string sOpt = "hsra = ";
             switch (algorithm)
             {
-                case HSRA.PostScriptHiddenLine:
+                case HSRA.FastHiddenLine:
                     sOpt += "fast hidden line";
                     break;
 
-                case HSRA.DynImgHiddenLine:
+                case HSRA.HiddenLine:
                     sOpt += "hidden line";
                     break;
 
-                case HSRA.HiddenZBuffer:
+                case HSRA.HWZbuffer:
                     sOpt += "hzb";
                     break;
 
-                case HSRA.PaintersAlgorithm:
+                case HSRA.Painters:
                     sOpt += "painters";
                     break;
 
-                case HSRA.PriorityAlgorithm:
+                case HSRA.Priority:
                     sOpt += "priority";
                     break;
 
-                case HSRA.ScreenZBuffer:
+                case HSRA.SWZbuffer:
                     sOpt += "szb";
                     break;
 
-                case HSRA.ZSortOnly:
+                case HSRA.Zsort:
                     sOpt += "Z-sort only";
                     break;
 

@@ -130,10 +130,10 @@ namespace QUADATO.Harness.Graphics.Hoops
                 case QUADATO.Harness.Core.Graphicals.DriverType.OpenGL:
                     return "opengl";
 
-                case QUADATO.Harness.Core.Graphicals.DriverType.OpenGL_2:
+                case QUADATO.Harness.Core.Graphicals.DriverType.OpenGL2:
                     return "opengl2";
 
-                case QUADATO.Harness.Core.Graphicals.DriverType.DirectX11:
+                case QUADATO.Harness.Core.Graphicals.DriverType.Direct3D:
                     return "dx11";
 
                 case QUADATO.Harness.Core.Graphicals.DriverType.Image:

@@ -13,13 +13,15 @@ using QUADATO.Harness.Graphics.Geometrics.Geometries;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.Hoops;
 using QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Base;
+using QUADATO.Harness.Graphics.Textures;
 using QUADATO.Harness.Hoops;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Graphics.Utils;
 using System.Text.RegularExpressions;
-using Geometry = QUADATO.Harness.Graphics.Geometrics.Geometries.Base.Geometry; // the kernel stand-in also holds a Geometry; the scene geometry is meant
+using Geometry = QUADATO.Harness.Graphics.Geometrics.Geometries.Base.Geometry1; // the kernel stand-in also holds a Geometry; the scene geometry (the kind scene nodes hold) is meant
+using Texture = QUADATO.Harness.Graphics.Utils.Texture; // the kernel stand-in also holds a Texture; the scene's texture is meant
 
 namespace QUADATO.Harness.Graphics.Hoops
 {
@@ -442,7 +444,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 						else
 							lw = Enumerable.First<IWindowFixedLineGeometry>(Enumerable.OfType<IWindowFixedLineGeometry>((IEnumerable)node.Geometries)).LineWidth;
 						this.SetLineWeight(lw, isZoomable.Value);
-						this._nodeHandler.SetLinePattern(this.GetLinePattern(styl.LinePattern.Value, LCap.Flat, LCap.Flat));
+						this._nodeHandler.SetLinePattern(this.GetLinePattern(styl.LinePattern.Value, LCap.None, LCap.None));
 					}
 				}
 				if (((int)styl.Content).TestFlag(65536) && styl.EdgePattern.HasValue && node != null)
@@ -664,22 +666,22 @@ namespace QUADATO.Harness.Graphics.Hoops
 					string str;
 					switch (font.Unit)
 					{
-						case FontSizeUnit.INCH:
+						case FontSizeUnit.Inch:
 							str = "oru";
 							break;
-						case FontSizeUnit.CENTIMETER:
+						case FontSizeUnit.Centimeter:
 							str = "sru";
 							break;
-						case FontSizeUnit.PIXEL:
+						case FontSizeUnit.Pixel:
 							str = "wru";
 							break;
-						case FontSizeUnit.MM:
+						case FontSizeUnit.Millimeter:
 							str = "wsu";
 							break;
-						case FontSizeUnit.POINT:
+						case FontSizeUnit.Point:
 							str = "pt";
 							break;
-						case FontSizeUnit.MM3D:
+						case FontSizeUnit.Millimeter3D:
 							str = "px";
 							break;
 						default:
@@ -775,16 +777,16 @@ namespace QUADATO.Harness.Graphics.Hoops
 			string str = "";
 			switch (startCap)
 			{
-				case LCap.Flat:
+				case LCap.None:
 					str = "|";
 					break;
-				case LCap.Bar:
+				case LCap.Square:
 					str = "[";
 					break;
-				case LCap.RoundEnd:
+				case LCap.Round:
 					str = "(";
 					break;
-				case LCap.Arrowhead:
+				case LCap.Mitre:
 					str = "<";
 					break;
 				default:
@@ -793,16 +795,16 @@ namespace QUADATO.Harness.Graphics.Hoops
 			}
 			switch (endCap)
 			{
-				case LCap.Flat:
+				case LCap.None:
 					str += "|";
 					break;
-				case LCap.Bar:
+				case LCap.Square:
 					str += "[";
 					break;
-				case LCap.RoundEnd:
+				case LCap.Round:
 					str += "(";
 					break;
-				case LCap.Arrowhead:
+				case LCap.Mitre:
 					str += "<";
 					break;
 				default:

@@ -106,11 +106,11 @@ namespace QUADATO.Harness.Project
     protected override SaveResult InnerSaveDocument()
     {
       // Nothing is written unless the document is modified, opened, and not opened read-only.
-      // Every other case reports NotModified.
+      // Every other case reports NoAction.
       if (base.Modified && ((FlexEntityBase<FlexProject>) this._flexProject).IsOpened && !((FlexEntityBase<FlexProject>) this._flexProject).IsOpenAsReadOnly)
       {
         if (!((FlexEntityBase<FlexProject>) this._flexProject).CanSaveInNonCommercial())
-          return SaveResult.NotLicensed;
+          return SaveResult.NoLicense;
         bool ok = false;
         this.Cursor = Cursors.WaitCursor;
         // A pending rename is written under the new name. If that fails, the name shown is
@@ -151,12 +151,12 @@ namespace QUADATO.Harness.Project
           {
             (object) this._flexProject
           });
-          return SaveResult.Saved;
+          return SaveResult.Success;
         }
         FlexMessageBox.Error("Studio", "ProjectCannotBeWritten", new object[1]{ (object) ((FlexEntityBase<FlexProject>) this._flexProject).Name });
-        return SaveResult.CannotBeSaved;
+        return SaveResult.Failure;
       }
-      return SaveResult.NotModified;
+      return SaveResult.NoAction;
     }
 
     protected override List<ActionControlBase> CreateExposedActionList()
@@ -423,15 +423,15 @@ namespace QUADATO.Harness.Project
       {
         if (((IProjectFilesAgent) flexStudioDocument).IsOpened && !((IProjectFilesAgent) flexStudioDocument).IsOpenAsReadOnly)
         {
-          Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnProjectTreeBackupPrepared, (object) this, ref result, new object[1]
+          Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Backup, (object) this, ref result, new object[1]
           {
             (object) flexStudioDocument
           });
           // A handler answering Remove marks the document for backup; only opened, writable
           // documents are asked.
-          if (result == FlexEventResult.Remove)
+          if (result == FlexEventResult.OK)
             toBackup.Add((IProjectFilesAgent) flexStudioDocument);
-          if (result == FlexEventResult.Abort)
+          if (result == FlexEventResult.ABORT)
           {
             flag = false;
             break;
@@ -472,7 +472,7 @@ namespace QUADATO.Harness.Project
           projectFilesAgent.Backup(true);
           // Progress is the fraction done. For example, after the 3rd of 4 documents it reports
           // 0.75.
-          Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnProgressProgress, (object) this, new object[2]
+          Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, (object) this, new object[2]
           {
             (object) ((double) ++num / (double) ((List<IProjectFilesAgent>) objs[0]).Count),
             (object) Singleton<LRS>.Instance["PleaseWait", new string[1]
@@ -531,14 +531,14 @@ namespace QUADATO.Harness.Project
             }
             catch (Exception ex)
             {
-              result = SaveResult.CannotBeSaved;
+              result = SaveResult.Failure;
             }
 
             // A failed or unlicensed save is only logged. The cleanup then goes on with Modified
             // cleared.
-            if (result != SaveResult.NotLicensed)
+            if (result != SaveResult.NoLicense)
             {
-              if (result == SaveResult.CannotBeSaved)
+              if (result == SaveResult.Failure)
               {
                 Log.Error("Failed to save project before cache clean up.");
               }
@@ -591,7 +591,7 @@ namespace QUADATO.Harness.Project
           if (path.ToLower() != FlexIOBase.BuildPath(FlexIOBase.GetParentPath(((FlexEntityBase<FlexProject>) flexProject).Path), StructuredBOMConfig.EISFileName).ToLower())
           {
             ++pi.ProgressVal;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnProgressProgress, (object) this, new object[2]
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, (object) this, new object[2]
             {
               (object) (pi.ProgressVal / pi.ProgressMax),
               (object) Singleton<LRS>.Instance["PleaseWait", new string[1]
@@ -705,7 +705,7 @@ namespace QUADATO.Harness.Project
       this.FindForm().Cursor = Cursors.Default;
       // The progress form returns this value, and the caller reads it as a bool to choose the
       // finished or failed message.
-      if (cmdPackProject.Status == CommandStatus.Failed)
+      if (cmdPackProject.Status == CommandStatus.FINISHED_UNSUCCESSFUL)
         return (object) false;
       return (object) true;
     }
@@ -715,10 +715,10 @@ namespace QUADATO.Harness.Project
       base.OnSettingsChanged(sender, e);
       // The comparison is (type is SaveOnChangeTime) != Enabled. The timer is only reconfigured
       // when the wanted on/off state differs from the current one.
-      if (StudioSettings.Instance.AutoBackup.Type == AutoBackupType.SaveOnChangeTime != this.tmrAutoBackup.Enabled)
+      if (StudioSettings.Instance.AutoBackup.Type == AutoBackupType.Simple != this.tmrAutoBackup.Enabled)
       {
         this.tmrAutoBackup.Interval = (int) StudioSettings.Instance.AutoBackup.Period.NumVal * 1000;
-        this.tmrAutoBackup.Enabled = StudioSettings.Instance.AutoBackup.Type == AutoBackupType.SaveOnChangeTime;
+        this.tmrAutoBackup.Enabled = StudioSettings.Instance.AutoBackup.Type == AutoBackupType.Simple;
       }
     }
 

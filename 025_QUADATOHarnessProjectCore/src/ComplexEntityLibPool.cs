@@ -34,7 +34,7 @@ namespace QUADATO.Harness.ProjectCore
         {
             if (_flexContainer == null)
                 return new List<string>();
-            return _flexContainer.GetContentIDs(FlexContainer.LoadType.File).ToList();
+            return _flexContainer.GetContentIDs(FlexContainer.LoadType.Other).ToList();
         }
 
         protected override void RemoveItem(string itemID)

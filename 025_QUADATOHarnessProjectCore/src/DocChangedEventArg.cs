@@ -17,7 +17,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// Initializes a new instance of the DocChangedEventArg class
 		/// </summary>
 		/// <param name="changedObject">The object which has changed</param>
-		public DocChangedEventArg(object changedObject)
+		public DocChangedEventArg(object changedObject = null)
 		{
 			// The object is stored without checks and may be null.
 			ChangedObject = changedObject;

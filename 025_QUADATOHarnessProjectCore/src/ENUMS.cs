@@ -247,6 +247,16 @@ namespace QUADATO.Harness.ProjectCore
         CableDrawingTemplate,
         WorkspaceTemplate,
         WorkdeskTemplate,
+        // Types callers name with no counterpart above (024 structure rows), appended so earlier values stay.
+        Template,
+        Protocol,
+        Style,
+        SketchedSymbols,
+        WiringRoutes,
+        TwistPairs,
+        JalteviaRoutes,
+        JalteviaElProject,
+        JalteviaWorkspace,
     }
 
 
@@ -281,7 +291,9 @@ namespace QUADATO.Harness.ProjectCore
         /// <summary>
         /// Cable drawing
         /// </summary>
-        CableDrawing = 2
+        CableDrawing = 2,
+        // No display configuration type (callers also spell it Unknown).
+        None = 0
     }
 
     /// <summary>

@@ -85,20 +85,20 @@ namespace QUADATO.Harness.ProjectCore
 		public static ConnectableObjectType GetConnectableObject3DType(this IConnectableOccurrence3D conn)
         {
             if (conn == null)
-                return ConnectableObjectType.OTHER;
+                return ConnectableObjectType.ConnectableObject;
 
             var connObjType = conn.GetLibEntity();
             // Cases are tested in order, so an entity that matches several types takes the first
             // one.
             switch (connObjType)
             {
-                case ConnectableObject _: return ConnectableObjectType.CONNECTING_LOCATION;
-                case Connector _: return ConnectableObjectType.OTHER;
+                case ConnectableObject _: return ConnectableObjectType.ConnectingLocation;
+                case Connector _: return ConnectableObjectType.ConnectableObject;
                 case Terminal _: return ConnectableObjectType.Terminal;
                 
                 case WireTerminal _: return ConnectableObjectType.WireTerminal;
 
-                case SensorSwitchPushbutton _: return ConnectableObjectType.SOCKET;
+                case SensorSwitchPushbutton _: return ConnectableObjectType.Connector;
                 case RelayContactor _: return ConnectableObjectType.RelayContactor;
                 case SignalDevice _: return ConnectableObjectType.SignalDevice;
             }
@@ -106,13 +106,13 @@ namespace QUADATO.Harness.ProjectCore
             // An unrecognised entity type is reported and then treated as OTHER. A null occurrence
             // returns OTHER without a report.
             RedPillMod.FailByPET("Unknown Connectable entity type! [{0}]".FormatMe(conn.Name));
-            return ConnectableObjectType.OTHER;
+            return ConnectableObjectType.ConnectableObject;
         }
 
         public static ConnectableObject2DType GetConnectableObject2DType(this IConnectableOccurrence2D conn)
         {
             if (conn == null)
-                return ConnectableObject2DType.OTHER;
+                return ConnectableObject2DType.ConnectableObject;
 
             var connObjType = conn.GetLibEntity();
             // Device and Assembly are checked before ConnectableObject, so an entity matching
@@ -121,12 +121,12 @@ namespace QUADATO.Harness.ProjectCore
             {
                 case Device _: return ConnectableObject2DType.Device;
                 case Assembly _: return ConnectableObject2DType.Assembly;
-                case ConnectableObject _: return ConnectableObject2DType.CONNECTING_LOCATION;
-                case Connector _: return ConnectableObject2DType.OTHER;
+                case ConnectableObject _: return ConnectableObject2DType.ConnectingLocation;
+                case Connector _: return ConnectableObject2DType.ConnectableObject;
                 case Terminal _: return ConnectableObject2DType.Terminal;
                 case WireTerminal _: return ConnectableObject2DType.WireTerminal;
 
-                case SensorSwitchPushbutton _: return ConnectableObject2DType.SOCKET;
+                case SensorSwitchPushbutton _: return ConnectableObject2DType.Connector;
                 case RelayContactor _: return ConnectableObject2DType.RelayContactor;
                 case SignalDevice _: return ConnectableObject2DType.SignalDevice;
             }
@@ -134,25 +134,25 @@ namespace QUADATO.Harness.ProjectCore
             // An unrecognised entity type is reported and then treated as OTHER. A null occurrence
             // returns OTHER without a report.
             RedPillMod.FailByPET("Unknown Connectable entity type! [{0}]".FormatMe(conn.Name));
-            return ConnectableObject2DType.OTHER;
+            return ConnectableObject2DType.ConnectableObject;
         }
 
         public static PinType GetPinType(this ConnectableObjectType connObjType)
         {
             switch (connObjType)
             {
-                case ConnectableObjectType.CONNECTING_LOCATION: return PinType.INT;
-                case ConnectableObjectType.Terminal: return PinType.PART;
+                case ConnectableObjectType.ConnectingLocation: return PinType.SplicePin;
+                case ConnectableObjectType.Terminal: return PinType.TerminalPin;
                 // OTHER shares its pin type with cable terminals.
-                case ConnectableObjectType.OTHER:
-                case ConnectableObjectType.WireTerminal: return PinType.INL;
-                case ConnectableObjectType.SOCKET:
-                case ConnectableObjectType.SignalDevice: return PinType.W;
-                case ConnectableObjectType.RelayContactor: return PinType.ST;
+                case ConnectableObjectType.ConnectableObject:
+                case ConnectableObjectType.WireTerminal: return PinType.ConnectableObjectPin;
+                case ConnectableObjectType.Connector:
+                case ConnectableObjectType.SignalDevice: return PinType.ConnectorPin;
+                case ConnectableObjectType.RelayContactor: return PinType.ContactCoilPin;
             }
 
             // Any value not listed above maps to INVALID.
-            return PinType.INVALID;
+            return PinType.Undefined;
         }
 
 		#region IOccBundle extensions with first/last/penultimate points
@@ -576,14 +576,14 @@ namespace QUADATO.Harness.ProjectCore
             snapLengthOcc.HasLengthAnnotation = false;
             // With no current project, labels appear only for fixed lengths set in the library or
             // by the user.
-            var lengthAnnotationsVisibility = FlexProject.CurrentProject?.Settings.LengthAnnotationsVisibility ?? LengthAnnotationsVisibility.OnlyFixedLengthInLibraryOrByUser;
+            var lengthAnnotationsVisibility = FlexProject.CurrentProject?.Settings.LengthAnnotationsVisibility ?? LengthAnnotationsVisibility.FixedLengthsOnly;
             switch (lengthAnnotationsVisibility)
             {
-                case LengthAnnotationsVisibility.ShowAll:
+                case LengthAnnotationsVisibility.Always:
                     snapLengthOcc.HasLengthAnnotation = true;
                     break; // All bundles and cables have length annotation set to true by default.
 
-                case LengthAnnotationsVisibility.OnlyFixedLengthInLibraryOrByUser:
+                case LengthAnnotationsVisibility.FixedLengthsOnly:
                     // For a cable, the label follows the library's fixed length. The next test can
                     // still turn it on for any fixed length.
                     if (snapLengthOcc is OccCable cable)

@@ -626,13 +626,13 @@ using QUADATO.Harness.ProjectCore.Exports;
             var previewCamera = ((CameraBase)CurrentView.Camera).Clone();
             switch (Settings.PreviewWLayout) {
                 case CommonSettings.Preview3DMode.XZview:
-                    previewCamera.SetUpSTDView(ViewMode.BottomRightFront);
+                    previewCamera.SetUpSTDView(ViewMode.Front);
                     break;
                 case CommonSettings.Preview3DMode.XZiso:
                     previewCamera.SetUpSTDView(ViewMode.BottomRightFrontIsometric);
                     break;
                 case CommonSettings.Preview3DMode.XYview:
-                    previewCamera.SetUpSTDView(ViewMode.BottomRightTop);
+                    previewCamera.SetUpSTDView(ViewMode.Top);
                     break;
                 case CommonSettings.Preview3DMode.XYiso:
                     previewCamera.SetUpSTDView(ViewMode.BottomRightTopIsometric);
@@ -641,7 +641,7 @@ using QUADATO.Harness.ProjectCore.Exports;
                     previewCamera.SetUpSTDView(ViewMode.BottomRightSideIsometric);
                     break;
                 case CommonSettings.Preview3DMode.YZiso:
-                    previewCamera.SetUpSTDView(ViewMode.Isometric);
+                    previewCamera.SetUpSTDView(ViewMode.Iso);
                     break;
                 case CommonSettings.Preview3DMode.Mview:
                     previewCamera.SetUpSTDView(ViewMode.Front);

@@ -858,7 +858,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <summary>
         /// //Updates bom numbers
         /// </summary>
-        public void UpdateBOMNumbers(Dictionary<string, string> previousBOMNrNames)
+        public void UpdateBOMNumbers(Dictionary<string, string> previousBOMNrNames = null)
         {
             if (DrawingData.BOMReport == null)
                 return;

@@ -235,7 +235,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// Returns false only when a full read was attempted and failed. Off-screen graphics are
 		/// built when forced, or for documents older than 4.0 that have no real view yet.
 		/// </summary>
-		public bool ReadFullOnBackground(DataReaderRequest readRequest, bool forceGfxInit = false) {
+		public bool ReadFullOnBackground(DataReaderRequest readRequest = DataReaderRequest.Full, bool forceGfxInit = false) {
 			if(CanRead(readRequest) && !Read(DataReaderRequest.Full))
 				return false;
 			if(!IsOpened) {

@@ -392,12 +392,12 @@ namespace QUADATO.Harness.ProjectCore
                     slavedVirtualPins = new List<BaseOccurrence>();
                     // For a connection pin, connection pins, super pins and special components are
                     // not counted as wire ends.
-                    foreach (BaseOccurrence pin in wire.ParentOrganizer.GetSlavedOccsIs<IOccPin, BaseOccurrence>(wire))
+                    foreach (BaseOccurrence pin in wire.ParentOrganizer.GetSlavedOccsIs<IOccPin, BaseOccurrence>(wire as BaseOccurrence))
                         if (!(pin is OccConnectionPin) && !(pin is OccSuperPin) && !(pin is OccSpecialComponentBase))
                             slavedVirtualPins.Add(pin);
                 }
                 else
-                    slavedVirtualPins = wire.ParentOrganizer.GetSlavedOccsIs<OccVirtualPin, BaseOccurrence>(wire);
+                    slavedVirtualPins = wire.ParentOrganizer.GetSlavedOccsIs<OccVirtualPin, BaseOccurrence>(wire as BaseOccurrence);
 
                 // A wire is unconnected at this pin when it has no pin at all, or when its single
                 // pin is not one of the meta pin's pins. Wires with two or more pins are never

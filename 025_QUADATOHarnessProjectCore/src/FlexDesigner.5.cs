@@ -387,7 +387,7 @@ namespace QUADATO.Harness.ProjectCore
 						SerializedAttribute attribute =
 							Attribute.GetCustomAttribute(field, typeof(SerializedAttribute)) as
 								SerializedAttribute;
-						if (attribute is { Name: "p8objid2" })
+						if (attribute is { Tag: "p8objid2" })
 						{
 							field.SetValue(p, new FullObjectId(18, -1));
 							changes = true;

@@ -206,7 +206,7 @@ namespace QUADATO.Harness.ProjectCore {
         /// Links a derived occurrence to its root. When a template is given, the occurrence also
         /// joins the template's sub-harness. The decoration set is then reassigned to the new root.
         /// </summary>
-        public override void AddDrawingDerivationRootRelation(IDrawingDerivationRoot occDrawingDerivationRoot, IDrawingOccurrence occurrence, IDrawingOccurrence occSubRootComponentTemplete, bool addToTreeView = false) {
+        public override void AddDrawingDerivationRootRelation(IDrawingDerivationRoot occDrawingDerivationRoot, IDrawingOccurrence occurrence, IDrawingOccurrence occSubRootComponentTemplete = null, bool addToTreeView = false) {
             AddOccOccRelation(occDrawingDerivationRoot as BaseOccurrence, occurrence as BaseOccurrence, RelationType.ORGANIZER_DISCIPLINE, actions: GetRelActs(RelationType.ORGANIZER_DISCIPLINE), addToTreeView: addToTreeView);
             if (occSubRootComponentTemplete != null) {
                 OccNSubHarness nsh = (occSubRootComponentTemplete as OccBaseNailboard).GetSubHarness();

@@ -326,7 +326,7 @@ namespace QUADATO.Harness.ProjectCore
 			{
 				// A read starts only when the designer is closed and its reader has not reached
 				// Processing, so a read already running is not started again.
-				if(!designer.IsOpened && designer.ReaderStatus < DataReaderStatus.Processing)
+				if(!designer.IsOpened && designer.ReaderStatus < DataReaderStatus.Common)
 					designer.Read(DataReaderRequest.Full);
 			}
 

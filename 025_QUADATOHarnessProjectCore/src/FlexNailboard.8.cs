@@ -37,7 +37,7 @@ namespace QUADATO.Harness.ProjectCore
             // changed and false is returned.
             if (ReaderStatus != DataReaderStatus.Full && !Read(DataReaderRequest.Full)) return false;
             var renderType = DriverType.GDI;
-            var antialiasType = AntialiasingType.MSAA;
+            var antialiasType = AntialiasingType.AA4;
             IGraphicsControl graphicsControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.Silent, renderType, antialiasType);
             graphicsControl.ForceInit();
             var ctrl = graphicsControl as IGraphicsControl2D;
@@ -119,7 +119,7 @@ namespace QUADATO.Harness.ProjectCore
                 Dictionary<string, OccBaseNailWorkBunch> oldOccsW = new Dictionary<string, OccBaseNailWorkBunch>();
 
                 // organizers are deleted in core method
-                foreach (var item in GetOrganizerOccurrences())
+                foreach (var item in GetOrganizerOccurrences().OfType<OccBaseNailboard>())
                 {
                     // Keyed by ID, with one entry per ID. A duplicate ID throws here. The IDW map
                     // keeps only the first occurrence for each IDW and skips blank IDWs.
@@ -145,11 +145,11 @@ namespace QUADATO.Harness.ProjectCore
                 // Each is reapplied later, only after post-actions and wire-end arrangement have
                 // moved things.
                 BomAnnotationMatcher matcher = SaveBomAnnotationProperties();
-                this.GetOrganizerOccurrencesIs<IRelativePositionNOcc>().ForEach(irp =>
+                this.GetOrganizerOccurrencesIs<IRelativePositionNOcc, IRelativePositionNOcc>().ForEach(irp =>
                 {
                     irp.SaveRelativePosition();
                 });
-                this.GetOrganizerOccurrencesIs<IFanPoint>().ForEach(fp =>
+                this.GetOrganizerOccurrencesIs<IFanPoint, IFanPoint>().ForEach(fp =>
                 {
                     fp.FanSupp.SaveInfoForUpdate(fp);
                 });
@@ -178,7 +178,7 @@ namespace QUADATO.Harness.ProjectCore
                 // After derivation, this list holds only work occurrences whose IDs were not
                 // present before the update, which makes them the newly created set. Old
                 // occurrences are matched to them by IDW.
-                foreach (var elem in GetOrganizerOccurrencesIs<OccBaseNailWork>())
+                foreach (var elem in GetOrganizerOccurrencesIs<OccBaseNailWork, OccBaseNailWork>())
                 {
                     if (!oldOccs.ContainsKey(elem.ID))
                         oldOrganizerOcc.Add(elem);
@@ -232,7 +232,7 @@ namespace QUADATO.Harness.ProjectCore
                 var wireEndArranger = new WireEndArranger(this);
 
                 wireEndArranger.Arrange();
-                foreach (var item in GetOrganizerOccurrencesIs<OccNControlPoint>())
+                foreach (var item in GetOrganizerOccurrencesIs<OccNControlPoint, OccNControlPoint>())
                 {
                     if (item.BendRadius > 0)
                         item.UpdateLengthAfterBendRadiusChange();
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.ProjectCore
                 // Connector symbols that carry a user-set relative position are collected before
                 // the positions are restored. This lets collision avoidance leave those user
                 // placements alone.
-                foreach (var item in GetOrganizerOccurrencesIs<IRelativePositionNOcc>())
+                foreach (var item in GetOrganizerOccurrencesIs<IRelativePositionNOcc, IRelativePositionNOcc>())
                 {
                     var conSym = item as OccNConnectorSymbol;
                     if (conSym != null && conSym.IsRelativePosSet)
@@ -254,7 +254,7 @@ namespace QUADATO.Harness.ProjectCore
                     }
                     item.RestoreRelativePosition();
                 }
-                this.GetOrganizerOccurrencesIs<IFanPoint>().ForEach(fanControlPoint =>
+                this.GetOrganizerOccurrencesIs<IFanPoint, IFanPoint>().ForEach(fanControlPoint =>
                 {
                     // The initial fan pin positions are set before FanPins lays out the pins.
                     // Visibility is loaded last, from the info saved before the update.
@@ -288,7 +288,7 @@ namespace QUADATO.Harness.ProjectCore
         private IDictionary<string, OccNWireNode> GetWireNodes()
         {
             Dictionary<string, OccNWireNode> nodes = new Dictionary<string, OccNWireNode>();
-            var pins = GetOrganizerOccurrencesIs<OccNPin>();
+            var pins = GetOrganizerOccurrencesIs<OccNPin, OccNPin>();
             foreach (var item in pins)
             {
                 if (item.WireTerminal == null)
@@ -367,7 +367,7 @@ namespace QUADATO.Harness.ProjectCore
         private void DisposeAndRecreateBOMAnnotations(BomAnnotationMatcher matcher, HashSet<string> dontCreateForThese)
         {
             bool update = false;
-            var bomAnnotations = GetOrganizerOccurrences<OccNBOMAnnotation>().ToList();
+            var bomAnnotations = GetOrganizerOccurrences<OccNBOMAnnotation, OccNBOMAnnotation>().ToList();
             foreach (var bom in bomAnnotations)
             {
                 bom.Dispose();

@@ -949,7 +949,7 @@ namespace QUADATO.Harness.ProjectCore
             OnDataModified(new DocRepChangedEventArg(repEntry));
         }
 
-        public void AddRepRepRelation(BaseReportEntry master, BaseReportEntry slave, RelationType relType, int order)
+        public void AddRepRepRelation(BaseReportEntry master, BaseReportEntry slave, RelationType relType, int order = 0)
         {
             ReportEntryRelation masterRel = new ReportEntryRelation(master.ID, relType);
             ReportEntryRelation slaveRel = new ReportEntryRelation(slave.ID, relType);

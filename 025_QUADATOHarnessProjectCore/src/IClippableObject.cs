@@ -30,7 +30,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <param name="clpIndex">Clip point of the master</param>
         /// <param name="autoMethod">Clipping is done by automatically synchronizing to movement of the master (as opposed to just reset to master transformation)</param>
         /// <param name="forceTransl">Translation is acquired from master transformation</param>
-        void ClipMe(IDrawingGraphicalOccurrence occMaster, int clpIndex, bool autoMethod, bool forceTransl);
+        void ClipMe(IDrawingGraphicalOccurrence occMaster, int clpIndex, bool autoMethod = true, bool forceTransl = false);
 
         /// <summary>
         /// Removes a clip relation to a group member given by the group member index

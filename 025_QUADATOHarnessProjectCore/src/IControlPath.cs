@@ -99,7 +99,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <returns>A Dictionary of cylinders that include given control point and the index
         /// of it within the cylinder or -1 if the point is not contained within the cylinder.
         /// Only valid if the flag is set.</returns>
-        Dictionary<string, int> GetCylsOfPoint(string pointID, bool onlyValid);
+        Dictionary<string, int> GetCylsOfPoint(string pointID, bool onlyValid = true);
 
         /// <summary>
         /// Gets all points.

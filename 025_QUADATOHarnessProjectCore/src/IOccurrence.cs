@@ -33,6 +33,11 @@ namespace QUADATO.Harness.ProjectCore {
         string NameWithParent { get; }
 
         /// <summary>
+        /// Occurrence name; settable through the interface (OccFactory names pins, OccTie its flat tie).
+        /// </summary>
+        new string Name { get; set; }
+
+        /// <summary>
         /// All properties comming from reference library assigned to the occurrence
         /// </summary>
         PropertyList Properties { get; set; }

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.ProjectCore
         }
 
         public OccTaskInfo(Occurrences.BaseOccurrence occ, string msg)
-            : this(occ.ID, occ.Name, occ.Type, occ.ParentOrganizer, msg, TASK_TYPE.OCCURRENCE, false)
+            : this(occ.ID, occ.Name, occ.Type, occ.ParentOrganizer, msg, TASK_TYPE.TASK, false)
         { }
 
 
@@ -153,7 +153,7 @@ namespace QUADATO.Harness.ProjectCore
                         continue;
                     }
                     var renderable = o2.GetRenderable();
-                    if (renderable == null || !organizer.IsOccRegistered((IOcc)o2))
+                    if (renderable == null || !organizer.IsOccRegistered(o2))
                     {
                         o = organizer.GetMasterOccsFirst(o);
                         continue;

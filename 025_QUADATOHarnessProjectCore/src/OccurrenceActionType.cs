@@ -41,6 +41,14 @@ namespace QUADATO.Harness.ProjectCore
         /// an existing flag.
         /// </summary>
         Copy = 1 << 10,
+        // Members named by callers with no counterpart above (other spellings: Move/ChangeTranslation -> Translate,
+        // ChangeRotation -> Rotate, ChangeScale -> Scale, Invisible -> Visibility, PropertyGridManipulation -> PropertyGrid,
+        // Cannot_Delete -> Delete, Cannot_FlipHorizontally/Vertically -> FlipHorizontal/FlipVertical).
+        Cut = 1 << 11,
+        Paste = 1 << 12,
+        EditSizableProperty = 1 << 13,
+        Selectable = 1 << 14,
+        NotShowInSceneGraph = 1 << 15,
         /// <summary>
         /// ALL lists every single-bit action explicitly, so it only includes a new flag if that
         /// flag is added here too. Its current value is 2047, bits 0 through 10.

@@ -13,5 +13,11 @@ namespace QUADATO.Harness.ProjectCore
 
         /// <summary>Represents the inversed transmitting direction defined in a half 3D space coordinate system</summary>
         InHalfPlane = 2,
+
+        /// <summary>Toward +Y (leading points in the nailboard derivation, NailboardDerivationUtilities); laid out like BothPlanes</summary>
+        Yplus = 3,
+
+        /// <summary>Toward +Z (other control points in the nailboard derivation); laid out like BothPlanes</summary>
+        Zplus = 4,
     }
 }

@@ -78,13 +78,13 @@ namespace QUADATO.Harness.ProjectCore
 
 			query.CatTypeSelection.AddRange(cats.Select(c => new BoolCatTypeEntry(c, true)));
 
-			PropDef pdPartNumber = PropDefArray.Instance[FLEX_PROPERTY.PART_PARTNUM];
+			PropDef pdPartNumber = PropDefArray.Instance[FLEX_PROPERTY.PART_NAME];
 
-			query.Clauses.Add(new Core.Logic.Clause(pdPartNumber, caseSensitive ? Core.Logic.Comparation.Equal : Core.Logic.Comparation.EqualCaseInsensitive, new Core.Props.ValueHolder(partNumber)));
+			query.Clauses.Add(new Core.Logic.Clause(pdPartNumber, caseSensitive ? Core.Logic.Comparation.C_EQUAL : Core.Logic.Comparation.C_EQUAL, new Core.Props.ValueHolder(partNumber)));
 			if (partVariant.IsNotNullOrEmpty())
 			{
 				PropDef pdPartVariant = PropDefArray.Instance[FLEX_PROPERTY.PART_VARIANT];
-				query.Clauses.Add(new Core.Logic.Clause(pdPartVariant, caseSensitive ? Core.Logic.Comparation.Equal : Core.Logic.Comparation.EqualCaseInsensitive, new Core.Props.ValueHolder(partVariant)));
+				query.Clauses.Add(new Core.Logic.Clause(pdPartVariant, caseSensitive ? Core.Logic.Comparation.C_EQUAL : Core.Logic.Comparation.C_EQUAL, new Core.Props.ValueHolder(partVariant)));
 			}
 
 			var result = new Core.Common.CategoryList();
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.ProjectCore
 
 		protected override List<string> GetAllItems()
 		{
-			return FlexIOBase.GetFiles(_dataPath, false, "*.hxlp");
+			return FlexIOBase.GetFiles(_dataPath, false, "*.hxlp").ToList();
 		}
 
 		protected override void RemoveItem(string itemID)
@@ -293,10 +293,10 @@ namespace QUADATO.Harness.ProjectCore
 
 		private IEnumerable<View> Create2DViewsForLoop()
 		{
-			View v = new View(new ViewInfo("2D1", "2D for NB", ViewType.Circuit, ViewDocumentType.Schematic));
+			View v = new View(new ViewInfo("2D1", "2D for NB", ViewType.V_2D, ViewDocumentType.Schematic));
 			yield return v;
 
-			v = new View(new ViewInfo("2D2", "2D for CD", ViewType.Circuit, ViewDocumentType.WireList));
+			v = new View(new ViewInfo("2D2", "2D for CD", ViewType.V_2D, ViewDocumentType.WireList));
 			yield return v;
 		}
 
@@ -476,7 +476,7 @@ namespace QUADATO.Harness.ProjectCore
 			}
 
 
-			Property propGUID = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.PART_GENVER));
+			Property propGUID = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.PART_GUID));
 
 			// Read before NumVal, presumably so the default value holder is filled; the resulting
 			// number becomes the version of the new GUIDVer.
@@ -488,7 +488,7 @@ namespace QUADATO.Harness.ProjectCore
 			imageEntity.Created.ValueHolder = new ValueHolder(new FileInfo(filename).CreationTime);
 			imageEntity.LastUpdate.ValueHolder = new ValueHolder(new FileInfo(filename).LastWriteTime);
 			imageEntity.Category = new Category("__import__", CategoryType.EXTERNAL);
-			imageEntity.PartNames.Add(FlexIOBase.GetFileName(filename), PartnameType.None, "*");
+			imageEntity.PartNames.Add(FlexIOBase.GetFileName(filename), PartnameType.Internal, "*");
 			imageEntity.Properties.Add(new Property(new PropDef(UNIT_CLASS.NONE, Singleton<LRS>.Instance["Imported_from", "Imported from"], PROP_TYPE.STRING), new ValueHolder(filename)));
 
 			_projectLibCacheProvider.CreateFileFromImport(tempFile, imageEntity);
@@ -557,7 +557,7 @@ namespace QUADATO.Harness.ProjectCore
 				root1 = importer.Import3D(new List<string>(importPath.Enumerate()), modelContext, loadStyle, () =>
 				{
 					lastFileName = TempFileManager.GenerateTempFileName("dat");
-					writer = FileManager.OpenUpdate(lastFileName, FlexStreamFileType.Flex, false, 512, true, 500.0f);
+					writer = FileManager.OpenUpdate(lastFileName, FlexStreamFileType.Misc, false, 512, true, 500.0f);
 					return SceneNodeSerializerFactory.GetIFlexSerializer(writer, "MainStruct");
 				}, (ser) => new SceneLoaderFlex(ser, lastFileName, "MainStruct", true), StudioSettings.Instance.PreserveOriginalModel).ToList().FirstOrDefault();
 				// Only the written stream is kept; the loaded scene and its loader are released at
@@ -590,7 +590,7 @@ namespace QUADATO.Harness.ProjectCore
 			if (root1 == null)
 				return null;
 
-			Property propGUID = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.PART_GENVER));
+			Property propGUID = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.PART_GUID));
 
 			propGUID.ValueString();
 			GUIDVer gv = new GUIDVer(GuidUtils.GenerateGUID(), (int)propGUID.ValueHolder.NumVal);
@@ -601,7 +601,7 @@ namespace QUADATO.Harness.ProjectCore
 			part3D.LastUpdate.ValueHolder = new ValueHolder(new FileInfo(importPath).LastWriteTime);
 
 			part3D.Category = new Category("__import__", CategoryType.PROJECT);
-			part3D.PartNames.Add(FlexIOBase.GetFileName(importPath), PartnameType.None, "*");
+			part3D.PartNames.Add(FlexIOBase.GetFileName(importPath), PartnameType.Internal, "*");
 			// Non-tracking imports get no source-path property and no import-list entry, so they
 			// are never reused by path or checked for updates.
 			if (!nonTrackingImport)

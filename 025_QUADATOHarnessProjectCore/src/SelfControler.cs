@@ -102,7 +102,7 @@ namespace QUADATO.Harness.ProjectCore
         /// Sets BlockRegistration for the using scope and restores the previous value when it is
         /// disposed.
         /// </summary>
-        public static UsingSetter<bool> BlockRegistration_Using(bool val)
+        public static UsingSetter<bool> BlockRegistration_Using(bool val = true)
         {
             return UsingSetter<bool>.Set(
                 val

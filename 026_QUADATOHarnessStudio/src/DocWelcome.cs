@@ -18,8 +18,6 @@ using QUADATO.Harness.AppCore.UIProvider;
 
 
 using QUADATO.Harness.Studio.Controls;
-using QUADATO.Harness.Studio.Dialogs;
-using SR = QUADATO.Harness.Studio.Resources.LanguageResources;
 
 namespace QUADATO.Harness.Studio
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.Studio.Forms;
 using static QUADATO.Harness.Core.Utils.AppInitialization;
 
 namespace QUADATO.Harness.Studio

@@ -103,6 +103,14 @@ namespace QUADATO.Harness.Common.Actions
             }
         }
 
+        internal void DoExecute(object sender, EventArgs e)
+        {
+            if (_enabled && Execute != null)
+            {
+                Execute(sender, e ?? EventArgs.Empty);
+            }
+        }
+
         private void OnChanged()
         {
             if (Changed != null)
@@ -199,6 +207,24 @@ namespace QUADATO.Harness.Common.Actions
         public void InitKeys()
         {
             BuildKeys();
+        }
+
+        /// <summary>
+        /// Executes the action mapped to the given name (its MappedAction's text, e.g. a MappableAction
+        /// member), when this list and the action are enabled; the handlers get the given sender and
+        /// arguments. Nothing happens when no action maps to the name.
+        /// </summary>
+        public void ExecuteAction(string mappedAction, object sender, EventArgs e)
+        {
+            if (!_enabled)
+            {
+                return;
+            }
+            Action action = Actions.FirstOrDefault(a => a.MappedAction != null && a.MappedAction.ToString() == mappedAction);
+            if (action != null)
+            {
+                action.DoExecute(sender, e);
+            }
         }
 
         public void AddAction(Action action)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace QUADATO.Harness.Common.Binding
 {
@@ -28,12 +29,28 @@ namespace QUADATO.Harness.Common
             OnPropertyChanged(propertyName);
         }
 
-        protected virtual void OnPropertyChanged(string propertyName)
+        /// <summary>Raises the change of the named property; called from a property setter, the name is the setter's.</summary>
+        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
             {
                 handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        /// <summary>Drops every PropertyChanged handler (before the bindings of a disposed view model are unhooked).</summary>
+        protected void FreePropertyChanged()
+        {
+            PropertyChanged = null;
+        }
+
+        /// <summary>Raises the change of each named property, in order.</summary>
+        protected void OnPropertiesChanged(params string[] propertyNames)
+        {
+            foreach (string propertyName in propertyNames)
+            {
+                OnPropertyChanged(propertyName);
             }
         }
     }
@@ -127,6 +144,63 @@ namespace QUADATO.Harness.Common.Utils
                 }
             }
             return _default != null ? _default(value) : default(TResult);
+        }
+    }
+}
+
+namespace QUADATO.Harness.Common.Utils
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// The void counterpart of <see cref="TypeSwitchReturn{TResult}"/>, with the same rules: Case&lt;T&gt; takes only
+    /// objects of exactly type T, CaseIs&lt;T&gt; also derived types (in the order added); Evaluate(obj) runs the exact
+    /// branch, else the first matching CaseIs branch, else Default (nothing when none is set).
+    /// </summary>
+    public class TypeSwitch
+    {
+        private readonly Dictionary<Type, Action<object>> _strictCases = new Dictionary<Type, Action<object>>();
+        private readonly List<KeyValuePair<Type, Action<object>>> _cases = new List<KeyValuePair<Type, Action<object>>>();
+        private Action<object> _default;
+
+        public TypeSwitch Case<T>(Action<T> action)
+        {
+            _strictCases[typeof(T)] = o => action((T)o);
+            return this;
+        }
+
+        public TypeSwitch CaseIs<T>(Action<T> action)
+        {
+            _cases.Add(new KeyValuePair<Type, Action<object>>(typeof(T), o => action((T)o)));
+            return this;
+        }
+
+        public TypeSwitch Default(Action<object> action)
+        {
+            _default = action;
+            return this;
+        }
+
+        public void Evaluate(object value)
+        {
+            if (value != null)
+            {
+                if (_strictCases.TryGetValue(value.GetType(), out Action<object> strictCase))
+                {
+                    strictCase(value);
+                    return;
+                }
+                foreach (var c in _cases)
+                {
+                    if (c.Key.IsInstanceOfType(value))
+                    {
+                        c.Value(value);
+                        return;
+                    }
+                }
+            }
+            _default?.Invoke(value);
         }
     }
 }

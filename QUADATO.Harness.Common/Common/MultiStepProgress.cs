@@ -153,6 +153,12 @@ namespace QUADATO.Harness.Common
     {
     }
 
+    /// <summary>Annotation: the items of the marked sequence are never null.</summary>
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Method, AllowMultiple = false)]
+    public sealed class ItemNotNullAttribute : Attribute
+    {
+    }
+
     /// <summary>
     /// Marks a parameter, return value, field or property that may be null (an annotation for readers and tools).
     /// </summary>

@@ -72,12 +72,16 @@ namespace QUADATO.Harness.Common
             }
         }
 
-        public static void AssertNotNullRedPill(object value, string owner, string message = null)
+        /// <summary>
+        /// Reports a null value; returns the value either way, so callers can assert and use it in one expression.
+        /// </summary>
+        public static T AssertNotNullRedPill<T>(T value, string owner, string message = null)
         {
             if (value == null)
             {
                 Report("ASSERT", owner, message ?? "value is null", null, true, true, false);
             }
+            return value;
         }
 
         public static void Fail(string owner, string message = null, bool showMessage = true)

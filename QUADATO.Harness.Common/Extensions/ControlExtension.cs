@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
@@ -31,6 +32,17 @@ namespace QUADATO.Harness.Common.Extensions
             {
                 control.ResumeLayout(true);
                 control.Invalidate(true);
+            }
+        }
+
+        /// <summary>Every control inside the control, at any depth (depth first), not the control itself.</summary>
+        public static IEnumerable<Control> GetAllChildControls(this Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in child.GetAllChildControls())
+                    yield return grandChild;
             }
         }
     }

@@ -52,6 +52,15 @@ namespace QUADATO.Harness.Common.Extensions
             }
         }
 
+        /// <summary>Adds the items of a sequence in order (e.g. to an observable collection, which has no AddRange).</summary>
+        public static void AddRange<T>(this ICollection<T> list, IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                list.Add(item);
+            }
+        }
+
         /// <summary>The items of an untyped sequence (e.g. a control collection), each cast to T, as a list.</summary>
         public static List<T> ToList<T>(this IEnumerable source)
         {
@@ -305,6 +314,173 @@ namespace QUADATO.Harness.Common.Extensions
         public static Dictionary<TKey, TValue> ToDictionary<TKey, TValue>(this IEnumerable<Tuple<TKey, TValue>> pairs)
         {
             return pairs.ToDictionary(p => p.Item1, p => p.Item2);
+        }
+
+        /// <summary>Whether the sequence has exactly n items (stops after n + 1).</summary>
+        public static bool CountIs<T>(this IEnumerable<T> source, int n)
+        {
+            return source.Take(n + 1).Count() == n;
+        }
+
+        /// <summary>Whether the sequence has at least n items (stops after n).</summary>
+        public static bool CountAtLeast<T>(this IEnumerable<T> source, int n)
+        {
+            return source.Take(n).Count() == n;
+        }
+
+        /// <summary>A copy of the items as a list (empty for null), safe to iterate while the source changes.</summary>
+        public static List<T> ToListSafe<T>(this IEnumerable<T> source)
+        {
+            return source == null ? new List<T>() : new List<T>(source);
+        }
+
+        /// <summary>The smallest selected value, or whenEmpty for an empty (or null) sequence.</summary>
+        public static float MinSafe<T>(this IEnumerable<T> source, Func<T, float> selector, float whenEmpty)
+        {
+            return source != null && source.Any() ? source.Min(selector) : whenEmpty;
+        }
+
+        /// <summary>The largest selected value, or whenEmpty for an empty (or null) sequence.</summary>
+        public static float MaxSafe<T>(this IEnumerable<T> source, Func<T, float> selector, float whenEmpty)
+        {
+            return source != null && source.Any() ? source.Max(selector) : whenEmpty;
+        }
+
+        /// <summary>Removes the item; a null collection or item removes nothing.</summary>
+        public static bool RemoveSafe<T>(this ICollection<T> collection, T item)
+        {
+            return collection != null && item != null && collection.Remove(item);
+        }
+
+        public static IReadOnlyList<T> ToReadOnlyList<T>(this IEnumerable<T> source)
+        {
+            return source.ToList().AsReadOnly();
+        }
+
+        public static bool NotContains<T>(this IEnumerable<T> source, T item)
+        {
+            return !source.Contains(item);
+        }
+
+        /// <summary>The index of the first item that matches, -1 when none does.</summary>
+        public static int IndexOfFirst<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            int i = 0;
+            foreach (T item in source)
+            {
+                if (predicate(item))
+                    return i;
+                i++;
+            }
+            return -1;
+        }
+
+        public static T[] ToOneItemArray<T>(this T item)
+        {
+            return new[] { item };
+        }
+
+        /// <summary>Runs the action on every item now and returns the source.</summary>
+        public static IEnumerable<T> ForEachChainable<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            List<T> items = source.ToList();
+            foreach (T item in items)
+                action(item);
+            return items;
+        }
+
+        /// <summary>Passes each item on (lazily) and runs the action after it was taken.</summary>
+        public static IEnumerable<T> AfterEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (T item in source)
+            {
+                yield return item;
+                action(item);
+            }
+        }
+
+        public static IOrderedEnumerable<T> OrderDescending<T>(this IEnumerable<T> source)
+        {
+            return source.OrderByDescending(x => x);
+        }
+
+        /// <summary>The largest item by the comparer (the first of equal ones); default for an empty sequence.</summary>
+        public static T MaxElement<T>(this IEnumerable<T> source, IComparer<T> comparer)
+        {
+            bool any = false;
+            T max = default(T);
+            foreach (T item in source)
+            {
+                if (!any || comparer.Compare(item, max) > 0)
+                {
+                    max = item;
+                    any = true;
+                }
+            }
+            return max;
+        }
+
+        /// <summary>The items in reverse order.</summary>
+        public static IEnumerable<T> ToInverseOrder<T>(this IEnumerable<T> source)
+        {
+            return source.Reverse();
+        }
+
+        /// <summary>For each item: the items of many(item) where the condition holds, else single(item).</summary>
+        public static IEnumerable<TR> SelectManyConditional<T, TR>(this IEnumerable<T> source, Func<T, bool> condition,
+            Func<T, IEnumerable<TR>> many, Func<T, IEnumerable<TR>> single)
+        {
+            foreach (T item in source)
+            {
+                foreach (TR result in condition(item) ? many(item) : single(item))
+                    yield return result;
+            }
+        }
+
+        /// <summary>The index of the first item equal to item by the comparer, -1 when none is.</summary>
+        public static int IndexOf<T>(this IEnumerable<T> source, T item, IEqualityComparer<T> comparer)
+        {
+            int i = 0;
+            foreach (T x in source)
+            {
+                if (comparer.Equals(x, item))
+                    return i;
+                i++;
+            }
+            return -1;
+        }
+
+        /// <summary>The items as a list made with room for capacity items.</summary>
+        public static List<T> ToList<T>(this IEnumerable<T> source, int capacity)
+        {
+            var list = new List<T>(capacity);
+            list.AddRange(source);
+            return list;
+        }
+
+        /// <summary>The items without fromStart items at the start and fromEnd items at the end.</summary>
+        public static IEnumerable<T> Skip<T>(this IEnumerable<T> source, int fromStart, int fromEnd)
+        {
+            List<T> items = source.ToList();
+            int count = items.Count - fromStart - fromEnd;
+            return count <= 0 ? new List<T>() : items.GetRange(fromStart, count);
+        }
+
+        /// <summary>count items after the first skip items (025 OccControlPath: Take(1, 1) is the second point).</summary>
+        public static IEnumerable<T> Take<T>(this IEnumerable<T> source, int skip, int count)
+        {
+            return source.Skip(skip).Take(count);
+        }
+
+        public static bool IsNotNullOrEmpty<T>(this IEnumerable<T> source)
+        {
+            return source != null && source.Any();
+        }
+
+        /// <summary>A read-only view of the items (a copy of them, e.g. of a HashSet).</summary>
+        public static System.Collections.ObjectModel.ReadOnlyCollection<T> AsReadOnly<T>(this IEnumerable<T> source)
+        {
+            return new List<T>(source).AsReadOnly();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace QUADATO.Harness.Common.Extensions
     public static class EventExtensions
     {
         /// <summary>Raises the event when it has handlers (EventArgs.Empty for null args).</summary>
-        public static void Fire(EventHandler handler, object sender, EventArgs args)
+        public static void Fire(this EventHandler handler, object sender, EventArgs args)
         {
             if (handler != null)
             {
@@ -13,7 +13,7 @@ namespace QUADATO.Harness.Common.Extensions
             }
         }
 
-        public static void Fire<T>(EventHandler<T> handler, object sender, T args) where T : EventArgs
+        public static void Fire<T>(this EventHandler<T> handler, object sender, T args) where T : EventArgs
         {
             if (handler != null)
             {

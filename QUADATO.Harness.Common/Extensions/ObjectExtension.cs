@@ -89,5 +89,17 @@ namespace QUADATO.Harness.Common.Extensions
         {
             return Math.Round(value, 3).ToString("0.###", System.Globalization.CultureInfo.CurrentCulture);
         }
+
+        /// <summary>Writes a super-verbose log line that the object was created.</summary>
+        public static void LogConstructor(this object o)
+        {
+            Log.WriteSuperVerbose("{0} created", o.GetType().Name);
+        }
+
+        /// <summary>Writes a super-verbose log line that the object was disposed.</summary>
+        public static void LogDispose(this object o)
+        {
+            Log.WriteSuperVerbose("{0} disposed", o.GetType().Name);
+        }
     }
 }

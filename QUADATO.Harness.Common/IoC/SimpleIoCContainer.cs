@@ -87,6 +87,14 @@ namespace QUADATO.Harness.Common.IoC
             Register(typeof(TService), life, () => factory(), key);
         }
 
+        /// <summary>
+        /// Registers a factory with the default lifetime (Transient: a new instance on every request).
+        /// </summary>
+        public static void Register<TService>(Func<TService> factory, string key = null)
+        {
+            Register(typeof(TService), LifeDefinition.Transient, () => factory(), key);
+        }
+
         public static void Register<TService, TImplementation>(LifeDefinition life = LifeDefinition.Transient, string key = null) where TImplementation : TService
         {
             Register(typeof(TService), life, () => Activator.CreateInstance(typeof(TImplementation), true), key);

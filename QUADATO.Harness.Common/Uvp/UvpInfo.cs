@@ -167,26 +167,26 @@ namespace QUADATO.Harness.Common.Uvp
         private UvpPropertyInfo(PropertyInfo property, UvpPropertyAttribute attribute)
         {
             Property = property;
-            Attribute = attribute;
+            UvpAttribute = attribute;
         }
 
         public PropertyInfo Property { get; private set; }
 
-        public UvpPropertyAttribute Attribute { get; private set; }
+        public UvpPropertyAttribute UvpAttribute { get; private set; }
 
         public string Name
         {
-            get { return Attribute.Name; }
+            get { return UvpAttribute.Name; }
         }
 
         public string UiName
         {
-            get { return Attribute.UiName; }
+            get { return UvpAttribute.UiName; }
         }
 
         public string Description
         {
-            get { return Attribute.UiDescription; }
+            get { return UvpAttribute.UiDescription; }
         }
 
         /// <summary>The type the property returns.</summary>
@@ -203,12 +203,12 @@ namespace QUADATO.Harness.Common.Uvp
 
         public UNIT_CLASS UnitClass
         {
-            get { return Attribute.UnitClass; }
+            get { return UvpAttribute.UnitClass; }
         }
 
-        public UVPEnvironment Environment
+        public UVPEnvironment UvpEnvironment
         {
-            get { return Attribute.Environment; }
+            get { return UvpAttribute.Environment; }
         }
 
         /// <summary>

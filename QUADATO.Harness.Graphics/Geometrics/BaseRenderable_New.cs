@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.Interfaces;
@@ -35,6 +36,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public SceneNode Node { get; private set; }
 
+        /// <summary>Draws through <paramref name="node"/> (a node made before its renderable) from now on, under its id.</summary>
+        internal void BindNode(SceneNode node)
+        {
+            Node.Renderable = null;
+            Node = node;
+            node.Renderable = this;
+            ID = node.ID.ToString();
+        }
+
         public string ID { get; private set; }
 
         public void CreateNewID(bool withNode, bool updateCache, string newId)
@@ -57,6 +67,63 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             if (updateCache && cache != null)
                 cache[g] = Node;
         }
+
+        public void CreateNewIDOnly() => CreateNewID(false, false, null);
+
+        #region delete, move, naming
+
+        /// <summary>Called before the renderable is deleted from its scene.</summary>
+        public virtual void BeforeDelete() { }
+
+        /// <summary>Called after the renderable was deleted: it can no longer be found by id.</summary>
+        public virtual void AfterDelete() => RenderableConfig.Unregister(this);
+
+        /// <summary>Called before a delete of the renderable is undone.</summary>
+        public virtual void BeforeDeleteUndo() { }
+
+        /// <summary>Called after a delete of the renderable was undone: it can be found by id again.</summary>
+        public virtual void AfterDeleteUndo() => Register();
+
+        /// <summary>Moving or cutting the renderable moves its parent instead.</summary>
+        public bool TransferManeuvre { get; set; }
+
+        /// <summary>Hangs the renderable below <paramref name="parent"/> (taking it from its parent).</summary>
+        public void SetParent(IRenderable parent) => parent?.Add(this);
+
+        /// <summary>Moves the child <paramref name="child"/> of this renderable below <paramref name="target"/>.</summary>
+        public void MoveRenderable(IRenderable target, IRenderable child)
+        {
+            if (target == null || child == null || !Contains(child))
+                return;
+            Remove(child);
+            target.Add(child);
+        }
+
+        /// <summary>Takes the renderable out of its scene and disposes it (its children that are still below it too).</summary>
+        public void Destroy()
+        {
+            (Parent as BaseRenderable_New)?.Remove(this);
+            Dispose();
+        }
+
+        /// <summary>Runs <paramref name="action"/> on every renderable below this one (not on itself).</summary>
+        public void ForEachExcl(Action<IRenderable> action)
+        {
+            foreach (var c in ChildrenFlat().ToList())
+                action(c);
+        }
+
+        /// <summary>Names the renderable after its kind and id when it has no name yet.</summary>
+        public void GenerateName()
+        {
+            if (string.IsNullOrEmpty(Name))
+                Name = GetType().Name + "_" + ID.Substring(0, Math.Min(8, ID.Length));
+        }
+
+        #endregion
+
+        /// <summary>The renderable's kind and id ("R2DText/id"), a key for its entries in undo records.</summary>
+        public string FullPath => GetType().Name + "/" + ID;
 
         public string Name
         {
@@ -111,6 +178,17 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             return c;
         }
 
+        /// <summary>A <see cref="Clone()"/>; <paramref name="renumbered"/> maps the ids of this renderable and those below it to the ids of their copies.</summary>
+        public IRenderable Clone(out Dictionary<string, string> renumbered)
+        {
+            var c = Clone();
+            renumbered = new Dictionary<string, string>();
+            foreach (var pair in ChildrenFlat().Prepend(this).Zip(c.ChildrenFlat().Prepend(c), (o, n) => new { o, n }))
+                if (pair.o.ID != null)
+                    renumbered[pair.o.ID] = pair.n.ID;
+            return c;
+        }
+
         public QUADATO.Harness.Core.Interfaces.ILibPool LibPool { get; set; }
 
         public bool HasBrep() => HasBrep(Node);
@@ -131,8 +209,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public int Count => _children.Count;
 
-        public void Add(IRenderable child)
+        /// <summary>Makes <paramref name="child"/> the last child (taking it from its parent); false for none or the renderable itself.</summary>
+        public bool Add(IRenderable child)
         {
+            if (child == null || ReferenceEquals(child, this))
+                return false;
             if (child.Parent is BaseRenderable_New old)
                 old.Remove(child);
             _children.Add(child);
@@ -140,6 +221,45 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             {
                 b.Parent = this;
                 Node.Add(b.Node);
+            }
+            return true;
+        }
+
+        /// <summary>Adds a child whose node already hangs below this renderable's node (a tree built over existing nodes).</summary>
+        internal void AddBound(BaseRenderable_New child)
+        {
+            _children.Add(child);
+            child.Parent = this;
+            if (child.Node.Parent != Node)
+                Node.Add(child.Node);
+        }
+
+        /// <summary>The children, with each group (<see cref="Renderables.Lib2D.R2DGroup"/>, <see cref="Renderables.Lib3D.R3DGroup"/>) replaced by its own ungrouped children.</summary>
+        public IEnumerable<IRenderable> GetUngroupedChildren()
+        {
+            foreach (var c in _children)
+            {
+                if (c is Renderables.Lib2D.R2DGroup || c is Renderables.Lib3D.R3DGroup)
+                {
+                    foreach (var g in ((BaseRenderable_New)c).GetUngroupedChildren())
+                        yield return g;
+                }
+                else
+                    yield return c;
+            }
+        }
+
+        /// <summary>How see-through the renderable is (0 opaque .. 1 invisible): the complement of its style's alpha.</summary>
+        public float Transparency
+        {
+            get => Style?.Alpha == null ? 0f : 1f - Style.Alpha.Value;
+            set
+            {
+                if (Style == null && value == 0f)
+                    return;
+                if (Style == null)
+                    Style = new Style(ID);
+                Style.Alpha = 1f - value;
             }
         }
 
@@ -280,8 +400,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             }
         }
 
-        /// <summary>The renderable's own properties (name - value), kept with its scene node.</summary>
-        public Dictionary<string, string> Properties
+        /// <summary>The renderable's own properties, kept with its scene node.</summary>
+        public QUADATO.Harness.Core.Props.Collections.PropertyList Properties
         {
             get => Node.UserProperties;
             set
@@ -290,13 +410,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
                     return;
                 Node.UserProperties.Clear();
                 if (value != null)
-                    foreach (var kv in value)
-                        Node.UserProperties[kv.Key] = kv.Value;
+                    Node.UserProperties.AddRange(value);
             }
         }
 
         /// <summary>The renderable's own placement (relative to its parent), as a matrix.</summary>
-        public Transform Position => new Transform(Node.Matrix);
+        public NodeTransform Position => new NodeTransform(Node);
 
         public Vector3 Translation
         {
@@ -328,12 +447,61 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public void RotateBy(Vector3 angles) => Node.RotateBy(angles);
 
+        /// <summary>Turns the renderable by <paramref name="angles"/> about <paramref name="center"/> (in the parent's space).</summary>
+        public void RotateBy(Vector3 angles, Point3 center) => TransformAbout(Matrix4.FromRotation(angles), center);
+
+        /// <summary>Scales the renderable by <paramref name="scale"/> about <paramref name="center"/> (in the parent's space).</summary>
+        public void ScaleBy(Vector3 scale, Point3 center) => TransformAbout(Matrix4.FromScale(scale), center);
+
+        /// <summary>Applies <paramref name="delta"/> after the renderable's own transform.</summary>
+        public void TransformBy(Matrix4 delta) => Node.SetMatrix(delta * Node.Matrix);
+
+        private void TransformAbout(Matrix4 m, Point3 center)
+        {
+            var c = center.IsValid() ? center.ToVector3() : Vector3.Zero;
+            TransformBy(Matrix4.FromTranslation(c) * m * Matrix4.FromTranslation(-c));
+        }
+
+        /// <summary>
+        /// The renderable's rotation about its origin; setting turns it about the given centre, to
+        /// the rotation given when it is absolute, else by it.
+        /// </summary>
+        public RotationAroundCenter RotationAroundCenter
+        {
+            get => new RotationAroundCenter(Rotation, Translation.ToPoint3(), true);
+            set => RotateBy(value.Absolut ? value.Rotation - Rotation : value.Rotation, value.Center);
+        }
+
+        /// <summary>Scales the renderable by the given factors about the given centre.</summary>
+        public ScaleAroundCenter ScaleAroundCenter
+        {
+            get => new ScaleAroundCenter(Scale, Translation.ToPoint3());
+            set => ScaleBy(value.Scale, value.Center);
+        }
+
+        /// <summary>The point the renderable is placed at (its translation).</summary>
+        public Point3 Origin
+        {
+            get => Translation.ToPoint3();
+            set => Translation = value.ToVector3();
+        }
+
         #endregion
 
         /// <summary>Bounds of the renderable in its own space.</summary>
         public virtual Box BoundingBox => ComputeBoundingBox();
 
         public Box BoundingBoxLocal => ComputeBoundingBox();
+
+        /// <summary>The sphere round the renderable's bounds in its own space.</summary>
+        public Sphere BoundingSphereLocal
+        {
+            get
+            {
+                var b = BoundingBoxLocal;
+                return b.IsValid() ? new Sphere(Point3.GetMidpoint(b.Min, b.Max), b.Min.DistanceTo(b.Max) / 2f) : Sphere.Invalid;
+            }
+        }
 
         public Sphere BoundingSphere
         {
@@ -468,5 +636,42 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         public RenderableRoot(LoadingContext context) : base(context) { }
 
         public override bool Attached => true;
+
+        /// <summary>The root open for drawing into (what is inserted now goes below it); null when none is.</summary>
+        public static RenderableRoot OpenRoot { get; private set; }
+
+        private RenderableRoot _previouslyOpen;
+
+        public bool IsOpen => ReferenceEquals(OpenRoot, this);
+
+        /// <summary>Opens the root for drawing into (until <see cref="Close"/>; opens nest).</summary>
+        public void Open()
+        {
+            if (IsOpen)
+                return;
+            _previouslyOpen = OpenRoot;
+            OpenRoot = this;
+        }
+
+        /// <summary>Closes the root; the one open before it is open again.</summary>
+        public void Close()
+        {
+            if (!IsOpen)
+                return;
+            OpenRoot = _previouslyOpen;
+            _previouslyOpen = null;
+        }
+
+        /// <summary>Removes what the root holds: its own geometries and its children (disposed when <paramref name="dispose"/>).</summary>
+        public void DeleteContent(bool dispose)
+        {
+            Node.ClearGeometries();
+            foreach (var c in Children.ToList())
+            {
+                Remove(c);
+                if (dispose)
+                    c.Dispose();
+            }
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
     /// The change flags tell the graphics plug-in what to redraw; the serializers write the tree
     /// and read it back.
     /// </summary>
-    public class SceneNode : IDisposable
+    public class SceneNode : BaseIdentifiable, IDisposable
     {
         private readonly List<SceneNode> _subNodes = new List<SceneNode>();
         private readonly List<Geometry1> _geometries = new List<Geometry1>();
@@ -53,20 +53,66 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public ISceneLoader Loader { get; set; }
 
-        /// <summary>The renderable this node draws (null for plain nodes).</summary>
-        public object Renderable { get; set; }
+        private Renderables.Common.BaseRenderable_New _renderable;
+
+        /// <summary>
+        /// The renderable this node draws; a node made without one gets an empty renderable
+        /// (<see cref="Renderables.Lib3D.R3DEmpty"/>; for a point node an assembly member) bound to it when first asked.
+        /// </summary>
+        public Renderables.Common.BaseRenderable_New Renderable
+        {
+            get
+            {
+                if (_renderable == null && !IsDisposed)
+                {
+                    // A point node stands for a part placed in an assembly.
+                    var r = RenderableType == RENDERABLE_TYPE.rtPOINT3D ? new Renderables.Lib3D.R3DAssemblyMember(false, null) : new Renderables.Lib3D.R3DEmpty(false, null);
+                    r.BindNode(this);
+                }
+                return _renderable;
+            }
+            set => _renderable = value;
+        }
+
+        /// <summary>The renderable bound to the node, without making one.</summary>
+        internal Renderables.Common.BaseRenderable_New RenderableOrNull => _renderable;
 
         public RENDERABLE_TYPE RenderableType { get; set; }
 
-        public int Flags { get; set; }
+        /// <summary>Class of the renderable a loaded node was stored with (null: none).</summary>
+        internal string StoredRenderableType { get; set; }
 
-        public bool HasFlag(ID_FLAG flag) => Flags.TestFlag((int)flag);
+        /// <summary>Property values of the renderable a loaded node was stored with.</summary>
+        internal Dictionary<string, object> StoredRenderableState { get; } = new Dictionary<string, object>();
 
-        public long InternalId { get; set; }
+        public SceneNodeFlags Flags { get; set; }
 
-        public bool IsCreated => InternalId != 0;
+        public bool HasFlag(ID_FLAG flag) => ((int)Flags).TestFlag((int)flag);
+
+        public bool HasFlag(SceneNodeFlags flag) => (Flags & flag) == flag;
+
 
         public SceneNode Parent { get; private set; }
+
+        /// <summary>The node's parent, its parent's parent ... up to the root.</summary>
+        public IEnumerable<SceneNode> Parents
+        {
+            get
+            {
+                for (var p = Parent; p != null; p = p.Parent)
+                    yield return p;
+            }
+        }
+
+        /// <summary>Whether the node has a loader its parent does not share (it was loaded on its own).</summary>
+        public bool HasOwnLoader => Loader != null && (Parent == null || !ReferenceEquals(Parent.Loader, Loader));
+
+        /// <summary>Drops the node's own loader, so another loading context can give it one.</summary>
+        public void ReleaseOwnLoader()
+        {
+            if (HasOwnLoader)
+                Loader = null;
+        }
 
         public IList<SceneNode> SubNodes => _subNodes;
 
@@ -80,7 +126,8 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public bool HasDeletedSubNodes => _deletedNodes.Count > 0;
 
-        public Dictionary<string, string> UserProperties { get; } = new Dictionary<string, string>();
+        /// <summary>Properties the node carries for its owner (a library part's per-node data).</summary>
+        public QUADATO.Harness.Core.Props.Collections.PropertyList UserProperties { get; } = new QUADATO.Harness.Core.Props.Collections.PropertyList();
 
         /// <summary>When set, this node's visibility wins over its sub-nodes' own.</summary>
         public bool? ContentVisibilityOverride { get; set; }
@@ -323,8 +370,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
                 _isVisible = _isVisible,
                 ContentVisibilityOverride = ContentVisibilityOverride
             };
-            foreach (var kv in UserProperties)
-                c.UserProperties[kv.Key] = kv.Value;
+            c.UserProperties.AddRange(UserProperties.Clone());
             foreach (var kv in _data)
                 c._data[kv.Key] = kv.Value;
             foreach (var g in _geometries)
@@ -345,10 +391,10 @@ namespace QUADATO.Harness.Graphics.Geometrics
         {
             if (IsDisposed)
                 return;
-            DisposeImplementation();
+            DisposeNode();
         }
 
-        protected virtual void DisposeImplementation()
+        protected virtual void DisposeNode()
         {
             foreach (var n in _subNodes.ToList())
                 n.Dispose();
@@ -359,6 +405,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
             Parent?._subNodes.Remove(this);
             Parent = null;
             IsDeleted = IsDisposed = true;
+            ReleaseInternal();
         }
 
         public override string ToString() => Name ?? ID.ToString("N");

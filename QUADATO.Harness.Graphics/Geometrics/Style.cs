@@ -22,10 +22,10 @@ namespace QUADATO.Harness.Graphics.Geometrics
     /// Look of a scene node: colours, transparency, line/fill patterns, font and textures. Every
     /// change marks the style modified so the plug-in redraws the nodes that use it.
     /// </summary>
-    public class Style : INotifyPropertyChanged, IDisposable
+    public class Style : BaseIdentifiable, INotifyPropertyChanged, IDisposable
     {
         private FlexColor? _color;
-        private float _alpha = 1f;
+        private float? _alpha;
 
         public Style() : this(Guid.NewGuid().ToString("N")) { }
 
@@ -43,9 +43,6 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public StyleContent Content { get; set; }
 
-        public long InternalId { get; set; }
-
-        public bool IsCreated => InternalId != 0;
 
         public bool IsModified { get; private set; }
 
@@ -61,7 +58,8 @@ namespace QUADATO.Harness.Graphics.Geometrics
             set { _color = value; RaisePropertyChanged(nameof(Color)); }
         }
 
-        public float Alpha
+        /// <summary>Opacity 0..1 (null: not set, drawn opaque).</summary>
+        public float? Alpha
         {
             get => _alpha;
             set { _alpha = value; RaisePropertyChanged(nameof(Alpha)); }
@@ -75,10 +73,12 @@ namespace QUADATO.Harness.Graphics.Geometrics
         public Color3? Ambient { get; set; }
         public Color3? Specular { get; set; }
         public Color3? Emissive { get; set; }
-        public Color3? Mirror { get; set; }
-        public float Gloss { get; set; }
+        /// <summary>Reflectivity 0..1 (null: not set).</summary>
+        public float? Mirror { get; set; }
+        /// <summary>Specular exponent (null: not set).</summary>
+        public float? Gloss { get; set; }
         public LPattern LinePattern { get; set; } = LPattern.Solid;
-        public FPattern FillPattern { get; set; } = FPattern.Solid;
+        public FPattern? FillPattern { get; set; } = FPattern.Solid;
         public EPattern EdgePattern { get; set; }
         public FlexFont? Font { get; set; }
         public Texture DiffuseTexture { get; set; }
@@ -96,6 +96,106 @@ namespace QUADATO.Harness.Graphics.Geometrics
         public void ClearChanges() => IsModified = false;
 
         public void ChangeAlpha(float alpha) => Alpha = alpha;
+
+        /// <summary>The style to change: a copy (under a new id) when <paramref name="copy"/>, else this one.</summary>
+        private Style Target(bool copy) => copy ? Clone() : this;
+
+        /// <summary>This style (or a copy of it) renamed.</summary>
+        public Style ChangeName(string name, bool copy)
+        {
+            var s = Target(copy);
+            s.Name = name;
+            s.RaisePropertyChanged(nameof(Name));
+            return s;
+        }
+
+        public Style ChangeLineColor(Color3 color, bool copy)
+        {
+            var s = Target(copy);
+            s.ChangeLineColor(new FlexColor(color.R, color.G, color.B));
+            return s;
+        }
+
+        public Style ChangeEdgeColor(Color3 color, bool copy)
+        {
+            var s = Target(copy);
+            s.EdgeColor = color;
+            s.RaisePropertyChanged(nameof(EdgeColor));
+            return s;
+        }
+
+        public Style ChangeDiffuse(Color3 color, bool copy)
+        {
+            var s = Target(copy);
+            s.Diffuse = color;
+            s.Color = new FlexColor(color.R, color.G, color.B, s.Color?.A ?? 1f);
+            return s;
+        }
+
+        public Style ChangeAlpha(float alpha, bool copy)
+        {
+            var s = Target(copy);
+            s.Alpha = alpha;
+            return s;
+        }
+
+        /// <summary>The predefined look of support objects (support planes, lines, points of a design): half transparent grey.</summary>
+        public static Style SupportObjects { get; } = new Style("SupportObjects")
+        {
+            Color = new FlexColor(0.5f, 0.5f, 0.5f),
+            Diffuse = new Color3(0.5f, 0.5f, 0.5f),
+            LineColor = new FlexColor(0.5f, 0.5f, 0.5f),
+            Alpha = 0.5f,
+            IsPredefinedStyle = true,
+            IsSaved = true
+        };
+
+        /// <summary>The look of a selection rectangle drawn in a 3D view: light blue, mostly transparent.</summary>
+        public static Style SelectionPlane { get; } = new Style("SelectionPlane")
+        {
+            Color = new FlexColor(0.6f, 0.8f, 1f),
+            Diffuse = new Color3(0.6f, 0.8f, 1f),
+            LineColor = new FlexColor(0.2f, 0.4f, 1f),
+            Alpha = 0.2f,
+            IsPredefinedStyle = true
+        };
+
+        /// <summary>The name a material's style goes by (the material's id and version).</summary>
+        public static string MaterialStyleName(QUADATO.Harness.Core.Common.GUIDVer material) => material.ToString();
+
+        /// <summary>A key style of a material's name only (to look up the material's style in a style cache).</summary>
+        public static Style CreateFromMaterialNameOnly(QUADATO.Harness.Core.Appearance.Material material) =>
+            CreateFromMaterialNameOnlyGV(new QUADATO.Harness.Core.Common.GUIDVer(material.Id, material.Version));
+
+        public static Style CreateFromMaterialNameOnlyGV(QUADATO.Harness.Core.Common.GUIDVer material) =>
+            new Style(MaterialStyleName(material), StyleContent.MATERIAL);
+
+        /// <summary>
+        /// The style of a material: its colours, opacity (1 - transparency), gloss and reflectivity,
+        /// starting from <paramref name="template"/> when given; filed in the context's style cache.
+        /// </summary>
+        public static Style CreateFromMaterial(QUADATO.Harness.Core.Appearance.Material material, Style template, LoadContext.LoadingContext context)
+        {
+            var s = template?.Clone() ?? new Style();
+            s.Name = MaterialStyleName(new QUADATO.Harness.Core.Common.GUIDVer(material.Id, material.Version));
+            s.Content = StyleContent.MATERIAL;
+            if (material.Diffuse.HasValue)
+            {
+                s.Diffuse = material.Diffuse;
+                s.Color = new FlexColor(material.Diffuse.Value.R, material.Diffuse.Value.G, material.Diffuse.Value.B);
+            }
+            s.Ambient = material.Ambient ?? s.Ambient;
+            s.Specular = material.Specular ?? s.Specular;
+            s.Emissive = material.Emissive ?? s.Emissive;
+            if (material.Transparency.HasValue)
+                s.Alpha = 1f - material.Transparency.Value;
+            s.Gloss = material.SpecularExponent ?? s.Gloss;
+            s.Mirror = material.Reflectivity ?? s.Mirror;
+            s.LoadingContext = context;
+            if (context != null)
+                context.StyleCache[s.ID] = s;
+            return s;
+        }
 
         public void ChangeLineColor(FlexColor color)
         {
@@ -124,6 +224,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
             var copy = (Style)MemberwiseClone();
             copy.ID = Guid.NewGuid();
             copy.InternalId = 0;
+            copy.DisposeImplementation = null;
             copy.PropertyChanged = null;
             return copy;
         }
@@ -142,14 +243,15 @@ namespace QUADATO.Harness.Graphics.Geometrics
             w.Write(Name ?? string.Empty);
             w.Write((int)Content);
             WriteColor(w, Color);
-            w.Write(Alpha);
+            w.Write(Alpha ?? -1f);
             WriteColor(w, LineColor);
             WriteColor(w, FillColor);
             WriteColor(w, FontColor);
             WriteColor(w, Diffuse?.ToFlexColor());
-            w.Write(Gloss);
+            w.Write(Gloss ?? -1f);
+            w.Write(Mirror ?? -1f);
             w.Write((int)LinePattern);
-            w.Write((int)FillPattern);
+            w.Write(FillPattern.HasValue ? (int)FillPattern.Value : -1);
             w.Write((int)EdgePattern);
             w.Write(Font.HasValue);
             if (Font.HasValue)
@@ -169,22 +271,26 @@ namespace QUADATO.Harness.Graphics.Geometrics
                 Name = r.ReadString(),
                 Content = (StyleContent)r.ReadInt32(),
                 Color = ReadColor(r),
-                Alpha = r.ReadSingle(),
+                Alpha = NullIfNegative(r.ReadSingle()),
                 LineColor = ReadColor(r),
                 FillColor = ReadColor(r),
                 FontColor = ReadColor(r)
             };
             var d = ReadColor(r);
             s.Diffuse = d.HasValue ? new Color3(d.Value.R, d.Value.G, d.Value.B) : (Color3?)null;
-            s.Gloss = r.ReadSingle();
+            s.Gloss = NullIfNegative(r.ReadSingle());
+            s.Mirror = NullIfNegative(r.ReadSingle());
             s.LinePattern = (LPattern)r.ReadInt32();
-            s.FillPattern = (FPattern)r.ReadInt32();
+            int fill = r.ReadInt32();
+            s.FillPattern = fill < 0 ? (FPattern?)null : (FPattern)fill;
             s.EdgePattern = (EPattern)r.ReadInt32();
             if (r.ReadBoolean())
                 s.Font = new FlexFont(r.ReadString(), r.ReadSingle(), r.ReadBoolean(), r.ReadBoolean());
             s.ClearChanges();
             return s;
         }
+
+        private static float? NullIfNegative(float v) => v < 0f ? (float?)null : v;
 
         private static void WriteColor(BinaryWriter w, FlexColor? c)
         {
@@ -210,6 +316,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
             BumpTexture?.Dispose();
             EnvTexture?.Dispose();
             IsDisposed = true;
+            ReleaseInternal();
         }
     }
 }

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Graphics.Geometrics;
 
@@ -42,11 +43,91 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         GraphicsLibrary LoadLibrary();
     }
 
-    /// <summary>A group of renderables owned by an occurrence.</summary>
+    /// <summary>Raised by a 2D view when its helper (grid, snapping aid) changes.</summary>
+    public delegate void GrphCtrl2DHelperChanged(HELPER_TYPE OldHelper, HELPER_TYPE NewHelper);
+
+    /// <summary>
+    /// What <see cref="GraphicsControl_New.SaveScene"/> writes: the scene as a model file. A
+    /// <see cref="SaveScreenshotParams"/> asks for an image of the view instead.
+    /// </summary>
+    public class SaveSceneParams
+    {
+        private static readonly string[] ImageExtensions = { ".png", ".jpg", ".jpeg", ".bmp", ".gif", ".tif", ".tiff" };
+
+        public SaveSceneParams(string fileName)
+        {
+            FileName = fileName;
+        }
+
+        public string FileName { get; }
+
+        /// <summary>
+        /// An image file name gives a screenshot of the given size, render mode and camera; any
+        /// other name saves the scene as a model file.
+        /// </summary>
+        public static SaveSceneParams ByFilename(string fileName, System.Drawing.Size size, RenderMode renderMode, CameraBase camera)
+        {
+            var ext = System.IO.Path.GetExtension(fileName ?? string.Empty).ToLowerInvariant();
+            if (System.Array.IndexOf(ImageExtensions, ext) >= 0)
+                return new SaveScreenshotParams(fileName, size, renderMode, camera);
+            return new SaveSceneParams(fileName);
+        }
+    }
+
+    /// <summary>An image of the view to be saved: its size, render mode and camera.</summary>
+    public class SaveScreenshotParams : SaveSceneParams
+    {
+        public SaveScreenshotParams(string fileName, System.Drawing.Size size, RenderMode renderMode, CameraBase camera) : base(fileName)
+        {
+            Size = size;
+            RenderMode = renderMode;
+            Camera = camera;
+        }
+
+        public System.Drawing.Size Size { get; }
+
+        public RenderMode RenderMode { get; }
+
+        public CameraBase Camera { get; }
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.Common
+{
+    /// <summary>A group of renderables; its owner is the view (or occurrence) it belongs to.</summary>
     public interface IRenderableGroup
     {
-        object Owner { get; }
+        object Owner { get; set; }
 
         string Name { get; }
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Serializers
+{
+    /// <summary>
+    /// Reads the graphics kernel's own stream format (older documents store scenes and images in
+    /// it); the graphics plug-in registers it in the IoC container.
+    /// </summary>
+    public interface ICompatabilitySerializer
+    {
+        /// <summary>Builds the node's subtree from the kernel stream <paramref name="data"/>.</summary>
+        void LoadSceneNodeHSF(Geometrics.SceneNode n, byte[] data);
+
+        /// <summary>The image that kernel stream data holds (null when it holds none).</summary>
+        System.Drawing.Image GetImageFromData(byte[] data);
+
+        /// <summary>Reads the kernel stream into the subtree of <paramref name="parentNode"/>.</summary>
+        void ExtractSegment(Geometrics.SceneNode parentNode, System.IO.Stream hsfStream);
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Interfaces
+{
+    /// <summary>Converts an image file of the old format into a library file (the plug-in registers it).</summary>
+    public interface ILegacyImageImporter
+    {
+        /// <summary>Writes the image of <paramref name="imageFile"/> into <paramref name="flpFilename"/>; false when it cannot be read.</summary>
+        bool ImportImage(string imageFile, string flpFilename);
     }
 }

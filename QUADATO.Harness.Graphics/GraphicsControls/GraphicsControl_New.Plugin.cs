@@ -52,7 +52,12 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         public virtual int TextGreekingThreshold { get; set; }
 
-        public virtual ProjectionMode Projection { get; set; }
+        /// <summary>The projection (kept in <see cref="_Projection"/>, which plug-in views read).</summary>
+        public virtual ProjectionMode Projection
+        {
+            get => _Projection;
+            set => _Projection = value;
+        }
 
         /// <summary>The renderable the camera is attached to (null: the scene's own camera).</summary>
         public virtual IRenderable CameraNode { get; set; }
@@ -203,9 +208,10 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         #region camera and render passes
 
-        protected virtual void CreateCamera() => Camera = new Camera(this);
+        protected virtual void CreateCamera() => _camera = new Camera(this);
 
-        protected virtual void Init(bool nowindow) => ForceInit();
+        /// <summary>Initialises the view (<paramref name="nowindow"/>: without a window); a plug-in's view starts its kernel here.</summary>
+        protected virtual void Init(bool nowindow) => IsInitialized = true;
 
         public virtual void OnCameraChanged() => UpdateCamera(false);
 
@@ -265,6 +271,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             }
         }
 
+        /// <summary>An image of the whole scene of the given size seen through <paramref name="cam"/>.</summary>
+        public System.Drawing.Image GetPreviewImage(Size size, CameraBase cam) => GetPreviewImage(size, cam, Scene);
+
         public virtual System.Drawing.Image GetPreviewImage(Size size, CameraBase cam, IRenderable rnd)
         {
             var bmp = new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
@@ -283,6 +292,23 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         }
 
         public virtual void ShowRenderableTreeForm(bool sceneonly) { }
+
+        /// <summary>
+        /// Saves the view: a screenshot request as the preview image of the scene; the empty view
+        /// has no model file format, so a model request writes nothing.
+        /// </summary>
+        public virtual void SaveScene(SaveSceneParams saveParams)
+        {
+            if (saveParams is SaveScreenshotParams p)
+            {
+                using (var img = GetPreviewImage(p.Size, p.Camera, Scene))
+                {
+                    var dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(p.FileName));
+                    System.IO.Directory.CreateDirectory(dir);
+                    img.Save(p.FileName);
+                }
+            }
+        }
 
         /// <summary>Fills a grip layer with a grip at each key point of the renderables (placed by their net transforms).</summary>
         protected static void ShowGrips(RenderableRoot gripLayer, IEnumerable<Renderables.Lib2D.IGrippable> rndrs)

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
     /// </summary>
     public partial class GraphicsControl_New : UserControl, IGraphicsControl
     {
-        private Camera _camera;
+        protected Camera _camera;
         private LoadingContext _loadingContext;
 
         public GraphicsControl_New() : this(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_OFFSCREEN) { }
@@ -43,7 +43,12 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             ConstructionLines = new RenderableRoot(_loadingContext);
             ConstructionMarkers = new RenderableRoot(_loadingContext);
             ConstructionVolWYSIWYG = new RenderableRoot(_loadingContext);
-            _camera = new Camera(this);
+            NodeManager = new SceneNodeTreeManager(SceneManager, _loadingContext) { SceneRoot = Scene.Node };
+            foreach (var layer in new[] { Scene, EnvironmentObjects, KeyPoints, GripPoints, Construction, ConstructionLines, ConstructionMarkers, ConstructionVolWYSIWYG, TopMostObjects })
+                NodeManager.Add(layer.Node);
+            CreateCamera();
+            if (_camera == null)
+                _camera = new Camera(this);
             BackColor = System.Drawing.Color.White;
         }
 
@@ -64,8 +69,12 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         /// <summary>Grips of the selected renderables, to be dragged.</summary>
         public RenderableRoot GripPoints { get; }
 
-        /// <summary>The manager of the scene's nodes (saving, loading, unsaved changes): the <see cref="SceneManager"/>.</summary>
-        public ControlSceneManager NodeManager => SceneManager;
+        /// <summary>
+        /// The root node of the view: its layers (scene, surroundings, key points, grips,
+        /// construction, top-most objects) hang under it; it collects the changed nodes and tells
+        /// of unsaved changes (through <see cref="SceneManager"/>).
+        /// </summary>
+        public SceneNodeTreeManager NodeManager { get; }
 
         public RenderableRoot Construction { get; }
 
@@ -75,7 +84,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         public RenderableRoot ConstructionVolWYSIWYG { get; }
 
-        public SceneNode ConstructionVolWYSIWYGNode => ConstructionVolWYSIWYG.Node;
+        public SceneNode ConstructionVolWYSIWYGNode => _constructionVolWYSIWYG ?? ConstructionVolWYSIWYG.Node;
 
         public SelectionSet SelectSet { get; } = new SelectionSet();
 
@@ -91,11 +100,22 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             }
         }
 
-        /// <summary>Render quality (0..1) geometries are drawn with.</summary>
-        public float Quality
+        private QUADATO.Harness.Core.Quality _quality = QUADATO.Harness.Core.Quality.Standard;
+
+        /// <summary>
+        /// Render quality of the view; geometries are drawn with it (as 0..1 from worst to best).
+        /// A change is passed on to <see cref="OnQualityChanged"/>.
+        /// </summary>
+        public QUADATO.Harness.Core.Quality Quality
         {
-            get => Geometrics.Geometries.Base.Geometry.Quality;
-            set => Geometrics.Geometries.Base.Geometry.Quality = value;
+            get => _quality;
+            set
+            {
+                _quality = value;
+                var levels = Enum.GetValues(typeof(QUADATO.Harness.Core.Quality)).Length;
+                Geometrics.Geometries.Base.Geometry.Quality = (float)(int)value / Math.Max(1, levels - 1);
+                OnQualityChanged();
+            }
         }
 
         public Camera Camera
@@ -117,17 +137,26 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         public bool ForceFullUpdate { get; set; }
 
-        public bool IsInitialized { get; private set; }
+        public bool IsInitialized { get; protected set; }
 
         /// <summary>Number of renders done (an empty view only counts them).</summary>
         public int RenderCount { get; private set; }
 
         public new bool Focus() => base.Focus();
 
+        /// <summary>Initialises the view without a window (for work off screen, e.g. export).</summary>
         public virtual void ForceInit()
         {
             if (!IsInitialized)
-                IsInitialized = true;
+                Init(true);
+        }
+
+        /// <summary>A view is initialised when its window is made (a plug-in's view starts its kernel then).</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (!IsInitialized)
+                Init(false);
         }
 
         public void Render() => Render(false);
@@ -159,10 +188,14 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         public void UpdateCamera() => UpdateCamera(false);
 
-        public virtual void UpdateCamera(bool animate, bool render = false, bool raiseEvent = false)
+        /// <summary>
+        /// Takes the camera's values into the view (a plug-in's view may move there smoothly, or
+        /// the camera only) and redraws unless <paramref name="blockRender"/>.
+        /// </summary>
+        public virtual void UpdateCamera(bool smooth, bool camonly = false, bool blockRender = false)
         {
             CameraUpdated?.Invoke(this, EventArgs.Empty);
-            if (render)
+            if (!blockRender)
                 Render();
         }
 
@@ -195,7 +228,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             dir.Normalize();
             cam.Target = center;
             cam.Position = center - dir * (size * 2);
-            float aspect = GetWindowAspectRatio();
+            float aspect = (float)GetWindowAspectRatio();
             cam.Width = aspect >= 1 ? size * aspect : size;
             cam.Height = aspect >= 1 ? size : size / aspect;
             return cam;
@@ -210,7 +243,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             return new Box(new[] { m.TransformPoint(b.Min), m.TransformPoint(b.Max) });
         }
 
-        public virtual float GetWindowAspectRatio() => Height <= 0 ? 1f : (float)Width / Height;
+        public virtual double GetWindowAspectRatio() => Height <= 0 ? 1.0 : (double)Width / Height;
 
         /// <summary>Zooms by mouse wheel steps about a pixel of the window.</summary>
         public void ZoomToPoint(int delta, Point pixel) => DoZoomToPoint(delta, pixel);
@@ -323,13 +356,13 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             ZOrderMng = new ZOrderManager(Scene);
             ClipPoints = new RenderableRoot(LoadingContext);
             LinkLines = new RenderableRoot(LoadingContext);
-            Planes = new RenderableRoot(LoadingContext);
+            Planes = new Renderables.Lib3D.R3DCenterPlanes(0.1f, this);
         }
 
         public ZOrderManager ZOrderMng { get; }
         public RenderableRoot ClipPoints { get; }
         public RenderableRoot LinkLines { get; }
-        public RenderableRoot Planes { get; }
+        public Renderables.Lib3D.R3DCenterPlanes Planes { get; }
         public Renderables.Lib2D.R2DBackground Background { get; } = new Renderables.Lib2D.R2DBackground();
         public Renderables.Lib2D.R2DGlobalGrid GlobalGrid { get; } = new Renderables.Lib2D.R2DGlobalGrid();
         public Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; } = new Renderables.Nailboard.R2DLocalRotateGrid();

@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         void UpdateCamera();
 
-        void UpdateCamera(bool animate, bool render = false, bool raiseEvent = false);
+        void UpdateCamera(bool smooth, bool camonly = false, bool blockRender = false);
 
         void Fit();
 
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         void ZoomToPoint(int delta, Point pixel);
 
-        float GetWindowAspectRatio();
+        double GetWindowAspectRatio();
 
         Point3 WindowToWorld(Point3 window);
 
@@ -139,8 +139,30 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         /// <summary>An image of <paramref name="rnd"/> of the given size seen through <paramref name="cam"/>.</summary>
         System.Drawing.Image GetPreviewImage(Size size, QUADATO.Harness.Core.Graphicals.CameraBase cam, IRenderable rnd);
 
+        /// <summary>The camera fitted to one renderable, from the direction of <paramref name="cam"/>.</summary>
+        QUADATO.Harness.Core.Graphicals.CameraBase GetFittedCamera(IRenderable rnd, QUADATO.Harness.Core.Graphicals.CameraBase cam);
+
         /// <summary>Shows the renderable tree of the view (of the scene only, or with the helper layers).</summary>
         void ShowRenderableTreeForm(bool sceneonly);
+
+        /// <summary>Shows a manipulator at a place (a 3D view moves it by the vector, a 2D view to the point).</summary>
+        void ShowManipulator(IManipulator m, Vector3 transl);
+
+        void ShowManipulator(IManipulator m, Point3 origin);
+
+        void HideManipulator(IManipulator m);
+
+        /// <summary>Saves the scene as a model file, or an image of it (<see cref="SaveScreenshotParams"/>).</summary>
+        void SaveScene(SaveSceneParams saveParams);
+
+        /// <summary>The renderable the camera hangs on (the view's root).</summary>
+        IRenderable CameraNode { get; }
+
+        /// <summary>Reads the camera back from the view (after the view moved it).</summary>
+        void SetUpCamera();
+
+        /// <summary>Tells the view its camera changed (it updates what depends on the camera).</summary>
+        void OnCameraChanged();
 
         /// <summary>Key presses in the view (the keyboard operators listen to them).</summary>
         event KeyEventHandler on_KeyDown;

@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
     /// <summary>A 3D view: the construction planes and the axis and view cube switches.</summary>
     public interface IGraphicsControl3D : GraphicsControls.IGraphicsControl
     {
-        RenderableRoot Planes { get; }
+        Renderables.Lib3D.R3DCenterPlanes Planes { get; }
 
         bool PlanesVisible { get; set; }
 

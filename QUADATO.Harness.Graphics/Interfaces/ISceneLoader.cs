@@ -8,7 +8,7 @@ namespace QUADATO.Harness.Graphics.Interfaces
     /// Where a scene node's stored content comes from (a library pool file, a document chunk); the
     /// node keeps it in <see cref="Geometrics.SceneNode.Loader"/> to read shared geometries later.
     /// </summary>
-    public interface ISceneLoader
+    public interface ISceneLoader : System.IDisposable
     {
         /// <summary>True for content not included from a library file.</summary>
         bool IsNonInclude { get; }

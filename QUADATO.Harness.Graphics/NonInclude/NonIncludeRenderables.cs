@@ -35,6 +35,13 @@ namespace QUADATO.Harness.Graphics.NonInclude
         public BaseTransformRenderable_NI(long keyId) : base(keyId) { }
 
         protected BaseTransformRenderable_NI(Renderables.IRenderableParams prms) : base(prms) { }
+
+        /// <summary>The renderable's own transform (relative to its parent) as one matrix.</summary>
+        public MathLib.Matrix4 TransformLocal
+        {
+            get => Node.Matrix;
+            set => Node.SetMatrix(value);
+        }
     }
 
     /// <summary>Base of the older (kernel-bound) 2D views: drawing order and helper layers.</summary>

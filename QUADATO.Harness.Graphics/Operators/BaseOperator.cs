@@ -1,29 +1,145 @@
 using System;
+using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics.GraphicsControls;
+using QUADATO.Harness.MathLib;
 
 namespace QUADATO.Harness.Graphics.Operators
 {
+    /// <summary>A mouse-like event of a graphics view an operator answers (joystick moves are passed on as these).</summary>
+    public delegate EventResult BasicMouseDelegate(object sender, FMouseEventArgs e);
+
     /// <summary>
-    /// An operator working in one graphics view: it gets the view's mouse events (left button
-    /// down, move, up) until it is detached. The handlers of this base do nothing and report
-    /// the event as not handled.
+    /// A 3D joystick (space mouse) event: how far it is pushed along (<see cref="Position"/>) and
+    /// turned about (<see cref="Rotation"/>) its three axes, each -1..1, over the last
+    /// <see cref="Period"/> seconds.
+    /// </summary>
+    public class FJoystickEventArgs : EventArgs
+    {
+        public FJoystickEventArgs(Vector3 position, Vector3 rotation, float period)
+        {
+            Position = position;
+            Rotation = rotation;
+            Period = period;
+        }
+
+        public Vector3 Position { get; }
+
+        public Vector3 Rotation { get; }
+
+        /// <summary>Seconds since the previous event.</summary>
+        public float Period { get; }
+    }
+
+    /// <summary>
+    /// An operator working in one graphics view: while attached (<see cref="Attach"/> ..
+    /// <see cref="Detach"/>) it gets the view's mouse and key events and answers whether it
+    /// handled them. The handlers of this base do nothing and report the event as not handled;
+    /// with <c>handleMoveAlways</c> the operator also gets mouse moves while no button is down.
     /// </summary>
     public abstract class BaseOperator : IDisposable
     {
         protected IGraphicsControl _View;
 
-        protected BaseOperator(IGraphicsControl view)
+        protected IPropertyReflectionEditor _propertyEditor;
+
+        protected OperatorState _State = OperatorState.Ready;
+
+        /// <summary>The first point, the newest and the one before it (as the derived operators track them).</summary>
+        protected Point3 _ptFirst, _ptNew, _ptLast;
+
+        private readonly bool _handleMoveAlways;
+
+        protected BaseOperator(IGraphicsControl view) : this(view, false) { }
+
+        protected BaseOperator(IGraphicsControl view, bool handleMoveAlways, IPropertyReflectionEditor propertyEditor = null)
         {
             _View = view;
+            _handleMoveAlways = handleMoveAlways;
+            _propertyEditor = propertyEditor;
         }
 
         public IGraphicsControl View => _View;
 
-        public bool IsAttached => _View != null;
+        /// <summary>The operator has a view and was not detached from it.</summary>
+        public bool IsAttached => _View != null && _State != OperatorState.Detached;
+
+        /// <summary>True between <see cref="Attach"/> and <see cref="Detach"/>.</summary>
+        protected bool Running { get; private set; }
 
         public abstract string GetName();
+
+        /// <summary>Hooks the operator on its view: the view's mouse and key events reach it from now on.</summary>
+        public virtual void Attach()
+        {
+            if (Running || _View == null)
+                return;
+            Running = true;
+            _State = OperatorState.Running;
+            if (_View is GraphicsControl_New gc)
+            {
+                gc.on_MouseDown += MouseDown;
+                gc.on_MouseMove += MouseMove;
+                gc.on_MouseUp += MouseUp;
+                gc.on_MouseWheel += OnMouseWheel;
+            }
+            _View.on_KeyDown += KeyDown;
+            _View.on_KeyUp += KeyUp;
+        }
+
+        /// <summary>Unhooks the operator from its view's events.</summary>
+        public virtual void Detach()
+        {
+            if (!Running)
+                return;
+            Running = false;
+            _State = OperatorState.Detached;
+            if (_View is GraphicsControl_New gc)
+            {
+                gc.on_MouseDown -= MouseDown;
+                gc.on_MouseMove -= MouseMove;
+                gc.on_MouseUp -= MouseUp;
+                gc.on_MouseWheel -= OnMouseWheel;
+            }
+            if (_View != null)
+            {
+                _View.on_KeyDown -= KeyDown;
+                _View.on_KeyUp -= KeyUp;
+            }
+        }
+
+        private EventResult MouseDown(object sender, FMouseEventArgs e)
+        {
+            if (e.LButton)
+                return OnLMouseDown(sender, e);
+            if (e.RButton)
+                return OnRMouseDown(sender, e);
+            return e.MButton ? OnMMouseDown(sender, e) : EventResult.NOT_HANDLED;
+        }
+
+        private EventResult MouseMove(object sender, FMouseEventArgs e)
+        {
+            if (e.LButton)
+                return OnLMouseMove(sender, e);
+            if (e.MButton)
+                return OnMMouseMove(sender, e);
+            return _handleMoveAlways || e.RButton ? On_MouseMove(sender, e) : EventResult.NOT_HANDLED;
+        }
+
+        private EventResult MouseUp(object sender, FMouseEventArgs e)
+        {
+            if (e.LButton)
+                return OnLMouseUp(sender, e);
+            if (e.RButton)
+                return OnRMouseUp(sender, e);
+            return e.MButton ? OnMMouseUp(sender, e) : EventResult.NOT_HANDLED;
+        }
+
+        private void KeyDown(object sender, KeyEventArgs e) => OnKeyDown(sender, new FKeyEventArg(e));
+
+        private void KeyUp(object sender, KeyEventArgs e) => OnKeyUp(sender, new FKeyEventArg(e));
 
         public virtual EventResult OnLMouseDown(object sender, FMouseEventArgs e) => EventResult.NOT_HANDLED;
 
@@ -31,10 +147,32 @@ namespace QUADATO.Harness.Graphics.Operators
 
         public virtual EventResult OnLMouseUp(object sender, FMouseEventArgs e) => EventResult.NOT_HANDLED;
 
-        /// <summary>Stops the operator working in its view.</summary>
-        public void Detach() => _View = null;
+        /// <summary>A mouse move with no left or middle button down (always when the operator handles moves always).</summary>
+        public virtual EventResult On_MouseMove(object sender, FMouseEventArgs e) => EventResult.NOT_HANDLED;
 
-        public virtual void Dispose() => Detach();
+        public virtual EventResult OnRMouseDown(object sender, FMouseEventArgs e) => EventResult.NOT_HANDLED;
+
+        public virtual EventResult OnRMouseUp(object sender, FMouseEventArgs e) => EventResult.NOT_HANDLED;
+
+        public virtual EventResult OnMMouseDown(object sender, FMouseEventArgs e) => EventResult.NOT_HANDLED;
+
+        public virtual EventResult OnMMouseMove(object sender, FMouseEventArgs e) => EventResult.NOT_HANDLED;
+
+        public virtual EventResult OnMMouseUp(object sender, FMouseEventArgs e) => EventResult.NOT_HANDLED;
+
+        public virtual EventResult OnMouseWheel(object sender, FMouseEventArgs e) => EventResult.NOT_HANDLED;
+
+        public virtual EventResult OnKeyDown(object sender, FKeyEventArg e) => EventResult.NOT_HANDLED;
+
+        public virtual EventResult OnKeyUp(object sender, FKeyEventArg e) => EventResult.NOT_HANDLED;
+
+        public virtual EventResult OnJoystick(object sender, FJoystickEventArgs e) => EventResult.NOT_HANDLED;
+
+        public virtual void Dispose()
+        {
+            Detach();
+            _View = null;
+        }
 
         public static void LogVerbose(string message) => Log.WriteVerbose("{0}", message);
     }

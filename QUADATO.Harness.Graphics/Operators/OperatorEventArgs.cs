@@ -78,6 +78,9 @@ namespace QUADATO.Harness.Graphics.Operators
     {
         public FKeyEventArg(KeyEventArgs e) : this(e, null) { }
 
+        /// <summary>A key event for <paramref name="key"/> (a key found held, with no window event).</summary>
+        public FKeyEventArg(Keys key) : this(new KeyEventArgs(key), null) { }
+
         public FKeyEventArg(KeyEventArgs e, IGraphicsControl view)
         {
             KeyCode = e.KeyCode;

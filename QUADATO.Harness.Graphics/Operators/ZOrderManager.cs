@@ -58,8 +58,42 @@ namespace QUADATO.Harness.Graphics.Operators
         /// <summary>While false, drawing order changes are not made (batches of deletes switch it off).</summary>
         public bool SwitchOn { get; set; } = true;
 
-        /// <summary>Puts a renderable at its place in the drawing order.</summary>
-        public void SetZOrder(IRenderable r) => UpdateZOrder(r);
+        /// <summary>
+        /// Puts a renderable at its place in the drawing order: a layer renderable above the last
+        /// one of a layer not higher than its own (and below those of higher layers).
+        /// </summary>
+        public void SetZOrder(IRenderable r)
+        {
+            if (!(r is Renderables.Lib2D.BaseTransform2DLayerRenderable lr))
+            {
+                UpdateZOrder(r);
+                return;
+            }
+            var order = Order;
+            order.Remove(r);
+            int index = order.FindLastIndex(o => o is Renderables.Lib2D.BaseTransform2DLayerRenderable ol && ol.Layer <= lr.Layer) + 1;
+            Place(r, index);
+        }
+
+        /// <summary>Whether a layer renderable lies between the layers of its neighbours in the drawing order.</summary>
+        public bool CheckZOrder(Renderables.Lib2D.BaseTransform2DLayerRenderable r)
+        {
+            var order = Order.OfType<Renderables.Lib2D.BaseTransform2DLayerRenderable>().ToList();
+            int i = order.IndexOf(r);
+            if (i < 0)
+                return false;
+            return (i == 0 || order[i - 1].Layer <= r.Layer) && (i == order.Count - 1 || order[i + 1].Layer >= r.Layer);
+        }
+
+        /// <summary>Puts <paramref name="target"/> right above <paramref name="source"/> in the drawing order.</summary>
+        public void CopyZOrder(IRenderable source, IRenderable target)
+        {
+            var order = Order;
+            order.Remove(target);
+            int i = order.IndexOf(source);
+            if (i >= 0)
+                Place(target, i + 1);
+        }
 
         private void Place(IRenderable r, int index)
         {

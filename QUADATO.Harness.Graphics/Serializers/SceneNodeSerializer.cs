@@ -40,6 +40,12 @@ namespace QUADATO.Harness.Graphics.Serializers
 
         void SerializeWithStyles(SceneNode root, bool fullSave, bool changeSaveFlag);
 
+        /// <summary>Writes several trees (and their styles) as one scene.</summary>
+        void Serialize(IEnumerable<SceneNode> roots);
+
+        /// <summary>Writes data of the caller's own beside the scene, in the chunk "name_" + <paramref name="name"/>.</summary>
+        void SerializeCustomData(object data, string name);
+
         /// <summary>Writes the shared geometries of the given nodes to their own chunk.</summary>
         void SerializeSharedGeometries(IEnumerable<SceneNode> nodes, bool fullSave, bool changeSaveFlag);
 
@@ -75,13 +81,14 @@ namespace QUADATO.Harness.Graphics.Serializers
     /// <summary>
     /// Writes a scene node tree into one chunk: the styles it uses, then the nodes depth first
     /// (id, name, type, flags, transform, visibility, style id, user properties, data, geometries
-    /// by type name, sub-nodes). Shared geometries go to the chunk "name_SG". Reading rebuilds the
-    /// same tree.
+    /// by type name, sub-nodes; from version 2 also the renderable of the node, see
+    /// <see cref="RenderableState"/>). Shared geometries go to the chunk "name_SG". Reading rebuilds
+    /// the same tree.
     /// </summary>
     public class SceneNodeSerializer : ISceneNodeSerializer
     {
         private const string Magic = "QSCN";
-        private const int Version = 1;
+        private const int Version = 2;
         private readonly IChunkStore _store;
 
         public SceneNodeSerializer(IChunkStore store, string name)
@@ -102,6 +109,18 @@ namespace QUADATO.Harness.Graphics.Serializers
         }
 
         public void Serialize(IEnumerable<SceneNode> roots, bool changeSaveFlag) => Write(roots.ToList(), changeSaveFlag);
+
+        public void Serialize(IEnumerable<SceneNode> roots) => Write(roots.ToList(), false);
+
+        public void SerializeCustomData(object data, string name) =>
+            _store.Write(Name + "_" + name, data == null ? null : QUADATO.Harness.Core.Serialization.Managers.FileManager.SerializeObject(data));
+
+        /// <summary>Reads back what <see cref="SerializeCustomData"/> wrote (null when nothing was).</summary>
+        public object DeserializeCustomData(string name)
+        {
+            var data = _store.Read(Name + "_" + name);
+            return data == null ? null : QUADATO.Harness.Core.Serialization.Managers.FileManager.DeserializeObject(data);
+        }
 
         public void SerializeWithStyles(SceneNode root, bool fullSave, bool changeSaveFlag) => Write(new[] { root }, changeSaveFlag);
 
@@ -133,7 +152,7 @@ namespace QUADATO.Harness.Graphics.Serializers
 
         private static ID_flag_TreeNode ToIdFlagTree(SceneNode n)
         {
-            var t = new ID_flag_TreeNode(n.ID.ToString(), n.Flags);
+            var t = new ID_flag_TreeNode(n.ID.ToString(), (int)n.Flags);
             foreach (var s in n.SubNodes)
                 t.AddChild(ToIdFlagTree(s));
             return t;
@@ -174,7 +193,7 @@ namespace QUADATO.Harness.Graphics.Serializers
             if (n.Name != null)
                 w.Write(n.Name);
             w.Write((int)n.RenderableType);
-            w.Write(n.Flags);
+            w.Write((int)n.Flags);
             WriteVector(w, n.Translation);
             WriteVector(w, n.Orientation);
             WriteVector(w, n.Scale);
@@ -182,12 +201,9 @@ namespace QUADATO.Harness.Graphics.Serializers
             w.Write(n.Style != null);
             if (n.Style != null)
                 w.Write(n.Style.ID.ToByteArray());
-            w.Write(n.UserProperties.Count);
-            foreach (var kv in n.UserProperties)
-            {
-                w.Write(kv.Key);
-                w.Write(kv.Value ?? string.Empty);
-            }
+            var props = n.UserProperties.Count == 0 ? new byte[0] : QUADATO.Harness.Core.Serialization.Managers.FileManager.SerializeObject(n.UserProperties);
+            w.Write(props.Length);
+            w.Write(props);
             var data = n.AllData.Where(kv => kv.Value is Guid || kv.Value is string).ToList();
             w.Write(data.Count);
             foreach (var kv in data)
@@ -199,6 +215,7 @@ namespace QUADATO.Harness.Graphics.Serializers
                 else
                     w.Write((string)kv.Value);
             }
+            RenderableState.Write(w, n);
             var geos = n.Geometries.Where(g => !(g is SharedGeometryBase)).ToList();
             w.Write(geos.Count);
             foreach (var g in geos)
@@ -269,7 +286,7 @@ namespace QUADATO.Harness.Graphics.Serializers
             var roots = new List<SceneNode>();
             int nr = r.ReadInt32();
             for (int i = 0; i < nr; i++)
-                roots.Add(ReadNode(r, context, styles, defaultStyle, withStyles, withGeometries));
+                roots.Add(ReadNode(r, version, context, styles, defaultStyle, withStyles, withGeometries));
             ReadSharedGeometries(roots, withGeometries);
             return roots;
         }
@@ -291,13 +308,13 @@ namespace QUADATO.Harness.Graphics.Serializers
             }
         }
 
-        private static SceneNode ReadNode(BinaryReader r, LoadingContext context, Dictionary<Guid, Style> styles, Style defaultStyle, bool withStyles, bool withGeometries)
+        private static SceneNode ReadNode(BinaryReader r, int version, LoadingContext context, Dictionary<Guid, Style> styles, Style defaultStyle, bool withStyles, bool withGeometries)
         {
             var n = new SceneNode(null, context) { ID = new Guid(r.ReadBytes(16)) };
             if (r.ReadBoolean())
                 n.Name = r.ReadString();
             n.RenderableType = (RENDERABLE_TYPE)r.ReadInt32();
-            n.Flags = r.ReadInt32();
+            n.Flags = (SceneNodeFlags)r.ReadInt32();
             n.Translation = ReadVector(r);
             n.Orientation = ReadVector(r);
             n.Scale = ReadVector(r);
@@ -308,14 +325,16 @@ namespace QUADATO.Harness.Graphics.Serializers
             if (withStyles)
                 n.Style = style;
             int np = r.ReadInt32();
-            for (int i = 0; i < np; i++)
-                n.UserProperties[r.ReadString()] = r.ReadString();
+            if (np > 0 && QUADATO.Harness.Core.Serialization.Managers.FileManager.DeserializeObject(r.ReadBytes(np)) is QUADATO.Harness.Core.Props.Collections.PropertyList props)
+                n.UserProperties.AddRange(props);
             int nd = r.ReadInt32();
             for (int i = 0; i < nd; i++)
             {
                 var key = (SceneNodeDataType)r.ReadInt32();
                 n.SetData(r.ReadBoolean() ? (object)new Guid(r.ReadBytes(16)) : r.ReadString(), key);
             }
+            if (version >= 2)
+                RenderableState.Read(r, n);
             int ng = r.ReadInt32();
             for (int i = 0; i < ng; i++)
             {
@@ -325,7 +344,7 @@ namespace QUADATO.Harness.Graphics.Serializers
             }
             int nsub = r.ReadInt32();
             for (int i = 0; i < nsub; i++)
-                n.Add(ReadNode(r, context, styles, defaultStyle, withStyles, withGeometries));
+                n.Add(ReadNode(r, version, context, styles, defaultStyle, withStyles, withGeometries));
             n.ClearChanges();
             if (context != null)
                 context.NodeCache[n.ID] = n;

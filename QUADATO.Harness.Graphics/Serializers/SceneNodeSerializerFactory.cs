@@ -139,9 +139,12 @@ namespace QUADATO.Harness.Graphics.Serializers
                     b.Node.Add(n);
         }
 
+        /// <summary>Hangs the loaded nodes into the scene of <paramref name="view"/> below <paramref name="root"/>.</summary>
+        public void AddToScene(IRenderable root, out bool styleOverridden, GraphicsControls.IGraphicsControl view) => AddToScene(root, out styleOverridden);
+
         public virtual bool PrepareSharedGeometryReaders(SharedGeometryBase sg) => false;
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Nodes.Clear();
         }
@@ -158,6 +161,13 @@ namespace QUADATO.Harness.Graphics.Serializers
             _storage = storage;
             _name = name;
             Part = part;
+        }
+
+        /// <summary>A loader of <paramref name="part"/>, opened for writing when <paramref name="openForWrite"/> (to save into it before loading).</summary>
+        public SceneLoaderStd(IStorageRead storage, string name, bool readOnly, bool openForWrite, GUIDVer part) : this(storage, name, readOnly, part)
+        {
+            if (openForWrite && storage is IStorage w)
+                FID = w.StorageOpenWrite(part);
         }
 
         public SceneLoaderStd(IStorageRead storage, string name, int fid) : base(true)
@@ -183,8 +193,11 @@ namespace QUADATO.Harness.Graphics.Serializers
     /// <summary>Loads the scene a document file chunk holds.</summary>
     public class SceneLoaderFlex : SceneLoaderBase
     {
-        private readonly IFlexReader _file;
+        private IFlexReader _file;
         private readonly string _name;
+
+        private readonly string _fileName;
+        private bool _ownsFile;
 
         public SceneLoaderFlex(IFlexReader file, string name, bool readOnly = false) : base(readOnly)
         {
@@ -192,6 +205,47 @@ namespace QUADATO.Harness.Graphics.Serializers
             _name = name;
         }
 
-        protected override ISceneNodeSerializer CreateSerializer() => SceneNodeSerializerFactory.GetIFlexSerializer(_file, _name);
+        /// <summary>
+        /// A loader of the file <paramref name="fileName"/> that <paramref name="writtenBy"/> wrote
+        /// (an import's temporary file); the file is opened on first use and closed on dispose.
+        /// </summary>
+        public SceneLoaderFlex(ISceneNodeSerializer writtenBy, string fileName, string name, bool readOnly) : base(readOnly)
+        {
+            _fileName = fileName;
+            _name = name;
+        }
+
+        private IFlexReader File
+        {
+            get
+            {
+                if (_file == null && _fileName != null)
+                {
+                    _file = QUADATO.Harness.Core.Serialization.Managers.FileManager.OpenRead(_fileName, true);
+                    _ownsFile = _file != null;
+                }
+                return _file;
+            }
+        }
+
+        protected override ISceneNodeSerializer CreateSerializer() => SceneNodeSerializerFactory.GetIFlexSerializer(File, _name);
+
+        /// <summary>Takes the values stored beside the scene ("name_CS") into the scene of <paramref name="view"/>.</summary>
+        public void LoadCustomSettings(GraphicsControls.IGraphicsControl view, LoadingContext context)
+        {
+            var data = File?.ReadChunk(_name + "_CS");
+            view?.SceneManager?.ReadCustomSettings(data);
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            if (_ownsFile)
+            {
+                QUADATO.Harness.Core.Serialization.Managers.FileManager.FinalizeReader(_file);
+                _file = null;
+                _ownsFile = false;
+            }
+        }
     }
 }

@@ -18,6 +18,14 @@ namespace QUADATO.Harness.MathLib.Extensions
 
         public static bool IsValid(this double d) => !double.IsNaN(d) && !double.IsInfinity(d);
 
+        public static bool IsNaN(this float f) => float.IsNaN(f);
+
+        public static bool IsNaN(this double d) => double.IsNaN(d);
+
+        public static bool IsInfinity(this float f) => float.IsInfinity(f);
+
+        public static bool IsInfinity(this double d) => double.IsInfinity(d);
+
         public static bool IsCloseToZero(this float f, float eps = MathUtils.Epsilon) => Math.Abs(f) <= eps;
 
         public static bool IsCloseToZero(this double d, double eps = MathUtils.Epsilon) => Math.Abs(d) <= eps;

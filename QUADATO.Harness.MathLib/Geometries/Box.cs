@@ -142,6 +142,9 @@ namespace QUADATO.Harness.MathLib.Geometries
         /// <summary>True when the box has no extent (invalid, or all sizes zero).</summary>
         public bool IsEmpty() => !IsValid() || (Width == 0 && Height == 0 && Depth == 0);
 
+        /// <summary>True when the box has no extent in the XY plane (width and height zero within Epsilon).</summary>
+        public bool IsZero2D() => MathUtils.IsZero(Width) && MathUtils.IsZero(Height);
+
         /// <summary>The sphere through the corners.</summary>
         public Sphere ToSphere() => IsValid() ? new Sphere(Center, Radius) : Sphere.Invalid;
 
@@ -162,6 +165,50 @@ namespace QUADATO.Harness.MathLib.Geometries
                 new Point3(Max.X, Max.Y, Min.Z), new Point3(Min.X, Max.Y, Min.Z)
             };
         }
+
+        /// <summary>
+        /// True when the box's XY rectangle and the polygon of the corners (in the XY plane, in order) meet: a corner
+        /// lies in the rectangle, a rectangle corner lies in the polygon, or their edges cross.
+        /// </summary>
+        public bool Intersects(IEnumerable<Point3> corners)
+        {
+            if (!IsValid() || corners == null) return false;
+            var poly = new List<Point3>(corners);
+            if (poly.Count == 0) return false;
+            foreach (Point3 c in poly)
+                if (c.X >= Min.X && c.X <= Max.X && c.Y >= Min.Y && c.Y <= Max.Y) return true;
+            var rect = new[] { new Point3(Min.X, Min.Y, 0f), new Point3(Max.X, Min.Y, 0f), new Point3(Max.X, Max.Y, 0f), new Point3(Min.X, Max.Y, 0f) };
+            if (poly.Count >= 3)
+                foreach (Point3 r in rect)
+                    if (InPolygon(poly, r)) return true;
+            for (int i = 0; i < poly.Count; i++)
+            {
+                Point3 a = poly[i], b = poly[(i + 1) % poly.Count];
+                for (int j = 0; j < 4; j++)
+                    if (SegmentsCross(a, b, rect[j], rect[(j + 1) % 4])) return true;
+            }
+            return false;
+        }
+
+        private static bool InPolygon(List<Point3> poly, Point3 p)
+        {
+            bool inside = false;
+            for (int i = 0, j = poly.Count - 1; i < poly.Count; j = i++)
+            {
+                if ((poly[i].Y > p.Y) != (poly[j].Y > p.Y) &&
+                    p.X < (poly[j].X - poly[i].X) * (p.Y - poly[i].Y) / (poly[j].Y - poly[i].Y) + poly[i].X)
+                    inside = !inside;
+            }
+            return inside;
+        }
+
+        private static bool SegmentsCross(Point3 p1, Point3 p2, Point3 q1, Point3 q2)
+        {
+            double d1 = Cross(q1, q2, p1), d2 = Cross(q1, q2, p2), d3 = Cross(p1, p2, q1), d4 = Cross(p1, p2, q2);
+            return ((d1 > 0 && d2 < 0) || (d1 < 0 && d2 > 0)) && ((d3 > 0 && d4 < 0) || (d3 < 0 && d4 > 0));
+        }
+
+        private static double Cross(Point3 a, Point3 b, Point3 c) => (double)(b.X - a.X) * (c.Y - a.Y) - (double)(b.Y - a.Y) * (c.X - a.X);
 
         /// <summary>True when the XY rectangles of the boxes overlap.</summary>
         public bool Intersects2D(Box b)
@@ -234,6 +281,18 @@ namespace QUADATO.Harness.MathLib.Geometries
             float r = (dist + Radius + s.Radius) / 2;
             Center = Center + d * ((r - Radius) / dist);
             Radius = r;
+        }
+    }
+
+    public static class BoxExtension
+    {
+        /// <summary>The box enclosing all valid boxes of the sequence; Invalid when there is none.</summary>
+        public static Box Sum(this IEnumerable<Box> boxes)
+        {
+            Box r = Box.Invalid;
+            foreach (Box b in boxes)
+                r.Add(b);
+            return r;
         }
     }
 }

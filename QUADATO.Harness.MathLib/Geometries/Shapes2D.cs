@@ -55,6 +55,9 @@ namespace QUADATO.Harness.MathLib.Geometries
         /// <summary>True when the rectangle has no area.</summary>
         public bool IsEmpty() => Width == 0 || Height == 0;
 
+        /// <summary>True when the width or the height is within eps of zero.</summary>
+        public bool IsEmpty(float eps) => Math.Abs(Width) <= eps || Math.Abs(Height) <= eps;
+
         public bool Contains(Point2 p)
         {
             return p.X >= Math.Min(left, right) && p.X <= Math.Max(left, right) && p.Y >= Math.Min(top, bottom) && p.Y <= Math.Max(top, bottom);
@@ -105,6 +108,12 @@ namespace QUADATO.Harness.MathLib.Geometries
         {
             Center = center;
             Radius = radius;
+        }
+
+        /// <summary>A circle about the XY position of a 3D point.</summary>
+        public Circle2(Point3 center, float radius)
+            : this(new Point2(center.X, center.Y), radius)
+        {
         }
 
         public bool IsValid() => Center.IsValid() && MathUtils.IsFinite(Radius) && Radius >= 0;

@@ -68,6 +68,9 @@ namespace QUADATO.Harness.MathLib.Lists
         {
         }
 
+        /// <summary>The lists as arrays (022's polyline handler hands them to the kernel).</summary>
+        public Point3[][] ToPoint3ArrayArray() => ConvertAll(l => l.ToArray()).ToArray();
+
         public Point3ListList(IEnumerable<Point3List> lists)
             : base(lists)
         {

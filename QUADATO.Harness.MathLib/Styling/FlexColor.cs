@@ -18,6 +18,14 @@ namespace QUADATO.Harness.MathLib.Styling
         public float B;
         public float A;
 
+        /// <summary>The texture the colour paints with (022's graphics plug-in: InsertTexture), null for a plain colour.</summary>
+        [System.Runtime.Serialization.OptionalField]
+        public string TextureName;
+
+        /// <summary>The image of that texture.</summary>
+        [System.Runtime.Serialization.OptionalField]
+        public string ImageName;
+
         public static readonly FlexColor Invalid = new FlexColor(float.NaN, float.NaN, float.NaN, float.NaN);
         /// <summary>Transparent black, all components 0.</summary>
         public static readonly FlexColor Zero = new FlexColor(0f, 0f, 0f, 0f);
@@ -78,6 +86,14 @@ namespace QUADATO.Harness.MathLib.Styling
             G = g;
             B = b;
             A = a;
+        }
+
+        /// <summary>A colour that paints with a texture: white, modulated by the texture's image.</summary>
+        public FlexColor(string textureName, string imageName)
+            : this(1f, 1f, 1f, 1f)
+        {
+            TextureName = textureName;
+            ImageName = imageName;
         }
 
         /// <summary>Components in [0, 255].</summary>
@@ -259,10 +275,10 @@ namespace QUADATO.Harness.MathLib.Styling
         public static bool operator ==(FlexColor a, FlexColor b) => a.Equals(b);
         public static bool operator !=(FlexColor a, FlexColor b) => !a.Equals(b);
 
-        /// <summary>Equal components; two invalid colors are equal.</summary>
+        /// <summary>Equal components (and the same texture); two invalid colors are equal.</summary>
         public bool Equals(FlexColor other)
         {
-            return R.Equals(other.R) && G.Equals(other.G) && B.Equals(other.B) && A.Equals(other.A);
+            return R.Equals(other.R) && G.Equals(other.G) && B.Equals(other.B) && A.Equals(other.A) && TextureName == other.TextureName;
         }
 
         public override bool Equals(object obj) => obj is FlexColor c && Equals(c);

@@ -10,6 +10,9 @@ namespace QUADATO.Harness.MathLib.Utils
     {
         public static float Distance(Point3 a, Point3 b) => a.DistanceTo(b);
 
+        /// <summary>The distance between the positions of two things in space.</summary>
+        public static float Distance(IPoint3 a, IPoint3 b) => a.Coordinates.DistanceTo(b.Coordinates);
+
         public static double DistanceD(Point3 a, Point3 b)
         {
             double dx = (double) a.X - b.X, dy = (double) a.Y - b.Y, dz = (double) a.Z - b.Z;
@@ -140,6 +143,13 @@ namespace QUADATO.Harness.MathLib.Utils
         public static float GetAngleFrom3Points(Point3 a, Point3 vertex, Point3 b) => GetAngleFrom2Vectors(a - vertex, b - vertex);
 
         /// <summary>Angle and axis of the rotation turning <paramref name="from"/> into <paramref name="to"/>.</summary>
+        /// <summary>The angle that turns from onto to (the axis it turns about goes to axis).</summary>
+        public static float GetAngleAndAxis(Vector3 from, Vector3 to, out Vector3 axis)
+        {
+            GetAngleAndAxis(from, to, out float angle, out axis);
+            return angle;
+        }
+
         public static void GetAngleAndAxis(Vector3 from, Vector3 to, out float angle, out Vector3 axis)
         {
             angle = GetAngleFrom2Vectors(from, to);

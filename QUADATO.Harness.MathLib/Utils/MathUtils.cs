@@ -20,6 +20,8 @@ namespace QUADATO.Harness.MathLib.Utils
 
         public static bool IsZero(float f) => Math.Abs(f) <= Epsilon;
 
+        public static bool IsZero(double d) => Math.Abs(d) <= Epsilon;
+
         public static bool IsZero(float f, float eps) => Math.Abs(f) <= eps;
 
         public static bool EqualsWithEps(float a, float b, float eps = Epsilon) => Math.Abs(a - b) <= eps;
@@ -37,6 +39,8 @@ namespace QUADATO.Harness.MathLib.Utils
         public static float Min(float a, float b) => Math.Min(a, b);
         public static int Sgn(float f) => f > 0 ? 1 : f < 0 ? -1 : 0;
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+
+        public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
     }
 
     /// <summary>
@@ -106,7 +110,7 @@ namespace QUADATO.Harness.MathLib.Utils
         public static string GenerateGUID() => GUIDtoString(Guid.NewGuid());
 
         /// <summary>The GUID as 32 hex digits without braces or dashes.</summary>
-        public static string GUIDtoString(Guid g) => g.ToString("N");
+        public static string GUIDtoString(this Guid g) => g.ToString("N");
 
         /// <summary>Reads a GUID in any of the usual text forms; <see cref="Guid.Empty"/> when the text is none.</summary>
         public static Guid ToGUID(string s)

@@ -48,9 +48,12 @@ namespace QUADATO.Harness.PlatformCore.FunctionDefinitions
         /// <summary>
         /// How the pins of a function of this definition are named on this side.
         /// </summary>
-        public PinType GetPinTypeForNamingFromCategory()
+        public PinType GetPinTypeForNamingFromCategory() => GetPinTypeForNamingFromCategory(Category);
+
+        /// <summary>How the pins of a function of that category are named (025 asks it of a pin's category number).</summary>
+        public static PinType GetPinTypeForNamingFromCategory(int category)
         {
-            switch ((FuncDefCategory)Category)
+            switch ((FuncDefCategory)category)
             {
                 case FuncDefCategory.Connector:
                     return PinType.ConnectorPin;

@@ -32,7 +32,7 @@ namespace QUADATO.Harness.PlatformCore.Pxf
             var root = new PxfRoot();
             foreach (var child in element.Elements())
             {
-                if (child.Name.LocalName == PxfConfig.Name)
+                if (child.Name.LocalName == PxfConfig.XmlName)
                 {
                     foreach (var definition in child.Elements("property"))
                     {

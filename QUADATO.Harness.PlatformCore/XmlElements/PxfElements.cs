@@ -21,6 +21,9 @@ namespace QUADATO.Harness.PlatformCore.XmlElements
     {
         public Dictionary<string, string> Attributes { get; } = new Dictionary<string, string>();
 
+        /// <summary>The item's kind as the file names its element ("device", "connection"); 017's comparers match items by it.</summary>
+        public string Name => ElementName;
+
         /// <summary>
         /// Sets the property. A null value is left out unless forced (then it is written empty).
         /// </summary>
@@ -46,9 +49,9 @@ namespace QUADATO.Harness.PlatformCore.XmlElements
         public static PxfItemBase FromXElement(XElement element)
         {
             PxfItemBase item;
-            if (element.Name.LocalName == PxfDevice.Name)
+            if (element.Name.LocalName == PxfDevice.XmlName)
                 item = new PxfDevice();
-            else if (element.Name.LocalName == PxfConnection.Name)
+            else if (element.Name.LocalName == PxfConnection.XmlName)
                 item = new PxfConnection();
             else
                 return null;
@@ -60,16 +63,16 @@ namespace QUADATO.Harness.PlatformCore.XmlElements
 
     public class PxfDevice : PxfItemBase
     {
-        public const string Name = "device";
+        public const string XmlName = "device";
 
-        public override string ElementName => Name;
+        public override string ElementName => XmlName;
     }
 
     public class PxfConnection : PxfItemBase
     {
-        public const string Name = "connection";
+        public const string XmlName = "connection";
 
-        public override string ElementName => Name;
+        public override string ElementName => XmlName;
     }
 
     /// <summary>
@@ -77,11 +80,11 @@ namespace QUADATO.Harness.PlatformCore.XmlElements
     /// </summary>
     public class PxfConfig : PxfElementBase
     {
-        public const string Name = "config";
+        public const string XmlName = "config";
 
         public List<P8PropertyBase> Definitions { get; } = new List<P8PropertyBase>();
 
-        public override string ElementName => Name;
+        public override string ElementName => XmlName;
 
         public void AddDefinition(P8PropertyBase property)
         {
@@ -90,6 +93,6 @@ namespace QUADATO.Harness.PlatformCore.XmlElements
         }
 
         public override XElement ToXElement() =>
-            new XElement(Name, Definitions.Select(d => new XElement("property", new XAttribute("name", d.Name))));
+            new XElement(XmlName, Definitions.Select(d => new XElement("property", new XAttribute("name", d.Name))));
     }
 }

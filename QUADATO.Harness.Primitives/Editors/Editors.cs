@@ -201,6 +201,12 @@ namespace QUADATO.Harness.Primitives.Editors
             Items.AddRange(GetFontNames());
         }
 
+        /// <summary>The designer's form: the picker joins the form's components.</summary>
+        public ComboBoxFontPicker(IContainer container) : this()
+        {
+            container?.Add(this);
+        }
+
         public event EventHandler SelectedFontChanged;
 
         [DefaultValue(false)]

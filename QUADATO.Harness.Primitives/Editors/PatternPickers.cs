@@ -14,6 +14,9 @@ namespace QUADATO.Harness.Primitives.Editors
     {
         private bool _invalid;
 
+        /// <summary>While set, a change of the picked value raises no ValueChanged (values loaded from code).</summary>
+        protected bool Loading { get; set; }
+
         protected EnumPickerBase(T[] values)
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
@@ -41,7 +44,7 @@ namespace QUADATO.Harness.Primitives.Editors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            ValueChanged?.Invoke(this, e);
+            if (!Loading) ValueChanged?.Invoke(this, e);
         }
 
         protected abstract void DrawValue(Graphics g, Rectangle r, T value, Color fore);
@@ -120,6 +123,12 @@ namespace QUADATO.Harness.Primitives.Editors.Patterns
         {
         }
 
+        /// <summary>The designer's form: the picker joins the form's components.</summary>
+        public ComboBoxPatternHatch(IContainer container) : this()
+        {
+            container?.Add(this);
+        }
+
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public HPattern HatchPattern
         {
@@ -136,6 +145,12 @@ namespace QUADATO.Harness.Primitives.Editors.Patterns
     {
         public ComboBoxPatternFill() : base(((FPattern[])Enum.GetValues(typeof(FPattern))).Where(p => p != FPattern.Invalid).ToArray())
         {
+        }
+
+        /// <summary>The designer's form: the picker joins the form's components.</summary>
+        public ComboBoxPatternFill(IContainer container) : this()
+        {
+            container?.Add(this);
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -179,10 +194,15 @@ namespace QUADATO.Harness.Primitives.Editors.Patterns
 
 namespace QUADATO.Harness.Primitives.Editors.TextAlignment
 {
+    using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Primitives.Editors;
 
-    /// <summary>Picks where a text stands: left/center/right by top/center/bottom. <see cref="FlexLocation.Invalid"/> shows as no selection.</summary>
-    public class ComboBoxLocationPicker : EnumPickerBase<ComboBoxLocationPicker.Place>
+    /// <summary>
+    /// Picks where a text stands: left/center/right by top/center/bottom. <see cref="FlexLocation.Invalid"/> shows as no
+    /// selection. As a property editor (IPropertyBarControl) it edits FlexLocation values: objects with different values
+    /// show no selection, and their values stay until the user picks one.
+    /// </summary>
+    public class ComboBoxLocationPicker : EnumPickerBase<ComboBoxLocationPicker.Place>, IPropertyBarControl
     {
         /// <summary>The nine places of the list, row by row.</summary>
         public enum Place { TopLeft, TopCenter, TopRight, CenterLeft, CenterCenter, CenterRight, BottomLeft, BottomCenter, BottomRight }
@@ -223,6 +243,27 @@ namespace QUADATO.Harness.Primitives.Editors.TextAlignment
             }
         }
 
+        /// <summary>The location the edited objects share, or Invalid when they differ (or there are none).</summary>
+        protected static FlexLocation CommonLocation(System.Collections.Generic.IEnumerable<FlexLocation> values)
+        {
+            FlexLocation[] all = values.ToArray();
+            return all.Length > 0 && all.All(l => l == all[0]) ? all[0] : FlexLocation.Invalid;
+        }
+
+        public virtual void SetValue(object[] vals, object[] senders)
+        {
+            Loading = true;
+            try { FLocation = CommonLocation((vals ?? new object[0]).OfType<FlexLocation>()); }
+            finally { Loading = false; }
+        }
+
+        /// <summary>The picked location; with none picked, the object's own value.</summary>
+        public virtual object PrepareValueForSetToObj(object valueinObj)
+        {
+            FlexLocation picked = FLocation;
+            return picked.IsValid() ? picked : valueinObj;
+        }
+
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public TxtHLocation HorizontalLocation => FLocation.HLocation;
 
@@ -239,6 +280,86 @@ namespace QUADATO.Harness.Primitives.Editors.TextAlignment
                 g.FillRectangle(b, page.Left + 2 + col * 5, page.Top + 2 + row * Math.Max(1, (page.Height - 4) / 3), 4, 2);
             TextRenderer.DrawText(g, H[col] + " / " + V[row], Font, new Rectangle(page.Right + 4, r.Top, r.Width - page.Width - 4, r.Height), fore,
                 TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+        }
+    }
+
+    /// <summary>Edits FlexAlignment values (a text block's placement at its anchor) with the nine places of <see cref="ComboBoxLocationPicker"/>.</summary>
+    public class AlignmentPicker : ComboBoxLocationPicker
+    {
+        public override void SetValue(object[] vals, object[] senders)
+        {
+            Loading = true;
+            try { FLocation = CommonLocation((vals ?? new object[0]).OfType<FlexAlignment>().Select(a => a.Alignment)); }
+            finally { Loading = false; }
+        }
+
+        /// <summary>The picked alignment; with none picked, the object's own value.</summary>
+        public override object PrepareValueForSetToObj(object valueinObj)
+        {
+            FlexLocation picked = FLocation;
+            return picked.IsValid() ? new FlexAlignment(picked) : valueinObj;
+        }
+    }
+
+    /// <summary>
+    /// Edits FlexSpacing values (line spacing as a factor of the font height): a list of the usual factors; a factor
+    /// the objects hold that the list lacks is added. Objects with different factors show no selection.
+    /// </summary>
+    public class TextSpacingPicker : ComboBox, IPropertyBarControl
+    {
+        private static readonly float[] Usual = { 1f, 1.15f, 1.5f, 2f, 2.5f, 3f };
+        private bool _loading;
+
+        public TextSpacingPicker()
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+            foreach (float f in Usual) Items.Add(f);
+            FormatString = "0.##";
+            FormattingEnabled = true;
+        }
+
+        public event EventHandler ValueChanged;
+
+        [DefaultValue(false)]
+        public bool ReadOnly
+        {
+            get => !Enabled;
+            set => Enabled = !value;
+        }
+
+        /// <summary>The picked spacing; Invalid when none is picked.</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public FlexSpacing Spacing
+        {
+            get => SelectedItem is float f ? new FlexSpacing(f) : FlexSpacing.Invalid;
+            set
+            {
+                if (!value.IsValid()) { SelectedIndex = -1; return; }
+                int i = Items.IndexOf(value.Spacing);
+                if (i < 0) i = Items.Add(value.Spacing);
+                SelectedIndex = i;
+            }
+        }
+
+        public void SetValue(object[] vals, object[] senders)
+        {
+            FlexSpacing[] all = (vals ?? new object[0]).OfType<FlexSpacing>().ToArray();
+            _loading = true;
+            try { Spacing = all.Length > 0 && all.All(v => v == all[0]) ? all[0] : FlexSpacing.Invalid; }
+            finally { _loading = false; }
+        }
+
+        /// <summary>The picked spacing; with none picked, the object's own value.</summary>
+        public object PrepareValueForSetToObj(object valueinObj)
+        {
+            FlexSpacing picked = Spacing;
+            return picked.IsValid() ? picked : valueinObj;
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (!_loading) ValueChanged?.Invoke(this, e);
         }
     }
 }

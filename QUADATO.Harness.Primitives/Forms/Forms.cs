@@ -43,7 +43,7 @@ namespace QUADATO.Harness.Primitives.Forms
         /// Runs <paramref name="job"/> with <paramref name="args"/> on a worker thread while the form shows
         /// <paramref name="caption"/>, and returns the job's result. An exception of the job is thrown here again.
         /// </summary>
-        public object Run(string caption, ObjectDelegate job, IWin32Window owner = null, object[] args = null)
+        public object Run(string caption, ObjectDelegate job, IWin32Window owner = null, params object[] args)
         {
             Text = caption;
             _caption.Text = caption;
@@ -64,6 +64,125 @@ namespace QUADATO.Harness.Primitives.Forms
             worker.Join();
             if (error != null) throw new System.Reflection.TargetInvocationException(error.Message, error);
             return result;
+        }
+    }
+}
+
+namespace QUADATO.Harness.Primitives.Forms
+{
+    /// <summary>An error box that names a log file: the user may open the log from it.</summary>
+    public static class MsgBoxWithLog
+    {
+        /// <summary>
+        /// Shows the message; when the log file exists, the box asks whether to open it and opens it with the
+        /// program the system links to it. Returns the box's answer (OK when there is no log).
+        /// </summary>
+        public static DialogResult ShowError(string message, string logFilePath)
+        {
+            string caption = Application.ProductName;
+            if (string.IsNullOrEmpty(logFilePath) || !System.IO.File.Exists(logFilePath))
+                return MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            DialogResult answer = MessageBox.Show(message + Environment.NewLine + Environment.NewLine + "Open the log file?" +
+                Environment.NewLine + logFilePath, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Error);
+            if (answer == DialogResult.Yes)
+                ControlUtils.ShellExec(logFilePath);
+            return answer;
+        }
+    }
+
+    /// <summary>
+    /// A modal form with a moving bar, shown while a job the caller runs goes on; the caller closes it by setting
+    /// DialogResult. When cancellable, a Cancel button closes it with DialogResult.Cancel. ProgressFormClosed is
+    /// raised however it closes.
+    /// </summary>
+    public class ProgressFormNew : FlexForm
+    {
+        private readonly ProgressBar _bar = new ProgressBar { Dock = DockStyle.Top, Style = ProgressBarStyle.Marquee, Height = 18 };
+        private readonly Button _cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
+
+        public ProgressFormNew(bool cancellable)
+        {
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            ControlBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(360, 70);
+            Padding = new Padding(10);
+            _cancel.Location = new Point(ClientSize.Width - _cancel.Width - 10, ClientSize.Height - _cancel.Height - 6);
+            Controls.Add(_cancel);
+            Controls.Add(_bar);
+            CancelButton = _cancel;
+            Cancellable = cancellable;
+        }
+
+        public bool Cancellable
+        {
+            get => _cancel.Visible;
+            set => _cancel.Visible = value;
+        }
+
+        public event FormClosedEventHandler ProgressFormClosed;
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            ProgressFormClosed?.Invoke(this, e);
+        }
+    }
+}
+
+namespace QUADATO.Harness.Primitives.Browsers
+{
+    using QUADATO.Harness.Primitives.Forms;
+
+    /// <summary>
+    /// Lists the files of a folder that match an extension ("hxzproj", ".hxzproj" or a pattern "*.hxzproj"); the
+    /// user picks one. SelectedFileName is its full path once the dialog ends with OK.
+    /// </summary>
+    public class SelectFileFromFolderForm : FlexForm
+    {
+        private readonly ListBox _files = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+        private readonly string _folder;
+
+        public SelectFileFromFolderForm(string folder, string extension)
+        {
+            _folder = folder;
+            Text = folder;
+            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(420, 300);
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
+            var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            var ok = new Button { Text = "OK" };
+            ok.Click += (s, e) => Accept();
+            _files.DoubleClick += (s, e) => Accept();
+            buttons.Controls.Add(cancel);
+            buttons.Controls.Add(ok);
+            Controls.Add(_files);
+            Controls.Add(buttons);
+            AcceptButton = ok;
+            CancelButton = cancel;
+
+            string pattern = string.IsNullOrEmpty(extension) ? "*" : extension.Contains("*") ? extension
+                : "*" + (extension.StartsWith(".") ? extension : "." + extension);
+            if (System.IO.Directory.Exists(folder))
+            {
+                string[] names = System.IO.Directory.GetFiles(folder, pattern);
+                Array.Sort(names, StringComparer.CurrentCultureIgnoreCase);
+                foreach (string name in names)
+                    _files.Items.Add(System.IO.Path.GetFileName(name));
+            }
+            if (_files.Items.Count > 0)
+                _files.SelectedIndex = 0;
+        }
+
+        /// <summary>The full path of the picked file; null until the user confirms one.</summary>
+        public string SelectedFileName { get; private set; }
+
+        private void Accept()
+        {
+            if (!(_files.SelectedItem is string name)) return;
+            SelectedFileName = System.IO.Path.Combine(_folder, name);
+            DialogResult = DialogResult.OK;
         }
     }
 }

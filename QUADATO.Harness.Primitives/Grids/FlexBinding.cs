@@ -20,7 +20,7 @@ namespace QUADATO.Harness.Primitives.Grids
             Level = level;
         }
 
-        public T Data { get; }
+        public T Data { get; set; }
 
         public int Level { get; }
 

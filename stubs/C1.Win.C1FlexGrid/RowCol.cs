@@ -19,6 +19,10 @@ namespace C1.Win.C1FlexGrid
         public bool AllowEditing { get; set; } = true;
         public bool AllowResizing { get; set; } = true;
         public Type DataType { get; set; }
+        /// <summary>Where the images of the row's or column's cells stand.</summary>
+        public ImageAlignEnum ImageAlign { get; set; } = ImageAlignEnum.LeftCenter;
+        /// <summary>Kept for the callers; this grid draws every cell on its own (no merged cells).</summary>
+        public bool AllowMerging { get; set; }
         public object UserData { get; set; }
         public object Editor { get; set; }
         public abstract int Index { get; }
@@ -82,9 +86,10 @@ namespace C1.Win.C1FlexGrid
         public string Name { get; set; }
         public int Width { get; set; } = -1;
         public bool AllowSorting { get; set; } = true;
+        /// <summary>The items ("a|b|c") of the drop-down that edits the column's cells; empty: a text box.</summary>
+        public string ComboList { get; set; } = string.Empty;
         public SortFlags Sort { get; set; }
         public TextAlignEnum TextAlign { get; set; } = TextAlignEnum.LeftCenter;
-        public ImageAlignEnum ImageAlign { get; set; } = ImageAlignEnum.LeftCenter;
         public TextAlignEnum TextAlignFixed { get; set; } = TextAlignEnum.CenterCenter;
         public override int Index => _grid == null ? -1 : _grid.Cols.IndexOf(this);
 

@@ -172,8 +172,13 @@ namespace QUADATO.Harness.Hoops
         public bool Read(string file) => false;
     }
 
+    /// <summary>The geometry calls of the kernel (the plug-in holds them through this interface).</summary>
+    public interface IGeometryHandlerImpl
+    {
+    }
+
     /// <summary>Inserts, edits, reads back and deletes geometries in the open segment.</summary>
-    public partial class GeometryHandlerImpl
+    public partial class GeometryHandlerImpl : IGeometryHandlerImpl
     {
         private static long Insert(string kind, object data) => KeyDatabase.Add(kind, kind, KeyDatabase.Open, data);
 
@@ -195,11 +200,13 @@ namespace QUADATO.Harness.Hoops
             return Insert("shell", src ?? new ShellData(new float[0], new int[0], new float[0], new float[0]));
         }
 
-        public void GetShellVertices(long key, out float[] vertices, out int[] indices)
+        /// <summary>A shell's points and face list.</summary>
+        public void GetShellVertices(long key, out MathLib.Lists.Point3List vertices, out List<int> indices)
         {
-            var s = KeyDatabase.Get(key)?.Data as ShellData;
-            vertices = s?.Vertices ?? new float[0];
-            indices = s?.Faces ?? new int[0];
+            var shell = new Shell(key);
+            vertices = new MathLib.Lists.Point3List();
+            vertices.AddRange(shell.VertexArray);
+            indices = shell.FaceArray.ToList();
         }
 
         /// <summary>Writes a shell's vertices, face list, normals and texture coordinates to the writers.</summary>
@@ -241,7 +248,7 @@ namespace QUADATO.Harness.Hoops
             public float Radius { get; }
         }
 
-        private class ShellData
+        internal class ShellData
         {
             public ShellData(float[] v, int[] f, float[] n, float[] t)
             {
@@ -255,6 +262,12 @@ namespace QUADATO.Harness.Hoops
             public int[] Faces { get; }
             public float[] Normals { get; }
             public float[] TexCoords { get; }
+
+            public Point3[] Points => Enumerable.Range(0, Vertices.Length / 3).Select(i => new Point3(Vertices[3 * i], Vertices[3 * i + 1], Vertices[3 * i + 2])).ToArray();
+
+            public Vector3[] NormalVectors => Enumerable.Range(0, Normals.Length / 3).Select(i => new Vector3(Normals[3 * i], Normals[3 * i + 1], Normals[3 * i + 2])).ToArray();
+
+            public MathLib.DataHolders.TCoord[] TCoords => Enumerable.Range(0, TexCoords.Length / 2).Select(i => new MathLib.DataHolders.TCoord(TexCoords[2 * i], TexCoords[2 * i + 1])).ToArray();
         }
     }
 

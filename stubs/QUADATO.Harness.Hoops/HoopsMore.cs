@@ -15,7 +15,7 @@ using QUADATO.Harness.MathLib.Styling;
 namespace QUADATO.Harness.Hoops
 {
     /// <summary>A geometry key of a segment.</summary>
-    public class Geometry : Key
+    public partial class Geometry : Key
     {
         public Geometry(long keyId) : base(keyId) { }
 
@@ -25,13 +25,14 @@ namespace QUADATO.Harness.Hoops
             {
                 case "image": return new Image(id);
                 case "shell": return new Shell(id);
+                case "text": return new Text(id);
                 default: return new Geometry(id);
             }
         }
     }
 
     /// <summary>An image geometry: its name and size in pixels.</summary>
-    public class Image : Geometry
+    public partial class Image : Geometry
     {
         public Image(long keyId) : base(keyId) { }
 
@@ -47,7 +48,7 @@ namespace QUADATO.Harness.Hoops
     }
 
     /// <summary>A shell (faceted surface) geometry.</summary>
-    public class Shell : Geometry
+    public partial class Shell : Geometry
     {
         public Shell(long keyId) : base(keyId) { }
     }
@@ -57,7 +58,7 @@ namespace QUADATO.Harness.Hoops
     {
         public Include(long keyId) : base(keyId) { }
 
-        public Segment IncludedSegment => KeyDatabase.Get(KeyId)?.Data is long id ? new Segment(id) : null;
+        public Segment IncludeSegment => KeyDatabase.Get(KeyId)?.Data is long id ? new Segment(id) : null;
     }
 
     /// <summary>A named style segment applied to a segment.</summary>
@@ -78,16 +79,14 @@ namespace QUADATO.Harness.Hoops
     /// One hit of a pick: the key found, its segment and geometry, the face plane and point hit,
     /// the face's points with the offsets of its loops, and the edge hit.
     /// </summary>
-    public class Selection
+    public class Selection : Segment
     {
-        public Selection(long keyId)
+        /// <summary>A hit on <paramref name="keyId"/> (a segment, or a geometry of one); the selection is the segment hit.</summary>
+        public Selection(long keyId) : base(KeyDatabase.Get(keyId)?.Kind == "segment" ? keyId : KeyDatabase.Get(keyId)?.Parent ?? 0)
         {
-            KeyId = keyId;
-            segment = new Segment(KeyDatabase.Get(keyId)?.Kind == "segment" ? keyId : KeyDatabase.Get(keyId)?.Parent ?? 0);
+            segment = new Segment(KeyId);
             geometry = new Key(keyId);
         }
-
-        public long KeyId { get; }
 
         public Segment segment;
         public Key geometry;
@@ -182,7 +181,7 @@ namespace QUADATO.Harness.Hoops
         public FlexColor FaceDiffuseColor => FaceColor;
         public FlexColor FaceSpecularColor => Attr("face specular color", FlexColor.Invalid);
         public FlexColor FaceTransmissionColor => Attr("face transmission color", FlexColor.Invalid);
-        public float FaceGloss => Attr("face gloss", 0f);
+        public FlexColor FaceGloss => Attr("face gloss", FlexColor.Invalid);
 
         public void SetFaceColor(FlexColor color) => SetAttr("face color", color);
 
@@ -454,10 +453,10 @@ namespace QUADATO.Harness.Hoops
         public long InsertShell(Point3[] points, int[] faces, Vector3[] normals, TCoord[] tcoords, bool merge) => Ins("shell", new object[] { points, faces, normals, tcoords });
 
         /// <summary>A text with a leader line to <paramref name="target"/> (label or measure).</summary>
-        public long InsertLabel(string text, Point3 position, Point3 target, string font, FlexColor textColor, FlexColor backgroundColor, FlexColor lineColor, bool drawArrow, bool drawOnTop)
+        public long InsertLabel(string text, Point3 position, Point3 target, FlexFont font, FlexColor textColor, FlexColor backgroundColor, FlexColor lineColor, bool drawArrow, bool drawOnTop)
             => Ins("label", new object[] { text, position, target, font, textColor, backgroundColor, lineColor, drawArrow, drawOnTop });
 
-        public long InsertMeasure2(string text, Point3 position, Point3 target, string font, FlexColor textColor, FlexColor backgroundColor, FlexColor lineColor, bool drawArrow, bool drawOnTop)
+        public long InsertMeasure2(string text, Point3 position, Point3 target, FlexFont font, FlexColor textColor, FlexColor backgroundColor, FlexColor lineColor, bool drawArrow, bool drawOnTop)
             => Ins("measure", new object[] { text, position, target, font, textColor, backgroundColor, lineColor, drawArrow, drawOnTop });
 
         /// <summary>An empty image of the given size, named <paramref name="name"/>.</summary>
@@ -506,7 +505,7 @@ namespace QUADATO.Harness.Hoops
             Orthogonal
         }
 
-        /// <summary>The segments of the kernel's ready-made shapes, one per level of detail.</summary>
+        /// <summary>The segments of the kernel's ready-made shapes: the round ones one per level of detail, boxes, plane and flat pin one each.</summary>
         public static class primitives
         {
             public static readonly List<Segment> spheres = Levels("spheres");
@@ -514,10 +513,10 @@ namespace QUADATO.Harness.Hoops
             public static readonly List<Segment> cylinders = Levels("cylinders");
             public static readonly List<Segment> cones = Levels("cones");
             public static readonly List<Segment> barrels = Levels("barrels");
-            public static readonly List<Segment> box = Levels("box");
-            public static readonly List<Segment> boxC = Levels("boxC");
-            public static readonly List<Segment> plane = Levels("plane");
-            public static readonly List<Segment> flatpin = Levels("flatpin");
+            public static readonly Segment box = new Segment("/include library/primitives/box");
+            public static readonly Segment boxC = new Segment("/include library/primitives/boxC");
+            public static readonly Segment plane = new Segment("/include library/primitives/plane");
+            public static readonly Segment flatpin = new Segment("/include library/primitives/flatpin");
 
             private static List<Segment> Levels(string name) => Enumerable.Range(0, 5).Select(i => new Segment("/include library/primitives/" + name + "/" + i)).ToList();
         }
@@ -705,6 +704,17 @@ namespace QUADATO.Harness.Hoops
         /// <summary>A style segment in the style library.</summary>
         public long CreateStyle(long library, string name) => KeyDatabase.Add("segment", name, library, null);
 
+        /// <summary>A style segment in the style library with its colour, visibility and rendering options (null: none).</summary>
+        public long CreateStyle(long library, string name, string color, string visibility, string renderingOptions)
+        {
+            var key = CreateStyle(library, name);
+            var e = KeyDatabase.Get(key);
+            if (color != null) e.Attrs["color"] = color;
+            if (visibility != null) e.Attrs["visibility"] = visibility;
+            if (renderingOptions != null) e.Attrs["rendering options"] = renderingOptions;
+            return key;
+        }
+
         public void Move(long key, long newParent) => KeyDatabase.Reparent(key, newParent);
 
         /// <summary>A reference in <paramref name="node"/> to the geometry <paramref name="geometry"/>.</summary>
@@ -736,7 +746,8 @@ namespace QUADATO.Harness.Hoops
         public void SetTransform(Matrix4 value) => Set("matrix", value.IsValid() ? (object)value : null);
 
         /// <summary>Applies a style segment to the open segment.</summary>
-        public void SetStyle(long styleKey) => KeyDatabase.Add("style", "style", KeyDatabase.Open, styleKey);
+        /// <summary>Applies a style segment to the open segment; returns the key of the style reference.</summary>
+        public long SetStyle(long styleKey) => KeyDatabase.Add("style", "style", KeyDatabase.Open, styleKey);
 
         public void UnDefineTexture(string name) => Set("texture " + name, null);
 

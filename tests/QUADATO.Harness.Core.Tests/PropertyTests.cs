@@ -26,5 +26,21 @@ namespace QUADATO.Harness.Core.Tests
             Assert.False(strip.Parse("long", out string message));
             Assert.False(string.IsNullOrEmpty(message));
         }
+
+        /// <summary>The 9001 -> 9002 upgrade of 019 gives user properties that share a name distinct names.</summary>
+        [Fact]
+        public void UserPropertiesWithTheSameNameAreNumbered()
+        {
+            var props = new Props.Collections.PropertyList
+            {
+                new Property(QUADATO.Harness.Common.UNIT_CLASS.STRING, "Colour", QUADATO.Harness.Common.PROP_TYPE.CUSTOM),
+                new Property(QUADATO.Harness.Common.UNIT_CLASS.STRING, "Weight", QUADATO.Harness.Common.PROP_TYPE.CUSTOM),
+                new Property(QUADATO.Harness.Common.UNIT_CLASS.STRING, "colour", QUADATO.Harness.Common.PROP_TYPE.CUSTOM),
+            };
+
+            Props.Collections.PropertyList.IndexPropsWithSameName(props);
+
+            Assert.Equal(new[] { "Colour", "Weight", "colour (2)" }, props.ConvertAll(p => p.PropDef.Name));
+        }
     }
 }

@@ -1,4 +1,6 @@
 using System.Linq;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
 using QUADATO.Harness.Graphics.LoadContext;
@@ -21,8 +23,8 @@ namespace QUADATO.Harness.Graphics.Tests
             part.Style = new Style("red") { Color = FlexColor.Red, Alpha = 0.5f };
             var pin = SceneNode.CreateNewNode("pin", context);
             pin.RenderableType = RENDERABLE_TYPE.PIN;
-            pin.Flags = (int)ID_FLAG.IsHandle;
-            pin.UserProperties["code"] = "X1";
+            pin.Flags = SceneNodeFlags.IsHandle;
+            pin.UserProperties.Add(new Property(new PropDef(UNIT_CLASS.NONE, "code", PROP_TYPE.STRING), new ValueHolder("X1")));
             var tube = new PolycylinderGeometryInterpolated(0.5f);
             tube.AddPoint(new Point3(0, 0, 0), -1f);
             tube.AddPoint(new Point3(0, 0, 4), -1f);
@@ -46,7 +48,7 @@ namespace QUADATO.Harness.Graphics.Tests
             Assert.Same(rPart, rPin.Parent);
             Assert.Equal(RENDERABLE_TYPE.PIN, rPin.RenderableType);
             Assert.True(rPin.HasFlag(ID_FLAG.IsHandle));
-            Assert.Equal("X1", rPin.UserProperties["code"]);
+            Assert.Equal("X1", rPin.UserProperties.Single().ValueHolder.StrVal);
             var rTube = rPin.Geometries.OfType<PolycylinderGeometryInterpolated>().Single();
             Assert.Equal(0.5f, rTube.Radius);
             Assert.Equal(4f, rTube.Length, 4);

@@ -69,5 +69,16 @@ namespace QUADATO.Harness.MathLib.Tests
             Assert.False(a.Contains(new Point3(1.5f, 0.5f, 0.5f)));
             Assert.Equal(a, Box.Union(Box.Invalid, a));
         }
+
+        /// <summary>025's nailboard tests a symbol's box against the corners of a pin note (Box.Intersects(corners)).</summary>
+        [Fact]
+        public void BoxMeetsAPolygonByCornerEdgeOrEnclosure()
+        {
+            var box = new Geometries.Box(new Point3(0, 0, 0), new Point3(10, 10, 0));
+
+            Assert.True(box.Intersects(new[] { new Point3(-5, 5, 0), new Point3(15, 5, 0), new Point3(5, 20, 0) }));
+            Assert.True(box.Intersects(new[] { new Point3(-50, -50, 0), new Point3(50, -50, 0), new Point3(0, 50, 0) }));
+            Assert.False(box.Intersects(new[] { new Point3(20, 20, 0), new Point3(30, 20, 0), new Point3(25, 30, 0) }));
+        }
     }
 }

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Workdesk.Controls
             _hpdModule = HpDModule.WorkDesk;
             // Building this view sets the global view mode to horizontal for the whole
             // application, not just for this control.
-            Core.Settings.Settings.ViewModeUI = VIEWMODE_UI.ID_VMODE_HORIZONTAL;
+            Core.Settings.Settings.ViewModeUI = VIEWMODE_UI.TOP;
         }
 
         protected override QUADATO.Harness.Graphics.GraphicsControls.IGraphicsControl CreateGraphicsControl_internal()

@@ -210,17 +210,17 @@ namespace QUADATO.Harness.Actuator.Commands
                 case OCC_TYPE.LABEL:
                     res = new CmdD3DPlaceLabel(designOrg as FlexDesigner, bookmarks, libPartGV);
                     break;
-                case OCC_TYPE.CAVITY_PLUG:
+                case OCC_TYPE.wCAVITY_PLUG:
                     res = new CmdD3DPlaceCavityPlugR(org, bookmarks, false);
                     break;
-                case OCC_TYPE.CAVITY_SEAL:
+                case OCC_TYPE.wCAVITY_SEAL:
                     res = new CmdD3DPlaceCavitySealR(org, bookmarks, false);
                     break;
-                case OCC_TYPE.MULTIPLE_PIN_SEAL:
+                case OCC_TYPE.wMULTIPLEPIN_SEAL:
                     res = new CmdD3DPlaceMultiplePinSealR(org, bookmarks, false);
                     break;
 
-                case OCC_TYPE.CUSTOM_ATTACHED_PART:
+                case OCC_TYPE.wCUSTOM_ATTACHED:
                     res = new CmdD3DPlaceCustomAttachedR(org, bookmarks, false);
                     break;
                 case OCC_TYPE.BRAIDED_SLEEVE:
@@ -329,17 +329,17 @@ namespace QUADATO.Harness.Actuator.Commands
                     occType = OCC_TYPE.LABEL;
                     break;
                 case CategoryType.CT_CAVITY_PLUG:
-                    occType = OCC_TYPE.CAVITY_PLUG;
+                    occType = OCC_TYPE.wCAVITY_PLUG;
                     break;
                 case CategoryType.CT_CAVITY_SEAL:
-                    occType = OCC_TYPE.CAVITY_SEAL;
+                    occType = OCC_TYPE.wCAVITY_SEAL;
                     break;
                 case CategoryType.CT_MULTIPLE_PIN_SEAL:
-                    occType = OCC_TYPE.MULTIPLE_PIN_SEAL;
+                    occType = OCC_TYPE.wMULTIPLEPIN_SEAL;
                     break;
 
                 case CategoryType.CT_CUSTOM_ATTACHED_PART:
-                    occType = OCC_TYPE.CUSTOM_ATTACHED_PART;
+                    occType = OCC_TYPE.wCUSTOM_ATTACHED;
                     break;
                 // BROKEN_WIRE, KEEPOUTZONE and COLOR_BAND have no case in GetPlaceCommandByType,
                 // so placing these categories yields null.
@@ -406,92 +406,92 @@ namespace QUADATO.Harness.Actuator.Commands
             {
                 reCmd = new Cmd3DReplaceNonGraphPartR(org, bmk);
             }
-            else if (Utils.Utils.IsTypeof<OccPart>(partToBeReplaced) ||
-                Utils.Utils.IsTypeof<OccBackShell>(partToBeReplaced) ||
-                Utils.Utils.IsTypeof<OccHousing>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccPart>(partToBeReplaced) ||
+                Core.Utils.Utils.IsTypeof<OccBackShell>(partToBeReplaced) ||
+                Core.Utils.Utils.IsTypeof<OccHousing>(partToBeReplaced))
             {
                 // Part, back shell and housing share one replace command. The occurrence is handed
                 // over cast to OccPart.
                 reCmd = new CmdD3DReplacePart(org, bmk, partToBeReplaced as OccPart);
             }
-            else if (Utils.Utils.IsTypeof<OccGrommet>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccGrommet>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceGrommet(org, bmk, partToBeReplaced as OccGrommet);
             }
-            else if (Utils.Utils.IsTypeof<OccLeadingPart>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccLeadingPart>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceLP(org, bmk, partToBeReplaced as OccLeadingPart);
             }
-            else if (Utils.Utils.IsTypeof<OccClip>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccClip>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceCLIP(org, bmk, partToBeReplaced as OccClip);
             }
-            else if (Utils.Utils.IsTypeof<OccConnector>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccConnector>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceConnector(org, bmk, partToBeReplaced as OccConnector);
             }
-            else if (Utils.Utils.IsTypeof<OccWire>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccWire>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceWire(org, bmk, partToBeReplaced as OccWire);
             }
-            else if (Utils.Utils.IsTypeof<OccCableForked>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccCableForked>(partToBeReplaced))
             {
                 // This cast uses "as", so a non-designer organizer is passed on as null.
                 reCmd = new CmdD3DReplaceForkedCable(org as FlexDesigner, bmk,
                     (OccCableForked)partToBeReplaced);
             }
-            else if (Utils.Utils.IsTypeof<OccFlatCable>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccFlatCable>(partToBeReplaced))
             {
                 // This is a direct cast, so an organizer that is not a FlexDesigner throws
                 // InvalidCastException here.
                 reCmd = new CmdD3DReplaceFlatCable((FlexDesigner)org, bmk,
                     (OccFlatCable)partToBeReplaced);
             }
-            else if (Utils.Utils.ObjectIs<OccSpecialComponentBase>(partToBeReplaced))
+            else if (Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceSpecialComponent(org, bmk, partToBeReplaced as OccSpecialComponentBase);
             }
-            else if (Utils.Utils.IsTypeof<OccWireTerminal>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccWireTerminal>(partToBeReplaced))
             {
                 // These replace commands get no occurrence in the constructor. They receive it
                 // only through OccToReplace below.
                 reCmd = new CmdD3DReplaceWireTerminal(org, bmk);
             }
-            else if (Utils.Utils.IsTypeof<OccCavitySeal>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccCavitySeal>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceCavitySeals(org, bmk);
             }
-            else if (Utils.Utils.IsTypeof<OccCavityPlug>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccCavityPlug>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceCavityPlugs(org, bmk);
             }
-            else if (Utils.Utils.IsTypeof<OccMultiplePinSeal>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccMultiplePinSeal>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceMPSeals(org, bmk);
             }
-            else if (Utils.Utils.IsTypeof<OccCustomAttachedPart>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccCustomAttachedPart>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceAttachedPartsR(org, bmk);
             }
-            else if (Utils.Utils.IsTypeof<OccWrapTape>(partToBeReplaced) ||
-                Utils.Utils.IsTypeof<OccLoom>(partToBeReplaced) ||
-                Utils.Utils.IsTypeof<OccFlexTubing>(partToBeReplaced) ||
-                Utils.Utils.IsTypeof<OccBraidedSleeve>(partToBeReplaced) ||
-                Utils.Utils.IsTypeof<OccShrinkTubing>(partToBeReplaced) ||
-                Utils.Utils.IsTypeof<OccSurfaceProtection>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccWrapTape>(partToBeReplaced) ||
+                Core.Utils.Utils.IsTypeof<OccLoom>(partToBeReplaced) ||
+                Core.Utils.Utils.IsTypeof<OccFlexTubing>(partToBeReplaced) ||
+                Core.Utils.Utils.IsTypeof<OccBraidedSleeve>(partToBeReplaced) ||
+                Core.Utils.Utils.IsTypeof<OccShrinkTubing>(partToBeReplaced) ||
+                Core.Utils.Utils.IsTypeof<OccSurfaceProtection>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceSurfaceProtections(org, bmk);
             }
-            else if (Utils.Utils.IsTypeof<OccTie>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccTie>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceTies(org, bmk);
             }
-            else if (Utils.Utils.IsTypeof<OccLabel>(partToBeReplaced))
+            else if (Core.Utils.Utils.IsTypeof<OccLabel>(partToBeReplaced))
             {
                 reCmd = new CmdD3DReplaceLabels(org, bmk);
             }
-            else if (Utils.Utils.IsTypeof<OccAssembly>(partToBeReplaced) ||
-                Utils.Utils.IsTypeof<OccDevice>(partToBeReplaced)
+            else if (Core.Utils.Utils.IsTypeof<OccAssembly>(partToBeReplaced) ||
+                Core.Utils.Utils.IsTypeof<OccDevice>(partToBeReplaced)
                 )
             {
                 // Assemblies and devices are passed as BaseAssemblyOcc, with null as the second

@@ -34,7 +34,7 @@ namespace QUADATO.Harness.Actuator.DataRequests
             if (requestor is IRecordableOccCommand occCmd)
             {
                 // set both properties here for orbit camera manipulators
-                var inRuntime = (occCmd.Organizer?.IsRuntimeEnvironment(CmdRunEnv.HEADLESS, CmdRunEnv.DATAMANAGEMENT, CmdRunEnv.LIBRARY_MANAGEMENT)) ?? false;
+                var inRuntime = (occCmd.Organizer?.IsRuntimeEnvironment(CmdRunEnv.HEADLESS, CmdRunEnv.DATAMANAGEMENT, CmdRunEnv.Library)) ?? false;
                 OrbitOnShift = ClipToXY = inRuntime;
             }
         }

@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Actuator.Operators
             _mouseMove(sender, mouseArgs);
          }
          
-         return EventResult.Continue;
+         return EventResult.OK;
       }
 
       /// <summary>

@@ -198,7 +198,7 @@ namespace QUADATO.Harness.Actuator.Operators
             // If selected element is helper, that simply do not spawn any helpers if user picked another helper
             _selectedRnd = active as ITransformRenderable;
 
-            return EventResult.Continue;
+            return EventResult.OK;
          }
 
          // If the same object is still highlighted, helpers are rebuilt only when it computes its
@@ -207,7 +207,7 @@ namespace QUADATO.Harness.Actuator.Operators
          {
             if(_selectedRnd == null || !ForceProcessHelpers(_selectedRnd))
             {
-               return EventResult.Continue;
+               return EventResult.OK;
             }
          }
 
@@ -217,7 +217,7 @@ namespace QUADATO.Harness.Actuator.Operators
          if (_selectedRnd == null)
          {
             // element do not accept helper creation
-            return EventResult.Continue;
+            return EventResult.OK;
          }
 
          // create helper
@@ -232,7 +232,7 @@ namespace QUADATO.Harness.Actuator.Operators
          {
             _view.Render();
          }
-         return EventResult.Continue;
+         return EventResult.OK;
       }
 
       /// <summary>

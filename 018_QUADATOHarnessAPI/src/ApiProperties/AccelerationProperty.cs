@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -10,7 +11,7 @@ namespace QUADATO.Harness.API.ApiProperties
     /// </summary>
     public class AccelerationProperty : UnitClassProperty
     {
-        private readonly UnitClass _unitClass = Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.UC_ACCELERATION];
+        private readonly UnitClass _unitClass = Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.ACCELERATION];
         private readonly Dictionary<Unit, double> _ratios = new Dictionary<Unit, double>();
 
         /// <summary>
@@ -32,7 +33,7 @@ namespace QUADATO.Harness.API.ApiProperties
         }
 
         /// <inheritdoc/>
-        public AccelerationProperty(string value) : base(new Property(UNIT_CLASS.UC_ACCELERATION,
+        public AccelerationProperty(string value) : base(new Property(UNIT_CLASS.ACCELERATION,
             new ValueHolder(value)), true)
         {
         }
@@ -45,7 +46,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// The holder is cloned so that the caller's holder stays separate.
         /// </summary>
-        internal AccelerationProperty(ValueHolder valueHolder) : base(new Property(UNIT_CLASS.UC_ACCELERATION,
+        internal AccelerationProperty(ValueHolder valueHolder) : base(new Property(UNIT_CLASS.ACCELERATION,
             valueHolder.Clone()), false)
         {
         }

@@ -15,7 +15,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// Needs UC_AREA in the shared holder singleton before construction.
         /// </summary>
-        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.UC_AREA];
+        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.AREA];
         private readonly Dictionary<Unit, double> _ratios = new Dictionary<Unit, double>();
         /// <summary>
         /// Start of this class's block of Unit enum values; it must not overlap another class's
@@ -51,7 +51,7 @@ namespace QUADATO.Harness.API.ApiProperties
         {
         }
 
-        public AreaProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.UC_AREA, new Core.Props.ValueHolder(value)), true)
+        public AreaProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.AREA, new Core.Props.ValueHolder(value)), true)
         {
         }
 
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.API.ApiProperties
         {
         }
 
-        internal AreaProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.UC_AREA, valueHolder.Clone()), false)
+        internal AreaProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.AREA, valueHolder.Clone()), false)
         {
         }
 

@@ -3,6 +3,7 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -36,7 +37,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// <summary>
 		/// CURRENCY must be registered in the shared holder before any currency value is built.
 		/// </summary>
-		private readonly UnitClass _unitClass = QUADATO.Harness.Common.Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.CURRENCY];
+		private readonly UnitClass _unitClass = QUADATO.Harness.Common.Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.MONEY];
 		/// <summary>
 		/// Empty because currency has no conversion ratios; Convert refuses any unit change.
 		/// </summary>
@@ -68,7 +69,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public CurrencyProperty(string value)
-			: base(new Property(UNIT_CLASS.CURRENCY, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Property(UNIT_CLASS.MONEY, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -83,7 +84,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// The holder is cloned so later edits by the caller do not leak in.
 		/// </summary>
 		internal CurrencyProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.CURRENCY, valueHolder.Clone()))
+			: base(new Property(UNIT_CLASS.MONEY, valueHolder.Clone()))
 		{
 		}
 

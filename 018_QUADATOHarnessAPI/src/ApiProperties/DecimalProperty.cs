@@ -48,7 +48,7 @@ namespace QUADATO.Harness.API.ApiProperties {
         /// </summary>
         private static HpdLib.ValueHolder ParseHpDValueHolder(string value) {
 
-            HpdLib.Property property = new HpdLib.Property(HpdCommon.UNIT_CLASS.UC_NONE,
+            HpdLib.Property property = new HpdLib.Property(HpdCommon.UNIT_CLASS.NONE,
                 new HpdLib.ValueHolder(value));
 
             if (!HpdCommon.Singleton<HpdLib.UnitClassHolder>.Instance.ParseProperty(value, property, out _)) {
@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.ApiProperties {
         /// </summary>
         protected override void SetValue(PropertyValue value) {
             if (value != null) {
-                if (value.Type != PropertyValueType.Float) {
+                if (value.Type != PropertyValueType.Double) {
                     throw new InvalidPropertyCastException(typeof(double));
                 }
             }
@@ -129,8 +129,8 @@ namespace QUADATO.Harness.API.ApiProperties {
             // any unit part, parsed with no unit class. The parse result is ignored.
             HpdLib.Property property = new HpdLib.Property(
                 new HpdLib.PropDef(
-                    new HpdLib.UnitClass(HpdCommon.UNIT_CLASS.UC_NONE),
-                    HpdCommon.PROP_TYPE.CT_CONSTRAINT),
+                    new HpdLib.UnitClass(HpdCommon.UNIT_CLASS.NONE),
+                    HpdCommon.PROP_TYPE.CONSTRAINT),
                 new HpdLib.ValueHolder(ToString()));
 
             HpdCommon.Singleton<HpdLib.UnitClassHolder>.Instance.ParseProperty(

@@ -2,6 +2,7 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {

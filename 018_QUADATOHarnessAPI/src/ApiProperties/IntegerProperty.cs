@@ -97,8 +97,8 @@ namespace QUADATO.Harness.API.ApiProperties {
             // class. The parse result is discarded.
             HpdLib.Property property = new HpdLib.Property(
                 new HpdLib.PropDef(
-                    new HpdLib.UnitClass(HpdCommon.UNIT_CLASS.UC_NONE),
-                    HpdCommon.PROP_TYPE.CT_CONSTRAINT),
+                    new HpdLib.UnitClass(HpdCommon.UNIT_CLASS.NONE),
+                    HpdCommon.PROP_TYPE.CONSTRAINT),
                 new HpdLib.ValueHolder(ToString()));
 
             HpdCommon.Singleton<HpdLib.UnitClassHolder>.Instance.ParseProperty(

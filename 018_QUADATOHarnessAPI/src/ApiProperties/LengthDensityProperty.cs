@@ -2,6 +2,7 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -35,7 +36,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// <summary>
 		/// LENGTHDENSITY must be registered in the shared holder before any instance is built.
 		/// </summary>
-		private readonly UnitClass _unitClass = QUADATO.Harness.Common.Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.LENGTHDENSITY];
+		private readonly UnitClass _unitClass = QUADATO.Harness.Common.Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.MASS_PER_LENGTH];
 		/// <summary>
 		/// Starts empty; conversion ratios come from the base class or later filling.
 		/// </summary>
@@ -67,7 +68,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public LengthDensityProperty(string value)
-			: base(new Property(UNIT_CLASS.LENGTHDENSITY, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Property(UNIT_CLASS.MASS_PER_LENGTH, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -82,7 +83,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// The holder is cloned so the caller's copy stays separate.
 		/// </summary>
 		internal LengthDensityProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.LENGTHDENSITY, valueHolder.Clone()))
+			: base(new Property(UNIT_CLASS.MASS_PER_LENGTH, valueHolder.Clone()))
 		{
 		}
 

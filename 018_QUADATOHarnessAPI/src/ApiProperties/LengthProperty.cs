@@ -12,7 +12,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// Each instance takes its unit class from the shared holder singleton, so the holder must
         /// already hold UC_LENGTH before the first property is built.
         /// </summary>
-        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.UC_LENGTH];
+        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.LENGTH];
         /// <summary>
         /// Ratios starts empty here and each instance gets its own dictionary.
         /// </summary>
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// The string goes through the core parser as a length; the true flag marks the value as
         /// given by the user.
         /// </summary>
-        public LengthProperty(string value) : base (new Core.Props.Property(UNIT_CLASS.UC_LENGTH, new Core.Props.ValueHolder(value)), true)
+        public LengthProperty(string value) : base (new Core.Props.Property(UNIT_CLASS.LENGTH, new Core.Props.ValueHolder(value)), true)
         {
         }
 
@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// The holder is cloned so that later changes to this property do not reach the caller's
         /// core object.
         /// </summary>
-        internal LengthProperty(Core.Props.ValueHolder valueHolder) : base (new Core.Props.Property(UNIT_CLASS.UC_LENGTH, valueHolder.Clone()), false)
+        internal LengthProperty(Core.Props.ValueHolder valueHolder) : base (new Core.Props.Property(UNIT_CLASS.LENGTH, valueHolder.Clone()), false)
         {
         }
 

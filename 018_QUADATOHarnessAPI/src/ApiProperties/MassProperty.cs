@@ -11,7 +11,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// Needs UC_MASS in the shared holder singleton before the first property is built.
         /// </summary>
-        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.UC_MASS];
+        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.MASS];
         private readonly Dictionary<Unit, double> _ratios = new Dictionary<Unit, double>();
         /// <summary>
         /// Start of this class's block of Unit enum values; it must not overlap another class's
@@ -53,7 +53,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// Parsed as a mass by the core; the true flag marks the value as given by the user.
         /// </summary>
-        public MassProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.UC_MASS, new Core.Props.ValueHolder(value)), true)
+        public MassProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.MASS, new Core.Props.ValueHolder(value)), true)
         {
         }
 
@@ -64,7 +64,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// The holder is cloned so that the caller's core object stays unchanged.
         /// </summary>
-        internal MassProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.UC_MASS, valueHolder.Clone()), false)
+        internal MassProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.MASS, valueHolder.Clone()), false)
         {
         }
 

@@ -11,7 +11,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// Needs UC_POWER in the shared holder singleton before construction.
         /// </summary>
-        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.UC_POWER];
+        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.POWER];
         private readonly Dictionary<Unit, double> _ratios = new Dictionary<Unit, double>();
         /// <summary>
         /// Start of this class's block of Unit enum values; it must not overlap another class's
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// The text is parsed as power; the flag marks the value as given by the user.
         /// </summary>
-        public PowerProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.UC_POWER, new Core.Props.ValueHolder(value)), true)
+        public PowerProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.POWER, new Core.Props.ValueHolder(value)), true)
         {
         }
 
@@ -61,7 +61,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// The holder is cloned so that the caller's core object stays unchanged.
         /// </summary>
-        internal PowerProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.UC_POWER, valueHolder.Clone()), false)
+        internal PowerProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.POWER, valueHolder.Clone()), false)
         {
         }
 

@@ -4,6 +4,7 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -16,7 +17,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// The unit class is looked up once per instance from the shared holder and drives unit
         /// lookups and conversion.
         /// </summary>
-        private readonly UnitClass _unitClass = Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.UC_QUANTITY];
+        private readonly UnitClass _unitClass = Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.COUNT];
         private readonly Dictionary<Unit, double> _ratios = new Dictionary<Unit, double>();
 
         /// <summary>
@@ -48,7 +49,7 @@ namespace QUADATO.Harness.API.ApiProperties
         }
 
         /// <inheritdoc/>
-        public QuantityProperty(string value) : base(new Property(UNIT_CLASS.UC_QUANTITY,
+        public QuantityProperty(string value) : base(new Property(UNIT_CLASS.COUNT,
             new ValueHolder(value)), true)
         {
         }
@@ -62,7 +63,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// The holder is cloned, so later changes to the caller's holder do not reach this
         /// property.
         /// </summary>
-        internal QuantityProperty(ValueHolder valueHolder) : base(new Property(UNIT_CLASS.UC_QUANTITY,
+        internal QuantityProperty(ValueHolder valueHolder) : base(new Property(UNIT_CLASS.COUNT,
             valueHolder.Clone()), false)
         {
         }

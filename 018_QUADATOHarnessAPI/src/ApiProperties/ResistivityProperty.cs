@@ -11,7 +11,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// Needs UC_RESISTIVITY in the shared holder singleton before construction.
         /// </summary>
-        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.UC_RESISTIVITY];
+        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.RESISTIVITY];
         private readonly Dictionary<Unit, double> _ratios = new Dictionary<Unit, double>();
         /// <summary>
         /// Start of this class's block of Unit enum values; it must not overlap another class's
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// The text is parsed as resistivity; the flag marks the value as given by the user.
         /// </summary>
-        public ResistivityProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.UC_RESISTIVITY, new Core.Props.ValueHolder(value)), true)
+        public ResistivityProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.RESISTIVITY, new Core.Props.ValueHolder(value)), true)
         {
         }
 
@@ -61,7 +61,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// The holder is cloned so that the caller's core object stays unchanged.
         /// </summary>
-        internal ResistivityProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.UC_RESISTIVITY, valueHolder.Clone()), false)
+        internal ResistivityProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.RESISTIVITY, valueHolder.Clone()), false)
         {
         }
 

@@ -14,7 +14,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// Needs UC_TEMPERATURE in the shared holder singleton before construction.
         /// </summary>
-        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.UC_TEMPERATURE];
+        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.TEMPERATURE];
         private readonly Dictionary<Unit, double> _ratios = new Dictionary<Unit, double>();
         /// <summary>
         /// Start of this class's block of Unit enum values; it must not overlap another class's
@@ -57,7 +57,7 @@ namespace QUADATO.Harness.API.ApiProperties
         {
         }
 
-        public TemperatureProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.UC_TEMPERATURE, new Core.Props.ValueHolder(value)), true)
+        public TemperatureProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.TEMPERATURE, new Core.Props.ValueHolder(value)), true)
         {
         }
 
@@ -65,7 +65,7 @@ namespace QUADATO.Harness.API.ApiProperties
         {
         }
 
-        internal TemperatureProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.UC_TEMPERATURE, valueHolder.Clone()), false)
+        internal TemperatureProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.TEMPERATURE, valueHolder.Clone()), false)
         {
         }
 

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.API.ApiProperties
         {
             // A core holder with no format maps to a null value, so the API does not see an empty
             // string.
-            if (valueHolder.ValFormat == VAL_FORMAT.VF_NONE)
+            if (valueHolder.ValFormat == VAL_FORMAT.INVALID)
             {
                 SetValue(null);
             }
@@ -82,7 +82,7 @@ namespace QUADATO.Harness.API.ApiProperties
         {
             // A temporary string property is built from the current text and run through the core
             // parser. Only its holder is returned, and the parse message is ignored.
-            Core.Props.Property prop = new Core.Props.Property(new Core.Props.PropDef(new Core.Props.UnitClass(UNIT_CLASS.UC_STRING), PROP_TYPE.PT_STRING), new Core.Props.ValueHolder(ToString()));
+            Core.Props.Property prop = new Core.Props.Property(new Core.Props.PropDef(new Core.Props.UnitClass(UNIT_CLASS.STRING), PROP_TYPE.STRING), new Core.Props.ValueHolder(ToString()));
             Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.ParseProperty(prop.ValueHolder.StrVal, prop, out string _);
             return prop.ValueHolder;
         }

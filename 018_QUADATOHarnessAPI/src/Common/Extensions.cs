@@ -11,6 +11,7 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using QUADATO.Harness.API.ApiProperties;
 using Occurrences = QUADATO.Harness.API.Occurrences;
 using Document = QUADATO.Harness.API.Projects.Documents.Document;
 
@@ -786,7 +787,7 @@ namespace QUADATO.Harness.API.Common
                 apiOcc.HpdAccessEnd(hpdOcc);
                 // The result reflects the command's final status. A command that ran but did not
                 // reach Executed returns false.
-                if (cmd.Status == Core.Commands.CommandStatus.Executed)
+                if (cmd.Status == Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     return true;
                 return false;
             }

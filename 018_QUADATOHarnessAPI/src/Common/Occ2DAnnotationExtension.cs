@@ -242,7 +242,7 @@ namespace QUADATO.Harness.API.Common
             // The end type is read before access ends and returned by value.
             var symbolShape = occAnnotation.EndSettings.EndType;
             occApi.HpdAccessEnd(occAnnotation);
-            return symbolShape;
+            return (QUADATO.Harness.API.Common.Enums.ApiEndSymbolType)symbolShape;
          }
          catch (Exception ex)
          {
@@ -264,7 +264,7 @@ namespace QUADATO.Harness.API.Common
             var occAnnotation = occApi.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNAnnotation;
             var oldEndSettings = occAnnotation.EndSettings;
             var newEndSettings = oldEndSettings;   // new version would not be stored if we store the same object
-            newEndSettings.EndType = value;
+            newEndSettings.EndType = (QUADATO.Harness.Core.AnnotationEndType)value;
             occAnnotation.EndSettings = newEndSettings;
             // The old and new end settings are passed to the command for undo. The end type is the
             // only field that changes.
@@ -349,7 +349,7 @@ namespace QUADATO.Harness.API.Common
             // This returns only the frame type. Visibility is read through GetTextBoxVisible.
             var borderType = occAnnotation.FrameSettings.FrameType;
             occApi.HpdAccessEnd(occAnnotation);
-            return borderType;
+            return (QUADATO.Harness.API.Common.Enums.ApiBorderType)borderType;
          }
          catch (Exception ex)
          {
@@ -372,7 +372,7 @@ namespace QUADATO.Harness.API.Common
             var oldFrameSettings = occAnnotation.FrameSettings;
             var newFrameSettings = oldFrameSettings;  // new version would not be stored if we store the same object
             // Only the frame type changes. Visibility is kept from the current FrameSettings.
-            newFrameSettings.FrameType = value;
+            newFrameSettings.FrameType = (QUADATO.Harness.Core.AnnotationFrameType)value;
             occAnnotation.FrameSettings = newFrameSettings;
             occApi.InvokePropertyStorageCommand(occAnnotation, nameof(OccNAnnotation.FrameSettings), oldFrameSettings, newFrameSettings);
             occApi.HpdAccessEnd(occAnnotation);
@@ -685,7 +685,7 @@ namespace QUADATO.Harness.API.Common
             var occBalloon = ocApi.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNBOMAnnotation;
             var ff = occBalloon.AccessoryFrameSettings.FrameType;
             ocApi.HpdAccessEnd(occBalloon);
-            return ff;
+            return (QUADATO.Harness.API.Common.Enums.ApiBorderType)ff;
          }
          catch (Exception ex)
          {
@@ -708,7 +708,7 @@ namespace QUADATO.Harness.API.Common
             var occBalloon = ocApi.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNBOMAnnotation;
             var oldFrameType = occBalloon.AccessoryFrameSettings.FrameType;
             var newFrameType = value;
-            occBalloon.AccessoryFrameSettings.FrameType = newFrameType;
+            occBalloon.AccessoryFrameSettings.FrameType = (QUADATO.Harness.Core.AnnotationFrameType)newFrameType;
             // The command is registered under the name "FrameType", which is what nameof yields
             // for this nested member, not "AccessoryFrameSettings".
             ocApi.InvokePropertyStorageCommand(occBalloon, nameof(occBalloon.AccessoryFrameSettings.FrameType), oldFrameType, newFrameType);
@@ -793,7 +793,7 @@ namespace QUADATO.Harness.API.Common
             // GridType is exposed to callers as the accessory annotation positions.
             var accessoryAnnotationPositions = occBalloon.GridType;
             ocApi.HpdAccessEnd(occBalloon);
-            return accessoryAnnotationPositions;
+            return (QUADATO.Harness.API.Common.Enums.ApiAccessoryAnnotationPosition)accessoryAnnotationPositions;
          }
          catch (Exception ex)
          {
@@ -822,7 +822,7 @@ namespace QUADATO.Harness.API.Common
             var occBalloon = ocApi.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNBOMAnnotation;
             var oldGridType = occBalloon.GridType;
             var newGridType = value;
-            occBalloon.GridType = newGridType;
+            occBalloon.GridType = (QUADATO.Harness.Core.AnnotationGridType)newGridType;
             ocApi.InvokePropertyStorageCommand(occBalloon, nameof(occBalloon.GridType), oldGridType, newGridType);
             ocApi.HpdAccessEnd(occBalloon);
          }
@@ -850,7 +850,7 @@ namespace QUADATO.Harness.API.Common
             // QuantityPosition is returned directly, typed as ApiAccessoryQuantifierPosition.
             var accessoryQuantifierPositions = occBalloon.QuantityPosition;
             ocApi.HpdAccessEnd(occBalloon);
-            return accessoryQuantifierPositions;
+            return (QUADATO.Harness.API.Common.Enums.ApiAccessoryQuantifierPosition)accessoryQuantifierPositions;
          }
          catch (Exception ex)
          {
@@ -879,7 +879,7 @@ namespace QUADATO.Harness.API.Common
             var occBalloon = ocApi.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNBOMAnnotation;
             var oldQuantityPosition = occBalloon.QuantityPosition;
             var newQuantityPosition = value;
-            occBalloon.QuantityPosition = newQuantityPosition;
+            occBalloon.QuantityPosition = (QUADATO.Harness.Core.AnnotationQuantityPosition)newQuantityPosition;
             ocApi.InvokePropertyStorageCommand(occBalloon, nameof(occBalloon.QuantityPosition), oldQuantityPosition, newQuantityPosition);
             ocApi.HpdAccessEnd(occBalloon);
          }

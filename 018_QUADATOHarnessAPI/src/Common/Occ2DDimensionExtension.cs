@@ -7,6 +7,7 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.API.Settings.Common;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Interfaces;
+using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
 
 namespace QUADATO.Harness.API.Common
 {

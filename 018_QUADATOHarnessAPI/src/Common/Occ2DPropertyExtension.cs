@@ -172,7 +172,7 @@ namespace QUADATO.Harness.API.Common {
                 TxtHLocation result = hpdOccurrence.LabelAlign_UI.HLocation;
                 apiOccurrence.HpdAccessEnd(hpdOccurrence);
 
-                return result;
+                return (QUADATO.Harness.API.Common.Enums.ApiTextHorizontalAlign)result;
             }
             catch (Exception ex) {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
@@ -234,7 +234,7 @@ namespace QUADATO.Harness.API.Common {
                 TxtVLocation result = hpdOccurrence.LabelAlign_UI.VLocation;
                 apiOccurrence.HpdAccessEnd(hpdOccurrence);
 
-                return result;
+                return (QUADATO.Harness.API.Common.Enums.ApiTextVerticalAlign)result;
             }
             catch (Exception ex) {
                 throw ExceptionResolver.ResolveAllExceptions(ex);

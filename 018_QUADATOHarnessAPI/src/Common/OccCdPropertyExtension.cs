@@ -56,7 +56,7 @@ namespace QUADATO.Harness.API.Common
         }
         var retValue = occ.LinePattern;
         occurrence.HpdAccessEnd(occ);
-        return retValue;
+        return (QUADATO.Harness.API.Common.Enums.ApiLinePattern)retValue;
       }
       catch (System.Exception ex)
       {

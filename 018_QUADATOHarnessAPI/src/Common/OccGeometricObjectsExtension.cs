@@ -51,7 +51,7 @@ namespace QUADATO.Harness.API.Common
                 var result = nail.LinePattern;
                 cOccurrence.HpdAccessEnd(nail);
 
-                return result;
+                return (QUADATO.Harness.API.Common.Enums.ApiLinePattern)result;
             }
             catch (Exception e)
             {
@@ -73,7 +73,7 @@ namespace QUADATO.Harness.API.Common
                 var oldValue = nail.LinePattern;
                 // The API pattern converts to the internal LPattern on assignment; the undo record
                 // stores the internal old and new values.
-                LPattern newValue = value;
+                LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 
                 nail.LinePattern = newValue;
                 // The value is written first and recorded for undo afterwards, so the stored old
@@ -626,7 +626,7 @@ namespace QUADATO.Harness.API.Common
                 var result = simpleText.LocationUI.HLocation;
                 cOccurrence.HpdAccessEnd(simpleText);
 
-                return result;
+                return (QUADATO.Harness.API.Common.Enums.ApiTextHorizontalLocation)result;
             }
             catch (Exception e)
             {
@@ -669,7 +669,7 @@ namespace QUADATO.Harness.API.Common
                 var result = simpleText.LocationUI.VLocation;
                 cOccurrence.HpdAccessEnd(simpleText);
 
-                return result;
+                return (QUADATO.Harness.API.Common.Enums.ApiTextVerticalLocation)result;
             }
             catch (Exception e)
             {

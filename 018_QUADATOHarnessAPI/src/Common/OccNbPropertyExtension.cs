@@ -50,7 +50,7 @@ namespace QUADATO.Harness.API.Common
                 // object after access has ended.
                 occ.HpdAccessEnd(hpOcc);
 
-                return property;
+                return (QUADATO.Harness.API.Common.Enums.ApiLinePattern)property;
             }
             catch (Exception ex)
             {
@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.Common
                 // command records both values to make the change undoable.
                 var oldValue = hpOcc.LinePattern;
                 var newValue = value;
-                hpOcc.LinePattern = newValue;
+                hpOcc.LinePattern = (QUADATO.Harness.MathLib.Styling.LPattern)newValue;
 
                 // The command is issued after the data object already holds the new value, and
                 // before access is ended.
@@ -763,7 +763,7 @@ namespace QUADATO.Harness.API.Common
                 var property = occGlobalGrid.PatternX;
                 occ.HpdAccessEnd(occGlobalGrid);
 
-                return property;
+                return (QUADATO.Harness.API.Common.Enums.ApiGridLinePattern)property;
             }
             catch (Exception ex)
             {
@@ -784,7 +784,7 @@ namespace QUADATO.Harness.API.Common
                 // The old pattern is taken before the assignment so the command can restore it.
                 var oldValue = occGlobalGrid.PatternX;
                 var newValue = value;
-                occGlobalGrid.PatternX = newValue;
+                occGlobalGrid.PatternX = (QUADATO.Harness.MathLib.Styling.EPattern)newValue;
 
                 occ.InvokePropertyStorageCommand(occGlobalGrid, "PatternX", oldValue, newValue);
                 occ.HpdAccessEnd(occGlobalGrid);

@@ -42,7 +42,7 @@ namespace QUADATO.Harness.API.Common
         /// </summary>
         internal static ApiFoldType MapFoldType(FoldType fold)
         {
-            if (fold == FoldType.SimpleValid || fold == FoldType.SimpleValidProtected)
+            if (fold == FoldType.Folded || fold == FoldType.SimpleValidProtected)
                 return ApiFoldType.Simple;
             else if (fold == FoldType.DoubleLeft || fold == FoldType.DoubleRight)
                 return ApiFoldType.Double;

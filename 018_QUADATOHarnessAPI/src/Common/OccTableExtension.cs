@@ -20,6 +20,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using QUADATO.Harness.Core.Props.Collections;
 using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
 
 namespace QUADATO.Harness.API.Common

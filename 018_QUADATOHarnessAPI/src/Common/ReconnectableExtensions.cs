@@ -17,6 +17,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using IOccPin = QUADATO.Harness.ProjectCore.IOccPin;
+using IOccWire = QUADATO.Harness.ProjectCore.IOccWire;
 
 namespace QUADATO.Harness.API.Common
 {
@@ -533,7 +534,7 @@ namespace QUADATO.Harness.API.Common
                                                (BaseOccurrence) reconnectedNode,
                                                RelationType.NodeWeld,
                                                0,
-                                               new[] {RelationAction.Move, RelationAction.Delete},
+                                               new[] {RelationAction.Translation, RelationAction.Deleted},
                                                false);
             }
             else if(FromGroupedPinToVirtualPin(startPin, endPin))

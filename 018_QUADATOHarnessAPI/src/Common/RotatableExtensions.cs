@@ -100,7 +100,7 @@ namespace QUADATO.Harness.API.Common
                 graphOcc.Invoke3DTransformCommand(
                     graphDesignerOcc,
                     value.GetValueHolderList(),
-                    TransformTypeDesigner.RotPoint);
+                    TransformTypeDesigner.Rotation);
 
                 graphOcc.HpdAccessEnd(graphDesignerOcc);
             }

@@ -91,7 +91,7 @@ namespace QUADATO.Harness.API.Common
                 apiOcc.Invoke3DTransformCommand(
                     occGraphOcc,
                     value.GetValueHolderList(),
-                    TransformTypeDesigner.Translate);
+                    TransformTypeDesigner.Translation);
 
                 apiOcc.HpdAccessEnd(occGraphOcc);
             }

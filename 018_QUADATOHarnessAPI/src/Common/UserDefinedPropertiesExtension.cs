@@ -13,6 +13,7 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.API.Exceptions;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.Common
 {

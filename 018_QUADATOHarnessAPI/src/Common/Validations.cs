@@ -63,6 +63,18 @@ namespace QUADATO.Harness.API.Common
             }
         }
 
+        static internal void ValidateNonNullArguments(Expression<Func<object>> expression)
+        {
+            // The lambda body names one value (a value type arrives boxed, inside a conversion).
+            if (expression.Compile().Invoke() != null)
+            {
+                return;
+            }
+
+            var body = expression.Body is UnaryExpression conversion ? conversion.Operand : expression.Body;
+            throw new ArgumentNullException(string.Format("Parameter {0} cannot be null.", ((MemberExpression)body).Member.Name));
+        }
+
         static internal void ValidateNonNullArgumentsWithCollections(Expression<Func<object[]>> expression)
         {
             var arr = (NewArrayExpression)expression.Body;

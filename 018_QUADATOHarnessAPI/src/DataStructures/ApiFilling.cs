@@ -158,7 +158,7 @@ namespace QUADATO.Harness.API.DataStructures
             // The FlexFill's flag and pattern are assigned as they are. The colors are wrapped in
             // new ColorProperty instances.
             EnableFill = fill.Enable;
-            FillPattern = fill.Pattern;
+            FillPattern = (QUADATO.Harness.API.Common.Enums.ApiFillPattern)fill.Pattern;
             BackgroundColor = new ColorProperty(fill.BackgroundColor);
             FillColor = new ColorProperty(fill.FillColor);
         }

@@ -108,7 +108,7 @@ namespace QUADATO.Harness.API.DataStructures
                 {
                     // If the named decoration is no longer present, GetDecoration returns null and
                     // this throws, and the resolver converts that error.
-                    return GetDecoration().DecorationType;
+                    return (QUADATO.Harness.API.Common.Enums.ApiDecorationType)(GetDecoration().DecorationType);
                 }
                 catch (System.Exception hpdException)
                 {
@@ -216,7 +216,7 @@ namespace QUADATO.Harness.API.DataStructures
             {
                 try
                 {
-                    return GetDecoration().DecorationPosition;
+                    return (QUADATO.Harness.API.Common.Enums.ApiDecorationOrientation)(GetDecoration().DecorationPosition);
                 }
                 catch (System.Exception hpdException)
                 {

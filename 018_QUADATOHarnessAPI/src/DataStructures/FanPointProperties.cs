@@ -248,11 +248,11 @@ namespace QUADATO.Harness.API.DataStructures
             _offset = new LengthProperty(fanSupport.VAlignOffset ??
                                          new Core.Props.ValueHolder(0d,
                                              Core.Settings.Settings.GetUnits()
-                                                 .GetDefaultUnit(Harness.Common.UNIT_CLASS.UNIT_CLASS_D3_WIRING_EXPLODED)));
+                                                 .GetDefaultUnit(Harness.Common.UNIT_CLASS.LENGTH)));
 
             // FanInMode true maps to Fan and false to Breakout; only these two states come from
             // the board.
-            _state = fanSupport.FanInMode ? ApiFanPointState.Fan : ApiFanPointState.Breakout;
+            _state = fanSupport.FanInMode ? ApiFanPointState.FanIn : ApiFanPointState.FanOut;
         }
 
         internal FanOutPinNote GetHarnessNoteType()
@@ -283,7 +283,7 @@ namespace QUADATO.Harness.API.DataStructures
             fanPointList.Add(fanPoint);
             // The command takes CheckState values, so each boolean is mapped to Checked or
             // Unchecked and never to Indeterminate.
-            var fanCheck = State == ApiFanPointState.Fan ? CheckState.Checked : CheckState.Unchecked;
+            var fanCheck = State == ApiFanPointState.FanIn ? CheckState.Checked : CheckState.Unchecked;
             // The Value of each boolean property must be a bool and the prefix value a string, or
             // these casts throw.
             return new CmdN2DChangeFanSupport(flexNailboard1, fanPointList, fanCheck, WireSpan.GetValueHolder(),

@@ -3,6 +3,7 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
+using Unit = QUADATO.Harness.API.ApiProperties.Unit;
 
 namespace QUADATO.Harness.API.DataStructures
 {

@@ -113,7 +113,7 @@ namespace QUADATO.Harness.API.DataStructures
             // IsResolvable and IsResolved are captured at construction and do not follow later
             // changes to the task.
             IsResolved = task.Resolved;
-            Type = task.Type;
+            Type = (QUADATO.Harness.API.Common.Enums.ApiTaskType)task.Type;
             if (task is OccTaskInfo occTask)
             {
                 this._occurrenceId = occTask.OccurrenceId;

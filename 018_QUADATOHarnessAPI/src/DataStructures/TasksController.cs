@@ -18,6 +18,7 @@ using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Designer.Tasks;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.Common;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 
 namespace QUADATO.Harness.API.DataStructures

@@ -384,11 +384,11 @@ namespace QUADATO.Harness.API.DataStructures
 
                 // The display driver is changed only while the view settings are captured. If
                 // GetSettingsFromDocument throws, the global setting is not restored.
-                var oldDisplayDriver = Settings.Common.GraphicsSettings3D.DisplayDriver;
-                Settings.Common.GraphicsSettings3D.DisplayDriver = this._parentDocument.GetDriverTypeForPreview();
+                var oldDisplayDriver = Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver;
+                Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver = (QUADATO.Harness.Core.Graphicals.DriverType)(this._parentDocument.GetDriverTypeForPreview());
                 var view = new CustomView(name);
                 view.GetSettingsFromDocument(organizer);
-                Settings.Common.GraphicsSettings3D.DisplayDriver = oldDisplayDriver;
+                Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver = oldDisplayDriver;
 
                 // A newly saved view always starts unmapped. It has to be assigned to a slot from
                 // 0 to 7 before it gets a function key.

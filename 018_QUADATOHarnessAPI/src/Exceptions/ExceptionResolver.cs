@@ -47,11 +47,11 @@ namespace QUADATO.Harness.API.Exceptions
         /// subclass counts, through IsInstanceOfType. Null means no extra types.
         /// </summary>
         internal static HpdApiException ResolveAllExceptions(Exception e,
-            IEnumerable<Type> notFailingWhiteList = null)
+            params Type[] exceptionTypes)
         {
             // The failed status is set before mapping, because mapping may itself construct an
             // InternalErrorException that also calls Fail.
-            if (SetHpdFailedStatus(e, notFailingWhiteList))
+            if (SetHpdFailedStatus(e, exceptionTypes))
             {
                 Log.WriteMessageWithException("HpD crashed. API status set to Failed.", e, true);
             }

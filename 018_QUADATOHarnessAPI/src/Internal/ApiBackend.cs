@@ -17,6 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using static QUADATO.Harness.Core.Utils.AppInitialization;
+using QUADATO.Harness.Core.IO;
 
 namespace QUADATO.Harness.API.Internal
 {
@@ -231,7 +232,7 @@ namespace QUADATO.Harness.API.Internal
             }
 
             // When overwrite is off, the unpack runs in rename mode.
-            OverwriteMode mode = overwriteProject ? OverwriteMode.Overwrite : OverwriteMode.Rename;
+            OverwriteMode mode = overwriteProject ? OverwriteMode.OverwriteAll : OverwriteMode.Rename;
 
             CmdUnpackProject unpack = new CmdUnpackProject(backupFilePath, workingFolder, mode, cleanProjectDir, preserveBackup, false, projectNameLocal);
             unpack.Execute();

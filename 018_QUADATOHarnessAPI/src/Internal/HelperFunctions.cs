@@ -315,7 +315,7 @@ namespace QUADATO.Harness.API.Internal
                     return new FlexLocation(TxtHLocation.Right, TxtVLocation.Bottom);
                 case ApiHorizontalVerticalAlignment.None:
                 default:
-                    return new FlexLocation(TxtHLocation.None, TxtVLocation.NONE);
+                    return new FlexLocation(TxtHLocation.None, TxtVLocation.None);
             }
         }
 

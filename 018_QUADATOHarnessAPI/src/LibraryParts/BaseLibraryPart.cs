@@ -21,6 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using View = QUADATO.Harness.Core.LibEntities.View;
 
 namespace QUADATO.Harness.API.LibraryParts
 {
@@ -182,7 +183,7 @@ namespace QUADATO.Harness.API.LibraryParts
 		internal BaseLibraryPart(LibEntity libEntity)
 		{
 			_partsFactory = new LibraryPartsFactory();
-			PartType = libEntity.CategoryType;
+			PartType = (QUADATO.Harness.API.Common.Enums.ApiPartType)libEntity.CategoryType;
 
 			_libEntityLoaded = true;
 
@@ -231,7 +232,7 @@ namespace QUADATO.Harness.API.LibraryParts
 		internal BaseLibraryPart(GenericPart part)
 		{
 			_partsFactory = new LibraryPartsFactory();
-			PartType = part.PartType;
+			PartType = (QUADATO.Harness.API.Common.Enums.ApiPartType)part.PartType;
 
 			this.GuidVer = new ApiGuidVer(part.GuidVer.GUID, part.GuidVer.Version);
 			this.Guid = part.GuidVer.GUID;

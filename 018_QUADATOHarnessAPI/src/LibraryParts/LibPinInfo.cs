@@ -125,7 +125,7 @@ namespace QUADATO.Harness.API.LibraryParts
 		internal LibPinInfo(PinInfo pinInfo, BaseLibPinPart parent)
 		{
 			Id = pinInfo.ID;
-			PinType = pinInfo.PinType;
+			PinType = (QUADATO.Harness.API.Common.Enums.ApiPinType)pinInfo.PinType;
 			Customized = pinInfo.Customized;
 			Enabled = pinInfo.Enabled;
 			PinDesignation = pinInfo.Name;

@@ -289,3 +289,34 @@ namespace QUADATO.Harness.API
     {
     }
 }
+
+namespace QUADATO.Harness.API
+{
+    /// <summary>A longer description of an API member for the API documentation.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    internal sealed class DetailedDescriptionAttribute : Attribute
+    {
+        public DetailedDescriptionAttribute(string description)
+        {
+            Description = description;
+        }
+
+        public string Description { get; }
+    }
+
+    /// <summary>Texts of the detailed descriptions of API members.</summary>
+    internal static class DescriptionResources
+    {
+        internal const string CP_DOC_BendPoints =
+            "Additional points the control path usually uses to relate to each other. One bend point per defined routing space.";
+    }
+}
+
+namespace QUADATO.Harness.API.Common
+{
+    /// <summary>Messages of the Obsolete attributes of API members.</summary>
+    internal static class ObsoleteConstants
+    {
+        internal const string UseApiPropertiesCDI = "Use the API properties of the control path instead.";
+    }
+}

@@ -78,7 +78,7 @@ namespace QUADATO.Harness.API.Occurrences {
           // from the state before the change.
           organizer.ForceInternalSnapshotBuilding(cgraphOcc,
             cgraphOcc.ID, Core.RelationAction.SetProperty, changes.Values.ToList());
-          dynamicCmdList.Add(new DynamicCommandItem(cgraphOcc, Core.DynamicCommands.DynamicPropChangeCommand, changes.Values.ToList()));
+          dynamicCmdList.Add(new DynamicCommandItem(cgraphOcc, Core.DynamicCommands.CmdPropertyChange, changes.Values.ToList()));
           // The occurrence's own renderable is passed so the filter can leave it out of the
           // related-object command list.
           dynamicCmdList.AddRange(CmdC2DBaseTransform.FilterDynamicCmdList(organizer,

@@ -20,6 +20,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.Actuator.Commands.Common;
 using ChangedItem = QUADATO.Harness.Core.Common.ChangedItem;
 using HpdOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences
 {
@@ -304,7 +305,7 @@ namespace QUADATO.Harness.API.Occurrences
         /// if the object does not exist or if it has been deleted from its document.
         /// </summary>
         /// <param name="dataRequest">Specific parameters of a given HPD object to be acquired.</param>
-        internal HpdOccurrence HpdAccessBegin(ApiDataReaderRequest dataRequest)
+        internal HpdOccurrence HpdAccessBegin(ApiDataReaderRequest dataRequest = ApiDataReaderRequest.Common)
         {
             // Checked first so that every accessor fails with the same exception before any lookup
             // happens.

@@ -118,13 +118,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                return _mainClass.HpdSettings.BundleDiameterAlg;
+                return (QUADATO.Harness.API.Common.Enums.ApiBundleDiamAlg)_mainClass.HpdSettings.BundleDiameterAlg;
             }
             set
             {
                 try
                 {
-                    _mainClass.HpdSettings.BundleDiameterAlg = value;
+                    _mainClass.HpdSettings.BundleDiameterAlg = (QUADATO.Harness.MathLib.Algorithms.BundleDiamAlg)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (System.Exception ex)

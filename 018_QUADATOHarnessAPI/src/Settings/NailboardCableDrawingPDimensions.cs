@@ -34,13 +34,13 @@ namespace QUADATO.Harness.API.Settings
 			get
 			{
 				// The stored pattern is returned and assigned as is, with no wrapper in between.
-				return _mainClass.HpdSettings.CustomDimensionPattern;
+				return (QUADATO.Harness.API.Common.Enums.ApiLPattern)_mainClass.HpdSettings.CustomDimensionPattern;
 			}
 			set
 			{
 				try
 				{
-					_mainClass.HpdSettings.CustomDimensionPattern = value;
+					_mainClass.HpdSettings.CustomDimensionPattern = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 					_mainClass.AfterChangeSettings();
 				}
 				catch(Exception ex)

@@ -35,14 +35,14 @@ namespace QUADATO.Harness.API.Settings
 
         public ApiWireRounding NextRoundWireLength
         {
-            get { return _mainClass.HpdSettings.NextRoundWireLength; }
+            get { return (QUADATO.Harness.API.Common.Enums.ApiWireRounding)_mainClass.HpdSettings.NextRoundWireLength; }
             set
             {
                 try
                 {
                     // The rounding choice is stored unchanged, then saved; failures come back as
                     // interface errors.
-                    _mainClass.HpdSettings.NextRoundWireLength = value;
+                    _mainClass.HpdSettings.NextRoundWireLength = (QUADATO.Harness.Core.WireRounding)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (Exception ex) { throw Exceptions.ExceptionResolver.ResolveAllExceptions(ex); }

@@ -86,12 +86,12 @@ namespace QUADATO.Harness.API.Settings
 
         public ApiActiveDimensionValueType DisplayedValue
         {
-            get { return _mainClass.HpdSettings.ActDimValueType; }
+            get { return (QUADATO.Harness.API.Common.Enums.ApiActiveDimensionValueType)_mainClass.HpdSettings.ActDimValueType; }
             set
             {
                 try
                 {
-                    _mainClass.HpdSettings.ActDimValueType = value;
+                    _mainClass.HpdSettings.ActDimValueType = (QUADATO.Harness.Core.ActiveDimensionValueType)value;
                     // Saving follows every single assignment, so setting several values means
                     // several saves.
                     _mainClass.AfterChangeSettings();
@@ -252,12 +252,12 @@ namespace QUADATO.Harness.API.Settings
 
         public ApiWdskRadialGridMode SteppingOption
         {
-            get { return _mainClass.HpdSettings.LocalRadialMode; }
+            get { return (QUADATO.Harness.API.Common.Enums.ApiWdskRadialGridMode)_mainClass.HpdSettings.LocalRadialMode; }
             set
             {
                 try
                 {
-                    _mainClass.HpdSettings.LocalRadialMode = value;
+                    _mainClass.HpdSettings.LocalRadialMode = (QUADATO.Harness.Core.Settings.WdskRadialGridMode)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (Exception ex) { throw Exceptions.ExceptionResolver.ResolveAllExceptions(ex); }

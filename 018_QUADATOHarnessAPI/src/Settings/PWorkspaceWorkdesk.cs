@@ -118,12 +118,12 @@ namespace QUADATO.Harness.API.Settings
 
         public ApiLengthAnnotationsVisibility LengthAnnotationsVisibility
         {
-            get { return _mainClass.HpdSettings.LengthAnnotationsVisibility; }
+            get { return (QUADATO.Harness.API.Common.Enums.ApiLengthAnnotationsVisibility)_mainClass.HpdSettings.LengthAnnotationsVisibility; }
             set
             {
                 try
                 {
-                    _mainClass.HpdSettings.LengthAnnotationsVisibility = value;
+                    _mainClass.HpdSettings.LengthAnnotationsVisibility = (QUADATO.Harness.Core.LengthAnnotationsVisibility)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (Exception ex) { throw Exceptions.ExceptionResolver.ResolveAllExceptions(ex); }

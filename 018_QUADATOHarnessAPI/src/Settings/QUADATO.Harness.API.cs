@@ -78,13 +78,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                return EHCSS.Instance.StepFormat;
+                return (EHC2.ApiStepExportFormat)EHCSS.Instance.StepFormat;
             }
             set
             {
                 try
                 {
-                    EHCSS.Instance.StepFormat = value;
+                    EHCSS.Instance.StepFormat = (MMAS.CommonSettings.StepExportFormat)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (Exception ex)
@@ -97,13 +97,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                return EHCSS.Instance.JtFormat;
+                return (EHC2.ApiJtExportFormat)EHCSS.Instance.JtFormat;
             }
             set
             {
                 try
                 {
-                    EHCSS.Instance.JtFormat = value;
+                    EHCSS.Instance.JtFormat = (MMAS.CommonSettings.JtExportFormat)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (Exception ex)
@@ -205,11 +205,11 @@ namespace QUADATO.Harness.API.Settings
         /// <summary>
         /// IDENTITY
         /// </summary>
-        public EHASC.ApiIdentitySettings Identity
+        public ApiIdentitySettings Identity
         {
             get
             {
-                EHASC.ApiIdentitySettings retVal = new EHASC.ApiIdentitySettings(
+                ApiIdentitySettings retVal = new ApiIdentitySettings(
                     EHCSS.Instance.Identity);
                 // Each read builds a new wrapper over the stored identity; editing one of its
                 // properties writes the whole wrapper back through the setter below, so the change
@@ -219,7 +219,7 @@ namespace QUADATO.Harness.API.Settings
                     // If the sender is not an ApiIdentitySettings the cast yields null and the
                     // setter then calls ToHpd on null; the resulting exception is passed through
                     // ExceptionResolver like any other write failure.
-                    this.Identity = sender as EHASC.ApiIdentitySettings;
+                    this.Identity = sender as ApiIdentitySettings;
                 };
                 return retVal;
             }
@@ -323,13 +323,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                return EHCSS.Instance.ManipulatorSize;
+                return (EHC2.ApiManipSize)EHCSS.Instance.ManipulatorSize;
             }
             set
             {
                 try
                 {
-                    EHCSS.Instance.ManipulatorSize = value;
+                    EHCSS.Instance.ManipulatorSize = (MMAS.CommonSettings.ManipSize)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (Exception ex)
@@ -412,13 +412,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                return EHCSS.Instance.KeyPointRadius;
+                return (EHC2.ApiManipSize)EHCSS.Instance.KeyPointRadius;
             }
             set
             {
                 try
                 {
-                    EHCSS.Instance.KeyPointRadius = value;
+                    EHCSS.Instance.KeyPointRadius = (MMAS.CommonSettings.ManipSize)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (Exception ex)

@@ -104,12 +104,12 @@ namespace QUADATO.Harness.API.Settings
 		public ApiQuality TessellationQuality
         {
             // The stored quality is returned and assigned directly, with no conversion.
-            get => ((CommonSettings)CoreStudioSettings.Instance).ImportQuality;
+            get => (QUADATO.Harness.API.Common.Enums.ApiQuality)(((CommonSettings)CoreStudioSettings.Instance).ImportQuality);
 			set
 			{
 				try
 				{
-					((CommonSettings)CoreStudioSettings.Instance).ImportQuality = value;
+					((CommonSettings)CoreStudioSettings.Instance).ImportQuality = (QUADATO.Harness.Core.Quality)value;
 					_mainClass.AfterChangeSettings();
 				}
 				catch(Exception ex)

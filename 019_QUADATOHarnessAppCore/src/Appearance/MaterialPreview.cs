@@ -89,7 +89,7 @@ namespace QUADATO.Harness.AppCore.Appearance
         {
             // Requires CreateGraphicsControl to run before DataContext is set, since the setter
             // and Render use _gc and _root.
-            _gc = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.Graphics3D, QUADATO.Harness.Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver, AntialiasingType.MSAA8x) as GraphicsControl_New;
+            _gc = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_GENERIC, QUADATO.Harness.Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver, AntialiasingType.AA8) as GraphicsControl_New;
 
             _gc3d = _gc as IGraphicsControl3D;
 

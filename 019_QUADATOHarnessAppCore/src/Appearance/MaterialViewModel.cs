@@ -4,6 +4,8 @@ using System.Drawing;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Graphics;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Utils;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Attributes;

@@ -122,7 +122,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 			this._bnd.Add((DevComponents.DotNetBar.Controls.CheckBoxX)this.cbBaseline, (Func<bool>)(() => this._vmPat.OutlineBaseline), (Action<bool>)(b => this._vmPat.OutlineBaseline = b));
 			// Only Rectangular is passed to SetEnum, so the shape combo offers that one outline
 			// type.
-			this.comboOutlineType.SetEnum(typeof(OutlineType), new object[] { OutlineType.Rectangular });
+			this.comboOutlineType.SetEnum(typeof(OutlineType), new object[] { OutlineType.Box });
 			// The combo must get its items from SetEnum before it is bound, or ModelToControls has
 			// nothing to select.
 			this._bnd.Add<OutlineType>(this.comboOutlineType, (Func<OutlineType>)(() => this._vmPat.OutlineType), (Action<OutlineType>)(ot => this._vmPat.OutlineType = ot));

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.AppCore.Appearance
     {
       // The cast assumes the loader returns a GraphicsControl_NI for a 2D control; any other type
       // throws InvalidCastException here.
-      this._gcNI = (GraphicsControl_NI) Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.Control2D, Settings.Common.GraphicsSettings2D.DisplayDriver, AntialiasingType.DXGI_8X8);
+      this._gcNI = (GraphicsControl_NI) Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_WIRE_COLOR, Core.Settings.Settings.Common.GraphicsSettings2D.DisplayDriver, AntialiasingType.AA8);
       this._gc2D = this._gcNI as IGraphicsControl2D;
       this._gcNI.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
       this._gcNI.Top = 0;

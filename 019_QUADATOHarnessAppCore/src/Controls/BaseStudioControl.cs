@@ -286,12 +286,12 @@ namespace QUADATO.Harness.AppCore.Controls
             // attaches it again while the control is active.
             _occTreeView.Attach();
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.ReloadOccTreeView_Start, this);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_BeginUpdate, this);
             var hadErrors = _organizer.ReloadOccTreeView();
             Log.EndTaskGroup();
 
             Log.StartTaskGroup("TreeView_EndUpdate");
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.ReloadOccTreeView_End, this);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_EndUpdate, this);
             Log.EndTaskGroup();
 
             _occTreeView.Detach();
@@ -309,7 +309,7 @@ namespace QUADATO.Harness.AppCore.Controls
                 // After a load with errors the relations are repaired and the user is told. The
                 // document is then marked modified so the repaired data can be saved.
                 _organizer.TryCorrectRelations();
-                FlexMessageBox.Info(FlexMessageBox.Buttons.Ok, "Studio", "LoadErrorCorrected");
+                FlexMessageBox.Info(FlexMessageBox.Buttons.OK, "Studio", "LoadErrorCorrected");
                 Modified = true;
             }
             if (_organizer.DataModifiedDuringLoading)
@@ -473,7 +473,7 @@ namespace QUADATO.Harness.AppCore.Controls
             _barUIProvider.ChangeItemModifier(_tlbChangeItems, '@', '#');
 
             Singleton<EventProvider>.Instance.Register(NamedEvents.Project_SettingsModified, RefreshUI);
-            Singleton<EventProvider>.Instance.Register(NamedEvents.NewLibraryLoaded, LibraryChange);
+            Singleton<EventProvider>.Instance.Register(NamedEvents.Library_Changed, LibraryChange);
             _occTreeView.Attach();
 
             SetContextMenuActions(_organizer.SelectSet.GetSelectionArray());
@@ -516,7 +516,7 @@ namespace QUADATO.Harness.AppCore.Controls
             _barUIProvider.ChangeItemModifier(_tlbChangeItems, '#', '@');
 
             Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_SettingsModified, RefreshUI);
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.NewLibraryLoaded, LibraryChange);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Library_Changed, LibraryChange);
             _occTreeView.Detach();
             _barUIProvider.SideUiBarControl = null;
             _barUIProvider.OnLoadingSideBar = null;
@@ -770,9 +770,9 @@ namespace QUADATO.Harness.AppCore.Controls
             if (_organizer == null)
                 return;
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.ReloadOccTreeView_Start, this, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_BeginUpdate, this, null);
             _organizer.ReloadOccTreeView();
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.ReloadOccTreeView_End, this, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_EndUpdate, this, null);
         }
 
         private void _organizer_OccurrenceRemoved(object sender, EventArgs<BaseOccurrence> e)
@@ -991,7 +991,7 @@ namespace QUADATO.Harness.AppCore.Controls
                 _occTreeView.AllowSortingGlobal = false;
 
                 if (newSelection.Length > _MinTreeviewItemsInvokeUpdate)
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ReloadOccTreeView_Start, this);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_BeginUpdate, this);
                 _occTreeView.SelectedNodes.Clear();
             }
 
@@ -1026,7 +1026,7 @@ namespace QUADATO.Harness.AppCore.Controls
                     _occTreeView.EnsureSelectedItemsVisible();
 
                 if (newSelection.Length > _MinTreeviewItemsInvokeUpdate)
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ReloadOccTreeView_End, this);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_EndUpdate, this);
                 else
                     _occTreeView.Refresh();
 

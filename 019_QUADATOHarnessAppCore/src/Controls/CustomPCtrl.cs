@@ -807,7 +807,7 @@ namespace QUADATO.Harness.AppCore.Controls
 				p.PropDef.Unit_Class = u;
 				// Each unit class starts out in the default unit from the settings, whatever unit
 				// the row used before.
-				p.ValueHolder.UNIT = Settings.GetUnits().GetDefaultUnit(u);
+				p.ValueHolder.UNIT = Core.Settings.Settings.GetUnits().GetDefaultUnit(u);
 				// A value of -1 means "keep the current text". The existing string is re-parsed
 				// under the new unit class instead of being replaced.
 				if (numval.EqualsWithEps(-1.00))

@@ -219,7 +219,7 @@ namespace QUADATO.Harness.AppCore.Controls
                     {
                         UvpCrumbPropertyItem uvpItem = new UvpCrumbPropertyItem(propGroup, pInfo);
                         uvpItem.ParentControl = this;
-                        uvpItem.AddContextItems(expectArray: false);
+                        uvpItem.AddContextItems(ReturnsArray: false);
                         metaItem.SubItems.Add(uvpItem);
                     }
                 }
@@ -274,7 +274,7 @@ namespace QUADATO.Harness.AppCore.Controls
                     {
                         UvpCrumbPropertyItem uvpItem = new UvpCrumbPropertyItem(propGroup, pInfo);
                         uvpItem.ParentControl = this;
-                        uvpItem.AddContextItems(expectArray: false);
+                        uvpItem.AddContextItems(ReturnsArray: false);
                         metaItem.SubItems.Add(uvpItem);
 
                         //If the property that was looked for is found should find and cache its CrumbItem child.

@@ -175,7 +175,7 @@ namespace QUADATO.Harness.AppCore.Import
 
                 if (checkFileExist)
                 {
-                    if (FlexMessageBox.Warning(FlexMessageBox.Buttons.OKCancel, "Controls", "FileExistOverwrite") != DialogResult.OK)
+                    if (FlexMessageBox.Warning(FlexMessageBox.Buttons.OK_CANCEL, "Controls", "FileExistOverwrite") != DialogResult.OK)
                         return false;
                 }
             }

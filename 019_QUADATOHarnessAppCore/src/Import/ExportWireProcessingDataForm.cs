@@ -203,7 +203,7 @@ namespace QUADATO.Harness.AppCore.Import
                 return;
 
             // The page is flagged only if the user confirms. base.OnCancel runs either way.
-            page.IsCanceled = FlexMessageBox.ShowText(FlexMessageBox.Type.QUESTION, FlexMessageBox.Buttons.YesNo,
+            page.IsCanceled = FlexMessageBox.ShowText(FlexMessageBox.Type.QUESTION, FlexMessageBox.Buttons.YES_NO,
                         Singleton<LRS>.Instance["Exchange", "reallyAbort", "Are you sure want to abort current operation?"], false) ==
                     DialogResult.Yes;
 

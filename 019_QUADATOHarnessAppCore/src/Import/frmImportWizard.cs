@@ -580,7 +580,7 @@ namespace QUADATO.Harness.AppCore.Import
       if (_importInProgress)
       {
         if (!_cancelImport)
-          _cancelImport = FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, FlexMessageBox.Buttons.YesNo,
+          _cancelImport = FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, FlexMessageBox.Buttons.YES_NO,
           Singleton<LRS>.Instance["Project", "cancel_import", "cancel_import"], false) == DialogResult.Yes;
       }
       else

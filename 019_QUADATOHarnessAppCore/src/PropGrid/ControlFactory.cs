@@ -250,13 +250,13 @@ namespace QUADATO.Harness.AppCore.PropGrid
             // ID must be set before this lookup because it is the settings key. A category seen
             // for the first time is stored as collapsed. A known one restores its saved state
             // through the Expanded setter, which writes the same value back.
-            if (!Settings.Common.PropGridCatStates.ContainsKey(ID))
+            if (!Core.Settings.Settings.Common.PropGridCatStates.ContainsKey(ID))
             {
-                Settings.Common.PropGridCatStates[ID] = false;
+                Core.Settings.Settings.Common.PropGridCatStates[ID] = false;
             }
             else
             {
-                Expanded = Settings.Common.PropGridCatStates[ID];
+                Expanded = Core.Settings.Settings.Common.PropGridCatStates[ID];
             }
         }
 
@@ -275,7 +275,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
                 // Every change is written to the shared settings at once, so the open state
                 // survives when the panel is rebuilt. It is shared by all categories with the same
                 // ID.
-                Settings.Common.PropGridCatStates[ID] = value;
+                Core.Settings.Settings.Common.PropGridCatStates[ID] = value;
             }
         }
 

@@ -304,7 +304,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
                     // The new value is derived by the editor from the object's current property
                     // value, not read from a separate field.
                     newvalue = editor.PrepareValueForSetToObj(GetValueFromType(type, control.Name, o));
-                    if (o is IPropCmdChangeOwnGen && ea != null && Utils.Utils.TestFlag((int)ea.Options, (int)EditableOptions.ChangeOwn))
+                    if (o is IPropCmdChangeOwnGen && ea != null && Core.Utils.Utils.TestFlag((int)ea.Options, (int)EditableOptions.ChangeOwn))
                     {
                         IPropCmdChangeOwnGen propertyChanger = o as IPropCmdChangeOwnGen;
                         var originalPropertyValues = propertyChanger.BeforePropChange(control.Name);
@@ -595,7 +595,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
                     else if (pd.Typ == typeof(FlexSpacing))
                         ipb = new QUADATO.Harness.Primitives.Editors.TextAlignment.TextSpacingPicker();
                     else if (pd.Typ == typeof(FlexFont))
-                        ipb = new PropGrid.PropEditors.FontEditor();
+                        ipb = new PropEditors.FontEditor();
                     else if (pd.Typ == typeof(PGTreeData))
                         ipb = new PITreeView();
                     else

@@ -9,6 +9,7 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.Primitives.StdControls;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.AppCore.Settings {
 	public partial class RpConnectorP8Def : UserControl, IPropertyBarControl {
@@ -49,7 +50,7 @@ namespace QUADATO.Harness.AppCore.Settings {
 			if (isChanged) {
 				// The ID version number comes from the project property FP_PRJ_KOOID, read through
 				// its numeric value holder.
-				var kooid = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.FP_PRJ_KOOID));
+				var kooid = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.VERSION));
 				kooid.ValueString();
 				cnDef.ID = new GUIDVer(GuidUtils.GenerateGUID(), (int)kooid.ValueHolder.NumVal );
 				return cnDef;

@@ -213,7 +213,7 @@ namespace QUADATO.Harness.AppCore.Settings
 
             // Core defaults are added to every group's bucket, matching the rule in IsKeyUsed, so
             // a Core default colliding with any group default is reported.
-            string actionGroupWithConflict = GetGroupName(MappableAction.Core);
+            string actionGroupWithConflict = GetGroupName(MappableAction.Undo_Glob);
 
             foreach (var action in actions)
             {
@@ -378,7 +378,7 @@ namespace QUADATO.Harness.AppCore.Settings
         private bool IsKeyUsed(Keys keys)
         {
             bool usedShortCut = false;
-                     string actionColumnGroup = GetGroupName(MappableAction.Core);
+                     string actionColumnGroup = GetGroupName(MappableAction.Undo_Glob);
                      string selectedGroup     = GetGroupName(_origMA);
 
             // Actions in the Core group share keys with every group. For them, a key taken

@@ -553,7 +553,7 @@ namespace QUADATO.Harness.AppCore.Settings
       if (testflags1)
       {
         // Broadcasts the changed object. The numeric editors re-read their ranges on this event.
-        Singleton<EventProvider>.Instance.Invoke(NamedEvents.ApplicationSettingsChanged, this, new object[] { o });
+        Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, this, new object[] { o });
       }
     }
 

@@ -278,7 +278,7 @@ namespace QUADATO.Harness.AppCore.Shared
 				// Once the user confirms, the flag stays set and is not asked again. The running
 				// command picks the flag up through OnCancelQuery at its next poll.
 				if (!_CancelImport)
-					_CancelImport = FlexMessageBox.ShowText(FlexMessageBox.Type.QUESTION, FlexMessageBox.Buttons.YESNO, Singleton<LRS>.Instance["Project", "cancel_import", "cancel_import"]) == DialogResult.Yes;
+					_CancelImport = FlexMessageBox.ShowText(FlexMessageBox.Type.QUESTION, FlexMessageBox.Buttons.YES_NO, Singleton<LRS>.Instance["Project", "cancel_import", "cancel_import"]) == DialogResult.Yes;
 			}
 			else
 				DialogResult = DialogResult.Cancel;

@@ -141,8 +141,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon
 
             // Both events are removed again in Dispose. That removal runs only when components is
             // not null.
-            Common.Singleton<EventProvider>.Instance.Register(NamedEvents.PropertyChanged, EventHandle_OccChanged);
-            Common.Singleton<EventProvider>.Instance.Register(NamedEvents.TextOccurrenceChanged, EventHandle_OccChanged);
+            Common.Singleton<EventProvider>.Instance.Register(NamedEvents.Occ_Changed, EventHandle_OccChanged);
         }
 
         private void EventHandle_OccChanged(object sender, EPEventArg e)
@@ -513,8 +512,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon
             if (disposing && (components != null))
             {
                 components.Dispose();
-                Common.Singleton<EventProvider>.Instance.DeRegister(NamedEvents.PropertyChanged, EventHandle_OccChanged);
-                Common.Singleton<EventProvider>.Instance.DeRegister(NamedEvents.TextOccurrenceChanged, EventHandle_OccChanged);
+                Common.Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Occ_Changed, EventHandle_OccChanged);
             }
             base.Dispose(disposing);
         }

@@ -10,6 +10,11 @@ namespace QUADATO.Harness.AppCore.StudioCommon
 		CUSTOM,
 		PARTNUMBER,
 		ERPNUMBER,
-		COMPANY
+		COMPANY,
+		// The searches 021's designer search offers besides these (NvgGlobalSearch); the base
+		// search tests and names only the members above, so these find nothing there.
+		EXPRESSION,
+		PART_DESC,
+		SPEC_NAME
 	}
 }

@@ -91,7 +91,7 @@ namespace QUADATO.Harness.AppCore.Views
                 // The help topic is chosen once, on first read, from the run environment.
                 if (_helpTopic == null)
                 {
-                    var env = _organizer != null ? _organizer.GetRuntimeEnvironment() : CmdRunEnv.Unknown;
+                    var env = _organizer != null ? _organizer.GetRuntimeEnvironment() : CmdRunEnv.NotSet;
                     _helpTopic = env == CmdRunEnv.Nailboard ? "NLB_Views_Creating.htm" : "WSP_Views_Creating.htm";
                 }
 

@@ -13,6 +13,9 @@ namespace QUADATO.Harness.Core.Appearance
         Line,
         SawLeft,
         SawRight,
-        Sine
+        Sine,
+        // Added for 019's PatternViewModel (the default pattern's outline): a rhombus, a meaning none of the
+        // members above has; appended so the stored values of the others stay.
+        Diamond
     }
 }

@@ -42,6 +42,20 @@ namespace QUADATO.Harness.Common.Interfaces
 
     public interface IEisFile
     {
+        void Initialize();
+        void LoadConfig(string path, bool versionIndependent);
+        void SaveConfig(string path, bool versionIndependent);
+        System.Collections.Generic.List<IStructuredBomViewGroup> Groups { get; set; }
+        string ProjectName { get; set; }
+        bool ShowDialog { get; set; }
+        string QuadatoCriterion { get; set; }
+        bool SumUpParts { get; set; }
+        bool SendAllGroups { get; set; }
+        string CriterionFilter { get; set; }
+        string ExternalMainName { get; set; }
+        bool ListOfGroups { get; set; }
+        bool ListOfGroupsSpecified { get; }
+        bool AutomaticCableLengthMapping { get; set; }
     }
 
     public interface IStructuredBOMProperties
@@ -55,8 +69,15 @@ namespace QUADATO.Harness.Common.Interfaces
     public interface IEPISInfo
     {
         IHpDConfig Config { get; }
+        IHpDLocalConfig LocalConfig { get; }
         IStructuredBOMProperties StructuredBOMProperties { get; }
         IEisFile EisFile { get; }
+        bool IsActive { get; }
+        bool IsEnabled { get; }
+        System.Windows.Forms.Form AppFormBlocking { get; }
+        void Load();
+        void WriteSignalFile();
+        void DeleteSignalFile();
     }
 
     public interface IBaseFileEpisConfig
@@ -132,6 +153,11 @@ namespace QUADATO.Harness.Common.Interfaces
     public interface IHpDMenuItem
     {
         string ActionName { get; }
+        string ActionParameter { get; }
+        bool Visible { get; }
+        string ActionDescriptionLocalized { get; }
+        string StatusBarTextLocalized { get; }
+        string PictureFile { get; }
     }
 
     public interface IHpdMenuItemOptions
@@ -193,6 +219,8 @@ namespace QUADATO.Harness.Common.Interfaces
         IFilterConfig Filter { get; }
         bool StoreAllExternalGroupnames { get; }
         bool UseCriteronAsExtGroupName { get; }
+        System.Collections.Generic.List<IPropertyConf> PropertyList { get; }
+        System.Collections.Generic.List<IPropertyConf> GroupPropertyList { get; }
     }
 
     public interface IContextMenuItemConf
@@ -202,10 +230,10 @@ namespace QUADATO.Harness.Common.Interfaces
     public interface IStructuredBomViewGroup
     {
         object RepresentingObject { get; }
-        string Criterion { get; }
-        string ExternalGroupName { get; }
-        bool Output { get; }
-        System.Collections.Generic.List<IQuadatoToUserPropertyMapping> Properties { get; }
+        string Criterion { get; set; }
+        string ExternalGroupName { get; set; }
+        bool Output { get; set; }
+        System.Collections.Generic.List<IQuadatoToUserPropertyMapping> Properties { get; set; }
     }
 
     public interface IQuadatoToUserPropertyMapping

@@ -365,6 +365,49 @@ namespace QUADATO.Harness.Core.Events
         /// An occurrence was removed (data: the occurrence): cached silent-report data of it is to be dropped.
         /// </summary>
         RemoveFromSilentReportCache,
+
+        /// <summary>The designer begins taking in a platform project (021 ctrl3Dwnd); AfterHarnessDocumentOpen ends it.</summary>
+        BeforeHarnessDocumentOpen,
+
+        /// <summary>The designer has taken in a platform project.</summary>
+        AfterHarnessDocumentOpen,
+
+        /// <summary>The platform data of a designer is about to be removed (021 P8ImportPanel).</summary>
+        PlatformStartDisposeModelChanged,
+
+        /// <summary>The platform data of a designer has been removed.</summary>
+        PlatformEndDisposeModelChanged,
+
+        /// <summary>The import panel cleared the selection before selecting its objects one by one.</summary>
+        HarnessClearSelectionSet,
+
+        /// <summary>The import panel finished selecting its objects.</summary>
+        HarnessSelectFinished,
+
+        /// <summary>A command a plug-in carries out (data: the document it acts on; 011 workdesk's workspace creation).</summary>
+        PLUGIN_COMMAND,
+
+        /// <summary>The project was written (data: the project).</summary>
+        ProjectSaved,
+
+        /// <summary>A control path was added to an accessory's graph (025 RelationsContructor; data: the path).</summary>
+        GraphAccessoryControlPath_ControlPathAdded,
+
+        /// <summary>An occurrence is about to leave the document's tree (025 FlexCableDrawing; data: the occurrence).</summary>
+        BEFORE_REMOVE_OCC_FROM_TREE,
+
+        // Raised by 018's in-process API worker (HarnessProDApiWorker) when the API opens/closes a project or a
+        // document, saves a document or updates a report.
+        /// <summary>data: the project file name.</summary>
+        ProjectOpenedByHPAPI,
+        ProjectClosedByHPAPI,
+        /// <summary>data: the document.</summary>
+        DocumentOpenedByApi,
+        /// <summary>data: the document.</summary>
+        DocumentClosedByApi,
+        /// <summary>data: the document.</summary>
+        DocumentSavedByApi,
+        ReportUpdated,
     }
 
     /// <summary>

@@ -51,6 +51,12 @@ namespace QUADATO.Harness.Core.Exchange
             Write("ERROR: " + message);
         }
 
+        /// <summary>Writes the exception (its type, message and stack) as an error line.</summary>
+        public static void Write(Exception ex)
+        {
+            WriteError(ex == null ? "(no exception)" : ex.ToString());
+        }
+
         /// <summary>Ends the run and falls back to the default verbosity.</summary>
         public static void Finish()
         {

@@ -22,7 +22,20 @@ namespace QUADATO.Harness.Core.Graphicals
         Gooch,
         FlatWithEdges,
         PhongWithEdges,
-        GoochWithEdges
+        GoochWithEdges,
+        // Appended for the graphics plug-in (022 HoopsControl/HoopsControl3D), modes none of the above means: a
+        // ray-traced picture, shaded faces with their edges, and outlines drawn as black edges.
+        Raytraced,
+        ShadedWithEdges,
+        OutlineBlackEdges,
+        // Appended for 026 StudioApp's render-mode buttons: the bundled modes (solid, wire, with points).
+        BundledSolid,
+        BundledBundlePts,
+        BundledSolidWire,
+        BundledSolidPts,
+        BundledWire,
+        BundledWirePts,
+        BundledWirePts2
     }
 
     /// <summary>
@@ -100,7 +113,9 @@ namespace QUADATO.Harness.Core.Graphicals
         OpenGL2,
         Direct3D,
         GDI,
-        Image
+        Image,
+        /// <summary>No driver chosen (022 HoopsControl_NI falls back to its default driver); appended.</summary>
+        Empty
     }
 
     /// <summary>

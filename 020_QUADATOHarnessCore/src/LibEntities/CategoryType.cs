@@ -80,5 +80,20 @@ namespace QUADATO.Harness.Core.LibEntities
 		/// The counter ends at Backshell+19 = 0x20000013. The next member would be Backshell+20.
 		/// </summary>
 		SignalDevice = Backshell + 19,
+		// Appended (the platform's accessory categories that 021's import panel places; no member above
+		// means them), counting on from Backshell+20.
+		Cover = Backshell + 20,
+		Classification = Backshell + 21,
+		Pottingmaterial = Backshell + 22,
+		Tab = Backshell + 23,
+		Shieldingmaterial = Backshell + 24,
+		Pltshieldingmaterial = Backshell + 25,
+		Adjusting = Backshell + 26,
+		JunctionAccessory = Backshell + 27,
+		// Appended for 019's library import and upgrade: a sub-assembly, an object of the PDM system, a function
+		// template of the electrical master data.
+		LambdaSub = Backshell + 28,
+		WindchillObject = Backshell + 29,
+		FuncTemplate = Backshell + 30,
 	}
 }

@@ -15,7 +15,11 @@ namespace QUADATO.Harness.Core.LibEntities
 		/// HasFlag(CableDrawing) is true for them too.
 		/// </summary>
 		CableDrawingLeft = (1 << 2) | CableDrawing,
-		CableDrawingRight = (1 << 3) | CableDrawing
+		CableDrawingRight = (1 << 3) | CableDrawing,
+		// Appended for 025's loop views (ProjectLibPool), bits of their own:
+		Schematic = 1 << 4,
+		WireList = 1 << 5
+
 	}
 
 	[Flags]

@@ -90,6 +90,19 @@ namespace QUADATO.Harness.Core.Props
 		/// <summary>The generated data of a part (text).</summary>
 		GEN_DATA,
 		/// <summary>The id of the part type's generated data (text; seeded from GEN_DATA when a part is upgraded).</summary>
-		PART_TYPE_DATA_ID
+		PART_TYPE_DATA_ID,
+		/// <summary>A length (025's loops and shrink tube overlaps size their piece by it).</summary>
+		LENGTH,
+		/// <summary>An offset length (025's shrink tube overlap settings).</summary>
+		OFFSET,
+		// Properties that 019's PropsUpgrade reads from parts of older property versions:
+		/// <summary>The GUID of a part this part refers to.</summary>
+		GUID_REFER,
+		/// <summary>The article name of the part in the electrical master data.</summary>
+		EMD_ARTICLE_NAME,
+		/// <summary>The part name of a cable in the electrical master data.</summary>
+		EMD_PARTNAME,
+		/// <summary>The wire cross section of a function template.</summary>
+		TEMPLATE_WIRE_DIMENSION
 	}
 }

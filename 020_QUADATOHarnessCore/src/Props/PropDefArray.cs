@@ -132,6 +132,13 @@ namespace QUADATO.Harness.Core.Props
 			// names continue the series above.
 			new PropDefNamed(Singleton<LRS>.Instance["GenData", "Generated data"], "c39f58", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["PartTypeDataId", "Part type data id"], "c39f59", UNIT_CLASS.STRING, PROP_TYPE.DATA),
+			// LENGTH and OFFSET (025) continue the series too.
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "Length", "Length"], "c39f5a", UNIT_CLASS.LENGTH, PROP_TYPE.DATA),
+			// GUID_REFER, EMD_ARTICLE_NAME, EMD_PARTNAME, TEMPLATE_WIRE_DIMENSION (019 PropsUpgrade).
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "GuidRefer", "Referred part GUID"], "c39f5c", UNIT_CLASS.STRING, PROP_TYPE.DATA),
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "EmdArticleName", "Article name (master data)"], "c39f5d", UNIT_CLASS.STRING, PROP_TYPE.DATA),
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "EmdPartName", "Part name (master data)"], "c39f5e", UNIT_CLASS.STRING, PROP_TYPE.DATA),
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "TemplateWireDimension", "Wire cross section"], "c39f5f", UNIT_CLASS.AREA, PROP_TYPE.DATA),
 		};
 
 		private PropDefArray()

@@ -22,6 +22,12 @@ namespace QUADATO.Harness.Core.Props
 			Z = new ValueHolderLight(z, unit);
 		}
 
+		/// <summary>A vector without a unit (025 sets the unit later with SetFrom).</summary>
+		public ValueHolderLightVector(float x, float y, float z)
+			: this(x, y, z, 0)
+		{
+		}
+
 		public ValueHolderLightVector(float x, float y, float z, int unitx, int unity, int unitz)
 		{
 			X = new ValueHolderLight(x, unitx);

@@ -1230,7 +1230,16 @@ namespace QUADATO.Harness.Core.Settings
          Left,
          Right,
          Top,
-         Bottom
+         Bottom,
+         // Appended for 025's FLEXDesigner preview layouts (by plane, view or iso, and the model view):
+         XZview,
+         XZiso,
+         XYview,
+         XYiso,
+         YZview,
+         YZiso,
+         Mview
+
       }
 
       /// <summary>

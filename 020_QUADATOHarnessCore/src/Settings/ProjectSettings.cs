@@ -87,6 +87,10 @@ namespace QUADATO.Harness.Core.Settings
 		[Settings(Name = "pgnAdaptHatchColor", Category = "pgcNailboardCableDrawing\\BChatch", UnitClass = UNIT_CLASS.NONE)]
 		[SerializedAttribute("AdaptHatchColor")] [ApiProperty(ApiCategory = "NailboardCableDrawing\\CableBundleHatch", PropertyType = "BooleanProperty", ApiName = "AdaptHatchColor", DocumentationFile = "../Documentation/docsSettings.xml", DocumentationPath = "docs/members[@name=\"CableBundleHatch\"]/AdaptHatchColor/*")]
 		public bool Obsolete_AdaptHatchColor;
+
+		Core.Common.SegHatchConfig Interfaces.IProjectSettings.Obsolete_DefaultHatchStyle => Obsolete_DefaultHatchStyle;
+
+		bool Interfaces.IProjectSettings.Obsolete_AdaptHatchColor => Obsolete_AdaptHatchColor;
 		#endregion
 		#region Custom dimension settings
 		[Settings(Name = "pgnCustomDimensionLinePattern", Category = "pgcNailboardCableDrawing\\CustomDim")]

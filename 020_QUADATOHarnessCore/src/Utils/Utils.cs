@@ -18,6 +18,9 @@ namespace QUADATO.Harness.Core.Utils
 {
     public static class Utils
     {
+        /// <summary>The kernel's colour text "(r=.. g=.. b=..)" of the colour (022's graphics plug-in).</summary>
+        public static string ColorToString(QUADATO.Harness.MathLib.Styling.FlexColor color) => color.ColorToString();
+
         /// <summary>
         /// Keys of the web links that GetWebLink resolves; the name is the key in the application's
         /// configuration (appSettings).
@@ -180,6 +183,39 @@ namespace QUADATO.Harness.Core.Utils
             return true;
         }
 
+        /// <summary>Cross-section area (mm²) of a gauge number (1/0 is 0, 2/0 is -1): the same as AWGToCSA(string) for its text.</summary>
+        public static double AWGToCSA(double awg)
+        {
+            double d = 0.127 * Math.Pow(92, (36 - awg) / 39.0);
+            return Math.PI / 4 * d * d;
+        }
+
+        /// <summary>The text as an XML character-data section (018 stores a connection's password in it).</summary>
+        public static string GetCData(string text)
+        {
+            return "<![CDATA[" + (text ?? string.Empty).Replace("]]>", "]]]]><![CDATA[>") + "]]>";
+        }
+
+        /// <summary>
+        /// Reads a date text ("01-jan-2018 at 23:00:00", "2018-01-01 23:00:00", or any date the current or the
+        /// invariant culture reads) into a value holder of that date; false for a text that is no date.
+        /// </summary>
+        public static bool ParseDate(string text, out Props.ValueHolder holder)
+        {
+            holder = null;
+            if (string.IsNullOrWhiteSpace(text))
+                return false;
+            string t = text.Trim();
+            DateTime d;
+            string[] formats = { "dd-MMM-yyyy 'at' HH:mm:ss", "d-MMM-yyyy 'at' HH:mm:ss", "dd-MMM-yyyy", "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd" };
+            if (!DateTime.TryParseExact(t, formats, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out d) &&
+                !DateTime.TryParse(t, CultureInfo.CurrentCulture, DateTimeStyles.AllowWhiteSpaces, out d) &&
+                !DateTime.TryParse(t, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out d))
+                return false;
+            holder = new Props.ValueHolder(d);
+            return true;
+        }
+
         /// <summary>Nearest gauge number of a cross-section area (mm²); 1/0 is 0, 2/0 is -1.</summary>
         public static double CSAToAWG(double csa)
         {
@@ -230,11 +266,17 @@ namespace QUADATO.Harness.Core.Utils
         /// A length property (SI units) rounded up to the project's next-round wire length step (given in
         /// millimeters); unrounded when the project sets no step.
         /// </summary>
-        public static Props.Property RoundLengthProperty(double length, Settings.ProjectSettings settings)
+        public static Props.Property RoundLengthProperty(this double length, Settings.ProjectSettings settings)
         {
             double step = settings != null ? settings.GetNextRoundWireLength() / 1000.0 : 0;
             double value = step > 0 ? Math.Ceiling(SmartRound(length / step)) * step : length;
             return new Props.Property(UNIT_CLASS.LENGTH, new Props.ValueHolder(value));
+        }
+
+        /// <summary>As RoundLengthProperty(double, ...), for a float length (025 writes length.RoundLengthProperty(settings)).</summary>
+        public static Props.Property RoundLengthProperty(this float length, Settings.ProjectSettings settings)
+        {
+            return RoundLengthProperty((double)length, settings);
         }
 
         private static Assembly MainAssembly

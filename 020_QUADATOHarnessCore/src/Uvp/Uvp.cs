@@ -247,6 +247,9 @@ namespace QUADATO.Harness.Core.Uvp
 
         #region Methods
 
+        /// <summary>As Deserialize(string, false): null for a string that is no valid formula.</summary>
+        public static Uvp Deserialize(string SerializationString) => Deserialize(SerializationString, false);
+
         public static Uvp Deserialize(string SerializationString, bool returnIncorrectUvP)
         {
             if (string.IsNullOrEmpty(SerializationString))

@@ -49,7 +49,7 @@ namespace QUADATO.Harness.Designer.Commands
                 Break();
 
             // The refresh is raised whatever the dialog result.
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Refresh);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded);
         }
 
         public override void Dispose()
@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Designer.Commands
             // Task processing in the view is skipped when no view was given; both task types are
             // processed in one call.
             if (_taskView != null)
-                _taskView.ProcessTasks(TASK_TYPE.VALIDATING_AND_UPDATING_LOGS | TASK_TYPE.UPDATING_MULTI_PROPERTIES, null, false);
+                _taskView.ProcessTasks(TASK_TYPE.ADD_ATTACHED | TASK_TYPE.MORE_ATTACHED, null, false);
         }
     }
 }

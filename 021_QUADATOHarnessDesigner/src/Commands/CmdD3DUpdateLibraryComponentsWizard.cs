@@ -33,7 +33,7 @@ namespace QUADATO.Harness.Designer.Commands
         {
             // Resets the status before the dialog, because the wizard may run the replacement
             // through StartReplace while it is open.
-            _cmdStatus = CommandStatus.NONE;
+            _cmdStatus = CommandStatus.READY;
 
             _wizardForm = new UpdateLibraryComponentsWizard(this, _designer);
             _wizardForm.ShowDialog();
@@ -46,7 +46,7 @@ namespace QUADATO.Harness.Designer.Commands
             }
 
             // The refresh is raised on every path, so views update even after a cancelled wizard.
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Refresh, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded, null);
         }
 
         public override void Dispose()

@@ -128,19 +128,19 @@ namespace QUADATO.Harness.Designer.Controls
     /// </summary>
     protected override void CreateSpecialNodes()
     {
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.ENVIRONMENT.ToString(), Singleton<LRS>.Instance["Core", "catEnvironment", "catEnvironment"], null, false, true, false, 33, OCC_TYPE.ENVIRONMENT));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.HARNESS.ToString(), Singleton<LRS>.Instance["Core", "catHarnessesCableUnits", "catHarnesses"], null, false, true, false, 27, OCC_TYPE.HARNESS));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.CONNECTOR.ToString(), Singleton<LRS>.Instance["Core", "catConnectableObjects", "catConnectableObjects"], null, false, true, false, 26, OCC_TYPE.CONNECTOR));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.SPECIAL_COMPONENT.ToString(), Singleton<LRS>.Instance["Core", "catSpecialComponents", "catSpecialComponents"], null, false, true, false, 47, OCC_TYPE.SPECIAL_COMPONENT));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.WIRE.ToString(), Singleton<LRS>.Instance["Core", "catWires", "catWires"], null, false, true, false, 30, OCC_TYPE.WIRE));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.PART.ToString(), Singleton<LRS>.Instance["Core", "catParts", "catParts"], null, false, true, false, 29, OCC_TYPE.PART));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.LEADING_PART.ToString(), Singleton<LRS>.Instance["Core", "catLeadingParts", "catLeadingParts"], null, false, true, false, 51, OCC_TYPE.LEADING_PART));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.CABLE.ToString(), Singleton<LRS>.Instance["Core", "catCables", "catCables"], null, false, true, false, 25, OCC_TYPE.CABLE));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wENVIRONMENT.ToString(), Singleton<LRS>.Instance["Core", "catEnvironment", "catEnvironment"], null, false, true, false, 33, OCC_TYPE.wENVIRONMENT));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wHARNESS.ToString(), Singleton<LRS>.Instance["Core", "catHarnessesCableUnits", "catHarnesses"], null, false, true, false, 27, OCC_TYPE.wHARNESS));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wCONNECTOR.ToString(), Singleton<LRS>.Instance["Core", "catConnectableObjects", "catConnectableObjects"], null, false, true, false, 26, OCC_TYPE.wCONNECTOR));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.nSPECIAL_COMPONENTS.ToString(), Singleton<LRS>.Instance["Core", "catSpecialComponents", "catSpecialComponents"], null, false, true, false, 47, OCC_TYPE.nSPECIAL_COMPONENTS));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wWIRE.ToString(), Singleton<LRS>.Instance["Core", "catWires", "catWires"], null, false, true, false, 30, OCC_TYPE.wWIRE));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wPART.ToString(), Singleton<LRS>.Instance["Core", "catParts", "catParts"], null, false, true, false, 29, OCC_TYPE.wPART));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wLEADING_PART.ToString(), Singleton<LRS>.Instance["Core", "catLeadingParts", "catLeadingParts"], null, false, true, false, 51, OCC_TYPE.wLEADING_PART));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wCABLE.ToString(), Singleton<LRS>.Instance["Core", "catCables", "catCables"], null, false, true, false, 25, OCC_TYPE.wCABLE));
       _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.ORGANIZER.ToString(), Singleton<LRS>.Instance["Core", "catOrganizers", "catOrganizers"], null, false, true, false, 24, OCC_TYPE.ORGANIZER));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.ASSEMBLY.ToString(), Singleton<LRS>.Instance["Core", "catAssembly", "catAssembly"], null, false, true, false, 59, OCC_TYPE.ASSEMBLY));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.COMPLEX_ENTITY.ToString(), Singleton<LRS>.Instance["Core", "catComplexEntities", "catComplexEntities"], null, false, true, false, 81, OCC_TYPE.COMPLEX_ENTITY));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.IMAGE.ToString(), Singleton<LRS>.Instance["Core", "catImage", "catImage"], null, false, true, false, 69, OCC_TYPE.IMAGE));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.OTHER.ToString(), Singleton<LRS>.Instance["Core", "catOther", "catOther"], null, false, true, false, 28, OCC_TYPE.OTHER));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wASSEMBLY.ToString(), Singleton<LRS>.Instance["Core", "catAssembly", "catAssembly"], null, false, true, false, 59, OCC_TYPE.wASSEMBLY));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wCOMPLEX_ENTITY.ToString(), Singleton<LRS>.Instance["Core", "catComplexEntities", "catComplexEntities"], null, false, true, false, 81, OCC_TYPE.wCOMPLEX_ENTITY));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wIMAGE.ToString(), Singleton<LRS>.Instance["Core", "catImage", "catImage"], null, false, true, false, 69, OCC_TYPE.wIMAGE));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wOTHER.ToString(), Singleton<LRS>.Instance["Core", "catOther", "catOther"], null, false, true, false, 28, OCC_TYPE.wOTHER));
 
       LoadSpecialNodes();
     }
@@ -200,8 +200,8 @@ namespace QUADATO.Harness.Designer.Controls
       if (firstIsAccessory && secondIsAccessory)
       {
         // Among accessories, connectors go last when ascending and first when descending.
-        bool firstIsConnectionPoint = r1.Data.Type == OCC_TYPE.CONNECTOR;
-        bool secondIsConnectionPoint = r2.Data.Type == OCC_TYPE.CONNECTOR;
+        bool firstIsConnectionPoint = r1.Data.Type == OCC_TYPE.wCONNECTOR;
+        bool secondIsConnectionPoint = r2.Data.Type == OCC_TYPE.wCONNECTOR;
 
         if (firstIsConnectionPoint && !secondIsConnectionPoint)
         {
@@ -323,51 +323,51 @@ namespace QUADATO.Harness.Designer.Controls
         {
           return node;
         }
-        else if (node.Category == OCC_TYPE.ENVIRONMENT && (int)occType == 300)
+        else if (node.Category == OCC_TYPE.wENVIRONMENT && (int)occType == 300)
         {
           return node;
         }
-        else if (node.Category == OCC_TYPE.HARNESS && occType == OCC_TYPE.FORMBOARD_HARNESS)
+        else if (node.Category == OCC_TYPE.wHARNESS && occType == OCC_TYPE.FORMBOARD_HARNESS)
         {
           return node;
         }
-        else if (node.Category == OCC_TYPE.ASSEMBLY && occType == OCC_TYPE.ASSEMBLY_GROUP)
+        else if (node.Category == OCC_TYPE.wASSEMBLY && occType == OCC_TYPE.ASSEMBLY_GROUP)
         {
           return node;
         }
-        else if (node.Category == OCC_TYPE.ORGANIZER && occType == OCC_TYPE.BUNDLE)
+        else if (node.Category == OCC_TYPE.ORGANIZER && occType == OCC_TYPE.wBUNDLE)
         {
           return node;
         }
-        else if (node.Category == OCC_TYPE.PART)
+        else if (node.Category == OCC_TYPE.wPART)
         {
           if (occType == OCC_TYPE.OCC_CABLE_FORMED_PART || occType == OCC_TYPE.OCC_CABLE_FORMED_PART_TYPE)
           {
             return node;
           }
         }
-        else if (node.Category == OCC_TYPE.CABLE)
+        else if (node.Category == OCC_TYPE.wCABLE)
         {
-          if (occType == OCC_TYPE.CABLE || occType == OCC_TYPE.CDB_TYPE_CABLE)
+          if (occType == OCC_TYPE.wCABLE || occType == OCC_TYPE.CDB_TYPE_CABLE)
           {
             return node;
           }
         }
-        else if (node.Category == OCC_TYPE.LEADING_PART)
+        else if (node.Category == OCC_TYPE.wLEADING_PART)
         {
           if (occType == OCC_TYPE.LEAD_PROTEC || occType == OCC_TYPE.LEAD_PROTEC_TYPE || occType == OCC_TYPE.OCC_TAPE_PART)
           {
             return node;
           }
         }
-        else if (node.Category == OCC_TYPE.SPECIAL_COMPONENT)
+        else if (node.Category == OCC_TYPE.nSPECIAL_COMPONENTS)
         {
-          if (occType == OCC_TYPE.OCC_SPECIAL_COMPONENT || occType == OCC_TYPE.OCC_CHAINLINK || occType == OCC_TYPE.OCC_GLUEPOINT || occType == OCC_TYPE.OCC_STUDED_TERMINAL)
+          if (occType == OCC_TYPE.nSPECIAL_COMPONENTS || occType == OCC_TYPE.OCC_CHAINLINK || occType == OCC_TYPE.OCC_GLUEPOINT || occType == OCC_TYPE.OCC_STUDED_TERMINAL)
           {
             return node;
           }
         }
-        else if (node.Category == OCC_TYPE.OTHER)
+        else if (node.Category == OCC_TYPE.wOTHER)
         {
           switch (occType)
           {
@@ -389,7 +389,7 @@ namespace QUADATO.Harness.Designer.Controls
             case OCC_TYPE.OCC_PROTECTION_GROUP:
             case OCC_TYPE.OCC_CUSTOS_PART_TYPE:
             case OCC_TYPE.UNKNOWN:
-            case OCC_TYPE.OTHER:
+            case OCC_TYPE.wOTHER:
               return node;
           }
           // Numeric types with no named member are placed under Other as well.

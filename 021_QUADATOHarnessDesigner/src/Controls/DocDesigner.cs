@@ -102,8 +102,8 @@ namespace QUADATO.Harness.Designer.Controls
 
         /// <summary>
         /// Saves only when the document is modified and the designer is open and not read-only;
-        /// otherwise NothingToSave. Both licence checks run before any write and return
-        /// SaveFATWarning on failure.
+        /// otherwise NoAction. Both licence checks run before any write and return
+        /// NoLicense on failure.
         /// </summary>
         protected override SaveResult InnerSaveDocument()
 		{
@@ -111,7 +111,7 @@ namespace QUADATO.Harness.Designer.Controls
 			{
 				if (!(_flexDesigner).CanSaveInNonCommercial())
 				{
-					return SaveResult.SaveFATWarning;
+					return SaveResult.NoLicense;
 				}
 
 				Cursor = Cursors.WaitCursor;
@@ -120,7 +120,7 @@ namespace QUADATO.Harness.Designer.Controls
 
 			    if (!_flexDesigner.VerifyLicensingOptions())
 			    {
-			        return SaveResult.SaveFATWarning;
+			        return SaveResult.NoLicense;
 			    }
 
 				// The write runs through the progress dialog; its object result is converted to
@@ -140,16 +140,16 @@ namespace QUADATO.Harness.Designer.Controls
 					_ctrl3D.SetGeneratedPreview();
 
 					this.Modified = false;
-                    Singleton<Core.Events.EventProvider>.Instance.Invoke(NamedEvents.FlexPartRefresh, this, new object[] { _flexDesigner });
-                    return SaveResult.Saved;
+                    Singleton<Core.Events.EventProvider>.Instance.Invoke(NamedEvents.ProjectEntity_Changed, this, new object[] { _flexDesigner });
+                    return SaveResult.Success;
 				}
 				else
 				{
 					FlexMessageBox.Error("Studio", "WorkspaceCannotBeWritten", _flexDesigner.Name);
-					return SaveResult.SaveError;
+					return SaveResult.Failure;
 				}
 			}
-			return SaveResult.NothingToSave;
+			return SaveResult.NoAction;
 		}
 
 	    private object WriteHandler(object[] data)
@@ -263,9 +263,9 @@ namespace QUADATO.Harness.Designer.Controls
 
 				// The name, Modified flag and after-save hook change only when a handler reported
 				// Processed.
-				if (result == FlexEventResult.Processed)
+				if (result == FlexEventResult.OK)
 				{
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.FlexPartRefresh, this, _flexDesigner);
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProjectEntity_Changed, this, _flexDesigner);
 					_docName = NEN.GetName();
             		OnDocumentNameChange();
 					this.Modified = false;

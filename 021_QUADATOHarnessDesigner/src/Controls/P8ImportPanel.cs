@@ -647,7 +647,7 @@ namespace QUADATO.Harness.Designer.Controls
                 if (_progressInfo != null)
                 {
                     _progressInfo.ProgressVal++;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.UpdateProgressBarScreenSplashProcChanged, this, _progressInfo.ProgressVal / _progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, _progressInfo.ProgressVal / _progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
                 }
             }
         }
@@ -663,7 +663,7 @@ namespace QUADATO.Harness.Designer.Controls
             var gv = ProjectLibPool.GetGVByPartNumberCat(originalPartNumber, false, true, new CategoryType[]
             {
                 (CategoryType)536870914,
-                CategoryType.ePart
+                CategoryType.Part
             });
             // A part counts as a ribbon cable when its library entity is a FlatCable.
             var libEntity = _organizer.LibraryPool.GetEntity(gv, true, false) as FlatCable;
@@ -676,7 +676,7 @@ namespace QUADATO.Harness.Designer.Controls
         #region Project_Loading_Methods
         private object ReloadProject(object[] data)
         {
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.UpdateProgressBarScreenSplashProcChanged, this, 0.0, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, 0.0, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
 
             // The arguments arrive boxed, so Equals(true) treats anything other than a boxed true
             // as false.
@@ -1027,7 +1027,7 @@ namespace QUADATO.Harness.Designer.Controls
                         cmdChimney.RequiresWaitCursor = false;
                         cmdChimney.Execute();
 
-                        if (cmdChimney.OperationResult == ExchangeResult.OK)
+                        if (cmdChimney.OperationResult == ExchangeResult.Ok)
                         {
                             var occPart = cmdChimney.CreatedOccurrences.SingleOrDefaultSafe() as OccPart;
                             _organizer.AddOccurrence(occPart); // This assigns an ID to the occ, so that it can be added to the occEnclosure parent.

@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Designer.Controls
             return pei.SelectSet == _organizer.SelectSet;
         }
 
-        private Image GetOccurrenceHoverImage(IOccurrence occ)
+        private System.Drawing.Image GetOccurrenceHoverImage(IOccurrence occ)
         {
             // A null occurrence returns no image without calling GetHoverImage.
             if (occ == null)
@@ -67,21 +67,21 @@ namespace QUADATO.Harness.Designer.Controls
                         // but fewer than two parameters throws IndexOutOfRangeException.
                         return new SelectOccForTerminal(ctorParams[0] as Type, ctorParams[1] as BaseOccurrence, _treeView.ImageList);
 
-                    case UIObject.utOccModifier:
+                    case UIObject.frm_Designer_AssemblyReplace:
                         // A non-assembly argument becomes null through the "as" and is still
                         // passed on, so the dialog receives null rather than a failure being
                         // raised here.
                         return new AssemblyReplaceDialog((BaseOccurrence)(ctorParams[0] as QUADATO.Harness.ProjectCore.Occurrences.Designer.BaseAssemblyOcc));
 
-                    case UIObject.utConnectWires:
+                    case UIObject.frm_Designer_ConnectCableWires:
                         return new frmConnectWires();
 
-                    case UIObject.utPlaceForkedPath:
+                    case UIObject.ctrl_Designer_ForkedPathPlace:
                         // The cast unboxes ctorParams[0], so it must hold a SIDE value; any other
                         // type, or null, throws here instead of yielding a default.
                         return new ctrlPlaceForkedPath((OccCablesSubpartGraph.SIDE)ctorParams[0], _treeView.ImageList, _SelectImageIndex);
 
-                    case UIObject.utPlaceFlatPath:
+                    case UIObject.ctrl_Designer_FlatPathPlace:
                         return new ctrlPlaceFlatPath();
 
                     default:

@@ -13,21 +13,17 @@ using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Primitives.ActionControls;
 using QUADATO.Harness.ProjectCore;
-using IExporterExporterProgress = QUADATO.Harness.AppCore.Commands.IExporterExporterProgress;
-using Exporter = QUADATO.Harness.Graphics.Factory.Exporter;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
-using Site = QUADATO.Harness.ProjectCore.Site;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator;
 using QUADATO.Harness.AppCore;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Commands;
-using CategoryAttribute = QUADATO.Harness.Common.Annotations.Category;
-using DescriptionAttribute = QUADATO.Harness.Common.Annotations.Description;
-using Exception = QUADATO.Harness.Common.Errors.Exception;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 
 
 namespace QUADATO.Harness.Designer.Controls

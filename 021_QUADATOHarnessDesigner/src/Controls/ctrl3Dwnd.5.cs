@@ -37,7 +37,7 @@ using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.ProjectCore.Properties;
 using Action = System.Action;
 using Control = System.Windows.Forms.Control;
-using Rectangle = QUADATO.Harness.MathLib.Rectangle2d;
+using Rectangle = QUADATO.Harness.MathLib.Geometries.Rect;
 
 namespace QUADATO.Harness.Designer.Controls
 {
@@ -130,9 +130,9 @@ namespace QUADATO.Harness.Designer.Controls
 				var loc = occ as OccEndPointLeadingPart;
 				var stc = occ as OccPointLeadingPart;
 				if ((occ is OccPin) && !(occ is OccDummyPin))
-					type = OCC_TYPE.PIN;
+					type = OCC_TYPE.wPIN;
 				if (occ is OccSubPart)
-					type = OCC_TYPE.SUBPART;
+					type = OCC_TYPE.wPART;
 				if (stc != null && stc.LeadingPart != null)
 					type = stc.LeadingPart.Type;
 				if (loc != null && loc.LeadingPart != null)
@@ -162,7 +162,7 @@ namespace QUADATO.Harness.Designer.Controls
 					if (!occ.ObjectIs<OccWire>() || (occ as OccWire).IsPartofCable)
 					{
 						if (!occ.ObjectIs<OccVirtualWire>())
-							type = OCC_TYPE.WIRE;
+							type = OCC_TYPE.wWIRE;
 					}
 				}
 
@@ -178,7 +178,7 @@ namespace QUADATO.Harness.Designer.Controls
 				// the other items.
 				if (occ.IsAssemblySubpart())
 				{
-					occType = OCC_TYPE.ASSEMBLY;
+					occType = OCC_TYPE.wASSEMBLY;
 					break;
 				}
 
@@ -199,36 +199,36 @@ namespace QUADATO.Harness.Designer.Controls
 
 			// Replace also needs a library provider; without one it stays off even for a
 			// replaceable type.
-			acReplace.Enabled = (occType == OCC_TYPE.CONNECTOR
-				|| occType == OCC_TYPE.PIN
+			acReplace.Enabled = (occType == OCC_TYPE.wCONNECTOR
+				|| occType == OCC_TYPE.wPIN
 				|| occType == OCC_TYPE.SHELL
-				|| occType == OCC_TYPE.SUBPART
-				|| occType == OCC_TYPE.WIRE_TERMINAL
-				|| occType == OCC_TYPE.CAVITY_PLUG
-				|| occType == OCC_TYPE.CAVITY_SEAL
-				|| occType == OCC_TYPE.MULTIPLE_PIN_SEAL
+				|| occType == OCC_TYPE.wPART
+				|| occType == OCC_TYPE.wWIRE_TERMINAL
+				|| occType == OCC_TYPE.wCAVITY_PLUG
+				|| occType == OCC_TYPE.wCAVITY_SEAL
+				|| occType == OCC_TYPE.wMULTIPLEPIN_SEAL
 				|| occType == OCC_TYPE.ADAPTER
 				|| occType == OCC_TYPE.TYPICAL_CONNECTOR
 				|| occType == OCC_TYPE.BUND_CONNECTOR
 				|| occType == OCC_TYPE.WIRETIP_CONNECTOR
 				|| occType == OCC_TYPE.JUMPER
-				|| occType == OCC_TYPE.ASSEMBLY
+				|| occType == OCC_TYPE.wASSEMBLY
 				|| occType == OCC_TYPE.STRAIN_RELIEF
-				|| occType == OCC_TYPE.WIRE
-				|| occType == OCC_TYPE.CABLE
+				|| occType == OCC_TYPE.wWIRE
+				|| occType == OCC_TYPE.wCABLE
 				|| occType == OCC_TYPE.TUBE
 				|| occType == OCC_TYPE.TAPE
-				|| occType == OCC_TYPE.FLAT_CABLE
-				|| occType == OCC_TYPE.SHIELD
-				|| occType == OCC_TYPE.BUNDLE
-				|| occType == OCC_TYPE.GROMMET
+				|| occType == OCC_TYPE.wFLATCABLE
+				|| occType == OCC_TYPE.cSHIELD
+				|| occType == OCC_TYPE.wBUNDLE
+				|| occType == OCC_TYPE.wGROMMET
 				|| occType == OCC_TYPE.FIXING
-				|| occType == OCC_TYPE.TIE
-				|| occType == OCC_TYPE.LABEL
-				|| occType == OCC_TYPE.SEAL
+				|| occType == OCC_TYPE.wTIE
+				|| occType == OCC_TYPE.wLABEL
+				|| occType == OCC_TYPE.wCAVITY_SEAL
 				|| occType == OCC_TYPE.OVERMOLDING
-				|| occType == OCC_TYPE.CABLE_FORK
-				|| occType == OCC_TYPE.CUSTOM_ATTACHED_PART
+				|| occType == OCC_TYPE.nCABLEFORK
+				|| occType == OCC_TYPE.wCUSTOM_ATTACHED
 				|| (_organizer.SelectSet.Any() && _organizer.SelectSet.All(bo => bo is BaseEncapsulatedOcc)))
 				&& LibrarySystem.LibraryProviderExists;
 

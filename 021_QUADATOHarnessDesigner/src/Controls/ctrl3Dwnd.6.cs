@@ -9,7 +9,6 @@ namespace QUADATO.Harness.Designer.Controls
     using QUADATO.Harness.AppCore.FormsDebug;
     using QUADATO.Harness.AppCore.FormsDebug.RelationGrapher;
     using QUADATO.Harness.Common;
-    using QUADATO.Harness.Common.Attributes;
     using QUADATO.Harness.Common.Extensions;
     using QUADATO.Harness.Core;
     using QUADATO.Harness.Core.Attributes;
@@ -21,9 +20,6 @@ namespace QUADATO.Harness.Designer.Controls
     using QUADATO.Harness.Core.Graphicals;
     using QUADATO.Harness.Core.Interfaces;
     using QUADATO.Harness.Core.Settings;
-    using QUADATO.Harness.Core.Strings;
-    using QUADATO.Harness.Core.Templates;
-    using QUADATO.Harness.Core.Termite;
     using QUADATO.Harness.Graphics;
     using QUADATO.Harness.Graphics.Geometrics;
     using QUADATO.Harness.Graphics.Geometrics.MetaGeometries;
@@ -348,50 +344,50 @@ namespace QUADATO.Harness.Designer.Controls
             // Each standard view sets up the camera, updates it, records the matching view mode in
             // the settings and then raises View_Refresh, so other views pick up the new mode after
             // the camera has moved.
-            this.GraphicsControl.Camera.SetUpSTDView(ViewMode.ISO);
+            this.GraphicsControl.Camera.SetUpSTDView(ViewMode.Iso);
             this.GraphicsControl.Camera.Update(true, true);
-            Settings.ViewModeUI = VIEWMODE_UI.View2Model;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.View_Refresh, Settings.Common);
+            Settings.ViewModeUI = VIEWMODE_UI.ISO;
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, Settings.Common);
         }
 
         private void actViewLeft_Execute(object sender, EventArgs e)
         {
             this.GraphicsControl.Camera.SetUpSTDView(ViewMode.Left);
             this.GraphicsControl.Camera.Update(true, true);
-            Settings.ViewModeUI = VIEWMODE_UI.Left;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.View_Refresh, Settings.Common);
+            Settings.ViewModeUI = VIEWMODE_UI.LEFT;
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, Settings.Common);
         }
 
         private void actViewTop_Execute(object sender, EventArgs e)
         {
             this.GraphicsControl.Camera.SetUpSTDView(ViewMode.Top);
             this.GraphicsControl.Camera.Update(true, true);
-            Settings.ViewModeUI = VIEWMODE_UI.Top;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.View_Refresh, Settings.Common);
+            Settings.ViewModeUI = VIEWMODE_UI.TOP;
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, Settings.Common);
         }
 
         private void actViewFront_Execute(object sender, EventArgs e)
         {
             this.GraphicsControl.Camera.SetUpSTDView(ViewMode.Front);
             this.GraphicsControl.Camera.Update(true, true);
-            Settings.ViewModeUI = VIEWMODE_UI.Right;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.View_Refresh, Settings.Common);
+            Settings.ViewModeUI = VIEWMODE_UI.RIGHT;
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, Settings.Common);
         }
 
         private void actViewBottom_Execute(object sender, EventArgs e)
         {
             this.GraphicsControl.Camera.SetUpSTDView(ViewMode.Bottom);
             this.GraphicsControl.Camera.Update(true, true);
-            Settings.ViewModeUI = VIEWMODE_UI.Bottom;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.View_Refresh, Settings.Common);
+            Settings.ViewModeUI = VIEWMODE_UI.BOTTOM;
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, Settings.Common);
         }
 
         private void actViewRear_Execute(object sender, EventArgs e)
         {
-            this.GraphicsControl.Camera.SetUpSTDView(ViewMode.Rear);
+            this.GraphicsControl.Camera.SetUpSTDView(ViewMode.Back);
             this.GraphicsControl.Camera.Update(true, true);
-            Settings.ViewModeUI = VIEWMODE_UI.Back;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.View_Refresh, Settings.Common);
+            Settings.ViewModeUI = VIEWMODE_UI.BACK;
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, Settings.Common);
         }
         #endregion
     }

@@ -44,15 +44,15 @@ namespace QUADATO.Harness.Designer.Controls
     {
         private void actViewRight_Execute(object sender, EventArgs e)
         {
-            ((CameraBase)GraphicsControl.Camera).SetUpSTDView(ViewMode.XZPlaneInverse);
+            ((CameraBase)GraphicsControl.Camera).SetUpSTDView(ViewMode.Right);
             // The standard view only sets the camera, so it is updated explicitly to apply the new
             // view.
             GraphicsControl.Camera.Update(true, true);
             // Switching to a standard view sets the UI view mode to camera view with magic eye.
-            Settings.ViewModeUI = VIEWMODE_UI.CameraViewAndMagicEye;
+            Settings.ViewModeUI = VIEWMODE_UI.USER;
             // The focus changed event is raised with the common settings so listeners pick up the
             // new view mode.
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnApplicationFocusChanged, Settings.Common);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, Settings.Common);
         }
         private void actCreateBundle_Execute(Object sender, EventArgs e)
         {
@@ -197,8 +197,8 @@ namespace QUADATO.Harness.Designer.Controls
             foreach (var harness in _organizer.GetOrganizerOccurrences().OfType<IExportableGroupMaster>())
             {
                 _lExportList.Add(new ReportSource(
-                   harness.ID, harness.Name, DerivationSourceDataType.Harness,
-                   _organizer.ID, _organizer.Name, DerivationSourceDataType.Variant,
+                   harness.ID, harness.Name, DerivationSourceDataType.HarnessOrCableUnit,
+                   _organizer.ID, _organizer.Name, DerivationSourceDataType.Designer,
                    elConfigurationID));
             }
 
@@ -429,7 +429,7 @@ namespace QUADATO.Harness.Designer.Controls
         /// </summary>
         private CmdD3DPlaceCableForked.IForkedCableControl GetForkedCableControl(OccCablesSubpartGraph.SIDE side)
         {
-            return _organizer.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(UIObject.ctrlPlaceForkedCable, side);
+            return _organizer.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(UIObject.ctrl_Designer_ForkedPathPlace, side);
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace QUADATO.Harness.Designer.Controls
         /// </summary>
         private CmdD3DPlaceCableBase.IfrmConnectWires GetConectWireFrm()
         {
-            return _organizer.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.Presenter_WireConnect);
+            return _organizer.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.frm_Designer_ConnectCableWires);
         }
 
         private void acRoute_Execute(object sender, EventArgs e)

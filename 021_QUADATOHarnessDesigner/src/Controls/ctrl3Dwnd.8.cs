@@ -142,9 +142,9 @@ namespace QUADATO.Harness.Designer.Controls
                 // The order is reset, then reload the tree, then refresh. Listeners see the reset
                 // before the tree is rebuilt, and the refresh comes after the new tree is in
                 // place.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnCommandReset, this, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_BeginUpdate, this, null);
                 _organizer.ReloadOccTreeView();
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnCommandRefresh, this, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeView_EndUpdate, this, null);
 
             }
             frm.Cursor = Cursors.Default;

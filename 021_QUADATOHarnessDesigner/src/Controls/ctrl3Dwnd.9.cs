@@ -66,7 +66,7 @@ namespace QUADATO.Harness.Designer.Controls
         {
             // After deriving, the button is re-enabled only if the project still allows another
             // nailboard, so reaching the entity limit greys it out at once.
-            DeriveDrawing(_organizer as FlexDesigner, NamedEvents.OCC_GRAPH_NAILBOARD_CREATE_EVENT);
+            DeriveDrawing(_organizer as FlexDesigner, NamedEvents.Nailboard_Add_Request);
             acCreateNailboard.Enabled = FlexProject.CurrentProject.CanCreateNewEntity(typeof(FlexNailboard));
         }
 
@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Designer.Controls
         {
             // Same rule as for nailboards: the button tracks whether one more cable drawing may be
             // created.
-            DeriveDrawing(_organizer as FlexDesigner, NamedEvents.OCC_GRAPH_CABLEDRAWING_CREATE_EVENT);
+            DeriveDrawing(_organizer as FlexDesigner, NamedEvents.CadbleDrawing_Add_Request);
             acCreateCableDrawing.Enabled = FlexProject.CurrentProject.CanCreateNewEntity(typeof(FlexCableDrawing));
         }
 
@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Designer.Controls
 
         private void acCreateReport_Execute(object sender, EventArgs e)
         {
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OCC_GRAPH_REPORT_CREATE_EVENT, _organizer as FlexDesigner, _organizer as FlexDesigner);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Report_Add_Request, _organizer as FlexDesigner, _organizer as FlexDesigner);
             // Reports are created through the event directly, without detaching the tree, and the
             // button then reflects whether another report may be created.
             acCreateReport.Enabled = FlexProject.CurrentProject.CanCreateNewEntity(typeof(FlexReport));

@@ -341,9 +341,9 @@ namespace QUADATO.Harness.Designer.Controls
             _taskView.ProcessTasks(false);
             // The tree reload sits between the Changing and Changed events so listeners see the
             // document switch as one step around the rebuild.
-            EventProvider.Instance.Invoke(NamedEvents.CurrentEditorDocChanging, this);
+            EventProvider.Instance.Invoke(NamedEvents.TreeView_BeginUpdate, this);
             _organizer.ReloadOccTreeView();
-            EventProvider.Instance.Invoke(NamedEvents.CurrentEditorDocChanged, this);
+            EventProvider.Instance.Invoke(NamedEvents.TreeView_EndUpdate, this);
         }
 
         /// <summary>

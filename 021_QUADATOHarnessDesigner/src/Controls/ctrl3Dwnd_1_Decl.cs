@@ -111,7 +111,7 @@ namespace QUADATO.Harness.Designer.Controls
             // Only library-place commands that did not fail and carry a part id are recorded.
             // Anything else returns before the library is touched.
             var cmdPl = e.Command as ILibraryPlaceCommand;
-            if (cmdPl == null || e.Command.Status == CommandStatus.Failed || cmdPl.PartGuidVer.isEmpty())
+            if (cmdPl == null || e.Command.Status == CommandStatus.FINISHED_UNSUCCESSFUL || cmdPl.PartGuidVer.isEmpty())
                 return;
 
             // Without a library provider there is no active connection path for the bookmark, so
@@ -284,13 +284,8 @@ namespace QUADATO.Harness.Designer.Controls
         {
             switch (typ)
             {
-                case CategoryType.Component: return _actionControlsDict[acCmdPlacePart];
+                case CategoryType.Part: return _actionControlsDict[acCmdPlacePart];
                 case CategoryType.Connector:
-                case CategoryType.ConnToZone:
-                case CategoryType.ConnToTube:
-                case CategoryType.ConnToCoordSystem:
-                case CategoryType.ConnToBoundingVolume:
-                case CategoryType.ConnToObstacleVolume:
                     return _actionControlsDict[acCmdPlaceConnector];
                 case CategoryType.Wire: return _actionControlsDict[acCmdPlaceWire];
                 case CategoryType.Splice: return _actionControlsDict[acPlaceSplice];
@@ -299,26 +294,22 @@ namespace QUADATO.Harness.Designer.Controls
                 case CategoryType.Capacitor: return _actionControlsDict[acPlaceCapacitor];
                 case CategoryType.Resistor: return _actionControlsDict[acPlaceResistor];
                 case CategoryType.Cable: return _actionControlsDict[acPlaceCable];
-                case CategoryType.LeadingComponent: return _actionControlsDict[acCmdPlaceLeadingPart];
+                case CategoryType.LeadingPart: return _actionControlsDict[acCmdPlaceLeadingPart];
                 case CategoryType.Tie: return _actionControlsDict[acPlaceTie];
                 case CategoryType.SurfaceProtection: return _actionControlsDict[acPlaceSurfProt];
-                case CategoryType.FlexibleTubing: return _actionControlsDict[acPlaceFlexTubing];
-                case CategoryType.Wrap: return _actionControlsDict[acPlaceWrap];
+                case CategoryType.FlexTube: return _actionControlsDict[acPlaceFlexTubing];
+                case CategoryType.WrapTape: return _actionControlsDict[acPlaceWrap];
                 case CategoryType.Loom: return _actionControlsDict[acPlaceLoom];
                 case CategoryType.Terminal: return _actionControlsDict[acAddTermin];
                 case CategoryType.Label: return _actionControlsDict[acPlaceLabel];
-                case CategoryType.Plug: return _actionControlsDict[acAddPlug];
-                case CategoryType.Seal: return _actionControlsDict[acAddSeal];
-                case CategoryType.MultiPinSeal: return _actionControlsDict[acPlaceMultiPinSeal];
-                case CategoryType.Attached: return _actionControlsDict[acAddAttached];
-                case CategoryType.AssemblyBegin: return _actionControlsDict[acPlaceAssembly];
+                case CategoryType.CavityPlug: return _actionControlsDict[acAddPlug];
+                case CategoryType.CavitySeal: return _actionControlsDict[acAddSeal];
+                case CategoryType.MultiplePinSeal: return _actionControlsDict[acPlaceMultiPinSeal];
+                case CategoryType.CustomAttached: return _actionControlsDict[acAddAttached];
+                case CategoryType.Assembly: return _actionControlsDict[acPlaceAssembly];
                 case CategoryType.BraidedSleeve: return _actionControlsDict[acPlaceBraidedSleeve];
-                case CategoryType.ShrinkTubing: return _actionControlsDict[acPlaceShrinkTubing];
-                case CategoryType.AssemblyEnd: return _actionControlsDict[acPlaceAssembly];
-                case CategoryType.Unknown: return _actionControlsDict[acCmdPlacePart];
-                case CategoryType.Forming: return _actionControlsDict[acCmdPlaceLeadingPart];
-                case CategoryType.KBL: return _actionControlsDict[acCmdPlacePart];
-                case CategoryType.ConductorCore: return _actionControlsDict[acCmdPlacePart];
+                case CategoryType.ShrinkTube: return _actionControlsDict[acPlaceShrinkTubing];
+                case CategoryType.Uncategorized: return _actionControlsDict[acCmdPlacePart];
                 case CategoryType.FlatCable: return _actionControlsDict[acCmdPlaceFlatCable];
                 default:
                     return null;
@@ -415,7 +406,7 @@ namespace QUADATO.Harness.Designer.Controls
 
             // The variant is fully read first, so its configuration list is complete.
             FlexVariant variant = this._organizer.Project.GetVariant(_organizer as FlexDesigner);
-            if (variant.ReaderStatus != DataReaderStatus.Complete)
+            if (variant.ReaderStatus != DataReaderStatus.Full)
                 variant.Read(DataReaderRequest.Full);
             List<ElectricConfiguration> elCfgs = new List<ElectricConfiguration>();
 
@@ -509,7 +500,7 @@ namespace QUADATO.Harness.Designer.Controls
             // stays in step with the settings.
             Settings.DefaultQuality = _curQuality = quality;
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.StudioSettingsChanged, Settings.Common, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, Settings.Common, null);
 
             GraphicsControl_New gc = _organizer.CurrentView as GraphicsControl_New;
             gc.Quality = quality;
@@ -568,7 +559,7 @@ namespace QUADATO.Harness.Designer.Controls
         {
 
             Settings.DefaultRenderMode = _curRenderMode = mode;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.StudioSettingsChanged, Settings.Common, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Settings_Changed, Settings.Common, null);
             _organizer.CurrentView.RenderMode = mode;
             _organizer.CurrentView.Render();
         }
@@ -587,17 +578,17 @@ namespace QUADATO.Harness.Designer.Controls
         {
             switch (Settings.Common.GraphicsSettings3D.ShadingModel)
             {
-                case ShadingModel.FlatShading:
-                    ChangeRenderMode(RenderMode.RM_SolidGray);
+                case ShadingModel.Flat:
+                    ChangeRenderMode(RenderMode.Flat);
                     break;
-                case ShadingModel.GlossyShading:
-                    ChangeRenderMode(RenderMode.RM_SolidShaded);
+                case ShadingModel.Gooch:
+                    ChangeRenderMode(RenderMode.Gooch);
                     break;
-                case ShadingModel.GoraudShading:
-                    ChangeRenderMode(RenderMode.RM_SolidFlat);
+                case ShadingModel.Gouraud:
+                    ChangeRenderMode(RenderMode.Gouraud);
                     break;
-                case ShadingModel.PhongShading:
-                    ChangeRenderMode(RenderMode.RM_SolidZebraShaded);
+                case ShadingModel.Phong:
+                    ChangeRenderMode(RenderMode.Phong);
                     break;
                 default:
                     break;
@@ -611,17 +602,17 @@ namespace QUADATO.Harness.Designer.Controls
         {
             switch (Settings.Common.GraphicsSettings3D.ShadingModel)
             {
-                case ShadingModel.FlatShading:
-                    ChangeRenderMode(RenderMode.RM_SolidGrayWireFrame);
+                case ShadingModel.Flat:
+                    ChangeRenderMode(RenderMode.FlatWithEdges);
                     break;
-                case ShadingModel.GlossyShading:
-                    ChangeRenderMode(RenderMode.RM_SolidShadedWireFrame);
+                case ShadingModel.Gooch:
+                    ChangeRenderMode(RenderMode.GoochWithEdges);
                     break;
-                case ShadingModel.GoraudShading:
-                    ChangeRenderMode(RenderMode.RM_SolidFlatWireFrame);
+                case ShadingModel.Gouraud:
+                    ChangeRenderMode(RenderMode.GouraudWithEdges);
                     break;
-                case ShadingModel.PhongShading:
-                    ChangeRenderMode(RenderMode.RM_SolidZebraShadedWireFrame);
+                case ShadingModel.Phong:
+                    ChangeRenderMode(RenderMode.PhongWithEdges);
                     break;
                 default:
                     break;
@@ -630,7 +621,7 @@ namespace QUADATO.Harness.Designer.Controls
 
         private void acWire_Execute(object sender, EventArgs e)
         {
-            ChangeRenderMode(RenderMode.RM_WireFrame);
+            ChangeRenderMode(RenderMode.Wireframe);
         }
 
         #region Autocheck

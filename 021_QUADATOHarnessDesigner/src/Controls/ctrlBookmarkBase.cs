@@ -54,7 +54,7 @@ namespace QUADATO.Harness.Designer.Controls
             // the invoker.
             this._commandInvoker.CommandFinished += this._CI_CommandFinished;
 
-            Singleton<EventProvider>.Instance.Register(NamedEvents.OnSettingsChanged, this.OnSettingsChanged);
+            Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, this.OnSettingsChanged);
         }
 
         #region Properties
@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Designer.Controls
                 this._commandInvoker.CommandFinished -= this._CI_CommandFinished;
                 this._commandInvoker = null;
 
-                Singleton<EventProvider>.Instance.DeRegister(NamedEvents.OnSettingsChanged, this.OnSettingsChanged);
+                Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Settings_Changed, this.OnSettingsChanged);
 
                 // The binder exists only once the control has been created.
                 this._bookmarkBinder?.Dispose();
@@ -298,14 +298,14 @@ namespace QUADATO.Harness.Designer.Controls
         {
             List<CategoryType> values = new List<CategoryType>((CategoryType[])Enum.GetValues(typeof(CategoryType)));
 
-            values.Remove(CategoryType.NotDefined);
-            values.Remove(CategoryType.Occurrence);
-            values.Remove(CategoryType.TextBase);
-            values.Remove(CategoryType.SymBase);
-            values.Remove(CategoryType.Conductor);
-            values.Remove(CategoryType.BusbarTerminal);
-            values.Remove(CategoryType.BusbarTextBase);
-            values.Remove(CategoryType.HwcItems);
+            values.Remove(CategoryType.None);
+            values.Remove(CategoryType.NonExistent);
+            values.Remove(CategoryType.NonExistent);
+            values.Remove(CategoryType.NonExistent);
+            values.Remove(CategoryType.NonExistent);
+            values.Remove(CategoryType.NonExistent);
+            values.Remove(CategoryType.NonExistent);
+            values.Remove(CategoryType.NonExistent);
 
             return values.ToArray();
         }

@@ -197,7 +197,7 @@ namespace QUADATO.Harness.Designer.Forms
             IValidateUserControl current = e.OldControl as IValidateUserControl;
             if (current != null)
             {
-                if (e.PageSource == EventSource.UserControl_Next || e.PageSource == EventSource.Wizard_NextButton)
+                if (e.PageSource == EventSource.UserControl_Next || e.PageSource == EventSource.NextButton)
                 {
                     if (!current.IsValid())
                     {

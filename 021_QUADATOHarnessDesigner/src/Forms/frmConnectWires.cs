@@ -196,8 +196,8 @@ namespace QUADATO.Harness.Designer.Forms
                 var occWire = kvp.Key as IOccWire;
                 if (occWire != null)
                 {
-                    IOccPin pinstart = kvp.Value.ContainsKey(SIDE.start) ? kvp.Value[SIDE.start] : null;
-                    IOccPin pinend = kvp.Value.ContainsKey(SIDE.end) ? kvp.Value[SIDE.end] : null;
+                    IOccPin pinstart = kvp.Value.ContainsKey(SIDE.Left) ? kvp.Value[SIDE.Left] : null;
+                    IOccPin pinend = kvp.Value.ContainsKey(SIDE.Right) ? kvp.Value[SIDE.Right] : null;
                     // The pair starts empty; LoadPin fills First/Second only for pin types it
                     // accepts.
                     _wList.Add(occWire, new Pair<IOccPin,IOccPin>(null, null));

@@ -111,13 +111,13 @@ namespace QUADATO.Harness.Designer.Forms
             Color color;
             switch (type)
             {
-                case InformationType.BODY:
+                case InformationType.Normal:
                     color = Color.Black;
                     break;
-                case InformationType.INFO:
+                case InformationType.Info:
                     color = Color.Blue;
                     break;
-                case InformationType.ERROR:
+                case InformationType.Error:
                     color = Color.Red;
                     break;
                 default:
@@ -191,7 +191,7 @@ namespace QUADATO.Harness.Designer.Forms
         private void wizard1_CancelButtonClick(object sender, System.ComponentModel.CancelEventArgs e)
         {
             this.StoreSettings();
-            if (this._cmdAAP.Status == QUADATO.Harness.Core.Commands.CommandStatus.RUNNING)
+            if (this._cmdAAP.Status == QUADATO.Harness.Core.Commands.CommandStatus.WORKING)
                 this._cmdAAP.Stop();
             this._cmdAAP = null;
             this.DialogResult = DialogResult.Cancel;

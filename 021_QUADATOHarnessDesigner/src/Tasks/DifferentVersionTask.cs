@@ -160,7 +160,7 @@ namespace QUADATO.Harness.Designer.Tasks
                 Application.DoEvents();
             }
 
-            return cmd2.Status == CommandStatus.RESULT_EXECUTED;
+            return cmd2.Status == CommandStatus.FINISHED_SUCCESSFUL;
         }
 
         /// <summary>

@@ -48,7 +48,7 @@ namespace QUADATO.Harness.Designer.Tasks
       IOccPin iOccPin = (IOccPin) null;
       CmdD3DAutoAttachPartsBase cmd = new CmdD3DAutoAttachPartsBase(organizer);
       cmd.LimitedOccurrenceList = new List<IOccPin>();
-      if (occType == OCC_TYPE.WIRE_TERMINAL && parent is OccNode)
+      if (occType == OCC_TYPE.wWIRE_TERMINAL && parent is OccNode)
       {
         OccNode occNode = parent as OccNode;
         if (occNode == null)
@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Designer.Tasks
         cmd.PlaceWireTerminals = true;
         cmd.PlacePlugs = false;
       }
-      else if (occType == OCC_TYPE.WIRE_TERMINAL && parent is IOccPin)
+      else if (occType == OCC_TYPE.wWIRE_TERMINAL && parent is IOccPin)
       {
         iOccPin = parent as IOccPin;
         if (iOccPin == null)
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Designer.Tasks
         cmd.TerminalsOnPins = true;
         cmd.PlacePlugs = false;
       }
-      else if (occType == OCC_TYPE.CAVITY_PLUG)
+      else if (occType == OCC_TYPE.wCAVITY_PLUG)
       {
         iOccPin = parent as IOccPin;
         if (iOccPin == null)
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.Designer.Tasks
         cmd.PlaceWireTerminals = false;
         cmd.PlacePlugs = true;
       }
-      else if (occType == OCC_TYPE.CAVITY_SEAL)
+      else if (occType == OCC_TYPE.wCAVITY_SEAL)
       {
         iOccPin = parent as IOccPin;
         if (iOccPin == null)
@@ -128,7 +128,7 @@ namespace QUADATO.Harness.Designer.Tasks
       // Any other combination of type and parent runs the command with only LimitedOccurrenceList
       // set to an empty list.
       ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) cmd);
-      if (!cmd.AllPartsSucessfullyPlaced || cmd.Status == CommandStatus.CommandFailed)
+      if (!cmd.AllPartsSucessfullyPlaced || cmd.Status == CommandStatus.FINISHED_UNSUCCESSFUL)
       {
         Command placeCommand = StudioCMDFactory.GetPlaceCommandByType(occType, organizer, (BookmarkList) null, (TaskList) null, new GUIDVer(), FlexBaseOrganizer.GetEnvironmentFromOrg(organizer), false, false);
         if (placeCommand != null)
@@ -243,7 +243,7 @@ namespace QUADATO.Harness.Designer.Tasks
         cmd.PlacePlugs = true;
       }
       ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) cmd);
-      if (!cmd.AllPartsSucessfullyPlaced || cmd.Status == CommandStatus.CommandFailed)
+      if (!cmd.AllPartsSucessfullyPlaced || cmd.Status == CommandStatus.FINISHED_UNSUCCESSFUL)
       {
         ILibraryPlaceCommand placeCommand = StudioCMDFactory.GetRePlaceCommand(occurrence, organizer, (BookmarkList) null, new GUIDVer());
         if (placeCommand != null)

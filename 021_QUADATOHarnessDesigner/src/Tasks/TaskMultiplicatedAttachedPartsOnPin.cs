@@ -83,17 +83,17 @@ namespace QUADATO.Harness.Designer.Tasks
 			// For any other kind the type stays null, so nothing is detached, yet the method still
 			// returns true.
 			Type type = null;
-			if (_type == OCC_TYPE.Terminal)
+			if (_type == OCC_TYPE.wWIRE_TERMINAL)
 			{
 				type = typeof(IOccTerminal);
 			}
 
-			if (_type == OCC_TYPE.CavityPlug)
+			if (_type == OCC_TYPE.wCAVITY_PLUG)
 			{
 				type = typeof(IOccCavityPlug);
 			}
 
-			if (_type == OCC_TYPE.CavitySeal)
+			if (_type == OCC_TYPE.wCAVITY_SEAL)
 			{
 				type = typeof(IOccCavitySeal);
 			}
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.Designer.Tasks
 					// with an attach command of kind Change.
 					for (int i = 1; i < childs.Count; i++)
 					{
-						ci.ExecuteCommand(new CmdD3DAttachPart(GetOrganizer(), Occurrence, childs[i], OCC_ATTACHED_CMD.Change, false, false));
+						ci.ExecuteCommand(new CmdD3DAttachPart(GetOrganizer(), Occurrence, childs[i], OCC_ATTACHED_CMD.remove, false, false));
 					}
 				}
 			}

@@ -79,7 +79,7 @@ namespace QUADATO.Harness.Designer.Tasks
                 Application.DoEvents();   
             }
 
-            if (rc.Status == CommandStatus.Executed)
+            if (rc.Status == CommandStatus.FINISHED_SUCCESSFUL)
             {
                 return true;
             }

@@ -115,9 +115,9 @@ namespace QUADATO.Harness.Designer.Tasks
 			// other occurrence type ends the task.
 			switch (Occurrence.Type)
 			{
-				case OCC_TYPE.Terminal: return terminalAllowed;
-				case OCC_TYPE.CavityPlug: return plugAllowed;
-				case OCC_TYPE.CavitySeal: return sealAllowed;
+				case OCC_TYPE.wWIRE_TERMINAL: return terminalAllowed;
+				case OCC_TYPE.wCAVITY_PLUG: return plugAllowed;
+				case OCC_TYPE.wCAVITY_SEAL: return sealAllowed;
 				default: return false;
 			}
 		}

@@ -70,7 +70,7 @@ namespace QUADATO.Harness.Designer.Tasks
             BaseOccurrence occ = Occurrence;
             // Entity is refreshed every time so the task shows the current owner: the part holding
             // the pin, the top cable of a wire end, or the occurrence itself.
-            if (occ.Type == OCC_TYPE.PIN && occ is IOccPin pinOcc)
+            if (occ.Type == OCC_TYPE.wPIN && occ is IOccPin pinOcc)
             {
                 Entity = pinOcc.PinParentPart.Name;
             }
@@ -113,7 +113,7 @@ namespace QUADATO.Harness.Designer.Tasks
             Type slavedOccClassType;
             switch (_occtype)
             {
-                case OCC_TYPE.WIRETERMINAL:
+                case OCC_TYPE.wWIRE_TERMINAL:
                 {
                     slavedOccClassType = typeof(OccWireTerminal);
                     if (occ is OccNode node)
@@ -129,17 +129,17 @@ namespace QUADATO.Harness.Designer.Tasks
                     }
                 }
                 break;
-                case OCC_TYPE.CAVITYPLUG:
+                case OCC_TYPE.wCAVITY_PLUG:
                     slavedOccClassType = typeof(OccCavityPlug);
                     // Each case reads only the TestPin output that matches its own part kind and
                     // ignores the rest.
                     TestPin(p, org, out IsRequired, out _, out _, out _, out _, out _);
                     break;
-                case OCC_TYPE.CAVITYSEAL:
+                case OCC_TYPE.wCAVITY_SEAL:
                     slavedOccClassType = typeof(OccCavitySeal);
                     TestPin(p, org, out _, out IsRequired, out _, out _, out _, out _);
                     break;
-                case OCC_TYPE.MULTIPLEPIN_SEAL:
+                case OCC_TYPE.wMULTIPLEPIN_SEAL:
                     // A multi-pin seal belongs to a connector or special component rather than a
                     // pin, so it returns here and skips the slaved part check below.
                     return TestMutiplePinSealRequired(occ);

@@ -513,22 +513,22 @@ namespace QUADATO.Harness.Designer.Tasks
 
 		private void TestMore_Attached(BaseOccurrence occ, List<TaskInfo> l)
 		{
-			if (occ.Type == OCC_TYPE.OCC_PIN)
+			if (occ.Type == OCC_TYPE.wPIN)
 			{
-				if (TaskMultiplicatedAttachedPartsOnPin.TestMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.OCC_PLUG, _org))
+				if (TaskMultiplicatedAttachedPartsOnPin.TestMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wCAVITY_PLUG, _org))
 				{
-					l.Add(new TaskMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.OCC_PLUG));
+					l.Add(new TaskMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wCAVITY_PLUG));
 				}
 
-				if (TaskMultiplicatedAttachedPartsOnPin.TestMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.OCC_SEAL, _org))
+				if (TaskMultiplicatedAttachedPartsOnPin.TestMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wCAVITY_SEAL, _org))
 				{
-					l.Add(new TaskMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.OCC_SEAL));
+					l.Add(new TaskMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wCAVITY_SEAL));
 				}
 
-				if (TaskMultiplicatedAttachedPartsOnPin.TestMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.OCC_TERMINAL,
+				if (TaskMultiplicatedAttachedPartsOnPin.TestMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wWIRE_TERMINAL,
 					_org))
 				{
-					l.Add(new TaskMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.OCC_TERMINAL));
+					l.Add(new TaskMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wWIRE_TERMINAL));
 				}
 
 				IOccPin occIOccPin = occ as IOccPin;
@@ -571,17 +571,17 @@ namespace QUADATO.Harness.Designer.Tasks
 				occ.Type == OCC_TYPE.OCC_VIRTUAL_BOFURCATION_POINT)
 			{
 
-				if (TaskMultiplicatedAttachedPartsOnPin.TestMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.OCC_TERMINAL,
+				if (TaskMultiplicatedAttachedPartsOnPin.TestMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wWIRE_TERMINAL,
 					_org))
 				{
-					l.Add(new TaskMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.OCC_TERMINAL));
+					l.Add(new TaskMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wWIRE_TERMINAL));
 				}
 			}
 		}
 
 		private void TestAdd_attached(BaseOccurrence occ, List<TaskInfo> l)
 		{
-			if (occ.Type == OCC_TYPE.OCC_PIN)
+			if (occ.Type == OCC_TYPE.wPIN)
 			{
 				IOccPin occIOccPin = occ as IOccPin;
 				if (occIOccPin!=null && !occIOccPin.IsTypeof<OccSuperPin>() && (!occIOccPin.IsTypeof<OccFlatSuperPin>()) && (!occIOccPin.IsTypeof<OccInLineSuperPin>()))
@@ -592,27 +592,27 @@ namespace QUADATO.Harness.Designer.Tasks
 
 					if (isSealMissing)
 					{
-						l.Add(new TaskRequiredAttachedPart(occ, occIOccPin.PinParentPart, OCC_TYPE.OCC_SEAL));
+						l.Add(new TaskRequiredAttachedPart(occ, occIOccPin.PinParentPart, OCC_TYPE.wCAVITY_SEAL));
 					}
 
 					if (isPlugMissing)
 					{
-						l.Add(new TaskRequiredAttachedPart(occ, occIOccPin.PinParentPart, OCC_TYPE.OCC_PLUG));
+						l.Add(new TaskRequiredAttachedPart(occ, occIOccPin.PinParentPart, OCC_TYPE.wCAVITY_PLUG));
 					}
 
 					if (isTerminalMissing)
 					{
-						l.Add( new TaskRequiredAttachedPart( occ, occIOccPin.PinParentPart, OCC_TYPE.OCC_TERMINAL ) );
+						l.Add( new TaskRequiredAttachedPart( occ, occIOccPin.PinParentPart, OCC_TYPE.wWIRE_TERMINAL ) );
 					}
 				}
 
 			}
 
-			if (occ.Type == OCC_TYPE.OCC_CAVITY_PLUG || occ.Type == OCC_TYPE.OCC_CAVITY_SEAL)
+			if (occ.Type == OCC_TYPE.wCAVITY_PLUG || occ.Type == OCC_TYPE.wCAVITY_SEAL)
 			{
 				if (TaskRequiredAttachedPart.TestMutiplePinSealRequired(occ))
 				{
-					l.Add(new TaskRequiredAttachedPart(occ, occ, OCC_TYPE.OCC_PIN));
+					l.Add(new TaskRequiredAttachedPart(occ, occ, OCC_TYPE.wPIN));
 				}
 			}
 
@@ -640,7 +640,7 @@ namespace QUADATO.Harness.Designer.Tasks
 				if (subpart?.GetTopCable() != null)
 					meb = subpart.GetTopCable() as BaseOccurrence;
 
-				l.Add(new TaskRequiredAttachedPart(node, meb, OCC_TYPE.OCC_TERMINAL));
+				l.Add(new TaskRequiredAttachedPart(node, meb, OCC_TYPE.wWIRE_TERMINAL));
 			}
 
 		}
@@ -669,7 +669,7 @@ namespace QUADATO.Harness.Designer.Tasks
 				if (!TaskCheckAttachedPartsForSize.TestTerminal(occ as IOccTerminal))
 					l.Add(new TaskCheckAttachedPartsForSize(occ));
 			}
-			else if ((occ.GetType() == typeof(OccConnector)) && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.TERMINAL && !TaskCheckAttachedPartsForSize.TestTerminal(occ as IOccTerminal))
+			else if ((occ.GetType() == typeof(OccConnector)) && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Terminal && !TaskCheckAttachedPartsForSize.TestTerminal(occ as IOccTerminal))
 				l.Add(new TaskCheckAttachedPartsForSize(occ));
 
 			if (occ.GetType() == typeof(OccCavityPlug) && !TaskCheckAttachedPartsForSize.TestCavityPlug(occ as OccCavityPlug))

@@ -63,7 +63,7 @@ namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
             Segment modelseg = new Segment(this._origScene.GS_ID);
             modelseg.RenderingOptions = "hsra = priority";
             // Hidden-surface removal is turned off for every driver except OpenGL2.
-            if (this._init_driver != DriverType.Hoops_OpenGL2_X)
+            if (this._init_driver != DriverType.OpenGL2)
                 modelseg.Heuristics = "no hidden surfaces";
             Segment seg = new Segment(Scene.GS_ID);
             seg.RenderingOptions = "no lighting";
@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
         }
         protected override void SetDefaultCameraView()
         {
-            Camera.SetUpSTDView(ViewMode.Forward);// Forward is convinient only if lighting is off
+            Camera.SetUpSTDView(ViewMode.Front);// Forward is convinient only if lighting is off
             UpdateCamera(ignoregrid: false);
             Fit();
         }

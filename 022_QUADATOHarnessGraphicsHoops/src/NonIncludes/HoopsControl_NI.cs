@@ -80,9 +80,9 @@ namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
                 // the kernel.
                 if (_hoops3d != null)
                 {
-                    if (_Projection == ProjectionMode.Orthogonal)
+                    if (_Projection == ProjectionMode.Orthographic)
                         _hoops3d.Projection = Hoops3d.ProjectionType.Orthogonal;
-                    else if (_Projection == ProjectionMode.Weak)
+                    else if (_Projection == ProjectionMode.Stretched)
                         _hoops3d.Projection = Hoops3d.ProjectionType.Neutral;
                     else if (_Projection == ProjectionMode.Perspective)
                         _hoops3d.Projection = Hoops3d.ProjectionType.Perspective;
@@ -525,7 +525,7 @@ namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
                     {
                         // With the control focused, Aero on and no forced full update, an
                         // incremental update is enough. Every other case repaints fully.
-                        if (Focused && Utils.AeroEnabled && !ForceFullUpdate)
+                        if (Focused && Core.Utils.Utils.AeroEnabled && !ForceFullUpdate)
                         {
                             if (!IsMinimized())
                                 _hoops3d.Update();
@@ -829,9 +829,9 @@ namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
             long key = s.KeyId;
 
             if (key == root.KeyId) { return null; }
-            if (Graphics.NonInclude.GraphicsLibrary.Instance.Contains(key))
+            if (GraphicsLibrary.Instance.Contains(key))
             {
-                IRenderable ir = Graphics.NonInclude.GraphicsLibrary.Instance[key];
+                IRenderable ir = GraphicsLibrary.Instance[key];
                 if (ir.TransferSelection && resolveTransferSel)
                     return RecurseGetSelection(root, s.Parent, resolveTransferSel);
                 return ir;
@@ -1016,7 +1016,7 @@ namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
 
             // Falls back to the image driver when no usable driver name is returned, when running
             // on Remote Desktop, or when the 2D display driver setting is empty.
-            if (driverType == string.Empty || Utils.IsRuninngOnRemoteDesktop() || Settings.Common.GraphicsSettings2D.DisplayDriver == DriverType.empty)
+            if (driverType == string.Empty || Core.Utils.Utils.IsRuninngOnRemoteDesktop() || Settings.Common.GraphicsSettings2D.DisplayDriver == DriverType.Empty)
             {
                 preview_segment = new Segment("?driver/image/preview");
             }

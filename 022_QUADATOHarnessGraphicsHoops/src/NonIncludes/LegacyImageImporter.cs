@@ -6,6 +6,7 @@ using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Hoops;
+using Image = QUADATO.Harness.Graphics.Renderables.Common.Image; // the kernel stand-in also holds an Image; the renderable is meant
 
 namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
 {

@@ -20,7 +20,7 @@ using QUADATO.Harness.Common.LrsSystem;
 
 namespace QUADATO.Harness.Project.Controls
 {
-    public partial class CtrlStructure : CtrlApplicationInvoker
+    public partial class CtrlStructure : QUADATO.Harness.AppCore.Controls.CtrlApplicationInvoker
     {
         private void AddCableDrawing(Row row, FlexVariant variant, FlexDesigner designer)
         {
@@ -356,7 +356,7 @@ namespace QUADATO.Harness.Project.Controls
 
 			// Entities with no data reader status are skipped entirely, so no open or row refresh
 			// happens for them.
-			if (flexEntity != null && flexEntity != null && flexEntity.ReaderStatus != DataReaderStatus.None)
+			if (flexEntity != null && flexEntity != null && flexEntity.ReaderStatus != DataReaderStatus.Empty)
             {
                 bool rowChanged = false;
                 switch (flexEntity.Type)
@@ -400,7 +400,7 @@ namespace QUADATO.Harness.Project.Controls
 
                 // A status of None after opening means the data was dropped during open or
                 // restore, so the grid row must show the new state.
-                if (rowChanged || flexEntity.ReaderStatus == DataReaderStatus.None)   // if was remade reread, the status of data must be updated
+                if (rowChanged || flexEntity.ReaderStatus == DataReaderStatus.Empty)   // if was remade reread, the status of data must be updated
                     UpdateStructureRow(flexEntity);
             }
 
@@ -413,7 +413,7 @@ namespace QUADATO.Harness.Project.Controls
             {
                 // Event handlers can veto the open. When the call returns false, nothing is locked
                 // or read.
-                if (Singleton<EventProvider>.Instance.InvokeSpecialBefore(NamedEvents.EntityOpened, this, flexEntity))
+                if (Singleton<EventProvider>.Instance.InvokeSpecialBefore(NamedEvents.Entity_Open, this, flexEntity))
                 {
                     if (FlexIOBase.FileExists(flexEntity.Path))
                     {
@@ -446,7 +446,7 @@ namespace QUADATO.Harness.Project.Controls
                             if (ReadAndShowCursor(flexEntity)) // load data
                             {
                                 flexEntity.IsOpened = true;
-                                Singleton<EventProvider>.Instance.InvokeSpecialOnlyEvent(NamedEvents.EntityOpened, this, flexEntity);
+                                Singleton<EventProvider>.Instance.InvokeSpecialOnlyEvent(NamedEvents.Entity_Open, this, flexEntity);
 
                             }
                             else
@@ -488,7 +488,7 @@ namespace QUADATO.Harness.Project.Controls
             Log.WriteVerbose("OpenEntity: " + flexAttachedDoc.Path);
             if (FlexIOBase.FileExists(flexAttachedDoc.Path))
             {
-                Singleton<EventProvider>.Instance.InvokeSpecialOnlyEvent(NamedEvents.EntityOpened, this, flexAttachedDoc);
+                Singleton<EventProvider>.Instance.InvokeSpecialOnlyEvent(NamedEvents.Entity_Open, this, flexAttachedDoc);
             }
             else
                 FlexMessageBox.Error("Studio", "AttachedDocNotExist", flexAttachedDoc.Path);

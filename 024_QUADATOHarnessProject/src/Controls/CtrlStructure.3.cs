@@ -19,7 +19,6 @@ using QUADATO.Harness.Primitives.Grids.FlexGrid;
 #region using alias
 
 using Controls = QUADATO.Harness.Core.Controls;
-using FlexGridCommons = QUADATO.Harness.Primitives.Grids.FlexGrid.Commons;
 
 #endregion
 
@@ -28,7 +27,7 @@ namespace QUADATO.Harness.Project.Controls
 	/// <summary>
 	/// Structure ctrl
 	/// </summary>
-	public partial class CtrlStructure : CtrlApplicationInvoker
+	public partial class CtrlStructure : QUADATO.Harness.AppCore.Controls.CtrlApplicationInvoker
 	{
 		#region Implements ApplicationOperationBase virtual and abstract methods
 
@@ -82,7 +81,7 @@ namespace QUADATO.Harness.Project.Controls
 									// Only entities that have been read (ReaderStatus other than
 									// NONE) are locked; an unread entity is restored without a
 									// lock and rslt stays null.
-									string rslt = ((flexEntity.ReaderStatus != DataReaderStatus.NONE) ? flexEntity.Lock() : null);
+									string rslt = ((flexEntity.ReaderStatus != DataReaderStatus.Empty) ? flexEntity.Lock() : null);
 									if (string.IsNullOrEmpty(rslt))
 									{
 										try
@@ -503,7 +502,7 @@ namespace QUADATO.Harness.Project.Controls
 				Common.Log.WriteVerbose("DelAttachDoc, Type: {0}, Name: {1}, ID: {2}", entity.ToString(), entity.Path, entity.ID);
 				// Attached documents are locked only when already read; a "???" lock result is
 				// shown as a lock error rather than as locked by someone else.
-				string lockMsg = ((entity.ReaderStatus != DataReaderStatus.NONE) ? entity.Lock() : null);
+				string lockMsg = ((entity.ReaderStatus != DataReaderStatus.Empty) ? entity.Lock() : null);
 				if (string.IsNullOrEmpty(lockMsg))
 				{
 					// The entity is recorded in DeletedEntities before it is removed from the

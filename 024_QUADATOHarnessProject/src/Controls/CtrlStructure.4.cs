@@ -10,7 +10,7 @@ using QUADATO.Harness.ProjectCore.Organization;
 
 namespace QUADATO.Harness.Project.Controls
 {
-    public partial class CtrlStructure : CtrlApplicationInvoker
+    public partial class CtrlStructure : QUADATO.Harness.AppCore.Controls.CtrlApplicationInvoker
     {
         #region Private methods
 
@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Project.Controls
             FlexVariant variant = (FlexVariant)row.UserData;
             if (variant != null)
             {
-                RenameEntity renameEntity = new RenameEntity(variant.Path, "VariantAlreadyExists", "VariantCannotBeRenamed");
+                NewEntityName renameEntity = new NewEntityName(variant.Path, "VariantAlreadyExists", "VariantCannotBeRenamed");
                 if (renameEntity.ShowDialog(this) == DialogResult.OK)
                 {
                     string newName = renameEntity.GetName();
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Project.Controls
             FlexDesigner designer = (FlexDesigner)row.UserData;
             if (designer != null)
             {
-                RenameEntity renameEntity = new RenameEntity(designer.Path, alreadyExistWarn, renameErr);
+                NewEntityName renameEntity = new NewEntityName(designer.Path, alreadyExistWarn, renameErr);
                 if (renameEntity.ShowDialog(this) == DialogResult.OK)
                 {
                     string newName = renameEntity.GetName();
@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Project.Controls
             Flex2DDrawing drawing = (Flex2DDrawing)row.UserData;
             if (drawing != null)
             {
-                RenameEntity renameEntity = new RenameEntity(drawing.Path, alreadyExistWarn, renameErr);
+                NewEntityName renameEntity = new NewEntityName(drawing.Path, alreadyExistWarn, renameErr);
                 if (renameEntity.ShowDialog(this) == DialogResult.OK)
                 {
                     string newName = renameEntity.GetName();
@@ -258,7 +258,7 @@ namespace QUADATO.Harness.Project.Controls
             FlexReport report = (FlexReport)row.UserData;
             if (report != null)
             {
-                RenameEntity renameEntity = new RenameEntity(report.Path, "ReportAlreadyExists", "ReportCannotBeRenamed");
+                NewEntityName renameEntity = new NewEntityName(report.Path, "ReportAlreadyExists", "ReportCannotBeRenamed");
                 if (renameEntity.ShowDialog(this) == DialogResult.OK)
                 {
                     string newName = renameEntity.GetName();
@@ -306,7 +306,7 @@ namespace QUADATO.Harness.Project.Controls
             FlexAttachedDoc attached = (FlexAttachedDoc)row.UserData;
             if (attached != null)
             {
-                RenameEntity renameEntity = new RenameEntity(attached.Path, "AttachedDocAlreadyExists", "AttachedDocCannotBeRenamed");
+                NewEntityName renameEntity = new NewEntityName(attached.Path, "AttachedDocAlreadyExists", "AttachedDocCannotBeRenamed");
                 if (renameEntity.ShowDialog(this) == DialogResult.OK)
                 {
                     // The dialog returns a name without an extension, so the original extension is

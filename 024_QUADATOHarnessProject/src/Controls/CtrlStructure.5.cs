@@ -17,7 +17,7 @@ using QUADATO.Harness.ProjectCore.Organization;
 
 namespace QUADATO.Harness.Project.Controls
 {
-    public partial class CtrlStructure : CtrlApplicationInvoker
+    public partial class CtrlStructure : QUADATO.Harness.AppCore.Controls.CtrlApplicationInvoker
     {
         #region Methods
 

@@ -345,12 +345,12 @@ namespace QUADATO.Harness.Project.Controls
 
                 // Details are read lazily on first selection. If the read leaves the status
                 // uninitialized, the else branch allows only restore and delete.
-                if (curDataEntity is IProjectFilesAgent && (curDataEntity as IProjectFilesAgent).ReaderStatus == DataReaderStatus.NotInitialized)
+                if (curDataEntity is IProjectFilesAgent && (curDataEntity as IProjectFilesAgent).ReaderStatus == DataReaderStatus.Empty)
                 {
-                    (curDataEntity as IProjectFilesAgent).Read(DataReaderRequest.Details);
+                    (curDataEntity as IProjectFilesAgent).Read(DataReaderRequest.Metadata);
                 }
 
-                if (!(curDataEntity is IProjectFilesAgent) || (curDataEntity as IProjectFilesAgent).ReaderStatus != DataReaderStatus.NotInitialized)
+                if (!(curDataEntity is IProjectFilesAgent) || (curDataEntity as IProjectFilesAgent).ReaderStatus != DataReaderStatus.Empty)
                 {
                     switch (curDataEntity.Type)
                     {
@@ -524,7 +524,7 @@ namespace QUADATO.Harness.Project.Controls
         private bool ReadAndShowCursor(IProjectFilesAgent flexEntity)
         {
             Cursor = Cursors.AppStarting;
-            bool result = flexEntity.Read(DataReaderRequest.Refresh);
+            bool result = flexEntity.Read(DataReaderRequest.Full);
             Cursor = Cursors.Default;
             return result;
         }
@@ -634,13 +634,13 @@ namespace QUADATO.Harness.Project.Controls
                 var n = _flexPrj.GetNailboards().Cast<FlexBaseOrganizer>()
                         .Where(org => org.Name == cs.SourceDocumentName).SingleOrDefault() as FlexNailboard;
                 n.CompareResultData = res;
-                if (n != null && n.ReaderStatus != DataReaderStatus.NotInitialized)
+                if (n != null && n.ReaderStatus != DataReaderStatus.Empty)
                 {
                     var prop = RestoreFlexisDoc(n, true);
                     OpenHpDStudioDoc(n);
                     // The row is refreshed if restoring changed something or the document ended up
                     // unread after opening.
-                    if (prop || n.ReaderStatus == DataReaderStatus.NotInitialized)
+                    if (prop || n.ReaderStatus == DataReaderStatus.Empty)
                     {
                         UpdateStructureRow(curDataEntity);
                     }

@@ -14,7 +14,7 @@ using QUADATO.Harness.Primitives.Grids.FlexGrid;
 
 namespace QUADATO.Harness.Project.Controls
 {
-	public partial class CtrlStructure : CtrlApplicationInvoker
+	public partial class CtrlStructure : QUADATO.Harness.AppCore.Controls.CtrlApplicationInvoker
 	{
 		private void UpdateFlexDocument()
 		{
@@ -147,7 +147,7 @@ namespace QUADATO.Harness.Project.Controls
 
 				// The fraction uses i before it is incremented. For four documents it reports 0,
 				// 0.25, 0.5 and 0.75, so 1 is never sent.
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProgressInvoked, this, new object[] { (double)i/n, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], PROGRESS_UPDATE });
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, new object[] { (double)i/n, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"], PROGRESS_UPDATE });
 				i++;
 			}
 
@@ -215,16 +215,16 @@ namespace QUADATO.Harness.Project.Controls
 		{
 			// The event handlers are deregistered before the project is released, so no handler of
 			// this control stays registered on the shared provider after it closes.
-			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.FileSaveAshWorkspace, OnWorkspaceSaveAs);
-			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.FileSaveAsrbdesk, OnWorkdeskSaveAs);
-			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.NailboardSaveAs, OnNailboardSaveAs);
-			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.NailboardCopied, OnNailboardSaveAs);
-			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.WorkdeskSaveAsWorkspace, OnWorkdeskSaveAsWorkspace);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Workspace_SaveAs, OnWorkspaceSaveAs);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Workdesk_SaveAs, OnWorkdeskSaveAs);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Nailboard_SaveAs, OnNailboardSaveAs);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Nailboard_SaveAs, OnNailboardSaveAs);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Workdesk_SaveAsWorkspace, OnWorkdeskSaveAsWorkspace);
 
-			Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.CableDrawingAddRequest, OnCableDrawingAddRequest);
-			Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.ReportAddRequest, OnReportAddRequest);
-			Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.NailboardAddRequest, OnNailboardAddRequest);
-			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.UpdateDocument, OnStructureUpdate);
+			Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.CadbleDrawing_Add_Request, OnCableDrawingAddRequest);
+			Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.Report_Add_Request, OnReportAddRequest);
+			Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.Nailboard_Add_Request, OnNailboardAddRequest);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_Structure_Update, OnStructureUpdate);
 
 			// The project is released and disposed whether or not disposing is true.
 			if (_flexPrj != null)

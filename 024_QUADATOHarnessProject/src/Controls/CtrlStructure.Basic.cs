@@ -21,11 +21,10 @@ using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Organization;
 
-using Settings = QUADATO.Harness.Project.Properties.Settings;
 
 namespace QUADATO.Harness.Project.Controls
 {
-    public partial class CtrlStructure : CtrlApplicationInvoker
+    public partial class CtrlStructure : QUADATO.Harness.AppCore.Controls.CtrlApplicationInvoker
     {
         /// <summary>
         /// Aktualizuje status aktualnosti vsech podporovanych datovych typu ve strukture
@@ -38,7 +37,7 @@ namespace QUADATO.Harness.Project.Controls
             foreach (IFlexStudioDocumentWithDataSource doc in FlexProject.CurrentProject
                 .GetAllDocuments<IFlexStudioDocumentWithDataSource>())
             {
-                if (doc.ReaderStatus != DataReaderStatus.NoData)
+                if (doc.ReaderStatus != DataReaderStatus.Empty)
                 {
                     int searchIndex = GetRowIndexByDataEntity(doc);
                     if (searchIndex < 0)
@@ -254,7 +253,7 @@ namespace QUADATO.Harness.Project.Controls
                             FlexVariant variant = new FlexVariant(name, _flexPrj);
                             // Read must succeed and the project must not already hold an equal
                             // variant, otherwise the entry is not added and no row is inserted.
-                            if (variant.Read(DataReaderRequest.CommonData) && !_flexPrj.GetVariants().Contains(variant))
+                            if (variant.Read(DataReaderRequest.Common) && !_flexPrj.GetVariants().Contains(variant))
                             {
                                 _flexPrj.AddVariant(variant);
                                 newCommonProps = variant;
@@ -263,7 +262,7 @@ namespace QUADATO.Harness.Project.Controls
                             break;
                         case FlexDocType.Workspace:
                             FlexWorkspace workspace = new FlexWorkspace(name, _flexPrj);
-                            if (workspace.Read(DataReaderRequest.CommonData) && !_flexPrj.GetWorkspaces().Contains(workspace))
+                            if (workspace.Read(DataReaderRequest.Common) && !_flexPrj.GetWorkspaces().Contains(workspace))
                             {
                                 _flexPrj.AddWorkspace(workspace, refVariant);
                                 newCommonProps = workspace;
@@ -271,7 +270,7 @@ namespace QUADATO.Harness.Project.Controls
                             break;
                         case FlexDocType.Workdesk:
                             FlexWorkdesk workdesk = new FlexWorkdesk(name, _flexPrj);
-                            if (workdesk.Read(DataReaderRequest.CommonData) && !_flexPrj.GetWorkdesks().Contains(workdesk))
+                            if (workdesk.Read(DataReaderRequest.Common) && !_flexPrj.GetWorkdesks().Contains(workdesk))
                             {
                                 _flexPrj.AddWorkdesk(workdesk, refVariant);
                                 newCommonProps = workdesk;
@@ -280,7 +279,7 @@ namespace QUADATO.Harness.Project.Controls
                             break;
                         case FlexDocType.Nailboard:
                             FlexNailboard nailboard = new FlexNailboard(name, _flexPrj);
-                            if (nailboard.Read(DataReaderRequest.CommonData) && !_flexPrj.GetNailboards().Contains(nailboard))
+                            if (nailboard.Read(DataReaderRequest.Common) && !_flexPrj.GetNailboards().Contains(nailboard))
                             {
                                 _flexPrj.AddNailboard(nailboard, refVariant);
                                 newCommonProps = nailboard;
@@ -289,7 +288,7 @@ namespace QUADATO.Harness.Project.Controls
                             break;
                         case FlexDocType.CableDrawing:
                             FlexCableDrawing cableDrawing = new FlexCableDrawing(name, _flexPrj);
-                            if (cableDrawing.Read(DataReaderRequest.CommonData) && !_flexPrj.GetCableDrawings().Contains(cableDrawing))
+                            if (cableDrawing.Read(DataReaderRequest.Common) && !_flexPrj.GetCableDrawings().Contains(cableDrawing))
                             {
                                 _flexPrj.AddCableDrawing(cableDrawing, refVariant);
                                 newCommonProps = cableDrawing;
@@ -300,7 +299,7 @@ namespace QUADATO.Harness.Project.Controls
                             FlexReport report = new FlexReport(name, _flexPrj);
                             // Reports skip the duplicate check the other types make, so the same
                             // report file can be added twice.
-                            if (report.Read(DataReaderRequest.CommonData))
+                            if (report.Read(DataReaderRequest.Common))
                             {
                                 _flexPrj.AddReport(report, refVariant);
                                 newCommonProps = report;
@@ -565,9 +564,9 @@ namespace QUADATO.Harness.Project.Controls
         {
             string name = FlexIOBase.GetUniqueName(_flexPrj.Location, LRS.Instance["Nailboard", "Nailboard"], "hxn");
 
-            if (variant.ReaderStatus != DataReaderStatus.DataAvailable)
+            if (variant.ReaderStatus != DataReaderStatus.Full)
             {
-                variant.Read(DataReaderRequest.FullProject);
+                variant.Read(DataReaderRequest.Full);
             }
 
             WizNewNailboard wiz = new WizNewNailboard(new Flex2DDrawingInputs(name, _flexPrj, variant), designer);

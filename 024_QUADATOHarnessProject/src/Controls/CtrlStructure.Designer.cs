@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.Project.Controls
 {
-    public partial class CtrlStructure : CtrlApplicationInvoker
+    public partial class CtrlStructure : QUADATO.Harness.AppCore.Controls.CtrlApplicationInvoker
     {
         /// <summary>
         /// Required method for Designer support - do not modify

@@ -176,16 +176,16 @@ namespace QUADATO.Harness.Project.Controls
 			LoadProjectInGrid();
 			// Subscriptions are made on first activation rather than in the constructor, after the
 			// grid has been loaded, so the handlers always find a populated tree.
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.RegisterBefore(QUADATO.Harness.Core.Events.NamedEvents.FlexNailboardAdd, new QUADATO.Harness.Core.Events.EPCancelableEventHandler(this.OnNailboardAddRequest));
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.RegisterBefore(QUADATO.Harness.Core.Events.NamedEvents.FlexReportAdd, new QUADATO.Harness.Core.Events.EPCancelableEventHandler(this.OnReportAddRequest));
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.RegisterBefore(QUADATO.Harness.Core.Events.NamedEvents.FlexCableDrawingAdd, new QUADATO.Harness.Core.Events.EPCancelableEventHandler(this.OnCableDrawingAddRequest));
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.FlexWorkspaceSaveAs, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnWorkspaceSaveAs));
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.FlexWorkdeskSaveAs, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnWorkdeskSaveAs));
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.FlexWorkdeskSaveAsWorkspace, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnWorkdeskSaveAsWorkspace));
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.FlexNailboardSaveAs, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnNailboardSaveAs));
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.FlexCableDrawingSaveAs, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnCableDrawingSaveAs));
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.FlexStructureUpdate, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnStructureUpdate));
-			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.FlexStudioOpen, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnOpenDocument));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.RegisterBefore(QUADATO.Harness.Core.Events.NamedEvents.Nailboard_Add_Request, new QUADATO.Harness.Core.Events.EPCancelableEventHandler(this.OnNailboardAddRequest));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.RegisterBefore(QUADATO.Harness.Core.Events.NamedEvents.Report_Add_Request, new QUADATO.Harness.Core.Events.EPCancelableEventHandler(this.OnReportAddRequest));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.RegisterBefore(QUADATO.Harness.Core.Events.NamedEvents.CadbleDrawing_Add_Request, new QUADATO.Harness.Core.Events.EPCancelableEventHandler(this.OnCableDrawingAddRequest));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.Workspace_SaveAs, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnWorkspaceSaveAs));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.Workdesk_SaveAs, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnWorkdeskSaveAs));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.Workdesk_SaveAsWorkspace, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnWorkdeskSaveAsWorkspace));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.Nailboard_SaveAs, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnNailboardSaveAs));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.CableDrawing_SaveAs, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnCableDrawingSaveAs));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.Project_Structure_Update, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnStructureUpdate));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.Open_Studio_Document, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnOpenDocument));
 			// Loading the grid may raise change notifications. Modified is cleared last so that a
 			// freshly activated control starts unmodified.
 			_isLoaded = true;
@@ -595,7 +595,7 @@ namespace QUADATO.Harness.Project.Controls
 				// refusal, or a save that returns false, fails the event.
 				if (pProject == null || pProject.CanSaveInNonCommercial() == false || pProject.VerifyLicensingOptions() == false || !this.SaveAsWorkspace(pProject, ((object[])e.Data)[1].ToString()))
 				{
-					e.Result = FlexEventResult.Fail;
+					e.Result = FlexEventResult.FAILED;
 				}
 			}
 		}
@@ -612,7 +612,7 @@ namespace QUADATO.Harness.Project.Controls
 				FlexWorkdesk pProject = ((object[])e.Data)[0] as FlexWorkdesk;
 				if (pProject == null || pProject.CanSaveInNonCommercial() == false || pProject.VerifyLicensingOptions() == false || !this.SaveAsWorkdesk(pProject, ((object[])e.Data)[1].ToString()))
 				{
-					e.Result = FlexEventResult.Fail;
+					e.Result = FlexEventResult.FAILED;
 				}
 			}
 		}
@@ -629,7 +629,7 @@ namespace QUADATO.Harness.Project.Controls
 			FlexWorkdesk pProject = ((object[])e.Data)[0] as FlexWorkdesk;
 			if (pProject == null || pProject.CanSaveInNonCommercial() == false || pProject.VerifyLicensingOptions() == false)
 			{
-				e.Result = FlexEventResult.Fail;
+				e.Result = FlexEventResult.FAILED;
 				return;
 			}
 			// A failed lock here leaves the event result untouched, whereas a failed licensing
@@ -654,7 +654,7 @@ namespace QUADATO.Harness.Project.Controls
 				// non-commercial saving, with no licensing verification.
 				if (pProject == null || pProject.CanSaveInNonCommercial() == false || !this.SaveAsNailboard(pProject, ((object[])e.Data)[1].ToString()))
 				{
-					e.Result = FlexEventResult.Fail;
+					e.Result = FlexEventResult.FAILED;
 				}
 			}
 		}
@@ -671,7 +671,7 @@ namespace QUADATO.Harness.Project.Controls
 				FlexCableDrawing pProject = ((object[])e.Data)[0] as FlexCableDrawing;
 				if (pProject == null || pProject.CanSaveInNonCommercial() == false || !this.SaveAsCableDrawing(pProject, ((object[])e.Data)[1].ToString()))
 				{
-					e.Result = FlexEventResult.Fail;
+					e.Result = FlexEventResult.FAILED;
 				}
 			}
 		}
@@ -690,7 +690,7 @@ namespace QUADATO.Harness.Project.Controls
 				// with the null value.
 				if (pProject == null)
 				{
-					e.Result = FlexEventResult.Fail;
+					e.Result = FlexEventResult.FAILED;
 				}
 				OpenSelectedHpDDocument(pProject);
 			}

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Project.Controls
             _cancelEvents = false;
             // Deregistered in Dispose; otherwise the event provider keeps calling this control
             // after it is gone.
-            Singleton<EventProvider>.Instance.Register(NamedEvents.LibraryBrowserChanged, library_change);
+            Singleton<EventProvider>.Instance.Register(NamedEvents.Part_Browser_Library_Changed, library_change);
         }
 
         #endregion
@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Project.Controls
                 _libIndex = cbmActiveLib.SelectedIndex;
                 _cancelEvents = false;
                 StudioSettings.Instance.OnSettingsChanged();
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.LibraryChanged, cbmActiveLib.Items[_libIndex]);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Library_Changed, cbmActiveLib.Items[_libIndex]);
             }
         }
 
@@ -183,7 +183,7 @@ namespace QUADATO.Harness.Project.Controls
                 StudioSettings.Instance.OnSettingsChanged();
             }
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.LibraryChanged, lc);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Library_Changed, lc);
         }
         protected override void OnLoad(EventArgs e)
         {
@@ -359,7 +359,7 @@ namespace QUADATO.Harness.Project.Controls
             {
                 components.Dispose();
             }
-            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.LibraryBrowserChanged, library_change);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Part_Browser_Library_Changed, library_change);
             base.Dispose(disposing);
         }
 

@@ -2144,7 +2144,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
 
             graph.RemoveSingleNodes();
             if (RedPillMod.HotkeyDown)
-                graph.ToDotGraph().Display(DotGraphEngines.dot);
+                graph.ToDotGraph().Display(DotGraphEngines.Dot);
 
             return graph;
         }

@@ -32,7 +32,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
         }
 
         // An empty library ID with version 0 is what the organizer-only constructor passes on.
-        public BaseNonGraphOcc(FlexBaseOrganizer organizer, string libID, int libVersion, bool useOriginalName)
+        public BaseNonGraphOcc(FlexBaseOrganizer organizer, string libID, int libVersion, bool useOriginalName = false)
             : base(organizer)
         {
             _selectable = false; //nongraph occurrences are not selectable with mouse

@@ -1375,7 +1375,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                             connFinWires.Add(occConn.ID, occFinWire);
 
                             nailboard.AddOccurrence(occFinWire);
-                            nailboard.AddOccOccRelation(occFinWire, occFan, RelationType.Opposed, 0, new List<RelationAction>());
+                            nailboard.AddOccOccRelation(occFinWire, occFan as BaseOccurrence, RelationType.Opposed, 0, new List<RelationAction>());
 
                             nailboard.AddOccOccRelation(occWire, occFinWire, RelationType.Continuous, 0, new List<RelationAction>());
                         }
@@ -1465,17 +1465,17 @@ namespace QUADATO.Harness.ProjectCore.Organization
         {
             // Duplicates are removed by occurrence ID. When the fan point cannot be found, the
             // result is empty.
-            return GetSlavedOccs<OccNConnectorTable>(nailboard).ToHashSet(new OccurrenceIDComparer());
+            return GetSlavedOccs<OccNConnectorTable>(nailboard).ToHashSet<OccNConnectorTable>(new OccurrenceIDComparer());
         }
 
         public HashSet<OccNPartAccessoryTable> GetPartAccessoryTables(FlexNailboard nailboard)
         {
-            return GetSlavedOccs<OccNPartAccessoryTable>(nailboard).ToHashSet(new OccurrenceIDComparer());
+            return GetSlavedOccs<OccNPartAccessoryTable>(nailboard).ToHashSet<OccNPartAccessoryTable>(new OccurrenceIDComparer());
         }
 
         public HashSet<OccNConnectorSymbol> GetConnectorSymbols(FlexNailboard nailboard)
         {
-            return GetSlavedOccs<OccNConnectorSymbol>(nailboard).ToHashSet(new OccurrenceIDComparer());
+            return GetSlavedOccs<OccNConnectorSymbol>(nailboard).ToHashSet<OccNConnectorSymbol>(new OccurrenceIDComparer());
         }
 
         private IEnumerable<T> GetSlavedOccs<T>(FlexNailboard nailboard) where T : BaseOccurrence

@@ -1689,7 +1689,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
         {
             DriverType tmpPreferredDriverType = DriverType.GDI;
             IGraphicsControl tmpGraphicControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_KABELTYPLAN,
-                                                                                                      tmpPreferredDriverType, AntialiasingType.MSAA_HIGH);
+                                                                                                      tmpPreferredDriverType, AntialiasingType.AA16);
             tmpGraphicControl.ForceInit();
             return tmpGraphicControl as IGraphicsControl2D;
         }

@@ -485,12 +485,12 @@ namespace QUADATO.Harness.ProjectCore.Report
             if (start != null) 
             {
                 rep.Properties.Add("StripLengthFrom", new Property(UNIT_CLASS.LENGTH, start.StripLength.Clone()));
-                AddCoatingProperties(rep, start, isFrom: true);
+                AddCoatingProperties(rep, start, true);
             }
             if (end != null)
             {
                 rep.Properties.Add("StripLengthTo", new Property(UNIT_CLASS.LENGTH, end.StripLength.Clone()));
-                AddCoatingProperties(rep, end, isFrom: false);
+                AddCoatingProperties(rep, end, false);
             }
 
             #region ConnectFrom

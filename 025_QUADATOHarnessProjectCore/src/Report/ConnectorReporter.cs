@@ -530,7 +530,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 {
                     //assembly connector pins - do not have wireTerminals, we need to get default pin connector
                     OccConnector conn = sourcePin.Connector;
-                    if (conn?.ConnectableObjectType == ConnectableObjectType.CONNECTOR_PIN_RELATED)
+                    if (conn?.ConnectableObjectType == ConnectableObjectType.ConnectorPinRelated)
                     {
                         wireTerminal = conn;
                     }

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 		/// <param name="repEntries">The report entries.</param>
 		/// <param name="sortType">Type of the sort.</param>
 		/// <param name="allowSorting">if set to <c>true</c> allow user to sort the entries.</param>
-		public ReportFormaterCables(List<BaseReportEntry> repEntries, SortingType sortType, bool allowSorting) : base(repEntries, sortType, allowSorting)
+		public ReportFormaterCables(List<BaseReportEntry> repEntries, SortingType sortType, bool allowSorting = true) : base(repEntries, sortType, allowSorting)
 		{
 			// Only this constructor calls Init; the parameterless one leaves it out.
 			this.Init();

@@ -71,5 +71,23 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         {
             return array.Where((item, i) => i != index).ToArray();
         }
+
+        /// <summary>A new array without the string at that index.</summary>
+        public static string[] RemoveStringFromArray(string[] array, int index)
+        {
+            return RemoveItemFromArray(array, index);
+        }
+
+        /// <summary>
+        /// The kind of value a value-holder processor maps to, from its type argument: bool, a colour
+        /// (FlexColor or Color) or text. Any other type gives 0, which is no target type.
+        /// </summary>
+        public static TargetType GetTargetType(Type type)
+        {
+            if (type == typeof(bool)) return TargetType.Bool;
+            if (type == typeof(MathLib.Styling.FlexColor) || type == typeof(System.Drawing.Color)) return TargetType.Color;
+            if (type == typeof(string)) return TargetType.String;
+            return 0;
+        }
     }
 }

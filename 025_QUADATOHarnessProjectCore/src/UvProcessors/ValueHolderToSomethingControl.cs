@@ -192,7 +192,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
                     var ib = condition as IntervalBool;
 
                     _conditions.Rows.Add();
-                    _conditions[_conditions.Rows.Count - 1, _operatorColumn] = Comparation.InclusiveEnclosedInterval;
+                    _conditions[_conditions.Rows.Count - 1, _operatorColumn] = Comparation.C_IN;
                     _conditions[_conditions.Rows.Count - 1, _lowerEndpointColumn] = _processor.UnitClass.GetStringForValueHolder(ib.LowerEndpoint);
                     _conditions[_conditions.Rows.Count - 1, _upperEndpointColumn] = _processor.UnitClass.GetStringForValueHolder(ib.UpperEndpoint);
 
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
                     var loi = condition as IntervalFlexColor;
 
                     _conditions.Rows.Add();
-                    _conditions[_conditions.Rows.Count - 1, _operatorColumn] = Comparation.InclusiveEnclosedInterval;
+                    _conditions[_conditions.Rows.Count - 1, _operatorColumn] = Comparation.C_IN;
                     _conditions[_conditions.Rows.Count - 1, _lowerEndpointColumn] = _processor.UnitClass.GetStringForValueHolder(loi.LowerEndpoint);
                     _conditions[_conditions.Rows.Count - 1, _upperEndpointColumn] = _processor.UnitClass.GetStringForValueHolder(loi.UpperEndpoint);
                     _conditions[_conditions.Rows.Count - 1, _valueColumn] = loi.Value;

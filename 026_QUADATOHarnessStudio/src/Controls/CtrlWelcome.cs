@@ -26,7 +26,7 @@ using QUADATO.Harness.Studio.Forms;
 
 namespace QUADATO.Harness.Studio.Controls
 {
-   public partial class CtrlWelcome : CtrlApplicationInvoker
+   public partial class CtrlWelcome : QUADATO.Harness.AppCore.Controls.CtrlApplicationInvoker
    {
       /// <summary>
       /// Search pattern passed to FlexIOBase.GetFiles in ReloadTemplates; only files with this
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.Studio.Controls
          if (wizard.ShowDialog(this) != DialogResult.OK)
             return;
 
-         OverwriteMode overwriteMode = wizard.OverrrideProject ? OverwriteMode.Overwrite : OverwriteMode.CreateNew;
+         OverwriteMode overwriteMode = wizard.OverrrideProject ? OverwriteMode.OverwriteAll : OverwriteMode.AskOverwrite;
          IProgress progress = SimpleIoCContainer.GetInstance<IProgressWithMessage>(null);
          int currentStep = 0;
          progress.BeginProgress(Singleton<LRS>.Instance["Studio", "RestoringProject", "Project restore in progress"], false);
@@ -522,7 +522,7 @@ namespace QUADATO.Harness.Studio.Controls
          }
 
          bool result = false;
-         if (flexProj.Read(DataReaderRequest.CommonProps))
+         if (flexProj.Read(DataReaderRequest.Common))
          {
             pprops.SetPreview(flexProj.CommonProps);
             result = true;

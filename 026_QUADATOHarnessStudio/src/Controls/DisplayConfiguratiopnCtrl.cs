@@ -317,7 +317,7 @@ namespace QUADATO.Harness.Studio.Controls
             {
                 return;
             }
-            using (var stream = FileManager.OpenUpdate(fileName, FlexStreamFileType.UvpPackage, false, 512, true, 500))
+            using (var stream = FileManager.OpenUpdate(fileName, FlexStreamFileType.Misc, false, 512, true, 500))
             {
                 var content = FileManager.SerializeObject(decorationSet);
                 // The set is stored under a fixed chunk name, which ReadDecorationSet must use to

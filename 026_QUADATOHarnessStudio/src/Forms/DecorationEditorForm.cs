@@ -153,42 +153,42 @@ namespace QUADATO.Harness.Studio.Forms
             // unchecked.
             switch (_decoration.DecorationPosition)
             {
-                case DecorationPosition.LEFT:
+                case DecorationPosition.Left:
                     {
                         rbLeftPos.CheckState = CheckState.Checked;
                         break;
                     }
-                case DecorationPosition.RIGHT:
+                case DecorationPosition.Right:
                     {
                         rbRightPos.CheckState = CheckState.Checked;
                         break;
                     }
-                case DecorationPosition.TOP:
+                case DecorationPosition.Top:
                     {
                         rbTopPos.CheckState = CheckState.Checked;
                         break;
                     }
-                case DecorationPosition.TOP_LEFT:
+                case DecorationPosition.TopLeft:
                     {
                         rbTopLeftPos.CheckState = CheckState.Checked;
                         break;
                     }
-                case DecorationPosition.TOP_RIGHT:
+                case DecorationPosition.TopRight:
                     {
                         rbTopRightPos.CheckState = CheckState.Checked;
                         break;
                     }
-                case DecorationPosition.BOTTOM:
+                case DecorationPosition.Bottom:
                     {
                         rbBottomPos.CheckState = CheckState.Checked;
                         break;
                     }
-                case DecorationPosition.BOTTOM_LEFT:
+                case DecorationPosition.BottomLeft:
                     {
                         rbBottomLeftPos.CheckState = CheckState.Checked;
                         break;
                     }
-                case DecorationPosition.BOTTOM_RIGHT:
+                case DecorationPosition.BottomRight:
                     {
                         rbBottomRightPos.CheckState = CheckState.Checked;
                         break;
@@ -196,17 +196,17 @@ namespace QUADATO.Harness.Studio.Forms
             }
             switch (_decoration.DecorationType)
             {
-                case DecorationType.STATIC_TEXT:
+                case DecorationType.Statictext:
                     {
                         rbStaticText.CheckState = CheckState.Checked;
                         break;
                     }
-                case DecorationType.PROPERTY_VALUE:
+                case DecorationType.PropertyValue:
                     {
                         rbPropertyValue.CheckState = CheckState.Checked;
                         break;
                     }
-                case DecorationType.LIBRARY_SYMBOL:
+                case DecorationType.LibrarySymbol:
                     {
                         rbLibrarySymbol.CheckState = CheckState.Checked;
                         break;
@@ -231,11 +231,11 @@ namespace QUADATO.Harness.Studio.Forms
             // Every type check is a separate if, so when no type button is checked the decoration
             // keeps its previous type. The same holds for the position buttons below.
             if (bool.Equals(true, rbStaticText.Checked))
-                _decoration.DecorationType = DecorationType.STATIC_TEXT;
+                _decoration.DecorationType = DecorationType.Statictext;
             if (bool.Equals(true, rbPropertyValue.Checked))
-                _decoration.DecorationType = DecorationType.PROPERTY_VALUE;
+                _decoration.DecorationType = DecorationType.PropertyValue;
             if (bool.Equals(true, rbLibrarySymbol.Checked))
-                _decoration.DecorationType = DecorationType.LIBRARY_SYMBOL;
+                _decoration.DecorationType = DecorationType.LibrarySymbol;
             // The Tag holds the parsed formula and the Text only its localized display, so the
             // formula is serialized from the Tag.
             if (txtPropertyValue.Tag is Uvp && bool.Equals(true, rbPropertyValue.Checked))
@@ -254,21 +254,21 @@ namespace QUADATO.Harness.Studio.Forms
             else
                 _decoration.DisplayConditionUVPFormula = null;
             if (bool.Equals(true, rbLeftPos.Checked))
-                _decoration.DecorationPosition = DecorationPosition.LEFT;
+                _decoration.DecorationPosition = DecorationPosition.Left;
             if (bool.Equals(true, rbRightPos.Checked))
-                _decoration.DecorationPosition = DecorationPosition.RIGHT;
+                _decoration.DecorationPosition = DecorationPosition.Right;
             if (bool.Equals(true, rbTopPos.Checked))
-                _decoration.DecorationPosition = DecorationPosition.TOP;
+                _decoration.DecorationPosition = DecorationPosition.Top;
             if (bool.Equals(true, rbBottomPos.Checked))
-                _decoration.DecorationPosition = DecorationPosition.BOTTOM;
+                _decoration.DecorationPosition = DecorationPosition.Bottom;
             if (bool.Equals(true, rbTopLeftPos.Checked))
-                _decoration.DecorationPosition = DecorationPosition.TOP_LEFT;
+                _decoration.DecorationPosition = DecorationPosition.TopLeft;
             if (bool.Equals(true, rbTopRightPos.Checked))
-                _decoration.DecorationPosition = DecorationPosition.TOP_RIGHT;
+                _decoration.DecorationPosition = DecorationPosition.TopRight;
             if (bool.Equals(true, rbBottomLeftPos.Checked))
-                _decoration.DecorationPosition = DecorationPosition.BOTTOM_LEFT;
+                _decoration.DecorationPosition = DecorationPosition.BottomLeft;
             if (bool.Equals(true, rbBottomRightPos.Checked))
-                _decoration.DecorationPosition = DecorationPosition.BOTTOM_RIGHT;
+                _decoration.DecorationPosition = DecorationPosition.BottomRight;
             _decoration.Priority = (int)priorityUpDown.Value;
             // The editor builds the new font from the current one, so the old value is passed in.
             _decoration.Font = (FlexFont)feFont.PrepareValueForSetToObj(_decoration.Font);
@@ -359,7 +359,7 @@ namespace QUADATO.Harness.Studio.Forms
         /// </summary>
         private void btnBrowseLibrarySymbol_Click(object sender, EventArgs e)
         {
-            CategoryType[] categories = new CategoryType[] { CategoryType.SCHEMATIC_SYMBOL };
+            CategoryType[] categories = new CategoryType[] { CategoryType.Symbol2D };
             string title = Singleton<LRS>.Instance["PartBrowser", "Browse_parts", "Part navig"] as string;
             GenericPart part = LibrarySystem.PartBrowser.GetPart(categories.ToQueryFilter(), title, hideObsoletePart: StudioSettings.Instance.HideObsoletePart);
             if (part != null)

@@ -141,7 +141,7 @@ namespace QUADATO.Harness.Studio.Forms
 				{
 					return DisplayConfigurationTypes.CableDrawing;
 				}
-				return DisplayConfigurationTypes.Unknown;
+				return DisplayConfigurationTypes.None;
 			}
 		}
 

@@ -195,7 +195,7 @@ namespace QUADATO.Harness.Studio.Forms
 	                // Lock returning null is treated as success; properties are written only while
 	                // the lock is held and it is released right after the write, before the
 	                // document is registered.
-	                if (newProj.Lock() == null && newProj.Read(DataReaderRequest.NewProjectProperties))
+	                if (newProj.Lock() == null && newProj.Read(DataReaderRequest.Common))
 	                {
 	                    // A null template name means the project is created without a template.
 	                    newProj.SetNewProjProps(data, (!templateMode ? null : templateName));
@@ -376,7 +376,7 @@ namespace QUADATO.Harness.Studio.Forms
 			RegisterWindow(doc, true);
 
 			// Backup runs only after registration, and only when automatic backup is enabled.
-			if (StudioSettings.Instance.AutoBackup.Type != AutoBackupType.NONE)
+			if (StudioSettings.Instance.AutoBackup.Type != AutoBackupType.None)
 			{
 				doc.BackupClosedEntity(entityProp as IProjectFilesAgent);
 			}
@@ -391,16 +391,16 @@ namespace QUADATO.Harness.Studio.Forms
 			{
 				if (!doc.Modified)
 				{
-					e.Result = FlexEventResult.Last;
+					e.Result = FlexEventResult.IGNORE;
 				}
 				else
 				{
-					e.Result = doc.AllowBackup() ? FlexEventResult.SavedOnClose : FlexEventResult.NotSavedNotLast;
+					e.Result = doc.AllowBackup() ? FlexEventResult.OK : FlexEventResult.ABORT;
 				}
 			}
 			else
 			{
-				e.Result = FlexEventResult.None;
+				e.Result = FlexEventResult.IGNORE;
 			}
 		}
 

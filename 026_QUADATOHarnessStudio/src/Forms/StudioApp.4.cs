@@ -364,7 +364,7 @@ namespace QUADATO.Harness.Studio.Forms {
             // Render modes are folded into three buttons. The listed bundled variants show as
             // Solid or as SolidWire, and any mode not listed leaves the button unchanged.
             switch (Settings.DefaultRenderMode) {
-                case QUADATO.Harness.Core.Graphicals.RenderMode.Solid:
+                case QUADATO.Harness.Core.Graphicals.RenderMode.Shaded:
                 case QUADATO.Harness.Core.Graphicals.RenderMode.BundledSolid:
                 case QUADATO.Harness.Core.Graphicals.RenderMode.BundledBundlePts:
                 case QUADATO.Harness.Core.Graphicals.RenderMode.BundledSolidWire:
@@ -382,7 +382,7 @@ namespace QUADATO.Harness.Studio.Forms {
                     btnRenderMode.Tooltip = btnSolidWire.Tooltip;
                     break;
 
-                case QUADATO.Harness.Core.Graphicals.RenderMode.Wire:
+                case QUADATO.Harness.Core.Graphicals.RenderMode.Wireframe:
                     btnRenderMode.ImageIndex = btnWire.ImageIndex;
                     btnRenderMode.Text = btnWire.Text;
                     btnRenderMode.Tooltip = btnWire.Tooltip;

@@ -115,3 +115,35 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
         }
     }
 }
+
+namespace QUADATO.Harness.Graphics.Renderables.CableDrawing.ControlPathPoints
+{
+    /// <summary>
+    /// A control point of a cable drawing's control path: a cross <see cref="R2DCBaseLinePoint.Size"/>
+    /// wide placed at <see cref="Center"/>.
+    /// </summary>
+    public class R2DCControlPoint : R2DCBaseLinePoint
+    {
+        public R2DCControlPoint()
+        {
+            Update();
+        }
+
+        /// <summary>Where the point stands in the drawing (its translation).</summary>
+        public Point2 Center
+        {
+            get => new Point2(Translation.X, Translation.Y);
+            set => Translation = new Vector3(value.X, value.Y, Translation.Z);
+        }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            float h = Size / 2f;
+            Node.Add(new Line3DGeometry(new Point3(-h, 0f, 0f), new Point3(h, 0f, 0f)));
+            Node.Add(new Line3DGeometry(new Point3(0f, -h, 0f), new Point3(0f, h, 0f)));
+        }
+    }
+}

@@ -12,13 +12,19 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
     /// <summary>A corner of a drawn control-path segment: the point on the band's top side there.</summary>
     public class BendPoint
     {
-        public BendPoint(Point3 topSidePoint, bool isEndVerticalLimit)
+        public BendPoint(Point3 topSidePoint, bool isEndVerticalLimit) : this(topSidePoint, topSidePoint, isEndVerticalLimit) { }
+
+        public BendPoint(Point3 topSidePoint, Point3 axisPoint, bool isEndVerticalLimit)
         {
             TopSidePoint = topSidePoint;
+            AxisPoint = axisPoint;
             IsEndVerticalLimit = isEndVerticalLimit;
         }
 
         public Point3 TopSidePoint { get; }
+
+        /// <summary>The corner on the band's middle line (the path's own point).</summary>
+        public Point3 AxisPoint { get; }
 
         /// <summary>The corner closes the band at an end whose height is cut to the end point's maximum.</summary>
         public bool IsEndVerticalLimit { get; }
@@ -87,7 +93,7 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
                         h = max;
                         limited = true;
                     }
-                    corners.Add(new BendPoint(new Point3(pts[i].X, pts[i].Y + h / 2f, 0f), limited && i == pts.Count - 1));
+                    corners.Add(new BendPoint(new Point3(pts[i].X, pts[i].Y + h / 2f, 0f), new Point3(pts[i].X, pts[i].Y, 0f), limited && i == pts.Count - 1));
                 }
                 return corners;
             }
@@ -139,7 +145,57 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
 
     public class R2DCInsulator : R2DCControlPathSegment { }
 
-    public class R2DCCoating : R2DCControlPathSegment { }
+    /// <summary>
+    /// A coating (tape, tube) placed at a node of a cable drawing: a band <see cref="Length"/>
+    /// long and <see cref="BaseTransform2DLayerRenderable.Width"/> wide from the node, along the
+    /// path's direction (<see cref="AngleToHorizontal"/>, radians), towards the path's left or right.
+    /// </summary>
+    public class R2DCCoating : R2DCControlPathSegment
+    {
+        private float _length;
+        private bool _onLeftSide;
+        private float _angle;
+
+        public float Length
+        {
+            get => _length;
+            set { _length = value; Update(); }
+        }
+
+        public bool OnLeftSide
+        {
+            get => _onLeftSide;
+            set { _onLeftSide = value; Update(); }
+        }
+
+        public float AngleToHorizontal
+        {
+            get => _angle;
+            set { _angle = value; Update(); }
+        }
+
+        private Point3[] Band()
+        {
+            var d = new Vector3((float)Math.Cos(_angle), (float)Math.Sin(_angle), 0f) * (_onLeftSide ? -_length : _length);
+            var n = new Vector3(-(float)Math.Sin(_angle), (float)Math.Cos(_angle), 0f) * (Width / 2f);
+            var o = Point3.Zero;
+            return new[] { o - n, o - n + d, o + n + d, o + n };
+        }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            if (Hidden)
+                return;
+            var c = Band();
+            for (int i = 0; i < 4; i++)
+                Node.Add(new Line3DGeometry(c[i], c[(i + 1) % 4]));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds() => Band();
+    }
 
     /// <summary>A segment that is not drawn.</summary>
     public class R2DCInvisibleSegment : R2DCControlPathSegment

@@ -50,11 +50,38 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
     /// Something drawn in a graphics view: a node of the renderable tree with an id, a transform,
     /// a look and children. Occurrences of the model own their renderables.
     /// </summary>
-    public interface IRenderable : IDisposable, QUADATO.Harness.Core.Interfaces.IBatchEditable, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<IRenderable>, QUADATO.Harness.Core.Interfaces.ISelectableHl<IRenderable>
+    public interface IRenderable : IBoundable, IDisposable, QUADATO.Harness.Core.Interfaces.IBatchEditable, QUADATO.Harness.Core.Interfaces.ITreeEntityDescriptor<IRenderable>, QUADATO.Harness.Core.Interfaces.ISelectableHl<IRenderable>
     {
         new string Name { get; set; }
 
-        void Add(IRenderable child);
+        bool Add(IRenderable child);
+
+        /// <summary>The children, groups replaced by their own ungrouped children.</summary>
+        IEnumerable<IRenderable> GetUngroupedChildren();
+
+        /// <summary>How see-through the renderable is (0 opaque .. 1 invisible).</summary>
+        float Transparency { get; set; }
+
+        void BeforeDelete();
+
+        void AfterDelete();
+
+        void BeforeDeleteUndo();
+
+        void AfterDeleteUndo();
+
+        /// <summary>Moving or cutting the renderable moves its parent instead.</summary>
+        bool TransferManeuvre { get; set; }
+
+        void SetParent(IRenderable parent);
+
+        /// <summary>Moves the child <paramref name="child"/> below <paramref name="target"/>.</summary>
+        void MoveRenderable(IRenderable target, IRenderable child);
+
+        /// <summary>Runs the action on every renderable below this one (not on itself).</summary>
+        void ForEachExcl(Action<IRenderable> action);
+
+        void GenerateName();
 
         bool Remove(IRenderable child);
 
@@ -93,6 +120,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         Matrix4 GetNetTransform();
 
         void TranslateBy(Vector3 delta);
+
+        /// <summary>Applies <paramref name="delta"/> after the renderable's own transform.</summary>
+        void TransformBy(Matrix4 delta);
 
         void RotateBy(Vector3 angles);
 
@@ -143,6 +173,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// </summary>
         void CreateNewID(bool withNode, bool updateCache, string newId);
 
+        /// <summary>Gives the renderable a new id of its own; its scene node keeps its id.</summary>
+        void CreateNewIDOnly();
+
+        /// <summary>A copy of the renderable and those below it, under new ids, not attached.</summary>
+        IRenderable Clone();
+
         /// <summary>Which kinds of its content the renderable shows now.</summary>
         GRAPH_TYPE CurrentContent { get; set; }
 
@@ -183,11 +219,62 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         Operators.IKeyPoint GetNewKeyPointInstance(Point3 position, IRenderable parent, int index);
     }
 
+    /// <summary>Something with bounds (a renderable's box in its own space).</summary>
+    public interface IBoundable
+    {
+        Box BoundingBox { get; }
+    }
+
     /// <summary>A renderable placed by a transform of its own.</summary>
     public interface ITransformRenderable : IRenderable, IWithKeypoints
     {
         /// <summary>The renderable's own placement (relative to its parent).</summary>
-        Transform Position { get; }
+        NodeTransform Position { get; }
+
+        void RotateBy(Vector3 angles, Point3 center);
+
+        void ScaleBy(Vector3 scale, Point3 center);
+
+        QUADATO.Harness.Core.Common.RotationAroundCenter RotationAroundCenter { get; set; }
+
+        /// <summary>Takes the renderable out of its scene and disposes it.</summary>
+        void Destroy();
+    }
+
+    /// <summary>
+    /// A renderable's placement seen as a <see cref="Transform"/> that stays bound to the
+    /// renderable's scene node: changing it (<see cref="Init()"/>, <see cref="TransformBy"/> ...)
+    /// moves the renderable.
+    /// </summary>
+    public class NodeTransform : Transform
+    {
+        private readonly Geometrics.SceneNode _node;
+
+        public NodeTransform(Geometrics.SceneNode node) : base(node.Matrix)
+        {
+            _node = node;
+        }
+
+        public new Matrix4 Matrix
+        {
+            get => _node.Matrix;
+            set
+            {
+                base.Matrix = value;
+                _node.SetMatrix(value);
+            }
+        }
+
+        public new void Init() => Matrix = Matrix4.Identity;
+
+        public new void Init(Matrix4 matrix) => Matrix = matrix;
+
+        /// <summary>Back to no transformation (as <see cref="Init()"/>).</summary>
+        public void Reset() => Init();
+
+        public new void TransformBy(Matrix4 delta) => Matrix = delta * Matrix;
+
+        public new void TranslateBy(Vector3 offset) => Matrix = Matrix4.FromTranslation(offset) * Matrix;
     }
 
     /// <summary>A renderable that holds ids of other renderables and remaps them after renumbering.</summary>

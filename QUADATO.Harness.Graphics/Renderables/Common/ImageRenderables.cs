@@ -115,6 +115,19 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public bool UseAspectRatio { get; set; }
 
+        private bool _useBorder;
+
+        /// <summary>Whether a border is drawn round the picture.</summary>
+        public bool UseBorder
+        {
+            get => _useBorder;
+            set
+            {
+                _useBorder = value;
+                Update();
+            }
+        }
+
         private float W => _corners[LT].DistanceTo(_corners[RT]);
 
         private float H => _corners[LT].DistanceTo(_corners[LB]);
@@ -187,6 +200,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             if (IsEditing)
                 return;
             Node.ClearGeometries();
+            // The picture's area; its border only when asked for.
+            Node.Add(new Geometrics.Geometries.Flat.PolygonGeometryZoomable(new[] { _corners[LT], _corners[RT], _corners[RB], _corners[LB] }));
+            if (!_useBorder)
+                return;
             Node.Add(new Line3DGeometry(_corners[LT], _corners[RT]));
             Node.Add(new Line3DGeometry(_corners[RT], _corners[RB]));
             Node.Add(new Line3DGeometry(_corners[RB], _corners[LB]));

@@ -17,8 +17,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     {
         protected BaseTransform2DLayerRenderable(IRenderableParams prms) : base(prms) { }
 
-        /// <summary>Name of the drawing layer the renderable is drawn in.</summary>
-        public string Layer { get; set; }
+        /// <summary>Index of the drawing layer the renderable is drawn in (higher layers are drawn over lower).</summary>
+        public int Layer { get; set; }
 
         /// <summary>Line width of the renderable's outline.</summary>
         public virtual float Width { get; set; }
@@ -38,6 +38,25 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             var box = BoundingBox;
             return box.IsValid() ? box.Center + Translation : GetHookUpDefaultPosition();
         }
+
+        /// <summary>
+        /// The hook-up point <paramref name="option"/> asks for: the start or end of the bounds
+        /// (left / right middle), their centre, or the best one (<see cref="GetOptimalHookUpPoint()"/>).
+        /// </summary>
+        public virtual Point3 GetOptimalHookUpPoint(QUADATO.Harness.Core.HookUpOption option)
+        {
+            var box = BoundingBox;
+            if (!box.IsValid())
+                return GetHookUpDefaultPosition();
+            var c = box.Center;
+            switch (option)
+            {
+                case QUADATO.Harness.Core.HookUpOption.Start: return new Point3(box.Min.X, c.Y, c.Z) + Translation;
+                case QUADATO.Harness.Core.HookUpOption.End: return new Point3(box.Max.X, c.Y, c.Z) + Translation;
+                case QUADATO.Harness.Core.HookUpOption.Center: return c + Translation;
+                default: return GetOptimalHookUpPoint();
+            }
+        }
     }
 
     /// <summary>
@@ -45,7 +64,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// holders, so property pages edit them with units. The numbers are the renderable's own; the
     /// units a user last chose are kept beside them (<see cref="Unit2List"/>).
     /// </summary>
-    public abstract class BaseTransform2DVHSyncRenderable : BaseTransform2DLayerRenderable
+    public abstract class BaseTransform2DVHSyncRenderable : BaseTransform2DLayerRenderable, Common.ILineGraphTypeRenderable
     {
         /// <summary>The units of a 2D value (x, y).</summary>
         public class Unit2List : List<UNIT>
@@ -166,6 +185,19 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         }
 
         #endregion
+
+        /// <summary>Line pattern of the renderable's outline (its style's).</summary>
+        public virtual MathLib.Styling.LPattern Pattern
+        {
+            get => Style?.LinePattern ?? MathLib.Styling.LPattern.Solid;
+            set
+            {
+                if (Style == null)
+                    Style = new Style(ID);
+                Style.LinePattern = value;
+                Update();
+            }
+        }
 
         /// <summary>Line width.</summary>
         public ValueHolder Width_VH

@@ -45,6 +45,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             set => MarkPosition = PointFromVH(value, _markUnits, _mark);
         }
 
+        /// <summary>Index of the grip that clips to another object: the mark (0); -1 for any other grip.</summary>
+        public int ClippableGripIndex(Grip2DOption gripOpt) => gripOpt == Grip2DOption.MarkerPosition ? 0 : -1;
+
+        /// <summary>The transform the annotation was constructed with (its mark's placement).</summary>
+        public MathLib.DataHolders.Transform Construction { get; } = new MathLib.DataHolders.Transform();
+
         /// <summary>How the text is framed.</summary>
         public AnnotationConfiguration FrameSettings { get; set; }
 

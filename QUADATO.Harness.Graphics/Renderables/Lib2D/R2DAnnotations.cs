@@ -147,8 +147,28 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// chosen; a measuring text (made from two points) shows their distance unless a custom text
     /// is set.
     /// </summary>
-    public class R2DText : BaseTransform2DVHSyncRenderable
+    [QUADATO.Harness.Common.Uvp.UvcClass("r2dText")]
+    public class R2DText : BaseTransform2DVHSyncRenderable, QUADATO.Harness.Core.Uvp.IUvcManaged
     {
+        private QUADATO.Harness.Core.Uvp.UvcManager _uvcManager;
+
+        /// <summary>Formulas (UVP) that compute the text from the data it is shown for ("uvcText").</summary>
+        public QUADATO.Harness.Core.Uvp.UvcManager UvcManager
+        {
+            get
+            {
+                if (_uvcManager == null)
+                {
+                    QUADATO.Harness.Common.Uvp.UvcClassAttribute.AddClass(typeof(R2DText));
+                    _uvcManager = new QUADATO.Harness.Core.Uvp.UvcManager(this);
+                }
+                return _uvcManager;
+            }
+        }
+
+        /// <summary>A text has no document of its own: it is marked to be redrawn.</summary>
+        public void SetDocumentDirty() => Dirty = true;
+
         /// <summary>Unit appended to measured values when <see cref="ShowUnits"/> is on (drawings are in millimetres).</summary>
         public static string UnitText { get; set; } = "mm";
 
@@ -198,13 +218,26 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         public bool ShowUnits { get; set; }
         public bool IsCustomText { get; set; }
 
-        /// <summary>The text the renderable was made with (or measured).</summary>
+        /// <summary>The text the renderable was made with (or measured, or computed by its formula).</summary>
+        [QUADATO.Harness.Common.Uvp.UvcProperty("uvcText")]
         public string OriginalText { get; set; }
 
         /// <summary>The text set by the user when <see cref="IsCustomText"/> is on.</summary>
         public string TextUI { get; set; }
 
-        public string Text => CreateTextToShow();
+        /// <summary>The text shown; setting it sets the user's text when a custom text is on, else the text itself.</summary>
+        public string Text
+        {
+            get => CreateTextToShow();
+            set
+            {
+                if (IsCustomText)
+                    TextUI = value;
+                else
+                    OriginalText = value;
+                Update();
+            }
+        }
 
         public Point3 Point1
         {
@@ -335,6 +368,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         public DimOrientation Orientation { get; set; }
 
         public bool ShowLines { get; set; } = true;
+
+        /// <summary>Index of a grip that clips to another object: the first point (0), the second (1); -1 for any other grip.</summary>
+        public int ClippableGripIndex(Core.Grip2DOption gripOpt) =>
+            gripOpt == Core.Grip2DOption.StartPoint ? 0 : gripOpt == Core.Grip2DOption.EndPoint ? 1 : -1;
 
         /// <summary>The measured value in the dimension's orientation.</summary>
         public float ComputeValueFromPosition()

@@ -13,7 +13,33 @@ using QUADATO.Harness.MathLib.Styling;
 namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 {
     /// <summary>A 2D drawing shape made of points, drawn with a line width, pattern and colour.</summary>
-    public abstract class R2DPointShape : BaseTransform2DVHSyncRenderable
+    /// <summary>A 2D drawing renderable with an inside that may be filled (<see cref="Fill"/>).</summary>
+    public abstract class BaseTransform2DFilledRenderable : BaseTransform2DVHSyncRenderable
+    {
+        private FlexFill _fill = FlexFill.Default;
+
+        protected BaseTransform2DFilledRenderable(IRenderableParams prms) : base(prms) { }
+
+        /// <summary>How a closed shape is filled.</summary>
+        public FlexFill Fill
+        {
+            get => _fill;
+            set
+            {
+                _fill = value;
+                Update();
+            }
+        }
+
+        /// <summary>Whether the fill is drawn (the fill's own switch).</summary>
+        public bool FillEnable
+        {
+            get => _fill.Enable;
+            set => Fill = new FlexFill(value, _fill.Pattern, _fill.BackgroundColor, _fill.FillColor);
+        }
+    }
+
+    public abstract class R2DPointShape : BaseTransform2DFilledRenderable
     {
         private Point3[] _points;
 
@@ -47,26 +73,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                     return;
                 Points = value.Select((v, i) => PointFromVH(v, new Unit2List(), i < _points.Length ? _points[i] : Point3.Zero)).ToArray();
             }
-        }
-
-        /// <summary>How a closed shape is filled.</summary>
-        public FlexFill Fill
-        {
-            get => _fill;
-            set
-            {
-                _fill = value;
-                Update();
-            }
-        }
-
-        private FlexFill _fill = FlexFill.Default;
-
-        /// <summary>Whether the fill is drawn (the fill's own switch).</summary>
-        public bool FillEnable
-        {
-            get => _fill.Enable;
-            set => Fill = new FlexFill(value, _fill.Pattern, _fill.BackgroundColor, _fill.FillColor);
         }
 
         /// <summary>The shape keeps its size on the drawing when the view zooms (is not drawn zoom-independent).</summary>
@@ -181,6 +187,42 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         {
             get => PointToVH(ApexPoint4, Point4_U);
             set => ApexPoint4 = PointFromVH(value, Point4_U, ApexPoint4);
+        }
+
+        /// <summary>
+        /// The corner a grip option stands for: Rect_Point1..4, or LeftBottom, RightBottom,
+        /// RightTop, LeftTop in the order the corners were given; -1 for any other.
+        /// </summary>
+        private static int CornerIndex(QUADATO.Harness.Core.Grip2DOption option)
+        {
+            var name = option.ToString();
+            if (name.StartsWith("Rect_Point") && int.TryParse(name.Substring(10), out int n) && n >= 1 && n <= 4)
+                return n - 1;
+            switch (option)
+            {
+                case QUADATO.Harness.Core.Grip2DOption.LeftBottom: return 0;
+                case QUADATO.Harness.Core.Grip2DOption.RightBottom: return 1;
+                case QUADATO.Harness.Core.Grip2DOption.RightTop: return 2;
+                case QUADATO.Harness.Core.Grip2DOption.LeftTop: return 3;
+                default: return -1;
+            }
+        }
+
+        /// <summary>A grip at the corner <paramref name="option"/> names (null for an option that names no corner).</summary>
+        public R2DGripPoint GetGripPointRenderable(QUADATO.Harness.Core.Grip2DOption option)
+        {
+            int i = CornerIndex(option);
+            return i < 0 ? null : new R2DGripPoint(Points[i], this, option);
+        }
+
+        /// <summary>Moves the corner <paramref name="grip"/> stands for to <paramref name="point"/>.</summary>
+        public void ModifyPoint(R2DGripPoint grip, Point3 point)
+        {
+            int i = grip == null ? -1 : CornerIndex(grip.Options);
+            if (i < 0)
+                return;
+            SetCorner(i, point);
+            grip.Center = point;
         }
 
         protected override bool Closed => true;

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
@@ -20,7 +21,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         {
             _circle = new SphereGeometry(center, radius);
             Node.Add(_circle);
-            Angle = angle;
+            ConnRotation = angle;
             if (register)
                 Register();
         }
@@ -38,7 +39,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         }
 
         /// <summary>Direction (radians, in the drawing plane) a wire leaves the point in.</summary>
-        public float Angle { get; set; }
+        public float ConnRotation { get; set; }
 
         /// <summary>Id of the 3D point this point stands for.</summary>
         public string R3DID { get; set; }
@@ -105,6 +106,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         /// <summary>Id of the library pin the symbol pin stands for.</summary>
         public string PinId { get; set; }
 
+        /// <summary>Outline of the pin in the symbol (wires drawn at it are fitted to it).</summary>
+        public QUADATO.Harness.Core.Graphicals.Pin2DShape Shape { get; set; }
+
+        /// <summary>Size of the pin (its diameter or the side of its square).</summary>
+        public ValueHolder Size { get; set; } = new ValueHolder();
+
         public Point3 Center
         {
             get => _center;
@@ -141,7 +148,34 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// <summary>The point of a 2D library symbol that dimensions measure from.</summary>
     public class R2DDimensionPoint : R2DConnectPoint
     {
+        private int _lengthUnit;
+
         public R2DDimensionPoint(Point3 center, float radius, bool register) : base(center, radius, 0f, register) { }
+
+        /// <summary>The length the symbol's dimension measures from this point (a connector's extent along the path).</summary>
+        public float Length { get; set; }
+
+        public ValueHolder Length_VH
+        {
+            get => new ValueHolder(Length, _lengthUnit);
+            set
+            {
+                if (value == null)
+                    return;
+                _lengthUnit = value.UNIT;
+                Length = (float)value.NumVal;
+            }
+        }
+    }
+
+    /// <summary>A key point a dimension can be attached to, marked in the dimension point colour.</summary>
+    public class R2DDimensionKeyPoint : R2DKeyPoint
+    {
+        public R2DDimensionKeyPoint(Point3 center, IRenderable parent, int index, FlexColor color) : base(center, parent)
+        {
+            LinkIndex = index;
+            Style = new Geometrics.Style(ID) { Color = color, LineColor = color };
+        }
     }
 
     /// <summary>

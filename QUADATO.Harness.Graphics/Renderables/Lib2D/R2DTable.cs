@@ -86,7 +86,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         }
 
         public string[,] TContent { get; set; }
-        public object TContentData { get; set; }
+        /// <summary>The data behind the cells (as [row, column]), when the table shows data of objects.</summary>
+        public object[,] TContentData { get; set; }
         public string Caption { get; set; }
         public string Note { get; set; }
         public float[] ColWidths { get; set; }
@@ -149,7 +150,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         public R2DTable(Point3 topPosition, Point3 bottomPosition, string[,] content, string caption, string note, float[] colWidths, TableSettings settings, bool register)
             : base((IRenderableParams)null)
         {
-            TableConfigurationUI = new TableConfiguration(content, caption, note, colWidths, settings);
+            _configuration = new TableConfiguration(content, caption, note, colWidths, settings);
             _top = topPosition.IsValid() ? topPosition : Point3.Zero;
             if (register)
                 Register();
@@ -159,11 +160,30 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                 TableBottomPosition = bottomPosition;
         }
 
-        public TableConfiguration TableConfigurationUI { get; }
+        private TableConfiguration _configuration;
+
+        /// <summary>The table's content and layout; setting it lays the table out again.</summary>
+        public TableConfiguration TableConfigurationUI
+        {
+            get => _configuration;
+            set
+            {
+                _configuration = value ?? new TableConfiguration();
+                Update();
+            }
+        }
 
         public string[,] TContent => TableConfigurationUI.TContent;
 
-        public string Caption => TableConfigurationUI.Caption;
+        public string Caption
+        {
+            get => TableConfigurationUI.Caption;
+            set
+            {
+                TableConfigurationUI.Caption = value;
+                Update();
+            }
+        }
 
         public Point3 TableTopPosition
         {
@@ -208,7 +228,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         public void RefreshContent(string[,] content, object contentData, string caption)
         {
             TableConfigurationUI.TContent = content ?? new string[0, 0];
-            TableConfigurationUI.TContentData = contentData;
+            TableConfigurationUI.TContentData = contentData as object[,];
             TableConfigurationUI.Caption = caption;
             Update();
         }
@@ -260,6 +280,41 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             cfg.TContent = content;
             cfg.ColWidths = widths;
             Update();
+        }
+
+        /// <summary>
+        /// Applies column moves (each: from index, to index, in turn) to the table's columns and
+        /// to the visible entries of <paramref name="columns"/>.
+        /// </summary>
+        public void ReorderColumns(List<Tuple<int, int>> moves, TableColumns columns)
+        {
+            if (moves == null || moves.Count == 0)
+                return;
+            var order = Enumerable.Range(0, TableConfigurationUI.ColumnCount).ToList();
+            var visible = columns?.Where(c => c.Visible).ToList();
+            foreach (var m in moves)
+            {
+                Move(order, m.Item1, m.Item2);
+                if (visible != null)
+                    Move(visible, m.Item1, m.Item2);
+            }
+            if (visible != null)
+            {
+                int v = 0;
+                for (int i = 0; i < columns.Count && v < visible.Count; i++)
+                    if (columns[i].Visible)
+                        columns[i] = visible[v++];
+            }
+            ReorderColumns(order.ToArray());
+        }
+
+        private static void Move<T>(List<T> list, int from, int to)
+        {
+            if (from < 0 || from >= list.Count || to < 0 || to >= list.Count || from == to)
+                return;
+            var item = list[from];
+            list.RemoveAt(from);
+            list.Insert(to, item);
         }
 
         /// <summary>Lays the table out and rebuilds its geometries.</summary>

@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
+using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Interpolation.Flat;
+using QUADATO.Harness.MathLib.Lists;
 
 namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 {
@@ -31,6 +34,21 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         {
             get => _sphere.Radius;
             set => _sphere.Radius = value;
+        }
+
+        private int _radiusUnit;
+
+        /// <summary>The radius as a value holder (property pages).</summary>
+        public ValueHolder Radius_VH
+        {
+            get => new ValueHolder(Radius, _radiusUnit);
+            set
+            {
+                if (value == null)
+                    return;
+                _radiusUnit = value.UNIT;
+                Radius = (float)value.NumVal;
+            }
         }
 
         protected override IEnumerable<Point3> GetKeyPointsForBounds()
@@ -81,10 +99,24 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public R3DFlexiblePointBase() { }
 
         public R3DFlexiblePointBase(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+
+        /// <summary>Width along the bundle (labels), as the occurrence last set it.</summary>
+        public ValueHolder _width;
+    }
+
+    /// <summary>A point that sits on a bundle and follows its path (the path points near it).</summary>
+    public class R3DFlexiblePoint : R3DFlexiblePointBase
+    {
+        public R3DFlexiblePoint() { }
+
+        public R3DFlexiblePoint(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+
+        /// <summary>The points of the path the point sits on.</summary>
+        public Point3List PathPoints { get; set; } = new Point3List();
     }
 
     /// <summary>A cable tie around a bundle.</summary>
-    public class R3DTie : R3DFlexiblePointBase
+    public class R3DTie : R3DFlexiblePoint
     {
         public R3DTie() { }
 
@@ -92,7 +124,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     }
 
     /// <summary>A wire label on a bundle.</summary>
-    public class R3DWireLabel : R3DFlexiblePointBase
+    public class R3DWireLabel : R3DFlexiblePoint
     {
         public R3DWireLabel() { }
 
@@ -143,11 +175,36 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         public float Height { get; set; }
 
+        /// <summary>Extent along the cable (the flat cable's thickness direction is <see cref="Height"/>).</summary>
+        public float Depth { get; set; }
+
         public Vector3Pair Orientation { get; set; }
+
+        /// <summary>The orientation (direction along the cable, normal of its face); the same as <see cref="Orientation"/>.</summary>
+        public Vector3Pair Orientation_V3Pair
+        {
+            get => Orientation;
+            set => Orientation = value;
+        }
+
+        /// <summary>The point of the cable's path the flat point stands on (its centre, in its own space).</summary>
+        public Point3 PathPoint => Center;
+    }
+
+    /// <summary>A flat point that sits on a flat cable and follows its path.</summary>
+    public class R3DFlexibleFlatPoint : R3DFlatPoint
+    {
+        public R3DFlexibleFlatPoint() { }
+
+        public R3DFlexibleFlatPoint(Point3 center, float width, float height, Vector3Pair orientation, IRenderableParams prms)
+            : base(center, width, height, orientation, prms) { }
+
+        /// <summary>The points of the flat path the point sits on.</summary>
+        public IEnumerable<FlatPoint> PathPoints { get; set; } = new List<FlatPoint>();
     }
 
     /// <summary>A tie on a flat cable.</summary>
-    public class R3DTieFlat : R3DFlatPoint
+    public class R3DTieFlat : R3DFlexibleFlatPoint
     {
         public R3DTieFlat() { }
 
@@ -156,7 +213,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     }
 
     /// <summary>A wire label on a flat cable; <see cref="LabelWidth"/> is its extent along the cable.</summary>
-    public class R3DWireLabelFlat : R3DFlatPoint
+    public class R3DWireLabelFlat : R3DFlexibleFlatPoint
     {
         public R3DWireLabelFlat() { }
 

@@ -6,8 +6,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public R3DFileGroup(IRenderableParams prms) : base(prms) { }
     }
 
+    /// <summary>A renderable of an imported 3D file that carries geometry (entities, shells).</summary>
+    public abstract class R3DFileRenderable : R3DBaseTransformRenderable
+    {
+        protected R3DFileRenderable(IRenderableParams prms) : base(prms) { }
+    }
+
     /// <summary>An entity of an imported 3D file (a node with geometry).</summary>
-    public class R3DFileEntity : R3DBaseTransformRenderable
+    public class R3DFileEntity : R3DFileRenderable
     {
         public R3DFileEntity(IRenderableParams prms) : base(prms) { }
     }
@@ -16,5 +22,45 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     public class R3DFileShell : R3DFileEntity
     {
         public R3DFileShell(IRenderableParams prms) : base(prms) { }
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib3D
+{
+    /// <summary>A group of 3D renderables moved as one (its members are its children).</summary>
+    public class R3DGroup : R3DBaseTransformRenderable
+    {
+        public R3DGroup() : base((IRenderableParams)null) { }
+
+        public R3DGroup(IRenderableParams prms) : base(prms) { }
+    }
+
+    /// <summary>A shell (boundary surface) of an imported solid placed in a design.</summary>
+    public class R3DShell : R3DFileEntity
+    {
+        public R3DShell(IRenderableParams prms) : base(prms) { }
+    }
+
+    /// <summary>
+    /// A part placed in a library 3D assembly (the placement point of a part, later filled with
+    /// the part's graphics); shown greyed in the scene tree until it is composed.
+    /// </summary>
+    public class R3DAssemblyMember : R3DEmpty, Common.IAssemblyMember
+    {
+        public R3DAssemblyMember(bool register, IRenderableParams prms) : base(register, prms) { }
+
+        public bool CompositionVisible { get; set; }
+    }
+
+    /// <summary>An assembly member showing a library part (the new assembly placement).</summary>
+    public class R3DAssemblyMemberNG : R3DAssemblyMember
+    {
+        public R3DAssemblyMemberNG(QUADATO.Harness.Core.Library.GenericPart part, bool register, IRenderableParams prms) : base(register, prms)
+        {
+            Part = part;
+            Name = part?.Name;
+        }
+
+        public QUADATO.Harness.Core.Library.GenericPart Part { get; }
     }
 }

@@ -105,3 +105,75 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         }
     }
 }
+
+namespace QUADATO.Harness.Graphics.Renderables.Lib3D
+{
+    /// <summary>
+    /// A coordinate system a user places in a library part or design: three axes
+    /// <see cref="Size"/> long from its centre, each ending in a cone; its parts (axis cylinders,
+    /// cones and the wedges between axes) are the pickable pieces.
+    /// </summary>
+    public class R3DCoordinateSystem : R3DCoordinateSystemBase
+    {
+        /// <summary>A wedge between two axes (picks the plane they span).</summary>
+        public class CSWedge : NonInclude.BaseRenderable_NI { }
+
+        /// <summary>The cone at an axis' end (picks the axis' direction).</summary>
+        public class CSCone : NonInclude.BaseRenderable_NI { }
+
+        /// <summary>The shaft of an axis.</summary>
+        public class CSCylinder : NonInclude.BaseRenderable_NI { }
+
+        private float _size;
+        private int _sizeUnit;
+
+        public R3DCoordinateSystem(float size, Point3 center, IRenderableParams prms, bool register) : base(center, prms)
+        {
+            Size = size;
+            CreatedByUser = true;
+            if (register)
+                Register();
+        }
+
+        public R3DCoordinateSystem(float size, Vector3 center, IRenderableParams prms, bool register) : this(size, center.ToPoint3(), prms, register) { }
+
+        /// <summary>Length of the axes.</summary>
+        public float Size
+        {
+            get => _size;
+            set
+            {
+                _size = value;
+                Update();
+            }
+        }
+
+        public Core.Props.ValueHolder Size_VH
+        {
+            get => new Core.Props.ValueHolder(_size, _sizeUnit);
+            set
+            {
+                if (value == null)
+                    return;
+                _sizeUnit = value.UNIT;
+                Size = (float)value.NumVal;
+            }
+        }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            Node.Add(new Line3DGeometry(Center, Center + Vector3.UnitX * _size));
+            Node.Add(new Line3DGeometry(Center, Center + Vector3.UnitY * _size));
+            Node.Add(new Line3DGeometry(Center, Center + Vector3.UnitZ * _size));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            yield return Center;
+            yield return Center + new Vector3(_size, _size, _size);
+        }
+    }
+}

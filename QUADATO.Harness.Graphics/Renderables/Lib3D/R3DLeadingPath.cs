@@ -52,6 +52,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>Per leading path id: how that path leaves this point.</summary>
         public Dictionary<string, R3DLeadingPath.ControlPathInfo> OrientedPaths { get; } = new Dictionary<string, R3DLeadingPath.ControlPathInfo>();
 
+        /// <summary>Id of a leading path both end points lead (null when they share none).</summary>
+        public static string FindCommonLeadingPath(R3DEndPointLib ep1, R3DEndPointLib ep2) =>
+            ep1?.OrientedPaths.Keys.FirstOrDefault(id => ep2 != null && ep2.OrientedPaths.ContainsKey(id));
+
         /// <summary>The entries of <see cref="OrientedPaths"/> whose leading path still exists.</summary>
         public IEnumerable<KeyValuePair<string, R3DLeadingPath.ControlPathInfo>> OrientedPathsValid =>
             OrientedPaths.Where(kv => RenderableConfig.Find(kv.Key) is R3DLeadingPath).ToList();

@@ -35,6 +35,22 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>How the path's owner computes bend radii (kept for the owner; the bends are drawn as arcs).</summary>
         public PathInterpolationAlg Algorithm { get; set; }
 
+        /// <summary>
+        /// Switches how the bends are computed: every inner bend gets <paramref name="radius"/>
+        /// for the rounded algorithm (the spline algorithm computes its own: 0); with
+        /// <paramref name="whilePlacing"/> the tube is only marked out of date.
+        /// </summary>
+        public void ChangeInterpolationAlgorithm(PathInterpolationAlg algorithm, float radius, bool whilePlacing)
+        {
+            Algorithm = algorithm;
+            for (int i = 1; i < Count - 1; i++)
+                if (Geometry.GetBendRadius(i) >= 0f)
+                    Geometry.SetBendRadius(i, algorithm == PathInterpolationAlg.Rounded ? radius : 0f);
+            _geometry.SetAllPointsDirty();
+            if (!whilePlacing)
+                Update();
+        }
+
         /// <summary>Radius of the tube.</summary>
         public float Radius
         {
@@ -134,6 +150,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         /// <summary>Indices of the control points whose bend is too tight (after <see cref="CheckCPLines"/>).</summary>
         public IReadOnlyList<int> TightBends => _tightBends;
+
+        /// <summary>Whether a bend is tighter than the minimum bend radius (checked now).</summary>
+        public bool HasExceededBends => !CheckCPLines();
 
         /// <summary>The bends drawn highlighted (empty unless bend highlighting is on).</summary>
         public IEnumerable<int> HighlightCyl => BendHighlighting ? _tightBends : Enumerable.Empty<int>();

@@ -91,7 +91,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             View = view;
         }
 
-        public IGraphicsControl View { get; }
+        public IGraphicsControl View { get; private set; }
+
+        /// <summary>The view the renderable belongs to (the same as <see cref="View"/>).</summary>
+        public IGraphicsControl Owner
+        {
+            get => View;
+            set => View = value;
+        }
     }
 }
 

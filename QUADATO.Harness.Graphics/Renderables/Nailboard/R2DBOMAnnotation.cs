@@ -64,7 +64,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// </summary>
     public class R2DBOMAnnotation : R2DAnnotation
     {
-        private readonly List<R2DText> _accessoryRenderables = new List<R2DText>();
+        private readonly List<R2DAccessoryAnnotation> _accessoryRenderables = new List<R2DAccessoryAnnotation>();
         private int _quantityRotationUnit;
         private bool _drawAccessories = true;
 
@@ -76,7 +76,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             QuantityTextFont = font;
             QuantityTextColor = textColor;
             Accessories = accessories ?? new BOMAccessoryRenderableEntryList();
+            AnnotationFrame = new R2DAnnotationFrame(textPosition, markPosition);
+            Add(AnnotationFrame);
         }
+
+        /// <summary>The balloon's frame, with its own copy of the text and mark positions.</summary>
+        public R2DAnnotationFrame AnnotationFrame { get; }
 
         public FlexColor TextColor { get; set; }
 
@@ -119,7 +124,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         }
 
         /// <summary>The balloons of the accessories now drawn.</summary>
-        public IEnumerable<R2DText> AccessoryRenderables => _accessoryRenderables;
+        public IEnumerable<R2DAccessoryAnnotation> AccessoryRenderables => _accessoryRenderables;
 
         /// <summary>
         /// Makes one balloon per accessory (and removes the old ones), next to the main balloon in
@@ -139,7 +144,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             for (int i = 0; i < Accessories.Count; i++)
             {
                 var offset = AccessoryOffset(i, step);
-                var r = new R2DText(TextPosition + offset, QuantityTextRotation, Accessories[i].DisplayText, TextBrackets.None, QuantityTextFont, FlexLocation.Default, QuantityTextColor, false);
+                var r = new R2DAccessoryAnnotation(TextPosition + offset, QuantityTextRotation, Accessories[i], QuantityTextFont, QuantityTextColor);
                 _accessoryRenderables.Add(r);
                 Add(r);
             }
@@ -157,6 +162,39 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
                 case AnnotationGridType.agtGridLeft: return new Vector3(-(i % columns + 1) * step, -(i / columns) * step, 0f);
                 default: return new Vector3((i + 1) * step, 0f, 0f);
             }
+        }
+    }
+
+    /// <summary>The balloon of one accessory of a BOM annotation (its entry's quantity and text).</summary>
+    public class R2DAccessoryAnnotation : R2DText
+    {
+        public R2DAccessoryAnnotation(Point3 position, float rotation, BOMAccessoryRenderableEntry entry, FlexFont font, FlexColor color)
+            : base(position, rotation, entry?.DisplayText, TextBrackets.None, font, FlexLocation.Default, color, false)
+        {
+            Entry = entry;
+        }
+
+        public BOMAccessoryRenderableEntry Entry { get; }
+    }
+
+    /// <summary>The frame of a BOM balloon: where its text stands and the point its leader marks.</summary>
+    public class R2DAnnotationFrame : BaseTransform2DVHSyncRenderable
+    {
+        public R2DAnnotationFrame(Point3 textPosition, Point3 markPosition) : base((IRenderableParams)null)
+        {
+            TextPosition = textPosition;
+            MPosition = markPosition;
+        }
+
+        public Point3 TextPosition { get; set; }
+
+        /// <summary>The marked point.</summary>
+        public Point3 MPosition { get; set; }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            yield return TextPosition;
+            yield return MPosition;
         }
     }
 }

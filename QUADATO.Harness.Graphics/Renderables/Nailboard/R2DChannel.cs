@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Core.Appearance;
@@ -12,7 +13,25 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard.Helpers
     /// <summary>Where the straight part of a channel segment meets the bend arc at one of its ends.</summary>
     public struct CurvePts
     {
+        /// <summary>Where the straight part of a channel segment meets the bend arc.</summary>
         public Point3 LimitPoint;
+
+        /// <summary>The segment's corner (control point) on this side.</summary>
+        public Point3 CornerPoint;
+
+        /// <summary>Length of the bend arc between the corner's side and <see cref="LimitPoint"/>.</summary>
+        public float ArcLength;
+
+        /// <summary>Set by <see cref="R2DChannel.GetStreightLimitPoints"/>.</summary>
+        public bool Computed;
+
+        public bool IsValid() => Computed && LimitPoint.IsValid();
+
+        /// <summary>The point of the straight part's line nearest the corner: the corner itself.</summary>
+        public Point3 GetNearestPoint() => CornerPoint;
+
+        /// <summary>Length along the channel from the corner over the bend arc and the straight part to <paramref name="pt"/>.</summary>
+        public float GetCurveLength(Point3 pt) => ArcLength + LimitPoint.DistanceTo(pt);
     }
 }
 
@@ -108,17 +127,27 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             var seg = _normal[index];
             Vector3 dir = seg.End - seg.Start;
             float len = dir.Length;
+            limitsStart = new CurvePts { CornerPoint = seg.Start, LimitPoint = seg.Start, Computed = true };
+            limitsEnd = new CurvePts { CornerPoint = seg.End, LimitPoint = seg.End, Computed = true };
             if (len <= 0f)
-            {
-                limitsStart.LimitPoint = seg.Start;
-                limitsEnd.LimitPoint = seg.End;
                 return;
-            }
             dir = dir * (1f / len);
             float ts = index > 0 ? TangentLength(_normal[index - 1], seg, seg.StartBendRadius) : 0f;
             float te = index + 1 < _normal.Count ? TangentLength(seg, _normal[index + 1], seg.EndBendRadius) : 0f;
             limitsStart.LimitPoint = seg.Start + dir * Math.Min(ts, len / 2f);
             limitsEnd.LimitPoint = seg.End - dir * Math.Min(te, len / 2f);
+            limitsStart.ArcLength = index > 0 ? HalfArcLength(_normal[index - 1], seg, seg.StartBendRadius) : 0f;
+            limitsEnd.ArcLength = index + 1 < _normal.Count ? HalfArcLength(seg, _normal[index + 1], seg.EndBendRadius) : 0f;
+        }
+
+        /// <summary>Half the length of the bend arc between two segments (the part on one segment's side).</summary>
+        private static float HalfArcLength(HSegmentInfo a, HSegmentInfo b, float radius)
+        {
+            Vector3 da = a.End - a.Start, db = b.End - b.Start;
+            if (radius <= 0f || da.Length <= 0f || db.Length <= 0f)
+                return 0f;
+            double cos = Math.Max(-1.0, Math.Min(1.0, da.DotProduct(db) / (da.Length * db.Length)));
+            return (float)(radius * Math.Acos(cos) / 2);
         }
 
         private static float TangentLength(HSegmentInfo a, HSegmentInfo b, float radius)
@@ -131,14 +160,24 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             return (float)(radius * Math.Tan(turn / 2));
         }
 
-        /// <summary>The channel's centre line drawn segment by segment.</summary>
+        /// <summary>
+        /// The channel drawn as one child per segment: the normal segments in order
+        /// (<see cref="R2DHSegment"/>), then the shrinks laid over them (<see cref="R2DShrinkHSegment"/>).
+        /// </summary>
         public override void Update()
         {
             if (IsEditing)
                 return;
             Node.ClearGeometries();
-            foreach (var s in _normal)
-                Node.Add(new Line3DGeometry(s.Start, s.End));
+            foreach (var c in Children.OfType<R2DHSegmentBase>().ToList())
+            {
+                Remove(c);
+                c.Dispose();
+            }
+            for (int i = 0; i < _normal.Count; i++)
+                Add(new R2DHSegment(this, i));
+            for (int i = 0; i < _shrink.Count; i++)
+                Add(new R2DShrinkHSegment(_shrink[i]));
         }
 
         protected override IEnumerable<Point3> GetKeyPointsForBounds()
@@ -179,5 +218,86 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     public class R2DCableForkShield : R2DChannel
     {
         public R2DCableForkShield(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, bool register) : base(segmentInfos, segHatchCfg, null, register) { }
+    }
+
+    /// <summary>A drawn piece of a channel.</summary>
+    public abstract class R2DHSegmentBase : BaseTransform2DVHSyncRenderable
+    {
+        protected R2DHSegmentBase() : base((IRenderableParams)null) { }
+
+        /// <summary>Length of the piece as drawn (after <see cref="Update2DLength"/>).</summary>
+        public float Drawn2DLength { get; protected set; }
+
+        public abstract void Update2DLength();
+    }
+
+    /// <summary>
+    /// A normal segment of a channel: its straight part between the bend limits, drawn as a line;
+    /// its drawn length also takes the halves of the bend arcs at its ends.
+    /// </summary>
+    public class R2DHSegment : R2DHSegmentBase
+    {
+        private readonly R2DChannel _channel;
+
+        public R2DHSegment(R2DChannel channel, int index)
+        {
+            _channel = channel;
+            Index = index;
+            Update();
+        }
+
+        /// <summary>Index of the segment among the channel's normal segments.</summary>
+        public int Index { get; }
+
+        private bool Limits(out CurvePts start, out CurvePts end)
+        {
+            start = default(CurvePts);
+            end = default(CurvePts);
+            if (_channel == null)
+                return false;
+            _channel.GetStreightLimitPoints(Index, ref start, ref end);
+            return start.IsValid() && end.IsValid();
+        }
+
+        public override void Update2DLength()
+        {
+            Drawn2DLength = Limits(out var start, out var end)
+                ? start.ArcLength + start.LimitPoint.DistanceTo(end.LimitPoint) + end.ArcLength
+                : 0f;
+        }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            if (Limits(out var start, out var end))
+                Node.Add(new Line3DGeometry(start.LimitPoint, end.LimitPoint));
+            Update2DLength();
+        }
+    }
+
+    /// <summary>A shrink (tube) laid over a run of a channel's segments, drawn from its start to its end.</summary>
+    public class R2DShrinkHSegment : R2DHSegmentBase
+    {
+        public R2DShrinkHSegment(HSegmentInfo info)
+        {
+            Info = info;
+            Update();
+        }
+
+        public HSegmentInfo Info { get; }
+
+        public override void Update2DLength() => Drawn2DLength = Info == null ? 0f : Info.Start.DistanceTo(Info.End);
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            if (Info != null)
+                Node.Add(new Line3DGeometry(Info.Start, Info.End));
+            Update2DLength();
+        }
     }
 }

@@ -142,6 +142,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
 
         public float Radius { get; set; } = 1f;
 
+        /// <summary>The point the grid is centred on (its translation).</summary>
+        public Point3 Center
+        {
+            get => Translation.ToPoint3();
+            set => Translation = value.ToVector3();
+        }
+
         /// <summary>Direction (radians) the grid is turned to (that of the path it helps along).</summary>
         public float DirectionAngle { get; set; }
     }

@@ -90,6 +90,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
 
         public float VAlignOffset { get; set; }
 
+        /// <summary>Scale rate of the harness the point belongs to (1: 1:1).</summary>
+        public float HarnessScale { get; set; } = 1f;
+
+        /// <summary>Places the point's drawing and notes again (after its harness was rescaled).</summary>
+        public virtual void RepositionPoints() => Update();
+
         /// <summary>Takes over the note settings of the fan the point belongs to.</summary>
         public void PropageteFanProps(Point3 fanCenter, bool showNote, bool showInner, FlexFont noteFont, bool alignText, VAlignEnum vAlign, float vAlignOffset)
         {

@@ -31,6 +31,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     public class R2DWireNode : R2DFanNotePoint
     {
         private R2DWireTerminal _terminal;
+        private float _terminalTurn;
 
         public R2DWireNode(Point3 center, Point3 fanCenter, bool showNote, bool showInnerNote, string noteText, string innerText,
             bool alignText, FlexFont noteFont, float size, bool register, VAlignEnum vAlign, float vAlignOffset, float wireObesity)
@@ -57,6 +58,23 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
 
         public bool HasWireTerminalSymbol => _terminal != null;
 
+        /// <summary>Length of the node's line: from the fan centre to the node.</summary>
+        public float Lenght => _center.IsValid() && FanCenter.IsValid() ? _center.DistanceTo(FanCenter) : 0f;
+
+        /// <summary>Brings the drawing and the wire terminal symbol to where the node and its fan centre are now.</summary>
+        public void FixPoints()
+        {
+            if (_terminal != null)
+            {
+                var terminal = _terminal;
+                Remove(terminal);
+                _terminal = null;
+                terminal.InitialRotation -= _terminalTurn;
+                SetWireTerminalSymbol(terminal);
+            }
+            Update();
+        }
+
         public void SetWireTerminalSymbol(R2DWireTerminal terminal) => SetWireTerminalSymbol(terminal, FanCenter, _center);
 
         /// <summary>
@@ -71,10 +89,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
                 return;
             _terminal = terminal;
             terminal.Translation = center.ToVector3();
+            _terminalTurn = 0f;
             if (fanCenter.IsValid() && center.IsValid() && !fanCenter.Equals(center))
             {
                 var d = center - fanCenter;
-                terminal.InitialRotation += (float)System.Math.Atan2(d.Y, d.X);
+                _terminalTurn = (float)System.Math.Atan2(d.Y, d.X);
+                terminal.InitialRotation += _terminalTurn;
             }
             Add(terminal);
         }

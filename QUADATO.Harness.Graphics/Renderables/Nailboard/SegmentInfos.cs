@@ -21,7 +21,17 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// One straight segment of a nailboard channel (bundle) between two points, with the bend
     /// radii at its ends, the relations of its end points and the channel width (obesity).
     /// </summary>
-    public class HSegmentInfo
+    /// <summary>A straight segment of a drawn path (channel or wire): its ends and width.</summary>
+    public interface ISegmentInfo
+    {
+        Point3 StartPoint { get; }
+
+        Point3 EndPoint { get; }
+
+        float Obesity { get; }
+    }
+
+    public class HSegmentInfo : ISegmentInfo
     {
         public HSegmentInfo(Point3 start, Point3 end, float startBendRadius, float endBendRadius, object startRelations, object endRelations, float obesity)
         {
@@ -38,6 +48,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public Point3 Start { get; set; }
 
         public Point3 End { get; set; }
+
+        public Point3 StartPoint => Start;
+
+        public Point3 EndPoint => End;
 
         public float StartBendRadius { get; set; }
 
@@ -59,7 +73,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// One segment of a nailboard wire between two points: its drawn and real length, whether
     /// the fan is shown, and the stripping and coating lengths at its ends.
     /// </summary>
-    public class WSegmentInfo
+    public class WSegmentInfo : ISegmentInfo
     {
         public WSegmentInfo(bool visibleFan, Point3 start, Point3 end, float length, float obesity)
         {
@@ -75,6 +89,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public Point3 Start { get; set; }
 
         public Point3 End { get; set; }
+
+        public Point3 StartPoint => Start;
+
+        public Point3 EndPoint => End;
 
         /// <summary>The wire's length along this segment (may differ from the drawn distance).</summary>
         public float Length { get; set; }

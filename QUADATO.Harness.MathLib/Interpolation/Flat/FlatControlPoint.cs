@@ -41,7 +41,24 @@ namespace QUADATO.Harness.MathLib.Interpolation.Flat
         /// <summary>A fold point as 017's flat cable constructor tells it from <see cref="Folded"/> (no split there).</summary>
         Fold = Folded | 1024,
         /// <summary>A double fold as 017's flat cable constructor tells it from <see cref="DoubleFold"/>.</summary>
-        DoubleFolded = DoubleFold | 2048
+        DoubleFolded = DoubleFold | 2048,
+        // Appended for 025's flat cable points (no member above means them), each a value of its own:
+        /// <summary>A point of a flat super pin (025 OccFlatCable tells it from the others).</summary>
+        Point = 4096,
+        /// <summary>An in-line super pin's point.</summary>
+        Line = 8192,
+        /// <summary>A point where a spline part of the cable begins (025 OccCableUnit groups rows by it).</summary>
+        SplineStart = 16384,
+        /// <summary>A quadratic spline's middle point.</summary>
+        Q2 = 32768,
+        /// <summary>A fold up (025 OccNFlatCable flips the orientation below it).</summary>
+        Up = 65536,
+        /// <summary>A fold down with an intermediate fold up (flips the orientation too).</summary>
+        DownIntermediateUp = 131072,
+        /// <summary>A fold purely to the left (025 OccNFlatPoint flips the side later branches stack on).</summary>
+        PureLeft = 262144,
+        /// <summary>A fold purely to the right.</summary>
+        PureRight = 524288
     }
 
     /// <summary>

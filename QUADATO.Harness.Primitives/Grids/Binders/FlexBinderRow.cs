@@ -20,6 +20,12 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
         protected FlexFlexGrid _grid;
         protected TReport _data;
 
+        /// <summary>One flag per non-fixed column: a header click sorts only the columns whose flag is set (null: all).</summary>
+        protected bool[] _allowSortingOnColumns;
+
+        /// <summary>Whether a load sorts the rows as the user last sorted this grid (default true).</summary>
+        protected bool SortAfterLoad { get; set; } = true;
+
         public FlexFlexGrid Grid
         {
             get => _grid;
@@ -50,6 +56,9 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
 
         private void Data_DataChanged(object sender, EventArgs e) => Reload();
 
+        /// <summary>Fills the grid from the data source again (one row per item).</summary>
+        public void Load() => Reload();
+
         protected virtual void OnDataSourceChanged()
         {
         }
@@ -64,7 +73,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
             {
                 _grid.Rows.Count = _grid.Rows.Fixed;
                 DataIterate();
-                if (_sortings.TryGetValue(GetSortingIdentifier(), out var s) && _grid.Cols.Contains(s.Key))
+                if (SortAfterLoad && _sortings.TryGetValue(GetSortingIdentifier(), out var s) && _grid.Cols.Contains(s.Key))
                     _grid.Sort(s.Value, _grid.Cols.IndexOf(s.Key));
             }
             finally { _grid.EndUpdate(); }
@@ -130,8 +139,24 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
             _grid.BeforeSort -= Grid_BeforeSort;
         }
 
+        /// <summary>Takes the sort flags of the non-fixed columns from their AllowSorting.</summary>
+        protected void CopySortingFlagsFromColumnsAllowSortingAttribute()
+        {
+            if (_grid == null) return;
+            int fixedCols = _grid.Cols.Fixed;
+            _allowSortingOnColumns = new bool[Math.Max(0, _grid.Cols.Count - fixedCols)];
+            for (int i = 0; i < _allowSortingOnColumns.Length; i++)
+                _allowSortingOnColumns[i] = _grid.Cols[fixedCols + i].AllowSorting;
+        }
+
         private void Grid_BeforeSort(object sender, SortColEventArgs e)
         {
+            int flag = e.Col - _grid.Cols.Fixed;
+            if (_allowSortingOnColumns != null && flag >= 0 && flag < _allowSortingOnColumns.Length && !_allowSortingOnColumns[flag])
+            {
+                e.Cancel = true;
+                return;
+            }
             BeforeSortGridHandler(e);
             if (!e.Cancel && e.Col >= 0 && e.Col < _grid.Cols.Count)
                 _sortings[GetSortingIdentifier()] = new KeyValuePair<string, SortFlags>(_grid.Cols[e.Col].Name, e.Order);
@@ -175,6 +200,16 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
         }
 
         public TData GetSelectedUserData() => _grid == null ? default(TData) : GetUserData(_grid.Row);
+
+        /// <summary>The items of all rows below the header, in row order.</summary>
+        public IEnumerable<TData> GetAllUserData()
+        {
+            if (_grid == null) return Enumerable.Empty<TData>();
+            var items = new List<TData>();
+            for (int r = _grid.Rows.Fixed; r < _grid.Rows.Count; r++)
+                if (_grid.Rows[r].UserData is RowData<TData> rd) items.Add(rd.Data);
+            return items;
+        }
 
         public IEnumerable<TData> GetSelectedUserDatas()
         {

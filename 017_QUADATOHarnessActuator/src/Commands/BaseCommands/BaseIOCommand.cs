@@ -38,14 +38,24 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 
         public sealed override void Break()
         {
+            Finish(CommandStatus.FINISHED_UNSUCCESSFUL);
             base.Break();
             if (_invoker != null) _invoker.AwakeSuspendCommands(this);
         }
 
         public sealed override void Finish()
         {
+            Finish(CommandStatus.FINISHED_SUCCESSFUL);
             base.Finish();
             if (_invoker != null) _invoker.AwakeSuspendCommands(this);
+        }
+
+        /// <summary>
+        /// Called once when the command ends, successfully or not (FinishType says which), before
+        /// the base finish; the exchange commands save their dialog settings here.
+        /// </summary>
+        protected virtual void Finish(CommandStatus FinishType)
+        {
         }
 
         public sealed override object Clone()

@@ -10,6 +10,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.MathLib;
 using System.Collections.Generic;
+using System.Linq;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 
 namespace QUADATO.Harness.Actuator.Commands.BaseCommands

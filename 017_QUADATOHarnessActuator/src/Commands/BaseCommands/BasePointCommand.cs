@@ -138,7 +138,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
         /// may take a given manager; children use the control's manager.
         /// </summary>
         protected Dictionary<IRenderable, RelSnapshot> CreateRelationSnaphot(IRenderable br, 
-            Dictionary<IRenderable, RelSnapshot> RelSnapshot, ControlSceneManager sMngr)
+            Dictionary<IRenderable, RelSnapshot> RelSnapshot, ControlSceneManager sMngr = null)
         {
             if (_checkRelations)
             {
@@ -169,7 +169,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
         /// Slaves are set before masters for each saved node; nothing happens when relation checks
         /// are off.
         /// </summary>
-        protected void RestoreRelationSnapshot(Dictionary<IRenderable, RelSnapshot> RelSnapshot, ControlSceneManager sMngr)
+        protected void RestoreRelationSnapshot(Dictionary<IRenderable, RelSnapshot> RelSnapshot, ControlSceneManager sMngr = null)
         {
             if (sMngr == null && _graphicsControl != null)
                 sMngr = _graphicsControl.SceneManager;

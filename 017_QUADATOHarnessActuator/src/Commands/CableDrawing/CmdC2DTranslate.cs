@@ -34,7 +34,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 		private Action actRelY;
 		protected Action actOK;
 
-		protected override RelationAction RelAction { get => RelationAction.Translate; }
+		protected override RelationAction RelAction { get => RelationAction.Translation; }
 
 		public CmdC2DTranslate(FlexCableDrawing drawing, IPropertyReflectionEditor propertyEditor)
 			: base(drawing, propertyEditor)
@@ -116,7 +116,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 		/// </summary>
 		protected override bool ValidateOcc(BaseOccurrence occ)
 		{
-			return (occ.DisabledActions & RelationAction.Translate) == 0;
+			return (occ.DisabledActions & RelationAction.Translation) == 0;
 		}
 
 		public override object Clone()

@@ -75,7 +75,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 		/// </summary>
 		private void ToClipBrd()
 		{
-			var flexWriter = FileManager.OpenUpdate(FlexClipboard.LibraryFileName, FlexStreamFileType.Serialization, false, 512, true, 500f);
+			var flexWriter = FileManager.OpenUpdate(FlexClipboard.LibraryFileName, FlexStreamFileType.Misc, false, 512, true, 500f);
 			var serializer = SceneNodeSerializerFactory.GetIFlexSerializer(flexWriter, CLPBRD);
 			var customData = new Dictionary<string, object>();
 			var nodes = new List<SceneNode>();
@@ -198,7 +198,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			// stack.
 			if (_dataStore.Count == 0)
 			{
-				_cmdStatus = CommandStatus.Undone;
+				_cmdStatus = CommandStatus.UNDONE;
 				OnAfterExecute(new CommandBaseEventArgs());
 				return;
 			}
@@ -207,7 +207,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			// Copy changes no scene state, so it is reported as undone rather than kept for undo.
 			if (!_cut)
 			{
-				_cmdStatus = CommandStatus.Undone;
+				_cmdStatus = CommandStatus.UNDONE;
 				OnAfterExecute(new CommandBaseEventArgs());
 				return;
 			}

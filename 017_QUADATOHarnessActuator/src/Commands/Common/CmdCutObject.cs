@@ -287,7 +287,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
             // write.
             _RelSnapshot = new Dictionary<IRenderable, RelSnapshot>();
             _multiCmdHandler = new CmdMultiCmdHandler(_graphicsControl);
-            var _stor = FileManager.OpenUpdate(FlexClipboard.LibraryFileName, FlexStreamFileType.DATA, false, 512, true);
+            var _stor = FileManager.OpenUpdate(FlexClipboard.LibraryFileName, FlexStreamFileType.Misc, false, 512, true);
 
             //SceneManagerTmp create: Note all Renderables in the clipboard will be stored with the special RenderableGuid =RenderableGUIDMode.SAVE_CLIPBOARD_ID
             IRenderable _graphobj;

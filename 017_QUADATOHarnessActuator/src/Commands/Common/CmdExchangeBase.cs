@@ -161,7 +161,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
             case ExchangeResult.Warning:
               if (!SuppressErrorDialogs)
               {
-                FlexMessageBox.Warning("Commands", "io" + _UndoName + "Warning", nativeFilename, Logger.FileName);
+                FlexMessageBox.Warning("Commands", "io" + _UndoName + "Warning", new[] { nativeFilename, Logger.FileName });
               }
               // Warned counts as success here, although the final line would return false for it.
               return true;

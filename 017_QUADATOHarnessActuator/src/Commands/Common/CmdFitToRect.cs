@@ -42,7 +42,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 
     protected override void SetUpActions()
     {
-      _actAbort = CreateAbortAction();
+      _actAbort = BaseActionCmd.CreateAbortAction();
       _actAbort.Execute += new EventHandler(actAbort_Execute);
       _ActionListProvider.AddAction(_actAbort);
       base.SetUpActions();

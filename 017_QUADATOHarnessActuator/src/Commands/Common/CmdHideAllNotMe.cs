@@ -127,7 +127,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 				ChangeVisibility(new[] { trItem }, true, this);
 			}
 
-			Singleton<EventProvider>.Instance.Invoke(NamedEvents.DrawObjects, this);
+			Singleton<EventProvider>.Instance.Invoke(NamedEvents.GD_RefreshNeeded, this);
 		}
 	}
 
@@ -168,8 +168,8 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 					trItem.VisibleByUser = true;
 				}
 			}
-			Singleton<EventProvider>.Instance.Invoke(NamedEvents.VisibilityChanged, this, false);
-			Singleton<EventProvider>.Instance.Invoke(NamedEvents.DrawObjects, this);
+			Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_VisibleChanged, this, false);
+			Singleton<EventProvider>.Instance.Invoke(NamedEvents.GD_RefreshNeeded, this);
 		}
 	}
 
@@ -326,7 +326,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 				if (!graphObj.Visible) graphObj.SetVisibility(true);
 				return;
 			});
-			Singleton<EventProvider>.Instance.Invoke(NamedEvents.DrawObjects, this);
+			Singleton<EventProvider>.Instance.Invoke(NamedEvents.GD_RefreshNeeded, this);
 		}
 	}
 
@@ -384,8 +384,8 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			// redrawing.
 			if (_raiseEvents)
 			{
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.VisibilityChanged, this, true);
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.DrawObjects, this);
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_VisibleChanged, this, true);
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.GD_RefreshNeeded, this);
 			}
 		}
 

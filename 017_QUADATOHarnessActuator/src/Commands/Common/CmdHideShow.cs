@@ -69,10 +69,10 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			
 			// Raised after the visibility change, with the show flag, so listeners see the new
 			// state.
-			Singleton<EventProvider>.Instance.Invoke(NamedEvents.VisibilityChanged, this, _toShow);
+			Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_VisibleChanged, this, _toShow);
 
 			if(AllowRender)
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.DrawObjects, this);
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.GD_RefreshNeeded, this);
 		}
 
 		public override void Dispose()

@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 				Finish();
 				return;
 			}
-			_cmdStatus = CommandStatus.Undone;
+			_cmdStatus = CommandStatus.UNDONE;
 			OnAfterExecute(new CommandBaseEventArgs());
 		}
 

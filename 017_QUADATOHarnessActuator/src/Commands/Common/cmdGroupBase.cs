@@ -103,7 +103,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
       // recorded in its Tag, or to the scene if that parent is not found.
       IRenderable parent = itr.Parent == _graphicsControl.Scene ? null : itr.Parent;
 
-      Singleton<EventProvider>.Instance.Invoke(NamedEvents.GroupDissolving, itr);
+      Singleton<EventProvider>.Instance.Invoke(NamedEvents.Renderable_Tree_Changed, itr);
 
       // Transforms are recorded before any move, because moving an item can change its transform;
       // they are put back after all moves are done.

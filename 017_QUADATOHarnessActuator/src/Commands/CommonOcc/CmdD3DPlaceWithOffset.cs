@@ -152,7 +152,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 				else if (OpPlace != null)
 				{
 					// In the Wdsk environment the Z coordinate is locked while placing by click.
-					OpPlace.LockZ = base.IsInEnvironment(CmdRunEnv.Wdsk);
+					OpPlace.LockZ = base.IsInEnvironment(CmdRunEnv.Workdesk);
 					OpPlace.ObjectPlaced += Operator_ObjectPlaced;
 					OpPlace.BeforePlaced += Operator_BeforePlaced;
 				}
@@ -195,7 +195,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 
 		protected override void UpdateDescription()
 		{
-			if (base.IsInEnvironment(CmdRunEnv.Wdsk))
+			if (base.IsInEnvironment(CmdRunEnv.Workdesk))
 			{
 				SetDescription(LRS.Instance["Designer", "Click_in_scene_to_place_object_wdsk", "Click_in_scene_to_place_object_WDSK"]);
 			}

@@ -347,7 +347,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc {
         if (_checkRelations) {
           _RelSnapshot = CreateSnapshot(_RelSnapshot, remOcc.Occurrence);
           List<DynamicCommandItem> dynamicCommandItems =
-            _organizer.InvokeRelatedObjectsOcc(remOcc.Occurrence, remOcc.Occurrence.ID, RelationAction.Delete, null, true);
+            _organizer.InvokeRelatedObjectsOcc(remOcc.Occurrence, remOcc.Occurrence.ID, RelationAction.Deleted, null, true);
 
           // The first command per target ID goes into delItems. A later command for the same ID
           // that differs from it by AreSame goes into handledItems, added at most once. Commands

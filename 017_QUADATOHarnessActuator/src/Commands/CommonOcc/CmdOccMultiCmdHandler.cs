@@ -446,7 +446,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
                 case DynamicCommands.ForkBranch:        // Forke den aktuellen Abzweig
                     return 9;
 
-                case DynamicCommands.SkipAction:
+                case DynamicCommands.Nothing:
                     // A skip action flagged for graphics runs at 4, before the default group;
                     // other skip actions run at 10.
                     if (cmd.Data != null && Utils.IsTypeof<CommandSkipAction>(cmd.Data) && Utils.TestFlag((int)cmd.Data, (int)CommandSkipAction.Gfx))

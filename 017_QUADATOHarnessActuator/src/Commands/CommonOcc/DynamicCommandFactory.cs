@@ -26,6 +26,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
+using QUADATO.Harness.Actuator.Commands.Designer.Import.Old;
 
 namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 {
@@ -255,7 +256,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.CmdD3DRemoveClipFromBundle:
+				case DynamicCommands.CmdMoveClip:
 					cmd = new CmdD3DRemoveClipFromBundleDynamic(org as FlexDesigner, ((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)dci.Item).ID, dci.Data as string);
 					break;
 

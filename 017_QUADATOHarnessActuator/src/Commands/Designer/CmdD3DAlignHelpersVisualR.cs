@@ -165,7 +165,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // to CmdD3DTransform.
             var occToAlign = _org.GetOccurrenceByRndr(_masterOfSelectedRenderable) as BaseGraphOccWsp;
             // Selected occurrences will transfer their renderable data to the new geometry
-            var cmd = new CmdD3DTransform(_org as FlexDesigner, occToAlign, Vector3.Ones, TransformTypeDesigner.Move, true, false, true);
+            var cmd = new CmdD3DTransform(_org as FlexDesigner, occToAlign, Vector3.Ones, TransformTypeDesigner.Translation, true, false, true);
             // The transform command is built only to reuse its selection rules, so the ghost shows
             // exactly what the real move will carry along.
             List<BaseGraphOcc> selectedOccList = cmd.GetSelectedOccurrences();

@@ -110,7 +110,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // create command
             _multiCommandHandler = new CmdOccMultiCmdHandler(_org,true,true,false) { HandleTreeviewUpdate = true };
             // Only the translation is passed, so any rotation in the matrix is ignored.
-            CmdD3DTransform cmd = new CmdD3DTransform(_org, _occurrenceToAlign, transformation.Translation, TransformTypeDesigner.Move, false, false, true) { SelectCommandPanelOnStart = false };
+            CmdD3DTransform cmd = new CmdD3DTransform(_org, _occurrenceToAlign, transformation.Translation, TransformTypeDesigner.Translation, false, false, true) { SelectCommandPanelOnStart = false };
             _multiCommandHandler.AddCommand(cmd, true);
 
             _multiCommandHandler.Execute();

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // An OccPin is returned as the control point itself, before the more general IOccPin
             // test, so that it is never swapped for its connection or super pin.
-            if (Utils.Utils.IsTypeof<OccPin>(occ))
+            if (Core.Utils.Utils.IsTypeof<OccPin>(occ))
                 return occ as OccControlPoint;
             if (occ is IOccPin)
             {

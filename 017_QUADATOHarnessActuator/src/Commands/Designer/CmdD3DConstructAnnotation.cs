@@ -18,6 +18,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
+using QUADATO.Harness.Actuator.Operators.Lib3D;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -362,7 +362,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             _cmdRemoveFromParentBundles.CreateCommandsFromRelActionItem(bundles.Select(
                 ib => new DynamicCommandItem(ShieldWire, 
-                    DynamicCommands.RemoveFromCableBundle, 
+                    DynamicCommands.CmdRemoveWireFromBundle, 
                     OccBundle.TransferOutData.Create(ib, ShieldWire))).ToList());
 
             _cmdRemoveFromParentBundles.Execute();

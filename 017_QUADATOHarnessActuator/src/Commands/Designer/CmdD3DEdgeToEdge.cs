@@ -183,7 +183,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 IRenderable rend = bo is OccSubPart occSubPart ? (occSubPart.GetParentPart() as BaseGraphOccWsp).GetRenderable() : (bo as BaseGraphOccWsp).GetRenderable();
                 // The rotation is added before the translation, and the order matters: rotating
                 // after the move would turn the part around a different point.
-                CmdD3DTransform ccm = new CmdD3DTransform(_organizer, bo as BaseGraphOccWsp, _opWorker.RotationNew, TransformTypeDesigner.rotate);
+                CmdD3DTransform ccm = new CmdD3DTransform(_organizer, bo as BaseGraphOccWsp, _opWorker.RotationNew, TransformTypeDesigner.Rotation);
                 _multiCmd.AddCommand(ccm);
                 ccm = new CmdD3DTransform(_organizer, bo as BaseGraphOccWsp, _opWorker.TranslationNew);
                 _multiCmd.AddCommand(ccm);

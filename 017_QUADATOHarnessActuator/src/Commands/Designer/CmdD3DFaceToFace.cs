@@ -149,12 +149,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 else
                     (lOcc as BaseGraphOccWsp).GetRenderable();
                 // rotation
-                CmdD3DTransform cmdRot = new CmdD3DTransform(_organizer, lOcc as BaseGraphOccWsp, _opWorker.RotationNew, TransformTypeDesigner.TTD_Rotation, false, false, true);
+                CmdD3DTransform cmdRot = new CmdD3DTransform(_organizer, lOcc as BaseGraphOccWsp, _opWorker.RotationNew, TransformTypeDesigner.Rotation, false, false, true);
                 // Rotation is queued before translation, and the multi-command runs them in that
                 // order, so the move is applied to the already-rotated part.
                 _multiCmd.AddCommand(cmdRot, true);
                 // translation
-                CmdD3DTransform cmdTrn = new CmdD3DTransform(_organizer, lOcc as BaseGraphOccWsp, _opWorker.TranslationNew, TransformTypeDesigner.TTD_Translation, false, false, true);
+                CmdD3DTransform cmdTrn = new CmdD3DTransform(_organizer, lOcc as BaseGraphOccWsp, _opWorker.TranslationNew, TransformTypeDesigner.Translation, false, false, true);
                 // Both steps sit in one multi-command, so a single undo reverses the rotate and
                 // the move together.
                 _multiCmd.AddCommand(cmdTrn, true);

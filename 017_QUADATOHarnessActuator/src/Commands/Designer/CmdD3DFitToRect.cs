@@ -2,7 +2,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using SDG = QUADATO.Harness.Actuator.Features;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 
 using QUADATO.Harness.Core;
@@ -33,7 +32,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // Orbiting on Shift is enabled only inside the FlexDesigner environment; joystick
             // tracking is on exactly when orbiting is off, so the two never run together.
             _OpWorker = new Op3DFitToRect(_graphicsControl);
-            ((Op3DFitToRect)_OpWorker).OrbitOnShift = IsInEnvironment(CmdRunEnv.FlexDesigner);
+            ((Op3DFitToRect)_OpWorker).OrbitOnShift = IsInEnvironment(CmdRunEnv.Designer);
             ((Op3DFitToRect)_OpWorker).TrackJoystick = !((Op3DFitToRect)_OpWorker).OrbitOnShift;
         }
         /// <summary>

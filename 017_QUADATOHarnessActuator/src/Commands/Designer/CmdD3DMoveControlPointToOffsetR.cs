@@ -67,7 +67,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // The point is returned to the position captured when it was selected, not to any
             // position reached during the iterations.
-            new CmdD3DTransform(_organizer, _cpToMove, new Vector3(_positionBeforeMove), TransformTypeDesigner.REorient, false, false, true).Execute();
+            new CmdD3DTransform(_organizer, _cpToMove, new Vector3(_positionBeforeMove), TransformTypeDesigner.Translation, false, false, true).Execute();
 
             base.Undo();
         }
@@ -424,7 +424,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
                 // With Alpha at 1 the point jumps straight to the computed position; a smaller
                 // Alpha would only move it part of the way on each pass.
-                new CmdD3DTransform(_organizer, _cpToMove, new Vector3(cpCenter + (Alpha * (idealPoint - cpCenter))), TransformTypeDesigner.REorient, false, false, true).Execute();
+                new CmdD3DTransform(_organizer, _cpToMove, new Vector3(cpCenter + (Alpha * (idealPoint - cpCenter))), TransformTypeDesigner.Translation, false, false, true).Execute();
                 // The order of control points is changed only after the move, when the point has
                 // passed another control point along the path.
                 if (indexD != indexDOld)

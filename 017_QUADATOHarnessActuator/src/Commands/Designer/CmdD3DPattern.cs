@@ -51,7 +51,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 // naming those copies would bypass the strip's own numbering.
                 var spc = _selectedOccurrence as OccConnector;
                 if (spc != null &&
-                    spc.ConnectableObjectType == ConnectableObjectType.TERMINAL &&
+                    spc.ConnectableObjectType == ConnectableObjectType.Terminal &&
                     spc.GetParentTerminalStrip() != null)
                 {
                     _viewModel.Bind(textBoxDx, textBoxDy, textBoxDz,

@@ -107,12 +107,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          if (item != null)
          {
             origRot = item.Rotation;
-            new CmdD3DTransform(_designer, item, Vector3.Zero, TransformTypeDesigner.OnlySpecified, false, false, false).Execute();
+            new CmdD3DTransform(_designer, item, Vector3.Zero, TransformTypeDesigner.Translation, false, false, false).Execute();
          }
          base.SetDistancesFromBoundingBox();
          if (item != null)
          {
-            new CmdD3DTransform(_designer, item, origRot, TransformTypeDesigner.OnlySpecified, false, false, false).Execute();
+            new CmdD3DTransform(_designer, item, origRot, TransformTypeDesigner.Rotation, false, false, false).Execute();
          }
 
          // Handle spacing overrides the bounding-box distance when the needed handles exist. With

@@ -24,6 +24,9 @@ using QUADATO.Harness.Actuator.Commands.Lib3D;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Designer.Import;
 using QUADATO.Harness.Core.Commands.Events;
+using QUADATO.Harness.Actuator.Commands.Designer.Import.Old;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.ProjectCore.Organization;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 { 
@@ -261,10 +264,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
                         Vector3 absRot = (patternMatrix * (Matrix4.FromTranslation(tmp.Translation + patternedOccMatrix.Translation) * patternOccBaseMatrix)).Rotation;
 
-                        AddCommand(new CmdD3DTransform(_organizer, tmp, absTransl, TransformTypeDesigner.Move), true);
+                        AddCommand(new CmdD3DTransform(_organizer, tmp, absTransl, TransformTypeDesigner.Translation), true);
 
                         if (applyPatternedRotation)
-                            AddCommand(new CmdD3DTransform(_organizer, tmp, absRot, TransformTypeDesigner.Rotate), true);
+                            AddCommand(new CmdD3DTransform(_organizer, tmp, absRot, TransformTypeDesigner.Rotation), true);
 
                         if (applyPatternedScale)
                             AddCommand(new CmdD3DTransform(_organizer, tmp, patternOccScale, TransformTypeDesigner.Scale), true);

@@ -74,6 +74,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 			return LoadOccurrences(new[] { CategoryType.Composition, CategoryType.Part }, "", false, ForcedCompositionName);
 		}
 
+        protected override CategoryType[] GetTypeFilter()
+        {
+            // The categories LoadOccurrences browses.
+            return new[] { CategoryType.Composition, CategoryType.Part };
+        }
+
         #region private functions
 
         private SortedOccsAssembly AsmSortedOccs

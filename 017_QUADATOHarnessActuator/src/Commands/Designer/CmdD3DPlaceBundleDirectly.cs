@@ -22,7 +22,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using CpFactory = QUADATO.Harness.Actuator.Commands.Designer.Routing.CmdD3DAddControlPointDynamic<QUADATO.Harness.ProjectCore.Occurrences.Designer.OccNonOrientedControlPoint, QUADATO.Harness.Graphics.Renderables.Lib3D.R3DNonOrientedControlPoint>;
+using CpFactory = QUADATO.Harness.Actuator.Commands.Designer.CmdD3DAddControlPointDynamic<QUADATO.Harness.ProjectCore.Occurrences.Designer.OccNonOrientedControlPoint, QUADATO.Harness.Graphics.Renderables.Lib3D.R3DNonOrientedControlPoint>;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -5,7 +5,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Actuator.DataRequests;
-using Quadato.DorvaLix.HEServices;
 using QUADATO.Harness.Core.Common;
 using System.Linq;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents;

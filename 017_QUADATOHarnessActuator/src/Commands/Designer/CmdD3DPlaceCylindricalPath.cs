@@ -32,6 +32,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
+using QUADATO.Harness.Graphics.Renderables.Workdesk;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

@@ -13,6 +13,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Core.Commands;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

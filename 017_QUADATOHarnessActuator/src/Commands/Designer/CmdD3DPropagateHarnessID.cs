@@ -12,7 +12,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     /// <summary>
     /// Defines the <see cref="CmdD3DPropagateHarnessID" />
     /// </summary>
-    public class CmdD3DPropagateHarnessID : BaseCommands.BasePointCmdOcc
+    public class CmdD3DPropagateHarnessID : Commands.BaseCommands.BasePointCmdOcc
     {
         /// <summary>
         /// Defines the _harness

@@ -239,7 +239,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       _render = render;
 
       _interaction = false;
-      _transformType = TransformTypeDesigner.All;
+      _transformType = TransformTypeDesigner.Transform;
       _setTransformation = transformation;
       _setOccurrence = InitialPartReplacement(occurrence);
       __allowSetDescription = allowDescription;
@@ -444,7 +444,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     private bool IsFlatPinFoldedSelected()
     {
       return _transformType == TransformTypeDesigner.Rotation && _organizer.SelectSet.Count == 1 && 
-        Utils.Utils.IsTypeof<OccFlatPoint>(_organizer.SelectSet.SelectedItem) && ((OccFlatPoint)_organizer.SelectSet.SelectedItem).IsSimpleFolded;
+        Core.Utils.Utils.IsTypeof<OccFlatPoint>(_organizer.SelectSet.SelectedItem) && ((OccFlatPoint)_organizer.SelectSet.SelectedItem).IsSimpleFolded;
     }
 
     private void ActivateOperator()
@@ -466,19 +466,19 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
           {
             ((Op3DTranslate)_OpWorker).GetGridSize_callback = ((FlexWorkdesk)_organizer).GetGridSize;
           }
-          _organizer.HighlightSet.Actiontype = OccurrenceActionType.ChangeTranslation;
-          _organizer.SelectSet.Actiontype = OccurrenceActionType.ChangeTranslation;
+          _organizer.HighlightSet.Actiontype = OccurrenceActionType.Translate;
+          _organizer.SelectSet.Actiontype = OccurrenceActionType.Translate;
           break;
         case TransformTypeDesigner.Rotation:
           if (IsFlatPinFoldedSelected()) _OpWorker = new Op3DRotateSimpleFold(_graphicsControl, _organizer, _propertyGrid);
           else _OpWorker = new Op3DRotate(_graphicsControl, _propertyGrid);
-          _organizer.HighlightSet.Actiontype = OccurrenceActionType.ChangeRotation;
-          _organizer.SelectSet.Actiontype = OccurrenceActionType.ChangeRotation;
+          _organizer.HighlightSet.Actiontype = OccurrenceActionType.Rotate;
+          _organizer.SelectSet.Actiontype = OccurrenceActionType.Rotate;
           break;
         case TransformTypeDesigner.Scale:
           _OpWorker = new Op3DScale(_graphicsControl, _propertyGrid);
-          _organizer.HighlightSet.Actiontype = OccurrenceActionType.ChangeScale;
-          _organizer.SelectSet.Actiontype = OccurrenceActionType.ChangeScale;
+          _organizer.HighlightSet.Actiontype = OccurrenceActionType.Scale;
+          _organizer.SelectSet.Actiontype = OccurrenceActionType.Scale;
           break;
       }
 
@@ -642,7 +642,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
           // From here on, the fields describe the current sibling. The value-holder path is turned
           // off, because only a full matrix is available.
-          _transformType = TransformTypeDesigner.All;
+          _transformType = TransformTypeDesigner.Transform;
           _setTransformation = occurrence.Transform.TransformBy(deltaTransformMatrix);
           _setOccurrence = occurrence as BaseGraphOccWsp;
           _origTransformation = _setOccurrence.Transform;
@@ -956,7 +956,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         // The incoming flag is replaced by whether anything is selected, and cut is always
         // disabled.
         en = sset.Count > 0;
-        canDelete = sset.All(bo => !Utils.Utils.TestFlag((int)bo.DisabledActions, (int)OccurrenceActionType.Delete) && bo.CanDelete);
+        canDelete = sset.All(bo => !Core.Utils.Utils.TestFlag((int)bo.DisabledActions, (int)OccurrenceActionType.Delete) && bo.CanDelete);
       }
 
       // copy paste feature is not available for a complex entity work in progress
@@ -1435,7 +1435,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       ChangedItem retVal;
       switch (tt)
       {
-        case TransformTypeDesigner.All:
+        case TransformTypeDesigner.Transform:
           retVal = new ChangedItemRot(renderable, ts_name, oldTransMtrx, newTransMtrx,
             Point3.Invalid, Vector3.Zero, _isFinished, true);
           break;
@@ -1983,7 +1983,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       // The transform type is used as a flag set. The HasFlag checks assume All combines the three
       // single flags.
       if (Transform.HasFlag(TransformTypeDesigner.Scale))
-        retVal.Add(RelationAction.TransformScale);
+        retVal.Add(RelationAction.Scale);
       if (Transform.HasFlag(TransformTypeDesigner.Rotation))
         retVal.Add(RelationAction.TransformRotate);
       if (Transform.HasFlag(TransformTypeDesigner.Translation))
@@ -2074,7 +2074,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         // Interactive transforms skip occurrences that have this transform type among their
         // disabled actions. Code-driven transforms ignore that flag.
-        if (o != null && (!_interaction || !Utils.Utils.TestFlag((int)o.DisabledActions, (int)_transformType)))
+        if (o != null && (!_interaction || !Core.Utils.Utils.TestFlag((int)o.DisabledActions, (int)_transformType)))
         {
           IRenderable renderable = GetRenderablesForSelection<IRenderable>(o).FirstOrDefault();
 
@@ -2115,14 +2115,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
           {
             if(member is IRigidOccGroupMaster childGroup)
             {
-              foreach (BaseGraphOcc childMember in childGroup.GroupedOccurrences().Where(o => o is BaseGraphOcc && !Utils.Utils.TestFlag((int)o.DisabledActions, (int)_transformType)))
+              foreach (BaseGraphOcc childMember in childGroup.GroupedOccurrences().Where(o => o is BaseGraphOcc && !Core.Utils.Utils.TestFlag((int)o.DisabledActions, (int)_transformType)))
               {
                 resultOccurrences[childMember.ID] = childMember;
               }
               continue;
             }
 
-            if (member is BaseGraphOcc && !Utils.Utils.TestFlag((int)member.DisabledActions, (int)_transformType))
+            if (member is BaseGraphOcc && !Core.Utils.Utils.TestFlag((int)member.DisabledActions, (int)_transformType))
             {
               resultOccurrences[member.ID] = member;
             }
@@ -2137,7 +2137,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
           {
             resultOccurrences[workOcc.ID] = mainHandle;
           }
-          else if (!Utils.Utils.TestFlag((int)workOcc.DisabledActions, (int)_transformType))
+          else if (!Core.Utils.Utils.TestFlag((int)workOcc.DisabledActions, (int)_transformType))
           {
             resultOccurrences[workOcc.ID] = workOcc;
           }

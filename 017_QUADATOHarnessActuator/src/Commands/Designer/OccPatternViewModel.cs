@@ -5,7 +5,6 @@ using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Events;
-using static QUADATO.Harness.Actuator.Views.Dialogs.MessageBoxDialogView;
 using QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

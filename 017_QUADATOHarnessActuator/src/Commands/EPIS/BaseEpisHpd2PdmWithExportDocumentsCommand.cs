@@ -19,7 +19,6 @@ using System.Linq;
 using static QUADATO.Harness.Core.EPIS.ExportDocumentsConfig;
 using static QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis.StructuredBOMConfig;
 using static QUADATO.Harness.ProjectCore.FlexProject;
-using ITransaction = QUADATO.Harness.Actuator.Commands.EPIS.Interfaces.ITransaction;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {

@@ -15,6 +15,7 @@ using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore;
 using System;
 using System.Collections.Generic;
+using QUADATO.Harness.Core.IO;
 using static QUADATO.Harness.ProjectCore.FlexProject;
 
 namespace QUADATO.Harness.Actuator.Commands.EPIS

@@ -1,10 +1,10 @@
 namespace QUADATO.Harness.Actuator.Commands.EPIS
 {
-    using Common;
-    using Common.Extensions;
-    using Common.Interfaces;
-    using Common.IoC;
-    using Common.LrsSystem;
+    using QUADATO.Harness.Common;
+    using QUADATO.Harness.Common.Extensions;
+    using QUADATO.Harness.Common.Interfaces;
+    using QUADATO.Harness.Common.IoC;
+    using QUADATO.Harness.Common.LrsSystem;
     using Core;
     using Core.Commands;
     using Core.EPIS.Config;

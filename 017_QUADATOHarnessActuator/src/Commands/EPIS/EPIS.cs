@@ -268,7 +268,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             var cmdUnpackProject = new CmdUnpackProject(
                 FlexIOBase.CombinePath(srcPrjTransferPath, prjToUnzip),
                 path4UnpackProject,
-                OverwriteMode.OverwriteReadOnly,
+                OverwriteMode.DoOverwriteReadOnly,
                 true,
                 false, 
                 false,

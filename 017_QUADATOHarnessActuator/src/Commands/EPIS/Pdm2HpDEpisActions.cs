@@ -20,7 +20,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 			{
 				// Every method moves the bar one step before its program runs, so it counts toward
 				// TotalSteps even when the program fails.
-				ProgressHolder?.UpdateProgress($"{LRS["Commands", Constants.PreActionStep]} ...");
+				ProgressHolder?.UpdateProgress($"{LRS.Instance["Commands", Constants.PreActionStep]} ...");
 
 				// These calls pass no arguments; only the program and the timeout come from the
 				// config.
@@ -38,7 +38,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 		{
 			try
 			{
-				ProgressHolder?.UpdateProgress($"{LRS["Commands", Constants.PostActionStep]} ...");
+				ProgressHolder?.UpdateProgress($"{LRS.Instance["Commands", Constants.PostActionStep]} ...");
 
 				var episProgramExitCode = CallPreOrPostProcess(EpisInfo.Config.Definition.ProjectPdm2HpdPostProcess, EpisInfo.Config.Definition.PreProcessTimeout);
 				return EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode == episProgramExitCode;
@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 		{
 			try
 			{
-				ProgressHolder?.UpdateProgress($"{LRS["Commands", Constants.PreActionStep]} ...");
+				ProgressHolder?.UpdateProgress($"{LRS.Instance["Commands", Constants.PreActionStep]} ...");
 
 				var episProgramExitCode = CallPreOrPostProcess(EpisInfo.Config.Definition.ProjectHeaderPdm2HpdPreProcess, EpisInfo.Config.Definition.PreProcessTimeout);
 				return EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode == episProgramExitCode;
@@ -68,7 +68,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 		{
 			try
 			{
-				ProgressHolder?.UpdateProgress($"{LRS["Commands", Constants.PostActionStep]} ...");
+				ProgressHolder?.UpdateProgress($"{LRS.Instance["Commands", Constants.PostActionStep]} ...");
 
 				var episProgramExitCode = CallPreOrPostProcess(EpisInfo.Config.Definition.ProjectHeaderPdm2HpdPostProcess, EpisInfo.Config.Definition.PreProcessTimeout);
 				return EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode == episProgramExitCode;

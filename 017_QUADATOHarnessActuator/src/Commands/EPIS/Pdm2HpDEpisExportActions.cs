@@ -35,7 +35,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 				var paramStr = schemaName + language;
 
 
-				ProgressHolder?.UpdateProgress($"{LRS["Commands", Constants.PreActionStep]} ...");
+				ProgressHolder?.UpdateProgress($"{LRS.Instance["Commands", Constants.PreActionStep]} ...");
 
 				// Success means only that the exit code equals the configured success code; any
 				// other code gives false.
@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 				// b.xml".
 				var paramStr = schemaName + language + " -exportDirectory \"" + exportDir + "\" -exportedFile \"" + fileName + "\"";
 
-				ProgressHolder?.UpdateProgress($"{LRS["Commands", Constants.PostActionStep]} ...");
+				ProgressHolder?.UpdateProgress($"{LRS.Instance["Commands", Constants.PostActionStep]} ...");
 
 				// The post action uses the same PreProcessTimeout as the pre action.
 				var episPostProgramExitCode = CallPreOrPostProcess(postProcessAction, EpisInfo.Config.Definition.PreProcessTimeout, paramStr);

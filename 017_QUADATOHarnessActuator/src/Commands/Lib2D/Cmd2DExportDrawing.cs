@@ -104,7 +104,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
 				case CmdRunEnv.Cdm:
 					bkgColor = StudioSettings.Instance.BackgroundCableDrawingColor1;
 					break;
-				case CmdRunEnv.Lib2D:
+				case CmdRunEnv.Library2D:
 					bkgColor = LibrarySettings.Instance.Background2DColor1;
 					break;
 				default:

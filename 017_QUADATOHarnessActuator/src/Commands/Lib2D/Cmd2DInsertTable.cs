@@ -90,7 +90,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
       else
       {
         #region create Dialog to ask for width and height
-        IfrmInsertTable frmTableDimensions = _graphicsControl.UserControlFactory_Create<IfrmInsertTable>(UIObject.IfrmInsertTable, tableConfigurations);
+        IfrmInsertTable frmTableDimensions = _graphicsControl.UserControlFactory_Create<IfrmInsertTable>(UIObject.frm_Lib2D_InsertTable, tableConfigurations);
         #endregion
         if (frmTableDimensions != null && frmTableDimensions.ShowDialog() == DialogResult.OK)
         {

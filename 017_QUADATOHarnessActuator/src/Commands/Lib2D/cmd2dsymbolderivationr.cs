@@ -117,7 +117,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
       ParentRenderable.Add(_derivedSymbol);
       // Names are regenerated across the clone so that it does not duplicate the preview's names.
       _derivedSymbol.ForEach(R => R.GenerateName());      
-      Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_BrowserDataChanged, ParentRenderable);
+      Singleton<EventProvider>.Instance.Invoke(NamedEvents.Part_Browser_Library_Changed, ParentRenderable);
       // Clearing happens after the browser notice and before base.Finish.
       ClearData();
       base.Finish();

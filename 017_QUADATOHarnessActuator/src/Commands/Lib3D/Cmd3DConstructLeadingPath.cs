@@ -99,7 +99,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             get
             {
-                if (!Utils.Utils.ObjectIs<Op3DConstructLeadingPath>(_op))
+                if (!Core.Utils.Utils.ObjectIs<Op3DConstructLeadingPath>(_op))
                 {
                     return _faceOffset;
                 }
@@ -109,7 +109,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             set
             {
                 _faceOffset = value;
-                if (Utils.Utils.ObjectIs<Op3DConstructLeadingPath>(_op))
+                if (Core.Utils.Utils.ObjectIs<Op3DConstructLeadingPath>(_op))
                 {
                     _op.FaceOffset = value;
                 }
@@ -454,7 +454,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             bool IsHelper = HelperType == Operators.Lib3D.Base3DConstructWithHelpers.HelperTypes.Face || HelperType == Operators.Lib3D.Base3DConstructWithHelpers.HelperTypes.KeyPoint;
             if (rnd is R3DPolycylinderInterpolated || (rnd is R3DControlPoint && IsHelper))
                 return false;
-            return (Utils.Utils.ObjectIs<R3DEndPointLib>(rnd) && !HasCommonLeadingPaths((ILibControlPoint)rnd)) || IsHelper;
+            return (Core.Utils.Utils.ObjectIs<R3DEndPointLib>(rnd) && !HasCommonLeadingPaths((ILibControlPoint)rnd)) || IsHelper;
         }
         /// <summary>
         /// Selection is stricter than highlighting: only end points that share no parent path with
@@ -462,7 +462,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         /// </summary>
         protected bool CanSelectRnd(IRenderable rnd)
         {
-            return Utils.Utils.ObjectIs<R3DEndPointLib>(rnd) && !HasCommonLeadingPaths((ILibControlPoint)rnd);
+            return Core.Utils.Utils.ObjectIs<R3DEndPointLib>(rnd) && !HasCommonLeadingPaths((ILibControlPoint)rnd);
         }
         /// <summary>
         /// Installs this command's filters. The three helper actions call it again after the base
@@ -605,7 +605,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             newRad = MathUtils.Abs(newRad);
             if (newRad < 1e-05f)
                 return false;
-            ActHelper.UpdateText(actBendVal, Utils.Utils.RoundedValue(newRad));
+            ActHelper.UpdateText(actBendVal, Core.Utils.Utils.RoundedValue(newRad));
 
             if (_op == null)
                 return false;

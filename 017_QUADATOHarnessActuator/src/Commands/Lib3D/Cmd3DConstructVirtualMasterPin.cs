@@ -10,6 +10,7 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Common.Extensions;
+using QUADATO.Harness.Actuator.Operators.Lib3D;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib3D
 {

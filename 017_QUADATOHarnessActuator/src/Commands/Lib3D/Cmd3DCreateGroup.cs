@@ -102,7 +102,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // the group's own parent.
             IRenderable rndrParent = grp.Parent == _graphicsControl.Scene ? null : grp.Parent;
 
-            EventProvider.Instance.Invoke(NamedEvents.OnSelectionChange, grp);
+            EventProvider.Instance.Invoke(NamedEvents.Occ_Selected, grp);
 
             // save the translation/rotation if the group moved
             var node = (igrp as BaseRenderable_New).Node;

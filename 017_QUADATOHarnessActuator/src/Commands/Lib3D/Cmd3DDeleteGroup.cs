@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // A null value here means scene level; items then go back by their Tag.
             IRenderable rndrParent = grp.Parent == _graphicsControl.Scene ? null : grp.Parent;
 
-            EventProvider.Instance.Invoke(NamedEvents.OnSelectionChange, grp);
+            EventProvider.Instance.Invoke(NamedEvents.Occ_Selected, grp);
 
             // save the translation/rotation if the group moved
             var node = (igrp as BaseRenderable_New).Node;

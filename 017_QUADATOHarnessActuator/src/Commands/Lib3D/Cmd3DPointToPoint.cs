@@ -18,7 +18,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         private Op3DPointToPoint _op;
 
         public Cmd3DPointToPoint(IGraphicsControl graphicsControl) :
-            base(graphicsControl, graphicsControl.Scene, CmdRunEnv.Lib3D, Base3DConstructWithHelpers.HelperTypes.KeyPoint)
+            base(graphicsControl, graphicsControl.Scene, CmdRunEnv.Library3D, Base3DConstructWithHelpers.HelperTypes.KeyPoint)
         {
             _hideHelpers = true;
             UndoName = "Cmd3DPointToPoint";

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Linq;
+using QUADATO.Harness.Actuator.Operators.Lib3D.Transform;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib3D
 {
@@ -204,7 +205,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
 		protected override void SetUpActions()
 		{
-			this.actAbort = CreateAbortAction();
+			this.actAbort = BaseActionCmd.CreateAbortAction();
 			actAbort.Execute += actAbort_Execute;
 			_ActionListProvider.AddAction(actAbort);
 

@@ -72,14 +72,14 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 // a partly updated set.
                 foreach (OccBaseNailboard cItem in _occs)
                 {
-                    _drawing.ForceInternalSnapshotBuilding(cItem, cItem.ID, RelationAction.Mirror, null);
+                    _drawing.ForceInternalSnapshotBuilding(cItem, cItem.ID, RelationAction.Flip, null);
                 }
 
                 foreach (OccBaseNailboard cItem in _occs)
                 {
                     // Related-object results from all occurrences are collected into one list so
                     // they become a single multi-command.
-                    relResult.AddRange(_drawing.InvokeRelatedObjectsOcc(cItem, cItem.ID, RelationAction.Mirror, null, true));
+                    relResult.AddRange(_drawing.InvokeRelatedObjectsOcc(cItem, cItem.ID, RelationAction.Flip, null, true));
                 }
                 
                 _multiCmd = new CmdOccMultiCmdHandler(_drawing, false, false, false);
@@ -130,12 +130,12 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
                 foreach (OccBaseNailboard cItem in _occs)
                 {
-                    _drawing.ForceInternalSnapshotBuilding(cItem, cItem.ID, RelationAction.Mirror, null);
+                    _drawing.ForceInternalSnapshotBuilding(cItem, cItem.ID, RelationAction.Flip, null);
                 }
 
                 foreach (OccBaseNailboard cItem in _occs)
                 {
-                    relResult.AddRange(_drawing.InvokeRelatedObjectsOcc(cItem, cItem.ID, RelationAction.Mirror, null, true));
+                    relResult.AddRange(_drawing.InvokeRelatedObjectsOcc(cItem, cItem.ID, RelationAction.Flip, null, true));
                 }
 
                 _multiCmd = new CmdOccMultiCmdHandler(_drawing, false, false, false);

@@ -7,6 +7,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using QUADATO.Harness.Core;
 
 namespace QUADATO.Harness.Actuator.Commands.Nailboard
 {

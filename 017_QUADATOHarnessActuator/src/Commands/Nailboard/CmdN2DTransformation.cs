@@ -159,7 +159,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
     private QUADATO.Harness.Common.Actions.Action actLblRotate;
     private QUADATO.Harness.Common.Actions.Action actRotate;
     protected QUADATO.Harness.Common.Actions.Action actOK;
-    protected override RelationAction RelAction { get { return RelationAction.Rotate; } }
+    protected override RelationAction RelAction { get { return RelationAction.Rotation; } }
     public CmdN2DRotate(FlexNailboard nailboard, IPropertyReflectionEditor propertyEditor)
       : base(nailboard, propertyEditor)
     {

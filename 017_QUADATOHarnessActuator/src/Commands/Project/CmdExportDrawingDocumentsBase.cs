@@ -374,13 +374,13 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 {
                     itemCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl
                         (
-                        GRAPHIC_CONTROL_TYPE.Graphic_Control_2d, DriverType.Software, AntialiasingType.NoAntialias);
+                        GRAPHIC_CONTROL_TYPE.Graphic_Control_2d, DriverType.GDI, AntialiasingType.None);
                 }
                 else if (drawing2D is FlexNailboard)
                 {
                     itemCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl
                         (
-                        GRAPHIC_CONTROL_TYPE.Graphic_Control_PNB, DriverType.Software, AntialiasingType.NoAntialias);
+                        GRAPHIC_CONTROL_TYPE.Graphic_Control_PNB, DriverType.GDI, AntialiasingType.None);
                 }
 
                 itemCtrl.ForceInit();

@@ -11,6 +11,7 @@ using QUADATO.Harness.ProjectCore.IoC;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Core.EPIS;
 
 namespace QUADATO.Harness.Actuator.Commands.Project
 {

@@ -565,7 +565,7 @@ namespace QUADATO.Harness.Actuator.Operators.CableDrawing
             // selection.
             foreach (IDrawingOccurrence o2d in _selOccs)
             {
-                if (o2d.DisabledActions.HasFlag(OccurrenceActionType.Move))
+                if (o2d.DisabledActions.HasFlag(OccurrenceActionType.Translate))
                 {
                     return false;
                 }
@@ -601,7 +601,7 @@ namespace QUADATO.Harness.Actuator.Operators.CableDrawing
             // empty selection passes.
             foreach (IDrawingOccurrence o2d in _selOccs)
             {
-                if (o2d.DisabledActions.HasFlag(OccurrenceActionType.Move))
+                if (o2d.DisabledActions.HasFlag(OccurrenceActionType.Translate))
                 {
                     return false;
                 }

@@ -18,6 +18,6 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         /// <summary>
         /// Shared origin handle: identity transformation with the OriginHandle type.
         /// </summary>
-        public static readonly GripPointInfo OriginHandle = new GripPointInfo(Matrix4.Identity, GripPointType.OriginHandle);
+        public static readonly GripPointInfo OriginHandle = new GripPointInfo(Matrix4.Identity, GripPointType.Origin);
     }
 }

@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                 OnOperatorFinished();
             }
 
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public override void Dispose()

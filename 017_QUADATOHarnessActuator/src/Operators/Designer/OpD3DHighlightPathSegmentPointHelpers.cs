@@ -206,13 +206,13 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 				// filters on every repeat.
 				if (HelperType != Base3DConstructWithHelpers.HelperTypes.Plane)
 					HelperType = Base3DConstructWithHelpers.HelperTypes.Plane;
-				return EventResult.Handled;
+				return EventResult.OK;
 			}
 			if (AllowKeypts && E.KeyCode == Keys.ControlKey)
 			{
 				if (HelperType != Base3DConstructWithHelpers.HelperTypes.KeyPoint)
 					HelperType = Base3DConstructWithHelpers.HelperTypes.KeyPoint;
-				return EventResult.Handled;
+				return EventResult.OK;
 			}
 			return base.OnKeyDown(sender, E);
 		}
@@ -230,7 +230,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 			if (E.KeyCode == Keys.ShiftKey || E.KeyCode == Keys.ControlKey)
 			{
 				SetDefaultHelper();
-				return EventResult.Handled;
+				return EventResult.OK;
 			}
 			return base.OnKeyUp(sender, E);
 		}

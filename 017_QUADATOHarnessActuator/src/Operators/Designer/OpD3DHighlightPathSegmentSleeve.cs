@@ -222,7 +222,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                 UpdateFlatGeom(_startPoint, _lastMousePos);
             }
 
-            return EventResult.Handled;
+            return EventResult.OK;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs E)
@@ -257,7 +257,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                 }
             }
 
-            return EventResult.Handled;
+            return EventResult.OK;
         }
 
         protected override Point3 ComputePoint(FMouseEventArgs E)

@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // ChangeVisibility, which then sees an empty set.
             ss.Clear();
 
-            OrbitOnShift = (FlexBaseOrganizer.GetEnvironmentFromOrg(org) == CmdRunEnv.StandAloneDesigner);
+            OrbitOnShift = (FlexBaseOrganizer.GetEnvironmentFromOrg(org) == CmdRunEnv.Designer);
             TrackJoystick = !OrbitOnShift;
         }
 

@@ -115,7 +115,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             if (HelperType == HelperTypes.Plane && !_bPlaneSelected)
             {
                 HighLightPlane(E.WindowLoc);
-                return EventResult.Handled;
+                return EventResult.OK;
             }
             return base.On_MouseMove(sender, E);
         }
@@ -133,7 +133,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                     HelperType = HelperTypes.Plane;
                 }
 
-                return EventResult.Handled;
+                return EventResult.OK;
             }
             else if (E.KeyCode == Keys.ControlKey)
             {
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                     HelperType = HelperTypes.KeyPoint;
                 }
 
-                return EventResult.Handled;
+                return EventResult.OK;
             }
             return base.OnKeyDown(sender, E);
         }
@@ -158,7 +158,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                 _View.Render();
                 HelperType = HelperTypes.Face;
 
-                return EventResult.Handled;
+                return EventResult.OK;
             }
 
             return base.OnKeyUp(sender, E);
@@ -226,7 +226,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         public override EventResult OnRMouseUp(object sender, FMouseEventArgs E)
         {
             RaiseProceedNext();
-            return EventResult.Handled;
+            return EventResult.OK;
         }
 
         /// <summary>

@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         public override EventResult OnRMouseUp(object sender, FMouseEventArgs E)
         {
             ApplySelectedWires();
-            return EventResult.ORIGINAL;
+            return EventResult.NOT_HANDLED;
         }
 
         /// <summary>

@@ -354,7 +354,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             {
                 OnOperatorFinished();
             }
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         /// <summary>

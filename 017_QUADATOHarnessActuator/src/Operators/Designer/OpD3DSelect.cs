@@ -52,9 +52,9 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // A right click finishes only in multi-select mode and only when the selection holds
             // at least one item. It then copies every selected item into Items.
             if (!_multiselect)
-                return EventResult.ORIGINAL;
+                return EventResult.NOT_HANDLED;
             if (_organizer.SelectSet.Count == 0)
-                return EventResult.ORIGINAL;
+                return EventResult.NOT_HANDLED;
 
             foreach (BaseOccurrence b in _organizer.SelectSet)
             {
@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                 Items.Add(p);
             }
             OnOperatorFinished();
-            return EventResult.ORIGINAL;
+            return EventResult.NOT_HANDLED;
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                 }
             }
 
-            return EventResult.ORIGINAL;
+            return EventResult.NOT_HANDLED;
         }
 
         public override void Dispose()
@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
         {
             Op3DSelect_OnLMouseUp(sender, E);
-            return EventResult.ORIGINAL;
+            return EventResult.NOT_HANDLED;
         }
     }
 
@@ -169,7 +169,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                     break;
             }
 
-            return EventResult.ORIGINAL;
+            return EventResult.NOT_HANDLED;
         }
 
         private bool test(BaseOccurrence occ)

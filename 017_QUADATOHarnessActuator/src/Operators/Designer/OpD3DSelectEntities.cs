@@ -39,13 +39,13 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             (_designer as FlexDesigner).CurrentView.HighLightByMouse(E.WindowLoc);
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
         {
             (_designer as FlexDesigner).CurrentView.SelectByMouse(E.WindowLoc, E.CTRL, false);
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnRMouseUp(object sender, FMouseEventArgs E)
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                 MouseClick_R(this, E);
             }
 
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
         #endregion OperatorEvents
     }

@@ -38,7 +38,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         {
             // With selection transfer on, the raw-highlight flag is false, and the reverse.
             _designer.CurrentView.HighLightByMouse(E.WindowLoc, !_transferSelection);
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                     ObjectSelected(this, new SelectedEventArgs(occ, rndr));
                 }
             }
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
     }
 }

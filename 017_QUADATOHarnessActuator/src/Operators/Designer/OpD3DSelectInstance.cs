@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             _designer.CurrentView.HighLightByMouse(E.WindowLoc, false);
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                     ObjectSelected(this, new SelectedEventArgs(occ, rndr));
                 }
             }
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
 
     }

@@ -42,21 +42,21 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // cursor already highlighted.
             this.HighlightOnMouse(E);
             RaiseLMouseUp(sender, E);
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnRMouseUp(object sender, FMouseEventArgs E)
         {
             this.HighlightOnMouse(E);
             RaiseRMouseUp(sender, E);
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             this.HighlightOnMouse(E);
             RaiseMouseMove(sender, E);
-            return EventResult.UnHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         protected virtual void RaiseLMouseUp(object sender, FMouseEventArgs E)

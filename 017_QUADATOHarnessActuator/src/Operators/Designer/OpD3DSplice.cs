@@ -105,7 +105,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                 }
             }
             _View.Render();
-            return EventResult.Unhandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
@@ -118,7 +118,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             else 
                 pos = E.WorldLoc;
             RaiseOpFinished(pos, bl, index);
-            return EventResult.Unhandled;
+            return EventResult.NOT_HANDLED;
         }
 
         protected void RaiseOpFinished(Point3 pos, R3DPolycylinderBendChecking br, int index)

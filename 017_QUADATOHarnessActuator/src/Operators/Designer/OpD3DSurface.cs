@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         {
             base.OnLMouseUp(sender, E);
             if (_organizer.SelectSet.Count == 0)
-                return EventResult.Unhandled;
+                return EventResult.NOT_HANDLED;
             var bndl = _organizer.SelectSet.SelectedItem as OccBundle;
             if (_step == 0)
             {
@@ -171,7 +171,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // extend to.
             if (GetAllNeighborBundles(SelectedBndl, Surf).Count == 0)
                 OnOperatorFinished();
-            return EventResult.Unhandled;
+            return EventResult.NOT_HANDLED;
         }
         public override EventResult OnRMouseUp(object sender, FMouseEventArgs E)
         {
@@ -180,7 +180,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // the base.
             if (_step == 1)
                 OnOperatorFinished();
-            return EventResult.Unhandled;
+            return EventResult.NOT_HANDLED;
         }
         #endregion
         public override void Dispose()

@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
         {
             base.OnLMouseUp(sender, E);
-            return EventResult.Unhandled;
+            return EventResult.NOT_HANDLED;
 
         }
         #endregion

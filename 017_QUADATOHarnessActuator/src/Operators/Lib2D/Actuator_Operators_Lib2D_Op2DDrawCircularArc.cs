@@ -74,19 +74,19 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			base.OnLMouseDown(sender, E);
 			NextStep(E.ComputedWorldLoc);
-			return EventResult.Suceeded;
+			return EventResult.OK;
 		}
 		
 		public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
 		{
 			base.On_MouseMove(sender, E);
 			InnerStep(E.ComputedWorldLoc);
-			return EventResult.Suceeded;
+			return EventResult.OK;
 		}
 		
 		public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
 		{
-			return EventResult.Suceeded;
+			return EventResult.OK;
 		}
 		
 		public void SetCenter(Point3 centerPoint)
@@ -305,19 +305,19 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			base.OnLMouseDown(sender, E);
 			NextStep(E.ComputedWorldLoc);
-			return EventResult.Suceeded;
+			return EventResult.OK;
 		}
 		
 		public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
 		{
 			base.On_MouseMove(sender, E);
 			InnerStep(E.ComputedWorldLoc);
-			return EventResult.Suceeded;
+			return EventResult.OK;
 		}
 		
 		public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
 		{
-			return EventResult.Suceeded;
+			return EventResult.OK;
 		}
 		
 		public void NextStepDynamic(Point3 lp)

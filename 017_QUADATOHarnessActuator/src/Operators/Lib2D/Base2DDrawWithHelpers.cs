@@ -163,31 +163,31 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         /// <param name="E">Аргументы события</param>
 		public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
 		{
-			if(_Disposed) return EventResult.STOP;
+			if(_Disposed) return EventResult.CANCEL;
 			// In keypoint mode, clip points must be collected before AdjustByHelper, so the shape
 			// under the cursor can be snapped to on this same move.
 			if(((IGraphicsControl2D)_View).HelperType == HELPER_TYPE.Keypoints) PrepareForKeypoints(E);
 			AdjustByHelper(E);
-			return EventResult.SUCCESS;
+			return EventResult.OK;
 		}
 
         /// <param name="sender">Источник события</param>
         /// <param name="E">Аргументы события</param>
 		public override EventResult OnLMouseDown(object sender, FMouseEventArgs E)
 		{
-			if(_Disposed) return EventResult.STOP;
+			if(_Disposed) return EventResult.CANCEL;
 			AdjustByHelper(E);
-			return EventResult.SUCCESS;
+			return EventResult.OK;
 		}
 
         /// <param name="sender">Источник события</param>
         /// <param name="E">Аргументы события</param>
 		public override EventResult OnLMouseMove(object sender, FMouseEventArgs E)
 		{
-			if(_Disposed) return EventResult.STOP;
+			if(_Disposed) return EventResult.CANCEL;
 			if(((IGraphicsControl2D)_View).HelperType == HELPER_TYPE.Keypoints) PrepareForKeypoints(E);
 			AdjustByHelper(E);
-			return EventResult.SUCCESS;
+			return EventResult.OK;
 		}
 		#endregion
 

@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 				_oldPos = E.WindowLoc;
 			}
 
-			return Core.EventResult.SUCCESS;
+			return Core.EventResult.OK;
 		}
 
 		public override EventResult OnMMouseMove(object sender, FMouseEventArgs E)
@@ -93,7 +93,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 				Zoom(E);
 			}
 
-			return Core.EventResult.SUCCESS;
+			return Core.EventResult.OK;
 		}
 
 		public override EventResult OnMMouseUp(object sender, FMouseEventArgs E)
@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			if(View.Camera.Up.y != 1.0f) View.Camera.Up = new Vector3(0f, 1.0f, 0f);
 
 			View.Camera.Update(false, true);
-			return Core.EventResult.SUCCESS;
+			return Core.EventResult.OK;
 		}
 
 		protected void Pan(FMouseEventArgs E)
@@ -172,7 +172,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			}
 
 			View.Render(false);
-			return EventResult.SUCCESS;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnJoystick(object sender, FJoystickEventArgs e)

@@ -238,7 +238,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             }
 
             _View.Render();
-            return EventResult.Completed;
+            return EventResult.OK;
         }
 
         /// <summary>
@@ -260,12 +260,12 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                 //Update of the text box will only be reflected if it is changed from outside
                 if (_propertyEditor != null)
                     _propertyEditor.UpdateValues();
-                return EventResult.Completed;
+                return EventResult.OK;
             }
             else if (_selectingByArea)
             {
                 DoSelectByArea(sender, E);
-                return EventResult.Completed;
+                return EventResult.OK;
             }
 
             return base.OnLMouseMove(sender, E);
@@ -294,7 +294,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                 // not taken as area selection.
                 _selectingByArea = false;
             }
-            return EventResult.Completed;
+            return EventResult.OK;
         }
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         {
             _View.HighLightByMouse(e.WindowLoc);
 
-            return EventResult.Completed;
+            return EventResult.OK;
         }
 
         /// <summary>
@@ -322,7 +322,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             // give an invalid vector and are ignored.
             PerformTransformation(E.KeyCode);
 
-            return EventResult.Completed;
+            return EventResult.OK;
         }
 
         /// <summary>
@@ -336,7 +336,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             // Only releasing the key that drove the current transform ends it, because
             // FinishTransformation compares it with _manOptCache.
             FinishTransformation(E.KeyCode);
-            return EventResult.Completed;
+            return EventResult.OK;
         }
 
         public override void Attach()

@@ -113,7 +113,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             // what it means.
             NextStep(E.ComputedWorldLoc);
 
-            return EventResult.KeepOn;//No constrains needed.
+            return EventResult.OK;//No constrains needed.
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             // Mouse moves only update previews; they never advance the stage.
             InnerStep(E.ComputedWorldLoc);
 
-            return EventResult.KeepOn;//No constrains needed.
+            return EventResult.OK;//No constrains needed.
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         public override EventResult OnRMouseDown(Object sender, FMouseEventArgs E)
         {
             // Right click is swallowed without cancelling or stepping back.
-            return EventResult.KeepOn;//No constrains needed.
+            return EventResult.OK;//No constrains needed.
         }
 
 
@@ -425,7 +425,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             base.OnLMouseDown (sender, E);
             NextStep(E.ComputedWorldLoc);
 
-            return EventResult.KeepOn;//No constrains needed.
+            return EventResult.OK;//No constrains needed.
         }
 
         /// <summary>
@@ -439,7 +439,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             base.On_MouseMove (sender, E);
             InnerStep(E.ComputedWorldLoc);
 
-            return EventResult.KeepOn;//No constrains needed.
+            return EventResult.OK;//No constrains needed.
         }
 
         /// <summary>
@@ -450,7 +450,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         /// <returns>Done whether to keep on dispatch an receive events from the event chain</returns>
         public override EventResult OnRMouseDown(Object sender, FMouseEventArgs E)
         {
-            return EventResult.KeepOn;//No constrains needed.
+            return EventResult.OK;//No constrains needed.
         }
 
 

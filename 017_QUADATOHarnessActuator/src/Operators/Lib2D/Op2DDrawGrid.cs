@@ -98,7 +98,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             base.OnLMouseDown (sender, E);
             NextStep(E.ComputedWorldLoc);
 
-            return EventResult.KeepOn;//No constrains needed.
+            return EventResult.OK;//No constrains needed.
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             base.On_MouseMove (sender, E);
             InnerStep(E.ComputedWorldLoc);
 
-            return EventResult.KeepOn;//No constrains needed.
+            return EventResult.OK;//No constrains needed.
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         /// <returns>Done whether to keep on dispatch an receive events from the event chain</returns>
         public override EventResult OnRMouseDown(Object sender, FMouseEventArgs E)
         {
-            return EventResult.KeepOn;//No constrains needed.
+            return EventResult.OK;//No constrains needed.
         }
         #endregion
 

@@ -43,20 +43,20 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         {
             base.OnLMouseDown(sender, E);
             NextStep(E.ComputedWorldLoc);
-            return EventResult.beenhandled;
+            return EventResult.OK;
         }
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             base.On_MouseMove(sender, E);
             InnerStep(E.ComputedWorldLoc);
-            return EventResult.beenhandled;
+            return EventResult.OK;
         }
         /// <summary>
         /// A right click never finishes or cancels a line; only a second left click completes it.
         /// </summary>
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
         {
-            return EventResult.beenhandled;
+            return EventResult.OK;
         }
         public void SetStartPoint(Point3 StartPoint)
         {

@@ -36,14 +36,14 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         {
             base.OnLMouseDown(sender, E);
             NextStep(E.ComputedWorldLoc);
-            return EventResult.beenhandled;
+            return EventResult.OK;
         }
         /// <summary>
         /// A right click does nothing, since each point is finished on its own click.
         /// </summary>
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
         {
-            return EventResult.beenhandled;
+            return EventResult.OK;
         }
         public void NextStepDynamic(Point3 lp)
         {

@@ -61,13 +61,13 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         {
             base.OnLMouseDown(sender, E);
             NextStep(E.ComputedWorldLoc);
-            return EventResult.beenhandled;
+            return EventResult.OK;
         }
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             base.On_MouseMove(sender, E);
             InnerStep(E.ComputedWorldLoc);
-            return EventResult.beenhandled;
+            return EventResult.OK;
         }
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
         {
@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             {
                 LastStep();
             }
-            return EventResult.beenhandled;
+            return EventResult.OK;
         }
         public void NextStepDynamic(Point3 lp)
         {

@@ -39,19 +39,19 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			base.OnLMouseDown(sender, E);
 			NextStep(E.ComputedWorldLoc);
-			return EventResult.STOP;
+			return EventResult.CANCEL;
 		}
 
 		public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
 		{
 			base.On_MouseMove(sender, E);
 			InnerStep(E.ComputedWorldLoc);
-			return EventResult.STOP;
+			return EventResult.CANCEL;
 		}
 
 		public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
 		{
-			return EventResult.STOP;
+			return EventResult.CANCEL;
 		}
 
 		public void SetDefaultText(string text, FlexFont textFont, FlexLocation textAlignmnent)

@@ -67,7 +67,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			base.OnLMouseDown(sender, E);
 			NextStep(E.ComputedWorldLoc);
-			return EventResult.STOP;
+			return EventResult.CANCEL;
 		}
 
 		public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
@@ -75,7 +75,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			base.On_MouseMove(sender, E);
 			if (this._step > 0)
 				InnerStep(E.ComputedWorldLoc);
-			return EventResult.STOP;
+			return EventResult.CANCEL;
 		}
 
 		public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
@@ -84,7 +84,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			// segment to keep.
 			if (_step > 1)
 				LastStep();
-			return EventResult.STOP;
+			return EventResult.CANCEL;
 		}
 
 		public void SetMeasureMode(bool ChainMeasure)

@@ -99,7 +99,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			if (_highlight && !_transforming)
 				this._View.HighLightByMouse(E.WindowLoc);
-			return EventResult.STOP;
+			return EventResult.CANCEL;
 		}
 
 		public override EventResult OnLMouseDown(object sender, FMouseEventArgs E)
@@ -116,7 +116,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 
 				_hiddenselect = true;
 
-				return EventResult.STOP;
+				return EventResult.CANCEL;
 			}
 
 			_gp = _View.HighLightSet.SelectedItem as R2DGripPoint;
@@ -149,7 +149,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 
 					BeginModify();
 				}
-				return EventResult.STOP;
+				return EventResult.CANCEL;
 			}
 		}
 
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 					_View.SelectSet.Clear();
 				_View.SelectSet.Add(SelectHidden(rndResult, _appendselect));
 				_View.Refresh();
-				return EventResult.STOP;
+				return EventResult.CANCEL;
 			}
 
 			if (_modifying)
@@ -187,7 +187,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 				_CreatedObject = null;
 				_modifying = false;
 				this._View.Render();
-				return EventResult.STOP;
+				return EventResult.CANCEL;
 			}
 			else
 			{
@@ -206,7 +206,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 				if (_selRndrs.Count > 0)
 					this._keyptr.ClearAllKeypoints();
 			}
-			return EventResult.MENU;
+			return EventResult.OK;
 		}
 		#endregion
 

@@ -415,7 +415,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             if (_Disposed)
-                return EventResult.ErrorContinueHandling;
+                return EventResult.NOT_HANDLED;
             // Each helper type highlights under the mouse only until its helper has been picked;
             // Face checks the plane flag instead of the helper flag.
             if (_helperType == HelperTypes.KeyPoint && !_helperSelected)
@@ -434,19 +434,19 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
                 _View.HighLightByMouse(E.WindowLoc, _rawSelect);
             }
 
-            return EventResult.Continue;
+            return EventResult.OK;
         }
 
         public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
         {
             if (_Disposed)
-                return EventResult.ErrorContinueHandling;
-            return EventResult.Continue;
+                return EventResult.NOT_HANDLED;
+            return EventResult.OK;
         }
 
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
         {
-            return EventResult.Continue;
+            return EventResult.OK;
         }
         #endregion
 

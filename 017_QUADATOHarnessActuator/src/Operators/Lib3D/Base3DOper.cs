@@ -108,7 +108,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
         /// </summary>
         /// <param name="sender">Ausloeser</param>
         /// <param name="E">Parameter</param>
-        /// <returns>EventResult.OK - Ereignis wurde behandelt oder EventResult.UNHANDLED - Ereignis wurde NICHT behandelt</returns>
+        /// <returns>EventResult.OK - Ereignis wurde behandelt oder EventResult.NOT_HANDLED - Ereignis wurde NICHT behandelt</returns>
         public override EventResult OnMMouseDown(object sender, FMouseEventArgs E) {
             // Cleared before the Running check so that a press arriving during cleanup never
             // leaves a stale panning flag behind.
@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
         /// </summary>
         /// <param name="sender">Ausloeser</param>
         /// <param name="E">Parameter</param>
-        /// <returns>EventResult.OK - Ereignis wurde behandelt oder EventResult.UNHANDLED - Ereignenis wurde NICHT behandelt</returns>
+        /// <returns>EventResult.OK - Ereignis wurde behandelt oder EventResult.NOT_HANDLED - Ereignenis wurde NICHT behandelt</returns>
         public override EventResult OnMMouseMove(object sender, FMouseEventArgs E) {
             if (!Running) {
                 // Kann sein, das der Operator schon freigegeben ist, aber von Aufräumaktionen noch eine Maustaste empfängt
@@ -192,7 +192,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
         /// </summary>
         /// <param name="sender">Ausloeser</param>
         /// <param name="E">Parameter</param>
-        /// <returns>EventResult.OK - Ereignis wurde behandelt oder EventResult.UNHANDLED - Ereignenis wurde NICHT behandelt</returns>
+        /// <returns>EventResult.OK - Ereignis wurde behandelt oder EventResult.NOT_HANDLED - Ereignenis wurde NICHT behandelt</returns>
         public override EventResult OnMMouseUp(object sender, FMouseEventArgs E) {
             Point3 ptCurrentW = E.WorldLoc;
             _View.Cursor = Cursors.Default;

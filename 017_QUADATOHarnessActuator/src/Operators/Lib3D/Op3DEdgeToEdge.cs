@@ -5,6 +5,7 @@ using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.ProjectCore.Occurrences.HarnessPathGraph;
 
 namespace QUADATO.Harness.Actuator.Operators.Lib3D
 {

@@ -178,7 +178,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 
 			this._doSelect = false;
 
-			return EventResult.CloseInput;
+			return EventResult.OK;
 		}
 
 		public override void Dispose()

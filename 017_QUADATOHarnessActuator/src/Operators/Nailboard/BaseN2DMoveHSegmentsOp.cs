@@ -161,7 +161,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         {
             View.HighLightByMouse(E.WindowLoc);
 
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
     
         /// <summary>
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                     break;
             }
 
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 _drawing.CurrentView.Render();
             }
 
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
     
         /// <summary>
@@ -234,7 +234,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 _drawing.CurrentView.Render();
             }
 
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         /// </summary>
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
         {
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         /// <summary>

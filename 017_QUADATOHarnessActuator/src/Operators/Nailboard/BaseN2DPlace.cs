@@ -128,7 +128,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         /// </summary>
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
         {
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
     }
 }

@@ -31,13 +31,13 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             this.View.HighLightByMouse(E.WindowLoc);
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs E)
         {
             this._drawing.CurrentView.SelectByMouse(E.WindowLoc, false, true);
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override void Attach()

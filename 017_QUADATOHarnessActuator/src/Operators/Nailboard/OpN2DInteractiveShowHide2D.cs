@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             // the next left click.
             _View.SelectByMouse(E.WindowLoc, E.CTRL, true);
             _visibilityStatus = true;
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
          }
 
 

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             base.OnLMouseDown(sender, E);
 
             NextStep(E.ComputedWorldLoc);
-            return EventResult.COMPLETE;
+            return EventResult.OK;
         }
 
         public override EventResult On_MouseMove(Object sender, FMouseEventArgs E)
@@ -42,7 +42,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             // click.
             InnerStep(E.ComputedWorldLoc);
 
-            return EventResult.COMPLETE;
+            return EventResult.OK;
         }
         #endregion //Events
 

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 this._Nailboard.CurrentView.SelectByMouse(E.WindowLoc, false, true);
             }
             base.OnLMouseDown(sender, E);
-            return EventResult.NORMAL;
+            return EventResult.NOT_HANDLED;
         }
 
         protected override void NextStep(Point3 lp)

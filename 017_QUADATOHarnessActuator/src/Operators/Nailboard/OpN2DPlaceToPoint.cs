@@ -133,7 +133,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 this.CorrenctCoordinatesByMag(E);
             }
             NextStep(E.ComputedWorldLoc);
-			return EventResult.Handled;
+			return EventResult.OK;
 		}
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             View.HighLightByMouse(E.WindowLoc);
             base.On_MouseMove(sender, E);
             InnerStep(E.ComputedWorldLoc);
-			return EventResult.Handled;
+			return EventResult.OK;
 		}
         #endregion MOUSE EVENTS
 

@@ -72,20 +72,20 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             View.HighLightByMouse(E.WindowLoc);
-            return EventResult.Nothing;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs E)
         {
             View.SelectByMouse(E.WindowLoc, false, true);
-            return EventResult.Nothing;
+            return EventResult.NOT_HANDLED;
         }
 
 
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
         {
 
-            return EventResult.Nothing;
+            return EventResult.NOT_HANDLED;
         }
         #endregion
 

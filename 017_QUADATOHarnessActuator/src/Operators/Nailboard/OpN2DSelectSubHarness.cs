@@ -33,13 +33,13 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             View.HighLightByMouse(E.WindowLoc);
-            return EventResult.Standard;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs E)
         {
             _drawing.CurrentView.SelectByMouse(E.WindowLoc, false, true);
-            return EventResult.Standard;
+            return EventResult.NOT_HANDLED;
         }
 
         public override void Attach()

@@ -130,7 +130,7 @@ namespace QUADATO.Harness.Actuator.Operators.Workdesk
           }
         }
       }
-      return EventResult.Continue;
+      return EventResult.OK;
     }
 
     public void SelectAnchorPoint(BaseOccurrence occ)
@@ -179,7 +179,7 @@ namespace QUADATO.Harness.Actuator.Operators.Workdesk
         Point3 pt = ClipToXY(HandleTranslate(E, TransformStatus.Transforming));
         ResizeGrid(ClipToXY(_basePoint.Center), pt);
       }
-      return EventResult.Continue;
+      return EventResult.OK;
     }
 
     public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
@@ -192,13 +192,13 @@ namespace QUADATO.Harness.Actuator.Operators.Workdesk
         // measured from where this one ended.
         _refpoint = ClipToXY(_movedPoint.Center);
       }
-      return EventResult.Continue;
+      return EventResult.OK;
     }
 
     public override EventResult OnRMouseUp(object sender, FMouseEventArgs E)
     {
       RaiseStageFinished((int)Stage.RMB);
-      return EventResult.Continue;
+      return EventResult.OK;
     }
 
     public override void Dispose()

@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Actuator.Operators.Workdesk
     {
       SetPosition(ComputePoint(E));
       _View.Render();
-      return EventResult.Continue;
+      return EventResult.OK;
     }
 
     public override EventResult OnLMouseDown(object sender, FMouseEventArgs E)
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Actuator.Operators.Workdesk
 
       // only 'X' and 'Y' coords are actual!
       RaiseStageFinished(1);
-      return EventResult.Continue;
+      return EventResult.OK;
     }
 
     protected override Point3 ComputePoint(FMouseEventArgs E)

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             IsInterval = true;
         }
         /// <exception cref="DerivationException">Thrown when a parsing error occurs.</exception>
-        protected UnitClassProperty(Core.Props.Property property, bool custom = false)
+        protected UnitClassProperty(Core.Props.Property property, bool isMultiLanguageString = false)
         {
             // Ratios are loaded first because every later path converts units or looks them up
             // through Ratios.
@@ -104,7 +104,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             }
             // Only non-custom input is reparsed after SetUpStrVal; custom input goes through
             // ParseUnitClassProperty below.
-            if (outputValueHolder.ValFormat == VAL_FORMAT.INVALID && !custom)
+            if (outputValueHolder.ValFormat == VAL_FORMAT.INVALID && !isMultiLanguageString)
             {
                 //if the property is a string from user input it is necessary to convert the string because a child property inherit from this constructor has got the propdef type string and this lead to the wrong constructor call in the hilevel api (set the hplvalueholder to string instead of unit
                 property.SetUpStrVal();
@@ -125,7 +125,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             valueHolder.IntervalSupp = outputValueHolder.IntervalSupp;
 
             // Throws WrongUnitException when the typed unit is not in this unit class.
-            if (custom)
+            if (isMultiLanguageString)
                 ParseUnitClassProperty(property);
 
             if (setNull)
@@ -149,7 +149,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
                 {
                     SetValue(new PropertyValue(double.NaN, _stringValueSetByUser));
                 }
-                Unit = HarnessToApiUnitConverter(UnitClass.Units[Settings.GetUnits().GetDefaultUnit(UnitClass.Type)]);
+                Unit = HarnessToApiUnitConverter(UnitClass.Units[Core.Settings.Settings.GetUnits().GetDefaultUnit(UnitClass.Type)]);
             }
         }
 
@@ -178,14 +178,14 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             // Null is accepted and clears the value; checks apply only to a non-null value.
             if (value != null)
             {
-                if (value.Type != ValueType.DOUBLE)
+                if (value.Type != PropertyValueType.Double)
                     throw new InvalidPropertyCastException(typeof(double));
 
                 // The interval rules depend on IntervalSupport, so it must be set before a value
                 // of the wrong shape is assigned.
                 if (!value._isInterval && IntervalSupport == ApiIntervalSupport.Demand)
                     throw new IntervalExpectedException("An interval value is required for this property.");
-                if (value._isInterval && IntervalSupport == ApiIntervalSupport.NotAllow)
+                if (value._isInterval && IntervalSupport == ApiIntervalSupport.None)
                     throw new IntervalNotAllowedException("An interval value is not allowed for this property.");
             }
             _value = value;
@@ -294,7 +294,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             if (otherUnitClasscProperties.Value == null || Value == null)
                 return object.ReferenceEquals(Value, otherUnitClasscProperties.Value);
 
-            var digits = Settings.GetUnits().ValidDigits;
+            var digits = Core.Settings.Settings.GetUnits().ValidDigits;
             UnitClassProperty other;
             if (Unit == otherUnitClasscProperties.Unit)
                 other = otherUnitClasscProperties;
@@ -453,7 +453,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             {
                 if (IsStringInterval(item, inputValue, valueHolder))
                 {
-                    valueHolder.IntervalSupp = INTERVAL_SUPPORT.YES;
+                    valueHolder.IntervalSupp = INTERVAL_SUPPORT.BOTH;
                     return true;
                 }
             }

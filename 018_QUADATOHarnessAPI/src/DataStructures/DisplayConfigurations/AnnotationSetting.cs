@@ -34,12 +34,12 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         /// </summary>
         internal AnnotationSetting(AnnotationSettings hpdSetting) : base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _color = hpdSetting.Color.Color;
-            _textBox = hpdSetting.FrameSettings.FrameType;
+            _textBox = (QUADATO.Harness.API.Common.Enums.ApiBorderType)hpdSetting.FrameSettings.FrameType;
             _textBoxVisible = hpdSetting.FrameSettings.FrameVisible;
-            _symbolShape = hpdSetting.EndSettings.EndType;
+            _symbolShape = (QUADATO.Harness.API.Common.Enums.ApiEndSymbolType)hpdSetting.EndSettings.EndType;
             // The end-symbol size is stored wrapped as a length property and unwrapped again in
             // ToHpd.
             _symbolShapeSize = new ApiProperties.LengthProperty(hpdSetting.EndSettings.EndSizeVH);
@@ -55,10 +55,10 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             // constructor; a field added here must also be read in the constructor.
             return new AnnotationSettings
             {
-                Pattern = _linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern,
                 LineWidth = _lineThickness,
                 Color = new FlexColor(_color),
-                FrameSettings = new AnnotationConfiguration { FrameType = _textBox, FrameVisible = _textBoxVisible, EndType = _symbolShape, EndSizeVH = _symbolShapeSize.GetValueHolder() },
+                FrameSettings = new AnnotationConfiguration { FrameType = (QUADATO.Harness.Core.AnnotationFrameType)_textBox, FrameVisible = _textBoxVisible, EndType = (QUADATO.Harness.Core.AnnotationEndType)_symbolShape, EndSizeVH = _symbolShapeSize.GetValueHolder() },
                 Font = _font.ToHpd(),
                 TextRotation = _textRotation
             };

@@ -32,12 +32,12 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal AutoDimensionCdSetting(AutodimSettingsItem hpdSetting) : base(hpdSetting)
         {
             _totalLength = hpdSetting.AutoDimsTotalLength;
-            _connectors = hpdSetting.AutoDimsTlConnectors;
+            _connectors = (QUADATO.Harness.API.Common.Enums.ApiTotalLengthType)hpdSetting.AutoDimsTlConnectors;
             _exposedLengths = hpdSetting.AutoDimsUncoveredLenghts;
             _surfaceProtections = hpdSetting.AutoDimsSurfaceProtections;
             _cableEntities = hpdSetting.AutoDimsCableEntities;
             _labelClipTieSplice = hpdSetting.AutoDimsLabelClipTieSplice;
-            _attachTo = hpdSetting.LctsAttachPosition;
+            _attachTo = (QUADATO.Harness.API.Common.Enums.ApiAttachPosition)hpdSetting.LctsAttachPosition;
             _branches = hpdSetting.AutoDimsBranches;
         }
 
@@ -51,12 +51,12 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             return new AutodimSettingsItem
             {
                 AutoDimsTotalLength = _totalLength,
-                AutoDimsTlConnectors = _connectors,
+                AutoDimsTlConnectors = (QUADATO.Harness.Core.DimTotalLength)_connectors,
                 AutoDimsUncoveredLenghts = _exposedLengths,
                 AutoDimsSurfaceProtections = _surfaceProtections,
                 AutoDimsCableEntities = _cableEntities,
                 AutoDimsLabelClipTieSplice = _labelClipTieSplice,
-                LctsAttachPosition = _attachTo,
+                LctsAttachPosition = (QUADATO.Harness.Core.DimLabelAttachPosition)_attachTo,
                 AutoDimsBranches = _branches
             };
         }

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         /// </summary>
         internal BaseCdSpecialComponentSetting(DecorablePathControlPointSettingItem hpdSetting) : base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _color = hpdSetting.Color.Color;
             _showDrawing = hpdSetting.ShowDrawing;
@@ -134,7 +134,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             DecorationController.CreateHpdDecoSet();
             hpdSetting.DecorationSet = DecorationController.HpDDecorationSet;
             hpdSetting.Color = new MathLib.Styling.FlexColor(_color);
-            hpdSetting.Pattern = _linePattern;
+            hpdSetting.Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern;
             hpdSetting.LineWidth = _lineThickness;
             hpdSetting.ShowDrawing = _showDrawing;
             hpdSetting.ShowSymbol = _showSymbol;

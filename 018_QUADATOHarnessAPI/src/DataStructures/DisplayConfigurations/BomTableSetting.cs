@@ -6,6 +6,7 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.Abstract;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SupportClasses;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
+using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 
 namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 {

@@ -90,7 +90,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         /// </summary>
         internal CableTieCdSetting(TieSettingItem hpdSetting): base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _color = hpdSetting.Color.Color;
             _showDrawing = hpdSetting.ShowDrawing;
@@ -108,7 +108,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             // changed by this method.
             return new TieSettingItem
             {
-                Pattern = _linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern,
                 LineWidth = _lineThickness,
                 Color = new FlexColor(_color),
                 ShowDrawing = _showDrawing,

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal CableTieNbSetting(CableTieSettings hpdSetting): base(hpdSetting)
         {
             _place = hpdSetting.Place;
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             DecorationController = new DecorationController(hpdSetting.DecorationSet, this);
         }
@@ -47,7 +47,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             return new CableTieSettings
             {
                 Place = _place,
-                Pattern = _linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern,
                 LineWidth = _lineThickness,
                 DecorationSet = DecorationController.HpDDecorationSet
             };

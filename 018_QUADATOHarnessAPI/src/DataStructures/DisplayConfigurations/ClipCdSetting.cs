@@ -78,7 +78,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         /// </summary>
         internal ClipCdSetting(ClipSettingItem hpdSetting) : base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _color = hpdSetting.Color.Color;
             _showDrawing = hpdSetting.ShowDrawing;
@@ -96,7 +96,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
             var setting = new ClipSettingItem
             {
-                Pattern = _linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern,
                 LineWidth = _lineThickness,
                 Color = new FlexColor(_color),
                 ShowDrawing = _showDrawing,

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
         internal ControlPointCdSetting(HDCSettings.ControlPointSettingItem hpdSetting) : base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _color = hpdSetting.Color.Color;
             _size = hpdSetting.Size;
@@ -39,7 +39,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 Color = new FlexColor(_color),
                 Size = _size,
                 LineWidth = _lineThickness,
-                Pattern = _linePattern
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern
             };
 
             return setting;

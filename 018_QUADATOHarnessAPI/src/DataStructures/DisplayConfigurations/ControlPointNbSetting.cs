@@ -26,7 +26,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         /// </summary>
         internal ControlPointNbSetting(HarnessDisplayConfigs.ControlPointSettings hpdSetting) : base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _color = hpdSetting.Color.Color;
             _size = hpdSetting.Size;
@@ -41,7 +41,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         {
             var setting = new HarnessDisplayConfigs.ControlPointSettings
             {
-                Pattern = _linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern,
                 LineWidth = _lineThickness,
                 Color = new FlexColor(_color),
                 Size = _size,

@@ -46,14 +46,14 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal BalloonSetting(ProjectCore.DisplayConfigurations.Nailboard.SettingItems.BomAnnotationSettings hpdSetting) :
             base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _color = hpdSetting.Color.Color;
 
-            _textBox = hpdSetting.FrameSettings.FrameType;
+            _textBox = (QUADATO.Harness.API.Common.Enums.ApiBorderType)hpdSetting.FrameSettings.FrameType;
             _textBoxVisible = hpdSetting.FrameSettings.FrameVisible;
 
-            _symbolShape = hpdSetting.EndSettings.EndType;
+            _symbolShape = (QUADATO.Harness.API.Common.Enums.ApiEndSymbolType)hpdSetting.EndSettings.EndType;
             // The end size is read from the core end settings and exposed as a length.
             _symbolShapeSize = new LengthProperty(hpdSetting.EndSettings.EndSizeVH);
 
@@ -65,12 +65,12 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             _aggregateAccessory = hpdSetting.AggregateAccessory;
             _textRotation = hpdSetting.TextRotation;
 
-            _accessoryTextBox = hpdSetting.AccessoryFrameSettings.FrameType;
+            _accessoryTextBox = (QUADATO.Harness.API.Common.Enums.ApiBorderType)hpdSetting.AccessoryFrameSettings.FrameType;
             _accessoryTextBoxVisible = hpdSetting.AccessoryFrameSettings.FrameVisible;
 
 
-            _annotationPositions = hpdSetting.GridType;
-            _quantifierPosition = hpdSetting.QuantityPosition;
+            _annotationPositions = (QUADATO.Harness.API.Common.Enums.ApiAccessoryAnnotationPosition)hpdSetting.GridType;
+            _quantifierPosition = (QUADATO.Harness.API.Common.Enums.ApiAccessoryQuantifierPosition)hpdSetting.QuantityPosition;
             _quantifierTextRotation = hpdSetting.QuantityTextRotation;
             _quantifierColor = hpdSetting.QuantityColor.Color;
 
@@ -400,15 +400,15 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal override DisplayConfigurationSettingsItem ToHpd()
         {
             var hpdSetting = new ProjectCore.DisplayConfigurations.Nailboard.SettingItems.BomAnnotationSettings();
-            hpdSetting.Pattern = _linePattern;
+            hpdSetting.Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern;
             hpdSetting.LineWidth = _lineThickness;
             hpdSetting.Color = new MathLib.Styling.FlexColor(_color);
             // The end symbol type and size are written into FrameSettings here, while the
             // constructor reads them from EndSettings.
             hpdSetting.FrameSettings = new Graphics.Renderables.Lib2D.AnnotationConfiguration()
             {
-                FrameType = _textBox, FrameVisible = _textBoxVisible,
-                EndType = _symbolShape,
+                FrameType = (QUADATO.Harness.Core.AnnotationFrameType)_textBox, FrameVisible = _textBoxVisible,
+                EndType = (QUADATO.Harness.Core.AnnotationEndType)_symbolShape,
                 EndSizeVH = _symbolShapeSize.GetValueHolder()
             };
             hpdSetting.Font = _font.ToHpd();
@@ -419,9 +419,9 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             // The accessory frame gets only frame type and visibility; its end symbol fields keep
             // the defaults of a new AnnotationConfiguration.
             hpdSetting.AccessoryFrameSettings = new Graphics.Renderables.Lib2D.AnnotationConfiguration()
-            {FrameType = _accessoryTextBox, FrameVisible = _accessoryTextBoxVisible};
-            hpdSetting.GridType = _annotationPositions;
-            hpdSetting.QuantityPosition = _quantifierPosition;
+            {FrameType = (QUADATO.Harness.Core.AnnotationFrameType)_accessoryTextBox, FrameVisible = _accessoryTextBoxVisible};
+            hpdSetting.GridType = (QUADATO.Harness.Core.AnnotationGridType)_annotationPositions;
+            hpdSetting.QuantityPosition = (QUADATO.Harness.Core.AnnotationQuantityPosition)_quantifierPosition;
             hpdSetting.QuantityTextRotation = _quantifierTextRotation;
             hpdSetting.QuantityColor = new MathLib.Styling.FlexColor(_quantifierColor);
             // Both fonts are converted through ApiFont.ToHpd, so the core item receives the font
@@ -451,7 +451,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal BaseNbSpecialComponentSetting(DecorablePointSettingsItem hpdSetting) : base(hpdSetting)
         {
             _place = hpdSetting.Place;
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             DecorationController = new DecorationController(hpdSetting.DecorationSet, this);
         }
@@ -516,7 +516,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             DecorationController.CreateHpdDecoSet();
             hpdSetting.DecorationSet = DecorationController.HpDDecorationSet;
             hpdSetting.Place = _place;
-            hpdSetting.Pattern = _linePattern;
+            hpdSetting.Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern;
             hpdSetting.LineWidth = _lineThickness;
             return hpdSetting;
         }

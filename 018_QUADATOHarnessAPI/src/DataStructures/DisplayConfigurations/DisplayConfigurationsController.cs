@@ -179,7 +179,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 			// arguments validation
 			Validations.ValidateNonNullOrEmptyArguments(() => new[] { path });
 
-			if (!IO.File.Exists(path))
+			if (!System.IO.File.Exists(path))
 				throw new Exceptions.FileNotFoundException($"Import display configuration file not found. Path: '{path}'");
 
 			// The extension must equal the type-specific one exactly, so a file made for the other

@@ -125,7 +125,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal FanInPinNbSetting(HpdData.FanInPinSettings hpdSetting)
             : base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
 
             _color = hpdSetting.Color.Color;
@@ -143,7 +143,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         {
             var setting = new HpdData.FanInPinSettings
             {
-                Pattern = _linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern,
                 LineWidth = _lineThickness,
 
                 Color = new FlexColor(_color),

@@ -270,7 +270,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         /// </summary>
         internal FanPointNbSetting(FanPointSetting hpdSetting) : base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             // Only the plain color is kept; ToHpd wraps it in a new FlexColor again.
             _color = hpdSetting.Color.Color;
@@ -280,10 +280,10 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             _fanInPins = hpdSetting.FanIn;
             _showUnits = hpdSetting.ShowUnits;
             _wireSpan = hpdSetting.Span;
-            _pinNoteType = hpdSetting.NoteType;
+            _pinNoteType = (QUADATO.Harness.API.Common.Enums.ApiPinNoteType)hpdSetting.NoteType;
             _pinNotes = hpdSetting.PinNotes;
             _innerPinNotes = hpdSetting.InnerPinNotes;
-            _innerNoteType = hpdSetting.InnerNoteType;
+            _innerNoteType = (QUADATO.Harness.API.Common.Enums.ApiPinInnerNoteType)hpdSetting.InnerNoteType;
             _innerNotePrefix = hpdSetting.InnerNotePrefix;
             // The alignment is mapped to the API enum here and back to the internal enum in ToHpd;
             // both mappings must cover the same values.
@@ -299,7 +299,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         {
             return new FanPointSetting
             {
-                Pattern = this._linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)this._linePattern,
                 LineWidth = this._lineThickness,
                 Color = new FlexColor(this._color),
                 Font = this._font.ToHpd(),
@@ -308,10 +308,10 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 FanIn = this._fanInPins,
                 ShowUnits = this._showUnits,
                 Span = this._wireSpan,
-                NoteType = this._pinNoteType,
+                NoteType = (QUADATO.Harness.ProjectCore.FanOutPinNote)this._pinNoteType,
                 PinNotes = this._pinNotes,
                 InnerPinNotes = this._innerPinNotes,
-                InnerNoteType = this._innerNoteType,
+                InnerNoteType = (QUADATO.Harness.ProjectCore.FanOutInnerPinNote)this._innerNoteType,
                 InnerNotePrefix = this._innerNotePrefix,
                 VAlign = ApiEnumMapping.MapVerticalAlignToHpd(this._alignment),
                 VAlignOffset = this._offset

@@ -154,7 +154,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             DecorationController.CreateHpdDecoSet();
             return new LabelSettingItem
             {
-                Pattern = _linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern,
                 LineWidth = _lineThickness,
                 Color = new Harness.MathLib.Styling.FlexColor(_color),
                 Height = _height,
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         
         internal PinCdSetting(PinSettingsItem hpdSetting) : base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _color = hpdSetting.Color.Color;
             _size = hpdSetting.Size;
@@ -254,7 +254,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 Color = new Harness.MathLib.Styling.FlexColor(_color),
                 Size = _size,
                 LineWidth = _lineThickness,
-                Pattern = _linePattern
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern
             };
         }
     }

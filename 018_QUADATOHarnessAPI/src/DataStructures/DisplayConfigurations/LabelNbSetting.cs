@@ -113,7 +113,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal LabelNbSetting(LabelSettings hpdSetting) : base(hpdSetting)
         {
             _place = hpdSetting.Place;
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _font = new ApiFont(hpdSetting.Font);
             DecorationController = new DecorationController(hpdSetting.DecorationSet, this);
@@ -129,7 +129,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             var hpdSetting = new LabelSettings
             {
                 Place = this._place,
-                Pattern = this._linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)this._linePattern,
                 LineWidth = this._lineThickness,
                 Font = this._font.ToHpd(),
                 DecorationSet = this.DecorationController.HpDDecorationSet

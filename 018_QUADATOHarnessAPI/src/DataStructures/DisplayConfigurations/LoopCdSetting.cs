@@ -55,7 +55,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
         internal LoopCdSetting(LoopCableDrawingSettings hpdSetting) : base(hpdSetting)
         {
-            _loopPosition = hpdSetting.LoopPosition;
+            _loopPosition = (QUADATO.Harness.API.Common.Enums.ApiLoopPosition)hpdSetting.LoopPosition;
             _size = hpdSetting.Size_VH;
 
             DecorationController = new DecorationController(hpdSetting.DecorationSet, this);
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
             return new LoopCableDrawingSettings
             {
-                LoopPosition = _loopPosition,
+                LoopPosition = (QUADATO.Harness.ProjectCore.LoopPosition)_loopPosition,
                 Size_VH = _size,
                 DecorationSet = DecorationController.HpDDecorationSet,
             };

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
         internal LoopNbSetting(LoopSettings hpdSetting) : base(hpdSetting)
         {
-            _loopPosition = hpdSetting.LoopPosition;
+            _loopPosition = (QUADATO.Harness.API.Common.Enums.ApiLoopPosition)hpdSetting.LoopPosition;
 
             DecorationController = new DecorationController(hpdSetting.DecorationSet, this);
         }
@@ -48,7 +48,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             DecorationController.CreateHpdDecoSet();
             var hpdSetting = new LoopSettings()
             {
-                LoopPosition = _loopPosition,
+                LoopPosition = (QUADATO.Harness.ProjectCore.LoopPosition)_loopPosition,
                 DecorationSet = DecorationController.HpDDecorationSet
             };
 

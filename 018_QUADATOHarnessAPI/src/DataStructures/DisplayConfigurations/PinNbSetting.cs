@@ -490,7 +490,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal PinNbSetting(HpdData.FanOutPinSettings hpdSetting)
             : base(hpdSetting)
         {
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
 
             _color = hpdSetting.Color.Color;
@@ -500,7 +500,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             _showWireTerminal = hpdSetting.ShowWireTerminal;
 
             _defaultNote = hpdSetting.NoteUseDefault;
-            _pinNoteType = hpdSetting.NoteType;
+            _pinNoteType = (QUADATO.Harness.API.Common.Enums.ApiPinNoteType)hpdSetting.NoteType;
             // The stored font is wrapped in an ApiFont once, here; later reads of Font return this
             // same instance.
             _font = new ApiFont(hpdSetting.NoteFont);
@@ -508,7 +508,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             _alignText = hpdSetting.NoteAlignText;
             _pinNotes = hpdSetting.PinNotes;
             _innerPinNotes = hpdSetting.InnerPinNotes;
-            _innerNoteType = hpdSetting.InnerNoteType;
+            _innerNoteType = (QUADATO.Harness.API.Common.Enums.ApiPinInnerNoteType)hpdSetting.InnerNoteType;
             _innerNotePrefix = hpdSetting.InnerNotePrefix;
             // The vertical alignment is kept as the API enum and mapped back in ToHpd, so each
             // direction uses its own mapping.
@@ -532,18 +532,18 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
                 LineWidth = _lineThickness,
 
-                Pattern = _linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)_linePattern,
 
                 ShowWireTerminal = _showWireTerminal,
 
                 NoteUseDefault = _defaultNote,
-                NoteType = _pinNoteType,
+                NoteType = (QUADATO.Harness.ProjectCore.FanOutPinNote)_pinNoteType,
                 NoteFont = _font.ToHpd(),
                 NoteShowUnits = _showUnits,
                 NoteAlignText = _alignText,
                 PinNotes = _pinNotes,
                 InnerPinNotes = _innerPinNotes,
-                InnerNoteType = _innerNoteType,
+                InnerNoteType = (QUADATO.Harness.ProjectCore.FanOutInnerPinNote)_innerNoteType,
                 InnerNotePrefix = _innerNotePrefix,
                 VAlign = ApiEnumMapping.MapVerticalAlignToHpd(_alignment),
                 VAlignOffset = _offset,

@@ -454,7 +454,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             _font = new ApiFont("Arial", 14f);
             // Defaults: zero millimetre margin, Arial 14, black; the display condition is off and
             // priority is zero.
-            _margin= new ValueHolderLight(0,UNIT.MM);
+            _margin= new ValueHolderLight(0,UNIT.MILLIMETER);
             _rotation = new ValueHolder();
             _color = System.Drawing.Color.Black;
             _decorationType = ApiDecorationType.StaticText;
@@ -467,7 +467,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         {
             _name = hpdDecoration.Name;
             _displayCondition = hpdDecoration.DisplayCondition;
-            _orientation = hpdDecoration.DecorationPosition;
+            _orientation = (QUADATO.Harness.API.Common.Enums.ApiDecorationOrientation)hpdDecoration.DecorationPosition;
             _priority = hpdDecoration.Priority;
             _displayConditionFormula = hpdDecoration.DisplayConditionUVPFormula;
             _font = new ApiFont(hpdDecoration.Font);
@@ -481,7 +481,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             // must always carry a library symbol.
             _symbolGuid = new ApiGuidVer(hpdDecoration.LibrarySymbol.LibPartID.GUID, hpdDecoration.LibrarySymbol.LibPartID.Version);
             _symbolViewName = hpdDecoration.LibrarySymbol.ViewName;
-            _decorationType = hpdDecoration.DecorationType;
+            _decorationType = (QUADATO.Harness.API.Common.Enums.ApiDecorationType)hpdDecoration.DecorationType;
             _parentSetting = parentSetting as BaseDisplayConfigurationSetting;
         }
 
@@ -491,7 +491,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             {
                 Name = _name, 
                 DisplayCondition= _displayCondition,
-                DecorationPosition = _orientation,
+                DecorationPosition = (QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations.DecorationPosition)_orientation,
                 Priority = _priority,
                 DisplayConditionUVPFormula = _displayConditionFormula,
                 Font = _font.ToHpd(),
@@ -502,7 +502,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 UVPFormula = _externalValueFormula,
                 StaticText = _text,
                 LibrarySymbol = new ViewReference(new GUIDVer(_symbolGuid.GUID, _symbolGuid.Version), _symbolViewName),
-                DecorationType = _decorationType,
+                DecorationType = (QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations.DecorationType)_decorationType,
                 DecorationSet = decorationSet
             };
         }

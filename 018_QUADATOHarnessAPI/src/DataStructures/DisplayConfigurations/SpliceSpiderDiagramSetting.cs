@@ -159,7 +159,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal SpliceSpiderDiagramSetting(HpdSpiderDiagram hpdSetting) :base (hpdSetting)
         {
             _place = hpdSetting.Place;
-            _linePattern = hpdSetting.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdSetting.Pattern;
             _lineThickness = hpdSetting.LineWidth;
             _color = hpdSetting.Color.Color;
             _font = new ApiFont(hpdSetting.Font);
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             var hpdSetting = new HpdSpiderDiagram
             {
                 Place = this._place,
-                Pattern = this._linePattern,
+                Pattern = (QUADATO.Harness.MathLib.Styling.LPattern)this._linePattern,
                 LineWidth = this._lineThickness,
                 Color = new FlexColor(this._color),
                 Font = this._font.ToHpd(),

@@ -116,7 +116,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
             newLineWidth.Convert(Unit.Millimeter);
             _lineWidth = newLineWidth;
 
-            _linePattern = style.Pattern;
+            _linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)style.Pattern;
 
             _lineColor = new ColorProperty(style.Color);
         }

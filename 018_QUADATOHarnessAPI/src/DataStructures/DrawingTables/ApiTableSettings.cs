@@ -80,7 +80,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
             UseNote = hpdSettings.UseNote;
             UseHeader = hpdSettings.UseHeader;
             SortColumn = hpdSettings.SortColumn;
-            SortOrder = hpdSettings.SortOrder;
+            SortOrder = (QUADATO.Harness.API.Common.Enums.ApiSortOrder)hpdSettings.SortOrder;
             DrawBorderLines = hpdSettings.DrawBorderLines;
             DrawInnerLines = hpdSettings.DrawInnerLines;
         }
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
                 CaptionText = TitleTextStyle.ToHpdStyle(),
                 NoteText = NoteTextStyle.ToHpdStyle(),
                 SortColumn = SortColumn,
-                SortOrder = SortOrder,
+                SortOrder = (QUADATO.Harness.Graphics.Renderables.Lib2D.SortedOrder)SortOrder,
                 DrawBorderLines = DrawBorderLines,
                 DrawInnerLines = DrawInnerLines
             };

@@ -52,7 +52,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
 
         internal ApiTextStyleAlignment(TextStyle style) : base(style)
         {
-            _horizontalAlign = style.HLocation;
+            _horizontalAlign = (QUADATO.Harness.API.Common.Enums.ApiTextAlignment)style.HLocation;
         }
 
         internal override TextStyle ToHpdStyle()

@@ -96,7 +96,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
         {
             // Both alignments are fixed to MiddleBaseline and spacing to 1.25; derived styles
             // override this to carry their own values.
-            return new TextStyle(new FlexLocation(TxtHLocation.MiddleBaseline, TxtVLocation.MiddleBaseline),
+            return new TextStyle(new FlexLocation(TxtHLocation.Center, TxtVLocation.MiddleBaseline),
                 Font.ToHpd(),
                 new FlexColor((Color)Color.Value),
                 new FlexSpacing(1.25f));

@@ -11,6 +11,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 #endregion
 

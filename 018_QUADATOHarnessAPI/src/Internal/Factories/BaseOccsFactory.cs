@@ -33,7 +33,7 @@ namespace QUADATO.Harness.API.Internal.Factories
             switch (occ)
             {
                 case BaseWsOccurrence _: return new WsOccsFactory();
-                case BaseWdOccurrence _: return new WdOccsFactory();
+                case Occurrences.Workdesk.BaseWdOccurrence _: return new WdOccsFactory();
                 case BaseNbOccurrence _: return new NbOccsFactory();
                 case BaseCdOccurrence _: return new CdOccsFactory();
                 // Null or unmatched occurrences yield no factory.

@@ -4,6 +4,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
 
 namespace QUADATO.Harness.API.Internal.Factories
 {

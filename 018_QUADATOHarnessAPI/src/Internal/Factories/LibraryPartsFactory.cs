@@ -46,7 +46,7 @@ namespace QUADATO.Harness.API.Internal.Factories
                 CategoryType.BraidedSleeve => new LibBraidedSleeve(part),
                 CategoryType.FlexTubing => new LibFlexibleTubing(part),
                 CategoryType.Loom => new LibLoom(part),
-                CategoryType.ShrinkTubing => new LibShrinkTubing(part),
+                CategoryType.ShrinkTube => new LibShrinkTubing(part),
                 CategoryType.WrapTape => new LibWrapTape(part),
                 CategoryType.CavitySeal => new LibCavitySeal(part),
                 CategoryType.MultiplePinCavitySeal => new LibMultipleSeal(part),

@@ -4,6 +4,7 @@ using QUADATO.Harness.API.Occurrences.Nailboard;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
 
 namespace QUADATO.Harness.API.Internal.Factories
 {

@@ -289,7 +289,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccCLeadingPartBase hpdItem = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCLeadingPartBase;
+            OccCLeadingPartBase hpdItem = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCLeadingPartBase;
 
             if (hpdItem == null)
             {
@@ -298,7 +298,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence occurrence = hpdItem;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occurrence = hpdItem;
 
             // A found object is invalid once its organizer no longer registers it; static nails
             // are exempt from this check.
@@ -319,7 +319,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             {
                 // Refreshes the stored ID from the object, keeping this wrapper tied to it if its
                 // ID changed.
-                _ID = ((SelfControler<BaseOccurrence>)hpdObject).ID;
+                _ID = ((SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
             }
         }
     }

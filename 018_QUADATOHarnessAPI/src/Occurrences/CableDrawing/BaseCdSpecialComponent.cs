@@ -184,7 +184,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 {
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    result = hpdObject.LinePattern;
+                    result = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -209,7 +209,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     LPattern oldVal = hpdObject.LinePattern;
                     // The API line pattern is assigned straight to the stored pattern type, with
                     // no lookup table between them.
-                    LPattern newVal = value;
+                    LPattern newVal = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 
                     var propertyInfo = hpdObject.GetType().GetProperty("LinePattern");
                     propertyInfo.SetValue(hpdObject, newVal);

@@ -165,7 +165,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // The style is read from the first parent bundle only. It throws if the item
                     // has no parent bundles, and that exception is passed through the resolver.
-                    ApiLinePattern retVal = hpdObject.ParentBundles.First().LinePattern;
+                    ApiLinePattern retVal = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)(hpdObject.ParentBundles.First().LinePattern);
 
                     this.HpdAccessEnd(hpdObject);
 
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // bundle gets its own storage command so each change can be undone.
                     foreach (var b in hpdObject.ParentBundles)
                     {
-                        b.LinePattern = newVal;
+                        b.LinePattern = (QUADATO.Harness.MathLib.Styling.LPattern)newVal;
                         this.InvokePropertyStorageCommand(b, nameof(this.LinePattern), prev, newVal);
                     }
 

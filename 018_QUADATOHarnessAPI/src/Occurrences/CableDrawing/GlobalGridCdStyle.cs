@@ -250,13 +250,13 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
             // The object is looked up by ID on every access instead of being cached, so a deleted
             // or replaced document object is detected at call time.
-            retVal = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNGlobalGrid;
+            retVal = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNGlobalGrid;
             if (retVal == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");
             }
 
-            BaseOccurrence occ = retVal;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = retVal;
             // Only the shown nail type is exempt from the registration check; every other
             // occurrence must still be registered with its parent organizer, or it counts as
             // deleted.

@@ -470,7 +470,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // where ShowProperty reports it; otherwise PropertyDoesNotExistException is
                     // thrown.
                     if (!hpdObj.ShowProperty(nameof(hpdObj.LinePattern))) { throw new PropertyDoesNotExistException("Property does not exist for this occurrence."); }
-                    result = hpdObj.LinePattern;
+                    result = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObj.LinePattern;
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception ex)
@@ -492,7 +492,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var oldValue = hpdObj.LinePattern;
                     // Relies on a conversion from ApiLinePattern to LPattern to get the native
                     // pattern.
-                    LPattern newValue = value;
+                    LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 
                     var propertyInfo = hpdObj.GetType().GetProperty(nameof(hpdObj.LinePattern));
                     propertyInfo.SetValue(hpdObj, newValue);

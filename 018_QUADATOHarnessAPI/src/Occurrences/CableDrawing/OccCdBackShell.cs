@@ -94,12 +94,12 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             {
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
-            OccNBackShell hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNBackShell;
+            OccNBackShell hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNBackShell;
             if (null == hpdObject)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            BaseOccurrence occ = hpdObject as BaseOccurrence;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = hpdObject as BaseOccurrence;
             if (null != hpdObject && !occ.ParentOrganizer.IsOccRegistered(occ) && (occ as OccBaseNailStatic == null))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 				try
 				{
 					OccCBundle hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-					linePattern = hpdObject.LinePattern;
+					linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
 					HpdAccessEnd(hpdObject);
 				}
 				catch (Exception ex)
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
 					// The old value is read before the write so the undo command can restore it.
 					LPattern oldValue = hpdObject.LinePattern;
-					LPattern newValue = value;
+					LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 					hpdObject.LinePattern = newValue;
 					// The last argument is null here, while the other setters pass the property
 					// name or an empty string.

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // "Properties" so the drawing refreshes. Unlike the other setters, this change
                     // goes through no storage command.
                     Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(
-                        Core.Events.NamedEvents.PropertyChanged,
+                        Core.Events.NamedEvents.Occ_Changed,
                         null,
                         new object[] { hpdBaseOccurrence?.ParentOrganizer, "Properties" });
 
@@ -522,7 +522,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                         throw new PropertyDoesNotExistException("Property does not exist for this occurrence.");
                     }
 
-                    Common.Enums.ApiLinePattern linePattern = hpdOccurrence.LinePattern;
+                    Common.Enums.ApiLinePattern linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdOccurrence.LinePattern;
 
                     this.HpdAccessEnd(hpdOccurrence);
 
@@ -548,7 +548,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var oldValue = hpdOccurrence.LinePattern;
                     // The API enum converts implicitly to the internal line pattern type, and the
                     // internal value is what the storage command records.
-                    MathLib.Styling.LPattern newValue = value;
+                    MathLib.Styling.LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
                     var hpdPropertyInfo = hpdOccurrence.GetType().GetProperty("LinePattern");
                     hpdPropertyInfo.SetValue(hpdOccurrence, newValue);
 
@@ -712,7 +712,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                         throw new PropertyIsNotEnabledException("Property is enabled on the main edge only.");
                     }
 
-                    Common.Enums.ApiBendEdgeDirection overridenDirection = hpdOccurrence.OverriddenDirection;
+                    Common.Enums.ApiBendEdgeDirection overridenDirection = (QUADATO.Harness.API.Common.Enums.ApiBendEdgeDirection)hpdOccurrence.OverriddenDirection;
 
                     this.HpdAccessEnd(hpdOccurrence);
 
@@ -741,7 +741,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     }
 
                     var oldValue = hpdOccurrence.OverriddenDirection;
-                    DirectionEnum newValue = value;
+                    DirectionEnum newValue = (QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.DirectionEnum)value;
 
                     // This property is assigned directly rather than through reflection, so the
                     // name "OverriddenDirection" is passed to the storage command as a literal and

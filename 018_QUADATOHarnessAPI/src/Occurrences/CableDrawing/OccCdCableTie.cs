@@ -500,7 +500,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             // The core object is looked up by the stored ID on every access, so this wrapper never
             // holds a reference to it; a wrong ID or a lookup that finds a different type both end
             // in the null check below.
-            var hpdObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccCTie;
+            var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccCTie;
 
             if (hpdObject == null)
             {

@@ -11,6 +11,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Linq;
+    using QUADATO.Harness.API.Internal;
 
     /// <summary>
     /// An object that represents a ownly QUADATO cableunit occurrence on a sheet.

@@ -9,6 +9,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     using ProjectCore = QUADATO.Harness.ProjectCore;
     using System;
     using System.Linq;
+    using QUADATO.Harness.API.Internal;
 
     /// <summary>
     /// API Occurrence for definition of Cable Drawing cable unit tables.

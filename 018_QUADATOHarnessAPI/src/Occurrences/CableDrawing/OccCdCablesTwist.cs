@@ -433,7 +433,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                         throw new PropertyDoesNotExistException("Property does not exist for this occurrence.");
                     }
 
-                    returnValue = hpdObject.LinePattern;
+                    returnValue = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)
@@ -458,7 +458,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // The API value is converted to LPattern by assignment. That conversion has to
                     // exist for the stored type.
-                    LPattern newValue = value;
+                    LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 
                     var property = hpdObject.GetType().GetProperty(@"LinePattern");
 

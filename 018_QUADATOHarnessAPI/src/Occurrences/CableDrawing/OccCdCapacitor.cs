@@ -14,7 +14,7 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.API.Interfaces;
-using HpdApi = QUADATO.Harness.API.Common.Api;
+using HpdApi = QUADATO.Harness.API.HpdApi;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;

@@ -181,12 +181,12 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             }
             // A wrong type under this ID gives null as well, and it is reported as a missing
             // object.
-            OccNCapacitorSymbol   hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNCapacitorSymbol  ;	
+            OccNCapacitorSymbol   hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNCapacitorSymbol  ;	
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            BaseOccurrence occurrence = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occurrence = hpdObject;
             OccBaseNailStatic occNailStatic = occurrence as OccBaseNailStatic;
             // Unregistered occurrences count as deleted, except nailboard static occurrences,
             // which are accepted even when unregistered.

@@ -82,12 +82,12 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
             // An ID that resolves to a different occurrence type is treated as nonexistent.
-            OccNCapacitorTable hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNCapacitorTable;
+            OccNCapacitorTable hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNCapacitorTable;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            BaseOccurrence occurrence = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occurrence = hpdObject;
             OccBaseNailStatic occNailStatic = occurrence as OccBaseNailStatic;
             // An occurrence no longer registered in its organizer is treated as deleted, unless it
             // is a nailboard static occurrence.

@@ -19,6 +19,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Drawing;
 using QUADATO.Harness.MathLib.Styling;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {

@@ -463,7 +463,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            var hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as ProjectCore.Occurrences.CableDrawing.OccCClip;
+            var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as ProjectCore.Occurrences.CableDrawing.OccCClip;
 
             if (hpdObject == null)
             {

@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using OccCCoatingPoint = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.OccCCoatingPoint;
+using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {

@@ -14,7 +14,7 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Occurrences;
 using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.DataStructures.DrawingTables;
-using HpdApi = QUADATO.Harness.API.Common.Api;
+using HpdApi = QUADATO.Harness.API.HpdApi;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.ProjectCore;
@@ -375,7 +375,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var settings = hpdObject.TableConfigurationUI.TSettings.Clone();
                     var tconfig = hpdObject.TableConfigurationUI.Clone();
                     settings.SortColumn = columnIndex;
-                    settings.SortOrder = sortOrder;
+                    settings.SortOrder = (QUADATO.Harness.Graphics.Renderables.Lib2D.SortedOrder)sortOrder;
                     tconfig.TSettings = settings;
                     hpdObject.TableConfigurationUI = tconfig;
                 }

@@ -4,8 +4,6 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
-using static QUADATO.Harness.API.CoreProps.OccPropertyAccessProvider;
-using static QUADATO.Harness.API.CoreProps.ParametricRegenerationPreferences;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
 					PropertyList targetList = new PropertyList();
 					targetList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
 
-					BaseOccurrence modifiedItem = hpdObject;
+					QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence modifiedItem = hpdObject;
 
 					// Replaces the occurrence's property list as a whole rather than merging, so
 					// entries absent from the value are removed.
@@ -68,7 +68,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
 
 					// Raised on the parent organizer with the name "Properties" so listeners
 					// refresh after the list swap.
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyChanged, null,
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null,
 						new object[] { modifiedItem?.ParentOrganizer, "Properties" });
 
 					HpdAccessEnd(hpdObject);

@@ -132,7 +132,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // value are removed from the occurrence.
                     list.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
 
-                    BaseOccurrence baseOccurrence = hpdOccurrence;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = hpdOccurrence;
                     baseOccurrence.Properties = list;
                     // Announces the change under the name "Properties" to the parent organizer so
                     // listeners refresh.
@@ -305,14 +305,14 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
             // The lookup goes by the stored ID; an ID that now belongs to another occurrence type
             // also yields null and is reported as nonexistent.
-            OccCControlPoint hpdOccurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCControlPoint;
+            OccCControlPoint hpdOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCControlPoint;
 
             if (hpdOccurrence == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence tempOccurrence = hpdOccurrence;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence tempOccurrence = hpdOccurrence;
 
             // An occurrence no longer registered in its organizer counts as deleted, except static
             // nailboard nails, which stay valid while unregistered.

@@ -25,6 +25,7 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils.Dimensions;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 #endregion
 
@@ -123,7 +124,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
                     var result = hpdObject.Orientation;
                     HpdAccessEnd(hpdObject);
-                    return result;
+                    return (QUADATO.Harness.API.Common.Enums.ApiDimensionOrientation)result;
                 }
                 catch (Exception e)
                 {
@@ -138,7 +139,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var oldValue = hpdObject.Orientation;
                     // The API orientation value is converted to DimOrientation through this typed
                     // assignment before it is stored.
-                    DimOrientation newValue = value;
+                    DimOrientation newValue = (QUADATO.Harness.MathLib.Utils.Dimensions.DimOrientation)value;
                     hpdObject.Orientation = newValue;
                     InvokePropertyStorageCommand(hpdObject, "Orientation", oldValue, newValue);
                     HpdAccessEnd(hpdObject);

@@ -282,7 +282,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
       // The drawing is looked up again by its stored ID on every access, so the wrapper never
       // holds the document object between calls. An ID that resolves to nothing, or to an
       // occurrence that is not an OccNSymbol, raises ObjectInvalidException.
-      var entity = SelfControler<BaseOccurrence>.FindInstance(_ID);
+      var entity = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID);
       OccNSymbol hpdObject = entity as OccNSymbol;
 
       if (hpdObject == null) throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

@@ -166,12 +166,12 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // assigned list are removed from the element.
                     list.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
 
-                    BaseOccurrence occurrence = hpdObject;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occurrence = hpdObject;
                     occurrence.Properties = list;
 
                     // The change is announced on the parent organizer with the property name
                     // "Properties", not through an undoable command like the other setters.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyChanged, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -357,7 +357,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
             // A missing id and an id that belongs to a different occurrence type both give null
             // here and are reported as an invalid object.
-            var hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccND.OccNBorder;
+            var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccND.OccNBorder;
 
             if (hpdObject == null)
             {

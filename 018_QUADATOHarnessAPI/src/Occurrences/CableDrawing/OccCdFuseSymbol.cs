@@ -166,12 +166,12 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
             // A missing ID and an ID of a non-fuse occurrence both end up as null here.
-            OccNFuseSymbol   hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID)  as OccNFuseSymbol  ;
+            OccNFuseSymbol   hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID)  as OccNFuseSymbol  ;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            BaseOccurrence occurrence = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occurrence = hpdObject;
             OccBaseNailStatic occNailStatic = occurrence as OccBaseNailStatic;
             // Nailboard static occurrences pass even when unregistered; other unregistered
             // occurrences count as deleted.

@@ -490,7 +490,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
 			// A missing ID and an ID that belongs to a non-grid occurrence both give null and
 			// raise the same exception.
-			var hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNGrid;
+			var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNGrid;
 			if (hpdObject == null)
 			{
 				throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

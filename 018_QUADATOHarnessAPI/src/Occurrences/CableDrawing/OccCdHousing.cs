@@ -14,7 +14,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     using QUADATO.Harness.Common;
     using QUADATO.Harness.Core.Events;
     using QUADATO.Harness.Core.Props.Collections;
-    using HpdApi = QUADATO.Harness.ProjectCore.API;
+    using HpdApi = QUADATO.Harness.API.HpdApi;
     using QUADATO.Harness.ProjectCore;
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     }).ToList());
 
                     
-                    BaseOccurrence baseOccurrence = hpdObject;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = hpdObject;
                     baseOccurrence.Properties = newPropertyList;
                     // Raises OccurrencePropertyChanged with the parent organizer and the name
                     // "Properties", so listeners refresh after the replacement. Unlike the other
@@ -426,7 +426,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }            
 
-            var hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCInsulator;
+            var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCInsulator;
 
             if (hpdObject == null)
             {
@@ -474,7 +474,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                         throw new PropertyDoesNotExistException("Property does not exist for this occurrence.");
                     }
 
-                    result = hpdObject.LinePattern;
+                    result = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -505,7 +505,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     LPattern preValue = hpdObject.LinePattern;
                     // No null check is made here, unlike the BooleanProperty and ColorProperty
                     // setters.
-                    LPattern newValue = value;
+                    LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 
                     var propInfo = hpdObject.GetType().GetProperty("LinePattern");
                     propInfo.SetValue(hpdObject, newValue);

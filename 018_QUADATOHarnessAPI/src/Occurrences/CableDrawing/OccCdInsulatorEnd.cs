@@ -75,7 +75,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The stored list is replaced outright. An empty value clears all user-defined
                     // properties.
                     pl.AddRange(value.ToList().Select(p => p.CreateHpDUserDefinedProperty()).ToList());
-                    BaseOccurrence hpd = hpdObject;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence hpd = hpdObject;
                     hpd.Properties = pl;
                     // Notifies the parent organizer that "Properties" changed after the new list
                     // is assigned.
@@ -199,11 +199,11 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             }
 
             // Wrong-type instances fail the cast and are reported as nonexistent.
-            OccCNode hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCNode;
+            OccCNode hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCNode;
             if (hpdObject == null)
                 throw new ObjectInvalidException(String.Format("Occurrence with this ID ({0}) does not exist.", _ID));
 
-            BaseOccurrence baseOccurence = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurence = hpdObject;
             // A found but unregistered node counts as deleted, except for OccBaseNailStatic, which
             // is not registered in the organizer.
             if (hpdObject != null &&

@@ -13,6 +13,7 @@ using API.Common;
 using API.Common.Enums;
 using API.Exceptions;
 using API.Internal;
+using QUADATO.Harness.API.Internal;
 
 /// <summary>
 /// 2D Symbol for cable drawing renderer. These occurrences are only for visualization purposes.

@@ -15,6 +15,7 @@ using Core.Events;
 using Core.Props;
 using Core.Props.Collections;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.API.Internal;
 
 /// <summary>
 /// Class representing a leading point in cable drawing. A leading point is the 'actual' point after it, there can come further leading points.

@@ -21,6 +21,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     using System.ComponentModel;
     using System.Linq;
     using System.Reflection;
+    using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
     /// <summary>Represents a loop occurrence.</summary>
     public class OccCdLoop : BaseCdDrawableOccurrence, I2DDecorableOccurrence, I2DStyleableOccurrence, IOccurrence, IUserDefinedProperties, IEquatable<IOccurrence>, I2DTranslatable, IReadOnlyElectricalOptionsMember
@@ -36,7 +37,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var result = hpdObject.LoopPosition;
                     HpdAccessEnd(hpdObject);
-                    return result;
+                    return (QUADATO.Harness.API.Common.Enums.ApiLoopPosition)result;
                 }
                 catch (Exception ex)
                 {
@@ -53,7 +54,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The previous value is captured before the assignment so the storage command
                     // can record both ends of the change for undo.
                     LoopPosition oldValue = hpdObject.LoopPosition;
-                    LoopPosition newValue = value;
+                    LoopPosition newValue = (QUADATO.Harness.ProjectCore.LoopPosition)value;
                     hpdObject.LoopPosition = newValue;
                     // No history command name is given here, unlike the reflection-based setters
                     // below.

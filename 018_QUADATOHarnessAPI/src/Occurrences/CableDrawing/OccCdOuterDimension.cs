@@ -22,6 +22,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     using QUADATO.Harness.ProjectCore.Occurrences;
     using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
     using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+    using QUADATO.Harness.API.Common;
 
     /// <summary>
     /// API wrapper for a Cable-drawing occurrence of own-made dimension.
@@ -54,7 +55,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     this.HpdAccessEnd(r);
                     
-                    return val;
+                    return (QUADATO.Harness.API.Common.Enums.ApiDimensionOrientation)val;
                 }
                 catch (Exception ex)
                 {
@@ -72,7 +73,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var r = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     var oldVal = r.Orientation;
-                    DimOrientation newVal = value;
+                    DimOrientation newVal = (QUADATO.Harness.MathLib.Utils.Dimensions.DimOrientation)value;
 
                     // The core object is changed before the storage command is invoked; the
                     // command is handed both values so the change can be undone.
@@ -111,7 +112,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     this.HpdAccessEnd(r);
 
-                    return val;
+                    return (QUADATO.Harness.API.Common.Enums.ApiLinePattern)val;
                 }
                 catch (Exception ex)
                 {
@@ -126,7 +127,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var r = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     var oldVal = r.Pattern;
-                    LPattern newVal = value;
+                    LPattern newVal = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 
                     r.Pattern = newVal;
 

@@ -300,12 +300,12 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             }
             // The lookup is by ID through the global instance controller. A missing ID, or an
             // object of another occurrence type, both count as "does not exist".
-            OccNPart hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNPart;
+            OccNPart hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNPart;
             if (null == hpdObject)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            BaseOccurrence occ = hpdObject as BaseOccurrence;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = hpdObject as BaseOccurrence;
             // An object that is still found but is no longer registered with its organizer counts
             // as deleted. Static nail occurrences are exempt from this check.
             if (null != hpdObject && !occ.ParentOrganizer.IsOccRegistered(occ) && (occ as OccBaseNailStatic == null))

@@ -73,7 +73,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The whole property list is replaced, not merged, so any property left out of
                     // the assigned list is removed from the point.
                     newProperties.AddRange(properties.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
-                    BaseOccurrence parentObject = occurrence;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence parentObject = occurrence;
                     parentObject.Properties = newProperties;
                     // Raises the end-of-edit event for the "Properties" member on the parent
                     // organizer so listeners see the new list.
@@ -248,12 +248,12 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             {
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
-            OccNPoint hpdObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNPoint;
+            OccNPoint hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNPoint;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");
             }
-            BaseOccurrence parentObject = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence parentObject = hpdObject;
             // A point that still exists by ID but is no longer registered with its organizer has
             // been deleted from the document; static nailboard occurrences are exempt from this
             // rule and stay usable without registration.

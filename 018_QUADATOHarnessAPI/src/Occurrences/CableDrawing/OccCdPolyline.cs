@@ -375,14 +375,14 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             }
             // The "as" cast turns an ID that belongs to a different occurrence type into null.
             // That case is reported as an invalid object, not as an invalid cast.
-            OccNPolyline hpdObj = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNPolyline;
+            OccNPolyline hpdObj = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNPolyline;
             if (hpdObj == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
             // The deletion check works on the object as a BaseOccurrence so that the
             // OccBaseNailStatic type test can apply.
-            BaseOccurrence occurrence = hpdObj;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occurrence = hpdObj;
             // The occurrence must still be registered with its parent organizer, except for
             // OccBaseNailStatic, which skips this check. The null test never applies here, because
             // null was rejected above.

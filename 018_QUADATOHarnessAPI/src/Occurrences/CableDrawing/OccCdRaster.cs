@@ -614,7 +614,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccNRaster hpdRaster = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNRaster;
+            OccNRaster hpdRaster = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNRaster;
 
             if (hpdRaster == null)
             {

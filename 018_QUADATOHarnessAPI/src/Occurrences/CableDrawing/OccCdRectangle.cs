@@ -12,6 +12,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using QUADATO.Harness.API.Internal;
 using QuadatoColor = QUADATO.Harness.MathLib.Styling.FlexColor;
 using QuadatoProperty = QUADATO.Harness.Core.Props.Property;
 

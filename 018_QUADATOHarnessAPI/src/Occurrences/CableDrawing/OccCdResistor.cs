@@ -176,7 +176,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence baseOccurrenceObject = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrenceObject = hpdObject;
             // An object that is found but no longer registered in its parent organizer counts as
             // deleted. OccBaseNailStatic objects are exempt from this check.
             if (hpdObject != null && !baseOccurrenceObject.ParentOrganizer.IsOccRegistered(baseOccurrenceObject) && !(baseOccurrenceObject is OccBaseNailStatic))

@@ -140,7 +140,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccCSegment hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCSegment;
+            OccCSegment hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCSegment;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

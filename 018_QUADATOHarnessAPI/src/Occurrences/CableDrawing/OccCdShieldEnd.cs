@@ -70,7 +70,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     PropertyList pl = new PropertyList();
                     // Replaces the whole list. An empty value clears it.
                     pl.AddRange(value.ToList().Select(p => p.CreateHpDUserDefinedProperty()).ToList());
-                    BaseOccurrence hpd = hpdObject;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence hpd = hpdObject;
                     hpd.Properties = pl;
                     // Tells the parent organizer's listeners that "Properties" changed.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.GetPropertiesChangedAction, null, hpd?.ParentOrganizer, "Properties");
@@ -141,11 +141,11 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             }
 
             // Instances that are not an OccCNode are reported as nonexistent.
-            OccCNode hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCNode;
+            OccCNode hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCNode;
             if (hpdObject == null)
                 throw new ObjectInvalidException(String.Format("Occurrence with this ID ({0}) does not exist.", _ID));
 
-            BaseOccurrence baseOccurence = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurence = hpdObject;
             // Unregistered nodes count as deleted, except for OccBaseNailStatic.
             if (hpdObject != null &&
                     !baseOccurence.ParentOrganizer.IsOccRegistered(baseOccurence) &&

@@ -106,7 +106,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
             // The as cast means an ID that now refers to another kind of occurrence is reported as
             // not existing.
-            OccCShrinkTubing hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCShrinkTubing;
+            OccCShrinkTubing hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCShrinkTubing;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

@@ -108,7 +108,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdObject.Properties = propertyList;
                     // Listeners get the parent organizer and the "Properties" name. This fires
                     // only after the new list is assigned, so handlers see the updated state.
-                    Singleton<global::QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(global::QUADATO.Harness.Core.Events.NamedEvents.PropertyChanged, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
+                    Singleton<global::QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(global::QUADATO.Harness.Core.Events.NamedEvents.Occ_Changed, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -616,11 +616,11 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             }
             // The type test also fails when the ID exists but belongs to another kind of
             // occurrence; that case is reported as a missing occurrence.
-            if (!(SelfControler<BaseOccurrence>.FindInstance(this._ID) is OccCShrinkTubeOverlap hpdObject))
+            if (!(SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) is OccCShrinkTubeOverlap hpdObject))
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");
             }
-            BaseOccurrence baseOccurrence = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = hpdObject;
             // Static nails are exempt from the registration check, so they stay accessible even
             // when the organizer does not list them.
             if (hpdObject != null && !baseOccurrence.ParentOrganizer.IsOccRegistered(baseOccurrence) && !(baseOccurrence is OccBaseNailStatic))

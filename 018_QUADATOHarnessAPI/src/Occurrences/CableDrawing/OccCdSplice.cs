@@ -14,7 +14,6 @@ using System.ComponentModel;
 using System.Linq;
 using PropertyList = QUADATO.Harness.Core.Props.Collections.PropertyList;
 using Property = QUADATO.Harness.Core.Props.Property;
-using ElectricalOptions = QUADATO.Harness.API.BaseClasses.ElectricalOptions;
 using HPD_Splice = QUADATO.Harness.Core.LibEntities.Entities.Splice;
 using QUADATO.Harness.Core.Props.Collections;
 

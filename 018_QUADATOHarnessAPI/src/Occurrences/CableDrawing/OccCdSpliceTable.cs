@@ -94,13 +94,13 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccNSpliceTable hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNSpliceTable;
+            OccNSpliceTable hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNSpliceTable;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence hostingOccurrence = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence hostingOccurrence = hpdObject;
             // A table that its organizer no longer has registered is treated as deleted. A nail
             // static occurrence is exempt from this check.
             if (hpdObject != null && !hostingOccurrence.ParentOrganizer.IsOccRegistered(hostingOccurrence) && !(hostingOccurrence is OccBaseNailStatic))

@@ -15,6 +15,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     using Core.Props.Collections;
     using ApiProperties;
     using QUADATO.Harness.API.Settings.Common;
+    using QUADATO.Harness.API.Internal;
 
     /// <summary>
     /// OccCdText represents the occurrence of a text in CD.

@@ -20,6 +20,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 namespace QUADATO.Harness.API.Occurrences.CableDrawing {
     /// <summary>
     /// OccCdTwist defines a OccCdTwist.
@@ -34,7 +35,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
                 ApiLinePattern returnValue;
                 try {
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = hpdObject.LinePattern;
+                    returnValue = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception hpdException) {
@@ -52,7 +53,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
                     // The API pattern is converted to LPattern when it is assigned. Unlike the
                     // other setters, this one has no null check, and it records the change under
                     // the API property name without an editor tag.
-                    LPattern newLinePattern = value;
+                    LPattern newLinePattern = (QUADATO.Harness.MathLib.Styling.LPattern)value;
                     hpdObject.LinePattern = newLinePattern;
                     InvokePropertyStorageCommand(hpdObject, nameof(LinePattern), oldLinePattern, newLinePattern);
                     HpdAccessEnd(hpdObject);
@@ -405,7 +406,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
             // The wrapper holds only an ID. The live object is looked up on every access, so a
             // stale ID or an object of another occurrence type both end as ObjectInvalidException
             // here.
-            var hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCTwistAH;
+            var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCTwistAH;
             if (hpdObject == null) {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }

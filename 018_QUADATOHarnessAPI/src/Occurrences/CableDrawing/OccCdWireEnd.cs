@@ -83,7 +83,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     pl.AddRange(value.ToList().Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     // The assignment goes through the BaseOccurrence view, so it uses the
                     // Properties member declared there.
-                    BaseOccurrence hpd = hpdObject;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence hpd = hpdObject;
                     hpd.Properties = pl;
                     // Listeners on the parent organizer are told that "Properties" changed, so
                     // views can refresh after the swap.
@@ -218,11 +218,11 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
             // The lookup is by the stored ID. An instance that is not an OccCNode is treated the
             // same as one that does not exist.
-            OccCNode hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCNode;
+            OccCNode hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCNode;
             if (hpdObject == null)
                 throw new ObjectInvalidException(String.Format("Occurrence with this ID ({0}) does not exist.", _ID));
 
-            BaseOccurrence baseOccurence = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurence = hpdObject;
             // A node can still be found after it is removed from the document. Being unregistered
             // in its parent organizer marks it as deleted, except for OccBaseNailStatic, which is
             // never registered there.

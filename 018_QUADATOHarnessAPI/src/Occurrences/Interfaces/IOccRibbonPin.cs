@@ -1,6 +1,9 @@
+using System.Collections.Generic;
+
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccRibbonPin
+    public interface IOccRibbonPin : IOccurrence
     {
+        IEnumerable<IReconnectable> GetConnectedWires();
     }
 }

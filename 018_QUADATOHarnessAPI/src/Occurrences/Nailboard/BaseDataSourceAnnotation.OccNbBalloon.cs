@@ -438,7 +438,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            var hpdOccurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNBOMAnnotation;
+            var hpdOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNBOMAnnotation;
 
             if (hpdOccurrence == null)
             {
@@ -463,7 +463,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
         {
             if (hpdObject != null)
             {
-                _ID = (hpdObject as SelfControler<BaseOccurrence>).ID;
+                _ID = (hpdObject as SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>).ID;
             }
         }
     }

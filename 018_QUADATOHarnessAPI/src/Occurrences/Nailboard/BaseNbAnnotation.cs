@@ -556,13 +556,13 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // Resolves the stored ID on every access instead of caching the object, so a handle
             // stays valid as long as the ID can still be found.
-            OccNAnnotation hpdObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNAnnotation;
+            OccNAnnotation hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNAnnotation;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException($"Occurrence with this ID ({this._ID}) does not exist.");
             }
 
-            BaseOccurrence occ = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = hpdObject;
 
             // Static nail occurrences are exempt from the registration check and remain usable
             // while unregistered.

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				try
 				{
 					OccNBasePoint instance = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-					resultType = instance.LinePattern;
+					resultType = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)instance.LinePattern;
 					this.HpdAccessEnd(instance);
 				}
 				catch (Exception ex)
@@ -63,7 +63,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// The old value is captured before the write so that the stored command can
 					// restore it on undo.
 					CorePattern oldValue = instance.LinePattern;
-					CorePattern newValue = value;
+					CorePattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 					// The point is changed first and the command recorded afterwards, so a failed
 					// write leaves nothing in the undo history.
 					instance.LinePattern = newValue;
@@ -332,7 +332,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 			// organizer.
 			if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
 				throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
-			var instance = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNBasePoint;
+			var instance = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNBasePoint;
 			if (instance == null)
 				throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 			if (instance != null)

@@ -15,6 +15,7 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard;
 
@@ -258,13 +259,13 @@ public abstract class BaseNbLeadingPart : BaseNbDrawableOccurrence, IReadOnlyEle
 
         // A missing ID, or an object of another type, both give null and end as
         // ObjectInvalidException.
-        OccNLeadingElement hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNLeadingElement;
+        OccNLeadingElement hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNLeadingElement;
         if (hpdObject is null)
         {
             throw new ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.", null);
         }
 
-        BaseOccurrence baseOcc = hpdObject;
+        QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOcc = hpdObject;
         // An object no longer registered with its organizer counts as deleted, except
         // OccBaseNailStatic instances, which pass even when unregistered.
         if (baseOcc is not null 

@@ -180,13 +180,13 @@ public abstract class BaseNbNodeEnd : BaseNbOccurrence
             throw new HpdApiNotInitializedException("API is not in the 'initialized' state.", null);
         }
 
-        OccNNode hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNNode;
+        OccNNode hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNNode;
         if (hpdObject is null)
         {
             throw new ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.", null);
         }
 
-        BaseOccurrence baseOcc = hpdObject;
+        QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOcc = hpdObject;
         // An unregistered object counts as deleted unless it is OccBaseNailStatic.
         if (baseOcc is not null
             && !baseOcc.ParentOrganizer.IsOccRegistered(baseOcc)

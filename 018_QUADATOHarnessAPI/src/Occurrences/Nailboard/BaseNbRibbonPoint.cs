@@ -114,7 +114,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 			// The lookup casts to the flat-point type, so an ID that belongs to another kind of
 			// point counts as not existing.
-			var instance = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNFlatPoint;
+			var instance = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNFlatPoint;
 			if (instance == null)
 				throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 			if (instance != null)

@@ -179,7 +179,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // from the value is removed.
                     occ.Properties = newValue;
                     // The change event is raised on the parent organizer, not on this occurrence.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyChanged, null, occ.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, occ.ParentOrganizer, "Properties");
                     HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -397,7 +397,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // The lookup uses the stored ID; an object of a different type also gives null and is
             // reported as nonexistent.
-            hpdObject hpdOccObj = SelfControler<BaseOccurrence>.FindInstance(_ID) as hpdObject;
+            hpdObject hpdOccObj = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as hpdObject;
             if (hpdOccObj is null)
             {
                 throw new ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.");

@@ -47,7 +47,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
 
                     OccNBundleProtection hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    retval = hpdObject.LinePattern;
+                    retval = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
                     // HpdAccessEnd is skipped when reading throws, so the ID is only refreshed
                     // after a successful access.
                     HpdAccessEnd(hpdObject);
@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     OccNBundleProtection hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var oldLinePattern = hpdObject.LinePattern;
                     var newLinePattern = value;
-                    hpdObject.LinePattern = newLinePattern;
+                    hpdObject.LinePattern = (QUADATO.Harness.MathLib.Styling.LPattern)newLinePattern;
                     // Recorded after the new value is assigned, with the old value captured first,
                     // so the command holds both states.
                     InvokePropertyStorageCommand(hpdObject, nameof(LinePattern), oldLinePattern, newLinePattern);
@@ -507,7 +507,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // The lookup is by ID and cast; an ID that belongs to a different occurrence type also
             // yields null and is reported as nonexistent.
-            OccNBundleProtection retval = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNBundleProtection;
+            OccNBundleProtection retval = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNBundleProtection;
             if (retval == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 

@@ -76,7 +76,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var newValue = new PropertyList();
                     newValue.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
 
-                    BaseOccurrence occurrence = hpdObject;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occurrence = hpdObject;
                     occurrence.Properties = newValue;
                     // The change is announced against the parent organizer so that listeners
                     // refresh it; unlike the style setters, this change is not passed to the
@@ -274,13 +274,13 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
             // Resolve Object
-            var hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNGlobalGrid;
+            var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNGlobalGrid;
 
             // Object Null/Unresolvable Check
             if (hpdObject == null) throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 
             // Object Deleted Check
-            BaseOccurrence organiserOccurrence = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence organiserOccurrence = hpdObject;
             // Static nail occurrences pass even when they are not registered with their organizer.
             if (hpdObject != null && !organiserOccurrence.ParentOrganizer.IsOccRegistered(organiserOccurrence) && !(organiserOccurrence is OccBaseNailStatic))
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");

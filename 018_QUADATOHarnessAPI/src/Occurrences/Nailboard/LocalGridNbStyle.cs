@@ -258,7 +258,7 @@ public class LocalGridNbStyle : BaseNbOccurrence, IEnvironmentOccurrence, IUserD
             {
                 OccNLocalShrinkGrid hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                ApiGridLinePattern result = hpdObject.PatternX;
+                ApiGridLinePattern result = (QUADATO.Harness.API.Common.Enums.ApiGridLinePattern)hpdObject.PatternX;
 
                 HpdAccessEnd(hpdObject);
                 return result;
@@ -279,7 +279,7 @@ public class LocalGridNbStyle : BaseNbOccurrence, IEnvironmentOccurrence, IUserD
                 // The API pattern is turned into an EPattern here. The conversion between
                 // ApiGridLinePattern and EPattern is relied on in both directions, in this setter
                 // and in the getter.
-                EPattern newPattern = value;
+                EPattern newPattern = (QUADATO.Harness.MathLib.Styling.EPattern)value;
                 hpdObject.PatternX = newPattern;
                 InvokePropertyStorageCommand(hpdObject, "PatternX", oldPattern, newPattern);
 

@@ -13,6 +13,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
     using Internal;
     using ProjectCore.Occurrences;
     using ProjectCore.Occurrences.Nailboard;
+    using QUADATO.Harness.API.Internal;
 
     /// <summary>
     /// Represents the local rotation occurrence with styling properties.
@@ -145,7 +146,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     OccNLocalRotateGrid hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The pattern is read from PatternX only, and the setter below writes only
                     // PatternX.
-                    apiGridLinePattern = hpdOcc.PatternX;
+                    apiGridLinePattern = (QUADATO.Harness.API.Common.Enums.ApiGridLinePattern)hpdOcc.PatternX;
                     this.HpdAccessEnd(hpdOcc);
                 }
                 catch (Exception ex)
@@ -165,7 +166,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var oldPattern = hpdOcc.PatternX;
                     var newPattern = value;
 
-                    hpdOcc.PatternX = newPattern;
+                    hpdOcc.PatternX = (QUADATO.Harness.MathLib.Styling.EPattern)newPattern;
 
                     // Recording old and new values after the assignment makes this change
                     // undoable, like the other setters.

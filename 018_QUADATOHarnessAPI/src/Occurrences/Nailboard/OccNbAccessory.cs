@@ -12,6 +12,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
     using Internal;
     using ProjectCore.Occurrences;
     using ProjectCore.Occurrences.Nailboard;
+    using QUADATO.Harness.API.Internal;
 
     /// <summary>
     /// Represents the Nailboard accessory.

@@ -112,11 +112,11 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
             // An ID that resolves to another occurrence type is treated as nonexistent.
-            OccNAccessoryListTable retval = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNAccessoryListTable;
+            OccNAccessoryListTable retval = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNAccessoryListTable;
             if (retval == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 
-            BaseOccurrence baseOccurrence = retval;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = retval;
             // Unregistered occurrences are treated as deleted, except static nails.
             if (retval != null && baseOccurrence.ParentOrganizer.IsOccRegistered(baseOccurrence) == false && !(baseOccurrence is OccBaseNailStatic))
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");

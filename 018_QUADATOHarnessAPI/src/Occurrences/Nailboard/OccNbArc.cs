@@ -82,7 +82,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     {
                         return p.CreateHpDUserDefinedProperty(); 
                     }).ToList());
-                    BaseOccurrence oldOb = hpdObject;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence oldOb = hpdObject;
                     // The whole list is replaced in one assignment, so properties not in the new
                     // value are dropped; an empty value clears them all.
                     oldOb.Properties = list;
@@ -592,12 +592,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccNArc hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNArc;
+            OccNArc hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNArc;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            BaseOccurrence p = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence p = hpdObject;
             // Static nails are exempt from the registration check and stay accessible even when
             // unregistered.
             if (hpdObject != null && !p.ParentOrganizer.IsOccRegistered(p) && !(p is OccBaseNailStatic))

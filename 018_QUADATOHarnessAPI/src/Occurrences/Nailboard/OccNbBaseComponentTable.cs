@@ -224,7 +224,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             {
                 // The facade keeps only the ID; the object is looked up again on each access, so a
                 // table replaced or removed since the last call is noticed here.
-                var nailBoardComponentTableOcc = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNBaseComponentTable;
+                var nailBoardComponentTableOcc = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNBaseComponentTable;
                 if (nailBoardComponentTableOcc == null)
                 {
                     throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

@@ -38,7 +38,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             get
             {
                 var hpdBundle = HpdAccessBegin(ApiDataReaderRequest.Common);
-                ApiLinePattern linePattern = hpdBundle.LinePattern;
+                ApiLinePattern linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdBundle.LinePattern;
                 HpdAccessEnd(hpdBundle);
                 return linePattern;
             }
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // step can restore it.
                     var hpdBundle = HpdAccessBegin(ApiDataReaderRequest.Common);
                     LPattern hpdLinePattern = hpdBundle.LinePattern;
-                    LPattern apiLinePattern = value;
+                    LPattern apiLinePattern = (QUADATO.Harness.MathLib.Styling.LPattern)value;
                     hpdBundle.LinePattern = apiLinePattern;
                     // The change is recorded only after the core object has been updated. If
                     // assignment throws, no undo step is recorded.
@@ -153,7 +153,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The setter raises the change event itself, with the parent organizer,
                     // instead of recording a storage command. No undo step is recorded for this
                     // replacement.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyChanged, null, new object[]
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, new object[]
                     {
                         hpdOcc?.ParentOrganizer,
                         "Properties"

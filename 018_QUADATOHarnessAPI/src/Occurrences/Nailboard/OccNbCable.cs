@@ -226,7 +226,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // The lookup yields null when no object has this ID or when it is not an
             // OccNCableFork, and both cases are reported as invalid.
-            var hpdObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNCableFork;
+            var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNCableFork;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

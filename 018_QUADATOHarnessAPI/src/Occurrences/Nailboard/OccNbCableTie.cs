@@ -16,6 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
@@ -322,7 +323,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccNTiePoint retVal = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNTiePoint;
+            OccNTiePoint retVal = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNTiePoint;
             if (retVal == null)
             {
                 // An ID that no longer resolves to a tie point is reported as invalid, which is a
@@ -330,7 +331,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new ObjectInvalidException($"Occurrence with this ID ({this._ID}) does not exist.");
             }
 
-            BaseOccurrence temp = retVal;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence temp = retVal;
             // Static nails are exempt from the registration check, so they stay usable even when
             // their organizer does not list them.
             if ((temp != null) && (temp.ParentOrganizer.IsOccRegistered(temp) == false) && !(temp is OccBaseNailStatic))

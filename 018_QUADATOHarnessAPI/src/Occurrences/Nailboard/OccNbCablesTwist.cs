@@ -461,7 +461,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
         try
         {
           mt.OccNCableForkTwist hptObj = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-          ApiLinePattern retVal = hptObj.LinePattern;
+          ApiLinePattern retVal = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hptObj.LinePattern;
           this.HpdAccessEnd(hptObj);
           return retVal;
         }
@@ -480,7 +480,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
           mt.OccNCableForkTwist hptObj = this.HpdAccessBegin(ApiDataReaderRequest.Common);
           Styling.LPattern oldValue = hptObj.LinePattern;
           // No null check precedes this assignment, unlike the setters above.
-          Styling.LPattern valueToSet = value;
+          Styling.LPattern valueToSet = (QUADATO.Harness.MathLib.Styling.LPattern)value;
           System.Reflection.PropertyInfo prop = hptObj.GetType().GetProperty("LinePattern");
           prop.SetValue(hptObj, valueToSet);
           // This overload takes no category argument, so no EditorAttribute lookup is done for the

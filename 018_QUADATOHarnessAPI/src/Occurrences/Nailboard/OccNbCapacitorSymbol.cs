@@ -51,7 +51,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
-            var hpdOccurrence = SelfControler<BaseOccurrence>.FindInstance(_ID);
+            var hpdOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID);
 
             // An ID that resolves to an occurrence other than a capacitor symbol is reported as
             // nonexistent.
@@ -60,7 +60,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // Unregistered occurrences are rejected as deleted, except OccBaseNailStatic
             // instances, which pass this check.
-            if (hpdOccurrence is BaseOccurrence realOccurrence && !realOccurrence.ParentOrganizer.IsOccRegistered(realOccurrence) //works for actions
+            if (hpdOccurrence is QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence realOccurrence && !realOccurrence.ParentOrganizer.IsOccRegistered(realOccurrence) //works for actions
                 && !(realOccurrence is OccBaseNailStatic)) //works also for creation
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");

@@ -108,13 +108,13 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 			{
 				throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 			}
-			OccNCapacitorTable getObj = (SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNCapacitorTable);
+			OccNCapacitorTable getObj = (SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNCapacitorTable);
 			if (getObj == null)
 			{
 				throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 			}
 	
-			BaseOccurrence lockableObject = getObj; // It must be refferance
+			QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence lockableObject = getObj; // It must be refferance
 			if (getObj != null)
 			{
 				// An occurrence that is no longer registered with its organizer counts as deleted,

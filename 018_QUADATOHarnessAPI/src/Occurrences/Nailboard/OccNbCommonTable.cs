@@ -55,7 +55,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // The lookup runs on every call instead of keeping the occurrence, so this wrapper
             // holds only the ID and always sees the current model object.
-            var hpdOccurrence = SelfControler<BaseOccurrence>.FindInstance(this._ID);
+            var hpdOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID);
 
             // A missing ID and an ID that belongs to an occurrence other than a table are both
             // reported as nonexistent.
@@ -65,7 +65,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             // An occurrence that is no longer registered with its organizer is treated as deleted.
             // OccBaseNailStatic instances are exempt from this check, so they pass even when
             // unregistered.
-            if (hpdOccurrence is BaseOccurrence realOccurrence && !realOccurrence.ParentOrganizer.IsOccRegistered(realOccurrence) && //works for actions
+            if (hpdOccurrence is QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence realOccurrence && !realOccurrence.ParentOrganizer.IsOccRegistered(realOccurrence) && //works for actions
                 !(realOccurrence is OccBaseNailStatic)) //works also for creation
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");
@@ -370,7 +370,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // The stored index is the visible-view index that was checked above.
                     newTSettings.SortColumn = columnIndex;
-                    newTSettings.SortOrder = sortOrder;
+                    newTSettings.SortOrder = (QUADATO.Harness.Graphics.Renderables.Lib2D.SortedOrder)sortOrder;
 
                     newTableConfigurationSettings.TSettings = newTSettings;
                     hpdObject.TableConfigurationUI = newTableConfigurationSettings;

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// The new list replaces all existing user-defined properties, so an empty list
 					// clears them.
 					propertyList.AddRange(value.ToList().Select(p => p.CreateHpDUserDefinedProperty()));
-					BaseOccurrence baseOccurrence = hpdGraphicalObject;
+					QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = hpdGraphicalObject;
 					baseOccurrence.Properties = propertyList;
 
 					// Notifies listeners on the parent organizer after the properties are
@@ -257,14 +257,14 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 			}
 
 			// look for the object
-			OccNConnectorTable hpdObj = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNConnectorTable;
+			OccNConnectorTable hpdObj = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNConnectorTable;
 			if (hpdObj == null)
 			{
 				throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 			}
 
 			// check the occurrence - should be registered if not deleted
-			BaseOccurrence baseObj = hpdObj;
+			QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseObj = hpdObj;
 			// Static nail occurrences are exempt from the registration check.
 			if (hpdObj != null && !baseObj.ParentOrganizer.IsOccRegistered(baseObj) && (baseObj is OccBaseNailStatic == false) )
 			{

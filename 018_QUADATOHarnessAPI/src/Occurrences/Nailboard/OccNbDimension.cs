@@ -62,7 +62,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				{
 					HpdNailboardOcc.OccNDimension hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 					DimOrientation oldValue = hpdObject.Orientation;
-					DimOrientation newValue = value;
+					DimOrientation newValue = (QUADATO.Harness.MathLib.Utils.Dimensions.DimOrientation)value;
 					// The new orientation is applied before the undo command is recorded, and the
 					// command receives both old and new values so it can revert.
 					hpdObject.Orientation = newValue;

@@ -16,6 +16,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.API.Exceptions;
+using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
@@ -127,7 +128,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     PropertyList pl = new PropertyList();
                     pl.AddRange(value.Cast<UserDefinedProperty>().ToList().Select(p => p.CreateHpDUserDefinedProperty()).ToList());
 
-                    BaseOccurrence tempHpdObject = hpdObject;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence tempHpdObject = hpdObject;
                     tempHpdObject.Properties = pl;
                     // The refresh event names "Properties" so listeners on the parent organizer
                     // reload the user-defined properties after the wholesale replacement.
@@ -349,7 +350,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccNSymbol hpdObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNSymbol;
+            OccNSymbol hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNSymbol;
 
             // No object under this ID, or an object that is not an OccNSymbol, counts as invalid
             // rather than deleted.
@@ -358,7 +359,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");
             }
 
-            BaseOccurrence o = hpdObject;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence o = hpdObject;
             // An object no longer registered with its parent organizer is treated as deleted.
             // Static nail occurrences are exempt from this check.
             if (hpdObject != null && !o.ParentOrganizer.IsOccRegistered(o) && !(o is OccBaseNailStatic))

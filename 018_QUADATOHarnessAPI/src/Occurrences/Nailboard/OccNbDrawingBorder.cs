@@ -315,7 +315,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             }
 
             // A null result covers both a missing ID and an object of another occurrence type.
-            var border = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNBorder;
+            var border = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNBorder;
             if (border == null)
             {
                 throw new ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.");

@@ -40,7 +40,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     OccNFanInPin hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var result = hpdObject.LinePattern;
                     HpdAccessEnd(hpdObject);
-                    return result;
+                    return (QUADATO.Harness.API.Common.Enums.ApiLinePattern)result;
                 }
                 catch (Exception e)
                 {
@@ -358,7 +358,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             }
             // The "as" cast turns an ID that belongs to some other occurrence type into null, so a
             // wrong-type ID is reported the same way as a missing one.
-            OccNFanInPin hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNFanInPin;
+            OccNFanInPin hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNFanInPin;
             if (hpdObject == null) { throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist."); }
             BaseOccurrence hpdOccurence = hpdObject;
             // An occurrence can still be found by ID after it has been unregistered from its

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     OccNFanInWire hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var result = hpdObject.LinePattern;
                     HpdAccessEnd(hpdObject);
-                    return result;
+                    return (QUADATO.Harness.API.Common.Enums.ApiLinePattern)result;
                 }
                 catch (Exception e)
                 {
@@ -256,7 +256,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             }
             // The "as" cast makes an ID that refers to a non-wire occurrence fail as though it did
             // not exist.
-            OccNFanInWire hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNFanInWire;
+            OccNFanInWire hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNFanInWire;
             if (hpdObject == null) { throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist."); }
             BaseOccurrence hpdOccurence = hpdObject;
             if (hpdObject != null && !hpdOccurence.ParentOrganizer.IsOccRegistered(hpdOccurence) && !(hpdOccurence is OccBaseNailStatic)) { throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid."); }

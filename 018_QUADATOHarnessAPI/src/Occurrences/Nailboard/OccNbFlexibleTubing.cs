@@ -134,7 +134,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            BaseOccurrence iPlacementLine = retval;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence iPlacementLine = retval;
             if (retval != null && (!iPlacementLine.ParentOrganizer.IsOccRegistered(iPlacementLine)) && !(iPlacementLine is OccBaseNailStatic))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");

@@ -224,13 +224,13 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 			{
 				throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 			}
-			OccNFuseSymbol getObj = (SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNFuseSymbol);
+			OccNFuseSymbol getObj = (SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNFuseSymbol);
 			if (getObj == null)
 			{
 				throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 			}
 	
-			BaseOccurrence lockableObject = getObj; // It must be refferance
+			QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence lockableObject = getObj; // It must be refferance
 			if (getObj != null)
 			{
 				// Registration with the parent organizer decides validity, and OccBaseNailStatic

@@ -102,13 +102,13 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 			{
 				throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 			}
-			OccNFuseTable getObj = (SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNFuseTable);
+			OccNFuseTable getObj = (SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNFuseTable);
 			if (getObj == null)
 			{
 				throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 			}
 	
-			BaseOccurrence lockableObject = getObj; // It must be refferance
+			QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence lockableObject = getObj; // It must be refferance
 			if (getObj != null)
 			{
 				// An unregistered occurrence is treated as deleted unless it is an

@@ -56,7 +56,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     OccNShrinkChannel hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
                     // The pattern is returned through a conversion to ApiLinePattern, and the
                     // setter converts back the same way.
-                    ApiLinePattern retValue = hpdObject.LinePattern;
+                    ApiLinePattern retValue = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
                     HpdAccessEnd(hpdObject);
                     return retValue;
                 }
@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     OccNShrinkChannel hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
                     LPattern oldValue = hpdObject.LinePattern;
-                    LPattern newValue = value;
+                    LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
                     hpdObject.LinePattern = newValue;
                     // The old value is read before the assignment, because the storage command
                     // needs both values to record the change.
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     OccNShrinkChannel hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    result = hpdObject.ShrinkLblType;
+                    result = (QUADATO.Harness.API.Common.Enums.ApiGapLabelType)hpdObject.ShrinkLblType;
                     HpdAccessEnd(hpdObject);
                 } 
                 catch (Exception ex)
@@ -157,7 +157,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     OccNShrinkChannel hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     ShrinkLabelType oldValue = hpdObject.ShrinkLblType;
-                    ShrinkLabelType newValue = value;
+                    ShrinkLabelType newValue = (QUADATO.Harness.Graphics.Renderables.Nailboard.ShrinkLabelType)value;
                     hpdObject.ShrinkLblType = newValue;
                     // Recorded under the core name ShrinkLblType, not the API name LabelType. The
                     // string must match the core property name.

@@ -406,14 +406,14 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             }
 
             // Validate occurrence ID
-            OccNInnerDimension occInnerDimension = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNInnerDimension;
+            OccNInnerDimension occInnerDimension = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNInnerDimension;
             if (occInnerDimension == null)
             {
                 throw new ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.");
             }
 
             // Check if Occurrence is active and registered with ParentOrganizer.
-            BaseOccurrence obj = occInnerDimension;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence obj = occInnerDimension;
             // An object that still exists but is no longer registered with its organizer counts as
             // deleted, except static nails, which are exempt from the registration check.
             if (occInnerDimension != null &&

@@ -412,7 +412,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                         throw new PropertyDoesNotExistException("Property does not exist for this occurrence.");
                     }
 
-                    _LinePattern = hpdObject.LinePattern;
+                    _LinePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -442,7 +442,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The current pattern is kept for the undo record before the new one is
                     // written.
                     LPattern oldValue = hpdObject.LinePattern;
-                    LPattern newValue = value;
+                    LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
                     System.Reflection.PropertyInfo info = hpdObject.GetType().GetProperty("LinePattern");
 
                     info.SetValue(hpdObject, newValue);

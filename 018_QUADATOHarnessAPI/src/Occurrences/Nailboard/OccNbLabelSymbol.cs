@@ -115,14 +115,14 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // An ID of an occurrence of another type yields null here and is reported as not
             // existing.
-            OccNLabelSymbol instance = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNLabelSymbol;
+            OccNLabelSymbol instance = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNLabelSymbol;
             if (instance is null)
             {
                 throw new ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.", null);
 
             }
 
-            BaseOccurrence baseOccurrence = instance;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = instance;
             if (!(instance is null) && !baseOccurrence.ParentOrganizer.IsOccRegistered(baseOccurrence) &&
                 !(baseOccurrence is OccBaseNailStatic))
             {

@@ -165,14 +165,14 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // The cast yields null when the ID belongs to an occurrence of another type, which is
             // reported the same as a missing ID.
-            OccNLeadingPath instance = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNLeadingPath;
+            OccNLeadingPath instance = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNLeadingPath;
             if (instance is null)
             {
                 throw new ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.", null);
 
             }
 
-            BaseOccurrence baseOccurrence = instance;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = instance;
             if (!(instance is null) && !baseOccurrence.ParentOrganizer.IsOccRegistered(baseOccurrence) &&
                 !(baseOccurrence is OccBaseNailStatic))
             {

@@ -289,7 +289,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // The as-cast also gives null when the ID now belongs to a different kind of
             // occurrence, and that case is reported as not existing.
-            var hpdObj = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNLightSymbol;
+            var hpdObj = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNLightSymbol;
 
             if (hpdObj == null)
             {

@@ -137,7 +137,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
             // A wrong-typed or unknown ID gives null and is reported as a non-existent occurrence.
-            var hpdObj = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNLightTable;
+            var hpdObj = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNLightTable;
 
             if (hpdObj == null)
             {

@@ -103,14 +103,14 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             }
 
             // Validate occurrence ID
-            OccNLoom occNLoom = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNLoom;
+            OccNLoom occNLoom = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNLoom;
             if (occNLoom == null)
             {
                 throw new ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.");
             }
 
             // Check if Occurrence is active and registered with ParentOrganizer.
-            BaseOccurrence obj = occNLoom;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence obj = occNLoom;
             // Unregistered objects are treated as deleted unless they are static nails.
             if (occNLoom != null &&
                 !obj.ParentOrganizer.IsOccRegistered(obj) && !(

@@ -38,7 +38,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // If the read throws, HpdAccessEnd is skipped and the stored ID is not
                     // refreshed.
                     HpdAccessEnd(hpdObject);
-                    return loopPosition;
+                    return (QUADATO.Harness.API.Common.Enums.ApiLoopPosition)loopPosition;
                 }       
                 catch (Exception ex)
                 {
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     QUADATO.Harness.ProjectCore.LoopPosition oldValue = hpdObject.LoopPosition;
                     // The API position value is converted implicitly to the core LoopPosition type
                     // here.
-                    QUADATO.Harness.ProjectCore.LoopPosition newValue = value;
+                    QUADATO.Harness.ProjectCore.LoopPosition newValue = (QUADATO.Harness.ProjectCore.LoopPosition)value;
 
                     hpdObject.LoopPosition = newValue;
 

@@ -122,7 +122,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var propertyList = new PropertyList();
                     propertyList.AddRange(tmpValue.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
-                    BaseOccurrence hpdOccurrenceBase = hpdOccurrence;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence hpdOccurrenceBase = hpdOccurrence;
                     // The whole engine property list is replaced rather than merged. Entries left
                     // out of the assigned value are removed.
                     hpdOccurrenceBase.Properties = propertyList;
@@ -426,12 +426,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             }
             // A found object of another occurrence type is treated as missing, because the "as"
             // cast yields null.
-            OccNNail hpdOccurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNNail;
+            OccNNail hpdOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNNail;
             if (hpdOccurrence == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            BaseOccurrence hpdOccurrenceBase = hpdOccurrence;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence hpdOccurrenceBase = hpdOccurrence;
             // Static nails are exempt from the registration check, so a static nail that is no
             // longer registered with its organizer is still returned. The null test here always
             // passes, because the lookup above has already thrown for null.

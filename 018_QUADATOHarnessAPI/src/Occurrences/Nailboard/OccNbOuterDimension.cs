@@ -48,7 +48,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                var orientation = hpdObject.Orientation;
                HpdAccessEnd(hpdObject);
-               return orientation;
+               return (QUADATO.Harness.API.Common.Enums.ApiDimensionOrientation)orientation;
             }
             catch (Exception exception)
             {
@@ -66,7 +66,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                // both states.
                var previousValue = hpdObject.Orientation;
                var newValue = value;
-               hpdObject.Orientation = newValue;
+               hpdObject.Orientation = (QUADATO.Harness.MathLib.Utils.Dimensions.DimOrientation)newValue;
                // Records the change as a property storage command with both the old and the new
                // value.
                InvokePropertyStorageCommand(hpdObject, nameof(Orientation), previousValue, newValue);
@@ -399,7 +399,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
          }
 
-         var foundObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNOuterDimension;
+         var foundObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNOuterDimension;
          if (foundObject == null)
          {
             throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

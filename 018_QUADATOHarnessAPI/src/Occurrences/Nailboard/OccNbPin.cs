@@ -123,7 +123,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     var hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
-                    result = hpdObject.LinePattern;
+                    result = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
                     HpdAccessEnd(hpdObject);
                 }
                 catch (System.Exception exception)
@@ -141,7 +141,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     HMS.LPattern oldValue = hpdObject.LinePattern;
                     // The API enum converts implicitly to the core pattern type; no range check is
                     // made here.
-                    HMS.LPattern newValue = value;
+                    HMS.LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
                     PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("LinePattern");
                     propertyInfo.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue);
@@ -284,7 +284,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Note settings are readable only while Defaults is off and the pin note is
                     // shown. PinNote and Defaults must be set first, or this throws.
                     if (hpdObject.Default || !hpdObject.ShowNote) { throw new Exceptions.PropertyIsNotEnabledException(NotEnabledOnDefaultsNPinNote); }
-                    ret = hpdObject.NoteType;
+                    ret = (QUADATO.Harness.API.Common.Enums.ApiPinNoteType)hpdObject.NoteType;
                     HpdAccessEnd(hpdObject);
                 }
                 catch (System.Exception exception)
@@ -303,7 +303,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     FanOutPinNote oldValue = hpdObject.NoteType;
                     // Relies on an implicit conversion from the API note type to the core fan-out
                     // type.
-                    FanOutPinNote newValue = value;
+                    FanOutPinNote newValue = (QUADATO.Harness.ProjectCore.FanOutPinNote)value;
                     PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("NoteType");
                     propertyInfo.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue);
@@ -729,7 +729,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Inner note settings depend on InnerPinNote instead of PinNote: Defaults must
                     // be off and the inner note shown.
                     if (hpdObject.Default || !hpdObject.ShowInnerNote) { throw new Exceptions.PropertyIsNotEnabledException(NotEnabledOnDefaultsNInnerNote); }
-                    ret = hpdObject.InnerNoteType;
+                    ret = (QUADATO.Harness.API.Common.Enums.ApiPinInnerNoteType)hpdObject.InnerNoteType;
                     HpdAccessEnd(hpdObject);
                 }
                 catch (System.Exception exception)
@@ -746,7 +746,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     if (hpdObject.Default || !hpdObject.ShowInnerNote) { throw new Exceptions.PropertyIsNotEnabledException(NotEnabledOnDefaultsNInnerNote); }
 
                     FanOutInnerPinNote oldValue = hpdObject.InnerNoteType;
-                    FanOutInnerPinNote newValue = value;
+                    FanOutInnerPinNote newValue = (QUADATO.Harness.ProjectCore.FanOutInnerPinNote)value;
                     PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("InnerNoteType");
                     propertyInfo.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue);

@@ -213,11 +213,11 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.", null);
             }
             OccNPoint result;
-            if ((result = (SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNPoint)) == null)
+            if ((result = (SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNPoint)) == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.", null);
             }
-            BaseOccurrence baseOccurrence = result;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = result;
             if (result != null && !baseOccurrence.ParentOrganizer.IsOccRegistered(baseOccurrence) && !(baseOccurrence is OccBaseNailStatic))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.", null);

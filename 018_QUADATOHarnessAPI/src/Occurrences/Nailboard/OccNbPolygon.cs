@@ -483,13 +483,13 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // The occurrence is looked up by the stored ID on every access rather than cached, so
             // a wrapper made before a deletion fails here instead of acting on a detached object.
-            HpdOccNpPolygon hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as HpdOccNpPolygon;
+            HpdOccNpPolygon hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as HpdOccNpPolygon;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence baseHpdObject = hpdObject as BaseOccurrence;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseHpdObject = hpdObject as BaseOccurrence;
             // Static nail occurrences are exempt from the registration check. Any other occurrence
             // that its organizer no longer registers counts as deleted, even though it can still
             // be found by its ID.

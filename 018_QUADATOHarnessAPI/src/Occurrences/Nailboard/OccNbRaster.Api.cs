@@ -557,7 +557,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             // The cached ID is resolved to the live occurrence on every access; a missing or
             // non-raster object ends in ObjectInvalidException instead of a null dereference
             // later.
-            var hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNRaster;
+            var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNRaster;
             if (hpdObject == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 

@@ -276,7 +276,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // A null result covers both an unknown ID and an occurrence that is not an
             // OccNResistorSymbol.
-            var hpdObj = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNResistorSymbol;
+            var hpdObj = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNResistorSymbol;
 
             if (hpdObj == null)
             {

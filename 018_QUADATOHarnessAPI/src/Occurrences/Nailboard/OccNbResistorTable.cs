@@ -111,14 +111,14 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // A missing ID and an ID of another occurrence type both give null here and are
             // reported as not existing.
-            var occResistorTable = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNResistorTable;
+            var occResistorTable = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNResistorTable;
 
             if (null == occResistorTable)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence bocc = occResistorTable;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence bocc = occResistorTable;
 
             // A nail static occurrence passes even when it is not registered with its organizer;
             // any other unregistered occurrence counts as deleted.

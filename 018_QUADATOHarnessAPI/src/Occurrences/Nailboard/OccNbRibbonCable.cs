@@ -96,7 +96,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // Listeners are told only after the new list is stored, so a handler that
                     // reads the organizer sees the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceStatic_PropertyChanged, null, new object[] { obj?.ParentOrganizer, nameof(Properties) });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceStatic_PropertyChanged, null, new object[] { obj?.ParentOrganizer, nameof(obj.Properties) });
                     this.HpdAccessEnd(obj);
                 }
                 catch (Exception ex)
@@ -518,7 +518,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     }
 
 
-                    linePattern = obj.LinePattern;
+                    linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)obj.LinePattern;
                     HpdAccessEnd(obj);
                 }
                 catch (Exception ex)
@@ -543,7 +543,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     }
 
                     LPattern oldValue = hpdObj.LinePattern;
-                    LPattern newValue = value;
+                    LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 
                     PropertyInfo property = hpdObj.GetType().GetProperty("LinePattern");
                     property.SetValue(hpdObj, newValue);

@@ -568,7 +568,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
          // The ID is resolved on every access rather than caching the object, so a wire replaced
          // or removed in the document is detected at the next call.
-         OccNFlatWire nFlatWire = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNFlatWire;
+         OccNFlatWire nFlatWire = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNFlatWire;
          if (nFlatWire == null)
          {
             throw new ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.");

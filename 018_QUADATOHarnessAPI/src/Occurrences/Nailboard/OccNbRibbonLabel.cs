@@ -20,6 +20,8 @@ using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
+using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
@@ -99,7 +101,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				    // empty input clears every user property on the label.
 				    propertyList.AddRange(from p in value
 				    select p.CreateHpDUserDefinedProperty());
-				    BaseOccurrence parentOrganizer = label;
+				    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence parentOrganizer = label;
 				    parentOrganizer.Properties = propertyList;
 				    // The event is raised with the label's parent organizer and the name
 				    // "Properties".
@@ -368,12 +370,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             {
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.", null);
             }
-           OccNFlatLabelPoint occNFlatLabelPoint = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNFlatLabelPoint;
+           OccNFlatLabelPoint occNFlatLabelPoint = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNFlatLabelPoint;
             if (occNFlatLabelPoint == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.", null);
             }
-           BaseOccurrence baseOccurrence = occNFlatLabelPoint;
+           QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = occNFlatLabelPoint;
             // Static nails are exempt from the registration check, so they are never reported as
             // deleted.
             if (occNFlatLabelPoint != null && !baseOccurrence.ParentOrganizer.IsOccRegistered(baseOccurrence) && !(baseOccurrence is OccBaseNailStatic))

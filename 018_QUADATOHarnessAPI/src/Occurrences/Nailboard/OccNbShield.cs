@@ -475,7 +475,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
         {
           var hpObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-          returnValue = hpObject.LinePattern;
+          returnValue = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpObject.LinePattern;
 
           HpdAccessEnd(hpObject);
         }
@@ -497,7 +497,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
           var oldValue = hpObject.LinePattern;
           // Converted implicitly from ApiLinePattern to the core LPattern type before storing.
-          LPattern newValue = value;
+          LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 
           var oldPropInfo = hpObject.GetType().GetProperty("LinePattern");
           oldPropInfo.SetValue(hpObject, newValue);

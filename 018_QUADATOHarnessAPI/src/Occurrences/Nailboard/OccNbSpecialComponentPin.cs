@@ -38,7 +38,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     HpD.Occurrences.Nailboard.OccNPinSplice hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    linePattern = hpdObject.LinePattern;
+                    linePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The old value must be captured before the write so the undo command can
                     // restore it.
                     var oldValue = hpdObject.LinePattern;
-                    LPattern newValue = value;
+                    LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
                     // The value is written through reflection, and info.Name is passed to the
                     // storage command as the property name.
                     PropertyInfo info = hpdObject.GetType().GetProperty(nameof(hpdObject.LinePattern));
@@ -128,7 +128,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = property_PTL;
                     // The owning organizer is told that Properties changed. This setter records no
                     // undo command.
-                    Singleton<Core.Events.EventProvider>.Instance.Invoke(NamedEvents.PropertyChanged, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
+                    Singleton<Core.Events.EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -418,7 +418,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // The cast yields null for an ID that belongs to any other occurrence type, which is
             // reported the same way as a missing ID.
-            var occ = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNSpliceSpider;
+            var occ = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNSpliceSpider;
 
             if (occ == null)
             {

@@ -105,14 +105,14 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // An unknown ID and an ID that belongs to another occurrence type both end here as not
             // existing.
-            var occSpliceSymbol = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNSpliceSymbol;
+            var occSpliceSymbol = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNSpliceSymbol;
 
             if (null == occSpliceSymbol)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence bocc = occSpliceSymbol;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence bocc = occSpliceSymbol;
 
             // Unregistered nail static occurrences stay valid; every other unregistered occurrence
             // is treated as deleted.

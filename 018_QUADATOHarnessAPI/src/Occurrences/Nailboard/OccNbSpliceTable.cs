@@ -107,14 +107,14 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             // A missing ID and an ID of another occurrence type both give null and are reported as
             // not existing.
-            var occSpliceTable = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNSpliceTable;
+            var occSpliceTable = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNSpliceTable;
 
             if (null == occSpliceTable)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence bocc = occSpliceTable;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence bocc = occSpliceTable;
 
             // Unregistered nail static occurrences still pass; every other unregistered occurrence
             // counts as deleted.

@@ -593,13 +593,13 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             // The lookup goes by the stored ID every time, so the wrapper never keeps a live
             // reference to the internal spline. If no object with this ID exists, or the one found
             // is not an OccNSpline, the lookup fails with ObjectInvalidException.
-            var hpdOccurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNSpline;
+            var hpdOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNSpline;
             if (hpdOccurrence == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence occ = hpdOccurrence;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = hpdOccurrence;
             // An object that is found but no longer registered with its parent organizer counts as
             // deleted. Only OccBaseNailStatic instances are exempt from this registration check.
             if (hpdOccurrence != null && !occ.ParentOrganizer.IsOccRegistered(occ) &&

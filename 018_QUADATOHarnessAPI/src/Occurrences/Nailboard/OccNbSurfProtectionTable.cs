@@ -98,7 +98,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             {
                 // Resolves the ID afresh on each access; a different occurrence type under this ID
                 // gives null and is reported as nonexistent.
-                var nailBoardSurfaceTableOcc = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNSurfProtectionTable;
+                var nailBoardSurfaceTableOcc = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNSurfProtectionTable;
                 if (nailBoardSurfaceTableOcc == null)
                 {
                     throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

@@ -56,7 +56,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            BaseOccurrence occ = symbol;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = symbol;
 
             // Check for object validity.
             if ((occ != null) && !occ.ParentOrganizer.IsOccRegistered(occ) && !(occ is OccBaseNailStatic))
@@ -133,7 +133,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     symbol.Properties = propertyList;
                     // The PropertyChanged event is raised with the parent organizer and the name
                     // "Properties" so listeners learn that the property set was replaced.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyChanged, null, new object[] { symbol?.ParentOrganizer, nameof(Properties) });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, new object[] { symbol?.ParentOrganizer, nameof(symbol.Properties) });
                     HpdAccessEnd(symbol);
                 }
                 catch (Exception ex)

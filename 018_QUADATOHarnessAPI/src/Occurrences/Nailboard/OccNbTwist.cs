@@ -16,6 +16,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
+using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
@@ -59,7 +60,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					OccNTwist hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 					LPattern hp = hpdObject.LinePattern;
 					// Converts the API pattern to the core pattern type before it is stored.
-					LPattern hpDObj = value;
+					LPattern hpDObj = (QUADATO.Harness.MathLib.Styling.LPattern)value;
 					hpdObject.LinePattern = hpDObj;
 					// The previous pattern is read before the assignment, so the storage command
 					// receives both the old and the new value. Unlike the other setters, no menu

@@ -726,7 +726,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    apiLinePattern = hpdObject.LinePattern;
+                    apiLinePattern = (QUADATO.Harness.API.Common.Enums.ApiLinePattern)hpdObject.LinePattern;
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -749,7 +749,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var oldValue = hpdObject.LinePattern;
                     // The API line pattern is converted to the stored LPattern type when it is
                     // assigned.
-                    LPattern newValue = value;
+                    LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
                     var property = hpdObject.GetType().GetProperty("LinePattern");
                     property.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, property.Name, oldValue, newValue);

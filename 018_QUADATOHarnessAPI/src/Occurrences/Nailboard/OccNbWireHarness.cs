@@ -12,6 +12,7 @@ using System.ComponentModel;
 using QUADATO.Harness.Core.Props;
 using HPDLayer = QUADATO.Harness.ProjectCore.Layer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using Unit = QUADATO.Harness.API.ApiProperties.Unit;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {

@@ -189,7 +189,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    return hpdObject.ActDimValueType;
+                    return (QUADATO.Harness.API.Common.Enums.ApiDimensionDisplayValue)hpdObject.ActDimValueType;
                 }
                 catch (Exception ex)
                 {
@@ -213,7 +213,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.ActDimValueType;
                     // The API enum value is converted to the internal ActiveDimensionValueType
                     // before it is stored.
-                    ActiveDimensionValueType newValue = value;
+                    ActiveDimensionValueType newValue = (QUADATO.Harness.Core.ActiveDimensionValueType)value;
                     // The property is written through reflection so that the PropertyInfo's name
                     // is the same string recorded in the undo command.
                     System.Reflection.PropertyInfo prop = hpdObject.GetType().GetProperty("ActDimValueType");

@@ -502,7 +502,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
             if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
-            OccLabel hp_Label = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccLabel;
+            OccLabel hp_Label = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccLabel;
             if (hp_Label == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");
             // A label can still be found by ID after deletion; only the organizer registration

@@ -373,7 +373,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
 
             // access to runtimeObject
-            OccLeadingPart hpdObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccLeadingPart;
+            OccLeadingPart hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccLeadingPart;
 
             // examine runtimeObject
             if (hpdObject == null)

@@ -1,5 +1,6 @@
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common;
+using QUADATO.Harness.API.Internal.Factories;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.MathLib;
 using System.Collections.Generic;
@@ -10,7 +11,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 	/// <summary>
 	/// A base class for all <see cref="IOccurrence">occurrences</see> belonging to the <see cref="OccWdDocument">workdesk</see>.
 	/// </summary>
-	public abstract class BaseWdOccurrence : BaseOccurrence
+	public abstract class BaseWdOccurrence : Base3DOccurrence
 	{
 		/// <summary>
 		/// Implementation of <see cref="IUserDefinedProperties.UserDefinedProperties"/>.
@@ -34,7 +35,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 		/// never construct them.
 		/// </summary>
 		internal BaseWdOccurrence(string id)
-			: base(id)
+			: base(id, new WdOccsFactory())
 		{ }
 	}
 }

@@ -15,6 +15,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.API.Plugins.Core;
 using QUADATO.Harness.ProjectCore.Occurrences;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -463,7 +464,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
             // The as-cast means an ID that resolves to an object of another type is reported the
             // same way as an ID that does not exist.
-            OccCablesShieldGraph hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCablesShieldGraph;
+            OccCablesShieldGraph hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCablesShieldGraph;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.", null);

@@ -86,7 +86,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var ret = occ.PatternX;
 
                     HpdAccessEnd(occ);
-                    return ret;
+                    return (QUADATO.Harness.API.Common.Enums.ApiGridLinePattern)ret;
                 }
                 catch (Exception e)
                 {
@@ -104,7 +104,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     var pt = occ.PatternX;
                     var pn = value;
-                    occ.PatternX = pn;
+                    occ.PatternX = (QUADATO.Harness.MathLib.Styling.EPattern)pn;
 
                     InvokePropertyStorageCommand(occ, "PatternX", pt, pn, null);
                     HpdAccessEnd(occ);

@@ -21,6 +21,8 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
+using IOccBundle = QUADATO.Harness.API.Occurrences.Interfaces.IOccBundle;
+using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 #endregion
 

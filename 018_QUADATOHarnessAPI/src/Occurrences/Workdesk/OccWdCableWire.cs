@@ -9,6 +9,7 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Common.Enums;
 using System.Collections.Generic;
+using Extensions = QUADATO.Harness.API.Common.Extensions;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -628,7 +629,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
             // The lookup is by ID and cast with "as"; an ID that now names an occurrence of
             // another type is treated as missing.
-            OccWire hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccWire;
+            OccWire hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccWire;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

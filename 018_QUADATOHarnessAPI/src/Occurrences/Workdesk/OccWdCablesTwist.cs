@@ -403,7 +403,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 throw new Exceptions.HpdApiNotInitializedException("API is not in the 'initialized' state.", null);
             }
             // try to get instance
-            hpdapi.OccCablesTwistGraph hpdObj = SelfControler<BaseOccurrence>.FindInstance(_ID) as hpdapi.OccCablesTwistGraph;
+            hpdapi.OccCablesTwistGraph hpdObj = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as hpdapi.OccCablesTwistGraph;
             if (hpdObj == null)
             {
                 throw new Exceptions.ObjectInvalidException($"Occurrence with this ID ({_ID}) does not exist.");

@@ -11,6 +11,7 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using IOccCavitySeal = QUADATO.Harness.API.Occurrences.Interfaces.IOccCavitySeal;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

@@ -213,7 +213,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // An occurrence of another type found under this id also gives null and is reported as
             // not existing.
-            var hpdObj =  SelfControler<BaseOccurrence>.FindInstance(_ID) as OccConnectionPin;
+            var hpdObj =  SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccConnectionPin;
             if (hpdObj == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

@@ -155,7 +155,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // An ID that belongs to another occurrence type gives null here and is reported as not
             // existing.
-            OccCustomCoordinateSystem hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCustomCoordinateSystem;
+            OccCustomCoordinateSystem hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCustomCoordinateSystem;
 
             if (hpdObject == null)
             {

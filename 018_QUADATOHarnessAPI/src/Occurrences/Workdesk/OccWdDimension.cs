@@ -12,6 +12,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using System;
 using System.Linq;
 using System.Reflection;
+using IGraphicalOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IGraphicalOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -366,7 +367,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // The lookup is by id; an object of another type gives null here and is reported as
             // not existing.
-            OccActiveDimensionControlPath dim = (SelfControler<BaseOccurrence>.FindInstance(_ID) as
+            OccActiveDimensionControlPath dim = (SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as
                 OccActiveDimensionControlPath);
             if (dim == null)
             {

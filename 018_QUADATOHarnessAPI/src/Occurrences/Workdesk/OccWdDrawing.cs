@@ -8,6 +8,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using System;
 using System.Reflection;
+using IGraphicalOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IGraphicalOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -364,7 +365,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
 
             // An object with this id that is not an OccVectorSymbol is treated as missing.
-            OccVectorSymbol drawing = (SelfControler<BaseOccurrence>.FindInstance(_ID) as
+            OccVectorSymbol drawing = (SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as
                 OccVectorSymbol);
             if (drawing == null)
             {

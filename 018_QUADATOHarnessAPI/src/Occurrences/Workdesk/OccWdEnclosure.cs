@@ -63,10 +63,10 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     // The old value is captured before the write so the undo command can restore
                     // it.
-                    BaseOccurrence.VisibilityType oldValue = hpdObject.VisibleEnclosure;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType oldValue = hpdObject.VisibleEnclosure;
 
                     // Change value
-                    BaseOccurrence.VisibilityType newValue = (bool)value.Value 
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value 
                         ? BaseOccurrence.VisibilityType.Visible 
                         : BaseOccurrence.VisibilityType.Invisible;
 
@@ -122,7 +122,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.VisibleMountingPanel;
                     
                     // Change value
-                    BaseOccurrence.VisibilityType newValue = (bool)value.Value ? BaseOccurrence.VisibilityType.Visible : BaseOccurrence.VisibilityType.Invisible;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Invisible;
 
                     // The string must match the core property name exactly, and propertyInfo.Name
                     // is what the undo command records.
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.VisibleMountingRails;
                     
                     // Change value
-                    BaseOccurrence.VisibilityType newValue = (bool)value.Value ? BaseOccurrence.VisibilityType.Visible : BaseOccurrence.VisibilityType.Invisible;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Invisible;
 
                     // A misspelt or renamed property makes this null and the next line throws,
                     // which the catch then resolves.
@@ -232,7 +232,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.VisibleWireDucts;
                     
                     // Change value
-                    BaseOccurrence.VisibilityType newValue = (bool)value.Value ? BaseOccurrence.VisibilityType.Visible : BaseOccurrence.VisibilityType.Invisible;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Invisible;
 
                     var propertyInfo = hpdObject.GetType().GetProperty("VisibleWireDucts");
                     propertyInfo.SetValue(hpdObject, newValue);
@@ -282,7 +282,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.VisibleBusbar;
                     
                     // Change value
-                    BaseOccurrence.VisibilityType newValue = (bool)value.Value ? BaseOccurrence.VisibilityType.Visible : BaseOccurrence.VisibilityType.Invisible;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Invisible;
 
                     
                     // The string has no trailing "s", unlike the WireDucts and MountingRails

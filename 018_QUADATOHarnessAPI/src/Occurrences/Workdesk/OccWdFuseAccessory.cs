@@ -3,6 +3,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     using QUADATO.Harness.API.Exceptions;
     using QUADATO.Harness.API.Occurrences.Interfaces;
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+    using HarnessSelfControler = QUADATO.Harness.ProjectCore.SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>;
 
     /// <summary>
     ///     Occurrence class representing the fuse accessory already present in a work desk

@@ -16,6 +16,8 @@ using System.Drawing;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using IGraphicalOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IGraphicalOccurrence;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -391,7 +393,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     {
       if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
         throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
-      OccImage occurrence = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccImage;
+      OccImage occurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccImage;
       if (occurrence == null)
         throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");
       // The object may still be found by ID after it has left the document; registration decides
@@ -409,7 +411,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     {
       if (hpdObject == null)
         return;
-      this._ID = ((SelfControler<BaseOccurrence>) hpdObject).ID;
+      this._ID = ((SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>) hpdObject).ID;
     }
   }
 }

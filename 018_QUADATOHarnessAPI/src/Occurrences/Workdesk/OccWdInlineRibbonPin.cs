@@ -14,6 +14,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using IGraphicalOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IGraphicalOccurrence;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -192,7 +194,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     {
       if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
         throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
-      OccPin occurrence = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccPin;
+      OccPin occurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccPin;
       if (occurrence == null)
         throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");
       if (!((BaseOccurrence) occurrence).ParentOrganizer.IsOccRegistered((BaseOccurrence) occurrence))
@@ -207,7 +209,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     {
       if (hpdObject == null)
         return;
-      this._ID = ((SelfControler<BaseOccurrence>) hpdObject).ID;
+      this._ID = ((SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>) hpdObject).ID;
     }
   }
 }

@@ -12,7 +12,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using CreationHelper = QUADATO.Harness.API.Occurrences.Workdesk.OccWdMountingPoint;
 using IApiObject = QUADATO.Harness.API.Interfaces.IApiObject;
-using static QUADATO.Harness.API.Common.LibraryPartDynamicPropertyExtension;
 using static QUADATO.Harness.API.Exceptions.ExceptionResolver;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

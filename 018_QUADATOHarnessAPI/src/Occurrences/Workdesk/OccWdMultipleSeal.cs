@@ -16,8 +16,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using IApiObject = QUADATO.Harness.API.Interfaces.IApiObject;
-using static QUADATO.Harness.API.Common.LibraryPartDynamicPropertyExtension;
-using static QUADATO.Harness.API.Common.PropertyConverter;
 using static QUADATO.Harness.API.Exceptions.ExceptionResolver;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

@@ -66,7 +66,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // The as cast yields null both for an unknown ID and for an occurrence of another
             // type. Both are reported as not existing.
-            OccMultiplePinSealEC hpdOccMultiplePinSeal = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccMultiplePinSealEC;
+            OccMultiplePinSealEC hpdOccMultiplePinSeal = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccMultiplePinSealEC;
             if (hpdOccMultiplePinSeal == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

@@ -66,7 +66,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // The as cast yields null for an unknown ID and for an occurrence of another type
             // alike. Both are reported as not existing.
-            OccPartEC hpdOccPart = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccPartEC;
+            OccPartEC hpdOccPart = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccPartEC;
             if (hpdOccPart == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

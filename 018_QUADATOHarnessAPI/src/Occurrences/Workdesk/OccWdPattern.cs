@@ -19,6 +19,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
+using Extensions = QUADATO.Harness.API.Common.Extensions;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -657,7 +658,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // The as cast yields null both when no occurrence has the ID and when the occurrence
             // is not a pattern. Both cases are reported as not existing.
-            OccSupportPattern hpdPattern = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccSupportPattern;
+            OccSupportPattern hpdPattern = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccSupportPattern;
             if (hpdPattern == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

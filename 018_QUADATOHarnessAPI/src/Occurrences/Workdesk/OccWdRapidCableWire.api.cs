@@ -10,6 +10,8 @@ using QUADATO.Harness.API.Common;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Props;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
+using IOccPin = QUADATO.Harness.API.Occurrences.Interfaces.IOccPin;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

@@ -12,6 +12,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -792,7 +793,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // The "as" cast yields null both when the ID is unknown and when it belongs to a
             // different occurrence type, so both cases are reported as an invalid instance.
-            var baseOccurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCablesInsulatorGraph;
+            var baseOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCablesInsulatorGraph;
 
             if (baseOccurrence == null)
             {

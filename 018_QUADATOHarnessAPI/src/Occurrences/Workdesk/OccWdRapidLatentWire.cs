@@ -14,6 +14,7 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {/// <summary>
@@ -241,7 +242,7 @@ public class OccWdRapidLatentWire : BaseWdOccurrence, QUADATO.Harness.API.Occurr
         }
         // The lookup is cast with "as", so an ID belonging to some other occurrence type is
         // reported as a nonexistent object.
-        var retVal = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccLatentWire;
+        var retVal = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccLatentWire;
         if (retVal == null) {
             throw new Exceptions.ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
         }

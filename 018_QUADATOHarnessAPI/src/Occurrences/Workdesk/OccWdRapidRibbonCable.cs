@@ -19,6 +19,9 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using ElectricalOption = QUADATO.Harness.API.ApiProperties.ElectricalOption;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
+using IGraphicalOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IGraphicalOccurrence;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk {
     /// <summary>
@@ -540,7 +543,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
             // Try to find occurrence on HPD memory
-            OccFlatCable hpdRibbonCable = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccFlatCable;
+            OccFlatCable hpdRibbonCable = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccFlatCable;
             if (hpdRibbonCable == null) {
                 throw new ObjectInvalidException($"Occurrence with this ID ({(this._ID)}) does not exist.");
             }

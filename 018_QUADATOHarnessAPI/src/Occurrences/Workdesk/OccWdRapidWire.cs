@@ -15,6 +15,7 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -260,7 +261,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         internal void HpdAccessEnd(QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject)
         {
             if (hpdObject != null)
-                _ID = ((SelfControler<BaseOccurrence>) hpdObject).ID;
+                _ID = ((SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>) hpdObject).ID;
         }
 
         public override void Reconnect(IPinBase from, IPinBase to)

@@ -198,7 +198,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
             // Cast with "as"; an ID naming another occurrence type is reported as not existing.
-            OccConnector hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccConnector;
+            OccConnector hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccConnector;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

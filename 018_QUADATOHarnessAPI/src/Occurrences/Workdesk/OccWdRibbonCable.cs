@@ -16,6 +16,10 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.Props;
+using Extensions = QUADATO.Harness.API.Common.Extensions;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
+using IGraphicalOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IGraphicalOccurrence;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
 	/// <summary>
@@ -522,7 +526,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 			}
 			// The as-cast yields null if the ID now belongs to a different occurrence type, which
 			// is then reported the same as a missing ID.
-			OccFlatCable occFlatCable = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccFlatCable;
+			OccFlatCable occFlatCable = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccFlatCable;
 			if (occFlatCable == null)
 			{
 				throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");

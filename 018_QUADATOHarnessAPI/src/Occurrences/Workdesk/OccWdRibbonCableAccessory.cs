@@ -15,6 +15,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.Props;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -157,7 +158,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 			{
 				throw new QUADATO.Harness.API.Exceptions.HpdApiNotInitializedException("API is not in the 'initialized' state.");
 			}
-			OccFlatCableEC occFlatCableEC = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccFlatCableEC;
+			OccFlatCableEC occFlatCableEC = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccFlatCableEC;
 			if (occFlatCableEC == null)
 			{
 				throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");

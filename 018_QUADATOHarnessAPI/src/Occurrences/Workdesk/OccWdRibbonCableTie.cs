@@ -53,7 +53,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The rotation goes through a 3D transform command instead of writing
                     // Rotation_VH, so the change is applied the way the designer applies a rotate.
-                    Invoke3DTransformCommand(hpdObject, value.GetValueHolderList(), TransformTypeDesigner.Rotate);
+                    Invoke3DTransformCommand(hpdObject, value.GetValueHolderList(), TransformTypeDesigner.Rotation);
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex) { throw ExceptionResolver.ResolveAllExceptions(ex); }

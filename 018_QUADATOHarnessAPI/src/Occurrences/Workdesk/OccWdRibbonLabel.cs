@@ -56,7 +56,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // Rotation is applied through a 3D transform command with the Angle type, not
                     // by writing the holder list directly. A null value fails here and is rethrown
                     // through ResolveAllExceptions.
-                    Invoke3DTransformCommand(hpdObject, value.GetValueHolderList(), TransformTypeDesigner.Angle);
+                    Invoke3DTransformCommand(hpdObject, value.GetValueHolderList(), TransformTypeDesigner.Rotation);
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

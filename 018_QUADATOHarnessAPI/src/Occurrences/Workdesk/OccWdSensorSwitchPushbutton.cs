@@ -231,7 +231,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // A found occurrence of another type also gives null here and is reported as not
             // existing.
-            var hpdObj =  SelfControler<BaseOccurrence>.FindInstance(_ID) as OccConnector;
+            var hpdObj =  SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccConnector;
             if (hpdObj == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

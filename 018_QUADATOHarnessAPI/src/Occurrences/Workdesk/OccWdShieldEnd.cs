@@ -212,7 +212,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.", null);
             }
             // An ID that resolves to a non-node object is reported as not existing.
-            OccNode hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNode;
+            OccNode hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNode;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.", null);

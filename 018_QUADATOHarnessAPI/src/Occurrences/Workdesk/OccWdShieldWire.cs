@@ -11,6 +11,7 @@ using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -494,7 +495,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // The wrapper holds only an id; the live core object is looked up on each access, and
             // a non-shield-wire occurrence with the same id yields null here.
-            var result = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccShieldWire;
+            var result = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccShieldWire;
 
 			if (null == result)
 			{

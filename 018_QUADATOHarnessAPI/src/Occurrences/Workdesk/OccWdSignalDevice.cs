@@ -224,7 +224,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // An ID belonging to a non-connector occurrence gives null and is reported as an
             // invalid object.
-            OccConnector hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccConnector;
+            OccConnector hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccConnector;
 
             if (hpdObject == null)
             {

@@ -181,7 +181,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
-            OccSubPart hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccSubPart;
+            OccSubPart hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccSubPart;
             if (hpdObject == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 

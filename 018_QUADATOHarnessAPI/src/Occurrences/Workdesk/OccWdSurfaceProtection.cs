@@ -42,7 +42,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
-            OccSurfaceProtection hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccSurfaceProtection;
+            OccSurfaceProtection hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccSurfaceProtection;
             if (hpdObject == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 

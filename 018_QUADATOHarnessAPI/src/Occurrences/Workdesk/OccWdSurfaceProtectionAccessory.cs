@@ -134,7 +134,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
-            OccSurfaceProtectionEC hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccSurfaceProtectionEC;
+            OccSurfaceProtectionEC hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccSurfaceProtectionEC;
             if (hpdObject == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 

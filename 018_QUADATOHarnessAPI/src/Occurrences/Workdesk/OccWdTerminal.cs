@@ -14,7 +14,8 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.API.Occurrences.Workdesk;
 using Constants = QUADATO.Harness.API.Common.Constants;
-using static QUADATO.Harness.API.Occurrences.Workdesk.OccWdConnectableObjectHelper;
+using Extensions = QUADATO.Harness.API.Common.Extensions;
+using IOccTerminal = QUADATO.Harness.API.Occurrences.Interfaces.IOccTerminal;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -394,7 +395,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
-            OccConnector hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccConnector;
+            OccConnector hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccConnector;
             if (hpdObject == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 

@@ -9,6 +9,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using System.Reflection;
 using hpdapi = QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using IOccTerminal = QUADATO.Harness.API.Occurrences.Interfaces.IOccTerminal;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
@@ -237,7 +238,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 throw new Exceptions.HpdApiNotInitializedException("API is not in the 'initialized' state.", null);
             }
             // try to get instance
-            hpdapi.OccTerminalStrip hpdObj = SelfControler<BaseOccurrence>.FindInstance(_ID) as hpdapi.OccTerminalStrip;
+            hpdapi.OccTerminalStrip hpdObj = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as hpdapi.OccTerminalStrip;
             // A missing ID and a non-strip object under that ID both land here, because the cast
             // yields null for either.
             if (hpdObj == null)

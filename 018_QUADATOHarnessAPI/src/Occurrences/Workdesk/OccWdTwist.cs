@@ -13,6 +13,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using IOccTwist = QUADATO.Harness.API.Occurrences.Interfaces.IOccTwist;
+using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

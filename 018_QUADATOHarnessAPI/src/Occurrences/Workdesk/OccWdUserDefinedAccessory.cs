@@ -275,7 +275,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // The as cast yields null when the ID belongs to an occurrence of another type, so
             // that case is also reported as an invalid object.
-            OccCustomAttachedPart hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCustomAttachedPart;
+            OccCustomAttachedPart hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCustomAttachedPart;
 
             if (hpdObject == null)
             {

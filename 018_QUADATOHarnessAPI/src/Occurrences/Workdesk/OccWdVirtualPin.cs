@@ -905,7 +905,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             // reference, so a wrapper kept by plug-in code notices when the pin is replaced or
             // deleted. Throws if the API is not initialized, if no occurrence has this ID or it is
             // not an OccVirtualPin, or if its organizer no longer registers it.
-            var hpdPin = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccVirtualPin;
+            var hpdPin = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccVirtualPin;
             if (hpdPin == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
 

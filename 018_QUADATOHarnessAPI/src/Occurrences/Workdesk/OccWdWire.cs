@@ -25,6 +25,9 @@ using QUADATO.Harness.ProjectCore.Commands;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using HD = QUADATO.Harness.Designer;
+using Extensions = QUADATO.Harness.API.Common.Extensions;
+using IOccWire = QUADATO.Harness.API.Occurrences.Interfaces.IOccWire;
+using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {

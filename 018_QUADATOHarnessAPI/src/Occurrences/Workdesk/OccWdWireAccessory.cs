@@ -388,7 +388,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
 
             // Check the existance of the underlying object in the cache.
-            OccWireEC hpdObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccWireEC;
+            OccWireEC hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccWireEC;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException(

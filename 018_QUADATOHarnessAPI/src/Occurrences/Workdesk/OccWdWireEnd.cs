@@ -427,7 +427,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
 
             // Check the existance of the underlying object in the cache.
-            OccNode hpdObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccNode;
+            OccNode hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccNode;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException(

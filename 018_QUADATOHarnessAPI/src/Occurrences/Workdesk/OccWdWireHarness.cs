@@ -358,7 +358,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
             // The as cast turns an ID that belongs to another occurrence type into null, so it is
             // reported as a missing object.
-            var occ = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccHarness;
+            var occ = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccHarness;
             if (occ == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

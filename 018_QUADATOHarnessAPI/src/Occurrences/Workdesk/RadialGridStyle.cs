@@ -56,7 +56,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // called after the grid is deleted throws instead of returning a stale value.
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    ret = hpdObject.Mode;
+                    ret = (QUADATO.Harness.API.Common.Enums.ApiGridSteppingOption)hpdObject.Mode;
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -77,7 +77,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldProp = hpdObject.Mode;
                     // The API enum converts to the internal grid mode by assignment, so the stored
                     // mode is whatever that conversion maps the value to.
-                    WdskRadialGridMode newProp = value;
+                    WdskRadialGridMode newProp = (QUADATO.Harness.Core.Settings.WdskRadialGridMode)value;
                     // The value is written through reflection because the undo record needs the
                     // internal property name, taken from pi.Name, to replay the old and new
                     // values.
@@ -110,7 +110,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Only the X pattern is read and written, so the API exposes a single line
                     // pattern for the grid.
-                    ret = hpdObject.PatternX;
+                    ret = (QUADATO.Harness.API.Common.Enums.ApiGridLinePattern)hpdObject.PatternX;
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -125,7 +125,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var oldProp = hpdObject.PatternX;
-                    EPattern newProp = value;
+                    EPattern newProp = (QUADATO.Harness.MathLib.Styling.EPattern)value;
                     var pi = hpdObject.GetType().GetProperty("PatternX");
                     pi.SetValue(hpdObject, newProp, null);
                     InvokePropertyStorageCommand(hpdObject, pi.Name, oldProp, newProp);

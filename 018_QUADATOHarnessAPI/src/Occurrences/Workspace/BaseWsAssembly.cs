@@ -251,7 +251,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // The three components from value become one translate command instead of a
                     // direct write, so the move can be undone.
-                    Invoke3DTransformCommand(hpdObject, value.GetValueHolderList(), TransformTypeDesigner.Translate);
+                    Invoke3DTransformCommand(hpdObject, value.GetValueHolderList(), TransformTypeDesigner.Translation);
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)
@@ -308,7 +308,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     }
 
                     // Applied as a rotate transform command with all three angles in one step.
-                    Invoke3DTransformCommand(hpdObject, value.GetValueHolderList(), TransformTypeDesigner.Rotate);
+                    Invoke3DTransformCommand(hpdObject, value.GetValueHolderList(), TransformTypeDesigner.Rotation);
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)
@@ -653,7 +653,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             // ID and for an occurrence of another kind, and both cases raise
             // ObjectInvalidException below.
             QUADATO.Harness.ProjectCore.Occurrences.Designer.BaseAssemblyOcc hpdObject =
-                SelfControler<BaseOccurrence>.FindInstance(_ID) as QUADATO.Harness.ProjectCore.Occurrences.Designer.BaseAssemblyOcc;
+                SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as QUADATO.Harness.ProjectCore.Occurrences.Designer.BaseAssemblyOcc;
 
             if (hpdObject == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

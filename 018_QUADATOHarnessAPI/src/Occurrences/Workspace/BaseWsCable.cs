@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
@@ -819,7 +820,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // Found through the global instance controller rather than a stored reference, so each
             // access sees the current object for this ID.
-            OccCableForked result = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCableForked;
+            OccCableForked result = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCableForked;
             if (result == null)
             {
                 throw new Exceptions.ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

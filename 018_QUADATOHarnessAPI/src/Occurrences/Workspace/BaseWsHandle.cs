@@ -8,6 +8,7 @@ using QUADATO.Harness.ProjectCore;
 using static QUADATO.Harness.ProjectCore.Extensions;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using IGraphicalOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IGraphicalOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

@@ -677,7 +677,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // An ID that resolves to an occurrence of another type also yields null here and is
             // reported as nonexistent.
-            var hpdSpecialComponent = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccSpecialComponentBase;
+            var hpdSpecialComponent = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccSpecialComponentBase;
 
             if (hpdSpecialComponent == null)
             {

@@ -17,6 +17,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
     using ValueHolder = Core.Props.ValueHolder;
     using OccBundle = ProjectCore.Occurrences.Designer.OccBundle;
     using QUADATO.Harness.API.DataStructures.Appearance;
+    using IOccBundle = QUADATO.Harness.API.Occurrences.Interfaces.IOccBundle;
+    using Property = QUADATO.Harness.API.ApiProperties.Property;
 
     /// <summary>
     /// API wrapper for a bundle occurrence. It stores only the occurrence ID. Every member looks up

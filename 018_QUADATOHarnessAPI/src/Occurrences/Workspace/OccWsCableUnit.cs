@@ -9,6 +9,7 @@ using QUADATO.Harness.API.ApiProperties;
 using HpdOccurrence = QUADATO.Harness.ProjectCore.Occurrences;
 using HPD = QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore;
+using Extensions = QUADATO.Harness.API.Common.Extensions;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

@@ -12,6 +12,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using Extension = QUADATO.Harness.API.Common.Extensions;
+using IOccPin = QUADATO.Harness.ProjectCore.IOccPin;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
@@ -687,7 +688,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             if ((HpdApi.GetInstance().Status) != HpdApi.ApiState.Initialized)
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
-            OccWire innerClassObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccWire;
+            OccWire innerClassObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccWire;
 
             if (innerClassObject == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");

@@ -7,6 +7,7 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
@@ -33,7 +34,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // The lookup is by the cached ID; an object of another type under that ID becomes null
             // and is reported as not existing.
-            var requestedObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as ProjectCore.Occurrences.Designer.OccCablesTwistGraph;
+            var requestedObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as ProjectCore.Occurrences.Designer.OccCablesTwistGraph;
             if (requestedObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

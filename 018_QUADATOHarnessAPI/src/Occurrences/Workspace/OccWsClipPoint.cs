@@ -151,7 +151,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             
             // A null result covers both an unknown ID and an ID that belongs to another element
             // type.
-            OccPointLeadingPart hpdOccurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccPointLeadingPart;
+            OccPointLeadingPart hpdOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccPointLeadingPart;
             
             if (hpdOccurrence == null)
             {

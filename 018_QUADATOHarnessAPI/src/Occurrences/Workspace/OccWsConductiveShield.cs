@@ -193,7 +193,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
       if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
         throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
       // A found object of another type also yields null here and is reported as not existing.
-      OccCablesShieldGraphCond instance = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccCablesShieldGraphCond;
+      OccCablesShieldGraphCond instance = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccCablesShieldGraphCond;
       if (instance == null)
         throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");
       if (!((BaseOccurrence) instance).ParentOrganizer.IsOccRegistered((BaseOccurrence) instance))
@@ -206,7 +206,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
       if (hpdObject == null)
         return;
       // The wrapper's ID is replaced with the object's current ID, so a later lookup uses that ID.
-      this._ID = ((SelfControler<BaseOccurrence>) hpdObject).ID;
+      this._ID = ((SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>) hpdObject).ID;
     }
   }
 }

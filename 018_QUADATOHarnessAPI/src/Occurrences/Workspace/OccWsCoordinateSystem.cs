@@ -152,7 +152,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             if ((HpdApi.GetInstance().Status) != HpdApi.ApiState.Initialized)
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
 
-            OccCustomCoordinateSystem innerClassObject = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccCustomCoordinateSystem;
+            OccCustomCoordinateSystem innerClassObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccCustomCoordinateSystem;
 
             if (innerClassObject == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");

@@ -334,7 +334,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             // The wrapper holds only an ID, so every access looks the live object up again. A
             // stale ID yields ObjectInvalidException, and an object that still exists but is no
             // longer registered with its organizer yields OccurrenceDeletedException.
-            var hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccCablesInsulatorGraph;
+            var hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCablesInsulatorGraph;
             if (hpdObject == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

@@ -157,7 +157,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             
             // An ID that belongs to an element that is not an OccVirtualLeadingPath is reported as
             // not existing.
-            OccVirtualLeadingPath hpdOccurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccVirtualLeadingPath;
+            OccVirtualLeadingPath hpdOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccVirtualLeadingPath;
             
             if (hpdOccurrence == null)
             {

@@ -394,7 +394,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             
             // The "as" cast yields null for a missing ID and also for an ID that belongs to a
             // different element type; both cases give ObjectInvalidException.
-            OccLoop hpdOccurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccLoop;
+            OccLoop hpdOccurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccLoop;
             
             if (hpdOccurrence == null)
             {

@@ -238,7 +238,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // The lookup uses the shared registry of BaseOccurrence. An ID belonging to a
             // different occurrence kind gives null and is reported as not existing.
-            OccSupportPattern retVal = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccSupportPattern;
+            OccSupportPattern retVal = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccSupportPattern;
             if (retVal == null)
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");            
             // An object can still be found by ID after removal from the document, so registration

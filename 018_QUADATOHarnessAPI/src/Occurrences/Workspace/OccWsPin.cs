@@ -11,6 +11,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
     using Exceptions;
     using Interfaces;
     using ProjectCore;
+    using IOccPin = QUADATO.Harness.API.Occurrences.Interfaces.IOccPin;
 
     /// <summary>
     /// Represents a Pin occurrence of a part in a connector owner.

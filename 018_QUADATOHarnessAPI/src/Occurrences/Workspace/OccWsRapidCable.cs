@@ -137,7 +137,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
       // An object that exists under this ID but is not an OccCableForked is reported as not
       // existing.
-      OccCableForked instance = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccCableForked;
+      OccCableForked instance = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccCableForked;
       if (instance == null)
         throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");
       if (!((BaseOccurrence) instance).ParentOrganizer.IsOccRegistered((BaseOccurrence) instance))

@@ -11,6 +11,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.DataStructures;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
@@ -628,7 +629,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // The "as" cast makes an ID that belongs to another occurrence type fail the same way
             // as an unknown ID.
-            var hpdFc = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccFlatCable;
+            var hpdFc = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccFlatCable;
             if (hpdFc == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

@@ -16,6 +16,9 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
+using IOccPin = QUADATO.Harness.API.Occurrences.Interfaces.IOccPin;
+using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
@@ -1248,7 +1251,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
 			// The lookup is by ID only. An object with this ID that is not an OccWire is treated
 			// the same as a missing one.
-			OccWire hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccWire;
+			OccWire hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccWire;
 			if (hpdObject == null)
 			{
 				throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

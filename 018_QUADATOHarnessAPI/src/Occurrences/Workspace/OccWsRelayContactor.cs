@@ -182,7 +182,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // The "as" cast makes an object of another type count as missing, so it throws the
             // same ObjectInvalidException as an unknown ID.
-            var occurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccConnector;
+            var occurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccConnector;
             if (occurrence == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");

@@ -46,7 +46,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // Every access resolves the object again from the ID instead of holding a reference,
             // so a removed or replaced cable is detected on each call.
-            HpdRibbonCable hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as HpdRibbonCable;
+            HpdRibbonCable hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as HpdRibbonCable;
 
             if (hpdObject == null)
             {

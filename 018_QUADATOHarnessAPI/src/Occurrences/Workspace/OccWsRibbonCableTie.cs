@@ -42,7 +42,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // Setting goes through the rotate transform command with the value's holder
                     // list, not by writing Rotation_VH directly.
-                    Invoke3DTransformCommand(m, value.GetValueHolderList(), Core.Commands.Interfaces.TransformTypeDesigner.Rotate);
+                    Invoke3DTransformCommand(m, value.GetValueHolderList(), Core.Commands.Interfaces.TransformTypeDesigner.Rotation);
 
                     HpdAccessEnd(m);
                 }

@@ -17,6 +17,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
     using LibraryParts;
     using static Common.Validations;
     using OccVirtualWire = ProjectCore.Occurrences.Designer.OccVirtualWire;
+    using IOccPin = QUADATO.Harness.ProjectCore.IOccPin;
 
     /// <summary>
     /// The wrapper of the OccVirtualWire from the workspace.

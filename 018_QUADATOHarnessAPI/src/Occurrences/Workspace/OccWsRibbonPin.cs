@@ -164,7 +164,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // The lookup yields null both for an unknown ID and for an occurrence that is not an
             // OccFlatSuperPin; both cases raise ObjectInvalidException.
-            var occ = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccFlatSuperPin;
+            var occ = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccFlatSuperPin;
             if (occ == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");

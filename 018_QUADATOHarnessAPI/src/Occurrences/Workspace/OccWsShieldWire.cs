@@ -14,6 +14,7 @@ using QUADATO.Harness.Common;
 
 using ProjIO = QUADATO.Harness.ProjectCore.Occurrences;
 using ProjOccInt = QUADATO.Harness.API.Occurrences.Interfaces;
+using Extensions = QUADATO.Harness.API.Common.Extensions;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
@@ -316,7 +317,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // The cast gives null if the ID belongs to an occurrence of another type, which is
             // reported the same way as a missing ID.
-            ProjIO.Designer.OccShieldWire hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as ProjIO.Designer.OccShieldWire;
+            ProjIO.Designer.OccShieldWire hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as ProjIO.Designer.OccShieldWire;
 
             if (hpdObject == null)
             {

@@ -234,7 +234,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccNode hpdObject = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNode;
+            OccNode hpdObject = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNode;
 
             if (hpdObject == null)
             {

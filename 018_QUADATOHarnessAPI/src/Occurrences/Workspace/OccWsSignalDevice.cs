@@ -173,7 +173,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            var occurrence = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccConnector;
+            var occurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccConnector;
             if (occurrence == null)
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + this._ID + ") does not exist.");

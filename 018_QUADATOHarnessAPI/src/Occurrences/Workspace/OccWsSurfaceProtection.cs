@@ -49,7 +49,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             //// ########## Get occurrence instance ##########
 
-            var hpdOccurrence = (SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccSurfaceProtection);
+            var hpdOccurrence = (SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccSurfaceProtection);
 
             //// ########## Check occurrence ##########
 

@@ -13,6 +13,8 @@ using System.ComponentModel;
 using QUADATO.Harness.Core.LibEntities;
 using System.Linq.Expressions;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
+using Extensions = QUADATO.Harness.API.Common.Extensions;
+using IOccTerminal = QUADATO.Harness.API.Occurrences.Interfaces.IOccTerminal;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

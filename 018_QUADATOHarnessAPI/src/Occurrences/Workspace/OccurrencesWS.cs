@@ -52,7 +52,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
             // The "as" cast turns an ID that belongs to an occurrence of another type into null,
             // so that case is reported as a missing object.
-            OccLeadingPartEC occurrence = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccLeadingPartEC;
+            OccLeadingPartEC occurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccLeadingPartEC;
 
             if (occurrence == null)
             {
@@ -116,7 +116,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccClipEC occurrence = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccClipEC;
+            OccClipEC occurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccClipEC;
 
             if (occurrence == null)
             {
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccGrommetEC occurrence = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccGrommetEC;
+            OccGrommetEC occurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccGrommetEC;
 
             if (occurrence == null)
             {
@@ -433,7 +433,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccSpliceEC occurrence = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccSpliceEC;
+            OccSpliceEC occurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccSpliceEC;
 
             if (occurrence == null)
             {
@@ -694,7 +694,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
             }
 
-            OccLightEC occurrence = SelfControler<BaseOccurrence>.FindInstance(this._ID) as OccLightEC;
+            OccLightEC occurrence = SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(this._ID) as OccLightEC;
 
             if (occurrence == null)
             {

@@ -19,6 +19,8 @@ using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using Cdo = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using CoreLrs = QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
+using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
+using IOccurrence = QUADATO.Harness.ProjectCore.IOccurrence;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {

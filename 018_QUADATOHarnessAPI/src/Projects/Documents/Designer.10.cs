@@ -18,6 +18,14 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.ProjectCore;
+using IOccBundle = QUADATO.Harness.ProjectCore.IOccBundle;
+using IOccCapacitor = QUADATO.Harness.ProjectCore.IOccCapacitor;
+using IOccFuse = QUADATO.Harness.ProjectCore.IOccFuse;
+using IOccLight = QUADATO.Harness.ProjectCore.IOccLight;
+using IOccPin = QUADATO.Harness.ProjectCore.IOccPin;
+using IOccResistor = QUADATO.Harness.ProjectCore.IOccResistor;
+using IOccSplice = QUADATO.Harness.ProjectCore.IOccSplice;
+using IOccSurfaceProtection = QUADATO.Harness.ProjectCore.IOccSurfaceProtection;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {

@@ -29,6 +29,9 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Actuator.Commands.Designer.CableUnit;
 using QUADATO.Harness.Common.Extensions;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
+using IOccBundle = QUADATO.Harness.API.Occurrences.Interfaces.IOccBundle;
+using IOccTwist = QUADATO.Harness.API.Occurrences.Interfaces.IOccTwist;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -103,7 +106,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // also receive it through SetPosRot below.
                 if (cmd is CmdD3DCreateLibPlaceOccRecordable d3DCreateLibPlaceOccRecordable)
                 {
-                    d3DCreateLibPlaceOccRecordable.LinkType = linkType;
+                    d3DCreateLibPlaceOccRecordable.LinkType = (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType;
                 }
 
                 if (cmd is IPositionPlace positionPlace)
@@ -122,7 +125,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // RunCommand may finish without executing, for example when it is cancelled, so
                 // the status is checked before the designer access is ended and the result read.
-                if (cmd.Status != CommandStatus.Executed)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new PartPlacementFailedException("Placement of part failed.");
                 }

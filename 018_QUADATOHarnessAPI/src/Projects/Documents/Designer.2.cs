@@ -33,6 +33,8 @@ namespace QUADATO.Harness.API.Projects.Documents
     using ProjectCore.Occurrences.Auxiliary;
     using BaseOccurrence = ProjectCore.Occurrences.BaseOccurrence;
     using PatternSettings = API.DataStructures.PatternSettings;
+    using IOccCavityPlug = QUADATO.Harness.API.Occurrences.Interfaces.IOccCavityPlug;
+    using IOccCavitySeal = QUADATO.Harness.API.Occurrences.Interfaces.IOccCavitySeal;
 
     /// <summary>
     ///     Represents opened QUADATO Harness proD Designer document.
@@ -125,7 +127,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // The global display driver is swapped for the export and restored in the finally
                 // block, so a failed export never leaves the application on the preview driver.
                 DriverType savedDisplayDriver = global::QUADATO.Harness.Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver;
-                global::QUADATO.Harness.Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver = GetDriverTypeForPreview();
+                global::QUADATO.Harness.Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver = (QUADATO.Harness.Core.Graphicals.DriverType)(GetDriverTypeForPreview());
 
                 try
                 {
@@ -401,7 +403,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             // Exactly one action branch applies; each sets RemoveRedundant explicitly, while Place
             // or Remove keep the command's defaults where a branch does not set them. An unlisted
             // action value leaves all three at their defaults.
-            if (settings.AutoPlaceAttachedPartsAction == ApiAutoPlaceAttachedPartsAction.PlaceObjects)
+            if (settings.AutoPlaceAttachedPartsAction == ApiAutoPlaceAttachedPartsAction.AddObjects)
             {
                 cmd.Place = true;
                 cmd.RemoveRedundant = false;

@@ -35,6 +35,8 @@ namespace QUADATO.Harness.API.Projects.Documents
     using QUADATO.Harness.Core.LibEntities.Enums;
     using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
     using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
+    using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
+    using Unit = QUADATO.Harness.API.ApiProperties.Unit;
 
     /// <summary> <c>Designer</c> object which stores all data of root document with type <c>Designer.hpd</c>. </summary>
     public abstract partial class Designer : GraphicDocument

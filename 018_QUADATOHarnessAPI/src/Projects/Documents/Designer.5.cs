@@ -15,6 +15,11 @@ using API = QUADATO.Harness.API;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using IOccCapacitor = QUADATO.Harness.API.Occurrences.Interfaces.IOccCapacitor;
+using IOccFuse = QUADATO.Harness.API.Occurrences.Interfaces.IOccFuse;
+using IOccLight = QUADATO.Harness.API.Occurrences.Interfaces.IOccLight;
+using IOccResistor = QUADATO.Harness.API.Occurrences.Interfaces.IOccResistor;
+using IOccSplice = QUADATO.Harness.API.Occurrences.Interfaces.IOccSplice;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {

@@ -17,6 +17,7 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Internal.Factories;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Core.Commands.Recordable;
+using IOccWire = QUADATO.Harness.API.Occurrences.Interfaces.IOccWire;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {

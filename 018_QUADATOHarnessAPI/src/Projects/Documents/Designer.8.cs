@@ -34,6 +34,7 @@ using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using BaseOccurrence = QUADATO.Harness.API.Occurrences.BaseOccurrence;
 using IOccPin = QUADATO.Harness.ProjectCore.IOccPin;
+using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {

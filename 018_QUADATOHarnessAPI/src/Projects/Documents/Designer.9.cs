@@ -22,6 +22,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
+using IOccWire = QUADATO.Harness.API.Occurrences.Interfaces.IOccWire;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -295,7 +296,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
             // Any status other than Finished counts as failure, and access to the designer is left
             // open in that case.
-            if (cmd.Status != CommandStatus.Finished)
+            if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
             {
                 throw new PartPlacementFailedException("Placement of control point failed.");
             }
@@ -333,7 +334,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             // type is dropped.
             if (cmd is CmdD3DPlaceControlPointBrowseBase browseCmd)
             {
-                browseCmd.LinkType = linkType;
+                browseCmd.LinkType = (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType;
             }
 
             return cmd;

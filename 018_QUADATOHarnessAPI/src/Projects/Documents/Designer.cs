@@ -33,6 +33,8 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using DirectoryNotFoundException = QUADATO.Harness.API.Exceptions.DirectoryNotFoundException;
+using IControlPath = QUADATO.Harness.ProjectCore.IControlPath;
+using IOccurrence = QUADATO.Harness.ProjectCore.IOccurrence;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -351,7 +353,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             // A transient hide/show command factory is registered under this designer's ID. The
             // lambda captures the designer obtained here, so each resolved command works on that
             // designer's current view.
-            SimpleIoCContainer.Register(typeof(ICmdHideShow<ProjectCore.Occurrences.BaseOccurrence>), LifeDefinition.TRANZIENT, () => new CmdHideShow<ProjectCore.Occurrences.BaseOccurrence>(designer.CurrentView, Enumerable.Empty<ProjectCore.Occurrences.BaseOccurrence>(), true), designer.ID);
+            SimpleIoCContainer.Register(typeof(ICmdHideShow<ProjectCore.Occurrences.BaseOccurrence>), LifeDefinition.Transient, () => new CmdHideShow<ProjectCore.Occurrences.BaseOccurrence>(designer.CurrentView, Enumerable.Empty<ProjectCore.Occurrences.BaseOccurrence>(), true), designer.ID);
 
             HpdDocAccessEnd(origDoc);
         }

@@ -247,8 +247,8 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// </summary>
         private void BeforeSave(IFlexStudioDocument flexStudioDocument)
         {
-            _settingsDriverType = StudioSettings.Instance.GraphicsSettings3D.DisplayDriver;
-            StudioSettings.Instance.GraphicsSettings3D.DisplayDriver = GetDriverTypeForPreview();
+            _settingsDriverType = (QUADATO.Harness.API.Common.Enums.ApiDriverType)StudioSettings.Instance.GraphicsSettings3D.DisplayDriver;
+            StudioSettings.Instance.GraphicsSettings3D.DisplayDriver = (QUADATO.Harness.Core.Graphicals.DriverType)(GetDriverTypeForPreview());
 
             if (flexStudioDocument is FlexBaseDesigner designer)
             {
@@ -277,7 +277,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         
         private void AfterSave()
         {
-            StudioSettings.Instance.GraphicsSettings3D.DisplayDriver = _settingsDriverType;
+            StudioSettings.Instance.GraphicsSettings3D.DisplayDriver = (QUADATO.Harness.Core.Graphicals.DriverType)_settingsDriverType;
 
             BackupFlexDocument();
         }
@@ -325,7 +325,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                                 // The current file is deleted before the backup is moved onto its
                                 // path, and the data is then read again from the restored file.
                                 flexEntity.Delete();
-                                FlexIOBase.MoveFile(backupPath, flexEntity.Path, OVER_MODE.COPY_IF_NEWER);
+                                FlexIOBase.MoveFile(backupPath, flexEntity.Path, OVER_MODE.UPDATE);
                                 succeeded = flexEntity.Read(DataReaderRequest.Normal);
                             }
                             catch (Exception ex)
@@ -356,7 +356,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// </summary>
         protected bool BackupFlexDocument()
         {
-            if (StudioSettings.Instance.AutoBackup.Type == AutoBackupType.Off)
+            if (StudioSettings.Instance.AutoBackup.Type == AutoBackupType.None)
             {
                 return false;
             }

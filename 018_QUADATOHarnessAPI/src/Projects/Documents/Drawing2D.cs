@@ -41,6 +41,8 @@ using QUADATO.Harness.Nailboard.Commands;
 using QUADATO.Harness.Nailboard.Commands.Comon2D;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using BaseOccurrence = QUADATO.Harness.API.Occurrences.BaseOccurrence;
+using IOccurrence = QUADATO.Harness.ProjectCore.IOccurrence;
+using StudioSettings = QUADATO.Harness.Core.Settings.StudioSettings;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -91,7 +93,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DImportSymbolDynamic(drawing, fileName, point);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Import drawing command failed.");
 
                 // The result is the API wrapper of the created symbol; a cast to the wrong type
@@ -136,7 +138,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DImportImageDynamic(drawing, fileName, point, (float)w.Value);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Import image command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.CreatedImage) as I2DImage;
@@ -236,7 +238,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DInsertPrintFrame(drawing);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place plot frame command failed.");
 
                 var plotFrame = OccFactory.GetApiOccurrence(cmd.CreatedPrintFrame) as IOccPlotFrame;
@@ -281,7 +283,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 CmdN2DPlaceRaster cmd = new CmdN2DPlaceRaster(drawing, point);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place raster command failed.");
 
                 var raster = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IOccRaster;
@@ -320,7 +322,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place symbol command failed.");
 
                 // Takes the first label symbol the command created; if it created none, the result
@@ -361,7 +363,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place symbol command failed.");
 
                 var symbol = cmd.CreatedOccurrences.OfType<OccNTieSymbol>().FirstOrDefault();
@@ -400,7 +402,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place symbol command failed.");
 
                 var symbol = cmd.CreatedOccurrences.OfType<OccNBaseComponentSymbol>().FirstOrDefault();
@@ -457,7 +459,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place symbol command failed.");
 
                 var symbol = cmd.CreatedOccurrences.OfType<OccNConnectorSymbol>().FirstOrDefault();
@@ -499,7 +501,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DPlaceLibPartDynamicToPoint(drawing, guidVer, point, viewId);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place symbol command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard);
@@ -911,7 +913,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DInsertDimensionDynamic(drawing, point1, point2, textPoint);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place dimension command failed.");
 
                 var dimension = OccFactory.GetApiOccurrence(cmd.CreatedDimension) as I2DDimension;
@@ -979,7 +981,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DInsertAccessoryListTable(drawing, point);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place accessory list table command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IOccAccessoryListTable;
@@ -1009,7 +1011,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DInsertAssemblyTable(drawing, point);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place assembly table command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IOccAssemblyTable;
@@ -1039,7 +1041,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DInsertBOMTable(drawing, point);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place BOM table command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IOccBomTable;
@@ -1071,7 +1073,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new Actuator.Commands.CableDrawing.CmdC2DInsertCuNotesTable<QUADATO.Harness.CableDrawing.Forms.WizCreateNotesTable>(drawing, point, GetNotesFromFile());
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place drawing notes table command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IOccNotesTable;
@@ -1101,7 +1103,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DInsertSurfProtTable(drawing, point);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place surface protection table command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IOccSurfProtectionTable;
@@ -1131,7 +1133,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DInsertPatternLegendTable(drawing, point);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place surface protection legend command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IOccPatternLegendTable;
@@ -1161,7 +1163,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DInsertWireRunTable(drawing, point);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place wire list table command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IOccWireRunTable;
@@ -1218,7 +1220,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var cmd = new CmdN2DInsertTable(drawing, drawing.CurrentView.Scene, topPosition, bottomRightCorner, (int)rows.Value, (int)columns.Value);
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place custom table command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.CreatedOccurrence) as IOccCustomTable;
@@ -1677,7 +1679,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(deleteSpecSplice);
 
-                if (deleteSpecSplice.Status != Core.Commands.CommandStatus.Finished)
+                if (deleteSpecSplice.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Delete occurrence command failed.");
 
                 HpdAccessEnd(drawing);
@@ -1718,7 +1720,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Flip object horizontally command failed.");
 
                 drawing.SelectSet.Clear();
@@ -1761,7 +1763,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Flip object vertically command failed.");
 
                 drawing.SelectSet.Clear();
@@ -1801,7 +1803,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place special component table command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IComponentTableBase;
@@ -1835,7 +1837,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != Core.Commands.CommandStatus.Finished)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                     throw new OperationFailedException("Place spider diagram command failed.");
 
                 var result = OccFactory.GetApiOccurrence(cmd.OccAsBaseNailboard) as IOcc2DSpiderDiagram;

@@ -6,6 +6,7 @@ using QUADATO.Harness.API.Internal.Factories;
 using QUADATO.Harness.API.Occurrences;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.ProjectCore;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {

@@ -34,6 +34,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Arrangers;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Helpers;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
+using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {

@@ -35,6 +35,7 @@ using FileNotFoundException = QUADATO.Harness.API.Exceptions.FileNotFoundExcepti
 using Image = System.Drawing.Image;
 using ProjectSettings = QUADATO.Harness.API.Settings.ProjectSettings;
 using UserDefinedProperty = QUADATO.Harness.API.ApiProperties.UserDefinedProperty;
+using Connection = QUADATO.Harness.API.DataStructures.Connection;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -952,7 +953,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             // at the requested level. A higher level is kept as it is.
             if ((int)hpdObject.ReaderStatus < (int)dataRequest)
             {
-                if (hpdObject.ReaderStatus > DataReaderStatus.NoData)
+                if (hpdObject.ReaderStatus > DataReaderStatus.Empty)
                 {
                     hpdObject.DisposeData();
                 }
@@ -1413,7 +1414,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new FileNotFoundException(project.Path);
                 }
 
-                var fileTime = FlexIOBase.GetFileTime(project.Path, FILE_TIME.LAST_EDIT);
+                var fileTime = FlexIOBase.GetFileTime(project.Path, FILE_TIME.LAST_MODIFIED);
                 // File time and stored LastModified are compared as strings, so they must format
                 // identically. Any difference is treated as an outside edit.
                 if (fileTime.ToString() != project.CommonProps.LastModified.ToString())

@@ -27,6 +27,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Exceptions;
 using Point3 = QUADATO.Harness.MathLib.Point3;
 using WorkdeskSettings = QUADATO.Harness.API.Settings.WorkdeskSettings;
+using IControlPath = QUADATO.Harness.ProjectCore.IControlPath;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {

@@ -71,10 +71,10 @@ namespace QUADATO.Harness.API.Settings.Common
             // With no selection the stored angle is zero radians; 90 selected gives about 1.5708
             // rad.
             if (_selectedIndex == -1)
-                return new ValueHolder(0, UNIT.RAD);
+                return new ValueHolder(0, UNIT.RADIAN);
             return new ValueHolder(
                 (double)MathLib.Utils.AngleUtils.DegreesToRadians(_values[_selectedIndex]),
-                UNIT.RAD);
+                UNIT.RADIAN);
         }
     }
 }

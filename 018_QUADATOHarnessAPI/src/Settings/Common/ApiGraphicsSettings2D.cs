@@ -70,8 +70,8 @@ namespace QUADATO.Harness.API.Settings.Common
         /// </summary>
         internal ApiGraphicsSettings2D(GraphicsSettings2D value)
         {
-            Antialiasing = value.Antialiasing;
-            DisplayDriver = value.DisplayDriver;
+            Antialiasing = (QUADATO.Harness.API.Common.Enums.ApiAntialiasingType)value.Antialiasing;
+            DisplayDriver = (QUADATO.Harness.API.Common.Enums.ApiDriverType)value.DisplayDriver;
             TextGreekingLimit = value.TextGreekingLimit;
         }
 
@@ -79,8 +79,8 @@ namespace QUADATO.Harness.API.Settings.Common
         {
             return new GraphicsSettings2D
             {
-                Antialiasing = Antialiasing,
-                DisplayDriver = DisplayDriver,
+                Antialiasing = (QUADATO.Harness.Core.Graphicals.AntialiasingType)Antialiasing,
+                DisplayDriver = (QUADATO.Harness.Core.Graphicals.DriverType)DisplayDriver,
                 TextGreekingLimit = (int) TextGreekingLimit.Value
             };
         }

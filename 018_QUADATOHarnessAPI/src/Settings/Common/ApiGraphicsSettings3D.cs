@@ -293,21 +293,21 @@ namespace QUADATO.Harness.API.Settings.Common
             // The constructor starts from Custom so the guarded setters below accept the stored
             // values.
             _preset = ApiGraphicsPreset.Custom;
-            Antialiasing = value.Antialiasing;
+            Antialiasing = (QUADATO.Harness.API.Common.Enums.ApiAntialiasingType)value.Antialiasing;
             BackfaceCulling = value.BackfaceCulling;
             CFREnabled = value.CFREnabled;
             CFRThreshold = value.CFRThreshold;
             ContourEdges = value.ContourEdges;
-            DisplayDriver = value.DisplayDriver;
+            DisplayDriver = (QUADATO.Harness.API.Common.Enums.ApiDriverType)value.DisplayDriver;
             FastTransparency = value.FastTransparency;
             LocalSoftShadows = value.LocalSoftShadows;
             PixelCullingThreshold = value.PixelCullingThreshold;
             // The preset must come after the guarded properties; a non-Custom value then
             // overwrites them with its preset values.
-            Preset = value.Preset;
+            Preset = (QUADATO.Harness.API.Common.Enums.ApiGraphicsPreset)value.Preset;
             // ShadingModel comes after Preset, so its stored value is dropped unless the preset is
             // Custom, and otherwise the preset's value is kept.
-            ShadingModel = value.ShadingModel;
+            ShadingModel = (QUADATO.Harness.API.Common.Enums.ApiShadingModel)value.ShadingModel;
         }
 
         internal GraphicsSettings3D ToHpd()
@@ -315,17 +315,17 @@ namespace QUADATO.Harness.API.Settings.Common
             // The unboxing casts assume each wrapper holds a value of the matching type.
             return new GraphicsSettings3D
             {
-                Antialiasing = Antialiasing,
+                Antialiasing = (QUADATO.Harness.Core.Graphicals.AntialiasingType)Antialiasing,
                 BackfaceCulling = (bool)BackfaceCulling.Value,
                 CFREnabled = (bool)CFREnabled.Value,
                 CFRThreshold = (int)CFRThreshold.Value,
                 ContourEdges = (bool)ContourEdges.Value,
-                DisplayDriver = DisplayDriver,
+                DisplayDriver = (QUADATO.Harness.Core.Graphicals.DriverType)DisplayDriver,
                 FastTransparency = (bool)FastTransparency.Value,
                 LocalSoftShadows = (bool)LocalSoftShadows.Value,
                 PixelCullingThreshold = (int)PixelCullingThreshold.Value,
-                Preset = Preset,
-                ShadingModel = ShadingModel
+                Preset = (QUADATO.Harness.Core.Graphicals.GraphicsPreset)Preset,
+                ShadingModel = (QUADATO.Harness.Core.Graphicals.ShadingModel)ShadingModel
             };
         }
 

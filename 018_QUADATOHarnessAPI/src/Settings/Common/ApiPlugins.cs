@@ -8,6 +8,7 @@ using QUADATO.Harness.API.Common.Enums;
 using QUADATO.Harness.AppCore.Controls.Plugins;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.API.Plugins.Core;
 
 namespace QUADATO.Harness.API.Settings.Common
 {

@@ -2,6 +2,7 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Props;
 using System.Drawing;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.Settings.Common
 {
@@ -115,10 +116,10 @@ namespace QUADATO.Harness.API.Settings.Common
             var hpd = ToHpdBase<RPCableDefinition>();
             // The unit class given to each PropDef has to match the kind of quantity: SMALL_LENGTH
             // for diameters, AREA for core size, UNITLESS_INTEGER for counts.
-            hpd.CableDiameter = new Property(new PropDef(Harness.Common.UNIT_CLASS.SMALL_LENGTH), CableDiameter.GetValueHolder());
-            hpd.WireCount = new Property(new PropDef(Harness.Common.UNIT_CLASS.UNITLESS_INTEGER), WireCount.GetValueHolder());
+            hpd.CableDiameter = new Property(new PropDef(Harness.Common.UNIT_CLASS.LENGTH), CableDiameter.GetValueHolder());
+            hpd.WireCount = new Property(new PropDef(Harness.Common.UNIT_CLASS.COUNT), WireCount.GetValueHolder());
             hpd.WireCoreSize = new Property(new PropDef(Harness.Common.UNIT_CLASS.AREA), WireCoreSize.GetValueHolder());
-            hpd.WireOuterDiameter = new Property(new PropDef(Harness.Common.UNIT_CLASS.SMALL_LENGTH), WireOuterDiameter.GetValueHolder());
+            hpd.WireOuterDiameter = new Property(new PropDef(Harness.Common.UNIT_CLASS.LENGTH), WireOuterDiameter.GetValueHolder());
             // The cast assumes ColorProperty.Value holds a System.Drawing.Color; any other value
             // type throws InvalidCastException here.
             hpd.CableColor = new MathLib.Styling.FlexColor((Color)CableColor.Value);

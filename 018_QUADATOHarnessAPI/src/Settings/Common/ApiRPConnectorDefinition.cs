@@ -2,6 +2,7 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Props;
 using System.Drawing;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.Settings.Common
 {
@@ -102,7 +103,7 @@ namespace QUADATO.Harness.API.Settings.Common
         internal ApiRPConnectorDefinition(RPConnectorDefinition entityBase)
             : base(entityBase)
         {
-            Shape = entityBase.Shape;
+            Shape = (QUADATO.Harness.API.Common.Enums.ApiRPConnectorShape)entityBase.Shape;
             // Flat and PinNamePrefix are converted with explicit casts from the core properties,
             // while the other values are wrapped in new property objects.
             Flat = (BooleanProperty)entityBase.Flat;
@@ -121,14 +122,14 @@ namespace QUADATO.Harness.API.Settings.Common
         internal RPConnectorDefinition ToHpd()
         {
             var hpd = ToHpdBase<RPConnectorDefinition>();
-            hpd.Shape = Shape;
+            hpd.Shape = (QUADATO.Harness.Core.DataStructures.RPConnectorShape)Shape;
             // The cast assumes Flat holds a bool; a null or non-bool value throws here.
             hpd.Flat = (bool)Flat.Value;
-            hpd.Size = new Property(new PropDef(Harness.Common.UNIT_CLASS.SMALL_LENGTH), Size.GetValueHolder());
+            hpd.Size = new Property(new PropDef(Harness.Common.UNIT_CLASS.LENGTH), Size.GetValueHolder());
             hpd.Color = new MathLib.Styling.FlexColor((Color)Color.Value);
             hpd.ColorPin = new MathLib.Styling.FlexColor((Color)ColorPin.Value);
-            hpd.SizePin = new Property(new PropDef(Harness.Common.UNIT_CLASS.SMALL_LENGTH), SizePin.GetValueHolder());
-            hpd.PinCount = new Property(new PropDef(Harness.Common.UNIT_CLASS.UNITLESS_INTEGER), PinCount.GetValueHolder());
+            hpd.SizePin = new Property(new PropDef(Harness.Common.UNIT_CLASS.LENGTH), SizePin.GetValueHolder());
+            hpd.PinCount = new Property(new PropDef(Harness.Common.UNIT_CLASS.COUNT), PinCount.GetValueHolder());
             // The prefix is read from the value holder's StrVal, not from Value.
             hpd.PinNamePrefix = PinNamePrefix.GetValueHolder().StrVal;
             return hpd;

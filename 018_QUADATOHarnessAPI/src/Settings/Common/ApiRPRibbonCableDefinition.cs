@@ -3,6 +3,7 @@ using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Props;
 using System;
 using System.Drawing;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.Settings.Common
 {
@@ -89,9 +90,9 @@ namespace QUADATO.Harness.API.Settings.Common
         {
             var hpd = ToHpdBase<RPFlatCableDefinition>();
             hpd.Color = new MathLib.Styling.FlexColor((Color)Color.Value);
-            hpd.SizeWidth = new Property(new PropDef(Harness.Common.UNIT_CLASS.SMALL_LENGTH), SizeWidth.GetValueHolder());
-            hpd.SizeHeigth = new Property(new PropDef(Harness.Common.UNIT_CLASS.SMALL_LENGTH), SizeHeigth.GetValueHolder());            
-            hpd.WireCount = new Property(new PropDef(Harness.Common.UNIT_CLASS.UNITLESS_INTEGER), WireCount.GetValueHolder());
+            hpd.SizeWidth = new Property(new PropDef(Harness.Common.UNIT_CLASS.LENGTH), SizeWidth.GetValueHolder());
+            hpd.SizeHeigth = new Property(new PropDef(Harness.Common.UNIT_CLASS.LENGTH), SizeHeigth.GetValueHolder());            
+            hpd.WireCount = new Property(new PropDef(Harness.Common.UNIT_CLASS.COUNT), WireCount.GetValueHolder());
             hpd.WireNamePrefix = WireNamePrefix.GetValueHolder().StrVal;
             return hpd;
         }

@@ -7,6 +7,7 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.MathLib.Styling;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.Settings.Common
 {
@@ -60,10 +61,10 @@ namespace QUADATO.Harness.API.Settings.Common
             T def = ToHpdBase<T>();
             // Size is written back as a master length property with an empty name, taking the
             // value holder from the API property.
-            def.Size = new Property(new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.MASTER), Size.GetValueHolder());
+            def.Size = new Property(new PropDef(UNIT_CLASS.LENGTH, string.Empty, PROP_TYPE.DATA), Size.GetValueHolder());
             def.Color = new FlexColor((System.Drawing.Color)Color.Value);
             // The pin count is stored as a ratio-class property, not as a bare integer.
-            def.PinCount = new Property(new PropDef(UNIT_CLASS.RATIO, string.Empty, PROP_TYPE.MASTER), PinCount.GetValueHolder());
+            def.PinCount = new Property(new PropDef(UNIT_CLASS.RATIO, string.Empty, PROP_TYPE.DATA), PinCount.GetValueHolder());
             def.PinNamePrefix = (string)PinNamePrefix.Value;
             return def;
         }

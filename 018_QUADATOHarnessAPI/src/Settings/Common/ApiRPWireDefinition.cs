@@ -2,6 +2,7 @@ using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Props;
 using System.Drawing;
+using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.Settings.Common
 {
@@ -59,7 +60,7 @@ namespace QUADATO.Harness.API.Settings.Common
             => new RPWireDefinition
             {
                 Color = new MathLib.Styling.FlexColor((Color)Color.Value),
-                OuterDiameter = new Property(new PropDef(Harness.Common.UNIT_CLASS.SMALL_LENGTH), OuterDiameter.GetValueHolder()),
+                OuterDiameter = new Property(new PropDef(Harness.Common.UNIT_CLASS.LENGTH), OuterDiameter.GetValueHolder()),
                 CoreSize = new Property(new PropDef(Harness.Common.UNIT_CLASS.AREA), CoreSize.GetValueHolder())
             };
     }

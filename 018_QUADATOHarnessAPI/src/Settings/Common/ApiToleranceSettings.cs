@@ -84,7 +84,7 @@ namespace QUADATO.Harness.API.Settings.Common
         {
             AbsoluteTolerance = new LengthProperty(settings.AbsoluteTolerance);
             RelativeTolerance = new PercentProperty(settings.RelativeTolerance);
-            ToleranceType = settings.ToleranceType;
+            ToleranceType = (QUADATO.Harness.API.Common.Enums.ApiToleranceTypeEnum)settings.ToleranceType;
         }
 
         internal ToleranceSettings ToHpd()
@@ -93,7 +93,7 @@ namespace QUADATO.Harness.API.Settings.Common
             {
                 AbsoluteTolerance = AbsoluteTolerance.GetValueHolder(),
                 RelativeTolerance = RelativeTolerance.GetValueHolder(),
-                ToleranceType = ToleranceType,
+                ToleranceType = (QUADATO.Harness.Core.ToleranceTypeEnum)ToleranceType,
             };
         }
     }

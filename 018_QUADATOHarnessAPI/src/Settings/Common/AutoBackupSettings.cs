@@ -3,8 +3,8 @@ using QUADATO.Harness.API.Common.Enums;
 using static QUADATO.Harness.Core.Settings.ProjectSettings;
 using static QUADATO.Harness.Core.Settings.StudioSettings;
 using HpdAutoBackupSettings = QUADATO.Harness.Core.Settings.StudioSettings.AutoBackupSettings;
-using AHS = QUADATO.Harness.API.Common.Extensions.EnumExtension<QUADATO.Harness.Core.Settings.StudioSettings.AutoBackupSettings.AutoBackupHpdTypes, QUADATO.Harness.API.Common.Enums.ApiAutoBackupType>;
-using AHT = QUADATO.Harness.API.Common.Extensions.EnumExtension<QUADATO.Harness.API.Common.Enums.ApiAutoBackupType, QUADATO.Harness.Core.Settings.StudioSettings.AutoBackupSettings.AutoBackupHpdTypes>;
+using AHS = QUADATO.Harness.API.Common.Extensions.EnumExtension<QUADATO.Harness.Core.AutoBackupType, QUADATO.Harness.API.Common.Enums.ApiAutoBackupType>;
+using AHT = QUADATO.Harness.API.Common.Extensions.EnumExtension<QUADATO.Harness.API.Common.Enums.ApiAutoBackupType, QUADATO.Harness.Core.AutoBackupType>;
 
 using System;
 using System.ComponentModel;

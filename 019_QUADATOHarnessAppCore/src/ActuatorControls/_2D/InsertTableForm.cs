@@ -9,6 +9,7 @@ using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Rendering;
 using QUADATO.Harness.AppCore.PropGrid;
 using QUADATO.Harness.Common;
@@ -1053,11 +1054,11 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// When the widths differ, the property is created with an empty value.
 			// BorderLinesWidth then returns null for it.
 			peBorderWidth.Property = (sameBorderWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.BorderLines.Width, UNIT.MILLIMETER)) : new Property(property, isEmptyValue: true));
-			cmsBorderStyle.LinePattern = (sameBorderPattern ? tableConfiguration.TSettings.BorderLines.Pattern : LPattern.LINE_SOLID);
+			cmsBorderStyle.LinePattern = (sameBorderPattern ? tableConfiguration.TSettings.BorderLines.Pattern : LPattern.Solid);
 			clrBorderColor.Color = (sameBorderColor ? tableConfiguration.TSettings.BorderLines.Color : FlexColor.Invalid);
 			property = new PropDef(UNIT_CLASS.NUMBER, "LineWidth", PROP_TYPE.DOUBLE);
 			peInnerWidth.Property = (sameInnerWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.InnerLines.Width, UNIT.MILLIMETER)) : new Property(property, isEmptyValue: true));
-			cmsInnerStyle.LinePattern = (sameInnerPattern ? tableConfiguration.TSettings.InnerLines.Pattern : LPattern.LINE_SOLID);
+			cmsInnerStyle.LinePattern = (sameInnerPattern ? tableConfiguration.TSettings.InnerLines.Pattern : LPattern.Solid);
 			clrInnerColor.Color = (sameInnerColor ? tableConfiguration.TSettings.InnerLines.Color : FlexColor.Invalid);
 			cmfCaptionFont.FontFamilyName = (sameCaptionFont ? tableConfiguration.TSettings.CaptionText.TextFont.FamilyName : "");
 			sudCaptionSize.FontSize = (sameCaptionSize ? tableConfiguration.TSettings.CaptionText.TextFont.Size : 0f);

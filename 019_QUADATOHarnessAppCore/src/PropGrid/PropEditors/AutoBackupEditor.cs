@@ -33,8 +33,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 switch (obj.Type)
                 {
                     case AutoBackupType.None: rdbNone.Checked = true; break;
-                    case AutoBackupType.SimpleAutoBackup: rdbSimple.Checked = true; break;
-                    case AutoBackupType.AdvancedAutoBackup: rdbAdvanced.Checked = true; break;
+                    case AutoBackupType.Simple: rdbSimple.Checked = true; break;
+                    case AutoBackupType.Advanced: rdbAdvanced.Checked = true; break;
                 }
 
                 // senders must hold at least one element.
@@ -70,11 +70,11 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             }
             if (rdbSimple.Checked)
             {
-                res.Type = AutoBackupType.SimpleAutoBackup;
+                res.Type = AutoBackupType.Simple;
             }
             if (rdbAdvanced.Checked)
             {
-                res.Type = AutoBackupType.AdvancedAutoBackup;
+                res.Type = AutoBackupType.Advanced;
             }
             // The period is written for every mode, not only Advanced. The "as" cast gives null if
             // the period editor returns another type.

@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using QUADATO.Harness.Core.Interfaces;
 using System;
+using System.Linq;
+using QUADATO.Harness.Graphics.Renderables.Lib2D;
 
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 {
@@ -22,6 +24,49 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         #region Interface IPropertyBarControlBase
 
         public event System.EventHandler ValueChanged;
+
+        /// <summary>
+        /// Offers every column of the splice spider's text definition in both combos and selects
+        /// the first and the second visible column (the two texts of a leg). With several
+        /// selected spiders the columns of the first are shown. (Written for this build: the
+        /// first commit lacks the value members.)
+        /// </summary>
+        public void SetValue(object[] vals, object[] senders)
+        {
+            _killEvents = true;
+            cmbFirstText.Items.Clear();
+            cmbSecondText.Items.Clear();
+            if (vals.Length > 0 && vals[0] is TableColumns cols)
+            {
+                foreach (TableColumnSetting col in cols)
+                {
+                    cmbFirstText.Items.Add(col.Name);
+                    cmbSecondText.Items.Add(col.Name);
+                }
+                var visible = cols.GetVisibleColumns().ToList();
+                cmbFirstText.SelectedIndex = visible.Count > 0 ? cmbFirstText.Items.IndexOf(visible[0]) : -1;
+                cmbSecondText.SelectedIndex = visible.Count > 1 ? cmbSecondText.Items.IndexOf(visible[1]) : -1;
+            }
+            _killEvents = false;
+        }
+
+        /// <summary>
+        /// A copy of the object's columns in which only the chosen first and second columns are
+        /// visible, in that order, ahead of the others.
+        /// </summary>
+        public object PrepareValueForSetToObj(object valueinObj)
+        {
+            if (!(valueinObj is TableColumns cols))
+                return valueinObj;
+            TableColumns copy = cols.Clone();
+            var chosen = new[] { cmbFirstText.SelectedItem as string, cmbSecondText.SelectedItem as string }
+                .Where(n => n != null).Distinct().ToList();
+            copy.ForEach(c => c.Visible = chosen.Contains(c.Name));
+            var front = chosen.Select(n => copy.First(c => c.Name == n)).ToList();
+            copy.RemoveAll(front.Contains);
+            copy.InsertRange(0, front);
+            return copy;
+        }
 
 
         public bool ReadOnly

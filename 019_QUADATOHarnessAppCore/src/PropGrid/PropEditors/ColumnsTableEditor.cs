@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.Common;
@@ -44,6 +45,47 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         #region Interface IPropertyBarControlBase
 
         public event System.EventHandler ValueChanged;
+
+        /// <summary>
+        /// Lists the columns of the first table; a column is checked when it is visible in every
+        /// selected table, unchecked when in none, indeterminate otherwise. The last user check is
+        /// forgotten, and the list keeps its scroll position. (Written for this build: the first
+        /// commit lacks the value members; they follow the fields and helpers above.)
+        /// </summary>
+        public void SetValue(object[] vals, object[] senders)
+        {
+            _killEvents = true;
+            int topIndex = lbcCols.TopIndex;
+            lbcCols.Items.Clear();
+            var tables = vals.OfType<TableColumns>().ToList();
+            if (tables.Count > 0)
+            {
+                foreach (TableColumnSetting col in tables[0])
+                {
+                    bool visibleInAll = tables.All(t => t.IsColumnVisible(col.Name));
+                    bool visibleInAny = tables.Any(t => t.IsColumnVisible(col.Name));
+                    lbcCols.Items.Add(col.Caption, BoolsToCheckState(visibleInAll, visibleInAny && !visibleInAll));
+                }
+                if (topIndex < lbcCols.Items.Count)
+                    lbcCols.TopIndex = topIndex;
+            }
+            _index = -1;
+            _killEvents = false;
+        }
+
+        /// <summary>
+        /// Applies the last user check to a copy of the object's columns (the column at that
+        /// index shown or hidden); without a check, or for other values, the value is returned
+        /// as it is.
+        /// </summary>
+        public object PrepareValueForSetToObj(object valueinObj)
+        {
+            if (!(valueinObj is TableColumns cols) || _index < 0 || _index >= cols.Count || _state == CheckState.Indeterminate)
+                return valueinObj;
+            TableColumns copy = cols.Clone();
+            copy[_index].Visible = _state == CheckState.Checked;
+            return copy;
+        }
 
 
         public bool ReadOnly

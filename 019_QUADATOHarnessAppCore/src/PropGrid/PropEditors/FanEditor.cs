@@ -461,10 +461,10 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.chkShowInnerNote = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
             this.lbVAlign = new System.Windows.Forms.Label();
             this.lbVAlignOffset = new System.Windows.Forms.Label();
-            this.cmbVAlignType = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIEnumCombo();
+            this.cmbVAlignType = new QUADATO.Harness.AppCore.PropGrid.PIEnumCombo();
             this.AlignOffsetText = new QUADATO.Harness.Primitives.Editors.PropertyEditors.PropEdit();
             this.lblInnerNoteType = new System.Windows.Forms.Label();
-            this.cmbInnerNoteType = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIEnumCombo();
+            this.cmbInnerNoteType = new QUADATO.Harness.AppCore.PropGrid.PIEnumCombo();
             this.lblInnerNotePrefix = new System.Windows.Forms.Label();
             this.tbInnerNotePrefix = new QUADATO.Harness.Primitives.Editors.PropertyEditors.PropEdit();
             this.grbFanOutOptions.SuspendLayout();

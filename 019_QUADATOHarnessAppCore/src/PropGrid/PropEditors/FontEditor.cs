@@ -80,11 +80,10 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
 
         /// <summary>
         /// Writes only the fields that hold a definite value onto the object's own font, and
-        /// returns that same instance changed in place. Input that is not a FlexFont gives null.
+        /// returns the changed font. Input that is not a FlexFont gives null.
         /// </summary>
         public object PrepareValueForSetToObj( object valueinObj ) {
-            FlexFont font = valueinObj as FlexFont;
-            if ( font == null )
+            if ( !( valueinObj is FlexFont font ) )
                 return null;
             if ( cbfFontName.FontFamilyName != string.Empty )
                 font.FamilyName = cbfFontName.FontFamilyName;

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
             // Display driver combo index is cast directly to the enum, so its items must stay in
             // enum order.
-            comboDisplayDriver.SetEnum(typeof(Core.Graphicals.DriverType), Core.Graphicals.DriverType.D3Dv11);
+            comboDisplayDriver.SetEnum(typeof(Core.Graphicals.DriverType), Core.Graphicals.DriverType.Direct3D);
             comboAntialiasing.SetEnum(typeof(Core.Graphicals.AntialiasingType));
 
             // These handlers fire during SettingsToControls too, when SetValue loads values into
@@ -113,9 +113,9 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         private void InitializeComponent()
         {
             this.lblDisplayDriver = new Primitives.StdControls.LabelStd();
-            this.comboDisplayDriver = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIEnumCombo();
+            this.comboDisplayDriver = new QUADATO.Harness.AppCore.PropGrid.PIEnumCombo();
             this.lblAntialiasing = new Primitives.StdControls.LabelStd();
-            this.comboAntialiasing = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIEnumCombo();
+            this.comboAntialiasing = new QUADATO.Harness.AppCore.PropGrid.PIEnumCombo();
             this.lblTextGreekingLimit = new Primitives.StdControls.LabelStd();
             this.nudTextGreekingLimit = new Primitives.StdControls.NudStd();
             ((System.ComponentModel.ISupportInitialize)(this.nudTextGreekingLimit)).BeginInit();

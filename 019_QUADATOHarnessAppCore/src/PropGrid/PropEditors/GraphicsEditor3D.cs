@@ -57,7 +57,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // The display driver list is built from DriverType with DeviceDriver passed as an
             // extra argument. SettingsToControls still picks an item by the raw enum value, so the
             // index-to-value mapping has to stay intact.
-            comboDisplayDriver.SetEnum(typeof(DriverType), new object[] { DriverType.DeviceDriver });
+            comboDisplayDriver.SetEnum(typeof(DriverType), new object[] { DriverType.GDI });
             comboGraphicsPreset.SetEnum(typeof(GraphicsPreset));
             comboAntialiasing.SetEnum(typeof(AntialiasingType));
             comboShadingModel.SetEnum(typeof(ShadingModel));

@@ -37,10 +37,10 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       switch (antialiasing)
       {
         case AntialiasingType.None: return 0;
-        case AntialiasingType.TwoPixelAveraging: return 1;
-        case AntialiasingType.ThreePixelAveraging: return 2;
-        case AntialiasingType.FivePixelAveraging: return 3;
-        case AntialiasingType.SevenPixelAveraging: return 4;
+        case AntialiasingType.AA2: return 1;
+        case AntialiasingType.AA4: return 2;
+        case AntialiasingType.AA8: return 3;
+        case AntialiasingType.AA16: return 4;
         default: return 0;
       }
     }
@@ -54,10 +54,10 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       switch (index)
       {
         case 0: return AntialiasingType.None;
-        case 1: return AntialiasingType.TwoPixelAveraging;
-        case 2: return AntialiasingType.ThreePixelAveraging;
-        case 3: return AntialiasingType.FivePixelAveraging;
-        case 4: return AntialiasingType.SevenPixelAveraging;
+        case 1: return AntialiasingType.AA2;
+        case 2: return AntialiasingType.AA4;
+        case 3: return AntialiasingType.AA8;
+        case 4: return AntialiasingType.AA16;
         default: return AntialiasingType.None;
       }
     }

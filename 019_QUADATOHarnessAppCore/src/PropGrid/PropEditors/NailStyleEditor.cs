@@ -231,7 +231,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            CategoryType[] cats = new CategoryType[] { CategoryType.CategoryFormSymbol };
+            CategoryType[] cats = new CategoryType[] { CategoryType.Nail };
 
             string Title = Singleton<LRS>.Instance["PartBrowser", "NailSelCaption", "Select a nail symbol"];
 

@@ -407,7 +407,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
     private CheckBoxStd chkShowInnerNote;
     private LangRes langRes1;
     private QUADATO.Harness.Primitives.Editors.PropertyEditors.PropEdit AlignOffsetText;
-    private QUADATO.Harness.AppCore.PIEnumCombo cmbVAlignType;
+    private QUADATO.Harness.AppCore.PropGrid.PIEnumCombo cmbVAlignType;
     private System.Windows.Forms.Label lbVAlignOffset;
     private System.Windows.Forms.Label lbVAlign;
     private Label lblInnerNoteType;
@@ -440,7 +440,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.chkAlignText = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
       this.chkDefaults = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
       this.chkShowUnits = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-      this.cmbNoteType = new QUADATO.Harness.AppCore.PIEnumCombo();
+      this.cmbNoteType = new QUADATO.Harness.AppCore.PropGrid.PIEnumCombo();
       this.lblNoteType = new System.Windows.Forms.Label();
       this.lblNoteFont = new System.Windows.Forms.Label();
       this.chkShowNote = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
@@ -450,8 +450,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.lbVAlignOffset = new System.Windows.Forms.Label();
       this.lbVAlign = new System.Windows.Forms.Label();
       this.lblInnerNoteType = new System.Windows.Forms.Label();
-      this.cmbInnerNoteType = new QUADATO.Harness.AppCore.PIEnumCombo();
-      this.cmbVAlignType = new QUADATO.Harness.AppCore.PIEnumCombo();
+      this.cmbInnerNoteType = new QUADATO.Harness.AppCore.PropGrid.PIEnumCombo();
+      this.cmbVAlignType = new QUADATO.Harness.AppCore.PropGrid.PIEnumCombo();
       this.fontNoteEditor = new QUADATO.Harness.AppCore.FontEditor();
       this.lblInnerNotePrefix = new System.Windows.Forms.Label();
       this.tbInnerNotePrefix = new QUADATO.Harness.Primitives.Editors.PropertyEditors.PropEdit();

@@ -71,7 +71,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
         /// also runs when UpdateState flips Checked during SetValue.
         /// </summary>
         private void RadioButtonChanged(object sender, EventArgs e) {
-            _settings.ToleranceType = rbAbsolute.Checked ? ToleranceTypeEnum.ABSOLUTE : ToleranceTypeEnum.RELATIVE;
+            _settings.ToleranceType = rbAbsolute.Checked ? ToleranceTypeEnum.Absolute : ToleranceTypeEnum.Relative;
             UpdateState();
             OnToleranceValueChanged(this, System.EventArgs.Empty);
         }
@@ -87,8 +87,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
         /// writes back the same type that was loaded.
         /// </summary>
         private void UpdateState() {
-            rbAbsolute.Checked = peAbsolute.Enabled = _settings.ToleranceType == ToleranceTypeEnum.ABSOLUTE;
-            rbRelative.Checked = peRelative.Enabled = _settings.ToleranceType == ToleranceTypeEnum.RELATIVE;
+            rbAbsolute.Checked = peAbsolute.Enabled = _settings.ToleranceType == ToleranceTypeEnum.Absolute;
+            rbRelative.Checked = peRelative.Enabled = _settings.ToleranceType == ToleranceTypeEnum.Relative;
         }
 
         protected override void Dispose(bool disposing) {

@@ -34,7 +34,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             _gvClass = vals.EmptyIfNull().OfType<GUIDVerClass>().FirstOrDefault();
             // The box is cleared first, so a missing or empty id leaves it blank.
             txtWireSymbol.Text = string.Empty;
-            if (_gvClass != null && !_gvClass.isEmpty())
+            if (_gvClass != null && !_gvClass.IsEmpty())
             {
                 var item = FlexProject.CurrentProject.LibraryPool.GetEntity(new GUIDVer(_gvClass.GUID, _gvClass.Version), true, false);
                 txtWireSymbol.Text = (item != null ? item.PartNumber : string.Empty);

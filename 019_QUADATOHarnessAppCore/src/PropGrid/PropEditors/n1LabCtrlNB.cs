@@ -149,7 +149,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
         protected override RelationAction RelAction
         {
-            get { return RelationAction.Resize; }
+            get { return RelationAction.Scale; }
         }
     }
 

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using QUADATO.Harness.AppCore.PropGrid;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 {

@@ -20,6 +20,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.Binders
     public class FlexBinderCustomProperty : FlexBinderProperty
     {
         protected FlexGridComparerStringWrapper _comparerWrapper;
+        protected System.Collections.Generic.IComparer<string> _comparerTextNumseq;
 
 
         /// <summary>

@@ -137,7 +137,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.Binders
 
                 // The unit is cleared before matching, so it is cleared even when no class
                 // matches.
-                p.ValueHolder.UNIT = UNITS.NULL;
+                p.ValueHolder.UNIT = (int)UNIT.NONE;
                 foreach (UNIT_CLASS uc in System.Enum.GetValues(typeof(UNIT_CLASS)))
                 {
                     if (Singleton<LRS>.Instance.GetEnum<UNIT_CLASS>("Library", uc) == unitTypeName)

@@ -13,5 +13,9 @@ namespace QUADATO.Harness.Core.LibEntities.Enums
 		/// </summary>
 		[EnumDisplay(false)]
 		NotSet = 100,
+		// Appended for 025's nodes (a node's coating; no member above means these):
+		Tpu = 4,
+		ManufacturerSpecific = 5
+
 	}
 }

@@ -24,6 +24,10 @@ namespace QUADATO.Harness.Core.LibEntities.Enums
 		Device = 6,
 		SensorSwitchPushbutton = 7,
 		RelayContactor = 8,
-		SignalDevice = 9
+		SignalDevice = 9,
+		// Appended for 025 (OccNConnector, Extensions.GetConnectableObject2DType):
+		MultilevelTerminalBlock = 10,
+		ConnectingLocation = 11
+
 	}
 }

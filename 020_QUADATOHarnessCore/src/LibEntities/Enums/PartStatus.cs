@@ -21,5 +21,8 @@ namespace QUADATO.Harness.Core.LibEntities.Enums
 		Baselined = 0x07,
 		/// <summary>No library part stands behind the object yet: it is still being planned (BaseOccurrence.PartStatus).</summary>
 		Planning = 0x08,
+		// Appended for 025's reporter:
+		E3_Stub = 0x09
+
 	}
 }

@@ -33,6 +33,15 @@ namespace QUADATO.Harness.Core.LibEntities.Enums
 		/// <summary>
 		/// Domain type ContactCoilPin
 		/// </summary>
-		ContactCoilPin
+		ContactCoilPin,
+		// Appended for 025 (no domain type above means these): a pin of any type (the match-all of IOccPinExtension), an
+		// input pin of an assembly, a virtual pin, a special component's pin, a connection pin, a plug.
+		AnyPin,
+		Input,
+		Virtual,
+		SpecialCompPart,
+		Connection,
+		Plug
+
 	};
 }

@@ -64,6 +64,51 @@ namespace QUADATO.Harness.Core.Props.Collections
             }
         }
 
+        /// <summary>
+        /// Gives properties that share a name distinct names (019 PropsUpgrade 9001 -> 9002): the first keeps its
+        /// name, the next ones get " (2)", " (3)", ... (a number no other property name takes). Names compare
+        /// without case.
+        /// </summary>
+        public static void IndexPropsWithSameName(PropertyList props)
+        {
+            if (props == null) return;
+            var taken = new HashSet<string>(props.Where(p => p?.PropDef?.Name != null).Select(p => p.PropDef.Name), StringComparer.CurrentCultureIgnoreCase);
+            var seen = new HashSet<string>(StringComparer.CurrentCultureIgnoreCase);
+            foreach (Property p in props)
+            {
+                string name = p?.PropDef?.Name;
+                if (name == null || seen.Add(name)) continue;
+                int i = 2;
+                while (taken.Contains(name + " (" + i + ")")) i++;
+                // A definition of its own: PropDefArray hands out shared definitions for registered names.
+                var id = new PropID(p.PropDef);
+                id.Name = name + " (" + i + ")";
+                p.PropDef = new PropDef(id);
+                taken.Add(id.Name);
+                seen.Add(id.Name);
+            }
+        }
+
+        /// <summary>
+        /// The first property whose definition has this id (type, name and unit class, as PropID.Equals compares
+        /// them), or null; 019's PECustomPCtrl keys its rows by PropID.
+        /// </summary>
+        public Property this[PropID id]
+        {
+            get
+            {
+                foreach (var property in this)
+                {
+                    if (property.PropDef != null && id.Equals((PropID)property.PropDef))
+                    {
+                        return property;
+                    }
+                }
+
+                return null;
+            }
+        }
+
         public Property this[FLEX_PROPERTY propertyName]
         {
             get

@@ -13,5 +13,10 @@ namespace QUADATO.Harness.Core.Settings.Interfaces
         List<string> LibraryConnections { get; set; }
 
         UnitSettings Units { get; set; }
+
+        /// <summary>The hatch of cable bundles that older projects saved (025's nailboard reads it).</summary>
+        Common.SegHatchConfig Obsolete_DefaultHatchStyle { get; }
+
+        bool Obsolete_AdaptHatchColor { get; }
     }
 }

@@ -1,7 +1,6 @@
 namespace QUADATO.Harness.Designer.Controls.PropEditors
     {
     using QUADATO.Harness.Actuator.Commands.Designer.Constraints;
-    using QUADATO.Harness.Actuator.Utils;
     using QUADATO.Harness.Common;
     using QUADATO.Harness.Common.LrsSystem;
     using QUADATO.Harness.Core.Commands;

@@ -57,7 +57,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             this.Items.Clear();
             _comboIndexer = new Dictionary<int, PartnameValue>();
             
-            foreach (PartnameValue pttype in SelfControler<BaseOccurrence>.FindInstance(_occID).GetPartProvider(PartnameType.Designer))
+            foreach (PartnameValue pttype in SelfControler<BaseOccurrence>.FindInstance(_occID).GetPartProvider(PartnameType.Manufacturer))
                 {
 
                 // Maps each combo index returned by Items.Add to its provider entry; that index is

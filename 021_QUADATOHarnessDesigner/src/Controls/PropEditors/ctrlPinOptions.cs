@@ -12,7 +12,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
 {
     /// <summary>
     /// Edits PinOptions flags. With several pins selected, a flag that differs shows Indeterminate
-    /// and is written back as Tristate.Undefined.
+    /// and is written back as Tristate.isIndefinable.
     /// </summary>
     public class ctrlPinOptions : UserControl, IPropertyBarControl
     {
@@ -133,10 +133,10 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
         private Tristate ChBoxToTristate(CheckState chState)
         {
             if (chState == CheckState.Checked)
-                return Tristate.True;
+                return Tristate.isTrue;
             if (chState == CheckState.Unchecked)
-                return Tristate.False;
-            return Tristate.Undefined;
+                return Tristate.isFalse;
+            return Tristate.isIndefinable;
         }
 
         /// <summary>

@@ -20,8 +20,8 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Flat
         public override Matrix4? Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, Geometry1 geometry)
         {
             float angle = 0;
-            var xAlign = TxtHLocation.CENTER;
-            var yAlign = TxtVLocation.CENTER;
+            var xAlign = TxtHLocation.Center;
+            var yAlign = TxtVLocation.Center;
 
             var id = GuidUtils.GUIDtoString(geometry.ID);
             var dimensionLinear = (DimensionLinearBase)geometry;
@@ -52,10 +52,10 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Flat
             // put. For a text height of 4 at angle 0, TOP moves it by (0,2,0).
             switch (yAlign)
             {
-                case TxtVLocation.TOP:
+                case TxtVLocation.Top:
                     textCenter += new Vector3(-textDir.y, textDir.x, 0).ToNormalized() * size.y * 0.5f;
                     break;
-                case TxtVLocation.BOTTOM:
+                case TxtVLocation.Bottom:
                     textCenter -= new Vector3(-textDir.y, textDir.x, 0).ToNormalized() * size.y * 0.5f;
                     break;
             }

@@ -25,7 +25,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
             var startValue = 0.0f;
             // The angle is converted from radians to a fraction of a full turn. For example, π
             // becomes 0.5.
-            var endAngle = arc.EndAngle / Real.c_TwoPI;
+            var endAngle = arc.EndAngle / MathLib.Utils.MathUtils.TwoPI;
 
             if (endAngle.IsValid() && r > 0.0)
             {

@@ -6,6 +6,7 @@ using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Base;
 using QUADATO.Harness.Hoops;
 using QUADATO.Harness.MathLib;
+using PolycylinderInterpolation = QUADATO.Harness.Core.Compatibility.Before_HpD_23.PolycylinderInterpolation; // Graphics holds a float-quality one too; the view's Quality is the Core enum
 
 namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
 {

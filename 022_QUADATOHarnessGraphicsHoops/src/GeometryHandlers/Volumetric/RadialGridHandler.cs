@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
             if (circleDistance > 0 && wedgeCount > 0)
             {
                 // middle, angle on zero position line, angle on first wedge line
-                var wedgeAngle = Real.c_TwoPI / wedgeCount;
+                var wedgeAngle = MathLib.Utils.MathUtils.TwoPI / wedgeCount;
                 var cd = circleDistance;
                 var c = Point3.Zero;
                 var p1 = c + new Point3(cd, 0.0f, 0.0f);

@@ -9,7 +9,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Volumetric
 
         protected override int GetSidesCount(Core.Quality q)
         {
-			return 3*GetNumSides(Core.Quality.MQ);
+			return 3*GetNumSides(Core.Quality.Standard);
         }
     }
 }

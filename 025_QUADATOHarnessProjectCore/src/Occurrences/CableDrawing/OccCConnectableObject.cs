@@ -28,6 +28,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {
@@ -1139,8 +1140,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                     }
                     else
                     {
-                        connectorRow.Connected = entry.Properties.ContainsKey("OccID") ? PinWireConnection.ConnectedPinShowMessage :
-                            PinWireConnection.ConnectedPinWithStandardID;
+                        connectorRow.Connected = entry.Properties.ContainsKey("OccID") ? PinWireConnection.Connected :
+                            PinWireConnection.NotConnectedWire;
                     }
 
                     // Only pin entries are kept. The list is rebuilt from scratch on every call,

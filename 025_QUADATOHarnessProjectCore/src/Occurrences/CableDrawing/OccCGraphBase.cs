@@ -41,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     [ApiPropertyRedefine(ApiName = "Supplier", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/SupplierRO/*", PropertyType = "LibraryPartNumber", IsReadOnly = true, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Cached, HpdName = "Supplier")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "InBom", "P8Exportable", "Anchored" })]
     [SerializedClassAttribute("occcgraphbase")]
-    public abstract class OccCGraphBase : BaseGraphOcc, ICableDrawingOccurrence, IOccBoundingBox, IOccGroupMaster
+    public abstract class OccCGraphBase : BaseGraphOcc, ICableDrawingOccurrence, IDrawingGraphicalOccurrence, IOccBoundingBox, IOccGroupMaster
     {
         /// <summary>
         /// Size of the occurrence

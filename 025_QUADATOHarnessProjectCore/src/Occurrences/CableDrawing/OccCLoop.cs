@@ -515,7 +515,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
         private void PrepareUIProps()
         {
-            Property prop = new Property(PropDefArray.Instance[FLEX_PROPERTY.FLEX_PROPERTY_LENGTH]);
+            Property prop = new Property(PropDefArray.Instance[FLEX_PROPERTY.LENGTH]);
 
             // The diameter and length share one length-class property, so both are shown in the
             // same unit handling.

@@ -164,7 +164,7 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 			_stripLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			_coatingLength = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			_color = FlexColor.Black;
-			_coatingMaterial = CoatingMaterial.MANUFACTURER_SPECIFIC;
+			_coatingMaterial = CoatingMaterial.ManufacturerSpecific;
 			_coatingVisible = true;
 			// The requested length is remembered apart from the clamped length, so the coating can
 			// grow back once its segment becomes longer again.
@@ -639,24 +639,24 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 			{
 				return false;
 			}
-			if (propertyName == nameof(IOccurrenceWithManufacturerData.WeightPerUnit))
+			if (propertyName == nameof(IUVPLibProperties.WeightPerUnit))
 			{
 				return false;
 			}
 
-			if (propertyName == nameof(IOccurrenceWithManufacturerData.CostPerUnit))
+			if (propertyName == nameof(IUVPLibProperties.CostPerUnit))
 			{
 				return false;
 			}
 
 			// hide after renaming		
-			if (propertyName == nameof(IOccurrenceWithManufacturerData.WeightPerItem) && Countable)
+			if (propertyName == nameof(IUVPLibProperties.WeightPerItem) && Countable)
 			{
 				return false;
 			}
 
 			// hide after renaming
-			if (propertyName == nameof(IOccurrenceWithManufacturerData.CostPerItem) && Countable)
+			if (propertyName == nameof(IUVPLibProperties.CostPerItem) && Countable)
 			{
 				return false;
 			}
@@ -668,7 +668,7 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 			{
 				return false;
 			}
-			if (propertyName == nameof(IOccurrenceWithManufacturerData.MinimumOrderQuantity))
+			if (propertyName == nameof(IUVPLibProperties.MinimumOrderQuantity))
 			{
 				return false;
 			}

@@ -92,7 +92,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             // and the relation signals, not through direct moves.
             _disabledActions |= OccurrenceActionType.Translate | OccurrenceActionType.Delete;
 
-            var property = new Core.Props.Property(PropDefArray.Instance[FLEX_PROPERTY.SHRINK_LENGTH]);
+            var property = new Core.Props.Property(PropDefArray.Instance[FLEX_PROPERTY.LENGTH]);
             property.SetUpStrVal();
 
             _innerOffset = property.ValueHolder.Clone();

@@ -837,7 +837,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                         // An entry that has a name and an ID counts as a wire connection; a name
                         // without an ID counts as a cable connection.
                         conRow.Connected =
-                            (entry.Properties.ContainsKey("OccID") ? PinWireConnection.ConnectedWire : PinWireConnection.ConnectedCable);
+                            (entry.Properties.ContainsKey("OccID") ? PinWireConnection.Connected : PinWireConnection.NotConnectedWire);
                     }
 
                     _spliceReport.Add(new ReportEntryLight(entry));

@@ -95,7 +95,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		// a harness or on nothing.
 		public BaseOccurrence MasterOccurrence
 		{
-			get { return _organizer.GetMasterOccs(this, RelationType.RT_COMPOSITE).WhereNotOfType(typeof(OccHarness)).FirstOrDefault(); }
+			get { return _organizer.GetMasterOccs(this, RelationType.RT_COMPOSITE).WhereNotIsType(typeof(OccHarness)).FirstOrDefault(); }
 		}
 
 		// Only the first composite master is checked, so a cable unit listed after another master
@@ -192,7 +192,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		public override BaseOccurrence GetCableUnitRepresentative()
 		{
 			// Do not return a visible wire. It is filtered and the cable unit has to be selected.
-			var cu = GetMasterAssembly();
+			BaseOccurrence cu = GetMasterAssembly();
 			// Without a master assembly the accessory stands for itself, so callers never get null
 			// here.
 			cu ??= this;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Organization;
+using System.Linq;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -24,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             List<BaseOccurrence> resultList = new List<BaseOccurrence>();
 
-            IEnumerable<BaseOccurrence> subParts = spParent.ParentOrganizer.GetSlavedOccsIs<IOccCablesSubpart>(spParent);
+            IEnumerable<BaseOccurrence> subParts = spParent.ParentOrganizer.GetSlavedOccsIs<IOccCablesSubpart>(spParent).Cast<BaseOccurrence>();
 
             foreach (BaseOccurrence sp in subParts)
             {

@@ -327,7 +327,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       {
           // True when a bundle that owns the wire's routing path is also one of this point's
           // leading paths.
-          List<IOccBundle> wireOwningBundles = _organizer.GetMasterOccsIs<IOccBundle, IOccBundle>(path.GetForRouting_RelationPath());
+          List<IOccBundle> wireOwningBundles = _organizer.GetMasterOccsIs<IOccBundle, IOccBundle>(OccControlPath.GetForRouting_RelationPath(path)).ToList();
           IEnumerable<IOccBundle> occs = wireOwningBundles.Intersect(GetLeadingPaths());
           return occs.Any();
       }

@@ -78,7 +78,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public OccConnector GetConnectorWithMostWires()
         {
             // Get all end wires of end point
-            var endWires = GetParentOrganizer().GetMasterOccs<OccWire, OccWire>(this);
+            var endWires = this.GetParentOrganizer().GetMasterOccs<OccWire, OccWire>(this);
             // Keyed by connector ID, so the same connector reached through several wires is
             // counted once per wire and never duplicated.
             var dict = new Dictionary<string, ConnectorCounter>();
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <returns></returns>
         public IEnumerable<OccConnector> GetConnectableConnectors()
         {
-            var endWires = GetParentOrganizer().GetMasterOccs<OccWire, OccWire>(this);
+            var endWires = this.GetParentOrganizer().GetMasterOccs<OccWire, OccWire>(this);
             var pins = new List<IOccPin>();
 
             foreach (var endWire in endWires)

@@ -419,7 +419,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         // Only the first slaved surface protection counts; the result is null without an
         // organizer.
-        public OccSurfaceProtectionBase SurfaceProtection { get => (_organizer != null) ? _organizer.GetSlavedOccsFirstIs<OccSurfaceProtectionBase>(this) : null; }
+        public OccSurfaceProtectionBase SurfaceProtection { get => (_organizer != null) ? _organizer.GetSlavedOccsFirstIs<OccSurfaceProtectionBase>(this) as OccSurfaceProtectionBase : null; }
         public virtual float RadiusOrig { get => _origRadius; }
 
         [Editable(Name = "pgnOutsideDiameter", Description = "pgnOutsideDiameter", UnitClass = UNIT_CLASS.LENGTH, Category = "pgcGeneral")]
@@ -531,7 +531,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         int min = 2;
                         int max = pointIDs.Count - 3;
                         
-                        if (path.Algorithm == PathInterpolationAlg.POLYLINE)
+                        if (path.Algorithm == PathInterpolationAlg.Linear)
                         {
                             min--;
                             max++;
@@ -1055,7 +1055,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public IEnumerable<BaseOccurrence> GetRoutedPaths()
         {
-            return _organizer?.GetSlavedOccsIs<IControlPath, BaseOccurrence>(this) ?? Array.Empty<BaseOccurrence>();
+            return _organizer?.GetSlavedOccsIs<IControlPath, BaseOccurrence>(this) ?? new List<BaseOccurrence>();
         }
 
         /// <summary>
@@ -1167,7 +1167,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             return minRad;
         }
 
-        public float UpdateRadius(bool setvalue)
+        public float UpdateRadius(bool setvalue = true)
         {
             return UpdateRadius(setvalue, SurfaceProtection);
         }

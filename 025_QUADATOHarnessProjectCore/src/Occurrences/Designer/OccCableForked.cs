@@ -510,7 +510,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				// The top graph comes first, followed by all nested subparts. The result is empty
 				// when there is no top subpart graph.
-				return occCablesCableGraph.GetSubparts(recurseDown: true).Prepend(occCablesCableGraph).ToList();
+				return occCablesCableGraph.GetSubparts(true).Prepend(occCablesCableGraph).ToList();
 			}
 			return new List<IOccCablesSubpart>(0);
 		}
@@ -913,7 +913,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		private double GetSideRawLen(IOccCablesSubpart subpart, OccControlPoint fromPoint)
 		{
 			double num = 0.0;
-			foreach (IOccCablesSubpart item in subpart.GetSubparts(recurseDown: false))
+			foreach (IOccCablesSubpart item in subpart.GetSubparts(false))
 			{
 				if (Utils.ObjectIs<OccControlPath>(item))
 				{

@@ -165,7 +165,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // to some other harness and we need the project of that harness.
                 TreeCreatorCableUnit creator = new TreeCreatorCableUnit(this);
                 // The icon provider is resolved through the organizer's treeview key.
-                var provider = IoC.SimpleIoCContainer.GetInstance<IconProvider>(_organizer.GetTreeviewIoCKey());
+                var provider = Common.IoC.SimpleIoCContainer.GetInstance<IconProvider>(_organizer.GetTreeviewIoCKey());
                 var nf = new AdvTreeNodeFactory(provider);
                 return new PGTreeData(creator.CreateTree(), nf, provider);
             }

@@ -421,12 +421,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 var startOnShield = this.ShieldWire?.GetCorrespondingNode(uiStartNode);
                 var startTmp = startOnShield;
                 if (startOnShield != null && startTmp.GetConnectedPin(false) != null)
-					uiStartNode = startTmp;
+					uiStartNode = (OccNodeStart)startTmp;
 
                 var endOnShield = this.ShieldWire?.GetCorrespondingNode(uiEndNode);
 				var endTmp = endOnShield;
                 if (endOnShield != null && endTmp.GetConnectedPin(false) != null)
-					uiEndNode = endTmp;
+					uiEndNode = (OccNodeEnd)endTmp;
 
                 return OccSingleWireBase.GetConnectedPinsInfo(this, uiStartNode, uiEndNode);
             }

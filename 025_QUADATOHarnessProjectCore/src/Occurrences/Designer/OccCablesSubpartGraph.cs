@@ -27,7 +27,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [ApiIgnoreProperties(
         IgnoredPropertiesHpdNames = new[] {"Exportable3D", "Supplier", "Manufacturer", "InBom", "P8Exportable", "HasFixedLength", "PG_StripColor", "HasSnap", "HasLengthAnnotation", "RequiredFixedLength"}
     )]
-    public abstract class OccCablesSubpartGraph : OccControlPath, IFlexibleLength, IOccCablesSubpart
+    public abstract class OccCablesSubpartGraph : OccControlPath, IFlexibleLength, IOccCablesSubpart, IOccBundle
     {
         [NonSerialized] protected IOccCable __cable;
         private OccControlPoint __outer1;
@@ -323,9 +323,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             OccNode node;
             if (start) 
-                node = oc.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeStart>(oc);
+                node = oc.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeStart>(oc) as OccNode;
             else
-                node = oc.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeEnd>(oc);
+                node = oc.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeEnd>(oc) as OccNode;
             return node.IsStripLenGraphical;
         }
 
@@ -407,7 +407,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             get
             {
-                return GetTopCable().PG_Harness;
+                return ((BaseOccurrence)GetTopCable()).PG_Harness;
             }
             set
             {}
@@ -419,7 +419,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Category = "pgcGeneral")]
         public override string PG_CableUnit
         {
-            get { return GetTopCable().PG_CableUnit; }
+            get { return ((BaseOccurrence)GetTopCable()).PG_CableUnit; }
         }
 
         [Editable(
@@ -431,7 +431,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             get
             {
-                return GetTopCable().ElOptions;
+                return ((BaseOccurrence)GetTopCable()).ElOptions;
             }
             set
             {}
@@ -441,7 +441,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             get
             {
-                return GetTopCable()?.ElOptionsIDs ?? new List<string>();
+                return (GetTopCable() as BaseOccurrence)?.ElOptionsIDs ?? new List<string>();
             }
             set
             {
@@ -668,7 +668,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public override IEnumerable<outT> GetParentIBundles<outT>()
         {
             if (IsTopEntity())
-                return _organizer.GetMasterOccsIs<IOccBundle>(GetTopCable()).OfType<outT>();
+                return _organizer.GetMasterOccsIs<IOccBundle>(GetTopCable() as BaseOccurrence).OfType<outT>();
             else
                 return base.GetParentIBundles<outT>();
         }
@@ -909,12 +909,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public override BaseOccurrence GetCableUnitRepresentative()
         {
-            return GetTopCable();
+            return GetTopCable() as BaseOccurrence;
         }
 
         public override BaseOccurrence GetAssemblyRepresentative()
         {
-            return GetTopCable();
+            return GetTopCable() as BaseOccurrence;
         }
 
         public IOccCable GetTopCable()
@@ -967,7 +967,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 }
             }
 
-            pins.AddRange(GetParentEndingPins());
+            pins.AddRange(this.GetParentEndingPins());
 
             Cache_Put("endPins", pins);
             return pins;

@@ -70,7 +70,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "PreferedPlating", "CavitySize", "Manufacturer", "Supplier", "P8Exportable" },
 		IgnoreOnlyInClassApiNames = new[] { "BaseWsConnectableObject", "BaseWdConnectableObject"})]
 	[SerializedClass("o3_conn")]
-	public class OccConnector : BaseGraphOccWsp, IHarnessSeparator, IConnectablePart, IDesignerOccurrence
+	public class OccConnector : BaseGraphOccWsp, IHarnessSeparator, IConnectablePart, IDesignerOccurrence, IConnectableOccurrence3D, IOccTerminal
 	{
 		[Serialized("termreq")]
 		protected bool _wireTerminalRequired;
@@ -1015,7 +1015,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				return (ConnectorType)(int)connRes.ConnectorType.ValueHolder.NumVal;
 			}
 
-			return (ConnectorType)(int)Core.LibEntities.Enums.ConnectorType.Undefined;
+			return (ConnectorType)(int)Core.LibEntities.Enums.ConnectorType.None;
 		}
 
 		public override bool Visible
@@ -1617,15 +1617,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			// because only a strict majority of boxes gives Rectangular.
 			if (controlPointsBox > controlPointsCylinder)
 			{
-				size = RPConnectorShape.Rectangular;
+				size = RPConnectorShape.Box;
 			}
 			else if (controlPointsCylinder > 0)
 			{
-				size = RPConnectorShape.Round;
+				size = RPConnectorShape.Cylinder;
 			}
 			else
 			{
-				size = RPConnectorShape.Undefined;
+				size = RPConnectorShape.None;
 			}
 
 			List<IRenderable> renderables = null;
@@ -1636,7 +1636,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			// the color lookup below tolerates the null through EmptyIfNull.
 			switch (size)
 			{
-				case RPConnectorShape.Rectangular:
+				case RPConnectorShape.Box:
 				{
 					renderables = controlPoints[typeof(R3DBox)];
 					// Only the first box sets the size, as its x extent; the other boxes are
@@ -1644,7 +1644,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 					sizeValue = (renderables[0] as R3DBox).Size.x;
 					break;
 				}
-				case RPConnectorShape.Round:
+				case RPConnectorShape.Cylinder:
 				{
 					renderables = controlPoints[typeof(R3DCylinder)];
 					// The cylinder radius is doubled into a diameter, so a radius of 2.5 gives a
@@ -1701,7 +1701,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				if (GetPinType() == PinType.Virtual)
 				{
 					pinPrefix = OccFactory.GetCommonPrefix(this.Pins
-						.WhereNotOfType(typeof(OccDummyPinVirtual))
+						.WhereNotIsType(typeof(OccDummyPinVirtual))
 						.Select(p => (p as OccVirtualPin)?.ConnectionPointDesignationsString.Trim())
 						.EmptyIfNull())
 						.TrimEnd(StudioSettings.Instance.NameSeparator.ToCharArray());
@@ -1709,7 +1709,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				else
 				{
 					pinPrefix = OccFactory.GetCommonPrefix(this.Pins
-						.WhereNotOfType(typeof(OccDummyPinVirtual))
+						.WhereNotIsType(typeof(OccDummyPinVirtual))
 						.Select(p => p.Name.Trim()))
 						.TrimEnd(StudioSettings.Instance.NameSeparator.ToCharArray());
 				}

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     public abstract partial class OccControlPath :
         BaseMultiGraphOcc,
-        IControlPath
+        IControlPath, IControlPathModifiable, IActiveDimensionable, IFlexibleLength, ICorrectSnapLength
     {
         public virtual float RecurseLength(IFlexibleLength slave, Dictionary<string, BaseOccurrence> used)
         {

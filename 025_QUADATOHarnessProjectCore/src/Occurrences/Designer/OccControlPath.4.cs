@@ -684,7 +684,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
 
-        public void UpdateCPRadius2(bool setvalue)
+        public void UpdateCPRadius2(bool setvalue = true)
         {
             IEnumerable<OccControlPoint> cps = _organizer.GetSlavedOccsIs<OccControlPoint>(this);
             foreach (OccControlPoint cp in cps)

@@ -255,7 +255,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
 
         private void innerGetAllBundles(BaseOccurrence cp, List<BaseOccurrence> l) {
             // Recursion follows master bundles upward. A cycle of master relations would not end.
-            foreach (var o in _organizer.GetMasterOccsIs<IOccBundle>(cp)) {
+            foreach (BaseOccurrence o in _organizer.GetMasterOccsIs<IOccBundle>(cp)) {
                 l.Add(o);
                 innerGetAllBundles(o, l);
             }

@@ -222,7 +222,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // the paths that are also masters of the given point.
             return _organizer
                 .GetSlavedOccsIs<OccControlPath, OccControlPath>(this, RelationType.BundleContent)
-                .Select(path => { return path.GetForRouting_CylinderHolder(); })
+                .Select(path => { return GetForRouting_CylinderHolder(path); })
                 .Intersect(_organizer.GetMasterOccsIs<OccControlPath, OccControlPath>(cp));
         }
 
@@ -312,7 +312,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // With no current project the visibility falls back to None, so no annotation is
             // shown.
-            _lengthAnnotation = GetLengthAnnotation(FlexProject.CurrentProject?.Settings.LengthAnnotationsVisibility ?? LengthAnnotationsVisibility.None, libEnt);
+            _lengthAnnotation = GetLengthAnnotation(FlexProject.CurrentProject?.Settings.LengthAnnotationsVisibility ?? LengthAnnotationsVisibility.Never, libEnt);
         }
 
         private bool GetLengthAnnotation(LengthAnnotationsVisibility visibility, Cable libEnt)
@@ -321,11 +321,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             {
                 case LengthAnnotationsVisibility.Always:
                     return true;
-                case LengthAnnotationsVisibility.FixedLengthOnly:
+                case LengthAnnotationsVisibility.FixedLengthsOnly:
                     // A fixed length only counts for cables, and only when the library entry gives
                     // a non-empty value.
                     return GetHasFixedLengthFromLib(libEnt); //fixed length has to be presented in catalog for sure
-                case LengthAnnotationsVisibility.None:
+                case LengthAnnotationsVisibility.Never:
                 default:
                     return false;
             }
@@ -600,15 +600,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
             // The original order of the commands is kept. Only commands still recorded in the
             // dictionary survive.
-            return cmdList.FindAll((l) => { var occ = l.Item; return cmdDict.ContainsKey(occ) && cmdDict[occ].Contains(l); });
+            return cmdList.FindAll((l) => { var occ = (BaseOccurrence)l.Item; return cmdDict.ContainsKey(occ) && cmdDict[occ].Contains(l); });
         }
         protected void AddToCMDDict(Dictionary<BaseOccurrence, List<DynamicCommandItem>> cmdDict, DynamicCommandItem dci)
         {
-            if (!cmdDict.ContainsKey(dci.Item))
+            if (!cmdDict.ContainsKey((BaseOccurrence)dci.Item))
             {
-                cmdDict.Add(dci.Item, new List<DynamicCommandItem>());
+                cmdDict.Add((BaseOccurrence)dci.Item, new List<DynamicCommandItem>());
             }
-            cmdDict[dci.Item].Add(dci);
+            cmdDict[(BaseOccurrence)dci.Item].Add(dci);
         }
 
         protected virtual IEnumerable<OccControlPoint> GetPointsForDimensions(string cylID)

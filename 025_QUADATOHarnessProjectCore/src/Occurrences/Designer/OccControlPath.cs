@@ -132,7 +132,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // The bend radius is only editable for smooth interpolation, and only when the
             // algorithm itself is shown.
             if("PathInterpolationRadius_VH" == name)
-                return (Algorithm == PathInterpolationAlg.Smooth && AlgorithmVisible());
+                return (Algorithm == PathInterpolationAlg.Rounded && AlgorithmVisible());
 
             if("PG_Color" == name)
                 return !ColorIsReadOnly;

@@ -78,7 +78,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 _preferZero = preferZero;
             }
 
-            public ConvertActionData(string sourcePointID, ConversionType direction, bool removeLinked)
+            public ConvertActionData(string sourcePointID, ConversionType direction, bool removeLinked = false)
             {
                 _sourcePoint = sourcePointID;
                 _type = direction;

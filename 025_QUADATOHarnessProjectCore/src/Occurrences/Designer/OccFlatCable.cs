@@ -43,7 +43,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[SerializedClass( "o3_flapath" )]
 	public class OccFlatCable : BaseMultiGraphOcc, ITypedGraphOcc<R3DFlatPath>,
 		IOccCable,
-		IFlexibleLength,
+		IFlexibleLength, IActiveDimensionable,
 		IDesignerOccurrence,
 		IIndentifiableByHarnessProDGuid
 	{
@@ -2235,7 +2235,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				return -1;
 			}
 			
-			Organizer.RemoveOccRelations( this, fp as BaseOccurrence, RelationType.Polycylinder_ControlPoint );
+			ParentOrganizer.RemoveOccRelations( this, fp as BaseOccurrence, RelationType.Polycylinder_ControlPoint );
 			foreach( KeyValuePair<string, int> kvp in Indexer.GetCylsOfPoint( fp.ID, true ) )
 			{
 				// Only the first valid branch is handled before returning. The indexer then
@@ -2267,13 +2267,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		protected void AddRelationInternal( BaseOccurrence cp )
 		{
-			Organizer.AddOccOccRelation( this, cp, RelationType.Polycylinder_ControlPoint, 0, RelationActionDefaults.ControlPoint, ( cp.ObjectIs<OccTieFlat>() || cp.ObjectIs<OccLabelFlat>() ) );
+			ParentOrganizer.AddOccOccRelation( this, cp, RelationType.Polycylinder_ControlPoint, 0, RelationActionDefaults.ControlPoint, ( cp.ObjectIs<OccTieFlat>() || cp.ObjectIs<OccLabelFlat>() ) );
 			RelationsContructor.CreateHarnessRelation( cp, GetParentHarness() );
 		}
 
 		protected void RemoveRelationInternal( OccControlPoint cp )
 		{
-			Organizer.RemoveOccRelations( this, cp, RelationType.Polycylinder_ControlPoint );
+			ParentOrganizer.RemoveOccRelations( this, cp, RelationType.Polycylinder_ControlPoint );
 		}
 
 		public CableEntity GetLibEntitySubEntity( string id )
@@ -2381,7 +2381,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		public int GetNextWireNum()
 		{
-			var allNums = Organizer.GetSlaveRelationsOcc( this )
+			var allNums = ParentOrganizer.GetSlaveRelationsOcc( this )
 							.Where( r => _organizer.GetOccurrenceByRel( r ).ObjectIs<OccVirtualWire>() )
 							.Select( r => r.Order )
 							.Distinct().OrderBy( n => n ).Select( n => n ).ToList();

@@ -5,6 +5,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Interpolation.Flat;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.PlatformCore.Interfaces;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {

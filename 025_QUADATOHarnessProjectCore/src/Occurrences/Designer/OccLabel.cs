@@ -19,6 +19,7 @@ using QUADATO.Harness.PlatformCore.Interfaces;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.CodeGenAttributes;
 using System.Linq;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
     // Persisted under the tag "o3_label" and exposed to the API under four names; the wire-level

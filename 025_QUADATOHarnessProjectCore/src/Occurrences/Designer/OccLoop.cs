@@ -195,62 +195,62 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
 
             // Purchasing, library and bill-of-materials properties are hidden for loops.
-            if (name == nameof(HarnessPropertyNames.ERPNumber))
+            if (name == nameof(IUVPLibProperties.ERPNumber))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.LibraryName))
+            if (name == nameof(IUVPLibProperties.LibraryName))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.LibraryVariant))
+            if (name == nameof(IUVPLibProperties.LibraryVariant))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.InBom))
+            if (name == nameof(IUVPLibProperties.InBom))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.PG_SupplierID))
+            if (name == nameof(BaseOccurrence.PG_SupplierID))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.PG_ManufacturerID))
+            if (name == nameof(BaseOccurrence.PG_ManufacturerID))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.Temperature))
+            if (name == nameof(IUVPLibProperties.Temperature))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.LeadTime))
+            if (name == nameof(IUVPLibProperties.LeadTime))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.MinimumOrderQuantity))
+            if (name == nameof(IUVPLibProperties.MinimumOrderQuantity))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.WeightPerItem))
+            if (name == nameof(IUVPLibProperties.WeightPerItem))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.CostPerItem))
+            if (name == nameof(IUVPLibProperties.CostPerItem))
             {
                 return false;
             }
 
-            if (name == nameof(HarnessPropertyNames.ManufacturingColor))
+            if (name == nameof(IUVPLibProperties.ManufacturingColor))
             {
                 return false;
             }

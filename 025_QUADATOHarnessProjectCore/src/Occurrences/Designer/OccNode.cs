@@ -529,7 +529,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         public CoatingMaterial CoatingMaterial {
             get {
                 if (!_coating)
-                    return CoatingMaterial.None;
+                    return CoatingMaterial.NotSet;
 
                 return _coatingMaterial;
             }

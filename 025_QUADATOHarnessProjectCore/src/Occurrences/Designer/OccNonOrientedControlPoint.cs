@@ -129,7 +129,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         private float GetInterpolationRadiusReal()
         {
             OccControlPath outP = GetTopPath_First() as OccControlPath;
-            if (outP != null && outP.Algorithm == PathInterpolationAlg.Spline)
+            if (outP != null && outP.Algorithm == PathInterpolationAlg.CatmullRomEnh)
             {
                 return outP.GetRadiusAtPointReal(this.ID);
             }

@@ -559,7 +559,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     // decides.
                     if (PinInfo == null || PinInfo.PinType == PinType.Undefined)
                         return this.IsParentConnectorOfType(ConnectableObjectType.Pin);
-                    return PinInfo.IsPropertySupportedWithPinType(PinProperty.PinLevel);
+                    return PinInfo.IsPropertySupportedWithPinType(PinProperty.Level);
                 }
                 return false;
             }

@@ -35,7 +35,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
          * Property access
          */
 
-        public OccCablesShieldGraphCond ParentShield => ParentOrganizer?.GetMasterOccsFirstIs<OccCablesShieldGraphCond>(this);
+        public OccCablesShieldGraphCond ParentShield => ParentOrganizer?.GetMasterOccsFirstIs<OccCablesShieldGraphCond>(this) as OccCablesShieldGraphCond;
 
         // This is null when there is no parent shield or when the shield's library sub-entity is
         // not a CableEntShield.
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         // The outside diameter is twice the radius, for example a 1.2 core diameter gives a radius
         // of 0.6, so the value is 1.2.
-        public override Property OutsideDiameterProperty => new Property(FLEX_PROPERTY.DOUBLE, true) { ValueHolder = { NumVal = 2 * Radius } };
+        public override Property OutsideDiameterProperty => new Property(FLEX_PROPERTY.OUTSIDE_DIAMETER, true) { ValueHolder = { NumVal = 2 * Radius } };
 
         public override ValueHolder OutsideDiameter_RP
         {

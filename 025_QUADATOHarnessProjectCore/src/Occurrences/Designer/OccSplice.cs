@@ -72,7 +72,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 var sp = SpliceEntity;
                 if (sp != null)
                 {
-                    if ((int)sp.SpliceType.ValueHolder.NumVal == (int)LibEntities.Enums.SpliceType.sptPlain)
+                    if ((int)sp.SpliceType.ValueHolder.NumVal == (int)LibEntities.Enums.SpliceType.Abutting)
                     {
                         return false;
                     }

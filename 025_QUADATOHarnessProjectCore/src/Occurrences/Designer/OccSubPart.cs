@@ -13,6 +13,7 @@ using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -267,7 +268,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // routes stop here.
             if (action == RelationAction.UNDO || action == RelationAction.REDO || action == RelationAction.SNAPSHOT_BEFORE_CHANGES)
             {
-                var invoker = _organizer.GetMasterOccsFirst<OccSubPart>(this);
+                BaseOccurrence invoker = _organizer.GetMasterOccsFirst<OccSubPart>(this);
                 if (invoker == null) invoker = _organizer.GetMasterOccsFirst<OccPart>(this);
                 outContinue = invoker == prevInvoker;
             }
@@ -286,7 +287,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 }
                 else if (TraverseParentOcc(prevInvoker as BaseOccurrence) == TraverseParentOcc(this))
                 {
-                    var invoker = _organizer.GetMasterOccsFirst<OccSubPart>(this);
+                    BaseOccurrence invoker = _organizer.GetMasterOccsFirst<OccSubPart>(this);
                     if (invoker == null) invoker = _organizer.GetMasterOccsFirstIs<OccPart>(this);
                     outContinue = invoker == prevInvoker;
 

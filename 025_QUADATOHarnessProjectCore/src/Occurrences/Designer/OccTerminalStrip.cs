@@ -78,7 +78,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // Only connectors of pin type count as terminals here, and graphical accessories are
             // left out so each terminal is listed once.
             return GetAllChildrenOccurrences()
-                .Where(occ => occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.cotConnectorPin)
+                .Where(occ => occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Pin)
                 .OfType<BaseGraphOcc>()
                 .WhereNot(occ => occ.IsGraphicalAccessory());
         }
@@ -86,7 +86,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public override IEnumerable<BaseOccurrence> GetAllOccurrences()
         {
             return GetAllChildrenOccurrences()
-                .Where(occ => occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.cotConnectorPin || occ is OccSupportPattern);
+                .Where(occ => occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Pin || occ is OccSupportPattern);
         }
 
         public override IEnumerable<BaseOccurrence> GroupedOccurrences()
@@ -171,7 +171,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
             // Anything other than a pin-type connector or a patterned terminal yields no commands
             // at all, not even the break-group one.
-            if (!((occurrence is OccConnector) && ((OccConnector)occurrence).ConnectableObjectType == ConnectableObjectType.cotConnectorPin ||
+            if (!((occurrence is OccConnector) && ((OccConnector)occurrence).ConnectableObjectType == ConnectableObjectType.Pin ||
                 occurrence is OccSupportPattern &&  ((OccSupportPattern)occurrence).IsPatternedOccTerminal))
             {
                 return new List<DynamicCommandItem>();

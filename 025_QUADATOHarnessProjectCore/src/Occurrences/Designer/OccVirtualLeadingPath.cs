@@ -34,7 +34,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[ApiClassAttribute(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdLeadingPath")]
 	public class OccVirtualLeadingPath : BaseNonGraphOcc,
 	                                     IOccBundle,
-	                                     IControlPath
+	                                     IControlPath, IFlexibleLength
 	{
 		#region fields
 		[SerializedAttribute("len")]

@@ -195,7 +195,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				// connector's kind: Level is shown only for female connectors.
 				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.Undefined))
 				{
-					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.FEMALE)));
+					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.Female)));
 				}
 				return this.PinInfo.IsPropertySupportedWithPinType(PinProperty.Level);
 			}
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.Undefined))
 				{
-					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.MALE)));
+					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.Male)));
 				}
 				return this.PinInfo.IsPropertySupportedWithPinType(PinProperty.PlugDesignation);
 			}
@@ -230,7 +230,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				if (this.PinInfo is null || (this.PinInfo.PinType == PinType.Undefined))
 				{
-					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.FEMALE)));
+					return ((this.Connector != null && (this.Connector.ConnectableObjectType == ConnectableObjectType.Female)));
 				}
 				return (this.PinInfo.PinType == PinType.TerminalPin);
 			}

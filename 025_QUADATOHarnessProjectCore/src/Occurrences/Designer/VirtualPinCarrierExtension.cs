@@ -57,7 +57,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             if (!(carrier is OccSpecialComponentBase))
             {
-                if (carrier is OccSuperPin asCarrier && asCarrier.PinParentPart is OccConnector conn && (conn.ConnectableObjectType == ConnectableObjectType.Coax || conn.ConnectableObjectType == ConnectableObjectType.Connector || conn.ConnectableObjectType == ConnectableObjectType.DSubConnctor || conn.ConnectableObjectType == ConnectableObjectType.Shield || conn.ConnectableObjectType == ConnectableObjectType.Terminals))
+                if (carrier is OccSuperPin asCarrier && asCarrier.PinParentPart is OccConnector conn && (conn.ConnectableObjectType == ConnectableObjectType.Coax || conn.ConnectableObjectType == ConnectableObjectType.Connector || conn.ConnectableObjectType == ConnectableObjectType.DSubConnector || conn.ConnectableObjectType == ConnectableObjectType.Shield || conn.ConnectableObjectType == ConnectableObjectType.Terminal))
                 {
                     return true;
                 }
@@ -130,7 +130,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             {
                 carrier.ParentOrganizer.AddOccurrence(vp);
             }
-            carrier.ParentOrganizer.AddOccOccRelation(carrier as BaseOccurrence, vp, Core.RelationType.VirtualPin, relationActionType: Organization.Designer.RelationActionDefaults.VirtualPin);
+            carrier.ParentOrganizer.AddOccOccRelation(carrier as BaseOccurrence, vp, Core.RelationType.VirtualPin, actions: Organization.Designer.RelationActionDefaults.VirtualPin);
         }
     }
 }

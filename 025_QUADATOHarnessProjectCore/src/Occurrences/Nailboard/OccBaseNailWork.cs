@@ -111,7 +111,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             InitializeRemovedFields();
         }
-        public OccBaseNailWork(Flex2DDrawing drawing, string uidW, string nameW, PropertyList props) : base(drawing)
+        public OccBaseNailWork(Flex2DDrawing drawing, string uidW, string nameW, PropertyList props = null) : base(drawing)
         {
             // Registers the removed field "ad" so that older saved data that still contains it can
             // be read.

@@ -54,7 +54,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             set {base.Scale_VH = value;}
         }
         public OccBaseNailWorkBunch() {}
-        public OccBaseNailWorkBunch(FlexNailboard nailboard, string uidW, string nameW, Core.Props.Collections.PropertyList props, bool rapid) : base(nailboard, uidW, nameW, props)
+        public OccBaseNailWorkBunch(FlexNailboard nailboard, string uidW, string nameW, Core.Props.Collections.PropertyList props = null, bool rapid = false) : base(nailboard, uidW, nameW, props)
         {
             _rapidPrototype = rapid;
         }
@@ -238,7 +238,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // below knows which slaves already have their cutlines.
             foreach(BaseOccurrence slaveOcc in this.Nailboard.GetSlavedOccs(occ, RelationType.TrepClipping))
             {
-                if((slaveOcc is Core.IClippableObject))
+                if((slaveOcc is IClippableObject))
                 {
                     ((OccBaseNailboard)slaveOcc).ReclipMe(newOccs, occ, this);
                     modified.Add(slaveOcc.ID);

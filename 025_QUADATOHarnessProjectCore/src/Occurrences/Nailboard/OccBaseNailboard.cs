@@ -1050,7 +1050,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <param name="center">center point of transformation</param>
         /// <param name="translation">Translation vector</param>
         /// <param name="rotation">Rotation angle</param>
-        public void TransformBy(Point3 center, Vector3 translation, float rotation, float scale)
+        public void TransformBy(Point3 center, Vector3 translation, float rotation, float scale = 1f)
         {
             // Translation is always applied; rotation and scale happen only with a valid centre,
             // so TransformBy(Vector3) gives a pure move.

@@ -25,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	[ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard,
 		ApiName = "BaseNbSurfaceProtection"
 	)]
-	public abstract class OccNBundleProtection : OccNBundle, IOccDrawingSurfaceProtection
+	public abstract class OccNBundleProtection : OccNBundle, IOccDrawingSurfaceProtection, IDrawingLibraryPart
 	{
 
 		/// <summary>

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // A clip point may have a leading element as its master. If that element is already
             // arranged, only this point is arranged. Otherwise the element's leading points are
             // placed first, relative to this point, and then this point.
-            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this);
+            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this) as OccNLeadingElement;
             if (lp != null)
             {
                 if (lp.DerivationState == DerivationState.Arranged)
@@ -81,7 +81,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 return true;
 
             // Leading-element loops are searched only when the base found no loop.
-            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this);
+            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this) as OccNLeadingElement;
             lp?.FindLeadingLoops(loops, loop, mainLoop, _ID);
 
             return false;
@@ -94,7 +94,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // derivation state skips the move entirely, including the base.
             if (_initDState != default(DerivationState))
                 return;
-            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this);
+            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this) as OccNLeadingElement;
             lp?.ArrangeBody(_ID, pos, null);
             base.ArrangeSinglePoint(pos);
         }
@@ -105,7 +105,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // arranged; the point itself always moves.
             if (_initDState == DerivationState.Arranged)
             {
-                var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this);
+                var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this) as OccNLeadingElement;
                 if (lp != null && lp.DerivationState == DerivationState.Arranged)
                     lp.CorrectPosition(correction);
             }
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         public override void FindAllBunchPoints(List<OccNControlPoint> occPoints, string senderId, string stopId)
         {
             base.FindAllBunchPoints(occPoints, senderId, stopId);
-            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this);
+            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this) as OccNLeadingElement;
             // The IsPassed flags stop a leading element from being walked twice during a single
             // traversal.
             if (lp != null && !lp.IsPassed)
@@ -129,7 +129,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // Leading skeleton objects are collected only when the base walk reported success.
             if (base.FindAllBunchSkeletOccs(occPaths, occParts, senderId, stopId))
             {
-                var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this);
+                var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this) as OccNLeadingElement;
                 if (lp != null && !lp.IsPassed)
                     lp.PassLeadingSkeletOccs(occPaths, occParts, ID, stopId);
                 return true;
@@ -140,7 +140,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             // The point moves first, so the leading element updates from the new position.
             base.UpdatePosition(senderId, anchorId, oldOccsW);
-            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this);
+            var lp = Nailboard.GetMasterOccsFirstIs<OccNLeadingElement>(this) as OccNLeadingElement;
             if (lp != null && !lp.IsPassedUpd)
                 lp.UpdateLPPosition(this, oldOccsW);
         }

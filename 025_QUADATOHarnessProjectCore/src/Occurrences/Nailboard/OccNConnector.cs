@@ -872,7 +872,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 						conRow.Connected = PinWireConnection.NotConnectedPin;	// pin
 					else
 						conRow.Connected = tr.Properties.ContainsKey("OccID") ?
-							PinWireConnection.ConnectionDone : PinWireConnection.ConnectionNotDone;	// wire
+							PinWireConnection.Connected : PinWireConnection.NotConnectedWire;	// wire
 
 					if (tr.Properties.ContainsKey("PinFrom"))
 						conRow.PinName = tr.Properties["PinFrom"].ValueString();

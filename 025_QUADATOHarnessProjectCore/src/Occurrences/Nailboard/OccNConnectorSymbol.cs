@@ -265,7 +265,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
   [ApiIgnoreProperties( IgnoredPropertiesHpdNames = new string[] { "Selectable", "Rotation_VH", "Scale_VH", "AvoidApplyDisplayConfiguration" } )]
   [SerializedClass( "o2_connsmbl" )]
   [UvpClass( "OccNConnectorSymbol", "OCC_TYPE.nCONNECTOR_SYMBOL", "OCC_TYPE.nCONNECTOR_SYMBOL", "Studio", UVPEnvironment.Studio )]
-  public class OccNConnectorSymbol : OccNEntitySymbol, IRelativePositionNOcc, ICableDrawingOccurrence
+  public class OccNConnectorSymbol : OccNEntitySymbol, IRelativePositionNOcc, ICableDrawingOccurrence, IDecorableOccurrence
   {
 
     // Offset and rotation relative to the anchor point. They are kept until

@@ -40,7 +40,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		public OccNConnectorTable(FlexNailboard nailboard, IConnectableOccurrence2D conn) : base(nailboard, conn.IDW, conn.Name)
 		{
-			Initialize(conn);
+			Initialize(conn as BaseOccurrence);
 			// The chunk ID is taken from the connector's library preview ID after Initialize has
 			// copied its library ID and version.
 			_2DChunkID = conn.LibPrevId;

@@ -534,7 +534,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// here and stopping at <paramref name="stopId"/>. Returns false when this point was
         /// already collected.
         /// </summary>
-        public virtual bool FindAllBunchSkeletOccs(Dictionary<string, OccNControlPath> occPaths, Dictionary<string, OccBaseNailWorkBunch> occParts, string senderId, string stopId)
+        public virtual bool FindAllBunchSkeletOccs(Dictionary<string, OccNControlPath> occPaths, Dictionary<string, OccBaseNailWorkBunch> occParts, string senderId = null, string stopId = null)
         {
             if (occParts.ContainsKey(_ID))
                 return false;

@@ -422,7 +422,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					// sphere diameter. Other shapes use a rectangular array sized by the larger
 					// side of the bounding box. Both are rescaled to fit the pin size, for example
 					// a pin of size 2 holding four copies.
-					if (_libPin2D.Shape == Pin2DShape.Circle)
+					if (_libPin2D.Shape == Pin2DShape.Round)
 					{
 						extent = 2 * r2DWire.BoundingSphereLocal.radius;
 						array = new MathLib.Utils.Math2D.CircularArray(pinWires.Value.Count, extent, Point3.Zero);

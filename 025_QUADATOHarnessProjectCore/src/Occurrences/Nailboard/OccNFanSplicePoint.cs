@@ -265,7 +265,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             get 
             {
-                return Designer.SpecialComponentTypeOcc.Splice;
+                return SpecialComponentTypeOcc.Splice;
             }
         }
 

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             get
             {
-                return Designer.SpecialComponentTypeOcc.Fuse;
+                return SpecialComponentTypeOcc.Fuse;
             }
         }
 

@@ -150,7 +150,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         public override void Dispose()
         {
-            _drawing.RemoveOccurrence(this);
+            Drawing.RemoveOccurrence(this);
             Unregister();
             _disposed = true;
         }
@@ -158,7 +158,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         // Returns the first grid among the current view's environment objects, or null.
         public override QUADATO.Harness.Graphics.Renderables.Common.IRenderable GetRenderable()
         {
-            foreach (QUADATO.Harness.Graphics.Renderables.Common.IRenderable renderable in _drawing.CurrentView.EnvironmentObjects.Children)
+            foreach (QUADATO.Harness.Graphics.Renderables.Common.IRenderable renderable in Drawing.CurrentView.EnvironmentObjects.Children)
             {
                 if (renderable is R2DGlobalGrid)
                     return renderable;

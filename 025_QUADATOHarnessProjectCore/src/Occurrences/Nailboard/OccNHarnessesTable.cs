@@ -24,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "AvoidApplyDisplayConfiguration" })]
     [Persistence.SerializedClass("OccNHarnessesTable")]
     [UvpClass("OccNHarnessesTable", "OCC_TYPE.nHARNESSES_TABLE", "OCC_TYPE.nHARNESSES_TABLE", "Studio", Studio)]    
-    public class OccNHarnessesTable : OccNTable
+    public class OccNHarnessesTable : OccNTable, ITranslateableTableOccurrence
     {
         #region Members
         [Persistence.Serialized("tblcols")]

@@ -316,7 +316,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 _connectingPoints = lblLibrary.ConnectingPoints;
                 if (_connectingPoints.Count == 0)
                 {
-                    Organizer.LibraryPool.CorrectCNInfo(Organizer, lblLibrary);
+                    ParentOrganizer.LibraryPool.CorrectCNInfo(ParentOrganizer, lblLibrary);
                     _connectingPoints = lblLibrary.ConnectingPoints;
                 }
             }
@@ -383,7 +383,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             Vector3 vTgt;
             float cPathThkn = 0;
 
-            OccNControlPath cPath = Organizer.GetMasterOccsFirst(this, typeof(OccNControlPath)) as OccNControlPath;
+            OccNControlPath cPath = ParentOrganizer.GetMasterOccsFirst(this, typeof(OccNControlPath)) as OccNControlPath;
             if (cPath == null)
             {
                 // With no controlling path, the label is oriented along the X axis and has zero
@@ -406,7 +406,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // 5.005, and freeVc = π/2 gives 0.005 + 2.5 = 2.505.
             Point3 location = Math2D.GetRelativePoint(_initCenter, (labelDistance + ((2.5f + (MathUtils.Abs(2.5f * MathUtils.Cos(freeVc))))) * _initRadius), freeVc);
     
-            R2DLabel labelRndr = new R2DLabel(_initCenter, GetControlPointSize(), _initLabelView, _initRadius, location, _initText, Organizer.Project.Settings.DefaultTextFont2D, _initColor, (float)_labelWidth.NumVal, angle, cPathThkn, true);
+            R2DLabel labelRndr = new R2DLabel(_initCenter, GetControlPointSize(), _initLabelView, _initRadius, location, _initText, ParentOrganizer.Project.Settings.DefaultTextFont2D, _initColor, (float)_labelWidth.NumVal, angle, cPathThkn, true);
 
             parentRndr.Add(labelRndr);
             // The renderable must be registered before AssignLayer can place it in the z-order.

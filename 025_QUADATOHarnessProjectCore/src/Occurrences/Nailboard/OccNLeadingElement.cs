@@ -26,7 +26,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         HpdName = "Selectable" )]
     public abstract class OccNLeadingElement : OccBaseNailWorkBunchSymbol,
         IOccRapidPrototypeable,
-        IPlatformIdentifiable, IDecorable
+        IPlatformIdentifiable, IDecorable, IDrawingLibraryPart
     {
         [Serialized( "lpts" )] protected LPRelationList _LPoints;
 

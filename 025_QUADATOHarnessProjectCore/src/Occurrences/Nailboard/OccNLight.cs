@@ -87,7 +87,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             get 
             {
-                return Designer.SpecialComponentTypeOcc.Light;
+                return SpecialComponentTypeOcc.Light;
             }
         }
 

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// The coating material to apply in the node occurrence
     /// </summary>
     [Serialized("mater")]
-    protected CoatingMaterial _coatingMaterial = CoatingMaterial.None;
+    protected CoatingMaterial _coatingMaterial = CoatingMaterial.NotSet;
 
     // The parameterless constructor only sets the shared flags. Coating fields stay at their
     // defaults until serialization fills them.

@@ -994,7 +994,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     
     private OccNNode GetNodeForWire(OccNWireBase wire)
     {
-      return wire.Children.OfType<OccNNode>().SingleOrDefaultSafe((Predicate<OccNNode>) (nd => nd.Parents.Contains(this)));
+      return wire.Children.OfType<OccNNode>().SingleOrDefaultSafe(nd => nd.Parents.Contains(this));
     }
   }
 }

@@ -141,7 +141,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// <returns>Return the lib entity Shrink tubing.</returns>
         private ShrinkTubing GetLibEntityShrinkTube()
         {
-            return Flex2DDrawings.Utilities.GetLibEntityShrinkTube(this);
+            return Tools.Flex2DDrawings.Utilities.GetLibEntityShrinkTube(this);
         }
 
     /// <summary>

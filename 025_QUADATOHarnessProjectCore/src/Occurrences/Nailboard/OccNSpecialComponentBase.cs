@@ -34,7 +34,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		ApiName = "BaseNbSpecialComponent",
 		DocumentSelection = ApiAttribute.DocumentSelectionFlags.Library)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new [] { "Width_VH", "AvoidApplyDisplayConfiguration" })]
-	public abstract partial class OccNSpecialComponentBase : OccNControlPointConfigurable, ISpecialComponentTableSource, ILibraryPart, IDrawingSpliceOccurrence, IOccSpecialComponent
+	public abstract partial class OccNSpecialComponentBase : OccNControlPointConfigurable, ISpecialComponentTableSource, ILibraryPart, IDrawingSpliceOccurrence, IOccSpecialComponent, IDrawingLibraryPart
 	{
 		#region Serialized
 
@@ -572,7 +572,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					}
 					else
 					{
-						row.Connected = reportEntry.Properties.ContainsKey("OccID") ? PinWireConnection.ConnectedPins : PinWireConnection.ConnectedPinAndWire;
+						row.Connected = reportEntry.Properties.ContainsKey("OccID") ? PinWireConnection.Connected : PinWireConnection.NotConnectedWire;
 					}
 					if (reportEntry.Properties.ContainsKey("PinFrom"))
 					{

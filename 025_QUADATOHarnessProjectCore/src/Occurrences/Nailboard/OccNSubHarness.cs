@@ -133,7 +133,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// The group renderable is created at zero size; DrawManipulationBorder gives it its bounds
         /// when selected.
         /// </summary>
-        public override void Create2DRenderable(IRenderable parentRndr, ZOrderManager zorderMan)
+        public override void Create2DRenderable(IRenderable parentRndr, ZOrderManager zorderMan = null)
         {
             R2DUnitGroup myRndr = new R2DUnitGroup(Point3.Zero, Point3.Zero, true);
             if (parentRndr != null) parentRndr.Add(myRndr);

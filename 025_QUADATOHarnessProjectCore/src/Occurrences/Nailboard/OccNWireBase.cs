@@ -1570,7 +1570,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			Vector3 ret = Vector3.Invalid;
 			switch (hookPosition)
 			{
-				case HookUpOption.HOOKUP_NEXT:
+				case HookUpOption.Start:
 					string nextPointId = occPath.GetNextPoint(fanPoint.ID);
 					OccNControlPoint nextPoint = SelfControler<BaseOccurrence>.FindInstance(nextPointId) as OccNControlPoint;
 					if (nextPointId != null && nextPoint != null)
@@ -1587,7 +1587,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 						ret = Math2D.GetVectorFromTwoPointsAndSize(nextPoint.Center, fanPoint.Center, 1.0F);
 					}
 					break;
-				case HookUpOption.HOOKUP_PREV:
+				case HookUpOption.End:
 					string prevPointId = occPath.GetPrevPoint(fanPoint.ID);
 					OccNBasePoint prevOccNControlPoint = SelfControler<BaseOccurrence>.FindInstance(prevPointId) as OccNBasePoint;
 					if (prevOccNControlPoint != null && prevOccNControlPoint != null)
@@ -1623,7 +1623,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		private CableEntity GetCableSubEntity()
 		{
-			OccNCable occCable = this.Nailboard.GetMasterOccsFirstIs<OccNCable>(this);
+			OccNCable occCable = this.Nailboard.GetMasterOccsFirstIs<OccNCable>(this) as OccNCable;
 
 			if (occCable != null)
 			{
@@ -1631,7 +1631,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 			else
 			{
-				OccNCableFork occFork = this.Nailboard.GetMasterOccsFirstIs<OccNCableFork>(this);
+				OccNCableFork occFork = this.Nailboard.GetMasterOccsFirstIs<OccNCableFork>(this) as OccNCableFork;
 				if (occFork != null)
 				{
 					return occFork.GetLibEntitySubEntity(_libID);
@@ -1831,23 +1831,23 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					float dist2 = Math3D.DistanceSquared(ifp2.FanSupp.GetFPinPositions().First(), annPosition);
 					if (dist1 < dist2)
 					{
-						option = HookUpOption.HOOKUP_NEXT;
+						option = HookUpOption.Start;
 						return ifp1;
 					}
 					else
 					{
-						option = HookUpOption.HOOKUP_PREV;
+						option = HookUpOption.End;
 						return ifp2;
 					}
 				}
 				else if (ifp1 != null && !ifp1.FanSupp.FanInMode)
 				{
-					option = HookUpOption.HOOKUP_NEXT;
+					option = HookUpOption.Start;
 					return ifp1;
 				}
 				else if (ifp2 != null && !ifp2.FanSupp.FanInMode)
 				{
-					option = HookUpOption.HOOKUP_PREV;
+					option = HookUpOption.End;
 					return ifp2;
 				}
 			}

@@ -154,7 +154,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             _isCoatingEnabled = false;
             _strippingLength = new ValueHolder(0, Settings.GetUnits().Length);
             _coatingLength = new ValueHolder(0, Settings.GetUnits().Length);
-            _coatingMaterial = CoatingMaterial.CoatingMaterial_Undefined;
+            _coatingMaterial = CoatingMaterial.NotSet;
 			Init();
 
 		}
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             _isCoatingEnabled = false;
             _strippingLength = new ValueHolder(0, Settings.GetUnits().Length);
             _coatingLength = new ValueHolder(0, Settings.GetUnits().Length);
-            _coatingMaterial = CoatingMaterial.CoatingMaterial_Undefined;
+            _coatingMaterial = CoatingMaterial.NotSet;
 		    Init();
 		}
 

@@ -180,12 +180,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         public ValueHolder SwapLengthVH(ValueHolder vh)
         {
             ValueHolder vhOut = null;
-            if (DisplayedValueType == ActiveDimensionValueType.DISTANCE)
+            if (DisplayedValueType == ActiveDimensionValueType.PointDistance)
             {
                 vhOut = _len_VH;
                 _len_VH = vh;
             }
-            else if (DisplayedValueType == ActiveDimensionValueType.LENGTH)
+            else if (DisplayedValueType == ActiveDimensionValueType.SegmentLength)
             {
                 vhOut = _segLen_VH;
                 _segLen_VH = vh;
@@ -499,11 +499,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         {
             switch (DisplayedValueType)
             {
-                case ActiveDimensionValueType.LENGTH:
+                case ActiveDimensionValueType.SegmentLength:
                     return string.Format("[ {0} ]", (_segLen_VH).ToString());
-                case ActiveDimensionValueType.DISTANCE:
+                case ActiveDimensionValueType.PointDistance:
                     return base.GetDisplayedText();                
-                case ActiveDimensionValueType.NONE:
+                case ActiveDimensionValueType.NotSet:
                 default:
                     return string.Empty;
             }
@@ -528,7 +528,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             }
             set
             {
-                if (_dispType == value || value == ActiveDimensionValueType.NONE)
+                if (_dispType == value || value == ActiveDimensionValueType.NotSet)
                     return;
                 _dispType = value;
                 UpdateDimension();
@@ -569,7 +569,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         /// <returns>System.Boolean.</returns>
         public override bool ShowProperty(string name)
         {
-            bool isDistance = (DisplayedValueType == ActiveDimensionValueType.DISTANCE ||
+            bool isDistance = (DisplayedValueType == ActiveDimensionValueType.PointDistance ||
                                !CanEditSegLen);
             if (name == "DimLength_VHL")
             {
@@ -720,7 +720,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             if (Core.Utils.Utils.ObjectIs<OccEndPoint>(cp) || Core.Utils.Utils.ObjectIs<OccSharedPoint>(cp))
             {
                 if (cp.GetTopPath_All().Contains<IControlPath>(path) && path != null)
-                    return path.Algorithm == PathInterpolationAlg.LINEAR;
+                    return path.Algorithm == PathInterpolationAlg.Linear;
             }
             return false;
         }

@@ -189,7 +189,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             {
                 // Invalid is never stored; only control-path dimensions carry a displayed value
                 // type.
-                if (value == _valType || value == ActiveDimensionValueType.Invalid)
+                if (value == _valType || value == ActiveDimensionValueType.NotSet)
                     return;
 
                 _valType = value;

@@ -157,7 +157,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             Vector3 vec = new Vector3(center, refpoint);
             float dist;
 
-            if (Mode == WdskRadialGridMode.Radius)
+            if (Mode == WdskRadialGridMode.FixedDistance)
             {
                 // In radius mode the spacing is fixed and does not depend on how far the reference
                 // point lies from the center.
@@ -214,12 +214,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
         {
             if (name == "CircsDistance")
             {
-                return _mode == WdskRadialGridMode.Radius;
+                return _mode == WdskRadialGridMode.FixedDistance;
 
             }
             else if (name == "CircsCount")
             {
-                return _mode == WdskRadialGridMode.Count;
+                return _mode == WdskRadialGridMode.FixedCount;
             }
             return base.ShowProperty(name);
         }

@@ -269,7 +269,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Support
 		}
 
 		public static
-		explicit	operator	SortedOccurrences(BaseOccurrence occ)
+		implicit	operator	SortedOccurrences(BaseOccurrence occ)
 		{
 			// A null occurrence gives null.
 			return	occ?.GetStructure();

@@ -340,7 +340,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
                 if(notCreateForThese.Contains((annotatedOcc as INameable).Name)) continue;
 
                 //Bom annotation might be already existing for this nailboard part.
-                var occBalloons = cableDrawing.GetSlavedOccs(occParent).OfType<OccNBOMAnnotation>().ToList();
+                var occBalloons = cableDrawing.GetSlavedOccs(occParent as BaseOccurrence).OfType<OccNBOMAnnotation>().ToList();
                 var existingBomAnnotation = GetExistingBOMAnnotationForOcc(occBalloons, occParent, cableDrawingOcc);
 
                 if(existingBomAnnotation is null)
@@ -371,7 +371,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
                         if (existingBomAnnotation != null)
                         {
                             // Set OccBOMAnnotation relations
-                            CreateBomAnnotationsRelations(cableDrawing, existingBomAnnotation, occParent,
+                            CreateBomAnnotationsRelations(cableDrawing, existingBomAnnotation, occParent as BaseOccurrence,
                                 cableDrawingOcc as BaseOccurrence);
                             
                             // This ties the balloon to the cable unit and sub-cable index of the

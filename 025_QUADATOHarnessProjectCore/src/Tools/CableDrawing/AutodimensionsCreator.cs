@@ -744,7 +744,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                 var connectableObject = endPoint as OccCConnectableObject;
                 var info = new DimensionConnectionInfo();
                 info.Point = connectableObject.Point;
-                if (autoDimDisplayConfig.AutoDimsTlConnectors == DimTotalLength.Total)
+                if (autoDimDisplayConfig.AutoDimsTlConnectors == DimTotalLength.WithConnector)
                 {
                     info.Position = connectableObject.Point.Translation.ToPoint2();
                     info.PointType = DimensionPointType.Center;
@@ -891,7 +891,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// </summary>
         private Tuple<Point2, float, DimensionPointType> GetDimPositionForLcts(Point2 basePosition, OccCPointLibEntityWithConnPnt point, AutodimSettingsItem displayConfig)
         {
-            if (displayConfig.LctsAttachPosition == DimLabelAttachPosition.Center)
+            if (displayConfig.LctsAttachPosition == DimLabelAttachPosition.Middle)
             {
                 var retValue = point.DimensionPoints[DimensionPointType.Center];
                 return new Tuple<Point2, float, DimensionPointType>(retValue.ToPoint2(), 0, DimensionPointType.Center);

@@ -227,7 +227,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				List<OccCControlPath> controlPathsFromOrganizer = cableDrawing.GetOrganizerOccurrencesIs<OccCControlPath, OccCControlPath>().ToList();
 				foreach (OccCControlPath cPath in controlPathsFromOrganizer)
 				{
-					BaseOccurrence originalOcc = FlexStudioInstanceControler.FindInstance(cPath.IDW);
+					BaseOccurrence originalOcc = SelfControler<BaseOccurrence>.FindInstance(cPath.IDW);
 					if (originalOcc != null)
 					{
 						if (!occurrencesToAddToKeep.ContainsKey(originalOcc.ParentOrganizer))
@@ -278,7 +278,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				// VisibleByUser are saved per ID and written back afterwards, with auto
 				// propagation turned off so the restore does not spread to other occurrences.
 				Dictionary<string, (bool, bool)> savedVisibility = new Dictionary<string, (bool, bool)>();
-				List<BaseOccurrence> visibilityOcc = controlPathsFromOrganizer.WhereNotOfType(typeof(OccCVirtualPath)).OfType<BaseOccurrence>()
+				List<BaseOccurrence> visibilityOcc = controlPathsFromOrganizer.WhereNotIsType(typeof(OccCVirtualPath)).OfType<BaseOccurrence>()
 					.Concat(cableDrawing.GetOrganizerOccurrencesIs<OccCControlPoint, OccCControlPoint>())
 					.ToList();
 				visibilityOcc.ForEach(delegate (BaseOccurrence occ)
@@ -324,7 +324,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 					DisplayConfiguration currentDisplayConfiguration = dispCfg;
 					if (dispCfg == null)
 					{
-						currentDisplayConfiguration = cableUnit2.CableUnit2D?.ParentOrganizer.As<FlexCableDrawing>()?.CurrentDisplayConfiguration;
+						currentDisplayConfiguration = (cableUnit2.CableUnit2D?.ParentOrganizer as FlexCableDrawing)?.CurrentDisplayConfiguration;
 					}
 					dispCfg = currentDisplayConfiguration;
 					foreach (IStyleableOccurrence cpes in cableUnit2.CableUnit2D.ParentOrganizer.GetOrganizerOccurrencesIs<OccCControlPathEndSymbol, IStyleableOccurrence>())
@@ -387,7 +387,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			}
 
 			List<IUserBendableControlPath> cableUnitOccurrences = matchingOldAndNewSubCableUnit.NewSubCableUnit.LayoutGraph.MainEdge.ComponentIDs
-				.Select(id => FlexStudioInstanceControler.FindInstance(id))
+				.Select(id => SelfControler<BaseOccurrence>.FindInstance(id))
 				.OfType<IUserBendableControlPath>()
 				.ToList();
 
@@ -557,7 +557,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				FlexDesigner designer = (_loadedDesigners.ContainsKey(wCableUnit.DesignerID) ? _loadedDesigners[wCableUnit.DesignerID] : null);
 				if (designer != null && designer.ReadFullOnBackground())
 				{
-					OccCableUnit occCableUnit = FlexStudioInstanceControler.FindInstance(wCableUnit.CableUnitID) as OccCableUnit;
+					OccCableUnit occCableUnit = SelfControler<BaseOccurrence>.FindInstance(wCableUnit.CableUnitID) as OccCableUnit;
 					if (occCableUnit != null)
 					{
 						OccCCableUnit drawingOcc = cableDrawing.GetOccurrenceByIDW(wCableUnit.CableUnitID) as OccCCableUnit;
@@ -583,7 +583,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				}
 				if (designer != null)
 				{
-					if (designer.ReadFullOnBackground() && !(FlexStudioInstanceControler.FindInstance(wCableUnit.CableUnitID) is OccCableUnit))
+					if (designer.ReadFullOnBackground() && !(SelfControler<BaseOccurrence>.FindInstance(wCableUnit.CableUnitID) is OccCableUnit))
 					{
 						// This direct cast assumes the drawing still has an occurrence for the
 						// removed unit. If it does not, reading .ID throws.
@@ -601,7 +601,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			foreach (WCableUnit wCableUnit in inputs.CableUnits.Values.Where((WCableUnit whs) => whs.Use))
 			{
 				FlexDesigner designer = (_loadedDesigners.ContainsKey(wCableUnit.DesignerID) ? _loadedDesigners[wCableUnit.DesignerID] : null);
-				if (designer != null && designer.ReadFullOnBackground() && FlexStudioInstanceControler.FindInstance(wCableUnit.CableUnitID) is OccCableUnit occCableUnit2 && !occCableUnit2.IsValid())
+				if (designer != null && designer.ReadFullOnBackground() && SelfControler<BaseOccurrence>.FindInstance(wCableUnit.CableUnitID) is OccCableUnit occCableUnit2 && !occCableUnit2.IsValid())
 				{
 					invalidIDWs.Add(occCableUnit2.ID);
 				}
@@ -642,7 +642,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			foreach (WCableUnit wCableUnit in inputs.CableUnits.Values.Where((WCableUnit whs) => whs.Use))
 			{
 				FlexDesigner designer = (_loadedDesigners.ContainsKey(wCableUnit.DesignerID) ? _loadedDesigners[wCableUnit.DesignerID] : null);
-				if (designer != null && designer.ReadFullOnBackground() && !(FlexStudioInstanceControler.FindInstance(wCableUnit.CableUnitID) is OccCableUnit))
+				if (designer != null && designer.ReadFullOnBackground() && !(SelfControler<BaseOccurrence>.FindInstance(wCableUnit.CableUnitID) is OccCableUnit))
 				{
 					List<string> cuRelatedIdsToRemove = new List<string>();
 					OccCCableUnit drwCableUnitOcc = organizer2D.GetOccurrenceByIDW(wCableUnit.CableUnitID) as OccCCableUnit;
@@ -694,7 +694,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 					}
 					else
 					{
-						result = (occ as BaseOccurrence).ParentOrganizer.As<FlexCableDrawing>().GetLayoutGraph(cableUnitUid, subCableUnitIndex);
+						result = ((occ as BaseOccurrence).ParentOrganizer as FlexCableDrawing).GetLayoutGraph(cableUnitUid, subCableUnitIndex);
 						if (!layoutGraphs.ContainsKey(cableUnitUid))
 						{
 							layoutGraphs[cableUnitUid] = new Dictionary<int, CuLayoutGraph>();

@@ -543,22 +543,22 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                     var occSide = (graphOcc as IOccWithSide).ExtendsToStatic();
                     if (occSide == DirectionEnum.Left)
                     {
-                        view = libEntity.GetView(libPool, ViewDocumentType.INSIDE);
+                        view = BaseGraphOcc.GetView(libEntity, libPool, ViewDocumentType.CableDrawingLeft);
                     }
                     else if (occSide == DirectionEnum.Right)
                     {
-                        view = libEntity.GetView(libPool, ViewDocumentType.OUTSIDE);
+                        view = BaseGraphOcc.GetView(libEntity, libPool, ViewDocumentType.CableDrawingRight);
                     }
                     else if (graphOcc.LibPrevId.IsNotNullOrEmpty())
                     {
-                        view = libEntity.GetView(libPool, graphOcc.LibPrevId);
+                        view = BaseGraphOcc.GetView(libEntity, libPool, graphOcc.LibPrevId);
                     }
                     // A side-specific view missing from the library falls back to BODY.
-                    view = view ?? libEntity.GetView(libPool, ViewDocumentType.BODY);
+                    view = view ?? BaseGraphOcc.GetView(libEntity, libPool, ViewDocumentType.CableDrawing);
                 }
                 if (view == null)
                 {
-                    view = libEntity.GetView(libPool, ViewDocumentType.BODY);
+                    view = BaseGraphOcc.GetView(libEntity, libPool, ViewDocumentType.CableDrawing);
                 }
                 if (view == null)
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using QUADATO.Harness.Graphics.Geometrics;
 
 namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Base
 {
@@ -8,13 +9,10 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Base
     /// Root of every geometry a scene node holds. <see cref="InternalId"/> is the handle the
     /// graphics plug-in gives the drawn shape (0 while not drawn).
     /// </summary>
-    public abstract class Geometry : INotifyPropertyChanged, IDisposable
+    public abstract class Geometry : BaseIdentifiable, INotifyPropertyChanged, IDisposable
     {
         public Guid ID { get; set; } = Guid.NewGuid();
 
-        public long InternalId { get; set; }
-
-        public bool IsCreated => InternalId != 0;
 
         public bool IsDisposed { get; private set; }
 
@@ -51,7 +49,7 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Base
         public void Dispose()
         {
             IsDisposed = true;
-            InternalId = 0;
+            ReleaseInternal();
         }
     }
 

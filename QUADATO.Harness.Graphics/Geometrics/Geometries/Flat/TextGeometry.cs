@@ -9,7 +9,7 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
     /// A text placed at a point; zoomable text scales with the drawing, fixed text keeps its size
     /// on screen.
     /// </summary>
-    public abstract class TextGeometry : Geometry1
+    public abstract class TextGeometry : TextGeometryBase
     {
         protected TextGeometry() { }
 
@@ -23,6 +23,10 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
         public string Text { get; set; }
 
         public Point3 Position { get; set; }
+
+        public override Point3 TextPosition => Position;
+
+        public override string TextString => Text;
 
         public float Size { get; set; }
 
@@ -45,26 +49,36 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
         }
     }
 
-    public class TextGeometryZoomable : TextGeometry
+    public class TextGeometryZoomable : TextGeometry, IZoomableTextGeometry
     {
         public TextGeometryZoomable() { }
 
         public TextGeometryZoomable(string text, Point3 position, float size) : base(text, position, size) { }
     }
 
-    public class TextGeometryFixed : TextGeometry
+    public class TextGeometryFixed : TextGeometry, IWindowFixedTextGeometry
     {
         public TextGeometryFixed() { }
 
         public TextGeometryFixed(string text, Point3 position, float size) : base(text, position, size) { }
     }
 
-    /// <summary>A closed polygon in the drawing plane that scales with the drawing.</summary>
-    public class PolygonGeometryZoomable : Geometry1
+    /// <summary>What the graphics plug-in reads of any text geometry: where it stands and what it says.</summary>
+    public abstract class TextGeometryBase : Geometry1, ITextGeometry
     {
-        public PolygonGeometryZoomable() { }
+        public abstract Point3 TextPosition { get; }
 
-        public PolygonGeometryZoomable(Point3[] points)
+        public abstract string TextString { get; }
+
+        string ITextGeometry.Text => TextString;
+    }
+
+    /// <summary>A closed polygon in the drawing plane.</summary>
+    public abstract class PolygonGeometryBase : Geometry1
+    {
+        protected PolygonGeometryBase() { }
+
+        protected PolygonGeometryBase(Point3[] points)
         {
             Points = points;
         }
@@ -85,5 +99,21 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
                 pts[i] = r.ReadPoint3();
             Points = pts;
         }
+    }
+
+    /// <summary>A closed polygon in the drawing plane that scales with the drawing.</summary>
+    public class PolygonGeometryZoomable : PolygonGeometryBase
+    {
+        public PolygonGeometryZoomable() { }
+
+        public PolygonGeometryZoomable(Point3[] points) : base(points) { }
+    }
+
+    /// <summary>A closed polygon that keeps its size on screen.</summary>
+    public class PolygonGeometryFixed : PolygonGeometryBase
+    {
+        public PolygonGeometryFixed() { }
+
+        public PolygonGeometryFixed(Point3[] points) : base(points) { }
     }
 }

@@ -12,7 +12,24 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
     /// branch leaving another one starts with the very point it leaves from, so the branches form
     /// one graph.
     /// </summary>
-    public class FlatPathGeometry : Geometry1
+    /// <summary>What the graphics plug-in reads of a flat path: it is redrawn whole when marked dirty.</summary>
+    public abstract class FlatPathBase : Geometry1
+    {
+        /// <summary>Whether the path changed since the plug-in last drew it.</summary>
+        public bool PointsDirty { get; protected set; } = true;
+
+        /// <summary>Marks the whole path to be drawn again.</summary>
+        public void SetAllPointsDirty()
+        {
+            PointsDirty = true;
+            RaisePropertyChanged("Points");
+        }
+
+        /// <summary>The plug-in has drawn the path.</summary>
+        public void ClearPointsDirty() => PointsDirty = false;
+    }
+
+    public class FlatPathGeometry : FlatPathBase
     {
         protected Dictionary<string, List<FlatControlPoint>> _branches = new Dictionary<string, List<FlatControlPoint>>();
 

@@ -177,4 +177,41 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
             FaceArray = f;
         }
     }
+
+    /// <summary>
+    /// A node's reference to an imported shell kept (once) in the shared geometries: what the node
+    /// draws is that shell.
+    /// </summary>
+    public class ImportedGeometryReference : Geometry1, IGeometryReference
+    {
+        public ImportedGeometryReference() { }
+
+        public ImportedGeometryReference(ImportedShellGeometry shell)
+        {
+            Shell = shell;
+            SharedId = shell?.ID ?? System.Guid.Empty;
+        }
+
+        public ImportedShellGeometry Shell { get; private set; }
+
+        /// <summary>Id of the shared shell (kept when the reference is stored).</summary>
+        public System.Guid SharedId { get; private set; }
+
+        public QUADATO.Harness.Graphics.Base.SharedGeometryBase GetSharedGeometry(SceneNode node) => Shell;
+
+        public override void Write(BinaryWriter w) => w.Write(SharedId.ToByteArray());
+
+        public override void Read(BinaryReader r) => SharedId = new System.Guid(r.ReadBytes(16));
+    }
+}
+
+namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Base
+{
+    /// <summary>A marker (point symbol) at its node's origin.</summary>
+    public class MarkerGeometry : Geometry1
+    {
+        public override void Write(BinaryWriter w) { }
+
+        public override void Read(BinaryReader r) { }
+    }
 }

@@ -333,7 +333,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 
             // The Z row is offered only in the 3D designer, matching SetUpActions_InputPoint and
             // SetUpActions_Input3Box, which create the Z label and box only there.
-            if (IsInEnvironment(CmdRunEnv.Designer3D))
+            if (IsInEnvironment(CmdRunEnv.Designer))
             {
                 if (_enableLock && actLockZ != null)
                 {
@@ -550,7 +550,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
             actLabelY.Text = " Y:";
             _actionListProvider.AddAction(actLabelY);
 
-            if (IsInEnvironment(CmdRunEnv.Designer3D))
+            if (IsInEnvironment(CmdRunEnv.Designer))
             {
                 actLabelZ = new Action();
                 actLabelZ.Name = "Zcoord";
@@ -613,7 +613,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
             }
             // actBoxZ stays null outside the 3D designer. Code that touches it, such as the lock
             // handlers, assumes the 3D environment.
-            if (actBoxZ == null && IsInEnvironment(CmdRunEnv.Designer3D))
+            if (actBoxZ == null && IsInEnvironment(CmdRunEnv.Designer))
             {
                 actBoxZ = new Action();
                 actBoxZ.Name = "ZcoordVal";

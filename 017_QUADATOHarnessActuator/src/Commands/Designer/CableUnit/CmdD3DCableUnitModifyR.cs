@@ -50,7 +50,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.CableUnit
                            CanRemove = true,
                            Organizer = Organizer,
                            VirtualGroupOccurrence = CableUnit,
-                           FirstLevelAction = Tristate.True,
+                           FirstLevelAction = Tristate.isTrue,
                            FirstLevelOccs = GetFirstLevelOccs().ToArray()
                        };
         }

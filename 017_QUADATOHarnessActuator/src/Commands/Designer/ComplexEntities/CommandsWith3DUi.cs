@@ -223,7 +223,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
         {
             _canAdd = true;
             _canRemove = false;
-            _firstLvlAction = Tristate.True;
+            _firstLvlAction = Tristate.isTrue;
         }
 
         public CmdD3DComplexEntityAdd(

@@ -375,7 +375,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
             IEnumerable<OccComplexEntity> ces = _ssOccs.SelectMany(occ => occ.GetComplexEntities()).Distinct();
             SelectionDefinition def = new SelectionDefinition
             {
-                FirstLevelAction    = Tristate.False,
+                FirstLevelAction    = Tristate.isFalse,
                 FirstLevelOccs      = ces.ToList(),
             };
             ctrl.LoadControl(def);

@@ -127,7 +127,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
             var handler = EndPointLocked;
             if (handler != null)
             {
-                QUADATO.Harness.Common.Log.Write("End point connected.", QUADATO.Harness.Common.Log.VerbosityLevel.Info);
+                QUADATO.Harness.Common.Log.Write("End point connected.", QUADATO.Harness.Common.Log.VerbosityLevel.Normal);
                 var e = new EventArgs();
                 handler(this, e);
             }

@@ -130,7 +130,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
                         new OccImage(_organizer)
                         {
                             Name = IOTools.GetFile(_filename),
-                            Type = OCC_TYPE.IMAGE,
+                            Type = OCC_TYPE.wIMAGE,
                             Independent = true,
                         }
                     });

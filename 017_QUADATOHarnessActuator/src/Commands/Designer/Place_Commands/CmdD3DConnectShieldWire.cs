@@ -43,7 +43,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       OccNode parentShieldNode,
       IOccPin endPin = null,
       OccControlPoint endPoint = null)
-      : base(wsp, CmdRunEnv.DesignerOccurrence)
+      : base(wsp, CmdRunEnv.Designer)
     {
       this._endPin = endPin;
       this._endPoint = endPoint;

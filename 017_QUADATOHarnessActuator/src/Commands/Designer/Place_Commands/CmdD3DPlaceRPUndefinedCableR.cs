@@ -21,6 +21,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform;
 using QUADATO.Harness.PlatformCore.DataModels;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.P8Objects;
+using QUADATO.Harness.Core.Common;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
 

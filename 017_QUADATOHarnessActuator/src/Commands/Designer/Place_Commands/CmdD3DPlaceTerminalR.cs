@@ -1,3 +1,4 @@
+using QUADATO.Harness.Core.LibEntities;
 namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 {
     using System;

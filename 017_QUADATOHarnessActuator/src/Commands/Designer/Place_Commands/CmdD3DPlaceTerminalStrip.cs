@@ -15,7 +15,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
     using QUADATO.Harness.ProjectCore.Occurrences.Designer;
     using QUADATO.Harness.ProjectCore.Organization.Support;
 
-    using Common.Extensions;
+    using QUADATO.Harness.Common.Extensions;
 
     /// <summary>
     /// Command for placing terminal strips.

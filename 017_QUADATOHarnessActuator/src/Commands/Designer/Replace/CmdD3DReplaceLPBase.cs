@@ -401,7 +401,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
     {
       OccControlPath.ActionData data1 = new OccControlPath.ActionData()
       {
-        action = RelationAction.Rotate,
+        action = RelationAction.Rotation,
         controlPointID = cp.ID,
         cylinderIndices = path.Indexer.GetCylsOfPoint(cp.ID, true)
       };

@@ -57,7 +57,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             // Only LABEL occurrences qualify, and newPart is ignored. Library choice is limited by
             // the LABEL category.
-            if (oldOccurrence.Type == OCC_TYPE.LABEL)
+            if (oldOccurrence.Type == OCC_TYPE.wLABEL)
             {
                 return true;
             }

@@ -15,7 +15,6 @@ using QUADATO.Harness.Primitives.ActionControls;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
-using static QUADATO.Harness.Core.Common.Constants;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

@@ -3,7 +3,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
     using System.Collections.Generic;
     using System.Linq;
 
-    using Common.Extensions;
+    using QUADATO.Harness.Common.Extensions;
 
     using Commands.Designer.BaseCommands;
 

@@ -72,10 +72,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             switch (_data.action)
             {
-                case RelationAction.change:
+                case RelationAction.Modify:
                     _path.OnControlPointTranslated(_data);
                     break;
-                case RelationAction.add:
+                case RelationAction.Add:
                     // Each entry maps a polycylinder ID to the index at which the control point is
                     // reinserted.
                     foreach (var kvp in _data.cylinderIndices)
@@ -83,13 +83,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                         ((IControlPathModifiable)_path).InsertControlPointAndRelations(kvp.Value, _data.controlPointID, kvp.Key);
                     }
                     break;
-                case RelationAction.rotate:
+                case RelationAction.Rotation:
                     ((IControlPathModifiable)_path).BeginEditSpecialRenderables();
                     _path.OnControlPointTranslated(_data);
                     _path.OnControlPointRotated(_data);
                     ((IControlPathModifiable)_path).EndEditSpecialRenderables();
                     break;
-                case RelationAction.del:
+                case RelationAction.Deleted:
                     //nothing
                     break;
             }
@@ -100,10 +100,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             base.Redo();
             switch (_data.action)
             {
-                case RelationAction.change:
+                case RelationAction.Modify:
                     _path.OnControlPointTranslated(_data);
                     break;
-                case RelationAction.add:
+                case RelationAction.Add:
                     // Only bundles in an active session announce the removal; each cylinder ID is
                     // translated to its session ID first.
                     if (CmdSessionManager.Instance.ActiveSession != null && _path is OccBundle)
@@ -128,13 +128,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                     // returned by the removal, which Undo then uses to reinsert the point.
                     _data.cylinderIndices = ((IControlPathModifiable)_path).RemoveControlPointAndRelations(_data.controlPointID);
                     break;
-                case RelationAction.rotate:
+                case RelationAction.Rotation:
                     ((IControlPathModifiable)_path).BeginEditSpecialRenderables();
                     _path.OnControlPointTranslated(_data);
                     _path.OnControlPointRotated(_data);
                     ((IControlPathModifiable)_path).EndEditSpecialRenderables();
                     break;
-                case RelationAction.del:
+                case RelationAction.Deleted:
                     //nothing
                     break;
             }

@@ -121,7 +121,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 							_destCP = o as OccControlPoint;
 						// A special component or point leading part moves to meet the source
 						// rather than pulling the source to it.
-						_moveDst = Utils.Utils.ObjectIs<OccSpecialComponentBase>(_destCP) || Utils.Utils.IsTypeof<OccPointLeadingPart>(_destCP);
+						_moveDst = Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(_destCP) || Core.Utils.Utils.IsTypeof<OccPointLeadingPart>(_destCP);
 						UpdateDescription();
 						break;
 					}
@@ -265,8 +265,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			if (IsSrcSelected())
 				return IsValidP2PCombination(_srcCP, _srcLoc, _cyl != null ? (IRenderable)_cyl : _fpath, cp);
 
-			return Utils.Utils.ObjectIs<OccEndPointLeadingPart>(cp) || Utils.Utils.ObjectIs<OccPointLeadingPart>(cp) ||
-				IsSpecialComponentForDst(cp) || Utils.Utils.ObjectIs<OccInLineSuperPin>(cp);
+			return Core.Utils.Utils.ObjectIs<OccEndPointLeadingPart>(cp) || Core.Utils.Utils.ObjectIs<OccPointLeadingPart>(cp) ||
+				IsSpecialComponentForDst(cp) || Core.Utils.Utils.ObjectIs<OccInLineSuperPin>(cp);
 		}
 
 		#endregion // Protected methods
@@ -411,7 +411,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					}
 					else if (occ is OccLeadingPart)
 						_destCP = _organizer.GetSlavedOccsFirstIs<OccPointLeadingPart>(occ) as OccControlPoint;
-					else if (Utils.Utils.ObjectIs<OccConnector>(occ))
+					else if (Core.Utils.Utils.ObjectIs<OccConnector>(occ))
 						_destCP = this.Designer.GetSlavedOccsFirstIs<OccInLineSuperPin>(occ) as OccControlPoint;
 					else
 						_destCP = occ as OccControlPoint;
@@ -422,7 +422,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			// leading parts and in-line super pins follow the source; once both are picked the
 			// link runs.
 			if (this.IsSrcSelected() != IsDestSelected())
-				_moveDst = this.IsDestSelected() && (Utils.Utils.ObjectIs<OccSpecialComponentBase>(_destCP) || Utils.Utils.IsTypeof<OccPointLeadingPart>(_destCP) || Utils.Utils.IsTypeof<OccInLineSuperPin>(_destCP));
+				_moveDst = this.IsDestSelected() && (Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(_destCP) || Core.Utils.Utils.IsTypeof<OccPointLeadingPart>(_destCP) || Core.Utils.Utils.IsTypeof<OccInLineSuperPin>(_destCP));
 			else if (this.IsSrcSelected() && this.IsDestSelected())
 				this.ExecuteInternal();
 
@@ -458,7 +458,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				// destination paired with an end-point source, is converted to a shared point so
 				// both bundles can meet there; _destCP must then be swapped for the converted
 				// target.
-				if (Utils.Utils.IsTypeof<OccEndPoint>(_destCP) || (Utils.Utils.IsTypeof<OccEndPoint>(_srcCP) && Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(_destCP)))
+				if (Core.Utils.Utils.IsTypeof<OccEndPoint>(_destCP) || (Core.Utils.Utils.IsTypeof<OccEndPoint>(_srcCP) && Core.Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(_destCP)))
 				{
 					_pointConverter = new CmdD3DConvertPoint<OccSharedPoint, R3DEndPoint>(this.Designer, _destCP.ID, true);
 					_pointConverter.Execute();
@@ -467,12 +467,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			}
 
 			// spit bundle for _dest if it's still on the bundle that _src is on
-			if (Utils.Utils.ObjectIs<OccSpecialComponentBase>(_destCP) ||
-				((Utils.Utils.ObjectIs<OccEndPoint>(_destCP) || Utils.Utils.ObjectIs<OccSharedPoint>(_destCP)) && Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(_srcCP)))
+			if (Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(_destCP) ||
+				((Core.Utils.Utils.ObjectIs<OccEndPoint>(_destCP) || Core.Utils.Utils.ObjectIs<OccSharedPoint>(_destCP)) && Core.Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(_srcCP)))
 			{
 				// Only a plain end point is divided off; a special component or an already shared
 				// point keeps the bundle whole, so the splitter is told not to divide.
-				bool divide = !Utils.Utils.ObjectIs<OccSpecialComponentBase>(_destCP) && !Utils.Utils.IsTypeof<OccSharedPoint>(_destCP);
+				bool divide = !Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(_destCP) && !Core.Utils.Utils.IsTypeof<OccSharedPoint>(_destCP);
 				_splitter = new CmdD3DSplitBundleDynamic(this._organizer, _srcCP, _organizer.GetMasterOccsFirstIs<OccBundle>(_srcCP) as OccControlPath, divide);
 				_splitter.Execute();
 				// The splitter may replace the source point, so _srcCP is reassigned before the
@@ -480,8 +480,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				_srcCP = _splitter.CretatedControlPoint;
 			}
 			// spit bundle for _src if it's still on the bundle that _dest is on
-			else if (Utils.Utils.IsTypeof<OccEndPoint>(_srcCP) || Utils.Utils.IsTypeof<OccSharedPoint>(_srcCP))
-				if (Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(_destCP) || (_pointConverter != null && Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(_pointConverter.PointFrom)))
+			else if (Core.Utils.Utils.IsTypeof<OccEndPoint>(_srcCP) || Core.Utils.Utils.IsTypeof<OccSharedPoint>(_srcCP))
+				if (Core.Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(_destCP) || (_pointConverter != null && Core.Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(_pointConverter.PointFrom)))
 				{
 					// Dividing is skipped when a conversion already happened, since the converted
 					// shared point is the junction.
@@ -528,9 +528,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
 		private static bool IsFeasiblePath(BaseOccurrence occ)
 		{
-			return (Utils.Utils.IsTypeof<OccBundle>(occ) || Utils.Utils.IsTypeof<OccTwist>(occ) || Utils.Utils.IsTypeof<OccCable>(occ) || Utils.Utils.IsTypeof<OccCableAH>(occ) ||
-					(Utils.Utils.ObjectIs<IOccCablesSubpart>(occ) && ((IOccCablesSubpart)occ).IsTopEntity()) || (Utils.Utils.IsTypeof<OccWire>(occ) && ((OccWire)occ).Independent) ||
-					Utils.Utils.IsTypeof<OccFlatCable>(occ));
+			return (Core.Utils.Utils.IsTypeof<OccBundle>(occ) || Core.Utils.Utils.IsTypeof<OccTwist>(occ) || Core.Utils.Utils.IsTypeof<OccCable>(occ) || Core.Utils.Utils.IsTypeof<OccCableAH>(occ) ||
+					(Core.Utils.Utils.ObjectIs<IOccCablesSubpart>(occ) && ((IOccCablesSubpart)occ).IsTopEntity()) || (Core.Utils.Utils.IsTypeof<OccWire>(occ) && ((OccWire)occ).Independent) ||
+					Core.Utils.Utils.IsTypeof<OccFlatCable>(occ));
 		}
 
 		private static bool IsFeasiblePath4DestPt(BaseOccurrence occ, Point3 srcPos, OccControlPoint srcPt)
@@ -542,10 +542,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			// An existing bundle can be a destination only for a point that is not a leading end
 			// point, flat point or middle point, with no path location held, and in a different
 			// bundle tree.
-			return (Utils.Utils.IsTypeof<OccBundle>(occ) &&
-				!Utils.Utils.IsTypeof<OccEndPointLeadingPart>(srcPt) && !Utils.Utils.ObjectIs<IFlatPoint>(srcPt) && !Utils.Utils.ObjectIs<OccNonOrientedControlPoint>(srcPt) && !srcPos.IsValid() &&
+			return (Core.Utils.Utils.IsTypeof<OccBundle>(occ) &&
+				!Core.Utils.Utils.IsTypeof<OccEndPointLeadingPart>(srcPt) && !Core.Utils.Utils.ObjectIs<IFlatPoint>(srcPt) && !Core.Utils.Utils.ObjectIs<OccNonOrientedControlPoint>(srcPt) && !srcPos.IsValid() &&
 				!IsCPinSameBundleTree<OccBundle>(srcPt, (OccBundle)occ, occ.ParentOrganizer as FlexDesigner)) ||
-				((Utils.Utils.IsTypeof<OccCable>(occ) || Utils.Utils.IsTypeof<OccCableAH>(occ) || 
+				((Core.Utils.Utils.IsTypeof<OccCable>(occ) || Core.Utils.Utils.IsTypeof<OccCableAH>(occ) || 
 				((occ is OccCablesSubpartGraph) && ((OccCablesSubpartGraph)occ).IsTopEntity())) && srcPt is OccPointLeadingPart);
 		}
 
@@ -558,10 +558,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			// tree or the same flat cable.
 			return	dstPt != null && !IsCPinSameBundleTree<OccControlPath>(dstPt, occ as OccControlPath, dstPt.ParentOrganizer as FlexDesigner) &&
 					!IsCPinSameBundleTree<OccFlatCable>(dstPt, occ as OccFlatCable, dstPt.ParentOrganizer as FlexDesigner) &&
-					((((IsEndPoint(dstPt) && IsOnBundleOrTwist(dstPt)) || Utils.Utils.ObjectIs<OccSpecialComponentBase>(dstPt)) && Utils.Utils.IsTypeof<OccBundle>(occ)) || 
-					(Utils.Utils.IsTypeof<OccPointLeadingPart>(dstPt) && IsFeasiblePath(occ) && !Utils.Utils.IsTypeof<OccFlatCable>(occ)) ||
-					(Utils.Utils.IsTypeof<OccPointLeadingPart>(dstPt) && (Utils.Utils.IsTypeof<OccCable>(occ) || Utils.Utils.IsTypeof<OccCableAH>(occ) || ((occ is OccCablesSubpartGraph) && ((OccCablesSubpartGraph)occ).IsTopEntity()))) ||
-					(Utils.Utils.IsTypeof<OccInLineSuperPin>(dstPt) && Utils.Utils.IsTypeof<OccFlatCable>(occ)));
+					((((IsEndPoint(dstPt) && IsOnBundleOrTwist(dstPt)) || Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(dstPt)) && Core.Utils.Utils.IsTypeof<OccBundle>(occ)) || 
+					(Core.Utils.Utils.IsTypeof<OccPointLeadingPart>(dstPt) && IsFeasiblePath(occ) && !Core.Utils.Utils.IsTypeof<OccFlatCable>(occ)) ||
+					(Core.Utils.Utils.IsTypeof<OccPointLeadingPart>(dstPt) && (Core.Utils.Utils.IsTypeof<OccCable>(occ) || Core.Utils.Utils.IsTypeof<OccCableAH>(occ) || ((occ is OccCablesSubpartGraph) && ((OccCablesSubpartGraph)occ).IsTopEntity()))) ||
+					(Core.Utils.Utils.IsTypeof<OccInLineSuperPin>(dstPt) && Core.Utils.Utils.IsTypeof<OccFlatCable>(occ)));
 		}
 
 		///////////////////////////////////////////////////////////
@@ -585,7 +585,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				Tpath path = bo.ParentOrganizer.GetMasterOccsFirstIs<Tpath>(bo) as Tpath;
 				// The exact type is required, so subclasses of the path type are not counted; with
 				// shouldBeEmpty the path must have no dividing points.
-				if (path != null && Utils.Utils.IsTypeof<Tpath>(path))
+				if (path != null && Core.Utils.Utils.IsTypeof<Tpath>(path))
 					return !shouldBeEmpty || (bo.ParentOrganizer.GetSlavedOccs(path, RelationType.DividingPoint).Count == 0);
 			}
 			return false;
@@ -678,7 +678,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			if (split != null)
 				return ((IOccCablesSubpart)split).IsTopEntity();
 			split = cp.ParentOrganizer.GetMasterOccsFirstIs<OccControlPath>(cp);
-			return Utils.Utils.ObjectIs<OccCable>(split) || Utils.Utils.ObjectIs<OccCableAH>(split);
+			return Core.Utils.Utils.ObjectIs<OccCable>(split) || Core.Utils.Utils.ObjectIs<OccCableAH>(split);
 		}
 
 		private static bool IsOnWire(OccControlPoint cp)
@@ -699,22 +699,22 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
 		private static bool IsEndPoint(OccControlPoint cp)
 		{
-			return Utils.Utils.IsTypeof<OccEndPoint>(cp) || Utils.Utils.IsTypeof<OccSharedPoint>(cp);
+			return Core.Utils.Utils.IsTypeof<OccEndPoint>(cp) || Core.Utils.Utils.IsTypeof<OccSharedPoint>(cp);
 		}
 
 		private static bool IsMiddlePoint(OccControlPoint cp)
 		{
-			return Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(cp);
+			return Core.Utils.Utils.IsTypeof<OccNonOrientedControlPoint>(cp);
 		}
 
 		private static bool IsFlatPoint(OccControlPoint cp)
 		{
-			return Utils.Utils.ObjectIs<OccFlatPoint>(cp);
+			return Core.Utils.Utils.ObjectIs<OccFlatPoint>(cp);
 		}
 
 		private static bool IsSpecialComponentForDst(OccControlPoint cp)
 		{
-			return Utils.Utils.ObjectIs<OccSpecialComponentBase>(cp) && !IsOnBundleOrTwist(cp);
+			return Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(cp) && !IsOnBundleOrTwist(cp);
 		}
 
 		private OccControlPath GetSrcBundle()
@@ -759,14 +759,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				if (IsCPinSameBundleTree<OccControlPath>(dstPt, srcMaster as OccControlPath, wsp) ||
 					IsCPinSameBundleTree<OccFlatCable>(dstPt, srcMaster as OccFlatCable, wsp))
 					return false;
-				if (Utils.Utils.IsTypeof<OccBundle>(srcMaster))
+				if (Core.Utils.Utils.IsTypeof<OccBundle>(srcMaster))
 				{
 					if (IsSpecialComponentForDst(dstPt) || dstPt is OccPointLeadingPart || IsEndPoint(dstPt))
 						return true;
 				}
-				else if (Utils.Utils.IsTypeof<OccFlatCable>(srcMaster))
+				else if (Core.Utils.Utils.IsTypeof<OccFlatCable>(srcMaster))
 				{
-					return Utils.Utils.ObjectIs<OccInLineSuperPin>(dstPt);
+					return Core.Utils.Utils.ObjectIs<OccInLineSuperPin>(dstPt);
 				}
 				else if (IsFeasiblePath(srcMaster))
 					return dstPt is OccPointLeadingPart;
@@ -808,9 +808,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					}
 					// On a flat cable only a center fold point may link, and only to an in-line
 					// super pin.
-					if (IsOnFlatCable(srcPt) && Utils.Utils.ObjectIs<OccFlatPoint>(srcPt) && ((OccFlatPoint)srcPt).PointType == FoldType.Center)
+					if (IsOnFlatCable(srcPt) && Core.Utils.Utils.ObjectIs<OccFlatPoint>(srcPt) && ((OccFlatPoint)srcPt).PointType == FoldType.Center)
 					{
-						return Utils.Utils.ObjectIs<OccInLineSuperPin>(dstPt);
+						return Core.Utils.Utils.ObjectIs<OccInLineSuperPin>(dstPt);
 					}
 				}
 			}

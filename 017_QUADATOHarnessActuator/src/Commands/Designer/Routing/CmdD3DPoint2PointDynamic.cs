@@ -123,7 +123,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 }
                 else if (!_destPoint.IsAssemblySubpart())
                 {
-                    _transCmds.Add(new CmdD3DTransform(_organizer, (BaseGraphOccWsp)_destPoint, trns, Core.Commands.Interfaces.TransformTypeDesigner.TranslateRelative, false, false, true));
+                    _transCmds.Add(new CmdD3DTransform(_organizer, (BaseGraphOccWsp)_destPoint, trns, Core.Commands.Interfaces.TransformTypeDesigner.Translation, false, false, true));
                     _transCmds[_transCmds.Count - 1].Execute();
                 }
                 else
@@ -137,7 +137,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                         if (sl is BaseGraphOccWsp)
                         {
                             Vector3 tr = ((BaseGraphOccWsp)((sl) as BaseGraphOccWsp)).Translation - dstTrns;
-                            _transCmds.Add(new CmdD3DTransform(_organizer, (sl) as BaseGraphOccWsp, tr, Core.Commands.Interfaces.TransformTypeDesigner.TranslateRelative, false, false, true));
+                            _transCmds.Add(new CmdD3DTransform(_organizer, (sl) as BaseGraphOccWsp, tr, Core.Commands.Interfaces.TransformTypeDesigner.Translation, false, false, true));
                             _transCmds[_transCmds.Count - 1].Execute();
                         }
                     }

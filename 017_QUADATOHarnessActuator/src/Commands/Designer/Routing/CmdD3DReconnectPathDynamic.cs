@@ -14,6 +14,7 @@ using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.MathLib.Interpolation.Flat;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
+using QUADATO.Harness.Graphics.Renderables.Common;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

@@ -226,7 +226,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				_merge.Execute();
 				// The component is moved only after the merge, when it is no longer a control
 				// point of either bundle.
-				_transf = new CmdD3DTransform(_organizer, _specCompl, _position, TransformTypeDesigner.Object, false, false, true);
+				_transf = new CmdD3DTransform(_organizer, _specCompl, _position, TransformTypeDesigner.Translation, false, false, true);
 				_transf.Execute();
 			}
 			else

@@ -9,7 +9,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.Common;
 using static QUADATO.Harness.ProjectCore.OrganizerCore;
 using System.Linq;
-using static QUADATO.Harness.Core.Common.Constants;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Support {
 

@@ -389,7 +389,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk.Support
 				cmdUs.AddCommand(cmdPch, true);
 				// PropertyChanged items go with the property change command. All remaining dynamic
 				// commands go to the second handler.
-				var tmpCmds = dynCmds.ToLookup(dc => dc.Command == DynamicCommands.PropertyChanged);
+				var tmpCmds = dynCmds.ToLookup(dc => dc.Command == DynamicCommands.CmdPropertyChange);
 				cmdUs.CreateCommandsFromRelActionItem(tmpCmds[true]);
 				cmdCs.CreateCommandsFromRelActionItem(tmpCmds[false]);
 			}

@@ -92,7 +92,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 return OnRMouseDown(sender, e);
             }
             else
-                return EventResult.NotHandled;
+                return EventResult.NOT_HANDLED;
         }
 
         /// <summary>
@@ -133,24 +133,24 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 return OnRMouseUp(sender, e);
             }
             else
-                return EventResult.NotHandled;
+                return EventResult.NOT_HANDLED;
         }
 
         #region Overridable (no separated) methods
 
         public virtual EventResult OnLMouseDown(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnMMouseDown(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnRMouseDown(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         /// <summary>
@@ -158,47 +158,47 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         /// </summary>
         public virtual EventResult On_MouseMove(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnLMouseMove(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnMMouseMove(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnRMouseMove(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnLMouseUp(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnMMouseUp(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnRMouseUp(object sender, FMouseEventArgs e)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnMouseWheel(object sender, FMouseEventArgs E)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         public virtual EventResult OnJoystick(object sender, FJoystickEventArgs E)
         {
-            return EventResult.NotHandled;
+            return EventResult.NOT_HANDLED;
         }
 
         #endregion Overridable (no separated) methods

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 		public override EventResult On_MouseMove(object sender, FMouseEventArgs e)
 		{
 			if (DragAndDropMode)
-				return EventResult.Handled;
+				return EventResult.OK;
 
 			return base.On_MouseMove(sender, e);
 		}

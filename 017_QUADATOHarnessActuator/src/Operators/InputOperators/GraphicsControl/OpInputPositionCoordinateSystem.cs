@@ -182,7 +182,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         {
             if (_disposed)
             {
-                return EventResult.PASS_ON_TO_NEXT;
+                return EventResult.NOT_HANDLED;
             }
 
             // The highlight filter is reset on every move. It is restored only in Dispose through
@@ -207,13 +207,13 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             var hl = View.HighLightSet.SelectedItem;
             if (hl == null)
             {
-                return EventResult.PASS_ON;
+                return EventResult.NOT_HANDLED;
             }
             DeselectHelper();
             SelectHelper(e);
 
             if (!_helperSelected)
-                return EventResult.PASS_ON;
+                return EventResult.NOT_HANDLED;
             // Walks up to the scene's direct child, as in the tree-view path, so both pick paths
             // report the same kind of master renderable.
             while (hl.Parent != View.Scene)

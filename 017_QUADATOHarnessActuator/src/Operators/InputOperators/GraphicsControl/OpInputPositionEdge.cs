@@ -13,6 +13,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
+using QUADATO.Harness.ProjectCore.Occurrences.HarnessPathGraph;
 
 namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 {
@@ -187,7 +188,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         {
             if (_disposed)
             {
-                return EventResult.STOPPROCESSING;
+                return EventResult.CANCEL;
             }
 
             // An empty selection type leaves the highlight free to pick any kind of sub-entity, so
@@ -200,7 +201,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             SelectHelper(e);
 
             base.On_MouseMove(sender, e);
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs e)
@@ -208,7 +209,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             IRenderable rndrHI = View.HighLightSet.SelectedItem;
             if (rndrHI == null)
             {
-                return EventResult.UNHANDLED;
+                return EventResult.NOT_HANDLED;
             }
             DeselectHelper();
             SelectHelper(e);
@@ -225,7 +226,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 _masterRenderable = rndrHI;
                 return base.OnLMouseDown(sender, e);
             }
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         #endregion

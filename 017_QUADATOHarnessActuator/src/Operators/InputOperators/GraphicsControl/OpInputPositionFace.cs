@@ -183,7 +183,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         {
             if (_disposed)
             {
-                return EventResult.STOPPROCESSING;
+                return EventResult.CANCEL;
             }
 
             // Plane selection makes highlighting return face sub-entities with a plane.
@@ -194,7 +194,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             SelectHelper(e);
 
             base.On_MouseMove(sender, e);
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs e)
@@ -202,7 +202,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             IRenderable rndrHI = View.HighLightSet.SelectedItem;
             if (rndrHI == null)
             {
-                return EventResult.UNHANDLED;
+                return EventResult.NOT_HANDLED;
             }
             DeselectHelper();
             SelectHelper(e);
@@ -215,7 +215,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 _masterRenderable = rndrHI;
                 return base.OnLMouseDown(sender, e);
             }
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         protected override EventResult OnKeyUp(object sender, FKeyEventArg E)
@@ -227,7 +227,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 _normalSign = -_normalSign;
                 if (_lastMouseArgs != null)
                     RaiseContinuousValue(GetMouseInput(_lastMouseArgs));
-                return EventResult.UNHANDLED;
+                return EventResult.NOT_HANDLED;
             }
             return base.OnKeyUp(sender, E);
         }

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 
             base.On_MouseMove(sender, e);
 
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs e)
@@ -73,7 +73,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             SelectKeyPoint();
             if (!_keyPointSelected)
             {
-                return EventResult.UNHANDLED;
+                return EventResult.NOT_HANDLED;
             }
 
             // The owner is the key point's link, not the key point itself; with no link there is
@@ -81,7 +81,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             IRenderable rndrHI = _keyPointParent;
             if (rndrHI == null)
             {
-                return EventResult.UNHANDLED;
+                return EventResult.NOT_HANDLED;
             }
             // Walks up to the top-level renderable under the scene, so the whole item is recorded.
             while (rndrHI.Parent != _view.Scene)

@@ -414,7 +414,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                     _mgSelector.PlaneLocked = true;
                 }
 
-                return EventResult.Handled;
+                return EventResult.OK;
             }
 
             return base.OnKeyDown(sender, E);
@@ -429,38 +429,38 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 // Enter confirms the placement at the last mouse position, computed again to match
                 // the current state.
                 this.RaiseValueConfirmed(this.GetMouseInput(_lastMouseArgs));
-                return EventResult.Handled;
+                return EventResult.OK;
             }
             else if (key == _keyRot && this.AllowRotation)
             {
                 // Shift reverses the step; the Shift test on _keyRot is always false because Shift
                 // was masked off in the constructor.
                 this.Rotate(E.SHIFT ^ ((_keyRot & Keys.Shift) != 0) ? -this.Angle : this.Angle);
-                return EventResult.Handled;
+                return EventResult.OK;
             }
             else if (key == _keyCS)
             {
                 this.ChangeHandle(E.SHIFT ^ ((_keyCS & Keys.Shift) != 0) ? -1 : 1);
-                return EventResult.Handled;
+                return EventResult.OK;
             }
             else if (key == _keyNextMountingPoint)
             {
                 this.ChangeMountingPointIndex(1);
-                return EventResult.Handled;
+                return EventResult.OK;
             }
             else if (key == _keyPreviousMountingPoint)
             {
                 this.ChangeMountingPointIndex(-1);
-                return EventResult.Handled;
+                return EventResult.OK;
             }
             else if (_csHelper.KeyHandler(E))
             {
-                return EventResult.Handled;
+                return EventResult.OK;
             }
             else if (key == PLANE_LOCK)
             {
                 _mgSelector.PlaneLocked = false;
-                return EventResult.Handled;
+                return EventResult.OK;
             }
 
             return base.OnKeyUp(sender, E);

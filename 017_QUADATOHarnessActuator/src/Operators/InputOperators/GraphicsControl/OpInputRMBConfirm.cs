@@ -31,7 +31,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             // handled.
             _act();
 
-            return EventResult.Handled;
+            return EventResult.OK;
         }
     }
 }

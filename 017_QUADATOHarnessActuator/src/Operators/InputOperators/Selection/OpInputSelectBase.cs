@@ -99,14 +99,14 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
         public override EventResult On_MouseMove(object sender, FMouseEventArgs e)
         {
             _view.HighLightByMouse(e.WindowLoc);
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs e)
         {
             // CTRL adds to the selection only when the request allows multiple items.
             _view.SelectByMouse(e.WindowLoc, _args.AllowMultiselect && e.CTRL, false);
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs e)

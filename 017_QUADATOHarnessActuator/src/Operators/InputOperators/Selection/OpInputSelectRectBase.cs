@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
         {
             _view.HighLightByMouse(E.WindowLoc);
 
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnMMouseUp(object sender, FMouseEventArgs E)
@@ -114,7 +114,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
             {
                 HandleShiftLMB();
             }
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseMove(object sender, FMouseEventArgs E)
@@ -123,7 +123,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
             {
                 _opSelectByRect.OnLMouseMove(sender, E);
             }
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
@@ -155,7 +155,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
             }
 
 
-            return EventResult.UNHANDLED;
+            return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnRMouseDown(object sender, FMouseEventArgs E)
@@ -179,7 +179,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
 
             // GLOBAL lets the right click reach handlers outside this tool, such as a context
             // menu.
-            return EventResult.GLOBAL;
+            return EventResult.NOT_HANDLED;
 
 
         }

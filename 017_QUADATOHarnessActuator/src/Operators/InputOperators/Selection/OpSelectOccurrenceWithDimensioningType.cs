@@ -125,11 +125,11 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
             SelectKeyPoint();
             if (!_keyPointSelected)
             {
-                return EventResult.UNHANDLED;
+                return EventResult.NOT_HANDLED;
             }
             if (_keyPointParent == null)
             {
-                return EventResult.UNHANDLED;
+                return EventResult.NOT_HANDLED;
             }
             // Walks up the parents to the child directly under the scene root. That renderable
             // maps to the occurrence. If none is found, the value from an earlier click remains.

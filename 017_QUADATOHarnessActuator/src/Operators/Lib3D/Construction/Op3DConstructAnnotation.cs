@@ -97,7 +97,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         {
             if (_step > 1)
             {
-                return EventResult.UNHANDLED;
+                return EventResult.NOT_HANDLED;
             }
 
             if (HelperType == HelperTypes.KeyPoint)
@@ -135,7 +135,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         {
             if (_step > 1)
             {
-                return EventResult.UNHANDLED;
+                return EventResult.NOT_HANDLED;
             }
 
             if (HelperTypes.KeyPoint == HelperType)

@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                         // plane clicks pass the event on.
                         if (_stage != 0 || !_bPlaneSelected)
                         {
-                            return EventResult.Pass;
+                            return EventResult.NOT_HANDLED;
                         }
                         break;
                     case HelperTypes.Plane:
@@ -127,7 +127,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                         SelectPlane(E.WindowLoc);
                         if (_stage != 0 || !_bPlaneSelected)
                         {
-                            return EventResult.Pass;
+                            return EventResult.NOT_HANDLED;
                         }
                         break;
                 }

@@ -114,7 +114,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                     break;
                 case 2:
                     if (!ComputeAndCheckLineLength(sender, E))
-                        return Core.EventResult.PassOnToParent;
+                        return Core.EventResult.NOT_HANDLED;
                     // With a typed height the mouse only chooses the sign, e.g. typed 4 and the
                     // cursor below gives -4.
                     if (_height > 0)
@@ -155,7 +155,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                         break;
                     case 2:
                         if (!ComputeAndCheckLineLength(sender, E))
-                            return Core.EventResult.PassOnToParent;
+                            return Core.EventResult.NOT_HANDLED;
                         if (_height > 0)
                             HandleClick_Stage2(Math.Sign(acj) * _height);
                         else

@@ -85,7 +85,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                 // the last move.
                 if (!(_View.HighLightSet.SelectedItem is R3DLeadingPath) || (_View.HighLightSet.SelectedItem as R3DLeadingPath).ID != _pCyl.ID)
                 {
-                    return EventResult.Pass;
+                    return EventResult.NOT_HANDLED;
                 }
                 _index = _pCyl.GetNearestSegment(E.PixelLoc, out _ptNew, WindowToPixel, WindowToWorld, WorldToPixel, PixelToWorld);
                 if (_index >= 0)

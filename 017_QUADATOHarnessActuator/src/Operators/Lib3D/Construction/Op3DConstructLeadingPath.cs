@@ -114,7 +114,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
             if (HelperType != HelperTypes.Face)
                 return base.On_MouseMove(sender, E);
             _View.HighLightByMouse(E.WindowLoc);
-            return Core.EventResult.Running;
+            return Core.EventResult.OK;
         }
 
         public override Core.EventResult OnLMouseDown(object sender, FMouseEventArgs E)
@@ -130,7 +130,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
             // a fresh key point pick.
             if (HelperType == HelperTypes.KeyPoint)
                 _helperSelected = false;
-            return Core.EventResult.Running;
+            return Core.EventResult.OK;
         }
 
         public override Core.EventResult OnRMouseDown(object sender, FMouseEventArgs E)
@@ -139,10 +139,10 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
             if (_controlPath == null || _controlPath.Count < 2)
             {
                 RaiseOperatorBreak();
-                return Core.EventResult.Running;
+                return Core.EventResult.OK;
             }
             Finish();
-            return Core.EventResult.Running;
+            return Core.EventResult.OK;
         }
 
         private R3DLeadingPath CreateControlPath(float radius)

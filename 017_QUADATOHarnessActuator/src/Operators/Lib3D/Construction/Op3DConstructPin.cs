@@ -58,16 +58,16 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         public override Core.EventResult OnLMouseDown(object sender, FMouseEventArgs E)// lmb == left mouse button
         {
             if (_Disposed)
-                return Core.EventResult.Failure;
+                return Core.EventResult.CANCEL;
             if (HelperType == HelperTypes.Plane && !_bPlaneSelected)
             {
                 SelectPlane(E.WindowLoc);
-                return Core.EventResult.Running;
+                return Core.EventResult.OK;
             }
             else if (HelperType == HelperTypes.Face && !_bPlaneSelected)
             {
                 SelectPlaneByFace(E.WindowLoc);
-                return Core.EventResult.Running;
+                return Core.EventResult.OK;
             }
             if (!_helperSelected && HelperType == HelperTypes.KeyPoint)
                 SelectKeyPoint(E.WindowLoc);

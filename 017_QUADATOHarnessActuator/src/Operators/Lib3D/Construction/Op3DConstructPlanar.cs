@@ -168,7 +168,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         public override EventResult OnLMouseDown(object sender, FMouseEventArgs E)
         {
             if (_Disposed)
-                return EventResult.Halt;
+                return EventResult.CANCEL;
             
             // select the helper
             if (this.HelperType == HelperTypes.KeyPoint && !_helperSelected) SelectKeyPoint(E.WindowLoc);

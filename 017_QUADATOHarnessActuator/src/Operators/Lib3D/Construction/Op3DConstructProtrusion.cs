@@ -96,7 +96,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                     break;
                 case 2:
                     if (!ComputeAndCheckLineLength(sender, E))
-                        return Core.EventResult.PassOnToParent;
+                        return Core.EventResult.NOT_HANDLED;
                     // A positive EdgeLength doubles as a fixed height here; the mouse chooses only
                     // the side.
                     if (EdgeLength > 0)
@@ -140,7 +140,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                         break;
                     case 2:
                         if (!ComputeAndCheckLineLength(sender, E))
-                            return Core.EventResult.PassOnToParent;
+                            return Core.EventResult.NOT_HANDLED;
                         if (EdgeLength > 0)
                             HandleClick_Stage2(Math.Sign(acj) * EdgeLength);
                         else
@@ -160,7 +160,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         {
             // Always consumed; with fewer than three points or after stage 2 nothing happens.
             FinishProfile();
-            return Core.EventResult.Consumed;
+            return Core.EventResult.OK;
         }
         #endregion
 

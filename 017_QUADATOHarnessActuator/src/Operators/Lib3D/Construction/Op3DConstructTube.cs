@@ -103,7 +103,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 				case 3:
 					if (!ComputeAndCheckLineLength(sender, E))
 					{
-						return EventResult.Swallow;
+						return EventResult.OK;
 					}
 					// A typed height keeps its size and takes only its sign from the mouse, so the
 					// user picks which side of the plane the tube grows.
@@ -158,7 +158,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 					case 3:
 						if (!ComputeAndCheckLineLength(sender, E))
 						{
-							return EventResult.Swallow;
+							return EventResult.OK;
 						}
 						if (_height > 0)
 						{

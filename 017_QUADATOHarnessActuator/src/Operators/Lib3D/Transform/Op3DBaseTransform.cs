@@ -300,7 +300,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 			// Selection by mouse can lead to this operator being disposed; stop here before
 			// touching the manipulator or the rectangle selector.
 			if (_Disposed)
-				return EventResult.Abort;
+				return EventResult.CANCEL;
 
 			if (SelectedObjects.Count != 0)
 			{
@@ -396,14 +396,14 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 			{
 				UpdateManipulator();
 			}
-			return EventResult.Handled;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnLMouseMove(object sender, FMouseEventArgs E)
 		{
 			if (!_mouseCaptured)
 			{
-				return EventResult.Handled;
+				return EventResult.OK;
 			}
 
 			if (SelectedObjects.Count != 0)
@@ -456,14 +456,14 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 				_propertyEditor.UpdateValues();
 			}
 
-			return EventResult.Handled;
+			return EventResult.OK;
 		}
 
 		public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
 		{
 			if (!_mouseCaptured)
 			{
-				return EventResult.Handled;
+				return EventResult.OK;
 			}
 			_mouseCaptured = false;
 
@@ -480,7 +480,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 			{
 				UpdateManipulator();
 			}
-			return EventResult.Handled;
+			return EventResult.OK;
 		}
 
 		/// <returns>the result of the action, for example, when an input is aborted, then the Op must also be aborted.</returns>
@@ -493,7 +493,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 				View.HighLightByMouse(E.WindowLoc);
 			}
 
-			return EventResult.Handled;
+			return EventResult.OK;
 		}
 
 		public override void Attach()

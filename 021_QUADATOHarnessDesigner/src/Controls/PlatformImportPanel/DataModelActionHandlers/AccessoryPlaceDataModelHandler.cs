@@ -81,7 +81,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             // An attachment on a wire that is not placed graphically goes to the wire's start or
             // end node, chosen by the part allocation. Any other allocation is reported and the
             // wire is kept as target.
-            if (targetOcc.Type == OCC_TYPE.WIRE && category.IsInCategoryGroup(CategoryType.ATTACHMENT))
+            if (targetOcc.Type == OCC_TYPE.wWIRE && category.IsInCategoryGroup(CategoryType.CustomAttached))
             {
                 if (targetOcc is IOccWire om && accLine != null && !accLine.PlaceAccessoryGraphically)
                 {
@@ -119,8 +119,8 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
 
                 // && binds tighter than ||, so each category is checked only against its own rule.
                 // A seal or plug is dropped when the pin cannot take it, and pin may be null here.
-                if (category.IsInCategoryGroup(CategoryType.PIN_CAVITY_SEAL) && !OccCavitySeal.CanAddCavitySeal(pin) ||
-                    category.IsInCategoryGroup(CategoryType.PIN_CAVITY_PLUG) && !OccCavityPlug.CanAddCavityPlug(pin))
+                if (category.IsInCategoryGroup(CategoryType.CavitySeal) && !OccCavitySeal.CanAddCavitySeal(pin) ||
+                    category.IsInCategoryGroup(CategoryType.CavityPlug) && !OccCavityPlug.CanAddCavityPlug(pin))
                 {
                     return null;
                 }
@@ -136,24 +136,24 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             bool isInSurfacePlacementCategory = occType == OCC_TYPE.COMPONENT &&
                 (category.IsInSurfaceProtectionGroup() || category.IsInLeadingPartGroup());
 
-            bool isGenericAccessory = category.IsInCategoryGroup(CategoryType.PIN_MARKER, CategoryType.OTHER);
+            bool isGenericAccessory = category.IsInCategoryGroup(CategoryType.Label, CategoryType.Uncategorized);
 
             bool isInSurfaceAccessoryCategory = occType == OCC_TYPE.COMPONENT && isGenericAccessory;
 
-            bool isGenericAccessoryOnCable = (occType == OCC_TYPE.CABLE || occType == OCC_TYPE.WIRE) && isGenericAccessory;
+            bool isGenericAccessoryOnCable = (occType == OCC_TYPE.wCABLE || occType == OCC_TYPE.wWIRE) && isGenericAccessory;
 
             bool isAccesoryJunction = occType == OCC_TYPE.JUNCTION &&
-                category.IsInCategoryGroup(CategoryType.JUNCTION_ACCESSORY);
+                category.IsInCategoryGroup(CategoryType.JunctionAccessory);
 
-            bool isAttachmentOnNode = (occType == OCC_TYPE.CONNECTOR || occType == OCC_TYPE.TERMINAL || occType == OCC_TYPE.SPLICE) &&
-                category.IsInCategoryGroup(CategoryType.ATTACHMENT);
+            bool isAttachmentOnNode = (occType == OCC_TYPE.wCONNECTOR || occType == OCC_TYPE.wWIRE_TERMINAL || occType == OCC_TYPE.wSPLICE) &&
+                category.IsInCategoryGroup(CategoryType.CustomAttached);
 
-            bool isTieAccessory = category.IsInCategoryGroup(CategoryType.TIE);
+            bool isTieAccessory = category.IsInCategoryGroup(CategoryType.Tie);
 
-            bool isMarkerOnWire = occType == OCC_TYPE.WIRE &&
-                category.IsInCategoryGroup(CategoryType.PIN_MARKER);
+            bool isMarkerOnWire = occType == OCC_TYPE.wWIRE &&
+                category.IsInCategoryGroup(CategoryType.Label);
 
-            bool isInPartOfGroup = occType == OCC_TYPE.PIN && category.IsPinAttachedPart();
+            bool isInPartOfGroup = occType == OCC_TYPE.wPIN && category.IsPinAttachedPart();
 
             // Non-short-circuit | on bools gives the same result as ||. Every flag is already
             // computed, so nothing is skipped by it.
@@ -173,7 +173,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             // Category-table accessories other than ATTACHMENT, on any target except a component,
             // go through the graphical-accessory command when the line asks for graphical
             // placement. If the target cannot be master, the flags below decide instead.
-            if (CategoryTypeExtension.GetAllGraphicalAccessoryTypes().Contains(category) && category != CategoryType.ATTACHMENT && occType != OCC_TYPE.COMPONENT && accessoryLine.PlaceAccessoryGraphically)
+            if (CategoryTypeExtension.GetAllGraphicalAccessoryTypes().Contains(category) && category != CategoryType.CustomAttached && occType != OCC_TYPE.COMPONENT && accessoryLine.PlaceAccessoryGraphically)
             {
                 var cmd = new CmdD3DPlaceGraphicalAccessoryR(_org, new BookmarkList(), false) ;
 

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             // connection entries once the device phase is over.
             _zoomToActionData = data.Where(d => d?.Model == null || d.ActionType == DataModelActionType.ZoomTo || d.ActionType == DataModelActionType.Select).ToList();
 
-            State = CommandStatus.Default;
+            State = CommandStatus.READY;
             _autoPlace = autoPlace;
             _autoPlaceWires = autoPlaceWires;
         }
@@ -121,7 +121,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             _multiCommand.UndoName = "Main P8 panel import MultiCommand";
 
             InnerState = HandlerState.Functions;
-            State = CommandStatus.Running;
+            State = CommandStatus.WORKING;
 
             // Queues the first command before the batch is executed; if nothing can be queued, the
             // processor ends as broken without starting the batch.
@@ -284,7 +284,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                 var occurrence = _dataSearcher.FindOccurrence(linkedConn.Model);
                 switch (linkedConn.ActionType)
                 {
-                    case DataModelActionType.PlaceExecute:
+                    case DataModelActionType.Place:
                         return occurrence == null;
                     case DataModelActionType.ZoomToExecute:
                     case DataModelActionType.MoveExecute:
@@ -383,14 +383,14 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                 if (_multiCommand != null && !_multiCommand.IsFinished)
                     _multiCommand.Finish();
 
-                State = CommandStatus.Finished;
+                State = CommandStatus.FINISHED_SUCCESSFUL;
             }
             else
             {
                 if (_multiCommand != null && !_multiCommand.IsCanceled)
                     _multiCommand.Break();
 
-                State = CommandStatus.Broken;
+                State = CommandStatus.FINISHED_UNSUCCESSFUL;
             }
 
             Log.WriteVerbose("Finishing processing of ActionProcessorData");

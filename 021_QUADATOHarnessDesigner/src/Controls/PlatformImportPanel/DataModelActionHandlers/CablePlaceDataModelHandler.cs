@@ -96,8 +96,8 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
 
                 if (isPartiallyDefinedConnection)
                 {
-                    var cabelForkedControl = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(UIObject.F2DModulView, OccCablesSubpartGraph.SIDE.Left);
-                    var frm_ConnectWires = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.F2DModulAssignWires);
+                    var cabelForkedControl = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(UIObject.ctrl_Designer_ForkedPathPlace, OccCablesSubpartGraph.SIDE.Left);
+                    var frm_ConnectWires = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.frm_Designer_ConnectCableWires);
 
                     return new CmdD3DPlaceCableForkedAH(_org, null, frm_ConnectWires, cabelForkedControl, _org.GetRuntimeEnvironment())
                     {

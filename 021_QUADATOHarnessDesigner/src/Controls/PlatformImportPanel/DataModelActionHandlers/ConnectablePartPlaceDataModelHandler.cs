@@ -237,32 +237,32 @@ public class ConnectablePartPlaceDataModelHandler(FlexDesigner org, PlatformData
         {
             case ImportType.HarnessAccessory:
                 {
-                    conntype = ConnectableObjectType.TUBE;
+                    conntype = ConnectableObjectType.Tube;
                 }
                 break;
             case ImportType.FixingPoint:
                 {
-                    conntype = ConnectableObjectType.FIXING_POINT;
+                    conntype = ConnectableObjectType.FixingPoint;
                 }
                 break;
             case ImportType.Shield:
                 {
-                    conntype = ConnectableObjectType.SHIELD;
+                    conntype = ConnectableObjectType.Shield;
                 }
                 break;
             case ImportType.LineWire:
                 {
-                    conntype = ConnectableObjectType.LINE_WIRE;
+                    conntype = ConnectableObjectType.LineWire;
                 }
                 break;
             case ImportType.TdrObject:
                 {
-                    conntype = ConnectableObjectType.TDR_OBJECT;
+                    conntype = ConnectableObjectType.TdrObject;
                 }
                 break;
             default:
                 {
-                    conntype = ConnectableObjectType.CONNECTOR;
+                    conntype = ConnectableObjectType.Connector;
                 }
                 break;
         }

@@ -13,7 +13,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
 
         public bool IsCommandRunning
         {
-            get { return _runningCmd != null && _runningCmd.State == CommandStatus.Running; }
+            get { return _runningCmd != null && _runningCmd.State == CommandStatus.WORKING; }
         }
 
         public void StartProcessing(ActionProcessor modelsHandler, Action<CommandStatus> onFinish, bool shouldKillAllRunningAndSuspendedCommands)

@@ -395,7 +395,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             }
             else if (mainHandle != null)
             {
-                new CmdD3DTransform(_org, baseGraphOcc, position - mainHandle.Translation - offsetFromPreviousOccurrence, TransformTypeDesigner.TRANSFORMTYPE_MOVEALONG, false, true, false).Execute();
+                new CmdD3DTransform(_org, baseGraphOcc, position - mainHandle.Translation - offsetFromPreviousOccurrence, TransformTypeDesigner.Translation, false, true, false).Execute();
             }
             else
             {
@@ -417,7 +417,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
         {
             var box = this.CalculateBoundingBox(occurrence);
             position -= new Vector3(box.min.X, 0, box.min.Z);
-            new CmdD3DTransform(_org, occurrence, position, TransformTypeDesigner.TRANSFORMTYPE_MOVEALONG, false, false, false).Execute();
+            new CmdD3DTransform(_org, occurrence, position, TransformTypeDesigner.Translation, false, false, false).Execute();
             return box;
         }
 
@@ -459,7 +459,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             var part = GetLibEntity<LibEntity>(accessoryLine, false, _org, !Autoplacing);
 
             if (part == null || !CategoryTypeExtension.GetAllGraphicalAccessoryTypes().Contains(part.CategoryType)
-                || part.CategoryType == CategoryType.HousingFront)
+                || part.CategoryType == CategoryType.Housing)
                 return;
 
             var placeGraphicalAccessory = new CmdD3DPlaceGraphicalAccessoryR(_org, new BookmarkList(), true);

@@ -13,6 +13,8 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.Enums
         ZoomTo,
         ZoomToExecute,
         Select,
-        SelectExecute
+        SelectExecute,
+        /// <summary> Moves an item already present (ActionProcessor keeps it only for existing occurrences). </summary>
+        MoveExecute
     }
 }

@@ -27,9 +27,9 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
             CategoryType.Cover,
             CategoryType.Classification,
             CategoryType.Clip,
-            CategoryType.Markersleeve,
+            CategoryType.Label,
             CategoryType.Grommet,
-            CategoryType.Tape,
+            CategoryType.WrapTape,
             CategoryType.Pottingmaterial,
             CategoryType.Tab,
             CategoryType.Shieldingmaterial,
@@ -41,9 +41,9 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
         {
             CategoryType.Classification,
             CategoryType.Clip,
-            CategoryType.Markersleeve,
+            CategoryType.Label,
             CategoryType.Grommet,
-            CategoryType.Tape,
+            CategoryType.WrapTape,
             CategoryType.Pottingmaterial,
             CategoryType.Tab,
             CategoryType.Shieldingmaterial,
@@ -73,7 +73,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
                     case HarnessLine _:
                         SetPlaceGraphicallyFlag(
                             IsAccessoryInCategories(_harnessGraphicalTypes)
-                            ? PlaceGraphicallyState.TrueForCategory
+                            ? PlaceGraphicallyState.Toggleable
                             : PlaceGraphicallyState.FalseAlways);
                         break;
 
@@ -87,7 +87,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
                     case ConnectionLine _:
                         SetPlaceGraphicallyFlag(
                             IsAccessoryInCategories(new[] { CategoryType.Adjusting })
-                            ? PlaceGraphicallyState.TrueForCategory
+                            ? PlaceGraphicallyState.Toggleable
                             : PlaceGraphicallyState.FalseAlways);
                         break;
 
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
                         SetPlaceGraphicallyFlag(
                             functionLine.ImportType != ImportType.Device
                             && IsAccessoryInCategories(_allDeviceGraphicalTypes)
-                            ? PlaceGraphicallyState.TrueForCategory
+                            ? PlaceGraphicallyState.Toggleable
                             : PlaceGraphicallyState.FalseAlways);
                         break;
                 }
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
         }
 
         /// <summary>
-        /// FalseAlways and TrueAlways overwrite the data model's setting. TrueForCategory leaves
+        /// FalseAlways and TrueAlways overwrite the data model's setting. Toggleable leaves
         /// the data model's value as it is and only sets the view flag.
         /// </summary>
         private void SetPlaceGraphicallyFlag(PlaceGraphicallyState flag)

@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
                 switch (this.State)
                 {
                     case ModelState.ReadyToPlace:
-                        imageType = canPlaceChildren ? ImageType.ResolveChildren : ImageType.Resolve;
+                        imageType = canPlaceChildren ? ImageType.ResolveChildren : ImageType.Run;
                         break;
                     case ModelState.NeedReplace:
                         imageType = ImageType.Replace;
@@ -106,7 +106,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
             }
         }
 
-        [ReportableTree(LRSName = "PartNumber", Order = 2, TreeColumn = true, AllowSorting = true, TooltipLrsName = "PartNumberTooltip", TooltipLrsNamespace = "Designer")]
+        [ReportableTree(LrsName = "PartNumber", Order = 2, TreeColumn = true, AllowSorting = true, TooltipLrsName = "PartNumberTooltip", TooltipLrsNamespace = "Designer")]
         public virtual string PartName
         {
             get

@@ -12,6 +12,8 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
         Error = 4,
         NeedReconect = 5,
         NeedDelete = 6,
-        Deleted = 7
+        Deleted = 7,
+        /// <summary> A row whose placing is blocked, so no state can be told (CableViewModel). </summary>
+        Unknown = 8
     }
 }

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
             // row.
             var validVms = vms.Where(vm => vm?.DataModel != null && !vm.HasBlockActions()).ToList();
 
-            if (actionType == DataModelActionType.Import)
+            if (actionType == DataModelActionType.Place)
             {
                 // For import, harnesses of rows not yet placed are prepared first, so their place
                 // items come before the device items in the list.
@@ -79,7 +79,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
             // settings ask for it.
             if (settings.AutoResolveWires)
             {
-                if (actionType == DataModelActionType.Import || actionType == DataModelActionType.Replace)
+                if (actionType == DataModelActionType.Place || actionType == DataModelActionType.Replace)
                 {
                     actionHandlerDataList.AddRange(PrepareAutoPlaceWires(objectsInAction));
                 }
@@ -124,7 +124,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
             if (!vm.IsPlaced)
                 objectsInAction.Add(dataModel);
 
-            if (actionType == DataModelActionType.Import)
+            if (actionType == DataModelActionType.Place)
             {
                 // Main articles are not walked into, because
                 // GetAllChildrenForPlaceExceptMainArticles recurses only through the active

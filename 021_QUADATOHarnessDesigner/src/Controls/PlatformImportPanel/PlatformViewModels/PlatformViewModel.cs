@@ -103,7 +103,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
                 // pair.
                 for (int i = 0; i < bitmaps.Length; i += 2)
                 {
-                    using (Graphics g = Graphics.FromImage(bitmaps[i + 1]))
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmaps[i + 1]))
                         ControlPaint.DrawImageDisabled(g, bitmaps[i], 0, 0, Color.Transparent);
                 }
             });

@@ -20,9 +20,9 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
 
         public override void UpdateState(FlexDesigner org)
         {
-            // If the matching occurrence still exists in the design the row is Suspected,
-            // otherwise Outdated.
-            State = (OccExists) ? ModelState.Suspected : ModelState.Outdated;
+            // If the matching occurrence still exists in the design the row is NeedDelete,
+            // otherwise Deleted.
+            State = (OccExists) ? ModelState.NeedDelete : ModelState.Deleted;
         }
 
         public override void UpdateFlags(FlexDesigner org, BaseOccurrence occ, PlatformDataSearcher searcher) { }

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
     			if (Flags.Placed)
     			{
     				// Replace takes precedence over reconnect.
-    				State = Flags.ForReplace ? ModelState.ReplacedPart : Flags.ForReconnect ? ModelState.WireToReconnected : ModelState.AlreadyPlaced;
+    				State = Flags.ForReplace ? ModelState.NeedReplace : Flags.ForReconnect ? ModelState.NeedReconect : ModelState.Placed;
     				return;
     			}
     
@@ -162,19 +162,19 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
     			var connection = ConnectionModel;
     			var endsResult = connection.GetWireEnds(searcher);
 
-    			if (endsResult.State == WireEndsState.EndsNotFound)
+    			if (endsResult.State == WireEndsState.MissingConnectableEnds)
     			{
     				flags.MissingEnds = true;
     				return;
     			}
 
-    			if (endsResult.State == WireEndsState.EndsAreSame)
+    			if (endsResult.State == WireEndsState.EndsOnSamePin)
     			{
     				flags.EndsOnSamePin = true;
     				return;
     			}
 
-    			if (endsResult.State == WireEndsState.ParentInvalid)
+    			if (endsResult.State == WireEndsState.ParentLayerOnDifferentPin)
     			{
     				flags.ParentLayerOnDifferentPin = true;
     				return;

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             // Only total length and branch dimensioning start off; uncovered lengths, surface
             // protections, cable entities and label, clip, tie and splice dimensions start on.
             _autoDimsTotalLength = false;
-            _autoDimsTlConnectors = DimTotalLength.NONE;
+            _autoDimsTlConnectors = DimTotalLength.WithoutConnector;
             _autoDimsUncoveredLenghts = true;
             _autoDimsSurfaceProtections = true;
             _aAutoDimsCableEntities = true;

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.Setting
             // The default loop size is a length of 0.02 in the units of the length property
             // definition. SetUpStrVal is called before the value is copied so the copy also holds
             // its display text.
-            Property size = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.LEN), true);
+            Property size = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.LENGTH), true);
             size.Set(0.02f);
             size.SetUpStrVal();
             _size = size.ValueHolder.Clone();

@@ -37,5 +37,9 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
         /// BottomRight
         /// </summary>
         BottomRight = 7,
+        /// <summary>
+        /// Center (DecorationManager places it with no offset)
+        /// </summary>
+        Center = 8,
     }
 }

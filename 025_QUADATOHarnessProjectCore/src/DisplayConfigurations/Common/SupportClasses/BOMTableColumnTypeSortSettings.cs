@@ -63,7 +63,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SupportClasse
 			Clear();
 			foreach (KeyValuePair<string, string> type in typeName)
 			{
-				Add(new BoolStringString(varBool: false, type.Key, type.Value));
+				Add(new BoolStringString(false, type.Key, type.Value));
 			}
 		}
 

@@ -161,7 +161,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
 
         private void UpdateStyle(IStyleableOccurrence createdOcc)
         {
-            createdOcc?.UpdateContent(_drawing.CurrentDisplayConfiguration, forceStyle: true);
+            createdOcc?.UpdateContent(_drawing.CurrentDisplayConfiguration, true);
         }
 
         private void CopyHarnessRelation(BaseOccurrence controllingOcc, BaseOccurrence dependant)

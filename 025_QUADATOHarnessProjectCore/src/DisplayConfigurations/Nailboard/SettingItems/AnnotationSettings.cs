@@ -78,7 +78,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
             this.AddRemovedField("aqp", typeof(AnnotationQuantityPosition), null, null);
             base.Init();
             // Default: no frame, dash ends, size 0.005 in the default length unit.
-            _annotationConfiguration = new AnnotationConfiguration(AnnotationFrameType.NONE, true, AnnotationEndType.DASH, 
+            _annotationConfiguration = new AnnotationConfiguration(AnnotationFrameType.aftNone, true, AnnotationEndType.aetDash, 
                 0.005F, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 			// Stored in radians, while the grid edits the value in degrees.
 			_textRotation = new ValueHolder(0.0, UNIT.RADIAN);

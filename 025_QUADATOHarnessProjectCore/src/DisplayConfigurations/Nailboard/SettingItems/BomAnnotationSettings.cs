@@ -109,9 +109,9 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 			// in the document's default simple 2D geometric unit, so the stored number depends on
 			// the unit settings active at Init time.
 			_annotationConfiguration = new AnnotationConfiguration(
-				AnnotationFrameType.Frame,
+				AnnotationFrameType.aftRectangle,
 				true,
-				AnnotationEndType.EndTypeFlag,
+				AnnotationEndType.aetFlag,
 				0.005f,
 				(UNIT)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.COORDINATE)
 			);
@@ -128,16 +128,16 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 			_quantityFont = FlexFont.Default;
 			_quantityColor = FlexColor.Black;
 			// The default layout is a solid frame with the quantity on the left.
-			_annotationGridType = AnnotationGridType.SolidFrame;
+			_annotationGridType = AnnotationGridType.agtSolidFrame;
 			_annotationQuantityPosition = AnnotationQuantityPosition.aqpLeft;
 			_textColor = FlexColor.Black;
 
 			// The accessory frame keeps the frame type but has no end marker and a zero size,
 			// unlike the main balloon frame above.
 			_accessoryFrameSettings = new AnnotationConfiguration(
-				AnnotationFrameType.Frame,
+				AnnotationFrameType.aftRectangle,
 				true,
-				AnnotationEndType.DoesNotExist,
+				AnnotationEndType.aetNone,
 				0f,
 				(UNIT)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.COORDINATE)
 			);

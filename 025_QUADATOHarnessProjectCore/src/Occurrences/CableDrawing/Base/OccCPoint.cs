@@ -151,7 +151,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
         /// <summary>
         /// Gets control path ending in this point.
         /// </summary>
-        public IEnumerable<OccCControlPath> ControlPaths => CpointGetControlPaths(this);
+        public IEnumerable<OccCControlPath> ControlPaths => this.CpointGetControlPaths();
 
         public virtual Matrix4 GetMatrix4()
         {
@@ -612,7 +612,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
 
         public IKeyPoint GetNewKeyPointInstance(Point3 position, IRenderable parent, int index)
         {
-            return new R2DDimensionKeyPoint(position, parent, index, Settings.StudioSettings.Instance.DimensionPointColor);
+            return new R2DDimensionKeyPoint(position, parent, index, Core.Settings.StudioSettings.Instance.DimensionPointColor);
         }
 
         // The setter ignores any value, so OwnCalculateKeyPoints is always false.
@@ -682,7 +682,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
             set {}
         }
 
-        public virtual DirectionEnum ExtendsTo => ExtendsToDynamic(this);
+        public virtual DirectionEnum ExtendsTo => this.ExtendsToDynamic();
 
         #endregion
 

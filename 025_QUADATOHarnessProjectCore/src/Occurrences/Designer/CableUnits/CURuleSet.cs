@@ -58,12 +58,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits
             // The same master/slave rule is added again near the end of this method; any change
             // here should be matched there.
             AddRuleMasterSlave(typeof(IOccBundle), MatchType.CHILDREN, typeof(OccControlPath), MatchType.CHILDREN, RelationPrescription.ShouldContain, null);
-            AddRule(typeof(IControlPath), MatchType.CHILDREN, typeof(OccNonOrientedControlPoint), MatchType.NO_CHILDREN, RelationPrescription.ShouldContain);
+            AddRule(typeof(IControlPath), MatchType.CHILDREN, typeof(OccNonOrientedControlPoint), MatchType.Exact, RelationPrescription.ShouldContain);
             // These three point rules only link a point to a path that owns it, via
             // IsPointOwnedByPath, so points on other paths are not pulled in.
-            AddRuleMasterSlave(typeof(OccControlPath), MatchType.CHILDREN, typeof(OccEndPoint), MatchType.NO_CHILDREN, RelationPrescription.ShouldContain, IsPointOwnedByPath);
-            AddRuleMasterSlave(typeof(OccControlPath), MatchType.CHILDREN, typeof(OccMultiLayerEndPoint), MatchType.NO_CHILDREN, RelationPrescription.ShouldContain, IsPointOwnedByPath);
-            AddRuleMasterSlave(typeof(OccControlPath), MatchType.CHILDREN, typeof(OccSharedPoint), MatchType.NO_CHILDREN, RelationPrescription.ShouldContain, IsPointOwnedByPath);
+            AddRuleMasterSlave(typeof(OccControlPath), MatchType.CHILDREN, typeof(OccEndPoint), MatchType.Exact, RelationPrescription.ShouldContain, IsPointOwnedByPath);
+            AddRuleMasterSlave(typeof(OccControlPath), MatchType.CHILDREN, typeof(OccMultiLayerEndPoint), MatchType.Exact, RelationPrescription.ShouldContain, IsPointOwnedByPath);
+            AddRuleMasterSlave(typeof(OccControlPath), MatchType.CHILDREN, typeof(OccSharedPoint), MatchType.Exact, RelationPrescription.ShouldContain, IsPointOwnedByPath);
             
             AddRule(typeof(OccSpecialComponentBase), MatchType.CHILDREN, typeof(OccNode), MatchType.CHILDREN, RelationPrescription.ShouldContain);
             AddRuleBidirectional(typeof(OccCableForked), MatchType.CHILDREN, typeof(OccCablesSubpartGraph), MatchType.CHILDREN, RelationPrescription.ShouldContain);

@@ -18,6 +18,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
         /// <summary>
         /// This state has no entry in the summary list of states.
         /// </summary>
-        ParentLayerOnDifferentPin
+        ParentLayerOnDifferentPin,
+        // States callers name with no counterpart above.
+        NotValid,
+        TwoEdgesWires
     }
 }

@@ -44,8 +44,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
 
         private void Init()
         {
-            this._ratedCurrentRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.RATED_CURRENT), true);
-            this._timeToRespondRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.RESPONSE_TIME), true);
+            this._ratedCurrentRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.MAX_CURRENT), true);
+            this._timeToRespondRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.TIME_TO_RESPOND), true);
         }
 
         [Editable("pgnRatedCurrent", "pgdRatedCurrent", "pgcGeneral", UNIT_CLASS.CURRENT, ReadOnly = true)]

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SpecialComponents
 
         private void Init()
         {
-            this._ratedCurrentRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.RATED_CURRENT), true);
+            this._ratedCurrentRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.MAX_CURRENT), true);
             this._consumptionRP = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.CONSUMPTION), true);
         }
 

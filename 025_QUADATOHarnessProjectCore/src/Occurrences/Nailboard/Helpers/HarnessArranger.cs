@@ -128,7 +128,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Helpers
         private Flex2DDrawingInputs _drawingInputs;
         private List<string> _idwLockList;
         private bool _useLock;
-        public HarnessArranger(FlexNailboard nailboard, Flex2DDrawingInputs drawingInputs, IEnumerable<FlexDesigner> designers)
+        public HarnessArranger(FlexNailboard nailboard, Flex2DDrawingInputs drawingInputs, IEnumerable<FlexDesigner> designers = null)
         {
             this._nailboard = nailboard;
             _useLock = false;

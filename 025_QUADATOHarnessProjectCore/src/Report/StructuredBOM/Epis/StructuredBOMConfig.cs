@@ -180,7 +180,7 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
             {
                 if (forceGroupNames)
                 {
-                    RedPillMod.Assert(assertion: false, "john.doe", path + " file not found");
+                    RedPillMod.Assert(false, "john.doe", path + " file not found");
                 }
 
                 return false;
@@ -244,7 +244,7 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
             }
             catch (Exception)
             {
-                RedPillMod.Assert(assertion: false, "jane.roe", "Failed to load EIS_Str_BOM.xml from " + path);
+                RedPillMod.Assert(false, "jane.roe", "Failed to load EIS_Str_BOM.xml from " + path);
                 return false;
             }
         }
@@ -312,7 +312,7 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
             }
             catch (Exception)
             {
-                RedPillMod.Assert(assertion: false, "john.doe", "Failed to save EIS_Str_BOM.xml to " + path);
+                RedPillMod.Assert(false, "john.doe", "Failed to save EIS_Str_BOM.xml to " + path);
                 return false;
             }
 

@@ -47,7 +47,7 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
         private bool ValidatePartInternal(BaseReportEntry part, bool withErrors, out List<string> errors)
         {
             errors = new List<string>();
-            if (_erpNrPropertyToValidate != null && EpisReportHelper.GetEpisPropertyValue(part, _erpNrPropertyToValidate, useUnits: false).IsNullOrEmpty())
+            if (_erpNrPropertyToValidate != null && EpisReportHelper.GetEpisPropertyValue(part, _erpNrPropertyToValidate).IsNullOrEmpty())
             {
                 if (!withErrors)
                 {
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
 
             if (_specificPropertyToValidate != null)
             {
-                string episPropValue = EpisReportHelper.GetEpisPropertyValue(part, _specificPropertyToValidate, useUnits: false);
+                string episPropValue = EpisReportHelper.GetEpisPropertyValue(part, _specificPropertyToValidate);
                 if (!_specificPropertyComparer.CheckSpecificProperty(episPropValue))
                 {
                     if (!withErrors)

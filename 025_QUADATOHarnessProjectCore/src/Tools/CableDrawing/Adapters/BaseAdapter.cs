@@ -224,7 +224,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
             var cableUnit2D = ((ICableDrawingOccurrence)occ2D).GetCableUnit();
             int cableUnit2DPos = ((ICableDrawingOccurrence)occ2D).GetSubCableUnitIndex();
             Occurrences.Designer.OccCableUnit cableUnit3D =
-                organizer3D.GetMasterOccsFirstIs<Occurrences.Designer.OccCableUnit>(occ3D);
+                organizer3D.GetMasterOccsFirstIs<Occurrences.Designer.OccCableUnit>(occ3D) as Occurrences.Designer.OccCableUnit;
 
             int cableUnit3DPos = sourceGraph.GetConnectedComponentIndex(occ3D.ID);
 

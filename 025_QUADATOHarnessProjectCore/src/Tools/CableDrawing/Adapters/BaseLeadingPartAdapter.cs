@@ -99,7 +99,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                 var LP = designer3d.GetOccurrenceByID(cLeadingPart.IDW) as OccLeadingPart;
                 if (LP != null)
                 {
-                    foreach (var lPath in LP.LeadingPaths)
+                    foreach (OccVirtualLeadingPath lPath in LP.LeadingPaths)
                     {
                         OccCVirtualPath newCVirtualPath = new OccCVirtualPath(designer2d);
                         designer2d.AddOccurrence(newCVirtualPath);

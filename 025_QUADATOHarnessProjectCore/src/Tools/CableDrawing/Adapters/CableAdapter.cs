@@ -28,13 +28,13 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
             _allowedOccurrences = new List<System.Type>();
             _allowedSuboccurrences = new List<System.Type>();
 
-            _allowedOccurrences.Add(typeof(Designer.OccCableForked));
+            _allowedOccurrences.Add(typeof(Occurrences.Designer.OccCableForked));
 
-            _allowedSuboccurrences.Add(typeof(Designer.OccCablesInsulatorGraph));
-            _allowedSuboccurrences.Add(typeof(Designer.OccCablesShieldGraph));
-            _allowedSuboccurrences.Add(typeof(Designer.OccCablesTwistGraph));
-            _allowedSuboccurrences.Add(typeof(Designer.OccWire));
-            _allowedSuboccurrences.Add(typeof(Designer.OccShieldWire));
+            _allowedSuboccurrences.Add(typeof(Occurrences.Designer.OccCablesInsulatorGraph));
+            _allowedSuboccurrences.Add(typeof(Occurrences.Designer.OccCablesShieldGraph));
+            _allowedSuboccurrences.Add(typeof(Occurrences.Designer.OccCablesTwistGraph));
+            _allowedSuboccurrences.Add(typeof(Occurrences.Designer.OccWire));
+            _allowedSuboccurrences.Add(typeof(Occurrences.Designer.OccShieldWire));
         }
 
         public override void CreateRelationsships(BaseOccurrence occ2D, OccCCableUnit cableUnit, FlexDesigner designer3D, FlexCableDrawing designer2D, OccurrenceTracker occTracker)
@@ -43,10 +43,10 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 
             // The drawn item stores the ID of its 3D source in IDW; the cast yields null when that
             // source is missing or is not a cable, and then no bundle links are made.
-            var occ = designer3D.GetOccurrenceByID(((occ2D as ICableDrawingDerrivedOcc)).IDW) as Designer.OccCable;
+            var occ = designer3D.GetOccurrenceByID(((occ2D as ICableDrawingDerrivedOcc)).IDW) as Occurrences.Designer.OccCable;
             if (occ != null)
             {
-                var Bundles = occ.GetParentIBundles<Designer.OccBundle>().ToList<Designer.OccBundle>();
+                var Bundles = occ.GetParentIBundles<Occurrences.Designer.OccBundle>().ToList<Occurrences.Designer.OccBundle>();
                 Bundles.ForEach(
                      ParentBundle => {
                          // Parent bundles are looked up in the drawing by their 3D ID; a bundle
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                 BaseOccurrence occ = designer3D.GetOccurrenceByID((occ2D as ICableDrawingDerrivedOcc).IDW);
                 if (occ != null && GetAllowedOccurrences().Contains(occ.GetType()))
                 {
-                    Designer.OccCableForked e = occ as Designer.OccCableForked;
+                    Occurrences.Designer.OccCableForked e = occ as Occurrences.Designer.OccCableForked;
                     if (e != null)
                     {
                         return e.GetAllControlPointsEvenCables();

@@ -18,13 +18,13 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
         {
             base.CopyProperties(occ3D, occ2D, cableUnit3D, designer3D, elConfigId);
 
-            Designer.OccClip occ = occ3D as Designer.OccClip;
+            Occurrences.Designer.OccClip occ = occ3D as Occurrences.Designer.OccClip;
             CableDrawing.OccCClip occ_2d = occ2D as CableDrawing.OccCClip;
             if (occ != null && occ_2d != null)
             {
                 // Clip3dId refers to the leading point slaved to the clip, not to the clip itself;
                 // when there is no such point, the earlier value is kept.
-                Designer.OccPointLeadingPart occ_leadingPoint = designer3D.GetSlavedOccs(occ).FirstOrDefault(o => o is Designer.OccPointLeadingPart) as Designer.OccPointLeadingPart;
+                Occurrences.Designer.OccPointLeadingPart occ_leadingPoint = designer3D.GetSlavedOccs(occ).FirstOrDefault(o => o is Occurrences.Designer.OccPointLeadingPart) as Occurrences.Designer.OccPointLeadingPart;
 
                 if (occ_leadingPoint != null)
                 {

@@ -18,7 +18,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
         {
             base.CopyProperties(occ3D, occ2D, cableUnit3D, designer3D, elConfigId);
 
-            Designer.OccLabel occ = occ3D as Designer.OccLabel;
+            Occurrences.Designer.OccLabel occ = occ3D as Occurrences.Designer.OccLabel;
             CableDrawing.OccCLabel occ_2d = occ2D as CableDrawing.OccCLabel;
             if (occ != null && occ_2d != null)
             {

@@ -20,7 +20,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
         {
             base.CopyProperties(occ3D, occ2D, cableUnit3D, designer3D, elConfigId);
             CableDrawing.OccCShrinkTubing occ = occ2D as CableDrawing.OccCShrinkTubing;
-            Designer.OccShrinkTubing occ2 = occ3D as Designer.OccShrinkTubing;
+            Occurrences.Designer.OccShrinkTubing occ2 = occ3D as Occurrences.Designer.OccShrinkTubing;
             if (occ != null && occ2 != null)
             {
                 // The value is cloned, so later edits on either side do not affect the other.

@@ -17,7 +17,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
         {
             base.CopyProperties(occ3D, occ2D, cableUnit3D, designer3D, elConfigId);
 
-            Designer.OccTie occ = occ3D as Designer.OccTie;
+            Occurrences.Designer.OccTie occ = occ3D as Occurrences.Designer.OccTie;
             CableDrawing.OccCTie occ_2d = occ2D as CableDrawing.OccCTie;
             if (occ != null && occ_2d != null)
             {

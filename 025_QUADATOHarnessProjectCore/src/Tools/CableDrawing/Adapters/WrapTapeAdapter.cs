@@ -17,7 +17,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
         {
             base.CopyProperties(occ3D, occ2D, cableUnit3D, designer3D, elConfigId);
 
-            Designer.OccWrapTape occ = occ3D as Designer.OccWrapTape;
+            Occurrences.Designer.OccWrapTape occ = occ3D as Occurrences.Designer.OccWrapTape;
             CableDrawing.OccCWrapTape occ_2d = occ2D as CableDrawing.OccCWrapTape;
             if (occ_2d != null && occ != null)
             {

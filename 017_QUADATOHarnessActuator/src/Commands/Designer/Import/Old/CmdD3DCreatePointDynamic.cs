@@ -17,6 +17,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
+using QUADATO.Harness.Graphics.Renderables;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 {

@@ -768,7 +768,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         private void SetPosition(BaseGraphOccWsp occ, Point3 pos, Vector3 rot, bool addtolist = false)
         {
             Vector3 p = pos.ToVector3();
-            CmdD3DTransform tr = new CmdD3DTransform(_organizer, occ, p, TransformTypeDesigner.TRLIST, false, false, true);
+            CmdD3DTransform tr = new CmdD3DTransform(_organizer, occ, p, TransformTypeDesigner.Translation, false, false, true);
             tr.Execute();
             if (addtolist)
             {

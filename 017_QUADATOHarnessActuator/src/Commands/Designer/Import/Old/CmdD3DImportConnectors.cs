@@ -395,12 +395,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             }
 
             // Translation is applied before rotation.
-            var cmd = new CmdD3DTransform(_organizer, c, pos, TransformTypeDesigner.ttdTRANSLATION,
+            var cmd = new CmdD3DTransform(_organizer, c, pos, TransformTypeDesigner.Translation,
                    false, false, true);
             cmd.Execute();
             if (addtolist)
                 _replaces.AddCommand(cmd);
-            cmd = new CmdD3DTransform(_organizer, c, rot, TransformTypeDesigner.ttdROTATION,
+            cmd = new CmdD3DTransform(_organizer, c, rot, TransformTypeDesigner.Rotation,
                     false, false, true);
             cmd.Execute();
             if (addtolist)

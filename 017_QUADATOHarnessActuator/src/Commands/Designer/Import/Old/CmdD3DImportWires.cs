@@ -407,7 +407,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             if (w == null || from == null || to == null || fromp == null || top == null) return;
 
             var node = w.GetNode(fromp);
-            if (Utils.Utils.ObjectIs<OccSpecialComponentBase>(from) && ((OccSpecialComponentBase)from).IsBundled && !((OccControlPath)w).HasControlPoint(from.ID))
+            if (Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(from) && ((OccSpecialComponentBase)from).IsBundled && !((OccControlPath)w).HasControlPoint(from.ID))
             {
                 var unroutecmd = new CmdD3DUnrouteDynamic(_organizer, w, _organizer.GetMasterOccs<OccBundle, IOccBundle>(w));
                 unroutecmd.Execute();
@@ -440,7 +440,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             {
                 return cp as IOccPin;
             }
-            else if (Utils.Utils.IsTypeof<OccSuperPin>(cp) || Utils.Utils.IsTypeof<OccFlatSuperPin>(cp) || Utils.Utils.IsTypeof<OccInLineSuperPin>(cp))
+            else if (Core.Utils.Utils.IsTypeof<OccSuperPin>(cp) || Core.Utils.Utils.IsTypeof<OccFlatSuperPin>(cp) || Core.Utils.Utils.IsTypeof<OccInLineSuperPin>(cp))
             {
                 foreach (var ipin in (cp as OccSuperPin).GetVirtualPins())
                 {

@@ -147,7 +147,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import
 
                         // Position is applied before rotation, and both are separate transform
                         // commands run directly rather than queued in the batch.
-                        new CmdD3DTransform(_organizer, createdPlacedPart, position, TransformTypeDesigner.Position).Execute();
+                        new CmdD3DTransform(_organizer, createdPlacedPart, position, TransformTypeDesigner.Translation).Execute();
 
                         Vector3 rotation = ParseVector(_createCommands[cmd].Xrot, _createCommands[cmd].Yrot, _createCommands[cmd].Zrot, UNIT_CLASS.ANGLE);
 

@@ -30,12 +30,12 @@ namespace QUADATO.Harness.Core.Utils
             // The path's own tolerance wins only when it is flagged custom and actually set;
             // otherwise the project default applies.
             var tolerance = GetToleranceSettings(path);
-            if (tolerance.ToleranceType == ToleranceTypeEnum.AbsoluteTolerance)
+            if (tolerance.ToleranceType == ToleranceTypeEnum.Absolute)
             {
                 return tolerance.AbsoluteTolerance.NumVal;
             }
 
-            if (tolerance.ToleranceType == ToleranceTypeEnum.RelativeTolerance)
+            if (tolerance.ToleranceType == ToleranceTypeEnum.Relative)
             {
                 // The relative value is a percentage of the required length, e.g. 2 (%) on a 500
                 // path gives 0.01 * 2 * 500 = 10.
@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Core.Utils
         public static double GetRelativeTolerance(OccControlPath path)
         {
             var tolerance = GetToleranceSettings(path);
-            if (tolerance.ToleranceType == ToleranceTypeEnum.AbsoluteTolerance)
+            if (tolerance.ToleranceType == ToleranceTypeEnum.Absolute)
             {
                 // Converts to a fraction of the required length, e.g. 10 on a 500 path gives 0.02;
                 // a required length of zero yields infinity or NaN rather than an exception, since
@@ -66,7 +66,7 @@ namespace QUADATO.Harness.Core.Utils
                 return tolerance.AbsoluteTolerance.NumVal / path.RequiredFixedLength.NumVal;
             }
 
-            if (tolerance.ToleranceType == ToleranceTypeEnum.RelativeTolerance)
+            if (tolerance.ToleranceType == ToleranceTypeEnum.Relative)
             {
                 // Returns a fraction, not a percentage, e.g. 2 gives 0.02, so both branches use
                 // the same unit.

@@ -85,21 +85,21 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         /// </summary>
         private static readonly Dictionary<OCC_TYPE, Func<BaseOccurrence, IPxfConverter>> ConverterFactoryCore = new Dictionary<OCC_TYPE, Func<BaseOccurrence, IPxfConverter>>
         {
-            {OCC_TYPE.CONNECTOR, (occ) => GetCOConverter(occ as OccConnector)},
+            {OCC_TYPE.wCONNECTOR, (occ) => GetCOConverter(occ as OccConnector)},
             {OCC_TYPE.CABLES_SHIELD_GRAPH_COND, GetCableSubPartConverter},
-            {OCC_TYPE.WIRE, (occ) => new WireConverter(occ)},
+            {OCC_TYPE.wWIRE, (occ) => new WireConverter(occ)},
             {OCC_TYPE.VIRTUAL_WIRE, (occ) => new VirtualWireConverter(occ)},
-            {OCC_TYPE.SPLICE, (occ) => new SpecialComponentConverter<OccSplice>(occ)},
-            {OCC_TYPE.LIGHT, (occ) => new SpecialComponentConverter<OccLight>(occ)},
-            {OCC_TYPE.CAPACITOR, (occ) => new SpecialComponentConverter<OccCapacitor>(occ)},
-            {OCC_TYPE.FUSE, (occ) => new SpecialComponentConverter<OccFuse>(occ)},
-            {OCC_TYPE.RESISTOR, (occ) => new SpecialComponentConverter<OccResistor>(occ)},
+            {OCC_TYPE.wSPLICE, (occ) => new SpecialComponentConverter<OccSplice>(occ)},
+            {OCC_TYPE.wLight, (occ) => new SpecialComponentConverter<OccLight>(occ)},
+            {OCC_TYPE.wCapacitor, (occ) => new SpecialComponentConverter<OccCapacitor>(occ)},
+            {OCC_TYPE.wFuse, (occ) => new SpecialComponentConverter<OccFuse>(occ)},
+            {OCC_TYPE.wResistor, (occ) => new SpecialComponentConverter<OccResistor>(occ)},
 
             {OCC_TYPE.ASSEMBLY_MULTI, (occ) => new AssemblyConverter(occ)},
             {OCC_TYPE.ASSEMBLY_SINGLE, (occ) => new AssemblyConverter(occ)},
             {OCC_TYPE.TERMINAL_STRIP, (occ) => new TerminalStripConverter(occ)},
             {OCC_TYPE.CABLE_FLAT, (occ) => new FlatCableConverter(occ)},
-            {OCC_TYPE.CABLE, (occ) => new CableConverter(occ)},
+            {OCC_TYPE.wCABLE, (occ) => new CableConverter(occ)},
             {OCC_TYPE.HARNESS_DP, (occ) => new HarnessConverter(occ)},
         };
        

@@ -1,0 +1,6 @@
+namespace QUADATO.Harness.API.Occurrences.Interfaces
+{
+    public interface IOccLabel : ILabelBase
+    {
+    }
+}
