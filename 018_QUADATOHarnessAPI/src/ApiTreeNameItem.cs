@@ -49,7 +49,7 @@ namespace QUADATO.Harness.API
         /// NullReferenceException when the properties are read.
         /// </summary>
         internal ApiTreeNameItem(TreeNameItem temp)
-            : this(temp.ItemType, temp.ItemText)
+            : this((QUADATO.Harness.API.Common.Enums.ApiTreeNameItemType)temp.ItemType, temp.ItemText)
         {
         }
 

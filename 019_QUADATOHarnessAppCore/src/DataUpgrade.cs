@@ -484,7 +484,7 @@ namespace QUADATO.Harness.AppCore
       {
         return;
       }
-      string text = Settings.Common.FullPinNameSeparator ?? ":";
+      string text = Core.Settings.Settings.Common.FullPinNameSeparator ?? ":";
       using IEnumerator<PinInfo> enumerator = pinInfoList.GetEnumerator();
       while (enumerator.MoveNext())
       {

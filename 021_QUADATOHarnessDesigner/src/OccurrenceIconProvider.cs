@@ -1,4 +1,5 @@
 using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.PlatformCore.Enums;

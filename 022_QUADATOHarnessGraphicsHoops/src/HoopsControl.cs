@@ -36,6 +36,7 @@ using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.Hoops;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Animation;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
 using MathNetMatrix4x4 = QUADATO.Harness.MathLib.Matrix4;

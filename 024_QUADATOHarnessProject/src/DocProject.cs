@@ -520,7 +520,7 @@ namespace QUADATO.Harness.Project
         // Declining or failing to lock cancels the operation.
         if (((FlexEntityBase<FlexProject>)_flexProject).Lock() == null)
         {
-          if (FlexMessageBox.Info(FlexMessageBox.Buttons.YesNo, "Studio", "write_project_required") == DialogResult.Yes)
+          if (FlexMessageBox.Info(FlexMessageBox.Buttons.YES_NO, "Studio", "write_project_required") == DialogResult.Yes)
           {
             // save data
             SaveResult result;

@@ -218,8 +218,8 @@ namespace QUADATO.Harness.ProjectCore
                 var sourceBorderRend = occBorder.GetRenderable() as BaseTransform2DVHSyncRenderable;
                 if (sourceBorderRend != null)
                 {
-                    Dictionary<string, string> dummy; //For renaming renderables
-                    var renderable = ((BaseRenderable_NI)sourceBorderRend).Clone(out dummy) as BaseTransform2DVHSyncRenderable;
+                    Dictionary<string, string> dummy = new Dictionary<string, string>(); //For renaming renderables
+                    var renderable = ((BaseRenderable_NI)sourceBorderRend).Clone(ref dummy) as BaseTransform2DVHSyncRenderable;
                     if (renderable != null)
                     {
                         var tPrHeader = new OccNDrawingHeader(targetTemplate, occBorder as OccNDrawingHeader);

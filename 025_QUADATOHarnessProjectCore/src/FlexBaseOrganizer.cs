@@ -2241,6 +2241,18 @@ namespace QUADATO.Harness.ProjectCore
         }
 
         /// <summary>
+        /// Adds the relation with the second occurrence as the child (RelationDirection.Child) or as the
+        /// parent (RelationDirection.Parent) of the first; the cable drawing adapters call it so.
+        /// </summary>
+        public void AddOccOccRelation(BaseOccurrence occ1, BaseOccurrence occ2, RelationType relType, RelationDirection direction, IEnumerable<RelationAction> actions = null, bool addToTreeView = true)
+        {
+            if (direction == RelationDirection.Parent)
+                AddOccOccRelation(occ2, occ1, relType, 0, actions, addToTreeView);
+            else
+                AddOccOccRelation(occ1, occ2, relType, 0, actions, addToTreeView);
+        }
+
+        /// <summary>
         /// AddOccOccRelation
         /// </summary>
         /// <param name="master"></param>

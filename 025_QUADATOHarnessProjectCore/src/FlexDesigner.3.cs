@@ -172,6 +172,30 @@ namespace QUADATO.Harness.ProjectCore
             }
         }
 
+        /// <summary>
+        /// Looks for a part of the scene that holds the camera target: the smallest bounding
+        /// sphere of a top-level renderable that contains it. When found, its centre is where the
+        /// target goes and <paramref name="sceneBounds"/> becomes that sphere.
+        /// </summary>
+        private bool FindContainingRegionForCamera(out Vector3 cameraPosition, ref Sphere sceneBounds)
+        {
+            cameraPosition = Vector3.Zero;
+            Sphere best = Sphere.Invalid;
+            foreach (IRenderable renderable in CurrentView.Scene.Children)
+            {
+                if (renderable == null)
+                    continue;
+                Sphere sphere = renderable.BoundingSphere;
+                if (sphere.IsValid() && sphere.Contains(Camera.Target) && (!best.IsValid() || sphere.radius < best.radius))
+                    best = sphere;
+            }
+            if (!best.IsValid())
+                return false;
+            cameraPosition = (Vector3)best.center;
+            sceneBounds = best;
+            return true;
+        }
+
         public FlexVariant GetVariant()
         {
             return Project?.GetVariant(this);

@@ -369,6 +369,20 @@ namespace QUADATO.Harness.ProjectCore
 			/// Below 10.7, every base-type field serialized as "p8objid2" on shield graph
 			/// conductors is reset by reflection to a fixed object id.
 			/// </summary>
+			/// <summary>
+			/// Removes loops that sit on no control path (a loop is carried by the path it is
+			/// placed on). Returns true only when something was removed.
+			/// </summary>
+			private bool CorrectLoops()
+			{
+				var orphanedLoops = _organizer.GetOrganizerOccurrences().OfType<OccLoop>().Where(loop => loop.ParentControlPath == null).OrderBy(loop => loop.Name).ToArray();
+				if (orphanedLoops.Length == 0)
+					return false;
+				RedPillMod.FailByPET("Removed loops without control path:\n{0}".FormatMe(orphanedLoops.Select(loop => loop.Name).Aggregate(", ")));
+				orphanedLoops.ForEach(loop => loop.Dispose());
+				return true;
+			}
+
 			private bool CorrectP8ObjectId()
 			{
 				if (_organizer.CompatibilityVersion >= new System.Version(10, 7))

@@ -104,7 +104,7 @@ namespace QUADATO.Harness.ProjectCore
                         Where(cylId => RenderableConfig.RenderableCache.Find(cylId) == null).
                         Select(cylId => new Tuple<IControlPathIndexable, string, OccControlPoint[]>
                             (cpath, cylId,
-                                cpath.Indexer.GetPointsOfCyl(cylId)
+                                cpath.Indexer.GetPointsOfCyl(cylId, true)
                                     .Select(SelfControler<BaseOccurrence>.FindInstance).OfType<OccControlPoint>().WhereNotNull().ToArray())
                         )).ToArray();
                 if (missingCylinders.Where(t => t.Item3.Length > 1).ToArray().IsEmpty())

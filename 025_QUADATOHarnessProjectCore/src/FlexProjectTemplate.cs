@@ -350,7 +350,7 @@ namespace QUADATO.Harness.ProjectCore
     /// </summary>
     protected override bool ReadData(IFlexReader flxReader, bool loadGraphics)
     {
-      string contentXML = flxReader.ReadChunk("content");
+      byte[] contentXML = flxReader.ReadChunk("content");
 
       FlexProjectTemplateData data = (FlexProjectTemplateData)FileManager.DeserializeObject(contentXML);
 

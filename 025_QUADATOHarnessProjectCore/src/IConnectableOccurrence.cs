@@ -42,6 +42,16 @@ namespace QUADATO.Harness.ProjectCore
         /// Get the count of pins.
         /// </summary>
         int PinCount { get; }
+
+        /// <summary>
+        /// The ID of the designer occurrence the object is derived from.
+        /// </summary>
+        string IDW { get; }
+
+        /// <summary>
+        /// The ID of the library preview (2D chunk) of the object.
+        /// </summary>
+        string LibPrevId { get; }
     }
 
     /// <summary>

@@ -354,7 +354,7 @@ namespace QUADATO.Harness.ProjectCore
                     this.Library?.GetParts(entityGuidVer.GUID, genericPartList);
                 _projectLibCacheProvider?.GetParts(entityGuidVer.GUID, genericPartList);
 
-                var part = genericPartList.WhereNotNull().Where(p => p.ID == entityGuidVer.GUID && p.Version.VersionsEqual(entityGuidVer.Version))
+                var part = genericPartList.WhereNotNull().Where(p => p.ID == entityGuidVer.GUID && Core.Utils.Utils.VersionsEqual(p.Version, entityGuidVer.Version))
                     .OrderByDescending(p => p.Version)
                     .FirstOrDefault();
                 if (part != null)

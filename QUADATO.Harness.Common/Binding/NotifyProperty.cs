@@ -170,8 +170,11 @@ namespace QUADATO.Harness.Common.Utils
             return this;
         }
 
-        public TypeSwitch CaseIs<T>(Action<T> action)
+        /// <summary>A branch for T and its derived types; strict: for exactly T only (as Case).</summary>
+        public TypeSwitch CaseIs<T>(Action<T> action, bool strict = false)
         {
+            if (strict)
+                return Case(action);
             _cases.Add(new KeyValuePair<Type, Action<object>>(typeof(T), o => action((T)o)));
             return this;
         }

@@ -56,20 +56,22 @@ namespace QUADATO.Harness.Common
             return rest.ToArray();
         }
 
-        public static void Assert(bool condition, string owner, string message, bool showMessage = true, bool logStack = false, bool breakIntoDebugger = false)
+        public static bool Assert(bool condition, string owner, string message, bool showMessage = true, bool logStack = false, bool breakIntoDebugger = false)
         {
             if (!condition)
             {
                 Report("ASSERT", owner, message, null, showMessage, logStack, breakIntoDebugger);
             }
+            return condition;
         }
 
-        public static void Assert(bool condition, string owner, string message, object detail, bool showMessage = true, bool logStack = false, bool breakIntoDebugger = false)
+        public static bool Assert(bool condition, string owner, string message, object detail, bool showMessage = true, bool logStack = false, bool breakIntoDebugger = false)
         {
             if (!condition)
             {
                 Report("ASSERT", owner, message, detail, showMessage, logStack, breakIntoDebugger);
             }
+            return condition;
         }
 
         /// <summary>

@@ -12,6 +12,42 @@ namespace QUADATO.Harness.Graphics.Base
         /// <summary>Whether the shared geometry has been written already (it is written once).</summary>
         public bool IsSaved { get; set; }
 
+        /// <summary>The shared geometry turned out to have no data (it is not activated again).</summary>
+        public bool HasNoVertices { get; set; }
+
+        /// <summary>
+        /// Prepares the readers of the geometry's data for drawing it in <paramref name="node"/>:
+        /// from the node's loader when it keeps the data, else from the arrays the geometry holds.
+        /// </summary>
+        public void Activate(Geometrics.SceneNode node)
+        {
+            if (node?.Loader != null && node.Loader.PrepareSharedGeometryReaders(this))
+                return;
+            if (VertexArray != null && VertexArray.Length > 0)
+                VerticeR = new BinaryReader(new MemoryStream(ToBytes(VertexArray, (w, x) => w.Write(x))));
+            if (FaceArray != null && FaceArray.Length > 0)
+                IndicesR = new BinaryReader(new MemoryStream(ToBytes(FaceArray, (w, x) => w.Write(x))));
+        }
+
+        /// <summary>Drops the readers <see cref="Activate"/> prepared.</summary>
+        public void DisposeReaders()
+        {
+            VerticeR?.Dispose();
+            IndicesR?.Dispose();
+            NormalsR?.Dispose();
+            TexCoordsR?.Dispose();
+            VerticeR = IndicesR = NormalsR = TexCoordsR = null;
+        }
+
+        private static byte[] ToBytes<T>(T[] values, System.Action<BinaryWriter, T> write)
+        {
+            var ms = new MemoryStream();
+            using (var w = new BinaryWriter(ms))
+                foreach (var v in values)
+                    write(w, v);
+            return ms.ToArray();
+        }
+
         public BinaryReader VerticeR { get; set; }
         public BinaryReader IndicesR { get; set; }
         public BinaryReader NormalsR { get; set; }

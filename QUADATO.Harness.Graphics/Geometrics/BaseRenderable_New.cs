@@ -36,6 +36,22 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public SceneNode Node { get; private set; }
 
+        /// <summary>The scene node the renderable draws through (as <see cref="Node"/>).</summary>
+        public SceneNode GetNode() => Node;
+
+        /// <summary>While false, changes of renderables do not mark their documents modified (batch edits switch it off).</summary>
+        public static bool RaiseOnDataModified { get; set; } = true;
+
+        /// <summary>The renderable class of that name (full or short) in the loaded assemblies, or null.</summary>
+        public static Type GetTypeByName(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+                return null;
+            return AppDomain.CurrentDomain.GetAssemblies()
+                .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .FirstOrDefault(t => typeof(BaseRenderable_New).IsAssignableFrom(t) && (t.FullName == name || t.Name == name));
+        }
+
         /// <summary>Draws through <paramref name="node"/> (a node made before its renderable) from now on, under its id.</summary>
         internal void BindNode(SceneNode node)
         {
@@ -70,6 +86,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public void CreateNewIDOnly() => CreateNewID(false, false, null);
 
+        /// <summary>A new id (see <see cref="CreateNewID(bool, bool, string)"/>).</summary>
+        public void CreateNewID(bool withNode, bool updateCache) => CreateNewID(withNode, updateCache, null);
+
+        /// <summary>The id the renderable had in the file it was loaded from (before renumbering), when known.</summary>
+        public string OriginalGUIDForLoad { get; set; }
+
         #region delete, move, naming
 
         /// <summary>Called before the renderable is deleted from its scene.</summary>
@@ -86,6 +108,22 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         /// <summary>Moving or cutting the renderable moves its parent instead.</summary>
         public bool TransferManeuvre { get; set; }
+
+        /// <summary>Id of the exact (STEP) shape data the renderable's imported geometry comes with, kept in its part's storage under that id.</summary>
+        public string StepGUID { get; set; }
+
+        /// <summary>The exact shape data once loaded (<see cref="LoadStepData"/>), so it travels with the renderable.</summary>
+        public byte[] StepData { get; set; }
+
+        /// <summary>Reads the shape data <see cref="StepGUID"/> names from the part open as <paramref name="fid"/>.</summary>
+        public void LoadStepData(int fid, QUADATO.Harness.Core.Library.Interfaces.ILibraryProviderRead provider)
+        {
+            if (StepGUID != null && fid > 0)
+                StepData = provider?.StorageRead?.StorageGetDataBuffer(fid, StepGUID) ?? StepData;
+        }
+
+        /// <summary>What the renderable goes to the clipboard as (a piece of scene structure).</summary>
+        public virtual QUADATO.Harness.Core.Utils.FlexClipboard.Type ClipBoardObjectType => QUADATO.Harness.Core.Utils.FlexClipboard.Type.SelectedStructure;
 
         /// <summary>Hangs the renderable below <paramref name="parent"/> (taking it from its parent).</summary>
         public void SetParent(IRenderable parent) => parent?.Add(this);
@@ -178,11 +216,16 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             return c;
         }
 
-        /// <summary>A <see cref="Clone()"/>; <paramref name="renumbered"/> maps the ids of this renderable and those below it to the ids of their copies.</summary>
-        public IRenderable Clone(out Dictionary<string, string> renumbered)
+        /// <summary>
+        /// A <see cref="Clone()"/>; the ids of this renderable and those below it are added to
+        /// <paramref name="renumbered"/> (made when null) with the ids of their copies, so one map
+        /// can gather the renumbering of several clones.
+        /// </summary>
+        public IRenderable Clone(ref Dictionary<string, string> renumbered)
         {
             var c = Clone();
-            renumbered = new Dictionary<string, string>();
+            if (renumbered == null)
+                renumbered = new Dictionary<string, string>();
             foreach (var pair in ChildrenFlat().Prepend(this).Zip(c.ChildrenFlat().Prepend(c), (o, n) => new { o, n }))
                 if (pair.o.ID != null)
                     renumbered[pair.o.ID] = pair.n.ID;
@@ -443,9 +486,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public Matrix4 GetNetTransform() => Node.NetMatrix;
 
+        /// <summary>The transform to the scene root, with or without the scalings on the way.</summary>
+        public Matrix4 GetNetTransform(bool withScale) => withScale ? Node.NetMatrix : Node.GetNetMatrixWithoutScale();
+
         public void TranslateBy(Vector3 delta) => Node.TranslateBy(delta);
 
         public void RotateBy(Vector3 angles) => Node.RotateBy(angles);
+
+        /// <summary>Runs <paramref name="action"/> on every renderable below this one (as <see cref="ForEachExcl"/>).</summary>
+        public void ForEach_Ex(Action<IRenderable> action) => ForEachExcl(action);
 
         /// <summary>Turns the renderable by <paramref name="angles"/> about <paramref name="center"/> (in the parent's space).</summary>
         public void RotateBy(Vector3 angles, Point3 center) => TransformAbout(Matrix4.FromRotation(angles), center);

@@ -129,8 +129,8 @@ namespace QUADATO.Harness.Graphics.Geometrics
         /// <summary>Properties the node carries for its owner (a library part's per-node data).</summary>
         public QUADATO.Harness.Core.Props.Collections.PropertyList UserProperties { get; } = new QUADATO.Harness.Core.Props.Collections.PropertyList();
 
-        /// <summary>When set, this node's visibility wins over its sub-nodes' own.</summary>
-        public bool? ContentVisibilityOverride { get; set; }
+        /// <summary>Which kinds of content are drawn below this node whatever the sub-nodes say (NONE: no override).</summary>
+        public GRAPH_TYPE ContentVisibilityOverride { get; set; } = GRAPH_TYPE.NONE;
 
         public bool LightsOff { get; set; }
 
@@ -142,7 +142,18 @@ namespace QUADATO.Harness.Graphics.Geometrics
         public bool IsMatrixChanged { get; private set; }
         public bool IsSubnodesChanged { get; private set; }
         public bool IsVisibilityChanged { get; private set; }
-        public bool IsDeleted { get; private set; }
+        public bool IsDeleted { get; set; }
+
+        /// <summary>The node was hung below another parent since it was last drawn.</summary>
+        public bool IsMoved { get; private set; }
+
+        /// <summary>Anything of the node changed since it was last drawn.</summary>
+        public bool IsModified => IsGeometryChanged || IsGeometryCountChanged || IsStyleChanged || IsMatrixChanged || IsSubnodesChanged || IsVisibilityChanged || IsMoved;
+
+        /// <summary>Raised when the plug-in finds the node not drawn yet (it is to be drawn).</summary>
+        public event EventHandler ModifyChanged;
+
+        public void RaiseOnModifyChanged() => ModifyChanged?.Invoke(this, EventArgs.Empty);
         public bool IsDisposed { get; private set; }
 
         public void ClearGeometryChanges()
@@ -154,7 +165,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
         public void ClearChanges()
         {
             ClearGeometryChanges();
-            IsStyleChanged = IsMatrixChanged = IsSubnodesChanged = IsVisibilityChanged = false;
+            IsStyleChanged = IsMatrixChanged = IsSubnodesChanged = IsVisibilityChanged = IsMoved = false;
             _deletedNodes.Clear();
         }
 
@@ -189,7 +200,11 @@ namespace QUADATO.Harness.Graphics.Geometrics
         }
 
         /// <summary>The node's own transform (relative to its parent).</summary>
-        public Matrix4 Matrix => Matrix4.FromTransform(_translation, _orientation, _scale);
+        public Matrix4 Matrix
+        {
+            get => Matrix4.FromTransform(_translation, _orientation, _scale);
+            set => SetMatrix(value);
+        }
 
         public void SetMatrix(Matrix4 m)
         {
@@ -210,6 +225,15 @@ namespace QUADATO.Harness.Graphics.Geometrics
         public void TranslateBy(Vector3 delta) => Translation = _translation + delta;
 
         public void RotateBy(Vector3 angles) => Orientation = _orientation + angles;
+
+        /// <summary>Scales the node by a factor per axis about a point given in the parent's space.</summary>
+        public void ScaleBy(Vector3 factors, Point3 about)
+        {
+            Scale = new Vector3(_scale.X * factors.X, _scale.Y * factors.Y, _scale.Z * factors.Z);
+            var t = new Point3(_translation);
+            var d = t - about;
+            Translation = (about + new Vector3(d.X * factors.X, d.Y * factors.Y, d.Z * factors.Z)).ToVector3();
+        }
 
         /// <summary>Scales the node by a factor about a point given in the parent's space.</summary>
         public void ScaleBy(float factor, Point3 about)
@@ -259,6 +283,8 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public void Add(SceneNode node)
         {
+            if (node.Parent != null && node.Parent != this)
+                node.IsMoved = true;
             node.Parent?.Remove(node);
             node.Parent = this;
             _subNodes.Add(node);
@@ -311,6 +337,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
         {
             from._geometries.Remove(geometry);
             from.IsGeometryCountChanged = true;
+            geometry.IsMoved = true;
             to.Add(geometry);
         }
 
@@ -387,6 +414,24 @@ namespace QUADATO.Harness.Graphics.Geometrics
                 n.LoadingContext = context;
         }
 
+        /// <summary>
+        /// Readies this node and those below it after loading: their styles are replaced by the ones
+        /// <paramref name="styles"/> maps their ids to (merged into a style cache), the context is
+        /// set when given, and with <paramref name="clearChanges"/> they count as unchanged.
+        /// </summary>
+        public void InitRecursive(bool clearChanges, LoadingContext context, Dictionary<Guid, Style> styles)
+        {
+            foreach (var n in AllSubNodesWithThis())
+            {
+                if (context != null)
+                    n.LoadingContext = context;
+                if (n.Style != null && styles != null && styles.TryGetValue(n.Style.ID, out var s))
+                    n.Style = s;
+                if (clearChanges)
+                    n.ClearChanges();
+            }
+        }
+
         public void Dispose()
         {
             if (IsDisposed)
@@ -409,5 +454,16 @@ namespace QUADATO.Harness.Graphics.Geometrics
         }
 
         public override string ToString() => Name ?? ID.ToString("N");
+    }
+
+    /// <summary>A node that draws another node's content again (an include of <see cref="DuplicatedNode"/>) under its own transform.</summary>
+    public class SceneNodeDuplicate : SceneNode
+    {
+        public SceneNodeDuplicate(SceneNode duplicatedNode, LoadingContext context) : base(duplicatedNode?.Name, context)
+        {
+            DuplicatedNode = duplicatedNode;
+        }
+
+        public SceneNode DuplicatedNode { get; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using QUADATO.Harness.Graphics.Utils;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
@@ -77,9 +78,9 @@ namespace QUADATO.Harness.Graphics.Geometrics
         public float? Mirror { get; set; }
         /// <summary>Specular exponent (null: not set).</summary>
         public float? Gloss { get; set; }
-        public LPattern LinePattern { get; set; } = LPattern.Solid;
+        public LPattern? LinePattern { get; set; } = LPattern.Solid;
         public FPattern? FillPattern { get; set; } = FPattern.Solid;
-        public EPattern EdgePattern { get; set; }
+        public EPattern? EdgePattern { get; set; }
         public FlexFont? Font { get; set; }
         public Texture DiffuseTexture { get; set; }
         public Texture BumpTexture { get; set; }
@@ -150,6 +151,33 @@ namespace QUADATO.Harness.Graphics.Geometrics
             IsSaved = true
         };
 
+        /// <summary>Colour of the outline drawn round highlighted faces.</summary>
+        public Color3? OutlineColor { get; set; }
+
+        /// <summary>Whether the style sets a colour of the faces.</summary>
+        public bool HasMainColor => Color.HasValue || Diffuse.HasValue;
+
+        /// <summary>The textures the style uses.</summary>
+        public System.Collections.Generic.List<Texture> Textures =>
+            new[] { DiffuseTexture, BumpTexture, EnvTexture }.Where(t => t != null).ToList();
+
+        /// <summary>A copy of the style; with <paramref name="sameId"/> it keeps the id (else a new one).</summary>
+        public Style CopyStyle(bool sameId)
+        {
+            var copy = Clone();
+            if (sameId)
+                copy.ID = ID;
+            return copy;
+        }
+
+        /// <summary>The look of the dimension helpers of a workdesk view: dark blue lines.</summary>
+        public static Style WorkdeskDimensionHelper { get; } = new Style("WorkdeskDimensionHelper")
+        {
+            Color = new FlexColor(0.1f, 0.2f, 0.6f),
+            LineColor = new FlexColor(0.1f, 0.2f, 0.6f),
+            IsPredefinedStyle = true
+        };
+
         /// <summary>The look of a selection rectangle drawn in a 3D view: light blue, mostly transparent.</summary>
         public static Style SelectionPlane { get; } = new Style("SelectionPlane")
         {
@@ -174,7 +202,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
         /// The style of a material: its colours, opacity (1 - transparency), gloss and reflectivity,
         /// starting from <paramref name="template"/> when given; filed in the context's style cache.
         /// </summary>
-        public static Style CreateFromMaterial(QUADATO.Harness.Core.Appearance.Material material, Style template, LoadContext.LoadingContext context)
+        public static Style CreateFromMaterial(QUADATO.Harness.Core.Appearance.Material material, Style template = null, LoadContext.LoadingContext context = null)
         {
             var s = template?.Clone() ?? new Style();
             s.Name = MaterialStyleName(new QUADATO.Harness.Core.Common.GUIDVer(material.Id, material.Version));
@@ -197,16 +225,35 @@ namespace QUADATO.Harness.Graphics.Geometrics
             return s;
         }
 
-        public void ChangeLineColor(FlexColor color)
+        public Style ChangeLineColor(FlexColor color)
         {
             LineColor = color;
             RaisePropertyChanged(nameof(LineColor));
+            return this;
         }
 
-        public void ChangeFont(FlexFont font)
+        public Style ChangeFontColor(FlexColor color)
+        {
+            FontColor = color;
+            RaisePropertyChanged(nameof(FontColor));
+            return this;
+        }
+
+        public Style ChangeLinePattern(LPattern pattern)
+        {
+            LinePattern = pattern;
+            RaisePropertyChanged(nameof(LinePattern));
+            return this;
+        }
+
+        /// <summary>A style kept inside the program (not offered to the user among the document's styles).</summary>
+        public bool IsInternalStyle { get; set; }
+
+        public Style ChangeFont(FlexFont font)
         {
             Font = font;
             RaisePropertyChanged(nameof(Font));
+            return this;
         }
 
         /// <summary>
@@ -250,9 +297,9 @@ namespace QUADATO.Harness.Graphics.Geometrics
             WriteColor(w, Diffuse?.ToFlexColor());
             w.Write(Gloss ?? -1f);
             w.Write(Mirror ?? -1f);
-            w.Write((int)LinePattern);
+            w.Write(LinePattern.HasValue ? (int)LinePattern.Value : -1);
             w.Write(FillPattern.HasValue ? (int)FillPattern.Value : -1);
-            w.Write((int)EdgePattern);
+            w.Write(EdgePattern.HasValue ? (int)EdgePattern.Value : -1);
             w.Write(Font.HasValue);
             if (Font.HasValue)
             {
@@ -280,10 +327,12 @@ namespace QUADATO.Harness.Graphics.Geometrics
             s.Diffuse = d.HasValue ? new Color3(d.Value.R, d.Value.G, d.Value.B) : (Color3?)null;
             s.Gloss = NullIfNegative(r.ReadSingle());
             s.Mirror = NullIfNegative(r.ReadSingle());
-            s.LinePattern = (LPattern)r.ReadInt32();
+            int line = r.ReadInt32();
+            s.LinePattern = line < 0 ? (LPattern?)null : (LPattern)line;
             int fill = r.ReadInt32();
             s.FillPattern = fill < 0 ? (FPattern?)null : (FPattern)fill;
-            s.EdgePattern = (EPattern)r.ReadInt32();
+            int edge = r.ReadInt32();
+            s.EdgePattern = edge < 0 ? (EPattern?)null : (EPattern)edge;
             if (r.ReadBoolean())
                 s.Font = new FlexFont(r.ReadString(), r.ReadSingle(), r.ReadBoolean(), r.ReadBoolean());
             s.ClearChanges();

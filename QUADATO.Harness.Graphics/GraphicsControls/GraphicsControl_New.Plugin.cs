@@ -132,13 +132,36 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         protected virtual void OnFastTransparencyChanged() { }
 
-        protected virtual void InitStyles() { }
+        /// <summary>
+        /// Makes (once) and colours the styles the view draws selected, highlighted and meta
+        /// geometries with: selection in the selection colour, highlight and meta geometries in the
+        /// highlight colour. The meta geometry style is kept in the view's style cache.
+        /// </summary>
+        protected virtual void InitStyles()
+        {
+            if (_selectionStyle == null)
+            {
+                _selectionStyle = new Style("selection_style");
+                _highlightStyle = new Style("highlight_style");
+                _metageomStyle = new Style("metageom_style");
+                LoadingContext.StyleCache[_metageomStyle.ID] = _metageomStyle;
+            }
+            _selectionStyle.Diffuse = (MathLib.Styling.Color3)_ssColor;
+            _highlightStyle.Diffuse = (MathLib.Styling.Color3)_hlColor;
+            _highlightStyle.Emissive = (MathLib.Styling.Color3)_hlColor;
+            _metageomStyle.Diffuse = (MathLib.Styling.Color3)_hlColor;
+        }
 
         protected virtual void _SetRenderMode() { }
 
         protected virtual void SetSelSetHighlightSetColors() { }
 
-        protected virtual void UpdateNodeManager() { }
+        /// <summary>Takes the changed nodes to the view's kernel; the empty view has none, so it takes the changes as drawn.</summary>
+        protected virtual void UpdateNodeManager()
+        {
+            foreach (var n in SceneNode.AllSubNodesWithThis())
+                n.ClearChanges();
+        }
 
         #endregion
 
@@ -211,7 +234,12 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         protected virtual void CreateCamera() => _camera = new Camera(this);
 
         /// <summary>Initialises the view (<paramref name="nowindow"/>: without a window); a plug-in's view starts its kernel here.</summary>
-        protected virtual void Init(bool nowindow) => IsInitialized = true;
+        protected virtual void Init(bool nowindow)
+        {
+            IsInitialized = true;
+            SetSelSetHighlightSetColors();
+            InitStyles();
+        }
 
         public virtual void OnCameraChanged() => UpdateCamera(false);
 
@@ -222,7 +250,8 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         /// <summary>Switches between perspective and orthographic projection.</summary>
         public virtual void ToggleCamera() => Projection = Projection == ProjectionMode.Perspective ? ProjectionMode.Orthographic : ProjectionMode.Perspective;
 
-        protected virtual void DoRender(bool fullRender) => Render(fullRender);
+        /// <summary>Draws the view (all of it when <paramref name="fullRender"/>); the empty view repaints its background.</summary>
+        protected virtual void DoRender(bool fullRender) => Invalidate();
 
         protected virtual bool IsCubeActive() => false;
 

@@ -168,7 +168,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             if (!AllowRedraw)
                 return;
             RenderCount++;
-            Invalidate();
+            DoRender(update);
         }
 
         public void ForceUpdate() => Render(true);
@@ -178,11 +178,10 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         public void UpdateScene() => UpdateScene(ForceFullUpdate);
 
-        /// <summary>Takes the scene's changes as drawn (an empty view has nothing to push).</summary>
+        /// <summary>Pushes the scene's changes to the view (<see cref="UpdateNodeManager"/>).</summary>
         public virtual void UpdateScene(bool full)
         {
-            foreach (var n in SceneNode.AllSubNodesWithThis())
-                n.ClearChanges();
+            UpdateNodeManager();
             ForceFullUpdate = false;
         }
 

@@ -107,3 +107,18 @@ namespace QUADATO.Harness.Graphics.Interfaces
         Renderables.Lib2D.TableSettings GetTableSettings();
     }
 }
+
+namespace QUADATO.Harness.Graphics
+{
+    /// <summary>A renderable was to be drawn while its scene has no root node.</summary>
+    public class RootNodeEmptyException : System.Exception
+    {
+        public RootNodeEmptyException() : base("The renderable has no root to be drawn under.") { }
+    }
+
+    /// <summary>A renderable was to be drawn below a parent that is not in a scene.</summary>
+    public class NotAttachedParentException : System.Exception
+    {
+        public NotAttachedParentException() : base("The renderable's parent is not attached to a scene.") { }
+    }
+}

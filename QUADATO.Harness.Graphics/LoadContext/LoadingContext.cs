@@ -105,5 +105,38 @@ namespace QUADATO.Harness.Graphics.LoadContext
     {
         /// <summary>The node with the id, or null when none was read.</summary>
         public SceneNode Find(Guid id) => TryGetValue(id, out var n) ? n : null;
+
+        /// <summary>The node the graphics plug-in draws under <paramref name="key"/>, or null.</summary>
+        public SceneNode FindByKey(long key) => key == 0 ? null : Values.FirstOrDefault(n => n.InternalId == key);
+    }
+
+    /// <summary>The geometries and styles a loading context shares, as the loaders use them.</summary>
+    public static class LoadingContextCacheExtensions
+    {
+        /// <summary>Files <paramref name="style"/> under its id and returns it.</summary>
+        public static Style Register(this Dictionary<Guid, Style> cache, Style style)
+        {
+            cache[style.ID] = style;
+            return style;
+        }
+
+        /// <summary>Files <paramref name="geometry"/> under its id.</summary>
+        public static void Register(this Dictionary<Guid, Geometry1> cache, Geometry1 geometry) => cache[geometry.ID] = geometry;
+
+        /// <summary>The geometry filed under <paramref name="id"/>, else null (<paramref name="loader"/> is the loader that would read it).</summary>
+        public static Geometry1 Find(this Dictionary<Guid, Geometry1> cache, Guid id, ISceneLoader loader) => cache.TryGetValue(id, out var g) ? g : null;
+
+        /// <summary>
+        /// Takes <paramref name="styles"/> into the cache, a style that draws like a cached one
+        /// being replaced by it; returns each given style's id with the style now used for it.
+        /// </summary>
+        public static Dictionary<Guid, Style> MergeStyles(this Dictionary<Guid, Style> cache, IEnumerable<Style> styles)
+        {
+            var result = new Dictionary<Guid, Style>();
+            foreach (var s in styles)
+                if (!result.ContainsKey(s.ID))
+                    result[s.ID] = cache.FindOrCreateStyle(s);
+            return result;
+        }
     }
 }

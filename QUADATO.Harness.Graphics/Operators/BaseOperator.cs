@@ -8,6 +8,26 @@ using QUADATO.Harness.MathLib;
 
 namespace QUADATO.Harness.Graphics.Operators
 {
+    /// <summary>An operator created an object (subscribed by the command that runs it).</summary>
+    public delegate void OpCreateObjectEventHandler(object sender, OpCreateEventArgs<Renderables.Common.IRenderable> e);
+
+    /// <summary>An operator finished one of its stages.</summary>
+    public delegate void OpStageFinishedEventHandler(object sender, OpStageEventArgs e);
+
+    /// <summary>An operator was broken off.</summary>
+    public delegate void OpBreak(object sender, EventArgs e);
+
+    /// <summary>A finished stage and the point it was finished at.</summary>
+    public class OpStagePointEventArgs : OpStageEventArgs
+    {
+        public OpStagePointEventArgs(int stageId, Point3 stepPoint) : base(stageId)
+        {
+            StepPoint = stepPoint;
+        }
+
+        public Point3 StepPoint { get; }
+    }
+
     /// <summary>A mouse-like event of a graphics view an operator answers (joystick moves are passed on as these).</summary>
     public delegate EventResult BasicMouseDelegate(object sender, FMouseEventArgs e);
 
@@ -69,7 +89,29 @@ namespace QUADATO.Harness.Graphics.Operators
         /// <summary>True between <see cref="Attach"/> and <see cref="Detach"/>.</summary>
         protected bool Running { get; private set; }
 
-        public abstract string GetName();
+        /// <summary>The operator's name (its class name unless it names itself).</summary>
+        public virtual string GetName() => GetType().Name;
+
+        /// <summary>Raised when the operator has created an object.</summary>
+        public event OpCreateObjectEventHandler ObjectCreated;
+
+        /// <summary>Raised when the operator has finished a stage (stage 0 when it is done).</summary>
+        public event OpStageFinishedEventHandler StageFinished;
+
+        /// <summary>Raised when the operator is broken off.</summary>
+        public event OpBreak OperatorBreak;
+
+        public virtual void RaiseObjectCreated(Renderables.Common.IRenderable createdObject) =>
+            ObjectCreated?.Invoke(this, new OpCreateEventArgs<Renderables.Common.IRenderable>(createdObject));
+
+        protected void RaiseStageFinished(OpStageEventArgs e) => StageFinished?.Invoke(this, e);
+
+        protected void RaiseStageFinished(int stageId) => RaiseStageFinished(new OpStageEventArgs(stageId));
+
+        /// <summary>Ends the operator: its last stage (0) is finished.</summary>
+        protected void RaiseStageFinished() => RaiseStageFinished(0);
+
+        protected void RaiseOperatorBreak() => OperatorBreak?.Invoke(this, EventArgs.Empty);
 
         /// <summary>Hooks the operator on its view: the view's mouse and key events reach it from now on.</summary>
         public virtual void Attach()

@@ -75,6 +75,9 @@ namespace QUADATO.Harness.Graphics.Selection
 
         public Func<T, bool> CustomSelSetFilterMethod { get; set; }
 
+        /// <summary>Lets only the items <paramref name="method"/> accepts enter the set (null: no such filter).</summary>
+        public void UseCustomMethod(Func<T, bool> method) => CustomSelSetFilterMethod = method;
+
         /// <summary>Selected items are drawn in the selection colour.</summary>
         public bool ColoredSelect { get; set; } = true;
 

@@ -166,10 +166,11 @@ namespace QUADATO.Harness.Graphics.Serializers
             node.UserProperties.AddRange(n.UserProperties);
             foreach (var kv in n.AllData)
                 node.SetData(kv.Value, kv.Key);
+            var stored = StoredProperties(r.GetType()).ToDictionary(p => p.Name);
             foreach (var kv in n.StoredRenderableState)
             {
-                var p = r.GetType().GetProperty(kv.Key, BindingFlags.Public | BindingFlags.Instance);
-                if (p == null || !p.CanWrite)
+                // Only the properties Write stores (a name hidden by a derived class counts once).
+                if (!stored.TryGetValue(kv.Key, out var p))
                     continue;
                 try
                 {

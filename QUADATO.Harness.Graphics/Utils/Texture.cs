@@ -27,6 +27,12 @@ namespace QUADATO.Harness.Graphics.Utils
         /// <summary>The picture the texture shows (shared by the textures made from it).</summary>
         public BitmapImage Image { get; set; }
 
+        /// <summary>The texture was made in the program (a picture the user picked), not read from a library.</summary>
+        public bool IsInternalTexture { get; set; }
+
+        /// <summary>The texture is stored with its material.</summary>
+        public bool IsSaved { get; set; }
+
         /// <summary>The texture is shared by several styles (not disposed with one of them).</summary>
         public bool IsSharedTexture { get; set; }
 
@@ -60,6 +66,18 @@ namespace QUADATO.Harness.Graphics.Utils
             Name = name;
             Bitmap = bitmap;
         }
+
+        /// <summary>A picture made in the program, under a new name.</summary>
+        public BitmapImage(Bitmap bitmap) : this(Guid.NewGuid().ToString("N"), bitmap)
+        {
+            IsInternalImage = true;
+        }
+
+        /// <summary>The picture was made in the program, not read from a library.</summary>
+        public bool IsInternalImage { get; set; }
+
+        /// <summary>The picture is stored with its material.</summary>
+        public bool IsSaved { get; set; }
 
         public string Name { get; }
 

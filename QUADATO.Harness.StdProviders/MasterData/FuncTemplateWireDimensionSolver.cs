@@ -7,21 +7,19 @@ namespace QUADATO.Harness.StdProviders.MasterData
     public static class FuncTemplateWireDimensionSolver
     {
         /// <summary>
-        /// Whether the platform takes cross sections in that unit; platformUnit is the platform's text of it
-        /// ("mm2", "AWG"), null when it does not.
+        /// Whether the platform takes cross sections in that unit (mm2 and AWG); platformUnit is the unit's number
+        /// then, -1 when it does not.
         /// </summary>
-        public static bool IsCrossSectionUnitSupportedInPlatform(UNIT unit, out string platformUnit)
+        public static bool IsCrossSectionUnitSupportedInPlatform(UNIT unit, out int platformUnit)
         {
             switch (unit)
             {
                 case UNIT.SQUARE_MILLIMETER:
-                    platformUnit = "mm2";
-                    return true;
                 case UNIT.AWG:
-                    platformUnit = "AWG";
+                    platformUnit = (int)unit;
                     return true;
                 default:
-                    platformUnit = null;
+                    platformUnit = -1;
                     return false;
             }
         }

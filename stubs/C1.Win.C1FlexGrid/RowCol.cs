@@ -65,6 +65,9 @@ namespace C1.Win.C1FlexGrid
             set => _grid?.SetRowSelected(this, value);
         }
 
+        /// <summary>The row's own style (its cells are drawn with it), made on first use.</summary>
+        public CellStyle StyleNew => Style ?? (Style = new CellStyle("Row" + Index));
+
         public object this[int col]
         {
             get => _grid.GetData(Index, col);
@@ -260,6 +263,8 @@ namespace C1.Win.C1FlexGrid
         public TextAlignEnum TextAlign { get; set; } = TextAlignEnum.LeftCenter;
         public ImageAlignEnum ImageAlign { get; set; } = ImageAlignEnum.LeftCenter;
         public CellBorder Border { get; } = new CellBorder();
+        /// <summary>Space between the cell's edges and its content (pixels; left and right are used).</summary>
+        public System.Drawing.Printing.Margins Margins { get; } = new System.Drawing.Printing.Margins(2, 2, 1, 1);
         public Type DataType { get; set; }
         public DisplayEnum Display { get; set; } = DisplayEnum.Overlay;
         public object UserData { get; set; }

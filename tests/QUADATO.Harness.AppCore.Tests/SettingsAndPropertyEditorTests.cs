@@ -2,13 +2,17 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using QUADATO.Harness.AppCore.Controls.Plugins;
 using QUADATO.Harness.AppCore.PropGrid;
 using QUADATO.Harness.AppCore.Settings;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Attributes;
+using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
+using QUADATO.Harness.Primitives.Grids;
+using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using Xunit;
 using CoreSettings = QUADATO.Harness.Core.Settings.Settings;
 
@@ -58,6 +62,41 @@ namespace QUADATO.Harness.AppCore.Tests
                 }
             }
         }
+
+        [Fact(Skip = "The C1 grid stand-in gives a new column no Style yet; the page's SetColumns writes col.Style (asked in gaps-c1.txt).")]
+        public void PluginsSettingsPageListsThePluginsAndUncheckingOneDisablesItInTheSetting()
+        {
+            var property = typeof(CommonSettings).GetProperty(nameof(CommonSettings.PluginSettingsContainer));
+            var attribute = property.GetCustomAttributes(typeof(SettingsAttribute), true).Cast<SettingsAttribute>().Single();
+            var plugin = new PluginsViewModel("Exporter", "/plugins/exporter.dll", true, null, null, new Version(1, 2));
+            var model = new PluginsDataModel { plugin };
+
+            var pageType = typeof(PluginsControl).Assembly.GetType(attribute.Editor, true, true);
+            using (var form = new Form())
+            using (var page = (PluginsControl)Activator.CreateInstance(pageType))
+            {
+                form.Controls.Add(page);
+                form.Show();
+                page.SetValue(new object[] { model }, new object[] { CoreSettings.Common });
+                Application.DoEvents();
+
+                var grid = AllControls(page).OfType<FlexFlexGrid>().Single();
+                int row = Enumerable.Range(0, grid.Rows.Count)
+                    .Single(r => (grid.Rows[r].UserData as RowData<PluginsViewModel>)?.Data == plugin);
+                Assert.Equal("Exporter", grid[row, "PluginName"]);
+
+                // The user unticks the plug-in's Enabled cell.
+                grid.StartEditing(row, grid.Cols["PluginEnabled"].Index);
+                grid.Editor.Text = "False";
+                grid.FinishEditing();
+
+                var saved = (PluginsDataModel)page.PrepareValueForSetToObj(model);
+                Assert.False(saved.Single().Enabled);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 
         [Fact]
         public void LevelOfDetailEditorClampsToTheLevelCountReadAgainWhenSettingsChange()

@@ -50,6 +50,38 @@ namespace QUADATO.Harness.Graphics.Tests
         }
 
         [Fact]
+        public void ImportedImageFileLoadsBackAsImagePart()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "QHGraphicsImg_" + Guid.NewGuid().ToString("N") + ".flp");
+            try
+            {
+                var picture = new BaseRenderable_NI();
+                picture.Add(new QUADATO.Harness.Graphics.Renderables.Common.Image { Data = new byte[] { 1, 2, 3 }, Width = 4, Height = 2 });
+                picture.WriteFlp(file, false);
+
+                // The part takes the file's chunks as its data (as an import into the project pool does).
+                int fid = _provider.StorageOpenWrite(_part);
+                var reader = QUADATO.Harness.Core.Serialization.Managers.FileManager.OpenRead(file, true);
+                foreach (var name in reader.GetFlexHeaderEntries(false).Select(kv => kv.Key).ToList())
+                    _provider.StorageSaveImmediately(fid, name, reader.ReadChunk(name));
+                QUADATO.Harness.Core.Serialization.Managers.FileManager.FinalizeReader(reader);
+
+                var root = new BaseRenderable_NI();
+                Dictionary<string, string> ids = null;
+                LibPartLoader.LoadEntityGraphicsImage(null, new LoadingContext("test"), fid, _provider, root, true, ref ids, _part);
+                _provider.StorageClose(fid, false);
+
+                var image = Assert.IsType<QUADATO.Harness.Graphics.Renderables.Common.Image>(root.Children.Single());
+                Assert.Equal(new byte[] { 1, 2, 3 }, image.Data);
+                Assert.Equal(4, image.Width);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void LeadingPathsOfStoredModelAreReported()
         {
             var model = new R3DEmpty(false, null);

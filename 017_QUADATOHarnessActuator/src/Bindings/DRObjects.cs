@@ -75,8 +75,8 @@ namespace QUADATO.Harness.Actuator.Bindings
         {
             // Any source type other than Harness produces a cable unit.
             return SourceType == DrawingSourceType.Harness
-                       ? new WHarness(SourceEntityName, SourceEntityID, string.Empty, DesignerID, ArrangeType.Flex, true)
-                       : (IDrawingSourceInfo)new WCableUnit(SourceEntityName, SourceEntityID, string.Empty, DesignerID, ArrangeType.Flex, true, true);
+                       ? new WHarness(SourceEntityName, SourceEntityID, string.Empty, DesignerID, ArrangeType.Layout, true)
+                       : (IDrawingSourceInfo)new WCableUnit(SourceEntityName, SourceEntityID, string.Empty, DesignerID, ArrangeType.Layout, true, true);
         }
 
         /// <summary>

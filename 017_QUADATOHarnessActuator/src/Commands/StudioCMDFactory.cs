@@ -48,12 +48,12 @@ namespace QUADATO.Harness.Actuator.Commands
             {
                 // Plain, internal and internal-group parts all share one place command. The
                 // bookmarks decide what it acts on.
-                case OCC_TYPE.PART:
+                case OCC_TYPE.wPART:
                 case OCC_TYPE.INTERNALPART:
                 case OCC_TYPE.INTERNALGROUP:
                     res = new CmdD3DPlacePartR(org, bookmarks);
                     break;
-                case OCC_TYPE.CONNECTOR:
+                case OCC_TYPE.wCONNECTOR:
                     // useRapidProtype selects the RP variant only for connectors, wires, splices,
                     // fuses, lights, capacitors, resistors and the two cable kinds. All other
                     // types ignore the flag.
@@ -76,7 +76,7 @@ namespace QUADATO.Harness.Actuator.Commands
                         res = new CmdD3DPlaceWire(org, scene, bookmarks, environment);
                     }
                     break;
-                case OCC_TYPE.SPLICE:
+                case OCC_TYPE.wSPLICE:
                     if (useRapidProtype)
                     {
                         // The RP component commands get false and no library part in the
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.Actuator.Commands
                     }
                     break;
 
-                case OCC_TYPE.FUSE:
+                case OCC_TYPE.wFuse:
                     if (useRapidProtype)
                     {
                         res = new CmdD3DPlaceRPFuse(designOrg, bookmarks, false);
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Actuator.Commands
                     }
                     break;
 
-                case OCC_TYPE.LIGHT:
+                case OCC_TYPE.wLight:
                     if (useRapidProtype)
                     {
                         res = new CmdD3DPlaceRPLight(designOrg, bookmarks, false);
@@ -111,7 +111,7 @@ namespace QUADATO.Harness.Actuator.Commands
                         res = new CmdD3DPlaceLight(designOrg, bookmarks, libPartGV);
                     }
                     break;
-                case OCC_TYPE.CAPACITOR:
+                case OCC_TYPE.wCapacitor:
                     if (useRapidProtype)
                     {
                         res = new CmdD3DPlaceRPCapacitor(designOrg, bookmarks, false);
@@ -121,7 +121,7 @@ namespace QUADATO.Harness.Actuator.Commands
                         res = new CmdD3DPlaceCapacitor(designOrg, bookmarks, libPartGV);
                     }
                     break;
-                case OCC_TYPE.RESISTOR:
+                case OCC_TYPE.wResistor:
                     if (useRapidProtype)
                     {
                         res = new CmdD3DPlaceRPResistor(designOrg, bookmarks, false);
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.Actuator.Commands
                         res = new CmdD3DPlaceResistor(designOrg, bookmarks, libPartGV);
                     }
                     break;
-                case OCC_TYPE.CABLE_FORKED:
+                case OCC_TYPE.wCABLE:
                     {
                         // Both UI controls are created from the current view before the command,
                         // because the command takes them as constructor arguments. The forked
@@ -154,7 +154,7 @@ namespace QUADATO.Harness.Actuator.Commands
                         break;
                     }
 
-                case OCC_TYPE.CABLE_FLAT:
+                case OCC_TYPE.wFLATCABLE:
                     {
                         // Unlike the forked cable, the flat cable control is created without a
                         // side argument.
@@ -179,27 +179,27 @@ namespace QUADATO.Harness.Actuator.Commands
                     }
 
                 // Leading parts and plugin seals and plugs share the leading-part command.
-                case OCC_TYPE.LEADINGPART:
-                case OCC_TYPE.PLUGIN_SEAL:
-                case OCC_TYPE.PLUGIN_PLUG:
+                case OCC_TYPE.wLEADING_PART:
+                case OCC_TYPE.wCAVITY_SEAL:
+                case OCC_TYPE.wCAVITY_PLUG:
                     res = new CmdD3DPlaceLeadingPartR(org, bookmarks);
                     break;
-                case OCC_TYPE.TIE:
+                case OCC_TYPE.wTIE:
                     res = new CmdD3DPlaceTie(designOrg as FlexDesigner, bookmarks, libPartGV);
                     break;
-                case OCC_TYPE.SURFACE_PROTECTION:
+                case OCC_TYPE.wSURFACE_PROTECTION:
                     res = new CmdD3DPlaceSurfaceProtection(org, bookmarks, libPartGV, environment);
                     break;
-                case OCC_TYPE.TUBING:
+                case OCC_TYPE.wFLEXTUBING:
                     res = new CmdD3DPlaceFlexTubing(org, bookmarks, libPartGV, environment);
                     break;
-                case OCC_TYPE.FLEXWRAP:
+                case OCC_TYPE.wWRAP_TAPE:
                     res = new CmdD3DPlaceWrapTape(org, bookmarks, libPartGV, environment);
                     break;
                 case OCC_TYPE.WIRINGSYSTEM:
                     res = new CmdD3DPlaceLoom(org, bookmarks, libPartGV, environment);
                     break;
-                case OCC_TYPE.WIRETERMINAL:
+                case OCC_TYPE.wWIRE_TERMINAL:
                     // placeGraphically is consulted only for wire terminals. Every other type
                     // ignores it.
                     if (placeGraphically)
@@ -207,7 +207,7 @@ namespace QUADATO.Harness.Actuator.Commands
                     else
                         res = new CmdD3DPlaceWireTerminalR(org, bookmarks, false);
                     break;
-                case OCC_TYPE.LABEL:
+                case OCC_TYPE.wLABEL:
                     res = new CmdD3DPlaceLabel(designOrg as FlexDesigner, bookmarks, libPartGV);
                     break;
                 case OCC_TYPE.wCAVITY_PLUG:
@@ -223,15 +223,15 @@ namespace QUADATO.Harness.Actuator.Commands
                 case OCC_TYPE.wCUSTOM_ATTACHED:
                     res = new CmdD3DPlaceCustomAttachedR(org, bookmarks, false);
                     break;
-                case OCC_TYPE.BRAIDED_SLEEVE:
+                case OCC_TYPE.wBRAIDED_SLEEWE:
                     res = new CmdD3DPlaceBraidedSleeve(org, bookmarks, libPartGV, environment);
                     break;
-                case OCC_TYPE.SHRINK_TUBING:
+                case OCC_TYPE.wSHRINK_TUBING:
                     res = new CmdD3DPlaceShrinkTubing(org, bookmarks, libPartGV, environment);
                     break;
                 // Assembly parts and devices share one assembly place command.
-                case OCC_TYPE.AssemblyPart:
-                case OCC_TYPE.Device:
+                case OCC_TYPE.wASSEMBLY:
+                case OCC_TYPE.wDEVICE:
                     res = new CmdD3DPlaceAssemblyR(org, bookmarks);
                     break;
                 default:
@@ -265,12 +265,12 @@ namespace QUADATO.Harness.Actuator.Commands
         /// </summary>
         public static OCC_TYPE GetOccType(CategoryType type)
         {
-            var occType = OCC_TYPE.NONE;
+            var occType = OCC_TYPE.UNKNOWN;
 
             switch (type)
             {
                 case CategoryType.CT_PART:
-                    occType = OCC_TYPE.PART;
+                    occType = OCC_TYPE.wPART;
                     break;
                 case CategoryType.CT_CONNECTOR:
                 case CategoryType.CT_CONNECTORASSEMBLY:
@@ -278,55 +278,55 @@ namespace QUADATO.Harness.Actuator.Commands
                 case CategoryType.CT_LEADTERMINAL:
                 case CategoryType.CT_LEADING_ASSEMBLY:
                 case CategoryType.CT_PIN:
-                    occType = OCC_TYPE.CONNECTOR;
+                    occType = OCC_TYPE.wCONNECTOR;
                     break;
                 case CategoryType.CT_WIRE:
                     occType = OCC_TYPE.WIRE_EXTENDED;
                     break;
                 case CategoryType.CT_SPLICE:
-                    occType = OCC_TYPE.SPLICE;
+                    occType = OCC_TYPE.wSPLICE;
                     break;
                 case CategoryType.CT_FUSE:
-                    occType = OCC_TYPE.FUSE;
+                    occType = OCC_TYPE.wFuse;
                     break;
                 case CategoryType.CT_LIGHT:
-                    occType = OCC_TYPE.LIGHT;
+                    occType = OCC_TYPE.wLight;
                     break;
                 case CategoryType.CT_CAPACITOR:
-                    occType = OCC_TYPE.CAPACITOR;
+                    occType = OCC_TYPE.wCapacitor;
                     break;
                 case CategoryType.CT_RESISTOR:
-                    occType = OCC_TYPE.RESISTOR;
+                    occType = OCC_TYPE.wResistor;
                     break;
                 case CategoryType.CT_CABLEFORKED:
-                    occType = OCC_TYPE.CABLE_FORKED;
+                    occType = OCC_TYPE.wCABLE;
                     break;
                 case CategoryType.CT_CABLEFLAT:
-                    occType = OCC_TYPE.CABLE_FLAT;
+                    occType = OCC_TYPE.wFLATCABLE;
                     break;
                 case CategoryType.CT_LEADINGPART:
-                    occType = OCC_TYPE.LEADINGPART;
+                    occType = OCC_TYPE.wLEADING_PART;
                     break;
                 case CategoryType.CT_TIE:
-                    occType = OCC_TYPE.TIE;
+                    occType = OCC_TYPE.wTIE;
                     break;
                 case CategoryType.CT_SURFACE_PROTECTION:
-                    occType = OCC_TYPE.SURFACE_PROTECTION;
+                    occType = OCC_TYPE.wSURFACE_PROTECTION;
                     break;
                 case CategoryType.CT_FLEXTUBING:
-                    occType = OCC_TYPE.TUBING;
+                    occType = OCC_TYPE.wFLEXTUBING;
                     break;
                 case CategoryType.CT_WRAPTAPE:
-                    occType = OCC_TYPE.FLEXWRAP;
+                    occType = OCC_TYPE.wWRAP_TAPE;
                     break;
                 case CategoryType.CT_LOOM:
                     occType = OCC_TYPE.WIRINGSYSTEM;
                     break;
                 case CategoryType.CT_WIRETERMINAL:
-                    occType = OCC_TYPE.WIRETERMINAL;
+                    occType = OCC_TYPE.wWIRE_TERMINAL;
                     break;
                 case CategoryType.CT_LABEL:
-                    occType = OCC_TYPE.LABEL;
+                    occType = OCC_TYPE.wLABEL;
                     break;
                 case CategoryType.CT_CAVITY_PLUG:
                     occType = OCC_TYPE.wCAVITY_PLUG;
@@ -353,33 +353,33 @@ namespace QUADATO.Harness.Actuator.Commands
                     occType = OCC_TYPE.INTERNALGROUP;
                     break;
                 case CategoryType.CT_BRAIDEDSLEEVE:
-                    occType = OCC_TYPE.BRAIDED_SLEEVE;
+                    occType = OCC_TYPE.wBRAIDED_SLEEWE;
                     break;
                 case CategoryType.CT_SHRINK_TUBING:
-                    occType = OCC_TYPE.SHRINK_TUBING;
+                    occType = OCC_TYPE.wSHRINK_TUBING;
                     break;
                 // The device part category maps to Device, and expanded assembly parts map to
                 // AssemblyPart. Both reach the same place command.
                 case CategoryType.CT_DEVICEPART:
-                    occType = OCC_TYPE.Device;
+                    occType = OCC_TYPE.wDEVICE;
                     break;
                 case CategoryType.CT_DEVICE_KEEPOUTZONE:
                     occType = OCC_TYPE.KEEPOUTZONE;
                     break;
                 case CategoryType.CT_ASSEMBLY_EXPANDEDPARTS:
-                    occType = OCC_TYPE.AssemblyPart;
+                    occType = OCC_TYPE.wASSEMBLY;
                     break;
                 case CategoryType.CT_PLUGIN_PLUG:
-                    occType = OCC_TYPE.PLUGIN_PLUG;
+                    occType = OCC_TYPE.wCAVITY_PLUG;
                     break;
                 case CategoryType.CT_PLUGIN_SEAL:
-                    occType = OCC_TYPE.PLUGIN_SEAL;
+                    occType = OCC_TYPE.wCAVITY_SEAL;
                     break;
                 case CategoryType.CT_COLOR_BAND:
                     occType = OCC_TYPE.COLOR_BAND;
                     break;
                 default:
-                    occType = OCC_TYPE.NONE;
+                    occType = OCC_TYPE.UNKNOWN;
                     break;
             }
             return occType;

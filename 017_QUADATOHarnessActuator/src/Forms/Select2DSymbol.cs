@@ -308,7 +308,7 @@ namespace QUADATO.Harness.Actuator.Forms
                     case OCC_TYPE.LABELEND_FORMBOARD:
                         lblPart.Text = LRS.Instance["Nailboard", "frmlblLabelList", "frmlblLabelList"];
                         break;
-                    case OCC_TYPE.TIE:
+                    case OCC_TYPE.wTIE:
                     case OCC_TYPE.TIEWRAP:
                         lblPart.Text = LRS.Instance["Nailboard", "frmlblTieList", "frmlblTieList"];
                         break;

@@ -16,6 +16,7 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.Actuator.Tasks
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -33,7 +32,7 @@ namespace QUADATO.Harness.API.ApiProperties
         }
 
         /// <inheritdoc/>
-        public AccelerationProperty(string value) : base(new Property(UNIT_CLASS.ACCELERATION,
+        public AccelerationProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.ACCELERATION,
             new ValueHolder(value)), true)
         {
         }
@@ -46,12 +45,12 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// The holder is cloned so that the caller's holder stays separate.
         /// </summary>
-        internal AccelerationProperty(ValueHolder valueHolder) : base(new Property(UNIT_CLASS.ACCELERATION,
+        internal AccelerationProperty(ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.ACCELERATION,
             valueHolder.Clone()), false)
         {
         }
 
-        internal AccelerationProperty(Property hpdProperty) : base(hpdProperty.Clone(), false)
+        internal AccelerationProperty(Core.Props.Property hpdProperty) : base(hpdProperty.Clone(), false)
         {
         }
 

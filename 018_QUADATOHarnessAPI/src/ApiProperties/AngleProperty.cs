@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -71,7 +70,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public AngleProperty(string value)
-			: base(new Property(UNIT_CLASS.ANGLE, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.ANGLE, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -86,14 +85,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// The holder is cloned so later changes to the caller's holder do not reach this property.
 		/// </summary>
 		internal AngleProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.ANGLE, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.ANGLE, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned so this property never shares its Property with the caller.
 		/// </summary>
-		internal AngleProperty(Property hpdProperty)
+		internal AngleProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -70,7 +69,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public CapacitanceProperty(string value)
-			: base(new Property(UNIT_CLASS.CAPACITANCE, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.CAPACITANCE, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -85,14 +84,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// Cloning the holder keeps the caller's later edits out of this property.
 		/// </summary>
 		internal CapacitanceProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.CAPACITANCE, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.CAPACITANCE, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned so the source Property is not shared.
 		/// </summary>
-		internal CapacitanceProperty(Property hpdProperty)
+		internal CapacitanceProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -70,7 +69,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public ConductanceProperty(string value)
-			: base(new Property(UNIT_CLASS.CONDUCTANCE, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.CONDUCTANCE, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -85,14 +84,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// The holder is cloned so the caller keeps sole ownership of the original.
 		/// </summary>
 		internal ConductanceProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.CONDUCTANCE, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.CONDUCTANCE, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned to avoid sharing the given Property.
 		/// </summary>
-		internal ConductanceProperty(Property hpdProperty)
+		internal ConductanceProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

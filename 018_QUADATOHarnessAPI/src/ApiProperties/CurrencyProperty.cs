@@ -3,7 +3,6 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -69,7 +68,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public CurrencyProperty(string value)
-			: base(new Property(UNIT_CLASS.MONEY, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.MONEY, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -84,14 +83,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// The holder is cloned so later edits by the caller do not leak in.
 		/// </summary>
 		internal CurrencyProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.MONEY, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.MONEY, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned so the source Property stays separate.
 		/// </summary>
-		internal CurrencyProperty(Property hpdProperty)
+		internal CurrencyProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -68,7 +67,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public CurrentProperty(string value)
-			: base(new Property(UNIT_CLASS.CURRENT, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.CURRENT, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -83,14 +82,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// Cloning the holder stops the caller's later changes from reaching this property.
 		/// </summary>
 		internal CurrentProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.CURRENT, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.CURRENT, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned so the given Property is not shared.
 		/// </summary>
-		internal CurrentProperty(Property hpdProperty)
+		internal CurrentProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -68,7 +67,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public EnergyProperty(string value)
-			: base(new Property(UNIT_CLASS.ENERGY, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.ENERGY, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -83,14 +82,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// Cloned so the caller's holder is not shared.
 		/// </summary>
 		internal EnergyProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.ENERGY, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.ENERGY, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned so this property owns its own Property.
 		/// </summary>
-		internal EnergyProperty(Property hpdProperty)
+		internal EnergyProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

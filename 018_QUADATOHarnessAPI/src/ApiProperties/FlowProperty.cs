@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -68,7 +67,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public FlowProperty(string value)
-			: base(new Property(UNIT_CLASS.FLOW, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.FLOW, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -83,14 +82,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// The holder is cloned to keep it separate from the caller's.
 		/// </summary>
 		internal FlowProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.FLOW, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.FLOW, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned so the given Property is not shared.
 		/// </summary>
-		internal FlowProperty(Property hpdProperty)
+		internal FlowProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

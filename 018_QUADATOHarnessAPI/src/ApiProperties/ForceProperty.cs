@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -68,7 +67,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public ForceProperty(string value)
-			: base(new Property(UNIT_CLASS.FORCE, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.FORCE, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -83,14 +82,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// Cloning keeps the caller's holder independent of this property.
 		/// </summary>
 		internal ForceProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.FORCE, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.FORCE, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned so the source Property is not shared.
 		/// </summary>
-		internal ForceProperty(Property hpdProperty)
+		internal ForceProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -68,7 +67,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public InertiaProperty(string value)
-			: base(new Property(UNIT_CLASS.INERTIA, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.INERTIA, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -83,14 +82,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// The holder is cloned so later caller changes do not leak in.
 		/// </summary>
 		internal InertiaProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.INERTIA, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.INERTIA, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned to avoid sharing the given Property.
 		/// </summary>
-		internal InertiaProperty(Property hpdProperty)
+		internal InertiaProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

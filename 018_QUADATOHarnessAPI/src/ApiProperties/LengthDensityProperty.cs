@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -68,7 +67,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public LengthDensityProperty(string value)
-			: base(new Property(UNIT_CLASS.MASS_PER_LENGTH, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.MASS_PER_LENGTH, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -83,14 +82,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// The holder is cloned so the caller's copy stays separate.
 		/// </summary>
 		internal LengthDensityProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.MASS_PER_LENGTH, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.MASS_PER_LENGTH, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned so this property owns its Property.
 		/// </summary>
-		internal LengthDensityProperty(Property hpdProperty)
+		internal LengthDensityProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

@@ -4,7 +4,6 @@ using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Internal;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -49,7 +48,7 @@ namespace QUADATO.Harness.API.ApiProperties
         }
 
         /// <inheritdoc/>
-        public QuantityProperty(string value) : base(new Property(UNIT_CLASS.COUNT,
+        public QuantityProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.COUNT,
             new ValueHolder(value)), true)
         {
         }
@@ -63,7 +62,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// The holder is cloned, so later changes to the caller's holder do not reach this
         /// property.
         /// </summary>
-        internal QuantityProperty(ValueHolder valueHolder) : base(new Property(UNIT_CLASS.COUNT,
+        internal QuantityProperty(ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.COUNT,
             valueHolder.Clone()), false)
         {
         }
@@ -72,7 +71,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// The core property is cloned before wrapping, so this wrapper never shares state with the
         /// source.
         /// </summary>
-        internal QuantityProperty(Property hpdProperty) : base(hpdProperty.Clone(), false)
+        internal QuantityProperty(Core.Props.Property hpdProperty) : base(hpdProperty.Clone(), false)
         {
         }
 

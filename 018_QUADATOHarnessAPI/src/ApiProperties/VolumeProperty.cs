@@ -2,7 +2,6 @@ using QUADATO.Harness.API.ApiProperties.UnitProperties;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Props;
 using System.Collections.Generic;
-using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.ApiProperties
 {
@@ -68,7 +67,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public VolumeProperty(string value)
-			: base(new Property(UNIT_CLASS.VOLUME, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.VOLUME, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -83,14 +82,14 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// Cloning keeps the caller's holder out of this property.
 		/// </summary>
 		internal VolumeProperty(ValueHolder valueHolder)
-			: base(new Property(UNIT_CLASS.VOLUME, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.VOLUME, valueHolder.Clone()))
 		{
 		}
 
 		/// <summary>
 		/// Cloned so the source Property is not shared.
 		/// </summary>
-		internal VolumeProperty(Property hpdProperty)
+		internal VolumeProperty(Core.Props.Property hpdProperty)
 			: base(hpdProperty.Clone())
 		{
 		}

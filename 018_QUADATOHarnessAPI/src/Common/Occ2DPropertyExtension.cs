@@ -200,7 +200,7 @@ namespace QUADATO.Harness.API.Common {
                 // Alignment is stored as one horizontal and vertical pair, so the current vertical
                 // part is carried over. Only the horizontal part changes; for example, a label
                 // aligned (Left, Top) set to Center becomes (Center, Top).
-                FlexLocation newLocation = new FlexLocation (value, oldLocation.VLocation);
+                FlexLocation newLocation = new FlexLocation ((QUADATO.Harness.MathLib.Styling.TxtHLocation)value, oldLocation.VLocation);
 
                 hpdOccurrence.LabelAlign_UI = newLocation;
                
@@ -261,7 +261,7 @@ namespace QUADATO.Harness.API.Common {
                 FlexLocation oldLocation = hpdOccurrence.LabelAlign_UI;
                 // The current horizontal part is kept, so only the vertical half of the pair
                 // changes.
-                FlexLocation newLocation = new FlexLocation(oldLocation.HLocation, value);
+                FlexLocation newLocation = new FlexLocation(oldLocation.HLocation, (QUADATO.Harness.MathLib.Styling.TxtVLocation)value);
 
                 hpdOccurrence.LabelAlign_UI = newLocation;
 

@@ -646,7 +646,7 @@ namespace QUADATO.Harness.API.Common
                 var oldValue = simpleText.LocationUI;
                 // The vertical part is kept from the current location, so only the horizontal part
                 // changes.
-                var newValue = new FlexLocation(value, oldValue.VLocation);
+                var newValue = new FlexLocation((QUADATO.Harness.MathLib.Styling.TxtHLocation)value, oldValue.VLocation);
                 simpleText.LocationUI = newValue;
                 cOccurrence.InvokePropertyStorageCommand(simpleText, "LocationUI", oldValue, newValue, null);
                 cOccurrence.HpdAccessEnd(simpleText);
@@ -689,7 +689,7 @@ namespace QUADATO.Harness.API.Common
                 var oldValue = simpleText.LocationUI;
                 // The horizontal part is kept from the current location, so only the vertical part
                 // changes.
-                var newValue = new FlexLocation(oldValue.HLocation, value);
+                var newValue = new FlexLocation(oldValue.HLocation, (QUADATO.Harness.MathLib.Styling.TxtVLocation)value);
                 simpleText.LocationUI = newValue;
                 cOccurrence.InvokePropertyStorageCommand(simpleText, "LocationUI", oldValue, newValue, null);
                 cOccurrence.HpdAccessEnd(simpleText);

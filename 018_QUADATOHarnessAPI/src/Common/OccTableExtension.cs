@@ -390,7 +390,7 @@ namespace QUADATO.Harness.API.Common
                 (occurrenceHpd.GetRenderable() as R2DTable)?.SetTablePosition(
                     new Point3((float) (double) value.X.Value,
                         (float) (double) value.Y.Value,
-                        0), Grip2DOption.BottomLeft);
+                        0), Grip2DOption.LeftBottom);
                 apiOccurrence.HpdAccessEnd(occurrenceHpd as BaseOccurrence);
             }
             catch (Exception e)

@@ -178,7 +178,7 @@ namespace QUADATO.Harness.API.DataStructures
         {
             // Builds a new FlexFill on each call. Changes made to the result do not flow back into
             // this object.
-            return new FlexFill(EnableFill, FillPattern, new FlexColor(BackgroundColor), new FlexColor(FillColor));
+            return new FlexFill(EnableFill, (QUADATO.Harness.MathLib.Styling.FPattern)FillPattern, new FlexColor(BackgroundColor), new FlexColor(FillColor));
         }
     }
 }

@@ -46,7 +46,7 @@ namespace QUADATO.Harness.API.DataStructures
 
                     // Text decorations carry their text directly; other kinds build it from a
                     // serialized formula evaluated against the occurrence.
-                    if (dec.DecorationType == QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations.DecorationType.Text)
+                    if (dec.DecorationType == QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations.DecorationType.Statictext)
                     {
                         return new TextProperty(dec.StaticText);
                     }

@@ -303,7 +303,7 @@ namespace QUADATO.Harness.API.DataStructures
                 CountX = (int)NumberOfItemsX.Value,
                 CountY = (int)NumberOfItemsY.Value,
                 CountZ = (int)NumberOfItemsZ.Value,
-                NamingDirection = PatternNamingGenerationDirection.XFirst,
+                NamingDirection = PatternNamingGenerationDirection.XYZ,
                 Prefix = (string)Prefix.Value,
                 Separator = (string)Separator.Value,
                 StartIndex = (int)StartingIndex.Value

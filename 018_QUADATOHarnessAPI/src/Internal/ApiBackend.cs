@@ -237,7 +237,7 @@ namespace QUADATO.Harness.API.Internal
             CmdUnpackProject unpack = new CmdUnpackProject(backupFilePath, workingFolder, mode, cleanProjectDir, preserveBackup, false, projectNameLocal);
             unpack.Execute();
 
-            if (unpack.Status == CommandStatus.Error)
+            if (unpack.Status == CommandStatus.FINISHED_UNSUCCESSFUL)
             {
                 throw new OperationFailedException("Restore project failed.");
             }

@@ -50,7 +50,7 @@ namespace QUADATO.Harness.API.Internal
             }
             if (gControl is GraphicsControl_New gControlNew)
             {
-                gControlNew.Quality = Quality.VeryHigh;
+                gControlNew.Quality = Quality.Best;
             }
             // Initialization runs before the camera is attached, so the camera is given to a
             // control that is already set up.

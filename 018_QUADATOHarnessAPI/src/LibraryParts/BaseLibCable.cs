@@ -256,7 +256,7 @@ namespace QUADATO.Harness.API.LibraryParts
         internal BaseLibCable(GenericPart part) : base(part)
         {
             MaxVoltage = new VoltageProperty(part.Properties[Core.Props.FLEX_PROPERTY.MCABLE]);
-            NumberOfWires = new DecimalProperty(part.Properties[Core.Props.FLEX_PROPERTY.NUMBER_OF_WIRES].ValueHolder);
+            NumberOfWires = new DecimalProperty(part.Properties[Core.Props.FLEX_PROPERTY.CABLE_WIRE_CNT].ValueHolder);
         }
 
         private readonly List<BaseCableEntityInfo> _children;

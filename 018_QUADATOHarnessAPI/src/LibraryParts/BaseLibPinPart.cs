@@ -228,11 +228,11 @@ namespace QUADATO.Harness.API.LibraryParts
         /// </summary>
         internal BaseLibPinPart(GenericPart part) : base(part)
         {
-            FixedExtraLength = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.WWWLEN]);
-            StrippingLength = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.WWLEN]);
+            FixedExtraLength = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.LENGTH]);
+            StrippingLength = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.LENGTH]);
             CavitySize = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.CAVITY_SIZE]);
-            PreferredPlating = new TextProperty(part.Properties[Core.Props.FLEX_PROPERTY.CONNECTOR_SURF].ValueHolder.StrVal);
-            NumberOfPins = new UnsignedIntegerProperty(part.Properties[Core.Props.FLEX_PROPERTY.W_WCOUNT].ValueHolder);
+            PreferredPlating = new TextProperty(part.Properties[Core.Props.FLEX_PROPERTY.FINISHING].ValueHolder.StrVal);
+            NumberOfPins = new UnsignedIntegerProperty(part.Properties[Core.Props.FLEX_PROPERTY.CABLE_WIRE_CNT].ValueHolder);
         }
 
         private readonly List<LibPinInfo> _pins;

@@ -58,7 +58,7 @@ namespace QUADATO.Harness.API.LibraryParts
         {
             // A generic record has no typed color member, so the color is read from the property
             // table's value holder.
-            Color = new ColorProperty(part.Properties[FLEX_PROPERTY.Color].ValueHolder.Color);
+            Color = new ColorProperty(part.Properties[FLEX_PROPERTY.COLOR].ValueHolder.Color);
             // For a generic record the size is taken from the area key, not from a size-specific
             // key.
             Size = new LengthProperty(part.Properties[FLEX_PROPERTY.Area]);

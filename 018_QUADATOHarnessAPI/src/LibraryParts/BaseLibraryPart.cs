@@ -192,7 +192,7 @@ namespace QUADATO.Harness.API.LibraryParts
 
 			// Every validation state other than valid, including unknown ones, counts as not
 			// valid.
-			IsValidPart = libEntity.ValidationState == PartValidationState.PART_VALIDATION_STATE_VALID;
+			IsValidPart = libEntity.ValidationState == PartValidationState.Valid;
 
 			PartNumber = libEntity.PartNumber;
 			CategoryPath = libEntity.Category.Path;
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.API.LibraryParts
 			this.GuidVer = new ApiGuidVer(part.GuidVer.GUID, part.GuidVer.Version);
 			this.Guid = part.GuidVer.GUID;
 
-			IsValidPart = part.ValidationState == Core.LibEntities.Enums.PartValidationState.PART_VALIDATION_STATE_VALID;
+			IsValidPart = part.ValidationState == Core.LibEntities.Enums.PartValidationState.Valid;
 
 			this.PartNumber = part.Name;
 			this.CategoryPath = part.Category.Path;
@@ -250,17 +250,17 @@ namespace QUADATO.Harness.API.LibraryParts
 			this.Version = part.Version;
 			// Each flex property is read only if present. A missing one yields an empty property
 			// object rather than null, so callers can read every property without null checks.
-			this.Status = (part.Properties.Contains(FLEX_PROPERTY.FP_STATUS)) ? new TextProperty(part.Properties[FLEX_PROPERTY.FP_STATUS].ValueHolder.StrVal) : new TextProperty();
-			this.ErpNumber = (part.Properties.Contains(FLEX_PROPERTY.FP_ERP_NUMBER)) ? new TextProperty(part.Properties[FLEX_PROPERTY.FP_ERP_NUMBER].ValueHolder.StrVal) : new TextProperty();
-			this.Created = (part.Properties.Contains(FLEX_PROPERTY.FP_CREATED)) ? new DateTimeProperty(part.Properties[FLEX_PROPERTY.FP_CREATED].ValueHolder.DateTime) : new DateTimeProperty();
-			this.LastChange = (part.Properties.Contains(FLEX_PROPERTY.FP_LAST_UPDATE)) ? new DateTimeProperty(part.Properties[FLEX_PROPERTY.FP_LAST_UPDATE].ValueHolder.DateTime) : new DateTimeProperty();
-			this.Creator = (part.Properties.Contains(FLEX_PROPERTY.FP_OWNER)) ? new TextProperty(part.Properties[FLEX_PROPERTY.FP_OWNER].ValueHolder.StrVal) : new TextProperty();
-			this.LastModifiedBy = (part.Properties.Contains(FLEX_PROPERTY.FP_LAST_MODIFIED_BY)) ? new TextProperty(part.Properties[FLEX_PROPERTY.FP_LAST_MODIFIED_BY].ValueHolder.StrVal) : new TextProperty();
-			this.Description = (part.Properties.Contains(FLEX_PROPERTY.FP_DESCRIPTION)) ? new TextProperty(part.Properties[FLEX_PROPERTY.FP_DESCRIPTION].ValueHolder.StrVal) : new TextProperty();
-			this.LeadTime = (part.Properties.Contains(FLEX_PROPERTY.FP_LEAD_TIME)) ? new TimeProperty(part.Properties[FLEX_PROPERTY.FP_LEAD_TIME]) : new TimeProperty();
-			this.TemperatureRange = (part.Properties.Contains(FLEX_PROPERTY.FP_TEMPERATURE)) ? new TemperatureProperty(part.Properties[FLEX_PROPERTY.FP_TEMPERATURE]) : new TemperatureProperty();
-			this.ProductColor = (part.Properties.Contains(FLEX_PROPERTY.FP_MANUFACTURING_COLOR)) ? new TextProperty(part.Properties[FLEX_PROPERTY.FP_MANUFACTURING_COLOR].ValueHolder.StrVal) : new TextProperty();
-			this.QuantityPerPack = (part.Properties.Contains(FLEX_PROPERTY.FP_MIN_ORDER_QUANTITY)) ? new DecimalProperty(part.Properties[FLEX_PROPERTY.FP_MIN_ORDER_QUANTITY].ValueHolder) : new DecimalProperty();
+			this.Status = (part.Properties.Contains(FLEX_PROPERTY.STATUS)) ? new TextProperty(part.Properties[FLEX_PROPERTY.STATUS].ValueHolder.StrVal) : new TextProperty();
+			this.ErpNumber = (part.Properties.Contains(FLEX_PROPERTY.ERP_NUMBER)) ? new TextProperty(part.Properties[FLEX_PROPERTY.ERP_NUMBER].ValueHolder.StrVal) : new TextProperty();
+			this.Created = (part.Properties.Contains(FLEX_PROPERTY.CREATED)) ? new DateTimeProperty(part.Properties[FLEX_PROPERTY.CREATED].ValueHolder.DateTime) : new DateTimeProperty();
+			this.LastChange = (part.Properties.Contains(FLEX_PROPERTY.LAST_MODIFIED)) ? new DateTimeProperty(part.Properties[FLEX_PROPERTY.LAST_MODIFIED].ValueHolder.DateTime) : new DateTimeProperty();
+			this.Creator = (part.Properties.Contains(FLEX_PROPERTY.OWNER)) ? new TextProperty(part.Properties[FLEX_PROPERTY.OWNER].ValueHolder.StrVal) : new TextProperty();
+			this.LastModifiedBy = (part.Properties.Contains(FLEX_PROPERTY.LAST_MODIFIED_BY)) ? new TextProperty(part.Properties[FLEX_PROPERTY.LAST_MODIFIED_BY].ValueHolder.StrVal) : new TextProperty();
+			this.Description = (part.Properties.Contains(FLEX_PROPERTY.DESCRIPTION)) ? new TextProperty(part.Properties[FLEX_PROPERTY.DESCRIPTION].ValueHolder.StrVal) : new TextProperty();
+			this.LeadTime = (part.Properties.Contains(FLEX_PROPERTY.LEAD_TIME)) ? new TimeProperty(part.Properties[FLEX_PROPERTY.LEAD_TIME]) : new TimeProperty();
+			this.TemperatureRange = (part.Properties.Contains(FLEX_PROPERTY.TEMPERATURE)) ? new TemperatureProperty(part.Properties[FLEX_PROPERTY.TEMPERATURE]) : new TemperatureProperty();
+			this.ProductColor = (part.Properties.Contains(FLEX_PROPERTY.COLOR_CODE)) ? new TextProperty(part.Properties[FLEX_PROPERTY.COLOR_CODE].ValueHolder.StrVal) : new TextProperty();
+			this.QuantityPerPack = (part.Properties.Contains(FLEX_PROPERTY.MIN_ORDER_QUANTITY)) ? new DecimalProperty(part.Properties[FLEX_PROPERTY.MIN_ORDER_QUANTITY].ValueHolder) : new DecimalProperty();
 
 			_externalNumbers = (part.PartNames == null) ? new List<LibraryPartNumber>() : new List<LibraryPartNumber>(part.PartNames.Select(p => new LibraryPartNumber(p)));
 			this.Tags = (part.Tags == null) ? new List<TextProperty>() : new List<TextProperty>(part.Tags.Select(t => new TextProperty(t)));
@@ -422,7 +422,7 @@ namespace QUADATO.Harness.API.LibraryParts
 			// The first distributor entry wins. An empty string, not null, means none was found.
 			foreach (var partname in libEntity.PartNames)
 			{
-				if (partname.Type == PartnameType.PARTNAME_TYPE_DISTRIBUTOR)
+				if (partname.Type == PartnameType.Supplier)
 				{
 					return partname.Company;
 				}
@@ -435,7 +435,7 @@ namespace QUADATO.Harness.API.LibraryParts
 			// The first manufacturing-company entry wins, and an empty string means there is none.
 			foreach (var partname in libEntity.PartNames)
 			{
-				if (partname.Type == PartnameType.PARTNAME_TYPE_MADECOMPANY)
+				if (partname.Type == PartnameType.Manufacturer)
 				{
 					return partname.Company;
 				}

@@ -42,8 +42,8 @@ namespace QUADATO.Harness.API.LibraryParts
         {
             // For a generic record the cost and weight are read from the per-item keys as value
             // holders.
-            CostPerItem = new CurrencyProperty(part.Properties[FLEX_PROPERTY.Cost_per_item].ValueHolder);
-            WeightPerItem = new MassProperty(part.Properties[FLEX_PROPERTY.Weight_per_item].ValueHolder);
+            CostPerItem = new CurrencyProperty(part.Properties[FLEX_PROPERTY.COST_ITEM].ValueHolder);
+            WeightPerItem = new MassProperty(part.Properties[FLEX_PROPERTY.WEIGHT_ITEM].ValueHolder);
         }
     }
 }

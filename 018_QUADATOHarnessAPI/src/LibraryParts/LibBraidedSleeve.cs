@@ -81,12 +81,12 @@ namespace QUADATO.Harness.API.LibraryParts
             // other round parts in this set.
             Diameter = new LengthProperty(part.Properties[FLEX_PROPERTY.Area]);
             // The knitted density maps to the braid density key.
-            KnittedDensity = new PercentProperty(part.Properties[FLEX_PROPERTY.Braid_density]);
+            KnittedDensity = new PercentProperty(part.Properties[FLEX_PROPERTY.KNITTED_DENSITY]);
             // Only the value holder of the crossing is used, matching the unit-less
             // DecimalProperty.
-            BraidCrossing = new DecimalProperty(part.Properties[FLEX_PROPERTY.Braid_crossing].ValueHolder);
+            BraidCrossing = new DecimalProperty(part.Properties[FLEX_PROPERTY.CROSSING].ValueHolder);
             // The length correction maps to the length correction key as a percentage.
-            LengthCorrection = new PercentProperty(part.Properties[FLEX_PROPERTY.Length_correction]);
+            LengthCorrection = new PercentProperty(part.Properties[FLEX_PROPERTY.LENGTH_CORRECTION]);
         }
     }
 }

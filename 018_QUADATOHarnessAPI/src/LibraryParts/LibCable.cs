@@ -101,10 +101,10 @@ namespace QUADATO.Harness.API.LibraryParts
         internal LibCable(GenericPart part) : base(part)
         {
             // For a generic record the outside diameter is read from the outer diameter key.
-            OutsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.Outer_diameter]);
+            OutsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.OUTSIDE_DIAMETER]);
             // The bending radius factor maps to the minimum bending radius key, keeping only its
             // value holder.
-            MinimalBendingRadiusFactor = new DecimalProperty(part.Properties[FLEX_PROPERTY.Min_bending_radius].ValueHolder);
+            MinimalBendingRadiusFactor = new DecimalProperty(part.Properties[FLEX_PROPERTY.BEND_RADIUS].ValueHolder);
         }
     }
 }

@@ -63,12 +63,12 @@ namespace QUADATO.Harness.API.LibraryParts
         internal LibCableTie(GenericPart part) : base(part)
         {
             // For a generic record the tie width is read from the width key.
-            CableTieWidth = new LengthProperty(part.Properties[FLEX_PROPERTY.Width]);
+            CableTieWidth = new LengthProperty(part.Properties[FLEX_PROPERTY.WIDTH]);
             // The maximum bundle diameter is stored under the outer diameter key of the generic
             // record.
-            MaximalBundleDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.Outer_diameter]);
+            MaximalBundleDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.OUTSIDE_DIAMETER]);
             // The color is read from the color key's value holder.
-            Color = new ColorProperty(part.Properties[FLEX_PROPERTY.Color].ValueHolder.Color);
+            Color = new ColorProperty(part.Properties[FLEX_PROPERTY.COLOR].ValueHolder.Color);
         }
     }
 }

@@ -53,9 +53,9 @@ namespace QUADATO.Harness.API.LibraryParts
         internal LibCapacitor(GenericPart part) : base(part)
         {
             // For a generic record, the capacity is taken from the concentrated capacitance key.
-            Capacity = new CapacitanceProperty(part.Properties[FLEX_PROPERTY.Concentrated_capacitance]);
+            Capacity = new CapacitanceProperty(part.Properties[FLEX_PROPERTY.CAPACITY]);
             // The maximum voltage maps to the nominal voltage key of the generic record.
-            MaxVoltage = new VoltageProperty(part.Properties[FLEX_PROPERTY.Nominal_voltage_U]);
+            MaxVoltage = new VoltageProperty(part.Properties[FLEX_PROPERTY.MAX_VOLTAGE]);
         }
     }
 }

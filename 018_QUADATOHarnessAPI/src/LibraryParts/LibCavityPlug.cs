@@ -41,7 +41,7 @@ namespace QUADATO.Harness.API.LibraryParts
         internal LibCavityPlug(GenericPart part) : base(part)
         {
             // For a generic record the cavity size maps to the cavity size key.
-            CavitySize = new LengthProperty(part.Properties[FLEX_PROPERTY.Cavity_size]);
+            CavitySize = new LengthProperty(part.Properties[FLEX_PROPERTY.CAVITY_SIZE]);
         }
     }
 }

@@ -65,11 +65,11 @@ namespace QUADATO.Harness.API.LibraryParts
         {
             // The generic record stores the identifier under the applicator identifier key and
             // exposes it as a string value.
-            ApplicatorId = new TextProperty(part.Properties[FLEX_PROPERTY.Applicator_identifier].ValueHolder.StrVal);
+            ApplicatorId = new TextProperty(part.Properties[FLEX_PROPERTY.APPLICATOR_ID].ValueHolder.StrVal);
             // The crimp force maps to the applicator crimp force key.
-            CrimpForce = new ForceProperty(part.Properties[FLEX_PROPERTY.Applicator_crimp_force]);
+            CrimpForce = new ForceProperty(part.Properties[FLEX_PROPERTY.CRIMP_FORCE]);
             // The tool options are read as raw text, the same as in the entity overload.
-            ToolOptions = new TextProperty(part.Properties[FLEX_PROPERTY.Tool_options].ValueHolder.StrVal);
+            ToolOptions = new TextProperty(part.Properties[FLEX_PROPERTY.TOOL_OPTIONS].ValueHolder.StrVal);
         }
     }
 }

@@ -74,11 +74,11 @@ namespace QUADATO.Harness.API.LibraryParts
             // For a generic record the inside diameter is read from the area key, while the
             // outside diameter has its own key.
             InsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.Area]);
-            OutsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.Outer_diameter]);
+            OutsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.OUTSIDE_DIAMETER]);
             // The bending radius factor maps to the minimum bending radius key, as for cables.
-            MinimalBendingRadiusFactor = new DecimalProperty(part.Properties[FLEX_PROPERTY.Min_bending_radius].ValueHolder);
+            MinimalBendingRadiusFactor = new DecimalProperty(part.Properties[FLEX_PROPERTY.BEND_RADIUS].ValueHolder);
             // The fill ratio maps to the fill ratio key.
-            FillRatio = new PercentProperty(part.Properties[FLEX_PROPERTY.Fill_ratio]);
+            FillRatio = new PercentProperty(part.Properties[FLEX_PROPERTY.FILL_RATIO]);
         }
     }
 }

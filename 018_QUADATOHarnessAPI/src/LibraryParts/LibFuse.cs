@@ -52,9 +52,9 @@ namespace QUADATO.Harness.API.LibraryParts
         internal LibFuse(GenericPart part) : base(part)
         {
             // For a generic record the time to respond maps to the required response time key.
-            TimeToRespond = new TimeProperty(part.Properties[FLEX_PROPERTY.Required_response_time]);
+            TimeToRespond = new TimeProperty(part.Properties[FLEX_PROPERTY.TIME_TO_RESPOND]);
             // The rated current maps to the rated current key.
-            RatedCurrent = new CurrentProperty(part.Properties[FLEX_PROPERTY.Rated_current]);
+            RatedCurrent = new CurrentProperty(part.Properties[FLEX_PROPERTY.MAX_CURRENT]);
         }
     }
 }

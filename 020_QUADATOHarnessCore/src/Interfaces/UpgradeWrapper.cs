@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Core.Interfaces
         /// Chooses which parts to upgrade according to genericPartUpgradeType.
         /// </summary>
         System.Collections.Generic.IEnumerable<QUADATO.Harness.Core.Library.GenericPart> Upgrade(IUpgradePartItem partUpgradeData, GenericPartUpgradeType genericPartUpgradeType,
-            int targetVersion, ILibraryProvider provider);
+            int targetVersion, ILibraryProvider provider = null);
 
         /// <summary>
         /// Call this before Upgrade.

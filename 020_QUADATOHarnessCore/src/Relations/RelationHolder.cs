@@ -189,6 +189,14 @@ namespace QUADATO.Harness.Core.Relations
         /// Invokes all necessary methods (according to given relation or meets ID) over related objects via given relation action.
         /// </summary>
         /// <param name="source">Class that invokes the action.</param>
+        /// <summary>As the full form, without data and without the snapshot (the short calls of 017/021/025).</summary>
+        public List<DynamicCommandItem> InvokeRelatedObjects(object source, string ID, RelationAction action)
+            => InvokeRelatedObjects(source, ID, action, null, false);
+
+        /// <summary>As the full form, without the snapshot.</summary>
+        public List<DynamicCommandItem> InvokeRelatedObjects(object source, string ID, RelationAction action, object data)
+            => InvokeRelatedObjects(source, ID, action, data, false);
+
         public List<DynamicCommandItem> InvokeRelatedObjects(object source, string ID, RelationAction action, object data, bool useSnapshot)
         {
             // Passes source as both the original and the previous invoker. No forced invoker is

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using QUADATO.Harness.AppCore.StudioCommon;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.AppCore.StudioCommon.TreeView;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;

@@ -6,6 +6,7 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.Actuator;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Actuator.Commands.Designer;
 using QUADATO.Harness.Actuator.Commands.Designer.Replace;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;

@@ -87,7 +87,7 @@ namespace QUADATO.Harness.Designer.Controls
         private void DeriveDrawing(FlexDesigner designer, NamedEvents globalEvent)
         {
             _occTreeView.Detach();
-            Singleton<EventProvider>.Instance.Invoke(globalEvent, designer, out _, designer);
+            Singleton<EventProvider>.Instance.Invoke(globalEvent, designer, designer);
             if (object.ReferenceEquals(BaseApp.ActiveApplication.SelectedDocument.SelectedControl , this))
                 _occTreeView.Attach();
         }

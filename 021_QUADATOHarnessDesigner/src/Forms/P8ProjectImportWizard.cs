@@ -217,7 +217,7 @@ namespace QUADATO.Harness.Designer.Forms
             {
                 page.IsCanceled = FlexMessageBox.ShowText(
                     FlexMessageBox.Type.Question,
-                    FlexMessageBox.Buttons.YesNo,
+                    FlexMessageBox.Buttons.YES_NO,
                     Singleton<LRS>.Instance["Exchange", "reallyAbort", "Are you sure want to abort current operation?"],
                     false) == DialogResult.Yes;
 

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.Designer;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core;

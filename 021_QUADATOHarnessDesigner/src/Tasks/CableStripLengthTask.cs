@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Actuator.Commands.Common;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;

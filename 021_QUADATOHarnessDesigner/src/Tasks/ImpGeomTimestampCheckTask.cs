@@ -28,7 +28,7 @@ namespace QUADATO.Harness.Designer.Tasks
     public override bool Execute(CommandInvoker ci)
     {
       // Cancelling the confirmation leaves the task unresolved and reports failure.
-      if (FlexMessageBox.Warning(FlexMessageBox.Buttons.OKCancel, "Designer", "Realy_Replace_part", false) != DialogResult.OK)
+      if (FlexMessageBox.Warning(FlexMessageBox.Buttons.OK_CANCEL, "Designer", "Realy_Replace_part", false) != DialogResult.OK)
         return false;
       OccPart part = this.Occurrence as OccPart;
       if (part == null)

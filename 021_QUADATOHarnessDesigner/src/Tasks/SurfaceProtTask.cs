@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Designer.Tasks
             // the previous bundle's ends.
             foreach (OccBundle occ in sfp.ParentOrganizer.GetMasterOccsIs<OccBundle>(sfp))
             {
-            occ.GetRealEndPoints(ref cp1, ref cp2);
+            occ.GetRealEndPoints(out cp1, out cp2);
             if (cpCount.ContainsKey(cp1))
             {
                 cpCount[cp1]++;

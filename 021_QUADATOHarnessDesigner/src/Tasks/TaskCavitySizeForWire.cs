@@ -10,6 +10,7 @@ using QUADATO.Harness.Core.Tasks;
 
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
+using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Common.LrsSystem;
 

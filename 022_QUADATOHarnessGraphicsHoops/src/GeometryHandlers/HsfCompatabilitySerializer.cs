@@ -1,4 +1,5 @@
 using QUADATO.Harness.Common.Extensions;
+using QUADATO.Harness.Common.Persistence.Serialization; // FlexMemoryStream
 using QUADATO.Harness.Core.Serialization.Managers;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;

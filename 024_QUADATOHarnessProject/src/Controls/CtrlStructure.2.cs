@@ -429,7 +429,7 @@ namespace QUADATO.Harness.Project.Controls
                         }
 						// When another user holds the lock, the document opens only if the user
 						// agrees to read-only. Answering No leaves it unopened.
-						if (LockUsername == null || FlexMessageBox.Warning(FlexMessageBox.Buttons.YesNo, "Studio",
+						if (LockUsername == null || FlexMessageBox.Warning(FlexMessageBox.Buttons.YES_NO, "Studio",
                             GetLockMsgArgs(LockUsername, flexEntity), new MsgArgs("OpenAsReadOnly")) == DialogResult.Yes)
                         {
                             Cursor = Cursors.AppStarting;

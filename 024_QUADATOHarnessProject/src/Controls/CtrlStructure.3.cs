@@ -59,7 +59,7 @@ namespace QUADATO.Harness.Project.Controls
 							string rslt = flexEntity.Lock();
 							flexEntity.Release();
 							string date = IO.FlexIOBase.GetFileTime(path, IO.FILE_TIME.LAST_MODIFIED).ToString();
-							if (((rslt != null) || (Core.Controls.FlexMessageBox.Warning(Core.Controls.FlexMessageBox.Buttons.YesNo, "Studio", new Core.Controls.MsgArgs("RestoreBeforeOpen", date)) == DialogResult.No)))
+							if (((rslt != null) || (Core.Controls.FlexMessageBox.Warning(Core.Controls.FlexMessageBox.Buttons.YES_NO, "Studio", new Core.Controls.MsgArgs("RestoreBeforeOpen", date)) == DialogResult.No)))
 							{
 								restoreAllowed = false;
 							}
@@ -272,7 +272,7 @@ namespace QUADATO.Harness.Project.Controls
 				// to confirm when nothing in the variant is open.
 				if (argsSure.Count == 0)
 				{
-					if (Core.Controls.FlexMessageBox.Warning(Core.Controls.FlexMessageBox.Buttons.YesNo, "Studio", "SureDeleteVariant", entity.Name) == DialogResult.Yes)
+					if (Core.Controls.FlexMessageBox.Warning(Core.Controls.FlexMessageBox.Buttons.YES_NO, "Studio", "SureDeleteVariant", entity.Name) == DialogResult.Yes)
 					{
 						Common.Log.WriteVerbose("DelVariant, Type: {0}, Name: {1}, ID: {2}", entity.ToString(), entity.Name, entity.ID);
 
@@ -388,7 +388,7 @@ namespace QUADATO.Harness.Project.Controls
 
 			if (argsSure.Count == 0)
 			{
-				if (Core.Controls.FlexMessageBox.Warning(Core.Controls.FlexMessageBox.Buttons.YesNo, "Studio", lrsKeySureDelete, masterDoc.Name) == DialogResult.Yes)
+				if (Core.Controls.FlexMessageBox.Warning(Core.Controls.FlexMessageBox.Buttons.YES_NO, "Studio", lrsKeySureDelete, masterDoc.Name) == DialogResult.Yes)
 				{
 					Common.Log.WriteVerbose("DelDocument, Type: {0}, Name: {1}, ID: {2}", masterDoc.ToString(), masterDoc.Name, masterDoc.ID);
 
@@ -497,7 +497,7 @@ namespace QUADATO.Harness.Project.Controls
 		{
 			Row rowSel = flxStructure.Rows[flxStructure.RowSel];
 			FlexAttachedDoc entity = (FlexAttachedDoc)rowSel.UserData;
-			if (Core.Controls.FlexMessageBox.Warning(Core.Controls.FlexMessageBox.Buttons.YesNo, "Studio", "SureDeleteAttachedDoc", entity.Name) == DialogResult.Yes)
+			if (Core.Controls.FlexMessageBox.Warning(Core.Controls.FlexMessageBox.Buttons.YES_NO, "Studio", "SureDeleteAttachedDoc", entity.Name) == DialogResult.Yes)
 			{
 				Common.Log.WriteVerbose("DelAttachDoc, Type: {0}, Name: {1}, ID: {2}", entity.ToString(), entity.Path, entity.ID);
 				// Attached documents are locked only when already read; a "???" lock result is

@@ -334,7 +334,7 @@ namespace QUADATO.Harness.Project.Controls
             node.Row[0] = flexDoc.Name;
 
             //set images and buttons
-            if (flexDoc is IProjectFilesAgent && ((IProjectFilesAgent)flexDoc).ReaderStatus == LoaderStatus.Error)
+            if (flexDoc is IProjectFilesAgent && ((IProjectFilesAgent)flexDoc).ReaderStatus == DataReaderStatus.Failed)
             {
                 node.Image = imlStructure.Images[GetIconForDamagedDocuments()];
                 node.Row[1] = "[" + LRS.Instance["Failed", "Failed"] + "]";
@@ -469,7 +469,7 @@ namespace QUADATO.Harness.Project.Controls
 
                         // Files that failed to load are not locked. Release is still called for
                         // them on both exit paths.
-                        if (designer.ReaderStatus != LoaderStatus.Error)
+                        if (designer.ReaderStatus != DataReaderStatus.Failed)
                             designer.Lock();
 
                         dlg.AddExtension = true;

@@ -547,9 +547,9 @@ namespace QUADATO.Harness.Project.Controls
                 string errCaptionKey = string.Empty;
                 // If the check fails with no error key, the method returns silently without a
                 // message.
-                if (_flexPrj.CanReviseDocument(document, ref errTextKey, ref errCaptionKey))
+                if (_flexPrj.CanReviseDocument(document, out errTextKey, out errCaptionKey))
                 {
-                    if (FlexMessageBox.Warning(FlexMessageBox.Buttons.YesNo, "Project", "ShouldStartRevision", document.Name) != System.Windows.Forms.DialogResult.Yes)
+                    if (FlexMessageBox.Warning(FlexMessageBox.Buttons.YES_NO, "Project", "ShouldStartRevision", document.Name) != System.Windows.Forms.DialogResult.Yes)
                     {
                         return;
                     }

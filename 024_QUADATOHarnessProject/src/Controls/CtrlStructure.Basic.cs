@@ -9,6 +9,7 @@ using DevComponents.DotNetBar;
 
 using QUADATO.Harness.Actuator;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Controls;

@@ -1223,5 +1223,28 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
                 r = l.FirstOrDefault();
             return r;
         }
+
+        /// <summary>
+        /// Shared answer of the graphical occurrences that follow the transformation of the
+        /// occurrence they hang on (pin, connector, leading part, annotation...): the occurrence
+        /// takes the transformation through its pointer transform, and the same action with the
+        /// same data goes on to its own related objects.
+        /// </summary>
+        protected internal List<DynamicCommandItem> HandleTransformations(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action,
+            RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
+        {
+            var ret = new List<DynamicCommandItem>();
+            outForcedInvoker = forcedInvoker;
+            outContinue = true;
+            outAction = action;
+            outData = data;
+
+            // Selection and activation only pass on; the geometry does not change.
+            if (action == RelationAction.Selection || action == RelationAction.Activation)
+                return ret;
+
+            ret.Add(new DynamicCommandItem(this, DynamicCommands.PointerTransform, data));
+            return ret;
+        }
     }
 }

@@ -1810,7 +1810,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
             float angle = 0.0f;
             IDrawingPoint prevPt = null;
 
-            OccNFanControlPoint fanPt = SelfControler<BaseOccurrence>.FindInstance(_fanPointId) as OccNFanControlPoint;
+            OccNControlPoint fanPt = SelfControler<BaseOccurrence>.FindInstance(_fanPointId) as OccNControlPoint;
             if (fanPt != null)
             {
                 prevPt = fanPt.GetPrevPointFromEnd();

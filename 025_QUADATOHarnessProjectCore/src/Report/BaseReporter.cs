@@ -1781,7 +1781,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 // The first test requires the whole chain to be non-null and to give a definite
                 // answer; the second requires that answer to be "not empty". A null or
                 // undetermined value counts as not fixed.
-                return cable.FixedLength?.ValueHolder?.IsValueEmpty().HasValue == true && cable.FixedLength.ValueHolder.IsValueEmpty() == false;
+                return cable.FixedLength?.ValueHolder != null && cable.FixedLength.ValueHolder.IsValueEmpty() == false;
             }
 
             return false;
@@ -3682,11 +3682,11 @@ namespace QUADATO.Harness.ProjectCore.Report
         {
             // Only wire terminals have plating and base material; other terminals give an empty
             // string.
-            OccWireTerminal wt = pin.ParentOrganizer.GetSlavedOccsFirstIs<IOccTerminal>(pin as BaseOccurrence) as OccWireTerminal;
+            IOccTerminal wt = pin.ParentOrganizer.GetSlavedOccsFirstIs<IOccTerminal>(pin as BaseOccurrence) as OccWireTerminal;
 
             if (wt == null && pin.Connector?.ConnectableObjectType == ConnectableObjectType.WireTerminal)
             {
-                wt = pin.Connector as OccWireTerminal;
+                wt = pin.Connector;
             }
 
             if (wt == null)

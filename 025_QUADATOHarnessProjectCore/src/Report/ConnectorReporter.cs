@@ -525,7 +525,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                 // Applicator data comes from the wire terminal at this pin end. Assembly connector
                 // pins have none, so a pin-related connector stands in for it.
-                var wireTerminal = wire.GetWireTerminal(sourcePin);
+                IOccTerminal wireTerminal = wire.GetWireTerminal(sourcePin);
                 if (wireTerminal == null)
                 {
                     //assembly connector pins - do not have wireTerminals, we need to get default pin connector

@@ -613,7 +613,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 {
                     // The first empty-type entry with this property stops translation for all
                     // remaining entries, not just that one.
-                    if (item.OrigOccType == LN_OCCTYPES.LN_Empty) return;
+                    if (item.OrigOccType == OCC_TYPE.UNKNOWN) return;
 
                     if (columnName == "OccType")
                     {

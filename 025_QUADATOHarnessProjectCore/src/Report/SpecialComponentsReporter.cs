@@ -517,7 +517,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                     wireEntry.Properties.Add("TerminatorCoreSize", new Property(UNIT_CLASS.AREA, wireTerminalCoreSizeInterval));
                 }
 
-                var terminal = wire.GetWireTerminal(sourcePin);
+                IOccTerminal terminal = wire.GetWireTerminal(sourcePin);
                 // A twisted wire has no wire terminal at this pin. A covering cap connector then
                 // stands in as the terminal so that its applicator can still be reported.
                 if (terminal == null && sourcePin.Connector?.ConnectableObjectType == ConnectableObjectType.CoveringCap)

@@ -349,7 +349,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                 var startCavitySeal = startPin.GetCavitySeal();
 
-                var startNodeTerminal = startNode?.GetWireTerminal();
+                IOccTerminal startNodeTerminal = startNode?.GetWireTerminal();
                 // When the node has no wire terminal but the pin belongs to a connector of the
                 // Terminal type, that connector counts as the terminal for add-on length, store
                 // data and applicator.
@@ -432,7 +432,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                 var endCavitySeal = endPin.GetCavitySeal();
 
-                var endNodeTerminal = endNode?.GetWireTerminal();
+                IOccTerminal endNodeTerminal = endNode?.GetWireTerminal();
                 if (endNodeTerminal == null && endPinParentPart is OccConnector && ((OccConnector)endPinParentPart).ConnectableObjectType == ConnectableObjectType.Terminal)
                 {
                     endNodeTerminal = endPinParentPart as IOccTerminal;

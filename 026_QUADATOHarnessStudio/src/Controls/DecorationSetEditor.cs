@@ -123,8 +123,8 @@ namespace QUADATO.Harness.Studio.Controls
 
 			var dec = lboDecorators.SelectedItem as Decoration;
 			var msgText = Singleton<LRS>.Instance["Studio", "RemoveDecoratorConfirm", "Do you want to remove decorator '{0}'?"].FormatMe(dec.Name);
-			if (FlexMessageBox.ShowText(FlexMessageBox.Type.Warning,
-					FlexMessageBox.Buttons.YesNo, msgText) == DialogResult.Yes)
+			if (FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING,
+					FlexMessageBox.Buttons.YES_NO, msgText) == DialogResult.Yes)
 			{
 				_decorationSet.Decorations.Remove(dec);
 				UpdateUI();

@@ -277,7 +277,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 
 				if( FlexMessageBox.ShowText(FlexMessageBox.Type.Question,
-					FlexMessageBox.Buttons.YesNo, mes) == DialogResult.Yes )
+					FlexMessageBox.Buttons.YES_NO, mes) == DialogResult.Yes )
 				{
 					_displayConfigurationSet.RemoveStyle(conf);
 					// Reselects the default, since the deleted item was the selected one.
@@ -376,7 +376,7 @@ namespace QUADATO.Harness.Studio.Forms
 				}
 				else
 				{
-					FlexMessageBox.ShowText(FlexMessageBox.Type.Warning,
+					FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING,
 						LRS.Instance["Commands",
 						"ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(dlg.FileName));
 				}

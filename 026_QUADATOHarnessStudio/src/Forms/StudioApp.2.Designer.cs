@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.AppCore;
 using QUADATO.Harness.Common;
+using LrsSystem = QUADATO.Harness.Common.LrsSystem;
 
 namespace QUADATO.Harness.Studio.Forms
 {

@@ -258,20 +258,20 @@ namespace QUADATO.Harness.Studio.Forms
 	            var e2 = FlexProject.LoadException as WrongVersionException;
 	            if (e2 != null)
 	            {
-	                FlexMessageBox.ShowText(FlexMessageBox.Type.Information,
+	                FlexMessageBox.ShowText(FlexMessageBox.Type.INFO,
 	                    Singleton<LRS>.Instance["Studio", "ProjectCannotBeOpened-OldVersion", "ProjectCannotBeOpened-OldVersion"] +
 	                    " [" + e2.Version + "]");
 	                FlexProject.LoadException = null;
 	            }
             else if (FlexProject.LoadException is OpenErrorExceptionL)
 	        {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Information, FlexProject.LoadException.Message);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, FlexProject.LoadException.Message);
                 FlexProject.LoadException = null;
 	        }
 	        else if (RedPillMod.IsActive && FlexProject.LoadException != null)
 	        {
 	            // In this mode the raw exception text is shown and LoadException is left set.
-	            FlexMessageBox.ShowText(FlexMessageBox.Type.Information, FlexProject.LoadException.Message);
+	            FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, FlexProject.LoadException.Message);
 	        }
 	        else
 	        {
@@ -293,7 +293,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// the base save then never runs.
 			if (!IOUtils.HpdCanReadWrite(out msg))
 			{
-				FlexMessageBox.ShowText(FlexMessageBox.Type.Information, msg);
+				FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, msg);
 				return;
 			}
 			base.OnSaveAllDocuments();

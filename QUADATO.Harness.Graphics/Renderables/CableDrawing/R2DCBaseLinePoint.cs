@@ -41,6 +41,12 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
 
     public class R2DCFuse : R2DCBaseLinePoint { }
 
+    /// <summary>A pin of a connector symbol in a cable drawing (of an assembly member when <see cref="AssemblyMemberID"/> is set).</summary>
+    public class R2DCPin : R2DCBaseLinePoint
+    {
+        public string AssemblyMemberID { get; set; }
+    }
+
     public class R2DCResistor : R2DCBaseLinePoint { }
 
     public class R2DCLight : R2DCBaseLinePoint { }

@@ -22,7 +22,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <summary>Following the renderable's link to its source.</summary>
         HyperLink = 128,
         /// <summary>Being picked into the selection.</summary>
-        CanBeSelected = 256
+        CanBeSelected = 256,
+        /// <summary>Being put into a group.</summary>
+        Group = 512
     }
 
     /// <summary>What of a renderable is to be brought up to date at the next update.</summary>
@@ -73,6 +75,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <summary>Moving or cutting the renderable moves its parent instead.</summary>
         bool TransferManeuvre { get; set; }
 
+        /// <summary>Id of the exact (STEP) shape data of the renderable's imported geometry (null: none).</summary>
+        string StepGUID { get; set; }
+
+        void LoadStepData(int fid, QUADATO.Harness.Core.Library.Interfaces.ILibraryProviderRead provider);
+
+        /// <summary>What the renderable goes to the clipboard as.</summary>
+        QUADATO.Harness.Core.Utils.FlexClipboard.Type ClipBoardObjectType { get; }
+
         void SetParent(IRenderable parent);
 
         /// <summary>Moves the child <paramref name="child"/> below <paramref name="target"/>.</summary>
@@ -119,6 +129,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         Matrix4 GetNetTransform();
 
+        /// <summary>The transform to the scene root, with or without the scalings on the way.</summary>
+        Matrix4 GetNetTransform(bool withScale);
+
         void TranslateBy(Vector3 delta);
 
         /// <summary>Applies <paramref name="delta"/> after the renderable's own transform.</summary>
@@ -144,6 +157,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         /// <summary>Puts the renderable where it can be found by id.</summary>
         void Register();
+
+        /// <summary>Drawing order among siblings: higher is drawn over lower.</summary>
+        int RenderPriority { get; set; }
 
         /// <summary>Whether the renderable shows as a node of the renderable tree (user objects do, helpers do not).</summary>
         bool TreeNodeVisible { get; set; }
@@ -239,6 +255,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         /// <summary>Takes the renderable out of its scene and disposes it.</summary>
         void Destroy();
+
+        /// <summary>The scene node the renderable draws through.</summary>
+        Geometrics.SceneNode Node { get; }
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace QUADATO.Harness.Graphics.Renderables.Common
 {
@@ -36,6 +37,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
             public IRenderable Find(string id) => RenderableConfig.Find(id);
 
+            /// <summary>The renderables registered now (those still alive).</summary>
+            public IEnumerable<IRenderable> Enumerator()
+            {
+                lock (_registry)
+                    return _registry.Values.Select(w => w.Target as IRenderable).Where(r => r != null).ToList();
+            }
+
             /// <summary>Files the renderables registered under old ids under their new ones (old id - new id).</summary>
             public void RenumberHash(Dictionary<string, string> oldNewIds)
             {
@@ -53,6 +61,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
                     foreach (var kv in moved)
                         _registry[kv.Key] = kv.Value;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Files again by id the renderables a delete took out (an undo): <paramref name="children"/>
+        /// and, with <paramref name="recursive"/>, those below them; <paramref name="parent"/> is where they are back.
+        /// </summary>
+        public static void Restore(IRenderable parent, IEnumerable<IRenderable> children, bool recursive)
+        {
+            foreach (var c in children ?? Enumerable.Empty<IRenderable>())
+            {
+                Register(c);
+                if (recursive)
+                    Restore(c, c.Children, true);
             }
         }
 

@@ -26,6 +26,32 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         /// <summary>The renderable's defining points (snap and hook-up points of the drawing).</summary>
         public virtual List<Point3> KeyPoints => GetKeyPointsForBounds().ToList();
 
+        private readonly List<R2DGripPoint> _keyGrips = new List<R2DGripPoint>();
+
+        /// <summary>Puts a grip at each key point into the view's grip points (replacing those shown before).</summary>
+        public virtual void ShowGripPoints(Common.IRenderable gripPoints)
+        {
+            ClearGripPoints(gripPoints);
+            int i = 0;
+            foreach (var p in KeyPoints)
+            {
+                var grip = new R2DGripPoint(p, this) { LinkIndex = i++ };
+                _keyGrips.Add(grip);
+                gripPoints?.Add(grip);
+            }
+        }
+
+        /// <summary>Takes the grips <see cref="ShowGripPoints"/> put out of the view's grip points.</summary>
+        public virtual void ClearGripPoints(Common.IRenderable gripPoints)
+        {
+            foreach (var g in _keyGrips)
+            {
+                gripPoints?.Remove(g);
+                g.Dispose();
+            }
+            _keyGrips.Clear();
+        }
+
         /// <summary>Where a leader or annotation hooks onto the renderable: its placement.</summary>
         public virtual Point3 GetHookUpDefaultPosition() => Translation.ToPoint3();
 
@@ -185,6 +211,16 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         }
 
         #endregion
+
+        /// <summary>
+        /// Mirrors the renderable about the line through <paramref name="center"/>: vertical flips
+        /// turn it upside down (about the horizontal line), horizontal flips left to right.
+        /// </summary>
+        public virtual void FlipPoints(QUADATO.Harness.Core.FlipMethod method, Point3 center)
+        {
+            var mirror = method == QUADATO.Harness.Core.FlipMethod.Vertical ? new Vector3(1f, -1f, 1f) : new Vector3(-1f, 1f, 1f);
+            TransformBy(Matrix4.FromTranslation(center.ToVector3()) * Matrix4.FromScale(mirror) * Matrix4.FromTranslation(-center.ToVector3()));
+        }
 
         /// <summary>Line pattern of the renderable's outline (its style's).</summary>
         public virtual MathLib.Styling.LPattern Pattern

@@ -35,6 +35,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public R2DKeyPoint(Point3 center) : this(center, null) { }
 
+        /// <summary>The <paramref name="index"/>-th key point of <paramref name="link"/>.</summary>
+        public R2DKeyPoint(Point3 center, IRenderable link, int index) : this(center, link)
+        {
+            LinkIndex = index;
+        }
+
         public R2DKeyPoint(Point3 center, IRenderable link) : base((IRenderableParams)null)
         {
             Link = link;

@@ -42,7 +42,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public LPattern LinePattern
         {
-            get => Style.LinePattern;
+            get => Style.LinePattern ?? LPattern.Solid;
             set => Style.LinePattern = value;
         }
 

@@ -219,11 +219,30 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             set => TableBottomPosition = PointFromVH(value, _bottomUnits, TableBottomPosition);
         }
 
+        /// <summary>
+        /// Moves the table so that the point <paramref name="option"/> names stands at
+        /// <paramref name="position"/>: its lower left corner (BottomLeft, LeftBottom), else its top.
+        /// </summary>
+        public void SetTablePosition(Point3 position, QUADATO.Harness.Core.Grip2DOption option)
+        {
+            var name = option.ToString();
+            if (name == "BottomLeft" || option == QUADATO.Harness.Core.Grip2DOption.LeftBottom)
+                TableBottomPosition = position;
+            else
+                TableTopPosition = position;
+        }
+
         public void RefreshContent() => Update();
 
         public void RefreshContent(string[,] content) => RefreshContent(content, TableConfigurationUI.TContentData, TableConfigurationUI.Caption);
 
         public void RefreshContent(string[,] content, object contentData) => RefreshContent(content, contentData, TableConfigurationUI.Caption);
+
+        public void RefreshContent(string[,] content, object contentData, string caption, string note)
+        {
+            TableConfigurationUI.Note = note;
+            RefreshContent(content, contentData, caption);
+        }
 
         public void RefreshContent(string[,] content, object contentData, string caption)
         {

@@ -60,6 +60,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public int ColsCount() => this.Count(c => c.Visible);
 
+        /// <summary>Removes every column setting.</summary>
+        public void ClearCols() => Clear();
+
         public IEnumerable<string> GetVisibleColumns() => this.Where(c => c.Visible).Select(c => c.Name);
 
         public string[] GetHeader() => GetHeader(true);

@@ -394,8 +394,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             PinType = pinType;
         }
 
-        public PinType PinType { get; set; }
-
         public PinInfo PinInfo { get; set; }
 
         /// <summary>Gives the pin its own colour (the pin type's colour).</summary>

@@ -137,6 +137,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public R3DPinBase() { }
 
         public R3DPinBase(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+
+        public QUADATO.Harness.Core.LibEntities.Enums.PinType PinType { get; set; }
     }
 
     /// <summary>A connection pin of a connector, facing a direction.</summary>

@@ -4,6 +4,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     public class R3DFileGroup : R3DBaseTransformRenderable
     {
         public R3DFileGroup(IRenderableParams prms) : base(prms) { }
+
+        /// <summary>The group was imported from the electrical design (P8) rather than from a 3D file.</summary>
+        public bool ImportedFromP8 { get; set; }
     }
 
     /// <summary>A renderable of an imported 3D file that carries geometry (entities, shells).</summary>

@@ -54,6 +54,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     /// <summary>A handle of a library part (where it is grabbed and placed from).</summary>
     public abstract class R3DHandleBase : R3DCoordinateSystemBase
     {
+        /// <summary>Name of a part's main handle.</summary>
+        public const string MainHandleName = "MainHandle";
+
+        /// <summary>Name of the handle at a grid position of a part ("Handle_" + position).</summary>
+        public static string GetHandleName(HandleGridPosition position) => "Handle_" + position;
+
         protected R3DHandleBase(Point3 center, IRenderableParams prms, bool register) : base(center, prms)
         {
             if (register)
@@ -70,6 +76,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         {
             Position = position;
             Editable = editable;
+            Name = GetHandleName(position);
         }
 
         public HandleGridPosition Position { get; set; }
@@ -87,6 +94,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             : base(center, prms, register)
         {
             Editable = editable;
+            Name = MainHandleName;
             MatchingMountingPointsNames = (matchingMountingPoints ?? string.Empty)
                 .Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).ToList();
         }

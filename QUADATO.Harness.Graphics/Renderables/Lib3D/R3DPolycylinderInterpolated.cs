@@ -51,6 +51,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
                 Update();
         }
 
+        /// <summary>Checks the bends against what the tube allows; true when none is too tight (a plain tube allows any).</summary>
+        public virtual bool CheckCPLines() => true;
+
         /// <summary>Radius of the tube.</summary>
         public float Radius
         {
@@ -94,6 +97,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public Point3 GetInterpolatedPt(int index) => _geometry.PolycylinderPoints[_geometry.GetInterpolatedIndex(index)];
 
         public float GetRadiusAtPoint(int index) => _geometry.GetBendRadius(index);
+
+        /// <summary>The bend radius at a control point: the one set, or with <paramref name="real"/> the one the tube really has there.</summary>
+        public float GetRadiusAtPoint(int index, bool real) => real ? _geometry.GetEffectiveBendRadius(index) : _geometry.GetBendRadius(index);
 
         public void SetRadiusAtPoint(int index, float radius) => _geometry.SetBendRadius(index, radius);
 
@@ -161,7 +167,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// Checks every inner bend against the minimum bend radius; sharp corners (a point the path
         /// must run through) are bends of radius 0. Returns true when no bend is too tight.
         /// </summary>
-        public bool CheckCPLines()
+        public override bool CheckCPLines()
         {
             _tightBends.Clear();
             float min = MinBendRadiusPhysical;

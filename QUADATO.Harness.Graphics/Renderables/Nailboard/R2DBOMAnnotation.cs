@@ -130,6 +130,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         /// Makes one balloon per accessory (and removes the old ones), next to the main balloon in
         /// a row or grid as <see cref="GridType"/> says; none while accessories are not drawn.
         /// </summary>
+        /// <summary>As <see cref="CreateAndDeleteAccessoryRenderables()"/>; with <paramref name="includeLeader"/> the balloon (frame and leader) is drawn again too.</summary>
+        public void CreateAndDeleteAccessoryRenderables(bool includeLeader)
+        {
+            CreateAndDeleteAccessoryRenderables();
+            if (includeLeader)
+                Update();
+        }
+
         public void CreateAndDeleteAccessoryRenderables()
         {
             foreach (var r in _accessoryRenderables)

@@ -54,14 +54,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public float PathThickness { get; set; }
 
         /// <summary>Puts a grip at the text centre into the view's grip points.</summary>
-        public void ShowGripPoints(IRenderable gripPoints)
+        public override void ShowGripPoints(IRenderable gripPoints)
         {
             ClearGripPoints(gripPoints);
             _grip = new R2DKeyPoint(TextCenter, this);
             gripPoints?.Add(_grip);
         }
 
-        public void ClearGripPoints(IRenderable gripPoints)
+        public override void ClearGripPoints(IRenderable gripPoints)
         {
             if (_grip == null)
                 return;

@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         }
 
         /// <summary>Puts a grip at each corner into the view's grip points (replacing those shown before).</summary>
-        public void ShowGripPoints(IRenderable gripPoints)
+        public override void ShowGripPoints(IRenderable gripPoints)
         {
             foreach (var g in _grips)
             {

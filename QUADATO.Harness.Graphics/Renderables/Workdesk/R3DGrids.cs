@@ -11,7 +11,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Workdesk
     /// <summary>A helper grid of a workdesk view, drawn with edge and face colours, a line weight and pattern.</summary>
     public abstract class R3DGridBase : R3DBaseTransformRenderable
     {
-        protected R3DGridBase() : base((IRenderableParams)null)
+        protected R3DGridBase() : this(null) { }
+
+        protected R3DGridBase(IRenderableParams prms) : base(prms)
         {
             Selectable = false;
             Highlightable = false;
@@ -35,6 +37,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Workdesk
     /// <summary>A rectangular grid of cells of <see cref="GridSize"/> (x, y).</summary>
     public class R3DGridGlobal : R3DGridBase
     {
+        public R3DGridGlobal() { }
+
+        /// <summary>The global grid of the view <paramref name="prms"/> stands for.</summary>
+        public R3DGridGlobal(IRenderableParams prms) : base(prms) { }
+
         public Point3 GridSize { get; set; } = new Point3(0.01f, 0.01f, 0f);
     }
 
@@ -45,6 +52,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Workdesk
     /// </summary>
     public class R3DGridRadial : R3DGridBase
     {
+        public R3DGridRadial() { }
+
+        /// <summary>The local radial grid of the view <paramref name="prms"/> stands for.</summary>
+        public R3DGridRadial(IRenderableParams prms) : base(prms) { }
+
         public Point3 Center { get; set; }
 
         public int WedgeCount { get; set; } = 12;

@@ -72,6 +72,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Workdesk
 
         public float Height { get; set; }
 
+        /// <summary>Shows the symbol at the size it was drawn in (no scaling).</summary>
+        public void SetOriginalSize() => Scale = Vector3.Ones;
+
         protected override IEnumerable<Point3> GetKeyPointsForBounds()
         {
             yield return Point3.Zero;

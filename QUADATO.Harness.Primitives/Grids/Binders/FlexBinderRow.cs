@@ -26,6 +26,9 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
         /// <summary>Whether a load sorts the rows as the user last sorted this grid (default true).</summary>
         protected bool SortAfterLoad { get; set; } = true;
 
+        /// <summary>Whether a load sizes the columns to their content (default false: the widths SetColumns gave stay).</summary>
+        protected bool Autosize { get; set; }
+
         public FlexFlexGrid Grid
         {
             get => _grid;
@@ -59,6 +62,13 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
         /// <summary>Fills the grid from the data source again (one row per item).</summary>
         public void Load() => Reload();
 
+        /// <summary>Fills one row again from its item (SetRowData of the row's RowData).</summary>
+        public void ReloadSingle(Row row)
+        {
+            if (row?.UserData is RowData<TData> rd)
+                SetRowData(rd.Data, row, rd);
+        }
+
         protected virtual void OnDataSourceChanged()
         {
         }
@@ -77,6 +87,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
                     _grid.Sort(s.Value, _grid.Cols.IndexOf(s.Key));
             }
             finally { _grid.EndUpdate(); }
+            if (Autosize) AutosizeGrid();
             _grid.RestoreSelectedRows();
             _grid.RedrawAllRowsAlternationStyle();
         }

@@ -123,7 +123,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 
             computedLength += adjustLengthBy;
 
-            _outerDimension = new OccCOuterDimension(_org as FlexCableDrawing, computedLength, AutodimensionType.Undefined);
+            _outerDimension = new OccCOuterDimension(_org as FlexCableDrawing, computedLength, AutodimensionType.Unset);
             new BaseAdapter().CreateCableUnitRelations(_outerDimension, cableUnit, _cDrawing, subCableUnitIndex);
 
             // The dimension must be in the drawing before the relations to its end points are

@@ -282,7 +282,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			{
 				// Objects that forbid deletion are skipped here. GenerateUndoName filters the same
 				// way, so the description count matches the list.
-				if (Utils.TestFlag((int)i.DisabledActions, (int)DisabledActions.Delete))
+				if (Utils.TestFlag((int)i.DisabledActions, (int)RenderableActionType.Delete))
 				{
 					continue;
 				}
@@ -299,7 +299,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			List<IRenderable> delete = new List<IRenderable>();
 			foreach (IRenderable i in lst)
 			{
-				if (Utils.TestFlag((int)i.DisabledActions, (int)DisabledActions.Delete))
+				if (Utils.TestFlag((int)i.DisabledActions, (int)RenderableActionType.Delete))
 				{
 					continue;
 				}

@@ -129,7 +129,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			// so it never moves only part of the items.
 			foreach (GroupItem item in this._items)
 			{
-				if (Utils.TestFlag((int)item.ItemRndr.DisabledActions, (int)DisabledActions.Move))
+				if (Utils.TestFlag((int)item.ItemRndr.DisabledActions, (int)RenderableActionType.Translate))
 				{
 					this.Break();
 					return;

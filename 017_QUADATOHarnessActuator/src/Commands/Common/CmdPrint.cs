@@ -6,6 +6,7 @@ using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Interfaces;
+using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using System.Windows.Forms;
 

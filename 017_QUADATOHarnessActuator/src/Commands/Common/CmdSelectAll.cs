@@ -12,6 +12,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Auxiliary;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
+using QUADATO.Harness.Common.Extensions;
 
 #endregion
 

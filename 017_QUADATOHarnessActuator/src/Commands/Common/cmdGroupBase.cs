@@ -259,7 +259,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
         IRenderable r = CmdCreateGroup.GetTopRenderable(item, GraphicsControl);
         // Items that block grouping are skipped. The Tag keeps the old parent ID so that
         // ungrouping can put each item back.
-        if (!Utils.TestFlag((int)RenderableDisabledActions.Group, (int)r.DisabledActions))
+        if (!Utils.TestFlag((int)RenderableActionType.Group, (int)r.DisabledActions))
         {
           r.Tag = (r.Parent).ID;
           this._itemsToGroup.Add(new GroupItem(r));
@@ -282,7 +282,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
         r = CmdCreateGroup.GetTopRenderable(i,ctr);
         if(i.Parent != ctr.Scene)
           return false;
-        if(!Utils.TestFlag((int)RenderableDisabledActions.Group,(int)r.DisabledActions))
+        if(!Utils.TestFlag((int)RenderableActionType.Group,(int)r.DisabledActions))
           cnt++;
       }
       return cnt >= 2;

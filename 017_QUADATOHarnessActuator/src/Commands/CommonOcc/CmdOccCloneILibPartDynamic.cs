@@ -88,7 +88,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
             if (origOccurrence is OccConnector occ &&
                 occ.ConnectableObjectType == Core.LibEntities.Enums.ConnectableObjectType.ConnectorPart)
             {
-                occType = OCC_TYPE.CONNECTOR;
+                occType = OCC_TYPE.wCONNECTOR;
             }
 
             var newOccToCloneTo = StudioCMDFactory.GetPlaceCommandByType(occType, Designer, null, null, guidVer, RuntimeEnvironment, false, true);

@@ -170,15 +170,15 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						// others by passing false as the third argument.
 						switch (data.Type)
 						{
-							case OccControlPoint.ConvertActionData.ConversionType.NonOriented:
+							case OccControlPoint.ConvertActionData.ConversionType.ToNonOrientedPoint:
 								cmd = new CmdD3DConvertPoint<OccNonOrientedControlPoint, QUADATO.Harness.Graphics.Renderables.Lib3D.R3DNonOrientedControlPoint>(org as FlexDesigner, id, true, data.RemoveLinkedOccs);
 								break;
 
-							case OccControlPoint.ConvertActionData.ConversionType.End:
+							case OccControlPoint.ConvertActionData.ConversionType.ToEndPoint:
 								cmd = new CmdD3DConvertPoint<OccEndPoint, QUADATO.Harness.Graphics.Renderables.Lib3D.R3DEndPoint>(org as FlexDesigner, id, true, data.RemoveLinkedOccs);
 								break;
 
-							case OccControlPoint.ConvertActionData.ConversionType.Shared:
+							case OccControlPoint.ConvertActionData.ConversionType.ToSharedPoint:
 								cmd = new CmdD3DConvertPoint<OccSharedPoint, QUADATO.Harness.Graphics.Renderables.Lib3D.R3DEndPoint>(org as FlexDesigner, id, false, data.RemoveLinkedOccs);
 								break;
 

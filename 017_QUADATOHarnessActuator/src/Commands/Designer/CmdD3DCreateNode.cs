@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // text.
             return new OccNodeStart(_organizer)
             {
-                Type = OCC_TYPE.TYPE_NODE,
+                Type = OCC_TYPE.wNODE,
                 Name = Singleton<LRS>.Instance["Studio", "occStartNode", "occStartNode"],
                 __ForcedParentID = _parentOcc.ID,
             };
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             return new OccNodeEnd(_organizer)
             {
-                Type = OCC_TYPE.TYPE_NODE,
+                Type = OCC_TYPE.wNODE,
                 Name = Singleton<LRS>.Instance["Studio", "occEndNode", "occEndNode"],
                 __ForcedParentID = _parentOcc.ID,
             };

@@ -203,7 +203,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     harnessesReporter.ReportSources = new List<ReportSource>();
                     foreach (var item in FlexProject.CurrentProject.GetHarnessesDescriptors(variant).Values)
                     {
-                        var source = new ReportSource(item.HarnessID, item.HarnessName, DerivationSourceDataType.HarnessDefinition, item.DesignerID, item.DesignerName, DerivationSourceDataType.HarnessInstance);
+                        var source = new ReportSource(item.HarnessID, item.HarnessName, DerivationSourceDataType.HarnessOrCableUnit, item.DesignerID, item.DesignerName, DerivationSourceDataType.HarnessOrCableUnit);
                         harnessesReporter.ReportSources.Add(source);
                         AddToGroup(item);
                     }
@@ -213,7 +213,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     cableUnitsReporter.ReportSources = new List<ReportSource>();
                     foreach (var item in FlexProject.CurrentProject.GetCableUnitsDescriptors(variant).Values)
                     {
-                        var source = new ReportSource(item.CableUnitID, item.CableUnitName, DerivationSourceDataType.CableUnitDefinition, item.DesignerID, item.DesignerName, DerivationSourceDataType.CableUnitInstance);
+                        var source = new ReportSource(item.CableUnitID, item.CableUnitName, DerivationSourceDataType.HarnessOrCableUnit, item.DesignerID, item.DesignerName, DerivationSourceDataType.HarnessOrCableUnit);
                         cableUnitsReporter.ReportSources.Add(source);
                         AddToGroup(item);
                     }

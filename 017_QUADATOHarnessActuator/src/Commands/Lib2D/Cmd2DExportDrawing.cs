@@ -60,12 +60,12 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
 		{
 			get
 			{
-				string path = Settings.Settings.Common.Path_2DExport;
+				string path = Core.Settings.Settings.Common.Path_2DExport;
 				if (!string.IsNullOrWhiteSpace(path))
 					return path;
 				return FlexIO.GetPersonalDir();
 			}
-			set { Settings.Settings.Common.Path_2DExport = value; }
+			set { Core.Settings.Settings.Common.Path_2DExport = value; }
 		}
 
 		protected override void Finish(CommandStatus FinishType)
@@ -111,7 +111,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
 					bkgColor = FlexColor.Invalid;
 					break;
 			}
-			exporter.Export((BaseRenderable_NI)_graphicsControl.Scene, fileName, symboltype, Settings.Settings.Common.DXFUseColorCompatibleMode, true, bkgColor, true);
+			exporter.Export((BaseRenderable_NI)_graphicsControl.Scene, fileName, symboltype, Core.Settings.Settings.Common.DXFUseColorCompatibleMode, true, bkgColor, true);
 
 			return exporter.OperationResult;
 		}

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Linq;
 using QUADATO.Harness.Actuator.Operators.Lib3D.Transform;
+using QUADATO.Harness.Graphics.Renderables.Lib3D;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib3D
 {
@@ -121,19 +122,19 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 			{
 				case TransformType.Translation:
 					_OpWorker = new Op3DTranslate(_graphicsControl, this._propertyGrid);
-					((SelectionSet)_graphicsControl.HighLightSet).Actiontype = RenderableActionType.Moving;
-					_graphicsControl.SelectSet.Actiontype = RenderableActionType.Moving;
+					((SelectionSet)_graphicsControl.HighLightSet).Actiontype = RenderableActionType.Translate;
+					_graphicsControl.SelectSet.Actiontype = RenderableActionType.Translate;
 					((Op3DBaseTransform)_OpWorker).Manipulator.SetAxisUsability(true, true, true);
 					break;
 				case TransformType.Rotation:
 					_OpWorker = new Op3DRotate(_graphicsControl, this._propertyGrid);
-					((SelectionSet)_graphicsControl.HighLightSet).Actiontype = RenderableActionType.Rotating;
-					_graphicsControl.SelectSet.Actiontype = RenderableActionType.Rotating;
+					((SelectionSet)_graphicsControl.HighLightSet).Actiontype = RenderableActionType.Rotate;
+					_graphicsControl.SelectSet.Actiontype = RenderableActionType.Rotate;
 					break;
 				case TransformType.Scale:
 					_OpWorker = new Op3DScale(_graphicsControl, this._propertyGrid);
-					((SelectionSet)_graphicsControl.HighLightSet).Actiontype = RenderableActionType.Scaling;
-					_graphicsControl.SelectSet.Actiontype = RenderableActionType.Scaling;
+					((SelectionSet)_graphicsControl.HighLightSet).Actiontype = RenderableActionType.Scale;
+					_graphicsControl.SelectSet.Actiontype = RenderableActionType.Scale;
 					((Op3DBaseTransform)_OpWorker).Manipulator.SetAxisUsability(true, true, true);
 					break;
 			}

@@ -49,7 +49,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         private CmdOccMultiCmdHandler _multiCmd = null;
 
         /// <summary>
-        /// A CheckState of Indeterminate, a null ValueHolder or FanOutPinNote.NoChange leaves that
+        /// A CheckState of Indeterminate, a null ValueHolder or FanOutPinNote.Unknown leaves that
         /// setting as it is on each fan point.
         /// </summary>
         public CmdN2DChangeFanSupport(FlexNailboard nailboard, List<IFanPoint> iFanPts, CheckState newFanIn, ValueHolder newSpan,
@@ -152,7 +152,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                         change = true;
                     fset.SpacingVH = _newSpacing;
                 }
-                if (_newNoteType != FanOutPinNote.NoChange)
+                if (_newNoteType != FanOutPinNote.Unknown)
                     fset.NoteType = _newNoteType;
                 // Inner note type and prefix, show-notes flags and vertical alignment have no "no
                 // change" value and are always overwritten.

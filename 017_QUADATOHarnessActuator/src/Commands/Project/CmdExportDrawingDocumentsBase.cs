@@ -358,7 +358,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         /// </summary>
         protected bool ExportDrawingToPdf(string outputPath, Flex2DDrawing drawing2D, FlexColor backgroundColor, SymbolOutputFormat outputFormat)
         {
-            if (drawing2D.ReaderStatus != DataReaderStatus.DATA_LOADED && drawing2D.ReaderStatus != DataReaderStatus.DATA_LOADED_DIRTY)
+            if (drawing2D.ReaderStatus != DataReaderStatus.Full && drawing2D.ReaderStatus != DataReaderStatus.DATA_LOADED_DIRTY)
             {
                 string sRet = null;
                 sRet = drawing2D.Lock();
@@ -367,7 +367,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                     return false;
                 }
 
-                drawing2D.Read(DataReaderRequest.All);
+                drawing2D.Read(DataReaderRequest.Full);
 
                 IGraphicsControl itemCtrl = null;
                 if (drawing2D is FlexCableDrawing)

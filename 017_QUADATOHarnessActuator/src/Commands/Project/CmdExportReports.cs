@@ -81,7 +81,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
             {
                 report.Lock();
                 // read entire report
-                report.Read(ProjectCore.DataReaderRequest.All);
+                report.Read(ProjectCore.DataReaderRequest.Full);
             }
 
             ProjectCore.IoC.ICtrlReport report2D = SimpleIoCContainer.GetInstance<ProjectCore.IoC.ICtrlReport>();

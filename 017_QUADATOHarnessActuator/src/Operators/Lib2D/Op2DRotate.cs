@@ -153,7 +153,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             {
                 // The cast requires every filtered item to be VH-synced, which FillSelObjsCache
                 // ensures.
-                if (((BaseTransform2DVHSyncRenderable)br).DisabledActions.HasFlag(RenderableActions.Rotate)) { return false; }
+                if (((BaseTransform2DVHSyncRenderable)br).DisabledActions.HasFlag(RenderableActionType.Rotate)) { return false; }
             }
 
             return true;

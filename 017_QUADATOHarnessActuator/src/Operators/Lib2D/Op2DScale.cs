@@ -160,7 +160,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         {
             foreach (var node in _selRndrs)
             {
-                if (((BaseTransform2DVHSyncRenderable) node).DisabledActions.HasFlag(ActionEffectType.Scale))
+                if (((BaseTransform2DVHSyncRenderable) node).DisabledActions.HasFlag(RenderableActionType.Scale))
                 {
                     return false;
                 }

@@ -139,7 +139,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             foreach (BaseTransform2DLayerRenderable br in _selRndrs)
             {
                 // A single selected item that disables translation blocks the whole selection.
-                if ((br.DisabledActions & RenderableActions.Translate) == RenderableActions.Translate) { return false; }
+                if ((br.DisabledActions & RenderableActionType.Translate) == RenderableActionType.Translate) { return false; }
             }
 
             return true;

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.API.ApiProperties.Units
         }
 
         internal BaseUnit(ApiUnitClass unitClassVal) {
-            _unitClass = Singleton<UnitClassHolder>.Instance.Classes[unitClassVal];
+            _unitClass = Singleton<UnitClassHolder>.Instance.Classes[(QUADATO.Harness.Common.UNIT_CLASS)unitClassVal];
             var Units = Enum.GetValues(typeof(QUADATO.Harness.API.ApiProperties.Unit))
                 .Cast<QUADATO.Harness.API.ApiProperties.Unit>().ToList()
                 .Where(unit => unit.GetUnitClass() == unitClassVal).Distinct().ToList();

@@ -16,9 +16,9 @@ namespace QUADATO.Harness.API.Common.Enums {
         /// </summary>
         internal static ApiTextVerticalAlign MapVerticalAlignToApi(HpdVAlign valign) {
             return valign switch {
-                HpdVAlign.BOTTOM => ApiTextVerticalAlign.Bottom,
-                HpdVAlign.CENTER => ApiTextVerticalAlign.Middle,
-                HpdVAlign.TOP => ApiTextVerticalAlign.Top,
+                HpdVAlign.bottomFixed => ApiTextVerticalAlign.Bottom,
+                HpdVAlign.Block => ApiTextVerticalAlign.Middle,
+                HpdVAlign.Top => ApiTextVerticalAlign.Top,
                 _ => ApiTextVerticalAlign.None,
             };
         }
@@ -29,10 +29,10 @@ namespace QUADATO.Harness.API.Common.Enums {
         /// </summary>
         internal static HpdVAlign MapVerticalAlignToHpd(ApiTextVerticalAlign valign) {
             return valign switch {
-                ApiTextVerticalAlign.Bottom => HpdVAlign.BOTTOM,
-                ApiTextVerticalAlign.Middle => HpdVAlign.CENTER,
-                ApiTextVerticalAlign.Top => HpdVAlign.TOP,
-                _ => HpdVAlign.WORKINGAROUND,
+                ApiTextVerticalAlign.Bottom => HpdVAlign.bottomFixed,
+                ApiTextVerticalAlign.Middle => HpdVAlign.Block,
+                ApiTextVerticalAlign.Top => HpdVAlign.Top,
+                _ => HpdVAlign.None,
             };
         }
 

@@ -191,7 +191,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
 			try
 			{
-				config = Hpd.DisplayConfiguration.ImportFromFile(path, DisplayConfigurationType);
+				config = Hpd.DisplayConfiguration.ImportFromFile(path, (QUADATO.Harness.ProjectCore.DisplayConfigurationTypes)DisplayConfigurationType);
 			}
 			catch (Exception ex)
 			{

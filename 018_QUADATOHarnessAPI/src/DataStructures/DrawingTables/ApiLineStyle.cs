@@ -107,7 +107,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
         /// </summary>
         /// <param name="style">Graphical line style.</param>
         internal ApiLineStyle(HpdLineStyle style) : this(new LengthProperty(style.Width, Unit.Meter),
-            style.Pattern, new ColorProperty(style.Color))
+            (QUADATO.Harness.API.Common.Enums.ApiLinePattern)style.Pattern, new ColorProperty(style.Color))
         {
             // The chained constructor has already set all three fields. This body replaces the
             // width with a millimetre value and rebuilds the other two. For example, 0.0005 m
@@ -138,7 +138,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
             LineWidth.Convert(Unit.Millimeter);
 
             return new HpdLineStyle(lineWidth,
-            LinePattern, new MathLib.Styling.FlexColor((Color) LineColor.Value));
+            (QUADATO.Harness.MathLib.Styling.LPattern)LinePattern, new MathLib.Styling.FlexColor((Color) LineColor.Value));
         }
 
         #endregion

@@ -203,7 +203,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
         /// </summary>
         internal TextStyle ToHpdStyle()
         {
-            return new TextStyle(new FlexLocation(_horizontalAlign, _verticalAlign), Font.ToHpd(),
+            return new TextStyle(new FlexLocation((QUADATO.Harness.MathLib.Styling.TxtHLocation)_horizontalAlign, (QUADATO.Harness.MathLib.Styling.TxtVLocation)_verticalAlign), Font.ToHpd(),
                  new FlexColor((ApiColor)Color.Value), new FlexSpacing((float)_spacing.Value));
         }
 

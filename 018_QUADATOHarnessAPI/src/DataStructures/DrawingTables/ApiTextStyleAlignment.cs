@@ -59,7 +59,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
         {
             // Vertical placement is always MiddleBaseline and spacing always 1.25, whatever the
             // source style held; only the horizontal alignment survives a round trip.
-            return new TextStyle(new FlexLocation(_horizontalAlign, TxtVLocation.MiddleBaseline),
+            return new TextStyle(new FlexLocation((QUADATO.Harness.MathLib.Styling.TxtHLocation)_horizontalAlign, TxtVLocation.MiddleBaseline),
                 Font.ToHpd(),
                 new FlexColor((Color)Color.Value),
                 new FlexSpacing(1.25f));

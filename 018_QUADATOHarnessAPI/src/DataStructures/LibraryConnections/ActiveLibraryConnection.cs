@@ -254,7 +254,7 @@ namespace QUADATO.Harness.API.DataStructures.LibraryConnections
             QueryFilter queryByPartNumberFilter = GetFilterForAllCategories();
 
             PropDef part_number = PropDefArray.Instance[(FLEX_PROPERTY)71];
-            queryByPartNumberFilter.Clauses.Add(new Clause(part_number, Comparation.EQUAL, new ValueHolder(partname), null));
+            queryByPartNumberFilter.Clauses.Add(new Clause(part_number, Comparation.C_EQUAL, new ValueHolder(partname), null));
 
             // A version string that is present but invalid yields an empty result instead of an
             // unfiltered query.
@@ -266,7 +266,7 @@ namespace QUADATO.Harness.API.DataStructures.LibraryConnections
             if (variant != null)
             {
                 PropDef variantDef = PropDefArray.Instance[(FLEX_PROPERTY)78];
-                queryByPartNumberFilter.Clauses.Add(new Clause(variantDef, Comparation.EQUAL, new ValueHolder(variant), null));
+                queryByPartNumberFilter.Clauses.Add(new Clause(variantDef, Comparation.C_EQUAL, new ValueHolder(variant), null));
             }
 
             return GetLibraryParts(queryByPartNumberFilter);
@@ -275,7 +275,7 @@ namespace QUADATO.Harness.API.DataStructures.LibraryConnections
         internal IEnumerable<BaseLibraryPart> GetLibraryPartsInfo(IEnumerable<ApiPartType> partTypes)
         {
             QueryFilter queryFilter = new QueryFilter();
-            queryFilter.CatTypeSelection.AddRange(partTypes.Select(c => new BoolCatTypeEntry(c, true)));
+            queryFilter.CatTypeSelection.AddRange(partTypes.Select(c => new BoolCatTypeEntry((QUADATO.Harness.Core.LibEntities.CategoryType)c, true)));
 
             return GetLibraryParts(queryFilter);
         }
@@ -319,7 +319,7 @@ namespace QUADATO.Harness.API.DataStructures.LibraryConnections
             {
                 PropDef versionPropDef = PropDefArray.Instance[(FLEX_PROPERTY)34];
                 // LIKE_END matches stored versions that end with the given major and minor string.
-                queryFilter.Clauses.Add(new Clause(versionPropDef, Comparation.LIKE_END, new ValueHolder(version), null));
+                queryFilter.Clauses.Add(new Clause(versionPropDef, Comparation.C_LIKE, new ValueHolder(version), null));
             }
 
             return true;

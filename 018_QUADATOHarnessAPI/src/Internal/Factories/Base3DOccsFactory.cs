@@ -47,13 +47,13 @@ namespace QUADATO.Harness.API.Internal.Factories
                             return Create3DTerminalOcc(occ.ID);
                         if(occConnector.ConnectableObjectType == ConnectableObjectType.ConnectableObject)
                             return Create3DConnectableObjectOcc(occ.ID);
-                        if (occConnector.ConnectableObjectType == ConnectableObjectType.WireTerminalGraph)
+                        if (occConnector.ConnectableObjectType == ConnectableObjectType.WireTerminal)
                             return Create3DWireTerminalGraphOcc(occ.ID);
-                        if (occConnector.ConnectableObjectType == ConnectableObjectType.SensorSwitchPushbuttonGraph)
+                        if (occConnector.ConnectableObjectType == ConnectableObjectType.SensorSwitchPushbutton)
                             return Create3DSensorSwitchPushbuttonGraphOcc(occ.ID);
-                        if (occConnector.ConnectableObjectType == ConnectableObjectType.RelayContactorGraph)
+                        if (occConnector.ConnectableObjectType == ConnectableObjectType.RelayContactor)
                             return Create3DRelayContactorGraphOcc(occ.ID);
-                        if (occConnector.ConnectableObjectType == ConnectableObjectType.SignalDeviceGraph)
+                        if (occConnector.ConnectableObjectType == ConnectableObjectType.SignalDevice)
                             return Create3DSignalDeviceGraphOcc(occ.ID);
 
                         // Only connectors that match none of the listed kinds reach this point.
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.API.Internal.Factories
                         return Create3DTerminalAccessoryOcc(occ.ID);
                     if(occConnec.ConnectableObjectType == ConnectableObjectType.ConnectableObject)
                         return Create3DConnectableObjectAccessoryOcc(occ.ID);
-                    if (occConnec.ConnectableObjectType == ConnectableObjectType.SensorSwitchPushbuttonGraph)
+                    if (occConnec.ConnectableObjectType == ConnectableObjectType.SensorSwitchPushbutton)
                         return Create3DSensorSwitchPushbuttonAccessoryOcc(occ.ID);
                    return Create3DConnectorAccessoryOcc(occ.ID);
                 case OccWireEC _:

@@ -210,10 +210,10 @@ namespace QUADATO.Harness.API.Internal.Factories
                 case Core.LibEntities.Enums.ConnectableObject2DType.Terminal:
                     return new OccCdTerminal(connector.ID);
 
-                case Core.LibEntities.Enums.ConnectableObject2DType.ConnectorGraph:
+                case Core.LibEntities.Enums.ConnectableObject2DType.Connector:
                     return new OccCdWireTerminalGraph(connector.ID);
 
-                case Core.LibEntities.Enums.ConnectableObject2DType.SensorSwitchPushButton:
+                case Core.LibEntities.Enums.ConnectableObject2DType.SensorSwitchPushbutton:
                     return new OccCdSensorSwitchPushbutton(connector.ID);
 
                 case Core.LibEntities.Enums.ConnectableObject2DType.SignalDevice:

@@ -342,10 +342,10 @@ namespace QUADATO.Harness.API.Internal.Factories
 			case ConnectableObject2DType.Terminal:
 				result = new OccNbTerminal(connector.ID);
 				break;
-			case ConnectableObject2DType.WireEnd:
+			case ConnectableObject2DType.WireTerminal:
 				result = new OccNbWireTerminalGraph(connector.ID);
 				break;
-			case ConnectableObject2DType.SwitchPushbutton:
+			case ConnectableObject2DType.SensorSwitchPushbutton:
 				result = new OccNbSensorSwitchPushbutton(connector.ID);
 				break;
 			case ConnectableObject2DType.RelayContactor:

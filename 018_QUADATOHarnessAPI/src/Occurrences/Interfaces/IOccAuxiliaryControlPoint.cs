@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccAuxiliaryControlPoint
+    public interface IOccAuxiliaryControlPoint : IOccSubPart, IRotateable, ITranslatable
     {
     }
 }

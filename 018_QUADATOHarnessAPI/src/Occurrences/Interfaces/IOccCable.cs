@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccCable : ICable
+    public interface IOccCable : ICable, ILibraryOccurrence, IQuadatoExportable
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccCableTie : IOccurrence
+    public interface IOccCableTie : IOccurrence, ICableUnitAddable
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccLatentWire
+    public interface IOccLatentWire : ILatentWire
     {
     }
 }

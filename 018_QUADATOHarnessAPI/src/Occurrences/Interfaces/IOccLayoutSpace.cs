@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccLayoutSpace
+    public interface IOccLayoutSpace : IOccSubPart
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccMultipleSeal
+    public interface IOccMultipleSeal : ICableUnitAddable, IElectricalOptionsMember, ILibraryOccurrence, IOccSubPart, IWireHarnessAddable
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccPart
+    public interface IOccPart : IElectricalOptionsMember, IExportable3D, ILibraryOccurrence, IOccSubPart, IWireHarnessAddable
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccRapidLatentWire
+    public interface IOccRapidLatentWire : ILatentWire
     {
     }
 }

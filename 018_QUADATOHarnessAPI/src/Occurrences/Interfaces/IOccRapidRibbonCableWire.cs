@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccRapidRibbonCableWire
+    public interface IOccRapidRibbonCableWire : IWireElectricalOptions
     {
     }
 }

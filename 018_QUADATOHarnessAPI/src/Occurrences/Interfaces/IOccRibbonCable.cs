@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccRibbonCable
+    public interface IOccRibbonCable : IElectricalOptionsMember, ILibraryOccurrence, IRibbonCable
     {
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccRibbonPin : IOccurrence
+    public interface IOccRibbonPin : IOccurrence, IElectricalOptionsMember, IVirtualPinsWrapper
     {
         IEnumerable<IReconnectable> GetConnectedWires();
     }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccWireTerminal
+    public interface IOccWireTerminal : ICableUnitAddable, IElectricalOptionsMember, ILibraryOccurrence, IOccSubPart, IWireHarnessAddable
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccWireTerminalGraphical
+    public interface IOccWireTerminalGraphical : ICableUnitAddable, ILibraryOccurrence, IQuadatoExportable
     {
     }
 }

@@ -490,7 +490,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     }
 
                     // Get supplier value converted into .Net string type.
-                    var suppliers = hpdObject.GetPartProvider(PartnameType.Distributor);
+                    var suppliers = hpdObject.GetPartProvider(PartnameType.Supplier);
                     // Same lookup as for Manufacturer, but over the Distributor provider list. The
                     // match is an exact, case-sensitive name comparison and the first match wins.
                     PartnameValue supplier = suppliers.FirstOrDefault(s => (s.Company == (string)value.Value));

@@ -12,6 +12,7 @@ using QUADATO.Harness.API.LibraryParts;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Common;
 using DataStructures = QUADATO.Harness.API.DataStructures;
+using IOccCable = QUADATO.Harness.API.Occurrences.Interfaces.IOccCable;
 
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk

@@ -325,7 +325,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                         throw new PropertyDoesNotExistException("This property exists only for bundle with surface protection.");
                     }
 
-                    var manufactIds = hpdObject.GetPartProvider(Core.LibEntities.Enums.PartnameType.ManufactId);
+                    var manufactIds = hpdObject.GetPartProvider(Core.LibEntities.Enums.PartnameType.Manufacturer);
 
                     // The company name has to match exactly. When several entries share a name,
                     // the first one wins.
@@ -396,7 +396,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                         throw new PropertyDoesNotExistException("This property exists only for bundle with surface protection.");
                     }
 
-                    var manufactIds = hpdObject.GetPartProvider(Core.LibEntities.Enums.PartnameType.SupplierId);
+                    var manufactIds = hpdObject.GetPartProvider(Core.LibEntities.Enums.PartnameType.Supplier);
 
                     // The supplier is matched by Company against the supplier provider list. The
                     // first exact match wins.

@@ -179,7 +179,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 {
                     Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
                     // Any state other than Shown reads as false.
-                    hpdObject = new BooleanProperty(hpdInstance.VisibleEnclosure == Hpd.OccEnclosure.VisibilityType.Shown);
+                    hpdObject = new BooleanProperty(hpdInstance.VisibleEnclosure == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
                 }
                 catch (Exception ex)
@@ -200,7 +200,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleEnclosure;
                     // True maps to Shown and false to Hidden, so a setter can never store any
                     // other visibility state.
-                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Shown : Hpd.OccEnclosure.VisibilityType.Hidden;
+                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Visible : Hpd.OccEnclosure.VisibilityType.NotVisible;
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleEnclosure");
@@ -229,7 +229,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 {
                     Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
                     // Only Shown maps to true; every other visibility state reads as false.
-                    hpdObject = new BooleanProperty(hpdInstance.VisibleMountingPanel == Hpd.OccEnclosure.VisibilityType.Shown);
+                    hpdObject = new BooleanProperty(hpdInstance.VisibleMountingPanel == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
                 }
                 catch (Exception ex)
@@ -246,7 +246,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleMountingPanel;
                     // True maps to Shown and false to Hidden.
-                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Shown : Hpd.OccEnclosure.VisibilityType.Hidden;
+                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Visible : Hpd.OccEnclosure.VisibilityType.NotVisible;
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleMountingPanel");
@@ -276,7 +276,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 {
                     Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
                     // Only Shown maps to true.
-                    hpdObject = new BooleanProperty(hpdInstance.VisibleMountingRails == Hpd.OccEnclosure.VisibilityType.Shown);
+                    hpdObject = new BooleanProperty(hpdInstance.VisibleMountingRails == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
                 }
                 catch (Exception ex)
@@ -293,7 +293,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleMountingRails;
                     // True maps to Shown and false to Hidden.
-                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Shown : Hpd.OccEnclosure.VisibilityType.Hidden;
+                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Visible : Hpd.OccEnclosure.VisibilityType.NotVisible;
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleMountingRails");
@@ -322,7 +322,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 {
                     Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
                     // Only Shown maps to true.
-                    hpdObject = new BooleanProperty(hpdInstance.VisibleWireDucts == Hpd.OccEnclosure.VisibilityType.Shown);
+                    hpdObject = new BooleanProperty(hpdInstance.VisibleWireDucts == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
                 }
                 catch (Exception ex)
@@ -339,7 +339,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleWireDucts;
                     // True maps to Shown and false to Hidden.
-                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Shown : Hpd.OccEnclosure.VisibilityType.Hidden;
+                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Visible : Hpd.OccEnclosure.VisibilityType.NotVisible;
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleWireDucts");
@@ -368,7 +368,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 {
                     Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
                     // Only Shown maps to true.
-                    hpdObject = new BooleanProperty(hpdInstance.VisibleBusbar == Hpd.OccEnclosure.VisibilityType.Shown);
+                    hpdObject = new BooleanProperty(hpdInstance.VisibleBusbar == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
                 }
                 catch (Exception ex)
@@ -385,7 +385,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleBusbar;
                     // True maps to Shown and false to Hidden.
-                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Shown : Hpd.OccEnclosure.VisibilityType.Hidden;
+                    Hpd.OccEnclosure.VisibilityType newValue = (bool)value.Value ? Hpd.OccEnclosure.VisibilityType.Visible : Hpd.OccEnclosure.VisibilityType.NotVisible;
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleBusbar");

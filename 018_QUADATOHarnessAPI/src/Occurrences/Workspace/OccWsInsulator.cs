@@ -10,6 +10,7 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using IOccCable = QUADATO.Harness.API.Occurrences.Interfaces.IOccCable;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {

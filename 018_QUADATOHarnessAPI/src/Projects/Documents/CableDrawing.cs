@@ -444,7 +444,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // A command that fails reports it through Status rather than by throwing. Any
                 // status other than Done is turned into an exception, and in that case
                 // HpdAccessEnd is not reached.
-                if (addToCableUnitCmd.Status != Core.Commands.CommandStatus.Done)
+                if (addToCableUnitCmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Add to cable unit command failed.");
                 }
@@ -490,7 +490,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var removeFromCableUnitCmd = new Actuator.Commands.CableDrawing.CmdC2DRemoveFromCableUnit(cableDrawing, freeDrawingOccs);
                 RunCommand(removeFromCableUnitCmd);
 
-                if (removeFromCableUnitCmd.Status != Core.Commands.CommandStatus.Done)
+                if (removeFromCableUnitCmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Remove from cable unit command failed.");
                 }
@@ -580,7 +580,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 Actuator.Commands.CableDrawing.CmdC2DInsertCableUnitsTable placeTableCmd = new Actuator.Commands.CableDrawing.CmdC2DInsertCableUnitsTable(cableDrawing, pos);
                 RunCommand(placeTableCmd);
 
-                if (placeTableCmd.Status != Core.Commands.CommandStatus.Done)
+                if (placeTableCmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Place cable units table command failed.");
                 }
@@ -649,7 +649,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 Actuator.Commands.CableDrawing.CmdC2DPlaceConnTableDynamic placeTableCmd = new Actuator.Commands.CableDrawing.CmdC2DPlaceConnTableDynamic(cableDrawing, endSymbol, pos);
                 RunCommand(placeTableCmd);
 
-                if (placeTableCmd.Status != Core.Commands.CommandStatus.Done)
+                if (placeTableCmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Place connector table command failed.");
                 }
@@ -974,12 +974,12 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // Each end is paired with its own point type. pointType1 always goes with
                 // controlPoint1 and pointType2 with controlPoint2, so swapping the arguments gives
                 // a different dimension.
-                Actuator.Commands.CableDrawing.OccurrenceWithDimensionPointType ows1 = new Actuator.Commands.CableDrawing.OccurrenceWithDimensionPointType(occ1Flex, pointType1);
-                Actuator.Commands.CableDrawing.OccurrenceWithDimensionPointType ows2 = new Actuator.Commands.CableDrawing.OccurrenceWithDimensionPointType(occ2Flex, pointType2);
+                Actuator.Commands.CableDrawing.OccurrenceWithDimensionPointType ows1 = new Actuator.Commands.CableDrawing.OccurrenceWithDimensionPointType(occ1Flex, (QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.DimensionPointType)pointType1);
+                Actuator.Commands.CableDrawing.OccurrenceWithDimensionPointType ows2 = new Actuator.Commands.CableDrawing.OccurrenceWithDimensionPointType(occ2Flex, (QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums.DimensionPointType)pointType2);
                 Actuator.Commands.CableDrawing.CmdC2DPlaceOuterDimennsionRDynamic placeCmd = new Actuator.Commands.CableDrawing.CmdC2DPlaceOuterDimennsionRDynamic(cableDrawing, ows1, ows2, pos);
                 RunCommand(placeCmd);
 
-                if (placeCmd.Status != Core.Commands.CommandStatus.Done)
+                if (placeCmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     // The command's own error message is added to the exception text. Apart from
                     // that, the pattern is the same as the other place methods.
@@ -1179,7 +1179,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 Actuator.Commands.CableDrawing.CmdC2DPlaceControlPathTableDynamic placeTableCmd = new Actuator.Commands.CableDrawing.CmdC2DPlaceControlPathTableDynamic(cableDrawing, controlPoint, pos);
                 RunCommand(placeTableCmd);
 
-                if (placeTableCmd.Status != Core.Commands.CommandStatus.Done)
+                if (placeTableCmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Place bundle content table command failed.");
                 }
@@ -1232,7 +1232,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 Actuator.Commands.CableDrawing.CmdC2DPlacePartAccessoryTableDynamic placeTableCmd = new Actuator.Commands.CableDrawing.CmdC2DPlacePartAccessoryTableDynamic(cableDrawing, controlPoint, pos);
                 RunCommand(placeTableCmd);
 
-                if (placeTableCmd.Status != Core.Commands.CommandStatus.Done)
+                if (placeTableCmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Place part accessory table command failed.");
                 }
@@ -1796,7 +1796,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // After this call the document holds at least the requested level. Callers such as
                 // UpdateInternal and SaveAs rely on this before they touch the document's full
                 // contents.
-                doc.Read(dataRequest);
+                doc.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);
             }
 
             return doc;

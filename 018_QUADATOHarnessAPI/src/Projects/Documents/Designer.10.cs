@@ -227,7 +227,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // A command that ends in any status other than Completed is reported as a failed
                 // placement, and the HpdAccessEnd call below is then not reached.
-                if (cmd.Status != CommandStatus.Completed)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new PartPlacementFailedException("Placement of surface protection failed.");
                 }
@@ -279,17 +279,17 @@ namespace QUADATO.Harness.API.Projects.Documents
             switch (part)
             {
                 case LibBraidedSleeve _:
-                    return new CmdD3DPlaceBraidedSleeveDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, linkType);
+                    return new CmdD3DPlaceBraidedSleeveDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 case LibFlexibleTubing _:
-                    return new CmdD3DPlaceFlexTubingDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, linkType);
+                    return new CmdD3DPlaceFlexTubingDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 case LibLoom _:
-                    return new CmdD3DPlaceLoomDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, linkType);
+                    return new CmdD3DPlaceLoomDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 case LibShrinkTubing _:
-                    return new CmdD3DPlaceShrinkTubingDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, linkType);
+                    return new CmdD3DPlaceShrinkTubingDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 case LibWrapTape _:
-                    return new CmdD3DPlaceWrapTapeDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, linkType);
+                    return new CmdD3DPlaceWrapTapeDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 default:
-                    return new CmdD3DPlaceSurfaceProtectionDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, linkType);
+                    return new CmdD3DPlaceSurfaceProtectionDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, bundle, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
             }
         }
 
@@ -315,17 +315,17 @@ namespace QUADATO.Harness.API.Projects.Documents
             switch (part)
             {
                 case LibBraidedSleeve _:
-                    return new CmdD3DPlaceBraidedSleeveDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, linkType);
+                    return new CmdD3DPlaceBraidedSleeveDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 case LibFlexibleTubing _:
-                    return new CmdD3DPlaceFlexTubingDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, linkType);
+                    return new CmdD3DPlaceFlexTubingDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 case LibLoom _:
-                    return new CmdD3DPlaceLoomDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, linkType);
+                    return new CmdD3DPlaceLoomDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 case LibShrinkTubing _:
-                    return new CmdD3DPlaceShrinkTubingDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, linkType);
+                    return new CmdD3DPlaceShrinkTubingDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 case LibWrapTape _:
-                    return new CmdD3DPlaceWrapTapeDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, linkType);
+                    return new CmdD3DPlaceWrapTapeDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 default:
-                    return new CmdD3DPlaceSurfaceProtectionDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, linkType);
+                    return new CmdD3DPlaceSurfaceProtectionDynamic(designer, null, guidVer, CmdRunEnv.New | CmdRunEnv.Silent, data, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
             }
         }
 

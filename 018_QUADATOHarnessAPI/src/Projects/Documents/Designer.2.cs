@@ -96,7 +96,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // The distance flags are inverted: a custom distance means the command does not
                 // compute that axis automatically.
-                CmdD3DPatternDynamic cmd = new CmdD3DPatternDynamic(designer, CommandEnvironment, o, pSettings, !settings.CustomDistanceX, !settings.CustomDistanceY, !settings.CustomDistanceZ);
+                CmdD3DPatternDynamic cmd = new CmdD3DPatternDynamic(designer, (QUADATO.Harness.Core.CmdRunEnv)CommandEnvironment, o, pSettings, !settings.CustomDistanceX, !settings.CustomDistanceY, !settings.CustomDistanceZ);
 
                 RunCommand(cmd);
 
@@ -439,7 +439,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         {
             // Returns null rather than throwing; callers such as PlaceAttachedPart turn a null
             // into their own exception.
-            if (cmd.Status != CommandStatus.Succeeded || cmd.CreatedOccurrence == null)
+            if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL || cmd.CreatedOccurrence == null)
             {
                 return null;
             }
@@ -452,7 +452,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             // FirstOrDefault runs before the status check, so CreatedOccurrences must be non-null
             // even when the command failed.
             BaseOccurrence createdOcc = cmd.CreatedOccurrences.FirstOrDefault();
-            if (cmd.Status != CommandStatus.Succeeded || createdOcc == null)
+            if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL || createdOcc == null)
             {
                 throw new PartPlacementFailedException("Placement of part failed.");
             }
@@ -710,7 +710,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 BaseOccurrence occ = (parentOccurrence as API.Occurrences.BaseOccurrence).HpdAccessBegin(ApiDataReaderRequest.Full);
 
                 // Get belonging command
-                CmdD3DPlaceAttachedPartsR cmd = GetPlaceAttachedPartCommand(designer, part, occ, linkType);
+                CmdD3DPlaceAttachedPartsR cmd = GetPlaceAttachedPartCommand(designer, part, occ, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
 
                 // Test if occurrence can be selected
                 if (cmd == null)
@@ -729,7 +729,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // Run Command
                 RunCommand(cmd);
                 // RunCommand does not report failure, so the status is checked explicitly.
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new PartPlacementFailedException("Placement of attached part failed.");
                 }

@@ -37,6 +37,7 @@ namespace QUADATO.Harness.API.Projects.Documents
     using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
     using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
     using Unit = QUADATO.Harness.API.ApiProperties.Unit;
+    using IOccCable = QUADATO.Harness.API.Occurrences.Interfaces.IOccCable;
 
     /// <summary> <c>Designer</c> object which stores all data of root document with type <c>Designer.hpd</c>. </summary>
     public abstract partial class Designer : GraphicDocument
@@ -501,12 +502,12 @@ namespace QUADATO.Harness.API.Projects.Documents
                     // sublayer data.
                     CmdD3DPlaceCableForkedWithCPsAHDynamic cableCommand =
                         layerPositions.IsNullOrEmpty()
-                        ? new CmdD3DPlaceCableForkedWithCPsAHDynamic(designer, currentPart, topStartPosition, linkType)
-                        : new CmdD3DPlaceMultiLayerCableForkedAHDynamic(designer, currentPart, topStartPosition, layerPositions, linkType);
+                        ? new CmdD3DPlaceCableForkedWithCPsAHDynamic(designer, currentPart, topStartPosition, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType)
+                        : new CmdD3DPlaceMultiLayerCableForkedAHDynamic(designer, currentPart, topStartPosition, layerPositions, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                     RunCommand(cableCommand);
                     // Any status other than SUCCESS is turned into an exception, so later steps
                     // never read CreatedOccurrence from a failed placement.
-                    if (cableCommand.Status != CommandStatus.SUCCESS)
+                    if (cableCommand.Status != CommandStatus.FINISHED_SUCCESSFUL)
                     {
                         throw new PartPlacementFailedException("Placement of cable failed.");
                     }

@@ -123,7 +123,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var listOfPairs = CreateHarnessConnections(connections);
 
                 var cmd = new CmdD3DPlaceRpFlatCableWithCPsDynamic(fd, flatCable, startSuperPin, endSuperPin,
-                                                                   GetHpdBranchesInfo(branches), linkType, flatCable.GUID, listOfPairs);
+                                                                   GetHpdBranchesInfo(branches), (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType, flatCable.GUID, listOfPairs);
                 RunCommand(cmd);
 
                 return OccFactory.GetApiOccurrence(cmd.CreatedOccurrence) as IRibbonCable;

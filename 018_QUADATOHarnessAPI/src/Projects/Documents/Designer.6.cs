@@ -54,7 +54,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // Failure is detected from the command status after running, not from an
                 // exception, so a failed placement must be turned into an exception here.
-                if (cmd.Status != Core.Commands.CommandStatus.Success)
+                if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new PartPlacementFailedException("Placement of rapid special electrical component failed.");
                 }

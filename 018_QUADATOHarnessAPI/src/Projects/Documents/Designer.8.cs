@@ -552,7 +552,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 RunCommand(cmdPlaceCP);
                 // A command that runs without throwing but does not reach Done is reported as a
                 // placement failure, and access to the designer is not ended in that case.
-                if (cmdPlaceCP.Status != CommandStatus.Done)
+                if (cmdPlaceCP.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new PartPlacementFailedException("Placement of control point failed.");
                 }

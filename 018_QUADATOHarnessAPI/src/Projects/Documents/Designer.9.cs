@@ -390,7 +390,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new ArgumentException($"Part with guid {wire.GuidVer.GUID} and version {wire.GuidVer.Version} is not a wire.");
                 }
 
-                CmdD3DPlaceWireWithCPsDynamic cmd = new CmdD3DPlaceWireWithCPsDynamic(designer, wireLibEntity, data.StartPin, data.EndPin, data.StartCp, data.MiddleCPsPositions, data.EndCp, linkType);
+                CmdD3DPlaceWireWithCPsDynamic cmd = new CmdD3DPlaceWireWithCPsDynamic(designer, wireLibEntity, data.StartPin, data.EndPin, data.StartCp, data.MiddleCPsPositions, data.EndCp, (QUADATO.Harness.Core.LibEntities.Enums.LinkType)linkType);
                 RunCommand(cmd);
                 return GetCmdResult(cmd) as IOccWire;
             }

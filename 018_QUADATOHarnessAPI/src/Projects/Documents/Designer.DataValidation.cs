@@ -17,6 +17,7 @@ using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using IOccCable = QUADATO.Harness.API.Occurrences.Interfaces.IOccCable;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {

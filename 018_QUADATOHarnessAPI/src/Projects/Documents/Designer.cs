@@ -384,7 +384,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var repCmd = QUADATO.Harness.Actuator.Commands.StudioCMDFactory.GetRePlaceCommand(guvid, designer, null, gv);
                 RunCommand(repCmd);
                 // A failed replace is reported with the command's own failure message.
-                if (repCmd.Status == QUADATO.Harness.Core.Commands.CommandStatus.FAIL)
+                if (repCmd.Status == QUADATO.Harness.Core.Commands.CommandStatus.FINISHED_UNSUCCESSFUL)
                 {
                     throw new OperationFailedException(repCmd.FailMessage);
                 }
@@ -424,7 +424,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 comm = comm.WithInput((OccurrenceInput)occ);
                 RunCommand(comm);
 
-                if (comm.Status != QUADATO.Harness.Core.Commands.CommandStatus.OK)
+                if (comm.Status != QUADATO.Harness.Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException();
                 }  
@@ -562,7 +562,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 designer.SelectSet.Clear();
                 designer.SelectSet.Add(targetPathOcc);
 
-                CmdD3DPasteRoute cmdPaste = new CmdD3DPasteRoute(designer, CommandEnvironment);
+                CmdD3DPasteRoute cmdPaste = new CmdD3DPasteRoute(designer, (QUADATO.Harness.Core.CmdRunEnv)CommandEnvironment);
                 RunCommand(cmdPaste);
 
                 // The earlier selection is added back only when both commands finish without
@@ -597,7 +597,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(comm);
                 // Anything other than an OK status is reported as a failure without a message.
-                if (comm.Status != QUADATO.Harness.Core.Commands.CommandStatus.OK)
+                if (comm.Status != QUADATO.Harness.Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException();
                 }

@@ -43,6 +43,7 @@ using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using BaseOccurrence = QUADATO.Harness.API.Occurrences.BaseOccurrence;
 using IOccurrence = QUADATO.Harness.ProjectCore.IOccurrence;
 using StudioSettings = QUADATO.Harness.Core.Settings.StudioSettings;
+using IOccLabel = QUADATO.Harness.ProjectCore.IOccLabel;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -1316,7 +1317,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 if (drawing.ReaderStatus > DataReaderStatus.Locked)
                     drawing.DisposeData();
 
-                drawing.Read(dataRequest);
+                drawing.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);
             }
 
             return drawing;
@@ -1670,7 +1671,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var occ = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(occurrence.ID);
                 // An occurrence that is missing from this drawing, or marked as not deletable, is
                 // rejected before the command is built.
-                if (occ == null || occ.DisabledActions.HasFlag(OccurrenceActionType.Cannot_Delete))
+                if (occ == null || occ.DisabledActions.HasFlag(OccurrenceActionType.Delete))
                     throw new ArgumentException($"Cannot delete occurrence '{occurrence.Name}' ({occurrence.ID}) from this drawing.");
 
                 // The delete command comes from the derived drawing type, so nailboards and cable
@@ -1710,7 +1711,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var occ = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(occurrence.ID);
                 // An ID not found in this drawing gives a null occ and fails here with a null
                 // reference.
-                if (occ.DisabledActions.HasFlag(OccurrenceActionType.Cannot_FlipHorizontally))
+                if (occ.DisabledActions.HasFlag(OccurrenceActionType.FlipHorizontal))
                     throw new ArgumentException($"Occurrence '{occurrence.Name}' ({occurrence.ID}) cannot be flipped.");
 
                 drawing.SelectSet.Clear();
@@ -1753,7 +1754,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var occ = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(occurrence.ID);
                 // An ID not found in this drawing gives a null occ and fails here with a null
                 // reference.
-                if (occ.DisabledActions.HasFlag(OccurrenceActionType.Cannot_FlipVertically))
+                if (occ.DisabledActions.HasFlag(OccurrenceActionType.FlipVertical))
                     throw new ArgumentException($"Occurrence '{occurrence.Name}' ({occurrence.ID}) cannot be flipped.");
 
                 drawing.SelectSet.Clear();

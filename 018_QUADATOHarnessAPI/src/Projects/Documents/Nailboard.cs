@@ -130,7 +130,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // is read afterwards from Status rather than from an exception.
                 RunCommand(cmd);
 
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Shrink bundle command failed.");
                 }
@@ -682,7 +682,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     flexNailboard.DisposeData();
                 }
 
-                flexNailboard.Read((DataReaderStatus)dataRequest);
+                flexNailboard.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)((DataReaderStatus)dataRequest));
             }
 
             return flexNailboard;
@@ -1267,7 +1267,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     .Select(o => nailboard.GetOccurrenceByID(o.ID) as IDrawingFreeObject).ToList();
                 CmdN2DRemoveHarness cmd = new CmdN2DRemoveHarness(nailboard, objectsToRemove);
                 RunCommand(cmd);
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Remove from wire harness command failed.");
                 }
@@ -1318,7 +1318,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 CmdN2DInsertNailDynamic cmd = new CmdN2DInsertNailDynamic(nailboard, cp, inserPoint);
                 RunCommand(cmd);
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Creating of new nail failed.");
                 }
@@ -1352,7 +1352,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 ProjectCore.Flex2DDrawing drawing = this.PrepareDrawingForWriting();
                 CmdN2DInsertHarnessesTable cmd = new CmdN2DInsertHarnessesTable(drawing, inserPoint);
                 this.RunCommand(cmd);
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Place wire harnesses table command failed.");
                 }
@@ -1397,7 +1397,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 CmdN2DPlaceConnTableDynamic cmd = new CmdN2DPlaceConnTableDynamic(drawing, cp, inserPoint);
                 this.RunCommand(cmd);
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     // A failed command is reported as a missing connector at that end point.
                     throw new OperationFailedException($"No connector related with this control point " +
@@ -1443,7 +1443,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 CmdN2DPlaceControlPathTableDynamic cmd =
                     new CmdN2DPlaceControlPathTableDynamic(drawing, cp, inserPoint);
                 this.RunCommand(cmd);
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Place control path table command failed.");
                 }
@@ -1487,7 +1487,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 CmdN2DPlacePartAccessoryTableDynamic cmd =
                     new CmdN2DPlacePartAccessoryTableDynamic(drawing, cp, inserPoint);
                 this.RunCommand(cmd);
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Place part accessory table command failed.");
                 }
@@ -1544,7 +1544,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 this.RunCommand(cmd);
 
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Placing command of control point failed.");
                 }
@@ -1595,7 +1595,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Place inner dimension command failed.");
                 }
@@ -1649,7 +1649,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 RunCommand(cmd);
 
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Placing command of outer dimension failed.");
                 }
@@ -1805,7 +1805,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 CmdN2DChangeHarness cmd = new CmdN2DChangeHarness(nailboard, objectsToRemove, cp);
 
                 RunCommand(cmd);
-                if (cmd.Status != CommandStatus.Succeeded)
+                if (cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new OperationFailedException("Add to wire harness command failed.");
                 }
@@ -1844,7 +1844,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // A source from the other designer kind is rejected. Workdesk and workspace
                 // sources are never mixed on one board.
-                if ((designer.Type == FlexDocType.wcfWorkdesk) != isWorkdesk.Value)
+                if ((designer.Type == FlexDocType.Workdesk) != isWorkdesk.Value)
                 {
                     throw new ArgumentException("Only sources from the same type of designer as already used " +
                                                 $"sources are allowed (all from " +
@@ -1855,7 +1855,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // The first validated source fixes the kind for the remaining sources through the
                 // ref argument.
-                isWorkdesk = designer.Type == FlexDocType.wcfWorkdesk;
+                isWorkdesk = designer.Type == FlexDocType.Workdesk;
             }
         }
     }

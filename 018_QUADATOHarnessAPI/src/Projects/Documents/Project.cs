@@ -958,7 +958,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     hpdObject.DisposeData();
                 }
 
-                hpdObject.Read(dataRequest);
+                hpdObject.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);
             }
 
             return hpdObject;

@@ -80,7 +80,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // object never holds a mix of two reads.
                 if (hpdObject.ReaderStatus > DataReaderStatus.Inactive)
                     hpdObject.DisposeData();
-                hpdObject.Read(dataRequest);
+                hpdObject.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);
             }
 
             return hpdObject;

@@ -188,7 +188,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // Read only when the loaded level is below the one requested; a higher level
                 // already loaded is reused as is, so reads never downgrade.
-                organizer.Read(dataRequest);
+                organizer.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);
             }
 
             return organizer;
@@ -442,7 +442,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 command.Execute();
 
                 // Any status other than Done counts as failure, even when Execute does not throw.
-                if (command.Status != CommandStatus.Done)
+                if (command.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     throw new CustomExceptions.OperationFailedException("Save document as template failed.");
                 }

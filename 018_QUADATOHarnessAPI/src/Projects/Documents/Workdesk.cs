@@ -378,7 +378,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 if (wdesk.ReaderStatus > DataReaderStatus.Standard)
                     wdesk.DisposeData();
 
-                wdesk.Read(dataRequest);
+                wdesk.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);
             }
 
             return wdesk;

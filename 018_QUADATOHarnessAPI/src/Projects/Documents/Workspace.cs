@@ -413,12 +413,12 @@ namespace QUADATO.Harness.API.Projects.Documents
 			{
 				// Data already loaded at a lower level is dropped first, so the reread starts from
 				// an empty state. A Blank object is read directly.
-				if (hpdObject.ReaderStatus > DataReaderStatus.Blank)
+				if (hpdObject.ReaderStatus > DataReaderStatus.Empty)
 				{
 					hpdObject.DisposeData();
 				}
 
-				hpdObject.Read(dataRequest);
+				hpdObject.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);
 			}
 			return hpdObject;
 		}

@@ -11,6 +11,8 @@ namespace QUADATO.Harness.Core.LibEntities.Enums
 		/// </summary>
 		Unknown,
 		Part,
-		AccessoryList
+		AccessoryList,
+		/// <summary>A link to a PDM system's part (019 library import); appended.</summary>
+		WindchillPart
 	}
 }

@@ -10,5 +10,7 @@ namespace QUADATO.Harness.Core.LibEntities.Enums
 		/// </summary>
 		Invalid = 0,
 		Valid = 1,
+		/// <summary>Usable, but with a warning (019 DataUpgrade: pin names repeat); appended.</summary>
+		InvalidAdmonitional = 2,
 	}
 }

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Core.Props.Collections
         /// name, the next ones get " (2)", " (3)", ... (a number no other property name takes). Names compare
         /// without case.
         /// </summary>
-        public static void IndexPropsWithSameName(PropertyList props)
+        public static void IndexPropsWithSameName(IEnumerable<Property> props)
         {
             if (props == null) return;
             var taken = new HashSet<string>(props.Where(p => p?.PropDef?.Name != null).Select(p => p.PropDef.Name), StringComparer.CurrentCultureIgnoreCase);

@@ -42,9 +42,9 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
                 cpedit.AddChangedItem(new ChangedItem(changedobjects[i], _data[i].PropertyName, oldValue, newValue));
                 BaseGraphOccWsp refVector = default;
                 // Fills in the reference occurrence and returns the offset the slave must move by.
-                relativeDif = changedobjects[i].ComputeNewSlavePosition(ref refVector, value);
+                relativeDif = changedobjects[i].ComputeNewSlavePosition(out refVector, value);
                 // Moves in global coordinates within the constraint's own organizer.
-                cmd.AddCommand(new CmdD3DTransform(changedobjects[i].ParentOrganizer,refVector, relativeDif, Core.Commands.Interfaces.TransformTypeDesigner.Global));
+                cmd.AddCommand(new CmdD3DTransform(changedobjects[i].ParentOrganizer,refVector, relativeDif, Core.Commands.Interfaces.TransformTypeDesigner.Translation));
             }
             return cmd;
         }

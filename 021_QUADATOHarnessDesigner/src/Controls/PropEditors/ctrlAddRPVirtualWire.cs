@@ -1,4 +1,5 @@
 using QUADATO.Harness.Actuator.Commands.Designer;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Utils;

@@ -126,22 +126,22 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Base
             /// </summary>
             private static IEnumerable<string> GraphTypeToEnumerable(GRAPH_TYPE graphType)
             {
-                if (graphType.HasFlag(GRAPH_TYPE.EDGES))
+                if (graphType.HasFlag(GRAPH_TYPE.Edges))
                     yield return Edges;
                 else
                 {
-                    if (graphType.HasFlag(GRAPH_TYPE.PERIMETERS))
+                    if (graphType.HasFlag(GRAPH_TYPE.Perimeters))
                         yield return Perimeters;
-                    if (graphType.HasFlag(GRAPH_TYPE.INTERIOR))
+                    if (graphType.HasFlag(GRAPH_TYPE.Interior))
                         yield return Interior;
                 }
-                if (graphType.HasFlag(GRAPH_TYPE.FACES))
+                if (graphType.HasFlag(GRAPH_TYPE.Faces))
                     yield return Faces;
-                if (graphType.HasFlag(GRAPH_TYPE.LINES))
+                if (graphType.HasFlag(GRAPH_TYPE.Lines))
                     yield return Lines;
-                if (graphType.HasFlag(GRAPH_TYPE.TEXT))
+                if (graphType.HasFlag(GRAPH_TYPE.Text))
                     yield return Texts;
-                if (graphType.HasFlag(GRAPH_TYPE.MARKER))
+                if (graphType.HasFlag(GRAPH_TYPE.Markers))
                     yield return Marker;
             }
 

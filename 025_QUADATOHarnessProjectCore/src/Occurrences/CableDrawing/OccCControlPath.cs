@@ -139,7 +139,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             _patternOverriden = false;
             _length = 0;
             _applyColor = true;//If it is dao3 file, we want to show color
-            _lengthUnit = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
+            _lengthUnit = (UNIT)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
             SetRenderDiameterInvalid();
             _selectable = true;
             _customColor = FlexColor.Invalid;
@@ -1652,7 +1652,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 // Invalid.
                 if (pathControlPoints != null && pathControlPoints.Count > 1)
                 {
-                    UNIT Unit = Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
+                    UNIT Unit = (UNIT)Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
 
                     return _length.ToValueHolder(Unit);
                 }

@@ -236,7 +236,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                     {
                         // On a main edge, a bend is stored only if the path segment overrides the
                         // vertical direction.
-                        if (!cPathSeg.Segment.IsMainEdge || cPathSeg.OverriddenDirection != VerticalDirectionEnum.Unset)
+                        if (!cPathSeg.Segment.IsMainEdge || cPathSeg.OverriddenDirection != DirectionEnum.Unset)
                             cPathSeg.BendPoints = bendPoints;
                     }
                 }

@@ -31,6 +31,7 @@ using QUADATO.Harness.ProjectCore.Tools.CableDrawing;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Core.Utils;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 {

@@ -40,11 +40,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 return true;
         }
 
-        public static explicit operator ControlPointReference(Point3 coords)
+        public static implicit operator ControlPointReference(Point3 coords)
         {
             return new ControlPointReference(coords);
         }
-        public static explicit operator ControlPointReference(OccControlPoint cPoint)
+        public static implicit operator ControlPointReference(OccControlPoint cPoint)
         {
             return new ControlPointReference(cPoint);
         }

@@ -11,7 +11,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
         public static List<OccControlPoint> GetControlPoints(this IControlPathIndexable path, string polycylinderID)
         {
-            return OccControlPoint.FindOccurrences<OccControlPoint>(path.Indexer.GetPointsOfCyl(polycylinderID));
+            return OccControlPoint.FindOccurrences<OccControlPoint>(path.Indexer.GetPointsOfCyl(polycylinderID, true));
         }
 
         public static Dictionary<string, int> GetOrderOfControlPoint(this IControlPathIndexable path, string controlPointID)

@@ -249,7 +249,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
             occConductiveShield.LibID = LibID;
             occConductiveShield.Name = Name;
-            occConductiveShield.CloneIndexer(Indexer);
+            occConductiveShield.CloneIndexer((ControlPointIndexer)Indexer);
             occConductiveShield.ActAsWire = ActAsWire;
             occConductiveShield.Color = Color;
             occConductiveShield.__ForcedParentID = __ForcedParentID;
@@ -349,7 +349,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
             occNonConductiveShield.LibID = LibID;
             occNonConductiveShield.Name = Name;
-            occNonConductiveShield.CloneIndexer(Indexer);
+            occNonConductiveShield.CloneIndexer((ControlPointIndexer)Indexer);
             occNonConductiveShield.ActAsWire = ActAsWire;
             occNonConductiveShield.Color = Color;
             occNonConductiveShield.__ForcedParentID = __ForcedParentID;

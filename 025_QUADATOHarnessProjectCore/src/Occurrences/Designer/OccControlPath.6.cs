@@ -569,7 +569,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     OccBundle.TransferOutData tData = (OccBundle.TransferOutData)item.Data;
                     // Transfer commands are deduplicated by the pair of item ID and target bundle
                     // ID. Repeats of the same pair are dropped from the result.
-                    string s = item.Item.ID.ToString() + "-" + tData.Bundle.ID;
+                    string s = ((BaseOccurrence)item.Item).ID.ToString() + "-" + tData.Bundle.ID;
                     if (!addedBundlesToRem.Contains(s))
                     {
                         addedBundlesToRem.Add(s);

@@ -409,7 +409,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             if (result.IsValid())
                 vhRotation.SetFrom(result, Settings.GetUnits().Angle);
 
-            return vhRotation;
+            return (ValueHolderList)vhRotation;
         }
 
         /// <summary>

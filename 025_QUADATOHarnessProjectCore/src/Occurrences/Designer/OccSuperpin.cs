@@ -296,7 +296,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             float maxlenght = 0;
             if (path == null)
                 return maxlenght;
-            var pathSubparts = path.GetCableSubparts();
+            var pathSubparts = IOccCableExtension.GetCableSubparts(path);
 			foreach (OccNode node in GetVirtualPins().SelectMany<OccVirtualPin, OccNode>((OccVirtualPin vp) => { return _organizer.GetSlavedOccsIs<OccNode, OccNode>(vp); }).Where((OccNode n) => { return pathSubparts.Contains(n.GetCableSubpart() as BaseOccurrence); }))
 			{
 			    maxlenght = QUADATO.Harness.MathLib.Utils.MathUtils.Max(maxlenght, node.GetAddOnLength());

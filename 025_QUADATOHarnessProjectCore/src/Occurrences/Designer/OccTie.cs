@@ -130,7 +130,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // the same library width, colour and diameter.
             OccTieFlat occTieFlat = new OccTieFlat(this.ParentOrganizer, this.LibID, this.LibVersion);
             ((IOccurrence)occTieFlat).Name = this.Name;
-            ((ITypedGraphOcc<R3DTieFlat>)occTieFlat).AddRenderable(occTieFlat.CreateRenderable(center, orientation, height, width), this.ParentOrganizer.CurrentView.Scene);
+            occTieFlat.AddRenderable(occTieFlat.CreateRenderable(center, orientation, height, width), this.ParentOrganizer.CurrentView.Scene);
             occTieFlat.AttachGraphics(null);
             return (IFlatPoint)occTieFlat;
         }

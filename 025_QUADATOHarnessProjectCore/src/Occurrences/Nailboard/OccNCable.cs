@@ -128,7 +128,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         #region OccNChannel Overrides    
         public override bool ShowProperty(string name)
         {
-            if (IsMyLibraryProperty(name, addDataLib: true))
+            if (IsMyLibraryProperty(name, true, false))
                 return true;
             return base.ShowProperty(name);
         }

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             {
                 // The stored length is converted into the current unit settings on each read, so a
                 // change of units shows up without touching the stored value.
-                return ToValueHolder(_length, QUADATO.Harness.Core.Settings.Settings.GetUnits().Length);
+                return ToValueHolder(_length, (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length);
             }
             set
             {

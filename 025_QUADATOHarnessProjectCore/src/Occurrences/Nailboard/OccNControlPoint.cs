@@ -42,6 +42,36 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             public PointLoop(PointLoop loop, string id)
             {
                 _ids = new List<string>(loop._ids) { id };
+                LoopPath.AddRange(loop.LoopPath);
+                Points.AddRange(loop.Points);
+            }
+
+            /// <summary>
+            /// The relations walked along the loop (leading parts add the straight segment between
+            /// two of their points).
+            /// </summary>
+            public List<PointRelation> LoopPath { get; } = new List<PointRelation>();
+
+            /// <summary>
+            /// The points reached by the walk, in order (see <see cref="SetPointsAttributes"/>).
+            /// </summary>
+            public List<OccNControlPoint> Points { get; } = new List<OccNControlPoint>();
+
+            /// <summary>
+            /// Whether the walk already passed through the leading part <paramref name="lpId"/>, so
+            /// that the loop does not go through the same part twice.
+            /// </summary>
+            public bool IsLPTwice(string lpId)
+            {
+                return _ids.Contains(lpId);
+            }
+
+            /// <summary>
+            /// Records <paramref name="point"/> as the next point the walk reaches.
+            /// </summary>
+            public void SetPointsAttributes(OccNControlPoint point)
+            {
+                Points.Add(point);
             }
 
             public List<string> Ids
@@ -69,6 +99,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 var clone = new PointLoop(StartId);
                 clone._ids.Clear();
                 clone._ids.AddRange(_ids);
+                clone.LoopPath.AddRange(LoopPath);
+                clone.Points.AddRange(Points);
                 return clone;
             }
         }
@@ -233,6 +265,63 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             rel.CPathId = pathId;
             rel.Distance = distance;
             _ptRels[index] = rel;
+        }
+
+        /// <summary>
+        /// Points the relation to <paramref name="pointId"/> at <paramref name="shrPointId"/> for
+        /// drawing (a shrink segment that skips the inner points); null restores the relation's
+        /// own point.
+        /// </summary>
+        public void ChangePointRelation(string pointId, string shrPointId)
+        {
+            int index = _ptRels.FindIndex(r => r.PointId == pointId);
+            if (index < 0)
+                return;
+            PointRelation rel = _ptRels[index];
+            rel.ShrPointId = shrPointId;
+            _ptRels[index] = rel;
+        }
+
+        /// <summary>
+        /// The two neighbours of the point on its path (the first and the second of
+        /// <see cref="GetNeighbourhoodPointsIDs"/>); null where there is none.
+        /// </summary>
+        protected void GetSurroundingPoints(ref OccNControlPoint prevCP, ref OccNControlPoint nextCP)
+        {
+            List<string> ids = GetNeighbourhoodPointsIDs();
+            prevCP = ids.Count > 0 ? SelfControler<BaseOccurrence>.FindInstance(ids[0]) as OccNControlPoint : null;
+            nextCP = ids.Count > 1 ? SelfControler<BaseOccurrence>.FindInstance(ids[1]) as OccNControlPoint : null;
+        }
+
+        /// <summary>
+        /// Shrinking a channel: the point keeps its direction from the anchor and moves with it.
+        /// </summary>
+        public override void ResetBeforeShrinking(Point3 centerAnchor)
+        {
+            ResetBeforeMovingTranslate(centerAnchor);
+        }
+
+        /// <summary>
+        /// A point between the anchor and the grip: its distance from the anchor is scaled by
+        /// <paramref name="shrinkRatio"/>.
+        /// </summary>
+        public void ResetBeforeShrinking(Point3 centerAnchor, float shrinkRatio)
+        {
+            ResetBeforeMovingTranslate(centerAnchor);
+            _imoveDistance *= shrinkRatio;
+        }
+
+        public override void ShrinkByAnchor(Point3 centerAnchor)
+        {
+            MoveByAnchorTranslate(centerAnchor, 0f);
+        }
+
+        /// <summary>
+        /// Drops all relations of the point (a point taken out of its path).
+        /// </summary>
+        public void ClearPointRelation()
+        {
+            _ptRels.Clear();
         }
 
         /// <summary>

@@ -387,7 +387,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             : base(nailboard, occConn.IDW + "_" + occFanPt.IDW + "P", Singleton<LRS>.Instance["Studio", "OccNFanInPin", "OccNFanInPin"], null, false)
         {
             _treeNodeVisible = false;
-            _Size_U = Settings.GetUnits().Length;
+            _Size_U = (UNIT)Settings.GetUnits().Length;
             _initCenter = Point3.Zero;
             _initNoteText = occConn.Name;
             _initInnerText = "";

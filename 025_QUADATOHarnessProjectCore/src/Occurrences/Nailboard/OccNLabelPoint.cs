@@ -38,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [ApiClass(ApiName = "OccNbLabel", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Width_VH", "AvoidApplyDisplayConfiguration" })]
     [SerializedClass("o2_labpt")]
-    public class OccNLabelPoint : OccNControlPointConfigurable, Interfaces.IOccNLabelPoint
+    public class OccNLabelPoint : OccNControlPointConfigurable, Interfaces.IOccNLabelPoint, IDrawingLibraryPart
     {
         #region Constants
 
@@ -476,7 +476,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             // Library, Width_VH and LinePattern are always shown; the pairs below show either the
             // editable or the read-only version of a property, depending on ShowLabels.
-            if (IsMyLibraryProperty(name))
+            if (IsMyLibraryProperty(name, true, true))
             {
                 return true;
             }

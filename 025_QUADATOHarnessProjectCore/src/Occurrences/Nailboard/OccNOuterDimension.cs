@@ -615,7 +615,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 {
                     foreach (OccBaseNailboard occ in newOccs)
                     {
-                        if (occ is OccNBasePoint && (occ.IDW == masterToKeep.IDW))
+                        if (occ is OccNBasePoint && (((OccNBasePoint)occ).IDW == masterToKeep.IDW))
                         {
                             masterToLose = (OccNBasePoint)occ;
                             OccNHarness harness = null;

@@ -32,7 +32,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 	/// </summary>
 	[ApiClass(ApiName = "OccNbWire", DocumentSelection = QUADATO.Harness.CodeGenAttributes.ApiAttribute.DocumentSelectionFlags.Default)]
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames=new[] { "AvoidApplyDisplayConfiguration" })]
-	public class OccNWireBase : OccNControlPath, IDrawingWireOccurrence
+	public class OccNWireBase : OccNControlPath, IDrawingWireOccurrence, IDrawingLibraryPart
 	{
 		[NonSerialized]
 		private List<bool> _initFanVis;
@@ -952,8 +952,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 								wPath = new OccNWirePath(Nailboard, _myPts[i], _myPts[i + 1], length, _BendR);
 								wPath.AnalyzeNailOccsBefore(new Dictionary<string, OccBaseNailWork>());
-								Nailboard.AddOccOccRelation(wPath, ptFrom, RelationTypes.WireSegmentConnectedAtPointRelation, 0, new List<RelationAction>(), false);
-								Nailboard.AddOccOccRelation(wPath, ptTo, RelationTypes.WireSegmentConnectedAtPointRelation, 0, new List<RelationAction>(), false);
+								Nailboard.AddOccOccRelation(wPath, ptFrom, RelationType.WireSegmentConnectedAtPointRelation, 0, new List<RelationAction>(), false);
+								Nailboard.AddOccOccRelation(wPath, ptTo, RelationType.WireSegmentConnectedAtPointRelation, 0, new List<RelationAction>(), false);
 								Nailboard.AddDrawingDerivationRootRelation(occHarness, wPath, null, false);
 								Nailboard.AddOccurrence(wPath);
 							}
@@ -975,7 +975,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 						// Every shared segment is related to this wire, whether the path is new or
 						// reused.
-						Nailboard.AddOccOccRelation(wPath, this, RelationTypes.WireSegmentConnectedAtPointRelation, 0, new List<RelationAction>(), false);
+						Nailboard.AddOccOccRelation(wPath, this, RelationType.WireSegmentConnectedAtPointRelation, 0, new List<RelationAction>(), false);
 					}
 				}
 			}
@@ -1202,7 +1202,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		public bool IsStanaloneWire()
 		{
 			// A wire with no WireControlPathMember master is standalone.
-			return _organizer.GetMasterOccsFirst(this, RelationTypes.WireControlPathMember) == null;
+			return _organizer.GetMasterOccsFirst(this, RelationType.WireControlPathMember) == null;
 		}
 
 		public override IDrawingLibraryPart GetBOMAnnMasterLibraryOcc()
@@ -1652,7 +1652,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			// is strip + add-on + connector: 10 + 2 + 3 gives 15.
 			_myPts.Insert(isPin0 ? 1 : _myPts.Count - 1, occFanPt.ID);
 			_myLngs.Insert(isPin0 ? 0 : _myLngs.Count, parentStripLen + addOnLen + connLen);
-			Nailboard.AddOccOccRelation(this, occFanPt, RelationTypes.WireOccRelation, 0, new List<RelationAction>(), false);
+			Nailboard.AddOccOccRelation(this, occFanPt, RelationType.WireOccRelation, 0, new List<RelationAction>(), false);
 		}
 
 		public void ReplaceMultiPoint(string multiPtID, OccNControlPoint occParentPt, float parentStripLen)
@@ -1666,7 +1666,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					int address = MathUtils.Clamp(_myLngs[i] != 0F ? i : i - 1, 0, int.MaxValue);
 					_myPts[i] = occParentPt.ID;
 					_myLngs[address] -= parentStripLen;
-					Nailboard.AddOccOccRelation(this, occParentPt, RelationTypes.WireOccRelation, 0, new List<RelationAction>(), false);
+					Nailboard.AddOccOccRelation(this, occParentPt, RelationType.WireOccRelation, 0, new List<RelationAction>(), false);
 					return;
 				}
 			}

@@ -51,7 +51,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					FlexNailboard nailboard, string ptId1, string ptId2, float length, float bendR
 				)
 						:base(nailboard, SelfControler<BaseOccurrence>.GenerateID(),
-								LRS["Studio","OccNWirePath","OccNWirePath"],null,false)
+								LRS.Instance["Studio","OccNWirePath","OccNWirePath"],null,false)
 		{
 			// The order of the ids sets the direction of the path: ptId1 is the start and ptId2
 			// the end.
@@ -63,7 +63,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			// chains to the base and not to that one.
 			_independent = false;
       _treeNodeVisible = false;
-      _name = nailboard.OccurrenceFactory.GenerateOccName(this, LRS["Studio", "OccNWirePath", "OccNWirePath"]);
+      _name = nailboard.OccurrenceFactory.GenerateOccName(this, LRS.Instance["Studio", "OccNWirePath", "OccNWirePath"]);
 			_type = OCC_TYPE.nWIRE;
 		}
 		

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;

@@ -176,7 +176,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             // The ring count is the farther of the reference point and the mouse point, measured
             // in circle spacings and rounded. Example: with mouse distance 47 and spacing 10,
             // nLevel is 5.
-            int nLevel = QUADATO.Harness.MathLib.Utils.MathUtils.Round(Math.Max(Math3D.Distance(center, refpoint),
+            int nLevel = (int)QUADATO.Harness.MathLib.Utils.MathUtils.Round(Math.Max(Math3D.Distance(center, refpoint),
                 Math3D.Distance(center, mousePoint))/ dist);
 
             g.WedgeCount = _wedgeCount;

@@ -176,7 +176,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Support
         /// </summary>
         public static IEnumerable<SortedOccurrences> WhereOccIs<T>(this System.Collections.IEnumerable sortedList) where T : Occurrences.BaseOccurrence
         {
-            return sortedList.EmptyIfNull().OfType<SortedOccurrences>().Where(so => so.Occurrence is T);
+            return (sortedList ?? new object[0]).OfType<SortedOccurrences>().Where(so => so.Occurrence is T);
         }
     }
 

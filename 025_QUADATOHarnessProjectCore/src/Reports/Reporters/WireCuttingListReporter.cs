@@ -181,7 +181,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
                             // number.
                             if (coreDiameter.ValueHolder.UNIT == (int)UNIT_CLASS.LENGTH)//AWG
                             {
-                                if (Core.Utils.Utils.AWGToCSA(coreDiameter.ValueHolder.StrVal, ref csa))
+                                if (Core.Utils.Utils.AWGToCSA(coreDiameter.ValueHolder.StrVal, out csa))
                                 {
                                     coreDiameter.ValueHolder.NumVal = csa;
                                 }

@@ -256,11 +256,11 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             
 #pragma warning disable 168
             // warnings are suppressed. We need to call CreateSegmentsForLeadingParts to create the segment objects
-            List<OccCSegment> lLeadingPartSegments = CreateSegmentsForLeadingParts(cableDrawing, null, null);
+            CreateSegmentsForLeadingParts(cableDrawing, null, null);
             // These results go unused. The calls run only for their side effect of creating
             // segment objects, and their additions are recorded through AddedOccIds for the
             // assignment that follows.
-            List<OccCFixationDeviceSegment> lFixationSegments = CreateControlPathSegments(cableDrawing, null, null);
+            List<OccCControlPathSegment> lFixationSegments = CreateControlPathSegments(cableDrawing, null, null);
             RecurseIntoSegments(cableDrawing);
             AssignCableUnitToSegmentsAndCpathSegments(cableDrawing.CableDrawingData.AddedOccIds,
                                                       cableDrawing);

@@ -470,7 +470,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                     if (!correctSideLoaded)
                     {
                         //rotate renderable taking into account actual connecting point rotation and target side
-                        var cpDirection = Vector2.UnitX.GetRotated((double)connectingPoint.Rotation);
+                        var cpDirection = Vector2.UnitX.GetRotated((float)connectingPoint.Rotation);
                         var targetDirection = side == DirectionEnum.Left ? Vector2.UnitX : Vector2.NegativeUnitX;
                         var vector = new Vector3(0, 0, cpDirection.GetMinimalAngleTo(targetDirection));
                         if (symbolRnd != null)

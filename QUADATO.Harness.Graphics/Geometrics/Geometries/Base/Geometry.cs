@@ -25,7 +25,26 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Base
 
         public void RaisePropertyChanged(string name)
         {
+            IsModified = true;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
+        /// <summary>The geometry changed since the plug-in last drew it.</summary>
+        public bool IsModified { get; set; }
+
+        /// <summary>The geometry was moved to another node since it was last drawn.</summary>
+        public bool IsMoved { get; set; }
+
+        /// <summary>Raised after the plug-in has drawn the geometry again.</summary>
+        public event EventHandler AfterUpdate;
+
+        public void RaiseAfterUpdate() => AfterUpdate?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>The geometry counts as drawn as it is.</summary>
+        public void ClearChanges()
+        {
+            IsModified = false;
+            IsMoved = false;
         }
 
         /// <summary>

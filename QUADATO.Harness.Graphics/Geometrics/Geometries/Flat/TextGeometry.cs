@@ -20,13 +20,11 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
             Size = size;
         }
 
-        public string Text { get; set; }
+        public override string Text { get; set; }
 
         public Point3 Position { get; set; }
 
         public override Point3 TextPosition => Position;
-
-        public override string TextString => Text;
 
         public float Size { get; set; }
 
@@ -68,9 +66,7 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
     {
         public abstract Point3 TextPosition { get; }
 
-        public abstract string TextString { get; }
-
-        string ITextGeometry.Text => TextString;
+        public abstract string Text { get; set; }
     }
 
     /// <summary>A closed polygon in the drawing plane.</summary>
@@ -78,25 +74,26 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
     {
         protected PolygonGeometryBase() { }
 
-        protected PolygonGeometryBase(Point3[] points)
+        protected PolygonGeometryBase(System.Collections.Generic.IEnumerable<Point3> points)
         {
-            Points = points;
+            Points = new MathLib.Lists.Point3List(points);
         }
 
-        public Point3[] Points { get; set; } = new Point3[0];
+        public MathLib.Lists.Point3List Points { get; set; } = new MathLib.Lists.Point3List();
 
         public override void Write(BinaryWriter w)
         {
-            w.Write(Points.Length);
+            w.Write(Points.Count);
             foreach (var p in Points)
                 w.Write(p);
         }
 
         public override void Read(BinaryReader r)
         {
-            var pts = new Point3[r.ReadInt32()];
-            for (int i = 0; i < pts.Length; i++)
-                pts[i] = r.ReadPoint3();
+            var pts = new MathLib.Lists.Point3List();
+            int n = r.ReadInt32();
+            for (int i = 0; i < n; i++)
+                pts.Add(r.ReadPoint3());
             Points = pts;
         }
     }
@@ -106,7 +103,7 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
     {
         public PolygonGeometryZoomable() { }
 
-        public PolygonGeometryZoomable(Point3[] points) : base(points) { }
+        public PolygonGeometryZoomable(System.Collections.Generic.IEnumerable<Point3> points) : base(points) { }
     }
 
     /// <summary>A closed polygon that keeps its size on screen.</summary>
@@ -114,6 +111,6 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
     {
         public PolygonGeometryFixed() { }
 
-        public PolygonGeometryFixed(Point3[] points) : base(points) { }
+        public PolygonGeometryFixed(System.Collections.Generic.IEnumerable<Point3> points) : base(points) { }
     }
 }

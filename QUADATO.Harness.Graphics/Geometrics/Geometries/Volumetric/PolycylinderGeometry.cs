@@ -53,6 +53,9 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
 
         public IReadOnlyList<Point3> ControlPoints => _points;
 
+        /// <summary>The control points (as points with coordinates).</summary>
+        public IEnumerable<IPoint3> ControlPointList => _points.Cast<IPoint3>();
+
         public Point3 this[int index]
         {
             get => _points[index];

@@ -147,6 +147,12 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
     {
         public ImportedShellGeometry() { }
 
+        /// <summary>A shell filed under <paramref name="id"/> (its data come later).</summary>
+        public ImportedShellGeometry(System.Guid id)
+        {
+            ID = id;
+        }
+
         public ImportedShellGeometry(float[] vertices, int[] faces)
         {
             VertexArray = vertices;

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.CableUnit
             CanAdd = true,
             CanRemove = false,
             VirtualGroupOccurrence = CableUnit,
-            FirstLevelAction = Tristate.StateOn,
+            FirstLevelAction = Tristate.isTrue,
             FirstLevelOccs = GetFirstLevelOccurrences(_org.SelectSet).ToArray(),
             Organizer = Organizer
         };

@@ -51,7 +51,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.CableUnit
                 CanAdd = false,
                 CanRemove = true,
                 VirtualGroupOccurrence = CableUnit,
-                FirstLevelAction = Tristate.StateOn,
+                FirstLevelAction = Tristate.isTrue,
                 FirstLevelOccs = occs,
                 Organizer = Organizer
             });

@@ -98,7 +98,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
             SelfControler<BaseOccurrence>.UseAlternativeHash(occsDictionary);
             SelfControler<FlexBaseOrganizer>.UseAlternativeHash(orgsDictionary);
 
-            bool read = org.Read(DataReaderRequest.All);
+            bool read = org.Read(DataReaderRequest.Full);
             // A file saved in the extended environment is rejected when the designer runs in the
             // standard one, even if it was read without error.
             bool wrongEnv = org.SourceEnvironment == CmdRunEnv.Extended && Designer.GetRuntimeEnvironment() == CmdRunEnv.Standard;

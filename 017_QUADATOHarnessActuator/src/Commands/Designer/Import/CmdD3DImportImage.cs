@@ -90,9 +90,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 
                 var dlg = new OpenFileDialog
                 {
-                    InitialDirectory = String.IsNullOrEmpty(Settings.Settings.Common.Path_ImageImport)
+                    InitialDirectory = String.IsNullOrEmpty(Core.Settings.Settings.Common.Path_ImageImport)
                     ? FlexIO.GetPersonalDir()
-                    : Settings.Settings.Common.Path_ImageImport
+                    : Core.Settings.Settings.Common.Path_ImageImport
                 };
 
                 try
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
                 }
 
                 _filename = dlg.FileName;
-                Settings.Settings.Common.Path_ImageImport = FlexIOBase.GetParentPath(_filename);
+                Core.Settings.Settings.Common.Path_ImageImport = FlexIOBase.GetParentPath(_filename);
             }
 
             // Any failure creating the occurrence is swallowed and handled by the empty-list check

@@ -20,6 +20,7 @@ using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Graphics.GraphicsControls;
+using QUADATO.Harness.Graphics.Textures;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 {
@@ -80,10 +81,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
         protected override string InitialDirectory
         {
             // get the initial given directory
-            get { return Settings.Settings.Common.Path_ImageImport ?? FlexIO.GetPersonalDir(); }
+            get { return Core.Settings.Settings.Common.Path_ImageImport ?? FlexIO.GetPersonalDir(); }
 
             // set the selected directory, where the import form have stopped
-            set { Settings.Settings.Common.Path_ImageImport = value; }
+            set { Core.Settings.Settings.Common.Path_ImageImport = value; }
         }
         #endregion
 

@@ -100,7 +100,7 @@ public class CmdD3DPlaceRPUndefinedCableR : BaseRecordableOccMulticommand, ICrea
     {
         // Round cables reuse the forked cable placement with side A controls and the cable's
         // existing part GuidVer; mapped connectors are ignored.
-        var userControl = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(Core.UIFactory.UIObject.IForkedCableControl, OccCablesSubpartGraph.SIDE.A);
+        var userControl = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(Core.UIFactory.UIObject.IForkedCableControl, OccCablesSubpartGraph.SIDE.Left);
         var cableExtensionControl = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(Core.UIFactory.UIObject.IfrmConnectWires);
         Command cmd = new CmdD3DPlaceCableForkedAH((FlexDesigner)_org, null, cableExtensionControl, userControl, _org.GetRuntimeEnvironment())
         {

@@ -162,7 +162,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// </summary>
         public override bool IsReplaceble(BaseOccurrence oldOccurrence, GUIDVer newPart)
         {
-            if (oldOccurrence.Type == OCC_TYPE.AttachedPart)
+            if (oldOccurrence.Type == OCC_TYPE.wCUSTOM_ATTACHED)
                 return true;
             return false;
         }

@@ -257,7 +257,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             var addedConnections = WiresToBeConnectedFromOldConnection(_wiresToBeReplaced, occFlatCable);
             foreach (var baseOccurrence in oldAndNewWires)
             {
-                AddSubPathNodeRelation(baseOccurrence, OccCablesSubpartGraph.SIDE.A);
+                AddSubPathNodeRelation(baseOccurrence, OccCablesSubpartGraph.SIDE.Left);
                 AddSubPathNodeRelation(baseOccurrence, OccCablesSubpartGraph.SIDE.B);
             }
 
@@ -276,7 +276,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
             // Side A always goes to the start pin. Side B goes to the wire's own end pin, which
             // may be null.
-            var pin = side == OccCablesSubpartGraph.SIDE.A ? _startPin : GetEndingPinForWire(subpart as IOccWire);
+            var pin = side == OccCablesSubpartGraph.SIDE.Left ? _startPin : GetEndingPinForWire(subpart as IOccWire);
             OccNode.ConnectToPoint(Designer, node, pin);
         }
 

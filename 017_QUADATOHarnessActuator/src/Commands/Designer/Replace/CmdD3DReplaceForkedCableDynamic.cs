@@ -351,7 +351,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             layer.Points
                 .SelectMany(cpl => cpl)
-                .Where(cp => cp.PointType == OccCableForked.CablePointType.Control)
+                .Where(cp => cp.PointType == OccCableForked.CablePointType.MiddlePoint)
                 .ForEach(cp => MarkPoint(layer, cp));
         }
 
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// </summary>
         private void MarkPoint(CableLayer layer, CablePoint point)
         {
-            if (point.PointType != OccCableForked.CablePointType.Control)
+            if (point.PointType != OccCableForked.CablePointType.MiddlePoint)
             {
                 return;
             }
@@ -661,14 +661,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
                 switch (cp.PointType)
                 {
-                    case OccCableForked.CablePointType.Control:
-                    case OccCableForked.CablePointType.Node:
+                    case OccCableForked.CablePointType.MiddlePoint:
+                    case OccCableForked.CablePointType.MiddlePoint:
                         return OccControlPoint.CreatePointOcc<OccNonOrientedControlPoint, R3DNonOrientedControlPoint>(designer, cp.Coordinates, 0.01F, color, parent);
 
                     case OccCableForked.CablePointType.EndPoint:
                         return OccControlPoint.CreatePointOcc<OccEndPoint, R3DEndPoint>(designer, cp.Coordinates, 0.01F, color, parent);
 
-                    case OccCableForked.CablePointType.EndPointML:
+                    case OccCableForked.CablePointType.MultiLayer:
                         return OccControlPoint.CreatePointOcc<OccMultiLayerEndPoint, R3DEndPoint>(designer, cp.Coordinates, 0.01F, color, parent);
 
                     default:

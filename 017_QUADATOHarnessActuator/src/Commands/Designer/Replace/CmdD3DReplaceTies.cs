@@ -68,7 +68,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             // Any control point occurrence passes, and newPart is ignored. Library choice is
             // limited only by the PLUGGABLE_CP category.
-            if (oldOccurrence.Type == OCC_TYPE.CONTROL_POINT)
+            if (oldOccurrence.Type == OCC_TYPE.wMIDDLE_POINT)
             {
                 return true;
             }

@@ -12,6 +12,7 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

@@ -15,6 +15,7 @@ using QUADATO.Harness.MathLib.Interpolation.Flat;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

@@ -16,6 +16,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {
@@ -436,8 +437,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 // list holds, in order, part 1's outer node, part 1's split node, part 2's split
                 // node and part 2's outer node; only the two middle ones are new and are undone
                 // with the created objects.
-                list[1].Type = OCC_TYPE.WIRE_PIN;
-                list[2].Type = OCC_TYPE.WIRE_PIN;
+                list[1].Type = OCC_TYPE.wPIN;
+                list[2].Type = OCC_TYPE.wPIN;
                 _workspace.AddOccurrence(list[1]);
                 _dynamicCreatedObjects.Add(list[1]);
                 _workspace.AddOccurrence(list[2]);

@@ -78,7 +78,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             // When the UNDO flag is set in SkipActionOn, the bundle keeps its current radius on
             // undo.
-            if (Utils.TestFlag((int)SkipActionOn, (int)OccBundle.CommandSkipAction.UNDO))
+            if (Utils.TestFlag((int)SkipActionOn, (int)OccBundle.CommandSkipAction.OnUndo))
                 return;
 
             // The radius and min bend radius are changed between Begin and
@@ -106,7 +106,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             // When the REDO flag is set in SkipActionOn, the bundle keeps its current radius on
             // redo, including the first apply from Execute.
-            if (Utils.TestFlag((int)SkipActionOn, (int)OccBundle.CommandSkipAction.REDO))
+            if (Utils.TestFlag((int)SkipActionOn, (int)OccBundle.CommandSkipAction.OnRedo))
                 return;
 
             _b.BeginEditSpecialRenderables();

@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.Projects.Documents.Camera {
         // GetCamera runs the open check and its own access pair, so no access is held here while
         // the view is set.
         Core.Graphicals.CameraBase camera = GetCamera();
-        camera.SetUpSTDView(viewMode);
+        camera.SetUpSTDView((QUADATO.Harness.Core.ViewMode)viewMode);
         // Update follows SetUpSTDView so the new standard view takes effect on the camera.
         camera.Update();
       }

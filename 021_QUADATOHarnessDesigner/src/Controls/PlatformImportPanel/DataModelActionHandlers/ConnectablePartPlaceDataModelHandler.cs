@@ -62,7 +62,7 @@ public class ConnectablePartPlaceDataModelHandler(FlexDesigner org, PlatformData
         {
             //try to place rapid object
             //to not lose display name
-            if (FlexMessageBox.Info(FlexMessageBox.Buttons.YesNo, "PlaceRapid") == DialogResult.Yes)
+            if (FlexMessageBox.Info(FlexMessageBox.Buttons.YES_NO, "PlaceRapid") == DialogResult.Yes)
             {
                 //search again
                 guidVer = DataModelActionHandler.GetGuidVer(_org, model, true, true, out skip);

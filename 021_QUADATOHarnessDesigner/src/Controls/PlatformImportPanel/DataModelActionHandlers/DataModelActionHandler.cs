@@ -260,7 +260,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             if (cmd == null)
             {
                 if (!this._failMessage.IsNullOrEmpty())
-                    FlexMessageBox.ShowText(FlexMessageBox.Type.Information, this._failMessage);
+                    FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, this._failMessage);
                 return null;
             }
 

@@ -81,8 +81,8 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
         {
             // Margin and rotation are stored in the current default distance and angle units, so
             // their values depend on the unit settings at construction time.
-            Margin = ValueHolderLight.FromUnit(1f, UNIT_CLASS.LENGTH, Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
-            Rotation = ValueHolderLight.FromUnit(0.0f, UNIT_CLASS.ANGLE, Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ANGLE));
+            Margin = ValueHolderLight.FromUnit(1f, UNIT_CLASS.LENGTH, (UNIT)Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+            Rotation = ValueHolderLight.FromUnit(0.0f, UNIT_CLASS.ANGLE, (UNIT)Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ANGLE));
             _textLocation = new FlexLocation(TxtHLocation.Left, TxtVLocation.Center);
             _decorationType = DecorationType.Statictext;
 

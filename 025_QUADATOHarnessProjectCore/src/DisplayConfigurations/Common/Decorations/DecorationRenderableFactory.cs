@@ -118,7 +118,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
             
             ViewReference viewReference = decoration.LibrarySymbol;
             GUIDVer guidVer = viewReference.LibPartID;
-            LibEntity libEntity = LibraryPool.GetEntity(guidVer, forCaching: true, readOnlyPurposeOnly: true);
+            LibEntity libEntity = LibraryPool.GetEntity(guidVer, libraryImport: true);
 
             IStorageRead libIStorageRead = LibraryPool.LibraryProvider.StorageRead;
             // With no storage reader the symbol cannot be read, so no renderable is created.

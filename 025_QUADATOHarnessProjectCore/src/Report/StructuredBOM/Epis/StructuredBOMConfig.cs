@@ -291,7 +291,7 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
                             // Mandatory ones become objects and the others become attributes.
                             if (episPropertyValue != null)
                             {
-                                PropertyType propertyType = ((groupUserRequiredProperty.PropertyTypeParsed == EpisBOMPropertyType.Mandatory) ? PropertyType.PropertyObject : PropertyType.PropertyAttribute);
+                                EpisBOMPropertyType propertyType = ((groupUserRequiredProperty.PropertyTypeParsed == EpisBOMPropertyType.Mandatory) ? EpisBOMPropertyType.Mandatory : EpisBOMPropertyType.Common);
                                 QuadatoToUserPropertyMapping item = new QuadatoToUserPropertyMapping(_episInfo as EPISInfo)
                                 {
                                     UserPropertyName = groupUserRequiredProperty.UserPropertyName,

@@ -87,7 +87,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
             // Each new end point must also be tied to the cable unit. Otherwise it would not be
             // part of the unit like the rest of the wire's points.
             var occAdapter = new COccurrenceAdapterFactory().GetAdapter(wire);
-            occAdapter.CreateCableUnitRelations(controlPoint, cableUnit, designer2D);
+            occAdapter.CreateCableUnitRelations(controlPoint, cableUnit, designer2D, designer2D.GetRelation(cableUnit, wire)?.Order ?? 0);
 
             return controlPoint;
         }

@@ -47,7 +47,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport.Transformers.Kom
 
             // AWG sizes go under the AWG field; every other unit is written under the mm² field as
             // its plain string value.
-            if (item.CoreSize.UNIT == UNIT.AWG)
+            if (item.CoreSize.UNIT == (int)UNIT.AWG)
             {
                 section.Values.Add(CROSS_SECTION_AWG, item.CoreSize.StrVal);
             }

@@ -212,7 +212,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport.Transformers.Kom
         /// </summary>
         protected override string GetXSectionStrVal(Wire w)
         {
-            if (w.CoreSize.UNIT == UNIT.AWG)
+            if (w.CoreSize.UNIT == (int)UNIT.AWG)
             {
                 return w.CoreSize.StrVal;
             }

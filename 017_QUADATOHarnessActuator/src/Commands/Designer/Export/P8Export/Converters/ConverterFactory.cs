@@ -88,7 +88,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             {OCC_TYPE.wCONNECTOR, (occ) => GetCOConverter(occ as OccConnector)},
             {OCC_TYPE.CABLES_SHIELD_GRAPH_COND, GetCableSubPartConverter},
             {OCC_TYPE.wWIRE, (occ) => new WireConverter(occ)},
-            {OCC_TYPE.VIRTUAL_WIRE, (occ) => new VirtualWireConverter(occ)},
+            {OCC_TYPE.wVIRTUAL_WIRE, (occ) => new VirtualWireConverter(occ)},
             {OCC_TYPE.wSPLICE, (occ) => new SpecialComponentConverter<OccSplice>(occ)},
             {OCC_TYPE.wLight, (occ) => new SpecialComponentConverter<OccLight>(occ)},
             {OCC_TYPE.wCapacitor, (occ) => new SpecialComponentConverter<OccCapacitor>(occ)},
@@ -97,8 +97,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 
             {OCC_TYPE.ASSEMBLY_MULTI, (occ) => new AssemblyConverter(occ)},
             {OCC_TYPE.ASSEMBLY_SINGLE, (occ) => new AssemblyConverter(occ)},
-            {OCC_TYPE.TERMINAL_STRIP, (occ) => new TerminalStripConverter(occ)},
-            {OCC_TYPE.CABLE_FLAT, (occ) => new FlatCableConverter(occ)},
+            {OCC_TYPE.wTerminalStrip, (occ) => new TerminalStripConverter(occ)},
+            {OCC_TYPE.wFLATCABLE, (occ) => new FlatCableConverter(occ)},
             {OCC_TYPE.wCABLE, (occ) => new CableConverter(occ)},
             {OCC_TYPE.HARNESS_DP, (occ) => new HarnessConverter(occ)},
         };
