@@ -387,5 +387,7 @@ namespace QUADATO.Harness.Core
         // wire's relation to its fan point.
         WireControlPathMember,
         WireOccRelation,
+        /// <summary>A nailboard wire segment joined to another at a point (025 OccNWireBase).</summary>
+        WireSegmentConnectedAtPointRelation,
     }
 }

@@ -235,7 +235,7 @@ namespace QUADATO.Harness.ProjectCore
             var chunksMissingInTgtLib = allChunksInRecLib
                 .Except(Chunks.ChunkList)
                 .ToList();
-            var buffers = provider.StorageRead?.StorageGetDataBuffers(l_fid, chunksMissingInTgtLib);
+            var buffers = provider.StorageRead?.StorageGetDataBuffers(l_fid, chunksMissingInTgtLib, fastaccess);
 
             // One stream is reused for all chunks and cut to zero length before each, so a large
             // chunk does not stay held in memory after it is copied.

@@ -253,6 +253,42 @@ namespace QUADATO.Harness.ProjectCore
 			OnAfterSelectionChanged(SelectedItem);
 		}
 
+		/// <summary>
+		/// Sets whether selection changes raise their events (here and in the view's selection set)
+		/// until the returned object is disposed; then the previous state comes back and, with
+		/// <paramref name="raiseAtEnd"/>, one SelectionChanged is raised for the whole block.
+		/// </summary>
+		public IDisposable RaiseSelChangedUsing(bool raiseSelChanged, bool raiseAtEnd)
+		{
+			return new RaiseSelChangedScope(this, raiseSelChanged, raiseAtEnd);
+		}
+
+		private sealed class RaiseSelChangedScope : IDisposable
+		{
+			private readonly OccSelectSet _owner;
+			private readonly bool _oldRaise;
+			private readonly bool _oldSetRaise;
+			private readonly bool _raiseAtEnd;
+
+			public RaiseSelChangedScope(OccSelectSet owner, bool raiseSelChanged, bool raiseAtEnd)
+			{
+				_owner = owner;
+				_oldRaise = owner.RaiseSelChanged;
+				_oldSetRaise = owner._selectionSet.RaiseSelChanged;
+				_raiseAtEnd = raiseAtEnd;
+				owner.RaiseSelChanged = raiseSelChanged;
+				owner._selectionSet.RaiseSelChanged = raiseSelChanged;
+			}
+
+			public void Dispose()
+			{
+				_owner.RaiseSelChanged = _oldRaise;
+				_owner._selectionSet.RaiseSelChanged = _oldSetRaise;
+				if (_raiseAtEnd)
+					_owner.OnSelectionChanged(null);
+			}
+		}
+
 		/// <summary>Raises SelectionChanged now (callers pass null: no event data).</summary>
 		public void OnSelectionChanged(object arg)
 		{

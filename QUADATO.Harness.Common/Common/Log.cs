@@ -240,12 +240,9 @@ namespace QUADATO.Harness.Common
         }
 
         /// <summary>
-        /// Writes a network monitor line (kept at debug level).
+        /// The network monitor's current text, which 026's status line shows beside its own (null: none).
         /// </summary>
-        public static void NetMonitorInfo(string format, params object[] args)
-        {
-            WriteLine(VerbosityLevel.Debug, "NET: ", Format(format, args));
-        }
+        public static string NetMonitorInfo { get; set; }
 
         /// <summary>Log lines carry the date with the time.</summary>
         public static bool FancyTimeFormat { get; set; }

@@ -482,5 +482,36 @@ namespace QUADATO.Harness.Common.Extensions
         {
             return new List<T>(source).AsReadOnly();
         }
+
+        /// <summary>Enumerates the (lazy) sequence to its end, for the side effects of its items.</summary>
+        public static void Run<T>(this IEnumerable<T> source)
+        {
+            foreach (T item in source)
+            {
+            }
+        }
+
+        /// <summary>The items now, as a list (before a loop changes the sequence's source).</summary>
+        public static List<T> Evaluate<T>(this IEnumerable<T> source)
+        {
+            return new List<T>(source);
+        }
+
+        /// <summary>Each id through the map (a renumbering); ids the map lacks stay.</summary>
+        public static IEnumerable<Guid> Replace(this IEnumerable<Guid> ids, IDictionary<Guid, Guid> map)
+        {
+            foreach (Guid id in ids)
+                yield return map != null && map.TryGetValue(id, out Guid mapped) ? mapped : id;
+        }
+
+        /// <summary>Adds the entries of other whose keys the dictionary does not hold yet.</summary>
+        public static void AddRangeIfNotExists<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, IEnumerable<KeyValuePair<TKey, TValue>> other)
+        {
+            foreach (var kv in other)
+            {
+                if (!dictionary.ContainsKey(kv.Key))
+                    dictionary.Add(kv.Key, kv.Value);
+            }
+        }
     }
 }

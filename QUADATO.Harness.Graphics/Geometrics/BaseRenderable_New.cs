@@ -586,6 +586,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             return pts.Count == 0 ? Box.Invalid : new Box(pts);
         }
 
+        /// <summary>
+        /// The bounds of the renderable; with <paramref name="global"/> those of it and all its
+        /// children, in world space (through their net transforms), else <see cref="ComputeBoundingBox()"/>.
+        /// </summary>
+        public Box ComputeBoundingBox(bool global)
+        {
+            if (!global)
+                return ComputeBoundingBox();
+            var box = ComputeBoundingBox().Transform(GetNetTransform());
+            foreach (var c in Children.OfType<BaseRenderable_New>())
+                box.Add(c.ComputeBoundingBox(true));
+            return box;
+        }
+
         #region key points
 
         public virtual bool OwnCalculateKeyPoints { get; set; }

@@ -383,7 +383,13 @@ namespace QUADATO.Harness.Graphics.Geometrics
         /// <summary>
         /// A deep copy of the node, its geometries and sub-nodes, with new ids; styles are shared.
         /// </summary>
-        public SceneNode Copy()
+        public SceneNode Copy() => Copy(null);
+
+        /// <summary>
+        /// A deep copy as <see cref="Copy()"/>; the old id of every copied node is mapped to its
+        /// copy's id in <paramref name="renumber"/> (when given).
+        /// </summary>
+        public SceneNode Copy(Dictionary<Guid, Guid> renumber)
         {
             var c = new SceneNode(Name, LoadingContext)
             {
@@ -403,9 +409,14 @@ namespace QUADATO.Harness.Graphics.Geometrics
             foreach (var g in _geometries)
                 c.Add(g.CloneGeometry());
             foreach (var n in _subNodes)
-                c.Add(n.Copy());
+                c.Add(n.Copy(renumber));
+            if (renumber != null)
+                renumber[ID] = c.ID;
             return c;
         }
+
+        /// <summary>Readies this node and those below it (see the full overload), keeping their context and styles.</summary>
+        public void InitRecursive(bool clearChanges) => InitRecursive(clearChanges, null, null);
 
         /// <summary>Sets the context on this node and all below it.</summary>
         public void InitRecursive(LoadingContext context)

@@ -88,6 +88,17 @@ namespace C1.Win.C1FlexGrid
 
         public string Name { get; set; }
         public int Width { get; set; } = -1;
+
+        /// <summary>The column's own style, made on first read (019 sets its margins and alignment right after adding a column).</summary>
+        public new CellStyle Style
+        {
+            get => base.Style ?? (base.Style = new CellStyle("Col" + Name));
+            set => base.Style = value;
+        }
+
+        /// <summary>The column's style when one was made or set, else null (the grid then draws with its own styles).</summary>
+        internal CellStyle StyleOrNull => base.Style;
+
         public bool AllowSorting { get; set; } = true;
         /// <summary>The items ("a|b|c") of the drop-down that edits the column's cells; empty: a text box.</summary>
         public string ComboList { get; set; } = string.Empty;
@@ -393,6 +404,13 @@ namespace C1.Win.C1FlexGrid
     public class Node
     {
         internal Node(Row row) { Row = row; }
+
+        /// <summary>Scrolls the node's row into view.</summary>
+        public void EnsureVisible()
+        {
+            if (Row.Grid != null && Row.Index >= 0)
+                Row.Grid.ShowCell(Row.Index, Math.Max(0, Row.Grid.Tree.Column));
+        }
 
         public Row Row { get; }
         /// <summary>The outline level; setting it moves the node (with the rows below it) in the tree.</summary>

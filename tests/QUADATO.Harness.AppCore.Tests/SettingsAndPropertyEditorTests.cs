@@ -63,7 +63,7 @@ namespace QUADATO.Harness.AppCore.Tests
             }
         }
 
-        [Fact(Skip = "The C1 grid stand-in gives a new column no Style yet; the page's SetColumns writes col.Style (asked in gaps-c1.txt).")]
+        [Fact]
         public void PluginsSettingsPageListsThePluginsAndUncheckingOneDisablesItInTheSetting()
         {
             var property = typeof(CommonSettings).GetProperty(nameof(CommonSettings.PluginSettingsContainer));

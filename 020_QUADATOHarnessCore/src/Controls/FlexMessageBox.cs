@@ -71,6 +71,12 @@ namespace QUADATO.Harness.Core.Controls
             return ShowText(Type.INFO, string.Format(LRS.Instance[lrsNamespace, key, key], args));
         }
 
+        /// INFO, with the arguments given as objects (024 DocProject passes new object[] { ... }).
+        public static DialogResult Info(string lrsNamespace, string key, object[] args)
+        {
+            return ShowText(Type.INFO, string.Format(LRS.Instance[lrsNamespace, key, key], args));
+        }
+
         /// INFO
         public static DialogResult Info(string lrsNamespace, params MsgArgs[] msgArgs)
         {
@@ -133,6 +139,12 @@ namespace QUADATO.Harness.Core.Controls
             return ShowText(Type.WARNING, string.Format(LRS.Instance[lrsNamespace, key, key], args));
         }
 
+        /// WARNING, with the arguments given as objects (024 DocProject passes new object[] { ... }).
+        public static DialogResult Warning(string lrsNamespace, string key, object[] args)
+        {
+            return ShowText(Type.WARNING, string.Format(LRS.Instance[lrsNamespace, key, key], args));
+        }
+
         /// WARNING
         public static DialogResult Warning(string lrsNamespace, params MsgArgs[] msgArgs)
         {
@@ -191,6 +203,12 @@ namespace QUADATO.Harness.Core.Controls
 
         /// ERROR
         public static DialogResult Error(string lrsNamespace, string key, string[] args)
+        {
+            return ShowText(Type.ERROR, string.Format(LRS.Instance[lrsNamespace, key, key], args));
+        }
+
+        /// ERROR, with the arguments given as objects (024 DocProject passes new object[] { ... }).
+        public static DialogResult Error(string lrsNamespace, string key, object[] args)
         {
             return ShowText(Type.ERROR, string.Format(LRS.Instance[lrsNamespace, key, key], args));
         }

@@ -97,6 +97,12 @@ namespace QUADATO.Harness.Core.Utils
             return (flags & flag) == flag;
         }
 
+        /// <summary>As TestFlag(int, int), for 64-bit flags (021 tests TASK_TYPE, a long enum).</summary>
+        public static bool TestFlag(long flags, long flag)
+        {
+            return (flags & flag) == flag;
+        }
+
         /// <summary>Returns flags with flag set or cleared.</summary>
         public static int SetFlag(int flags, int flag, bool value)
         {

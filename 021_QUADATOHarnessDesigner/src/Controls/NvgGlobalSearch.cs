@@ -27,9 +27,9 @@ namespace QUADATO.Harness.Designer.Controls
         protected override List<OCC_TYPE> LoadData()
         {
             CmbSearchedBy.Items.Add(new SearchedByItem(ITEM_TYPE.EXPRESSION));
-            CmbSearchedBy.Items.Add(new SearchedByItem(ITEM_TYPE.PART_NAME));
+            CmbSearchedBy.Items.Add(new SearchedByItem(ITEM_TYPE.NAME));
             CmbSearchedBy.Items.Add(new SearchedByItem(ITEM_TYPE.PART_DESC));
-            CmbSearchedBy.Items.Add(new SearchedByItem(ITEM_TYPE.PART_NUMBER));
+            CmbSearchedBy.Items.Add(new SearchedByItem(ITEM_TYPE.PARTNUMBER));
             CmbSearchedBy.Items.Add(new SearchedByItem(ITEM_TYPE.SPEC_NAME));
             CmbSearchedBy.SelectedIndex = 0;
 

@@ -716,7 +716,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
 
             // Groups must point at the temporary control as their owner before the update runs
             // against it.
-            scene.ForEach(B => { if (B is IRenderableGroup) ((B as IRenderableGroup).Owner = graphicCtrl2D as IGraphicsControl); });
+            scene.ForEach(B => { if (B is IRenderableGroup) (B as IRenderableGroup).Owner = graphicCtrl2D as IGraphicsControl; });
 
             AfterAddToGraphicControl();
 
@@ -1178,7 +1178,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
             {
                 if (sel is IDrawingGraphicalOccurrence)
                 {
-                    var rend = sel.GetRenderable();
+                    var rend = ((IDrawingGraphicalOccurrence)sel).GetRenderable();
                     if (rend != null && rend is BaseTransform2DLayerRenderable)
                     {
                         retVal.Add(rend as BaseTransform2DLayerRenderable);
@@ -1189,7 +1189,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                     {
                         if (relObj is IDrawingGraphicalOccurrence)
                         {
-                            rend = relObj.GetRenderable();
+                            rend = ((IDrawingGraphicalOccurrence)relObj).GetRenderable();
                             if (rend != null && rend is BaseTransform2DLayerRenderable)
                             {
                                 retVal.Add(rend as BaseTransform2DLayerRenderable);

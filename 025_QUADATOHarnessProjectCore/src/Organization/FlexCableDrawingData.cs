@@ -230,7 +230,7 @@ namespace QUADATO.Harness.ProjectCore.Organization {
 					// name breaks this lookup.
 					FieldInfo field = symbol.GetType().GetFields( BindingFlags.Instance | BindingFlags.NonPublic )
 						.FirstOrDefault( fInfo => fInfo.GetCustomAttribute<SerializedAttribute>()
-							?.Name?.Equals( "dimPointLength" ) ?? false );
+							?.Tag?.Equals( "dimPointLength" ) ?? false );
 					R2DDimensionPoint r2dDimPoint = CableDrawingUtilities.R2DRootGetDimensionPoint( renderable ) as R2DDimensionPoint;
 					if ( field != null && r2dDimPoint != null ) {
 						field.SetValue( symbol, (float)r2dDimPoint.Length_VH.NumVal );

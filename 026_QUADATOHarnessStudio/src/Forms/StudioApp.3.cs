@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Studio.Forms
 		protected void OnCloseProject()
 		{
 			// close active project
-			if (CloseAllDocuments(CloseBehavior.SaveDocs))
+			if (CloseAllDocuments(CloseBehavior.AllDocuments))
 			{
 				FlexProject.CurrentProject = null;
 				StudioSettings.Instance.Project = null;

@@ -149,6 +149,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         Box ComputeBoundingBox();
 
+        /// <summary>Bounds with the children, in world space (global) or the renderable's own bounds.</summary>
+        Box ComputeBoundingBox(bool global);
+
         /// <summary>Whether <paramref name="child"/> is one of the renderable's direct children.</summary>
         bool Contains(IRenderable child);
 

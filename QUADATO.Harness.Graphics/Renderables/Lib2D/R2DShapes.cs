@@ -8,6 +8,7 @@ using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Lists;
 using QUADATO.Harness.MathLib.Styling;
 
 namespace QUADATO.Harness.Graphics.Renderables.Lib2D
@@ -53,12 +54,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             Update();
         }
 
-        public Point3[] Points
+        /// <summary>The shape's points (a copy; set them as a whole to change the shape).</summary>
+        public Point3List Points
         {
-            get => _points;
+            get => new Point3List(_points);
             set
             {
-                _points = value ?? new Point3[0];
+                _points = value?.ToArray() ?? new Point3[0];
                 Update();
             }
         }
@@ -71,7 +73,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             {
                 if (value == null)
                     return;
-                Points = value.Select((v, i) => PointFromVH(v, new Unit2List(), i < _points.Length ? _points[i] : Point3.Zero)).ToArray();
+                Points = new Point3List(value.Select((v, i) => PointFromVH(v, new Unit2List(), i < _points.Length ? _points[i] : Point3.Zero)));
             }
         }
 

@@ -20,19 +20,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public R2DSpline(IEnumerable<Point3> points, bool register) : base(points, 0f, LPattern.Solid, FlexColor.Black, register) { }
 
-        /// <summary>The control points.</summary>
-        public new Point3List Points
-        {
-            get => new Point3List(base.Points);
-            set => base.Points = value?.ToArray();
-        }
-
         protected override bool Closed => false;
 
         /// <summary>Points along the curve, from the first control point to the last.</summary>
         public List<Point3> GetCurvePoints()
         {
-            var ctrl = base.Points;
+            var ctrl = Points.ToArray();
             if (ctrl.Length < 3)
                 return ctrl.ToList();
             int degree = Math.Min(3, ctrl.Length - 1);
@@ -86,13 +79,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         /// <summary>The property the measured length is written to.</summary>
         public QUADATO.Harness.Core.Props.Property Measured { get; }
-
-        /// <summary>The picked points.</summary>
-        public new Point3List Points
-        {
-            get => new Point3List(base.Points);
-            set => base.Points = value?.ToArray();
-        }
 
         protected override bool Closed => false;
 

@@ -376,8 +376,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                 Node.Add(new TextGeometryZoomable(cfg.Note ?? string.Empty, new Point3(_top.X, y - rowH * 0.8f, _top.Z), size));
                 y -= rowH;
             }
+            var border = Children.OfType<R2DTableBorder>().FirstOrDefault();
             if (cfg.TSettings.DrawBorderLines)
-                AddRect(_top.X, _top.Y, _top.X + width, y);
+            {
+                if (border == null)
+                    Add(border = new R2DTableBorder());
+                border.SetRect(_top.X, _top.Y, _top.X + width, y, _top.Z);
+            }
+            else if (border != null)
+                Remove(border);
             if (cfg.TSettings.DrawInnerLines)
             {
                 float x = _top.X;
@@ -394,13 +401,32 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             }
         }
 
-        private void AddRect(float x0, float y0, float x1, float y1)
+        /// <summary>The frame round the table (a child of the table), drawn when the settings ask for border lines.</summary>
+        public class R2DTableBorder : BaseTransform2DLayerRenderable
         {
-            float z = _top.Z;
-            Node.Add(new Line3DGeometry(new Point3(x0, y0, z), new Point3(x1, y0, z)));
-            Node.Add(new Line3DGeometry(new Point3(x1, y0, z), new Point3(x1, y1, z)));
-            Node.Add(new Line3DGeometry(new Point3(x1, y1, z), new Point3(x0, y1, z)));
-            Node.Add(new Line3DGeometry(new Point3(x0, y1, z), new Point3(x0, y0, z)));
+            private Point3 _min = Point3.Invalid, _max = Point3.Invalid;
+
+            public R2DTableBorder() : base((IRenderableParams)null) { }
+
+            /// <summary>Draws the frame from corner (x0, y0) to (x1, y1) at height z.</summary>
+            public void SetRect(float x0, float y0, float x1, float y1, float z)
+            {
+                _min = new Point3(System.Math.Min(x0, x1), System.Math.Min(y0, y1), z);
+                _max = new Point3(System.Math.Max(x0, x1), System.Math.Max(y0, y1), z);
+                Node.ClearGeometries();
+                Node.Add(new Line3DGeometry(new Point3(x0, y0, z), new Point3(x1, y0, z)));
+                Node.Add(new Line3DGeometry(new Point3(x1, y0, z), new Point3(x1, y1, z)));
+                Node.Add(new Line3DGeometry(new Point3(x1, y1, z), new Point3(x0, y1, z)));
+                Node.Add(new Line3DGeometry(new Point3(x0, y1, z), new Point3(x0, y0, z)));
+            }
+
+            protected override IEnumerable<Point3> GetKeyPointsForBounds()
+            {
+                if (!_min.IsValid())
+                    yield break;
+                yield return _min;
+                yield return _max;
+            }
         }
 
         protected override IEnumerable<Point3> GetKeyPointsForBounds()

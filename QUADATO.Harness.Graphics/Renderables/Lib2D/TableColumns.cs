@@ -5,11 +5,12 @@ using QUADATO.Harness.Core.Common;
 namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 {
     /// <summary>Sort order of a table (one member per meaning; see README.md for other spellings).</summary>
+    /// <summary>How a table's rows are sorted (numbered as the API's sort order).</summary>
     public enum SortedOrder
     {
-        NotSorted,
-        Ascending,
-        Descending
+        NotSorted = 0,
+        Descending = 1,
+        Ascending = 2
     }
 
     /// <summary>A drawing whose custom (user-defined) properties can be shown as table columns.</summary>

@@ -415,5 +415,17 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         }
 
         public int PinCount { get; set; }
+
+        /// <summary>The data of the pins the super pin stands for.</summary>
+        public List<PinInfo> Pins { get; } = new List<PinInfo>();
+
+        /// <summary>Gives the super pin the data of its pins (their count becomes <see cref="PinCount"/>).</summary>
+        public void SetPins(IEnumerable<PinInfo> pins)
+        {
+            Pins.Clear();
+            if (pins != null)
+                Pins.AddRange(pins);
+            PinCount = Pins.Count;
+        }
     }
 }

@@ -24,6 +24,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             Node.Add(_sphere);
         }
 
+        /// <summary>Places a point made with the parameterless constructor: its centre, radius and the view's loading context.</summary>
+        public void InitControlPoint(Point3 center, float radius, IRenderableParams prms)
+        {
+            if (prms?.LoadingContext != null)
+                Node.InitRecursive(prms.LoadingContext);
+            Center = center;
+            Radius = radius;
+        }
+
         public virtual Point3 Center
         {
             get => _sphere.Center;
@@ -228,12 +237,29 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public float LabelWidth { get; set; }
     }
 
-    /// <summary>A pin of a flat connector (a rectangle).</summary>
-    public class R3DFlatSuperPin : R3DFlatPoint
+    /// <summary>
+    /// The super pin of a flat connector: a rectangle of <see cref="Width"/> (size x) by
+    /// <see cref="Height"/> (size y), <see cref="Depth"/> (size z) deep, where a flat cable starts.
+    /// </summary>
+    public class R3DFlatSuperPin : R3DSuperPin
     {
         public R3DFlatSuperPin() { }
 
-        public R3DFlatSuperPin(Point3 center, float width, float height, Vector3Pair orientation, IRenderableParams prms)
-            : base(center, width, height, orientation, prms) { }
+        public R3DFlatSuperPin(Point3 center, Vector3 size, Vector3 rotation, IRenderableParams prms, QUADATO.Harness.Core.LibEntities.Enums.PinType pinType, int pinCount)
+            : base(center, System.Math.Max(size.x, size.y) * 0.5f, rotation, prms, pinType, pinCount)
+        {
+            Width = size.x;
+            Height = size.y;
+            Depth = size.z;
+        }
+
+        public float Width { get; set; }
+
+        public float Height { get; set; }
+
+        public float Depth { get; set; }
+
+        /// <summary>Where the flat cable's path starts, relative to the pin's <see cref="R3DControlPoint.Center"/> (the centre itself by default).</summary>
+        public Point3 PathPoint { get; set; } = Point3.Zero;
     }
 }

@@ -1,3 +1,7 @@
+using System.Linq;
+using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.MathLib;
+
 namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 {
     /// <summary>A group of an imported 3D file's structure (a node without geometry of its own).</summary>
@@ -36,6 +40,28 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public R3DGroup() : base((IRenderableParams)null) { }
 
         public R3DGroup(IRenderableParams prms) : base(prms) { }
+
+        /// <summary>
+        /// Moves the group's origin (its pivot) to <paramref name="center"/> (world space) while
+        /// its members stay where they are.
+        /// </summary>
+        public void ActualizeCenter(Point3 center)
+        {
+            if (!center.IsValid())
+                return;
+            var offset = GetNetTransform().Inverse().TransformPoint(center).ToVector3();
+            foreach (var c in Children.OfType<BaseRenderable_New>())
+                c.Translation -= offset;
+            Translation += Node.Matrix.TransformVector(offset);
+        }
+
+        /// <summary>Moves the group's origin to the centre of its members' bounds.</summary>
+        public void ActualizeCenter()
+        {
+            var b = ComputeBoundingBox(true);
+            if (b.IsValid())
+                ActualizeCenter(Point3.GetMidpoint(b.Min, b.Max));
+        }
     }
 
     /// <summary>A shell (boundary surface) of an imported solid placed in a design.</summary>

@@ -160,8 +160,33 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>Whether a bend is tighter than the minimum bend radius (checked now).</summary>
         public bool HasExceededBends => !CheckCPLines();
 
-        /// <summary>The bends drawn highlighted (empty unless bend highlighting is on).</summary>
-        public IEnumerable<int> HighlightCyl => BendHighlighting ? _tightBends : Enumerable.Empty<int>();
+        private R3DPolycylinderHighlight _highlightCyl;
+
+        /// <summary>
+        /// The highlight tube over the too tight bends: it follows the path from the control point
+        /// before the first tight bend to the one after the last, a little thicker than the path, in
+        /// the highlight colour of the path's colour. Empty when bend highlighting is off or no bend
+        /// is too tight (after <see cref="CheckCPLines"/>).
+        /// </summary>
+        public R3DPolycylinderHighlight HighlightCyl
+        {
+            get
+            {
+                if (_highlightCyl == null)
+                    _highlightCyl = new R3DPolycylinderHighlight(Radius * 1.1f, null) { Highlightable = false, Selectable = false };
+                var hl = _highlightCyl;
+                hl.Radius = Radius * 1.1f;
+                hl.TrueColor = R3DPolycylinderHighlight.GetHighlightColor(Color);
+                hl.Transform = Transform;
+                while (hl.Count > 0)
+                    hl.RemoveControlPointAt(hl.Count - 1);
+                if (BendHighlighting && _tightBends.Count > 0)
+                    for (int k = _tightBends.Min() - 1; k <= _tightBends.Max() + 1; k++)
+                        hl.AddControlPoint(this[k], GetRadiusAtPoint(k), IntersectsPoint(k));
+                hl.Update();
+                return hl;
+            }
+        }
 
         /// <summary>
         /// Checks every inner bend against the minimum bend radius; sharp corners (a point the path

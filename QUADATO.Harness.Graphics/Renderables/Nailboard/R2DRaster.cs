@@ -14,22 +14,23 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// </summary>
     public class LabelDescriptor
     {
+        /// <remarks>Numbered as the API's raster label type (each reversed kind is its kind + 4); <see cref="GRAY"/> has no API counterpart.</remarks>
         public enum LABEL_TYPE
         {
-            /// <summary>Cells are not named.</summary>
-            GRAY,
             /// <summary>A, B, C ... cell by cell, row after row (Z is followed by AA).</summary>
-            LT_LETTERS,
-            LT_LETTERSINV,
+            LT_LETTERS = 0,
             /// <summary>1, 2, 3 ... cell by cell, row after row.</summary>
-            LT_NUM,
-            LT_NUMINV,
+            LT_NUM = 1,
             /// <summary>Row letter and column number, e.g. "B3".</summary>
-            LT_GRID,
-            LT_GRIDINV,
+            LT_GRID = 2,
             /// <summary>Column letter and row number, e.g. "c2".</summary>
-            LT_CHESSBOARD,
-            LT_CHESSBOARDINV
+            LT_CHESSBOARD = 3,
+            LT_LETTERSINV = 4,
+            LT_NUMINV = 5,
+            LT_GRIDINV = 6,
+            LT_CHESSBOARDINV = 7,
+            /// <summary>Cells are not named.</summary>
+            GRAY = 8
         }
 
         public LabelDescriptor(LABEL_TYPE type)

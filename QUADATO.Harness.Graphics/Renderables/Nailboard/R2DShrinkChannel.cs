@@ -9,20 +9,24 @@ using QUADATO.Harness.MathLib.Styling;
 namespace QUADATO.Harness.Graphics.Renderables.Nailboard
 {
     /// <summary>What the label of a shortened (shrunk) channel part shows.</summary>
+    /// <remarks>
+    /// The four kinds the gap label editor offers carry the numbers of the API's gap label type
+    /// (the editor's None, Ratio, Length and Cut choices: 0-3).
+    /// </remarks>
     public enum ShrinkLabelType
     {
-        /// <summary>No label.</summary>
-        EMPTY,
-        /// <summary>The real length of the segment.</summary>
-        SegmentLength,
         /// <summary>The label in full, not shortened with the part.</summary>
-        Wholelabel,
-        /// <summary>The label cut where the part is cut.</summary>
-        CutLabel,
+        Wholelabel = 0,
         /// <summary>The label shrunk to the drawn length.</summary>
-        ShrinkLabelToLength,
+        ShrinkLabelToLength = 1,
         /// <summary>The label shrunk by the ratio of drawn to real length.</summary>
-        ShrinkLabelToRatio
+        ShrinkLabelToRatio = 2,
+        /// <summary>The label cut where the part is cut.</summary>
+        CutLabel = 3,
+        /// <summary>No label.</summary>
+        EMPTY = 4,
+        /// <summary>The real length of the segment.</summary>
+        SegmentLength = 5
     }
 
     /// <summary>

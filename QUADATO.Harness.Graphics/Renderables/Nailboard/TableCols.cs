@@ -7,8 +7,16 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     // (TableColumns.UpdateCustomPropsList), so a new set starts empty; the sets differ in type
     // only, which tells the tables and display settings apart.
 
+    /// <summary>
+    /// The columns of a table of connectable objects (connector name, type, position); the report
+    /// columns that only such a table shows are not offered to other tables.
+    /// </summary>
+    public abstract class ConnectableTableCols : TableColumns
+    {
+    }
+
     /// <summary>The columns of a connector table.</summary>
-    public class ConnectorTableCols : TableColumns
+    public class ConnectorTableCols : ConnectableTableCols
     {
         /// <param name="assignEvent">Whether the table follows later changes of the report's columns.</param>
         public ConnectorTableCols(bool assignEvent = false)
@@ -137,8 +145,14 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
 
 namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 {
+    /// <summary>The columns of a bill of materials (rows that gather several objects: "ObjectNames").</summary>
+    public abstract class BOMTableColsBase : Nailboard.InitTableCols
+    {
+        protected BOMTableColsBase(bool init) : base(init) { }
+    }
+
     /// <summary>The columns of a bill of materials table.</summary>
-    public class BOMTableCols : Nailboard.InitTableCols
+    public class BOMTableCols : BOMTableColsBase
     {
         public BOMTableCols(bool init = false) : base(init) { }
     }

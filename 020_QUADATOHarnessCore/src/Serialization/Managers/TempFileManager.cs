@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Core.Serialization.Managers
 
                     if (FlexIOBase.DirExists(_tempPath))
                     {
-                        string[] filePaths = FlexIOBase.GetFiles(_tempPath, true);
+                        System.Collections.Generic.List<string> filePaths = FlexIOBase.GetFiles(_tempPath, true);
                         foreach (string filePath in filePaths)
                         {
                             try

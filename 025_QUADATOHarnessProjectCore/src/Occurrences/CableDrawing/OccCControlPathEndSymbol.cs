@@ -721,6 +721,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             {
             }
 
+            /// <summary>A pin that belongs to no assembly member.</summary>
+            public Pin2DEntry(string pinId, Point2 position)
+                : this(pinId, position, null)
+            {
+            }
+
             public Pin2DEntry(string pinId, Point2 position, string assemblyMemberId)
             {
                 _pinID = pinId;

@@ -614,7 +614,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             var renderable = base.LoadSymbolRenderable();
 
             // Create the list of pins 2D entries for future symbol update
-            _pin2DList = renderable.CreatePin2DEntryList();
+            _pin2DList = CableDrawingUtilities.CreatePin2DEntryList(renderable);
 
             return renderable;
         }

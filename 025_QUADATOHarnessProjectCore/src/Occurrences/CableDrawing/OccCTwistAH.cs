@@ -132,7 +132,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 return false;
             if (name == nameof(ElClass))
                 return false;
-            if (name == nameof(ColorCode))
+            if (name == "ColorCode")
                 return false;
             if (name == nameof(Quality))
                 return false;

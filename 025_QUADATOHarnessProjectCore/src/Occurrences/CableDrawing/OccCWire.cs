@@ -32,7 +32,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     [SerializedClass("occcwire")]
     [ApiClass(DocumentSelection = ApiAttribute.DocumentSelectionFlags.CableDrawing, ApiName = "OccCdWire")]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "ElClass", "FillPattern" })]
-    public class OccCWire : OccCControlPathLibEntity, IOccCWire, IUserBendableControlPath
+    public class OccCWire : OccCControlPathLibEntity, IOccCWire, IUserBendableConnectableControlPath
     {
         // ------------------- Public Section --------------------
 

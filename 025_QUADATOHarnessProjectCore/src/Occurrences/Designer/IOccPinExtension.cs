@@ -112,7 +112,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
 
             // With neither connector nor special component, an empty length property is returned.
-            return new Property(new PropDef(UNIT_CLASS.LENGTH), true);
+            return new Property(new PropDef(UNIT_CLASS.LENGTH, "---", PROP_TYPE.CUSTOM), true);
         }
 
         /// <summary>

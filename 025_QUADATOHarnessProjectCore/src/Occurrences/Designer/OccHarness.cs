@@ -103,7 +103,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		{
 			get
 			{
-				return new ValueHolderLightVector(0f, 0f, 0f);
+				return (ValueHolderList)new ValueHolderLightVector(0f, 0f, 0f);
 			}
 			set
 			{

@@ -30,6 +30,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using QUADATO.Harness.IO;
 using Image = QUADATO.Harness.Graphics.Renderables.Common.Image;
+using QUADATO.Harness.Graphics.Textures;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 {
@@ -269,7 +270,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 							return;
 						}
 						BitmapImage bitmapImage = loadingContext.ImageCache.CreateImage(imageFromData);
-						Texture texture = loadingContext.TextureCache.CreateTexture(bitmapImage, TextureMagFilter.Linear, TextureWrap.Repeat, TextureMapping.DiffuseMapping, TextureMinFilter.LinearMipMapLinear);
+						Texture texture = loadingContext.TextureCache.CreateTexture(bitmapImage, TextureMagFilter.LINEAR, TextureWrap.REPEAT, TextureMapping.DiffuseMapping, TextureMinFilter.LINEAR_MIPMAP_LINEAR);
 						// A white diffuse colour shows the texture with its own colours, not
 						// tinted.
 						Style style = new Style(string.Concat("from_image_", image.Name))

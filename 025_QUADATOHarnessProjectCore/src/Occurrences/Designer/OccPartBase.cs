@@ -249,7 +249,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                 _propagatedStyle = resolver?.GetMaterialStyleGV(_originalMaterialId);
                 if (_transparencyMaterial is not null && _propagatedStyle is not null) {
                     // Alpha is the inverse of transparency, e.g. transparency 0.3 gives alpha 0.7.
-                    _propagatedStyle = _propagatedStyle.ChangeAlpha(1 - _transparencyMaterial.Transparency, true);
+                    _propagatedStyle = _propagatedStyle.ChangeAlpha(1 - (_transparencyMaterial.Transparency ?? 0f), true);
                 }
                 return;
             }

@@ -40,7 +40,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "Manufacturer", "Supplier", "P8Exportable" })]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "Exportable3D" }, IgnoreOnlyInClassApiNames = new[] { "BaseWsRapidSpecialComponent", "BaseWdRapidSpecialComponent" }, InheritThisAttribute = true)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "InBom", "Selectable", "Anchored", "Color", "RefDes", "Size_VH", "AddOnLength", "PreferedPlating", "StripLength", "CavitySize", "PlugRequired", "WireTerminalRequired", "TerminalOnPinRequired", "SealRequired", "MultiplePinSealRequired" }, IgnoreOnlyInClassApiNames = new[] { "BaseWsRapidSpecialComponent", "BaseWdRapidSpecialComponent" })]
-    public partial class OccSpecialComponentBase : OccOrientedControlPoint, IOccPin, IDesignerOccurrence, IRelationValidator, IVirtualPinCarrierRP, IPinCarrier, IUVPDOccSpecialComponentBase
+    public partial class OccSpecialComponentBase : OccOrientedControlPoint, IOccPin, IDesignerOccurrence, IRelationValidator, IVirtualPinCarrierRP, IPinCarrier, IConnectablePart, IUVPDOccSpecialComponentBase
     {
         #region Instance data
 

@@ -30,7 +30,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public class OccVirtualWire : OccCablesSubpart, IOccWire, IFlexibleLength
     {
         [SerializedAttribute("col")]
-        protected FlexColor _color = null;
+        protected FlexColor _color = FlexColor.Invalid;
         [SerializedAttribute("imprint")]
         protected string _imprint = string.Empty;
 

@@ -89,8 +89,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
                 // R2DRootSymbol. Any other renderable, or a missing one, leaves root null and
                 // falls through to the base flags.
                 if (root?.DisabledActions != null && (((root.DisabledActions | root.DisabledActionsChildren) &
-                                                       (OccurrenceActionType.Rotate |
-                                                        OccurrenceActionType.FlipHorizontal)) != 0)) {
+                                                       (RenderableActionType.Rotate |
+                                                        RenderableActionType.Flip)) != 0)) {
                     return base.DisabledActions | OccurrenceActionType.Flip;
                 }
 

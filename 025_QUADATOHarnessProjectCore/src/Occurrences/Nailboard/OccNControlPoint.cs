@@ -465,6 +465,23 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
 
         /// <summary>
+        /// After arranging, when the paths bend at this point with a radius: every segment of the
+        /// paths through the point is marked for update, so their segment infos and lengths are
+        /// rebuilt with the bend radius now known here.
+        /// </summary>
+        public virtual void UpdateLengthAfterBendRadiusChange()
+        {
+            foreach (OccNControlPath path in GetControlPaths())
+            {
+                if (path.MyPoints.Contains(_ID))
+                {
+                    path.ForceBendRCheck = true;
+                    path.SetUpdate();
+                }
+            }
+        }
+
+        /// <summary>
         /// The 3D length along the paths from this point to <paramref name="toPointId"/>, not going
         /// back through <paramref name="senderId"/>; -1 when it is not reached. With
         /// <paramref name="isNeighbour"/> only the direct neighbours count.

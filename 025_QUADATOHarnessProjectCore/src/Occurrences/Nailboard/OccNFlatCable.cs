@@ -446,9 +446,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
                 switch (name)
                 {
-                    case (nameof(BomPatternProperties.LinePattern)):
-                    case (nameof(BomPatternProperties.LineW_VH)):
-                    case (nameof(BomPatternProperties.Color)):
+                    case "LinePattern":
+                    case "LineW_VH":
+                    case "Color":
                         return !hasPattern;
                     case (nameof(PatternColor)):
                         return hasPattern;

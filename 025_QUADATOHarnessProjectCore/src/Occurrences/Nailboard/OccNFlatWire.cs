@@ -31,7 +31,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [SerializedClass("o2_wirefl")]
     [ApiClass(ApiName = "OccNbRibbonCableWire", DocumentSelection = ApiAttribute.DocumentSelectionFlags.Nailboard)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] {"Color", "AvoidApplyDisplayConfiguration" })]
-    public class OccNFlatWire : OccNBasePath, IDrawingWireOccurrence
+    public class OccNFlatWire : OccNBasePath, IDrawingWireOccurrence, IOccNControlPathTableItem
     {
         [Serialized("imprint")]
         private string _imprint;

@@ -422,9 +422,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					// A user translation of the coating material is preferred, and the built-in
 					// enum text is used when none exists.
 					string crmId = lrs.GetEnum<CoatingMaterial>("PropGrid", spliceRow.WireCoatingMaterial);
-					if (Singleton<UserTranslation>.Instance.ContainsString("PropGrid", lrs.GetEnumLRSKey<CoatingMaterial>(spliceRow.WireCoatingMaterial)))
+					if (Singleton<UserTranslation>.Instance.ContainsString("PropGrid", lrs.GetEnumLRSKey(spliceRow.WireCoatingMaterial)))
 					{
-						content = Singleton<UserTranslation>.Instance["PropGrid", lrs.GetEnumLRSKey<CoatingMaterial>(spliceRow.WireCoatingMaterial)];
+						content = Singleton<UserTranslation>.Instance["PropGrid", lrs.GetEnumLRSKey(spliceRow.WireCoatingMaterial)];
 					}
 					else
 					{

@@ -288,7 +288,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
                             // Content is refreshed last, after the relations and position have
                             // been set.
-                            newBomSymOcc.UpdateContent(this.Nailboard.CurrentDisplayConfiguration);
+                            newBomSymOcc.UpdateContent(this.Nailboard.CurrentDisplayConfiguration, true);
                         }
                     }
                 }
@@ -315,7 +315,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                         newBomTblOcc.TranslationP3 = oldBomTbl.TranslationP3;
                     }
 
-                    newBomTblOcc.UpdateContent(this.Nailboard.CurrentDisplayConfiguration);
+                    newBomTblOcc.UpdateContent(this.Nailboard.CurrentDisplayConfiguration, true);
                 }
             }
         }

@@ -351,7 +351,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			{
 				Wire wl = GetLibEntity() as Wire;
 				if (wl != null)
-					return wl.Strands;
+					return wl.Strands_str;
 
 				CableEntity sub_ent = GetCableSubEntity();
 				if (sub_ent != null)

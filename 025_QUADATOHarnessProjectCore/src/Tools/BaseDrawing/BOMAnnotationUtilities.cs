@@ -341,7 +341,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
 
                 //Bom annotation might be already existing for this nailboard part.
                 var occBalloons = cableDrawing.GetSlavedOccs(occParent as BaseOccurrence).OfType<OccNBOMAnnotation>().ToList();
-                var existingBomAnnotation = GetExistingBOMAnnotationForOcc(occBalloons, occParent, cableDrawingOcc);
+                var existingBomAnnotation = GetExistingBOMAnnotationForOcc(occBalloons, occParent as BaseOccurrence, cableDrawingOcc);
 
                 if(existingBomAnnotation is null)
                 {
@@ -352,7 +352,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
                     // control path, and each valid point gets its own balloon. Other graph objects
                     // use a single default position.
                     if (occParent is IOccCWire wire)
-                        positions = wire.WireGetBOMAnnotationHookUpPoints(out moveBalloonSegment).ToList();
+                        positions = CableDrawingUtilities.WireGetBOMAnnotationHookUpPoints(wire, out moveBalloonSegment).ToList();
                     else if (occParent is OccCGraphBase connectable)
                         positions.Add(connectable.GetHookUpDefaultPosition());
 
@@ -364,7 +364,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
                         if (!pos.IsValid()) continue;
                         //Place balloon for all contained cables in control path.
                         {
-                            existingBomAnnotation = CreateAnnotationOccurrence(occParent, assembly != null,
+                            existingBomAnnotation = CreateAnnotationOccurrence(occParent as BaseOccurrence, assembly != null,
                                 cableDrawingOcc as BaseOccurrence, bomRow, 
                                 balloons.LastOrDefault(), cableDrawing, pos);
                         

@@ -207,7 +207,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 					}
 					else
 					{
-						RedPillMod.Assert(trueIfUserDebug: false, "dev.user", "Failed to get cable unit (2D) for a layout graph.", assertInCore: true, useException: false, disposeRedPill: false);
+						RedPillMod.Assert(false, "dev.user", "Failed to get cable unit (2D) for a layout graph.", true, false, false);
 					}
 				}
 				foreach (CuLayoutGraph graph in cableDrawing.LayoutGraphs.ToList())
@@ -315,7 +315,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				// Control paths lying between leading part virtual path endpoints are added, so
 				// dimensions are also created for them.
 				List<BaseOccurrence> preparedOccsForDimensioning = ModifyAddedOccsForDimensionCreation(changedOccs);
-				cableDrawing.CreateAutoDimensions(preparedOccsForDimensioning, fromGeneration: false, dimensionsPropertiesHolder);
+				cableDrawing.CreateAutoDimensions(preparedOccsForDimensioning, derivation: false, dimensionsPropertiesHolder);
 				DisplayConfiguration dispCfg = null;
 				foreach (CableDrawingWorkerBase.CableUnitWrapper cableUnit2 in EnumerateCableUnits(cableDrawing, inputs))
 				{
@@ -331,13 +331,13 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 					{
 						if (changedOccs.Contains((BaseOccurrence)cpes))
 						{
-							cpes.UpdateContent(dispCfg);
+							cpes.UpdateContent(dispCfg, true);
 						}
 					}
 				}
 				foreach (IStyleableOccurrence bomAnnot in cableDrawing.GetOrganizerOccurrences().OfType<IStyleableOccurrence>())
 				{
-					bomAnnot.UpdateContent(dispCfg);
+					bomAnnot.UpdateContent(dispCfg, true);
 				}
 				// BOM annotations are rebuilt after the report, and their saved properties are
 				// restored through the matcher captured before the update.
@@ -952,7 +952,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			// shield wire's matching start or end node.
 			if (result == null && node.GetControlPath() is OccCablesShieldGraphCond shieldCondOcc && node.GetConnectedCPoint() is OccEndPoint)
 			{
-				result = ((!(wt3d.Node is OccNodeStart)) ? shieldCondOcc.ShieldWire.GetEndNode() : shieldCondOcc.ShieldWire.GetStartNode()).GetConnectedPin();
+				result = ((!(wt3d.Node is OccNodeStart)) ? (OccNode)shieldCondOcc.ShieldWire.GetEndNode() : shieldCondOcc.ShieldWire.GetStartNode()).GetConnectedPin();
 			}
 			return result;
 		}

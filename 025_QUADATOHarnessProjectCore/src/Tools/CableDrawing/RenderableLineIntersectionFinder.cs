@@ -27,6 +27,41 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         }
 
         /// <summary>
+        /// Where the vertical line at <paramref name="x"/> crosses the shapes of the root
+        /// renderable and of all its children.
+        /// </summary>
+        public RenderableIntersections IntersectionWithVerticalLine(float x)
+        {
+            PrepareForCalculation();
+            _linePoint1 = new Point2(x, 0f);
+            _linePoint2 = new Point2(x, 1f);
+            _linePoint1Global = _linePoint1;
+            _linePoint2Global = _linePoint2;
+
+            var result = new RenderableIntersections(_topRendToGlog);
+            foreach (IRenderable rend in new[] { _root }.Concat(_root.ChildrenFlat()))
+            {
+                foreach (Point2 point in GetIntersections(rend))
+                    result.Add(point);
+            }
+            return result;
+        }
+
+        private IEnumerable<Point2> GetIntersections(IRenderable rend)
+        {
+            switch (rend)
+            {
+                case R2DNurbs nurbs: return GetR2DNurbsIntersections(nurbs);
+                case R2DEllipse ellipse: return GetR2DEllipseIntersections(ellipse);
+                case R2DCircle circle: return GetR2DCircleIntersections(circle);
+                case R2DCircularArc circularArc: return GetR2DCircularArcIntersections(circularArc);
+                case R2DLine line: return GetR2DLineIntersections(line);
+                case IControlPointsRenderable cpointsRend: return GetR2DControlPointsIntersection(cpointsRend);
+                default: return Enumerable.Empty<Point2>();
+            }
+        }
+
+        /// <summary>
         /// Samples the curve at 1000 steps and reports points whose x equals _linePoint1.x, so it
         /// treats the line as vertical at that x.
         /// </summary>

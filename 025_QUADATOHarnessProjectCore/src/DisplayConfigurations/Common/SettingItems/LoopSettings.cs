@@ -29,7 +29,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems
 
             // A width property set to 0.02 is built here, but it is local and is not stored on
             // this object.
-            Property property = new Property(PropDefArray.Instance.GetProperty(Core.Props.FLEX_PROPERTY.WIDTH), copy_inheri_to_curr: true);
+            Property property = new Property(PropDefArray.Instance.GetProperty(Core.Props.FLEX_PROPERTY.WIDTH), true);
             property.Set(0.02f);
             property.SetUpStrVal();
             _loopPosition = LoopPosition.Above;

@@ -33,7 +33,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 		/// Color of the item
 		/// </summary>
 		[SerializedAttribute("color")]
-		private FlexColor _color = null;
+		private FlexColor _color = FlexColor.Invalid;
 
 
 		#endregion Protected fields

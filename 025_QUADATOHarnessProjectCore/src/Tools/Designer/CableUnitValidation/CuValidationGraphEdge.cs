@@ -129,7 +129,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.Designer.CableUnitValidation
 		/// Created on first use; the end nodes are compared without regard to direction and the
 		/// payload is ignored.
 		/// </summary>
-		public static IEqualityComparer<CuValidationGraphEdge> ComparerByNodes => _simpleComparer ?? (_simpleComparer = EqualityFactory.Create(EdgesEqualByNodes, GetEdgeHashCodeByNodes));
+		public static IEqualityComparer<CuValidationGraphEdge> ComparerByNodes => _simpleComparer ?? (_simpleComparer = EqualityFactory.Create<CuValidationGraphEdge>(EdgesEqualByNodes, GetEdgeHashCodeByNodes));
 
 		private static bool EdgesEqualByNodes(CuValidationGraphEdge e1, CuValidationGraphEdge e2)
 		{

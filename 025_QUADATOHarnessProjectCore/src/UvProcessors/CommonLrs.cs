@@ -1,0 +1,15 @@
+// Added for the build (no file of the first commit holds it): the LRS keys shared by the value-processor
+// editors (column headers and the add row of ColorStringListView, the name/description columns of the
+// complex editor). Each key is looked up as its own section; LRS gives the key itself when a language lacks it.
+// It depends on nothing, so it is built now (019 asked for it); its users in 025 are still out.
+namespace QUADATO.Harness.ProjectCore.UvProcessors
+{
+    public static class CommonLrs
+    {
+        public const string LrsKeyColors = "Colors";
+        public const string LrsKeyStrings = "Strings";
+        public const string LrsKeyAdd = "Add";
+        public const string LrsKeyName = "Name";
+        public const string LrsKeyDescription = "Description";
+    }
+}
