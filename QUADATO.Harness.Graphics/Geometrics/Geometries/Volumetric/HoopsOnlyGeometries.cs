@@ -48,84 +48,62 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
         }
     }
 
-    /// <summary>A half sphere (pin head) of unit size: the kernel draws it as an include of its ready-made shape, placed and sized by the node.</summary>
-    public class HemisphereGeometry : Geometry1
+    /// <summary>A geometry that holds no values of its own: its shape is fixed and its node places and sizes it.</summary>
+    public abstract class UnitShapeGeometry : Geometry1
     {
         public override void Write(BinaryWriter w) { }
 
         public override void Read(BinaryReader r) { }
+    }
+
+    /// <summary>A half sphere (pin head) of unit size: the kernel draws it as an include of its ready-made shape, placed and sized by the node.</summary>
+    public class HemisphereGeometry : UnitShapeGeometry
+    {
     }
 
     /// <summary>A square plane of unit size: the kernel draws it as an include of its ready-made shape, placed and sized by the node.</summary>
-    public class PlaneGeometry : Geometry1
+    public class PlaneGeometry : UnitShapeGeometry
     {
-        public override void Write(BinaryWriter w) { }
-
-        public override void Read(BinaryReader r) { }
     }
 
     /// <summary>The edge of a square plane of unit size: the kernel draws it as an include of its ready-made shape, placed and sized by the node.</summary>
-    public class PlaneEdgeGeometry : Geometry1
+    public class PlaneEdgeGeometry : UnitShapeGeometry
     {
-        public override void Write(BinaryWriter w) { }
-
-        public override void Read(BinaryReader r) { }
     }
 
     /// <summary>A box centred on the origin of unit size: the kernel draws it as an include of its ready-made shape, placed and sized by the node.</summary>
-    public class BoxCenteredGeometry : Geometry1
+    public class BoxCenteredGeometry : UnitShapeGeometry
     {
-        public override void Write(BinaryWriter w) { }
-
-        public override void Read(BinaryReader r) { }
     }
 
     /// <summary>A cone of unit size: the kernel draws it as an include of its ready-made shape, placed and sized by the node.</summary>
-    public class ConeGeometry : Geometry1
+    public class ConeGeometry : UnitShapeGeometry
     {
-        public override void Write(BinaryWriter w) { }
-
-        public override void Read(BinaryReader r) { }
     }
 
     /// <summary>A cylinder of unit size: the kernel draws it as an include of its ready-made shape, placed and sized by the node.</summary>
-    public class CylinderGeometry : Geometry1
+    public class CylinderGeometry : UnitShapeGeometry
     {
-        public override void Write(BinaryWriter w) { }
-
-        public override void Read(BinaryReader r) { }
     }
 
     /// <summary>A barrel of unit size: the kernel draws it as an include of its ready-made shape, placed and sized by the node.</summary>
-    public class BarrelGeometry : Geometry1
+    public class BarrelGeometry : UnitShapeGeometry
     {
-        public override void Write(BinaryWriter w) { }
-
-        public override void Read(BinaryReader r) { }
     }
 
     /// <summary>A flat pin of unit size: the kernel draws it as an include of its ready-made shape, placed and sized by the node.</summary>
-    public class FlatPinGeometry : Geometry1
+    public class FlatPinGeometry : UnitShapeGeometry
     {
-        public override void Write(BinaryWriter w) { }
-
-        public override void Read(BinaryReader r) { }
     }
 
     /// <summary>A geometry that draws nothing of its own (drawn as an empty annotation).</summary>
-    public class DummyGeometry : Geometry1
+    public class DummyGeometry : UnitShapeGeometry
     {
-        public override void Write(BinaryWriter w) { }
-
-        public override void Read(BinaryReader r) { }
     }
 
     /// <summary>A reference to an imported solid's boundary model; the view draws its shells, not this.</summary>
-    public class BREPGeometryReference : Geometry1
+    public class BREPGeometryReference : UnitShapeGeometry
     {
-        public override void Write(BinaryWriter w) { }
-
-        public override void Read(BinaryReader r) { }
     }
 
     /// <summary>A geometry the kernel has turned into a shell: the key of that shell.</summary>
