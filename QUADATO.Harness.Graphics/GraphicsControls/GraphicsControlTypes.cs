@@ -23,7 +23,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         /// <summary>The 2D view of a cable drawing document.</summary>
         GRAPHICS_CONTROL_2D_KABELTYPLAN,
         /// <summary>A view without window, for export and background work.</summary>
-        GRAPHICS_CONTROL_OFFSCREEN,
+        Silent,
         /// <summary>The schema graph of a project.</summary>
         GRAPHICS_CONTROL_SCHEMA_GRAPH,
         /// <summary>The logical graph of a project.</summary>

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         protected Camera _camera;
         private LoadingContext _loadingContext;
 
-        public GraphicsControl_New() : this(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_OFFSCREEN) { }
+        public GraphicsControl_New() : this(GRAPHIC_CONTROL_TYPE.Silent) { }
 
         public GraphicsControl_New(GRAPHIC_CONTROL_TYPE type)
         {
@@ -348,7 +348,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
     /// </summary>
     public class EmptyGraphicsControl : GraphicsControl_New, IGraphicsControl2D, IGraphicsControl3D
     {
-        public EmptyGraphicsControl() : this(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_OFFSCREEN) { }
+        public EmptyGraphicsControl() : this(GRAPHIC_CONTROL_TYPE.Silent) { }
 
         public EmptyGraphicsControl(GRAPHIC_CONTROL_TYPE type) : base(type)
         {
