@@ -73,6 +73,21 @@ namespace QUADATO.Harness.StdProviders
 
         protected abstract void StoreAppearance(AppearanceBase appearance, bool removed);
 
+        /// <summary>Stored appearances are chunks named after their kind and id.</summary>
+        protected const string MaterialPrefix = "MATERIAL#";
+        protected const string PatternPrefix = "PATTERN#";
+
+        protected static string AppearanceChunkName(AppearanceBase appearance) => (appearance is Material ? MaterialPrefix : PatternPrefix) + appearance.Id.ToString("N");
+
+        /// <summary>Takes a stored appearance chunk into <see cref="Materials"/> or <see cref="Patterns"/>; other chunks are passed over.</summary>
+        protected void LoadAppearanceChunk(string key, Func<string, byte[]> read)
+        {
+            if (key.StartsWith(MaterialPrefix) && Deserialize<Material>(read(key)) is Material material)
+                Materials[material.Id] = material;
+            else if (key.StartsWith(PatternPrefix) && Deserialize<Pattern>(read(key)) is Pattern pattern)
+                Patterns[pattern.Id] = pattern;
+        }
+
         protected abstract byte[] ReadChunk(GUIDVer guidVer, string name);
 
         protected abstract void WriteChunk(GUIDVer guidVer, string name, byte[] data);

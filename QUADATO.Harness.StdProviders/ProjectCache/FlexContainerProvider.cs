@@ -19,8 +19,6 @@ namespace QUADATO.Harness.StdProviders
         private const string CatalogueEntry = "library.hxlc";
         private const string PartChunk = "PART";
         private const string CategoriesChunk = "CATEGORIES";
-        private const string MaterialPrefix = "MATERIAL#";
-        private const string PatternPrefix = "PATTERN#";
 
         private FlexContainer _container;
 
@@ -63,10 +61,7 @@ namespace QUADATO.Harness.StdProviders
             CategoriesFromLines(Deserialize<List<string>>(Read(CatalogueEntry, CategoriesChunk)));
             foreach (var key in Names(CatalogueEntry))
             {
-                if (key.StartsWith(MaterialPrefix) && Deserialize<Material>(Read(CatalogueEntry, key)) is Material material)
-                    Materials[material.Id] = material;
-                else if (key.StartsWith(PatternPrefix) && Deserialize<Pattern>(Read(CatalogueEntry, key)) is Pattern pattern)
-                    Patterns[pattern.Id] = pattern;
+                LoadAppearanceChunk(key, k => Read(CatalogueEntry, k));
             }
         }
 
@@ -94,7 +89,7 @@ namespace QUADATO.Harness.StdProviders
 
         protected override void StoreAppearance(AppearanceBase appearance, bool removed)
         {
-            string key = (appearance is Material ? MaterialPrefix : PatternPrefix) + appearance.Id.ToString("N");
+            string key = AppearanceChunkName(appearance);
             Update(CatalogueEntry, w =>
             {
                 if (removed)

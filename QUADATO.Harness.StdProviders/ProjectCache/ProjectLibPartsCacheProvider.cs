@@ -20,8 +20,6 @@ namespace QUADATO.Harness.StdProviders
         private const string CatalogueFile = "library.hxlc";
         private const string PartChunk = "PART";
         private const string CategoriesChunk = "CATEGORIES";
-        private const string MaterialPrefix = "MATERIAL#";
-        private const string PatternPrefix = "PATTERN#";
         private const int WindowSize = 512;
 
         private readonly string _dir;
@@ -70,10 +68,7 @@ namespace QUADATO.Harness.StdProviders
                     CategoriesFromLines(Deserialize<List<string>>(reader.ReadChunk(CategoriesChunk)));
                     foreach (var key in reader.GetFlexHeaderEntries(false).Select(kv => kv.Key).ToList())
                     {
-                        if (key.StartsWith(MaterialPrefix) && Deserialize<Material>(reader.ReadChunk(key)) is Material material)
-                            Materials[material.Id] = material;
-                        else if (key.StartsWith(PatternPrefix) && Deserialize<Pattern>(reader.ReadChunk(key)) is Pattern pattern)
-                            Patterns[pattern.Id] = pattern;
+                        LoadAppearanceChunk(key, k => reader.ReadChunk(k));
                     }
                 }
                 finally
@@ -127,7 +122,7 @@ namespace QUADATO.Harness.StdProviders
 
         protected override void StoreAppearance(AppearanceBase appearance, bool removed)
         {
-            string key = (appearance is Material ? MaterialPrefix : PatternPrefix) + appearance.Id.ToString("N");
+            string key = AppearanceChunkName(appearance);
             UpdateFile(CatalogueFilePath, w =>
             {
                 if (removed)

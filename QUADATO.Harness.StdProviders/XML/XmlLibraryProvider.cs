@@ -34,8 +34,6 @@ namespace QUADATO.Harness.StdProviders.XML
         private const string CategoriesChunk = "CATEGORIES";
         private const string AppearancesChunk = "APPEARANCES";
         private const string PartPrefix = "PART#";
-        private const string MaterialPrefix = "MATERIAL#";
-        private const string PatternPrefix = "PATTERN#";
         private const int WindowSize = 512;
 
         private IFlexReader _file;
@@ -126,10 +124,7 @@ namespace QUADATO.Harness.StdProviders.XML
             CategoriesFromLines(Deserialize<List<string>>(_file.ReadChunk(CategoriesChunk)));
             foreach (var key in Deserialize<List<string>>(_file.ReadChunk(AppearancesChunk)) ?? new List<string>())
             {
-                if (key.StartsWith(MaterialPrefix) && Deserialize<Material>(_file.ReadChunk(key)) is Material material)
-                    Materials[material.Id] = material;
-                else if (key.StartsWith(PatternPrefix) && Deserialize<Pattern>(_file.ReadChunk(key)) is Pattern pattern)
-                    Patterns[pattern.Id] = pattern;
+                LoadAppearanceChunk(key, k => _file.ReadChunk(k));
             }
         }
 
@@ -185,7 +180,7 @@ namespace QUADATO.Harness.StdProviders.XML
         protected override void StoreAppearance(AppearanceBase appearance, bool removed)
         {
             var writer = Writer;
-            string key = (appearance is Material ? MaterialPrefix : PatternPrefix) + appearance.Id.ToString("N");
+            string key = AppearanceChunkName(appearance);
             if (removed)
                 writer.RemoveChunk(key);
             else
