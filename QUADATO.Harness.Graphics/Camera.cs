@@ -129,6 +129,14 @@ namespace QUADATO.Harness.Graphics
             Height /= factor;
         }
 
+        /// <summary>One zoom step by <paramref name="ratio"/>: in for a positive <paramref name="direction"/>, out otherwise.</summary>
+        public void Zoom(int direction, float ratio)
+        {
+            if (ratio <= 0)
+                return;
+            Zoom(direction > 0 ? ratio : 1f / ratio);
+        }
+
         /// <summary>Centres the view on a point keeping the direction.</summary>
         public void ZoomTo(Point3 point)
         {
@@ -137,12 +145,10 @@ namespace QUADATO.Harness.Graphics
             Position = Position + d;
         }
 
-        /// <summary>Turns the view so that it looks along the given direction.</summary>
-        public void AlignVector(Vector3 direction)
+        /// <summary>The direction turned towards the viewer: reversed when it points away from the camera.</summary>
+        public Vector3 AlignVector(Vector3 direction)
         {
-            float dist = (Target - Position).Length;
-            direction.Normalize();
-            Position = Target - direction * dist;
+            return Vector3.Dot(direction, Target - Position) > 0 ? -direction : direction;
         }
 
         /// <summary>

@@ -37,8 +37,18 @@ namespace QUADATO.Harness.Graphics
 
         public IRenderable RootRenderable { get; set; }
 
+        /// <summary>Groups the scene's graphics changes into undoable global commands.</summary>
+        public UndoGuiHandler UndoHandler { get; } = new UndoGuiHandler();
+
         /// <summary>Master - slave relations between the scene's renderables (by id).</summary>
         public QUADATO.Harness.Core.Relations.RelationHolder2 Relations { get; } = new QUADATO.Harness.Core.Relations.RelationHolder2();
+
+        /// <summary>Whether a renderable of the scene (at any depth) bears that name.</summary>
+        public bool IsNameContained(string name, bool ignoreCase)
+        {
+            var cmp = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            return RootRenderable != null && RootRenderable.ChildrenFlat().Any(r => string.Equals(r.Name, name, cmp));
+        }
 
         public bool HasRelations(IRenderable renderable) => renderable != null && Relations.HasRelations(renderable.ID);
 

@@ -147,6 +147,9 @@ namespace QUADATO.Harness.Graphics
 
         public abstract void InsertShell(int level, Point3[] points, int[] faces, Vector3[] normals, TCoord[] tcoords);
 
+        /// <summary>Inserts a shell of the given faces (each a count and that many point indices) without normals or texture coordinates.</summary>
+        public void InsertShell(Point3[] points, int[] faces) => InsertShell(0, points, faces, null, null);
+
         public abstract void SetBackplaneCulling(bool value);
 
         public abstract void SetOcclusionCulling(bool value);

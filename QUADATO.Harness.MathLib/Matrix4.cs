@@ -203,6 +203,16 @@ namespace QUADATO.Harness.MathLib
             return m;
         }
 
+        /// <summary>The rotation alone: the axes of the upper left 3x3 part brought to unit length, no translation.</summary>
+        public Matrix4 ToRotationMatrix()
+        {
+            Matrix4 m = WithoutScale();
+            m.Translation = Vector3.Zero;
+            m.M41 = m.M42 = m.M43 = 0;
+            m.M44 = 1;
+            return m;
+        }
+
         /// <summary>The upper left 3x3 part (rotation and scale), indexed [row, column].</summary>
         public float[,] ToMatrix3()
         {
@@ -323,6 +333,16 @@ namespace QUADATO.Harness.MathLib
         {
             Matrix4 a = Frame(from), b = Frame(to);
             return b * a.Transposed();
+        }
+
+        /// <summary>
+        /// The rotation turning the frame of direction <paramref name="fromDirection"/> and normal
+        /// <paramref name="fromNormal"/> into the frame of <paramref name="toDirection"/> and <paramref name="toNormal"/>
+        /// (each normal taken at right angles to its direction).
+        /// </summary>
+        public static Matrix4 FromRotation(Vector3 fromDirection, Vector3 fromNormal, Vector3 toDirection, Vector3 toNormal)
+        {
+            return FromRotation(new Vector3Pair(fromDirection, fromNormal), new Vector3Pair(toDirection, toNormal));
         }
 
         /// <summary>The rotation whose columns are the orthonormal frame of direction, normal and their cross product.</summary>

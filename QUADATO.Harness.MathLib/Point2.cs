@@ -104,6 +104,16 @@ namespace QUADATO.Harness.MathLib
         {
             return string.Format(CultureInfo.InvariantCulture, "{0};{1}", X, Y);
         }
+
+        /// <summary>
+        /// "x;y" with the components rounded to <paramref name="decimals"/> places, written in the invariant culture
+        /// when <paramref name="invariant"/>, else in the current one.
+        /// </summary>
+        public string ToString(int decimals, bool invariant)
+        {
+            string f = "{0:F" + decimals + "};{1:F" + decimals + "}";
+            return string.Format(invariant ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture, f, X, Y);
+        }
     }
 
     /// <summary>
@@ -216,6 +226,16 @@ namespace QUADATO.Harness.MathLib
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "{0};{1}", X, Y);
+        }
+
+        /// <summary>
+        /// "x;y" with the components rounded to <paramref name="decimals"/> places, written in the invariant culture
+        /// when <paramref name="invariant"/>, else in the current one.
+        /// </summary>
+        public string ToString(int decimals, bool invariant)
+        {
+            string f = "{0:F" + decimals + "};{1:F" + decimals + "}";
+            return string.Format(invariant ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture, f, X, Y);
         }
     }
 }

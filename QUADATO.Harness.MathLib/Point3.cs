@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 
 using QUADATO.Harness.MathLib.Utils;
@@ -99,6 +100,12 @@ namespace QUADATO.Harness.MathLib
             X = x;
             Y = y;
             Z = z;
+        }
+
+        /// <summary>Takes over the coordinates of <paramref name="p"/>.</summary>
+        public void Set(Point3 p)
+        {
+            Set(p.X, p.Y, p.Z);
         }
 
         public float DistanceSquared(Point3 p) => DistanceSquaredTo(p);
@@ -209,6 +216,16 @@ namespace QUADATO.Harness.MathLib
         {
             return string.Format(CultureInfo.InvariantCulture, "{0};{1};{2}", X, Y, Z);
         }
+
+        /// <summary>
+        /// "x;y;z" with the components rounded to <paramref name="decimals"/> places, written in the invariant culture
+        /// when <paramref name="invariant"/>, else in the current one.
+        /// </summary>
+        public string ToString(int decimals, bool invariant)
+        {
+            string f = "{0:F" + decimals + "};{1:F" + decimals + "};{2:F" + decimals + "}";
+            return string.Format(invariant ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture, f, X, Y, Z);
+        }
     }
 
     /// <summary>Something with a position in 3D space.</summary>
@@ -229,6 +246,35 @@ namespace QUADATO.Harness.MathLib
         public static Point3 ComputeRelative(this IPoint3 from, IPoint3 to, float distance)
         {
             return Math3D.GetRelativePoint(from.Coordinates, to.Coordinates, distance);
+        }
+
+        /// <summary>
+        /// The start of the polyline up to <paramref name="distance"/> measured along it: the points lying within
+        /// it, then (where the distance ends inside a segment) the point at exactly that distance. The whole
+        /// polyline when it is shorter.
+        /// </summary>
+        public static IEnumerable<IPoint3> GetPointsByDistance(this IEnumerable<IPoint3> points, float distance)
+        {
+            IPoint3 prev = null;
+            double walked = 0;
+            foreach (IPoint3 p in points)
+            {
+                if (prev != null)
+                {
+                    double seg = prev.Coordinates.DistanceTo(p.Coordinates);
+                    if (walked + seg > distance)
+                    {
+                        if (distance - walked > MathUtils.Epsilon)
+                            yield return Math3D.GetRelativePoint(prev.Coordinates, p.Coordinates, (float) (distance - walked));
+                        yield break;
+                    }
+                    walked += seg;
+                }
+                yield return p;
+                prev = p;
+                if (walked >= distance)
+                    yield break;
+            }
         }
     }
 }

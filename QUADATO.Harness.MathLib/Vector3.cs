@@ -172,6 +172,12 @@ namespace QUADATO.Harness.MathLib
         /// <summary>The vector of the same direction with length <paramref name="length"/>.</summary>
         public Vector3 ScaleTo(float length) => Normalized() * length;
 
+        /// <summary>
+        /// Each component rounded to the nearest multiple of the grid spacing of its axis in <paramref name="gridSize"/>
+        /// (a spacing of 0 leaves the axis free), as <see cref="Math3D.AlignToGrid(Point3, Point3)"/>.
+        /// </summary>
+        public Vector3 AlignToGrid(Point3 gridSize) => Math3D.AlignToGrid(this, gridSize);
+
         public bool VectorsColinear(Vector3 v, float eps = MathUtils.Epsilon) => Math3D.VectorsColinear(this, v, eps);
 
         public bool VectorEqual(Vector3 v, float eps = MathUtils.Epsilon) => EqualsWithEps(v, eps);
@@ -229,6 +235,15 @@ namespace QUADATO.Harness.MathLib
         public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.X * f, a.Y * f, a.Z * f);
         public static Vector3 operator *(float f, Vector3 a) => new Vector3(a.X * f, a.Y * f, a.Z * f);
         /// <summary>Component-wise product (e.g. per-axis signs or scales).</summary>
+        /// <summary>The point <paramref name="b"/> moved by <paramref name="a"/>.</summary>
+        public static Point3 operator +(Vector3 a, Point3 b) => new Point3(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+
+        /// <summary>A vector with all three components <paramref name="s"/> (e.g. a uniform scale).</summary>
+        public static explicit operator Vector3(float s) => new Vector3(s);
+
+        /// <summary>The vector of the first three numbers (missing ones 0).</summary>
+        public static explicit operator Vector3(float[] a) => new Vector3(a.Length > 0 ? a[0] : 0f, a.Length > 1 ? a[1] : 0f, a.Length > 2 ? a[2] : 0f);
+
         public static Vector3 operator *(Vector3 a, Vector3 b) => new Vector3(a.X * b.X, a.Y * b.Y, a.Z * b.Z);
         public static Vector3 operator /(Vector3 a, float f) => new Vector3(a.X / f, a.Y / f, a.Z / f);
 
@@ -258,6 +273,16 @@ namespace QUADATO.Harness.MathLib
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "{0};{1};{2}", X, Y, Z);
+        }
+
+        /// <summary>
+        /// "x;y;z" with the components rounded to <paramref name="decimals"/> places, written in the invariant culture
+        /// when <paramref name="invariant"/>, else in the current one.
+        /// </summary>
+        public string ToString(int decimals, bool invariant)
+        {
+            string f = "{0:F" + decimals + "};{1:F" + decimals + "};{2:F" + decimals + "}";
+            return string.Format(invariant ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture, f, X, Y, Z);
         }
     }
 }

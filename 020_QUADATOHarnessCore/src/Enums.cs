@@ -52,7 +52,11 @@ namespace QUADATO.Harness.Core
         Grid = 4, // node-based grid
         // Appended for 025's nailboard local grid (OccNLocalGrid shows for these):
         NAILBOARD = 5,
-        ALL = 6
+        ALL = 6,
+        // Appended for 017's 2D drawing helpers (Base2DDrawWithHelpers: ortho snaps like the grid, polar leaves the
+        // point).
+        ORTHO = 7,
+        POLAR = 8
 
     }
 
@@ -63,7 +67,11 @@ namespace QUADATO.Harness.Core
         Handle = 1,
         MountingPoint = 2,
         AssemblyHandle = 3,
-        AssemblyMainHandle = 4
+        AssemblyMainHandle = 4,
+        // Appended for 025 (OccFactory): a handle taken over from a library part's node flagged as
+        // handle (connector handle) or as decor handle.
+        Connector = 5,
+        Decor = 6
     }
 
     /// <summary>
@@ -329,7 +337,9 @@ namespace QUADATO.Harness.Core
         MountingPoint = 3,
         // Appended for 025 (BaseNetDesigner, OccMountingPoint):
         Point = 4,
-        ROTATE = 5
+        ROTATE = 5,
+        // Appended for 017 (CmdD3DPositionPlacedTerminalStripWithTerminalsR): a grip with no type, dropped from the grips.
+        None = 6
 
     };
 
@@ -360,7 +370,11 @@ namespace QUADATO.Harness.Core
         WX2080 = 11,
         X080 = 12,
         // Appended for 025's OccComposedUnit (a handle placed relative to its unit):
-        Relative = 13
+        Relative = 13,
+        // Appended for 017 (Op3DConstructHandle, Cmd3DImportGeometryFromP8R): a handle the user slides freely and the
+        // handle where a wire leaves the part.
+        Slide = 14,
+        Wire = 15
 
     };
 
@@ -570,7 +584,10 @@ namespace QUADATO.Harness.Core
     {
         Undefined = 0,
         Harness = 1,
-        CableUnit = 2
+        CableUnit = 2,
+        // Appended for 017/018 (EPIS document export): a document of the project exported as a whole (a diagram, a
+        // drawing file, a report), not a harness or cable unit of it.
+        Document = 3
 
     };
 }

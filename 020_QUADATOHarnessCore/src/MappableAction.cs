@@ -349,6 +349,8 @@ namespace QUADATO.Harness.Core
         Place_SurfProtectionLegend_Nail = 310,
         Place_DrawingNotes_Nail = 311,
         Place_WireHarness_Nail = 312,
-        Place_CableUnit_Nail = 313
+        Place_CableUnit_Nail = 313,
+        // Appended for 019 (RelationViewer's test button runs it through IMappableActionExecutor).
+        SearchInProcess = 314
     }
 }

@@ -10,6 +10,11 @@ namespace QUADATO.Harness.Core
         /// <summary>
         /// 0x000F is the OR of the four traversal bits above.
         /// </summary>
-        All = 0x000F
+        All = 0x000F,
+        // Appended for 017's highlight modes that no traversal bit above means (OpD3DHighlightPathSegmentPointHelpers,
+        // CmdD3DConnectShieldWire, CmdD3DCableConstructor): the connected group, extra selectable objects, a 3D shape.
+        GroupConnected = 0x0010,
+        ExtraSelectable = 0x0020,
+        OC_3DShape = 0x0040
     }
 }

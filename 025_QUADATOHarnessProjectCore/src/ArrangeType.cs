@@ -15,5 +15,7 @@ namespace QUADATO.Harness.ProjectCore
         Retrace,
         /// <summary>Unknown ArrangeType.</summary>
         Unknown,
+        /// <summary>Arranged by hand (018 nailboards drawn by the user).</summary>
+        DrawnByHand,
     }
 }

@@ -38,6 +38,11 @@ namespace QUADATO.Harness.ProjectCore {
         new string Name { get; set; }
 
         /// <summary>
+        /// Graphics ID of the library item the occurrence was rendered from; OccFactory sets it on pins.
+        /// </summary>
+        string __OriginalRendID { get; set; }
+
+        /// <summary>
         /// All properties comming from reference library assigned to the occurrence
         /// </summary>
         PropertyList Properties { get; set; }

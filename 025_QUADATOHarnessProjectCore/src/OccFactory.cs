@@ -848,6 +848,115 @@ namespace QUADATO.Harness.ProjectCore
         }
 
         /// <summary>
+        /// Creates an assembly from its composition: each placed library part becomes a connector,
+        /// leading part, part or other occurrence; connection points become connection pins with
+        /// their pin mapping; handles, mounting points and coordinate systems come from the
+        /// composition's handles. Each member keeps its placement id as renderable ID and its
+        /// placement in the assembly as original library transformation. Parts the pool cannot
+        /// resolve are left out.
+        /// </summary>
+        private SortedOccsAssembly CreateAssembly(Assembly libAsm, FlexBaseOrganizer organizer, Composition composition)
+        {
+            composition = composition ?? libAsm.Composition;
+            var sAsm = new SortedOccsAssembly()
+            {
+                Occurrence = new OccAssembly(organizer, libAsm.GUID, (int)libAsm.Version.ValueHolder.NumVal),
+                Connectors = new List<SortedOccsConnector>(),
+                LeadingParts = new List<SortedOccsLeadingPart>(),
+                Parts = new List<SortedOccsPart>(),
+                NonGraphicalParts = new List<SortedOccurrences>(),
+                ConnectionPins = new List<SortedOccsConnectionPin>(),
+                CoordinateSystems = new List<OccCoordinateSystemBase>()
+            };
+
+            foreach (AsmInfoPart info in composition.Parts)
+            {
+                LibEntity memberEnt = GetLibPool().GetEntity(info.P_GUID, info.Version, true, false);
+                if (memberEnt == null)
+                {
+                    continue;
+                }
+
+                SortedOccurrences sMember;
+                if (memberEnt is ConnectorBaseWithQuadatoImport connEnt)
+                {
+                    sMember = CreateConnectorInAssembly(connEnt, organizer, info.R_GUID);
+                    sAsm.Connectors.Add((SortedOccsConnector)sMember);
+                }
+                else if (memberEnt is LeadingPart lpEnt)
+                {
+                    sMember = CreateLeadingPart3D(lpEnt, organizer);
+                    sAsm.LeadingParts.Add((SortedOccsLeadingPart)sMember);
+                }
+                else if (memberEnt is Part)
+                {
+                    sMember = CreatePart3D(memberEnt, organizer);
+                    sAsm.Parts.Add((SortedOccsPart)sMember);
+                }
+                else
+                {
+                    sMember = CreateOccBasedOnLibEntType(memberEnt, organizer, null, false, null, false);
+                    if (sMember?.Occurrence != null)
+                    {
+                        sAsm.NonGraphicalParts.Add(sMember);
+                    }
+                }
+
+                if (sMember?.Occurrence == null)
+                {
+                    continue;
+                }
+                sMember.Occurrence.__OriginalRendID = info.R_GUID;
+                sMember.Occurrence.LibID = memberEnt.GUID;
+                sMember.Occurrence.LibVersion = (int)memberEnt.Version.ValueHolder.NumVal;
+                if (sMember.Occurrence is BaseGraphOccWsp graphMember)
+                {
+                    graphMember.OriginalLibTransformation = info.Transform;
+                }
+            }
+
+            foreach (AsmInfoCP cpInfo in composition.ConnPoints)
+            {
+                var cPin = new OccConnectionPin(organizer)
+                {
+                    Name = cpInfo.Name,
+                    __OriginalRendID = cpInfo.GUID,
+                    OriginalLibTransformation = cpInfo.Transform,
+                    __origColor = cpInfo.Color,
+                    __origRadius = cpInfo.Radius
+                };
+                sAsm.ConnectionPins.Add(new SortedOccsConnectionPin() { Occurrence = cPin, Mapping = cpInfo.PinMapping });
+            }
+
+            foreach (AsmBaseCoordinateSystemInfo csInfo in composition.Handles.EmptyIfNull())
+            {
+                OccCoordinateSystemBase csOcc;
+                if (csInfo is AsmMainHandleInfo mainHandle)
+                {
+                    csOcc = new OccHandle(organizer, mainHandle) { Type = OCC_TYPE.wHandle };
+                }
+                else if (csInfo is AsmHandleInfo handle)
+                {
+                    csOcc = new OccHandle(organizer, handle) { Type = OCC_TYPE.wHandle };
+                }
+                else if (csInfo is AsmMountingPointInfo mountingPoint)
+                {
+                    csOcc = new OccMountingPoint(organizer, mountingPoint) { Type = OCC_TYPE.wMountingPoint };
+                }
+                else
+                {
+                    csOcc = new OccCustomCoordinateSystem(organizer, true) { Type = OCC_TYPE.wCOORDINATESYSTEM };
+                }
+                csOcc.Name = csInfo.Name;
+                csOcc.__OriginalRendID = csInfo.GUID;
+                csOcc.OriginalLibTransformation = csInfo.Transform;
+                sAsm.CoordinateSystems.Add(csOcc);
+            }
+
+            return sAsm;
+        }
+
+        /// <summary>
         /// Maps a library entity to occurrences for the given organizer kind. A designer gets
         /// either full occurrences or EC variants, depending on isEncapsulated. A 2D drawing gets
         /// drawing occurrences, and any other organizer gets nothing.

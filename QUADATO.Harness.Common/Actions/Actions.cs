@@ -31,6 +31,14 @@ namespace QUADATO.Harness.Common.Actions
             }
         }
 
+        /// <summary>An action of that name and text, added to <paramref name="provider"/> (when given).</summary>
+        public Action(string name, string text, ActionListProvider provider)
+        {
+            Name = name;
+            _text = text;
+            provider?.AddAction(this);
+        }
+
         public event EventHandler Execute;
 
         /// <summary>Raised when Text, Enabled, Checked or Visible change, so bound controls follow.</summary>
@@ -68,6 +76,9 @@ namespace QUADATO.Harness.Common.Actions
 
         public bool GlobalShortCut { get; set; }
 
+        /// <summary>Whether controls showing the action show its shortcut too.</summary>
+        public bool ShowShortcut { get; set; }
+
         public bool ShortCutAccess { get; set; }
 
         public bool LRSable { get; set; } = true;
@@ -95,6 +106,9 @@ namespace QUADATO.Harness.Common.Actions
         /// <summary>
         /// Raises Execute when the action is enabled.
         /// </summary>
+        /// <summary>Tells the controls bound to the action to show its current state again.</summary>
+        public void UpdateAction() => OnChanged();
+
         public void DoExecute()
         {
             if (_enabled && Execute != null)
@@ -225,6 +239,12 @@ namespace QUADATO.Harness.Common.Actions
             {
                 action.DoExecute(sender, e);
             }
+        }
+
+        public void AddActions(params Action[] actions)
+        {
+            foreach (var action in actions)
+                AddAction(action);
         }
 
         public void AddAction(Action action)

@@ -101,6 +101,9 @@ namespace QUADATO.Harness.Common
             }
         }
 
+        /// <summary>Stops the progress (as <see cref="End"/>), e.g. when the work is broken off.</summary>
+        public void Stop() => End();
+
         public void End()
         {
             if (_progress != null && _begun)

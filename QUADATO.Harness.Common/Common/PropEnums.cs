@@ -114,6 +114,7 @@ namespace QUADATO.Harness.Common
         Xlsx = 14,
         /// <summary>Callers also spell it: Html_Project.</summary>
         Html = 15,
+        /// <summary>Callers also spell it: HtmlBoM_Project.</summary>
         HtmlBom = 16,
         /// <summary>Callers also spell it: Dxf_Project.</summary>
         Dxf = 17,
@@ -127,6 +128,7 @@ namespace QUADATO.Harness.Common
         Tiff = 21,
         /// <summary>Callers also spell it: ScalableVectorGraphics_Project.</summary>
         Svg = 22,
+        /// <summary>Callers also spell it: ViewOverview_Project.</summary>
         ViewOverview = 23,
         /// <summary>Callers also spell it: Drawing, GrafFrame, _2DWireHarnessDrawings.</summary>
         WireHarnessDrawings = 24,

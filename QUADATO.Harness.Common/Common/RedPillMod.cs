@@ -56,11 +56,19 @@ namespace QUADATO.Harness.Common
             return rest.ToArray();
         }
 
-        public static bool Assert(bool condition, string owner, string message, bool showMessage = true, bool logStack = false, bool breakIntoDebugger = false)
+        /// <summary>
+        /// Reports a failed condition: always to the log (with <paramref name="tolog"/> with the stack), and to
+        /// developers in a message unless <paramref name="silent"/> (<paramref name="toss"/> shows it even then).
+        /// The code goes on; only with <paramref name="throwE"/> (also spelt <paramref name="raiseException"/>) the
+        /// failure is thrown.
+        /// </summary>
+        public static bool Assert(bool condition, string author, string message, bool tolog = true, bool toss = false, bool silent = false, bool throwE = false, bool raiseException = false)
         {
             if (!condition)
             {
-                Report("ASSERT", owner, message, null, showMessage, logStack, breakIntoDebugger);
+                Report("ASSERT", author, message, null, toss || !silent, tolog, false);
+                if (throwE || raiseException)
+                    throw new InvalidOperationException("ASSERT [" + author + "]: " + message);
             }
             return condition;
         }
@@ -104,9 +112,9 @@ namespace QUADATO.Harness.Common
             Report("FAIL", "PET", args != null && args.Length > 0 ? string.Format(message, args) : message, null, true, false, false);
         }
 
-        public static void NotImplemented(string message = null)
+        public static void NotImplemented(string owner, string message = null)
         {
-            Report("NOT IMPLEMENTED", null, message, null, true, true, false);
+            Report("NOT IMPLEMENTED", owner, message, null, true, true, false);
         }
 
         public static void ShowMessage(string owner, string message)

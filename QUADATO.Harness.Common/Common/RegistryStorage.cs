@@ -57,15 +57,16 @@ namespace QUADATO.Harness.Common
             return value == null ? defaultValue : Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
-        public long GetNum(string name, long defaultValue)
+        /// <summary>The number stored under the name (registry numbers are 32-bit); the default when it is missing or no number.</summary>
+        public int GetNum(string name, int defaultValue)
         {
             object value = Read(name);
-            long number;
+            int number;
             if (value is int || value is long)
             {
-                return Convert.ToInt64(value);
+                return Convert.ToInt32(value);
             }
-            return value != null && long.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out number) ? number : defaultValue;
+            return value != null && int.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out number) ? number : defaultValue;
         }
 
         /// <summary>Writes the changed values; createKey makes the key when it does not exist.</summary>

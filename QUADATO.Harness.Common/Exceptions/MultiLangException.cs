@@ -23,6 +23,32 @@ namespace QUADATO.Harness.Common.Exceptions
         public MultiLangException(string message, Exception innerException) : base(message, innerException)
         {
         }
+
+        /// <summary>
+        /// An exception whose message is the LRS text of its type (section "Exceptions", key: the type's
+        /// name) filled in with the message arguments; without such a text, the arguments themselves.
+        /// </summary>
+        public MultiLangException(params object[] args)
+        {
+            MessageArgs = args ?? new object[0];
+        }
+
+        /// <summary>The message arguments (null when the exception was given its message as text).</summary>
+        public object[] MessageArgs { get; }
+
+        public override string Message
+        {
+            get
+            {
+                if (MessageArgs == null)
+                    return base.Message;
+                var lrs = LrsSystem.LRS.Instance;
+                string key = GetType().Name;
+                if (lrs.ContainsString("Exceptions", key))
+                    return lrs["Exceptions", key, key, MessageArgs];
+                return MessageArgs.Length > 0 ? string.Join(" ", MessageArgs) : base.Message;
+            }
+        }
     }
 }
 

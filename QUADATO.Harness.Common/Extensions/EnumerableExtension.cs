@@ -513,5 +513,64 @@ namespace QUADATO.Harness.Common.Extensions
                     dictionary.Add(kv.Key, kv.Value);
             }
         }
+
+        /// <summary>Adds each item under the key the selector gives it (a key held already throws, as Add does).</summary>
+        public static void AddRange<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, IEnumerable<TValue> items, Func<TValue, TKey> keySelector)
+        {
+            foreach (TValue item in items)
+                dictionary.Add(keySelector(item), item);
+        }
+
+        public static LinkedList<T> ToLinkedList<T>(this IEnumerable<T> source) => new LinkedList<T>(source);
+
+        /// <summary>The sequence followed by the items of another.</summary>
+        public static IEnumerable<T> Append<T>(this IEnumerable<T> source, IEnumerable<T> items) => source.Concat(items);
+
+        /// <summary>The items first, then the sequence.</summary>
+        public static IEnumerable<T> Prepend<T>(this IEnumerable<T> source, params T[] items) => items.Concat(source);
+
+        /// <summary>The items that are none of the given types (as <see cref="WhereNotIsType{T}"/>).</summary>
+        public static IEnumerable<T> WhereNotOfType<T>(this IEnumerable<T> source, params Type[] types) => source.WhereNotIsType(types);
+
+        /// <summary>The last <paramref name="count"/> items (all of them when there are fewer), in order.</summary>
+        public static IEnumerable<T> GetLast<T>(this IEnumerable<T> source, int count)
+        {
+            var list = source as IList<T> ?? source.ToList();
+            return list.Skip(Math.Max(0, list.Count - count));
+        }
+
+        /// <summary>The sequence, or <paramref name="fallback"/> when it has no items.</summary>
+        public static IEnumerable<T> IfEmpty<T>(this IEnumerable<T> source, IEnumerable<T> fallback)
+        {
+            var list = source.ToList();
+            return list.Count > 0 ? list : fallback;
+        }
+
+        /// <summary>The item with the least key (the first of equals); the default value for no items.</summary>
+        public static T MinElement<T, TKey>(this IEnumerable<T> source, Func<T, TKey> key) where TKey : IComparable<TKey>
+        {
+            bool any = false;
+            T best = default(T);
+            TKey bestKey = default(TKey);
+            foreach (T item in source)
+            {
+                TKey k = key(item);
+                if (!any || k.CompareTo(bestKey) < 0)
+                {
+                    best = item;
+                    bestKey = k;
+                    any = true;
+                }
+            }
+            return best;
+        }
+
+        /// <summary>Runs the action on each item with its index.</summary>
+        public static void ForEachWithIndex<T>(this IEnumerable<T> source, Action<T, int> action)
+        {
+            int i = 0;
+            foreach (T item in source)
+                action(item, i++);
+        }
     }
 }

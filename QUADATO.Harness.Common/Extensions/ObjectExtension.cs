@@ -21,6 +21,34 @@ namespace QUADATO.Harness.Common.Extensions
             return value is T;
         }
 
+        public static bool NotNull(this object value) => value != null;
+
+        /// <summary>"1" for true, "0" for false (as exchange files write flags).</summary>
+        public static string ToNumericString(this bool value) => value ? "1" : "0";
+
+        /// <summary>The same test as <see cref="ObjectIs{T}"/> (callers use both names).</summary>
+        public static bool IsOfType<T>(this object value) => value.ObjectIs<T>();
+
+        /// <summary>Disposes the object (when there is one); a failure is written to the log, not thrown.</summary>
+        public static void SafeDispose(this IDisposable disposable)
+        {
+            try
+            {
+                disposable?.Dispose();
+            }
+            catch (Exception ex)
+            {
+                Log.Write(ex.ToString(), Log.VerbosityLevel.Error);
+            }
+        }
+
+        /// <summary>Runs <paramref name="action"/> on the value when there is one.</summary>
+        public static void IfNotNull<T>(this T value, Action<T> action) where T : class
+        {
+            if (value != null)
+                action(value);
+        }
+
         /// <summary>
         /// The attribute T on the enum member the (boxed) value names; null when it has none or the value names no
         /// single member.

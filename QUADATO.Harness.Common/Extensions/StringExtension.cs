@@ -86,8 +86,18 @@ namespace QUADATO.Harness.Common.Extensions
         /// Whether the text matches the pattern: the whole text (wholeText) or a part of it, compared in
         /// the culture given (ordinal when null), with or without case.
         /// </summary>
-        public static bool Match(this string text, string pattern, bool caseSensitive = false, bool wholeText = true, CultureInfo culture = null)
+        /// <summary>The first of the texts that is neither null nor empty; null when there is none.</summary>
+        public static string FirstNonEmptyString(params string[] values) => FirstNonEmptyString((System.Collections.Generic.IEnumerable<string>)values);
+
+        public static string FirstNonEmptyString(this System.Collections.Generic.IEnumerable<string> values) => values?.FirstOrDefault(v => !string.IsNullOrEmpty(v));
+
+        public static bool Match(this string text, string pattern, bool caseSensitive = false, bool wholeText = true, CultureInfo culture = null, bool checkEmptyOrNullStringIsEqual = true)
         {
+            // Without checkEmptyOrNullStringIsEqual, a null or empty text on either side never matches.
+            if (!checkEmptyOrNullStringIsEqual && (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(pattern)))
+            {
+                return false;
+            }
             bool ignoreCase = !caseSensitive;
             if (text == null || pattern == null)
             {

@@ -6,7 +6,7 @@ namespace QUADATO.Harness.Common.Interfaces
     /// </summary>
     public interface IProgress
     {
-        void BeginProgress(string caption, bool isCancelEnabled);
+        void BeginProgress(string caption, bool isCancelEnabled = false);
 
         void DoProgress(float value, string text, int progressId = 0);
 

@@ -88,6 +88,6 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Base
     public interface IGeometryReference
     {
         /// <summary>The shared geometry this reference points at, as seen from <paramref name="node"/>.</summary>
-        QUADATO.Harness.Graphics.Base.SharedGeometryBase GetSharedGeometry(QUADATO.Harness.Graphics.Geometrics.SceneNode node);
+        QUADATO.Harness.Graphics.Base.SharedGeometryBase GetSharedGeometry(QUADATO.Harness.Graphics.Geometrics.SceneNode node = null);
     }
 }

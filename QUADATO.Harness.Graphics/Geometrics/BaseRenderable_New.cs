@@ -20,12 +20,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
     /// renderable's, its geometries are what is drawn, and the nodes of child renderables hang
     /// below it.
     /// </summary>
-    public abstract class BaseRenderable_New : ITransformRenderable
+    public class BaseRenderable_New : ITransformRenderable
     {
         private List<IRenderable> _children = new List<IRenderable>();
         private int _editDepth;
 
-        protected BaseRenderable_New(IRenderableParams prms) : this(prms?.LoadingContext) { }
+        /// <summary>A plain renderable (a node to hang others below, e.g. a clipboard's temporary root).</summary>
+        public BaseRenderable_New(IRenderableParams prms) : this(prms?.LoadingContext) { }
 
         protected BaseRenderable_New(LoadingContext context)
         {
@@ -221,6 +222,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <paramref name="renumbered"/> (made when null) with the ids of their copies, so one map
         /// can gather the renumbering of several clones.
         /// </summary>
+        /// <summary>A <see cref="Clone()"/> with a new map of the ids of the originals to those of their copies.</summary>
+        IRenderable IRenderable.Clone(out Dictionary<string, string> renumbered)
+        {
+            renumbered = null;
+            return Clone(ref renumbered);
+        }
+
         public IRenderable Clone(ref Dictionary<string, string> renumbered)
         {
             var c = Clone();
@@ -400,7 +408,44 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public virtual void OnHighlight() => Highlighted = true;
 
-        public virtual void OnDeHighlight() => Highlighted = false;
+        public virtual void OnDeHighlight()
+        {
+            Highlighted = false;
+            DeHighlighted?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Raised when the renderable loses its highlight.</summary>
+        public event EventHandler DeHighlighted;
+
+        /// <summary>Whether the renderable may be moved (Translate is not among its disabled actions).</summary>
+        public bool TranslateEnabled => (DisabledActions & RenderableActionType.Translate) == 0;
+
+        /// <summary>Whether the renderable may be turned (Rotate is not among its disabled actions).</summary>
+        public bool RotateEnabled => (DisabledActions & RenderableActionType.Rotate) == 0;
+
+        /// <summary>Key points are taken from the vertices of the picked face (not from the renderable's own points).</summary>
+        public virtual bool VertexKeyPoints { get; set; }
+
+        /// <summary>The material (appearance) the renderable is shown with; empty: its own style.</summary>
+        public Guid Material
+        {
+            get => _material;
+            set
+            {
+                if (_material == value)
+                    return;
+                _material = value;
+                Update();
+            }
+        }
+
+        private Guid _material;
+
+        /// <summary>The renderable meta geometries (planes, axes) are taken from: the renderable itself.</summary>
+        public virtual IRenderable GetMetageometryRenderable() => this;
+
+        /// <summary>The renderable's origin in world space (through its parents' transforms).</summary>
+        public Point3 NetOrigin => Parent is BaseRenderable_New p ? p.GetNetTransform().TransformPoint(Origin) : Origin;
 
         public bool TransferSelection { get; set; }
 
@@ -584,6 +629,19 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         {
             var pts = GetKeyPointsForBounds().ToList();
             return pts.Count == 0 ? Box.Invalid : new Box(pts);
+        }
+
+        /// <summary>
+        /// The bounds of the renderable and its children: with <paramref name="isLocal"/> in its parent's space
+        /// (through its own transform), else in world space; without <paramref name="withChildren"/> of the
+        /// renderable alone.
+        /// </summary>
+        public Box ComputeBoundingBox(bool isLocal, bool withChildren = true)
+        {
+            var box = withChildren ? ComputeBoundingBox(true) : ComputeBoundingBox().Transform(GetNetTransform());
+            if (!isLocal || !box.IsValid() || !(Parent is BaseRenderable_New p))
+                return box;
+            return box.Transform(p.GetNetTransform().Inverse());
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public string Name { get; set; }
 
-        public bool IsHelper { get; private set; }
+        public bool IsHelper { get; internal set; }
 
         public LoadingContext LoadingContext { get; set; }
 
@@ -226,6 +226,20 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public void RotateBy(Vector3 angles) => Orientation = _orientation + angles;
 
+        /// <summary>Turns the node by angles about a point given in the parent's space.</summary>
+        public void RotateBy(Vector3 angles, Point3 about)
+        {
+            var c = about.ToVector3();
+            SetMatrix(Matrix4.FromTranslation(c) * Matrix4.FromRotation(angles) * Matrix4.FromTranslation(-c) * Matrix);
+        }
+
+        public void SetMatrix(Vector3 translation, Vector3 rotation, Vector3 scale)
+        {
+            Translation = translation;
+            Orientation = rotation;
+            Scale = scale;
+        }
+
         /// <summary>Scales the node by a factor per axis about a point given in the parent's space.</summary>
         public void ScaleBy(Vector3 factors, Point3 about)
         {
@@ -242,6 +256,9 @@ namespace QUADATO.Harness.Graphics.Geometrics
             var t = new Point3(_translation);
             Translation = (about + (t - about) * factor).ToVector3();
         }
+
+        /// <summary>Puts <paramref name="correction"/> (a transform in the parent's space) before the node's own transform.</summary>
+        public void ApplyParentTransform(Matrix4 correction) => SetMatrix(correction * Matrix);
 
         /// <summary>Takes the parent's transform into this node and detaches it from the parent's frame.</summary>
         public void ApplyParentTransform()
@@ -475,6 +492,10 @@ namespace QUADATO.Harness.Graphics.Geometrics
             DuplicatedNode = duplicatedNode;
         }
 
-        public SceneNode DuplicatedNode { get; }
+        /// <summary>A duplicate whose node is set afterwards (<see cref="DuplicatedNode"/>).</summary>
+        public SceneNodeDuplicate(LoadingContext context) : this(null, context) { }
+
+        /// <summary>The node drawn again at this node's place.</summary>
+        public SceneNode DuplicatedNode { get; set; }
     }
 }

@@ -125,7 +125,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
             return s;
         }
 
-        public Style ChangeDiffuse(Color3 color, bool copy)
+        public Style ChangeDiffuse(Color3 color, bool copy = false)
         {
             var s = Target(copy);
             s.Diffuse = color;

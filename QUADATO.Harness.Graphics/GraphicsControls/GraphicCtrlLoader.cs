@@ -58,6 +58,8 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         public IGraphicsControl GetNewControl(GRAPHIC_CONTROL_TYPE type) => GetNewControl(type, default(DriverType), default(AntialiasingType));
 
+        public IGraphicsControl GetNewControl(GRAPHIC_CONTROL_TYPE type, DriverType driver) => GetNewControl(type, driver, default(AntialiasingType));
+
         public IGraphicsControl GetNewControl(GRAPHIC_CONTROL_TYPE type, DriverType driver, AntialiasingType antialias)
         {
             return Loader?.LoadControl(type, driver, antialias) ?? new EmptyGraphicsControl(type);

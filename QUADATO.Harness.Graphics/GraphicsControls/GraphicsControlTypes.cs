@@ -95,11 +95,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 namespace QUADATO.Harness.Graphics.Renderables.Common
 {
     /// <summary>A group of renderables; its owner is the view (or occurrence) it belongs to.</summary>
-    public interface IRenderableGroup
+    public interface IRenderableGroup : IRenderable
     {
         object Owner { get; set; }
-
-        string Name { get; }
     }
 }
 

@@ -152,6 +152,26 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             _metageomStyle.Diffuse = (MathLib.Styling.Color3)_hlColor;
         }
 
+        /// <summary>The style meta geometries are drawn with (in the highlight colour).</summary>
+        public Style GetMetaGeometryStyle()
+        {
+            InitStyles();
+            return _metageomStyle;
+        }
+
+        private Style _defaultStyle;
+
+        /// <summary>The style geometry without one of its own is drawn with (imports get it); kept in the view's style cache.</summary>
+        public Style GetDefaultStyle()
+        {
+            if (_defaultStyle == null)
+            {
+                _defaultStyle = new Style("default_style");
+                LoadingContext.StyleCache[_defaultStyle.ID] = _defaultStyle;
+            }
+            return _defaultStyle;
+        }
+
         protected virtual void _SetRenderMode() { }
 
         protected virtual void SetSelSetHighlightSetColors() { }

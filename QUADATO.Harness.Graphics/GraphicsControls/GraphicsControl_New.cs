@@ -46,6 +46,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             NodeManager = new SceneNodeTreeManager(SceneManager, _loadingContext) { SceneRoot = Scene.Node };
             foreach (var layer in new[] { Scene, EnvironmentObjects, KeyPoints, GripPoints, Construction, ConstructionLines, ConstructionMarkers, ConstructionVolWYSIWYG, TopMostObjects })
                 NodeManager.Add(layer.Node);
+            CreateHelperLayers();
             CreateCamera();
             if (_camera == null)
                 _camera = new Camera(this);
@@ -354,21 +355,19 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         {
             ZOrderMng = new ZOrderManager(Scene);
             ClipPoints = new RenderableRoot(LoadingContext);
-            LinkLines = new RenderableRoot(LoadingContext);
             Planes = new Renderables.Lib3D.R3DCenterPlanes(0.1f, this);
         }
 
         public ZOrderManager ZOrderMng { get; }
         public RenderableRoot ClipPoints { get; }
-        public RenderableRoot LinkLines { get; }
         public Renderables.Lib3D.R3DCenterPlanes Planes { get; }
         public Renderables.Lib2D.R2DBackground Background { get; } = new Renderables.Lib2D.R2DBackground();
         public Renderables.Lib2D.R2DGlobalGrid GlobalGrid { get; } = new Renderables.Lib2D.R2DGlobalGrid();
-        public Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; } = new Renderables.Nailboard.R2DLocalRotateGrid();
         public Renderables.Nailboard.R2DLocalShrinkGrid LocalShrinkGrid { get; } = new Renderables.Nailboard.R2DLocalShrinkGrid();
         public void RefreshGrips(List<Renderables.Lib2D.IGrippable> rndrs) => ShowGrips(GripPoints, rndrs);
         public bool PlanesVisible { get; set; }
         public bool AxisVisible { get; set; }
         public bool CubeVisible { get; set; }
+        public Renderables.Lib3D.R3DScaleManipulator Scale3DManipulator { get; set; }
     }
 }

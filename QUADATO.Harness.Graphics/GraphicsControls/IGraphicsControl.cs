@@ -124,6 +124,61 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         /// <summary>The renderables under a window point, below <paramref name="ir"/> (none in an empty view).</summary>
         IEnumerable<IRenderable> SelectByMouse(IRenderable ir, Point3 windowPos);
 
+        /// <summary>Picks at a window point into the selection; returns the world point picked (invalid: no hit).</summary>
+        Point3 SelectByMouse(Point3 windowLoc, bool add = false, bool toggle = true, bool runTransferSeleciton = true);
+
+        RenderableList SelectByArea(MathLib.Geometries.Rect windowArea);
+
+        void Fit(IRenderable renderable);
+
+        void Fit(MathLib.Geometries.Rect windowArea);
+
+        Point3 WorldToViewpoint(Point3 world);
+
+        Point3 WindowToViewpoint(Point3 window);
+
+        event FMouseEventHandler on_MouseDown;
+
+        event FMouseEventHandler on_MouseMove;
+
+        event FMouseEventHandler on_MouseUp;
+
+        event FMouseEventHandler on_MouseWheel;
+
+        event FJoystickEventHandler on_JoystickMove;
+
+        event EventHandler MouseHover;
+
+        RenderableRoot LinkLines { get; }
+
+        RenderableRoot ConstructionVolumes { get; }
+
+        RenderableRoot ConstructionControlPathWYSIWYG { get; }
+
+        RenderableRoot WindowSpaceUniform { get; }
+
+        RenderableRoot MetaGeometries { get; }
+
+        Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; }
+
+        Renderables.Nailboard.R2DAnchorRotate AnchorRotate2DManipulator { get; }
+
+        bool FastTransparency { get; set; }
+
+        QUADATO.Harness.Core.Graphicals.RenderMode RenderMode { get; set; }
+
+        bool DisplayStatistics { get; set; }
+
+        float FPS { get; }
+
+        void ToggleCamera();
+
+        IRenderableGroup GetGroupRenderable();
+
+        void Refresh();
+
+        bool HasFocusWithChildren();
+
         event EventHandler<QUADATO.Harness.Common.Events.CancelableEventArgs<IRenderable>> SelectChanging;
 
         event EventHandler<QUADATO.Harness.Common.Events.CancelableEventArgs<IRenderable>> HighlightChanging;

@@ -29,6 +29,18 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         /// <summary>Shows the grips of <paramref name="rndrs"/> (and only of them) in the grip layer.</summary>
         void RefreshGrips(List<IGrippable> rndrs);
+
+        QUADATO.Harness.Core.HELPER_TYPE HelperType { get; set; }
+
+        event GrphCtrl2DHelperChanged HelperChanged;
+
+        R2DRotateManipulator Rotation2DManipulator { get; }
+
+        R2DScaleManipulator Scale2DManipulator { get; }
+
+        R2DTranslateManipulator Translate2DManipulator { get; }
+
+        Renderables.Nailboard.R2DAnchorShrink AnchorShrink2DManipulator { get; }
     }
 }
 
@@ -44,6 +56,8 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         bool AxisVisible { get; set; }
 
         bool CubeVisible { get; set; }
+
+        Renderables.Lib3D.R3DScaleManipulator Scale3DManipulator { get; }
     }
 }
 

@@ -38,7 +38,10 @@ namespace QUADATO.Harness.Graphics.Interfaces
     /// <summary>A flat shape placed in 3D, sized by width and height.</summary>
     public interface IFlatGeometryIn3D
     {
-        string Name { get; }
+        string Name { get; set; }
+
+        /// <summary>Sizes and places the shape by its diagonal from <paramref name="origin"/> to <paramref name="diagonalEnd"/>, turned by <paramref name="rotation"/>.</summary>
+        void UpdateShapeFromDiagonal(MathLib.Point3 origin, MathLib.Point3 diagonalEnd, MathLib.Matrix4 rotation);
 
         IRenderable Parent { get; }
 

@@ -53,7 +53,6 @@ namespace QUADATO.Harness.Graphics.NonInclude
         {
             ZOrderMng = new ZOrderManager(Scene);
             ClipPoints = new RenderableRoot(LoadingContext);
-            LinkLines = new RenderableRoot(LoadingContext);
         }
 
         /// <summary>Called when the view zooms (2D views may rescale what keeps its size on screen).</summary>
@@ -61,10 +60,8 @@ namespace QUADATO.Harness.Graphics.NonInclude
 
         public ZOrderManager ZOrderMng { get; }
         public RenderableRoot ClipPoints { get; }
-        public RenderableRoot LinkLines { get; }
         public Renderables.Lib2D.R2DBackground Background { get; } = new Renderables.Lib2D.R2DBackground();
         public Renderables.Lib2D.R2DGlobalGrid GlobalGrid { get; } = new Renderables.Lib2D.R2DGlobalGrid();
-        public Renderables.Nailboard.R2DLocalRotateGrid LocalRotateGrid { get; } = new Renderables.Nailboard.R2DLocalRotateGrid();
         public Renderables.Nailboard.R2DLocalShrinkGrid LocalShrinkGrid { get; } = new Renderables.Nailboard.R2DLocalShrinkGrid();
 
         public virtual void RefreshGrips(System.Collections.Generic.List<Renderables.Lib2D.IGrippable> rndrs) => ShowGrips(GripPoints, rndrs);

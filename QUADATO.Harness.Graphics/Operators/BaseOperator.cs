@@ -70,6 +70,12 @@ namespace QUADATO.Harness.Graphics.Operators
         /// <summary>The first point, the newest and the one before it (as the derived operators track them).</summary>
         protected Point3 _ptFirst, _ptNew, _ptLast;
 
+        public Point3 FirstPoint => _ptFirst;
+
+        public Point3 NewPoint => _ptNew;
+
+        public Point3 LastPoint => _ptLast;
+
         private readonly bool _handleMoveAlways;
 
         protected BaseOperator(IGraphicsControl view) : this(view, false) { }

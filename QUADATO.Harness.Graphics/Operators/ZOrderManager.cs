@@ -112,6 +112,10 @@ namespace QUADATO.Harness.Graphics.Operators
 
         public void SendForward(IRenderable r) => Place(r, Order.IndexOf(r) + 1);
 
+        public void SendForward(ZOrderItem item) => SendForward(item.Item);
+
+        public void SendBackward(ZOrderItem item) => SendBackward(item.Item);
+
         public void SendBackward(IRenderable r) => Place(r, Math.Max(0, Order.IndexOf(r) - 1));
 
         /// <summary>Puts the item back after its recorded previous neighbour (or before its next one).</summary>

@@ -81,14 +81,24 @@ namespace QUADATO.Harness.Graphics.Selection
         /// <summary>Selected items are drawn in the selection colour.</summary>
         public bool ColoredSelect { get; set; } = true;
 
-        public SelectionActionType Actiontype { get; private set; }
+        /// <summary>What the last change did.</summary>
+        public SelectionActionType LastChange { get; private set; }
 
         public event EventHandler SelectionChanged;
 
         public int Count => _selectedObjects.Count;
 
-        /// <summary>The last item picked, or null.</summary>
-        public T SelectedItem => _selectedObjects.Count == 0 ? null : _selectedObjects[_selectedObjects.Count - 1];
+        /// <summary>The last item picked, or null; setting it makes that item the whole selection (null: none).</summary>
+        public T SelectedItem
+        {
+            get => _selectedObjects.Count == 0 ? null : _selectedObjects[_selectedObjects.Count - 1];
+            set
+            {
+                Clear();
+                if (value != null)
+                    Add(value);
+            }
+        }
 
         public IEnumerable<T> Selected() => _selectedObjects;
 
@@ -109,6 +119,9 @@ namespace QUADATO.Harness.Graphics.Selection
 
         /// <summary>Whether the item may enter the set.</summary>
         public bool CanSelect(T item) => _Selectable(item);
+
+        /// <summary>Whether the item may enter the set; an item in it already only when <paramref name="evenIfSelected"/>.</summary>
+        public bool CanSelect(T item, bool evenIfSelected) => (evenIfSelected || !Contains(item)) && CanSelect(item);
 
         /// <summary>The items picked renderables stand for in this set (the renderables themselves by default).</summary>
         public virtual IEnumerable<T> Filter(IEnumerable<IRenderable> renderables) => renderables.OfType<T>().Where(CanSelect);
@@ -184,21 +197,23 @@ namespace QUADATO.Harness.Graphics.Selection
                 Add(r);
         }
 
-        public bool Remove(T r)
+        public void Remove(T r)
         {
             if (r == null || !_selectedObjectsDict.Contains(r))
-                return false;
+                return;
             if (!(IsHighlightSet ? DeHighlightNodeImpl(r) : DeSelectNodeImpl(r)))
-                return false;
+                return;
             _selectedObjects.Remove(r);
             _selectedObjectsDict.Remove(r);
             DeSelectNode(r);
             DeSelectingEntity(r);
             OnSelectionChanged(SelectionActionType.Remove);
-            return true;
         }
 
-        public void Clear()
+        public void Clear() => Clear(true);
+
+        /// <summary>Empties the set; the change is reported only when <paramref name="raiseSelectionChanged"/> (and RaiseSelChanged).</summary>
+        public void Clear(bool raiseSelectionChanged)
         {
             if (_selectedObjects.Count == 0)
                 return;
@@ -208,7 +223,9 @@ namespace QUADATO.Harness.Graphics.Selection
             foreach (var r in old)
                 DeSelectingEntity(r);
             AfterClear();
-            OnSelectionChanged(SelectionActionType.Clear);
+            LastChange = SelectionActionType.Clear;
+            if (raiseSelectionChanged)
+                OnSelectionChanged(SelectionActionType.Clear);
         }
 
         public void ClearFilters()
@@ -219,14 +236,14 @@ namespace QUADATO.Harness.Graphics.Selection
             CustomSelSetFilterMethod = null;
         }
 
-        public void OnSelectionChanged() => OnSelectionChanged(Actiontype);
+        public void OnSelectionChanged() => OnSelectionChanged(LastChange);
 
         /// <summary>Raises the change now (callers pass no argument: null).</summary>
         public void OnSelectionChanged(object arg) => OnSelectionChanged();
 
         protected void OnSelectionChanged(SelectionActionType action)
         {
-            Actiontype = action;
+            LastChange = action;
             if (RaiseSelChanged)
                 SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
@@ -243,6 +260,14 @@ namespace QUADATO.Harness.Graphics.Selection
                 ColoredSelect = ColoredSelect,
                 RaiseSelChanged = RaiseSelChanged
             });
+        }
+
+        /// <summary>Saves the filters and switches; with <paramref name="resetFilters"/> the set then starts without filters.</summary>
+        public void PushSettings(bool resetFilters)
+        {
+            PushSettings();
+            if (resetFilters)
+                ClearFilters();
         }
 
         public void PopSettings()
@@ -262,6 +287,36 @@ namespace QUADATO.Harness.Graphics.Selection
     /// <summary>The picked renderables of a view.</summary>
     public class SelectionSet : BaseSelectionSet<IRenderable>
     {
+        /// <summary>The action the selection is made for: renderables whose DisabledActions hold it are kept out
+        /// while <see cref="SelectionFilterType.DisabledActions"/> is set (<see cref="SelectionFilterType.Negative"/>: only they).</summary>
+        public RenderableActionType Actiontype { get; set; }
+
+        public override SelectionFilterType FilterType
+        {
+            get => base.FilterType;
+            set
+            {
+                if ((value & SelectionFilterType.DisabledActions) != 0 && !(_filter is DisabledActionSelector))
+                    _filter = new DisabledActionSelector(this);
+                base.FilterType = value;
+            }
+        }
+
+        private sealed class DisabledActionSelector : SelectorPre
+        {
+            public DisabledActionSelector(SelectionSet owner) : base(owner) { }
+
+            public override bool CanSelect(IRenderable item)
+            {
+                var action = ((SelectionSet)Owner).Actiontype;
+                bool disabled = action != RenderableActionType.None && (item.DisabledActions & action) == action;
+                return Negative == disabled;
+            }
+        }
+
+        /// <summary>The renderables the last pick hit, as hit (before selection transfer), nearest on top.</summary>
+        public Stack<IRenderable> RawSelection { get; } = new Stack<IRenderable>();
+
         protected override void SelectingEntity(IRenderable item) => item.OnSelect();
 
         protected override void DeSelectingEntity(IRenderable item) => item.OnDeselect();
@@ -271,9 +326,9 @@ namespace QUADATO.Harness.Graphics.Selection
     public class HighLightSet : SelectionSet
     {
         /// <summary>Picks take the renderable hit, not the one it transfers selection to.</summary>
-        public bool RawSelection { get; set; }
+        public bool RawPostSelector { get; set; }
 
-        public bool IsRawPostSelector() => RawSelection;
+        public bool IsRawPostSelector() => RawPostSelector;
 
         protected override bool IsHighlightSet => true;
 
@@ -283,5 +338,12 @@ namespace QUADATO.Harness.Graphics.Selection
 
         /// <summary>What picks hit: renderables, or their planes, edges or vertices.</summary>
         public SelectionType SelectionType { get; set; } = SelectionType.Renderable;
+    }
+
+    public static class SelectionSetExtensions
+    {
+        /// <summary>Lets only the items <paramref name="method"/> accepts enter the set (null: no such filter).</summary>
+        public static void UseCustomMethod<T>(this BaseSelectionSet<T> set, Predicate<T> method) where T : class
+            => set.UseCustomMethod(method == null ? null : new Func<T, bool>(method));
     }
 }

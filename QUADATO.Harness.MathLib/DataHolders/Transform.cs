@@ -21,6 +21,9 @@ namespace QUADATO.Harness.MathLib.DataHolders
 
         public Matrix4 Matrix { get; set; }
 
+        /// <summary>The transformation as the matrix form the renderables hold (017 assigns a Transform to them).</summary>
+        public static implicit operator Matrix4Transform(Transform t) => new Matrix4Transform(t.Matrix);
+
         public Vector3 Translation => Matrix.Translation;
 
         public Vector3 Rotation => Matrix.Rotation;

@@ -31,7 +31,12 @@ namespace QUADATO.Harness.MathLib.Graph
             _name = name;
         }
 
-        public string ID => _id;
+        /// <summary>The node's ID; 025's cable drawing renumbers nodes by setting it.</summary>
+        public string ID
+        {
+            get => _id;
+            set => _id = value;
+        }
 
         public string Name
         {

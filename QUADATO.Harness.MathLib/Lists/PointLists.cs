@@ -24,6 +24,9 @@ namespace QUADATO.Harness.MathLib.Lists
         {
         }
 
+        /// <summary>The points of an array as a list (017 takes a sub-entity's points so).</summary>
+        public static implicit operator Point3List(Point3[] points) => points == null ? null : new Point3List(points);
+
         /// <summary>Sum of the distances between consecutive points.</summary>
         public float Length
         {
@@ -54,8 +57,11 @@ namespace QUADATO.Harness.MathLib.Lists
         /// <summary>The last point; <see cref="Point3.Invalid"/> for an empty list.</summary>
         public Point3 GetLast() => Count > 0 ? this[Count - 1] : Point3.Invalid;
 
+        /// <summary>The last <paramref name="count"/> points in order (all of them when there are fewer), as a new list.</summary>
+        public Point3List GetLast(int count) => new Point3List(this.Skip(Math.Max(0, Count - Math.Max(0, count))));
+
         /// <summary>The points transformed by a matrix, as a new list.</summary>
-        public Point3List Transform(Matrix4 m) => new Point3List(this.Select(p => m * p));
+        public Point3List ToTransformed(Matrix4 m) => new Point3List(this.Select(p => m * p));
     }
 
     /// <summary>

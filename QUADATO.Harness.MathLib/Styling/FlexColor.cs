@@ -293,6 +293,19 @@ namespace QUADATO.Harness.MathLib.Styling
 
         public override string ToString() => IsValid() ? ToHex() : "Invalid";
 
+        /// <summary>
+        /// The color's hex text; with <paramref name="withAlpha"/> always "#AARRGGBB" (alpha included even when
+        /// opaque), else "#RRGGBB" (alpha left out). "Invalid" for an invalid color.
+        /// </summary>
+        public string ToString(bool withAlpha)
+        {
+            if (!IsValid())
+                return "Invalid";
+            if (withAlpha)
+                return string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", ToByte(A), ToByte(R), ToByte(G), ToByte(B));
+            return string.Format("#{0:X2}{1:X2}{2:X2}", ToByte(R), ToByte(G), ToByte(B));
+        }
+
         private static FlexColor FromHex(int rgb) => new FlexColor((rgb >> 16) & 0xFF, (rgb >> 8) & 0xFF, rgb & 0xFF, 255);
 
         private byte ToByte(float f) => (byte) Math.Round(MathUtils.Clamp(float.IsNaN(f) ? 0 : f, 0, 1) * 255);

@@ -27,30 +27,33 @@ namespace QUADATO.Harness.MathLib.Styling
     /// <summary>Horizontal placement of a text relative to its anchor.</summary>
     public enum TxtHLocation
     {
-        None,
-        Left,
+        // The numbers are those of the API's ApiTextAlignment/ApiTextHorizontalAlign/ApiTextHorizontalLocation
+        // (018 converts by cast).
+        Left = 0,
         /// <summary>Centered (callers also spell it Middle, CENTER).</summary>
-        Center,
-        Right,
+        Center = 1,
+        Right = 2,
+        None = 3,
         /// <summary>Outside the object the text belongs to.</summary>
-        Outside
+        Outside = 4
     }
 
     /// <summary>Vertical placement of a text relative to its anchor.</summary>
     public enum TxtVLocation
     {
-        /// <summary>(callers also spell it NONE)</summary>
-        None,
-        /// <summary>(callers also spell it TOP)</summary>
-        Top,
-        /// <summary>Centered (callers also spell it Middle, CENTER).</summary>
-        Center,
+        // The numbers are those of the API's ApiTextVerticalAlign/ApiTextVerticalLocation (018 converts by cast).
         /// <summary>(callers also spell it BOTTOM)</summary>
-        Bottom,
+        Bottom = 0,
+        /// <summary>Centered (callers also spell it Middle, CENTER).</summary>
+        Center = 1,
+        /// <summary>(callers also spell it TOP)</summary>
+        Top = 2,
+        /// <summary>(callers also spell it NONE)</summary>
+        None = 3,
         /// <summary>On the base line of the text.</summary>
-        Baseline,
+        Baseline = 4,
         /// <summary>Half way between base line and top of the capitals.</summary>
-        MiddleBaseline
+        MiddleBaseline = 5
     }
 
     /// <summary>
@@ -123,6 +126,18 @@ namespace QUADATO.Harness.MathLib.Styling
 
         /// <summary>The same font in another size.</summary>
         public FlexFont ChangeSize(float size) => new FlexFont(this) {Size = size};
+
+        /// <summary>The same font, bold or not.</summary>
+        public FlexFont ChangeBold(bool bold) => new FlexFont(this) {Bold = bold};
+
+        /// <summary>The same font, italic or not.</summary>
+        public FlexFont ChangeItalic(bool italic) => new FlexFont(this) {Italic = italic};
+
+        /// <summary>The same font, underlined or not.</summary>
+        public FlexFont ChangeUnderlined(bool underlined) => new FlexFont(this) {Underlined = underlined};
+
+        /// <summary>The same font in another family.</summary>
+        public FlexFont ChangeFamilyName(string familyName) => new FlexFont(this) {FamilyName = familyName};
 
         public bool Equals(FlexFont other)
         {

@@ -10,6 +10,9 @@ namespace QUADATO.Harness.MathLib
 {
     public static class Dimensions
     {
+        /// <summary>The gap (model units, metres: 2 mm) left between a dimension line and its text.</summary>
+        public const float DIM_TEXT_PADDING = 0.002f;
+
         /// <summary>
         /// The lines of a linear dimension from start to end whose text stands at textPosition, as point pairs (each
         /// pair one line): the two extension lines from the measured points to the dimension line, then the dimension

@@ -13,6 +13,8 @@ namespace QUADATO.Harness.MathLib.Utils
         /// <summary>The distance between the positions of two things in space.</summary>
         public static float Distance(IPoint3 a, IPoint3 b) => a.Coordinates.DistanceTo(b.Coordinates);
 
+        public static double DistanceD(IPoint3 a, IPoint3 b) => DistanceD(a.Coordinates, b.Coordinates);
+
         public static double DistanceD(Point3 a, Point3 b)
         {
             double dx = (double) a.X - b.X, dy = (double) a.Y - b.Y, dz = (double) a.Z - b.Z;
@@ -97,11 +99,24 @@ namespace QUADATO.Harness.MathLib.Utils
                 points[i] = points[i] + offset;
         }
 
+        /// <summary>Each point moved by (dx, dy, dz), in place.</summary>
+        public static void TranslatePoints(IList<Point3> points, float dx, float dy, float dz)
+        {
+            TranslatePoints(points, new Vector3(dx, dy, dz));
+        }
+
         /// <summary>Each point scaled about the origin, in place.</summary>
         public static void ScalePoints(IList<Point3> points, float scale)
         {
             for (int i = 0; i < points.Count; i++)
                 points[i] = points[i] * scale;
+        }
+
+        /// <summary>Each point scaled about the origin by sx, sy, sz along the axes, in place.</summary>
+        public static void ScalePoints(IList<Point3> points, float sx, float sy, float sz)
+        {
+            for (int i = 0; i < points.Count; i++)
+                points[i] = new Point3(points[i].X * sx, points[i].Y * sy, points[i].Z * sz);
         }
 
         /// <summary>True when <paramref name="p"/> lies on the segment from <paramref name="a"/> to <paramref name="b"/>.</summary>
@@ -130,6 +145,26 @@ namespace QUADATO.Harness.MathLib.Utils
             return u >= -MathUtils.Epsilon && v >= -MathUtils.Epsilon && u + v <= 1 + MathUtils.Epsilon;
         }
 
+        /// <summary>
+        /// True when <paramref name="p"/> lies in the triangle <paramref name="a"/>, <paramref name="b"/>,
+        /// <paramref name="c"/>: no farther than <paramref name="planeTolerance"/> from its plane, and inside it with its
+        /// barycentric coordinates allowed <paramref name="tolerance"/> below 0 (or above 1 in sum).
+        /// </summary>
+        public static bool IsPointInTriangle(Point3 a, Point3 b, Point3 c, Point3 p, float tolerance, float planeTolerance)
+        {
+            Vector3 n = Vector3.Cross(b - a, c - a);
+            if (n.Length < 1e-12f)
+                return false;
+            if (Math.Abs((p - a).Dot(n.Normalized())) > planeTolerance)
+                return false;
+            Vector3 v0 = c - a, v1 = b - a, v2 = p - a;
+            float d00 = v0.Dot(v0), d01 = v0.Dot(v1), d02 = v0.Dot(v2), d11 = v1.Dot(v1), d12 = v1.Dot(v2);
+            float denom = d00 * d11 - d01 * d01;
+            float u = (d11 * d02 - d01 * d12) / denom;
+            float v = (d00 * d12 - d01 * d02) / denom;
+            return u >= -tolerance && v >= -tolerance && u + v <= 1 + tolerance;
+        }
+
         /// <summary>Angle (radians, [0, π]) between two vectors.</summary>
         public static float GetAngleFrom2Vectors(Vector3 a, Vector3 b)
         {
@@ -139,10 +174,15 @@ namespace QUADATO.Harness.MathLib.Utils
             return (float) Math.Acos(Math.Max(-1.0, Math.Min(1.0, a.Dot(b) / (la * lb))));
         }
 
+        /// <summary>
+        /// Signed angle (radians, in (-π, π]) turning <paramref name="a"/> into <paramref name="b"/>, positive when the
+        /// turn is counter-clockwise seen from the tip of <paramref name="axis"/> (017 sums these to a revolve angle).
+        /// </summary>
+        public static float GetAngleFrom2Vectors(Vector3 a, Vector3 b, Vector3 axis) => AngleUtils.CalculateSignedAngle(a, b, axis);
+
         /// <summary>Angle at <paramref name="vertex"/> between the legs to <paramref name="a"/> and <paramref name="b"/>.</summary>
         public static float GetAngleFrom3Points(Point3 a, Point3 vertex, Point3 b) => GetAngleFrom2Vectors(a - vertex, b - vertex);
 
-        /// <summary>Angle and axis of the rotation turning <paramref name="from"/> into <paramref name="to"/>.</summary>
         /// <summary>The angle that turns from onto to (the axis it turns about goes to axis).</summary>
         public static float GetAngleAndAxis(Vector3 from, Vector3 to, out Vector3 axis)
         {
@@ -154,6 +194,18 @@ namespace QUADATO.Harness.MathLib.Utils
         {
             angle = GetAngleFrom2Vectors(from, to);
             axis = Vector3.Cross(from, to).Normalized();
+        }
+
+        /// <summary>
+        /// The angle (unsigned, radians) that turns from onto to and the unit axis it turns about; where the two are
+        /// parallel or opposite, so that no axis follows from them, the axis is <paramref name="defaultAxis"/>.
+        /// </summary>
+        public static double GetAngleAndAxis(Vector3 from, Vector3 to, out Vector3 axis, Vector3 defaultAxis)
+        {
+            double angle = GetAngleFrom2Vectors(from, to);
+            axis = Vector3.Cross(from.Normalized(), to.Normalized());
+            axis = axis.Length < 1e-5f ? defaultAxis.Normalized() : axis.Normalized();
+            return angle;
         }
     
         /// <summary>True when (px, py) lies in the triangle (x1, y1), (x2, y2), (x3, y3) of the XY plane.</summary>

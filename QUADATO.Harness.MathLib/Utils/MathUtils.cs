@@ -84,8 +84,15 @@ namespace QUADATO.Harness.MathLib.Utils
         /// <summary>Counter-clockwise angle from <paramref name="start"/> to <paramref name="end"/> in [0, 2π).</summary>
         public static float AngleOfSectorIn2PI(float start, float end) => AngleWrapTo2Pi(end - start);
 
-        /// <summary>The angle pointing the opposite way (turned by π), in [0, 2π).</summary>
-        public static float QuadrantReverse(float angle) => AngleWrapTo2Pi(angle + (float) Math.PI);
+        /// <summary>
+        /// The quadrant (1 to 4, counter-clockwise from +X: [0, π/2) is 1) of the direction opposite to
+        /// <paramref name="angle"/> (turned by π).
+        /// </summary>
+        public static int QuadrantReverse(float angle)
+        {
+            double reverse = AngleWrapTo2Pi(angle + (float) Math.PI);
+            return Math.Min(4, (int) (reverse / (Math.PI / 2)) + 1);
+        }
 
         /// <summary>
         /// Angle in (-π, π] that turns <paramref name="from"/> into <paramref name="to"/>, positive when the turn is

@@ -44,6 +44,9 @@ namespace QUADATO.Harness.PlatformCore.Interfaces
         ImportType ImportType { get; }
 
         CategoryType[] GetCategoryTypes();
+
+        /// <summary>The pins of the datum (their ids) with the object each stands for.</summary>
+        System.Collections.Generic.Dictionary<PinIdList, P8Objects.FullObjectId> GetPins();
     }
 
     /// <summary>

@@ -89,6 +89,17 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
 
         public string EnclosureID => Enclosure?.ReferenceId;
 
+        /// <summary>The id of the layout space the item is in.</summary>
+        public string LayoutSpaceId => LayoutSpace?.ReferenceId;
+
+        /// <summary>Where the item's main handle stands in the layout space (invalid: not known).</summary>
+        [Serialized("mainHandlePosition")]
+        public Point3 MainHandlePosition { get; set; } = Point3.Invalid;
+
+        /// <summary>The lower left back corner of the item's box in the layout space (invalid: not known).</summary>
+        [Serialized("lowerLeftBackCorner")]
+        public Point3 LowerLeftBackCorner { get; set; } = Point3.Invalid;
+
         /// <summary>
         /// The item's place in its layout space.
         /// </summary>

@@ -101,6 +101,17 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
         public string TerminalDevicePosition { get; set; }
 
         /// <summary>
+        /// The level of a terminal a function below it (a pin) lies on ("" and "0": the first level);
+        /// <see cref="TerminalLevelDesignations"/> of the terminal names the levels.
+        /// </summary>
+        [Serialized("level")]
+        public string Level { get; set; } = string.Empty;
+
+        /// <summary>The designation of a terminal's pin on its level (<see cref="Level"/>).</summary>
+        [Serialized("terminalPinDesignation")]
+        public string TerminalPinDesignation { get; set; }
+
+        /// <summary>
         /// The level designations of a terminal: level number -> designation.
         /// </summary>
         [Serialized("terminalLevelDesignations")]
@@ -154,6 +165,25 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
                 string pin = sep > 0 ? Designation.Substring(sep + 1) : Designation;
                 return new PinID(pin, device, null, null);
             }
+        }
+
+        /// <summary>The connection point (pin) designation: the part of <see cref="Designation"/> after the device.</summary>
+        public string ConnectionPointDesignation
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(Designation))
+                    return Designation;
+                int sep = Designation.LastIndexOf(':');
+                return sep >= 0 ? Designation.Substring(sep + 1) : Designation;
+            }
+        }
+
+        /// <summary>The end's full name: that of its function (pin), else the designation the exchange file gives.</summary>
+        public string ComposeFullName()
+        {
+            var f = Function?.GetReference();
+            return !string.IsNullOrEmpty(f?.FullName) ? f.FullName : Designation;
         }
 
         public override string ToString() => Designation;

@@ -41,6 +41,12 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
 
         public T GetReference() => _target;
 
+        /// <summary>The full designation of the referenced platform object (null for other targets).</summary>
+        public string FullDt => (_target as P8ObjectBase)?.FullDt;
+
+        /// <summary>The object id of the referenced platform object (null for other targets).</summary>
+        public FullObjectId FullObjectId => (_target as P8ObjectBase)?.FullObjectId;
+
         public static implicit operator T(P8Reference<T> reference) => reference?._target;
 
         /// <summary>

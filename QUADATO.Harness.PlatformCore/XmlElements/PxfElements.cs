@@ -27,11 +27,14 @@ namespace QUADATO.Harness.PlatformCore.XmlElements
         /// <summary>
         /// Sets the property. A null value is left out unless forced (then it is written empty).
         /// </summary>
-        public void AddAttribute(P8PropertyBase property, string value, bool force = false)
+        public void AddAttribute(P8PropertyBase property, string value, bool force = false) => AddAttribute(property.Name, value, force);
+
+        /// <summary>Sets the property of that name (as <see cref="AddAttribute(P8PropertyBase, string, bool)"/>).</summary>
+        public void AddAttribute(string propertyName, string value, bool force = false)
         {
             if (value == null && !force)
                 return;
-            Attributes[property.Name] = value ?? string.Empty;
+            Attributes[propertyName] = value ?? string.Empty;
         }
 
         public string GetAttribute(P8PropertyBase property) => Attributes.TryGetValue(property.Name, out var v) ? v : null;

@@ -244,6 +244,12 @@ namespace QUADATO.Harness.Primitives.ActionControls
         public event EventHandler SelectedItemChanged;
         public event EventHandler ItemListChanged;
 
+        /// <summary>Raises <see cref="SelectedItemChanged"/> for the current item (again).</summary>
+        public void OnSelectedItemChanged()
+        {
+            SelectedItemChanged?.Invoke(this, EventArgs.Empty);
+        }
+
         /// <summary>Tells the UI that <see cref="Items"/> changed.</summary>
         public void OnItemListChanged()
         {

@@ -198,7 +198,7 @@ namespace QUADATO.Harness.Primitives.Editors
         public ComboBoxFontPicker()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
-            Items.AddRange(GetFontNames());
+            Items.AddRange(GetFontNames().ToArray());
         }
 
         /// <summary>The designer's form: the picker joins the form's components.</summary>
@@ -217,10 +217,10 @@ namespace QUADATO.Harness.Primitives.Editors
         }
 
         /// <summary>Names of the installed font families, sorted.</summary>
-        public static string[] GetFontNames()
+        public static System.Collections.Generic.List<string> GetFontNames()
         {
             using (var fonts = new InstalledFontCollection())
-                return fonts.Families.Select(f => f.Name).OrderBy(n => n, StringComparer.CurrentCultureIgnoreCase).ToArray();
+                return fonts.Families.Select(f => f.Name).OrderBy(n => n, StringComparer.CurrentCultureIgnoreCase).ToList();
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -214,6 +214,9 @@ namespace QUADATO.Harness.Primitives.Editors.TextAlignment
         {
         }
 
+        /// <summary>The look the list follows (the program's style manager, or a fixed one).</summary>
+        public DevComponents.DotNetBar.eDotNetBarStyle Style { get; set; }
+
         /// <summary>The designer's form: the picker joins the form's components.</summary>
         public ComboBoxLocationPicker(IContainer container) : this()
         {

@@ -27,6 +27,15 @@ namespace QUADATO.Harness.Primitives.Forms
         private readonly Label _caption = new Label { Dock = DockStyle.Top, Height = 28, TextAlign = ContentAlignment.MiddleLeft };
         private readonly ProgressBar _bar = new ProgressBar { Dock = DockStyle.Top, Style = ProgressBarStyle.Marquee, Height = 18 };
 
+        /// <summary>A progress form for the progress reports of one kind (<paramref name="progressFilter"/>, e.g. a revision being made).</summary>
+        public ProgressForm(string progressFilter) : this()
+        {
+            ProgressFilter = progressFilter;
+        }
+
+        /// <summary>The kind of progress reports the form stands for (null: any).</summary>
+        public string ProgressFilter { get; }
+
         public ProgressForm()
         {
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -87,6 +96,45 @@ namespace QUADATO.Harness.Primitives.Forms
             if (answer == DialogResult.Yes)
                 ControlUtils.ShellExec(logFilePath);
             return answer;
+        }
+    }
+
+    /// <summary>
+    /// An information box whose text may hold web addresses (http://, https://, www.): each is shown as a link
+    /// that opens with the program the system links to it.
+    /// </summary>
+    public static class MsgBoxWithHyperlink
+    {
+        private static readonly System.Text.RegularExpressions.Regex UrlPattern =
+            new System.Text.RegularExpressions.Regex(@"(https?://|www\.)[^\s]+[^\s.,;:!?)\]]");
+
+        public static DialogResult ShowInfo(string message)
+        {
+            using (var form = new FlexForm
+            {
+                Text = Application.ProductName,
+                FormBorderStyle = FormBorderStyle.FixedDialog,
+                MinimizeBox = false,
+                MaximizeBox = false,
+                ShowInTaskbar = false,
+                StartPosition = FormStartPosition.CenterParent,
+                AutoSize = true,
+                AutoSizeMode = AutoSizeMode.GrowAndShrink,
+                Padding = new Padding(12)
+            })
+            {
+                var text = new LinkLabel { Text = message ?? "", AutoSize = true, MaximumSize = new Size(480, 0), Dock = DockStyle.Top };
+                text.Links.Clear();
+                foreach (System.Text.RegularExpressions.Match m in UrlPattern.Matches(text.Text))
+                    text.Links.Add(m.Index, m.Length, m.Value.StartsWith("www.") ? "http://" + m.Value : m.Value);
+                text.LinkClicked += (s, e) => ControlUtils.ShellExec((string)e.Link.LinkData);
+                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+                form.Controls.Add(ok);
+                form.Controls.Add(text);
+                form.AcceptButton = ok;
+                form.CancelButton = ok;
+                return form.ShowDialog();
+            }
         }
     }
 

@@ -14,6 +14,9 @@ namespace QUADATO.Harness.Primitives.Grids
     /// <summary>What a binder keeps in Row.UserData: the bound item and its tree level.</summary>
     public class RowData<T>
     {
+        /// <summary>The row of an item on the top level.</summary>
+        public RowData(T data) : this(data, 0) { }
+
         public RowData(T data, int level)
         {
             Data = data;

@@ -384,6 +384,12 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
     /// <summary>A <see cref="FlexFlexGrid"/> showing a tree: collapse/expand all, and a double click that folds a row.</summary>
     public class FlexFlexGridTreeSupport : FlexFlexGrid
     {
+        /// <summary>Empties the grid: only the fixed (header) rows stay.</summary>
+        public void Clear()
+        {
+            Rows.Count = Rows.Fixed;
+        }
+
         /// <summary>A double click on a tree row collapses or expands it.</summary>
         [DefaultValue(false)]
         public bool DoubleClickTreeBehaviour { get; set; }

@@ -50,6 +50,60 @@ namespace QUADATO.Harness.Primitives.StdControls
     {
         private bool _invalid;
         private int _right = -1;
+        private eImagePosition _imagePosition;
+
+        public LabelLinkStd()
+        {
+            BackgroundStyle.StyleChanged += (s, e) => Invalidate();
+        }
+
+        public LabelLinkStd(IContainer container) : this()
+        {
+            container?.Add(this);
+        }
+
+        /// <summary>The background drawn behind the link (colours, border, corners).</summary>
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+
+        /// <summary>Horizontal alignment of the text (Near: left, Far: right).</summary>
+        public StringAlignment TextAlignment
+        {
+            get => AlignOf(TextAlign, true);
+            set => TextAlign = Compose(value, TextLineAlignment);
+        }
+
+        /// <summary>Vertical alignment of the text (Near: top, Far: bottom).</summary>
+        public StringAlignment TextLineAlignment
+        {
+            get => AlignOf(TextAlign, false);
+            set => TextAlign = Compose(TextAlignment, value);
+        }
+
+        /// <summary>Where the image stands beside the text.</summary>
+        public eImagePosition ImagePosition
+        {
+            get => _imagePosition;
+            set
+            {
+                _imagePosition = value;
+                ImageAlign = value == eImagePosition.Top ? ContentAlignment.TopCenter : value == eImagePosition.Right ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
+            }
+        }
+
+        private static StringAlignment AlignOf(ContentAlignment a, bool horizontal)
+        {
+            string s = a.ToString();
+            if (horizontal)
+                return s.EndsWith("Left") ? StringAlignment.Near : s.EndsWith("Right") ? StringAlignment.Far : StringAlignment.Center;
+            return s.StartsWith("Top") ? StringAlignment.Near : s.StartsWith("Bottom") ? StringAlignment.Far : StringAlignment.Center;
+        }
+
+        private static ContentAlignment Compose(StringAlignment h, StringAlignment v)
+        {
+            string row = v == StringAlignment.Near ? "Top" : v == StringAlignment.Far ? "Bottom" : "Middle";
+            string col = h == StringAlignment.Near ? "Left" : h == StringAlignment.Far ? "Right" : "Center";
+            return (ContentAlignment)Enum.Parse(typeof(ContentAlignment), row + col);
+        }
 
         [DefaultValue(false)]
         public bool IsControlInvalid
@@ -413,6 +467,17 @@ namespace QUADATO.Harness.Primitives.StdControls
         }
 
         public event EventHandler ValueChanged;
+
+        /// <summary>The background drawn behind the slider (colours, border, corners).</summary>
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+
+        /// <summary>The look the slider follows (the program's style manager, or a fixed one).</summary>
+        public eDotNetBarStyle Style { get; set; }
+
+        /// <summary>Whether the track shows a focus frame when it has the focus.</summary>
+        public bool FocusCuesEnabled { get; set; } = true;
+
+        protected override bool ShowFocusCues => FocusCuesEnabled && base.ShowFocusCues;
 
         public int Value { get => _track.Value; set => _track.Value = Math.Max(_track.Minimum, Math.Min(_track.Maximum, value)); }
         public int Minimum { get => _track.Minimum; set => _track.Minimum = value; }

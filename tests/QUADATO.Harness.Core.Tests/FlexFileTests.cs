@@ -83,6 +83,38 @@ namespace QUADATO.Harness.Core.Tests
             reader.Dispose();
         }
 
+        /// <summary>A chunk written empty (025: a document's PREVIEW without preview) reads back as no data.</summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void EmptyChunkReadsAsNoData(bool compressed)
+        {
+            string path = Path.Combine(_dir, "e.hxproj"), temp = Path.Combine(_dir, "tmp", "e.hxproj");
+            var writer = new FlexFile(path, temp, FlexStreamFileType.Project, 64, compressed, false, null, 500f);
+            writer.CreateFile(true);
+            writer.Write("PREVIEW", new byte[0], compressed);
+            writer.Close(true);
+            if (compressed)
+            {
+                writer.CompressAll();
+            }
+            writer.Dispose();
+
+            var reader = new FlexFile(path, temp + ".r");
+            reader.CreateFile(false);
+            Assert.Null(reader.ReadChunk("PREVIEW"));
+            reader.Dispose();
+        }
+
+        /// <summary>The workdesk settings, with their dimension visibility flags, go through the binary formatter.</summary>
+        [Fact]
+        public void WorkdeskSettingsSerialize()
+        {
+            var settings = new QUADATO.Harness.Core.Settings.WorkdeskSettings();
+            var read = (QUADATO.Harness.Core.Settings.WorkdeskSettings)new BinFormatter().Deserialize(new MemoryStream(Serialize(settings)));
+            Assert.Equal(settings.ShowDimensions.Wires, read.ShowDimensions.Wires);
+        }
+
         [Fact]
         public void CloseWithoutSavingKeepsTheSavedState()
         {

@@ -18,6 +18,16 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(0.0508, strip.ValueHolder.NumVal, 9);
         }
 
+        /// <summary>Each property key indexes its own definition: OFFSET (appended after LENGTH) is a length too.</summary>
+        [Fact]
+        public void AppendedOffsetIsALength()
+        {
+            var offset = new Property(FLEX_PROPERTY.OFFSET, true);
+
+            Assert.True(offset.Parse("5 mm"));
+            Assert.Equal(0.005, offset.ValueHolder.NumVal, 9);
+        }
+
         [Fact]
         public void TextThatIsNoNumberIsRefused()
         {

@@ -23,7 +23,7 @@ namespace QUADATO.Harness.Graphics.Tests
             Assert.Same(b, set.SelectedItem);
             Assert.Equal(new object[] { a, b }, set.GetSelectionArray());
 
-            Assert.True(set.Remove(b));
+            set.Remove(b);
             Assert.Same(a, set.SelectedItem);
             set.Clear();
             Assert.Equal(0, set.Count);

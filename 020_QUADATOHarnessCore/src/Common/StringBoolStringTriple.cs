@@ -11,9 +11,9 @@ namespace QUADATO.Harness.Core.Common
         /// <summary>
         /// Value2 holds one of these marker glyphs as the sort state of a column.
         /// </summary>
-        public static readonly string SORT_ASCENDING = char.ConvertFromUtf32(9650);
+        public const string SORT_ASCENDING = "\u25B2"; // char 9650; const, as 019 switches on it
 
-        public static readonly string SORT_DESCENDING = char.ConvertFromUtf32(9660);
+        public const string SORT_DESCENDING = "\u25BC"; // char 9660
 
         public static readonly string SORT_NONE = "";
 

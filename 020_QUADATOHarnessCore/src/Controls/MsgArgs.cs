@@ -31,6 +31,14 @@ namespace QUADATO.Harness.Core.Controls
          _args = args;
       }
 
+      /// <summary>Arguments of any type (024's messages pass names as objects); each is kept as its text.</summary>
+      public MsgArgs(string key, params object[] args)
+      {
+         _key = key;
+         _arg0 = null;
+         _args = System.Array.ConvertAll(args ?? new object[0], a => a?.ToString());
+      }
+
       public string Key
       {
          get { return _key; }

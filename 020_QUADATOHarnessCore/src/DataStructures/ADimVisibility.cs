@@ -1,5 +1,6 @@
 namespace QUADATO.Harness.Core.DataStructures {
   /**<summary>Dimensining visibility flags</summary>*/
+  [System.Serializable] // stored in the workdesk settings ([Serialized("AdimVis")])
   public struct ADimVisibility {
     /** <summary>display bundle length as a default. </summary> */
     public bool Bundle;

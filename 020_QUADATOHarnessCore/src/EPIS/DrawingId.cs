@@ -22,6 +22,9 @@ namespace QUADATO.Harness.Core.EPIS
 
         public DrawingSourceType Type { get; }
 
+        /// <summary>The whole group of its type (no id given): every harness or cable unit of the document.</summary>
+        public bool AllPossibleDrawings => Id == null;
+
         public bool Equals(DrawingId other)
         {
             return other != null && Id == other.Id && Type == other.Type;

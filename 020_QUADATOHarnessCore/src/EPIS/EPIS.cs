@@ -41,7 +41,9 @@ namespace QUADATO.Harness.Core.EPIS
         /// </summary>
         None,
         Mandatory,
-        Output
+        Output,
+        // Appended for 017 (CmdExportDocumentsR, structured BOM): the document is exported with its properties.
+        WithProperties = 4
     }
 }
 

@@ -10,6 +10,7 @@ namespace QUADATO.Harness.Common.Interfaces
         void LoadConfig();
         IHpDStructuredBom StructuredBom { get; }
         IHpDDefinition Definition { get; }
+        System.Collections.Generic.List<IHpDMetadata> Metadata { get; set; }
     }
 
     public interface IPropertyConf
@@ -22,6 +23,7 @@ namespace QUADATO.Harness.Common.Interfaces
     public interface IHpDLocalConfig
     {
         IHpDGlobalDefinition HpDGlobalDef { get; }
+        System.Collections.Generic.List<IHpDExportActionLocal> ExportActions { get; }
         bool IsInitialized { get; }
         void LoadConfig();
     }
@@ -100,6 +102,10 @@ namespace QUADATO.Harness.Common.Interfaces
         bool AutomaticCableLengthMapping { get; }
         bool AutomaticCableLengthMappingEnabled { get; }
         bool AutomaticCableLengthMappingVisible { get; }
+        bool SumUpPlusSingleDt { get; }
+        bool ListOfGroupsEnabled { get; }
+        bool ExternalGroupNamesEnabled { get; }
+        bool OutputsEnabled { get; }
     }
 
     public interface IFilterConfig
@@ -144,10 +150,20 @@ namespace QUADATO.Harness.Common.Interfaces
         string TransferpathPdm2HpdMessage { get; }
         string TransferpathPdm2HpdParts { get; }
         string TransferpathPdm2HpdProjects { get; }
+        string TransferpathHpd2PdmDocuments { get; }
+        string TransferpathHpd2PdmDxfdwg { get; }
+        string TransferpathHpd2PdmImages { get; }
+        string TransferpathHpd2PdmStep { get; }
+        string TransferpathHpd2PdmVrml { get; }
+        string TransferpathHpd2PdmPdf { get; }
+        string MainMenuName { get; }
     }
 
     public interface IHpDMetadata
     {
+        string PropertyName { get; }
+        string PropertyType { get; }
+        string UserPropertyName { get; }
     }
 
     public interface IHpDMenuItem
@@ -167,6 +183,7 @@ namespace QUADATO.Harness.Common.Interfaces
     public interface IHpDExportAction
     {
         EpisCommandEnum Action { get; }
+        string Name { get; }
         bool Mandatory(OutputDocumentTypes type);
         bool Output(OutputDocumentTypes type);
         bool Visible(OutputDocumentTypes type);
@@ -204,6 +221,7 @@ namespace QUADATO.Harness.Common.Interfaces
 
     public interface IHpDExportActionLocal
     {
+        EpisCommandEnum Action { get; }
         bool ShowOutputDocumentsDialog { get; }
         bool ShowOutputDocumentsDialogSpecified { get; }
     }
@@ -217,6 +235,8 @@ namespace QUADATO.Harness.Common.Interfaces
     {
         IDialogConfig Dialog { get; }
         IFilterConfig Filter { get; }
+        string Format { get; }
+        string Separator { get; }
         bool StoreAllExternalGroupnames { get; }
         bool UseCriteronAsExtGroupName { get; }
         System.Collections.Generic.List<IPropertyConf> PropertyList { get; }
@@ -225,6 +245,8 @@ namespace QUADATO.Harness.Common.Interfaces
 
     public interface IContextMenuItemConf
     {
+        string ActionName { get; }
+        string ActionParameter { get; }
     }
 
     public interface IStructuredBomViewGroup

@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Core.Events
 		}
 
 		[System.Diagnostics.DebuggerStepThrough]
-		public bool Invoke(NamedEvents eventName, object sender, params object[] data)
+		public bool Invoke(NamedEvents eventName, object sender = null, params object[] data)
 		{
 			FlexEventResult dummy;
 			return Invoke(eventName.ToString(), sender, out dummy, data);

@@ -408,6 +408,16 @@ namespace QUADATO.Harness.Core.Events
         /// <summary>data: the document.</summary>
         DocumentSavedByApi,
         ReportUpdated,
+
+        /// <summary>A document was renamed through the API: its bindings are checked for doubles (018 AttachedDocument).</summary>
+        CheckDoubledBindings,
+
+        /// <summary>The EPIS check-in export settings changed before the project is locked and saved (017).</summary>
+        CheckOutCheckInWithUpdates,
+
+        /// <summary>Rendering is switched off while many objects change (017 CmdD3DUpdateLibraryComponents); RenderEnabled ends it.</summary>
+        RenderDisabled,
+        RenderEnabled,
     }
 
     /// <summary>

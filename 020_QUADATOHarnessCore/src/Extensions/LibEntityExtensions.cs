@@ -25,7 +25,7 @@ namespace QUADATO.Harness.Core.Extensions {
             return GeometryImportStatus.Unknown;
         }
 
-        public static (LibEntity, GenericPart, GenericPart) CopyEntity(LibEntity sourceEntity, ILibraryProvider provider, string newName = null, string variant = null, int version = 0) {
+        public static (LibEntity, GenericPart, GenericPart) CopyEntity(this LibEntity sourceEntity, ILibraryProvider provider, string newName = null, string variant = null, int version = 0) {
             Log.WriteVerbose("Creating copy of {0} [{1}]", sourceEntity.PartNumber, sourceEntity.GuidVer.ToString());
             var genericPartCopy = sourceEntity.ExportGenericPart();
             // A unique name is generated only when no name is given. A null result aborts the
@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Core.Extensions {
             return (res.Item1, res.Item2);
         }
 
-        public static (GenericPart, LibEntity, GenericPart) CreateNewVersion(ILibraryProvider provider, GenericPart genericPart, string variantName, string newName = null)
+        public static (GenericPart, LibEntity, GenericPart) CreateNewVersion(this ILibraryProvider provider, GenericPart genericPart, string variantName, string newName = null)
         {
             genericPart.IsVariant = true;
             // The revision is dropped so every variant of the same major/minor shares one group.
@@ -127,7 +127,7 @@ namespace QUADATO.Harness.Core.Extensions {
             return (genericPart, entityCopy, genpartcopy);
         }
 
-        public static T DeserializeChunk<T>(ILibraryProviderRead provider, GUIDVer guidVer, string chunkName, T defaultValue = default(T)) {
+        public static T DeserializeChunk<T>(this ILibraryProviderRead provider, GUIDVer guidVer, string chunkName, T defaultValue = default(T)) {
             // This starts at -1 so the finally block skips closing when the open call throws.
             var fid=-1;
             try {

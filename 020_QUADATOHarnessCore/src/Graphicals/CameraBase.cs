@@ -87,6 +87,14 @@ namespace QUADATO.Harness.Core.Graphicals
         /// Creates a vector going from AimPos to CameraPos.
         /// </summary>
         /// <returns></returns>
+        /// <summary>
+        /// Tells the view showing the camera that it changed (018 Camera3D calls it after SetUpSTDView). A plain
+        /// camera belongs to no view, so it does nothing; the Graphics control's camera redraws its view.
+        /// </summary>
+        public virtual void Update()
+        {
+        }
+
         public Vector3 AsVector()
         {
             return new Vector3(Position, Target);

@@ -211,7 +211,7 @@ namespace QUADATO.Harness.Core.IO
         /// <param name="fd">File dialog named fd</param>
         /// <param name="ParentWindow">Parent window named ParentWindow</param>
         /// <returns></returns>
-        public static DialogResult Browse(FileDialog fd, IWin32Window ParentWindow)
+        public static DialogResult Browse(FileDialog fd, IWin32Window ParentWindow = null)
         {
             return fd.ShowDialog( ParentWindow );
         }

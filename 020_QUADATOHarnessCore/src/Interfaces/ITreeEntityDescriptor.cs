@@ -42,7 +42,7 @@ namespace QUADATO.Harness.Core.Interfaces
         /// caller identifies who made the change, so handlers can skip events they raised
         /// themselves.
         /// </summary>
-        void SetVisibility(bool visible, object caller);
+        void SetVisibility(bool visible, object caller = null);
 
         bool Visible { get; set; }
 

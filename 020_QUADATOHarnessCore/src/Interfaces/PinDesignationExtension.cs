@@ -1,5 +1,8 @@
 // New file (not in the first commit): the pin ids of a pin designation, which 017 and 025 ask of their pin
-// occurrences (IPinDesignation); built as PinInfo.GetPinIDs builds them from a library pin.
+// occurrences (IPinDesignation); built as PinInfo.GetPinIDs builds them from a library pin. Also its platform-like
+// full pin name (017 P8 export, PinConverter.GetPinFullName): the plug designation and the pin designation joined
+// by the given separator, as PinInfo.ComposePlatformLikePinName joins them (the connection point designations
+// are exported apart).
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core.LibEntities;
@@ -8,6 +11,11 @@ namespace QUADATO.Harness.Core.Interfaces
 {
     public static class PinDesignationExtension
     {
+        public static string ComposePlatformLikeFullPinName(this IPinDesignation pin, string fullPinNameSeparator)
+        {
+            return PinInfo.ComposePlatformLikePinName(pin.PlugDT, pin.PinDesignation, null, fullPinNameSeparator);
+        }
+
         /// <summary>
         /// One PinID per connection point designation, or a single PinID with an empty one when the pin has
         /// none or withCPD is false.

@@ -9,7 +9,7 @@ namespace QUADATO.Harness.Core.LibEntities
 	{
 		/// <summary>
 		/// Most members are single bits, but Loop and the Backshell-based members reuse low bits.
-		/// Bits 20 and 25 are free.
+		/// Bits 20 and 25 hold EXTERNAL and PROJECT (appended); no single bit below 30 is free now.
 		/// </summary>
 		None = 0,
 		/// <summary>
@@ -40,10 +40,15 @@ namespace QUADATO.Harness.Core.LibEntities
 		DrawingHeader = 1 << 17, // 0000 0000 0000 0010 0000 0000 0000 0000
 		Border = 1 << 18, // 0000 0000 0000 0100 0000 0000 0000 0000
 		Assembly = 1 << 19, // 0000 0000 0000 1000 0000 0000 0000 0000
+		// Appended for 025's import of outside files into the project library: an imported image/drawing
+		// (category "__import__").
+		EXTERNAL = 1 << 20, // 0000 0000 0001 0000 0000 0000 0000 0000
 		BraidedSleeve = 1 << 21, // 0000 0000 0010 0000 0000 0000 0000 0000
 		ShrinkTube = 1 << 22, // 0000 0000 0100 0000 0000 0000 0000 0000
 		Nail = 1 << 23, // 0000 0000 1000 0000 0000 0000 0000 0000
 		Device = 1 << 24, // 0000 0001 0000 0000 0000 0000 0000 0000
+		// Appended for 025's import of a 3D model as a part that lives only in the project (category "__import__").
+		PROJECT = 1 << 25, // 0000 0010 0000 0000 0000 0000 0000 0000
 		Housing = 1 << 26, // 0000 0100 0000 0000 0000 0000 0000 0000
 		Grommet = 1 << 27, // 0000 1000 0000 0000 0000 0000 0000 0000
 		/// <summary>
@@ -95,5 +100,12 @@ namespace QUADATO.Harness.Core.LibEntities
 		LambdaSub = Backshell + 28,
 		WindchillObject = Backshell + 29,
 		FuncTemplate = Backshell + 30,
+		// Appended for 017's StudioCMDFactory.GetOccType (occurrence kinds placed from the library that no member
+		// above means): a broken wire, an internal part and group, a device keep-out zone, a colour band.
+		BrokenWire = Backshell + 31,
+		InternalPart = Backshell + 32,
+		InternalGroup = Backshell + 33,
+		KeepOutZone = Backshell + 34,
+		ColorBand = Backshell + 35,
 	}
 }

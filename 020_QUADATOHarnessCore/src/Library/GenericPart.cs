@@ -229,13 +229,20 @@ namespace QUADATO.Harness.Core.Library
 
 	    public string NameWithVariant => FormatPartNumberWithVariant(Name, Variant, IsVariant);
 
-		public static string FormatPartNumberWithVariant(string partNumber, string partVariant, bool isVariant)
+		public static string FormatPartNumberWithVariant(string partNumber, string partVariant, bool isVariant = true, bool includeEmptyBracesForEmptyPartName = true)
 	    {
 		    if (partNumber == null)
 		    {
 			    RedPillMod.Fail("dev.one", "Getting partname with variant with null partname", true);
 			    partNumber = string.Empty;
 			}
+
+		    // 021's article view asks for the braces also when the name is empty (the default); without them an
+		    // empty name stays empty.
+		    if (!includeEmptyBracesForEmptyPartName && partNumber.Length == 0)
+		    {
+			    return partNumber;
+		    }
 
 		    if (isVariant && partVariant.IsNotNullOrEmpty())
 		    {

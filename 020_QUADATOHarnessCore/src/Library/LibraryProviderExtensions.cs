@@ -124,7 +124,7 @@ namespace QUADATO.Harness.Core.Library
         /// <param name="allPartsHaveSameName">Set if allParts are already limited to partName</param>
         /// <returns>list of variants</returns>
         /// <remarks>The parts with the same guid and version as `originalPart` are removed from the list.</remarks>
-        public static List<GenericPart> GetVariants(GenericPart originalPart, IEnumerable<GenericPart> allParts, bool allPartsHaveSameName = false)
+        public static List<GenericPart> GetVariants(this GenericPart originalPart, IEnumerable<GenericPart> allParts, bool allPartsHaveSameName = false)
         {
             PartVersion originalPartVersion = PartVersion.FromInt(originalPart.Version);
             // When allPartsHaveSameName is true, the list is copied without filtering. The name

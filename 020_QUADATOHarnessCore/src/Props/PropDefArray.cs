@@ -134,6 +134,7 @@ namespace QUADATO.Harness.Core.Props
 			new PropDefNamed(Singleton<LRS>.Instance["PartTypeDataId", "Part type data id"], "c39f59", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 			// LENGTH and OFFSET (025) continue the series too.
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Length", "Length"], "c39f5a", UNIT_CLASS.LENGTH, PROP_TYPE.DATA),
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "Offset", "Offset"], "c39f5b", UNIT_CLASS.LENGTH, PROP_TYPE.DATA),
 			// GUID_REFER, EMD_ARTICLE_NAME, EMD_PARTNAME, TEMPLATE_WIRE_DIMENSION (019 PropsUpgrade).
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "GuidRefer", "Referred part GUID"], "c39f5c", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "EmdArticleName", "Article name (master data)"], "c39f5d", UNIT_CLASS.STRING, PROP_TYPE.DATA),

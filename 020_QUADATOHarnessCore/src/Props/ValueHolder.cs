@@ -250,6 +250,12 @@ namespace QUADATO.Harness.Core.Props
             return this;
         }
 
+        /// <summary>Sets the number with an empty text, as the <c>ValueHolder(double)</c> constructor does.</summary>
+        public ValueHolder SetUp(double numval)
+        {
+            return SetUp(numval, string.Empty);
+        }
+
         public ValueHolder SetUp(bool value)
         {
             return SetUp(value ? 1 : 0, value ? UnitClassHolder.TRUE_STRING : UnitClassHolder.FALSE_STRING);
@@ -618,6 +624,12 @@ namespace QUADATO.Harness.Core.Props
             Type = p;
             Name = name;
         }
+        /// <summary>An unnamed definition of that unit class, as Property(UNIT_CLASS, ValueHolder) makes one (018's API settings).</summary>
+        public PropDef(UNIT_CLASS u)
+            : this(u, "---", PROP_TYPE.CUSTOM)
+        {
+        }
+
         public PropDef(UnitClass u, PROP_TYPE p)
             : this(u.Type, u.Name, p)
         {

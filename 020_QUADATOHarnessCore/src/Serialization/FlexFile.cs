@@ -565,13 +565,16 @@ namespace QUADATO.Harness.Core.Serialization
             return ReadChunk(name, false);
         }
 
-        /// <summary>The chunk's bytes, or null when there is no such chunk.</summary>
+        /// <summary>
+        /// The chunk's bytes, or null when there is no such chunk or it holds no bytes (a chunk written empty,
+        /// e.g. 025's PREVIEW of a document without preview, reads as no data).
+        /// </summary>
         public byte[] ReadChunk(string name, bool onlyNonzip)
         {
             byte[] data;
             if (_nonZip.TryGetValue(name, out data))
             {
-                return (byte[])data.Clone();
+                return data.Length == 0 ? null : (byte[])data.Clone();
             }
             if (onlyNonzip && _isCompressedFile)
             {
@@ -584,6 +587,10 @@ namespace QUADATO.Harness.Core.Serialization
                 return null;
             }
             var result = new byte[GetHeaderEntriesSequenceExactLengthInBytes(name, first)];
+            if (result.Length == 0)
+            {
+                return null;
+            }
             int pos = 0;
             foreach (FlexStreamHeaderEntry e in Chain(name, first))
             {

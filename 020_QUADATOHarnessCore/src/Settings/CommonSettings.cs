@@ -1010,7 +1010,7 @@ namespace QUADATO.Harness.Core.Settings
          Languages = new SelectionList(items, selectedItem, Singleton<LRS>.Instance["PropGrid", "pgnSettingsAfterReset", "pgnSettingsAfterReset"]);
       }
 
-      public void OnSettingsChanged(bool UI)
+      public void OnSettingsChanged(bool UI = true)
       {
          // This instance becomes the shared current settings object before any event fires, so
          // handlers that read Settings._sett see the new values.

@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Core.Utils
         /// <summary>
         /// Parses a number in the current culture, else with '.' or ',' as the decimal separator.
         /// </summary>
-        public static bool TryParseDouble(string text, out double value)
+        public static bool TryParseDouble(this string text, out double value)
         {
             value = 0;
             if (string.IsNullOrWhiteSpace(text))
@@ -293,6 +293,17 @@ namespace QUADATO.Harness.Core.Utils
         public static Version GetAssemblyVersion()
         {
             return MainAssembly.GetName().Version;
+        }
+
+        /// <summary>
+        /// The version of the installed EPIS (026's "About PDM"): the file version of its communication library
+        /// in the EPIS bin folder of the install configuration.
+        /// </summary>
+        public static string GetEpisVersion()
+        {
+            var episInfo = (EPIS.EPISInfo)QUADATO.Harness.Common.IoC.SimpleIoCContainer.GetInstance<QUADATO.Harness.Common.Interfaces.IEPISInfo>();
+            var path = QUADATO.Harness.IO.FlexIOBase.CombinePath(episInfo.InstalConfig.EpisBinFolder, EPIS.EPISConstants.Dll.CommunicationXmlDll);
+            return FileVersionInfo.GetVersionInfo(path).FileVersion;
         }
 
         public static string GetAssemblyVersionString()

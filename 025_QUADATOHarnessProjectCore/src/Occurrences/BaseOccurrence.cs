@@ -49,7 +49,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
         {
             Visible,
             NotVisible,
-            NotSpecified
+            NotSpecified,
+            /// <summary>Partly visible: some of the occurrence's children are shown, some hidden.</summary>
+            Partial
         }
 
         [NonSerialized]

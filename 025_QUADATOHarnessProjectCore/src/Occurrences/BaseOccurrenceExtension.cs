@@ -42,6 +42,22 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
                 return arr.EmptyIfNull().Select(s => s.Name).Aggregate(", ");
         }
 
+        /// <summary>
+        /// True when the occurrence is a T and, when a condition is given, the condition holds for it.
+        /// </summary>
+        public static bool IsOfType<T>(this BaseOccurrence occ, System.Func<T, bool> condition = null) where T : class
+        {
+            return occ is T typed && (condition == null || condition(typed));
+        }
+
+        /// <summary>
+        /// True for a free end of a path: an end point placed in the document. Null gives false.
+        /// </summary>
+        public static bool IsPlacedFreePoint(this BaseOccurrence occ)
+        {
+            return occ is Designer.OccEndPoint;
+        }
+
         public static bool IsStylingDisabled(this BaseOccurrence occ)
         {
             // Occurrences that cannot be styled never report styling as disabled.

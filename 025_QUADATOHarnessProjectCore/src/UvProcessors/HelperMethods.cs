@@ -10,7 +10,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
     /// Small helpers the UV processor editors share: array edits of their value lists and the
     /// geometry of list-view cells they draw into or place an edit box over.
     /// </summary>
-    internal static class HelperMethods
+    public static class HelperMethods
     {
         /// <summary>The 16x16 "remove" icon (a red cross) drawn in the icon column of the list views.</summary>
         public static Icon CreateRemoveIcon()
@@ -23,6 +23,22 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
                     g.Clear(Color.Transparent);
                     g.DrawLine(pen, 4, 4, 11, 11);
                     g.DrawLine(pen, 11, 4, 4, 11);
+                }
+                return Icon.FromHandle(bmp.GetHicon());
+            }
+        }
+
+        /// <summary>The 16x16 "add" icon (a green plus) drawn in the icon column of the list views.</summary>
+        public static Icon CreateAddIcon()
+        {
+            using (var bmp = new Bitmap(16, 16))
+            {
+                using (var g = System.Drawing.Graphics.FromImage(bmp))
+                using (var pen = new Pen(Color.Green, 2))
+                {
+                    g.Clear(Color.Transparent);
+                    g.DrawLine(pen, 8, 3, 8, 12);
+                    g.DrawLine(pen, 3, 8, 12, 8);
                 }
                 return Icon.FromHandle(bmp.GetHicon());
             }

@@ -198,6 +198,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <summary>A copy of the renderable and those below it, under new ids, not attached.</summary>
         IRenderable Clone();
 
+        /// <summary>A clone with the map of the ids of the originals (this and below) to their copies'.</summary>
+        IRenderable Clone(out Dictionary<string, string> renumbered);
+
+        /// <summary>The scene node the renderable draws through.</summary>
+        Geometrics.SceneNode Node { get; }
+
+        Geometrics.SceneNode GetNode();
+
+        bool TranslateEnabled { get; }
+
+        bool RotateEnabled { get; }
+
+        event EventHandler DeHighlighted;
+
         /// <summary>Which kinds of its content the renderable shows now.</summary>
         GRAPH_TYPE CurrentContent { get; set; }
 
@@ -259,8 +273,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <summary>Takes the renderable out of its scene and disposes it.</summary>
         void Destroy();
 
-        /// <summary>The scene node the renderable draws through.</summary>
-        Geometrics.SceneNode Node { get; }
+        Point3 Origin { get; }
+
+        /// <summary>The origin in world space.</summary>
+        Point3 NetOrigin { get; }
+
+        IRenderable GetMetageometryRenderable();
+
+        bool VertexKeyPoints { get; }
     }
 
     /// <summary>

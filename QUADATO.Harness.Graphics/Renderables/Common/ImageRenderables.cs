@@ -128,6 +128,23 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             }
         }
 
+        public Point3 LeftTop { get => _corners[LT]; set => SetCorner(LT, value); }
+
+        public Point3 RightTop { get => _corners[RT]; set => SetCorner(RT, value); }
+
+        public Point3 LeftBottom { get => _corners[LB]; set => SetCorner(LB, value); }
+
+        public Point3 RightBottom { get => _corners[RB]; set => SetCorner(RB, value); }
+
+        private void SetCorner(int index, Point3 p)
+        {
+            _corners[index] = p;
+            Update();
+        }
+
+        /// <summary>Width over height of the picture as placed; 0 while it has no height.</summary>
+        public float GetAspectRatio() => H > 0f ? W / H : 0f;
+
         private float W => _corners[LT].DistanceTo(_corners[RT]);
 
         private float H => _corners[LT].DistanceTo(_corners[LB]);

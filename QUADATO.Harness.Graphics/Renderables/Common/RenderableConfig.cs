@@ -15,6 +15,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <summary>While false, changed renderables are not pushed to the views.</summary>
         public static bool Process_Dirty { get; set; } = true;
 
+        /// <summary>Whether the exact (B-rep) data of imported models is read and kept with their renderables.</summary>
+        public static bool BRepProcessing { get; private set; } = true;
+
+        public static void SetBRepProcessing(bool on) => BRepProcessing = on;
+
         public static void Register(IRenderable renderable)
         {
             lock (_registry)

@@ -26,6 +26,68 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         /// <summary>The renderable's defining points (snap and hook-up points of the drawing).</summary>
         public virtual List<Point3> KeyPoints => GetKeyPointsForBounds().ToList();
 
+        #region undo records
+
+        /// <summary>
+        /// Records the transform before a change (Translate, Rotate, Scale as vectors, Origin as
+        /// the point it turns and scales about); <see cref="FillTransformUndoList"/> adds the values
+        /// after it.
+        /// </summary>
+        public void AddToTransformUndoList(Dictionary<string, ChangedItem> items)
+        {
+            items["Translate"] = new ChangedItem(this, nameof(Translation), Translation, null);
+            items["Rotate"] = new ChangedItem(this, nameof(Rotation), Rotation, null);
+            items["Scale"] = new ChangedItem(this, nameof(Scale), Scale, null);
+            items["Origin"] = new ChangedItem(this, "Origin", Translation.ToPoint3(), null);
+        }
+
+        public void FillTransformUndoList(Dictionary<string, ChangedItem> items)
+        {
+            Fill(items, "Translate", Translation);
+            Fill(items, "Rotate", Rotation);
+            Fill(items, "Scale", Scale);
+            Fill(items, "Origin", Translation.ToPoint3());
+        }
+
+        /// <summary>Records the renderable's shape (its key points) before a change; <see cref="FillModifyUndoList"/> adds it after.</summary>
+        public void AddToModifyUndoList(Dictionary<string, ChangedItem> items) => items["Modify"] = new ChangedItem(this, nameof(KeyPoints), KeyPoints, null);
+
+        public void FillModifyUndoList(Dictionary<string, ChangedItem> items) => Fill(items, "Modify", KeyPoints);
+
+        private void Fill(Dictionary<string, ChangedItem> items, string key, object value)
+        {
+            if (items.TryGetValue(key, out var item))
+                item.NewValue = value;
+            else
+                items[key] = new ChangedItem(this, key, null, value);
+        }
+
+        /// <summary>Moves the point <paramref name="grip"/> stands for to <paramref name="point"/>; a renderable that is
+        /// not reshaped point by point moves as a whole.</summary>
+        public virtual void ModifyPoint(R2DGripPoint grip, Point3 point)
+        {
+            if (grip == null || !grip.Center.IsValid() || !point.IsValid())
+                return;
+            TranslateBy(point - grip.Center);
+            grip.Center = point;
+        }
+
+        /// <summary>
+        /// Makes the renderable inert (not picked, selected or highlighted: a helper of an operator) or lively
+        /// again; without <paramref name="serialization"/> its node counts as a helper (not part of the drawing).
+        /// </summary>
+        public void MortifyRenderable(bool mortify = true, bool serialization = true)
+        {
+            Selectable = !mortify;
+            Highlightable = !mortify;
+            Node.IsHelper = !serialization;
+        }
+
+        /// <summary>Brings the renderable's points (and grips) in line before a drag reshapes it.</summary>
+        public virtual void RepositionPoints() => Update();
+
+        #endregion
+
         private readonly List<R2DGripPoint> _keyGrips = new List<R2DGripPoint>();
 
         /// <summary>Puts a grip at each key point into the view's grip points (replacing those shown before).</summary>
@@ -174,43 +236,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             return new Point3((float)value[0].NumVal, (float)value[1].NumVal, old.IsValid() ? old.Z : 0f);
         }
 
-        #region undo records
-
-        /// <summary>
-        /// Records the transform before a change (Translate, Rotate, Scale as vectors, Origin as
-        /// the point it turns and scales about); <see cref="FillTransformUndoList"/> adds the values
-        /// after it.
-        /// </summary>
-        public void AddToTransformUndoList(Dictionary<string, ChangedItem> items)
-        {
-            items["Translate"] = new ChangedItem(this, nameof(Translation), Translation, null);
-            items["Rotate"] = new ChangedItem(this, nameof(Rotation), Rotation, null);
-            items["Scale"] = new ChangedItem(this, nameof(Scale), Scale, null);
-            items["Origin"] = new ChangedItem(this, "Origin", Translation.ToPoint3(), null);
-        }
-
-        public void FillTransformUndoList(Dictionary<string, ChangedItem> items)
-        {
-            Fill(items, "Translate", Translation);
-            Fill(items, "Rotate", Rotation);
-            Fill(items, "Scale", Scale);
-            Fill(items, "Origin", Translation.ToPoint3());
-        }
-
-        /// <summary>Records the renderable's shape (its key points) before a change; <see cref="FillModifyUndoList"/> adds it after.</summary>
-        public void AddToModifyUndoList(Dictionary<string, ChangedItem> items) => items["Modify"] = new ChangedItem(this, nameof(KeyPoints), KeyPoints, null);
-
-        public void FillModifyUndoList(Dictionary<string, ChangedItem> items) => Fill(items, "Modify", KeyPoints);
-
-        private void Fill(Dictionary<string, ChangedItem> items, string key, object value)
-        {
-            if (items.TryGetValue(key, out var item))
-                item.NewValue = value;
-            else
-                items[key] = new ChangedItem(this, key, null, value);
-        }
-
-        #endregion
 
         /// <summary>
         /// Mirrors the renderable about the line through <paramref name="center"/>: vertical flips

@@ -6,5 +6,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// </summary>
     public interface IDrawingDerivationRoot
     {
+        string ID { get; }
     }
 }

@@ -216,6 +216,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public Point3 TextPosition { get; set; }
         public float TextRotation { get; set; }
+
+        /// <summary>
+        /// The rotation (radians) that keeps a text along <paramref name="angle"/> readable: turned by a half turn
+        /// when it would stand upside down, so the result lies in (-pi/2, pi/2].
+        /// </summary>
+        public float AdjustText(float angle)
+        {
+            double a = Math.IEEERemainder(angle, 2 * Math.PI);
+            if (a > Math.PI / 2)
+                a -= Math.PI;
+            else if (a <= -Math.PI / 2)
+                a += Math.PI;
+            return (float)a;
+        }
         public FlexFont TextFont { get; set; }
         public FlexLocation Location { get; set; }
         public TextBrackets Brackets { get; set; }

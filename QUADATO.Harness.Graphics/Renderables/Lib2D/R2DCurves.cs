@@ -41,10 +41,49 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             Update();
         }
 
+        public R2DCircularArc(Point3 start, Point3 middle, Point3 end) : this(start, middle, end, 0f, LPattern.Solid, FlexColor.Black, false) { }
+
+        /// <summary>The arc of a circle from the start through the middle to the end angle (radians).</summary>
+        public R2DCircularArc(Point3 center, float radius, float startAngle, float middleAngle, float endAngle)
+            : this(OnCircle(center, radius, startAngle), OnCircle(center, radius, middleAngle), OnCircle(center, radius, endAngle), 0f, LPattern.Solid, FlexColor.Black, false)
+        {
+            _givenCenter = center;
+            _givenRadius = radius;
+        }
+
+        private Point3 _givenCenter = Point3.Invalid;
+        private float _givenRadius;
+
+        private static Point3 OnCircle(Point3 c, float r, double angle) => new Point3(c.X + r * Math.Cos(angle), c.Y + r * Math.Sin(angle), c.Z);
+
+        /// <summary>The circle the angles are taken on: the one through the points, or the one given while they coincide.</summary>
+        private bool CircleForAngles(out Point3 c, out float r)
+        {
+            c = Center;
+            r = Radius;
+            if (!c.IsValid())
+            {
+                c = _givenCenter;
+                r = _givenRadius;
+            }
+            return c.IsValid();
+        }
+
         public Point3 StartPoint
         {
             get => _start;
             set { _start = value; Update(); }
+        }
+
+        /// <summary>Angle (radians) of the middle point; setting it moves the middle point on the circle.</summary>
+        public float MiddleAngle
+        {
+            get => AngleOf(_middle);
+            set
+            {
+                if (CircleForAngles(out var c, out var r))
+                    MiddlePoint = OnCircle(c, r, value);
+            }
         }
 
         public Point3 MiddlePoint
@@ -88,10 +127,29 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             return (float)Math.Atan2(p.Y - c.Y, p.X - c.X);
         }
 
-        /// <summary>Angle of the start point (radians); with <see cref="EndAngle"/> it runs counter-clockwise.</summary>
-        public float StartAngle => CounterClockwise ? AngleOf(_start) : AngleOf(_end);
+        /// <summary>
+        /// Angle of the start point (radians); with <see cref="EndAngle"/> it runs counter-clockwise. Setting
+        /// it moves the start point on the circle (the end point for <see cref="EndAngle"/>).
+        /// </summary>
+        public float StartAngle
+        {
+            get => CounterClockwise ? AngleOf(_start) : AngleOf(_end);
+            set
+            {
+                if (CircleForAngles(out var c, out var r))
+                    StartPoint = OnCircle(c, r, value);
+            }
+        }
 
-        public float EndAngle => CounterClockwise ? AngleOf(_end) : AngleOf(_start);
+        public float EndAngle
+        {
+            get => CounterClockwise ? AngleOf(_end) : AngleOf(_start);
+            set
+            {
+                if (CircleForAngles(out var c, out var r))
+                    EndPoint = OnCircle(c, r, value);
+            }
+        }
 
         /// <summary>The angle the arc spans (radians, 0..2 pi).</summary>
         public float Angle
@@ -219,6 +277,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         private readonly Unit2List _majorUnits = new Unit2List();
         private readonly Unit2List _minorUnits = new Unit2List();
         private Point3 _center, _major, _minor;
+
+        public R2DEllipse(Point3 center, Point3 major, Point3 minor, bool register) : this(center, major, minor, 0f, LPattern.Solid, FlexColor.Black, register) { }
 
         public R2DEllipse(Point3 center, Point3 major, Point3 minor, float width, LPattern pattern, FlexColor color, bool register)
             : base(new Point3[0], width, pattern, color, register)

@@ -17,8 +17,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             Options = options;
         }
 
-        /// <summary>The renderable the grip modifies.</summary>
-        public IRenderable Renderable => Link;
+        /// <summary>The renderable the grip modifies (a 2D layer renderable; null for others).</summary>
+        public BaseTransform2DLayerRenderable Renderable => Link as BaseTransform2DLayerRenderable;
 
         /// <summary>The grip still belongs to a renderable.</summary>
         public bool Attached => Link != null;
@@ -35,7 +35,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             LinkIndex = index;
         }
 
-        public IRenderable RndrLink => Link;
+        /// <summary>The 2D renderable clipped to (null when the link is not one).</summary>
+        public BaseTransform2DLayerRenderable RndrLink => Link as BaseTransform2DLayerRenderable;
 
         public int Index => LinkIndex;
     }

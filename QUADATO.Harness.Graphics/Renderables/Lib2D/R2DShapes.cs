@@ -218,7 +218,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         }
 
         /// <summary>Moves the corner <paramref name="grip"/> stands for to <paramref name="point"/>.</summary>
-        public void ModifyPoint(R2DGripPoint grip, Point3 point)
+        public override void ModifyPoint(R2DGripPoint grip, Point3 point)
         {
             int i = grip == null ? -1 : CornerIndex(grip.Options);
             if (i < 0)
@@ -240,6 +240,49 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         private float _radius;
 
         public R2DCircle(Point3 center, float radius, float width, LPattern pattern, FlexColor color) : this(center, radius, width, pattern, color, false) { }
+
+        public R2DCircle(Point3 center, float radius, bool register) : this(center, radius, 0f, LPattern.Solid, FlexColor.Black, register) { }
+
+        /// <summary>The circle through three points (see <see cref="PointC"/>).</summary>
+        public R2DCircle(Point3 pointA, Point3 pointB, Point3 pointC, bool register) : this(pointA, 0f, register)
+        {
+            _pointA = pointA;
+            _pointB = pointB;
+            PointC = pointC;
+        }
+
+        private Point3 _pointA = Point3.Invalid, _pointB = Point3.Invalid;
+
+        /// <summary>
+        /// The third point the circle passes through, with the first two given at construction. While the
+        /// three points are on a line, the circle is the one over the first two as diameter.
+        /// </summary>
+        public Point3 PointC
+        {
+            get => _pointC;
+            set
+            {
+                _pointC = value;
+                if (!_pointA.IsValid() || !_pointB.IsValid() || !value.IsValid())
+                    return;
+                double ax = _pointA.X, ay = _pointA.Y, bx = _pointB.X, by = _pointB.Y, cx = value.X, cy = value.Y;
+                double d = 2.0 * (ax * (by - cy) + bx * (cy - ay) + cx * (ay - by));
+                if (Math.Abs(d) < 1e-12)
+                {
+                    _center = new Point3((ax + bx) / 2, (ay + by) / 2, _pointA.Z);
+                    _radius = _center.DistanceTo(_pointA);
+                }
+                else
+                {
+                    double a2 = ax * ax + ay * ay, b2 = bx * bx + by * by, c2 = cx * cx + cy * cy;
+                    _center = new Point3((a2 * (by - cy) + b2 * (cy - ay) + c2 * (ay - by)) / d, (a2 * (cx - bx) + b2 * (ax - cx) + c2 * (bx - ax)) / d, _pointA.Z);
+                    _radius = _center.DistanceTo(_pointA);
+                }
+                Update();
+            }
+        }
+
+        private Point3 _pointC = Point3.Invalid;
 
         public R2DCircle(Point3 center, float radius, float width, LPattern pattern, FlexColor color, bool register)
             : base(new Point3[0], width, pattern, color, register)

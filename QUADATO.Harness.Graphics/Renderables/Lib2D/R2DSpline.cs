@@ -82,13 +82,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         protected override bool Closed => false;
 
-        /// <summary>Makes the measurement inert (not picked, selected or highlighted) or lively again.</summary>
-        public void MortifyRenderable(bool mortify)
-        {
-            Selectable = !mortify;
-            Highlightable = !mortify;
-        }
-
         public override void Update()
         {
             base.Update();

@@ -76,6 +76,17 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     {
         public TableConfiguration() : this(new string[0, 0], string.Empty, string.Empty, new float[0], new TableSettings()) { }
 
+        /// <summary>A configuration with its cell data and locks; the column widths follow from the texts.</summary>
+        public TableConfiguration(string[,] content, object[,] contentData, string caption, string note, TableSettings settings, bool fitTbWidth, bool lockContent, bool lockCaption, bool lockNote)
+            : this(content, caption, note, null, settings)
+        {
+            TContentData = contentData;
+            FitTbWidth = fitTbWidth;
+            LockContent = lockContent;
+            LockCaption = lockCaption;
+            LockNote = lockNote;
+        }
+
         public TableConfiguration(string[,] content, string caption, string note, float[] colWidths, TableSettings settings)
         {
             TContent = content ?? new string[0, 0];
@@ -233,6 +244,16 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         }
 
         public void RefreshContent() => Update();
+
+        /// <summary>Sets the data behind the cells (as [row, column]).</summary>
+        public void SetTableData(object[,] contentData)
+        {
+            TableConfigurationUI.TContentData = contentData;
+            Update();
+        }
+
+        /// <summary>Sets the cells' texts, keeping data and caption.</summary>
+        public void SetTableContent(string[,] content) => RefreshContent(content);
 
         public void RefreshContent(string[,] content) => RefreshContent(content, TableConfigurationUI.TContentData, TableConfigurationUI.Caption);
 

@@ -91,7 +91,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
                 c.Visible = visible;
         }
 
+        /// <summary>Adds a column of that property name with the given visibility.</summary>
+        public void Add(string name, bool visible) => Add(new TableColumnSetting(name, visible));
+
         public bool ContainsKey(string name) => this.Any(c => c.Name == name);
+
+        /// <summary>The column of that property name (null when there is none).</summary>
+        public TableColumnSetting this[string name] => this.FirstOrDefault(c => c.Name == name);
 
         public bool IsColumnVisible(string name) => this.Any(c => c.Name == name && c.Visible);
 

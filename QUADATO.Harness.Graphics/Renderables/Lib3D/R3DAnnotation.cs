@@ -43,6 +43,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         public FlexColor LineColor { get; set; } = FlexColor.Black;
 
+        /// <summary>The renderable the annotation belongs to (null: an independent annotation).</summary>
+        public Common.RenderableLink TargetLink { get; set; }
+
+        /// <summary>Where the text stands (the annotation's place).</summary>
+        public Point3 TextPosition
+        {
+            get => Translation.ToPoint3();
+            set
+            {
+                Translation = value.ToVector3();
+                Update();
+            }
+        }
+
         /// <summary>The key point the annotation points at (null: none).</summary>
         public IKeyPoint Target
         {

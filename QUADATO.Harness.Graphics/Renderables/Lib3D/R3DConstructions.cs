@@ -199,7 +199,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     }
 
     /// <summary>A flat quadrilateral (support plane or grid) given by its four corners in order.</summary>
-    public abstract class R3DQuadConstruction : R3DBaseTransformRenderable
+    public abstract class R3DQuadConstruction : R3DBaseTransformRenderable, QUADATO.Harness.Core.Interfaces.IPlanar
     {
         private Point3[] _corners;
 
@@ -209,6 +209,23 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         }
 
         public IReadOnlyList<Point3> Corners => _corners;
+
+        public Point3[] Points => (Point3[])_corners.Clone();
+
+        /// <summary>The middle of the four corners.</summary>
+        public Point3 PlaneCenter => new Point3((_corners[0].X + _corners[1].X + _corners[2].X + _corners[3].X) / 4f,
+            (_corners[0].Y + _corners[1].Y + _corners[2].Y + _corners[3].Y) / 4f, (_corners[0].Z + _corners[1].Z + _corners[2].Z + _corners[3].Z) / 4f);
+
+        /// <summary>The unit normal of the plane (first side crossed with the last, counter-clockwise corners: towards the viewer).</summary>
+        public Vector3 PlaneNormal
+        {
+            get
+            {
+                var n = Vector3.Cross(_corners[1] - _corners[0], _corners[3] - _corners[0]);
+                n.Normalize();
+                return n;
+            }
+        }
 
         /// <summary>Sets the four corners at once.</summary>
         public void ChangeParameters(Point3 p1, Point3 p2, Point3 p3, Point3 p4)
@@ -396,11 +413,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         public PinInfo PinInfo { get; set; }
 
-        /// <summary>Gives the pin its own colour (the pin type's colour).</summary>
-        public void SetColorSpec(FlexColor color)
-        {
-            Style = new Style(ID) { Color = color };
-        }
+        /// <summary>The pin's designation (its pin info's name; the renderable's name without one).</summary>
+        public string PinDesignation => PinInfo?.Name ?? Name;
     }
 
     /// <summary>A super pin of a connector: one pin standing for <see cref="PinCount"/> pins.</summary>

@@ -16,6 +16,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     {
         private readonly SphereGeometry _sphere;
 
+        /// <summary>Radius of a control point's sphere over the radius of the path it sits on (a little thicker, so it shows).</summary>
+        public const float RadiusRatio = 1.2f;
+
         public R3DControlPoint() : this(Point3.Zero, 0f, null) { }
 
         public R3DControlPoint(Point3 center, float radius, IRenderableParams prms) : base(prms)
@@ -148,6 +151,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public R3DPinBase(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
 
         public QUADATO.Harness.Core.LibEntities.Enums.PinType PinType { get; set; }
+
+        /// <summary>Gives the pin its own colour (the pin type's colour).</summary>
+        public void SetColorSpec(MathLib.Styling.FlexColor color)
+        {
+            Style = new Style(ID) { Color = color };
+        }
     }
 
     /// <summary>A connection pin of a connector, facing a direction.</summary>

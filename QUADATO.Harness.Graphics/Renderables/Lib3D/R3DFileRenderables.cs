@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
@@ -79,6 +80,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public R3DAssemblyMember(bool register, IRenderableParams prms) : base(register, prms) { }
 
         public bool CompositionVisible { get; set; }
+
+        /// <summary>The library part the member shows.</summary>
+        public QUADATO.Harness.Core.Library.GenericPart Part { get; set; }
+
+        /// <summary>The renderables of the member that the part keeps hidden.</summary>
+        public List<IRenderable> InvisibleRenderables { get; } = new List<IRenderable>();
+
+        /// <summary>Records renderables of the member that stay hidden (as the part has them).</summary>
+        public void AddInvisible(IEnumerable<IRenderable> renderables)
+        {
+            foreach (var r in renderables)
+                if (r != null && !InvisibleRenderables.Contains(r))
+                    InvisibleRenderables.Add(r);
+        }
     }
 
     /// <summary>An assembly member showing a library part (the new assembly placement).</summary>
@@ -89,7 +104,5 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             Part = part;
             Name = part?.Name;
         }
-
-        public QUADATO.Harness.Core.Library.GenericPart Part { get; }
     }
 }

@@ -45,6 +45,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>Number of control points of all branches.</summary>
         public int CPCount => _branches.Values.Sum(b => b.Count);
 
+        /// <summary>
+        /// Where <paramref name="point"/> projects onto the segment from <paramref name="from"/> to <paramref name="to"/>:
+        /// 0 at the first point, 1 at the second (clamped to the segment).
+        /// </summary>
+        public float ComputeProjectionCoeficient(OrientedPoint from, OrientedPoint to, Point3 point)
+        {
+            Vector3 d = to.Coordinates - from.Coordinates;
+            float len2 = Vector3.Dot(d, d);
+            if (len2 <= 0f || !point.IsValid())
+                return 0f;
+            float t = Vector3.Dot(point - from.Coordinates, d) / len2;
+            return Math.Max(0f, Math.Min(1f, t));
+        }
+
         /// <summary>Length of all branches' centre lines.</summary>
         public float Length => _branches.Values.Sum(BranchLength);
 

@@ -50,6 +50,17 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>The part of the manipulator in use (none until an operator or a pick sets it).</summary>
         public Manipulator3DOptions Options { get; set; }
 
+        /// <summary>Which axes (X, Y, Z) of the manipulator may be used.</summary>
+        public bool[] AxisUsability { get; } = { true, true, true };
+
+        public void SetAxisUsability(bool x, bool y, bool z)
+        {
+            AxisUsability[0] = x;
+            AxisUsability[1] = y;
+            AxisUsability[2] = z;
+            Update();
+        }
+
         public Point3 Origin => Translation.ToPoint3();
 
         /// <summary>A ring of <paramref name="segments"/> lines about an axis through the origin.</summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -116,6 +117,46 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         {
             _intersects.Insert(index, intersect);
             _geometry.InsertPoint(index, center, intersect ? -1f : radius);
+        }
+
+        /// <summary>
+        /// The segment between control points nearest to a pixel of the view (as the view maps world to pixels):
+        /// returns the index a control point put there would take (the segment's end point), or -1 when no
+        /// segment passes within the tube's width (at least 5 pixels) of the pixel. <paramref name="position"/>
+        /// gets the world point of the segment nearest to the pixel.
+        /// </summary>
+        public int GetNearestSegment(Point3 pixelLoc, ref Point3 position, Func<Point3, Point3> windowToPixel, Func<Point3, Point3> windowToWorld,
+            Func<Point3, Point3> worldToPixel, Func<Point3, Point3> pixelToWorld)
+        {
+            if (worldToPixel == null || !pixelLoc.IsValid() || Count < 2)
+                return -1;
+            var net = GetNetTransform();
+            int best = -1;
+            double bestDist = double.MaxValue, bestT = 0;
+            Point3 bestA = Point3.Invalid, bestB = Point3.Invalid;
+            for (int i = 0; i + 1 < Count; i++)
+            {
+                Point3 a = net.TransformPoint(this[i]), b = net.TransformPoint(this[i + 1]);
+                Point3 pa = worldToPixel(a), pb = worldToPixel(b);
+                double dx = pb.X - pa.X, dy = pb.Y - pa.Y, len2 = dx * dx + dy * dy;
+                double t = len2 <= 0 ? 0 : Math.Max(0, Math.Min(1, ((pixelLoc.X - pa.X) * dx + (pixelLoc.Y - pa.Y) * dy) / len2));
+                double cx = pa.X + t * dx - pixelLoc.X, cy = pa.Y + t * dy - pixelLoc.Y;
+                double dist = Math.Sqrt(cx * cx + cy * cy);
+                Point3 edge = worldToPixel(new Point3(a.X + Radius, a.Y, a.Z));
+                double limit = Math.Max(5.0, Math.Sqrt((edge.X - pa.X) * (edge.X - pa.X) + (edge.Y - pa.Y) * (edge.Y - pa.Y)));
+                if (dist <= limit && dist < bestDist)
+                {
+                    best = i + 1;
+                    bestDist = dist;
+                    bestT = t;
+                    bestA = a;
+                    bestB = b;
+                }
+            }
+            if (best < 0)
+                return -1;
+            position = new Point3(bestA.X + bestT * (bestB.X - bestA.X), bestA.Y + bestT * (bestB.Y - bestA.Y), bestA.Z + bestT * (bestB.Z - bestA.Z));
+            return best;
         }
 
         public void RemoveControlPointAt(int index)

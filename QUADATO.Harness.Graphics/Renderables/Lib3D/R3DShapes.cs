@@ -70,6 +70,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         public float Length => _line.Length;
 
+        /// <summary>The line as a vector from its start to its end point.</summary>
+        public Vector3 AsVector() => EndPoint - StartPoint;
+
         protected override IEnumerable<Point3> GetKeyPointsForBounds()
         {
             yield return StartPoint;

@@ -52,8 +52,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             }
         }
 
-        /// <summary>The step as shown to the user.</summary>
-        public string Spacing => _degrees + "°";
+        /// <summary>The number of segments the step divides a full turn into.</summary>
+        public uint Spacing => _degrees > 0f ? (uint)Math.Round(360.0 / _degrees) : 0u;
 
         public LocalGridSpacing Clone() => new LocalGridSpacing { _degrees = _degrees };
 
@@ -225,6 +225,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         public int Dividing1UI { get; set; }
 
         public int Dividing2UI { get; set; }
+
+        /// <summary>Cells along the side from corner 1 to 2 (<see cref="Dividing1UI"/>); setting it redraws the grid.</summary>
+        public int Count12
+        {
+            get => Dividing1UI;
+            set { Dividing1UI = value; Update(); }
+        }
+
+        /// <summary>Cells along the side from corner 1 to 4 (<see cref="Dividing2UI"/>).</summary>
+        public int Count14
+        {
+            get => Dividing2UI;
+            set { Dividing2UI = value; Update(); }
+        }
 
         public Point3 GetCorner(int index) => _corners[index];
 

@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public float HarnessScale { get; set; } = 1f;
 
         /// <summary>Places the point's drawing and notes again (after its harness was rescaled).</summary>
-        public virtual void RepositionPoints() => Update();
+        public override void RepositionPoints() => Update();
 
         /// <summary>Takes over the note settings of the fan the point belongs to.</summary>
         public void PropageteFanProps(Point3 fanCenter, bool showNote, bool showInner, FlexFont noteFont, bool alignText, VAlignEnum vAlign, float vAlignOffset)

@@ -50,7 +50,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         }
 
         /// <summary>Moves the shown grips to the current corners.</summary>
-        public void RepositionPoints()
+        public override void RepositionPoints()
         {
             var corners = Corners;
             for (int i = 0; i < _grips.Count && i < corners.Length; i++)

@@ -81,7 +81,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// <summary>The columns of a part accessory table.</summary>
     public class PartAccessoryCols : InitTableCols
     {
-        public PartAccessoryCols(bool init = false) : base(init) { }
+        /// <param name="assignEvent">Made for a new table (callers name it so; see <see cref="InitTableCols.Init"/>).</param>
+        public PartAccessoryCols(bool assignEvent = false) : base(assignEvent) { }
     }
 
     /// <summary>The columns of a special components (splice, resistor, capacitor, fuse ...) table.</summary>

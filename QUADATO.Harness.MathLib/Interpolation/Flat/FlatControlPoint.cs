@@ -58,7 +58,9 @@ namespace QUADATO.Harness.MathLib.Interpolation.Flat
         /// <summary>A fold purely to the left (025 OccNFlatPoint flips the side later branches stack on).</summary>
         PureLeft = 262144,
         /// <summary>A fold purely to the right.</summary>
-        PureRight = 524288
+        PureRight = 524288,
+        /// <summary>The middle point of a flat cable, the one point that may link to an in-line super pin (017 CmdD3DPoint2Point).</summary>
+        Center = 1048576
     }
 
     /// <summary>

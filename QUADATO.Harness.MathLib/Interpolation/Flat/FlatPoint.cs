@@ -28,7 +28,10 @@ namespace QUADATO.Harness.MathLib.Interpolation.Flat
         public float Height { get; set; }
 
         /// <summary>The same section with width and height grown by <paramref name="ratio"/> (1.1 = 10 % larger).</summary>
-        public FlatPoint GetMagnifiedPoint(float ratio) => new FlatPoint(Center, Orientation, Width * ratio, Height * ratio);
+        public FlatPoint GetMagnifiedPoint(float ratio) => GetMagnifiedPoint(ratio, ratio);
+
+        /// <summary>The same section with its width grown by <paramref name="widthRatio"/> and its height by <paramref name="heightRatio"/>.</summary>
+        public FlatPoint GetMagnifiedPoint(float widthRatio, float heightRatio) => new FlatPoint(Center, Orientation, Width * widthRatio, Height * heightRatio);
 
         /// <summary>The section moved and turned by a transformation.</summary>
         public static FlatPoint operator *(Matrix4 m, FlatPoint p)

@@ -6,11 +6,12 @@ namespace QUADATO.Harness.MathLib.Utils.Dimensions
     /// </summary>
     public enum DimOrientation
     {
+        // The numbers are those of the API's ApiDimensionOrientation (018 converts by cast).
         /// <summary>Not decided yet.</summary>
-        Unset,
-        Horizontal,
-        Vertical,
+        Unset = 0,
         /// <summary>Along the line between the measured points.</summary>
-        Aligned
+        Aligned = 1,
+        Horizontal = 2,
+        Vertical = 3
     }
 }

@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Core.Commands.Recordable
 
         public IEnumerable<T> Commands => _cmds;
 
-        public void AddCommand(T cmd, IEnumerable<Input> data)
+        public void AddCommand(T cmd, IEnumerable<Input> data = null)
         {
             _cmds.Add(cmd);
             _inputs.Add(cmd, data);

@@ -219,6 +219,18 @@ namespace QUADATO.Harness.Core.Commands.Recordable
             return null;
         }
 
+        /// <summary>A point as its recorded input (017's input operators fill PointInput members with it).</summary>
+        public static PointInput ToInput(Point3 value)
+        {
+            return (PointInput)ToInput((object)value);
+        }
+
+        /// <summary>A vector as its recorded input (017's input operators fill VectorInput members with it).</summary>
+        public static VectorInput ToInput(Vector3 value)
+        {
+            return (VectorInput)ToInput((object)value);
+        }
+
         /// <summary> Converts the <see cref="Input" /> into a data object. The return value depends on the number and type of values in the input. Returns null if there
         /// is no conversion. </summary>
         public static object ToObject(Input input, bool assertConversion = true)

@@ -160,7 +160,7 @@ namespace QUADATO.Harness.Core.Serialization.Managers
         /// Only FlexFile writers are tracked; memory-backed writers of other types return without
         /// cleanup.
         /// </summary>
-        public static void FinalizeWriterStream(IFlexWriter flexWriter, bool changed)
+        public static void FinalizeWriterStream(IFlexWriter flexWriter, bool changed = true)
         {
             if (!(flexWriter is FlexFile flexFile))
                 return;

@@ -1967,7 +1967,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Never,
             OnRedo,
             OnUndo,
-            Everytime
+            Everytime,
+            /// <summary>Flag of a command to run with the graphics updates (017's multi-command handler runs it in group 4).</summary>
+            Gfx = 4
         }
 
         public struct MergeSPData

@@ -454,7 +454,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		public override IEnumerable<BaseGraphOccWsp> GetExportableChildren()
 		{
 			List<BaseGraphOccWsp> occGs = new List<BaseGraphOccWsp>();
-			foreach (IOccCablesSubpart entity in GetAllSubEntities(onlyFromMyWire: true))
+			foreach (IOccCablesSubpart entity in GetAllSubEntities(includeShieldWires: true))
 			{
 				if (entity is BaseGraphOccWsp)
 				{

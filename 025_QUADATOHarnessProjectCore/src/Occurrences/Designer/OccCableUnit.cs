@@ -483,6 +483,22 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	    }
 
         /// <summary>
+        /// The occurrence of the cable unit's document with this ID, or null.
+        /// </summary>
+        public BaseOccurrence GetOccurrence(string id)
+        {
+            return _organizer.GetOccurrenceByID(id);
+        }
+
+        /// <summary>
+        /// IDs of the occurrences slaved to the given one.
+        /// </summary>
+        public IEnumerable<string> GetSlavedContent(BaseOccurrence occ)
+        {
+            return _organizer.GetSlavedOccs(occ).Select(slave => slave.ID);
+        }
+
+        /// <summary>
         /// Related occs.
         /// </summary>
         /// <returns></returns>

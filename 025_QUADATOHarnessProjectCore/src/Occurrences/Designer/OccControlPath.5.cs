@@ -335,6 +335,20 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             // the first occurrence in control-point order.
             return ret.Distinct();
         }
+        /// <summary>
+        /// The nearest parent bundle that is shown: a hidden parent is climbed through to its own
+        /// shown parent. Null when no parent bundle is shown.
+        /// </summary>
+        public IOccBundle GetOpenVisibleParent() {
+            foreach (var parent in GetParentIBundles<IOccBundle>()) {
+                if (parent is BaseGraphOcc graphParent && graphParent.Visible)
+                    return parent;
+                if (parent is OccControlPath parentPath && parentPath.GetOpenVisibleParent() is IOccBundle upper)
+                    return upper;
+            }
+            return null;
+        }
+
         #region The points are on the way between 
 
         public bool IsVisibleBetween(OccControlPoint point1, OccControlPoint point2, List<string> allCpointsIDs) {
@@ -366,7 +380,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                         if(item == null)
                             return pId;
                         else
-                            return DiveIn(item.IoID);
+                            return DiveIn(item);
                     }
                     pointId = DiveIn(pointId);
                     destIndex = allCpointsIDs.IndexOf(pointId);

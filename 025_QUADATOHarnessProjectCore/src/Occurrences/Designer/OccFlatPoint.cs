@@ -338,7 +338,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		private DFC GetDoubleFoldCurve(Vector3Pair vin, Vector3Pair vout)
 		{
 			Vector3 axis = new Vector3();
-			float angle = (float)Math3D.GetAngleAndAxis(vin.Direction, vout.Direction, ref axis, vin.Normal);
+			float angle = (float)Math3D.GetAngleAndAxis(vin.Direction, vout.Direction, out axis, vin.Normal);
 			// GetAngleAndAxis yields an unsigned angle; the sign of the axis against the incoming
 			// normal makes it signed.
 			angle *= MathUtils.Sgn(axis.DotProduct(vin.Normal));
@@ -522,7 +522,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			Vector3Pair outV = new Vector3Pair();
 			if (IsSimpleFolded)
 			{
-				Interpolator.ComputeKvector(orientIn, orientOut, FoldUp, ref outV);
+				Interpolator.ComputeKvector(orientIn, orientOut, FoldUp, out outV);
 			}
 			else if (IsDoubleFolded)
 			{

@@ -28,7 +28,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "Supplier", "Manufacturer", "InBom" })]
 	[SerializedClass("o3_harness")]
 	[Serializable]
-	public class OccHarness : BaseNonGraphOcc, IDesignerVirtualOccGroupMaster, IVirtualOccGroupMaster, IOccGroupMaster, IExportableGroupMaster, IOccurrence, IRelationTarget, ICloneable, ISelectableHl<BaseOccurrence>, ISelectable<BaseOccurrence>, ITreeEntityDescriptor<BaseOccurrence>, ITreeEntity<BaseOccurrence>, IIDentifiable, IParentOf<BaseOccurrence>, IChildOf<BaseOccurrence>, INameable, IManagedByObjectLoader, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IPlatformSynchronizable, ITransformRelatedObjects, IUVPDOccHarness, IUVPDVirtualGroup, IUVPOccurrence
+	public class OccHarness : BaseNonGraphOcc, IDesignerOccurrence, IDesignerVirtualOccGroupMaster, IVirtualOccGroupMaster, IOccGroupMaster, IExportableGroupMaster, IOccurrence, IRelationTarget, ICloneable, ISelectableHl<BaseOccurrence>, ISelectable<BaseOccurrence>, ITreeEntityDescriptor<BaseOccurrence>, ITreeEntity<BaseOccurrence>, IIDentifiable, IParentOf<BaseOccurrence>, IChildOf<BaseOccurrence>, INameable, IManagedByObjectLoader, IOccRapidPrototypeable, IPlatformIdentifiable, IIndentifiableByHarnessProDGuid, IPlatformSynchronizable, ITransformRelatedObjects, IUVPDOccHarness, IUVPDVirtualGroup, IUVPOccurrence
 	{
 		[SerializedAttribute("ernr")]
 		protected string _erpNumberCustom = string.Empty;

@@ -279,6 +279,33 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.HarnessPathGraph
             return org.GetSlavedOccsIs<OccControlPoint, OccControlPoint>(path as BaseOccurrence);
         }
         #endregion
+        /// <summary>
+        /// Splits the graph at root: each branch leaving root (root itself left out) becomes a graph
+        /// of its own, and every node of a branch maps to its branch. Nodes are matched by ID, so a
+        /// new node of the same point finds its branch.
+        /// </summary>
+        public Dictionary<OcpNode, TGraph> DivideToSubtrees<TGraph>(OcpNode root) where TGraph : OcpGraph
+        {
+            var rest = Copy();
+            rest.RemoveNode(root);
+            var result = new Dictionary<OcpNode, TGraph>(new NodeIDComparer());
+            foreach (TGraph branch in rest.GetConnectedComponents(false).Cast<TGraph>())
+            {
+                foreach (OcpNode node in branch.GetNodes())
+                {
+                    result[node] = branch;
+                }
+            }
+            return result;
+        }
+
+        private class NodeIDComparer : IEqualityComparer<OcpNode>
+        {
+            public bool Equals(OcpNode x, OcpNode y) => x?.ID == y?.ID;
+
+            public int GetHashCode(OcpNode node) => node.ID?.GetHashCode() ?? 0;
+        }
+
         #region Graph<OccControlPoint, OcpNode, OcpEdge>
         protected override Graph<OccControlPoint, OcpNode, OcpEdge> NewInstance()
         {

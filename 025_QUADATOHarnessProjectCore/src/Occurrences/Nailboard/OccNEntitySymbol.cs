@@ -690,6 +690,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			#endregion
 			return true;
 		}
+		/// <summary>
+		/// The undo path of the symbol: its drawing's ID, then its own.
+		/// </summary>
+		public HPath GetPath()
+		{
+			return new HPath(Drawing?.ID, ID);
+		}
 		#endregion
 	}
 }

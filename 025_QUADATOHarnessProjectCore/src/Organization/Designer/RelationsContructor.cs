@@ -193,7 +193,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Designer
             // protections are attached; other paths get just the relations.
             if (cpath is OccBundle bundle)
             {
-                bundle.UpdateSurface(addObjsToOrganizer: true);
+                bundle.UpdateSurface(recomputeRad: true);
                 bundle.UpdateCPColorRadius();
             }
         }

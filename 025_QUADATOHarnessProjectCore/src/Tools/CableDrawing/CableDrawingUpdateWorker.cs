@@ -75,7 +75,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			// built, because both lists read _loadedDesigners.
 			cableDrawing.RefreshCableDrawingSources(inputs, currentVariant);
 			PreLoadCableDrawingSources(cableDrawing);
-			cableDrawing.StorePropertiesForOffLineUse(offlineUse: true);
+			cableDrawing.StorePropertiesForOffLineUse(updateSourceStorage: true);
 			List<string> missingCableUnits = GetMissingCableUnitsIdws(cableDrawing, inputs);
 			List<string> invalidCableUnits = GetInvalidCableUnitsIdws(cableDrawing, inputs);
 			if (invalidCableUnits.Count > 0)
@@ -86,7 +86,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			{
 				// Layout graphs are rebuilt here so each old sub cable unit's relative layout and
 				// main edge directions can be captured before anything is removed.
-				cableDrawing.PrepareCableUnitLayoutGraphs(recalculateGraphNodeGroups: true);
+				cableDrawing.PrepareCableUnitLayoutGraphs(replaceAll: true);
 				List<SubCableUnit> oldSubCableUnits = CableDrawingUtilities.GetSubCableUnits(cableDrawing);
 				foreach (SubCableUnit subcable in oldSubCableUnits)
 				{
@@ -173,8 +173,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				RemoveCableUnits(cableDrawing, missingCableUnits);
 				// Graphs are rebuilt again after removal, so any graph left with no nodes can be
 				// dropped below.
-				cableDrawing.PrepareCableUnitLayoutGraphs(recalculateGraphNodeGroups: true);
-				cableDrawing.UpdateCableUnitLayoutGraphs();
+				cableDrawing.PrepareCableUnitLayoutGraphs(replaceAll: true);
+				cableDrawing.UpdateCableUnitLayoutGraphs(update: true);
 				OccurrenceIDComparer idComparer = new OccurrenceIDComparer();
 				HashSet<BaseOccurrence> CuOcc = new HashSet<BaseOccurrence>(idComparer);
 				foreach (string idw in cableUnitOccUpdates.Keys)
@@ -469,7 +469,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			// This snapshot is taken before ApplyDisplayConfigurationForOccs, so the loop below
 			// sees only tables and symbols that step created.
 			HashSet<BaseOccurrence> occsBeforeUpdate = cableDrawing.GetOrganizerOccurrences().ToHashSet(new OccurrenceIDComparer());
-			cableDrawing.ApplyDisplayConfigurationForOccs(allAddedOccs, loadDisplayValSet: true);
+			cableDrawing.ApplyDisplayConfigurationForOccs(allAddedOccs, doShowWires: true);
 			foreach (BaseOccurrence occur in cableDrawing.GetOrganizerOccurrences().Where((BaseOccurrence occ) => !occsBeforeUpdate.Contains(occ)))
 			{
 				if (!masterOccTypes.Contains(occur.GetType()))
@@ -1333,10 +1333,10 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				}
 			}
 			List<OccNBOMAnnotation> createdAnnotations = new List<OccNBOMAnnotation>();
-			BOMAnnotationUtilities.GenerateAnnotations(cableDrawing, notCreateForThese, cableKey2ReportEntry, accessoryOrigId2ReportEntry, createdAnnotations);
+			BOMAnnotationUtilities.GenerateAnnotations(cableDrawing, notCreateForThese, cableKey2ReportEntry, accessoryOrigId2ReportEntry, createdAnnotations, null);
 			foreach (OccNBOMAnnotation annotation in createdAnnotations)
 			{
-				annotation.UpdateContent(cableDrawing.CurrentDisplayConfiguration, loadBomValSet: true);
+				annotation.UpdateContent(cableDrawing.CurrentDisplayConfiguration, applyDisplayConfiguration: true);
 			}
 		}
 

@@ -1458,7 +1458,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 
                     return connector.PinsAndGroupPin.Any(pin =>
                         pin.GetConnectedWires().Any(wire => cuOccurrences.Contains(wire as BaseOccurrence)) ||
-                        pin.GetNodes().Any(node => cuOccurrences.Contains(node.GetControlPath(false))));
+                        pin.GetNodes().Any(node => cuOccurrences.Contains(node.GetControlPath())));
                 }
             }
 

@@ -203,7 +203,7 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
         /// <summary>Id of the shared shell (kept when the reference is stored).</summary>
         public System.Guid SharedId { get; private set; }
 
-        public QUADATO.Harness.Graphics.Base.SharedGeometryBase GetSharedGeometry(SceneNode node) => Shell;
+        public QUADATO.Harness.Graphics.Base.SharedGeometryBase GetSharedGeometry(SceneNode node = null) => Shell;
 
         public override void Write(BinaryWriter w) => w.Write(SharedId.ToByteArray());
 

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
 
     public static class PlatformSearchHelper
     {
-        public static T FindInCable<T>(BaseMultiGraphOcc cable, string wirename) where T: BaseOccurrence
+        public static T FindInCable<T>(this BaseMultiGraphOcc cable, string wirename) where T: BaseOccurrence
         {
             if (cable is null) {
                 return null;
@@ -45,12 +45,21 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
             return FindInCable<BaseOccurrence>(cable, wirename).Enumerate().OfType<T>().FirstOrDefault();
         }
 
-        public static BaseMultiGraphOcc FindCableForCableConnection(ConnectionLine model, PlatformDataSearcher searcher)
+        public static BaseMultiGraphOcc FindCableForCableConnection(this ConnectionLine model, PlatformDataSearcher searcher)
         {
             if ((model.GetParentLine() as CableLine) is CableLine cable) {
                 return searcher.FindOccurrence(cable) as BaseMultiGraphOcc;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Whether one of the occurrence's library names is the given part name (case ignored, as in
+        /// HasNameAndVariant).
+        /// </summary>
+        public static bool OccContainsLibraryName(BaseOccurrence occ, string partName)
+        {
+            return occ.GetLibraryNames().Any(ln => ln.Name.Equals(partName, StringComparison.OrdinalIgnoreCase));
         }
 
         public static bool HasNameAndVariant(this BaseOccurrence occ, string partName, string partVariant, bool caseSensitive = false)

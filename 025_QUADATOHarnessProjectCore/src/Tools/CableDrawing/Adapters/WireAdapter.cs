@@ -142,7 +142,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                         // A cable shield wire inside its own shield does not follow the shield's
                         // rotation. Every other bundle relation passes rotation on to the wire.
                         var propagateRotation = !(occ2D is OccCCableShieldWire && bundle2D is OccCShield);
-                        designer2D.AddOccOccRelation(bundle2D, occ2D, GetRelationType(bundle2D, occ2D), nDistributeObjects: -1, nActions: GetRelationActions(RelationType.cOCCOCCRELATION_CONTAINMENT), bPropagateRotation: propagateRotation);
+                        designer2D.AddOccOccRelation(bundle2D, occ2D, GetRelationType(bundle2D, occ2D), order: -1, actions: propagateRotation ? GetRelationActions(RelationType.cOCCOCCRELATION_CONTAINMENT).Append(RelationAction.Rotation) : GetRelationActions(RelationType.cOCCOCCRELATION_CONTAINMENT));
                     }
                 }
             }

@@ -1,0 +1,160 @@
+using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.LibEntities.Entities;
+using QUADATO.Harness.Core.LibEntities.Enums;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.MathLib.Styling;
+using QUADATO.Harness.MathLib.Utils;
+
+namespace QUADATO.Harness.ProjectCore
+{
+    public partial class ProjectLibPool
+    {
+        /// <summary>
+        /// Resolves or creates the rapid-prototype connector library entity for a definition. The
+        /// entity kind follows the connectable type (terminal, connecting location, relay, signal
+        /// device, otherwise a connector); it lies in the rapid-prototype category, has one super pin
+        /// whose template pin is named by the definition's pin prefix, and the definition's pin count.
+        /// The definition's ID names the entity, so the same definition and kind give the same entity;
+        /// another kind of the same definition gets its own ID.
+        /// </summary>
+        public LibEntity GetEntityRPConnector(RPConnectorDefinition def, ConnectableObjectType type)
+        {
+            ConnectorBase entity;
+            switch (type)
+            {
+                case ConnectableObjectType.Terminal: entity = new Terminal(); break;
+                case ConnectableObjectType.ConnectingLocation: entity = new ConnectableObject(); break;
+                case ConnectableObjectType.RelayContactor: entity = new RelayContactor(); break;
+                case ConnectableObjectType.SignalDevice: entity = new SignalDevice(); break;
+                default: entity = new Connector(); break;
+            }
+
+            var key = def.ID.ToString() + (entity is Connector ? "" : "_" + entity.GetType().Name);
+            if (_rpEntities.TryGetValue(key, out var known))
+            {
+                return known;
+            }
+
+            InitRPEntity(entity, def);
+            if (!(entity is Connector))
+            {
+                entity.GUID = GuidUtils.GenerateGUID();
+            }
+            entity.PinCount.ValueHolder.NumVal = def.PinCount.ValueHolder.NumVal;
+            entity.Superpin = new SuperPinInfo(GuidUtils.GenerateGUID(), def.PinNamePrefix) { Flat = def.Flat };
+            entity.Superpin.Pins.Add(new PinInfo(GuidUtils.GenerateGUID(), def.PinNamePrefix, false, false, false, 0f, "",
+                def.ColorPin, 0f, (float)def.SizePin.ValueHolder.NumVal, entity.PinType));
+
+            return AddRPEntity(key, entity);
+        }
+
+        /// <summary>
+        /// Resolves or creates the rapid-prototype wire for a definition: core size, outside diameter
+        /// and colour come from the definition, whose ID names the wire.
+        /// </summary>
+        public LibEntity GetEntityRPWire(RPWireDefinition def)
+        {
+            var key = def.ID.ToString();
+            if (_rpEntities.TryGetValue(key, out var known))
+            {
+                return known;
+            }
+
+            var wire = new Wire();
+            InitRPEntity(wire, def);
+            wire.CoreSize.ValueHolder.NumVal = def.CoreSize.ValueHolder.NumVal;
+            wire.OutsideDiameter.ValueHolder.NumVal = def.OuterDiameter.ValueHolder.NumVal;
+            wire.Color_FC = def.Color;
+            return AddRPEntity(key, wire);
+        }
+
+        /// <summary>
+        /// Resolves or creates the rapid-prototype special component (splice, fuse, light, resistor,
+        /// capacitor) of a definition: its kind comes from the definition, its pins from one
+        /// template pin named by the definition's prefix and the definition's pin count.
+        /// </summary>
+        public LibEntity GetEntityRPSpecialEntity(RPSpecialComponentDefinition def)
+        {
+            var key = def.ID.ToString();
+            if (_rpEntities.TryGetValue(key, out var known))
+            {
+                return known;
+            }
+
+            var component = def.GetEntity();
+            InitRPEntity(component, def);
+            component.PinCount.ValueHolder.NumVal = def.PinCount.ValueHolder.NumVal;
+            component.Pins.Add(new PinInfo(GuidUtils.GenerateGUID(), def.PinNamePrefix, false, false, false, 0f, "",
+                def.Color, 0f, 0f, component.PinType));
+            return AddRPEntity(key, component);
+        }
+
+        /// <summary>
+        /// Resolves or creates the rapid-prototype cable of a definition: an insulator holding one
+        /// template wire (named by the wire prefix, with the wire core size, diameter and colour);
+        /// the wire count and the cable's diameter and colour come from the definition.
+        /// </summary>
+        public LibEntity GetEntityRPCable(RPCableDefinition def)
+        {
+            var key = def.ID.ToString();
+            if (_rpEntities.TryGetValue(key, out var known))
+            {
+                return known;
+            }
+
+            var cable = new Cable();
+            InitRPEntity(cable, def);
+            cable.WireCount.ValueHolder.NumVal = def.WireCount.ValueHolder.NumVal;
+            cable.OutsideDiameter.ValueHolder.NumVal = def.CableDiameter.ValueHolder.NumVal;
+            cable.Color.ValueHolder = new ValueHolder(def.CableColor);
+            var insulator = new CableEntInsulator() { Color = def.CableColor };
+            var wire = new CableEntWire(def.WireNamePrefix) { Color = def.WireColor };
+            wire.CoreSize.ValueHolder.NumVal = def.WireCoreSize.ValueHolder.NumVal;
+            wire.OutsideDiameter.ValueHolder.NumVal = def.WireOuterDiameter.ValueHolder.NumVal;
+            insulator.Add(wire);
+            cable.Root.Add(insulator);
+            return AddRPEntity(key, cable);
+        }
+
+        /// <summary>
+        /// Resolves or creates the rapid-prototype flat cable of a definition: one template wire
+        /// (named by the wire prefix) under the root; width, height, wire count and colour come from
+        /// the definition.
+        /// </summary>
+        public LibEntity GetEntityRPFlatCable(RPFlatCableDefinition def)
+        {
+            var key = def.ID.ToString();
+            if (_rpEntities.TryGetValue(key, out var known))
+            {
+                return known;
+            }
+
+            var flatCable = new FlatCable();
+            InitRPEntity(flatCable, def);
+            flatCable.WireCount.ValueHolder.NumVal = def.WireCount.ValueHolder.NumVal;
+            flatCable.Width.ValueHolder.NumVal = def.SizeWidth.ValueHolder.NumVal;
+            flatCable.Height.ValueHolder.NumVal = def.SizeHeigth.ValueHolder.NumVal;
+            flatCable.Color.ValueHolder = new ValueHolder(def.Color);
+            flatCable.Root.Add(new CableEntWire(def.WireNamePrefix) { Color = def.Color });
+            return AddRPEntity(key, flatCable);
+        }
+
+        private static void InitRPEntity(LibEntity entity, RPEntityBase def)
+        {
+            entity.GUID = def.ID.GUID;
+            entity.VersionNum = def.ID.Version;
+            entity.Category = new Category(LibEntity.RapidCategory, entity.CategoryType);
+        }
+
+        private LibEntity AddRPEntity(string key, LibEntity entity)
+        {
+            _rpEntities[key] = entity;
+            _cachedEntities[entity.GuidVer.ToString()] = entity;
+            return entity;
+        }
+
+        private readonly System.Collections.Generic.Dictionary<string, LibEntity> _rpEntities = new System.Collections.Generic.Dictionary<string, LibEntity>();
+    }
+}
