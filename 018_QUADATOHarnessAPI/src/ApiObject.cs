@@ -40,6 +40,12 @@ namespace QUADATO.Harness.API
         /// </summary>
         public string ID => _ID;
 
+        /// <summary>
+        /// Gets whether the object still stands for an existing element of the program (each
+        /// derived object says how it checks).
+        /// </summary>
+        public abstract bool IsValid { get; }
+
         #endregion
 
         #region Public methods

@@ -230,7 +230,7 @@ namespace QUADATO.Harness.AppCore
           return value.GetName(text);
         if (!CanUseName(name))
         {
-          string uniquePartName = Core.Library.PartNameHelperMethods.GetUniquePartName(new PartNameMinorMajorVer(name, partVersion.Minor, partVersion.Major), _originalPartNameMinorMajorVers, 255, UniquePartNameMethod.MakeUnique);
+          string uniquePartName = Core.Library.PartNameHelperMethods.GetUniquePartName(new PartNameMinorMajorVer(name, partVersion.Minor, partVersion.Major), _originalPartNameMinorMajorVers, 255, UniquePartNameMethod.AppendIndex);
           // Indexing here assumes the guid was registered as part of a variant group; a guid
           // unknown to the cache would throw.
           _variants[guid].SetName(text, uniquePartName);
@@ -505,7 +505,7 @@ namespace QUADATO.Harness.AppCore
         // When the pin type has no plug designation, it is folded into the name with the
         // configured separator. For example, plug "X1" and name "3" with separator ":" give
         // "X1:3".
-        if (pinInfo.PlugDesignation != "" && !PinInfo.IsPropertySupportedWithPinType(pinType, PinProperty.Plugdesignation))
+        if (pinInfo.PlugDesignation != "" && !PinInfo.IsPropertySupportedWithPinType(pinType, PinProperty.PlugDesignation))
         {
           pinInfo.Name = (pinInfo.Name.IsNotNullOrEmpty() ? string.Join(text, pinInfo.PlugDesignation, pinInfo.Name) : pinInfo.PlugDesignation);
         }
@@ -515,7 +515,7 @@ namespace QUADATO.Harness.AppCore
         }
         // When the pin type has no connection-point designation, the name moves there. Existing
         // designations are prefixed with it, or replaced when none exist.
-        if (pinInfo.Name != "" && !PinInfo.IsPropertySupportedWithPinType(pinType, PinProperty.ConnectionPointDesignation))
+        if (pinInfo.Name != "" && !PinInfo.IsPropertySupportedWithPinType(pinType, PinProperty.ConnectionPointDesignations))
         {
           connectionPointDesignationString = pinInfo.Name;
         }
@@ -591,7 +591,7 @@ namespace QUADATO.Harness.AppCore
         throw new Exception("Failed to get database write access");
       }
       LibEntity libEntity = new LibEntity(part);
-      libEntity.LoadAttachedDocs(num, masterDataProxyStorage, failIfNotFound: true);
+      libEntity.LoadAttachedDocs(num, masterDataProxyStorage, throwExc: true);
       // Linked documents with the same absolute URL and description are reduced to the first one.
       // Unlinked documents are all kept and follow after the linked ones.
       IEnumerable<AttachedDocInfo> enumerable = from doc in libEntity.AttachedDocuments
@@ -604,7 +604,7 @@ namespace QUADATO.Harness.AppCore
                                                  select doc;
       libEntity.AttachedDocuments = new AttachedDocInfoList(enumerable.Concat(enumerable2));
       masterDataProxyStorage.StorageClose(num, false);
-      libEntity.SaveAttachedDocs(num2, masterDataProxyStorage, failIfNotFound: true);
+      libEntity.SaveAttachedDocs(num2, masterDataProxyStorage, throwExc: true);
       masterDataProxyStorage.StorageClose(num2, true);
     }
 
@@ -734,10 +734,10 @@ namespace QUADATO.Harness.AppCore
           }
         }
       }
-      Property property = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.FLEX_CABLE_FIXED_LENGTH), writable: true);
+      Property property = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.FIXED_LENGTH), true);
       property.ValueHolder = (fixedLength.IsValid ? fixedLength.Clone() : ValueHolder.Invalid);
       cableEntity.Properties.Add(property);
-      cable.Properties[FLEX_PROPERTY.FLEX_CABLE_FIXED_LENGTH] = property;
+      cable.Properties[FLEX_PROPERTY.FIXED_LENGTH] = property;
       RemoveFixedLengths(provider.GetStorageReadWrite(), cableEntity);
     }
 

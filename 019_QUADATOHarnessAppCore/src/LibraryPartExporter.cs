@@ -165,7 +165,7 @@ namespace QUADATO.Harness.AppCore
 
         private void WriteAllChunks(int fid, string compoundName, bool fastAccess)
         {
-            foreach (var chunk in (_provider.StorageRead?.StorageGetAllParts(fid, fastAccess)).EmptyIfNull())
+            foreach (var chunk in (_provider.StorageRead?.StorageGetAllChunks(fid, fastAccess)).EmptyIfNull())
             {
                 // The FT_map chunk is never copied into the package.
                 if (chunk == "FT_map")

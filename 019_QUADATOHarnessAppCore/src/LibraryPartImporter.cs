@@ -27,6 +27,7 @@ using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.StdProviders.MasterData;
 using LinkCategory = QUADATO.Harness.Core.LibEntities.Enums.LinkCategory;
+using Library = QUADATO.Harness.Core.Library;
 
 namespace QUADATO.Harness.AppCore
 {
@@ -284,7 +285,7 @@ namespace QUADATO.Harness.AppCore
                 Func<GUIDVerLinkEntryList, IEnumerable<GUIDVerLinkEntry>> convertLinks;
                 if (Importer._provider is MasterDataProvider)
                 {
-                    convertLinks = links => links.Where(link => link.Type == LinkType.Regular);
+                    convertLinks = links => links.Where(link => link.Type == LinkType.Mandatory);
                 }
                 else
                 {
@@ -535,7 +536,7 @@ namespace QUADATO.Harness.AppCore
 
             var openReadHandleSource = storageSource.StorageOpenRead(guidVerSource);
             var openWriteHandleTarget = storageTarget.StorageOpenWrite(guidVerTarget);
-            foreach (var partFilename in storageSource.StorageGetAllParts(openReadHandleSource))
+            foreach (var partFilename in storageSource.StorageGetAllChunks(openReadHandleSource, false))
             {
                 var bytes = storageSource.StorageGetDataBuffer(openReadHandleSource, partFilename);
                 storageTarget.StorageSaveImmediately(openWriteHandleTarget, partFilename, bytes);
@@ -581,7 +582,7 @@ namespace QUADATO.Harness.AppCore
 
             if (canUseGuidVer && canUseErp && canUsePartName)
             {
-                return new ConflictParams(ConflictResolution.None);
+                return new ConflictParams(ConflictResolution.NoConflict);
             }
 
             var enableMerge = _provider.SupportedFeatures.HasFlag(SupportedFeatures.GuidVer) &&
@@ -642,7 +643,7 @@ namespace QUADATO.Harness.AppCore
         public static bool CanUsePartNameForImport(GenericPart importedPart, List<GenericPart> conflictPartList, ILibraryProviderRead provider)
         {
             if (provider.CanUsePartName(importedPart.Name, importedPart.Variant, importedPart.GuidVer,
-                    importedPart.Category.Type) == CanUsePartNameResult.Valid)
+                    importedPart.Category.Type) == CanUsePartNameResult.CanUse)
             {
                 return true;
             }
@@ -704,7 +705,7 @@ namespace QUADATO.Harness.AppCore
                 return true;
             }
 
-            var partsWithSameErpNotOtherCategory = provider.GetPartsByProperty(FLEX_PROPERTY.ERP, new ValueHolder(erp))
+            var partsWithSameErpNotOtherCategory = provider.GetPartsByProperty(FLEX_PROPERTY.ERP_NUMBER, new ValueHolder(erp))
                 .WhereNot(partFromDb => importedPart.Category.Type == partFromDb.Category.Type && importedPart.Name == partFromDb.Name)
                 .Where(partFromDb => !string.IsNullOrEmpty(partFromDb.GetErp()))
                 .ToList();
@@ -790,7 +791,7 @@ namespace QUADATO.Harness.AppCore
                 return;
             }
 
-            if (conflictParams.Resolution == ConflictResolution.None)
+            if (conflictParams.Resolution == ConflictResolution.NoConflict)
             {
                 SavePart(node.Data);
             }
@@ -897,8 +898,8 @@ namespace QUADATO.Harness.AppCore
 
                         if (!conflictParams.CanUseErp)
                         {
-                            node.Data.Part.Properties[FLEX_PROPERTY.ERP] =
-                                new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.ERP),
+                            node.Data.Part.Properties[FLEX_PROPERTY.ERP_NUMBER] =
+                                new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.ERP_NUMBER),
                                     new ValueHolder(string.Empty));
                         }
 

@@ -62,10 +62,7 @@ namespace QUADATO.Harness.Project
     {
       this.InitializeComponent();
       // The document name is the localized "Project" text, with "Project" as the fallback.
-      this._docName = Singleton<LRS>.Instance["Project", new string[1]
-      {
-        "Project"
-      }];
+      this._docName = Singleton<LRS>.Instance["Project", "Project"];
       // The structure view is the control selected at start.
       this._selectedID = "Structure";
     }
@@ -162,9 +159,9 @@ namespace QUADATO.Harness.Project
     protected override List<ActionControlBase> CreateExposedActionList()
     {
       List<ActionControlBase> controlBaseList = base.CreateExposedActionList();
-      controlBaseList.Add((ActionControlBase) new ActionControlButton(this.acSaveAsPrjTempl, "File", "SaveAsPrjTempl", (string) null));
-      controlBaseList.Add((ActionControlBase) new ActionControlButton(this.acCleanUpCache, "File", "CleanUpCache", (string) null));
-      controlBaseList.Add((ActionControlBase) new ActionControlButton(this.acBackupProject, "File", "BackupProject", (string) null));
+      controlBaseList.Add((ActionControlBase) new ActionControlButton(this.acSaveAsPrjTempl, "File", "SaveAsPrjTempl"));
+      controlBaseList.Add((ActionControlBase) new ActionControlButton(this.acCleanUpCache, "File", "CleanUpCache"));
+      controlBaseList.Add((ActionControlBase) new ActionControlButton(this.acBackupProject, "File", "BackupProject"));
       return controlBaseList;
     }
 
@@ -387,7 +384,7 @@ namespace QUADATO.Harness.Project
       string error;
       if (!IOUtils.HpdCanReadWrite(out error))
       {
-        FlexMessageBox.ShowText(FlexMessageBox.Type.Info | FlexMessageBox.Type.Ok, error);
+        FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, error);
       }
       else
       {
@@ -475,10 +472,7 @@ namespace QUADATO.Harness.Project
           Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, (object) this, new object[2]
           {
             (object) ((double) ++num / (double) ((List<IProjectFilesAgent>) objs[0]).Count),
-            (object) Singleton<LRS>.Instance["PleaseWait", new string[1]
-            {
-              "PleaseWait"
-            }]
+            (object) Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]
           });
         }
       }
@@ -594,10 +588,7 @@ namespace QUADATO.Harness.Project
             Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, (object) this, new object[2]
             {
               (object) (pi.ProgressVal / pi.ProgressMax),
-              (object) Singleton<LRS>.Instance["PleaseWait", new string[1]
-              {
-                "PleaseWait"
-              }]
+              (object) Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]
             });
             FileManager.HealFile(path);
           }
@@ -615,7 +606,7 @@ namespace QUADATO.Harness.Project
       string error;
       if (!IOUtils.HpdCanReadWrite(out error))
       {
-        FlexMessageBox.ShowText(FlexMessageBox.Type.Info | FlexMessageBox.Type.Ok, error);
+        FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, error);
       }
       else
       {
@@ -637,7 +628,7 @@ namespace QUADATO.Harness.Project
       string error;
       if (!IOUtils.HpdCanReadWrite(out error))
       {
-        FlexMessageBox.ShowText(FlexMessageBox.Type.Info | FlexMessageBox.Type.Ok, error);
+        FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, error);
       }
       else
       {

@@ -115,6 +115,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         Point3 WorldToPixel(Point3 world);
 
+        /// <summary>A window point (-1..1, Y up) as a pixel of the view (Y down).</summary>
+        Point3 WindowToPixel(Point3 window);
+
         Point3 PixelToWorld(Point3 pixel);
 
         Point3 PixelToWorld(Point3 pixel, Plane clipPlane);

@@ -53,14 +53,39 @@ namespace QUADATO.Harness.Graphics.Interfaces
         float Width2HeightRatio { get; }
     }
 
-    /// <summary>Reads 2D or 3D symbols from files into scene nodes.</summary>
+    /// <summary>
+    /// Reads a vector symbol (a 2D drawing file) into a renderable: as a 2D symbol, or as a flat symbol placed
+    /// in 3D. <see cref="OperationResult"/> tells how the last import went.
+    /// </summary>
     public interface IImportSymbol
     {
-        bool OperationResult { get; }
+        QUADATO.Harness.Core.Exchange.ExchangeResult OperationResult { get; }
 
-        IEnumerable<SceneNode> Import2D(string path, LoadContext.LoadingContext context);
+        IImportedVectorSymbol Import2D(string path);
 
-        IEnumerable<SceneNode> Import3D(string path, LoadContext.LoadingContext context);
+        IImportedVectorSymbol Import3D(string path, Renderables.IRenderableParams prms);
+    }
+
+    /// <summary>
+    /// Writes a 2D scene as a vector or image file of a format (DXF, DWG, PDF, SVG, images);
+    /// <see cref="OperationResult"/> tells how the last export went.
+    /// </summary>
+    public interface IExportSymbol
+    {
+        QUADATO.Harness.Core.Exchange.ExchangeResult OperationResult { get; }
+
+        /// <summary>
+        /// Exports <paramref name="scene"/> to <paramref name="fileName"/>: with <paramref name="dxfUseColorCompatibleMode"/>
+        /// colours are mapped to the DXF palette, with <paramref name="exportPdfA"/> a PDF is written as PDF/A,
+        /// <paramref name="backgroundColor"/> is the page colour (invalid: none), <paramref name="showProgress"/> shows a progress.
+        /// </summary>
+        void Export(NonInclude.BaseRenderable_NI scene, string fileName, SymbolOutputFormat format, bool dxfUseColorCompatibleMode, bool exportPdfA,
+            MathLib.Styling.FlexColor backgroundColor, bool showProgress);
+    }
+
+    /// <summary>A renderable read from a vector symbol file.</summary>
+    public interface IImportedVectorSymbol : ITransformRenderable
+    {
     }
 
     /// <summary>Writes a tree of export nodes to a 3D file (the outcome in OperationResult).</summary>

@@ -70,6 +70,24 @@ namespace QUADATO.Harness.Graphics.Operators
         /// <summary>The first point, the newest and the one before it (as the derived operators track them).</summary>
         protected Point3 _ptFirst, _ptNew, _ptLast;
 
+        #region the view's mapping between window (-1..1), pixels and world
+
+        protected Point3 WindowToPixel(Point3 window) => _View.WindowToPixel(window);
+
+        protected Point3 WindowToWorld(Point3 window) => _View.WindowToWorld(window);
+
+        protected Point3 WorldToPixel(Point3 world) => _View.WorldToPixel(world);
+
+        protected Point3 PixelToWorld(Point3 pixel) => _View.PixelToWorld(pixel);
+
+        /// <summary>The world point under the pixel on a plane.</summary>
+        protected Point3 PixelToWorld(Point3 pixel, MathLib.Plane plane) => _View.PixelToWorld(pixel, plane);
+
+        /// <summary>The world point under the pixel on (nearest to) a ray.</summary>
+        protected Point3 PixelToWorld(Point3 pixel, MathLib.Ray ray) => _View.PixelToWorld(pixel, ray);
+
+        #endregion
+
         public Point3 FirstPoint => _ptFirst;
 
         public Point3 NewPoint => _ptNew;

@@ -7,11 +7,9 @@ namespace QUADATO.Harness.Graphics.Operators
     /// A point operators snap to: its place, and the renderable it belongs to (with the index of
     /// the point on that renderable).
     /// </summary>
-    public interface IKeyPoint : IRenderable
+    public interface IKeyPoint : IRenderableLink
     {
         Point3 Center { get; set; }
-
-        IRenderable Link { get; set; }
 
         int LinkIndex { get; set; }
     }

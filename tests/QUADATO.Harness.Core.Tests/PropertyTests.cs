@@ -28,6 +28,16 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(0.005, offset.ValueHolder.NumVal, 9);
         }
 
+        /// <summary>A new version property is set up by its generator as version 1.00 (GUIDVer needs a valid version).</summary>
+        [Fact]
+        public void NewVersionStartsAtOne()
+        {
+            var version = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.VERSION));
+
+            Assert.Equal(1000000, (int)version.ValueHolder.NumVal);
+            Assert.Equal(version.ValueHolder.StrVal, version.ValueString());
+        }
+
         [Fact]
         public void TextThatIsNoNumberIsRefused()
         {

@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Workdesk.Controls
 
         protected override QUADATO.Harness.Graphics.GraphicsControls.IGraphicsControl CreateGraphicsControl_internal()
         {
-            IGraphicsControl retG = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(this.grphControl_x, GRAPHIC_CONTROL_TYPE.GCT_OPEN_GL, QUADATO.Harness.Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver, QUADATO.Harness.Core.Settings.Settings.Common.GraphicsSettings3D.Antialiasing);
+            IGraphicsControl retG = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(this.grphControl_x, GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_WORK_DESK, QUADATO.Harness.Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver, QUADATO.Harness.Core.Settings.Settings.Common.GraphicsSettings3D.Antialiasing);
             // Camera changes are sent to the work board so it can react to the view, for example
             // to keep its grid in step; this needs _organizer to be a FlexWorkdesk, or the
             // subscription throws.

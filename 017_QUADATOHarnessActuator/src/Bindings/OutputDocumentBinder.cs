@@ -12,8 +12,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static QUADATO.Harness.Actuator.Bindings.OutputAdditionalAttributesBinder;
-using static QUADATO.Harness.Common.Tools;
 using L = QUADATO.Harness.Common.LrsSystem.LRS;
 
 namespace QUADATO.Harness.Actuator.Bindings

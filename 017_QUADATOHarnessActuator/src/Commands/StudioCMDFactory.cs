@@ -137,11 +137,11 @@ namespace QUADATO.Harness.Actuator.Commands
                         // because the command takes them as constructor arguments. The forked
                         // cable control is created for the single-end side.
                         var rndrCbl = designOrg.CurrentView
-                            .UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(UIObject.FORKEDCABLE_CONTROL, OccCablesSubpartGraph.SIDE.SINGLE_END);
+                            .UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(UIObject.ctrl_Designer_ForkedPathPlace, OccCablesSubpartGraph.SIDE.SINGLE_END);
 
                         // The connect-wires dialog is created with no extra arguments.
                         var fCallback = designOrg.CurrentView
-                            .UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.CONNECT_WIRES, Array.Empty<object>());
+                            .UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.frm_Designer_ConnectCableWires, Array.Empty<object>());
 
                         if (useRapidProtype)
                         {
@@ -159,10 +159,10 @@ namespace QUADATO.Harness.Actuator.Commands
                         // Unlike the forked cable, the flat cable control is created without a
                         // side argument.
                         var rndrCbl = designOrg.CurrentView
-                            .UserControlFactory_Create<CmdD3DPlaceFlatCable.IFlatCableControl>(UIObject.FLATCABLE_CONTROL);
+                            .UserControlFactory_Create<CmdD3DPlaceFlatCable.IFlatCableControl>(UIObject.ctrl_Designer_FlatPathPlace);
 
                         var fCallback = designOrg.CurrentView
-                            .UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.CONNECT_WIRES, Array.Empty<object>());
+                            .UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.frm_Designer_ConnectCableWires, Array.Empty<object>());
 
                         if (useRapidProtype)
                         {
@@ -272,73 +272,73 @@ namespace QUADATO.Harness.Actuator.Commands
                 case CategoryType.CT_PART:
                     occType = OCC_TYPE.wPART;
                     break;
-                case CategoryType.CT_CONNECTOR:
-                case CategoryType.CT_CONNECTORASSEMBLY:
-                case CategoryType.CT_CONNECTORHOUSING:
-                case CategoryType.CT_LEADTERMINAL:
-                case CategoryType.CT_LEADING_ASSEMBLY:
-                case CategoryType.CT_PIN:
+                case CategoryType.Connector:
+                case CategoryType.Connector:
+                case CategoryType.Housing:
+                case CategoryType.Terminal:
+                case CategoryType.Connector:
+                case CategoryType.Connector:
                     occType = OCC_TYPE.wCONNECTOR;
                     break;
-                case CategoryType.CT_WIRE:
+                case CategoryType.Wire:
                     occType = OCC_TYPE.WIRE_EXTENDED;
                     break;
-                case CategoryType.CT_SPLICE:
+                case CategoryType.Splice:
                     occType = OCC_TYPE.wSPLICE;
                     break;
-                case CategoryType.CT_FUSE:
+                case CategoryType.Fuse:
                     occType = OCC_TYPE.wFuse;
                     break;
-                case CategoryType.CT_LIGHT:
+                case CategoryType.Light:
                     occType = OCC_TYPE.wLight;
                     break;
-                case CategoryType.CT_CAPACITOR:
+                case CategoryType.Capacitor:
                     occType = OCC_TYPE.wCapacitor;
                     break;
-                case CategoryType.CT_RESISTOR:
+                case CategoryType.Resistor:
                     occType = OCC_TYPE.wResistor;
                     break;
-                case CategoryType.CT_CABLEFORKED:
+                case CategoryType.Cable:
                     occType = OCC_TYPE.wCABLE;
                     break;
-                case CategoryType.CT_CABLEFLAT:
+                case CategoryType.FlatCable:
                     occType = OCC_TYPE.wFLATCABLE;
                     break;
-                case CategoryType.CT_LEADINGPART:
+                case CategoryType.LeadingPart:
                     occType = OCC_TYPE.wLEADING_PART;
                     break;
-                case CategoryType.CT_TIE:
+                case CategoryType.Tie:
                     occType = OCC_TYPE.wTIE;
                     break;
-                case CategoryType.CT_SURFACE_PROTECTION:
+                case CategoryType.SurfaceProtection:
                     occType = OCC_TYPE.wSURFACE_PROTECTION;
                     break;
-                case CategoryType.CT_FLEXTUBING:
+                case CategoryType.FlexTube:
                     occType = OCC_TYPE.wFLEXTUBING;
                     break;
-                case CategoryType.CT_WRAPTAPE:
+                case CategoryType.WrapTape:
                     occType = OCC_TYPE.wWRAP_TAPE;
                     break;
-                case CategoryType.CT_LOOM:
+                case CategoryType.Loom:
                     occType = OCC_TYPE.WIRINGSYSTEM;
                     break;
-                case CategoryType.CT_WIRETERMINAL:
+                case CategoryType.WireTerminal:
                     occType = OCC_TYPE.wWIRE_TERMINAL;
                     break;
-                case CategoryType.CT_LABEL:
+                case CategoryType.Label:
                     occType = OCC_TYPE.wLABEL;
                     break;
-                case CategoryType.CT_CAVITY_PLUG:
+                case CategoryType.CavityPlug:
                     occType = OCC_TYPE.wCAVITY_PLUG;
                     break;
-                case CategoryType.CT_CAVITY_SEAL:
+                case CategoryType.CavitySeal:
                     occType = OCC_TYPE.wCAVITY_SEAL;
                     break;
-                case CategoryType.CT_MULTIPLE_PIN_SEAL:
+                case CategoryType.MultiplePinSeal:
                     occType = OCC_TYPE.wMULTIPLEPIN_SEAL;
                     break;
 
-                case CategoryType.CT_CUSTOM_ATTACHED_PART:
+                case CategoryType.CustomAttached:
                     occType = OCC_TYPE.wCUSTOM_ATTACHED;
                     break;
                 // BROKEN_WIRE, KEEPOUTZONE and COLOR_BAND have no case in GetPlaceCommandByType,
@@ -352,27 +352,27 @@ namespace QUADATO.Harness.Actuator.Commands
                 case CategoryType.CT_INTERPARTGROUP:
                     occType = OCC_TYPE.INTERNALGROUP;
                     break;
-                case CategoryType.CT_BRAIDEDSLEEVE:
+                case CategoryType.BraidedSleeve:
                     occType = OCC_TYPE.wBRAIDED_SLEEWE;
                     break;
-                case CategoryType.CT_SHRINK_TUBING:
+                case CategoryType.ShrinkTube:
                     occType = OCC_TYPE.wSHRINK_TUBING;
                     break;
                 // The device part category maps to Device, and expanded assembly parts map to
                 // AssemblyPart. Both reach the same place command.
-                case CategoryType.CT_DEVICEPART:
+                case CategoryType.Device:
                     occType = OCC_TYPE.wDEVICE;
                     break;
                 case CategoryType.CT_DEVICE_KEEPOUTZONE:
                     occType = OCC_TYPE.KEEPOUTZONE;
                     break;
-                case CategoryType.CT_ASSEMBLY_EXPANDEDPARTS:
+                case CategoryType.Assembly:
                     occType = OCC_TYPE.wASSEMBLY;
                     break;
-                case CategoryType.CT_PLUGIN_PLUG:
+                case CategoryType.CavityPlug:
                     occType = OCC_TYPE.wCAVITY_PLUG;
                     break;
-                case CategoryType.CT_PLUGIN_SEAL:
+                case CategoryType.CavitySeal:
                     occType = OCC_TYPE.wCAVITY_SEAL;
                     break;
                 case CategoryType.CT_COLOR_BAND:

@@ -165,12 +165,12 @@ namespace QUADATO.Harness.Actuator.Forms
                 Schema = docType.GetSchemaString(),
                 Language = languageCode,
                 DoOutput = edc.OutputDocumentSettings.Contains(docType.GetWireHarnessType(), OutputDocumentSetting.Output) ||
-                           edc.DrawingSourcesToExport.Any(tup => tup.Item1.Id == wh.HarnessID && tup.Item2.Contains(docType) && tup.Item1.Type == DrawingSourceType.WireHarness),
+                           edc.DrawingSourcesToExport.Any(tup => tup.Item1.Id == wh.HarnessID && tup.Item2.Contains(docType) && tup.Item1.Type == DrawingSourceType.Harness),
                 DocumentType = docType,
                 SourceEntityID = wh.HarnessID,
                 SourceEntityName = wh.HarnessName,
                 DesignerID = wh.DesignerID,
-                SourceType = DrawingSourceType.WireHarness
+                SourceType = DrawingSourceType.Harness
               });
           }
 
@@ -370,7 +370,7 @@ namespace QUADATO.Harness.Actuator.Forms
       {
         // Each entity's source is written back as a single DrawingId typed Project, even though
         // the rows it came from are tagged WireHarness or CableUnit.
-        var id = new System.Collections.Generic.List<DrawingId>(1) { new DrawingId(ds.Item1.DrawingSourceID, DrawingSourceType.Project) };
+        var id = new System.Collections.Generic.List<DrawingId>(1) { new DrawingId(ds.Item1.DrawingSourceID, DrawingSourceType.Document) };
         edc.AddDrawingSourceToExport(id, ds.Item2);
       }
 

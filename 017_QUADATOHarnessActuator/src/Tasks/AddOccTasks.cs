@@ -154,7 +154,7 @@ namespace QUADATO.Harness.Actuator.Tasks
             invoker.CommandFinished -= ci_CommandFinished;
 
             // update occurrence
-            return cmd.Status == CommandStatus.Succeeded;
+            return cmd.Status == CommandStatus.FINISHED_SUCCESSFUL;
         }
 
         Command _cmd = null;
@@ -172,7 +172,7 @@ namespace QUADATO.Harness.Actuator.Tasks
 
                 // Only a succeeded placement command that creates an item gets renamed; failed or
                 // cancelled commands leave __finished set but touch nothing.
-                if (placeCmd != null && e.Command.Status == CommandStatus.Succeeded)
+                if (placeCmd != null && e.Command.Status == CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     // set occ name !!!
                     UpdatePlacedOcc(placeCmd.CreatedOccurrence);

@@ -38,8 +38,8 @@ namespace QUADATO.Harness.Actuator.Tasks
         }
         public static Core.Commands.Command CreatePlaceCommand(FlexDesigner dsg, bool useRapidPrototype)
         {
-            IfrmConnectWires ifrmConnectWires = dsg.CurrentView.UserControlFactory_Create<IfrmConnectWires>(UIObject.IFRM_CONNECT_WIRES_AH);
-            IForkedCableControl forkedCable = dsg.CurrentView.UserControlFactory_Create<IForkedCableControl>(UIObject.FRM_FORKED_CABLE, OccCablesSubpartGraph.SIDE.B);
+            IfrmConnectWires ifrmConnectWires = dsg.CurrentView.UserControlFactory_Create<IfrmConnectWires>(UIObject.frm_Designer_ConnectCableWires);
+            IForkedCableControl forkedCable = dsg.CurrentView.UserControlFactory_Create<IForkedCableControl>(UIObject.ctrl_Designer_ForkedPathPlace, OccCablesSubpartGraph.SIDE.B);
             // Rapid prototype mode selects the prototype variant of the forked cable command; both
             // share the same dialogs.
             if (useRapidPrototype)
@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Actuator.Tasks
         /// </summary>
         static Type[] _simpleTypes = { typeof(OccConnector), typeof(OccSplice)};
         public AddConnSpliceTask(FlexBaseOrganizer org, Commands.Designer.Import.ImportItems.ItemID itemID, bool useRapidProtype, bool caseSensitiveName)
-            : base(org, itemID, CategoryTypeExtension.GetTypes(ct => ct.IsInConnectorGroup(), ct => ct.IsInSpecialComponentGroup(),ct=>ct.IsInAssemblyGroup(), ct=>ct==CategoryType.SPECIAL_RACE).ToArray(), OCC_TYPE.OCC_CONNECTOR, useRapidProtype, caseSensitiveName, true,
+            : base(org, itemID, CategoryTypeExtension.GetTypes(ct => ct.IsInConnectorGroup(), ct => ct.IsInSpecialComponentGroup(),ct=>ct.IsInAssemblyGroup(), ct=>ct==CategoryType.Splice).ToArray(), OCC_TYPE.OCC_CONNECTOR, useRapidProtype, caseSensitiveName, true,
                 typeof(OccSplice), typeof(OccFuse), typeof(OccLight), typeof(OccCapacitor), typeof(OccResistor), typeof(OccConnector), typeof(OccDevice), typeof(OccAssembly)) { }
         protected override Command CreateCommand(GUIDVer gv)
         {

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.API.Common {
                 }
 
                 var currValue = typedHpdOcc.TieColor;
-                var newValue = new FlexColor( color.Value );
+                var newValue = new FlexColor( (System.Drawing.Color)color.Value );
                 typedHpdOcc.TieColor = newValue;
                 // Runs after the assignment so the command captures both the old and the new
                 // colour.

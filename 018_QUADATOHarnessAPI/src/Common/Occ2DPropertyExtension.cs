@@ -111,7 +111,7 @@ namespace QUADATO.Harness.API.Common {
                 LabelDescriptor.LABEL_TYPE result = hpdOccurrence.LabelType_UI.LabelType;
                 apiOccurrence.HpdAccessEnd(hpdOccurrence);
 
-                return result;
+                return (ApiRasterLabelType)result;
             }
             catch (Exception ex) {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
@@ -137,7 +137,7 @@ namespace QUADATO.Harness.API.Common {
                 var oldDescription = hpdOccurrence.LabelType_UI;
                 // A new descriptor is created rather than the stored one being changed, so the
                 // recorded old value stays distinct from the new one.
-                var newDescription = new LabelDescriptor(value);
+                var newDescription = new LabelDescriptor((LabelDescriptor.LABEL_TYPE)value);
 
                 hpdOccurrence.LabelType_UI = newDescription;
                 

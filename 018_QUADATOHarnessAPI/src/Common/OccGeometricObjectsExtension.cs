@@ -532,7 +532,7 @@ namespace QUADATO.Harness.API.Common
                 if (simpleText == null)
                     throw new NotSupportedException("Property 'Alignment' is not supported for this occurrence.");
 
-                var result = simpleText.AlignmentUI.Alignment;
+                var result = (ApiTextAlignment)simpleText.AlignmentUI.Alignment.HLocation;
                 cOccurrence.HpdAccessEnd(simpleText);
 
                 return result;
@@ -555,7 +555,7 @@ namespace QUADATO.Harness.API.Common
                 var oldValue = simpleText.AlignmentUI;
                 // The alignment is replaced by a new FlexAlignment rather than changed in place,
                 // so the old object stays intact for undo.
-                var newValue = new FlexAlignment(value);
+                var newValue = new FlexAlignment(new FlexLocation((TxtHLocation)value, simpleText.AlignmentUI.Alignment.VLocation));
                 simpleText.AlignmentUI = newValue;
                 cOccurrence.InvokePropertyStorageCommand(simpleText, "AlignmentUI", oldValue, newValue, null);
                 cOccurrence.HpdAccessEnd(simpleText);

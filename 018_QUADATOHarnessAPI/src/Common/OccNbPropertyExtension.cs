@@ -347,8 +347,8 @@ namespace QUADATO.Harness.API.Common
                 // The paper size is stored in metres, with X as width and Y as height.
                 var size = hpOcc.PaperSize.Size;
                 var property = new Transform2DProperty<LengthProperty>(
-                    new LengthProperty(size.X, ApiProperties.Unit.Meter),
-                    new LengthProperty(size.Y, ApiProperties.Unit.Meter));
+                    new LengthProperty((double)size.X, ApiProperties.Unit.Meter),
+                    new LengthProperty((double)size.Y, ApiProperties.Unit.Meter));
 
                 // The size is returned in millimetres. For example, 0.297 m x 0.21 m comes back as
                 // 297 x 210.
@@ -847,7 +847,7 @@ namespace QUADATO.Harness.API.Common
         /// </summary>
         private static AngleProperty[] GetAllowedAngles(LocalGridSpacing lgSpacing)
         {
-            return lgSpacing.ANGLES.Reverse().Select(a => new AngleProperty(a, ApiProperties.Unit.Degree)).ToArray();
+            return Enumerable.Reverse(lgSpacing.ANGLES).Select(a => new AngleProperty((double)a, ApiProperties.Unit.Degree)).ToArray();
         }
 
         /// <summary>
@@ -864,7 +864,7 @@ namespace QUADATO.Harness.API.Common
 
                 // Dividing by 10.0 keeps fractions. For example, 250 promille gives 25 %, and 5
                 // promille gives 0.5 % rather than 0.
-                result = occLocalGrid.DividingUI.PROMILES.Reverse()
+                result = Enumerable.Reverse(occLocalGrid.DividingUI.PROMILES)
                     .Select(a => new PercentProperty(a / 10.0, ApiProperties.Unit.Percent)).ToArray();
 
                 localGridStyle.HpdAccessEnd(occLocalGrid);

@@ -80,7 +80,7 @@ namespace QUADATO.Harness.API.Common
 
                 // The change event is raised explicitly so listeners refresh, because the command
                 // runs outside the property storage path.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.ChangeElement, null, hpdOccurrence.ParentOrganizer, "PointType");
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOccurrence.ParentOrganizer, "PointType");
                 hpdOccurrence.ParentOrganizer.CurrentView?.Render();
                 typedOccurrence.HpdAccessEnd(hpdOccurrence);
             }

@@ -34,7 +34,7 @@ namespace QUADATO.Harness.API.Common
                 // This is the first check, made through the API enum. It opens and closes its own
                 // access scope before the main read starts.
                 if (GetSpliceType(splice) != ApiSpliceType.Overlapping)
-                    throw new Exceptions.NotSupportedException("Embedded length is supported on overlapping type only.", context: default);
+                    throw new Exceptions.NotSupportedException("Embedded length is supported on overlapping type only.");
 
                 BaseOccurrence occurrence = (BaseOccurrence)splice;
                 var occ = occurrence.HpdAccessBegin(common.ApiDataReaderRequest.Common) as hpdd.OccSplice;
@@ -42,7 +42,7 @@ namespace QUADATO.Harness.API.Common
                 // treats it as the overlapping type, matching the enum test above, so both checks
                 // must agree.
                 if ((int)(occ.LibEntity as Splice).SpliceType.ValueHolder.NumVal != 1)
-                    throw new Exceptions.NotSupportedException("Embedded length is supported on overlapping type only.", context: default);
+                    throw new Exceptions.NotSupportedException("Embedded length is supported on overlapping type only.");
 
                 LengthProperty length = new LengthProperty(occ.EmbededLength);
                 // The length is wrapped into a property before the access is closed, so the value
@@ -52,7 +52,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
 
@@ -78,7 +78,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
 
@@ -98,7 +98,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
 
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
         /// <summary>
@@ -147,7 +147,7 @@ namespace QUADATO.Harness.API.Common
                 hpd.BaseOccurrence hpdOccurrence = apiOccurrence.HpdAccessBegin(common.ApiDataReaderRequest.Common);
                 // This guard runs before anything is written, so a non-rapid part is left
                 // unchanged.
-                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.", context: default);
+                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.");
                 // The old holder must be read before SetValue. Reading it afterwards would give
                 // the undo command the new value twice.
                 var oldValue = (core.Props.ValueHolder)hpdOccurrence.GetType().GetProperty("RatedCurrent_RP").GetValue(hpdOccurrence);
@@ -184,7 +184,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
         /// <summary>
@@ -197,7 +197,7 @@ namespace QUADATO.Harness.API.Common
             {
                 BaseOccurrence apiOccurrence = (BaseOccurrence)occurrence;
                 hpd.BaseOccurrence hpdOccurrence = apiOccurrence.HpdAccessBegin(common.ApiDataReaderRequest.Common);
-                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.", context: default);
+                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.");
                 var oldValue = (core.Props.ValueHolder)hpdOccurrence.GetType().GetProperty("TimeToRespond_RP").GetValue(hpdOccurrence);
                 var newValue = value.GetValueHolder();
 
@@ -235,7 +235,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
         /// <summary>
@@ -247,7 +247,7 @@ namespace QUADATO.Harness.API.Common
             {
                 BaseOccurrence apiOccurrence = (BaseOccurrence)occurrence;
                 hpd.BaseOccurrence hpdOccurrence = apiOccurrence.HpdAccessBegin(common.ApiDataReaderRequest.Common);
-                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.", context: default);
+                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.");
                 var oldValue = (core.Props.ValueHolder)hpdOccurrence.GetType().GetProperty("PowerConsumption_RP").GetValue(hpdOccurrence);
                 var newValue = value.GetValueHolder();
 
@@ -277,7 +277,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
         /// <summary>
@@ -289,7 +289,7 @@ namespace QUADATO.Harness.API.Common
             {
                 BaseOccurrence apiOccurrence = (BaseOccurrence)occurrence;
                 hpd.BaseOccurrence hpdOccurrence = apiOccurrence.HpdAccessBegin(common.ApiDataReaderRequest.Common);
-                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.", context: default);
+                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.");
                 var oldValue = (core.Props.ValueHolder)hpdOccurrence.GetType().GetProperty("Capacity_RP").GetValue(hpdOccurrence);
                 var newValue = value.GetValueHolder();
 
@@ -319,7 +319,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
         /// <summary>
@@ -331,7 +331,7 @@ namespace QUADATO.Harness.API.Common
             {
                 BaseOccurrence apiOccurrence = (BaseOccurrence)occurrence;
                 hpd.BaseOccurrence hpdOccurrence = apiOccurrence.HpdAccessBegin(common.ApiDataReaderRequest.Common);
-                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.", context: default);
+                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.");
                 var oldValue = (core.Props.ValueHolder)hpdOccurrence.GetType().GetProperty("PowerDissipation_RP").GetValue(hpdOccurrence);
                 var newValue = value.GetValueHolder();
 
@@ -361,7 +361,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
         /// <summary>
@@ -373,7 +373,7 @@ namespace QUADATO.Harness.API.Common
             {
                 BaseOccurrence apiOccurrence = (BaseOccurrence)occurrence;
                 hpd.BaseOccurrence hpdOccurrence = apiOccurrence.HpdAccessBegin(common.ApiDataReaderRequest.Common);
-                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.", context: default);
+                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.");
                 var oldValue = (core.Props.ValueHolder)hpdOccurrence.GetType().GetProperty("Resistance_RP").GetValue(hpdOccurrence);
                 var newValue = value.GetValueHolder();
 
@@ -403,7 +403,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
         /// <summary>
@@ -415,7 +415,7 @@ namespace QUADATO.Harness.API.Common
             {
                 BaseOccurrence apiOccurrence = (BaseOccurrence)occurrence;
                 hpd.BaseOccurrence hpdOccurrence = apiOccurrence.HpdAccessBegin(common.ApiDataReaderRequest.Common);
-                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.", context: default);
+                if (!hpdOccurrence.RapidPrototype) throw new Exceptions.NotSupportedException("Cannot set this property on non-rapid part.");
                 var oldValue = (core.Props.ValueHolder)hpdOccurrence.GetType().GetProperty("MaxVoltage_RP").GetValue(hpdOccurrence);
                 var newValue = value.GetValueHolder();
 
@@ -452,7 +452,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
             return pins;
         }
@@ -472,7 +472,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
             return value;
         }
@@ -505,7 +505,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
 
@@ -524,7 +524,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
             return value;
         }
@@ -554,7 +554,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
         #endregion
@@ -575,7 +575,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
             return value;
         }
@@ -604,7 +604,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
         /// <summary>
@@ -622,7 +622,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
             return value;
         }
@@ -651,7 +651,7 @@ namespace QUADATO.Harness.API.Common
             }
             catch (Exception ex)
             {
-                throw ExceptionResolver.ResolveAllExceptions(ex, context: default);
+                throw ExceptionResolver.ResolveAllExceptions(ex);
             }
         }
 

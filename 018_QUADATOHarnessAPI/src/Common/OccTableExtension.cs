@@ -466,7 +466,7 @@ namespace QUADATO.Harness.API.Common
         [HarnessApiInternalAPI]
         [HarnessApiExceptionsDocumentation(HarnessApiExceptionType.UnsupportedOccurrenceType,
             HarnessApiExceptionType.ObjectDisposed)]
-        internal static TextProperty GetNameBody(Base2DOccurrence apiOccurrence)
+        internal static TextProperty GetNameBody(this Base2DOccurrence apiOccurrence)
         {
             TextProperty property;
             try
@@ -503,7 +503,7 @@ namespace QUADATO.Harness.API.Common
         [HarnessApiExceptionsDocumentation(HarnessApiExceptionType.UnsupportedOccurrenceType,
             HarnessApiExceptionType.ArgumentNull,
             HarnessApiExceptionType.ObjectDisposed)]
-        internal static void SetNameBody(Base2DOccurrence apiOccurrence, TextProperty value)
+        internal static void SetNameBody(this Base2DOccurrence apiOccurrence, TextProperty value)
         {
             try
             {

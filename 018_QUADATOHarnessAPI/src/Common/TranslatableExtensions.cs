@@ -192,7 +192,7 @@ namespace QUADATO.Harness.API.Common
             }
         }
 
-        internal static Boolean CanMove(Base3DOccurrence occ)
+        internal static Boolean CanMove(this Base3DOccurrence occ)
         {
             // A fresh empty dictionary is passed to each check, so nothing is carried over between
             // calls.

@@ -22,6 +22,18 @@ namespace QUADATO.Harness.API.Common
     /// </summary>
     internal static class UserDefinedPropertiesExtension
     {
+        /// <summary>The user defined properties of an occurrence reached through its IUserDefinedProperties side.</summary>
+        internal static IList<UserDefinedProperty> GetUserDefinedProperties(this IUserDefinedProperties occ)
+        {
+            return ((IOccurrence)occ).GetUserDefinedProperties();
+        }
+
+        /// <summary>Sets the user defined properties of an occurrence reached through its IUserDefinedProperties side.</summary>
+        internal static void SetUserDefinedProperties(this IUserDefinedProperties occ, IList<UserDefinedProperty> value)
+        {
+            ((IOccurrence)occ).SetUserDefinedProperties(value);
+        }
+
         /// <summary>
         /// Method that converts internal HpD object (Property) of IOccurrence udp object to BindingList{UserDefinedProperty}
         /// </summary>
@@ -86,7 +98,7 @@ namespace QUADATO.Harness.API.Common
 
                 // The event is raised before the view renders, with the parent organizer and the
                 // member name "Properties" as arguments.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.HPDOrganiserUDPropertyChanged, null, 
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, 
                     new object[] { hpdOccurrence.ParentOrganizer, "Properties" });
 
                 hpdOccurrence.ParentOrganizer.CurrentView?.Render();

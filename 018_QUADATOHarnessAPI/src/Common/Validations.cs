@@ -75,6 +75,47 @@ namespace QUADATO.Harness.API.Common
             throw new ArgumentNullException(string.Format("Parameter {0} cannot be null.", ((MemberExpression)body).Member.Name));
         }
 
+        static internal void ValidateNonNullArguments(params Expression<Func<object>>[] expressions)
+        {
+            // One lambda per value, checked in the given order: the first null one is reported.
+            foreach (var expression in expressions)
+            {
+                ValidateNonNullArguments(expression);
+            }
+        }
+
+        static internal void ValidateNonNullArgumentsWithCollections(Expression<Func<System.Collections.IEnumerable>> expression)
+        {
+            // One collection named by the lambda: it must exist and hold no null member.
+            var name = ((MemberExpression)expression.Body).Member.Name;
+            var values = expression.Compile().Invoke();
+            if (values == null)
+            {
+                throw new ArgumentNullException(name);
+            }
+
+            if (values.Cast<object>().Any(colMember => colMember == null))
+            {
+                throw new ArgumentNullException(string.Format("Collection {0} contains at least one null member.", name));
+            }
+        }
+
+        static internal void ValidateNonNullOrEmptyArguments(Expression<Func<string>> expression)
+        {
+            // One string named by the lambda, checked as the array form checks each member.
+            var name = ((MemberExpression)expression.Body).Member.Name;
+            var value = expression.Compile().Invoke();
+            if (value == null)
+            {
+                throw new ArgumentNullException(string.Format("Parameter {0} cannot be null.", name));
+            }
+
+            if (value.IsEmpty())
+            {
+                throw new ArgumentException(string.Format("Parameter {0} cannot be an empty string.", name));
+            }
+        }
+
         static internal void ValidateNonNullArgumentsWithCollections(Expression<Func<object[]>> expression)
         {
             var arr = (NewArrayExpression)expression.Body;

@@ -147,7 +147,7 @@ namespace QUADATO.Harness.API.Common
                 CmdD3DPropagateHarnessID cmd = new CmdD3DPropagateHarnessID(organizer, list, designerHarness, organizer.Settings.AutoPropagetHarnessID);
                 organizer.CommandInvoker.ExecuteCommand(cmd);
                 // The event is raised after the command, so listeners see the new harness IDs.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.AfterSetPropagatedHarnessIDEvent, null, organizer, "PG_Harness");
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, organizer, "PG_Harness");
                 ao.HpdAccessEnd(designerHarness);
             }
             catch (Exception ex)

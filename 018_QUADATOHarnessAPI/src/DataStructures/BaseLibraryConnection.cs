@@ -26,7 +26,7 @@ namespace QUADATO.Harness.API.DataStructures
         /// Keeps only the file path; each derived class reads its own provider-specific settings
         /// from the connection.
         /// </summary>
-        internal BaseLibraryConnection(Connection c) 
+        internal BaseLibraryConnection(QUADATO.Harness.Core.Library.Connection c) 
         {
             ConnectionPath = c.Path;
         }
@@ -42,7 +42,7 @@ namespace QUADATO.Harness.API.DataStructures
         /// Chooses the wrapper type from the provider name stored in the connection. An unknown
         /// provider name returns null, so callers must handle a null result.
         /// </summary>
-        internal static BaseLibraryConnection CreateConnection(Connection connection)
+        internal static BaseLibraryConnection CreateConnection(QUADATO.Harness.Core.Library.Connection connection)
         {
             // The names must match the provider constants exactly; the comparison is ordinal and
             // case-sensitive.

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.API.DataStructures
         /// Rebuilds the wrapper from an existing master data connection, as created by
         /// BaseLibraryConnection.CreateConnection.
         /// </summary>
-        internal MasterDataLibraryConnection(Connection c) : base(c)
+        internal MasterDataLibraryConnection(QUADATO.Harness.Core.Library.Connection c) : base(c)
         {
         }
 

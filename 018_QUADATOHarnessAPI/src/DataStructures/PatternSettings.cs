@@ -285,9 +285,9 @@ namespace QUADATO.Harness.API.DataStructures
             OddRowOffset = new LengthProperty(internalPatternSettings.OddRowOffset);
             Separator = new TextProperty(internalPatternSettings.Separator);
             Rotation = new TransformProperty<AngleProperty>(
-                                    new AngleProperty(internalPatternSettings.Rotation.X, Unit.Radian),
-                                    new AngleProperty(internalPatternSettings.Rotation.Y, Unit.Radian),
-                                    new AngleProperty(internalPatternSettings.Rotation.Z, Unit.Radian));
+                                    new AngleProperty((double)internalPatternSettings.Rotation.X, Unit.Radian),
+                                    new AngleProperty((double)internalPatternSettings.Rotation.Y, Unit.Radian),
+                                    new AngleProperty((double)internalPatternSettings.Rotation.Z, Unit.Radian));
 
             // Values without the builtin pattern settings default values
             Prefix = new TextProperty(string.Empty);
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.API.DataStructures
             LengthProperty yLength = (LengthProperty)this.DistanceY.Clone();
             LengthProperty zLength = (LengthProperty)this.DistanceZ.Clone();
             LengthProperty oddRowOffset = (LengthProperty)this.OddRowOffset.Clone();
-            TransformProperty<AngleProperty> rotation = this.Rotation.Clone();
+            TransformProperty<AngleProperty> rotation = this.Rotation.Clone<AngleProperty>();
 
             // Lengths are sent in meters and angles in radians; for example 5 millimeters becomes
             // 0.005.

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.API.DataStructures
         /// Rebuilds the wrapper from an existing SQL connection, as created by
         /// BaseLibraryConnection.CreateConnection.
         /// </summary>
-        internal SqlLibraryConnection(Connection c) : base(c)
+        internal SqlLibraryConnection(QUADATO.Harness.Core.Library.Connection c) : base(c)
         {
         }
 
@@ -46,7 +46,7 @@ namespace QUADATO.Harness.API.DataStructures
         /// </summary>
         internal override void ResaveConnection()
         {
-            var c = Connection.LoadFromFile(ConnectionPath);
+            var c = QUADATO.Harness.Core.Library.Connection.LoadFromFile(ConnectionPath);
             // Clears every key first so that keys absent from the current settings do not survive
             // from the previous save.
             c.AditionalInfo.Clear();

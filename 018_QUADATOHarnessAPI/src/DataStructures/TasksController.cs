@@ -240,7 +240,7 @@ namespace QUADATO.Harness.API.DataStructures
                 _parentDesigner.HpdAccessEnd(designer);
 
                 //notify that the task configuration has changed
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.TaskConfigurationChanged, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.TaskConfiguration_Changed, null);
             }
             catch (Exception ex)
             {

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.API.DataStructures
                     _controler.GetCustomView(Id).Name = value;
                     // Only renaming raises the data-changed event; the camera and visibility
                     // setters raise none.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnBaseComponentDataChanged, null);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Views_Changed, null);
                 }
                 catch (System.Exception hpdException)
                 {

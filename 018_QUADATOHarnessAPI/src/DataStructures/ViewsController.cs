@@ -464,7 +464,7 @@ namespace QUADATO.Harness.API.DataStructures
 
             newView.SlotID = slotId;
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.DOCUMENT_PARAMS_CHANGED, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Views_Changed, null);
         }
 
         private List<View> GetUnmappedViews()
@@ -513,7 +513,7 @@ namespace QUADATO.Harness.API.DataStructures
                 this.SwapUnmappedView(views, e.NewIndex);
             }
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.DOCUMENT_PARAMS_CHANGED, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Views_Changed, null);
         }
 
         private void SwapUnmappedView(IList<View> views, int changedIndex)

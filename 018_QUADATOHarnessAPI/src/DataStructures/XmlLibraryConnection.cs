@@ -101,7 +101,7 @@ namespace QUADATO.Harness.API.DataStructures
         /// Restores the wrapper from a saved connection; the library path and optional password
         /// come from the additional info.
         /// </summary>
-        internal XmlLibraryConnection(Connection c) : base(c)
+        internal XmlLibraryConnection(QUADATO.Harness.Core.Library.Connection c) : base(c)
         {
             _libraryPath = (string)c.AditionalInfo[_libPathKey];
             Name = c.Description;
@@ -220,7 +220,7 @@ namespace QUADATO.Harness.API.DataStructures
                     throw new FileExtensionException("Library should have 'hxlib' extension.");
                 if (!FlexIOBase.FileExists(libraryPath)) 
                     throw new FileNotFoundException(libraryPath);
-                var c = new Connection("QUADATO.Harness.StdProviders.dll", "STDProvider.XML.Internal");
+                var c = new QUADATO.Harness.Core.Library.Connection("QUADATO.Harness.StdProviders.dll", "STDProvider.XML.Internal");
                 var fileName = FlexIOBase.GetFileNameWithoutExt(libraryPath);
                 c.Description =fileName ;
                 c.FileName =fileName;

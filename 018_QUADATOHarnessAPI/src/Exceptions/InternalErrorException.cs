@@ -25,6 +25,14 @@ namespace QUADATO.Harness.API.Exceptions
         }
 
         /// <summary>
+        /// An internal fault the API itself detected: fails the API with no cause.
+        /// </summary>
+        internal InternalErrorException(string message) : base(message, null)
+        {
+            HpdApi.GetInstance().Fail(null);
+        }
+
+        /// <summary>
         /// Fails the API with no cause.
         /// </summary>
         internal InternalErrorException() : base(null, null)

@@ -180,7 +180,7 @@ namespace QUADATO.Harness.API.Internal
             {
                 // If the lock or the read fails, the project is still created but left without the
                 // new-project properties, and no exception is thrown.
-                if (newProject.Lock() == null && newProject.Read(DataReaderRequest.DefaultNewProjError))
+                if (newProject.Lock() == null && newProject.Read(DataReaderRequest.Common))
                 {
                     newProject.SetNewProjProps(data, templatePath);
 

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.API.Internal
         /// Wraps a property of the program in the API property of its unit class; booleans, colours,
         /// dates and plain numbers in their own API types, anything else as text.
         /// </summary>
-        internal static Property CreateApiProperty(HpDProperty property)
+        internal static Property CreateApiProperty(this HpDProperty property)
         {
             var unitClass = property.PropDef.Unit_Class;
             foreach (var entry in UnitClassProperties)
@@ -110,6 +110,17 @@ namespace QUADATO.Harness.API.Internal
         internal static RevisionableDocument GetApiDocument(this FlexBaseOrganizer organizer)
         {
             return RevisionableDocumentFactory.GetApiDocument(organizer);
+        }
+
+        /// <summary>The API document of any document of the program: a report, or an organizer's document (null for other kinds).</summary>
+        internal static RevisionableDocument GetApiDocument(this IFlexStudioDocument document)
+        {
+            if (document is FlexReport report)
+            {
+                return new Projects.Documents.Report(report.ID);
+            }
+
+            return RevisionableDocumentFactory.GetApiDocument(document as FlexBaseOrganizer);
         }
     }
 }

@@ -36,9 +36,9 @@ namespace QUADATO.Harness.API.Internal
         {
             // Every control is created with the same driver type; only the control type varies per
             // caller.
-            DriverType DriverType = DriverType.ManagedDirectXEntireScene;
+            DriverType DriverType = DriverType.Direct3D;
             IGraphicsControl gControl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl(controlType, DriverType);
-            if (gControl is GraphicsControlBase gControlBase)
+            if (gControl is GraphicsControl_New gControlBase)
             {
                 if (targetOrganizer is FlexBaseDesigner designer)
                 {
@@ -73,11 +73,11 @@ namespace QUADATO.Harness.API.Internal
         /// </summary>
         public static void SetupOffscreenScene(FlexBaseOrganizer organizer)
         {
-            if (organizer.CanRead(DataReaderRequest.Graphic))
+            if (organizer.CanRead(DataReaderRequest.Full))
             {
                 // Graphic data is read first so that RenderableRoot is filled before it is moved
                 // into the new scene.
-                organizer.Read(DataReaderRequest.Graphic);
+                organizer.Read(DataReaderRequest.Full);
             }
             if (organizer.IsOpened)
             {
@@ -145,7 +145,7 @@ namespace QUADATO.Harness.API.Internal
             IGraphicsControl gControl = new EmptyGraphicsControl();
             if (targetDesigner != null)
             {
-                ((GraphicsControlBase)gControl).LoadingContext = targetDesigner.LoadingContext;
+                ((GraphicsControl_New)gControl).LoadingContext = targetDesigner.LoadingContext;
             }
             return gControl;
         }
@@ -351,19 +351,19 @@ namespace QUADATO.Harness.API.Internal
         {
             if (targetOrganizer is FlexWorkspace)
             {
-                return GRAPHIC_CONTROL_TYPE.WORKSPACE_GRAPHIC;
+                return GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_ECAD_WORKSPACE;
             }
             else if (targetOrganizer is FlexWorkdesk)
             {
-                return GRAPHIC_CONTROL_TYPE.WORKDESK_GRAPHIC;
+                return GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_WORK_DESK;
             }
             else if (targetOrganizer is FlexNailboard)
             {
-                return GRAPHIC_CONTROL_TYPE.DXF_PAINTER_GRAPHIC;
+                return GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_DXF_PAINTER;
             }
             else if (targetOrganizer is FlexCableDrawing)
             {
-                return GRAPHIC_CONTROL_TYPE.CABLE_DRAWING_GRAPHIC;
+                return GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_KABELTYPLAN;
             }
             // Any other organizer type is rejected here rather than getting a default control.
             throw new InternalErrorException("This type of organizer does not support graphic control.");

@@ -255,7 +255,7 @@ namespace QUADATO.Harness.API.LibraryParts
         /// </summary>
         internal BaseLibCable(GenericPart part) : base(part)
         {
-            MaxVoltage = new VoltageProperty(part.Properties[Core.Props.FLEX_PROPERTY.MCABLE]);
+            MaxVoltage = new VoltageProperty(part.Properties[Core.Props.FLEX_PROPERTY.MAX_VOLTAGE]);
             NumberOfWires = new DecimalProperty(part.Properties[Core.Props.FLEX_PROPERTY.CABLE_WIRE_CNT].ValueHolder);
         }
 

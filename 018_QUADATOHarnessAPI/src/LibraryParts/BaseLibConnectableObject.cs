@@ -223,7 +223,7 @@ namespace QUADATO.Harness.API.LibraryParts
             // For a generic record the gender is read from the gender key as text.
             Gender = new TextProperty(part.Properties[FLEX_PROPERTY.GENDER].ValueHolder.StrVal);
             // The connector type is stored under the class id 4 key of the generic record.
-            ConnectorType = new TextProperty(part.Properties[FLEX_PROPERTY.Class_id_4].ValueHolder.StrVal);
+            ConnectorType = new TextProperty(part.Properties[FLEX_PROPERTY.CONNECTOR_TYPE].ValueHolder.StrVal);
         }
     }
 }

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.API.LibraryParts
 
             // The generic catalog record keeps the options as one free-text value under the clip
             // options key, which is matched by substring below.
-            string options = part.Properties[FLEX_PROPERTY.Clip_Options].ValueHolder.StrVal;
+            string options = part.Properties[FLEX_PROPERTY.CONNECTOR_OPTIONS].ValueHolder.StrVal;
             // An empty or missing options string leaves all five flags at their false defaults.
             if (string.IsNullOrEmpty(options))
                 return;

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.API.LibraryParts
             Color = new ColorProperty(part.Properties[FLEX_PROPERTY.COLOR].ValueHolder.Color);
             // For a generic record the size is taken from the area key, not from a size-specific
             // key.
-            Size = new LengthProperty(part.Properties[FLEX_PROPERTY.Area]);
+            Size = new LengthProperty(part.Properties[FLEX_PROPERTY.DIAMETER]);
         }
     }
 }

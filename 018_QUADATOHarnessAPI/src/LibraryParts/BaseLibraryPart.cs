@@ -183,7 +183,7 @@ namespace QUADATO.Harness.API.LibraryParts
 		internal BaseLibraryPart(LibEntity libEntity)
 		{
 			_partsFactory = new LibraryPartsFactory();
-			PartType = (QUADATO.Harness.API.Common.Enums.ApiPartType)libEntity.CategoryType;
+			PartType = libEntity.CategoryType.ToApiPartType();
 
 			_libEntityLoaded = true;
 
@@ -232,7 +232,7 @@ namespace QUADATO.Harness.API.LibraryParts
 		internal BaseLibraryPart(GenericPart part)
 		{
 			_partsFactory = new LibraryPartsFactory();
-			PartType = (QUADATO.Harness.API.Common.Enums.ApiPartType)part.PartType;
+			PartType = part.PartType.ToApiPartType();
 
 			this.GuidVer = new ApiGuidVer(part.GuidVer.GUID, part.GuidVer.Version);
 			this.Guid = part.GuidVer.GUID;
@@ -378,7 +378,7 @@ namespace QUADATO.Harness.API.LibraryParts
 		{
 			// Every link that is not an alternative counts as an accessory. Alternatives come from
 			// the separate Alternative_Parts list.
-			var accessoryLinks = libEntity.Links.GUIDVerLinkEntries.Where(l => l.Type != LinkType.TYPE_ALT);
+			var accessoryLinks = libEntity.Links.GUIDVerLinkEntries.Where(l => l.Type != LinkType.AlternatePart);
 			return GetAccessoriesInfos(accessoryLinks);
 		}
 

@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.LibraryParts
         {
             // For a generic record the sleeve diameter is stored under the area key, as it is for
             // other round parts in this set.
-            Diameter = new LengthProperty(part.Properties[FLEX_PROPERTY.Area]);
+            Diameter = new LengthProperty(part.Properties[FLEX_PROPERTY.DIAMETER]);
             // The knitted density maps to the braid density key.
             KnittedDensity = new PercentProperty(part.Properties[FLEX_PROPERTY.KNITTED_DENSITY]);
             // Only the value holder of the crossing is used, matching the unit-less

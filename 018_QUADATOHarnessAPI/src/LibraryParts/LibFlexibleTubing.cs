@@ -73,7 +73,7 @@ namespace QUADATO.Harness.API.LibraryParts
         {
             // For a generic record the inside diameter is read from the area key, while the
             // outside diameter has its own key.
-            InsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.Area]);
+            InsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.DIAMETER]);
             OutsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.OUTSIDE_DIAMETER]);
             // The bending radius factor maps to the minimum bending radius key, as for cables.
             MinimalBendingRadiusFactor = new DecimalProperty(part.Properties[FLEX_PROPERTY.BEND_RADIUS].ValueHolder);

@@ -28,8 +28,8 @@ namespace QUADATO.Harness.API.LibraryParts
 		{
 			// Rated current is read from the shared part-level current key, not a lamp-specific
 			// one.
-			PowerConsumption = new PowerProperty(part.Properties[Core.Props.LightGen.POWERCON]);
-			RatedCurrent = new CurrentProperty(part.Properties[Core.Props.PartGen.CURRENT]);
+			PowerConsumption = new PowerProperty(part.Properties[Core.Props.FLEX_PROPERTY.CONSUMPTION]);
+			RatedCurrent = new CurrentProperty(part.Properties[Core.Props.FLEX_PROPERTY.MAX_CURRENT]);
 		}
 
 		/// <summary>

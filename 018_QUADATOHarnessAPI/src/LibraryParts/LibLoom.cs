@@ -27,10 +27,10 @@ namespace QUADATO.Harness.API.LibraryParts
 		/// <param name="part">The library part from which the values are read.</param>
 		internal LibLoom(GenericPart part) : base(part)
 		{
-			WallThickness = new LengthProperty(part.Properties[Props.LoomGen.WALLTHICKNESS]);
+			WallThickness = new LengthProperty(part.Properties[Props.FLEX_PROPERTY.THICKNESS]);
 			// The maximal diameter comes from the tube diameter key, so it matches what tube-type
 			// parts store as diameter.
-			MaximalDiameter = new LengthProperty(part.Properties[Props.TubeGen.DIAMETER]);
+			MaximalDiameter = new LengthProperty(part.Properties[Props.FLEX_PROPERTY.DIAMETER]);
 		}
 
 		/// <summary>

@@ -25,8 +25,8 @@ namespace QUADATO.Harness.API.LibraryParts
 		/// </summary>
 		internal LibResistor(GenericPart part) : base(part)
 		{
-			Resistance = new ResistanceProperty(part.Properties[Props.ResistorGen.RESISTANCE]);
-			PowerDissipation = new PowerProperty(part.Properties[Props.ResistorGen.POWERDISSIPATION]);
+			Resistance = new ResistanceProperty(part.Properties[Props.FLEX_PROPERTY.RESISTANCE]);
+			PowerDissipation = new PowerProperty(part.Properties[Props.FLEX_PROPERTY.MAX_POWER_DISSIPATION]);
 		}
 
 		/// <summary>

@@ -35,10 +35,10 @@ namespace QUADATO.Harness.API.LibraryParts
 
 		internal LibRibbonCable(GenericPart part) : base(part)
 		{
-			Width = new LengthProperty(part.Properties[Props.FlatCableGen.WIDTH]);
+			Width = new LengthProperty(part.Properties[Props.FLEX_PROPERTY.WIDTH]);
 			// The height is read from a wire key, while the width uses the flat-cable key.
-			Height = new LengthProperty(part.Properties[Core.Props.WireGen.HEIGHT]);
-			Color = new ColorProperty(part.Properties[Props.CableGen.COLOR].ValueHolder.Color);
+			Height = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.HEIGHT]);
+			Color = new ColorProperty(part.Properties[Props.FLEX_PROPERTY.COLOR].ValueHolder.Color);
 		}
 
 		internal LibRibbonCable(FlatCable ribbonCable) : base(ribbonCable)

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.API.LibraryParts
         {
             // Generic parts carry these values as flexible properties keyed by FLEX_PROPERTY,
             // while lib entities expose them as typed members.
-            DiameterBeforeShrinking = new HarnessMath.LengthProperty(part.Properties[core.Props.FLEX_PROPERTY.BEFORE_SHRINK]);
+            DiameterBeforeShrinking = new HarnessMath.LengthProperty(part.Properties[core.Props.FLEX_PROPERTY.DIAMETER]);
             ShrinkDiameter = new HarnessMath.LengthProperty(part.Properties[core.Props.FLEX_PROPERTY.SHRINK_DIAMETER]);
             LengthCorrection = new HarnessMath.PercentProperty(part.Properties[core.Props.FLEX_PROPERTY.LENGTH_CORRECTION]);
         }

@@ -23,10 +23,10 @@ namespace QUADATO.Harness.API.LibraryParts
 
 		internal LibSplice(GenericPart part) : base(part)
 		{
-			EmbeddedLength = new LengthProperty(part.Properties[Props.SpliceGen.EMBEDDEDLENGTH]);
+			EmbeddedLength = new LengthProperty(part.Properties[Props.FLEX_PROPERTY.EMBEDDED_LENGTH]);
 			// The stored number is truncated to an int and cast to the API enum, so its values
 			// must match the enum's numbering; a fraction is dropped, for example 2.7 becomes 2.
-			SpliceType = (ApiSpliceType)(int)part.Properties[Props.SpliceGen.SPLICETYPE].ValueHolder.NumVal;
+			SpliceType = (ApiSpliceType)(int)part.Properties[Props.FLEX_PROPERTY.SPLICE_TYPE].ValueHolder.NumVal;
 		}
 
 		internal LibSplice(Splice splice) : base(splice)

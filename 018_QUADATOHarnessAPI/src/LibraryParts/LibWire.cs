@@ -82,24 +82,24 @@ namespace QUADATO.Harness.API.LibraryParts
 		/// </summary>
 		internal LibWire(GenericPart part) : base(part)
 		{
-			CrossSection = new AreaProperty(part.Properties[Core.Props.WireGen.COREAREA]);
-			WithInsulation = new BooleanProperty(part.Properties[Core.Props.WireGen.INSULATION].ValueHolder.Boolean);
+			CrossSection = new AreaProperty(part.Properties[Core.Props.FLEX_PROPERTY.CORE_DIAMETER]);
+			WithInsulation = new BooleanProperty(part.Properties[Core.Props.FLEX_PROPERTY.WIRE_INSULATION].ValueHolder.Boolean);
 			// The outside diameter uses the tube diameter key, the same one looms use for their
 			// maximal diameter.
-			OutsideDiameter = new LengthProperty(part.Properties[Core.Props.TubeGen.DIAMETER]);
+			OutsideDiameter = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.DIAMETER]);
 			// The bending radius factor is read from the flexion ratio key; the entity constructor
 			// takes it from the entity's bend radius field.
-			MinBendingRadiusFactor = new DecimalProperty(part.Properties[Core.Props.PartGen.PERMFLEXIONRATIO].ValueHolder);
+			MinBendingRadiusFactor = new DecimalProperty(part.Properties[Core.Props.FLEX_PROPERTY.BEND_RADIUS].ValueHolder);
 			// The colour is stored under the cable-level colour key, not a wire-specific one.
-			Color = new ColorProperty(part.Properties[Core.Props.CableGen.COLOR].ValueHolder.Color);
-			StripeColor = new ColorProperty(part.Properties[Core.Props.WireGen.STRIPCOLOR].ValueHolder.Color);
-			Imprint = new TextProperty(part.Properties[Core.Props.WireGen.IMPRINT].ValueHolder.StrVal);
-			MaxResistance = new ResistivityProperty(part.Properties[Core.Props.WireGen.RESISTIVITY]);
-			MaxVoltage = new VoltageProperty(part.Properties[Core.Props.WireGen.VOLTAGE]);
-			MaxCurrent = new CurrentProperty(part.Properties[Core.Props.WireGen.CURRENT]);
-			ElectricalClass = new TextProperty(part.Properties[Core.Props.WireGen.ELCLASS].ValueHolder.StrVal);
-			MaterialCode = new TextProperty(part.Properties[Core.Props.WireGen.MATERIALCODE].ValueHolder.StrVal);
-			Strands = new TextProperty(part.Properties[Core.Props.WireGen.STRANDS].ValueHolder.StrVal);
+			Color = new ColorProperty(part.Properties[Core.Props.FLEX_PROPERTY.COLOR].ValueHolder.Color);
+			StripeColor = new ColorProperty(part.Properties[Core.Props.FLEX_PROPERTY.STRIP_COLOR].ValueHolder.Color);
+			Imprint = new TextProperty(part.Properties[Core.Props.FLEX_PROPERTY.IMPRINT].ValueHolder.StrVal);
+			MaxResistance = new ResistivityProperty(part.Properties[Core.Props.FLEX_PROPERTY.MAX_RESISTANCE]);
+			MaxVoltage = new VoltageProperty(part.Properties[Core.Props.FLEX_PROPERTY.MAX_VOLTAGE]);
+			MaxCurrent = new CurrentProperty(part.Properties[Core.Props.FLEX_PROPERTY.MAX_CURRENT]);
+			ElectricalClass = new TextProperty(part.Properties[Core.Props.FLEX_PROPERTY.EL_CLASS].ValueHolder.StrVal);
+			MaterialCode = new TextProperty(part.Properties[Core.Props.FLEX_PROPERTY.MATERIAL_CODE].ValueHolder.StrVal);
+			Strands = new TextProperty(part.Properties[Core.Props.FLEX_PROPERTY.WIRE_STRANDS].ValueHolder.StrVal);
 		}
 
 		/// <summary>

@@ -50,15 +50,15 @@ namespace QUADATO.Harness.API.LibraryParts
 
 		internal LibWireTerminal(GenericPart part) : base(part)
 		{
-			Gender = new TextProperty(part.Properties[Props.WireGen.CONNECTORGENDER].ValueHolder.StrVal);
-			BaseMaterial = new TextProperty(part.Properties[Props.WireGen.BASEMATERIAL].ValueHolder.StrVal);
+			Gender = new TextProperty(part.Properties[Props.FLEX_PROPERTY.GENDER].ValueHolder.StrVal);
+			BaseMaterial = new TextProperty(part.Properties[Props.FLEX_PROPERTY.MATERIAL].ValueHolder.StrVal);
 			// The outside diameter is read by a raw numeric key rather than a named constant.
 			OutsideDiameter = new LengthProperty(part.Properties[(Props.FLEX_PROPERTY)1]);
-			PullOffForce = new ForceProperty(part.Properties[Props.WireGen.PULLOFFFORCE]);
-			InsulationCrimp = new BooleanProperty(part.Properties[Props.WireGen.INSULATIONCRIMP].ValueHolder.Boolean);
-			WithProtection = new BooleanProperty(part.Properties[Core.Props.WireGen.WITHPROTECTION].ValueHolder.Boolean);
+			PullOffForce = new ForceProperty(part.Properties[Props.FLEX_PROPERTY.PULLOFF_FORCE]);
+			InsulationCrimp = new BooleanProperty(part.Properties[Props.FLEX_PROPERTY.TERMINAL_INSULATIONCRIMP].ValueHolder.Boolean);
+			WithProtection = new BooleanProperty(part.Properties[Core.Props.FLEX_PROPERTY.WITH_PROTECTION].ValueHolder.Boolean);
 			// The cross section is read from the wire core area key, the same one wires use.
-			CrossSection = new AreaProperty(part.Properties[Core.Props.WireGen.COREAREA]);
+			CrossSection = new AreaProperty(part.Properties[Core.Props.FLEX_PROPERTY.CORE_DIAMETER]);
 		}
 
 		/// <summary>

@@ -173,6 +173,25 @@ namespace QUADATO.Harness.API
         public Type ProcessorType { get; }
     }
 
+    /// <summary>Where the value of a marked API member is kept when the document is saved.</summary>
+    internal enum SaveMode
+    {
+        /// <summary>Saved with the program's own document data.</summary>
+        QUADATO,
+    }
+
+    /// <summary>Marks an API member whose value is saved with the document, in the given mode.</summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    internal sealed class SaveAttribute : Attribute
+    {
+        public SaveAttribute(SaveMode mode)
+        {
+            Mode = mode;
+        }
+
+        public SaveMode Mode { get; }
+    }
+
     /// <summary>The processor of the API members that are properties.</summary>
     internal sealed class ApiMemberPropertiesProcessor
     {

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.API.Occurrences {
       graphOcc.ParentOrganizer.CommandInvoker.ExecuteCommand(cmdHandler);
       // Listeners of Renderables3D are told only after the command has run, so they see the new
       // values.
-      Singleton<EventProvider>.Instance.Invoke(NamedEvents.Renderables3D, null,
+      Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
         changeParams);
       // CurrentView may be null when no view is open; then no render is done.
       graphOcc.ParentOrganizer.CurrentView?.Render();

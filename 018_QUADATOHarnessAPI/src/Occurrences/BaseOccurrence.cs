@@ -358,7 +358,7 @@ namespace QUADATO.Harness.API.Occurrences
                                                           false);
             command.AddChangedItem(new ChangedItem(hpdObject, propertyName, oldValue, newValue));
             hpdObject.ParentOrganizer.CommandInvoker.ExecuteCommand(command);
-            Singleton<EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropertiesChanged, null, hpdObject.ParentOrganizer, propertyName);
+            Singleton<EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, propertyName);
             hpdObject.ParentOrganizer.CurrentView?.Render();
         }
 
@@ -371,7 +371,7 @@ namespace QUADATO.Harness.API.Occurrences
             var command = new CmdPropertyStorage(hpdObject.ParentOrganizer.CurrentView);
             command.AddChangedItem(new ChangedItem(hpdObject, propertyName, oldValue, newValue));
             hpdObject.ParentOrganizer.CommandInvoker?.ExecuteCommand(command);
-            Singleton<EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropertiesChanged, null, hpdObject.ParentOrganizer, propGridName);
+            Singleton<EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, propGridName);
             hpdObject.ParentOrganizer.CurrentView?.Render();
         }
 
@@ -382,7 +382,7 @@ namespace QUADATO.Harness.API.Occurrences
             // organizer.
             var command = new Actuator.Commands.Designer.CmdD3DPropagateHarnessID(organizer, new List<HpdOccurrence> { hpdObject }, wireHraness, (organizer as FlexDesigner).Settings.AutoPropagetHarnessID);
             organizer.CommandInvoker.ExecuteCommand(command);
-            Singleton<EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropertiesChanged, null, hpdObject.ParentOrganizer, "PG_Harness");
+            Singleton<EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "PG_Harness");
         }
 
         internal void ChangeUserDefinedProperties(object sender, ListChangedEventArgs e)

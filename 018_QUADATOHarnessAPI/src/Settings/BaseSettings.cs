@@ -21,7 +21,7 @@ namespace QUADATO.Harness.API.Settings
         /// </summary>
         internal void AfterChangeSettings()
         {
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.DesignerSettingChanged, null, _organizer);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Settings_Change, null, _organizer);
         }
 
         /// <summary>

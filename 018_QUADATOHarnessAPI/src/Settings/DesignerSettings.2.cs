@@ -23,14 +23,14 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                return _mainClass.HpdSettings.PreviewWLayout;
+                return (ApiPreview3DMode)_mainClass.HpdSettings.PreviewWLayout;
 
             }
             set
             {
                 try
                 {
-                    _mainClass.HpdSettings.PreviewWLayout = value;
+                    _mainClass.HpdSettings.PreviewWLayout = (QUADATO.Harness.Core.Settings.CommonSettings.Preview3DMode)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (System.Exception ex)

@@ -80,7 +80,7 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                return _mainClass.HpdSettings.PreviewLayout;
+                return (ApiPreview2DMode)_mainClass.HpdSettings.PreviewLayout;
 
             }
             set
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.API.Settings
                 // exception; if the core assignment throws, no change is announced.
                 try
                 {
-                    _mainClass.HpdSettings.PreviewLayout = value;
+                    _mainClass.HpdSettings.PreviewLayout = (QUADATO.Harness.Core.Settings.CommonSettings.Preview2DMode)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (System.Exception ex)

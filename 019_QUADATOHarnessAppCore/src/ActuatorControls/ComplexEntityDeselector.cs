@@ -47,11 +47,11 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             // False and any other value all leave every node unchecked.
             switch (def.FirstLevelAction)
             {
-                case Tristate.True:
+                case Tristate.isTrue:
                     tvOccs.CheckAll();
                     return;
-                case Tristate.Undefined:
-                case Tristate.False:
+                case Tristate.isIndefinable:
+                case Tristate.isFalse:
                 default:
                     tvOccs.UncheckAll();
                     return;

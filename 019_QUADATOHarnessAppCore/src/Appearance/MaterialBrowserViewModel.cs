@@ -38,7 +38,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 			base.CreateListViewItemsAndImages();
 			// Predefined materials are added for Id lookup only, with no list item. An Id clashing
 			// with a library material makes Add throw.
-			Material[] predefinedMaterials = Material.GetPredefinedMaterials();
+			Material[] predefinedMaterials = Material.GetPredefinedMaterials().ToArray();
 			foreach (Material material in predefinedMaterials)
 			{
 				_guidDict.Add(material.Id, new Tuple<AppearanceBase, ListViewItem>(material, null));

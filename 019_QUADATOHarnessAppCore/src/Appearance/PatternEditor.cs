@@ -185,7 +185,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 			this._bnd.ModelToControls();
 			// The preview is bound only after the controls hold the model's values, so the image
 			// it draws matches what the dialog shows.
-			this.patternPreview.DataContext = (object)this._vmPat;
+			this.patternPreview.DataContext = this._vmPat;
 			Cursor.Current = this.DefaultCursor;
 			this.tbName.Focus();
 			// The help topic is chosen by the host application name; any other application gets no

@@ -141,7 +141,7 @@ namespace QUADATO.Harness.AppCore.Controls
         protected DotNetBarManager dotNetBarManager1;
 
         private List<ActionControlButton> _userViewActionControlButtonList = new System.Collections.Generic.List<ActionControlButton>();
-        private System.ComponentModel.IContainer components;
+        protected System.ComponentModel.IContainer components;
         private Panel pnlGrphControl;
         protected Action acPrint;
         protected ImageList icons;
@@ -1339,7 +1339,7 @@ namespace QUADATO.Harness.AppCore.Controls
             rot = true;
             foreach (var occ in occarray)
             {
-                move &= ((int)occ.DisabledActions & (int)OccurrenceActionType.Move) == 0;
+                move &= ((int)occ.DisabledActions & (int)OccurrenceActionType.Translate) == 0;
                 scale &= ((int)occ.DisabledActions & (int)OccurrenceActionType.Scale) == 0;
                 rot &= ((int)occ.DisabledActions & (int)OccurrenceActionType.Rotate) == 0;
             }
@@ -1365,7 +1365,7 @@ namespace QUADATO.Harness.AppCore.Controls
             {
                 var plist = new List<BaseOccurrence>(_organizer.SelectSet.Count);
                 foreach (var o in _organizer.SelectSet)
-                    if (!Core.Utils.Utils.TestFlag((Int32)o.DisabledActions, (Int32)OccurrenceActionType.PropertyGridManipulation)) plist.Add(o);
+                    if (!Core.Utils.Utils.TestFlag((Int32)o.DisabledActions, (Int32)OccurrenceActionType.PropertyGrid)) plist.Add(o);
                 propEditGrp1.SelectedObjects = plist.ToArray();
                 propEditGrp1.Refresh();
             }
@@ -1459,17 +1459,17 @@ namespace QUADATO.Harness.AppCore.Controls
                     var vis = occ.CheckVisibilityComplex();
                     // Only occurrences without the Invisible action disabled count toward visible
                     // or invisible.
-                    if (vis == BaseOccurrence.VisibilityType.Off)
+                    if (vis == BaseOccurrence.VisibilityType.NotVisible)
                     {
-                        if (!TestDisableAction(OccurrenceActionType.Invisible, occ)) invisible = true;
+                        if (!TestDisableAction(OccurrenceActionType.Visibility, occ)) invisible = true;
                     }
                     else
                     {
-                        if (!TestDisableAction(OccurrenceActionType.Invisible, occ)) visible = true;
+                        if (!TestDisableAction(OccurrenceActionType.Visibility, occ)) visible = true;
                     }
                     // A partly visible occurrence counts as both visible and invisible, so both
                     // Hide and Show become available.
-                    if ((vis == BaseOccurrence.VisibilityType.Partial) && !TestDisableAction(OccurrenceActionType.Invisible, occ))
+                    if ((vis == BaseOccurrence.VisibilityType.Partial) && !TestDisableAction(OccurrenceActionType.Visibility, occ))
                     { invisible = true; visible = true; }
                 }
                 _hideEnabled = invisible && possibleToHideShow;
@@ -1594,6 +1594,16 @@ namespace QUADATO.Harness.AppCore.Controls
                 barProperties.SelectItemAndSetVisible(dciViews);
 
             UIFormSet.SaveDockSites("studio." + _formSetName + ".dm", dotNetBarManager1);
+        }
+
+        /// <summary>
+        /// Written for the build (021 ctrl3Dwnd calls it while it updates its actions): re-invoking the last
+        /// command is offered only while the invoker's last command is repeatable, which is what
+        /// <see cref="acReInvoke_Execute"/> needs to run it again.
+        /// </summary>
+        protected void CheckReplayEnabled()
+        {
+            acReInvoke.Enabled = _commandInvoker.LastCommand != null && _commandInvoker.LastCommand.Repeatable;
         }
 
         /// <summary>

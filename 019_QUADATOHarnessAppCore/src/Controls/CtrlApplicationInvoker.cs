@@ -1,5 +1,7 @@
 // Written for the build: the base of the application's start views (024 CtrlStructure, 026 CtrlWelcome) names this
 // class, which no file declared; worked out from those callers.
+using QUADATO.Harness.AppCore.UIProvider;
+
 namespace QUADATO.Harness.AppCore.Controls
 {
     /// <summary>
@@ -8,6 +10,15 @@ namespace QUADATO.Harness.AppCore.Controls
     /// </summary>
     public class CtrlApplicationInvoker : BaseControl
     {
+        public CtrlApplicationInvoker()
+        {
+        }
+
+        /// <summary>The view as the application creates it: its commands run through the UI provider's bars.</summary>
+        public CtrlApplicationInvoker(BaseUIProvider uiprov) : base(uiprov)
+        {
+        }
+
         /// <summary>Activates the control; called once, when the host first shows it.</summary>
         public virtual void ActivateControlOnce()
         {

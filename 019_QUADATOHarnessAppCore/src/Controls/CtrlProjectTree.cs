@@ -148,7 +148,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // The Variants heading and every variant row are appended to the end of the grid, so
             // each variant's subtree follows its own variant row.
             LoadSubRootDocumentInGrid(new FlexSubRootDoc(Singleton<LRS>.Instance["Variants", "Variants"],
-                                      FlexDocType.VariantsRoot), 1);
+                                      FlexDocType._Variants), 1);
 
             foreach (FlexVariant flexVariant in _flexPrj.GetVariants())
             {
@@ -221,13 +221,13 @@ namespace QUADATO.Harness.AppCore.Controls
                     return (int)RowLevel.FlexVariants;
                 case FlexDocType.Revision:
                     return (int)RowLevel.SubRevision;
-                case FlexDocType.WorkspacesRoot:
-                case FlexDocType.WorkdesksRoot:
-                case FlexDocType.NailboardsRoot:
-                case FlexDocType.ReportsRoot:
-                case FlexDocType.AttachedDocsRoot:
+                case FlexDocType._Workspaces:
+                case FlexDocType._Workdesks:
+                case FlexDocType._Nailboards:
+                case FlexDocType._Reports:
+                case FlexDocType._AttachedDocs:
                     return (int)RowLevel.SubStructure;
-                case FlexDocType.VariantsRoot:
+                case FlexDocType._Variants:
                     return (int)RowLevel.FlexVariants;
             }
 
@@ -274,22 +274,22 @@ namespace QUADATO.Harness.AppCore.Controls
             switch (doc.Type)
             {
                 case FlexDocType.Workspace:
-                    return FlexDocType.WorkspacesRoot;
+                    return FlexDocType._Workspaces;
 
                 case FlexDocType.Workdesk:
-                    return FlexDocType.WorkdesksRoot;
+                    return FlexDocType._Workdesks;
 
                 case FlexDocType.Nailboard:
-                    return FlexDocType.NailboardsRoot;
+                    return FlexDocType._Nailboards;
 
                 case FlexDocType.Report:
-                    return FlexDocType.ReportsRoot;
+                    return FlexDocType._Reports;
 
                 case FlexDocType.AttachedDoc:
-                    return FlexDocType.AttachedDocsRoot;
+                    return FlexDocType._AttachedDocs;
             }
 
-            return FlexDocType.NoType;
+            return FlexDocType.__Unknown;
         }
 
         /// <summary>
@@ -320,7 +320,7 @@ namespace QUADATO.Harness.AppCore.Controls
             if (Lamparna.Instance.IsWorkspaceAvailable())
             {
                 LoadSubRootDocumentInGrid(new FlexSubRootDoc(Singleton<LRS>.Instance["Workspaces", "Workspaces"],
-                                          FlexDocType.WorkspacesRoot), index++, (int)RowLevel.SubStructure);
+                                          FlexDocType._Workspaces), index++, (int)RowLevel.SubStructure);
 
                 foreach (FlexWorkspace flexWorkspace in _flexPrj.GetWorkspaces(variant))
                 {
@@ -351,7 +351,7 @@ namespace QUADATO.Harness.AppCore.Controls
             if (Lamparna.Instance.IsWorkdeskAvailable())
             {
                 LoadSubRootDocumentInGrid(new FlexSubRootDoc(Singleton<LRS>.Instance["Workdesks", "Workdesks"],
-                                          FlexDocType.WorkdesksRoot), index++, (int)RowLevel.SubStructure);
+                                          FlexDocType._Workdesks), index++, (int)RowLevel.SubStructure);
 
                 foreach (FlexWorkdesk flexWorkdesk in _flexPrj.GetWorkdesks(variant))
                 {
@@ -378,7 +378,7 @@ namespace QUADATO.Harness.AppCore.Controls
             if (ListNailboards)
             {
                 LoadSubRootDocumentInGrid(new FlexSubRootDoc(Singleton<LRS>.Instance["Nailboards", "Nailboards"],
-                                          FlexDocType.NailboardsRoot), index++, (int)RowLevel.SubStructure);
+                                          FlexDocType._Nailboards), index++, (int)RowLevel.SubStructure);
 
                 foreach (FlexNailboard flexNailboard in _flexPrj.GetNailboards(variant))
                 {
@@ -409,7 +409,7 @@ namespace QUADATO.Harness.AppCore.Controls
             if (ListReports)
             {
                 LoadSubRootDocumentInGrid(new FlexSubRootDoc(Singleton<LRS>.Instance["Reports", "Reports"],
-                                          FlexDocType.ReportsRoot), index++, (int)RowLevel.SubStructure);
+                                          FlexDocType._Reports), index++, (int)RowLevel.SubStructure);
 
                 foreach (FlexReport flexReport in _flexPrj.GetReports(variant))
                 {
@@ -434,7 +434,7 @@ namespace QUADATO.Harness.AppCore.Controls
             if (ListAttachedDocs)
             {
                 LoadSubRootDocumentInGrid(new FlexSubRootDoc(Singleton<LRS>.Instance["AttachedDocs", "AttachedDocs"],
-                                          FlexDocType.AttachedDocsRoot), index++, (int)RowLevel.SubStructure);
+                                          FlexDocType._AttachedDocs), index++, (int)RowLevel.SubStructure);
 
                 // Attached documents get no revision rows and are not expanded.
                 foreach (FlexAttachedDoc flexAttDoc in _flexPrj.GetAttachedDocs(variant))
@@ -466,7 +466,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // Only project-file agents can be marked as failed. Any other document is always shown
             // with its details.
             if (!(flexDoc is IProjectFilesAgent) ||
-                ((IProjectFilesAgent)flexDoc).ReaderStatus != XmlReaderStatus.XmlFailed)
+                ((IProjectFilesAgent)flexDoc).ReaderStatus != DataReaderStatus.Failed)
             {
                 node.Image = imlStructure.Images[iconIndex];
                 node.Row[1] = flexDoc.CommonProps.CreatedBy;

@@ -299,7 +299,7 @@
         FindForm().Cursor = Cursors.Default;
       }
 
-      public void ProcessTasks(TASK_TYPE what, List<string> customfilters, bool markOnly, CommandInvoker invoker)
+      public void ProcessTasks(TASK_TYPE what, List<string> customfilters, bool markOnly, CommandInvoker invoker = null)
       {
         // _loaded is false during processing, which blocks 3D selection while rows are rebuilt.
         _loaded = false;

@@ -178,9 +178,9 @@ namespace QUADATO.Harness.AppCore.Views
             {
                 LRS lrs = Singleton<LRS>.Instance;
                 // Position plus the first custom-view action gives the action for that slot, e.g.
-                // position 3 maps to ViewCustom1 + 3, the fourth custom-view shortcut.
-                int mappedActionIndex = (int) (item.Index + MappableAction.ViewCustom1);
-                string text = lrs.ShortCut(Settings.GetKeys()[(QUADATO.Harness.Core.MappableAction) mappedActionIndex]);
+                // position 3 maps to CustomViewSlot0_Glob + 3, the fourth custom-view shortcut.
+                int mappedActionIndex = (int) (item.Index + MappableAction.CustomViewSlot0_Glob);
+                string text = lrs.ShortCut(Core.Settings.Settings.GetKeys()[(QUADATO.Harness.Core.MappableAction) mappedActionIndex]);
                 SizeF textPos = e.Graphics.MeasureString(text, Font);
 
                 // The label sits on the thumbnail's bottom edge and is clipped to the thumbnail

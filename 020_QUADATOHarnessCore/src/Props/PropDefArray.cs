@@ -75,7 +75,9 @@ namespace QUADATO.Harness.Core.Props
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Last_modified", "Last_modified"], "82ddef", UNIT_CLASS.DATETIME, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Created", "Created"], "480e29", UNIT_CLASS.DATETIME, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Description", "Description"], "af5e68", UNIT_CLASS.STRING, PROP_TYPE.DATA),
-			new PropDefNamed(Singleton<LRS>.Instance["Core", "Version", "Version"], "c512d5", UNIT_CLASS.STRING, PROP_TYPE.DATA | PROP_TYPE.STRING),
+			// The first commit's VERSION class is a number shown by its own text (no unit): NUMBER; EXTENSION lets the
+			// registered VersionPropGenerator set a new version up (1.00), as PropGeneratorManager intends.
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "Version", "Version"], "c512d5", UNIT_CLASS.NUMBER, PROP_TYPE.DATA | PROP_TYPE.STRING | PROP_TYPE.EXTENSION),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Status", "Status"], "6ca211", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Owner", "Owner"], "cdcb26", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Family", "Family"], "573afd", UNIT_CLASS.STRING, PROP_TYPE.DATA),

@@ -86,7 +86,7 @@ namespace QUADATO.Harness.Designer.Controls
 
             // A connector with no connectable object counts as a ghost, so it is shown only when
             // GHOST is selected, even if its own type is selected.
-            if (bo is OccConnector && ((OccConnector)bo).ConnectableObjectType == Core.LibEntities.Enums.ConnectableObjectType.Nothing)
+            if (bo is OccConnector && ((OccConnector)bo).ConnectableObjectType == Core.LibEntities.Enums.ConnectableObjectType.NotSet)
             {
                 if (!SelectedTypes.Contains(OCC_TYPE.GHOST))
                     return false;
@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Designer.Controls
                 return true;
 
             // Lets a ghost connector match through GHOST when its own type is not selected.
-            if (bo is OccConnector && ((OccConnector)bo).ConnectableObjectType == Core.LibEntities.Enums.ConnectableObjectType.Nothing
+            if (bo is OccConnector && ((OccConnector)bo).ConnectableObjectType == Core.LibEntities.Enums.ConnectableObjectType.NotSet
                 && SelectedTypes.Contains(OCC_TYPE.GHOST))
                 return true;
 

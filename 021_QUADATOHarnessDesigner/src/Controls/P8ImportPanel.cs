@@ -1526,7 +1526,7 @@ namespace QUADATO.Harness.Designer.Controls
             {
                 ((MultiStepProgress)CurrentQuadatoImportProgress)?.Stop();
 
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, FlexMessageBox.Buttons.OK, exception.Message);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexMessageBox.Buttons.OK, exception.Message);
             }
             finally
             {

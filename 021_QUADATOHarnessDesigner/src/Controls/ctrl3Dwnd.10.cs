@@ -38,7 +38,6 @@ using QUADATO.Harness.IO;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using QUADATO.Harness.Studio;
 
 namespace QUADATO.Harness.Designer.Controls
 {

@@ -220,7 +220,7 @@ namespace QUADATO.Harness.Designer.Controls
                     errorString.Append(System.Environment.NewLine);
                 }
             }
-            FlexMessageBox.ShowText(FlexMessageBox.Type.Info, string.Format(errorString.ToString(), occWithInvalidRelations));
+            FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, string.Format(errorString.ToString(), occWithInvalidRelations));
         }
         private void RelationValidatorRenderables()
         {
@@ -238,7 +238,7 @@ namespace QUADATO.Harness.Designer.Controls
                 errorString.Append(occ.ToString());
                 errorString.Append(System.Environment.NewLine);
             }
-            FlexMessageBox.ShowText(FlexMessageBox.Type.Info, string.Format(errorString.ToString(), occWithInvalidRelation));
+            FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, string.Format(errorString.ToString(), occWithInvalidRelation));
         }
 
         private void acPlaceLoop_Execute(object sender, EventArgs e)

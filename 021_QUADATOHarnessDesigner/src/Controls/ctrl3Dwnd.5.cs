@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Designer.Controls
 
 			#region item: ReplayOcc
 
-			var occType = OCC_TYPE.DEFAULT;
+			var occType = OCC_TYPE.UNKNOWN;
 
 			foreach (var occ in _organizer.SelectSet)
 			{
@@ -166,11 +166,11 @@ namespace QUADATO.Harness.Designer.Controls
 					}
 				}
 
-				// An encapsulated occurrence stops the scan with DEFAULT; Replace can then still
+				// An encapsulated occurrence stops the scan with UNKNOWN; Replace can then still
 				// be enabled by the all-encapsulated clause below.
 				if (occ is BaseEncapsulatedOcc)
 				{
-					occType = OCC_TYPE.DEFAULT;
+					occType = OCC_TYPE.UNKNOWN;
 					break;
 				}
 
@@ -183,15 +183,15 @@ namespace QUADATO.Harness.Designer.Controls
 				}
 
 				// Once a type is set, any item of a different type makes the selection mixed and
-				// forces DEFAULT, which leaves Replace off unless every item is encapsulated.
-				// Example: connector, connector, pin gives CONNECTOR, then DEFAULT at the pin.
-				if (occType != OCC_TYPE.DEFAULT && type != occType)
+				// forces UNKNOWN, which leaves Replace off unless every item is encapsulated.
+				// Example: connector, connector, pin gives CONNECTOR, then UNKNOWN at the pin.
+				if (occType != OCC_TYPE.UNKNOWN && type != occType)
 				{
-					occType = OCC_TYPE.DEFAULT;
+					occType = OCC_TYPE.UNKNOWN;
 					break;
 				}
 
-				if (occType == OCC_TYPE.DEFAULT)
+				if (occType == OCC_TYPE.UNKNOWN)
 				{
 					occType = type;
 				}
@@ -199,34 +199,26 @@ namespace QUADATO.Harness.Designer.Controls
 
 			// Replace also needs a library provider; without one it stays off even for a
 			// replaceable type.
+			// The first commit also listed SHELL, ADAPTER, TYPICAL_CONNECTOR, BUND_CONNECTOR,
+			// WIRETIP_CONNECTOR, JUMPER, STRAIN_RELIEF, TUBE, TAPE, FIXING and OVERMOLDING here: OCC_TYPE
+			// has no such members, so no occurrence carries them and the terms are left out.
 			acReplace.Enabled = (occType == OCC_TYPE.wCONNECTOR
 				|| occType == OCC_TYPE.wPIN
-				|| occType == OCC_TYPE.SHELL
 				|| occType == OCC_TYPE.wPART
 				|| occType == OCC_TYPE.wWIRE_TERMINAL
 				|| occType == OCC_TYPE.wCAVITY_PLUG
 				|| occType == OCC_TYPE.wCAVITY_SEAL
 				|| occType == OCC_TYPE.wMULTIPLEPIN_SEAL
-				|| occType == OCC_TYPE.ADAPTER
-				|| occType == OCC_TYPE.TYPICAL_CONNECTOR
-				|| occType == OCC_TYPE.BUND_CONNECTOR
-				|| occType == OCC_TYPE.WIRETIP_CONNECTOR
-				|| occType == OCC_TYPE.JUMPER
 				|| occType == OCC_TYPE.wASSEMBLY
-				|| occType == OCC_TYPE.STRAIN_RELIEF
 				|| occType == OCC_TYPE.wWIRE
 				|| occType == OCC_TYPE.wCABLE
-				|| occType == OCC_TYPE.TUBE
-				|| occType == OCC_TYPE.TAPE
 				|| occType == OCC_TYPE.wFLATCABLE
 				|| occType == OCC_TYPE.cSHIELD
 				|| occType == OCC_TYPE.wBUNDLE
 				|| occType == OCC_TYPE.wGROMMET
-				|| occType == OCC_TYPE.FIXING
 				|| occType == OCC_TYPE.wTIE
 				|| occType == OCC_TYPE.wLABEL
 				|| occType == OCC_TYPE.wCAVITY_SEAL
-				|| occType == OCC_TYPE.OVERMOLDING
 				|| occType == OCC_TYPE.nCABLEFORK
 				|| occType == OCC_TYPE.wCUSTOM_ATTACHED
 				|| (_organizer.SelectSet.Any() && _organizer.SelectSet.All(bo => bo is BaseEncapsulatedOcc)))

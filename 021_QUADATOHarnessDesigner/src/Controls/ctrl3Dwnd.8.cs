@@ -218,9 +218,9 @@ namespace QUADATO.Harness.Designer.Controls
                 RunCommand(new Cmd3DReplaceNonGraphPartR((FlexBaseOrganizer)_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                 return;
             }
-            // NG_UNKNOWN means no reference type yet. The first item's resolved type becomes the
+            // UNKNOWN means no reference type yet. The first item's resolved type becomes the
             // reference, and every later item must resolve to that same type.
-            OCC_TYPE refType = OCC_TYPE.NG_UNKNOWN;
+            OCC_TYPE refType = OCC_TYPE.UNKNOWN;
             OCC_TYPE actualType;
             // The checks below run in order and later matches overwrite earlier ones. A bundle
             // with a surface protection that also belongs to a master assembly resolves to the
@@ -230,10 +230,10 @@ namespace QUADATO.Harness.Designer.Controls
             {
                 actualType = bo.Type;
                 // Pins are replaced through the generic part-number replace, so they count as
-                // NG_PARTNR.
+                // wPART.
                 if (bo is OccPin)
                 {
-                    actualType = OCC_TYPE.NG_PARTNR;
+                    actualType = OCC_TYPE.wPART;
                 }
 
                 // Sub-parts and leading-part points resolve to the type of the part that owns
@@ -292,7 +292,7 @@ namespace QUADATO.Harness.Designer.Controls
                 // and a standalone wire keeps its own type.
                 if (bo is IOccCablesSubpart && (!bo.ObjectIs<OccWire>() || (bo as OccWire).IsPartofCable))
                 {
-                    actualType = OCC_TYPE.NG_CABLE;
+                    actualType = OCC_TYPE.wCABLE;
                 }
                 // Membership in a master assembly overrides every type resolved above, so parts
                 // inside an assembly replace the whole assembly.
@@ -309,12 +309,12 @@ namespace QUADATO.Harness.Designer.Controls
 
                 // Mixed types cannot share one replace command. The action is disabled and nothing
                 // runs. The action stays disabled after this handler returns.
-                if (refType != OCC_TYPE.NG_UNKNOWN && actualType != refType)
+                if (refType != OCC_TYPE.UNKNOWN && actualType != refType)
                 {
                     acReplace.Enabled = false;
                     return;
                 }
-                if (refType == OCC_TYPE.NG_UNKNOWN)
+                if (refType == OCC_TYPE.UNKNOWN)
                 {
                     refType = actualType;
                 }
@@ -325,95 +325,78 @@ namespace QUADATO.Harness.Designer.Controls
             // do nothing.
             switch (refType)
             {
-                case OCC_TYPE.NG_PARTNR:
+                case OCC_TYPE.wPART:
                     RunCommand(new CmdD3DReplacePart(_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
-                case OCC_TYPE.NG_CONNECTOR:
+                case OCC_TYPE.wCONNECTOR:
                     RunCommand(new CmdD3DReplaceConnector(_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
-                case OCC_TYPE.NG_WIRE:
+                case OCC_TYPE.wWIRE:
                     RunCommand(new CmdD3DReplaceWire(_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
-                case OCC_TYPE.NG_HOUSING2:
+                case OCC_TYPE.wHOUSING:
                     RunCommand(new CmdD3DReplaceHousing(_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
-                case OCC_TYPE.ASSAB_BACKSHELL:
+                case OCC_TYPE.wBACKSHELL:
                     RunCommand(new CmdD3DReplaceBackShell(_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
-                case OCC_TYPE.NG_LP:
+                case OCC_TYPE.wLEADING_PART:
                     RunCommand(new CmdD3DReplaceLP(_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
-                case OCC_TYPE.ASSAB_CLIP:
+                case OCC_TYPE.wCLIP:
                     RunCommand(new CmdD3DReplaceCLIP(_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
-                case OCC_TYPE.ASSAB_GROMMET:
+                case OCC_TYPE.wGROMMET:
                     RunCommand(new CmdD3DReplaceGrommet(_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
-                case OCC_TYPE.NG_ASSEMBLY_HOUSING:
-                case OCC_TYPE.NG_ASSEMBLY_PP:
+                case OCC_TYPE.wASSEMBLY:
                     RunCommand(new CmdD3DReplaceAssembly(_organizer, null, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
 
-                case OCC_TYPE.NG_CABLE:
+                case OCC_TYPE.wCABLE:
                     RunCommand(new CmdD3DReplaceForkedCable(_organizer as FlexDesigner, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                     break;
-                case OCC_TYPE.EP_WIRE_CONNECTOR:
+                case OCC_TYPE.wWIRE_TERMINAL:
                     // These replace commands are started without an action control, unlike the
                     // cases above.
                     RunCommand(new CmdD3DReplaceWireTerminal(_organizer as FlexDesigner, _bookmarks.ItemList));
                     break;
-                case OCC_TYPE.EP_CAVITYPLUG:
+                case OCC_TYPE.wCAVITY_PLUG:
                     RunCommand(new CmdD3DReplaceCavityPlugs(_organizer as FlexDesigner, _bookmarks.ItemList));
                     break;
-                case OCC_TYPE.EP_CAVITYSEAL:
+                case OCC_TYPE.wCAVITY_SEAL:
                     RunCommand(new CmdD3DReplaceCavitySeals(_organizer, _bookmarks.ItemList));
                     break;
-                case OCC_TYPE.NG_MULTIPLE_PIN_SEAL:
+                case OCC_TYPE.wMULTIPLEPIN_SEAL:
                     RunCommand(new CmdD3DReplaceMPSeals(_organizer, _bookmarks.ItemList));
                     break;
-                case OCC_TYPE.EP_ATTACHED_PART:
+                case OCC_TYPE.wCUSTOM_ATTACHED:
                     RunCommand(new CmdD3DReplaceAttachedPartsR(_organizer as FlexDesigner, _bookmarks.ItemList));
                     break;
-                case OCC_TYPE.EP_TIE:
+                case OCC_TYPE.wTIE:
                     RunCommand(new CmdD3DReplaceTies(_organizer as FlexDesigner, _bookmarks.ItemList));
                     break;
-                case OCC_TYPE.EP_LABEL:
+                case OCC_TYPE.wLABEL:
                     RunCommand(new CmdD3DReplaceLabels(_organizer as FlexDesigner, _bookmarks.ItemList));
                     break;
-                case OCC_TYPE.EP_SFP:
-                case OCC_TYPE.EP_LOOM:
-                case OCC_TYPE.EP_TUBING:
-                case OCC_TYPE.EP_WRAP:
-                case OCC_TYPE.NG_SURFACE_PROT_WITH_SFP:
-                case OCC_TYPE.NG_SURFACE_PROT_WITH_SFP_SINGLE:
+                case OCC_TYPE.wSURFACE_PROTECTION:
+                case OCC_TYPE.wLOOM:
+                case OCC_TYPE.wFLEXTUBING:
+                case OCC_TYPE.wWRAP_TAPE:
+                case OCC_TYPE.wBRAIDED_SLEEWE:
+                case OCC_TYPE.wSHRINK_TUBING:
                     RunCommand(new CmdD3DReplaceSurfaceProtections(_organizer as FlexDesigner, _bookmarks.ItemList), null);
                     break;
 
-                case OCC_TYPE.ASSAB_FLAT_CABLE:
+                case OCC_TYPE.wFLATCABLE:
                     RunCommand(new CmdD3DReplaceFlatCable(_organizer as FlexDesigner, _bookmarks.ItemList));
                     break;
 
-                case OCC_TYPE.EP_WRAP_STARTMARKER:
-                case OCC_TYPE.EP_WRAP_ENDMARKER:
-                case OCC_TYPE.EP_WRAP_TITLEPLATE:
-                case OCC_TYPE.EP_TUBING_STARTMARKER:
-                case OCC_TYPE.EP_TUBING_ENDMARKER:
-                case OCC_TYPE.EP_TUBING_TITLEPLATE:
-                case OCC_TYPE.EP_LOOM_STARTMARKER:
-                case OCC_TYPE.EP_LOOM_ENDMARKER:
-                case OCC_TYPE.EP_LOOM_TITLEPLATE:
-                case OCC_TYPE.NG_HEATSHIELD:
-                case OCC_TYPE.NG_MULTIPLE_PIN_SEAL_INS:
-                case OCC_TYPE.ASSAB_HOUDING2:
-                case OCC_TYPE.NG_CONNECTOR3:
-                case OCC_TYPE.NG_CONSTRAINTS:
-                case OCC_TYPE.EP_WIRESEAL:
-                case OCC_TYPE.NG_DISTRIBUTIONPART:
-                case OCC_TYPE.NG_PARTNR2:
-                case OCC_TYPE.NG_BACKSHELL2:
-                case OCC_TYPE.NG_AUXILIARY_POINT:
-                case OCC_TYPE.NG_API:
-                case OCC_TYPE.NG_JOINT:
+                // The first commit also listed here, as not supported yet, the start and end markers and title
+                // plates of wraps, tubings and looms, heat shields, multiple-pin seal inserts, second housings,
+                // third connectors, wire seals, distribution parts, second part numbers and backshells,
+                // auxiliary points, API objects and joints: OCC_TYPE has no members for them.
+                case OCC_TYPE.wCONSTRAINT:
                     //Not suported yet.
                     break;
 

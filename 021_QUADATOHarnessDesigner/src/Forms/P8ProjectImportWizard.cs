@@ -216,7 +216,7 @@ namespace QUADATO.Harness.Designer.Forms
             if (page != null)
             {
                 page.IsCanceled = FlexMessageBox.ShowText(
-                    FlexMessageBox.Type.Question,
+                    FlexMessageBox.Type.QUESTION,
                     FlexMessageBox.Buttons.YES_NO,
                     Singleton<LRS>.Instance["Exchange", "reallyAbort", "Are you sure want to abort current operation?"],
                     false) == DialogResult.Yes;

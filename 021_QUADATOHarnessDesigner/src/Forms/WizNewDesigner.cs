@@ -118,7 +118,7 @@ namespace QUADATO.Harness.Designer.Forms
             string message;
             if (!IOUtils.HpdCanReadWrite(out message))
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, message);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, message);
                 return;
             }
 

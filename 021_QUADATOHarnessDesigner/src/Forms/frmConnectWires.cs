@@ -19,6 +19,7 @@ using QUADATO.Harness.Common.DataStructures;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using static QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCablesSubpartGraph;
 
 namespace QUADATO.Harness.Designer.Forms
 {

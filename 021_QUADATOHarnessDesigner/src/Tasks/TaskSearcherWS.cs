@@ -249,7 +249,7 @@ namespace QUADATO.Harness.Designer.Tasks
 			catch (Exception ex)
 			{
 				Log.WriteException(ex);
-				FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexMessageBox.Buttons.YN_BUTTON, ex.Message);
+				FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexMessageBox.Buttons.YES_NO, ex.Message);
 				return infos;
 			}
 			finally
@@ -482,10 +482,10 @@ namespace QUADATO.Harness.Designer.Tasks
 				foreach (Geometry1 geo in node.Geometries)
 				{
 					Log.WriteVerbose($"Collision check {bo.Name}: node {GuidUtils.GUIDtoString(node.ID)}, geometryID {geo.InternalId}");
-					// The collisions dictionary is passed by ref and refilled for each geometry.
+					// The collisions dictionary is refilled for each geometry.
 					// Its entries are merged into result per scene node, so hits from several
 					// geometries accumulate.
-					grLib.GetCollidingGeometries(grControl, node, geo, ref collisions);
+					grLib.GetCollidingGeometries(grControl, node, geo, out collisions);
 					foreach (var item in collisions)
 					{
 						Point3ListList implists;
@@ -905,7 +905,7 @@ namespace QUADATO.Harness.Designer.Tasks
 			var cableUnit = bo as OccCableUnit;
 			if (cableUnit != null)
 			{
-				CableUnitValidation.CableUnitValidityResult result = cableUnit.IsValidWithReason();
+				ProjectCore.Tools.Designer.CableUnitValidation.CableUnitValidityResult result = cableUnit.IsValidWithReason();
 				if (!result.Valid)
 				{
 					taskInfos.Add(new TaskInvalidCableUnit(cableUnit, result.Reason, result.ProblematicOccs) { Message = result.ErrorMessage });

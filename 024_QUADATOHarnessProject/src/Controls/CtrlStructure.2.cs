@@ -457,12 +457,12 @@ namespace QUADATO.Harness.Project.Controls
                                 if (FlexProject.LoadException is QUADATO.Harness.ProjectCore.OpenErrorExceptionL)
                                 {
                                     // lets show the exception directly to the user because we dont have capacity to response all LRS missings and it is someting user cannot repair by himself
-                                    FlexMessageBox.ShowText(FlexMessageBox.Type.Error, FlexProject.LoadException.Message);
+                                    FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexProject.LoadException.Message);
                                     FlexProject.LoadException = null;
                                 }
                                 else if (RedPillMod.IsActive && FlexProject.LoadException != null)
                                 {
-                                    FlexMessageBox.ShowText(FlexMessageBox.Type.Error, FlexProject.LoadException.Message);
+                                    FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexProject.LoadException.Message);
                                     // The lock taken above is released after a failed read, so the
                                     // file is not left locked by a document that never opened.
                                     flexEntity.Release();

@@ -93,7 +93,7 @@ namespace QUADATO.Harness.Project.Controls
 											// no longer exists afterwards.
 											flexEntity.Delete();
 											IO.FlexIOBase.MoveFile(path, flexEntity.Path, IO.OVER_MODE.OVERWRITE);
-											result = flexEntity.Read();
+											result = flexEntity.Read(DataReaderRequest.Full);
 											this.Cursor = Cursors.Default;
 										}
 										catch (Exception ex)

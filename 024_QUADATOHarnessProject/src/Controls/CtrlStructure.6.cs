@@ -78,12 +78,12 @@ namespace QUADATO.Harness.Project.Controls
             }
             catch (DocumentImportFailedException fex)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, LRS.Instance["Commands", "ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(fileName));
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, LRS.Instance["Commands", "ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(fileName));
                 return;
             }
             catch (OpenErrorExceptionL licEx)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, LRS.Instance["Commands", "ImportProjectDocFailedLicense", "ImportProjectDocFailedLicense"]);
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, LRS.Instance["Commands", "ImportProjectDocFailedLicense", "ImportProjectDocFailedLicense"]);
                 return;
             }
             catch (WrongVersionException wrongVersion)
@@ -91,18 +91,18 @@ namespace QUADATO.Harness.Project.Controls
                 // The version shown is read from FlexProject.LoadException, not from the caught
                 // exception, so the text relies on that static holding a WrongVersionException at
                 // this point.
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, LRS.Instance["Studio", "ImportProjectDocFailed-OldVersion", "ImportProjectDocFailed-OldVersion"] + 
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, LRS.Instance["Studio", "ImportProjectDocFailed-OldVersion", "ImportProjectDocFailed-OldVersion"] + 
                     " [" + (FlexProject.LoadException as WrongVersionException).Version + "]");
                 return;
             }
             catch (Exception ex)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, LRS.Instance["Commands", "ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(fileName));
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, LRS.Instance["Commands", "ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(fileName));
                 return;
             }
             if (designer == null)
             {
-                FlexMessageBox.ShowText(FlexMessageBox.Type.Error, LRS.Instance["Commands", "ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(fileName));
+                FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, LRS.Instance["Commands", "ImportProjectDocFailed", "ImportProjectDocFailed"].FormatMe(fileName));
                 return;
             }
 
@@ -627,7 +627,7 @@ namespace QUADATO.Harness.Project.Controls
             var dlg = new WizCompareDocs(cs, _flexPrj);
             if (dlg.ShowDialog(ParentForm) == DialogResult.OK)
             {
-                var res = new Comparer(cs).GetResult(_flexPrj);
+                var res = new ProjectCore.Tools.DocComparer.Comparer(cs).GetResult(_flexPrj);
                 // SingleOrDefault throws if several nailboards share the source name. Giving a
                 // null result or a non-nailboard as n throws at the next assignment, before the
                 // null check below.

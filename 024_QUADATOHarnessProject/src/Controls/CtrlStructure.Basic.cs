@@ -246,7 +246,7 @@ namespace QUADATO.Harness.Project.Controls
                                          ? parentNode.Row.Index + 1 : parentRow.Index + 1;
                     }
             
-                    newIcon = GetIconByDocumentType(commonProps.Type, isUpToDate: true);
+                    newIcon = GetIconByDocumentType(commonProps.Type, upToDate: true);
 
                     switch (commonProps.Type)
                     {
@@ -590,7 +590,7 @@ namespace QUADATO.Harness.Project.Controls
                         pf.Dispose();
                     }
                     catch (Exception exc)
-                    { Log.Write(exc); }
+                    { Log.WriteException(exc); }
 
                     if (nailboard != null)
                     {

@@ -808,7 +808,7 @@ namespace QUADATO.Harness.Project.Controls
 
 				// Only entities that act as project file agents can report a failed read. Every
 				// other entity always takes the normal branch and shows its common properties.
-				if (!(flexEntity is IProjectFilesAgent) || ((IProjectFilesAgent)flexEntity).ReaderStatus != GenericSourceReader.eStatus.FAILED)
+				if (!(flexEntity is IProjectFilesAgent) || ((IProjectFilesAgent)flexEntity).ReaderStatus != DataReaderStatus.Failed)
 				{
 					this.flxStructure.Rows[iRow].Node.Image = this.imlStructure.Images[iImgId];
 					this.flxStructure.Rows[iRow][1] = flexEntity.CommonProps.LastModifiedBy;

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Project.Controls
 
         #region Properties
 
-        private FlexProject FlexPrj => (FlexProject)CommonProps;
+        private FlexProject FlexPrj => (FlexProject)_commonProps;
 
         #endregion
 
@@ -82,7 +82,7 @@ namespace QUADATO.Harness.Project.Controls
             }
 
             _cancelEvents = true;
-            txtDescription.Text = CommonProps.CommonProps.Description;
+            txtDescription.Text = _commonProps.CommonProps.Description;
             _cancelEvents = false;
         }
 

@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Studio.Controls
 			var proposedName = Singleton<LRS>.Instance["Studio", "DefaultDecoratorName", "DefaultDecoratorName"];
 			// This assumes SetValue has already supplied a non-null set.
 			var decEditor = new DecorationEditorForm(new Decoration(FindNewDecorationeName(proposedName), _decorationSet),
-					_decorationSet.GetUvpContext(), _decorationSet);
+					_decorationSet.GetUvpContext(), _decorationSet, false);
 			if (decEditor.ShowDialog(this) != DialogResult.OK)
 			{
 				return;

@@ -6,6 +6,7 @@ using QUADATO.Harness.AppCore.Documents;
 using QUADATO.Harness.AppCore.UIProvider;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
+using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Settings;

@@ -217,7 +217,7 @@ namespace QUADATO.Harness.Studio.Forms
             // the model even if the dialog is cancelled.
             if (_decoration.Priority == 0) _decoration.Priority = 1;
             priorityUpDown.Value = _decoration.Priority;
-            feFont.SetValue(new object[] { _decoration.Font });
+            feFont.SetValue(new object[] { _decoration.Font }, new object[] { _decoration });
             cmbLocation.FLocation = _decoration.TextLocation;
         }
         /// <summary>

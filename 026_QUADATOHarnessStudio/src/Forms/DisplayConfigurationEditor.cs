@@ -276,7 +276,7 @@ namespace QUADATO.Harness.Studio.Forms
 				mes = string.Format(mes, conf.Name);
 
 
-				if( FlexMessageBox.ShowText(FlexMessageBox.Type.Question,
+				if( FlexMessageBox.ShowText(FlexMessageBox.Type.QUESTION,
 					FlexMessageBox.Buttons.YES_NO, mes) == DialogResult.Yes )
 				{
 					_displayConfigurationSet.RemoveStyle(conf);

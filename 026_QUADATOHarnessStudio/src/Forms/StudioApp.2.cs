@@ -158,7 +158,7 @@ namespace QUADATO.Harness.Studio.Forms
 							{
 								flexProject.IsOpened = true;
 							}
-							_projectDoc.SaveDocument(spinUi: false);
+							_projectDoc.SaveDocument(false);
 						}
 					}
 					// When a new entity was created, _defaultEntityPath now points to that entity,
@@ -187,7 +187,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// Verbose save output is turned off during the save and turned back on afterwards. If
 			// no matching document is found, the flag remains off.
 			BaseApp.UI_Verbose_Save = false;
-			WaitCrs(bEnable: true);
+			WaitCrs(true);
 			StringBuilder view;
 			StringBuilder errorString = new StringBuilder();
 			BaseStudioDoc flexDoc = GetFlexDoc((e is { Data.Length: > 0 }) ? (e.Data[0] as ICommonDocProps) : null) as BaseStudioDoc;
@@ -197,7 +197,7 @@ namespace QUADATO.Harness.Studio.Forms
 				StringBuilder details = new StringBuilder();
 				try
 				{
-					if (!flexDoc.SaveDocument(spinUi: true, view, details))
+					if (!flexDoc.SaveDocument(true, view, details))
 					{
 						errorString.AppendLine(((Control)flexDoc).Text);
 						errorString.AppendLine(view.ToString());
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.Studio.Forms
 				}
 				finally
 				{
-					WaitCrs(bEnable: false);
+					WaitCrs(false);
 					base.Enabled = true;
 				}
 				// Both a false return and an exception add the document title and the error text,
@@ -218,7 +218,7 @@ namespace QUADATO.Harness.Studio.Forms
 				if (errorString.Length > 0)
 				{
 					errorString.Insert(0, QUADATO.Harness.Common.Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Core", "save_error", ""] + Environment.NewLine);
-					var type = QUADATO.Harness.Core.Controls.FlexMessageBox.Type.Error;
+					var type = QUADATO.Harness.Core.Controls.FlexMessageBox.Type.ERROR;
 					string text = errorString.ToString();
 					{
 						QUADATO.Harness.Core.Controls.FlexMessageBox.ShowText(type, text);
@@ -246,6 +246,17 @@ namespace QUADATO.Harness.Studio.Forms
 			if (GetFlexDoc((e is { Data.Length: > 0 }) ? (e.Data[0] as IFlexStudioDocument) : null) is BaseStudioDoc baseStudioDoc)
 			{
 				baseStudioDoc.ModifiedSettings = true;
+			}
+		}
+
+		// Written for the build (registered in .2, deregistered in .4, declared nowhere): the data of
+		// PropGrid_Update is the organizer whose objects changed and the name of the property to show
+		// again; the shown control of that organizer's document reloads its property grid.
+		private void OnPropertyChange(object sender, EPEventArg e)
+		{
+			if (GetFlexDoc((e is { Data.Length: > 0 }) ? (e.Data[0] as ICommonDocProps) : null) is BaseDoc doc)
+			{
+				(doc.GetVisibleControl() as AppCore.Controls.BaseStudioControl)?.ReloadPropGrid((e.Data.Length > 1) ? (e.Data[1] as string) : null);
 			}
 		}
 

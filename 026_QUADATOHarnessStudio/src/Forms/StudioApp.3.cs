@@ -446,7 +446,7 @@ namespace QUADATO.Harness.Studio.Forms
 		{
 			using (WaitCursor.Using)
 			{
-				CmdStartExternalAppR cmd = new CmdStartExternalAppR(((sender as ButtonItem)?.Tag as string));
+				CmdStartExternalAppR cmd = new CmdStartExternalAppR(((sender as ButtonItem)?.Tag as string), null);
 				AppCommandInvoker.ExecuteCommand(cmd);
 			}
 		}
@@ -550,7 +550,7 @@ namespace QUADATO.Harness.Studio.Forms
 				// Any failure while building or showing the version text is swallowed, so the menu
 				// action never throws.
 				string msg = string.Format(Singleton<LRS>.Instance["Studio", "EpisVersion", "EPIS version: {0}"], Utils.GetEpisVersion());
-				FlexMessageBox.ShowText(FlexMessageBox.Type.None, FlexMessageBox.Buttons.OK, msg, false);
+				FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, FlexMessageBox.Buttons.OK, msg, false);
 			}
 			catch { }
 		}

@@ -283,7 +283,7 @@ namespace QUADATO.Harness.Studio.Forms
 			base.KeyPreview = true;
 			this.langRes1.SetLRSable(this, LRSOption.SelfOnly);
 			base.Name = "StudioApp";
-			this.Text = BaseApp.FORM_CAPTION;
+			this.Text = FORM_CAPTION;
 			base.Load += new EventHandler(this.StudioApp_Load);
 			((ISupportInitialize)this.alpFront).EndInit();
 			((ISupportInitialize)this.barMenu).EndInit();

@@ -645,6 +645,9 @@ namespace QUADATO.Harness.Studio.Forms
         private ButtonItem mnReportExternally;
         #endregion
 
+        // SHARD_PATHA: the file handed to SHAddToRecentDocs is an ANSI path.
+        private const int SHARD_PATH = 2;
+
         /// <summary>
         /// Shell32 entry point that adds a file to the Windows recent-documents list. Without a
         /// CharSet the string is marshalled as ANSI, so the flags value must name the ANSI path

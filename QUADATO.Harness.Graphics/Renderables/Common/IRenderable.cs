@@ -252,10 +252,19 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         Operators.IKeyPoint GetNewKeyPointInstance(Point3 position, IRenderable parent, int index);
     }
 
+    /// <summary>A helper renderable that stands for (is linked to) another renderable, e.g. a key point or meta geometry of it.</summary>
+    public interface IRenderableLink : IRenderable
+    {
+        IRenderable Link { get; set; }
+    }
+
     /// <summary>Something with bounds (a renderable's box in its own space).</summary>
     public interface IBoundable
     {
         Box BoundingBox { get; }
+
+        /// <summary>The sphere round the bounds.</summary>
+        Sphere BoundingSphere { get; }
     }
 
     /// <summary>A renderable placed by a transform of its own.</summary>

@@ -207,8 +207,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
     /// Shows meta geometries in a view (in the view's meta geometry layer), placed by its transform;
     /// <see cref="Plane"/> is the plane they were taken in (invalid when placed by the transform only).
     /// </summary>
-    public class MetaGeometryRenderable : BaseRenderable_New
+    public class MetaGeometryRenderable : BaseRenderable_New, IRenderableLink
     {
+        /// <summary>The renderable whose meta geometries are shown.</summary>
+        public IRenderable Link { get; set; }
+
+        /// <summary>Shows <paramref name="metaGeometry"/> too.</summary>
+        public void AddMetageometry(IMetaGeometry metaGeometry) => AddMetageometries(new List<IMetaGeometry> { metaGeometry });
+
         private readonly List<IMetaGeometry> _metaGeometries = new List<IMetaGeometry>();
 
         public MetaGeometryRenderable(IGraphicsControl view, Plane plane) : base(view?.LoadingContext)

@@ -158,10 +158,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         }
     }
 
-    /// <summary>A cylinder of a radius and height standing on its base centre along its own Z.</summary>
-    public class R3DCylinder : R3DBaseTransformRenderable
+    /// <summary>A cone of a base radius and height standing on its base centre along its own Z (apex on top).</summary>
+    public class R3DCone : R3DBaseTransformRenderable
     {
-        public R3DCylinder(Point3 center, float radius, float height, Vector3 rotation, bool register, IRenderableParams prms) : base(prms)
+        public R3DCone(Point3 center, float radius, float height, Vector3 rotation, bool register, IRenderableParams prms) : base(prms)
         {
             Translation = center.ToVector3();
             Rotation = rotation;
@@ -182,12 +182,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
                 return;
             Node.ClearGeometries();
             ConstructionDrawing.AddCircle(Node, Point3.Zero, Radius, Vector3.UnitX, Vector3.UnitY);
-            ConstructionDrawing.AddCircle(Node, new Point3(0f, 0f, Height), Radius, Vector3.UnitX, Vector3.UnitY);
+            var apex = new Point3(0f, 0f, Height);
             for (int i = 0; i < 4; i++)
             {
                 double a = Math.PI / 2 * i;
-                var p = new Point3(Radius * (float)Math.Cos(a), Radius * (float)Math.Sin(a), 0f);
-                Node.Add(new Line3DGeometry(p, p + new Vector3(0f, 0f, Height)));
+                Node.Add(new Line3DGeometry(new Point3(Radius * (float)Math.Cos(a), Radius * (float)Math.Sin(a), 0f), apex));
             }
         }
 
@@ -198,12 +197,37 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         }
     }
 
+    /// <summary>A cylinder of a radius and height standing on its base centre along its own Z.</summary>
+    public class R3DCylinder : R3DCone
+    {
+        public R3DCylinder(Point3 center, float radius, float height, Vector3 rotation, bool register, IRenderableParams prms)
+            : base(center, radius, height, rotation, register, prms)
+        {
+        }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            ConstructionDrawing.AddCircle(Node, Point3.Zero, Radius, Vector3.UnitX, Vector3.UnitY);
+            ConstructionDrawing.AddCircle(Node, new Point3(0f, 0f, Height), Radius, Vector3.UnitX, Vector3.UnitY);
+            for (int i = 0; i < 4; i++)
+            {
+                double a = Math.PI / 2 * i;
+                var p = new Point3(Radius * (float)Math.Cos(a), Radius * (float)Math.Sin(a), 0f);
+                Node.Add(new Line3DGeometry(p, p + new Vector3(0f, 0f, Height)));
+            }
+        }
+
+    }
+
     /// <summary>A flat quadrilateral (support plane or grid) given by its four corners in order.</summary>
-    public abstract class R3DQuadConstruction : R3DBaseTransformRenderable, QUADATO.Harness.Core.Interfaces.IPlanar
+    public abstract class R3DBasePlane : R3DBaseTransformRenderable, QUADATO.Harness.Core.Interfaces.IPlanar
     {
         private Point3[] _corners;
 
-        protected R3DQuadConstruction(Point3 p1, Point3 p2, Point3 p3, Point3 p4, IRenderableParams prms) : base(prms)
+        protected R3DBasePlane(Point3 p1, Point3 p2, Point3 p3, Point3 p4, IRenderableParams prms) : base(prms)
         {
             _corners = new[] { p1, p2, p3, p4 };
         }
@@ -246,7 +270,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     }
 
     /// <summary>A support plane of a library part (a rectangle construction helper).</summary>
-    public class R3DSupportPlane : R3DQuadConstruction
+    public class R3DSupportPlane : R3DBasePlane
     {
         public R3DSupportPlane(Point3 p1, Point3 p2, Point3 p3, Point3 p4, IRenderableParams prms) : base(p1, p2, p3, p4, prms)
         {
@@ -268,7 +292,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     }
 
     /// <summary>A rectangular grid of a library part: lines <see cref="DistanceX"/> and <see cref="DistanceY"/> apart over a quadrilateral.</summary>
-    public class R3DGrid : R3DQuadConstruction
+    public class R3DGrid : R3DBasePlane
     {
         private float _dx, _dy;
 

@@ -12,7 +12,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     /// A point of a 3D path (bundle control point, end point, tie ...) drawn as a ball of a radius
     /// around its centre. The occurrence reads back centre, radius and colour from it.
     /// </summary>
-    public class R3DControlPoint : R3DBaseTransformRenderable
+    public class R3DControlPoint : R3DBaseTransformRenderable, IRSphere
     {
         private readonly SphereGeometry _sphere;
 

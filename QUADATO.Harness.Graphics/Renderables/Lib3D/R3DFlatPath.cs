@@ -70,6 +70,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             return len;
         }
 
+        /// <summary>The number of control points of a branch.</summary>
+        public int GetPointCount(string branchID) => GetBranchPoints(branchID).Count;
+
         public List<FlatControlPoint> GetBranchPoints(string branchID) => _branches.TryGetValue(branchID, out var pts) ? pts : new List<FlatControlPoint>();
 
         public void RemoveBranch(string branchID)

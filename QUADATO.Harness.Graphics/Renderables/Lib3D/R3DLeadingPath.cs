@@ -149,6 +149,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>Per leading path id: how that path leaves this point.</summary>
         public Dictionary<string, R3DLeadingPath.ControlPathInfo> OrientedPaths { get; } = new Dictionary<string, R3DLeadingPath.ControlPathInfo>();
 
+        /// <summary>The leading paths the point is an end of (by id; true while the path is led from here).</summary>
+        public Dictionary<string, bool> ParentPaths => OrientedPaths.Keys.ToDictionary(id => id, id => true);
+
         /// <summary>Id of a leading path both end points lead (null when they share none).</summary>
         public static string FindCommonLeadingPath(R3DEndPointLib ep1, R3DEndPointLib ep2) =>
             ep1?.OrientedPaths.Keys.FirstOrDefault(id => ep2 != null && ep2.OrientedPaths.ContainsKey(id));

@@ -8,7 +8,15 @@ using QUADATO.Harness.MathLib;
 namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 {
     /// <summary>A sphere in space (also used as an invisible pick helper of tiny radius).</summary>
-    public class R3DSphere : BaseRenderable_New
+    /// <summary>A round renderable of a centre and radius (a sphere, or a control point drawn as one).</summary>
+    public interface IRSphere : IRenderable
+    {
+        Point3 Center { get; set; }
+
+        float Radius { get; set; }
+    }
+
+    public class R3DSphere : BaseRenderable_New, IRSphere
     {
         private readonly SphereGeometry _sphere;
 

@@ -98,7 +98,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 				en = _graphicsControl.SelectSet.Count > 0;
 				foreach (var r in _graphicsControl.SelectSet)
 				{
-					bool enDel = !(r.DisabledActions.HasFlag((ValidationActions.DisableDelete)));
+					bool enDel = !(r.DisabledActions.HasFlag((RenderableActionType.Delete)));
 					// A single part flagged DisableDelete, or a blocked delete, disables delete
 					// for the whole selection.
 					valDel &= enDel && !_blockDelete;

@@ -135,7 +135,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
         public override void Awake()
         {
             DoShowActions();
-            _cmdStatus = CommandStatus.Ready;
+            _cmdStatus = CommandStatus.READY;
         }
 
         /// <summary>

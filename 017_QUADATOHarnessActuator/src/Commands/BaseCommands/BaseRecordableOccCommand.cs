@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
         protected IEnumerable<GripPointInfo> GetGripPointsFromOccurrence(BaseOccurrence occurrence)
         {
             // Same grips as above but rotation points are excluded.
-            return GetAllGripPointsFromOccurrence(occurrence).WhereNot(gp => gp.GripPointType == GripPointType.RotationPoint);
+            return GetAllGripPointsFromOccurrence(occurrence).WhereNot(gp => gp.GripPointType == GripPointType.ROTATE);
         }
 
         /// <summary> Computes matrix with scale removed </summary>

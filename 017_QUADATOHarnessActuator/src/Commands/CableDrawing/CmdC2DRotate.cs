@@ -13,6 +13,7 @@ using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Primitives.ActuatorControls.Transform2D;
 using QUADATO.Harness.Primitives.ActionControls;
+using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Graphics.Operators;
@@ -105,7 +106,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 		/// </summary>
 		protected override bool ValidateOcc(BaseOccurrence occ)
 		{
-			return !occ.DisabledActions.HasFlag(ValidationActions.DisableRotation);
+			return !occ.DisabledActions.HasFlag(OccurrenceActionType.Rotate);
 		}
 
 		public override object Clone()

@@ -7,6 +7,7 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Primitives.ActuatorControls.Transform2D;
+using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Graphics.Renderables.Common;
@@ -56,7 +57,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 		/// </summary>
 		protected override bool ValidateOcc(BaseOccurrence occ)
 		{
-			return !occ.DisabledActions.HasFlag(ValidationActions.DisableScale);
+			return !occ.DisabledActions.HasFlag(OccurrenceActionType.Scale);
 		}
 
 		public override object Clone()

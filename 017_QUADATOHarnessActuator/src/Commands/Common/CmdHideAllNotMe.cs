@@ -87,6 +87,15 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			return true;
 		}
 
+		/// <summary>Shows or hides the items, naming the caller to their visibility change.</summary>
+		protected static void ChangeVisibility(IEnumerable<T> items, bool visible, object caller)
+		{
+			foreach (T item in items)
+			{
+				item.SetVisibility(visible, caller);
+			}
+		}
+
 		protected Dictionary<T, T> _graphObj;
 		protected List<T> _brList;
 	}
@@ -368,7 +377,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			{
 				if (!item.Visible && item.VisibilityEditable())
 				{					
-					item.SetVisibility(true);
+					item.SetVisibility(true, this);
 					item.VisibleByUser = true;
 				}
 			}

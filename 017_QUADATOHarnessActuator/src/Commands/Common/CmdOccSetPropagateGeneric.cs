@@ -92,7 +92,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 
         public override void Awake()
         {
-            _cmdStatus = CommandStatus.OK;
+            _cmdStatus = CommandStatus.FINISHED_SUCCESSFUL;
         }
 
         /// <summary>

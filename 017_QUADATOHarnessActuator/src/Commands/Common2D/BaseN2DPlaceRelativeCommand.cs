@@ -19,7 +19,6 @@ using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Actuator.Operators.Nailboard;
-using static QUADATO.Harness.Primitives.Settings2D;
 using Action = QUADATO.Harness.Common.Actions.Action;
 
 

@@ -10,7 +10,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
-using static QUADATO.Harness.ProjectCore.DrawAttributeNames_Nailboard2D;
 using QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.Actuator.Commands.Common2D

@@ -17,7 +17,6 @@ using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Actuator.Operators.Nailboard;
-using static QUADATO.Harness.Primitives.Settings2D;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
 
 namespace QUADATO.Harness.Actuator.Commands.Common2D

@@ -16,7 +16,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
         public CmdN2DPlaceSymbol(Flex2DDrawing drawing, IRenderable parentNode)
             : base(drawing, parentNode) { }
 
-        protected override CategoryType[] _Filter => new[] {CategoryType.Symbol};
+        protected override CategoryType[] _Filter => new[] {CategoryType.Symbol2D};
 
         protected override string GetPartBrowserCaption()
         {

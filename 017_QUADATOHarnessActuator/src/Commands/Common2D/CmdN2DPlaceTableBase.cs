@@ -219,7 +219,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			// HandleSelectedNBasePoint.
 			if (houchOhO != string.Empty)
 			{
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.UpdateViewEntity, this, ref ree, houchOhO);
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.Views_Changed, this, ref ree, houchOhO);
 			}
 			if (occRndr != null)
 			{

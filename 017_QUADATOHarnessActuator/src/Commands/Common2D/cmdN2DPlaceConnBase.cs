@@ -188,7 +188,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D {
                             // carries the id of the first candidate, which is not necessarily the
                             // symbol the user picked.
                             if (id != string.Empty) {
-                                Singleton<EventProvider>.Instance.Invoke(NamedEvents.NailboardConnectorRouterNIState, this, sender, new object[] { id });
+                                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added_Relation, this, sender, new object[] { id });
                             }
 
                             if (rndr != null) {
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D {
                     BaseTransform2DVHSyncRenderable rndr = CreateOccRndr(occsList.First(), _occParentPt, null);
                     this._drawing.AddOccOccRelation(occsList.First(), _occ, RelationType.BASE_DRAWING_DERIVATION_ROOT_NAILBOARD, 0, new List<RelationAction>() { }, true);
                     if (id != string.Empty) {
-                        Singleton<EventProvider>.Instance.Invoke(NamedEvents.NailboardConnectorRouterNIState, this, sender, new object[] { id });
+                        Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added_Relation, this, sender, new object[] { id });
                     }
                     if (rndr != null) {
                         FinalizeControlPointSelected(rndr);

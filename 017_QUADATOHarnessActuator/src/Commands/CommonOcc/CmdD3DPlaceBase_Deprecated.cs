@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 
 		protected bool _loadOccOnExecute = true;
 
-		protected virtual LinkType LinkType => LinkType.LinkTypeLinked;
+		protected virtual LinkType LinkType => LinkType.Mandatory;
 
 		protected virtual bool ShowLinkDialog => true;
 

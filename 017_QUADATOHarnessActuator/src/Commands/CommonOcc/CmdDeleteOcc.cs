@@ -412,7 +412,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc {
         if (remOcc.Occurrence is OccSharedPoint) {
           CmdSessionManager.Instance.ActiveSession.
                             SendMessage(new CmdSessionMessage(remOcc.Occurrence.ID,
-                                                              CmdSessionMessage.SubjectType.SharedPoint,
+                                                              CmdSessionMessage.SubjectType.RemovedSP,
                                                               _organizer.GetMasterOccsIs<OccBundle, OccBundle>(remOcc.Occurrence)));
         }
         _organizer.RemoveOccurrence(remOcc.Occurrence);

@@ -86,7 +86,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
             // A connector whose connectable object is a connector part is placed with the
             // connector place command, whatever its own type says.
             if (origOccurrence is OccConnector occ &&
-                occ.ConnectableObjectType == Core.LibEntities.Enums.ConnectableObjectType.ConnectorPart)
+                occ.ConnectableObjectType == Core.LibEntities.Enums.ConnectableObjectType.Connector)
             {
                 occType = OCC_TYPE.wCONNECTOR;
             }
@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 
             if (newOccToCloneTo is IPositionPlace p)
             {
-                p.SetPosRot(position, rotation, Core.LibEntities.Enums.LinkType.NotLinked, false);
+                p.SetPosRot(position, rotation, Core.LibEntities.Enums.LinkType.None, false);
             }
 
             // Rendering is switched off on the place command, if it supports that.
@@ -118,7 +118,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
             // undone with the batch after an error.
             MultiCommand.AddCommand(newOccToCloneTo);
             
-            if (newOccToCloneTo.Status == Core.Commands.CommandStatus.Error)
+            if (newOccToCloneTo.Status == Core.Commands.CommandStatus.FINISHED_UNSUCCESSFUL)
             {
                 Break();
                 return;

@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 OperatorType.OpInputPositionFace, true)
             {
                 Description = string.Format(LRS.Instance["Commands", DescriptionKey + 2, "Select target object (to be placed upon). Use \"N\" key to flip normal direction."],
-                    LRS.Instance.ShortCut(StudioSettings.Instance.KeyMap[Core.MappableAction.FlipNormal])) 
+                    LRS.Instance.ShortCut(StudioSettings.Instance.KeyMap[Core.MappableAction.ReverseDirectionWhileAligning_Wsp])) 
             };
         }
 

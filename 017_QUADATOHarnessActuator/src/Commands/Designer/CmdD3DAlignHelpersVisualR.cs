@@ -427,7 +427,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // Replaces the first-phase list; _toFilter was cleared and refilled before this call
             // in the second phase.
-            View.HighLightSet.FilterType = SelectionFilterType.ELEMENT | SelectionFilterType.SET;
+            View.HighLightSet.FilterType = SelectionFilterType.Instance | SelectionFilterType.Instance;
             View.HighLightSet.FilterInstanceList = _toFilter;
         }
         #endregion

@@ -102,9 +102,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       switch (_cmdType)
       {
-        case OCC_ATTACHED_CMD.ATTACHED_PART_CMD_PLACINGPART:
+        case OCC_ATTACHED_CMD.add:
           _occurrences = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(_attachedPartGV.GUID, _attachedPartGV.Version, _organizer,
-              _showAttachedPartsDialog, LinkType.ItemNumberLink, _encapsulated);
+              _showAttachedPartsDialog, LinkType.None, _encapsulated);
           // When creation fails or is cancelled from the dialog, the command breaks instead of
           // finishing, so nothing is left half-linked.
           if (_occurrences != null && _occurrences.Occurrence != null)
@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
           break;
 
-        case OCC_ATTACHED_CMD.ATTACHED_PART_CMD_DELETEPART:
+        case OCC_ATTACHED_CMD.remove:
           // Linked slaves are collected before removal so the whole attached tree, not only the
           // root, is removed and can later be restored.
           if (_occurrences != null)
@@ -214,12 +214,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       // happens again.
       switch (_cmdType)
       {
-        case OCC_ATTACHED_CMD.ATTACHED_PART_CMD_PLACINGPART:
-          Redo(OCC_ATTACHED_CMD.ATTACHED_PART_CMD_DELETEPART);
+        case OCC_ATTACHED_CMD.add:
+          Redo(OCC_ATTACHED_CMD.remove);
           break;
 
-        case OCC_ATTACHED_CMD.ATTACHED_PART_CMD_DELETEPART:
-          Redo(OCC_ATTACHED_CMD.ATTACHED_PART_CMD_PLACINGPART);
+        case OCC_ATTACHED_CMD.remove:
+          Redo(OCC_ATTACHED_CMD.add);
           break;
       }
 
@@ -234,14 +234,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       switch (type)
       {
-        case OCC_ATTACHED_CMD.ATTACHED_PART_CMD_PLACINGPART:
+        case OCC_ATTACHED_CMD.add:
           var rCtor = new RelationsContructor(_organizer, true);
           rCtor.BeginUpdate();
           AddParts(rCtor);
           rCtor.EndUpdate();
           break;
 
-        case OCC_ATTACHED_CMD.ATTACHED_PART_CMD_DELETEPART:
+        case OCC_ATTACHED_CMD.remove:
           RemoveParts();
           break;
       }
@@ -257,7 +257,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       // The occurrences are disposed only when they are no longer in the model: a placement that
       // was undone or a deletion that stands.
-      if ((_unDone && _cmdType == OCC_ATTACHED_CMD.ATTACHED_PART_CMD_PLACINGPART) || (!_unDone && _cmdType == OCC_ATTACHED_CMD.ATTACHED_PART_CMD_DELETEPART))
+      if ((_unDone && _cmdType == OCC_ATTACHED_CMD.add) || (!_unDone && _cmdType == OCC_ATTACHED_CMD.remove))
         _occurrences?.Dispose(true);
       // References are dropped in every case so the undo stack does not keep the organizer or
       // parts alive.

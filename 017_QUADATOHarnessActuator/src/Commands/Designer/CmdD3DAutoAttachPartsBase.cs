@@ -166,7 +166,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         // Pins whose parent connector is a HARNESS_MOD_CRIMP object are left out of the full scan.
         // The limited list does not apply this filter.
         pins = _organizer.GetOrganizerOccurrencesDict<OccPin, OccPin>().
-          Where(p => !(p.Value.PinParentPart is OccConnector && ((OccConnector)p.Value.PinParentPart).ConnectableObjectType == ConnectableObjectType.HARNESS_MOD_CRIMP))
+          Where(p => !(p.Value.PinParentPart is OccConnector && ((OccConnector)p.Value.PinParentPart).ConnectableObjectType == ConnectableObjectType.WireTerminal))
           .ToDictionary(p => p.Key, p => p.Value);
       }
       else
@@ -295,16 +295,16 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
           parent = cmdd3d.ParentOccurrences[0];
         if (cmdd3d != null)
         {
-          if (cmdd3d.CmdType == OCC_ATTACHED_CMD.attach && cmdd3d.AttachedPart != null)
+          if (cmdd3d.CmdType == OCC_ATTACHED_CMD.add && cmdd3d.AttachedPart != null)
           {
             string text = string.Format(Singleton<LRS>.Instance["Designer", "ObjectAddedOn {0} {1}", "ObjectAddedOn {0} {1}"], cmdd3d.AttachedPart.Name, GetConnectionText(parent));
-            WriteOutLine(GetNameText(cmdd3d.AttachedPart), text, InformationType.INF);
+            WriteOutLine(GetNameText(cmdd3d.AttachedPart), text, InformationType.Info);
             ResolvedOccurrences.Add((cmdd3d.AttachedPart, parent, text));
           }
           if (cmdd3d.CmdType == OCC_ATTACHED_CMD.remove && cmdd3d.RemovedPart != null)
           {
             string text = string.Format(Singleton<LRS>.Instance["Designer", "ObjectRemovedOn {0} {1}", "ObjectRemovedOn {0} {1}"], cmdd3d.AttachedPart.Name, GetConnectionText(parent));
-            WriteOutLine(GetNameText(cmdd3d.RemovedPart), text, InformationType.INF);
+            WriteOutLine(GetNameText(cmdd3d.RemovedPart), text, InformationType.Info);
             ResolvedOccurrences.Add((cmdd3d.RemovedPart, parent, text));
 
           }
@@ -343,7 +343,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       foreach (KeyValuePair<List<BaseOccurrence>, GUIDVer> pair in attachPartsOnPins)
       {
-        CmdD3DAttachPart cmdAttachPart = new CmdD3DAttachPart(_organizer, pair.Key, pair.Value, OCC_ATTACHED_CMD.attach, false, true, true, false);
+        CmdD3DAttachPart cmdAttachPart = new CmdD3DAttachPart(_organizer, pair.Key, pair.Value, OCC_ATTACHED_CMD.add, false, true, true, false);
         cmdList.Add(cmdAttachPart);
       }
     }
@@ -493,7 +493,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (!actPin.Connected)
             {
               string text = string.Format(Singleton<LRS>.Instance["Designer", "CavPlug_not_found_in_Library {0}", "CavPlug_not_found_in_Library {0}"], GetConnectionText(actPin as BaseOccurrence));
-              WriteOutLine(GetConnectionText(actPin as BaseOccurrence), text, InformationType.WRN);
+              WriteOutLine(GetConnectionText(actPin as BaseOccurrence), text, InformationType.Warning);
               ResolvedOccurrences.Add((null, actPin as BaseOccurrence, text));
             }
           }
@@ -516,7 +516,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 if (IsObsolete(plGUIDVer))
                 {
                   string text = string.Format(Singleton<LRS>.Instance["Designer", "CavPlug_is_obsolete {0} {1}", "CavPlug_is_obsolete {0} {1}"], _organizer.LibraryPool.GetInfoLibEntity(plGUIDVer).PartNameWithVariant, GetConnectionText(actPin as BaseOccurrence));
-                  WriteOutLine(GetConnectionText(actPin as BaseOccurrence), text, InformationType.WRN);
+                  WriteOutLine(GetConnectionText(actPin as BaseOccurrence), text, InformationType.Warning);
                   ResolvedOccurrences.Add((null, actPin as BaseOccurrence, text));
                 }
                 else
@@ -598,7 +598,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                       if (IsObsolete(gver))
                       {
                         string text = string.Format(Singleton<LRS>.Instance["CavSeal_is_obsolete {0} {1}", "CavSeal_is_obsolete {0} {1}"], _organizer.LibraryPool.GetInfoLibEntity(gver).PartNameWithVariant, GetConnectionText(pin as BaseOccurrence));
-                        WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.WRN);
+                        WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.Warning);
                         ResolvedOccurrences.Add((null, pin as BaseOccurrence, text));
                         // An obsolete match is reported, and the next candidate is then tried.
                         continue;
@@ -621,7 +621,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
 
               string text = string.Format(Singleton<LRS>.Instance["Designer", "CavSeal_not_found_for_in_Library {0}", "CavSeal_not_found_for_in_Library {0}"], GetConnectionText(pin as BaseOccurrence));
-              WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.WRN);
+              WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.Warning);
               ResolvedOccurrences.Add((null, pin as BaseOccurrence, text));
             }
 
@@ -698,7 +698,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                       if (IsObsolete(gver))
                       {
                         string text = string.Format(Singleton<LRS>.Instance["Designer", "WireTerminal_is_obsolete {0}", "WireTerminal_is_obsolete {0}"], GetConnectionText(pin as BaseOccurrence));
-                        WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.WRN);
+                        WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.Warning);
                         ResolvedOccurrences.Add((null, pin as BaseOccurrence, text));
                         continue;
                       }
@@ -743,7 +743,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         if (IsObsolete(gver))
                         {
                           string text = string.Format(Singleton<LRS>.Instance["Designer", "WireTerminal_is_obsolete {0}", "WireTerminal_is_obsolete {0}"], GetConnectionText(pin as BaseOccurrence));
-                          WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.WRN);
+                          WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.Warning);
                           ResolvedOccurrences.Add((null, pin as BaseOccurrence, text));
                           continue;
                         }
@@ -783,7 +783,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     IOccCable c = w.GetTopCable();
                     string cbl_name = c != null ? c.Name + " - " + w.Name : w.Name;
                     string text = string.Format(Singleton<LRS>.Instance["Designer", "Term_required_not_found_for {0} [{1}]", "Term_required_not_found_for {0} [{1}]"], cbl_name, ot_text);
-                    WriteOutLine(cbl_name + " [" + ot_text + "]", text, InformationType.WRN);
+                    WriteOutLine(cbl_name + " [" + ot_text + "]", text, InformationType.Warning);
                     ResolvedOccurrences.Add((null, node, text));
                   }
                 }
@@ -827,7 +827,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
               if (!pin.Connected && _place)
               {
                 string text = string.Format(Singleton<LRS>.Instance["Designer", "TerminalOnPin_not_found_in_Library {0}", "TerminalOnPin_not_found_in_Library {0}"], GetConnectionText(pin as BaseOccurrence));
-                WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.WRN);
+                WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.Warning);
                 ResolvedOccurrences.Add((null, pin as BaseOccurrence, text));
               }
 
@@ -851,7 +851,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                   if (IsObsolete(plGUIDVer))
                   {
                     string text = string.Format(Singleton<LRS>.Instance["Designer", "TerminalOnPin_is_obsolete {0}", "TerminalOnPin_is_obsolete {0}"], GetConnectionText(pin as BaseOccurrence));
-                    WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.WRN);
+                    WriteOutLine(GetConnectionText(pin as BaseOccurrence), text, InformationType.Warning);
                     ResolvedOccurrences.Add((null, pin as BaseOccurrence, text));
                   }
                   else

@@ -1161,7 +1161,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             desc = desc +
                 System.Environment.NewLine + LRS.Instance["Commands", "csdRemoveLastPoint",
-                 "Remove last point using \"{0}\" key."].FormatMe(LRS.Instance.ShortCut(StudioSettings.Instance.KeyMap[MappableAction.RemoveLastPoint]));
+                 "Remove last point using \"{0}\" key."].FormatMe(LRS.Instance.ShortCut(StudioSettings.Instance.KeyMap[MappableAction.RemoveLastPoint_Wsp]));
 
             return desc;
         }

@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       }
 
       // Undo and redo raise this event themselves; Execute does not.
-      Singleton<EventProvider>.Instance.Invoke(NamedEvents.UpdateCutLengthCell, this);
+      Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded, this);
     }
 
     public override void Redo()
@@ -76,7 +76,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         occ.StripLength = _oldStripLengthValue;
       }
       
-      Singleton<EventProvider>.Instance.Invoke(NamedEvents.UpdateCutLengthCell, this);
+      Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded, this);
     }
 
     public override object Clone()

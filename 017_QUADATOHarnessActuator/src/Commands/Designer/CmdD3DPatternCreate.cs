@@ -118,8 +118,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          // Handle spacing overrides the bounding-box distance when the needed handles exist. With
          // MidLeft at X = -20 and MidCenter at X = 0, the distance is 20.
          var handles = _designer.GetSlavedOccs(_selectedOccurrence).OfType<OccHandle>().ToList();
-         var centerHandle = handles.Find(handle => handle.Name == R3DHandleBase.GetHandleName(HandleGridPosition.MidCenter));
-         var centerLeftHandle = handles.Find(handle => handle.Name == R3DHandleBase.GetHandleName(HandleGridPosition.MidLeft));
+         var centerHandle = handles.Find(handle => handle.Name == R3DHandleBase.GetHandleName(HandleGridPosition.MiddleCenter));
+         var centerLeftHandle = handles.Find(handle => handle.Name == R3DHandleBase.GetHandleName(HandleGridPosition.MiddleLeft));
          var leftHandle = handles.Find(handle => handle.Name == R3DHandleBase.GetHandleName(HandleGridPosition.TopLeft));
 
          float distDir = 0.0f;
@@ -277,7 +277,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          _multiCmd.AddCommands(commands);
          _multiCmd.Execute();
          // CreatedPattern stays null unless every command succeeded.
-         if (_multiCmd.Status == CommandStatus.Succeded)
+         if (_multiCmd.Status == CommandStatus.FINISHED_SUCCESSFUL)
             CreatedPattern = createCommand.CreatedOccurrence as OccSupportPattern;
       }
 

@@ -71,13 +71,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         
         protected override SortedOccurrences LoadOccurrences()
         {
-			return LoadOccurrences(new[] { CategoryType.Composition, CategoryType.Part }, "", false, ForcedCompositionName);
+			return LoadOccurrences(new[] { CategoryType.Assembly, CategoryType.Part }, "", false, ForcedCompositionName);
 		}
 
         protected override CategoryType[] GetTypeFilter()
         {
             // The categories LoadOccurrences browses.
-            return new[] { CategoryType.Composition, CategoryType.Part };
+            return new[] { CategoryType.Assembly, CategoryType.Part };
         }
 
         #region private functions

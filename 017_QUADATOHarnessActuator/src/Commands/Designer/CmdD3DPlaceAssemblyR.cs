@@ -30,7 +30,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         #region Constructors
         public CmdD3DPlaceAssemblyR() { }
         public CmdD3DPlaceAssemblyR(FlexBaseOrganizer org, BookmarkList bookmarks)
-                 : base(org, bookmarks, CategoryType.Assembly, CategoryType.SupplementaryAssembly) { }
+                 : base(org, bookmarks, CategoryType.Assembly, CategoryType.Assembly) { }
         #endregion
 
         #region Public Properties
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 linked = new List<GUIDVerLinkEntry>();
                 // Without the dialog only budget links are taken, and only those found in the
                 // library pool.
-                foreach (var link in linkedParts.Where(link => link.Type == LinkType.Budget))
+                foreach (var link in linkedParts.Where(link => link.Type == LinkType.Mandatory))
                 {
                     var libLinked = libPool.GetEntity(link.GUID, link.Version, true, true);
                     if(libLinked == null)

@@ -28,7 +28,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
   {
     protected bool _ignorePlacingValidation;
     protected bool _encapsulatedParts;
-    protected Core.LibEntities.Enums.LinkType _linkType = Core.LibEntities.Enums.LinkType.AttachedParts;
+    protected Core.LibEntities.Enums.LinkType _linkType = Core.LibEntities.Enums.LinkType.Mandatory;
     protected bool _showLinkDialog = true;
 
     protected CmdD3DPlaceAttachedPartsR()

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer {
         /// <param name="part"></param>
         public CmdD3DPlaceBraidedSleeve(FlexBaseOrganizer org,
                                         BookmarkList bookmarks, GUIDVer part, CmdRunEnv environment)
-            : base(org, bookmarks, CategoryType.Braid, part, environment) {
+            : base(org, bookmarks, CategoryType.BraidedSleeve, part, environment) {
         }
 
         /// <summary>

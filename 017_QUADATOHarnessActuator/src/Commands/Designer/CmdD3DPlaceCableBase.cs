@@ -407,7 +407,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // null.
             if (_partGuidVer.GUID != null)
             {
-                sorted = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(_partGuidVer.GUID, _partGuidVer.Version, _organizer, true, LinkType.NONE) as SortedOccsCable;
+                sorted = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(_partGuidVer.GUID, _partGuidVer.Version, _organizer, true, LinkType.None) as SortedOccsCable;
             }
 
             UpdateDescription();
@@ -421,7 +421,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // read Occurrence without a null check.
             if (obj == null || obj.IsEmpty())
                 return new SortedOccsConnector();
-            return _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(obj.GUID, obj.Version, _organizer, true, LinkType.NONE) as SortedOccurrencesCS;
+            return _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(obj.GUID, obj.Version, _organizer, true, LinkType.None) as SortedOccurrencesCS;
         }
 
         protected Dictionary<string, Dictionary<OccCablesSubpartGraph.SIDE, string>> LoadConnectorMappings()
@@ -785,7 +785,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 LRSable = false,
                 ShortCut = System.Windows.Forms.Keys.Back,
-                MappedAction = MappableAction.constructUndoPoint.ToString()
+                MappedAction = MappableAction.RemoveLastPoint_Wsp.ToString()
             };
             _actUndoPoint.Execute += _actUndoPoint_Execute;
             _actionListProvider.AddAction(_actUndoPoint);
@@ -862,7 +862,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             string desc = base.GetDescriptionMessage(lrskey);
 
-            desc += Environment.NewLine + Singleton<LRS>.Instance["Commands", "csdRemoveLastPoint", "Remove last point using \"{0}\" key."].FormatMe(Singleton<LRS>.Instance.ShortCut(QUADATO.Harness.Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.constructUndoPoint]));
+            desc += Environment.NewLine + Singleton<LRS>.Instance["Commands", "csdRemoveLastPoint", "Remove last point using \"{0}\" key."].FormatMe(Singleton<LRS>.Instance.ShortCut(QUADATO.Harness.Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.RemoveLastPoint_Wsp]));
 
             return desc;
         }

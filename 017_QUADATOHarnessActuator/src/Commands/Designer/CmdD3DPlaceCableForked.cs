@@ -1172,7 +1172,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// <returns>An instance of <see cref="CmdD3DPlaceCableBase.IfrmConnectWires"/> implementation.</returns>
         public static CmdD3DPlaceCableBase.IfrmConnectWires GetConnectionForm(FlexDesigner dsg)
         {
-            return dsg.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.FormForkedConnectWires);
+            return dsg.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(UIObject.frm_Designer_ConnectCableWires);
         }
 
         /// <summary>
@@ -1183,7 +1183,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// <returns>Control to be shown in the action.</returns>
         public static IForkedCableControl GetFCableControl(FlexDesigner dsg, OccCablesSubpartGraph.SIDE side)
         {
-            return dsg.CurrentView.UserControlFactory_Create<IForkedCableControl>(UIObject.ForkedCableNode, side);
+            return dsg.CurrentView.UserControlFactory_Create<IForkedCableControl>(UIObject.ctrl_Designer_ForkedPathPlace, side);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 		/// </summary>
 		public override CategoryType[] GetCategoryTypes()
 		{
-			return new CategoryType[] { CategoryType.SpecificComponents };
+			return new CategoryType[] { CategoryType.Capacitor };
 		}
 	}
 }

@@ -15,7 +15,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
 using Point = QUADATO.Harness.MathLib.Point3;
 using static QUADATO.Harness.MathLib.MathLibOperations;
-using static QUADATO.Harness.Primitives.Utils.MathLibExtension;
 using static System.Math;
 using QUADATO.Harness.Primitives;
 

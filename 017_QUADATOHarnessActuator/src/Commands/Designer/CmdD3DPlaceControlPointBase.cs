@@ -200,7 +200,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             OccFlatCable fc = _pathOcc as OccFlatCable;
             if (cp != null)
             {
-                if (cp.Algorithm == PathInterpolationAlg.BSpline)
+                if (cp.Algorithm == PathInterpolationAlg.CatmullRomEnh)
                 {
                     this.CreatedPoint.SetCachedIRad(cp.InterpolationRadius);
                 }

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     /// <summary>
     /// Limits the part choice to the Custom category.
     /// </summary>
-    public CmdD3DPlaceCustomAttachedR(FlexBaseOrganizer org, BookmarkList bookmarks, bool ignorePlacingValidation = false ) : base(org, bookmarks, new CategoryType[] { CategoryType.Custom }, ignorePlacingValidation)
+    public CmdD3DPlaceCustomAttachedR(FlexBaseOrganizer org, BookmarkList bookmarks, bool ignorePlacingValidation = false ) : base(org, bookmarks, new CategoryType[] { CategoryType.CustomAttached }, ignorePlacingValidation)
     {
     }
 

@@ -496,7 +496,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          HandleRMouse(Designer.SelectSet.SelectedItem, e.WorldLoc);
       }
 
-      protected override SnappedPositionData GetMouseWorldLoc(FMouseEventArgs E, DisplayStyle helperStyle)
+      protected override SnappedPositionData GetMouseWorldLoc(FMouseEventArgs E, R3DDimensionalHelper.DisplayStyle helperStyle)
       {
          if (HelperType == Base3DConstructWithHelpers.HelperTypes.Face)
          {  
@@ -536,7 +536,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             return false;
 
          float actionVal = 0;
-         UNIT_ORIGINAL rx;
+         int rx;
          if (!ConvertProp.ParseLength(actDiamVal.Text, out actionVal, out rx))
          {
             return false;
@@ -563,7 +563,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             return false;
 
          float actionVal = 0;
-         UNIT_ORIGINAL rx;
+         int rx;
          if (!ConvertProp.ParseLength(actFaceOffsetVal.Text, out actionVal, out rx))
          {
             return false;

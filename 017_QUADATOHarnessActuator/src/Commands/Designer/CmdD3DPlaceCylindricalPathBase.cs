@@ -306,7 +306,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 {
                     LRSable = false,
                     ShortCut = Keys.Back,
-                    MappedAction = MappableAction.PreviousPointSelectmove.ToString()
+                    MappedAction = MappableAction.RemoveLastPoint_Wsp.ToString()
                 };
             _actUndoPoint.Execute += _actUndoPoint_Execute;
             _actionListProvider.AddAction(_actUndoPoint);
@@ -335,7 +335,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             return base.GetDescriptionMessage(lrskey) + Environment.NewLine +
                 LRS.Instance["Commands", "csdRemoveLastPoint", "Remove last point using \"{0}\" key."].FormatMe(
                         LRS.Instance.ShortCut(Core.Settings.StudioSettings.Instance
-                          .KeyMap[MappableAction.PreviousPointSelectmove]));
+                          .KeyMap[MappableAction.RemoveLastPoint_Wsp]));
 
         }
 

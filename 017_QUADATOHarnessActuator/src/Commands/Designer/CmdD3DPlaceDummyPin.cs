@@ -69,9 +69,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 // An exclude filter with an empty list excludes nothing, so every object type can
                 // be highlighted and selected while picking.
-                _organizer.HighlightSet.FilterType = SelectionFilterType.ExcludeList;
+                _organizer.HighlightSet.FilterType = SelectionFilterType.Negative;
                 _organizer.HighlightSet.FilterTypeList = new List<Type>();
-                _organizer.SelectSet.FilterType = SelectionFilterType.ExcludeList;
+                _organizer.SelectSet.FilterType = SelectionFilterType.Negative;
                 _organizer.SelectSet.FilterTypeList = new List<Type>();
             }
         }

@@ -49,7 +49,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             _actCtrl = actionPanelControl;
         }
 
-        protected override CategoryType CableType => CategoryType.FlatCableCategoryGroup;
+        protected override CategoryType CableType => CategoryType.FlatCable;
 
         public override void Execute()
         {

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         public override CategoryType[] GetCategoryTypes()
         {
-            return new[] {CategoryType.LABEL};
+            return new[] {CategoryType.Label};
         }
 
         protected override SortedOccsControlPoint ConvertToFlatPoint(OccControlPoint fromCp, Point3 center, Vector3Pair orientation, float dimHeight, float dimWidth)

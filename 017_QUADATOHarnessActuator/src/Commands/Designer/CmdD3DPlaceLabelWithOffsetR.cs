@@ -83,7 +83,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 				{
 					_guidVer = guidVer;
 				},
-				new GuidVerRequest.Args { Categories = new CategoryType[1] { CategoryType.CA_Labels }, Bookmarks = _bookmarks });
+				new GuidVerRequest.Args { Categories = new CategoryType[1] { CategoryType.Label }, Bookmarks = _bookmarks });
 
 			yield return new OccurrenceRequest(this, "Occurrence",
 				delegate (BaseOccurrence[] point)

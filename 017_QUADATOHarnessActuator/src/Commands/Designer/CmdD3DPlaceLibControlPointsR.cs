@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 // Loads without showing the link dialog and uses the revision stored in the
                 // symbol.
-                procsOccs = LoadOccurrences(PartGuidVer, false, LinkType.UseRevisionDefinedInSymbol);
+                procsOccs = LoadOccurrences(PartGuidVer, false, LinkType.None);
             }            
             UpdateDescription();
             return procsOccs;

@@ -120,15 +120,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 return
                     string.Format(LRS.Instance["Commands", "csdOccPlaceOnSpacePosition", "Place and Rotate with R key"],
                         LRS.Instance.ShortCut(
-                            Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.DefineRotationForObject])) +
+                            Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.RotateWhilePlacing_Wsp])) +
                     Environment.NewLine +
                     string.Format(LRS.Instance["Commands", "csdOccPlaceOnSpacePosition_CS", "Use C key"],
                         LRS.Instance.ShortCut(
-                            Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.OccPlacementEdgeSnapping])) +
+                            Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.SwitchCSWhilePlacing_Wsp])) +
                     Environment.NewLine +
                     string.Format(LRS.Instance["Commands", "csdOccPlaceOnSpacePosition_MP", "Use M key"],
-                        LRS.Instance.ShortCut(Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.OccPlacementVertexSnapping]),
-                        LRS.Instance.ShortCut(Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.SnappingPointSelect]));
+                        LRS.Instance.ShortCut(Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.NextMountingPointWhilePlacing_Wsp]),
+                        LRS.Instance.ShortCut(Core.Settings.StudioSettings.Instance.KeyMap[MappableAction.PreviousMountingPointWhilePlacing_Wsp]));
             }
         }
 

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 		/// </summary>
 		public override void Finish()
 		{
-			Singleton<EventProvider>.Instance.Invoke(NamedEvents.FINISH_CMD_MULTIPLEPIN, null);
+			Singleton<EventProvider>.Instance.Invoke(NamedEvents.CommandExecuted, null);
 			base.Finish();
 		}
 

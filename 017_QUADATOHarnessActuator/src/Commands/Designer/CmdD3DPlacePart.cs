@@ -67,7 +67,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         protected override CategoryType[] GetTypeFilter()
         {
             // Only plain parts, part groups and component bases are offered.
-            return new[] { CategoryType.PART, CategoryType.PART_GROUP, CategoryType.COMPONENT_BASE };
+            return new[] { CategoryType.Part, CategoryType.Part, CategoryType.Part };
         }
 
         #endregion

@@ -23,7 +23,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// Only parts, fixings and grommets can be picked by this command.
         /// </summary>
         public CmdD3DPlacePartR(FlexBaseOrganizer org, BookmarkList bookmarks)
-            : base(org, bookmarks, new[] { CategoryType.Part, CategoryType.Fixing, CategoryType.Grommet })
+            : base(org, bookmarks, new[] { CategoryType.Part, CategoryType.Clip, CategoryType.Grommet })
         { }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 //---------------------------------------------------------------------------
 // if editor ought to use default/not allowed link or ask
 //---------------------------------------------------------------------------
-        protected LinkType _linkType = LinkType.Ask;
+        protected LinkType _linkType = LinkType.None;
         CmdOccMultiCmdHandler _subcmds; // List of subcommands composing create
         bool _firstEvent = true;
         bool _stretchOnBundle;

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer {
         /// <param name="part"></param>
         public CmdD3DPlaceShrinkTubing(FlexBaseOrganizer org,
                                         BookmarkList bookmarks, GUIDVer part, CmdRunEnv environment)
-            : base(org, bookmarks, CategoryType.HeatShTubing, part, environment) {
+            : base(org, bookmarks, CategoryType.ShrinkTube, part, environment) {
         }
 
         /// <summary>

@@ -481,7 +481,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // GUIDVer is checked by GUID here and by isValid above, so a GUID alone is still
             // enough to load.
             if (_partGuidVer.GUID != null)
-                _sortedOccs = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(_partGuidVer.GUID, _partGuidVer.Version, Designer, true, LinkType.LINK_OR_COPY, false);
+                _sortedOccs = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(_partGuidVer.GUID, _partGuidVer.Version, Designer, true, LinkType.None, false);
         }
 
         #endregion

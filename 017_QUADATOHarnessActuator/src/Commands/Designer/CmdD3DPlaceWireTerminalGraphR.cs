@@ -28,7 +28,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         }
 
         public CmdD3DPlaceWireTerminalGraphR(FlexBaseOrganizer org, BookmarkList bookmarks)
-            : base(org, bookmarks, new[] { CategoryType.WireTerminalGraph })
+            : base(org, bookmarks, new[] { CategoryType.WireTerminal })
         {
             _placeAsGraphicObject = true;
         }

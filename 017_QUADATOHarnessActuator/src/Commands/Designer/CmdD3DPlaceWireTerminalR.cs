@@ -28,13 +28,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
     }
 
-    public CmdD3DPlaceWireTerminalR(FlexBaseOrganizer organizer, BookmarkList bookmarks, bool ignorePlacingValidation = false) : base(organizer, bookmarks, new CategoryType[] { CategoryType.WireTerminalsSpecial }, ignorePlacingValidation)
+    public CmdD3DPlaceWireTerminalR(FlexBaseOrganizer organizer, BookmarkList bookmarks, bool ignorePlacingValidation = false) : base(organizer, bookmarks, new CategoryType[] { CategoryType.WireTerminal }, ignorePlacingValidation)
     {
     }
     public override void Finish()
     {
       // PartChanged is raised before the base command finishes.
-      Singleton<EventProvider>.Instance.Invoke(NamedEvents.PartChanged, null);
+      Singleton<EventProvider>.Instance.Invoke(NamedEvents.Part_Selected, null);
       base.Finish();
     }
 

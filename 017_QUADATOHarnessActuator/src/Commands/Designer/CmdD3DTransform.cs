@@ -524,12 +524,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
       if (_interaction)
       {
-        EventProvider.Instance.Register(NamedEvents.NE_Fold_Version_Changed, Occ_Fold_Property_Changed);
+        EventProvider.Instance.Register(NamedEvents.Occ_Fold_Property_Changed, Occ_Fold_Property_Changed);
         // The selection settings are pushed here and popped in Break. Both calls must stay paired.
         _organizer.SelectSet.PushSettings(true);
         _organizer.HighlightSet.PushSettings(true);
-        _organizer.SelectSet.FilterType = SelectionFilterType.Point3;
-        _organizer.HighlightSet.FilterType = SelectionFilterType.Point3;
+        _organizer.SelectSet.FilterType = SelectionFilterType.Renderable;
+        _organizer.HighlightSet.FilterType = SelectionFilterType.Renderable;
       }
       #endregion
 
@@ -680,7 +680,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       _organizer.SelectSet.SelectionChanged += SelectSet_SelectionChanged;
       if (_interaction)
       {
-        EventProvider.Instance.Register(NamedEvents.NE_Fold_Version_Changed, Occ_Fold_Property_Changed);
+        EventProvider.Instance.Register(NamedEvents.Occ_Fold_Property_Changed, Occ_Fold_Property_Changed);
       }
 
       _invoker.AfterCmdUndo += _invoker_AfterCmdUndo;
@@ -696,7 +696,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       _organizer.SelectSet.SelectionChanged -= SelectSet_SelectionChanged;
       if (_interaction)
       {
-        EventProvider.Instance.DeRegister(NamedEvents.NE_Fold_Version_Changed, Occ_Fold_Property_Changed);
+        EventProvider.Instance.DeRegister(NamedEvents.Occ_Fold_Property_Changed, Occ_Fold_Property_Changed);
       }
 
       _invoker.AfterCmdUndo -= _invoker_AfterCmdUndo;
@@ -709,7 +709,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       if (_interaction)
       {
-        EventProvider.Instance.DeRegister(NamedEvents.NE_Fold_Version_Changed, Occ_Fold_Property_Changed);
+        EventProvider.Instance.DeRegister(NamedEvents.Occ_Fold_Property_Changed, Occ_Fold_Property_Changed);
 
         ((Op3DBaseTransform)_OpWorker).ObjectTransformed -= _opTransform_ObjectTransformed;
         ((Op3DBaseTransform)_OpWorker).ObjectTransform -= Cmd3DTransform_ObjectTransform;
@@ -752,7 +752,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       if (_interaction)
       {
-        EventProvider.Instance.DeRegister(NamedEvents.NE_Fold_Version_Changed, Occ_Fold_Property_Changed);
+        EventProvider.Instance.DeRegister(NamedEvents.Occ_Fold_Property_Changed, Occ_Fold_Property_Changed);
       }
 
       _dynamicAnotationManager.CleanUpDynamicAnnotations();

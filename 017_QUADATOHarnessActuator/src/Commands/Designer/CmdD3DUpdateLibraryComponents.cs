@@ -197,15 +197,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer {
       if(command == null) {
         return;
       }
-      Singleton<EventProvider>.Instance.Invoke(NamedEvents.ObjectsChanged, this);
-      Singleton<EventProvider>.Instance.Invoke(NamedEvents.TreeViewDataChanging, this);
+      Singleton<EventProvider>.Instance.Invoke(NamedEvents.Part_VersionUpdate, this);
+      Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_TreeView_Refresh, this);
 
       // Success is reported only when the sub-command status is Completed.
       OnSubCommandFinished(
         command.OccToReplace.Name,
         command.OccToReplace.GetLibEntity().PartNumber, new GUIDVerClass(command.OccToReplace.GetLibEntity().GuidVer),
         new GUIDVerClass(command.PartGuidVer),
-        command.Status == CommandStatus.Completed,
+        command.Status == CommandStatus.FINISHED_SUCCESSFUL,
         string.Empty);
     }
 
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer {
       // created there.
       foreach (var item in _replaceCommands) {
         result.Add(new Tuple<BaseOccurrence, GUIDVerClass, bool>(item.OccToReplace,
-          new GUIDVerClass(item.PartGuidVer), item.Status == CommandStatus.Completed));
+          new GUIDVerClass(item.PartGuidVer), item.Status == CommandStatus.FINISHED_SUCCESSFUL));
       }
       return result;
     }

@@ -10,7 +10,6 @@ using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Actuator.Commands.Designer.Import;
-using static QUADATO.Harness.Actuator.Commands.Designer.Import.Support.PathImportHandler;
 using QUADATO.Harness.Actuator.Commands.Designer.Support;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using System.Windows;

@@ -98,7 +98,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 return dialogResult;
             }
             else
-                exportConfig.OutputDocumentSettings.RemoveAll(p => !p.Settings.HasFlag(OutputDocumentSetting.Export));
+                exportConfig.OutputDocumentSettings.RemoveAll(p => !p.Settings.HasFlag(OutputDocumentSetting.Output));
 
             return System.Windows.Forms.DialogResult.OK;
         }
@@ -115,7 +115,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             });
             // The BOM dialog is requested only when the structured BOM is flagged for export; the
             // export config decides whether a second request exists.
-            if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.StructuredBom, OutputDocumentSetting.Export))
+            if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.StructuredBom, OutputDocumentSetting.Output))
             {
                 CmdExportStructuredBomCommon.InitializeStructuredBomConfig(_structuredBomConfig);
                 yield return new DialogRequest<StructuredBOMConfig>(this, HandleStructuredBOMConfig, new OpInputDialogWithArgs<StructuredBOMConfig>.Args()
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             _exportConfig = config;
             // When a BOM dialog follows, saving, exporting and Process wait for its handler so
             // they do not run twice.
-            if (!config.OutputDocumentSettings.Contains(OutputDocumentTypes.StructuredBom, OutputDocumentSetting.Export))
+            if (!config.OutputDocumentSettings.Contains(OutputDocumentTypes.StructuredBom, OutputDocumentSetting.Output))
             {
                 BeginProgress();
                 SaveProjectWithProgress();
@@ -184,7 +184,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     } // Execution from initial command failure or user abort
                 }
 
-                if ((_exportConfig?.OutputDocumentSettings.Contains(OutputDocumentTypes.StructuredBom, OutputDocumentSetting.Export) ?? false))
+                if ((_exportConfig?.OutputDocumentSettings.Contains(OutputDocumentTypes.StructuredBom, OutputDocumentSetting.Output) ?? false))
                 {
                     episExportStep = Constants.ExportBomStep;
                     ProgressHolder.UpdateProgress(Singleton<LRS>.Instance["Epis", episExportStep] + " ...");
@@ -252,14 +252,14 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             {
                 // Project transfer and metadata transfer are separate document types, so either
                 // one can run without the other.
-                if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.PdmTransfer, OutputDocumentSetting.Export)) // CheckOut Transfer folder
+                if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.PdmTransfer, OutputDocumentSetting.Output)) // CheckOut Transfer folder
                 {
                     if (!_episActions.ProjectHpd2PdmPreProcess())
                     {
                         this.BreakCommand(Singleton<LRS>.Instance["Commands", Constants.PreActionStep], nameof(_episActions.ProjectHpd2PdmPreProcess));
                         return false;
                     }
-                    var cmdPackProject = new Actuator.Commands.Project.CmdPackProject(EpisInfo.Config.Definition.TransferpathHpd2PdmProjects);
+                    var cmdPackProject = new Actuator.Commands.Project.CmdPackProject(EpisInfo.Config.Definition.TransferpathHpd2PdmProjects, null);
                     cmdPackProject.Execute();
                     // A cancelled pack returns false without BreakCommand, unlike the pre- and
                     // post-process failures.
@@ -271,7 +271,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                         return false;
                     }
                 }
-                if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.Metadata, OutputDocumentSetting.Export)) //TransferMetadata
+                if (_exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.Metadata, OutputDocumentSetting.Output)) //TransferMetadata
                 {
                     if (!_episActions.ProjectHeaderHpd2PdmPreProcess())
                     {

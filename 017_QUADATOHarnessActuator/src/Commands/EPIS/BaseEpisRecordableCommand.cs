@@ -56,21 +56,21 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             // Returns the name unchanged when no such file exists; otherwise it tries
             // "name(1).ext", "name(2).ext" and so on in the same folder.
-            if (!IO.FlexIO.FileExists(fileName))
+            if (!Core.IO.FlexIO.FileExists(fileName))
                 return fileName;
-            var parentPath = IO.FlexIO.GetParentPath(fileName);
+            var parentPath = Core.IO.FlexIO.GetParentPath(fileName);
 
-            var fileNameWithoutExt = IO.FlexIO.GetFileNameWithoutExt(fileName);
-            var ext = IO.FlexIO.GetExtension(fileName);
+            var fileNameWithoutExt = Core.IO.FlexIO.GetFileNameWithoutExt(fileName);
+            var ext = Core.IO.FlexIO.GetExtension(fileName);
 
-            fileNameWithoutExt = IO.FlexIO.BuildPath(parentPath, fileNameWithoutExt);
+            fileNameWithoutExt = Core.IO.FlexIO.BuildPath(parentPath, fileNameWithoutExt);
             // The counter is a ulong bounded by long.MaxValue, so it cannot overflow; the original
             // name is returned only if every candidate exists.
             for (ulong i = 1; i < long.MaxValue; i++)
             {
                 var newName = string.Format("{0}({1})", fileNameWithoutExt, i);
-                newName = IO.FlexIO.AddExtension(newName, ext);
-                if (!IO.FlexIO.FileExists(newName))
+                newName = Core.IO.FlexIO.AddExtension(newName, ext);
+                if (!Core.IO.FlexIO.FileExists(newName))
                     return newName;
             }
 
@@ -84,7 +84,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             try
             {
-                IO.FlexIO.DeleteDir(projectFolder);
+                Core.IO.FlexIO.DeleteDir(projectFolder);
                 return true;
             }
             catch (Exception e)
@@ -159,7 +159,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
         protected void BeginProgress()
         {
-            ProgressHolder.BeginProgress(Singleton<LRS>.Instance["Commands", "CommandActions", "Command actions"]);
+            ProgressHolder.BeginProgress(Singleton<LRS>.Instance["Commands", "CommandActions", "Command actions"], false);
         }
 
         protected void Resolve(Exception e, (string lrsKey, string errorMsg) episExportStep)
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             // The metadata file is written as "<zip project name>.xml" in the HPD-to-PDM transfer
             // folder.
-            string path = IO.FlexIO.CombinePath(new string[] { EpisInfo.Config.Definition.TransferpathHpd2PdmProjects, CurrentProject.NameZipPrj + ".xml" });
+            string path = Core.IO.FlexIO.CombinePath(new string[] { EpisInfo.Config.Definition.TransferpathHpd2PdmProjects, CurrentProject.NameZipPrj + ".xml" });
             Dictionary<(string PropertyName, string PropertyType), string> propertyDictionary = new Dictionary<(string PropertyName, string PropertyType), string>();
             EpisInfo.Config.Metadata.ForEach(metadata =>
             {

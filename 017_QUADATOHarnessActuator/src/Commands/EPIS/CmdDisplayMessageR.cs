@@ -77,15 +77,15 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 					{
 						case 0:
 							FlexMessageBox.ShowText(FlexMessageBox.Type.INFO, FlexMessageBox.Buttons.OK,
-								string.Format(Singleton<LRS>.Instance["Epis", nameof(Keys.PdmMessageReceived), nameof(Keys.PdmMessageReceived)], messageText), HEADER);
+								string.Format(Singleton<LRS>.Instance["Epis", "PdmMessageReceived", "PdmMessageReceived"], messageText), HEADER);
 							break;
 						case 1:
 							FlexMessageBox.ShowText(FlexMessageBox.Type.WARNING, FlexMessageBox.Buttons.OK,
-								string.Format(Singleton<LRS>.Instance["Epis", nameof(Keys.PdmMessageReceived), nameof(Keys.PdmMessageReceived)], messageText), HEADER);
+								string.Format(Singleton<LRS>.Instance["Epis", "PdmMessageReceived", "PdmMessageReceived"], messageText), HEADER);
 							break;
 						case 2:
 							FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexMessageBox.Buttons.OK,
-								string.Format(Singleton<LRS>.Instance["Epis", nameof(Keys.PdmMessageReceived), nameof(Keys.PdmMessageReceived)], messageText), HEADER);
+								string.Format(Singleton<LRS>.Instance["Epis", "PdmMessageReceived", "PdmMessageReceived"], messageText), HEADER);
 							break;
 						default:
 							FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexMessageBox.Buttons.OK,

@@ -104,9 +104,9 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 				// cable drawings of the current project.
 				var drawingIds = new List<DrawingId>();
 				FlexProject.CurrentProject.GetNailboards().ForEach(fe =>
-					drawingIds.Add(new DrawingId(fe.ID, DrawingSourceType.Diagram)));
+					drawingIds.Add(new DrawingId(fe.ID, DrawingSourceType.Document)));
 				FlexProject.CurrentProject.GetCableDrawings().ForEach(cd =>
-					drawingIds.Add(new DrawingId(cd.ID, DrawingSourceType.Diagram)));
+					drawingIds.Add(new DrawingId(cd.ID, DrawingSourceType.Document)));
 
 				var cmdExport2DDocumentDrawings =
 					new CmdExport2dDocumentDrawings(drawingIds, false,
@@ -136,9 +136,9 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 			{
 				var drawingIds = new List<DrawingId>();
 				FlexProject.CurrentProject.GetWorkspaces().ForEach(wsp =>
-					drawingIds.Add(new DrawingId(wsp.ID, DrawingSourceType.Diagram)));
+					drawingIds.Add(new DrawingId(wsp.ID, DrawingSourceType.Document)));
 				FlexProject.CurrentProject.GetWorkdesks().ForEach(wsp =>
-					drawingIds.Add(new DrawingId(wsp.ID, DrawingSourceType.Diagram)));
+					drawingIds.Add(new DrawingId(wsp.ID, DrawingSourceType.Document)));
 
 				var cmdExport3DModelDrawings =
 					new CmdExport3dDocumentModels(drawingIds, false, false,

@@ -127,7 +127,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
                 if (!exportConfig.IsEqualTo (FlexProject.CurrentProject.Settings.EpisExportDocConfig))
                 {
-                    Singleton<EventProvider>.Instance.Invoke (NamedEvents.OnProjectChanged);
+                    Singleton<EventProvider>.Instance.Invoke (NamedEvents.Project_Refresh);
                     FlexProject.CurrentProject.Lock ();
                 }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using QUADATO.Harness.Actuator.DataRequests;
-using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Common;

@@ -88,7 +88,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                   AddAngularActions(ret , _actlbldistance , _acttxtdistance, _actlblangle, _acttxtangle, _actbtnok);
                   // In angular mode the distance label is reworded as a length, measured from the
                   // previous vertex.
-                  _actlbldistance.Text = Singleton<LrsSystem.LRS>.Instance["Commands", "Length", "Length"];
+                  _actlbldistance.Text = Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", "Length", "Length"];
                   break;
             }
             AddFinishAction(ret , _actbtnfinish);

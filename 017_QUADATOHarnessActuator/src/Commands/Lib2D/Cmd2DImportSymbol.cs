@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
             string fileNameWithoutExt = FlexIOBase.GetFileNameWithoutExt(((Cmd2DImportSymbolWorker)command).Filename);
             // Placement starts only when the worker finished successfully and the exchange itself
             // reported success.
-            if (command.Status == CommandStatus.FINISHED_SUCCESS && ((Cmd2DImportSymbolWorker)command).OperationResult == ExchangeResult.Ok)
+            if (command.Status == CommandStatus.FINISHED_SUCCESSFUL && ((Cmd2DImportSymbolWorker)command).OperationResult == ExchangeResult.Ok)
             {
                 _CreatedEntity = ((Cmd2DImportSymbolWorker)command).ImportedSymbol;
                 // The imported symbol is named after its file, without the extension.

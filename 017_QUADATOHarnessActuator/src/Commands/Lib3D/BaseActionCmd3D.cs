@@ -210,15 +210,15 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             switch (RuntimeEnvironment)
             {
                 case CmdRunEnv.Modeller:
-                    actFace.MappedAction = MappableAction.Modeller3DFace.ToString();
-                    actPlane.MappedAction = MappableAction.Modeller3DPlane.ToString();
-                    actKeyPoint.MappedAction = MappableAction.Modeller3DKeyPoint.ToString();
-                    actNothing.MappedAction = MappableAction.Modeller3DFree.ToString();
+                    actFace.MappedAction = MappableAction.SelectHelperFace_Lib3D.ToString();
+                    actPlane.MappedAction = MappableAction.SelectHelperPlane_Lib3D.ToString();
+                    actKeyPoint.MappedAction = MappableAction.SelectHelperKeypoint_Lib3D.ToString();
+                    actNothing.MappedAction = MappableAction.SelectHelperFreepoint_Lib3D.ToString();
                     break;
                 case CmdRunEnv.Documenter:
-                    actFace.MappedAction = MappableAction.Report3DFace.ToString();
-                    actKeyPoint.MappedAction = MappableAction.Report3DKeyPoint.ToString();
-                    actNothing.MappedAction = MappableAction.Report3DFree.ToString();
+                    actFace.MappedAction = MappableAction.SelectHelperFace_Lib3D.ToString();
+                    actKeyPoint.MappedAction = MappableAction.SelectHelperKeypoint_Lib3D.ToString();
+                    actNothing.MappedAction = MappableAction.SelectHelperFreepoint_Lib3D.ToString();
                     break;
             }
 

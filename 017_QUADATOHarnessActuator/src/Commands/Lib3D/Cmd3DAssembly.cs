@@ -106,8 +106,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             if (libEntity is ILibEntityWithQuadatoImport libEntityWithQuadatoImport)
             {
-                if (libEntityWithQuadatoImport.GeometryImportStatus == GeometryImportStatus.RequiredAndAvailable ||
-                    libEntityWithQuadatoImport.GeometryImportStatus == GeometryImportStatus.RequiredButNotAvailable)
+                if (libEntityWithQuadatoImport.GeometryImportStatus == GeometryImportStatus.GeometryImported ||
+                    libEntityWithQuadatoImport.GeometryImportStatus == GeometryImportStatus.FallbackGeometryCreated)
                 {
                     QuadatoImportedGraphicsSaver.Save3DScene(libEntityWithQuadatoImport,
                         LibrarySystem.ProviderWrite, fid);
@@ -118,7 +118,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             if (!hasStagredGeometry)
                 libEntity?.Save(fid, LibrarySystem.ProviderWrite.GetStorageReadWrite());
 
-            loader.LoadData(SerializerLifetime.Temporary, true, graphicsControl.LoadingContext);
+            loader.LoadData(SerializerLifetime.TEMPORARY, true, graphicsControl.LoadingContext);
 
             loader.AddToScene(renderable, out var overrideLentityDefaultStyle, graphicsControl);
 

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                             ct => ct.IsInSurfaceProtectionGroup(),
                             ct => ct.IsInPartGroup(),
                             ct => ct.IsInLeadingPartGroup())
-                           .Concat(new CategoryType[] { CategoryType.CR_BaseSystem_DevicesBased, CategoryType.CR_BaseSystem_PartBased, CategoryType.CR_BaseSystem_BundleBased, CategoryType.CT_Part }).ToQueryFilter(),
+                           .Concat(new CategoryType[] { CategoryType.Device, CategoryType.Part, CategoryType.Cable, CategoryType.Part }).ToQueryFilter(),
                         _graphicsControl.FindForm().Text);
             }
             

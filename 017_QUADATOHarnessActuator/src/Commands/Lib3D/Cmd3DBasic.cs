@@ -170,7 +170,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             actHighlight.Text = HL_NO;
             actHighlight.ToolTipText = HL_NO_TOOL;
             actHighlight.LRSable = false;
-            actHighlight.MappedAction = MappableAction.Modeller3DHighlight.ToString();
+            actHighlight.MappedAction = MappableAction.ToggleHLOcc_Wsp.ToString();
             actHighlight.Execute += new EventHandler(actHighlight_Execute);
 
             _ActionListProvider.AddAction(actHighlight);

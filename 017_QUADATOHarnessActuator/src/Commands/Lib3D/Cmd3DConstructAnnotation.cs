@@ -110,13 +110,13 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             switch ( RuntimeEnvironment )
             {
                 case CmdRunEnv.Command:
-                    actNothing.MappedAction = MappableAction.Action_Primary.ToString ( );
-                    actKeyPoint.MappedAction = MappableAction.Action_Secondary.ToString ( );
+                    actNothing.MappedAction = MappableAction.SelectHelperFreepoint_Lib3D.ToString ( );
+                    actKeyPoint.MappedAction = MappableAction.SelectHelperKeypoint_Lib3D.ToString ( );
                     break;
 
                 case CmdRunEnv.ActionMappingInv:
-                    actNothing.MappedAction = MappableAction.Action_Primary_Inv.ToString ( );
-                    actKeyPoint.MappedAction = MappableAction.Action_Secondary_Inv.ToString ( );
+                    actNothing.MappedAction = MappableAction.SelectHelperFreepoint_Lib3D.ToString ( );
+                    actKeyPoint.MappedAction = MappableAction.SelectHelperKeypoint_Lib3D.ToString ( );
                     break;
             }
 

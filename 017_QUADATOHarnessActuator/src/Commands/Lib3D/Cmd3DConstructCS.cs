@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             base.Execute();
             // Only the CoordSys type gets Op3DConstructCS; every other renderable type gets
             // Op3DConstructHandle.
-            _opConstruct = (_renderableType == CoordSysRenderableType.CoordSys) ?
+            _opConstruct = (_renderableType == CoordSysRenderableType.CoordinationSystem) ?
                 new Op3DConstructCS(_graphicsControl, _parentNode, HelperType, _renderableType) :
                 new Op3DConstructHandle(_graphicsControl, _parentNode, HelperType, _renderableType);
             _opConstruct.ObjectCreated += CmdConstruct_ObjectCreated;

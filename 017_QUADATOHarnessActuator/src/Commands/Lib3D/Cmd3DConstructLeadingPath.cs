@@ -250,9 +250,9 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             actFace.Execute += new EventHandler(actFace_Execute);
             actNothing.Execute += new EventHandler(actNothing_Execute);
-            actFace.MappedAction = MappableAction.Cmd3DFreeLine_Face.ToString();
-            actNothing.MappedAction = MappableAction.Cmd3DFreeLine_Nothing.ToString();
-            actKeyPoint.MappedAction = MappableAction.Cmd3DFreeLine_KeyPoint.ToString();
+            actFace.MappedAction = MappableAction.SelectHelperFace_Lib3D.ToString();
+            actNothing.MappedAction = MappableAction.SelectHelperFreepoint_Lib3D.ToString();
+            actKeyPoint.MappedAction = MappableAction.SelectHelperKeypoint_Lib3D.ToString();
             actKeyPoint.Execute += new EventHandler(actKeyPoint_Execute);
 
             _actionListProvider.AddAction(actKeyPoint);
@@ -470,8 +470,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         /// </summary>
         protected void RegisterSelectHighlight()
         {
-            _graphicsControl.HighLightSet.FilterType = SelectionFilterType.Common;
-            _graphicsControl.SelectSet.FilterType = SelectionFilterType.Common;
+            _graphicsControl.HighLightSet.FilterType = SelectionFilterType.Custom;
+            _graphicsControl.SelectSet.FilterType = SelectionFilterType.Custom;
             _graphicsControl.HighLightSet.CustomSelSetFilterMethod = CanHighlightRnd;
             _graphicsControl.SelectSet.CustomSelSetFilterMethod = CanSelectRnd;
         }
@@ -481,8 +481,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         /// </summary>
         protected void UnregisterSelectHighlight()
         {
-            _graphicsControl.HighLightSet.FilterType = SelectionFilterType.BoardPlat;
-            _graphicsControl.SelectSet.FilterType = SelectionFilterType.BoardPlat;
+            _graphicsControl.HighLightSet.FilterType = SelectionFilterType.Custom;
+            _graphicsControl.SelectSet.FilterType = SelectionFilterType.Custom;
             _graphicsControl.HighLightSet.CustomSelSetFilterMethod = null;
             _graphicsControl.SelectSet.CustomSelSetFilterMethod = null;
         }

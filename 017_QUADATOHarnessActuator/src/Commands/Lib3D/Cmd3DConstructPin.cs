@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             _parentEntity = parentEntity;
             // An explicit pin type wins. Otherwise the type comes from a pin-based parent entity,
             // and uniSign is the fallback.
-            _pinType = pinType ?? ((parentEntity is PinBaseEnt sp) ? sp.PinType : PinType.uniSign);
+            _pinType = pinType ?? ((parentEntity is PinBaseEnt sp) ? sp.PinType : PinType.Undefined);
         }
         #endregion Constructors
 

@@ -199,7 +199,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         /// <param name="parent">The parent node of the connection point to be constructed.</param>
         /// <param name="parentEntity">Link to the LibraryElement that is to host the connection point by operation of the command.</param>
         /// <param name="helperType">Type of helper objects that shall be used in the construction.</param>
-        public Cmd3DConstructConnectionPt(IGraphicsControl graphicsControl, IRenderable parent, LibEntity parentEntity, HelperTypes helperType) : base(graphicsControl, parent, parentEntity, helperType, PinType.connectionPoint)
+        public Cmd3DConstructConnectionPt(IGraphicsControl graphicsControl, IRenderable parent, LibEntity parentEntity, HelperTypes helperType) : base(graphicsControl, parent, parentEntity, helperType, PinType.Connection)
         {
             // Only one connection point is placed per run of the command.
             _repeatable = false;

@@ -274,7 +274,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                             };
                             _deleteCommand.Execute();
 
-                            if (_deleteCommand.Status != CommandStatus.Successful)
+                            if (_deleteCommand.Status != CommandStatus.FINISHED_SUCCESSFUL)
                             {
                                 Logger.WriteError($"Failed to clear previous geometries (part {GenericPart.FormatPartNumberWithVariant(_partNumber, _partVariant)}).");
                             }
@@ -411,8 +411,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                             // the two points 5 apart gives 9 < 25, so the handle sits 3 units from
                             // Middle_Left. It is placed only when it falls strictly between the
                             // two points.
-                            if (quadatoMacro.Handles.TryGetValue(HandleGridPosition.Middle_Left, out var middleP) &&
-                                quadatoMacro.Handles.TryGetValue(HandleGridPosition.Middle_Right, out var middleM))
+                            if (quadatoMacro.Handles.TryGetValue(HandleGridPosition.MiddleLeft, out var middleP) &&
+                                quadatoMacro.Handles.TryGetValue(HandleGridPosition.MiddleRight, out var middleM))
                             {
                                 float distSquared = Math3D.DistanceSquared(middleP, middleM);
                                 // The 1E-5 margin keeps the handle from landing on or past

@@ -123,14 +123,14 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             switch (RuntimeEnvironment)
             {
                 case CmdRunEnv.Actuator:
-                    actFace.MappedAction = MappableAction.Helpers_Face.ToString();
-                    actNothing.MappedAction = MappableAction.Helpers_Nothing.ToString();
-                    actKeyPoint.MappedAction = MappableAction.Helpers_Keypoint.ToString();
+                    actFace.MappedAction = MappableAction.SelectHelperFace_Lib3D.ToString();
+                    actNothing.MappedAction = MappableAction.SelectHelperFreepoint_Lib3D.ToString();
+                    actKeyPoint.MappedAction = MappableAction.SelectHelperKeypoint_Lib3D.ToString();
                     break;
                 case CmdRunEnv.Designer:
-                    actFace.MappedAction = MappableAction.Helpers_Face_Designer.ToString();
-                    actNothing.MappedAction = MappableAction.Helpers_Nothing_Designer.ToString();
-                    actKeyPoint.MappedAction = MappableAction.Helpers_Keypoint_Designer.ToString();
+                    actFace.MappedAction = MappableAction.SelectHelperFace_Wsp.ToString();
+                    actNothing.MappedAction = MappableAction.SelectHelperFreepoint_Wsp.ToString();
+                    actKeyPoint.MappedAction = MappableAction.SelectHelperKeypoint_Wsp.ToString();
                     break;
             }
             actFace.Execute += new EventHandler(actFace_Execute);

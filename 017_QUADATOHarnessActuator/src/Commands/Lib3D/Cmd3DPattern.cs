@@ -304,7 +304,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 			_graphicsControl.HighLightSet.PushSettings();
 			// Selection and highlighting are limited to the selected parts and the manipulator;
 			// the pushed settings are popped in CancelOps.
-			_graphicsControl.SelectSet.FilterType = _graphicsControl.HighLightSet.FilterType = SelectionFilterType.ST_INSTANCE_LIST;
+			_graphicsControl.SelectSet.FilterType = _graphicsControl.HighLightSet.FilterType = SelectionFilterType.Instance;
 			var scNode = _operator.Manipulator.Node;
 			_graphicsControl.SelectSet.FilterInstanceList =
 				_graphicsControl.HighLightSet.FilterInstanceList = 
@@ -771,7 +771,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
 			_operator.Manipulator.SetAxisUsability(true, true, !(RuntimeEnvironment == CmdRunEnv.COMMAND_SPACE_2D));
 			_operator.Detach();
-			_cmdStatus = CommandStatus.CMD_STATUS_SUSPENDED;
+			_cmdStatus = CommandStatus.SUSPENDED;
 		}
 
 		public override void Awake()
@@ -780,7 +780,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
 			_operator.Manipulator.SetAxisUsability(true, true, false);
 			_operator.Attach();
-			_cmdStatus = CommandStatus.CMD_STATUS_RUNNING;
+			_cmdStatus = CommandStatus.WORKING;
 		}
 
 		private void CleanCreatedItems()

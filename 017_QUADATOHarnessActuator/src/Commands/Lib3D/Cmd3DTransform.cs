@@ -116,8 +116,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 			// stay paired.
 			_graphicsControl.SelectSet.PushSettings(true);
 			_graphicsControl.HighLightSet.PushSettings(true);
-			_graphicsControl.SelectSet.FilterType = SelectionFilterType.FilterRenderable;
-			_graphicsControl.HighLightSet.FilterType = SelectionFilterType.FilterRenderable;
+			_graphicsControl.SelectSet.FilterType = SelectionFilterType.Renderable;
+			_graphicsControl.HighLightSet.FilterType = SelectionFilterType.Renderable;
 			switch (_transformType)
 			{
 				case TransformType.Translation:

@@ -120,7 +120,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             // Finish is skipped once a branch has called Break, so a failed command is never also
             // reported as finished.
-            if (base.Status != CommandStatus.eStatusNotificationBreak)
+            if (base.Status != CommandStatus.FINISHED_UNSUCCESSFUL)
                 Finish();
         }
 

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             this.DoHideActions();
             _OpAction.Detach();
-            _cmdStatus = CommandStatus.InActive;
+            _cmdStatus = CommandStatus.SUSPENDED;
         }
         /// <summary>
         /// Awake mirrors Suspend: actions shown, operator attached, status Running.

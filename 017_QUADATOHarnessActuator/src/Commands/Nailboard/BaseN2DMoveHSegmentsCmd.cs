@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             // user as it stands.
             _actDefineAnchor.ToolTipText = "a";
             _actDefineAnchor.Image = Resources._16_RedefineAnchor.ToBitmap();
-            _actDefineAnchor.MappedAction = MappableAction.DEFINE_ANCHOR.ToString();
+            _actDefineAnchor.MappedAction = MappableAction.RedefineAnchor_Nail.ToString();
             _actDefineAnchor.Execute += ActDefineAnchor_Execute;
             _ActionListProvider.AddAction(_actDefineAnchor);
 

@@ -28,7 +28,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
         protected override void InsertDimesnion()
         {
-            _dimensionRndr = new R2DDimension(_point1, _point2, _textPosition, DimOrientation.Horizontal, false, null, TextBrackets.NONE, FlexProject.CurrentProject.Settings.DefaultTextFont2D);
+            _dimensionRndr = new R2DDimension(_point1, _point2, _textPosition, DimOrientation.Horizontal, false, null, TextBrackets.None, FlexProject.CurrentProject.Settings.DefaultTextFont2D);
 
             // Display configuration values replace the renderable's defaults only when a
             // configuration is present.

@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 					// The command finishes before the status is set, so the failure status is what
 					// remains after finishing.
 					this.Finish();
-					this._cmdStatus = CommandStatus.CommandFailedByParameters;
+					this._cmdStatus = CommandStatus.FINISHED_UNSUCCESSFUL;
 					return;
 				}
 
@@ -152,7 +152,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 				newNail = this._occ.GetRenderable() as BaseTransform2DVHSyncRenderable;
 				if (newNail == null) {
 					this.Finish();
-					this._cmdStatus = CommandStatus.CommandFailedByParameters;
+					this._cmdStatus = CommandStatus.FINISHED_UNSUCCESSFUL;
 					return;
 				}
 				cmdOp.SymbolRadius = newNail.BoundingBox.Width;

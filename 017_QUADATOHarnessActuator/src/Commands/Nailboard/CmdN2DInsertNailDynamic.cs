@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                     // The status is set to INCOMPLETE after Finish, so it replaces whatever Finish
                     // set.
                     Finish();
-                    _cmdStatus = CommandStatus.INCOMPLETE;
+                    _cmdStatus = CommandStatus.FINISHED_UNSUCCESSFUL;
                     return false;
                 }
 
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 if (_CreatedEntity == null)
                 {
                     Finish();
-                    _cmdStatus = CommandStatus.INCOMPLETE;
+                    _cmdStatus = CommandStatus.FINISHED_UNSUCCESSFUL;
                     return false;
                 }
             }

@@ -373,13 +373,13 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 _cancelled = false;
                 // The cancel handler is registered only while the progress form runs, so
                 // _cancelled tells a user cancel apart from a failed import.
-                QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Register(Core.Events.NamedEvents.CancelProgressForm, OnCancel);
+                QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Register(Core.Events.NamedEvents.Progress_Cancel, OnCancel);
 
                 // The folder is remembered for the next import whether or not the import succeeds.
                 Core.Settings.Settings.Common.Path_ImageImport = IO.FlexIOBase.GetParentPath(fileDialog.FileName);
                 _occImage = new Primitives.Forms.ProgressFormCancel().Run(QUADATO.Harness.Common.LrsSystem.LRS.Instance["Importing", "Importing"], IO.FlexIOBase.GetFileName(fileDialog.FileName), ImportImage, _graphicsControl.FindForm(), new object[] { fileDialog.FileName }) as OccNImage;
 
-                QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.DeRegister(Core.Events.NamedEvents.CancelProgressForm, OnCancel);
+                QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.DeRegister(Core.Events.NamedEvents.Progress_Cancel, OnCancel);
 
                 if (_occImage != null)
                 {

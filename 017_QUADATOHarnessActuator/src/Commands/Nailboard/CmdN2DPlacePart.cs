@@ -30,8 +30,8 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             {
                 return new CategoryType[] {
                                             CategoryType.Part, 
-                                            CategoryType.Fitting,
-                                            CategoryType.Clamp,
+                                            CategoryType.Part,
+                                            CategoryType.Clip,
                                            };
             }
         }

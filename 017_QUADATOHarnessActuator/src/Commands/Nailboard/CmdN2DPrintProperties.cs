@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
                 Finish();
 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.GeneralInformalDataChangeNtf, this);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded, this);
             }
             else
             {

@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                                                                                   "." +
                                                                                   _fileExtensions[_outputType]);
 
-                    tempExportFile = CheckExistenceAndCreateName(tempExportFile);
+                    tempExportFile = EPIS.BaseEpisRecordableCommand.CheckExistenceAndCreateName(tempExportFile);
 
                     // If no pages were gathered, saving an empty document would fail, so the
                     // command breaks and nothing is copied to the export folder.

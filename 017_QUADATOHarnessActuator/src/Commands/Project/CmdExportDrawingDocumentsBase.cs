@@ -131,7 +131,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                     string extension = string.Empty;
                     // Types with no image format keep the bitmap format and an empty extension, so
                     // BoM, HTML and project types map to a directory with no extension.
-                    SymbolOutputFormat exportFormat = SymbolOutputFormat.SYMBOLOUTPUTFORMAT_BITMAP;
+                    SymbolOutputFormat exportFormat = SymbolOutputFormat.BMP;
                     string directory;
                     var hpdDefinition = BaseEpisRecordableCommand.EpisInfo.Config.Definition;
 
@@ -139,50 +139,50 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                     {
                         case OutputDocumentTypes.Dwg:
                             extension   = "dwg";
-                            exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_DWG;
+                            exportFormat= SymbolOutputFormat.DWG;
                             directory   = hpdDefinition.TransferpathHpd2PdmDxfdwg;
                             break;
                         case OutputDocumentTypes.Dxf:
                             extension   = "dxf";
-                            exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_DXF;
+                            exportFormat= SymbolOutputFormat.DXF;
                             directory   = hpdDefinition.TransferpathHpd2PdmDxfdwg;
                             break;
                         case OutputDocumentTypes.Bmp:
                             extension   = "bmp";
-                            exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_BITMAP;
+                            exportFormat= SymbolOutputFormat.BMP;
                             directory   = hpdDefinition.TransferpathHpd2PdmImages;
                             break;
                         case OutputDocumentTypes.Jpg:
                             extension   = "jpg";
-                            exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_JPEG;
+                            exportFormat= SymbolOutputFormat.JPG;
                             directory   = hpdDefinition.TransferpathHpd2PdmImages;
                             break;
                         case OutputDocumentTypes.Svg:
                             extension   = "svg";
-                            exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_SVG;
+                            exportFormat= SymbolOutputFormat.SVG;
                             directory   = hpdDefinition.TransferpathHpd2PdmImages;
                             break;
                         case OutputDocumentTypes.Tiff:
                             extension = "tiff";
-                            exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_TIF;
+                            exportFormat= SymbolOutputFormat.TIFF;
                             directory   = hpdDefinition.TransferpathHpd2PdmImages;
                             break;
                         // Both PDF types share the PDF directory, which CreateDirectory keeps flat
                         // with no scheme or language subfolder.
                         case OutputDocumentTypes.Pdf:
                             extension   = "pdf";
-                            exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_PDF;
+                            exportFormat= SymbolOutputFormat.PDF;
                             directory   = hpdDefinition.TransferpathHpd2PdmPdf;
                             break;
-                        case OutputDocumentTypes.ViewOverview_Project:
+                        case OutputDocumentTypes.ViewOverview:
                             extension   = "pdf";
-                            exportFormat= SymbolOutputFormat.SYMBOLOUTPUTFORMAT_PDF;
+                            exportFormat= SymbolOutputFormat.PDF;
                             directory   = hpdDefinition.TransferpathHpd2PdmPdf;
                             break;
                         case OutputDocumentTypes.BOM:
                             directory   = hpdDefinition.TransferpathHpd2PdmBom;
                             break;
-                        case OutputDocumentTypes.HtmlBoM_Project:
+                        case OutputDocumentTypes.HtmlBom:
                             directory   = hpdDefinition.TransferpathHpd2PdmBom;
                             break;
                         case OutputDocumentTypes.Html:
@@ -331,7 +331,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 case OutputDocumentTypes.Project:
                 case OutputDocumentTypes.Html:
                 case OutputDocumentTypes.BOM:
-                case OutputDocumentTypes.HtmlBoM_Project:
+                case OutputDocumentTypes.HtmlBom:
                     return false;
             }
             return true;

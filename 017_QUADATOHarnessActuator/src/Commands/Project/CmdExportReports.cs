@@ -29,7 +29,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
             ProjectCore.FlexProject project,
             OutputDocumentTypes outputType,
             IEpisExportAction exportAction,
-            EpisCommandEnum episCommand) : base(drawingsIDs.Select(p => new DrawingId(p, Core.DrawingSourceType.InProject)).ToList(), null, execPrePostActions, project, outputType)
+            EpisCommandEnum episCommand) : base(drawingsIDs.Select(p => new DrawingId(p, Core.DrawingSourceType.Document)).ToList(), null, execPrePostActions, project, outputType)
         {
             _episCommand = episCommand;
             _exportAction = exportAction;

@@ -174,8 +174,8 @@ namespace QUADATO.Harness.Actuator.Commands.Project
 
                 // Both events fire only after every property has been written, so listeners see
                 // the complete import.
-                EventProvider.Instance.Invoke(NamedEvents.ProjectChanged, this, new object[] {FlexProject.CurrentProject});
-                EventProvider.Instance.Invoke(NamedEvents.ProjectPropsUpdated, this, new object[] {FlexProject.CurrentProject});
+                EventProvider.Instance.Invoke(NamedEvents.Project_Refresh, this, new object[] {FlexProject.CurrentProject});
+                EventProvider.Instance.Invoke(NamedEvents.Project_SettingsModified, this, new object[] {FlexProject.CurrentProject});
             }
             catch (Exception)
             {

@@ -86,7 +86,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                         _progressInfo.ProgressVal++;
                         // If ProgressVal and ProgressMax are integer types, this division
                         // truncates to 0 until the values are equal.
-                        EventProvider.Instance.Invoke(NamedEvents.UpdateNotifyingControls, this, new object[] { _progressInfo.ProgressVal / _progressInfo.ProgressMax, LRS.Instance["PleaseWait", "PleaseWait"] });
+                        EventProvider.Instance.Invoke(NamedEvents.Progress_Value, this, new object[] { _progressInfo.ProgressVal / _progressInfo.ProgressMax, LRS.Instance["PleaseWait", "PleaseWait"] });
                     }
 
                     // Attached documents are stored by name alone, so two attachments with the
@@ -135,7 +135,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 if (_progressInfo != null)
                 {
                     _progressInfo.ProgressVal += 1;
-                    EventProvider.Instance.Invoke(NamedEvents.UpdateNotifyingControls, this, new object[] { _progressInfo.ProgressVal / _progressInfo.ProgressMax, LRS.Instance["PleaseWait", "PleaseWait"] });
+                    EventProvider.Instance.Invoke(NamedEvents.Progress_Value, this, new object[] { _progressInfo.ProgressVal / _progressInfo.ProgressMax, LRS.Instance["PleaseWait", "PleaseWait"] });
                 }
 
                 _packedProjectFilePath = zipName;

@@ -209,7 +209,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk
 			acs.Add(new ActionControlLabel(_actWedgeCntLbl, "aGridGroup", "wcl"));
 			acs.Add(new ActionControlTextBox(_actWedgeCnt, "aGridGroup", "wc", TextBoxEvents.All));
 			// A missing grid counts as count mode, so the circle count box is shown.
-			var modeDist = Grid?.Mode == WdskRadialGridMode.Distance;
+			var modeDist = Grid?.Mode == WdskRadialGridMode.FixedDistance;
 			acs.Add(new ActionControlRadio(_actModeDist, "aGridGroup", "mDist", modeDist));
 			acs.Add(new ActionControlRadio(_actModeCount, "aGridGroup", "mCnt", !modeDist));
 			if (modeDist)
@@ -231,7 +231,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk
 			{
 				return;
 			}
-			Grid.Mode = WdskRadialGridMode.Count;
+			Grid.Mode = WdskRadialGridMode.FixedCount;
 			OperatorMoveSeg.UpdateGrid();
 			// Switching mode reloads the actions, so the list is rebuilt and shows the distance
 			// box or the count box.
@@ -244,7 +244,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk
 			{
 				return;
 			}
-			Grid.Mode = WdskRadialGridMode.Distance;
+			Grid.Mode = WdskRadialGridMode.FixedDistance;
 			OperatorMoveSeg.UpdateGrid();
 			ReloadActions();
 		}

@@ -232,7 +232,7 @@ namespace QUADATO.Harness.Actuator.Operators.CableDrawing
                 // across refreshes instead of being recreated.
                 for (int i = _linkLines.Count; i <= index; i++)
                 {
-                    R2DLine newVisibleLinkLine = new R2DLine(Point3.Zero, Point3.Zero, HELP_WIDTH, LPattern.AcadIso05w100, FlexColor.Gray40, false);
+                    R2DLine newVisibleLinkLine = new R2DLine(Point3.Zero, Point3.Zero, HELP_WIDTH, LPattern.ACAD_ISO05W100, FlexColor.Gray40, false);
                     newVisibleLinkLine.MortifyRenderable(false);
                     _linkLines.Add(newVisibleLinkLine);
                     ((IGraphicsControl2D)_cableDrawing.CurrentView).LinkLines.Add(newVisibleLinkLine);
@@ -721,14 +721,14 @@ namespace QUADATO.Harness.Actuator.Operators.CableDrawing
                 _cableDrawing.SelectSet.SelectionChanged += SelectSetCD_SelectionChanged;
 
                 // register for occurrence visibility event
-                Singleton<EventProvider>.Instance.Register(NamedEvents.VisibleChanged, Occurrence_VisibleChanged);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.Occ_VisibleChanged, Occurrence_VisibleChanged);
             }
             else
             {
                 // deregister occurrence visibility event
-                if (_State != OperatorState.Undefined)
+                if (_State != OperatorState.Ready)
                 {
-                    Singleton<EventProvider>.Instance.DeRegister(NamedEvents.VisibleChanged, Occurrence_VisibleChanged);
+                    Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Occ_VisibleChanged, Occurrence_VisibleChanged);
 
                     // deregister event on occurrence change 
                     _cableDrawing.SelectSet.SelectionChanged -= SelectSetCD_SelectionChanged;

@@ -29,8 +29,8 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             _organizer.SelectSet.PushSettings(true);
             _organizer.HighlightSet.PushSettings(true);
             _organizer.SelectSet.SelectionChanged += SelectSet_SelectionChanged;
-            _organizer.SelectSet.FilterType = SelectionFilterType.SelectOnlyExpanded;
-            _organizer.HighlightSet.FilterType = SelectionFilterType.SelectOnlyExpanded;
+            _organizer.SelectSet.FilterType = SelectionFilterType.Custom;
+            _organizer.HighlightSet.FilterType = SelectionFilterType.Custom;
             // The same predicate filters both sets, so only parts it accepts can be highlighted or
             // picked.
             _organizer.SelectSet.CustomSelSetFilterMethod = _ShouldSelect;

@@ -82,7 +82,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 			// exactly one pop in Detach.
 			hls.PushSettings(true);
 			ss.PushSettings(true);
-			hls.FilterType = ss.FilterType = SelectionFilterType.Points;
+			hls.FilterType = ss.FilterType = SelectionFilterType.Custom;
 			// Active dimension renderables are filtered out so the dimension guides can never be
 			// highlighted or selected as a path point.
 			hls.CustomSelSetFilterMethod = ss.CustomSelSetFilterMethod = (r) => (!r.IsOfType<R3DActiveDimension>());
@@ -163,7 +163,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 			if (dsgn.CurrentView.HighLightSet.Count == 0 || CanHighlightRend(selectedItem))
 			{
 				dsgn.CurrentView.HighLightSet.Clear();
-				dsgn.CurrentView.HighLightSet.SelectionType = SelectionType.Normal;
+				dsgn.CurrentView.HighLightSet.SelectionType = SelectionType.Renderable;
 				dsgn.CurrentView.HighLightByMouse(E.WindowLoc, true, true);
 				// The view hit something that does not map to a designer occurrence, so the
 				// current highlight objects are left as they are.

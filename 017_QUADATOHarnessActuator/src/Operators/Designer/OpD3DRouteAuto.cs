@@ -7,8 +7,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core;
-using OccCavity = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCavity;
-using OccCrimp = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCrimp;
 using QUADATO.Harness.PlatformCore;
 
 #endregion

@@ -215,8 +215,8 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // Clearing here drops anything picked under the previous step's filter.
             hs.Clear();
             ss.Clear();
-            ss.FilterType = SelectionFilterType.GenericFilter;
-            hs.FilterType = SelectionFilterType.GenericFilter;
+            ss.FilterType = SelectionFilterType.Custom;
+            hs.FilterType = SelectionFilterType.Custom;
             if (_step == 0)
             {
                 ss.CustomSelSetFilterMethod = FilterWires;

@@ -10,7 +10,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.PlatformCore;
-using OccCavity = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCavity;
 
 #endregion
 

@@ -33,9 +33,9 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // there.
             hs.PushSettings();
             ss.PushSettings();
-            ss.FilterType = SelectionFilterType.GenericFilter;
+            ss.FilterType = SelectionFilterType.Custom;
             ss.CustomSelSetFilterMethod = testMethod;
-            hs.FilterType = SelectionFilterType.GenericFilter;
+            hs.FilterType = SelectionFilterType.Custom;
             hs.CustomSelSetFilterMethod = testMethod;
             ss.Clear();
 

@@ -28,7 +28,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         protected override void SelectHidden(IEnumerable<IRenderable> rndList, bool append)
         {
             var occList = _organizer.GetOccurrencesByRndrs(rndList);
-            var k = _View.UserControlFactory_Create<IfrmSelectEntity<BaseOccurrence>>(UIObject.eOccurrenceSelectForm,
+            var k = _View.UserControlFactory_Create<IfrmSelectEntity<BaseOccurrence>>(UIObject.frm_Studio_SelectOccurrence,
                 new object[]
                 {
                     _organizer,

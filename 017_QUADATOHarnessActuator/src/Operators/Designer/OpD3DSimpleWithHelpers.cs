@@ -58,11 +58,11 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             }
             else if (this._helperType == Base3DConstructWithHelpers.HelperTypes.Edge && !this._helperSelected)
             {
-                this.Designer.CurrentView.HighLightSet.SelectionType = Core.SelectionType.Dot;
+                this.Designer.CurrentView.HighLightSet.SelectionType = Core.SelectionType.Vertex;
             }
             else
             {
-                this.Designer.CurrentView.HighLightSet.SelectionType = Core.SelectionType.Wire;
+                this.Designer.CurrentView.HighLightSet.SelectionType = Core.SelectionType.Edge;
             }
 
 
@@ -108,22 +108,22 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             {
                 // For faces and edges the listed center planes and coordinate-system glyphs are
                 // added to the filter list, alongside the Epcad flag.
-                hs.FilterType = SelectionFilterType.Renderable | SelectionFilterType.Epcad;
+                hs.FilterType = SelectionFilterType.Renderable | SelectionFilterType.Type;
                 hs.FilterTypeList = new List<System.Type>() { typeof(R3DCenterPlanes), typeof(R3DCoordinateSystem.CSWedge), typeof(R3DCoordinateSystem.CSCone), typeof(R3DCoordinateSystem.CSCylinder) };
 
                 // The selection set keeps its current flags and only gains Epcad, while the
                 // highlight set is overwritten.
-                ss.FilterType |= SelectionFilterType.Epcad;
+                ss.FilterType |= SelectionFilterType.Type;
                 ss.FilterTypeList = new List<System.Type>() { typeof(R3DCenterPlanes), typeof(R3DCoordinateSystem.CSWedge), typeof(R3DCoordinateSystem.CSCone), typeof(R3DCoordinateSystem.CSCylinder) };
             }
             else if (htype == Base3DConstructWithHelpers.HelperTypes.Plane)
             {
-                hs.FilterType = SelectionFilterType.Plane;
+                hs.FilterType = SelectionFilterType.Type;
                 // Adds to the existing list, so IPlanar can appear more than once after repeated
                 // calls.
                 hs.FilterTypeList.Add(typeof(IPlanar));
 
-                ss.FilterType = SelectionFilterType.Plane;
+                ss.FilterType = SelectionFilterType.Type;
                 ss.FilterTypeList.Add(typeof(IPlanar));
             }
             // Key points are shown without coloured highlight.

@@ -49,10 +49,10 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // Selection and highlight settings are pushed here and popped in Dispose, so the two
             // must stay paired.
             _View.SelectSet.PushSettings();
-            _View.SelectSet.FilterType = SelectionFilterType.ByType;
+            _View.SelectSet.FilterType = SelectionFilterType.Type;
             _View.SelectSet.FilterTypeList = new List<Type>(){typeof(R3DPolycylinderBendChecking)};
             _View.HighLightSet.PushSettings();
-            _View.HighLightSet.FilterType = SelectionFilterType.ByType;
+            _View.HighLightSet.FilterType = SelectionFilterType.Type;
             _View.HighLightSet.FilterTypeList = new List<Type>(){typeof(R3DPolycylinderBendChecking)};
             // The preview sphere starts hidden with zero radius; On_MouseMove sizes and shows it
             // once a path is hovered.

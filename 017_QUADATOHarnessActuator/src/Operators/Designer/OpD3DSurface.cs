@@ -43,8 +43,8 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // too because they refer to this instance.
             hs.PushSettings(true);
             ss.PushSettings(true);
-            ss.FilterType = SelectionFilterType.ByOccurrence;
-            hs.FilterType = SelectionFilterType.ByOccurrence;
+            ss.FilterType = SelectionFilterType.Custom;
+            hs.FilterType = SelectionFilterType.Custom;
             ss.CustomSelSetFilterMethod = Filter;
             hs.CustomSelSetFilterMethod = Filter;
             // In the Builder environment shift orbits the view; elsewhere the joystick is tracked

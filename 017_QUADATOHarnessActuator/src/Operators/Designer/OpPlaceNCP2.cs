@@ -111,8 +111,8 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             // Step 0 always uses filter1 and any other step uses filter2, whatever the direction.
             _organizer.SelectSet.ClearFilters();
             _organizer.HighlightSet.ClearFilters();
-            _organizer.SelectSet.FilterType = SelectionFilterType.ByOccurrence;
-            _organizer.HighlightSet.FilterType = SelectionFilterType.ByOccurrence;
+            _organizer.SelectSet.FilterType = SelectionFilterType.Custom;
+            _organizer.HighlightSet.FilterType = SelectionFilterType.Custom;
             if (_Step == 0)
             {
                 _organizer.SelectSet.CustomSelSetFilterMethod = _filter1;

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		#region === Constants ================================================
 		protected const float CONSTRUCT_WIDTH = 0.00018f;
 		protected const float HELP_WIDTH = 0.00013f;
-		protected const LPattern HELP_PATTERN = LPattern.Dashes;
+		protected const LPattern HELP_PATTERN = LPattern.Solid;
 		#endregion
 
 		#region === Data =====================================================
@@ -227,7 +227,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			var alist = new List<IRenderable>();
 			View.HighLightSet.ColoredSelect = true;
-			View.HighLightSet.FilterType = SelectionFilterType.TYPED_AND_INSTANCE;
+			View.HighLightSet.FilterType = (SelectionFilterType.Type | SelectionFilterType.Instance);
 			// Only the object created by this tool is put in the instance filter. The highlight
 			// filter must match the one used when adding clip points.
 			alist.Add(_CreatedObject);
@@ -272,10 +272,10 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 				case HELPER_TYPE.Grid:
 					E.ComputedWorldLoc = AdjustByGrid(E.WorldLoc);
 					break;
-				case HELPER_TYPE.ORTHO:
+				case HELPER_TYPE.Free:
 					E.ComputedWorldLoc = AdjustByGrid(E.WorldLoc);
 					break;
-				case HELPER_TYPE.OFF:
+				case HELPER_TYPE.Free:
 					break;
 				case HELPER_TYPE.POLAR:
 					break;

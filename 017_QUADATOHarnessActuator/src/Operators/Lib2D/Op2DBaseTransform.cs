@@ -385,7 +385,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             {
                 // Each registration here must be matched by the DeRegister and unsubscribe in the
                 // else branch, or handlers pile up on each reattach.
-                Singleton<EventProvider>.Instance.Register(NamedEvents.SettingsChanged, OnSettingsChanged);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, OnSettingsChanged);
 
                 //In case of selection based context, SelectSet_SelectionChanged shall be handled by the notebook level operator
                 if (!__nbLevel)
@@ -407,7 +407,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                 if (!__nbLevel)
                     _View.SelectSet.SelectionChanged -= SelectSet_SelectionChanged;
 
-                Singleton<EventProvider>.Instance.DeRegister(NamedEvents.SettingsChanged, OnSettingsChanged);
+                Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Settings_Changed, OnSettingsChanged);
             }
         }
 
@@ -422,11 +422,11 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                 // Existing filters are cleared first so that only _validateRndr decides what can
                 // be highlighted and selected.
                 _View.HighLightSet.ClearFilters();
-                _View.HighLightSet.FilterType = SelectionFilterType.CustomSelectionSetFilter;
+                _View.HighLightSet.FilterType = SelectionFilterType.Custom;
                 _View.HighLightSet.CustomSelSetFilterMethod = _validateRndr;
 
                 ((BaseSelectionSet<IRenderable>)_View.SelectSet).ClearFilters();
-                ((BaseSelectionSet<IRenderable>)_View.SelectSet).FilterType = SelectionFilterType.CustomSelectionSetFilter;
+                ((BaseSelectionSet<IRenderable>)_View.SelectSet).FilterType = SelectionFilterType.Custom;
                 ((BaseSelectionSet<IRenderable>)_View.SelectSet).CustomSelSetFilterMethod = _validateRndr;
             }
             else
@@ -714,7 +714,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         {
             // Shown only while the operator is active; the origin is averaged from the filtered
             // selection, not from the raw select set.
-            if (_State == OperatorState.Active && _manipulator != null)
+            if (_State == OperatorState.Running && _manipulator != null)
             {
                 var origin = ComputeOrigin(new List<IRenderable>(_selRndrs.OfType<IRenderable>()));
                 // Z is dropped so the handle lies in the 2D plane.

@@ -219,7 +219,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                     _hlinemajor = new R2DLine(
                         lp, lp,
                         CONSTRUCT_WIDTH,
-                        LPattern.Dashes,
+                        LPattern.Solid,
                         FlexColor.Gray40,
                         false);
                     // Marks the helper as construction geometry rather than a drawable result.
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                     // The minor helper also starts collapsed at the centre until the mouse moves.
                     _hlineminor = new R2DLine(_kpcenter.Center, _kpcenter.Center,
                         CONSTRUCT_WIDTH,
-                        LPattern.Dashes,
+                        LPattern.Solid,
                         FlexColor.Gray40,
                         false);
                     _hlineminor.MortifyRenderable(true);
@@ -517,7 +517,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                     _hlinemajor = new R2DLine(
                         lp, lp,
                         CONSTRUCT_WIDTH,
-                        LPattern.Dashes,
+                        LPattern.Solid,
                         FlexColor.Gray40,
                         false);
                     _hlinemajor.MortifyRenderable(true);
@@ -536,7 +536,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                     _hlineminor = new R2DLine(
                         center, center,
                         CONSTRUCT_WIDTH,
-                        LPattern.Dashes,
+                        LPattern.Solid,
                         FlexColor.Gray40,
                         false);
                     _hlineminor.MortifyRenderable(true);

@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			// Created at the origin and only added to the parent on the first click, so nothing is
 			// drawn before then.
 			_annotation = new R2DAnnotation(Point3.Zero, Point3.Zero, 0, Text, null, TextFont, FlexColor.Black,
-				AnnotationFrameType.Rectangle, true, AnnotationEndType.Line_1P, CONSTRUCT_WIDTH, true);
+				AnnotationFrameType.aftRectangle, true, AnnotationEndType.aetNone, CONSTRUCT_WIDTH, true);
 			_annotation.TreeNodeVisible = true;
 		}
 

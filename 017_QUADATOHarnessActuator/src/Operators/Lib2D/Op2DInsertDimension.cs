@@ -109,7 +109,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			{
 				case 1:
 					_kp1 = new R2DKeyPoint(lp);
-					_hline = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Dashes, FlexColor.Gray40, false);
+					_hline = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Solid, FlexColor.Gray40, false);
 					// The helper line is set as construction-only; it is removed on completion or
 					// disposal.
 					_hline.MortifyRenderable(true);

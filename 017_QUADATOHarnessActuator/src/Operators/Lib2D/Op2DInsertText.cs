@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		{
 			// Must be called before any mouse event: NextStep and InnerStep dereference _text
 			// without a null check.
-			this._text = new R2DText(Point3.Zero, 0, text, TextBrackets.NONE, textFont, textAlignmnent, true);
+			this._text = new R2DText(Point3.Zero, 0, text, TextBrackets.None, textFont, textAlignmnent, true);
 			this._text.TreeNodeVisible = true;
 			// If the parent rejects the text, _CreatedObject stays unset and the operator is
 			// broken off instead of placing an orphan text.

@@ -65,7 +65,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 		public override void Detach()
 		{
 			// Grips are hidden on detach only once the operator has left its FIRST state.
-			if (this._State != OperatorState.FIRST)
+			if (this._State != OperatorState.Ready)
 				this.HideGrips();
 			base.Detach();
 		}
@@ -305,7 +305,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 
 		protected virtual IEnumerable<IRenderable> SelectHidden(IEnumerable<IRenderable> rndList, bool append)
 		{
-			IfrmSelectEntity<IRenderable> entity = _View.UserControlFactory_Create<IfrmSelectEntity<IRenderable>>(UIObject.frmSelectEntity, _View, rndList, null);
+			IfrmSelectEntity<IRenderable> entity = _View.UserControlFactory_Create<IfrmSelectEntity<IRenderable>>(UIObject.frm_Library_SelectRenderable, _View, rndList, null);
 			// If the factory cannot create the chooser, the hidden pick yields no items, which
 			// without Ctrl still leaves the selection cleared.
 			if (entity != null)

@@ -425,7 +425,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
             }
             else if (_helperType == HelperTypes.Face && !_bPlaneSelected)
             {
-                _View.HighLightSet.SelectionType = SelectionType.Face;
+                _View.HighLightSet.SelectionType = SelectionType.Plane;
                 _View.HighLightByMouse(E.WindowLoc, _rawSelect);
             }
             else if (_helperType == HelperTypes.Edge && !_helperSelected)
@@ -455,8 +455,8 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
             _View.HighLightSet.FilterInstanceList.Clear();
             _View.HighLightSet.FilterInstanceList.Add(renderable);
             _View.HighLightSet.FilterType =
-                SelectionFilterType.Default |
-                SelectionFilterType.List;
+                SelectionFilterType.Instance |
+                SelectionFilterType.Instance;
         }
         protected void RemoveHLGeometryFilter()
         {
@@ -543,22 +543,22 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
         {
             // The instances are added to the existing list without clearing it first.
             view.HighLightSet.FilterInstanceList.AddRange(filterInstanceList);
-            view.HighLightSet.FilterType = SelectionFilterType.Default | SelectionFilterType.List;
+            view.HighLightSet.FilterType = SelectionFilterType.Instance | SelectionFilterType.Instance;
             if (!enablePlaneAsFace && helperType == HelperTypes.Face)
             {
                 // Face mode adds sub-entity filtering limited to IPlanar to the default filter;
                 // plane mode below replaces the filter so that only IPlanar objects can be
                 // highlighted or selected at all.
-                view.HighLightSet.FilterType |= SelectionFilterType.SubEntity | SelectionFilterType.FilterType;
+                view.HighLightSet.FilterType |= SelectionFilterType.Type | SelectionFilterType.Type;
                 view.HighLightSet.FilterTypeList.Add(typeof(IPlanar));
-                view.SelectSet.FilterType |= SelectionFilterType.SubEntity | SelectionFilterType.FilterType;
+                view.SelectSet.FilterType |= SelectionFilterType.Type | SelectionFilterType.Type;
                 view.SelectSet.FilterTypeList.Add(typeof(IPlanar));
             }
             else if (helperType == HelperTypes.Plane)
             {
-                view.HighLightSet.FilterType = SelectionFilterType.FilterType;
+                view.HighLightSet.FilterType = SelectionFilterType.Type;
                 view.HighLightSet.FilterTypeList.Add(typeof(IPlanar));
-                view.SelectSet.FilterType = SelectionFilterType.FilterType;
+                view.SelectSet.FilterType = SelectionFilterType.Type;
                 view.SelectSet.FilterTypeList.Add(typeof(IPlanar));
             }
             // Key points are highlighted without colouring the selection.

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
         /// <returns>Eventcode</returns>
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E) {
             // Only coordinate-system renderables can be highlighted, so only they can be picked.
-            _View.HighLightSet.FilterType = SelectionFilterType.SelectOnly;
+            _View.HighLightSet.FilterType = SelectionFilterType.Type;
             _View.HighLightSet.FilterTypeList = new List<Type> { typeof(R3DCoordinateSystemBase) };
             _View.HighLightByMouse(E.WindowLoc);
             return EventResult.OK;

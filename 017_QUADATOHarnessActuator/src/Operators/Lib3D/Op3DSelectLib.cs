@@ -28,7 +28,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
         protected override void SelectHidden(IEnumerable<IRenderable> rndList, bool append) {
             // CanSelect is passed in, so the list offers only entries the select set would accept.
             IfrmSelectEntity<IRenderable> listUI = _View.UserControlFactory_Create<IfrmSelectEntity<IRenderable>>(
-                   QUADATO.Harness.Core.UIFactory.UIObject.Form_SelectEntity3D, _View, rndList, new Func<IRenderable, bool>(_View.SelectSet.CanSelect));
+                   QUADATO.Harness.Core.UIFactory.UIObject.frm_Library_SelectRenderable, _View, rndList, new Func<IRenderable, bool>(_View.SelectSet.CanSelect));
 
             if (listUI == null)
                 return;

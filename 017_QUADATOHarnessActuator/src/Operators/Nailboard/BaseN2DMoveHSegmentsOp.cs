@@ -308,7 +308,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 
                 // The grid is shown only once an anchor exists, and only for the EXPAND or PAUSE
                 // helper types.
-                LocalGrid.Visible = _stage != 0 ? (_helperType == HELPER_TYPE.EXPAND ||
+                LocalGrid.Visible = _stage != 0 ? (_helperType == HELPER_TYPE.Free_Grid ||
                                                    _helperType == HELPER_TYPE.PAUSE)
                                                 : false;
 
@@ -331,7 +331,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
            
             // A suspended operator keeps its handlers, grid, grips and selection settings so it
             // can resume; only a full detach restores them.
-            if (_State != OperatorState.SUSPENDED)
+            if (_State != OperatorState.Suspended)
             {
                 _drawing.HighlightSet.SelectionChanged -= new System.EventHandler(HighlightSet_SelectionChanged);
                 _drawing.SelectSet.SelectionChanged -= new System.EventHandler(SelectSet_SelectionChanged);
@@ -433,8 +433,8 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 // fixed angle
                 angle = _diffAngle;
             }
-            else if (_helperType != HELPER_TYPE.NONE &&
-                    _helperType != HELPER_TYPE.EXPAND)
+            else if (_helperType != HELPER_TYPE.Free &&
+                    _helperType != HELPER_TYPE.Free_Grid)
             {
                 // align angle
                 angle = _gridAngle * MathUtils.Round((angle - _diffAngle) / _gridAngle) + _diffAngle;
@@ -443,7 +443,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             // Length snapping applies for PAUSE and BOTH; e.g. grid 10, raw 37 gives stroke 4 and
             // length 40, capped at _gridRasterCnt strokes.
             if (_helperType == HELPER_TYPE.PAUSE ||
-                _helperType == HELPER_TYPE.BOTH)
+                _helperType == HELPER_TYPE.Hidden_Grid)
             {
                 // align length
                 int lastStroke = MathUtils.Round(length / _gridLength);

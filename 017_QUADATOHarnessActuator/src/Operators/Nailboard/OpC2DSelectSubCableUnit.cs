@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         public override void Detach()
         {
             // Undo Attach only while the operator is still valid; base.Detach always runs.
-            if (_State != OperatorState.INVALID)
+            if (_State != OperatorState.Detached)
             {
                 _drawing.FillPropertyGrid = true;
                 this.SetSelectSetFilters(false);
@@ -114,9 +114,9 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 _drawing.SelectSet.ClearFilters();
                 // Highlight and selection use the same predicate, so hover feedback matches what a
                 // click can select.
-                _drawing.HighlightSet.FilterType = SelectionFilterType.FILTER_CUSTOM;
+                _drawing.HighlightSet.FilterType = SelectionFilterType.Custom;
                 _drawing.HighlightSet.CustomSelSetFilterMethod = _filterOcc;
-                _drawing.SelectSet.FilterType = SelectionFilterType.FILTER_CUSTOM;
+                _drawing.SelectSet.FilterType = SelectionFilterType.Custom;
                 _drawing.SelectSet.CustomSelSetFilterMethod = _filterOcc;
             }
             else

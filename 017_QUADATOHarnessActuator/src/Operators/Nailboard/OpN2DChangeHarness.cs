@@ -37,10 +37,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 					break;
 				case 1:
 					_drawing.HighlightSet.FilterTypeList.Clear();
-					_drawing.HighlightSet.FilterType = SelectionFilterType.Include;
+					_drawing.HighlightSet.FilterType = SelectionFilterType.Type;
 					_drawing.HighlightSet.FilterTypeList.Add(typeof(IDrawingPoint));
 					_drawing.SelectSet.FilterTypeList.Clear();					
-					_drawing.SelectSet.FilterType = SelectionFilterType.Include;
+					_drawing.SelectSet.FilterType = SelectionFilterType.Type;
 					_drawing.SelectSet.FilterTypeList.Add(typeof(IDrawingPoint));
 					break;
 			}

@@ -176,9 +176,9 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 			switch (_Stage)
 			{
 				case 0:
-					_Nailboard.HighlightSet.FilterType = SelectionFilterType.Include;
+					_Nailboard.HighlightSet.FilterType = SelectionFilterType.Type;
 					_Nailboard.HighlightSet.FilterTypeList.Add(typeof(OccNChannel));
-					_Nailboard.SelectSet.FilterType = SelectionFilterType.Include;
+					_Nailboard.SelectSet.FilterType = SelectionFilterType.Type;
 					_Nailboard.SelectSet.FilterTypeList.Add(typeof(OccNChannel));						
 					break;
 				case 1:

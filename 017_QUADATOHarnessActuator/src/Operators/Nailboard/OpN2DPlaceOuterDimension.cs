@@ -107,10 +107,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 case 1:
                     this._Nailboard.SelectSet.Clear();
                     this._Nailboard.HighlightSet.ClearFilters();
-                    this._Nailboard.HighlightSet.FilterType = SelectionFilterType.REND_OBJS;
+                    this._Nailboard.HighlightSet.FilterType = SelectionFilterType.Custom;
                     this._Nailboard.HighlightSet.CustomSelSetFilterMethod = this._filterMth;
                     this._Nailboard.SelectSet.ClearFilters();
-                    this._Nailboard.SelectSet.FilterType = SelectionFilterType.REND_OBJS;
+                    this._Nailboard.SelectSet.FilterType = SelectionFilterType.Custom;
                     this._Nailboard.SelectSet.CustomSelSetFilterMethod = this._filterMth;
                     return;
 

@@ -20,8 +20,8 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             {
                 Drawing.HighlightSet.FilterTypeList.Clear();
                 Drawing.SelectSet.FilterTypeList.Clear();
-                this.Drawing.HighlightSet.FilterType = SelectionFilterType.FILTER_SPOINT;
-                this.Drawing.SelectSet.FilterType = SelectionFilterType.FILTER_SPOINT;
+                this.Drawing.HighlightSet.FilterType = SelectionFilterType.Type;
+                this.Drawing.SelectSet.FilterType = SelectionFilterType.Type;
                 // Nailboards and cable drawings use different splice point types, so the list
                 // depends on the drawing type.
                 if (Drawing is FlexNailboard)

@@ -19,11 +19,11 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard {
     protected override void SetSelectSetFilters() {
       switch(_Stage) {
         case _STG_PIC_SOURCE: {
-            _Nailboard.HighlightSet.FilterType = SelectionFilterType.PIN;
+            _Nailboard.HighlightSet.FilterType = SelectionFilterType.Type;
             // Items are added to the type lists without clearing them first, so the destination
             // stage's ClearFilters is what resets them.
             _Nailboard.HighlightSet.FilterTypeList.Add(typeof(OccNControlPoint));
-            _Nailboard.SelectSet.FilterType = SelectionFilterType.PIN;
+            _Nailboard.SelectSet.FilterType = SelectionFilterType.Type;
             _Nailboard.SelectSet.FilterTypeList.Add(typeof(OccNControlPoint));
           }
           break;

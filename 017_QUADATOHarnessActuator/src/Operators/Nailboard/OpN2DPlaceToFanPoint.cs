@@ -28,10 +28,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                     // again adds the same types a second time.
                     case 0:
                     {
-                        this._Nailboard.HighlightSet.FilterType = SelectionFilterType.OCCS;
+                        this._Nailboard.HighlightSet.FilterType = SelectionFilterType.Type;
                         this._Nailboard.HighlightSet.FilterTypeList.Add(typeof(IFanPoint));
                         this._Nailboard.HighlightSet.FilterTypeList.Add(typeof(IFanFlatPoint));
-                        this._Nailboard.SelectSet.FilterType = SelectionFilterType.OCCS;
+                        this._Nailboard.SelectSet.FilterType = SelectionFilterType.Type;
                         this._Nailboard.SelectSet.FilterTypeList.Add(typeof(IFanPoint));
                         this._Nailboard.SelectSet.FilterTypeList.Add(typeof(IFanFlatPoint));
                         return;
@@ -52,9 +52,9 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 {
                     case 0:
                     {
-                        this.CableDrawing.HighlightSet.FilterType = SelectionFilterType.PATH;
+                        this.CableDrawing.HighlightSet.FilterType = SelectionFilterType.Type;
                         this.CableDrawing.HighlightSet.FilterTypeList.Add(typeof(OccCControlPathEndSymbol));
-                        this.CableDrawing.SelectSet.FilterType = SelectionFilterType.PATH;
+                        this.CableDrawing.SelectSet.FilterType = SelectionFilterType.Type;
                         this.CableDrawing.SelectSet.FilterTypeList.Add(typeof(OccCControlPathEndSymbol));
                         return;
                     }

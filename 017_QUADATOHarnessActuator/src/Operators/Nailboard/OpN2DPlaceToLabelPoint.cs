@@ -33,13 +33,13 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 				switch (_Stage)
 				{
 					case 0:
-						_Nailboard.HighlightSet.FilterType = SelectionFilterType.Include;
+						_Nailboard.HighlightSet.FilterType = SelectionFilterType.Type;
 						// Both label point kinds are listed because the filter matches these exact
 						// types.
 						_Nailboard.HighlightSet.FilterTypeList.Add(typeof(OccNLabelPoint));
 						_Nailboard.HighlightSet.FilterTypeList.Add(typeof(OccNFlatLabelPoint));
 
-						_Nailboard.SelectSet.FilterType = SelectionFilterType.Include;
+						_Nailboard.SelectSet.FilterType = SelectionFilterType.Type;
 						_Nailboard.SelectSet.FilterTypeList.Add(typeof(OccNLabelPoint));
 						_Nailboard.SelectSet.FilterTypeList.Add(typeof(OccNFlatLabelPoint));
 						break;
@@ -56,10 +56,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 				switch (_Stage)
 				{
 					case 0:
-						CableDrawing.HighlightSet.FilterType = SelectionFilterType.Include;
+						CableDrawing.HighlightSet.FilterType = SelectionFilterType.Type;
 						CableDrawing.HighlightSet.FilterTypeList.Add(typeof(OccCLabel));
 
-						CableDrawing.SelectSet.FilterType = SelectionFilterType.Include;
+						CableDrawing.SelectSet.FilterType = SelectionFilterType.Type;
 						CableDrawing.SelectSet.FilterTypeList.Add(typeof(OccCLabel));
 						break;
 					case 1:

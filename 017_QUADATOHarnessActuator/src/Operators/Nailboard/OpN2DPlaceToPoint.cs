@@ -92,7 +92,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             //We cannot PopSettings on RaiseOperatorBreak, because we need to restore SelectSet and HightlightSet once the
             //associated point is selected. Hence, calling Popsettings before restoring those settings is wrong, we should do so only 
             //if Operator Break is not raised.
-            if (_State != OperatorState.OpSuspended)
+            if (_State != OperatorState.Suspended)
             {
                 Drawing.SelectSet.PopSettings();
                 Drawing.HighlightSet.PopSettings();
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 {
                     // Excludes the object being placed from picking, so a click over it reaches
                     // the control point underneath.
-                    View.SelectSet.FilterType = SelectionFilterType.Count | SelectionFilterType.Instance; //dont select object if the related control point is chosen
+                    View.SelectSet.FilterType = SelectionFilterType.Instance | SelectionFilterType.Instance; //dont select object if the related control point is chosen
                     List<IRenderable> ignore = new List<IRenderable>();
                     ignore.Add(_CreatedObject);
                     View.SelectSet.FilterInstanceList = ignore;
@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             {
                 // Same exclusion as on mouse down, applied to highlighting so the dragged object
                 // does not hide what lies beneath it.
-                View.HighLightSet.FilterType = SelectionFilterType.Count | SelectionFilterType.Instance;
+                View.HighLightSet.FilterType = SelectionFilterType.Instance | SelectionFilterType.Instance;
                 List<IRenderable> ignore = new List<IRenderable>();
                 ignore.Add(_CreatedObject);
                 View.HighLightSet.FilterInstanceList = ignore;
@@ -261,9 +261,9 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                         // Stage 0 restricts highlighting and selection to control points.
                         // FilterTypeList is only added to, so each call in stage 0 appends the
                         // type again.
-                        _Nailboard.HighlightSet.FilterType = SelectionFilterType.Kind;
+                        _Nailboard.HighlightSet.FilterType = SelectionFilterType.Type;
                         _Nailboard.HighlightSet.FilterTypeList.Add(typeof(OccNBasePoint));
-                        _Nailboard.SelectSet.FilterType = SelectionFilterType.Kind;
+                        _Nailboard.SelectSet.FilterType = SelectionFilterType.Type;
                         _Nailboard.SelectSet.FilterTypeList.Add(typeof(OccNBasePoint));
                         break;
                     case 1:
@@ -277,9 +277,9 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 switch (_Stage)
                 {
                     case 0:
-                        CableDrawing.HighlightSet.FilterType = SelectionFilterType.Kind;
+                        CableDrawing.HighlightSet.FilterType = SelectionFilterType.Type;
                         CableDrawing.HighlightSet.FilterTypeList.Add(typeof(OccCPoint));
-                        CableDrawing.SelectSet.FilterType = SelectionFilterType.Kind;
+                        CableDrawing.SelectSet.FilterType = SelectionFilterType.Type;
                         CableDrawing.SelectSet.FilterTypeList.Add(typeof(OccCPoint));
                         break;
                     case 1:

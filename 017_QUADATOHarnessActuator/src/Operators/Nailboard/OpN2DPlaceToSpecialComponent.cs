@@ -31,9 +31,9 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                     case 0:
                         // Stage 0 accepts only special components, so the selection handler
                         // receives those instead of points.
-                        _Nailboard.HighlightSet.FilterType = SelectionFilterType.Kind;
+                        _Nailboard.HighlightSet.FilterType = SelectionFilterType.Type;
                         _Nailboard.HighlightSet.FilterTypeList.Add(typeof(OccNSpecialComponentBase));
-                        _Nailboard.SelectSet.FilterType = SelectionFilterType.Kind;
+                        _Nailboard.SelectSet.FilterType = SelectionFilterType.Type;
                         _Nailboard.SelectSet.FilterTypeList.Add(typeof(OccNSpecialComponentBase));
                         break;
                     case 1:
@@ -47,9 +47,9 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 switch (_Stage)
                 {
                     case 0:
-                        CableDrawing.HighlightSet.FilterType = SelectionFilterType.Kind;
+                        CableDrawing.HighlightSet.FilterType = SelectionFilterType.Type;
                         CableDrawing.HighlightSet.FilterTypeList.Add(typeof(OccCSpecialComponentBase));
-                        CableDrawing.SelectSet.FilterType = SelectionFilterType.Kind;
+                        CableDrawing.SelectSet.FilterType = SelectionFilterType.Type;
                         CableDrawing.SelectSet.FilterTypeList.Add(typeof(OccCSpecialComponentBase));
                         break;
                     case 1:

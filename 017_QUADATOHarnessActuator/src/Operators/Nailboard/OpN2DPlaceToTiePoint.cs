@@ -39,11 +39,11 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                     case 0:
                         // Derived-type filtering means subclasses of the listed tie point types
                         // also pass the filter.
-                        _Nailboard.HighlightSet.FilterType = SelectionFilterType.FilterTypeDerivedType;
+                        _Nailboard.HighlightSet.FilterType = SelectionFilterType.Type;
                         _Nailboard.HighlightSet.FilterTypeList.Add(typeof(OccNTiePoint));
                         _Nailboard.HighlightSet.FilterTypeList.Add(typeof(OccNFlatTiePoint));
 
-                        _Nailboard.SelectSet.FilterType = SelectionFilterType.FilterTypeDerivedType;
+                        _Nailboard.SelectSet.FilterType = SelectionFilterType.Type;
                         _Nailboard.SelectSet.FilterTypeList.Add(typeof(OccNTiePoint));
                         _Nailboard.SelectSet.FilterTypeList.Add(typeof(OccNFlatTiePoint));
                         break;
@@ -60,10 +60,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 switch (_Stage)
                 {
                     case 0:
-                        CableDrawing.HighlightSet.FilterType = SelectionFilterType.FilterTypeDerivedType;
+                        CableDrawing.HighlightSet.FilterType = SelectionFilterType.Type;
                         CableDrawing.HighlightSet.FilterTypeList.Add(typeof(OccCTie));
 
-                        CableDrawing.SelectSet.FilterType = SelectionFilterType.FilterTypeDerivedType;
+                        CableDrawing.SelectSet.FilterType = SelectionFilterType.Type;
                         CableDrawing.SelectSet.FilterTypeList.Add(typeof(OccCTie));
                         break;
 

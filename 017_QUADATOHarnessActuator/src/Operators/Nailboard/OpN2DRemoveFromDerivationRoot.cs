@@ -150,12 +150,12 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         protected virtual void SetSelectSetFilters()
         {
             _drawing.HighlightSet.FilterTypeList.Clear();
-            _drawing.HighlightSet.FilterType = SelectionFilterType.InclusiveFilter;
+            _drawing.HighlightSet.FilterType = SelectionFilterType.Custom;
             _drawing.HighlightSet.FilterTypeList.Add(typeof(IDrawingFreeObject));
             _drawing.HighlightSet.CustomSelSetFilterMethod = null;
 
             _drawing.SelectSet.FilterTypeList.Clear();
-            _drawing.SelectSet.FilterType = SelectionFilterType.InclusiveFilter;
+            _drawing.SelectSet.FilterType = SelectionFilterType.Custom;
             _drawing.SelectSet.FilterTypeList.Add(typeof(IDrawingFreeObject));
             _drawing.SelectSet.CustomSelSetFilterMethod = null;
 

@@ -54,17 +54,17 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard {
       else {
         // Once the operator is Killed the handler is not removed here, so removal on that path is
         // left to other code.
-        if(_State != OperatorState.Killed) _nailboard.SelectSet.SelectionChanged -= SelectSetNB_SelectionChanged;
+        if(_State != OperatorState.Detached) _nailboard.SelectSet.SelectionChanged -= SelectSetNB_SelectionChanged;
       }
     }
 
     protected override void SetSelectSetFilter(bool on) {
       if(on) {
         _nailboard.HighlightSet.ClearFilters();
-        _nailboard.HighlightSet.FilterType = SelectionFilterType.CUSTOM;
+        _nailboard.HighlightSet.FilterType = SelectionFilterType.Custom;
         _nailboard.HighlightSet.CustomSelSetFilterMethod = _validateOcc;
         _nailboard.SelectSet.ClearFilters();
-        _nailboard.SelectSet.FilterType = SelectionFilterType.CUSTOM;
+        _nailboard.SelectSet.FilterType = SelectionFilterType.Custom;
         _nailboard.SelectSet.CustomSelSetFilterMethod = _validateOcc;
       } else {
         _nailboard.HighlightSet.ClearFilters();

@@ -127,10 +127,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 // Stage 0 is picking the anchor control point, with special grips switched off on
                 // every control point.
                 case 0:
-                    _drawing.HighlightSet.FilterType = SelectionFilterType.FilterTypeDerivedType;
+                    _drawing.HighlightSet.FilterType = SelectionFilterType.Type;
                     _drawing.HighlightSet.FilterTypeList.Add(typeof(OccNControlPoint));
 
-                    _drawing.SelectSet.FilterType = SelectionFilterType.FilterTypeDerivedType;
+                    _drawing.SelectSet.FilterType = SelectionFilterType.Type;
                     _drawing.SelectSet.FilterTypeList.Add(typeof(OccNControlPoint));
                     foreach (OccNControlPoint occPt in _drawing.GetOrganizerOccurrencesIs<OccNControlPoint, OccNControlPoint>())
                         occPt.SpecialGrips = false;
@@ -140,7 +140,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 case 1:
                     _drawing.HighlightSet.ClearFilters();
 
-                    _drawing.SelectSet.FilterType = SelectionFilterType.FilterTypeDerivedType;
+                    _drawing.SelectSet.FilterType = SelectionFilterType.Type;
                     _drawing.SelectSet.FilterTypeList.Clear();
                     _drawing.SelectSet.FilterTypeList.Add(typeof(OccNLocalRotateGrid));
                     foreach (OccNControlPoint occPt in _drawing.GetOrganizerOccurrencesIs<OccNControlPoint, OccNControlPoint>())

@@ -114,14 +114,14 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             {
                 _drawing.SelectSet.SelectionChanged += SelectSetNB_SelectionChanged;
 
-                Singleton<EventProvider>.Instance.Register(NamedEvents.OccurrenceVisibleChanged, Occurrence_VisibleChanged);
+                Singleton<EventProvider>.Instance.Register(NamedEvents.Occ_VisibleChanged, Occurrence_VisibleChanged);
             }
             else
             {
                 // Deregisters only when not already detached, so handlers are not removed twice.
                 if (_State != OperatorState.Detached)
                 {
-                    Singleton<EventProvider>.Instance.DeRegister(NamedEvents.OccurrenceVisibleChanged, Occurrence_VisibleChanged);
+                    Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Occ_VisibleChanged, Occurrence_VisibleChanged);
 
                     _drawing.SelectSet.SelectionChanged -= SelectSetNB_SelectionChanged;
                 }
@@ -322,7 +322,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         {
             var occ  = _drawing.GetOccurrencesByRndrs(rndList);
 
-            var frm = _View.UserControlFactory_Create<IfrmSelectEntity<BaseOccurrence>>(UIObject.frmSelectEntity, _drawing, occ, new Func<BaseOccurrence, bool>(_drawing.SelectSet.CanSelect));
+            var frm = _View.UserControlFactory_Create<IfrmSelectEntity<BaseOccurrence>>(UIObject.frm_Library_SelectRenderable, _drawing, occ, new Func<BaseOccurrence, bool>(_drawing.SelectSet.CanSelect));
             if (frm != null)
             {
                 if (!append)

@@ -57,7 +57,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         {
             // When aborting, the handler, filters and property-grid flag are left as they are;
             // only base.Detach runs.
-            if (_State != OperatorState.Aborting)
+            if (_State != OperatorState.Detached)
             {
                 _drawing.FillPropertyGrid = true;
                 SetSelectSetFilters(false);
@@ -118,9 +118,9 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 _drawing.SelectSet.Clear();
                 _drawing.HighlightSet.ClearFilters();
                 _drawing.SelectSet.ClearFilters();
-                _drawing.HighlightSet.FilterType = SelectionFilterType.CustomSelSetFilter;
+                _drawing.HighlightSet.FilterType = SelectionFilterType.Custom;
                 _drawing.HighlightSet.CustomSelSetFilterMethod = _filterOcc;
-                _drawing.SelectSet.FilterType = SelectionFilterType.CustomSelSetFilter;
+                _drawing.SelectSet.FilterType = SelectionFilterType.Custom;
                 _drawing.SelectSet.CustomSelSetFilterMethod = _filterOcc;
             }
             else

@@ -428,17 +428,17 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 			case 0:
 				_drawing.SelectSet.Clear();
 				_drawing.HighlightSet.ClearFilters();
-				_drawing.HighlightSet.FilterType = SelectionFilterType.GeneralObject;
+				_drawing.HighlightSet.FilterType = SelectionFilterType.Custom;
 				_drawing.HighlightSet.CustomSelSetFilterMethod = _filterAnchor;
 				_drawing.SelectSet.ClearFilters();
-				_drawing.SelectSet.FilterType = SelectionFilterType.GeneralObject;
+				_drawing.SelectSet.FilterType = SelectionFilterType.Custom;
 				_drawing.SelectSet.CustomSelSetFilterMethod = _filterAnchor;
 				break;
 			case 1:
 				_drawing.HighlightSet.ClearFilters();
 				// In stage 1 the select set inverts the type filter and excludes the local shrink
 				// grid, so clicks reach grips instead of the grid.
-				_drawing.SelectSet.FilterType = SelectionFilterType.InvertGeneralObject;
+				_drawing.SelectSet.FilterType = (SelectionFilterType.Negative | SelectionFilterType.Custom);
 				_drawing.SelectSet.FilterTypeList.Clear();
 				_drawing.SelectSet.FilterTypeList.Add(typeof(OccNLocalShrinkGrid));
 				foreach (OccNControlPoint organizerOccurrencesI in _drawing.GetOrganizerOccurrencesIs<OccNControlPoint, OccNControlPoint>())

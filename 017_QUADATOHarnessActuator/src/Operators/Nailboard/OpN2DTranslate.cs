@@ -58,19 +58,19 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard {
       else {
         // Once the operator is Killed the handler is not removed here, so removal on that path is
         // left to other code.
-        if(_State != OperatorState.Killed) _drawing.SelectSet.SelectionChanged -= SelectSetNB_SelectionChanged;
+        if(_State != OperatorState.Detached) _drawing.SelectSet.SelectionChanged -= SelectSetNB_SelectionChanged;
       }
     }
 
     protected override void SetSelectSetFilter(bool on) {
       if(on) {
         _drawing.HighlightSet.ClearFilters();
-        _drawing.HighlightSet.FilterType = SelectionFilterType.CUSTOM;
+        _drawing.HighlightSet.FilterType = SelectionFilterType.Custom;
         // Highlight and selection get the same predicate, so anything that can be hovered can also
         // be picked.
         _drawing.HighlightSet.CustomSelSetFilterMethod = _validateOcc;
         _drawing.SelectSet.ClearFilters();
-        _drawing.SelectSet.FilterType = SelectionFilterType.CUSTOM;
+        _drawing.SelectSet.FilterType = SelectionFilterType.Custom;
         _drawing.SelectSet.CustomSelSetFilterMethod = _validateOcc;
       } else {
         _drawing.HighlightSet.ClearFilters();

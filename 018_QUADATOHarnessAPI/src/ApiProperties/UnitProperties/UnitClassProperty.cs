@@ -100,7 +100,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             if (!isUnitAvailable)
             {
                 isUnitAvailable = unitClassHolder.SplitUnitAndValue(valueHolder.StrVal,
-                    unitClassHolder.Classes[UNIT_CLASS.LENGTH].DefaultUnit, ref outputValueHolder);
+                    unitClassHolder.Classes[UNIT_CLASS.LENGTH].DefaultUnit, out outputValueHolder);
             }
             // Only non-custom input is reparsed after SetUpStrVal; custom input goes through
             // ParseUnitClassProperty below.
@@ -109,7 +109,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
                 //if the property is a string from user input it is necessary to convert the string because a child property inherit from this constructor has got the propdef type string and this lead to the wrong constructor call in the hilevel api (set the hplvalueholder to string instead of unit
                 property.SetUpStrVal();
                 isUnitAvailable = unitClassHolder.SplitUnitAndValue(valueHolder.StrVal,
-                    unitClassHolder.Classes[UNIT_CLASS.LENGTH].DefaultUnit, ref outputValueHolder);
+                    unitClassHolder.Classes[UNIT_CLASS.LENGTH].DefaultUnit, out outputValueHolder);
             }
 
             // Text that cannot be read leaves an empty property with Unit.None instead of
@@ -485,7 +485,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             // discarded.
             if (!lower.TryParseDouble(out val))
             {
-                if (!classHolder.TryGetValueFromFraction(lower, ref val))
+                if (!classHolder.TryGetValueFromFraction(lower, out val))
                 {
                     return false;
                 }
@@ -493,7 +493,7 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
 
             if (!higher.TryParseDouble(out val))
             {
-                if (!classHolder.TryGetValueFromFraction(higher, ref val))
+                if (!classHolder.TryGetValueFromFraction(higher, out val))
                 {
                     return false;
                 }

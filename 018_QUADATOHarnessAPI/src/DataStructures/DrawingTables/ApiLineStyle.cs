@@ -97,7 +97,7 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
         /// <summary>
         /// Creates a new line style with default options.
         /// </summary>
-        internal ApiLineStyle() : this(new LengthProperty(1, Unit.Millimeter), ApiLinePattern.NotSet,
+        internal ApiLineStyle() : this(new LengthProperty((double)1, Unit.Millimeter), ApiLinePattern.NotSet,
             new ColorProperty(KnownColor.Black))
         {
         }
@@ -106,13 +106,13 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
         /// Creates a new line style with options from the input graphical line style.
         /// </summary>
         /// <param name="style">Graphical line style.</param>
-        internal ApiLineStyle(HpdLineStyle style) : this(new LengthProperty(style.Width, Unit.Meter),
+        internal ApiLineStyle(HpdLineStyle style) : this(new LengthProperty((double)style.Width, Unit.Meter),
             (QUADATO.Harness.API.Common.Enums.ApiLinePattern)style.Pattern, new ColorProperty(style.Color))
         {
             // The chained constructor has already set all three fields. This body replaces the
             // width with a millimetre value and rebuilds the other two. For example, 0.0005 m
             // becomes 0.5 mm.
-            LengthProperty newLineWidth = new LengthProperty(style.Width, Unit.Meter);
+            LengthProperty newLineWidth = new LengthProperty((double)style.Width, Unit.Meter);
             newLineWidth.Convert(Unit.Millimeter);
             _lineWidth = newLineWidth;
 

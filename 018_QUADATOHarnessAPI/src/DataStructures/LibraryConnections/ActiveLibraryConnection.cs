@@ -1,3 +1,4 @@
+using QUADATO.Harness.API.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,7 +59,7 @@ namespace QUADATO.Harness.API.DataStructures.LibraryConnections
         {
             // The query is built from every library part category, cast to the API part type, so
             // no category is left out of the result.
-            return GetLibraryPartsInfo(CategoryTypeExtension.GetAllLibraryPartCategoryTypes().Select(c => (ApiPartType)c));
+            return GetLibraryPartsInfo(CategoryTypeExtension.GetAllLibraryPartCategoryTypes().Select(c => c.ToApiPartType()));
         }
 
         /// <summary>
@@ -275,7 +276,7 @@ namespace QUADATO.Harness.API.DataStructures.LibraryConnections
         internal IEnumerable<BaseLibraryPart> GetLibraryPartsInfo(IEnumerable<ApiPartType> partTypes)
         {
             QueryFilter queryFilter = new QueryFilter();
-            queryFilter.CatTypeSelection.AddRange(partTypes.Select(c => new BoolCatTypeEntry((QUADATO.Harness.Core.LibEntities.CategoryType)c, true)));
+            queryFilter.CatTypeSelection.AddRange(partTypes.Select(c => new BoolCatTypeEntry(c.ToCategoryType(), true)));
 
             return GetLibraryParts(queryFilter);
         }

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.API.Internal.Factories
                 CategoryType.Assembly => new LibAssembly(part),
                 CategoryType.Device => new LibDevice(part),
                 CategoryType.FlatCable => new LibRibbonCable(part),
-                CategoryType.FlatCable => new LibCable(part),
+                CategoryType.Cable => new LibCable(part),
                 CategoryType.SurfaceProtection => new LibSurfaceProtection(part),
                 CategoryType.BraidedSleeve => new LibBraidedSleeve(part),
                 CategoryType.FlexTube => new LibFlexibleTubing(part),
@@ -51,14 +51,14 @@ namespace QUADATO.Harness.API.Internal.Factories
                 CategoryType.CavitySeal => new LibCavitySeal(part),
                 CategoryType.MultiplePinSeal => new LibMultipleSeal(part),
                 CategoryType.CavityPlug => new LibCavityPlug(part),
-                CategoryType.Part => new LibUserDefinedAccessory(part),
+                CategoryType.CustomAttached => new LibUserDefinedAccessory(part),
                 CategoryType.Label => new LibLabel(part),
                 CategoryType.Tie => new LibCableTie(part),
                 CategoryType.Border => new LibDrawingBorder(part),
                 CategoryType.DrawingHeader => new LibDrawingHeader(part),
                 CategoryType.Nail => new LibNail(part),
                 CategoryType.Symbol2D => new Lib2DSymbol(part),
-				CategoryType.Symbol2D => new LibWireSymbol(part),
+				CategoryType.WireSymbol => new LibWireSymbol(part),
                 _ => throw new IncorrectPartTypeException("Unknown generic part's category type.")
             };
         }

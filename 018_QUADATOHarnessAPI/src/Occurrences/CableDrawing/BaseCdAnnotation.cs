@@ -237,7 +237,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdOccurrence.Properties = properties;
 
                     //Invoke the property change event
-                    Singleton<Core.Events.EventProvider>.Instance.Invoke(HEventV2.Occ_CD_EditObject, null, hpdOccurrence?.ParentOrganizer, "Properties");
+                    Singleton<Core.Events.EventProvider>.Instance.Invoke(HEventV2.PropGrid_Update, null, hpdOccurrence?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -129,7 +129,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                // The stored list is replaced outright, and the folder-properties event is raised
                // so listeners can refresh.
                hpdOcc.Properties = props;
-               Singleton<EventProvider>.Instance.Invoke(NamedEvents.EVENT_FOLDER_PROPERTIES_CHANGED, null, new object[] { hpdOcc?.ParentOrganizer, "Properties" });
+               Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdOcc?.ParentOrganizer, "Properties" });
 
                HpdAccessEnd(hpdOcc);
             }

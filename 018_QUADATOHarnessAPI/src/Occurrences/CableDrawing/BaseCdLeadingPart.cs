@@ -95,7 +95,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdItem.Properties = propertyList;
                     // Raises the change event so listeners see the properties update on the part's
                     // organizer.
-                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.OccChanged, null, hpdItem?.ParentOrganizer, "Properties");
+                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, hpdItem?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdItem);
                 }

@@ -163,7 +163,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // Unlike the other setters, this one records no undoable command. It only
                     // raises EntityChanged for the parent organizer, naming "Properties".
-                    Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.EntityChanged, null, new object[] { (hpdObject as Hpd.Occurrences.BaseOccurrence).ParentOrganizer, "Properties" });
+                    Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[] { (hpdObject as Hpd.Occurrences.BaseOccurrence).ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -329,7 +329,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Unlike the other setters, this records no old and new values, only the
                     // organizer and the tag "Properties"; the null-conditional gives a null
                     // organizer when the occurrence is null.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyStorageCommandOccurs, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
 
                     HpdAccessEnd(hpdObject);
                 }

@@ -351,7 +351,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // other setters.
                     hpdObject.Properties = newProperties;
                     // Tells listeners on the parent organizer that the property set has changed.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.RefreshProperties, null, hpdObject?.ParentOrganizer, nameof(hpdObject.Properties));
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, nameof(hpdObject.Properties));
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

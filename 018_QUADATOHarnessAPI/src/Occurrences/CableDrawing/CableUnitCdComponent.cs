@@ -42,7 +42,7 @@ public class CableUnitCdComponent
 				// this sub-unit and not the whole cable unit.
 				occCCableUnit.ForcedSubCableUnitIdx = _subCableUnitId;
 				Point3 leftBottomFront = occCCableUnit.GetUnitGroupBoundingBox().LeftBottomFront;
-				Transform2DProperty<LengthProperty> transform2DProperty = new Transform2DProperty<LengthProperty>(new LengthProperty(leftBottomFront.X, Unit.Meter), new LengthProperty(leftBottomFront.Y, Unit.Meter));
+				Transform2DProperty<LengthProperty> transform2DProperty = new Transform2DProperty<LengthProperty>(new LengthProperty((double)leftBottomFront.X, Unit.Meter), new LengthProperty((double)leftBottomFront.Y, Unit.Meter));
 				HpdAccessEnd(occCCableUnit);
 				// The core works in meters and the API returns millimeters. For example, 0.125 m
 				// becomes 125 mm.
@@ -145,7 +145,7 @@ public class CableUnitCdComponent
 			{
 				OccCCableUnit occCCableUnit = HpdAccessBegin(ApiDataReaderRequest.Common);
 				occCCableUnit.ForcedSubCableUnitIdx = _subCableUnitId;
-				LengthProperty result = new LengthProperty(occCCableUnit.GetUnitGroupBoundingBox().Width, Unit.Meter);
+				LengthProperty result = new LengthProperty((double)occCCableUnit.GetUnitGroupBoundingBox().Width, Unit.Meter);
 				occCCableUnit.OnDeselect();
 				HpdAccessEnd(occCCableUnit);
 				result.Convert(Unit.Millimeter);
@@ -166,7 +166,7 @@ public class CableUnitCdComponent
 			{
 				OccCCableUnit occCCableUnit = HpdAccessBegin(ApiDataReaderRequest.Common);
 				occCCableUnit.ForcedSubCableUnitIdx = _subCableUnitId;
-				LengthProperty result = new LengthProperty(occCCableUnit.GetUnitGroupBoundingBox().Height, Unit.Meter);
+				LengthProperty result = new LengthProperty((double)occCCableUnit.GetUnitGroupBoundingBox().Height, Unit.Meter);
 				occCCableUnit.OnDeselect();
 				HpdAccessEnd(occCCableUnit);
 				result.Convert(Unit.Millimeter);

@@ -73,7 +73,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // The change event is raised only after the new list has been assigned, so
                     // listeners read the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertyChanged, null, hpdObject?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -85,7 +85,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // Raised after the native list has been replaced, so handlers see the new
                     // properties. The null-conditional passes a null organizer if hpdObj is null.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertiesChanged, null, hpdObj?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObj?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception ex)

@@ -88,7 +88,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     occ.Properties = props;
                     // Raised after the new list is stored so handlers observe the new properties;
                     // the organizer is passed as the sender context of the change.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Document_Changed_Prop, null, occ?.ParentOrganizer, nameof(BaseOccurrence.Properties));
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, occ?.ParentOrganizer, nameof(BaseOccurrence.Properties));
                     HpdAccessEnd(occ);
                 }
                 catch (Exception e)

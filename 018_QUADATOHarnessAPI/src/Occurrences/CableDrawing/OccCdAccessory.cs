@@ -82,7 +82,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Raised after the write so subscribers see the new values; the organizer is
                     // the sender context for "Properties".
                     Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(
-                            Core.Events.NamedEvents.OccurrencePropertyChanged,
+                            Core.Events.NamedEvents.PropGrid_Update,
                             null, hpdData?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdData);

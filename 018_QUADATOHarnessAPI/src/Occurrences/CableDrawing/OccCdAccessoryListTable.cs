@@ -67,7 +67,7 @@ public class OccCdAccessoryListTable : OccCdCommonTable, IOccAccessoryListTable,
 				obj.Properties = propertyList;
 				// Raising this event lets listeners on the organizer refresh after the property
 				// list has been replaced.
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnOccurrencePropertyChanged, null, new object[2] { obj?.ParentOrganizer, "Properties" });
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[2] { obj?.ParentOrganizer, "Properties" });
 				HpdAccessEnd(occNAccessoryListTable);
 			}
 			catch (Exception ex)

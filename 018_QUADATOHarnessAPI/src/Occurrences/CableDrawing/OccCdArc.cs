@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // Notifies listeners through the parent organizer after the new list is
                     // assigned; the null-conditional guards a missing parent.
-                    QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.BaseOccurrenceOnPropertyChanged, null, hpdObject?.ParentOrganizer, "Properties");
+                    QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdObject);
                 }

@@ -66,7 +66,7 @@ public class OccCdAssemblyTable : OccCdCommonTable, IOccAssemblyTable, IOccCommo
 				obj.Properties = propertyList;
 				// This notifies listeners on the table's organizer that its properties have
 				// changed.
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnOccurrencePropertyChanged, null, new object[2] { obj?.ParentOrganizer, "Properties" });
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[2] { obj?.ParentOrganizer, "Properties" });
 				HpdAccessEnd(occNAssemblyTable);
 			}
 			catch (Exception ex)

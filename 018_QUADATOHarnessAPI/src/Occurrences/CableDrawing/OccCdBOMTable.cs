@@ -76,7 +76,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     internalObj.Properties = list;
                     global::QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(
-                        Core.Events.NamedEvents.OccurrencePropertyChanged,
+                        Core.Events.NamedEvents.PropGrid_Update,
                         null,
                         new object[] { internalObj?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(internalObj);

@@ -18,6 +18,7 @@ using QUADATO.Harness.Core.Events;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Back-shell variant of the part. It hides the part's access helpers with versions typed to
     /// OccNBackShell, so inherited part members keep resolving through the OccNPart lookup.
@@ -66,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var notificationoc = hpdOcc?.ParentOrganizer;
                     // The namespace is written out in full here. The event and its arguments are
                     // the same as for the part.
-                    Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.HpdInteractiveOperationObjectProperty, null, notificationoc, "Properties");
+                    Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, notificationoc, "Properties");
                     HpdAccessEnd(hpdOcc);
                 }
                 catch (Exception exception)

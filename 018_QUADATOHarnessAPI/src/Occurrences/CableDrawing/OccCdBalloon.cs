@@ -251,7 +251,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // Listeners are told the Properties member of the parent organizer changed.
                     // The event fires after the assignment, so handlers see the new list.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.InstanceDataChanged, null, hpdObject.ParentOrganizer, nameof(hpdObject.Properties));
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, nameof(hpdObject.Properties));
 
                     HpdAccessEnd(hpdObject);
                 }

@@ -85,7 +85,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The event is raised after the assignment, so listeners see the new property
                     // list.
                     tableCom.Properties = newUserDefinedProperties;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceChangedEvent, null, tableCom.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, tableCom.ParentOrganizer, "Properties");
                     HpdAccessEnd(tableCom);
                 }
                 catch (Exception e)

@@ -133,7 +133,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 					// Unlike the other setters, this records no undo command. It only raises an
 					// attributes-changed event for the parent organizer.
 					Singleton<EventProvider>.Instance.Invoke(
-						NamedEvents.ObjectAttributesChanged,
+						NamedEvents.PropGrid_Update,
 						null,
 						new object[]
 						{

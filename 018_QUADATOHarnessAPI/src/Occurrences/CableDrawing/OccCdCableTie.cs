@@ -117,7 +117,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // Listeners are told after the new list is stored, so handlers read the
                     // updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertiesChangedEvent, null, hpdCable.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdCable.ParentOrganizer, "Properties");
 
                     this.HpdAccessEnd(hpdCable);
                 }

@@ -201,7 +201,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     _occCCableUnit.Properties = newProps;
 
                     // Object changed event
-                    QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.ChangeEvent, null, _occCCableUnit?.ParentOrganizer, nameof(_occCCableUnit.Properties));
+                    QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, _occCCableUnit?.ParentOrganizer, nameof(_occCCableUnit.Properties));
                     HpdAccessEnd(_occCCableUnit);
 
                 }

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdObject.Properties = propList;
                     // Notifies listeners through the parent organizer once the new list is in
                     // place, so views showing the properties refresh.
-                    Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.OccUpdateProperties, null, hpdObject?.ParentOrganizer, "Properties");
+                    Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)

@@ -72,7 +72,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdObject.Properties = props;
                     // Raised after the new list is assigned, so listeners see the updated
                     // properties on the parent organizer.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.GraphicalPropertyChanged,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update,
                         null, hpdObject.ParentOrganizer, nameof(hpdObject.Properties));
                     HpdAccessEnd(hpdObject);
                 }

@@ -91,7 +91,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // Listeners are told that "Properties" changed on the parent organizer. A null
                     // organizer is passed through as null.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertyChanged, null, hpdCable?.ParentOrganizer, @"Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdCable?.ParentOrganizer, @"Properties");
 
                     HpdAccessEnd(hpdCable);
                 }

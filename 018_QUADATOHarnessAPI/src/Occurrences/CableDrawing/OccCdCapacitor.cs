@@ -78,7 +78,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     baseOccurence.Properties = propList;
                     // Raised after the new list is stored, so listeners on the parent organizer
                     // see the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertyChanged, null, new object[] { baseOccurence?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { baseOccurence?.ParentOrganizer, "Properties" });
 
                     HpdAccessEnd(hpdObject);
                 }

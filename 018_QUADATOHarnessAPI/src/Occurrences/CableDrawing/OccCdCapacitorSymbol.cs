@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 				hpdObject.Properties = propertyList;
 				// The definition-changed event is raised only after the new list is stored, so
 				// listeners read the updated properties.
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.OCCURRENCE_DEFINITION_CHANGED, null, hpdObject?.ParentOrganizer, "Properties");
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
 				HpdAccessEnd(hpdObject);
 			   }
 			   catch (Exception ex)

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The whole set is replaced, so properties left out of value are dropped.
                     hpdObject.Properties = propertyList;
                     // The event fires after the store, so handlers see the new properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OCCURRENCE_DEFINITION_CHANGED, null, hpdObject?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

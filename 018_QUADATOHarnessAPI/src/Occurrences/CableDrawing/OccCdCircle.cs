@@ -23,6 +23,7 @@ using Property = QUADATO.Harness.Core.Props.Property;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents a closed line consisting of a set of points and a point, which is a center of the circle.
     /// </summary>
@@ -86,7 +87,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     occ.Properties = propertyList;
                     //Here we use an event with a parameter name "Properties" - this parameter name is used to identify
                     //that we are dealing with changed properties on the occurrence.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentChanged, null, new object[] { occ.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { occ.ParentOrganizer, "Properties" });
                     HpdAccessEnd(occ); 
                 }
                 catch (Exception ex) { throw ExceptionResolver.ResolveAllExceptions(ex); }

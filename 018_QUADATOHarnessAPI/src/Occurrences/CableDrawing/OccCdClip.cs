@@ -13,6 +13,7 @@ using System.Linq;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// C++ Hide api
     /// </summary>
@@ -62,7 +63,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
         /// <inheritdoc />
         public Transform2DProperty<LengthProperty> Position
         {
-            get => this.GetPosition();
+            get => QUADATO.Harness.API.Common.TranslatableExtensions.GetPosition((I2DTranslatable)this);
             set
             {
                 // Null values are rejected before the clip is moved.
@@ -141,7 +142,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Raises the PropertiesChanged event after the new list is assigned, so
                     // listeners read the updated properties. The organizer and the property name
                     // are passed as event arguments.
-                    QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropertiesChanged, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
+                    QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
 
                     HpdAccessEnd(hpdObject);
                 }

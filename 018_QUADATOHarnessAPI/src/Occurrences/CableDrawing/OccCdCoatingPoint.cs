@@ -22,6 +22,7 @@ using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents a coating point of a cable drawing. Coating point - a point, which helps to define
     /// coating shape (e.g. polygon). Note - it does not represents a point, which is used to draw coating.
@@ -83,11 +84,11 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Clear HD property collection and refill it with UserDefinedProperties.
                     var propertyList = new PropertyList();
                     // Replaces all stored properties at once, so omitted entries are removed.
-                    propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList<Property>());
+                    propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList<QUADATO.Harness.Core.Props.Property>());
                     occCoatingPoint.Properties = propertyList;
                     //Here we use an event with a parameter name "Properties" - this parameter name is used to identify
                     //that we are dealing with changed properties on the occurrence.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentChanged, null, new object[] { occCoatingPoint.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { occCoatingPoint.ParentOrganizer, "Properties" });
                     HpdAccessEnd(occCoatingPoint);
                 }
                 catch (Exception ex) { throw ExceptionResolver.ResolveAllExceptions(ex); }

@@ -87,7 +87,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Tells listeners that Properties changed on the parent organizer after the
                     // new list is stored; raising it before the assignment would expose the old
                     // values.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertyChanged, null, new object[] { baseOccurence?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { baseOccurence?.ParentOrganizer, "Properties" });
 
                     HpdAccessEnd(hpdObject);
                 }

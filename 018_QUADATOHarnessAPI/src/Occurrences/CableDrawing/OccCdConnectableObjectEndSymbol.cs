@@ -18,6 +18,7 @@ using System.ComponentModel;
 using System.Linq;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
 	public class OccCdConnectableObjectEndSymbol : BaseCdDrawableOccurrence,
 		I2DDecorableOccurrence,
 		I2DStyleableOccurrence,

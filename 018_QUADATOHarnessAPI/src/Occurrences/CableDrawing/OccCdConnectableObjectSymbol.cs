@@ -82,7 +82,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Tells listeners the "Properties" storage changed; the new list does not pass
                     // through the undo-aware command.
                     Singleton<EventProvider>.Instance.Invoke(
-                        NamedEvents.PropertyStorageChanged, null,
+                        NamedEvents.PropGrid_Update, null,
                         hpdObject?.ParentOrganizer,
                         "Properties");
 

@@ -81,7 +81,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Only an event is raised here; the swap is not recorded through the
                     // undo-aware command.
                     Singleton<EventProvider>.Instance.Invoke(
-                        NamedEvents.PropertyStorageChanged, null,
+                        NamedEvents.PropGrid_Update, null,
                         hpdObject?.ParentOrganizer,
                         "Properties");
 

@@ -98,7 +98,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
   		
   				foreach (Point2 point in list)
   				{
-  					Transform2DProperty<LengthProperty> p = new ApiProperties.Transform2DProperty<LengthProperty>(new ApiProperties.LengthProperty(point.x, ApiProperties.Unit.Meter), new ApiProperties.LengthProperty(point.y, ApiProperties.Unit.Meter));
+  					Transform2DProperty<LengthProperty> p = new ApiProperties.Transform2DProperty<LengthProperty>(new ApiProperties.LengthProperty((double)point.x, ApiProperties.Unit.Meter), new ApiProperties.LengthProperty((double)point.y, ApiProperties.Unit.Meter));
   					p.Convert(HpdApi.GetInstance().CurrentProject.Settings.Units.Length.SelectedSymbol.Unit);
   					res.Add(p);
   				}
@@ -145,7 +145,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 					newPropertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
 					((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence) hpdObject).Properties = newPropertyList;
 			
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertyChanged, null, hpdObject?.ParentOrganizer, "Properties");
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
 					
 					HpdAccessEnd(hpdObject);
 				}

@@ -76,7 +76,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // An event is raised, with no undo command recorded for this swap.
                     Singleton<EventProvider>.Instance.Invoke(
-                        NamedEvents.PropertyStorageChanged, null,
+                        NamedEvents.PropGrid_Update, null,
                         hpdObject?.ParentOrganizer,
                         "Properties");
 

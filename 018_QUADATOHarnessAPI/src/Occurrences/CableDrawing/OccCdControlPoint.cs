@@ -136,7 +136,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     baseOccurrence.Properties = list;
                     // Announces the change under the name "Properties" to the parent organizer so
                     // listeners refresh.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ModifyAction, null, new object[] {baseOccurrence?.ParentOrganizer, "Properties"});
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] {baseOccurrence?.ParentOrganizer, "Properties"});
 
                     HpdAccessEnd(hpdOccurrence);
                 }

@@ -104,7 +104,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Listeners are told the "Properties" member of the occurrence's organizer
                     // changed; this must follow the assignment so they read the new values.
                     Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(
-                            Core.Events.NamedEvents.OccurrencePropertyChanged,
+                            Core.Events.NamedEvents.PropGrid_Update,
                             null, hpdData?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdData);

@@ -31,6 +31,7 @@ using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// API wrapper that keeps only an occurrence ID. Each member looks up the live dimension
     /// occurrence again through HpdAccessBegin, so a wrapper can outlive a deleted occurrence and
@@ -236,7 +237,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // here, unlike the other setters; only a property-changed event is raised on
                     // the parent organizer.
                     hpdObject.Properties = udpList;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.BaseOccurrencePropertyChanged, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                             hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }

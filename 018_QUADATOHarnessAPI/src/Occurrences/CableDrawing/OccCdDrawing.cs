@@ -130,7 +130,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
 
           // Tells listeners that the project's "Properties" changed on the drawing's organizer,
           // since the list is swapped directly and no storage command records it.
-          Singleton<EventProvider>.Instance.Invoke(NamedEvents.SystemProjectChanged, null, new object[]
+          Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
                                                     {
                                                     nailSymbol?.ParentOrganizer,
                                                     "Properties",

@@ -70,7 +70,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 					// No undo command is recorded for this change, only the attributes-changed
 					// event for the parent organizer.
 					Singleton<EventProvider>.Instance.Invoke(
-						NamedEvents.ObjectAttributesChanged,
+						NamedEvents.PropGrid_Update,
 						null,
 						new object[]
 						{

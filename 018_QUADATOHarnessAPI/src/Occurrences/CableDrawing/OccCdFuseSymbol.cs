@@ -62,7 +62,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 				// Full replacement: existing properties absent from value are removed.
 				hpdObject.Properties = propertyList;
 				// Raised after storing, so listeners observe the new property set.
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.OCCURRENCE_DEFINITION_CHANGED, null, hpdObject?.ParentOrganizer, "Properties");
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
 				HpdAccessEnd(hpdObject);
 			   }
 			   catch (Exception ex)

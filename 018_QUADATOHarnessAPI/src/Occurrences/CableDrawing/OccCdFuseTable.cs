@@ -28,7 +28,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             {
                 // Starts as an empty list so the getter has a value to return, but any failure
                 // below is rethrown rather than returning it.
-                IList<ApiProperties.UserDefinedProperty> list = new BindingList<ApiProperties.UserDefinedProperty>();
+                BindingList<ApiProperties.UserDefinedProperty> list = new BindingList<ApiProperties.UserDefinedProperty>();
                 try
                 {
                     var hpd = HpdAccessBegin(APICommon.Enums.ApiDataReaderRequest.Common);
@@ -75,7 +75,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdOcc.Properties = properties;
                     // Announces the change on the parent organizer so listeners can react to the
                     // new property list.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ObjectPropertiesChanged, null, new object[] { hpdOcc?.ParentOrganizer, nameof(hpdOcc.Properties) });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdOcc?.ParentOrganizer, nameof(hpdOcc.Properties) });
 
                     HpdAccessEnd(hpd);
                 }

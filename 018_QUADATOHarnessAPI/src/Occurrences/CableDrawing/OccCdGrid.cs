@@ -20,6 +20,7 @@ using System.Reflection;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
 	/// <summary>
 	/// Represents a CD grid occurrence in the cable drawing.
 	/// </summary>
@@ -75,7 +76,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 					hpdObject.Properties = list;					
 					// Raised before HpdAccessEnd so the parent organizer recalculates against the
 					// new properties.
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.RecalculateEvent, null, hpdObject?.ParentOrganizer, "Properties");
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
 					HpdAccessEnd(hpdObject);
 				}
 				catch (Exception ex)

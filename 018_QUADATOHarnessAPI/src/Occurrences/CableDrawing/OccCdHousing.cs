@@ -85,7 +85,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     occ.Properties = props;
                     // The change notification is raised only after the new list is stored, so
                     // listeners read the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Document_Changed_Prop, null, occ?.ParentOrganizer, nameof(BaseOccurrence.Properties));
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, occ?.ParentOrganizer, nameof(BaseOccurrence.Properties));
                     HpdAccessEnd(occ);
                 }
                 catch (Exception e)

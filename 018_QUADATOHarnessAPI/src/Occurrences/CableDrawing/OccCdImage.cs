@@ -204,7 +204,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     occurrence.Properties = propertyList;
                     // Tells listeners that the parent organizer's "Properties" changed. Unlike the
                     // other setters, no undoable property storage command is recorded here.
-                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.ChangeUserProperty, null, new object[]
+                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
                         { occurrence?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(occurrence);
                 }

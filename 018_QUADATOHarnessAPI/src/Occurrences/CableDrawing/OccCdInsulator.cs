@@ -88,7 +88,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Raises OccurrencePropertyChanged with the parent organizer and the name
                     // "Properties", so listeners refresh after the replacement. Unlike the other
                     // setters, this change goes through no property storage command.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertyChanged, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         baseOccurrence?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdObject);

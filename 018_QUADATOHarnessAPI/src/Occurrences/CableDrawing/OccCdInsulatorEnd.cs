@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpd.Properties = pl;
                     // Notifies the parent organizer that "Properties" changed after the new list
                     // is assigned.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.GetPropertiesChangedAction, null, hpd?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpd?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);  // HPD context access end
                 }
                 catch (Exception exception)

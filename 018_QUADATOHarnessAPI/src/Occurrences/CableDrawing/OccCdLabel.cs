@@ -233,7 +233,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // This change is announced through the OccurrenceChanged event and not through
                     // a property storage command like the other setters. The event payload is the
                     // parent organizer and the name "Properties".
-                    HCommon.Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceChanged, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
+                    HCommon.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

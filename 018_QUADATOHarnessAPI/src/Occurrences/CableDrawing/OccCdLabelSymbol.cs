@@ -94,7 +94,7 @@ public class OccCdLabelSymbol : BaseCdPartSymbol
                 hpdObject.Properties = props;
 
                 // The change event is raised after the assignment so listeners see the new list.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occurrences_PropertyListChanged, null, hpdObject.ParentOrganizer, "Properties");
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                 HpdAccessEnd(hpdObject);
             }
             catch (System.Exception ex)

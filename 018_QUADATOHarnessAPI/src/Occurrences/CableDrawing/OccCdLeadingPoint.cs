@@ -121,7 +121,7 @@ public class OccCdLeadingPoint : BaseCdDrawableOccurrence, ICdControlPoint
                 props.AddRange((((System.Collections.Generic.IList<ApiProperties.UserDefinedProperty>)value).ToList()).Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                 hpdObject.Properties = props;
 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occurrences_PropertyListChanged, null, hpdObject.ParentOrganizer, "Properties");
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                 HpdAccessEnd(hpdObject);
             }
             catch (System.Exception ex)

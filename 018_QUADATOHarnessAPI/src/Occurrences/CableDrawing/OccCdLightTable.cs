@@ -25,7 +25,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             
             get
             {
-                IList<ApiProperties.UserDefinedProperty> list = new BindingList<ApiProperties.UserDefinedProperty>();
+                BindingList<ApiProperties.UserDefinedProperty> list = new BindingList<ApiProperties.UserDefinedProperty>();
                 try
                 {
                     var hpd = HpdAccessBegin(APICommon.Enums.ApiDataReaderRequest.Common);
@@ -64,7 +64,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // from the value are removed.
                     hpdOcc.Properties = properties;
                     // Notifies listeners on the parent organizer that the Properties list changed.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ObjectPropertiesChanged, null, new object[] { hpdOcc?.ParentOrganizer, nameof(hpdOcc.Properties) });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdOcc?.ParentOrganizer, nameof(hpdOcc.Properties) });
 
                     HpdAccessEnd(hpd);
                 }

@@ -93,7 +93,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
           // Listeners are told that the "Properties" collection of the parent organizer changed;
           // this assignment is not passed through InvokePropertyStorageCommand.
-          Singleton<EventProvider>.Instance.Invoke(NamedEvents.ExpertCollectionChange, null, new object[] { hpdOcc?.ParentOrganizer, "Properties" });
+          Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdOcc?.ParentOrganizer, "Properties" });
 
           this.HpdAccessEnd(hpdOcc);
         }

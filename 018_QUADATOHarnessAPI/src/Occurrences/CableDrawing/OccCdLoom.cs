@@ -78,7 +78,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
           hpdOcc.Properties = pl;
           
           Singleton<EventProvider>.Instance.Invoke(
-            NamedEvents.ExpertCollectionChange, 
+            NamedEvents.PropGrid_Update, 
             null, 
             new object[] { hpdOcc?.ParentOrganizer, "Properties" });  
 

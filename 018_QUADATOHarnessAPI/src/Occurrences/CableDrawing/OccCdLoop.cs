@@ -157,7 +157,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Listeners are told the custom properties changed, passing the parent
                     // organizer; the null-conditional keeps a null model object from failing at
                     // this point.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceChangedUserDefinedProperties, null, hpdObject?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -85,7 +85,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // After the replacement, listeners are told that "Properties" changed on the
                     // parent organizer.
                     global::QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(
-                        Core.Events.NamedEvents.OccurrencePropertyChanged,
+                        Core.Events.NamedEvents.PropGrid_Update,
                         null,
                         new object[] { internalObj?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(internalObj);

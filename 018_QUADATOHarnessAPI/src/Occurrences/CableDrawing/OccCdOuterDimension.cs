@@ -333,7 +333,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // parent organizer; unlike the other setters it does not go through
                     // InvokePropertyStorageCommand.
                     Singleton<EventProvider>.Instance.Invoke(
-                        NamedEvents.Storages_Refresh,
+                        NamedEvents.PropGrid_Update,
                         null,
                         new object[] { r.ParentOrganizer, "Properties" });
 

@@ -21,6 +21,7 @@ using QUADATO.Harness.Core.Events;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Scripting view of a part placed on a cable drawing. It keeps only the occurrence ID and
     /// looks up the live occurrence on every access, so a stale handle fails with an exception
@@ -73,7 +74,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // dropped, and an empty value clears them all.
                     hpdOcc.Properties = properties;
                     //Notify event ObjectProperties for UserDefinedProperties
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.HpdInteractiveOperationObjectProperty, null, hpdOcc?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOcc?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdOcc);
                 }
                 catch (Exception exception)

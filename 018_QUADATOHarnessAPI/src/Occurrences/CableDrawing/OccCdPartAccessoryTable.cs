@@ -68,7 +68,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Fired after the assignment so listeners on the parent organizer read the
                     // updated "Properties".
                     Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(
-                            Core.Events.NamedEvents.OccurrencePropertyChanged,
+                            Core.Events.NamedEvents.PropGrid_Update,
                             null, hpdData?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdData);

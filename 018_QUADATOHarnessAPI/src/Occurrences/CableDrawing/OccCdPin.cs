@@ -138,7 +138,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     item.Properties = properties;
                     // Listeners get the parent organizer and the member name "Properties", so they
                     // can refresh the owning drawing rather than this pin alone.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PrimitiveChanged, null, new object[] { item?.ParentOrganizer, nameof(item.Properties) });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { item?.ParentOrganizer, nameof(item.Properties) });
 
                     HpdAccessEnd(item);
                 }

@@ -103,7 +103,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // frame's parent organizer is the sender, and the property name identifies
                     // what changed. This path writes directly and does not record an undoable
                     // command.
-                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropertiesChanged, null, hpd?.ParentOrganizer, nameof(hpd.Properties));
+                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, hpd?.ParentOrganizer, nameof(hpd.Properties));
                     this.HpdAccessEnd(hpd);
                 }
                 catch (Exception e)

@@ -77,7 +77,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     parentObject.Properties = newProperties;
                     // Raises the end-of-edit event for the "Properties" member on the parent
                     // organizer so listeners see the new list.
-                    EventProvider.Instance.Invoke(NamedEvents.ItemEndOk, null, parentObject?.ParentOrganizer, "Properties");
+                    EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, parentObject?.ParentOrganizer, "Properties");
                     this.HpdAccessEnd(occurrence);
                 }
                 catch (Exception e)
@@ -170,7 +170,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     FlexColor oldValue = occurrence.Color;
                     // The incoming colour is wrapped in a new FlexColor; the old value is the
                     // occurrence's current colour as read before assignment.
-                    FlexColor newValue = new FlexColor(value.Value);
+                    FlexColor newValue = new FlexColor((System.Drawing.Color)value.Value);
                     PropertyInfo propertyInfo = occurrence.GetType().GetProperty("Color");
                     propertyInfo.SetValue(occurrence, newValue);
                     object[] editorAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);

@@ -86,7 +86,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The modification event is raised on the parent organizer with the name
                     // "Properties" only after the new list has been assigned, so listeners see the
                     // updated values.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ContainerElementModified, null, hpdObj.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObj.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception e)

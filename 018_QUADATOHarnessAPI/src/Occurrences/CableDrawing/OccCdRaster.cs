@@ -194,7 +194,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // This change goes through an event, not the undo command used by the other
                     // setters.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.UDP_CHANGED, null, new object[] { occLine?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { occLine?.ParentOrganizer, "Properties" });
                     this.HpdAccessEnd(occLine);
                 }
                 catch (Exception ex)

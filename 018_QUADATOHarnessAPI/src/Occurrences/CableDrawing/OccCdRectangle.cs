@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // Raised after the properties are replaced so listeners see the new list; the
                     // second argument names the changed member as "Properties".
-                    EventProvider.Instance.Invoke(NamedEvents.PersistentPropertyChanged, null, new object[] { hpdOccurrence?.ParentOrganizer, nameof(QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.Properties) });
+                    EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdOccurrence?.ParentOrganizer, nameof(QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.Properties) });
                     HpdAccessEnd(hpdOccurrence);
                 }
                 catch (Exception ex)

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdOcc.Properties = hpdPropertyList;
                     // Listeners are told the meta properties changed; the organizer argument is
                     // taken with a null-conditional access.
-                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.NotifyOccurrenceMetaPropsChanged, null, hpdOcc?.ParentOrganizer, "Properties");
+                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, hpdOcc?.ParentOrganizer, "Properties");
                     HpdAccessEnd(occ);
                 }
                 catch (Exception e)

@@ -20,6 +20,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// API wrapper for a cable drawing segment; it holds only an ID and looks up the project
     /// occurrence again on every access.
@@ -110,10 +111,10 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // Notifies listeners with the parent organizer so views of the Properties
                     // collection refresh.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccupationChanged, null, new object[]
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
                     {
                         objSegment.ParentOrganizer,
-                        nameof(ISupportsProperties.Properties)
+                        nameof(QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.Properties)
                     });
 
                     HpdAccessEnd(objSegment);

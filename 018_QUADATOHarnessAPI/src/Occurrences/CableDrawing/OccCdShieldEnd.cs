@@ -73,7 +73,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence hpd = hpdObject;
                     hpd.Properties = pl;
                     // Tells the parent organizer's listeners that "Properties" changed.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.GetPropertiesChangedAction, null, hpd?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpd?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);  // HPD context access end
                 }
                 catch (Exception exception)

@@ -19,6 +19,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// API wrapper for shrink tubing; property access mirrors that of the segment and rereads the
     /// occurrence by ID each time.
@@ -77,10 +78,10 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // The change event is raised only after the new list is assigned, so listeners
                     // read the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccupationChanged, null, new object[]
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
                     {
                         objShrinkTubing.ParentOrganizer,
-                        nameof(ISupportsProperties.Properties)
+                        nameof(QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.Properties)
                     });
 
                     HpdAccessEnd(objShrinkTubing);

@@ -90,7 +90,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Raising OccurrenceInserted with the "Properties" tag notifies the parent
                     // organizer that the property set changed.
                     QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(
-                        QUADATO.Harness.Core.Events.NamedEvents.OccurrenceInserted,
+                        QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update,
                         null!, occurrence?.ParentOrganizer, "Properties");
                     HpdAccessEnd(_occurrence);
                 }

@@ -75,7 +75,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     hpdObject.Properties = propertyList;
                     // Raised after the assignment so listeners see the new properties.
-                    Core.Events.EventProvider.Instance.Invoke(Core.Events.NamedEvents.HeavyChange, null, hpdObject?.ParentOrganizer, "Properties");
+                    Core.Events.EventProvider.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Replaces all properties, so any left out are dropped; listeners are notified
                     // afterwards.
                     hpdOcc.Properties = hpdPropertyList;
-                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.NotifyOccurrenceMetaPropsChanged, null, hpdOcc?.ParentOrganizer, "Properties");
+                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, hpdOcc?.ParentOrganizer, "Properties");
                     HpdAccessEnd(occ);
                 }
                 catch (Exception e)

@@ -17,6 +17,7 @@ using System.Linq;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents an occurrence of a splice table in Cable Drawing project.
     /// </summary>
@@ -69,7 +70,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     (props as BaseOccurrence).Properties = pList;
                     // Ask for the property change to be published for the table's organizer,
                     // naming the Properties member as the changed member.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PublishRequest, null, new object[] { props?.ParentOrganizer, nameof(props.Properties) });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { props?.ParentOrganizer, nameof(props.Properties) });
                     HpdAccessEnd(props);
                 }
                 catch (Exception ex)

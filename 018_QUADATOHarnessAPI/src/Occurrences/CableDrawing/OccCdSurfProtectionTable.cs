@@ -78,7 +78,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     tableCom.Properties = newUserDefinedProperties;
                     // Raised after the new list is stored, so listeners see the updated
                     // properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceChangedEvent, null, tableCom.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, tableCom.ParentOrganizer, "Properties");
                     HpdAccessEnd(tableCom);
                 }
                 catch (Exception e)

@@ -123,7 +123,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 					// parent organizer instead.
 					hpdObject.Properties = properties;
 					Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(
-						QUADATO.Harness.Core.Events.NamedEvents.ProviderOccurrencePropertyChanged,
+						QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update,
 						null,                           //Sender object                     
 						new object[]                    //Property changed event arguments
 						{

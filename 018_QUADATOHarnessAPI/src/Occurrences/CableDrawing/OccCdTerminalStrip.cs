@@ -80,7 +80,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 					// notifies the parent organizer.
 					hpdObject.Properties = properties;
 					Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(
-						QUADATO.Harness.Core.Events.NamedEvents.ProviderOccurrencePropertyChanged,
+						QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update,
 						null,                           //Sender object                     
 						new object[]                    //Property changed event arguments
 						{

@@ -105,7 +105,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // Listeners are told the Properties of this text changed, with the text's
                     // parent organizer as the source object; this setter records no undoable
                     // command.
-                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.OccurrenceObjectChangedEvent, null, hpdObject.ParentOrganizer, "Properties");
+                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -22,6 +22,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 namespace QUADATO.Harness.API.Occurrences.CableDrawing {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// OccCdTwist defines a OccCdTwist.
     /// </summary>
@@ -113,7 +114,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
                     // parent organizer, instead of going through InvokePropertyStorageCommand like
                     // the other setters. If hpdObject were null, the organizer argument passes as
                     // null rather than throwing.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.RecordBeware, null, hpdObject?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception hpdException) {

@@ -74,7 +74,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdObject.Properties = propertyList;
                     // The change is announced only after the new list is assigned, so listeners
                     // read the updated properties.
-                    Core.Events.EventProvider.Instance.Invoke(Core.Events.NamedEvents.HeavyChange, null, hpdObject?.ParentOrganizer, "Properties");
+                    Core.Events.EventProvider.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -121,7 +121,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdObject.Properties = list;
                     // Raises the property-storage change event on the object's organizer with the
                     // member name "Properties", after the new list is already assigned.
-                    Singleton<hEvents.EventProvider>.Instance.Invoke(hEvents.NamedEvents.Changed_PropertyStorage, null,
+                    Singleton<hEvents.EventProvider>.Instance.Invoke(hEvents.NamedEvents.PropGrid_Update, null,
                         hpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
@@ -424,7 +424,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     FlexColor oldVal = hpdObject.ColorMajor;
                     // The incoming colour value is wrapped in a new FlexColor, so the stored and
                     // recorded new value is that wrapper rather than the API property.
-                    FlexColor newVal = new FlexColor(value.Value);
+                    FlexColor newVal = new FlexColor((System.Drawing.Color)value.Value);
                     var hpdProp = hpdObject.GetType().GetProperty("ColorMajor");
                     hpdProp.SetValue(hpdObject, newVal);
                     var attributes = hpdProp.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);

@@ -87,7 +87,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpd.Properties = pl;
                     // Listeners on the parent organizer are told that "Properties" changed, so
                     // views can refresh after the swap.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.GetPropertiesChangedAction, null, hpd?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpd?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);  // HPD context access end
                 }
                 catch (Exception exception)

@@ -74,7 +74,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     list.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     // The new list replaces all existing user-defined properties of the terminal.
                     hpdObject.Properties = list;
-                    Singleton<hEvents.EventProvider>.Instance.Invoke(hEvents.NamedEvents.Changed_PropertyStorage, null,
+                    Singleton<hEvents.EventProvider>.Instance.Invoke(hEvents.NamedEvents.PropGrid_Update, null,
                         hpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }

@@ -73,7 +73,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                // The whole property list is replaced, so any property left out of the value is
                // removed.
                hpdOcc.Properties = props;
-               Singleton<EventProvider>.Instance.Invoke(NamedEvents.EVENT_FOLDER_PROPERTIES_CHANGED, null, new object[] { hpdOcc?.ParentOrganizer, "Properties" });
+               Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdOcc?.ParentOrganizer, "Properties" });
 
                HpdAccessEnd(hpdOcc);
             }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IAutoRoutable
+    public interface IAutoRoutable : I3DOccurrence
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IEndPointBase : IOccurrence
+    public interface IEndPointBase : IOccurrence, I3DOccurrence, IControlPoint
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IGraphicalOccurrence
+    public interface IGraphicalOccurrence : IOccurrence
     {
     }
 }

@@ -7,7 +7,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// Base interface for all of the assembly occurrences
     /// </summary>
     public interface IOccAssemblyBase : ILibraryOccurrence, ITransformable, ITranslatable, IRotateable, IWireHarnessAddable, ICableUnitAddable, IQuadatoExportable,
-                                        IComplexEntityAddable, IReplaceable<BaseLibAssembly>
+                                        IComplexEntityAddable, IReplaceable<BaseLibAssembly>, IElectricalOptionsMember, IOccSubPart
     {
         /// <summary>
         /// Sets or Gets the anchored property value

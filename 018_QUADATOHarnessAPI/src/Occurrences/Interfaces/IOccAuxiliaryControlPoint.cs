@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccAuxiliaryControlPoint : IOccSubPart, IRotateable, ITranslatable
+    public interface IOccAuxiliaryControlPoint : I3DOccurrence, IRotateable, ITranslatable
     {
     }
 }

@@ -8,7 +8,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// accessory, the extra length here can be set; any value is added on top of the calculated
     /// strip length, so a larger value lengthens the stripped part.
     /// </summary>
-    public interface IOccAuxiliaryPin : IAuxiliaryObjectBase, IOccPin
+    public interface IOccAuxiliaryPin : IAuxiliaryObjectBase, IOccPin, IOccSubPart
     {
         /// <summary>
         /// Sets or gets the auxiliary pin radius

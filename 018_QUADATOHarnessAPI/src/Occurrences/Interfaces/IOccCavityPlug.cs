@@ -9,7 +9,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// <remarks>
     /// Cavity plugs have a specified size that must fit to a connector cavity diameter to get plugged in.
     /// </remarks>
-    public interface IOccCavityPlug : ILibraryOccurrence, ICableUnitAddable, IQuadatoExportable, IReplaceable<LibCavityPlug>
+    public interface IOccCavityPlug : ILibraryOccurrence, ICableUnitAddable, IQuadatoExportable, IReplaceable<LibCavityPlug>, IOccSubPart, IWireHarnessAddable
     {
         /// <summary>
         /// Gets the Diameter of the cavities that this cavity plug can be plugged into

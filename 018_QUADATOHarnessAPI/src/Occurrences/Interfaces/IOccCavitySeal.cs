@@ -9,7 +9,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// <remarks>
     /// Cavity seals have a specified size that must fit a connector cavity diameter to get plugged in.
     /// </remarks>
-    public interface IOccCavitySeal : ILibraryOccurrence, ICableUnitAddable, IQuadatoExportable, IReplaceable<LibCavitySeal>
+    public interface IOccCavitySeal : ILibraryOccurrence, ICableUnitAddable, IQuadatoExportable, IReplaceable<LibCavitySeal>, IOccSubPart, IWireHarnessAddable
     {
         /// <summary>
         /// <see cref="LibCavitySeal.CavitySize"/>

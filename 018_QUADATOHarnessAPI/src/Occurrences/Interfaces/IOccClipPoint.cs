@@ -8,7 +8,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// <remarks>
     /// This point is used to measure the clip within a graphical connector housing.
     /// </remarks>
-    public interface IOccClipPoint : IGraphicalOccurrence
+    public interface IOccClipPoint : IGraphicalOccurrence, IControlPoint
     {
         /// <summary>
         /// Gets the minimum diameter of a wire that fits the the socket.

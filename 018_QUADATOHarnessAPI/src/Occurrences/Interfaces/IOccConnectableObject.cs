@@ -10,7 +10,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// Represents the port of a component. It has a number of pins attached that assemble the pinout of the connector.
     /// </remarks>
     public interface IOccConnectableObject : ILibraryConnectableObjectBase, IComplexEntityAddable, 
-        IReplaceable<BaseLibConnectableObject>, IReplaceable<LibWireTerminal>, IPatternable
+        IReplaceable<BaseLibConnectableObject>, IReplaceable<LibWireTerminal>, IPatternable, ICableUnitAddable
     {
         /// <summary>
         /// Gets the preffered coating

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccConnectionPin : IElectricalOptionsMember, IVirtualPinsWrapper
+    public interface IOccConnectionPin : IElectricalOptionsMember, IVirtualPinsWrapper, IExportable3D
     {
     }
 }

@@ -6,7 +6,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
   /// <summary>
   /// Represents an enclosure occurrence.
   /// </summary>
-  public interface IOccEnclosure : IOccComposedUnit
+  public interface IOccEnclosure : IOccComposedUnit, IExportable3D
   {
     /// <summary>
     /// Gets or sets a value indicating whether the effective geometry of the enclosure should be visible in 3D scene.

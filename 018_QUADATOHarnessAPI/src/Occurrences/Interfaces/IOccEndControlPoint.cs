@@ -5,7 +5,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
   /// <summary>
   /// Represents an end point occurrence.
   /// </summary>
-  public interface IOccEndControlPoint : IEndPointBase, IOccConnectableWithBundle
+  public interface IOccEndControlPoint : IEndPointBase, IOccConnectableWithBundle, IExportable3D, ITranslatable
   {
     /// <summary>
     /// Gets or sets a value indicating whether the end point is anchored.

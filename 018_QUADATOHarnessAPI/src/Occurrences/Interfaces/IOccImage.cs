@@ -5,7 +5,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
   /// <summary>
   /// Represents an image occurrence.
   /// </summary>
-  public interface IOccImage : IGraphicalOccurrence, ITransformable, IElectricalOptionsMember, IComplexEntityAddable
+  public interface IOccImage : IGraphicalOccurrence, ITransformable, IElectricalOptionsMember, IComplexEntityAddable, IOccSubPart
   {
     /// <summary>
     /// Gets or sets a value indicating whether the aspect ratio of the picture should be applied.

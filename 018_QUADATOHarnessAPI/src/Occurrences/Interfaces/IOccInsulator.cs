@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccInsulator : IElectricalOptionsMember
+    public interface IOccInsulator : IElectricalOptionsMember, IControlPath, IWireHarnessAddable, ICableUnitAddable, ICableSublayer
     {
     }
 }

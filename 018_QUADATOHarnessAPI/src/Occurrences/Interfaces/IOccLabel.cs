@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccLabel : ILabelBase
+    public interface IOccLabel : ILabelBase, ICableUnitAddable
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccLayoutSpace : IOccSubPart
+    public interface IOccLayoutSpace : I3DOccurrence, IRotateable, ITranslatable
     {
     }
 }

@@ -6,7 +6,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
   /// <summary>
   /// Represents a base occurrence of leading part.
   /// </summary>
-  public interface IOccLeadingPartBase : IGraphicalOccurrence, ILibraryOccurrence, IWireHarnessAddable, ICableUnitAddable, ITransformable, IQuadatoExportable, IElectricalOptionsMember, IComplexEntityAddable, IPatternable, IExportable3D
+  public interface IOccLeadingPartBase : IGraphicalOccurrence, ILibraryOccurrence, IWireHarnessAddable, ICableUnitAddable, ITransformable, IQuadatoExportable, IElectricalOptionsMember, IComplexEntityAddable, IPatternable, IExportable3D, IOccSubPart
   {
     /// <summary>
     /// Gets or sets a value indicating whether the leading part is anchored to the wiring diagram.

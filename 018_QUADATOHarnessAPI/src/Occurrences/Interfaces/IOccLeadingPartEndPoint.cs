@@ -5,7 +5,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
   /// <summary>
   /// Represents a leading part end point's occurrence.
   /// </summary>
-  public interface IOccLeadingPartEndPoint : IEndPointBase, IOccConnectableWithBundle
+  public interface IOccLeadingPartEndPoint : IEndPointBase, IOccConnectableWithBundle, IExportable3D
   {
     /// <summary>
     /// Gets or sets a value indicating anchored flag of the end control point.

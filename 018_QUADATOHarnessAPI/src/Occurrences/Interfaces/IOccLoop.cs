@@ -5,7 +5,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
   /// <summary>
   /// Represents a loop occurrence.
   /// </summary>
-  public interface IOccLoop : IGraphicalOccurrence, IWireHarnessAddable, ICableUnitAddable, ITransformable, IElectricalOptionsMember, IComplexEntityAddable, IExportable3D
+  public interface IOccLoop : IGraphicalOccurrence, IWireHarnessAddable, ICableUnitAddable, ITransformable, IElectricalOptionsMember, IComplexEntityAddable, IExportable3D, IOccSubPart
   {
     /// <summary>
     /// Gets or sets a value indicating whether the instance of occurrence is selectable.

@@ -4,7 +4,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// A rapid ribbon cable adding writable procurement and temperature data on top of
     /// IRibbonCable.
     /// </summary>
-    public interface IOccRapidRibbonCable : IRibbonCable
+    public interface IOccRapidRibbonCable : IRibbonCable, ICableTieHost, IRPAddWire // ICableTieHost as the OccurrenceInterfaces copy gives it
     {
         ApiProperties.TemperatureProperty Temperature { get; set; }
         ApiProperties.TimeProperty LeadTime { get; set; }

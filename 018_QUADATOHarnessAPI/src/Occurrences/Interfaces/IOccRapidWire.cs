@@ -4,7 +4,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// A rapid wire. Most electrical, routing and procurement data is writable here, unlike on
     /// IOccShieldWire.
     /// </summary>
-    public interface IOccRapidWire : IWire, IRapidWire
+    public interface IOccRapidWire : IWire, IRapidWire, IWireElectricalOptions, IControlPathWithBendingRadiusFactor, IExportable3D, ICableUnitAddable, IOccSubPart, IWireHarnessAddable // bases as the OccurrenceInterfaces copy gives them
     {
 
         ApiProperties.DecimalProperty MinBendingRadiusFactor { get; set; }

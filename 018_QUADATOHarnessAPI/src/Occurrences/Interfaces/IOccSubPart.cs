@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccSubPart : IOccurrence
+    public interface IOccSubPart : IOccurrence, IElectricalOptionsMember
     {
     }
 }

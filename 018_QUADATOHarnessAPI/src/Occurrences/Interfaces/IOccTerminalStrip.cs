@@ -3,7 +3,7 @@ namespace QUADATO.Harness.API.Occurrences.Interfaces
     /// <summary>
     /// A composed unit that holds terminals.
     /// </summary>
-    public interface IOccTerminalStrip : IOccComposedUnit
+    public interface IOccTerminalStrip : IOccComposedUnit, ICableUnitAddable, IWireHarnessAddable
     {
         void AddTerminal(IOccTerminal terminal);
         /// <summary>

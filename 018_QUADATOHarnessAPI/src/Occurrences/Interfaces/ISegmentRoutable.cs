@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface ISegmentRoutable
+    public interface ISegmentRoutable : I3DOccurrence
     {
     }
 }

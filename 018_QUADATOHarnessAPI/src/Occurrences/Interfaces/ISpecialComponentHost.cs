@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface ISpecialComponentHost
+    public interface ISpecialComponentHost : IControlPath
     {
     }
 }

@@ -20,6 +20,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Type representing the nail board balloon used to display balloon text enclosing number. 
     /// </summary>
@@ -176,7 +177,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdOccurrence.Properties = userDefinedProperties;
                     // The change is raised against the parent organizer under the name
                     // "Properties"; the null-conditional passes null if the occurrence is null.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnPropertyChanged, null, hpdOccurrence?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOccurrence?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdOccurrence);
                 }
                 catch (Exception ex)
@@ -391,7 +392,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The old color is read before the write; the new one wraps the value's color
                     // in a new FlexColor.
                     FlexColor oldValue = hpdOccurrence.TextColor;
-                    FlexColor newValue = new FlexColor(value.Value);
+                    FlexColor newValue = new FlexColor((System.Drawing.Color)value.Value);
 
                     // Same reflective write and template-name rule as the accessory flags, applied
                     // to TextColor.

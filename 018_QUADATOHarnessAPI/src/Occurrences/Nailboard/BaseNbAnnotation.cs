@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     d.Properties = props;
                     // Raised on the parent organizer with the member name so listeners refresh.
                     // Unlike the single-property setters, no undoable command is recorded here.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnHpdObjectsPropertyChanged, null, d.ParentOrganizer, nameof(d.Properties));
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, d.ParentOrganizer, nameof(d.Properties));
                     this.HpdAccessEnd(d);
                 }
                 catch (Exception ex)

@@ -68,7 +68,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = pl;
                     // Assigning Properties directly creates no undo entry, unlike Selectable;
                     // listeners are told through the PropertiesOnOccurrenceChanged event instead.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertiesOnOccurrenceChanged, null, hpdObject.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

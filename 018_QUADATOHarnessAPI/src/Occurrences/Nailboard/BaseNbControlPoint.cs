@@ -25,6 +25,7 @@ using System.Linq.Expressions;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
 	/// <summary>
 	/// Base class for nailboard control points
 	/// </summary>
@@ -68,8 +69,8 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// write leaves nothing in the undo history.
 					instance.LinePattern = newValue;
 					this.InvokePropertyStorageCommand(
-						instance: instance,
-						propName: "LinePattern",
+						hpdObject: instance,
+						propertyName: "LinePattern",
 						oldValue: oldValue,
 						newValue: newValue);
 					this.HpdAccessEnd(instance);
@@ -156,8 +157,8 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					HpdPrimitiveColor newValue = new HpdPrimitiveColor((System.Drawing.Color)value.Value);
 					instance.Color = newValue;
 					this.InvokePropertyStorageCommand(
-						instance: instance,
-						propName: "Color",
+						hpdObject: instance,
+						propertyName: "Color",
 						oldValue: oldValue,
 						newValue: newValue);
 					this.HpdAccessEnd(instance);
@@ -208,7 +209,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// Replaces the entire property set, so entries missing from the value are
 					// removed. Only a change event is raised; no undo command is recorded.
 					instance.Properties = propertyList;
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyChange, null, new object[] { instance?.ParentOrganizer, "Properties" });
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { instance?.ParentOrganizer, "Properties" });
 					this.HpdAccessEnd(instance);
 				}
 				catch(Exception ex)

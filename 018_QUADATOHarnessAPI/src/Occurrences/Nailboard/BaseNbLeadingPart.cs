@@ -102,7 +102,7 @@ public abstract class BaseNbLeadingPart : BaseNbDrawableOccurrence, IReadOnlyEle
                 hpdObject.Properties = newProperties;
                 // Raised after the assignment so listeners see the new properties; the parent
                 // organizer and "Properties" are passed as event arguments.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertyChanged, null,
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                                    new object[] { hpdObject?.ParentOrganizer, "Properties" });
                 // Refreshes the cached ID from the object in case it changed during access.
                 HpdAccessEnd(hpdObject);

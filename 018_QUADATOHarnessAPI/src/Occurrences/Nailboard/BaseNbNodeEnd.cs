@@ -83,7 +83,7 @@ public abstract class BaseNbNodeEnd : BaseNbOccurrence
 
                 hpdObject.Properties = newProperties;
                 // The event fires after the write so listeners observe the new list.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertyChanged, null,
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                                    new object[] { hpdObject?.ParentOrganizer, "Properties" });
                 HpdAccessEnd(hpdObject);
             }

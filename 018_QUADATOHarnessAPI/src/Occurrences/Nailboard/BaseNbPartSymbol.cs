@@ -106,7 +106,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     obj.Properties = properties;
                     // Listeners are notified through the parent organizer after the list is
                     // replaced; the event carries "Properties" as the changed member name.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ModELstPropertyChanged, null, obj?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, obj?.ParentOrganizer, "Properties");
                     HpdAccessEnd(obj);
                 }
                 catch (Exception ex)

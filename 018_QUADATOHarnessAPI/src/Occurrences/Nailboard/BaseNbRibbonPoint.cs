@@ -18,6 +18,7 @@ using QUADATO.Harness.API.Common;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
 	/// <summary>
 	/// Base class for flat points of nailboard
 	/// </summary>
@@ -91,7 +92,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// The whole set is replaced and only a change event is raised, with no undo
 					// command.
 					instance.Properties = propertyList;
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyChange, null, new object[] { instance?.ParentOrganizer, "Properties" });
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { instance?.ParentOrganizer, "Properties" });
 					this.HpdAccessEnd(instance);
 				}
 				catch (Exception ex)

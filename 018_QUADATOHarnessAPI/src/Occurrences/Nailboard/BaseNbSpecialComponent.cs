@@ -21,6 +21,7 @@ using QUADATO.Harness.API.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// A nailboard occurrence of type SpecialComponent.
     /// </summary>
@@ -406,7 +407,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             var baseObject = hpdOccObj as BaseOccurrence;
             // Static nail occurrences are exempt from the registration check, so they stay
             // accessible even when not registered with the organizer.
-            if (!(hpdOccObj is null) && !baseObject.ParentOrganizer.IsOccRegistered(baseObject) && !(baseObject is OccBaseNailStatic))
+            if (!(hpdOccObj is null) && !baseObject.ParentOrganizer.IsOccRegistered(baseObject) && !(baseObject is QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNailStatic))
             {
                 throw new OccurrenceDeletedException($"Occurrence ({_ID}) is deleted from this document. It is no more valid.");
             }

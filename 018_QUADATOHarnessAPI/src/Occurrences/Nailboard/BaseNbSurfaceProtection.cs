@@ -26,6 +26,7 @@ using System.ComponentModel;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Protection or hood occurrence. BundleProtection object is placed onto surface using start and endpoint,
     /// the points must be placed at the bundle. When data (part) is assigned to the object, 
@@ -183,7 +184,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = ol;
                     // Raised after the new list is assigned so the thumbnail refresh sees the
                     // updated properties.
-                    EventProvider.Instance.Invoke(NamedEvents.UpdateThumbnailNeeded, null, hpdObject.ParentOrganizer, "Properties");
+                    EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
 
                 }

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // property storage command.
                     Singleton<EventProvider>
                         .Instance
-                        .Invoke(NamedEvents.ObjectModified, null, occurrence?.ParentOrganizer, "Properties");
+                        .Invoke(NamedEvents.PropGrid_Update, null, occurrence?.ParentOrganizer, "Properties");
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -19,6 +19,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard;
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
 
 /// <summary>
 /// General (rough LOCAL) grid. Controls "general" properties of environment grid elements.
@@ -178,7 +179,7 @@ public class LocalGridNbStyle : BaseNbOccurrence, IEnvironmentOccurrence, IUserD
             try
             {
                 OccNLocalShrinkGrid hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                PercentProperty result = new(hpdObject.DividingUI.Ratio * 100, Unit.Percent);
+                PercentProperty result = new((double)(hpdObject.DividingUI.Ratio * 100), Unit.Percent);
 
                 HpdAccessEnd(hpdObject);
                 return result;
@@ -344,7 +345,7 @@ public class LocalGridNbStyle : BaseNbOccurrence, IEnvironmentOccurrence, IUserD
                 // This setter records no undoable command. It raises UserPropertyChanged for the
                 // parent organizer, while the other setters go through
                 // InvokePropertyStorageCommand.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.UserPropertyChanged, null, new object[2]
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[2]
                 {
                     hpdObject?.ParentOrganizer,
                     "Properties"
@@ -443,7 +444,7 @@ public class LocalGridNbStyle : BaseNbOccurrence, IEnvironmentOccurrence, IUserD
                 OccNLocalShrinkGrid hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                 FlexColor oldColor = hpdObject.Color;
-                FlexColor newColor = new(value.Value);
+                FlexColor newColor = new((System.Drawing.Color)value.Value);
 
                 // The same reflection pattern as LineThickness: the Color property is set and its
                 // EditorAttribute decides whether the property name or an empty string is passed

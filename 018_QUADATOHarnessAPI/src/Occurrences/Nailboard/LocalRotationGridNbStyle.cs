@@ -49,7 +49,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     OccNLocalRotateGrid hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    angleProperty = new AngleProperty(hpdOcc.AngleUI.AngleInDegrees, Unit.Degree);
+                    angleProperty = new AngleProperty((double)hpdOcc.AngleUI.AngleInDegrees, Unit.Degree);
                     this.HpdAccessEnd(hpdOcc);
                 }
                 catch (Exception ex)
@@ -234,7 +234,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     baseOccurrence.Properties = newList;
                     // Listeners are told after the new list is in place, and receive the parent
                     // organizer and the "Properties" name.
-                    Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccPropertiesChanged, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
+                    Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
                     this.HpdAccessEnd(oneLineGraph);
                 }
                 catch (Exception e)
@@ -336,7 +336,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var oldValue = ove.Color;
                     // The API colour value is wrapped in a new FlexColor, so the stored value is
                     // separate from the caller's property object.
-                    var newValue = new MathLib.Styling.FlexColor(value.Value);
+                    var newValue = new MathLib.Styling.FlexColor((System.Drawing.Color)value.Value);
 
                     var prop = ove.GetType().GetProperty(nameof(OccNLocalRotateGrid.Color));
                     prop.SetValue(ove, newValue);

@@ -75,7 +75,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     BaseOccurrence baseOccurrence = oneLineGraph;
                     baseOccurrence.Properties = newList;
                     // Listeners are notified only after the new list has been assigned.
-                    Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccPropertiesChanged, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
+                    Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
                     this.HpdAccessEnd(oneLineGraph);
                 }
                 catch (Exception e)

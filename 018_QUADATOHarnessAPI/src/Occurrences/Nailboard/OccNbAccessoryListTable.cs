@@ -74,7 +74,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // dropped.
                     ol.AddRange(value.ToList().Select(p => p.CreateHpDUserDefinedProperty()));
                     hpdObject.Properties = ol;
-                    EventProvider.Instance.Invoke(NamedEvents.UpdateThumbnailNeeded, null, hpdObject.ParentOrganizer, "Properties");
+                    EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
 
                 }

@@ -90,7 +90,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Listeners are told through the parent organizer with the member name
                     // "Properties"; the null-conditional guard avoids a null reference when the
                     // old object is absent.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertiesChanged, null, oldOb?.ParentOrganizer, "Properties" );
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, oldOb?.ParentOrganizer, "Properties" );
 
                     HpdAccessEnd(hpdObject);
                 }

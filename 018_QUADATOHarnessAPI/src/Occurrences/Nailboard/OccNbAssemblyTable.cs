@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     parentTable.Properties = newProps;
                     // Listeners are notified through the table's parent organizer after the new
                     // list is in place, with "Properties" as the changed member name.
-                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.ChangeUserPropertyOccurrence,
+                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update,
                     null, new object[] { parentTable?.ParentOrganizer, "Properties" });
 
                     HpdAccessEnd(_table);

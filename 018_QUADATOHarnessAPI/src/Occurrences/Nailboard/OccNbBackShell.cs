@@ -17,6 +17,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// A back shell reuses all part members but resolves its data as OccNBackShell, so an ID of a
     /// plain part fails here as not existing.
@@ -76,7 +77,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // This replaces every stored property without an undo command; only the change
                     // event is raised.
                     dataSrc.Properties = HpdPropertyList;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertiesOccChanged, null, new object[] { dataSrc?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { dataSrc?.ParentOrganizer, "Properties" });
 
                     this.HpdAccessEnd(dataSrc);
                 }

@@ -21,6 +21,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Base nail board component table.
     /// Note: This class should not be used by itself, 
@@ -82,7 +83,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     context.Properties = list;
                     // Announced only after the properties are stored, so listeners see the new
                     // list when the document is marked modified.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnIODocumentModified, null, context?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, context?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -18,6 +18,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
 	/// <summary>
 	/// Provides properties and methods that are specific to a cable occurrence on the nailboard.
 	/// </summary>
@@ -83,7 +84,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObj.Properties = tmp;
                     // The change event is raised only after the new list is assigned, passing the
                     // parent organizer and the "Properties" name.
-                    EventProvider.Instance.Invoke(NamedEvents.OccurrenceUserDefinedPropertyChanged, null, new object[] { ((BaseOccurrence)hpdObj)?.ParentOrganizer, "Properties" });
+                    EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { ((BaseOccurrence)hpdObj)?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception ex)

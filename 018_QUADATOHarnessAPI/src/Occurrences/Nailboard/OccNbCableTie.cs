@@ -102,7 +102,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // The change event is raised only after the new list is assigned, so listeners
                     // read the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertiesChanged, null, new object[] { occurrence?.ParentOrganizer, nameof(OccNTiePoint.Properties) });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { occurrence?.ParentOrganizer, nameof(OccNTiePoint.Properties) });
 
                     this.HpdAccessEnd(occurrence);
                 }

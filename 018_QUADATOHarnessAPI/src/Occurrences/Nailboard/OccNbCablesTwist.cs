@@ -20,6 +20,7 @@ using Styling = QUADATO.Harness.MathLib.Styling;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
   /// <summary>
   /// This is a 2D path occurrence
   /// that is calculated from 3D cable forks twist path.
@@ -88,7 +89,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
           hpObj2.Properties = list;
           // Raised after the assignment so listeners on the parent organizer see the new list
           // under the name "Properties".
-          Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.ChangeProperty, null, new object[]
+          Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[]
           {
             hpObj2?.ParentOrganizer,
             "Properties"

@@ -20,6 +20,7 @@ using System.Reflection;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Capacitor symbol occurrence in Nailboard Drawing
     /// </summary>
@@ -124,7 +125,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var c = hpdObject as BaseOccurrence;
                     c.Properties = updated_list;
                     // Raised after the assignment so that listeners read the new list.
-                    Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropertiesChanged, null, c?.ParentOrganizer, "Properties");
+                    Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, c?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -78,7 +78,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					theObject.Properties = propertyList;
                     // The change event is raised only after the new list is assigned, so listeners
                     // see the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccPropertyValueChanged, null, theObject.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, theObject.ParentOrganizer, "Properties");
 					HpdAccessEnd(theObject);
 				}
 				catch (Exception ex)

@@ -85,7 +85,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = properties;
                     // Listeners are told that "Properties" changed on the parent organizer. No
                     // undo entry is recorded here, unlike the other setters.
-                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.FrameworkEvent_PropertiesChanged, null, new object[2]
+                    QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, new object[2]
                     {
                         hpdObject.ParentOrganizer,
                         "Properties"

@@ -180,7 +180,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // list is removed.
                     hpdOccurrence.Properties = pL;
                     // Invoke callback for selection set changed neccessary for FF protocol to know about user defined property change
-                    Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.SelectionSetChanged, null, hpdOccurrence?.ParentOrganizer, "Properties");
+                    Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, hpdOccurrence?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdOccurrence);
                 }
                 catch (Exception e)

@@ -22,6 +22,7 @@ using System.Linq;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Common table occurrence in Nailboard Drawing
     /// </summary>
@@ -137,7 +138,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     c.Properties = updated_list;
                     // Raised after the assignment so that listeners read the new list. The
                     // organizer is passed as the event's context.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertiesChanged, null, c?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, c?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

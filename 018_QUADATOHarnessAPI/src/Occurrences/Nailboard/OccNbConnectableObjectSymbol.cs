@@ -18,6 +18,7 @@ using mt = QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
   /// <summary>
   /// Is the representation of occurrence for a part or a connection point.
   /// </summary>
@@ -93,7 +94,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
           hpObj2.Properties = list;
           // The change event follows the assignment so the organizer's listeners see the updated
           // properties.
-          Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.ChangeProperty, null, new object[]
+          Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[]
           {
             hpObj2?.ParentOrganizer,
             "Properties"

@@ -90,7 +90,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// replaced; the null-conditional passes null when the occurrence has no
 					// organizer.
 					Singleton<EventProvider>.
-						Instance.Invoke(NamedEvents.PropertiesModified, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
+						Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
 
 					this.HpdAccessEnd(hpdGraphicalObject);
 				}
@@ -299,8 +299,8 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 		/// </summary>
 		public override ApiTableConfiguration TableConfiguration
 		{
-			get => GetTableConfiguration(this);
-			set => SetTableConfiguration(this, value);
+			get => QUADATO.Harness.API.Common.OccTableExtension.GetTableConfiguration(this);
+			set => QUADATO.Harness.API.Common.OccTableExtension.SetTableConfiguration(this, value);
 		}
 	}
 }

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// Notifies listeners on the parent organizer after replacement; null is passed
 					// when there is no organizer.
 					Singleton<EventProvider>.
-						Instance.Invoke(NamedEvents.PropertiesModified, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
+						Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
 
 					this.HpdAccessEnd(hpdGraphicalObject);
 				}
@@ -166,12 +166,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 		/// </summary>
 		public override ApiTableConfiguration TableConfiguration
 		{
-			get => GetTableConfiguration(this);
-			set => SetTableConfiguration(this, value);
+			get => QUADATO.Harness.API.Common.OccTableExtension.GetTableConfiguration(this);
+			set => QUADATO.Harness.API.Common.OccTableExtension.SetTableConfiguration(this, value);
 		}
 		/// <summary>
 		/// The cast selects the GetLinkedOcc overload for control path tables.
 		/// </summary>
-		public override Base2DOccurrence LinkedOccurrence => GetLinkedOcc((Interfaces.IOccControlPathTable)this);
+		public override Base2DOccurrence LinkedOccurrence => QUADATO.Harness.API.Common.OccTableExtension.GetLinkedOcc((Interfaces.IOccControlPathTable)this);
 	}
 }

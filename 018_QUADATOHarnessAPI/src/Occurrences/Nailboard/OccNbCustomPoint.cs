@@ -82,7 +82,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// Listeners are notified so that the organizer's views pick up the changed
 					// property list.
 					HpdCommon.Singleton<HpdEvents.EventProvider>.Instance
-												.Invoke(HpdEvents.NamedEvents.OccurrencePropertiesChanged,
+												.Invoke(HpdEvents.NamedEvents.PropGrid_Update,
 														null,
 														new object[] { hpdObject?.ParentOrganizer, nameof(HpdOccProjectCore.BaseOccurrence.Properties) });
 

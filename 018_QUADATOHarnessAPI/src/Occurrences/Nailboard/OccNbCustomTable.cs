@@ -116,7 +116,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     parentTable.Properties = newProps;
                     // The event is raised only after the assignment has succeeded, so listeners
                     // always see the new list.
-                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.ChangeUserPropertyOccurrence,
+                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update,
                     null, new object[] { parentTable?.ParentOrganizer, "Properties" });
 
                     HpdAccessEnd(_table);

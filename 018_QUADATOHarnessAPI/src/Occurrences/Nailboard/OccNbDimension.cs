@@ -214,7 +214,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// Listeners are told through the shared event provider that the properties of
 					// the parent organizer's occurrence changed.
 					HpdCommon.Singleton<HpdEvents.EventProvider>.Instance
-												.Invoke(HpdEvents.NamedEvents.OccurrencePropertiesChanged,
+												.Invoke(HpdEvents.NamedEvents.PropGrid_Update,
 														null,
 														new object[] { hpdObject?.ParentOrganizer, nameof(HpdOccProjectCore.BaseOccurrence.Properties) });
 

@@ -91,7 +91,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     OccNSymbol hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     resultProperties =
-                        new BindingList<UserDefinedProperty>(hpdObject.Properties.Cast<Property>().ToList().Select(p =>
+                        new BindingList<UserDefinedProperty>(hpdObject.Properties.Cast<QUADATO.Harness.Core.Props.Property>().ToList().Select(p =>
                                     new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p)))
                                 .ToList());
                     // Each get builds a fresh list. Edits to it reach the occurrence only through
@@ -132,7 +132,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     tempHpdObject.Properties = pl;
                     // The refresh event names "Properties" so listeners on the parent organizer
                     // reload the user-defined properties after the wholesale replacement.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.BaseSelfController_Refreshed, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                                                     tempHpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }

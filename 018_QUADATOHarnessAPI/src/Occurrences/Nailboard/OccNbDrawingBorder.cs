@@ -18,6 +18,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     public class OccNbDrawingBorder : BaseNbDrawableOccurrence, IOccDrawingBorder
     {
         /// <summary>
@@ -106,7 +107,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = properties;
                     // Replacing Properties is announced through OccurrencePropertiesChanged with
                     // the parent organizer as the source, so that listeners see the change.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertiesChanged, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         hpdObject.ParentOrganizer, nameof(hpdObject.Properties));
 
                     HpdAccessEnd(hpdObject);

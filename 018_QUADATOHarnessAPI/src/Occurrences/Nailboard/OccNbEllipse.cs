@@ -84,7 +84,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // organizer are refreshed from the updated properties; the null-conditional
                     // only guards a null occurrence, which HpdAccessBegin never returns.
                     Singleton<Core.Events.EventProvider>.Instance
-                                                        .Invoke(Core.Events.NamedEvents.UpdateUserDefinedPropertyDisplayValues, null, hpdOccurrence?.ParentOrganizer, "Properties");
+                                                        .Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdOccurrence?.ParentOrganizer, "Properties");
 
                     this.HpdAccessEnd(hpdOccurrence);
                 }

@@ -114,7 +114,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             try
             {
                 ProjectCoreOccNB.OccNChannel hpdOcc = apiOcc.HpdAccessBegin(ApiDataReaderRequest.Common) as ProjectCoreOccNB.OccNChannel;
-                MathLibStyling.FlexColor newValue = new MathLibStyling.FlexColor(value.Value);
+                MathLibStyling.FlexColor newValue = new MathLibStyling.FlexColor((System.Drawing.Color)value.Value);
                 string propName;
                 MathLibStyling.FlexColor oldValue;
                 if (hpdOcc.FillPattern.Override == null)

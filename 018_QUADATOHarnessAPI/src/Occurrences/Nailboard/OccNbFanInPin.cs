@@ -20,6 +20,7 @@ using System.Linq;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Provides basic methods for accessing, modifying fan-in pin occurrence for internal use within the API.
     /// </summary>
@@ -144,7 +145,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Raised with the parent organizer and the Properties name so listeners can
                     // refresh. Unlike the style setters, this change is not recorded through
                     // InvokePropertyStorageCommand.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyChangedEvent, null, hpdObject2?.ParentOrganizer, nameof(BaseOccurrence.Properties));
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject2?.ParentOrganizer, nameof(BaseOccurrence.Properties));
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)

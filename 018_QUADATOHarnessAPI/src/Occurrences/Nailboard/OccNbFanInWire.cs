@@ -19,6 +19,7 @@ using System.Linq;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Provides basic methods for accessing, modifying fan-in wire occurrence for internal use within the API.
     /// </summary>
@@ -136,7 +137,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject2.Properties = proplist;
                     // Notifies listeners through the organizer. No undo command is recorded for
                     // this replacement.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertyChangedEvent, null, hpdObject2?.ParentOrganizer, nameof(BaseOccurrence.Properties));
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject2?.ParentOrganizer, nameof(BaseOccurrence.Properties));
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)

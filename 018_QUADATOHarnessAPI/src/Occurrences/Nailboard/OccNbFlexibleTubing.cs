@@ -76,7 +76,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = newValue;
                     // Raised after the assignment so listeners see the new list; the element
                     // reported as changed is the parent organizer, not the tubing itself.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceModified, null, hpdObject.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

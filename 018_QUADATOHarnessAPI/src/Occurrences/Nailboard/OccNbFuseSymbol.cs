@@ -72,7 +72,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// lost.
 					theObject.Properties = propertyList;
                     // The event is raised only after the properties are replaced.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccPropertyValueChanged, null, theObject.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, theObject.ParentOrganizer, "Properties");
 					HpdAccessEnd(theObject);
 				}
 				catch (Exception ex)

@@ -73,7 +73,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					theObject.Properties = propertyList;
                     // The event is raised after the assignment, so listeners observe the new
                     // properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccPropertyValueChanged, null, theObject.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, theObject.ParentOrganizer, "Properties");
 					HpdAccessEnd(theObject);
 				}
 				catch (Exception ex)

@@ -23,6 +23,7 @@ using System.ComponentModel;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// API wrapper for a gap, which is backed by a shrink channel occurrence and located by ID on
     /// every access. Each setter follows the same steps: read the old value, assign the new one,
@@ -213,7 +214,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Replaces the whole list, so an empty value removes all user defined
                     // properties.
                     hpdObject.Properties = newValue;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceModified, null, hpdObject.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -306,7 +307,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var oldValue = hpdObject.Color;
                     // Built from the raw color value, so the stored object is new rather than the
                     // caller's property.
-                    var newValue = new FlexColor(value.Value);
+                    var newValue = new FlexColor((System.Drawing.Color)value.Value);
                     // Uses the same reflection and EditorAttribute rule as LineThickness; the name
                     // Color must exist on the core type.
                     var property = hpdObject.GetType().GetProperty("Color");

@@ -139,7 +139,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     FlexColor oldValue = occNGrid.Color;
 
                     // Set Property.
-                    FlexColor newValue = new FlexColor(value.Value);
+                    FlexColor newValue = new FlexColor((System.Drawing.Color)value.Value);
                     // The new colour is wrapped in a new FlexColor built from value.Value and
                     // stored through reflection by the name "Color".
                     System.Reflection.PropertyInfo propertyInfo = occNGrid.GetType().GetProperty("Color");

@@ -90,7 +90,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     occNGrid.Properties = properties;
 
                     // Publish event to update UI.
-                    EventProvider.Instance.Invoke(NamedEvents.DesignerRelatedElementStateChanged, null, new object[]
+                    EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
                     {
                         occNGrid?.ParentOrganizer,
                         "Properties"

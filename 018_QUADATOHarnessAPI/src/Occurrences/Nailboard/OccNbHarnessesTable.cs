@@ -75,7 +75,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = propertyList;
                     // Raised on the parent organizer after the assignment so listeners read the
                     // new properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ObjectModified, null, hpdObject.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

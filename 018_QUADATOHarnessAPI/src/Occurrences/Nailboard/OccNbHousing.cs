@@ -75,7 +75,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     tmpObject.Properties = propertyList;
                     // The change is announced only after the new list is in place, so listeners
                     // read the updated properties. The organizer is passed as the event source.
-                    HpCommon.Singleton<HpDCore.Events.EventProvider>.Instance.Invoke(HpDCore.Events.NamedEvents.PropertiesChanged, null, new object[] { tmpObject?.ParentOrganizer, "Properties" });
+                    HpCommon.Singleton<HpDCore.Events.EventProvider>.Instance.Invoke(HpDCore.Events.NamedEvents.PropGrid_Update, null, new object[] { tmpObject?.ParentOrganizer, "Properties" });
 
                     // release resources (makes object valid)
                     HpdAccessEnd(housing);

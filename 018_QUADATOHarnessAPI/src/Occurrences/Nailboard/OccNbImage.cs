@@ -163,7 +163,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					hpd.Properties = hpds;
 					// This event is raised before the ID is refreshed, so listeners see the
 					// organizer of the occurrence that was just changed.
-					global::QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PROPERTY_CHANGED_INDIRECTLY, null, hpd?.ParentOrganizer, "Properties");
+					global::QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpd?.ParentOrganizer, "Properties");
 					HpdAccessEnd(hpd);
 				}
 				catch (Exception e)

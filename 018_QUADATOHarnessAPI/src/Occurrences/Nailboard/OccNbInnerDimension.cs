@@ -18,6 +18,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents an inner dimension within a nail board.
     /// </summary>
@@ -173,7 +174,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     occInnerDimension.Properties = newPropList;
 
                     // Fire Event that properties of the document has been changed.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.BeforeOccPropertyChange, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         new object[] { occInnerDimension?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(occInnerDimension);
                 }

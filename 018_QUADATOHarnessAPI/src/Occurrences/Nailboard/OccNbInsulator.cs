@@ -100,7 +100,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = propertyList;
                     // Listeners are told the properties changed only after the new list is in
                     // place. The event names the parent organizer and the "Properties" member.
-                    Singleton.Instance.Invoke(NamedEvents.OccurrencePropertiesChanged, null, hpdObject.ParentOrganizer, "Properties");
+                    Singleton.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -102,7 +102,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // Raised only after the new list is in place, so the parent organizer's
                     // listeners see the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.EntitySecondPhaseOperation, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         new object[] { lbl?.ParentOrganizer, "Properties" });
                     
                     this.HpdAccessEnd(lbl);

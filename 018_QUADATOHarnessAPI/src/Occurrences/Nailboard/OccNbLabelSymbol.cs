@@ -80,7 +80,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = properties;
 
                     // raise appropriate event
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.BeginOccurrencePropertyModification, null, hpdObject?.ParentOrganizer, nameof(hpdObject.Properties));
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, nameof(hpdObject.Properties));
                     // The cached ID is refreshed only when the write succeeded.
                     this.HpdAccessEnd(hpdObject);
                 }

@@ -101,7 +101,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdOccurrence.Properties = propList;
                     // Listeners get the change through the parent organizer under the "Properties"
                     // key only after the new list is stored.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProjectDataChanged, null, hpdOccurrence?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOccurrence?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdOccurrence);
                 }

@@ -93,7 +93,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdOccurrence.Properties = propList;
                     // The change is announced to the parent organizer only after the new
                     // properties are stored.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProjectDataChanged, null, hpdOccurrence?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOccurrence?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdOccurrence);
                 }

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Tells listeners that the organizer's "Properties" list changed. Because of
                     // the null-conditional, a line without an organizer sends null as the
                     // organizer.
-                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.OrganizerListChanged, null, new object[] { hpdLine?.ParentOrganizer, "Properties" });
+                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[] { hpdLine?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdLine);
                 }
                 catch (System.Exception ex)

@@ -73,7 +73,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     occNLoom.Properties = newPropList;
 
                     // Fire Event that properties of the document has been changed.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.BeforeOccPropertyChange, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         new object[] { occNLoom?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(occNLoom);
                 }

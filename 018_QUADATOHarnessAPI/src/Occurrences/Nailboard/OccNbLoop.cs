@@ -160,7 +160,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // property storage command.
                     propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     hpdObject.Properties = propertyList;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentModified, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         new object[] {hpdObject?.ParentOrganizer, "Properties"});
                     HpdAccessEnd(hpdObject);
                 }

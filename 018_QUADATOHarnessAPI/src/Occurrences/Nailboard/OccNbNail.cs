@@ -19,6 +19,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Scripting wrapper around one nailboard nail, identified by its ID. Each access looks up the
     /// engine object again through HpdAccessBegin and records changes as property storage commands.
@@ -131,7 +132,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // read the updated properties. It goes to the parent organizer, not to the
                     // nail itself.
                     Singleton<EventProvider>.Instance.Invoke(
-                         NamedEvents.PropertiesChange,
+                         NamedEvents.PropGrid_Update,
                          null,
                          hpdOccurrenceBase?.ParentOrganizer,
                          nameof(BaseOccurrence.Properties));

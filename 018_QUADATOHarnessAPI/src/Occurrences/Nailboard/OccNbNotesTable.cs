@@ -72,7 +72,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = propertyList;
                     // Raised only after the new list is in place, so handlers see the updated
                     // properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ObjectModified, null, hpdObject.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -22,6 +22,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
    /// <summary>
    /// Wraps an outer dimension occurrence by ID. Every member re-resolves the live object through
    /// HpdAccessBegin instead of holding a reference to it.
@@ -184,7 +185,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                // Raised after the new list is assigned, so listeners see the updated properties
                // for this parent organizer under the "Properties" attribute name.
-               Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceAttrChanged, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
+               Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
                HpdAccessEnd(hpdObject);
             }
             catch (Exception exception)

@@ -18,6 +18,7 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Wraps a board-drawing part by its ID only; every member looks the underlying object up again
     /// through HpdAccessBegin, so a stale or deleted ID fails on access rather than at
@@ -85,7 +86,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     dataSrc.Properties = HpdPropertyList;
                     // Unlike the other setters, this assignment does not go through the undo
                     // storage command; only the change event is raised.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropertiesOccChanged, null, new object[] { dataSrc?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { dataSrc?.ParentOrganizer, "Properties" });
 
                     this.HpdAccessEnd(dataSrc);
                 }

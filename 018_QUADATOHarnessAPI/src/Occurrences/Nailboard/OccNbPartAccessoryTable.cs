@@ -65,7 +65,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     parentTable.Properties = newProps;
                     // The notification goes out through the parent organizer with "Properties" as
                     // the member name, matching the other table types.
-                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.ChangeUserPropertyOccurrence,
+                    Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update,
                     null, new object[] { parentTable?.ParentOrganizer, "Properties" });
 
                     HpdAccessEnd(_table);

@@ -72,7 +72,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     tmpObject.Properties = propertyList;
                     // Listeners are told about the change after the assignment, with the parent
                     // organizer as the event source.
-                    HpCommon.Singleton<HpDCore.Events.EventProvider>.Instance.Invoke(HpDCore.Events.NamedEvents.PropertiesChanged, null, new object[] { tmpObject?.ParentOrganizer, "Properties" });
+                    HpCommon.Singleton<HpDCore.Events.EventProvider>.Instance.Invoke(HpDCore.Events.NamedEvents.PropGrid_Update, null, new object[] { tmpObject?.ParentOrganizer, "Properties" });
 
                     // release resources (makes object valid)
                     HpdAccessEnd(patternLegendTable);

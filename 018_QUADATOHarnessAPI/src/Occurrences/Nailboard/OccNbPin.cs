@@ -1130,7 +1130,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     oldValue.Properties = newValue;
                     // After the property list is swapped, listeners get a Notify event naming the
                     // parent organizer and "Properties", so they can refresh.
-                    HCommon.Singleton<HCore.Events.EventProvider>.Instance.Invoke(HCore.Events.NamedEvents.Notify, null,
+                    HCommon.Singleton<HCore.Events.EventProvider>.Instance.Invoke(HCore.Events.NamedEvents.PropGrid_Update, null,
                         new object[] { oldValue?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdObject);
                 }

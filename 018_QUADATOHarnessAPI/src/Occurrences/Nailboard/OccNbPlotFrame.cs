@@ -136,7 +136,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObj.Properties = udps;
                     // The modified event fires after the assignment, so listeners see the new
                     // list. Its last argument names the changed member as "Properties".
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.HarnessRootPropertyModifiedNamedEvent, null, hpdObj?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObj?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception ex)

@@ -62,7 +62,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = propertyList;
                     // Raised against the parent organizer so listeners see the "Properties"
                     // change; it is raised before the ID is refreshed.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccEvtDataChanged, null, hpdObject?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)

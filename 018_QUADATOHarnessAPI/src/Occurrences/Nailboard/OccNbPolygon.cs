@@ -21,6 +21,7 @@ using QUADATO.Harness.API.Internal;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// The OccNbPolygn class is the API representation of the QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNPolygon class.
     /// OccNbPolygon is a closed polygonal chain that is drawn with a line and, which is over filled. In contrast to the OccNbPolyline class, the OccNbPolygon class returns a closed shape composed of straight line segments and points. 
@@ -94,7 +95,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Assigning the properties directly does not issue a property command, so
                     // listeners are told through the model-properties event, keyed by the parent
                     // organizer and the name of the changed property.
-                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.MODEL_PROPERTIES_CHANGED, (object)null, new object[]
+                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, (object)null, new object[]
                     {
                     hpdPolygon?.ParentOrganizer,
                     nameof (HpdOccNpPolygon.Properties)

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The change notification goes out with the parent organizer and the name
                     // "Properties". If the cast occurrence is null, the organizer argument is
                     // null.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertyChanged, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { baseOccurrence?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdOccurrence);
                 }
                 catch (Exception ex)

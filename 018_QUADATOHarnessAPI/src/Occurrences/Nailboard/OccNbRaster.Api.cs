@@ -139,7 +139,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = propertyList;
                     // Listeners are told about the change under the title "Properties"; this write
                     // does not go through the undoable property command.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ObjectPropertiesChanged, null, hpdObject.ParentOrganizer,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer,
                         "Properties");
                     HpdAccessEnd(hpdObject);
                 }

@@ -75,7 +75,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Raises the property-list-changed event against the parent organizer so
                     // listeners see the new list. This goes through the event provider, not
                     // through the undo-aware property storage used by the scalar setters.
-                    EventProvider.Instance.Invoke(NamedEvents.NodePropertyContainerPropertyListChangedEvent, null, hpdOccurrence?.ParentOrganizer, "Properties");
+                    EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOccurrence?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdOccurrence);
                 }
                 catch (Exception ex)

@@ -93,7 +93,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdOccurrence.Properties = propList;
                     // Listeners are notified through the parent organizer under the "Properties"
                     // key after the write.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProjectDataChanged, null, hpdOccurrence?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOccurrence?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdOccurrence);
                 }

@@ -81,7 +81,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // all.
                     occResistorTableHpd.Properties = propList;
                     // Listeners are told after the replacement, so they read the new properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertiesModified, null, occResistorTableHpd.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, occResistorTableHpd.ParentOrganizer, "Properties");
                     HpdAccessEnd(occResistorTableHpd);
                 }
                 catch (Exception e)

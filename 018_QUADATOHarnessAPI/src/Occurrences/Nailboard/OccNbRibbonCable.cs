@@ -96,7 +96,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // Listeners are told only after the new list is stored, so a handler that
                     // reads the organizer sees the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrenceStatic_PropertyChanged, null, new object[] { obj?.ParentOrganizer, nameof(obj.Properties) });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { obj?.ParentOrganizer, nameof(obj.Properties) });
                     this.HpdAccessEnd(obj);
                 }
                 catch (Exception ex)
@@ -277,7 +277,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     FlexColor oldValue = hpdObj.Color;
                     // The API colour value is wrapped in a new FlexColor, so the stored colour is
                     // separate from the object the caller passed in.
-                    FlexColor newValue = new FlexColor(value.Value);
+                    FlexColor newValue = new FlexColor((System.Drawing.Color)value.Value);
 
                     PropertyInfo property = hpdObj.GetType().GetProperty("Color");
                     property.SetValue(hpdObj, newValue);

@@ -100,7 +100,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     occFlatTie.Properties = tempList; //Bam! This is the moment when user prop is assigned (also with Value (value). It is here because UserDefinedProperties is propper validation mechanism
 
                     // Notifies the parent organizer only after the new list is assigned.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.EntitySecondPhaseOperation, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         new object[] { occFlatTie?.ParentOrganizer, "Properties" });
                     
                     this.HpdAccessEnd(occFlatTie);

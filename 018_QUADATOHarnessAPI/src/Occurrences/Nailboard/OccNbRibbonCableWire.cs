@@ -81,7 +81,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                // The master-data event is raised on the parent organizer after the assignment, so
                // listeners see the new list when they react.
-               Singleton<EventProvider>.Instance.Invoke(NamedEvents.HpdMasterDataChanged, null, hpdObject.ParentOrganizer,
+               Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer,
                   nameof(hpdObject.Properties));
 
                HpdAccessEnd(hpdObject);

@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 			    try
 			    {
 				    OccNFlatLabelPoint label = HpdAccessBegin(ApiDataReaderRequest.Common);
-				    bindingList = new BindingList<UserDefinedProperty>((from p in label.Properties.Select((Property p) => new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList<UserDefinedProperty>()
+				    bindingList = new BindingList<UserDefinedProperty>((from p in label.Properties.Select((QUADATO.Harness.Core.Props.Property p) => new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList<UserDefinedProperty>()
 					    select p).ToList<UserDefinedProperty>());
 				    // The list is built before the handler is attached, so filling it raises no
 				    // change events.
@@ -105,7 +105,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				    parentOrganizer.Properties = propertyList;
 				    // The event is raised with the label's parent organizer and the name
 				    // "Properties".
-				    Singleton<EventProvider>.Instance.Invoke(NamedEvents.UserDefinedPropertiesChanged, null, new object[]
+				    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
 				    {
 					    parentOrganizer?.ParentOrganizer,
 					    "Properties"

@@ -81,7 +81,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
           // Raised after the swap so that listeners reading the organizer's "Properties" see the
           // new list.
-          Singleton<EventProvider>.Instance.Invoke(NamedEvents.PROPERTY_STORAGE_UI_CHANGED, null, hpObject?.ParentOrganizer,  "Properties");
+          Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpObject?.ParentOrganizer,  "Properties");
 
           HpdAccessEnd(hpObject);
         }

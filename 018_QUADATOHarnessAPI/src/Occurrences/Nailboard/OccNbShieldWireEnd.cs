@@ -11,6 +11,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     
     /// <summary>
     /// API wrapper for one end of a shield wire. It links the end to its wire, to the owning

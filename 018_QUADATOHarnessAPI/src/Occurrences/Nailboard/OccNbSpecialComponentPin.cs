@@ -165,7 +165,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     // Unlike Position, a null value is checked inside the try, so that exception
                     // goes through the resolver.
-                    Validations.ValidateNonNullArguments(() => { return new object[] { value }; });
+                    Validations.ValidateNonNullArguments(() => new object[] { value });
                     HpD.Occurrences.Nailboard.OccNPinSplice hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     var oldValue = hpdObject.Width_VH;
@@ -217,12 +217,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             {
                 try
                 {
-                    Validations.ValidateNonNullArguments(() => { return new object[] { value }; });
+                    Validations.ValidateNonNullArguments(() => new object[] { value });
 
                     HpD.Occurrences.Nailboard.OccNPinSplice hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var oldValue = hpdObject.Color;
                     // The colour is stored as a FlexColor built from the API colour value.
-                    var newValue = new FlexColor(value.Value);
+                    var newValue = new FlexColor((System.Drawing.Color)value.Value);
                     PropertyInfo info = hpdObject.GetType().GetProperty(nameof(hpdObject.Color));
                     info.SetValue(hpdObject, newValue);
                     // The property group follows the same EditorAttribute rule as LineThickness.

@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdOcc.Properties = newPropers;
                     // The attachment-changed event is raised with the parent organizer so
                     // listeners can refresh the "Properties" view.
-                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.RegisteredObjectAttachmentChanged,
+                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update,
                         null, new object[] { hpdOcc?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdOcc);
                 }

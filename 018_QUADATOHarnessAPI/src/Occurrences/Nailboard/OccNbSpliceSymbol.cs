@@ -75,7 +75,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // user-defined property.
                     occSpliceSymbolHpd.Properties = propList;
                     // The event fires after the replacement so listeners see the new properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertiesModified, null, occSpliceSymbolHpd.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, occSpliceSymbolHpd.ParentOrganizer, "Properties");
                     HpdAccessEnd(occSpliceSymbolHpd);
                 }
                 catch (Exception e)

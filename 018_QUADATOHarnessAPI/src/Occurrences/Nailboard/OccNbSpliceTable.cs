@@ -77,7 +77,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Replaces all existing properties; an empty value clears them.
                     occSpliceTableHpd.Properties = propList;
                     // Listeners are notified once the new list is in place.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertiesModified, null, occSpliceTableHpd.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, occSpliceTableHpd.ParentOrganizer, "Properties");
                     HpdAccessEnd(occSpliceTableHpd);
                 }
                 catch (Exception e)

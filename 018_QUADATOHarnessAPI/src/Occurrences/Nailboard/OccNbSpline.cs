@@ -118,7 +118,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The change event is raised only after the new list has been assigned, so
                     // listeners read the updated properties.
                     Singleton<EventProvider>.Instance.Invoke(
-                        NamedEvents.OccurrencePropertyChanged, null, nSpl?.ParentOrganizer, "Properties");
+                        NamedEvents.PropGrid_Update, null, nSpl?.ParentOrganizer, "Properties");
                     HpdAccessEnd(nSpl);
                 }
                 catch (Exception ex)

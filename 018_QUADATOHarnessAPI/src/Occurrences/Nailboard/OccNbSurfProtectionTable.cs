@@ -17,6 +17,7 @@ using QUADATO.Harness.API.Internal;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Class representing nail board surface protection table.
     /// </summary>
@@ -64,7 +65,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Replaces the stored list wholesale; entries absent from value are removed.
                     context.Properties = list;
                     // Raised after storing, so listeners observe the new properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnIODocumentModified, null, context?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, context?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -23,6 +23,7 @@ using static QUADATO.Harness.API.Common.Validations;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents a schematic nailboard symbol occurrence in a document.
     /// </summary>

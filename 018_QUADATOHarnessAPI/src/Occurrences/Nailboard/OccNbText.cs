@@ -18,6 +18,7 @@ using QUADATO.Harness.MathLib.Styling;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// This is a class that holds the information about a Nailboard Text.
     /// </summary>
@@ -160,7 +161,7 @@ public   class OccNbText : BaseNbGeometricObject, IOccText
                     occurrence.Properties = properties;
                     // This raises the organizer-modified event for "Properties" directly and adds
                     // no undo command, unlike the scalar setters below.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccOrganizerModified, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         new object[] {occurrence.ParentOrganizer, "Properties"});
 
                     HpdAccessEnd(occurrence);

@@ -123,7 +123,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					OccNTwist hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 					// Each custom property is wrapped with a new API property, so the returned
 					// list is a fresh snapshot made on every read.
-					properties = new BindingList<UserDefinedProperty>(hpdObject.Properties.Select((Property p) => new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList());
+					properties = new BindingList<UserDefinedProperty>(hpdObject.Properties.Select((QUADATO.Harness.Core.Props.Property p) => new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList());
 					properties.RaiseListChangedEvents = true;
 					// Edits made to the returned list are pushed back through this handler. A list
 					// built when the read fails, or one obtained earlier, carries no such link.
@@ -156,7 +156,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 					// Listeners are notified with the parent organizer and the member name
 					// "Properties". No old and new values are passed, unlike the storage command
 					// used by the other setters.
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnPropertyListChanged, null, new object[]
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
 					{
 						hpdObject.ParentOrganizer,
 						"Properties"

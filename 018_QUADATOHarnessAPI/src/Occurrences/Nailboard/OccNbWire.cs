@@ -81,7 +81,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Listeners are told that the Properties member of the parent organizer's
                     // occurrence changed. This happens before HpdAccessEnd, so it runs while the
                     // object is still the one found by the current ID.
-                    EventProvider.Instance.Invoke(NamedEvents.OccurrenceUpdate, null, hpdObject?.ParentOrganizer, nameof(ProjectCore.Occurrences.BaseOccurrence.Properties));
+                    EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, nameof(ProjectCore.Occurrences.BaseOccurrence.Properties));
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -213,7 +213,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // The bounding box is read in meters and converted to millimeters, so 0.25 m
                     // is returned as 250 mm.
-                    LengthProperty width = new LengthProperty(hpdObject.GetHarnessBoundingBox().Width, Unit.Meter);
+                    LengthProperty width = new LengthProperty((double)hpdObject.GetHarnessBoundingBox().Width, Unit.Meter);
 
                     HpdAccessEnd(hpdObject);
                     // Conversion happens after HpdAccessEnd because it uses only the copied value
@@ -241,7 +241,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     OccNHarness hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    LengthProperty height = new LengthProperty(hpdObject.GetHarnessBoundingBox().Height, Unit.Meter);
+                    LengthProperty height = new LengthProperty((double)hpdObject.GetHarnessBoundingBox().Height, Unit.Meter);
 
                     HpdAccessEnd(hpdObject);
                     height.Convert(Unit.Millimeter);
@@ -368,7 +368,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
             var monoBase = QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance;
             // The event is raised even when no command invoker exists and nothing was executed.
-            monoBase.Invoke(QUADATO.Harness.Core.Events.NamedEvents.OccurrenceChanged, null, new object[] { harness.ParentOrganizer, propGridName });
+            monoBase.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, new object[] { harness.ParentOrganizer, propGridName });
 
             harness.ParentOrganizer.CurrentView?.Render();
         }
@@ -425,7 +425,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = propertyList;
 
                     var monoBase = QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance;
-                    monoBase.Invoke(QUADATO.Harness.Core.Events.NamedEvents.OccurrenceChanged, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
+                    monoBase.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
 
                     HpdAccessEnd(hpdObject);
                 }

@@ -35,7 +35,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     ret =
-                        new BindingList<UserDefinedProperty>(hpdObject.Properties.Select(p => new UserDefinedProperty(p.PropertyName, CreateApiProperty(p))).ToList()
+                        new BindingList<UserDefinedProperty>(hpdObject.Properties.Select(p => new UserDefinedProperty(p.PropertyName, QUADATO.Harness.API.Internal.ApiObjectFactory.CreateApiProperty(p))).ToList()
                         );
                     ret.RaiseListChangedEvents = true;
                     // Each add, remove or change on the returned list triggers
@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = list;
                     // The host is notified only after the new list is assigned, so listeners read
                     // the updated properties.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccurrencePropertiesChanged, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)

@@ -15,6 +15,7 @@ using QUADATO.Harness.Core.Props.Collections;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// This is a class that holds the information about the Nailboard Wire Terminal.
     /// </summary>
@@ -113,7 +114,7 @@ public   class OccNbWireTerminal : BaseNbOccurrence
                     occurrence.Properties = properties;
                     // The change is announced through the organizer-modified event only; no undo
                     // command is recorded for this assignment.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OccOrganizerModified, null,
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         new object[] {occurrence.ParentOrganizer, "Properties"});
 
                     HpdAccessEnd(occurrence);

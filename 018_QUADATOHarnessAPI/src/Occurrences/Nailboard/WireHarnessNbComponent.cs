@@ -61,7 +61,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             {
                 // A null value is rejected here, outside the try, so that exception does not go
                 // through the resolver.
-                Validations.ValidateNonNullArguments(() => { return new object[] { value }; });
+                Validations.ValidateNonNullArguments(() => new object[] { value });
                 try
                 {
                     HpD.Occurrences.Nailboard.OccNSubHarness hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
@@ -139,7 +139,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // The bounding box is read in metres and returned in millimetres, so a box
                     // 0.25 wide gives 250 mm.
-                    var width = new LengthProperty(hpdObject.GetSubHarnessBoundingBox().Width, Unit.Meter);
+                    var width = new LengthProperty((double)hpdObject.GetSubHarnessBoundingBox().Width, Unit.Meter);
                     HpdAccessEnd(hpdObject);
                     // The conversion happens after HpdAccessEnd, since it works only on the API
                     // value.
@@ -162,7 +162,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     HpD.Occurrences.Nailboard.OccNSubHarness hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var height = new LengthProperty(hpdObject.GetSubHarnessBoundingBox().Height, Unit.Meter);
+                    var height = new LengthProperty((double)hpdObject.GetSubHarnessBoundingBox().Height, Unit.Meter);
                     HpdAccessEnd(hpdObject);
                     height.Convert(Unit.Millimeter);
                     return height;

@@ -330,7 +330,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.Color;
                     // The API color is wrapped in a new FlexColor, so the stored value is separate
                     // from the ColorProperty passed in.
-                    var newValue = new FlexColor(value.Value);
+                    var newValue = new FlexColor((System.Drawing.Color)value.Value);
                     System.Reflection.PropertyInfo prop = hpdObject.GetType().GetProperty("Color");
                     prop.SetValue(hpdObject, newValue);
                     var descriptionArray = prop.GetCustomAttributes(typeof(EditorAttribute), true);

@@ -15,7 +15,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 	/// <summary>
 	/// Represents an occurrence of a workdesk handle.
 	/// </summary>
-	public abstract class BaseWdHandle : BaseWdOccurrence, IGraphicalOccurrence
+	public abstract class BaseWdHandle : BaseWdOccurrence, IGraphicalOccurrence, IExportable3D
 	{
 		#region ctors
 		internal BaseWdHandle( string id ) : base( id ) { }

@@ -16,6 +16,7 @@ using Harness = QUADATO.Harness.API.Occurrences;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Scripting wrapper that holds only an ID and looks up the underlying auxiliary pin on every
     /// access, so a stale wrapper fails with an exception instead of touching a removed object.

@@ -16,6 +16,7 @@ using Harness = QUADATO.Harness.API.Occurrences;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Scripting wrapper for a support plane that holds only an ID and resolves the live plane on
     /// every property access.

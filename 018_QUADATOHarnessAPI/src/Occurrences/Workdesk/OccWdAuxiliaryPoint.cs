@@ -78,7 +78,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
 
 					var hpdOldValue = hpdOcc.Color;
-					var hpdNewValue = new QUADATO.Harness.MathLib.Styling.FlexColor(value.Value);
+					var hpdNewValue = new QUADATO.Harness.MathLib.Styling.FlexColor((System.Drawing.Color)value.Value);
 					var property = ((System.Object)hpdOcc).GetType().GetProperty("Color");
 					// The new color is set through reflection so that the same PropertyInfo also
 					// supplies the name and attributes used for undo below.

@@ -218,7 +218,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					var hpdOldValue = hpdOcc.Color;
 					// The new color is converted to the core FlexColor type before it is stored
 					// and passed to undo.
-					var hpdNewValue = new QUADATO.Harness.MathLib.Styling.FlexColor(value.Value);
+					var hpdNewValue = new QUADATO.Harness.MathLib.Styling.FlexColor((System.Drawing.Color)value.Value);
 					var property = ((System.Object)hpdOcc).GetType().GetProperty("Color");
 					property.SetValue(hpdOcc, hpdNewValue);
 

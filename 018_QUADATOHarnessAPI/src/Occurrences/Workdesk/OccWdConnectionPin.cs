@@ -12,6 +12,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// OccWdConnectionPin class.
     /// </summary>

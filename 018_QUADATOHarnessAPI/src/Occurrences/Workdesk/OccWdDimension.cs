@@ -120,7 +120,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             dimension.ParentOrganizer.CommandInvoker?.ExecuteCommand(command);
             // The change event carries the property name so listeners can tell which value
             // changed.
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ101PropertyOrPartValueChanged, null,
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                 dimension.ParentOrganizer, propertyName);
 
             // The view is redrawn only when one is present; without a current view nothing is

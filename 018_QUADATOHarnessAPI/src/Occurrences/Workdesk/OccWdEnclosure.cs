@@ -14,6 +14,7 @@ using HpdOccurrences=QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     ///     This is an occurrence representing the enclosure in 3D.
     /// </summary>
@@ -68,7 +69,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // Change value
                     QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value 
                         ? BaseOccurrence.VisibilityType.Visible 
-                        : BaseOccurrence.VisibilityType.Invisible;
+                        : BaseOccurrence.VisibilityType.NotVisible;
 
                     // The property is found by its string name; renaming VisibleEnclosure on the
                     // core type makes this null and the setter throws.
@@ -122,7 +123,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.VisibleMountingPanel;
                     
                     // Change value
-                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Invisible;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.NotVisible;
 
                     // The string must match the core property name exactly, and propertyInfo.Name
                     // is what the undo command records.
@@ -177,7 +178,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.VisibleMountingRails;
                     
                     // Change value
-                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Invisible;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.NotVisible;
 
                     // A misspelt or renamed property makes this null and the next line throws,
                     // which the catch then resolves.
@@ -232,7 +233,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.VisibleWireDucts;
                     
                     // Change value
-                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Invisible;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.NotVisible;
 
                     var propertyInfo = hpdObject.GetType().GetProperty("VisibleWireDucts");
                     propertyInfo.SetValue(hpdObject, newValue);
@@ -282,7 +283,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var oldValue = hpdObject.VisibleBusbar;
                     
                     // Change value
-                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Invisible;
+                    QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType newValue = (bool)value.Value ? QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.Visible : QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.VisibilityType.NotVisible;
 
                     
                     // The string has no trailing "s", unlike the WireDucts and MountingRails

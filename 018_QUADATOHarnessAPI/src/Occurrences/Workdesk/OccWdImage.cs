@@ -21,6 +21,7 @@ using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
   /// <summary>
   /// Workdesk image occurrence. Every property access looks up the core OccImage by ID on each
   /// call, so a removed or invalid image is reported on use.
@@ -115,7 +116,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     {
       get
       {
-        return this.GetPosition();
+        return QUADATO.Harness.API.Common.OccPartExtension.GetPosition(this);
       }
       set
       {
@@ -123,7 +124,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
           (object) value
         });
-        this.SetPosition(value);
+        QUADATO.Harness.API.Common.OccPartExtension.SetPosition(this, value);
       }
     }
 
@@ -131,7 +132,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     {
       get
       {
-        return this.GetRotation();
+        return QUADATO.Harness.API.Common.OccPartExtension.GetRotation(this);
       }
       set
       {
@@ -139,7 +140,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
           (object) value
         });
-        this.SetRotation(value);
+        QUADATO.Harness.API.Common.OccPartExtension.SetRotation(this, value);
       }
     }
 

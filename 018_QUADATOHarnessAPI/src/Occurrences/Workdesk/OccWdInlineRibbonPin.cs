@@ -19,6 +19,7 @@ using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
   /// <summary>
   /// Inline ribbon pin occurrence. It has no library part and no wires, and is always reported as
   /// flat.

@@ -150,7 +150,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 			set
 			{
 				Validations.ValidateNonNullArguments(() => new object[] { value });
-				this.SetRotation(value);
+				QUADATO.Harness.API.Common.OccPartExtension.SetRotation(this, value);
 			}
 		}
 		///<summary>

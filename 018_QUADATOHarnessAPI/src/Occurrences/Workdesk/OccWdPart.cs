@@ -277,23 +277,23 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 		
 		public QUADATO.Harness.API.ApiProperties.TransformProperty<QUADATO.Harness.API.ApiProperties.LengthProperty> Position
 		{
-			get { return this.GetPosition(); }
+			get { return QUADATO.Harness.API.Common.OccPartExtension.GetPosition(this); }
 			
 			set
 			{
 				Validations.ValidateNonNullArguments(() => new object[] { value });
-				this.SetPosition(value);
+				QUADATO.Harness.API.Common.OccPartExtension.SetPosition(this, value);
 			}
 		}
 		
 		public QUADATO.Harness.API.ApiProperties.TransformProperty<QUADATO.Harness.API.ApiProperties.AngleProperty> Rotation
 		{
-			get { return this.GetRotation(); }
+			get { return QUADATO.Harness.API.Common.OccPartExtension.GetRotation(this); }
 			
 			set
 			{
 				Validations.ValidateNonNullArguments(() => new object[] { value });
-				this.SetRotation(value);
+				QUADATO.Harness.API.Common.OccPartExtension.SetRotation(this, value);
 			}
 		}
 		

@@ -23,6 +23,7 @@ using Extensions = QUADATO.Harness.API.Common.Extensions;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
 	/// OccWdPattern class. OccWdPattern represents a pattern between two splices with multiple
     /// locations at specified distances between locations.

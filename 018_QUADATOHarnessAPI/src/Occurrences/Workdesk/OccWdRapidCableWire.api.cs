@@ -15,6 +15,7 @@ using IOccPin = QUADATO.Harness.API.Occurrences.Interfaces.IOccPin;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Class <c>OccWdRapidCableWire</c> occurrence in single wire
     /// </summary>
@@ -242,7 +243,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 // The list holds one entry per node, in the order GetNodes returns them.
                 foreach (OccNode node in hpdObject.GetNodes())
                 {
-                    IOccPin iOccPin = node.GetConnectedIOccPin(false);
+                    QUADATO.Harness.ProjectCore.IOccPin iOccPin = node.GetConnectedIOccPin(false);
 
                     // The core pin is turned into its API wrapper by the factory. The "as" cast
                     // passes null when the pin is not a BaseOccurrence.

@@ -16,6 +16,7 @@ using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Scriptable wrapper for an insulator layer on a cable. It holds only the occurrence ID and
     /// looks up the live graph object on every access, so a stale or deleted occurrence fails with

@@ -19,6 +19,7 @@ using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// API wrapper for a quick-routed wire. It holds only the occurrence ID and looks up the core
     /// wire on each access, so it never keeps a core object between calls.

@@ -13,6 +13,7 @@ using ProjectCoreDesignerOccurrences = QUADATO.Harness.ProjectCore.Occurrences.D
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents a resistor occurrence as accessory in the workdesk level.
     /// </summary>

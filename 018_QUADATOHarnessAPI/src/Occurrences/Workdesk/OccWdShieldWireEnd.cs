@@ -394,7 +394,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // Only OccNode occurrences qualify; an id that resolves to another occurrence type is
             // treated as not existing.
-            var result = SelfControler<BaseOccurrence>.FindInstance(_ID) as OccNode;
+            var result = QUADATO.Harness.ProjectCore.SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccNode;
 
             if (null == result)
             {

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     /// <summary>
     /// Represents a subpart for an existing 3D VAU occurrence stored in the components library in the user-created 3D visualization in the Workdesk.
     /// </summary>
-    public class OccWdSubPart : BaseWdOccurrence, IOccSubPart
+    public class OccWdSubPart : BaseWdOccurrence, IOccSubPart, IPartGeneral
     {
         /// <summary>
         /// Gets or sets the collection of user-defined properties.

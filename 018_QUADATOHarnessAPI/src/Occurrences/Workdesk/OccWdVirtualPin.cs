@@ -600,7 +600,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         /// <summary>
         /// Gets whether the pin is an input.
         /// </summary>
-        [ApiExposed, PropModelMapping(typeof(OccVirtualPin), nameof(OccPin.IsInput), DataModifyMethod.Direct), Editable(false)]
+        [ApiExposed, PropModelMapping(typeof(OccVirtualPin), nameof(OccVirtualPin.IsInput), DataModifyMethod.Direct), Editable(false)]
         public BooleanProperty PinInput
         {
             get
@@ -670,7 +670,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         /// <see cref="OccPinExtension.GetStrippingLength(IOccPin)"/>
         /// <see cref="OccPinExtension.SetStrippingLength(IOccPin,LengthProperty)"/>
         /// </summary>
-        [ApiExposed, PropModelMapping(typeof(OccVirtualPin), nameof(OccPin.StrippingLength), DataModifyMethod.Direct, PropertyMapping.LengthMapping), Customized]
+        [ApiExposed, PropModelMapping(typeof(OccVirtualPin), nameof(OccPin.StripLength), DataModifyMethod.Direct, PropertyMapping.LengthMapping), Customized]
         public LengthProperty StrippingLength
         {
             get => this.GetStrippingLength();

@@ -31,6 +31,7 @@ using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// This is an API wrapper around a wire occurrence, identified only by its ID. Each member
     /// resolves the wire through HpdAccessBegin and releases it with HpdAccessEnd. Setters record

@@ -18,6 +18,7 @@ using CoreEnums = QUADATO.Harness.Core.LibEntities.Enums;
 
 namespace QUADATO.Harness.API.Occurrences.Workdesk
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents a workdesk wire end.
     /// </summary>

@@ -16,6 +16,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Describes accessory occurrence object.
     /// </summary>

@@ -15,6 +15,7 @@ using IGraphicalOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IGraphic
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     ///<summary>
     /// Represents an auxiliary object placed in the workspace.
     ///</summary>

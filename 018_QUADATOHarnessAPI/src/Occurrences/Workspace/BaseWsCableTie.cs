@@ -14,6 +14,7 @@ using System.Reflection;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     ///<summary>
     /// Represents a cable tie placed in the workspace.
     ///</summary>

@@ -15,6 +15,7 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Class that models the base occurrence for special components.
     /// </summary>

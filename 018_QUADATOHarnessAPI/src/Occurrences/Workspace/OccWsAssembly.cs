@@ -8,6 +8,7 @@ using System.Collections.Generic;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Specifies occurrence class of assembly type.
     /// </summary>

@@ -213,7 +213,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     OccSupportLine hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The old colour is captured before the reflective set so undo can restore it.
                     FlexColor oldValue = hpdOccurrence.Color;
-                    FlexColor newValue = new FlexColor(value.Value);
+                    FlexColor newValue = new FlexColor((System.Drawing.Color)value.Value);
                     PropertyInfo prop = hpdOccurrence.GetType().GetProperty("Color");
                     prop.SetValue(hpdOccurrence, newValue);
                     // As with Size, the property name is passed as the last argument only when the

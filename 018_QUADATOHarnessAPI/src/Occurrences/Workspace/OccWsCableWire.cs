@@ -16,6 +16,7 @@ using IOccPin = QUADATO.Harness.ProjectCore.IOccPin;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// API wrapper for a cable wire occurrence. It holds only the occurrence ID; every member looks
     /// the core OccWire up again through HpdAccessBegin, so a wrapper whose wire was deleted fails

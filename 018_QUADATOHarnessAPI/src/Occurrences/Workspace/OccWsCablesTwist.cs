@@ -11,6 +11,7 @@ using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents a Cables Twist object.
     /// <para>Applies to wires</para>

@@ -29,7 +29,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 LengthProperty hpdObject;
                 try
                 {
-                    Hpd.OccCenterPlanes hpdInstance = HpdAccessBegin(ID.Common);
+                    Hpd.OccCenterPlanes hpdInstance = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
                     hpdObject = new LengthProperty(hpdInstance.Size);
                     HpdAccessEnd(hpdInstance);
                 }
@@ -49,7 +49,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     // A null value is rejected before the occurrence is touched, so nothing is
                     // written and no command is recorded.
                     Validations.ValidateNonNullArguments(() => value);
-                    Hpd.OccCenterPlanes hpdObject = HpdAccessBegin(ID.Common);
+                    Hpd.OccCenterPlanes hpdObject = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
                     // The old value is captured before the write so the storage command can
                     // restore it on undo.
                     object oldVal = hpdObject.Size;

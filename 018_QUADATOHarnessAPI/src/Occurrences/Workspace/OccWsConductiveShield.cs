@@ -11,6 +11,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
   /// <summary>
   /// Workspace wrapper for a conductive shield occurrence. It holds only an ID, and every property
   /// looks the live object up again through HpdAccessBegin, so a wrapper can outlive the object and

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 {
                     // Each get and set does its own lookup, so a wrapper whose occurrence was
                     // deleted fails on the next access rather than at creation.
-                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
                     hpdObject = new BooleanProperty(hpdInstance.Selectable);
                     HpdAccessEnd(hpdInstance);
                 }
@@ -57,7 +57,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     // A null value is rejected before the lookup, so nothing is changed or
                     // recorded.
                     Validations.ValidateNonNullArguments(() => value);
-                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
                     // The old value is read before the write so the recorded command can undo it.
                     bool oldVal = hpdObject.Selectable;
                     bool newVal = (bool)value.Value;
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                 try
                 {
-                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
                     // Any state other than Shown reads as false.
                     hpdObject = new BooleanProperty(hpdInstance.VisibleEnclosure == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
@@ -195,7 +195,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     // Unlike Selectable, this setter has no explicit null check, so a null value
                     // fails at the Value cast and the resolver turns it into an exception; the
                     // read value must also be a bool for the cast to succeed.
-                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
 
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleEnclosure;
                     // True maps to Shown and false to Hidden, so a setter can never store any
@@ -227,7 +227,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 BooleanProperty hpdObject;
                 try
                 {
-                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
                     // Only Shown maps to true; every other visibility state reads as false.
                     hpdObject = new BooleanProperty(hpdInstance.VisibleMountingPanel == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
@@ -242,7 +242,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 try
                 {
-                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
 
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleMountingPanel;
                     // True maps to Shown and false to Hidden.
@@ -274,7 +274,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                 try
                 {
-                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
                     // Only Shown maps to true.
                     hpdObject = new BooleanProperty(hpdInstance.VisibleMountingRails == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
@@ -289,7 +289,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 try
                 {
-                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
 
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleMountingRails;
                     // True maps to Shown and false to Hidden.
@@ -320,7 +320,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                 try
                 {
-                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
                     // Only Shown maps to true.
                     hpdObject = new BooleanProperty(hpdInstance.VisibleWireDucts == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
@@ -335,7 +335,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 try
                 {
-                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
 
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleWireDucts;
                     // True maps to Shown and false to Hidden.
@@ -366,7 +366,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                 try
                 {
-                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdInstance = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
                     // Only Shown maps to true.
                     hpdObject = new BooleanProperty(hpdInstance.VisibleBusbar == Hpd.OccEnclosure.VisibilityType.Visible);
                     HpdAccessEnd(hpdInstance);
@@ -381,7 +381,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 try
                 {
-                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(ID.Common);
+                    Hpd.OccEnclosure hpdObject = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
 
                     Hpd.OccEnclosure.VisibilityType oldValue = hpdObject.VisibleBusbar;
                     // True maps to Shown and false to Hidden.

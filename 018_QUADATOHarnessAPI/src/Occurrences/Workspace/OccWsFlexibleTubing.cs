@@ -14,6 +14,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Script-facing wrapper for a flexible tubing occurrence. It holds only the occurrence ID and
     /// looks the live object up again on every access, so a wrapper never keeps a stale reference.

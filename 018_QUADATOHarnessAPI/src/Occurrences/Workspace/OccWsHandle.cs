@@ -42,7 +42,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 BooleanProperty hpdObject;
                 try
                 {
-                    Hpd.OccHandle hpdInstance = HpdAccessBegin(ID.Common);
+                    Hpd.OccHandle hpdInstance = HpdAccessBegin(QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest.Common);
 
                     // The underlying value is converted with a cast operator rather than through a
                     // BooleanProperty constructor.

@@ -14,6 +14,7 @@ using IOccCable = QUADATO.Harness.API.Occurrences.Interfaces.IOccCable;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     public class OccWsInsulator : BaseWsOccurrence, IOccInsulator
     {
         public override IList<ApiProperties.UserDefinedProperty> UserDefinedProperties

@@ -65,7 +65,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     // A null property wrapper is rejected before the document is touched.
-                    ValidateNonNullArguments(() => { return new object[] { value }; });
+                    ValidateNonNullArguments(() => new object[] { value });
 
                     OccLatentWire occVirtualWire = HpdAccessBegin(ApiDataReaderRequest.Common);
 

@@ -323,12 +323,12 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         {
             get
             {
-                return this.GetPosition();
+                return QUADATO.Harness.API.Common.OccPartExtension.GetPosition(this);
             }
             set
             {
                 Validations.ValidateNonNullArguments(() => new[] { value });
-                this.SetPosition(value);
+                QUADATO.Harness.API.Common.OccPartExtension.SetPosition(this, value);
             }
         }
         /// <inheritdoc />
@@ -336,12 +336,12 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         {
             get
             {
-                return this.GetRotation();
+                return QUADATO.Harness.API.Common.OccPartExtension.GetRotation(this);
             }
             set
             {
                 Validations.ValidateNonNullArguments(() => new[] { value });
-                this.SetRotation(value);
+                QUADATO.Harness.API.Common.OccPartExtension.SetRotation(this, value);
             }
         }
         /// <summary>

@@ -14,6 +14,7 @@ using QUADATO.Harness.API.Exceptions;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Workspace-occurrence supporting pattern
     /// </summary>

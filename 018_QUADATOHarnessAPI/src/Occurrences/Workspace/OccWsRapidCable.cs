@@ -10,6 +10,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
   /// <summary>
   /// Workspace wrapper for a quickly drawn cable. Its properties delegate to extension helpers;
   /// HpdAccessBegin resolves the ID to an OccCableForked.

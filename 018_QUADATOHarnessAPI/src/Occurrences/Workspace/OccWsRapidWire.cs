@@ -22,6 +22,7 @@ using Property = QUADATO.Harness.API.ApiProperties.Property;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
 	/// <summary>
 	/// This is the plug-in facing wrapper for one rapid wire in the workspace. It holds only the
 	/// wire's ID and fetches the wire again on each access. A wrapper for a wire that was removed
@@ -296,7 +297,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 				// or hold null where a node has no pin that maps to an API occurrence.
 				foreach (var node in hpd.GetNodes())
 				{
-					IOccPin hpdPin = node.GetConnectedIOccPin(false);
+					QUADATO.Harness.ProjectCore.IOccPin hpdPin = node.GetConnectedIOccPin(false);
 					IPinBase apiPin = _occFactory.GetApiOccurrence(hpdPin as BaseOccurrence) as IPinBase;
 					retVal.Add(apiPin);
 				}

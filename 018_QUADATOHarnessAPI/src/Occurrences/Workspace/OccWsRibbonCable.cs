@@ -19,6 +19,7 @@ using QUADATO.Harness.API.Exceptions;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// API wrapper for a workspace ribbon cable. Holds only the occurrence ID, and every member
     /// resolves the underlying object again for each call.
@@ -34,7 +35,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         /// </summary>
         /// <param name="dataRequest"></param>
         /// <returns></returns>
-        internal HpdRibbonCable HpdAccessBegin(Enums.ApiDataReaderRequest dataRequest)
+        internal HpdRibbonCable HpdAccessBegin(Common.Enums.ApiDataReaderRequest dataRequest)
         {
             //Is the API running?
             if (QUADATO.Harness.API.HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)

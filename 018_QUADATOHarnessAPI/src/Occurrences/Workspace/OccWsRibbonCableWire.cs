@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     // A null property wrapper is rejected before the document is touched.
-                    ValidateNonNullArguments(() => { return new object[] { value }; });
+                    ValidateNonNullArguments(() => new object[] { value });
 
                     OccVirtualWire occCableWire = HpdAccessBegin(ApiDataReaderRequest.Common);
 
@@ -199,7 +199,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 try
                 {
-                    ValidateNonNullArguments(() => { return new object[] { value }; });
+                    ValidateNonNullArguments(() => new object[] { value });
 
                     OccVirtualWire occVirtualWire = HpdAccessBegin(ApiDataReaderRequest.Common);
 

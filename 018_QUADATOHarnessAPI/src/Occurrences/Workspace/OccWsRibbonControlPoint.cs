@@ -12,6 +12,7 @@ using ModelOccurrences = QUADATO.Harness.ProjectCore.Occurrences;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents a WS ribbon control point.
     /// </summary>

@@ -13,6 +13,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     ///     This class provides the API access to the Ribbon Pin Occurrence in the WS Graphical View.
     /// </summary>

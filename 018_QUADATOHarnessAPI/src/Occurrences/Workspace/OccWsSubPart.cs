@@ -16,7 +16,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
     /// <summary>
     /// SubPart occurrence.
     /// </summary>
-    public partial class OccWsSubPart : BaseWsOccurrence, IOccSubPart
+    public partial class OccWsSubPart : BaseWsOccurrence, IOccSubPart, IPartGeneral
     {
         /// <inheritdoc />
         public override IList<UserDefinedProperty> UserDefinedProperties
@@ -125,12 +125,12 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         {
             get
             {
-                return this.GetPosition();
+                return QUADATO.Harness.API.Common.OccPartExtension.GetPosition(this);
             }
             set
             {
                 Validations.ValidateNonNullArguments(() => new[] { value });
-                this.SetPosition(value);
+                QUADATO.Harness.API.Common.OccPartExtension.SetPosition(this, value);
             }
         }
         /// <inheritdoc />
@@ -138,12 +138,12 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         {
             get
             {
-                return this.GetRotation();
+                return QUADATO.Harness.API.Common.OccPartExtension.GetRotation(this);
             }
             set
             {
                 Validations.ValidateNonNullArguments(() => new[] { value });
-                this.SetRotation(value);
+                QUADATO.Harness.API.Common.OccPartExtension.SetRotation(this, value);
             }
         }
 

@@ -21,6 +21,7 @@ using QUADATO.Harness.Core;
 using quadato = QUADATO.Harness;
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Wraps one wire occurrence, identified only by its ID string. Every member looks the live
     /// object up again through HpdAccessBegin, so this wrapper holds no wire state of its own and

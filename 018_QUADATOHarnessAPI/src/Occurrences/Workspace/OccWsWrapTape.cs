@@ -14,6 +14,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.API.Occurrences.Workspace
 {
+    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Script-facing wrapper for a wrap tape occurrence. Width and Thickness are read-only. Overlap
     /// can be set either as a length or as a percentage ratio.

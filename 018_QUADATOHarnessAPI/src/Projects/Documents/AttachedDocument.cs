@@ -246,7 +246,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     hpdObject.CustomProperties.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     // The document is marked dirty because the change bypasses
                     // AfterChangeProperty.
-                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentDirty, null, hpdObject);
+                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, hpdObject);
                     HpdAccessEnd(hpdObject);
                 }
                 catch (System.Exception ex)
@@ -405,7 +405,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // Partly loaded data is released before the reread, while an object that holds
                 // only its ID is read directly.
-                if (hpdObject.ReaderStatus > DataReaderStatus.ObjectId)
+                if (hpdObject.ReaderStatus > DataReaderStatus.Common)
                 {
                     hpdObject.DisposeData();
                 }

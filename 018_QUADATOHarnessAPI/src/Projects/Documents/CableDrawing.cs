@@ -20,7 +20,7 @@ using Cdo = QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using CoreLrs = QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing;
 using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence;
-using IOccurrence = QUADATO.Harness.ProjectCore.IOccurrence;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -1086,7 +1086,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 if (!cableDrawing.IsOpened)
                 {
                     cableDrawing.UpdateClosedDocument();
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OdoRemove, null, cableDrawing);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null, cableDrawing);
                     return null;
                 }
                 else
@@ -1100,8 +1100,8 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // The order matters. OdoUpdate is raised for the drawing first, and OdoRemove is
                 // raised after it, so listeners see the update before the removal event.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OdoUpdate, null, cableDrawing);
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OdoRemove, null, cableDrawing);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null, cableDrawing);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null, cableDrawing);
             }
             catch (Exception ex)
             {
@@ -1613,7 +1613,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // raised with no document argument, after the delete.
                 FlexCableDrawing doc = HpdAccessBegin(ApiDataReaderRequest.Common);
                 doc.Project.DeleteDocument(doc);
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OdoRemove, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
             }
             catch (Exception ex)
             {
@@ -1684,7 +1684,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // OdoAdd is raised with this object as the sender, before the check on the result
                 // below. So the event is raised even when SaveAs returned null.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.OdoAdd, this, doc);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, this, doc);
             }
             catch (Exception ex)
             {
@@ -1698,7 +1698,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 throw new OperationFailedException();
             }
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OdoRemove, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
 
             // The returned object is a new API wrapper bound to the new document's ID. This
             // instance still refers to the original drawing.
@@ -1742,7 +1742,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     // rename exceptions through.
                     doc.Project.RenameDocument(doc, value);
 
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.OdoRemove, null);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
                 }
                 catch (Exception ex)
                 {

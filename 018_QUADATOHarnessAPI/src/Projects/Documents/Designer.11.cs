@@ -118,7 +118,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     ValueHolderList valueHolderList = rotation.GetValueHolderList();
                     var vector = new Vector3((float)valueHolders[0].NumVal, (float)valueHolders[1].NumVal, (float)valueHolders[2].NumVal);
                     var vector2 = new Vector3((float)valueHolderList[0].NumVal, (float)valueHolderList[1].NumVal, (float)valueHolderList[2].NumVal);
-                    positionPlace.SetPosRot(vector, vector2, linkType, false);
+                    positionPlace.SetPosRot(vector, vector2, linkType.ToLinkType(), false);
                 }
 
                 RunCommand(cmd);
@@ -432,9 +432,9 @@ namespace QUADATO.Harness.API.Projects.Documents
             // Data is read again only when the loaded level is below the request. Before reading,
             // data above Common is disposed, so a higher level replaces the old one rather than
             // stacking on it. A request at or below the current level returns the object as it is.
-            if (hpdObject.ReaderStatus < dataRequest)
+            if (hpdObject.ReaderStatus < (DataReaderStatus)dataRequest)
             {
-                if (hpdObject.ReaderStatus > ApiDataReaderRequest.Common)
+                if (hpdObject.ReaderStatus > (DataReaderStatus)ApiDataReaderRequest.Common)
                 {
                     hpdObject.DisposeData();
                 }

@@ -5,7 +5,6 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core.Common;
 using System;
 using System.Linq;
-using Enums = QUADATO.Harness.API.LibraryParts.Enums;
 using Props = QUADATO.Harness.Core.Props;
 using Actuator = QUADATO.Harness.Actuator;
 using ApiOcc = QUADATO.Harness.API.Occurrences;
@@ -31,7 +30,6 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;
-using OccConn = QUADATO.Harness.API.Occurrences.ConnectionControlling;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -67,7 +65,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var partCategory = part.PartType;
                 // Only part types in the non-graphical set are accepted; the check uses PartType,
                 // while the error message reports the CLR type name.
-                if (!CategoryTypeExtension.GetAllNonGraphicalTypes().Contains(partCategory))
+                if (!CategoryTypeExtension.GetAllNonGraphicalTypes().Contains(partCategory.ToCategoryType()))
                 {
                     throw new API.Exceptions.ArgumentException($"Library part '{part.GetType().ToString()}' cannot be used for non-graphical accessory.");
                 }
@@ -138,7 +136,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new API.Exceptions.ArgumentException($"Only graphical wire terminals are allowed. {wt.PartNumber} has no graphic.");
                 }
 
-                var command = new Actuator.Commands.Designer.Place_Commands.CmdD3DPlaceGraphicalAccessoryR(designer, new BookmarkList(), false, CoreLibEntsEnum.LinkType.Link, false);
+                var command = new Actuator.Commands.Designer.Place_Commands.CmdD3DPlaceGraphicalAccessoryR(designer, new BookmarkList(), false, CoreLibEntsEnum.LinkType.Mandatory, false);
 
                 var tcRet = GetOccurrenceById(targetOccurrence);
                 // The master check runs before any input is added, so a rejected target leaves the

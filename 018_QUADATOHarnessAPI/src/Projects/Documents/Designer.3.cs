@@ -96,7 +96,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 FlexDesigner designer = PrepareDesigner();
                 // The position is converted to meters in place before its components are read, so
                 // the caller's object is changed as well.
-                _ = position.Convert(Unit.Meter);
+                position.Convert(Unit.Meter);
                 // The components are narrowed from double to float for the engine's vector type.
                 var point = new Vector3((float)position.X.Value, (float)position.Y.Value, (float)position.Z.Value);
 
@@ -155,7 +155,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         {
             // The conversion must come before the components are read; otherwise X, Y and Z would
             // still be in the caller's unit.
-            _ = position.Convert(Unit.Meter);
+            position.Convert(Unit.Meter);
             return new Point3((float)position.X.Value, (float)position.Y.Value, (float)position.Z.Value);
         }
 

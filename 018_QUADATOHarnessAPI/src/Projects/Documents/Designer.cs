@@ -34,7 +34,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using DirectoryNotFoundException = QUADATO.Harness.API.Exceptions.DirectoryNotFoundException;
 using IControlPath = QUADATO.Harness.ProjectCore.IControlPath;
-using IOccurrence = QUADATO.Harness.ProjectCore.IOccurrence;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.Projects.Documents
 {
@@ -490,7 +490,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // For example, a directory of c:\Data, a file name of harness and the extension
                 // step give c:\Data\harness.step.
-                string filePath = Path.Combine(directoryPath, fileName + "." + extension);
+                string filePath = System.IO.Path.Combine(directoryPath, fileName + "." + extension);
 
                 CmdD3DExportGraphics comm = new CmdD3DExportGraphics(designer, filePath, false);
                 // The export command goes straight through the designer's command invoker instead
@@ -537,7 +537,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // Both occurrences are checked by the commands' own tests before the selection is
                 // touched, so an invalid argument leaves the user's selection as it was.
-                if (!CmdD3DCopyRoute.TestOcc(sourcePathOcc))
+                if (!CmdD3DCopyRoute.TestOcc(new[] { sourcePathOcc }))
                 {
                     throw new ArgumentException("sourcePath occurrence cannot be used for this command.");
                 }
@@ -592,7 +592,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // becomes null.
                 var tieOcc = designer.GetOccurrenceByID(cableTie.ID) as OccTie;
 
-                var mDistance = distance.Convert(Unit.Meter);
+                distance.Convert(Unit.Meter);
                 CmdD3DRepeatTieDynamic comm = new CmdD3DRepeatTieDynamic(designer, tieOcc, (float)distance.Value);
 
                 RunCommand(comm);

@@ -161,7 +161,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 HpdApi.GetInstance().Worker.SaveDocument(document);
                 
                 // Raised only after the worker has saved, so listeners see the saved state.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EntitySaved, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Deposit, null);
 
                 HpdDocAccessEnd(document);
             }
@@ -201,7 +201,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         {
             var organizer = document as FlexBaseOrganizer;
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.EntityChanged, null, document);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, document);
 
             organizer?.CurrentView?.Render();
         }
@@ -212,7 +212,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
             UserDefinedProperties = sender as IList<UserDefinedProperty>;
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.EntityChanged, null, document);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, document);
             (document as FlexBaseOrganizer)?.CurrentView?.Render();
         }
 
@@ -317,7 +317,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     if (CheckBackup(flexEntity))
                     {
                         // Lock the document unless it is opened as read-only
-                        lockInfo = flexEntity.ReaderStatus != DataReaderRequest.OpenedReadOnly ? flexEntity.Lock() : null;
+                        lockInfo = !flexEntity.IsOpenAsReadOnly ? flexEntity.Lock() : null;
                         if (String.IsNullOrEmpty(lockInfo))
                         {
                             try
@@ -326,7 +326,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                                 // path, and the data is then read again from the restored file.
                                 flexEntity.Delete();
                                 FlexIOBase.MoveFile(backupPath, flexEntity.Path, OVER_MODE.UPDATE);
-                                succeeded = flexEntity.Read(DataReaderRequest.Normal);
+                                succeeded = flexEntity.Read(DataReaderRequest.Full);
                             }
                             catch (Exception ex)
                             {

@@ -41,7 +41,7 @@ using QUADATO.Harness.Nailboard.Commands;
 using QUADATO.Harness.Nailboard.Commands.Comon2D;
 using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 using BaseOccurrence = QUADATO.Harness.API.Occurrences.BaseOccurrence;
-using IOccurrence = QUADATO.Harness.ProjectCore.IOccurrence;
+using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 using StudioSettings = QUADATO.Harness.Core.Settings.StudioSettings;
 using IOccLabel = QUADATO.Harness.ProjectCore.IOccLabel;
 
@@ -1314,7 +1314,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // Data that is loaded, but not to the extent needed, is discarded before the new
                 // read; a Locked or lower status is never disposed here.
-                if (drawing.ReaderStatus > DataReaderStatus.Locked)
+                if (drawing.ReaderStatus > DataReaderStatus.Common)
                     drawing.DisposeData();
 
                 drawing.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);
@@ -1609,7 +1609,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var format = (SymbolOutputFormat)exportDrawingType;
                 string visualFilePath = GetExportFilePath(exportDrawingType, directoryPath,  customDrawingName ?? drawing.Name);
 
-                var id = new Actuator.Commands.EPIS.DrawingId(drawing.ID, Core.DrawingSourceType.DrawingFile);
+                var id = new Core.EPIS.DrawingId(drawing.ID, Core.DrawingSourceType.Document);
                 var command = new CmdExport2dDrawingToDocuments(id, visualFilePath, format, drawing.Project);
                 command.Execute();
             }

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 {
                     throw new Exceptions.FileClosedException("Document is closed.");
                 }
-                QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.ReloadPropertyPanel, hpdObject);
+                QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Reload, hpdObject);
                 // HpdAccessEnd releases the full data again; it is skipped when the event or the
                 // check throws, leaving the data loaded.
                 HpdAccessEnd(hpdObject);

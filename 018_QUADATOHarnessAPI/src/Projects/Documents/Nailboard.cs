@@ -225,7 +225,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // ShrinkBundle repeats the document access, the type checks and the distance
                 // measurement. The gap is returned from that call, so this method never calls
                 // HpdAccessEnd itself.
-                return ShrinkBundle(anchorPoint, gripPoint, new LengthProperty(shrink, Unit.Meter));
+                return ShrinkBundle(anchorPoint, gripPoint, new LengthProperty((double)shrink, Unit.Meter));
             }
             catch (Exception e)
             {
@@ -546,7 +546,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 ProjectCore.FlexNailboard flexDocument = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                 flexDocument.Project.DeleteDocument(flexDocument);
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EventDataBindingChanged, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded, null);
             }
             catch (Exception exception)
             {
@@ -595,7 +595,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 original.CommandInvoker.ClearHistoryList();
                 copy = original.SaveAs(name);
                 // Selection is reported for the original document, not for the copy.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.ObjectSelected, this, original);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Selected, this, original);
             }
             catch (Exception exception)
             {
@@ -609,7 +609,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 throw new OperationFailedException();
             }
 
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.EventDataBindingChanged, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded, null);
 
             // The returned wrapper is bound to the copy's ID. This instance stays bound to the
             // original document.
@@ -640,7 +640,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     // Renaming goes through the project, which also handles the file. Failures
                     // come back as the rename, lock and open exceptions listed below.
                     flexDocument.Project.RenameDocument(flexDocument, value);
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.EventDataBindingChanged, null);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded, null);
                 }
                 catch (Exception exception)
                 {
@@ -963,19 +963,19 @@ namespace QUADATO.Harness.API.Projects.Documents
         ///     Gets all environment occurrences in this nailboard.
         /// </summary>
         /// <returns> Environment occurrences collection.</returns>
-        public override IEnumerable<BaseOccurrence> GetEnvironmentOccurrences()
+        public override IEnumerable<QUADATO.Harness.API.Occurrences.BaseOccurrence> GetEnvironmentOccurrences()
         {
             try
             {
                 ProjectCore.Flex2DDrawing drawing = PrepareDrawing();
                 // Print frames come from the drawing organizer. The grids are added after the
                 // release, because each grid property takes its own access to the drawing.
-                List<BaseOccurrence> list = drawing.GetOrganizerOccurrencesIs<OccNPrintFrame, BaseOccurrence>()
+                List<QUADATO.Harness.API.Occurrences.BaseOccurrence> list = drawing.GetOrganizerOccurrencesIs<OccNPrintFrame, QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>()
                     .Select(o => OccFactory.GetApiOccurrence(o)).ToList();
                 HpdAccessEnd(drawing);
                 // The global grid, the local rotation grid and the local grid are always appended,
                 // even when they are null.
-                list.Add(GlobalGrid as BaseOccurrence);
+                list.Add(GlobalGrid as QUADATO.Harness.API.Occurrences.BaseOccurrence);
                 list.Add(LocalRotationGrid);
                 list.Add(LocalGrid);
                 return list;
@@ -1729,7 +1729,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 {
                     // This early return skips HpdAccessEnd.
                     drawing.UpdateClosedDocument();
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.EventDataBindingChanged, null, drawing);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded, null, drawing);
                     return null;
                 }
 
@@ -1740,8 +1740,8 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 HpdAccessEnd(drawing);
 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.CurrentViewChanged, null, drawing);
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EventDataBindingChanged, null, drawing);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Views_Changed, null, drawing);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.UI_RefreshNeeded, null, drawing);
             }
             catch (Exception exception)
             {

@@ -307,7 +307,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     // becomes the complete set.
                     hpdObject.CustomProperties.Clear();
                     hpdObject.CustomProperties.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentPropertyChanged, null, hpdObject);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, hpdObject);
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -769,7 +769,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new OperationFailedException();
                 }
 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentCreated, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
 
                 return variant;
             }
@@ -817,7 +817,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new OperationFailedException();
                 }
 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentCreated, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
 
                 return document;
             }
@@ -973,7 +973,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         {
             if (hpdObject != null)
             {
-                if (hpdObject.ReaderStatus == DataReaderStatus.Writer)
+                if (hpdObject.ReaderStatus == DataReaderStatus.Full)
                 {
                     hpdObject.DisposeData();
                 }
@@ -1039,7 +1039,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // per stored path in order.
                 foreach (var path in hpdObject.LibConnections)
                 {
-                    var connection = Connection.LoadFromFile(path);
+                    var connection = QUADATO.Harness.Core.Library.Connection.LoadFromFile(path);
                     if (connection != null)
                     {
                         try
@@ -1092,7 +1092,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                         CoreSettings.Common.Libraries.Add(connection.ConnectionPath);
                     }
 
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.LibraryConnectionAdded, connection);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Library_Changed, connection);
                 }
                 HpdAccessEnd(hpdObject);
             }
@@ -1128,7 +1128,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new FileOpenedAsReadOnlyException("Project is open as read-only");
                 }
 
-                var connection = BaseLibraryConnection.CreateConnection(Connection.LoadFromFile(connectionFilePath));
+                var connection = BaseLibraryConnection.CreateConnection(QUADATO.Harness.Core.Library.Connection.LoadFromFile(connectionFilePath));
                 AddLibraryConnection(connection);
             }
             catch (Exception ex)
@@ -1170,7 +1170,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     }
 
                     // Removal raises the same LibraryConnectionAdded event that adding raises.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.LibraryConnectionAdded, connection);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Library_Changed, connection);
                 }
                 HpdAccessEnd(hpdObject);
             }
@@ -1227,12 +1227,12 @@ namespace QUADATO.Harness.API.Projects.Documents
 
         internal override void AfterChangeProperty(IFlexStudioDocument document)
         {
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentPropertyChanged, null, document);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, document);
         }
 
         private void ChangeStructure(IFlexStudioDocument document)
         {
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.StructureChanged, null, document);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null, document);
         }
 
         /// <summary>
@@ -1302,8 +1302,8 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw LibrarySystem.LoadException;
                 }
                 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.LibraryConnected, connection.ConnectionPath);
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.LibraryConnectionAdded, connection);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Library_Changed, connection.ConnectionPath);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Library_Changed, connection);
 
                 connection.ResaveConnection();
                 HpdAccessEnd(hpdObject);
@@ -1374,7 +1374,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             // A sender that is not an IList gives null, and the setter then rejects it.
             ElectricalOptions = sender as IList<ElectricalOptionSetting>;
             var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentPropertyChanged, null, hpdObject);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, hpdObject);
         }
 
         /// <summary>
@@ -1385,7 +1385,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         {
             UserDefinedProperties = sender as IList<UserDefinedProperty>;
             var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentPropertyChanged, null, hpdObject);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, hpdObject);
         }
 
         /// <summary>

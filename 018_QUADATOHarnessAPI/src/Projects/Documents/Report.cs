@@ -128,7 +128,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                     // The project-changed event is raised because a rename changes the set of
                     // documents the attached project lists.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtProjectChanged, null); // fire this cause new report could added into attached project
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null); // fire this cause new report could added into attached project
                 } catch (Exception e){
                     // Rename, lock and open failures from the project are passed through as they
                     // are; other exceptions go through the general resolver.
@@ -398,7 +398,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     // refilled from the given list in its order.
                     hpdObject.CustomProperties.Clear();
                     hpdObject.CustomProperties.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtProjectModified, null, hpdObject);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, hpdObject);
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)
@@ -573,7 +573,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                 hpdObject.Project.DeleteDocument(hpdObject);
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtProjectChanged, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
             }
             catch (Exception e)
             {

@@ -78,7 +78,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // Partial data already loaded is dropped before reading the deeper level, so the
                 // object never holds a mix of two reads.
-                if (hpdObject.ReaderStatus > DataReaderStatus.Inactive)
+                if (hpdObject.ReaderStatus > DataReaderStatus.Common)
                     hpdObject.DisposeData();
                 hpdObject.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);
             }
@@ -335,7 +335,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 );
                 // One RevisionChanged notice is raised per replacement, after the new list is in
                 // place.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.RevisionChanged, null, hpdObject);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, hpdObject);
                 HpdAccessEnd(hpdObject);
             }
             catch (Exception e)
@@ -437,7 +437,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             // If sender is not an IList of UserDefinedProperty, the setter receives null and fails
             // inside its try.
             UserDefinedProperties = sender as IList<UserDefinedProperty>;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.RevisionChanged, null, revision);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, revision);
         }
         #endregion
     }

@@ -117,7 +117,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                     // Listeners are told of the change before the view renders, so anything they
                     // update is already in place for the redraw.
-                    EventProvider.Instance.Invoke(Events.NamedEvents.FlexObjectChanged, null, hpdObject);
+                    EventProvider.Instance.Invoke(Events.NamedEvents.Project_Refresh, null, hpdObject);
 
                     // CurrentView can be null, for example when no view is shown, so the render is
                     // skipped.
@@ -353,7 +353,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 var revisionedDocument = hpdObject.Project.ReviseDocument(hpdObject);
 
                 // Observers are told to swap the old shell for the new revision.
-                EventProvider.Instance.Invoke(Events.NamedEvents.FlexObjectReplaced, null, hpdObject, revisionedDocument);
+                EventProvider.Instance.Invoke(Events.NamedEvents.Project_Refresh, null, hpdObject, revisionedDocument);
 
                 HpdDocAccessEnd(hpdObject);
             }
@@ -401,7 +401,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // the old shell.
                 HpdDocAccessEnd(hpdObject);
 
-                EventProvider.Instance.Invoke(Events.NamedEvents.FlexObjectReplaced, null, hpdObject, promotedDocument);
+                EventProvider.Instance.Invoke(Events.NamedEvents.Project_Refresh, null, hpdObject, promotedDocument);
 
                 // The returned object wraps the new promoted shell; this instance may no longer be
                 // valid after the call.

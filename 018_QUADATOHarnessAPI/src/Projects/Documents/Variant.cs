@@ -270,7 +270,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                     // Listeners are notified before access ends, while the custom properties are
                     // still loaded.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.UPDATE_USER_PROPERTIES, null, hpdObject);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh, null, hpdObject);
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception e)
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // Access is not ended after deletion; the document list event lets listeners
                 // refresh.
                 hpdObject.Project.DeleteDocument(hpdObject);
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtDocumentListChanged);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
             }
             catch (Exception e)
             {
@@ -364,7 +364,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Renaming happens at project level and may change the underlying file name.
                     hpdObject.Project.RenameDocument(hpdObject, value);
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtDocumentListChanged);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
                 }
                 catch (Exception e)
                 {
@@ -423,7 +423,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // Only data read as Temporary is released here; data read at other levels stays
                 // loaded for later accesses.
-                if (hpdObject.ReaderStatus == DataReaderStatus.Temporary)
+                if (hpdObject.ReaderStatus == DataReaderStatus.Full)
                 {
                     hpdObject.DisposeData();
                 }
@@ -723,7 +723,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new OperationFailedException();
                 }
 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtDocumentListChanged);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
 
                 return attachedDoc;
             }
@@ -1228,7 +1228,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 var hpdDesigner = hpdObject.ImportDesigner(path);
 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtDocumentListChanged);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
 
                 // Access is not ended here, and the list changed event is raised before the API
                 // document is resolved.
@@ -1422,7 +1422,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 }
 
                 Nailboard craetedNailboard = cieator.CreateDrawing(hpdVariant, name, harnesses, displayConfiguration, electricalConfiguration, templatePath) as Nailboard;
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtDocumentListChanged);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
                 return craetedNailboard;
             }
             catch (Exception e)
@@ -1469,7 +1469,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 }
 
                 Nailboard craetedNailboard = cieator.CreateDrawing(hpdVariant, name, harnesses, displayConfiguration, electricalConfiguration) as Nailboard;
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtDocumentListChanged);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
                 return craetedNailboard;
             }
             catch (Exception e)
@@ -1514,7 +1514,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 }
 
                 CableDrawing createdCableDrawing = cieator.CreateDrawing(hpdVariant, name, cableUnits, displayConfiguration, null, templatePath) as CableDrawing;
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtDocumentListChanged);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
                 return createdCableDrawing;
             }
             catch (Exception e)
@@ -1568,7 +1568,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // Here the document list event is raised in finally, so it also fires when
                 // creation failed or was rejected.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EvtDocumentListChanged);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
                 HpdAccessEnd(hpdVariant);
             }
         }

@@ -242,7 +242,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // v projektu odstran cely tenhle workdesk
                 FlexWorkdesk wdesk = HpdAccessBegin(ApiDataReaderRequest.Common);
                 wdesk.Project.DeleteDocument(wdesk);
-                Singleton<EventProvider>.Instance.Invoke(NamedApiEvents.DocumentProperties);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh);
             }
             catch (Exception ex)
             {
@@ -283,7 +283,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 newObject = hpdObject.SaveAs(name);
 
                 // The opened event carries the source object, not the new copy.
-                Singleton<EventProvider>.Instance.Invoke(NamedApiEvents.HpdObjectOpened, this, hpdObject);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.DocumentOpenedByApi, this, hpdObject);
                 hpdObject.OnAfterSaveAs();
             }
             catch (Exception ex)
@@ -294,7 +294,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             if (newObject == null)
                 throw new OperationFailedException();
 
-            Singleton<EventProvider>.Instance.Invoke(NamedApiEvents.DocumentProperties);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh);
             // The returned wrapper is bound to the new copy's ID, while this instance keeps
             // pointing at the source.
             return new Workdesk(newObject.ID);
@@ -321,7 +321,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     // Renaming goes through the project rather than the document, and no
                     // HpdAccessEnd follows it.
                     wdesk.Project.RenameDocument(wdesk, value);
-                    Singleton<EventProvider>.Instance.Invoke(NamedApiEvents.DocumentProperties);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Refresh);
                 }
                 catch (Exception ex)
                 {
@@ -375,7 +375,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // Anything already loaded above Standard is dropped before re-reading, so Read
                 // starts from a clean state instead of layering on partial data.
-                if (wdesk.ReaderStatus > DataReaderStatus.Standard)
+                if (wdesk.ReaderStatus > DataReaderStatus.Common)
                     wdesk.DisposeData();
 
                 wdesk.Read((QUADATO.Harness.ProjectCore.DataReaderRequest)dataRequest);

@@ -241,7 +241,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 				// raised only if the deletion did not throw.
 				hpdObject.Project.DeleteDocument(hpdObject);
 
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.WORKSPACE_STRUCTURE_CHANGED, null);
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
 			}
 			catch (Exception ex)
 			{
@@ -298,7 +298,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 				newWorkspace = hpdObject.SaveAs(name);
 				// The name-changed event is raised before OnAfterSaveAs and before the null check
 				// below. Listeners therefore see it even when no new workspace object is produced.
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.WORKSPACE_NAME_CHANGED, this, new object[] { hpdObject });
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, this, new object[] { hpdObject });
 				hpdObject.OnAfterSaveAs();
 			}
 			catch (Exception ex)
@@ -310,7 +310,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 				throw new OperationFailedException();
 			}
 
-			Singleton<EventProvider>.Instance.Invoke(NamedEvents.WORKSPACE_STRUCTURE_CHANGED, null);
+			Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
 			// The returned wrapper refers to the new file's ID. This instance keeps pointing at
 			// the original document.
 			return new Workspace(newWorkspace.ID);
@@ -340,7 +340,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 					// the project owns the file names. HpdAccessEnd is not called afterwards,
 					// which matches Remove.
 					hpdObject.Project.RenameDocument(hpdObject, value);
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.WORKSPACE_STRUCTURE_CHANGED, null);
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
 				}
 				catch (Exception ex)
 				{

@@ -30,7 +30,7 @@ namespace QUADATO.Harness.API.Projects.SupportClasses
             }
             var result = CreateDesignerInternal(name, variant, templatePath);
             // Raised only after creation returns without an exception.
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProjectWasModified);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
             return result;
         }
 

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.API.Projects.SupportClasses
                 reporterName);
             // Fired before the null check, so listeners see a modification event even when
             // creation failed.
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProjectWasModified);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update);
             if (result == null)
             {
                 throw new OperationFailedException();

@@ -57,7 +57,7 @@ namespace QUADATO.Harness.API.Projects.SupportClasses
 
             // The event fires only after a successful creation, and it fires even when the
             // returned API object is not a Workspace.
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnCreateFromWorkdesk, null);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Structure_Update, null);
 
             return wkspace;
         }

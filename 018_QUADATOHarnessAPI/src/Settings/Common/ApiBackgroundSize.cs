@@ -55,7 +55,7 @@ namespace QUADATO.Harness.API.Settings.Common
             get
             {
                 // Example: a stored 0.297 with millimetres as default unit reads back as 297.
-                LengthProperty length = new LengthProperty(_size.X, Unit.Meter);
+                LengthProperty length = new LengthProperty((double)_size.X, Unit.Meter);
                 LengthUnit lengthUnit = new LengthUnit(CoreSettings.GetUnits().GetDefaultUnit(UnitClass.LENGTH));
                 length.Convert(lengthUnit.SelectedSymbol.Unit);
                 return length;
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.API.Settings.Common
         {
             get
             {
-                LengthProperty length = new LengthProperty(_size.Y, Unit.Meter);
+                LengthProperty length = new LengthProperty((double)_size.Y, Unit.Meter);
                 LengthUnit lengthUnit = new LengthUnit(CoreSettings.GetUnits().GetDefaultUnit(UnitClass.LENGTH));
                 length.Convert(lengthUnit.SelectedSymbol.Unit);
                 return length;
@@ -196,7 +196,7 @@ namespace QUADATO.Harness.API.Settings.Common
             {
                 get
                 {
-                    LengthProperty length = new LengthProperty(_size.X, Unit.Meter);
+                    LengthProperty length = new LengthProperty((double)_size.X, Unit.Meter);
                     LengthUnit lengthUnit = new LengthUnit(CoreSettings.GetUnits().GetDefaultUnit(UnitClass.LENGTH));
                     length.Convert(lengthUnit.SelectedSymbol.Unit);
                     return length;
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.API.Settings.Common
             {
                 get
                 {
-                    LengthProperty length = new LengthProperty(_size.Y, Unit.Meter);
+                    LengthProperty length = new LengthProperty((double)_size.Y, Unit.Meter);
                     LengthUnit lengthUnit = new LengthUnit(CoreSettings.GetUnits().GetDefaultUnit(UnitClass.LENGTH));
                     length.Convert(lengthUnit.SelectedSymbol.Unit);
                     return length;

@@ -1053,11 +1053,11 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			PropDef property = new PropDef(UNIT_CLASS.NUMBER, "LineWidth", PROP_TYPE.DOUBLE);
 			// When the widths differ, the property is created with an empty value.
 			// BorderLinesWidth then returns null for it.
-			peBorderWidth.Property = (sameBorderWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.BorderLines.Width, UNIT.MILLIMETER)) : new Property(property, isEmptyValue: true));
+			peBorderWidth.Property = (sameBorderWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.BorderLines.Width, UNIT.MILLIMETER)) : new Property(property, true));
 			cmsBorderStyle.LinePattern = (sameBorderPattern ? tableConfiguration.TSettings.BorderLines.Pattern : LPattern.Solid);
 			clrBorderColor.Color = (sameBorderColor ? tableConfiguration.TSettings.BorderLines.Color : FlexColor.Invalid);
 			property = new PropDef(UNIT_CLASS.NUMBER, "LineWidth", PROP_TYPE.DOUBLE);
-			peInnerWidth.Property = (sameInnerWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.InnerLines.Width, UNIT.MILLIMETER)) : new Property(property, isEmptyValue: true));
+			peInnerWidth.Property = (sameInnerWidth ? new Property(property, new ValueHolder((double)tableConfiguration.TSettings.InnerLines.Width, UNIT.MILLIMETER)) : new Property(property, true));
 			cmsInnerStyle.LinePattern = (sameInnerPattern ? tableConfiguration.TSettings.InnerLines.Pattern : LPattern.Solid);
 			clrInnerColor.Color = (sameInnerColor ? tableConfiguration.TSettings.InnerLines.Color : FlexColor.Invalid);
 			cmfCaptionFont.FontFamilyName = (sameCaptionFont ? tableConfiguration.TSettings.CaptionText.TextFont.FamilyName : "");

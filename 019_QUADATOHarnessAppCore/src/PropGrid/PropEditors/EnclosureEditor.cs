@@ -179,22 +179,22 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                         // GetCheckState turns Invisible plus a Visible first item into
                         // Indeterminate, which is the mixed state.
                         if (nextItem.VisibleEnclosure != firstItem.VisibleEnclosure)
-                            visibleEnclosure = BaseOccurrence.VisibilityType.Invisible;
+                            visibleEnclosure = BaseOccurrence.VisibilityType.NotVisible;
 
                         if (nextItem.VisibleMountingPanel != firstItem.VisibleMountingPanel)
-                            visibleMountingPanel = BaseOccurrence.VisibilityType.Invisible;
+                            visibleMountingPanel = BaseOccurrence.VisibilityType.NotVisible;
 
                         if (nextItem.VisibleMountingRails != firstItem.VisibleMountingRails)
-                            visibleMountingRails = BaseOccurrence.VisibilityType.Invisible;
+                            visibleMountingRails = BaseOccurrence.VisibilityType.NotVisible;
 
                         if (nextItem.VisibleWireDucts != firstItem.VisibleWireDucts)
-                            visibleWireDucts = BaseOccurrence.VisibilityType.Invisible;
+                            visibleWireDucts = BaseOccurrence.VisibilityType.NotVisible;
 
                         if (nextItem.VisibleWires != firstItem.VisibleWires)
-                            visibleWires = BaseOccurrence.VisibilityType.Invisible;
+                            visibleWires = BaseOccurrence.VisibilityType.NotVisible;
 
                         if (nextItem.VisibleBusbar != firstItem.VisibleBusbar)
-                            visibleBusBar = BaseOccurrence.VisibilityType.Invisible;
+                            visibleBusBar = BaseOccurrence.VisibilityType.NotVisible;
                     }
                 }
 
@@ -323,7 +323,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             {
                 case BaseOccurrence.VisibilityType.Visible:
                     return CheckState.Checked;
-                case BaseOccurrence.VisibilityType.Invisible:
+                case BaseOccurrence.VisibilityType.NotVisible:
                     return CheckState.Unchecked;
                 // NotSet and any other value show as Indeterminate.
                 default:
@@ -338,11 +338,11 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 case CheckState.Checked:
                     return BaseOccurrence.VisibilityType.Visible;
                 case CheckState.Unchecked:
-                    return BaseOccurrence.VisibilityType.Invisible;
+                    return BaseOccurrence.VisibilityType.NotVisible;
                 // Indeterminate maps to NotSet, so the mixed state is sent out as "not set" rather
                 // than as a choice.
                 default:
-                    return BaseOccurrence.VisibilityType.NotSet;
+                    return BaseOccurrence.VisibilityType.NotSpecified;
             }
         }
 
@@ -359,8 +359,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
             // This relies on the enum order, with every value at or below Invisible treated as
             // off. Reordering VisibilityType would change which combinations show Unchecked.
-            if (visibility1 <= BaseOccurrence.VisibilityType.Invisible &&
-                visibility2 <= BaseOccurrence.VisibilityType.Invisible)
+            if (visibility1 <= BaseOccurrence.VisibilityType.NotVisible &&
+                visibility2 <= BaseOccurrence.VisibilityType.NotVisible)
                 return CheckState.Unchecked;
 
             return CheckState.Indeterminate;

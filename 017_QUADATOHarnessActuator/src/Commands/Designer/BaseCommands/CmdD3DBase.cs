@@ -84,13 +84,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
             {
                 // The custom flag is OR-ed onto the existing filter, so earlier filter bits stay
                 // active alongside the delegate.
-                _organizer.HighlightSet.FilterType |= Core.SelectionFilterType.OccurrenceCustom;
+                _organizer.HighlightSet.FilterType |= Core.SelectionFilterType.Custom;
                 _organizer.HighlightSet.CustomSelSetFilterMethod = highlightDelegate;
             }
 
             if (selectDelegate != null)
             {
-                _organizer.SelectSet.FilterType |= Core.SelectionFilterType.OccurrenceCustom;
+                _organizer.SelectSet.FilterType |= Core.SelectionFilterType.Custom;
                 _organizer.SelectSet.CustomSelSetFilterMethod = selectDelegate;
             }
         }
@@ -104,8 +104,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 
             // Assigns rather than clears the flag, so any other filter bits set meanwhile are
             // reset to plain occurrences too.
-            _organizer.HighlightSet.FilterType = Core.SelectionFilterType.Occurrences;
-            _organizer.SelectSet.FilterType = Core.SelectionFilterType.Occurrences;
+            _organizer.HighlightSet.FilterType = Core.SelectionFilterType.Custom;
+            _organizer.SelectSet.FilterType = Core.SelectionFilterType.Custom;
 
             _organizer.HighlightSet.CustomSelSetFilterMethod = null;
             _organizer.SelectSet.CustomSelSetFilterMethod = null;

@@ -86,7 +86,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands {
                 // When the radial grid starts in GridHelper mode, it is switched to DimHelper for
                 // the life of the command, and _tempFixDistance records that it must be switched
                 // back.
-                if (Wdsk.WorkdeskData.LocalRadialGrid.Mode == WdskRadialGridMode.GridHelper) {
+                if (Wdsk.WorkdeskData.LocalRadialGrid.Mode == WdskRadialGridMode.FixedCount) {
                     _tempFixDistance = true; ToggleTemporaryFixedDistance(true);
                 }
             } else {
@@ -105,7 +105,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands {
             // This does nothing unless CreateOperatorDim made the switch, so a mode the user set
             // themselves is never overwritten.
             if (!_tempFixDistance) return;
-            Wdsk.WorkdeskData.LocalRadialGrid.Mode = turnOnDistance ? WdskRadialGridMode.DimHelper : WdskRadialGridMode.GridHelper;
+            Wdsk.WorkdeskData.LocalRadialGrid.Mode = turnOnDistance ? WdskRadialGridMode.FixedDistance : WdskRadialGridMode.FixedCount;
         }
         protected void DetachDimOperatorEvents(OpD3DSimple op) {
             if (UseWYSIWYG) op.MouseMove -= op_MouseMove;

@@ -479,7 +479,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 				Name = "Face",
 				Text = "Face",
 				ShowShortcut = true,
-				MappedAction = MappableAction.F3DActHelperFace.ToString(),
+				MappedAction = MappableAction.SelectHelperFace_Wsp.ToString(),
 				Image = Resources._16_Face.ToBitmap()
 			};
 			actFace.Execute += actFace_Execute;
@@ -491,7 +491,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 				Name = "Free",
 				Text = "Free",
 				ShowShortcut = true,
-				MappedAction = MappableAction.F3DActHelperNone.ToString(),
+				MappedAction = MappableAction.SelectHelperFreepoint_Wsp.ToString(),
 				Image = Resources._16_Free1.ToBitmap()
 			};
 			actNothing.Execute += actNothing_Execute;

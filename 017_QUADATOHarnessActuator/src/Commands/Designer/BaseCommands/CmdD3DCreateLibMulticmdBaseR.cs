@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
         protected virtual BaseSelectWithPredicateRequest<BaseOccurrence>.Args CreateSelectArgs()
         {
             // Single selection without link dialog, filtered by CanSelect.
-            return OccurrenceRequest.CreateArgs(_org, allowMultiSel: false, showLinkDialog: false, predOccSel: CanSelect);
+            return OccurrenceRequest.CreateArgs(_org, multiselect: false, canSelect: CanSelect);
         }
 
         protected abstract string CsdGuidVer { get; }

@@ -51,7 +51,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
         private void Init()
         {
             PlaceEncapsulated = false;
-            _linkType = LinkType.Installation;
+            _linkType = LinkType.None;
             _showLinkDialog = true;
         }
 
@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
         {
             // Chained commands get the occurrence only after the command has finished; before that
             // they get null.
-            get { return _cmdStatus == CommandStatus.Op_Finished ? CreatedOccurrence : null; }
+            get { return _cmdStatus == CommandStatus.FINISHED_SUCCESSFUL ? CreatedOccurrence : null; }
         }
         #region ILibraryPlaceCommand interface
         public CategoryType[] GetCategoryTypes()

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
             // Only one target can be picked, with no link dialog, and CanSelect decides which
             // occurrences qualify.
             yield return new OccurrenceRequest(this, "OccurrenceMaster", OccSelected, _org,
-                                               OccurrenceRequest.CreateArgs(_org, allowMultiSel: false, showLinkDialog:false, predOccSel: CanSelect));
+                                               OccurrenceRequest.CreateArgs(_org, multiselect: false, canSelect: CanSelect));
         }
         /// <summary>
         /// Accepts any occurrence; override to limit valid targets.

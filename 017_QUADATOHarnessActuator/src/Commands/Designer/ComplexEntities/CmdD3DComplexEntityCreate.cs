@@ -165,7 +165,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
         private void AddCEtoTreeview(OccComplexEntity ce)
         {
             // add the oc to the treeview
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.OnCreatingComplexEntity, this, ce);
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, ce);
             // Tree view updates stay disabled during the reload and are re-enabled after it.
             DisableTreeViewUpdate();
             base.Designer.ReloadOccInTreeview(ce, this.HandleTreeviewUpdate);

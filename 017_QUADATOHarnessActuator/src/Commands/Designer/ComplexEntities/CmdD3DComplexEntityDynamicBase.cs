@@ -233,7 +233,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
         {
             // The export writes through this stream; CloseFile casts it back to a writer to
             // finalize it.
-            return FileManager.OpenUpdate(path, FlexStreamFileType.StreamBitSeq, COMPRESSED, 512, true, 500f);
+            return FileManager.OpenUpdate(path, FlexStreamFileType.Sequential, COMPRESSED, 512, true, 500f);
         }
 
         protected override void CloseFile(IFlexReader file)

@@ -428,7 +428,7 @@ public class CmdD3DComplexEntityAddDynamic : CmdD3DComplexEntityDynamicBase
                 }
 
                 writer = FileManager.OpenUpdate(filename
-                                                   , FlexStreamFileType.ClipboardFile
+                                                   , FlexStreamFileType.Misc
                                                    , COMPRESSED
                                                    , 512
                                                    , true

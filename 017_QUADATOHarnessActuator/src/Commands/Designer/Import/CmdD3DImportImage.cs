@@ -208,7 +208,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 
                 // load image
                 var bc = lc.ImageCache.CreateFromFile(_filename);
-                var te = lc.TextureCache.CreateTexture(bc, TextureMagFilter.Linear, TextureWrap.Repeat, TextureMapping.Flat, TextureMinFilter.LinearMipMapLinear);
+                var te = lc.TextureCache.CreateTexture(bc, TextureMagFilter.Linear, TextureWrap.Repeat, TextureMapping.DiffuseMapping, TextureMinFilter.LinearMipMapLinear);
                 bg.Style = new Style(ImageOcc.Name + IOTools.GetLastModifiedDate(_filename).ToFileTimeUtc())
                 {
                     Diffuse = FlexColor.White,

@@ -139,7 +139,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
             if (lc != null)
             {
                 var bc = lc.ImageCache.CreateFromFile(_file);
-                var te = lc.TextureCache.CreateTexture(bc, TextureMagFilter.Linear, TextureWrap.Repeat, TextureMapping.Flat, TextureMinFilter.LinearMipMapLinear);
+                var te = lc.TextureCache.CreateTexture(bc, TextureMagFilter.Linear, TextureWrap.Repeat, TextureMapping.DiffuseMapping, TextureMinFilter.LinearMipMapLinear);
                 // The style key joins the image name and the file's modified time, so a file
                 // changed on disk gets a new style key instead of reusing the old one.
                 bg.Style = new Style(ImageOcc.Name + IOTools.GetLastModifiedDate(_file).ToFileTimeUtc())

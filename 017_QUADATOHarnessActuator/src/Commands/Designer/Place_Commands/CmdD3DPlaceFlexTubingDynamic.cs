@@ -29,7 +29,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         /// <param name="snappedPositions">A collection of snapped positions.</param>
         /// <param name="linkType">Determines what kind of link should be created.</param>
         public CmdD3DPlaceFlexTubingDynamic(FlexBaseOrganizer org, BookmarkList bookmarks, GUIDVer part, CmdRunEnv environment, List<SnappedPositionData> snappedPositions, LinkType linkType)
-            : base(org, bookmarks, CategoryType.FlexTubing, part, environment, snappedPositions, linkType)
+            : base(org, bookmarks, CategoryType.FlexTube, part, environment, snappedPositions, linkType)
         {
         }
 
@@ -43,7 +43,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         /// <param name="bundle">The occurrence that has been selected.</param>
         /// <param name="linkType">Determines what kind of link should be created.</param>
         public CmdD3DPlaceFlexTubingDynamic(FlexBaseOrganizer org, BookmarkList bookmarks, GUIDVer part, CmdRunEnv environment, OccBundle bundle, LinkType linkType)
-            : base(org, bookmarks, CategoryType.FlexTubing, part, environment, bundle, linkType)
+            : base(org, bookmarks, CategoryType.FlexTube, part, environment, bundle, linkType)
         {
         }
 

@@ -207,7 +207,7 @@ public  class CmdD3DPlaceGraphicalAccessoryR : BaseRecordableOccCommand, ICreate
             // stay visible while the master is picked.
             occ.ReAttachGraphics(ConstructionParent);
 
-            Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.OccSwapped,_org,occ);
+            Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.Occ_Changed,_org,occ);
         }
 
         RenderControl();

@@ -90,7 +90,7 @@ public class CmdD3DPlaceRPUndefinedCableR : BaseRecordableOccMulticommand, ICrea
         // Only the first wire's ends give the flat cable its source and target control points.
         ControlPointReference sourceCp = new ControlPointReference((OccControlPoint)list[0].SourceConnectablePartCp);
         ControlPointReference targetCp = new ControlPointReference((OccControlPoint)list[0].TargetConnectablePartCp);
-        Command cmd = new CmdD3DPlaceRpFlatCableDynamic((FlexDesigner)_org, _cable as FlatCable, sourceCp, targetCp, LinkType.DynamicLink, _cable.GUID, _model, _dataSearcher);
+        Command cmd = new CmdD3DPlaceRpFlatCableDynamic((FlexDesigner)_org, _cable as FlatCable, sourceCp, targetCp, LinkType.None, _cable.GUID, _model, _dataSearcher);
         CommandBatch<Command> batch = new CommandBatch<Command>(4);
         batch.AddCommand(cmd, Enumerable.Empty<Core.Commands.Recordable.Recorder.Serializer.Input>());
         RunCommandBatch(batch);
@@ -100,8 +100,8 @@ public class CmdD3DPlaceRPUndefinedCableR : BaseRecordableOccMulticommand, ICrea
     {
         // Round cables reuse the forked cable placement with side A controls and the cable's
         // existing part GuidVer; mapped connectors are ignored.
-        var userControl = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(Core.UIFactory.UIObject.IForkedCableControl, OccCablesSubpartGraph.SIDE.Left);
-        var cableExtensionControl = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(Core.UIFactory.UIObject.IfrmConnectWires);
+        var userControl = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(Core.UIFactory.UIObject.ctrl_Designer_ForkedPathPlace, OccCablesSubpartGraph.SIDE.Left);
+        var cableExtensionControl = _org.CurrentView.UserControlFactory_Create<CmdD3DPlaceCableBase.IfrmConnectWires>(Core.UIFactory.UIObject.frm_Designer_ConnectCableWires);
         Command cmd = new CmdD3DPlaceCableForkedAH((FlexDesigner)_org, null, cableExtensionControl, userControl, _org.GetRuntimeEnvironment())
         {
             PartGuidVer = _cable.GuidVer,

@@ -68,7 +68,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             get
             {
-                if (_cmdStatus == Core.Commands.CommandStatus.Completed)
+                if (_cmdStatus == Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     return DestOcc;
                 }

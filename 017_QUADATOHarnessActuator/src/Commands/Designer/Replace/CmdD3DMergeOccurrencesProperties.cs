@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             {
                 // Passes NewOcc down the chain only after a completed run, so later commands never
                 // receive an occurrence whose properties were not merged.
-                if (_cmdStatus == CommandStatus.Completed)
+                if (_cmdStatus == CommandStatus.FINISHED_SUCCESSFUL)
                 {
                     return NewOcc;
                 }

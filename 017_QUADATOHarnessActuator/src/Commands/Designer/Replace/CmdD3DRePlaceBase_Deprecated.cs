@@ -594,7 +594,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             // External links are allowed only when the linked-parts dialog is shown.
             return org.OccurrenceFactory.CreateOccurrenceFromLibrary(part.GUID, part.Version, org,
                 showLinkedPartsDialog,
-                showLinkedPartsDialog ? LinkType.ApiAndExternalLink : LinkType.OnlyApiLink, true);
+                showLinkedPartsDialog ? LinkType.None : LinkType.Mandatory, true);
         }
 
         #endregion helping methods

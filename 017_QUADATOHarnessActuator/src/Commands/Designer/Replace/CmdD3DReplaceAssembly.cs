@@ -46,7 +46,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         public CmdD3DReplaceAssembly(FlexBaseOrganizer organizer, IRenderable parentNode, BookmarkList bookmarks)
             : base(organizer, bookmarks, true)
         {
-            _category = new CategoryType[] { CategoryType.E3D_ASSEMBLY, CategoryType.E3D_ASSEMBLY_OF_STANDARDPART };
+            _category = new CategoryType[] { CategoryType.Assembly, CategoryType.Assembly };
             _zeroStepMessage = "csdGuidReplaceAssembly";
         }
 
@@ -388,7 +388,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     };
                     cmd_createAssembly.SetInputProvider(_invoker == null ? new InputProvider() : _invoker.InputProvider);
                     // The new assembly is placed at the old one's position and rotation.
-                    cmd_createAssembly.SetPosRot(oldAsm.Translation(), oldAsm.Rotation(), LinkType.Undefined, false);
+                    cmd_createAssembly.SetPosRot(oldAsm.Translation(), oldAsm.Rotation(), LinkType.None, false);
                     cmd_createAssembly.Execute();
                     BaseAssemblyOcc newAsm = cmd_createAssembly.CreatedOccurrence as BaseAssemblyOcc;
                     newAsm.Name = oldAsm.Name;
@@ -617,9 +617,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     {
                         // A leading part is only matched to a library part of the same kind: plain
                         // LP, grommet or clip.
-                        if ((libEntity.Category.Type == CategoryType.ACCESSORY_LP && LPOld.Type == OCC_TYPE.LP) ||
-                                (libEntity.Category.Type == CategoryType.ACCESORCY_LP_GROMMET && LPOld.Type == OCC_TYPE.LP_GROMMET) ||
-                                (libEntity.Category.Type == CategoryType.ACCESSORY_LP_CLIP && LPOld.Type == OCC_TYPE.LP_CLIP))
+                        if ((libEntity.Category.Type == CategoryType.LeadingPart && LPOld.Type == OCC_TYPE.LP) ||
+                                (libEntity.Category.Type == CategoryType.Grommet && LPOld.Type == OCC_TYPE.LP_GROMMET) ||
+                                (libEntity.Category.Type == CategoryType.Clip && LPOld.Type == OCC_TYPE.LP_CLIP))
                         {
                             ILibraryRePlaceCommand command =
                                     StudioCMDFactory.GetRePlaceCommand(LPOld, _organizer, _bookmarks, libEntity.GuidVer);

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// </summary>
         /// <param name="org">currently used organizer</param>
         /// <param name="bmk">list of bookmarks of the selected components to be replaced</param>
-        public CmdD3DReplaceAttachedPartsR(FlexBaseOrganizer org, BookmarkList bmk) : base(org, bmk, new CategoryType[] { CategoryType.FITTING })
+        public CmdD3DReplaceAttachedPartsR(FlexBaseOrganizer org, BookmarkList bmk) : base(org, bmk, new CategoryType[] { CategoryType.CustomAttached })
         {
         }
         /// <summary>

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         public CmdD3DReplaceCableAH(FlexBaseOrganizer org, BookmarkList bmk) : base(org, bmk)
         {
             _bundles = new Dictionary<OccControlPath, bool>();
-            this._category = new CategoryType[] { CategoryType.AdditionalEquipment };
+            this._category = new CategoryType[] { CategoryType.Cable };
         }
         protected override bool TestOcc(BaseOccurrence what)
         {

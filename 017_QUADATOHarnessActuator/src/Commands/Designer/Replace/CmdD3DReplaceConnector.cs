@@ -380,7 +380,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             // Candidate library parts are limited to the connector group plus free designer
             // connectors.
             _category = CategoryTypeExtension.GetTypes(ct => ct.IsInConnectorGroup())
-                                             .Concat(CategoryType.DesignerConnectorFree.Enumerate())
+                                             .Concat(CategoryType.Connector.Enumerate())
                                              .ToArray();
             _reconnectHelperList = new List<ReconnectWiresHelper>();
             _zeroStepMessage = "csdGuidReplaceCon";
@@ -453,7 +453,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     if (strip != null)
                     {
                         _parentStrip = strip;
-                        _category = new[] {CategoryType.ProjectExternCableFreewayConnector};
+                        _category = new[] {CategoryType.Connector};
                     }
                 }
             }

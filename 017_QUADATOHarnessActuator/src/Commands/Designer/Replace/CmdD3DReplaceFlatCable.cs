@@ -35,7 +35,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 _occurrences.Add(partToReplace);
             }
 
-            _category = new CategoryType[] { CategoryType.cat_General_Data_Carrier_Model };
+            _category = new CategoryType[] { CategoryType.FlatCable };
 
             _zeroStepMessage = "csdGuidReplaceRibbonCable";
         }

@@ -650,7 +650,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// <returns></returns>
         public CategoryType[] GetCategoryTypes()
         {
-            return new[] { CategoryType.FLAT_CABLE };
+            return new[] { CategoryType.FlatCable };
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             if (partToReplace != null)
                 _occurrences.Add(partToReplace);
 
-            _category = new[] { CategoryType.Cable_Ferrules };
+            _category = new[] { CategoryType.Cable };
             _zeroStepMessage = "csdGuidReplaceCable";
         }
 

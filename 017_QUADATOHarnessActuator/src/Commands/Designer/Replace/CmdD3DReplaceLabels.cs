@@ -23,7 +23,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// </summary>
         /// <param name="org">currently used organizer</param>
         /// <param name="bmk">list of bookmarks of the selected components to be replaced</param>
-        public CmdD3DReplaceLabels(FlexBaseOrganizer org, BookmarkList bmk) : base(org, bmk, new CategoryType[] { CategoryType.LABEL }) { }
+        public CmdD3DReplaceLabels(FlexBaseOrganizer org, BookmarkList bmk) : base(org, bmk, new CategoryType[] { CategoryType.Label }) { }
 
         /// <summary>
         /// Constructor of the label replace command.

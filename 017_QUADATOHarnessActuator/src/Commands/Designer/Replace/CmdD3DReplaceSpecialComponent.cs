@@ -322,7 +322,7 @@ public class CmdD3DReplaceSpecialComponent : CmdD3DRePlaceBase_Deprecated<OccSpe
             // Creates one new occurrence per replaced component; any result that is not a special
             // component is skipped.
             var sortedOccs = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(PartGuidVer.GUID, PartGuidVer.Version, _organizer, _showLinkDialog,
-                _showLinkDialog ? LinkType.Normal : LinkType.Link);
+                _showLinkDialog ? LinkType.None : LinkType.Mandatory);
             if (sortedOccs.Occurrence is OccSpecialComponentBase s)
             {
                 _newSpecialComponents.Add(s);

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// </summary>
         /// <param name="org">currently used organizer</param>
         /// <param name="bmk">list of bookmarks of the selected components to be replaced</param>
-        public CmdD3DReplaceSurfaceProtections(FlexBaseOrganizer org, BookmarkList bmk) : this(org, bmk, new CategoryType[] { CategoryType.SURFACEPROT, CategoryType.TUBES, CategoryType.SLEEVES, CategoryType.SPECIALPROTECTION_LOCATION, CategoryType.SPECIALPROTECTION_INLINE, CategoryType.SPECIALPROTECTION_ROUNDROW }) { }
+        public CmdD3DReplaceSurfaceProtections(FlexBaseOrganizer org, BookmarkList bmk) : this(org, bmk, new CategoryType[] { CategoryType.SURFACEPROT, CategoryType.TUBES, CategoryType.SLEEVES, CategoryType.Loom, CategoryType.ShrinkTube, CategoryType.WrapTape }) { }
 
         /// <summary>
         /// This method is called everytime user wants to replace something.

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// </summary>
         /// <param name="org">currently used organizer</param>
         /// <param name="bmk">list of bookmarks of the selected components to be replaced</param>
-        public CmdD3DReplaceTies(FlexBaseOrganizer org, BookmarkList bmk) : base(org, bmk, new CategoryType[] { CategoryType.PLUGGABLE_CP }) { }
+        public CmdD3DReplaceTies(FlexBaseOrganizer org, BookmarkList bmk) : base(org, bmk, new CategoryType[] { CategoryType.Tie }) { }
 
         /// <summary>
         /// Constructor of the ties replace command.

@@ -279,7 +279,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 bool multiple;
                 accessories =
                     _organizer.OccurrenceFactory.GetLinkedParts(_organizer, le, _showLinkDialog,
-                            _showLinkDialog ? LinkType.UserDependent : LinkType.AutomaticIntelligent, out comp,
+                            _showLinkDialog ? LinkType.None : LinkType.Mandatory, out comp,
                             out multiple)
                         .Select(so => so.Occurrence)
                         .ToList();

@@ -34,7 +34,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
 	        var attachedToKeep = designer.GetSlavedOccs(o1, RelationType.Slaved).ToList();
 
-	        var typeToRemove = moveOptional ? LinkType.Optional : LinkType.PartAttachmentMandatory;
+	        var typeToRemove = moveOptional ? LinkType.Optional : LinkType.Mandatory;
 
 	        // Attachments whose link type passes the test against typeToRemove are never moved,
 	        // and their pairs are dropped so the matching below ignores them.
@@ -115,7 +115,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 	            }
 	            // Linked parts the library links do not list are still included, as LinkType.None
 	            // entries with a count of 1.
-	            temporaryList.Select(gv => new GUIDVerLinkEntry(gv, string.Empty, string.Empty, LinkCategory.Normal, LinkType.None, 1.0D, 1, string.Empty)).ForEach(result.Add);
+	            temporaryList.Select(gv => new GUIDVerLinkEntry(gv, string.Empty, string.Empty, LinkCategory.Part, LinkType.None, 1.0D, 1, string.Empty)).ForEach(result.Add);
 	            return result;
             }
 

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             // This restricts the library choice to housings. The step-zero prompt uses this
             // resource key.
-            _category = new[] {CategoryType.EqHousing};
+            _category = new[] {CategoryType.Housing};
             _zeroStepMessage = "csdGuidReplaceHousing";
         }
 
@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             for (int i = 0; i < _occurrences.Count; i++)
             {
                 // create new occurrence from library
-                var sortedOccurrences = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(PartGuidVer.GUID, PartGuidVer.Version, _organizer, _showLinkDialog, _showLinkDialog ? LinkType.NotLinked : LinkType.AlwaysLink, true);
+                var sortedOccurrences = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(PartGuidVer.GUID, PartGuidVer.Version, _organizer, _showLinkDialog, _showLinkDialog ? LinkType.None : LinkType.Mandatory, true);
                 // Only OccPart results are kept. Any other occurrence type is skipped without
                 // creating a part.
                 var newPart = sortedOccurrences.Occurrence as OccPart;

@@ -279,7 +279,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                         }
                         else if (oppositeCP.Count > 1)
                         {
-                            Operator.SelectSet.FilterType = Operator.HighlightSet.FilterType = SelectionFilterType.Filtered;
+                            Operator.SelectSet.FilterType = Operator.HighlightSet.FilterType = SelectionFilterType.Instance;
                             Operator.SelectSet.FilterInstanceList.Clear();
 
                             foreach (BaseOccurrence occ in oppositeCP)

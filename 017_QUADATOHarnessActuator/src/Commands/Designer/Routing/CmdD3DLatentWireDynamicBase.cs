@@ -366,7 +366,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             Designer.AddOccOccRelation(_wire, _enode, RelationType.OCC_OCC_CABLE_WIRE_MASTER_SLAVE_END, 0, QUADATO.Harness.ProjectCore.Organization.Designer.RelationActionDefaults.Node, true);
 
             // Arc interpolation needs a bend radius, so the default is applied.
-            if (_wire.Algorithm == PathInterpolationAlg.HARNESS_3D_ARCS) _wire.InterpolationRadius = _wire.DefaultInterpBendRadius;
+            if (_wire.Algorithm == PathInterpolationAlg.Rounded) _wire.InterpolationRadius = _wire.DefaultInterpBendRadius;
 
             _wire.SetStartEndVectors(true);
         }

@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                             var points = ((IControlPathIndexable)_path).Indexer.GetPointsOfCyl(cylId, true);
                             CmdSessionManager.Instance.ActiveSession.SendMessage(
                             new CmdSessionMessage(_path.ID,
-                                CmdSessionMessage.SubjectType.Polycylinder,
+                                CmdSessionMessage.SubjectType.Reconnect,
                                 new KeyValuePair<string, string>(_data.controlPointID, points[pair.Value == 0 ? 0 : points.Count - 1])));
                         }
                         _data.cylinderIndices = dict;

@@ -99,14 +99,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
         /// Gets the PointFrom
         /// </summary>
         private BaseOccurrence PointFrom {
-            get { return FindInstance<BaseOccurrence>(_ptFromID); }
+            get { return BaseOccurrence.FindInstance(_ptFromID); }
         }
 
         /// <summary>
         /// Gets the PointTo
         /// </summary>
         private BaseOccurrence PointTo {
-            get { return FindInstance<BaseOccurrence>(_ptToID); }
+            get { return BaseOccurrence.FindInstance(_ptToID); }
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
         /// Gets the Path
         /// </summary>
         private BaseOccurrence Path {
-            get { return FindInstance<BaseOccurrence>(_occPathID); }
+            get { return BaseOccurrence.FindInstance(_occPathID); }
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             }
 
             if (_bundleID.Length > 0 && _bundleRnd != null) {
-                var path = FindInstance<BaseOccurrence>(_bundleID) as OccControlPath;
+                var path = BaseOccurrence.FindInstance(_bundleID) as OccControlPath;
                 var cpnts = path.GetControlPointIDs(_bundleRnd.ID).ToArray();
                 // A bundle reconnect ignores the target passed in and uses the branch's own first
                 // or last control point, picked by whether the moved end was the bundle start
@@ -187,9 +187,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             _before = Designer.CreateRelationSnaphotOcc(Path, new Dictionary<BaseOccurrence, RelSnapshot>(), Designer);
             _before = Designer.CreateRelationSnaphotOcc(ControlPointFrom, _before, Designer);
 
-            var pointFrom = (FindInstance<BaseOccurrence>(_ptFromID) as IOccPin);
-            var pointTo = (FindInstance<BaseOccurrence>(_ptToID) as IOccPin);
-            var cableToConnect = (FindInstance<BaseOccurrence>(_occPathID) as OccSingleWireBase);
+            var pointFrom = (BaseOccurrence.FindInstance(_ptFromID) as IOccPin);
+            var pointTo = (BaseOccurrence.FindInstance(_ptToID) as IOccPin);
+            var cableToConnect = (BaseOccurrence.FindInstance(_occPathID) as OccSingleWireBase);
 
             if(cableToConnect != null && pointFrom != null && pointTo != null)
             {
@@ -333,8 +333,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             var occPath = BaseOccurrence.FindInstance(occPathID) as BaseOccurrence;
             var rndPath = RenderableConfig.Find(rndPathID) as R3DPolycylinderBendChecking;
 
-            var pointFrom = FindInstance<BaseOccurrence>(ptFromID);
-            var pointTo = FindInstance<BaseOccurrence>(ptToID);
+            var pointFrom = BaseOccurrence.FindInstance(ptFromID);
+            var pointTo = BaseOccurrence.FindInstance(ptToID);
 
             // Control paths (cables and bundle branches) and flat cables take different routes.
             // Any other kind is left untouched and reports an invalid center.

@@ -112,7 +112,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
 		string GetIDFromMessage(string bundleID, string pointID)
 		{
-			List<CmdSessionMessage> messages = CmdSessionManager.Instance.ActiveSession.GetMessages(bundleID, CmdSessionMessage.SubjectType.ID);
+			List<CmdSessionMessage> messages = CmdSessionManager.Instance.ActiveSession.GetMessages(bundleID, CmdSessionMessage.SubjectType.Reconnect);
 			Dictionary<string, string> idMap = new Dictionary<string, string>();
 			foreach (CmdSessionMessage item in messages)
 			{

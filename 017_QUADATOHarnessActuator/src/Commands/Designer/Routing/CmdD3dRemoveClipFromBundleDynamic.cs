@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 		public override void Execute()
 		{
 			base.Execute();
-			_pathOcc = FlexBase.FindInstance(_pathID) as OccControlPath;
+			_pathOcc = BaseOccurrence.FindInstance(_pathID) as OccControlPath;
 			// Only the first cylinder and index for the clip are kept; any further pairs are
 			// ignored.
 			foreach (var kvp in _pathOcc.Indexer.GetCylsOfPoint(_clipID, false))
@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				break;
 			}
 			// Dimensions on the clip are stored before removal so undo can restore them.
-			ADimHolder.AddOldAD(ADimHolder.GetDimensionsOfPoints(new OccControlPoint[] { FlexBase.FindInstance(_clipID) as OccControlPoint }, _pathOcc), false);
+			ADimHolder.AddOldAD(ADimHolder.GetDimensionsOfPoints(new OccControlPoint[] { BaseOccurrence.FindInstance(_clipID) as OccControlPoint }, _pathOcc), false);
 			Redo();
             Finish();
 		}
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 		{		
 			// Reinserting at the stored index puts the clip back in its original place along the
 			// path.
-			_pathOcc.InsertControlPointAndRelations(_idx, FlexBase.FindInstance(_clipID) as OccControlPoint,
+			_pathOcc.InsertControlPointAndRelations(_idx, BaseOccurrence.FindInstance(_clipID) as OccControlPoint,
 				RenderableConfig.Find(_cylID) as R3DPolycylinderBendChecking, true);
 			ADimHolder.RestoreOld();
 			base.Undo();
@@ -64,7 +64,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 	
 		public override void Redo()
 		{
-			_pathOcc.RemoveControlPointAndRelations(FlexBase.FindInstance(_clipID) as OccControlPoint);
+			_pathOcc.RemoveControlPointAndRelations(BaseOccurrence.FindInstance(_clipID) as OccControlPoint);
 			ADimHolder.RestoreNew();
 			base.Redo();
 		}

@@ -7,7 +7,6 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.Common;
-using static QUADATO.Harness.ProjectCore.OrganizerCore;
 using System.Linq;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Support {
@@ -70,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support {
       public static void SetRoundAlgorithmRadius( this ICmdControlPathConstructorWYSIWYG cmd, OccControlPoint cp)
       {
          var path = cmd.CreatedIPath as OccControlPath;
-         if (path == null || cp == null || path.Algorithm != PathInterpolationAlg.Round)
+         if (path == null || cp == null || path.Algorithm != PathInterpolationAlg.Rounded)
             return;
 
          path.SetRadiusAtPoint(cp);

@@ -405,6 +405,39 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
 
 
 		/// <summary>
+		/// A null argument gives Point3.Invalid. Otherwise the result is the point of the path's
+		/// interpolated axis nearest to the mouse's world location.
+		/// </summary>
+		protected override Point3 TryGetPositionOnPath(FMouseEventArgs eventArguments,
+		                                               R3DPolycylinderInterpolated path)
+		{
+			if (eventArguments == null
+			    || path == null
+			    || path.InterpolatedPoints == null
+			    || path.InterpolatedPoints.Length == 0)
+			{
+				return Point3.Invalid;
+			}
+
+			Point3 mouse = eventArguments.WorldLoc;
+			Point3[] axis = path.InterpolatedPoints;
+			Point3 result = axis[0];
+			for (int i = 1; i < axis.Length; i++)
+			{
+				Vector3 seg = axis[i] - axis[i - 1];
+				float len2 = seg.LengthSquared;
+				float t = len2 > 0f ? Math.Max(0f, Math.Min(1f, Vector3.Dot(mouse - axis[i - 1], seg) / len2)) : 0f;
+				Point3 candidate = new Point3(axis[i - 1].X + seg.X * t, axis[i - 1].Y + seg.Y * t, axis[i - 1].Z + seg.Z * t);
+				if (candidate.DistanceSquaredTo(mouse) < result.DistanceSquaredTo(mouse))
+				{
+					result = candidate;
+				}
+			}
+
+			return result;
+		}
+
+		/// <summary>
 		/// A null argument gives Point3.Invalid, which callers can detect with IsValid(). Otherwise
 		/// the result is the point's current center, and the mouse arguments are ignored.
 		/// </summary>

@@ -193,7 +193,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 
             // An empty selection type leaves the highlight free to pick any kind of sub-entity, so
             // both lines and faces can supply an edge.
-            View.HighLightSet.SelectionType = SelectionType.empty;
+            View.HighLightSet.SelectionType = SelectionType.All;
             View.HighLightByMouse(e.WindowLoc, true);
 
             // Clearing first means a stale edge never survives a move onto empty space.

@@ -54,7 +54,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             _allowNormalFlippingKey = allowNormalFlippingKey;
             // The flip key is read once at construction, so key map changes made later do not
             // reach this operator.
-            _keyNormalFlipping = StudioSettings.Instance.KeyMap[MappableAction.FLIP_NORMAL];
+            _keyNormalFlipping = StudioSettings.Instance.KeyMap[MappableAction.ReverseDirectionWhileAligning_Wsp];
             _normalSign = 1;
             Offset = 0f;            
             _detachedActions = new List<Action>();
@@ -187,7 +187,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             }
 
             // Plane selection makes highlighting return face sub-entities with a plane.
-            View.HighLightSet.SelectionType = SelectionType.plane;
+            View.HighLightSet.SelectionType = SelectionType.Plane;
             View.HighLightByMouse(e.WindowLoc, true);
 
             DeselectHelper();

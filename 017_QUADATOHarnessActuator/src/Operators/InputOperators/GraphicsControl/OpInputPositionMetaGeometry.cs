@@ -130,10 +130,10 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             _mountingPointsNames = matchingMountingPoints.EmptyIfNull().Select(mpn => mpn.ToLower()).ToArray();
 
             // Shift is masked out of the mapped keys because Shift is used to reverse direction.
-            _keyRot = StudioSettings.Instance.KeyMap[MappableAction.RotateObject] & ~Keys.Shift;
-            _keyCS = StudioSettings.Instance.KeyMap[MappableAction.NextHandle] & ~Keys.Shift;
-            _keyNextMountingPoint = StudioSettings.Instance.KeyMap[MappableAction.NextMountingPoint];
-            _keyPreviousMountingPoint = StudioSettings.Instance.KeyMap[MappableAction.PreviousMountingPoint];
+            _keyRot = StudioSettings.Instance.KeyMap[MappableAction.RotateWhilePlacing_Wsp] & ~Keys.Shift;
+            _keyCS = StudioSettings.Instance.KeyMap[MappableAction.SwitchCSWhilePlacing_Wsp] & ~Keys.Shift;
+            _keyNextMountingPoint = StudioSettings.Instance.KeyMap[MappableAction.NextMountingPointWhilePlacing_Wsp];
+            _keyPreviousMountingPoint = StudioSettings.Instance.KeyMap[MappableAction.PreviousMountingPointWhilePlacing_Wsp];
 
             _org.HighlightSet.SelectionChanged += this.TreeViewHighlightChanged;
             _org.SelectSet.SelectionChanged += this.TreeViewSelectionChanged;
@@ -565,7 +565,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                         // parent transform, translation and rotation.
                         transform = transform * Matrix4.FromTranslation(hlItem.Translation) * Matrix4.FromRotation(hlItem.Transform.Rotation);
 
-                        if (this.ActiveHandle.GripPointType == GripPointType.Main)
+                        if (this.ActiveHandle.GripPointType == GripPointType.Handle)
                         {
                             // For a main grip the object is turned by the chosen handle
                             // orientation and its active handle is moved onto the target by the
@@ -952,7 +952,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 transform = data?.MetaGInfo?.ParentMatrix ?? Matrix4.Identity * Matrix4.FromTranslation(mp?.Point ?? Point3.Zero);
             }
 
-            if (this.ActiveHandle.GripPointType == GripPointType.Main)
+            if (this.ActiveHandle.GripPointType == GripPointType.Handle)
             {
                 transform = transform * this.HandleOrientation * this.ActiveHandle.Transformation.Inverse();
             }
@@ -1007,7 +1007,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 
             // Only localized grips are moved back by the rotation and offset of the active handle
             // relative to the first handle.
-            if (this.ActiveHandle.GripPointType == GripPointType.Localized)
+            if (this.ActiveHandle.GripPointType == GripPointType.CoordinateSystem)
             {
                 transform *= oldHandleRotationInverse * oldHandleMoveFromOriginInverse * diffHandleMoveFromOldInverse;
             }
@@ -1038,7 +1038,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 
             var transform = parentMatrix * Matrix4.FromTranslation(point?.Translation ?? Point3.Zero) * Matrix4.FromRotation(point?.Rotation ?? Point3.Zero);
 
-            if (this.ActiveHandle.GripPointType == GripPointType.Main)
+            if (this.ActiveHandle.GripPointType == GripPointType.Handle)
             {
                 transform = transform * this.HandleOrientation * this.ActiveHandle.Transformation.Inverse();
             }

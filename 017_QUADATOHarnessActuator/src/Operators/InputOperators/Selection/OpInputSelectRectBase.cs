@@ -204,7 +204,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
             // The dialog lists only items that pass the select set's CanSelect filter. A null
             // result from the factory leaves the selection untouched.
             IfrmSelectEntity<IRenderable> frm = _view.UserControlFactory_Create<IfrmSelectEntity<IRenderable>>(
-                QUADATO.Harness.Core.UIFactory.UIObject.IfrmSelectEntity, _view, rndList, new Func<IRenderable, bool>(_view.SelectSet.CanSelect));
+                QUADATO.Harness.Core.UIFactory.UIObject.frm_Library_SelectRenderable, _view, rndList, new Func<IRenderable, bool>(_view.SelectSet.CanSelect));
             if (frm != null)
             {
                 // Clearing happens only after the dialog exists, so a failed creation never
@@ -242,7 +242,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
         {
             IEnumerable<BaseOccurrence> occList = _org.GetOccurrencesByRndrs(rndList);
             IfrmSelectEntity<BaseOccurrence> frm = _view.UserControlFactory_Create<IfrmSelectEntity<BaseOccurrence>>(
-               QUADATO.Harness.Core.UIFactory.UIObject.IfrmSelectOccurrence, _org, occList, new Func<BaseOccurrence, bool>(_org.SelectSet.CanSelect));
+               QUADATO.Harness.Core.UIFactory.UIObject.frm_Studio_SelectOccurrence, _org, occList, new Func<BaseOccurrence, bool>(_org.SelectSet.CanSelect));
             if (frm != null)
             {
                 if (!append)

@@ -229,7 +229,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         protected override void SetupHLSSFilter(IGraphicsControl view, HelperTypes helperType, System.Collections.Generic.IEnumerable<IRenderable> filterInstanceList, bool enablePlaneAsFace)
         {
             _View.SelectSet.PushSettings();
-            _View.SelectSet.FilterType |= SelectionFilterType.MODEL;
+            _View.SelectSet.FilterType |= SelectionFilterType.Type;
             _View.SelectSet.FilterTypeList = new List<Type>
             {
                 typeof(R3DPolycylinderBendChecking),

@@ -30,7 +30,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         {
             _index = -1;
             // Only leading paths can be highlighted while this operator is active.
-            _View.HighLightSet.FilterType = SelectionFilterType.InclusiveTypes;
+            _View.HighLightSet.FilterType = SelectionFilterType.Type;
             _View.HighLightSet.FilterTypeList.Add(typeof(R3DLeadingPath));
             _View.HighLightSet.ColoredSelect = true;
 

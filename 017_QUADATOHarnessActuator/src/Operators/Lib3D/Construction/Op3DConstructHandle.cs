@@ -38,7 +38,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 		/// </summary>
 		protected override R3DCoordinateSystemBase CreateRenderable(IRenderableParams renderableParams)
 		{
-            if (this.RenderableType == CoordSysRenderableType.ProgramRenderable)
+            if (this.RenderableType == CoordSysRenderableType.Handle)
             {
                 R3DHandle handle = new R3DHandle(this.Center, renderableParams, HandleGridPosition.Slide, true);
                 handle.CreatedByUser = true;

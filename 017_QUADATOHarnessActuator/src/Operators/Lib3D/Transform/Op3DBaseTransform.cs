@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 
 			_opSelectByRect = new OpSelectByRect3D(graphicsControl);
 			_opSelectByRect.Detach();
-			Singleton<EventProvider>.Instance.Register(NamedEvents.IAemSettingsListChanged, OnSettingsChanged);
+			Singleton<EventProvider>.Instance.Register(NamedEvents.Settings_Changed, OnSettingsChanged);
 			// Runs from the constructor, so the derived class's FindManipulatorRenderable override
 			// is called before that class's own constructor body has run.
 			InitiliazeManipulatorRenderable();
@@ -536,7 +536,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 			base.Dispose();
 			// Unregisters after base disposal; until then a settings event can still rebuild the
 			// manipulator.
-			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.IAemSettingsListChanged, OnSettingsChanged);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Settings_Changed, OnSettingsChanged);
 		}
 
 		public override string GetName()
@@ -587,7 +587,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 		{
 			// The manipulator is only shown while the operator is in its initial state and
 			// something is selected.
-			if (SelectedObjects.Count != 0 && _State == OperatorState.Initial)
+			if (SelectedObjects.Count != 0 && _State == OperatorState.Ready)
 			{
 				ShowManipulator();
 			}

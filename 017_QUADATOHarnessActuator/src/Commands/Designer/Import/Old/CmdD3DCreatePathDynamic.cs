@@ -181,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
             pathOcc.Algorithm = pathOcc.GetAlgorithmByOrganizer();
             pathOcc.Radius_Construction = radius;
-            if (pathOcc.Algorithm == PathInterpolationAlg.Arc)
+            if (pathOcc.Algorithm == PathInterpolationAlg.Rounded)
                 pathOcc.InterpolationRadius = pathOcc.DefaultInterpBendRadius;
 
             // Only an empty name triggers a generated one; a null name is not empty and is

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             }            
             PropagateTasks(true);
             // Always reports the command as finished, even when the wizard is cancelled.
-            Finish(CommandStatus.csFINISHED);
+            Finish(CommandStatus.FINISHED_SUCCESSFUL);
         }
 
         public override void Undo()

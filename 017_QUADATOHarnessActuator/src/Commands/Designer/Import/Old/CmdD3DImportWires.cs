@@ -328,10 +328,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
             if (!libCheck)
             {
-                wt1 = CreateItemFromLib<OccWireTerminal>(values[TERM_FROM], values[TERMVARIANT_FROM], CategoryType.Connecting);
-                wt2 = CreateItemFromLib<OccWireTerminal>(values[TERM_TO], values[TERMVARIANT_TO], CategoryType.Connecting);
-                seal1 = CreateItemFromLib<OccCavitySeal>(values[SEAL_FROM], values[SEALVARIANT_FROM], CategoryType.CavitySeals);
-                seal2 = CreateItemFromLib<OccCavitySeal>(values[SEAL_TO], values[SEALVARIANT_TO], CategoryType.CavitySeals);
+                wt1 = CreateItemFromLib<OccWireTerminal>(values[TERM_FROM], values[TERMVARIANT_FROM], CategoryType.WireTerminal);
+                wt2 = CreateItemFromLib<OccWireTerminal>(values[TERM_TO], values[TERMVARIANT_TO], CategoryType.WireTerminal);
+                seal1 = CreateItemFromLib<OccCavitySeal>(values[SEAL_FROM], values[SEALVARIANT_FROM], CategoryType.CavitySeal);
+                seal2 = CreateItemFromLib<OccCavitySeal>(values[SEAL_TO], values[SEALVARIANT_TO], CategoryType.CavitySeal);
                 AddSeal(p1, seal1);
                 AddSeal(p2, seal2);
             }
@@ -481,7 +481,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         {
             bool resLib = true;
 
-            gv = getLibent(libname, variant, CategoryType.Cables);
+            gv = getLibent(libname, variant, CategoryType.Cable);
 
             if (_useRapidProto && gv.isEmpty())
             {
@@ -542,7 +542,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         {
             if (String.IsNullOrEmpty(stripLen) || n == null) return;
 
-            var prop = new Property(PropDefArray.Instance[FLEX_PROPERTY.StripLength], true);
+            var prop = new Property(PropDefArray.Instance[FLEX_PROPERTY.STRIP_LENGTH], true);
 
             if (prop.Parse(stripLen) == true)
             {
@@ -578,7 +578,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             }
 
             SortedOccurrences undoList;
-            undoList = occFactory.CreateOccurrenceFromLibrary(gv.GUID, gv.Version, _organizer, false, QUADATO.Harness.Core.LibEntities.Enums.LinkType.Clone, false);
+            undoList = occFactory.CreateOccurrenceFromLibrary(gv.GUID, gv.Version, _organizer, false, QUADATO.Harness.Core.LibEntities.Enums.LinkType.None, false);
             _undolist.Add(undoList);
             foreach (BaseOccurrence occ in undoList)
             {
@@ -1058,7 +1058,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
         private void AddTaskNoWire(string occName, string libName, string libVariant)
         {
-            _outputTasks.Add(new AddOccTasks(_organizer, occName, libName, libVariant, CategoryType.Cables.ToOneItemArray(), OCC_TYPE.Wire, _useRapidProto, _caseSensitiveNames, true, typeof(OccWire)));
+            _outputTasks.Add(new AddOccTasks(_organizer, occName, libName, libVariant, CategoryType.Cable.ToOneItemArray(), OCC_TYPE.Wire, _useRapidProto, _caseSensitiveNames, true, typeof(OccWire)));
             AddMessage(TASK_TYPE.CRITICAL, _lrs_cannotfindInLib, libName);
         }
 

@@ -50,15 +50,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
                 case ConnectableObjectType.Terminal:
                     return new ConnectableObjectConverter(conn);
                 case ConnectableObjectType.Connector:
-                case ConnectableObjectType.Housing:
+                case ConnectableObjectType.Connector:
                     return new ConnectorConverter(conn);
-                case ConnectableObjectType.TerminalBlock:
+                case ConnectableObjectType.TerminalStrip:
                     return new TerminalConverter(conn);
-                case ConnectableObjectType.Sensor:
+                case ConnectableObjectType.SensorSwitchPushbutton:
                     return new SensorSwitchPushbuttonConverter(conn);
-                case ConnectableObjectType.Relay:
+                case ConnectableObjectType.RelayContactor:
                     return new RelayContactorConverter(conn);
-                case ConnectableObjectType.Signal:
+                case ConnectableObjectType.SignalDevice:
                     return new SignalDeviceConverter(conn);
                 default:
                     return null;

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             base.FillMainPxfItem(dev);
             // The flat-cable length is converted through the cable-length property definition so
             // the exported value carries its unit string.
-            var lengthProp = new Property(PropDefArray.Instance[FLEX_PROPERTY.CABLE_FLEX_CABLE_LENGTH], Occurrence.Length_VH);
+            var lengthProp = new Property(PropDefArray.Instance[FLEX_PROPERTY.LENGTH], Occurrence.Length_VH);
             lengthProp.SetUpStrVal();
             dev.AddAttribute(P8PropertyIds.CableLengthWithUnit, lengthProp.ValueString());
         }
@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
     }
     internal class ConnectableObjectPinConverter : PinConverter
     {
-        public override CategoryType OccCategory => CategoryType.TWO_ACCESSORY;
+        public override CategoryType OccCategory => CategoryType.ConnectableObject;
 
         public ConnectableObjectPinConverter(BaseOccurrence master, List<BaseOccurrence> pins, Article mainArticle) : base(master, pins, mainArticle)
         {
@@ -204,26 +204,26 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             {
                 if (_master.Type == OCC_TYPE.POWER_DEVICE)
                 {
-                    return CategoryType.REFDES_PTBASED_POWER_DEVICE_TWO_ACCESSORY;
+                    return CategoryType.Fuse;
                 }
                 else if (_master.Type == OCC_TYPE.POWER_CONSUMER)
                 {
-                    return CategoryType.REFDES_PTBASED_POWER_CONSUMER_ONE_ACCESSORY;
+                    return CategoryType.Light;
                 }
                 else if (_master.Type == OCC_TYPE.LACE_UPON_CABLE)
                 {
-                    return CategoryType.REFDES_PTBASED_LACE_UPON_CABLE;
+                    return CategoryType.Resistor;
                 }
                 else if (_master.Type == OCC_TYPE.SHRINK_ON_CABLE)
                 {
-                    return CategoryType.REFDES_PTBASED_SHRINK_ON_CABLE;
+                    return CategoryType.Capacitor;
                 }
                 else if (_master.Type == OCC_TYPE.LUSTER_TERMINAL)
                 {
-                    return CategoryType.REFDES_PTBASED_LUSTERTERMINAL;
+                    return CategoryType.Splice;
                 }
 
-                return CategoryType.Unknown;
+                return CategoryType.Uncategorized;
             }
         }
 
@@ -336,7 +336,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         {
 
         }
-        public override CategoryType OccCategory => CategoryType.SUB_DEVICE_TERMINAL;
+        public override CategoryType OccCategory => CategoryType.Connector;
 
         protected override string TryGetOriginalPartNumber()
             => OriginalObject?.Parent?.GetReference()?.PartNumber;
@@ -379,7 +379,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 
         }
 
-        public override CategoryType OccCategory => CategoryType.TERMINALPIN;
+        public override CategoryType OccCategory => CategoryType.Terminal;
 
         protected override void FillPinSignature(PxfDevice pxfItem)
         {

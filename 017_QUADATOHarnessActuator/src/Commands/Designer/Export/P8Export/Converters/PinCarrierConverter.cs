@@ -102,20 +102,20 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 			// in a group share one type. An empty group or an unlisted type leaves conn null.
 			switch ((pins.FirstOrDefault() as IOccPinDesignation)?.PinInfo?.PinType)
 			{
-				case PinType.PinOfComponent:
-				case PinType.Pole:
+				case PinType.ConnectorPin:
+				case PinType.ConnectorPin:
 					conn = new ConnectorPinConverter(Occurrence, pins);
 					break;
-				case PinType.TerminalConnectionPoint:
+				case PinType.TerminalPin:
 					conn = new TerminalPinConverter(Occurrence, pins, mainArticle);
 					break;
-				case PinType.ConnectablePoint:
+				case PinType.ConnectableObjectPin:
 					conn = new ConnectableObjectPinConverter(Occurrence, pins, mainArticle);
 					break;
-				case PinType.RelayContact:
+				case PinType.ContactCoilPin:
 					conn = new RelayContactorPinConverter(Occurrence, pins, mainArticle);
 					break;
-				case PinType.SpecialComponent:
+				case PinType.SpecialCompPart:
 					conn = new SpecialComponentPinConverter(Occurrence, pins, mainArticle);
 					break;
 			}
@@ -159,13 +159,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 
 					// Gender only counts for the front side of a connector; everything else uses
 					// GENDER_NOT_SET.
-					Gender gender = (Occurrence as OccConnector)?.ConnectableObjectType == ConnectableObjectType.CONNECTOR_FRONT_SIDE
-						? (Occurrence as OccConnector)?.GenderType ?? Gender.GENDER_NOT_SET
-						: Gender.GENDER_NOT_SET;
+					Gender gender = (Occurrence as OccConnector)?.ConnectableObjectType == ConnectableObjectType.Connector
+						? (Occurrence as OccConnector)?.GenderType ?? Gender.None
+						: Gender.None;
 					// Without a library entity the default definitions are looked up as for a
 					// three-phase contactor.
 					CategoryType categoryType = Occurrence.GetLibEntity()?.CategoryType ??
-												CategoryType.THREE_PHASE_CONTACTOR;
+												CategoryType.RelayContactor;
 
 					MasterDataStorage.AssignDefaultFunctionDefinitions(modifiedPinInfoList, categoryType, gender, ProductGroups.NOT_ASSIGNED);
 

@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 
         protected Article MainArticle { get; }
 
-        public virtual CategoryType OccCategory => CategoryType.Undefined;
+        public virtual CategoryType OccCategory => CategoryType.None;
 
         protected bool IsMainPin => MainArticle != null;
 
@@ -159,7 +159,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             var fd = FunctionDefinitionFactory.GetFunctionDefinition(((IOccPin)Occurrence).PinInfo, true);
             if (fd != null) return fd;
             RedPillMod.Assert(_master is IPinCarrier||_master is BaseAssemblyOcc, "dev.user", $"Oh my {nameof(IPinCarrier)} god, master occurrence does not implement {nameof(IPinCarrier)} interface and it is not an assembly. ");
-            RedPillMod.Assert(OccCategory != CategoryType.Undefined, "dev.user", $"Oh my Function definitions god, occurrence type is not set, which is needed to get default Function definition. ");
+            RedPillMod.Assert(OccCategory != CategoryType.None, "dev.user", $"Oh my Function definitions god, occurrence type is not set, which is needed to get default Function definition. ");
             var pinCarrier = _master as IPinCarrier;
             var pins = pinCarrier?.GetPins() ?? (_master as BaseAssemblyOcc)?.Pins;
             RedPillMod.Assert(pins != null, "dev.user", $"Oh my {nameof(IPinCarrier)} god, and oh my Assembly god, it was not enough! We are doomed! Now I am crashing. ");
@@ -182,7 +182,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             RedPillMod.Assert(pinsCount != -1,"dev.user","Oucha, grouping of pins failed big time. Run boy run to dev.user!");
             // Gender is only taken from connectors whose connectable type is Housing. Everything
             // else uses Undefined.
-            var gender = (_master as OccConnector) is OccConnector connector && connector.ConnectableObjectType == ConnectableObjectType.Housing ? connector.GenderType : Gender.Undefined;
+            var gender = (_master as OccConnector) is OccConnector connector && connector.ConnectableObjectType == ConnectableObjectType.Connector ? connector.GenderType : Gender.None;
             return MasterDataStorage.GetDefaultFunctionDefinition(OccCategory, pinsCount, gender, ProductGroups.Coupling);
         }
 

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             // The length goes through a property definition so its string form follows that
             // property's formatting; both length attributes get the same text.
             Property lengthProp = new Property(
-                PropDefArray.Instance[FLEX_PROPERTY.OCC_EXTEND_CABLE_OVL_LEN],
+                PropDefArray.Instance[FLEX_PROPERTY.LENGTH],
                 Occurrence.Length_VH);
 
             lengthProp.SetUpStrVal();
@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
                     // Name order: connector prefix (connectors only), then terminal strip name,
                     // then pin parent part name, each joined to the full pin name; the bare pin
                     // name is used last.
-                    extendedInfos.FullName = connector != null && connector.ConnectableObjectType == ConnectableObjectType.CONNECTOR
+                    extendedInfos.FullName = connector != null && connector.ConnectableObjectType == ConnectableObjectType.Connector
                             && connectorPin.IsNotNullOrEmpty()
                             ? connectorPin?.ConcatenateSafely(GetFullPinName(i.endInfo, i.Pin), P8Separators.BetweenDeviceAndPin)
                             : connectorTSName?.ConcatenateSafely(GetFullPinName(i.endInfo, i.Pin), P8Separators.BetweenDeviceAndPin)

@@ -27,6 +27,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import.PropertyUpd
         PinObjectIDs = 0x00000020,
         AccessoryIndexes = 0x00000040,
 
+        /// <summary>The platform identifiers only (object id, device tag, pin object ids); an update of
+        /// identifying properties leaves names, harness part numbers and accessory indexes alone.</summary>
+        Identifying = P8ObjectId | P8FullDt | PinObjectIDs,
+
         All = 0x7fffffff
     }
 }

@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Linq;
+using QUADATO.Harness.Actuator.Commands.Project;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Events;
+using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.ProjectCore;
+using Xunit;
+
+namespace QUADATO.Harness.Actuator.Tests
+{
+    /// <summary>
+    /// Open, save and close of a project through the command invoker. The commands raise the program's
+    /// project events; the handlers here do what the studio's handlers do (StudioApp.OnOpenProject opens
+    /// the file with FlexProject.OpenProject, OnCloseProject drops the current project).
+    /// </summary>
+    public class ProjectOpenSaveCloseTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "QHActOsc_" + Guid.NewGuid().ToString("N"));
+
+        public ProjectOpenSaveCloseTests()
+        {
+            // The program runs only with a licence; the stand-in refuses, so the work behind it runs directly.
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            EventProvider.Instance.Register(NamedEvents.Project_Open, OnOpen);
+            EventProvider.Instance.Register(NamedEvents.Project_Close, OnClose);
+        }
+
+        public void Dispose()
+        {
+            EventProvider.Instance.DeRegister(NamedEvents.Project_Open, OnOpen);
+            EventProvider.Instance.DeRegister(NamedEvents.Project_Close, OnClose);
+            FlexProject.CurrentProject = null;
+            try { Directory.Delete(_dir, true); } catch { }
+        }
+
+        private static void OnOpen(object sender, EPEventArg e)
+        {
+            FlexProject.OpenProject(e.Data[0].ToString());
+        }
+
+        private static void OnClose(object sender, EPEventArg e)
+        {
+            FlexProject.CurrentProject = null;
+        }
+
+        [Fact]
+        public void ProjectIsSavedClosedAndOpenedAgain()
+        {
+            var project = FlexProject.CreateProject(Path.Combine(_dir, "Door"), "Door", null);
+            var variant = project.CreateVariant("V1");
+            var invoker = new CommandInvoker();
+
+            var save = new CmdSaveProject();
+            invoker.ExecuteCommand(save);
+            Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, save.Status);
+
+            // Only one project may be open: opening another one is refused while this one is current.
+            var refused = new CmdOpenProject(_dir, "Door." + FlexProject.EXTENSION);
+            invoker.ExecuteCommand(refused);
+            Assert.Equal(CommandStatus.FINISHED_UNSUCCESSFUL, refused.Status);
+
+            var close = new CmdCloseProject();
+            invoker.ExecuteCommand(close);
+            Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, close.Status);
+            Assert.Null(FlexProject.CurrentProject);
+
+            // A bare file name is looked up in a folder of its own name under the given root.
+            var open = new CmdOpenProject(_dir, "Door." + FlexProject.EXTENSION);
+            invoker.ExecuteCommand(open);
+            Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, open.Status);
+            Assert.Equal(Path.Combine(_dir, "Door", "Door." + FlexProject.EXTENSION), open.ProjectFilePath);
+            Assert.Equal("V1", FlexProject.CurrentProject.GetAllDocuments<FlexVariant>().Single(v => v.ID == variant.ID).Name);
+        }
+
+        [Fact]
+        public void PackedProjectUnpacksWithItsAttachedDocument()
+        {
+            string note = Path.Combine(_dir, "note.txt");
+            Directory.CreateDirectory(_dir);
+            File.WriteAllText(note, "note");
+            var project = FlexProject.CreateProject(Path.Combine(_dir, "Door"), "Door", null);
+            project.CreateAttachedDoc(note, project.CreateVariant("V1"));
+            project.SaveProject();
+            var invoker = new CommandInvoker();
+
+            var pack = new CmdPackProject(_dir, null);
+            invoker.ExecuteCommand(pack);
+            Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, pack.Status);
+            Assert.Equal(Path.Combine(_dir, "Door.hxzproj"), pack.PackedProjectFilePath);
+
+            string work = Path.Combine(_dir, "work");
+            var unpack = new CmdUnpackProject(pack.PackedProjectFilePath, work, OverwriteMode.AskOverwrite, false, false, false, "Door2");
+            invoker.ExecuteCommand(unpack);
+            Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, unpack.Status);
+            Assert.Equal(Path.Combine(work, "Door2", "Door2." + FlexProject.EXTENSION), unpack.ExtractedProjectPath);
+            Assert.Equal("note", File.ReadAllText(Path.Combine(work, "Door2", "AttachedDocs", "note.txt")));
+        }
+    }
+}
