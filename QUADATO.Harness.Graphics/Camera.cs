@@ -1,4 +1,5 @@
 using System;
+using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.MathLib;
@@ -9,6 +10,7 @@ namespace QUADATO.Harness.Graphics
     /// The camera of a graphics control: the stored view (position, target, up, field size) plus
     /// the moves operators make (dolly, orbit, roll, zoom), each telling the control to update.
     /// </summary>
+    [Serializable, SerializedClass("camera")]
     public class Camera : CameraBase
     {
         public Camera() { }
@@ -19,6 +21,7 @@ namespace QUADATO.Harness.Graphics
         }
 
         /// <summary>The control the camera belongs to (derived cameras move its kernel camera through it).</summary>
+        [NonSerialized]
         protected IGraphicsControl _gc;
 
         public IGraphicsControl GraphicControl

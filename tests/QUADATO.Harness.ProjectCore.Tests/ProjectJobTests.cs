@@ -52,6 +52,7 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Null(project.Lock());
                 var variant = project.CreateVariant("V1");
                 var doc = project.CreateAttachedDoc(attached, variant);
+                var workdesk = project.CreateWorkdesk("W1", variant);
                 project.SaveProject();
                 variant.Backup(false);
                 Assert.True(variant.CheckBackup());
@@ -65,6 +66,7 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Equal("V1", variant2.Name);
                 var docs = reopened.GetVariantDocuments<IFlexStudioDocument>(variant2);
                 Assert.Contains(docs, d => d.ID == doc.ID);
+                Assert.Contains(docs, d => d.ID == workdesk.ID);
             }
             finally
             {

@@ -18,7 +18,7 @@ namespace QUADATO.Harness.API.Common {
 
                 // Select is deferred, so the API occurrences are created when the result is
                 // enumerated, after HpdAccessEnd. Each enumeration builds them again.
-                IEnumerable<IOccurrence> result = hpdOccurrence.GetCableSubparts().Select(c => apiOccurrence._occFactory.GetApiOccurrence(c));
+                IEnumerable<IOccurrence> result = ProjectCore.Occurrences.Designer.IOccCableExtension.GetCableSubparts(hpdOccurrence).Select(c => apiOccurrence._occFactory.GetApiOccurrence(c));
 
                 apiOccurrence.HpdAccessEnd(hpdOccurrence);
 

@@ -187,7 +187,7 @@ namespace QUADATO.Harness.API.Common
                 // The property is looked up on the runtime type and written through reflection.
                 // The same PropertyInfo name is then passed to the command, so the name that is
                 // set and the name that is recorded cannot drift apart.
-                PropertyInfo property = occurrenceHpd.GetType().GetProperty(nameof(BaseOccurrence.Layer_UI));
+                PropertyInfo property = occurrenceHpd.GetType().GetProperty(nameof(OccBaseNailboard.Layer_UI));
                 property.SetValue(occurrenceHpd, newValue);
                 // The new value is applied before the command is recorded. The command receives
                 // both the old and the new storage, so undo and redo can swap between them.
@@ -243,7 +243,7 @@ namespace QUADATO.Harness.API.Common
                 }
                 // The move goes through a translate command, so it can be undone like the other
                 // property changes.
-                apiOccurrence.Invoke2DTranslateCommand(occurrenceHpd, value.GetValueHolderList(), nameof(BaseOccurrence.Translation_VH));
+                apiOccurrence.Invoke2DTranslateCommand(occurrenceHpd, value.GetValueHolderList(), nameof(OccBaseNailboard.Translation_VH));
                 apiOccurrence.HpdAccessEnd(occurrenceHpd);
             }
             catch (Exception e)
@@ -296,7 +296,7 @@ namespace QUADATO.Harness.API.Common
                 occurrenceHpd.Scale_VH = newSaleValueHolder;
                 // The property name must match the Scale_VH property on the occurrence, because
                 // the command records the change under that name.
-                apiOccurrence.InvokePropertyStorageCommand(occurrenceHpd, nameof(BaseOccurrence.Scale_VH), oldSaleValueHolder, newSaleValueHolder);
+                apiOccurrence.InvokePropertyStorageCommand(occurrenceHpd, nameof(OccBaseNailboard.Scale_VH), oldSaleValueHolder, newSaleValueHolder);
                 apiOccurrence.HpdAccessEnd(occurrenceHpd);
             }
             catch (Exception e)
@@ -346,7 +346,7 @@ namespace QUADATO.Harness.API.Common
                 (occurrenceHpd.GetRenderable() as R2DTable)?.SetTablePosition(
                     new Point3((float) (double) value.X.Value,
                         (float) (double) value.Y.Value,
-                        0), Grip2DOption.Location);
+                        0), Grip2DOption.LeftTop);
                 apiOccurrence.HpdAccessEnd(occurrenceHpd as BaseOccurrence);
             }
             catch (Exception e)

@@ -231,10 +231,10 @@ namespace QUADATO.Harness.API.Internal
                 throw new Exceptions.ArgumentException("Invalid project name.");
             }
 
-            // When overwrite is off, the unpack runs in rename mode.
-            OverwriteMode mode = overwriteProject ? OverwriteMode.OverwriteAll : OverwriteMode.Rename;
+            // When overwrite is off, the unpack runs in rename mode (a new folder name is generated).
+            OverwriteMode mode = OverwriteMode.OverwriteAll;
 
-            CmdUnpackProject unpack = new CmdUnpackProject(backupFilePath, workingFolder, mode, cleanProjectDir, preserveBackup, false, projectNameLocal);
+            CmdUnpackProject unpack = new CmdUnpackProject(backupFilePath, workingFolder, mode, cleanProjectDir, preserveBackup, !overwriteProject, projectNameLocal);
             unpack.Execute();
 
             if (unpack.Status == CommandStatus.FINISHED_UNSUCCESSFUL)

@@ -362,17 +362,26 @@ namespace QUADATO.Harness.API.Occurrences
             hpdObject.ParentOrganizer.CurrentView?.Render();
         }
 
-        internal virtual void InvokePropertyStorageCommand(HpdOccurrence hpdObject, string propertyName, object oldValue, object newValue, string propGridName = null)
+        internal virtual void InvokePropertyStorageCommand(HpdOccurrence hpdObject, string propertyName, object oldValue, object newValue, string dataStorageCommandName = null)
         {
-            // propGridName is the name reported in the PropertiesChanged event; it falls back to
+            // dataStorageCommandName is the name reported in the PropertiesChanged event; it falls back to
             // the property name when empty.
-            if (string.IsNullOrEmpty(propGridName))
-                propGridName = propertyName;
+            if (string.IsNullOrEmpty(dataStorageCommandName))
+                dataStorageCommandName = propertyName;
             var command = new CmdPropertyStorage(hpdObject.ParentOrganizer.CurrentView);
             command.AddChangedItem(new ChangedItem(hpdObject, propertyName, oldValue, newValue));
             hpdObject.ParentOrganizer.CommandInvoker?.ExecuteCommand(command);
-            Singleton<EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, propGridName);
+            Singleton<EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, dataStorageCommandName);
             hpdObject.ParentOrganizer.CurrentView?.Render();
+        }
+
+        /// <summary>
+        /// Records a changed value of a constraint (workspace or workdesk) as one undoable property-storage command
+        /// and tells the property grid; constraints pass no separate storage command name.
+        /// </summary>
+        internal void InvokeConstraintPropertyStorageCmd(HpdOccurrence hpdObject, string propertyName, object oldValue, object newValue)
+        {
+            InvokePropertyStorageCommand(hpdObject, propertyName, oldValue, newValue);
         }
 
         internal void InvokePropagateHarnessIdCommand(HpdOccurrence hpdObject, OccHarness wireHraness)

@@ -28,16 +28,12 @@ namespace QUADATO.Harness.API.Settings
         /// </summary>
         public ApiManipSize GripPointSize
         {
-            // Reads through this API's own StudioSettings.Instance, not the core alias used by the
-            // other members of this class.
-            get { return StudioSettings.Instance.GripPointSize; }
+            get { return (ApiManipSize)CoreStudioSettings.Instance.GripPointSize; }
             set
             {
                 try
                 {
-                    // The value is stored as given, with no cast, so it is written to the same
-                    // API-level instance it is read from.
-                    StudioSettings.Instance.GripPointSize = value;
+                    CoreStudioSettings.Instance.GripPointSize = (CommonSettings.ManipSize)value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (Exception e)

@@ -25,7 +25,7 @@ namespace QUADATO.Harness.Designer.Tasks
 
         public BendRadiusTask(OccControlPath wire) : base(wire, _lrs)
         {
-            Type = ProjectCore.Tasks.TaskConsts.OCC_BENDOVER;
+            Type = Core.Tasks.TASK_TYPE.BEND;
         }
 
         public override bool IsActual()

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Designer.Tasks
            /// </summary>
            public CableLatentWiresTask(BaseOccurrence bo) : base(bo, Singleton<LRS>.Instance["Project", "task_latentwires", "Not connected wire found int the cable"])
            {
-               Type = ProjectCore.Tasks.TaskConsts.CABLE_LATENTWIRES;
+               Type = Core.Tasks.TASK_TYPE.LATENT_WIRE;
                IsResolvable = true;
            }
 

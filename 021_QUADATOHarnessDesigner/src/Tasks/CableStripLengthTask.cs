@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Designer.Tasks
     {
         public CableStripLengthTask(OccNode bo) : base(bo, Singleton<LRS>.Instance["Project", "task_CableStripLength", "task_CableStripLength"])
         {
-            Type = ProjectCore.Tasks.TaskConsts.CABLESTRIPLENGTH;
+            Type = Core.Tasks.TASK_TYPE.STRIP_LEN;
             IsResolvable = true;
             // Entity and message are built up front so the task shows text before the first
             // refresh.

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Designer.Tasks
     {
         public EmptyTwistTask(BaseOccurrence bo) : base(bo, Singleton<LRS>.Instance["Project", "task_twistempty", "task_twistempty"])
         {
-            Type = ProjectCore.Tasks.TaskConsts.OCC_EMPTYTWIST;
+            Type = Core.Tasks.TASK_TYPE.EMPTY_TWIST;
             IsResolvable = true;
         }
 

@@ -14,7 +14,7 @@ namespace QUADATO.Harness.Designer.Tasks
         /// ComposeMessage is virtual and runs here, before the constructor of the derived class
         /// body, so overrides must not rely on fields that the derived constructor sets.
         /// </summary>
-        protected FixedLengthTaskBase(BaseOccurrence occ) : base(occ.ID, occ.Name, occ.Type, occ.ParentOrganizer, "", ProjectCore.Tasks.TaskConsts.FIXEDLENGTH, false)
+        protected FixedLengthTaskBase(BaseOccurrence occ) : base(occ.ID, occ.Name, occ.Type, occ.ParentOrganizer, "", Core.Tasks.TASK_TYPE.FIXED_LENGTH_CHECK, false)
         {
             Message = ComposeMessage();
         }

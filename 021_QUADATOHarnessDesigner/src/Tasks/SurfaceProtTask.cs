@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Designer.Tasks
     {
         public SurfaceProtTask(OccSurfaceProtectionBase sfp) : base(sfp, Singleton<LRS>.Instance["Project", "task_surfaceprot", "task_surfaceprot"])
         {
-            Type = ProjectCore.Tasks.TaskConsts.SURFACE_PROTECTION;
+            Type = Core.Tasks.TASK_TYPE.SURFACE_PROT;
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace QUADATO.Harness.Designer.Tasks
         public TaskUnusedCableUnit(OccCableUnit occ)
             : base(occ, LRS.Instance["Project", "task_unusedCableUnit", "Cable unit is not used."])
         {
-            Type = TASK_TYPE.EMPTY_CABLE_UNIT;
+            Type = Core.Tasks.TASK_TYPE.EMPTY_CABLE_UNIT;
 			IsResolvable = true;
         }
 

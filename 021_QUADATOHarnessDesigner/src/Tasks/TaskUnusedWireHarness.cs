@@ -23,7 +23,7 @@ namespace QUADATO.Harness.Designer.Tasks
         public TaskUnusedWireHarness(OccHarness occ)
             : base(occ, LRS.Instance["Project", "task_unusedWireHarness", "Wire harness is not used."])
         {
-            Type = TASK_TYPE.EMPTY_WIRE_HARNESS;
+            Type = Core.Tasks.TASK_TYPE.EMPTY_WIRE_HARNESS;
 			IsResolvable = true;
         }
 

@@ -361,7 +361,7 @@ namespace QUADATO.Harness.Studio.Forms
         {
             CategoryType[] categories = new CategoryType[] { CategoryType.Symbol2D };
             string title = Singleton<LRS>.Instance["PartBrowser", "Browse_parts", "Part navig"] as string;
-            GenericPart part = LibrarySystem.PartBrowser.GetPart(categories.ToQueryFilter(), title, hideObsoletePart: StudioSettings.Instance.HideObsoletePart);
+            GenericPart part = LibrarySystem.PartBrowser.GetPart(categories.ToQueryFilter(), title, hideObsolete: StudioSettings.Instance.HideObsoletePart);
             if (part != null)
             {
                 string view = LibrarySystem.PartBrowser.SelectedVariant;

@@ -164,7 +164,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			{
 				if (trItem.VisibilityEditable())
 				{
-					trItem.SetVisibility(false);
+					trItem.SetVisibility(false, this);
 					trItem.VisibleByUser = false;
 				}
 
@@ -173,7 +173,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			{
 				if (trItem.VisibilityEditable())
 				{
-					trItem.SetVisibility(true);
+					trItem.SetVisibility(true, this);
 					trItem.VisibleByUser = true;
 				}
 			}

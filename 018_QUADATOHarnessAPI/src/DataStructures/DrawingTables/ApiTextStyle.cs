@@ -198,6 +198,15 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
         }
 
         /// <summary>
+        /// Constructor of instances of <see cref="ApiTextStyle"/> from the core style (the reverse of <see cref="ToHpdStyle"/>).
+        /// </summary>
+        internal ApiTextStyle(TextStyle style) :
+            this((ApiTextHorizontalAlign)style.HLocation, (ApiTextVerticalAlign)style.VLocation, new ApiFont(style.TextFont),
+                style.Color.Color, style.Spacing.Spacing)
+        {
+        }
+
+        /// <summary>
         /// This converts the style to the core style type, with the two alignments combined into
         /// one location value.
         /// </summary>

@@ -35,7 +35,7 @@ namespace QUADATO.Harness.API.Internal.Factories
             // GetTreeNameItem; parentTemplate must not be null.
             item.TreeNameItemChanged += (object sender, System.ComponentModel.PropertyChangedEventArgs e) =>
             {
-                parentTemplate.OnPropertyChanged(nameof(parentTemplate.GetTreeNameItem));
+                parentTemplate.OnPropertyChanged(nameof(GetTreeNameItem));
             };
             return item;
         }

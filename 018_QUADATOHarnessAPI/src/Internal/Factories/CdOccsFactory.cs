@@ -204,13 +204,13 @@ namespace QUADATO.Harness.API.Internal.Factories
             // map to several wrappers.
             switch (connector.ConnectableObjectType)
             {
-                case Core.LibEntities.Enums.ConnectableObject2DType.Connector:
+                case Core.LibEntities.Enums.ConnectableObject2DType.ConnectableObject:
                     return new OccCdConnectableObject(connector.ID);
 
                 case Core.LibEntities.Enums.ConnectableObject2DType.Terminal:
                     return new OccCdTerminal(connector.ID);
 
-                case Core.LibEntities.Enums.ConnectableObject2DType.Connector:
+                case Core.LibEntities.Enums.ConnectableObject2DType.WireTerminal:
                     return new OccCdWireTerminalGraph(connector.ID);
 
                 case Core.LibEntities.Enums.ConnectableObject2DType.SensorSwitchPushbutton:

@@ -20,7 +20,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     /// <summary>
     /// Base CableDrawing leading part.
     /// </summary>
-    public abstract class BaseCdLeadingPart : BaseCdDrawableOccurrence, I2DDecorableOccurrence, IReadOnlyElectricalOptionsMember
+    public abstract class BaseCdLeadingPart : BaseCdDrawableOccurrence, I2DDecorableOccurrence, IReadOnlyElectricalOptionsMember, I2DTranslatable
     {
 
         /// <summary>

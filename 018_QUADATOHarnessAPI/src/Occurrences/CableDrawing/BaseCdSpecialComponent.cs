@@ -25,7 +25,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     /// <summary>
     /// A class including common properties to classes used as base for cable drawing special components.
     /// </summary>
-    public abstract class BaseCdSpecialComponent : BaseCdDrawableOccurrence, I2DSpecialComponent
+    public abstract class BaseCdSpecialComponent : BaseCdDrawableOccurrence, I2DSpecialComponent, I2DTranslatable
     {
         /// <summary>
         /// Get/set the Size_VH value from/to the Harness data structure.
@@ -166,7 +166,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
         public Transform2DProperty<LengthProperty> Position
         {
-            get => this.GetPosition();
+            get => QUADATO.Harness.API.Common.TranslatableExtensions.GetPosition((I2DTranslatable)this);
             set
             {
                 // A null position is rejected before any data access takes place.

@@ -40,7 +40,8 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     public abstract class BaseCdSurfaceProtection : BaseCdDrawableOccurrence,
                                            Interfaces.I2DStyleableOccurrence,
                                            Interfaces.ICdControlPath,
-                                           Interfaces.IOcc2DControlPath
+                                           Interfaces.IOcc2DControlPath,
+                                           Interfaces.IReadOnlyElectricalOptionsMember
     {
         internal BaseCdSurfaceProtection(string id) : base(id) { }
 

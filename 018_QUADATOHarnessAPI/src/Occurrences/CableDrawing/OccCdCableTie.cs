@@ -23,7 +23,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     /// <summary>
     /// Class that represent cable tie
     /// </summary>
-    public class OccCdCableTie : BaseCdDrawableOccurrence, IOcc2DCableTie
+    public class OccCdCableTie : BaseCdDrawableOccurrence, IOcc2DCableTie, I2DTranslatable
     {
         #region public methods
         /// <inheritdoc cref="IOccCdPointProperties.Color"/>
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
         /// <inheritdoc cref="IOcc2DPosition.Position"/>
         public Transform2DProperty<LengthProperty> Position
         {
-            get => this.GetPosition();
+            get => QUADATO.Harness.API.Common.TranslatableExtensions.GetPosition((I2DTranslatable)this);
             set
             {
                 // Null is rejected before the value reaches SetPosition.

@@ -18,7 +18,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     /// Scripting wrapper for one cable-drawing wire. It holds only the occurrence ID and looks up
     /// the live core object on every access, so it never keeps a stale reference across edits.
     /// </summary>
-    public class OccCdCableWire : BaseCdDrawableOccurrence, I2DStyleableOccurrence, ICdControlPath
+    public class OccCdCableWire : BaseCdDrawableOccurrence, I2DStyleableOccurrence, ICdControlPath, IReadOnlyElectricalOptionsMember
     {
         public override System.Collections.Generic.IList<ApiProperties.UserDefinedProperty> UserDefinedProperties
         {

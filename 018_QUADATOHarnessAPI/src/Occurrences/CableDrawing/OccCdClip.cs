@@ -17,7 +17,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     /// <summary>
     /// C++ Hide api
     /// </summary>
-    public class OccCdClip : BaseCdDrawableOccurrence, ICdControlPointShowDrawing
+    public class OccCdClip : BaseCdDrawableOccurrence, ICdControlPointShowDrawing, I2DDecorableOccurrence
     {
         internal OccCdClip(string id) : base(id)
         {

@@ -26,7 +26,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
     /// the underlying label again on every member access, so a wrapper can outlive the label and
     /// then reports it as invalid or deleted.
     /// </summary>
-    public class OccCdLabel : BaseCdDrawableOccurrence, IOcc2DLabel
+    public class OccCdLabel : BaseCdDrawableOccurrence, IOcc2DLabel, ICdControlPointShowDrawing
     {
         #region Properties
 

@@ -1,6 +1,6 @@
 namespace QUADATO.Harness.API.Occurrences.Interfaces
 {
-    public interface IOccInsulator : IElectricalOptionsMember, IControlPath, IWireHarnessAddable, ICableUnitAddable, ICableSublayer
+    public interface IOccInsulator : IInsulator, IElectricalOptionsMember, IControlPath, IWireHarnessAddable, ICableUnitAddable, ICableSublayer
     {
     }
 }

@@ -84,7 +84,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var actual = hpdOcc.Layer_UI;
                     // Only the layer ID is carried over into the new storage; any other data held
                     // in the previous storage is not copied.
-                    var updated = new LayerDataStorage()
+                    var updated = new LayerDataStorage(actual?.GetLayerManager())
                     {
                         LayerId = value.Id
                     };

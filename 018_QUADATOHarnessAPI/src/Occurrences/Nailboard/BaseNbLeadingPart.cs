@@ -22,7 +22,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard;
 /// <summary>
 /// Represents a leading part of the nailboard drawing. 
 /// </summary>
-public abstract class BaseNbLeadingPart : BaseNbDrawableOccurrence, IReadOnlyElectricalOptionsMember, IOccurrence
+public abstract class BaseNbLeadingPart : BaseNbDrawableOccurrence, IReadOnlyElectricalOptionsMember, IOccurrence, I2DDecorableOccurrence
 {
 
     /// <summary>

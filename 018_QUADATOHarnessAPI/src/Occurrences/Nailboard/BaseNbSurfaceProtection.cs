@@ -32,7 +32,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
     /// the points must be placed at the bundle. When data (part) is assigned to the object, 
     /// the start and end extra length is added and the part is placed along the path.
     /// </summary>
-    public abstract class BaseNbSurfaceProtection : BaseNbDrawableOccurrence, I2DStyleableOccurrence, INbControlPath
+    public abstract class BaseNbSurfaceProtection : BaseNbDrawableOccurrence, I2DStyleableOccurrence, INbControlPath, IReadOnlyElectricalOptionsMember
     {
         #region Properties
 

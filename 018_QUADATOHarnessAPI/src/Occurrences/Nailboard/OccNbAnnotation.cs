@@ -14,7 +14,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
     /// </summary>
     [Description(@"Represents a 2D annotation on nailboard.")]
     [ComVisible(false)]
-    public class OccNbAnnotation : BaseNbAnnotation
+    public class OccNbAnnotation : BaseNbAnnotation, IOcc2DAnnotation
     {
         #region Properties
         /// <summary>

@@ -25,7 +25,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 	/// <summary>
 	/// Object which represents dimension for installation board
 	/// </summary>
-	public class OccNbDimension : BaseNbDimension
+	public class OccNbDimension : BaseNbDimension, QUADATO.Harness.API.Occurrences.Interfaces.I2DDimensionWithLines
 	{
 		#region Public members
 

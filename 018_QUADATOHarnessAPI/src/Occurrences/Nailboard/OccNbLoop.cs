@@ -20,7 +20,7 @@ using System.Reflection;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
-    public class OccNbLoop: BaseNbDrawableOccurrence,I2DDecorableOccurrence, I2DStyleableOccurrence
+    public class OccNbLoop: BaseNbDrawableOccurrence,I2DDecorableOccurrence, I2DStyleableOccurrence, IReadOnlyElectricalOptionsMember
     {
 
 

@@ -84,7 +84,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         /// <exception cref="OccurrenceDeletedException">Exception is thrown when operation is attempted on deleted occurrenece.</exception>
         /// <exception cref="ArgumentNullException">Exception is thrown if arguments are found null.</exception>
         /// <exception cref="NullReferenceException">Exception is thrown when some referance property is found null.</exception>
-        public IOccAuxiliaryVirtualPin AddAuxiliaryVirtualPin() => this.AddAuxiliaryVirtualPinImplementation(this);
+        public IOccAuxiliaryVirtualPin AddAuxiliaryVirtualPin() => this.AddAuxiliaryVirtualPinImplementation();
 
         /// <summary>
         /// Removes an auxiliary virtual pin from Special Component.
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         /// <exception cref="ArgumentNullException">Exception is thrown if arguments are found null.</exception>
         /// <exception cref="NullReferenceException">Exception is thrown when some referance property is found null.</exception>
         public void RemoveAuxiliaryVirtualPin(IOccAuxiliaryVirtualPin auxiliaryVirtualPin) =>
-            this.RemoveAuxiliaryVirtualPinImplementation(this, auxiliaryVirtualPin);
+            this.RemoveAuxiliaryVirtualPinImplementation(auxiliaryVirtualPin);
 
         #endregion
 

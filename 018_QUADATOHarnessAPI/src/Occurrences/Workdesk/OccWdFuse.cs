@@ -23,8 +23,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
             get
             {
-                // The cast to IOccFuse chooses the interface overload of the extension.
-                return  QUADATO.Harness.API.Common.OccSpecialComponentExtension.GetRatedCurrent(this as IOccFuse);
+                return  QUADATO.Harness.API.Common.OccSpecialComponentExtension.GetRatedCurrent(this);
             }
         }
 
@@ -35,7 +34,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
             get
             {
-                return  QUADATO.Harness.API.Common.OccSpecialComponentExtension.GetTimeToRespond(this as IOccFuse);
+                return  QUADATO.Harness.API.Common.OccSpecialComponentExtension.GetTimeToRespond(this);
             }
         }
 #endregion

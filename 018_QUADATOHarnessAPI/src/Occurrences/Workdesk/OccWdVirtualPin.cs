@@ -623,7 +623,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         /// <see cref="OccPinExtension.GetPreferredCoating(IOccPin)"/>
         /// <see cref="OccPinExtension.SetPreferredCoating(IOccPin,TextProperty)"/>
         /// </summary>
-        [ApiExposed, PropModelMapping(typeof(OccVirtualPin), nameof(OccPin.PreferredCoatingName), DataModifyMethod.Direct), Customized]
+        [ApiExposed, PropModelMapping(typeof(OccVirtualPin), nameof(OccVirtualPin.PreferedPlating), DataModifyMethod.Direct), Customized]
         public TextProperty PreferredCoating
         {
             get => this.GetPreferredCoating();
@@ -640,7 +640,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         /// <see cref="OccPinExtension.GetFixedExtraLength(IOccPin)"/>
         /// <see cref="OccPinExtension.SetFixedExtraLength(IOccPin,LengthProperty)"/>
         /// </summary>
-        [ApiExposed, PropModelMapping(typeof(OccVirtualPin), nameof(OccPin.FixedExtraLength), DataModifyMethod.Direct, PropertyMapping.LengthMapping), Customized]
+        [ApiExposed, PropModelMapping(typeof(OccVirtualPin), nameof(OccVirtualPin.AddOnLength), DataModifyMethod.Direct, PropertyMapping.LengthMapping), Customized]
         public LengthProperty FixedExtraLength
         {
             get => this.GetFixedExtraLength();

@@ -18,7 +18,7 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.ProjectCore;
-using IOccBundle = QUADATO.Harness.ProjectCore.IOccBundle;
+using IOccBundle = QUADATO.Harness.API.Occurrences.Interfaces.IOccBundle;
 using IOccCapacitor = QUADATO.Harness.ProjectCore.IOccCapacitor;
 using IOccFuse = QUADATO.Harness.ProjectCore.IOccFuse;
 using IOccLight = QUADATO.Harness.ProjectCore.IOccLight;

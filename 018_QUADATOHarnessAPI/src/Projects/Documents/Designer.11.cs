@@ -150,28 +150,28 @@ namespace QUADATO.Harness.API.Projects.Documents
             switch (part)
             {
                 case BaseLibConnectableObject _:
-                    return new CmdD3DPlaceConnectorR(designer);
+                    return new CmdD3DPlaceConnectorR(designer, new BookmarkList());
                 case LibWireTerminal _:
-                    return new CmdD3DPlaceWireTerminalGraphR(designer);
+                    return new CmdD3DPlaceWireTerminalGraphR(designer, new BookmarkList());
                 case LibCapacitor _:
-                    return new CmdD3DPlaceCapacitor(designer);
+                    return new CmdD3DPlaceCapacitor(designer, new BookmarkList(), new GUIDVer(part.GuidVer.GUID, part.GuidVer.Version));
                 case LibFuse _:
-                    return new CmdD3DPlaceFuse(designer);
+                    return new CmdD3DPlaceFuse(designer, new BookmarkList(), new GUIDVer(part.GuidVer.GUID, part.GuidVer.Version));
                 case LibLight _:
-                    return new CmdD3DPlaceLight(designer);
+                    return new CmdD3DPlaceLight(designer, new BookmarkList(), new GUIDVer(part.GuidVer.GUID, part.GuidVer.Version));
                 case LibResistor _:
-                    return new CmdD3DPlaceResistor(designer);
+                    return new CmdD3DPlaceResistor(designer, new BookmarkList(), new GUIDVer(part.GuidVer.GUID, part.GuidVer.Version));
                 case LibSplice _:
-                    return new CmdD3DPlaceSplice(designer);
+                    return new CmdD3DPlaceSplice(designer, new BookmarkList(), new GUIDVer(part.GuidVer.GUID, part.GuidVer.Version));
                 case BaseLibMechanicalPart _:
-                    return new CmdD3DPlacePartR(designer);
+                    return new CmdD3DPlacePartR(designer, new BookmarkList());
                 case LibClip _:
                 case LibGrommet _:
                 case LibLeadingPart _:
-                    return new CmdD3DPlaceLeadingPartR(designer);
+                    return new CmdD3DPlaceLeadingPartR(designer, new BookmarkList());
                 case LibAssembly _:
                 case LibDevice _:
-                    return new CmdD3DPlaceAssemblyR(designer);
+                    return new CmdD3DPlaceAssemblyR(designer, new BookmarkList());
                 default:
                     return null;
             }

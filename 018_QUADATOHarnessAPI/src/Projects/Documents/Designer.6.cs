@@ -48,7 +48,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 ValueHolderList rotationVhList = ZeroRotation.GetValueHolderList();
                 Vector3 posVec = new Vector3((float)positionVhList[0].NumVal, (float)positionVhList[1].NumVal, (float)positionVhList[2].NumVal);
                 Vector3 rotVec = new Vector3((float)rotationVhList[0].NumVal, (float)rotationVhList[1].NumVal, (float)rotationVhList[2].NumVal);
-                cmd.SetPosRot(posVec, rotVec);
+                cmd.SetPosRot(posVec, rotVec, null, null);
 
                 RunCommand(cmd);
 
@@ -116,7 +116,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 ValueHolderList rotationVhList = ZeroRotation.GetValueHolderList();
                 Vector3 posVec = new Vector3((float)positionVhList[0].NumVal, (float)positionVhList[1].NumVal, (float)positionVhList[2].NumVal);
                 Vector3 rotVec = new Vector3((float)rotationVhList[0].NumVal, (float)rotationVhList[1].NumVal, (float)rotationVhList[2].NumVal);
-                cmd.SetPosRot(posVec, rotVec);
+                cmd.SetPosRot(posVec, rotVec, null, null);
 
                 batchCmd.AddCommand(cmd);
 

@@ -366,7 +366,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             try
             {
                 flexStudioDocument = HpdDocAccessBegin(ApiDataReaderRequest.Full);
-                return flexStudioDocument.Backup();
+                return flexStudioDocument.Backup(false);
             }
             catch (Exception ex)
             {

@@ -639,7 +639,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // report "Main" exported as CSV becomes "Main.csv".
                 string path = GetExportFilePath(exportReportType, directoryPath, customReportName ?? hpdObject.Name);
                 var arr = new Tuple<OutputDocumentTypes, string>(type, path);
-                CmdExportReports.ExportReport(hpdObject, new[] {arr});
+                CmdExportReports.ExportReport(hpdObject, new[] {arr}, null, null, default);
             }
             catch (Exception e)
             {

@@ -1,0 +1,133 @@
+// Written for the build: the cable-drawing braided sleeve wrapper that CdOccsFactory creates (no file of the first
+// commit holds it), made like its sibling OccCdFlexibleTubing.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Linq.Expressions;
+using QUADATO.Harness.API.ApiProperties;
+using QUADATO.Harness.API.Common;
+using QUADATO.Harness.API.Common.Enums;
+using QUADATO.Harness.API.Exceptions;
+using QUADATO.Harness.API.Internal;
+using QUADATO.Harness.API.Occurrences.Interfaces;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.Events;
+using QUADATO.Harness.Core.Props.Collections;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
+
+namespace QUADATO.Harness.API.Occurrences.CableDrawing
+{
+	/// <summary>
+	/// Class, that represents a braided sleeve in a cable drawing.
+	/// </summary>
+	public class OccCdBraidedSleeve : BaseCdSurfaceProtection
+	{
+		/// <summary>
+		/// Gets or sets the user defined properties.
+		/// </summary>
+		/// <value>The user defined properties.</value>
+		public override IList<UserDefinedProperty> UserDefinedProperties
+		{
+			get
+			{
+				BindingList<UserDefinedProperty> userDefinedProperties = new BindingList<UserDefinedProperty>();
+				try
+				{
+					OccCBraidedSleeve hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
+
+					// Each property becomes a new API object, and edits reach the stored object
+					// only through the ChangeUserDefinedProperties handler attached below.
+					userDefinedProperties = new BindingList<UserDefinedProperty>(hpdObject.Properties.Select(p => new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList().ToList());
+					userDefinedProperties.RaiseListChangedEvents = true;
+					userDefinedProperties.ListChanged += ChangeUserDefinedProperties;
+
+					HpdAccessEnd(hpdObject);
+				}
+				catch (Exception exception)
+				{
+					throw ExceptionResolver.ResolveAllExceptions(exception);
+				}
+				return userDefinedProperties;
+			}
+			set
+			{
+				try
+				{
+					// Rejects any pair that shares both name and property type, before the object
+					// is read, so a rejected list changes nothing.
+					if (value.ToList().Exists(p => value.Count(r => r.Name == p.Name && r.Property.GetType() == p.Property.GetType()) > 1))
+					{
+						throw new DuplicateUserDefinedPropertyException("Property with this name and type already exists.");
+					}
+
+					OccCBraidedSleeve hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
+					var propertyList = new PropertyList();
+					propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
+					// Replaces the whole property list. Items left out are dropped, and an empty
+					// list removes them all.
+					hpdObject.Properties = propertyList;
+
+					// No undo command is recorded for this change, only the attributes-changed
+					// event for the parent organizer.
+					Singleton<EventProvider>.Instance.Invoke(
+						NamedEvents.PropGrid_Update,
+						null,
+						new object[]
+						{
+							hpdObject?.ParentOrganizer,
+							"Properties"
+						});
+
+					HpdAccessEnd(hpdObject);
+				}
+				catch (Exception exception)
+				{
+					throw ExceptionResolver.ResolveAllExceptions(exception);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Constructor with initialization.
+		/// </summary>
+		internal OccCdBraidedSleeve(string id) : base(id)
+		{
+		}
+
+		/// <summary>
+		/// HPD access begin method.
+		/// </summary>
+		/// <returns>The validated HPD object.</returns>
+		internal OccCBraidedSleeve HpdAccessBegin(ApiDataReaderRequest dataRequest)
+		{
+			if (HpdApi.GetInstance().Status != HpdApi.ApiState.Initialized)
+				throw new HpdApiNotInitializedException("API is not in the 'initialized' state.");
+
+			// Looks up the live object by ID on every call. If the ID belongs to an object that is
+			// not a braided sleeve, the lookup gives null and the ObjectInvalidException below is
+			// thrown.
+			OccCBraidedSleeve hpdObject = SelfControler<ProjectCore.Occurrences.BaseOccurrence>.FindInstance(_ID) as OccCBraidedSleeve;
+			if (hpdObject == null)
+				throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
+			// Static nail objects are exempt from the registration check. Any other unregistered
+			// object counts as deleted.
+			if (hpdObject != null && !hpdObject.ParentOrganizer.IsOccRegistered(hpdObject) && !(hpdObject is ProjectCore.Occurrences.Nailboard.OccBaseNailStatic))
+				throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");
+
+			return hpdObject;
+		}
+
+		/// <summary>
+		/// HPD access end method
+		/// </summary>
+		/// <param name="hpdObject">The validated HPD object.</param>
+		internal void HpdAccessEnd(OccCBraidedSleeve hpdObject)
+		{
+			// Refresh the ID in case of swap operation (same ID might be refered to a new hpd instance).
+			if (hpdObject != null)
+				_ID = hpdObject.ID;
+		}
+	}
+}
