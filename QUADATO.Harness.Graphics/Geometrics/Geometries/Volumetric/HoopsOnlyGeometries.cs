@@ -234,8 +234,8 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
         }
     }
 
-    /// <summary>A wedge (pie slice) of Radius from angle 0 to EndAngle (radians) in XY.</summary>
-    public class CircularWedgeGeometry : Geometry1
+    /// <summary>A shape of Radius about the origin in XY swept from angle 0 to EndAngle (radians).</summary>
+    public abstract class RadiusSweepGeometry : Geometry1
     {
         public float Radius { get; set; }
 
@@ -254,24 +254,14 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
         }
     }
 
-    /// <summary>A circular arc of Radius about the origin in XY from angle 0 to EndAngle (radians).</summary>
-    public class Arc3DGeometry : Geometry1
+    /// <summary>A wedge (pie slice) of Radius from angle 0 to EndAngle (radians) in XY.</summary>
+    public class CircularWedgeGeometry : RadiusSweepGeometry
     {
-        public float Radius { get; set; }
+    }
 
-        public float EndAngle { get; set; }
-
-        public override void Write(BinaryWriter w)
-        {
-            w.Write(Radius);
-            w.Write(EndAngle);
-        }
-
-        public override void Read(BinaryReader r)
-        {
-            Radius = r.ReadSingle();
-            EndAngle = r.ReadSingle();
-        }
+    /// <summary>A circular arc of Radius about the origin in XY from angle 0 to EndAngle (radians).</summary>
+    public class Arc3DGeometry : RadiusSweepGeometry
+    {
     }
 
     /// <summary>A measured distance between two points, labelled with its text.</summary>
