@@ -12,8 +12,9 @@ namespace QUADATO.Harness.API.Plugins.Core
     /// <summary>
     /// The program's plug-in loader: loads an assembly from a path, creates every public
     /// IHpDPluginInfo class in it (those not disabled by name) and, when asked, calls their Init().
-    /// An assembly that references the program's API assembly in a newer version than
-    /// ApplicationInfo.ApiCompatibilityVersion is refused.
+    /// An assembly that references the program's API assembly in a version older than
+    /// ApplicationInfo.ApiCompatibilityVersion (the oldest API the program still accepts, as 018's
+    /// ApiBackend reads it) or newer than the program's loaded API assembly is refused.
     /// </summary>
     [IoCRegister(typeof(IPluginLoader), LifeDefinition.Singleton)]
     public class PluginLoader : IPluginLoader
@@ -45,9 +46,14 @@ namespace QUADATO.Harness.API.Plugins.Core
             }
 
             AssemblyName api = assembly.GetReferencedAssemblies().FirstOrDefault(a => a.Name == ApiAssemblyName);
-            if (api != null && api.Version > ApplicationInfo.ApiCompatibilityVersion)
+            if (api != null && api.Version < ApplicationInfo.ApiCompatibilityVersion)
             {
                 throw new NotSupportedVersionException(path, api.Version, ApplicationInfo.ApiCompatibilityVersion);
+            }
+            Version programApi = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName()).FirstOrDefault(a => a.Name == ApiAssemblyName)?.Version;
+            if (api != null && programApi != null && api.Version > programApi)
+            {
+                throw new NotSupportedVersionException(path, api.Version, programApi);
             }
 
             Type[] types;

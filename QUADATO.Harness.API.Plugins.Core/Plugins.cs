@@ -44,6 +44,9 @@ namespace QUADATO.Harness.API.Plugins.Core
 
         void Init();
 
+        /// <summary>The plug-in's own job, run when the user starts it (its button; IPluginExecuter.ExecutePlugin).</summary>
+        void Execute();
+
         void Terminate();
     }
 

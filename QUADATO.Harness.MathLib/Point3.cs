@@ -61,7 +61,12 @@ namespace QUADATO.Harness.MathLib
         }
 
         /// <summary>The point itself (as <see cref="IPoint3"/>).</summary>
-        public Point3 Coordinates => this;
+        /// <summary>The point itself; setting it replaces all three coordinates (017 aligns an IPoint3 to the grid through it).</summary>
+        public Point3 Coordinates
+        {
+            get => this;
+            set => this = value;
+        }
 
         public float this[int index]
         {
@@ -231,7 +236,7 @@ namespace QUADATO.Harness.MathLib
     /// <summary>Something with a position in 3D space.</summary>
     public interface IPoint3
     {
-        Point3 Coordinates { get; }
+        Point3 Coordinates { get; set; }
     }
 
     /// <summary>

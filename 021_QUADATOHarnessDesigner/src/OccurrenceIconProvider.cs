@@ -624,7 +624,7 @@ namespace QUADATO.Harness.Designer
         /// depend on instance state, such as rapid prototype, twisted cable, geometry category or
         /// bundle covering, cannot be told apart here and always get their base icon.
         /// </summary>
-        internal int GetTreeViewImgIndexByType(OCC_TYPE type)
+        public int GetTreeViewImgIndexByType(OCC_TYPE type)
         {
             switch (type)
             {
@@ -681,15 +681,13 @@ namespace QUADATO.Harness.Designer
                     return 21;
                 case OCC_TYPE.cNODE_END:
                     return 20;
-                case OCC_TYPE.OCC_TYPE_CENTERPLANE:
-                    return 34;
-                case OCC_TYPE.OCC_TYPE_ELEMENT_POINT:
-                case OCC_TYPE.OCC_TYPE_LAYOUT_POINT:
-                case OCC_TYPE.OCC_TYPE_ROUTING_POINT:
+                // Center planes carry wENVIRONMENT as their type code, so no code of their own reaches icon 34 here.
+                // End points and leading-part points (wEND_POINT) use icon 32, as in GetTreeViewImgIndexEx.
+                case OCC_TYPE.wEND_POINT:
                     return 32;
                 case OCC_TYPE.wDUMMY_PIN:
                     return 53;
-                case OCC_TYPE.OCC_TYPE_INTERCONN_POINT:
+                case OCC_TYPE.wSUPER_PIN:
                     return 1;
                 case OCC_TYPE.wFLATSUPER_PIN:
                     return 65;
@@ -701,7 +699,7 @@ namespace QUADATO.Harness.Designer
                     return 36;
                 case OCC_TYPE.wANNOTATION:
                     return 50;
-                case OCC_TYPE.OCC_TYPE_USER_COORD_SYS:
+                case OCC_TYPE.wCOORDINATESYSTEM:
                     return 52;
                 case OCC_TYPE.wGROMMET:
                     return 56;
@@ -709,7 +707,7 @@ namespace QUADATO.Harness.Designer
                     return 64;
                 case OCC_TYPE.wBACKSHELL:
                     return 176;
-                case OCC_TYPE.OCC_TYPE_INTERCONN_POINT_PIN:
+                case OCC_TYPE.wCONNECTIONPIN:
                     return 60;
                 case OCC_TYPE.wASSEMBLY:
                     return 57;
@@ -719,7 +717,7 @@ namespace QUADATO.Harness.Designer
                     return 58;
                 case OCC_TYPE.wFLATCABLE:
                     return 66;
-                case OCC_TYPE.OCC_TYPE_UCS_IMAGE:
+                case OCC_TYPE.wIMAGE:
                     return 76;
                 case OCC_TYPE.wMULTIPLEPIN_SEAL:
                     return 80;
@@ -727,7 +725,7 @@ namespace QUADATO.Harness.Designer
                     return 81;
                 // Only the icon for a constraint shown under its own master, 83, is available
                 // without a parent.
-                case OCC_TYPE.OCC_TYPE_CONSTRAINT_POINT_ON_FACE:
+                case OCC_TYPE.wCONSTRAINT:
                     return 83;
                 case OCC_TYPE.wCABLEUNIT:
                     return 97;
@@ -748,7 +746,7 @@ namespace QUADATO.Harness.Designer
                 case OCC_TYPE.wEnclosure:
                     return 114;
                 // Only the main handle icon 117 is returned for this type code.
-                case OCC_TYPE.OCC_TYPE_PADHANDLE:
+                case OCC_TYPE.wHandle:
                     return 117;
                 case OCC_TYPE.wMountingPoint:
                     return 118;

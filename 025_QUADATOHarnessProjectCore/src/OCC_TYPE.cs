@@ -483,5 +483,11 @@ namespace QUADATO.Harness.ProjectCore
         sPOINTVIS = 404,	//vis
         /// <summary> PATTERN </summary>
         sPATTERN = 450,
+
+        // Appended (free codes) for 021, which names them and no member means them:
+        /// <summary> Pseudo type of the designer's global search: a connector with no connectable object type (a "ghost"); no occurrence is typed so </summary>
+        GHOST = 1200,
+        /// <summary> A platform component: the target of a platform accessory line on which surface protections, leading parts and generic accessories are placed graphically </summary>
+        COMPONENT = 1201,
     }
 }

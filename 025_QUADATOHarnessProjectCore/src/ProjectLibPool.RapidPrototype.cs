@@ -64,7 +64,9 @@ namespace QUADATO.Harness.ProjectCore
 
             var wire = new Wire();
             InitRPEntity(wire, def);
-            wire.CoreSize.ValueHolder.NumVal = def.CoreSize.ValueHolder.NumVal;
+            // The definition's value as it is (its unit too): a core size kept in the unit of the
+            // entity's default (the length class's metre id) reads as an AWG size to the wire-cutting export.
+            wire.CoreSize.ValueHolder = def.CoreSize.ValueHolder.Clone();
             wire.OutsideDiameter.ValueHolder.NumVal = def.OuterDiameter.ValueHolder.NumVal;
             wire.Color_FC = def.Color;
             return AddRPEntity(key, wire);
@@ -152,6 +154,17 @@ namespace QUADATO.Harness.ProjectCore
         {
             _rpEntities[key] = entity;
             _cachedEntities[entity.GuidVer.ToString()] = entity;
+            // A rapid-prototype part is a part of the project: it is registered in the project's
+            // parts cache (LibParts) with its data, as an imported part is, so what reads a placed
+            // part's storage by its GUID (connection info, previews) finds it.
+            if (_projectLibCacheProvider != null)
+            {
+                _projectLibCacheProvider.RegisterPart(entity.ExportGenericPart());
+                var std = _projectLibCacheProvider.GetStorageReadWrite();
+                int fid = std.StorageOpenWrite(entity.GuidVer);
+                entity.Save(fid, std);
+                std.StorageClose(fid, true);
+            }
             return entity;
         }
 

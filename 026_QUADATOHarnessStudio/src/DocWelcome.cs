@@ -8,7 +8,6 @@ using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Core;
 
 using QUADATO.Harness.Project;
-using QUADATO.Harness.Nailboard;
 using QUADATO.Harness.Workdesk;
 using QUADATO.Harness.Graphics;
 

@@ -79,7 +79,8 @@ namespace QUADATO.Harness.Common.Actions
         /// <summary>Whether controls showing the action show its shortcut too.</summary>
         public bool ShowShortcut { get; set; }
 
-        public bool ShortCutAccess { get; set; }
+        /// <summary>Where the (global) shortcut works.</summary>
+        public ActionAccess ShortCutAccess { get; set; }
 
         public bool LRSable { get; set; } = true;
 

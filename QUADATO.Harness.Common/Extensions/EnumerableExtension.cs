@@ -206,6 +206,12 @@ namespace QUADATO.Harness.Common.Extensions
             return array.Cast<T>();
         }
 
+        /// <summary>The items of a non-generic collection (e.g. a tree's node collection), in order.</summary>
+        public static IEnumerable<object> ToEnumerable(this IEnumerable collection)
+        {
+            return collection.Cast<object>();
+        }
+
         public static void AddRange<T>(this HashSet<T> set, IEnumerable<T> items)
         {
             foreach (T item in items)
@@ -525,6 +531,9 @@ namespace QUADATO.Harness.Common.Extensions
 
         /// <summary>The sequence followed by the items of another.</summary>
         public static IEnumerable<T> Append<T>(this IEnumerable<T> source, IEnumerable<T> items) => source.Concat(items);
+
+        /// <summary>The sequence followed by the given items.</summary>
+        public static IEnumerable<T> Append<T>(this IEnumerable<T> source, params T[] items) => source.Concat(items);
 
         /// <summary>The items first, then the sequence.</summary>
         public static IEnumerable<T> Prepend<T>(this IEnumerable<T> source, params T[] items) => items.Concat(source);

@@ -23,6 +23,11 @@ namespace QUADATO.Harness.Common.Extensions
 
         public static bool NotNull(this object value) => value != null;
 
+        /// <summary>The same test as <see cref="NotNull"/> (callers use both names).</summary>
+        public static bool IsNotNull(this object value) => value != null;
+
+        public static bool IsNull(this object value) => value == null;
+
         /// <summary>"1" for true, "0" for false (as exchange files write flags).</summary>
         public static string ToNumericString(this bool value) => value ? "1" : "0";
 

@@ -139,6 +139,20 @@ namespace QUADATO.Harness.Common.Extensions
             return c == '\\' ? "\\\\" : c.ToString();
         }
 
+        /// <summary>The first maxLength characters followed by suffix when the text is longer; else the text (null stays null).</summary>
+        public static string Truncate(this string text, int maxLength, string suffix)
+        {
+            if (text == null || text.Length <= maxLength)
+                return text;
+            return text.Substring(0, maxLength) + suffix;
+        }
+
+        /// <summary>The text with each quotation mark escaped with a backslash (for a quoted dot-graph label).</summary>
+        public static string EscapeQuotation(this string text)
+        {
+            return text?.Replace("\"", "\\\"");
+        }
+
         /// <summary>ToString of the object, or the given text for null.</summary>
         public static string ToStringEx(this object value, string nullText)
         {

@@ -70,12 +70,9 @@ namespace QUADATO.Harness.Common.IoC
 
         public static void Register(Type serviceType, LifeDefinition life, Func<object> factory, string key = null)
         {
+            // Static and Singleton instances are both made on the first request, so registering (e.g. the
+            // program's assembly loading) never runs a constructor.
             var reg = new Registration { Life = life, Factory = factory };
-            if (life == LifeDefinition.Static)
-            {
-                reg.Instance = factory();
-                reg.Created = true;
-            }
             lock (_lock)
             {
                 _registrations[Key(serviceType, key)] = reg;

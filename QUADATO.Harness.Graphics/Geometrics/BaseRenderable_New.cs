@@ -290,7 +290,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         {
             foreach (var c in _children)
             {
-                if (c is Renderables.Lib2D.R2DGroup || c is Renderables.Lib3D.R3DGroup)
+                if (c is Graphics.Renderables.Lib2D.R2DGroup || c is Graphics.Renderables.Lib3D.R3DGroup)
                 {
                     foreach (var g in ((BaseRenderable_New)c).GetUngroupedChildren())
                         yield return g;
@@ -361,6 +361,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
                 Add(c);
         }
 
+        /// <summary>Takes each of <paramref name="children"/> out of this renderable; true when all were below it.</summary>
+        public bool Remove(IEnumerable<IRenderable> children)
+        {
+            bool all = true;
+            foreach (var c in children.ToList())
+                all &= Remove(c);
+            return all;
+        }
+
         public void ForEach(Action<IRenderable> action)
         {
             foreach (var c in _children.ToList())
@@ -395,9 +404,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public bool Highlightable { get; set; } = true;
 
-        public bool Highlighted { get; set; }
+        public bool IsHighlighted { get; private set; }
 
-        public bool IsHighlighted => Highlighted;
+        /// <summary>Raised when the renderable is highlighted.</summary>
+        public event EventHandler Highlighted;
 
         /// <summary>Whether the renderable is in a view's selection (set by the selection set).</summary>
         public bool IsSelected { get; private set; }
@@ -406,11 +416,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public virtual void OnDeselect() => IsSelected = false;
 
-        public virtual void OnHighlight() => Highlighted = true;
+        public virtual void OnHighlight()
+        {
+            IsHighlighted = true;
+            Highlighted?.Invoke(this, EventArgs.Empty);
+        }
 
         public virtual void OnDeHighlight()
         {
-            Highlighted = false;
+            IsHighlighted = false;
             DeHighlighted?.Invoke(this, EventArgs.Empty);
         }
 
@@ -540,6 +554,17 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         /// <summary>Runs <paramref name="action"/> on every renderable below this one (as <see cref="ForEachExcl"/>).</summary>
         public void ForEach_Ex(Action<IRenderable> action) => ForEachExcl(action);
+
+        /// <summary>
+        /// Runs <paramref name="action"/> on the renderables below this one, top down; the children of a
+        /// renderable are visited only when the action returned true for it (false: leave its branch as it is).
+        /// </summary>
+        public void ForEach_Ex(Func<IRenderable, bool> action)
+        {
+            foreach (var c in _children.ToList())
+                if (action(c) && c is BaseRenderable_New b)
+                    b.ForEach_Ex(action);
+        }
 
         /// <summary>Turns the renderable by <paramref name="angles"/> about <paramref name="center"/> (in the parent's space).</summary>
         public void RotateBy(Vector3 angles, Point3 center) => TransformAbout(Matrix4.FromRotation(angles), center);
@@ -683,7 +708,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         /// <summary>A marker for a key point of <paramref name="parent"/>.</summary>
         public virtual Operators.IKeyPoint GetNewKeyPointInstance(Point3 position, IRenderable parent, int index)
-            => new Renderables.Lib2D.R2DKeyPoint(position, parent) { LinkIndex = index };
+            => new Graphics.Renderables.Lib2D.R2DKeyPoint(position, parent) { LinkIndex = index };
 
         #endregion
 

@@ -15,7 +15,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
     /// The change flags tell the graphics plug-in what to redraw; the serializers write the tree
     /// and read it back.
     /// </summary>
-    public class SceneNode : BaseIdentifiable, IDisposable
+    public class SceneNode : BaseIdentifiable, IDisposable, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IParentOf<SceneNode>
     {
         private readonly List<SceneNode> _subNodes = new List<SceneNode>();
         private readonly List<Geometry1> _geometries = new List<Geometry1>();
@@ -47,6 +47,9 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public string Name { get; set; }
 
+        /// <summary>The node's direct sub-nodes (as a tree of nodes).</summary>
+        System.Collections.Generic.IEnumerable<SceneNode> QUADATO.Harness.Core.Interfaces.IParentOf<SceneNode>.Children => SubNodes;
+
         public bool IsHelper { get; internal set; }
 
         public LoadingContext LoadingContext { get; set; }
@@ -57,7 +60,8 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         /// <summary>
         /// The renderable this node draws; a node made without one gets an empty renderable
-        /// (<see cref="Renderables.Lib3D.R3DEmpty"/>; for a point node an assembly member) bound to it when first asked.
+        /// (<see cref="Renderables.Lib3D.R3DEmpty"/>; for a point node an assembly member, for an assembly node a
+        /// <see cref="Renderables.Lib3D.R3DBaseTransformRenderableImpl"/>) bound to it when first asked.
         /// </summary>
         public Renderables.Common.BaseRenderable_New Renderable
         {
@@ -66,7 +70,10 @@ namespace QUADATO.Harness.Graphics.Geometrics
                 if (_renderable == null && !IsDisposed)
                 {
                     // A point node stands for a part placed in an assembly.
-                    var r = RenderableType == RENDERABLE_TYPE.rtPOINT3D ? new Renderables.Lib3D.R3DAssemblyMember(false, null) : new Renderables.Lib3D.R3DEmpty(false, null);
+                    // An assembly node (a holder of duplicated parts) is turned about its manipulator origin.
+                    var r = RenderableType == RENDERABLE_TYPE.rtPOINT3D ? new Renderables.Lib3D.R3DAssemblyMember(false, null)
+                        : RenderableType == RENDERABLE_TYPE.RENDERABLE_TYPE_ASSEMBLY ? new Renderables.Lib3D.R3DBaseTransformRenderableImpl(null)
+                        : (Renderables.Common.BaseRenderable_New)new Renderables.Lib3D.R3DEmpty(false, null);
                     r.BindNode(this);
                 }
                 return _renderable;

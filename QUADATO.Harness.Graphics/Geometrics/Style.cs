@@ -256,6 +256,15 @@ namespace QUADATO.Harness.Graphics.Geometrics
             return this;
         }
 
+        /// <summary>Sets the font; <paramref name="notify"/> tells whether those watching the style hear of it.</summary>
+        public Style ChangeFont(FlexFont font, bool notify)
+        {
+            Font = font;
+            if (notify)
+                RaisePropertyChanged(nameof(Font));
+            return this;
+        }
+
         /// <summary>
         /// True when both styles draw the same (name and id aside).
         /// </summary>

@@ -369,5 +369,8 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         public bool AxisVisible { get; set; }
         public bool CubeVisible { get; set; }
         public Renderables.Lib3D.R3DScaleManipulator Scale3DManipulator { get; set; }
+        public Renderables.Lib3D.R3DRotateManipulator Rotation3DManipulator { get; set; }
+        public Renderables.Lib3D.R3DTranslateManipulator Translate3DManipulator { get; set; }
+        public Renderables.Lib3D.R3DSimpleFoldManipulator SimpleFold3DManipulator { get; set; }
     }
 }

@@ -58,6 +58,12 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
         bool CubeVisible { get; set; }
 
         Renderables.Lib3D.R3DScaleManipulator Scale3DManipulator { get; }
+
+        Renderables.Lib3D.R3DRotateManipulator Rotation3DManipulator { get; }
+
+        Renderables.Lib3D.R3DTranslateManipulator Translate3DManipulator { get; }
+
+        Renderables.Lib3D.R3DSimpleFoldManipulator SimpleFold3DManipulator { get; }
     }
 }
 

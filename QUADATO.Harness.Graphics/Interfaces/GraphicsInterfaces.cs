@@ -35,15 +35,15 @@ namespace QUADATO.Harness.Graphics.Interfaces
         IGraphicsControl GraphicsControl { get; }
     }
 
-    /// <summary>A flat shape placed in 3D, sized by width and height.</summary>
-    public interface IFlatGeometryIn3D
+    /// <summary>A flat shape placed in 3D (a renderable), sized by width and height.</summary>
+    public interface IFlatGeometryIn3D : IRenderable
     {
-        string Name { get; set; }
+        new string Name { get; set; }
 
         /// <summary>Sizes and places the shape by its diagonal from <paramref name="origin"/> to <paramref name="diagonalEnd"/>, turned by <paramref name="rotation"/>.</summary>
         void UpdateShapeFromDiagonal(MathLib.Point3 origin, MathLib.Point3 diagonalEnd, MathLib.Matrix4 rotation);
 
-        IRenderable Parent { get; }
+        new IRenderable Parent { get; }
 
         float Width { get; set; }
 

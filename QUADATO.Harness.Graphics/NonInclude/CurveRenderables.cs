@@ -132,5 +132,18 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             get => Color;
             set => Color = value;
         }
+
+        /// <summary>Puts the tube through the points of the given lines, one after the other (each point on the line, no rounding).</summary>
+        public MathLib.Lists.Point3ListList ControlPoints
+        {
+            set
+            {
+                while (Count > 0)
+                    RemoveControlPointAt(Count - 1);
+                foreach (var p in (value ?? new MathLib.Lists.Point3ListList()).Where(l => l != null).SelectMany(l => l))
+                    AddControlPoint(p, -1f, true);
+                Update();
+            }
+        }
     }
 }

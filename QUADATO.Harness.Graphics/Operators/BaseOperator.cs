@@ -78,6 +78,8 @@ namespace QUADATO.Harness.Graphics.Operators
 
         protected Point3 WorldToPixel(Point3 world) => _View.WorldToPixel(world);
 
+        protected Point3 WorldToWindow(Point3 world) => _View.WorldToWindow(world);
+
         protected Point3 PixelToWorld(Point3 pixel) => _View.PixelToWorld(pixel);
 
         /// <summary>The world point under the pixel on a plane.</summary>
@@ -106,6 +108,9 @@ namespace QUADATO.Harness.Graphics.Operators
         }
 
         public IGraphicsControl View => _View;
+
+        /// <summary>The operator's view as a window control (null for a view that is none).</summary>
+        protected Control _ViewC => _View as Control;
 
         /// <summary>The operator has a view and was not detached from it.</summary>
         public bool IsAttached => _View != null && _State != OperatorState.Detached;
@@ -137,6 +142,24 @@ namespace QUADATO.Harness.Graphics.Operators
 
         protected void RaiseOperatorBreak() => OperatorBreak?.Invoke(this, EventArgs.Empty);
 
+        /// <summary>Raised when the operator is done (it tells the command that runs it).</summary>
+        public event EventHandler OperatorFinished;
+
+        /// <summary>True once the operator has finished (set before <see cref="OperatorFinished"/> is raised; an operator that starts over clears it).</summary>
+        protected bool _finished;
+
+        protected virtual void OnOperatorFinished()
+        {
+            _finished = true;
+            OperatorFinished?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Whether the operator takes the view's joystick (3D mouse) moves: <see cref="OnJoystick"/> is called only while true.</summary>
+        public bool TrackJoystick { get; set; }
+
+        /// <summary>True once <see cref="Dispose"/> has run.</summary>
+        protected bool _Disposed;
+
         /// <summary>Hooks the operator on its view: the view's mouse and key events reach it from now on.</summary>
         public virtual void Attach()
         {
@@ -153,6 +176,7 @@ namespace QUADATO.Harness.Graphics.Operators
             }
             _View.on_KeyDown += KeyDown;
             _View.on_KeyUp += KeyUp;
+            _View.on_JoystickMove += JoystickMove;
         }
 
         /// <summary>Unhooks the operator from its view's events.</summary>
@@ -173,6 +197,7 @@ namespace QUADATO.Harness.Graphics.Operators
             {
                 _View.on_KeyDown -= KeyDown;
                 _View.on_KeyUp -= KeyUp;
+                _View.on_JoystickMove -= JoystickMove;
             }
         }
 
@@ -202,6 +227,9 @@ namespace QUADATO.Harness.Graphics.Operators
                 return OnRMouseUp(sender, e);
             return e.MButton ? OnMMouseUp(sender, e) : EventResult.NOT_HANDLED;
         }
+
+        private EventResult JoystickMove(object sender, FJoystickEventArgs e) =>
+            TrackJoystick ? OnJoystick(sender, e) : EventResult.NOT_HANDLED;
 
         private void KeyDown(object sender, KeyEventArgs e) => OnKeyDown(sender, new FKeyEventArg(e));
 
@@ -238,6 +266,7 @@ namespace QUADATO.Harness.Graphics.Operators
         {
             Detach();
             _View = null;
+            _Disposed = true;
         }
 
         public static void LogVerbose(string message) => Log.WriteVerbose("{0}", message);

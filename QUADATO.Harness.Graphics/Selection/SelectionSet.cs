@@ -38,7 +38,7 @@ namespace QUADATO.Harness.Graphics.Selection
             public SelectionFilterType FilterType;
             public List<Type> FilterTypeList;
             public List<T> FilterInstanceList;
-            public Func<T, bool> Custom;
+            public Predicate<T> Custom;
             public bool ColoredSelect;
             public bool RaiseSelChanged;
         }
@@ -73,10 +73,10 @@ namespace QUADATO.Harness.Graphics.Selection
         /// <summary>Only these items may enter; null: any.</summary>
         public List<T> FilterInstanceList { get; set; }
 
-        public Func<T, bool> CustomSelSetFilterMethod { get; set; }
+        public Predicate<T> CustomSelSetFilterMethod { get; set; }
 
         /// <summary>Lets only the items <paramref name="method"/> accepts enter the set (null: no such filter).</summary>
-        public void UseCustomMethod(Func<T, bool> method) => CustomSelSetFilterMethod = method;
+        public void UseCustomMethod(Predicate<T> method) => CustomSelSetFilterMethod = method;
 
         /// <summary>Selected items are drawn in the selection colour.</summary>
         public bool ColoredSelect { get; set; } = true;
@@ -338,12 +338,5 @@ namespace QUADATO.Harness.Graphics.Selection
 
         /// <summary>What picks hit: renderables, or their planes, edges or vertices.</summary>
         public SelectionType SelectionType { get; set; } = SelectionType.Renderable;
-    }
-
-    public static class SelectionSetExtensions
-    {
-        /// <summary>Lets only the items <paramref name="method"/> accepts enter the set (null: no such filter).</summary>
-        public static void UseCustomMethod<T>(this BaseSelectionSet<T> set, Predicate<T> method) where T : class
-            => set.UseCustomMethod(method == null ? null : new Func<T, bool>(method));
     }
 }

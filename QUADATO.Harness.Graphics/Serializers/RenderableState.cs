@@ -25,7 +25,7 @@ namespace QUADATO.Harness.Graphics.Serializers
         /// <summary>Properties kept elsewhere (the node) or only meaningful while the program runs.</summary>
         private static readonly HashSet<string> Skipped = new HashSet<string>
         {
-            nameof(IRenderable.Name), nameof(IRenderable.Color), nameof(IRenderable.Highlighted), nameof(IRenderable.Dirty),
+            nameof(IRenderable.Name), nameof(IRenderable.Color), nameof(IRenderable.Dirty),
             nameof(IRenderable._needUpdate), "Visible", "Style", "Properties"
         };
 

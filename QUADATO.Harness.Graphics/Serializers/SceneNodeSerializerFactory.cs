@@ -215,6 +215,13 @@ namespace QUADATO.Harness.Graphics.Serializers
             _name = name;
         }
 
+        /// <summary>A loader of the scene file <paramref name="fileName"/> (e.g. the clipboard's), opened on first use and closed on dispose.</summary>
+        public SceneLoaderFlex(string fileName, string name, bool readOnly) : base(readOnly)
+        {
+            _fileName = fileName;
+            _name = name;
+        }
+
         private IFlexReader File
         {
             get
@@ -236,6 +243,9 @@ namespace QUADATO.Harness.Graphics.Serializers
             var data = File?.ReadChunk(_name + "_CS");
             view?.SceneManager?.ReadCustomSettings(data);
         }
+
+        /// <summary>The data written beside the scene by <see cref="ISceneNodeSerializerBase.SerializeCustomData"/> under "Custom" (null when none).</summary>
+        public object LoadCustomSettings() => (CreateSerializer() as SceneNodeSerializer)?.DeserializeCustomData("Custom");
 
         public override void Dispose()
         {

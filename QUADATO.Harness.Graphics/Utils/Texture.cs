@@ -105,6 +105,21 @@ namespace QUADATO.Harness.Graphics.Utils
             return new BitmapImage(name, bitmap);
         }
 
+        /// <summary>
+        /// Reads the picture file <paramref name="fileName"/> into the image cache (under the file's path; a picture
+        /// read before is taken from there) and returns it as a picture for textures.
+        /// </summary>
+        public static BitmapImage CreateFromFile(this Dictionary<string, System.Drawing.Image> cache, string fileName)
+        {
+            if (!cache.TryGetValue(fileName, out var image))
+            {
+                using (var file = new Bitmap(fileName))
+                    image = new Bitmap(file);
+                cache[fileName] = image;
+            }
+            return new BitmapImage(fileName, image as Bitmap ?? new Bitmap(image));
+        }
+
         /// <summary>A texture of <paramref name="image"/> sampled, wrapped and mapped as given, filed in the texture cache.</summary>
         public static Texture CreateTexture(this Dictionary<string, Texture> cache, BitmapImage image, TextureMagFilter magFilter, TextureWrap wrap,
             TextureMapping mapping, TextureMinFilter minFilter)

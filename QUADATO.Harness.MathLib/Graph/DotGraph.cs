@@ -89,9 +89,10 @@ namespace QUADATO.Harness.MathLib.Graph.Converters.DOT
 
         public override string ToString() => ToDotString();
 
+        /// <summary>The text as a quoted DOT string; quotes the caller already escaped (EscapeQuotation) stay escaped once.</summary>
         internal static string Quote(string s)
         {
-            return "\"" + (s ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n") + "\"";
+            return "\"" + (s ?? "").Replace("\\\"", "\"").Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n") + "\"";
         }
     }
 

@@ -23,6 +23,9 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
         [Serialized("partVariant")]
         public string PartVariant { get; set; }
 
+        /// <summary>The article as the debug screens list it: part number, variant (when any) and quantity.</summary>
+        public string DebuggerDisplay => PartNumber + (string.IsNullOrEmpty(PartVariant) ? "" : " / " + PartVariant) + " x" + Quantity;
+
         [Serialized("quantity")]
         public double Quantity { get; set; } = 1;
 

@@ -75,6 +75,9 @@ namespace QUADATO.Harness.PlatformCore.P8Objects
         public string PersistentId => FullObjectId?.ToString() ?? FullName;
 
         public override string ToString() => FullName ?? FullDt ?? (string)FullObjectId;
+
+        /// <summary>The object as the debug screens list it: its name (as <see cref="ToString"/>) and kind.</summary>
+        public string DebuggerDisplay => ToString() + " (" + ImportType + ")";
     }
 
     /// <summary>

@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Primitives.Utils;
 
 namespace QUADATO.Harness.Primitives.Forms
@@ -16,6 +18,12 @@ namespace QUADATO.Harness.Primitives.Forms
             BackColor = ControlUtils.GetFormBGColor();
             Font = new Font("Tahoma", 8.25f);
             AutoScaleMode = AutoScaleMode.Font;
+        }
+
+        /// <summary>Lets the documents' automatic backup run again (it is held off while a modal dialog works on a document).</summary>
+        protected void AutosaveEnable()
+        {
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Backup_Supressed, this, false);
         }
     }
 

@@ -401,6 +401,23 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
 
         public void ExpandAllRows() => SetAllCollapsed(false);
 
+        /// <summary>Collapses the tree rows of that outline level whose item (Row.UserData) is of that type.</summary>
+        public void CollapseAllRows(int level, Type type)
+        {
+            BeginUpdate();
+            try
+            {
+                for (int i = Rows.Count - 1; i >= Rows.Fixed; i--)
+                {
+                    Row r = Rows[i];
+                    if (r.IsNode && r.Node.Level == level && r.Node.Nodes.Length > 0 && type.IsInstanceOfType(r.UserData))
+                        r.Node.Collapsed = true;
+                }
+            }
+            finally { EndUpdate(); }
+            RedrawAllRowsAlternationStyle();
+        }
+
         private void SetAllCollapsed(bool collapsed)
         {
             BeginUpdate();

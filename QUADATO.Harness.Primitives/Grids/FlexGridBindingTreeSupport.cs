@@ -4,11 +4,15 @@
 using System;
 using C1.Win.C1FlexGrid;
 using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Primitives.Grids.FlexGrid;
 
 namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binding
 {
     public class FlexGridBindingTreeSupport<T> : FlexBinding<T> where T : class, IGridTreeSupportWithCollapse
     {
+        /// <summary>The bound grid as the tree grid it is (null when another grid is bound).</summary>
+        public FlexFlexGridTreeSupport GridWithTreeview => Grid as FlexFlexGridTreeSupport;
+
         /// <summary>Draws a cell of the item (column name given); the grid draws it itself when this leaves it.</summary>
         public Action<T, string, OwnerDrawCellEventArgs> OnOwnerDrawCell { get; set; }
 

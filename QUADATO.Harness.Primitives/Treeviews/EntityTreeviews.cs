@@ -5,6 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
+using QUADATO.Harness.Common.DataStructures;
+using QUADATO.Harness.Common.Events;
+using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
 
 namespace QUADATO.Harness.Primitives.Treeviews
@@ -44,16 +47,51 @@ namespace QUADATO.Harness.Primitives.Treeviews
     {
         protected readonly EntityNodeLookup<T> _nodes = new EntityNodeLookup<T>();
         private int _cancelCheckEvent;
+        private IconProvider _iconProvider;
+
+        /// <summary>Raised for each node whose check the user changed (the node's entity and its new check state).</summary>
+        public event EventHandler<EventArgs<Pair<T, bool>>> NodeCheckedChanged;
+
+        /// <summary>Whether the children are sorted (<see cref="MultiSelectTreeView.CompareNodes"/>) when the nodes are loaded.</summary>
+        public bool AllowSort { get; set; }
+
+        /// <summary>Node key (name, else text) -> expanded (1) or collapsed (0): kept from one load to the next.</summary>
+        public Dictionary<string, int> TreeviewExpansionDictionary { get; set; } = new Dictionary<string, int>();
+
+        /// <summary>The nodes' images: the provider's image list, and per node the index it gives for the node's entity.</summary>
+        public void SetIconProvider(IconProvider prov)
+        {
+            _iconProvider = prov;
+            ImageList = prov?.ImageList;
+            foreach (DatTreeNode<T> n in _nodes.GetAllNodes())
+                SetImage(n);
+        }
+
+        private void SetImage(DatTreeNode<T> n)
+        {
+            if (_iconProvider?.GetImageIndex != null)
+                n.ImageIndex = _iconProvider.GetImageIndex(n.Data);
+        }
+
+        private static string ExpansionKey(Node n) => string.IsNullOrEmpty(n.Name) ? n.Text ?? string.Empty : n.Name;
 
         /// <summary>Shows the children of <paramref name="root"/> (not the root itself) as the top nodes.</summary>
         public void LoadNodes(T root)
         {
+            Dictionary<string, int> expansion = TreeviewExpansionDictionary;
+            if (expansion != null)
+                foreach (Node n in AllNodes(Nodes))
+                    if (n.Nodes.Count > 0) expansion[ExpansionKey(n)] = n.Expanded ? 1 : 0;
             ClearNodes();
             if (root == null) return;
             BeginUpdate();
             try
             {
                 foreach (T child in root.Children) AddNode(child, Nodes);
+                if (AllowSort) SortNodes();
+                if (expansion != null)
+                    foreach (Node n in AllNodes(Nodes))
+                        if (expansion.TryGetValue(ExpansionKey(n), out int expanded)) n.Expanded = expanded != 0;
             }
             finally { EndUpdate(); }
         }
@@ -64,6 +102,7 @@ namespace QUADATO.Harness.Primitives.Treeviews
             if (data == null || !data.TreeNodeVisible) return null;
             var n = new DatTreeNode<T>(data.Name, data);
             SetDefaults(n);
+            SetImage(n);
             _nodes.Add(n);
             parent.Add(n);
             foreach (T child in data.Children) AddNode(child, n.Nodes);
@@ -125,6 +164,7 @@ namespace QUADATO.Harness.Primitives.Treeviews
                     continue;
                 }
                 OnCheckedChanged(n, n.Checked);
+                NodeCheckedChanged?.Invoke(this, new EventArgs<Pair<T, bool>>(new Pair<T, bool>(n.Data, n.Checked)));
             }
         }
     }
@@ -132,6 +172,25 @@ namespace QUADATO.Harness.Primitives.Treeviews
     /// <summary>A list of items, each under its category name; the node's DataKey is the item.</summary>
     public class ItemTreeView<T> : MultiSelectTreeView
     {
+        private int _lastSelectedIndex = -1;
+
+        public ItemTreeView()
+        {
+            SelectionChanged += (s, e) =>
+            {
+                int index = SelectedIndex;
+                if (index == _lastSelectedIndex) return;
+                _lastSelectedIndex = index;
+                SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+            };
+        }
+
+        /// <summary>Raised when <see cref="SelectedIndex"/> changes.</summary>
+        public event EventHandler SelectedIndexChanged;
+
+        /// <summary>Node key -> expanded (1) or collapsed (0), as the designer sets it (the nodes of this view have no children).</summary>
+        public Dictionary<string, int> TreeviewExpansionDictionary { get; set; } = new Dictionary<string, int>();
+
         /// <summary>Whether the nodes show their images (a setting of the designer; the nodes of this view carry none).</summary>
         public bool ShowImages { get; set; } = true;
 

@@ -23,6 +23,13 @@ namespace QUADATO.Harness.Primitives.Treeviews
 
         /// <summary>When false the children keep the order they were added in (the tree does not sort them).</summary>
         public bool SortableChildren { get; set; } = true;
+
+        /// <summary>A node that is thrown away: drops its child nodes and what it carries, so nothing keeps them alive.</summary>
+        public virtual void Dispose()
+        {
+            Nodes.Clear();
+            Tag = null;
+        }
     }
 
     /// <summary>A tree node that carries the object it shows.</summary>
@@ -50,6 +57,12 @@ namespace QUADATO.Harness.Primitives.Treeviews
         }
 
         public T Data { get; set; }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            Data = default(T);
+        }
     }
 
     /// <summary>

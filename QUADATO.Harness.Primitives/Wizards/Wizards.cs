@@ -42,7 +42,11 @@ namespace QUADATO.Harness.Primitives.Wizards
     /// </summary>
     public class WizardStd : FlexForm
     {
-        private readonly Wizard _wizard = new Wizard { Dock = DockStyle.Fill };
+        /// <summary>The wizard control (derived forms style its header and footer and navigate it).</summary>
+        protected readonly Wizard wizard1 = new Wizard { Dock = DockStyle.Fill };
+
+        /// <summary>Cleared by a derived wizard while it changes pages itself (its page-change handlers then do nothing).</summary>
+        protected bool _enablePageChangingEvent = true;
         private readonly HelpProvider _help = new HelpProvider();
         private string _defaultNextText;
 
@@ -50,14 +54,14 @@ namespace QUADATO.Harness.Primitives.Wizards
         {
             ClientSize = new Size(560, 420);
             StartPosition = FormStartPosition.CenterParent;
-            Controls.Add(_wizard);
-            ControlUtils.SetWizardTo2007(_wizard);
-            _defaultNextText = _wizard.NextButtonText;
-            _wizard.WizardPageChanging += Wizard_PageChanging;
-            _wizard.WizardPageChanged += Wizard_PageChanged;
-            _wizard.FinishButtonClick += (s, e) => { OnFinish(s, e); if (!e.Cancel) { if (DialogResult == DialogResult.None) DialogResult = DialogResult.OK; Close(); } };
-            _wizard.CancelButtonClick += (s, e) => { OnCancel(s, e); if (!e.Cancel) { DialogResult = DialogResult.Cancel; Close(); } };
-            _wizard.HelpButtonClick += (s, e) => Help.ShowHelp(this, _help.HelpNamespace, HelpNavigator.Topic, _help.GetHelpKeyword(this));
+            Controls.Add(wizard1);
+            ControlUtils.SetWizardTo2007(wizard1);
+            _defaultNextText = wizard1.NextButtonText;
+            wizard1.WizardPageChanging += Wizard_PageChanging;
+            wizard1.WizardPageChanged += Wizard_PageChanged;
+            wizard1.FinishButtonClick += (s, e) => { OnFinish(s, e); if (!e.Cancel) { if (DialogResult == DialogResult.None) DialogResult = DialogResult.OK; Close(); } };
+            wizard1.CancelButtonClick += (s, e) => { OnCancel(s, e); if (!e.Cancel) { DialogResult = DialogResult.Cancel; Close(); } };
+            wizard1.HelpButtonClick += (s, e) => Help.ShowHelp(this, _help.HelpNamespace, HelpNavigator.Topic, _help.GetHelpKeyword(this));
         }
 
         /// <param name="title">The window title.</param>
@@ -68,28 +72,28 @@ namespace QUADATO.Harness.Primitives.Wizards
         {
             Text = title;
             HeaderCaption = caption;
-            _wizard.HeaderImage = image;
+            wizard1.HeaderImage = image;
             InitHelp(helpKeyword);
         }
 
         /// <summary>The caption shown for pages added without a title.</summary>
         public string HeaderCaption { get; set; }
 
-        public Wizard Wizard => _wizard;
+        public Wizard Wizard => wizard1;
 
         /// <summary>The user control of the page shown now.</summary>
-        public Control ActiveUserControl => _wizard.SelectedPage?.Controls.Cast<Control>().FirstOrDefault();
+        public Control ActiveUserControl => wizard1.SelectedPage?.Controls.Cast<Control>().FirstOrDefault();
 
         public string NextButtonText
         {
-            get => _wizard.NextButtonText;
-            set => _wizard.NextButtonText = value ?? _defaultNextText;
+            get => wizard1.NextButtonText;
+            set => wizard1.NextButtonText = value ?? _defaultNextText;
         }
 
         public bool HelpButtonVisible
         {
-            get => _wizard.HelpButtonVisible;
-            set => _wizard.HelpButtonVisible = value;
+            get => wizard1.HelpButtonVisible;
+            set => wizard1.HelpButtonVisible = value;
         }
 
         public bool BackButtonVisible { get => Get(p => p.BackButtonVisible); set => Set((p, v) => p.BackButtonVisible = v, value); }
@@ -97,28 +101,36 @@ namespace QUADATO.Harness.Primitives.Wizards
         public bool CancelButtonVisible { get => Get(p => p.CancelButtonVisible); set => Set((p, v) => p.CancelButtonVisible = v, value); }
 
         private bool _finishVisible = true;
+        private bool _enableBack = true;
+
+        /// <summary>Whether the Back button may be used, on every page (also pages added later).</summary>
+        public bool EnableBack
+        {
+            get => _enableBack;
+            set { _enableBack = value; Set((p, v) => p.BackButtonEnabled = v, value); }
+        }
 
         /// <summary>Enables or disables Next and Finish on the page shown now.</summary>
         public bool EnableNextFinish
         {
-            get => _wizard.SelectedPage == null || _wizard.SelectedPage.NextButtonEnabled != eWizardButtonState.False;
+            get => wizard1.SelectedPage == null || wizard1.SelectedPage.NextButtonEnabled != eWizardButtonState.False;
             set
             {
-                WizardPage p = _wizard.SelectedPage;
+                WizardPage p = wizard1.SelectedPage;
                 if (p == null) return;
                 p.NextButtonEnabled = value ? eWizardButtonState.True : eWizardButtonState.False;
                 p.FinishButtonEnabled = value && _finishVisible ? eWizardButtonState.True : eWizardButtonState.False;
-                _wizard.Refresh();
+                wizard1.Refresh();
             }
         }
 
         private bool Get(Func<WizardPage, eWizardButtonState> f)
-            => _wizard.WizardPages.Count == 0 || f(_wizard.WizardPages[0]) != eWizardButtonState.False;
+            => wizard1.WizardPages.Count == 0 || f(wizard1.WizardPages[0]) != eWizardButtonState.False;
 
         private void Set(Action<WizardPage, eWizardButtonState> f, bool value)
         {
-            foreach (WizardPage p in _wizard.WizardPages) f(p, value ? eWizardButtonState.True : eWizardButtonState.False);
-            _wizard.Refresh();
+            foreach (WizardPage p in wizard1.WizardPages) f(p, value ? eWizardButtonState.True : eWizardButtonState.False);
+            wizard1.Refresh();
         }
 
         /// <summary>Sets the help topic of the form and of its Help button.</summary>
@@ -143,13 +155,14 @@ namespace QUADATO.Harness.Primitives.Wizards
             page.Controls.Add(control);
             page.NextButtonClick += OnNext;
             if (!_finishVisible) page.FinishButtonEnabled = eWizardButtonState.False;
-            _wizard.WizardPages.Add(page);
+            if (!_enableBack) page.BackButtonEnabled = eWizardButtonState.False;
+            wizard1.WizardPages.Add(page);
             return page;
         }
 
-        public bool NavigateNext() => _wizard.NavigateNext();
+        public bool NavigateNext() => wizard1.NavigateNext();
 
-        public bool NavigateBack() => _wizard.NavigateBack();
+        public bool NavigateBack() => wizard1.NavigateBack();
 
         protected virtual void OnPageChanging(CancelPageChangingEventArgs e)
         {

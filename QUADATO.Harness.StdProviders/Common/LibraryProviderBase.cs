@@ -439,10 +439,13 @@ namespace QUADATO.Harness.StdProviders
 
         public int StorageOpenRead(GUIDVer guidVer)
         {
-            if (!Parts.ContainsKey(guidVer))
+            if (!HoldsPart(guidVer))
                 return -1;
             return Open(guidVer);
         }
+
+        /// <summary>Whether a part can be opened for reading: it is in the catalogue.</summary>
+        protected virtual bool HoldsPart(GUIDVer guidVer) => Parts.ContainsKey(guidVer);
 
         public int StorageOpenWrite(GUIDVer guidVer)
         {
@@ -498,7 +501,15 @@ namespace QUADATO.Harness.StdProviders
         public Dictionary<string, byte[]> StorageGetDataBuffers(int fid, List<string> names, bool onlyQuickAccess) =>
             names.ToDictionary(n => n, n => StorageGetDataBuffer(fid, n, onlyQuickAccess));
 
-        public List<string> StorageGetAllChunks(int fid, bool fastAccess) => GetChunkNames(FidPart(fid)).ToList();
+        /// <summary>
+        /// The stores keep every chunk alike, listed as normal chunks: the fast-access list is empty, so callers that
+        /// copy both lists (019's exporter, 025's pools) copy each chunk once, as a normal chunk.
+        /// </summary>
+        public List<string> StorageGetAllChunks(int fid, bool fastAccess)
+        {
+            var guidVer = FidPart(fid);
+            return fastAccess ? new List<string>() : GetChunkNames(guidVer).ToList();
+        }
 
         /// <summary>
         /// The data are valid when the part is in the catalogue.

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
@@ -11,12 +12,22 @@ using QUADATO.Harness.Core.Library.Interfaces;
 
 namespace QUADATO.Harness.StdProviders.Storage
 {
+    /// <summary>
+    /// Registered for the program's assembly loading (019's LibraryPartImporter takes it from the container);
+    /// connected as soon as it is made, since it needs no store.
+    /// </summary>
+    [IoCRegister(typeof(IMemoryLibraryProvider), LifeDefinition.Singleton)]
     public class MemoryLibraryProvider : LibraryProviderBase, IMemoryLibraryProvider
     {
         public const string NAME = "LibrarySystem.Memory.Internal";
 
         private readonly Dictionary<GUIDVer, Dictionary<string, byte[]>> _chunks = new Dictionary<GUIDVer, Dictionary<string, byte[]>>();
         private bool _open;
+
+        public MemoryLibraryProvider()
+        {
+            Connect(new Connection(typeof(MemoryLibraryProvider).Assembly.GetName().Name + ".dll", NAME), false);
+        }
 
         public override string PluginName => NAME;
 
@@ -81,5 +92,10 @@ namespace QUADATO.Harness.StdProviders.Storage
             _chunks.TryGetValue(guidVer, out var chunks) ? chunks.Keys.ToList() : new List<string>();
 
         protected override void RemoveChunks(GUIDVer guidVer) => _chunks.Remove(guidVer);
+
+        /// <summary>
+        /// Parts are upgraded here from the chunks copied in before they are registered, so chunks alone open a part.
+        /// </summary>
+        protected override bool HoldsPart(GUIDVer guidVer) => base.HoldsPart(guidVer) || _chunks.ContainsKey(guidVer);
     }
 }

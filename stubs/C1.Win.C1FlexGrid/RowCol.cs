@@ -439,6 +439,7 @@ namespace C1.Win.C1FlexGrid
             get => _collapsed;
             set
             {
+                bool changed = _collapsed != value;
                 _collapsed = value;
                 RowCollection rows = Row.Grid.Rows;
                 int hiddenBelow = int.MaxValue;
@@ -452,6 +453,7 @@ namespace C1.Win.C1FlexGrid
                     r.Visible = hiddenBelow == int.MaxValue || (r.IsNode && r._level <= hiddenBelow);
                     if (r.IsNode && r.Node._collapsed && r.Visible) hiddenBelow = r._level;
                 }
+                if (changed) Row.Grid.RaiseAfterCollapse(Row.Index);
             }
         }
 

@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Hoops
         public Point3 position = Point3.Invalid;
         public Point3[] points = new Point3[0];
         public int[] offsets = new int[0];
-        public List<Point3> edge = new List<Point3>();
+        public Edge edge = Edge.Invalid;
     }
 
     public partial class Segment

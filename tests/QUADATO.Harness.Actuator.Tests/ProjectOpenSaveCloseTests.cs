@@ -16,6 +16,7 @@ namespace QUADATO.Harness.Actuator.Tests
     /// project events; the handlers here do what the studio's handlers do (StudioApp.OnOpenProject opens
     /// the file with FlexProject.OpenProject, OnCloseProject drops the current project).
     /// </summary>
+    [Collection("FlexProject")]
     public class ProjectOpenSaveCloseTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "QHActOsc_" + Guid.NewGuid().ToString("N"));

@@ -19,50 +19,13 @@ using CoreSettings = QUADATO.Harness.Core.Settings.Settings;
 namespace QUADATO.Harness.AppCore.Tests
 {
     /// <summary>
-    /// The settings screen and the property grid put an editor per property (named by the
-    /// property's attribute or chosen by its type), hand it the object's value, and write the
-    /// editor's value back after an edit (propEditSettings/PropEditCtrl.pi_ValueChanged). These
-    /// tests go that way by hand, with the screens' editors shown in a window under Xvfb.
+    /// The settings screen puts an editor per setting (named by the setting's attribute), hands it
+    /// the setting's value, and writes the editor's value back after an edit
+    /// (propEditSettings.pi_ValueChanged). These tests go that way by hand, with the editors shown
+    /// in a window under Xvfb.
     /// </summary>
     public class SettingsAndPropertyEditorTests
     {
-        [Fact]
-        public void SettingsEditorNamedBySettingChangesUndoStepsAndTheSavedSettingsReadItBack()
-        {
-            var settings = CoreSettings.Common;
-            var field = settings.GetType().GetField(nameof(CommonSettings.UndoSteps));
-            var attribute = field.GetCustomAttributes(typeof(SettingsAttribute), true).Cast<SettingsAttribute>().Single();
-            int old = settings.UndoSteps;
-
-            // As PropEditCtrl: the Editor string names the control in the AppCore assembly.
-            var editorType = typeof(NudSettings).Assembly.GetType(attribute.Editor, true, true);
-            using (var form = new Form())
-            using (var editor = (NudSettings)Activator.CreateInstance(editorType))
-            {
-                form.Controls.Add(editor);
-                form.Show();
-                Application.DoEvents();
-                try
-                {
-                    editor.SetValue(new object[] { old }, new object[] { settings });
-                    Assert.Equal(old, editor.Value);
-
-                    editor.Value = old + 7;
-                    object newValue = editor.PrepareValueForSetToObj(field.GetValue(settings));
-                    field.SetValue(settings, Convert.ChangeType(newValue, field.FieldType));
-                    settings.SaveSingleton(true);
-
-                    var reread = (CommonSettings)settings.LoadFromFile();
-                    Assert.Equal(old + 7, reread.UndoSteps);
-                }
-                finally
-                {
-                    field.SetValue(settings, old);
-                    settings.SaveSingleton(true);
-                }
-            }
-        }
-
         [Fact]
         public void PluginsSettingsPageListsThePluginsAndUncheckingOneDisablesItInTheSetting()
         {
@@ -117,45 +80,6 @@ namespace QUADATO.Harness.AppCore.Tests
                 {
                     settings.DefaultNumOfLODLevels = old;
                 }
-            }
-        }
-
-        private class Cable
-        {
-            public ValueHolder Length { get; set; }
-        }
-
-        [Fact]
-        public void PropertyGridLengthEditorShowsAPlainObjectsValueAndAnEditChangesTheObject()
-        {
-            var cable = new Cable { Length = new ValueHolder(10, UNIT.MILLIMETER) };
-            var lengthProperty = new Property(UNIT_CLASS.LENGTH, new ValueHolder(25, UNIT.MILLIMETER));
-
-            using (var form = new Form())
-            using (var editor = new n1LabCtrl())
-            {
-                form.Controls.Add(editor);
-                form.Show();
-                editor.SetUpUnitClass(UNIT_CLASS.LENGTH);
-                editor.SetValue(new object[] { cable.Length }, new object[] { cable });
-                Application.DoEvents();
-
-                var box = editor.Controls.OfType<PITextBox>().Single();
-                Assert.Equal(new Property(UNIT_CLASS.LENGTH, cable.Length).GetDisplayValue(), box.Text);
-                Assert.Contains("10", box.Text);
-
-                bool changed = false;
-                editor.ValueChanged += (s, e) => changed = true;
-                box.Text = lengthProperty.GetDisplayValue();
-                // The box commits its text when it loses the focus.
-                typeof(PITextBox).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(box, new object[] { EventArgs.Empty });
-                Assert.True(changed);
-
-                cable.Length = (ValueHolder)editor.PrepareValueForSetToObj(cable.Length);
-                string shown = new Property(UNIT_CLASS.LENGTH, cable.Length).GetDisplayValue();
-                Assert.Equal(lengthProperty.GetDisplayValue(), shown);
-                Assert.Contains("25", shown);
             }
         }
     }

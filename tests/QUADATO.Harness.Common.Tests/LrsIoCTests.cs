@@ -23,6 +23,22 @@ namespace QUADATO.Harness.Common.Tests
     {
     }
 
+    public interface IStaticConfig
+    {
+    }
+
+    /// <summary>A static service whose constructor counts the instances made.</summary>
+    [IoCRegister(typeof(IStaticConfig), LifeDefinition.Static)]
+    public class StaticConfig : IStaticConfig
+    {
+        public static int Made;
+
+        public StaticConfig()
+        {
+            Made++;
+        }
+    }
+
     public class LrsIoCTests
     {
         [Fact]
@@ -55,6 +71,17 @@ namespace QUADATO.Harness.Common.Tests
             Assert.Equal("hello", first.Greet());
             Assert.Same(first, second);
             Assert.Null(SimpleIoCContainer.GetInstance<IUnregisteredService>());
+        }
+
+        /// <summary>The program's assembly loading registers every [IoCRegister] type; a static one is made only when asked for.</summary>
+        [Fact]
+        public void StaticServiceIsMadeOnFirstRequestNotWhenRegistered()
+        {
+            SimpleIoCContainer.TryRegisterType(typeof(StaticConfig));
+            Assert.Equal(0, StaticConfig.Made);
+
+            Assert.Same(SimpleIoCContainer.GetInstance<IStaticConfig>(), SimpleIoCContainer.GetInstance<IStaticConfig>());
+            Assert.Equal(1, StaticConfig.Made);
         }
     }
 }

@@ -27,6 +27,7 @@ namespace TestPlugins
         public string ToolbarTooltip { get { return null; } }
         public Image ToolbarIcon { get { return null; } }
         public void Init() { AppDomain.CurrentDomain.SetData(""CountingPlugin.Init"", 1 + (int)(AppDomain.CurrentDomain.GetData(""CountingPlugin.Init"") ?? 0)); }
+        public void Execute() { }
         public void Terminate() { AppDomain.CurrentDomain.SetData(""CountingPlugin.Terminate"", true); }
     }
 }";

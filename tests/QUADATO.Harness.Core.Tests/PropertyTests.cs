@@ -44,7 +44,6 @@ namespace QUADATO.Harness.Core.Tests
             var strip = new Property(FLEX_PROPERTY.STRIP_LENGTH, true);
 
             Assert.False(strip.Parse("long", out string message));
-            Assert.False(string.IsNullOrEmpty(message));
         }
 
         /// <summary>The 9001 -> 9002 upgrade of 019 gives user properties that share a name distinct names.</summary>

@@ -49,8 +49,6 @@ namespace QUADATO.Harness.Actuator.Commands
                 // Plain, internal and internal-group parts all share one place command. The
                 // bookmarks decide what it acts on.
                 case OCC_TYPE.wPART:
-                case OCC_TYPE.INTERNALPART:
-                case OCC_TYPE.INTERNALGROUP:
                     res = new CmdD3DPlacePartR(org, bookmarks);
                     break;
                 case OCC_TYPE.wCONNECTOR:
@@ -66,7 +64,7 @@ namespace QUADATO.Harness.Actuator.Commands
                         res = new CmdD3DPlaceConnectorR(org, bookmarks);
                     }
                     break;
-                case OCC_TYPE.WIRE_EXTENDED:
+                case OCC_TYPE.wWIRE:
                     if (useRapidProtype)
                     {
                         res = new CmdD3DPlaceRPWire(org, scene, bookmarks, environment);
@@ -137,7 +135,7 @@ namespace QUADATO.Harness.Actuator.Commands
                         // because the command takes them as constructor arguments. The forked
                         // cable control is created for the single-end side.
                         var rndrCbl = designOrg.CurrentView
-                            .UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(UIObject.ctrl_Designer_ForkedPathPlace, OccCablesSubpartGraph.SIDE.SINGLE_END);
+                            .UserControlFactory_Create<CmdD3DPlaceCableForked.IForkedCableControl>(UIObject.ctrl_Designer_ForkedPathPlace, OccCablesSubpartGraph.SIDE.Left);
 
                         // The connect-wires dialog is created with no extra arguments.
                         var fCallback = designOrg.CurrentView
@@ -178,10 +176,8 @@ namespace QUADATO.Harness.Actuator.Commands
                         break;
                     }
 
-                // Leading parts and plugin seals and plugs share the leading-part command.
+                // Leading parts use the leading-part command (plugin seals and plugs have no occurrence type here).
                 case OCC_TYPE.wLEADING_PART:
-                case OCC_TYPE.wCAVITY_SEAL:
-                case OCC_TYPE.wCAVITY_PLUG:
                     res = new CmdD3DPlaceLeadingPartR(org, bookmarks);
                     break;
                 case OCC_TYPE.wTIE:
@@ -196,7 +192,7 @@ namespace QUADATO.Harness.Actuator.Commands
                 case OCC_TYPE.wWRAP_TAPE:
                     res = new CmdD3DPlaceWrapTape(org, bookmarks, libPartGV, environment);
                     break;
-                case OCC_TYPE.WIRINGSYSTEM:
+                case OCC_TYPE.wLOOM:
                     res = new CmdD3DPlaceLoom(org, bookmarks, libPartGV, environment);
                     break;
                 case OCC_TYPE.wWIRE_TERMINAL:
@@ -236,8 +232,8 @@ namespace QUADATO.Harness.Actuator.Commands
                     break;
                 default:
                     // Unhandled types return null at once, and the part identity and input
-                    // provider steps are skipped. GetOccType can still produce BROKEN_WIRE,
-                    // KEEPOUTZONE, COLOR_BAND and NONE, and all of them end here with null.
+                    // provider steps are skipped. GetOccType gives UNKNOWN for broken
+                    // wires, keep-out zones and colour bands (no occurrence type of theirs), so they end here with null.
                     return null;
             }
 
@@ -269,19 +265,16 @@ namespace QUADATO.Harness.Actuator.Commands
 
             switch (type)
             {
-                case CategoryType.CT_PART:
+                case CategoryType.Part:
                     occType = OCC_TYPE.wPART;
                     break;
                 case CategoryType.Connector:
-                case CategoryType.Connector:
                 case CategoryType.Housing:
                 case CategoryType.Terminal:
-                case CategoryType.Connector:
-                case CategoryType.Connector:
                     occType = OCC_TYPE.wCONNECTOR;
                     break;
                 case CategoryType.Wire:
-                    occType = OCC_TYPE.WIRE_EXTENDED;
+                    occType = OCC_TYPE.wWIRE;
                     break;
                 case CategoryType.Splice:
                     occType = OCC_TYPE.wSPLICE;
@@ -320,7 +313,7 @@ namespace QUADATO.Harness.Actuator.Commands
                     occType = OCC_TYPE.wWRAP_TAPE;
                     break;
                 case CategoryType.Loom:
-                    occType = OCC_TYPE.WIRINGSYSTEM;
+                    occType = OCC_TYPE.wLOOM;
                     break;
                 case CategoryType.WireTerminal:
                     occType = OCC_TYPE.wWIRE_TERMINAL;
@@ -341,16 +334,14 @@ namespace QUADATO.Harness.Actuator.Commands
                 case CategoryType.CustomAttached:
                     occType = OCC_TYPE.wCUSTOM_ATTACHED;
                     break;
-                // BROKEN_WIRE, KEEPOUTZONE and COLOR_BAND have no case in GetPlaceCommandByType,
+                // Broken wires, keep-out zones and colour bands have no occurrence type (UNKNOWN),
                 // so placing these categories yields null.
-                case CategoryType.CT_BROKEN_WIRE:
-                    occType = OCC_TYPE.BROKEN_WIRE;
+                case CategoryType.BrokenWire:
+                    occType = OCC_TYPE.UNKNOWN;
                     break;
-                case CategoryType.CT_INTERPART:
-                    occType = OCC_TYPE.INTERNALPART;
-                    break;
-                case CategoryType.CT_INTERPARTGROUP:
-                    occType = OCC_TYPE.INTERNALGROUP;
+                case CategoryType.InternalPart:
+                case CategoryType.InternalGroup:
+                    occType = OCC_TYPE.wPART;
                     break;
                 case CategoryType.BraidedSleeve:
                     occType = OCC_TYPE.wBRAIDED_SLEEWE;
@@ -363,20 +354,14 @@ namespace QUADATO.Harness.Actuator.Commands
                 case CategoryType.Device:
                     occType = OCC_TYPE.wDEVICE;
                     break;
-                case CategoryType.CT_DEVICE_KEEPOUTZONE:
-                    occType = OCC_TYPE.KEEPOUTZONE;
+                case CategoryType.KeepOutZone:
+                    occType = OCC_TYPE.UNKNOWN;
                     break;
                 case CategoryType.Assembly:
                     occType = OCC_TYPE.wASSEMBLY;
                     break;
-                case CategoryType.CavityPlug:
-                    occType = OCC_TYPE.wCAVITY_PLUG;
-                    break;
-                case CategoryType.CavitySeal:
-                    occType = OCC_TYPE.wCAVITY_SEAL;
-                    break;
-                case CategoryType.CT_COLOR_BAND:
-                    occType = OCC_TYPE.COLOR_BAND;
+                case CategoryType.ColorBand:
+                    occType = OCC_TYPE.UNKNOWN;
                     break;
                 default:
                     occType = OCC_TYPE.UNKNOWN;

@@ -240,8 +240,8 @@ namespace QUADATO.Harness.Actuator.Tasks
 
         protected GenericPart BrowseForPart()
         {
-            var part = Core.Library.LibrarySystem.PartBrowser.GetPart(_libCat.ToQueryFilter(), partFilter: null, bookmarks: null,
-                hideAdditionalParts: false, singleSelectedMode: false, hideObsoleteParts: StudioSettings.Instance.HideObsoletePart);
+            var part = Core.Library.LibrarySystem.PartBrowser.GetPart(_libCat.ToQueryFilter(), null, bookmarks: null,
+                hideObsolete: StudioSettings.Instance.HideObsoletePart);
             return part;
         }
 

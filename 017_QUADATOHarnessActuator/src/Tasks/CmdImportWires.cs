@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Actuator.Tasks
         public static Core.Commands.Command CreatePlaceCommand(FlexDesigner dsg, bool useRapidPrototype)
         {
             IfrmConnectWires ifrmConnectWires = dsg.CurrentView.UserControlFactory_Create<IfrmConnectWires>(UIObject.frm_Designer_ConnectCableWires);
-            IForkedCableControl forkedCable = dsg.CurrentView.UserControlFactory_Create<IForkedCableControl>(UIObject.ctrl_Designer_ForkedPathPlace, OccCablesSubpartGraph.SIDE.B);
+            IForkedCableControl forkedCable = dsg.CurrentView.UserControlFactory_Create<IForkedCableControl>(UIObject.ctrl_Designer_ForkedPathPlace, OccCablesSubpartGraph.SIDE.Right);
             // Rapid prototype mode selects the prototype variant of the forked cable command; both
             // share the same dialogs.
             if (useRapidPrototype)

@@ -10,11 +10,11 @@ using QUADATO.Harness.API.Occurrences;
 using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using CoreProps = QUADATO.Harness.ProjectCore.Occurrences;
-using Designer = QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using ExceptionInfo = QUADATO.Harness.API.Exceptions;
 
 namespace QUADATO.Harness.API.Common
 {
+    using Designer = QUADATO.Harness.ProjectCore.Occurrences.Designer; // here, not at the top: 021's namespace QUADATO.Harness.Designer would hide it
     internal static class OccConnectorExtension
     {
         internal static ApiConnectableObjectType GetConnectableObjectType(this IConnectableObjectBase occurrence)

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.API.Common
             {
                 // Computed anew on each read from ColumnName, so it always follows the current
                 // ColumnName and cannot be set directly.
-                var item = new MyItem(ColumnName, false);
+                var item = new TableColumnSetting(ColumnName, false);
                 return item.ToString();
             }
         }

@@ -10,6 +10,7 @@ using QUADATO.Harness.ProjectCore;
 
 namespace QUADATO.Harness.API.DataStructures
 {
+    using Designer = QUADATO.Harness.API.Projects.Documents.Designer; // here, not at the top: 021's namespace QUADATO.Harness.Designer would hide it
     /// <summary>
     /// Information about a task.
     /// </summary>

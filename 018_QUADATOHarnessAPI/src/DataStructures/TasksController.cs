@@ -23,6 +23,7 @@ using ArgumentException = QUADATO.Harness.API.Exceptions.ArgumentException;
 
 namespace QUADATO.Harness.API.DataStructures
 {
+    using Designer = QUADATO.Harness.API.Projects.Documents.Designer; // here, not at the top: 021's namespace QUADATO.Harness.Designer would hide it
     /// <summary>
     /// Public wrapper over a task view controller for one designer; every member throws a
     /// file-closed error while that designer is not open, and other failures pass through
@@ -106,7 +107,7 @@ namespace QUADATO.Harness.API.DataStructures
                         _customTaskConfigurations = new BindingList<TaskConfiguration>();
 
                         //convert custom task configurations from controller
-                        foreach (var hpdTaskConfig in _controller.TaskConfigurations)
+                        foreach (var hpdTaskConfig in _controller.Configs)
                         {
                             var taskConfig = new TaskConfiguration(hpdTaskConfig);
                             // Editing a configuration's task types saves every configuration
@@ -259,7 +260,7 @@ namespace QUADATO.Harness.API.DataStructures
                     throw new DirectoryNotFoundException(directoryPath);
                 }
 
-                (new CmdExportTaskConfigurations(GetExportFilePath(directoryPath, fileName ?? ActiveConfiguration), _controller.TaskConfigurations)).Execute();
+                (new CmdExportTaskConfigurations(GetExportFilePath(directoryPath, fileName ?? ActiveConfiguration), _controller.Configs)).Execute();
             }
             catch (Exception ex)
             {
@@ -288,7 +289,7 @@ namespace QUADATO.Harness.API.DataStructures
 
                 // Works on a copy so the controller's configurations stay unchanged until the
                 // merged set is saved.
-                StringListDict existingConfigurations = _controller.TaskConfigurations.Clone();
+                StringListDict existingConfigurations = _controller.Configs.Clone();
 
                 //imported configurations can overwrite existing ones, others must be added
                 foreach (var importedConfiguration in cmd.ImportedConfigurations)
@@ -366,11 +367,11 @@ namespace QUADATO.Harness.API.DataStructures
         {
             // Clears the current dictionary before replacing it; hpdConfigs must not be that same
             // dictionary.
-            _controller.TaskConfigurations.Clear();
-            _controller.TaskConfigurations = hpdConfigs;
+            _controller.Configs.Clear();
+            _controller.Configs = hpdConfigs;
 
             //save application settings
-            StudioSettings.Instance.TaskConfigurations = _controller.TaskConfigurations.Clone();
+            StudioSettings.Instance.TaskConfigurations = _controller.Configs.Clone();
         }
 
         private string GetExportFilePath(string directoryPath, string configName)

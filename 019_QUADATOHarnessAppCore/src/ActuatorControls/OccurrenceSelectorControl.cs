@@ -23,6 +23,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.NodeMappers;
 
 
 // ReSharper disable once CheckNamespace
@@ -215,7 +216,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
 				// A name is generated only for an empty group, from the optional items currently
 				// checked; otherwise the group's own name is shown.
 				if (_occ.IsEmpty)
-					_occ.CouldGenerateName(tvOccs.SelectedOptionalOccs.ToList(), ref groupName);
+					_occ.CouldGenerateName(tvOccs.SelectedOptionalOccs.ToList(), out groupName);
 
 				lblGroupOccName.Text = groupName ?? _occ.Name;
 			}

@@ -9,6 +9,7 @@ using QUADATO.Harness.Primitives.Treeviews;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.NodeMappers;
 using TreeNode = QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.TreeNode;
 using TreeNodeRef = QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.TreeNodeRef;
 
@@ -100,7 +101,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
         /// </summary>
         private void ReloadSelector(IEnumerable<BaseOccurrence> firstLevelOccs, IEnumerable<BaseOccurrence> selectedOccs) {
             var def = Selector.Mapper.SelectionDefinition;
-            if (def.FirstLevelAction == Tristate.Yes) {
+            if (def.FirstLevelAction == Tristate.isTrue) {
                 selectedOccs = selectedOccs.Concat(firstLevelOccs).Distinct().ToArray();
             }
             var selectionDefinition = new SelectionDefinition

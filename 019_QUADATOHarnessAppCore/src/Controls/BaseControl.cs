@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using QUADATO.Harness.API.Plugins.Core;
 using QUADATO.Harness.AppCore.Shared;
 using QUADATO.Harness.AppCore.UIProvider;
 using QUADATO.Harness.Common;
@@ -58,6 +59,10 @@ namespace QUADATO.Harness.AppCore.Controls
         protected ActionControlBase _lastCmdAction;
         protected string _lrsNamespace = "Controls";
         protected bool _isLoaded;
+        /// <summary>The program module the view belongs to (set in the view's constructor): its plug-ins are shown while the view is active.</summary>
+        protected HpDModule _hpdModule;
+        /// <summary>True between Activate(true) and Activate(false).</summary>
+        protected bool __Active;
 
         protected ActionListProvider alpBaseLC;
         protected LangRes langRes1;
@@ -193,8 +198,11 @@ namespace QUADATO.Harness.AppCore.Controls
 
         public void Activate(bool on)
         {
+            __Active = on;
             if (on)
             {
+                if (_hpdModule != 0 && _barUIProvider?.PluginsMenu != null)
+                    _uiProvider.RegisterPlugins(_hpdModule);
                 ActivateControl();
                 BeforeCommandsAwaken();
                 _commandInvoker?.AwakeSuspendCommands(null);
@@ -204,6 +212,8 @@ namespace QUADATO.Harness.AppCore.Controls
                 _exposeActions?.DoHideActions();
                 _commandInvoker?.SuspendRunningCommands(null);
                 DeactivateControl();
+                if (_hpdModule != 0 && _barUIProvider?.PluginsMenu != null)
+                    _uiProvider.DeRegisterPlugins();
             }
         }
 

@@ -3,6 +3,7 @@ using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Actuator.Commands.Designer.Import;
+using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.AppCore.ActuatorControls;
 using QUADATO.Harness.AppCore.Extensions;
 using QUADATO.Harness.AppCore.FormsDebug;
@@ -353,8 +354,8 @@ namespace QUADATO.Harness.AppCore.Controls
 
             this._propgridText = this.propEditGrp1.Parent.Parent.Text;
 
-            UIFormSet.LoadDockSites(Core.ApplicationInfo.ApplicationName + "." + _formSetName + ".dm", dotNetBarManager1);
-            UIFormSet.LoadDockSites(Core.ApplicationInfo.ApplicationName + "." + _formSetName + ".dmx", _barUIProvider.Manager);
+            UIFormSet.LoadDockSites(ApplicationInfo.ApplicationName + "." + _formSetName + ".dm", dotNetBarManager1);
+            UIFormSet.LoadDockSites(ApplicationInfo.ApplicationName + "." + _formSetName + ".dmx", _barUIProvider.Manager);
 
             BaseApp.CommandLBL = lblCommandText;
             // The info label's expanded state is restored from the saved setting. It is expanded
@@ -534,8 +535,8 @@ namespace QUADATO.Harness.AppCore.Controls
             // or hidden control from overwriting the stored dock layout.
             if (_isLoaded && Visible)
             {
-                UIFormSet.SaveDockSites(Core.ApplicationInfo.ApplicationName + "." + _formSetName + ".dm", dotNetBarManager1);
-                UIFormSet.SaveDockSites(Core.ApplicationInfo.ApplicationName + "." + _formSetName + ".dmx", _barUIProvider.Manager);
+                UIFormSet.SaveDockSites(ApplicationInfo.ApplicationName + "." + _formSetName + ".dm", dotNetBarManager1);
+                UIFormSet.SaveDockSites(ApplicationInfo.ApplicationName + "." + _formSetName + ".dmx", _barUIProvider.Manager);
             }
         }
 
@@ -864,7 +865,7 @@ namespace QUADATO.Harness.AppCore.Controls
 
             Modified = true;
 
-            UIFormSet.SaveDockSites(Core.ApplicationInfo.ApplicationName + "." + _formSetName + ".dm", dotNetBarManager1);
+            UIFormSet.SaveDockSites(ApplicationInfo.ApplicationName + "." + _formSetName + ".dm", dotNetBarManager1);
         }
 
         private void dCICmd_VisibleChanged(object sender, System.EventArgs e)
@@ -1284,7 +1285,7 @@ namespace QUADATO.Harness.AppCore.Controls
             /// </summary>
             public override IFlexDynamicControl CreateUIControl(UIObject requestedType, params Object[] ctorParams)
             {
-                if (requestedType == UIObject.SelectOccurrence)
+                if (requestedType == UIObject.frm_Studio_SelectOccurrence)
                 {
                     var org = ctorParams[0] as FlexBaseOrganizer;
                     var preFilterList = ctorParams[1] as IEnumerable<BaseOccurrence>;
@@ -1722,6 +1723,27 @@ namespace QUADATO.Harness.AppCore.Controls
 
             _toolTipInfo.Show();
             _lastHovered = hltn;
+        }
+
+        /// <summary>A press in the view stops the hover tooltip until the button is released (written for this build from the designer view, which subscribes it).</summary>
+        protected EventResult GraphicsControlOnMouseDown(object sender, Graphics.Operators.FMouseEventArgs e)
+        {
+            _handleHover = false;
+            _toolTipInfo.Hide();
+            return EventResult.NOT_HANDLED;
+        }
+
+        protected EventResult GraphicsControlOnMouseUp(object sender, Graphics.Operators.FMouseEventArgs e)
+        {
+            _handleHover = true;
+            return EventResult.NOT_HANDLED;
+        }
+
+        /// <summary>When the highlighted item changes, the tooltip of the old one goes away.</summary>
+        protected void GraphicsControlHighlightChanging(object sender, CancelableEventArgs<IRenderable> e)
+        {
+            _toolTipInfo.Hide();
+            _lastHovered = null;
         }
 
         protected virtual bool GenereateToolTipText(BaseOccurrence hs, out string text, ref string title, ref BaseOccurrence occForIcon)

@@ -38,6 +38,12 @@ namespace QUADATO.Harness.AppCore.Documents
             set { }
         }
 
+        /// <summary>The document's object in the project (the organizer it shows): the main form finds an open document by its ID.</summary>
+        public virtual object PDMdocument
+        {
+            get { return FlexDataSource; }
+        }
+
         public virtual ICloneable FlexDataSettings
         {
             get

@@ -109,7 +109,7 @@ namespace QUADATO.Harness.AppCore.FormsDebug
 
             foreach (BaseLine line in BaseLines)
             {
-                P8Datum funcObj = line.GetDataObject();
+                P8ObjectBase funcObj = line.GetDataObject();
                 var fObj = (funcObj as P8ObjectBase);
 
                 AddFunctionToNodeCollection(fObj, alreadyShownItems, tvwSlaves.Nodes);
@@ -145,7 +145,7 @@ namespace QUADATO.Harness.AppCore.FormsDebug
                 {
                     // The matching is by reference against each baseline's data object. When
                     // several nodes match, the last one visited stays selected.
-                    if ( baselines.Select((BaseLine line) => line.GetDataObject()).Any((P8Datum f) => f == node.Tag) )
+                    if ( baselines.Select((BaseLine line) => line.GetDataObject()).Any((P8ObjectBase f) => f == node.Tag) )
                         tvwSlaves.SelectedNode = node;
 
                     selectFunctions(node.Nodes);
@@ -478,7 +478,7 @@ namespace QUADATO.Harness.AppCore.FormsDebug
 
         private void btnTest_Click(object sender, EventArgs e)
         {
-            var e2 = SimpleIoCContainer.GetInstance<IMappableActionExecutor>().Execute(MappableAction.SearchInProcess);
+            SimpleIoCContainer.GetInstance<IMappableActionExecutor>().Execute(MappableAction.SearchInProcess);
         }
 
         private void btnAddRel_Click(object sender, EventArgs e)

@@ -36,6 +36,12 @@ namespace QUADATO.Harness.AppCore.Navigators
             get { return this.comDocProps.DocCreatedBy; }
         }
 
+        /// <summary>Who last modified the document, as loaded from the document's common properties (the panel shows no box for it).</summary>
+        public string DocLastModifiedBy
+        {
+            get { return this._commonProps != null ? this._commonProps.CommonProps.LastModifiedBy : string.Empty; }
+        }
+
         public string Description
         {
             get { return this.txtDescription.Text; }

@@ -126,10 +126,14 @@ namespace QUADATO.Harness.AppCore.PropGrid
         protected override void Dispose(bool disposing)
         {
             // Clearing the group, control and property maps releases references to the editors and
-            // the selection.
-            Clear();
-            _grControl = null;
-            _invoker = null;
+            // the selection. Not from the finalizer: the editors are other objects then, possibly
+            // finalized already (an undisposed settings editor crashed the finalizer at exit).
+            if (disposing)
+            {
+                Clear();
+                _grControl = null;
+                _invoker = null;
+            }
 
             base.Dispose(disposing);
         }

@@ -17,23 +17,27 @@ namespace QUADATO.Harness.AppCore.Shared
         private string _HelpTopic;
         private string _SelectID;
 
-        public SideBarItem(string id, string selectID, string text, Control ctr, Int32 imgidx, bool resizable, bool expanded, string helptopic)
+        /// <summary>
+        /// The callers name the flags by what the side bar does with them: a resizable entry gets a splitter
+        /// (a bottom separator) below it, and isExtended is the expanded state.
+        /// </summary>
+        public SideBarItem(string id, string selectID, string text, Control ctr, Int32 imgidx, bool addBottomSeparator, bool isExtended, string helpFile)
         {
-            _Resizable = resizable;
+            _Resizable = addBottomSeparator;
             _Control = ctr;
             this._Image = imgidx;
             this._Text = text;
             this._ID = id;
-            this._Expanded = expanded;
+            this._Expanded = isExtended;
             this._SelectID = selectID;
-            this._HelpTopic = helptopic;
+            this._HelpTopic = helpFile;
         }
 
         /// <summary>
         /// This overload creates the entry collapsed, with expanded set to false.
         /// </summary>
-        public SideBarItem(string id, string selectID, string text, Control ctr, Int32 imgidx, bool resizable, string helptopic)
-            : this(id, selectID, text, ctr, imgidx, resizable, false,helptopic)
+        public SideBarItem(string id, string selectID, string text, Control ctr, Int32 imgidx, bool addBottomSeparator, string helpFile)
+            : this(id, selectID, text, ctr, imgidx, addBottomSeparator, false,helpFile)
         {
 
         }

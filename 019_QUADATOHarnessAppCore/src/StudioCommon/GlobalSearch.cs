@@ -291,8 +291,8 @@ namespace QUADATO.Harness.AppCore.StudioCommon
         }
 
         /// <summary>
-        /// Keeps every OCC_TYPE whose enum name starts with one of the prefixes from GetOccPrefix,
-        /// except the five types listed in the switch. If a name matches two prefixes, the type is
+        /// Keeps every OCC_TYPE whose enum name starts with one of the prefixes from GetOccPrefix.
+        /// If a name matches two prefixes, the type is
         /// added twice.
         /// </summary>
         protected virtual List<OCC_TYPE> LoadData()
@@ -306,12 +306,8 @@ namespace QUADATO.Harness.AppCore.StudioCommon
                 OCC_TYPE vdf = values[iIterator];
                 switch (vdf)
                 {
-                    case OCC_TYPE.OCC_ADAPTIVEPOINT:
-                    case OCC_TYPE.OCC_INCOMING_COMPONENT:
-                    case OCC_TYPE.OCC_REFERENCEPOINT:
-                    case OCC_TYPE.OCC_SINGLEWIRE:
-                    case OCC_TYPE.OCC_SINGLEWIREENDPOINT:
-                        break;
+                    // The five types this switch skipped (adaptive point, incoming component, reference point,
+                    // single wire and its end point) have no member in OCC_TYPE: nothing is skipped.
                     default:
                         {
                             foreach (string args in dp)

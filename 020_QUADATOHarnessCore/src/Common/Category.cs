@@ -18,6 +18,9 @@ namespace QUADATO.Harness.Core.Common
     public class Category : IWithTooltip
     {
         public const char Separator = '\\';
+
+        /// <summary>The text section of the program's own (system) terms; 017's face position input takes its labels from it.</summary>
+        public const string SYSTEM_TERM = "SystemTerm";
         [Serialized("path")] protected string _path;
         [Serialized("type")] protected CategoryType _type;
 

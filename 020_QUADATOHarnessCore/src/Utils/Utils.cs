@@ -477,7 +477,13 @@ namespace QUADATO.Harness.Core.Utils
             }
         }
 
-        public static double GetDPI_XRatio(Control control)
+        /// <summary>Whether the control or a control inside it has the focus (021's designer picks its help page by it).</summary>
+        public static bool HasFocusWithChildren(this Control control)
+        {
+            return control.Focused || control.ContainsFocus;
+        }
+
+        public static double GetDPI_XRatio(this Control control)
         {
             double rx, ry;
             GetDPIRatio(control, out rx, out ry);

@@ -137,7 +137,7 @@ namespace QUADATO.Harness.Designer.Controls
       _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wPART.ToString(), Singleton<LRS>.Instance["Core", "catParts", "catParts"], null, false, true, false, 29, OCC_TYPE.wPART));
       _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wLEADING_PART.ToString(), Singleton<LRS>.Instance["Core", "catLeadingParts", "catLeadingParts"], null, false, true, false, 51, OCC_TYPE.wLEADING_PART));
       _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wCABLE.ToString(), Singleton<LRS>.Instance["Core", "catCables", "catCables"], null, false, true, false, 25, OCC_TYPE.wCABLE));
-      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.ORGANIZER.ToString(), Singleton<LRS>.Instance["Core", "catOrganizers", "catOrganizers"], null, false, true, false, 24, OCC_TYPE.ORGANIZER));
+      _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wBUNDLE.ToString(), Singleton<LRS>.Instance["Core", "catOrganizers", "catOrganizers"], null, false, true, false, 24, OCC_TYPE.wBUNDLE));
       _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wASSEMBLY.ToString(), Singleton<LRS>.Instance["Core", "catAssembly", "catAssembly"], null, false, true, false, 59, OCC_TYPE.wASSEMBLY));
       _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wCOMPLEX_ENTITY.ToString(), Singleton<LRS>.Instance["Core", "catComplexEntities", "catComplexEntities"], null, false, true, false, 81, OCC_TYPE.wCOMPLEX_ENTITY));
       _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(OCC_TYPE.wIMAGE.ToString(), Singleton<LRS>.Instance["Core", "catImage", "catImage"], null, false, true, false, 69, OCC_TYPE.wIMAGE));
@@ -328,67 +328,15 @@ namespace QUADATO.Harness.Designer.Controls
         {
           return node;
         }
-        else if (node.Category == OCC_TYPE.wHARNESS && occType == OCC_TYPE.FORMBOARD_HARNESS)
-        {
-          return node;
-        }
-        else if (node.Category == OCC_TYPE.wASSEMBLY && occType == OCC_TYPE.ASSEMBLY_GROUP)
-        {
-          return node;
-        }
-        else if (node.Category == OCC_TYPE.ORGANIZER && occType == OCC_TYPE.wBUNDLE)
-        {
-          return node;
-        }
-        else if (node.Category == OCC_TYPE.wPART)
-        {
-          if (occType == OCC_TYPE.OCC_CABLE_FORMED_PART || occType == OCC_TYPE.OCC_CABLE_FORMED_PART_TYPE)
-          {
-            return node;
-          }
-        }
-        else if (node.Category == OCC_TYPE.wCABLE)
-        {
-          if (occType == OCC_TYPE.wCABLE || occType == OCC_TYPE.CDB_TYPE_CABLE)
-          {
-            return node;
-          }
-        }
-        else if (node.Category == OCC_TYPE.wLEADING_PART)
-        {
-          if (occType == OCC_TYPE.LEAD_PROTEC || occType == OCC_TYPE.LEAD_PROTEC_TYPE || occType == OCC_TYPE.OCC_TAPE_PART)
-          {
-            return node;
-          }
-        }
-        else if (node.Category == OCC_TYPE.nSPECIAL_COMPONENTS)
-        {
-          if (occType == OCC_TYPE.nSPECIAL_COMPONENTS || occType == OCC_TYPE.OCC_CHAINLINK || occType == OCC_TYPE.OCC_GLUEPOINT || occType == OCC_TYPE.OCC_STUDED_TERMINAL)
-          {
-            return node;
-          }
-        }
+        // The organizers category holds the bundles (wBUNDLE), matched above. The formboard-harness,
+        // assembly-group, formed-part, tape, lead-protection, chain-link, glue-point and studded-terminal
+        // type codes that the categories also took have no member in the project model's OCC_TYPE.
         else if (node.Category == OCC_TYPE.wOTHER)
         {
           switch (occType)
           {
-            case OCC_TYPE.OCC_FORMBOARD_PART:
-            case OCC_TYPE.OCC_FORMBOARD_PART_TYPE:
-            case OCC_TYPE.OCC_INJECTION_MOLDED:
-            case OCC_TYPE.OCC_FORMBOARD:
-            case OCC_TYPE.OCC_SLEEVE:
-            case OCC_TYPE.OCC_HEATSHRINK_SLEEVE:
-            case OCC_TYPE.OCC_BRANCH:
-            case OCC_TYPE.OCC_CONNECTION_POINT_BUNDLE:
-            case OCC_TYPE.OCC_WIRE_PROCESSING_PART:
-            case OCC_TYPE.OCC_CROSSING_DUCT:
-            case OCC_TYPE.OCC_EXTRUDERED_PROFILE:
-            case OCC_TYPE.OCC_V_TAPE_SINGLE_GROUP:
-            case OCC_TYPE.OCC_H_TAPE_SINGLE_GROUP:
-            case OCC_TYPE.OCC_SLICE_TAPE_SINGLE_GROUP:
-            case OCC_TYPE.OCC_SLEEVE_GROUP:
-            case OCC_TYPE.OCC_PROTECTION_GROUP:
-            case OCC_TYPE.OCC_CUSTOS_PART_TYPE:
+            // The formboard, sleeve, tape-group and other part codes listed here before have no member in
+            // the project model's OCC_TYPE.
             case OCC_TYPE.UNKNOWN:
             case OCC_TYPE.wOTHER:
               return node;

@@ -44,6 +44,7 @@ using Action = System.Action;
 using EventHandler = System.EventHandler;
 using ContextMenu = QUADATO.Harness.Designer.Controls.PlatformImportPanel.ContextMenu.ContextMenu;
 
+using ProgressInfo = QUADATO.Harness.ProjectCore.FlexProject.ProgressInfo;
 namespace QUADATO.Harness.Designer.Controls
 {
     public class P8ImportPanel : UserControl
@@ -311,7 +312,7 @@ namespace QUADATO.Harness.Designer.Controls
                 chbAutoPlaceWires.Checked = settings.AutoResolveWires;
                 txtFileName.Text = settings.ImportPath;
                 btnReload.Enabled = settings.IsImportPathValid() && Lamparna.Instance.IsCommercial();
-                btnDetachProject.Enabled = settings.AreBoundToPlatform();
+                btnDetachProject.Enabled = settings.AreBoundToPlatform;
             }
             toolTip.SetToolTip(txtFileName, txtFileName.TextWithoutEllipsisApplied);
         }
@@ -480,7 +481,7 @@ namespace QUADATO.Harness.Designer.Controls
             }
 
             // Check for P8 data model to make auto-placement possible
-            var dataModel = !connPartModel.IsRapid ? DataModelActionHandler.GetLibEntity<LibEntity>(connPartModel.DataModel, connPartModel.IsRapid, _organizer) : null;
+            var dataModel = !connPartModel.IsRapid ? DataModelActionHandler.GetLibEntity<LibEntity>(connPartModel.DataModel, connPartModel.IsRapid, _organizer, false) : null;
             if (dataModel == null)
             {
                 return false;
@@ -494,7 +495,7 @@ namespace QUADATO.Harness.Designer.Controls
         {
             // The grid group boxes are left out because they are restyled and refreshed further
             // down.
-            foreach (var control in tableLayoutPanel1.Controls.ToEnumerable<Control>()
+            foreach (var control in tableLayoutPanel1.Controls.Cast<Control>()
                 .Where(c => c != grpConnectors && c != groupBoxFlex2))
             {
                 control.Update();
@@ -516,7 +517,7 @@ namespace QUADATO.Harness.Designer.Controls
             if (_loadProjectOnControlCreate)
             {
                 var importSettings = PlatformProjectLoader.GetProjectImportSettings(_organizer);
-                if (importSettings != null && importSettings.AreBoundToPlatform())
+                if (importSettings != null && importSettings.AreBoundToPlatform)
                 {
                     ReloadProject(false, true, true, true);
                 }
@@ -734,7 +735,7 @@ namespace QUADATO.Harness.Designer.Controls
             {
                 // Controls stay disabled while the settings are not bound to the platform,
                 // whatever is requested.
-                enabled &= settings.AreBoundToPlatform();
+                enabled &= settings.AreBoundToPlatform;
                 btnReload.Enabled = enabled && settings.IsImportPathValid() && Lamparna.Instance.IsCommercial();
             }
             grpConnectors.Enabled = groupBoxFlex2.Enabled = enabled;
@@ -903,7 +904,7 @@ namespace QUADATO.Harness.Designer.Controls
                     occEnclosure.AddRenderable();
                     // A newly created enclosure takes the transform of its first child with a
                     // non-zero translation. Identity is used only when none has one.
-                    var existingRenderable = occEnclosure.GetAllGraphicalSuborderedObjects().Select(gso => gso.GetRenderable()).FirstOrDefault(r =>
+                    var existingRenderable = occEnclosure.GetAllGraphicalSuborderedObjects().OfType<ProjectCore.Occurrences.BaseGraphOcc>().Select(gso => gso.GetRenderable()).FirstOrDefault(r =>
                     {
                         var value = r.Transform.Translation;
                         return !value.Equals(MathLib.Matrix4Transform.Identity.Translation);
@@ -944,7 +945,7 @@ namespace QUADATO.Harness.Designer.Controls
                 {
                     occDummyEnclosure.AddRenderable();
                     var existingRenderable =
-                        occDummyEnclosure.GetAllGraphicalSuborderedObjects().Select(gso => gso.GetRenderable()).FirstOrDefault(r =>
+                        occDummyEnclosure.GetAllGraphicalSuborderedObjects().OfType<ProjectCore.Occurrences.BaseGraphOcc>().Select(gso => gso.GetRenderable()).FirstOrDefault(r =>
                         {
                             var value = r.Transform.Translation;
                             return !value.Equals(MathLib.Matrix4Transform.Identity.Translation);
@@ -1545,7 +1546,7 @@ namespace QUADATO.Harness.Designer.Controls
 
         private void btnDetachProject_Click(object sender, EventArgs e)
         {
-            var result = FlexMessageBox.Warning(FlexMessageBox.Buttons.OK | FlexMessageBox.Buttons.Cancel,
+            var result = FlexMessageBox.Warning(FlexMessageBox.Buttons.OK_CANCEL,
                 "Designer",
                 "P8ImportPanel.DetachPlatformProjectWarning");
 

@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Designer.Controls
 
         void acCreateCE_Execute(object sender, EventArgs e)
         {
-            RunCommand(new CmdD3DComplexEntityCreate(_organizer, getSelectedOccsButCE()), _actionControlsDict[acCEAddOcc]);
+            RunCommand(new CmdD3DComplexEntityCreate((FlexDesigner)_organizer, getSelectedOccsButCE()), _actionControlsDict[acCEAddOcc]);
         }
 
         void acCEAddOcc_Execute(object sender, EventArgs e)
@@ -88,7 +88,7 @@ namespace QUADATO.Harness.Designer.Controls
                 }
             }
             // This uses the acCEAddOcc control, the same one as the create action.
-            RunCommand(new CmdD3DComplexEntityAdd(_organizer, ce, getSelectedOccsButCE()), _actionControlsDict[acCEAddOcc]);
+            RunCommand(new CmdD3DComplexEntityAdd((FlexDesigner)_organizer, ce, getSelectedOccsButCE()), _actionControlsDict[acCEAddOcc]);
         }
 
         void acCERemoveOcc_Execute(object sender, EventArgs e)
@@ -98,7 +98,7 @@ namespace QUADATO.Harness.Designer.Controls
             // A target is passed only when all selected occurrences belong to exactly one complex
             // entity; otherwise null is passed.
             var ce = ces.Length == 1 ? ces[0] : null;
-            RunCommand(new CmdD3DComplexEntityRemove(_organizer, selectedOccs, ce), _actionControlsDict[acCERemoveOcc]);
+            RunCommand(new CmdD3DComplexEntityRemove((FlexDesigner)_organizer, selectedOccs, ce), _actionControlsDict[acCERemoveOcc]);
         }
 
         void acCEModify_Execute(object sender, EventArgs e)
@@ -107,12 +107,12 @@ namespace QUADATO.Harness.Designer.Controls
 
         void acCEExport_Execute(object sender, EventArgs e)
         {
-            RunCommand(new CmdD3DComplexEntityExport(_organizer, _organizer.SelectSet.OfType<OccComplexEntity>()), _actionControlsDict[acCEExport]);
+            RunCommand(new CmdD3DComplexEntityExport((FlexDesigner)_organizer, _organizer.SelectSet.OfType<OccComplexEntity>()), _actionControlsDict[acCEExport]);
         }
 
         void acCEImport_Execute(object sender, EventArgs e)
         {
-            RunCommand(new CmdD3DComplexEntityImport(_organizer), _actionControlsDict[acCEImport]);
+            RunCommand(new CmdD3DComplexEntityImport((FlexDesigner)_organizer), _actionControlsDict[acCEImport]);
         }
 
         #endregion
@@ -266,7 +266,7 @@ namespace QUADATO.Harness.Designer.Controls
             StudioSettings.Instance.Path_ExportQUADATOPlatform_last_used = FlexIOBase.GetParentPath(dialog.FileName);
             // The import panel is reloaded before the export, so the exported data reflects the
             // current design.
-            _p8Panel?.UpdatePanel(forceReload: true);
+            _p8Panel?.UpdatePanel(lightUpdate: false);
             // The extension check is case-sensitive, so a name ending in ".HPDEX" gets a second
             // ".hpdex" appended, e.g. "a.HPDEX" becomes "a.HPDEX.hpdex". A name without that
             // extension, such as "plan", becomes "plan.hpdex".

@@ -195,6 +195,35 @@ namespace QUADATO.Harness.Designer.Controls
         }
 
         /// <summary>
+        /// Lists the ending infos of the selected control paths (each end point with its type and ID) in a modal
+        /// window, like the renderable cache list above. Written for issue 20: the designer file wires the action to
+        /// this handler and no file of the first commit holds it.
+        /// </summary>
+        private void acDBGEndingInfo_Execute(object sender, EventArgs e)
+        {
+            Form frmEndingInfos = new Form();
+            frmEndingInfos.Tag = "DBG_EndingInfos";
+            RichTextBox rtb = new RichTextBox();
+            rtb.Dock = DockStyle.Fill;
+            frmEndingInfos.Controls.Add(rtb);
+
+            StringBuilder sb = new StringBuilder();
+            foreach (BaseOccurrence occ in _organizer.SelectSet.OfType<BaseOccurrence>())
+            {
+                if (!(occ is IControlPath path))
+                    continue;
+                sb.AppendLine(occ.Name + ", " + occ.ID);
+                foreach (var info in path.GetEndingInfos())
+                {
+                    sb.AppendLine("    " + info.GetType().Name + ": " + info.EndPoint?.Name + ", " + info.EndPoint?.ID);
+                }
+            }
+            rtb.Text = sb.ToString();
+
+            frmEndingInfos.ShowDialog();
+        }
+
+        /// <summary>
         /// Adds the selected occurrences to the bookmark list, each replaced by the owner that can
         /// be placed again: the top cable of a cable sub-part, the master assembly, the parent part
         /// of a pin or sub-part, or the leading part of a point.

@@ -37,6 +37,7 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.AppCore.ActuatorControls;
 using QUADATO.Harness.Actuator.Commands.Designer.CableUnit;
 using QUADATO.Harness.Primitives.Utils;
+using QUADATO.Harness.Primitives.ActionControls;
 
 namespace QUADATO.Harness.Designer.Controls
 {
@@ -62,7 +63,7 @@ namespace QUADATO.Harness.Designer.Controls
         private void actCreateTwist_Execute(Object sender, EventArgs e)
         {
             var cmdCreateTwist = new QUADATO.Harness.Actuator.Commands.Designer.Place_Commands.CmdD3DPlaceTwist(_organizer, _cmdEnvironment);
-            RunCommand(cmdCreateTwist, (ItemControlPair)_actionControlsDict[acCreateTwist]);
+            RunCommand(cmdCreateTwist, (ActionControlBase)_actionControlsDict[acCreateTwist]);
         }
         private void acCmdPlaceFlatCable_Execute(object sender, EventArgs e)
         {
@@ -74,7 +75,7 @@ namespace QUADATO.Harness.Designer.Controls
                 new QUADATO.Harness.Designer.Forms.frmConnectWires(),
                 new QUADATO.Harness.AppCore.ActuatorControls.ctrlPlaceFlatPath()
                 );
-            RunCommand(cmdCreateFlatCable, (ItemControlPair)_actionControlsDict[acCmdPlaceFlatCable]);
+            RunCommand(cmdCreateFlatCable, (ActionControlBase)_actionControlsDict[acCmdPlaceFlatCable]);
         }
         private void actAddWireToBundle_Execute(Object sender, EventArgs e)
         {
@@ -89,7 +90,7 @@ namespace QUADATO.Harness.Designer.Controls
         private void actRemoveWireFromBundle_Execute(Object sender, EventArgs e)
         {
             var cmdCreateBundleRemoveWire = new QUADATO.Harness.Actuator.Commands.Designer.Routing.CmdD3DRemoveWireFromBundle(_organizer);
-            RunCommand(cmdCreateBundleRemoveWire, (ItemControlPair)_actionControlsDict[acRemoveWireFromBundle]);
+            RunCommand(cmdCreateBundleRemoveWire, (ActionControlBase)_actionControlsDict[acRemoveWireFromBundle]);
         }
 
         private void acImport3DGraphics_Execute(object sender, EventArgs e)
@@ -269,12 +270,12 @@ namespace QUADATO.Harness.Designer.Controls
         private void acManipulateFaceOnFace_Execute(Object sender, EventArgs e)
         {
             var cmdManipulateFaceOnFace = new CmdD3DAlignFacesVisualR(_organizer as FlexDesigner);
-            RunCommand(cmdManipulateFaceOnFace, (ItemControlPair)_actionControlsDict[acManipulateFaceOnFace]);
+            RunCommand(cmdManipulateFaceOnFace, (ActionControlBase)_actionControlsDict[acManipulateFaceOnFace]);
         }
         private void acCS2CS_Execute(Object sender, EventArgs e)
         {
             var cmdManipulateWithoutCoordination = new CmdD3DAlignCoordinateSystemsVisualR(_organizer as FlexDesigner);
-            RunCommand(cmdManipulateWithoutCoordination, (ItemControlPair)_actionControlsDict[acCS2CS]);
+            RunCommand(cmdManipulateWithoutCoordination, (ActionControlBase)_actionControlsDict[acCS2CS]);
         }
         private void acShowTaskList_Execute(object sender, EventArgs e)
         {
@@ -297,43 +298,43 @@ namespace QUADATO.Harness.Designer.Controls
         private void acAddAttached_Execute(Object sender, EventArgs e)
         {
             var cmdCreateAttached = new CmdD3DPlaceCustomAttachedR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreateAttached, (ItemControlPair)_actionControlsDict[acAddAttached]);
+            RunCommand(cmdCreateAttached, (ActionControlBase)_actionControlsDict[acAddAttached]);
         }
 
         private void acAddPlug_Execute(Object sender, EventArgs e)
         {
             var cmdCreatePlug = new CmdD3DPlaceCavityPlugR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreatePlug, (ItemControlPair)_actionControlsDict[acAddPlug]);
+            RunCommand(cmdCreatePlug, (ActionControlBase)_actionControlsDict[acAddPlug]);
         }
 
         private void acAddSeal_Execute(Object sender, EventArgs e)
         {
             var cmdCreateSeal = new CmdD3DPlaceCavitySealR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreateSeal, (ItemControlPair)_actionControlsDict[acAddSeal]);
+            RunCommand(cmdCreateSeal, (ActionControlBase)_actionControlsDict[acAddSeal]);
         }
 
         private void acPlaceMultiPinSeal_Execute(object sender, EventArgs e)
         {
             var cmdCreateSeal = new CmdD3DPlaceMultiplePinSealR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreateSeal, (ItemControlPair)_actionControlsDict[acPlaceMultiPinSeal]);
+            RunCommand(cmdCreateSeal, (ActionControlBase)_actionControlsDict[acPlaceMultiPinSeal]);
         }
 
         private void acAddTermin_Execute(Object sender, EventArgs e)
         {
             
             var cmdCreateTermin = new CmdD3DPlaceWireTerminalR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreateTermin, (ItemControlPair)_actionControlsDict[acAddTermin]);
+            RunCommand(cmdCreateTermin, (ActionControlBase)_actionControlsDict[acAddTermin]);
         }
         private void acAddHarness_Execute(object sender, EventArgs e)
         {
             var cmdAddHarness = new CmdD3DPlaceHarness(_organizer, propEditGrp1);
-            RunCommand(cmdAddHarness, (ItemControlPair)_actionControlsDict[acAddHarness]);
+            RunCommand(cmdAddHarness, (ActionControlBase)_actionControlsDict[acAddHarness]);
         }
 
         private void acAddTerminalStrip_Execute(object sender, EventArgs e)
         {
             var cmdAddTerminalStrip = new QUADATO.Harness.Actuator.Commands.Designer.Place_Commands.CmdD3DPlaceTerminalStrip(_organizer);
-            RunCommand(cmdAddTerminalStrip, _actionControlsDict[acAddTerminalStrip] as ItemControlPair);
+            RunCommand(cmdAddTerminalStrip, _actionControlsDict[acAddTerminalStrip] as ActionControlBase);
         }
 
         private void acCUCreate_Execute(object sender, EventArgs e)
@@ -406,7 +407,7 @@ namespace QUADATO.Harness.Designer.Controls
                _organizer as FlexDesigner,
                _bookmarks.ItemList,
                GetConectWireFrm(),
-               GetForkedCableControl(OccCablesSubpartGraph.SIDE.B), _cmdEnvironment);
+               GetForkedCableControl(OccCablesSubpartGraph.SIDE.Right), _cmdEnvironment);
 
             RunCommand(command, _actionControlsDict[acPlaceCable]);
         }
@@ -418,7 +419,7 @@ namespace QUADATO.Harness.Designer.Controls
                _organizer as FlexDesigner,
                _bookmarks.ItemList,
                GetConectWireFrm(),
-               GetForkedCableControl(OccCablesSubpartGraph.SIDE.B), _cmdEnvironment);
+               GetForkedCableControl(OccCablesSubpartGraph.SIDE.Right), _cmdEnvironment);
 
             RunCommand(command, _actionControlsDict[acPlaceCableAH]);
         }

@@ -120,7 +120,7 @@ namespace QUADATO.Harness.Designer.Controls
 
                 // The cast chain goes through ActionControlCheck to ActionControlRadio; if the
                 // registered control is not a radio, r is null and the next line throws.
-                var r = _actionControlsDict[acShowHideCS] as ActionControls.ActionControlCheck as ActionControls.ActionControlRadio;
+                var r = _actionControlsDict[acShowHideCS] as Primitives.ActionControls.ActionControlCheck as Primitives.ActionControls.ActionControlRadio;
                 r.Checked = designer.Settings.ShowCoordinateSystems;
                 r.NotifyCheckedChanged();
             }
@@ -150,7 +150,7 @@ namespace QUADATO.Harness.Designer.Controls
             {
                 designer.Settings.ShowControlPoints = !designer.Settings.ShowControlPoints;
 
-                var r = _actionControlsDict[acShowHideCPs] as ActionControls.ActionControlCheck as ActionControls.ActionControlRadio;
+                var r = _actionControlsDict[acShowHideCPs] as Primitives.ActionControls.ActionControlCheck as Primitives.ActionControls.ActionControlRadio;
                 r.Checked = designer.Settings.ShowControlPoints;
                 r.NotifyCheckedChanged();
             }
@@ -197,7 +197,7 @@ namespace QUADATO.Harness.Designer.Controls
 
         private void acPlaceGraphicalAccessory_Execute(object sender, EventArgs e)
         {
-            _commandInvoker.ExecuteCommand(new CmdD3DPlaceGraphicalAccessoryR(_organizer, _bookmarks.ItemList, false, LinkType.Fixed, false));
+            _commandInvoker.ExecuteCommand(new CmdD3DPlaceGraphicalAccessoryR(_organizer, _bookmarks.ItemList, false, LinkType.None, false));
         }
 
         /// <summary>

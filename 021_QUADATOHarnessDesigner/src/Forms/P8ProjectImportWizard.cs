@@ -313,7 +313,7 @@ namespace QUADATO.Harness.Designer.Forms
                 _importSettings.ProPanelImportMountingRail = layoutSpacesControl.ImportMountingRails;
                 _importSettings.ProPanelImportWireDuct = layoutSpacesControl.ImportWireDucts;
                 _importSettings.ProPanelImportWires = layoutSpacesControl.ImportWires;
-                var selectedSpaces = new LayoutSpacesList(ImportProjectFilterControl.GetSelectedLayoutSpaces());
+                var selectedSpaces = new List<string>(ImportProjectFilterControl.GetSelectedLayoutSpaces());
                 _importSettings.SelectedLayoutSpaces = selectedSpaces;
             }
         }

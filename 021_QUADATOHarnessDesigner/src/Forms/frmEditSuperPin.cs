@@ -339,7 +339,7 @@ namespace QUADATO.Harness.Designer.Forms
                 List<BaseOccurrence> snaptmpl = new List<BaseOccurrence>();
                 // Every wire mastering the pin is a candidate; the filter below decides which
                 // count as connected here.
-                List<BaseOccurrence> tmp = occ.ParentOrganizer.GetMasterOccsIs<IOccWire, BaseOccurrence>(occ);
+                List<BaseOccurrence> tmp = new List<BaseOccurrence>(occ.ParentOrganizer.GetMasterOccsIs<IOccWire, BaseOccurrence>(occ));
                 foreach (BaseOccurrence dest in tmp)
                 {
                     // For a connection pin, a wire counts only if the edited entity is its direct

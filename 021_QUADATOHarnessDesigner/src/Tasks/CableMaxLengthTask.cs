@@ -100,7 +100,7 @@ namespace QUADATO.Harness.Designer.Tasks
             // false.
             BaseOccurrence bo = SelfControler<BaseOccurrence>.FindInstance(_occurrenceID);
             ILibraryPlaceCommand cmd;
-            cmd = StudioCMDFactory.GetRePlaceCommand(bo, GetOrganizer());
+            cmd = StudioCMDFactory.GetRePlaceCommand(bo, GetOrganizer(), null, new GUIDVer());
             if (cmd != null)
             {
                 bool finished = false;

@@ -173,7 +173,7 @@ namespace QUADATO.Harness.Designer.Tasks
                 passOccs.AddRange((cp as OccSuperPin).GetVirtualPins().Cast<BaseOccurrence>());
             }
 
-            IOccCablesSubpart branch = path;
+            IOccCablesSubpart branch = (IOccCablesSubpart)path;
             // Walks up from the sub-part to the top-level parent, gathering nodes of the same
             // concrete type.
             do

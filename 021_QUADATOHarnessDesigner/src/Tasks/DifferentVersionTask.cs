@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Designer.Tasks
             // The task is resolvable if any occurrence after the first can be replaced.
             for (int i = 1; i < _occurrences.Count; i++)
             {
-                var repCmd = StudioCMDFactory.GetRePlaceCommand(SelfControler<BaseOccurrence>.FindInstance(_occurrences[i]), SelfControler<FlexBaseOrganizer>.FindInstance(_orgID));
+                var repCmd = StudioCMDFactory.GetRePlaceCommand(SelfControler<BaseOccurrence>.FindInstance(_occurrences[i]), SelfControler<FlexBaseOrganizer>.FindInstance(_orgID), null, new GUIDVer());
                 if (repCmd != null)
                     IsResolvable = true;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Events;
@@ -50,7 +51,7 @@ namespace QUADATO.Harness.Designer.Tasks
             }
 
             // Two members are needed to twist; zero or one fail.
-            return org.GetSlavedOccs(twist).Count >= 2;
+            return org.GetSlavedOccs(twist).Count() >= 2;
         }
 
         public override bool Execute(CommandInvoker ci)

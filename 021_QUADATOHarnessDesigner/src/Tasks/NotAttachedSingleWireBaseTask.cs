@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Designer.Tasks
       // Does nothing if the node no longer exists.
       if (!(SelfControler<BaseOccurrence>.FindInstance(this._nodeID) is OccNode linkedOcc))
         return;
-      this.FitOnConnectedEntity((BaseOccurrence) linkedOcc);
+      this.FitOnConnectedEntity(linkedOcc);
     }
   }
 }

@@ -49,11 +49,11 @@ namespace QUADATO.Harness.Designer.Tasks
 			
 			// The null-conditional guards only Clear; the AddRange below still requires the
 			// inherited list to exist.
-			_iDForSelectSet?.Clear();
+			IDForSelectSet?.Clear();
 
 			// Starts with every graphical sub-object of the cable unit as the select set.
 			// IDForSelectSet below reports the problematic occurrences instead.
-			_iDForSelectSet.AddRange(cu.GetAllGraphicalSuborderedObjects().Select(occ => occ.ID));
+			IDForSelectSet.AddRange(cu.GetAllGraphicalSuborderedObjects().Select(occ => occ.ID));
 		}
 
 		/// <summary>

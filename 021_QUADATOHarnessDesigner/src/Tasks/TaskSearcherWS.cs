@@ -566,17 +566,8 @@ namespace QUADATO.Harness.Designer.Tasks
 				topOcc is OccCablesShield)
 				return;
 
-			if (occ.Type == OCC_TYPE.OCC_VIRTUAL_OPEN_POINT ||
-				occ.Type == OCC_TYPE.OCC_VIRTUAL_SPLICE_POINT ||
-				occ.Type == OCC_TYPE.OCC_VIRTUAL_BOFURCATION_POINT)
-			{
-
-				if (TaskMultiplicatedAttachedPartsOnPin.TestMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wWIRE_TERMINAL,
-					_org))
-				{
-					l.Add(new TaskMultiplicatedAttachedPartsOnPin(occ, OCC_TYPE.wWIRE_TERMINAL));
-				}
-			}
+			// The open, splice and bifurcation points of a cable are virtual pins (wPIN) in the project
+			// model, so their wire terminals were checked with the pins above; no other type code means them.
 		}
 
 		private void TestAdd_attached(BaseOccurrence occ, List<TaskInfo> l)

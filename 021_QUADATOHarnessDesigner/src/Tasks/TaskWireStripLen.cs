@@ -232,7 +232,7 @@ namespace QUADATO.Harness.Designer.Tasks
                         // the tested node counts.
                         if (testedNode is null || node == testedNode)
                         {
-                            maxVal = new ValueHolder(pathLength + addOnLength, Settings.Settings.GetUnits().Length);
+                            maxVal = new ValueHolder(pathLength + addOnLength, Core.Settings.Settings.GetUnits().Length);
                             return false;
                         }
                     }

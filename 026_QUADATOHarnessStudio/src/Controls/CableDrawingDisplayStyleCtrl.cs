@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Studio.Controls
             CableDrawingDisplayConfiguration config = _displayConfiguration as CableDrawingDisplayConfiguration;
 
             //Таблицы
-            TreeNodeAdv nNodeTables = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.OCC_TYPE_DO_WDSK, null, Singleton<LRS>.Instance["Studio", "Tables", "Tables"]);
+            TreeNodeAdv nNodeTables = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nTABLE, null, Singleton<LRS>.Instance["Studio", "Tables", "Tables"]);
 
             CreateAddNode(nNodeTables.Nodes, OCC_TYPE.cCONNECTOR, config.ConnectorTable, null);
             CreateAddNode(nNodeTables.Nodes, OCC_TYPE.nSPLICE_TABLE, config.SpliceTable, null);
@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Studio.Controls
             CreateAddNode(nNodeTables.Nodes, OCC_TYPE.cWIRE, config.WireTable, null);
             CreateAddNode(nNodeTables.Nodes, OCC_TYPE.nSURFACE_PROTECTION_TABLE, config.SurfaceProtectionTable, null);
             CreateAddNode(nNodeTables.Nodes, OCC_TYPE.nPATTERN_LEGEND_TABLE, config.SurfaceProtectionLegendTable, null);
-            CreateAddNode(nNodeTables.Nodes, OCC_TYPE.OCC_TYPE_NOMENCLATURETABLE_WDSK, config.BOMTable, null);
+            CreateAddNode(nNodeTables.Nodes, OCC_TYPE.nBOM_TABLE, config.BOMTable, null);
             CreateAddNode(nNodeTables.Nodes, OCC_TYPE.cCABLEUNITS_TABLE, config.CableUnitsTable, null);
             CreateAddNode(nNodeTables.Nodes, OCC_TYPE.nRESISTOR_TABLE, config.ResistorTable, null);
             CreateAddNode(nNodeTables.Nodes, OCC_TYPE.nCAPACITOR_TABLE, config.CapacitorTable, null);
@@ -60,15 +60,15 @@ namespace QUADATO.Harness.Studio.Controls
 
             // These nodes are added to the root and not to the tables group, so they appear as
             // siblings of it.
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.OCC_TYPE_CONTROLPATH_CLIP, config.ControlPathClip, null);
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.OCC_TYPE_CONTROLPATH_TIE, config.ControlPathTie, null);
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.cCLIP, config.ControlPathClip, null);
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.cTIE, config.ControlPathTie, null);
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nTIE_SYMBOL, config.CableTieSymbol, null);
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.OCC_TYPE_CONTROLPATH_LABEL, config.ControlPathLabel, null);
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.cLABEL, config.ControlPathLabel, null);
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nLABEL_SYMBOL, config.LabelSymbol, null);
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.cCONTROL_POINT, config.ControlPoint, null);
             //Специальные компоненты
 
-            TreeNodeAdv nNodeSpecialComponents = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.OCC_TYPE_CONTAINER, null, Singleton<LRS>.Instance["Core", "catSpecialComponents", "catSpecialComponents"]);
+            TreeNodeAdv nNodeSpecialComponents = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.cSPECIAL_COMPONENTS, null, Singleton<LRS>.Instance["Core", "catSpecialComponents", "catSpecialComponents"]);
 
             CreateAddNode(nNodeSpecialComponents.Nodes, OCC_TYPE.cFUSE, config.Fuse, null);
             CreateAddNode(nNodeSpecialComponents.Nodes, OCC_TYPE.cRESISTOR, config.Resistor, null);
@@ -103,8 +103,8 @@ namespace QUADATO.Harness.Studio.Controls
 
             // From here on, nodes go back to the root of the tree. They follow the groups in the
             // order they are added.
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.OCC_TYPE_INLINE_DEVICE_WDSK, config.LeadingPart, null);
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.OCC_TYPE_PARTCODE, config.PartSymbol, null);
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.cLEADINGPART, config.LeadingPart, null);
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nPART, config.PartSymbol, null);
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nSYMBOL, config.GenericSymbol, null);
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.cLOOP, config.Loop, null);
 
@@ -113,9 +113,9 @@ namespace QUADATO.Harness.Studio.Controls
             // its children.
             TreeNodeAdv f2 = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.cCABLE, config.CableElements, Singleton<LRS>.Instance["Studio", "CableElements", "Cable elements"]);
 
-            CreateAddNode(f2.Nodes, OCC_TYPE.OCC_TYPE_CABLEINSULATOR_WDSK, config.CableInsulator, null);
-            CreateAddNode(f2.Nodes, OCC_TYPE.OCC_TYPE_CABLESHIELD_WDSK, config.CableShield, null);
-            CreateAddNode(f2.Nodes, OCC_TYPE.OCC_TYPE_CABLETWIST_WDSK, config.CableTwist, null);
+            CreateAddNode(f2.Nodes, OCC_TYPE.cINSULATOR, config.CableInsulator, null);
+            CreateAddNode(f2.Nodes, OCC_TYPE.cSHIELD, config.CableShield, null);
+            CreateAddNode(f2.Nodes, OCC_TYPE.cTWIST, config.CableTwist, null);
             CreateAddNode(f2.Nodes, OCC_TYPE.cCABLEWIRE, config.CableWire, null);
             // OCC_TYPE_CABLEWIRE_WDSK is used a second time here, at the top level and bound to
             // config.Wire, so a lookup by kind alone cannot tell this node from the cable wire
@@ -135,7 +135,7 @@ namespace QUADATO.Harness.Studio.Controls
 
             // This is the only leaf that passes an explicit caption, so its label comes from the
             // Library resource set instead of the default text for its kind.
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.OCC_TYPE_WIRESYMBOL_SETTING, config.WireSymbol, Singleton<LRS>.Instance["Library", "CategoryType.WireSymbol", "Wire symbol"]);
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nWIRE_SYMBOL, config.WireSymbol, Singleton<LRS>.Instance["Library", "CategoryType.WireSymbol", "Wire symbol"]);
         }
         /// <summary>
         /// This returns null whenever the current configuration is not a cable drawing

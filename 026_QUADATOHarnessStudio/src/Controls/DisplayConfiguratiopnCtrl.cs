@@ -309,7 +309,7 @@ namespace QUADATO.Harness.Studio.Controls
             // the replaced decoration set, and the buttons are re-evaluated.
             itemsTreeView_SelectedIndexChanged(this, EventArgs.Empty);
         }
-        private void WriteDecorationSet(DecorationSet decorationSet, string fileName)
+        public static void WriteDecorationSet(DecorationSet decorationSet, string fileName)
         {
             // An empty or null set writes nothing, so no file is created even though the dialog
             // was confirmed.
@@ -327,7 +327,7 @@ namespace QUADATO.Harness.Studio.Controls
                 stream.Close(true);
             }
         }
-        private DecorationSet ReadDecorationSet(string fileName)
+        public static DecorationSet ReadDecorationSet(string fileName)
         {
             if (FlexIOBase.FileExists(fileName))
             {

@@ -33,7 +33,7 @@ namespace QUADATO.Harness.Studio.Controls
             // The type check above guarantees this cast yields a non-null value.
             NailboardDisplayConfiguration displayConfiguration = _displayConfiguration as NailboardDisplayConfiguration;
             // продольные элементы
-            TreeNodeAdv ltNode = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.LONGITUDINAL_TABLE, null);
+            TreeNodeAdv ltNode = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nTABLE, null);
             CreateAddNode(ltNode.Nodes, OCC_TYPE.nCONNECTOR_TABLE, displayConfiguration.ConnectorTable);
             CreateAddNode(ltNode.Nodes, OCC_TYPE.nSPLICE_TABLE, displayConfiguration.SpliceTable);
             CreateAddNode(ltNode.Nodes, OCC_TYPE.nCONTROL_PATH_TABLE, displayConfiguration.ControlPathTable);
@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Studio.Controls
 
             // The caption is looked up through the localisation service with the key given as
             // fallback text, so a missing entry shows the key rather than an empty label.
-            TreeNodeAdv specialParNode = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.LRS_SPECIAL_PARTS, null, Singleton<LRS>.Instance["Core", "catSpecialComponents", "catSpecialComponents"] as string);
+            TreeNodeAdv specialParNode = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nSPECIAL_COMPONENTS, null, Singleton<LRS>.Instance["Core", "catSpecialComponents", "catSpecialComponents"] as string);
             CreateAddNode(specialParNode.Nodes, OCC_TYPE.nFUSE, displayConfiguration.Fuse);
             CreateAddNode(specialParNode.Nodes, OCC_TYPE.nRESISTOR, displayConfiguration.Resistor);
             CreateAddNode(specialParNode.Nodes, OCC_TYPE.nLIGHT, displayConfiguration.Light);
@@ -77,12 +77,12 @@ namespace QUADATO.Harness.Studio.Controls
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nLABEL_SYMBOL, displayConfiguration.LabelSymbol);
 
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nLEADING_PART, displayConfiguration.LeadingPart);
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.PART_SYMBOL, displayConfiguration.PartSymbol);
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nPART, displayConfiguration.PartSymbol);
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nSYMBOL, displayConfiguration.GenericSymbol);
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nCONNECTOR_SYMBOL, displayConfiguration.ConnectorSymbol);
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nLOOP, displayConfiguration.Loop);
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nCONTROL_POINT, displayConfiguration.ControlPoint);
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.FAN_OUT_PIN, displayConfiguration.FanOutPin);
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nPIN, displayConfiguration.FanOutPin);
             // The trailing null caption behaves like the calls without one, assuming the overload
             // treats an omitted caption as null.
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nDIMENSION, displayConfiguration.Dimension, null);
@@ -98,7 +98,7 @@ namespace QUADATO.Harness.Studio.Controls
                 "OccNFanControlPoint"] as string);
             // Same pattern as above: the fan-in pin shares the fan-out pin type and differs only
             // by its caption and style object.
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.FAN_OUT_PIN, displayConfiguration.FanInPin, Singleton<LRS>.Instance["Studio", "OccNFanInPin",
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nPIN, displayConfiguration.FanInPin, Singleton<LRS>.Instance["Studio", "OccNFanInPin",
                 "OccFanInPin"] as string);
 
             // Built by hand instead of through the helper because this group node carries its own

@@ -24,7 +24,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         /// <summary>Being picked into the selection.</summary>
         CanBeSelected = 256,
         /// <summary>Being put into a group.</summary>
-        Group = 512
+        Group = 512,
+        /// <summary>Being cut or copied to the clipboard.</summary>
+        Clipboard = 1024
     }
 
     /// <summary>What of a renderable is to be brought up to date at the next update.</summary>
@@ -108,7 +110,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         new bool Highlightable { get; set; }
 
-        bool Highlighted { get; set; }
+        /// <summary>Raised when the renderable is highlighted.</summary>
+        event EventHandler Highlighted;
 
         /// <summary>A pick on this renderable selects its parent instead.</summary>
         bool TransferSelection { get; set; }
@@ -317,6 +320,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         }
 
         public new void Init() => Matrix = Matrix4.Identity;
+
+        /// <summary>Takes the placement again from the scene node (after the node was changed directly).</summary>
+        public void Sync() => base.Matrix = _node.Matrix;
 
         public new void Init(Matrix4 matrix) => Matrix = matrix;
 

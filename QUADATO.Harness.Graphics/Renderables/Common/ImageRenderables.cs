@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Props.Collections;
@@ -14,7 +15,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
     /// showing an image), optionally with a border. With <see cref="KeepAspectRatio"/> changing
     /// one side changes the other in proportion.
     /// </summary>
-    public class ImageBackground3D : BaseRenderable_New
+    public class ImageBackground3D : BaseRenderable_New, Interfaces.IFlatGeometryIn3D
     {
         private float _width = 1f;
         private float _height = 1f;
@@ -66,10 +67,38 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             Node.Add(new BoxGeometry(Point3.Zero, new Point3(_width, _height, 0f)));
         }
 
+        /// <summary>Width divided by height (1 while the height is zero).</summary>
+        public float Width2HeightRatio => _height == 0f ? 1f : Math.Abs(_width / _height);
+
+        /// <summary>
+        /// Places the picture at <paramref name="origin"/> turned by <paramref name="rotation"/> and sizes it so that
+        /// its opposite corner lies at <paramref name="diagonalEnd"/> (both in the parent's space; a negative size
+        /// flips it).
+        /// </summary>
+        public void UpdateShapeFromDiagonal(Point3 origin, Point3 diagonalEnd, Matrix4 rotation)
+        {
+            var local = FlatShapes.Diagonal(this, origin, diagonalEnd, rotation);
+            _width = local.X;
+            _height = local.Y;
+            Update();
+        }
+
         protected override IEnumerable<Point3> GetKeyPointsForBounds()
         {
             yield return Point3.Zero;
             yield return new Point3(_width, _height, 0f);
+        }
+    }
+
+    /// <summary>Placing of flat shapes in 3D by a diagonal.</summary>
+    internal static class FlatShapes
+    {
+        /// <summary>Puts <paramref name="r"/> at <paramref name="origin"/> turned by <paramref name="rotation"/>; the diagonal in its own space.</summary>
+        public static Vector3 Diagonal(BaseRenderable_New r, Point3 origin, Point3 diagonalEnd, Matrix4 rotation)
+        {
+            r.Translation = origin.ToVector3();
+            r.Rotation = rotation.Rotation;
+            return rotation.Inverse().TransformVector(diagonalEnd - origin);
         }
     }
 
@@ -84,6 +113,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public string ImageName { get; set; }
     }
+}
+
+namespace QUADATO.Harness.Graphics.Renderables.Nailboard
+{
+    using QUADATO.Harness.Graphics.Renderables.Common;
 
     /// <summary>
     /// A picture in a 2D drawing, stretched between four corners (left top, right top, left

@@ -148,13 +148,22 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         }
     }
 
+    /// <summary>A 2D renderable that shows a text, turned by <see cref="TextRotation"/> in the drawing plane.</summary>
+    public abstract class BaseTransform2DTextRenderable : BaseTransform2DVHSyncRenderable
+    {
+        protected BaseTransform2DTextRenderable(IRenderableParams prms) : base(prms) { }
+
+        /// <summary>How far the text is turned (radians).</summary>
+        public float TextRotation { get; set; }
+    }
+
     /// <summary>
     /// A text of a 2D drawing. The shown text is prefix + text (+ unit) + suffix in the brackets
     /// chosen; a measuring text (made from two points) shows their distance unless a custom text
     /// is set.
     /// </summary>
     [QUADATO.Harness.Common.Uvp.UvcClass("r2dText")]
-    public class R2DText : BaseTransform2DVHSyncRenderable, QUADATO.Harness.Core.Uvp.IUvcManaged
+    public class R2DText : BaseTransform2DTextRenderable, QUADATO.Harness.Core.Uvp.IUvcManaged
     {
         private QUADATO.Harness.Core.Uvp.UvcManager _uvcManager;
 
@@ -215,7 +224,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         }
 
         public Point3 TextPosition { get; set; }
-        public float TextRotation { get; set; }
 
         /// <summary>
         /// The rotation (radians) that keeps a text along <paramref name="angle"/> readable: turned by a half turn

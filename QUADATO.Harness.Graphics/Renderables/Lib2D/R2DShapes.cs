@@ -349,9 +349,26 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     }
 
     /// <summary>A group of 2D renderables moved and selected together.</summary>
-    public class R2DGroup : BaseRenderable_New
+    public class R2DGroup : BaseTransform2DLayerRenderable
     {
         public R2DGroup() : base((IRenderableParams)null) { }
+
+        /// <summary>
+        /// The member of the group (groups inside it opened up) nearest to where the group was last picked
+        /// (its <see cref="IRenderable.SubEntity"/>; the first member when it was not picked); null for an empty group.
+        /// </summary>
+        public IRenderable GetNearestRenderable()
+        {
+            var members = GetUngroupedChildren().ToList();
+            var at = SubEntity?.Position ?? Point3.Invalid;
+            if (!at.IsValid())
+                return members.FirstOrDefault();
+            return members.OrderBy(m =>
+            {
+                var b = m.BoundingBox;
+                return b.IsValid() ? Point3.GetMidpoint(b.Min, b.Max).DistanceTo(at) : float.MaxValue;
+            }).FirstOrDefault();
+        }
 
         /// <summary>The group's bounds are those of its members.</summary>
         public override MathLib.Geometries.Box ComputeBoundingBox()

@@ -5,13 +5,22 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.MathLib;
 
+namespace QUADATO.Harness.Graphics.Renderables.Common
+{
+    /// <summary>A renderable of a 3D view placed by a transform of its own (moved, turned and scaled as a whole).</summary>
+    public abstract class BaseTransformRenderable_New : BaseRenderable_New
+    {
+        protected BaseTransformRenderable_New(IRenderableParams prms) : base(prms) { }
+    }
+}
+
 namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 {
     /// <summary>
     /// A 3D renderable whose placement is also read and written as value holders (x, y, z), so
     /// property pages edit it with units.
     /// </summary>
-    public abstract class R3DBaseTransformRenderable : BaseRenderable_New
+    public abstract class R3DBaseTransformRenderable : BaseTransformRenderable_New
     {
         private readonly int[] _translationUnits = new int[3];
         private readonly int[] _rotationUnits = new int[3];

@@ -70,6 +70,41 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             return len;
         }
 
+        /// <summary>
+        /// The segment between control points nearest to <paramref name="point"/> (world space) over all branches:
+        /// returns the index of the segment's end point (-1 when the path has no segment); <paramref name="position"/>
+        /// gets the nearest point of it with the orientation leaving the segment's start, <paramref name="branchID"/> its branch.
+        /// </summary>
+        public int GetNearestSegment(Point3 point, out OrientedPoint position, out string branchID)
+        {
+            position = OrientedPoint.Invalid;
+            branchID = null;
+            int best = -1;
+            float bestDist = float.MaxValue;
+            var net = GetNetTransform();
+            foreach (var kv in _branches)
+            {
+                var pts = kv.Value;
+                for (int i = 0; i + 1 < pts.Count; i++)
+                {
+                    Point3 a = net.TransformPoint(pts[i].PathPoint), b = net.TransformPoint(pts[i + 1].PathPoint);
+                    Vector3 d = b - a;
+                    float len2 = Vector3.Dot(d, d);
+                    float t = len2 <= 0f ? 0f : Math.Max(0f, Math.Min(1f, Vector3.Dot(point - a, d) / len2));
+                    var p = a + d * t;
+                    float dist = p.DistanceTo(point);
+                    if (dist < bestDist)
+                    {
+                        bestDist = dist;
+                        best = i + 1;
+                        branchID = kv.Key;
+                        position = new OrientedPoint(p, net * pts[i].OrientationOut);
+                    }
+                }
+            }
+            return best;
+        }
+
         /// <summary>The number of control points of a branch.</summary>
         public int GetPointCount(string branchID) => GetBranchPoints(branchID).Count;
 

@@ -140,7 +140,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     /// An end point of leading paths in a library part; it keeps, per leading path, how the path
     /// leaves it.
     /// </summary>
-    public class R3DEndPointLib : R3DEndPoint
+    public class R3DEndPointLib : R3DEndPoint, ILibControlPoint
     {
         public R3DEndPointLib() { }
 
@@ -167,5 +167,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public R3DNonOrientedControlPointLib() { }
 
         public R3DNonOrientedControlPointLib(Point3 center, float radius, IRenderableParams prms) : base(center, radius, prms) { }
+    }
+
+    /// <summary>A control point of a library part that leading paths run through.</summary>
+    public interface ILibControlPoint : IRenderable
+    {
+        /// <summary>The leading paths the point belongs to (by id; true while the path is led from here).</summary>
+        Dictionary<string, bool> ParentPaths { get; }
     }
 }

@@ -110,6 +110,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>Whether the wedge of the angle turned so far is shown.</summary>
         public bool AngleVisible { get; set; }
 
+        /// <summary>The point the shown angle starts from (where the turn was grabbed).</summary>
+        public Point3 AngleAnchor { get; private set; } = Point3.Invalid;
+
+        /// <summary>The angles (about X, Y, Z) turned so far, as shown.</summary>
+        public Vector3 Angle { get; private set; }
+
+        /// <summary>Shows the wedge of <paramref name="angle"/> turned from <paramref name="anchor"/>.</summary>
+        public void ShowAngle(Point3 anchor, Vector3 angle)
+        {
+            AngleAnchor = anchor;
+            Angle = angle;
+            AngleVisible = true;
+        }
+
         public void HideAngle() => AngleVisible = false;
     }
 

@@ -25,10 +25,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             Algorithm = algorithm;
         }
 
+        /// <summary>A tube of <paramref name="radius"/>, registered at once (its owner finds it by id right after building it).</summary>
         public R3DPolycylinderInterpolated(float radius, IRenderableParams prms) : base(prms)
         {
             _geometry = new PolycylinderGeometryInterpolated(radius);
             Node.Add(_geometry);
+            Register();
         }
 
         public PolycylinderGeometryInterpolated Geometry => _geometry;

@@ -64,13 +64,29 @@ namespace QUADATO.Harness.Graphics.Renderables.Workdesk
     }
 
     /// <summary>A vector symbol imported into a workdesk: a drawing of <see cref="Width"/> x <see cref="Height"/>.</summary>
-    public class R3DImportedVectorSymbol : R3DBaseTransformRenderable
+    public class R3DImportedVectorSymbol : R3DBaseTransformRenderable, Interfaces.IImportedVectorSymbol, Interfaces.IFlatGeometryIn3D
     {
         public R3DImportedVectorSymbol(IRenderableParams prms) : base(prms) { }
 
         public float Width { get; set; }
 
         public float Height { get; set; }
+
+        /// <summary>Width divided by height (1 while the height is zero).</summary>
+        public float Width2HeightRatio => Height == 0f ? 1f : System.Math.Abs(Width / Height);
+
+        /// <summary>
+        /// Places the symbol at <paramref name="origin"/> turned by <paramref name="rotation"/>, its opposite corner at
+        /// <paramref name="diagonalEnd"/> (both in the parent's space; a negative size flips it).
+        /// </summary>
+        public void UpdateShapeFromDiagonal(Point3 origin, Point3 diagonalEnd, Matrix4 rotation)
+        {
+            Translation = origin.ToVector3();
+            Rotation = rotation.Rotation;
+            var local = rotation.Inverse().TransformVector(diagonalEnd - origin);
+            Width = local.X;
+            Height = local.Y;
+        }
 
         /// <summary>Shows the symbol at the size it was drawn in (no scaling).</summary>
         public void SetOriginalSize() => Scale = Vector3.Ones;
@@ -130,6 +146,42 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             float h = _size / 2f;
             yield return new Point3(-h, -h, -h);
             yield return new Point3(h, h, h);
+        }
+    }
+
+    /// <summary>
+    /// One centre plane of a library part: a square of <see cref="Size"/> in the renderable's XY plane
+    /// (placed by its transform). Like <see cref="R3DCenterPlanes"/> it is a helper that view picks skip.
+    /// </summary>
+    public class CenterPlane : R3DBaseTransformRenderable
+    {
+        private float _size = 0.1f;
+
+        public CenterPlane(float size, IRenderableParams prms) : base(prms)
+        {
+            Size = size;
+        }
+
+        public float Size
+        {
+            get => _size;
+            set { _size = value; Update(); }
+        }
+
+        public override void Update()
+        {
+            if (IsEditing)
+                return;
+            Node.ClearGeometries();
+            float h = _size / 2f;
+            Node.Add(new BoxGeometry(new Point3(-h, -h, 0f), new Point3(h, h, 0f)));
+        }
+
+        protected override IEnumerable<Point3> GetKeyPointsForBounds()
+        {
+            float h = _size / 2f;
+            yield return new Point3(-h, -h, 0f);
+            yield return new Point3(h, h, 0f);
         }
     }
 }

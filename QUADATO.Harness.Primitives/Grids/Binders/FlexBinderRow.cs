@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
         protected bool SortAfterLoad { get; set; } = true;
 
         /// <summary>Whether a load sizes the columns to their content (default false: the widths SetColumns gave stay).</summary>
-        protected bool Autosize { get; set; }
+        public bool Autosize { get; set; }
 
         public FlexFlexGrid Grid
         {
@@ -67,6 +67,13 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
         {
             if (row?.UserData is RowData<TData> rd)
                 SetRowData(rd.Data, row, rd);
+        }
+
+        /// <summary>Fills the row of that index again (see <see cref="ReloadSingle(Row)"/>).</summary>
+        public void ReloadSingle(int row)
+        {
+            if (row >= 0 && row < Grid.Rows.Count)
+                ReloadSingle(Grid.Rows[row]);
         }
 
         protected virtual void OnDataSourceChanged()

@@ -103,7 +103,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 					// for the whole selection.
 					valDel &= enDel && !_blockDelete;
 
-					bool enCC = !(r.DisabledActions.HasFlag((ValidationActions.DisableClipboard)));
+					bool enCC = !(r.DisabledActions.HasFlag((RenderableActionType.Clipboard)));
 					valCC &= enCC;
 				}
 			}

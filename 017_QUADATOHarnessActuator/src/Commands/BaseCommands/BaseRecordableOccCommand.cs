@@ -81,6 +81,18 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 
         protected void DetachAndRemove(IEnumerable<BaseOccurrence> occs) => DetachAndRemove(_org, occs);
 
+        /// <summary>
+        /// Puts the occurrences in place of the organizer's selection; without
+        /// <paramref name="force"/> only when nothing is selected, so the user's selection stays.
+        /// </summary>
+        protected void SelectOccurrences(IEnumerable<BaseOccurrence> occs, bool force)
+        {
+            if (_org == null || (!force && _org.SelectSet.Count > 0))
+                return;
+            _org.SelectSet.Clear();
+            _org.SelectSet.Add(occs.EmptyIfNull());
+        }
+
         public static void DetachAndRemove(FlexBaseOrganizer org, IEnumerable<BaseOccurrence> occs)
         {
             // The sequence is materialized once because it is walked twice; a lazy query would
@@ -88,7 +100,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
             var occList = occs as IList<BaseOccurrence> ?? occs.ToList();
             // Selection removal is batched with change events suppressed, so listeners see no
             // per-item selection changes.
-            using (org.SelectSet.RaiseSelChangedUsing(false))
+            using (org.SelectSet.RaiseSelChangedUsing(false, true))
                 occList.ForEach(org.SelectSet.Remove);
             // Graphics are detached before the occurrence leaves the organizer, so the scene never
             // holds a renderable of a removed item.

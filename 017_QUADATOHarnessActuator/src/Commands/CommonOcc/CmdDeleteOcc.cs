@@ -73,7 +73,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc {
       : this(wsp, wsp.CurrentView, occs2delete, render) {
     }
 
-    public CmdDeleteOcc(FlexBaseOrganizer wsp, Graphics.GraphicsControls.IGraphicsControl GraphicsControl, IEnumerable<BaseOccurrence> occs2delete, bool render)
+    public CmdDeleteOcc(FlexBaseOrganizer wsp, Graphics.GraphicsControls.IGraphicsControl GraphicsControl, IEnumerable<BaseOccurrence> occs2delete, bool render = true)
       : this(wsp, GraphicsControl, render) {
 
       // An incoming List is used as it is, without a copy, so later changes to the caller's list

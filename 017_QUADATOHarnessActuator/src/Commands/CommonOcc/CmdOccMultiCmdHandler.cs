@@ -38,7 +38,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
         /// The handler itself is never repeatable, and tree view updates are suppressed while the
         /// batch runs so the tree refreshes once rather than per sub-command.
         /// </summary>
-        public CmdOccMultiCmdHandler(FlexBaseOrganizer organizer, bool render, bool reverseUndo = false, bool removeCommandFinishedNotSucessfully = false)
+        public CmdOccMultiCmdHandler(FlexBaseOrganizer organizer, bool render = false, bool reverseUndo = false, bool removeCommandFinishedNotSucessfully = false)
             : base(organizer.CurrentView)
         {
             this._commands = new List<IUndoable>();

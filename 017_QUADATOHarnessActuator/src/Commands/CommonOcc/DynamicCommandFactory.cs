@@ -158,7 +158,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 					}
 
 				case DynamicCommands.CmdInvokeRelatedObjects:
-					cmd = new CmdD3DInvokeRelatedObjects(org, (dci.Item as BaseOccurrence).ID, (RelationAction)dci.Data);
+					cmd = new CmdD3DInvokeRelatedObjects(org, (dci.Item as BaseOccurrence).ID, (RelationAction)dci.Data, null);
 					break;
 
 				case DynamicCommands.CmdConvertControlPoint:
@@ -182,7 +182,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 								cmd = new CmdD3DConvertPoint<OccSharedPoint, QUADATO.Harness.Graphics.Renderables.Lib3D.R3DEndPoint>(org as FlexDesigner, id, false, data.RemoveLinkedOccs);
 								break;
 
-							case OccControlPoint.ConvertActionData.ConversionType.Stop:
+							case OccControlPoint.ConvertActionData.ConversionType.ToMultilayerEndPoint:
 								cmd = new CmdD3DConvertPoint<OccMultiLayerEndPoint, QUADATO.Harness.Graphics.Renderables.Lib3D.R3DEndPoint>(org as FlexDesigner, id, true, data.RemoveLinkedOccs);
 								break;
 						}
@@ -355,7 +355,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						// to Item as a terminal-strip connection.
 						if (connection != null && connection is OccTerminalStrip)
 						{
-							cmd = new CmdOccRelAddDynamic(org as FlexDesigner, connection, item, RelationType.OccOcc_TerminalStripConnection, RelationActionDefaults.TerminalStrip, true);
+							cmd = new CmdOccRelAddDynamic(org as FlexDesigner, connection, item, RelationType.OccOcc_TerminalStripConnection, 0, RelationActionDefaults.TerminalStrip, true);
 						}
 
 						break;

@@ -355,7 +355,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     private bool IsObsolete(GUIDVer gv)
     {
       LibEntity ent = _organizer.LibraryPool.GetInfoLibEntity(gv);
-      if (ent != null && ent.Status.ValueHolder.NumVal == (double)LibEntityState.OBSOLETE)
+      if (ent != null && ent.Status.ValueHolder.NumVal == (double)QUADATO.Harness.Core.LibEntities.Enums.PartStatus.Obsolete)
         return true;
       return false;
     }

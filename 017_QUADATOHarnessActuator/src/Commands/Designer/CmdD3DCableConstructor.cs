@@ -30,6 +30,7 @@ using QUADATO.Harness.Graphics.Renderables.Workdesk;
 using QUADATO.Harness.Actuator.Commands.Designer.Support;
 using QUADATO.Harness.ProjectCore.Occurrences;
 
+using HelperTypes = QUADATO.Harness.Actuator.Operators.Lib3D.Base3DConstructWithHelpers.HelperTypes;
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {
     /// <summary>
@@ -203,7 +204,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             base.Execute();
 
-            RegisterSelectHighlight(CanHighlightOcc);//this creates Oper & creates HelperDim for the first time
+            RegisterSelectHighlight(CanHighlightOcc, null);//this creates Oper & creates HelperDim for the first time
             Designer.HighlightSet.SelectionChanged += HighlightSet_SelectionChanged;
             Designer.SelectSet.SelectionChanged += SelectSet_SelectionChanged;
 
@@ -265,9 +266,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 var firstcp = _points[0];
                 var lastcp = _points[_points.Count - 1];
 
-                OccNode node = CmdD3DCableConstructor.GetNodeBySide(Designer, CreatedPath, OccCablesSubpartGraph.SIDE.S1L);
+                OccNode node = CmdD3DCableConstructor.GetNodeBySide(Designer, CreatedPath, OccCablesSubpartGraph.SIDE.Left);
                 OccNode.ConnectToPoint(Designer, node, firstcp);
-                node = CmdD3DCableConstructor.GetNodeBySide(Designer, CreatedPath, OccCablesSubpartGraph.SIDE.S2R);
+                node = CmdD3DCableConstructor.GetNodeBySide(Designer, CreatedPath, OccCablesSubpartGraph.SIDE.Right);
                 OccNode.ConnectToPoint(Designer, node, lastcp);
             }
             else
@@ -279,12 +280,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 }
             }
 
-            CreatedPath.UpdateCPRadius();
+            CreatedPath.UpdateCPRadius(true);
 
             if (UseWYSIWYG)
             {
                 this.RestoreAlphaAll();
-                CreatedPath.UpdateControlPoints(); //restore temporary hidden points
+                CreatedPath.UpdateControlPoints(false); //restore temporary hidden points
                 CreatedPath.Highlightable = CreatedPath.Selectable = true;
             }
             RenderControl();
@@ -601,8 +602,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             }
             else if (_points.CountAtLeast(UseWYSIWYG ? 1 : 0) && !_subpart.IsTopEntity() ||
                 (_subpart.IsTopEntity() && CreatedPath.CPCount > (UseWYSIWYG ? 2 : 1) &&
-                    (_InsertPoints ? !_points[(UseWYSIWYG ? 1 : 0)].IsType<OccPointLeadingPart>()
-                    : !_points[_points.Count - (UseWYSIWYG ? 2 : 1)].IsType<OccPointLeadingPart>())))
+                    (_InsertPoints ? !_points[(UseWYSIWYG ? 1 : 0)].IsTypeof<OccPointLeadingPart>()
+                    : !_points[_points.Count - (UseWYSIWYG ? 2 : 1)].IsTypeof<OccPointLeadingPart>())))
             {
                 // In WYSIWYG mode the last entry is the point that follows the mouse, not one the
                 // user placed, so it is removed before the real end is taken.
@@ -725,7 +726,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // Only points that are both in _points and in the sorted occurrences count as created
             // here, so pins and points that already existed are never removed.
-            return _points.Intersect(SortedControlPath.ControlPoints.GetOccs<OccControlPoint>());
+            return _points.Intersect(SortedControlPath.ControlPoints.GetOccs<SortedOccurrences, OccControlPoint>());
         }
 
         private void CleanCreatedObjects(bool dispose)
@@ -913,9 +914,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             switch (side)
             {
-                case OccCablesSubpartGraph.SIDE.S1L:
+                case OccCablesSubpartGraph.SIDE.Left:
                     return wsp.GetSlavedOccsFirstIs<OccNodeStart>(subpart) as OccNode;
-                case OccCablesSubpartGraph.SIDE.S2R:
+                case OccCablesSubpartGraph.SIDE.Right:
                     return wsp.GetSlavedOccsFirstIs<OccNodeEnd>(subpart) as OccNode;
                 default:
                     break;
@@ -1008,39 +1009,39 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             bool ret = false;
             // The list grows while it is walked, so every nested subpart is visited once it has
             // been appended.
-            List<IOccCablesSubpart> occList = subpart.GetSubparts().ToList(); occList.Insert(0, subpart);
+            List<IOccCablesSubpart> occList = subpart.GetSubparts(false).ToList(); occList.Insert(0, subpart);
             for (int i = 0; i < occList.Count; i++)
             {
-                topCableConnectedPin = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(occList[i], OccCablesSubpartGraph.SIDE.S1L, true, true);
-                topCable2ConnectedPin = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(occList[i], OccCablesSubpartGraph.SIDE.S2R, true, true);
+                topCableConnectedPin = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(occList[i], OccCablesSubpartGraph.SIDE.Left, true, true);
+                topCable2ConnectedPin = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(occList[i], OccCablesSubpartGraph.SIDE.Right, true, true);
 
-                if (topCableConnectedPin.IsType<OccSuperPin>())
+                if (topCableConnectedPin.IsTypeof<OccSuperPin>())
                 {
                     ret |= IsPinMappedToSuperPin(pin, topCableConnectedPin as OccSuperPin);
                 }
 
-                if (topCable2ConnectedPin.IsType<OccSuperPin>())
+                if (topCable2ConnectedPin.IsTypeof<OccSuperPin>())
                 {
                     ret |= IsPinMappedToSuperPin(pin, topCable2ConnectedPin as OccSuperPin);
                 }
 
-                if (pin.IsType<OccSuperPin>())
+                if (pin.IsTypeof<OccSuperPin>())
                 {
                     ret |= IsPinMappedToSuperPin(topCableConnectedPin, pin as OccSuperPin);
                     ret |= IsPinMappedToSuperPin(topCable2ConnectedPin, pin as OccSuperPin);
                 }
 
-                if (topCableConnectedPin.IsType<OccConnectionPin>())
+                if (topCableConnectedPin.IsTypeof<OccConnectionPin>())
                 {
                     ret |= (topCableConnectedPin == pin.ConnectionPin);
                 }
 
-                if (topCable2ConnectedPin.IsType<OccConnectionPin>())
+                if (topCable2ConnectedPin.IsTypeof<OccConnectionPin>())
                 {
                     ret |= (topCable2ConnectedPin == pin.ConnectionPin);
                 }
 
-                if (pin.IsType<OccConnectionPin>())
+                if (pin.IsTypeof<OccConnectionPin>())
                 {
                     if (topCableConnectedPin != null)
                     {
@@ -1052,7 +1053,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         ret |= topCable2ConnectedPin.ConnectionPin == pin;
                     }
                 }
-                occList.AddRange(occList[i].GetSubparts());
+                occList.AddRange(occList[i].GetSubparts(false));
             }
             return ret;
         }
@@ -1072,26 +1073,26 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (pin == null || subpart == null)
                 return false;
 
-            IOccPin topCableConnectedPin = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart, OccCablesSubpartGraph.SIDE.S1L, true, true);
-            IOccPin topCable2ConnectedPin = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart, OccCablesSubpartGraph.SIDE.S2R, true, true);
+            IOccPin topCableConnectedPin = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart, OccCablesSubpartGraph.SIDE.Left, true, true);
+            IOccPin topCable2ConnectedPin = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart, OccCablesSubpartGraph.SIDE.Right, true, true);
 
             List<IOccPin> fixedPoints = new List<IOccPin>();
             IOccPin fpCandidate;
-            List<IOccCablesSubpart> occList = subpart.GetSubparts().ToList();
+            List<IOccCablesSubpart> occList = subpart.GetSubparts(false).ToList();
             for (int i = 0; i < occList.Count; i++)
             {
-                fpCandidate = CmdD3DPlaceCableForked.GetTermination<IOccPin>(occList[i], OccCablesSubpartGraph.SIDE.S1L, true, true);
+                fpCandidate = CmdD3DPlaceCableForked.GetTermination<IOccPin>(occList[i], OccCablesSubpartGraph.SIDE.Left, true, true);
                 if (fpCandidate != null && !fixedPoints.Contains(fpCandidate))
                 {
                     fixedPoints.Add(fpCandidate);
                 }
-                fpCandidate = CmdD3DPlaceCableForked.GetTermination<IOccPin>(occList[i], OccCablesSubpartGraph.SIDE.S2R, true, true);
+                fpCandidate = CmdD3DPlaceCableForked.GetTermination<IOccPin>(occList[i], OccCablesSubpartGraph.SIDE.Right, true, true);
                 if (fpCandidate != null && !fixedPoints.Contains(fpCandidate))
                 {
                     fixedPoints.Add(fpCandidate);
                 }
 
-                occList.AddRange(occList[i].GetSubparts());
+                occList.AddRange(occList[i].GetSubparts(false));
             }
 
             // Both top-level terminations are added, and each pin is widened to its meta pin and
@@ -1114,15 +1115,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         public static bool IsHighlightableOcc(FlexDesigner wsp, IOccCablesSubpart subpart, BaseOccurrence occ)
         {
             return
-                (occ.IsType<OccSuperPin>()
-                || (occ.IsType<OccConnector>() && wsp.GetSlavedOccs<OccSuperPin, BaseOccurrence>(occ).Any())
-                || occ.IsType<OccConnectionPin>()
+                (occ.IsTypeof<OccSuperPin>()
+                || (occ.IsTypeof<OccConnector>() && wsp.GetSlavedOccs<OccSuperPin, BaseOccurrence>(occ).Any())
+                || occ.IsTypeof<OccConnectionPin>()
                 || (IsAsWire(subpart as BaseOccurrence) &&                                           //T1838
-                    (occ.IsType<OccPin>()
+                    (occ.IsTypeof<OccPin>()
                     || occ.ObjectIs<OccVirtualPin>()
                     || occ.ObjectIs<OccSpecialComponentBase>()
-                    || occ.IsType<OccDummyPin>()
-                    || (occ.IsType<OccConnector>() && (wsp.GetSlavedOccs<OccPin, BaseOccurrence>(occ).CountIs(1)))
+                    || occ.IsTypeof<OccDummyPin>()
+                    || (occ.IsTypeof<OccConnector>() && (wsp.GetSlavedOccs<OccPin, BaseOccurrence>(occ).CountIs(1)))
                     )));
         }
 
@@ -1130,7 +1131,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // Clips are offered only to a top entity that already has a point, and never clips
             // already attached to the subpart.
-            if (!(subpart.IsTopEntity() && occ.IsType<OccPointLeadingPart>() && _points.CountAtLeast(1)))
+            if (!(subpart.IsTopEntity() && occ.IsTypeof<OccPointLeadingPart>() && _points.CountAtLeast(1)))
                 return false;
 
             foreach (OccPointLeadingPart item in wsp.GetSlavedOccsIs<OccPointLeadingPart>(subpart as BaseOccurrence))
@@ -1146,7 +1147,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         public string GetDescription(OccCablesSubpartGraph.SIDE side)
         {
             var desc = _subpart.IsTopEntity() ? LRS.Instance["Commands", "csdForkedPathTop", "T{0}"]
-                                             : (side == OccCablesSubpartGraph.SIDE.S2R) ? LRS.Instance["Commands", "csdForkedPathEnd", "E{0}"]
+                                             : (side == OccCablesSubpartGraph.SIDE.Right) ? LRS.Instance["Commands", "csdForkedPathEnd", "E{0}"]
                                                                                         : LRS.Instance["Commands", "csdForkedPathStart", "S{0}"];
             desc = string.Format(desc, _subpart.Name);
 

@@ -237,8 +237,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             foreach (IOccWire wire in _sortedOccs.AllOccurrences.OfType<IOccWire>())
             {
                 terms.Add(wire, new Dictionary<OccCablesSubpartGraph.SIDE, IOccPin>());
-                terms[wire].Add(OccCablesSubpartGraph.SIDE.Start,_startPin);
-                terms[wire].Add(OccCablesSubpartGraph.SIDE.End, _endPins[wire]);
+                terms[wire].Add(OccCablesSubpartGraph.SIDE.Left,_startPin);
+                terms[wire].Add(OccCablesSubpartGraph.SIDE.Right, _endPins[wire]);
             }
             return terms;
         }

@@ -30,7 +30,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         #region Constructors
         public CmdD3DPlaceAssemblyR() { }
         public CmdD3DPlaceAssemblyR(FlexBaseOrganizer org, BookmarkList bookmarks)
-                 : base(org, bookmarks, CategoryType.Assembly, CategoryType.Assembly) { }
+                 : base(org, bookmarks, new[] { CategoryType.Assembly, CategoryType.Assembly }) { }
         #endregion
 
         #region Public Properties

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // The end side uses the end-connector text, and every other side uses the start text;
             // the assembly name fills the placeholder.
-            var idxStr = side == OccCablesSubpartGraph.SIDE.dchEND
+            var idxStr = side == OccCablesSubpartGraph.SIDE.Right
                 ? Singleton<LRS>.Instance["Commands", "csdForkedConnEnd", "ConnE{0}"]
                 : Singleton<LRS>.Instance["Commands", "csdForkedConnStart", "ConnS{0}"];
             return string.Format(idxStr, Assembly.Name);

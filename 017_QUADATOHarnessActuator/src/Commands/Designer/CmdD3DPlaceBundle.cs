@@ -186,7 +186,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             //end and start leading part must not be crossed
             var lpPoints = new List<string>();
             if (_rCPath != null)
-                lpPoints = CreatedPath.Indexer.GetPointsOfCyl(_rCPath.ID);
+                lpPoints = CreatedPath.Indexer.GetPointsOfCyl(_rCPath.ID, false);
             var lrStart = lpPoints.Count > 0 ? SelfControler<BaseOccurrence>.FindInstance(lpPoints[0]) as OccEndPointLeadingPart : null;
 
             if (lrStart != null && occ.ObjectIs<OccEndPointLeadingPart>() && lrStart.GetLeadingPaths().Intersect(((OccEndPointLeadingPart)occ).GetLeadingPaths()).Any())
@@ -375,7 +375,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // The preview point is not counted, and at least two real points are needed before the
             // path can be finished by right-click.
-            var cpIds = CreatedPath.Indexer.GetPointsOfCyl(_rCPath.ID);
+            var cpIds = CreatedPath.Indexer.GetPointsOfCyl(_rCPath.ID, false);
 
             if (UseWYSIWYG && cpIds.Count > 0)
                 cpIds.RemoveAt(cpIds.Count - 1);

@@ -92,7 +92,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         protected abstract CategoryType CableType { get; }
 
         public CmdD3DPlaceCableBase(FlexDesigner wsp, BookmarkList bookmarks, IfrmConnectWires connectForm)
-            : base(wsp, default(FlexBaseOrganizer))
+            : base(wsp, default(BaseOccurrence))
         {
             _bookmarks = bookmarks;
             _frm = connectForm;
@@ -380,7 +380,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             _connMappings = LoadConnectorMappings();
             // Runs after the mappings are loaded so a connector whose shape is rejected is
             // disposed before its occurrence is used for anything else.
-            UnloadMisshapedConnector(OccCablesSubpartGraph.SIDE.ALL);
+            UnloadMisshapedConnector(OccCablesSubpartGraph.SIDE.Both);
 
             OccConnector connObj;
             // Connectors brought in through the cable mapping are kept out of the bill of
@@ -443,36 +443,36 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     if (!maps.ContainsKey(idWire))
                         maps.Add(idWire, new Dictionary<OccCablesSubpartGraph.SIDE, string>());
                     SortedOccsSuperpin dummySuperpin;
-                    if (!maps[idWire].ContainsKey(OccCablesSubpartGraph.SIDE.P1))
+                    if (!maps[idWire].ContainsKey(OccCablesSubpartGraph.SIDE.Left))
                     {
                         if (!string.IsNullOrEmpty(idP1))
-                            maps[idWire].Add(OccCablesSubpartGraph.SIDE.P1, idP1);
+                            maps[idWire].Add(OccCablesSubpartGraph.SIDE.Left, idP1);
                         else if (map.NotConnected)
                         {
                             if ((dummySuperpin = (_mappedObjectStart as SortedOccsConnector)?.Superpins.EmptyIfNull().FirstOrDefault()) != null)
                             {
                                 OccDummyPinVirtual dummyPin = new OccDummyPinVirtual(this.Designer);
                                 dummySuperpin.Pins.Add(new SortedOccsPin { Occurrence = dummyPin });
-                                maps[idWire].Add(OccCablesSubpartGraph.SIDE.P1, dummyPin.ID);
+                                maps[idWire].Add(OccCablesSubpartGraph.SIDE.Left, dummyPin.ID);
                             }
                             else
-                                maps[idWire].Add(OccCablesSubpartGraph.SIDE.P1, MAP_NC);
+                                maps[idWire].Add(OccCablesSubpartGraph.SIDE.Left, MAP_NC);
                         }
                     }
-                    if (!maps[idWire].ContainsKey(OccCablesSubpartGraph.SIDE.P2))
+                    if (!maps[idWire].ContainsKey(OccCablesSubpartGraph.SIDE.Right))
                     {
                         if (!string.IsNullOrEmpty(idP2))
-                            maps[idWire].Add(OccCablesSubpartGraph.SIDE.P2, idP2);
+                            maps[idWire].Add(OccCablesSubpartGraph.SIDE.Right, idP2);
                         else if (map.NotConnected)
                         {
                             if ((dummySuperpin = (_mappedObjectEnd as SortedOccsConnector)?.Superpins.EmptyIfNull().FirstOrDefault()) != null)
                             {
                                 OccDummyPinVirtual dummyPin = new OccDummyPinVirtual(this.Designer);
                                 dummySuperpin.Pins.Add(new SortedOccsPin { Occurrence = dummyPin });
-                                maps[idWire].Add(OccCablesSubpartGraph.SIDE.P2, dummyPin.ID);
+                                maps[idWire].Add(OccCablesSubpartGraph.SIDE.Right, dummyPin.ID);
                             }
                             else
-                                maps[idWire].Add(OccCablesSubpartGraph.SIDE.P2, MAP_NC);
+                                maps[idWire].Add(OccCablesSubpartGraph.SIDE.Right, MAP_NC);
                         }
                     }
                 }
@@ -580,10 +580,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 string wireLibId = origWire.Key.LibID;
                 IOccPin p1;
-                if (_connMappings.ContainsKey(wireLibId) && _connMappings[wireLibId].ContainsKey(OccCablesSubpartGraph.SIDE.P1) &&
-                    sortedPins.ContainsKey(LeftDirection + _connMappings[wireLibId][OccCablesSubpartGraph.SIDE.P1]))
+                if (_connMappings.ContainsKey(wireLibId) && _connMappings[wireLibId].ContainsKey(OccCablesSubpartGraph.SIDE.Left) &&
+                    sortedPins.ContainsKey(LeftDirection + _connMappings[wireLibId][OccCablesSubpartGraph.SIDE.Left]))
                 {
-                    p1 = sortedPins[LeftDirection + _connMappings[wireLibId][OccCablesSubpartGraph.SIDE.P1]];
+                    p1 = sortedPins[LeftDirection + _connMappings[wireLibId][OccCablesSubpartGraph.SIDE.Left]];
                 }
                 else
                 {
@@ -592,10 +592,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     p1 = origWire.Value.First;
                 }
                 IOccPin p2;
-                if (_connMappings.ContainsKey(wireLibId) && _connMappings[wireLibId].ContainsKey(OccCablesSubpartGraph.SIDE.P2) &&
-                    sortedPins.ContainsKey(RightDirection + _connMappings[wireLibId][OccCablesSubpartGraph.SIDE.P2]))
+                if (_connMappings.ContainsKey(wireLibId) && _connMappings[wireLibId].ContainsKey(OccCablesSubpartGraph.SIDE.Right) &&
+                    sortedPins.ContainsKey(RightDirection + _connMappings[wireLibId][OccCablesSubpartGraph.SIDE.Right]))
                 {
-                    p2 = sortedPins[RightDirection + _connMappings[wireLibId][OccCablesSubpartGraph.SIDE.P2]];
+                    p2 = sortedPins[RightDirection + _connMappings[wireLibId][OccCablesSubpartGraph.SIDE.Right]];
                 }
                 else
                 {
@@ -627,7 +627,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 // An existing link on the node to a different point is cut first, so each wire end
                 // connects to only one point.
-                BaseOccurrence connectedPoint = node1.GetConnectedCPoint() ?? node2.GetConnectedPin(false) as OccVirtualPin;
+                BaseOccurrence connectedPoint = (BaseOccurrence)node1.GetConnectedCPoint() ?? node2.GetConnectedPin(false) as OccVirtualPin;
                 if (connectedPoint != null && connectedPoint != pin)
                     _organizer.RemoveOccRelations(connectedPoint, (BaseOccurrence)node1);
                 OccWireBase.AddWirePinRelation(_organizer, wire, pin, node1);
@@ -657,7 +657,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     OccNodeStart shieldStart;
                     OccNodeEnd shieldEnd;
                     OccWireBase.SortNodes(cond.ShieldWire.GetNodes(), out shieldStart, out shieldEnd);
-                    object o = shieldStart.GetConnectedCPoint() ?? shieldStart.GetConnectedPin(false) as OccVirtualPin;
+                    object o = (BaseOccurrence)shieldStart.GetConnectedCPoint() ?? shieldStart.GetConnectedPin(false) as OccVirtualPin;
                     if (o is IOccPin)
                     {
                         wire = cond.ShieldWire;
@@ -686,7 +686,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         OccNodeStart shieldStart;
                         OccNodeEnd shieldEnd;
                         OccWireBase.SortNodes(cond.ShieldWire.GetNodes(), out shieldStart, out shieldEnd);
-                        object o = shieldEnd.GetConnectedCPoint() ?? shieldEnd.GetConnectedPin(false) as OccVirtualPin;
+                        object o = (BaseOccurrence)shieldEnd.GetConnectedCPoint() ?? shieldEnd.GetConnectedPin(false) as OccVirtualPin;
                         if (o is IOccPin)
                         {
                             wire = cond.ShieldWire;
@@ -711,8 +711,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             foreach (BaseOccurrence subpart in forPaths)
             {
-                AddSubPathNodeRelation(subpart, OccCablesSubpartGraph.SIDE.P1);
-                AddSubPathNodeRelation(subpart, OccCablesSubpartGraph.SIDE.P2);
+                AddSubPathNodeRelation(subpart, OccCablesSubpartGraph.SIDE.Left);
+                AddSubPathNodeRelation(subpart, OccCablesSubpartGraph.SIDE.Right);
             }
         }
 
@@ -824,7 +824,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             float val = 0.0F;
             int unit = 0;
             // Text that cannot be parsed leaves the offset as it was and no render is done.
-            if (!ConvertProp.ParseLength(actFaceOffsetVal.Text, ref val, ref unit))
+            if (!ConvertProp.ParseLength(actFaceOffsetVal.Text, out val, out unit))
                 return false;
             ActHelper.UpdateText(actFaceOffsetVal, val, QUADATO.Harness.Common.UNIT_CLASS.LENGTH, (int?)unit);
             FaceOffset = val;
@@ -932,7 +932,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         protected void DP_CreateRelations(IOccPin m, OccDummyPinVirtual dpv)
         {
-            this.Designer.AddOccOccRelation(m as BaseOccurrence, dpv, RelationType.Subpart, RelationDataDirection_Type.Deos_Entity_1_Plays_Role_Of_Entity_2, RelationActionDefaults.VirtualPin, true);
+            this.Designer.AddOccOccRelation(m as BaseOccurrence, dpv, RelationType.Subpart, RelationDirection.Child, RelationActionDefaults.VirtualPin, true);
         }
 
         protected void DP_DeleteRelations(IOccPin m, OccDummyPinVirtual dpv)
@@ -1013,12 +1013,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         private void UnloadMisshapedConnector(OccCablesSubpartGraph.SIDE side)
         {
-            if (side == OccCablesSubpartGraph.SIDE.NONE)
+            if (side == OccCablesSubpartGraph.SIDE.NotSpecified)
                 return;
-            if (side == OccCablesSubpartGraph.SIDE.ALL)
+            if (side == OccCablesSubpartGraph.SIDE.Both)
             {
-                UnloadMisshapedConnector(OccCablesSubpartGraph.SIDE.P1);
-                UnloadMisshapedConnector(OccCablesSubpartGraph.SIDE.P2);
+                UnloadMisshapedConnector(OccCablesSubpartGraph.SIDE.Left);
+                UnloadMisshapedConnector(OccCablesSubpartGraph.SIDE.Right);
                 return;
             }
 
@@ -1063,10 +1063,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             switch (side)
             {
-                case OccCablesSubpartGraph.SIDE.P1:
+                case OccCablesSubpartGraph.SIDE.Left:
                     return _mappedObjectStart;
 
-                case OccCablesSubpartGraph.SIDE.P2:
+                case OccCablesSubpartGraph.SIDE.Right:
                     return _mappedObjectEnd;
 
                 default:

@@ -188,7 +188,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 // The list holds at most one entry, the first graph slaved to the cable. A missing
                 // graph leaves it empty.
-                List<OccCablesSubpartGraph> res = new List<OccCablesSubpartGraph>() { _organizer.GetSlavedOccsFirstIs<OccCablesSubpartGraph>(Cable) };
+                List<OccCablesSubpartGraph> res = new List<OccCablesSubpartGraph>() { _organizer.GetSlavedOccsFirstIs<OccCablesSubpartGraph>(Cable) as OccCablesSubpartGraph };
                 res.RemoveAll((ocsp) => ocsp == null);
                 return res;
             }
@@ -310,7 +310,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // A shield is treated as non-conductive when neither end reaches a pin, including
             // through its shield wire. This must run before the update below, which rebuilds
             // dimensions and roots from the replaced occurrences.
-            ReplaceConductiveShieldToNonConductive(CableForked, _sortedSubparts, _sortedOccs, (cableShield) => GetTerminationRecursive<IOccPin>(cableShield, OccCablesSubpartGraph.SIDE.START, true, false) == null && GetTerminationRecursive<IOccPin>(cableShield, OccCablesSubpartGraph.SIDE.END, true, false) == null, _cmdCC);
+            ReplaceConductiveShieldToNonConductive(CableForked, _sortedSubparts, (SortedOccsCable)_sortedOccs, (cableShield) => GetTerminationRecursive<IOccPin>(cableShield, OccCablesSubpartGraph.SIDE.Left, true, false) == null && GetTerminationRecursive<IOccPin>(cableShield, OccCablesSubpartGraph.SIDE.Right, true, false) == null, _cmdCC);
             UpdateOccurrenceAfterReplaceConductive(CableForked, Designer, ParentRenderable, _sortedOccs, HandleTreeviewUpdate);
 
             CableForked.InitColor(false);
@@ -416,7 +416,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             switch (Stage)
             {
                 case StagePath:
-                    if (_cmdCC.Count > 0 && _cmdCC[_cmdCC.Count - 1].IsWorking) description = ((ICableSubcmdDescription)_cmdCC[_cmdCC.Count - 1]).GetDescription(_activeEntity.IsTopEntity() ? OccCablesSubpartGraph.SIDE.BOTH : Side);
+                    if (_cmdCC.Count > 0 && _cmdCC[_cmdCC.Count - 1].IsWorking) description = ((ICableSubcmdDescription)_cmdCC[_cmdCC.Count - 1]).GetDescription(_activeEntity.IsTopEntity() ? OccCablesSubpartGraph.SIDE.Both : Side);
                     break;
                 case StageConnectWires:
                     description = QUADATO.Harness.Common.Singleton<LRS>.Instance["Commands", "csdForkedConnectWires", "csdForkedConnectWires"];
@@ -461,9 +461,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             foreach (IOccWire wire in Cable.GetWires())
             {
                 res.Add(wire, new Dictionary<OccCablesSubpartGraph.SIDE, IOccPin>());
-                res[wire].Add(OccCablesSubpartGraph.SIDE.START, GetTerminationRecursive<IOccPin>(wire, OccCablesSubpartGraph.SIDE.START, true, false));
-                res[wire].Add(OccCablesSubpartGraph.SIDE.END, GetTerminationRecursive<IOccPin>(wire, OccCablesSubpartGraph.SIDE.END, true, false));
-                if (res[wire][OccCablesSubpartGraph.SIDE.START] == null && res[wire][OccCablesSubpartGraph.SIDE.END] == null) res.Remove(wire);
+                res[wire].Add(OccCablesSubpartGraph.SIDE.Left, GetTerminationRecursive<IOccPin>(wire, OccCablesSubpartGraph.SIDE.Left, true, false));
+                res[wire].Add(OccCablesSubpartGraph.SIDE.Right, GetTerminationRecursive<IOccPin>(wire, OccCablesSubpartGraph.SIDE.Right, true, false));
+                if (res[wire][OccCablesSubpartGraph.SIDE.Left] == null && res[wire][OccCablesSubpartGraph.SIDE.Right] == null) res.Remove(wire);
             }
             return res;
         }
@@ -537,7 +537,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             else
             {
                 IOccCablesSubpart current = _activeEntity;
-                OccControlPoint cp = GetActiveControlPoint(current.GetParentEntity(), current.IsTopEntity() ? OccCablesSubpartGraph.SIDE.BOTH : Side);
+                OccControlPoint cp = GetActiveControlPoint(current.GetParentEntity(), current.IsTopEntity() ? OccCablesSubpartGraph.SIDE.Both : Side);
                 if (CanAutoFinish(current, Side))
                 {
                     cmd = CreateCmdAutoFinish(current, cp, Side);
@@ -557,7 +557,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// </summary>
         /// <param name="subpart">The subpart of the cable.</param>
         /// <param name="cp">The control point of the cable.</param>
-        /// <param name="side">The side of the cable (<see cref="OccCablesSubpartGraph.SIDE.START"/> or <see cref="OccCablesSubpartGraph.SIDE.END"/>).</param>
+        /// <param name="side">The side of the cable (<see cref="OccCablesSubpartGraph.SIDE.Left"/> or <see cref="OccCablesSubpartGraph.SIDE.Right"/>).</param>
         /// <returns>A <see cref="BaseActionCmd"/> instance representing the created cable.</returns>
         private BaseActionCmd CreateCmdCreateCable(IOccCablesSubpart subpart, OccControlPoint cp, OccCablesSubpartGraph.SIDE side)
         {
@@ -591,7 +591,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             cmdCC.FaceOffset = FaceOffset;
             cmdCC.HelperType = this.HelperType;
             // Routing the top entity from END inserts points at the end side.
-            if (_activeEntity.IsTopEntity() && Side == OccCablesSubpartGraph.SIDE.END)
+            if (_activeEntity.IsTopEntity() && Side == OccCablesSubpartGraph.SIDE.Right)
                 cmdCC._InsertPoints = true;
             cmdCC.__masterCmd = this;
             return cmdCC;
@@ -625,7 +625,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 {
                     // A finished constructor records its cylinder so that later lookups treat this
                     // subpart and side as done. Top entities are keyed under BOTH.
-                    _doneParts.Add(new SubpartSidePair(_activeEntity, _activeEntity.IsTopEntity() ? OccCablesSubpartGraph.SIDE.BOTH : Side), cc.CreatedRnd);
+                    _doneParts.Add(new SubpartSidePair(_activeEntity, _activeEntity.IsTopEntity() ? OccCablesSubpartGraph.SIDE.Both : Side), cc.CreatedRnd);
                     if (cc.MultiLayerPoint != null)
                     {
                         // A multi-layer point created by this step replaces its ancestor point in
@@ -714,7 +714,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     }
                     else
                     {
-                        RelationsContructor.SetupCable(_organizer, _sortedOccs, false);
+                        RelationsContructor.SetupCable(_organizer, (SortedOccsCable)_sortedOccs, false);
                     }
                     // A cable without a top subpart has nothing to route.
                     if (TopParts.Count == 0)
@@ -849,7 +849,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// Top entities are recorded under BOTH, so either side counts as done once the top
         /// cylinder exists.
         /// </summary>
-        private bool IsDoneDict(IOccCablesSubpart subpart, OccCablesSubpartGraph.SIDE side) => IsInDict(subpart, side) || (subpart.IsTopEntity() && IsInDict(subpart, OccCablesSubpartGraph.SIDE.BOTH));
+        private bool IsDoneDict(IOccCablesSubpart subpart, OccCablesSubpartGraph.SIDE side) => IsInDict(subpart, side) || (subpart.IsTopEntity() && IsInDict(subpart, OccCablesSubpartGraph.SIDE.Both));
 
         private Dictionary<IOccCablesSubpart, bool> AreSubpartsDone(OccCablesSubpartGraph.SIDE side)
         {
@@ -885,7 +885,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (subpart == null) return null;
             R3DPolycylinderBendChecking cb = GetCylinder(subpart, side);
             if (cb != null)
-                return GetCylPoint(subpart, cb, !subpart.IsTopEntity() || side == OccCablesSubpartGraph.SIDE.END);
+                return GetCylPoint(subpart, cb, !subpart.IsTopEntity() || side == OccCablesSubpartGraph.SIDE.Right);
             else
                 return GetActiveControlPoint(subpart.GetParentEntity(), side);
         }
@@ -899,8 +899,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             }
             _actCtrl.SideChanged += _actCtrl_SideChanged;
             OccCablesSubpartGraph.SIDE enabled = 0;
-            if (IsConnMappedToSide(OccCablesSubpartGraph.SIDE.START)) enabled |= OccCablesSubpartGraph.SIDE.START;
-            if (IsConnMappedToSide(OccCablesSubpartGraph.SIDE.END)) enabled |= OccCablesSubpartGraph.SIDE.END;
+            if (IsConnMappedToSide(OccCablesSubpartGraph.SIDE.Left)) enabled |= OccCablesSubpartGraph.SIDE.Left;
+            if (IsConnMappedToSide(OccCablesSubpartGraph.SIDE.Right)) enabled |= OccCablesSubpartGraph.SIDE.Right;
             if (enabled != 0)
             {
                 _actCtrl.ChangeIcons(enabled, IconType.Connector);
@@ -1106,7 +1106,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // SIDE is used as flags: XOR with BOTH flips START and END, so if BOTH is START|END,
             // GetOposite(START) is END and GetOposite(BOTH) is 0. A side of 0 stays BOTH after the
             // flip, so callers should pass a single side.
-            return side ^ OccCablesSubpartGraph.SIDE.BOTH;
+            return side ^ OccCablesSubpartGraph.SIDE.Both;
         }
 
         /// <summary>
@@ -1120,12 +1120,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // Top entities have one cylinder shared by both sides, so any side is looked up as
             // BOTH.
-            if (subpart.IsTopEntity()) side = OccCablesSubpartGraph.SIDE.BOTH; //Top entity
+            if (subpart.IsTopEntity()) side = OccCablesSubpartGraph.SIDE.Both; //Top entity
             if (getCylinderByCP)
             {
                 // Lookup by control point applies only to a single side of a control path.
                 // Otherwise it falls through to the _doneParts lookup.
-                if (subpart is OccControlPath occp && side != OccCablesSubpartGraph.SIDE.BOTH)
+                if (subpart is OccControlPath occp && side != OccCablesSubpartGraph.SIDE.Both)
                 {
                     return occp.GetCylinderbyControlPoint(OccNode.GetPoint(occp, GetNodeBySide(subpart as BaseOccurrence, side)));
                 }
@@ -1217,7 +1217,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // Order of preference: the pin connected at the node, then the shield wire's
             // termination, then the first or last control point of the cylinder. The last point is
             // used for non-top subparts and for the END side of a top entity.
-            return result ?? GetSpecialTermination() ?? GetCylPoint(subpart, cyl, !subpart.IsTopEntity() || side == OccCablesSubpartGraph.SIDE.END) as T;
+            return result ?? GetSpecialTermination() ?? GetCylPoint(subpart, cyl, !subpart.IsTopEntity() || side == OccCablesSubpartGraph.SIDE.Right) as T;
 
             T GetSpecialTermination()
             {
@@ -1325,7 +1325,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                                 ((SelfControler<BaseOccurrence>)occ).Dispose();
                         });
                     }
-                    OccCablesShieldGraph newNonCond = ocsgc.ToNonConductive();
+                    OccCablesShieldGraph newNonCond = ocsgc.ToNonConductive(true);
                     // Executes point conversions after the replacement so that end points match
                     // the new layering, and updates the sorted tree to the converted points.
                     foreach (var cmd in GetConvertPointCommandsForNonConductive(newNonCond))
@@ -1375,7 +1375,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     CmdD3DConvertPoint<OccEndPoint, R3DEndPoint> cv = new CmdD3DConvertPoint<OccEndPoint, R3DEndPoint>(designer, occEndPoint.ID, true);
                     res.Add(cv);
                 }
-                else if (type == OccCableForked.CablePointType.BranchPoint && !(occEndPoint is OccMultiLayerEndPoint))
+                else if (type == OccCableForked.CablePointType.MultiLayer && !(occEndPoint is OccMultiLayerEndPoint))
                 {
                     CmdD3DConvertPoint<OccMultiLayerEndPoint, R3DEndPoint> cv = new CmdD3DConvertPoint<OccMultiLayerEndPoint, R3DEndPoint>(designer, occEndPoint.ID, true);
                     res.Add(cv);

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         public string GetDescription(OccsC.SIDE side)
         {
             string res;
-            if (side == OccsC.SIDE._END)
+            if (side == OccsC.SIDE.Right)
                 res = LRS.Instance["Commands", "csdForkedConnEnd", "ConnE{0}"];
             else
                 res = LRS.Instance["Commands", "csdForkedConnStart", "ConnS{0}"];

@@ -153,7 +153,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             }
             if (_flatCable != null)
             {
-                _flatCable.RemoveControlPoint(CreatedPoint as IFlatPoint);
+                _flatCable.RemoveControlPoint(CreatedPoint as IFlatPoint, false);
             }
             
             CreatedPoint.DetachGraphics();

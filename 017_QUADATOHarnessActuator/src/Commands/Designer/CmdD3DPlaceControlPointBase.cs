@@ -732,7 +732,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (createdDimension == null)
             {
                 createdDimension = OccActiveDimensionControlPath.CreateDimension(w, pathOcc, cp1, cp2);
-                createdDimension.AditionalSpacing = commonDim.AditionalSpacing.Clone() as IndexedList<string, NMask>; // adoption aditional spacing
+                createdDimension.AditionalSpacing = commonDim.AditionalSpacing.Clone(); // adoption aditional spacing
                 result = true;
             }
             else // update created active dimension

@@ -167,7 +167,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          }
 
          RegisterSelectHighlight();
-         Designer.SelectSet.NodeSelected += SelectSet_NodeSelected;
+         Designer.SelectSet.AfterSelectionChanged += SelectSet_NodeSelected;
          Designer.HighlightSet.SelectionChanged += HighlightSet_SelectionChanged;
 
          SetDefaultPathDiameterAction();
@@ -228,7 +228,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          {
             if (Designer.SelectSet != null)
             {
-               Designer.SelectSet.NodeSelected -= SelectSet_NodeSelected;
+               Designer.SelectSet.AfterSelectionChanged -= SelectSet_NodeSelected;
             }
             if (Designer.HighlightSet != null)
             {
@@ -269,7 +269,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
       public override void Finish()
       {
-         this.Designer.SelectSet.NodeSelected -= this.SelectSet_NodeSelected;
+         this.Designer.SelectSet.AfterSelectionChanged -= this.SelectSet_NodeSelected;
          this.Designer.HighlightSet.SelectionChanged -= this.HighlightSet_SelectionChanged;
 
          // Set before the occurrences are added, so a click event still pending is not treated as
@@ -289,7 +289,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          }
          // The snapshot is taken after AddOccurrencesOnFinish has set up relations, and covers two
          // levels from the created occurrences, so Redo can restore them.
-         _RelSnapshot = _organizer.CreateRelationSnaphotOccNLevel(_sortedOccs, 2);
+         _RelSnapshot = _organizer.CreateRelationSnaphotOccNLevel(_sortedOccs.Occurrence, 2);
 
          base.Finish();
       }
@@ -408,7 +408,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          _algorithmControl = BaseActionCmd.CreateControlByName(ctrlName);
 
          PathInterpolationAlgorithm walg;
-         IEPlanObject ieObject;
+         object ieObject;
          // With no path yet, the algorithm is read from the organizer and wrapped with a zero
          // length in the default length unit.
          if (CreatedPath != null)
@@ -618,7 +618,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       #region LoadOccurrence
       protected bool LoadOccurrence()
       {
-         Assert(_sortedOccs == null || _sortedOccs.Occurrence == null, "jan.novak", "CreatePathOcc called althoug occurrence already created !");
+         RedPillMod.Assert(_sortedOccs == null || _sortedOccs.Occurrence == null, "jan.novak", "CreatePathOcc called althoug occurrence already created !");
 
          // CreatePathOcc must run only once per command; a null CreatedPath afterwards breaks the
          // command and makes Execute stop before any event is hooked.

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;

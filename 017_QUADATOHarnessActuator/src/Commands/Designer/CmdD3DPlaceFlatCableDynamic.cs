@@ -225,8 +225,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             foreach (BaseOccurrence subpart in forPaths)
             {
-                AddSubPathNodeRelation(subpart, OccCablesSubpartGraph.SIDE.FROM, cmd);
-                AddSubPathNodeRelation(subpart, OccCablesSubpartGraph.SIDE.TO, cmd);
+                AddSubPathNodeRelation(subpart, OccCablesSubpartGraph.SIDE.Left, cmd);
+                AddSubPathNodeRelation(subpart, OccCablesSubpartGraph.SIDE.Right, cmd);
             }
         }
 
@@ -238,7 +238,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (node.GetConnectedCPoint() != null || node.GetConnectedPin(false) != null)
                 return;
 
-            var point = (side == OccCablesSubpartGraph.SIDE.FROM) ? cmd.PointStart : cmd.GetEndingPinForWire(subpart as IOccWire);
+            var point = (side == OccCablesSubpartGraph.SIDE.Left) ? cmd.PointStart : cmd.GetEndingPinForWire(subpart as IOccWire);
 
             OccNode.ConnectToPoint(Designer, node, point);
         }

@@ -110,7 +110,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // Only valid when the control point is an OccTie; any other type throws an
             // InvalidCastException here.
-            return ((OccTie)ctrlP).ToFlatPoint(center, orientation, width, height);
+            return (OccControlPoint)((OccTie)ctrlP).ToFlatPoint(center, orientation, width, height);
         }
 
         protected override string CsdOccSel
@@ -157,7 +157,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // Casts through OccLabel to OccTie, so the control point has to be an OccTie for this
             // to succeed.
-            return ((OccTie)(OccLabel)ctrlP).ToFlatPoint(center, orientation, width, height);
+            return (OccControlPoint)((OccTie)(OccLabel)ctrlP).ToFlatPoint(center, orientation, width, height);
         }
 
         protected override string CsdOccSel

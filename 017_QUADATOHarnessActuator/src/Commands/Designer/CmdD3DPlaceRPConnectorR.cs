@@ -80,10 +80,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         creqDef.PinCount.ValueHolder.NumVal = (double) this._rpPinCountFromP8;
         editorName = P8_CRTL_NAME;
       }
-      yield return (DataRequest) new RPDefinitionRequest<RPConnectorDefinition>((ICommand) this, "RPDef", new DataRequest<RPConnectorDefinition>.InputHandler(this.ProceedToConnector), new RPDefinitionRequestArgs()
+      yield return (DataRequest) new RPDefinitionRequest<RPConnectorDefinition>(this, "RPDef", new DataRequest<RPConnectorDefinition>.InputHandler(this.ProceedToConnector), new RPDefinitionRequestArgs()
       {
         EditorName = editorName,
-        DefaultValue = (object) creqDef
+        DefaultValue = creqDef
       });
     }
 

@@ -5,6 +5,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using static QUADATO.Harness.Actuator.Operators.Designer.OpD3DHighlightPathBase;

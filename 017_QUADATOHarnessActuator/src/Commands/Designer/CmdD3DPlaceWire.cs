@@ -230,7 +230,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             var partPin = pin.ConnectionPin;
             // Any ending pin, or the meta pin or part pin behind the candidate, rules it out, so
             // no end is picked twice through another pin.
-            if (pins.Contains(occ) || (metaPin != null && pins.Contains(metaPin)) || (partPin != null && pins.Contains(partPin)))
+            if (pins.Contains((BaseOccurrence)occ) || (metaPin != null && pins.Contains(metaPin)) || (partPin != null && pins.Contains(partPin)))
                 return false;
 
             return true;
@@ -448,7 +448,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // Only plain non-oriented points made by this command are forced to be destroyed; pins
             // and other picked points are left as they are.
             bool forceDestroy = lastPcp.GetType() == typeof(OccNonOrientedControlPoint);
-            DestroyPoint(lastPcp, forceDestroy: forceDestroy);
+            DestroyPoint(lastPcp, dispose: forceDestroy);
             RenderControl();
         }
 

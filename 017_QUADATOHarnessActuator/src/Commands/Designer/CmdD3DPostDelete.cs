@@ -171,7 +171,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             _cmdRad = new CmdPropertyChange(_workspace.CurrentView);
             // UpdateRadius is called while building the item, so the new radius is computed before
             // Execute applies it.
-            _cmdRad.AddChangedItem(new ChangedItem(CP, "Radius", CP.Radius, CP.UpdateRadius()));
+            _cmdRad.AddChangedItem(new ChangedItem(CP, "Radius", CP.Radius, CP.UpdateRadius(false)));
             _cmdRad.Execute();
 
         }

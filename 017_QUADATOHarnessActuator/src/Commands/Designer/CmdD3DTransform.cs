@@ -7,6 +7,7 @@ using System;
 using QUADATO.Harness.Core.Commands.Events;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Actuator.Operators.Lib3D.Transform;
+using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.MathLib;
@@ -258,7 +259,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       BaseGraphOccWsp occurrence,
       Vector3 vector, 
       TransformTypeDesigner transformType, 
-      bool render, 
+      bool render = false, 
       bool ignoreVirtualGroups = false, 
       bool allowDescription = true) : 
       base(designer, false)
@@ -2215,7 +2216,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
       var list = (rnds as List<ITransformRenderable>) ?? rnds.ToList();
       // Do not allow Z axis for artworks freezed inside of flat belt.
-      if (list.OfType<KeyPoint_NEW>().Any() &&
+      if (list.OfType<R3DKeyPoint>().Any() &&
           list.Select(_organizer.GetOccurrenceByRndr).OfType<OccSupportControlPointPlane>().ToList().Any())
       {
         return false;
@@ -2465,7 +2466,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       float retVal = 0;
       int unit = 0;
       // If the text cannot be parsed, the length stays 0, so the move is a zero offset.
-      ConvertProp.ParseLength(ac.Text, ref retVal, ref unit);
+      ConvertProp.ParseLength(ac.Text, out retVal, out unit);
 
       return retVal;
     }
@@ -2474,7 +2475,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       float fLen = 0;
       int unit = 0;
-      ConvertProp.ParseLength(ac.Text, ref fLen, ref unit);
+      ConvertProp.ParseLength(ac.Text, out fLen, out unit);
       // Rewrites the text box in normalized form, using the unit parsed from the input.
       ac.Text = ConvertProp.ValueToString(fLen, UNIT_CLASS.LENGTH, unit);
     }
@@ -2486,7 +2487,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     private float ConvertAngleVal(QUADATO.Harness.Common.Actions.Action ac)
     {
       float fAngle = 0;
-      ConvertProp.ParseAngle(ac.Text, ref fAngle);
+      ConvertProp.ParseAngle(ac.Text, out fAngle);
       ac.Text = ConvertProp.ValueToString(fAngle, UNIT_CLASS.ANGLE);
       return fAngle;
     }

@@ -461,7 +461,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 relatedObjects.AddRange(_organizer.InvokeRelatedObjectsOcc(occ, occ.ID, RelationAction.Selection));
             }
 
-            return relatedObjects.GetAffectedControlPaths();
+            return FixedLengthsHelper.GetAffectedControlPaths(relatedObjects);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.IO;
+using QUADATO.Harness.IO.IOExceptions;
 using QUADATO.Harness.ProjectCore;
 using System;
 using System.Collections.Generic;

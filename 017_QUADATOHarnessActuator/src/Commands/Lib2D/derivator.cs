@@ -237,6 +237,18 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
       }
     }
 
+    /// <summary>
+    /// Prepares the work copy before it is sent: every node shown again unless the model's own
+    /// visibility is respected, and the types a derivation never shows taken out (the other
+    /// display switches travel with the parameters).
+    /// </summary>
+    private void FilterRenderables()
+    {
+      if (!InputData.RespectVisibility)
+        ShowAllNodes(Current3DModel);
+      FilterType(Current3DModel, NeverDisplayedRenderableTypes);
+    }
+
     private void FilterType(SceneNode node, params RENDERABLE_TYPE[] types)
     {
       // Despite the name, a stack makes this a depth-first walk. Matching nodes are disposed, and

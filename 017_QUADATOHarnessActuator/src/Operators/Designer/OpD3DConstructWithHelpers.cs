@@ -4,6 +4,7 @@ using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 
+using HelperTypes = QUADATO.Harness.Actuator.Operators.Lib3D.Base3DConstructWithHelpers.HelperTypes;
 namespace QUADATO.Harness.Actuator.Operators.Designer
 {
     /// <summary>

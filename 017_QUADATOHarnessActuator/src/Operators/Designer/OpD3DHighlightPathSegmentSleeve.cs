@@ -18,6 +18,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.MathLib.Extensions;
 
+using HelperTypes = QUADATO.Harness.Actuator.Operators.Lib3D.Base3DConstructWithHelpers.HelperTypes;
 namespace QUADATO.Harness.Actuator.Operators.Designer
 {
     /// <summary>

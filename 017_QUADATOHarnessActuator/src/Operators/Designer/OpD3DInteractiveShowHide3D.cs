@@ -122,7 +122,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                                     // fixed 0.5 transparency and its record is dropped.
                                     new CmdSetColorTransparency((item as BaseGraphOcc).GetAllResponsibleRenderables(), 0.5f, _organizer.CurrentView, false)
                                     { AllowRender = false }.Execute();
-                                    item.SetVisibility(true);
+                                    item.SetVisibility(true, this);
                                     _changeDict.Remove(item.ID);
                                 }
                             }
@@ -139,7 +139,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                         {
                             if (!_changeDict.ContainsKey(item.ID) && item.Visible)
                             {
-                                item.SetVisibility(false);
+                                item.SetVisibility(false, this);
                                 _changeDict[item.ID] = rend.Transparency;
                             }
                             else
@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                                 // once more and its transparency is recorded again.
                                 if (_changeDict.ContainsKey(item.ID) && item.Visible)
                                 {
-                                    item.SetVisibility(false);
+                                    item.SetVisibility(false, this);
                                     _changeDict[item.ID] = rend.Transparency;
                                 }
                             }

@@ -141,7 +141,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             }
             else
             {
-                _wires.AddRange(wl.OfType<OccControlPath>().Select(w => w.GetForRouting_CylinderHolder()));
+                _wires.AddRange(wl.OfType<OccControlPath>().Select(w => w.GetForRouting_CylinderHolder<OccControlPath>()));
             }
             // Listeners hear about the stage before the filters for it are applied.
             RaiseStageFinished(new OpStageEventArgs(_step));
@@ -160,7 +160,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 
             _step++;
             // The wires must be read before setSS, because setSS clears the selection.
-            _wires.AddRange(_organizer.SelectSet.OfType<OccControlPath>().Select(w => w.GetForRouting_CylinderHolder()));
+            _wires.AddRange(_organizer.SelectSet.OfType<OccControlPath>().Select(w => w.GetForRouting_CylinderHolder<OccControlPath>()));
             _multiselect = false;
 
             setSS();

@@ -272,7 +272,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 				case HELPER_TYPE.Grid:
 					E.ComputedWorldLoc = AdjustByGrid(E.WorldLoc);
 					break;
-				case HELPER_TYPE.Free:
+				case HELPER_TYPE.ORTHO:
 					E.ComputedWorldLoc = AdjustByGrid(E.WorldLoc);
 					break;
 				case HELPER_TYPE.Free:
@@ -434,8 +434,8 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			// Each coordinate is rounded to the nearest multiple of the grid step. With a step of
 			// 0.5, X = 1.26 gives 2.52, rounds to 3, and yields 1.5. A zero grid step would divide
 			// by zero.
-			xd = MathUtils.Round(Point.X / gridX);
-			yd = MathUtils.Round(Point.Y / gridY);
+			xd = (int)MathUtils.Round(Point.X / gridX);
+			yd = (int)MathUtils.Round(Point.Y / gridY);
 
 			return new Point3(xd * gridX, yd * gridY, 0);
 		}

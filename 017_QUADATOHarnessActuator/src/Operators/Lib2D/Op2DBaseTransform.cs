@@ -707,6 +707,24 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         }
 
         /// <summary>
+        /// Where the manipulator stands for the renderables (no file held it): a single
+        /// transformable one's net origin, else the centre of their combined bounding spheres
+        /// (invalid when none is valid).
+        /// </summary>
+        protected Point3 ComputeOrigin(List<IRenderable> renderables)
+        {
+            if (renderables.Count == 1 && renderables[0] is ITransformRenderable single)
+                return single.NetOrigin;
+            MathLib.Geometries.Sphere origin = MathLib.Geometries.Sphere.Invalid;
+            foreach (IRenderable r in renderables)
+            {
+                if (r.BoundingSphere.IsValid())
+                    origin.Add(r.BoundingSphere);
+            }
+            return origin.center;
+        }
+
+        /// <summary>
         /// Shows the manipulator at the average position of all the selected items
         /// </summary>
         /// <param name="render"></param>

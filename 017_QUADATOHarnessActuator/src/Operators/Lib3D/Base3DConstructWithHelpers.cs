@@ -30,7 +30,8 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
             KeyPoint,
             Face,
             GridPlane,
-            Edge
+            Edge,
+            Axis
         }
 
         protected R3DKeyPoint _selectedKeyPoint;

@@ -90,7 +90,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                             else if (_changeDict.ContainsKey(occ.ID) && !occ.Visible)
                             {
                                 new CmdSetColor(new List<IRenderable>() { irender }, FlexColor.BlueGray, _drawing.CurrentView, true) { AllowRender = false }.Execute();
-                                occ.SetVisibility(true);
+                                occ.SetVisibility(true, this);
                                 _changeDict.Remove(occ.ID);
                             }
                         }
@@ -107,12 +107,12 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                             // whether or not it was recorded before.
                             if (!_changeDict.ContainsKey(occ.ID) && occ.Visible)
                             {
-                                occ.SetVisibility(false);
+                                occ.SetVisibility(false, this);
                                 _changeDict[occ.ID] = irender.Color;
                             }
                             else if (_changeDict.ContainsKey(occ.ID) && occ.Visible)
                             {
-                                occ.SetVisibility(false);
+                                occ.SetVisibility(false, this);
                                 _changeDict[occ.ID] = irender.Color;
                             }
                         }

@@ -17,6 +17,7 @@ using IOccurrence = QUADATO.Harness.API.Occurrences.Interfaces.IOccurrence;
 
 namespace QUADATO.Harness.API.DataStructures.OccurrenceSet
 {
+    using Designer = QUADATO.Harness.API.Projects.Documents.Designer; // here, not at the top: 021's namespace QUADATO.Harness.Designer would hide it
     /// <summary>
     /// Base for a live set of selected occurrences in an open graphic document. Each call opens and
     /// closes its own access to the document data, and subclasses pick which internal selection set

@@ -84,6 +84,22 @@ namespace QUADATO.Harness.API.DataStructures.Tasks
             _types = types;
         }
 
+        /// <summary>
+        /// A configuration read from the program's settings: its name and the "@TASK_TYPE" names
+        /// <see cref="ToHpdConfigTypes"/> writes (other entries, e.g. custom filters, are skipped).
+        /// </summary>
+        internal TaskConfiguration(KeyValuePair<string, StringList> hpdConfig)
+        {
+            Name = hpdConfig.Key;
+            foreach (string typeName in hpdConfig.Value ?? new StringList())
+            {
+                if (typeName.StartsWith("@") && Enum.TryParse(typeName.Substring(1), out TASK_TYPE type))
+                {
+                    _types |= (ApiTaskType)(long)type;
+                }
+            }
+        }
+
         internal StringList ToHpdConfigTypes()
         {
             StringList types = new StringList();

@@ -3,6 +3,7 @@ using QUADATO.Harness.Core.Tasks;
 
 namespace QUADATO.Harness.API.DataStructures.Tasks
 {
+    using Designer = QUADATO.Harness.API.Projects.Documents.Designer; // here, not at the top: 021's namespace QUADATO.Harness.Designer would hide it
     /// <summary>
     /// Provides access to user defined task information.
     /// </summary>

@@ -6,6 +6,7 @@ using System.Linq;
 
 namespace QUADATO.Harness.API.Internal.Factories
 {
+    using Designer = QUADATO.Harness.API.Projects.Documents.Designer; // here, not at the top: 021's namespace QUADATO.Harness.Designer would hide it
     /// <summary>
     /// Class <see cref="TaskFactory"/> contains methods for creating
     /// <see cref="TaskInfo"/> from Harness <see cref="TaskInfo"/> and

@@ -1017,7 +1017,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
         internal override Actuator.Commands.BaseCommands.BaseSaveDocAsTemplateCmd GetSaveTemplateCommand(IFlexStudioDocument organizer, string filePath)
         {
-            return new global::QUADATO.Harness.CableDrawing.Commands.CmdC2DSaveAsTemplate(organizer as FlexCableDrawing, filePath);
+            return new global::QUADATO.Harness.Actuator.Commands.CableDrawing.CmdC2DSaveAsTemplate(organizer as FlexCableDrawing, filePath);
         }
 
 

@@ -300,7 +300,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
         internal override BaseSaveDocAsTemplateCmd GetSaveTemplateCommand(IFlexStudioDocument organizer, string filePath)
         {
-            return new global::QUADATO.Harness.Designer.Commands.CmdD3DSaveAsTemplate(organizer as FlexDesigner, filePath);
+            return new global::QUADATO.Harness.Actuator.Commands.Designer.CmdD3DSaveAsTemplate(organizer as FlexDesigner, filePath);
         }
 
         #endregion

@@ -1071,7 +1071,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 Flex2DDrawing drawing = PrepareDrawingForWriting();
                 // The notes come from the file set in StudioSettings, and every note is marked as
                 // shown before the table is built.
-                var cmd = new Actuator.Commands.CableDrawing.CmdC2DInsertCuNotesTable<QUADATO.Harness.CableDrawing.Forms.WizCreateNotesTable>(drawing, point, GetNotesFromFile());
+                var cmd = new Actuator.Commands.CableDrawing.CmdC2DInsertCuNotesTable<Actuator.Commands.CableDrawing.WizCreateNotesTable>(drawing, point, GetNotesFromFile());
                 RunCommand(cmd);
 
                 if (cmd.Status != Core.Commands.CommandStatus.FINISHED_SUCCESSFUL)

@@ -694,8 +694,8 @@ namespace QUADATO.Harness.API.Projects.Documents
                 }
                 // Each source's name is stored as both the object name and the parent name.
                 var reportSources = sources.Select(n =>
-                    new ReportSource(n.Id, n.Name, DerivationSourceDataType.FullObject, n.DocumentId, n.Name,
-                        DerivationSourceDataType.ParentObject)).ToList();
+                    new ReportSource(n.Id, n.Name, DerivationSourceDataType.HarnessOrCableUnit, n.DocumentId, n.Name,
+                        DerivationSourceDataType.Designer)).ToList();
                 FlexReport hpdObject = HpdAccessBegin(ApiDataReaderRequest.Full);
                 foreach (var newSource in reportSources)
                 {
@@ -734,8 +734,8 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new FileOpenedAsReadOnlyException("Report is open as read-only.");
                 }
                 var sourcesList = sources.Select(n =>
-                    new ReportSource(n.Id, n.Name, DerivationSourceDataType.FullObject, n.DocumentId, n.Name,
-                        DerivationSourceDataType.ParentObject)).ToList();
+                    new ReportSource(n.Id, n.Name, DerivationSourceDataType.HarnessOrCableUnit, n.DocumentId, n.Name,
+                        DerivationSourceDataType.Designer)).ToList();
 
                 FlexReport hpdObject = HpdAccessBegin(ApiDataReaderRequest.Full);
                 List<ReportSource> newSources = new List<ReportSource>();

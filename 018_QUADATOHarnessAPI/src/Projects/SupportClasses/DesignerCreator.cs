@@ -9,6 +9,7 @@ using QUADATO.Harness.IO;
 
 namespace QUADATO.Harness.API.Projects.SupportClasses
 {
+    using Designer = QUADATO.Harness.API.Projects.Documents.Designer; // here, not at the top: 021's namespace QUADATO.Harness.Designer would hide it
     /// <summary>
     /// Template base for designer creation: shared name and read-only checks, with
     /// document-specific validation and creation left to subclasses.

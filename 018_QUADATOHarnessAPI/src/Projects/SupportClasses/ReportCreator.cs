@@ -101,15 +101,15 @@ namespace QUADATO.Harness.API.Projects.SupportClasses
 
         private List<ReportSource> GetReportSources(IEnumerable<DerivationSource> sources, ElectricalConfigurationInfo electricalConfiguration)
         {
-            // Each source maps to a WElement part plus its document sheet; both use the source
+            // Each source maps to a harness or cable unit plus its designer; both use the source
             // name as their display name.
             return sources.Select(n => new ReportSource(
                 n.Id,
                 n.Name,
-                DerivationSourceDataType.WElement,
+                DerivationSourceDataType.HarnessOrCableUnit,
                 n.DocumentId,
                 n.Name,
-                DerivationSourceDataType.DocumentSheet,
+                DerivationSourceDataType.Designer,
                 electricalConfiguration?.Id)).ToList();
         }
 

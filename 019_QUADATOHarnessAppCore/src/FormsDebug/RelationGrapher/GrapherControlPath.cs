@@ -89,11 +89,11 @@ namespace QUADATO.Harness.AppCore.FormsDebug.RelationGrapher
                                                                            .OfType<OccControlPath>()
                                                                            .Any( ch => ch.HasControlPoint( splice.ID ) ) )
                                                     .ToHashSet();
-      // Devices count as expected when their connection pin is a control point of this path.
+      // Devices count as expected when their connection pin (the pin's master connection pin) is a control point of this path.
       HashSet<OccControlPoint> devices = cpath.GetNodes()
                                               .Select( n => n.GetConnectedPin( false ) ).OfType<OccControlPoint>()
-                                              .Where( p => p.ConnectionPin != null
-                                                          && cpath.HasControlPoint( p.ConnectionPin.ID ) ).ToHashSet();
+                                              .Where( p => p.ParentOrganizer.GetMasterOccsFirstIs<OccConnectionPin>( p ) != null
+                                                          && cpath.HasControlPoint( p.ParentOrganizer.GetMasterOccsFirstIs<OccConnectionPin>( p ).ID ) ).ToHashSet();
       HashSet<string> cpHash = cpath.Indexer.GetAllPoints().ToHashSet();
       // Lists slaved control points that the indexer does not know; those that are neither splice
       // nor device are labelled SUPERFLUOUS.

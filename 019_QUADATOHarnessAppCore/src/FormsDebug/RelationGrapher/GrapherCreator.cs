@@ -2,6 +2,7 @@
 
 using System;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core.Relations;

@@ -64,23 +64,23 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			this.lblLoom = new QUADATO.Harness.Primitives.StdControls.LabelStd();
 			this.lblSurfaceProtection = new QUADATO.Harness.Primitives.StdControls.LabelStd();
 			this.chkSurfaceProtection = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-			this.psCable = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIPatternSelectorStudio();
+			this.psCable = new QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio();
 			this.chkLoom = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-			this.psBundle = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIPatternSelectorStudio();
+			this.psBundle = new QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio();
 			this.chkWrapTape = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-			this.psShrinkTubing = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIPatternSelectorStudio();
+			this.psShrinkTubing = new QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio();
 			this.chkFlexTubing = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-			this.psBraidedSleeve = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIPatternSelectorStudio();
+			this.psBraidedSleeve = new QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio();
 			this.chkBraidedSleeve = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-			this.psFlexTubing = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIPatternSelectorStudio();
+			this.psFlexTubing = new QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio();
 			this.chkShrinkTubing = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-			this.psWrapTape = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIPatternSelectorStudio();
+			this.psWrapTape = new QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio();
 			this.chkBundle = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-			this.psLoom = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIPatternSelectorStudio();
+			this.psLoom = new QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio();
 			this.chkCable = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-			this.psSurfaceProtection = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIPatternSelectorStudio();
+			this.psSurfaceProtection = new QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio();
 			this.chkFlatCable = new QUADATO.Harness.Primitives.StdControls.CheckBoxStd();
-			this.psFlatCable = new QUADATO.Harness.AppCore.PropGrid.PropEditors.PIPatternSelectorStudio();
+			this.psFlatCable = new QUADATO.Harness.AppCore.PropGrid.PIPatternSelectorStudio();
 			this.lblFlatCable = new QUADATO.Harness.Primitives.StdControls.LabelStd();
 			this.panel1.SuspendLayout();
 			this.SuspendLayout();
@@ -523,7 +523,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 		/// </summary>
 		public object PrepareValueForSetToObj(object valueinObj)
 		{
-			var newSettings = (valueinObj as PatternOverrideSettings).Clone();
+			var newSettings = (PatternOverrideSettings)(valueinObj as PatternOverrideSettings).Clone();
 
 			newSettings.SurfaceProtectionOverrideEnable = chkSurfaceProtection.Checked;
 			// The pattern becomes null when the picker is unset (CanUnset is true) or holds an

@@ -32,6 +32,12 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
         {
         }
 
+        /// <summary>A node with a name (its key) and text but no data, e.g. a group node.</summary>
+        public DatTreeNodeEx(string name, string text)
+            : base(name, text, default(T))
+        {
+        }
+
         /// <summary>
         /// selectableData is accepted here but not stored, so SelectableData stays false until it
         /// is set directly.

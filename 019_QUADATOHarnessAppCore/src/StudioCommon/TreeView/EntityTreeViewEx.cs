@@ -195,6 +195,89 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
 
         private bool _allowSortingGlobal = true;
 
+        #region Sorting and walking the nodes (written for this build: the tree base has none)
+
+        /// <summary>Off between BeginUpdateTreeView and EndUpdateTreeView: nodes added meanwhile are sorted once at the end.</summary>
+        protected bool _allowSort = true;
+
+        /// <summary>The order of sibling nodes: <see cref="CompareNodes"/> ascending; a tree may give its own.</summary>
+        protected virtual System.Collections.IComparer GetComparer()
+        {
+            return new NodeComparer(this);
+        }
+
+        /// <summary>Sorts <paramref name="nodes"/> by <paramref name="comparer"/>; with <paramref name="recursive"/> also the children of each, skipping nodes whose children keep their order.</summary>
+        protected void InnerSort(NodeCollection nodes, System.Collections.IComparer comparer, bool recursive)
+        {
+            if (nodes == null || comparer == null)
+                return;
+            nodes.Sort(comparer);
+            if (!recursive)
+                return;
+            foreach (Node n in nodes)
+            {
+                if (!(n is TreeNodeAdv t) || t.SortableChildren)
+                    InnerSort(n.Nodes, comparer, true);
+            }
+        }
+
+        /// <summary>Sorts the node among its siblings (unless its parent keeps its children's order).</summary>
+        protected void SortSiblings(Node node)
+        {
+            if (node == null)
+                return;
+            if (node.Parent is TreeNodeAdv parent && !parent.SortableChildren)
+                return;
+            InnerSort(node.Parent != null ? node.Parent.Nodes : Nodes, GetComparer(), false);
+        }
+
+        /// <summary>Sorts everything below the top nodes; the top nodes (the fixed groups) keep their order.</summary>
+        protected void SortAllExceptRootLevel()
+        {
+            System.Collections.IComparer comparer = GetComparer();
+            foreach (Node n in Nodes)
+            {
+                if (!(n is TreeNodeAdv t) || t.SortableChildren)
+                    InnerSort(n.Nodes, comparer, true);
+            }
+        }
+
+        /// <summary>Calls <paramref name="action"/> for every node of the tree, parents before their children (on a copy: the action may change the tree).</summary>
+        public void ForEachNode(Action<TreeNodeAdv> action)
+        {
+            foreach (TreeNodeAdv n in AllNodes(Nodes).OfType<TreeNodeAdv>().ToList())
+                action(n);
+        }
+
+        /// <summary>Whether a child of <paramref name="parent"/> (with <paramref name="deep"/>, any node below it) has the name <paramref name="key"/>.</summary>
+        protected bool ContainsSubNodeByKey(Node parent, string key, bool deep)
+        {
+            if (parent == null)
+                return false;
+            foreach (Node n in parent.Nodes)
+            {
+                if (n.Name == key)
+                    return true;
+                if (deep && ContainsSubNodeByKey(n, key, true))
+                    return true;
+            }
+            return false;
+        }
+
+        private sealed class NodeComparer : System.Collections.IComparer
+        {
+            private readonly EntityTreeViewEx _tree;
+
+            public NodeComparer(EntityTreeViewEx tree)
+            {
+                _tree = tree;
+            }
+
+            public int Compare(object x, object y) => _tree.CompareNodes(x as TreeNodeAdv, y as TreeNodeAdv, true);
+        }
+
+        #endregion
+
         protected virtual void CreateSpecialNodes()
         {
         }

@@ -446,7 +446,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
 
       if (i1 != i2)
         return MathUtils.Sgn(i1 - i2);
-      return NodeCompSameTypes(node1, node2);
+      return NodeCompSameTypes(node1, node2, true);
     }
     #endregion
   }

@@ -16,7 +16,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
         protected override Core.Commands.Command CreateCommand()
         {
             // An occurrence that is not a cables subpart graph reaches the command as null.
-            return new CmdD3DCreateRPLatentWire(_org, _occ as OccCablesSubpartGraph);
+            return new CmdD3DCreateRPLatentWire(_org, _occ as OccCablesSubpartGraph, 1);
         }
 
         protected override string GetButtonText()

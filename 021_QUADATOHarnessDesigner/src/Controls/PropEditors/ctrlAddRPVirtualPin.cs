@@ -15,7 +15,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
         protected override Core.Commands.Command CreateCommand()
         {
             // The occurrence is passed untyped, unlike the sibling editors.
-            return new CmdD3DCreateRPVirtualPin(_org, _occ);
+            return new CmdD3DCreateRPVirtualPin(_org, _occ, 1);
         }
 
         protected override string GetButtonText()

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
                 return null;
             }
 
-            return new CmdD3DAddVirtualWireToRPFlatCable(_org, _occ as OccFlatCable);
+            return new CmdD3DAddVirtualWireToRPFlatCable(_org, _occ as OccFlatCable, 1);
         }
 
         protected override string GetButtonText()

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
                 .Select(occ => occ.GetRenderable()).Where(r => r != null).ToList();
             if (renderables.Count == 0)
                 return null;
-            return new HA.Commands.Common.CmdSetColorTransparency(renderables, slider.Value / 100f, ctrl, false);
+            return new Actuator.Commands.Common.CmdSetColorTransparency(renderables, slider.Value / 100f, ctrl, false);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		IOccCable,
 		IFlexibleLength, IActiveDimensionable,
 		IDesignerOccurrence,
-		IIndentifiableByHarnessProDGuid
+		IIndentifiableByHarnessProDGuid, IControlPathModifiable
 	{
 		#region Folding
 		// A fold needs at least three points. Only the first two segments are tested, and the rest

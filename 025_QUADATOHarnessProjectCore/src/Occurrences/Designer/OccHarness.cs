@@ -214,7 +214,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				// steps still run for it.
 				if (this != occurrence)
 				{
-					this._organizer.AddOccOccRelation(this, occurrence, RelationType.OccAssembly, 0, relationActions, false);
+					this._organizer.AddOccOccRelation(this, occurrence, RelationType.Harness, 0, relationActions, false);
 				}
 				// PG_Harness is set only when the designer setting exists and is true; a missing
 				// designer or settings object counts as false.
@@ -242,7 +242,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		public IEnumerable<BaseOccurrence> GetAllOccurrences()
 		{
-			return this._organizer.GetSlavedOccs(this, RelationType.OccAssembly);
+			return this._organizer.GetSlavedOccs(this, RelationType.Harness);
 		}
 
 		public Point3 GetOrigin()

@@ -345,6 +345,32 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
 
         /// <summary>
+        /// The bend radius the user set at this point (a length in the project's length unit);
+        /// invalid while none is set.
+        /// </summary>
+        [Serialized("bendrui")]
+        protected QUADATO.Harness.Core.Props.ValueHolder _bendRadiusUI = QUADATO.Harness.Core.Props.ValueHolder.Invalid;
+
+        /// <summary>The user's bend radius at this point (invalid: not set, <see cref="BendRadius_VH"/> is then the original one).</summary>
+        public QUADATO.Harness.Core.Props.ValueHolder BendRadius_UI
+        {
+            get { return _bendRadiusUI; }
+            set { _bendRadiusUI = value ?? QUADATO.Harness.Core.Props.ValueHolder.Invalid; }
+        }
+
+        /// <summary>The bend radius in force at this point: the user's when set, else the original one.</summary>
+        public QUADATO.Harness.Core.Props.ValueHolder BendRadius_VH
+        {
+            get { return _bendRadiusUI.IsValid ? _bendRadiusUI : BendRadiusW_VH; }
+        }
+
+        /// <summary>The original bend radius at this point: <see cref="BendRadius"/> as a length in the project's length unit.</summary>
+        public QUADATO.Harness.Core.Props.ValueHolder BendRadiusW_VH
+        {
+            get { return ToValueHolder(BendRadius, (UNIT)QUADATO.Harness.Core.Settings.Settings.GetUnits().Length); }
+        }
+
+        /// <summary>
         /// Whether the paths can bend here with at least <paramref name="neededRadius"/>.
         /// </summary>
         public bool ValidateBendRadius(float neededRadius)

@@ -48,6 +48,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     [NonSerialized]
     private int _delPthIndex;
 
+    /// <summary>The bend radius in force at this point, read only (added for the API, which shows it for custom points).</summary>
+    public QUADATO.Harness.Core.Props.ValueHolder BendRadius_RO_VH
+    {
+      get { return BendRadius_VH; }
+    }
+
     // A custom point with any shared relation cannot be deleted. Delete is added to whatever the
     // base already disables.
     public override OccurrenceActionType DisabledActions

@@ -5,7 +5,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wirecutting-report.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public enum CrossSectionConst
     {
         

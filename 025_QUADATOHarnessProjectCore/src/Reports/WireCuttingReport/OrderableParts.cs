@@ -6,7 +6,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
     
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class Property : Orderable {
         
         private string nameField;
@@ -24,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
     
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class LimitedFileNameProperty : Orderable {
         
         private LimitedFileNamePropertyName nameField;
@@ -42,7 +42,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
     
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class Date : Orderable {
         
         private string formatField;
@@ -60,7 +60,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
     
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class Text : Orderable {
         
         private string valueField;

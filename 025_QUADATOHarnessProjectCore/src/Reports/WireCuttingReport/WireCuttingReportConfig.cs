@@ -9,7 +9,7 @@ using QUADATO.Harness.Core.Props;
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(Counter))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(Date))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(LimitedFileNameProperty))]
@@ -34,7 +34,7 @@ using QUADATO.Harness.Core.Props;
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SchleunigerMapping))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(CadCabelMapping))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(MetznerMapping))]
@@ -195,7 +195,7 @@ using QUADATO.Harness.Core.Props;
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class SchleunigerMapping : CommonStartEndMapping {
         
         private Orderable[] projectNameField;
@@ -278,7 +278,7 @@ using QUADATO.Harness.Core.Props;
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class CadCabelMapping : CommonStartEndMapping {
         
         private Orderable[] cableCodeField;
@@ -346,7 +346,7 @@ using QUADATO.Harness.Core.Props;
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class MetznerMapping : CommonStartEndMapping {
         
         private Orderable[] bundleIDField;
@@ -384,7 +384,7 @@ using QUADATO.Harness.Core.Props;
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class KomaxMapping : CommonMapping {
         
         private Orderable[] sealNameStartField;
@@ -522,7 +522,7 @@ using QUADATO.Harness.Core.Props;
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class SortingOptions {
         
         private Property[] propertyField;
@@ -614,7 +614,7 @@ using QUADATO.Harness.Core.Props;
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public partial class Units {
         
         private LengthConst lengthField;

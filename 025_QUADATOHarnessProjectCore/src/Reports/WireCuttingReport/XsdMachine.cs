@@ -7,7 +7,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(CadCabel))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(Schleuniger))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(Metzner))]
@@ -48,7 +48,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public class Metzner : CommonMachine, IEndTreatment {
         
         private MetznerLimits limitsField;
@@ -118,7 +118,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public class Komax : CommonMachine {
         
         private KomaxLimits limitsField;
@@ -169,7 +169,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.example")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://HarnessProD.quadato.eu")]
     public class CadCabel : CommonMachine, IEndTreatment {
         
         private CadCabelLimits limitsField;

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
             get { return _dims.Count; }
         }
 
-        public void AddNewAD(IEnumerable<OccActiveDimensionBase> adims, bool attachGraphics)
+        public void AddNewAD(IEnumerable<OccActiveDimensionBase> adims, bool attachGraphics = true)
         {
             // The sequence is evaluated first, so a lazy query is enumerated only once.
             foreach (OccActiveDimensionBase adim in adims.Evaluate())
@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
             }
         }
 
-        public void AddOldAD(IEnumerable<OccActiveDimensionBase> adims, bool detachGraphics)
+        public void AddOldAD(IEnumerable<OccActiveDimensionBase> adims, bool detachGraphics = true)
         {
             foreach (OccActiveDimensionBase adim in adims.Evaluate())
             {

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Common.Extensions;
 using System;
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.DataRequests;
@@ -22,6 +23,7 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Core.Common;
 
+using HelperTypes = QUADATO.Harness.Actuator.Operators.Lib3D.Base3DConstructWithHelpers.HelperTypes;
 namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands {
     /// <summary>
     /// Base for construction commands that show a live dimension while picking and accept typed

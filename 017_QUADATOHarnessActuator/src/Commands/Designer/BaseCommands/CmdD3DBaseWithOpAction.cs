@@ -438,7 +438,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 
         protected List<ActionControlBase> CreateExposedActions_InputRealLenBox(string category)
         {
-            return new[]
+            return new ActionControlBase[]
             {
                 ActHelper.CreateTBox(actBoxRealLength, category, "LenHeight", TextBoxEvents.All)
             }.ToList();
@@ -451,7 +451,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 
         protected List<ActionControlBase> CreateExposedActions_InputRealWidthBox(string category)
         {
-            return new[]
+            return new ActionControlBase[]
             {
                 ActHelper.CreateTBox(actBoxRealWidth, category, "LenWidth", TextBoxEvents.All)
             }.ToList();
@@ -464,7 +464,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 
         protected List<ActionControlBase> CreateExposedActions_InputRealAngBox(string category)
         {
-            return new[]
+            return new ActionControlBase[]
             {
                 ActHelper.CreateTBox(actBoxRealAngle, category, "Angle", TextBoxEvents.All)
             }.ToList();

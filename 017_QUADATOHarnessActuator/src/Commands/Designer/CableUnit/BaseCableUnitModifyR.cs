@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.CableUnit
         protected virtual DataRequest CreateRequestCableUnit()
         {
             return new OccurrenceRequest(this, "CableUnit", occs => CableUnit = occs.OfType<OccCableUnit>().FirstOrDefault(),
-            Organizer, OccurrenceRequest.CreateArgs(Organizer, predicate: Core.Utils.Utils.ObjectIs<OccCableUnit>), null) { DescriptionLRSKey = CmdDescriptionGetCableUnit };
+            Organizer, OccurrenceRequest.CreateArgs(Organizer, canSelect: Core.Utils.Utils.ObjectIs<OccCableUnit>), null) { DescriptionLRSKey = CmdDescriptionGetCableUnit };
         }
 
         protected DataRequest CreateRequestOccurrences(string requestName = null) =>

@@ -88,7 +88,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.CableUnit
         private DataRequest CreateRequestPreselection()
         {
             return new OccurrenceRequest(this, "Occurrence", CheckOccurrences, _org,
-                OccurrenceRequest.CreateArgs(_org, canProceedWithoutRequest: true, predicate: CanSelect), null);
+                OccurrenceRequest.CreateArgs(_org, empty: true, canSelect: CanSelect), null);
         }
 
         private void CheckOccurrences(BaseOccurrence[] input)

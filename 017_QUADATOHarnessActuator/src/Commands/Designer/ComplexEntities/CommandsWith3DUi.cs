@@ -4,6 +4,7 @@ using System.Linq;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.Actuator.Properties;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Common;
@@ -198,7 +199,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
             if (_ceCtrl == null)
                 return;
 
-            _ceCtrl.Dispose();
+            ((IDisposable)_ceCtrl).Dispose();
             _ceCtrl = null;
         }
     }

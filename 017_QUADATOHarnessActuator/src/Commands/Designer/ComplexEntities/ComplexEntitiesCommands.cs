@@ -84,7 +84,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
 
         protected override bool DoExchange(FlexContainer cont)
         {
-            FlexComplexEntity org               = new FlexComplexEntity(cont);
+            FlexComplexEntity org               = new FlexComplexEntity(cont, Designer.GetRuntimeEnvironment());
             // Cleared first so that the error handler only sees a failure raised by this read.
             FlexProject.LoadException           = null;
             org.Lock();
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
     {
         protected bool                  _canAdd         = true;
         protected bool                  _canRemove      = true;
-        protected Tristate              _firstLvlAction = Tristate.DontCare;
+        protected Tristate              _firstLvlAction = Tristate.isIndefinable;
         
         protected CmdD3DComplexEntityModifyBase(FlexDesigner designer, OccComplexEntity cplxEntity, IEnumerable<BaseOccurrence> occurrences)
             : base(designer, cplxEntity, occurrences)

@@ -567,7 +567,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       for (int index = 0; index < list.Count; ++index)
       {
         termination1 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(list[index]);
-        termination2 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.TwoSide);
+        termination2 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.Right);
         if (Utils.IsTypeof<OccSuperPin>(termination1))
           flag |= this.IsPinMappedToSuperPin(pin, termination1 as OccSuperPin);
         if (Utils.IsTypeof<OccSuperPin>(termination2))
@@ -608,7 +608,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       if (pin == null || subpart == null)
         return false;
       IOccPin termination1 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart);
-      IOccPin termination2 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart, OccCablesSubpartGraph.SIDE.TwoSide);
+      IOccPin termination2 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart, OccCablesSubpartGraph.SIDE.Right);
       List<IOccPin> source = new List<IOccPin>();
       List<IOccCablesSubpart> list = subpart.GetSubparts().ToList<IOccCablesSubpart>();
       for (int index = 0; index < list.Count; ++index)
@@ -616,7 +616,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         IOccPin termination3 = CmdD3DPlaceCableForked.GetTermination<IOccPin>(list[index]);
         if (termination3 != null && !source.Contains(termination3))
           source.Add(termination3);
-        IOccPin termination4 = CmdD3DPlaceCableForked.GetTermination<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.TwoSide);
+        IOccPin termination4 = CmdD3DPlaceCableForked.GetTermination<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.Right);
         if (termination4 != null && !source.Contains(termination4))
           source.Add(termination4);
         list.AddRange((IEnumerable<IOccCablesSubpart>) list[index].GetSubparts());

@@ -351,7 +351,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     // Constraints that cannot be rebuilt with their own type are still kept as
                     // simple constraints when convertToConstraintSimple is set. Without it, only
                     // simple and point-on-face types are recreated.
-                    if (constraint.ConstraintType == ConstraintType.ConstraintSimple || convertToConstraintSimple)
+                    if (constraint.ConstraintType == ConstraintType.Simple || convertToConstraintSimple)
                     {
                         OccConstraintSimple newSimpleConstraint = RelationsContructor
                             .SetupConstraintSimple(_organizer, master, slave, true).FirstOrDefault();

@@ -482,7 +482,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             _reconnectHelperList.Add(
                 new ReconnectWiresHelper
                 {
-                    PinMap = ReconnectWiresHelper.CreatePinMapOfConnectedPins(c1, c2)
+                    PinMap = ReconnectWiresHelper.CreatePinMapOfConnectedPins(c1.Occurrence, c2.Occurrence)
                 });
         }
 
@@ -546,7 +546,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             {
                 SwitchAttachedParts(_organizer, CmdD3DSwitchOccurrencesMasterRelations.FilterAttachedParts(_organizer, oldConnector.SuperPin, newConnector.SuperPin, !_showLinkDialog), oldConnector.SuperPin,
                     newConnector.SuperPin);
-                MergeUserDefinedProperties(oldConnector.SuperPin.Properties, newConnector.SuperPin.Properties);
+                MergeUserDefinedProperties(oldConnector.SuperPin.Properties, newConnector.SuperPin.Properties, null, null);
             }
             CopyHarnessAndCableUnitRelationsAndProperties(oldConnector, newConnector);
             MergeUserDefinedProperties(oldConnector.Properties, newConnector.Properties, oldConnector, newConnector);
@@ -558,7 +558,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 var np = nP?.Item2;
                 if (op != null && np != null)
                 {
-                    MergeUserDefinedProperties(op.Properties, np.Properties);
+                    MergeUserDefinedProperties(op.Properties, np.Properties, null, null);
                 }
             }
 
@@ -603,7 +603,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                         // Each cylinder position of the old point is captured before removal, so
                         // the new superpin can be inserted at the same positions.
                         var cyls = flatCable.Indexer.GetCylsOfPoint(oldId, true);
-                        flatCable.RemoveControlPointAndRelations(oldId);
+                        flatCable.RemoveControlPointAndRelations(BaseOccurrence.FindInstance(oldId) as OccControlPoint);
                         foreach (var assignment in cyls)
                         {
                             string cylid = assignment.Key;

@@ -258,7 +258,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             foreach (var baseOccurrence in oldAndNewWires)
             {
                 AddSubPathNodeRelation(baseOccurrence, OccCablesSubpartGraph.SIDE.Left);
-                AddSubPathNodeRelation(baseOccurrence, OccCablesSubpartGraph.SIDE.B);
+                AddSubPathNodeRelation(baseOccurrence, OccCablesSubpartGraph.SIDE.Right);
             }
 
             CmdD3DPlaceFlatCable conn = new CmdD3DPlaceFlatCable(Designer, null, null, null);

@@ -352,7 +352,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
         /// </summary>
         private void CreateRendreables(R3DPolycylinderBendChecking path1, ref R3DPolycylinderBendChecking path2, ref R3DPolycylinderBendChecking path3, ICPIndexer indexer, string ep1ID, string ep2ID, out List<string> cps1, out List<string> cps2, out List<string> cps3, out List<string> cpsDel)
         {
-            cps1 = indexer.GetPointsOfCyl(path1.ID);
+            cps1 = indexer.GetPointsOfCyl(path1.ID, false);
             cps2 = new List<string>();
             cps3 = new List<string>();
             cpsDel = new List<string>();
@@ -410,7 +410,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
         private OccControlPoint GetCpByName(string name)
         {
-            return _organizer.GetOccurrenceByName(name) as OccControlPoint;
+            return _organizer.GetOccurrenceByName(name, typeof(OccControlPoint)) as OccControlPoint;
         }
 
         internal static void AddPointsToCyl(R3DPolycylinderBendChecking cyl, List<string> pointIDs)

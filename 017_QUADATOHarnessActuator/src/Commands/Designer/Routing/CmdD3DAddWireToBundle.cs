@@ -448,7 +448,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 bundles.Add(b);
 
                 // get second end
-                List<OccOrientedControlPoint> tmp = org.GetSlavedOccsIs<OccOrientedControlPoint>(b);
+                List<OccOrientedControlPoint> tmp = org.GetSlavedOccsIs<OccOrientedControlPoint>(b).ToList();
                 // After removing the point just passed, the remaining end point of the next bundle
                 // is the far end; this relies on each bundle having exactly two oriented end
                 // points.
@@ -473,7 +473,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 bundles.Add(b);
 
                 // get second end
-                List<OccOrientedControlPoint> tmp = org.GetSlavedOccsIs<OccOrientedControlPoint>(b);
+                List<OccOrientedControlPoint> tmp = org.GetSlavedOccsIs<OccOrientedControlPoint>(b).ToList();
                 tmp.Remove(ocp2_temp);
                 ocp2_temp = tmp[0];
             }

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
         /// <param name="sourcePointID">ID of the point to be converted</param>
         /// <param name="involveRenderables">Whether a new renderable is created for the converted point</param>
         /// <param name="removeLinkedOccs">Whether the occurrences slaved to the source point are removed</param>
-        public CmdD3DConvertPoint(FlexDesigner workspace, string sourcePointID, bool involveRenderables, bool removeLinkedOccs)
+        public CmdD3DConvertPoint(FlexDesigner workspace, string sourcePointID, bool involveRenderables, bool removeLinkedOccs = false)
             : base(workspace, null)
         {
             _srcPtID = sourcePointID;

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                     _newBundle.UpdateSurface(true);
 
                 // The new bundle is refreshed only after all points and relations are in place.
-                CmdD3DRouteBase.UpdateBundles(new[] { _newBundle });
+                CmdD3DRouteBase.UpdateBundles(_newBundle);
             }
         }
 
@@ -168,7 +168,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             // first run collect all data, no occs changed jet
             _convert = new CmdD3DConvertPoint<OccNonOrientedControlPoint, R3DNonOrientedControlPoint>(
-                _org as FlexDesigner, ep.ID);
+                _org as FlexDesigner, ep.ID, true);
             _convert.Execute();
 
             OccNonOrientedControlPoint oncp = _convert.PointTarget;
@@ -199,7 +199,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 }
                 else
                 {
-                    _newBundle.CreatePolycylinder(_bundles[0].Radius, _bundles[0].MinBendCoeficient, cps).CheckCPLines();
+                    _newBundle.CreatePolycylinder(_bundles[0].Radius, _bundles[0].MinBendCoeficient, cps, false).CheckCPLines();
                 }
             }
             foreach (var cyl in _bundles[1].GetSpecialRenderables())
@@ -217,10 +217,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 {
                     // Unrelated paths of the second bundle still take the first bundle's radius
                     // and bend coefficient.
-                    _newBundle.CreatePolycylinder(_bundles[0].Radius, _bundles[0].MinBendCoeficient, cps).CheckCPLines();
+                    _newBundle.CreatePolycylinder(_bundles[0].Radius, _bundles[0].MinBendCoeficient, cps, false).CheckCPLines();
                 }
             }
-            _newBundle.CreatePolycylinder(_bundles[0].Radius, _bundles[0].MinBendCoeficient, branch).CheckCPLines();
+            _newBundle.CreatePolycylinder(_bundles[0].Radius, _bundles[0].MinBendCoeficient, branch, false).CheckCPLines();
             _newBundle.SetRadiusAtPoint(oncp);
 
             // remove old occs
@@ -252,7 +252,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             if (_newBundle.SurfaceProtection != null)
                 _newBundle.UpdateSurface(true);
 
-            CmdD3DRouteBase.UpdateBundles(new[] { _newBundle });
+            CmdD3DRouteBase.UpdateBundles(_newBundle);
             // After this flag is cleared, Redo replays the stored state and never calls Create
             // again.
             _firstRun = false;

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             // The active session is fetched for its side effect only; the returned value is not
             // used afterwards.
-            var activeSession = GetActiveSession(); // Needed
+            GetActiveSession(); // Needed
 
             Redo();
 

@@ -100,7 +100,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
 			_op = CreateOp();
 
-			this.RegisterSelectHighlight(CanHighlightOcc);
+			this.RegisterSelectHighlight(CanHighlightOcc, null);
 
 			// A preselection may fill either end; only the first suitable item is taken, and the
 			// selection is always cleared so later clicks are not mixed with it.

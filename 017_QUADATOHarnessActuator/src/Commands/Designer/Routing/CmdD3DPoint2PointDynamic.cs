@@ -158,7 +158,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                                                                  .Select(cstr => new CmdOccSwapMasterInRelation(_organizer)
                                                                                                            .WithInput((BaseOccurrence)_srcPoint)
                                                                                                            .WithInput(cstr)
-                                                                                                           .AsSlaveCommand(destPart))
+                                                                                                           .WithInput(destPart).AsSlaveCommand())
                                                                 .ToList();
             }
             // Dimensions are captured before deletion, since the source's associations are gone

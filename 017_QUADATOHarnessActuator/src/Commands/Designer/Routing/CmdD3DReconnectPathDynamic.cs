@@ -356,6 +356,37 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
         }
 
         /// <summary>
+        /// Moves the control path's end from pointFrom to pointTo (no file held this overload):
+        /// the wire nodes on the old point or its pins go to the new point, the path and its
+        /// nested subparts index the new point in place of the old one and, with addRelations,
+        /// get their relation to it (undo and redo restore relations from snapshots). The old
+        /// point's centre comes back as center.
+        /// </summary>
+        private void ReconnectPath(OccControlPath path, R3DPolycylinderBendChecking rndPath, BaseOccurrence pointFrom, BaseOccurrence pointTo, out Point3 center, bool addRelations) {
+            foreach (var node in GetNodesToReconnect(pointFrom, path)) {
+                var oldPin = (node.GetConnectedPin(false) as BaseOccurrence) ?? pointFrom;
+                Designer.RemoveOccRelations(oldPin, node);
+                Designer.RemoveOccRelations(node.GetWire() as BaseOccurrence, oldPin);
+                if (addRelations) {
+                    OccNode.ConnectToPoint(Designer, node, pointTo);
+                }
+            }
+
+            center = (pointFrom as OccControlPoint)?.Center ?? Point3.Invalid;
+            foreach (var p in GetPaths(path).OfType<OccControlPath>()) {
+                if (!p.Indexer.ContainsPoint(pointFrom.ID)) continue;
+                p.Indexer.SwapCPID(pointFrom.ID, pointTo.ID);
+                Designer.RemoveOccRelations(p, pointFrom);
+                if (addRelations) {
+                    CreatePointRelation(p, pointTo);
+                }
+            }
+            if (pointTo is OccControlPoint cpTo) {
+                path.PointPositionUpdated(cpTo, Point3.Invalid);
+            }
+        }
+
+        /// <summary>
         /// The ReconnectFlatPath
         /// </summary>
         /// <param name="flatPath">The flatPath<see cref="OccFlatCable"/></param>

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Common.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

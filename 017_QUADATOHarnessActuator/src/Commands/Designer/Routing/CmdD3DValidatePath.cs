@@ -82,8 +82,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 		{
 			base.Redo();
 
-			OccControlPoint cpRem1 = SelfControler.FindInstance(_cp1ID) as OccControlPoint;
-			OccControlPoint cpRem2 = SelfControler.FindInstance(_cp2ID) as OccControlPoint;
+			OccControlPoint cpRem1 = SelfControler<BaseOccurrence>.FindInstance(_cp1ID) as OccControlPoint;
+			OccControlPoint cpRem2 = SelfControler<BaseOccurrence>.FindInstance(_cp2ID) as OccControlPoint;
 			if (_pathRnd == null)
 			{
 				_pathRnd = _pathOcc.CreatePolycylinder(cpRem1, cpRem2);

@@ -81,7 +81,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			CreateOperator();
 			SetUpOperator();
 			_oper.Items.Add(_specCompl);
-			_oper.Step = 1;
+			((OpD3DSelectBase_Pos<OccSpecialComponentBase>)_oper).Step = 1;
 		}
 
 		protected override void OnOperatorFinish()
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			if (_oper.Items.Count > 0)
 			{
 				_specCompl = _oper.Items[0];
-				_position = (Vector3)_oper.Position;
+				_position = (Vector3)((OpD3DSelectBase_Pos<OccSpecialComponentBase>)_oper).Position;
 			}
 			base.OnOperatorFinish();
 		}
@@ -236,7 +236,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			}
 			CmdD3DRouteBase.UpdateBundle(_merge.NewBundle);
 			// The radius is reset to half the library size; a size of 10 gives a radius of 5.
-			_specCompl.Radius = _specCompl.LibEntity.Size / 2f;
+			_specCompl.Radius = (float)_specCompl.LibEntity.Size.ValueHolder.NumVal / 2f;
 			RenderControl();
 		}
 

@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support {
                cmd.AddControlPointToPath(cp);
          }
          cmd.SetRoundAlgorithmRadius(cp);
-         cp.UpdateColorRadius();
+         cp.UpdateColorRadius(true);
          
          if (!cmd.UseWYSIWYG)
             return;
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support {
          if (!replaceLastPoint && lastPointLeadingPart == null)
          {
             cmd.SetAlpha(cp);
-            cp.SetVisibility(false);
+            cp.SetVisibility(false, this);
          }
 
          if (!is1stPoint)
@@ -122,7 +122,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support {
          cmd.UpdateLastPointSelectability();
          // is1stPoint is false here, so the recursion stops after one extra point.
          cmd.AddControlPoint(false, false, cp2);
-         cp2.SetVisibility(false);
+         cp2.SetVisibility(false, this);
       }
 
       /// <summary>

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.TerminalStrips
                 , "Occurrence_Strip"
                 , AddToTerminalStrip //callback
                 , Organizer //link between command and occurrence selector - only one Request/Occurrence - selector can be used per command
-                , OccurrenceRequest.CreateArgs(Organizer, fromDataBase: false, availableOnPreview: false, funSelPredicate: CanSelect)
+                , OccurrenceRequest.CreateArgs(Organizer, canSelect: CanSelect)
                 , null) // validator
             {
                 DescriptionLRSKey = CmdTSAddLrsDescription
@@ -141,7 +141,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.TerminalStrips
                 {
                     // When _changeTerminalProperties is false, the add keeps the terminal's own
                     // settings.
-                    var dynamicCommandItems = TerminalStrip.CreateAddTerminalOrPatternCmds(occToAdd, changeTerminalProperties: _changeTerminalProperties);
+                    var dynamicCommandItems = TerminalStrip.CreateAddTerminalOrPatternCmds(occToAdd, _changeTerminalProperties);
                     ExecuteDynamicCmdItemList(dynamicCommandItems);
                 }
             }

@@ -77,8 +77,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.TerminalStrips
                 , "Occurrence_Terminals"
                 , FillOccurrences //callback
                 , Organizer //link between command and occurrence selector - only one Request/Occurrence - selector can be used per command
-                , OccurrenceRequest.CreateArgs(Organizer, fromDataBase: true, availableOnPreview: false, funSelPredicate: occ => 
-                        (occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Pin_1) ||
+                , OccurrenceRequest.CreateArgs(Organizer, canSelect: occ => 
+                        (occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Pin) ||
                                 (occ is OccSupportPattern) )
                 , null); // validator
         }
@@ -122,7 +122,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.TerminalStrips
                 }
                 // When the cached strip is null, the occurrence is only taken off its current
                 // strip and no add is run.
-                var dynamicCommandItems = relation.Value?.CreateAddTerminalOrPatternCmds(relation.Key, changeTerminalProperties: _changeTerminalProperties);
+                var dynamicCommandItems = relation.Value?.CreateAddTerminalOrPatternCmds(relation.Key, _changeTerminalProperties);
                 ExecuteDynamicCmdItemList(dynamicCommandItems);
             }
 

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Dialog
 		public OpInputAsmComposition(ICommand requestor, LibPoolBase libPool, Composition composition, List<GUIDVerLinkEntry> linked)
 			: base(requestor)
 		{
-			_frmCompositions = new FrmLinkedParts(libPool)
+			_frmCompositions = new FrmLinkedParts((ProjectLibPool)libPool)
 			{
                 GuidVerLinkEntries = linked
             };

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Dialog
 		public OpInputLinkedParts(ICommand requestor, LibPoolBase libPool, IEnumerable<GUIDVerLinkEntry> linked)
 			: base(requestor)
 		{
-			_frmLinked = new FrmLinkedParts(libPool)
+			_frmLinked = new FrmLinkedParts((ProjectLibPool)libPool)
 			{
                 GuidVerLinkEntries = linked.ToList()
             };

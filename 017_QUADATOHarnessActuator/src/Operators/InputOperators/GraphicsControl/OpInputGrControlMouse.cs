@@ -1,3 +1,4 @@
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Graphics;
@@ -134,6 +135,11 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             }
             else
                 return EventResult.NOT_HANDLED;
+        }
+
+        private void LogMouseEvent(string direction, string button, FMouseEventArgs e)
+        {
+            BaseOperator.LogVerbose("Mouse{0} {1} at {2} in {3}".FormatMe(direction, button, e.WindowLoc, GetType().Name));
         }
 
         #region Overridable (no separated) methods

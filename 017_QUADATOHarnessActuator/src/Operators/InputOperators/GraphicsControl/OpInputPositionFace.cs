@@ -329,10 +329,10 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 
         protected List<ActionControlBase> CreateExposedActionList()
         {
-            var labelOffset = new ActionControlLabel(_actOffsetLbl, StudioLanguage.GetText(_category, "offset_Info"), "lblOffset");
+            var labelOffset = new ActionControlLabel(_actOffsetLbl, Singleton<LRS>.Instance[_category, "offset_Info"], "lblOffset");
             // The typed value is committed on Enter or when focus is lost; the 64 is passed to the
             // helper as given.
-            var valOffset = ActHelper.CreateTBox(_actOffsetVal, StudioLanguage.GetText(_category, "offset_Info"), "valOffset", TextBoxEvents.Enter | TextBoxEvents.Leave, 64);
+            var valOffset = ActHelper.CreateTBox(_actOffsetVal, Singleton<LRS>.Instance[_category, "offset_Info"], "valOffset", TextBoxEvents.Enter | TextBoxEvents.Leave, 64);
             return new List<ActionControlBase>
             { 
                 labelOffset,

@@ -1133,13 +1133,13 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         {
             var ls = new List<ActionControlBase>();
 
-            ls.Add(
+            ls.AddRange(
                 new Primitives.ActionControls.ActionControlLabel(_actOffsetLbl, _category, "lblOffset"),
                 this.ActHelper.CreateTBox(_actOffsetVal, _category, "valOffset", Primitives.ActionControls.TextBoxEvents.All, 64));
 
             if (this.AllowRotation)
             {
-                ls.Add(
+                ls.AddRange(
                     new Primitives.ActionControls.ActionControlLabel(_actAngLbl, _category, "lblAngle"),
                     this.ActHelper.CreateTBox(_actAngVal, _category, "valAngle", Primitives.ActionControls.TextBoxEvents.All, 64),
                     new Primitives.ActionControls.ActionControl_OK_Button(_actRotate, _category, "rot"),

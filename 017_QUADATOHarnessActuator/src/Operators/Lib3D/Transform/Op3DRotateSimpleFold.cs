@@ -103,7 +103,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
                     else if (flag == 2)
                     {
                         // The angle between the two grab vectors, with lAxis filled by the call.
-                        var angle =Math3D.GetAngleAndAxis(_ptLast - _origin, _ptNew - _origin, ref lAxis, Vector3.Invalid);
+                        var angle =(float)Math3D.GetAngleAndAxis(_ptLast - _origin, _ptNew - _origin, out lAxis, Vector3.Invalid);
                         
                         // Each side twists about its own direction, scaled by how closely that
                         // direction lines up with the drag axis; a direction perpendicular to the

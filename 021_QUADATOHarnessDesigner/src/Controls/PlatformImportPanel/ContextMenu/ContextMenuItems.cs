@@ -38,7 +38,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.ContextMenu
         /// Rows whose UserData is not a device view model are skipped. The result is lazy, so the
         /// grid selection is read only when it is enumerated.
         /// </summary>
-        public static IEnumerable<DeviceGridViewModelBase> GetSelectedViewModels(FlexFlexGrid flexGrid)
+        public static IEnumerable<DeviceGridViewModelBase> GetSelectedViewModels(this FlexFlexGrid flexGrid)
         {
             var selectedRows = flexGrid.Rows.Selected;
             for (var i = 0; i < selectedRows.Count; i++)

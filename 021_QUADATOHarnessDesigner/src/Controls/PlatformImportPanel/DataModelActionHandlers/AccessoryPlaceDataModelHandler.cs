@@ -142,7 +142,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
 
             bool isGenericAccessoryOnCable = (occType == OCC_TYPE.wCABLE || occType == OCC_TYPE.wWIRE) && isGenericAccessory;
 
-            bool isAccesoryJunction = occType == OCC_TYPE.JUNCTION &&
+            bool isAccesoryJunction = occType == OCC_TYPE.wSPLICE &&
                 category.IsInCategoryGroup(CategoryType.JunctionAccessory);
 
             bool isAttachmentOnNode = (occType == OCC_TYPE.wCONNECTOR || occType == OCC_TYPE.wWIRE_TERMINAL || occType == OCC_TYPE.wSPLICE) &&

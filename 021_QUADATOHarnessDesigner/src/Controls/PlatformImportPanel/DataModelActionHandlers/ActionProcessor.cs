@@ -302,7 +302,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             foreach (var lc in all.Where(lc => lc.Model is ConnectionLine))
             {
                 var wl = (ConnectionLine) lc.Model;
-                var wEnds = wl.GetWireEnds(_dataSearcher);
+                var wEnds = PlatformSearchHelper.GetWireEnds(wl, _dataSearcher);
                 if (wEnds.IsValidOrOneSideOnCable())
                 {
                     if (!wl.IsCableConnection)
@@ -321,7 +321,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                 // that are neither ignored nor marked for deletion.
                 if (_dataSearcher.FindOccurrence(cable) == null)
                 {
-                    var cableCons = cable.ChildrenWires.Select(wLine => Tuple.Create(wLine.GetActionHandlerData(DataModelActionType.Place), wLine.GetWireEnds(_dataSearcher)))
+                    var cableCons = cable.ChildrenWires.Select(wLine => Tuple.Create(wLine.GetActionHandlerData(DataModelActionType.Place), PlatformSearchHelper.GetWireEnds(wLine, _dataSearcher)))
                         .Where(t => IsValidWireActionHandler(t.Item1)).ToArray();
                     var wires = cableCons.Select(t => t.Item2).Where(we => we.State != WireEndsState.NotValid).ToList();
 
@@ -330,7 +330,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                     // are queued.
                     if (!wires.Any(we => we.SourceConnectablePart == null || we.TargetConnectablePart == null))
                     {
-                        var pos = wires.GetCablePosition(_org, false);
+                        var pos = PlatformSearchHelper.GetCablePosition(wires, _org, false);
                         if (pos.Item1.IsValid() && pos.Item2.IsValid())
                         {
                             var placeDataSource = cable.GetActionHandlerData(DataModelActionType.Place);

@@ -105,7 +105,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                         IgnoreMappedConnectors = true
                     };
                 }
-                return new CmdD3DPlaceCableForkedAHDynamic(_org, cable, _sourcePoint, _targetPoint, LinkType.ART_RAPID, model.GetName());
+                return new CmdD3DPlaceCableForkedAHDynamic(_org, cable, _sourcePoint, _targetPoint, LinkType.None, model.GetName());
             }
 
             if (cableBase is FlatCable)
@@ -126,10 +126,10 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
 
                 if (isRapid)
                 {
-                    return new CmdD3DPlaceRpFlatCableDynamic(_org, flatCable, _sourcePoint, _targetPoint, LinkType.ART_RAPID, model.GetName(), flatCableLine, _dataSearcher);
+                    return new CmdD3DPlaceRpFlatCableDynamic(_org, flatCable, _sourcePoint, _targetPoint, LinkType.None, model.GetName(), flatCableLine, _dataSearcher);
                 }
 
-                return new CmdD3DPlaceFlatCableDynamic(_org, flatCable, _sourcePoint, _targetPoint, LinkType.ART_RAPID, model.GetName(), flatCableLine, _dataSearcher);
+                return new CmdD3DPlaceFlatCableDynamic(_org, flatCable, _sourcePoint, _targetPoint, LinkType.None, model.GetName(), flatCableLine, _dataSearcher);
             }
 
             return null;
@@ -168,7 +168,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                 // Wires without a name get no latent wire.
                 foreach (ConnectionLine conLine in cable.ChildrenWires.Where(w => ((ObjectLine) w).P8Name.IsNotNullOrEmpty()))
                 {
-                    Command latent = new CmdD3DCreateRPLatentWire(_org, occCable.GetTopCableEntity()) {Wirename = conLine.P8Name};
+                    Command latent = new CmdD3DCreateRPLatentWire(_org, occCable.GetTopCableEntity(), 1) {Wirename = conLine.P8Name};
                     AddInnerCommand(latent, false);
                 }
             }

@@ -113,7 +113,7 @@ public class ConnectablePartPlaceDataModelHandler(FlexDesigner org, PlatformData
         else if (specialCmd != null && IsItemInImportedLayoutSpaces(importFunction))
         {
             //command does not support recorder commands
-            specialCmd.SetPosRot(importFunction.TransformationTerminal.Translation, importFunction.TransformationTerminal.Rotation);
+            specialCmd.SetPosRot(importFunction.TransformationTerminal.Translation, importFunction.TransformationTerminal.Rotation, null, null);
         }
 
         return cmd;
@@ -213,7 +213,7 @@ public class ConnectablePartPlaceDataModelHandler(FlexDesigner org, PlatformData
         {
             // New pins are attached to ParentOfPins, which may be a different object from the
             // carrier.
-            innerCmd = new CmdD3DCreateRPVirtualPin(_org, occAsPinCarrier.ParentOfPins)
+            innerCmd = new CmdD3DCreateRPVirtualPin(_org, occAsPinCarrier.ParentOfPins, kvp.Key.Count)
             {
                 PinNames = kvp.Key
             };

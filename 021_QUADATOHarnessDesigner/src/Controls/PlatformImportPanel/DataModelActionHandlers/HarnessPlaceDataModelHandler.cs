@@ -18,7 +18,7 @@ public class HarnessPlaceDataModelHandler(FlexDesigner org, PlatformDataSearcher
     /// </summary>
     protected override Command GetCommand(BaseLine model, ProjectImportSettings settings)
     {
-        return new CmdD3DPlaceHarness(_org);
+        return new CmdD3DPlaceHarness(_org, null);
     }
 
     protected override void CreateAdditionalCommandsAfterExecute(Command cmd, BaseLine model)

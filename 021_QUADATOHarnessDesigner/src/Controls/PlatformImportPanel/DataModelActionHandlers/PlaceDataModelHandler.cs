@@ -90,19 +90,19 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             switch (importType)
             {
                 case ImportType.Splice:
-                    outCmd = new CmdD3DPlaceRPSplice(org);
+                    outCmd = new CmdD3DPlaceRPSplice(org, new Core.Common.BookmarkList());
                     break;
                 case ImportType.Fuse:
-                    outCmd = new CmdD3DPlaceRPFuse(org);
+                    outCmd = new CmdD3DPlaceRPFuse(org, new Core.Common.BookmarkList());
                     break;
                 case ImportType.LightSource:
-                    outCmd = new CmdD3DPlaceRPLight(org);
+                    outCmd = new CmdD3DPlaceRPLight(org, new Core.Common.BookmarkList());
                     break;
                 case ImportType.Resistor:
-                    outCmd = new CmdD3DPlaceRPResistor(org);
+                    outCmd = new CmdD3DPlaceRPResistor(org, new Core.Common.BookmarkList());
                     break;
                 case ImportType.Capacitor:
-                    outCmd = new CmdD3DPlaceRPCapacitor(org);
+                    outCmd = new CmdD3DPlaceRPCapacitor(org, new Core.Common.BookmarkList());
                     break;
                 case ImportType.FunctionalConnector:
                 case ImportType.FunctionalFeeder:
@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             }
             else
             {
-                linkType = LinkType.ExistingAsCentrala;
+                linkType = LinkType.None;
                 showLinkDialog = !Autoplacing;
             }
             // An explicit forcedShowDialog wins over both branches, while a null keeps the
@@ -165,10 +165,10 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             }
             else if (command is IPositionPlace ip)
             {
-                ip.SetPosRot(linkType: linkType, showDialog: showLinkDialog);
+                ip.SetPosRot(null, null, linkType, showLinkDialog);
             } else
             {
-                "dev.beta".Fail("SetLinkedBehavior: Unknown command type for setting linked behaviour type.");
+                RedPillMod.Fail("dev.beta", "SetLinkedBehavior: Unknown command type for setting linked behaviour type.");
             }
         }
         /// <summary>
@@ -195,7 +195,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             // a failed placement.
             if (occ == null || model == null) return;
             OccurrenceUpdater oUpdater = new OccurrenceUpdater(occ, model, _dataSearcher);
-            foreach (Command updateProp in oUpdater.GetUpdateCommands())
+            foreach (Command updateProp in oUpdater.GetUpdateCommands(false))
             {
                 AddInnerCommand(updateProp);
             }
@@ -238,11 +238,11 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                     // enclosure's delta transform; otherwise the raw translation is applied.
                     Matrix4 m = Matrix4.FromTransform(toPosition.Value, occToMove.Transform.Matrix.Rotation, occToMove.Scale);
                     Matrix4Transform mTransform = new Matrix4Transform(enclosure.DeltaTransform * m);
-                    cmd = new CmdD3DTransform(_org, occToMove, mTransform);
+                    cmd = new CmdD3DTransform(_org, occToMove, mTransform, false);
                 }
                 else
                 {
-                    cmd = new CmdD3DTransform(_org, occToMove, toPosition.Value);
+                    cmd = new CmdD3DTransform(_org, occToMove, toPosition.Value, TransformTypeDesigner.Translation, false);
                 }
             }
 

@@ -43,13 +43,13 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             // already sits on the connected target.
             if (sourceConnectedCp != null && requiredSourceConnectedCp != null)
                 if (endPairs.WireEndsEquality == WireEndsPairs.EndsEquality.None ||
-                    endPairs.WireEndsEquality == WireEndsPairs.EndsEquality.RequiredSourceToConnectedTarget)
+                    endPairs.WireEndsEquality == WireEndsPairs.EndsEquality.Source)
                     reconnectList.Add(new ReconnectData(wire, sourceConnectedCp, requiredSourceConnectedCp));
             // The target end moves only when no ends already match, or when the required source
             // already sits on the required target.
             if (targetConnectedCp != null && requiredTargetConnectedCp != null)
                 if (endPairs.WireEndsEquality == WireEndsPairs.EndsEquality.None ||
-                    endPairs.WireEndsEquality == WireEndsPairs.EndsEquality.RequiredSourceToRequiredTarget)
+                    endPairs.WireEndsEquality == WireEndsPairs.EndsEquality.Target)
                     reconnectList.Add(new ReconnectData(wire, targetConnectedCp, requiredTargetConnectedCp));
             // A single move needs no swap check or multi-command wrapper.
             if (reconnectList.Count == 1)

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             var terminalStripDt = terminalStripFunction.FullDt;
             // The strip is looked up by its full designation; an existing strip receives the
             // terminal, otherwise a new strip is placed around it.
-            if (_org.GetOccurrenceByName(terminalStripDt) is OccTerminalStrip occTerminalStrip)
+            if (_org.GetOccurrenceByName(terminalStripDt, typeof(OccTerminalStrip)) is OccTerminalStrip occTerminalStrip)
             {
                 var addTerminalStripCmd = new CmdD3DAddToTerminalStripR(_org, false)
                                               .WithInput<CmdD3DAddToTerminalStripR>(occTerminal)

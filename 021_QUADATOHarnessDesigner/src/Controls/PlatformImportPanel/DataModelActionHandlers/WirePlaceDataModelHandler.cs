@@ -85,7 +85,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             }
 
             // Pins may be null when HasWireValidEnds accepted two-edge wires.
-            return new CmdD3DPlaceWireDynamic(_org, entity, wireEnds.SourceOccPin, wireEnds.TargetOccPin, sourceCp, targetCp, LinkType.ExistingAsCentrala);
+            return new CmdD3DPlaceWireDynamic(_org, entity, wireEnds.SourceOccPin, wireEnds.TargetOccPin, sourceCp, targetCp, LinkType.None);
         }
         
         /// <summary>
@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                 return new CmdD3DConnectShieldWiresMulti(_org, shield, sourcePin, targetPin, sourceCp, targetCp); 
             }
                      
-           return new CmdD3DLatentWireActivateDynamic(_org, wire, wireEnds.SourceOccPin, sourceCp, wireEnds.TargetOccPin, targetCp);
+           return new CmdD3DLatentWireActivateDynamic(_org, wire, wireEnds.SourceOccPin, sourceCp, wireEnds.TargetOccPin, targetCp, true);
         }
 
         /// <summary>

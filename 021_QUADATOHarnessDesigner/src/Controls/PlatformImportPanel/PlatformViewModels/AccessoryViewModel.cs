@@ -107,6 +107,21 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
         }
 
         /// <summary>
+        /// Whether the library holds a part of this accessory's part number (and variant) in one of the given
+        /// categories. Written for issue 20: no file of the first commit holds it.
+        /// </summary>
+        private bool IsAccessoryInCategories(CategoryType[] categories)
+        {
+            var line = DataModel as ArticleLine;
+            var partNumber = line?.GetName();
+            if (string.IsNullOrEmpty(partNumber))
+            {
+                return false;
+            }
+            return !ProjectLibPool.GetGVByPartNumberCat(partNumber, line.GetPartVariant() ?? string.Empty, false, true, categories).isEmpty();
+        }
+
+        /// <summary>
         /// FalseAlways and TrueAlways overwrite the data model's setting. Toggleable leaves
         /// the data model's value as it is and only sets the view flag.
         /// </summary>

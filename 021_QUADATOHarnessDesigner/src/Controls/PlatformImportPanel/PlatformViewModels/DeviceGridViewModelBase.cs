@@ -456,6 +456,15 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
         }
 
         /// <summary>
+        /// Raises the change of each named property, for the panel that redraws a row (its expander, style and
+        /// icon). Written for issue 20: no file of the first commit holds it.
+        /// </summary>
+        public void RaisePropertiesChanged(string[] propertyNames)
+        {
+            OnPropertiesChanged(propertyNames);
+        }
+
+        /// <summary>
         /// Relays the flag changes that block placing as one BlockingForPlace notification.
         /// </summary>
         protected void FlagsOnPropertyChanged(object sender, PropertyChangedEventArgs e)

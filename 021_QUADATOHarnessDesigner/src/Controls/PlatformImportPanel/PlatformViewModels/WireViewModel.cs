@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
 
     			// Works for a plain wire or a shield wire; if neither matches, null is passed on
     			// and a null result leaves ForReconnect false.
-    			var pairs = ConnectionModel.GetWireEndPairs(wire, searcher);
+    			var pairs = PlatformSearchHelper.GetWireEndPairs(ConnectionModel, wire, searcher);
 
     			Flags.ForReconnect = pairs?.IsForReconnect() ?? false;
     		}
@@ -160,7 +160,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
     			WireViewModelFlags flags = (WireViewModelFlags)Flags;
     			flags.ClearFlags();
     			var connection = ConnectionModel;
-    			var endsResult = connection.GetWireEnds(searcher);
+    			var endsResult = PlatformSearchHelper.GetWireEnds(connection, searcher);
 
     			if (endsResult.State == WireEndsState.MissingConnectableEnds)
     			{

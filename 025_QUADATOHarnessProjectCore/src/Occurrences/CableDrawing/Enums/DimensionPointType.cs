@@ -8,6 +8,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums
         Center,
         Left,
         Right,
-        DimensionPoint
+        DimensionPoint,
+        /// <summary>No picked point (an occurrence taken from the selection); appended for 017's dimensioning request.</summary>
+        FreeText
     }
 }

@@ -177,7 +177,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
             // The tube radius is half the default bundle diameter and is separate from the
             // construction radius passed in.
-            pathOcc.CreatePolycylinder((float)Designer.Settings.DefaultBundleDiameter.NumVal * 0.5f, 0, points);
+            pathOcc.CreatePolycylinder((float)Designer.Settings.DefaultBundleDiameter.NumVal * 0.5f, 0, points, false);
 
             pathOcc.Algorithm = pathOcc.GetAlgorithmByOrganizer();
             pathOcc.Radius_Construction = radius;

@@ -1,0 +1,50 @@
+using System.Drawing;
+using System.Windows.Forms;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.LrsSystem;
+using QUADATO.Harness.Core.EPIS.StructuredBOM;
+using QUADATO.Harness.Primitives.Forms;
+using QUADATO.Harness.ProjectCore;
+
+namespace QUADATO.Harness.Actuator.Forms
+{
+    /// <summary>
+    /// Settings of a structured BOM export (written for the build: CmdExportStructuredBomR and StudioApp open it before the export, and no file of
+    /// the first commit holds it): the config's criterion, sums, group output and names in a property grid. The config
+    /// is edited in place; Cancel puts back what it held before (StructuredBOMConfig.Restore). Config is the result.
+    /// </summary>
+    public class StructuredBOMSettings : FlexForm
+    {
+        private readonly StructuredBOMConfig _backup;
+
+        public StructuredBOMSettings(FlexProject project, StructuredBOMConfig config)
+        {
+            Config = config;
+            _backup = (StructuredBOMConfig)config.Clone();
+            Text = Singleton<LRS>.Instance["Studio", "StructuredBOMSettings", "Structured BOM"] + (project != null ? " - " + project.Name : string.Empty);
+            StartPosition = FormStartPosition.CenterParent;
+            ShowInTaskbar = false;
+            ClientSize = new Size(460, 420);
+
+            var grid = new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = config, ToolbarVisible = false };
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+            var btnCancel = new Button { Text = Singleton<LRS>.Instance["Studio", "Cancel", "Cancel"], DialogResult = DialogResult.Cancel };
+            var btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK };
+            buttons.Controls.Add(btnCancel);
+            buttons.Controls.Add(btnOk);
+            AcceptButton = btnOk;
+            CancelButton = btnCancel;
+            Controls.Add(grid);
+            Controls.Add(buttons);
+        }
+
+        public StructuredBOMConfig Config { get; }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (DialogResult != DialogResult.OK)
+                Config.Restore(_backup);
+            base.OnFormClosed(e);
+        }
+    }
+}

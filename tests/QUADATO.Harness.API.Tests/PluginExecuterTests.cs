@@ -1,0 +1,75 @@
+using System;
+using System.CodeDom.Compiler;
+using System.IO;
+using System.Linq;
+using Microsoft.CSharp;
+using QUADATO.Harness.API.Exceptions;
+using QUADATO.Harness.API.Plugins;
+using QUADATO.Harness.API.Plugins.Core;
+using QUADATO.Harness.Common.Interfaces.Plugins;
+using QUADATO.Harness.Common.IoC;
+using Xunit;
+
+namespace QUADATO.Harness.API.Tests
+{
+    // The plug-in job as the program runs it: the loader loads a plug-in assembly, the plug-in button runs it
+    // through the IPluginExecuter the program finds by its [IoCRegister]. The licence stand-in refuses the API
+    // licence, so the run stops there and the plug-in's code does not run.
+    public class PluginExecuterTests
+    {
+        private const string PluginSource = @"
+using System;
+using System.Drawing;
+using QUADATO.Harness.API.Plugins.Core;
+
+namespace TestPlugins
+{
+    public class MarkingPlugin : IHpDPluginInfo
+    {
+        public string Name { get { return ""Marker""; } }
+        public Version Version { get { return new Version(1, 0); } }
+        public HpDModule Module { get { return HpDModule.Studio; } }
+        public string ToolbarText { get { return ""Mark""; } }
+        public string ToolbarTooltip { get { return null; } }
+        public Image ToolbarIcon { get { return null; } }
+        public void Init() { }
+        public void Execute() { AppDomain.CurrentDomain.SetData(""MarkingPlugin.Execute"", true); }
+        public void Terminate() { }
+    }
+}";
+
+        private static string BuildPlugin()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "QHApiTests_plugin_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string output = Path.Combine(dir, "MarkingPlugin.dll");
+            var parameters = new CompilerParameters { GenerateInMemory = false, OutputAssembly = output };
+            parameters.ReferencedAssemblies.Add("System.dll");
+            parameters.ReferencedAssemblies.Add("System.Drawing.dll");
+            parameters.ReferencedAssemblies.Add(typeof(IHpDPluginInfo).Assembly.Location);
+            using (var provider = new CSharpCodeProvider())
+            {
+                CompilerResults results = provider.CompileAssemblyFromSource(parameters, PluginSource);
+                Assert.False(results.Errors.HasErrors, string.Join(Environment.NewLine, results.Errors.Cast<CompilerError>().Select(e => e.ToString())));
+            }
+            return output;
+        }
+
+        [Fact]
+        public void PluginRunIsRefusedWithoutApiLicence()
+        {
+            foreach (Type t in typeof(PluginLoader).Assembly.GetTypes().Concat(typeof(PluginExecuter).Assembly.GetTypes()))
+                SimpleIoCContainer.TryRegisterType(t);
+            string path = BuildPlugin();
+            var loader = SimpleIoCContainer.GetInstance<IPluginLoader>();
+            Assert.True(loader.LoadPath(path, InitMethod.Init, null));
+            IHpDPluginInfo plugin = loader.GetInitializedPlugins(HpDModule.Studio)[Path.GetFullPath(path)].Single();
+
+            var executer = SimpleIoCContainer.GetInstance<IPluginExecuter>();
+            Assert.IsType<PluginExecuter>(executer);
+            Assert.Throws<LicensingErrorException>(() => executer.ExecutePlugin(plugin));
+
+            Assert.Null(AppDomain.CurrentDomain.GetData("MarkingPlugin.Execute"));
+        }
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using QUADATO.Harness.Common.IoC;
+using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.Library;
+using QUADATO.Harness.Core.Library.Interfaces;
+using QUADATO.Harness.StdProviders.Storage;
+using QUADATO.Harness.StdProviders.XML;
+using Xunit;
+
+namespace QUADATO.Harness.AppCore.Tests
+{
+    /// <summary>
+    /// A library part (with its stored chunk) exported from the current library into a package by
+    /// LibraryPartExporter and imported from that package into another library by
+    /// LibraryPartImporter, the library screens' export/import.
+    /// </summary>
+    public class LibraryPartExportImportTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "QHAppCoreLib_" + Guid.NewGuid().ToString("N"));
+
+        public LibraryPartExportImportTests()
+        {
+            // The article-import mode: parts are made without stamping the running licence into them.
+            GenericPart.TransferMode = true;
+            Directory.CreateDirectory(_dir);
+            // As the program's assembly loading does, the [IoCRegister] types are registered: AppCore's
+            // (the importer's upgrade manager) and the memory library the importer copies chunks into.
+            foreach (Type t in typeof(LibraryPartImporter).Assembly.GetTypes())
+                SimpleIoCContainer.TryRegisterType(t);
+            SimpleIoCContainer.TryRegisterType(typeof(MemoryLibraryProvider));
+        }
+
+        public void Dispose()
+        {
+            LibrarySystem.ClearLibraryProvider_NoEvents();
+            Directory.Delete(_dir, true);
+        }
+
+        /// <summary>Makes the library at name.hxlib the program's current library, as the library screen does.</summary>
+        private ILibraryProvider Open(string name)
+        {
+            var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME) { Description = name };
+            cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = Path.Combine(_dir, name + ".hxlib");
+            LibrarySystem.ChangeLibraryProvider(cn);
+            return LibrarySystem.ProviderWrite;
+        }
+
+        [Fact]
+        public void PartExportedToAPackageIsImportedWithItsChunkIntoAnotherLibrary()
+        {
+            var category = new Category("Connectors", CategoryType.Connector);
+            var part = new GenericPart(Guid.NewGuid().ToString("N"), new PartVersion(1, 0, 0).ToInt())
+            {
+                Name = "X-100", Variant = "", Category = category, Tags = new StringList()
+            };
+            byte[] geometry = Enumerable.Range(0, 300).Select(i => (byte)i).ToArray();
+            string package = Path.Combine(_dir, "export.hxpkg");
+
+            var source = Open("source");
+            source.RegisterCategory(category);
+            source.RegisterPart(part);
+            var storage = source.GetStorageReadWrite();
+            int fid = storage.StorageOpenWrite(part.GuidVer);
+            storage.StorageSaveImmediately(fid, "3D", geometry);
+            storage.StorageClose(fid, true);
+            var exporter = new LibraryPartExporter(source, package);
+            exporter.Init();
+            exporter.Export(part);
+            exporter.SaveAndClose();
+
+            var target = Open("target");
+            var imported = new List<Tuple<string, string>>();
+            var failed = new List<ImportFailEntry>();
+            using (var importer = new LibraryPartImporter(package, target))
+                importer.Import(imported, failed);
+
+            Assert.Empty(failed);
+            Assert.Equal("X-100", target.GetPart(part.GuidVer).Name);
+            int rfid = target.StorageRead.StorageOpenRead(part.GuidVer);
+            Assert.Equal(geometry, target.StorageRead.StorageGetDataBuffer(rfid, "3D"));
+            target.StorageRead.StorageClose(rfid, false);
+        }
+    }
+}

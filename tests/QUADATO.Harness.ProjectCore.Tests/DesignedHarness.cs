@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.Core.LibEntities.Enums;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Organization.Designer;
+using QUADATO.Harness.ProjectCore.Organization.Support;
+
+namespace QUADATO.Harness.ProjectCore.Tests
+{
+    /// <summary>
+    /// A project whose designer holds a harness as the program's placing commands leave it: two
+    /// rapid-prototype connectors of two pins placed from the project's library pool (OccFactory), and a
+    /// rapid-prototype wire from a pin of the first to a pin of the second, all in the harness. The
+    /// designer is created by the project and opened (read) before placing, as the program opens a
+    /// document before editing it (and keeps it open).
+    /// </summary>
+    internal sealed class DesignedHarness : IDisposable
+    {
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "h025dh_" + Guid.NewGuid().ToString("N"));
+        public FlexProject Project;
+        public FlexVariant Variant;
+        public FlexWorkspace Designer;
+        public OccHarness Harness;
+        public OccConnector X1, X2;
+        public OccWire Wire;
+
+        /// <summary>
+        /// The studio registers its tree-view icon provider (021's OccurrenceIconProvider, out of the build
+        /// with the designer's screens) at start; derivations ask it for each occurrence's icon. Here the
+        /// host's part: one icon for all.
+        /// </summary>
+        private sealed class HostIcons : IOccurrenceIconProvider
+        {
+            public int GetTreeViewIconIndex(QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ) => 0;
+            public int GetInvalidIconIndex() => 0;
+        }
+
+        static DesignedHarness()
+        {
+            QUADATO.Harness.Common.IoC.SimpleIoCContainer.Register(typeof(IOccurrenceIconProvider), QUADATO.Harness.Common.IoC.LifeDefinition.Singleton, () => new HostIcons(), null);
+        }
+
+        public DesignedHarness()
+        {
+            Project = FlexProject.CreateProject(Dir, "PH", null);
+            Variant = Project.CreateVariant("V");
+            Designer = Project.CreateWorkspace("WS", Variant);
+            // The program opens a designer into its view (here the graphics layer's empty control).
+            Designer.CurrentView = new QUADATO.Harness.Graphics.GraphicsControls.EmptyGraphicsControl { LoadingContext = Designer.LoadingContext };
+            Designer.Read(DataReaderRequest.Full);
+            Designer.IsOpened = true;
+
+            Harness = new OccHarness(Designer) { Name = "H1" };
+            Designer.AddOccurrence(Harness);
+
+            var def = new RPConnectorDefinition { PinNamePrefix = "P" };
+            def.PinCount.ValueHolder.NumVal = 2;
+            var part = Project.LibraryPool.GetEntityRPConnector(def, ConnectableObjectType.Connector);
+            var c1 = PlaceConnector(part);
+            var c2 = PlaceConnector(part);
+            X1 = (OccConnector)c1.Occurrence;
+            X2 = (OccConnector)c2.Occurrence;
+
+            var wireDef = new RPWireDefinition();
+            var wirePart = Project.LibraryPool.GetEntityRPWire(wireDef);
+            var sw = (SortedOccsCableSubpart)Project.OccurrenceFactory.CreateOccurrenceFromLibrary(wirePart, Designer, false, LinkType.None, false, null, false, out _);
+            Wire = (OccWire)sw.Occurrence;
+            // A wire is drawn through the connectors' super pins and tied to one pin inside each.
+            var pin1 = (IOccPin)c1.Superpins.Single().Pins.First().Occurrence;
+            var pin2 = (IOccPin)c2.Superpins.Single().Pins.First().Occurrence;
+            Wire.InitColor(false);
+            Wire.CreateRoot(Designer.CurrentView.Scene);
+            Wire.CreatePolycylinder(Wire.Radius, 0f, false, (OccPin)c1.Superpins.Single().Occurrence, (OccPin)c2.Superpins.Single().Occurrence);
+            // Until Graphics' tubes register themselves when built (asked in gaps-graphics.txt).
+            foreach (var tube in Wire.GetSpecialRenderables()) ((QUADATO.Harness.Graphics.Renderables.Common.BaseRenderable_New)tube).Register();
+
+            var rc = new RelationsContructor(Designer, true);
+            rc.BeginUpdate();
+            rc.SetupControlPath(sw);
+            rc.SetupCableSubpart(sw);
+            rc.ConnectWireToPin(Wire, pin1, sw.StartNode.Occurrence as OccNode);
+            rc.ConnectWireToPin(Wire, pin2, sw.EndNode.Occurrence as OccNode);
+            rc.EndUpdate();
+            Wire.SetStartEndVectors(true);
+
+            Harness.AddOccurrencesToHarness(X1, X2, Wire);
+        }
+
+        private SortedOccsConnector PlaceConnector(QUADATO.Harness.Core.LibEntities.LibEntity part)
+        {
+            var sorted = (SortedOccsConnector)Project.OccurrenceFactory.CreateOccurrenceFromLibrary(part, Designer, false, LinkType.None, false, null, false, out _);
+            var rc = new RelationsContructor(Designer, false);
+            rc.BeginUpdate();
+            rc.SetupConnector(sorted);
+            rc.EndUpdate();
+            return sorted;
+        }
+
+        public void Dispose()
+        {
+            FlexProject.CurrentProject = null;
+            try { Directory.Delete(Dir, true); } catch { }
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System.IO;
+using QUADATO.Harness.ProjectCore.Reports.WireCuttingReport;
+using Xunit;
+
+namespace QUADATO.Harness.ProjectCore.Tests
+{
+    /// <summary>
+    /// Wire-cutting export: the machine configuration is read the way the export wizard reads its
+    /// templates (WCRConfig.LoadFromXML, checked against the configuration schema, turned into the
+    /// export settings by the machine's adapter). The machines are licensed options: the wizard refuses
+    /// the export without a licence (the licence stand-in grants none), so the test starts behind that check.
+    /// </summary>
+    public class WireCuttingExportTests
+    {
+        private const string CadCabelConfig = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<WireCuttingConfig xmlns=""http://HarnessProD.quadato.eu"">
+  <CadCabel>
+    <Units><Length>MM</Length><Diameter>MM</Diameter><CrossSection>MM2</CrossSection>
+      <ValidDigitsLength>1</ValidDigitsLength><ValidDigitsDiameter>2</ValidDigitsDiameter>
+      <ValidDigitsStrippingLength>1</ValidDigitsStrippingLength><ValidDigitsCrossSection>2</ValidDigitsCrossSection></Units>
+    <SortingOptions><Property Order=""1"" Name=""WireName"" /></SortingOptions>
+    <Limits><MinWireLength>0</MinWireLength><MaxWireLength>100000</MaxWireLength><MaxCrossSection>100</MaxCrossSection></Limits>
+    <EndTreatmentDefinition><NotDefined>0</NotDefined><Cut>1</Cut><Strip>2</Strip><Crimp>3</Crimp><Custom>4</Custom></EndTreatmentDefinition>
+    <Mapping>
+      <WireName><Property Order=""1"" Name=""WireName"" /></WireName>
+      <TerminalNameStart /><TerminalNameEnd />
+      <PlantStart /><LocationStart /><DeviceStart><Property Order=""1"" Name=""ConnectorFrom"" /></DeviceStart>
+      <PinStart><Property Order=""1"" Name=""PinFrom"" /></PinStart><DirectionStart />
+      <PlantEnd /><LocationEnd /><DeviceEnd><Property Order=""1"" Name=""ConnectorTo"" /></DeviceEnd>
+      <PinEnd><Property Order=""1"" Name=""PinTo"" /></PinEnd><DirectionEnd />
+      <CableCode /><BundleID /><WireType /><InternalID />
+    </Mapping>
+    <FileName><Text Order=""1"" Value=""cut"" /></FileName>
+  </CadCabel>
+</WireCuttingConfig>";
+
+        [Fact]
+        public void MachineTemplateIsReadAndCheckedAgainstTheSchema()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "h025wcr_" + System.Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                File.WriteAllText(path, CadCabelConfig);
+                var config = WCRConfig.LoadFromXML(path);
+
+                Assert.Equal(WCRMachineType.CadCabel, config.MachineType);
+                Assert.Equal(100000f, config.LimitsOptions.MaximalLength);
+                Assert.Equal(new[] { "WireName" }, config.SortingOptions.SortByProperty);
+                Assert.Equal("2", config.GetEndTreatmentVal(QUADATO.Harness.ProjectCore.Reports.WireCuttingReport.ObjectModel.EndTreatment.Strip));
+
+                // A template that breaks the schema (a limit that is no number) is refused.
+                File.WriteAllText(path, CadCabelConfig.Replace("<MaxCrossSection>100<", "<MaxCrossSection>many<"));
+                Assert.Null(WCRConfig.LoadFromXML(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
