@@ -312,6 +312,11 @@ namespace QUADATO.Harness.ProjectCore
         CoatingLengthWithMaterial = 3,
         /// <summary>Get wire name.</summary>
         WireName = 4,
+        // Appended for 019's fan-out editors, which name them:
+        /// <summary>No inner note.</summary>
+        None = 5,
+        /// <summary>Get the wire's signal type.</summary>
+        SignalType = 6,
     }
 
     /// <summary>
@@ -334,6 +339,9 @@ namespace QUADATO.Harness.ProjectCore
         fopWireName = 5,
         /// <summary>Unknown fanout type.</summary>
         [EnumDisplay(false)]
-        Unknown = 6
+        Unknown = 6,
+        // Appended for 019's fan-out editors, which name it:
+        /// <summary>Signal type and wire name note.</summary>
+        SignalTypeAndWireName = 7
     }
 }

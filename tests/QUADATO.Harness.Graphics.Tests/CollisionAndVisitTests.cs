@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
+using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Lists;
 using Xunit;
@@ -49,6 +50,21 @@ namespace QUADATO.Harness.Graphics.Tests
             });
 
             Assert.Equal(new IRenderable[] { kept, other, otherChild }, visited);
+        }
+
+        [Fact]
+        public void WireSkipsSegmentsNotPlacedYet()
+        {
+            var wire = new R2DWire(null, 1f, null, default(MathLib.Styling.LPattern), MathLib.Styling.FlexColor.Black, false);
+            wire.UpdateSegments(new List<WSegmentInfo>
+            {
+                new WSegmentInfo(true, Point3.Zero, new Point3(3f, 0f, 0f), 3f, 1f),
+                null
+            });
+            wire.SetSegmentVisibility(1, false);
+
+            Assert.Equal(3f, wire.Length);
+            Assert.Single(wire.Node.Geometries);
         }
     }
 }

@@ -73,8 +73,6 @@ namespace QUADATO.Harness.ProjectCore.Tests
             Wire.InitColor(false);
             Wire.CreateRoot(Designer.CurrentView.Scene);
             Wire.CreatePolycylinder(Wire.Radius, 0f, false, (OccPin)c1.Superpins.Single().Occurrence, (OccPin)c2.Superpins.Single().Occurrence);
-            // Until Graphics' tubes register themselves when built (asked in gaps-graphics.txt).
-            foreach (var tube in Wire.GetSpecialRenderables()) ((QUADATO.Harness.Graphics.Renderables.Common.BaseRenderable_New)tube).Register();
 
             var rc = new RelationsContructor(Designer, true);
             rc.BeginUpdate();

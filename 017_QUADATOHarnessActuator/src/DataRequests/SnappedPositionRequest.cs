@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Actuator.DataRequests
             if (WithCommandPanel && AllowPanelXYZ) //This option can be used for accessing OpInputPosition - click
             {
                 // This operator gets the inverse of ClipToXY, unlike the graphics operator below.
-                yield return new Operators.InputOperators.GraphicsControl.OpInputPosition(Requestor, !ClipToXY); //see also OpFixture1
+                yield return new Operators.InputOperators.ActionPanel.OpInputPosition(Requestor, !ClipToXY); //see also OpFixture1
             }
 
             if (WithGraphicsControl && cmdGraph != null)

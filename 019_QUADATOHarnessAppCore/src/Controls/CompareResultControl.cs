@@ -5,6 +5,7 @@ using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Tools.DocComparer;
+using Comparer = QUADATO.Harness.ProjectCore.Tools.DocComparer.Comparer;
 using QUADATO.Harness.Primitives.Grids;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.Primitives.StdControls;

@@ -38,7 +38,7 @@ namespace QUADATO.Harness.AppCore.Controls
             {
                 switch (flexDoc.Type)
                 {
-                    case FlexDocType.harnessVD:
+                    case FlexDocType.Nailboard:
                         txSelectedDoc.Text = flexDoc.Name;
                         break;
                 }

@@ -149,7 +149,7 @@ namespace QUADATO.Harness.AppCore.Forms
                 return;
             }
 
-            if (flexDoc.Type == FlexDocType.DrawingSheet)
+            if (flexDoc.Type == FlexDocType.Nailboard)
             {
                 Settings.SourceDocumentName = flexDoc.Name;
                 EnableNextFinish = true;
@@ -161,7 +161,7 @@ namespace QUADATO.Harness.AppCore.Forms
             // Next is reset first, so any rejected pick (none, not a drawing sheet, or the source
             // itself) leaves it disabled.
             EnableNextFinish = false;
-            if (flexDoc != null && flexDoc.Type == FlexDocType.DrawingSheet &&
+            if (flexDoc != null && flexDoc.Type == FlexDocType.Nailboard &&
                 flexDoc.Name != Settings.SourceDocumentName)
             {
                 Settings.TargetDocumentName = flexDoc.Name;

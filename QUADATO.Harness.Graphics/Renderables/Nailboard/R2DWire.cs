@@ -51,15 +51,15 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
 
         public void SetSegmentVisibility(int index, bool visible)
         {
-            if (index >= 0 && index < _segments.Count)
+            if (index >= 0 && index < _segments.Count && _segments[index] != null)
             {
                 _segments[index].VisibleFan = visible;
                 Update();
             }
         }
 
-        /// <summary>The wire's length: the sum of its segments' lengths.</summary>
-        public float Length => _segments.Sum(s => s.Length);
+        /// <summary>The wire's length: the sum of its segments' lengths (a null entry is a segment not placed yet).</summary>
+        public float Length => _segments.Where(s => s != null).Sum(s => s.Length);
 
         /// <summary>Drawing order of a wire's parts: contour, filled segments, stripe, end marks.</summary>
         public static int GetRenderablePriorityByType(IRenderable part)
@@ -83,11 +83,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             if (IsEditing || !CanUpdate)
                 return;
             Node.ClearGeometries();
-            foreach (var s in _segments.Where(s => s.VisibleFan))
+            // A null entry is a segment whose end points are not placed (or not valid): nothing to draw.
+            foreach (var s in _segments.Where(s => s != null && s.VisibleFan))
                 Node.Add(new Line3DGeometry(s.Start, s.End));
         }
 
-        protected override IEnumerable<Point3> GetKeyPointsForBounds() => _segments.SelectMany(s => new[] { s.Start, s.End });
+        protected override IEnumerable<Point3> GetKeyPointsForBounds() => _segments.Where(s => s != null).SelectMany(s => new[] { s.Start, s.End });
     }
 
     /// <summary>A part of a nailboard wire drawn over the wire's segments (its parent).</summary>

@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
     }
 
     protected CmdExchangeBaseRecordable(IGraphicsControl graphicsControl) : base(graphicsControl) { }
-    public ExchangeResult OperationResult { get; private set; }
+    public ExchangeResult OperationResult { get; protected set; }
 
     protected abstract string[] SupportedExtensions { get; }
     protected abstract string DefaultExtension { get; }

@@ -33,7 +33,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         protected readonly CreateCableData _data;
 
-        public CmdD3DPlaceCableForkedAHDynamic(FlexDesigner dsg, CreateCableData iData, LinkType lType) : base(dsg, iData.LibEnt, lType)
+        public CmdD3DPlaceCableForkedAHDynamic(FlexDesigner dsg, CreateCableData iData, LinkType lType = default(LinkType)) : base(dsg, iData.LibEnt, lType)
         {
             _data = iData;
             // Only the first and last control points are used; any points between them are ignored

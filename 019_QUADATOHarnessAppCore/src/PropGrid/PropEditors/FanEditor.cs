@@ -73,7 +73,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 var align = fp.FanSupp.VAlign;
                 // When a point has no stored offset, it shows 0 in the default short-distance
                 // unit.
-                var AlignOffset = fp.FanSupp.VAlignOffset ?? new ValueHolder(0d, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+                var AlignOffset = fp.FanSupp.VAlignOffset ?? new ValueHolder(0d, Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
                 // These four are first disabled and then re-enabled further down from the loaded
                 // check states.
                 lbVAlign.Enabled = lbVAlignOffset.Enabled = cmbVAlignType.Enabled = AlignOffsetText.Enabled = false;

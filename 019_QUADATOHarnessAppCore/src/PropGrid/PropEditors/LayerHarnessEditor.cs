@@ -54,15 +54,15 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 // A harness with no nails leaves layerId empty, so no layer is preselected.
                 if (_occNailsIDs.Count>0)
                 {
-                    layerId = (OccNail.FindInstance(_occNailsIDs[0])as OccBaseNailboard).LayerId;
+                    layerId = (OccNNail.FindInstance(_occNailsIDs[0])as OccBaseNailboard).LayerId;
 
-                    _layerMan = ((FlexNailboard)(OccN2DNailboard.FindInstance(_occNailsIDs[0])as OccBaseNailboard).ParentOrganizer).LayerMan;
+                    _layerMan = ((FlexNailboard)(OccNNail.FindInstance(_occNailsIDs[0])as OccBaseNailboard).ParentOrganizer).LayerMan;
 
                     // Any nail on another layer makes the selection mixed, and nothing is
                     // preselected.
                     foreach (string occNailID in _occNailsIDs)
                     {
-                        if ((OccNail.FindInstance(occNailID) as OccBaseNailboard).LayerId != layerId)
+                        if ((OccNNail.FindInstance(occNailID) as OccBaseNailboard).LayerId != layerId)
                         {
                             isSame = false;
                             break;
@@ -108,13 +108,13 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 		public IUndoable PrepareCommand(IEnumerable<object> changedobj,IGraphicsControl ctrl)
         {
        	    // The command acts on the organizer that owns the harness.
-       	    CmdN2DChangeHarnessLayer cmdLayerChl=new CmdN2DChangeHarnessLayer((FlexNailboard)OccN2DNailboard.FindInstance(_occHarnessID).ParentOrganizer);
+       	    CmdN2DChangeHarnessLayer cmdLayerChl=new CmdN2DChangeHarnessLayer((FlexNailboard)OccNNail.FindInstance(_occHarnessID).ParentOrganizer);
 
             List<OccBaseNailboard> changedOccurrences=new List<OccBaseNailboard>();
 
             foreach (string nailID in _occNailsIDs)
             {
-                changedOccurrences.Add(OccNail.FindInstance(nailID) as OccBaseNailboard);
+                changedOccurrences.Add(OccNNail.FindInstance(nailID) as OccBaseNailboard);
             }
 
             cmdLayerChl.ChangedOccurrences = changedOccurrences;

@@ -66,7 +66,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         CheckState fontItalic;
         CheckState fontUnderline;
         this.fontNoteEditor.GetEnterFontValues(out fontName, out fontSize, out fontBold, out fontItalic, out fontUnderline);
-        FanOutPinNote noteType = this.cmbNoteType.SelectedIndex != -1 ? ((NoteTypeItem)this.cmbNoteType.SelectedItem).NoteType : FanOutPinNote.Undefined;
+        FanOutPinNote noteType = this.cmbNoteType.SelectedIndex != -1 ? ((NoteTypeItem)this.cmbNoteType.SelectedItem).NoteType : FanOutPinNote.Unknown;
         FanOutInnerPinNote innerNoteType = this.cmbInnerNoteType.SelectedIndex != -1 ? ((InnerNoteTypeItem)this.cmbInnerNoteType.SelectedItem).InnerNoteType : FanOutInnerPinNote.None;
         String innerNotePrefix = this.tbInnerNotePrefix.Property.ValueString();
         CheckState showUnits = this.chkShowUnits.CheckState;
@@ -132,7 +132,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         VAlignEnum verticalAlign = pinNote.VAlign;
         // A pin with no offset is shown as zero in the default text unit, e.g. 0 mm if that is the
         // configured unit.
-        ValueHolder vAlignOffset = pinNote.VAlignOffset ?? new ValueHolder(0d, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.STRING));
+        ValueHolder vAlignOffset = pinNote.VAlignOffset ?? new ValueHolder(0d, Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.STRING));
 
         // These are disabled here and enabled again by SetControls at the end, once the checkboxes
         // hold their new states.
@@ -184,7 +184,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         {
           // Undefined is never offered in the list, so a pin whose note type is Undefined leaves
           // nothing selected.
-          if (type != FanOutPinNote.Undefined)
+          if (type != FanOutPinNote.Unknown)
           {
             NoteTypeItem ni = new NoteTypeItem(type);
             this.cmbNoteType.Items.Add(ni);
@@ -452,7 +452,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       this.lblInnerNoteType = new System.Windows.Forms.Label();
       this.cmbInnerNoteType = new QUADATO.Harness.AppCore.PropGrid.PIEnumCombo();
       this.cmbVAlignType = new QUADATO.Harness.AppCore.PropGrid.PIEnumCombo();
-      this.fontNoteEditor = new QUADATO.Harness.AppCore.FontEditor();
+      this.fontNoteEditor = new QUADATO.Harness.AppCore.PropGrid.PropEditors.FontEditor();
       this.lblInnerNotePrefix = new System.Windows.Forms.Label();
       this.tbInnerNotePrefix = new QUADATO.Harness.Primitives.Editors.PropertyEditors.PropEdit();
       ((System.ComponentModel.ISupportInitialize)(this.langRes1)).BeginInit();

@@ -59,7 +59,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            var categoryType = new[] { CategoryType.PE_WireSymbol };
+            var categoryType = new[] { CategoryType.WireSymbol };
             var sCaption = LRS.Instance["PartBrowser", "WireSymbolSelCaption", "Select a nail symbol"];
             // Only wire symbol parts are offered, and obsolete parts follow the studio setting.
             // The cast throws if the browser returns a different part type.

@@ -35,6 +35,8 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
     using QUADATO.Harness.Core.Common;
     using QUADATO.Harness.Graphics.Operators;
     using QUADATO.Harness.Graphics.Renderables.Common;
+    using QUADATO.Harness.Graphics.Renderables.Lib3D;
+    using QUADATO.Harness.Graphics.Geometrics;
     using QUADATO.Harness.ProjectCore;
 
     public class OpInputPositionMetaGeometry : OpInputPosition, IUserInputOperatorActionBar

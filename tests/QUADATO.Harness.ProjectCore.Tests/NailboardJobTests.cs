@@ -1,0 +1,35 @@
+using System.Linq;
+using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using Xunit;
+
+namespace QUADATO.Harness.ProjectCore.Tests
+{
+    /// <summary>
+    /// Deriving a nailboard (formboard) from the 3D design: the project creates it from the harness the
+    /// inputs name (Flex2DDrawingInputs, as the nailboard wizard fills them), writes it into the variant, and
+    /// opened again it holds the harness's connectors, their pins and the wire.
+    /// </summary>
+    public class NailboardJobTests
+    {
+        [Fact]
+        public void NailboardIsDerivedFromTheDesignersHarness()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var inputs = new Flex2DDrawingInputs("NB", h.Project, h.Variant);
+                var harness = inputs.Harnesses[h.Harness.ID];
+                harness.Use = true;
+                inputs.Harnesses[h.Harness.ID] = harness;
+
+                var nailboard = h.Project.CreateNailboard(inputs, h.Variant);
+
+                Assert.Contains(nailboard, h.Project.GetNailboards(h.Variant));
+                Assert.True(nailboard.Read(DataReaderRequest.Full));
+                var occs = nailboard.GetOrganizerOccurrences().ToList();
+                Assert.Equal(new[] { h.X1.Name, h.X2.Name }, occs.OfType<OccNConnector>().Select(c => c.Name).OrderBy(n => n));
+                Assert.Equal(h.Wire.Name, Assert.Single(occs.OfType<OccNWire>()).Name);
+                Assert.Equal(4, occs.OfType<OccNPin>().Count(p => p.Name.StartsWith("P:")));
+            }
+        }
+    }
+}
