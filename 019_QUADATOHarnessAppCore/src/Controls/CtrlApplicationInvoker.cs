@@ -19,10 +19,21 @@ namespace QUADATO.Harness.AppCore.Controls
         {
         }
 
-        /// <summary>Activates the control; called once, when the host first shows it.</summary>
+        private bool _activatedOnce;
+
+        /// <summary>The first activation by the docking host runs <see cref="ActivateControlOnce"/>.</summary>
+        protected override void ActivateControl()
+        {
+            base.ActivateControl();
+            if (_activatedOnce)
+                return;
+            _activatedOnce = true;
+            ActivateControlOnce();
+        }
+
+        /// <summary>Loads the view's content; called once, on the control's first activation.</summary>
         public virtual void ActivateControlOnce()
         {
-            Activate(true);
         }
     }
 }
