@@ -326,6 +326,22 @@ namespace QUADATO.Harness.MathLib
         }
 
         /// <summary>
+        /// The rotation about <paramref name="axis"/> turning direction <paramref name="from"/> onto direction
+        /// <paramref name="to"/>, both as seen in the plane normal to the axis (017 CmdD3DPlaceSupportBase turns a
+        /// support's diagonal about the plane normal). Identity when either lies along the axis.
+        /// </summary>
+        public static Matrix4 FromRotation(Vector3 from, Vector3 to, Vector3 axis)
+        {
+            Vector3 n = axis.Normalized();
+            Vector3 f = from - n * from.Dot(n), t = to - n * to.Dot(n);
+            if (f.Length < 1e-6f || t.Length < 1e-6f)
+                return Identity;
+            f = f.Normalized();
+            t = t.Normalized();
+            return FromRotation((float) Math.Atan2(n.Dot(f.Cross(t)), f.Dot(t)), n);
+        }
+
+        /// <summary>
         /// The rotation turning the frame <paramref name="from"/> (direction and normal) into the frame
         /// <paramref name="to"/>.
         /// </summary>

@@ -146,7 +146,11 @@ namespace QUADATO.Harness.ProjectCore
         /// <summary>Metadata, Common and Full data.</summary>
         Full,
         /// <summary>Fail.</summary>
-        Failed = -1
+        Failed = -1,
+        /// <summary>The drawing data of a document read (017's document export reads no further).</summary>
+        DrawingData = 4,
+        /// <summary>A designer read up to its cable units (017's document export reads no further).</summary>
+        CableUnits = 5,
     }
 
     /// <summary>
@@ -165,6 +169,11 @@ namespace QUADATO.Harness.ProjectCore
         /// </summary>
         Metadata = 2,
         Full = 3,
+        /// <summary>
+        /// A designer up to its cable units (017's document export); the reader reads no part of a
+        /// designer on its own, so the request is served as a full read.
+        /// </summary>
+        CableUnits = Full,
     }
 
     /// <summary>

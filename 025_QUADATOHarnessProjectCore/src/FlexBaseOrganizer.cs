@@ -1080,6 +1080,25 @@ namespace QUADATO.Harness.ProjectCore
             }
         }
 
+        /// <summary>
+        /// Adds every occurrence of the sorted set, each as AddOccurrence(BaseOccurrence) adds one
+        /// (017's repeat-tie command puts a placed tie back).
+        /// </summary>
+        public void AddOccurrence(SortedOccurrences sorted)
+        {
+            foreach (var occurrence in sorted.AllOccurrences.ToList())
+                AddOccurrence(occurrence);
+        }
+
+        /// <summary>
+        /// Removes every occurrence of the sorted set, each as RemoveOccurrence(BaseOccurrence) removes one.
+        /// </summary>
+        public void RemoveOccurrence(SortedOccurrences sorted)
+        {
+            foreach (var occurrence in sorted.AllOccurrences.ToList())
+                RemoveOccurrence(occurrence);
+        }
+
         public void AddOccurrence(BaseOccurrence occurrence, bool addToTreeView)
         {
             AddOccurrence(occurrence, this, addToTreeView);

@@ -489,5 +489,13 @@ namespace QUADATO.Harness.ProjectCore
         GHOST = 1200,
         /// <summary> A platform component: the target of a platform accessory line on which surface protections, leading parts and generic accessories are placed graphically </summary>
         COMPONENT = 1201,
+        /// <summary> Nailboard comparison row of a leading part spanning several paths (019's compare result) </summary>
+        LEADING_PART_MULTI = 1202,
+        /// <summary> Nailboard comparison row of a grommet spanning several paths (019's compare result) </summary>
+        GROMMETMULTI = 1203,
+        /// <summary> The start/end node a latent wire gets when it becomes a normal wire (017's latent wire commands) </summary>
+        HAR_OCC_LAYER = 1204,
+        /// <summary> A pin that bridges two pins of the same carrier (017's P8 export leaves it out) </summary>
+        BRIDGE = 1205,
     }
 }

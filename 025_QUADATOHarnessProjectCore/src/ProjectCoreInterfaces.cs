@@ -19,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore
     /// <summary>
     /// A drawing object placed freely on the sheet (symbol, part, entity), not bound to a path.
     /// </summary>
-    public interface IDrawingFreeObject
+    public interface IDrawingFreeObject : IDrawingOccurrence
     {
     }
 }

@@ -143,6 +143,23 @@ namespace QUADATO.Harness.ProjectCore
             return AddRPEntity(key, flatCable);
         }
 
+        /// <summary>
+        /// Resolves or creates the loop part of a definition (the loop place command places the part
+        /// of the definition's ID): its diameter and loop count come from the definition.
+        /// </summary>
+        public LibEntity GetLoopPart(RPLoopDefinition def)
+        {
+            var key = def.ID.ToString();
+            if (_rpEntities.TryGetValue(key, out var known))
+            {
+                return known;
+            }
+
+            var loop = new Loop() { Diameter = def.Diameter, LoopNumber = def.LoopNumber };
+            InitRPEntity(loop, def);
+            return AddRPEntity(key, loop);
+        }
+
         private static void InitRPEntity(LibEntity entity, RPEntityBase def)
         {
             entity.GUID = def.ID.GUID;

@@ -97,7 +97,9 @@ namespace QUADATO.Harness.Common
     }
 
     /// <summary>
-    /// A unit of measure. One member per meaning.
+    /// A unit of measure: its id within its unit class, counted from 1, the class's base unit (the unit table
+    /// numbers each class's units apart; UnitSettings, the wire-cutting templates and UnitClass.DefaultUnit read them so).
+    /// One member per meaning.
     /// </summary>
     public enum UNIT
     {
@@ -106,27 +108,27 @@ namespace QUADATO.Harness.Common
         /// <summary>Callers also spell it: U_ONE.</summary>
         ONE = 1,
         /// <summary>Callers also spell it: Meter, m, Length, M.</summary>
-        METER = 2,
+        METER = 1,
         /// <summary>Callers also spell it: MILLIMETERS, MM, UNIT_MILLIMETER, Millimeter, mm, U_SQUARE_MILLIMETER, SQUARE_MILLIMETERS.</summary>
-        MILLIMETER = 3,
-        INCH = 4,
+        MILLIMETER = 2,
+        INCH = 3,
         /// <summary>Callers also spell it: PT.</summary>
         POINT = 5,
         /// <summary>Callers also spell it: MILLI_SQ_M, CSA, MM2.</summary>
-        SQUARE_MILLIMETER = 6,
+        SQUARE_MILLIMETER = 2,
         /// <summary>Callers also spell it: AWG_UNIT.</summary>
-        AWG = 7,
+        AWG = 5,
         /// <summary>Callers also spell it: RAD.</summary>
-        RADIAN = 8,
+        RADIAN = 1,
         /// <summary>Callers also spell it: DEG.</summary>
-        DEGREE = 9,
+        DEGREE = 2,
         /// <summary>Callers also spell it: s.</summary>
-        SECOND = 10,
-        DAY = 11,
+        SECOND = 1,
+        DAY = 3,
         /// <summary>Callers also spell it: G.</summary>
-        GRAM = 12,
+        GRAM = 2,
         /// <summary>Callers also spell it: LengthPercent.</summary>
-        LENGTH_PERCENT = 13,
+        LENGTH_PERCENT = 2,
     }
 
     /// <summary>
@@ -136,7 +138,7 @@ namespace QUADATO.Harness.Common
     public enum trem_value
     {
         trem_seconds = UNIT.SECOND,
-        /// <summary>Minutes (unit 14 of the unit table; no UNIT member names it).</summary>
-        trem_minutes = 14,
+        /// <summary>Minutes (unit 2 of the time class; no UNIT member names it).</summary>
+        trem_minutes = 2,
     }
 }

@@ -82,6 +82,12 @@ namespace QUADATO.Harness.Common.Extensions
             }
         }
 
+        /// <summary>Empty when the source is null, else the value (empty when the value is null).</summary>
+        public static IEnumerable<TResult> EmptyIfNull<T, TResult>(this T source, IEnumerable<TResult> value)
+        {
+            return source == null ? Enumerable.Empty<TResult>() : value ?? Enumerable.Empty<TResult>();
+        }
+
         public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> source)
         {
             return source ?? Enumerable.Empty<T>();
@@ -132,6 +138,12 @@ namespace QUADATO.Harness.Common.Extensions
         public static IEnumerable<T1> OfTypes<T1, T2, T3>(this IEnumerable<object> source)
         {
             return source.Where(item => item is T1 || item is T2 || item is T3).OfType<T1>();
+        }
+
+        /// <summary>The items whose runtime type any of the comparers matches (null items dropped).</summary>
+        public static IEnumerable<T> OfTypes<T>(this IEnumerable<T> source, IEnumerable<Reflection.TypeComparer> types)
+        {
+            return source.Where(item => item != null && types.Any(t => t.Match(item.GetType())));
         }
 
         public static IEnumerable<T> Flatten<T>(this IEnumerable<IEnumerable<T>> source)
@@ -239,6 +251,15 @@ namespace QUADATO.Harness.Common.Extensions
             for (int i = 0; i < list.Count; i++)
             {
                 yield return list[i];
+            }
+        }
+
+        /// <summary>An enumerator over the list by its nodes, so items appended (AddLast) while enumerating are visited too.</summary>
+        public static IEnumerator<T> GetAppendableEnumerator<T>(this LinkedList<T> list)
+        {
+            for (var node = list.First; node != null; node = node.Next)
+            {
+                yield return node.Value;
             }
         }
 

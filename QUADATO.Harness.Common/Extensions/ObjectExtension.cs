@@ -31,6 +31,9 @@ namespace QUADATO.Harness.Common.Extensions
         /// <summary>"1" for true, "0" for false (as exchange files write flags).</summary>
         public static string ToNumericString(this bool value) => value ? "1" : "0";
 
+        /// <summary>The value; false when there is none.</summary>
+        public static bool ToBool(this bool? value) => value ?? false;
+
         /// <summary>The same test as <see cref="ObjectIs{T}"/> (callers use both names).</summary>
         public static bool IsOfType<T>(this object value) => value.ObjectIs<T>();
 

@@ -33,6 +33,9 @@ namespace QUADATO.Harness.Graphics.Interfaces
     public interface IWithGraphicsControl
     {
         IGraphicsControl GraphicsControl { get; }
+
+        /// <summary>Loads the view's content now if it has not been shown (and so loaded) yet.</summary>
+        void EnsureLoaded();
     }
 
     /// <summary>A flat shape placed in 3D (a renderable), sized by width and height.</summary>

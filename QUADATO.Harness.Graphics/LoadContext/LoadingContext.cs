@@ -120,6 +120,9 @@ namespace QUADATO.Harness.Graphics.LoadContext
             return style;
         }
 
+        /// <summary>Files <paramref name="style"/> under its id so nodes that name it find it (a style filed before is replaced).</summary>
+        public static void Add(this Dictionary<Guid, Style> cache, Style style) => cache[style.ID] = style;
+
         /// <summary>Files <paramref name="geometry"/> under its id.</summary>
         public static void Register(this Dictionary<Guid, Geometry1> cache, Geometry1 geometry) => cache[geometry.ID] = geometry;
 

@@ -189,7 +189,7 @@ namespace QUADATO.Harness.MathLib.Styling
             set => VLocation = value;
         }
 
-        public bool IsValid() => HLocation != TxtHLocation.None && VLocation != TxtVLocation.None;
+        public bool IsValid => HLocation != TxtHLocation.None && VLocation != TxtVLocation.None;
 
         public static bool operator ==(FlexLocation a, FlexLocation b) => a.Equals(b);
         public static bool operator !=(FlexLocation a, FlexLocation b) => !a.Equals(b);
@@ -216,7 +216,7 @@ namespace QUADATO.Harness.MathLib.Styling
             Spacing = spacing;
         }
 
-        public bool IsValid() => MathUtils.IsFinite(Spacing) && Spacing > 0;
+        public bool IsValid => MathUtils.IsFinite(Spacing) && Spacing > 0;
 
         public static bool operator ==(FlexSpacing a, FlexSpacing b) => a.Equals(b);
         public static bool operator !=(FlexSpacing a, FlexSpacing b) => !a.Equals(b);
@@ -233,7 +233,9 @@ namespace QUADATO.Harness.MathLib.Styling
     public class TextStyle : IEquatable<TextStyle>
     {
         public FlexLocation Location { get; set; }
-        public FlexFont TextFont { get; set; }
+
+        /// <summary>A field, so callers set the font's parts in place (019 TableEditor: TextFont.Size = ...).</summary>
+        public FlexFont TextFont;
 
         /// <summary>Same as <see cref="TextFont"/>.</summary>
         public FlexFont Font
@@ -263,8 +265,17 @@ namespace QUADATO.Harness.MathLib.Styling
         {
         }
 
-        public TxtHLocation HLocation => Location.HLocation;
-        public TxtVLocation VLocation => Location.VLocation;
+        public TxtHLocation HLocation
+        {
+            get => Location.HLocation;
+            set => Location = new FlexLocation(value, Location.VLocation);
+        }
+
+        public TxtVLocation VLocation
+        {
+            get => Location.VLocation;
+            set => Location = new FlexLocation(Location.HLocation, value);
+        }
         public FlexColor TextColor => Color;
 
         public TextStyle Clone() => new TextStyle(Location, TextFont, Color, Spacing);

@@ -264,7 +264,7 @@ namespace QUADATO.Harness.Primitives.Editors.TextAlignment
         public virtual object PrepareValueForSetToObj(object valueinObj)
         {
             FlexLocation picked = FLocation;
-            return picked.IsValid() ? picked : valueinObj;
+            return picked.IsValid ? picked : valueinObj;
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -300,7 +300,7 @@ namespace QUADATO.Harness.Primitives.Editors.TextAlignment
         public override object PrepareValueForSetToObj(object valueinObj)
         {
             FlexLocation picked = FLocation;
-            return picked.IsValid() ? new FlexAlignment(picked) : valueinObj;
+            return picked.IsValid ? new FlexAlignment(picked) : valueinObj;
         }
     }
 
@@ -337,7 +337,7 @@ namespace QUADATO.Harness.Primitives.Editors.TextAlignment
             get => SelectedItem is float f ? new FlexSpacing(f) : FlexSpacing.Invalid;
             set
             {
-                if (!value.IsValid()) { SelectedIndex = -1; return; }
+                if (!value.IsValid) { SelectedIndex = -1; return; }
                 int i = Items.IndexOf(value.Spacing);
                 if (i < 0) i = Items.Add(value.Spacing);
                 SelectedIndex = i;
@@ -356,7 +356,7 @@ namespace QUADATO.Harness.Primitives.Editors.TextAlignment
         public object PrepareValueForSetToObj(object valueinObj)
         {
             FlexSpacing picked = Spacing;
-            return picked.IsValid() ? picked : valueinObj;
+            return picked.IsValid ? picked : valueinObj;
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)

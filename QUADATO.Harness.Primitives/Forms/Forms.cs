@@ -83,6 +83,37 @@ namespace QUADATO.Harness.Primitives.Forms
             return result;
         }
     }
+
+    /// <summary>
+    /// A progress form that names what is worked on and has a Cancel button: Cancel raises
+    /// NamedEvents.Progress_Cancel (the running job listens to it and stops); the form closes when the job ends.
+    /// </summary>
+    public class ProgressFormCancel : ProgressForm
+    {
+        private readonly Label _text = new Label { Dock = DockStyle.Top, Height = 20, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true };
+        private readonly Button _cancel = new Button { Text = "Cancel", Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
+
+        public ProgressFormCancel()
+        {
+            ClientSize = new Size(360, 120);
+            Controls.Add(_text);
+            _text.BringToFront();
+            _cancel.Location = new Point(ClientSize.Width - _cancel.Width - 10, ClientSize.Height - _cancel.Height - 8);
+            Controls.Add(_cancel);
+            _cancel.Click += (s, e) =>
+            {
+                _cancel.Enabled = false;
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Cancel, this);
+            };
+        }
+
+        /// <summary>As <see cref="ProgressForm.Run"/>, the form also showing <paramref name="text"/> (e.g. the file worked on).</summary>
+        public object Run(string caption, string text, ObjectDelegate job, IWin32Window owner = null, params object[] args)
+        {
+            _text.Text = text;
+            return Run(caption, job, owner, args);
+        }
+    }
 }
 
 namespace QUADATO.Harness.Primitives.Forms

@@ -469,6 +469,9 @@ namespace QUADATO.Harness.StdProviders
 
         public void StorageClose(int fid, bool fileChanged)
         {
+            // 0 and -1 stand for "no part open" (025 closes its part handle on every path, also when none was opened).
+            if (fid <= 0)
+                return;
             StorageFlush(fid);
             _openFids.Remove(fid);
         }

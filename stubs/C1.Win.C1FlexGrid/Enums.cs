@@ -6,6 +6,8 @@ namespace C1.Win.C1FlexGrid
     public enum AllowResizingEnum { None, Columns, Rows, Both }
     public enum AllowSortingEnum { None, SingleColumn, MultiColumn }
     public enum BorderStyleEnum { None, Flat }
+    /// <summary>The grid's built-in cell styles.</summary>
+    public enum CellStyleEnum { Normal, Alternate, Fixed, Frozen, EmptyArea, Highlight }
     public enum DrawModeEnum { Normal, OwnerDraw }
     [System.Flags]
     public enum EditFlags { None = 0, AutoSearch = 1, MultiCheck = 2 }

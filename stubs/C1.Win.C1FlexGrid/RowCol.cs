@@ -302,6 +302,8 @@ namespace C1.Win.C1FlexGrid
         }
 
         public CellStyle this[string name] => _styles.TryGetValue(name, out CellStyle s) ? s : null;
+        /// <summary>The built-in style of that name.</summary>
+        public CellStyle this[CellStyleEnum style] => this[style.ToString()];
         public CellStyle Normal => this["Normal"];
         public CellStyle Alternate => this["Alternate"];
         public CellStyle Fixed => this["Fixed"];

@@ -38,6 +38,33 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(version.ValueHolder.StrVal, version.ValueString());
         }
 
+        /// <summary>
+        /// Unit ids count within each unit class from 1, the class's base unit: the settings' default length and
+        /// area units (2) are mm and mm², and the wire-cutting templates' units (M, MM, INCH, ... + 1) name the same ids.
+        /// </summary>
+        [Fact]
+        public void UnitIdsCountWithinTheirClass()
+        {
+            var units = new Settings.UnitSettings();
+            var length = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
+
+            Assert.Equal("m", UnitClassHolder.Instance.Classes[length].DefaultUnit.Name);
+            Assert.Equal("mm", units.GetDefaultUnit(UnitClassHolder.Instance.Classes[length]).Name);
+            Assert.Equal("mm²", units.GetDefaultUnit(UnitClassHolder.Instance.Classes[QUADATO.Harness.Common.UNIT_CLASS.AREA]).Name);
+            Assert.Equal("in", UnitClassHolder.Instance.Classes[length].Units[(int)QUADATO.Harness.Common.UNIT.INCH].Name);
+        }
+
+        /// <summary>A text property shows its text, also after its display text is set up again (reports, exports).</summary>
+        [Fact]
+        public void TextPropertyShowsItsText()
+        {
+            var text = new Property(QUADATO.Harness.Common.UNIT_CLASS.STRING, new ValueHolder("red"));
+
+            text.SetUpStrVal();
+
+            Assert.Equal("red", text.GetDisplayValue());
+        }
+
         [Fact]
         public void TextThatIsNoNumberIsRefused()
         {

@@ -47,9 +47,12 @@ namespace QUADATO.Harness.ProjectCore.Tests
             Project = FlexProject.CreateProject(Dir, "PH", null);
             Variant = Project.CreateVariant("V");
             Designer = Project.CreateWorkspace("WS", Variant);
-            // The program opens a designer into its view (here the graphics layer's empty control).
-            Designer.CurrentView = new QUADATO.Harness.Graphics.GraphicsControls.EmptyGraphicsControl { LoadingContext = Designer.LoadingContext };
+            // The program opens a designer into its view (here the graphics layer's empty control),
+            // which loads with the designer's context (made by the read).
+            var view = new QUADATO.Harness.Graphics.GraphicsControls.EmptyGraphicsControl();
+            Designer.CurrentView = view;
             Designer.Read(DataReaderRequest.Full);
+            view.LoadingContext = Designer.LoadingContext;
             Designer.IsOpened = true;
 
             Harness = new OccHarness(Designer) { Name = "H1" };
@@ -93,6 +96,11 @@ namespace QUADATO.Harness.ProjectCore.Tests
             rc.BeginUpdate();
             rc.SetupConnector(sorted);
             rc.EndUpdate();
+            // As the place command: the connector's graphics are loaded and attached to the scene.
+            var conn = (OccConnector)sorted.Occurrence;
+            conn.LoadGraphics();
+            conn.FinalizeLoadGraphic();
+            conn.AttachGraphics(Designer.CurrentView.Scene);
             return sorted;
         }
 

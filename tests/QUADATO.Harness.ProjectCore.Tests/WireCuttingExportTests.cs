@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using QUADATO.Harness.ProjectCore.Reports.WireCuttingReport;
 using Xunit;
 
@@ -55,6 +57,41 @@ namespace QUADATO.Harness.ProjectCore.Tests
             finally
             {
                 File.Delete(path);
+            }
+        }
+        [Fact]
+        public void DesignersWireIsExportedToTheMachineFile()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "h025wcx_" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (var h = new DesignedHarness())
+                {
+                    // The devices by the connectors' own names (ConnectorFrom holds the library name).
+                    var template = Path.Combine(dir, "CadCabel.xml");
+                    File.WriteAllText(template, CadCabelConfig.Replace("ConnectorFrom", "ConnectorFromWithoutStructure").Replace("ConnectorTo", "ConnectorToWithoutStructure"));
+                    var config = WCRConfig.LoadFromXML(template);
+                    // As the export wizard fills it: the designer to report, the template, the target.
+                    config.WCRDataSources = new List<ReportSource> { new ReportSource(h.Designer.ID, h.Designer.Name, DerivationSourceDataType.Designer) };
+                    config.FileOptions.FillData(template, dir, config.FileOptions.GetMappedFileName(config.ProjectProperties));
+                    var infos = new List<string>();
+                    var processor = new WCRProcessor(config);
+                    processor.WireInfo += (s, e) => infos.Add(e.Object.Message);
+
+                    processor.Export();
+
+                    Assert.Contains("Exported 1 wires", infos);
+                    var rows = File.ReadAllLines(Path.Combine(dir, "cut.csv"));
+                    var wire = rows[1].Split(';').Select(c => c.Trim('"')).ToArray();
+                    Assert.Equal(new[] { h.X1.Name, "P:1" }, wire.Skip(2).Take(2));
+                    Assert.Equal(new[] { h.X2.Name, "P:1" }, wire.Skip(9).Take(2));
+                    Assert.Equal("0.5", wire[14]);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
             }
         }
     }

@@ -28,6 +28,17 @@ namespace QUADATO.Harness.Actuator.Commands
         }
 
         /// <summary>
+        /// Used when a step fails with an exception and no step message is known: break, the
+        /// general error text, log.
+        /// </summary>
+        public static void BreakCommand(this IEpisBreakable command)
+        {
+            command.Break();
+            FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, Singleton<LRS>.Instance["Commands", EPIS.Constants.ActionCompletedWithErrors]);
+            Log.Error(string.Format("{0} - Break.", command));
+        }
+
+        /// <summary>
         /// Used when the remote PDM step fails; the return code goes only to the log, and null logs
         /// as an empty value.
         /// </summary>
@@ -80,7 +91,7 @@ namespace QUADATO.Harness.Actuator.Commands
         /// </summary>
         public string PropertyValue { get { return _propertyValue ?? string.Empty; } set { _propertyValue = value; } }
 
-        public EpisProjectProperty(string userPropertyName, EpisBOMPropertyType propertyType, string propertyValue)
+        public EpisProjectProperty(string userPropertyName, EpisBOMPropertyType propertyType, string propertyValue = null)
         {
             _propertyType = propertyType;
             _userPropertyName = userPropertyName;

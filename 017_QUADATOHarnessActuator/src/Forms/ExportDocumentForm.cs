@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Forms
       // built. A null action stops construction with ArgumentNullException.
       if (exportAction == null)
       {
-        Log.Error("Export action cannot be null!", Log.VerbosityLevel.Important);
+        Log.Error("Export action cannot be null!", Log.VerbosityLevel.Minimal);
         throw new ArgumentNullException("exportAction", "Export action cannot be null!");
       }
 

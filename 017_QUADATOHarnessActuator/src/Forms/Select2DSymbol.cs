@@ -301,15 +301,14 @@ namespace QUADATO.Harness.Actuator.Forms
                 lblSymbol.Text =       LRS.Instance["Nailboard", "frmselLvwSymbol", "frmselLvwSymbol"];
                 switch (_selType)
                 {
-                    case OCC_TYPE.SPLICE_FORMBOARD:
+                    case OCC_TYPE.nSPLICE:
                         lblPart.Text = LRS.Instance["Nailboard", "frmlblSpliceList", "frmlblSpliceList"];
                         break;
-                    case OCC_TYPE.LABEL_FORMBOARD:
-                    case OCC_TYPE.LABELEND_FORMBOARD:
+                    case OCC_TYPE.nLABEL: // the first commit's LABEL_FORMBOARD and LABELEND_FORMBOARD: one nailboard label type
                         lblPart.Text = LRS.Instance["Nailboard", "frmlblLabelList", "frmlblLabelList"];
                         break;
                     case OCC_TYPE.wTIE:
-                    case OCC_TYPE.TIEWRAP:
+                    case OCC_TYPE.nTIE:
                         lblPart.Text = LRS.Instance["Nailboard", "frmlblTieList", "frmlblTieList"];
                         break;
                     default:

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
-using QUADATO.Harness.Core.EPIS.StructuredBOM;
 using QUADATO.Harness.Primitives.Forms;
 using QUADATO.Harness.ProjectCore;
 
@@ -12,15 +11,18 @@ namespace QUADATO.Harness.Actuator.Forms
     /// Settings of a structured BOM export (written for the build: CmdExportStructuredBomR and StudioApp open it before the export, and no file of
     /// the first commit holds it): the config's criterion, sums, group output and names in a property grid. The config
     /// is edited in place; Cancel puts back what it held before (StructuredBOMConfig.Restore). Config is the result.
+    /// The first commit holds the config twice (020 Core.EPIS.StructuredBOM for StudioApp, 025
+    /// Report.StructuredBOM.Epis for CmdExportStructuredBomR); the form takes either, and Config hands back the
+    /// caller's own type.
     /// </summary>
     public class StructuredBOMSettings : FlexForm
     {
-        private readonly StructuredBOMConfig _backup;
+        private readonly object _backup;
 
-        public StructuredBOMSettings(FlexProject project, StructuredBOMConfig config)
+        public StructuredBOMSettings(FlexProject project, System.ICloneable config)
         {
             Config = config;
-            _backup = (StructuredBOMConfig)config.Clone();
+            _backup = config.Clone();
             Text = Singleton<LRS>.Instance["Studio", "StructuredBOMSettings", "Structured BOM"] + (project != null ? " - " + project.Name : string.Empty);
             StartPosition = FormStartPosition.CenterParent;
             ShowInTaskbar = false;
@@ -38,12 +40,12 @@ namespace QUADATO.Harness.Actuator.Forms
             Controls.Add(buttons);
         }
 
-        public StructuredBOMConfig Config { get; }
+        public dynamic Config { get; }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             if (DialogResult != DialogResult.OK)
-                Config.Restore(_backup);
+                Config.Restore((dynamic)_backup);
             base.OnFormClosed(e);
         }
     }

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.Actuator.Tasks
     class AddCableAHTask : Tasks.AddOccTasks
     {
         public AddCableAHTask(string occname, FlexBaseOrganizer org, bool useRapidProtype, bool caseSensitiveName, Type typeOfOcc)
-            : base(org, occname, null,null, new CategoryType[] { CategoryType.None }, OCC_TYPE.OCC_SUBPART, useRapidProtype, caseSensitiveName, true, typeOfOcc) { }
+            : base(org, occname, null,null, new CategoryType[] { CategoryType.None }, OCC_TYPE.wCABLESUBPART, useRapidProtype, caseSensitiveName, true, typeOfOcc) { }
         protected override Command CreateCommand(GUIDVer gv)
         {
             return CreatePlaceCommand(Designer, _useRapidProtype);
@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Actuator.Tasks
         /// </summary>
         static Type[] _simpleTypes = { typeof(OccConnector), typeof(OccSplice)};
         public AddConnSpliceTask(FlexBaseOrganizer org, Commands.Designer.Import.ImportItems.ItemID itemID, bool useRapidProtype, bool caseSensitiveName)
-            : base(org, itemID, CategoryTypeExtension.GetTypes(ct => ct.IsInConnectorGroup(), ct => ct.IsInSpecialComponentGroup(),ct=>ct.IsInAssemblyGroup(), ct=>ct==CategoryType.Splice).ToArray(), OCC_TYPE.OCC_CONNECTOR, useRapidProtype, caseSensitiveName, true,
+            : base(org, itemID, CategoryTypeExtension.GetTypes(ct => ct.IsInConnectorGroup(), ct => ct.IsInSpecialComponentGroup(),ct=>ct.IsInAssemblyGroup(), ct=>ct==CategoryType.Splice).ToArray(), OCC_TYPE.wCONNECTOR, useRapidProtype, caseSensitiveName, true,
                 typeof(OccSplice), typeof(OccFuse), typeof(OccLight), typeof(OccCapacitor), typeof(OccResistor), typeof(OccConnector), typeof(OccDevice), typeof(OccAssembly)) { }
         protected override Command CreateCommand(GUIDVer gv)
         {

@@ -48,18 +48,18 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 	public IForkedCableControl CreateNew()
 	{
 		// A new control always starts on side A, whatever side this one shows.
-		return new ctrlPlaceForkedPath(SIDE.A, tvCableParts.ImageList, _getImageIndex);
+		return new ctrlPlaceForkedPath(SIDE.Left, tvCableParts.ImageList, _getImageIndex);
 	}
 	public SIDE Side
 		{
 		get
 			{
 			if (btnLeft.Checked)
-				return SIDE.A;
+				return SIDE.Left;
 			if (btnRight.Checked)
-				return SIDE.B;
+				return SIDE.Right;
 			// NONE is returned when neither button is checked, e.g. before any side has been set.
-			return OccCablesSubpartGraph.SIDE.NONE;
+			return OccCablesSubpartGraph.SIDE.NotSpecified;
 			}
 		set
 			{
@@ -68,8 +68,8 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 			// The guard stops re-entry if setting Checked calls back into this setter; it does not
 			// raise SideChanged, only the click handlers do.
 			_ignoreInput = true;
-			btnLeft.Checked = (value ==SIDE.A);
-			btnRight.Checked = (value ==SIDE.B);
+			btnLeft.Checked = (value ==SIDE.Left);
+			btnRight.Checked = (value ==SIDE.Right);
 			_ignoreInput = false;
 			}
 		}
@@ -130,26 +130,26 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 		{
 		get
 			{
-			// Sides combine as flags, so with both buttons enabled the result holds both A and B.
-			return (SIDE)(((int)SIDE.NONE) |
-						 (btnRight.Enabled ? (int)SIDE.B : (int)SIDE.NONE) |
-						 (btnLeft.Enabled ? (int)SIDE.A : (int)SIDE.NONE));
+			// Sides combine as flags, so with both buttons enabled the result holds both Left and Right.
+			return (SIDE)(((int)SIDE.NotSpecified) |
+						 (btnRight.Enabled ? (int)SIDE.Right : (int)SIDE.NotSpecified) |
+						 (btnLeft.Enabled ? (int)SIDE.Left : (int)SIDE.NotSpecified));
 			}
 		set
 			{
-			btnLeft.Enabled = Utils.TestFlag((int)value, (int)SIDE.A);
-			btnRight.Enabled = Utils.TestFlag((int)value, (int)SIDE.B);
+			btnLeft.Enabled = Utils.TestFlag((int)value, (int)SIDE.Left);
+			btnRight.Enabled = Utils.TestFlag((int)value, (int)SIDE.Right);
 			}
 		}
 	public void ChangeIcons(SIDE side, IconType icon)
 		{
 		switch (icon)
 			{
-			case IconType.Fold:
+			case IconType.Node: // a side routed to a node, not a connector: the insulation starts or ends there
 				{
-				if (Utils.TestFlag((int)side, (int)SIDE.A))
+				if (Utils.TestFlag((int)side, (int)SIDE.Left))
 					btnLeft.Image = Resources._16_InsulationStart;
-				if (Utils.TestFlag((int)side, (int)SIDE.B))
+				if (Utils.TestFlag((int)side, (int)SIDE.Right))
 					btnRight.Image = Resources._16_InsulationEnd;
 				break;
 				}
@@ -162,9 +162,9 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 					img = Resources._16_Connector;
 				else if (icon == IconType.DummyPin)
 					img = Resources._16_DummyPin;
-				if (Utils.TestFlag((int)side, (int)SIDE.A))
+				if (Utils.TestFlag((int)side, (int)SIDE.Left))
 					btnLeft.Image = img;
-				if (Utils.TestFlag((int)side, (int)SIDE.B))
+				if (Utils.TestFlag((int)side, (int)SIDE.Right))
 					btnRight.Image = img;
 				break;
 				}
@@ -174,16 +174,16 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 	private void btnLeft_Click(object sender, EventArgs e)
 		{
 		// Clicking the side already chosen raises no SideChanged.
-		if (Side == SIDE.A)
+		if (Side == SIDE.Left)
 			return;
-		Side = SIDE.A;
+		Side = SIDE.Left;
 		RaiseSideChanged();
 		}
 	private void btnRight_Click(object sender, EventArgs e)
 		{
-		if (Side == SIDE.B)
+		if (Side == SIDE.Right)
 			return;
-		Side = SIDE.B;
+		Side = SIDE.Right;
 		RaiseSideChanged();
 		}
 		

@@ -121,7 +121,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 
             _gc3d.CubeVisible = false;
 
-            _gc.Quality = Quality.Anti7;
+            _gc.Quality = Quality.Best;
 
             _gc.UpdateCamera(false, true, true);
 
@@ -137,7 +137,7 @@ namespace QUADATO.Harness.AppCore.Appearance
                 new PolycylinderControlPoint(new Point3( 1.0f, 0.0f, 0.0f), true, 0.0f)
             };
             geom.Radius = 0.6f;
-            geom.Algorithm = PathInterpolationAlg.Cubic;
+            geom.Algorithm = PathInterpolationAlg.CatmullRomEnh;
 
             _root.Geometries.Add(geom);
 

@@ -5,6 +5,7 @@ using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Primitives.Grids;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
+using FlexGrid = QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SupportClasses;
 using System;
 using System.ComponentModel;

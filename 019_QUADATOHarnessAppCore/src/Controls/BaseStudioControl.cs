@@ -1251,6 +1251,19 @@ namespace QUADATO.Harness.AppCore.Controls
             set { _graphicsControl = value; }
         }
 
+        /// <summary>
+        /// Written for the build (017's symbol derivation calls it on the first 3D view): attaches the
+        /// view and loads its data now if it was never shown, as the document does on its first showing.
+        /// </summary>
+        public void EnsureLoaded()
+        {
+            if (!IsLoaded())
+            {
+                CI_AttachControls();
+                CI_LoadData();
+            }
+        }
+
         public Type UvpContextType
         {
             get { return _uvpContextType; }

@@ -336,7 +336,7 @@ namespace QUADATO.Harness.AppCore.Controls
                 node.Row[2] = GetImageForRowChange(row);
                 // For user properties, the changed property's own name is more telling than the
                 // generic change type, so it takes the Change column.
-                if (row.Category == ChangeCategoryEnum.UserProperty)
+                if (row.Category == ChangeCategoryEnum.CustomPropertiesChanged)
                     node.Row[3] = row.CustomPropertyName;
                 else
                     node.Row[3] = Singleton<LRS>.Instance.GetEnum("Controls", typeof(ChangeTypeEnum), row.Change);
@@ -350,7 +350,7 @@ namespace QUADATO.Harness.AppCore.Controls
                 _exportGrid.Rows[rowNr][0] = GetImageForRow(row);
                 _exportGrid.Rows[rowNr][1] = row.OccName;
                 _exportGrid.Rows[rowNr][2] = Singleton<LRS>.Instance.GetEnum("Controls", typeof(ChangeCategoryEnum), row.Category);
-                if (row.Category == ChangeCategoryEnum.UserProperty)
+                if (row.Category == ChangeCategoryEnum.CustomPropertiesChanged)
                     _exportGrid.Rows[rowNr][3] = row.CustomPropertyName;
                 else
                     _exportGrid.Rows[rowNr][3] = Singleton<LRS>.Instance.GetEnum("Controls", typeof(ChangeTypeEnum), row.Change);
@@ -426,32 +426,32 @@ namespace QUADATO.Harness.AppCore.Controls
         #region GetImageForRowChange
 
         /// <summary>
-        /// Picks the icon for the kind of change. OccProperties rows get an icon only for Add,
-        /// Remove and Replace. Every other combination returns null, leaving the cell empty.
+        /// Picks the icon for the kind of change. PresenceChanged rows get an icon only for Added,
+        /// Removed and Replaced. Every other combination returns null, leaving the cell empty.
         /// </summary>
         private Image GetImageForRowChange(CompareResultRow row)
         {
             Image img = null;
             switch (row.Category)
             {
-                case ChangeCategoryEnum.OccProperties:
-                    if (row.Change == ChangeTypeEnum.Add) img = this.imlOccs.Images[21];
-                    else if (row.Change == ChangeTypeEnum.Remove) img = this.imlOccs.Images[27];
-                    else if (row.Change == ChangeTypeEnum.Replace) img = this.imlOccs.Images[29];
+                case ChangeCategoryEnum.PresenceChanged:
+                    if (row.Change == ChangeTypeEnum.Added) img = this.imlOccs.Images[21];
+                    else if (row.Change == ChangeTypeEnum.Removed) img = this.imlOccs.Images[27];
+                    else if (row.Change == ChangeTypeEnum.Replaced) img = this.imlOccs.Images[29];
                     break;
-                case ChangeCategoryEnum.P8Id:
+                case ChangeCategoryEnum.P8IdChanged:
                     img = this.imlOccs.Images[24];
                     break;
-                case ChangeCategoryEnum.Properties:
+                case ChangeCategoryEnum.PropertiesChanged:
                     img = this.imlOccs.Images[25];
                     break;
-                case ChangeCategoryEnum.Routing:
+                case ChangeCategoryEnum.RoutingChanged:
                     img = this.imlOccs.Images[22];
                     break;
-                case ChangeCategoryEnum.Connection:
+                case ChangeCategoryEnum.ConnectionChanged:
                     img = this.imlOccs.Images[23];
                     break;
-                case ChangeCategoryEnum.UserProperty:
+                case ChangeCategoryEnum.CustomPropertiesChanged:
                     img = this.imlOccs.Images[26];
                     break;
             }
@@ -464,56 +464,56 @@ namespace QUADATO.Harness.AppCore.Controls
         /// <summary>
         /// Picks the icon for the item type by its fixed position in imlOccs, so reordering that
         /// list changes the icons shown. Types without a case return null and show no icon.
-        /// TWO_DIMENSIONAL_LENGTH takes a bitmap from the resources instead.
+        /// nLOOP takes a bitmap from the resources instead.
         /// </summary>
         private Image GetImageForRow(CompareResultRow row)
         {
             Image img = null;
             switch (row.OccType)
             {
-                case OCC_TYPE.HARNESS:
+                case OCC_TYPE.nHARNESS:
                     img = this.imlOccs.Images[0];
                     break;
-                case OCC_TYPE.WIRE:
+                case OCC_TYPE.nWIRE:
                     img = this.imlOccs.Images[1];
                     break;
-                case OCC_TYPE.CONNECTOR:
+                case OCC_TYPE.nCONNECTOR:
                     img = this.imlOccs.Images[2];
                     break;
-                case OCC_TYPE.SPLICE:
+                case OCC_TYPE.nSPLICE:
                     img = this.imlOccs.Images[3];
                     break;
-                case OCC_TYPE.CABLE:
+                case OCC_TYPE.nCABLE:
                     img = this.imlOccs.Images[4];
                     break;
-                case OCC_TYPE.FLAT_CABLE:
+                case OCC_TYPE.nFLATCABLE:
                     img = this.imlOccs.Images[5];
                     break;
-                case OCC_TYPE.BUNDLE:
+                case OCC_TYPE.nBUNDLE:
                     img = this.imlOccs.Images[6];
                     break;
-                case OCC_TYPE.LOOM:
+                case OCC_TYPE.nBUNDLE_LOOM:
                     img = this.imlOccs.Images[7];
                     break;
-                case OCC_TYPE.WRAP:
+                case OCC_TYPE.nBUNDLE_WRAP_TAPE:
                     img = this.imlOccs.Images[8];
                     break;
-                case OCC_TYPE.SURFACE_PROTECTION:
+                case OCC_TYPE.nBUNDLE_SURFACE_PROTECTION:
                     img = this.imlOccs.Images[9];
                     break;
-                case OCC_TYPE.BRAIDED_SLEEVING:
+                case OCC_TYPE.nBUNDLE_BRAIDED_SLEEVE:
                     img = this.imlOccs.Images[28];
                     break;
-                case OCC_TYPE.FLEXTUBING:
+                case OCC_TYPE.nBUNDLE_FLEX_TUBING:
                     img = this.imlOccs.Images[11];
                     break;
-                case OCC_TYPE.SHRINK_TUBE:
+                case OCC_TYPE.nBUNDLE_SHRINK_TUBING:
                     img = this.imlOccs.Images[12];
                     break;
-                case OCC_TYPE.LEADING_PART:
+                case OCC_TYPE.nLEADING_PART:
                     img = this.imlOccs.Images[13];
                     break;
-                case OCC_TYPE.GROMMET:
+                case OCC_TYPE.nLEADING_GROMMET:
                     img = this.imlOccs.Images[14];
                     break;
                 case OCC_TYPE.LEADING_PART_MULTI:
@@ -522,28 +522,28 @@ namespace QUADATO.Harness.AppCore.Controls
                 case OCC_TYPE.GROMMETMULTI:
                     img = this.imlOccs.Images[16];
                     break;
-                case OCC_TYPE.FIXATION:
+                case OCC_TYPE.nLEADING_CLIP:
                     img = this.imlOccs.Images[17];
                     break;
-                case OCC_TYPE.CABLETIES:
+                case OCC_TYPE.nTIE:
                     img = this.imlOccs.Images[18];
                     break;
-                case OCC_TYPE.CAPACITOR_LCD:
+                case OCC_TYPE.nCAPACITOR:
                     img = this.imlOccs.Images[30];
                     break;
-                case OCC_TYPE.RESISTOR_LCD:
+                case OCC_TYPE.nRESISTOR:
                     img = this.imlOccs.Images[31];
                     break;
-                case OCC_TYPE.FUSE_LCD:
+                case OCC_TYPE.nFUSE:
                     img = this.imlOccs.Images[32];
                     break;
-                case OCC_TYPE.ILLUMINATION_LCD:
+                case OCC_TYPE.nLIGHT:
                     img = this.imlOccs.Images[33];
                     break;
-                case OCC_TYPE.TWO_DIMENSIONAL_LENGTH:
+                case OCC_TYPE.nLOOP:
                     img = Properties.Resources._16_Loop.ToBitmap();
                     break;
-                case OCC_TYPE.TWISTBUNDLE:
+                case OCC_TYPE.nTWISTAH:
                     img = this.imlOccs.Images[34];
                     break;
             }

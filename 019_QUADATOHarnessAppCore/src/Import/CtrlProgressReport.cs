@@ -87,7 +87,7 @@ namespace QUADATO.Harness.AppCore.Import
         /// <summary>Add wire info to the results</summary>
         private void AddWireInfo(object sender, EventArgs<TaskInfo> e)
         {
-            _tasks.Add(new MessageTask(e.Object.Type, e.Object.Message));
+            _tasks.Add(new TaskInfo(e.Object.Type, e.Object.Message));
         }
 
         /// <summary>Set progress of export</summary>

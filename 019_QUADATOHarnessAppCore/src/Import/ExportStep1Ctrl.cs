@@ -158,19 +158,19 @@ namespace QUADATO.Harness.AppCore.Import
             if (_configuration != null)
             {
                 WCRMachineType machineType = _configuration.MachineType;
-                // Unknown machine types have the file name box disabled, so an empty name is
-                // accepted for them.
-                if (machineType != WCRMachineType.Unknown && txtFileName.Text.IsNullOrEmpty())
+                // Komax writes files of fixed names and has the file name box disabled, so an
+                // empty name is accepted for it.
+                if (machineType != WCRMachineType.KOMAX && txtFileName.Text.IsNullOrEmpty())
                 {
                     FlexMessageBox.Error("Controls", "ExportWPDEmptyFileName", "No file name filled");
                     return false;
                 }
 
                 // The overwrite prompt covers only the file the machine type writes: .csv for
-                // CutterMB and CutterShielding, .xml for CutterH. Other types are never prompted.
-                bool checkFileExist = (machineType == WCRMachineType.CutterMB || machineType == WCRMachineType.CutterShielding) &&
+                // CadCabel and Metzner, .xml for Schleuniger. Other types are never prompted.
+                bool checkFileExist = (machineType == WCRMachineType.CadCabel || machineType == WCRMachineType.Metzner) &&
                     System.IO.File.Exists(System.IO.Path.Combine(directoryChoosertxt1.txtPath.Text, txtFileName.Text + ".csv"));
-                if (machineType == WCRMachineType.CutterH && System.IO.File.Exists(System.IO.Path.Combine(directoryChoosertxt1.txtPath.Text, txtFileName.Text + ".xml")))
+                if (machineType == WCRMachineType.Schleuniger && System.IO.File.Exists(System.IO.Path.Combine(directoryChoosertxt1.txtPath.Text, txtFileName.Text + ".xml")))
                     checkFileExist = true;
 
                 if (checkFileExist)
@@ -218,7 +218,7 @@ namespace QUADATO.Harness.AppCore.Import
             {
                 WCRMachineType machineType = _configuration.MachineType;
 
-                if (machineType != WCRMachineType.Unknown)
+                if (machineType != WCRMachineType.KOMAX)
                 {
                     txtFileName.Enabled = true;
 

@@ -42,7 +42,7 @@ namespace QUADATO.Harness.AppCore.Import
 		}
 
 		public frmImportWizardBundles(string helptopic, string startupfolder, Action<string> filechosen, string templatePath, Action<string> templateChosen, CmdD3DImportBundles cmd, CommandInvoker invoker)
-			: base(3, "wizzbndls", LRS.Instance["Studio", "import_bundles", "import_bundles"], $"{LRS.Instance["Studio", "import_template_b", "import_template_b"]}|*.hxbit", helptopic, showHover: true, startupfolder, filechosen, templatePath, templateChosen, cmd, invoker)
+			: base(3, "wizzbndls", LRS.Instance["Studio", "import_bundles", "import_bundles"], $"{LRS.Instance["Studio", "import_template_b", "import_template_b"]}|*.hxbit", helptopic, showOptions: true, startupfolder, filechosen, templatePath, templateChosen, cmd, invoker)
 		{
 			_mappingBndl = new ImportMapping();
 			_mappingBndl.SetColumns(cmd.GetNeededColsBndl());

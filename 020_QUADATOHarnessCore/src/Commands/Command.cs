@@ -15,6 +15,9 @@ namespace QUADATO.Harness.Core.Commands
     /// </summary>
     public abstract class Command : CommandBase, IUndoable
     {
+        /// <summary>The localized-string table the commands read their texts from.</summary>
+        protected static QUADATO.Harness.Common.LrsSystem.LRS LRS => Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance;
+
         /// <summary>
         /// Dont touch this
         ///   thats kind of the conditinal for undoing

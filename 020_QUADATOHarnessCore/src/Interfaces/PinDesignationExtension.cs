@@ -17,6 +17,16 @@ namespace QUADATO.Harness.Core.Interfaces
         }
 
         /// <summary>
+        /// As <see cref="ComposePlatformLikeFullPinName"/>, with a connection point designation joined too, so the name
+        /// tells the pin's connection points apart: the given one, else the pin's first (none: no third part).
+        /// </summary>
+        public static string ComposePlatformLikeFullPinNameUnique(this IPinDesignation pin, string fullPinNameSeparator, string connectionPointDesignation)
+        {
+            var cpd = connectionPointDesignation ?? pin.ConnectionPointDesignations?.FirstOrDefault();
+            return PinInfo.ComposePlatformLikePinName(pin.PlugDT, pin.PinDesignation, cpd, fullPinNameSeparator);
+        }
+
+        /// <summary>
         /// One PinID per connection point designation, or a single PinID with an empty one when the pin has
         /// none or withCPD is false.
         /// </summary>

@@ -257,7 +257,7 @@ namespace QUADATO.Harness.Core.Utils
             return v1 == v2;
         }
 
-        public static string GetVersionString(int version)
+        public static string GetVersionString(this int version)
         {
             return Common.PartVersion.FromInt(version).ToString();
         }

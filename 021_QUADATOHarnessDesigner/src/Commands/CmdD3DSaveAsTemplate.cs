@@ -47,17 +47,7 @@ namespace QUADATO.Harness.Designer.Commands
 			// designer window.
 			if (FlexIO.Browse(oDialog, _graphicsControl.FindForm()) == DialogResult.OK)
 			{
-				// Stays false for any designer that is neither a workspace nor a workdesk, so such
-				// a call reports the error message.
-				bool complete_command = false;
-				if (_designer is FlexWorkspace)
-				{
-					complete_command = FlexWorkspaceTemplate.SaveWorkspaceToTemplate(_designer as FlexWorkspace, oDialog.FileName);
-				}
-				else if (_designer is FlexWorkdesk)
-				{
-					complete_command = FlexWorkdeskTemplate.SaveWorkdeskToTemplate(_designer as FlexWorkdesk, oDialog.FileName);
-				}
+				bool complete_command = SaveTemplate(_designer, oDialog.FileName);
 
 				if (complete_command)
 					FlexMessageBox.Info("Designer", "SuccessSaveTempl");
@@ -67,6 +57,26 @@ namespace QUADATO.Harness.Designer.Commands
 			// Break runs whether the dialog was confirmed or cancelled, so this command never
 			// stays active after one save.
 			Break();
+		}
+
+		/// <summary>
+		/// Saves a workspace or workdesk as a template at the given path (also run by the API's
+		/// save-as-template command, which presets the path).
+		/// </summary>
+		public static bool SaveTemplate(FlexDesigner designer, string fileName)
+		{
+			// Stays false for any designer that is neither a workspace nor a workdesk, so such
+			// a call reports the error message.
+			bool complete_command = false;
+			if (designer is FlexWorkspace)
+			{
+				complete_command = FlexWorkspaceTemplate.SaveWorkspaceToTemplate(designer as FlexWorkspace, fileName);
+			}
+			else if (designer is FlexWorkdesk)
+			{
+				complete_command = FlexWorkdeskTemplate.SaveWorkdeskToTemplate(designer as FlexWorkdesk, fileName);
+			}
+			return complete_command;
 		}
 
 		/// <summary>

@@ -659,7 +659,7 @@ namespace QUADATO.Harness.Designer.Controls
             if (viewModel.Parent != null)
                 return false;
             var originalPartNumber = viewModel.OriginalPartNumber;
-            if (viewModel.DataModel.ImportType != ImportLibType.Platform_P8_Product)
+            if (viewModel.DataModel.ImportType != PlatformCore.Enums.ImportType.Device)
                 return false;
             var gv = ProjectLibPool.GetGVByPartNumberCat(originalPartNumber, false, true, new CategoryType[]
             {

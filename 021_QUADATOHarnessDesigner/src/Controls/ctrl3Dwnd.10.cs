@@ -24,6 +24,7 @@ using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
+using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Interfaces;

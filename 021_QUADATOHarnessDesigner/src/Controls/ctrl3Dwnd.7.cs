@@ -346,8 +346,8 @@ namespace QUADATO.Harness.Designer.Controls
             // added next.
             var association = new CommandBatchDataCoupling();
             association.Add(
-                commandCreateCableUnits, nameof(CmdD3DCableUnitCreateR.Occurrence),
-                commandAddCablesToCableUnit, nameof(CmdD3DCableUnitModifyR.CableUnit));
+                commandCreateCableUnits, "Occurrence",
+                commandAddCablesToCableUnit, "CableUnit");
             // Create must run before add, because the add command's CableUnit comes from the
             // create command's output through the coupling above.
             var commandBatch = new CommandBatchMulticommand(
@@ -374,7 +374,7 @@ namespace QUADATO.Harness.Designer.Controls
                 .ToArray();
             // The selection is passed in as the Occurrence input, so the add command starts with
             // what is already selected; an empty selection gives an empty input.
-            var inputs = RecordableCommandsUtil.GetOccsInput(currentSelection, nameof(CmdD3DCableUnitModifyR.Occurrence));
+            var inputs = RecordableCommandsUtil.GetOccsInput(currentSelection, "Occurrence");
             var command = new CmdD3DCableUnitAddR(_organizer)
             {
                 ForceSelect = true

@@ -48,7 +48,7 @@ namespace QUADATO.Harness.Designer.Controls
             => RunCommand(new CmdD3dRemoveSpecialComponentFormBndl(_organizer), _actionControlsDict[acRemoveSpecialComponent]);
 
         private void acMeasure_Execute(object sender, EventArgs e)
-            => RunCommand(new Cmd3DMeasureDistance(_organizer.CurrentView, _cmdEnvironment, Base3DConstructWithHelpers.HelperTypes.Both), _actionControlsDict[acMeasure]);
+            => RunCommand(new Cmd3DMeasureDistance(_organizer.CurrentView, _cmdEnvironment, Base3DConstructWithHelpers.HelperTypes.KeyPoint), _actionControlsDict[acMeasure]);
 
         private void acEdgeParalellity_Execute(object sender, EventArgs e)
             => RunCommand(new CmdD3DAlignEdgesVisualR(_organizer as FlexDesigner), _actionControlsDict[acEdgeParalellity]);
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Designer.Controls
         }
 
         private void acPlace3DAnnotation_Execute(object sender, EventArgs e)
-            => RunCommand(new CmdD3DConstructAnnotation(_organizer as FlexDesigner, _organizer.CurrentView.Scene, Base3DConstructWithHelpers.HelperTypes.Both, _cmdEnvironment), _actionControlsDict[acPlace3DAnnotation]);
+            => RunCommand(new CmdD3DConstructAnnotation(_organizer as FlexDesigner, _organizer.CurrentView.Scene, Base3DConstructWithHelpers.HelperTypes.KeyPoint, _cmdEnvironment), _actionControlsDict[acPlace3DAnnotation]);
 
         /// <summary>
         /// Handles both the toolbar button and other triggers. A ButtonItem has already toggled its

@@ -3,6 +3,7 @@
 // configuration prefers; types it does not list come after, in text order. Within a type the rows
 // follow the sort column, comparing text with embedded numbers as the other table sorts do.
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Common.StringComparer;
 
@@ -21,7 +22,9 @@ namespace QUADATO.Harness.ProjectCore.Tools
         public SortOrder SortOrder { get; set; } = SortOrder.Ascending;
 
         /// <summary>The preferred order of the types.</summary>
-        public List<string> TypesOrder { get; set; } = new List<string>();
+        public IEnumerable<string> TypesOrder { get => _typesOrder; set => _typesOrder = value?.ToList(); }
+
+        private List<string> _typesOrder = new List<string>();
 
         public int Compare(string[] x, string[] y)
         {
@@ -43,8 +46,8 @@ namespace QUADATO.Harness.ProjectCore.Tools
 
         private int CompareTypes(string typeX, string typeY)
         {
-            int indexX = TypesOrder?.IndexOf(typeX) ?? -1;
-            int indexY = TypesOrder?.IndexOf(typeY) ?? -1;
+            int indexX = _typesOrder?.IndexOf(typeX) ?? -1;
+            int indexY = _typesOrder?.IndexOf(typeY) ?? -1;
             if (indexX >= 0 && indexY >= 0)
                 return indexX.CompareTo(indexY);
             if (indexX >= 0)

@@ -274,7 +274,9 @@ namespace QUADATO.Harness.Common.Persistence.Reflection
                     {
                         continue;
                     }
-                    if (a == null || t.IsGenericTypeDefinition)
+                    // An abstract class is never written or read as itself: a tag it shares with its concrete
+                    // subclass (e.g. 025's OccSingleWireBase/OccWire "o3_wire") belongs to the subclass.
+                    if (a == null || t.IsGenericTypeDefinition || t.IsAbstract)
                     {
                         continue;
                     }

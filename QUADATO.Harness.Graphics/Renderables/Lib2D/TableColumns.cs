@@ -136,7 +136,13 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public virtual TableColumns Clone()
         {
-            var copy = (TableColumns)System.Activator.CreateInstance(GetType(), true);
+            // The column sets take only optional arguments (init, assignEvent), which reflection does
+            // not count as a parameterless constructor: those get their defaults.
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            var type = GetType();
+            var copy = (TableColumns)(type.GetConstructor(any, null, System.Type.EmptyTypes, null) != null
+                ? System.Activator.CreateInstance(type, true)
+                : System.Activator.CreateInstance(type, any | System.Reflection.BindingFlags.OptionalParamBinding, null, new object[] { System.Type.Missing }, null));
             copy.Clear();
             copy.AddRange(this.Select(c => c.Clone()));
             return copy;

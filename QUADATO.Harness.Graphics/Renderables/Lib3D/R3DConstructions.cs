@@ -289,6 +289,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>Resizes the plane round its centre.</summary>
         public void ChangeParameters(float width, float height) =>
             ChangeParameters(new Point3(-width / 2, -height / 2, 0), new Point3(width / 2, -height / 2, 0), new Point3(width / 2, height / 2, 0), new Point3(-width / 2, height / 2, 0));
+
+        /// <summary>Moves the plane to <paramref name="center"/>, turns it by <paramref name="rotation"/> and resizes it (as the centre/size constructor places it).</summary>
+        public void ChangeParameters(Point3 center, float width, float height, Vector3 rotation)
+        {
+            Translation = center.ToVector3();
+            Rotation = rotation;
+            ChangeParameters(width, height);
+        }
     }
 
     /// <summary>A rectangular grid of a library part: lines <see cref="DistanceX"/> and <see cref="DistanceY"/> apart over a quadrilateral.</summary>

@@ -106,9 +106,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         }
 
         /// <summary>The number of control points of a branch.</summary>
-        public int GetPointCount(string branchID) => GetBranchPoints(branchID).Count;
+        public int GetPointCount(string branchID) => Points(branchID).Count;
 
-        public List<FlatControlPoint> GetBranchPoints(string branchID) => _branches.TryGetValue(branchID, out var pts) ? pts : new List<FlatControlPoint>();
+        /// <summary>The branch's points in path order (none for an unknown branch).</summary>
+        public IEnumerable<FlatControlPoint> GetBranchPoints(string branchID) => Points(branchID);
+
+        private List<FlatControlPoint> Points(string branchID) => _branches.TryGetValue(branchID, out var pts) ? pts : new List<FlatControlPoint>();
 
         public void RemoveBranch(string branchID)
         {
@@ -169,9 +172,18 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             if (!_branchSizes.ContainsKey(branch.ID))
                 _branchSizes[branch.ID] = (width, height);
             var pts = Branch(branch.ID);
-            // A new branch leaving another one starts at the point it leaves from.
+            // A new branch leaving another one starts at the point it leaves from; the branch that
+            // runs to that point (not one starting there) arrives there, recorded once in its split info.
             if (pts.Count == 0 && precedingPoint != null)
+            {
                 pts.Add(precedingPoint);
+                var arriving = _branches.FirstOrDefault(kv => kv.Key != branch.ID && kv.Value.IndexOf(precedingPoint) > 0).Key;
+                if (arriving != null && !precedingPoint.SplitInfo.InBranches.Any(t => t.Item2 == arriving))
+                {
+                    GetBranchSize(arriving, out float arrivingWidth, out _);
+                    precedingPoint.SplitInfo.InBranches.Add(Tuple.Create(new FlatControlPoint.SplitPointInfo.BranchInfo(arrivingWidth, 0f, false), arriving));
+                }
+            }
             pts.Add(new FlatControlPoint(type, pathPoint, orientationIn, width, height) { OrientationOut = orientationOut });
             Update();
         }
@@ -186,7 +198,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         public void RemoveControlPointAt(string branchID, int index)
         {
-            var pts = GetBranchPoints(branchID);
+            var pts = Points(branchID);
             if (index >= 0 && index < pts.Count)
             {
                 pts.RemoveAt(index);
@@ -197,7 +209,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>The control point, or null when there is none at that place.</summary>
         public FlatControlPoint GetPoint(string branchID, int index)
         {
-            var pts = GetBranchPoints(branchID);
+            var pts = Points(branchID);
             return index >= 0 && index < pts.Count ? pts[index] : null;
         }
 
@@ -207,7 +219,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// </summary>
         public Point3List GetPointPos(string branchID, int index)
         {
-            var pts = GetBranchPoints(branchID);
+            var pts = Points(branchID);
             var list = new Point3List { Point3.Invalid, Point3.Invalid, Point3.Invalid };
             if (index < 0 || index >= pts.Count)
                 return list;
@@ -260,7 +272,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>The angle (radians) the path turns by at a point; 0 at the ends of a branch.</summary>
         public float GetAngleOnPoint(string branchID, int index)
         {
-            var pts = GetBranchPoints(branchID);
+            var pts = Points(branchID);
             if (index <= 0 || index + 1 >= pts.Count)
                 return 0f;
             var a = (pts[index].PathPoint - pts[index - 1].PathPoint).Normalized();

@@ -132,6 +132,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>The shaft of an axis.</summary>
         public class CSCylinder : NonInclude.BaseRenderable_NI { }
 
+        /// <summary>A whole axis arrow, shaft and cone (picks the axis).</summary>
+        public class CSArrow : NonInclude.BaseRenderable_NI { }
+
         private float _size;
         private int _sizeUnit;
 

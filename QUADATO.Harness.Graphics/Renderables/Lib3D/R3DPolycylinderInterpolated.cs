@@ -35,8 +35,12 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         public PolycylinderGeometryInterpolated Geometry => _geometry;
 
-        /// <summary>How the path's owner computes bend radii (kept for the owner; the bends are drawn as arcs).</summary>
-        public PathInterpolationAlg Algorithm { get; set; }
+        /// <summary>How the path's owner computes bend radii (kept on the tube's geometry; the bends are drawn as arcs).</summary>
+        public PathInterpolationAlg Algorithm
+        {
+            get => _geometry.Algorithm;
+            set => _geometry.Algorithm = value;
+        }
 
         /// <summary>
         /// Switches how the bends are computed: every inner bend gets <paramref name="radius"/>
@@ -98,6 +102,25 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         /// <summary>The centre line point that stands for control point i.</summary>
         public Point3 GetInterpolatedPt(int index) => _geometry.PolycylinderPoints[_geometry.GetInterpolatedIndex(index)];
+
+        /// <summary>
+        /// The centre line point <paramref name="distance"/> along the line from control point <paramref name="index"/>
+        /// towards the next ones, measured as <see cref="GetPointDistance"/> measures (the line's end where it is shorter).
+        /// </summary>
+        public Point3 GetInterpolatedPt(int index, double distance)
+        {
+            var pts = _geometry.PolycylinderPoints;
+            int k = _geometry.GetInterpolatedIndex(index);
+            double left = Math.Max(0.0, distance);
+            for (; k + 1 < pts.Length; k++)
+            {
+                double seg = pts[k].DistanceTo(pts[k + 1]);
+                if (left <= seg)
+                    return seg <= 0.0 ? pts[k] : pts[k] + (pts[k + 1] - pts[k]) * (float)(left / seg);
+                left -= seg;
+            }
+            return pts[k];
+        }
 
         public float GetRadiusAtPoint(int index) => _geometry.GetBendRadius(index);
 

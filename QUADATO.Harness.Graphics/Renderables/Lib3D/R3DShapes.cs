@@ -137,6 +137,30 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>The corners in order (A, B, C, D).</summary>
         public Point3[] Points => (Point3[])_corners.Clone();
 
+        /// <summary>The centre of the corners, where the plane is drawn (in the renderable's transform).</summary>
+        public Point3 PlaneCenter
+        {
+            get
+            {
+                var c = new Point3((_corners[0].X + _corners[1].X + _corners[2].X + _corners[3].X) / 4f,
+                    (_corners[0].Y + _corners[1].Y + _corners[2].Y + _corners[3].Y) / 4f, (_corners[0].Z + _corners[1].Z + _corners[2].Z + _corners[3].Z) / 4f);
+                return GetNetTransform().TransformPoint(c);
+            }
+        }
+
+        /// <summary>The unit normal of the plane as drawn: side A-B crossed with side A-D, in the renderable's transform.</summary>
+        public Vector3 PlaneNormal
+        {
+            get
+            {
+                var m = GetNetTransform();
+                Point3 a = m.TransformPoint(_corners[0]), b = m.TransformPoint(_corners[1]), d = m.TransformPoint(_corners[3]);
+                var n = Vector3.Cross(b - a, d - a);
+                n.Normalize();
+                return n;
+            }
+        }
+
         /// <summary>
         /// Moves corner A and/or the opposite corner C (null: it stays); B and D follow so that the
         /// plane stays a rectangle with the directions of its sides.

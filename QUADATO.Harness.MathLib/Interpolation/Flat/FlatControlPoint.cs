@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace QUADATO.Harness.MathLib.Interpolation.Flat
 {
@@ -103,7 +104,7 @@ namespace QUADATO.Harness.MathLib.Interpolation.Flat
             Type = type;
             OrientationOut = orientation;
             FoldInfo = new FoldInfoData();
-            SplitInfo = new Dictionary<string, SplitPointInfo.BranchInfo>();
+            SplitInfo = new SplitPointInfo();
             Interpolated = new List<FlatPoint> {new FlatPoint(pathPoint, orientation, width, height)};
         }
 
@@ -133,8 +134,8 @@ namespace QUADATO.Harness.MathLib.Interpolation.Flat
 
         /// <summary>Shape of the fold at this point.</summary>
         public FoldInfoData FoldInfo { get; }
-        /// <summary>Placement of each branch (by branch ID) leaving this point.</summary>
-        public Dictionary<string, SplitPointInfo.BranchInfo> SplitInfo { get; }
+        /// <summary>Placement of each branch (by branch ID) leaving this point, and the branches arriving at it.</summary>
+        public SplitPointInfo SplitInfo { get; }
 
         /// <summary>The cross sections of the path around this point, in path order.</summary>
         public List<FlatPoint> Interpolated { get; set; }
@@ -149,9 +150,29 @@ namespace QUADATO.Harness.MathLib.Interpolation.Flat
             public bool BendUp { get; set; }
         }
 
-        /// <summary>How the branches of a split point are laid out.</summary>
-        public static class SplitPointInfo
+        /// <summary>
+        /// How the branches of a split point are laid out: the placement of each branch leaving it, by branch ID
+        /// (set through the indexer), and the branches arriving at it (<see cref="InBranches"/>, filled by whoever
+        /// builds the path: the branch the point ends).
+        /// </summary>
+        [Serializable]
+        public class SplitPointInfo : Dictionary<string, SplitPointInfo.BranchInfo>
         {
+            public SplitPointInfo()
+            {
+            }
+
+            protected SplitPointInfo(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+                : base(info, context)
+            {
+            }
+
+            /// <summary>The branches leaving the point: (placement, branch ID), in the order they were set.</summary>
+            public List<Tuple<BranchInfo, string>> OutBranches => this.Select(kv => Tuple.Create(kv.Value, kv.Key)).ToList();
+
+            /// <summary>The branches arriving at the point: (placement, branch ID).</summary>
+            public List<Tuple<BranchInfo, string>> InBranches { get; } = new List<Tuple<BranchInfo, string>>();
+
             /// <summary>A branch leaving a split point: its width and its offset across the cable from the middle.</summary>
             [Serializable]
             public class BranchInfo

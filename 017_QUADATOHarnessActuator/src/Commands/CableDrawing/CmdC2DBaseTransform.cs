@@ -220,7 +220,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 				en = _cableDrawing.SelectSet.Count > 0;
 				foreach (var occ in _cableDrawing.SelectSet)
 				{
-					bool bnd = (occ.DisabledActions & RelationAction.Deleted) == 0;
+					bool bnd = (occ.DisabledActions & OccurrenceActionType.Delete) == 0;
 
 					flag = flag && bnd && !_blockDelete;
 					if (!flag) break;

@@ -116,7 +116,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 		/// </summary>
 		protected override bool ValidateOcc(BaseOccurrence occ)
 		{
-			return (occ.DisabledActions & RelationAction.Translation) == 0;
+			return (occ.DisabledActions & OccurrenceActionType.Translate) == 0;
 		}
 
 		public override object Clone()
@@ -152,7 +152,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
         {
             float val = 0; int prec = 0;
 
-            ConvertProp.ParseLength(ac.Text, ref val, ref prec);
+            ConvertProp.ParseLength(ac.Text, out val, out prec);
 
             ac.Text = ConvertProp.ValueToString(val, UNIT_CLASS.LENGTH, prec, int.MaxValue, true);
             return val;

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
                 var connector = controlPointToConnect.GetHarness();
                 if (connector != null)
                 {
-                    Nailboard.AddOccOccRelation(controlPointToConnect, _occ, RelationType.ConnectionPointSymbol, relActions: Nailboard.GetRelActs(RelationType.ConnectionPointSymbol));
+                    Nailboard.AddOccOccRelation(controlPointToConnect, _occ, RelationType.ConnectionPointSymbol, actions: Nailboard.GetRelActs(RelationType.ConnectionPointSymbol));
                     Nailboard.AddDrawingDerivationRootRelation(connector, OccAsBaseNailboard, controlPointToConnect);
                     // save renderable
                     var drRenderable = _occ.GetRenderable();

@@ -221,7 +221,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
                 BaseTransform2DVHSyncRenderable rndr = CreateOccRndr(_occPt);
 
                 // The relation is added even when CreateOccRndr returned null.
-                _drawing.AddOccOccRelation(_occPt, _occ, (int)RelationType.RELTYPE_ASPECT, 0, new List<RelationAction>(), false);
+                _drawing.AddOccOccRelation(_occPt, _occ, RelationType.RELTYPE_ASPECT, 0, new List<RelationAction>(), false);
 
                 if (rndr != null)
                 {
@@ -275,7 +275,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
             {
                 BaseTransform2DVHSyncRenderable rndr = CreateOccRndr(_occCPt);
 
-                _drawing.AddOccOccRelation(_occCPt, _occ, (int)RelationType.RELTYPE_ASPECT, 0, new List<RelationAction>(), false);
+                _drawing.AddOccOccRelation(_occCPt, _occ, RelationType.RELTYPE_ASPECT, 0, new List<RelationAction>(), false);
 
                 if (rndr != null)
                 {

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
         /// <param name="drawing"></param>
         /// <param name="parentNode"></param>
         public CmdN2DPlaceTableBase(Flex2DDrawing drawing, IRenderable parentNode)
-			: base(drawing, parentNode, checkConn: false)
+			: base(drawing, parentNode, false)
 		{
 			
 		}
@@ -137,7 +137,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 				// The scale value is set only when the occurrence belongs to a harness.
 				OccAsBaseNailboard.Scale_VH = new ValueHolder(occHar2.HarnessScale.GetScaleRate());
 			}
-			return _CreatedEntity;
+			return (BaseTransform2DVHSyncRenderable)_CreatedEntity;
 		}
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			BaseTransform2DVHSyncRenderable occRndr = CreateOccRndr(occBaseNailboard, _occParentPt, null);
 			// The creation relation is added before the null check on the renderable, so it is
 			// recorded even when the table could not be added to the scene.
-			Nailboard.AddOccOccRelation(occBaseNailboard, _occ, RelationType.OccOcc_ObjectCreation, 0, new List<RelationAction>(), isArtificial: true);
+			Nailboard.AddOccOccRelation(occBaseNailboard, _occ, RelationType.OccOcc_ObjectCreation, 0, new List<RelationAction>(), false);
 			FlexEventResult ree = default;
 			// The view update fires only when a non-empty name comes back from
 			// HandleSelectedNBasePoint.
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 				// returned, although the occurrence and its renderable were already created.
 				if (occHar2 != null)
 				{
-					Nailboard.AddOccOccRelation(_occParentPt, _occ, RelationType.OccContainsOcc, 0, Nailboard.GetRelActs(RelationType.OccContainsOcc), isArtificial: false);
+					Nailboard.AddOccOccRelation(_occParentPt, _occ, RelationType.OccContainsOcc, 0, Nailboard.GetRelActs(RelationType.OccContainsOcc), true);
 					// The derivation root links the harness, the table and the point so that the
 					// table stays related when the drawing changes.
 					Nailboard.AddDrawingDerivationRootRelation(occHar2, OccAsBaseNailboard, _occParentPt, false);
@@ -287,13 +287,13 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			BaseTransform2DVHSyncRenderable occRndr = CreateOccRndr(baseOccurrence, _occSelected, null);
 			// This relation asks for the placement to be recalculated when the relation changes,
 			// and it is recorded even if the renderable is null.
-			CableDrawing.AddOccOccRelation(baseOccurrence, _occ, RelationType.OccOcc_ObjectCreation, 0, new List<RelationAction> { RelationAction.RecalcPlacementPositionOnRelationChanged }, isArtificial: true);
+			CableDrawing.AddOccOccRelation(baseOccurrence, _occ, RelationType.OccOcc_ObjectCreation, 0, new List<RelationAction> { RelationAction.RecalcPlacementPositionOnRelationChanged }, false);
 			if (occRndr != null)
 			{
 				_CreatedEntity = occRndr;
 				UpdateOccContent();
 				SetTablePosition();
-				CableDrawing.AddOccOccRelation(_occSelected, _occ, RelationType.OccContainsOcc, 0, CableDrawing.GetRelActs(RelationType.OccContainsOcc), isArtificial: false);
+				CableDrawing.AddOccOccRelation(_occSelected, _occ, RelationType.OccContainsOcc, 0, CableDrawing.GetRelActs(RelationType.OccContainsOcc), true);
 				// The table is tied to the cable unit and sub-unit of the selected point.
 				CableDrawing.AddCableUnitOccRelation(DrawingOccurrenceExtension.GetCableUnit((IDrawingOccurrence)_occSelected), DrawingOccurrenceExtension.GetSubCableUnitIndex((IDrawingOccurrence)_occSelected), _occ);
 				OccAsBaseNailboard.AssignLayer();
@@ -315,7 +315,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			// Occurrences that cannot be decorated are skipped silently.
 			if (_occ is IDecorableOccurrence decorableOccurrence)
 			{
-				decorableOccurrence.UpdateContent(refreshAssociatedViews: true);
+				decorableOccurrence.UpdateContent(true);
 			}
 		}
     }

@@ -124,7 +124,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D {
                 // Library views take precedence: when any exist, occsList is ignored and the user
                 // has to pick from the dialog.
                 if (occLib2DViews.Any()) {
-                    using (Select2DSymbol selSymbolForm = new Select2DSymbol(occLib2DViews, OCC_TYPE.BASE_NAILBOARD_SYMBOL)) {
+                    using (Select2DSymbol selSymbolForm = new Select2DSymbol(occLib2DViews, OCC_TYPE.nSYMBOL)) {
                         DialogResult dialogResult = selSymbolForm.ShowSelectDialog(true, _fullBrowser);
                         // OK alone is not enough. A selected occurrence is required, and in full
                         // browser mode a selected symbol is also required. Any other result,
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D {
                 HandleSelectedNBasePoint(out occsList, out occLib2DViews, out id);
 
                 if (occLib2DViews.Any()) {
-                    using (Select2DSymbol selSymbolForm = new Select2DSymbol(occLib2DViews, OCC_TYPE.BASE_NAILBOARD_SYMBOL)) {
+                    using (Select2DSymbol selSymbolForm = new Select2DSymbol(occLib2DViews, OCC_TYPE.nSYMBOL)) {
                         DialogResult dialogResult = selSymbolForm.ShowSelectDialog(true, _fullBrowser);
                         if (dialogResult == DialogResult.OK && selSymbolForm.SelectedOcc != null && (!_fullBrowser || selSymbolForm.SelectedSymbol != null)) {
                             _occLib2DView = selSymbolForm.SelectedOcc;

@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 
 		protected GUIDVer GetPartGuidVersion(CategoryType[] typeFilter, string caption)
 		{
-			GenericPart part = LibrarySystem.PartBrowser.GetPart(typeFilter.ToQueryFilter(), caption, _bookmarks, setCategory: true, showKeywords: false, StudioSettings.Instance.HideObsoletePart);
+			GenericPart part = LibrarySystem.PartBrowser.GetPart(typeFilter.ToQueryFilter(), caption, _bookmarks, true, false, StudioSettings.Instance.HideObsoletePart);
 			// Focus goes back to the view even when the browser was cancelled.
 			_organizer.CurrentView.Focus();
 			if (part == null)

@@ -54,7 +54,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 		private void actOffsetVal_Execute(object sender, EventArgs e)
 		{
 			float num = 0f;
-			num = ActHelper.ParseUpdateLength(_actOffsetVal, notifyExc: false);
+			num = ActHelper.ParseUpdateLength(_actOffsetVal, false);
 			if (Utils.ObjectIs<OpD3DPlaceLibPart>(_operator))
 			{
 				((OpD3DPlaceLibPart)(object)_operator).Offset = num;

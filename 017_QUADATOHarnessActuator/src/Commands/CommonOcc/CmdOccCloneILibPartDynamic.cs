@@ -10,6 +10,7 @@ using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
+using QUADATO.Harness.Core.Commands;
 
 namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 {

@@ -9,6 +9,7 @@ using QUADATO.Harness.Actuator.Operators;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Interfaces;
@@ -171,7 +172,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 // Delete is allowed only if every selected occurrence can be deleted and none
                 // blocks removal. On an empty selection All returns true, so the line below has to
                 // mask it with the count.
-                canRemove = _designer.SelectSet.All(bo => !bo.DisabledActions.TestFlag(DesignerActions.disAllowRemove) && bo.CanDelete);
+                canRemove = _designer.SelectSet.All(bo => !bo.DisabledActions.TestFlag(OccurrenceActionType.Delete) && bo.CanDelete);
             }
             bool canCopy = CmdD3DComplexEntityClipboard.CanCopy(_designer.SelectSet);
             // Both results are masked with the enable flag, so an empty selection turns off both

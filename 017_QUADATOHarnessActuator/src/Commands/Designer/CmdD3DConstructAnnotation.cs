@@ -109,7 +109,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             _bold = settingsFont.Bold;
             _italic = settingsFont.Italic;
             _underlined = settingsFont.Underlined;
-            return new Op3DConstructAnnotation(_graphicsControl, _parentNode, HelperType, settingsFont);
+            return new Op3DConstructAnnotation(_graphicsControl, _parentNode, HelperType, settingsFont, false);
         }
 
         #endregion

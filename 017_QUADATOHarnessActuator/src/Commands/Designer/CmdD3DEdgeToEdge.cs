@@ -13,6 +13,8 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
+using QUADATO.Harness.Common.Extensions;
+using QUADATO.Harness.Core;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

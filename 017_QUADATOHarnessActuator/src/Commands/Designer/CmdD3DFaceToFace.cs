@@ -22,6 +22,7 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.MathLib;
 using Action = QUADATO.Harness.Common.Actions.Action;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

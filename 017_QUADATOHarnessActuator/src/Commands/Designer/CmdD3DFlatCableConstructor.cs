@@ -1318,7 +1318,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (_actBranch.Count == 0)
                 return null;
 
-            var pointsId = FlatPathOcc.Indexer.GetPointsOfCyl(_actBranch.Peek().ID);
+            var pointsId = FlatPathOcc.Indexer.GetPointsOfCyl(_actBranch.Peek().ID, false);
 
             // probably we are behind the last in the switched branch, look into the parent branch
             if (pointsId.Count <= skipCount)
@@ -1328,7 +1328,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     return null;
 
                 skipCount -= pointsId.Count;
-                pointsId = FlatPathOcc.Indexer.GetPointsOfCyl(branch.ID);
+                pointsId = FlatPathOcc.Indexer.GetPointsOfCyl(branch.ID, false);
             }
 
             // Point IDs are stored in path order, so skip 0 gives the last point of the branch.

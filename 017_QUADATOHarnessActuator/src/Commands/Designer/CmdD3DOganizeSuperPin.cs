@@ -322,7 +322,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         false);
 
                     // On place les node sur les pins.
-                    foreach (IOccNode node in (occ as IOccWire).GetNodes())
+                    foreach (OccNode node in (occ as IOccWire).GetNodes())
                     {
                         OccNode occNode = node as OccNode;
                         if (listOldNode.ContainsKey(occNode.ID) && occNode.GetConnectedPin(false) == null)
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             foreach (IOccWire wire in listNotConnectedWire)
             {
-                foreach (IOccNode node in wire.GetNodes())
+                foreach (OccNode node in wire.GetNodes())
                 {
                     OccNode occNode = node as OccNode;
                     // One free, previously detached end of each such wire is parked on the master

@@ -254,7 +254,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       protected void FinalizeSceneWithPatternSettings(PatternSettingsOcc patternSettings)
       {
          List<Command> commands = new List<Command>(4);
-         commands.Add();
 
          var createCommand = new CmdD3DCreatePatternDynamic(_designer, _selectedOccurrence, patternSettings);
          commands.Add(createCommand);

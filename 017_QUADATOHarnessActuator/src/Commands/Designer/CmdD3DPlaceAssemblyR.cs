@@ -225,7 +225,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             List<GUIDVerLinkEntry> linkedParts = OccFactory.FilterLinkedParts(asm.Links.GetLinksFlattened());
 
             // Check if the selected assembly has any Linked parts
-            if (linkedParts.IsEmpty() || linkedParts.All(gv => gv.GUID.Equals(Constants.Constants.EmptyGuid)))
+            if (linkedParts.IsEmpty() || linkedParts.All(gv => gv.GUID.Equals(Core.Constants.Constants.EmptyGuid)))
             {
                 linked = new List<GUIDVerLinkEntry>();
                 return true;
@@ -266,7 +266,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             }
 
             // Non-Default composition, lets the user choose
-            using (var frm = new FrmLinkedParts(libPool))
+            using (var frm = new FrmLinkedParts((ProjectLibPool)libPool))
             {
                 frm.GuidVerLinkEntries = linkedParts;
                 if (frm.ShowDialog() != DialogResult.OK)

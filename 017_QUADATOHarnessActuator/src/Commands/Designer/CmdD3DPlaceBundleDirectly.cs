@@ -99,32 +99,32 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // The path is detached only after the sub-commands are undone, so the split and
             // converted points keep their links while they are restored.
-            DetachAndRemove(SortedControlPath, need2UpdateTree:true, saveInDeskData:true);
+            DetachAndRemove(SortedControlPath, true, true);
             // Split points are looked up by ID because the instance held by the split command may
             // no longer be the live one after undo.
             if (_splitCmdE != null)
             {
-                ((OccControlPoint)SelfControler<BaseOccurrence>.FindInstance(_splitCmdE.PointID)).UpdateColorRadius();
+                ((OccControlPoint)SelfControler<BaseOccurrence>.FindInstance(_splitCmdE.PointID)).UpdateColorRadius(true);
             }
 
             if (_splitCmdS != null)
             {
-                ((OccControlPoint)SelfControler<BaseOccurrence>.FindInstance(_splitCmdS.PointID)).UpdateColorRadius();
+                ((OccControlPoint)SelfControler<BaseOccurrence>.FindInstance(_splitCmdS.PointID)).UpdateColorRadius(true);
             }
 
             // After undo the source point of each conversion is the live one again, so its color
             // and radius are refreshed; Redo refreshes the target instead.
-            _cmdConvertE?.PointFrom.UpdateColorRadius();
-            _cmdConvertS?.PointFrom.UpdateColorRadius();
+            _cmdConvertE?.PointFrom.UpdateColorRadius(true);
+            _cmdConvertS?.PointFrom.UpdateColorRadius(true);
 
             if ((existingStart != null) && existingStart.IsTypeof<OccSharedPoint>())
             {
-                existingStart.UpdateColorRadius();
+                existingStart.UpdateColorRadius(true);
             }
 
             if ((existingEnd != null) && existingEnd.IsTypeof<OccSharedPoint>())
             {
-                existingEnd.UpdateColorRadius();
+                existingEnd.UpdateColorRadius(true);
             }
 
             EnableTreeViewUpdate();
@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             _cmdConvertS?.Redo();
             PlaceControlPointCommands[1]?.Redo();
 
-            AddAndAttach(SortedControlPath, this.ParentRenderable, need2UpdateTree:true);
+            AddAndAttach(SortedControlPath, this.ParentRenderable, true);
             _splitCmdE?.Redo();
             _cmdConvertE?.Redo();
 
@@ -163,16 +163,16 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             if (_splitCmdS != null)
             {
-                ((OccControlPoint)SelfControler<BaseOccurrence>.FindInstance(_splitCmdS.PointID)).UpdateColorRadius();
+                ((OccControlPoint)SelfControler<BaseOccurrence>.FindInstance(_splitCmdS.PointID)).UpdateColorRadius(true);
             }
 
             if (_splitCmdE != null)
             {
-                ((OccControlPoint)SelfControler<BaseOccurrence>.FindInstance(_splitCmdE.PointID)).UpdateColorRadius();
+                ((OccControlPoint)SelfControler<BaseOccurrence>.FindInstance(_splitCmdE.PointID)).UpdateColorRadius(true);
             }
 
-            _cmdConvertS?.PointTarget.UpdateColorRadius();
-            _cmdConvertE?.PointTarget.UpdateColorRadius();
+            _cmdConvertS?.PointTarget.UpdateColorRadius(true);
+            _cmdConvertE?.PointTarget.UpdateColorRadius(true);
 
             if (CreatedPath is not null)
             {
@@ -180,12 +180,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
                 if ((cp1 != null) && cp1.IsTypeof<OccSharedPoint>())
                 {
-                    cp1.UpdateColorRadius();
+                    cp1.UpdateColorRadius(true);
                 }
 
                 if ((cp2 != null) && cp2.IsTypeof<OccSharedPoint>())
                 {
-                    cp2.UpdateColorRadius();
+                    cp2.UpdateColorRadius(true);
                 }
             }
 

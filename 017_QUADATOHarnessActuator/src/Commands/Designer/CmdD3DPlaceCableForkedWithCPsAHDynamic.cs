@@ -51,7 +51,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             SortedOccsCable occs = CreateOccurrenceFromLibrary() as SortedOccsCable;
             // Wires are deactivated before the cable is composed from the picked points.
-            DeactivateWires(occs, null).Run();
+            CmdD3DPlaceCableForkedAH.DeactivateWires(occs, null).Run();
             ComposeCable(occs);
             occs.Occurrence.Name = _data.OccName;
 
@@ -143,7 +143,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             var radius = cableEntity.Radius;
             // New points take the cable colour only when the takeover setting is on; otherwise
             // they use the studio default colour.
-            var color = Designer.Settings.ControlPointTakeoverColor ? cableEntity.Color : StudioSettings.Instance.DefaultColor;
+            var color = Designer.Settings.ControlPointTakeoverColor ? (FlexColor)cableEntity.Color : StudioSettings.Instance.DefaultColor;
 
             var ordered = occs.Subparts.First().Subordered;
 

@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     public CmdD3DPlaceConnectorBaseR(
       FlexBaseOrganizer org,
       BookmarkList bookmarks,
-      CategoryType[] categoryTypes)
+      params CategoryType[] categoryTypes)
       : base(org, bookmarks, categoryTypes)
     {
     }

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// </summary>
         protected bool __skipLoadOnExec;
 
-        public CmdD3DPlaceFlatCable(FlexDesigner wsp, Core.Common.BookmarkList bookmarks, IfrmConnectWires connectForm, IFlatCableControl actionPanelControl) : base(wsp, bookmarks, connectForm) 
+        public CmdD3DPlaceFlatCable(FlexDesigner wsp, Core.Common.BookmarkList bookmarks = null, IfrmConnectWires connectForm = null, IFlatCableControl actionPanelControl = null) : base(wsp, bookmarks, connectForm) 
         {
             _actCtrl = actionPanelControl;
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Organization.Support;
+using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.ProjectCore.Occurrences;
@@ -153,7 +154,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 					}
 					_place
 					.WithInput(new LibraryPartInput(_guidVer))
-					.WithInput(new CPathPositionInput((OccurrenceInput)_controlPath, new TransformationInput(cursorPositionOnCP), polycylinder.ID, cpDesiredIndex)).Execute();
+					.WithInput(new CPathPositionInput((OccurrenceInput)_controlPath, new TransformationInput(cursorPositionOnCP, Point3.Zero), polycylinder.ID, cpDesiredIndex)).Execute();
 
 				});
 		}

@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             sortedFlatCable.ControlPoints = new List<SortedOccurrences>();
 
-            var cmdForConstructor = new CmdD3DFlatCableConstructor(Designer, sortedFlatCable, libraryParameters: true, replaceExisting: true);
+            var cmdForConstructor = new CmdD3DFlatCableConstructor(Designer, sortedFlatCable);
 
             // 5. Create root and build renderable of the 3D flat cable object
             occFlatCable.CreateRoot(ParentRenderable);

@@ -6,6 +6,7 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
@@ -116,11 +117,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             base.Redo();
 
             // The constraint relation is added again only after the base redo has restored the
-            // position, with transparentPosition set so it does not move the strip.
+            // position (no form takes the first commit's transparentPosition flag).
             if (_masterOccurrence != null && _constraint != null)
             {
-                RelationsContructor.AddConstraintRelation(_org, _constraint, _masterOccurrence, _terminalStrip,
-                    transparentPosition: true);
+                RelationsContructor.AddConstraintRelation(_org, _constraint, _masterOccurrence, _terminalStrip);
             }
         }
 
@@ -158,12 +158,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         protected override IEnumerable<DataRequest> CreateDataRequests()
         {
-            yield return new DrPositionOccGripPoints<DesignerGripPointsOperator, OccCoordinateSystemBase>(_org, GetGripPointTransformations())
-            {
-                GetMatrixForOriPointFunction = GetMatrix,
-                AfterSettingTransformationAction = SetTransformation,
-                FinalTransformationAction = SetFinalTransformation
-            };
+            // The strip is dragged by its grip points (GetMatrix places them) through the snapped
+            // position request; no file holds the first commit's DrPositionOccGripPoints.
+            yield return new SnappedPositionRequest(this, "Position", SetFinalTransformation, GetBoundingBox,
+                GetGripPointTransformations, SetTransformation);
         }
 
         /// <summary>
@@ -172,6 +170,17 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// </summary>
         protected override Matrix4 GetMatrix(OccCoordinateSystemBase occ) => Matrix4.FromTranslation(occ.Position.ToVector3() - _terminalStrip.Translation) *
             (Matrix4.FromRotation(_terminalStrip.Rotation) * Matrix4.FromRotation(occ.Rotation));
+
+        /// <summary>
+        /// The box of everything placed here (for the snapped position request).
+        /// </summary>
+        private Box GetBoundingBox()
+        {
+            var box = Box.Invalid;
+            foreach (var occ in _terminalsAndAccessoriesToPlace)
+                box.Add(occ.GetRenderable().BoundingBox);
+            return box;
+        }
 
         /// <summary>
         /// Get grip points from the first and last graph occurrences in this composed unit
@@ -194,7 +203,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // Every drag update moves the strip itself without writing history; the placed items
             // follow as its children.
-            new CmdD3DTransform(_org, _terminalStrip, new Matrix4Transform(t.TransformationOffset), breakOnFailure: true, generateHistory: false, breakOnZeroRatio: false).Execute();
+            new CmdD3DTransform(_org, _terminalStrip, new Matrix4Transform(t.TransformationOffset)) { AddToHistoryList = false }.Execute();
         }
 
         private void SetFinalTransformation(SnappedPositionData t)

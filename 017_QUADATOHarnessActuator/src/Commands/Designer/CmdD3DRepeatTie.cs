@@ -196,7 +196,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // The bundle's current dimensions are stored before new ties are added, so undo can
             // bring them back.
-            ADimHolder.AddOldAD(_bundle.GetActiveDimensions(), addOld: true);
+            ADimHolder.AddOldAD(_bundle.GetActiveDimensions(), true);
             _createdTies = CreateTies(_tie, _bundle, realDist);
             // The ties are created first and then made live through Redo, so the first apply and a
             // later redo take the same path.

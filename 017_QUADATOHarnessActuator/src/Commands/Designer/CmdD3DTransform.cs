@@ -231,7 +231,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       FlexBaseOrganizer designer, 
       BaseGraphOccWsp occurrence, 
       Matrix4Transform transformation,
-      bool render, 
+      bool render = false, 
       bool ignoreVirtualGroups = false, 
       bool allowDescription = true) : base(designer, false)
     {
@@ -258,7 +258,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       FlexBaseOrganizer designer, 
       BaseGraphOccWsp occurrence,
       Vector3 vector, 
-      TransformTypeDesigner transformType, 
+      TransformTypeDesigner transformType = TransformTypeDesigner.Translation, 
       bool render = false, 
       bool ignoreVirtualGroups = false, 
       bool allowDescription = true) : 

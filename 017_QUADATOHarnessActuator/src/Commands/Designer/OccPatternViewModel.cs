@@ -20,6 +20,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
     internal const string SettingsId = "PatternSettingsOcc";
 
+    public OccPatternViewModel(PatternSettings settings) : base(settings)
+    {
+    }
+
     public BaseOccurrence PatternedOccurrence { get; set; }
 
     private PatternSettingsOcc Settings { get { return _settings as PatternSettingsOcc; } }

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 							break;
 						default:
 							FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, FlexMessageBox.Buttons.OK,
-							string.Format(Singleton<LRS>.Instance["Epis", nameof(Keys.PdmCriticalMessageReceived), nameof(Keys.PdmCriticalMessageReceived)], messageText), HEADER);
+							string.Format(Singleton<LRS>.Instance["Epis", "PdmCriticalMessageReceived", "PdmCriticalMessageReceived"], messageText), HEADER);
 							break;
 					}
 				}

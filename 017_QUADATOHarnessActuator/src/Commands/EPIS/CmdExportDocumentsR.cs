@@ -303,9 +303,9 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             var callErpPdmProgramCommand = new CmdCallErpPdmProgramProject(
                 EpisCommandEnum.ExportDocument,
                 FlexProject.CurrentProject.NameZipPrj,
-                withConfirmation: false,
-                dbSyncCommand: false,
-                createZipFile: false);
+                false,
+                false,
+                false);
             callErpPdmProgramCommand.Execute ();
 
             int exitCodePdm = callErpPdmProgramCommand.ReturnCode;

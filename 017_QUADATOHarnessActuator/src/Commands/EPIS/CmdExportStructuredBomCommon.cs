@@ -181,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             {
                 var group = new StructuredBOMGroup
                 {
-                    Criterion = source is WHarness ? StructuredBOMCriterion.Harness : StructuredBOMCriterion.CableUnit,
+                    Criterion = source is WHarness ? StructuredBOMCriterion.WireHarnesses : StructuredBOMCriterion.CableUnits,
                     CriterionValue = source.DrawingSourceName,
                     ExternalGroupName = extGroupNameEmpty ? "" : source.DrawingSourceName,
                     Output = false,

@@ -72,7 +72,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             }
             ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", Constants.UpdateProjectHeaderStep] + " ...");
             var importEmptyProperties = EpisInfo.Config.Definition.ImportEmptyProperties;
-            var command = (CommandBase)new CmdImportProjectPropertiesFromMetafile(_metadataFile, dictionary, importEmptyProperties);
+            var command = (CommandBase)new CmdImportProjectPropertiesFromMetafile(_metadataFile, dictionary, importEmptyProperties, EpisInfo.Config.Definition.BackupFiles);
             command.Execute();
             // If the import did not finish, the project is not saved and the post action does not
             // run.

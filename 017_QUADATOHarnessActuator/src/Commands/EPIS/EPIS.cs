@@ -263,7 +263,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 }
             }
 
-            _progress?.DoProgress((float)_currentStep++ / _totalStep, Singleton<LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...", 0);
+            ProgressHolder.UpdateProgress((float)_currentStep++ / _totalStep, Singleton<LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
             CallPreProjectPdmToHpd();
 
             var cmdUnpackProject = new CmdUnpackProject(
@@ -290,7 +290,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 return;
             }
 
-            _progress?.DoProgress((float)_currentStep++ / _totalStep, Singleton<LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...", 0);
+            ProgressHolder.UpdateProgress((float)_currentStep++ / _totalStep, Singleton<LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
             // Read-only is set before the project is opened, so the opened files already carry the
             // requested attribute.
             SetDocumentReadOnly(cmdUnpackProject.ExtractedProjectPath, readOnly);
@@ -311,7 +311,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 return;
             }
 
-            _progress?.DoProgress((float)_currentStep++ / _totalStep, Singleton<LRS>.Instance["Epis", "ImportData", "Import data"] + " ...", 0);
+            ProgressHolder.UpdateProgress((float)_currentStep++ / _totalStep, Singleton<LRS>.Instance["Epis", "ImportData", "Import data"] + " ...");
 
             string metadataFilePath = FlexIOBase.CombinePath(srcPrjTransferPath, prjToUnzip, prjToUnzip + ".xml");
 
@@ -343,7 +343,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 // archive is still deleted afterwards.
                 try
                 {
-                    BackupExportedFile(prjToUnzip);
+                    BaseEpisCommand.BackupExportedFile(prjToUnzip);
                 }
                 catch (Exception e)
                 {
@@ -353,7 +353,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
             FlexIOBase.DeleteFile(prjToUnzip, true);
 
-            _progress?.DoProgress((float)_currentStep++ / _totalStep, Singleton<LRS>.Instance["Epis", "ImportData", "Importing data"] + " ...", 0);
+            ProgressHolder.UpdateProgress((float)_currentStep++ / _totalStep, Singleton<LRS>.Instance["Epis", "ImportData", "Importing data"] + " ...");
         }
 
         private void Unpack_OnProgressChanged(object sender, float progress)
@@ -362,7 +362,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             // example, with _totalStep 10, TotalStep 4 and _currentStep 1, half-way through the
             // unpack shows 0.1 plus 0.4 times 0.5, which is 0.3.
             float unpackStep = (float)CmdUnpackProject.TotalStep / _totalStep;
-            _progress?.DoProgress(((float)_currentStep / _totalStep) + (unpackStep * progress), Singleton<LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...", 0);
+            ProgressHolder.UpdateProgress(((float)_currentStep / _totalStep) + (unpackStep * progress), Singleton<LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ public class EpisCommandFactory : IEpisCommandFactory
 				result = new CmdCheckInProjectR(false);
 				break;
 			case EpisCommandEnum.SaveProject:
-				result = new CmdSaveProjectToPdmR(askIfSave: false);
+				result = new CmdSaveProjectToPdmR(false);
 				break;
 			case EpisCommandEnum.ExportDocument:
 				result = CreateExportDocumentsCommand(data);
@@ -146,7 +146,7 @@ public class EpisCommandFactory : IEpisCommandFactory
 			// A structured BOM ignores the filter and the part group.
 			if (outputDocumentTypes == OutputDocumentTypes.StructuredBom)
 			{
-				return new CmdExportDocumentsR(shouldCloseProjectAfterExport: false);
+				return new CmdExportDocumentsR(false);
 			}
 			if (outputDocumentTypes != OutputDocumentTypes.None)
 			{
@@ -182,7 +182,7 @@ public class EpisCommandFactory : IEpisCommandFactory
 			}
 			return new CmdExportDocumentsR(exportDocumentsConfig, null);
 		}
-		return new CmdExportDocumentsR(shouldCloseProjectAfterExport: false);
+		return new CmdExportDocumentsR(false);
 	}
 
 	/// <summary>

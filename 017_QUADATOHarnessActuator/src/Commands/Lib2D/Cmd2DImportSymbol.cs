@@ -8,6 +8,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
     using QUADATO.Harness.Common.Extensions;
     using QUADATO.Harness.Common.LrsSystem;
     using QUADATO.Harness.Core.Commands;
+    using QUADATO.Harness.Core.Commands.Interfaces;
     using QUADATO.Harness.Core.Common;
     using QUADATO.Harness.Core.Exchange;
     using QUADATO.Harness.Graphics.GraphicsControls;

@@ -200,7 +200,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                             case PointEnterTypes.Polar:
                                 if (_OpDraw != null && ConvertFromText(_acttxttext, _acttxtfont, _acttxtsize, ref _text, ref _textsize, ref _font) && ConvertFromPolar(_acttxtx, _acttxty, ref _xval, ref _yval))
                                 {
-                                    ((Op2DInsertAnnotation)_OpDraw).SetText(_text, _font, complete: false);
+                                    ((Op2DInsertAnnotation)_OpDraw).SetText(_text, _font, false);
                                     ((Op2DInsertAnnotation)_OpDraw).SetTextPosition(_EnterPoint);
                                 }
 
@@ -208,7 +208,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                             case PointEnterTypes.Angular:
                                 if (_OpDraw != null && ConvertFromText(_acttxttext, _acttxtfont, _acttxtsize, ref _text, ref _textsize, ref _font) && ConvertFromAngular(_acttxtdistance, _acttxtangle, ref _dval, ref _aval))
                                 {
-                                    ((Op2DInsertAnnotation)_OpDraw).SetText(_text, _font, complete: false);
+                                    ((Op2DInsertAnnotation)_OpDraw).SetText(_text, _font, false);
                                     ((Op2DInsertAnnotation)_OpDraw).SetTextPosition(_EnterPoint);
                                 }
 

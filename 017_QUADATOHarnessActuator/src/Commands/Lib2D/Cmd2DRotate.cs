@@ -97,7 +97,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
 
     protected override bool ValidateRndr(IRenderable rndr) {
       // Objects whose DisabledActions include ROTATE are left out of the rotation.
-      return ((rndr.DisabledActions & DisableActions.ROTATE) == DisableActions.None);
+      return ((rndr.DisabledActions & RenderableActionType.Rotate) == RenderableActionType.None);
     }
 
     public override object Clone() {

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
 
     protected override bool ValidateRndr(IRenderable rndr) {
       // Objects whose DisabledActions include SCALE are left out of the scale.
-      return ((rndr.DisabledActions & DisableActions.SCALE) == DisableActions.None);
+      return ((rndr.DisabledActions & RenderableActionType.Scale) == RenderableActionType.None);
     }
 
     public override object Clone() {

@@ -348,10 +348,10 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
         {
 
             // If there are Selected items in the selection list then proceed normally
-            if (this.GraphicsControl.SelectSet.Count > 0)
+            if (this._graphicsControl.SelectSet.Count > 0)
             {
                 this._invoker.ExecuteCommand(
-                    new Cmd2DDeleteRndr(this.GraphicsControl, this.GraphicsControl.SelectSet
+                    new Cmd2DDeleteRndr(this._graphicsControl, this._graphicsControl.SelectSet
                     ));
             }
         }

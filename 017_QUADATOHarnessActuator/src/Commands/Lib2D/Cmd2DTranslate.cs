@@ -118,7 +118,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
 
     protected override bool ValidateRndr(IRenderable rndr) {
       // Objects whose DisabledActions include TRANSLATE are left out of the move.
-      return ((rndr.DisabledActions & DisableActions.TRANSLATE) == DisableActions.None);
+      return ((rndr.DisabledActions & RenderableActionType.Translate) == RenderableActionType.None);
     }
 
     public override object Clone() {

@@ -338,7 +338,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 {
                     ActHelper.CreateTBox(actBoxRealLength, "aLen", "LenHeight", TextBoxEvents.TextChanged, 64)
                     
-                }.ToList();
+                }.ToList<ActionControlBase>();
         }
 
 
@@ -348,7 +348,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             return new[]
                 {
                     ActHelper.CreateTBox(actBoxRealAngle, "aLen", "Angle", TextBoxEvents.TextChanged, 64)
-                }.ToList();
+                }.ToList<ActionControlBase>();
         }
 
         protected void SetUpActions_ModeLength(bool enabled)

@@ -248,7 +248,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // Finish is cancelled with no effect if the size text does not parse as an int. The
             // default value seeded here is therefore not used as a fallback.
             int size = (int)GetSettingsFont().Size;
-            if (!ConvertProp.ParseInt(actSize.Text, ref size))
+            if (!ConvertProp.ParseInt(actSize.Text, out size))
                 return;
 
             if ( _opConstruct != null && _opConstruct.CreatedObject != null)
@@ -295,7 +295,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // Unlike Finish, this uses DefaultLabelFont directly and not GetSettingsFont, so a
             // subclass override does not affect this value.
             int size = (int)LibrarySettings.Instance.DefaultLabelFont.Size;
-            if (!ConvertProp.ParseInt(actSize.Text, ref size))
+            if (!ConvertProp.ParseInt(actSize.Text, out size))
                 return;
 
             if (_opConstruct != null && _opConstruct.CreatedObject != null)
@@ -318,7 +318,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         private void actFontOK_Execute(object sender, EventArgs e)
         {
             int size = (int)LibrarySettings.Instance.DefaultLabelFont.Size;
-            if (!ConvertProp.ParseInt(actSize.Text, ref size))
+            if (!ConvertProp.ParseInt(actSize.Text, out size))
                 return;
 
             if (_opConstruct != null)

@@ -555,7 +555,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             float newRad = 0;
             int test = 0;
-            if (!ConvertProp.ParseLength(actDiamVal.Text, ref newRad, ref test))
+            if (!ConvertProp.ParseLength(actDiamVal.Text, out newRad, out test))
                 return false;
             newRad = MathUtils.Abs(newRad);
             if (newRad < 1e-05f)
@@ -581,7 +581,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 return false;
             float newOffset = 0;
             int test = 0;
-            if (!ConvertProp.ParseLength(actFaceOffsetVal.Text, ref newOffset, ref test))
+            if (!ConvertProp.ParseLength(actFaceOffsetVal.Text, out newOffset, out test))
                 return false;
 
             ActHelper.UpdateText(actFaceOffsetVal, newOffset, UNIT_CLASS.LENGTH, test);

@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             _actionListProvider.AddAction(actFinish);
 
             SetUpActions_ModeLength(false);
-            SetUpActions_ModePoint();
+            SetUpActions_ModePoint(true);
 
             SetUpActions_InputPoint();
             SetUpActions_InputLength();

@@ -107,11 +107,11 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             _actionListProvider.AddAction(actFinish);
 
             SetUpActions_ModeLength(false);
-            SetUpActions_ModePoint();
+            SetUpActions_ModePoint(true);
 
             SetUpActions_InputPoint();
             SetUpActions_InputLength();
-            SetUpActions_InputAngleTbox();
+            SetUpActions_InputAngleTbox("");
 
             SetUpActions_Locks();
 

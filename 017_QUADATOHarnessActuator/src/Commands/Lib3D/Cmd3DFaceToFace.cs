@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             _actionListProvider.AddAction(_actOffsetVal);
 
             // The field starts at zero offset, shown in the user's default linear unit.
-            _actOffsetVal.Text = 0.0f.ValueToString( UNIT_CLASS.LENGTH, Core.Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ), int.MaxValue, true );
+            _actOffsetVal.Text = ConvertProp.ValueToString( 0.0f, UNIT_CLASS.LENGTH, Core.Settings.Settings.GetUnits().GetDefaultUnit( UNIT_CLASS.LENGTH ), int.MaxValue, true );
 
             base.SetUpActions();
         }

@@ -159,14 +159,14 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // Try to obtain file again
             if (!FlexIOBase.FileExists(_exportPath))
             {
-                Log.Write($"Redo of {nameof(Cmd3DImportGeometryFromP8R)} for part '{GenericPart.FormatPartNumberWithVariant(_partNumber, _partVariant)}'. STEP file '{_exportPath}' does not exist any more, reexporting it.", Log.VerbosityLevel.Intermediate);
+                Log.Write($"Redo of {nameof(Cmd3DImportGeometryFromP8R)} for part '{GenericPart.FormatPartNumberWithVariant(_partNumber, _partVariant)}'. STEP file '{_exportPath}' does not exist any more, reexporting it.", Log.VerbosityLevel.Normal);
 
                 _exportPath = P8GeometryImporter.ExportStep(_partNumber, _partVariant);
             }
 
             if (_exportPath.IsNullOrEmpty() || !FlexIOBase.FileExists(_exportPath))
             {
-                Log.Error($"When redoing command {nameof(Cmd3DImportGeometryFromP8R)}, reexport of STEP from '{GenericPart.FormatPartNumberWithVariant(_partNumber, _partVariant)}' failed.", Log.VerbosityLevel.Intermediate);
+                Log.Error($"When redoing command {nameof(Cmd3DImportGeometryFromP8R)}, reexport of STEP from '{GenericPart.FormatPartNumberWithVariant(_partNumber, _partVariant)}' failed.", Log.VerbosityLevel.Normal);
             }
 
             // The path can change after re-export, so the inner import command is pointed at the
@@ -328,7 +328,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // Let's create some handles
             if (quadatoMacro != null)
             {
-                Log.Write("Handles obtained correctly.", Log.VerbosityLevel.Intermediate);
+                Log.Write("Handles obtained correctly.", Log.VerbosityLevel.Normal);
 
                 // Only the first imported geometry's bounding box is used for positioning; when
                 // there are several, the rest are ignored after the assert.
@@ -443,7 +443,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 }
                 else
                 {
-                    Log.Error($"When reimporting QUADATO geometry to {GenericPart.FormatPartNumberWithVariant(_partNumber, _partVariant)}, bounding box of imported geometry has not be obtained.", Log.VerbosityLevel.Intermediate);
+                    Log.Error($"When reimporting QUADATO geometry to {GenericPart.FormatPartNumberWithVariant(_partNumber, _partVariant)}, bounding box of imported geometry has not be obtained.", Log.VerbosityLevel.Normal);
                 }
 
                 // Log.EndTaskGroup runs only when a macro was found, even though StartTaskGroup

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using QUADATO.Harness;
 using QUADATO.Harness.Common.Actions;
+using Action = QUADATO.Harness.Common.Actions.Action;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Actuator.Operators.Lib3D;

@@ -190,7 +190,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 		{
 			_selectedNodes.AddRange(GetSelectedNodes());
 
-			_operator = new Op3DRotate(_graphicsControl)
+			_operator = new Op3DRotate(_graphicsControl, null)
 			{
 				OrbitOnShift = IsInEnvironment(CmdRunEnv.COMMAND_SPACE_2D),
 				LCS = true,
@@ -308,7 +308,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 			var scNode = _operator.Manipulator.Node;
 			_graphicsControl.SelectSet.FilterInstanceList =
 				_graphicsControl.HighLightSet.FilterInstanceList = 
-					GetSelectedNodes().Select(n => n.Renderable).Union(scNode.AllSubNodesWithThis().Select(n => n.Renderable)).ToList();
+					GetSelectedNodes().Select(n => (IRenderable)n.Renderable).Union(scNode.AllSubNodesWithThis().Select(n => n.Renderable)).ToList();
 		}
 
 		protected override string GetLrsKeyForDesc(int stage)

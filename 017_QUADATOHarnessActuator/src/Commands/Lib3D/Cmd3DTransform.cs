@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Linq;
 using QUADATO.Harness.Actuator.Operators.Lib3D.Transform;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
+using static QUADATO.Harness.Graphics.Renderables.Lib3D.R3DCoordinateSystem;
 
 namespace QUADATO.Harness.Actuator.Commands.Lib3D
 {
@@ -214,14 +215,14 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 			actGCS.Name = "GCS";
 			actGCS.Text = "Global";
 			actGCS.Execute += actGCS_Execute;
-			actGCS.Image=(Image)Resources._16_GCS.ToBitmap();
+			actGCS.Image=(System.Drawing.Image)Resources._16_GCS.ToBitmap();
 			_ActionListProvider.AddAction(actGCS);
 
 			actLCS = new Action();
 			actLCS.Name = "LCS";
 			actLCS.Text = "Local (object)";
 			actLCS.Execute += actLCS_Execute;
-			actLCS.Image = (Image)Resources._16_LCS.ToBitmap();
+			actLCS.Image = (System.Drawing.Image)Resources._16_LCS.ToBitmap();
 			_ActionListProvider.AddAction(actLCS);
 
 			actLblMove = new Action();
@@ -488,7 +489,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 		{
 			float val = 0;
 			int nbdec = 0;
-			ConvertProp.ParseLength(ac.Text, ref val, ref nbdec);
+			ConvertProp.ParseLength(ac.Text, out val, out nbdec);
 			return val;
 		}
 
@@ -496,7 +497,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 		{
 			float val = 0;
 			int nbdec = 0;
-			ConvertProp.ParseLength(ac.Text, ref val, ref nbdec);
+			ConvertProp.ParseLength(ac.Text, out val, out nbdec);
 			// Rewrites the text box with the parsed value in the display unit, so the user sees
 			// what will be applied; text that does not parse leaves 0.
 			ac.Text = ConvertProp.ValueToString(val, UNIT_CLASS.LENGTH, nbdec, Int32.MaxValue, true);
@@ -506,7 +507,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 		protected float ConvertAngleVal(Action ac)
 		{
 			float val = 0;
-			ConvertProp.ParseAngle(ac.Text, ref val);
+			ConvertProp.ParseAngle(ac.Text, out val);
 			// Same as for lengths, with angle units and no fixed number of decimals.
 			ac.Text = ConvertProp.ValueToString(val, UNIT_CLASS.ANGLE, null, Int32.MaxValue, true);
 			return val;

@@ -3,6 +3,8 @@ using System.Linq;
 using QUADATO.Harness.Actuator.Commands.Common2D;
 using QUADATO.Harness.Actuator.Operators.Nailboard;
 using QUADATO.Harness.Common.Extensions;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Extensions;
@@ -77,7 +79,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             if (_placedPartId != null && _placedPartVer > 0 && _placeViewName != null)
             {
                 Log.WriteVerbose("CmdNBPlaceBrowse, PartID: {0}, PartVer: {1}, ViewName: {2}", _placedPartId, _placedPartVer, _placeViewName);
-                var occList = _drawing.OccurrenceFactory.CreateOccurrenceFromLibrary(_placedPartId, _placedPartVer, _drawing).ToList();
+                var occList = _drawing.OccurrenceFactory.CreateOccurrenceFromLibrary(_placedPartId, _placedPartVer, _drawing, false, LinkType.None).ToList();
                 if (occList.Count > 0)
                 {
                     OccBaseNailboard occ;

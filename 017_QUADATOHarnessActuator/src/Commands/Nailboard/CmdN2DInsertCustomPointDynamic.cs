@@ -5,6 +5,7 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.Common2D;
 using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Graphics;
@@ -78,7 +79,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             Nailboard.AddDrawingDerivationRootRelation(occHarness, OccAsBaseNailboard, _occPath);
             // Inserting at index1 of the lower neighbour puts the new point between the two
             // neighbouring path points.
-            _occPath.InsertCustomPoint(_index, _occ);
+            _occPath.InsertCustomPoint(_index, (OccNCustomPoint)_occ);
             OccAsBaseNailboard.AssignLayer();
 
             _CreatedEntity = renderable;
@@ -89,7 +90,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             // Undo detaches the point from the path before the base undo removes the occurrence,
             // reversing Execute's order.
-            _occPath.RemoveCustomPoint(_index, _occ);
+            _occPath.RemoveCustomPoint(_index, (OccNCustomPoint)_occ);
             base.Undo();
         }
 
@@ -97,7 +98,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             base.Redo();
             // Redo restores the occurrence first, then reinserts it at the same slot.
-            _occPath.InsertCustomPoint(_index, _occ);
+            _occPath.InsertCustomPoint(_index, (OccNCustomPoint)_occ);
         }
 
         public override object Clone()

@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 FlexProject.CurrentProject.Settings.DefaultTextFont2D,
                 true);
             Nailboard.ResetOccPassed();
-            var ret = Utils.RoundLengthProperty(_occParentPt1.CalculateReal3DLength(null, _occParentPt2.ID), FlexProject.CurrentProject.Settings);
+            var ret = Utils.RoundLengthProperty(_occParentPt1.CalculateReal3DLength(null, _occParentPt2.ID, false, false), FlexProject.CurrentProject.Settings);
             symbol.OriginalText = ret.ValueString();
             // Without a display configuration, the dimension keeps the style from its constructor:
             // the project's default 2D font and no prefix or suffix.
@@ -216,7 +216,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             Nailboard.AddOccurrence(_occ);
             // The length is queried without first resetting the passed marks, unlike the other
             // length queries in this class.
-            var dist = _occParentPt1.GetReal3DLength(null, _occParentPt2.ID);
+            var dist = _occParentPt1.GetReal3DLength(null, _occParentPt2.ID, false, false);
 
             ((OccNOuterDimension)_occ).Length = dist;
             _occ.AddRenderable(renderable, _parentNode);
@@ -242,7 +242,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             }
 
             Nailboard.ResetOccPassed();
-            var ret = _occParentPt1.GetReal3DLength(null, occPt.ID);
+            var ret = _occParentPt1.GetReal3DLength(null, occPt.ID, false, false);
 
             // A negative length is taken to mean no connection along the harness.
             return ret >= 0;

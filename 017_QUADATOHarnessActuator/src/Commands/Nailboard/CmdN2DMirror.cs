@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             // GetSelectSetRenderables fills _occs by reference, and Flip later walks that same
             // list, so it must run before Flip.
-            List<BaseTransform2DLayerRenderable> layRends = _drawing.GetSelectSetRenderables(ref _occs);
+            List<BaseTransform2DLayerRenderable> layRends = _drawing.GetSelectSetRenderables(out _occs);
             FillFlipRenderables(layRends);
         }
 
@@ -114,7 +114,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
         protected override void StoreFlipObjects()
         {
-            List<BaseTransform2DLayerRenderable> layRends = _drawing.GetSelectSetRenderables(ref _occs);
+            List<BaseTransform2DLayerRenderable> layRends = _drawing.GetSelectSetRenderables(out _occs);
             FillFlipRenderables(layRends);
         }
 

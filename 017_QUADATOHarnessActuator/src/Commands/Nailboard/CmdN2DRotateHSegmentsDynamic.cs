@@ -28,7 +28,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         private Point3 _anchorCenter;
 
         public CmdN2DRotateHSegmentsDynamic(FlexNailboard nailboard, OccNControlPoint anchorPoint,OccNControlPoint gripPoint, float rotateAngle)
-            : base(nailboard.CurrentView)
+            : base(nailboard.CurrentView, false)
         {
             _nailboard = nailboard;
             _anchorPoint = anchorPoint;
@@ -163,14 +163,14 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
             foreach (var skeletOccPart in _parts.Values)
             {
-                // simpleBehavior yields repeatable items so the stored command can replay the
+                // The items the relations give back are kept so the stored command can replay the
                 // related updates.
-                repeatInfo.AddRange(_nailboard.InvokeRelatedObjectsOcc(skeletOccPart, skeletOccPart.ID, RelationAction.Invalidation, refPoint, simpleBehavior: true));
+                repeatInfo.AddRange(_nailboard.InvokeRelatedObjectsOcc(skeletOccPart, skeletOccPart.ID, RelationAction.Invalidation, refPoint));
             }
 
             foreach (var path in _paths.Values)
             {
-                repeatInfo.AddRange(_nailboard.InvokeRelatedObjectsOcc(path, path.ID, RelationAction.Invalidation, refPoint,simpleBehavior : true));
+                repeatInfo.AddRange(_nailboard.InvokeRelatedObjectsOcc(path, path.ID, RelationAction.Invalidation, refPoint));
             }
 
             var multiCmd = new CmdOccMultiCmdHandler(_nailboard)

@@ -130,8 +130,8 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 // odstraneni se glaguje jenom v pripade ze vsechny OBJEKTY dovoluji vykonani akce
                 foreach (var item in _nailboard.SelectSet)
                 {
-                    bool actDeleteTest = ((item.DisabledActions & OccBaseDisableActions.Delete) !=
-                                          OccBaseDisableActions.Delete);
+                    bool actDeleteTest = ((item.DisabledActions & OccurrenceActionType.Delete) !=
+                                          OccurrenceActionType.Delete);
                     // Delete stays enabled only if no selected item disables Delete and no drag is
                     // in progress (_blockDelete). The loop stops at the first item that fails.
                     deleteActionTest &= actDeleteTest && !_blockDelete;

@@ -175,7 +175,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             // The radio that starts checked follows the operator's current mode: index 0 is cut,
             // index 1 is total length.
             int index = 0;
-            if(!((OpN2DShrinkHSegments)_OpWorker).LocalGrid.IsCutMode) {
+            if(!((OccNLocalShrinkGrid)((OpN2DShrinkHSegments)_OpWorker).LocalGrid).IsCutMode) {
                 index = 1;
             }
 
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
                 float scale = h.HarnessScale.GetScaleRate();
                 
-                var realLength = e.Object.Args.OccAnchor.GetReal3DLength(null, e.Object.Args.OccGrip.ID);
+                var realLength = e.Object.Args.OccAnchor.GetReal3DLength(null, e.Object.Args.OccGrip.ID, false, false);
                 var r2dChannel = new R2DShrinkChannel(center1, center, realLength, e.Object.Args.OccMyPath.Obesity, ShrinkLabelType.SegmentLength, FlexProject.CurrentProject.Settings.DefaultTextFont2D, true);
 
                 // Each new marker takes the next round wire length from the project settings.
@@ -345,7 +345,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             if(_OpWorker != null)
             {
-                ((OpN2DShrinkHSegments)_OpWorker).LocalGrid.IsCutMode = true;
+                ((OccNLocalShrinkGrid)((OpN2DShrinkHSegments)_OpWorker).LocalGrid).IsCutMode = true;
             }
         }
 
@@ -353,7 +353,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             if(_OpWorker != null)
             {
-                ((OpN2DShrinkHSegments)_OpWorker).LocalGrid.IsCutMode = false;
+                ((OccNLocalShrinkGrid)((OpN2DShrinkHSegments)_OpWorker).LocalGrid).IsCutMode = false;
             }
         }
 
@@ -379,13 +379,13 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
                     if (args.OccAnchor != null && args.OccGrip != null)
                     {
-                        if(((OpN2DShrinkHSegments)_OpWorker).LocalGrid.IsCutMode) {
+                        if(((OccNLocalShrinkGrid)((OpN2DShrinkHSegments)_OpWorker).LocalGrid).IsCutMode) {
                             _nailboard.ResetOccPassed();
                             // In cut mode the typed value is the amount to remove, so the move
                             // distance is the current real 3D length minus it; for example a 500
                             // length with a 120 cut moves by 380. Passed flags are reset first
                             // because the length walk relies on them.
-                            distance = args.OccAnchor.GetReal3DLength(null, args.OccGrip.ID) - length;
+                            distance = args.OccAnchor.GetReal3DLength(null, args.OccGrip.ID, false, false) - length;
                         }
 
                         // A cut equal to or longer than the real length gives zero or less, which
@@ -394,7 +394,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                         {
                             // The grip is moved along the direction from the anchor to the grip.
                             float angle = Math2D.GetAngleFromXAxis(args.OccAnchor.Center, args.OccGrip.Center);
-                            _OpWorker.MoveOnce(angle, distance);
+                            ((BaseN2DMoveHSegmentsOp)_OpWorker).MoveOnce(angle, distance);
                         }
                         else
                         {

@@ -109,7 +109,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
     }
     protected override bool ValidateOcc(BaseOccurrence occ)
     {
-      return (occ.DisabledActions & DisableEnum.Translation) == 0;
+      return (occ.DisabledActions & OccurrenceActionType.Translate) == 0;
     }
 
     #endregion
@@ -211,7 +211,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
     }
     protected override bool ValidateOcc(BaseOccurrence occ)
     {
-      return (occ.DisabledActions & DisableEnum.Rotation) == 0;
+      return (occ.DisabledActions & OccurrenceActionType.Rotate) == 0;
     }
     #endregion
     public override object Clone()
@@ -271,7 +271,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
     /// </summary>
     protected override bool ValidateOcc(BaseOccurrence occ)
     {
-      return (occ.DisabledActions & DisableEnum.Scale) == 0;
+      return (occ.DisabledActions & OccurrenceActionType.Scale) == 0;
     }
     #endregion
     public override object Clone()

@@ -8,6 +8,7 @@ using QUADATO.Harness.Core.EPIS;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.IO;
+using QUADATO.Harness.IO.IOExceptions;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.PlatformCore;
 using QUADATO.Harness.ProjectCore;

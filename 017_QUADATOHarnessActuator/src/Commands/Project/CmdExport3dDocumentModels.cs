@@ -137,9 +137,9 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                                 designer.Read(DataReaderRequest.CableUnits);
                                 GraphicsControl_New control = null;
                                 if (designer is FlexWorkspace)
-                                    control = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.SchemaGraphCtrl) as GraphicsControl_New;
+                                    control = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_SCHEMA_GRAPH) as GraphicsControl_New;
                                 else if (designer is FlexWorkdesk)
-                                    control = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.LogicalGraphCtrl) as GraphicsControl_New;
+                                    control = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_LOGICAL_GRAPH) as GraphicsControl_New;
                                 // This assumes the document is a workspace or a workdesk. Any
                                 // other kind leaves the control null.
                                 control.LoadingContext = designer.LoadingContext;

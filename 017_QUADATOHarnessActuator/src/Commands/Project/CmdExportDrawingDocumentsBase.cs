@@ -358,7 +358,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         /// </summary>
         protected bool ExportDrawingToPdf(string outputPath, Flex2DDrawing drawing2D, FlexColor backgroundColor, SymbolOutputFormat outputFormat)
         {
-            if (drawing2D.ReaderStatus != DataReaderStatus.Full && drawing2D.ReaderStatus != DataReaderStatus.DATA_LOADED_DIRTY)
+            if (drawing2D.ReaderStatus != DataReaderStatus.Full) // a loaded drawing with changes (the first commit's DATA_LOADED_DIRTY) is Full too
             {
                 string sRet = null;
                 sRet = drawing2D.Lock();
@@ -374,13 +374,13 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 {
                     itemCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl
                         (
-                        GRAPHIC_CONTROL_TYPE.Graphic_Control_2d, DriverType.GDI, AntialiasingType.None);
+                        GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_KABELTYPLAN, DriverType.GDI, AntialiasingType.None);
                 }
                 else if (drawing2D is FlexNailboard)
                 {
                     itemCtrl = QUADATO.Harness.Common.Singleton<GraphicCtrlLoader>.Instance.GetNewControl
                         (
-                        GRAPHIC_CONTROL_TYPE.Graphic_Control_PNB, DriverType.GDI, AntialiasingType.None);
+                        GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_NAILBOARD, DriverType.GDI, AntialiasingType.None);
                 }
 
                 itemCtrl.ForceInit();

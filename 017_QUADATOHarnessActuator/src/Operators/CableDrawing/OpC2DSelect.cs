@@ -618,7 +618,7 @@ namespace QUADATO.Harness.Actuator.Operators.CableDrawing
         {
             // The renderables and the selected occurrences are filled together, so both lists
             // describe the same selection.
-            _selRndrs = _cableDrawing.GetSelectSetRenderables(ref _selOccs);
+            _selRndrs = _cableDrawing.GetSelectSetRenderables(out _selOccs);
         }
 
         protected override Vector3 PrepareTransformation(Keys manOpt)

@@ -178,7 +178,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             itrans.Rotation = forcedRotation;
 
             // Slaved occurrences take the same matrix as the root so the whole part moves as one.
-            RecurseGraphics(_sortedOccsToPlace, itrans.Transform.Matrix);
+            RecurseGraphics(_sortedOccsToPlace.Occurrence, itrans.Transform.Matrix);
             baseOcc.FinalizeLoadGraphic();
 
             RaiseObjectPlaced(this, new OpPlaceEventArgs<SortedOccurrences>(_sortedOccsToPlace));
@@ -202,7 +202,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             if (g != null)
                 g.Transform = t;
 
-            RecurseGraphics(_sortedOccsToPlace, t.Matrix);
+            RecurseGraphics(_sortedOccsToPlace.Occurrence, t.Matrix);
             // The scene is rendered before the node tree is simplified and loading is finalized.
             _View.Render();
             if (g != null)

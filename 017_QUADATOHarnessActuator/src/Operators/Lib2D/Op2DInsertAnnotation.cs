@@ -66,7 +66,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			_annotation.TreeNodeVisible = true;
 		}
 
-		public void SetText(string Text, FlexFont TextFont, bool Render)
+		public void SetText(string Text, FlexFont TextFont, bool Render = true)
 		{
 			_annotation.BeginEdit();
 			_annotation.Text = Text;

@@ -306,10 +306,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 _drawing.SelectSet.SelectionChanged += new System.EventHandler(SelectSet_SelectionChanged);
                 _drawing.HighlightSet.SelectionChanged += new System.EventHandler(HighlightSet_SelectionChanged);
 
-                // The grid is shown only once an anchor exists, and only for the EXPAND or PAUSE
+                // The grid is shown only once an anchor exists, and only for the Free_Grid or Grid
                 // helper types.
                 LocalGrid.Visible = _stage != 0 ? (_helperType == HELPER_TYPE.Free_Grid ||
-                                                   _helperType == HELPER_TYPE.PAUSE)
+                                                   _helperType == HELPER_TYPE.Grid)
                                                 : false;
 
                 _drawing.FillPropertyGrid = false;
@@ -418,17 +418,17 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
             angle = Math2D.GetAngleFromXAxis(_centerAnchor, E.WorldLoc);
             length = (E.WorldLoc - _centerAnchor).ToVector3().Length;
 
-            ArrangeType type = ArrangeType.OVERWRITE;
+            ArrangeType type = ArrangeType.Layout;
 
             // The arrange type of the first near path's harness decides the snapping; with no near
-            // paths OVERWRITE is used.
+            // paths Layout is used.
             if (_occNearPaths.Any())
             {
                 type = _occNearPaths.Values.First().GetHarness().ArrangeHarnessType;
             }
 
-            // PARALLEL harnesses keep their initial angle, so only the length can change.
-            if (type == ArrangeType.PARALLEL)
+            // Retrace harnesses keep their initial angle, so only the length can change.
+            if (type == ArrangeType.Retrace)
             {
                 // fixed angle
                 angle = _diffAngle;
@@ -440,13 +440,13 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 angle = _gridAngle * MathUtils.Round((angle - _diffAngle) / _gridAngle) + _diffAngle;
             }
 
-            // Length snapping applies for PAUSE and BOTH; e.g. grid 10, raw 37 gives stroke 4 and
+            // Length snapping applies for Grid and Hidden_Grid; e.g. grid 10, raw 37 gives stroke 4 and
             // length 40, capped at _gridRasterCnt strokes.
-            if (_helperType == HELPER_TYPE.PAUSE ||
+            if (_helperType == HELPER_TYPE.Grid ||
                 _helperType == HELPER_TYPE.Hidden_Grid)
             {
                 // align length
-                int lastStroke = MathUtils.Round(length / _gridLength);
+                int lastStroke = (int)MathUtils.Round(length / _gridLength);
 
                 // need stroke exist
                 if (lastStroke > _gridRasterCnt)

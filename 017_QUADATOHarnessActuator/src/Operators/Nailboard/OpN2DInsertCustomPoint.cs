@@ -260,7 +260,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 						{
                             // The limits come from the channel rather than the raw points, so the
                             // usable range of a segment can be narrower than the segment.
-                            occPath.GetCustomPointLimits(i, ref startPt, ref endPt);                            
+                            occPath.GetCustomPointLimits(i, out startPt, out endPt);                            
                             if (startPt.IsValid() && endPt.IsValid())
 							{
 								_segInds.Add(i);

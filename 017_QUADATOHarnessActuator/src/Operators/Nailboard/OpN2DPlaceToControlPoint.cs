@@ -14,6 +14,8 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard {
   /// Place-to-point operator whose source point must be a nailboard control point.
   /// </summary>
   public class OpN2DPlaceToControlPoint : OpN2DPlaceToPoint {
+    // The stages of OpN2DPlaceToPoint: 0 picks the control point, 1 the destination.
+    private const int _STG_PIC_SOURCE = 0, _STG_PIC_DEST = 1;
     public OpN2DPlaceToControlPoint(Flex2DDrawing drawing, IRenderable parentNode) : base(drawing, parentNode) { }
 
     protected override void SetSelectSetFilters() {

@@ -12,7 +12,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 namespace QUADATO.Harness.Actuator.Operators.Nailboard {
   /// <summary>
   /// Rotate operator for a nailboard drawing: the handle is shown only while the selection is
-  /// non-empty and no selected item has ROTATE_2D disabled.
+  /// non-empty and no selected item has Rotate disabled.
   /// </summary>
   public class OpN2DRotate : Op2DRotate, IOpD2DTransform {
     private bool __isInitN;
@@ -73,14 +73,14 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard {
     }
 
     protected override void FillSelObjsCache() {
-      _selRndrs = _nailboard.GetSelectSetRenderables(ref _selOccs);
+      _selRndrs = _nailboard.GetSelectSetRenderables(out _selOccs);
     }
 
     protected override bool ValidAction() {
-      // One selected occurrence with ROTATE_2D disabled blocks the whole selection. An empty
+      // One selected occurrence with Rotate disabled blocks the whole selection. An empty
       // selection returns true.
       foreach(BaseOccurrence occ in _nailboard.SelectSet) {
-        if((occ.DisabledActions & DisabledActionFlags.ROTATE_2D) != 0) return false;
+        if((occ.DisabledActions & OccurrenceActionType.Rotate) != 0) return false;
       }
       return true;
     }

@@ -12,7 +12,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 namespace QUADATO.Harness.Actuator.Operators.Nailboard {
   /// <summary>
   /// Scale operator for a nailboard drawing: the handle is shown only while the selection is
-  /// non-empty and no selected item has SCALE_2D disabled.
+  /// non-empty and no selected item has Scale disabled.
   /// </summary>
   public class OpN2DScale : Op2DScale, IOpD2DTransform {
     private bool __isInitN;
@@ -73,14 +73,14 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard {
     }
 
     protected override void FillSelObjsCache() {
-      _selRndrs = _nailboard.GetSelectSetRenderables(ref _selOccs);
+      _selRndrs = _nailboard.GetSelectSetRenderables(out _selOccs);
     }
 
     protected override bool ValidAction() {
-      // One selected occurrence with SCALE_2D disabled blocks the whole selection. An empty
+      // One selected occurrence with Scale disabled blocks the whole selection. An empty
       // selection returns true.
       foreach(BaseOccurrence occ in _nailboard.SelectSet) {
-        if((occ.DisabledActions & DisabledActionFlags.SCALE_2D) != 0) return false;
+        if((occ.DisabledActions & OccurrenceActionType.Scale) != 0) return false;
       }
       return true;
     }

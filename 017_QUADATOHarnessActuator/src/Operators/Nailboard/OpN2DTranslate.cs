@@ -15,7 +15,7 @@ using QUADATO.Harness.ProjectCore.Organization;
 namespace QUADATO.Harness.Actuator.Operators.Nailboard {
   /// <summary>
   /// Translate operator for a nailboard drawing: the handle is shown only while the selection is
-  /// non-empty and no selected item has MOVE_2D disabled.
+  /// non-empty and no selected item has Translate disabled.
   /// </summary>
   public class OpN2DTranslate : Op2DTranslate, IOpD2DTransform {
     private bool __isInitN;
@@ -81,16 +81,16 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard {
     protected override void FillSelObjsCache() {
       // Refreshes both caches together: the renderables are returned and the occurrence list is
       // filled through the ref argument.
-      _selRndrs = _drawing.GetSelectSetRenderables(ref _selOccs);
+      _selRndrs = _drawing.GetSelectSetRenderables(out _selOccs);
     }
 
     /// <summary>
-    /// One selected occurrence with MOVE_2D disabled blocks the whole selection. An empty selection
+    /// One selected occurrence with Translate disabled blocks the whole selection. An empty selection
     /// returns true.
     /// </summary>
     protected override bool ValidAction() {
       foreach(BaseOccurrence occ in _drawing.SelectSet) {
-        if((occ.DisabledActions & DisabledActionFlags.MOVE_2D) != 0) return false;
+        if((occ.DisabledActions & OccurrenceActionType.Translate) != 0) return false;
       }
       return true;
     }

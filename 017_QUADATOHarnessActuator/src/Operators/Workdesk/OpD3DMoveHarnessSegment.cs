@@ -15,6 +15,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Occurrences.HarnessPathGraph;
 using QUADATO.Harness.ProjectCore.Occurrences.Workdesk;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.Actuator.Operators.Workdesk
 {

@@ -34,6 +34,7 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Report;
+using QUADATO.Harness.ProjectCore.Tools;
 using QUADATO.Harness.ProjectCore.Tools.BaseDrawing;
 using MathUtils = QUADATO.Harness.MathLib.Utils.MathUtils;
 
@@ -262,7 +263,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 				// The row-number column is only recognised if its name appears in grid row 1. A
 				// column matched at a later row would not be renumbered.
 				int rowNumberColumn = -1;
-				ReportColumn reportColumn = ReportFormater.CreateReportColumn("RowNr", addNrToList: false);
+				ReportColumn reportColumn = ReportFormater.CreateReportColumn("RowNr", false);
 				if (_multi)
 				{
 					return new string[0, 0];
@@ -347,7 +348,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 
 		/// <summary>
 		/// The first column with an ascending or descending flag wins, so the order and column come
-		/// from the same grid column. When no column is sorted the result is NonSorted and -1.
+		/// from the same grid column. When no column is sorted the result is NotSorted and -1.
 		/// </summary>
 		public SortedOrder SortOrder
 		{
@@ -355,7 +356,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			{
 				if (_multi)
 				{
-					return SortedOrder.NonSorted;
+					return SortedOrder.NotSorted;
 				}
 				for (int i = 0; i < ((RowColCollection)((C1FlexGridBase)flxTable).Cols).Count; i++)
 				{
@@ -368,7 +369,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 						return SortedOrder.Descending;
 					}
 				}
-				return SortedOrder.NonSorted;
+				return SortedOrder.NotSorted;
 			}
 		}
 
@@ -479,6 +480,14 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 		public CheckState NoteItalic => chkNoteItalic.CheckState;
 
 		public FlexColor NoteColor => clrNoteColor.Color;
+
+		/// <summary>
+		/// The form has no alignment choice for the caption and the note: both keep the default, as
+		/// GetTableSettings places them at FlexLocation.Default.
+		/// </summary>
+		public FlexAlignment CaptionAlignment => FlexAlignment.Default;
+
+		public FlexAlignment NoteAlignment => FlexAlignment.Default;
 
 		public FlexLocation HeaderLocation => cmaHeaderLocation.FLocation;
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using QUADATO.Harness.MathLib;
+using QUADATO.Harness.Graphics.Operators;
 
 namespace QUADATO.Harness.AppCore.FormsDebug.InputFaker
 {
@@ -10,30 +11,25 @@ namespace QUADATO.Harness.AppCore.FormsDebug.InputFaker
     // takes faked input as if it came from the devices (whatever registers IFakeInputListener in
     // the IoC container).
 
-    /// <summary>One faked input event.</summary>
-    public abstract class InputEventArgs : EventArgs
+    /// <summary>One faked input event (what the generators make).</summary>
+    public interface InputEventArgs
     {
     }
 
-    /// <summary>A 3D joystick event: the stick's shift and turn, and the time the event stands for (seconds).</summary>
-    public class JoystickEventArgs : InputEventArgs
+    /// <summary>
+    /// A faked 3D joystick event: Graphics' joystick event (<see cref="FJoystickEventArgs"/>, what the
+    /// operators get: the stick's shift and turn and the seconds it stands for) made by the faker.
+    /// </summary>
+    public class JoystickEventArgs : FJoystickEventArgs, InputEventArgs
     {
         public JoystickEventArgs(Vector3 position, Vector3 rotation, float period)
+            : base(position, rotation, period)
         {
-            Position = position;
-            Rotation = rotation;
-            Period = period;
         }
-
-        public Vector3 Position { get; }
-
-        public Vector3 Rotation { get; }
-
-        public float Period { get; }
     }
 
     /// <summary>A mouse event (location, wheel delta, buttons).</summary>
-    public class MickeyMouseEventArgs : InputEventArgs
+    public class MickeyMouseEventArgs : EventArgs, InputEventArgs
     {
         public MickeyMouseEventArgs(Point location, int delta, MouseButtons buttons)
         {

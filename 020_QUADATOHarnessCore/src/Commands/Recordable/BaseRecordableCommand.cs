@@ -14,7 +14,7 @@ namespace QUADATO.Harness.Core.Commands.Recordable
     /// A command whose user input comes from an IUserInputProvider through requests tagged with its
     /// RequestToken, so its requests can be suspended, woken or cancelled together.
     /// </summary>
-    public abstract class BaseRecordableCommand : Command, IRecordableCommand
+    public abstract class BaseRecordableCommand : Command, IRecordableCommand, ICommandDataPublisher
     {
         private Guid _requestToken;
 

@@ -943,7 +943,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			MiddlePoint = 1,
 			EndPoint = 2,
 			MultiLayer = 3,
-			Existing = 4
+			Existing = 4,
+			/// <summary>A point on a label (017's forked-cable replace looks it up, makes no control point).</summary>
+			Label = 5
 		}
 	}
 }

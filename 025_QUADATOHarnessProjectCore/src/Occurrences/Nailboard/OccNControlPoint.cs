@@ -16,6 +16,8 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Helpers;
+using QUADATO.Harness.Graphics.Renderables.Lib2D;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 {
@@ -286,11 +288,95 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// The two neighbours of the point on its path (the first and the second of
         /// <see cref="GetNeighbourhoodPointsIDs"/>); null where there is none.
         /// </summary>
-        protected void GetSurroundingPoints(ref OccNControlPoint prevCP, ref OccNControlPoint nextCP)
+        public void GetSurroundingPoints(out OccNControlPoint prevCP, out OccNControlPoint nextCP)
         {
             List<string> ids = GetNeighbourhoodPointsIDs();
             prevCP = ids.Count > 0 ? SelfControler<BaseOccurrence>.FindInstance(ids[0]) as OccNControlPoint : null;
             nextCP = ids.Count > 1 ? SelfControler<BaseOccurrence>.FindInstance(ids[1]) as OccNControlPoint : null;
+        }
+
+        /// <summary>
+        /// The IDs of the paths that lead to the point's neighbours, each once.
+        /// </summary>
+        public IEnumerable<string> GetNeighbourhoodUniquePathIds()
+        {
+            GetNeighbourhoodPointInfos(out _, out _, out List<string> pathIds);
+            return pathIds.Where(id => id != null).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// The IDs of the paths of type <typeparamref name="T"/> that lead to the point's neighbours,
+        /// each once.
+        /// </summary>
+        public List<string> GetNeighbourhoodPointsIDs<T>() where T : OccNControlPath
+        {
+            return GetNeighbourhoodUniquePathIds().Where(id => SelfControler<BaseOccurrence>.FindInstance(id) is T).ToList();
+        }
+
+        /// <summary>
+        /// The shrink channel between this point (its anchor) and <paramref name="grip"/>; null when
+        /// there is none.
+        /// </summary>
+        public OccNShrinkChannel GetShrinkChannel(OccNControlPoint grip)
+        {
+            return Nailboard?.GetSlavedOccsIs<OccNShrinkChannel, OccNShrinkChannel>(this)
+                .FirstOrDefault(ch => ch.Anchor == this && ch.Grip == grip);
+        }
+
+        /// <summary>
+        /// Puts the point at <paramref name="center"/> moved <paramref name="distanceFromAnchor"/>
+        /// along <paramref name="direction"/>.
+        /// </summary>
+        public void ShrinkByAnchor(Point3 center, Vector2 direction, float distanceFromAnchor)
+        {
+            if (GetRenderable() is BaseTransform2DVHSyncRenderable rndr)
+            {
+                Vector2 dir = direction.ToNormalized();
+                rndr.Translation = new Vector3(center.X + dir.X * distanceFromAnchor, center.Y + dir.Y * distanceFromAnchor, center.Z);
+            }
+        }
+
+        /// <summary>
+        /// Whether the point offers its special grip (while a local rotate or shrink grid is picked).
+        /// </summary>
+        public bool SpecialGrips { get; set; }
+
+        /// <summary>
+        /// Puts the point's grips into its drawing's grip points.
+        /// </summary>
+        public void ShowSpecialGrips()
+        {
+            if (GetRenderable() is BaseTransform2DLayerRenderable rndr && Nailboard?.CurrentView != null)
+                rndr.ShowGripPoints(Nailboard.CurrentView.GripPoints);
+        }
+
+        /// <summary>
+        /// The bend sectors of the point: one between each two neighbouring path directions, taken
+        /// around the point by angle (with two neighbours, the two sides of the bend).
+        /// </summary>
+        public List<Sector> GetSectors()
+        {
+            var sectors = new List<Sector>();
+            GetNeighbourhoodPointInfos(out List<string> ids, out _, out List<string> pathIds);
+            var legs = new List<(string Id, Point3 P, Vector3 V, float Ob, double Angle)>();
+            for (int i = 0; i < ids.Count; i++)
+            {
+                var point = SelfControler<BaseOccurrence>.FindInstance(ids[i]) as OccNBasePoint;
+                if (point == null || Math3D.Distance(point.Center, Center) <= 0f)
+                    continue;
+                var v = new Vector3(Center, point.Center);
+                v.Normalize();
+                var path = SelfControler<BaseOccurrence>.FindInstance(pathIds[i]) as OccNControlPath;
+                legs.Add((ids[i], point.Center, v, path?.Obesity ?? 0f, Math.Atan2(v.Y, v.X)));
+            }
+            legs.Sort((a, b) => a.Angle.CompareTo(b.Angle));
+            for (int i = 0; i < legs.Count && legs.Count > 1; i++)
+            {
+                var a = legs[i];
+                var b = legs[(i + 1) % legs.Count];
+                sectors.Add(new Sector { Center = Center, BendRadius = BendRadius, P1ID = a.Id, P2ID = b.Id, P1 = a.P, P2 = b.P, V1 = a.V, V2 = b.V, OB1 = a.Ob, OB2 = b.Ob });
+            }
+            return sectors;
         }
 
         /// <summary>

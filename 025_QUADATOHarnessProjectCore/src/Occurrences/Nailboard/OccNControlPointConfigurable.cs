@@ -19,6 +19,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     {
     }
 
+    /// <summary>
+    /// The neighbour lookup in the form the configurable points (OccNTiePoint) call it, with ref
+    /// arguments; 017 calls OccNControlPoint's public form with out arguments.
+    /// </summary>
+    protected void GetSurroundingPoints(ref OccNControlPoint prevCP, ref OccNControlPoint nextCP)
+    {
+      base.GetSurroundingPoints(out prevCP, out nextCP);
+    }
+
     protected OccNControlPointConfigurable(FlexNailboard nailboard, OccNonOrientedControlPoint occMiddlePoint)
       : base(nailboard, occMiddlePoint)
     {

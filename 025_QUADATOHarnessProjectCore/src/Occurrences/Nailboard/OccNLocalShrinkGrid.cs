@@ -354,10 +354,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
             if (r2d != null)
             {
-                // A fresh holder in the angle unit class is built from the renderable's float
-                // angle on each call.
+                // A fresh holder is built from the renderable's float angle on each call; its unit
+                // is 1, as OccNLocalRotateGrid's (a unit id, not the angle class's value).
                 angle = new ValueHolder();
-                angle.UNIT = (int)UNIT_CLASS.ANGLE;
+                angle.UNIT = 1;
                 angle.NumVal = r2d.Angle.Angle;
 
                 dividing = r2d.Dividing.Dividing;

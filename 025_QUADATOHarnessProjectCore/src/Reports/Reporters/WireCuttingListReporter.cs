@@ -179,7 +179,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
                             // Thickness is checked only when a maximum is configured; AWG sizes
                             // are converted to CSA and the converted value replaces the stored
                             // number.
-                            if (coreDiameter.ValueHolder.UNIT == (int)UNIT_CLASS.LENGTH)//AWG
+                            if (coreDiameter.ValueHolder.UNIT == (int)UNIT.AWG)
                             {
                                 if (Core.Utils.Utils.AWGToCSA(coreDiameter.ValueHolder.StrVal, out csa))
                                 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
+using QUADATO.Harness.Core;
 using QUADATO.Harness.MathLib;
 
 namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
@@ -51,7 +52,25 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
 
         public int Count => _points.Count;
 
-        public IReadOnlyList<Point3> ControlPoints => _points;
+        /// <summary>
+        /// The control points with their bend radii (a copy); setting it replaces every point at once
+        /// (the material preview hands its tube over this way).
+        /// </summary>
+        public List<PolycylinderPoint> ControlPoints
+        {
+            get => _points.Select((p, i) => (PolycylinderPoint)new PolycylinderControlPoint(p, _bendRadii[i] >= 0f, _bendRadii[i])).ToList();
+            set
+            {
+                _points.Clear();
+                _bendRadii.Clear();
+                foreach (var p in value ?? new List<PolycylinderPoint>())
+                {
+                    _points.Add(p.Position);
+                    _bendRadii.Add(p.BendRadius);
+                }
+                SetAllPointsDirty();
+            }
+        }
 
         /// <summary>The control points (as points with coordinates).</summary>
         public IEnumerable<IPoint3> ControlPointList => _points.Cast<IPoint3>();
@@ -289,5 +308,34 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
         public PolycylinderGeometryInterpolated(float radius) : base(radius) { }
 
         protected override bool RoundsBends => true;
+
+        /// <summary>How the path's owner computes the bend radii (kept for the owner; the bends are drawn as arcs).</summary>
+        public PathInterpolationAlg Algorithm { get; set; }
+    }
+
+    /// <summary>A point of a polycylinder's centre line with the bend radius there, as callers hand points over.</summary>
+    public abstract class PolycylinderPoint
+    {
+        protected PolycylinderPoint(Point3 position, float bendRadius)
+        {
+            Position = position;
+            BendRadius = bendRadius;
+        }
+
+        public Point3 Position { get; }
+
+        /// <summary>Radius the bend at the point is rounded by; -1: the centre line runs through the point.</summary>
+        public float BendRadius { get; }
+    }
+
+    /// <summary>
+    /// A control point of a polycylinder: <paramref name="rounded"/> ones round their bend by
+    /// <paramref name="bendRadius"/>, others let the centre line run through them (bend radius -1).
+    /// </summary>
+    public class PolycylinderControlPoint : PolycylinderPoint
+    {
+        public PolycylinderControlPoint(Point3 position, bool rounded, float bendRadius) : base(position, rounded ? bendRadius : -1f)
+        {
+        }
     }
 }

@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 
             // Point rows come first, then bundle rows, so the worker sees every point before the
             // bundles that refer to them.
-            _data = bcpi.Concat(bundleData.Select(ConvertRow<BundleImportItem>)).ToList();
+            _data = bcpi.Concat<BundleBaseImportItem>(bundleData.Select(ConvertRow<BundleImportItem>)).ToList();
 
             SetPartialProgress(1);
 

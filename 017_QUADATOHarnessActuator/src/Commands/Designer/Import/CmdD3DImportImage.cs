@@ -11,6 +11,8 @@ using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.Graphics.Textures;
+using QUADATO.Harness.Graphics.Utils;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
@@ -208,7 +210,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 
                 // load image
                 var bc = lc.ImageCache.CreateFromFile(_filename);
-                var te = lc.TextureCache.CreateTexture(bc, TextureMagFilter.Linear, TextureWrap.Repeat, TextureMapping.DiffuseMapping, TextureMinFilter.LinearMipMapLinear);
+                var te = lc.TextureCache.CreateTexture(bc, TextureMagFilter.LINEAR, TextureWrap.REPEAT, TextureMapping.DiffuseMapping, TextureMinFilter.LINEAR_MIPMAP_LINEAR);
                 bg.Style = new Style(ImageOcc.Name + IOTools.GetLastModifiedDate(_filename).ToFileTimeUtc())
                 {
                     Diffuse = FlexColor.White,

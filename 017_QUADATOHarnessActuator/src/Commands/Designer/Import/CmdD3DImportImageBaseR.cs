@@ -21,6 +21,7 @@ using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Core.Commands.Recordable;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Textures;
+using QUADATO.Harness.Graphics.Utils;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 {
@@ -139,7 +140,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
             if (lc != null)
             {
                 var bc = lc.ImageCache.CreateFromFile(_file);
-                var te = lc.TextureCache.CreateTexture(bc, TextureMagFilter.Linear, TextureWrap.Repeat, TextureMapping.DiffuseMapping, TextureMinFilter.LinearMipMapLinear);
+                var te = lc.TextureCache.CreateTexture(bc, TextureMagFilter.LINEAR, TextureWrap.REPEAT, TextureMapping.DiffuseMapping, TextureMinFilter.LINEAR_MIPMAP_LINEAR);
                 // The style key joins the image name and the file's modified time, so a file
                 // changed on disk gets a new style key instead of reusing the old one.
                 bg.Style = new Style(ImageOcc.Name + IOTools.GetLastModifiedDate(_file).ToFileTimeUtc())

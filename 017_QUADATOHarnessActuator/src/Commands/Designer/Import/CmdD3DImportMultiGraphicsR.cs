@@ -1,8 +1,9 @@
 // Written for this build: no first-commit file declares CmdD3DImportMultiGraphicsR. Worked out from its
 // callers (CmdD3DImportMultiGraphicsRDynamic, CmdD3DProPanelImport, 019 BaseStudioControl, 021 ctrl3Dwnd,
 // 021 P8ImportPanel, 018 Designer.Import3DPart): the designer's import of several graphics files. Each
-// file is imported by the existing one-file command Cmd3DImportGraphics2, run as a sub command of this
-// multi command; the licence check of the exchange base stays in force unless a caller turns it off.
+// file is imported by the existing one-file command Cmd3DImportGraphics2 (onlyGraphics) or made a part by
+// CmdD3DImport3DModelDynamic, run as a sub command of this multi command; the licence check of the exchange
+// base stays in force unless a caller turns it off.
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
@@ -21,6 +22,7 @@ using QUADATO.Harness.Primitives.Forms;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Commands;
 using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.ProjectCore.Organization.Support;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,7 +33,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
     /// Imports the chosen 3D graphics files into the designer, one sub command per file.
     /// </summary>
     [CommandRecord("D3DImportMultiGraphics")]
-    public class CmdD3DImportMultiGraphicsR : CmdImportBaseRecordable, ICmdD3DImportMultiGraphicsR, ICmdImport3DGraphicsLicenseR
+    public class CmdD3DImportMultiGraphicsR : CmdImportBaseRecordable, ICmdD3DImportMultiGraphicsR, ICmdImport3DGraphicsLicenseR, ICreateOccCommand
     {
         private readonly bool _onlyGraphics;
         private readonly List<string> _failedFiles = new List<string>();
@@ -68,6 +70,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
         public IEnumerable<BaseOccurrence> CreatedOccurrences =>
             _finishedCmds.OfType<ICreateOccCommand>().Select(c => c.CreatedOccurrence).Where(o => o != null);
 
+        /// <summary>The part made from the first file that became one (null when only graphics were imported).</summary>
+        public BaseOccurrence CreatedOccurrence => CreatedOccurrences.FirstOrDefault();
+
+        public SortedOccurrences CreatedOccurrenceSorted =>
+            _finishedCmds.OfType<CmdD3DImport3DModelDynamic>().Select(c => c.Sorted).FirstOrDefault(s => s != null);
+
         protected override string[] SupportedExtensions => ExchangeManager.Import3DExtensions;
 
         protected override string InitialDirectory
@@ -86,21 +94,24 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
             _fileOfCmd.Clear();
             foreach (var f in filenames)
             {
-                _fileOfCmd.Add(new Cmd3DImportGraphics2(_org.CurrentView, f)
-                {
-                    CheckLicense = false, // taken once for all files by this command
-                    SuppressErrorDialogs = true,
-                    ShowProgressBar = ShowProgressBar,
-                }, f);
+                _fileOfCmd.Add(!_onlyGraphics && _org is FlexDesigner designer
+                    ? (Command)new CmdD3DImport3DModelDynamic(designer, f, NonTrackingImport)
+                    : new Cmd3DImportGraphics2(_org.CurrentView, f)
+                    {
+                        CheckLicense = false, // taken once for all files by this command
+                        SuppressErrorDialogs = true,
+                        ShowProgressBar = ShowProgressBar,
+                    }, f);
             }
             RunCommandBatch(_fileOfCmd.Keys.Select(c => Tuple.Create<Command, IEnumerable<Input>>(c, null)).ToList());
         }
 
         protected override void OnSubCommandFinished(object sender, SubCommandFinishEventArgs eventArgs)
         {
-            if (eventArgs.Command is Cmd3DImportGraphics2 cmd && cmd.OperationResult != ExchangeResult.Ok)
+            if ((eventArgs.Command is Cmd3DImportGraphics2 cmd && cmd.OperationResult != ExchangeResult.Ok)
+                || (eventArgs.Command is CmdD3DImport3DModelDynamic partCmd && partCmd.Sorted == null))
             {
-                _failedFiles.Add(_fileOfCmd[cmd]);
+                _failedFiles.Add(_fileOfCmd[(Command)eventArgs.Command]);
             }
             base.OnSubCommandFinished(sender, eventArgs);
         }

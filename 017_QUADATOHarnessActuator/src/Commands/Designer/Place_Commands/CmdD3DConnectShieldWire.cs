@@ -67,7 +67,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
     {
       get
       {
-        return this._rCPath == null ? new List<string>() : this.CreatedPath.Indexer.GetPointsOfCyl(this._rCPath.ID);
+        return this._rCPath == null ? new List<string>() : this.CreatedPath.Indexer.GetPointsOfCyl(this._rCPath.ID, false);
       }
     }
 
@@ -125,7 +125,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       if(NodeToConnect.GetConnectedPin() == null) 
         OccNode.ConnectToPoint(this.Designer, NodeToConnect, (BaseOccurrence)GetLastControlPoint());
 
-      this.CreatedPath.UpdateCPRadius();
+      this.CreatedPath.UpdateCPRadius(true);
 
       // Points that the shield's layers share have to be converted after the wire exists. Those
       // commands are kept so that Undo and Redo can replay them.
@@ -330,10 +330,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 
       base.UndoLastPoint();
 
-      // Only points the user placed freely become the context again when they are undone; picked
-      // pins or points do not.
-      var isManualPoint = lastPlacedPoint.GetType() == typeof(OccNonOrientedControlPoint);
-      this.DestroyPoint(lastPlacedPoint, setAsContext: isManualPoint);
+      // No form of DestroyPoint takes the "set as context" flag this call gave for points placed
+      // freely (OccNonOrientedControlPoint); the point is destroyed as every other one.
+      this.DestroyPoint(lastPlacedPoint);
       this.RenderControl();
     }
 
@@ -559,14 +558,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       // The match is tested in both directions, pin against a super pin's virtual pins and a
       // termination against pin's super pin, plus connection-pin equality either way. Any single
       // hit makes the result true.
-      List<IOccCablesSubpart> list = subpart.GetSubparts().ToList<IOccCablesSubpart>();
+      List<IOccCablesSubpart> list = subpart.GetSubparts(false).ToList<IOccCablesSubpart>();
       list.Insert(0, subpart);
       // The list grows while it is walked: each pass appends the children of the current entry, so
       // every nested subpart is visited once, breadth first, starting with subpart itself at index
       // 0.
       for (int index = 0; index < list.Count; ++index)
       {
-        termination1 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(list[index]);
+        termination1 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.Left);
         termination2 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.Right);
         if (Utils.IsTypeof<OccSuperPin>(termination1))
           flag |= this.IsPinMappedToSuperPin(pin, termination1 as OccSuperPin);
@@ -588,7 +587,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
           if (termination2 != null)
             flag |= termination2.ConnectionPin == pin;
         }
-        list.AddRange((IEnumerable<IOccCablesSubpart>) list[index].GetSubparts());
+        list.AddRange((IEnumerable<IOccCablesSubpart>) list[index].GetSubparts(false));
       }
       return flag;
     }
@@ -607,19 +606,19 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
     {
       if (pin == null || subpart == null)
         return false;
-      IOccPin termination1 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart);
+      IOccPin termination1 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart, OccCablesSubpartGraph.SIDE.Left);
       IOccPin termination2 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(this.SubPart, OccCablesSubpartGraph.SIDE.Right);
       List<IOccPin> source = new List<IOccPin>();
-      List<IOccCablesSubpart> list = subpart.GetSubparts().ToList<IOccCablesSubpart>();
+      List<IOccCablesSubpart> list = subpart.GetSubparts(false).ToList<IOccCablesSubpart>();
       for (int index = 0; index < list.Count; ++index)
       {
-        IOccPin termination3 = CmdD3DPlaceCableForked.GetTermination<IOccPin>(list[index]);
+        IOccPin termination3 = CmdD3DPlaceCableForked.GetTermination<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.Left);
         if (termination3 != null && !source.Contains(termination3))
           source.Add(termination3);
         IOccPin termination4 = CmdD3DPlaceCableForked.GetTermination<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.Right);
         if (termination4 != null && !source.Contains(termination4))
           source.Add(termination4);
-        list.AddRange((IEnumerable<IOccCablesSubpart>) list[index].GetSubparts());
+        list.AddRange((IEnumerable<IOccCablesSubpart>) list[index].GetSubparts(false));
       }
       // Both recursive ends go in front of the collected terminations, and every pin is widened to
       // itself, its MetaPin and its ConnectionPin; nulls and repeats are dropped. A pin counts as

@@ -57,9 +57,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 
                 cpoint.Highlightable = true;
                 cpoint.Selectable = true;
-                // Broadcasting is suppressed for each point, so Finish completes the bundle only
-                // after all points have been added.
-                AddControlPoint(cpoint, broadcast: false, showDialog: false);
+                // Rendering is suppressed for each point (no form takes the first commit's
+                // broadcast/showDialog flags), so Finish completes the bundle only after all points
+                // have been added.
+                AddControlPoint(cpoint, false, false);
 
                 index++;
             }

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 
             // Broadcast here, unlike the bundle points, so listeners see the pin immediately; the
             // view is then re-rendered to show it.
-            _organizer.AddOccurrence(Occurrence, broadcast: true);
+            _organizer.AddOccurrence(Occurrence);
             _organizer.CurrentView.Render();
         }
     }

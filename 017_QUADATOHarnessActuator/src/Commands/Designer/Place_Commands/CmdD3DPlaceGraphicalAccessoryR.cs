@@ -147,7 +147,7 @@ public  class CmdD3DPlaceGraphicalAccessoryR : BaseRecordableOccCommand, ICreate
         var occType = StudioCMDFactory.GetOccType(ent.CategoryType);
 
 
-        _placeCommand = StudioCMDFactory.GetPlaceCommandByType(occType, Organizer, _bookmarks, null, guidver, Organizer.GetRuntimeEnvironment()) as ICreateOccCommand;
+        _placeCommand = StudioCMDFactory.GetPlaceCommandByType(occType, Organizer, _bookmarks, null, guidver, Organizer.GetRuntimeEnvironment(), false, true) as ICreateOccCommand;
 
         var pos = PreparedInputs?.OfType<SnappedPositionInput>().FirstOrDefault();
 
@@ -216,7 +216,7 @@ public  class CmdD3DPlaceGraphicalAccessoryR : BaseRecordableOccCommand, ICreate
         // non-virtual occurrence that passes CanSelectAsMaster can be chosen.
         Organizer.CommandInvoker.InputProvider.RequestInput(new OccurrenceRequest(this, "OccurrenceMaster",
             OnMasterOccurrenceSelected,
-             _org,OccurrenceRequest.CreateArgs(_org,canSelectMulti: false,canSelectVirtual: false,predicateOccurrence: CanSelectAsMaster))
+             _org,OccurrenceRequest.CreateArgs(_org, multiselect: false, canSelect: CanSelectAsMaster))
         {
             DescriptionLRSKey = REQUEST_STRING
         }, RequestToken ); // here has to be RequestToken token passed

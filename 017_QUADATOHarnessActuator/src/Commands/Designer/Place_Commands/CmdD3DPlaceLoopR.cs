@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         /// </summary>
         /// <param name="org">The organizer interface for designer.</param>
         /// <param name="bookmarks">The bookmark list.</param>
-        public CmdD3DPlaceLoopR(FlexBaseOrganizer org, BookmarkList bookmarks)
+        public CmdD3DPlaceLoopR(FlexBaseOrganizer org, BookmarkList bookmarks = null)
             : base(org, bookmarks)
         {
             // The part input is prepared from the project's loop definition, so the loop command

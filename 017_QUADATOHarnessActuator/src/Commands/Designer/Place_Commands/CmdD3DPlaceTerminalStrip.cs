@@ -6,6 +6,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
     using QUADATO.Harness.Actuator.Commands.CommonOcc;
     using QUADATO.Harness.Actuator.Commands.Designer.TerminalStrips;
     using QUADATO.Harness.Core;
+    using QUADATO.Harness.Core.Commands;
     using QUADATO.Harness.Core.Commands.Recordable;
     using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
     using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
@@ -180,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         {
             if (_occTerminal != null && _terminalStrip != null)
             {
-                new CmdD3DAddToTerminalStripR(_organizer, makeLink: false)
+                new CmdD3DAddToTerminalStripR(_organizer, false)
                     .WithInput(_occTerminal)
                     .WithInput(_terminalStrip)
                     .Execute();

@@ -27,9 +27,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
         protected override BaseRecordableCommand CreateReplaceCommand()
         {
-            // The place command is flagged as a replacement so it places the new part in place of
+            // The place command skips the placing validation (as the other replace commands do) so it places the new part in place of
             // the old one.
-            return new CmdD3DPlaceNonGraphPartR(_org, _bookmarks, isReplacement:true);
+            return new CmdD3DPlaceNonGraphPartR(_org, _bookmarks, ignorePlacingValidation: true);
         }
     
         /// <summary>

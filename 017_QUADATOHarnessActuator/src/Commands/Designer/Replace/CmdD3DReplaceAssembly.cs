@@ -307,7 +307,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                                 IOccPin newPin = pinMap.Item2;
                                 if (oldPin != null && newPin != null)
                                 {
-                                    MergeUserDefinedProperties(oldPin.Properties, newPin.Properties);
+                                    MergeUserDefinedProperties(oldPin.Properties, newPin.Properties, null, null);
                                 }
                             }
                         }
@@ -617,9 +617,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     {
                         // A leading part is only matched to a library part of the same kind: plain
                         // LP, grommet or clip.
-                        if ((libEntity.Category.Type == CategoryType.LeadingPart && LPOld.Type == OCC_TYPE.LP) ||
-                                (libEntity.Category.Type == CategoryType.Grommet && LPOld.Type == OCC_TYPE.LP_GROMMET) ||
-                                (libEntity.Category.Type == CategoryType.Clip && LPOld.Type == OCC_TYPE.LP_CLIP))
+                        if ((libEntity.Category.Type == CategoryType.LeadingPart && LPOld.Type == OCC_TYPE.wLEADING_PART) ||
+                                (libEntity.Category.Type == CategoryType.Grommet && LPOld.Type == OCC_TYPE.wGROMMET) ||
+                                (libEntity.Category.Type == CategoryType.Clip && LPOld.Type == OCC_TYPE.wCLIP))
                         {
                             ILibraryRePlaceCommand command =
                                     StudioCMDFactory.GetRePlaceCommand(LPOld, _organizer, _bookmarks, libEntity.GuidVer);

@@ -157,12 +157,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         #endregion Constructor
 
         /// <summary>
-        /// Only attached-part occurrences can be swapped for a cavity plug. The new part is not
+        /// Only cavity plugs can be swapped for a cavity plug. The new part is not
         /// checked here.
         /// </summary>
         public override bool IsReplaceble(BaseOccurrence oldOccurrence, GUIDVer newPart)
         {
-            if (oldOccurrence.Type == OCC_TYPE.wCUSTOM_ATTACHED)
+            if (oldOccurrence.Type == OCC_TYPE.wCAVITY_PLUG)
                 return true;
             return false;
         }
@@ -203,11 +203,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         #endregion Constructor
 
         /// <summary>
-        /// Only encapsulated occurrences can be swapped for a cavity seal.
+        /// Only cavity seals can be swapped for a cavity seal.
         /// </summary>
         public override bool IsReplaceble(BaseOccurrence oldOccurrence, GUIDVer newPart)
         {
-            if (oldOccurrence.Type == OCC_TYPE.EncapsulatedOcc)
+            if (oldOccurrence.Type == OCC_TYPE.wCAVITY_SEAL)
                 return true;
             return false;
         }
@@ -249,11 +249,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
 
         /// <summary>
-        /// Only clip-connection occurrences can be swapped for a wire terminal.
+        /// Only wire terminals can be swapped for a wire terminal.
         /// </summary>
         public override bool IsReplaceble(BaseOccurrence oldOccurrence, GUIDVer newPart)
         {
-            if (oldOccurrence.Type == OCC_TYPE.ClipConnection)
+            if (oldOccurrence.Type == OCC_TYPE.wWIRE_TERMINAL)
                 return true;
             return false;
         }
@@ -304,12 +304,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         #endregion Constructor
 
         /// <summary>
-        /// Only conductor-seal occurrences can be swapped for a multi-pin seal. This class keeps
+        /// Only multi-pin seals can be swapped for a multi-pin seal. This class keeps
         /// the base place command and created-occurrence lookup.
         /// </summary>
         public override bool IsReplaceble(BaseOccurrence oldOccurrence, GUIDVer newPart)
         {
-            if (oldOccurrence.Type == OCC_TYPE.ConductorSeal)
+            if (oldOccurrence.Type == OCC_TYPE.wMULTIPLEPIN_SEAL)
                 return true;
             return false;
         }

@@ -33,10 +33,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// <returns>true if replacement allowed</returns>
         public override bool IsReplaceble(BaseOccurrence oldOccurrence, GUIDVer newPart)
         {
-            // Only occurrences of type FITTING pass; newPart is not examined, so any chosen
-            // library part may replace a fitting. The FITTING category passed in the constructor
+            // Only custom attached parts pass; newPart is not examined, so any chosen
+            // library part may replace one. The CustomAttached category passed in the constructor
             // limits which library parts are offered.
-            if (oldOccurrence.Type == OCC_TYPE.FITTING) return true;
+            if (oldOccurrence.Type == OCC_TYPE.wCUSTOM_ATTACHED) return true;
             return false;
         }
 

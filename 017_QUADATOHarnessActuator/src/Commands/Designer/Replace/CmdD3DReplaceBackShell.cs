@@ -1,5 +1,6 @@
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.LibEntities.Enums;
+using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
@@ -24,7 +25,7 @@ public class CmdD3DReplaceBackShell : CmdD3DReplacePart
 
     private void InitCmd()
     {
-        _category = [CategoryType.BACK_SHELL];
+        _category = [CategoryType.Backshell];
 
         _zeroStepMessage = "csdGuidReplaceBackShell";
     }

@@ -121,7 +121,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                             RecordableCommandsUtil.GetOccInput(op, "SourceOccurrence")),
                         null);
 
-                    batch.AddCommand(new CmdD3DMergeOccurrencesProperties(_org as FlexDesigner, op), null);
+                    batch.AddCommand(new CmdD3DMergeOccurrencesProperties(_org as FlexDesigner, op, null), null);
                     // The old point is deleted last, after its group relations and properties have
                     // been copied.
                     batch.AddCommand(new CmdDeleteOcc(_org, op, false), null);
@@ -161,7 +161,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             get
             {
-                return ResStrings.csdControlPoint;
+                return "csdControlPoint";
             }
         }
     }

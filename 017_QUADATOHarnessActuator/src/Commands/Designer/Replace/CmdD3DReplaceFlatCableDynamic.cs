@@ -661,7 +661,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// <returns></returns>
         public bool IsReplaceble(BaseOccurrence oldOccurrence, GUIDVer newPart)
         {
-            return ((oldOccurrence.Type == OCC_TYPE.FLATCABLE));
+            return ((oldOccurrence.Type == OCC_TYPE.wFLATCABLE));
         }
 
         #endregion Methods

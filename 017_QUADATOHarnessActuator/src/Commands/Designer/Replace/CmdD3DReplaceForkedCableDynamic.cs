@@ -421,7 +421,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     var idxer = cpath?.Indexer;
                     idxer.GetCylinders().ForEach(cylID =>
                     {
-                        cl.Points.Add(idxer.GetPointsOfCyl(cylID)
+                        cl.Points.Add(idxer.GetPointsOfCyl(cylID, false)
                                 .Select(cpID => GetPointOccurrence(cpID, cpath))
                                 .Select(cpDict.GetPoint)
                                 .ToList());
@@ -446,7 +446,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     }
                 });
 
-                layer.GetSubparts().ForEach(subpart =>
+                layer.GetSubparts(false).ForEach(subpart =>
                 {
                     var sl = LoadLayer(subpart, cpDict);
                     sl.ParentLayer = cl;
@@ -661,7 +661,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
                 switch (cp.PointType)
                 {
-                    case OccCableForked.CablePointType.MiddlePoint:
                     case OccCableForked.CablePointType.MiddlePoint:
                         return OccControlPoint.CreatePointOcc<OccNonOrientedControlPoint, R3DNonOrientedControlPoint>(designer, cp.Coordinates, 0.01F, color, parent);
 

@@ -10,6 +10,7 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.Common.Extensions;
@@ -119,7 +120,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         if (!VLPmapping.ContainsKey(usedVLP[kv.Key]))
         {
           OccVirtualLeadingPath corrpath = null;
-          foreach (var vp in lp2.LeadingPaths)
+          foreach (OccVirtualLeadingPath vp in lp2.LeadingPaths)
           {
             var pnts = vp.GetEndPoints();
             // The first path on lp2 whose end points include both mapped end points is taken,
@@ -162,7 +163,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
       // and they are turned back on before the checks run.
       base.DisableTreeViewUpdate();
 
-      SortedOccsLeadingPart sorOcc = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(PartGuidVer.GUID, PartGuidVer.Version, _organizer) as SortedOccsLeadingPart;
+      SortedOccsLeadingPart sorOcc = _organizer.OccurrenceFactory.CreateOccurrenceFromLibrary(PartGuidVer.GUID, PartGuidVer.Version, _organizer, false, LinkType.None) as SortedOccsLeadingPart;
       if (sorOcc == null)
       {
         RedPillMod.FailByPET("failed to load occurrence for replace");
@@ -239,7 +240,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
             // Bundles attached to an end point of the old part also need that end point on the new
             // part. EPMap here is the one filled by findMapping.
-            foreach (var end in lp.LeadingEndPoints)
+            foreach (OccEndPointLeadingPart end in lp.LeadingEndPoints)
             {
               foreach (OccBundle masterBundle in _organizer.GetMasterOccsIs<OccBundle, OccBundle>(end))
               {

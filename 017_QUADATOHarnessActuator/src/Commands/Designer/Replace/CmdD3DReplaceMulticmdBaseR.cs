@@ -118,7 +118,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             // (the source) to the new one.
             return _replaceMap.Select(t => 
                 new CmdD3DInheritGroupRelations(_org)
-                    .WithInput(RecordableCommandsUtil.GetOccInput(t.Item1, nameof(CmdD3DInheritGroupRelations.SourceOccurrence)))
+                    .WithInput(RecordableCommandsUtil.GetOccInput(t.Item1, "SourceOccurrence"))
                     .WithInput(RecordableCommandsUtil.GetOccInput(t.Item2, "Occurrence")));
         }
 
@@ -140,7 +140,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
         protected Command CreateCommandsForPropertyTransfer()
         {
-            var command = new CmdOccMultiCmdHandler(_org, showMessageBox: false);
+            var command = new CmdOccMultiCmdHandler(_org);
             foreach (Tuple<BaseOccurrence, BaseOccurrence> t in _replaceMap)
             {
                 // Properties are transferred only when both the old and the new occurrence
@@ -156,7 +156,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
         protected Command CreateCommandsForUserDefinedPriopertyTransfer()
         {
-            var command = new CmdOccMultiCmdHandler(_org, showMessageBox: false);
+            var command = new CmdOccMultiCmdHandler(_org);
             foreach (var t in _replaceMap)
             {
                 command.AddCommand(new CmdD3DMergeOccurrencesProperties(_org as FlexDesigner, t.Item1, t.Item2));

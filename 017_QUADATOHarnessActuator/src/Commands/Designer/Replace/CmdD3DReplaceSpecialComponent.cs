@@ -4,6 +4,7 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Entities;
@@ -61,7 +62,7 @@ public class CmdD3DReplaceSpecialComponent : CmdD3DRePlaceBase_Deprecated<OccSpe
 
     private void InitCmd()
     {
-        _category = [CategoryType.SPLICE, CategoryType.MULTI_POLE_SPLICE, CategoryType.FUSE_SPLICE, CategoryType.PLUG_CONNECTOR, CategoryType.TERMINAL_CONNECTOR];
+        _category = CategoryTypeExtension.GetTypes(ct => ct.IsInSpecialComponentGroup()).ToArray();
         _newSpecialComponents = [];
         _zeroStepMessage = "csdGuidReplaceSpecComp";
     }

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// </summary>
         /// <param name="org">currently used organizer</param>
         /// <param name="bmk">list of bookmarks of the selected components to be replaced</param>
-        public CmdD3DReplaceSurfaceProtections(FlexBaseOrganizer org, BookmarkList bmk) : this(org, bmk, new CategoryType[] { CategoryType.SURFACEPROT, CategoryType.TUBES, CategoryType.SLEEVES, CategoryType.Loom, CategoryType.ShrinkTube, CategoryType.WrapTape }) { }
+        public CmdD3DReplaceSurfaceProtections(FlexBaseOrganizer org, BookmarkList bmk) : this(org, bmk, new CategoryType[] { CategoryType.SurfaceProtection, CategoryType.FlexTube, CategoryType.BraidedSleeve, CategoryType.Loom, CategoryType.ShrinkTube, CategoryType.WrapTape }) { }
 
         /// <summary>
         /// This method is called everytime user wants to replace something.
@@ -79,7 +79,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     // The new part goes onto the same parent bundles as the old one, and it takes
                     // the old name when one was kept above.
                     batch.AddCommand(CreateReplaceCommand(), new Input[] { new LibraryPartInput(PartGuidVer), new NameInput(mlName), RecordableCommandsUtil.GetOccsInput(masterBundles, null) });
-                    batch.AddCommand(new CmdD3DMergeOccurrencesProperties(_org as FlexDesigner, sp),null);            
+                    batch.AddCommand(new CmdD3DMergeOccurrencesProperties(_org as FlexDesigner, sp, null),null);            
                     // The link dialog is suppressed when _showLinkDialog is set, because the third
                     // argument is its negation.
                     batch.AddCommand(new CmdD3DSwitchOccurrencesMasterRelations(_org as FlexDesigner, sp, null, !_showLinkDialog), null);

@@ -51,8 +51,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             _undoOccurrenceIds = new List<string>();
             _undoUserDefinedProperties = new List<PropertyList>();
             _redoOccurrenceIds = new List<string>();
-            _deleteCommands = new CmdOccMultiCmdHandler(_organizer, progressDialog: false, confirmForFixedConnectorPosition: false, confirmIfPartsOnAged: false);
-            _undoDeleteCommands = new CmdOccMultiCmdHandler(_organizer, progressDialog: false, confirmForFixedConnectorPosition: false, confirmIfPartsOnAged: false);
+            _deleteCommands = new CmdOccMultiCmdHandler(_organizer);
+            _undoDeleteCommands = new CmdOccMultiCmdHandler(_organizer);
             _zeroStepMessage = "csdGuidReplaceWire";
         }
 
@@ -189,7 +189,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                         _createdEntity = occ;
                         var rc = new RelationsContructor(_organizer)
                         {
-                            UpdateHierarchy = true
+                            CanAddToTreeview = true
                         };
                         rc.BeginUpdate();
                         rc.AddLinkedParts(occ, _newAccessories[i]);

@@ -85,7 +85,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// Creates the command.
         /// </summary>
         public CmdD3DRePlacePartDynamic(FlexBaseOrganizer org, OccPart partToBeReplaced)
-            : this(org, null)
+            : this(org, (BookmarkList)null)
         {
             if (partToBeReplaced != null)
             {

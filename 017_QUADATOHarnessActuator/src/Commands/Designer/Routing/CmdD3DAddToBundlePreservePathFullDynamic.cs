@@ -64,6 +64,18 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 		}
 
 
+		/// <summary>
+		/// The bundle points are given later through SetMasterParameters (the loop placed on a
+		/// control point knows them only after the loop exists).
+		/// </summary>
+		public CmdD3DAddToBundlePreservePathFullDynamic(FlexDesigner wsp, OccControlPath slave,
+			R3DPolycylinderBendChecking cylinder, IEnumerable<IOccBundle> masters, string wirePoint1ID,
+			string wirePoint2ID)
+			: this(wsp, slave, cylinder, masters, wirePoint1ID, wirePoint2ID, null, null)
+		{
+		}
+
+
 		internal string WirePoint1ID
 		{
 			get { return _wp1; }

@@ -116,7 +116,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			DisableTreeViewUpdate();
 			Designer.SelectSet.SelectionChanged -= SelectSet_SelectionChanged;
 			UnregisterSelectHighlight();
-			_cmd = new CmdD3DLatentWireActivateDynamic(base.Designer, _lwire, _spin, _epin, register: true);
+			_cmd = new CmdD3DLatentWireActivateDynamic(base.Designer, _lwire, _spin, _epin, true);
 			_cmd.Execute();
 			EnableTreeViewUpdate();
 			base.Finish();

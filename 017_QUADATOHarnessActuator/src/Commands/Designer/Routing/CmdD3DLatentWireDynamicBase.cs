@@ -370,6 +370,36 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             _wire.SetStartEndVectors(true);
         }
+        /// <summary>
+        /// The way back of ToNormalWire (written for the build from it; no file of the first commit
+        /// holds it): registers the latent wire again, moves the relations from the wire back (the
+        /// same relation types ToNormalWire moved), then detaches the wire and removes it and its
+        /// nodes, which takes their relations with them.
+        /// </summary>
+        protected void ToLatentWire(bool copyRelationsPositive)
+        {
+            // normal wire -> latent wire
+            Designer.AddOccurrence(_lwire);
+
+            if (copyRelationsPositive)
+            {
+                var relationTypes = new List<QUADATO.Harness.Core.RelationType> {
+                    QUADATO.Harness.Core.RelationType.OCC_OCC_CABLE_WIRE_MASTER_SLAVE,
+                    QUADATO.Harness.Core.RelationType.LAYER_LAYER_MASTER_SLAVE
+                };
+
+                CopyRelationsPositive(_wire, _lwire, relationTypes);
+            }
+            else
+            {
+                CopyRelations(_wire, _lwire, new List<QUADATO.Harness.Core.RelationType>());
+            }
+
+            _wire.DetachGraphics();
+            Designer.RemoveOccurrence(_wire);
+            Designer.RemoveOccurrence(_snode);
+            Designer.RemoveOccurrence(_enode);
+        }
         #endregion Protected methods
 
         public SortedOccurrences CreatedOccurrenceSorted

@@ -5,6 +5,7 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Actuator.Operators.Designer;
+using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {

@@ -150,7 +150,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					// from the start of the path; each insertion pushes the earlier ones toward
 					// the end.
 					allCollectedOcc.InsertControlPointAndRelations(1, item2, allCollectedOcc.GetPolycylinders().FirstOrDefault(), true);
-					item2.UpdateStyle(showAD: true);
+					item2.UpdateStyle();
 				}
 				num++;
 			}
@@ -169,7 +169,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				allCollectedOcc.GetEndingPoints<OccOrientedControlPoint>(out var e, out var d);
 				// The old active dimensions are recorded before any point changes so Undo can
 				// restore them.
-				ADimHolder.AddOldAD(allCollectedOcc.GetActiveDimensions(), redraw: true);
+				ADimHolder.AddOldAD(allCollectedOcc.GetActiveDimensions(), true);
 				// Every control point, ends included, is kept in _oldpoints so Undo can rebuild
 				// the full sequence; only the non-oriented ones are removed.
 				foreach (string allControlPoint in allCollectedOcc.GetAllControlPoints())
@@ -218,11 +218,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 						list.Add(occNonOrientedControlPoint2);
 					}
 					allCollectedOcc.SetRadiusAtPoint(occNonOrientedControlPoint2);
-					occNonOrientedControlPoint2.UpdateStyle(showAD: true);
+					occNonOrientedControlPoint2.UpdateStyle();
 				}
 				if (Designer.ActiveDimensionsEnabled(allCollectedOcc))
 				{
-					ADimHolder.AddNewAD(allCollectedOcc.CreateActiveDimensions(), redraw: false);
+					ADimHolder.AddNewAD(allCollectedOcc.CreateActiveDimensions(), false);
 				}
 				num++;
 			}

@@ -166,10 +166,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			List<string> cps_id = path.GetAllControlPoints();
 			for (int i = 0; i < cps_id.Count - 1; i++)
 			{
-				OccOrientedControlPoint p1 = SelfControler.FindInstance(cps_id[i]) as OccOrientedControlPoint;
+				OccOrientedControlPoint p1 = SelfControler<BaseOccurrence>.FindInstance(cps_id[i]) as OccOrientedControlPoint;
 				if (p1 != null)
 				{
-					OccOrientedControlPoint p2 = SelfControler.FindInstance(cps_id[i + 1]) as OccOrientedControlPoint;
+					OccOrientedControlPoint p2 = SelfControler<BaseOccurrence>.FindInstance(cps_id[i + 1]) as OccOrientedControlPoint;
 					if (p2 != null)
 					{
 						ret.Add(GetBetween(p1, p2, bundle_lst));

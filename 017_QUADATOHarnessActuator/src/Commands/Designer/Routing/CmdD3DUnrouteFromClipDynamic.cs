@@ -74,8 +74,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				if (_ptPrev == null || _ptNext == null || _adim == null)
 				{
 					var cps_ids = _cp.GetControlPointIDs(_rend.ID);
-					_ptPrev = SelfControler.FindInstance(cps_ids[_index - 1]) as OccControlPoint;
-					_ptNext = SelfControler.FindInstance(cps_ids[_index + 1]) as OccControlPoint;
+					_ptPrev = SelfControler<BaseOccurrence>.FindInstance(cps_ids[_index - 1]) as OccControlPoint;
+					_ptNext = SelfControler<BaseOccurrence>.FindInstance(cps_ids[_index + 1]) as OccControlPoint;
 
 					_adim = OccActiveDimensionControlPath.GetCommonDimension(Occurrence, _ptNext, _cp);
 				}

@@ -434,7 +434,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             // Materialise the bundle sequence once, because it is passed both to getBestPCyl and
             // to the add command and is enumerated more than once.
             var bndlslst = bundles as IList<IOccBundle> ?? bundles.ToList();
-            var newPCyl = getBestPCyl(wire.GetForRouting_CylinderHolder(), bndlslst, sortedPoints);
+            var newPCyl = getBestPCyl(OccControlPath.GetForRouting_CylinderHolder(wire), bndlslst, sortedPoints);
             if (newPCyl != null)
             {
                 var addCmd = new CmdD3DAddToBundlePreservePathDynamic(Designer,
@@ -554,7 +554,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             // Otherwise choose the polycylinder whose two ends lie nearest the chain's two free
             // ends. Both pairings are tried, e0-A with e1-B and e0-B with e1-A, and the smaller
             // distance sum counts.
-            foreach (var cyl in pcyls)
+            foreach (R3DPolycylinderBendChecking cyl in pcyls)
             {
                 var cyleps = w.GetControlPoints(cyl.ID);
                 var e0 = cyleps.Find(findOCP) as OccOrientedControlPoint;

@@ -150,7 +150,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
                     RenderControl();
                 },
                 GetSmallBoundingBox,
-                highlight: s =>
+                null, immediateCallback: s =>
                 {
                     var offsetInMasterCs = s.TransformationOffset.Translation;
                     Support.SetEndWithCP(offsetInMasterCs);
@@ -181,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
                     Finish();
                 },
                 GetSmallBoundingBox,
-                highlight: s =>
+                null, immediateCallback: s =>
                 {
                     var offsetInMasterCs = s.TransformationOffset.Translation;
                     Support.SetEndWithCP(offsetInMasterCs);
@@ -261,7 +261,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
                     startData = sp;
                 },
                 GetSmallBoundingBox,
-                highlight: sp =>
+                null, immediateCallback: sp =>
                 {
                     Support.GetRenderable().Transform = new Matrix4Transform(sp.TransformationOffset);
                     // The preview uses the snap transform's translation, while the commit above
@@ -321,7 +321,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
                     Finish();
                 },
                 GetSmallBoundingBox,
-                highlight: input =>
+                null, immediateCallback: input =>
                 {
                     var cameraVector = View.Camera.AsVector();
                     // The preview only moves C; the renderable's rotation is recomputed on commit.
@@ -382,7 +382,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
             // surface and finishes.
             yield return new SnappedPositionRequest(
                 this,
-                nameof(Position),
+                "Position",
                 s =>
                 {
                     var pos = s.TransformationOffset;
@@ -392,7 +392,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
                     Finish();
                 },
                 GetSmallBoundingBox,
-                highlight: s =>
+                null, immediateCallback: s =>
                 {
                     var pos = s.TransformationOffset;
                     Support.Translation = pos.Translation;

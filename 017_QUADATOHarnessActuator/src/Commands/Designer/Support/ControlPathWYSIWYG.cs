@@ -107,7 +107,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support {
          if (!replaceLastPoint && lastPointLeadingPart == null)
          {
             cmd.SetAlpha(cp);
-            cp.SetVisibility(false, this);
+            cp.SetVisibility(false, cmd);
          }
 
          if (!is1stPoint)
@@ -122,7 +122,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support {
          cmd.UpdateLastPointSelectability();
          // is1stPoint is false here, so the recursion stops after one extra point.
          cmd.AddControlPoint(false, false, cp2);
-         cp2.SetVisibility(false, this);
+         cp2.SetVisibility(false, cmd);
       }
 
       /// <summary>

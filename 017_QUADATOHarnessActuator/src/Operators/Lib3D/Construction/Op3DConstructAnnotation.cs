@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         {
             get
             {
-                return LrsSystem.LRS.Instance["Commands", "R3DLabelDefText", "R3DLabelDefText"];
+                return QUADATO.Harness.Common.LrsSystem.LRS.Instance["Commands", "R3DLabelDefText", "R3DLabelDefText"];
             }
         }
 

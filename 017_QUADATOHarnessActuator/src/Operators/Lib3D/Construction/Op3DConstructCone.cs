@@ -118,9 +118,9 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                     // With a typed height the mouse only chooses the sign, e.g. typed 4 and the
                     // cursor below gives -4.
                     if (_height > 0)
-                        _cObj.Height = Math.Sign(acj) * _height;
+                        _cObj.Height = Math.Sign(lanvatec) * _height;
                     else
-                        _cObj.Height = acj;
+                        _cObj.Height = lanvatec;
                     _View.Render();
                     break;
             }
@@ -157,9 +157,9 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                         if (!ComputeAndCheckLineLength(sender, E))
                             return Core.EventResult.NOT_HANDLED;
                         if (_height > 0)
-                            HandleClick_Stage2(Math.Sign(acj) * _height);
+                            HandleClick_Stage2(Math.Sign(lanvatec) * _height);
                         else
-                            HandleClick_Stage2(acj);
+                            HandleClick_Stage2(lanvatec);
                         break;
                 }
             return base.OnLMouseUp(sender, E);

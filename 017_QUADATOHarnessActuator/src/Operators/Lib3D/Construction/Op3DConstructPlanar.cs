@@ -1,6 +1,7 @@
 #region using directives
 
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Interfaces;

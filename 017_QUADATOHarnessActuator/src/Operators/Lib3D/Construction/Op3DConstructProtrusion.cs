@@ -100,9 +100,9 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                     // A positive EdgeLength doubles as a fixed height here; the mouse chooses only
                     // the side.
                     if (EdgeLength > 0)
-                        _prot.Height = Math.Sign(acj) * EdgeLength;
+                        _prot.Height = Math.Sign(lanvatec) * EdgeLength;
                     else
-                        _prot.Height = acj;
+                        _prot.Height = lanvatec;
                     _View.Render();
                     break;
             }
@@ -142,9 +142,9 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                         if (!ComputeAndCheckLineLength(sender, E))
                             return Core.EventResult.NOT_HANDLED;
                         if (EdgeLength > 0)
-                            HandleClick_Stage2(Math.Sign(acj) * EdgeLength);
+                            HandleClick_Stage2(Math.Sign(lanvatec) * EdgeLength);
                         else
-                            HandleClick_Stage2(acj);
+                            HandleClick_Stage2(lanvatec);
                         break;
                 }
             return base.OnLMouseUp(sender, E);

@@ -70,7 +70,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
                     // Without a helper, the cursor would have no surface to land on, so face
                     // picking is turned on.
-                    if (HelperTypes.None == HelperType) 
+                    if (HelperTypes.Nothing == HelperType) 
                         HelperType = HelperTypes.Face;
 
                     var pointRadius = ComputePoint(E);

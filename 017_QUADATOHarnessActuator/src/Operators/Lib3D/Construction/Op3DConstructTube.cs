@@ -109,11 +109,11 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 					// user picks which side of the plane the tube grows.
 					if (_height > 0)
 					{
-						_tube.Height = Math.Sign(_length) * _height;
+						_tube.Height = Math.Sign(lanvatec) * _height;
 					}
 					else
 					{
-						_tube.Height = _length;
+						_tube.Height = lanvatec;
 					}
 					View.Render();
 					break;
@@ -162,11 +162,11 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 						}
 						if (_height > 0)
 						{
-							HandleClick_Stage3(Math.Sign(_length) * _height);
+							HandleClick_Stage3(Math.Sign(lanvatec) * _height);
 						}
 						else
 						{
-							HandleClick_Stage3(_length);
+							HandleClick_Stage3(lanvatec);
 						}
 						break;
 				}

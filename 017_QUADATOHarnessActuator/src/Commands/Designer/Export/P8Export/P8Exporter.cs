@@ -154,8 +154,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export
 
             var occurenceAccessoriesTop = GetOccurrencesAccessories(exportableMainOccurrences).Where(t => exportableOccurrences.Contains(t.Item2));
 
-            // Duplicate pairs are removed before grouping; the group key concatenates the two IDs.
-            return harnessAccessories.Concat(occurenceAccessories).Concat(occurenceAccessoriesTop).Distinct().GroupBy(pair => pair.Item1.ID + pair.Item2.ID, t => t.Item1, t => t.Item2).ToDictionary();
+            // Duplicate pairs (the same two IDs) are removed, then the accessories are grouped by their owner.
+            return harnessAccessories.Concat(occurenceAccessories).Concat(occurenceAccessoriesTop).Distinct().GroupBy(pair => pair.Item1.ID + pair.Item2.ID).Select(g => g.First()).GroupBy(t => t.Item1, t => t.Item2).ToDictionary();
         }
 
         private static IEnumerable<Tuple<BaseOccurrence, BaseOccurrence>> GetHarnessAccessories(IEnumerable<BaseOccurrence> exportableOccurrences)

@@ -7,6 +7,7 @@ using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Interfaces;
+using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Library.Events;
@@ -328,7 +329,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             }
             catch (FormatException)
             {
-                _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_wrongPosFormat, vect));
+                _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, _lrs_wrongPosFormat, vect));
                 return false;
             }
 
@@ -369,7 +370,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
             // Removes the trailing ", " separator before the column names are reported.
             result = result.Trim(' ').Trim(',');
-            _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_CannotBeEmpty, result));
+            _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, _lrs_CannotBeEmpty, result));
             return false;
         }
 
@@ -429,7 +430,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             }
             if (_bndlDict.ContainsKey(name))
             {
-                _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_DupName, name));
+                _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, _lrs_DupName, name));
                 return false;
             }
 
@@ -452,7 +453,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
                 if (GetCPbyName(s) == null)
                 {
-                    _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_cpNotFound, s));
+                    _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, _lrs_cpNotFound, s));
                     return false;
                 }
             }
@@ -460,7 +461,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             //ovde se odracunava da li je tacka koja pripada postojecoj gran dozvoljena
             if (points.Skip(1, 1).ToList().Any(cpName => IsMiddlePointOfExistingBundle(cpName, _update ? name : string.Empty) && !IsLostPoint(cpName)))
             {
-                _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_WrongBndlDef, name));
+                _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, _lrs_WrongBndlDef, name));
                 return false;
             }
 
@@ -468,7 +469,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             // IndexOf lookups ambiguous.
             if (points.ToLookup(n => n).Any(g => g.CountAtLeast(2)))
             {
-                _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_WrongBndlDef, name));
+                _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, _lrs_WrongBndlDef, name));
                 return false;
             }
 
@@ -732,7 +733,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             if (_update)
             {
                 OccControlPoint ocp;
-                if ((ocp = _organizer.GetOccurrenceByName(name) as OccControlPoint) != null)
+                if ((ocp = _organizer.GetOccurrenceByName(name, null) as OccControlPoint) != null)
                 {
                     // A point already handled in this run is not moved again.
                     if (_cpDict.ContainsKey(name))
@@ -752,7 +753,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
                     if (!reallyFound)
                     {
-                        _tasks.Add(new MessageTask(TASK_TYPE.INFO, _lrs_foundSetPos, name));
+                        _tasks.Add(new TaskInfo(TASK_TYPE.INFO, _lrs_foundSetPos, name));
                         SetPosition(ocp, pos, rot, true);
                     }
 
@@ -902,7 +903,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             // For bundles not imported in this run, the ends come from the model.
             if (!GetEndingPoints(bundle, out string ep2, out string ep3))
             {
-                ((IControlPath)_organizer.GetOccurrenceByName(bundle) as IOccBundle).GetRealEndPoints(out OccOrientedControlPoint occp1, out OccOrientedControlPoint occp2);
+                ((IControlPath)_organizer.GetOccurrenceByName(bundle, null) as IOccBundle).GetRealEndPoints(out OccOrientedControlPoint occp1, out OccOrientedControlPoint occp2);
                 if (occp1 != null)
                 {
                     ep2 = occp1.Name;
@@ -956,7 +957,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                 return _bndlDict[name];
             }
 
-            return _organizer.GetOccurrenceByName(name) as IOccBundle;
+            return _organizer.GetOccurrenceByName(name, null) as IOccBundle;
         }
 
         #region CSG

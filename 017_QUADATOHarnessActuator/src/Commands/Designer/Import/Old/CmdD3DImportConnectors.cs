@@ -157,7 +157,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             }
             catch (FormatException)
             {
-                _tasks.Add(new MessageTask(TASK_TYPE.CRITICAL, _lrs_wrongPosFormat, all));
+                _tasks.Add(new TaskInfo(TASK_TYPE.CRITICAL, _lrs_wrongPosFormat, all));
                 return false;
             }
         }
@@ -181,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             // LIB".
             res = res.Trim(new char[] { ' ' }).Trim(new char[] { ',' });
 
-            _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_CannotBeEmpty, res));
+            _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, _lrs_CannotBeEmpty, res));
             return false;
         }
 
@@ -260,13 +260,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                     posDiff = new MathLib.Vector3(rot - c.Rotation);
                     if (!posDiff.AllCloseToZero())
                     {
-                        _tasks.Add(new MessageTask(TASK_TYPE.INFO, _lrs_foundSetPos, name));
+                        _tasks.Add(new TaskInfo(TASK_TYPE.INFO, _lrs_foundSetPos, name));
                         setPositon(c, pos, rot, true);
                     }
                 }
                 else
                 {
-                    _tasks.Add(new MessageTask(TASK_TYPE.INFO, _lrs_foundSetPos, name));
+                    _tasks.Add(new TaskInfo(TASK_TYPE.INFO, _lrs_foundSetPos, name));
                     setPositon(c, pos, rot, true);
                 }
 
@@ -284,7 +284,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                     // A different part GUID forces a replace. The version check is skipped here
                     // because the replace has already chosen the exact version.
                     if (Replace(c, libID, libname, option))
-                        _tasks.Add(new MessageTask(TASK_TYPE.INFO, _lrs_foundOtherPart, name));
+                        _tasks.Add(new TaskInfo(TASK_TYPE.INFO, _lrs_foundOtherPart, name));
                     return true;
                 }
 
@@ -313,7 +313,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
         void AddTaskNoConn(string name, string libname, string variant, MathLib.Vector3 position, MathLib.Vector3 rotation)
         {
-            _tasks.Add(new MessageTask(TASK_TYPE.ERROR, _lrs_cannotfindInLib, libname));
+            _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, _lrs_cannotfindInLib, libname));
             _outputTasks.Add(new AddConnSpliceTask(_organizer, new Import.ImportItems.ItemID(name, libname, variant), _useRapidProto, _caseSensitiveNames));
             // The task just added is the last entry, so position and link handling are attached to
             // it only when both vectors are valid.
@@ -336,7 +336,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             if (newPart == null || c.LibVersion == newPart.Version)
                 return;
             if (Replace(c, newPart.GuidVer, newPart.Name, option))
-                _tasks.Add(new MessageTask(TASK_TYPE.INFO, _lrs_foundCheckVersion, c.Name));
+                _tasks.Add(new TaskInfo(TASK_TYPE.INFO, _lrs_foundCheckVersion, c.Name));
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                 _replaces.AddCommand(cmd);
             else if (cmd.IsCanceled)
             {
-                _tasks.Add(new MessageTask(TASK_TYPE.CRITICAL, _lrs_Cannotreplace, c.Name, libname, cmd.FailMessage));
+                _tasks.Add(new TaskInfo(TASK_TYPE.CRITICAL, _lrs_Cannotreplace, c.Name, libname, cmd.FailMessage));
                 return false;
             }
             return true;

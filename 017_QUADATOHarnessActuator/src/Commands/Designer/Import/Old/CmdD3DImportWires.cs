@@ -481,7 +481,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         {
             bool resLib = true;
 
-            gv = getLibent(libname, variant, CategoryType.Cable);
+            gv = getLibent(libname, variant, CategoryType.Wire);
 
             if (_useRapidProto && gv.isEmpty())
             {
@@ -876,7 +876,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                         // unlike the shield branch below, which returns false.
                         if (!CanActivateLWire(lw, pcp1, pcp2))
                         {
-                            _tasks.Add(new MessageTask(TASK_TYPE.ERROR, Singleton<LRS>.Instance["Commands", "wrong_cable_ends", "Wire {0} cannot be imported to cable {1}"].FormatMe(values[0], values[CABLE_ID])));
+                            _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, Singleton<LRS>.Instance["Commands", "wrong_cable_ends", "Wire {0} cannot be imported to cable {1}"].FormatMe(values[0], values[CABLE_ID])));
                             succeeded = false;
                             return true;
                         }
@@ -902,7 +902,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                     {
                         if (!CanActivateShield(s, pcp1, pcp2))
                         {
-                            _tasks.Add(new MessageTask(TASK_TYPE.ERROR, Singleton<LRS>.Instance["Commands", "wrong_cable_ends", "Wire {0} cannot be imported to cable {1}"].FormatMe(values[0], values[CABLE_ID])));
+                            _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, Singleton<LRS>.Instance["Commands", "wrong_cable_ends", "Wire {0} cannot be imported to cable {1}"].FormatMe(values[0], values[CABLE_ID])));
                             succeeded = false;
                             return false;
                         }
@@ -1058,13 +1058,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
         private void AddTaskNoWire(string occName, string libName, string libVariant)
         {
-            _outputTasks.Add(new AddOccTasks(_organizer, occName, libName, libVariant, CategoryType.Cable.ToOneItemArray(), OCC_TYPE.Wire, _useRapidProto, _caseSensitiveNames, true, typeof(OccWire)));
+            _outputTasks.Add(new AddOccTasks(_organizer, occName, libName, libVariant, CategoryType.Wire.ToOneItemArray(), OCC_TYPE.wWIRE, _useRapidProto, _caseSensitiveNames, true, typeof(OccWire)));
             AddMessage(TASK_TYPE.CRITICAL, _lrs_cannotfindInLib, libName);
         }
 
         private void AddMessage(TASK_TYPE type, string format, params object[] objs)
         {
-            _tasks.Add(new MessageTask(type, format, objs));
+            _tasks.Add(new TaskInfo(type, format, objs));
         }
 
         private void AddMessageInfo(string format, params object[] objs)
@@ -1175,7 +1175,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         /// </summary>
         private bool FindConnPins(List<string> values, out OccOrientedControlPoint from_pcp, out OccOrientedControlPoint to_pcp, out IOccPin from_p, out IOccPin to_p, out BaseOccurrence from_c, out BaseOccurrence to_c, string harnessName, bool caseSensitive)
         {
-            from_c = from_pcp = to_c = to_pcp = null;
+            from_c = to_c = null;
+            from_pcp = to_pcp = null;
             from_p = to_p = null;
 
             if (!string.IsNullOrEmpty(values[ASM_FROM]))

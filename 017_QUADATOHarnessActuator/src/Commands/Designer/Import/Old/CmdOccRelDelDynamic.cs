@@ -33,6 +33,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 			_rel = rel;
 		}
 
+		/// <summary>
+		/// Removes the master's relation of the given type to the slave.
+		/// </summary>
+		public CmdOccRelDelDynamic(FlexBaseOrganizer org, BaseOccurrence master, BaseOccurrence slave, RelationType relType)
+			: this(org, org.GetSlaveRelationsOcc(master).FirstOrDefault(r => r.Type == relType && r.ID == slave.ID), master)
+		{
+		}
+
 		public override void Execute()
 		{
 			// Execute is the first Redo, so both paths share one implementation.
@@ -91,6 +99,22 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                 RelationSupportedActions = new List<RelationAction>(actions),
                 Order = order
             };
+		}
+
+		/// <summary>
+		/// Adds the relation at the given order, shown in the tree view.
+		/// </summary>
+		public CmdOccRelAddDynamic(FlexBaseOrganizer org, BaseOccurrence master, BaseOccurrence slave, RelationType relType, IEnumerable<RelationAction> actions, int index)
+			: this(org, master, slave, relType, index, actions, true)
+		{
+		}
+
+		/// <summary>
+		/// Adds the given relation to the master.
+		/// </summary>
+		public CmdOccRelAddDynamic(FlexBaseOrganizer org, BaseOccurrence master, IRelation rel)
+			: base(org, rel, master)
+		{
 		}
 		public override void Undo()
 		{

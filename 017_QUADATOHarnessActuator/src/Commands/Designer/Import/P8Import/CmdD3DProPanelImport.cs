@@ -239,7 +239,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import
                         AddReplaceConnectorCommand(conImpItem, sameIdParts.First());
                         break;
                     default:
-                        _multiCmd.AddCommand(new CmdDeleteOcc(_organizer, sameIdParts, onlyLogical: false));
+                        _multiCmd.AddCommand(new CmdDeleteOcc(_organizer, sameIdParts, false));
                         AddPlaceConnectorCommand(conImpItem);
                         break;
                 }
@@ -260,7 +260,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import
                 return;
             }
 
-            ILibraryRePlaceCommand cmd = StudioCMDFactory.GetRePlaceCommand(alreadyPlacedPart, _organizer, parentCategory: null, partGv);
+            ILibraryRePlaceCommand cmd = StudioCMDFactory.GetRePlaceCommand(alreadyPlacedPart, _organizer, null, partGv);
 
             // When the part cannot be replaced in place, the old connector is deleted and a fresh
             // one is placed at the imported transform.

@@ -1,3 +1,4 @@
+using QUADATO.Harness.Core.Props;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -183,7 +184,7 @@ namespace QUADATO.Harness.Nailboard.Commands
                         OccNHarness htmp = _occParentPt.GetHarness();
                         if (htmp != null)
                         {
-                            OccAsBaseNailboard.Scale_VH = htmp.HarnessScale.GetScaleRate().ToVH();
+                            OccAsBaseNailboard.Scale_VH = new ValueHolder(htmp.HarnessScale.GetScaleRate());
                         }
 
                         if (r != null)
@@ -250,16 +251,16 @@ namespace QUADATO.Harness.Nailboard.Commands
         {
             switch (occType)
             {
-                case OCC_TYPE.CONN_CONN_POINT:
-                    return nameof(AcAp.Resources.ErrorNoSpliceSymbol);
-                case OCC_TYPE.CONN_SHLD_POINT:
-                case OCC_TYPE.CONN_SSP:
-                    return nameof(AcAp.Resources.ErrorNoTieSymbol);
-                case OCC_TYPE.CONN_SSP_L1:
-                case OCC_TYPE.CONN_SSP_L2:
-                    return nameof(AcAp.Resources.ErrorNoLabelSymbol);
+                case OCC_TYPE.nSPLICE:
+                    return "ErrorNoSpliceSymbol";
+                case OCC_TYPE.nTIE:
+                case OCC_TYPE.cTIE:
+                    return "ErrorNoTieSymbol";
+                case OCC_TYPE.nLABEL:
+                case OCC_TYPE.cLABEL:
+                    return "ErrorNoLabelSymbol";
                 default:
-                    return nameof(AcAp.Resources.ErrorNoConnSymbol);
+                    return "ErrorNoConnSymbol";
             }
         }
     }

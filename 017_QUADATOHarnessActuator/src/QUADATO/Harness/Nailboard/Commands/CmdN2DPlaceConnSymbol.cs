@@ -48,7 +48,7 @@ namespace QUADATO.Harness.Nailboard.Commands
             {
                 // Keeps the shared view scale in step with the harness the symbol belongs to. It
                 // is left unchanged when the occurrence has no harness.
-                OccAsBaseNailboard.Scale_VH = harness.HarnessScale.GetScaleRate().ToVH();
+                OccAsBaseNailboard.Scale_VH = new ValueHolder(harness.HarnessScale.GetScaleRate());
             }
 
             return _occ.GetRenderable() as BaseTransform2DVHSyncRenderable;

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Nailboard.Commands
         #endregion Constructor
 
         #region Properties
-        protected override string LrsKeyBase { get { return nameof(Actuator.Properties.Resources.csdPlaceSymbolToLabel); } }
+        protected override string LrsKeyBase { get { return "csdPlaceSymbolToLabel"; } }
 
         #endregion Properties
 

@@ -432,7 +432,7 @@ namespace QUADATO.Harness.Nailboard.Commands
                         return new OccNCapacitorSymbol(this.Drawing, occParent);
                     case SpecialComponentTypeOcc.Fuse:
                         return new OccNFuseSymbol(this.Drawing, occParent);
-                    case SpecialComponentTypeOcc.Lamp:
+                    case SpecialComponentTypeOcc.Light:
                         return new OccNLightSymbol(this.Drawing, occParent);
                     default:
                         break;
@@ -451,7 +451,7 @@ namespace QUADATO.Harness.Nailboard.Commands
                         return new OccNCapacitorSymbol(this.Drawing, (OccCSpecialComponentBase)_occCParentPt as OccCCapacitor);
                     case SpecialComponentTypeOcc.Fuse:
                         return new OccNFuseSymbol(this.Drawing, (OccCSpecialComponentBase)_occCParentPt as OccCFuse);
-                    case SpecialComponentTypeOcc.Lamp:
+                    case SpecialComponentTypeOcc.Light:
                         return new OccNLightSymbol(this.Drawing, (OccCSpecialComponentBase)_occCParentPt as OccCLight);
                     default:
                         break;

@@ -74,9 +74,9 @@ namespace QUADATO.Harness.Nailboard.Commands
       // current display configuration.
       columns.InitiateFromTableColumnSettings(
         Nailboard.CurrentDisplayConfiguration.SpliceTable.TableColumnSettings );
-      var cont = _occ.GetTableContent( occSpecialComponent, columns );
-      var dynamicContent = _occ.GetTableContentData();
-      var colWidths = _occ.GetDefaultColWidths( cont, dynamicContent );
+      var cont = ((OccNBaseComponentTable)_occ).GetTableContent( occSpecialComponent, columns );
+      var dynamicContent = ((OccNBaseComponentTable)_occ).GetTableContentData();
+      var colWidths = ((OccNBaseComponentTable)_occ).GetDefaultColWidths( cont, dynamicContent );
       // The offset grows with the table's dimensions: a 10 by 5 content array gives (0.2, -0.04,
       // 0).
       Point3 offset = new Point3( cont.GetLength( 0 ) * 0.02f, -cont.GetLength( 1 ) * 0.008f, 0.0f );
@@ -102,7 +102,7 @@ namespace QUADATO.Harness.Nailboard.Commands
         // unchanged.
         OccAsBaseNailboard.Scale_VH = new ValueHolder( harness.HarnessScale.GetScaleRate() );
       }
-      return _CreatedEntity;
+      return (BaseTransform2DVHSyncRenderable)_CreatedEntity;
     }
 
     /// <summary>Override: 基类方法实现，根据传进来的表格占位点Occurrence生成Table生成指令并返回。</summary>
@@ -138,10 +138,10 @@ namespace QUADATO.Harness.Nailboard.Commands
       // SpliceTable settings.
       columns.InitiateFromTableColumnSettings(
         CableDrawing.CurrentDisplayConfiguration.SpliceTable.TableColumnSettings );
-      var cont = _occ.GetTableContent( occSpecialComponent, columns );
-      var dynamicContent = _occ.GetTableContentData();
+      var cont = ((OccNBaseComponentTable)_occ).GetTableContent( occSpecialComponent, columns );
+      var dynamicContent = ((OccNBaseComponentTable)_occ).GetTableContentData();
 
-      var colWidths = _occ.GetDefaultColWidths( cont, dynamicContent );
+      var colWidths = ((OccNBaseComponentTable)_occ).GetDefaultColWidths( cont, dynamicContent );
       Point3 offset = new Point3( cont.GetLength( 0 ) * 0.02f, -cont.GetLength( 1 ) * 0.008f, 0.0f );
       var settings = new TableSettings();
       var drwName = occSpecialComponent.Name != null ? occSpecialComponent.Name : "";
@@ -154,7 +154,7 @@ namespace QUADATO.Harness.Nailboard.Commands
       ( _CreatedEntity as R2DSpecialComponentsTable ).FitTable();
       _occ.AddRenderable( _CreatedEntity, _parentNode );
       // Unlike the board variant, no harness scale is applied here.
-      return _CreatedEntity;
+      return (BaseTransform2DVHSyncRenderable)_CreatedEntity;
     }
 
     /// <summary>Override. 克隆本Command。</summary>

@@ -50,7 +50,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
                 case ConnectableObjectType.Terminal:
                     return new ConnectableObjectConverter(conn);
                 case ConnectableObjectType.Connector:
-                case ConnectableObjectType.Connector:
                     return new ConnectorConverter(conn);
                 case ConnectableObjectType.TerminalStrip:
                     return new TerminalConverter(conn);
@@ -81,12 +80,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 
         /// <summary>
         /// Types missing here have no converter, and GetPxfConverter reports them as a failure.
-        /// ENCAPSULATED is deliberately absent, so encapsulations never get a converter.
+        /// UNKNOWN (the key of encapsulations) is deliberately absent, so encapsulations never get a converter.
         /// </summary>
         private static readonly Dictionary<OCC_TYPE, Func<BaseOccurrence, IPxfConverter>> ConverterFactoryCore = new Dictionary<OCC_TYPE, Func<BaseOccurrence, IPxfConverter>>
         {
             {OCC_TYPE.wCONNECTOR, (occ) => GetCOConverter(occ as OccConnector)},
-            {OCC_TYPE.CABLES_SHIELD_GRAPH_COND, GetCableSubPartConverter},
+            {OCC_TYPE.wCABLESUBPART, GetCableSubPartConverter},
             {OCC_TYPE.wWIRE, (occ) => new WireConverter(occ)},
             {OCC_TYPE.wVIRTUAL_WIRE, (occ) => new VirtualWireConverter(occ)},
             {OCC_TYPE.wSPLICE, (occ) => new SpecialComponentConverter<OccSplice>(occ)},
@@ -95,12 +94,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             {OCC_TYPE.wFuse, (occ) => new SpecialComponentConverter<OccFuse>(occ)},
             {OCC_TYPE.wResistor, (occ) => new SpecialComponentConverter<OccResistor>(occ)},
 
-            {OCC_TYPE.ASSEMBLY_MULTI, (occ) => new AssemblyConverter(occ)},
-            {OCC_TYPE.ASSEMBLY_SINGLE, (occ) => new AssemblyConverter(occ)},
+            {OCC_TYPE.wASSEMBLY, (occ) => new AssemblyConverter(occ)},
+            {OCC_TYPE.wDEVICE, (occ) => new AssemblyConverter(occ)},
             {OCC_TYPE.wTerminalStrip, (occ) => new TerminalStripConverter(occ)},
             {OCC_TYPE.wFLATCABLE, (occ) => new FlatCableConverter(occ)},
             {OCC_TYPE.wCABLE, (occ) => new CableConverter(occ)},
-            {OCC_TYPE.HARNESS_DP, (occ) => new HarnessConverter(occ)},
+            {OCC_TYPE.wHARNESS, (occ) => new HarnessConverter(occ)},
         };
        
         /// <summary>
@@ -128,17 +127,17 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         }
 
         /// <summary>
-        /// Encapsulated items and a null occurrence both map to ENCAPSULATED, so they fall into the
+        /// Encapsulated items and a null occurrence both map to UNKNOWN, so they fall into the
         /// "no converter" path rather than throwing.
         /// </summary>
         private static OCC_TYPE GetPxfConverterKey(BaseOccurrence occurrence)
         {
             if (occurrence is BaseEncapsulatedOcc)
             {
-                return OCC_TYPE.ENCAPSULATED; //virtual occurrence for encapsulations
+                return OCC_TYPE.UNKNOWN; //virtual occurrence for encapsulations
             }
 
-            return occurrence?.Type ?? OCC_TYPE.ENCAPSULATED;
+            return occurrence?.Type ?? OCC_TYPE.UNKNOWN;
         }
 
 

@@ -25,7 +25,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 {
     internal class RelayContactorPinConverter : PinConverter
     {
-        public override CategoryType OccCategory => CategoryType.REFDES_PTBASED_TWO_ACCESSORY;
+        public override CategoryType OccCategory => CategoryType.RelayContactor;
 
         public RelayContactorPinConverter(BaseOccurrence master, List<BaseOccurrence> pins, Article mainArticle) : base(master, pins, mainArticle)
         {
@@ -46,7 +46,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         }
 
         protected override DataModels.ObjectLine TryGetDataModel()
-            => IsMainPin ? TryGetDataModel(OriginalObject?.Parent?.GetReference()) : null;
+            => IsMainPin ? TryGetDataModel(OriginalObject?.Parent?.GetReference() as Function) : null;
 
         protected override string GetPinFullName()
         {
@@ -93,7 +93,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         }
 
         protected override DataModels.ObjectLine TryGetDataModel()
-            => IsMainPin ? TryGetDataModel(OriginalObject?.Parent?.GetReference()) : null;
+            => IsMainPin ? TryGetDataModel(OriginalObject?.Parent?.GetReference() as Function) : null;
 
         protected override string GetPinFullName()
         {
@@ -202,23 +202,23 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         {
             get
             {
-                if (_master.Type == OCC_TYPE.POWER_DEVICE)
+                if (_master.Type == OCC_TYPE.wFuse)
                 {
                     return CategoryType.Fuse;
                 }
-                else if (_master.Type == OCC_TYPE.POWER_CONSUMER)
+                else if (_master.Type == OCC_TYPE.wLight)
                 {
                     return CategoryType.Light;
                 }
-                else if (_master.Type == OCC_TYPE.LACE_UPON_CABLE)
+                else if (_master.Type == OCC_TYPE.wResistor)
                 {
                     return CategoryType.Resistor;
                 }
-                else if (_master.Type == OCC_TYPE.SHRINK_ON_CABLE)
+                else if (_master.Type == OCC_TYPE.wCapacitor)
                 {
                     return CategoryType.Capacitor;
                 }
-                else if (_master.Type == OCC_TYPE.LUSTER_TERMINAL)
+                else if (_master.Type == OCC_TYPE.wSPLICE)
                 {
                     return CategoryType.Splice;
                 }
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             return IsMainPin ? _master.LibraryName : string.Empty;
         }
 
-        protected override DataModels.ObjectLine TryGetDataModel() => IsMainPin ? TryGetDataModel(OriginalObject?.Parent?.GetReference()) : null;
+        protected override DataModels.ObjectLine TryGetDataModel() => IsMainPin ? TryGetDataModel(OriginalObject?.Parent?.GetReference() as Function) : null;
 
         protected override string GetPinFullName()
         {
@@ -400,7 +400,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             => IsMainPin ? _master.LibraryName : string.Empty;
 
         protected override DataModels.ObjectLine TryGetDataModel()
-            => IsMainPin ? TryGetDataModel(OriginalObject?.Parent?.GetReference()) : null;
+            => IsMainPin ? TryGetDataModel(OriginalObject?.Parent?.GetReference() as Function) : null;
 
         protected override string GetPinFullName()
         {

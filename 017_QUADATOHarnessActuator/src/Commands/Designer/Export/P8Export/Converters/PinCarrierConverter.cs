@@ -103,7 +103,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 			switch ((pins.FirstOrDefault() as IOccPinDesignation)?.PinInfo?.PinType)
 			{
 				case PinType.ConnectorPin:
-				case PinType.ConnectorPin:
 					conn = new ConnectorPinConverter(Occurrence, pins);
 					break;
 				case PinType.TerminalPin:

@@ -1,6 +1,7 @@
 using QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Extensions;
+using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.PlatformCore;

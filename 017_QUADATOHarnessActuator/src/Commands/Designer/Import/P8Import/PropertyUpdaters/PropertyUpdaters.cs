@@ -116,12 +116,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import.PropertyUpd
         }
 
         /// <summary>
-        /// Every change from these updaters is marked as not changed in a fragment.
+        /// The change of one property of the occurrence, as these updaters record it.
         /// </summary>
         internal static ChangedItem CreateChangedItem(BaseOccurrence occ, string propertyName, object oldValue, object newValue)
         {
-            return new ChangedItem(occ: occ, propertyName: propertyName, oldValue: oldValue, newValue: newValue,
-                isPropertyChangedInFragment: false);
+            return new ChangedItem(occ, propertyName, oldValue, newValue);
         }
     }
 }

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Nailboard.Commands.Comon2D
                     // The symbol takes the harness scale rate so it is drawn at the same scale as
                     // the harness it belongs to.
                     OccAsBaseNailboard.Scale_VH = new Core.Props.ValueHolder(harness.HarnessScale.GetScaleRate());
-                    Nailboard.AddDrawingDerivationRootRelation(harness, OccAsBaseNailboard, _point, isConn);
+                    Nailboard.AddDrawingDerivationRootRelation(harness, OccAsBaseNailboard, (OccBaseNailboard)_point, isConn);
                 }
             }
             // A point may be both a nailboard occurrence and a cable drawing occurrence; both
