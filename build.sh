@@ -16,8 +16,13 @@ done
 export MONO_IOMAP=all
 log="$(mktemp)"
 set +e
-xvfb-run -a mono "$runner" "${dlls[@]}" -noshadow -parallel none 2>&1 | tee "$log"
-rc=${PIPESTATUS[0]}
+# one runner (and one X display) per assembly: under Mono a clipboard that a finished assembly's
+# window still owns is never answered, and the next assembly that reads the clipboard waits for ever
+rc=0
+for dll in "${dlls[@]}"; do
+  xvfb-run -a mono "$runner" "$dll" -noshadow -parallel none 2>&1 | tee -a "$log"
+  [ "${PIPESTATUS[0]}" = 0 ] || rc=1
+done
 set -e
 # The runner's summary: "Total: N, Errors: N, Failed: N, Skipped: N" per assembly.
 python3 - "$log" <<'PY'

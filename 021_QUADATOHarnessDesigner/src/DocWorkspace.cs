@@ -6,6 +6,7 @@ using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Designer.Controls;
+using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Primitives.ActionControls;
 using Action = QUADATO.Harness.Common.Actions.Action;
 
@@ -13,8 +14,8 @@ namespace QUADATO.Harness.Designer
 {
     /// <summary>
     /// Document for a workspace (written for issue 21: StudioApp opens workspaces in it, and no file of the first
-    /// commit holds it). Built like its sibling DocWorkdesk: the designer document with ctrl3Dwnd as its 3D view and
-    /// save-as and save-as-template commands in the File menu.
+    /// commit holds it). Built like its sibling DocWorkdesk: the designer document with ctrl3Dwnd (over the plug-in's
+    /// workspace view) as its 3D view and save-as and save-as-template commands in the File menu.
     /// </summary>
     public class DocWorkspace : DocDesigner
     {
@@ -32,7 +33,21 @@ namespace QUADATO.Harness.Designer
 
         protected override ctrl3Dwnd Create3DControl()
         {
-            return new ctrl3Dwnd(this._UI, _flexDesigner);
+            return new WorkspaceCtrl3D(this._UI, _flexDesigner);
+        }
+
+        /// <summary>
+        /// ctrl3Dwnd makes no graphics view of its own (CreateGraphicsControl_internal gives null; 011's
+        /// CtrlWorkdesk gives the workdesk's): the workspace's is the plug-in's workspace view.
+        /// </summary>
+        private class WorkspaceCtrl3D : ctrl3Dwnd
+        {
+            public WorkspaceCtrl3D(BaseUIProvider uiprov, ProjectCore.FlexDesigner flexDesigner) : base(uiprov, flexDesigner) { }
+
+            protected override IGraphicsControl CreateGraphicsControl_internal()
+            {
+                return Singleton<GraphicCtrlLoader>.Instance.GetNewControl(this.grphControl_x, GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_ECAD_WORKSPACE, Core.Settings.Settings.Common.GraphicsSettings3D.DisplayDriver, Core.Settings.Settings.Common.GraphicsSettings3D.Antialiasing);
+            }
         }
 
         protected override List<ActionControlBase> CreateExposedActionList()

@@ -329,6 +329,12 @@ namespace QUADATO.Harness.Common
                 catch (UnauthorizedAccessException)
                 {
                 }
+                catch (ObjectDisposedException)
+                {
+                    // At the end of the process the file stream may be finalized before a finalizer logs:
+                    // the dead writer is dropped and the line is lost.
+                    _writer = null;
+                }
             }
         }
     }

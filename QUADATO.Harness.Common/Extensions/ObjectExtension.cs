@@ -81,10 +81,11 @@ namespace QUADATO.Harness.Common.Extensions
             return value == null ? default(T) : (T)value.Clone();
         }
 
-        /// <summary>The object as a sequence of one item.</summary>
+        /// <summary>The object as a sequence of one item; an empty sequence for null (callers take null as "nothing").</summary>
         public static IEnumerable<T> Enumerate<T>(this T value)
         {
-            yield return value;
+            if (value != null)
+                yield return value;
         }
 
         /// <summary>Returns the value; a null value is reported in developer mode (RedPillMod).</summary>

@@ -273,7 +273,18 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
                 b.Parent = this;
                 Node.Add(b.Node);
             }
+            RegisterInTree(child);
             return true;
+        }
+
+        /// <summary>
+        /// A renderable hung in a tree is found by its id (occurrences keep only their renderables' ids), unless
+        /// another live renderable is filed under that id already.
+        /// </summary>
+        private static void RegisterInTree(IRenderable child)
+        {
+            if (child.ID != null && RenderableConfig.Find(child.ID) == null)
+                RenderableConfig.Register(child);
         }
 
         /// <summary>Adds a child whose node already hangs below this renderable's node (a tree built over existing nodes).</summary>
@@ -283,6 +294,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             child.Parent = this;
             if (child.Node.Parent != Node)
                 Node.Add(child.Node);
+            RegisterInTree(child);
         }
 
         /// <summary>The children, with each group (<see cref="Renderables.Lib2D.R2DGroup"/>, <see cref="Renderables.Lib3D.R3DGroup"/>) replaced by its own ungrouped children.</summary>

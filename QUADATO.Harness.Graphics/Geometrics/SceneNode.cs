@@ -17,8 +17,11 @@ namespace QUADATO.Harness.Graphics.Geometrics
     /// </summary>
     public class SceneNode : BaseIdentifiable, IDisposable, QUADATO.Harness.Common.Interfaces.INameable, QUADATO.Harness.Core.Interfaces.IParentOf<SceneNode>
     {
-        private readonly List<SceneNode> _subNodes = new List<SceneNode>();
-        private readonly List<Geometry1> _geometries = new List<Geometry1>();
+        // Callers change SubNodes and Geometries directly (Add, AddRange, Remove, Clear) as well as
+        // through Add/Remove: both collections keep the parent and the change flags as those do,
+        // and the graphics plug-in walks the geometries as a Collection (022 NodeHandler).
+        private readonly SubNodeCollection _subNodes;
+        private readonly GeometryCollection _geometries;
         private readonly List<Geometry1> _deletedGeometries = new List<Geometry1>();
         private readonly List<SceneNode> _deletedNodes = new List<SceneNode>();
         private readonly Dictionary<SceneNodeDataType, object> _data = new Dictionary<SceneNodeDataType, object>();
@@ -32,6 +35,8 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         public SceneNode(string name, LoadingContext context)
         {
+            _subNodes = new SubNodeCollection(this);
+            _geometries = new GeometryCollection(this);
             Name = name;
             LoadingContext = context;
         }
@@ -305,48 +310,115 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         #region tree
 
+        /// <summary>Hangs <paramref name="node"/> below this node, taking it from its former parent.</summary>
         public void Add(SceneNode node)
         {
             if (node.Parent != null && node.Parent != this)
                 node.IsMoved = true;
             node.Parent?.Remove(node);
-            node.Parent = this;
             _subNodes.Add(node);
-            IsSubnodesChanged = true;
         }
 
-        public void Add(Geometry1 geometry)
-        {
-            _geometries.Add(geometry);
-            IsGeometryChanged = IsGeometryCountChanged = true;
-        }
+        public void Add(Geometry1 geometry) => _geometries.Add(geometry);
 
-        public bool Remove(SceneNode node)
-        {
-            if (!_subNodes.Remove(node))
-                return false;
-            node.Parent = null;
-            _deletedNodes.Add(node);
-            IsSubnodesChanged = true;
-            return true;
-        }
+        public bool Remove(SceneNode node) => _subNodes.Remove(node);
 
-        public bool Remove(Geometry1 geometry)
-        {
-            if (!_geometries.Remove(geometry))
-                return false;
-            _deletedGeometries.Add(geometry);
-            IsGeometryChanged = IsGeometryCountChanged = true;
-            return true;
-        }
+        public bool Remove(Geometry1 geometry) => _geometries.Remove(geometry);
 
         /// <summary>Moves a sub-node to another place among its siblings (drawing order).</summary>
         public void MoveSubNode(SceneNode node, int index)
         {
-            if (!_subNodes.Remove(node))
+            if (!_subNodes.Items.Remove(node))
                 return;
-            _subNodes.Insert(Math.Max(0, Math.Min(index, _subNodes.Count)), node);
+            _subNodes.Items.Insert(Math.Max(0, Math.Min(index, _subNodes.Count)), node);
             IsSubnodesChanged = true;
+        }
+
+        /// <summary>
+        /// A node's sub-nodes: a node put in gets this node as parent (a node that had another parent counts
+        /// as moved; it is not taken out of the former parent's list, callers move a parent's nodes while
+        /// walking them); one taken out counts as deleted.
+        /// </summary>
+        private sealed class SubNodeCollection : System.Collections.ObjectModel.Collection<SceneNode>
+        {
+            private readonly SceneNode _owner;
+
+            public SubNodeCollection(SceneNode owner)
+            {
+                _owner = owner;
+            }
+
+            public new IList<SceneNode> Items => base.Items;
+
+            protected override void InsertItem(int index, SceneNode node)
+            {
+                if (node.Parent != null && node.Parent != _owner)
+                    node.IsMoved = true;
+                node.Parent = _owner;
+                base.InsertItem(index, node);
+                _owner.IsSubnodesChanged = true;
+            }
+
+            protected override void RemoveItem(int index)
+            {
+                var node = this[index];
+                base.RemoveItem(index);
+                if (node.Parent == _owner)
+                    node.Parent = null;
+                _owner._deletedNodes.Add(node);
+                _owner.IsSubnodesChanged = true;
+            }
+
+            protected override void SetItem(int index, SceneNode node)
+            {
+                RemoveItem(index);
+                InsertItem(index, node);
+            }
+
+            protected override void ClearItems()
+            {
+                while (Count > 0)
+                    RemoveItem(Count - 1);
+            }
+        }
+
+        /// <summary>A node's geometries: one put in or taken out marks the node's geometry changed; one taken out counts as deleted.</summary>
+        private sealed class GeometryCollection : System.Collections.ObjectModel.Collection<Geometry1>
+        {
+            private readonly SceneNode _owner;
+
+            public GeometryCollection(SceneNode owner)
+            {
+                _owner = owner;
+            }
+
+            public new IList<Geometry1> Items => base.Items;
+
+            protected override void InsertItem(int index, Geometry1 geometry)
+            {
+                base.InsertItem(index, geometry);
+                _owner.IsGeometryChanged = _owner.IsGeometryCountChanged = true;
+            }
+
+            protected override void RemoveItem(int index)
+            {
+                var geometry = this[index];
+                base.RemoveItem(index);
+                _owner._deletedGeometries.Add(geometry);
+                _owner.IsGeometryChanged = _owner.IsGeometryCountChanged = true;
+            }
+
+            protected override void SetItem(int index, Geometry1 geometry)
+            {
+                RemoveItem(index);
+                InsertItem(index, geometry);
+            }
+
+            protected override void ClearItems()
+            {
+                while (Count > 0)
+                    RemoveItem(Count - 1);
+            }
         }
 
         /// <summary>Removes all geometries (a renderable rebuilding its shape).</summary>
@@ -359,7 +431,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
         /// <summary>Moves a geometry from one node to another.</summary>
         public static void MoveGeometry(Geometry1 geometry, SceneNode from, SceneNode to)
         {
-            from._geometries.Remove(geometry);
+            from._geometries.Items.Remove(geometry);
             from.IsGeometryCountChanged = true;
             geometry.IsMoved = true;
             to.Add(geometry);
@@ -480,9 +552,9 @@ namespace QUADATO.Harness.Graphics.Geometrics
                 n.Dispose();
             foreach (var g in _geometries)
                 g.Dispose();
-            _geometries.Clear();
-            _subNodes.Clear();
-            Parent?._subNodes.Remove(this);
+            _geometries.Items.Clear();
+            _subNodes.Items.Clear();
+            Parent?._subNodes.Items.Remove(this);
             Parent = null;
             IsDeleted = IsDisposed = true;
             ReleaseInternal();

@@ -41,7 +41,10 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             set
             {
                 _planesVisible = value;
-                if (Planes != null)
+                // The view's set-up says first whether it shows them: the planes are made then.
+                if (Planes == null)
+                    SetUpCenterPlanes();
+                else
                     Planes.Visible = value;
             }
         }

@@ -3,17 +3,24 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Primitives.StdControls;
 
 namespace QUADATO.Harness.Primitives.Browsers
 {
     /// <summary>
     /// A path box with a "..." button. <see cref="PathChanged"/> follows every change of the path,
-    /// <see cref="PathChoosed"/> only a path picked in the dialog.
+    /// <see cref="PathChoosed"/> only a path picked in the dialog. As a settings editor (020's settings name the
+    /// choosers by type name) the value is the path string: objects with different paths show an empty box and keep
+    /// their paths until the user chooses one.
     /// </summary>
-    public abstract class PathChooserBase : UserControl
+    public abstract class PathChooserBase : UserControl, IPropertyBarControl
     {
+        private bool _settingValue;
+        private bool _mixed;
+
         public readonly TextBoxStd txtPath = new TextBoxStd { Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top };
         protected readonly ButtonStd btnBrowse = new ButtonStd { Text = "...", Width = 26, Anchor = AnchorStyles.Right | AnchorStyles.Top };
 
@@ -23,12 +30,34 @@ namespace QUADATO.Harness.Primitives.Browsers
             Controls.Add(txtPath);
             Controls.Add(btnBrowse);
             txtPath.TextChanged += (s, e) => PathChanged?.Invoke(this, EventArgs.Empty);
+            PathChanged += (s, e) =>
+            {
+                if (_settingValue) return;
+                _mixed = false;
+                ValueChanged?.Invoke(this, EventArgs.Empty);
+            };
             btnBrowse.Click += (s, e) => Browse();
             LayoutParts();
         }
 
         public event EventHandler PathChanged;
         public event EventHandler PathChoosed;
+        public event EventHandler ValueChanged;
+
+        public void SetValue(object[] vals, object[] senders)
+        {
+            string[] all = (vals ?? new object[0]).Select(v => v as string ?? string.Empty).ToArray();
+            _settingValue = true;
+            try
+            {
+                _mixed = all.Length > 1 && all.Any(v => v != all[0]);
+                Path = all.Length > 0 && !_mixed ? all[0] : string.Empty;
+            }
+            finally { _settingValue = false; }
+        }
+
+        /// <summary>The chosen path; while the objects' differing paths are untouched, the object's own path.</summary>
+        public object PrepareValueForSetToObj(object valueinObj) => _mixed ? valueinObj : Path;
 
         /// <summary>The chosen path.</summary>
         [DefaultValue("")]

@@ -1,5 +1,6 @@
-// New file (not in the first commit): two editors of the settings screen that 020's settings name by type-name string
-// (CommonSettings.CategoryTreeLevels, ProjectSettings.Stylesheet*) and no file of the first commit holds; written from
+// New file (not in the first commit): editors of the settings screen that 020's settings name by type-name string
+// (CommonSettings.CategoryTreeLevels, ProjectSettings.Stylesheet*, StudioSettings' notes file, translation dictionary
+// and external report programs) and no file of the first commit holds; written from
 // the property-bar contract (020's IPropertyBarControl) they are driven by.
 using System;
 using System.Collections.Generic;
@@ -13,45 +14,39 @@ using QUADATO.Harness.Primitives.StdControls;
 
 namespace QUADATO.Harness.Primitives.Browsers
 {
-    /// <summary>
-    /// Chooses an XSLT style sheet file (a report template) as a settings value: the value is the file's path. Objects
-    /// with different paths show an empty box, and keep their paths until the user chooses one.
-    /// </summary>
-    public class FileChooserXSLTFilter : FileChooser, IPropertyBarControl
+    /// <summary>Chooses an XSLT style sheet file (a report template) as a settings value: the value is the file's path.</summary>
+    public class FileChooserXSLTFilter : FileChooser
     {
-        private bool _loading;
-        private bool _mixed;
-
         public FileChooserXSLTFilter()
         {
             Filter = "XSLT (*.xslt;*.xsl)|*.xslt;*.xsl|All files (*.*)|*.*";
             DefaultExt = "xslt";
             CheckFileExists = true;
             CheckPathExists = true;
-            PathChanged += (s, e) =>
-            {
-                if (_loading) return;
-                _mixed = false;
-                ValueChanged?.Invoke(this, EventArgs.Empty);
-            };
         }
+    }
 
-        public event EventHandler ValueChanged;
-
-        public void SetValue(object[] vals, object[] senders)
+    /// <summary>Chooses the cable-drawing notes file (key/value lines, 025's SeparatedNotesReader) as a settings value.</summary>
+    public class FileChooserNotesFile : FileChooser
+    {
+        public FileChooserNotesFile()
         {
-            string[] all = (vals ?? new object[0]).Select(v => v as string ?? string.Empty).ToArray();
-            _loading = true;
-            try
-            {
-                _mixed = all.Length > 1 && all.Any(v => v != all[0]);
-                Path = all.Length > 0 && !_mixed ? all[0] : string.Empty;
-            }
-            finally { _loading = false; }
+            Filter = "Text (*.txt;*.csv)|*.txt;*.csv|All files (*.*)|*.*";
+            DefaultExt = "txt";
+            CheckFileExists = true;
+            CheckPathExists = true;
         }
+    }
 
-        /// <summary>The chosen path; while the objects' differing paths are untouched, the object's own path.</summary>
-        public object PrepareValueForSetToObj(object valueinObj) => _mixed ? valueinObj : Path;
+    /// <summary>Chooses the user translation dictionary (the XML file 020's UserTranslation loads) as a settings value.</summary>
+    public class FileChooserTranslationDict : FileChooser
+    {
+        public FileChooserTranslationDict()
+        {
+            Filter = "XML (*.xml)|*.xml|All files (*.*)|*.*";
+            DefaultExt = "xml";
+            CheckPathExists = true;
+        }
     }
 }
 
@@ -145,6 +140,64 @@ namespace QUADATO.Harness.Primitives.Editors
             public PropDef Def { get; }
 
             public override string ToString() => Def.GetLocalizedName() ?? Def.Name;
+        }
+    }
+
+    /// <summary>
+    /// Edits an external program of the reports (020's StudioSettings.ReportExternally*, a StringPair: K the program's
+    /// path, V its parameters). Objects with different programs show empty boxes and keep theirs until the user edits.
+    /// </summary>
+    public class ExtProgEditor : UserControl, IPropertyBarControl
+    {
+        private readonly Browsers.FileChooser _program = new Browsers.FileChooser
+        {
+            Dock = DockStyle.Top,
+            Filter = "Programs (*.exe;*.bat;*.cmd)|*.exe;*.bat;*.cmd|All files (*.*)|*.*",
+            CheckFileExists = true,
+            CheckPathExists = true
+        };
+        private readonly TextBoxStd _parameters = new TextBoxStd { Dock = DockStyle.Top };
+        private bool _loading;
+        private bool _mixed;
+
+        public ExtProgEditor()
+        {
+            Height = 50;
+            Controls.Add(_parameters);
+            Controls.Add(_program);
+            _program.PathChanged += (s, e) => OnEdited();
+            _parameters.TextChanged += (s, e) => OnEdited();
+        }
+
+        public event EventHandler ValueChanged;
+
+        public bool ReadOnly
+        {
+            get => _parameters.ReadOnly;
+            set => _program.ReadOnly = _parameters.ReadOnly = value;
+        }
+
+        public void SetValue(object[] vals, object[] senders)
+        {
+            var all = (vals ?? new object[0]).Select(v => v as Core.Common.StringPair ?? new Core.Common.StringPair(string.Empty, string.Empty)).ToArray();
+            _loading = true;
+            try
+            {
+                _mixed = all.Length > 1 && all.Any(v => v.K != all[0].K || v.V != all[0].V);
+                _program.Path = all.Length > 0 && !_mixed ? all[0].K : string.Empty;
+                _parameters.Text = all.Length > 0 && !_mixed ? all[0].V ?? string.Empty : string.Empty;
+            }
+            finally { _loading = false; }
+        }
+
+        public object PrepareValueForSetToObj(object valueinObj) =>
+            _mixed ? valueinObj : new Core.Common.StringPair(_program.Path, _parameters.Text);
+
+        private void OnEdited()
+        {
+            if (_loading) return;
+            _mixed = false;
+            ValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -270,7 +270,18 @@ namespace C1.Win.C1FlexGrid
         public string Name { get; }
         public Color BackColor { get; set; } = Color.Empty;
         public Color ForeColor { get; set; } = Color.Empty;
-        public Font Font { get; set; }
+
+        private Font _font;
+
+        /// <summary>The style's font; a style of a grid that has no font of its own reads the grid's font.</summary>
+        public Font Font
+        {
+            get => _font ?? Grid?.Font;
+            set => _font = value;
+        }
+
+        /// <summary>The grid whose style this is (null for a style made on its own).</summary>
+        internal System.Windows.Forms.Control Grid { get; set; }
         public TextAlignEnum TextAlign { get; set; } = TextAlignEnum.LeftCenter;
         public ImageAlignEnum ImageAlign { get; set; } = ImageAlignEnum.LeftCenter;
         public CellBorder Border { get; } = new CellBorder();
@@ -288,9 +299,11 @@ namespace C1.Win.C1FlexGrid
     public class CellStyleCollection : IEnumerable
     {
         private readonly Dictionary<string, CellStyle> _styles = new Dictionary<string, CellStyle>();
+        private readonly System.Windows.Forms.Control _grid;
 
-        internal CellStyleCollection()
+        internal CellStyleCollection(System.Windows.Forms.Control grid)
         {
+            _grid = grid;
             Add("Normal").BackColor = SystemColors.Window;
             Normal.ForeColor = SystemColors.WindowText;
             Add("Alternate");
@@ -333,7 +346,7 @@ namespace C1.Win.C1FlexGrid
         /// <summary>Adds a style of that name, or returns the one that stands already.</summary>
         public CellStyle Add(string name)
         {
-            if (!_styles.TryGetValue(name, out CellStyle s)) _styles[name] = s = new CellStyle(name);
+            if (!_styles.TryGetValue(name, out CellStyle s)) _styles[name] = s = new CellStyle(name) { Grid = _grid };
             return s;
         }
 

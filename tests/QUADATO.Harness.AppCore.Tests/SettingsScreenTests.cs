@@ -5,7 +5,6 @@ using DevComponents.AdvTree;
 using QUADATO.Harness.AppCore.Settings;
 using QUADATO.Harness.Core.Settings;
 using Xunit;
-using CoreSettings = QUADATO.Harness.Core.Settings.Settings;
 
 namespace QUADATO.Harness.AppCore.Tests
 {
@@ -24,7 +23,9 @@ namespace QUADATO.Harness.AppCore.Tests
         [Fact]
         public void SettingChangedOnTheSettingsScreenIsWrittenIntoTheSettingsAndSaved()
         {
-            var settings = CoreSettings.Common;
+            // The library program's settings (what Settings.Common is when no studio settings were loaded): the
+            // studio's own settings name editors of the designer part, which this test does not load.
+            var settings = LibrarySettings.Instance;
             int old = settings.UndoSteps;
             using (var form = new Form())
             using (var screen = new SettingsControl { Dock = DockStyle.Fill })

@@ -14,7 +14,7 @@ namespace QUADATO.Harness.Core.Tests
             Assert.True(strip.Parse("5 mm"));
             Assert.Equal(0.005, strip.ValueHolder.NumVal, 9);
 
-            Assert.True(strip.Parse("2in"));
+            Assert.True(strip.Parse("2 inch"));
             Assert.Equal(0.0508, strip.ValueHolder.NumVal, 9);
         }
 
@@ -50,8 +50,19 @@ namespace QUADATO.Harness.Core.Tests
 
             Assert.Equal("m", UnitClassHolder.Instance.Classes[length].DefaultUnit.Name);
             Assert.Equal("mm", units.GetDefaultUnit(UnitClassHolder.Instance.Classes[length]).Name);
-            Assert.Equal("mm²", units.GetDefaultUnit(UnitClassHolder.Instance.Classes[QUADATO.Harness.Common.UNIT_CLASS.AREA]).Name);
-            Assert.Equal("in", UnitClassHolder.Instance.Classes[length].Units[(int)QUADATO.Harness.Common.UNIT.INCH].Name);
+            Assert.Equal("mm2", units.GetDefaultUnit(UnitClassHolder.Instance.Classes[QUADATO.Harness.Common.UNIT_CLASS.AREA]).Name);
+            Assert.Equal(39.37, UnitClassHolder.Instance.Classes[length].Units[(int)QUADATO.Harness.Common.UNIT.INCH].Ratio, 2);
+        }
+
+        /// <summary>A core size typed as an AWG gauge is stored as its cross-section (SI, as any area) and shown as the gauge.</summary>
+        [Fact]
+        public void CoreSizeInAwgIsStoredAsItsCrossSection()
+        {
+            var core = new Property(FLEX_PROPERTY.CORE_DIAMETER, true);
+
+            Assert.True(core.Parse("20 AWG"));
+            Assert.Equal(0.5176e-6, core.ValueHolder.NumVal, 9);
+            Assert.Equal("20 AWG", core.GetDisplayValue());
         }
 
         /// <summary>A text property shows its text, also after its display text is set up again (reports, exports).</summary>

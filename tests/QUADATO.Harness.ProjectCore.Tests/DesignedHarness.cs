@@ -104,6 +104,23 @@ namespace QUADATO.Harness.ProjectCore.Tests
             return sorted;
         }
 
+        /// <summary>Writes the designer and its project, and opens the designer again from the saved project.</summary>
+        public FlexWorkspace WriteAndReopenDesigner()
+        {
+            Xunit.Assert.True(Designer.Write());
+            Xunit.Assert.Null(Project.Lock());
+            Project.SaveProject();
+            FlexProject.CurrentProject = null;
+            SelfControler<FlexProject>.ClearAllHashes();
+            SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>.ClearAllHashes();
+
+            var project = FlexProject.OpenProject(Path.Combine(Dir, "PH." + FlexProject.EXTENSION));
+            var variant = project.GetAllDocuments<FlexVariant>().Single(v => v.ID == Variant.ID);
+            var designer = project.GetVariantDocuments<FlexWorkspace>(variant).Single(d => d.ID == Designer.ID);
+            Xunit.Assert.True(designer.Read(DataReaderRequest.Full));
+            return designer;
+        }
+
         public void Dispose()
         {
             FlexProject.CurrentProject = null;

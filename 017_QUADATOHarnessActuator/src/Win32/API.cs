@@ -1,6 +1,7 @@
-// Written for the build: the Win32 calls that 017's operators make through `API` (no file of the
-// first commit holds them). On Windows they go to user32; elsewhere (Mono on Linux) there is no
-// Win32 message queue to look into, so PeekMessage finds no message.
+// Written for the build: the Win32 calls that 017's operators and nailboard print commands make through
+// `API` (no file of the first commit holds them). On Windows they go to user32, gdi32 and winspool;
+// elsewhere (Mono on Linux) there is no Win32 message queue to look into, so PeekMessage finds no
+// message, and there is no spooler: the print calls are not reached (DevMode.GetDefaultDevMode gives null).
 using System;
 using System.Runtime.InteropServices;
 
@@ -44,6 +45,31 @@ namespace QUADATO.Harness.Actuator
                 return false;
             return PeekMessageWin32(ref msg, hWnd, filterMin, filterMax, removeMsg);
         }
+
+        /// <summary>Shows the printer's settings dialog and/or reads and writes its DEVMODE; the size of the DEVMODE when fMode is 0.</summary>
+        [DllImport("winspool.drv", CharSet = CharSet.Unicode, EntryPoint = "DocumentPropertiesW")]
+        public static extern int DocumentProperties(IntPtr hWnd, IntPtr hPrinter, string deviceName, IntPtr devModeOutput, IntPtr devModeInput, DevModeMode mode);
+
+        [DllImport("gdi32.dll", CharSet = CharSet.Unicode, EntryPoint = "CreateDCW")]
+        public static extern IntPtr CreateDC(string driver, string device, string output, IntPtr devMode);
+
+        [DllImport("gdi32.dll")]
+        public static extern bool DeleteDC(IntPtr hdc);
+
+        [DllImport("gdi32.dll", CharSet = CharSet.Unicode, EntryPoint = "StartDocW")]
+        public static extern int StartDoc(IntPtr hdc, [In] DocInfo docInfo);
+
+        [DllImport("gdi32.dll")]
+        public static extern int EndDoc(IntPtr hdc);
+
+        [DllImport("gdi32.dll")]
+        public static extern int StartPage(IntPtr hdc);
+
+        [DllImport("gdi32.dll")]
+        public static extern int EndPage(IntPtr hdc);
+
+        [DllImport("gdi32.dll")]
+        public static extern int GetDeviceCaps(IntPtr hdc, int index);
 
         /// <summary>The low word of a message parameter as a signed value (a mouse message's x).</summary>
         public static int SignedLOWORD(IntPtr value) => (short)((long)value & 0xFFFF);

@@ -245,7 +245,7 @@ namespace QUADATO.Harness.Core.Props
 			var targetUnit = units[unit ?? Settings.Settings.GetUnits().GetDefaultUnit(uc)];
 			string roundedValue;
 			// CSA in the area class is shown as a wire gauge string and not scaled by a ratio.
-			if (uc == UNIT_CLASS.AREA && targetUnit.UnitID == UNIT.SQUARE_MILLIMETER)
+			if (uc == UNIT_CLASS.AREA && targetUnit.UnitID == UNIT.AWG)
 			{
 				roundedValue = val.CSAToAWGString();
 			}
@@ -264,7 +264,7 @@ namespace QUADATO.Harness.Core.Props
 			var units = uc.ToUnitClass().Units;
 			var targetUnit = units[unit ?? Settings.Settings.GetUnits().GetDefaultUnit(uc)];
 			string roundedValue;
-			if (uc == UNIT_CLASS.AREA && targetUnit.UnitID == UNIT.SQUARE_MILLIMETER)
+			if (uc == UNIT_CLASS.AREA && targetUnit.UnitID == UNIT.AWG)
 			{
 				roundedValue = val.CSAToAWGString();
 			}

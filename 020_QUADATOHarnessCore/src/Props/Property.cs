@@ -466,8 +466,8 @@ namespace QUADATO.Harness.Core.Props
                 return;
             }
 
-            // Each unit class rebuilds StrVal from NumVal in its own way. Mass in AWG matches none
-            // of the branches, so its existing StrVal is kept.
+            // Each unit class rebuilds StrVal from NumVal in its own way. An area in AWG matches none
+            // of the branches, so its existing StrVal (the gauge) is kept.
             if (_propdef.IsEnumType)
             {
                 _value.SetUpEnum((int)_value.NumVal, _propdef.GetEnumType(), "Library");
@@ -482,7 +482,7 @@ namespace QUADATO.Harness.Core.Props
                 // Discrete numbers are not scaled by a unit ratio.
                 _value.StrVal = GetStrValue(_value.NumVal, _value.NumVal_Lower, 1d);
             }
-            else if ((_propdef.Unit_Class != UNIT_CLASS.MASS) || (_value.UNIT != (int)MASS_UNIT.AWG))
+            else if ((_propdef.Unit_Class != UNIT_CLASS.AREA) || (_value.UNIT != (int)MASS_UNIT.AWG))
             {
                 _value.StrVal = GetStrValue(_value.NumVal, _value.NumVal_Lower, PropDef.UnitClass.Units[_value.UNIT].Ratio);
             }
@@ -676,7 +676,7 @@ namespace QUADATO.Harness.Core.Props
                 ret = (_value.NumVal * us.Ratio).RoundedValue();
 
                 //Ocisteni vazby AWG na unitu
-                if (_propdef.Unit_Class == UNIT_CLASS.MASS && _value.UNIT == (int)MASS_UNIT.AWG)
+                if (_propdef.Unit_Class == UNIT_CLASS.AREA && _value.UNIT == (int)MASS_UNIT.AWG)
                 {
                     // For AWG the gauge text is built from NumVal only the first time, and it is
                     // then kept in StrVal. This getter can therefore change the value holder.

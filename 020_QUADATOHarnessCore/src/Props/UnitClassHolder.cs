@@ -194,7 +194,7 @@ namespace QUADATO.Harness.Core.Props
                     if (checkSI)
                     {
                         unit = Settings.Settings.GetUnits().GetDefaultUnit(property.PropDef.UnitClass);
-                        if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
+                        if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AREA)
                         {
                             // AWG input is re-parsed as a gauge so that the cross-section, not the
                             // gauge number, is converted.
@@ -264,7 +264,7 @@ namespace QUADATO.Harness.Core.Props
 
             // AWG bounds are turned into cross-section values; any other bound may be a decimal
             // number or a fraction.
-            if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
+            if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AREA)
             {
                 if (!Core.Utils.Utils.AWGToCSA(lowerStr, out lower))
                 {
@@ -296,7 +296,7 @@ namespace QUADATO.Harness.Core.Props
             if (lower > upper)
             {
                 Core.Utils.Utils.SwapValues(ref lower, ref upper);
-                if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
+                if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AREA)
                 {
                     valueHolder.StrVal = string.Concat(upperStr, delimiter.ToString(), lowerStr);
                 }
@@ -579,7 +579,7 @@ namespace QUADATO.Harness.Core.Props
 
                     // AWG ranges are already cross-sections from ResolveInterval and skip the unit
                     // conversion.
-                    if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
+                    if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AREA)
                     {
                         return true;
                     }
@@ -590,7 +590,7 @@ namespace QUADATO.Harness.Core.Props
                 }
             }
 
-            if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AWG)
+            if (unit != null && unit.UnitID == UNIT.AWG && unit.Owner.Type == UNIT_CLASS.AREA)
             {
                 return ParseAwg(inputValue, valueHolder);
             }

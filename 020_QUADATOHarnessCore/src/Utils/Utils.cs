@@ -169,7 +169,7 @@ namespace QUADATO.Harness.Core.Utils
             return 0.127 * Math.Pow(92, (36 - n) / 39.0);
         }
 
-        /// <summary>Cross-section area (mm²) of a gauge given as "12", "2/0", "00" or "-1".</summary>
+        /// <summary>Cross-section area (m², the area class's base unit, as every area value is held) of a gauge given as "12", "2/0", "00" or "-1".</summary>
         public static bool AWGToCSA(string awg, out double csa)
         {
             csa = 0;
@@ -185,15 +185,15 @@ namespace QUADATO.Harness.Core.Utils
             else if (!int.TryParse(awg, NumberStyles.Integer, CultureInfo.InvariantCulture, out n))
                 return false;
             double d = AwgDiameter(n);
-            csa = Math.PI / 4 * d * d;
+            csa = Math.PI / 4 * d * d * 1e-6;
             return true;
         }
 
-        /// <summary>Cross-section area (mm²) of a gauge number (1/0 is 0, 2/0 is -1): the same as AWGToCSA(string) for its text.</summary>
+        /// <summary>Cross-section area (m²) of a gauge number (1/0 is 0, 2/0 is -1): the same as AWGToCSA(string) for its text.</summary>
         public static double AWGToCSA(double awg)
         {
             double d = 0.127 * Math.Pow(92, (36 - awg) / 39.0);
-            return Math.PI / 4 * d * d;
+            return Math.PI / 4 * d * d * 1e-6;
         }
 
         /// <summary>The text as an XML character-data section (018 stores a connection's password in it).</summary>
@@ -222,12 +222,12 @@ namespace QUADATO.Harness.Core.Utils
             return true;
         }
 
-        /// <summary>Nearest gauge number of a cross-section area (mm²); 1/0 is 0, 2/0 is -1.</summary>
+        /// <summary>Nearest gauge number of a cross-section area (m²); 1/0 is 0, 2/0 is -1.</summary>
         public static double CSAToAWG(double csa)
         {
             if (csa <= 0)
                 return 0;
-            double d = Math.Sqrt(4 * csa / Math.PI);
+            double d = Math.Sqrt(4 * csa * 1e6 / Math.PI);
             return Math.Round(36 - 39 * Math.Log(d / 0.127, 92));
         }
 

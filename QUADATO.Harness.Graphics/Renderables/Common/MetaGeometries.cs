@@ -95,41 +95,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         IMetaGeometryData MetaGeometry { get; }
     }
 
-    /// <summary>Lines drawn a fixed number of pixels wide that show meta geometry.</summary>
-    public class MetaPolylineGeometry : Geometry1, IWindowFixedLineGeometry
-    {
-        public MetaPolylineGeometry() { }
-
-        public MetaPolylineGeometry(IEnumerable<Point3> points)
-        {
-            Points = points.ToArray();
-        }
-
-        public Point3[] Points { get; set; } = new Point3[0];
-
-        public float LineWidth { get; set; } = 1f;
-
-        public override void Write(BinaryWriter w)
-        {
-            w.Write(LineWidth);
-            w.Write(Points.Length);
-            foreach (var p in Points)
-            {
-                w.Write(p.X);
-                w.Write(p.Y);
-                w.Write(p.Z);
-            }
-        }
-
-        public override void Read(BinaryReader r)
-        {
-            LineWidth = r.ReadSingle();
-            Points = new Point3[r.ReadInt32()];
-            for (int i = 0; i < Points.Length; i++)
-                Points[i] = new Point3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
-        }
-    }
-
     /// <summary>Base of the meta geometries: makes the showing geometry once.</summary>
     public abstract class MetaGeometryBase : IMetaGeometry
     {
@@ -138,6 +103,10 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         public abstract MetaGeometryType MetaType { get; }
 
         public Geometry1 ToGeometry() => _geometry ?? (_geometry = CreateGeometry());
+
+        /// <summary>Lines through <paramref name="points"/> drawn a fixed number of pixels wide (the kind the graphics plug-in draws).</summary>
+        protected static Geometry1 Polyline(IEnumerable<Point3> points) =>
+            new Geometrics.Geometries.Flat.PolylineFlatGeometryFixed { Points = points.ToList() };
 
         protected abstract Geometry1 CreateGeometry();
 
@@ -207,7 +176,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public override MetaGeometryType MetaType => MetaGeometryType.Line;
 
-        protected override Geometry1 CreateGeometry() => new MetaPolylineGeometry(new[] { A, B });
+        protected override Geometry1 CreateGeometry() => Polyline(new[] { A, B });
 
         public override float GetDistanceFrom(Matrix4 transform, Point3 point) => SegmentDistance(transform.TransformPoint(A), transform.TransformPoint(B), point);
     }
@@ -230,7 +199,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public override MetaGeometryType MetaType => MetaGeometryType.Circle;
 
-        protected override Geometry1 CreateGeometry() => new MetaPolylineGeometry(CirclePoints(Center, Normal, Radius, 0, 2 * Math.PI));
+        protected override Geometry1 CreateGeometry() => Polyline(CirclePoints(Center, Normal, Radius, 0, 2 * Math.PI));
 
         /// <summary>Whether the way <paramref name="direction"/> (in the circle's own space) from the centre meets the circle (always; an arc only within its angles).</summary>
         public virtual bool ContainsDirection(Vector3 direction) => true;
@@ -278,7 +247,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public override MetaGeometryType MetaType => MetaGeometryType.Arc;
 
-        protected override Geometry1 CreateGeometry() => new MetaPolylineGeometry(CirclePoints(Center, Normal, Radius, StartAngle, EndAngle));
+        protected override Geometry1 CreateGeometry() => Polyline(CirclePoints(Center, Normal, Radius, StartAngle, EndAngle));
 
         public override bool ContainsDirection(Vector3 direction)
         {
@@ -323,7 +292,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         protected override Geometry1 CreateGeometry()
         {
             var o = Origin;
-            return new MetaPolylineGeometry(new[]
+            return Polyline(new[]
             {
                 Matrix.TransformPoint(new Point3(1, 0, 0)), o, Matrix.TransformPoint(new Point3(0, 1, 0)), o, Matrix.TransformPoint(new Point3(0, 0, 1))
             });

@@ -87,8 +87,8 @@ namespace QUADATO.Harness.API.Projects.Documents
                 ApiCommon.Validations.ValidateNonNullArguments(() => new object[] { parentOcc, firstPoint, secondPoint, position });
 
                 bool isWireHost = parentOcc is IOccWire;
-                // The control path is read before validation of the part, and is only used when
-                // the host is a wire.
+                // The control path is read before validation of the part: the wire a component is
+                // placed into, or the host that is split at the placed point.
                 OccControlPath controlPathHpdOcc = (parentOcc as BaseOccurrence).HpdAccessBegin(ApiDataReaderRequest.Common) as OccControlPath;
                 // A null definition is allowed only when a library part is supplied; with both
                 // missing there is nothing to place.
@@ -132,21 +132,18 @@ namespace QUADATO.Harness.API.Projects.Documents
                     batchCmd.AddCommand(splitBundleCmd);
                     splitBundleCmd.BeforeExecute += (sender, args) =>
                     {
-                        // The split command runs after the control point is placed; if the bundle
-                        // it is about to break was created by that placement, it is redirected to
-                        // the wire the placement created, because that ID is only known once the
-                        // previous command has executed.
-                        if (System.Linq.Enumerable.Contains(cmdPlaceControlPoint.CreatedACoreIDs, (sender as CmdD3DSplitBundleDynamic).BundleIdToBreak))
-                        {
-                            (sender as CmdD3DSplitBundleDynamic).BundleIdToBreak = cmdPlaceControlPoint.CreatedWireId;
-                        }
+                        // The split command runs after the control point is placed: the host path is
+                        // split at that point, which is only known once the previous command has
+                        // executed (017's CmdD3DPoint2Point splits a bundle the same way, without
+                        // dividing, before linking its point to a special component).
+                        (sender as CmdD3DSplitBundleDynamic).SetAffectedOccurrences(cmdPlaceControlPoint.CreatedOccurrenceSorted.Occurrence.ID, controlPathHpdOcc);
                     };
 
                     var cmdPointToPoint = new CmdD3DPoint2PointDynamic(designer);
                     batchCmd.AddCommand(cmdPointToPoint);
-                    // The second point's ID is bound at execution time so the point-to-point step
-                    // connects to it after the split has run.
-                    cmdPointToPoint.BeforeExecute += (sender, args) => SetSecondPointToPointValuesArgHandler(sender as CmdD3DPoint2PointDynamic, secondPoint.ID);
+                    // Bound at execution time, after the split has run: the split point goes into the
+                    // placed component, so both halves of the host end on it.
+                    cmdPointToPoint.BeforeExecute += (sender, args) => (sender as CmdD3DPoint2PointDynamic).SetSourceDestination(splitBundleCmd.CretatedControlPoint, cmd.CreatedOccurrence);
                 }
 
                 RunCommand(batchCmd);

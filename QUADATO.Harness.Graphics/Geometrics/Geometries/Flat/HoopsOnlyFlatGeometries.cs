@@ -92,9 +92,9 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
     /// <summary>A straight line from Start to End in the drawing.</summary>
     public abstract class LineFlatGeometry : Geometry1
     {
-        public Point3 Start { get; set; }
+        public virtual Point3 Start { get; set; }
 
-        public Point3 End { get; set; }
+        public virtual Point3 End { get; set; }
 
         public override void Write(BinaryWriter w)
         {
@@ -225,9 +225,10 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Flat
         }
     }
 
-    /// <summary>A polyline keeping its size on screen.</summary>
-    public class PolylineFlatGeometryFixed : PolylineFlatGeometry
+    /// <summary>A polyline keeping its size on screen (lines <see cref="LineWidth"/> pixels wide).</summary>
+    public class PolylineFlatGeometryFixed : PolylineFlatGeometry, IWindowFixedLineGeometry
     {
+        public float LineWidth { get; set; } = 1f;
     }
 
     /// <summary>A polyline scaling with the drawing.</summary>

@@ -97,7 +97,7 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
     }
 
     /// <summary>A geometry that draws nothing of its own (drawn as an empty annotation).</summary>
-    public class DummyGeometry : UnitShapeGeometry
+    public class DummyGeometry : AnnotationGeometry
     {
     }
 

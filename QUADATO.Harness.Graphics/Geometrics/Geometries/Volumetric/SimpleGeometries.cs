@@ -72,8 +72,8 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
         }
     }
 
-    /// <summary>A straight line between two points in space.</summary>
-    public class Line3DGeometry : Geometry1
+    /// <summary>A straight line between two points in space (the graphics plug-in draws it as a flat line).</summary>
+    public class Line3DGeometry : Flat.LineFlatGeometry
     {
         public Line3DGeometry() { }
 
@@ -87,13 +87,13 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
         private Core.Props.ValueHolderLightVector _b;
 
         /// <summary>The start point (SI); the units it is shown in stay those of <see cref="A_V3"/>.</summary>
-        public Point3 Start
+        public override Point3 Start
         {
             get => _a;
             set => _a.SetFrom(value, null);
         }
 
-        public Point3 End
+        public override Point3 End
         {
             get => _b;
             set => _b.SetFrom(value, null);

@@ -39,7 +39,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
         private readonly List<string> _failedFiles = new List<string>();
         private readonly Dictionary<Command, string> _fileOfCmd = new Dictionary<Command, string>();
 
-        public CmdD3DImportMultiGraphicsR() { }
+        public CmdD3DImportMultiGraphicsR() { _onlyGraphics = true; }
 
         public CmdD3DImportMultiGraphicsR(FlexBaseOrganizer organizer, CmdRunEnv env, bool nonTrackingImport = false, bool onlyGraphics = true)
             : base(organizer)

@@ -370,6 +370,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             _wire.SetStartEndVectors(true);
         }
+
         /// <summary>
         /// The way back of ToNormalWire (written for the build from it; no file of the first commit
         /// holds it): registers the latent wire again, moves the relations from the wire back (the

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
+using QUADATO.Harness.Actuator.Commands.Designer.Routing;
+using QUADATO.Harness.Actuator.DataRequests;
+using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Tests;
+using Xunit;
+
+namespace QUADATO.Harness.Actuator.Tests
+{
+    /// <summary>A bundle of a designer placed through three points and split at the middle one, through the command invoker.</summary>
+    [Collection("FlexProject")]
+    public class BundleCommandTests
+    {
+        [Fact]
+        public void BundleLengthFollowsItsPathAndTheSplitIsUndone()
+        {
+            // Behind the licence check (the stand-in refuses): the work behind it runs directly.
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                var invoker = new CommandInvoker();
+                var points = new List<SnappedPositionData>
+                {
+                    new SnappedPositionData(new Point3(0f, 0f, 0f)),
+                    new SnappedPositionData(new Point3(0.1f, 0f, 0f)),
+                    new SnappedPositionData(new Point3(0.1f, 0.1f, 0f)),
+                };
+                var place = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
+                invoker.ExecuteCommand(place);
+                var bundle = Assert.IsType<OccBundle>(place.CreatedOccurrenceSorted.Occurrence);
+                // 2 x 100 mm along the path (the corner rounded by the bend radius), before add-ons.
+                Assert.InRange(bundle.ComputePartialLength(), 0.18f, 0.2f);
+
+                var middle = h.Designer.GetSlavedOccsIs<OccControlPoint, OccControlPoint>(bundle).ElementAt(1);
+                invoker.ExecuteCommand(new CmdD3DSplitBundleDynamic(h.Designer, middle, bundle));
+                Assert.Equal(2, h.Designer.GetOrganizerOccurrences().OfType<OccBundle>().Count());
+
+                invoker.Undo();
+                Assert.Same(bundle, Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<OccBundle>()));
+            }
+        }
+    }
+}

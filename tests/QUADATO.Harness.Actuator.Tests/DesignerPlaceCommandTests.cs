@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.Actuator.Commands.Designer;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.LibEntities.Enums;
+using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Tests;
+using Xunit;
+
+namespace QUADATO.Harness.Actuator.Tests
+{
+    /// <summary>Placing a connector and a wire in a designer through the command invoker, with undo and redo.</summary>
+    [Collection("FlexProject")]
+    public class DesignerPlaceCommandTests
+    {
+        [Fact]
+        public void ConnectorAndWireArePlacedUndoneAndRedone()
+        {
+            // Behind the licence check (the stand-in refuses): the work behind it runs directly.
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                var invoker = new CommandInvoker();
+                var def = new RPConnectorDefinition { PinNamePrefix = "Q" };
+                def.PinCount.ValueHolder.NumVal = 1;
+                // The position the user picks, as the place command's recorded input.
+                var placeConnector = new CmdD3DPlaceRPConnectorR(h.Designer, def)
+                {
+                    PreparedInputs = new List<Input> { new SnappedPositionInput(new Point3(0.1f, 0f, 0f)) { RequestName = "Position" } }
+                };
+                invoker.ExecuteCommand(placeConnector);
+                var x3 = (OccConnector)placeConnector.CreatedOccurrence;
+                Assert.Contains(x3, h.Designer.GetOrganizerOccurrences());
+
+                // A wire from the free pin of X1 to the new connector's pin.
+                var from = h.X1.GetPins().Last();
+                var to = x3.GetPins().First();
+                var wirePart = (Wire)h.Project.LibraryPool.GetEntityRPWire(new RPWireDefinition());
+                var placeWire = new CmdD3DPlaceWireDynamic(h.Designer, wirePart, from, to, null, null, LinkType.None);
+                invoker.ExecuteCommand(placeWire);
+                var wire = (OccWire)placeWire.CreatedOccurrence;
+                Assert.Contains(wire, h.Designer.GetOrganizerOccurrences());
+
+                invoker.Undo();
+                Assert.DoesNotContain(wire, h.Designer.GetOrganizerOccurrences());
+                invoker.Undo();
+                Assert.DoesNotContain(x3, h.Designer.GetOrganizerOccurrences());
+                invoker.Redo();
+                invoker.Redo();
+                Assert.Contains(x3, h.Designer.GetOrganizerOccurrences());
+                Assert.Contains(wire, h.Designer.GetOrganizerOccurrences());
+            }
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using Xunit;
+
+// The main window, its documents and the project share process-wide state (the current project, the
+// relation and graphics caches): the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.Events;
+using QUADATO.Harness.Designer;
+using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.Core.Settings;
+using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.Project;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.Studio.Forms;
+using Xunit;
+
+namespace QUADATO.Harness.Studio.Tests
+{
+    /// <summary>
+    /// The main window behind the licence check: StudioApp built as Main builds it after the licence step (the
+    /// licence stand-in refuses, so the test does the steps that follow the check itself).
+    /// </summary>
+    public class StudioAppTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "h026app_" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            FlexProject.CurrentProject = null;
+            try { Directory.Delete(_dir, true); } catch { }
+        }
+
+        [Fact]
+        public void NewProjectThroughTheWizardThenADesignerOpenedSavedAndClosed()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            AppInitialization.InitializeReflection();
+            AppInitialization.InitializeSettings();
+            AppInitialization.InitializePlugins();
+            Directory.CreateDirectory(_dir);
+            StudioSettings.Instance.DeafultProjectsRoot = _dir;
+
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                Assert.Contains(app.OpenedDocuments, d => d is DocWelcome);
+
+                // The wizard is modal: it is answered from the message loop it runs.
+                EventHandler answer = null;
+                answer = (s, e) =>
+                {
+                    var wizard = Application.OpenForms.OfType<WizNewProject>().FirstOrDefault();
+                    if (wizard == null) return;
+                    Application.Idle -= answer;
+                    ((Button)wizard.AcceptButton).PerformClick();
+                };
+                Application.Idle += answer;
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_New, app, new object[] { null });
+                Application.DoEvents();
+
+                var projectDoc = app.OpenedDocuments.OfType<DocProject>().Single();
+                Assert.DoesNotContain(app.OpenedDocuments, d => d is DocWelcome);
+                var project = (FlexProject)projectDoc.FlexDataSource;
+                Assert.StartsWith(_dir, project.Location);
+
+                // A designer of the new project's variant, opened as the project structure opens it.
+                var workspace = project.CreateWorkspace("W1", project.GetVariants().Single());
+                Assert.Null(workspace.Lock());
+                Assert.True(workspace.Read(DataReaderRequest.Full));
+                workspace.IsOpened = true;
+                Singleton<EventProvider>.Instance.InvokeSpecialOnlyEvent(NamedEvents.Entity_Open, this, workspace);
+                Application.DoEvents();
+                var designerDoc = app.OpenedDocuments.OfType<DocWorkspace>().Single();
+                Assert.Same(workspace, designerDoc.FlexDataSource);
+
+                // The licence stand-in is no commercial licence: saving a designer made under one first asks
+                // whether to go on (Lamparna.CanSaveInNonCommercial); the user goes on.
+                EventHandler goOn = null;
+                goOn = (s, e) =>
+                {
+                    var ask = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Modal && f != app && f.GetType().Name == "MessageBoxForm");
+                    if (ask != null)
+                        ask.DialogResult = DialogResult.Yes;
+                };
+                Application.Idle += goOn;
+                designerDoc.Modified = true;
+                Assert.True(designerDoc.SaveDocument(false));
+                Assert.False(designerDoc.Modified);
+                Assert.True(File.Exists(workspace.Path));
+                // File | Save all, then the window closes with nothing left to save.
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Save_All_Documents, app);
+                Assert.DoesNotContain(app.OpenedDocuments.OfType<QUADATO.Harness.AppCore.Documents.BaseDoc>(), d => d.Modified);
+                Application.Idle -= goOn;
+
+                app.Close();
+                Application.DoEvents();
+            }
+        }
+    }
+}
