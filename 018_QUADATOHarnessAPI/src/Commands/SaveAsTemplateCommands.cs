@@ -1,6 +1,8 @@
 // Written for the build (no first-commit file holds these): the save-as-template commands the API's documents
 // return from GetSaveTemplateCommand (RevisionableDocument.SaveAsTemplate runs them with a preset path, so no
-// dialog opens). Each saves through the template class of its document kind in ProjectCore.
+// dialog opens). Each saves through the template class of its document kind in ProjectCore; the designer one
+// runs 021's QUADATO.Harness.Designer.Commands.CmdD3DSaveAsTemplate.SaveTemplate, which holds the workspace/workdesk
+// branch.
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
@@ -34,11 +36,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         protected override bool SaveTemplate()
         {
-            if (_designer is FlexWorkspace workspace)
-                return FlexWorkspaceTemplate.SaveWorkspaceToTemplate(workspace, _filePath);
-            if (_designer is FlexWorkdesk workdesk)
-                return FlexWorkdeskTemplate.SaveWorkdeskToTemplate(workdesk, _filePath);
-            return false;
+            return QUADATO.Harness.Designer.Commands.CmdD3DSaveAsTemplate.SaveTemplate(_designer, _filePath);
         }
     }
 }
