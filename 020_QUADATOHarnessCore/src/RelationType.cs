@@ -375,8 +375,10 @@ namespace QUADATO.Harness.Core
         UNDEFINED,
         Unidirectional,
         USED_BY,
-        ut_ce_occ,
-        ut_visual,
+        /// <summary>A complex entity to its member: the same relation as <see cref="ComplexEntity"/> (025 relates by this name, looks up by that).</summary>
+        ut_ce_occ = ComplexEntity,
+        /// <summary>367 as before, when ut_ce_occ held 366: the members after it keep their stored values.</summary>
+        ut_visual = 367,
         VERSION_DEPENDENT_RELATION,
         VirtualPath_Slave,
         VirtualSubpart,

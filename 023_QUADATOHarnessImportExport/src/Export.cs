@@ -12,7 +12,8 @@ namespace QUADATO.Harness.ImportExport
 {
     /// <summary>
     /// Writes an export tree through the kernel into a CAD file. The kernel here writes STEP only
-    /// and knows straight edges only: lines, box edges and the sharp edges of triangle meshes.
+    /// and knows straight edges only: lines, box edges, tubes' centre lines and the sharp edges of
+    /// triangle meshes.
     /// </summary>
     public class Export
     {
@@ -43,19 +44,13 @@ namespace QUADATO.Harness.ImportExport
             }
             List<string> errors = new List<string>();
             List<double[]> edges = new List<double[]>();
+            HashSet<SceneNode> written = new HashSet<SceneNode>();
             for (int i = 0; i < all.Count; i++)
             {
                 SceneNode sceneNode = all[i].Node;
                 if (sceneNode != null)
                 {
-                    Matrix4 toWorld = sceneNode.NetMatrix;
-                    foreach (Geometry1 geometry in sceneNode.Geometries)
-                    {
-                        if (!AddEdges(geometry, toWorld, edges))
-                        {
-                            errors.Add(all[i].Name);
-                        }
-                    }
+                    AddNode(sceneNode, all[i].Name, written, edges, errors);
                 }
                 ProgressChangedHandler handler = OnProgressChanged;
                 if (handler != null)
@@ -78,6 +73,34 @@ namespace QUADATO.Harness.ImportExport
             foreach (ExportNode sub in node.SubNodes)
             {
                 Collect(sub, all);
+            }
+        }
+
+        /// <summary>
+        /// Writes a node's geometry and that of its shown sub-nodes (an occurrence's model lies in
+        /// the sub-nodes of its renderable's node), each scene node once.
+        /// </summary>
+        private static void AddNode(SceneNode node, string name, HashSet<SceneNode> written, List<double[]> edges, List<string> errors)
+        {
+            if (!written.Add(node))
+            {
+                return;
+            }
+            Matrix4 toWorld = node.NetMatrix;
+            foreach (Geometry1 geometry in node.Geometries)
+            {
+                if (!AddEdges(geometry, toWorld, edges))
+                {
+                    errors.Add(name);
+                }
+            }
+            foreach (SceneNode sub in node.SubNodes)
+            {
+                // Hidden parts (helpers, switched-off geometry) are not written.
+                if (sub.IsVisible)
+                {
+                    AddNode(sub, name, written, edges, errors);
+                }
             }
         }
 
@@ -105,6 +128,15 @@ namespace QUADATO.Harness.ImportExport
                             AddEdge(c[i], c[i | bit], edges);
                         }
                     }
+                }
+                return true;
+            }
+            if (geometry is PolycylinderGeometryBase tube && tube.PolycylinderPoints != null)
+            {
+                // A tube (wire, bundle) goes out as its centre line.
+                for (int i = 0; i + 1 < tube.PolycylinderPoints.Length; i++)
+                {
+                    AddEdge(toWorld * tube.PolycylinderPoints[i], toWorld * tube.PolycylinderPoints[i + 1], edges);
                 }
                 return true;
             }

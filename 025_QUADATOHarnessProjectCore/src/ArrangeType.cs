@@ -15,7 +15,7 @@ namespace QUADATO.Harness.ProjectCore
         Retrace,
         /// <summary>Unknown ArrangeType.</summary>
         Unknown,
-        /// <summary>Arranged by hand (018 nailboards drawn by the user).</summary>
-        DrawnByHand,
+        /// <summary>A harness created in the workdesk (018's spelling of Retrace, which FlexWorkdesk.GetArrangeType gives).</summary>
+        DrawnByHand = Retrace,
     }
 }

@@ -151,6 +151,10 @@ namespace QUADATO.Harness.ProjectCore
         DrawingData = 4,
         /// <summary>A designer read up to its cable units (017's document export reads no further).</summary>
         CableUnits = 5,
+        /// <summary>A read the API makes for its own access (018 HpdAccessEnd releases only these); no reader of this part sets it.</summary>
+        Writer = 6,
+        /// <summary>A read the API makes for its own access (018 HpdAccessEnd releases only these); no reader of this part sets it.</summary>
+        Temporary = 7,
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Common;
@@ -16,9 +17,9 @@ namespace QUADATO.Harness.Studio
     {
         private const string AppName = "HStudio";
 
-        // Arguments left after ApplicationArguments.ParseArgs: the project to open, "/filepath:variant:type:document"
-        // (the document to open, read by StudioApp.ParseExtArgs), "/cmdBatch:path" (a command record to replay) and
-        // "/exit" (close after the replay).
+        // Arguments left after ApplicationArguments.ParseArgs: the project file to open, "/filepath:document file" (the
+        // document of that project to open) or "/filepath:variant:type:document" (read by StudioApp.ParseExtArgs),
+        // "/cmdBatch:path" (a command record to replay) and "/exit" (close after the replay).
         private const string EntityArg = "/filepath:";
         private const string CmdBatchArg = "/cmdBatch:";
         private const string ExitArg = "/exit";
@@ -51,8 +52,9 @@ namespace QUADATO.Harness.Studio
                 InitializeSettings();
                 InitializePlugins();
 
-                var projectPath = args.FirstOrDefault(a => !a.StartsWith("/") && !a.StartsWith("-"));
-                var entityPath = args.FirstOrDefault(a => a.StartsWith(EntityArg, StringComparison.OrdinalIgnoreCase));
+                var projectPath = args.FirstOrDefault(File.Exists);
+                var entityArg = args.FirstOrDefault(a => a.StartsWith(EntityArg, StringComparison.OrdinalIgnoreCase));
+                var entityPath = entityArg != null && File.Exists(entityArg.Substring(EntityArg.Length)) ? entityArg.Substring(EntityArg.Length) : entityArg;
                 var cmdRecordPath = args.FirstOrDefault(a => a.StartsWith(CmdBatchArg, StringComparison.OrdinalIgnoreCase))?.Substring(CmdBatchArg.Length);
                 var exitAfterReplay = args.Any(a => string.Equals(a, ExitArg, StringComparison.OrdinalIgnoreCase));
 

@@ -424,8 +424,11 @@ namespace QUADATO.Harness.Common.Actions
         {
         }
 
+        /// <summary>The actions a designer file puts straight into <see cref="Actions"/> belong to this list.</summary>
         public void EndInit()
         {
+            foreach (Action a in Actions)
+                a.Provider = this;
         }
 
         protected override void Dispose(bool disposing)

@@ -126,7 +126,9 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             {
                 _camera = value ?? new Camera(this);
                 _camera.GraphicControl = this;
-                UpdateCamera();
+                // A view not yet initialised has no kernel camera to update: it takes the camera when it starts.
+                if (IsInitialized)
+                    UpdateCamera();
             }
         }
 

@@ -67,11 +67,26 @@ namespace QUADATO.Harness.Graphics.Selection
 
         public virtual SelectionFilterType FilterType { get; set; }
 
-        /// <summary>Only items of one of these types (or subtypes) may enter; null: any.</summary>
-        public List<Type> FilterTypeList { get; set; }
+        private List<Type> _filterTypeList = new List<Type>();
+        private List<T> _filterInstanceList = new List<T>();
 
-        /// <summary>Only these items may enter; null: any.</summary>
-        public List<T> FilterInstanceList { get; set; }
+        /// <summary>
+        /// While <see cref="FilterType"/> has Type (or Interface, MultiType, Custom, Negative), only items of one of
+        /// these types (or subtypes) may enter (with Negative: none of them); empty: any. Never null: callers fill it
+        /// in place.
+        /// </summary>
+        public List<Type> FilterTypeList
+        {
+            get => _filterTypeList;
+            set => _filterTypeList = value ?? new List<Type>();
+        }
+
+        /// <summary>While <see cref="FilterType"/> has Instance, only these items may enter (with Negative: none of them); empty: any.</summary>
+        public List<T> FilterInstanceList
+        {
+            get => _filterInstanceList;
+            set => _filterInstanceList = value ?? new List<T>();
+        }
 
         public Predicate<T> CustomSelSetFilterMethod { get; set; }
 
@@ -133,10 +148,14 @@ namespace QUADATO.Harness.Graphics.Selection
                 return false;
             if ((FilterType & (SelectionFilterType.DisabledActions | SelectionFilterType.Custom)) != 0 && _filter != null && !_filter.CanSelect(r))
                 return false;
-            bool pass = (FilterTypeList == null || FilterTypeList.Any(t => t.IsInstanceOfType(r)))
-                && (FilterInstanceList == null || FilterInstanceList.Contains(r))
-                && (CustomSelSetFilterMethod == null || CustomSelSetFilterMethod(r));
-            return (FilterType & SelectionFilterType.Negative) != 0 ? !pass : pass;
+            bool negative = (FilterType & SelectionFilterType.Negative) != 0;
+            const SelectionFilterType byType = SelectionFilterType.Type | SelectionFilterType.Interface | SelectionFilterType.MultiType
+                | SelectionFilterType.Custom | SelectionFilterType.Negative;
+            if ((FilterType & byType) != 0 && FilterTypeList.Count > 0 && FilterTypeList.Any(t => t.IsInstanceOfType(r)) == negative)
+                return false;
+            if ((FilterType & SelectionFilterType.Instance) != 0 && FilterInstanceList.Count > 0 && FilterInstanceList.Contains(r) == negative)
+                return false;
+            return CustomSelSetFilterMethod == null || CustomSelSetFilterMethod(r);
         }
 
         protected virtual bool _Selectable(T item) => PassesFilter(item) && SelTypeMatch(item);
@@ -231,8 +250,8 @@ namespace QUADATO.Harness.Graphics.Selection
         public void ClearFilters()
         {
             FilterType = 0;
-            FilterTypeList = null;
-            FilterInstanceList = null;
+            FilterTypeList = new List<Type>();
+            FilterInstanceList = new List<T>();
             CustomSelSetFilterMethod = null;
         }
 
@@ -254,8 +273,9 @@ namespace QUADATO.Harness.Graphics.Selection
             _stack.Push(new Settings
             {
                 FilterType = FilterType,
-                FilterTypeList = FilterTypeList,
-                FilterInstanceList = FilterInstanceList,
+                // Copies: operators fill the lists in place after pushing.
+                FilterTypeList = new List<Type>(FilterTypeList),
+                FilterInstanceList = new List<T>(FilterInstanceList),
                 Custom = CustomSelSetFilterMethod,
                 ColoredSelect = ColoredSelect,
                 RaiseSelChanged = RaiseSelChanged

@@ -106,16 +106,15 @@ namespace QUADATO.Harness.Primitives.ActionControls
         public ToolTip ToolTip { get; } = new ToolTip();
     }
 
-    /// <summary>Ends the current row of controls.</summary>
+    /// <summary>Ends the current row of controls (its ID is empty, not null: the UI provider looks items up by ID).</summary>
     public class ActionControlSeparator : ActionControlBase
     {
-        public ActionControlSeparator()
+        public ActionControlSeparator() : this(null)
         {
         }
 
-        public ActionControlSeparator(string category)
+        public ActionControlSeparator(string category) : base(null, category, string.Empty)
         {
-            Category = category;
         }
     }
 

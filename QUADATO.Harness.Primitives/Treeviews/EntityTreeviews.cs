@@ -82,7 +82,9 @@ namespace QUADATO.Harness.Primitives.Treeviews
             if (expansion != null)
                 foreach (Node n in AllNodes(Nodes))
                     if (n.Nodes.Count > 0) expansion[ExpansionKey(n)] = n.Expanded ? 1 : 0;
-            ClearNodes();
+            // Only the tree's own nodes: an override of ClearNodes may clear the model being loaded.
+            _nodes.Clear();
+            base.ClearNodes();
             if (root == null) return;
             BeginUpdate();
             try

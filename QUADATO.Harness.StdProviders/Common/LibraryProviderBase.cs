@@ -501,8 +501,9 @@ namespace QUADATO.Harness.StdProviders
                 streamtofill.Write(data, 0, data.Length);
         }
 
+        /// <summary>A chunk stored empty or null reads as an empty array (callers write each value they get); one the part lacks, as null.</summary>
         public Dictionary<string, byte[]> StorageGetDataBuffers(int fid, List<string> names, bool onlyQuickAccess) =>
-            names.ToDictionary(n => n, n => StorageGetDataBuffer(fid, n, onlyQuickAccess));
+            names.ToDictionary(n => n, n => StorageGetDataBuffer(fid, n, onlyQuickAccess) ?? (GetChunkNames(FidPart(fid)).Contains(n) ? new byte[0] : null));
 
         /// <summary>
         /// The stores keep every chunk alike, listed as normal chunks: the fast-access list is empty, so callers that

@@ -22,6 +22,15 @@ namespace QUADATO.Harness.Hoops
             public object Data;
             public readonly Dictionary<string, object> Attrs = new Dictionary<string, object>();
             public readonly List<long> Children = new List<long>();
+
+            /// <summary>Sets an attribute (null removes it).</summary>
+            public void SetAttr(string name, object value)
+            {
+                if (value == null)
+                    Attrs.Remove(name);
+                else
+                    Attrs[name] = value;
+            }
         }
 
         private static long _next = 1;

@@ -103,16 +103,7 @@ namespace QUADATO.Harness.Hoops
 
         private T Attr<T>(string name, T dflt) => E != null && E.Attrs.TryGetValue(name, out var v) && v is T t ? t : dflt;
 
-        private void SetAttr(string name, object value)
-        {
-            var e = E;
-            if (e == null)
-                return;
-            if (value == null)
-                e.Attrs.Remove(name);
-            else
-                e.Attrs[name] = value;
-        }
+        private void SetAttr(string name, object value) => E?.SetAttr(name, value);
 
         /// <summary>The attribute as set here or on the nearest parent that sets it.</summary>
         private string Net(string name)
@@ -720,16 +711,7 @@ namespace QUADATO.Harness.Hoops
         /// <summary>A reference in <paramref name="node"/> to the geometry <paramref name="geometry"/>.</summary>
         public long ReferenceGeometry(long geometry, long node) => KeyDatabase.Add("reference", "reference", node, geometry);
 
-        private void Set(string name, object value)
-        {
-            var e = Current;
-            if (e == null)
-                return;
-            if (value == null)
-                e.Attrs.Remove(name);
-            else
-                e.Attrs[name] = value;
-        }
+        private void Set(string name, object value) => Current?.SetAttr(name, value);
 
         public void SetColor(string value) => Set("color", value);
         public void SetVisibility(string value) => Set("visibility", value);

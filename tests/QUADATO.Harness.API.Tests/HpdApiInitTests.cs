@@ -13,13 +13,14 @@ namespace QUADATO.Harness.API.Tests
     // assemblies from it, checks the versions and asks the licence client for the API licence, which the licence
     // stand-in refuses. Inside the program the API licence is taken before (PluginExecuter); the program then
     // starts the API through its [HpdInitializer] method, and a plug-in works through it. Started by the program the
-    // API stays initialized for the process (it cannot be closed there), so that test takes an instance of its own.
+    // API stays initialized for the process (it cannot be closed there), so each test takes an instance of its own
+    // (the process's own one is the program's: ProgramProjectTests).
     public class HpdApiInitTests
     {
         [Fact]
         public void ExternalProgramInitIsRefusedByTheLicence()
         {
-            HpdApi api = HpdApi.GetInstance();
+            var api = (HpdApi)Activator.CreateInstance(typeof(HpdApi), true);
 
             Assert.Throws<LicensingErrorException>(() => api.Init(AppDomain.CurrentDomain.BaseDirectory));
 
@@ -30,13 +31,8 @@ namespace QUADATO.Harness.API.Tests
         [Fact]
         public void ApiStartedByTheProgramCreatesAProject()
         {
-            var api = (HpdApi)Activator.CreateInstance(typeof(HpdApi), true);
-            MethodInfo init = typeof(HpdApi).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .Single(m => m.GetCustomAttributes(typeof(HpdInitializerAttribute), false).Any());
-            string dir = Path.Combine(Path.GetTempPath(), "QHApiTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            init.Invoke(api, new object[] { AppDomain.CurrentDomain.BaseDirectory, ApiCaller.HarnessProD, null });
-            Assert.Equal(HpdApi.ApiState.Initialized, api.Status);
+            var api = StartedByTheProgram((HpdApi)Activator.CreateInstance(typeof(HpdApi), true));
+            string dir = NewDirectory();
 
             string path = api.CreateProject("Harness1", dir);
 
@@ -44,6 +40,21 @@ namespace QUADATO.Harness.API.Tests
             Assert.Equal(Path.Combine(dir, "Harness1"), Path.GetDirectoryName(path));
             Assert.True(File.Exists(Path.Combine(dir, "Harness1", "Variant_1.hxv")));
             Assert.Throws<Exceptions.ArgumentException>(() => api.CreateProject("Harness1", dir));
+        }
+
+        /// <summary>Starts the API as the program does after the licence step.</summary>
+        internal static HpdApi StartedByTheProgram(HpdApi api)
+        {
+            typeof(HpdApi).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Single(m => m.GetCustomAttributes(typeof(HpdInitializerAttribute), false).Any())
+                .Invoke(api, new object[] { AppDomain.CurrentDomain.BaseDirectory, ApiCaller.HarnessProD, null });
+            Assert.Equal(HpdApi.ApiState.Initialized, api.Status);
+            return api;
+        }
+
+        internal static string NewDirectory()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "QHApiTests_" + Guid.NewGuid().ToString("N"))).FullName;
         }
     }
 }

@@ -8,13 +8,17 @@ using QUADATO.Harness.API.Plugins;
 using QUADATO.Harness.API.Plugins.Core;
 using QUADATO.Harness.Common.Interfaces.Plugins;
 using QUADATO.Harness.Common.IoC;
+using QUADATO.Harness.Core.DataStructures;
+using CoreSettings = QUADATO.Harness.Core.Settings.Settings;
+using QUADATO.Harness.Core.Utils;
 using Xunit;
 
 namespace QUADATO.Harness.API.Tests
 {
-    // The plug-in job as the program runs it: the loader loads a plug-in assembly, the plug-in button runs it
-    // through the IPluginExecuter the program finds by its [IoCRegister]. The licence stand-in refuses the API
-    // licence, so the run stops there and the plug-in's code does not run.
+    // The plug-in job as the program runs it: the plug-in registered in the plug-in settings is loaded at the
+    // start (AppInitialization.InitializePlugins, which also names the settings entry after the loaded plug-in),
+    // the plug-in button runs it through the IPluginExecuter the program finds by its [IoCRegister]. The licence
+    // stand-in refuses the API licence, so the run stops there and the plug-in's code does not run.
     public class PluginExecuterTests
     {
         private const string PluginSource = @"
@@ -61,8 +65,10 @@ namespace TestPlugins
             foreach (Type t in typeof(PluginLoader).Assembly.GetTypes().Concat(typeof(PluginExecuter).Assembly.GetTypes()))
                 SimpleIoCContainer.TryRegisterType(t);
             string path = BuildPlugin();
+            CoreSettings.Common.PluginSettingsContainer.Add(new PluginsViewModel { Path = path, Enabled = true });
+            AppInitialization.InitializePlugins();
+            Assert.Contains(CoreSettings.Common.PluginSettingsContainer, p => p.Path == path && p.Name == "Marker");
             var loader = SimpleIoCContainer.GetInstance<IPluginLoader>();
-            Assert.True(loader.LoadPath(path, InitMethod.Init, null));
             IHpDPluginInfo plugin = loader.GetInitializedPlugins(HpDModule.Studio)[Path.GetFullPath(path)].Single();
 
             var executer = SimpleIoCContainer.GetInstance<IPluginExecuter>();

@@ -13,12 +13,12 @@ using Xunit;
 
 namespace QUADATO.Harness.Actuator.Tests
 {
-    /// <summary>A bundle of a designer placed through three points and split at the middle one, through the command invoker.</summary>
+    /// <summary>A bundle of a designer placed through three points, split at the middle one and merged again, through the command invoker.</summary>
     [Collection("FlexProject")]
     public class BundleCommandTests
     {
         [Fact]
-        public void BundleLengthFollowsItsPathAndTheSplitIsUndone()
+        public void BundleLengthFollowsItsPathAndTheSplitAndMergeAreUndone()
         {
             // Behind the licence check (the stand-in refuses): the work behind it runs directly.
             Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
@@ -35,12 +35,26 @@ namespace QUADATO.Harness.Actuator.Tests
                 invoker.ExecuteCommand(place);
                 var bundle = Assert.IsType<OccBundle>(place.CreatedOccurrenceSorted.Occurrence);
                 // 2 x 100 mm along the path (the corner rounded by the bend radius), before add-ons.
-                Assert.InRange(bundle.ComputePartialLength(), 0.18f, 0.2f);
+                var length = bundle.ComputePartialLength();
+                Assert.InRange(length, 0.18f, 0.2f);
 
                 var middle = h.Designer.GetSlavedOccsIs<OccControlPoint, OccControlPoint>(bundle).ElementAt(1);
                 invoker.ExecuteCommand(new CmdD3DSplitBundleDynamic(h.Designer, middle, bundle));
-                Assert.Equal(2, h.Designer.GetOrganizerOccurrences().OfType<OccBundle>().Count());
+                var halves = h.Designer.GetOrganizerOccurrences().OfType<OccBundle>().ToList();
+                Assert.Equal(2, halves.Count);
 
+                // The halves merged again at their shared point: one new bundle along the whole path.
+                var shared = h.Designer.GetSlavedOccsIs<OccSharedPoint, OccSharedPoint>(halves[0]).Single();
+                invoker.ExecuteCommand(new CmdD3DMergeBundlesDynamic(h.Designer, shared));
+                var merged = Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<OccBundle>());
+                Assert.DoesNotContain(merged, halves.Append(bundle));
+                Assert.Equal(length, merged.ComputePartialLength(), 3);
+
+                invoker.Undo();
+                Assert.Equal(2, h.Designer.GetOrganizerOccurrences().OfType<OccBundle>().Intersect(halves).Count());
+                invoker.Redo();
+                Assert.Same(merged, Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<OccBundle>()));
+                invoker.Undo();
                 invoker.Undo();
                 Assert.Same(bundle, Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<OccBundle>()));
             }

@@ -1,6 +1,12 @@
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
+using QUADATO.Harness.Actuator.Commands.Designer;
+using QUADATO.Harness.Actuator.Commands.Nailboard;
 using QUADATO.Harness.Actuator.Commands.Project;
+using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.EPIS;
@@ -29,6 +35,8 @@ namespace QUADATO.Harness.Actuator.Tests
             var harness = inputs.Harnesses[h.Harness.ID];
             harness.Use = true;
             inputs.Harnesses[h.Harness.ID] = harness;
+            // The project's default display configuration, as the new-nailboard wizard passes it.
+            inputs.NailboardDisplayConfiguration = (QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.NailboardDisplayConfiguration)h.Project.NailboardDisplayConfigurationSet.DefaultDisplayConfiguration;
             var nailboard = h.Project.CreateNailboard(inputs, h.Variant);
             // Opened into its 2D view as the program opens a document before editing it.
             var view = new GraphicsControl_NI();
@@ -76,6 +84,57 @@ namespace QUADATO.Harness.Actuator.Tests
 
                 Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, cmd.Status);
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            }
+        }
+
+        [Fact]
+        public void UpdateDerivesAConnectorAddedToTheHarness()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = OpenNailboard(h);
+                Assert.Equal(2, nailboard.GetOrganizerOccurrences().OfType<OccNConnector>().Count());
+                // A connector placed in the designer and put into the harness after the derivation.
+                var def = new RPConnectorDefinition { PinNamePrefix = "Q" };
+                def.PinCount.ValueHolder.NumVal = 1;
+                var place = new CmdD3DPlaceRPConnectorR(h.Designer, def)
+                {
+                    PreparedInputs = new List<Input> { new SnappedPositionInput(new Point3(0.1f, 0f, 0f)) { RequestName = "Position" } }
+                };
+                new CommandInvoker().ExecuteCommand(place);
+                h.Harness.AddOccurrencesToHarness((OccConnector)place.CreatedOccurrence);
+
+                var cmd = new CmdN2DUpdateNailboard(nailboard);
+                new CommandInvoker().ExecuteCommand(cmd);
+
+                Assert.Equal(3, nailboard.GetOrganizerOccurrences().OfType<OccNConnector>().Count());
+            }
+        }
+
+        [Fact]
+        public void SelectedTableIsMovedByTypedOffsetsAndUndone()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = OpenNailboard(h);
+                var invoker = new CommandInvoker();
+                invoker.ExecuteCommand(new CmdN2DInsertBOMTable(nailboard, new Point3(0.1f, 0.2f, 0f)));
+                var table = nailboard.GetOrganizerOccurrences().OfType<OccNBOMTable>().Single();
+                var cmd = new CmdN2DTranslate(nailboard, null);
+                invoker.ExecuteCommand(cmd);
+                nailboard.SelectSet.Add(table);
+
+                // The user types the relative offsets and presses Go.
+                var actions = cmd.ActionProvider.Actions;
+                actions.Single(a => a.Name == "RelX").Text = "50";
+                actions.Single(a => a.Name == "RelY").Text = "-100";
+                actions.Single(a => a.Name == "EnterVals").DoExecute();
+
+                var rendered = (R2DBOMTable)table.GetRenderable();
+                Assert.Equal(new Point3(0.15f, 0.1f, 0f), rendered.Translation.ToPoint3());
+                cmd.Finish();
+                invoker.Undo();
+                Assert.Equal(new Point3(0.1f, 0.2f, 0f), rendered.Translation.ToPoint3());
             }
         }
     }

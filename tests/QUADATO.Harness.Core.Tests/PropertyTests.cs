@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Core.Tests
 
         /// <summary>
         /// Unit ids count within each unit class from 1, the class's base unit: the settings' default length and
-        /// area units (2) are mm and mm², and the wire-cutting templates' units (M, MM, INCH, ... + 1) name the same ids.
+        /// area units (2) are mm and mm², every default names a unit of its class, and the wire-cutting templates' units (M, MM, INCH, ... + 1) name the same ids.
         /// </summary>
         [Fact]
         public void UnitIdsCountWithinTheirClass()
@@ -52,6 +52,7 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal("mm", units.GetDefaultUnit(UnitClassHolder.Instance.Classes[length]).Name);
             Assert.Equal("mm2", units.GetDefaultUnit(UnitClassHolder.Instance.Classes[QUADATO.Harness.Common.UNIT_CLASS.AREA]).Name);
             Assert.Equal(39.37, UnitClassHolder.Instance.Classes[length].Units[(int)QUADATO.Harness.Common.UNIT.INCH].Ratio, 2);
+            Assert.All(UnitClassHolder.Instance.Classes.Values, c => Assert.True(c.Units.Count == 0 || c.Units.ContainsKey(units.GetDefaultUnit(c.Type)), c.Name));
         }
 
         /// <summary>A core size typed as an AWG gauge is stored as its cross-section (SI, as any area) and shown as the gauge.</summary>

@@ -86,5 +86,32 @@ namespace QUADATO.Harness.Core.Tests
                 File.Delete(file);
             }
         }
+
+        /// <summary>Publishes a name of its own as its output for the next command of a batch.</summary>
+        private class PublishingNameCommand : NameCommand
+        {
+            protected override IEnumerable<CommandDataOutput> CreateDataOutputs()
+            {
+                yield return new CommandDataOutput("created").WithData(new NameInput("W3"));
+            }
+        }
+
+        /// <summary>A batch (one undo step) hands the first command's output to the next under the input name the coupling gives.</summary>
+        [Fact]
+        public void BatchPassesOutputToTheNextCommandThroughItsCoupling()
+        {
+            var invoker = new CommandInvoker();
+            var publisher = new PublishingNameCommand();
+            var consumer = new NameCommand();
+            var coupling = new CommandBatchDataCoupling();
+            coupling.Add(publisher, "created", consumer, "name");
+            NameCommand.Received.Clear();
+            NameCommand.NextName = "default";
+
+            invoker.ExecuteCommand(new CommandBatchMulticommand(invoker.InputProvider, coupling, publisher, consumer));
+
+            Assert.Equal(new[] { "default", "W3" }, NameCommand.Received);
+            Assert.True(invoker.CanUndo);
+        }
     }
 }

@@ -37,6 +37,20 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(expected, loaded.Path_LibraryExport);
         }
 
+        /// <summary>A machine-wide setting is saved into its own store beside the user's settings and read back at the next load.</summary>
+        [Fact]
+        public void MachineWideSettingIsKeptInItsOwnStore()
+        {
+            bool expected = !LibrarySettings.Instance.InvertMouseZoom;
+            LibrarySettings.Instance.InvertMouseZoom = expected;
+            LibrarySettings.Instance.SaveSingleton(true);
+
+            LibrarySettings.Instance.InvertMouseZoom = !expected;
+            LibrarySettings.Instance.LoadSingleton();
+
+            Assert.Equal(expected, LibrarySettings.Instance.InvertMouseZoom);
+        }
+
         [Fact]
         public void ProjectSettingsRoundTripAsXml()
         {

@@ -1,34 +1,46 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
+using QUADATO.Harness.Actuator.DataRequests;
+using QUADATO.Harness.AppCore;
 using QUADATO.Harness.AppCore.Documents;
 using QUADATO.Harness.AppCore.UIProvider;
-using QUADATO.Harness.Core.Lampy;
-using QUADATO.Harness.Designer.Controls;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
+using QUADATO.Harness.Core.Interfaces;
+using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.Designer.Controls;
+using QUADATO.Harness.Designer.Forms;
+using QUADATO.Harness.Designer.Tasks;
+using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using Xunit;
 
 namespace QUADATO.Harness.Designer.Tests
 {
     /// <summary>
     /// The designer documents: a workspace (021 DocWorkspace) and a workdesk (011 DocWorkdesk) of a saved project
-    /// opened in their DocDesigner the way the main window's RegisterWindow does, on a plain form under Xvfb, and
-    /// closed as its CloseDocument does.
+    /// opened in their DocDesigner the way the main window's RegisterWindow does, on a plain form under Xvfb, worked
+    /// in as the user does (ribbon buttons, command panel, task list) and closed as its CloseDocument does, without
+    /// errors; the new-designer wizards.
     /// </summary>
     public class DesignerDocTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "h021doc_" + Guid.NewGuid().ToString("N"));
 
-        internal static T Open<T>(Form host, T doc, ICommonDocProps entity) where T : BaseStudioDoc
+        internal static T Open<T>(Form host, BarUIProvider ui, T doc, ICommonDocProps entity) where T : BaseStudioDoc
         {
             doc.FlexDataSource = entity;
             doc.Dock = DockStyle.Fill;
             doc.DI_CreateControls();
             doc.DI_LoadLayout();
+            // The main window's side bar shows the document's panels.
+            new NavigatorMapper(new NavigationPane(), ui, null).Map(doc);
             host.Controls.Add(doc);
             doc.DI_AttachControls();
             doc.DI_LoadData();
@@ -36,26 +48,29 @@ namespace QUADATO.Harness.Designer.Tests
             return doc;
         }
 
-        // The main window's CloseDocument steps; like it, teardown errors are swallowed.
+        // The main window's CloseDocument steps.
         internal static void Close(BaseStudioDoc doc)
         {
-            try
-            {
-                doc.DI_SaveLayout();
-                doc.Activate(false);
-                doc.Visible = false;
-                doc.BeforeDestroy();
-            }
-            catch (Exception) { }
+            doc.DI_SaveLayout();
+            doc.Activate(false);
+            doc.Visible = false;
+            doc.BeforeDestroy();
             doc.Parent?.Controls.Remove(doc);
-            try { doc.Dispose(); } catch (Exception) { }
+            doc.Dispose();
         }
 
+        // The main window's ribbons on the form: the document's, its views' and the running command's.
         internal static BarUIProvider UI(Form host)
         {
             var manager = new DotNetBarManager { ParentForm = host, ToolbarTopDockSite = new DockSite(), ToolbarBottomDockSite = new DockSite() };
-            return new BarUIProvider(manager, null, null, null, new Bar()) { ToolBarDockSite = manager.ToolbarTopDockSite };
+            Bar doc = new Bar(), view = new Bar(), command = new Bar();
+            host.Controls.AddRange(new Control[] { doc, view, command });
+            return new BarUIProvider(manager, doc, view, command, new Bar()) { ToolBarDockSite = manager.ToolbarTopDockSite };
         }
+
+        // The user clicks a ribbon button of the form.
+        internal static void Click(Form host, string id) =>
+            host.Controls.OfType<Bar>().SelectMany(b => b.Items.Cast<BaseItem>()).First(i => (string)i.Tag == id).RaiseClick();
 
         public void Dispose()
         {
@@ -64,8 +79,9 @@ namespace QUADATO.Harness.Designer.Tests
         }
 
         // A new designer of a saved project, opened as the project structure opens a document (lock, read whole,
-        // mark opened) in its document on a plain form; the 3D view is shown.
-        private void OpensInItsDocument<T>(Func<FlexProject, FlexVariant, FlexDesigner> create, Func<BarUIProvider, T> document) where T : DocDesigner
+        // mark opened) in its document on a plain form; the 3D view is shown; then the work is done in it.
+        internal void InItsDocument<T>(Func<FlexProject, FlexVariant, FlexDesigner> create, Func<BarUIProvider, T> document,
+            Action<Form, FlexDesigner, ctrl3Dwnd> work = null) where T : DocDesigner
         {
             Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
             var project = FlexProject.CreateProject(_dir, "P1", null);
@@ -76,29 +92,83 @@ namespace QUADATO.Harness.Designer.Tests
             Assert.True(designer.Read(DataReaderRequest.Full));
             designer.IsOpened = true;
 
-            var host = new Form();
-            host.Show();
-            var doc = document(UI(host));
-            try
+            using (var host = new Form())
             {
-                Open(host, doc, designer);
+                host.Show();
+                var ui = UI(host);
+                var doc = Open(host, ui, document(ui), designer);
                 Application.DoEvents();
                 var view = doc.GetAllChildControls().OfType<ctrl3Dwnd>().Single();
                 Assert.True(view.Visible);
-            }
-            finally
-            {
-                Close(doc);
-                host.Dispose();
+                try { work?.Invoke(host, designer, view); }
+                finally { Close(doc); }
+                Assert.False(designer.IsOpened);
             }
         }
 
         [Fact]
         public void WorkspaceOpensInTheDesignerDocument() =>
-            OpensInItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false));
+            InItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false));
 
         [Fact]
         public void WorkdeskOpensInItsDocument() =>
-            OpensInItsDocument((p, v) => p.CreateWorkdesk("D1", v), ui => new Workdesk.DocWorkdesk(ui, false));
+            InItsDocument((p, v) => p.CreateWorkdesk("D1", v), ui => new Workdesk.DocWorkdesk(ui, false));
+
+        // The new-designer wizards as the project structure runs them: the user goes Next (the name page checks the
+        // name) and Finish; the document is made under the name; the next wizard of its kind proposes a free name.
+        [Fact]
+        public void DesignerWizardsNameTheirNewDocuments()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            var project = FlexProject.CreateProject(_dir, "P1", null);
+            var variant = project.CreateVariant("V1");
+            foreach (var type in new[] { FlexDocType.Workspace, FlexDocType.Workdesk, FlexDocType.Workspace, FlexDocType.Workdesk })
+            {
+                using (var wizard = WizDesignerFactory.GetDesignerWizard(project.Location, type, null))
+                {
+                    int step = 0;
+                    EventHandler answer = null;
+                    answer = (s, e) =>
+                    {
+                        if (++step == 1)
+                            wizard.GetAllChildControls().OfType<Button>().Single(b => b.Text == "Next >").PerformClick();
+                        else
+                        {
+                            Application.Idle -= answer;
+                            ((Button)wizard.AcceptButton).PerformClick();
+                        }
+                    };
+                    Application.Idle += answer;
+                    Assert.Equal(DialogResult.OK, wizard.ShowDialog());
+                    Assert.Null(wizard.TemplatePath);
+                    var designer = type == FlexDocType.Workspace
+                        ? (FlexDesigner)project.CreateWorkspace(wizard.DesignerName, variant, wizard.TemplatePath)
+                        : project.CreateWorkdesk(wizard.DesignerName, variant, wizard.TemplatePath);
+                    Assert.True(File.Exists(designer.Path));
+                }
+            }
+            Assert.Equal(4, project.GetAllDocuments<FlexDesigner>().Select(d => d.Path).Distinct().Count());
+        }
+
+        // The task list of the open designer processed as the user does it (its "Process" button) over a design
+        // made to break a rule: a bundle that holds no wire is reported, and no rule fails on the way (an error
+        // box would tell of it).
+        [Fact]
+        public void TaskListReportsTheEmptyBundle() =>
+            InItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false), (host, designer, view) =>
+            {
+                var points = new[] { new Point3(0f, 0f, 0f), new Point3(0.1f, 0f, 0f), new Point3(0.1f, 0.1f, 0f) };
+                var place = new CmdD3DPlaceBundleDynamic(designer, CmdRunEnv.Designer, points.Select(p => new SnappedPositionData(p)).ToList());
+                view.CommandInvoker.ExecuteCommand(place);
+                string box = null;
+                EventHandler close = (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { box = f.Text; f.Close(); });
+                Application.Idle += close;
+                view._taskView.GetAllChildControls().OfType<Bar>().SelectMany(b => b.Items.Cast<BaseItem>()).Single(i => i.Name == "biFind").RaiseClick();
+                Application.Idle -= close;
+
+                Assert.Null(box);
+                var task = Assert.IsType<EmptyBundleTask>(Assert.Single(designer.Tasks));
+                Assert.Equal(place.CreatedOccurrenceSorted.Occurrence.ID, task.IDForSelectSet.Single());
+            });
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Graphics.Selection;
 using Xunit;
@@ -35,8 +34,10 @@ namespace QUADATO.Harness.Graphics.Tests
         public void TypeFilterKeepsOtherRenderablesOutUntilPopped()
         {
             var set = new HighLightSet();
-            set.PushSettings();
-            set.FilterTypeList = new List<System.Type> { typeof(R3DPolycylinderBendChecking) };
+            // As the operators do: the filters are reset on push and the list is filled in place.
+            set.PushSettings(true);
+            set.FilterType = QUADATO.Harness.Core.SelectionFilterType.Type;
+            set.FilterTypeList.Add(typeof(R3DPolycylinderBendChecking));
             Assert.False(set.Add(new R3DPolycylinderInterpolated(1f, null)));
             Assert.True(set.Add(new R3DPolycylinderBendChecking(1f, null)));
             set.PopSettings();

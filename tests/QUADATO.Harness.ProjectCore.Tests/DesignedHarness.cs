@@ -61,8 +61,8 @@ namespace QUADATO.Harness.ProjectCore.Tests
             var def = new RPConnectorDefinition { PinNamePrefix = "P" };
             def.PinCount.ValueHolder.NumVal = 2;
             var part = Project.LibraryPool.GetEntityRPConnector(def, ConnectableObjectType.Connector);
-            var c1 = PlaceConnector(part);
-            var c2 = PlaceConnector(part);
+            var c1 = PlaceConnector(part, new QUADATO.Harness.MathLib.Point3(0, 0, 0));
+            var c2 = PlaceConnector(part, new QUADATO.Harness.MathLib.Point3(0.2f, 0, 0));
             X1 = (OccConnector)c1.Occurrence;
             X2 = (OccConnector)c2.Occurrence;
 
@@ -89,18 +89,28 @@ namespace QUADATO.Harness.ProjectCore.Tests
             Harness.AddOccurrencesToHarness(X1, X2, Wire);
         }
 
-        private SortedOccsConnector PlaceConnector(QUADATO.Harness.Core.LibEntities.LibEntity part)
+        private SortedOccsConnector PlaceConnector(QUADATO.Harness.Core.LibEntities.LibEntity part, QUADATO.Harness.MathLib.Point3 at)
         {
             var sorted = (SortedOccsConnector)Project.OccurrenceFactory.CreateOccurrenceFromLibrary(part, Designer, false, LinkType.None, false, null, false, out _);
             var rc = new RelationsContructor(Designer, false);
             rc.BeginUpdate();
             rc.SetupConnector(sorted);
             rc.EndUpdate();
-            // As the place command: the connector's graphics are loaded and attached to the scene.
+            // As the place command: the connector's graphics are loaded and attached to the scene
+            // with its pins'. Rapid-prototype parts have no stored graphics here, so each super pin
+            // gets the control-point sphere its library graphic would hold, where the part is put.
             var conn = (OccConnector)sorted.Occurrence;
             conn.LoadGraphics();
+            foreach (var sp in conn.SuperPins.Where(p => !p.GraphicLoaded))
+            {
+                var sphere = new QUADATO.Harness.Graphics.Renderables.Lib3D.R3DOrientedControlPoint(at, 0.001f, Designer.GetRenderableParams());
+                sphere.Register();
+                sp.AddRenderable(sphere);
+                sp.GraphicLoaded = true;
+            }
             conn.FinalizeLoadGraphic();
-            conn.AttachGraphics(Designer.CurrentView.Scene);
+            foreach (var occ in conn.GraphicalPins.Concat<BaseGraphOccWsp>(conn.SuperPins).Prepend(conn))
+                occ.AttachGraphics(Designer.CurrentView.Scene);
             return sorted;
         }
 

@@ -13,8 +13,8 @@ using Xunit;
 namespace QUADATO.Harness.ProjectCore.Tests
 {
     /// <summary>
-    /// The project folder job: a project (FlexProject) with a variant and an attached document is
-    /// saved, backed up and opened again. The program starts behind the licence check, which the refusing licence
+    /// The project folder job: a project (FlexProject) with a variant holding an attached document, a
+    /// workdesk, a workspace, a nailboard, a cable drawing and a report is saved, backed up and opened again. The program starts behind the licence check, which the refusing licence
     /// stand-in fails; documents whose module is not licensed are then left out of a variant's list.
     /// </summary>
     public class ProjectJobTests : IDisposable
@@ -53,6 +53,10 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 var variant = project.CreateVariant("V1");
                 var doc = project.CreateAttachedDoc(attached, variant);
                 var workdesk = project.CreateWorkdesk("W1", variant);
+                var workspace = project.CreateWorkspace("S1", variant);
+                var nailboard = project.CreateNailboard(new Flex2DDrawingInputs("N1", project, variant), variant);
+                var cableDrawing = project.CreateCableDrawing(new Flex2DDrawingInputs("C1", project, variant), variant);
+                var report = project.CreateReport("R1", variant, new System.Collections.Generic.List<ReportSource>(), "", true, typeof(QUADATO.Harness.ProjectCore.Report.WireListReporter).AssemblyQualifiedName);
                 project.SaveProject();
                 variant.Backup(false);
                 Assert.True(variant.CheckBackup());
@@ -65,8 +69,7 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 var variant2 = reopened.GetAllDocuments<FlexVariant>().Single(v => v.ID == variant.ID);
                 Assert.Equal("V1", variant2.Name);
                 var docs = reopened.GetVariantDocuments<IFlexStudioDocument>(variant2);
-                Assert.Contains(docs, d => d.ID == doc.ID);
-                Assert.Contains(docs, d => d.ID == workdesk.ID);
+                Assert.Equal(new[] { doc.ID, workdesk.ID, workspace.ID, nailboard.ID, cableDrawing.ID, report.ID }.OrderBy(id => id), docs.Select(d => d.ID).OrderBy(id => id));
             }
             finally
             {

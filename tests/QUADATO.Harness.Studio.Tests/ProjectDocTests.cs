@@ -6,9 +6,12 @@ using DevComponents.DotNetBar;
 using QUADATO.Harness.AppCore.UIProvider;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Project;
+using QUADATO.Harness.Project.Controls;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Tests;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using Xunit;
+using static QUADATO.Harness.Studio.Tests.StudioAppTests;
 
 namespace QUADATO.Harness.Studio.Tests
 {
@@ -73,6 +76,59 @@ namespace QUADATO.Harness.Studio.Tests
                 Assert.Equal(new[] { "P1", "Variants", "V1" }, names.Take(3));
                 // Workdesks are a licensed module: behind the refusal the variant lists none.
                 Assert.DoesNotContain("W1", names);
+                host.Close();
+            }
+        }
+
+        /// <summary>
+        /// The structure's add, rename and delete actions as the user triggers them (row selected, button clicked,
+        /// dialogs answered). Designers are a licensed module (no designer rows behind the refusal): the drawing
+        /// derived from the designer's harness takes their place.
+        /// </summary>
+        [Fact]
+        public void NailboardAddedRenamedAndDeletedThroughTheStructure()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            using (var host = new Form())
+            {
+                Assert.True(h.Designer.Write());
+                Assert.Null(h.Project.Lock());
+                h.Project.SaveProject();
+                host.Show();
+                var doc = Open(host, h.Project);
+                var grid = (FlexFlexGridTreeSupport)doc.Controls.Find("flxStructure", true).Single();
+                var bar = (Bar)doc.Controls.Find("barStructure", true).Single();
+                void Click(string row, string button)
+                {
+                    grid.Select(Enumerable.Range(1, grid.Rows.Count - 1).Single(i => grid.Rows[i][0] as string == row), 0);
+                    Assert.True(bar.Items[button].Enabled);
+                    bar.Items[button].RaiseClick();
+                    Application.DoEvents();
+                }
+
+                Answer<WizNewNailboard>(w =>
+                {
+                    w.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<CheckBox>().Single().Checked = false;
+                    ((Button)w.AcceptButton).PerformClick();
+                });
+                Click("Nailboards", "btnAdd");
+                var nailboard = h.Project.GetNailboards(h.Variant).Single();
+                Assert.True(File.Exists(nailboard.Path));
+
+                Answer<NewEntityName>(w =>
+                {
+                    w.Controls.OfType<TextBox>().Single().Text = "NB2";
+                    ((Button)w.AcceptButton).PerformClick();
+                });
+                Click(nailboard.Name, "btnRename");
+                Assert.Equal("NB2", nailboard.Name);
+                Assert.True(File.Exists(nailboard.Path));
+
+                Answer<Form>(f => f.DialogResult = DialogResult.Yes);
+                Click("NB2", "btnDelete");
+                Assert.Empty(h.Project.GetNailboards(h.Variant));
+                Assert.DoesNotContain(Enumerable.Range(1, grid.Rows.Count - 1), i => grid.Rows[i][0] as string == "NB2");
                 host.Close();
             }
         }

@@ -5,11 +5,14 @@ using System.Windows.Forms;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Designer;
+using QUADATO.Harness.Nailboard;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Project;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Tests;
+using QUADATO.Harness.Project.Controls;
 using QUADATO.Harness.Studio.Forms;
 using Xunit;
 
@@ -45,16 +48,7 @@ namespace QUADATO.Harness.Studio.Tests
                 Application.DoEvents();
                 Assert.Contains(app.OpenedDocuments, d => d is DocWelcome);
 
-                // The wizard is modal: it is answered from the message loop it runs.
-                EventHandler answer = null;
-                answer = (s, e) =>
-                {
-                    var wizard = Application.OpenForms.OfType<WizNewProject>().FirstOrDefault();
-                    if (wizard == null) return;
-                    Application.Idle -= answer;
-                    ((Button)wizard.AcceptButton).PerformClick();
-                };
-                Application.Idle += answer;
+                Answer<WizNewProject>(w => ((Button)w.AcceptButton).PerformClick());
                 Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_New, app, new object[] { null });
                 Application.DoEvents();
 
@@ -95,6 +89,57 @@ namespace QUADATO.Harness.Studio.Tests
                 app.Close();
                 Application.DoEvents();
             }
+        }
+
+        [Fact]
+        public void NailboardAddedFromTheDesignerOpensInItsDocumentSavedAndClosed()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            AppInitialization.InitializeReflection();
+            AppInitialization.InitializeSettings();
+            AppInitialization.InitializePlugins();
+            using (var h = new DesignedHarness())
+            {
+                Assert.True(h.Designer.Write());
+                Assert.Null(h.Project.Lock());
+                h.Project.SaveProject();
+
+                using (var app = new StudioApp(null, Path.Combine(h.Dir, "PH." + FlexProject.EXTENSION)))
+                {
+                    app.Show();
+                    Application.DoEvents();
+                    var designer = FlexProject.CurrentProject.GetAllDocuments<FlexWorkspace>().Single();
+                    // The designer's "new nailboard" action raises the request; the wizard is taken as it comes
+                    // (the designer's harness, opened after creating).
+                    Answer<WizNewNailboard>(w => ((Button)w.AcceptButton).PerformClick());
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Nailboard_Add_Request, designer, designer);
+                    Application.DoEvents();
+                    var doc = app.OpenedDocuments.OfType<DocNailboard>().Single();
+                    var nailboard = (FlexNailboard)doc.FlexDataSource;
+                    doc.Modified = true;
+                    Assert.True(doc.SaveDocument(false));
+                    Assert.True(File.Exists(nailboard.Path));
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Close, this, nailboard);
+                    Assert.DoesNotContain(app.OpenedDocuments, d => d is DocNailboard);
+                    Assert.False(nailboard.IsOpened);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Save_All_Documents, app);
+                    app.Close();
+                }
+            }
+        }
+
+        // A modal dialog is answered from the message loop it runs (a timer: the loop may wait with nothing else to do).
+        internal static void Answer<T>(Action<T> answer) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
+                if (form == null) return;
+                timer.Dispose();
+                answer(form);
+            };
+            timer.Start();
         }
     }
 }

@@ -169,6 +169,8 @@ namespace QUADATO.Harness.AppCore.Controls
             _exposeActions = new ExposeActionImpl(alpBaseLC, Name);
             _exposeActions.FillActions(CreateExposedActionList());
             _uiProvider?.Add(_exposeActions, SHOW_ACTION_LEVEL.SubMain);
+            // The running command's inputs (its requests' actions) go to the view's command panel.
+            _uiProvider?.Add(_commandInvoker?.InputProvider as Core.Interfaces.IExposeAction, SHOW_ACTION_LEVEL.Minor);
         }
 
         public void CI_LoadLayout() => OnCI_LoadLayout();
@@ -222,6 +224,7 @@ namespace QUADATO.Harness.AppCore.Controls
             CloseAllAssociatedRedPillWindows();
             if (_uiProvider != null && _exposeActions != null)
                 _uiProvider.Remove(_exposeActions);
+            _uiProvider?.Remove(_commandInvoker?.InputProvider as Core.Interfaces.IExposeAction);
             Singleton<Core.Events.EventProvider>.Instance.DeRegister(Core.Events.NamedEvents.Settings_Changed, OnSettingsChanged);
             if (_commandInvoker != null)
             {
@@ -229,6 +232,8 @@ namespace QUADATO.Harness.AppCore.Controls
                 _commandInvoker.CommandFinished -= _CommandInvoker_CommandFinished;
                 _commandInvoker.HistoryChanged -= _CommandInvoker_HistoryChanged;
                 _commandInvoker.KillAllRunningAndSuspendedCommands(null);
+                // While the document's data still lives (the history's commands free what they hold).
+                _commandInvoker.Dispose();
             }
             _commands.Clear();
         }

@@ -418,6 +418,9 @@ namespace QUADATO.Harness.Core.Events
         /// <summary>Rendering is switched off while many objects change (017 CmdD3DUpdateLibraryComponents); RenderEnabled ends it.</summary>
         RenderDisabled,
         RenderEnabled,
+
+        /// <summary>A document was saved through the API (018 Document.Save, no data).</summary>
+        EntitySaved,
     }
 
     /// <summary>

@@ -460,7 +460,7 @@ namespace QUADATO.Harness.Core.Props
 
         public void SetUpStrVal()
         {
-            if((_propdef.Unit_Class == UNIT_CLASS.STRING) ||
+            if((_propdef.Unit_Class == UNIT_CLASS.STRING) || (_propdef.Unit_Class == UNIT_CLASS.CUSTOM) ||
                (_propdef.Unit_Class == UNIT_CLASS.NONE))
             {
                 return;
@@ -657,7 +657,7 @@ namespace QUADATO.Harness.Core.Props
             {
                 return _value.StrVal;
             }
-            else if (_propdef.Unit_Class == UNIT_CLASS.STRING ||
+            else if (_propdef.Unit_Class == UNIT_CLASS.STRING || _propdef.Unit_Class == UNIT_CLASS.CUSTOM ||
                 _propdef == FLEX_PROPERTY.VERSION ||
                 _propdef.Unit_Class == UNIT_CLASS.ENUM)
             {

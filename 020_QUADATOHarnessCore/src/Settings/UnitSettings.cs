@@ -113,15 +113,15 @@ namespace QUADATO.Harness.Core.Settings
             Voltage = 1;
             Current = 1;
             Resistance = 1;
-            Resistivity = 2;
+            Resistivity = 1;
             Temperature = 1;
 
-            Currency = 2;
-            Capacity = 4;
+            Currency = 1;
+            Capacity = 1;
 
             Angle = 1;
             Mass = 1;
-            Time = 7;
+            Time = 1;
 
             // Number of significant figures used when showing values.
             ValidDigits = 4;

@@ -276,7 +276,7 @@ namespace QUADATO.Harness.Core.Utils
         {
             double step = settings != null ? settings.GetNextRoundWireLength() / 1000.0 : 0;
             double value = step > 0 ? Math.Ceiling(SmartRound(length / step)) * step : length;
-            return new Props.Property(UNIT_CLASS.LENGTH, new Props.ValueHolder(value));
+            return new Props.Property(UNIT_CLASS.LENGTH, new Props.ValueHolder(value, UNIT.METER));
         }
 
         /// <summary>As RoundLengthProperty(double, ...), for a float length (025 writes length.RoundLengthProperty(settings)).</summary>

@@ -225,6 +225,7 @@ namespace QUADATO.Harness.Project.Controls
 			Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.Report_Add_Request, OnReportAddRequest);
 			Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.Nailboard_Add_Request, OnNailboardAddRequest);
 			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_Structure_Update, OnStructureUpdate);
+			Singleton<EventProvider>.Instance.DeRegister(NamedEvents.DocumentOpenedByApi, OnOpenDocument);
 
 			// The project is released and disposed whether or not disposing is true.
 			if (_flexPrj != null)

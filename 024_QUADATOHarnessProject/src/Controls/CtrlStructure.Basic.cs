@@ -145,19 +145,19 @@ namespace QUADATO.Harness.Project.Controls
                             case FlexDocType.Protocol: break;
                             case FlexDocType.Style: break;
                             // Project file operations
-                            case FlexDocType.Variant:
+                            case FlexDocType._Variants:
                                 AddVariant(); break;
-                            case FlexDocType.Workspace:
+                            case FlexDocType._Workspaces:
                                 AddWorkspace(); break;
-                            case FlexDocType.Workdesk:
+                            case FlexDocType._Workdesks:
                                 AddWorkdesk(); break;
-                            case FlexDocType.Nailboard:
+                            case FlexDocType._Nailboards:
                                 AddNailboard(); break;
-                            case FlexDocType.Report:
+                            case FlexDocType._Reports:
                                 AddReport(); break;
-                            case FlexDocType.AttachedDoc:
+                            case FlexDocType._AttachedDocs:
                                 AddAttachedDoc(); break;
-                            case FlexDocType.CableDrawing:
+                            case FlexDocType._CableDrawings:
                                 AddCableDrawing(); break;
                         } 
                         #endregion
@@ -390,7 +390,7 @@ namespace QUADATO.Harness.Project.Controls
             List<FlexVariant> variants = _flexPrj.GetVariants(workdesk);
             if (variants != null && variants.Count > 0)
             {
-                Row subRoot = FindSubRootRow(variants[0], FlexDocType.Workspace);
+                Row subRoot = FindSubRootRow(variants[0], FlexDocType._Workspaces);
 
                 AddDesigner(subRoot, variants[0], workdesk, FlexDocType.Workspace);
             }
@@ -456,10 +456,10 @@ namespace QUADATO.Harness.Project.Controls
                     switch (type)
                     {
                         case FlexDocType.Workspace:
-                            ChangeRowByName(FlexDocType.Workspace, variant, i, designer.Name, StructureStructure.Root + 3);
+                            ChangeRowByName(FlexDocType._Workspaces, variant, i, designer.Name, StructureStructure.Root + 3);
                             break;
                         case FlexDocType.Workdesk:
-                            ChangeRowByName(FlexDocType.Workdesk, variant, i, designer.Name, StructureStructure.Root + 3);
+                            ChangeRowByName(FlexDocType._Workdesks, variant, i, designer.Name, StructureStructure.Root + 3);
                             break;
                     }
 
@@ -551,7 +551,7 @@ namespace QUADATO.Harness.Project.Controls
             List<FlexVariant> variants = _flexPrj.GetVariants(designer);
             if (variants != null && variants.Count > 0)
             {
-                Row subRoot = FindSubRootRow(variants[0], FlexDocType.Nailboard);
+                Row subRoot = FindSubRootRow(variants[0], FlexDocType._Nailboards);
 
                 AddNailboard(subRoot, variants[0], designer);
             }
@@ -605,7 +605,7 @@ namespace QUADATO.Harness.Project.Controls
                         int newRowIndex = GetRowIndexByDataEntity(nailboard);
                         // The grid row is renamed after insertion so that it shows the document's
                         // final name under its variant's group.
-                        ChangeRowByName(FlexDocType.Nailboard, variant, newRowIndex, nailboard.Name, StructureStructure.Root + 3);
+                        ChangeRowByName(FlexDocType._Nailboards, variant, newRowIndex, nailboard.Name, StructureStructure.Root + 3);
                         
                         if (wiz.OpenPromptly)
                         {
@@ -650,7 +650,7 @@ namespace QUADATO.Harness.Project.Controls
             List<FlexVariant> variants = _flexPrj.GetVariants(designer);
             if (variants != null && variants.Count > 0)
             {
-                Row subRoot = FindSubRootRow(variants[0], FlexDocType.CableDrawing);
+                Row subRoot = FindSubRootRow(variants[0], FlexDocType._CableDrawings);
 
                 AddCableDrawing(subRoot, variants[0], designer);
             }

@@ -186,6 +186,7 @@ namespace QUADATO.Harness.Project.Controls
 			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.CableDrawing_SaveAs, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnCableDrawingSaveAs));
 			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.Project_Structure_Update, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnStructureUpdate));
 			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.Open_Studio_Document, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnOpenDocument));
+			QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Register(QUADATO.Harness.Core.Events.NamedEvents.DocumentOpenedByApi, new QUADATO.Harness.Core.Events.EPEventHandler(this.OnOpenDocument));
 			// Loading the grid may raise change notifications. Modified is cleared last so that a
 			// freshly activated control starts unmodified.
 			_isLoaded = true;

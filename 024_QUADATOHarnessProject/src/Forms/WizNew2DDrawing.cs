@@ -85,7 +85,7 @@ namespace QUADATO.Harness.Project.Controls
         /// <summary>Marks whether the source of that key is used.</summary>
         protected abstract void SetUse(Flex2DDrawingInputs inputs, string key, bool use);
 
-        private static void AddRow(TableLayoutPanel table, int row, string lrsKey, Control editor)
+        internal static void AddRow(TableLayoutPanel table, int row, string lrsKey, Control editor)
         {
             table.Controls.Add(new Label { Text = Singleton<LRS>.Instance["Studio", lrsKey, lrsKey], AutoSize = true }, 0, row);
             editor.Dock = DockStyle.Fill;

@@ -68,11 +68,11 @@ namespace QUADATO.Harness.Project.Controls
             var table = new TableLayoutPanel { Dock = DockStyle.Top, Height = 310, ColumnCount = 2, Padding = new Padding(8) };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 120));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            AddRow(table, 0, "Name", txtName);
-            AddRow(table, 1, "Variant", cmbVariant);
-            AddRow(table, 2, "Reporter", cmbReporter);
-            AddRow(table, 3, "Harnesses", clbHarnesses);
-            AddRow(table, 4, "Template", txtTemplate);
+            WizNew2DDrawing.AddRow(table, 0, "Name", txtName);
+            WizNew2DDrawing.AddRow(table, 1, "Variant", cmbVariant);
+            WizNew2DDrawing.AddRow(table, 2, "Reporter", cmbReporter);
+            WizNew2DDrawing.AddRow(table, 3, "Harnesses", clbHarnesses);
+            WizNew2DDrawing.AddRow(table, 4, "Template", txtTemplate);
             table.Controls.Add(chkOpen, 1, 5);
 
             var btnOk = new Button { Text = "OK", Location = new Point(310, 325) };
@@ -123,13 +123,6 @@ namespace QUADATO.Harness.Project.Controls
             _harnesses = Variant != null ? _project.GetHarnessesDescriptors(Variant).Values.ToList() : new List<WHarness>();
             foreach (var harness in _harnesses)
                 clbHarnesses.Items.Add(harness.HarnessName + " (" + harness.DesignerName + ")", _designer == null || harness.DesignerID == _designer.ID);
-        }
-
-        private static void AddRow(TableLayoutPanel table, int row, string lrsKey, Control editor)
-        {
-            table.Controls.Add(new Label { Text = Singleton<LRS>.Instance["Studio", lrsKey, lrsKey], AutoSize = true }, 0, row);
-            editor.Dock = DockStyle.Fill;
-            table.Controls.Add(editor, 1, row);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using QUADATO.Harness.AppCore.Controls;
+using QUADATO.Harness.AppCore.StudioCommon.TreeView;
 using QUADATO.Harness.AppCore.Documents;
 using QUADATO.Harness.AppCore.UIProvider;
 using QUADATO.Harness.Common;
@@ -10,124 +11,67 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Settings;
+using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Primitives.Forms;
+using QUADATO.Harness.Primitives.Treeviews;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization;
+using QUADATO.Harness.Studio;
 
 namespace QUADATO.Harness.Nailboard
 {
     /// <summary>
     /// Document window of a 2D drawing (nailboard or cable drawing), written for issue 21 (StudioApp opens both kinds
-    /// and no file of the first commit holds their documents). Built like DocDesigner: one BaseStudioControl over the
-    /// drawing (its graphics control, tree and property grid), which the document saves, backs up and releases on
-    /// dispose. The drawings differ only in their settings type, which the subclasses give.
+    /// and no file of the first commit holds their documents): a DocEntity over the drawing with one BaseStudioControl
+    /// (the plug-in's 2D view, the occurrence tree and property grid); the drawing is written under a progress form.
+    /// The drawings differ only in their settings type, which the subclasses give.
     /// </summary>
-    public abstract class Doc2DDrawing : BaseStudioDoc
+    public abstract class Doc2DDrawing : DocEntity<FlexBaseOrganizer>
     {
-        internal const string CTR_DRAWING = "Drawing";
+        protected Doc2DDrawing() { }
 
-        private BaseStudioControl _ctrl2D;
-        protected Flex2DDrawing _flexDrawing;
-        private System.ComponentModel.IContainer components;
+        protected Doc2DDrawing(BaseUIProvider uiProv, bool isnewDoc) : base(uiProv, isnewDoc) { }
 
-        protected Doc2DDrawing()
+        protected Flex2DDrawing _flexDrawing => (Flex2DDrawing)_entity;
+
+        protected override BaseControl CreateEntityControl() => new Drawing2DCtrl(_UI, _flexDrawing);
+
+        protected override bool WriteEntity()
         {
-            InitializeComponent();
-        }
-
-        protected Doc2DDrawing(BaseUIProvider uiProv, bool isnewDoc) : base(uiProv, isnewDoc)
-        {
-            InitializeComponent();
-            _selectedID = CTR_DRAWING;
-        }
-
-        /// <summary>The base save runs first; a closed-entity backup follows only a successful save that asked for one.</summary>
-        public override bool SaveDocument(bool backup, StringBuilder err, StringBuilder warnings)
-        {
-            var saved = base.SaveDocument(backup, err, warnings);
-            if (saved && backup && StudioSettings.Instance.AutoBackup.Type != AutoBackupType.None)
-            {
-                this.BackupClosedEntity(_flexDrawing);
-            }
+            var progressForm = new ProgressForm();
+            bool saved = Convert.ToBoolean(progressForm.Run(Singleton<LRS>.Instance["Studio", "Saving", "Saving"] + " " + _entity.Name, data => _entity.Write()));
+            progressForm.Dispose();
             return saved;
         }
 
-        protected override void OnDI_CreateControls()
-        {
-            base.OnDI_CreateControls();
-            _ctrl2D = new BaseStudioControl(_UI, _flexDrawing);
-            _ctrl2D.Dock = DockStyle.Fill;
-            _controls.Add(CTR_DRAWING, _ctrl2D);
-        }
-
         /// <summary>
-        /// Writes only a modified, opened drawing that is not read-only (else NoAction); the non-commercial licence
-        /// check comes first and refuses with NoLicense.
+        /// The drawing's view: BaseStudioControl makes no graphics view of its own (DocWorkspace's ctrl3Dwnd gives the
+        /// plug-in's workspace view); a drawing's is the plug-in's nailboard or cable-drawing view, in the placeholder.
         /// </summary>
-        protected override SaveResult InnerSaveDocument()
+        private class Drawing2DCtrl : BaseStudioControl
         {
-            if (!this.Modified || _flexDrawing == null || !_flexDrawing.IsOpened || _flexDrawing.IsOpenAsReadOnly)
-                return SaveResult.NoAction;
-            if (!_flexDrawing.CanSaveInNonCommercial())
-                return SaveResult.NoLicense;
+            public Drawing2DCtrl(BaseUIProvider uiprov, Flex2DDrawing drawing) : base(uiprov, drawing) { }
 
-            var progressForm = new ProgressForm();
-            bool saved = Convert.ToBoolean(progressForm.Run(Singleton<LRS>.Instance["Studio", "Saving", "Saving"] + " " + _flexDrawing.Name, data => _flexDrawing.Write()));
-            progressForm.Dispose();
-            if (!saved)
+            protected override void OnCI_CreateControls()
             {
-                FlexMessageBox.Error("Studio", "DocumentCannotBeWritten", _flexDrawing.Name);
-                return SaveResult.Failure;
+                base.OnCI_CreateControls();
+                var type = _organizer is FlexNailboard ? GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_NAILBOARD : GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_KABELTYPLAN;
+                var settings = Settings.Common.GraphicsSettings2D;
+                GraphicsControl = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(grphControl_x, type, settings.DisplayDriver, settings.Antialiasing);
+                grphControl_x = GraphicsControl as Control;
             }
-            this.Modified = false;
-            return SaveResult.Success;
+
+            protected override void CreateTreeView() => _occTreeView = new DrawingTreeView { ImageList = icons };
         }
 
-        public override ICommonDocProps FlexDataSource
+        /// <summary>The drawing's occurrence tree: every occurrence under its parent, none grouped or replaced.</summary>
+        private class DrawingTreeView : OccurrenceTreeView
         {
-            get { return _flexDrawing; }
-            set
-            {
-                _flexDrawing = value as Flex2DDrawing;
-                acSave.Enabled = !_flexDrawing.IsOpenAsReadOnly;
-                _docName = _flexDrawing.Name;
-            }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && _flexDrawing != null)
-            {
-                // As in DocDesigner: read-only checks are off while disposing; the saved flag decides on the backup.
-                var wasReadOnly = _flexDrawing.IsOpenAsReadOnly;
-                _flexDrawing.IsOpenAsReadOnly = false;
-                _flexDrawing.IsOpened = false;
-                _flexDrawing.DisposeData();
-                _flexDrawing.Release();
-                if (!wasReadOnly)
-                {
-                    _flexDrawing.DeleteBackup();
-                }
-            }
-            _ctrl2D = null;
-            if (disposing && components != null)
-                components.Dispose();
-            base.Dispose(disposing);
-        }
-
-        private void InitializeComponent()
-        {
-            this.components = new System.ComponentModel.Container();
-            this._alp_Main.Parent = this;
-            ((System.ComponentModel.ISupportInitialize)(this._alp_Main)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.langRes1)).BeginInit();
-            this.SuspendLayout();
-            this.acSave.CParent = this.components;
-            langRes1.SetLRSable(acSave, LRSOption.Ignore);
-            langRes1.SetLRSable(this, LRSOption.Ignore);
-            ((System.ComponentModel.ISupportInitialize)(this._alp_Main)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.langRes1)).EndInit();
-            this.ResumeLayout(false);
+            protected override DatTreeNodeEx<BaseOccurrence> GetSpecialNode(BaseOccurrence occ) => null;
+            protected override bool FilterOccurrence(BaseOccurrence occurrence) => true;
+            protected override DatTreeNodeEx<BaseOccurrence> ReplaceMasterNode(DatTreeNodeEx<BaseOccurrence> masterNode, BaseOccurrence masterOcc, BaseOccurrence slaveOcc) => masterNode;
+            protected override bool IsMasterNodeToBeReplaced(BaseOccurrence masterOcc, BaseOccurrence slaveOcc) => false;
         }
     }
 

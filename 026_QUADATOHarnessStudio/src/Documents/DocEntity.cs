@@ -1,10 +1,12 @@
 using System;
+using System.Text;
 using System.Windows.Forms;
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.AppCore.Documents;
 using QUADATO.Harness.AppCore.UIProvider;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
+using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.ProjectCore;
@@ -15,7 +17,8 @@ namespace QUADATO.Harness.Studio
     /// <summary>
     /// Document of a project entity that has no drawing of its own (variant, report), written for issue 21 (StudioApp
     /// opens both kinds and no file of the first commit holds their documents). Built like DocDesigner and DocProject:
-    /// one control over the entity, which the document writes when modified and releases on dispose.
+    /// one control over the entity, which the document writes when modified (a closed-entity backup follows a save that
+    /// asked for one) and releases on dispose. 2D drawings (Doc2DDrawing) are built on it.
     /// </summary>
     public abstract class DocEntity<T> : BaseStudioDoc where T : FlexEntityBase<T>
     {
@@ -46,6 +49,20 @@ namespace QUADATO.Harness.Studio
             _controls.Add(CTR_ENTITY, control);
         }
 
+        /// <summary>The base save runs first; a closed-entity backup follows only a successful save that asked for one.</summary>
+        public override bool SaveDocument(bool backup, StringBuilder err, StringBuilder warnings)
+        {
+            var saved = base.SaveDocument(backup, err, warnings);
+            if (saved && backup && StudioSettings.Instance.AutoBackup.Type != AutoBackupType.None)
+            {
+                this.BackupClosedEntity(_entity);
+            }
+            return saved;
+        }
+
+        /// <summary>Writes the entity.</summary>
+        protected virtual bool WriteEntity() => _entity.Write();
+
         /// <summary>Writes only a modified, opened entity that is not read-only (else NoAction); the licence check comes first.</summary>
         protected override SaveResult InnerSaveDocument()
         {
@@ -53,7 +70,7 @@ namespace QUADATO.Harness.Studio
                 return SaveResult.NoAction;
             if (!_entity.CanSaveInNonCommercial())
                 return SaveResult.NoLicense;
-            if (!_entity.Write())
+            if (!WriteEntity())
             {
                 FlexMessageBox.Error("Studio", "DocumentCannotBeWritten", _entity.Name);
                 return SaveResult.Failure;
@@ -77,10 +94,16 @@ namespace QUADATO.Harness.Studio
         {
             if (disposing && _entity != null)
             {
+                // As in DocDesigner: read-only checks are off while disposing; the backup goes unless opened read-only.
+                var wasReadOnly = _entity.IsOpenAsReadOnly;
                 _entity.IsOpenAsReadOnly = false;
                 _entity.IsOpened = false;
                 _entity.DisposeData();
                 _entity.Release();
+                if (!wasReadOnly)
+                {
+                    _entity.DeleteBackup();
+                }
             }
             if (disposing && components != null)
                 components.Dispose();

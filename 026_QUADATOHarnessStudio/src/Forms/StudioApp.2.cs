@@ -115,6 +115,10 @@ namespace QUADATO.Harness.Studio.Forms
 			base.CreateFirstDocument();
 			EventProvider.Instance.Register(NamedEvents.Project_New, OnNewProject);
 			EventProvider.Instance.Register(NamedEvents.Project_Open, OnOpenProject);
+			EventProvider.Instance.Register(NamedEvents.ProjectOpenedByHPAPI, OnOpenProject);
+			EventProvider.Instance.Register(NamedEvents.ProjectClosedByHPAPI, OnCloseProject);
+			EventProvider.Instance.Register(NamedEvents.DocumentSavedByApi, OnEntitySave);
+			EventProvider.Instance.Register(NamedEvents.DocumentClosedByApi, OnEntityClose);
 			EventProvider.Instance.Register(NamedEvents.ProjectEntity_Changed, OnChangedProjectEntity);
 			EventProvider.Instance.Register(NamedEvents.Project_Refresh, OnRefreshProject);
 			EventProvider.Instance.Register(NamedEvents.Project_SettingsModified, OnModifiedProjectSettings);

@@ -584,6 +584,10 @@ namespace QUADATO.Harness.Studio.Forms {
             // handler was registered as a before-event.
             Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_New, OnNewProject);
             Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_Open, OnOpenProject);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ProjectOpenedByHPAPI, OnOpenProject);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ProjectClosedByHPAPI, OnCloseProject);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.DocumentSavedByApi, OnEntitySave);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.DocumentClosedByApi, OnEntityClose);
             Singleton<EventProvider>.Instance.DeRegister(NamedEvents.ProjectEntity_Changed, OnChangedProjectEntity);
             Singleton<EventProvider>.Instance.DeRegisterBefore(NamedEvents.Entity_Open, OnEntityBeforeOpen);
             Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Entity_Open, OnEntityOpen);

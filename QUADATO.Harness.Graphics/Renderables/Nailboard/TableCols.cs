@@ -1,11 +1,16 @@
+using QUADATO.Harness.Common.IoC;
+using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 
 namespace QUADATO.Harness.Graphics.Renderables.Nailboard
 {
-    // The column sets of the drawing tables. Their columns are filled from the report the table
-    // shows (the report's properties) and from the drawing's custom properties
-    // (TableColumns.UpdateCustomPropsList), so a new set starts empty; the sets differ in type
-    // only, which tells the tables and display settings apart.
+    // The column sets of the drawing tables. A set made for a new table gets the columns of the
+    // report the table shows from the program's report column service (020's
+    // IReportColumnServiceForNailboard: every column its formatter makes, the default ones
+    // visible), or, where the service has no report for it (control path, pattern legend), its
+    // fixed columns; the drawing's custom properties are added by TableColumns.UpdateCustomPropsList.
+    // A set read from a document starts empty. The sets differ in type otherwise, which tells
+    // the tables and display settings apart.
 
     /// <summary>
     /// The columns of a table of connectable objects (connector name, type, position); the report
@@ -22,6 +27,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public ConnectorTableCols(bool assignEvent = false)
         {
             AssignEvent = assignEvent;
+            if (assignEvent)
+                InitTableCols.FillFromReport(this);
         }
 
         public bool AssignEvent { get; }
@@ -35,10 +42,19 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         protected InitTableCols(bool init)
         {
             Init = init;
+            if (init && HasReportColumns)
+                FillFromReport(this);
         }
 
         /// <summary>Whether the set is being made for a new table (not read from a document).</summary>
         public bool Init { get; }
+
+        /// <summary>Whether the table shows a report whose columns the report column service gives (the others list columns of their own).</summary>
+        protected virtual bool HasReportColumns => true;
+
+        /// <summary>Fills the set with the columns of the report its table shows.</summary>
+        internal static void FillFromReport(TableColumns cols) =>
+            SimpleIoCContainer.GetInstance<IReportColumnServiceForNailboard>()?.GetColumns(cols);
     }
 
     /// <summary>A column set that has the columns "PartOf" (the assembly a row belongs to) and "OccName".</summary>
@@ -78,8 +94,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         }
     }
 
-    /// <summary>The columns of a part accessory table.</summary>
-    public class PartAccessoryCols : InitTableCols
+    /// <summary>
+    /// The columns of a part accessory table: those of the accessory list (the report column service makes them from
+    /// the accessory report and drops "PartOf" and "OccName" for this set).
+    /// </summary>
+    public class PartAccessoryCols : AccessoryListTableCols
     {
         /// <param name="assignEvent">Made for a new table (callers name it so; see <see cref="InitTableCols.Init"/>).</param>
         public PartAccessoryCols(bool assignEvent = false) : base(assignEvent) { }
@@ -100,14 +119,33 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// <summary>The columns of a surface protection pattern legend table.</summary>
     public class PatternLegendTableCols : InitTableCols
     {
-        public PatternLegendTableCols(bool init = false) : base(init) { }
+        /// <param name="init">Made for a new table: the pattern and object type columns (both shown; 025's legend reads them by these names).</param>
+        public PatternLegendTableCols(bool init = false) : base(init)
+        {
+            if (init)
+            {
+                Add("colPattern", true);
+                Add("colObjectType", true);
+            }
+        }
+
+        protected override bool HasReportColumns => false;
     }
 
 
     /// <summary>The columns of a control path table.</summary>
     public class ControlPathTableCols : InitTableCols
     {
-        public ControlPathTableCols(bool init = false) : base(init) { }
+        /// <param name="init">Made for a new table: the columns 025's control path table fills, by its names, all shown.</param>
+        public ControlPathTableCols(bool init = false) : base(init)
+        {
+            if (init)
+                foreach (var name in new[] { "colPathType", "colPathPartNumber", "colPathLibVariant", "colPathName", "colParentName",
+                             "colPathLength", "colPathColor", "colPathOuterDim", "colPathCoreSize", "colErpNumber" })
+                    Add(name, true);
+        }
+
+        protected override bool HasReportColumns => false;
     }
 
     /// <summary>The columns of a surface protection table.</summary>
@@ -135,6 +173,8 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
     public class CuNotesTableCols : Nailboard.InitTableCols
     {
         public CuNotesTableCols(bool init = false) : base(init) { }
+
+        protected override bool HasReportColumns => false;
     }
 
     /// <summary>The columns of a cable drawing's cable units table.</summary>

@@ -161,7 +161,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 HpdApi.GetInstance().Worker.SaveDocument(document);
                 
                 // Raised only after the worker has saved, so listeners see the saved state.
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Deposit, null);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.EntitySaved, null);
 
                 HpdDocAccessEnd(document);
             }

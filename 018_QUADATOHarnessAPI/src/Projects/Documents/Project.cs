@@ -973,7 +973,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         {
             if (hpdObject != null)
             {
-                if (hpdObject.ReaderStatus == DataReaderStatus.Full)
+                if (hpdObject.ReaderStatus == DataReaderStatus.Writer)
                 {
                     hpdObject.DisposeData();
                 }

@@ -423,7 +423,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // Only data read as Temporary is released here; data read at other levels stays
                 // loaded for later accesses.
-                if (hpdObject.ReaderStatus == DataReaderStatus.Full)
+                if (hpdObject.ReaderStatus == DataReaderStatus.Temporary)
                 {
                     hpdObject.DisposeData();
                 }

@@ -447,8 +447,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             if (StartPoint != null && LastPoint != null && StartPoint.ID != LastPoint.ID &&
                 this._organizer.ID == StartPoint.ParentOrganizer.ID && this._organizer.ID == LastPoint.ParentOrganizer.ID)
             {
-                this._organizer.AddOccOccRelation(this, StartPoint, RelationType.Target, 0, segmentAdapter.GetRelationActions(RelationType.Target));
-                this._organizer.AddOccOccRelation(this, LastPoint, RelationType.Target, 1, segmentAdapter.GetRelationActions(RelationType.Target));
+                this._organizer.AddOccOccRelation(this, StartPoint, RelationType.SegmentToPoint, 0, segmentAdapter.GetRelationActions(RelationType.SegmentToPoint));
+                this._organizer.AddOccOccRelation(this, LastPoint, RelationType.SegmentToPoint, 1, segmentAdapter.GetRelationActions(RelationType.SegmentToPoint));
             }
         }
 

@@ -108,6 +108,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // over from a previous printer.
             _paperSize.Defaults.Clear();
             PrinterSettings PrinterSettings = new PrinterSettings { PrinterName = PrinterName.StrVal };
+            // A printer that is not there (none installed) offers no sizes, as the framework's own
+            // size query gives none for it; the frame keeps its size from the default setting.
+            if (!PrinterSettings.IsValid) return;
             foreach (PaperSize PaperSize in PrinterSettings.PaperSizes)
             {
                 // System.Drawing paper sizes are in hundredths of an inch, and 0.000254 turns them

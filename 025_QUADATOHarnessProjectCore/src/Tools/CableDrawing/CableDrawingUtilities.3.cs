@@ -186,7 +186,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             {
                 return cpath.ParentOrganizer
                             .GetSlaveRelationsOcc(cpath)
-                            .Count(rel => rel.Type == RelationType.CPathHasControlPoint);
+                            .Count(rel => rel.Type == RelationType.CPathContent);
             }
 
             // -1 means the data is not organized. This keeps it apart from a real count of 0.
@@ -205,7 +205,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                 var pointsList = new List<OccCPoint>();
                 var rels = new List<IRelation>(Cpath.ParentOrganizer
                                                     .GetSlaveRelationsOcc(Cpath.ID, false)
-                                                    .Where(Rel => Rel.Type == RelationType.CPathHasControlPoint));
+                                                    .Where(Rel => Rel.Type == RelationType.CPathContent));
 
                 // Relations come back in no guaranteed order. Sorting by Order gives the points in
                 // the sequence the path runs through them, so the first and last entries are the
@@ -454,7 +454,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                 // ToList takes a snapshot, so later changes to the relations do not show in the
                 // returned list.
                 return cpoint.ParentOrganizer
-                             .GetMasterOccs(cpoint, RelationType.CPathHasControlPoint)
+                             .GetMasterOccs(cpoint, RelationType.CPathContent)
                              .Where(occ => occ is OccCControlPath)
                              .Cast<OccCControlPath>()
                              .ToList();
@@ -475,7 +475,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                 // Only segment masters are returned. Other control paths that list the point are
                 // filtered out.
                 return Cpoint.ParentOrganizer
-                             .GetMasterOccs(Cpoint, RelationType.CPathHasControlPoint)
+                             .GetMasterOccs(Cpoint, RelationType.SegmentToPoint)
                              .Where(Master => Master is OccCSegment)
                              .Cast<OccCSegment>()
                              .ToList();

@@ -299,7 +299,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         { }
 
         public CmdD3DReplaceMPSeals(FlexBaseOrganizer org, BookmarkList bmk)
-            : base(org, bmk, new Core.LibEntities.CategoryType[] { Core.LibEntities.CategoryType.CavitySeal, Core.LibEntities.CategoryType.MultiplePinSeal }) { }
+            : base(org, bmk, new Core.LibEntities.CategoryType[] { Core.LibEntities.CategoryType.MultiplePinSeal }) { }
 
         #endregion Constructor
 

@@ -275,8 +275,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 
         public virtual List<RelationAction> GetRelationActions(RelationType relationType)
         {
-            // CableLink relations carry no actions; every other type keeps the order updated.
-            if (relationType == RelationType.CableLink)
+            // CONSISTS_OF (cable unit) relations carry no actions; every other type keeps the order updated.
+            if (relationType == RelationType.CONSISTS_OF)
             {
                 return new List<RelationAction> { };
             }
@@ -300,8 +300,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                     designer2D.RemoveOccRelations(oldMasterCableUnit, occ2D);
                 }
 
-                designer2D.AddOccOccRelation(cableUnit, occ2D, RelationType.CableLink, cuindex,
-                    this.GetRelationActions(RelationType.CableLink), allowDuplicate);
+                designer2D.AddOccOccRelation(cableUnit, occ2D, RelationType.CONSISTS_OF, cuindex,
+                    this.GetRelationActions(RelationType.CONSISTS_OF), allowDuplicate);
 
                 // Connection-type slaves, cavities and decoration sets take the same order as
                 // their owner, but only where the cable unit already has a relation to them; none

@@ -1,0 +1,53 @@
+using System.Linq;
+using System.Windows.Forms;
+using QUADATO.Harness.API.Exceptions;
+using QUADATO.Harness.Core.Utils;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.Studio;
+using QUADATO.Harness.Studio.Forms;
+using Xunit;
+
+// The program's window, its project and the process's API are shared state: the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QUADATO.Harness.API.Tests
+{
+    // The API inside the program, started as PluginExecuter starts it behind the API licence: its worker has the
+    // program's windows open, save and close the project and its documents (the ...ByHPAPI/...ByApi events).
+    // Designers through the API are refused by the workspace licence, which the stand-in does not grant: the
+    // program adds one, and the variant stands for the document the API opens and saves.
+    public class ProgramProjectTests
+    {
+        [Fact]
+        public void ProjectAndDocumentOpenedSavedAndClosedThroughTheApiInTheProgram()
+        {
+            AppInitialization.InitializeReflection();
+            AppInitialization.InitializeSettings();
+            HpdApi api = HpdApiInitTests.StartedByTheProgram(HpdApi.GetInstance());
+            string path = api.CreateProject("Harness2", HpdApiInitTests.NewDirectory());
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+
+                var project = api.OpenProject(path);
+                Assert.Equal(project.ID, FlexProject.CurrentProject.ID);
+                var variant = project.GetVariants().Single();
+                variant.Open(false, false);
+                Assert.Contains(app.OpenedDocuments, d => d is DocVariant);
+                variant.Save();
+                variant.Close();
+                Assert.DoesNotContain(app.OpenedDocuments, d => d is DocVariant);
+                Assert.Throws<LicensingErrorException>(() => variant.CreateWorkspace("W1"));
+                var w1 = FlexProject.CurrentProject.CreateWorkspace("W1", FlexProject.CurrentProject.GetVariants().Single());
+                project.Save();
+                project.Close();
+                Assert.Null(api.CurrentProject);
+
+                project = api.OpenProject(path);
+                Assert.Contains(FlexProject.CurrentProject.GetWorkspaces(), w => w.ID == w1.ID);
+                project.Close();
+            }
+        }
+    }
+}

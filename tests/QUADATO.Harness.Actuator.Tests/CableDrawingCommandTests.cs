@@ -1,0 +1,82 @@
+using System.Linq;
+using QUADATO.Harness.Actuator.Commands.CableDrawing;
+using QUADATO.Harness.Graphics.Renderables.Lib2D;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.IoC;
+using QUADATO.Harness.Graphics.GraphicsControls;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.ProjectCore.Organization;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Tests;
+using Xunit;
+
+namespace QUADATO.Harness.Actuator.Tests
+{
+    /// <summary>Commands on a cable drawing derived from a cable unit of the designer, run through the command invoker.</summary>
+    [Collection("FlexProject")]
+    public class CableDrawingCommandTests
+    {
+        private static FlexCableDrawing OpenCableDrawing(DesignedHarness h, OccCableUnit cu)
+        {
+            // As the program at its start: the report column service registers itself, and the graphics
+            // plug-in (the view and its drawing services) is loaded before a drawing opens.
+            SimpleIoCContainer.TryRegisterType(typeof(QUADATO.Harness.ProjectCore.Reports.ReportColumnService));
+            var view = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_KABELTYPLAN);
+            view.ForceInit();
+            var inputs = new Flex2DDrawingInputs("CD", h.Project, h.Variant);
+            var unit = inputs.CableUnits[cu.ID];
+            unit.Use = true;
+            inputs.CableUnits[cu.ID] = unit;
+            var cableDrawing = h.Project.CreateCableDrawing(inputs, h.Variant);
+            // Opened into its 2D view as the program opens a document before editing it.
+            cableDrawing.CurrentView = view;
+            Assert.True(cableDrawing.Read(DataReaderRequest.Full));
+            cableDrawing.IsOpened = true;
+            return cableDrawing;
+        }
+
+        private static OccCableUnit CableUnit(DesignedHarness h, params BaseOccurrence[] occs)
+        {
+            var cu = new OccCableUnit(h.Designer) { Name = "CU1" };
+            h.Designer.AddOccurrence(cu);
+            foreach (var occ in occs) cu.AddOccurrence(occ);
+            return cu;
+        }
+
+        [Fact]
+        public void SelectedTableIsMovedByTypedOffsetsAndUndone()
+        {
+            // Behind the licence check (the stand-in refuses): the work behind it runs directly.
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                var cableDrawing = OpenCableDrawing(h, CableUnit(h, h.X1, h.X2, h.Wire));
+                var invoker = new CommandInvoker();
+                invoker.ExecuteCommand(new CmdC2DInsertCableUnitsTable(cableDrawing, new Point3(0.1f, 0.2f, 0f)));
+                var table = cableDrawing.GetOrganizerOccurrences().OfType<OccCCableUnitsTable>().Single();
+                var rendered = (BaseTransform2DLayerRenderable)table.GetRenderable();
+                var before = rendered.Translation.ToPoint3();
+                var cmd = new CmdC2DTranslate(cableDrawing, null);
+                invoker.ExecuteCommand(cmd);
+                cableDrawing.SelectSet.Add(table);
+
+                // The user types the relative offsets (mm) and presses Go.
+                var actions = cmd.ActionProvider.Actions;
+                actions.Single(a => a.Name == "RelX").Text = "50";
+                actions.Single(a => a.Name == "RelY").Text = "-100";
+                actions.Single(a => a.Name == "EnterVals").DoExecute();
+
+                Assert.Equal(before + new Vector3(0.05f, -0.1f, 0f), rendered.Translation.ToPoint3());
+                cmd.Finish();
+                invoker.Undo();
+                Assert.Equal(before, rendered.Translation.ToPoint3());
+            }
+        }
+    }
+}

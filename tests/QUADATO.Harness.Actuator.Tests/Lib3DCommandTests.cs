@@ -1,0 +1,47 @@
+using System.Linq;
+using QUADATO.Harness.Actuator.Commands.Lib3D;
+using QUADATO.Harness.Actuator.Operators.Lib3D;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.Graphics.GraphicsControls;
+using QUADATO.Harness.Graphics.Renderables.Lib3D;
+using Xunit;
+
+namespace QUADATO.Harness.Actuator.Tests
+{
+    /// <summary>Constructing a primitive in a library part's 3D model through the command invoker.</summary>
+    public class Lib3DCommandTests
+    {
+        [Fact]
+        public void SphereTypedInTheModelIsUndoneAndRedone()
+        {
+            // Behind the licence check (the stand-in refuses): the work behind it runs directly.
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var view = new EmptyGraphicsControl())
+            {
+                var invoker = new CommandInvoker();
+                var cmd = new Cmd3DConstructSphere(view, view.Scene, Base3DConstructWithHelpers.HelperTypes.KeyPoint);
+                invoker.ExecuteCommand(cmd);
+
+                // The centre typed in the point boxes (mm) and entered, then the radius.
+                var actions = cmd.ActionProvider.Actions;
+                actions.First(a => a.Name == "XcoordVal").Text = "10";
+                actions.First(a => a.Name == "YcoordVal").Text = "0";
+                actions.First(a => a.Name == "ZcoordVal").Text = "0";
+                actions.Single(a => a.Name == "EnterVals").DoExecute();
+                var radius = actions.Single(a => a.Name == "LenVal");
+                radius.Text = "5";
+                radius.DoExecute();
+
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, cmd.Status);
+                var sphere = Assert.Single(view.Scene.Children.OfType<R3DSphere>());
+                Assert.Equal(0.005f, sphere.Radius, 5);
+                Assert.Equal(0.01f, sphere.Center.X, 5);
+                invoker.Undo();
+                Assert.DoesNotContain(sphere, view.Scene.Children);
+                invoker.Redo();
+                Assert.Contains(sphere, view.Scene.Children);
+            }
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Linq;
+using QUADATO.Harness.Actuator.Commands.Designer.Replace;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Common;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.LibEntities.Entities;
+using QUADATO.Harness.Core.Library;
+using QUADATO.Harness.Core.Library.Interfaces;
+using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.MathLib.Styling;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Tests;
+using QUADATO.Harness.StdProviders.Storage;
+using Xunit;
+
+namespace QUADATO.Harness.Actuator.Tests
+{
+    /// <summary>A placed connector replaced by a library part through the command invoker.</summary>
+    [Collection("FlexProject")]
+    public class ReplaceCommandTests
+    {
+        [Fact]
+        public void ReplacedConnectorKeepsItsWireAndTheReplaceIsUndone()
+        {
+            // Behind the licence check (the stand-in refuses): the work behind it runs directly.
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                // A library connector whose pins carry the placed one's names (P:1, P:2), taken into the project from a library.
+                var part = new Connector { GUID = Guid.NewGuid().ToString("N"), VersionNum = 1, PartNumber = "X-200", Category = new Category("Connectors", CategoryType.Connector) };
+                part.Superpin = new SuperPinInfo(Guid.NewGuid().ToString("N"), "SP");
+                foreach (var name in new[] { "P:1", "P:2" })
+                    part.Superpin.Pins.Add(new PinInfo(Guid.NewGuid().ToString("N"), name, false, false, false, 0f, "", FlexColor.Black, 0f, 0.005f, part.PinType));
+                ILibraryProvider library = new MemoryLibraryProvider();
+                library.RegisterPart(part.ExportGenericPart());
+                var storage = library.GetStorageReadWrite();
+                int fid = storage.StorageOpenWrite(part.GuidVer);
+                part.Save(fid, storage);
+                storage.StorageClose(fid, true);
+                h.Project.LibraryPool.ImportLibEntities(new[] { part.GuidVer }, library);
+
+                var wiredPin = h.X1.Pins.Single(p => p.Connected);
+                var wiredName = wiredPin.Name;
+                var invoker = new CommandInvoker();
+                var replace = new CmdD3DReplaceConnector(h.Designer, null) { PartGuidVer = part.GuidVer, AllowRender = false };
+                replace.Items.Add(h.X1);
+                invoker.ExecuteCommand(replace);
+                var x1 = h.Designer.GetOrganizerOccurrences().OfType<OccConnector>().Single(c => c.Name == h.X1.Name);
+                Assert.NotSame(h.X1, x1);
+                Assert.Contains(h.Wire, x1.Pins.Single(p => p.Name == wiredName).GetConnectedWires());
+
+                invoker.Undo();
+                Assert.Contains(h.X1, h.Designer.GetOrganizerOccurrences());
+                Assert.Contains(h.Wire, wiredPin.GetConnectedWires());
+                invoker.Redo();
+                Assert.Contains(x1, h.Designer.GetOrganizerOccurrences());
+                Assert.Contains(h.Wire, x1.Pins.Single(p => p.Name == wiredName).GetConnectedWires());
+            }
+        }
+    }
+}

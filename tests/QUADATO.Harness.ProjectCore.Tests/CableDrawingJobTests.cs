@@ -1,0 +1,48 @@
+using System.Linq;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using Xunit;
+
+namespace QUADATO.Harness.ProjectCore.Tests
+{
+    /// <summary>
+    /// Deriving a cable drawing from a cable unit of the designer (FlexProject.CreateCableDrawing with the
+    /// inputs the cable drawing wizard fills): the derivation lays the cable unit out (CableDrawingLayouter),
+    /// gives the wire its segment between its two points with the wire's 3D length
+    /// and dimensions the exposed wire with it (AutodimensionsCreator); opened again the drawing holds it all.
+    /// </summary>
+    public class CableDrawingJobTests
+    {
+        [Fact]
+        public void CableDrawingIsDerivedLaidOutAndDimensioned()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cu = new OccCableUnit(h.Designer) { Name = "CU1" };
+                h.Designer.AddOccurrence(cu);
+                cu.AddOccurrence(h.X1);
+                cu.AddOccurrence(h.X2);
+                cu.AddOccurrence(h.Wire);
+                var inputs = new Flex2DDrawingInputs("CD", h.Project, h.Variant);
+                var unit = inputs.CableUnits[cu.ID];
+                unit.Use = true;
+                inputs.CableUnits[cu.ID] = unit;
+
+                var cd = h.Project.CreateCableDrawing(inputs, h.Variant);
+
+                Assert.Contains(cd, h.Project.GetCableDrawings());
+                Assert.True(cd.Read(DataReaderRequest.Full));
+                var occs = cd.GetOrganizerOccurrences().ToList();
+                Assert.Equal(new[] { h.X1.Name, h.X2.Name }, occs.OfType<OccCConnectableObject>().Select(c => c.Name).OrderBy(n => n));
+                var length = h.Wire.GetLengthBetweenControlPointsReal(h.Wire.GetAllControlPoints()[0], h.Wire.GetAllControlPoints()[1]);
+                var segment = Assert.Single(occs.OfType<OccCSegment>());
+                Assert.Equal(length, segment.Length, 3);
+                Assert.Equal(new[] { segment.FirstPoint, segment.LastPoint }, Assert.Single(occs.OfType<OccCWire>()).GetPathControlPoints());
+                var dim = Assert.Single(occs.OfType<OccCOuterDimension>());
+                Assert.Equal(AutodimensionType.ExposedWires, dim.AutodimensionType);
+                Assert.Equal(length, dim.Length, 3);
+            }
+        }
+    }
+}
