@@ -155,6 +155,8 @@ namespace QUADATO.Harness.ProjectCore
         Writer = 6,
         /// <summary>A read the API makes for its own access (018 HpdAccessEnd releases only these); no reader of this part sets it.</summary>
         Temporary = 7,
+        /// <summary>A read the API makes for its own access (018 HpdAccessEnd releases only these); no reader of this part sets it.</summary>
+        DataLoaded = 8,
     }
 
     /// <summary>
@@ -193,8 +195,11 @@ namespace QUADATO.Harness.ProjectCore
         Occurrence = 2,
         /// <summary>Derived from a designer file; its parent designer id is kept in ParentID.</summary>
         File = 3,
-        /// <summary>Derived from an occurrence of an organizer.</summary>
-        OrganizerOccurrence = 4,
+        /// <summary>
+        /// Derived from an occurrence (harness or cable unit) of an organizer: BaseReporter's spelling of
+        /// HarnessOrCableUnit, the source the nailboard and cable drawing derivations create.
+        /// </summary>
+        OrganizerOccurrence = HarnessOrCableUnit,
     }
 
     /// <summary>

@@ -759,7 +759,7 @@ namespace QUADATO.Harness.ProjectCore
                         else
                         {
                             RelMasterSlave<BaseOccurrence, BaseOccurrence> rMS = new RelMasterSlave<BaseOccurrence, BaseOccurrence>(oMaster, oSlave, r.TreeViewVisible);
-                            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, rMS);
+                            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added_Relation, this, rMS);
                         }
                     }
                 }
@@ -871,7 +871,7 @@ namespace QUADATO.Harness.ProjectCore
                 RelMasterSlave<BaseOccurrence, BaseOccurrence> rms = 
                     new RelMasterSlave<BaseOccurrence,BaseOccurrence>(occ, GetOccurrenceByRel(r), r.TreeViewVisible);
                 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, rms);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added_Relation, this, rms);
             }
 
             foreach (IRelation r in GetMasterRelationsOcc(occ.ID))
@@ -879,7 +879,7 @@ namespace QUADATO.Harness.ProjectCore
                 RelMasterSlave<BaseOccurrence, BaseOccurrence> rms = 
                     new RelMasterSlave<BaseOccurrence, BaseOccurrence>(GetOccurrenceByRel(r), occ, r.TreeViewVisible);
 
-                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added, this, rms);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Added_Relation, this, rms);
             }
 
             if (updateTreeview)

@@ -1,9 +1,12 @@
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.Graphics.Renderables.Lib3D;
+using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.MathLib.Utils;
 
@@ -43,11 +46,39 @@ namespace QUADATO.Harness.ProjectCore
                 entity.GUID = GuidUtils.GenerateGUID();
             }
             entity.PinCount.ValueHolder.NumVal = def.PinCount.ValueHolder.NumVal;
-            entity.Superpin = new SuperPinInfo(GuidUtils.GenerateGUID(), def.PinNamePrefix) { Flat = def.Flat };
+            // The super pin's id is the id of its renderable in the part's model (renderable ids are
+            // GUIDs in their standard text form), by which the placed super pin finds its graphics.
+            entity.Superpin = new SuperPinInfo(System.Guid.NewGuid().ToString(), def.PinNamePrefix) { Flat = def.Flat };
             entity.Superpin.Pins.Add(new PinInfo(GuidUtils.GenerateGUID(), def.PinNamePrefix, false, false, false, 0f, "",
                 def.ColorPin, 0f, (float)def.SizePin.ValueHolder.NumVal, entity.PinType));
 
-            return AddRPEntity(key, entity);
+            return AddRPEntity(key, entity, CreateRPConnectorModel(entity, def));
+        }
+
+        /// <summary>
+        /// The 3D model of a rapid-prototype connector, as OccConnector reads it back into a
+        /// definition: a body of the definition's shape and size in its colour (a cylinder of the
+        /// size as diameter, a box otherwise) and the super pin (flat or round, sized by the pin size)
+        /// in the pin colour, carrying the super pin info's id so the placed super pin finds it.
+        /// </summary>
+        private static QUADATO.Harness.Graphics.NonInclude.BaseRenderable_NI CreateRPConnectorModel(ConnectorBase entity, RPConnectorDefinition def)
+        {
+            var size = (float)def.Size.ValueHolder.NumVal;
+            var pinSize = (float)def.SizePin.ValueHolder.NumVal;
+            var pinCount = (int)def.PinCount.ValueHolder.NumVal;
+            var body = def.Shape == RPConnectorShape.Cylinder
+                ? (QUADATO.Harness.Graphics.Renderables.Common.BaseRenderable_New)new R3DCylinder(new Point3(0f, 0f, -size), 0.5f * size, size, Vector3.Zero, false, null)
+                : new R3DBox(new Point3(-0.5f * size, -0.5f * size, -size), new Vector3(size, size, size), Vector3.Zero, null);
+            body.Color = def.Color;
+            R3DSuperPin pin = def.Flat
+                ? new R3DFlatSuperPin(Point3.Zero, RPConnectorDefinition.GetFlatPinSize(pinSize), Vector3.Zero, null, entity.PinType, pinCount)
+                : new R3DSuperPin(Point3.Zero, RPConnectorDefinition.GetPinRadius(pinSize), Vector3.Zero, null, entity.PinType, pinCount);
+            pin.CreateNewID(true, false, entity.Superpin.ID);
+            pin.Color = def.ColorPin;
+            var model = new QUADATO.Harness.Graphics.NonInclude.BaseRenderable_NI();
+            model.Add(body);
+            model.Add(pin);
+            return model;
         }
 
         /// <summary>
@@ -167,7 +198,7 @@ namespace QUADATO.Harness.ProjectCore
             entity.Category = new Category(LibEntity.RapidCategory, entity.CategoryType);
         }
 
-        private LibEntity AddRPEntity(string key, LibEntity entity)
+        private LibEntity AddRPEntity(string key, LibEntity entity, QUADATO.Harness.Graphics.Renderables.Common.IRenderable model = null)
         {
             _rpEntities[key] = entity;
             _cachedEntities[entity.GuidVer.ToString()] = entity;
@@ -180,6 +211,9 @@ namespace QUADATO.Harness.ProjectCore
                 var std = _projectLibCacheProvider.GetStorageReadWrite();
                 int fid = std.StorageOpenWrite(entity.GuidVer);
                 entity.Save(fid, std);
+                // The part's 3D model, where its placed occurrence loads it from (LibPartLoader).
+                if (model != null)
+                    new QUADATO.Harness.Graphics.ControlSceneManager(model).Save(fid, QUADATO.Harness.Graphics.LibPartLoader.MainStruct, true, null, new System.Collections.Generic.List<string>(), _projectLibCacheProvider);
                 std.StorageClose(fid, true);
             }
             return entity;

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Common.Interfaces
     public enum EpisCommandEnum
     {
         Unknown = 0,
-        /// <summary>Callers also spell it: START, StartPDM, StartProcess, Standard.</summary>
+        /// <summary>Callers also spell it: START, StartPDM, Standard.</summary>
         StartPdm,
         /// <summary>Callers also spell it: StartPDMWithProject.</summary>
         StartPdmWithProject,
@@ -100,6 +100,8 @@ namespace QUADATO.Harness.Common.Interfaces
         ShowUserGroup,
         /// <summary>Callers also spell it: About.</summary>
         Info,
+        /// <summary>The PDM configuration's "start process" menu items (HpDConfig matches them by this name).</summary>
+        StartProcess,
     }
 
     /// <summary>

@@ -65,14 +65,24 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
             return Loader?.LoadControl(type, driver, antialias) ?? new EmptyGraphicsControl(type);
         }
 
-        /// <summary>A new control docked into a host control.</summary>
+        /// <summary>
+        /// A new control in the place of <paramref name="host"/>, the view's placeholder in its panel (the callers then
+        /// hold the view instead of the placeholder), filling the panel; a host without a parent (a form) gets it docked inside.
+        /// </summary>
         public IGraphicsControl GetNewControl(Control host, GRAPHIC_CONTROL_TYPE type, DriverType driver, AntialiasingType antialias)
         {
             var ctrl = GetNewControl(type, driver, antialias);
             if (host != null && ctrl is Control c)
             {
                 c.Dock = DockStyle.Fill;
-                host.Controls.Add(c);
+                var parent = host.Parent;
+                if (parent != null)
+                {
+                    parent.Controls.Add(c);
+                    parent.Controls.Remove(host);
+                }
+                else
+                    host.Controls.Add(c);
             }
             return ctrl;
         }

@@ -22,11 +22,12 @@ namespace QUADATO.Harness.Actuator.Tests
     [Collection("FlexProject")]
     public class CableDrawingCommandTests
     {
+        // As the program does at its start, before any project: the report column service registers itself.
+        static CableDrawingCommandTests() => SimpleIoCContainer.TryRegisterType(typeof(QUADATO.Harness.ProjectCore.Reports.ReportColumnService));
+
         private static FlexCableDrawing OpenCableDrawing(DesignedHarness h, OccCableUnit cu)
         {
-            // As the program at its start: the report column service registers itself, and the graphics
-            // plug-in (the view and its drawing services) is loaded before a drawing opens.
-            SimpleIoCContainer.TryRegisterType(typeof(QUADATO.Harness.ProjectCore.Reports.ReportColumnService));
+            // The graphics plug-in (the view and its drawing services) is loaded before a drawing opens.
             var view = Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_KABELTYPLAN);
             view.ForceInit();
             var inputs = new Flex2DDrawingInputs("CD", h.Project, h.Variant);
@@ -50,7 +51,7 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
-        public void SelectedTableIsMovedByTypedOffsetsAndUndone()
+        public void CableUnitsTableIsAddedThenMovedByTypedOffsetsAndUndone()
         {
             // Behind the licence check (the stand-in refuses): the work behind it runs directly.
             Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
@@ -60,6 +61,7 @@ namespace QUADATO.Harness.Actuator.Tests
                 var invoker = new CommandInvoker();
                 invoker.ExecuteCommand(new CmdC2DInsertCableUnitsTable(cableDrawing, new Point3(0.1f, 0.2f, 0f)));
                 var table = cableDrawing.GetOrganizerOccurrences().OfType<OccCCableUnitsTable>().Single();
+                Assert.Contains("CU1", table.GetTableContent().Cast<string>());
                 var rendered = (BaseTransform2DLayerRenderable)table.GetRenderable();
                 var before = rendered.Translation.ToPoint3();
                 var cmd = new CmdC2DTranslate(cableDrawing, null);

@@ -29,13 +29,16 @@ namespace QUADATO.Harness.Actuator.Tests
     [Collection("FlexProject")]
     public class NailboardCommandTests
     {
+        // As the program does at its start, before any project: the report column service registers itself.
+        static NailboardCommandTests() => SimpleIoCContainer.TryRegisterType(typeof(QUADATO.Harness.ProjectCore.Reports.ReportColumnService));
+
         private static FlexNailboard OpenNailboard(DesignedHarness h)
         {
             var inputs = new Flex2DDrawingInputs("NB", h.Project, h.Variant);
             var harness = inputs.Harnesses[h.Harness.ID];
             harness.Use = true;
             inputs.Harnesses[h.Harness.ID] = harness;
-            // The project's default display configuration, as the new-nailboard wizard passes it.
+            // A display configuration of the project, as the API's NailboardCreator gives the inputs one.
             inputs.NailboardDisplayConfiguration = (QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.NailboardDisplayConfiguration)h.Project.NailboardDisplayConfigurationSet.DefaultDisplayConfiguration;
             var nailboard = h.Project.CreateNailboard(inputs, h.Variant);
             // Opened into its 2D view as the program opens a document before editing it.
@@ -135,6 +138,22 @@ namespace QUADATO.Harness.Actuator.Tests
                 cmd.Finish();
                 invoker.Undo();
                 Assert.Equal(new Point3(0.1f, 0.2f, 0f), rendered.Translation.ToPoint3());
+            }
+        }
+
+        [Fact]
+        public void WireRunTableListsTheHarnessWire()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = OpenNailboard(h);
+                var cmd = new CmdN2DInsertWireRunTable(nailboard, new Point3(0.1f, 0.2f, 0f));
+
+                new CommandInvoker().ExecuteCommand(cmd);
+
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, cmd.Status);
+                var table = Assert.Single(nailboard.GetOrganizerOccurrences().OfType<OccNWireRunTable>());
+                Assert.Contains(h.Wire.Name, table.GetTableContent().Cast<string>());
             }
         }
     }

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using QUADATO.Harness.Actuator.Commands.Designer;
 using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.AppCore;
@@ -16,6 +18,7 @@ using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Designer.Controls;
 using QUADATO.Harness.Designer.Forms;
 using QUADATO.Harness.Designer.Tasks;
+using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
@@ -113,6 +116,32 @@ namespace QUADATO.Harness.Designer.Tests
         [Fact]
         public void WorkdeskOpensInItsDocument() =>
             InItsDocument((p, v) => p.CreateWorkdesk("D1", v), ui => new Workdesk.DocWorkdesk(ui, false));
+
+        // A connector placed the way the user does it: the 3D view's ribbon button, the rapid-prototype definition
+        // taken as the command panel shows it (its OK), a click in the middle of the 3D view (the mouse events the
+        // view gets from the window); undone with the Undo of the view's default command.
+        [Fact]
+        public void ConnectorIsPlacedThroughTheRibbonActionAndUndone() =>
+            InItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false), (host, designer, view) =>
+            {
+                Click(host, "PlaceRPConnector");
+                ((IExposeAction)view.CommandInvoker.InputProvider).ExposedMainActions.Single(a => a.ID == "OK").Action.DoExecute();
+                var gc = (Control)view.GraphicsControl;
+                var at = new MouseEventArgs(MouseButtons.Left, 1, gc.Width / 2, gc.Height / 2, 0);
+                foreach (var step in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gc, new object[] { at });
+
+                // It stands where the view puts the clicked pixel; the place command has finished.
+                Assert.DoesNotContain(view.CommandInvoker.RunningCommands, c => c is CmdD3DPlaceRPConnectorR);
+                var connector = Assert.Single(designer.GetOrganizerOccurrences().OfType<OccConnector>());
+                var clicked = new FMouseEventArgs(at, view.GraphicsControl).WorldLoc;
+                Assert.Equal(0f, (connector.Translation - clicked.ToVector3()).Length, 4);
+                // The default command polls (each 500 ms) what can be undone: its Undo button is enabled after that.
+                var undo = ((IExposeAction)view.CommandInvoker.DefaultCommand).ExposedMainActions.Single(a => a.ID == "Undo").Action;
+                for (int i = 0; i < 50 && !undo.Enabled; i++) { Thread.Sleep(20); Application.DoEvents(); }
+                undo.DoExecute();
+                Assert.Empty(designer.GetOrganizerOccurrences().OfType<OccConnector>());
+            });
 
         // The new-designer wizards as the project structure runs them: the user goes Next (the name page checks the
         // name) and Finish; the document is made under the name; the next wizard of its kind proposes a free name.

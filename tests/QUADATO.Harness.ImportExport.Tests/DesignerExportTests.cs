@@ -9,6 +9,7 @@ using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
 using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
 
@@ -34,10 +35,12 @@ namespace QUADATO.Harness.ImportExport.Tests
                 Assert.Contains(cmd.OperationResult, new[] { ExchangeResult.Ok, ExchangeResult.Warning });
 
                 // The wire's tube lies in a sub-node of its renderable's node; it is written as its centre line.
-                var tube = ((BaseRenderable_New)h.Wire.GetRenderable()).Node.SubNodes.SelectMany(n => n.Geometries).OfType<PolycylinderGeometryBase>().Single();
+                var tubeNode = ((BaseRenderable_New)h.Wire.GetRenderable()).Node.SubNodes.Single(n => n.Geometries.OfType<PolycylinderGeometryBase>().Any());
+                var tube = tubeNode.Geometries.OfType<PolycylinderGeometryBase>().Single();
+                Point3 a = tubeNode.NetMatrix * tube.PolycylinderPoints[0], b = tubeNode.NetMatrix * tube.PolycylinderPoints[1];
                 SceneNode root = null;
                 new Import().Read(h.Designer.LoadingContext, path, ref root, null, null);
-                Assert.Equal(tube.PolycylinderPoints.Length - 1, root.SubNodes[0].Geometries.Count);
+                Assert.Contains(root.SubNodes[0].Geometries.OfType<Line3DGeometry>(), l => l.Start.DistanceTo(a) < 1e-4f && l.End.DistanceTo(b) < 1e-4f);
             }
         }
     }

@@ -11,7 +11,8 @@ namespace QUADATO.Harness.ProjectCore.Tests
 {
     /// <summary>
     /// A project whose designer holds a harness as the program's placing commands leave it: two
-    /// rapid-prototype connectors of two pins placed from the project's library pool (OccFactory), and a
+    /// rapid-prototype connectors of two pins placed from the project's library pool (OccFactory), the
+    /// second 0.2 m from the first, and a
     /// rapid-prototype wire from a pin of the first to a pin of the second, all in the harness. The
     /// designer is created by the project and opened (read) before placing, as the program opens a
     /// document before editing it (and keeps it open).
@@ -96,21 +97,15 @@ namespace QUADATO.Harness.ProjectCore.Tests
             rc.BeginUpdate();
             rc.SetupConnector(sorted);
             rc.EndUpdate();
-            // As the place command: the connector's graphics are loaded and attached to the scene
-            // with its pins'. Rapid-prototype parts have no stored graphics here, so each super pin
-            // gets the control-point sphere its library graphic would hold, where the part is put.
+            // As the place command: the connector's graphics (its part's model) are loaded and
+            // attached to the scene with its pins', the super pin where the user drops the part.
             var conn = (OccConnector)sorted.Occurrence;
             conn.LoadGraphics();
-            foreach (var sp in conn.SuperPins.Where(p => !p.GraphicLoaded))
-            {
-                var sphere = new QUADATO.Harness.Graphics.Renderables.Lib3D.R3DOrientedControlPoint(at, 0.001f, Designer.GetRenderableParams());
-                sphere.Register();
-                sp.AddRenderable(sphere);
-                sp.GraphicLoaded = true;
-            }
             conn.FinalizeLoadGraphic();
             foreach (var occ in conn.GraphicalPins.Concat<BaseGraphOccWsp>(conn.SuperPins).Prepend(conn))
                 occ.AttachGraphics(Designer.CurrentView.Scene);
+            foreach (var sp in conn.SuperPins)
+                ((QUADATO.Harness.Graphics.Renderables.Lib3D.R3DControlPoint)sp.GetSpecialRenderable()).Center = at;
             return sorted;
         }
 

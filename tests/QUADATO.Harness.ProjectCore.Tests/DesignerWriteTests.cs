@@ -9,7 +9,7 @@ namespace QUADATO.Harness.ProjectCore.Tests
     /// <summary>
     /// A designer holding placed parts is written (FlexEntityBase.Write, as the program saves an open
     /// document) with its project, and opened again from the saved project it holds the same harness,
-    /// connectors and wire.
+    /// connectors (their library part found in the project's parts cache) and wire.
     /// </summary>
     public class DesignerWriteTests
     {
@@ -22,6 +22,8 @@ namespace QUADATO.Harness.ProjectCore.Tests
 
                 var occs = designer.GetOrganizerOccurrences().ToList();
                 Assert.Equal(new[] { h.X1.Name, h.X2.Name }, occs.OfType<OccConnector>().Select(c => c.Name).OrderBy(n => n));
+                // Their parts come from the project's parts cache, as the project holds them without the library.
+                Assert.All(occs.OfType<OccConnector>(), c => Assert.Equal(h.X1.LibID, c.GetLibEntity()?.GUID));
                 var wire = Assert.Single(occs.OfType<OccWire>());
                 Assert.Equal(h.Wire.Name, wire.Name);
                 Assert.Equal(h.Harness.GetAllOccurrences().Select(o => o.Name).OrderBy(n => n), Assert.Single(occs.OfType<OccHarness>()).GetAllOccurrences().Select(o => o.Name).OrderBy(n => n));

@@ -14,6 +14,8 @@ namespace QUADATO.Harness.ProjectCore.Tests
         private static FlexNailboard Derive(DesignedHarness h, string name)
         {
             var inputs = new Flex2DDrawingInputs(name, h.Project, h.Variant);
+            // The project's display configuration, as the wizard and the API pass one.
+            inputs.NailboardDisplayConfiguration = h.Project.NailboardDisplayConfigurationSet.NailboardDefaultDisplayConfiguration;
             var harness = inputs.Harnesses[h.Harness.ID];
             harness.Use = true;
             inputs.Harnesses[h.Harness.ID] = harness;

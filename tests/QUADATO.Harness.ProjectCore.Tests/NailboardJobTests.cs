@@ -17,6 +17,8 @@ namespace QUADATO.Harness.ProjectCore.Tests
             using (var h = new DesignedHarness())
             {
                 var inputs = new Flex2DDrawingInputs("NB", h.Project, h.Variant);
+                // The project's display configuration, as the wizard and the API pass one.
+                inputs.NailboardDisplayConfiguration = h.Project.NailboardDisplayConfigurationSet.NailboardDefaultDisplayConfiguration;
                 var harness = inputs.Harnesses[h.Harness.ID];
                 harness.Use = true;
                 inputs.Harnesses[h.Harness.ID] = harness;
@@ -29,6 +31,20 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Equal(new[] { h.X1.Name, h.X2.Name }, occs.OfType<OccNConnector>().Select(c => c.Name).OrderBy(n => n));
                 Assert.Equal(h.Wire.Name, Assert.Single(occs.OfType<OccNWire>()).Name);
                 Assert.Equal(4, occs.OfType<OccNPin>().Count(p => p.Name.StartsWith("P:")));
+            }
+        }
+
+        [Fact]
+        public void NailboardSavedWithoutDisplayConfigurationGetsOneWhenOpened()
+        {
+            using (var h = new DesignedHarness())
+            {
+                // Created as the program's command line creates one: no harness, no display configuration.
+                var nailboard = h.Project.CreateNailboard(new Flex2DDrawingInputs("NB0", h.Project, h.Variant), h.Variant);
+
+                // Its load repairs (FlexNailboardData.AfterFullLoaded, CorrectNBDispConfiguration) build one from its settings.
+                Assert.True(nailboard.Read(DataReaderRequest.Full));
+                Assert.NotNull(nailboard.CurrentDisplayConfiguration?.BOMTable);
             }
         }
     }

@@ -1,6 +1,13 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.Core.LibEntities.Enums;
+using QUADATO.Harness.ProjectCore.Organization.Designer;
+using QUADATO.Harness.ProjectCore.Organization.Support;
 using QUADATO.Harness.ProjectCore.Report;
+using QUADATO.Harness.ProjectCore.Reports.Reporters;
 using Xunit;
 
 namespace QUADATO.Harness.ProjectCore.Tests
@@ -8,7 +15,8 @@ namespace QUADATO.Harness.ProjectCore.Tests
     /// <summary>
     /// Reports of a designer (FlexProject.CreateReport with the reporter named by its type, as the report
     /// wizard passes it): the aggregated BOM counts equal parts in one row, the wire list names each wire's
-    /// ends.
+    /// ends; the flat BOM, connector and cable reports written by the report export show each part with its
+    /// properties; a saved report is read back with its rows.
     /// </summary>
     public class ReportJobTests
     {
@@ -29,6 +37,67 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Equal(2, connectors.Properties["Count"].ValueHolder.NumVal);
                 Assert.Equal(new[] { h.X1.Name, h.X2.Name }, connectors.OrigPartNames.OrderBy(n => n));
                 Assert.Single(entries, e => e.OrigOccType == OCC_TYPE.wWIRE);
+            }
+        }
+
+        [Fact]
+        public void FlatBomConnectorAndCableReportsExportEachPartWithItsProperties()
+        {
+            using (var h = new DesignedHarness())
+            {
+                // A rapid-prototype cable in the harness, set up as the place command sets it up (no route).
+                var part = h.Project.LibraryPool.GetEntityRPCable(new RPCableDefinition());
+                var cable = (SortedOccsCable)h.Project.OccurrenceFactory.CreateOccurrenceFromLibrary(part, h.Designer, false, LinkType.None, false, null, false, out _);
+                var rc = new RelationsContructor(h.Designer, true);
+                rc.BeginUpdate();
+                rc.SetupCable(cable);
+                rc.EndUpdate();
+                h.Harness.AddOccurrencesToHarness(cable.Occurrence);
+                string ca = cable.Occurrence.Name;
+
+                // As the report export writes a report (017 CmdExportReports, Xml): a Data element a row.
+                List<Dictionary<string, string>> Export<TReporter>()
+                {
+                    var file = Path.Combine(h.Dir, typeof(TReporter).Name + ".xml");
+                    CreateReport<TReporter>(h).ExportReportDataToXML(file);
+                    return XDocument.Load(file).Root.Elements("Data").Select(d => d.Elements().ToDictionary(e => e.Name.LocalName, e => e.Value)).ToList();
+                }
+
+                var bom = Export<FlatBOMReporter>();
+                Assert.Equal(new[] { h.X1.Name, h.X2.Name, h.Wire.Name, ca }, bom.Select(r => r["OccName"]));
+                Assert.All(bom, r => Assert.Equal("1", r["Count"]));
+                Assert.Equal("0.202 m", bom[2]["Length"]);
+
+                var connectors = Export<ConnectorReporter>();
+                Assert.Equal(new[] { h.X1.Name, h.X2.Name }, connectors.Select(r => r["ConnectorName"]).Where(n => n != ""));
+                Assert.Equal(new[] { h.X1.Name, "P:1", h.Wire.Name, h.X2.Name, "P:1" }, new[] { "ConnectorFrom", "PinFrom", "WireName", "ConnectorTo", "PinTo" }.Select(c => connectors[1][c]));
+
+                var cables = Export<CableReporter>();
+                Assert.Equal(new[] { ca, "", "" }, cables.Select(r => r["CableName"]));
+                Assert.Equal(new[] { "", ca, ca }, cables.Select(r => r["ParentCable"]));
+                Assert.Equal("5 mm", cables[0]["OutsideDiameter"]);
+            }
+        }
+
+        [Fact]
+        public void SavedReportIsReadBackWithItsRows()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var written = CreateReport<ConnectorReporter>(h);
+                Assert.Null(h.Project.Lock());
+                h.Project.SaveProject();
+                FlexProject.CurrentProject = null;
+                SelfControler<FlexProject>.ClearAllHashes();
+
+                var project = FlexProject.OpenProject(Path.Combine(h.Dir, "PH." + FlexProject.EXTENSION));
+                var report = project.GetAllDocuments<FlexReport>().Single(d => d.ID == written.ID);
+                Assert.True(report.Read(DataReaderRequest.Full));
+
+                string Row(BaseReportEntry e) => string.Join("/", new[] { "ConnectorName", "ConnectorFrom", "PinFrom", "WireName" }.Select(c => e.Properties.TryGetValue(c, out var p) ? p.GetDisplayValue() : "-"));
+                Assert.IsType<ConnectorReporter>(report.Reporter);
+                Assert.Equal(written.Reporter.Formater.ReportEntries.Select(Row), report.Reporter.Formater.ReportEntries.Select(Row));
+                Assert.Equal(6, report.Reporter.Formater.ReportEntries.Count);
             }
         }
 

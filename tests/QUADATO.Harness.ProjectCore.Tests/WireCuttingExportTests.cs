@@ -50,6 +50,10 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Equal(new[] { "WireName" }, config.SortingOptions.SortByProperty);
                 Assert.Equal("2", config.GetEndTreatmentVal(QUADATO.Harness.ProjectCore.Reports.WireCuttingReport.ObjectModel.EndTreatment.Strip));
 
+                // The file is named by the project's texts as the template maps them.
+                File.WriteAllText(path, CadCabelConfig.Replace("<Text Order=\"1\" Value=\"cut\" />", "<Property Order=\"1\" Name=\"Project\" /><Text Order=\"2\" Value=\"_\" /><Property Order=\"3\" Name=\"Variant\" />"));
+                Assert.Equal("Alpha_V2", WCRConfig.LoadFromXML(path).FileOptions.GetMappedFileName(new WCRProjectConfig { Project = "Alpha", Variant = "V2" }));
+
                 // A template that breaks the schema (a limit that is no number) is refused.
                 File.WriteAllText(path, CadCabelConfig.Replace("<MaxCrossSection>100<", "<MaxCrossSection>many<"));
                 Assert.Null(WCRConfig.LoadFromXML(path));

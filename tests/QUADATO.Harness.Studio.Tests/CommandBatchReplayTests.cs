@@ -46,6 +46,7 @@ namespace QUADATO.Harness.Studio.Tests
                 // Designers are a licensed module, left out of the project structure behind the refusal: the document
                 // given on the command line is the nailboard derived from the designer's harness.
                 var inputs = new Flex2DDrawingInputs("NB", h.Project, h.Variant);
+                inputs.NailboardDisplayConfiguration = h.Project.NailboardDisplayConfigurationSet.NailboardDefaultDisplayConfiguration;
                 var harness = inputs.Harnesses[h.Harness.ID];
                 harness.Use = true;
                 inputs.Harnesses[h.Harness.ID] = harness;

@@ -97,12 +97,12 @@ namespace QUADATO.Harness.Actuator.Bindings
           // PDF and printable exclude each other: when both rows are selected, or the other one
           // already outputs, neither is switched on here, so one check never leaves both set.
           if ( outputType.IsPdfOutputType() &&
-               ( outputType == OutputDocumentTypes.Pdf
+               ( outputType == OutputDocumentTypes.SinglePagePdf
                  && ( backlogSelectedOutputs.Contains( OutputDocumentTypes.Pdf )
                  || forwardSelectedOutputs.Contains( OutputDocumentTypes.Pdf ) )
               || outputType == OutputDocumentTypes.Pdf
-                 && ( backlogSelectedOutputs.Contains( OutputDocumentTypes.Pdf )
-                 || forwardSelectedOutputs.Contains( OutputDocumentTypes.Pdf ) ) ) )
+                 && ( backlogSelectedOutputs.Contains( OutputDocumentTypes.SinglePagePdf )
+                 || forwardSelectedOutputs.Contains( OutputDocumentTypes.SinglePagePdf ) ) ) )
             continue;
 
           Row row = GetRow(outputType);
@@ -350,14 +350,14 @@ namespace QUADATO.Harness.Actuator.Bindings
         // Only ticking enforces the PDF/printable exclusion; unticking one leaves the other as it
         // is. A disabled (mandatory) partner is never cleared.
         if ((data.DocumentType == OutputDocumentTypes.Pdf ||
-            data.DocumentType == OutputDocumentTypes.Pdf) &&
+            data.DocumentType == OutputDocumentTypes.SinglePagePdf) &&
             doOutput)
         {
           OutputDocument coupledDocumentType = data.DocumentType == OutputDocumentTypes.Pdf ?
-                                                                   GetDataSourceItem(OutputDocumentTypes.Pdf) :
+                                                                   GetDataSourceItem(OutputDocumentTypes.SinglePagePdf) :
                                                                    GetDataSourceItem(OutputDocumentTypes.Pdf);
           Row coupledRow = data.DocumentType == OutputDocumentTypes.Pdf ?
-                                                GetRow(OutputDocumentTypes.Pdf) :
+                                                GetRow(OutputDocumentTypes.SinglePagePdf) :
                                                 GetRow(OutputDocumentTypes.Pdf);
 
           if (coupledDocumentType != null && coupledRow != null && !_disabledDocumentTypes.Contains(coupledDocumentType.DocumentType))

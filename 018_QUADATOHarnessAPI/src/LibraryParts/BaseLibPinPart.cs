@@ -228,11 +228,11 @@ namespace QUADATO.Harness.API.LibraryParts
         /// </summary>
         internal BaseLibPinPart(GenericPart part) : base(part)
         {
-            FixedExtraLength = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.LENGTH]);
-            StrippingLength = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.LENGTH]);
+            FixedExtraLength = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.ADD_ON_LENGTH]);
+            StrippingLength = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.STRIP_LENGTH]);
             CavitySize = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.CAVITY_SIZE]);
             PreferredPlating = new TextProperty(part.Properties[Core.Props.FLEX_PROPERTY.FINISHING].ValueHolder.StrVal);
-            NumberOfPins = new UnsignedIntegerProperty(part.Properties[Core.Props.FLEX_PROPERTY.CABLE_WIRE_CNT].ValueHolder);
+            NumberOfPins = new UnsignedIntegerProperty(part.Properties[Core.Props.FLEX_PROPERTY.PIN_COUNT].ValueHolder);
         }
 
         private readonly List<LibPinInfo> _pins;

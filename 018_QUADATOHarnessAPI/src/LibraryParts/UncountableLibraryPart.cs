@@ -40,8 +40,8 @@ namespace QUADATO.Harness.API.LibraryParts
         {
             // Generic parts store cost and weight under flexible property keys, and these are read
             // through their value holders.
-            CostPerUnit = new HarnessMath.CurrencyProperty(part.Properties[core.Props.FLEX_PROPERTY.COST_ITEM].ValueHolder);
-            WeightPerUnit = new HarnessMath.LengthDensityProperty(part.Properties[core.Props.FLEX_PROPERTY.WEIGHT_ITEM].ValueHolder);
+            CostPerUnit = new HarnessMath.CurrencyProperty(part.Properties[core.Props.FLEX_PROPERTY.COST_UNIT].ValueHolder);
+            WeightPerUnit = new HarnessMath.LengthDensityProperty(part.Properties[core.Props.FLEX_PROPERTY.WEIGHT_UNIT].ValueHolder);
         }
     }
 }

@@ -125,7 +125,7 @@ namespace QUADATO.Harness.API.Occurrences
                     list.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     hpdOcc.Properties = list;
                     // The change event is raised only after the new list has been assigned.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, hpdOcc?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOcc?.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdOcc);
                 }
                 catch (Exception ex)

@@ -128,7 +128,7 @@ namespace QUADATO.Harness.Core.LibEntities
                 // Compares with false so that a missing FixedLength counts as not set rather than
                 // throwing.
                 bool isValue = FixedLength?.ValueHolder.IsValueEmpty() == false;
-                return new Property(UNIT_CLASS.LENGTH,new ValueHolder( isValue ));
+                return new Property(UNIT_CLASS.BOOL,new ValueHolder( isValue ));
 
             }
             set

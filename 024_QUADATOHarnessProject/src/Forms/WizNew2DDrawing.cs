@@ -110,7 +110,12 @@ namespace QUADATO.Harness.Project.Controls
     /// <summary>New nailboard: derived from the variant's harnesses (see WizNew2DDrawing).</summary>
     public class WizNewNailboard : WizNew2DDrawing
     {
-        public WizNewNailboard(Flex2DDrawingInputs inputs, FlexDesigner designer) : base(inputs, designer, "Nailboard") { }
+        // The nailboard is derived in the open project's default display configuration (the derivation numbers the BOM
+        // by it); this wizard offers no other.
+        public WizNewNailboard(Flex2DDrawingInputs inputs, FlexDesigner designer) : base(inputs, designer, "Nailboard")
+        {
+            inputs.NailboardDisplayConfiguration = inputs.NailboardDisplayConfiguration ?? FlexProject.CurrentProject?.NailboardDisplayConfigurationSet.NailboardDefaultDisplayConfiguration;
+        }
 
         public Flex2DDrawingInputs NailboardInputs => Inputs;
 

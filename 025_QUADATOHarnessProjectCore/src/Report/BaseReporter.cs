@@ -4105,7 +4105,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected string GetTerminalLevelDesignation(IOccPin pin)
         {
             // Level designations apply only to pins on cable terminals.
-            if(pin?.Connector?.ConnectableObjectType == ConnectableObjectType.WireTerminal)
+            if(pin?.Connector?.ConnectableObjectType == ConnectableObjectType.Terminal)
             {
                 // Virtual pins carry their own level; other pins take it from their pin info.
                 var level = (pin is OccVirtualPin) ? ((OccVirtualPin)pin).Level : pin.PinInfo.Level;

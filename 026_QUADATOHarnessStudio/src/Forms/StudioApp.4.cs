@@ -162,7 +162,7 @@ namespace QUADATO.Harness.Studio.Forms {
                 if (!_pdmStartProcessActionsLoaded) {
                     // Items come only from an HpDConfig. Any other config type, or a null list,
                     // yields an empty list and no items.
-                    var list = (episInfo.Config as HpDConfig)?.GetMenuItems(EpisCommandEnum.StartPdm);
+                    var list = (episInfo.Config as HpDConfig)?.GetMenuItems(EpisCommandEnum.StartProcess);
                     if (list == null) {
                         list = new List<IHpDMenuItem>();
                     }

@@ -390,12 +390,12 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc {
       // directly or through a Delete dynamic command. It is keyed by object identity, so two
       // instances with equal IDs still count as different keys.
       var occs2del = _OccsToDelete.Select(ro => ro.Occurrence).
-                                   Concat(finalDynamicCommands.Where(c => c.Command== DynamicCommands.CmdDeleteGraph).
+                                   Concat(finalDynamicCommands.Where(c => c.Command== DynamicCommands.CmdDeleteOcc).
                                                                Select(c => c.Item).OfType<BaseOccurrence>()).ToLookup(bo => (object)bo);
       // Any non-delete command aimed at an object that is being deleted anyway is dropped. Running
       // it would touch an occurrence that is already removed.
       finalDynamicCommands.RemoveAll(
-          c => c.Command != DynamicCommands.CmdDeleteGraph && occs2del.Contains(c.Item));
+          c => c.Command != DynamicCommands.CmdDeleteOcc && occs2del.Contains(c.Item));
 
       finalDynamicCommands =
         CmdOccMultiCmdHandler.SortDynCommands(finalDynamicCommands);
@@ -475,7 +475,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc {
 
       if (c1.Data != null && c2.Data != null) {
         switch (c1.Command) {
-          case DynamicCommands.CmdDeleteGraph:
+          case DynamicCommands.CmdDeleteOcc:
             // Delete items carry a bool payload here, and this cast throws if they carry anything
             // else.
             return (bool) c1.Data == (bool) c2.Data;

@@ -219,7 +219,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			{
 				case 1:
 					_kp1 = new R2DKeyPoint(lp);
-					_hline = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Solid, FlexColor.Gray40, false);
+					_hline = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Dashes, FlexColor.Gray40, false);
 					_hline.MortifyRenderable();
 					_ConstructNode.BeginEdit();
 					_ConstructNode.Add(_kp1);

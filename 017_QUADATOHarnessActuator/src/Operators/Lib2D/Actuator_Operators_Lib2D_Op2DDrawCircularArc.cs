@@ -131,7 +131,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			{
 				case 1:
 					_kpcenter = new R2DKeyPoint(lp);
-					_hline1 = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Solid, FlexColor.Gray40, false);
+					_hline1 = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Dashes, FlexColor.Gray40, false);
 					_hline1.MortifyRenderable();
 					_ConstructNode.BeginEdit();
 					_ConstructNode.Add(_kpcenter);
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 					break;
 				case 2:
 					_kp = new R2DKeyPoint(lp);
-					_hline2 = new R2DLine(_kpcenter.Center, lp, CONSTRUCT_WIDTH, LPattern.Solid, FlexColor.Gray40, false);
+					_hline2 = new R2DLine(_kpcenter.Center, lp, CONSTRUCT_WIDTH, LPattern.Dashes, FlexColor.Gray40, false);
 					_hline2.MortifyRenderable();
 					float ag = Math2D.GetAngleFromXAxis(_kpcenter.Center, lp);
 					_fixangle = ag;
@@ -346,7 +346,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 			{
 				case 1:
 					_kp1 = new R2DKeyPoint(lp);
-					_hline = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Solid, FlexColor.Gray40, false);
+					_hline = new R2DLine(lp, lp, CONSTRUCT_WIDTH, LPattern.Dashes, FlexColor.Gray40, false);
 					_hline.MortifyRenderable();
 					_ConstructNode.BeginEdit();
 					_ConstructNode.Add(_kp1);

@@ -166,7 +166,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 					// All four corners start at the click point, and mouse moves then stretch
 					// them.
 					_kp = new R2DKeyPoint(lp, null);
-                    _hrect = new R2DRectangle(lp, lp, lp, lp, CONSTRUCT_WIDTH, LPattern.Solid, FlexColor.Gray40, false);
+                    _hrect = new R2DRectangle(lp, lp, lp, lp, CONSTRUCT_WIDTH, LPattern.Dashes, FlexColor.Gray40, false);
 
                     _ConstructNode.BeginEdit();
                     _ConstructNode.Add(_kp);

@@ -322,7 +322,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
         {
             var occ  = _drawing.GetOccurrencesByRndrs(rndList);
 
-            var frm = _View.UserControlFactory_Create<IfrmSelectEntity<BaseOccurrence>>(UIObject.frm_Library_SelectRenderable, _drawing, occ, new Func<BaseOccurrence, bool>(_drawing.SelectSet.CanSelect));
+            var frm = _View.UserControlFactory_Create<IfrmSelectEntity<BaseOccurrence>>(UIObject.frm_Studio_SelectOccurrence, _drawing, occ, new Func<BaseOccurrence, bool>(_drawing.SelectSet.CanSelect));
             if (frm != null)
             {
                 if (!append)

@@ -89,7 +89,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // "Properties" so the drawing refreshes. Unlike the other setters, this change
                     // goes through no storage command.
                     Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(
-                        Core.Events.NamedEvents.Occ_Changed,
+                        Core.Events.NamedEvents.PropGrid_Update,
                         null,
                         new object[] { hpdBaseOccurrence?.ParentOrganizer, "Properties" });
 

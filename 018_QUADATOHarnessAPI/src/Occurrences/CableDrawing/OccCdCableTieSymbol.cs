@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // it, and an empty value removes all of them. No undo command is recorded
                     // here; only the change event is raised.
                     hpdObject.Properties = userProps;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, hpdObject?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdObject);
                 }

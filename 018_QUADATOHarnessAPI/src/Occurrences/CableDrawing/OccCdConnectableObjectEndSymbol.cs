@@ -69,7 +69,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
 
 					// Raised on the parent organizer with the name "Properties" so listeners
 					// refresh after the list swap.
-					Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null,
+					Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
 						new object[] { modifiedItem?.ParentOrganizer, "Properties" });
 
 					HpdAccessEnd(hpdObject);

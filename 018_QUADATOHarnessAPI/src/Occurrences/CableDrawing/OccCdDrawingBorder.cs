@@ -171,7 +171,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 
                     // The change is announced on the parent organizer with the property name
                     // "Properties", not through an undoable command like the other setters.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
 
                     HpdAccessEnd(hpdObject);
                 }

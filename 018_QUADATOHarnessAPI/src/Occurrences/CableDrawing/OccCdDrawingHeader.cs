@@ -114,7 +114,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The change event is raised by hand with the parent organizer and the
                     // "Properties" name, because this assignment does not go through the undo
                     // storage command used by the other setters.
-                    HarnessCommon.Singleton<CoreEvents.EventProvider>.Instance.Invoke(CoreEvents.NamedEvents.Occ_Changed, null, new object[] { hpdOccBase?.ParentOrganizer, "Properties" });
+                    HarnessCommon.Singleton<CoreEvents.EventProvider>.Instance.Invoke(CoreEvents.NamedEvents.PropGrid_Update, null, new object[] { hpdOccBase?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdOcc);
                 }
                 catch (Exception e)

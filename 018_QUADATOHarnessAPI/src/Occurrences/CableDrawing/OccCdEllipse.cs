@@ -93,7 +93,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdObject.Properties = userProps;
                     // The change event is raised directly and no undo command is recorded, unlike
                     // the single-value setters below.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, hpdObject?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdObject);
                 }

@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
           target.Properties = list;
           // Raises the property-changed event with the parent organizer so listeners refresh after
           // the replacement.
-          QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.Occ_Changed, null, new object[] { target?.ParentOrganizer, "Properties" });
+          QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, new object[] { target?.ParentOrganizer, "Properties" });
           HpdAccessEnd(target);
         }
         catch (Exception ex)

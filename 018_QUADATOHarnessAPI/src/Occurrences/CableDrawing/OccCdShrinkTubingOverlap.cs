@@ -108,7 +108,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdObject.Properties = propertyList;
                     // Listeners get the parent organizer and the "Properties" name. This fires
                     // only after the new list is assigned, so handlers see the updated state.
-                    Singleton<global::QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(global::QUADATO.Harness.Core.Events.NamedEvents.Occ_Changed, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
+                    Singleton<global::QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(global::QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, "Properties" });
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                // Listeners are told that the parent organizer's "Properties" changed. This is the
                // only notice sent for this write; no undoable edit is recorded here, unlike the
                // other setters.
-               QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.Occ_Changed, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
+               QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
                HpdAccessEnd(hpdObject);
             }
             catch (System.Exception ex)

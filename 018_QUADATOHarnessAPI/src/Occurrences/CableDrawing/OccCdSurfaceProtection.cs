@@ -53,7 +53,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                occurrence.Properties = propertyList;
                // Only a change notice is raised for the organizer; no undoable edit is recorded
                // for this write.
-               QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.Occ_Changed, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
+               QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update, null, new object[] { occurrence?.ParentOrganizer, "Properties" });
                HpdAccessEnd(hpdObject);
             }
             catch (System.Exception ex)

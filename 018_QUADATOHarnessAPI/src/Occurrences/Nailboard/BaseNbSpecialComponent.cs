@@ -180,7 +180,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // from the value is removed.
                     occ.Properties = newValue;
                     // The change event is raised on the parent organizer, not on this occurrence.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, occ.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, occ.ParentOrganizer, "Properties");
                     HpdAccessEnd(occ);
                 }
                 catch (Exception ex)

@@ -70,7 +70,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdOccBase.Properties = hpdPropList;
                     // The change event is raised by hand here because this assignment bypasses the
                     // undo storage command.
-                    HarnessCommon.Singleton<CoreEvents.EventProvider>.Instance.Invoke(CoreEvents.NamedEvents.Occ_Changed, null, new object[] { hpdOccBase?.ParentOrganizer, "Properties" });
+                    HarnessCommon.Singleton<CoreEvents.EventProvider>.Instance.Invoke(CoreEvents.NamedEvents.PropGrid_Update, null, new object[] { hpdOccBase?.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdOcc);
                 }
                 catch (Exception e)

@@ -153,7 +153,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The setter raises the change event itself, with the parent organizer,
                     // instead of recording a storage command. No undo step is recorded for this
                     // replacement.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, new object[]
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
                     {
                         hpdOcc?.ParentOrganizer,
                         "Properties"

@@ -128,7 +128,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = property_PTL;
                     // The owning organizer is told that Properties changed. This setter records no
                     // undo command.
-                    Singleton<Core.Events.EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
+                    Singleton<Core.Events.EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

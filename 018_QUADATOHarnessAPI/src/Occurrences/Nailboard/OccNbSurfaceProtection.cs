@@ -69,7 +69,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     hpdObject.Properties = property_PTL;
                     // The organizer is told through the PropertyChanged event so that listeners
                     // refresh. No undo command is recorded here.
-                    Singleton<Core.Events.EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
+                    Singleton<Core.Events.EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
                     HpdAccessEnd(hpdObject);
                 }
 

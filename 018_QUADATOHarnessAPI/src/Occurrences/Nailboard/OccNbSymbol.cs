@@ -134,7 +134,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     symbol.Properties = propertyList;
                     // The PropertyChanged event is raised with the parent organizer and the name
                     // "Properties" so listeners learn that the property set was replaced.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, new object[] { symbol?.ParentOrganizer, nameof(symbol.Properties) });
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { symbol?.ParentOrganizer, nameof(symbol.Properties) });
                     HpdAccessEnd(symbol);
                 }
                 catch (Exception ex)

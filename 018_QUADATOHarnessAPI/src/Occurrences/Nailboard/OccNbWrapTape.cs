@@ -97,7 +97,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // Listeners are told of the change only after the new list has been assigned
                     // to the occurrence.
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Occ_Changed, null, hpdOcc?.ParentOrganizer, "Properties");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOcc?.ParentOrganizer, "Properties");
 
                     HpdAccessEnd(hpdOcc);
                 }

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 // Data is disposed only when it was fully loaded; the ID is still copied for any
                 // non-null object, whatever its reader status.
-                if (hpdObject.ReaderStatus == DataReaderStatus.Full)
+                if (hpdObject.ReaderStatus == DataReaderStatus.DataLoaded)
                 {
                      hpdObject.DisposeData();
                 }

@@ -23,9 +23,9 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport {
 
         public string GetMappedFileName(WCRProjectConfig prjConfig) {
             var dummyRep = new ProjectCore.Report.BaseReportEntry();
-            dummyRep.Properties.Add("Variant", new Core.Props.Property(Common.UNIT_CLASS.COUNT, new Core.Props.ValueHolder(prjConfig.Variant)));
-            dummyRep.Properties.Add("Project", new Core.Props.Property(Common.UNIT_CLASS.COUNT, new Core.Props.ValueHolder(prjConfig.Project)));
-            dummyRep.Properties.Add("Document", new Core.Props.Property(Common.UNIT_CLASS.COUNT, new Core.Props.ValueHolder(prjConfig.Name)));
+            dummyRep.Properties.Add("Variant", new Core.Props.Property(Common.UNIT_CLASS.STRING, new Core.Props.ValueHolder(prjConfig.Variant)));
+            dummyRep.Properties.Add("Project", new Core.Props.Property(Common.UNIT_CLASS.STRING, new Core.Props.ValueHolder(prjConfig.Project)));
+            dummyRep.Properties.Add("Document", new Core.Props.Property(Common.UNIT_CLASS.STRING, new Core.Props.ValueHolder(prjConfig.Name)));
             // Throws if FileNameProps was never set, as with the parameterless constructor.
             return FileNameProps.GetValue(dummyRep);
         }

@@ -66,9 +66,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// <returns>true if replacement allowed</returns>
         public override bool IsReplaceble(BaseOccurrence oldOccurrence, GUIDVer newPart)
         {
-            // Any control point occurrence passes, and newPart is ignored. Library choice is
-            // limited only by the PLUGGABLE_CP category.
-            if (oldOccurrence.Type == OCC_TYPE.wMIDDLE_POINT)
+            // A tie passes (the first commit's CONTROL_POINT: the factories give this command the
+            // ties, OccTie), and newPart is ignored. Library choice is limited only by the Tie category.
+            if (oldOccurrence.Type == OCC_TYPE.wTIE)
             {
                 return true;
             }

@@ -83,14 +83,14 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
         }
 
         /// <summary>
-        /// Mandatory properties are read from Properties with no units. All others are read from
+        /// Common (mandatory) properties are read from Properties with no units. All others are read from
         /// UserDefinedProperties. A missing entry gives null, and the caller uses that null to
         /// leave the property out.
         /// </summary>
         public string GetEpisPropertyValue(IEpisBOMProperty property)
         {
             Property value2;
-            if (property.PropertyTypeParsed == EpisBOMPropertyType.Mandatory)
+            if (property.PropertyTypeParsed == EpisBOMPropertyType.Common)
             {
                 if (Properties.TryGetValue(property.QuadatoPropertyDescriptor, out Property value) && value != null)
                 {

@@ -21,7 +21,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.StructuredBOM.Epis
 		{
 			// A base property is used only when the part carries that descriptor with a non-null
 			// value; otherwise null is returned.
-			if (property.PropertyTypeParsed == Common.Interfaces.EpisBOMPropertyType.BaseProp)
+			if (property.PropertyTypeParsed == Common.Interfaces.EpisBOMPropertyType.Common)
 			{
 				if (part.Properties.TryGetValue(property.QuadatoPropertyDescriptor, out Property prop) && prop != null)
 				{
