@@ -163,7 +163,8 @@ namespace QUADATO.Harness.Graphics
         {
             var loader = new SceneLoaderFlex(reader, name, readOnly) { ForceRenumber = renumber };
             loader.LoadData(SerializerLifetime.Normal, readOnly, RootNode?.LoadingContext);
-            loader.AddToScene(RootRenderable, out _);
+            foreach (var n in loader.Nodes)
+                RootNode?.Add(n);
             renumbered = new Dictionary<string, string>(loader.RndRenumberDict);
             ReadCustomSettings(reader.ReadChunk(name + "_CS"));
         }

@@ -3,7 +3,6 @@
 // project's data folder or a container); the pool (LibPoolBase) looks its materials and patterns up by
 // GUIDVer, which the provider keys by Guid: these two lookups bridge that.
 using System;
-using System.Linq;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.StdProviders;
@@ -13,9 +12,9 @@ namespace QUADATO.Harness.ProjectCore
     internal static class ProjectLibPartsCacheExtensions
     {
         public static Material GetMaterial(this ProjectLibPartsCacheProviderBase cache, GUIDVer gv) =>
-            Guid.TryParse(gv.GUID, out Guid id) ? cache.GetAllMaterials().FirstOrDefault(m => m.Id == id && m.Version == gv.Version) : null;
+            Guid.TryParse(gv.GUID, out Guid id) && cache.GetMaterial(id) is Material m && m.Version == gv.Version ? m : null;
 
         public static Pattern GetPattern(this ProjectLibPartsCacheProviderBase cache, GUIDVer gv) =>
-            Guid.TryParse(gv.GUID, out Guid id) ? cache.GetAllPatterns().FirstOrDefault(p => p.Id == id && p.Version == gv.Version) : null;
+            Guid.TryParse(gv.GUID, out Guid id) && cache.GetPattern(id) is Pattern p && p.Version == gv.Version ? p : null;
     }
 }

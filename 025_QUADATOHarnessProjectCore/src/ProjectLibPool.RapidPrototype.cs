@@ -47,8 +47,8 @@ namespace QUADATO.Harness.ProjectCore
             }
             entity.PinCount.ValueHolder.NumVal = def.PinCount.ValueHolder.NumVal;
             // The super pin's id is the id of its renderable in the part's model (renderable ids are
-            // GUIDs in their standard text form), by which the placed super pin finds its graphics.
-            entity.Superpin = new SuperPinInfo(System.Guid.NewGuid().ToString(), def.PinNamePrefix) { Flat = def.Flat };
+            // GUIDs in the N form, as the loader gives them), by which the placed super pin finds its graphics.
+            entity.Superpin = new SuperPinInfo(GuidUtils.GenerateGUID(), def.PinNamePrefix) { Flat = def.Flat };
             entity.Superpin.Pins.Add(new PinInfo(GuidUtils.GenerateGUID(), def.PinNamePrefix, false, false, false, 0f, "",
                 def.ColorPin, 0f, (float)def.SizePin.ValueHolder.NumVal, entity.PinType));
 

@@ -173,6 +173,7 @@ namespace QUADATO.Harness.Common.Actions
 
         public ActionListProvider()
         {
+            Actions = new ActionList(this);
         }
 
         public ActionListProvider(IContainer container) : this()
@@ -183,7 +184,21 @@ namespace QUADATO.Harness.Common.Actions
             }
         }
 
-        public List<Action> Actions { get; } = new List<Action>();
+        public ActionList Actions { get; }
+
+        /// <summary>The list's actions: one added belongs to the list at once, as the designer's are after EndInit.</summary>
+        public class ActionList : List<Action>
+        {
+            private readonly ActionListProvider _owner;
+
+            public ActionList(ActionListProvider owner) { _owner = owner; }
+
+            public new void Add(Action action)
+            {
+                base.Add(action);
+                action.Provider = _owner;
+            }
+        }
 
         public Control Parent { get; set; }
 

@@ -103,8 +103,10 @@ namespace QUADATO.Harness.Common
     /// </summary>
     public enum UNIT
     {
-        /// <summary>Callers also spell it: U_NOUNIT, DEFAULT, None, UNDEFINED_UNIT, undefined.</summary>
+        /// <summary>Callers also spell it: U_NOUNIT, None, UNDEFINED_UNIT, undefined.</summary>
         NONE = 0,
+        /// <summary>The unit class's default unit: its base unit 1 (a value given in the class's base unit).</summary>
+        DEFAULT = 1,
         /// <summary>Callers also spell it: U_ONE.</summary>
         ONE = 1,
         /// <summary>Callers also spell it: Meter, m, Length, M.</summary>

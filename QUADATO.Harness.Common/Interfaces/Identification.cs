@@ -82,8 +82,11 @@ namespace QUADATO.Harness.Common.Interfaces
         CheckOutProjectLocalOnly,
         /// <summary>Callers also spell it: UndoCheckout, FILECHECKOUTUNDO.</summary>
         UndoCheckOutProject,
-        /// <summary>Callers also spell it: ExportDocuments, ExportDocumentsCommand, EXPORTDOCUMENTS.</summary>
-        ExportDocument,
+        /// <summary>Callers also spell it: ExportDocument, ExportDocumentsCommand, EXPORTDOCUMENTS. The configuration
+        /// names its menu item and export action "ExportDocuments" and HpDConfig matches them by this name.</summary>
+        ExportDocuments,
+        /// <summary>Goes when 020 (EpisCommandEnumParser, JsonConverter, MessageConverter) names ExportDocuments.</summary>
+        ExportDocument = ExportDocuments,
         /// <summary>Callers also spell it: ExportStructuredBOM, ExpStructuredBom, EXPORTSTRUCTUREDBOM.</summary>
         ExportBom,
         /// <summary>Callers also spell it: PROJECTHEADERPDMTOHPD, QuickRefreshProjectHeader.</summary>

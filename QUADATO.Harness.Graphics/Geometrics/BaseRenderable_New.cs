@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         {
             Node = SceneNode.CreateNewNode(GetType().Name, context);
             Node.Renderable = this;
-            ID = Node.ID.ToString();
+            ID = Node.ID.ToString("N");
         }
 
         public SceneNode Node { get; private set; }
@@ -59,7 +59,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             Node.Renderable = null;
             Node = node;
             node.Renderable = this;
-            ID = node.ID.ToString();
+            ID = node.ID.ToString("N");
         }
 
         public string ID { get; private set; }
@@ -70,7 +70,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             if (newId == null)
             {
                 g = Guid.NewGuid();
-                newId = g.ToString();
+                newId = g.ToString("N");
             }
             else if (!Guid.TryParse(newId, out g))
                 g = Guid.Empty;
@@ -200,7 +200,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             var c = (BaseRenderable_New)MemberwiseClone();
             c.Node = Node.Copy();
             c.Node.Renderable = c;
-            c.ID = c.Node.ID.ToString();
+            c.ID = c.Node.ID.ToString("N");
             c.Parent = null;
             c.IsSelected = false;
             c._editDepth = 0;
@@ -254,7 +254,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
 
         public IRenderable Parent { get; private set; }
 
-        public IEnumerable<IRenderable> Children => _children;
+        /// <summary>
+        /// The children as they are now (a copy): the program moves a loaded root's children into a view's scene
+        /// while it walks them (019 BaseStudioControl.AddToScene, 025 FlexBaseDesigner.InitOffscreenGfxAndScene).
+        /// </summary>
+        public IEnumerable<IRenderable> Children => _children.ToArray();
 
         public int ChildCount => _children.Count;
 

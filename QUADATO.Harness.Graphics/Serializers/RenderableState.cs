@@ -155,7 +155,7 @@ namespace QUADATO.Harness.Graphics.Serializers
             var r = Create(n.StoredRenderableType) ?? new BaseRenderable_NI();
             var node = r.Node;
             node.LoadingContext = context ?? n.LoadingContext;
-            r.CreateNewID(true, false, n.ID.ToString());
+            r.CreateNewID(true, false, n.ID.ToString("N"));
             node.Name = n.Name;
             node.RenderableType = n.RenderableType;
             node.Flags = n.Flags;

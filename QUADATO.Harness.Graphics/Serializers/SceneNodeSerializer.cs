@@ -122,7 +122,15 @@ namespace QUADATO.Harness.Graphics.Serializers
             return data == null ? null : QUADATO.Harness.Core.Serialization.Managers.FileManager.DeserializeObject(data);
         }
 
-        public void SerializeWithStyles(SceneNode root, bool fullSave, bool changeSaveFlag) => Write(new[] { root }, changeSaveFlag);
+        /// <summary>
+        /// Writes a document's scene: the nodes below its root (the root is the view's own node) and the
+        /// "NEW_SER_FLAG" chunk by which the document reads them back in this format.
+        /// </summary>
+        public void SerializeWithStyles(SceneNode root, bool fullSave, bool changeSaveFlag)
+        {
+            Write(root.SubNodes.ToList(), changeSaveFlag);
+            _store.Write("NEW_SER_FLAG", Encoding.ASCII.GetBytes(ControlSceneManager.NEW_SER_FLAG_BIN));
+        }
 
         public void SerializeSharedGeometries(IEnumerable<SceneNode> nodes, bool fullSave, bool changeSaveFlag)
         {

@@ -117,7 +117,7 @@ namespace QUADATO.Harness.Graphics.Serializers
                     continue;
                 var old = n.ID;
                 n.ID = Guid.NewGuid();
-                RndRenumberDict[old.ToString()] = n.ID.ToString();
+                RndRenumberDict[old.ToString("N")] = n.ID.ToString("N");
                 if (context != null)
                 {
                     context.NodeCache.Remove(old);
@@ -128,7 +128,8 @@ namespace QUADATO.Harness.Graphics.Serializers
         }
 
         /// <summary>
-        /// Hangs the loaded nodes under the scene node of <paramref name="root"/>.
+        /// Hangs the loaded nodes under <paramref name="root"/> as renderables (built from their stored
+        /// state and filed by id, so a document's occurrences find them).
         /// <paramref name="styleOverridden"/> tells whether a loaded root brought its own style.
         /// </summary>
         public void AddToScene(IRenderable root, out bool styleOverridden)
@@ -136,7 +137,7 @@ namespace QUADATO.Harness.Graphics.Serializers
             styleOverridden = Nodes.Any(n => n.Style != null);
             if (root is BaseRenderable_New b)
                 foreach (var n in Nodes)
-                    b.Node.Add(n);
+                    b.Add(RenderableState.Build(n, Context, true));
         }
 
         /// <summary>Hangs the loaded nodes into the scene of <paramref name="view"/> below <paramref name="root"/>.</summary>

@@ -13,6 +13,8 @@ namespace IxreVio.BusinnesLogic.Tests
             {
                 var path = MacroTests.WriteMacro(link.Folder, "Motor.ema");
                 var display = DisplayMacroDataFactory.Build(path, DisplayMacrodDataProviderFactory.Build(link.Service, path));
+                Assert.Equal(DisplayMacroData.MacroType.WindowMacro, display.Type);
+                Assert.Equal(new[] { "A", "B" }, display.GetVariantsAsShortNames("Multi-line <2>"));
                 display.SelectFirstRtAndFirstVaraint();
                 var workbook = Typicals.MotorWorkbook();
                 var sheet = workbook.ActiveSheet;

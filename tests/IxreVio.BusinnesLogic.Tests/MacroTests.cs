@@ -30,22 +30,6 @@ namespace IxreVio.BusinnesLogic.Tests
         }
 
         [Fact]
-        public void MacroStructureComesFromThePlatformWithLocalizedChoices()
-        {
-            using (var link = new PlatformLink())
-            {
-                var path = WriteMacro(link.Folder, "Motor.ema");
-
-                var provider = DisplayMacrodDataProviderFactory.Build(link.Service, path);
-                var display = DisplayMacroDataFactory.Build(path, provider);
-
-                Assert.Equal(DisplayMacroData.MacroType.WindowMacro, display.Type);
-                Assert.Equal(new[] { "Multi-line <2>" }, display.GetRepresentationTypesDisplayNames());
-                Assert.Equal(new[] { "A", "B" }, display.GetVariantsAsShortNames("Multi-line <2>"));
-            }
-        }
-
-        [Fact]
         public void AMissingMacroFileIsReported()
         {
             using (var link = new PlatformLink())

@@ -1,3 +1,5 @@
+using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using IxreVio.BusinnesLogic.FileDialogs;
@@ -8,17 +10,30 @@ namespace IxreVio.BusinnesLogic.Tests
 {
     public class DialogTests
     {
+        /// <summary>Whether the wait form is open (or closed) within ten seconds.</summary>
+        private static bool WaitFormOpenBecomes(bool open)
+        {
+            var watch = Stopwatch.StartNew();
+            while (Application.OpenForms.Cast().Any(f => f is WaitForm) != open)
+            {
+                if (watch.ElapsedMilliseconds > 10000)
+                {
+                    return false;
+                }
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
         [Fact]
         public void WaitDialogOpensAndClosesWhenFinished()
         {
             var dialog = new WaitDialog();
             dialog.Display("Working");
-            Thread.Sleep(1000);
-            Assert.Contains(Application.OpenForms.Cast(), f => f is WaitForm);
+            Assert.True(WaitFormOpenBecomes(true));
 
             dialog.FinishedProcessing = true;
-            Thread.Sleep(1000);
-            Assert.DoesNotContain(Application.OpenForms.Cast(), f => f is WaitForm);
+            Assert.True(WaitFormOpenBecomes(false));
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Reflection;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Plugins.Attributes;
 using QUADATO.Harness.API.Plugins.Enums;
+using QUADATO.Harness.Core.Utils;
 using Xunit;
 
 namespace QUADATO.Harness.API.Tests
@@ -50,6 +51,14 @@ namespace QUADATO.Harness.API.Tests
                 .Invoke(api, new object[] { AppDomain.CurrentDomain.BaseDirectory, ApiCaller.HarnessProD, null });
             Assert.Equal(HpdApi.ApiState.Initialized, api.Status);
             return api;
+        }
+
+        /// <summary>The process's own API, started by the program after its start-up (reflection, settings).</summary>
+        internal static HpdApi ProgramApi()
+        {
+            AppInitialization.InitializeReflection();
+            AppInitialization.InitializeSettings();
+            return StartedByTheProgram(HpdApi.GetInstance());
         }
 
         internal static string NewDirectory()

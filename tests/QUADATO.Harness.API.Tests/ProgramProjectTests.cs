@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Studio;
 using QUADATO.Harness.Studio.Forms;
@@ -21,9 +20,7 @@ namespace QUADATO.Harness.API.Tests
         [Fact]
         public void ProjectAndDocumentOpenedSavedAndClosedThroughTheApiInTheProgram()
         {
-            AppInitialization.InitializeReflection();
-            AppInitialization.InitializeSettings();
-            HpdApi api = HpdApiInitTests.StartedByTheProgram(HpdApi.GetInstance());
+            HpdApi api = HpdApiInitTests.ProgramApi();
             string path = api.CreateProject("Harness2", HpdApiInitTests.NewDirectory());
             using (var app = new StudioApp(null, null))
             {

@@ -42,6 +42,8 @@ namespace QUADATO.Harness.Actuator.Tests
                 invoker.ExecuteCommand(new CmdD3DSplitBundleDynamic(h.Designer, middle, bundle));
                 var halves = h.Designer.GetOrganizerOccurrences().OfType<OccBundle>().ToList();
                 Assert.Equal(2, halves.Count);
+                // Each half keeps only its own points: its end and the shared split point.
+                Assert.All(halves, half => Assert.Equal(2, h.Designer.GetSlavedOccsIs<OccControlPoint, OccControlPoint>(half).Count()));
 
                 // The halves merged again at their shared point: one new bundle along the whole path.
                 var shared = h.Designer.GetSlavedOccsIs<OccSharedPoint, OccSharedPoint>(halves[0]).Single();

@@ -13,6 +13,7 @@ using QUADATO.Harness.ProjectCore.Organization;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
 
@@ -38,6 +39,12 @@ namespace QUADATO.Harness.Actuator.Tests
             // Opened into its 2D view as the program opens a document before editing it.
             cableDrawing.CurrentView = view;
             Assert.True(cableDrawing.Read(DataReaderRequest.Full));
+            // As the document's control does on opening: the read graphics go into the view's scene and the
+            // drawing's layers order them through the view (as the API's Drawing2D.Open sets it).
+            foreach (var rnd in cableDrawing.RenderableRoot.Children.ToList()) view.Scene.Add(rnd);
+            cableDrawing.RenderableRoot = null;
+            cableDrawing.AfterAddToGraphicControl();
+            cableDrawing.LayerMan.ZOrderMan = ((IGraphicsControl2D)view).ZOrderMng;
             cableDrawing.IsOpened = true;
             return cableDrawing;
         }
@@ -78,6 +85,25 @@ namespace QUADATO.Harness.Actuator.Tests
                 cmd.Finish();
                 invoker.Undo();
                 Assert.Equal(before, rendered.Translation.ToPoint3());
+            }
+        }
+
+        [Fact]
+        public void WireRunTableIsPlacedAtAWirePointAndListsTheWire()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cableDrawing = OpenCableDrawing(h, CableUnit(h, h.X1, h.X2, h.Wire));
+                var point = cableDrawing.GetOrganizerOccurrences().OfType<OccCWire>().Single().GetPathControlPoints()[0];
+                var cmd = new CmdC2DPlaceControlPathTableDynamic(cableDrawing, point, new Point3(0.1f, 0.2f, 0f));
+
+                new CommandInvoker().ExecuteCommand(cmd);
+
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, cmd.Status);
+                var table = Assert.Single(cableDrawing.GetOrganizerOccurrences().OfType<OccNControlPathTable>());
+                Assert.Contains(h.Wire.Name, table.GetTableContent().Cast<string>());
+                // The table is one of the point's linked entities, which the layout keeps beside the point.
+                Assert.Equal(table, Assert.Single(point.LinkedEntities));
             }
         }
     }

@@ -1,4 +1,9 @@
 using System.IO;
+using System.Linq;
+using QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities;
+using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Tests;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Lampy;
@@ -11,7 +16,8 @@ using Xunit;
 
 namespace QUADATO.Harness.Actuator.Tests
 {
-    /// <summary>Cut and copy of drawing objects to the clipboard through the command invoker.</summary>
+    /// <summary>Cut, copy and paste through the command invoker.</summary>
+    [Collection("FlexProject")]
     public class CutCopyCommandTests
     {
         [Fact]
@@ -56,6 +62,35 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(CommandStatus.UNDONE, cmd.Status);
                 Assert.Contains(line, view.Scene.Children);
                 Assert.Equal(FlexClipboard.LibraryFileName, FlexClipboard.GetCompatibleFilePath(FlexClipboard.Type.SelectedStructure));
+            }
+        }
+
+        [Fact]
+        public void CopiedConnectorIsPastedIntoTheDesignerAndGoesOnUndo()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                // As the designer screen leaves it after opening (AddToScene: the graphics are in the view); the
+                // view takes and gives the clipboard kind of the program's 3D designer control.
+                h.Designer.RenderableRoot = null;
+                var view = (GraphicsControl_New)h.Designer.CurrentView;
+                view.SupportedClipBoardTypeIn = view.SupportedClipBoardTypeOut = FlexClipboard.Type.SelectedStructure;
+                var invoker = new CommandInvoker();
+                // The designer's Copy and Paste actions (CmdD3DBasic.acCopy_Execute, acPaste_Execute).
+                invoker.ExecuteCommand(new CmdD3DComplexEntityCopy(h.Designer, new BaseOccurrence[] { h.X1 }));
+                var paste = new CmdD3DComplexEntityPaste(h.Designer);
+                invoker.ExecuteCommand(paste);
+
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, paste.Status);
+                var copy = Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<OccConnector>().Except(new[] { h.X1, h.X2 }));
+                var node = ((BaseRenderable_New)copy.GetRenderable()).Node;
+                Assert.Same(((BaseRenderable_New)view.Scene).Node, node.Parent);
+                Assert.NotSame(h.X1.GetRenderable(), copy.GetRenderable());
+
+                invoker.Undo();
+                Assert.DoesNotContain(copy, h.Designer.GetOrganizerOccurrences());
+                Assert.Null(node.Parent);
             }
         }
     }

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
-        public void DeletedConnectorComesBackOnUndo()
+        public void DeletedConnectorTakesItsPinsAndComesBackWithThemOnUndo()
         {
             // Behind the licence check (the stand-in refuses): the work behind it runs directly.
             Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
@@ -45,17 +45,22 @@ namespace QUADATO.Harness.Actuator.Tests
             rc.SetupConnector(sorted);
             rc.EndUpdate();
             var connector = (OccConnector)sorted.Occurrence;
-            Assert.Contains(connector, designer.GetOrganizerOccurrences());
+            // The connector with its super pin and virtual pins: the delete takes all of them.
+            var occs = sorted.AllOccurrences.ToList();
+            Assert.Contains(connector.SuperPins[0], occs);
+            Assert.NotEmpty(occs.OfType<OccVirtualPin>());
+            Assert.Subset(designer.GetOrganizerOccurrences().ToHashSet(), occs.ToHashSet());
             var invoker = new CommandInvoker();
 
-            invoker.ExecuteCommand(new CmdDeleteOcc(designer, connector));
-            Assert.DoesNotContain(connector, designer.GetOrganizerOccurrences());
+            // As the designer's Delete action does it (CmdD3DBasic.actDelete_Execute).
+            invoker.ExecuteCommand(new CmdDeleteOcc(designer, designer.CurrentView, CmdDeleteOcc.FilterOccBeforeDelete(designer, new[] { connector })));
+            Assert.Empty(designer.GetOrganizerOccurrences().Intersect(occs));
 
             invoker.Undo();
-            Assert.Contains(connector, designer.GetOrganizerOccurrences());
+            Assert.Subset(designer.GetOrganizerOccurrences().ToHashSet(), occs.ToHashSet());
 
             invoker.Redo();
-            Assert.DoesNotContain(connector, designer.GetOrganizerOccurrences());
+            Assert.Empty(designer.GetOrganizerOccurrences().Intersect(occs));
         }
     }
 }

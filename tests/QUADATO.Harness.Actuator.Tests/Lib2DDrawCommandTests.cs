@@ -1,5 +1,16 @@
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.Lib2D;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.IoC;
+using QUADATO.Harness.Graphics;
+using QUADATO.Harness.Graphics.Geometrics;
+using QUADATO.Harness.Graphics.Geometrics.Geometries.Flat;
+using QUADATO.Harness.Graphics.GraphicsControls;
+using QUADATO.Harness.Graphics.Interfaces;
+using QUADATO.Harness.Graphics.Serializers;
+using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Graphics.NonInclude;
@@ -33,6 +44,48 @@ namespace QUADATO.Harness.Actuator.Tests
                 invoker.Redo();
                 Assert.Contains(line, view.Scene.Children);
             }
+        }
+        [Fact]
+        public void SymbolImportedIntoThePartIsPlacedAtTypedCoordinatesAndUndone()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            SimpleIoCContainer.TryRegisterType(typeof(SymbolExporter));
+            SimpleIoCContainer.TryRegisterType(typeof(SymbolImporter));
+            var drawing = new BaseRenderable_NI();
+            var node = new SceneNode("s", null);
+            node.Geometries.Add(new LineFlatGeometryZoomable { Start = Point3.Zero, End = new Point3(2, 3, 0) });
+            drawing.Node.Add(node);
+            string file = Path.Combine(Path.GetTempPath(), "QHSym_" + System.Guid.NewGuid().ToString("N") + ".dxf");
+            SimpleIoCContainer.GetInstance<IExportSymbol>().Export(drawing, file, SymbolOutputFormat.DXF, false, false, FlexColor.Invalid, false);
+            // The user picks the file in the command's open dialog (its file-name box, then Open).
+            System.EventHandler pick = (s, e) =>
+            {
+                var dlg = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Modal);
+                if (dlg == null) return;
+                dlg.Controls.OfType<ComboBox>().ElementAt(1).Text = file;
+                dlg.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            };
+            Application.Idle += pick;
+            // The library part's 2D view as the program makes it (through the graphics plug-in).
+            using (var view = (GraphicsControl_New)Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_WIRE_COLOR))
+            {
+                var invoker = new CommandInvoker();
+                var cmd = new Cmd2DImportSymbol(view, view.Scene);
+                invoker.ExecuteCommand(cmd);
+                Application.Idle -= pick;
+                // The position typed in mm and entered.
+                var actions = cmd.ActionProvider.Actions;
+                actions.First(a => a.Name == "XcoordVal").Text = "10";
+                actions.First(a => a.Name == "YcoordVal").Text = "20";
+                actions.Single(a => a.Name == "EnterVals").DoExecute();
+
+                var symbol = Assert.Single(view.Scene.Children.OfType<R2DImportedSymbol>());
+                Assert.Equal(Path.GetFileNameWithoutExtension(file), symbol.Name);
+                Assert.Equal(new Point3(0.01f, 0.02f, 0f), symbol.Translation.ToPoint3());
+                invoker.Undo();
+                Assert.Empty(view.Scene.Children.OfType<R2DImportedSymbol>());
+            }
+            File.Delete(file);
         }
     }
 }

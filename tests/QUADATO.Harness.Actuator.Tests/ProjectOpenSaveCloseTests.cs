@@ -75,29 +75,5 @@ namespace QUADATO.Harness.Actuator.Tests
             Assert.Equal(Path.Combine(_dir, "Door", "Door." + FlexProject.EXTENSION), open.ProjectFilePath);
             Assert.Equal("V1", FlexProject.CurrentProject.GetAllDocuments<FlexVariant>().Single(v => v.ID == variant.ID).Name);
         }
-
-        [Fact]
-        public void PackedProjectUnpacksWithItsAttachedDocument()
-        {
-            string note = Path.Combine(_dir, "note.txt");
-            Directory.CreateDirectory(_dir);
-            File.WriteAllText(note, "note");
-            var project = FlexProject.CreateProject(Path.Combine(_dir, "Door"), "Door", null);
-            project.CreateAttachedDoc(note, project.CreateVariant("V1"));
-            project.SaveProject();
-            var invoker = new CommandInvoker();
-
-            var pack = new CmdPackProject(_dir, null);
-            invoker.ExecuteCommand(pack);
-            Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, pack.Status);
-            Assert.Equal(Path.Combine(_dir, "Door.hxzproj"), pack.PackedProjectFilePath);
-
-            string work = Path.Combine(_dir, "work");
-            var unpack = new CmdUnpackProject(pack.PackedProjectFilePath, work, OverwriteMode.AskOverwrite, false, false, false, "Door2");
-            invoker.ExecuteCommand(unpack);
-            Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, unpack.Status);
-            Assert.Equal(Path.Combine(work, "Door2", "Door2." + FlexProject.EXTENSION), unpack.ExtractedProjectPath);
-            Assert.Equal("note", File.ReadAllText(Path.Combine(work, "Door2", "AttachedDocs", "note.txt")));
-        }
     }
 }

@@ -132,34 +132,6 @@ namespace QUADATO.Harness.Common.Tests
         }
 
         [Fact]
-        public void ObjectGraphWithNestedListsRoundTripsThroughBinFormatter()
-        {
-            var shared = new Wire("W1", 1.25) { Shape = Shape.Flat };
-            var bundle = new Bundle();
-            bundle.Wires.Add(shared);
-            bundle.Wires.Add(new Wire("W2", 0.5));
-            bundle.Groups.Add(new List<Wire> { shared });
-            bundle.Groups.Add(new List<Wire>());
-            bundle.Attributes["pins"] = 12;
-
-            var formatter = new BinFormatter();
-            var stream = new MemoryStream();
-            formatter.Serialize(stream, bundle);
-            stream.Position = 0;
-            var read = (Bundle)formatter.Deserialize(stream);
-
-            Assert.Equal(bundle.Id, read.Id);
-            Assert.Equal(new[] { "W1", "W2" }, read.Wires.ConvertAll(w => w.Name));
-            Assert.Equal(1.25, read.Wires[0].Length);
-            Assert.Equal(Shape.Flat, read.Wires[0].Shape);
-            Assert.Equal(2, read.Groups.Count);
-            Assert.Empty(read.Groups[1]);
-            // The wire stored once and referred to twice reads back as one object.
-            Assert.Same(read.Wires[0], read.Groups[0][0]);
-            Assert.Equal(12, read.Attributes["pins"]);
-        }
-
-        [Fact]
         public void RemovedFieldGoesToItsHandlerAndUnknownFieldIsSkipped()
         {
             // The file written by the old version, read by the new one: the class tag is the same.

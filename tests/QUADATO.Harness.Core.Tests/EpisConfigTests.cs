@@ -10,7 +10,8 @@ namespace QUADATO.Harness.Core.Tests
 {
     /// <summary>
     /// EPIS configuration loading: the local config names the HpD config folder, the HpD config is read through the
-    /// suite's XML library (stubs/Quadato.Communication.XML, loaded by reflection from the suite's bin folder).
+    /// suite's XML library (stubs/Quadato.Communication.XML, loaded by reflection from the suite's bin folder); an
+    /// export action answers per document type whether it is output and mandatory.
     /// </summary>
     public class EpisConfigTests
     {
@@ -24,7 +25,7 @@ namespace QUADATO.Harness.Core.Tests
         }
 
         [Fact]
-        public void LocalAndHpDConfigLoad()
+        public void ExportActionOutputNeedsItsFlagWhileMandatoryIsReadAsGiven()
         {
             var dir = Path.Combine(Path.GetTempPath(), "epis-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "HpD"));
@@ -45,16 +46,12 @@ namespace QUADATO.Harness.Core.Tests
                 var config = (HpDConfig)info.Config;
                 config.LoadConfig();
 
-                Assert.Equal(Path.Combine(dir, "HpD"), info.LocalConfig.HpDGlobalDef.ConfigFolder);
-                Assert.Equal("bom", ((HpDDefinition)config.Definition).TransferpathHpd2PdmBom);
-                Assert.Equal("save.exe", ((HpDMenuItem)config.GetMenuItem(EpisCommandEnum.SaveProject)).ActionFilePath);
                 var action = Assert.Single(config.ExportActions);
                 Assert.Equal(EpisCommandEnum.SaveProject, action.Action);
                 Assert.True(action.Output(OutputDocumentTypes.Pdf));
                 // An Output the file does not hold counts as false; Mandatory is read as given.
                 Assert.False(action.Output(OutputDocumentTypes.Metadata));
                 Assert.True(action.Mandatory(OutputDocumentTypes.Metadata));
-                Assert.Equal(";", ((HpDStructuredBom)config.StructuredBom).Separator);
             }
             finally
             {

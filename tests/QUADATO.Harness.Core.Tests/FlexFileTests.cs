@@ -55,6 +55,7 @@ namespace QUADATO.Harness.Core.Tests
             var root = new FlexTestNode { Name = "root" };
             root.Kids.Add(new FlexTestNode { Name = "a" });
             root.Kids[0].Kids.Add(new FlexTestNode { Name = "a1" });
+            root.Kids.Add(root.Kids[0]); // stored once, referred to twice
             root.Values.Add(new List<int> { 1, 2, 3 });
             byte[] big = Enumerable.Range(0, 5000).Select(i => (byte)i).ToArray();
 
@@ -78,6 +79,7 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal("7", Encoding.UTF8.GetString(reader.ReadChunk("version", true)));
             var read = (FlexTestNode)new BinFormatter().Deserialize(new MemoryStream(reader.ReadChunk("graph")));
             Assert.Equal("a1", read.Kids[0].Kids[0].Name);
+            Assert.Same(read.Kids[0], read.Kids[1]);
             Assert.Equal(3, read.Values[0][2]);
             Assert.Equal(big, reader.ReadChunk("big"));
             reader.Dispose();
@@ -104,15 +106,6 @@ namespace QUADATO.Harness.Core.Tests
             reader.CreateFile(false);
             Assert.Null(reader.ReadChunk("PREVIEW"));
             reader.Dispose();
-        }
-
-        /// <summary>The workdesk settings, with their dimension visibility flags, go through the binary formatter.</summary>
-        [Fact]
-        public void WorkdeskSettingsSerialize()
-        {
-            var settings = new QUADATO.Harness.Core.Settings.WorkdeskSettings();
-            var read = (QUADATO.Harness.Core.Settings.WorkdeskSettings)new BinFormatter().Deserialize(new MemoryStream(Serialize(settings)));
-            Assert.Equal(settings.ShowDimensions.Wires, read.ShowDimensions.Wires);
         }
 
         [Fact]

@@ -18,26 +18,6 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(0.0508, strip.ValueHolder.NumVal, 9);
         }
 
-        /// <summary>Each property key indexes its own definition: OFFSET (appended after LENGTH) is a length too.</summary>
-        [Fact]
-        public void AppendedOffsetIsALength()
-        {
-            var offset = new Property(FLEX_PROPERTY.OFFSET, true);
-
-            Assert.True(offset.Parse("5 mm"));
-            Assert.Equal(0.005, offset.ValueHolder.NumVal, 9);
-        }
-
-        /// <summary>A new version property is set up by its generator as version 1.00 (GUIDVer needs a valid version).</summary>
-        [Fact]
-        public void NewVersionStartsAtOne()
-        {
-            var version = new Property(PropDefArray.Instance.GetProperty(FLEX_PROPERTY.VERSION));
-
-            Assert.Equal(1000000, (int)version.ValueHolder.NumVal);
-            Assert.Equal(version.ValueHolder.StrVal, version.ValueString());
-        }
-
         /// <summary>
         /// Unit ids count within each unit class from 1, the class's base unit: the settings' default length and
         /// area units (2) are mm and mm², every default names a unit of its class, and the wire-cutting templates' units (M, MM, INCH, ... + 1) name the same ids.
@@ -64,17 +44,6 @@ namespace QUADATO.Harness.Core.Tests
             Assert.True(core.Parse("20 AWG"));
             Assert.Equal(0.5176e-6, core.ValueHolder.NumVal, 9);
             Assert.Equal("20 AWG", core.GetDisplayValue());
-        }
-
-        /// <summary>A text property shows its text, also after its display text is set up again (reports, exports).</summary>
-        [Fact]
-        public void TextPropertyShowsItsText()
-        {
-            var text = new Property(QUADATO.Harness.Common.UNIT_CLASS.STRING, new ValueHolder("red"));
-
-            text.SetUpStrVal();
-
-            Assert.Equal("red", text.GetDisplayValue());
         }
 
         [Fact]

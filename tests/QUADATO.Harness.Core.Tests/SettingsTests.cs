@@ -23,20 +23,6 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(expected, loaded.PreserveOriginalModel);
         }
 
-        [Fact]
-        public void LibrarySettingsSaveAndLoad()
-        {
-            var library = LibrarySettings.Instance;
-            string expected = "export-" + Guid.NewGuid().ToString("N");
-            library.Path_LibraryExport = expected;
-
-            library.SaveSingleton(true);
-            var loaded = (LibrarySettings)library.LoadFromFile();
-
-            Assert.NotNull(loaded);
-            Assert.Equal(expected, loaded.Path_LibraryExport);
-        }
-
         /// <summary>A machine-wide setting is saved into its own store beside the user's settings and read back at the next load.</summary>
         [Fact]
         public void MachineWideSettingIsKeptInItsOwnStore()

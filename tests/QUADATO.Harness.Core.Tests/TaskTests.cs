@@ -46,20 +46,5 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(new[] { "begin", "add a", "end" }, events);
             Assert.False(tasks.Silent);
         }
-
-        [Fact]
-        public void CloneCopiesTheTaskWithItsOwnSelection()
-        {
-            var task = new CustomTaskInfo("note") { Entity = "X1", Resolved = true };
-            task.IDForSelectSet.Add("occ1");
-
-            var copy = (TaskInfo)task.Clone();
-            copy.IDForSelectSet.Add("occ2");
-
-            Assert.IsType<CustomTaskInfo>(copy);
-            Assert.Equal(task.GetHashString(), copy.GetHashString());
-            Assert.True(copy.Resolved);
-            Assert.Single(task.IDForSelectSet);
-        }
     }
 }

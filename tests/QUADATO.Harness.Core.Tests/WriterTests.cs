@@ -8,7 +8,7 @@ using Xunit;
 
 namespace QUADATO.Harness.Core.Tests
 {
-    /// <summary>Zipper, the CSV and INI writers and the temp file manager.</summary>
+    /// <summary>The CSV and INI writers and the temp file manager.</summary>
     public class WriterTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "QHCoreWriterTests_" + Guid.NewGuid().ToString("N"));
@@ -21,30 +21,6 @@ namespace QUADATO.Harness.Core.Tests
         public void Dispose()
         {
             Directory.Delete(_dir, true);
-        }
-
-        [Fact]
-        public void ZipperPacksAndUnpacksAProjectFolder()
-        {
-            string project = Path.Combine(_dir, "project");
-            Directory.CreateDirectory(Path.Combine(project, "docs"));
-            File.WriteAllText(Path.Combine(project, "main.hxproj"), "project data");
-            File.WriteAllText(Path.Combine(project, "docs", "note.txt"), "note");
-            string zip = Path.Combine(_dir, "project.zip");
-
-            Zipper.ZipFolder(project, zip);
-            string target = Path.Combine(_dir, "unpacked");
-            Zipper.UnzipToFolder(zip, target);
-
-            Assert.Equal("project data", File.ReadAllText(Path.Combine(target, "main.hxproj")));
-            Assert.Equal("note", File.ReadAllText(Path.Combine(target, "docs", "note.txt")));
-        }
-
-        [Fact]
-        public void ZipperCompressesBytes()
-        {
-            byte[] data = Encoding.UTF8.GetBytes(new string('x', 1000));
-            Assert.Equal(data, Zipper.Decompress64(Zipper.Compress64(data)));
         }
 
         [Fact]

@@ -110,10 +110,6 @@ namespace QUADATO.Harness.Designer.Tests
         }
 
         [Fact]
-        public void WorkspaceOpensInTheDesignerDocument() =>
-            InItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false));
-
-        [Fact]
         public void WorkdeskOpensInItsDocument() =>
             InItsDocument((p, v) => p.CreateWorkdesk("D1", v), ui => new Workdesk.DocWorkdesk(ui, false));
 

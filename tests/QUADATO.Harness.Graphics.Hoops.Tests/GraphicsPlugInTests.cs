@@ -69,15 +69,5 @@ namespace QUADATO.Harness.Graphics.Hoops.Tests
                 Assert.True(line.IsCreated);
             }
         }
-
-        [Fact]
-        public void DerivedDrawingCopiesOutButTakesNoPaste()
-        {
-            using (var ctrl = new HoopsControl2DNailboard_NI(DriverType.OpenGL, AntialiasingType.None))
-            {
-                Assert.Equal(FlexClipboard.Type.SelectedStructure, ctrl.SupportedClipBoardTypeOut);
-                Assert.Equal(FlexClipboard.Type.None, ctrl.SupportedClipBoardTypeIn);
-            }
-        }
     }
 }

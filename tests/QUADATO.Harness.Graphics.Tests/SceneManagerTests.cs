@@ -49,8 +49,8 @@ namespace QUADATO.Harness.Graphics.Tests
 
             var loadedRoot = pasteRoot.Node.SubNodes.Single();
             var loadedSphere = loadedRoot.SubNodes.Single();
-            Assert.Equal(rens[sphere.ID], loadedSphere.ID.ToString());
-            Assert.NotEqual(sphere.ID, loadedSphere.ID.ToString());
+            Assert.Equal(rens[sphere.ID], loadedSphere.ID.ToString("N"));
+            Assert.NotEqual(sphere.ID, loadedSphere.ID.ToString("N"));
             Assert.Equal(7f, ((Matrix4)paste.CustomSettings["mtx_" + sphere.ID])[0, 3]);
         }
     }

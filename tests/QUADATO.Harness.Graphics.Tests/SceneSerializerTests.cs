@@ -37,9 +37,9 @@ namespace QUADATO.Harness.Graphics.Tests
             new SceneNodeSerializer(store, "MainStruct").SerializeWithStyles(root, false, true);
             Assert.False(part.IsMatrixChanged);
 
-            var read = new SceneNodeSerializer(store, "MainStruct").Deserialize(new LoadingContext(), false, null, true, true).Single();
-            Assert.Equal(root.ID, read.ID);
-            var rPart = read.SubNodes.Single();
+            // The root is the view's own node: what is below it is written and read back.
+            var rPart = new SceneNodeSerializer(store, "MainStruct").Deserialize(new LoadingContext(), false, null, true, true).Single();
+            Assert.Equal(part.ID, rPart.ID);
             Assert.Equal("part", rPart.Name);
             Assert.Equal(new Vector3(1, 2, 3), rPart.Translation);
             Assert.Equal(FlexColor.Red, rPart.Style.Color);

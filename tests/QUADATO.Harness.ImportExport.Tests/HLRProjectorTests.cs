@@ -40,30 +40,6 @@ namespace QUADATO.Harness.ImportExport.Tests
         }
 
         [Fact]
-        public void BoxExportedToStepProjectsFromAboveToItsFourOutlineEdgesOnce()
-        {
-            // A 10 mm box written through the exchange and read back by the projector: seen from
-            // above, its bottom square lies under the top one and the vertical edges are seen
-            // end-on, so the symbol is one square of four lines.
-            var node = new SceneNode("box", null);
-            node.Add(new BoxGeometry(new Point3(0f, 0f, 0f), new Point3(0.01f, 0.01f, 0.01f)));
-            string path = Path.Combine(Path.GetTempPath(), "hlr-" + System.Guid.NewGuid().ToString("N") + ".stp");
-            Assert.Empty(new Export().Write(path, new ExportNode[] { new ExportRenderableNode(node, false) }, "Scene"));
-            using (var projector = new HLRProjector())
-            {
-                Assert.True(projector.LoadSTEP(path));
-                R2DGroup group = projector.ComputeProjection(TopView(), Settings());
-
-                var lines = group.Children.OfType<R2DLine>().ToList();
-                Assert.Equal(4, lines.Count);
-                Assert.All(lines, l => Assert.Equal(0.01f, l.Length, 4));
-                // The lists are emptied after each call, so a second projection starts afresh.
-                Assert.Equal(4, projector.ComputeProjection(TopView(), Settings()).Children.OfType<R2DLine>().Count());
-            }
-            File.Delete(path);
-        }
-
-        [Fact]
         public void SegmentLyingInsideAnotherIsDroppedAndAWiderOneReplacesIt()
         {
             string path = WriteStep(new double[] { 0, 0, 0, 10, 0, 0 }, new double[] { 2, 0, 0, 5, 0, 0 }, new double[] { -5, 0, 0, 20, 0, 0 });

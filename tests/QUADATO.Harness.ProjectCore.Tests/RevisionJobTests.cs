@@ -12,25 +12,6 @@ namespace QUADATO.Harness.ProjectCore.Tests
     public class RevisionJobTests
     {
         [Fact]
-        public void DesignerIsRevisedIntoACopyOfIt()
-        {
-            using (var h = new DesignedHarness())
-            {
-                Assert.True(h.Designer.Write());
-                h.Project.SaveProject();
-                h.Designer.IsOpened = false;
-
-                var revision = h.Project.ReviseDocument(h.Designer);
-
-                Assert.Contains(revision, h.Project.GetRevisions(h.Designer));
-                var revised = Assert.IsType<FlexWorkspace>(Assert.Single(h.Project.GetRevisionDocuments(revision)));
-                Assert.NotEqual(h.Designer.ID, revised.ID);
-                Assert.True(revised.Read(DataReaderRequest.Full));
-                Assert.Equal(new[] { h.X1.Name, h.X2.Name }, revised.GetOrganizerOccurrences().OfType<OccConnector>().Select(c => c.Name).OrderBy(n => n));
-            }
-        }
-
-        [Fact]
         public void RevisedDesignerIsPromotedToANewDesignerOfTheVariant()
         {
             using (var h = new DesignedHarness())
@@ -38,7 +19,11 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.True(h.Designer.Write());
                 h.Project.SaveProject();
                 h.Designer.IsOpened = false;
-                var revised = (FlexWorkspace)h.Project.GetRevisionDocuments(h.Project.ReviseDocument(h.Designer)).Single();
+                var revision = h.Project.ReviseDocument(h.Designer);
+
+                Assert.Contains(revision, h.Project.GetRevisions(h.Designer));
+                var revised = Assert.IsType<FlexWorkspace>(Assert.Single(h.Project.GetRevisionDocuments(revision)));
+                Assert.NotEqual(h.Designer.ID, revised.ID);
 
                 Assert.True(h.Project.PromotedDocument(revised, out var promoted));
 

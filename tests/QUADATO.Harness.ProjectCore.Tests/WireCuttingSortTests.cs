@@ -24,11 +24,7 @@ namespace QUADATO.Harness.ProjectCore.Tests
             // As text "10 mm" sorts before "9 mm"; by value it is the longer one.
             Assert.Equal(1, PropertyComparer.Compare(Length("10 mm"), Length("9 mm")));
             Assert.Equal(-1, PropertyComparer.Compare(Length("9 mm"), Length("10 mm")));
-        }
-
-        [Fact]
-        public void ADifferenceBelowOneUnitIsNotLost()
-        {
+            // A difference below one unit is not lost.
             Assert.Equal(1, PropertyComparer.Compare(Length("10.4 mm"), Length("10 mm")));
             Assert.Equal(0, PropertyComparer.Compare(Length("10 mm"), Length("10 mm")));
         }

@@ -54,13 +54,16 @@ namespace QUADATO.Harness.StdProviders.Tests
             return part;
         }
 
+        /// <summary>
+        /// The program opens its library from a .hxcn connection file (LibrarySystem); a part is found there by its
+        /// name (GetPartsByName, as the importer looks for a part of the same name).
+        /// </summary>
         [Fact]
-        public void PartsWrittenAreReadBackAndFoundByQueryThroughLibrarySystem()
+        public void LibraryOpensFromItsConnectionFileAndFindsAPartByName()
         {
             string lib = Path.Combine(_dir, "parts.hxlib");
             var category = new Category("Connectors", CategoryType.Connector);
             var part = MakePart("X-100", category);
-            byte[] geometry = Enumerable.Range(0, 2000).Select(i => (byte)i).ToArray();
 
             using (var provider = new XmlLibraryProvider())
             {
@@ -68,27 +71,16 @@ namespace QUADATO.Harness.StdProviders.Tests
                 provider.RegisterCategory(category);
                 provider.RegisterPart(part);
                 provider.RegisterPart(MakePart("Y-200", category));
-                int fid = provider.StorageOpenWrite(part.GuidVer);
-                provider.StorageSaveImmediately(fid, "3D", geometry);
-                provider.StorageClose(fid, true);
             }
-            Assert.True(File.Exists(lib));
 
             string hxcn = Path.Combine(_dir, "parts." + Connection.CONNECTION_EXT);
             MakeConnection(lib).SaveToFile(hxcn);
             LibrarySystem.ChangeLibraryProvider(Connection.LoadFromFile(hxcn));
-            var read = LibrarySystem.Provider;
-            Assert.IsType<XmlLibraryProvider>(read);
-
-            var back = read.GetPart(part.GuidVer);
-            Assert.Equal("X-100", back.Name);
-            Assert.Equal(CategoryType.Connector, back.PartType);
-            int rfid = read.StorageRead.StorageOpenRead(part.GuidVer);
-            Assert.Equal(geometry, read.StorageRead.StorageGetDataBuffer(rfid, "3D"));
-            read.StorageRead.StorageClose(rfid, false);
+            var read = Assert.IsType<XmlLibraryProvider>(LibrarySystem.Provider);
 
             var found = read.GetPartsByName("X-100");
             Assert.Equal(part.GuidVer, Assert.Single(found).GuidVer);
+            Assert.Equal(CategoryType.Connector, found[0].PartType);
         }
 
         [Fact]

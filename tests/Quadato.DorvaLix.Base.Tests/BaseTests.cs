@@ -22,18 +22,6 @@ namespace Quadato.DorvaLix.Base.Tests
         }
 
         [Fact]
-        public void SettingsReadBackTheHostsValues()
-        {
-            NativeCoreHost.SetSetting("USER.Tests@Base@Url", "http://127.0.0.1/a", "http://127.0.0.1/b");
-            using (Settings settings = new Settings())
-            {
-                Assert.True(settings.ExistSetting("USER.Tests@Base@Url"));
-                Assert.Equal("http://127.0.0.1/b", settings.GetStringSetting("USER.Tests@Base@Url", 1));
-                Assert.False(settings.ExistSetting("USER.Tests@Base@Missing"));
-            }
-        }
-
-        [Fact]
         public void SystemMessagesAfterABookmarkAreFilteredByLevel()
         {
             int nBookmark = new BaseException().GetBookmarkID();

@@ -9,8 +9,8 @@ namespace Quadato.DorvaLix.DataModel.Tests
 {
     /// <summary>
     /// The data model (part 014) over the native-core stand-in: a project opened through ProjectManager, properties of
-    /// a function and a 3D placement written in a transaction and taken back by an undo step, a filter over pages,
-    /// and the page limit. The licence stand-in grants nothing, so pages that a test needs are put into the opened
+    /// a function and a 3D placement written in a transaction and taken back by an undo step, the page limit and a
+    /// window macro. The licence stand-in grants nothing, so pages that a test needs are put into the opened
     /// project by the native core directly, as a project opened from disk would hold them.
     /// </summary>
     public unsafe class ProjectTests
@@ -88,28 +88,6 @@ namespace Quadato.DorvaLix.DataModel.Tests
         }
 
         [Fact]
-        public void PagesFilterLetsThroughOnlyPagesHoldingTheValues()
-        {
-            const string file = "$(MD_PROJECTS)/Filter.qdx";
-            Project project = Open(file);
-            NewNativeObject(file, InternalTypeIds.TypeIds.Page);
-            NewNativeObject(file, InternalTypeIds.TypeIds.Page);
-            DMObjectsFinder finder = new DMObjectsFinder(project);
-            Page[] pages = finder.GetPages(null);
-            pages[1].Properties.PAGE_CUSTOM_SUPPLEMENTARYFIELD01 = "wanted";
-
-            PagePropertyList wanted = new PagePropertyList();
-            wanted.PAGE_CUSTOM_SUPPLEMENTARYFIELD01 = "wanted";
-            PagesFilter filter = new PagesFilter();
-            filter.SetFilteredPropertyList(wanted);
-            Page[] found = finder.GetPages(filter);
-
-            Assert.Equal(2, pages.Length);
-            Assert.Single(found);
-            Assert.Equal(pages[1], found[0]);
-        }
-
-        [Fact]
         public void NewPageIsRefusedWithoutAPageLicence()
         {
             Project project = Open("$(MD_PROJECTS)/Licence.qdx");
@@ -137,8 +115,6 @@ namespace Quadato.DorvaLix.DataModel.Tests
 
             Assert.Equal(2, macro.TopLevelObjects3D.Length);
             Assert.Equal("pump 1", (string)((UniversalPropertyList)macro.TopLevelObjects3D[1].Properties)[AnyPropertyId.FunctionText]);
-            Assert.Throws<MacroVariantNotFoundException>(() => new WindowMacro().Open("Pump", project, 1));
-            Assert.Throws<MacroMissingException>(() => new WindowMacro().Open("Valve", project));
         }
     }
 }

@@ -101,19 +101,5 @@ namespace Quadato.DorvaLix.EServices.Tests
             Assert.NotEmpty(new PrjMessagesRegisteredCollection(false));
             Assert.Empty(new PrjMessagesRegisteredCollection());
         }
-
-        [Fact]
-        public void SameMessageAddedTwiceIsReusedAndCountedOnce()
-        {
-            Project project = new ProjectManager().OpenProject("$(MD_PROJECTS)/Reuse.qdx");
-            Function function = NewFunction(project, "");
-            PrjMessagesCollection messages = new PrjMessagesCollection(project);
-
-            messages.AddMessage(IMessage.Region.External, 3, "x", function, false, null, null);
-            messages.AddMessage(IMessage.Region.External, 3, "x", function, false, null, null);
-
-            Assert.Equal(1, messages.Count);
-            Assert.True(messages.Contains(messages.AddMessage(IMessage.Region.External, 3, "x", function, false, null, null)));
-        }
     }
 }

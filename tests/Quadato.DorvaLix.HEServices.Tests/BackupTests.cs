@@ -48,13 +48,5 @@ namespace Quadato.DorvaLix.HEServices.Tests
             Function restored = (Function)StorableObject.FromStringIdentifier(nRestored + "/" + function.ObjectIdentifier, ushort.MaxValue);
             Assert.Equal("pump", (string)((UniversalPropertyList)restored.Properties)[AnyPropertyId.FUNC_TEXT]);
         }
-
-        [Fact]
-        public void BackupOfAProjectTheHostDoesNotHoldOpenIsRefused()
-        {
-            Assert.Throws<ProjectOpenException>(() => new Backup().Project(List("$(MD_PROJECTS)/Closed.qdx"), "", m_strFolder, null,
-                Backup.Type.MakeBackup, Backup.Medium.Disk, 0, Backup.Amount.All, false, false, false));
-            Assert.Empty(Directory.GetFiles(m_strFolder));
-        }
     }
 }

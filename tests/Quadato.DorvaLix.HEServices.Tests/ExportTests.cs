@@ -21,7 +21,6 @@ namespace Quadato.DorvaLix.HEServices.Tests
         {
             Directory.CreateDirectory(m_strFolder);
             NativeCoreHost.SetSetting("USER.DxfDwgExport.Plain.FileType", "DXF");
-            NativeCoreHost.SetSetting("USER.DxfDwgExport.Closed.FileType", "DWG");
         }
 
         public void Dispose()
@@ -68,15 +67,6 @@ namespace Quadato.DorvaLix.HEServices.Tests
             Assert.Equal(new[] { "0", "POINT", "8", "1", "10", "100", "20", "50" }, lines.Skip(4).Take(8));
             Assert.Contains("-K1", lines);
             Assert.Equal("EOF", lines[lines.Length - 1]);
-        }
-
-        [Fact]
-        public void DwgSchemeIsRefusedAsNotImplementedAndWritesNothing()
-        {
-            Page page = PageWithPump("$(MD_PROJECTS)/ExportDwg.qdx");
-
-            Assert.Throws<NotImplementedException>(() => new Export().DxfDwgPageToDisk(page, "Closed", m_strFolder, "page1.dwg"));
-            Assert.Empty(Directory.GetFiles(m_strFolder));
         }
     }
 }

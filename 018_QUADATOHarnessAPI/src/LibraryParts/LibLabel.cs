@@ -56,7 +56,7 @@ namespace QUADATO.Harness.API.LibraryParts
     /// </summary>
     internal LibLabel(GenericPart part) : base(part)
     {
-      Text = new TextProperty(part.Properties[FLEX_PROPERTY.IMPRINT].ValueHolder.StrVal);
+      Text = new TextProperty(part.Properties[FLEX_PROPERTY.LABEL].ValueHolder.StrVal);
     }
   }
 }

@@ -30,7 +30,7 @@ namespace QUADATO.Harness.API.LibraryParts
 			WallThickness = new LengthProperty(part.Properties[Props.FLEX_PROPERTY.THICKNESS]);
 			// The maximal diameter comes from the tube diameter key, so it matches what tube-type
 			// parts store as diameter.
-			MaximalDiameter = new LengthProperty(part.Properties[Props.FLEX_PROPERTY.DIAMETER]);
+			MaximalDiameter = new LengthProperty(part.Properties[Props.FLEX_PROPERTY.OUTSIDE_DIAMETER]);
 		}
 
 		/// <summary>

@@ -86,7 +86,7 @@ namespace QUADATO.Harness.API.LibraryParts
 			WithInsulation = new BooleanProperty(part.Properties[Core.Props.FLEX_PROPERTY.WIRE_INSULATION].ValueHolder.Boolean);
 			// The outside diameter uses the tube diameter key, the same one looms use for their
 			// maximal diameter.
-			OutsideDiameter = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.DIAMETER]);
+			OutsideDiameter = new LengthProperty(part.Properties[Core.Props.FLEX_PROPERTY.OUTSIDE_DIAMETER]);
 			// The bending radius factor is read from the flexion ratio key; the entity constructor
 			// takes it from the entity's bend radius field.
 			MinBendingRadiusFactor = new DecimalProperty(part.Properties[Core.Props.FLEX_PROPERTY.BEND_RADIUS].ValueHolder);

@@ -239,7 +239,7 @@ namespace QUADATO.Harness.API.Workers
                     documentOrg.CurrentView = null;
                 }
 
-                if (hpdObj.Read(ProjectCore.DataReaderRequest.Common))
+                if (hpdObj.Read(ProjectCore.DataReaderRequest.Full))
                 {
                     hpdObj.IsOpened = true;
 

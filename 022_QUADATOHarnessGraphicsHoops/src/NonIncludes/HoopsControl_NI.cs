@@ -406,8 +406,10 @@ namespace QUADATO.Harness.Graphics.Hoops.NonIncludes
             scene.Name = "Scene";
 
             // The root renderable is the ModelScene segment, not the original scene. Selection and
-            // coordinate conversion use the original scene instead.
-            SceneManager.RootRenderable = scene;
+            // coordinate conversion use the original scene instead. The kernel stand-in shares no
+            // segments, so the ModelScene is the view's Scene itself (a second wrapper of its key is
+            // an empty node).
+            SceneManager.RootRenderable = Scene;
 
             _origScene = new BaseRenderable_NI(_origSceneKey)
             {

@@ -152,7 +152,7 @@ namespace QUADATO.Harness.Studio.Forms {
                 InitPdmAction(acSaveProject, EpisCommandEnum.SaveProject, new ButtonItem[] { btnSaveProject, mnSaveProject });
                 InitPdmAction(acInsertProjectInTP, EpisCommandEnum.InsertProjectInTP, new ButtonItem[] { btnInsertProjectInTP, mnInsertProject });
                 InitPdmAction(acUndoCheckOut, EpisCommandEnum.UndoCheckOutProject, new ButtonItem[] { btnUndoCheckOutProject, mnUndoCheckOutProject });
-                InitPdmAction(acExportDocuments, EpisCommandEnum.ExportDocument, new ButtonItem[] { btnExportDocuments, mnExportDocuments });
+                InitPdmAction(acExportDocuments, EpisCommandEnum.ExportDocuments, new ButtonItem[] { btnExportDocuments, mnExportDocuments });
                 InitPdmAction(acExportStructuredBOM, EpisCommandEnum.ExportBom, new ButtonItem[] { btnExportStructuredBOM, mnExportStructuredBOM });
                 InitPdmAction(acUpdateProjectHeader, EpisCommandEnum.ProjectHeaderPdmToHpd, new ButtonItem[] { btnUpdateProjectHeader, mnUpdateProjectHeader });
                 InitPdmAction(acAboutPDM, EpisCommandEnum.Info, new ButtonItem[] { btnAboutPDM, mnAboutPDM });

@@ -157,13 +157,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         /// <summary>The units of a 2D value (x, y).</summary>
         public class Unit2List : List<UNIT>
         {
-            public Unit2List() : base(new[] { UNIT.NONE, UNIT.NONE }) { }
+            public Unit2List() : base(new[] { (UNIT)1, (UNIT)1 }) { }
         }
 
         private readonly Unit2List _translationUnits = new Unit2List();
-        private int _rotationUnit;
-        private int _scaleUnit;
-        private int _widthUnit;
+        // The numbers are in the classes' base units: unit 1 of each class until a user chooses another.
+        private int _rotationUnit = 1;
+        private int _scaleUnit = 1;
+        private int _widthUnit = 1;
 
         protected BaseTransform2DVHSyncRenderable(IRenderableParams prms) : base(prms) { }
 

@@ -22,8 +22,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     /// </summary>
     public abstract class R3DBaseTransformRenderable : BaseTransformRenderable_New
     {
-        private readonly int[] _translationUnits = new int[3];
-        private readonly int[] _rotationUnits = new int[3];
+        // The numbers are in the classes' base units (metres, radians): unit 1 of each class.
+        private readonly int[] _translationUnits = { 1, 1, 1 };
+        private readonly int[] _rotationUnits = { 1, 1, 1 };
 
         protected R3DBaseTransformRenderable(IRenderableParams prms) : base(prms) { }
 
@@ -63,7 +64,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             }
         }
 
-        private int _scaleUnit;
+        private int _scaleUnit = 1;
 
         /// <summary>Uniform scale of the renderable.</summary>
         public ValueHolder Scale_VH

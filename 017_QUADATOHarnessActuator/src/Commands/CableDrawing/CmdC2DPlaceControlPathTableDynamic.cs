@@ -34,7 +34,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
                 _CreatedEntity = CreateOccRndr(_controlPoint);
                 // The main relation to the control point must exist before the content is filled,
                 // since the content is taken from what the table is related to.
-                _drawing.AddOccOccRelation(_controlPoint, _occ, RelationType.eMain, 0, new List<RelationAction>(), false);
+                _drawing.AddOccOccRelation(_controlPoint, _occ, RelationType.TABLE_POINT_DECOR, 0, new List<RelationAction>(), false);
                 UpdateOccContent();
                 _CreatedEntity.Translation = _position.ToVector3();
                 CableDrawing.CurrentView.Render();

@@ -82,13 +82,13 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 _exportConfig = new ExportDocumentsConfig ();
             }
 
-            (EpisInfo.Config as HpDConfig)?.LoadOutputDocumentSettings (EpisCommandEnum.ExportDocument, _exportConfig, firstExport);
+            (EpisInfo.Config as HpDConfig)?.LoadOutputDocumentSettings (EpisCommandEnum.ExportDocuments, _exportConfig, firstExport);
             // These fields are set after loading so the loaded settings can never override the
             // command type, the Shift-forced dialog or the local export action.
-            _exportConfig.EpisCommnad = EpisCommandEnum.ExportDocument;
+            _exportConfig.EpisCommnad = EpisCommandEnum.ExportDocuments;
             _exportConfig.ForceShowDialog = shiftPressed;
             _exportConfig.LocalExportAction =
-                EpisInfo.LocalConfig.ExportActions.Find (f => f.Action == EpisCommandEnum.ExportDocument);
+                EpisInfo.LocalConfig.ExportActions.Find (f => f.Action == EpisCommandEnum.ExportDocuments);
         }
 
         /// <summary>
@@ -301,7 +301,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         private bool CallErpPdmProgram ()
         {
             var callErpPdmProgramCommand = new CmdCallErpPdmProgramProject(
-                EpisCommandEnum.ExportDocument,
+                EpisCommandEnum.ExportDocuments,
                 FlexProject.CurrentProject.NameZipPrj,
                 false,
                 false,

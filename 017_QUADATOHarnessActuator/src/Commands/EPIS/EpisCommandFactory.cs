@@ -63,7 +63,7 @@ public class EpisCommandFactory : IEpisCommandFactory
 			case EpisCommandEnum.SaveProject:
 				result = new CmdSaveProjectToPdmR(false);
 				break;
-			case EpisCommandEnum.ExportDocument:
+			case EpisCommandEnum.ExportDocuments:
 				result = CreateExportDocumentsCommand(data);
 				break;
 			case EpisCommandEnum.ExportBom:

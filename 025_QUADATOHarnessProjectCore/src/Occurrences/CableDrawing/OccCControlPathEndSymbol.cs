@@ -60,7 +60,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         "WeightPerUnit"
     })]
     public class OccCControlPathEndSymbol : OccCGraphBase, IOccCPosition, IWithDimensionPoints, ITranslatable,
-        IOccWithSide, IOccLayoutPins
+        IOccWithSide, IOccLayoutPins, IStyleableOccurrence
     {
         [Serialized("dimPointCenter")] protected Point2 _dimPointCenter;
         [Serialized("dimPointLength")] protected float _dimPointLength;

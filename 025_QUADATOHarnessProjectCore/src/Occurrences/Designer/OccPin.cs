@@ -870,6 +870,13 @@ public override void PropagateCableUnit(OccCableUnit cu)
                 commandItems.Add(cmd);
             }
         }
+        else if (action == RelationAction.Deleted && prevInvoker is OccConnector)
+        {
+            // A pin goes with its connector (as OccPart with its assembly) and passes the delete
+            // on to its virtual pins.
+            commandItems.Add(new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc, null));
+            outAction = RelationAction.Deleted;
+        }
         
         return commandItems;
     }

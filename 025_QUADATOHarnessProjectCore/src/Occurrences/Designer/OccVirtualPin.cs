@@ -273,13 +273,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			outContinue = false;
 			outForcedInvoker = null;
 			List<DynamicCommandItem> menuItems = new List<DynamicCommandItem>();
-			// Answers an existence query from one of this pin's own holders by offering its
-			// deletion and letting the signal carry on; any other signal yields an empty menu and
-			// stops propagation.
-			if ((action == RelationAction.OCC_EXISTS) && (prevInvoker is IOccPin) && GetPinHolderList().Contains((IOccPin) prevInvoker))
+			// The delete of one of this pin's own holders deletes it too and lets the signal carry
+			// on; any other signal yields an empty menu and stops propagation.
+			if ((action == RelationAction.Deleted) && (prevInvoker is IOccPin) && GetPinHolderList().Contains((IOccPin) prevInvoker))
 			{
 				menuItems.Add(new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc, null));
-				outAction = RelationAction.OCC_EXISTS;
+				outAction = RelationAction.Deleted;
 				outContinue = true;
 			}
 			return menuItems;

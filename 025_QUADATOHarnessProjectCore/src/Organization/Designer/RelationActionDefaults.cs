@@ -22,8 +22,9 @@ namespace QUADATO.Harness.ProjectCore.Organization.Designer
         public static RelationAction[] CoordinateSystem => SubPart;
 
         /// <summary>
-        /// Wire virtual pins, nodes and virtual pins all use the same three actions. Each kind
-        /// keeps its own array, so any one of them can change without touching the others.
+        /// Wire virtual pins, nodes and virtual pins all use the same three actions; virtual pins
+        /// also take the delete of their pin (OccVirtualPin.SendSignal). Each kind keeps its own
+        /// array, so any one of them can change without touching the others.
         /// </summary>
         public static RelationAction[] WireVirtualPin = new RelationAction[] {
             RelationAction.OccListFromMap, 
@@ -40,17 +41,17 @@ namespace QUADATO.Harness.ProjectCore.Organization.Designer
         public static RelationAction[] VirtualPin = new RelationAction[] {
             RelationAction.OccListFromMap,
             RelationAction.UsedInOccList,
-            RelationAction.AttachedPartOccList,
+            RelationAction.AttachedPartOccList, RelationAction.Deleted,
         };
 
         /// <summary>
         /// Pins add sub-part and using lists on top of the three actions that every pin-like kind
-        /// has.
+        /// has, and the delete of their connector (OccPin.SendSignal).
         /// </summary>
         public static RelationAction[] Pin = new RelationAction[] {
             RelationAction.OccListFromMap,
             RelationAction.UsedInOccList,
-            RelationAction.AttachedPartOccList, RelationAction.SubPartOccList, RelationAction.UsingOccList
+            RelationAction.AttachedPartOccList, RelationAction.SubPartOccList, RelationAction.UsingOccList, RelationAction.Deleted
         };
 
         /// <summary>

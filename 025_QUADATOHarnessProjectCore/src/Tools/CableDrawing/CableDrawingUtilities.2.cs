@@ -165,7 +165,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                 var _SuperPin = CableDrawingUtilities.PinGetSuperPin(Pin);
                 if (_SuperPin == null)
                 {
-                    var _ConnObjects = Pin.ParentOrganizer.GetMasterOccs(Pin, RelationType.OwnsOne).OfType<OccCConnectableObject>();
+                    var _ConnObjects = Pin.ParentOrganizer.GetMasterOccs(Pin, RelationType.PartOfSymbolTop).OfType<OccCConnectableObject>();
 
                     // When there are several masters, the one that is not an assembly is chosen. A
                     // single match or none falls through to FirstOrDefault.
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             if (SuperPin == null)
             {
                 // SingleOrDefault throws if the pin has more than one special component master.
-                return pin.ParentOrganizer.GetMasterOccs(pin, RelationType.OwnsOne).OfType<OccCSpecialComponentBase>().SingleOrDefault();
+                return pin.ParentOrganizer.GetMasterOccs(pin, RelationType.PartOfSymbolTop).OfType<OccCSpecialComponentBase>().SingleOrDefault();
             }
             else
             {
@@ -206,9 +206,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             if (Pin == null || Pin.ParentOrganizer == null)
                 return null;
 
-            // SingleOrDefault throws if the pin has more than one SuperPinToVirtualPin master. A
+            // SingleOrDefault throws if the pin has more than one PinPointConnectionRelation master. A
             // master that is not an OccCPin yields null.
-            return Pin.ParentOrganizer.GetMasterOccs(Pin, RelationType.SuperPinToVirtualPin).SingleOrDefault() as OccCPin;
+            return Pin.ParentOrganizer.GetMasterOccs(Pin, RelationType.PinPointConnectionRelation).SingleOrDefault() as OccCPin;
         }
 
         public static bool PinIsVirtual(OccCPin Pin)
@@ -230,7 +230,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             {
                 if (SuperPin.IsSuperPin)
                 {
-                    return SuperPin.ParentOrganizer.GetSlavedOccs(SuperPin, RelationType.SuperPinToVirtualPin).Cast<OccCPin>().ToList();
+                    return SuperPin.ParentOrganizer.GetSlavedOccs(SuperPin, RelationType.PinPointConnectionRelation).Cast<OccCPin>().ToList();
                 }
                 else
                     return new List<OccCPin>();

@@ -128,7 +128,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 
 		public static IEnumerable<OccBaseNailboard> CpointGetLinkedEntities(OccCPoint occPoint)
 		{
-			return occPoint?.ParentOrganizer?.GetSlavedOccsIs<OccBaseNailboard, OccBaseNailboard>(occPoint, RelationType.IgnoreConduit) ?? Enumerable.Empty<OccBaseNailboard>();
+			return occPoint?.ParentOrganizer?.GetSlavedOccsIs<OccBaseNailboard, OccBaseNailboard>(occPoint, RelationType.TABLE_POINT_DECOR) ?? Enumerable.Empty<OccBaseNailboard>();
 		}
 
 		#endregion CPOINT

@@ -3,7 +3,7 @@
 // control paths, bundles, connectable objects and control path end symbols that the occurrences
 // call. They read the relations the other parts create: a segment is master of its two points
 // (created first point first) and of its control-path segments, a control path contains the paths
-// it wraps (CPathContainsCPath), a connectable object owns its pins (OwnsOne) and its overlap,
+// it wraps (CPathContainsCPath), a connectable object owns its pins (PartOfSymbolTop) and its overlap,
 // symbols and tables.
 using System.Collections.Generic;
 using System.Linq;
@@ -163,7 +163,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         {
             if (connObject?.ParentOrganizer == null)
                 return Enumerable.Empty<OccCPin>();
-            return connObject.ParentOrganizer.GetSlavedOccs(connObject, RelationType.OwnsOne).OfType<OccCPin>().ToList();
+            return connObject.ParentOrganizer.GetSlavedOccs(connObject, RelationType.PartOfSymbolTop).OfType<OccCPin>().ToList();
         }
 
         public static OccCShrinkTubeOverlap ConnObjGetOverlap(OccCConnectableObject connObject)

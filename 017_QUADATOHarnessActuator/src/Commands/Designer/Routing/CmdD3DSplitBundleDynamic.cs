@@ -361,8 +361,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             foreach (IRelation r in _workspace.GetSlaveRelationsOcc(path2split.ID, false))
             {
                 bool addToFirst = true, addToSecond = true;
-                // These slave relations are not carried over to either half.
-                if (r.Type == RelationType.Branchs || r.Type == RelationType.Connected || r.Type == RelationType.Container)
+                // These slave relations are not carried over to either half: FillInOcc gives each half
+                // its own control points, and a wire split below gets its own nodes and pins.
+                if (r.Type == RelationType.Node || r.Type == RelationType.Pin || r.Type == RelationType.ControlPoint)
                 {
                     continue;
                 }

@@ -76,7 +76,7 @@ public class CmdCallErpPdmProgramProject : CmdCallErpPdmProgram
 		case EpisCommandEnum.ExportBom:
 			stringBuilder.Append(" -export \"Export_Structured_BOM\" ");
 			break;
-		case EpisCommandEnum.ExportDocument:
+		case EpisCommandEnum.ExportDocuments:
 			stringBuilder.Append(" -export \"ExportDocuments\" ");
 			break;
 		case EpisCommandEnum.InsertProjectInTP:

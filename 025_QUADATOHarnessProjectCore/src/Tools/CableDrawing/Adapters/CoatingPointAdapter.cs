@@ -38,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                         CableDrawing.OccCNodeStart startNode = parentWire.StartNode;
                         if (startNode != null)
                         {
-                            designer2D.AddOccOccRelation(occ, startNode, RelationType.CoatsPoint, 0, GetRelationActions(RelationType.CoatsPoint), false);
+                            designer2D.AddOccOccRelation(occ, startNode, RelationType.ConnectsManySlaveToMaster, 0, GetRelationActions(RelationType.ConnectsManySlaveToMaster), false);
                         }
                     }
                     //если точка совпадает с концом пути, создаем отношение
@@ -47,7 +47,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                         CableDrawing.OccCNodeEnd endNode = parentWire.EndNode;
                         if (endNode != null)
                         {
-                            designer2D.AddOccOccRelation(occ, endNode, RelationType.CoatsPoint, 0, GetRelationActions(RelationType.CoatsPoint), false);
+                            designer2D.AddOccOccRelation(occ, endNode, RelationType.ConnectsManySlaveToMaster, 0, GetRelationActions(RelationType.ConnectsManySlaveToMaster), false);
                         }
                     }
                 }

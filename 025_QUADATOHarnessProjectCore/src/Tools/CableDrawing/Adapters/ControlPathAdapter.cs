@@ -30,7 +30,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 				// Ties and labels are marked as slaved occurrences when related to the path.
 				bool isSlavedOcc = cPoint is OccCTie || cPoint is OccCLabel;
 				// The relation index sets the point's position in the path.
-				cPath.ParentOrganizer.AddOccOccRelation(cPath, cPoint, RelationType.MasterSlave, idx, GetRelationActions(RelationType.MasterSlave), isSlavedOcc);
+				cPath.ParentOrganizer.AddOccOccRelation(cPath, cPoint, RelationType.CPathContent, idx, GetRelationActions(RelationType.CPathContent), isSlavedOcc);
 				return true;
 			}
 			return false;
@@ -623,7 +623,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 						bool isSlavedOcc = cPoint2D is OccCTie || cPoint2D is OccCLabel;
 						// point2DID grows only for attached points, so skipped 3D points leave no
 						// holes in the indices counted from FirstControlPointIndex.
-						designer2D.AddOccOccRelation(cPath2d, cPoint2D, RelationType.MasterSlave, OccCControlPath.FirstControlPointIndex + point2DID, GetRelationActions(RelationType.MasterSlave), isSlavedOcc);
+						designer2D.AddOccOccRelation(cPath2d, cPoint2D, RelationType.CPathContent, OccCControlPath.FirstControlPointIndex + point2DID, GetRelationActions(RelationType.CPathContent), isSlavedOcc);
 						point2DID++;
 					}
 				}

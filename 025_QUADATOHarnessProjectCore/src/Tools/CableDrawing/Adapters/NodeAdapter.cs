@@ -47,7 +47,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                     OccCPin cPin = occTracker.GetAddedOccurrenceByIDW(pin.ID) as OccCPin;
                     if (cPin != null)
                     {
-                        designer2D.AddOccOccRelation(cPin, occNode, RelationType.SplicePointEndpointsInTheBundleLongitudinalOrMasterSlaveTypeRelation, RelationDirection.Child, GetRelationActions(RelationType.SplicePointEndpointsInTheBundleLongitudinalOrMasterSlaveTypeRelation), addToTreeView);
+                        designer2D.AddOccOccRelation(cPin, occNode, RelationType.ConnectsManySlaveToMaster, RelationDirection.Child, GetRelationActions(RelationType.ConnectsManySlaveToMaster), addToTreeView);
                     }
                     else
                     {
@@ -55,7 +55,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 
                         if (cSplicePoint != null)
                         {
-                            designer2D.AddOccOccRelation(cSplicePoint, occNode, RelationType.SplicePointEndpointsInTheBundleLongitudinalOrMasterSlaveTypeRelation, RelationDirection.Child, GetRelationActions(RelationType.SplicePointEndpointsInTheBundleLongitudinalOrMasterSlaveTypeRelation), addToTreeView);
+                            designer2D.AddOccOccRelation(cSplicePoint, occNode, RelationType.ConnectsManySlaveToMaster, RelationDirection.Child, GetRelationActions(RelationType.ConnectsManySlaveToMaster), addToTreeView);
                         }
                     }
                 }
@@ -134,7 +134,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
             }
             else
             {
-                var items = new List<BaseOccurrence>(Designer3D.GetMasterOccs(Node3D, RelationType.SplicePointEndpointsInTheBundleLongitudinalOrMasterSlaveTypeRelation));
+                var items = new List<BaseOccurrence>(Designer3D.GetMasterOccs(Node3D, RelationType.ConnectsManySlaveToMaster));
 
                 return items.FirstOrDefault(Wire => (Wire is OccVirtualWire));
             }
@@ -183,8 +183,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 
         private void CreateRelationToNode(BaseOccurrence master2D, BaseOccurrence node2D, FlexCableDrawing cableDrawing, bool addToTreeView)
         {
-            cableDrawing.AddOccOccRelation(master2D, node2D, RelationType.SplicePointEndpointsInTheBundleLongitudinalOrMasterSlaveTypeRelation,
-                RelationDirection.Child, GetRelationActions(RelationType.SplicePointEndpointsInTheBundleLongitudinalOrMasterSlaveTypeRelation), addToTreeView);
+            cableDrawing.AddOccOccRelation(master2D, node2D, RelationType.ConnectsManySlaveToMaster,
+                RelationDirection.Child, GetRelationActions(RelationType.ConnectsManySlaveToMaster), addToTreeView);
         }
 
         /// <summary>

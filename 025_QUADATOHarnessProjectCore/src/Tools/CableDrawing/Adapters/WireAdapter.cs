@@ -222,7 +222,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 
             var wireNode2D = designer2D.GetOccurrenceByIDW(node) as OccCNode;
 
-            designer2D.AddOccOccRelation(pin2d, wireNode2D, RelationType.cOCCOCCRELATION_PIN, 0, GetRelationActions(RelationType.cOCCOCCRELATION_PIN), true);
+            designer2D.AddOccOccRelation(pin2d, wireNode2D, RelationType.ConnectsManySlaveToMaster, 0, GetRelationActions(RelationType.ConnectsManySlaveToMaster), true);
         }
 
         private OccWireTerminal GetWireTerminal(FlexDesigner designer3D, string point3d, OccControlPath wire3d)
