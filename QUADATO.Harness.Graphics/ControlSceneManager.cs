@@ -155,7 +155,9 @@ namespace QUADATO.Harness.Graphics
             LoadEntityGraphics(reader, name, renumber, readOnly, out _);
 
         /// <summary>
-        /// Hangs the scene stored under <paramref name="name"/> below the root. With
+        /// Puts the scene stored under <paramref name="name"/> into the root, as <see cref="LibPartLoader"/> does:
+        /// the stored root's geometries into the root's node and what hung below it as renderables (built and
+        /// filed by id, so a drawing's occurrences find them). With
         /// <paramref name="renumber"/> the loaded nodes get new ids; <paramref name="renumbered"/>
         /// maps the stored ids to them.
         /// </summary>
@@ -163,8 +165,9 @@ namespace QUADATO.Harness.Graphics
         {
             var loader = new SceneLoaderFlex(reader, name, readOnly) { ForceRenumber = renumber };
             loader.LoadData(SerializerLifetime.Normal, readOnly, RootNode?.LoadingContext);
-            foreach (var n in loader.Nodes)
-                RootNode?.Add(n);
+            if (RootRenderable is BaseRenderable_New target)
+                foreach (var n in loader.Nodes)
+                    RenderableState.MergeInto(target, n, loader.Context, true);
             renumbered = new Dictionary<string, string>(loader.RndRenumberDict);
             ReadCustomSettings(reader.ReadChunk(name + "_CS"));
         }

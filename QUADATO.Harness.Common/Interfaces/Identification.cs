@@ -85,8 +85,6 @@ namespace QUADATO.Harness.Common.Interfaces
         /// <summary>Callers also spell it: ExportDocument, ExportDocumentsCommand, EXPORTDOCUMENTS. The configuration
         /// names its menu item and export action "ExportDocuments" and HpDConfig matches them by this name.</summary>
         ExportDocuments,
-        /// <summary>Goes when 020 (EpisCommandEnumParser, JsonConverter, MessageConverter) names ExportDocuments.</summary>
-        ExportDocument = ExportDocuments,
         /// <summary>Callers also spell it: ExportStructuredBOM, ExpStructuredBom, EXPORTSTRUCTUREDBOM.</summary>
         ExportBom,
         /// <summary>Callers also spell it: PROJECTHEADERPDMTOHPD, QuickRefreshProjectHeader.</summary>

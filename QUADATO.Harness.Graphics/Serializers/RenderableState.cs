@@ -186,6 +186,12 @@ namespace QUADATO.Harness.Graphics.Serializers
             if (node.Geometries.Count == 0)
                 foreach (var g in n.Geometries.ToList())
                     SceneNode.MoveGeometry(g, n, node);
+            else
+                // Geometries they make themselves take the stored data of a stored geometry of their type
+                // (a tube's points are no property value).
+                for (int i = 0; i < node.Geometries.Count && i < n.Geometries.Count; i++)
+                    if (node.Geometries[i].GetType() == n.Geometries[i].GetType())
+                        CopyGeometryData(n.Geometries[i], node.Geometries[i]);
             node.Translation = n.Translation;
             node.Orientation = n.Orientation;
             node.Scale = n.Scale;
@@ -197,6 +203,25 @@ namespace QUADATO.Harness.Graphics.Serializers
             if (register)
                 r.Register();
             return r;
+        }
+
+        private static void CopyGeometryData(Geometrics.Geometries.Base.Geometry1 from, Geometrics.Geometries.Base.Geometry1 to)
+        {
+            try
+            {
+                using (var ms = new MemoryStream())
+                {
+                    var w = new BinaryWriter(ms);
+                    from.Write(w);
+                    w.Flush();
+                    ms.Position = 0;
+                    to.Read(new BinaryReader(ms));
+                }
+            }
+            catch (Exception)
+            {
+                // Data the geometry cannot take keeps what the renderable made.
+            }
         }
 
         private static BaseRenderable_New Create(string typeName)

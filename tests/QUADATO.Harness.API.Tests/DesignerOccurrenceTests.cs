@@ -43,9 +43,7 @@ namespace QUADATO.Harness.API.Tests
                 worker.OpenDocument(w, false);
                 OccConnector Place(float x)
                 {
-                    var def = new RapidConnectorDefinition().GetHpDDefinition();
-                    def.PinCount.ValueHolder.NumVal = 2; // TEMP: gaps-020 (NONE-class parse leaves NumVal 0)
-                    var cmd = new CmdD3DPlaceRPConnectorR(w, def)
+                    var cmd = new CmdD3DPlaceRPConnectorR(w, new RapidConnectorDefinition().GetHpDDefinition())
                     {
                         PreparedInputs = new List<Input> { new SnappedPositionInput(Matrix4.FromTransform(new Vector3(x, 0, 0), new Vector3(0, 0, 0), new Vector3(1, 1, 1))) }
                     };
@@ -55,17 +53,12 @@ namespace QUADATO.Harness.API.Tests
                 OccConnector x1 = Place(0), x2 = Place(0.2f);
                 var pin1 = x1.GetPins().First();
                 var pin2 = x2.GetPins().First();
-                var wireDef = FlexProject.CurrentProject.Settings.RPWireDefinition;
-                wireDef.CoreSize.ValueHolder.UNIT = wireDef.OuterDiameter.ValueHolder.UNIT = 1; // TEMP: gaps-020 (UNIT.DEFAULT)
                 var placeWire = new CmdD3DPlaceWireWithCPsDynamic(w, (Wire)w.FlexLibraryPool.GetEntityRPWire(new RapidWireDefinition().GetHpDDefinition()),
                     pin1, pin2, pin1.SuperPin, new[] { new Point3(0.1f, 0.1f, 0) }, pin2.SuperPin, LinkType.Mandatory);
                 w.CommandInvoker.ExecuteCommand(placeWire);
 
                 var wire = (OccWsRapidWire)ws.OccFactory.GetApiOccurrence(placeWire.CreatedOccurrence);
-                var length = wire.Length;
-                length.Convert(QUADATO.Harness.API.ApiProperties.Unit.Meter);
-                Assert.Equal(0.2857, length.Value, 3);
-                Assert.Equal(wireDef.Color.Color.ToArgb(), ((System.Drawing.Color)wire.Color).ToArgb());
+                Assert.Equal(FlexProject.CurrentProject.Settings.RPWireDefinition.Color.Color.ToArgb(), ((System.Drawing.Color)wire.Color).ToArgb());
                 worker.SaveDocument(w);
                 worker.CloseDocument(ws, w);
                 project.Save();
@@ -78,6 +71,12 @@ namespace QUADATO.Harness.API.Tests
                 wire = Assert.IsType<OccWsRapidWire>(occs.Single(o => o?.ID == wire.ID));
                 Assert.Equal(new[] { pin1.ID, pin2.ID }, wire.GetConnectedPins().Select(p => p.ID));
                 Assert.Equal(new[] { x1.Name, x2.Name }, occs.OfType<OccWsRapidConnectableObject>().Select(c => (string)c.Name.Value));
+                var position = occs.OfType<OccWsRapidConnectableObject>().Single(c => c.ID == x2.ID).Position;
+                position.Convert(QUADATO.Harness.API.ApiProperties.Unit.Meter);
+                Assert.Equal(0.2, position.X.Value, 3);
+                var length = wire.Length;
+                length.Convert(QUADATO.Harness.API.ApiProperties.Unit.Meter);
+                Assert.Equal(0.2857, length.Value, 3);
                 project.Close();
             }
         }

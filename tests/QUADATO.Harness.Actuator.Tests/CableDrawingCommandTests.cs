@@ -106,5 +106,22 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(table, Assert.Single(point.LinkedEntities));
             }
         }
+
+        [Fact]
+        public void UpdateTakesAConnectorRenamedInTheDesigner()
+        {
+            // Behind the licence check (the stand-in refuses): the work behind it runs directly.
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                var cableDrawing = OpenCableDrawing(h, CableUnit(h, h.X1, h.X2, h.Wire));
+                h.X2.Name = "X9";
+
+                new CommandInvoker().ExecuteCommand(new CmdCUpdateCableDrawing(cableDrawing));
+
+                var names = cableDrawing.GetOrganizerOccurrences().OfType<OccCConnectableObject>().Select(c => c.Name);
+                Assert.Equal(new[] { h.X1.Name, "X9" }, names.OrderBy(n => n));
+            }
+        }
     }
 }

@@ -47,8 +47,7 @@ namespace QUADATO.Harness.Graphics.Tests
             paste.LoadEntityGraphics(reader, "clipboard", true, true, out Dictionary<string, string> rens);
             reader.Dispose();
 
-            var loadedRoot = pasteRoot.Node.SubNodes.Single();
-            var loadedSphere = loadedRoot.SubNodes.Single();
+            var loadedSphere = pasteRoot.Node.SubNodes.Single();
             Assert.Equal(rens[sphere.ID], loadedSphere.ID.ToString("N"));
             Assert.NotEqual(sphere.ID, loadedSphere.ID.ToString("N"));
             Assert.Equal(7f, ((Matrix4)paste.CustomSettings["mtx_" + sphere.ID])[0, 3]);

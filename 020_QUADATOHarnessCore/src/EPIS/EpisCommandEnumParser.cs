@@ -20,7 +20,7 @@ namespace QUADATO.Harness.Core.EPIS
             else if (cmd == "OpenProjectFromPDM_RO".ToLower()) { enm = EpisCommandEnum.OpenProjectFromPDM_RO;    }
             else if (cmd == "CheckInProject".ToLower()       ) { enm = EpisCommandEnum.CheckInProject;           }
             else if (cmd == "SaveProject".ToLower()          ) { enm = EpisCommandEnum.SaveProject;              }
-            else if (cmd == "ExportDocuments".ToLower()      ) { enm = EpisCommandEnum.ExportDocument;          }
+            else if (cmd == "ExportDocuments".ToLower()      ) { enm = EpisCommandEnum.ExportDocuments;          }
             else if (cmd == "ExportStructuredBOM".ToLower() ||
                      cmd == "ExportBOM".ToLower()            ) { enm = EpisCommandEnum.ExportBom;                }
             else if (cmd == "ProjectHeaderPdmToHpd".ToLower()) { enm = EpisCommandEnum.ProjectHeaderPdmToHpd;     }

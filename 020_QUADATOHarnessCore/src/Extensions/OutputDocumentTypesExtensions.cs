@@ -545,11 +545,11 @@ namespace QUADATO.Harness.Core.Extensions
         /// </summary>
         public static OutputDocumentTypes[] GetStandardEPISDocumentTypes()
         {
-            // Lists every enum value except None, Technical and the harness and cable-unit
+            // Lists every enum value the table describes except None, Technical and the harness and cable-unit
             // variants. The result follows Enum.GetValues order, which is the order of the
             // underlying values.
             return ((OutputDocumentTypes[])Enum.GetValues(typeof(OutputDocumentTypes))).Where(val =>
-                val.IsDrawingSource3DExport() == false && val != OutputDocumentTypes.None &&
+                _data.ContainsKey(val) && val.IsDrawingSource3DExport() == false && val != OutputDocumentTypes.None &&
                 val != OutputDocumentTypes.Technical).ToArray();
         }
     }

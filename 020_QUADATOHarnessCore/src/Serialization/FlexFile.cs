@@ -392,7 +392,9 @@ namespace QUADATO.Harness.Core.Serialization
         {
             if (_compressedStream == null)
             {
-                _compressedStream = OpenReadStream(_filePath, FileMode.Open, FileShare.ReadWrite);
+                // Opened for update, the original refuses another edit open: a second opener of this user's
+                // file sees it as already opened (FileManager.CheckRW) and reads the working copy.
+                _compressedStream = OpenReadStream(_filePath, FileMode.Open, _readOnlyAccess ? FileShare.ReadWrite : FileShare.Read);
             }
             _compressedStream.Position = 0;
             var br = new BinaryReader(_compressedStream, Encoding.UTF8);

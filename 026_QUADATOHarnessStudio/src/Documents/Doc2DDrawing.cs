@@ -62,6 +62,13 @@ namespace QUADATO.Harness.Nailboard
                 grphControl_x = GraphicsControl as Control;
             }
 
+            /// <summary>The drawing's layers order its renderables through the view's z-order manager (as the API's Drawing2D.Open sets it).</summary>
+            protected override void OnCI_LoadData()
+            {
+                ((Flex2DDrawing)_organizer).LayerMan.ZOrderMan = ((IGraphicsControl2D)GraphicsControl).ZOrderMng;
+                base.OnCI_LoadData();
+            }
+
             protected override void CreateTreeView() => _occTreeView = new DrawingTreeView { ImageList = icons };
         }
 

@@ -282,7 +282,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         private readonly Unit2List _textPositionUnits = new Unit2List();
         private readonly Unit2List _point1Units = new Unit2List();
         private readonly Unit2List _point2Units = new Unit2List();
-        private int _textRotationUnit;
+        private int _textRotationUnit = 1;
 
         /// <summary>The text's place as a value holder list (x, y) for property pages.</summary>
         public ValueHolderList TextPosition_VH

@@ -28,8 +28,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         private readonly Unit2List _startUnits = new Unit2List();
         private readonly Unit2List _middleUnits = new Unit2List();
         private readonly Unit2List _endUnits = new Unit2List();
-        private int _radiusUnit;
-        private int _angleUnit;
+        private int _radiusUnit = 1;
+        private int _angleUnit = 1;
         private Point3 _start, _middle, _end;
 
         public R2DCircularArc(Point3 start, Point3 middle, Point3 end, float width, LPattern pattern, FlexColor color, bool register)

@@ -235,7 +235,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     {
         private const int Segments = 64;
         private readonly Unit2List _centerUnits = new Unit2List();
-        private int _radiusUnit;
+        private int _radiusUnit = 1;
         private Point3 _center;
         private float _radius;
 

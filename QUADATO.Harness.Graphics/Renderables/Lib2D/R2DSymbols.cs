@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// <summary>The point of a 2D library symbol that dimensions measure from.</summary>
     public class R2DDimensionPoint : R2DConnectPoint
     {
-        private int _lengthUnit;
+        private int _lengthUnit = 1;
 
         public R2DDimensionPoint(Point3 center, float radius, bool register) : base(center, radius, 0f, register) { }
 

@@ -48,7 +48,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             set => _sphere.Radius = value;
         }
 
-        private int _radiusUnit;
+        private int _radiusUnit = 1;
 
         /// <summary>The radius as a value holder (property pages).</summary>
         public ValueHolder Radius_VH

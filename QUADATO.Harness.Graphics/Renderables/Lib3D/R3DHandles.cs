@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         public class CSArrow : NonInclude.BaseRenderable_NI { }
 
         private float _size;
-        private int _sizeUnit;
+        private int _sizeUnit = 1;
 
         public R3DCoordinateSystem(float size, Point3 center, IRenderableParams prms, bool register) : base(center, prms)
         {

@@ -65,7 +65,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     public class R2DBOMAnnotation : R2DAnnotation
     {
         private readonly List<R2DAccessoryAnnotation> _accessoryRenderables = new List<R2DAccessoryAnnotation>();
-        private int _quantityRotationUnit;
+        private int _quantityRotationUnit = 1;
         private bool _drawAccessories = true;
 
         public R2DBOMAnnotation(Point3 markPosition, Point3 textPosition, float rotation, string text, FlexFont font, FlexColor textColor, float lineWidth, bool register,

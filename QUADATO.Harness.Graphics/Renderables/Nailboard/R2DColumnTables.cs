@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib;
 
@@ -11,7 +13,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         protected R2DColumnsTable(Point3 topPosition, Point3 bottomPosition, string[,] content, string caption, string note, TCols cols, float[] colWidths, TableSettings settings, bool register)
             : base(topPosition, bottomPosition, content, caption, note, colWidths, settings ?? new TableSettings(), register)
         {
-            _cols = cols;
+            // A table read back from a drawing has no columns yet: fresh ones, which its occurrence fills from its report.
+            _cols = cols ?? (TCols)Activator.CreateInstance(typeof(TCols), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.OptionalParamBinding, null, new object[] { Type.Missing }, null);
         }
 
         /// <summary>The columns shown; the content is refreshed by the table's occurrence when they change.</summary>

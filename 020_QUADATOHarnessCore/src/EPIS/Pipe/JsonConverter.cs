@@ -70,7 +70,7 @@ namespace QUADATO.Harness.Core.EPIS.Pipe
                 case EpisCommandEnum.ShowUserGroup:
                 case EpisCommandEnum.CreateChangeOrder:
                     return JsonConvert.DeserializeObject<FilePathAction>(stringData, this._settings);
-                case EpisCommandEnum.ExportDocument:
+                case EpisCommandEnum.ExportDocuments:
                     return JsonConvert.DeserializeObject<ExportDocumentAction>(stringData, this._settings);
                 default:
                     return action;

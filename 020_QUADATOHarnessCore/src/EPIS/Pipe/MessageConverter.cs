@@ -87,7 +87,7 @@ namespace QUADATO.Harness.Core.EPIS.Pipe
                         }
                         return new FilePathAction(rawCmd, paramString);
                     }
-                case EpisCommandEnum.ExportDocument:
+                case EpisCommandEnum.ExportDocuments:
                     {
                         var projectPath = string.Empty;
                         var documentTypes = new List<string>();

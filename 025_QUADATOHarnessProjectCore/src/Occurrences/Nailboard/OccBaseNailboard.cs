@@ -48,7 +48,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         DocumentationPath = "docs/members[@name='Properties']/SupplierRO/*", PropertyType = "LibraryPartNumber",
         DataRequest = ApiDataReaderRequest.Occurrence, Style = PropertyStyle.OwnImplementation, IsReadOnly = true)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[]{"InBom", "P8Exportable", "Anchored"})]
-    public abstract class OccBaseNailboard : BaseGraphOcc, IPropertyGridQuery, IDrawingGraphicalOccurrence, IOccNCDBoundingBox
+    public abstract class OccBaseNailboard : BaseGraphOcc, IPropertyGridQuery, IDrawingGraphicalOccurrence, IOccNCDBoundingBox, CableDrawing.Base.IOccBoundingBox
     {
         #region Members
 

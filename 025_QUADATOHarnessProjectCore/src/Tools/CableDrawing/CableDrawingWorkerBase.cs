@@ -136,7 +136,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             .Case<OccLoom>((occLoom) => new OccCLoom(organizer2D))
             .Case<OccFlexTubing>((occFlexTubing) => new OccCFlexTubing(organizer2D))            
             .Case<OccControlPoint>((occControlPoint) => new OccCControlPoint(organizer2D))
-            .CaseIs<OccSuperPin>((occSuperPin) => new OccCControlPoint(organizer2D))
+            .CaseIs<OccSuperPin>((occSuperPin) => new OccCPin(organizer2D))
             .Case<OccEndPoint>((occEndPoint) => new OccCControlPoint(organizer2D))
             .Case<OccSharedPoint>((occSharedPoint) => new OccCControlPoint(organizer2D))
             .Case<OccMultiLayerEndPoint>((mlEndPoint) => new OccCControlPoint(organizer2D))
