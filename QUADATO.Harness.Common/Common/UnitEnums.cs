@@ -57,9 +57,7 @@ namespace QUADATO.Harness.Common
         /// <summary>Callers also spell it: UC_RESISTIVITY, UC_MEASURE_RESISTIVITY, Resistivity, UC_MAX_LINE_RESISTANCE, BAS_UNIT_CLASS_RESISTIVITY, RESITIVITY, SPECIFIC_RESISTANCE, CUResistivityPM, ucResistivity, UNIT_CLASS_COIL_RESISTANCE_PERLENGTH, RESISTIVITY_WIRE.</summary>
         RESISTIVITY = 24,
         CONDUCTANCE = 25,
-        /// <summary>Callers also spell it: UC_CAPACITANCE.</summary>
-        CAPACITANCE = 26,
-        /// <summary>Callers also spell it: UC_MEASURE_CAPACITY, UNIT_CAPACITY, Capacity, UC_CAPACITY.</summary>
+        /// <summary>Callers also spell it: UC_MEASURE_CAPACITY, UNIT_CAPACITY, Capacity, UC_CAPACITY, UC_CAPACITANCE (a capacitor's capacity).</summary>
         CAPACITY = 27,
         /// <summary>Callers also spell it: UC_POWER, PowerRating, UC_MEASURE_POWER.</summary>
         POWER = 28,

@@ -33,10 +33,10 @@ namespace QUADATO.Harness.API.ApiProperties
 		#region Private properties
 
 		/// <summary>
-		/// CAPACITANCE must be registered in the shared holder before any instance is built, or the
+		/// CAPACITY must be registered in the shared holder before any instance is built, or the
 		/// lookup fails.
 		/// </summary>
-		private readonly UnitClass _unitClass = QUADATO.Harness.Common.Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.CAPACITANCE];
+		private readonly UnitClass _unitClass = QUADATO.Harness.Common.Singleton<UnitClassHolder>.Instance.Classes[UNIT_CLASS.CAPACITY];
 		/// <summary>
 		/// Empty here; conversion ratios must come from the base class or be filled later.
 		/// </summary>
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// </summary>
 		/// /// <param name="value">MultiLanguage string initialization value.</param>
 		public CapacitanceProperty(string value)
-			: base(new Core.Props.Property(UNIT_CLASS.CAPACITANCE, new ValueHolder(value)), isMultiLanguageString: true)
+			: base(new Core.Props.Property(UNIT_CLASS.CAPACITY, new ValueHolder(value)), isMultiLanguageString: true)
 		{
 		}
 
@@ -84,7 +84,7 @@ namespace QUADATO.Harness.API.ApiProperties
 		/// Cloning the holder keeps the caller's later edits out of this property.
 		/// </summary>
 		internal CapacitanceProperty(ValueHolder valueHolder)
-			: base(new Core.Props.Property(UNIT_CLASS.CAPACITANCE, valueHolder.Clone()))
+			: base(new Core.Props.Property(UNIT_CLASS.CAPACITY, valueHolder.Clone()))
 		{
 		}
 

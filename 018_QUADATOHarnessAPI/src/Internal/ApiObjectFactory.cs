@@ -37,7 +37,7 @@ namespace QUADATO.Harness.API.Internal
                 (UNIT_CLASS.RESISTANCE, typeof(ResistanceProperty), p => new ResistanceProperty(p)),
                 (UNIT_CLASS.RESISTIVITY, typeof(ResistivityProperty), p => new ResistivityProperty(p)),
                 (UNIT_CLASS.CONDUCTANCE, typeof(ConductanceProperty), p => new ConductanceProperty(p)),
-                (UNIT_CLASS.CAPACITANCE, typeof(CapacitanceProperty), p => new CapacitanceProperty(p)),
+                (UNIT_CLASS.CAPACITY, typeof(CapacitanceProperty), p => new CapacitanceProperty(p)),
                 (UNIT_CLASS.POWER, typeof(PowerProperty), p => new PowerProperty(p)),
                 (UNIT_CLASS.ENERGY, typeof(EnergyProperty), p => new EnergyProperty(p)),
                 (UNIT_CLASS.FORCE, typeof(ForceProperty), p => new ForceProperty(p)),

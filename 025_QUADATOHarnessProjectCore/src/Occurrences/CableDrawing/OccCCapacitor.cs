@@ -80,7 +80,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             PropertyType = "CapacitanceProperty",
             IsReadOnly = true,
             DataRequest = ApiDataReaderRequest.Read)]
-        [Editable("pgnCapacity", "pgdCapacity", "pgcGeneral", UnitClass = UNIT_CLASS.CAPACITANCE, ReadOnly = true)]
+        [Editable("pgnCapacity", "pgdCapacity", "pgcGeneral", UnitClass = UNIT_CLASS.CAPACITY, ReadOnly = true)]
         public ValueHolder Capacity => CapacitorEntity?.Capacity?.ValueHolder;
 
         public override SpecialComponentTypeOcc SpecialComponentType => SpecialComponentTypeOcc.Capacitor;

@@ -63,7 +63,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         [
         ApiProperty( ApiName = "Capacity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Capacity/*", PropertyType = "CapacitanceProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Occurrence),
-        EditableAttribute( "pgnCapacity", "pgdCapacity", "pgcGeneral", UNIT_CLASS.CAPACITANCE, true )
+        EditableAttribute( "pgnCapacity", "pgdCapacity", "pgcGeneral", UNIT_CLASS.CAPACITY, true )
         ]
         public ValueHolder Capacity { get { return CapacitorEntity?.Capacity?.ValueHolder; } }
 

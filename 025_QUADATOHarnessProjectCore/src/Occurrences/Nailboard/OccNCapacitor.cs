@@ -64,7 +64,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             }
         }
 
-        [Editable(Name = "pgnCapacity", Description = "pgdCapacity", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CAPACITANCE, ReadOnly = true)]
+        [Editable(Name = "pgnCapacity", Description = "pgdCapacity", Category = "pgcGeneral", UnitClass = UNIT_CLASS.CAPACITY, ReadOnly = true)]
         public ValueHolder Capacity
         {
             get
