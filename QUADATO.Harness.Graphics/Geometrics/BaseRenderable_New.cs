@@ -12,6 +12,7 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.DataHolders;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Styling;
+using QUADATO.Harness.MathLib.Utils;
 
 namespace QUADATO.Harness.Graphics.Renderables.Common
 {
@@ -32,7 +33,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         {
             Node = SceneNode.CreateNewNode(GetType().Name, context);
             Node.Renderable = this;
-            ID = Node.ID.ToString("N");
+            ID = GuidUtils.GUIDtoString(Node.ID);
         }
 
         public SceneNode Node { get; private set; }
@@ -59,7 +60,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             Node.Renderable = null;
             Node = node;
             node.Renderable = this;
-            ID = node.ID.ToString("N");
+            ID = GuidUtils.GUIDtoString(node.ID);
         }
 
         public string ID { get; private set; }
@@ -70,7 +71,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             if (newId == null)
             {
                 g = Guid.NewGuid();
-                newId = g.ToString("N");
+                newId = GuidUtils.GUIDtoString(g);
             }
             else if (!Guid.TryParse(newId, out g))
                 g = Guid.Empty;
@@ -200,7 +201,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
             var c = (BaseRenderable_New)MemberwiseClone();
             c.Node = Node.Copy();
             c.Node.Renderable = c;
-            c.ID = c.Node.ID.ToString("N");
+            c.ID = GuidUtils.GUIDtoString(c.Node.ID);
             c.Parent = null;
             c.IsSelected = false;
             c._editDepth = 0;

@@ -9,6 +9,7 @@ using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
+using QUADATO.Harness.MathLib.Utils;
 
 namespace QUADATO.Harness.Graphics.Serializers
 {
@@ -155,7 +156,7 @@ namespace QUADATO.Harness.Graphics.Serializers
             var r = Create(n.StoredRenderableType) ?? new BaseRenderable_NI();
             var node = r.Node;
             node.LoadingContext = context ?? n.LoadingContext;
-            r.CreateNewID(true, false, n.ID.ToString("N"));
+            r.CreateNewID(true, false, GuidUtils.GUIDtoString(n.ID));
             node.Name = n.Name;
             node.RenderableType = n.RenderableType;
             node.Flags = n.Flags;

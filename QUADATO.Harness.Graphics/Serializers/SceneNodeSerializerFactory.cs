@@ -9,6 +9,7 @@ using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Renderables.Common;
+using QUADATO.Harness.MathLib.Utils;
 
 namespace QUADATO.Harness.Graphics.Serializers
 {
@@ -117,7 +118,7 @@ namespace QUADATO.Harness.Graphics.Serializers
                     continue;
                 var old = n.ID;
                 n.ID = Guid.NewGuid();
-                RndRenumberDict[old.ToString("N")] = n.ID.ToString("N");
+                RndRenumberDict[GuidUtils.GUIDtoString(old)] = GuidUtils.GUIDtoString(n.ID);
                 if (context != null)
                 {
                     context.NodeCache.Remove(old);
