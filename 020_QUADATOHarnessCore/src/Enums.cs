@@ -196,7 +196,6 @@ namespace QUADATO.Harness.Core
         RemovePreservePathOcc,
         ReplaceCP,
         RESTORE_SKIP,
-        RestoreTransform,
         RETURN,
         ScaleBranch,
         ScaleBranchLen,

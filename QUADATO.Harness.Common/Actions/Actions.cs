@@ -347,6 +347,11 @@ namespace QUADATO.Harness.Common.Actions
                 {
                     control.Click += click;
                 }
+                else
+                {
+                    // Other components with a Click event (bar items such as a DotNetBar ButtonItem) run the action too.
+                    component.GetType().GetEvent("Click")?.AddEventHandler(component, click);
+                }
             }
             action.Changed += changed;
             Apply(component, action);
@@ -384,7 +389,10 @@ namespace QUADATO.Harness.Common.Actions
                 {
                     check.Checked = action.Checked;
                 }
+                return;
             }
+            // Other components (bar items) follow the action's state.
+            component.GetType().GetProperty("Enabled")?.SetValue(component, action.Enabled);
         }
 
         /// <summary>

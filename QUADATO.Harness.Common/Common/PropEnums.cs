@@ -102,7 +102,6 @@ namespace QUADATO.Harness.Common
         StructuredBom = 8,
         /// <summary>Callers also spell it: BoM_Project, SimpleBom, Report.</summary>
         BOM = 9,
-        /// <summary>Callers also spell it: ESB_ProductList.</summary>
         ESB_CSV = 10,
         /// <summary>Callers also spell it: XML.</summary>
         Xml = 11,
@@ -167,5 +166,7 @@ namespace QUADATO.Harness.Common
         Harnesses3dParasolid = 49,
         Harnesses3dPrc3DReviewer = 50,
         Harnesses3dVrml = 51,
+        /// <summary>The second ESB BOM (020 HpDConfig: exported with ESB_CSV, the two give one file).</summary>
+        ESB_ProductList = 52,
     }
 }

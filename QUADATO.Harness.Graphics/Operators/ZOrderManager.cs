@@ -60,7 +60,8 @@ namespace QUADATO.Harness.Graphics.Operators
 
         /// <summary>
         /// Puts a renderable at its place in the drawing order: a layer renderable above the last
-        /// one of a layer not higher than its own (and below those of higher layers).
+        /// one of its own or a lower layer (and below those of higher layers). Layer 0 is the top
+        /// layer (the layer manager's first), so a lower layer has a greater number.
         /// </summary>
         public void SetZOrder(IRenderable r)
         {
@@ -71,7 +72,7 @@ namespace QUADATO.Harness.Graphics.Operators
             }
             var order = Order;
             order.Remove(r);
-            int index = order.FindLastIndex(o => o is Renderables.Lib2D.BaseTransform2DLayerRenderable ol && ol.Layer <= lr.Layer) + 1;
+            int index = order.FindLastIndex(o => o is Renderables.Lib2D.BaseTransform2DLayerRenderable ol && ol.Layer >= lr.Layer) + 1;
             Place(r, index);
         }
 
@@ -82,7 +83,7 @@ namespace QUADATO.Harness.Graphics.Operators
             int i = order.IndexOf(r);
             if (i < 0)
                 return false;
-            return (i == 0 || order[i - 1].Layer <= r.Layer) && (i == order.Count - 1 || order[i + 1].Layer >= r.Layer);
+            return (i == 0 || order[i - 1].Layer >= r.Layer) && (i == order.Count - 1 || order[i + 1].Layer <= r.Layer);
         }
 
         /// <summary>Puts <paramref name="target"/> right above <paramref name="source"/> in the drawing order.</summary>

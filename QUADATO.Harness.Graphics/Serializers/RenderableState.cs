@@ -192,7 +192,7 @@ namespace QUADATO.Harness.Graphics.Serializers
                 // (a tube's points are no property value).
                 for (int i = 0; i < node.Geometries.Count && i < n.Geometries.Count; i++)
                     if (node.Geometries[i].GetType() == n.Geometries[i].GetType())
-                        CopyGeometryData(n.Geometries[i], node.Geometries[i]);
+                        n.Geometries[i].CopyDataTo(node.Geometries[i]);
             node.Translation = n.Translation;
             node.Orientation = n.Orientation;
             node.Scale = n.Scale;
@@ -204,25 +204,6 @@ namespace QUADATO.Harness.Graphics.Serializers
             if (register)
                 r.Register();
             return r;
-        }
-
-        private static void CopyGeometryData(Geometrics.Geometries.Base.Geometry1 from, Geometrics.Geometries.Base.Geometry1 to)
-        {
-            try
-            {
-                using (var ms = new MemoryStream())
-                {
-                    var w = new BinaryWriter(ms);
-                    from.Write(w);
-                    w.Flush();
-                    ms.Position = 0;
-                    to.Read(new BinaryReader(ms));
-                }
-            }
-            catch (Exception)
-            {
-                // Data the geometry cannot take keeps what the renderable made.
-            }
         }
 
         private static BaseRenderable_New Create(string typeName)

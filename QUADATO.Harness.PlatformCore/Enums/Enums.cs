@@ -108,12 +108,9 @@ namespace QUADATO.Harness.PlatformCore.Enums
     public enum P8ExchangeFileType
     {
         Undefined = 0,
-        /// <summary>The platform's project (.elk/.ell) read through its bridge.</summary>
-        INX,
-        /// <summary>An XML export of the platform's project.</summary>
-        P8XML,
+        /// <summary>The platform's project (.elk/.ell) read through its bridge (021's loader spelled it INX).</summary>
         ELK_ELL,
-        /// <summary>The compressed exchange package (.hpdex).</summary>
+        /// <summary>The compressed exchange package (.hpdex) read by P8ImportParser (021's loader spelled it P8XML).</summary>
         ELE_HPDEX,
         STC
     }

@@ -1,5 +1,5 @@
 // New file (issue 16): reading a platform project from its XML export (021 PlatformProjectLoader for
-// P8ExchangeFileType.P8XML): the export is a PXF exchange file (PXFExportImport).
+// P8ExchangeFileType.ELE_HPDEX): the export is a PXF exchange file (PXFExportImport).
 using System.Linq;
 using QUADATO.Harness.PlatformCore.Enums;
 using QUADATO.Harness.PlatformCore.Interfaces;

@@ -13,8 +13,11 @@ namespace QUADATO.Harness.PlatformCore.ProjectImport
     [SerializedClass("p8impset")]
     public class ProjectImportSettings
     {
+        private string _importPath;
+
+        /// <summary>The chosen file; its kind (ExchangeFileType) follows it, as the selection screen checks.</summary>
         [Serialized("importPath")]
-        public string ImportPath { get; set; }
+        public string ImportPath { get => _importPath; set { _importPath = value; ExchangeFileType = P8ExchangeTypeResolver.GetType(value); } }
 
         [Serialized("exchangeFileType")]
         public P8ExchangeFileType ExchangeFileType { get; set; }

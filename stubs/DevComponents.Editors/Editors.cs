@@ -39,6 +39,15 @@ namespace DevComponents.Editors
         }
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+
+        /// <summary>A transparent colour (the property grid gives one to its editors) keeps the box's own colour:
+        /// the inner text box of NumericUpDown refuses it.</summary>
+        public override Color BackColor
+        {
+            get => base.BackColor;
+            set { if (value.A == 255) base.BackColor = value; }
+        }
+
         public InputButtonSettings ButtonCalculator { get; }
         public InputButtonSettings ButtonClear { get; }
         public InputButtonSettings ButtonCustom { get; }

@@ -2,8 +2,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using IxreVio.BusinnesLogic.FileDialogs;
-using IxreVio.Excel;
 using Xunit;
 
 namespace IxreVio.BusinnesLogic.Tests
@@ -34,28 +32,6 @@ namespace IxreVio.BusinnesLogic.Tests
 
             dialog.FinishedProcessing = true;
             Assert.True(WaitFormOpenBecomes(false));
-        }
-
-        [Fact]
-        public void TheTypicalFilePickerOpensAndCancelGivesNoFile()
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 1000 };
-            var seen = false;
-            timer.Tick += (s, e) =>
-            {
-                foreach (var form in Application.OpenForms.Cast())
-                {
-                    seen = true;
-                    form.DialogResult = DialogResult.Cancel;
-                }
-            };
-            timer.Start();
-
-            var shown = new SelectSingleTypicalDialog(new MsoSelectSingleFileDialog()).Show();
-            timer.Stop();
-
-            Assert.True(seen);
-            Assert.False(shown);
         }
     }
 

@@ -77,6 +77,7 @@ namespace QUADATO.Harness.API.Tests
                 var length = wire.Length;
                 length.Convert(QUADATO.Harness.API.ApiProperties.Unit.Meter);
                 Assert.Equal(0.2857, length.Value, 3);
+                worker.CloseDocument(ws, w); // the worker opened it outside the program's windows: its occurrences leave with it
                 project.Close();
             }
         }

@@ -29,6 +29,7 @@ namespace QUADATO.Harness.API.Tests
 
                 var project = api.OpenProject(path);
                 Assert.Equal(project.ID, FlexProject.CurrentProject.ID);
+                Assert.Equal("mm", project.Settings.Units.Length.SelectedSymbol.Symbol); // the project's length unit (2)
                 var variant = project.GetVariants().Single();
                 variant.Open(false, false);
                 Assert.Contains(app.OpenedDocuments, d => d is DocVariant);
@@ -43,6 +44,31 @@ namespace QUADATO.Harness.API.Tests
 
                 project = api.OpenProject(path);
                 Assert.Contains(FlexProject.CurrentProject.GetWorkspaces(), w => w.ID == w1.ID);
+                project.Close();
+            }
+        }
+
+        // A project backed up and saved as a template through the API comes back with its variants from either file.
+        [Fact]
+        public void ProjectBackupIsRestoredAndItsTemplateMakesANewProjectThroughTheApi()
+        {
+            HpdApi api = HpdApiInitTests.ProgramApi();
+            string dir = HpdApiInitTests.NewDirectory();
+            string path = api.CreateProject("Harness5", dir, null, new System.Collections.Generic.List<string> { "V1", "V2" });
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                var project = api.OpenProject(path);
+                project.Backup(dir);
+                project.SaveAsTemplate(dir);
+                project.Close();
+
+                project = api.RestoreProject(System.IO.Path.Combine(dir, "Harness5.hxzproj"), "Restored", workingFolder: dir);
+                Assert.Equal(new[] { "V1", "V2" }, project.GetVariants().Select(v => v.Name));
+                project.Close();
+                project = api.OpenProject(api.CreateProjectFromTemplate("FromTemplate", System.IO.Path.Combine(dir, "Harness5.hxpt"), dir));
+                Assert.Equal(new[] { "V1", "V2" }, project.GetVariants().Select(v => v.Name));
                 project.Close();
             }
         }

@@ -34,9 +34,10 @@ namespace QUADATO.Harness.Actuator.Tests
                 var place = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
                 invoker.ExecuteCommand(place);
                 var bundle = Assert.IsType<OccBundle>(place.CreatedOccurrenceSorted.Occurrence);
-                // 2 x 100 mm along the path (the corner rounded by the bend radius), before add-ons.
+                // 2 x 100 mm along the path, before add-ons: a bundle that routes nothing has no minimum bend
+                // radius (OccBundle.MinBendCoeficient), so its corner is not rounded.
                 var length = bundle.ComputePartialLength();
-                Assert.InRange(length, 0.18f, 0.2f);
+                Assert.Equal(0.2f, length, 4);
 
                 var middle = h.Designer.GetSlavedOccsIs<OccControlPoint, OccControlPoint>(bundle).ElementAt(1);
                 invoker.ExecuteCommand(new CmdD3DSplitBundleDynamic(h.Designer, middle, bundle));

@@ -89,6 +89,32 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
+        public void EndSymbolMovedByTypedOffsetTakesItsPointAndPinsAndUndoPutsThemBack()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cableDrawing = OpenCableDrawing(h, CableUnit(h, h.X1, h.X2, h.Wire));
+                var connector = cableDrawing.GetOrganizerOccurrences().OfType<OccCConnectableObject>().First(c => c.Name == h.X1.Name);
+                // The symbol, its point (the connector's super pin) and the pins under it.
+                var occs = new BaseGraphOcc[] { connector.Symbol, connector.Point }.Concat(connector.GetPins()).Distinct().ToList();
+                Assert.Equal(4, occs.Count);
+                var before = occs.Select(o => (Point3)o.Translation).ToList();
+                var invoker = new CommandInvoker();
+                var cmd = new CmdC2DTranslate(cableDrawing, null);
+                invoker.ExecuteCommand(cmd);
+                cableDrawing.SelectSet.Add(connector.Symbol);
+
+                cmd.ActionProvider.Actions.Single(a => a.Name == "RelX").Text = "50";
+                cmd.ActionProvider.Actions.Single(a => a.Name == "EnterVals").DoExecute();
+
+                Assert.Equal(before.Select(p => p + new Vector3(0.05f, 0f, 0f)), occs.Select(o => (Point3)o.Translation));
+                cmd.Finish();
+                invoker.Undo();
+                Assert.Equal(before, occs.Select(o => (Point3)o.Translation));
+            }
+        }
+
+        [Fact]
         public void WireRunTableIsPlacedAtAWirePointAndListsTheWire()
         {
             using (var h = new DesignedHarness())

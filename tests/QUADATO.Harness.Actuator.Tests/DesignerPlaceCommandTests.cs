@@ -8,6 +8,7 @@ using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
@@ -37,14 +38,16 @@ namespace QUADATO.Harness.Actuator.Tests
                 var x3 = (OccConnector)placeConnector.CreatedOccurrence;
                 Assert.Contains(x3, h.Designer.GetOrganizerOccurrences());
 
-                // A wire from the free pin of X1 to the new connector's pin.
+                // A wire from the free pin of X1 (at the origin) to the new connector's pin, through their
+                // super pins: it ends where the place command took the connector's pin, 100 mm away.
                 var from = h.X1.GetPins().Last();
                 var to = x3.GetPins().First();
                 var wirePart = (Wire)h.Project.LibraryPool.GetEntityRPWire(new RPWireDefinition());
-                var placeWire = new CmdD3DPlaceWireDynamic(h.Designer, wirePart, from, to, null, null, LinkType.None);
+                var placeWire = new CmdD3DPlaceWireDynamic(h.Designer, wirePart, from, to, h.X1.SuperPins.Single(), x3.SuperPins.Single(), LinkType.None);
                 invoker.ExecuteCommand(placeWire);
                 var wire = (OccWire)placeWire.CreatedOccurrence;
                 Assert.Contains(wire, h.Designer.GetOrganizerOccurrences());
+                Assert.InRange(wire.ComputeFullLength(), 0.1f, 0.11f);
 
                 invoker.Undo();
                 Assert.DoesNotContain(wire, h.Designer.GetOrganizerOccurrences());
@@ -54,6 +57,32 @@ namespace QUADATO.Harness.Actuator.Tests
                 invoker.Redo();
                 Assert.Contains(x3, h.Designer.GetOrganizerOccurrences());
                 Assert.Contains(wire, h.Designer.GetOrganizerOccurrences());
+            }
+        }
+
+        [Fact]
+        public void SpliceOnTheWireSplitsItIntoTwoWiresEndingAtTheSpliceAndIsUndone()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                var invoker = new CommandInvoker();
+                // On the wire's segment between its two ends, halfway (as the API places a splice on a wire host).
+                var cyl = h.Wire.GetAllResponsibleRenderables().OfType<R3DPolycylinderBendChecking>().First();
+                var place = new CmdD3DPlaceRPSplice(h.Designer, new RPSpliceDefinition()) { ShowLinkedPartsDialog = false };
+                place.SetControlPath(h.Wire, cyl, 1);
+                place.SetPosRot(new Vector3(0.1f, 0f, 0f), null, null, null);
+                invoker.ExecuteCommand(place);
+                var splice = (OccSpecialComponentBase)place.CreatedOccurrence;
+                Assert.DoesNotContain(h.Wire, h.Designer.GetOrganizerOccurrences());
+                var halves = h.Designer.GetMasterOccsIs<OccWire, OccWire>(splice).ToList();
+                Assert.Equal(2, halves.Count);
+                Assert.All(halves, w => Assert.Contains(splice, new[] { w.OuterPoint1, w.OuterPoint2 }));
+
+                invoker.Undo();
+                Assert.Contains(h.Wire, h.Designer.GetOrganizerOccurrences());
+                Assert.DoesNotContain(splice, h.Designer.GetOrganizerOccurrences());
+                Assert.DoesNotContain(halves[0], h.Designer.GetOrganizerOccurrences());
             }
         }
     }

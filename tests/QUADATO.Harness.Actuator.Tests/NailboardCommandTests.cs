@@ -2,6 +2,9 @@ using System.IO;
 using System.Linq;
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.Designer;
+using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
+using QUADATO.Harness.Actuator.Commands.Designer.Routing;
+using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Actuator.Commands.Nailboard;
 using QUADATO.Harness.Actuator.Commands.Project;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
@@ -32,7 +35,7 @@ namespace QUADATO.Harness.Actuator.Tests
         // As the program does at its start, before any project: the report column service registers itself.
         static NailboardCommandTests() => SimpleIoCContainer.TryRegisterType(typeof(QUADATO.Harness.ProjectCore.Reports.ReportColumnService));
 
-        private static FlexNailboard OpenNailboard(DesignedHarness h)
+        internal static FlexNailboard OpenNailboard(DesignedHarness h)
         {
             var inputs = new Flex2DDrawingInputs("NB", h.Project, h.Variant);
             var harness = inputs.Harnesses[h.Harness.ID];
@@ -45,6 +48,8 @@ namespace QUADATO.Harness.Actuator.Tests
             var view = new GraphicsControl_NI();
             nailboard.CurrentView = view;
             Assert.True(nailboard.Read(DataReaderRequest.Full));
+            // As the document's control does on opening: the drawing's layers order through the view.
+            nailboard.LayerMan.ZOrderMan = view.ZOrderMng;
             nailboard.IsOpened = true;
             return nailboard;
         }
@@ -138,6 +143,29 @@ namespace QUADATO.Harness.Actuator.Tests
                 cmd.Finish();
                 invoker.Undo();
                 Assert.Equal(new Point3(0.1f, 0.2f, 0f), rendered.Translation.ToPoint3());
+            }
+        }
+
+        [Fact]
+        public void ControlPathTablePlacedAtABundlePointListsTheBundle()
+        {
+            using (var h = new DesignedHarness())
+            {
+                // A bundle beside the wire, the wire routed over it, both in the harness.
+                var points = new List<SnappedPositionData> { new SnappedPositionData(new Point3(0.05f, 0.01f, 0f)), new SnappedPositionData(new Point3(0.15f, 0.01f, 0f)) };
+                var place = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
+                new CommandInvoker().ExecuteCommand(place);
+                var bundle = (OccBundle)place.CreatedOccurrenceSorted.Occurrence;
+                new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
+                h.Harness.AddOccurrencesToHarness(bundle);
+                var nailboard = OpenNailboard(h);
+                var point = nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().First();
+                var cmd = new CmdN2DPlaceControlPathTableDynamic(nailboard, point, new Point3(0.1f, 0.2f, 0f));
+
+                new CommandInvoker().ExecuteCommand(cmd);
+
+                var table = Assert.Single(nailboard.GetOrganizerOccurrences().OfType<OccNControlPathTable>());
+                Assert.Contains(bundle.Name, table.GetTableContent().Cast<string>());
             }
         }
 

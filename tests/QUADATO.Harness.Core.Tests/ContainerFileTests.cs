@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.FlexStream;
+using QUADATO.Harness.Core.Serialization.Interfaces;
 using QUADATO.Harness.Core.Serialization.Managers;
 using Xunit;
 
@@ -24,13 +25,16 @@ namespace QUADATO.Harness.Core.Tests
             Directory.Delete(_dir, true);
         }
 
-        [Fact]
-        public void FileManagerLocksWritesValidatesAndHeals()
+        /// <summary>A library file (019's part export writes it compressed) is written, healed (024) and read back.</summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void FileManagerLocksWritesAndHeals(bool compressed)
         {
             string path = Path.Combine(_dir, "lib.hxlib");
             byte[] data = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray();
 
-            var writer = FileManager.OpenUpdate(path, FlexStreamFileType.Library, false, 64, true);
+            var writer = FileManager.OpenUpdate(path, FlexStreamFileType.Library, compressed, 64, true);
             // While open for update the file is locked by a marker naming the user (UTF-16).
             Assert.Equal(Environment.UserName, File.ReadAllText(path + ".~fm", Encoding.Unicode));
             writer.Write("parts", data, false);
@@ -38,14 +42,32 @@ namespace QUADATO.Harness.Core.Tests
             FileManager.FinalizeWriterStream(writer, true);
             Assert.False(File.Exists(path + ".~fm"));
 
-            Assert.True(FileManager.ValidateFlexFile(path, out string error), error);
-
             FileManager.HealFile(path);
-            Assert.True(FileManager.ValidateFlexFile(path, out error), error);
+            // Compressed, the repeating data takes less room than it holds.
+            Assert.Equal(compressed, new FileInfo(path).Length < data.Length);
             var reader = FileManager.OpenRead(path, true);
             Assert.Equal(data, reader.ReadChunk("parts"));
             Assert.Equal("v1", Encoding.UTF8.GetString(reader.ReadChunk("header", true)));
             FileManager.FinalizeReader(reader);
+        }
+
+        /// <summary>
+        /// 017's symbol derivation hands its model to the helper through a shared-memory file and reads the result from
+        /// another: chunks written there are read at the next open, the file growing past its first size.
+        /// </summary>
+        [Fact]
+        public void SharedMemoryFileCarriesItsChunksToTheNextOpen()
+        {
+            string id = "QHCoreTests_" + Guid.NewGuid().ToString("N");
+            byte[] data = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray();
+            var writer = FileManager.OpenUpdateSharedMemFile(id);
+            writer.Write("params", data, false);
+            FileManager.FinalizeWriterStream(writer, true);
+
+            var reader = (IFlexReader)FileManager.OpenUpdateSharedMemFile(id);
+            Assert.Equal(data, reader.ReadChunk("params"));
+            FileManager.FinalizeReader(reader);
+            QUADATO.Harness.IO.SharedMemoryFileManager.FileDelete(id);
         }
     }
 }

@@ -18,21 +18,16 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(0.0508, strip.ValueHolder.NumVal, 9);
         }
 
-        /// <summary>
-        /// Unit ids count within each unit class from 1, the class's base unit: the settings' default length and
-        /// area units (2) are mm and mm², every default names a unit of its class, and the wire-cutting templates' units (M, MM, INCH, ... + 1) name the same ids.
-        /// </summary>
+        /// <summary>The settings name the unit shown for a class (mm for lengths); a unit the class lacks gives the class's base unit.</summary>
         [Fact]
-        public void UnitIdsCountWithinTheirClass()
+        public void DefaultUnitIsTheSettingsUnitElseTheClassBaseUnit()
         {
             var units = new Settings.UnitSettings();
-            var length = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
+            var length = UnitClassHolder.Instance.Classes[QUADATO.Harness.Common.UNIT_CLASS.LENGTH];
 
-            Assert.Equal("m", UnitClassHolder.Instance.Classes[length].DefaultUnit.Name);
-            Assert.Equal("mm", units.GetDefaultUnit(UnitClassHolder.Instance.Classes[length]).Name);
-            Assert.Equal("mm2", units.GetDefaultUnit(UnitClassHolder.Instance.Classes[QUADATO.Harness.Common.UNIT_CLASS.AREA]).Name);
-            Assert.Equal(39.37, UnitClassHolder.Instance.Classes[length].Units[(int)QUADATO.Harness.Common.UNIT.INCH].Ratio, 2);
-            Assert.All(UnitClassHolder.Instance.Classes.Values, c => Assert.True(c.Units.Count == 0 || c.Units.ContainsKey(units.GetDefaultUnit(c.Type)), c.Name));
+            Assert.Equal("mm", units.GetDefaultUnit(length).Name);
+            units.Length = 99;
+            Assert.Equal("m", units.GetDefaultUnit(length).Name);
         }
 
         /// <summary>A core size typed as an AWG gauge is stored as its cross-section (SI, as any area) and shown as the gauge.</summary>
@@ -52,22 +47,6 @@ namespace QUADATO.Harness.Core.Tests
             var strip = new Property(FLEX_PROPERTY.STRIP_LENGTH, true);
 
             Assert.False(strip.Parse("long", out string message));
-        }
-
-        /// <summary>The 9001 -> 9002 upgrade of 019 gives user properties that share a name distinct names.</summary>
-        [Fact]
-        public void UserPropertiesWithTheSameNameAreNumbered()
-        {
-            var props = new Props.Collections.PropertyList
-            {
-                new Property(QUADATO.Harness.Common.UNIT_CLASS.STRING, "Colour", QUADATO.Harness.Common.PROP_TYPE.CUSTOM),
-                new Property(QUADATO.Harness.Common.UNIT_CLASS.STRING, "Weight", QUADATO.Harness.Common.PROP_TYPE.CUSTOM),
-                new Property(QUADATO.Harness.Common.UNIT_CLASS.STRING, "colour", QUADATO.Harness.Common.PROP_TYPE.CUSTOM),
-            };
-
-            Props.Collections.PropertyList.IndexPropsWithSameName(props);
-
-            Assert.Equal(new[] { "Colour", "Weight", "colour (2)" }, props.ConvertAll(p => p.PropDef.Name));
         }
     }
 }

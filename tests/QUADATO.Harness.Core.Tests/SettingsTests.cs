@@ -37,18 +37,21 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(expected, LibrarySettings.Instance.InvertMouseZoom);
         }
 
+        /// <summary>Project settings are written as XML and read back; a grid size saved under its older name is read into the grid size.</summary>
         [Fact]
-        public void ProjectSettingsRoundTripAsXml()
+        public void ProjectSettingsRoundTripAsXmlAndReadTheOldGridSizeName()
         {
-            var project = new ProjectSettings { NextRoundWireLength = WireRounding.WR_5 };
+            var project = new ProjectSettings { NextRoundWireLength = WireRounding.WR_5, GlobalGridSize = new Core.Props.ValueHolder(0.007, QUADATO.Harness.Common.UNIT.METER) };
             string file = Path.Combine(Path.GetTempPath(), "QHCoreProjectSettings_" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
                 Serializer.SerializeXML(file, project);
+                File.WriteAllText(file, File.ReadAllText(file).Replace("\"gridSize\"", "\"globalGrid\""));
                 var loaded = (ProjectSettings)Serializer.Deserialize(typeof(ProjectSettings), file);
 
                 Assert.Equal(WireRounding.WR_5, loaded.NextRoundWireLength);
                 Assert.Equal(5.0, loaded.GetNextRoundWireLength());
+                Assert.Equal(0.007, loaded.GlobalGridSize.NumVal, 6);
             }
             finally
             {

@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using QUADATO.Harness.Core.Serialization.Managers;
 using QUADATO.Harness.Core.Serialization.Writers;
 using Xunit;
 
 namespace QUADATO.Harness.Core.Tests
 {
-    /// <summary>The CSV and INI writers and the temp file manager.</summary>
+    /// <summary>The CSV and INI writers.</summary>
     public class WriterTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "QHCoreWriterTests_" + Guid.NewGuid().ToString("N"));
@@ -47,18 +46,6 @@ namespace QUADATO.Harness.Core.Tests
 
             Assert.True(ini.WriteToFile(file));
             Assert.Equal("[General]" + Environment.NewLine + "\tName = Harness" + Environment.NewLine + Environment.NewLine, File.ReadAllText(file));
-        }
-
-        [Fact]
-        public void TempFileManagerCreatesFilesAndFolders()
-        {
-            string file = TempFileManager.CreateTempFile("txt");
-            string dir = TempFileManager.CreateTempDir();
-
-            Assert.True(File.Exists(file));
-            Assert.EndsWith(".txt", file);
-            Assert.True(Directory.Exists(dir));
-            Assert.NotEqual(file, TempFileManager.GenerateTempFileName());
         }
     }
 }

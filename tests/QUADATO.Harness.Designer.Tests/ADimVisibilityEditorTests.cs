@@ -1,32 +1,47 @@
+using System.Linq;
+using System.Windows.Forms;
+using DevComponents.DotNetBar.Controls;
+using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Designer.Controls.PropEditors;
 using Xunit;
 
 namespace QUADATO.Harness.Designer.Tests
 {
     /// <summary>
-    /// The property-grid editor of the workdesk's "create dimensions for" setting: values of several objects are merged,
-    /// a flag they disagree on stays each object's own, the agreed flags are written.
+    /// The workdesk's "create dimensions for" setting in the property grid: for two selected settings that disagree on
+    /// a flag its box shows neither; an edit of another flag is written to both, each keeping its own value of the
+    /// first, and is undone.
     /// </summary>
     public class ADimVisibilityEditorTests
     {
         [Fact]
-        public void DisagreeingFlagKeepsEachObjectsValue()
+        public void DisagreeingFlagKeepsEachObjectsValueWhenAnotherIsEdited()
         {
-            using (var editor = new ctrlADimVisibilty())
+            var a = new WorkdeskSettings { ShowDimensions = new ADimVisibility { Wires = true } };
+            var b = new WorkdeskSettings { ShowDimensions = new ADimVisibility { Wires = false } };
+            var invoker = new CommandInvoker();
+
+            using (var view = new QUADATO.Harness.Graphics.GraphicsControls.EmptyGraphicsControl())
+            using (var form = new Form { Width = 400, Height = 600 })
+            using (var grid = new AppCore.PropGrid.PropGrid { Width = 380 })
             {
-                var a = new ADimVisibility { Wires = true, Bundle = true };
-                var b = new ADimVisibility { Wires = false, Bundle = true };
-                editor.SetValue(new object[] { a, b }, new object[] { null, null });
+                form.Controls.Add(grid);
+                form.Show();
+                grid.Init(invoker, view);
+                grid.SelectedObjects = new object[] { a, b };
+                Application.DoEvents();
 
-                var newA = (ADimVisibility)editor.PrepareValueForSetToObj(a);
-                var newB = (ADimVisibility)editor.PrepareValueForSetToObj(b);
+                var editor = (ctrlADimVisibilty)grid.Controls.Cast<Control>().Single(c => c.Name == nameof(WorkdeskSettings.ShowDimensions));
+                Assert.Equal(CheckState.Indeterminate, ((CheckBoxX)editor.Controls["chbWires"]).CheckState);
+                ((CheckBoxX)editor.Controls["chbBundles"]).Checked = true;
 
-                Assert.True(newA.Wires);
-                Assert.False(newB.Wires);
-                Assert.True(newA.Bundle && newB.Bundle);
-                Assert.False(newA.CablesRounded || newB.CablesFlat);
-                Assert.Null(editor.PrepareValueForSetToObj("not a visibility"));
+                Assert.True(a.ShowDimensions.Wires && a.ShowDimensions.Bundle);
+                Assert.True(!b.ShowDimensions.Wires && b.ShowDimensions.Bundle);
+                invoker.Undo();
+                Assert.False(a.ShowDimensions.Bundle || b.ShowDimensions.Bundle);
+                Assert.True(a.ShowDimensions.Wires);
             }
         }
     }

@@ -1,17 +1,19 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
-using QUADATO.Harness.Common.Persistence;
+using System.Text;
+using QUADATO.Harness.Designer.Controls.PlatformImportPanel;
 using QUADATO.Harness.PlatformCore.DataModels;
+using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.PlatformCore.P8Objects;
-using QUADATO.Harness.PlatformCore.PlatformData;
 using QUADATO.Harness.PlatformCore.ProjectImport;
 using QUADATO.Harness.PlatformCore.Pxf;
 using Xunit;
 
 namespace QUADATO.Harness.StdProviders.Tests
 {
-    /// <summary>The import panel's lines of an exchange file: the harness filter, and a second import keeping the user's choices.</summary>
+    /// <summary>The designer's platform import panel over an exchange file: the harness filter, the package read, a second import keeping the user's choices.</summary>
     public class PlatformLinesTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "QHLines_" + Guid.NewGuid().ToString("N"));
@@ -33,74 +35,89 @@ namespace QUADATO.Harness.StdProviders.Tests
             return path;
         }
 
+        /// <summary>
+        /// The designer's import panel shows the stored lines of the exchange file through the user's filter
+        /// (PlatformProjectLoader.LoadDataForPanel without reloading the file): the chosen harness with its devices,
+        /// and direct connections only when asked for.
+        /// </summary>
         [Fact]
-        public void FilterKeepsTheChosenHarnessAndDirectConnectionsOnlyWhenAsked()
+        public void ImportPanelShowsTheChosenHarnessAndDirectConnectionsOnlyWhenAsked()
         {
             string path = Write(@"<device P8Id=""17/1"" FullName=""=A1-X1"" HarnessName=""H1"" PartNumber_1=""CON-4"" />
                                   <device P8Id=""17/2"" FullName=""=A1-X2"" HarnessName=""H2"" />
                                   <device P8Id=""17/3"" FullName=""=A1-K1"" />
                                   <connection P8Id=""18/1"" FullName=""W1"" Source=""=A1-X1:1"" Target=""=A1-K1:1"" />");
-            var lines = PXFExportImport.ReadLines(path);
-            var filter = new ProjectImportFilter();
-            filter.Harnesses.Add("H1");
-
-            DataFilter.SetupFilterFlag(lines, filter);
-
-            var kept = DataFilter.FilterDataModelsByFilterFlag(lines).ToList();
-            var h1 = Assert.IsType<HarnessLine>(Assert.Single(kept));
-            Assert.Equal("H1", h1.GetName());
-            Assert.All(h1.GetChildrenLinesRecursive(), l => Assert.True(l.FilterFlag));
-
-            filter.IncludeDirectConnections = true;
-            DataFilter.SetupFilterFlag(lines, filter);
-            Assert.Contains(DataFilter.FilterDataModelsByFilterFlag(lines), l => l is ConnectionLine);
-            Assert.DoesNotContain(DataFilter.FilterDataModelsByFilterFlag(lines), l => l.GetName() == "=A1-K1");
-        }
-
-        [Fact]
-        public void SecondImportKeepsChoicesAndCeasesPlacedObjectsThatAreGone()
-        {
-            var first = PXFExportImport.ReadProject(Write(@"<device P8Id=""17/1"" FullName=""=A1-X1"" /><device P8Id=""17/2"" FullName=""=A1-X2"" />"));
-            var oldLines = DataModelBuilder.Build(first.GetAllObjects());
-            ((ObjectLine)oldLines.Single(l => l.GetName() == "=A1-X1")).Ignored = true;
-            var second = PXFExportImport.ReadProject(Write(@"<device P8Id=""17/1"" FullName=""=A1-X1"" />"));
-
-            var updated = new DataModelUpdater(oldLines, first.GetAllObjects(), second.GetAllObjects(),
-                line => line.GetName() == "=A1-X2" ? "occ-x2" : null, new ProjectImportSettings()).Update().ToList();
-
-            Assert.True(((ObjectLine)updated.Single(l => l.GetName() == "=A1-X1" && l is ObjectLine)).Ignored);
-            var ceased = Assert.IsType<CeasedLine>(updated.Single(l => l.GetName() == "=A1-X2"));
-            Assert.Equal("occ-x2", ceased.HarnessGuid);
-        }
-    
-        [Fact]
-        public void PlatformDataOfADesignerIsSavedAndReadBack()
-        {
-            var project = PXFExportImport.ReadProject(Write(@"<device P8Id=""17/1"" FullName=""=A1-X1"" HarnessName=""H1"" PartNumber_1=""CON-4"" PartNumber_2=""SEAL"" NumberOfUnitsOrQuantity_2=""2"" />"));
-            var data = new PlatformData
+            var project = FlexProject.CreateProject(_dir, "P", null);
+            var designer = project.CreateWorkspace("WS", project.CreateVariant("V"));
+            try
             {
-                P8ImportedObjects = new P8ObjectBaseList(project.GetAllObjects()),
-                P8PanelDataModels = new P8DataModelList(DataModelBuilder.Build(project.GetAllObjects())),
-                P8ProjectImportSettings = new ProjectImportSettings { ImportPath = "p.hpdex" }
-            };
+                Assert.True(designer.Read(DataReaderRequest.Full));
+                designer.PlatformData.P8PanelDataModels = new P8DataModelList(PXFExportImport.ReadLines(path));
+                var settings = new ProjectImportSettings();
+                settings.ImportFilter.Harnesses.Add("H1");
 
-            PlatformData back;
-            using (var stream = new MemoryStream())
-            {
-                Serializer.Serialize(stream, data, SerializeFormat.XML);
-                stream.Position = 0;
-                back = Serializer.Deserialize<PlatformData>(stream);
+                var rows = PlatformProjectLoader.LoadDataForPanel(designer, settings, false);
+                var h1 = Assert.IsType<HarnessLine>(Assert.Single(rows, r => r.Parent == null).DataModel);
+                Assert.Equal("H1", h1.GetName());
+                Assert.DoesNotContain(rows, r => r.DataModel is ConnectionLine || r.DataModel.GetName() == "=A1-X2");
+
+                settings.ImportFilter.IncludeDirectConnections = true;
+                rows = PlatformProjectLoader.LoadDataForPanel(designer, settings, false);
+                Assert.Contains(rows, r => r.DataModel is ConnectionLine);
+                Assert.DoesNotContain(rows, r => r.DataModel.GetName() == "=A1-K1");
             }
+            finally
+            {
+                FlexProject.CurrentProject = null;
+            }
+        }
 
-            var harness = Assert.IsType<HarnessLine>(Assert.Single(back.P8PanelDataModels));
-            var device = Assert.IsType<FunctionLine>(Assert.Single(harness.GetChildrenLines()));
-            Assert.Same(harness, device.GetParentLine());
-            Assert.Equal(new FullObjectId(17, 1), device.FullObjectId);
-            Assert.Equal("CON-4", device.GetMainArticleLine().GetName());
-            Assert.Equal(2, device.GetChildrenLines().OfType<AccessoryLine>().Count());
-            // The line and the imported objects still share one object after reading.
-            Assert.Same(device.GetDataObject(), back.P8ImportedObjects.Single(o => o.FullName == "=A1-X1"));
-            Assert.Equal("p.hpdex", back.P8ProjectImportSettings.ImportPath);
+        /// <summary>
+        /// The import panel reads the exchange package (devices, then connections, in one GZip stream) into rows
+        /// (PlatformProjectLoader.LoadDataForPanel, reloading the file): an accessory of quantity 4 gives four rows, the
+        /// wire links its devices. A second import keeps the user's choices and drops the lines whose objects are gone
+        /// (a placed one would stay as ceased).
+        /// </summary>
+        [Fact]
+        public void ImportPanelReadsThePackageAndASecondImportKeepsTheChoices()
+        {
+            string path = Path.Combine(_dir, "p." + PXFExportImport.PackageExtension);
+            void Package(params string[] documents)
+            {
+                using (var zip = new GZipStream(File.Create(path), CompressionMode.Compress))
+                {
+                    byte[] data = Encoding.UTF8.GetBytes(string.Concat(documents.Select(d => "<?xml version=\"1.0\" encoding=\"utf-8\"?><pxf>" + d + "</pxf>")));
+                    zip.Write(data, 0, data.Length);
+                }
+            }
+            const string Function = @"FunctionCategory=""2"" FunctionGroup=""1"" FunctionId=""5""";
+            Package(@"<device P8Id=""17/1"" FullName=""=A1-X1"" PartNumber_1=""CON-4"" PartNumber_2=""SEAL-4"" NumberOfUnitsOrQuantity_2=""4"" PartAllocation_2=""1"" " + Function + " />" +
+                    @"<device P8Id=""17/2"" FullName=""=A1-X2"" " + Function + " />",
+                    @"<connection P8Id=""18/7"" FullName=""W1"" Source=""=A1-X1:1"" Target=""=A1-X2:2"" />");
+            var project = FlexProject.CreateProject(_dir, "P", null);
+            var designer = project.CreateWorkspace("WS", project.CreateVariant("V"));
+            try
+            {
+                Assert.True(designer.Read(DataReaderRequest.Full));
+                var settings = new ProjectImportSettings { ImportPath = path };
+
+                var rows = PlatformProjectLoader.LoadDataForPanel(designer, settings, true);
+                var x1 = (FunctionLine)rows.Single(r => r.DataModel is FunctionLine && r.DataModel.GetName() == "=A1-X1").DataModel;
+                Assert.Equal(4, rows.Count(r => r.DataModel is AccessoryLine a && a.GetParentLine() == x1));
+                var wire = (ConnectionLine)rows.Single(r => r.DataModel is ConnectionLine).DataModel;
+                Assert.Same(x1, wire.SourceParentLine);
+                Assert.Equal("=A1-X2", wire.TargetParentLine.GetName());
+                x1.Ignored = true;
+
+                Package(@"<device P8Id=""17/1"" FullName=""=A1-X1"" " + Function + " />");
+                rows = PlatformProjectLoader.LoadDataForPanel(designer, settings, true);
+                Assert.True(((ObjectLine)rows.Single(r => r.DataModel is ObjectLine && r.DataModel.GetName() == "=A1-X1").DataModel).Ignored);
+                Assert.DoesNotContain(rows, r => r.DataModel.GetName() == "=A1-X2");
+            }
+            finally
+            {
+                FlexProject.CurrentProject = null;
+            }
         }
     }
 }

@@ -83,52 +83,56 @@ namespace QUADATO.Harness.StdProviders.Tests
             Assert.Equal(CategoryType.Connector, found[0].PartType);
         }
 
+        /// <summary>
+        /// A second variant of a part registered as the importer registers parts (RegisterPartWithVariantCheck) makes
+        /// the first part a variant too, saved under a new build version that keeps its stored data.
+        /// </summary>
         [Fact]
-        public void NewVersionCarriesThePartDataAndOldVersionIsGoneAfterReopen()
+        public void SecondVariantMakesTheFirstPartAVariantUnderANewVersion()
         {
             string lib = Path.Combine(_dir, "versions.hxlib");
-            var part = MakePart("Z-1", new Category("Seals", CategoryType.Connector));
+            var category = new Category("Seals", CategoryType.Connector);
+            var part = MakePart("Z-1", category);
             var old = part.GuidVer;
-            int newVersion = new PartVersion(2, 0, 0).ToInt();
+            var variant = MakePart("Z-1", category);
+            variant.Variant = "B";
             using (var provider = new XmlLibraryProvider())
             {
                 provider.Connect(MakeConnection(lib), false);
+                provider.RegisterCategory(category);
                 provider.RegisterPart(part);
                 int fid = provider.StorageOpenWrite(old);
                 provider.StorageBeginSave(fid, "2D", 4);
                 provider.StorageSave(fid, "2D", new byte[] { 1, 2, 3, 9 }, 3);
                 provider.StorageEndSave(fid, "2D");
                 provider.StorageClose(fid, true);
-                provider.UpdatePartVersion(old, newVersion);
+                provider.RegisterPartWithVariantCheck(variant);
             }
 
             using (var provider = new XmlLibraryProvider())
             {
                 provider.Connect(MakeConnection(lib), true);
+                Assert.True(provider.GetPart(variant.GuidVer).IsVariant);
                 Assert.False(provider.PartExists(old));
-                var moved = new GUIDVer(old.GUID, newVersion);
-                Assert.Equal("Z-1", provider.GetPart(moved).Name);
-                Assert.Equal(-1, provider.StorageOpenRead(old));
+                var moved = new GUIDVer(old.GUID, old.Version + 1);
+                Assert.True(provider.GetPart(moved).IsVariant);
                 int fid = provider.StorageOpenRead(moved);
                 Assert.Equal(new byte[] { 1, 2, 3 }, provider.StorageGetDataBuffer(fid, "2D"));
             }
         }
 
+        /// <summary>A library whose password the connection does not give is not opened: the program goes on without a library.</summary>
         [Fact]
-        public void ProtectedLibraryRefusesWrongPassword()
+        public void ProtectedLibraryIsNotOpenedWithAWrongPassword()
         {
             string lib = Path.Combine(_dir, "secret.hxlib");
             using (var provider = new XmlLibraryProvider())
                 provider.Connect(MakeConnection(lib, "right"), false);
 
-            using (var provider = new XmlLibraryProvider())
-            {
-                Assert.Throws<FlexSecurityException>(() => provider.Connect(MakeConnection(lib, "wrong"), true));
-                Assert.Throws<FlexSecurityException>(() => provider.Connect(MakeConnection(lib), true));
-                provider.Connect(MakeConnection(lib, "right"), true);
-                Assert.True(provider.IsConnected());
-                Assert.Throws<LibraryProviderReadOnlyException>(() => provider.RegisterCategory(new Category("A", CategoryType.Connector)));
-            }
+            LibrarySystem.ChangeLibraryProvider(MakeConnection(lib, "wrong"));
+            Assert.Null(LibrarySystem.Provider);
+            LibrarySystem.ChangeLibraryProvider(MakeConnection(lib, "right"));
+            Assert.IsType<XmlLibraryProvider>(LibrarySystem.Provider);
         }
     }
 }

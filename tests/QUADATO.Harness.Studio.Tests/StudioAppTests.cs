@@ -14,6 +14,15 @@ using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Tests;
 using QUADATO.Harness.Project.Controls;
 using QUADATO.Harness.Studio.Forms;
+using QUADATO.Harness.AppCore.Shared;
+using QUADATO.Harness.Common.IoC;
+using QUADATO.Harness.Primitives.Grids.FlexGrid;
+using QUADATO.Harness.ProjectCore.Occurrences;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Organization;
+using QUADATO.Harness.ProjectCore.Reports;
+using DevComponents.DotNetBar;
 using Xunit;
 
 namespace QUADATO.Harness.Studio.Tests
@@ -94,20 +103,14 @@ namespace QUADATO.Harness.Studio.Tests
         [Fact]
         public void NailboardAddedFromTheDesignerOpensInItsDocumentSavedAndClosed()
         {
-            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
-            AppInitialization.InitializeReflection();
-            AppInitialization.InitializeSettings();
-            AppInitialization.InitializePlugins();
             using (var h = new DesignedHarness())
             {
                 Assert.True(h.Designer.Write());
                 Assert.Null(h.Project.Lock());
                 h.Project.SaveProject();
 
-                using (var app = new StudioApp(null, Path.Combine(h.Dir, "PH." + FlexProject.EXTENSION)))
+                using (var app = ProjectDocTests.Open(Path.Combine(h.Dir, "PH." + FlexProject.EXTENSION)))
                 {
-                    app.Show();
-                    Application.DoEvents();
                     var designer = FlexProject.CurrentProject.GetAllDocuments<FlexWorkspace>().Single();
                     // The designer's "new nailboard" action raises the request; the wizard is taken as it comes
                     // (the designer's harness, opened after creating).
@@ -123,6 +126,51 @@ namespace QUADATO.Harness.Studio.Tests
                     Assert.DoesNotContain(app.OpenedDocuments, d => d is DocNailboard);
                     Assert.False(nailboard.IsOpened);
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.Project_Save_All_Documents, app);
+                    app.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A cable drawing derived from a cable unit, then a connector renamed in the designer: the drawing given on the
+        /// command line opens in its document, and the project structure's Update on its row updates the open drawing.
+        /// </summary>
+        [Fact]
+        public void OpenCableDrawingIsUpdatedFromTheStructure()
+        {
+            SimpleIoCContainer.TryRegisterType(typeof(ReportColumnService));
+            using (var h = new DesignedHarness())
+            {
+                var cu = new OccCableUnit(h.Designer) { Name = "CU1" };
+                h.Designer.AddOccurrence(cu);
+                foreach (var occ in new BaseOccurrence[] { h.X1, h.X2, h.Wire }) cu.AddOccurrence(occ);
+                var inputs = new Flex2DDrawingInputs("CD", h.Project, h.Variant);
+                var unit = inputs.CableUnits[cu.ID];
+                unit.Use = true;
+                inputs.CableUnits[cu.ID] = unit;
+                var path = h.Project.CreateCableDrawing(inputs, h.Variant).Path;
+                h.X2.Name = "X9";
+                Assert.True(h.Designer.Write());
+                // The designer saved a minute after the derivation.
+                h.Designer.CommonProps.LastModified = DateTime.Now.AddMinutes(1);
+                Assert.Null(h.Project.Lock());
+                h.Project.SaveProject();
+
+                using (var app = ProjectDocTests.Open(Path.Combine(h.Dir, "PH." + FlexProject.EXTENSION), path))
+                {
+                    var doc = Assert.IsType<DocCableDrawing>(app.SelectedDocument);
+                    var drawing = (FlexCableDrawing)doc.FlexDataSource;
+                    // The user goes to the project's tab, selects the drawing's row and clicks Update.
+                    var projectDoc = app.OpenedDocuments.OfType<DocProject>().Single();
+                    app.TabDocs.SelectedTab = app.TabDocs.Tabs.Cast<TabItem>().Single(t => t.AttachedControl == projectDoc);
+                    var grid = (FlexFlexGridTreeSupport)projectDoc.Controls.Find("flxStructure", true).Single();
+                    grid.Select(Enumerable.Range(1, grid.Rows.Count - 1).Single(i => grid.Rows[i][0] as string == drawing.Name), 0);
+                    ((Bar)projectDoc.Controls.Find("barStructure", true).Single()).Items["btnUpdate"].RaiseClick();
+
+                    var names = drawing.GetOrganizerOccurrences().OfType<OccCConnectableObject>().Select(c => c.Name);
+                    Assert.Equal(new[] { h.X1.Name, "X9" }, names.OrderBy(n => n));
+                    // The window closes as the user closes it: the updated drawing is offered for saving.
+                    Answer<SaveMultipleDocumentsForm>(f => ((Button)f.AcceptButton).PerformClick());
                     app.Close();
                 }
             }

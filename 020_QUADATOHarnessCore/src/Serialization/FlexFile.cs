@@ -341,6 +341,12 @@ namespace QUADATO.Harness.Core.Serialization
             }
             if (_isCompressedFile && FileExists(_filePath))
             {
+                // The working copy another opener of a file of this name holds stays its own: this reader
+                // unpacks into a temp file of its own (FileManager removes it on close).
+                if (_readOnlyAccess && !_skipDezip && QUADATO.Harness.IO.FlexIOBase.IsLocked(_tempPath))
+                {
+                    _tempPath = Path.GetTempFileName();
+                }
                 if (_skipDezip && FileExists(_tempPath))
                 {
                     OpenInner(_tempPath, false);

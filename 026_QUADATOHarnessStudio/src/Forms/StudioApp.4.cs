@@ -600,6 +600,10 @@ namespace QUADATO.Harness.Studio.Forms {
             Singleton<EventProvider>.Instance.DeRegister(NamedEvents.PropGrid_Update, OnPropertyChange);
             Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Document_AfterSaveAs, OnDocumentSaveAs);
             Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Entity_Settings_Change, OnEntitySettingsChange);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_Refresh, OnRefreshProject);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_Structure_Update, RefreshUI);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_Save_All_Documents, OnSaveAllDocuments);
+            Singleton<EventProvider>.Instance.DeRegister(NamedEvents.Project_Close, OnCloseProject);
 			if (disposing && xcomponents != null) {
 				xcomponents.Dispose();
             }

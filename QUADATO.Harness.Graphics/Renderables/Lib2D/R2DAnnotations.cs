@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Flat;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
@@ -344,10 +343,11 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public FlexSpacing LineSpacingUI { get; set; } = FlexSpacing.Default;
 
-        /// <summary>The measured distance as text (two decimals at most).</summary>
+        /// <summary>The measured distance as text.</summary>
         public virtual string ComputeOriginalText() => FormatValue(_point1.DistanceTo(_point2));
 
-        protected static string FormatValue(double v) => Math.Round(v, 2).ToString("0.##", CultureInfo.CurrentCulture);
+        /// <summary>A length (drawing space is in metres) as the program shows lengths: in the default length unit, rounded.</summary>
+        protected static string FormatValue(double v) => ConvertProp.ValueToString((float)v, Harness.Common.UNIT_CLASS.LENGTH, false);
 
         public string CreateTextToShow()
         {

@@ -23,8 +23,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
 
         public R3DControlPoint(Point3 center, float radius, IRenderableParams prms) : base(prms)
         {
-            _sphere = new SphereGeometry(center, radius);
+            _sphere = new SphereGeometry(Point3.Zero, radius);
             Node.Add(_sphere);
+            Center = center;
         }
 
         /// <summary>Places a point made with the parameterless constructor: its centre, radius and the view's loading context.</summary>
@@ -36,10 +37,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             Radius = radius;
         }
 
+        /// <summary>
+        /// The centre in the scene's space, through the transforms of the point and its parents (the
+        /// paths drawn through it read it so: a pin of a placed, moved or turned connector is where
+        /// the connector took it). Setting it moves the point (its translation), as the callers that
+        /// give a new point both its centre and its translation expect.
+        /// </summary>
         public virtual Point3 Center
         {
-            get => _sphere.Center;
-            set => _sphere.Center = value;
+            get => Node.NetMatrix * _sphere.Center;
+            set
+            {
+                var toParent = Node.Parent?.NetMatrix.Inverse() ?? Matrix4.Identity;
+                Translation += toParent * value - toParent * Center;
+            }
         }
 
         public virtual float Radius
@@ -66,8 +77,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         protected override IEnumerable<Point3> GetKeyPointsForBounds()
         {
             var r = new Vector3(Radius, Radius, Radius);
-            yield return Center - r;
-            yield return Center + r;
+            yield return _sphere.Center - r;
+            yield return _sphere.Center + r;
         }
     }
 

@@ -73,17 +73,17 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 				{
 					// Related objects that are themselves being transformed are filtered out so
 					// their relation is not applied a second time.
-					var filteredDynam = FilterDynamicCmdList(organizer, organizer.InvokeRelatedObjectsOcc(ds, ds.ID, RelationAction.SyncTransformation, changedrenderablesDict[rendEd], true), changedrenderablesDict.Keys);
+					var filteredDynam = FilterDynamicCmdList(organizer, organizer.InvokeRelatedObjectsOcc(ds, ds.ID, RelationAction.Translation, changedrenderablesDict[rendEd], true), changedrenderablesDict.Keys);
 					dcList.AddRange(filteredDynam);
 				}
 				else if (ts == TransformStatus.Transforming)
 				{
-					var filteredDynam = FilterDynamicCmdList(organizer, organizer.InvokeRelatedObjectsOcc(ds, ds.ID, RelationAction.SyncTransformation, changedrenderablesDict[rendEd], false), changedrenderablesDict.Keys);
+					var filteredDynam = FilterDynamicCmdList(organizer, organizer.InvokeRelatedObjectsOcc(ds, ds.ID, RelationAction.Translation, changedrenderablesDict[rendEd], false), changedrenderablesDict.Keys);
 					dcList.AddRange(filteredDynam);
 				}
 				else if (ts == TransformStatus.Begin)
 				{
-					organizer.ForceInternalSnapshotBuilding(ds, ds.ID, RelationAction.SyncTransformation, changedrenderablesDict[rendEd]);
+					organizer.ForceInternalSnapshotBuilding(ds, ds.ID, RelationAction.Translation, changedrenderablesDict[rendEd]);
 				}
 			}
 			// In the Begin case dcList stays empty, so this creates no commands.

@@ -107,7 +107,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          if (item != null)
          {
             origRot = item.Rotation;
-            new CmdD3DTransform(_designer, item, Vector3.Zero, TransformTypeDesigner.Translation, false, false, false).Execute();
+            new CmdD3DTransform(_designer, item, Vector3.Zero, TransformTypeDesigner.Rotation, false, false, false).Execute();
          }
          base.SetDistancesFromBoundingBox();
          if (item != null)

@@ -26,7 +26,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             if (_controlPoint != null)
             {
                 _CreatedEntity = CreateOccRndr(_controlPoint);
-                _drawing.AddOccOccRelation(_controlPoint, _occ, RelationType.DrawingToDrawing, 0, new List<RelationAction>());
+                _drawing.AddOccOccRelation(_controlPoint, _occ, RelationType.TABLE_POINT_DECOR, 0, new List<RelationAction>());
                 UpdateOccContent();
                 if (_Harness != null)
                 {

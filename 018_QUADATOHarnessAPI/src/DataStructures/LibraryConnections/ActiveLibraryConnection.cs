@@ -319,7 +319,7 @@ namespace QUADATO.Harness.API.DataStructures.LibraryConnections
             if (isValidVersion)
             {
                 PropDef versionPropDef = PropDefArray.Instance[(FLEX_PROPERTY)34];
-                // LIKE_END matches stored versions that end with the given major and minor string.
+                // C_LIKE (the stored text contains it) matches the stored versions of the given major and minor string.
                 queryFilter.Clauses.Add(new Clause(versionPropDef, Comparation.C_LIKE, new ValueHolder(version), null));
             }
 

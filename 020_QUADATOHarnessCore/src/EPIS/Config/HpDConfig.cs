@@ -128,7 +128,7 @@ namespace QUADATO.Harness.Core.EPIS.Config {
                 // Runs after the loop, so this check sees the Output flags just set from the
                 // configuration.
                 if (exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.ESB_CSV, OutputDocumentSetting.Output) &&
-                    exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.ESB_CSV, OutputDocumentSetting.Output))  
+                    exportConfig.OutputDocumentSettings.Contains(OutputDocumentTypes.ESB_ProductList, OutputDocumentSetting.Output))  
                 {
                     // GDE BOM and BIL BOM are identical (only one file is generated)
                     exportConfig.OutputDocumentSettings.RemoveType(OutputDocumentTypes.ESB_CSV);    

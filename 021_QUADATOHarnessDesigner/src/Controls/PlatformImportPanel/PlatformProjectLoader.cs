@@ -111,7 +111,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel
       if (!IsProjectPathValid(projectPath, selectedExchangeFileType))
         return null;
 
-      if (selectedExchangeFileType == P8ExchangeFileType.INX)
+      if (selectedExchangeFileType == P8ExchangeFileType.ELK_ELL)
         {
         // The INX bridge is a shared singleton; setting its binary path here changes it for every
         // caller. LoadProjectData passes null for this path.
@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel
         return Singleton<PlatformBridgeApi>.Instance;
         }
 
-      if (selectedExchangeFileType == P8ExchangeFileType.P8XML)
+      if (selectedExchangeFileType == P8ExchangeFileType.ELE_HPDEX)
         {
         return new P8ImportParser();
         }

@@ -737,9 +737,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                         newChangedItem.NewValue = lastKnowValue - (newValue - oldValue);
                         dynamicCommands.Add(newChangedItem);
                     }
-                    // One RestoreTransform command is added for each handled call, even when no
+                    // One property change command is added for each handled call, even when no
                     // entry matched "Translation" and the list is empty.
-                    retValue.Add(new DynamicCommandItem(this, DynamicCommands.RestoreTransform, dynamicCommands));
+                    retValue.Add(new DynamicCommandItem(this, DynamicCommands.CmdPropertyChange, dynamicCommands));
                 }
 
             }

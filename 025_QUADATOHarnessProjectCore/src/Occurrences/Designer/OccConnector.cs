@@ -70,7 +70,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[ApiIgnoreProperties(IgnoredPropertiesHpdNames = new[] { "PreferedPlating", "CavitySize", "Manufacturer", "Supplier", "P8Exportable" },
 		IgnoreOnlyInClassApiNames = new[] { "BaseWsConnectableObject", "BaseWdConnectableObject"})]
 	[SerializedClass("o3_conn")]
-	public class OccConnector : BaseGraphOccWsp, IHarnessSeparator, IConnectablePart, IDesignerOccurrence, IConnectableOccurrence3D, IOccTerminal
+	public class OccConnector : BaseGraphOccWsp, IHarnessSeparator, IConnectablePart, IDesignerOccurrence, IConnectableOccurrence3D, IOccTerminal, IOccGroupMaster
 	{
 		[Serialized("termreq")]
 		protected bool _wireTerminalRequired;

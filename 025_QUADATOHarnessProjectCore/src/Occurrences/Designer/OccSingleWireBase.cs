@@ -1523,9 +1523,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       // For a wire inside a cable, the super pins and special components of virtual pins are
       // added, and then the parent's ending pins are merged in without duplicates.
       if (this.IsFreeWire)
-        return (IEnumerable<BaseOccurrence>) this._organizer.GetSlavedOccs((BaseOccurrence) this, RelationType.PinToDevice);
+        return (IEnumerable<BaseOccurrence>) this._organizer.GetSlavedOccs((BaseOccurrence) this, RelationType.Pin);
       List<BaseOccurrence> occurrenceList = new List<BaseOccurrence>();
-      foreach (BaseOccurrence slavedOcc in this._organizer.GetSlavedOccs((BaseOccurrence) this, RelationType.PinToDevice))
+      foreach (BaseOccurrence slavedOcc in this._organizer.GetSlavedOccs((BaseOccurrence) this, RelationType.Pin))
       {
         occurrenceList.Add(slavedOcc);
         if (slavedOcc is OccVirtualPin occVirtualPin)

@@ -571,7 +571,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 if (path.MyPoints.Contains(_ID))
                 {
                     path.ForceBendRCheck = true;
-                    path.SetUpdate(_ID);
+                    // During derivation the path has no segment update flags yet (its graphics, made
+                    // next, are built whole).
+                    if (path.IMoveUpdates != null)
+                        path.SetUpdate(_ID);
                 }
             }
         }
@@ -762,7 +765,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             foreach (OccNControlPath path in GetControlPaths())
             {
                 if (!occPaths.ContainsKey(path.ID))
+                {
+                    // Reset once, when first collected, as FanSupport.FindAllBunchObjects does for its wires.
+                    path.ResetUpdates();
+                    path.ResetMovedSegment();
                     occPaths.Add(path.ID, path);
+                }
             }
             foreach (string id in GetNeighbourhoodPointsIDs())
             {

@@ -56,13 +56,22 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Base
 
         public virtual Geometry1 CloneGeometry()
         {
-            var ms = new MemoryStream();
-            var w = new BinaryWriter(ms);
-            Write(w);
-            ms.Position = 0;
             var copy = (Geometry1)Activator.CreateInstance(GetType(), true);
-            copy.Read(new BinaryReader(ms));
+            CopyDataTo(copy);
             return copy;
+        }
+
+        /// <summary>Gives <paramref name="to"/>, a geometry of this type, this geometry's own data.</summary>
+        public void CopyDataTo(Geometry to)
+        {
+            using (var ms = new MemoryStream())
+            {
+                var w = new BinaryWriter(ms);
+                Write(w);
+                w.Flush();
+                ms.Position = 0;
+                to.Read(new BinaryReader(ms));
+            }
         }
 
         public void Dispose()

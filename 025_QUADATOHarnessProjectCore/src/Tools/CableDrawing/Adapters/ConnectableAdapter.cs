@@ -619,14 +619,16 @@ using QUADATO.Harness.ProjectCore.CableUnitGraph;
         /// <returns></returns>
         public override List<RelationAction> GetRelationActions(RelationType relationType)
         {
-            // Symbol point and symbol relations are left out of the exchange information.
+            // Symbol point and symbol relations are left out of the exchange information. They carry
+            // the move: the symbol's point and the pins under it follow the symbol (OccCPin,
+            // OccCControlPoint answer Translation from it).
             if (relationType == RelationType.SymbolControlPoint)
             {
-                return new List<RelationAction> { RelationAction.DoNotStoreInExchangeInformation };
+                return new List<RelationAction> { RelationAction.DoNotStoreInExchangeInformation, RelationAction.Translation };
             }
             if (relationType == RelationType.ControlPointConnectedSymbol)
             {
-                return new List<RelationAction> { RelationAction.DoNotStoreInExchangeInformation };
+                return new List<RelationAction> { RelationAction.DoNotStoreInExchangeInformation, RelationAction.Translation };
             }
 
             return base.GetRelationActions(relationType);

@@ -112,11 +112,11 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
         public override List<RelationAction> GetRelationActions(RelationType relationType)
         {
             if (relationType == RelationType.StructuredElementDesignatingRelation ||
-                relationType == RelationType.PinLocationWithinAConnectableObjectRepresentedByAPointRelation)
+                relationType == RelationType.PinPointConnectionRelation)
             {
                 // Designating and in-object location relations make the related element move with
                 // its parent.
-                return new List<RelationAction>() { RelationAction.MoveWithParent };
+                return new List<RelationAction>() { RelationAction.MoveWithParent, RelationAction.Translation };
             }
 
             return base.GetRelationActions(relationType);
