@@ -84,7 +84,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// RATIO_PERCENT shows the value as a percentage. A stored ratio of 0.6 would appear as 60
 		/// %.
 		/// </summary>
-		[UvpProperty(nameof(FillRatioMax_VH), nameof(PropertyGridResources.pgnFillRatioMax), nameof(PropertyGridResources.pgdFillRatioMax), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
+		[UvpProperty(nameof(FillRatioMax_VH), nameof(PropertyGridResources.pgnFillRatioMax), nameof(PropertyGridResources.pgdFillRatioMax), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.PERCENT)]
 		ValueHolder FillRatioMax_VH { get; }
 	}
 
@@ -271,7 +271,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// LengthCorrection is a RATIO_PERCENT value, not a length. A stored 0.05 would appear as 5
 		/// %.
 		/// </summary>
-		[UvpProperty(nameof(LengthCorrection), nameof(PropertyGridResources.pgnLengthCorrection), nameof(PropertyGridResources.pgdLengthCorrection), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
+		[UvpProperty(nameof(LengthCorrection), nameof(PropertyGridResources.pgnLengthCorrection), nameof(PropertyGridResources.pgdLengthCorrection), Environment = UVPEnvironment.Studio, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.PERCENT)]
 		ValueHolder LengthCorrection { get; }
 	}
 

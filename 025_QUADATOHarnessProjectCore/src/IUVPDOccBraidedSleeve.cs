@@ -23,13 +23,13 @@ namespace QUADATO.Harness.ProjectCore {
 		/// Density and crossing are both shown as percentages.
 		/// </summary>
 		[UvpProperty("Density", "pgnDensity", "pgdDensity", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.RATIO)]
+			 UnitClass = UNIT_CLASS.PERCENT)]
 		ValueHolder Density {
 			get;
 		}
 
 		[UvpProperty("Crossing", "pgnCrossing", "pgdCrossing", Environment = UVPEnvironment.LRS, LrsNamespace = "PropGrid",
-			 UnitClass = UNIT_CLASS.RATIO)]
+			 UnitClass = UNIT_CLASS.PERCENT)]
 		ValueHolder Crossing {
 			get;
 		}

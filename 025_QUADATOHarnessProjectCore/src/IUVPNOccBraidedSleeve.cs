@@ -28,7 +28,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// <summary>
 		/// Given as a percentage, not as a length.
 		/// </summary>
-		[UvpPropertyAttribute("LengthCorrection_UI", "pgnLengthCorrection", "pgdLengthCorrection", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
+		[UvpPropertyAttribute("LengthCorrection_UI", "pgnLengthCorrection", "pgdLengthCorrection", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.PERCENT)]
 		ValueHolder LengthCorrection_UI { get; }
 	}
 }

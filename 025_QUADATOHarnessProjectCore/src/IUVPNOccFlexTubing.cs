@@ -26,7 +26,7 @@ namespace QUADATO.Harness.ProjectCore
 		[UvpPropertyAttribute("MinBendRadius_VH", "pgnMaxBendRadius", "pgdMaxBendRadius", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder MinBendRadius_VH { get; }
 
-		[UvpPropertyAttribute("FillRatioMax_VH", "pgnFillRatioMax", "pgdFillRatioMax", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
+		[UvpPropertyAttribute("FillRatioMax_VH", "pgnFillRatioMax", "pgdFillRatioMax", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.PERCENT)]
 		ValueHolder FillRatioMax_VH { get; }
 	}
 }

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// <summary>
 		/// Given as a percentage, like the braided sleeve's length correction.
 		/// </summary>
-		[UvpPropertyAttribute("LengthCorrection", "pgnLengthCorrection", "pgdLengthCorrection", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
+		[UvpPropertyAttribute("LengthCorrection", "pgnLengthCorrection", "pgdLengthCorrection", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.PERCENT)]
 		ValueHolder LengthCorrection { get; }
 	}
 }

@@ -24,7 +24,7 @@ namespace QUADATO.Harness.ProjectCore
 		[UvpPropertyAttribute("OverlapLength_VH", "pgnOverlapLength", "pgdOverlapLength", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.LENGTH)]
 		ValueHolder OverlapLength_VH { get; }
 
-		[UvpPropertyAttribute("OverlapRatio_VH", "pgnOverlapRatio", "pgdOverlapRatio", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.RATIO)]
+		[UvpPropertyAttribute("OverlapRatio_VH", "pgnOverlapRatio", "pgdOverlapRatio", Environment = UVPEnvironment.All, LrsNamespace = "PropGrid", UnitClass = UNIT_CLASS.PERCENT)]
 		ValueHolder OverlapRatio_VH { get; }
 
 	}

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Common
         VOLUME = 4,
         /// <summary>Callers also spell it: UC_ANGLE, Angle, NORMAL_ANGLE, UC_MEASURE_ANGLE, UNIT_CLASS_ANGLE, e_Angle, UCAngle, cucAngle, ANGLE_DEG.</summary>
         ANGLE = 5,
-        /// <summary>Callers also spell it: PERCENT, PRECENT, Ratio, PERCENTAGE, KVALUE, UC_PERCENT, SCALING, Percentage, FACTOR, UC_DIA_FAC, Fill_Ratio, NUMERIC_RNG_PERCENT, NUMERIC_RATIO, ucFlatRadiusRatio, wUC_FILL_RATIO, RATIO_PERCENT, UNIT_PERCENT, UCL_PERCENT, uncPercent, DIM_PERC, CUCurrentRatio, SCALE1, TWIST_FACTOR, LTH_FACTOR, Factor, UNIT_CLASS_PROPRATIO, ratio, cucRatio, uc_percentage.</summary>
+        /// <summary>A plain factor (a scale, a twist factor), shown without unit. Callers also spell it: Ratio, KVALUE, SCALING, FACTOR, UC_DIA_FAC, NUMERIC_RATIO, ucFlatRadiusRatio, CUCurrentRatio, SCALE1, TWIST_FACTOR, LTH_FACTOR, Factor, UNIT_CLASS_PROPRATIO, cucRatio, UCL_PERCENT (the workspace's default twist factor).</summary>
         RATIO = 6,
         /// <summary>Callers also spell it: DOUBLE, DIMLESS, UC_NUMBER, UC_PURE, REAL, Number, UC_DIMENSIONLESS, FLOAT, E_DOUBLE, _scalar, NUMBER_DEC_NO_UNIT, NUMBER_NOUNIT, VALUE, CUDecimal64, CUuDecimal_4Dg4, DOUBLE_CLASS_MULTILINE.</summary>
         NUMBER = 7,
@@ -92,6 +92,8 @@ namespace QUADATO.Harness.Common
         COORDINATE = 44,
         /// <summary>Callers also spell it: UC_AWGSTD.</summary>
         AWG = 45,
+        /// <summary>A percentage, held as the percent number (0..100) and shown with "%". Callers also spell it: PRECENT, PERCENTAGE, UC_PERCENT, Percentage, Fill_Ratio, NUMERIC_RNG_PERCENT, wUC_FILL_RATIO, RATIO_PERCENT, UNIT_PERCENT, uncPercent, DIM_PERC, ratio, uc_percentage; Ratio and NUMERIC_RATIO where they name a fill, overlap or length-correction ratio or a knitted density.</summary>
+        PERCENT = 46,
     }
 
     /// <summary>

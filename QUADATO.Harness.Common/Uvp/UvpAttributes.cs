@@ -12,7 +12,6 @@ namespace QUADATO.Harness.Common.Uvp
         None = 0,
         /// <summary>Callers also spell it: StudioEnvironment, UVP_WD_STUDIO, CableStudio, StudioKnowledgePartsEditor.</summary>
         Studio = 1 << 0,
-        /// <summary>Callers also spell it: Workspace, Workspace3D.</summary>
         Workdesk = 1 << 1,
         /// <summary>Callers also spell it: NailBoard, NailboardDesigner, CbNb.</summary>
         Nailboard = 1 << 2,
@@ -39,8 +38,10 @@ namespace QUADATO.Harness.Common.Uvp
         LRS = 1 << 18,
         /// <summary>Not the platform: callers also spell it: NonStudio for "not in Studio" lists.</summary>
         NonStudio = 1 << 19,
-        Common = Studio | Workdesk | Nailboard | CableDrawing | Designer,
+        Common = Studio | Workdesk | Nailboard | CableDrawing | Designer | Workspace,
         All = -1,
+        /// <summary>Callers also spell it: Workspace3D.</summary>
+        Workspace = 1 << 20,
     }
 
     /// <summary>

@@ -27,7 +27,9 @@ namespace QUADATO.Harness.Graphics.Serializers
         private static readonly HashSet<string> Skipped = new HashSet<string>
         {
             nameof(IRenderable.Name), nameof(IRenderable.Color), nameof(IRenderable.Dirty),
-            nameof(IRenderable._needUpdate), "Visible", "Style", "Properties"
+            nameof(IRenderable._needUpdate), "Visible", "Style", "Properties",
+            // The shown text, made from the stored OriginalText or TextUI with prefix, suffix and brackets.
+            "R2DText.Text"
         };
 
         public static void Write(BinaryWriter w, SceneNode n)
@@ -74,7 +76,7 @@ namespace QUADATO.Harness.Graphics.Serializers
         private static IEnumerable<PropertyInfo> StoredProperties(Type t) =>
             t.GetProperties(BindingFlags.Public | BindingFlags.Instance)
              .Where(p => p.CanRead && p.CanWrite && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0
-                         && !Skipped.Contains(p.Name) && KindOf(p.PropertyType) != 0)
+                         && !Skipped.Contains(p.Name) && !Skipped.Contains(p.DeclaringType.Name + "." + p.Name) && KindOf(p.PropertyType) != 0)
              .GroupBy(p => p.Name).Select(g => g.First());
 
         private static Kind KindOf(Type t)

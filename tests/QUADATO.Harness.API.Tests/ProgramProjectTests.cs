@@ -30,6 +30,7 @@ namespace QUADATO.Harness.API.Tests
                 var project = api.OpenProject(path);
                 Assert.Equal(project.ID, FlexProject.CurrentProject.ID);
                 Assert.Equal("mm", project.Settings.Units.Length.SelectedSymbol.Symbol); // the project's length unit (2)
+                Assert.Empty(project.Settings.Workspace.TreeNameTemplates.TreeNamesWorkspace.Templates); // the workspace tree-name templates (22)
                 var variant = project.GetVariants().Single();
                 variant.Open(false, false);
                 Assert.Contains(app.OpenedDocuments, d => d is DocVariant);

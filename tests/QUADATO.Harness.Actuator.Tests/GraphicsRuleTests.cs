@@ -28,24 +28,6 @@ namespace QUADATO.Harness.Actuator.Tests
     {
         static GraphicsRuleTests() => SimpleIoCContainer.TryRegisterType(typeof(QUADATO.Harness.ProjectCore.Reports.ReportColumnService));
 
-        /// <summary>A nailboard derived from the harness and opened into its 2D view, as the program opens a document.</summary>
-        internal static FlexNailboard OpenNailboard(DesignedHarness h)
-        {
-            var inputs = new Flex2DDrawingInputs("NB", h.Project, h.Variant);
-            var harness = inputs.Harnesses[h.Harness.ID];
-            harness.Use = true;
-            inputs.Harnesses[h.Harness.ID] = harness;
-            inputs.NailboardDisplayConfiguration = h.Project.NailboardDisplayConfigurationSet.NailboardDefaultDisplayConfiguration;
-            var nailboard = h.Project.CreateNailboard(inputs, h.Variant);
-            var view = new GraphicsControl_NI();
-            nailboard.CurrentView = view;
-            Assert.True(nailboard.Read(DataReaderRequest.Full));
-            nailboard.IsOpened = true;
-            // As the program's 2D document sets on open.
-            nailboard.LayerMan.ZOrderMan = view.ZOrderMng;
-            return nailboard;
-        }
-
         [Fact]
         public void HideAllButMeLeavesTheKeptObjectsBranchAsItIs()
         {
@@ -73,7 +55,7 @@ namespace QUADATO.Harness.Actuator.Tests
         {
             using (var h = new DesignedHarness())
             {
-                var nailboard = OpenNailboard(h);
+                var nailboard = NailboardCommandTests.OpenNailboard(h);
                 new CommandInvoker().ExecuteCommand(new CmdN2DPlaceRaster(nailboard, new Point3(0.1f, 0.2f, 0f)));
                 var raster = Assert.Single(nailboard.GetOrganizerOccurrences().OfType<OccNRaster>());
                 raster.LabelType_UI = new LabelDescriptor(LabelDescriptor.LABEL_TYPE.LT_GRID);
@@ -90,7 +72,7 @@ namespace QUADATO.Harness.Actuator.Tests
         {
             using (var h = new DesignedHarness())
             {
-                var nailboard = OpenNailboard(h);
+                var nailboard = NailboardCommandTests.OpenNailboard(h);
                 var invoker = new CommandInvoker();
                 invoker.ExecuteCommand(new CmdN2DInsertBOMTable(nailboard, new Point3(0.1f, 0.2f, 0f)));
                 invoker.ExecuteCommand(new CmdN2DPlaceRaster(nailboard, Point3.Zero));
@@ -111,7 +93,7 @@ namespace QUADATO.Harness.Actuator.Tests
         {
             using (var h = new DesignedHarness())
             {
-                var nailboard = OpenNailboard(h);
+                var nailboard = NailboardCommandTests.OpenNailboard(h);
                 var cmd = new CmdN2DInsertDimensionDynamic(nailboard, Point3.Zero, new Point3(0.03f, 0.04f, 0f), new Point3(0.01f, 0.06f, 0f));
                 new CommandInvoker().ExecuteCommand(cmd);
                 var dim = cmd.CreatedDimension;

@@ -9,6 +9,7 @@ using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Library.Interfaces;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.MathLib.Styling;
+using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Tests;
 using QUADATO.Harness.StdProviders.Storage;
@@ -49,6 +50,7 @@ namespace QUADATO.Harness.Actuator.Tests
                 var x1 = h.Designer.GetOrganizerOccurrences().OfType<OccConnector>().Single(c => c.Name == h.X1.Name);
                 Assert.NotSame(h.X1, x1);
                 Assert.Contains(h.Wire, x1.Pins.Single(p => p.Name == wiredName).GetConnectedWires());
+                Assert.Contains((BaseOccurrence)x1.Pins.Single(p => p.Name == wiredName), h.Wire.GetEndingPins());
 
                 invoker.Undo();
                 Assert.Contains(h.X1, h.Designer.GetOrganizerOccurrences());

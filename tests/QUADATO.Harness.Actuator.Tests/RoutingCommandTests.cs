@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using QUADATO.Harness.Actuator.Commands.Designer;
 using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
@@ -17,7 +18,7 @@ using Xunit;
 
 namespace QUADATO.Harness.Actuator.Tests
 {
-    /// <summary>A wire routed over a placed bundle, automatically and manually, through the command invoker.</summary>
+    /// <summary>A wire routed over a placed bundle, automatically and manually, and unrouted, through the command invoker.</summary>
     [Collection("FlexProject")]
     public class RoutingCommandTests
     {
@@ -60,6 +61,18 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(straight, wire.ComputeFullLength());
                 invoker.Redo();
                 Assert.Equal(straight * 1.814f, wire.ComputeFullLength(), 3);
+                // Split where it enters the bundle: only the half running through it is in the bundle.
+                var split = new CmdD3DSplitBundleDynamic(h.Designer, h.Designer.GetSlavedOccsIs<OccControlPoint, OccControlPoint>(bundle).First(), wire);
+                invoker.ExecuteCommand(split);
+                Assert.Single(new[] { split.NewPath1, split.NewPath2 }, half => h.Designer.GetSlavedOccs(bundle).Contains(half));
+                invoker.Undo();
+                // Unrouted as the user does it (the wire selected): out of the bundle, straight again; undone.
+                h.Designer.SelectSet.Add(wire);
+                invoker.ExecuteCommand(new CmdD3DUnroute(h.Designer));
+                Assert.False(wire.IsBundledAnywhere);
+                Assert.Equal(straight, wire.ComputeFullLength(), 3);
+                invoker.Undo();
+                Assert.Contains(wire, h.Designer.GetSlavedOccs(bundle));
                 invoker.Undo();
 
                 // Manually through the chosen bundle, the wire selected first.
@@ -67,6 +80,10 @@ namespace QUADATO.Harness.Actuator.Tests
                 invoker.ExecuteCommand(new CmdD3DDynamicRouteManual(h.Designer, new IOccBundle[] { bundle }));
                 Assert.Contains(wire, h.Designer.GetSlavedOccs(bundle));
                 Assert.Equal(straight * 1.814f, wire.ComputeFullLength(), 3);
+                // Unrouted again: the manual route's relation to the bundle goes too.
+                invoker.ExecuteCommand(new CmdD3DUnroute(h.Designer));
+                Assert.DoesNotContain(wire, h.Designer.GetSlavedOccs(bundle));
+                invoker.Undo();
                 invoker.Undo();
                 Assert.False(wire.IsBundledAnywhere);
             }

@@ -1,4 +1,6 @@
 using System.Linq;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
@@ -19,21 +21,7 @@ namespace QUADATO.Harness.ProjectCore.Tests
         {
             using (var h = new DesignedHarness())
             {
-                var cu = new OccCableUnit(h.Designer) { Name = "CU1" };
-                h.Designer.AddOccurrence(cu);
-                cu.AddOccurrence(h.X1);
-                cu.AddOccurrence(h.X2);
-                cu.AddOccurrence(h.Wire);
-                var inputs = new Flex2DDrawingInputs("CD", h.Project, h.Variant);
-                var unit = inputs.CableUnits[cu.ID];
-                unit.Use = true;
-                inputs.CableUnits[cu.ID] = unit;
-
-                var cd = h.Project.CreateCableDrawing(inputs, h.Variant);
-
-                Assert.Contains(cd, h.Project.GetCableDrawings());
-                Assert.True(cd.Read(DataReaderRequest.Full));
-                var occs = cd.GetOrganizerOccurrences().ToList();
+                var occs = Derive(h);
                 Assert.Equal(new[] { h.X1.Name, h.X2.Name }, occs.OfType<OccCConnectableObject>().Select(c => c.Name).OrderBy(n => n));
                 var length = h.Wire.GetLengthBetweenControlPointsReal(h.Wire.GetAllControlPoints()[0], h.Wire.GetAllControlPoints()[1]);
                 var segment = Assert.Single(occs.OfType<OccCSegment>());
@@ -43,6 +31,34 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Equal(AutodimensionType.ExposedWires, dim.AutodimensionType);
                 Assert.Equal(length, dim.Length, 3);
             }
+        }
+
+        [Fact]
+        public void WireDimensionShowsTheLengthInTheProjectUnit()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var dim = Assert.Single(Derive(h).OfType<OccCOuterDimension>());
+                var length = h.Wire.GetLengthBetweenControlPointsReal(h.Wire.GetAllControlPoints()[0], h.Wire.GetAllControlPoints()[1]);
+                Assert.Equal(ConvertProp.ValueToString(length, UNIT_CLASS.LENGTH, dim.ShowUnits), dim.OriginalText);
+            }
+        }
+
+        static System.Collections.Generic.List<Occurrences.BaseOccurrence> Derive(DesignedHarness h)
+        {
+            var cu = new OccCableUnit(h.Designer) { Name = "CU1" };
+            h.Designer.AddOccurrence(cu);
+            cu.AddOccurrence(h.X1);
+            cu.AddOccurrence(h.X2);
+            cu.AddOccurrence(h.Wire);
+            var inputs = new Flex2DDrawingInputs("CD", h.Project, h.Variant);
+            var unit = inputs.CableUnits[cu.ID];
+            unit.Use = true;
+            inputs.CableUnits[cu.ID] = unit;
+            var cd = h.Project.CreateCableDrawing(inputs, h.Variant);
+            Assert.Contains(cd, h.Project.GetCableDrawings());
+            Assert.True(cd.Read(DataReaderRequest.Full));
+            return cd.GetOrganizerOccurrences().ToList();
         }
     }
 }

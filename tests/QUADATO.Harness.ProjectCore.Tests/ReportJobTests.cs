@@ -66,7 +66,7 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 var bom = Export<FlatBOMReporter>();
                 Assert.Equal(new[] { h.X1.Name, h.X2.Name, h.Wire.Name, ca }, bom.Select(r => r["OccName"]));
                 Assert.All(bom, r => Assert.Equal("1", r["Count"]));
-                Assert.Equal("0.202 m", bom[2]["Length"]);
+                Assert.Equal("202 mm", bom[2]["Length"]);
 
                 var connectors = Export<ConnectorReporter>();
                 Assert.Equal(new[] { h.X1.Name, h.X2.Name }, connectors.Select(r => r["ConnectorName"]).Where(n => n != ""));

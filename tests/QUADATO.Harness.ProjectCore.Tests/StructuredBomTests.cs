@@ -35,7 +35,7 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 ExporterFactory.CreateExporter("xml", data, settings).SaveExport(xml);
 
                 // CSV: empty, main name, group, then ErpNumber, PartNumber, Amount, Length, DeviceName (items, then materials).
-                Assert.Equal(new[] { ";PH;G1;;;1;0;" + h.X1.Name + ";", ";PH;G1;;;1;0;" + h.X2.Name + ";", ";PH;G1;;;1;0.202;" + h.Wire.Name + ";" }, File.ReadAllLines(csv));
+                Assert.Equal(new[] { ";PH;G1;;;1;0;" + h.X1.Name + ";", ";PH;G1;;;1;0;" + h.X2.Name + ";", ";PH;G1;;;1;202;" + h.Wire.Name + ";" }, File.ReadAllLines(csv));
                 var main = XDocument.Load(xml).Root.Element("ExternalMainName");
                 var parts = main.Element("ExternalGroupName").Elements("Part").Select(p => (string)p.Attribute("DeviceName") + "/" + (string)p.Attribute("Amount"));
                 Assert.Equal(new[] { h.X1.Name + "/1", h.X2.Name + "/1", h.Wire.Name + "/1" }, parts);

@@ -11,7 +11,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// Needs UC_PERCENT in the shared holder singleton before construction.
         /// </summary>
-        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.RATIO];
+        private readonly Core.Props.UnitClass _unitClass = Harness.Common.Singleton<Core.Props.UnitClassHolder>.Instance.Classes[UNIT_CLASS.PERCENT];
         private readonly Dictionary<Unit, double> _ratios = new Dictionary<Unit, double>();
         /// <summary>
         /// Start of this class's block of Unit enum values; it must not overlap another class's
@@ -56,7 +56,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// The text is parsed as a percent; the flag marks the value as given by the user.
         /// </summary>
-        public PercentProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.RATIO, new Core.Props.ValueHolder(value)), true)
+        public PercentProperty(string value) : base(new Core.Props.Property(UNIT_CLASS.PERCENT, new Core.Props.ValueHolder(value)), true)
         {
         }
 
@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.ApiProperties
         /// <summary>
         /// The holder is cloned so that the caller's core object stays unchanged.
         /// </summary>
-        internal PercentProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.RATIO, valueHolder.Clone()), false)
+        internal PercentProperty(Core.Props.ValueHolder valueHolder) : base(new Core.Props.Property(UNIT_CLASS.PERCENT, valueHolder.Clone()), false)
         {
         }
 

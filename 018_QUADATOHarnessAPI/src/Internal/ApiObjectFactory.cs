@@ -25,7 +25,7 @@ namespace QUADATO.Harness.API.Internal
                 (UNIT_CLASS.AREA, typeof(AreaProperty), p => new AreaProperty(p)),
                 (UNIT_CLASS.VOLUME, typeof(VolumeProperty), p => new VolumeProperty(p)),
                 (UNIT_CLASS.ANGLE, typeof(AngleProperty), p => new AngleProperty(p)),
-                (UNIT_CLASS.RATIO, typeof(PercentProperty), p => new PercentProperty(p)),
+                (UNIT_CLASS.PERCENT, typeof(PercentProperty), p => new PercentProperty(p)),
                 (UNIT_CLASS.TIME, typeof(TimeProperty), p => new TimeProperty(p)),
                 (UNIT_CLASS.TEMPERATURE, typeof(TemperatureProperty), p => new TemperatureProperty(p)),
                 (UNIT_CLASS.MASS, typeof(MassProperty), p => new MassProperty(p)),
@@ -72,6 +72,7 @@ namespace QUADATO.Harness.API.Internal
                 case UNIT_CLASS.DATETIME:
                     return new DateTimeProperty((DateTime)property);
                 case UNIT_CLASS.NUMBER:
+                case UNIT_CLASS.RATIO:
                     return new DecimalProperty(property.ValueHolder);
                 default:
                     return new TextProperty(property.ValueHolder);

@@ -70,7 +70,7 @@ namespace QUADATO.Harness.Core.Props
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Splice_Type", "Splice_Type"], "c9d337", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Gender", "Gender"], "3e88d1", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Connector_options", "Connector_options"], "6232c8", UNIT_CLASS.STRING, PROP_TYPE.DATA),
-			new PropDefNamed(Singleton<LRS>.Instance["Core", "Fill_Ratio", "Fill_Ratio"], "47f18c", UNIT_CLASS.RATIO, PROP_TYPE.DATA),
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "Fill_Ratio", "Fill_Ratio"], "47f18c", UNIT_CLASS.PERCENT, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Pin_Count", "Pin_Count"], "1c6f2d", UNIT_CLASS.COUNT, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Last_modified", "Last_modified"], "82ddef", UNIT_CLASS.DATETIME, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Created", "Created"], "480e29", UNIT_CLASS.DATETIME, PROP_TYPE.DATA),
@@ -87,7 +87,7 @@ namespace QUADATO.Harness.Core.Props
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Imprint", "Imprint"], "3af31e", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Fixed_Lengths", "Fixed_Lengths"], "d9eb6f", UNIT_CLASS.BOOL, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Shrink_diameter", "Shrink_diameter"], "333aef", UNIT_CLASS.LENGTH, PROP_TYPE.DATA),
-			new PropDefNamed(Singleton<LRS>.Instance["Core", "Knitted_density", "Knitted_density"], "333aee", UNIT_CLASS.RATIO, PROP_TYPE.DATA),
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "Knitted_density", "Knitted_density"], "333aee", UNIT_CLASS.PERCENT, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Crossing", "Crossing"], "333aed", UNIT_CLASS.COUNT, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Lead_time", "Lead_time"], "444aef", UNIT_CLASS.TIME, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Min_order_quantity", "Min_order_quantity"], "444ae3", UNIT_CLASS.COUNT, PROP_TYPE.DATA),
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Core.Props
       
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Conn_type", "Connector type"], "555aea", UNIT_CLASS.STRING, PROP_TYPE.DATA_CACHED),
 
-			new PropDefNamed(Singleton<LRS>.Instance["Core", "Length_correction", "Length correction"], "555aeG", UNIT_CLASS.RATIO, PROP_TYPE.DATA),
+			new PropDefNamed(Singleton<LRS>.Instance["Core", "Length_correction", "Length correction"], "555aeG", UNIT_CLASS.PERCENT, PROP_TYPE.DATA),
 
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Schematic_symbol", "Schematic symbol"], "666aef", UNIT_CLASS.STRING, PROP_TYPE.DATA_CACHED),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Wire_strands", "Strands"], "666aff", UNIT_CLASS.STRING, PROP_TYPE.DATA),

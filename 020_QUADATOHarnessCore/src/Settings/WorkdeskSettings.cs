@@ -134,7 +134,7 @@ namespace QUADATO.Harness.Core.Settings
         /// <summary>
         /// Relative size of the control points against the main body radius
         /// </summary>
-        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.NudControlCPSize", Name = "pgnControlPointSizeRatio", Category = "pgcWorkdesk\\CPoints", UnitClass = UNIT_CLASS.RATIO)]
+        [Settings(Editor = "QUADATO.Harness.AppCore.Settings.NudControlCPSize", Name = "pgnControlPointSizeRatio", Category = "pgcWorkdesk\\CPoints", UnitClass = UNIT_CLASS.PERCENT)]
         [Serialized("cpsize")]
         public override int ControlPointSizeRatio
         {

@@ -270,13 +270,15 @@ namespace QUADATO.Harness.Core.Utils
 
         /// <summary>
         /// A length property (SI units) rounded up to the project's next-round wire length step (given in
-        /// millimeters); unrounded when the project sets no step.
+        /// millimeters); unrounded when the project sets no step. Its text is in the project's length unit.
         /// </summary>
         public static Props.Property RoundLengthProperty(this double length, Settings.ProjectSettings settings)
         {
             double step = settings != null ? settings.GetNextRoundWireLength() / 1000.0 : 0;
             double value = step > 0 ? Math.Ceiling(SmartRound(length / step)) * step : length;
-            return new Props.Property(UNIT_CLASS.LENGTH, new Props.ValueHolder(value, UNIT.METER));
+            var prop = new Props.Property(UNIT_CLASS.LENGTH, new Props.ValueHolder(value, Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH)));
+            prop.SetUpStrVal();
+            return prop;
         }
 
         /// <summary>As RoundLengthProperty(double, ...), for a float length (025 writes length.RoundLengthProperty(settings)).</summary>

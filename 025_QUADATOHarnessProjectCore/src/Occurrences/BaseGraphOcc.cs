@@ -1227,8 +1227,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
         /// <summary>
         /// Shared answer of the graphical occurrences that follow the transformation of the
         /// occurrence they hang on (pin, connector, leading part, annotation...): the occurrence
-        /// takes the transformation through its pointer transform, and the same action with the
-        /// same data goes on to its own related objects.
+        /// takes the move as a change of its translation, and the same action with the same data
+        /// goes on to its own related objects.
         /// </summary>
         protected internal List<DynamicCommandItem> HandleTransformations(object origInvoker, object forcedInvoker, object prevInvoker, RelationAction action,
             RelationHolder2 relHolder, object data, out object outForcedInvoker, out bool outContinue, out RelationAction outAction, out object outData, bool useSnapshot)
@@ -1243,7 +1243,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             if (action == RelationAction.Selection || action == RelationAction.Activation)
                 return ret;
 
-            ret.Add(new DynamicCommandItem(this, DynamicCommands.PointerTransform, data));
+            // A move: the occurrence's translation, as it stood before the move (snapshot), changes by
+            // the move's delta, through a property change (undone with the move).
+            var from = _internalCustomStorage is TransformSnapshot ts ? ts.Translation.ToVector3() : Translation;
+            var moves = (data as IEnumerable<ChangedItem>)?.Where(i => i.PropertyName == "Translation")
+                .Select(i => new ChangedItem(this, "Translation", from, from + ((Vector3)i.NewValue - (Vector3)i.OldValue))).ToList();
+            if (moves?.Count > 0)
+                ret.Add(new DynamicCommandItem(this, DynamicCommands.CmdPropertyChange, moves));
             return ret;
         }
     }

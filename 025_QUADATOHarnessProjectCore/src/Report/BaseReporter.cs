@@ -1967,7 +1967,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Properties.Add("Width", occ.Width.Clone());
             re.Properties.Add("Thickness", occ.Thickness.Clone());
             re.Properties.Add("OverlapLength", new Property(Common.UNIT_CLASS.LENGTH, occ.OverlapL_VH.Clone()));
-            re.Properties.Add("OverlapRatio", new Property(Common.UNIT_CLASS.RATIO, occ.OverlapP_VH.Clone()));
+            re.Properties.Add("OverlapRatio", new Property(Common.UNIT_CLASS.PERCENT, occ.OverlapP_VH.Clone()));
 
             return reps;
         }
@@ -1991,7 +1991,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             re.Properties.Add("Width", occ.Width.Clone());
             re.Properties.Add("Thickness", occ.Thickness.Clone());
             re.Properties.Add("OverlapLength", new Property(Common.UNIT_CLASS.LENGTH, occ.OverlapL_VH.Clone()));
-            re.Properties.Add("OverlapRatio", new Property(Common.UNIT_CLASS.RATIO, occ.OverlapP_VH.Clone()));
+            re.Properties.Add("OverlapRatio", new Property(Common.UNIT_CLASS.PERCENT, occ.OverlapP_VH.Clone()));
 
             return reps;
         }
@@ -2011,7 +2011,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 // The property key is spelled "FillRation"; report templates read it by this exact
                 // key.
-                reps[0].Properties.Add("FillRation", new Property(Common.UNIT_CLASS.RATIO, occ.FillRatioMax_VH.Clone()));
+                reps[0].Properties.Add("FillRation", new Property(Common.UNIT_CLASS.PERCENT, occ.FillRatioMax_VH.Clone()));
             }
 
             return reps;
@@ -2028,7 +2028,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             List<BaseReportEntry> reps = CreateRepEntrySurfProtectionBase(occ);
             if (reps != null && reps.Count > 0)
             {
-                reps[0].Properties.Add("FillRation", new Property(Common.UNIT_CLASS.RATIO, occ.FillRatioMax_VH.Clone()));
+                reps[0].Properties.Add("FillRation", new Property(Common.UNIT_CLASS.PERCENT, occ.FillRatioMax_VH.Clone()));
             }
 
             return reps;
@@ -2048,9 +2048,9 @@ namespace QUADATO.Harness.ProjectCore.Report
                 BaseReportEntry re = reps[0];
 
                 re.Properties.Add("DiameterInterval", new Property(Common.UNIT_CLASS.LENGTH, occ.DiameterInterval.Clone()));
-                re.Properties.Add("Density", new Property(Common.UNIT_CLASS.RATIO, occ.Density.Clone()));
+                re.Properties.Add("Density", new Property(Common.UNIT_CLASS.PERCENT, occ.Density.Clone()));
                 re.Properties.Add("Crossing", new Property(Common.UNIT_CLASS.ANGLE, occ.Crossing.Clone()));
-                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
+                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.PERCENT, occ.LengthCorrection.Clone()));
                 // Amount to order is the routed length plus the part's length correction, in the
                 // current length unit; for example 500 + 25 gives 525.
                 re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.LENGTH, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
@@ -2073,10 +2073,10 @@ namespace QUADATO.Harness.ProjectCore.Report
                 BaseReportEntry re = reps[0];
 
                 re.Properties.Add("DiameterInterval", new Property(Common.UNIT_CLASS.LENGTH, occ.DiameterInterval.Clone()));
-                re.Properties.Add("Density", new Property(Common.UNIT_CLASS.RATIO, occ.Density.Clone()));
+                re.Properties.Add("Density", new Property(Common.UNIT_CLASS.PERCENT, occ.Density.Clone()));
                 re.Properties.Add("Crossing", new Property(Common.UNIT_CLASS.ANGLE, occ.Crossing.Clone()));
                 // This variant writes no ToOrder value, only the correction itself.
-                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
+                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.PERCENT, occ.LengthCorrection.Clone()));
             }
 
             return reps;
@@ -2097,7 +2097,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                 re.Properties.Add("Diameter", new Property(Common.UNIT_CLASS.LENGTH, occ.BeforeShrink.Clone()));
                 re.Properties.Add("ShrinkDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.ShrinkDiameter.Clone()));
-                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
+                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.PERCENT, occ.LengthCorrection.Clone()));
                 // Same order length rule as the braided sleeve: routed length plus correction.
                 re.Properties.Add("ToOrder", new Property(Common.UNIT_CLASS.LENGTH, new ValueHolder(occ.Length_VH.NumVal + occ.GetLengthCorrection(), QUADATO.Harness.Core.Settings.Settings.GetUnits().Length)));
             }
@@ -2120,7 +2120,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                 re.Properties.Add("Diameter", new Property(Common.UNIT_CLASS.LENGTH, occ.BeforeShrink.Clone()));
                 re.Properties.Add("ShrinkDiameter", new Property(Common.UNIT_CLASS.LENGTH, occ.ShrinkDiameter.Clone()));
-                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.RATIO, occ.LengthCorrection.Clone()));
+                re.Properties.Add("LengthCorrection", new Property(Common.UNIT_CLASS.PERCENT, occ.LengthCorrection.Clone()));
             }
 
             return reps;

@@ -183,9 +183,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         /// <summary>A text has no document of its own: it is marked to be redrawn.</summary>
         public void SetDocumentDirty() => Dirty = true;
 
-        /// <summary>Unit appended to measured values when <see cref="ShowUnits"/> is on (drawings are in millimetres).</summary>
-        public static string UnitText { get; set; } = "mm";
-
         private readonly bool _measures;
         private Point3 _point1, _point2;
 
@@ -343,17 +340,16 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public FlexSpacing LineSpacingUI { get; set; } = FlexSpacing.Default;
 
-        /// <summary>The measured distance as text.</summary>
-        public virtual string ComputeOriginalText() => FormatValue(_point1.DistanceTo(_point2));
+        /// <summary>The measured distance as text, kept as the original text (017's dimension commands call it for that).</summary>
+        public virtual string ComputeOriginalText() => OriginalText = FormatValue(_point1.DistanceTo(_point2));
 
-        /// <summary>A length (drawing space is in metres) as the program shows lengths: in the default length unit, rounded.</summary>
-        protected static string FormatValue(double v) => ConvertProp.ValueToString((float)v, Harness.Common.UNIT_CLASS.LENGTH, false);
+        /// <summary>A length (drawing space is in metres) as the program shows lengths: in the default length unit, rounded,
+        /// with its unit when <see cref="ShowUnits"/> is on (the callers that set the text themselves put the unit in it).</summary>
+        protected string FormatValue(double v) => ConvertProp.ValueToString((float)v, Harness.Common.UNIT_CLASS.LENGTH, ShowUnits);
 
         public string CreateTextToShow()
         {
             var core = IsCustomText && TextUI != null ? TextUI : OriginalText ?? string.Empty;
-            if (ShowUnits && !IsCustomText && !string.IsNullOrEmpty(core))
-                core += " " + UnitText;
             var text = (TextPrefix ?? string.Empty) + core + (TextSuffix ?? string.Empty);
             return Brackets == TextBrackets.Parentheses ? "(" + text + ")" : text;
         }
@@ -412,7 +408,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             }
         }
 
-        public override string ComputeOriginalText() => FormatValue(ComputeValueFromPosition());
+        public override string ComputeOriginalText() => OriginalText = FormatValue(ComputeValueFromPosition());
 
         /// <summary>Where the extension line of the first point meets the dimension line.</summary>
         public Point3 LeaderPoint1

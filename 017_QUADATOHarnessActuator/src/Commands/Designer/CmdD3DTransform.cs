@@ -1364,7 +1364,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       {
         // in case of _transformStatusProcessStart - force build internal snapshot to capture state
         // before modify
-        _organizer.ForceInternalSnapshotBuilding(_setOccurrence, _setOccurrence.ID, RelationAction.TransformTranslate, changedItemsVH);
+        _organizer.ForceInternalSnapshotBuilding(_setOccurrence, _setOccurrence.ID, RelationAction.Translation, changedItemsVH);
         return;
       }
 
@@ -1628,7 +1628,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
           // force build internal snapshot of objects participating relation except of changed item
           // we must know original state of objects before manipulation
-          _organizer.ForceInternalSnapshotBuilding(occ, occ.ID, RelationAction.TransformTranslate,
+          _organizer.ForceInternalSnapshotBuilding(occ, occ.ID, RelationAction.Translation,
             renderableChangedItems[rendrable]);
           continue;
         }
@@ -1986,9 +1986,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       if (Transform.HasFlag(TransformTypeDesigner.Scale))
         retVal.Add(RelationAction.Scale);
       if (Transform.HasFlag(TransformTypeDesigner.Rotation))
-        retVal.Add(RelationAction.TransformRotate);
+        retVal.Add(RelationAction.Rotation);
       if (Transform.HasFlag(TransformTypeDesigner.Translation))
-        retVal.Add(RelationAction.TransformTranslate);
+        retVal.Add(RelationAction.Translation);
 
       return retVal;
     }

@@ -7,7 +7,7 @@ namespace QUADATO.Harness.AppCore.Controls.TreeNamesEditor
     /// </summary>
     public class TreeNamesEditorWorkspace : TreeNamesEditorX
     {
-        public override UVPEnvironment Environment { get { return UVPEnvironment.Workdesk; } }
+        public override UVPEnvironment Environment { get { return UVPEnvironment.Workspace; } }
     }
 
     public class TreeNamesEditorWorkdesk : TreeNamesEditorX

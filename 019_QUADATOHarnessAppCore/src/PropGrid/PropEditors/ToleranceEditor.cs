@@ -44,7 +44,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             peAbsolute.Property =
                 Core.Props.Property.CreateCustom(UNIT_CLASS.LENGTH, _settings.AbsoluteTolerance);
             peRelative.Property =
-                Core.Props.Property.CreateCustom(UNIT_CLASS.RATIO, _settings.RelativeTolerance);
+                Core.Props.Property.CreateCustom(UNIT_CLASS.PERCENT, _settings.RelativeTolerance);
             UpdateState();
         }
 
@@ -117,7 +117,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             peRelative.Size = new Size(209, 20);
             peRelative.TabIndex = 4;
             peRelative.Tag = "@nolrs";
-            peRelative.Type = UNIT_CLASS.RATIO;
+            peRelative.Type = UNIT_CLASS.PERCENT;
             peRelative.ValueChanged += new EventHandler(OnToleranceValueChanged);
             // rbRelative
             rbRelative.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;

@@ -93,7 +93,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
       // Names are reloaded only when the name setting of the environment being changed was
       // modified. Changes to other environments are ignored.
       var skipReload =
-        !(environment == UVPEnvironment.Workdesk && projectSettings.TreeNamesWorkspace.IsValueChanged()
+        !(environment == UVPEnvironment.Workspace && projectSettings.TreeNamesWorkspace.IsValueChanged()
           || environment == UVPEnvironment.Workdesk && projectSettings.TreeNamesWorkdesk.IsValueChanged()
           || environment == UVPEnvironment.Nailboard && projectSettings.TreeNamesNailboard.IsValueChanged()
           || environment == UVPEnvironment.CableDrawing && projectSettings.TreeNamesCableDrawing.IsValueChanged());

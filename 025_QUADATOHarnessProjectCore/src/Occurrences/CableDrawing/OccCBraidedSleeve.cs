@@ -164,7 +164,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
          [Editable(Name          = "pgnDensity",
                   Description    = "pgdDensity",
                   Category       = "pgcGeneral",
-                  UnitClass      = UNIT_CLASS.RATIO,
+                  UnitClass      = UNIT_CLASS.PERCENT,
                   ReadOnly       = true)]
         public ValueHolder Density_UI
         {
@@ -189,7 +189,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
          [Editable(Name          = "pgnCrossing",
                   Description    = "pgdCrossing",
                   Category       = "pgcGeneral",
-                  UnitClass      = UNIT_CLASS.RATIO,
+                  UnitClass      = UNIT_CLASS.PERCENT,
                   ReadOnly       = true)]
         public ValueHolder Crossing_UI
         {

@@ -1052,7 +1052,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnOverlapRatio",
        Description = "pgdOverlapRatio",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.RATIO,
+       UnitClass = UNIT_CLASS.PERCENT,
        ReadOnly = true)]
     public ValueHolder OverlapRatio_VH
       {
@@ -1121,7 +1121,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnFillRatioMax",
        Description = "pgdFillRatioMax",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.RATIO,
+       UnitClass = UNIT_CLASS.PERCENT,
        ReadOnly = true)]
     public ValueHolder FillRatioMax_VH
       {
@@ -1146,7 +1146,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
        Name = "pgnFillRatio",
        Description = "pgdFillRatio",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.RATIO,
+       UnitClass = UNIT_CLASS.PERCENT,
        ReadOnly = true)]
     public virtual ValueHolder CurrentlyFillRatio_VH
       {
@@ -1214,7 +1214,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
     [Editable(Name = "pgnLengthCorrection",
        Description = "pgdLengthCorrection",
        Category = "pgcGeneral",
-       UnitClass = UNIT_CLASS.RATIO,
+       UnitClass = UNIT_CLASS.PERCENT,
        ReadOnly = true)]
     public ValueHolder LengthCorrection_UI
       {

@@ -1031,7 +1031,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             ReadOnly = true,
             Description = "pgdLengthCorrection",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.RATIO)]
+            UnitClass = UNIT_CLASS.PERCENT)]
         public ValueHolder LengthCorrection
         {
             // Returns ValueHolder.Invalid instead of null when nothing is set; a null value in the

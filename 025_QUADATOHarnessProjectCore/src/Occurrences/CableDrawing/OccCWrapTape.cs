@@ -135,7 +135,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			}
 		}
 
-		[Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO, ReadOnly = true)]
+		[Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.PERCENT, ReadOnly = true)]
 		public ValueHolder OverlapRatio_VH
 		{
 			get

@@ -33,7 +33,7 @@ public class OccBraidedSleeve : OccSurfaceProtectionBase, IUVPDOccBraidedSleeve,
 	public ValueHolder DiameterInterval => GetLibEntityBraidedSleeve().Diameter.ValueHolder;
 
 	[ApiProperty(ApiName = "KnittedDensity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/KnittedDensity/*", PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
-	[Editable("pgnDensity", "pgdDensity", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
+	[Editable("pgnDensity", "pgdDensity", Category = "pgcGeneral", UnitClass = UNIT_CLASS.PERCENT)]
 	public ValueHolder Density => GetLibEntityBraidedSleeve().Density.ValueHolder;
 
 	[ApiProperty(ApiName = "BraidCrossing", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/BraidCrossing/*", PropertyType = "DecimalProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
@@ -41,7 +41,7 @@ public class OccBraidedSleeve : OccSurfaceProtectionBase, IUVPDOccBraidedSleeve,
 	public ValueHolder Crossing => GetLibEntityBraidedSleeve().Crossing.ValueHolder;
 
 	[ApiProperty(ApiName = "LengthCorrection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LengthCorrection/*", PropertyType = "PercentProperty", DataRequest = ApiDataReaderRequest.Ui)]
-	[Editable("pgnLengthCorrection", "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
+	[Editable("pgnLengthCorrection", "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.PERCENT)]
 	[ForceRefresh]
 	public ValueHolder LengthCorrection
 	{

@@ -112,7 +112,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnLengthCorrection",
             Description = "pgdLengthCorrection",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.RATIO)]
+            UnitClass = UNIT_CLASS.PERCENT)]
         [ForceRefresh]
         public ValueHolder LengthCorrection
         {

@@ -99,7 +99,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnFillRatio",
             Description = "pgdFillRatio",
             Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.RATIO)]
+            UnitClass = UNIT_CLASS.PERCENT)]
         public override ValueHolder FillRatio
         {
             get { return new ValueHolder(FlexDesigner.GetFillRatio(this, this.Designer)); }

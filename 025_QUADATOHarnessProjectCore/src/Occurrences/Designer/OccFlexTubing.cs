@@ -93,7 +93,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "FillRatio", IsReadOnly = false, PropertyType = "PercentProperty")]
         [DocumentationInclude(ApiName = "FillRatio", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/FillRatio/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnFillRatioMax", Description = "pgdFillRatioMax", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
+        [Editable(Name = "pgnFillRatioMax", Description = "pgdFillRatioMax", Category = "pgcGeneral", UnitClass = UNIT_CLASS.PERCENT)]
         [ForceRefresh]
         public ValueHolder FillRatioMax_VH
         {

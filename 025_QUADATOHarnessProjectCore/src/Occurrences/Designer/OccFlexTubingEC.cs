@@ -118,7 +118,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnFillRatioMax",
             Description = "pgdFillRatioMax",
             Category = "pgcAdvanced",
-            UnitClass = UNIT_CLASS.RATIO,
+            UnitClass = UNIT_CLASS.PERCENT,
             ReadOnly = true
         )]
         [ForceRefresh]

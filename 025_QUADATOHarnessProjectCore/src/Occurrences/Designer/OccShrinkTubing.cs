@@ -88,7 +88,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [ApiProperty(ApiName = "LengthCorrection", PropertyType = "PercentProperty")]
         [DocumentationInclude(ApiName = "LengthCorrection", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/LengthCorrection/*")]
         [ApiDataReadable]
-        [Editable(Name = "pgnLengthCorrection", Description = "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
+        [Editable(Name = "pgnLengthCorrection", Description = "pgdLengthCorrection", Category = "pgcGeneral", UnitClass = UNIT_CLASS.PERCENT)]
         [ForceRefresh]
         public ValueHolder LengthCorrection
         {

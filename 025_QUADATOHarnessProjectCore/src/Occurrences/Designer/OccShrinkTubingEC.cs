@@ -102,7 +102,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             Name = "pgnLengthCorrection",
             Description = "pgdLengthCorrection",
             Category = "pgcGeneral",
-            UnitClass = UNIT_CLASS.RATIO
+            UnitClass = UNIT_CLASS.PERCENT
         )]
         [ForceLoad]
         public ValueHolder LengthCorrection

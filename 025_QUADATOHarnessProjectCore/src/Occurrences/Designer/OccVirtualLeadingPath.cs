@@ -49,7 +49,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		private float _maxBendRadius;
 		
 		[CodeGenAttributes.ApiPropertyAttribute(ApiName = "CurrentlyFilled", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilledLP/*", PropertyType = "PercentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
-		[Editable(Name = "pgnFillRatio", Description = "pgdFillRatio", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.RATIO)]
+		[Editable(Name = "pgnFillRatio", Description = "pgdFillRatio", Category = "pgcGeneral", UnitClass = Common.UNIT_CLASS.PERCENT)]
 		public ValueHolder FillRatio
 		{
 			get

@@ -54,7 +54,7 @@ public class OccWrapTape : OccSurfaceProtectionBase, IUVPDOccWrapTape, IUVPOccur
 	}
 
 	[ApiProperty(ApiName = "OverlapRatio", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlapRatio/*", PropertyType = "PercentProperty", DataRequest = ApiDataReaderRequest.Ui)]
-	[Editable("pgnOverlapRatio", "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
+	[Editable("pgnOverlapRatio", "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.PERCENT)]
 	[ForceRefresh]
 	public ValueHolder OverlapP_VH
 	{

@@ -124,7 +124,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// The overlap ratio value holder.
         /// </value>
         [ApiProperty(ApiName = "OverlapRatio", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/OverlapRatio/*", PropertyType = "PercentProperty", DataRequest = ApiDataReaderRequest.ReadOnly)]
-        [Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.RATIO)]
+        [Editable(Name = "pgnOverlapRatio", Description = "pgdOverlapRatio", Category = "pgcGeneral", UnitClass = UNIT_CLASS.PERCENT)]
         [ForceRefreshAttribute]
         public ValueHolder OverlapP_VH
         {

@@ -90,10 +90,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// pgnLengthCorrection / pgdLengthCorrection
     /// Category pgcGeneral
-    /// unit class UNIT_CLASS.RATIO
+    /// unit class UNIT_CLASS.PERCENT
     /// </summary>
     [EditableAttribute( Name = "pgnLengthCorrection", Description = "pgdLengthCorrection",
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.PERCENT,
       ReadOnly = true)]
     public ValueHolder LengthCorrection_UI
     {

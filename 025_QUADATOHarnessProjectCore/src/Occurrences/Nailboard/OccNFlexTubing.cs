@@ -70,10 +70,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// pgnFillRatioMax / pgdFillRatioMax
     /// Category pgcGeneral
-    /// unit class  UNIT_CLASS.RATIO
+    /// unit class  UNIT_CLASS.PERCENT
     /// </summary>
     [EditableAttribute( Name = PropNames.Group_General_FillRatioMax_STR, Description = PropDescs.Group_General_FillRatioMax_STR,
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.PERCENT,
       ReadOnly = true)]
     public ValueHolder FillRatioMax_VH
     {
@@ -85,13 +85,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// pgnFillRatio / pgdFillRatio
     /// Category pgcGeneral
-    /// unit class UNIT_CLASS.RATIO
+    /// unit class UNIT_CLASS.PERCENT
     /// </summary>
     [ApiProperty(ApiName = "CurrentlyFilled", DocumentationFile = "../../Documentation/docsOccProperties.xml",
       DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilled/*", PropertyType = ApiPropertyType.PercentProperty,
       IsReadOnly = true, DataRequest = ApiDataReaderRequest.ProjectData)]
     [EditableAttribute( Name = PropNames.Group_General_FillRatio_STR, Description = PropDescs.Group_General_FillRatio_STR,
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.PERCENT,
       ReadOnly = true)]
     public virtual ValueHolder CurrentlyFillRatio_VH
     {

@@ -91,10 +91,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     /// <summary>
     /// pgnOverlapRatio / pgdOverlapRatio
     /// Category pgcGeneral
-    /// unit class UNIT_CLASS.RATIO
+    /// unit class UNIT_CLASS.PERCENT
     /// </summary>
     [EditableAttribute( Name = PropNames.Group_General_OverlapRatio_STR, Description = PropDescs.Group_General_OverlapRatio_STR,
-      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.RATIO,
+      Category = PropCategories.Group_General_STR, UnitClass = UNIT_CLASS.PERCENT,
       ReadOnly = true)]
     public ValueHolder OverlapRatio_VH
     {

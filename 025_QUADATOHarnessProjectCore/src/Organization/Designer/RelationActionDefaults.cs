@@ -46,12 +46,13 @@ namespace QUADATO.Harness.ProjectCore.Organization.Designer
 
         /// <summary>
         /// Pins add sub-part and using lists on top of the three actions that every pin-like kind
-        /// has, and the delete of their connector (OccPin.SendSignal).
+        /// has, and the delete and moves of their connector (OccPin.SendSignal).
         /// </summary>
         public static RelationAction[] Pin = new RelationAction[] {
             RelationAction.OccListFromMap,
             RelationAction.UsedInOccList,
-            RelationAction.AttachedPartOccList, RelationAction.SubPartOccList, RelationAction.UsingOccList, RelationAction.Deleted
+            RelationAction.AttachedPartOccList, RelationAction.SubPartOccList, RelationAction.UsingOccList, RelationAction.Deleted,
+            RelationAction.Translation, RelationAction.Rotation, RelationAction.Scale
         };
 
         /// <summary>

@@ -248,7 +248,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
             if (pinTo.ObjectIs<OccVirtualPin>())
             {
-                org.AddOccOccRelation(wire, (BaseOccurrence) pinTo, RelationType.MasterSlave, 0, RelationActionDefaults.WireVirtualPin);
+                org.AddOccOccRelation(wire, (BaseOccurrence) pinTo, RelationType.Pin, 0, RelationActionDefaults.WireVirtualPin);
             }
 
             List<RelationAction> relationSupportedActions = null;
@@ -269,11 +269,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             {
                 if (relationSupportedActions != null)
                 {
-                    org.AddOccOccRelation(wire, (BaseOccurrence) pinTo, RelationType.MasterSlave, 0,relationSupportedActions);
+                    org.AddOccOccRelation(wire, (BaseOccurrence) pinTo, RelationType.Pin, 0,relationSupportedActions);
                 }
                 else
                 {
-                    org.AddOccOccRelation(wire, (BaseOccurrence) pinTo, RelationType.MasterSlave, 0, RelationActionDefaults.ControlPoint);
+                    org.AddOccOccRelation(wire, (BaseOccurrence) pinTo, RelationType.Pin, 0, RelationActionDefaults.ControlPoint);
                 }
             }
         }

@@ -163,7 +163,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             foreach (BaseOccurrence master in _m)
             {
                 Log.WriteVerbose(Utils.ToString(master));
-                _organizer.RemoveOccRelations(master, forRoutingPath, RelationType.Containing);
+                _organizer.RemoveOccRelations(master, forRoutingPath, RelationType.OccRelation);
                 CmdD3DRouteBase.UpdateBundle(master as IOccBundle);
             }
             Log.DecreaseIndentationLevel();
@@ -241,7 +241,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 Log.WriteVerbose(Utils.ToString(master));
                 // For wires, the relation goes to the path used for routing, which may differ from
                 // Slave.
-                _organizer.AddOccOccRelation(master, forRoutingPath, RelationType.Containing, 0, RelationActionDefaults.BundleWire);
+                _organizer.AddOccOccRelation(master, forRoutingPath, RelationType.OccRelation, 0, RelationActionDefaults.BundleWire);
                 CmdD3DRouteBase.UpdateBundle(master as IOccBundle);
             }
             Log.DecreaseIndentationLevel();

@@ -227,7 +227,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 Log.WriteVerbose(Utils.ToString(o));
                 // put the wire back into the bundle
                 _organizer.AddOccOccRelation((BaseOccurrence)o, (BaseOccurrence)masterCp,
-                            RelationType.BundleHasWire, 0, RelationActionDefaults.BundleWire, true);
+                            RelationType.OccRelation, 0, RelationActionDefaults.BundleWire, true);
                 CmdD3DRouteBase.UpdateBundle(o as IOccBundle);
             }
             Log.DecreaseIndentationLevel();
@@ -412,7 +412,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             {
                 Log.WriteVerbose(Utils.ToString(o));
                 // remove master bundle bundle relation
-                _organizer.RemoveOccRelations((BaseOccurrence)o, (BaseOccurrence)masterCp, RelationType.BundleHasWire);
+                _organizer.RemoveOccRelations((BaseOccurrence)o, (BaseOccurrence)masterCp, RelationType.OccRelation);
                 CmdD3DRouteBase.UpdateBundle(o as IOccBundle);
             }
             Log.DecreaseIndentationLevel();

@@ -351,7 +351,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             // the bundles, and FillInOcc gives each half only the bundles found on its own side.
             foreach (IRelation r in _workspace.GetMasterRelationsOcc(path2split.ID, false))
             {
-                if (r.Type != RelationType.MasterSlave)
+                if (r.Type != RelationType.OccRelation)
                 {
                     _workspace.AddOccOccRelation(r.GetObject() as BaseOccurrence, pathPart1, r.Type, r.Order, r.RelationSupportedActions, r.TreeViewVisible);
                     _workspace.AddOccOccRelation(r.GetObject() as BaseOccurrence, pathPart2, r.Type, r.Order, r.RelationSupportedActions, r.TreeViewVisible);
@@ -682,7 +682,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             {
                 foreach (IOccBundle ioc in bundles)
                 {
-                    _workspace.AddOccOccRelation(ioc as BaseOccurrence, occDest, RelationType.MasterSlave, 0, RelationActionDefaults.BundleWire, true);
+                    _workspace.AddOccOccRelation(ioc as BaseOccurrence, occDest, RelationType.OccRelation, 0, RelationActionDefaults.BundleWire, true);
                 }
             }
         }
