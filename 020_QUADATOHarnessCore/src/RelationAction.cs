@@ -186,8 +186,6 @@ namespace QUADATO.Harness.Core
         TRANSFER = 255,
         Transform = 256,
         TransformFromCableUnit = 257,
-        TransformRotate = 258,
-        TransformTranslate = 259,
         TransformWithOwnTransf = 260,
         TranslateIfMyHrn = 261,
         UNDO = 262,
