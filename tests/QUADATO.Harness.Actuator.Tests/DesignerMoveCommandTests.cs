@@ -8,7 +8,7 @@ using Xunit;
 
 namespace QUADATO.Harness.Actuator.Tests
 {
-    /// <summary>Moving a placed connector in a designer by a typed offset through the command invoker, with undo.</summary>
+    /// <summary>Moving a placed connector in a designer by a typed offset through the command invoker, with undo: its pin and the wire's end follow.</summary>
     [Collection("FlexProject")]
     public class DesignerMoveCommandTests
     {
@@ -25,10 +25,13 @@ namespace QUADATO.Harness.Actuator.Tests
                 invoker.ExecuteCommand(new CmdD3DTransform(h.Designer, h.X2, new Vector3(0f, 0.1f, 0f)));
                 Assert.Equal(new Vector3(0f, 0.1f, 0f), h.X2.Translation);
                 Assert.True(pin.Center.EqualsWithEps(new Point3(0.2f, 0.1f, 0f)));
+                var cyl = h.Wire.GetPolycylinders().Single();
+                Assert.True(cyl[cyl.Count - 1].EqualsWithEps(new Point3(0.2f, 0.1f, 0f)));
 
                 invoker.Undo();
                 Assert.Equal(new Vector3(0f, 0f, 0f), h.X2.Translation);
                 Assert.True(pin.Center.EqualsWithEps(new Point3(0.2f, 0f, 0f)));
+                Assert.True(cyl[cyl.Count - 1].EqualsWithEps(new Point3(0.2f, 0f, 0f)));
             }
         }
     }

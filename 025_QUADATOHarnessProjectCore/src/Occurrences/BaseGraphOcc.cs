@@ -1242,6 +1242,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             // Selection and activation only pass on; the geometry does not change.
             if (action == RelationAction.Selection || action == RelationAction.Activation)
                 return ret;
+            // A moved control point tells its paths through Modify (OccControlPath.SendSignal).
+            if (this is Designer.OccControlPoint)
+                outAction = RelationAction.Modify;
 
             // A move: the occurrence's translation, as it stood before the move (snapshot), changes by
             // the move's delta, through a property change (undone with the move).

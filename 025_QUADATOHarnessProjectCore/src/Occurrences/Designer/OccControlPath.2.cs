@@ -31,7 +31,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     public abstract partial class OccControlPath :
         BaseMultiGraphOcc,
-        IControlPath, IControlPathModifiable, IActiveDimensionable, IFlexibleLength, ICorrectSnapLength
+        IControlPath, IControlPathSignalHandler, IActiveDimensionable, IFlexibleLength, ICorrectSnapLength
     {
         public virtual float RecurseLength(IFlexibleLength slave, Dictionary<string, BaseOccurrence> used)
         {

@@ -64,7 +64,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Designer
 
         public static RelationAction[] ControlPoint = new RelationAction[] {
             RelationAction.AttachedPartOccList, RelationAction.OccListFromMap, RelationAction.CutList,
-            RelationAction.SubPartOccList, RelationAction.PointReferenceList, RelationAction.UsingOccList,
+            RelationAction.SubPartOccList, RelationAction.PointReferenceList, RelationAction.UsingOccList, RelationAction.Modify,
         };
 
         public static RelationAction[] BundleWire = new RelationAction[] {
