@@ -74,10 +74,9 @@ namespace QUADATO.Harness.PlatformCore.ProjectImport
         public bool ProPanelAutoPlaceTerminals { get; set; }
 
         /// <summary>
-        /// Whether the import path names an existing file of the chosen exchange kind.
+        /// Whether the import path names an existing file (its exchange kind follows the path).
         /// </summary>
-        public bool IsImportPathValid() =>
-            !string.IsNullOrEmpty(ImportPath) && File.Exists(ImportPath) && P8ExchangeTypeResolver.GetType(ImportPath) == ExchangeFileType;
+        public bool IsImportPathValid() => !string.IsNullOrEmpty(ImportPath) && File.Exists(ImportPath);
     }
 
     /// <summary>
