@@ -217,20 +217,11 @@ namespace QUADATO.Harness.MathLib
             }
         }
 
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "{0};{1};{2}", X, Y, Z);
-        }
+        /// <summary>"x;y;z" in the invariant culture, as <see cref="Vector3.ToString()"/>.</summary>
+        public override string ToString() => ((Vector3)this).ToString();
 
-        /// <summary>
-        /// "x;y;z" with the components rounded to <paramref name="decimals"/> places, written in the invariant culture
-        /// when <paramref name="invariant"/>, else in the current one.
-        /// </summary>
-        public string ToString(int decimals, bool invariant)
-        {
-            string f = "{0:F" + decimals + "};{1:F" + decimals + "};{2:F" + decimals + "}";
-            return string.Format(invariant ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture, f, X, Y, Z);
-        }
+        /// <summary>As <see cref="Vector3.ToString(int, bool)"/>.</summary>
+        public string ToString(int decimals, bool invariant) => ((Vector3)this).ToString(decimals, invariant);
     }
 
     /// <summary>Something with a position in 3D space.</summary>

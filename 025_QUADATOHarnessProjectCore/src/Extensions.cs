@@ -219,7 +219,7 @@ namespace QUADATO.Harness.ProjectCore
 			do
             {
                 children = children.Where(bd => bd != null).Cast<BaseOccurrence>().
-                    SelectMany(bd => organizer.GetSlavedOccs(bd, RelationType.ROUTING)).ToList();
+                    SelectMany(bd => organizer.GetSlavedOccs(bd, RelationType.OccRelation)).ToList();
                 
                 if (children.Count > 0)
                     all.AddRange(children);

@@ -81,7 +81,7 @@ namespace QUADATO.Harness.ProjectCore
                             case OccCableForked.CablePointType.EndPoint: conversionType = OccControlPoint.ConvertActionData.ConversionType.ToEndPoint; break;
                             case OccCableForked.CablePointType.MultiLayer: conversionType = OccControlPoint.ConvertActionData.ConversionType.ToMultilayerEndPoint; break;
                         }
-                        var corrCommand = studioCommandFactory.CreateCommand(_organizer, new DynamicCommandItem(point.Item1, DynamicCommands.Convert,
+                        var corrCommand = studioCommandFactory.CreateCommand(_organizer, new DynamicCommandItem(point.Item1, DynamicCommands.CmdConvertControlPoint,
                             new OccControlPoint.ConvertActionData(point.Item1.ID, conversionType))
                         );
 
@@ -185,7 +185,7 @@ namespace QUADATO.Harness.ProjectCore
                 var studioCommandFactory = SimpleIoCContainer.GetInstance<IStudioCommandFactory>();
                 foreach (var point in problemPoints)
                 {
-                    var corrCommand = studioCommandFactory.CreateCommand(_organizer, new DynamicCommandItem(point, DynamicCommands.Convert,
+                    var corrCommand = studioCommandFactory.CreateCommand(_organizer, new DynamicCommandItem(point, DynamicCommands.CmdConvertControlPoint,
                         new OccControlPoint.ConvertActionData(point.ID, OccControlPoint.ConvertActionData.ConversionType.ToNonOrientedPoint))
                     );
 

@@ -294,7 +294,7 @@ namespace QUADATO.Harness.Common.Actions
         }
 
         /// <summary>
-        /// Binds the component (control or tool strip item) to the action; null unbinds it.
+        /// Binds the component (control, tool strip item or bar item) to the action; null unbinds it.
         /// </summary>
         public void SetAction(object component, Action action)
         {
@@ -347,10 +347,9 @@ namespace QUADATO.Harness.Common.Actions
                 {
                     control.Click += click;
                 }
-                else
+                else if (component is DevComponents.DotNetBar.BaseItem barItem)
                 {
-                    // Other components with a Click event (bar items such as a DotNetBar ButtonItem) run the action too.
-                    component.GetType().GetEvent("Click")?.AddEventHandler(component, click);
+                    barItem.Click += click;
                 }
             }
             action.Changed += changed;
@@ -391,8 +390,10 @@ namespace QUADATO.Harness.Common.Actions
                 }
                 return;
             }
-            // Other components (bar items) follow the action's state.
-            component.GetType().GetProperty("Enabled")?.SetValue(component, action.Enabled);
+            if (component is DevComponents.DotNetBar.BaseItem barItem)
+            {
+                barItem.Enabled = action.Enabled;
+            }
         }
 
         /// <summary>

@@ -27,7 +27,16 @@ namespace QUADATO.Harness.Graphics.Renderables.Common
         private int _editDepth;
 
         /// <summary>A plain renderable (a node to hang others below, e.g. a clipboard's temporary root).</summary>
-        public BaseRenderable_New(IRenderableParams prms) : this(prms?.LoadingContext) { }
+        /// <remarks>
+        /// Made with a view's parameters, it is found by id at once (an occurrence holds its renderables by id and
+        /// attaches one not yet in a tree through that, 025 <c>BaseGraphOcc.AttachGraphics</c>); one made without them
+        /// is registered by its maker (<see cref="Register"/>) or when it is hung in a tree.
+        /// </remarks>
+        public BaseRenderable_New(IRenderableParams prms) : this(prms?.LoadingContext)
+        {
+            if (prms != null)
+                Register();
+        }
 
         protected BaseRenderable_New(LoadingContext context)
         {

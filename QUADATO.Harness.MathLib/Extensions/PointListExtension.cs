@@ -1,5 +1,6 @@
 // New file: list conversions of points that the Harness parts call (017 operators, 022 HoopsLibrary_New, 025 tools).
 using System.Collections.Generic;
+using System.Linq;
 using QUADATO.Harness.MathLib.Lists;
 
 namespace QUADATO.Harness.MathLib.Extensions
@@ -25,15 +26,6 @@ namespace QUADATO.Harness.MathLib.Extensions
         }
 
         /// <summary>The mean of the vectors (Vector3.Invalid for none).</summary>
-        public static Vector3 Average(this IEnumerable<Vector3> vectors)
-        {
-            double x = 0, y = 0, z = 0;
-            int n = 0;
-            foreach (Vector3 v in vectors)
-            {
-                x += v.X; y += v.Y; z += v.Z; n++;
-            }
-            return n == 0 ? Vector3.Invalid : new Vector3(x / n, y / n, z / n);
-        }
+        public static Vector3 Average(this IEnumerable<Vector3> vectors) => vectors.Select(v => (Point3)v).Average();
     }
 }

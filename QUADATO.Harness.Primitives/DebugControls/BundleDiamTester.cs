@@ -51,7 +51,7 @@ namespace QUADATO.Harness.Primitives.DebugControls
         /// <summary>The bundle radius from the radii (0 with none).</summary>
         public float BundleRadius
         {
-            get { return _radii == null ? 0f : BundleDiameter.GetBundleRadius(_algorithm, _radii.Select(r => 2 * r).ToArray()); }
+            get { return _radii == null ? 0f : BundleDiameter.GetBundleRadius(_algorithm, _radii); }
         }
 
         private void UpdateView()

@@ -53,9 +53,10 @@ namespace QUADATO.Harness.API.Tests
             return api;
         }
 
-        /// <summary>The process's own API, started by the program after its start-up (reflection, settings).</summary>
+        /// <summary>The process's own API, started by the program after its start-up (its name, reflection, settings).</summary>
         internal static HpdApi ProgramApi()
         {
+            AppInitialization.InitializeCommon("HStudio");
             AppInitialization.InitializeReflection();
             AppInitialization.InitializeSettings();
             return StartedByTheProgram(HpdApi.GetInstance());

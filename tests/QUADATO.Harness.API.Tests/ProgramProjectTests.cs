@@ -30,6 +30,8 @@ namespace QUADATO.Harness.API.Tests
                 var project = api.OpenProject(path);
                 Assert.Equal(project.ID, FlexProject.CurrentProject.ID);
                 Assert.Equal("mm", project.Settings.Units.Length.SelectedSymbol.Symbol); // the project's length unit (2)
+                Assert.Equal("45°", project.Settings.Nailboard.Grids.RotateSegmentGrid.SelectedValue); // stored in radians
+                Assert.Equal("nF Ohm/km", project.Settings.Units.Capacity.SelectedSymbol.Symbol + " " + project.Settings.Units.Resistivity.SelectedSymbol.Symbol); // units 4, 2
                 Assert.Empty(project.Settings.Workspace.TreeNameTemplates.TreeNamesWorkspace.Templates); // the workspace tree-name templates (22)
                 var variant = project.GetVariants().Single();
                 variant.Open(false, false);

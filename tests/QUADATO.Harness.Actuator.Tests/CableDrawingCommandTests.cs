@@ -57,6 +57,13 @@ namespace QUADATO.Harness.Actuator.Tests
             return cu;
         }
 
+        /// <summary>A connector's end symbol, its point (the connector's super pin) and the pins under it.</summary>
+        private static System.Collections.Generic.List<BaseGraphOcc> SymbolPointAndPins(FlexCableDrawing cableDrawing, string name)
+        {
+            var connector = cableDrawing.GetOrganizerOccurrences().OfType<OccCConnectableObject>().First(c => c.Name == name);
+            return new BaseGraphOcc[] { connector.Symbol, connector.Point }.Concat(connector.GetPins()).Distinct().ToList();
+        }
+
         [Fact]
         public void CableUnitsTableIsAddedThenMovedByTypedOffsetsAndUndone()
         {
@@ -89,28 +96,55 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
-        public void EndSymbolMovedByTypedOffsetTakesItsPointAndPinsAndUndoPutsThemBack()
+        public void EndSymbolMovedByTypedOffsetTakesItsPointPinsAndDimensionAndUndoPutsThemBack()
         {
             using (var h = new DesignedHarness())
             {
                 var cableDrawing = OpenCableDrawing(h, CableUnit(h, h.X1, h.X2, h.Wire));
-                var connector = cableDrawing.GetOrganizerOccurrences().OfType<OccCConnectableObject>().First(c => c.Name == h.X1.Name);
-                // The symbol, its point (the connector's super pin) and the pins under it.
-                var occs = new BaseGraphOcc[] { connector.Symbol, connector.Point }.Concat(connector.GetPins()).Distinct().ToList();
+                var occs = SymbolPointAndPins(cableDrawing, h.X1.Name);
                 Assert.Equal(4, occs.Count);
                 var before = occs.Select(o => (Point3)o.Translation).ToList();
+                // The wire's automatic dimension, from X1's point to X2's.
+                var dim = cableDrawing.GetOrganizerOccurrences().OfType<OccCOuterDimension>().Single();
+                var dimBefore = dim.DimLinePosition1;
                 var invoker = new CommandInvoker();
                 var cmd = new CmdC2DTranslate(cableDrawing, null);
                 invoker.ExecuteCommand(cmd);
-                cableDrawing.SelectSet.Add(connector.Symbol);
+                cableDrawing.SelectSet.Add(occs[0]);
 
                 cmd.ActionProvider.Actions.Single(a => a.Name == "RelX").Text = "50";
                 cmd.ActionProvider.Actions.Single(a => a.Name == "EnterVals").DoExecute();
 
                 Assert.Equal(before.Select(p => p + new Vector3(0.05f, 0f, 0f)), occs.Select(o => (Point3)o.Translation));
+                Assert.Equal(dimBefore.X + 0.05f, dim.DimLinePosition1.X, 5);
                 cmd.Finish();
                 invoker.Undo();
                 Assert.Equal(before, occs.Select(o => (Point3)o.Translation));
+                Assert.Equal(dimBefore, dim.DimLinePosition1);
+            }
+        }
+
+        [Fact]
+        public void EndSymbolPositionEnteredInThePropertyBarTakesItsPointAndPins()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cableDrawing = OpenCableDrawing(h, CableUnit(h, h.X1, h.X2, h.Wire));
+                var occs = SymbolPointAndPins(cableDrawing, h.X1.Name);
+                var before = occs.Select(o => (Point3)o.Translation).ToList();
+                // The property bar's position box of the selected symbol holds X 50 mm further; the grid builds its command.
+                var bar = new QUADATO.Harness.AppCore.PropGrid.PropEditors.cLabCtrlCDTranslate();
+                bar.SetUpUnitClass(UNIT_CLASS.COORDINATE);
+                var entered = ((OccCControlPathEndSymbol)occs[0]).Translation_VH;
+                entered[0].NumVal += 0.05;
+                bar.SetValue(new object[] { entered }, new object[] { occs[0] });
+                var invoker = new CommandInvoker();
+
+                invoker.ExecuteCommand((QUADATO.Harness.Core.Commands.Interfaces.ICommand)bar.PrepareCommand(new object[] { occs[0] }, null));
+
+                Assert.Equal(before.Select(p => System.Math.Round(p.X + 0.05, 6)), occs.Select(o => System.Math.Round(((Point3)o.Translation).X, 6)));
+                invoker.Undo();
+                Assert.Equal(before.Select(p => System.Math.Round(p.X, 6)), occs.Select(o => System.Math.Round(((Point3)o.Translation).X, 6)));
             }
         }
 

@@ -41,6 +41,17 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal("20 AWG", core.GetDisplayValue());
         }
 
+        /// <summary>A part query on the core size tells 0.5 mm² from 0.75 mm² (cross-sections are held in m²).</summary>
+        [Fact]
+        public void CoreSizeClauseTellsNeighbouringCrossSectionsApart()
+        {
+            var core = new Property(FLEX_PROPERTY.CORE_DIAMETER, true);
+            Assert.True(core.Parse("0.75 mm2"));
+
+            Assert.True(new Logic.Clause(FLEX_PROPERTY.CORE_DIAMETER, new ValueHolder(0.75e-6)).Evaluate(new[] { core }));
+            Assert.False(new Logic.Clause(FLEX_PROPERTY.CORE_DIAMETER, new ValueHolder(0.5e-6)).Evaluate(new[] { core }));
+        }
+
         [Fact]
         public void TextThatIsNoNumberIsRefused()
         {

@@ -77,13 +77,13 @@ namespace QUADATO.Harness.API.Occurrences {
           // The snapshot is built before related objects are invoked, so dependants are computed
           // from the state before the change.
           organizer.ForceInternalSnapshotBuilding(cgraphOcc,
-            cgraphOcc.ID, Core.RelationAction.SetProperty, changes.Values.ToList());
+            cgraphOcc.ID, Core.RelationAction.Translation, changes.Values.ToList());
           dynamicCmdList.Add(new DynamicCommandItem(cgraphOcc, Core.DynamicCommands.CmdPropertyChange, changes.Values.ToList()));
           // The occurrence's own renderable is passed so the filter can leave it out of the
           // related-object command list.
           dynamicCmdList.AddRange(CmdC2DBaseTransform.FilterDynamicCmdList(organizer,
             organizer.InvokeRelatedObjectsOcc(cgraphOcc, cgraphOcc.ID,
-             Core.RelationAction.SetProperty, changes.Values.ToList(), true),
+             Core.RelationAction.Translation, changes.Values.ToList(), true),
             new List<QUADATO.Harness.Graphics.Renderables.Common.IRenderable> { cgraphOcc.GetRenderable() }));
         }
         else if (baseOcc is IDrawingGraphicalOccurrence drwOcc &&

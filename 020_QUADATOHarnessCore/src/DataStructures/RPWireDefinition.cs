@@ -19,10 +19,10 @@ namespace QUADATO.Harness.Core.DataStructures
       /// PropDef and unit.
       /// </summary>
       [Serialized("cs")]
-      public Property CoreSize = new Property(new PropDef(QUADATO.Harness.Common.UNIT_CLASS.LENGTH, String.Empty, QUADATO.Harness.Common.PROP_TYPE.DIN), new ValueHolder(5e-7, QUADATO.Harness.Common.UNIT.DEFAULT));
+      public Property CoreSize = new Property(new PropDef(QUADATO.Harness.Common.UNIT_CLASS.LENGTH, String.Empty, QUADATO.Harness.Common.PROP_TYPE.DIN), new ValueHolder(5e-7, QUADATO.Harness.Common.UNIT.NONE));
 
       [Serialized("od")]
-      public Property OuterDiameter = new Property(new PropDef(QUADATO.Harness.Common.UNIT_CLASS.LENGTH, String.Empty, QUADATO.Harness.Common.PROP_TYPE.DIN), new ValueHolder(0.001, QUADATO.Harness.Common.UNIT.DEFAULT));
+      public Property OuterDiameter = new Property(new PropDef(QUADATO.Harness.Common.UNIT_CLASS.LENGTH, String.Empty, QUADATO.Harness.Common.PROP_TYPE.DIN), new ValueHolder(0.001, QUADATO.Harness.Common.UNIT.NONE));
 
       [Serialized("col")]
       public FlexColor Color = FlexColor.DarkBlue;

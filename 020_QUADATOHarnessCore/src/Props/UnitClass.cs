@@ -254,7 +254,6 @@ namespace QUADATO.Harness.Core.Props
                 case UNIT_CLASS.COLOR:
                     // Length and colour get no tolerance, so they are compared exactly.
                     return 0f;
-                case UNIT_CLASS.AREA:
                 case UNIT_CLASS.VELOCITY:
                 case UNIT_CLASS.MASS:
                 case UNIT_CLASS.HARDNESS:
@@ -273,7 +272,8 @@ namespace QUADATO.Harness.Core.Props
                 case UNIT_CLASS.CAPACITY:
                 case UNIT_CLASS.FREQUENCY:
                     return 0.00001f;
-                case UNIT_CLASS.AWG:
+                case UNIT_CLASS.AREA:
+                    // Cross-sections, AWG gauges among them, are held in m² (1 mm² = 1e-6).
                     return 0.0000000001f;
                 case UNIT_CLASS.ENERGY:
                     return 0.000000000000001f;

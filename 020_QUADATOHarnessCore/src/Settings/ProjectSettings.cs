@@ -474,14 +474,14 @@ namespace QUADATO.Harness.Core.Settings
 			GridLineWidth2D = 0.00013f;
 			GridLinePattern2D = EPattern.Solid;
 			GridLineColor2D = FlexColor.Gray25;
-			// Both local grid angle spacings are stored with UNIT.ONE, a unit-less value, and
+			// Both local grid angle spacings are stored with UNIT.NONE, a unit-less value, and
 			// not as a length.
-			LRotGridAngleSpacing2D = new ValueHolder(((System.Double)0.7853981852531433), UNIT.ONE);
+			LRotGridAngleSpacing2D = new ValueHolder(((System.Double)0.7853981852531433), UNIT.NONE);
 			LRotGridLineWidth2D = 0.00013f;
 			LRotGridLinePattern2D = EPattern.Solid;
 			LRotGridLineColor2D = FlexColor.Gray25;
 
-			LShrGridAngleSpacing2D = new ValueHolder(((System.Double)0.7853981852531433), UNIT.ONE);
+			LShrGridAngleSpacing2D = new ValueHolder(((System.Double)0.7853981852531433), UNIT.NONE);
 			// Created without an explicit unit, unlike the length values around it.
 			LShrGridPercentRatio2D = new ValueHolder((Double)0.25);
 			// The default multiple ratio is 1.

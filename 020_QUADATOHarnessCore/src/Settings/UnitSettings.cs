@@ -113,11 +113,11 @@ namespace QUADATO.Harness.Core.Settings
             Voltage = 1;
             Current = 1;
             Resistance = 1;
-            Resistivity = 1;
+            Resistivity = 2;
             Temperature = 1;
 
             Currency = 1;
-            Capacity = 1;
+            Capacity = 4;
 
             Angle = 1;
             Mass = 1;

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Designer.Tasks
       OccBundle occBundle = bo as OccBundle;
       if (occBundle == null)
         return true;
-      return occBundle.SurfaceProtection != null || org.GetSlavedOccs((BaseOccurrence) occBundle, RelationType.BundleSlave).Count != 0;
+      return occBundle.SurfaceProtection != null || org.GetSlavedOccs((BaseOccurrence) occBundle, RelationType.OccRelation).Count != 0;
     }
 
     /// <summary>

@@ -55,8 +55,8 @@ namespace QUADATO.Harness.Designer.Tasks
                 return false;
             
             Entity = Occurrence.Name;
-            // The task is actual only while the occurrence has no HarnessContent master.
-            return GetOrganizer().GetMasterOccs(Occurrence, RelationType.HarnessContent).Count == 0;
+            // The task is actual only while the occurrence has no Harness master.
+            return GetOrganizer().GetMasterOccs(Occurrence, RelationType.Harness).Count == 0;
         }
 
         /// <summary>
@@ -103,9 +103,9 @@ namespace QUADATO.Harness.Designer.Tasks
             OccHarness oh;
             foreach (BaseOccurrence mst in GetOrganizer().GetMasterOccs(b))
             {
-                // The cast assumes that any HarnessContent master is an OccHarness. Any other type
+                // The cast assumes that any Harness master is an OccHarness. Any other type
                 // would throw.
-                oh = (OccHarness)GetOrganizer().GetMasterOccsFirst(mst, RelationType.HarnessContent);
+                oh = (OccHarness)GetOrganizer().GetMasterOccsFirst(mst, RelationType.Harness);
                 if (null != oh)
                     return oh;
                 oh = GetHrnesRecursive(mst);
@@ -114,7 +114,7 @@ namespace QUADATO.Harness.Designer.Tasks
             }
             foreach (BaseOccurrence sl in GetOrganizer().GetSlavedOccs(b))
             {
-                oh = (OccHarness)GetOrganizer().GetMasterOccsFirst(sl, RelationType.HarnessContent);
+                oh = (OccHarness)GetOrganizer().GetMasterOccsFirst(sl, RelationType.Harness);
                 if (null != oh)
                     return oh;
                 oh = GetHrnesRecursive(sl);

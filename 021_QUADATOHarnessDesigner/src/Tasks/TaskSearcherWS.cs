@@ -685,7 +685,7 @@ namespace QUADATO.Harness.Designer.Tasks
 
 			// An occurrence with no constructive master relation is reported as not assigned to a
 			// harness.
-			if (_org.GetMasterOccs(bo, RelationType.ConstructiveRelations).Count == 0)
+			if (_org.GetMasterOccs(bo, RelationType.Harness).Count == 0)
 				l.Add(new TaskHarnessID(bo));
 		}
 

@@ -53,14 +53,14 @@ namespace QUADATO.Harness.Designer.Tasks
 
         /// <summary>
         /// Returns true when the harness passes. Any non-harness occurrence always passes, and a
-        /// harness passes with at least one HARNESS_WIRE slave.
+        /// harness passes with at least one Harness slave.
         /// </summary>
         internal static bool TestEmptyWireHarness(BaseOccurrence bo, FlexBaseOrganizer org)
         {
             if (!(bo is OccHarness harness))
                 return true;
 
-            return org.GetSlavedOccs(harness, RelationType.HARNESS_WIRE).Count > 0;
+            return org.GetSlavedOccs(harness, RelationType.Harness).Count > 0;
         }
 	}
 }

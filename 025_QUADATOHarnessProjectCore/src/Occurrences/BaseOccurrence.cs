@@ -2323,7 +2323,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
         public bool IsPatternSubpart()
         {
             var mi = GetFirstIdependentMaster();
-            return mi != null && _organizer != null && _organizer.GetMasterOccs(mi, RelationType.Pattern).Any();
+            return mi != null && _organizer != null && _organizer.GetMasterOccs(mi, RelationType.SLAVE).Any();
         }
 
         public BaseOccurrence GetMasterPattern()
@@ -2333,7 +2333,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
             var mi = GetFirstIdependentMaster();
             if (mi == null || _organizer == null) return null;
 
-            return _organizer.GetMasterOccs(mi, RelationType.Pattern).First();
+            return _organizer.GetMasterOccs(mi, RelationType.SLAVE).First();
         }
 
         private BaseOccurrence GetFirstIdependentMaster()

@@ -209,7 +209,20 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         /// <summary>Extent along the cable (the flat cable's thickness direction is <see cref="Height"/>).</summary>
         public float Depth { get; set; }
 
-        public Vector3Pair Orientation { get; set; }
+        /// <summary>
+        /// The orientation (direction along the cable, normal of its face): the point's turn (its rotation) from
+        /// <see cref="DEFAULT_ORIENTATION"/>, which the program reads back through the point's net transform (025
+        /// <c>OccFlatPoint.OrientationRnd</c>, 017 <c>CmdD3DPlaceControlPointBase</c>). An invalid one is not taken.
+        /// </summary>
+        public Vector3Pair Orientation
+        {
+            get => Matrix4.FromRotation(Rotation) * DEFAULT_ORIENTATION;
+            set
+            {
+                if (value.IsValid())
+                    Rotation = Matrix4.FromRotation(DEFAULT_ORIENTATION, value).Rotation;
+            }
+        }
 
         /// <summary>The orientation (direction along the cable, normal of its face); the same as <see cref="Orientation"/>.</summary>
         public Vector3Pair Orientation_V3Pair

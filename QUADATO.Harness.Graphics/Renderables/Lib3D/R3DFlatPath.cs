@@ -17,7 +17,26 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     /// </summary>
     public class R3DFlatPath : R3DBaseTransformRenderable
     {
-        private readonly Dictionary<string, List<FlatControlPoint>> _branches = new Dictionary<string, List<FlatControlPoint>>();
+        private readonly Dictionary<string, List<FlatControlPoint>> _ownBranches = new Dictionary<string, List<FlatControlPoint>>();
+
+        /// <summary>
+        /// The branches. A path read back from a file takes those of the geometry it was stored with (its
+        /// points and their sections; each branch's size is that of its last point).
+        /// </summary>
+        private Dictionary<string, List<FlatControlPoint>> _branches
+        {
+            get
+            {
+                if (_ownBranches.Count == 0 && Node.Geometries.OfType<FlatPathGeometry>().FirstOrDefault() is FlatPathGeometry stored)
+                    foreach (var id in stored.GetBranches())
+                    {
+                        var pts = _ownBranches[id] = stored.GetBranchPoints(id).ToList();
+                        if (pts.Count > 0)
+                            _branchSizes[id] = (pts[pts.Count - 1].Width, pts[pts.Count - 1].Height);
+                    }
+                return _ownBranches;
+            }
+        }
         private readonly Dictionary<string, BranchInfo> _branchInfos = new Dictionary<string, BranchInfo>();
         private readonly Dictionary<string, (float Width, float Height)> _branchSizes = new Dictionary<string, (float, float)>();
 
@@ -214,8 +233,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
         }
 
         /// <summary>
-        /// The direction towards the previous point, the position, and the direction towards the
-        /// next point (invalid where there is no such neighbour).
+        /// The previous point's position, the position, and the next point's position (invalid where
+        /// there is no such neighbour): the directions in and out run from the first to the second
+        /// and from the second to the third (025 <c>OccFlatCable.GetOrientationVecsOnPoint</c>, <c>CanFold</c>).
         /// </summary>
         public Point3List GetPointPos(string branchID, int index)
         {
@@ -226,9 +246,9 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             var p = pts[index].PathPoint;
             list[1] = p;
             if (index > 0)
-                list[0] = new Point3((pts[index - 1].PathPoint - p).Normalized());
+                list[0] = pts[index - 1].PathPoint;
             if (index + 1 < pts.Count)
-                list[2] = new Point3((pts[index + 1].PathPoint - p).Normalized());
+                list[2] = pts[index + 1].PathPoint;
             return list;
         }
 

@@ -134,7 +134,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 					cmd = new CmdD3DModifyPath(org, dci.Item as IControlPathSignalHandler, (OccControlPath.ActionData)dci.Data);
 					break;
 
-				case DynamicCommands.RemovePreservePathOcc:
+				case DynamicCommands.CmdRemoveWireFromBundle:
 					{
 						OccBundle.TransferOutData tod = dci.Data as OccBundle.TransferOutData;
 						// Throws if Data is not TransferOutData, because tod is used without a
@@ -324,7 +324,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 						break;
 					}
 
-				case DynamicCommands.ReplaceCP:
+				case DynamicCommands.ReplaceConnector:
 					{
 						ReplaceOccInfo roi = dci.Data as ReplaceOccInfo;
 						if (roi != null && roi.OccToReplace is OccConnector)

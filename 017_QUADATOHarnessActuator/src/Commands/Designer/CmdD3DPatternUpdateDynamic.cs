@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     // of the list.
                     for (int i = cntNew; i < children.Count; i++)
                     {
-                        AddCommand(new CmdOccRelDelDynamic(designer, pattern, children[i], RelationType.OccurrencePattern), true);
+                        AddCommand(new CmdOccRelDelDynamic(designer, pattern, children[i], RelationType.SLAVE), true);
                         AddCommand(new CmdDeleteOcc(_organizer, children[i]), true);
                     }
                     children.RemoveRange(cntNew, children.Count - cntNew);
@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // unrelate strs from pattern occ
             foreach (var child in children)
-                AddCommand(new CmdOccRelDelDynamic(designer, pattern, child, RelationType.OccurrencePattern), true);
+                AddCommand(new CmdOccRelDelDynamic(designer, pattern, child, RelationType.SLAVE), true);
 
             SetTransformations();
 
@@ -129,7 +129,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // matches the traversal order used for names and placement.
             foreach (var child in children.Union(_createdChildren))
             {
-                var cmdRelAdd = new CmdOccRelAddDynamic(designer, pattern, child, RelationType.OccurrencePattern, RelationActionDefaults.PatternedOcc, index: idx++);
+                var cmdRelAdd = new CmdOccRelAddDynamic(designer, pattern, child, RelationType.SLAVE, RelationActionDefaults.PatternedOcc, index: idx++);
                 AddCommand(cmdRelAdd, true);
             }
 

@@ -261,7 +261,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (occ.IsTypeof<OccNonOrientedControlPoint>())
             {
                 var bundle = (occ
-                    .EmptyIfNull((Designer.GetMasterOccs(occ, RelationType.OccControlPointContainingParentPath)))
+                    .EmptyIfNull((Designer.GetMasterOccs(occ, RelationType.ControlPoint)))
                     .OfType<OccBundle>()).FirstOrDefault();
 
                 if (bundle != null)

@@ -440,7 +440,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (occ.IsTypeof<OccNonOrientedControlPoint>())
             {
                 // option 1: create control point from two point
-                var tmpB = this.Designer.GetMasterOccs(occ, RelationType.NextPrev).EmptyIfNull().OfType<OccBundle>().FirstOrDefault();
+                var tmpB = this.Designer.GetMasterOccs(occ, RelationType.ControlPoint).EmptyIfNull().OfType<OccBundle>().FirstOrDefault();
 
                 if (tmpB != null)
                 {

@@ -69,8 +69,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
 		{
 			// Each parser property owns the unit and number conversion for one kind of typed
 			// value: length, plain number or angle.
-			_converttolength = new QUADATO.Harness.Core.Props.Property(QUADATO.Harness.Common.UNIT_CLASS.LENGTH, "ToLength", (QUADATO.Harness.Common.PROP_TYPE)2);
-			_converttodouble = new QUADATO.Harness.Core.Props.Property(QUADATO.Harness.Common.UNIT_CLASS.NUMBER, "ToDouble", (QUADATO.Harness.Common.PROP_TYPE)2);
+			_converttolength = new QUADATO.Harness.Core.Props.Property((QUADATO.Harness.Common.UNIT_CLASS)7, "ToLength", (QUADATO.Harness.Common.PROP_TYPE)2);
+			_converttodouble = new QUADATO.Harness.Core.Props.Property((QUADATO.Harness.Common.UNIT_CLASS)110, "ToDouble", (QUADATO.Harness.Common.PROP_TYPE)2);
 			_converttoangle = new QUADATO.Harness.Core.Props.Property((QUADATO.Harness.Common.UNIT_CLASS)5, "ToAngle", (QUADATO.Harness.Common.PROP_TYPE)2);
             // Marks the command as repeatable, so that it can be run again after it ends.
             _repeatable = true;

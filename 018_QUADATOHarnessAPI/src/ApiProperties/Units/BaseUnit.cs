@@ -61,7 +61,7 @@ namespace QUADATO.Harness.API.ApiProperties.Units
         }
 
         internal BaseUnit(ApiUnitClass unitClassVal) {
-            _unitClass = Singleton<UnitClassHolder>.Instance.Classes[ToUnitClass(unitClassVal)];
+            _unitClass = Singleton<UnitClassHolder>.Instance.Classes[(QUADATO.Harness.Common.UNIT_CLASS)unitClassVal];
             var Units = Enum.GetValues(typeof(QUADATO.Harness.API.ApiProperties.Unit))
                 .Cast<QUADATO.Harness.API.ApiProperties.Unit>().ToList()
                 .Where(unit => unit.GetUnitClass() == unitClassVal).Distinct().ToList();
@@ -69,20 +69,6 @@ namespace QUADATO.Harness.API.ApiProperties.Units
             // symbols.
             Symbols = Units.SelectMany(unit => unit.GetAllSymbols()
                                         .Select(symbol => new UnitSymbol(symbol, unit))).ToList();
-        }
-
-        /// <summary>
-        /// The program's unit class of the same meaning: the API numbers its classes apart (LENGTH is 7 here, 2
-        /// there), so they pair by name; two stand there under other names.
-        /// </summary>
-        private static QUADATO.Harness.Common.UNIT_CLASS ToUnitClass(ApiUnitClass unitClass)
-        {
-            switch (unitClass)
-            {
-                case ApiUnitClass.LENGTH_DENSITY: return QUADATO.Harness.Common.UNIT_CLASS.MASS_PER_LENGTH;
-                case ApiUnitClass.CURRENCY: return QUADATO.Harness.Common.UNIT_CLASS.MONEY;
-                default: return (QUADATO.Harness.Common.UNIT_CLASS)Enum.Parse(typeof(QUADATO.Harness.Common.UNIT_CLASS), unitClass.ToString());
-            }
         }
 
         internal int ToHpd() {

@@ -78,7 +78,7 @@ public class CableUnitCdComponent
 					list.Add(item2);
 				}
 				CmdOccMultiCmdHandler cmdOccMultiCmdHandler = new CmdOccMultiCmdHandler(occCCableUnit.ParentOrganizer, false, false, false);
-				cmdOccMultiCmdHandler.CreateCommandsFromRelActionItem(new List<DynamicCommandItem> { new DynamicCommandItem(occCCableUnit, QUADATO.Harness.Core.DynamicCommands.UpdateCommand, list) });
+				cmdOccMultiCmdHandler.CreateCommandsFromRelActionItem(new List<DynamicCommandItem> { new DynamicCommandItem(occCCableUnit, QUADATO.Harness.Core.DynamicCommands.CmdPropertyChange, list) });
 				cmdOccMultiCmdHandler.Execute();
 				// Dispose is skipped if Execute throws, because there is no finally block.
 				cmdOccMultiCmdHandler.Dispose();

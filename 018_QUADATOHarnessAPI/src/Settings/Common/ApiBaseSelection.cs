@@ -61,9 +61,9 @@ namespace QUADATO.Harness.API.Settings.Common
 
         private static int GetValue(ValueHolder value)
         {
-            // Converts the stored angle from its own unit to degrees and truncates, so 0.5236 rad
-            // (about 29.9998°) becomes 29 and matches no listed step.
-            return (int)UNIT_CLASS.ANGLE.ToUnitClass().ValueToUnit(value.NumVal, value.UNIT, true);
+            // Converts the stored angle (radians, as ToHpd and the program's editor keep it) to degrees
+            // and truncates, so 0.5236 rad (about 29.9998°) becomes 29 and matches no listed step.
+            return (int)UNIT_CLASS.ANGLE.ToUnitClass().ValueToUnit(value.NumVal, (int)UNIT.DEGREE, true);
         }
 
         internal ValueHolder ToHpd()

@@ -66,7 +66,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                         // The snapshot and the dependent lookup receive the same change list, so
                         // they agree on the new position.
                         drawing.ForceInternalSnapshotBuilding(graph, graph.ID, RelAction, ch.Values.ToList());
-                        dynCmdItms.Add(new DynamicCommandItem(graph, DynamicCommands.Transform, ch.Values.ToList()));
+                        dynCmdItms.Add(new DynamicCommandItem(graph, DynamicCommands.CmdPropertyChange, ch.Values.ToList()));
                         // Commands for dependent items follow the graph's own transform. They are
                         // filtered with the graph's renderable.
                         dynCmdItms.AddRange(CmdC2DBaseTransform.FilterDynamicCmdList(drawing,
@@ -90,8 +90,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
     {
         protected override bool TransformMode { get { return true; } }
         /// <summary>
-        /// Dependents react through the OccFilletTransform relation action.
+        /// Dependents react through the Translation relation action, as to a move in the drawing.
         /// </summary>
-        protected override RelationAction RelAction { get { return RelationAction.OccFilletTransform; } }
+        protected override RelationAction RelAction { get { return RelationAction.Translation; } }
     }
 }

@@ -295,7 +295,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
                             value = useSnapshot ? ics[1].Translation.ToVector3() : EndPoint;
                         }
 
-                        outCommands.Add(new DynamicCommandItem(this, DynamicCommands.Transform,
+                        outCommands.Add(new DynamicCommandItem(this, DynamicCommands.CmdPropertyChange,
                             new List<ChangedItem> { new ChangedItem(this, changed, value, cp.Translation, false) }));
 
                         // CallChanged is returned and outContinue stays false, so propagation

@@ -198,7 +198,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
                         // Unlike the line, the plane keeps one TransformSnapshot rather than an
                         // array per corner.
                         var ics = (TransformSnapshot)_internalCustomStorage;
-                        outCommands.Add(new DynamicCommandItem(this, DynamicCommands.Transform,
+                        outCommands.Add(new DynamicCommandItem(this, DynamicCommands.CmdPropertyChange,
                             new List<ChangedItem> { new ChangedItem(this, changed, useSnapshot ? ics.Translation : oldPos, cp.Translation.ToPoint3(), false) }));
 
                         // Cached snap points are cleared so they are rebuilt from the moved

@@ -218,7 +218,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         [Editable(Name          = "pgnLengthCorrection",
                   Description   = "pgdLengthCorrection",
                   Category      = "pgcGeneral",
-                  UnitClass     = UNIT_CLASS.LENGTH,
+                  UnitClass     = UNIT_CLASS.PERCENT,
                   ReadOnly      = true)]
         public ValueHolder LengthCorrection_UI
         {

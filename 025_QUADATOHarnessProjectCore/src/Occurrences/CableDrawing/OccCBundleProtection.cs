@@ -428,7 +428,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 {
                     // continue update
                     outContinue = true;
-                    outCommands.Add(new DynamicCommandItem(this, DynamicCommands.Recalculate, DoUpdateOn.CALC_LENGTH));
+                    outCommands.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.CALC_LENGTH));
                     return outCommands;
                 }
             }

@@ -2030,7 +2030,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                         // The update is queued only when propagation continues, matching
                         // InternalSnaphotCreate.
                         returnValues.Add(new DynamicCommandItem(this,
-                            DynamicCommands.UpdateCommand, DoUpdateOn.SignalSender));
+                            DynamicCommands.UpdateOccurrence, DoUpdateOn.SignalSender));
                     }
                     return returnValues;
                 }

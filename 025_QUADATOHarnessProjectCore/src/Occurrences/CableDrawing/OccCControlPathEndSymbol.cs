@@ -364,7 +364,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             // Snapshot rules mirror the filters in SendSignal: nailboard occurrences, other end
             // symbols and non-connection pins stop propagation, so no snapshot is taken for moves
             // that SendSignal will ignore.
-            if (action == RelationAction.AsyncNotify)
+            if (action == RelationAction.Translation)
             {
                 if (origInvoker is OccBaseNailboard)
                 {
@@ -417,9 +417,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             outForcedInvoker = null;
             outContinue = true;
 
-            // Only AsyncNotify is handled; every other action returns an empty list with
+            // Only Translation is handled; every other action returns an empty list with
             // outContinue true.
-            if (action == RelationAction.AsyncNotify)
+            if (action == RelationAction.Translation)
             {
                 if (origInvoker is OccBaseNailboard)
                 {
@@ -442,7 +442,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 }
 
                 // Both this branch and the next hand over to the shared translation handler; any
-                // other AsyncNotify falls through with an empty result and propagation left on.
+                // other Translation falls through with an empty result and propagation left on.
                 if (prevInvoker == origInvoker && prevInvoker is OccCControlPoint)
                 {
                     return SendSignalTranslationHandlerCableDrawing(origInvoker,

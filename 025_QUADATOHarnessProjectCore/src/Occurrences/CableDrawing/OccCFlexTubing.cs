@@ -94,7 +94,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         }
 
         [EditableAttribute(Name = "pgnFillRatioMax", Description = "pgdFillRatioMax",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.PERCENT, ReadOnly = true)]
         public ValueHolder FillRatioMax_VH
         {
             get
@@ -123,7 +123,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             DocumentationFile = "../../Documentation/docsOccProperties.xml",
             DocumentationPath = "docs/members[@name='Properties']/CurrentlyFilled/*")]
         [EditableAttribute(Name = "pgnFillRatio", Description = "pgdFillRatio",
-            Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH, ReadOnly = true)]
+            Category = "pgcGeneral", UnitClass = UNIT_CLASS.PERCENT, ReadOnly = true)]
         public virtual ValueHolder CurrentlyFillRatio_VH
         {
             get

@@ -948,7 +948,7 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 					return itemList;
 				}
 
-				itemList.Add(new DynamicCommandItem(this, DynamicCommands.DocUpdateGraphics, DoUpdateOn.D3_REP_PRODUCT_SYMBOL_2D));
+				itemList.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.D3_REP_PRODUCT_SYMBOL_2D));
 			}
 			return itemList;
 		}

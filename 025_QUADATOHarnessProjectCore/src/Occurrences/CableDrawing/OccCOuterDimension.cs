@@ -36,7 +36,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
           PropertyType = "BooleanProperty", IsReadOnly = false, Style = PropertyStyle.Default, DataRequest = ApiDataReaderRequest.Read, HpdName = "AvoidApplyDisplayConfiguration", DerivationCase = MemberDerivationCase.Redefinition)]
     [ApiIgnoreProperties(IgnoredPropertiesHpdNames = new string[] { "LineW_VH", "Manufacturer", "Supplier" })]
     [SerializedClass("occcouterdim")]
-    public class OccCOuterDimension : OccCGraphBase, ICableDrawingUpdatable, IOccNDimensionWithLines
+    public class OccCOuterDimension : OccCGraphBase, ICableDrawingUpdatable, IUpdatable, IOccNDimensionWithLines
     {
         public static readonly FlexColor DEFAULT_COLOR = FlexColor.Gray50;
 
@@ -582,10 +582,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             outForcedInvoker = null;
             outContinue = false;
 
-            // Only UpdateChanged produces work, which is a single occurrence-update command. Other
-            // actions return an empty list.
-            if (action == RelationAction.UpdateChanged)
-                ret.Add(new DynamicCommandItem(this, DynamicCommands.OccurrenceUpdate, DoUpdateOn.DoCreate));
+            // Only a move of a dimensioned point (Translation) produces work, which is a single
+            // occurrence-update command. Other actions return an empty list.
+            if (action == RelationAction.Translation)
+                ret.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.DoCreate));
 
             return ret;
         }

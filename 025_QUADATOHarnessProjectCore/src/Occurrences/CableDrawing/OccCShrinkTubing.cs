@@ -222,7 +222,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <since>V2.7</since>
         //------------------------------------------------
         [Editable(Name = "pgnLengthCorrection", Description = "pgdLengthCorrection", Category = "pgcGeneral",
-        UnitClass = UNIT_CLASS.AREA, ReadOnly = true)]
+        UnitClass = UNIT_CLASS.PERCENT, ReadOnly = true)]
         public ValueHolder LengthCorrection_UI
         {
             get

@@ -369,7 +369,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		                if (segment.Segment == prevInvoker)
 		                {
 			                List<DynamicCommandItem> cmds = new List<DynamicCommandItem>();
-			                cmds.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateCommand, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
+			                cmds.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateOccurrence, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
 			                outData = null;
 			                outContinue = true;
 			                return cmds;
@@ -404,7 +404,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                             // In case the invoker and the segment are not on the same side of the graph, simply add an update command
                             if (origInvokerIsAttachedToFirstOrLastPointOfSegment)
                             {
-                                commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateCommand, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
+                                commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateOccurrence, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
                                 outData = null;
                                 outContinue = true;
                             }
@@ -414,7 +414,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                             // In case the invoker and the segment are on the same side
                             if (_layoutGraph.Value.IsEdgeMainEdge(((BaseOccurrence)origInvoker).ID, segment.Segment.FirstPoint.ID) || _layoutGraph.Value.IsEdgeMainEdge(((BaseOccurrence)origInvoker).ID, segment.Segment.LastPoint.ID))
                             {
-                                commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateCommand, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
+                                commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateOccurrence, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
                                 outData = null;
                                 outContinue = true;
                             }
@@ -431,7 +431,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                     {
                                         if (!isCurrentNodeFurtherFromCenterThenPredOrSucc && origInvokerIsAttachedToFirstOrLastPointOfSegment)
                                         {
-                                            commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateCommand, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
+                                            commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateOccurrence, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
                                             outData = null;
                                             outContinue = true;
                                         }
@@ -453,7 +453,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                                 }
                                                 else
                                                 {
-                                                    commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateCommand, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
+                                                    commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateOccurrence, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
                                                     outData = null;
                                                     outContinue = true;
                                                 }
@@ -465,7 +465,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                                 {
                                                     if (isCurrentNodeLVPOrCon)
                                                     {
-                                                        commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateCommand, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
+                                                        commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateOccurrence, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
                                                         outData = null;
                                                         outContinue = true;
                                                     }
@@ -480,7 +480,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                                 }
                                                 else if (isCurrentNodeFurtherFromCenterThenPredOrSucc && !areBothConnectedByPath)
                                                 {
-                                                    commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateCommand, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
+                                                    commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateOccurrence, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
                                                     outData = null;
                                                     outContinue = true;
                                                 }
@@ -491,7 +491,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                     {
                                         if (isCurrentNodeFurtherFromCenterThenPredOrSucc)
                                         {
-                                            commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateCommand, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
+                                            commands.Add(new DynamicCommandItem(segment, DynamicCommands.UpdateOccurrence, DoUpdateOn.BeforeRenderAndBeforeSetLocation));
                                             outData = null;
                                             outContinue = true;
                                         }

@@ -112,11 +112,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Constraints
         // ReSharper disable once MemberCanBePrivate.Global
         public BaseOccurrence ConstraintSlaveInternal => GetConstrainees(ConstrainDirectionSlave).FirstOrDefault();
 
-        // Reads the relations this constraint holds as master, keeps only Constraining ones, and
+        // Reads the relations this constraint holds as master, keeps only Constraint ones, and
         // drops targets that are not BaseOccurrence.
         private IEnumerable<BaseOccurrence> GetConstrainees(Int32 order = 0) =>
            _organizer.GetMasterRelationsOcc(this)
-               .Where(r => r.Type == RelationType.Constraining && (order == 0 || r.Order == order))
+               .Where(r => r.Type == RelationType.Constraint && (order == 0 || r.Order == order))
                .Select(r => r.GetObject() as BaseOccurrence)
                .WhereNotNull();
 

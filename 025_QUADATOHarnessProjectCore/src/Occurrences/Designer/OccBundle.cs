@@ -1092,17 +1092,17 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         /// <summary>
-        /// Gets paths routed in this bundle by a valid SP_BUNDLE relation
+        /// Gets paths routed in this bundle by a valid OccRelation relation
         /// that are part of the electrical configuration.
         /// </summary>
         /// <returns>Collection of validly connected paths.</returns>
         public IEnumerable<OccControlPath> GetRoutedPathsElConfig()
         {
-            // Only valid SP_BUNDLE relations to paths in the active configuration count toward the
+            // Only valid OccRelation relations to paths in the active configuration count toward the
             // radius.
             return _organizer
                 .GetSlaveRelationsOcc(ID, false)
-                .Where(rel => rel.IsValid && rel.Type == RelationType.SP_BUNDLE)
+                .Where(rel => rel.IsValid && rel.Type == RelationType.OccRelation)
                 .Select(rel => _organizer.GetOccurrenceByRel(rel))
                 .OfType<OccControlPath>()
                 .Where(cpath => ((FlexDesigner)_organizer).IsPartOfConfiguration(cpath));
@@ -1277,7 +1277,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public List<BaseOccurrence> GetNeighbourBundles()
         {
             var neighbourBundles = new List<BaseOccurrence>();
-            var masterRels = _organizer.GetMasterOccs(this, RelationType.SP_BUNDLE);
+            var masterRels = _organizer.GetMasterOccs(this, RelationType.OccRelation);
             GetRealEndPoints(out OccOrientedControlPoint ep1, out OccOrientedControlPoint ep2);
 
             foreach(BaseOccurrence bundle in _organizer.GetMasterOccsIs<IOccBundle>(ep1))
@@ -1308,7 +1308,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public List<BaseOccurrence> GetNeighbourBundles(OccOrientedControlPoint endpoint)
         {
             var neighbourBundles = new List<BaseOccurrence>();
-            var masterRels = _organizer.GetMasterOccs(this, RelationType.SP_BUNDLE);
+            var masterRels = _organizer.GetMasterOccs(this, RelationType.OccRelation);
 
             foreach(BaseOccurrence bundle in _organizer.GetMasterOccsIs<IOccBundle>(endpoint))
             {

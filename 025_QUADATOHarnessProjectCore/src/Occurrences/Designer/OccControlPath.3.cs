@@ -55,9 +55,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         OccOrientedControlPoint cpEnd;
                         ((IControlPath)bundle).GetRealEndPoints(out cpStart, out cpEnd);
                         if (cpStart != null)
-                            _organizer.SetRelationsValidity(this, cpStart, RelationType.Unidirectional, false);
+                            _organizer.SetRelationsValidity(this, cpStart, RelationType.ControlPoint, false);
                         if (cpEnd != null)
-                            _organizer.SetRelationsValidity(this, cpEnd, RelationType.Unidirectional, false);
+                            _organizer.SetRelationsValidity(this, cpEnd, RelationType.ControlPoint, false);
                         // Relations to whichever endpoints exist are invalidated first. The
                         // transfer only needs both of them.
                         if (cpStart == null || cpEnd == null)
@@ -169,7 +169,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         ad.action = action;
                         ad.controlPointID = (prevInvoker as BaseOccurrence).ID;
                         ad.cylinderIndices = Indexer.GetCylsOfPoint((prevInvoker as OccControlPoint).ID, false);
-                        retcmds.Add(new DynamicCommandItem(this, DynamicCommands.AssignOrHandleControlPointSignalize, ad));
+                        retcmds.Add(new DynamicCommandItem(this, DynamicCommands.CmdModifyPath, ad));
                         outAction = RelationAction.Nothing;
                         outContinue = true;
                     }
@@ -249,7 +249,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             if (points.Count >= 2)
             {
                 //convert cp to leading terminal
-                retcmds.Add(new DynamicCommandItem(this, DynamicCommands.AssignOrHandleControlPointSignalize, ad));
+                retcmds.Add(new DynamicCommandItem(this, DynamicCommands.CmdModifyPath, ad));
 
                 // Only bundles go on to pick a new endpoint. Other paths stop after the point has
                 // been turned into a leading terminal.
@@ -328,7 +328,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         // share with the deleted point.
                         if (!_organizer.GetSlavedOccsIs<OccControlPoint, OccControlPoint>(child).Contains((OccControlPoint)prevInvoker))
                         {
-                            retcmds.Add(new DynamicCommandItem(child, DynamicCommands.ReconnectToNewParentBundle,
+                            retcmds.Add(new DynamicCommandItem(child, DynamicCommands.CmdValidatePath,
                                 new Tuple<string, List<IOccBundle>>(ad.controlPointID, oldparents.Intersect(childparents).ToList())));
                         }
                     }
@@ -361,7 +361,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         private IEnumerable<DynamicCommandItem> SendSignal_HandleCPTranslation(OccControlPoint cp, ActionData actionData)
         {
-            yield return new DynamicCommandItem(this, DynamicCommands.AssignOrHandleControlPointSignalize, actionData);
+            yield return new DynamicCommandItem(this, DynamicCommands.CmdModifyPath, actionData);
 
             // The cylinder index is the point's position. A move changes the segments on both
             // sides, so the dimension between the two points before it and the two points after it

@@ -710,7 +710,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public void UpdateControlPoints(bool radius)
         {
-            var ocps = _organizer.GetSlavedOccs(this, RelationType.ControlPointOrient).OfType<OccControlPoint>();
+            var ocps = _organizer.GetSlavedOccs(this, RelationType.ControlPoint).OfType<OccControlPoint>();
             ocps.ForEach(cp => cp.UpdateColorRadius(radius));
         }
 

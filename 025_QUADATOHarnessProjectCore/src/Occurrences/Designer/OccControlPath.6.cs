@@ -221,7 +221,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // Takes the bundle content of this path, mapped to its routing holder, and keeps only
             // the paths that are also masters of the given point.
             return _organizer
-                .GetSlavedOccsIs<OccControlPath, OccControlPath>(this, RelationType.BundleContent)
+                .GetSlavedOccsIs<OccControlPath, OccControlPath>(this, RelationType.OccRelation)
                 .Select(path => { return GetForRouting_CylinderHolder(path); })
                 .Intersect(_organizer.GetMasterOccsIs<OccControlPath, OccControlPath>(cp));
         }
@@ -644,7 +644,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public IEnumerable<OccActiveDimensionBase> GetActiveDimensions()
         {
-            return _organizer.GetSlavedOccs(this, RelationType.DimensionDesigner).OfType<OccActiveDimensionBase>();
+            return _organizer.GetSlavedOccs(this, RelationType.PATH_DIMENSION).OfType<OccActiveDimensionBase>();
         }
 
         public IEnumerable<OccActiveDimensionBase> UpdateCreateActiveDimensions()

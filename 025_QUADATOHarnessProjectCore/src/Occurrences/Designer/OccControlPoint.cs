@@ -393,7 +393,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         // then.
                         if (!_persistent && !(cyl != string.Empty && (!path.HasCylinder(cyl) || !path.GetControlPointIDs(cyl).Contains(ID))))
                         {
-                            _organizer.SetRelationsValidity(prevInvoker as BaseOccurrence, this, RelationType.PathAttachedTo, false);
+                            _organizer.SetRelationsValidity(prevInvoker as BaseOccurrence, this, RelationType.ControlPoint, false);
                             connectedPaths.Add(new DynamicCommandItem(this, DynamicCommands.SetInvalid, null));
                         }
                     }
@@ -531,12 +531,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             if (topCables.IsEmpty() || rels.Count == 0)
                 return Vector3.Zero;
 
-            // Picks the first valid-type PathAttachedTo master that is also a bundle over the
+            // Picks the first valid-type ControlPoint master that is also a bundle over the
             // wire, or over its top cable when the wire is a top subpart. A zero vector means no
             // orientation could be resolved.
             for (int i = 0; i < rels.Count && actualTop == null; i++)
             {
-                if (rels[i].Type == RelationType.PathAttachedTo && _organizer.GetOccurrenceByRel(rels[i]) is IOccBundle && topCables.Contains(_organizer.GetOccurrenceByRel(rels[i]) as IOccBundle))
+                if (rels[i].Type == RelationType.ControlPoint && _organizer.GetOccurrenceByRel(rels[i]) is IOccBundle && topCables.Contains(_organizer.GetOccurrenceByRel(rels[i]) as IOccBundle))
                 {
                     actualTop = _organizer.GetOccurrenceByRel(rels[i]) as IOccBundle;
                 }
@@ -549,20 +549,20 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         /// <summary>
-        /// Returns true only when no PathAttachedTo relation in either direction is still valid and
+        /// Returns true only when no ControlPoint relation in either direction is still valid and
         /// the graphics are attached.
         /// </summary>
         public bool PostDeleteSwitch()
         {
             foreach (IRelation rel in _organizer.GetSlaveRelationsOcc(this))
             {
-                if (rel.Type == RelationType.PathAttachedTo && rel.IsValid)
+                if (rel.Type == RelationType.ControlPoint && rel.IsValid)
                     return false;
             }
 
             foreach (IRelation rel in _organizer.GetMasterRelationsOcc(this))
             {
-                if (rel.Type == RelationType.PathAttachedTo && rel.IsValid)
+                if (rel.Type == RelationType.ControlPoint && rel.IsValid)
                     return false;
             }
 

@@ -523,7 +523,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         /// Gets the list of Atached Points LeadingPoints and Wpanchorapoints
         /// </summary>
-        public List<BaseOccurrence> AllLeadingPoints { get { return _organizer.GetSlavedOccs(this, RelationType.LeadingPart_LeadingPoint); } }
+        public List<BaseOccurrence> AllLeadingPoints { get { return _organizer.GetSlavedOccs(this, RelationType.LeadingPartEndPoint); } }
 
         /// <summary>
         /// Gets the list of Atached ending Points 
@@ -533,7 +533,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <summary>
         /// Gets the list of Atached Paths
         /// </summary>
-        public List<BaseOccurrence> LeadingPaths { get { return _organizer.GetSlavedOccs(this, RelationType.LeadingPart_LeadingPath); } }
+        public List<BaseOccurrence> LeadingPaths { get { return _organizer.GetSlavedOccs(this, RelationType.LeadingPartVirtualPath); } }
 
         /// <summary>
         /// Gets the list of Atached Points

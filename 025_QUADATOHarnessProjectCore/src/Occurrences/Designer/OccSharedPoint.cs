@@ -85,7 +85,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 }
                 
                     // prevent shared point doing any acttion - it is going to be converted to endpoint - but for session and with bundle restore information 
-                    lst.Add(new DynamicCommandItem(this, DynamicCommands.ConvertToStandard,
+                    lst.Add(new DynamicCommandItem(this, DynamicCommands.CmdConvertControlPoint,
                     new OccControlPoint.ConvertActionData(this.ID, OccControlPoint.ConvertActionData.ConversionType.ToEndPoint, false)));
             }
             // The base signal runs for every action, and its out values replace those set above.
@@ -203,12 +203,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <returns></returns>
         public List<DynamicCommandItem> Filter(List<DynamicCommandItem> cmdList, List<string> occsToRemove)
         {
-            // Keeps every command except ConvertToStandard commands that would convert a shared
+            // Keeps every command except CmdConvertControlPoint commands that would convert a shared
             // point more than once within one snapshot.
             var outList = new List<DynamicCommandItem>();
             foreach (var cmd in cmdList)
             {
-                if (cmd.Command == DynamicCommands.ConvertToStandard)
+                if (cmd.Command == DynamicCommands.CmdConvertControlPoint)
                 {
                     // Ako se ovaj shared point konvertuje, ali su njemu u okviru snapshota konvertovane sve master bundle references
                     // onda znaci da konvertujemo i ovaj, pa moramo izgubiti informaciju o drugoj konverziji.

@@ -177,7 +177,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 return new List<DynamicCommandItem>();
             }
 
-            dynamicCmds.Add(new DynamicCommandItem(occurrence, DynamicCommands.cBreakGroupTerminalStrip, this));
+            dynamicCmds.Add(new DynamicCommandItem(occurrence, DynamicCommands.CreateConnection, this));
 
             if (changeOccProperties)
             {
@@ -274,7 +274,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
 
             // All changes go into one change command on the strip so they apply as a single step.
-            return new List<DynamicCommandItem>() { new DynamicCommandItem(this, DynamicCommands.Modification, changedItems) };
+            return new List<DynamicCommandItem>() { new DynamicCommandItem(this, DynamicCommands.CmdPropertyChange, changedItems) };
         }
     }
 }

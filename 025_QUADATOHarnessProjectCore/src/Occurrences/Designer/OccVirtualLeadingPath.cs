@@ -34,7 +34,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 	[ApiClassAttribute(DocumentSelection = ApiAttribute.DocumentSelectionFlags.Workdesk, ApiName = "OccWdLeadingPath")]
 	public class OccVirtualLeadingPath : BaseNonGraphOcc,
 	                                     IOccBundle,
-	                                     IControlPath, IFlexibleLength
+	                                     IControlPath, IFlexibleLength, QUADATO.Harness.Core.Interfaces.IUpdatable
 	{
 		#region fields
 		[SerializedAttribute("len")]
@@ -311,8 +311,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			List<DynamicCommandItem> outList = new List<DynamicCommandItem>();
 			if (action == RelationAction.Update) {
 				if (prevInvoker is OccControlPath) {
-					outList.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand, Core.DoUpdateOn.Start));
-					outList.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand, Core.DoUpdateOn.End));
+					outList.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, Core.DoUpdateOn.Start));
+					outList.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, Core.DoUpdateOn.End));
 				}
 				if (prevInvoker is OccLeadingPart || prevInvoker is OccEndPointLeadingPart) {
 					outList.Add(new DynamicCommandItem(this, DynamicCommands.CmdUpdateBundleRad, null));

@@ -1363,7 +1363,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             rndr2.FillTransformUndoList((Dictionary<string, ChangedItem>)_internalCustomStorage);
             var chots = new List<ChangedItem> ();
             chots.AddRange(((Dictionary<string, ChangedItem>)_internalCustomStorage).Values);
-            DynamicCommandItem cmd = new DynamicCommandItem(null, DynamicCommands.ModifyBaseDrawing, chots);
+            DynamicCommandItem cmd = new DynamicCommandItem(null, DynamicCommands.CmdPropertyChange, chots);
             return new List<DynamicCommandItem>() { cmd };
         }
 
@@ -1372,7 +1372,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             rndr2.FillModifyUndoList((Dictionary<string, ChangedItem>)_internalCustomStorage);
             var chots = new List<ChangedItem>();
             chots.AddRange(((Dictionary<string, ChangedItem>)_internalCustomStorage).Values);
-            DynamicCommandItem cmd = new DynamicCommandItem(null, DynamicCommands.ModifyBaseDrawing, chots);
+            DynamicCommandItem cmd = new DynamicCommandItem(null, DynamicCommands.CmdPropertyChange, chots);
             return new List<DynamicCommandItem>() { cmd };
         }
 
@@ -1534,7 +1534,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                         its.Add(newIt);
                     }
 
-                    res.Add(new DynamicCommandItem(this, DynamicCommands.SendSignal, its));
+                    res.Add(new DynamicCommandItem(this, DynamicCommands.CmdPropertyChange, its));
                 }
             }
 
@@ -1773,7 +1773,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 Disable = data != null && data is bool ? !(bool)data : true;
                 if (useSnapshot)
                 {
-                    DynamicCommandItem cmd = new DynamicCommandItem(this, DynamicCommands.ToggleDisableOccBaseNailboard, data);
+                    DynamicCommandItem cmd = new DynamicCommandItem(this, DynamicCommands.CmdEnableDisableOccs, data);
                     res = new List<DynamicCommandItem>();
                     res.Add(cmd);
                 }

@@ -395,7 +395,7 @@ using QUADATO.Harness.Core.Attributes;
             // A clip command is added so undo and redo restore the clip point order; lstDynCmds
             // can be null, and then nothing is added.
             if (prevInvoker is object && clips.Any())
-                lstDynCmds?.Add(new DynamicCommandItem(this, DynamicCommands.Clip
+                lstDynCmds?.Add(new DynamicCommandItem(this, DynamicCommands.CmdPropertyChange
                   , new List<ChangedItem> { new ChangedItem(this, "ClipIndex", clips[0].Order, clips[0].Order, false) }
                   ));
 

@@ -623,7 +623,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				outContinue = true;
 				outData = null;
 				outForcedInvoker = null;
-				list.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand, DoUpdateOn.AfterAdd));
+				list.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.AfterAdd));
 				break;
 			case RelationAction.TranformFinalize:
 				outAction = RelationAction.TranformFinalize;

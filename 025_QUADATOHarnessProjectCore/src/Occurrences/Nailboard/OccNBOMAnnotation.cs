@@ -877,7 +877,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                     {
                         // Mandatory 'TextExtraction', otherwise we'll miss some BOMs when deleting cables while Item descriptions are turned off.
                         // DEV-10362
-                        dynamicCmd.Add(new DynamicCommandItem(this, DynamicCommands.RedrawWString, DoUpdateOn.TextExtraction));
+                        dynamicCmd.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.TextExtraction));
                     }
                     else
                     {
@@ -893,13 +893,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
                 if (data == null)
                 {
-                    dynamicCommands.Add(new DynamicCommandItem(this, DynamicCommands.RedrawWString, DoUpdateOn.TextExtraction));
+                    dynamicCommands.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.TextExtraction));
                 }
                 else if (forcedInvoker == Drawing.GetMasterOccsFirst<OccCControlPathSegment>(this))
                 {
                     if (useSnapshot && _internalCustomStorage == null)
                     {
-                        dynamicCommands.Add(new DynamicCommandItem(this, DynamicCommands.RedrawWString, DoUpdateOn.TextExtraction));
+                        dynamicCommands.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.TextExtraction));
                     }
                     else
                     {
@@ -908,7 +908,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 }
                 else
                 {
-                    dynamicCommands.Add(new DynamicCommandItem(this, DynamicCommands.RedrawWString, DoUpdateOn.TextExtraction));
+                    dynamicCommands.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.TextExtraction));
                 }
 
                 return dynamicCommands;

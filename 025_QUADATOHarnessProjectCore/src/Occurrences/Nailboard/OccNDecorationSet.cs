@@ -93,7 +93,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
           outContinue = true;
           outData = null;
           outForcedInvoker = null;
-          items.Add(new DynamicCommandItem(this, DynamicCommands.UpdateCommand, DoUpdateOn.AsyncUpdate));
+          items.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.AsyncUpdate));
           break;
         
         case RelationAction.Deleted:

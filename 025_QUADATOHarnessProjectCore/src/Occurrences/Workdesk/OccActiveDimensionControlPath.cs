@@ -405,7 +405,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
                     else
                     {
                         dynCmds.Add(new DynamicCommandItem(this, DynamicCommands.INSERT_DELETE, null));
-                        dynCmds.Add(new DynamicCommandItem(this, DynamicCommands.INSERT_INV_UPD, DoUpdateOn.MASTER_OCCS));                        
+                        dynCmds.Add(new DynamicCommandItem(this, DynamicCommands.UpdateOccurrence, DoUpdateOn.MASTER_OCCS));                        
                         outAction = RelationAction.Nothing;
                         outContinue = false;
                         break;

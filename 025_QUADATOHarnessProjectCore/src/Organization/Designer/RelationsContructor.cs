@@ -446,8 +446,8 @@ namespace QUADATO.Harness.ProjectCore.Organization.Designer
         public void AddConstraintMaster(BaseOccConstraint constraint, BaseOccurrence masterOcc)
         {
             // The master side of a constraint relation uses order 2 and the slave side order 1;
-            // both use the ConstraintMessages type and neither registers the constraint.
-            AddRelation(masterOcc, constraint, RelationType.ConstraintMessages, RelationActionDefaults.Constraint, register: false, addToTreeView: true, order: 2);
+            // both use the Constraint type and neither registers the constraint.
+            AddRelation(masterOcc, constraint, RelationType.Constraint, RelationActionDefaults.Constraint, register: false, addToTreeView: true, order: 2);
         }
 
         //
@@ -455,7 +455,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Designer
         //
         public void AddConstrainSlave(BaseOccConstraint constraint, BaseOccurrence slaveOcc)
         {
-            AddRelation(slaveOcc, constraint, RelationType.ConstraintMessages, RelationActionDefaults.Constraint, register: false, addToTreeView: true, order: 1);
+            AddRelation(slaveOcc, constraint, RelationType.Constraint, RelationActionDefaults.Constraint, register: false, addToTreeView: true, order: 1);
         }
 
         private List<BaseOccurrence> FilterConstrainInput(IEnumerable<BaseOccurrence> occs)

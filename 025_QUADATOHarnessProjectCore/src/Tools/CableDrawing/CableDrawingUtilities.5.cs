@@ -319,7 +319,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing {
         /// <summary>
         /// Both points must share the dimension's organizer. Each end gets one connection relation
         /// whose order encodes the end and its dimension point type, and it returns false without
-        /// creating anything otherwise.
+        /// creating anything otherwise. The relation carries a point's move to the dimension.
         /// </summary>
         static public bool OuterDimCreateRelations(OccCOuterDimension dimension, OccCPoint point1, OccCPoint point2, DimensionPointType dimTypeAtPoint1, DimensionPointType dimTypeAtPoint2) {
             if(dimension == null ||  point1 == null || point2 == null || dimension.ParentOrganizer == null || (dimension.ParentOrganizer != point1.ParentOrganizer)  || 
@@ -330,9 +330,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing {
             int order1 = OuterDimRelCreateOrder(dimTypeAtPoint1,DimensionPoint.Point1);
             int order2 = OuterDimRelCreateOrder( dimTypeAtPoint2, DimensionPoint.Point2 );
             organizer.AddOccOccRelation(dimension, point1, RelationType.Connection, order1, 
-                new List<RelationAction>{RelationAction.CanCreate}, false);
+                new List<RelationAction>{RelationAction.CanCreate, RelationAction.Translation}, false);
             organizer.AddOccOccRelation( dimension, point2, RelationType.Connection, order2, 
-                new List<RelationAction>{RelationAction.CanCreate}, false );
+                new List<RelationAction>{RelationAction.CanCreate, RelationAction.Translation}, false );
             return true;
         }
 

@@ -259,7 +259,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                             return;
                         }
 
-                        IEnumerable<BaseOccurrence> wireCr = _organizer.GetMasterOccs(OccControlPath.GetForRouting_RelationPath(_wireOcc), RelationType.CONTROL_POINT_CROSSING);
+                        IEnumerable<BaseOccurrence> wireCr = _organizer.GetMasterOccs(OccControlPath.GetForRouting_RelationPath(_wireOcc), RelationType.OccRelation);
 
                         foreach(OccVirtualLeadingPath cp in _firstVLPPoint.GetLeadingPaths())
                         {
@@ -786,7 +786,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             if (Utils.IsTypeof<OccCableAH>(occ))
             {
                 // INFO: her není možnost připojení pláště kabelu ani zkrutky 26.8.2019
-                return (this._wireOcc.GetType() == typeof(OccWire)) && (_organizer.GetMasterOccs(_wireOcc, RelationType.CONTROL_POINT_CROSSING).Count() == 0);
+                return (this._wireOcc.GetType() == typeof(OccWire)) && (_organizer.GetMasterOccs(_wireOcc, RelationType.OccRelation).Count() == 0);
             }
 
             // vrstva 5

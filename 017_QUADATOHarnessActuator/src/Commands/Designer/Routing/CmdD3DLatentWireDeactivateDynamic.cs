@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             _removeFromParents.CreateCommandsFromRelActionItem(
                             _wire.GetParentIBundles<IOccBundle>().Where(
                                 ib => !ib.ObjectIs<IOccCablesSubpart>()).Select(
-                                ib => new DynamicCommandItem(_wire, DynamicCommands.TrimShortWire,
+                                ib => new DynamicCommandItem(_wire, DynamicCommands.CmdRemoveWireFromBundle,
                                 OccBundle.TransferOutData.Create(ib, _wire))).ToList());
             _removeFromParents.Execute();
 

@@ -65,15 +65,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
                 foreach (IRelation r in _rels1)
                 {
-                    // UGP and DesignerWSP relations are left out; the control points are
+                    // UGP and ControlPoint relations are left out; the control points are
                     // re-attached through TryAddControlPointAndRelations instead.
-                    if (r.Type != RelationType.UGP && r.Type != RelationType.DesignerWSP)
+                    if (r.Type != RelationType.UGP && r.Type != RelationType.ControlPoint)
                         _org.AddOccOccRelation(_newBundle, r.GetObject() as BaseOccurrence,
                             r.Type, r.Order, r.RelationSupportedActions, r.TreeViewVisible);
                 }
                 foreach (IRelation r in _rels2)
                 {
-                    if (r.Type != RelationType.UGP && r.Type != RelationType.DesignerWSP)
+                    if (r.Type != RelationType.UGP && r.Type != RelationType.ControlPoint)
                         _org.AddOccOccRelation(_newBundle, r.GetObject() as BaseOccurrence,
                             r.Type, r.Order, r.RelationSupportedActions, r.TreeViewVisible);
                 }
@@ -112,7 +112,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 TryAddControlPointAndRelations(b, id);
             foreach (IRelation r in _rels1)
             {
-                if (r.Type != RelationType.UGP && r.Type != RelationType.DesignerWSP)
+                if (r.Type != RelationType.UGP && r.Type != RelationType.ControlPoint)
                     _org.AddOccOccRelation(b, r.GetObject() as BaseOccurrence,
                         r.Type, r.Order, r.RelationSupportedActions, r.TreeViewVisible);
             }
@@ -127,7 +127,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 TryAddControlPointAndRelations(b, id);
             foreach (IRelation r in _rels2)
             {
-                if (r.Type != RelationType.UGP && r.Type != RelationType.DesignerWSP)
+                if (r.Type != RelationType.UGP && r.Type != RelationType.ControlPoint)
                     _org.AddOccOccRelation(b, r.GetObject() as BaseOccurrence,
                         r.Type, r.Order, r.RelationSupportedActions, r.TreeViewVisible);
             }
@@ -232,13 +232,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             // restore relations
             foreach (IRelation r in _rels1)
             {
-                if (r.Type != RelationType.UGP && r.Type != RelationType.DesignerWSP)
+                if (r.Type != RelationType.UGP && r.Type != RelationType.ControlPoint)
                     _org.AddOccOccRelation(_newBundle, r.GetObject() as BaseOccurrence,
                         r.Type, r.Order, r.RelationSupportedActions, r.TreeViewVisible);
             }
             foreach (IRelation r in _rels2)
             {
-                if (r.Type != RelationType.UGP && r.Type != RelationType.DesignerWSP)
+                if (r.Type != RelationType.UGP && r.Type != RelationType.ControlPoint)
                     _org.AddOccOccRelation(_newBundle, r.GetObject() as BaseOccurrence,
                         r.Type, r.Order, r.RelationSupportedActions, r.TreeViewVisible);
             }

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 // subpart nor a loop, or carry a point leading part; it must also be a single wire
                 // or a top-level cable entity.
                 if (occ is OccControlPath)
-                    return (Designer.GetMasterOccs(OccControlPath.GetForRouting_RelationPath(occ as OccControlPath), RelationType.LeadingPath)
+                    return (Designer.GetMasterOccs(OccControlPath.GetForRouting_RelationPath(occ as OccControlPath), RelationType.OccRelation)
                             .Any(b => !b.ObjectIs<IOccCablesSubpart>() && (!(b is OccVirtualLeadingPath g) || !(g.LeadingPart is OccLoop)))
                             ||
                             Designer.GetSlavedOccsIs<OccPointLeadingPart>(occ as OccControlPath).Any()

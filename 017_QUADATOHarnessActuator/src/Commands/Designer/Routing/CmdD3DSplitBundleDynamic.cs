@@ -367,7 +367,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 {
                     continue;
                 }
-                if (r.Type == RelationType.ControlPointChecking)
+                if (r.Type == RelationType.PATH_DIMENSION)
                 {
                     var dim = r.GetObject() as OccActiveDimensionControlPath;
                     if (dim == null)

@@ -93,7 +93,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing {
 
             //bundles
             foreach (var b in _bundles) {
-                _org.RemoveOccRelations((BaseOccurrence)b, _wireOcc, RelationType.INFROMTO);
+                _org.RemoveOccRelations((BaseOccurrence)b, _wireOcc, RelationType.OccRelation);
             }
 
             foreach (var kvp in _rndDict) {

@@ -376,7 +376,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk.Support
 				cmdPch.AddChangedItems(item.Second);
 			}
 
-			// Commands on moved occurrences themselves are dropped, except UpdateParam. Duplicate
+			// Commands on moved occurrences themselves are dropped, except UpdateOccurrence. Duplicate
 			// updates for dimensions and ties are removed with the list reversed, so the last one
 			// for each kind is kept, and the original order is then restored before sorting.
 			dynCmds = CmdOccMultiCmdHandler.SortDynCommands(
@@ -424,7 +424,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk.Support
 		/// </summary>
 		static IEnumerable<DynamicCommandItem> FilterDynamicCmds(List<DynamicCommandItem> dcis, IEnumerable<BaseOccurrence> occs)
 		{
-			return dcis.Where(dci => (!occs.Contains((BaseGraphOccWsp)dci.Item)) || dci.Command == DynamicCommands.UpdateParam);
+			return dcis.Where(dci => (!occs.Contains((BaseGraphOccWsp)dci.Item)) || dci.Command == DynamicCommands.UpdateOccurrence);
 		}
 
 		/// <summary>
@@ -435,7 +435,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk.Support
 			where T : BaseOccurrence
 		{
 			Dictionary<DoUpdateOn, HashSet<T>> servedOccs = new Dictionary<DoUpdateOn, HashSet<T>>();
-			// There is one set per DoUpdateOn value, so the same object may keep one UpdateParam
+			// There is one set per DoUpdateOn value, so the same object may keep one UpdateOccurrence
 			// for each kind of update.
 			foreach (var item in Enum.GetValues(typeof(DoUpdateOn)))
 			{
@@ -443,7 +443,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk.Support
 			}
 			foreach (var dci in dcis)
 			{
-				if (dci.Command == DynamicCommands.UpdateParam && dci.Item.ObjectIs<T>())
+				if (dci.Command == DynamicCommands.UpdateOccurrence && dci.Item.ObjectIs<T>())
 				{
 					if (servedOccs[(DoUpdateOn)dci.Data].Contains((T)dci.Item))
 					{

@@ -613,7 +613,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                 curWireDict = new Dictionary<string, List<RouteInfo>>();
                 if ((bndl = _organizer.GetOccurrenceByName(name, typeof(OccBundle), _caseSensitiveNames) as OccBundle) != null)
                 {
-                    foreach (var wire in _organizer.GetSlavedOccs(bndl, RelationType.GRAPH_CONTAINER_SLAVE))
+                    foreach (var wire in _organizer.GetSlavedOccs(bndl, RelationType.OccRelation))
                     {
                         if (wire is OccControlPath && !curWireDict.ContainsKey(wire.ID))
                         {
@@ -687,12 +687,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             {
                 foreach (var rel in snapshot[bndl].Slaves)
                 {
-                    if (rel.Type == RelationType.GRAPH_CONTROL_POINT_SLAVE)
+                    if (rel.Type == RelationType.ControlPoint)
                     {
                         continue;
                     }
 
-                    if (rel.Type != RelationType.GRAPH_CONTAINER_SLAVE)
+                    if (rel.Type != RelationType.OccRelation)
                     {
                         continue;
                     }
@@ -964,7 +964,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
         private bool IsCPrelation(IRelation rel)
         {
-            return rel.Type == RelationType.GRAPH_CONTROL_POINT_SLAVE;
+            return rel.Type == RelationType.ControlPoint;
         }
 
         private List<RouteInfo> FindPathRoutes(OccControlPath wire)

@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.Linq;
+using QUADATO.Harness.Actuator.Commands.Designer;
+using QUADATO.Harness.Common.DataStructures;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.Core.LibEntities;
+using QUADATO.Harness.Core.LibEntities.Enums;
+using QUADATO.Harness.Core.Lampy;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Tests;
+using Xunit;
+
+namespace QUADATO.Harness.Actuator.Tests
+{
+    /// <summary>A flat cable placed between two flat connectors through a point and folded there through the command invoker, saved and opened again.</summary>
+    [Collection("FlexProject")]
+    public class FlatCableCommandTests
+    {
+        [Fact]
+        public void FlatCableFollowsItsPathAndTurnsOverAtItsFold()
+        {
+            // Behind the licence check (the stand-in refuses): the work behind it runs directly.
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                var invoker = new CommandInvoker();
+                void Near(Vector3 expected, Vector3 actual) => Assert.True((actual - expected).Length < 1e-4f, actual.ToString());
+                OccConnector Place(Point3 at)
+                {
+                    var def = new RPConnectorDefinition { PinNamePrefix = "F", Flat = true };
+                    def.PinCount.ValueHolder.NumVal = 4;
+                    var cmd = new CmdD3DPlaceRPConnectorR(h.Designer, def) { PreparedInputs = new List<Input> { new SnappedPositionInput(at) { RequestName = "Position" } } };
+                    invoker.ExecuteCommand(cmd);
+                    return (OccConnector)cmd.CreatedOccurrence;
+                }
+                OccConnector ca = Place(new Point3(0f, 0.1f, 0f)), cb = Place(new Point3(0.1f, 0.2f, 0f));
+                OccFlatSuperPin a = ca.SuperPins.OfType<OccFlatSuperPin>().Single(), b = cb.SuperPins.OfType<OccFlatSuperPin>().Single();
+                var fdef = new RPFlatCableDefinition();
+                fdef.WireCount.ValueHolder.NumVal = 4;
+                var cable = (FlatCable)h.Project.LibraryPool.GetEntityRPFlatCable(fdef);
+                // One branch of all four wires from A along X to a point 100 mm on, then along Y to B (as the API places a ribbon cable).
+                var branch = new TemporaryBranchInfo(0, 4, a, b, new List<ControlPointPositionInfo> { new ControlPointPositionInfo(new Point3(0.1f, 0.1f, 0f)) });
+                var pins = ca.GetPins().Zip(cb.GetPins(), (p, q) => new Pair<IOccPin, IOccPin>(p, q)).ToList();
+                var place = new CmdD3DPlaceRpFlatCableWithCPsDynamic(h.Designer, cable, a, b, new List<TemporaryBranchInfo> { branch }, LinkType.None, cable.GUID, pins);
+                invoker.ExecuteCommand(place);
+                var flat = (OccFlatCable)place.CreatedOccurrence;
+                Assert.Equal(0.2, flat.RawLength_VH.NumVal, 4);
+                var mid = h.Designer.GetSlavedOccsIs<OccFlatPoint, OccFlatPoint>(flat).Single();
+                // Unfolded, the point lies along the bisector of the turn.
+                Near(new Vector3(0.70711f, 0.70711f, 0f), mid.OrientationIn.Direction);
+
+                // Folded once there (the point's fold property): the cable turns over, leaving along Y face down.
+                invoker.ExecuteCommand(new CmdD3DModifyFlatType(h.Designer, mid, 1));
+                Assert.Equal(1, mid.FoldPointType.FoldCount);
+                Near(Vector3.UnitX, mid.OrientationIn.Direction);
+                Near(Vector3.UnitY, mid.OrientationOut.Direction);
+                Near(Vector3.NegativeUnitZ, mid.OrientationOut.Normal);
+                invoker.Undo();
+                Assert.Equal(0, mid.FoldPointType.FoldCount);
+                invoker.Redo();
+
+                // Saved and opened again: the same path, folded there.
+                var designer = h.WriteAndReopenDesigner();
+                flat = designer.GetOrganizerOccurrences().OfType<OccFlatCable>().Single();
+                mid = designer.GetSlavedOccsIs<OccFlatPoint, OccFlatPoint>(flat).Single();
+                Assert.Equal(0.2, flat.RawLength_VH.NumVal, 4);
+                Assert.Equal(1, mid.FoldPointType.FoldCount);
+                Near(Vector3.NegativeUnitZ, mid.OrientationOut.Normal);
+            }
+        }
+    }
+}
