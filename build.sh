@@ -14,6 +14,8 @@ for proj in $(grep -o '"tests[\\/][^"]*\.Tests\.csproj"' Quadato.sln | tr -d '"'
   dlls+=("$(dirname "$proj")/bin/Debug/$name.dll")
 done
 export MONO_IOMAP=all
+# a fresh temp folder: the settings that an earlier run saved under the temp path are not read back
+export TMPDIR="$(mktemp -d)"
 log="$(mktemp)"
 set +e
 # one runner (and one X display) per assembly: under Mono a clipboard that a finished assembly's

@@ -697,6 +697,11 @@ namespace QUADATO.Harness.ProjectCore
 
             switch (relType)
             {
+                case RelationType.STORABLEIMPLEMENTS:
+                    // A decoration set is deleted with the occurrence it decorates (OccNDecorationSet.SendSignal).
+                    ras.Add(RelationAction.Deleted);
+                    break;
+
                 case RelationType.BasePosition:
                     ras.Add(RelationAction.DropToNailboard);
                     ras.Add(RelationAction.OpenData);

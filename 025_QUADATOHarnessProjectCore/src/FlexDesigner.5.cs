@@ -427,7 +427,7 @@ namespace QUADATO.Harness.ProjectCore
 						{
 							if (slavedOcc.GetParentHarness() != null)
 								harness.Add(slavedOcc);
-							if (_organizer.GetMasterOccsFirst(slavedOcc, RelationType.CableUnit) != cu)
+							if (_organizer.GetMasterOccsFirst(slavedOcc, RelationType.OccurrenceToGroup) != cu)
 								masterOccsFalse.Add(slavedOcc);
 						}
 

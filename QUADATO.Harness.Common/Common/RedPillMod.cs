@@ -60,7 +60,8 @@ namespace QUADATO.Harness.Common
         /// Reports a failed condition: always to the log (with <paramref name="tolog"/> with the stack), and to
         /// developers in a message unless <paramref name="silent"/> (<paramref name="toss"/> shows it even then).
         /// The code goes on; only with <paramref name="throwE"/> (also spelt <paramref name="raiseException"/>) the
-        /// failure is thrown.
+        /// failure is thrown. Returns true when the condition failed (the callers leave on it: 025
+        /// IDecorableOccurrenceExtension.EnsureDecorationOcc, CableDrawingOldLayoutWorker).
         /// </summary>
         public static bool Assert(bool condition, string author, string message, bool tolog = true, bool toss = false, bool silent = false, bool throwE = false, bool raiseException = false)
         {
@@ -70,7 +71,7 @@ namespace QUADATO.Harness.Common
                 if (throwE || raiseException)
                     throw new InvalidOperationException("ASSERT [" + author + "]: " + message);
             }
-            return condition;
+            return !condition;
         }
 
         public static bool Assert(bool condition, string owner, string message, object detail, bool showMessage = true, bool logStack = false, bool breakIntoDebugger = false)

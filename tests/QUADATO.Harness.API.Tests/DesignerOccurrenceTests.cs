@@ -59,6 +59,7 @@ namespace QUADATO.Harness.API.Tests
 
                 var wire = (OccWsRapidWire)ws.OccFactory.GetApiOccurrence(placeWire.CreatedOccurrence);
                 Assert.Equal(FlexProject.CurrentProject.Settings.RPWireDefinition.Color.Color.ToArgb(), ((System.Drawing.Color)wire.Color).ToArgb());
+                Assert.Equal("0.5 mm2", wire.CrossSection.ToString()); // 5e-7 m2, in the default area unit
                 worker.SaveDocument(w);
                 worker.CloseDocument(ws, w);
                 project.Save();

@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
-        public void PatternedPartKnowsItsPattern()
+        public void PatternedPartKnowsItsPatternWhichHoldsOneCloneACopy()
         {
             using (var h = new DesignedHarness())
             {
@@ -71,7 +71,10 @@ namespace QUADATO.Harness.Actuator.Tests
                 h.Designer.CommandInvoker = invoker;
                 invoker.ExecuteCommand(new CmdD3DPatternDynamic(h.Designer, CmdRunEnv.Workspace, h.X2, new PatternSettingsOcc { CountX = 2, CountY = 1, CountZ = 1 }));
                 // The pattern relates the part as SLAVE (OccSupportPattern.SetUpFirstRel); the part finds it by that name.
-                Assert.Same(h.Designer.GetOrganizerOccurrences().OfType<OccSupportPattern>().Single(), h.X2.GetMasterPattern());
+                var pattern = h.Designer.GetOrganizerOccurrences().OfType<OccSupportPattern>().Single();
+                Assert.Same(pattern, h.X2.GetMasterPattern());
+                // The pattern's update clones the part once per copy.
+                Assert.Equal(2, pattern.GroupedOccurrences().Count());
             }
         }
 

@@ -13,6 +13,9 @@ using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
+using QUADATO.Harness.Actuator.Commands.Common2D;
 using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
 
@@ -25,6 +28,13 @@ namespace QUADATO.Harness.Actuator.Tests
     [Collection("FlexProject")]
     public class DynamicCommandTests
     {
+        // As the program does when it loads the assembly: its command factory registers itself.
+        static DynamicCommandTests()
+        {
+            foreach (Type t in typeof(Commands.CommonOcc.CmdDeleteOcc).Assembly.GetTypes())
+                SimpleIoCContainer.TryRegisterType(t);
+        }
+
         private static OccBundle PlaceBundle(DesignedHarness h, CommandInvoker invoker, params Point3[] at)
         {
             var place = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, at.Select(p => new SnappedPositionData(p)).ToList());
@@ -37,9 +47,6 @@ namespace QUADATO.Harness.Actuator.Tests
         {
             // Behind the licence check (the stand-in refuses): the work behind it runs directly.
             Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
-            // As the program does when it loads the assembly: its command factory registers itself.
-            foreach (Type t in typeof(Commands.CommonOcc.CmdDeleteOcc).Assembly.GetTypes())
-                SimpleIoCContainer.TryRegisterType(t);
             using (var h = new DesignedHarness())
             {
                 var bundle = PlaceBundle(h, new CommandInvoker(), new Point3(0.05f, 0.01f, 0f), new Point3(0.1f, 0.03f, 0f), new Point3(0.15f, 0.01f, 0f));
@@ -68,6 +75,26 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.DoesNotContain(h.Wire, h.Designer.GetSlavedOccs(bundle));
                 invoker.Undo();
                 Assert.Contains(h.Wire, h.Designer.GetSlavedOccs(bundle));
+            }
+        }
+
+        [Fact]
+        public void DecorationSetIsDeletedWithItsTable()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = NailboardCommandTests.OpenNailboard(h);
+                var invoker = new CommandInvoker();
+                invoker.ExecuteCommand(new CmdN2DInsertBOMTable(nailboard, new Point3(0.1f, 0.2f, 0f)));
+                var table = nailboard.GetOrganizerOccurrences().OfType<OccNBOMTable>().Single();
+                table.EnsureDecorationOcc();
+                var set = table.DecorationOccurrence;
+                Assert.Contains(set, nailboard.GetOrganizerOccurrences());
+
+                invoker.ExecuteCommand(new Commands.CommonOcc.CmdDeleteOcc(nailboard, table));
+
+                Assert.DoesNotContain(set, nailboard.GetOrganizerOccurrences());
             }
         }
     }

@@ -84,7 +84,7 @@ namespace QUADATO.Harness.Actuator.Tests
 
                 // Drawn first, so below the raster placed after it on the top layer.
                 var drawn = nailboard.CurrentView.Scene.Children.OfType<BaseTransform2DLayerRenderable>().ToList();
-                Assert.Equal(new[] { table.GetRenderable(), nailboard.GetOrganizerOccurrences().OfType<OccNRaster>().Single().GetRenderable() }, drawn);
+                Assert.Equal(new[] { table.GetRenderable(), table.DecorationOccurrence.GetRenderable(), nailboard.GetOrganizerOccurrences().OfType<OccNRaster>().Single().GetRenderable() }, drawn);
             }
         }
 

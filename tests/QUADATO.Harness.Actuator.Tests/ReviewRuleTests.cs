@@ -25,7 +25,7 @@ namespace QUADATO.Harness.Actuator.Tests
                 invoker.ExecuteCommand(new CmdD3DTransform(h.Designer, h.X2, new Vector3(0.2f, 0f, 0f)));
                 invoker.ExecuteCommand(new CmdD3DTransform(h.Designer, h.X2, new Vector3(0f, 0f, 0.5f), TransformTypeDesigner.Rotation));
 
-                invoker.ExecuteCommand(new CmdD3DPatternDynamic(h.Designer, CmdRunEnv.Workspace, h.X2, new PatternSettingsOcc()));
+                invoker.ExecuteCommand(new CmdD3DPatternDynamic(h.Designer, CmdRunEnv.Workspace, h.X2, new PatternSettingsOcc { CountX = 1, CountY = 1, CountZ = 1 }));
 
                 Assert.Equal(new Vector3(0.2f, 0f, 0f), h.X2.Translation);
                 Assert.Equal(new Vector3(0f, 0f, 0.5f), h.X2.Rotation);

@@ -399,7 +399,7 @@ namespace QUADATO.Harness.Designer.Controls
 				.WhereNot(occ => occ is OccPin || occ is OccVirtualPin || occ is OccCoordinateSystemBase);
 			// Check if supported counterparts. If there are selected occurrences and all are supported.
 			var canUseOccs = (nonTSOccs.Any() && nonTSOccs.All(occ =>
-				(occ is OccConnector connector && connector.ConnectableObjectType == ConnectableObjectType.Pin)
+				(occ is OccConnector connector && connector.ConnectableObjectType == ConnectableObjectType.Terminal)
 				|| (occ is OccSupportPattern pattern && pattern.IsPatternedOccTerminal)));
 			// Check if there are TS to which the occurrences can be added.
 			var canAddOccToTS = canUseOccs && _organizer.GetOrganizerOccurrences<OccTerminalStrip, OccTerminalStrip>().Any();

@@ -37,7 +37,19 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
                 return _ownBranches;
             }
         }
-        private readonly Dictionary<string, BranchInfo> _branchInfos = new Dictionary<string, BranchInfo>();
+        private readonly Dictionary<string, BranchInfo> _ownBranchInfos = new Dictionary<string, BranchInfo>();
+
+        /// <summary>Which wires each branch carries; a path read back from a file takes those stored with its geometry.</summary>
+        private Dictionary<string, BranchInfo> _branchInfos
+        {
+            get
+            {
+                if (_ownBranchInfos.Count == 0 && _branches.Count > 0 && Node.Geometries.OfType<FlatPathGeometry>().FirstOrDefault() is FlatPathGeometry stored)
+                    foreach (var info in stored.GetBranchInfos())
+                        _ownBranchInfos[info.ID] = info;
+                return _ownBranchInfos;
+            }
+        }
         private readonly Dictionary<string, (float Width, float Height)> _branchSizes = new Dictionary<string, (float, float)>();
 
         public R3DFlatPath(FlexColor color, FlexColor stripeColor, IRenderableParams prms) : base(prms)
@@ -313,7 +325,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
             if (IsEditing)
                 return;
             Node.ClearGeometries();
-            Node.Add(new FlatPathGeometryInterpolated(_branches));
+            Node.Add(new FlatPathGeometryInterpolated(_branches, _branchInfos));
         }
 
         protected override IEnumerable<Point3> GetKeyPointsForBounds() => _branches.Values.SelectMany(b => b.Select(p => p.PathPoint));

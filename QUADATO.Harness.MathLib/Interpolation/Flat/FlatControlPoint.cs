@@ -52,14 +52,6 @@ namespace QUADATO.Harness.MathLib.Interpolation.Flat
         SplineStart = 16384,
         /// <summary>A quadratic spline's middle point.</summary>
         Q2 = 32768,
-        /// <summary>A fold up (025 OccNFlatCable flips the orientation below it).</summary>
-        Up = 65536,
-        /// <summary>A fold down with an intermediate fold up (flips the orientation too).</summary>
-        DownIntermediateUp = 131072,
-        /// <summary>A fold purely to the left (025 OccNFlatPoint flips the side later branches stack on).</summary>
-        PureLeft = 262144,
-        /// <summary>A fold purely to the right.</summary>
-        PureRight = 524288,
         /// <summary>The middle point of a flat cable, the one point that may link to an in-line super pin (017 CmdD3DPoint2Point).</summary>
         Center = 1048576
     }

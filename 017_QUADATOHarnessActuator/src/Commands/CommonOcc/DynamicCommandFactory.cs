@@ -130,7 +130,6 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 					}
 
 				case DynamicCommands.CmdModifyPath:
-				case DynamicCommands.AssignOrHandleControlPointSignalize:
 					cmd = new CmdD3DModifyPath(org, dci.Item as IControlPathSignalHandler, (OccControlPath.ActionData)dci.Data);
 					break;
 

@@ -140,7 +140,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
           // Linked slaves are collected before removal so the whole attached tree, not only the
           // root, is removed and can later be restored.
           if (_occurrences != null)
-            _occurrences.Linked = _organizer.GetSlavedOccs(AttachedPart, RelationType.AttachedPart).Select(o => new SortedOccurrences { Occurrence = o }).ToList();
+            _occurrences.Linked = _organizer.GetSlavedOccs(AttachedPart, RelationType.LinkedParts).Select(o => new SortedOccurrences { Occurrence = o }).ToList();
           RemoveParts();
           Finish();
           break;

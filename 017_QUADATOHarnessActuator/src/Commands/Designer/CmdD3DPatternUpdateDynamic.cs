@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // Sub-commands that already ran, such as the clones, are accepted without running
             // again; only a failed status stops the batch.
-            if(cmd.Status == CommandStatus.FINISHED_SUCCESSFUL)
+            if(cmd.Status != CommandStatus.FINISHED_SUCCESSFUL)
             {
                 return base.ExecuteCommand(cmd);
             }

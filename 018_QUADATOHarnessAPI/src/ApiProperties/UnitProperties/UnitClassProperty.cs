@@ -107,6 +107,8 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             if (outputValueHolder.ValFormat == VAL_FORMAT.INVALID && !isMultiLanguageString)
             {
                 //if the property is a string from user input it is necessary to convert the string because a child property inherit from this constructor has got the propdef type string and this lead to the wrong constructor call in the hilevel api (set the hplvalueholder to string instead of unit
+                // The text is read back below in the user's default unit: build it in that unit (not rounded in the holder's).
+                valueHolder.UNIT = Core.Settings.Settings.GetUnits().GetDefaultUnit(property.PropDef.Unit_Class);
                 property.SetUpStrVal();
                 isUnitAvailable = unitClassHolder.SplitUnitAndValue(valueHolder.StrVal,
                     unitClassHolder.Classes[UNIT_CLASS.LENGTH].DefaultUnit, out outputValueHolder);

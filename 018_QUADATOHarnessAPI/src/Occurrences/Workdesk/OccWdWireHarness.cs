@@ -27,9 +27,9 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             {
                 OccHarness hpdHarness = HpdAccessBegin(ApiDataReaderRequest.Full);
 
-                // Only occurrences linked by the OCC_CONTAINED relation are listed, and any whose
+                // Only occurrences linked by the Harness relation are listed, and any whose
                 // API wrapper is not an IWireHarnessAddable is dropped by OfType.
-                var result = hpdHarness.ParentOrganizer.GetSlavedOccs(hpdHarness, RelationType.OCC_CONTAINED)
+                var result = hpdHarness.ParentOrganizer.GetSlavedOccs(hpdHarness, RelationType.Harness)
                     .Select(o => _occFactory.GetApiOccurrence(o)).OfType<IWireHarnessAddable>();
 
                 HpdAccessEnd(hpdHarness);

@@ -333,7 +333,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 				// The query is lazy. The factory calls and the type filter run when the caller
 				// enumerates the result, after this method has returned.
 				var retvalue = _OccHarness.ParentOrganizer
-					.GetSlavedOccs(_OccHarness, RelationType.Containment)
+					.GetSlavedOccs(_OccHarness, RelationType.Harness)
 					.Select(o => _occFactory.GetApiOccurrence(o))
 					.OfType<IWireHarnessAddable>();
 

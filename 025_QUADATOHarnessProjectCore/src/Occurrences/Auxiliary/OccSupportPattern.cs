@@ -560,7 +560,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             {
                 if (GroupedOccurrences().Contains(prevInvoker) && !_preventIndirectDelete)
                 {
-                    commandList.Add(new DynamicCommandItem(this, DynamicCommands.SET_DELETE_ME, null));
+                    commandList.Add(new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc, null));
                     outContinue = true;
                     outAction = RelationAction.DELETE_RECURRENTLY;
                     outData = null;

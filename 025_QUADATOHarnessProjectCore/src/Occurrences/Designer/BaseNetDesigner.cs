@@ -239,7 +239,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // system too and keeps passing the delete on.
                 if(prevInvoker is OccConnector || prevInvoker is OccLeadingPart || prevInvoker is OccPart || prevInvoker is BaseAssemblyOcc)
                 {
-                    DynamicCommandItem cmd = new DynamicCommandItem(this, DynamicCommands.Destroy);
+                    DynamicCommandItem cmd = new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc);
                     outContinue = true;
                     outAction = RelationAction.DeleteRequested;
                     outData = null;

@@ -71,7 +71,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // encapsulated occurrence; any other signal stops here with no commands.
             if (action == RelationAction.DeleteRequested && !(prevInvoker is BaseEncapsulatedOcc) && _organizer.ContainsMasterOccurrence(this, prevInvoker as BaseOccurrence))
             {
-                DynamicCommandItem cmd = new DynamicCommandItem(this, DynamicCommands.Destroy);
+                DynamicCommandItem cmd = new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc);
                 // The delete goes on so items attached to this part are removed with it.
                 outAction = RelationAction.DeleteRequested;
                 outContinue = true;

@@ -306,7 +306,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // Takes the first wire-related slave as the subpart that owns the strip-length nodes.
             // Twisted pairs carry no strip length, so they return 0, and so do pins with no node
             // or no StripLength value.
-            var a_occ = _organizer.GetSlavedOccsFirst( this, RelationType.WIRE ) as OccCablesSubpart;
+            var a_occ = _organizer.GetSlavedOccsFirst( this, RelationType.CableSubpart ) as OccCablesSubpart;
             var a_node = a_occ.GetNode( sPin );
 
             if( a_occ is OccCablesTwist || a_node == null || a_node.StripLength == null )
@@ -427,12 +427,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         
-        // Depth-first collection along WIRE relations only. A parent is listed before its
+        // Depth-first collection along CableSubpart relations only. A parent is listed before its
         // descendants.
         private List<BaseOccurrence> GetAllSlavedPartsWithWireRelation( BaseOccurrence occ )
         {
             var l_ret = new List <BaseOccurrence>();
-            foreach( var l_slave in _organizer.GetSlavedOccs( occ, RelationType.WIRE ) )
+            foreach( var l_slave in _organizer.GetSlavedOccs( occ, RelationType.CableSubpart ) )
             {
                 l_ret.Add( l_slave );
                 l_ret.AddRange( GetAllSlavedPartsWithWireRelation( l_slave ) );

@@ -564,6 +564,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 				_libID = connectorEntity.GUID;
 				_libVersion = connectorEntity.VersionNum;
+				// The pins take the new entity's pin info (they keep only its id).
+				SuperPin.GetVirtualPins().WhereNotIsType(typeof(OccDummyPinVirtual)).ForEach(vp => vp.PinInfo = ((ConnectorBase)connectorEntity).Superpin.Pins[0]);
 
 				// Terminals keep their designation in PinDesignation, while other types use
 				// ConnectionPointDesignations. Converting to Terminal moves the joined connection

@@ -75,10 +75,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public override IEnumerable<BaseOccurrence> GetAllGraphicalSuborderedObjects()
         {
-            // Only connectors of pin type count as terminals here, and graphical accessories are
+            // Only connectors of terminal type count as terminals here, and graphical accessories are
             // left out so each terminal is listed once.
             return GetAllChildrenOccurrences()
-                .Where(occ => occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Pin)
+                .Where(occ => occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Terminal)
                 .OfType<BaseGraphOcc>()
                 .WhereNot(occ => occ.IsGraphicalAccessory());
         }
@@ -86,12 +86,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public override IEnumerable<BaseOccurrence> GetAllOccurrences()
         {
             return GetAllChildrenOccurrences()
-                .Where(occ => occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Pin || occ is OccSupportPattern);
+                .Where(occ => occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Terminal || occ is OccSupportPattern);
         }
 
         public override IEnumerable<BaseOccurrence> GroupedOccurrences()
         {
-            return _organizer.GetSlavedOccs(this, RelationType.terminalStripToTerminal);
+            return _organizer.GetSlavedOccs(this, RelationType.OccOcc_TerminalStripConnection);
         }
 
         public List<BaseOccurrence> GetGraphicalChildrenRecursively()
@@ -169,9 +169,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             List<DynamicCommandItem> dynamicCmds = new List<DynamicCommandItem>();
 
-            // Anything other than a pin-type connector or a patterned terminal yields no commands
+            // Anything other than a terminal connector or a patterned terminal yields no commands
             // at all, not even the break-group one.
-            if (!((occurrence is OccConnector) && ((OccConnector)occurrence).ConnectableObjectType == ConnectableObjectType.Pin ||
+            if (!((occurrence is OccConnector) && ((OccConnector)occurrence).ConnectableObjectType == ConnectableObjectType.Terminal ||
                 occurrence is OccSupportPattern &&  ((OccSupportPattern)occurrence).IsPatternedOccTerminal))
             {
                 return new List<DynamicCommandItem>();

@@ -298,7 +298,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             if (action == RelationAction.WireConnectPinWithHarness && prevInvoker is IOccPin)
             {
                 foreach (OccBundle b in GetParentIBundles<IOccBundle>().Where(b => b.ObjectIs<OccBundle>()).Cast<OccBundle>())
-                    commands.Add(new DynamicCommandItem(b, Core.DynamicCommands.BundleDelete, OccBundle.CommandSkipAction.OnRedo));
+                    commands.Add(new DynamicCommandItem(b, Core.DynamicCommands.CmdUpdateBundleRad, OccBundle.CommandSkipAction.OnRedo));
 
                 commands.Add(new DynamicCommandItem(this, Core.DynamicCommands.CmdDeleteOcc, null));
 
@@ -309,7 +309,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             else if (action == RelationAction.WireConnectPinWithHarness && (prevInvoker is OccCablesSubpartGraph && !Independent))
             {
                 foreach (OccBundle b in GetParentIBundles<IOccBundle>().Where(b => b.ObjectIs<OccBundle>()).Cast<OccBundle>())
-                    commands.Add(new DynamicCommandItem(b, Core.DynamicCommands.BundleDelete, OccBundle.CommandSkipAction.OnRedo));
+                    commands.Add(new DynamicCommandItem(b, Core.DynamicCommands.CmdUpdateBundleRad, OccBundle.CommandSkipAction.OnRedo));
 
                 commands.Add(new DynamicCommandItem(this, Core.DynamicCommands.CmdDeleteOcc, null));
 

@@ -102,7 +102,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
           outData = null;
           outForcedInvoker = null;
           // When the decorated occurrence is deleted, the set queues its own default delete.
-          items.Add(new DynamicCommandItem(this, DynamicCommands.DeleteDefaultCommand));
+          items.Add(new DynamicCommandItem(this, DynamicCommands.CmdDeleteOcc));
           break;
         default:
           return base.SendSignal(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot);

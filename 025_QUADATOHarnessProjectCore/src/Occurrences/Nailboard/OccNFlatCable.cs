@@ -326,10 +326,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                     this._myPrevs.Add(prevPtInd);
                     if (hasChilds)
                     {
-                        // An Up or DownIntermediateUp fold flips the orientation for everything
+                        // A fold up (single or double) flips the orientation for everything
                         // below it. For example, a 30 degree child angle under two such folds is
                         // stored as +30, but under one it is stored as -30.
-                        int newOrient = cData.Type == FoldType.Up || cData.Type == FoldType.DownIntermediateUp ? -prevOrient : prevOrient;
+                        int newOrient = (cData.Type & (FoldType.Folded | FoldType.DoubleFold)) != 0 && (cData.Type & FoldType.FoldDir) != 0 ? -prevOrient : prevOrient;
                         // The index of the point just added is passed as the parent index, so that
                         // _myPrevs refers back into _myPts.
                         FillMyInternals(cData.PointOccID, this._myPts.Count -1, newOrient, ptsInfo);

@@ -176,12 +176,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					Point3 dPos;
 					int orientation = senderOrient;
 					bool draw1stWire = senderDraw1stWire;
-					// A single next point lies cableLen along the angle. A pure left or right fold
+					// A single next point lies cableLen along the angle. A single fold (left or right)
 					// flips the side on which later branches stack.
 					if (nextMyPointInds.Count == 1)
 					{
 						dPos = Math2D.GetRelativePoint(_initCenter, cableLen, angle);
-						if ((_ftype == FoldType.PureLeft) || (_ftype == FoldType.PureRight))
+						if ((_ftype & FoldType.Folded) != 0)
 						{
 							orientation *= -1;
 						}

@@ -32,13 +32,18 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
     public class FlatPathGeometry : FlatPathBase
     {
         protected Dictionary<string, List<FlatControlPoint>> _branches = new Dictionary<string, List<FlatControlPoint>>();
+        protected Dictionary<string, BranchInfo> _branchInfos = new Dictionary<string, BranchInfo>();
 
         public FlatPathGeometry() { }
 
-        public FlatPathGeometry(Dictionary<string, List<FlatControlPoint>> branches)
+        public FlatPathGeometry(Dictionary<string, List<FlatControlPoint>> branches, Dictionary<string, BranchInfo> branchInfos = null)
         {
             _branches = branches ?? new Dictionary<string, List<FlatControlPoint>>();
+            _branchInfos = branchInfos ?? new Dictionary<string, BranchInfo>();
         }
+
+        /// <summary>Which wires each branch carries (stored with the path, so a reopened path keeps them).</summary>
+        public IEnumerable<BranchInfo> GetBranchInfos() => _branchInfos.Values.ToList();
 
         public IEnumerable<string> GetBranches() => _branches.Keys.ToList();
 
@@ -66,6 +71,14 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
                 foreach (var p in kv.Value)
                     w.Write(all.IndexOf(p));
             }
+            w.Write(_branchInfos.Count);
+            foreach (var info in _branchInfos.Values)
+            {
+                w.Write(info.ID ?? string.Empty);
+                w.Write(info.StartIndex);
+                w.Write(info.Count);
+                w.Write(info.WireCount);
+            }
         }
 
         public override void Read(BinaryReader r)
@@ -92,6 +105,13 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
                     pts.Add(all[r.ReadInt32()]);
                 _branches[id] = pts;
             }
+            _branchInfos = new Dictionary<string, BranchInfo>();
+            int bi = r.ReadInt32();
+            for (int i = 0; i < bi; i++)
+            {
+                var info = new BranchInfo(r.ReadString(), r.ReadInt32(), r.ReadInt32(), r.ReadInt32());
+                _branchInfos[info.ID] = info;
+            }
         }
 
         private static void WritePair(BinaryWriter w, Vector3Pair p)
@@ -108,7 +128,7 @@ namespace QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric
     {
         public FlatPathGeometryInterpolated() { }
 
-        public FlatPathGeometryInterpolated(Dictionary<string, List<FlatControlPoint>> branches) : base(branches) { }
+        public FlatPathGeometryInterpolated(Dictionary<string, List<FlatControlPoint>> branches, Dictionary<string, BranchInfo> branchInfos = null) : base(branches, branchInfos) { }
     }
 
     /// <summary>

@@ -25,14 +25,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         public static List<BaseOccurrence> FilterAttachedParts(FlexBaseOrganizer designer, BaseOccurrence o1, BaseOccurrence o2, bool moveOptional = true)
         {
 	        var oldSubs = GetLinkedEntries(o1);
-	        var oldSlaveds = designer.GetSlavedOccs(o1, RelationType.Slaved).ToList();
+	        var oldSlaveds = designer.GetSlavedOccs(o1, RelationType.LinkedParts).ToList();
 	        var oldPairs = CreateLinkedAttachedPairs(oldSubs, oldSlaveds);
 
 	        var newSubs = GetLinkedEntries(o2);
-	        var newSlaveds = designer.GetSlavedOccs(o2, RelationType.Slaved).ToList();
+	        var newSlaveds = designer.GetSlavedOccs(o2, RelationType.LinkedParts).ToList();
 	        var newPairs = CreateLinkedAttachedPairs(newSubs, newSlaveds);
 
-	        var attachedToKeep = designer.GetSlavedOccs(o1, RelationType.Slaved).ToList();
+	        var attachedToKeep = designer.GetSlavedOccs(o1, RelationType.LinkedParts).ToList();
 
 	        var typeToRemove = moveOptional ? LinkType.Optional : LinkType.Mandatory;
 

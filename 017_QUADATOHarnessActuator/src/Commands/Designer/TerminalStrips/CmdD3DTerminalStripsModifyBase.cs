@@ -78,7 +78,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.TerminalStrips
                 , FillOccurrences //callback
                 , Organizer //link between command and occurrence selector - only one Request/Occurrence - selector can be used per command
                 , OccurrenceRequest.CreateArgs(Organizer, canSelect: occ => 
-                        (occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Pin) ||
+                        (occ is OccConnector && ((OccConnector)occ).ConnectableObjectType == ConnectableObjectType.Terminal) ||
                                 (occ is OccSupportPattern) )
                 , null); // validator
         }
