@@ -89,6 +89,8 @@ namespace QUADATO.Harness.Actuator.Tests
                 invoker.ExecuteCommand(new CmdD3DUnrouteDynamic(h.Designer, wire, new IOccBundle[] { bundle }));
                 Assert.DoesNotContain(wire, h.Designer.GetSlavedOccs(bundle));
                 Assert.False(wire.IsBundledAnywhere);
+                invoker.Undo();
+                Assert.Contains(wire, h.Designer.GetSlavedOccs(bundle));
             }
         }
     }

@@ -170,7 +170,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             List<DynamicCommandItem> dynamicCmds = new List<DynamicCommandItem>();
 
             // Anything other than a terminal connector or a patterned terminal yields no commands
-            // at all, not even the break-group one.
+            // at all, not even the connection one.
             if (!((occurrence is OccConnector) && ((OccConnector)occurrence).ConnectableObjectType == ConnectableObjectType.Terminal ||
                 occurrence is OccSupportPattern &&  ((OccSupportPattern)occurrence).IsPatternedOccTerminal))
             {

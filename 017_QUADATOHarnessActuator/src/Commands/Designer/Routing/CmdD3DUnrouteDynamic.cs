@@ -9,6 +9,7 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Organization.Designer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -71,6 +72,26 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing {
             _bundles = null;
             _rndDict.Clear();
             _rndDict = null;
+        }
+
+        // Undo reverses TransferWireToBundle: the base's undo reverses an add to bundles, not this removal.
+        protected override void UndoTransfer() {
+            _realRouted.RemovePolycylinder(_wire1rnd);
+            foreach (var kvp in _rndDict) {
+                _realRouted.AddPolycylinder(kvp.Key);
+                foreach (var cp in kvp.Value) {
+                    _realRouted.AddRelationToCylinder(cp, kvp.Key);
+                    if (cp is OccNonOrientedControlPoint && cp is OccPointLeadingPart == false) {
+                        cp.AttachGraphics(_org.CurrentView.Scene);
+                    }
+                }
+            }
+            foreach (var b in _bundles) {
+                _org.AddOccOccRelation((BaseOccurrence)b, _wireOcc, RelationType.OccRelation, 0, RelationActionDefaults.BundleWire, true);
+            }
+            if (HandleActiveDimensions) {
+                ADimHolder.RestoreOld();
+            }
         }
 
         protected override void TransferWireToBundle(bool createBundles) {
