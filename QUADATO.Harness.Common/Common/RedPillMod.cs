@@ -74,13 +74,14 @@ namespace QUADATO.Harness.Common
             return !condition;
         }
 
+        /// <summary>Reports a failed condition with its detail; returns true when it failed, as the overload above.</summary>
         public static bool Assert(bool condition, string owner, string message, object detail, bool showMessage = true, bool logStack = false, bool breakIntoDebugger = false)
         {
             if (!condition)
             {
                 Report("ASSERT", owner, message, detail, showMessage, logStack, breakIntoDebugger);
             }
-            return condition;
+            return !condition;
         }
 
         /// <summary>
