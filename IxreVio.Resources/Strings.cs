@@ -6,7 +6,7 @@ namespace IxreVio.Resources
     /// </summary>
     public static class Strings
     {
-        public static string ProblemOccurendInQuadatoGenerator => "A problem occurred in the generator.";
+        public static string ProblemOccurendInQuadatoGenerator => "A problem occurred in the generator: {0}";
 
         public static string IdAndIndex => "The id and index must be two whole numbers joined by an underscore, e.g. 10011_3.";
 

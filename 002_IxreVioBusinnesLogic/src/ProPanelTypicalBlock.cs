@@ -423,7 +423,7 @@ namespace IxreVio.BusinnesLogic
                 placementCell.NumberFormat = "@";
                 CellWithValidation cellWithValidation = new CellWithValidation(placementCell, placementOption.Options);
                 cellWithValidation.AddDataValidationList();
-                cellWithValidation.SetValue(placementOption.Default);
+                cellWithValidation.SetValue(TextReplacer.ReplaceCommaWithSingleLowerQuoteChar(placementOption.Default, true));
             }
             else
             {

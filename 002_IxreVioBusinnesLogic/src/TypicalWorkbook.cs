@@ -499,8 +499,8 @@ namespace IxreVio.BusinnesLogic
         /// </summary>
         private const int ValidationTypeList = 3;
 
-        private const string NameOfRulesWorksheet = "wksHidden_RALROVO_Rules_Calculation";
-        private const string NameOfParametersWorksheet = "wksHidden_RALROVO_Typical_Params";
+        private const string NameOfRulesWorksheet = "wksHidden_RALROVO_Rules_Calc";
+        private const string NameOfParametersWorksheet = "wksHidden_RALROVO_Typ_Params";
 
         private const string MacroCacheWorksheetName = "wksHiddenIxreVioMacroCache";
 

@@ -1,4 +1,5 @@
 using System.IO;
+using IxreVio.BusinnesLogic.Commons;
 using IxreVio.BusinnesLogic.ProPanel;
 using IxreVio.BusinnesLogic.ProPanelXmlGenerator;
 using IxreVio.Common.Settings;
@@ -40,6 +41,32 @@ namespace IxreVio.BusinnesLogic.Tests
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void PlacementOptionsTypedInAnInsertedRowReachTheProPanelXml()
+        {
+            using (var link = new PlatformLink())
+            {
+                var path = MacroTests.WriteMacro(link.Folder, "Drive.ema");
+                var display = DisplayMacroDataFactory.Build(path, DisplayMacrodDataProviderFactory.Build(link.Service, path));
+                display.SelectFirstRtAndFirstVaraint();
+                var workbook = new ExcelApplication().Add();
+                var sheet = workbook.ActiveSheet;
+                Typicals.Row(sheet, 1, "TYPICAL Pro_Panel", "Space", "Desc", "RT", "Variant", "6", "7", "8", "9", "10", "11", "12", "13", "14", "!", "Rail", "Rail name");
+                sheet.Cells[1, 16].AddComment(ProPanelTypicalMarking.MountingRailMarker);
+                var service = new InsertMacroService();
+                service.InsertMacroFileInformation(sheet.Cells[2, 1], path);
+                service.InsertMacro(sheet.Cells[2, 1], sheet, display, new Typicals.Settings { MacroDirectory = link.Folder }, new UserDecider());
+                // The user picks a rotation of 90 degrees from the cell's list.
+                sheet.Cells[2, 6].Value = "90\u00B0";
+                var reader = new ProPanelTypicalBlockReader(sheet, new MacroFilePathExpander(link.Folder, new FileSystemService()), PlacementOptions.On, new ProPanelFilteringSchemesService(link.Folder));
+
+                var xml = ProPanelXmlDocumentFactory.Build(Path.Combine(link.Folder, "P1.elk"), reader.GetData(false), "en").GetAsText();
+
+                Assert.Contains("placingSetting=\"On\"", xml);
+                Assert.Contains("<rotationAngle>90</rotationAngle>", xml);
             }
         }
     }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using IxreVio.BusinnesLogic.Commons;
 using IxreVio.BusinnesLogic.PlaceholderRecordCache;
 using IxreVio.Excel;
 using IxreVio.Excel.Enumerations;
@@ -12,8 +14,7 @@ namespace IxreVio.BusinnesLogic.Tests
         [Fact]
         public void ValueSetListsAreKeptAsNamedRangesOnTheHiddenRecordsSheet()
         {
-            // TypicalWorkbook refuses workbook files: its helper sheet names are longer than a
-            // sheet name may be, so the records sheet is handed to the cache directly.
+            // The records sheet is handed to the cache directly.
             var workbook = Typicals.MotorWorkbook();
             var sheet = workbook.Worksheets.Add();
             sheet.Name = TypicalWorkbook.RecordsWorkheetName;
@@ -26,6 +27,57 @@ namespace IxreVio.BusinnesLogic.Tests
             Assert.Equal(name, cache.AddRecord("Motor|2|1|K1", new List<string> { "other" }));
             Assert.Null(cache.FindRecord("Motor|2|1|K9"));
             Assert.Equal(new object[] { "K1", "K2" }, workbook.GetNamedRange(name).Cells.Select(c => c.Value));
+        }
+
+        [Fact]
+        public void AValueSetRowAndAStoredRuleOfATypicalWorkbookAreFoundAgainAfterReopen()
+        {
+            using (var link = new PlatformLink())
+            {
+                var path = MacroTests.WriteMacro(link.Folder, "Motor.ema", "Standard", "Heavy, IP55");
+                var display = DisplayMacroDataFactory.Build(path, DisplayMacrodDataProviderFactory.Build(link.Service, path));
+                display.SelectFirstRtAndFirstVaraint();
+                var settings = new Typicals.Settings { MacroDirectory = link.Folder };
+                // A typical workbook as its template carries it: the typical property and the
+                // very hidden rules and parameters sheets.
+                var workbook = Typicals.MotorWorkbook();
+                var sheet = workbook.ActiveSheet;
+                sheet.Cells[1, 14].Value = "_x_Up";
+                workbook.CustomDocumentProperties.Add("IXREVIO_TYPICAL", false, OfficeDocumentProperties.String, "1");
+                foreach (var name in new[] { "wksHidden_RALROVO_Rules_Calc", "wksHidden_RALROVO_Typ_Params" })
+                {
+                    var hidden = workbook.Worksheets.Add();
+                    hidden.Name = name;
+                    hidden.Visible = SheetVisibility.SheetVeryHidden;
+                }
+                var decider = new UserDecider();
+
+                new InsertMacroService().InsertMacro(sheet.Cells[4, 1], sheet, display, settings, decider);
+                var rule = Rule.CreateRule(new RuleDefinition { CalcualtionType = RuleDefinition.RuleCalculationType.Increment });
+                rule.Name = "Up";
+                rule.SetParameters(new List<string> { "10", "5" });
+                rule.SaveToWorksheet(new TypicalWorkbook(workbook, settings).DefinedRulesWorksheet);
+                var file = Path.Combine(link.Folder, "Typicals.xlsx");
+                workbook.SaveAs(file);
+                workbook.Close();
+                var reopened = new ExcelApplication().Open(file);
+                sheet = reopened.Sheet("Motors");
+                var typeColumn = Enumerable.Range(15, 5).First(column => sheet.Cells[1, column].Text == "Type");
+                var typicalWorksheet = new TypicalWorksheet(sheet, settings);
+                var analyzer = new TypicalHeaderAnalyzer(new TypicalWorkbook(reopened, settings), typicalWorksheet, TypicalBlockFactory.BuildTypicalBlock(typicalWorksheet));
+                while (!analyzer.Finished)
+                {
+                    analyzer.PerformStep();
+                }
+
+                Assert.Empty(decider.Told);
+                Assert.Equal("Standard", sheet.Cells[4, typeColumn].Value);
+                var list = sheet.Cells[4, typeColumn].Validation.Formula1.Substring(1);
+                Assert.Equal(new object[] { "Standard", "Heavy, IP55" }, reopened.GetNamedRange(list).Cells.Select(c => c.Value));
+                var stored = analyzer.Variables.Single(v => v.NameInHeader == "_x_Up").Rule;
+                Assert.Equal("Up", stored.Name);
+                Assert.Equal(new[] { "10", "5" }, new[] { stored.GetParamterValue(0), stored.GetParamterValue(1) });
+            }
         }
 
         [Fact]
