@@ -146,6 +146,7 @@ namespace Quadato.DorvaLix.DataModel
             { InternalTypeIds.TypeIds.Rectangle, "Quadato.DorvaLix.DataModel.Graphics.Rectangle" },
             { InternalTypeIds.TypeIds.Project, "Quadato.DorvaLix.DataModel.Project" },
             { InternalTypeIds.TypeIds.BusBarSystem, "Quadato.DorvaLix.DataModel.E3D.BusBarSystem" },
+            { InternalTypeIds.TypeIds.DeviceListEntry, "Quadato.DorvaLix.DataModel.DeviceListEntry" },
             { InternalTypeIds.TypeIds.Arc, "Quadato.DorvaLix.DataModel.Graphics.Arc" },
             { InternalTypeIds.TypeIds.RoutingSegment, "Quadato.DorvaLix.DataModel.E3D.RoutingSegment" },
             { InternalTypeIds.TypeIds.BarBase, "Quadato.DorvaLix.DataModel.E3D.BarBase" },
@@ -217,8 +218,9 @@ namespace Quadato.DorvaLix.DataModel
         };
 
         /// <summary>
-        /// A new, empty object of the managed class of the type id (its parameterless constructor); a plain StorableObject for
-        /// a type id without a class of its own, or whose class is not in this assembly.
+        /// A new, empty object of the managed class of the type id (its parameterless constructor; a class whose only
+        /// constructor takes a handle is made with its fields at their defaults); a plain StorableObject for a type id
+        /// without a class of its own, or whose class is not in this assembly.
         /// </summary>
         private static StorableObject NewObject(ushort nTypeId)
         {
@@ -227,6 +229,10 @@ namespace Quadato.DorvaLix.DataModel
             if (type == null || type.IsAbstract)
             {
                 return new StorableObject();
+            }
+            if (type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, System.Type.EmptyTypes, null) == null)
+            {
+                return (StorableObject)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
             }
             return (StorableObject)System.Activator.CreateInstance(type, true);
         }

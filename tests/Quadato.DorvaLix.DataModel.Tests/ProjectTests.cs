@@ -9,9 +9,10 @@ namespace Quadato.DorvaLix.DataModel.Tests
 {
     /// <summary>
     /// The data model (part 014) over the native-core stand-in: a project opened through ProjectManager, properties of
-    /// a function and a 3D placement written in a transaction and taken back by an undo step, the page limit and a
-    /// window macro. The licence stand-in grants nothing, so pages that a test needs are put into the opened
-    /// project by the native core directly, as a project opened from disk would hold them.
+    /// a function and a 3D placement written in a transaction and taken back by an undo step, the page limit, pages found
+    /// by the name given in their property list and a window macro. The licence stand-in grants nothing, so pages that
+    /// a test needs are put into the opened project by the native core directly, as a project opened from disk would
+    /// hold them.
     /// </summary>
     public unsafe class ProjectTests
     {
@@ -94,6 +95,22 @@ namespace Quadato.DorvaLix.DataModel.Tests
 
             Assert.Throws<InsufficientLicenceException>(() => new Page(project, DocumentTypeManager.DocumentType.Circuit, null));
             Assert.Empty(new DMObjectsFinder(project).GetPages(null));
+        }
+
+        [Fact]
+        public void PageNamedThroughItsPropertyListIsFoundByThatName()
+        {
+            const string file = "$(MD_PROJECTS)/PageNames.qdx";
+            Project project = Open(file);
+            NewNativeObject(file, InternalTypeIds.TypeIds.Page);
+            NewNativeObject(file, InternalTypeIds.TypeIds.Page);
+            Page[] pages = new DMObjectsFinder(project).GetPages(null);
+            pages[0].Properties.PAGE_NAME = "=PUMP+A1/1";
+            pages[1].Properties.PAGE_NAME = "=PUMP+A1/2";
+
+            Page found = Assert.Single(new DMObjectsFinder(project).GetPages(new PagesFilter { Name = "=PUMP+A1/2", ExactNameMatching = true }));
+            Assert.Equal(pages[1], found);
+            Assert.Equal(2, new DMObjectsFinder(project).GetPages(new PagesFilter { Name = "+a1/" }).Length);
         }
 
         [Fact]

@@ -68,7 +68,7 @@ namespace Quadato.DorvaLix.DataModel
                 {
                     if (filter.Name != null)
                     {
-                        string strName = Module1.GetAttribute(page.getHandle(), "Name", string.Empty);
+                        string strName = ((UniversalPropertyList)page.Properties)[Properties.Page.PAGE_NAME];
                         if (filter.ExactNameMatching ? strName != filter.Name : strName.IndexOf(filter.Name, System.StringComparison.OrdinalIgnoreCase) < 0)
                         {
                             continue;
