@@ -33,8 +33,8 @@ namespace Quadato.DorvaLix.HEServices.Tests
             Project project = new ProjectManager().OpenProject(strFile);
             void* hPage = NativeDataModel.Allocate(24);
             NativeDataModel.CreateObject(hPage, (uint)InternalTypeIds.TypeIds.Page, NativeDataModel.GetProjectId(Handle.Fetch(project)));
-            NativeDataModel.SetAttribute(hPage, "Name", "1");
             Page page = new DMObjectsFinder(project).GetPages(null)[0];
+            page.Properties.PAGE_NAME = "1";
             Function function = new Function();
             function.Create(page, Function.Enums.Category.Wire);
             function.Name = "-K1";

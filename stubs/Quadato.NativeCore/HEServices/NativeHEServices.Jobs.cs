@@ -61,10 +61,15 @@ public static unsafe partial class NativeHEServices
         return NativeDataModel.Project(nProjectId).FileName;
     }
 
-    /// <summary>The page's name.</summary>
+    /// <summary>The page's name: its PAGE_NAME property (11000), as the page's property list names it.</summary>
     private static string PageName(ObjectState page)
     {
         object value;
+        PropertyValueState name;
+        if (page.Properties.Values.TryGetValue(11000, out name) && name.Entries.TryGetValue(0, out value) && value is string && (string)value != "")
+        {
+            return (string)value;
+        }
         return page.Attributes.TryGetValue("Name", out value) ? (string)value : page.Name;
     }
 
