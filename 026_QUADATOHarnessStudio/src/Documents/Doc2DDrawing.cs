@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.AppCore.StudioCommon.TreeView;
 using QUADATO.Harness.AppCore.Documents;
+using QUADATO.Harness.AppCore.Navigators;
+using QUADATO.Harness.AppCore.Shared;
 using QUADATO.Harness.AppCore.UIProvider;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;
@@ -70,12 +74,52 @@ namespace QUADATO.Harness.Nailboard
             }
 
             protected override void CreateTreeView() => _occTreeView = new DrawingTreeView { ImageList = icons };
+
+            /// <summary>The occurrence tree in the document's side bar, placed as the designer (ctrl3Dwnd) places its own.</summary>
+            public override IEnumerable<SideBarItem> GetSideBarItems()
+            {
+                var text = _organizer is FlexNailboard ? Singleton<LRS>.Instance["Nailboard", "Nailboard"] : Singleton<LRS>.Instance["CableDrawing", "CableDrawing"];
+                return new[] { new SideBarItem("2D_Drawing", CTR_ENTITY, text, new NvgTreeView(_occTreeView), 6, addBottomSeparator: true, helpFile: null) };
+            }
         }
 
-        /// <summary>The drawing's occurrence tree: every occurrence under its parent, none grouped or replaced.</summary>
+        /// <summary>
+        /// The drawing's occurrence tree: its occurrences under the designer's categories (DesignerTreeView), each drawing
+        /// type under the category of its kind and the rest under Other; pins and nodes only under their masters, none
+        /// grouped or replaced.
+        /// </summary>
         private class DrawingTreeView : OccurrenceTreeView
         {
-            protected override DatTreeNodeEx<BaseOccurrence> GetSpecialNode(BaseOccurrence occ) => null;
+            private static readonly Dictionary<OCC_TYPE, OCC_TYPE> Categories = new Dictionary<OCC_TYPE, OCC_TYPE>
+            {
+                { OCC_TYPE.nHARNESS, OCC_TYPE.wHARNESS }, { OCC_TYPE.nCABLEUNIT, OCC_TYPE.wHARNESS },
+                { OCC_TYPE.nCONNECTOR, OCC_TYPE.wCONNECTOR }, { OCC_TYPE.nSPLICE, OCC_TYPE.wCONNECTOR },
+                { OCC_TYPE.nWIRE, OCC_TYPE.wWIRE }, { OCC_TYPE.nCABLE, OCC_TYPE.wCABLE }, { OCC_TYPE.nFLATCABLE, OCC_TYPE.wCABLE },
+                { OCC_TYPE.nBUNDLE, OCC_TYPE.wBUNDLE }, { OCC_TYPE.nPART, OCC_TYPE.wPART }, { OCC_TYPE.nLEADING_PART, OCC_TYPE.wLEADING_PART },
+            };
+
+            private static readonly OCC_TYPE[] UnderMaster = { OCC_TYPE.nPIN, OCC_TYPE.nNODE, OCC_TYPE.nNODE_START, OCC_TYPE.nNODE_END, OCC_TYPE.nCONTROL_POINT };
+
+            protected override void CreateSpecialNodes()
+            {
+                foreach (var (type, key, text, icon) in new[]
+                {
+                    (OCC_TYPE.wHARNESS, "catHarnessesCableUnits", "Harnesses", 27), (OCC_TYPE.wCONNECTOR, "catConnectableObjects", "Connectable objects", 26),
+                    (OCC_TYPE.wWIRE, "catWires", "Wires", 30), (OCC_TYPE.wCABLE, "catCables", "Cables", 25), (OCC_TYPE.wBUNDLE, "catOrganizers", "Bundles", 24),
+                    (OCC_TYPE.wPART, "catParts", "Parts", 29), (OCC_TYPE.wLEADING_PART, "catLeadingParts", "Leading parts", 51), (OCC_TYPE.wOTHER, "catOther", "Other", 28),
+                })
+                    _specialNodes.Add(new DatTreeNodeEx<BaseOccurrence>(type.ToString(), Singleton<LRS>.Instance["Core", key, text], null, false, true, false, icon, type));
+                LoadSpecialNodes();
+            }
+
+            protected override DatTreeNodeEx<BaseOccurrence> GetSpecialNode(BaseOccurrence occ)
+            {
+                if (UnderMaster.Contains(occ.TreeViewType))
+                    return null;
+                OCC_TYPE category;
+                return _specialNodes.First(n => n.Category == (Categories.TryGetValue(occ.TreeViewType, out category) ? category : OCC_TYPE.wOTHER));
+            }
+
             protected override bool FilterOccurrence(BaseOccurrence occurrence) => true;
             protected override DatTreeNodeEx<BaseOccurrence> ReplaceMasterNode(DatTreeNodeEx<BaseOccurrence> masterNode, BaseOccurrence masterOcc, BaseOccurrence slaveOcc) => masterNode;
             protected override bool IsMasterNodeToBeReplaced(BaseOccurrence masterOcc, BaseOccurrence slaveOcc) => false;
