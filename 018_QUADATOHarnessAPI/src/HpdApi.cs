@@ -141,6 +141,7 @@ namespace QUADATO.Harness.API
         /// <param name="arguments">Additional arguments for the initialization (OS/ not official documented).</param>
         public void Init(string hpdDirectory = null, string[] arguments = null)
         {
+            AsmLoader.ResolveFrom(hpdDirectory);
             // The IoC setup runs after the core init, including when init returned early because
             // the API was already initialized.
             Init(hpdDirectory, ApiCaller.ExternalApplication, arguments);

@@ -1,7 +1,10 @@
 using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Microsoft.CSharp;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Plugins.Attributes;
 using QUADATO.Harness.API.Plugins.Enums;
@@ -18,15 +21,50 @@ namespace QUADATO.Harness.API.Tests
     // (the process's own one is the program's: ProgramProjectTests).
     public class HpdApiInitTests
     {
+        private const string ExternalProgramSource = @"
+using System;
+using QUADATO.Harness.API;
+using QUADATO.Harness.API.Exceptions;
+
+public static class ExternalProgram
+{
+    public static void Main(string[] args)
+    {
+        try { HpdApi.GetInstance().Init(args[0]); }
+        catch (HpdApiException e) { Console.Write(e.GetType().Name + "": "" + e.Message); }
+    }
+}";
+
         [Fact]
         public void ExternalProgramInitIsRefusedByTheLicence()
         {
-            var api = (HpdApi)Activator.CreateInstance(typeof(HpdApi), true);
+            // An external program in a folder of its own beside a copy of the API assembly, run by mono with the
+            // program's folder as built (026) and with a missing one.
+            string dir = NewDirectory();
+            File.Copy(typeof(HpdApi).Assembly.Location, Path.Combine(dir, "QUADATO.Harness.API.dll"));
+            var parameters = new CompilerParameters { GenerateExecutable = true, OutputAssembly = Path.Combine(dir, "ExternalProgram.exe") };
+            parameters.ReferencedAssemblies.AddRange(new[] { "System.dll", Path.Combine(dir, "QUADATO.Harness.API.dll") });
+            using (var provider = new CSharpCodeProvider())
+            {
+                CompilerResults results = provider.CompileAssemblyFromSource(parameters, ExternalProgramSource);
+                Assert.False(results.Errors.HasErrors, string.Join(Environment.NewLine, results.Errors.Cast<CompilerError>()));
+            }
+            string programDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "026_QUADATOHarnessStudio", "bin", "Debug");
 
-            Assert.Throws<LicensingErrorException>(() => api.Init(AppDomain.CurrentDomain.BaseDirectory));
+            Assert.Equal("LicensingErrorException: Licensing error.", Run(parameters.OutputAssembly, programDir));
+            Assert.Equal("HpdLoadError: Error while loading the API.", Run(parameters.OutputAssembly, Path.Combine(dir, "missing")));
+        }
 
-            Assert.NotEqual(HpdApi.ApiState.Initialized, api.Status);
-            Assert.Throws<HpdApiNotInitializedException>(() => api.CurrentProject);
+        private static string Run(string exe, string programDir)
+        {
+            var psi = new ProcessStartInfo("mono", "\"" + exe + "\" \"" + programDir + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            psi.EnvironmentVariables["TMPDIR"] = Path.GetDirectoryName(exe);
+            using (var p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                Assert.True(p.WaitForExit(120000));
+                return output;
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using QUADATO.Harness.API.Exceptions;
 
 namespace QUADATO.Harness.API
 {
@@ -10,6 +11,8 @@ namespace QUADATO.Harness.API
     /// </summary>
     internal class AsmLoader
     {
+        private static string _resolvePath;
+
         public AsmLoader(string installPath)
         {
             InstallPath = installPath;
@@ -26,7 +29,7 @@ namespace QUADATO.Harness.API
         {
             if (string.IsNullOrEmpty(InstallPath) || !Directory.Exists(InstallPath))
                 return false;
-            AppDomain.CurrentDomain.AssemblyResolve += ResolveFromInstallPath;
+            ResolveFrom(InstallPath);
             try
             {
                 foreach (string file in Directory.GetFiles(InstallPath, "QUADATO.Harness.*.dll"))
@@ -39,10 +42,24 @@ namespace QUADATO.Harness.API
             return true;
         }
 
-        private Assembly ResolveFromInstallPath(object sender, ResolveEventArgs args)
+        /// <summary>
+        /// Lets the runtime find the program's assemblies in the install folder (and its Bin folder) from now on. An
+        /// external application needs this before <see cref="HpdApi"/>.Init creates its worker, whose classes already
+        /// name them; nothing of the API past that point runs without them, so a missing folder fails here.
+        /// </summary>
+        internal static void ResolveFrom(string installPath)
+        {
+            if (string.IsNullOrEmpty(installPath) || !Directory.Exists(installPath))
+                throw new HpdLoadError("Error while loading the API.") { HpdPath = installPath };
+            if (_resolvePath == null)
+                AppDomain.CurrentDomain.AssemblyResolve += ResolveFromInstallPath;
+            _resolvePath = installPath;
+        }
+
+        private static Assembly ResolveFromInstallPath(object sender, ResolveEventArgs args)
         {
             string fileName = new AssemblyName(args.Name).Name + ".dll";
-            foreach (string folder in new[] { InstallPath, Path.Combine(InstallPath, "Bin") })
+            foreach (string folder in new[] { _resolvePath, Path.Combine(_resolvePath, "Bin") })
             {
                 string path = Path.Combine(folder, fileName);
                 if (File.Exists(path))
