@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Graphics.Geometrics;
@@ -47,6 +48,61 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         {
             _segments = segments ?? new List<WSegmentInfo>();
             Update();
+        }
+
+        /// <summary>
+        /// The segments as the scene stores them (a node keeps plain property values only), so a
+        /// wire read back has the segments whose visibility, stripping and coating the nailboard
+        /// update carries over: their count, then per segment whether it is placed and its values.
+        /// </summary>
+        public byte[] SegmentData
+        {
+            get
+            {
+                var ms = new MemoryStream();
+                using (var w = new BinaryWriter(ms))
+                {
+                    w.Write(_segments.Count);
+                    foreach (var s in _segments)
+                    {
+                        w.Write(s != null);
+                        if (s == null)
+                            continue;
+                        w.Write(s.VisibleFan);
+                        foreach (var v in new[] { s.Start.ToVector3(), s.End.ToVector3(), s.StartPointAngle, s.EndPointAngle })
+                        {
+                            w.Write(v.X); w.Write(v.Y); w.Write(v.Z);
+                        }
+                        foreach (var f in new[] { s.Length, s.Obesity, s.StartPointObesity, s.EndPointObesity, s.StartStrippingLength, s.EndStrippingLength, s.StartCoatingLength, s.EndCoatingLength })
+                            w.Write(f);
+                    }
+                }
+                return ms.ToArray();
+            }
+            set
+            {
+                var segments = new List<WSegmentInfo>();
+                using (var r = new BinaryReader(new MemoryStream(value)))
+                {
+                    for (int i = r.ReadInt32(); i > 0; i--)
+                    {
+                        if (!r.ReadBoolean())
+                        {
+                            segments.Add(null);
+                            continue;
+                        }
+                        bool visible = r.ReadBoolean();
+                        var v = Enumerable.Range(0, 4).Select(_ => new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle())).ToList();
+                        var f = Enumerable.Range(0, 8).Select(_ => r.ReadSingle()).ToList();
+                        segments.Add(new WSegmentInfo(visible, v[0].ToPoint3(), v[1].ToPoint3(), f[0], f[1])
+                        {
+                            StartPointAngle = v[2], EndPointAngle = v[3], StartPointObesity = f[2], EndPointObesity = f[3],
+                            StartStrippingLength = f[4], EndStrippingLength = f[5], StartCoatingLength = f[6], EndCoatingLength = f[7]
+                        });
+                    }
+                }
+                UpdateSegments(segments);
+            }
         }
 
         public void SetSegmentVisibility(int index, bool visible)
