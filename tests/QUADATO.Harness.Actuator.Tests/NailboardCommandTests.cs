@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Windows.Forms;
 using System.Linq;
 using System.Collections.Generic;
 using QUADATO.Harness.Actuator.Commands.Designer;
@@ -13,6 +15,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.EPIS;
+using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Graphics.Interfaces;
 using QUADATO.Harness.Graphics.Serializers;
 using QUADATO.Harness.Actuator.Commands.Common2D;
@@ -116,6 +119,58 @@ namespace QUADATO.Harness.Actuator.Tests
                 new CommandInvoker().ExecuteCommand(cmd);
 
                 Assert.Equal(3, nailboard.GetOrganizerOccurrences().OfType<OccNConnector>().Count());
+            }
+        }
+
+        [Fact]
+        public void UpdateWithABundleDerivesAConnectorAndWireAddedToTheHarnessAndKeepsTheLayout()
+        {
+            using (var h = new DesignedHarness())
+            {
+                // A bundle the wire is routed through, derived into the nailboard, which is then opened.
+                var points = new List<SnappedPositionData> { new SnappedPositionData(new Point3(0.05f, 0.01f, 0f)), new SnappedPositionData(new Point3(0.15f, 0.01f, 0f)) };
+                var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
+                new CommandInvoker().ExecuteCommand(placeBundle);
+                new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
+                h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
+                var nailboard = OpenNailboard(h);
+                var bundlePoints = nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().ToDictionary(p => p.Name, p => p.Center);
+
+                // Connector D and a wire from the second connector's free pin to it, put into the harness in the designer.
+                var def = new RPConnectorDefinition { PinNamePrefix = "Q" };
+                def.PinCount.ValueHolder.NumVal = 1;
+                var placeConnector = new CmdD3DPlaceRPConnectorR(h.Designer, def)
+                {
+                    PreparedInputs = new List<Input> { new SnappedPositionInput(new Point3(0.3f, 0f, 0f)) { RequestName = "Position" } }
+                };
+                new CommandInvoker().ExecuteCommand(placeConnector);
+                var d = (OccConnector)placeConnector.CreatedOccurrence;
+                var wirePart = (QUADATO.Harness.Core.LibEntities.Wire)h.Project.LibraryPool.GetEntityRPWire(new RPWireDefinition());
+                var placeWire = new CmdD3DPlaceWireDynamic(h.Designer, wirePart, h.X2.GetPins().Last(), d.GetPins().First(), h.X2.SuperPins.Single(), d.SuperPins.Single(), LinkType.None);
+                new CommandInvoker().ExecuteCommand(placeWire);
+                h.Harness.AddOccurrencesToHarness(d, (OccWire)placeWire.CreatedOccurrence);
+
+                // A failed update shows its error box; it is closed and noted, as a user would.
+                string box = null;
+                EventHandler closeBox = (s, e) =>
+                {
+                    var shown = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name == "MessageBoxForm");
+                    if (shown != null)
+                    {
+                        box = shown.Text;
+                        shown.DialogResult = DialogResult.OK;
+                    }
+                };
+                Application.Idle += closeBox;
+                new CommandInvoker().ExecuteCommand(new CmdN2DUpdateNailboard(nailboard));
+                Application.Idle -= closeBox;
+
+                Assert.Null(box);
+                var occs = nailboard.GetOrganizerOccurrences().ToList();
+                Assert.Equal(3, occs.OfType<OccNConnector>().Count());
+                Assert.Equal(2, occs.OfType<OccNWire>().Count());
+                // The update replaces the occurrences; the bundle's points keep where they were.
+                Assert.Equal(bundlePoints, occs.OfType<OccNControlPoint>().ToDictionary(p => p.Name, p => p.Center));
             }
         }
 

@@ -360,6 +360,23 @@ namespace QUADATO.Harness.ProjectCore.Organization
         }
 
         /// <summary>
+        /// Puts each connector symbol of the fan point on its centre, turned so its connecting
+        /// point faces back toward the sender, as the flat fan places its symbol.
+        /// </summary>
+        private void ArrangeFanConnectorSymbols(IFanPoint occFanPt, FlexNailboard nailboard)
+        {
+            var start = GetSenderAngle(occFanPt.Center);
+            foreach (var connSmb in GetConnectorSymbols(nailboard))
+            {
+                var cpInfo = (connSmb.GetConnector() as ILib2DViewOccurrence)?.GetConnectingPointInfo(connSmb.LibPrevId);
+                if (cpInfo == null)
+                    continue;
+                connSmb.TranslationP3 = occFanPt.Center;
+                connSmb.RotationZ = start + (float)Math.PI - cpInfo.Rotation;
+            }
+        }
+
+        /// <summary>
         /// upadte Note/Inners informations
         /// </summary>
         public void PropageteFanSettings(Point3 fanCenter)

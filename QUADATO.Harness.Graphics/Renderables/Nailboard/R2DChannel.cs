@@ -1,6 +1,8 @@
 using System.Linq;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Appearance;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
@@ -62,6 +64,24 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         public float Obesity { get; set; }
 
         public SegHatchConfig SegmentHatchConfig { get; set; }
+
+        /// <summary>
+        /// The hatch setting as the scene stores it (a node keeps plain property values only), in
+        /// the project's own serialized form, so a channel read back has the setting the nailboard
+        /// update carries over from it.
+        /// </summary>
+        public byte[] SegmentHatchData
+        {
+            get
+            {
+                if (SegmentHatchConfig == null)
+                    return null;
+                var ms = new MemoryStream();
+                Serializer.Serialize(ms, SegmentHatchConfig, SerializeFormat.Binary);
+                return ms.ToArray();
+            }
+            set => SegmentHatchConfig = (SegHatchConfig)Serializer.Deserialize(new MemoryStream(value));
+        }
 
         public Pattern FillPattern { get; set; }
 
