@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,10 +17,13 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Designer.Controls;
+using QUADATO.Harness.Designer.Controls.PropEditors;
 using QUADATO.Harness.Designer.Forms;
+using QUADATO.Harness.Designer.Forms.P8ProjectImportCtrls;
 using QUADATO.Harness.Designer.Tasks;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.MathLib;
+using QUADATO.Harness.PlatformCore.ProjectImport;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using Xunit;
@@ -194,6 +198,50 @@ namespace QUADATO.Harness.Designer.Tests
                 Assert.Null(box);
                 var task = Assert.IsType<EmptyBundleTask>(Assert.Single(designer.Tasks));
                 Assert.Equal(place.CreatedOccurrenceSorted.Occurrence.ID, task.IDForSelectSet.Single());
+            });
+
+        // The designer's dialogs that read their own resources, opened as the program opens them in an open workspace:
+        // the wire connection form of the cable commands (through the 3D view's control factory), the platform project
+        // import wizard with its data filter page (the platform import panel's) and the super pin editor's dialog (its
+        // button in the property grid); each is shown and closed.
+        [Fact]
+        public void DesignerDialogsOpen() =>
+            InItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false), (host, designer, view) =>
+            {
+                var connect = CmdD3DPlaceCableForked.GetConnectionForm(designer);
+                Assert.IsType<frmConnectWires>(connect);
+                connect.Workspace = designer;
+                connect.LoadData(new Dictionary<IOccCablesSubpart, Dictionary<OccCablesSubpartGraph.SIDE, IOccPin>>());
+                connect.ShowForm();
+                Application.DoEvents();
+                connect.DisposeForm();
+
+                var shown = new List<Form>();
+                EventHandler close = (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { shown.Add(f); f.Close(); });
+                Application.Idle += close;
+                try
+                {
+                    view._p8Panel.ShowProjectImportWizard(new ProjectImportSettings());
+                    Assert.Single(Assert.Single(shown).GetAllChildControls().OfType<P8ImportProjectFilter>());
+
+                    var superPin = new OccSuperPin(designer);
+                    designer.AddOccurrence(superPin);
+                    // The user has the grid's General category (where the editor's button stands) open.
+                    var opened = QUADATO.Harness.Core.Settings.Settings.Common.PropGridCatStates;
+                    opened.TryGetValue("pgcGeneral", out var wasOpen);
+                    opened["pgcGeneral"] = true;
+                    using (var grid = new AppCore.PropGrid.PropGrid { Width = 380 })
+                    {
+                        host.Controls.Add(grid);
+                        grid.Init(view.CommandInvoker, view.GraphicsControl);
+                        grid.SelectedObjects = new object[] { superPin };
+                        Application.DoEvents();
+                        grid.GetAllChildControls().OfType<ctrlSuperPinEditor>().Single().GetAllChildControls().OfType<ButtonX>().Single().PerformClick();
+                    }
+                    opened["pgcGeneral"] = wasOpen;
+                    Assert.IsType<frmEditSuperPin>(shown.ElementAtOrDefault(1));
+                }
+                finally { Application.Idle -= close; }
             });
     }
 }
