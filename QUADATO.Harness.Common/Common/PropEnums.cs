@@ -103,14 +103,14 @@ namespace QUADATO.Harness.Common
         /// <summary>Callers also spell it: BoM_Project, SimpleBom, Report.</summary>
         BOM = 9,
         ESB_CSV = 10,
-        /// <summary>Callers also spell it: XML.</summary>
-        Xml = 11,
+        /// <summary>Callers also spell it: XML. The four report formats carry the numbers of 018's ApiExportReportType, which Report.Export casts to this type.</summary>
+        Xml = 2000,
         /// <summary>Callers also spell it: CSV.</summary>
-        Csv = 12,
+        Csv = 2010,
         /// <summary>Callers also spell it: TXT.</summary>
-        Txt = 13,
+        Txt = 2020,
         /// <summary>Callers also spell it: XLSX.</summary>
-        Xlsx = 14,
+        Xlsx = 2030,
         /// <summary>Callers also spell it: Html_Project.</summary>
         Html = 15,
         /// <summary>Callers also spell it: HtmlBoM_Project.</summary>

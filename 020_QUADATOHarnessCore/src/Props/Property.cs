@@ -642,10 +642,8 @@ namespace QUADATO.Harness.Core.Props
         /// </summary>
         private string GetDisplayValue(bool displayUnits)
         {
-            // With no definition, no value, or unit class NONE, the result is empty text rather
-            // than an exception.
+            // With no definition or no value, the result is empty text rather than an exception.
             if (_propdef == null ||
-                _propdef.Unit_Class == UNIT_CLASS.NONE ||
                 _value == null)
             {
                 return string.Empty;
@@ -658,6 +656,7 @@ namespace QUADATO.Harness.Core.Props
                 return _value.StrVal;
             }
             else if (_propdef.Unit_Class == UNIT_CLASS.STRING || _propdef.Unit_Class == UNIT_CLASS.CUSTOM ||
+                _propdef.Unit_Class == UNIT_CLASS.NONE ||
                 _propdef == FLEX_PROPERTY.VERSION ||
                 _propdef.Unit_Class == UNIT_CLASS.ENUM)
             {

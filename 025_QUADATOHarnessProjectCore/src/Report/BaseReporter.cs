@@ -2518,9 +2518,8 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                     re.Properties.Add("LeadTime", new Property(UNIT_CLASS.TIME, occ.LeadTime.Clone()));
                     re.Properties.Add("ManufacturingColor", new Property(UNIT_CLASS.STRING, occ.ManufacturingColor.Clone()));
-                    // Uses the ANGLE unit class as the type-specific methods do; the report reads
-                    // whatever class is set here.
-                    re.Properties.Add("MinimumOrderQuantity", new Property(UNIT_CLASS.ANGLE, occ.MinimumOrderQuantity.Clone()));
+                    // A count, as the part's property (Min_order_quantity) and the BOM's column.
+                    re.Properties.Add("MinimumOrderQuantity", new Property(UNIT_CLASS.COUNT, occ.MinimumOrderQuantity.Clone()));
                     re.Properties.Add("Temperature", new Property(UNIT_CLASS.TEMPERATURE, occ.Temperature.Clone()));
                 }
                 else
@@ -2554,7 +2553,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                         re.Properties.Add("LeadTime", new Property(UNIT_CLASS.TIME, grOcc.LeadTime.Clone()));
                         re.Properties.Add("ManufacturingColor", new Property(UNIT_CLASS.STRING, grOcc.ManufacturingColor.Clone()));
-                        re.Properties.Add("MinimumOrderQuantity", new Property(UNIT_CLASS.ANGLE, grOcc.MinimumOrderQuantity.Clone()));
+                        re.Properties.Add("MinimumOrderQuantity", new Property(UNIT_CLASS.COUNT, grOcc.MinimumOrderQuantity.Clone()));
                         re.Properties.Add("Temperature", new Property(UNIT_CLASS.TEMPERATURE, grOcc.Temperature.Clone()));
                     }
                 }
