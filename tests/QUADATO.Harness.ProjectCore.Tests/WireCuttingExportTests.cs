@@ -98,5 +98,41 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Directory.Delete(dir, true);
             }
         }
+        /// <summary>
+        /// The template's length limits are in its length unit (here mm): the 202 mm wire passes a 10 mm minimum
+        /// as it is, and one of 300 mm lengthens it to 300 mm, naming the wire in the message.
+        /// </summary>
+        [Theory]
+        [InlineData(10, "202", false)]
+        [InlineData(300, "300", true)]
+        public void TemplateLengthLimitsAreReadInTheTemplatesUnit(int minLength, string cutLength, bool tooShort)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "h025wcm_" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (var h = new DesignedHarness())
+                {
+                    var template = Path.Combine(dir, "CadCabel.xml");
+                    File.WriteAllText(template, CadCabelConfig.Replace("<MinWireLength>0<", "<MinWireLength>" + minLength + "<"));
+                    var config = WCRConfig.LoadFromXML(template);
+                    config.WCRDataSources = new List<ReportSource> { new ReportSource(h.Designer.ID, h.Designer.Name, DerivationSourceDataType.Designer) };
+                    config.FileOptions.FillData(template, dir, config.FileOptions.GetMappedFileName(config.ProjectProperties));
+                    var infos = new List<string>();
+                    var processor = new WCRProcessor(config);
+                    processor.WireInfo += (s, e) => infos.Add(e.Object.Message);
+
+                    processor.Export();
+
+                    var wire = File.ReadAllLines(Path.Combine(dir, "cut.csv"))[1].Split(';').Select(c => c.Trim('"')).ToArray();
+                    Assert.Equal(cutLength, wire[17]);
+                    Assert.Equal(tooShort, infos.Contains("wire too short " + h.Wire.Name + ", enlengted"));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }

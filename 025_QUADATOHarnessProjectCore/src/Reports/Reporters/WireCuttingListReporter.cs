@@ -7,6 +7,7 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Tasks;
 using QUADATO.Harness.Core.Utils;
@@ -108,18 +109,21 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
                 // An entry without a "Length" property is never added to the result.
                 if (rep.Properties.TryGetValue("Length", out Property length))
                 {
+                    // The template's limits are in its length unit, the wire's length in metres.
+                    var lengthClass = UNIT_CLASS.LENGTH.ToUnitClass();
+                    double LengthInUnit() => lengthClass.ValueToUnit(length.ValueHolder.NumVal, (int)units.LengthUnit, false);
                     //Imprintable or not.
                     //Not imprintable wire is "too short" than default value
-                    if (limits.MinimalLength != null && length.ValueHolder.NumVal < limits.MinimalLength)
+                    if (limits.MinimalLength != null && LengthInUnit() < limits.MinimalLength)
                     {
                         // The short wire is lengthened to the minimum before the other checks, so
                         // the maximum and imprint tests see the raised value. Example: length 20
                         // with minimum 50 becomes 50.
-                        length.ValueHolder.NumVal = (double)limits.MinimalLength;//insert from min to length
+                        length.ValueHolder.NumVal = lengthClass.ValueFromUnit((double)limits.MinimalLength, units.LengthUnit);//insert from min to length
                         ReportInfo(_lrs_TooShort.FormatMe(GetOccName(rep)));
                     }
                     //"Too long" wire than maximal
-                    if (length.ValueHolder.NumVal > limits.MaximalLength)
+                    if (LengthInUnit() > limits.MaximalLength)
                     {
                         ReportInfo(_lrs_TooLong.FormatMe(GetOccName(rep)));
                         // A too long wire is warned about and dropped from the result.
