@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using QUADATO.Harness.Actuator.Commands.Designer.Import;
@@ -71,6 +72,70 @@ namespace QUADATO.Harness.Actuator.Tests
             finally
             {
                 File.Delete(step);
+                File.Delete(batch);
+            }
+        }
+        /// <summary>
+        /// A recorded import of a good STEP file and one the kernel cannot read: the good file stays imported, the
+        /// failed one is named to the user, and the import's result is not Ok.
+        /// </summary>
+        [Fact]
+        public void FailedFileOfAnImportIsNamedAndTheGoodOneStays()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            foreach (Type t in typeof(CmdD3DImportMultiGraphicsR).Assembly.GetTypes())
+                SimpleIoCContainer.TryRegisterType(t);
+            string step = Path.Combine(Path.GetTempPath(), "QHActImp_" + Guid.NewGuid().ToString("N") + ".stp");
+            string bad = Path.Combine(Path.GetTempPath(), "QHActBad_" + Guid.NewGuid().ToString("N") + ".stp");
+            string batch = Path.ChangeExtension(step, ".xml");
+            try
+            {
+                using (var h = new DesignedHarness())
+                {
+                    File.WriteAllText(step, Step);
+                    File.WriteAllText(bad, "no STEP data");
+                    File.WriteAllText(batch, string.Format(Batch, step + "\" /><filepath fullpath=\"" + bad));
+                    var scene = h.Designer.CurrentView.Scene;
+                    var before = scene.Children.ToList();
+                    CmdD3DImportMultiGraphicsR replayed = null;
+                    var invoker = new CommandInvoker(c =>
+                    {
+                        (c as IRecordableOccCommand)?.SetOrganizer(h.Designer);
+                        replayed = (CmdD3DImportMultiGraphicsR)c;
+                        replayed.CheckLicense = false;
+                        replayed.ShowProgressBar = false;
+                    });
+                    // The messages the user gets (the text as the program's language file holds it), each answered
+                    // from its own loop.
+                    QUADATO.Harness.Common.LrsSystem.LRS.Instance.AddText("Commands", "ioImportFailed", "Import failed: {0}");
+                    var told = new List<string>();
+                    var answered = new HashSet<System.Windows.Forms.Form>();
+                    var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var box = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !answered.Contains(f));
+                        if (box == null) return;
+                        answered.Add(box);
+                        told.Add((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+                        box.DialogResult = System.Windows.Forms.DialogResult.No;
+                    };
+                    timer.Start();
+
+                    invoker.ReplayBatch(batch);
+                    timer.Dispose();
+
+                    // The importer's own message for the file, then the command's list of the files that failed.
+                    Assert.Equal(2, told.Count(t => t.Contains(bad)));
+                    Assert.DoesNotContain(told, t => t.Contains(step));
+                    Assert.Equal(QUADATO.Harness.Core.Exchange.ExchangeResult.Warning, replayed.OperationResult);
+                    var imported = Assert.Single(scene.Children.Except(before));
+                    Assert.Equal(Path.GetFileName(step), imported.Node.Name);
+                }
+            }
+            finally
+            {
+                File.Delete(step);
+                File.Delete(bad);
                 File.Delete(batch);
             }
         }

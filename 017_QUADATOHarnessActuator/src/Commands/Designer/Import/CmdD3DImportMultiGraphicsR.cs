@@ -2,8 +2,8 @@
 // callers (CmdD3DImportMultiGraphicsRDynamic, CmdD3DProPanelImport, 019 BaseStudioControl, 021 ctrl3Dwnd,
 // 021 P8ImportPanel, 018 Designer.Import3DPart): the designer's import of several graphics files. Each
 // file is imported by the existing one-file command Cmd3DImportGraphics2 (onlyGraphics) or made a part by
-// CmdD3DImport3DModelDynamic, run as a sub command of this multi command; the licence check of the exchange
-// base stays in force unless a caller turns it off.
+// CmdD3DImport3DModelDynamic, run as a sub command of this multi command (one after another: a failed file
+// undoes nothing); the licence check of the exchange base stays in force unless a caller turns it off.
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
@@ -15,6 +15,7 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Events;
 using QUADATO.Harness.Core.Commands.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable;
+using QUADATO.Harness.Core.Commands.Recordable.Interfaces;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Exchange;
 using QUADATO.Harness.Core.Settings;
@@ -103,7 +104,17 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
                         ShowProgressBar = ShowProgressBar,
                     }, f);
             }
-            RunCommandBatch(_fileOfCmd.Keys.Select(c => Tuple.Create<Command, IEnumerable<Input>>(c, null)).ToList());
+            // A file that fails ends its command cancelled, and a command batch (RunCommandBatch) then undoes the files
+            // imported before it and reports none: the commands run one after another, each counted as it ends.
+            var sequence = new CommandSequenceExecutor<Command>(c => (c as IRecordableCommand)?.SetInputProvider(InputProvider), c =>
+            {
+                if (!c.IsCanceled)
+                    _finishedCmds.Add(c);
+                OnSubCommandFinished(this, new SubCommandFinishEventArgs(c, null, null));
+            });
+            sequence.AddCommands(_fileOfCmd.Keys);
+            sequence.Finished += OnBatchFinished;
+            sequence.StartExecution();
         }
 
         protected override void OnSubCommandFinished(object sender, SubCommandFinishEventArgs eventArgs)
