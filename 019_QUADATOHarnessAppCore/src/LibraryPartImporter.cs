@@ -213,8 +213,9 @@ namespace QUADATO.Harness.AppCore
 
         private bool PartCompatibleVersionCheck(GenericPart part)
         {
-            return part.PropsVersion <= 9003 &&
-                     part.DataVersion <= 9006;
+            // Parts up to the versions the program writes (020 GenericPartUpgradeExtension: 9004, 9007).
+            return part.PropsVersion <= 9004 &&
+                     part.DataVersion <= 9007;
         }
 
         private List<ImportItem> IterateParts(ObjectsToImport objectsToImport)

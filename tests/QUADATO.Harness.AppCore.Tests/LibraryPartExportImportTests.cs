@@ -16,7 +16,7 @@ namespace QUADATO.Harness.AppCore.Tests
     /// <summary>
     /// A library part (with its stored chunk) exported from the current library into a package by
     /// LibraryPartExporter and imported from that package into another library by
-    /// LibraryPartImporter, the library screens' export/import.
+    /// LibraryPartImporter, the library screens' export/import; a part of the versions the program writes is accepted.
     /// </summary>
     public class LibraryPartExportImportTests : IDisposable
     {
@@ -45,6 +45,8 @@ namespace QUADATO.Harness.AppCore.Tests
         {
             var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME) { Description = name };
             cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = Path.Combine(_dir, name + ".hxlib");
+            // ChangeLibraryProvider keeps the open provider for a connection of the same plug-in path: it is closed first.
+            LibrarySystem.ClearLibraryProvider_NoEvents();
             LibrarySystem.ChangeLibraryProvider(cn);
             return LibrarySystem.ProviderWrite;
         }
@@ -55,7 +57,9 @@ namespace QUADATO.Harness.AppCore.Tests
             var category = new Category("Connectors", CategoryType.Connector);
             var part = new GenericPart(Guid.NewGuid().ToString("N"), new PartVersion(1, 0, 0).ToInt())
             {
-                Name = "X-100", Variant = "", Category = category, Tags = new StringList()
+                Name = "X-100", Variant = "", Category = category, Tags = new StringList(),
+                // The versions the program stamps on the parts it writes (LibEntity.ExportGenericPart).
+                PropsVersion = new Wire().ExportGenericPart().PropsVersion, DataVersion = new Wire().ExportGenericPart().DataVersion
             };
             byte[] geometry = Enumerable.Range(0, 300).Select(i => (byte)i).ToArray();
             string package = Path.Combine(_dir, "export.hxpkg");
