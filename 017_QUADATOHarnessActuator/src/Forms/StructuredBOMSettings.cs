@@ -9,7 +9,8 @@ namespace QUADATO.Harness.Actuator.Forms
 {
     /// <summary>
     /// Settings of a structured BOM export (written for the build: CmdExportStructuredBomR and StudioApp open it before the export, and no file of
-    /// the first commit holds it): the config's criterion, sums, group output and names in a property grid. The config
+    /// the first commit holds it): the config's criterion, sums, group output and names in a property grid (every group to the output when the config
+    /// sends all groups). The config
     /// is edited in place; Cancel puts back what it held before (StructuredBOMConfig.Restore). Config is the result.
     /// The first commit holds the config twice (020 Core.EPIS.StructuredBOM for StudioApp, 025
     /// Report.StructuredBOM.Epis for CmdExportStructuredBomR); the form takes either, and Config hands back the
@@ -23,6 +24,10 @@ namespace QUADATO.Harness.Actuator.Forms
         {
             Config = config;
             _backup = config.Clone();
+            // "Send all groups" of the EPIS configuration puts every group to the output.
+            if (Config.SendAllGroups)
+                foreach (var group in Config.GroupList)
+                    group.Output = true;
             Text = Singleton<LRS>.Instance["Studio", "StructuredBOMSettings", "Structured BOM"] + (project != null ? " - " + project.Name : string.Empty);
             StartPosition = FormStartPosition.CenterParent;
             ShowInTaskbar = false;
