@@ -329,11 +329,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// </summary>
         public void ShrinkByAnchor(Point3 center, Vector2 direction, float distanceFromAnchor)
         {
-            if (GetRenderable() is BaseTransform2DVHSyncRenderable rndr)
-            {
-                Vector2 dir = direction.ToNormalized();
-                rndr.Translation = new Vector3(center.X + dir.X * distanceFromAnchor, center.Y + dir.Y * distanceFromAnchor, center.Z);
-            }
+            Vector2 dir = direction.ToNormalized();
+            Center = new Point3(center.X + dir.X * distanceFromAnchor, center.Y + dir.Y * distanceFromAnchor, center.Z);
         }
 
         /// <summary>
@@ -381,10 +378,26 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         /// <summary>
         /// Shrinking a channel: the point keeps its direction from the anchor and moves with it.
+        /// The point's position is its <see cref="OccNBasePoint.Center"/>, kept as distance and
+        /// angle from the anchor.
         /// </summary>
         public override void ResetBeforeShrinking(Point3 centerAnchor)
         {
-            ResetBeforeMovingTranslate(centerAnchor);
+            _imoveAngle = Math2D.GetAngleFromXAxis(centerAnchor, Center);
+            _imoveDistance = (Center - centerAnchor).ToVector3().Length;
+        }
+
+        /// <summary>
+        /// Rotating segments: the point keeps its distance from the anchor and turns about it.
+        /// </summary>
+        public override void ResetBeforeRotating(Point3 centerAnchor)
+        {
+            ResetBeforeShrinking(centerAnchor);
+        }
+
+        public override void RotateByAnchor(Point3 centerAnchor, float angle)
+        {
+            Center = Math2D.GetRelativePoint(centerAnchor, _imoveDistance, _imoveAngle + angle);
         }
 
         /// <summary>
@@ -393,13 +406,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// </summary>
         public void ResetBeforeShrinking(Point3 centerAnchor, float shrinkRatio)
         {
-            ResetBeforeMovingTranslate(centerAnchor);
+            ResetBeforeShrinking(centerAnchor);
             _imoveDistance *= shrinkRatio;
         }
 
         public override void ShrinkByAnchor(Point3 centerAnchor)
         {
-            MoveByAnchorTranslate(centerAnchor, 0f);
+            RotateByAnchor(centerAnchor, 0f);
         }
 
         /// <summary>
@@ -752,16 +765,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         /// <summary>
         /// Collects the paths and the parts (points) of the bunch skeleton, walking the paths from
-        /// here and stopping at <paramref name="stopId"/>. Returns false when this point was
-        /// already collected.
+        /// here and stopping before <paramref name="stopId"/> (the anchor stays, with its fan).
+        /// Returns false for the stop point and when this point was already collected.
         /// </summary>
         public virtual bool FindAllBunchSkeletOccs(Dictionary<string, OccNControlPath> occPaths, Dictionary<string, OccBaseNailWorkBunch> occParts, string senderId = null, string stopId = null)
         {
-            if (occParts.ContainsKey(_ID))
+            if (_ID == stopId || occParts.ContainsKey(_ID))
                 return false;
             occParts.Add(_ID, this);
-            if (_ID == stopId)
-                return true;
             foreach (OccNControlPath path in GetControlPaths())
             {
                 if (!occPaths.ContainsKey(path.ID))
