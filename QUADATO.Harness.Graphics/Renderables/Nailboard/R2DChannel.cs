@@ -142,7 +142,8 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         /// </summary>
         public void GetStreightLimitPoints(int index, ref CurvePts limitsStart, ref CurvePts limitsEnd)
         {
-            if (index < 0 || index >= _normal.Count)
+            // A null entry is a segment laid under a shrink (or not placed): it has no straight part.
+            if (index < 0 || index >= _normal.Count || _normal[index] == null)
                 return;
             var seg = _normal[index];
             Vector3 dir = seg.End - seg.Start;
@@ -152,12 +153,14 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             if (len <= 0f)
                 return;
             dir = dir * (1f / len);
-            float ts = index > 0 ? TangentLength(_normal[index - 1], seg, seg.StartBendRadius) : 0f;
-            float te = index + 1 < _normal.Count ? TangentLength(seg, _normal[index + 1], seg.EndBendRadius) : 0f;
+            var prev = index > 0 ? _normal[index - 1] : null;
+            var next = index + 1 < _normal.Count ? _normal[index + 1] : null;
+            float ts = prev != null ? TangentLength(prev, seg, seg.StartBendRadius) : 0f;
+            float te = next != null ? TangentLength(seg, next, seg.EndBendRadius) : 0f;
             limitsStart.LimitPoint = seg.Start + dir * Math.Min(ts, len / 2f);
             limitsEnd.LimitPoint = seg.End - dir * Math.Min(te, len / 2f);
-            limitsStart.ArcLength = index > 0 ? HalfArcLength(_normal[index - 1], seg, seg.StartBendRadius) : 0f;
-            limitsEnd.ArcLength = index + 1 < _normal.Count ? HalfArcLength(seg, _normal[index + 1], seg.EndBendRadius) : 0f;
+            limitsStart.ArcLength = prev != null ? HalfArcLength(prev, seg, seg.StartBendRadius) : 0f;
+            limitsEnd.ArcLength = next != null ? HalfArcLength(seg, next, seg.EndBendRadius) : 0f;
         }
 
         /// <summary>Half the length of the bend arc between two segments (the part on one segment's side).</summary>
@@ -202,7 +205,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
 
         protected override IEnumerable<Point3> GetKeyPointsForBounds()
         {
-            foreach (var s in _normal)
+            foreach (var s in _normal.Where(s => s != null))
             {
                 yield return s.Start;
                 yield return s.End;
