@@ -202,6 +202,59 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
+        public void SegmentRotateAndShrinkMoveTheFarPointAndConnectorAndAreUndone()
+        {
+            using (var h = new DesignedHarness())
+            {
+                // A bundle the wire is routed through, derived into the nailboard.
+                var points = new List<SnappedPositionData> { new SnappedPositionData(new Point3(0.05f, 0.01f, 0f)), new SnappedPositionData(new Point3(0.15f, 0.01f, 0f)) };
+                var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
+                new CommandInvoker().ExecuteCommand(placeBundle);
+                new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
+                h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
+                var nailboard = OpenNailboard(h);
+                // As the document's control hands the drawing its command invoker when it creates its controls.
+                nailboard.CommandInvoker = new CommandInvoker();
+                var anchor = nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().Single(p => p.Center == new Point3(0f, 0f, 0f));
+                var grip = nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().Single(p => p != anchor);
+                // Each connector stands on the nailboard as its fan-in pin, beyond its bundle end.
+                var pins = nailboard.GetOrganizerOccurrences().OfType<OccNFanInPin>().OrderBy(p => p.Center.X).ToList();
+                var near = pins[0].Center;
+                float gripX = grip.Center.X, farX = pins[1].Center.X;
+                Action<float, float, float> at = (angle, gripDistance, farDistance) =>
+                {
+                    var c = (float)Math.Cos(angle);
+                    var s = (float)Math.Sin(angle);
+                    Assert.True(grip.Center.DistanceTo(new Point3(gripDistance * c, gripDistance * s, 0f)) < 1e-5f, grip.Center.ToString());
+                    Assert.True(pins[1].Center.DistanceTo(new Point3(farDistance * c, farDistance * s, 0f)) < 1e-5f, pins[1].Center.ToString());
+                    Assert.Equal(near, pins[0].Center);
+                    Assert.Equal(new Point3(0f, 0f, 0f), anchor.Center);
+                };
+
+                var rotate = new CmdN2DRotateHSegmentsDynamic(nailboard, anchor, grip, (float)Math.PI / 2);
+                nailboard.CommandInvoker.ExecuteCommand(rotate);
+
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, rotate.Status);
+                at((float)Math.PI / 2, gripX, farX);
+                nailboard.CommandInvoker.Undo();
+                at(0f, gripX, farX);
+                nailboard.CommandInvoker.Redo();
+                at((float)Math.PI / 2, gripX, farX);
+
+                // The segment shrunk to 5 cm: the grip and what lies beyond it come nearer by the difference.
+                var shrink = new CmdN2DShrinkHSegmentsDynamic(nailboard, anchor, grip, 0.05f);
+                nailboard.CommandInvoker.ExecuteCommand(shrink);
+
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, shrink.Status);
+                at((float)Math.PI / 2, 0.05f, farX - gripX + 0.05f);
+                nailboard.CommandInvoker.Undo();
+                at((float)Math.PI / 2, gripX, farX);
+                nailboard.CommandInvoker.Redo();
+                at((float)Math.PI / 2, 0.05f, farX - gripX + 0.05f);
+            }
+        }
+
+        [Fact]
         public void ControlPathTablePlacedAtABundlePointListsTheBundle()
         {
             using (var h = new DesignedHarness())
