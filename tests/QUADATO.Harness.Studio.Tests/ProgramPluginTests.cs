@@ -61,7 +61,10 @@ public class MarkingPlugin : IHpDPluginInfo
                 var executer = SimpleIoCContainer.GetInstance<IPluginExecuter>();
                 if (executer == null)
                     return "no plug-in runner";
-                IHpDPluginInfo plugin = SimpleIoCContainer.GetInstance<IPluginLoader>().GetInitializedPlugins(HpDModule.Studio)[Path.GetFullPath(pluginPath)].Single();
+                var plugins = SimpleIoCContainer.GetInstance<IPluginLoader>().GetInitializedPlugins(HpDModule.Studio);
+                if (!plugins.ContainsKey(Path.GetFullPath(pluginPath)))
+                    return "not loaded: " + File.ReadAllText(Path.Combine(Path.GetTempPath(), "HStudio.log"));
+                IHpDPluginInfo plugin = plugins[Path.GetFullPath(pluginPath)].Single();
                 try
                 {
                     executer.ExecutePlugin(plugin);
@@ -80,7 +83,9 @@ public class MarkingPlugin : IHpDPluginInfo
             string root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(ProgramStart).Assembly.Location), "..", "..", "..", ".."));
             string programDir = Path.Combine(root, "026_QUADATOHarnessStudio", "bin", "Debug");
             string pluginDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "h026plugin_" + Guid.NewGuid().ToString("N"))).FullName;
-            var parameters = new CompilerParameters { OutputAssembly = Path.Combine(pluginDir, "MarkingPlugin.dll") };
+            // Named apart from the API tests' plug-in (MarkingPlugin): the settings that a run saves under the temp folder
+            // may list that one, and the runtime hands an assembly of the same name back for either file.
+            var parameters = new CompilerParameters { OutputAssembly = Path.Combine(pluginDir, "ProgramMarkingPlugin.dll") };
             parameters.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Drawing.dll", typeof(IHpDPluginInfo).Assembly.Location,
                 Path.Combine(root, "018_QUADATOHarnessAPI", "bin", "Debug", "QUADATO.Harness.API.dll") });
             using (var provider = new CSharpCodeProvider())
