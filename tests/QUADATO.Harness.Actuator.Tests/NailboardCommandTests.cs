@@ -255,6 +255,39 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
+        public void ShrinkFromAnAnchorAwayFromTheOriginKeepsThePointBetweenAtItsShare()
+        {
+            using (var h = new DesignedHarness())
+            {
+                // A bundle of four points, derived into the nailboard along X from the first.
+                var points = new List<SnappedPositionData> { new SnappedPositionData(new Point3(0.05f, 0.01f, 0f)), new SnappedPositionData(new Point3(0.08f, 0.01f, 0f)), new SnappedPositionData(new Point3(0.11f, 0.01f, 0f)), new SnappedPositionData(new Point3(0.15f, 0.01f, 0f)) };
+                var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
+                new CommandInvoker().ExecuteCommand(placeBundle);
+                h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
+                var nailboard = OpenNailboard(h);
+                nailboard.CommandInvoker = new CommandInvoker();
+                var bundle = nailboard.GetOrganizerOccurrences().OfType<OccNChannel>().Single();
+                var cps = bundle.MyPoints.Select(id => nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().Single(p => p.ID == id)).ToList();
+                Point3 anchor = cps[1].Center, between = cps[2].Center, grip = cps[3].Center;
+                float share = anchor.DistanceTo(between) / anchor.DistanceTo(grip);
+                Action<float> at = length =>
+                {
+                    Assert.True(cps[2].Center.DistanceTo(new Point3(anchor.X + length * share, 0f, 0f)) < 1e-5f, cps[2].Center.ToString());
+                    Assert.True(cps[3].Center.DistanceTo(new Point3(anchor.X + length, 0f, 0f)) < 1e-5f, cps[3].Center.ToString());
+                };
+
+                // The anchor is the second point: the point between keeps its share of the shrunk segment.
+                nailboard.CommandInvoker.ExecuteCommand(new CmdN2DShrinkHSegmentsDynamic(nailboard, cps[1], cps[3], 0.05f));
+
+                at(0.05f);
+                nailboard.CommandInvoker.Undo();
+                at(grip.X - anchor.X);
+                nailboard.CommandInvoker.Redo();
+                at(0.05f);
+            }
+        }
+
+        [Fact]
         public void ControlPathTablePlacedAtABundlePointListsTheBundle()
         {
             using (var h = new DesignedHarness())

@@ -20,7 +20,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
             Size = size;
         }
 
-        public Point3 Center
+        public virtual Point3 Center
         {
             get => _center;
             set { _center = value; Update(); }
