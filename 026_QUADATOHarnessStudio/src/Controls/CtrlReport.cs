@@ -21,18 +21,16 @@ namespace QUADATO.Harness.Studio.Controls
     public class CtrlReport : BaseControl, ICtrlReport
     {
         private FlexReport _report;
-        private readonly FlexFlexGrid _grid = new FlexFlexGrid { Dock = DockStyle.Fill, AllowEditing = false };
+        private readonly FlexFlexGrid _grid = new FlexFlexGrid { Dock = DockStyle.Fill, AllowEditing = false, Cols = { Fixed = 0 } };
 
         private CtrlReport()
         {
-            _grid.Cols.Fixed = 0;
             Controls.Add(_grid);
         }
 
         public CtrlReport(BaseUIProvider uiprov, FlexReport report, bool readOnly) : base(uiprov)
         {
             _report = report;
-            _grid.Cols.Fixed = 0;
             var btnUpdate = new Button { Dock = DockStyle.Top, Text = Singleton<LRS>.Instance["Report", "UpdateReport", "Update report"], Enabled = !readOnly };
             btnUpdate.Click += (s, e) =>
             {
