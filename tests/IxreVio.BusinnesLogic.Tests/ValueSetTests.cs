@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using IxreVio.BusinnesLogic.Commons;
+using IxreVio.BusinnesLogic.Commons.MacroImport;
 using IxreVio.BusinnesLogic.PlaceholderRecordCache;
 using IxreVio.Excel;
 using IxreVio.Excel.Enumerations;
@@ -38,18 +39,9 @@ namespace IxreVio.BusinnesLogic.Tests
                 var display = DisplayMacroDataFactory.Build(path, DisplayMacrodDataProviderFactory.Build(link.Service, path));
                 display.SelectFirstRtAndFirstVaraint();
                 var settings = new Typicals.Settings { MacroDirectory = link.Folder };
-                // A typical workbook as its template carries it: the typical property and the
-                // very hidden rules and parameters sheets.
-                var workbook = Typicals.MotorWorkbook();
-                var sheet = workbook.ActiveSheet;
+                var workbook = MarkedMotorWorkbook();
+                var sheet = workbook.Sheet("Motors");
                 sheet.Cells[1, 14].Value = "_x_Up";
-                workbook.CustomDocumentProperties.Add("IXREVIO_TYPICAL", false, OfficeDocumentProperties.String, "1");
-                foreach (var name in new[] { "wksHidden_RALROVO_Rules_Calc", "wksHidden_RALROVO_Typ_Params" })
-                {
-                    var hidden = workbook.Worksheets.Add();
-                    hidden.Name = name;
-                    hidden.Visible = SheetVisibility.SheetVeryHidden;
-                }
                 var decider = new UserDecider();
 
                 new InsertMacroService().InsertMacro(sheet.Cells[4, 1], sheet, display, settings, decider);
@@ -78,6 +70,52 @@ namespace IxreVio.BusinnesLogic.Tests
                 Assert.Equal("Up", stored.Name);
                 Assert.Equal(new[] { "10", "5" }, new[] { stored.GetParamterValue(0), stored.GetParamterValue(1) });
             }
+        }
+
+        [Fact]
+        public void TheMacroCheckRewritesAValueSetRowAndGoesOnToTheNextRow()
+        {
+            using (var link = new PlatformLink())
+            {
+                var path = MacroTests.WriteMacro(link.Folder, "Pump.ema", "Small", "Large");
+                var display = DisplayMacroDataFactory.Build(path, DisplayMacrodDataProviderFactory.Build(link.Service, path));
+                display.SelectFirstRtAndFirstVaraint();
+                var settings = new Typicals.Settings { MacroDirectory = link.Folder };
+                var workbook = MarkedMotorWorkbook();
+                var sheet = workbook.Sheet("Motors");
+                var service = new InsertMacroService();
+                service.InsertMacroFileInformation(sheet.Cells[4, 1], path);
+                service.InsertMacro(sheet.Cells[4, 1], sheet, display, settings, new UserDecider());
+                sheet.Cells[5, 1].Value = "Missing";
+                var typicalWorksheet = new TypicalWorksheet(sheet, settings);
+                var analyzer = new TypicalMacrosAnalyzer(typicalWorksheet, TypicalBlockFactory.BuildTypicalBlock(typicalWorksheet), link.Service, new MacroDataExcelIntegrityChecker());
+
+                while (!analyzer.Finished)
+                {
+                    analyzer.PerformStep();
+                }
+
+                var list = sheet.Cells[4, 14].Validation.Formula1.Substring(1);
+                Assert.Equal(new object[] { "Small", "Large" }, workbook.GetNamedRange(list).Cells.Select(c => c.Value));
+                Assert.Equal(ExcelColorIndex.Red, sheet.Cells[5, 1].Interior.ColorIndex);
+            }
+        }
+
+        /// <summary>
+        /// A typical workbook as its template carries it: the typical property and the very hidden
+        /// rules and parameters sheets.
+        /// </summary>
+        private static ExcelWorkbook MarkedMotorWorkbook()
+        {
+            var workbook = Typicals.MotorWorkbook();
+            workbook.CustomDocumentProperties.Add("IXREVIO_TYPICAL", false, OfficeDocumentProperties.String, "1");
+            foreach (var name in new[] { "wksHidden_RALROVO_Rules_Calc", "wksHidden_RALROVO_Typ_Params" })
+            {
+                var hidden = workbook.Worksheets.Add();
+                hidden.Name = name;
+                hidden.Visible = SheetVisibility.SheetVeryHidden;
+            }
+            return workbook;
         }
 
         [Fact]

@@ -67,7 +67,7 @@ namespace IxreVio.BusinnesLogic.PlaceholderRecordCache
         /// </summary>
         public void UpdateRecord(string recordName, IList<string> valueSets)
         {
-            _typicalWbk.ClearNamedRange(recordName);
+            _typicalWbk.ClearNamedRange(FindRecord(recordName));
             _wks.UpdateRecord(recordName, valueSets);
         }
     }
