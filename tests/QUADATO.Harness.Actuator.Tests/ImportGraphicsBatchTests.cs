@@ -105,9 +105,8 @@ namespace QUADATO.Harness.Actuator.Tests
                         replayed.CheckLicense = false;
                         replayed.ShowProgressBar = false;
                     });
-                    // The messages the user gets (the text as the program's language file holds it), each answered
-                    // from its own loop.
-                    QUADATO.Harness.Common.LrsSystem.LRS.Instance.AddText("Commands", "ioImportFailed", "Import failed: {0}");
+                    // The messages the user gets (their texts from the program's Lrs/en files, read beside the tests as
+                    // beside the program), each answered from its own loop.
                     var told = new List<string>();
                     var answered = new HashSet<System.Windows.Forms.Form>();
                     var timer = new System.Windows.Forms.Timer { Interval = 50 };
