@@ -255,6 +255,40 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
+        public void ShrinkWithTheWireRoutedThroughAThreePointBundleMovesThePointsBeyondAndIsUndone()
+        {
+            using (var h = new DesignedHarness())
+            {
+                // A bundle of three points, the wire routed through it, derived into the nailboard.
+                var points = new[] { 0.02f, 0.1f, 0.15f }.Select(x => new SnappedPositionData(new Point3(x, 0.01f, 0f))).ToList();
+                var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
+                new CommandInvoker().ExecuteCommand(placeBundle);
+                new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
+                h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
+                var nailboard = OpenNailboard(h);
+                nailboard.CommandInvoker = new CommandInvoker();
+                var occs = nailboard.GetOrganizerOccurrences().ToList();
+                var cps = occs.OfType<OccNChannel>().Single().MyPoints.Select(id => occs.OfType<OccNControlPoint>().Single(p => p.ID == id)).ToList();
+                var far = occs.OfType<OccNFanInPin>().OrderBy(p => p.Center.X).Last();
+                var moved = new Func<Point3>[] { () => cps[1].Center, () => cps[2].Center, () => far.Center };
+                var before = moved.Select(p => p()).ToList();
+                var nearer = new Vector3(0.05f - cps[0].Center.DistanceTo(cps[1].Center), 0f, 0f);
+                Action<Vector3> at = by => Assert.All(moved.Zip(before, (p, c) => p().DistanceTo(c + by)), d => Assert.True(d < 1e-5f));
+
+                // The first segment shrunk to 5 cm: the second point and all beyond come nearer by the difference.
+                var shrink = new CmdN2DShrinkHSegmentsDynamic(nailboard, cps[0], cps[1], 0.05f);
+                nailboard.CommandInvoker.ExecuteCommand(shrink);
+
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, shrink.Status);
+                at(nearer);
+                nailboard.CommandInvoker.Undo();
+                at(new Vector3(0f, 0f, 0f));
+                nailboard.CommandInvoker.Redo();
+                at(nearer);
+            }
+        }
+
+        [Fact]
         public void ShrinkFromAnAnchorAwayFromTheOriginKeepsThePointBetweenAtItsShare()
         {
             using (var h = new DesignedHarness())

@@ -180,7 +180,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
 
         // The three lists are parallel: for every path this point is on, its previous and next
-        // point with the 3D length of the segment between and the path it lies on.
+        // point with the 3D length of the segment between and the path it lies on. A wire is no
+        // such path: its free segments between points come as wire paths (OccNWirePath), its pins
+        // belong to the fan (FanSupport), and its points at bundle ends join through the bundles.
         private void GetNeighbourhoodPointInfos(out List<string> ptIds, out List<float> lengths, out List<string> pathIds)
         {
             ptIds = new List<string>();
@@ -196,7 +198,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 }
                 return;
             }
-            foreach (OccNControlPath path in GetControlPaths())
+            foreach (OccNControlPath path in GetControlPaths().Where(p => !(p is OccNWireBase)))
             {
                 for (int i = 0; i < path.MyPoints.Count; i++)
                 {
