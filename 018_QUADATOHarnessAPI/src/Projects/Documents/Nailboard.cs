@@ -689,13 +689,14 @@ namespace QUADATO.Harness.API.Projects.Documents
         }
 
         /// <summary>
-        /// Only Full-level data is released. Common and Metadata stay loaded for later reads.
+        /// Only Common-level data is released, as Drawing2D.HpdAccessEnd: the Full data of an opened
+        /// nailboard stays loaded for later calls.
         /// </summary>
         internal void HpdAccessEnd(ProjectCore.FlexNailboard hpdObject)
         {
             if (hpdObject != null)
             {
-                if (hpdObject.ReaderStatus == DataReaderStatus.Full)
+                if (hpdObject.ReaderStatus == DataReaderStatus.Common)
                 {
                     hpdObject.DisposeData();
                 }
