@@ -289,6 +289,27 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
+        public void InteractiveShrinkTakesTheClickedBundleEndAsItsAnchor()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var points = new[] { 0.02f, 0.1f, 0.15f }.Select(x => new SnappedPositionData(new Point3(x, 0.01f, 0f))).ToList();
+                var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
+                new CommandInvoker().ExecuteCommand(placeBundle);
+                new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
+                h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
+                var nailboard = OpenNailboard(h);
+                nailboard.CommandInvoker = new CommandInvoker();
+                var end = nailboard.GetOrganizerOccurrences().OfType<OccNChannel>().Single().MyPoints.First();
+                var cmd = new CmdN2DShrinkHSegments(nailboard);
+                nailboard.CommandInvoker.ExecuteCommand(cmd);
+
+                // The bundle's end point may be picked as the anchor: the command's filter on the selection lets it in.
+                Assert.True(nailboard.SelectSet.CanSelect(nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().Single(p => p.ID == end)));
+            }
+        }
+
+        [Fact]
         public void ShrinkFromAnAnchorAwayFromTheOriginKeepsThePointBetweenAtItsShare()
         {
             using (var h = new DesignedHarness())

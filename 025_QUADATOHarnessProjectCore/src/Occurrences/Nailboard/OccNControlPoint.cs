@@ -307,12 +307,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         }
 
         /// <summary>
-        /// The IDs of the paths of type <typeparamref name="T"/> that lead to the point's neighbours,
-        /// each once.
+        /// The IDs of the point's neighbours reached through a path of type
+        /// <typeparamref name="T"/>, each once.
         /// </summary>
         public List<string> GetNeighbourhoodPointsIDs<T>() where T : OccNControlPath
         {
-            return GetNeighbourhoodUniquePathIds().Where(id => SelfControler<BaseOccurrence>.FindInstance(id) is T).ToList();
+            GetNeighbourhoodPointInfos(out List<string> ids, out _, out List<string> pathIds);
+            return ids.Where((id, i) => pathIds[i] != null && SelfControler<BaseOccurrence>.FindInstance(pathIds[i]) is T).Distinct().ToList();
         }
 
         /// <summary>
