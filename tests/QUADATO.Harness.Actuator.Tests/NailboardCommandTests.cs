@@ -254,19 +254,25 @@ namespace QUADATO.Harness.Actuator.Tests
             }
         }
 
+        /// <summary>A bundle of three points, the wires routed through it, derived into the opened nailboard.</summary>
+        private static FlexNailboard RoutedBundleNailboard(DesignedHarness h)
+        {
+            var points = new[] { 0.02f, 0.1f, 0.15f }.Select(x => new SnappedPositionData(new Point3(x, 0.01f, 0f))).ToList();
+            var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
+            new CommandInvoker().ExecuteCommand(placeBundle);
+            new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
+            h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
+            var nailboard = OpenNailboard(h);
+            nailboard.CommandInvoker = new CommandInvoker();
+            return nailboard;
+        }
+
         [Fact]
         public void ShrinkWithTheWireRoutedThroughAThreePointBundleMovesThePointsBeyondAndIsUndone()
         {
             using (var h = new DesignedHarness())
             {
-                // A bundle of three points, the wire routed through it, derived into the nailboard.
-                var points = new[] { 0.02f, 0.1f, 0.15f }.Select(x => new SnappedPositionData(new Point3(x, 0.01f, 0f))).ToList();
-                var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
-                new CommandInvoker().ExecuteCommand(placeBundle);
-                new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
-                h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
-                var nailboard = OpenNailboard(h);
-                nailboard.CommandInvoker = new CommandInvoker();
+                var nailboard = RoutedBundleNailboard(h);
                 var occs = nailboard.GetOrganizerOccurrences().ToList();
                 var cps = occs.OfType<OccNChannel>().Single().MyPoints.Select(id => occs.OfType<OccNControlPoint>().Single(p => p.ID == id)).ToList();
                 var far = occs.OfType<OccNFanInPin>().OrderBy(p => p.Center.X).Last();
@@ -293,13 +299,7 @@ namespace QUADATO.Harness.Actuator.Tests
         {
             using (var h = new DesignedHarness())
             {
-                var points = new[] { 0.02f, 0.1f, 0.15f }.Select(x => new SnappedPositionData(new Point3(x, 0.01f, 0f))).ToList();
-                var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
-                new CommandInvoker().ExecuteCommand(placeBundle);
-                new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
-                h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
-                var nailboard = OpenNailboard(h);
-                nailboard.CommandInvoker = new CommandInvoker();
+                var nailboard = RoutedBundleNailboard(h);
                 var end = nailboard.GetOrganizerOccurrences().OfType<OccNChannel>().Single().MyPoints.First();
                 var cmd = new CmdN2DShrinkHSegments(nailboard);
                 nailboard.CommandInvoker.ExecuteCommand(cmd);
