@@ -206,15 +206,7 @@ namespace QUADATO.Harness.Actuator.Tests
         {
             using (var h = new DesignedHarness())
             {
-                // A bundle the wire is routed through, derived into the nailboard.
-                var points = new List<SnappedPositionData> { new SnappedPositionData(new Point3(0.05f, 0.01f, 0f)), new SnappedPositionData(new Point3(0.15f, 0.01f, 0f)) };
-                var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
-                new CommandInvoker().ExecuteCommand(placeBundle);
-                new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
-                h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
-                var nailboard = OpenNailboard(h);
-                // As the document's control hands the drawing its command invoker when it creates its controls.
-                nailboard.CommandInvoker = new CommandInvoker();
+                var nailboard = RoutedBundleNailboard(h, 0.05f, 0.15f);
                 var anchor = nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().Single(p => p.Center == new Point3(0f, 0f, 0f));
                 var grip = nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().Single(p => p != anchor);
                 // Each connector stands on the nailboard as its fan-in pin, beyond its bundle end.
@@ -254,15 +246,16 @@ namespace QUADATO.Harness.Actuator.Tests
             }
         }
 
-        /// <summary>A bundle of three points, the wires routed through it, derived into the opened nailboard.</summary>
-        private static FlexNailboard RoutedBundleNailboard(DesignedHarness h)
+        /// <summary>A bundle of points at the given x, the wires routed through it, derived into the opened nailboard.</summary>
+        private static FlexNailboard RoutedBundleNailboard(DesignedHarness h, params float[] xs)
         {
-            var points = new[] { 0.02f, 0.1f, 0.15f }.Select(x => new SnappedPositionData(new Point3(x, 0.01f, 0f))).ToList();
+            var points = xs.Select(x => new SnappedPositionData(new Point3(x, 0.01f, 0f))).ToList();
             var placeBundle = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
             new CommandInvoker().ExecuteCommand(placeBundle);
             new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
             h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
             var nailboard = OpenNailboard(h);
+            // As the document's control hands the drawing its command invoker when it creates its controls.
             nailboard.CommandInvoker = new CommandInvoker();
             return nailboard;
         }
@@ -272,7 +265,7 @@ namespace QUADATO.Harness.Actuator.Tests
         {
             using (var h = new DesignedHarness())
             {
-                var nailboard = RoutedBundleNailboard(h);
+                var nailboard = RoutedBundleNailboard(h, 0.02f, 0.1f, 0.15f);
                 var occs = nailboard.GetOrganizerOccurrences().ToList();
                 var cps = occs.OfType<OccNChannel>().Single().MyPoints.Select(id => occs.OfType<OccNControlPoint>().Single(p => p.ID == id)).ToList();
                 var far = occs.OfType<OccNFanInPin>().OrderBy(p => p.Center.X).Last();
@@ -299,7 +292,7 @@ namespace QUADATO.Harness.Actuator.Tests
         {
             using (var h = new DesignedHarness())
             {
-                var nailboard = RoutedBundleNailboard(h);
+                var nailboard = RoutedBundleNailboard(h, 0.02f, 0.1f, 0.15f);
                 var end = nailboard.GetOrganizerOccurrences().OfType<OccNChannel>().Single().MyPoints.First();
                 var cmd = new CmdN2DShrinkHSegments(nailboard);
                 nailboard.CommandInvoker.ExecuteCommand(cmd);
