@@ -69,6 +69,41 @@ namespace QUADATO.Harness.Studio.Tests
             }
         }
 
+        [Fact]
+        public void ProjectRenamedThroughTheStructureOffersAndTakesItsName()
+        {
+            var project = FlexProject.CreateProject(_dir, "P1", null);
+            Assert.Null(project.Lock());
+            project.SaveProject();
+            FlexProject.CurrentProject = null;
+            SelfControler<FlexProject>.ClearAllHashes();
+
+            using (var app = Open(Path.Combine(_dir, "P1." + FlexProject.EXTENSION)))
+            {
+                var doc = app.OpenedDocuments.OfType<DocProject>().Single();
+                var grid = (FlexFlexGridTreeSupport)doc.Controls.Find("flxStructure", true).Single();
+                string offered = null;
+                Answer<Form>(f =>
+                {
+                    var box = f.Controls.OfType<TextBox>().Single();
+                    offered = box.Text;
+                    box.Text = "P2";
+                    ((Button)f.AcceptButton).PerformClick();
+                });
+                grid.Select(grid.Rows.Fixed, 0);
+                ((Bar)doc.Controls.Find("barStructure", true).Single()).Items["btnRename"].RaiseClick();
+                Application.DoEvents();
+
+                // The dialog offers the project's name (not its path) and the structure takes the new one.
+                Assert.Equal("P1", offered);
+                Assert.Equal("P2", FlexProject.CurrentProject.Name);
+                Assert.Equal("P2", grid.Rows[grid.Rows.Fixed][0]);
+                Answer<SaveMultipleDocumentsForm>(f => ((Button)f.AcceptButton).PerformClick());
+                app.Close();
+                Assert.True(File.Exists(Path.Combine(_dir, "P2." + FlexProject.EXTENSION)));
+            }
+        }
+
         /// <summary>
         /// The structure's add, rename and delete actions as the user triggers them (row selected, button clicked,
         /// dialogs answered). Designers are a licensed module (no designer rows behind the refusal): the drawing

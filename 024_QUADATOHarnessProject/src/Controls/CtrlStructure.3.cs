@@ -592,7 +592,7 @@ namespace QUADATO.Harness.Project.Controls
 			{
 				// The dialog gets the project path and the message keys for name clashes and
 				// rename failure; the new name is only passed to OnProjectNameChanged here.
-				RenameEntity form = new RenameEntity(prj.Path, "ProjectAlreadyExists", "ProjectCannotBeRenamed");
+				NewEntityName form = new NewEntityName(prj.Path, "ProjectAlreadyExists", "ProjectCannotBeRenamed");
 				if (form.ShowDialog(this) == DialogResult.OK)
 				{
 					string name = form.GetName();
