@@ -13,8 +13,9 @@ namespace QUADATO.Harness
     /// Asks for the file name of a project document (written for issues 20/21: DocDesigner's save-as and 024
     /// CtrlStructure's renames open it, and no file of the first commit holds it). It starts with the name of the
     /// given path, without folder and extension; OK keeps the entered name when it is a valid file name (else the
-    /// error cannotKey, "Studio" messages) and no other file of that name and extension lies in the path's folder
-    /// (else the error alreadyExistKey). GetName gives the name without extension.
+    /// error cannotKey with the old and the entered name, as 024 CtrlStructure gives it, or ErrInvalidName; "Studio"
+    /// messages) and no other file of that name and extension lies in the path's folder (else the error
+    /// alreadyExistKey). GetName gives the name without extension.
     /// </summary>
     public class NewEntityName : FlexForm
     {
@@ -61,7 +62,10 @@ namespace QUADATO.Harness
             string folder = FlexIOBase.GetParentPath(_path);
             if (name.Length == 0 || !FlexIOBase.IsValidFileName(name, FlexIOBase.GetFileSystem(folder)))
             {
-                FlexMessageBox.Error("Studio", _cannotKey ?? "ErrInvalidName", name);
+                if (_cannotKey != null)
+                    FlexMessageBox.Error("Studio", _cannotKey, new object[] { FlexIOBase.GetFileNameWithoutExt(_path), name });
+                else
+                    FlexMessageBox.Error("Studio", "ErrInvalidName", name);
                 return false;
             }
             string ext = FlexIOBase.GetExtension(_path);
