@@ -49,14 +49,7 @@ namespace QUADATO.Harness.Actuator.Tests
                     var scene = h.Designer.CurrentView.Scene;
                     var before = scene.Children.ToList();
                     CmdD3DImportMultiGraphicsR replayed = null;
-                    // As a designer's view initializes the commands it runs: its organizer.
-                    var invoker = new CommandInvoker(c =>
-                    {
-                        (c as IRecordableOccCommand)?.SetOrganizer(h.Designer);
-                        replayed = (CmdD3DImportMultiGraphicsR)c;
-                        replayed.CheckLicense = false;
-                        replayed.ShowProgressBar = false;
-                    });
+                    var invoker = DesignerInvoker(h, c => replayed = c);
 
                     invoker.ReplayBatch(batch);
 
@@ -75,6 +68,17 @@ namespace QUADATO.Harness.Actuator.Tests
                 File.Delete(batch);
             }
         }
+        // A command invoker as a designer's view initializes the commands it runs (its organizer); the replayed import is
+        // handed to took.
+        private static CommandInvoker DesignerInvoker(DesignedHarness h, Action<CmdD3DImportMultiGraphicsR> took) => new CommandInvoker(c =>
+        {
+            (c as IRecordableOccCommand)?.SetOrganizer(h.Designer);
+            var import = (CmdD3DImportMultiGraphicsR)c;
+            import.CheckLicense = false;
+            import.ShowProgressBar = false;
+            took(import);
+        });
+
         /// <summary>
         /// A recorded import of a good STEP file and one the kernel cannot read: the good file stays imported, the
         /// failed one is named to the user, and the import's result is not Ok.
@@ -98,13 +102,7 @@ namespace QUADATO.Harness.Actuator.Tests
                     var scene = h.Designer.CurrentView.Scene;
                     var before = scene.Children.ToList();
                     CmdD3DImportMultiGraphicsR replayed = null;
-                    var invoker = new CommandInvoker(c =>
-                    {
-                        (c as IRecordableOccCommand)?.SetOrganizer(h.Designer);
-                        replayed = (CmdD3DImportMultiGraphicsR)c;
-                        replayed.CheckLicense = false;
-                        replayed.ShowProgressBar = false;
-                    });
+                    var invoker = DesignerInvoker(h, c => replayed = c);
                     // The messages the user gets (their texts from the program's Lrs/en files, read beside the tests as
                     // beside the program), each answered from its own loop.
                     var told = new List<string>();

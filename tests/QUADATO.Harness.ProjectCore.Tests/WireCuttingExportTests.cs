@@ -72,22 +72,12 @@ namespace QUADATO.Harness.ProjectCore.Tests
             {
                 using (var h = new DesignedHarness())
                 {
-                    // The devices by the connectors' own names (ConnectorFrom holds the library name).
-                    var template = Path.Combine(dir, "CadCabel.xml");
-                    File.WriteAllText(template, CadCabelConfig.Replace("ConnectorFrom", "ConnectorFromWithoutStructure").Replace("ConnectorTo", "ConnectorToWithoutStructure"));
-                    var config = WCRConfig.LoadFromXML(template);
-                    // As the export wizard fills it: the designer to report, the template, the target.
-                    config.WCRDataSources = new List<ReportSource> { new ReportSource(h.Designer.ID, h.Designer.Name, DerivationSourceDataType.Designer) };
-                    config.FileOptions.FillData(template, dir, config.FileOptions.GetMappedFileName(config.ProjectProperties));
                     var infos = new List<string>();
-                    var processor = new WCRProcessor(config);
-                    processor.WireInfo += (s, e) => infos.Add(e.Object.Message);
 
-                    processor.Export();
+                    // The devices by the connectors' own names (ConnectorFrom holds the library name).
+                    var wire = ExportWireRow(h, dir, CadCabelConfig.Replace("ConnectorFrom", "ConnectorFromWithoutStructure").Replace("ConnectorTo", "ConnectorToWithoutStructure"), infos);
 
                     Assert.Contains("Exported 1 wires", infos);
-                    var rows = File.ReadAllLines(Path.Combine(dir, "cut.csv"));
-                    var wire = rows[1].Split(';').Select(c => c.Trim('"')).ToArray();
                     Assert.Equal(new[] { h.X1.Name, "P:1" }, wire.Skip(2).Take(2));
                     Assert.Equal(new[] { h.X2.Name, "P:1" }, wire.Skip(9).Take(2));
                     Assert.Equal("0.5", wire[14]);
@@ -98,6 +88,21 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Directory.Delete(dir, true);
             }
         }
+        // The export with the given template, as the export wizard fills it (the designer to report, the template, the
+        // target), its messages into infos: the wire's row of the cut list.
+        private static string[] ExportWireRow(DesignedHarness h, string dir, string templateText, List<string> infos)
+        {
+            var template = Path.Combine(dir, "CadCabel.xml");
+            File.WriteAllText(template, templateText);
+            var config = WCRConfig.LoadFromXML(template);
+            config.WCRDataSources = new List<ReportSource> { new ReportSource(h.Designer.ID, h.Designer.Name, DerivationSourceDataType.Designer) };
+            config.FileOptions.FillData(template, dir, config.FileOptions.GetMappedFileName(config.ProjectProperties));
+            var processor = new WCRProcessor(config);
+            processor.WireInfo += (s, e) => infos.Add(e.Object.Message);
+            processor.Export();
+            return File.ReadAllLines(Path.Combine(dir, "cut.csv"))[1].Split(';').Select(c => c.Trim('"')).ToArray();
+        }
+
         /// <summary>
         /// The template's length limits are in its length unit (here mm): the 202 mm wire passes a 10 mm minimum
         /// as it is, and one of 300 mm lengthens it to 300 mm, naming the wire in the message.
@@ -113,18 +118,10 @@ namespace QUADATO.Harness.ProjectCore.Tests
             {
                 using (var h = new DesignedHarness())
                 {
-                    var template = Path.Combine(dir, "CadCabel.xml");
-                    File.WriteAllText(template, CadCabelConfig.Replace("<MinWireLength>0<", "<MinWireLength>" + minLength + "<"));
-                    var config = WCRConfig.LoadFromXML(template);
-                    config.WCRDataSources = new List<ReportSource> { new ReportSource(h.Designer.ID, h.Designer.Name, DerivationSourceDataType.Designer) };
-                    config.FileOptions.FillData(template, dir, config.FileOptions.GetMappedFileName(config.ProjectProperties));
                     var infos = new List<string>();
-                    var processor = new WCRProcessor(config);
-                    processor.WireInfo += (s, e) => infos.Add(e.Object.Message);
 
-                    processor.Export();
+                    var wire = ExportWireRow(h, dir, CadCabelConfig.Replace("<MinWireLength>0<", "<MinWireLength>" + minLength + "<"), infos);
 
-                    var wire = File.ReadAllLines(Path.Combine(dir, "cut.csv"))[1].Split(';').Select(c => c.Trim('"')).ToArray();
                     Assert.Equal(cutLength, wire[17]);
                     Assert.Equal(tooShort, infos.Contains("wire too short " + h.Wire.Name + ", enlengted"));
                 }

@@ -39,10 +39,28 @@ namespace QUADATO.Harness.Studio.Tests
             return app;
         }
 
+        // The designed harness written with its project, which the program then opens as given on the command line.
+        internal static StudioApp OpenSaved(DesignedHarness h)
+        {
+            Assert.True(h.Designer.Write());
+            Assert.Null(h.Project.Lock());
+            h.Project.SaveProject();
+            return Open(Path.Combine(h.Dir, "PH." + FlexProject.EXTENSION));
+        }
+
         public void Dispose()
         {
             FlexProject.CurrentProject = null;
             try { Directory.Delete(_dir, true); } catch { }
+        }
+
+        // The project written and let go, as before the program opens it: the path of its file.
+        private string Saved(FlexProject project)
+        {
+            project.SaveProject();
+            FlexProject.CurrentProject = null;
+            SelfControler<FlexProject>.ClearAllHashes();
+            return Path.Combine(_dir, project.Name + "." + FlexProject.EXTENSION);
         }
 
         [Fact]
@@ -52,11 +70,7 @@ namespace QUADATO.Harness.Studio.Tests
             Assert.Null(project.Lock());
             var variant = project.CreateVariant("V1");
             project.CreateWorkdesk("W1", variant);
-            project.SaveProject();
-            FlexProject.CurrentProject = null;
-            SelfControler<FlexProject>.ClearAllHashes();
-
-            using (var app = Open(Path.Combine(_dir, "P1." + FlexProject.EXTENSION)))
+            using (var app = Open(Saved(project)))
             {
                 var doc = app.OpenedDocuments.OfType<DocProject>().Single();
                 var grid = (FlexFlexGridTreeSupport)doc.Controls.Find("flxStructure", true).Single();
@@ -74,11 +88,7 @@ namespace QUADATO.Harness.Studio.Tests
         {
             var project = FlexProject.CreateProject(_dir, "P1", null);
             Assert.Null(project.Lock());
-            project.SaveProject();
-            FlexProject.CurrentProject = null;
-            SelfControler<FlexProject>.ClearAllHashes();
-
-            using (var app = Open(Path.Combine(_dir, "P1." + FlexProject.EXTENSION)))
+            using (var app = Open(Saved(project)))
             {
                 var doc = app.OpenedDocuments.OfType<DocProject>().Single();
                 var grid = (FlexFlexGridTreeSupport)doc.Controls.Find("flxStructure", true).Single();
@@ -115,10 +125,7 @@ namespace QUADATO.Harness.Studio.Tests
         {
             using (var h = new DesignedHarness())
             {
-                Assert.True(h.Designer.Write());
-                Assert.Null(h.Project.Lock());
-                h.Project.SaveProject();
-                using (var app = Open(Path.Combine(h.Dir, "PH." + FlexProject.EXTENSION)))
+                using (var app = OpenSaved(h))
                 {
                     var doc = app.OpenedDocuments.OfType<DocProject>().Single();
                     var grid = (FlexFlexGridTreeSupport)doc.Controls.Find("flxStructure", true).Single();

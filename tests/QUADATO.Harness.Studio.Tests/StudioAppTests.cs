@@ -105,19 +105,9 @@ namespace QUADATO.Harness.Studio.Tests
         {
             using (var h = new DesignedHarness())
             {
-                Assert.True(h.Designer.Write());
-                Assert.Null(h.Project.Lock());
-                h.Project.SaveProject();
-
-                using (var app = ProjectDocTests.Open(Path.Combine(h.Dir, "PH." + FlexProject.EXTENSION)))
+                using (var app = ProjectDocTests.OpenSaved(h))
                 {
-                    var designer = FlexProject.CurrentProject.GetAllDocuments<FlexWorkspace>().Single();
-                    // The designer's "new nailboard" action raises the request; the wizard is taken as it comes
-                    // (the designer's harness, opened after creating).
-                    Answer<WizNewNailboard>(w => ((Button)w.AcceptButton).PerformClick());
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Nailboard_Add_Request, designer, designer);
-                    Application.DoEvents();
-                    var doc = app.OpenedDocuments.OfType<DocNailboard>().Single();
+                    var doc = AddNailboard(app);
                     var nailboard = (FlexNailboard)doc.FlexDataSource;
                     doc.Modified = true;
                     Assert.True(doc.SaveDocument(false));
@@ -177,6 +167,17 @@ namespace QUADATO.Harness.Studio.Tests
         }
 
         // A modal dialog is answered from the message loop it runs (a timer: the loop may wait with nothing else to do).
+        // The designer's "new nailboard" action raises the request; the wizard is taken as it comes (the designer's
+        // harness, opened after creating): the nailboard's document.
+        internal static DocNailboard AddNailboard(StudioApp app)
+        {
+            var designer = FlexProject.CurrentProject.GetAllDocuments<FlexWorkspace>().Single();
+            Answer<WizNewNailboard>(w => ((Button)w.AcceptButton).PerformClick());
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Nailboard_Add_Request, designer, designer);
+            Application.DoEvents();
+            return app.OpenedDocuments.OfType<DocNailboard>().Single();
+        }
+
         internal static void Answer<T>(Action<T> answer) where T : Form
         {
             var timer = new Timer { Interval = 50 };

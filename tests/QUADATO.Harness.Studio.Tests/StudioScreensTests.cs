@@ -92,16 +92,9 @@ namespace QUADATO.Harness.Studio.Tests
         {
             using (var h = new DesignedHarness())
             {
-                Assert.True(h.Designer.Write());
-                Assert.Null(h.Project.Lock());
-                h.Project.SaveProject();
-                using (var app = ProjectDocTests.Open(Path.Combine(h.Dir, "PH." + FlexProject.EXTENSION)))
+                using (var app = ProjectDocTests.OpenSaved(h))
                 {
-                    var designer = FlexProject.CurrentProject.GetAllDocuments<FlexWorkspace>().Single();
-                    Answer<WizNewNailboard>(w => ((Button)w.AcceptButton).PerformClick());
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Nailboard_Add_Request, designer, designer);
-                    Application.DoEvents();
-                    var doc = app.OpenedDocuments.OfType<DocNailboard>().Single();
+                    var doc = StudioAppTests.AddNailboard(app);
 
                     var tree = All(app).OfType<OccurrenceTreeView>().Single();
                     Assert.True(tree.Visible);
