@@ -562,11 +562,10 @@ namespace IxreVio.BusinnesLogic.Commons
         {
             if (Type == MacroType.WindowMacro || Type == MacroType.SymbolMacro)
             {
-                // GetRt or GetVariant can return null here, and dereferencing variant then throws
-                // NullReferenceException.
+                // GetRt or GetVariant can return null here; then the variant name is returned.
                 var representationType = GetRt(RepresentationTypeAsEnum);
-                var variant = GetVariant(representationType, GetSelectedVariant());
-                var descr = variant.GetDescription();
+                var variant = representationType != null ? GetVariant(representationType, GetSelectedVariant()) : null;
+                var descr = variant != null ? variant.GetDescription() : null;
                 if (!string.IsNullOrEmpty(descr))
                 {
                     return descr;
