@@ -14,7 +14,8 @@ namespace IxreVio.BusinnesLogic.PartsDataSynchronize
             TypicalWorksheet typicalWorksheet = new TypicalWorksheet(activeWorksheet, typicalSettings);
             PartNumberCellsCollector collector = new PartNumberCellsCollector();
 
-            return (collector.GetSelectedData(typicalWorksheet).Value.Count > 0);
+            List<IExcelRange> selectedData = collector.GetSelectedData(typicalWorksheet).Value;
+            return (selectedData != null && selectedData.Count > 0);
         }
         public KeyValuePair<TypicalBlock, List<IExcelRange>> GetSelectedData(TypicalWorksheet typicalWorksheet)
         {

@@ -121,7 +121,11 @@ namespace IxreVio.BusinnesLogic.PartsDataSynchronize
             if (loadingMode == LoadingMode.SelectedOnly)
             {
                 var typicalWorksheet = new TypicalWorksheet(_activeWorksheet, _typicalSettings);
-                data.Add(collector.GetSelectedData(typicalWorksheet));
+                var selectedData = collector.GetSelectedData(typicalWorksheet);
+                if (selectedData.Value != null)
+                {
+                    data.Add(selectedData);
+                }
             }
             else if (loadingMode == LoadingMode.WholeWorkbook)
             {
