@@ -167,9 +167,10 @@ namespace IxreVio.BusinnesLogic
             {
                 // A rail takes two columns. The marker is on the placeable-function column, and
                 // the next column holds the rail name as a cell comment. Matching reads that
-                // comment, so a cell without a comment fails here.
+                // comment, so a cell without a comment counts as an unused rail.
                 var currentCell = Worksheet.Cells[macroRow, mountingRail + 1];
-                var macroMountingRail = macroMountingRails.Find(x => x.Name == currentCell.Comment.Text);
+                var railNameComment = currentCell.Comment?.Text;
+                var macroMountingRail = railNameComment == null ? null : macroMountingRails.Find(x => x.Name == railNameComment);
                 if (macroMountingRail == null)
                 {
                     currentCell.Interior.ColorIndex = ExcelColorIndex.DisabledGreen;
