@@ -68,7 +68,7 @@ namespace IxreVio.BusinnesLogic
             SetHeaderCellStyle(headerRange);
 
             // For example, 5 properties fill rows 3 to 7. With an empty list, lastRow is 2 and the
-            // range below covers the header row.
+            // write and styling below are skipped.
             var lastRow = properties.Count + FirstDataRow - 1;
             var dataRange = new object[properties.Count, 3];
 
@@ -78,15 +78,18 @@ namespace IxreVio.BusinnesLogic
                 WriteProjectProperty(projectProperty, ref dataRange);
             }
 
-            var firstCell = _worksheet.Cells[FirstDataRow, PropertyNameColumn];
-            var lastCell = _worksheet.Cells[lastRow, PropertyValueColumn];
-            var dataWriteRange = _worksheet.Range[firstCell, lastCell];
-            // All values are written in one call from a 2D array instead of cell by cell, and as
-            // text so that IDs and values are not reformatted.
-            dataWriteRange.NumberFormat = "@";
-            dataWriteRange.Value = dataRange;
+            if (properties.Count > 0)
+            {
+                var firstCell = _worksheet.Cells[FirstDataRow, PropertyNameColumn];
+                var lastCell = _worksheet.Cells[lastRow, PropertyValueColumn];
+                var dataWriteRange = _worksheet.Range[firstCell, lastCell];
+                // All values are written in one call from a 2D array instead of cell by cell, and as
+                // text so that IDs and values are not reformatted.
+                dataWriteRange.NumberFormat = "@";
+                dataWriteRange.Value = dataRange;
 
-            SetStyleToInputCells(lastRow);
+                SetStyleToInputCells(lastRow);
+            }
 
             _worksheet.Columns[PropertyNameColumn].AutoFit();
             _worksheet.Columns[PropertyIdAndIndexColumn].AutoFit();
