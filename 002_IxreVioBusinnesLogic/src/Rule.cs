@@ -65,6 +65,7 @@ namespace IxreVio.BusinnesLogic
                         if (!string.IsNullOrEmpty(xml))
                         {
                             definedRulesWorksheet.Range[cellAddress].Value = xml;
+                            CellAddress = cellAddress;
                         }
                     }
                 }
