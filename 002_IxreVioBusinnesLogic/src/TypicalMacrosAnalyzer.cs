@@ -75,11 +75,12 @@ namespace IxreVio.BusinnesLogic
                 {
                     var macroInfo = this.TypicalBlock.GetMacroInfoAtRow(CurrentRow);
                     var macroData = this.GetMacrodata(macroInfo);
-                    FireOnDescriptionChanged(string.Format(Resources.Strings.ParsingMacro, macroData.DisplayMacroData.FileName));
+                    if (macroData != null)
+                        FireOnDescriptionChanged(string.Format(Resources.Strings.ParsingMacro, macroData.DisplayMacroData.FileName));
 
                     // Rows whose macro has errors or text that is too long are left uncoloured,
                     // without a red mark.
-                    if (!macroData.MacroHasErrors && !macroData.TextTooLong)
+                    if (macroData != null && !macroData.MacroHasErrors && !macroData.TextTooLong)
                     {
                         TypicalBlock.AddMacroRowWithColoring(CurrentRow, macroData.DisplayMacroData);
                     }
@@ -121,16 +122,17 @@ namespace IxreVio.BusinnesLogic
                 }
                 catch (MacroDataTextTooLongException e)
                 {
-                    // This indexes a key that is stored only after a successful build.
-                    _macroDataCache[cacheKey].TextTooLong = true;
+                    // The build did not complete, so the failure is cached as an empty entry.
+                    _macroDataCache[cacheKey] = null;
                     _errors.Add(e.Message);
                 }
                 catch (Exception e)
                 {
+                    _macroDataCache[cacheKey] = null;
                     _errors.Add(e.Message);
                 }
             }
-            // After a non-text-too-long exception the key was never stored, so this lookup throws.
+            // After an exception the key holds null, so callers receive null for failed loads.
             return _macroDataCache[cacheKey];
         }
 
