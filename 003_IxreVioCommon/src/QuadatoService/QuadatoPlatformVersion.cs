@@ -5,11 +5,16 @@ namespace IxreVio.Common.QuadatoService
     public class QuadatoPlatformVersion
     {
         /// <summary>
-        /// Compares ordinally, character by character, so "2.10.0" ranks below "2.6.1" and would be
-        /// reported unsupported.
+        /// Compares component by component when the version parses, so "2.10.0" ranks above "2.6.1";
+        /// otherwise compares ordinally, character by character.
         /// </summary>
         public static Boolean IsXmlGeneratorSupported(String platformVersion)
         {
+            Version parsed;
+            if (Version.TryParse(platformVersion, out parsed))
+            {
+                return parsed >= new Version(2, 6, 1);
+            }
             return (string.CompareOrdinal(platformVersion, "2.6.1") >= 0);                                 
         }
     }
