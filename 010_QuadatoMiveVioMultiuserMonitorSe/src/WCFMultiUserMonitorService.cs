@@ -59,6 +59,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
         static AutoResetEvent m_ReportWorkEvent = null;
         static StreamWriter m_ReportStreamWriter = null;
         static StreamWriter m_ServerStreamWriter = null;
+        static readonly object m_ServerLogLock = new object();
         static FileInfo m_ReportStreamFileInfo = null;
         static FileInfo m_ServerStreamFileInfo = null;
         static uint m_nMaxReportFileSize = 0;
@@ -1243,6 +1244,7 @@ namespace Quadato.MiveVio.MultiuserMonitorService
         {
             // Any write error sets m_bDeactivateLogging. That also stops client report logging,
             // because both logs share this flag.
+            lock (m_ServerLogLock)
             if (null != m_ServerStreamWriter && !m_bDeactivateLogging)
             {
                 try
