@@ -31,12 +31,14 @@ namespace Quadato.MiveVio.MultiuserMonitorService
                     m_nNotificatioTyp = w.NotificatioTyp;
                     m_callback = w.Callback ;
                     m_sysInfo = w.SysInfo;
+                    System.GC.SuppressFinalize(w);
+                    System.GC.SuppressFinalize(this);
                 }
             }
 
             /// <summary>
-            /// The finalizer resets the system info it refers to; that object is shared with any
-            /// copy made from this job.
+            /// The finalizer resets the system info it refers to, unless a copy was made from this
+            /// job or this job is a copy; that object is then shared, so neither job resets it.
             /// </summary>
             ~Work()
             {
