@@ -82,9 +82,9 @@ public partial class Function : FunctionBase, IArticleUser, IWriteProtection
     {
       [return: MarshalAs(UnmanagedType.U1)] get
       {
-        // True only when this is a template and the native call reports false, so a non-template
+        // True only when this is a template and the native call reports true, so a non-template
         // never counts as covered.
-        return this.IsTemplate && !Module.DMFunction_isCoveredTemplate((DMHandleBase*) this.getHandle());
+        return this.IsTemplate && Module.DMFunction_isCoveredTemplate((DMHandleBase*) this.getHandle());
       }
     }
 
