@@ -307,14 +307,14 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 			}
 
 			/// <summary>
-			/// Fills from arrayIndex to the end of the array, taking the source element with the
-			/// same index as the target slot rather than starting at element 0.
+			/// Fills from arrayIndex onward, copying every variable in index order starting at
+			/// element 0.
 			/// </summary>
 			public virtual void CopyTo(Variable[] array_Renamed, int arrayIndex)
 			{
-				for (int index = arrayIndex; index < array_Renamed.Length; index++)
+				for (int index = 0; index < Count; index++)
 				{
-					array_Renamed[index] = this[index];
+					array_Renamed[arrayIndex + index] = this[index];
 				}
 			}
 
