@@ -135,10 +135,16 @@ namespace Quadato.DorvaLix.DataModel.Helpers
 
         private void cleanupUnmanaged()
         {
-            // The transaction is committed before the slot is released. If Commit throws, the slot
-            // stays taken and later steps cannot open.
-            closeTransaction();
-            SettingPropertiesManager.clearCurrentStep(this);
+            // The transaction is committed before the slot is released. The slot is released even
+            // if Commit throws.
+            try
+            {
+                closeTransaction();
+            }
+            finally
+            {
+                SettingPropertiesManager.clearCurrentStep(this);
+            }
         }
 
         internal SettingPropertiesStep( [MarshalAs(UnmanagedType.U1)] bool bCreateTransaction )
@@ -146,12 +152,20 @@ namespace Quadato.DorvaLix.DataModel.Helpers
             m_pTransaction = null;
 
             // The step registers itself before the transaction is created. If creating the
-            // transaction throws, the slot is already taken by an object that was never returned.
+            // transaction throws, the slot is released again before the exception propagates.
             SettingPropertiesManager.setCurrentStep(this);
             if (bCreateTransaction)
             {
-                TransactionManager tm = new TransactionManager();
-                m_pTransaction = tm.CreateTransaction();
+                try
+                {
+                    TransactionManager tm = new TransactionManager();
+                    m_pTransaction = tm.CreateTransaction();
+                }
+                catch
+                {
+                    SettingPropertiesManager.clearCurrentStep(this);
+                    throw;
+                }
             }
         }
 
