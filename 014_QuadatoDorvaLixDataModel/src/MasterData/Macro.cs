@@ -60,9 +60,9 @@ namespace Quadato.DorvaLix.DataModel.MasterData
       if(pOld != null)
       {
         Internal.MemoryManagement.Instance.removeObject(pOld);
+        m_pMacro = null;
       }
-      // An invalid handle leaves m_pMacro pointing at the old wrapper, which was already released
-      // above.
+      // An invalid handle leaves m_pMacro empty.
       if (DMMacroService.isValid(pMacro))
       {
         var pNew = new Internal.MacroObject(pMacro);

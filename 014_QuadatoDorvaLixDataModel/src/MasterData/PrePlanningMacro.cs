@@ -28,9 +28,9 @@ namespace Quadato.DorvaLix.DataModel.MasterData
             if (macro != null)
             {
                 MemoryManagement.Instance.removeObject(macro);
+                m_pMacro = null;
             }
-            // An invalid handle leaves the field holding the old, already unregistered object
-            // rather than clearing it.
+            // An invalid handle leaves the field empty.
             if (!MacroHandle.isValid(pMacro))
             {
                 return;
