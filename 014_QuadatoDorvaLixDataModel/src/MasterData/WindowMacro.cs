@@ -203,9 +203,9 @@ namespace Quadato.DorvaLix.DataModel.MasterData
           else
           {
             Matrix3D oTransform = pPlacement.RelativeTransformation;
-            // The inverse is on the left, so the origin's inverse is applied after each
+            // The inverse is on the right, so the origin's inverse is applied after each
             // placement's own transform in WPF row-vector order.
-            Matrix3D oResultMatrix = oOriginMatrix * oTransform;
+            Matrix3D oResultMatrix = oTransform * oOriginMatrix;
             pPlacement.RelativeTransformation = oResultMatrix;
           }
         }
