@@ -143,11 +143,10 @@ namespace Quadato.DorvaLix.DataModel.Planning
 
             public virtual void CopyTo(MacroPlaceHolderValueSet[] array, int arrayIndex)
             {
-                // Copies each source item to the same index in the array, starting at arrayIndex,
-                // so items before arrayIndex are never copied.
-                for (int i = arrayIndex; i < array.Length; i++)
+                // Copies each source item into the array, placing the first item at arrayIndex.
+                for (int i = 0; i < Count; i++)
                 {
-                    array[i] = this[i];
+                    array[arrayIndex + i] = this[i];
                 }
             }
 
