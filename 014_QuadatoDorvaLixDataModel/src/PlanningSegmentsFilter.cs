@@ -23,12 +23,13 @@ public class PlanningSegmentsFilter : StorableObjectsFilter
     private string m_strName;
 
     /// <summary>
-    /// The copy constructor copies only the filter kind, so the copy's Name starts out null.
+    /// The copy constructor copies the filter kind and the name.
     /// </summary>
     public unsafe PlanningSegmentsFilter(PlanningSegmentsFilter rOther)
         : base((StorableObjectsFilter)rOther)
     {
         m_type = rOther.m_type;
+        m_strName = rOther.m_strName;
     }
 
     public PlanningSegmentsFilter()
