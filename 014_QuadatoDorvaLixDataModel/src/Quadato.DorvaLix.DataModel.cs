@@ -1099,19 +1099,20 @@ namespace Quadato.DorvaLix.DataModel
             return this.m_pRemovedPropsList;
         }
         /// <summary>
-        /// Both pointers are only checked and deleted here, and the fields keep their old values
-        /// afterwards. Callers must not read the write or removed list through the getters after
-        /// this runs unless the fields are replaced.
+        /// Both pointers are checked, deleted and set to null here, so afterwards the getters
+        /// return null for the write and removed lists and getPropList returns the base list.
         /// </summary>
         internal unsafe void clearSeparateWritePropsList()
         {
             if (this.m_pWritePropsList != null)
             {
                 NativeModule.DeletePropertyList(this.m_pWritePropsList);
+                this.m_pWritePropsList = null;
             }
             if (this.m_pRemovedPropsList != null)
             {
                 NativeModule.DeletePropertyList(this.m_pRemovedPropsList);
+                this.m_pRemovedPropsList = null;
             }
         }
         /// <summary>
