@@ -78,14 +78,14 @@ namespace QUADATO.Harness.Actuator.Bindings
     {
       OutputDocumentList list = DataSource as OutputDocumentList;
       // Both selection snapshots are taken before the loop, so a row set earlier in the loop never
-      // changes which of PDF and printable gets skipped. Note that these use list before the null
-      // check below.
+      // changes which of PDF and printable gets skipped. Note that these are null when list is
+      // null, and are only read inside the null check below.
       HashSet<OutputDocumentTypes> backlogSelectedOutputs =
-        list.Where( (item) => GetRow( item.DocumentType )?.Selected == true ).
+        list?.Where( (item) => GetRow( item.DocumentType )?.Selected == true ).
         Select( (item) => item.DocumentType ).
         ToHashSet();
       HashSet<OutputDocumentTypes> forwardSelectedOutputs =
-        list.Where( item => item.DoOutput ).
+        list?.Where( item => item.DoOutput ).
         Select( (item) => item.DocumentType ).
         ToHashSet();
 
