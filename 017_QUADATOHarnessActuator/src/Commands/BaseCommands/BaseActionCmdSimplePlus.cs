@@ -113,9 +113,9 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 			// the same value.
 			if (actDelete.Enabled != valDel)
 				actDelete.Enabled = valDel;
-			if (acCut.Enabled != valCC)
+			if (acCut != null && acCut.Enabled != valCC)
 				acCut.Enabled = valCC;
-			if (acCopy.Enabled != valCC)
+			if (acCopy != null && acCopy.Enabled != valCC)
 				acCopy.Enabled = valCC;
 		}
 
