@@ -28,6 +28,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 
         private readonly T _wizzard;
         private List<Note> _notes;
+        private Point3 _position;
 
         #endregion
         
@@ -62,6 +63,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
         {
             _wizzard = null;
             _notes = notes;
+            _position = position;
         }
 
         #endregion
@@ -85,8 +87,9 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 
         public override object Clone()
         {
-            // The copy gets a clone of the dialog, or null if it has none; with null the
-            // constructor throws. The notes are not copied.
+            // The copy gets a clone of the dialog, or, if it has none, the same position and notes.
+            if (_wizzard == null)
+                return new CmdC2DInsertCuNotesTable<T>((Flex2DDrawing)Nailboard, _position, _notes);
             return new CmdC2DInsertCuNotesTable<T>((Flex2DDrawing)Nailboard, _parentNode, _wizzard?.Clone() as T);
         }
 
