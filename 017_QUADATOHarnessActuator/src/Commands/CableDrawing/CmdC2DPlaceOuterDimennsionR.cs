@@ -192,6 +192,11 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
                 EstablishOccurrence();
             }
 
+            if (_outerDimension == null)
+            {
+                return;
+            }
+
             _outerDimension.TextPosition_VH = input.ToPoint2().ToValueHolderList();
             _outerDimension.UpdateContent(true);
             (_org as FlexCableDrawing).CurrentView.Render();
