@@ -135,10 +135,10 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			_dataStore = new Dictionary<object, ClipboardItem>();
 			foreach (ClipboardItem clItem in _GraphObj.Values)
 			{
-				if (!ParentInList(clItem.Parent))
+				if (!ParentInList(clItem.Parent) && !_dataStore.ContainsKey(clItem.Item.ID))
 				{
-					// Keyed by node ID; two selections that resolve to the same node throw on Add
-					// here.
+					// Keyed by node ID; two selections that resolve to the same node are stored
+					// once.
 					_dataStore.Add(clItem.Item.ID, clItem);
 				}
 			}

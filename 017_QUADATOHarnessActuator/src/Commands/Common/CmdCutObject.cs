@@ -439,7 +439,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
             // An item whose ancestor is also selected is skipped, since it goes along with that
             // ancestor.
             foreach (var item in _GraphObj.Values)
-                if (!ParentInList(item.Parent))
+                if (!ParentInList(item.Parent) && !dataStore.ContainsKey(item.Item.ID))
                     dataStore.Add(item.Item.ID, item);
 
         }
