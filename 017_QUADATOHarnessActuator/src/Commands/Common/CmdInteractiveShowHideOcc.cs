@@ -181,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
             // not spread to related occurrences mid-loop.
             BaseOccurrence.AutoPropagateVisibility = false;
 
-            foreach (var occId in _transparentOccsColors.Keys) // reset visibility of transparent occurrences to hidden first
+            foreach (var occId in _visibility.Where(kv => !kv.Value).Select(kv => kv.Key)) // reset visibility of previously hidden occurrences to hidden first
             {
                 if (!_xOper.ContainsId(occId))
                 {
