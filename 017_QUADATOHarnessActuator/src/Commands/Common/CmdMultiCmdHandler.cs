@@ -32,8 +32,8 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 	}
 
 	/// <summary>
-	/// Runs several dependent commands as one undoable step. Execute, Undo and Redo all walk them
-	/// in insertion order.
+	/// Runs several dependent commands as one undoable step. Execute and Redo walk them
+	/// in insertion order, Undo walks them in reverse order.
 	/// </summary>
 	public class CmdMultiCmdHandler : BaseMultiCmdHandlerCmd
 	{
@@ -93,10 +93,10 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 		public override void Undo()
 		{
 			base.Undo();
-			// Undo runs in the same forward order as Execute, not reversed.
-			foreach (var cmd in this._Commands)
+			// Undo runs in reverse order of Execute.
+			for (int i = this._Commands.Count - 1; i >= 0; i--)
 			{
-				cmd.Undo();
+				this._Commands[i].Undo();
 			}
 			if (this._graphicsControl != null)
 			{
