@@ -155,11 +155,11 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			// that does not resolve leaves pInfo null and the next access throws.
 			var pInfo = chIt.ParentObject.GetType().GetProperty(chIt.PropertyName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 
-			// Null is written only to reference-type properties; for a value type the failure is
-			// reported and the property keeps its current value.
+			// Null is written only to reference-type and nullable properties; for another value type
+			// the failure is reported and the property keeps its current value.
 			if (value == null)
 			{
-				if (!pInfo.PropertyType.IsValueType)
+				if (!pInfo.PropertyType.IsValueType || Nullable.GetUnderlyingType(pInfo.PropertyType) != null)
 				{
 					pInfo.SetValue(chIt.ParentObject, null, null);
 					return;
