@@ -48,8 +48,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 		}
 
 		/// <summary>
-		/// Undo and Redo call each other on the deselect path, so with select false each calls the
-		/// other with no end.
+		/// On the deselect path Redo clears the selection and Undo selects all again.
 		/// </summary>
 		public override void Undo()
 		{
@@ -57,7 +56,11 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			if(_toSelect)
 				_graphicsControl.SelectSet.Clear();
 			else
+			{
+				_toSelect = true;
 				Redo();
+				_toSelect = false;
+			}
 			_graphicsControl.Render();
 		}
 		public override void Redo()
@@ -81,7 +84,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 					_graphicsControl.SelectSet.OnSelectionChanged();
 			}
 			else
-				Undo();
+				_graphicsControl.SelectSet.Clear();
 			_graphicsControl.Render();
 		}
 		public override object Clone() { return null; }
@@ -120,7 +123,11 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 				EnableTreeViewUpdate();
 			}
 			else
+			{
+				_toSelect = true;
 				Redo();
+				_toSelect = false;
+			}
 			_graphicsControl.Render();
 		}
 
@@ -157,7 +164,11 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 				EnableTreeViewUpdate();	
 			}
 			else
-				Undo();
+			{
+				DisableTreeViewUpdate();
+				selSet.Clear();
+				EnableTreeViewUpdate();
+			}
 			_graphicsControl.Render();
 		}
 
