@@ -79,10 +79,10 @@ namespace QUADATO.Harness.Actuator.Commands.Common
         {
             _disposables.Add(new ActionEventDisposable(txt.Action, (sender, args) =>
             {
-                // The value read from the getter is overwritten by ParseInt's out parameter,
-                // whatever the parse result.
-                int settings = getter();
-                ConvertProp.ParseInt(txt.Action.Text, out settings);
+                // Text that is not a number keeps the stored value.
+                int settings;
+                if (!ConvertProp.ParseInt(txt.Action.Text, out settings))
+                    settings = getter();
                 InvokeSetter(setter, settings);
             }));
             _disposables.Add(new INotifyPropertyChangedDisposable(this, (sender, args) =>
@@ -100,8 +100,9 @@ namespace QUADATO.Harness.Actuator.Commands.Common
         {
             _disposables.Add(new ActionEventDisposable(txt.Action, (sender, args) =>
             {
-                int settings = getter();
-                ConvertProp.ParseInt(txt.Action.Text, out settings);
+                int settings;
+                if (!ConvertProp.ParseInt(txt.Action.Text, out settings))
+                    settings = getter();
                 // The parsed number is echoed back so that invalid text is replaced by the stored
                 // number.
                 string text = settings.ToString();
