@@ -243,13 +243,17 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D {
                 // A clip point resolves to its leading clip parent. occP is null when no such
                 // parent exists, and id stays empty.
                 OccBaseNailboard occP = _occParentPt.Parents.FirstOrDefault(parent => parent is OccNLeadingClip) as OccBaseNailboard;
-                occsList.AddIfNotPresent(occP);
+                if (occP != null) {
+                    occsList.Add(occP);
+                }
                 id = occP?.ID ?? string.Empty;
             } else if (_occParentPt is OccNLeadingPoint) {
                 // Loops are excluded, so a point on a loop resolves to another leading element or
                 // to nothing.
                 OccBaseNailboard occP = _occParentPt.Parents.FirstOrDefault(parent => parent is OccNLeadingElement && !(parent is OccNLoop)) as OccBaseNailboard;
-                occsList.AddIfNotPresent(occP);
+                if (occP != null) {
+                    occsList.Add(occP);
+                }
                 id = occP?.ID ?? string.Empty;
             } else {
                 // As a fallback, a bundle parent is tried first and the top cable fork second. If
@@ -284,14 +288,18 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D {
                 occLib2DViews.Add(_occSelected as ILib2DViewOccurrence);
             } else if (_occSelected is OccCLeadingPartEndNode) {
                 // Loops are skipped when searching for the leading part that owns an end node.
-                occsList.Add(_occSelected.Parents.FirstOrDefault(parent => parent is OccCLeadingPartBase && !(parent is OccCLoop)) as OccCGraphBase);
+                OccCGraphBase occP = _occSelected.Parents.FirstOrDefault(parent => parent is OccCLeadingPartBase && !(parent is OccCLoop)) as OccCGraphBase;
+                if (occP != null) {
+                    occsList.Add(occP);
+                }
             } else if (_occSelected is OccCLeadingPartBase && !(_occSelected is OccCLoop)) {
                 occsList.Add(_occSelected);
             } else {
                 // A selection inside a bundle or a twist resolves to that parent.
-                occsList.AddIfNotPresent(
-                    _occSelected.Parents.FirstOrDefault(parent => parent is OccCBundle || parent is OccCTwistAH) as OccCGraphBase
-                    );
+                OccCGraphBase occP = _occSelected.Parents.FirstOrDefault(parent => parent is OccCBundle || parent is OccCTwistAH) as OccCGraphBase;
+                if (occP != null) {
+                    occsList.Add(occP);
+                }
             }
         }
 
