@@ -31,6 +31,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
         protected bool _removeCommandFinishedNotSucessfully;
         protected bool _waitForFinish;
         protected bool _propagateBreak;
+        private bool _executingSubCommands;
 
         public event CommandEventHandler AfterExecuteSubCommand;
 
@@ -153,7 +154,16 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
             DisableTreeViewUpdate();
             Log.WriteVerbose("CmdOccMultiCmdHandler Execute [{0}], render={1}, HandleTreeviewUpdate={2}",
                              _commands != null ? _commands.Count.ToString() : "NULL", _render, this.HandleTreeviewUpdate);
-            bool result = DoExecute();
+            bool result;
+            this._executingSubCommands = true;
+            try
+            {
+                result = DoExecute();
+            }
+            finally
+            {
+                this._executingSubCommands = false;
+            }
 
             if (this._removeCommandFinishedNotSucessfully)
             {
@@ -365,7 +375,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
                 ((CommandBase)sender).AfterExecute -= CmdOccMultiCmdHandler_AfterExecute;
             }
 
-            if (CheckAllFinished())
+            if (this._executingSubCommands == false && CheckAllFinished())
             {
                 Finish();
             }
