@@ -94,9 +94,8 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 
         protected override void CreateRelation(BaseOccurrence masterOcc, IRelation rel, BaseOccurrence newOccurrence)
         {
-            // The first argument is the object taken from the captured relation, not masterOcc,
-            // and the new occurrence is made the slave.
-            AddRelation(rel.GetObject() as BaseOccurrence, newOccurrence, rel);
+            // masterOcc stays the master, and the new occurrence is made the slave.
+            AddRelation(masterOcc, newOccurrence, rel);
         }
 
 
