@@ -611,8 +611,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
                 actBoxY.Execute += (s, e) => ActHelper.ParseUpdateLength(actBoxY, false);
                 _actionListProvider.AddAction(actBoxY);
             }
-            // actBoxZ stays null outside the 3D designer. Code that touches it, such as the lock
-            // handlers, assumes the 3D environment.
+            // actBoxZ stays null outside the 3D designer. Code that touches it, such as the Z lock
+            // handler, assumes the 3D environment.
             if (actBoxZ == null && IsInEnvironment(CmdRunEnv.Designer))
             {
                 actBoxZ = new Action();
@@ -962,7 +962,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 
             actBoxX.Enabled = false;
             actBoxY.Enabled = true;
-            actBoxZ.Enabled = true;
+            if (actBoxZ != null)
+                actBoxZ.Enabled = true;
         }
 
         /// <summary>
@@ -976,7 +977,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands
 
             actBoxX.Enabled = true;
             actBoxY.Enabled = false;
-            actBoxZ.Enabled = true;
+            if (actBoxZ != null)
+                actBoxZ.Enabled = true;
         }
         /// <summary>
         /// Handles the lockbutton Z
