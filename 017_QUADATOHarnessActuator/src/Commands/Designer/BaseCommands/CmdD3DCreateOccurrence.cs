@@ -75,6 +75,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands {
                 _subCmds.AddCommands(CreateSubCommands(occ));
             }
             _subCmds.Execute();
+            _firstRun = false;
             Finish();
         }
 
