@@ -94,6 +94,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 				_org.RemoveOccurrence(constraint);
 				constraint.Dispose();
 			}
+
+			_constraintMap.Remove(cp);
 		}
 	}
 }
