@@ -40,9 +40,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.CableUnit
             // Items are mapped to their cable-unit representatives and duplicates dropped, so
             // picking several parts of one item removes it only once.
             occs = occs.Select(occ => occ.GetCableUnitRepresentative()).WhereNotNull().Distinct().ToArray();
-            // Only the first item's parent unit is used; items that belong to another unit fall
-            // out at the intersection below.
-            CableUnit = occs.Select(occ => occ.GetParentCableUnit()).FirstOrDefault();
+            // Only the parent unit of the first item that has one is used; items that belong to
+            // another unit fall out at the intersection below.
+            CableUnit = occs.Select(occ => occ.GetParentCableUnit()).WhereNotNull().FirstOrDefault();
             // No chosen item belongs to any unit, so the command stops without changing anything.
             if (CableUnit == null) { Break(); return; }
             var cuSelector = new CUSelector(CableUnit) { Strict = false };
