@@ -57,9 +57,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 		/// </summary>
 		protected CmdOccMultiCmdHandler _multiCommandHandler;
 		/// <summary>
-		/// Set only by EngageHighlightFilter, so the highlight settings are pushed at most once per
+		/// Set by EngageHighlightFilter, so the highlight settings are pushed at most once per
 		/// command even though the filter is engaged in both phases; RestoreHighlightFilter pops
-		/// without checking it.
+		/// only when it is set and then clears it.
 		/// </summary>
 		private bool _highlightSetPushed;
 		/// <summary>
@@ -171,10 +171,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             List<BaseGraphOcc> selectedOccList = cmd.GetSelectedOccurrences();
             if (!selectedOccList.Any())
             {
-                // After Restart the method still continues with the empty list, which leaves
-                // _allRelevantNodes empty and makes SummonGhosts create no ghost.
+                // After Restart the method stops; a null _allRelevantNodes tells the caller to stop too.
                 FlexMessageBox.Info(FlexMessageBox.Buttons.OK, "Commands", "infoBreakByAnchor");
+                _allRelevantNodes = null;
                 Restart();
+                return;
             }
 
             // Key points are excluded from the ghost, and only BaseRenderable_New entries
@@ -204,9 +205,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// </summary>
         protected void RestoreHighlightFilter()
         {
-            // Pops whatever was pushed last; _highlightSetPushed is not reset here, so a second
-            // EngageHighlightFilter on the same command does not push again.
+            // Pops only settings this command pushed, and clears _highlightSetPushed afterwards.
+            if (!_highlightSetPushed) return;
             View.HighLightSet.PopSettings();
+            _highlightSetPushed = false;
         }
         #endregion
 
@@ -334,6 +336,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
                 // Highlight only affected objects
                 SetHighlightFilter();
+                if (_allRelevantNodes == null) return;
 
                 // Create ghost graphics, override graphics of other objects
                 SummonGhosts();
@@ -493,8 +496,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // remove selection filter
             RestoreHighlightFilter();
 
-            // Undo also pops the highlight settings; if they were already popped during Finish,
-            // this pops one level more.
+            // Undo pops the highlight settings only if they were not already popped during Finish.
             ApplyTransformCommand(_originalTransformation);
             base.Undo();
         }
