@@ -58,8 +58,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       _attachedPartGV = attachedPartGV;
       if (useHighestVersion)
       {
-        // Takes the first library entry with a higher version, which is the highest only if the
-        // provider lists parts in ascending order; without a provider the given version is kept.
+        // Takes the library entry with the highest version above the given one; without a
+        // provider the given version is kept.
         _attachedPartGV = FindHighestVersion(_attachedPartGV);
       }
 
@@ -87,13 +87,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       {
         var gpl = new GenericPartList();
         LibrarySystem.Provider.GetParts(currentVersion.GUID, gpl);
+        GUIDVer highest = currentVersion;
         foreach (GenericPart newversion in gpl)
         {
-          if (currentVersion.Version < newversion.Version)
+          if (highest.Version < newversion.Version)
           {
-            return new GUIDVerClass(newversion.ID, newversion.Version);
+            highest = new GUIDVerClass(newversion.ID, newversion.Version);
           }
         }
+        return highest;
       }
       return currentVersion;
     }
