@@ -303,7 +303,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
           }
           if (cmdd3d.CmdType == OCC_ATTACHED_CMD.remove && cmdd3d.RemovedPart != null)
           {
-            string text = string.Format(Singleton<LRS>.Instance["Designer", "ObjectRemovedOn {0} {1}", "ObjectRemovedOn {0} {1}"], cmdd3d.AttachedPart.Name, GetConnectionText(parent));
+            string text = string.Format(Singleton<LRS>.Instance["Designer", "ObjectRemovedOn {0} {1}", "ObjectRemovedOn {0} {1}"], cmdd3d.RemovedPart.Name, GetConnectionText(parent));
             WriteOutLine(GetNameText(cmdd3d.RemovedPart), text, InformationType.Info);
             ResolvedOccurrences.Add((cmdd3d.RemovedPart, parent, text));
 
@@ -588,12 +588,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                   {
                     bool replaced = false;
                     OccCavitySeal os = pin.GetCavitySeal();
-                    if (_forceReplaceExistingSeals && os != null)
+                    if (_forceReplaceExistingSeals && os != null && !IsObsolete(gver))
                     {
                       cmdList.Add(new CmdD3DAttachPart(_organizer, (BaseOccurrence)pin, os, OCC_ATTACHED_CMD.remove, false, true));
                       replaced = true;
                     }
-                    if (os == null || replaced)
+                    if (os == null || replaced || _forceReplaceExistingSeals)
                     {
                       if (IsObsolete(gver))
                       {
@@ -682,7 +682,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     {
                       bool replaced = false;
                       OccNode on = node as OccNode;
-                      if (_forceReplaceExistingWireTerminal && on.GetWireTerminal() != null)
+                      if (_forceReplaceExistingWireTerminal && on.GetWireTerminal() != null && !IsObsolete(gver))
                       {
                         if (on.GetWireTerminal().AutoAttached || _forceReplaceExistingWireTerminal)
                         {
@@ -690,7 +690,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                           replaced = true;
                         }
                       }
-                      if (on.GetWireTerminal() == null || replaced)
+                      if (on.GetWireTerminal() == null || replaced || _forceReplaceExistingWireTerminal)
                         nodes.Add(node);
                     }
                     if (nodes.Count > 0)
@@ -722,7 +722,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                       OccNode node = w.GetNode(pin);
                       OccWireTerminal oldNode = node.GetWireTerminal();
                       bool replaced = false;
-                      if (_forceReplaceExistingWireTerminal && oldNode != null)
+                      if (_forceReplaceExistingWireTerminal && oldNode != null && !IsObsolete(gver))
                       {
                         if (oldNode.AutoAttached || _forceReplaceExistingWireTerminal)
                         {
@@ -734,7 +734,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         }
                       }
 
-                      if (node != null && oldNode == null || replaced)
+                      if (node != null && oldNode == null || replaced || _forceReplaceExistingWireTerminal)
                       {
                         nodes.Add((BaseOccurrence)node);
                       }
