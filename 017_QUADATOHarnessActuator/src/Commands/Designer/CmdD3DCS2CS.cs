@@ -189,6 +189,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// <param name="e">event arguments.</param>
         private void Op_Finished(object sender, OpStageEventArgs e)
         {
+            if (Occurrence == null)
+            {
+                Break();
+                return;
+            }
             // When the picked occurrence has a master, the master is moved instead, so a part
             // moves as a whole.
             BaseGraphOccWsp bgow = (Occurrence.ParentOrganizer.GetMasterOccsFirst(Occurrence) as BaseGraphOccWsp) ?? Occurrence;
