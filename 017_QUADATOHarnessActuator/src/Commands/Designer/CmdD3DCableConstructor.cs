@@ -243,7 +243,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 _cyl = null;
 
                 var firstCP = _points.FirstOrDefault(); //network command may not yet construct first pt
-                if (!(firstCP is OccMultiLayerEndPoint))
+                if (null != firstCP && !(firstCP is OccMultiLayerEndPoint))
                 {
                     CmdD3DConvertPoint<OccMultiLayerEndPoint, R3DEndPoint> cmd = new CmdD3DConvertPoint<OccMultiLayerEndPoint, R3DEndPoint>(Designer, firstCP.ID, true, false);
                     cmd.Execute();
@@ -274,7 +274,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             else
             {
                 OccNode onodeSide = CmdD3DCableConstructor.GetNodeBySide(Designer, CreatedPath, _side);
-                if (null != onodeSide && null == onodeSide.GetConnectedPin() && null == onodeSide.GetConnectedCPoint())
+                if (null != onodeSide && _points.Count > 0 && null == onodeSide.GetConnectedPin() && null == onodeSide.GetConnectedCPoint())
                 {
                     OccNode.ConnectToPoint(Designer, onodeSide, _points[_points.Count - 1]);
                 }
@@ -600,7 +600,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         DestroyPoint(_points[i], null, true);
                 }
             }
-            else if (_points.CountAtLeast(UseWYSIWYG ? 1 : 0) && !_subpart.IsTopEntity() ||
+            else if (_points.CountAtLeast(UseWYSIWYG ? 2 : 1) && !_subpart.IsTopEntity() ||
                 (_subpart.IsTopEntity() && CreatedPath.CPCount > (UseWYSIWYG ? 2 : 1) &&
                     (_InsertPoints ? !_points[(UseWYSIWYG ? 1 : 0)].IsTypeof<OccPointLeadingPart>()
                     : !_points[_points.Count - (UseWYSIWYG ? 2 : 1)].IsTypeof<OccPointLeadingPart>())))
