@@ -64,7 +64,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                             .OfType<BaseGraphOccWsp>()
                             .ForEach(subOcc =>
                         {
-                            bb.Add(subOcc.GetRenderable().BoundingBox);
+                            IRenderable subRenderable = subOcc.GetRenderable();
+                            if (subRenderable != null)
+                            {
+                                bb.Add(subRenderable.BoundingBox);
+                            }
                         });
                     }
                 }
