@@ -98,7 +98,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         public override void Execute()
         {
             base.Execute();
-            RemoveSideFromBundles();
             _shieldCylinder = ShieldWire?.GetCylinderbyControlPoint(OccNode.GetPoint(ShieldWire, NodeToDisconnect));
             if (_shieldCylinder == null)
             {
@@ -106,6 +105,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 Break();
                 return;
             }
+            RemoveSideFromBundles();
 
             // Taken before anything is detached, reaching three relation levels from the shield
             // wire. Undo restores exactly this state.
@@ -179,7 +179,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // Occurrences are disposed only while the command is still applied, because then they
             // are out of the model for good. Shared points are excluded since they remain in use.
-            if (!_unDone)
+            if (!_unDone && _miscellaneousOccsToDetach != null)
             {
                 _miscellaneousOccsToDetach
                     .Select(GetOcc<BaseOccurrence>)
