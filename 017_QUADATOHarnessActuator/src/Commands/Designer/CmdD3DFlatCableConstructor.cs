@@ -659,7 +659,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (positionData != null)
                 CpConstraintHelper.CreatePointConstraint(GetPoint(UseWYSIWYG ? -2 : -1), positionData);
 
-            UpdateOrientationOfPoint(toPt, HelperType == Base3DConstructWithHelpers.HelperTypes.Face ? toPt.OrientationIn.Normal : Vector3.Invalid);
+            UpdateOrientationOfPoint(toPt, toPt != null && HelperType == Base3DConstructWithHelpers.HelperTypes.Face ? toPt.OrientationIn.Normal : Vector3.Invalid);
             SetOrientationToNewPoint(ofp as OccFlatPoint, position, normal, toPt);
 
             // Ending on a pin may finish the whole command, after which the panel must not be
