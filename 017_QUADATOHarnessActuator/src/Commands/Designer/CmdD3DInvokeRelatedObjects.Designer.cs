@@ -15,6 +15,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         protected string _sourceID;
         protected RelationAction _act;
         protected CmdOccMultiCmdHandler _multi;
+        private bool _reverseUndo;
         public CmdD3DInvokeRelatedObjects(FlexBaseOrganizer wsp, string sourceID, RelationAction act, object data)
             : this(wsp, sourceID, act, data, false)
         { }
@@ -26,6 +27,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             _sourceID = sourceID;
             _data = data;
             _act = act;
+            _reverseUndo = reverseUndo;
             _multi = new CmdOccMultiCmdHandler(_wsp, false, reverseUndo, false);
         }
 
@@ -48,7 +50,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         public override object Clone()
         {
-            return new CmdD3DInvokeRelatedObjects(_wsp, _sourceID, _act, _data);
+            return new CmdD3DInvokeRelatedObjects(_wsp, _sourceID, _act, _data, _reverseUndo);
         }
 
         public override void Undo()
