@@ -55,14 +55,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         public override void Undo()
         {
-            // Undo replays the recorded swaps in recording order, each stored with its indices
+            // Undo replays the recorded swaps in reverse order, each stored with its indices
             // reversed, so every reordering is put back before the point returns to its saved
             // position.
-            var controlPoints = _controlPath.GetControlPoints(_polycylinder.ID);
-
-            foreach (var pair in _cpSwapped)
+            for (int i = _cpSwapped.Count - 1; i >= 0; i--)
             {
-                SwapControlPoints(controlPoints, _polycylinder, pair.Item1, pair.Item2, true);
+                var controlPoints = _controlPath.GetControlPoints(_polycylinder.ID);
+                SwapControlPoints(controlPoints, _polycylinder, _cpSwapped[i].Item1, _cpSwapped[i].Item2, true);
             }
 
             // The point is returned to the position captured when it was selected, not to any
@@ -74,8 +73,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         public override void Redo()
         {
-            // Redo reruns the whole iterative move, so the swap list keeps growing unless it is
-            // cleared first; only the distance handler creates a fresh list.
+            // Redo reruns the whole iterative move, so the swap list is cleared first to hold
+            // only the swaps made by this run.
+            _cpSwapped = new List<Tuple<int, int>>();
             MoveCpToDesiredDistance();
             base.Redo();
         }
@@ -231,8 +231,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             var cp = occ as OccControlPoint;
             // The point to move must differ from the reference point and lie on the same
             // polycylinder, so the distance is measured along one continuous piece of the path.
-            if (cp != null && cp != _cpToMeasureFrom && cp.GetTopPath_First() == _controlPath &&
-                _polycylinder == _controlPath.GetCylinderbyControlPoint(cp))
+            var path = cp != null ? cp.GetTopPath_First() as OccControlPath : null;
+            if (cp != null && cp != _cpToMeasureFrom && path != null && path.HasControlPoint(_cpToMeasureFrom.ID) &&
+                path.GetCylinderbyControlPoint(_cpToMeasureFrom) == path.GetCylinderbyControlPoint(cp))
             {
                 return true;
             }
