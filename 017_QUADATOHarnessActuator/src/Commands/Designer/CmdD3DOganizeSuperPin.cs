@@ -354,7 +354,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // parked twice.
             foreach (OccNode occNode in listOldNode.Values)
             {
-                if (!listConnectedNode.ContainsKey(occNode))
+                if (!listConnectedNode.ContainsKey(occNode) && occNode.GetWire() != null)
                 {
                     listNotConnectedWire.Add(occNode.GetWire());
                 }
