@@ -465,9 +465,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         protected Tuple<OccControlPoint, OccControlPoint, OccControlPoint> GetNeigbourPoints(int index, string cylID, IControlPathIndexable ctrlPath)
         {
             var cps = ctrlPath.GetControlPoints(cylID);
-            // The third neighbour is index+2, skipping the point itself at index+1, so index-1 and
-            // index+2 must both exist.
-            return new Tuple<OccControlPoint, OccControlPoint, OccControlPoint>(cps[index - 1], cps[index], cps[index + 2]);
+            // The point itself sits at index, between its neighbours at index-1 and index+1, so
+            // index-1 and index+1 must both exist.
+            return new Tuple<OccControlPoint, OccControlPoint, OccControlPoint>(cps[index - 1], cps[index], cps[index + 1]);
         }
 
         protected void UpdateDimension()
