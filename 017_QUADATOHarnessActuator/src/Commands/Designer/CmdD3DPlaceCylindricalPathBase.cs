@@ -118,11 +118,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (CreatedPath != null && CreatedPath.Indexer != null && _rCPath != null &&
                 CreatedPath.HasCylinder(_rCPath.ID))
             {
-                // The shift uses the path's whole CPCount, while the bounds check below uses the
-                // ID list of this cylinder only.
-                if (index < 0)
-                    index += CreatedPath.CPCount;
+                // The shift and the bounds check below both use the ID list of this cylinder only.
                 var ids = CreatedPath.GetControlPointIDs(_rCPath.ID);
+                if (index < 0)
+                    index += ids.Count;
                 if (ids.Count > index && index >= 0)
                     pt = BaseOccurrence.FindInstance(ids[index]) as OccControlPoint;
             }
