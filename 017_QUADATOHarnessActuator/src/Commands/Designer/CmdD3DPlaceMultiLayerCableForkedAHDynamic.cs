@@ -218,9 +218,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 				if (parentCableEntity is null)
 					return isOnEnd1 ? controlPoints.First() : controlPoints.Last();
 
-				// This walks up through ancestors that have no own points, until it reaches one
-				// that has points or reaches the top entity.
-				while (!parentCableEntity.IsTopEntity() && !sublayersControlPoints.TryGetValue(parentCableEntity.LibID, out _))
+				// This walks up through ancestors that have no own points on that end, until it
+				// reaches one that has points there or reaches the top entity.
+				while (!parentCableEntity.IsTopEntity() && (!sublayersControlPoints.TryGetValue(parentCableEntity.LibID, out var parentPoints) || !(isOnEnd1 ? parentPoints.Item1 : parentPoints.Item2).Any()))
 					parentCableEntity = parentCableEntity.GetParentEntity() as OccCablesSubpartGraph;
 
 				if (parentCableEntity.IsTopEntity())
