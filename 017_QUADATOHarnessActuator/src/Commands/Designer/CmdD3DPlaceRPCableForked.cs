@@ -147,7 +147,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             RPCableDefinition def = definition;
             // Without a given definition, _ctrl must exist, that is the panel was built by
             // CreateAndSetupControl, or this throws.
-            rpCable = def ?? (RPCableDefinition)_ctrl.PrepareValueForSetToObj(DefaultDefinition.Clone()) ;
+            rpCable = def ?? (RPCableDefinition)_ctrl.PrepareValueForSetToObj(DefaultDefinition.Clone()) ?? DefaultDefinition;
 
             DefaultDefinition.ShowBeforePlace = rpCable.ShowBeforePlace;
             _partGuidVer = GetGuidVer(rpCable);
