@@ -68,14 +68,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         }
 
         /// <summary>
-        /// The cast assumes the operator is still the configuration one; ProceedToPlacement calls
-        /// this before replacing it.
+        /// Only the configuration operator carries the right-click handler; the placement operator
+        /// is released without it. ProceedToPlacement calls this before replacing it.
         /// </summary>
         protected override void DestroyOperator()
         {
-            if (_oper != null)
+            var simpleOper = _oper as OpD3DSimple;
+            if (simpleOper != null)
             {
-                ((OpD3DSimple)_oper).MouseClick_R -= op_MouseClick_R;
+                simpleOper.MouseClick_R -= op_MouseClick_R;
             }
             base.DestroyOperator();
         }
@@ -149,7 +150,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             DestroyOperator();
             // Expects the panel to have been created, which happens when the action list is built
             // while _showRPConfig is set.
-            var definition = (RPSpecialComponentDefinition)_ctrl.PrepareValueForSetToObj(DefaultDefinition.Clone());
+            var definition = (RPSpecialComponentDefinition)_ctrl.PrepareValueForSetToObj(DefaultDefinition.Clone()) ?? DefaultDefinition;
             // Only the "show before place" flag is written back to the project default; other
             // edits apply to this placement alone.
             DefaultDefinition.ShowBeforePlace = definition.ShowBeforePlace;
