@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         protected override void DestroyOperator()
         {
-            if (_oper != null)
+            if (_oper is OpD3DSimple)
             {
                 (_oper as OpD3DSimple).MouseClick_R -= op_MouseClick_R;
             }
@@ -152,11 +152,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         private void ProceedToWire()
         {
-            DestroyOperator();
-
             // The panel value is applied to a clone so the project settings only take
             // ShowBeforePlace; the chosen wire part comes from def.
             RPWireDefinition def = (RPWireDefinition)_ctrl.PrepareValueForSetToObj(DefaultDefinition.Clone());
+            if (def == null)
+                return;
+
+            DestroyOperator();
+
             DefaultDefinition.ShowBeforePlace = def.ShowBeforePlace;
             _partGuidVer = GetGuidVer(def);
             _showRPConfig = false;
