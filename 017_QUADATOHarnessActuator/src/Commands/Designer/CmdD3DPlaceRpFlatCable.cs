@@ -129,10 +129,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         private void ProceedToWire()
         {
-            // The operator is torn down before the panel's value is read, so a right click cannot
+            // The operator is torn down before the part is loaded, so a right click cannot
             // start a second proceed while the part is being loaded.
-            DestroyOperator();
             RPFlatCableDefinition newDef = (RPFlatCableDefinition)_ctrl.PrepareValueForSetToObj(DefaultDefinition.Clone());
+            if (newDef == null)
+                return;
+            DestroyOperator();
             // Only the "show before placing" choice is written back to the project settings; the
             // other panel values only select the part through GetGuidVer.
             DefaultDefinition.ShowBeforePlace = newDef.ShowBeforePlace;
