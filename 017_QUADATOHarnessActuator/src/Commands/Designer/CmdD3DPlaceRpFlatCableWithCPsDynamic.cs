@@ -156,7 +156,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                                 cmd.DestroyLastPoint(ribbonPin);
                             }
                             else
+                            {
                                 cmd.HandleMouseClick(ribbonPin, Point3.Invalid, branchStarted);
+                                branchStarted = false;
+                            }
                         }
                     }
                 }
@@ -185,6 +188,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     }
                     else
                         cmd.HandleMouseClick(endPoint, Point3.Invalid, branchStarted);
+                    branchStarted = false;
                 }
             }
         }
