@@ -332,6 +332,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         i++;
                     }
                 }
+                if (end == null)
+                {
+                    sect.Clear();
+                    continue;
+                }
                 result.Add(new CmdD3DAddToBundlePreservePathDynamic(Designer, cmd.GetCreatedPath, sect, prev.ID, end.ID));
                 result.Add(new CmdD3DRemoveFromBundlePreservePathFullDynamic(Designer, bundle, sect));
                 sect.Clear();
@@ -501,7 +506,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             var firstBundle = Designer.GetMasterOccsFirstIs<OccBundle>(firstPt) as OccBundle;
             var secondBundle = Designer.GetMasterOccsFirstIs<OccBundle>(secondPt) as OccBundle;
             // If the two points lie on different bundles, there is no common stretch.
-            if (firstBundle.ID != secondBundle.ID)
+            if (secondBundle == null || firstBundle.ID != secondBundle.ID)
             {
                 return null;
             }
