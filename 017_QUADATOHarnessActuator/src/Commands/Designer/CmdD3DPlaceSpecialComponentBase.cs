@@ -257,10 +257,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 return true;
 
             // Control points that fail the highlight filter are never selectable; other parts are
-            // selectable exactly when the base rule rejects them.
+            // selectable exactly when the base rule accepts them.
             if (!(occ is OccControlPoint))
             {
-                if (!base.CanSelectOcc(occ))
+                if (base.CanSelectOcc(occ))
                     return true;
             }
 
