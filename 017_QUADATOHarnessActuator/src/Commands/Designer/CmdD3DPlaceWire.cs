@@ -92,6 +92,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // the path is finished.
             _pins = new List<IOccPin>();
             _bookmarks = bookmarks;
+            _parentNode = parentNode;
+            HelperType = helper;
             // Face snapping stays off until the first pin is picked; HandleLMouse turns it on.
             _allowFaceHelper = false;
         }
@@ -304,10 +306,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             else if (Utils.ObjectIs<OccConnector>(occ) && CanSelectOcc(Wire, occ))
             {
                 placePcp = GetDereferedOccurrence(occ);
-                if (placePcp != null)
+                if (placePcp is IOccPin)
                 {
                     needFinish = CreatedPath.CPCount > 0;
-                    // A connector only adds to the pin list when it resolves to a control point;
+                    // A connector only adds to the pin list when it resolves to a pin;
                     // that point is added as the pin.
                     _pins.Add(placePcp as IOccPin);
                 }
