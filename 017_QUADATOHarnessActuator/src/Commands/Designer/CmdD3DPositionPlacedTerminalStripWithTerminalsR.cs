@@ -93,6 +93,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // without requesting input.
             if (!_terminalsAndAccessoriesToPlace.Any())
             {
+                _terminalStrip.Highlightable = true;
+                _terminalStrip.ShouldPropagateHighlightability = true;
                 Finish();
                 return;
             }
@@ -146,6 +148,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 SupressRender = true
             }.Execute();
+
+            if (_stripPlacedBefore)
+            {
+                _terminalStrip.Highlightable = true;
+                _terminalStrip.ShouldPropagateHighlightability = true;
+            }
 
             base.Break();
             RenderControl();
