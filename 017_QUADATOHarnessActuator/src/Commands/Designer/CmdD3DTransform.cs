@@ -969,7 +969,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       {
         actDelete.Enabled = canDelete;
       }
-      if (acCopy != null && acCopy.Enabled != en)
+      if (acCopy != null && acCopy.Enabled != canCopy)
       {
         acCopy.Enabled = canCopy;
       }
