@@ -125,8 +125,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     }
 
     /// <summary>
-    /// Equal items are merged into one with combined links; dependent items come first in sorted
-    /// order, then all others in their original order.
+    /// Equal items are merged into one with combined links; dependent items come first, each after
+    /// the items it depends on, then all others in their original order.
     /// </summary>
     private IEnumerable<DynamicCommandItem> MergeAndSort(IEnumerable<DynamicCommandItem> items)
     {
@@ -138,6 +138,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         if (dic.TryGetValue(dependant, out other))
         {
           MergeDeps(dependant, other);
+          ReplaceDeps(dependant, other);
         }
         else
         {
@@ -145,8 +146,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         }
       }
 
-      var res = dic.Values.ToList();
-      res.Sort(DESCSorter);
+      var res = new List<DynamicCommandItemDependant>();
+      var done = new HashSet<DynamicCommandItemDependant>();
+      foreach (var dependant in dic.Values)
+      {
+        Visit(dependant, dic, done, res);
+      }
 
       foreach (var dependant in res)
       {
@@ -159,24 +164,24 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       }
     }
 
-    /// <summary>
-    /// Sorts an item after a direct dependency; items with no direct link compare as equal, so
-    /// longer chains rely on the sort keeping that order.
-    /// </summary>
-    private int DESCSorter(DynamicCommandItemDependant a, DynamicCommandItemDependant b)
+    private void Visit(DynamicCommandItemDependant item, Dictionary<DynamicCommandItemDependant, DynamicCommandItemDependant> dic,
+      HashSet<DynamicCommandItemDependant> done, List<DynamicCommandItemDependant> res)
     {
-      if (a.DependsOn.Contains(b)) // depends on b? a => b
+      if (!done.Add(item))
       {
-        return 1;
+        return;
       }
-      else if (b.DependsOn.Contains(a)) // b depends on a? b => a
+
+      foreach (var dep in item.DependsOn)
       {
-        return -1;
+        DynamicCommandItemDependant known;
+        if (dic.TryGetValue(dep, out known))
+        {
+          Visit(known, dic, done, res);
+        }
       }
-      else
-      {
-        return 0;
-      }
+
+      res.Add(item);
     }
 
     private void ReplaceDeps(DynamicCommandItemDependant old, DynamicCommandItemDependant master)
