@@ -124,11 +124,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 _dynamicLengthAnnotations = new List<DynamicAnnotation>();
             }
 
-            // Removes the labels from the top-most list before disposing them, so no render
+            // Removes the labels from the window-space list before disposing them, so no render
             // touches a disposed renderable.
-            GraphicsControl.TopMostObjects.Remove(_dynamicLengthAnnotations.Select(da => da.Renderable));
             foreach (DynamicAnnotation da in _dynamicLengthAnnotations)
             {
+                GraphicsControl.WindowSpaceUniform.Remove(da.Renderable);
                 da.Renderable.Dispose();
             }
 
@@ -324,14 +324,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     Point2 pos2Intersect = ray2.Intersect(circle).FirstOrDefault();
 
                     // Prefers an end that is on screen. When both are on screen, it uses the end
-                    // nearer its point on the circle. When both are off screen, or only the first
+                    // nearer its point on the circle. When both are off screen, or only the second
                     // is on screen, it uses the second end.
                     var clipAABB = new AABB2(-Point2.Ones, Point2.Ones);
                     bool isPoint1Outside = !clipAABB.Contains(target1.ToPoint2());
                     bool isPoint2Outside = !clipAABB.Contains(target2.ToPoint2());
                     bool dir = ((Point3)target1).DistanceSquared((Point3)pos1Intersect) < ((Point3)target2).DistanceSquared((Point3)pos2Intersect);
 
-                    if ((isPoint1Outside && !isPoint2Outside) ||
+                    if ((!isPoint1Outside && isPoint2Outside) ||
                         (!isPoint1Outside && !isPoint2Outside && dir))
                     {
                         position = pos1Intersect;
