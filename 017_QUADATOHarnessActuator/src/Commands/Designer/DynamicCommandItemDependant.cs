@@ -62,11 +62,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
     private static void ReplaceInList(List<DynamicCommandItemDependant> list, DynamicCommandItemDependant what, DynamicCommandItemDependant by)
     {
-      int idx;
+      int idx = 0;
       // Replaces every occurrence of the old item, since a list may hold it more than once.
-      while ((idx = list.IndexOf(what)) >= 0)
+      while ((idx = list.IndexOf(what, idx)) >= 0)
       {
         list[idx] = by;
+        idx++;
       }
     }
 
