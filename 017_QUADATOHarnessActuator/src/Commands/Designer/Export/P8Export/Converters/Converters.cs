@@ -406,9 +406,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         {
             if (_master is OccSpecialComponentBase)
             {
-                // ?? binds looser than +, so a non-null FullDt is returned alone without the pin
-                // designation; the name plus designation is used only when FullDt is null.
-                return _master.FullDt ?? _master.Name + P8Separators.BetweenDeviceAndPin + ((IPinDesignation)Occurrence).PinDesignation;
+                // FullDt is preferred over the name as the device part; the pin designation is
+                // always appended.
+                return (_master.FullDt ?? _master.Name) + P8Separators.BetweenDeviceAndPin + ((IPinDesignation)Occurrence).PinDesignation;
             }
 
             var deviceName = string.Empty;
