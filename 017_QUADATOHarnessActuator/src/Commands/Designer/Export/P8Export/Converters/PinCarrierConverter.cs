@@ -276,7 +276,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 				.ToDictionary(pin => pin.PinInfo, pin => pin as BaseOccurrence);
 
 			var groupedPins = MasterDataStorage.GetGroupedPins(pins.OfType<IOccPinDesignation>()
-				.Where(pin => pin.PinInfo.Enabled).Select(pin => pin.PinInfo), Occurrence.GetLibEntity().CategoryType,
+				.Where(pin => pin.PinInfo.Enabled).Select(pin => pin.PinInfo), Occurrence.GetLibEntity()?.CategoryType ?? CategoryType.RelayContactor,
 				ProductGroups.NOT_ASSIGNED);
 
 			var pinItems = new List<PxfItemBase>();
@@ -316,9 +316,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 
 			// Fallback: among pins whose PinInfo is null or has no assigned function definition,
 			// take the one with the lowest FunctionDefinitionRowOrder. A null PinInfo passes this
-			// filter and is then dereferenced by the ordering.
+			// filter and sorts ahead of the others.
 			t = collection?.WhereNot(p => p.PinInfo != null && p.PinInfo.HasAssignedFunctionDefinition())
-				.OrderBy(p => p.PinInfo.FunctionDefinitionRowOrder).FirstOrDefault() as BaseOccurrence;
+				.OrderBy(p => p.PinInfo?.FunctionDefinitionRowOrder).FirstOrDefault() as BaseOccurrence;
 			if (t != null)
 			{
 				return t;
