@@ -72,9 +72,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.ImportItems
         public override void Load(IEnumerable<string> dataRow)
         {
             var lst = dataRow.ToList();
-            // Throws ArgumentOutOfRangeException when the row has fewer than 2 cells, because
-            // Capacity cannot be negative.
-            ControlPoints.Capacity = lst.Count - _fixedColsCnt;
+            // Capacity is never set below the current count, so it cannot be negative or too small.
+            ControlPoints.Capacity = Math.Max(ControlPoints.Count, lst.Count - _fixedColsCnt);
             // Every cell is stored, unlike the base Load, which stops at FieldCount.
             for (var idx = 0; idx < lst.Count; idx++)
             {
