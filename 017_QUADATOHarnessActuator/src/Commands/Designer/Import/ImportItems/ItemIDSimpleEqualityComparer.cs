@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace QUADATO.Harness.Actuator.Commands.Designer.Import.ImportItems
 {
     /// <summary>
-    /// Equality uses only P8FullDT, while hashing uses OccName.
+    /// Equality and hashing both use only P8FullDT.
     /// </summary>
     public class ItemIDSimpleEqualityComparer : IEqualityComparer<ItemID>
     {
@@ -20,8 +20,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.ImportItems
 
         public int GetHashCode(ItemID obj)
         {
-            // Throws when OccName is null, which the parameterless constructor allows.
-            return obj.OccName.GetHashCode();
+            // Hashes P8FullDT with the same culture and case rules as Equals.
+            var comparer = CaseSensitive ? StringComparer.CurrentCulture : StringComparer.CurrentCultureIgnoreCase;
+            return obj.P8FullDT == null ? 0 : comparer.GetHashCode(obj.P8FullDT);
         }
     }
 }
