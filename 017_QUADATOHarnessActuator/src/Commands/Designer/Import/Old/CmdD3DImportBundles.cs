@@ -402,6 +402,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                 return true;
             }
 
+            if (_cpDict.ContainsKey(values[0]))
+            {
+                _tasks.Add(new TaskInfo(TASK_TYPE.ERROR, _lrs_DupName, values[0]));
+                return false;
+            }
+
             CmdD3DCreatePointDynamic<OccNonOrientedControlPoint, R3DNonOrientedControlPoint> createpoint = new CmdD3DCreatePointDynamic<OccNonOrientedControlPoint, R3DNonOrientedControlPoint>(_organizer, values[0], pos, Vector3.Zero);
             createpoint.Execute();
             // Marked persistent while the import runs; AfterImport clears the flag.
@@ -888,7 +894,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         {
             // Includes imported bundles that have this point at an end, plus every top path
             // through the point in the model; a bundle can appear twice.
-            var y = _cpRefCount[point].Where(b => _bndlCpDict.ContainsKey(b) && (_bndlCpDict[b][0] == point || _bndlCpDict[b][_bndlCpDict[b].Count - 1] == point));
+            List<string> refs;
+            if (!_cpRefCount.TryGetValue(point, out refs))
+            {
+                refs = new List<string>();
+            }
+            var y = refs.Where(b => _bndlCpDict.ContainsKey(b) && (_bndlCpDict[b][0] == point || _bndlCpDict[b][_bndlCpDict[b].Count - 1] == point));
             OccControlPoint p = GetCPbyName(point);
             if (p != null)
             {
