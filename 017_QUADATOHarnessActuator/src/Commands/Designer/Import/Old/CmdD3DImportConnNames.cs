@@ -76,8 +76,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         }
 
         /// <summary>
-        /// Rows with an empty name or a name that already exists are skipped. The row must still
-        /// supply three values, because values[2] is read as the variant.
+        /// Rows with an empty name or a name that already exists are skipped. A third value,
+        /// when present, is read as the variant.
         /// </summary>
         bool ImpNames(List<string> values)
         {
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                 return false;
             if (_organizer.GetOccurrenceByName(values[0], typeof(OccConnector), _caseSensitiveNames) != null)
                 return false;
-            _outputTasks.Add(new AddConnSpliceTask(_organizer, new ItemID(values[0], values[1], values[2]), _useRapidProto, _caseSensitiveNames));
+            _outputTasks.Add(new AddConnSpliceTask(_organizer, new ItemID(values[0], values[1], values.Count > 2 ? values[2] : string.Empty), _useRapidProto, _caseSensitiveNames));
             return true;
         }
     }
