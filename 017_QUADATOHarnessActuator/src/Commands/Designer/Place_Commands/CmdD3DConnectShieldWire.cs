@@ -479,7 +479,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         // A preset end point that differs from the end pin means the node is rerouted: the
         // connection made so far is dropped and the node is bound to _endPin with a wire-pin
         // relation.
-        if (this._endPoint != null && this._endPoint != this._endPin)
+        if (this._endPoint != null && this._endPin != null && this._endPoint != this._endPin)
         {
           this.NodeToConnect.DisconnectFromAllPins();
           OccNode.ConnectToPoint(this.Designer, this.NodeToConnect, this._endPin as BaseOccurrence);
@@ -532,7 +532,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 
       IOccPin occPin = occ as IOccPin;
       if (this.HelperType == Base3DConstructWithHelpers.HelperTypes.Face)
-        return !this._fCableOccurrences.Contains(occ) && !this.CreatedPath.HasControlPoint(occ.ID) && (!Utils.ObjectIs<OccControlPoint>((object) occ) || occPin != null && !EndsWithPoint(SubPart, occPin) && CmdD3DCableConstructor.IsHighlightableOcc(this.Designer, SubPart, occ));
+        return (this._fCableOccurrences == null || !this._fCableOccurrences.Contains(occ)) && !this.CreatedPath.HasControlPoint(occ.ID) && (!Utils.ObjectIs<OccControlPoint>((object) occ) || occPin != null && !EndsWithPoint(SubPart, occPin) && CmdD3DCableConstructor.IsHighlightableOcc(this.Designer, SubPart, occ));
 
       if (!CmdD3DCableConstructor.IsHighlightableOcc(this.Designer, SubPart, occ))
         return false;
