@@ -103,6 +103,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
             OccControlPoint shieldEnd = null;
             var skipStart = false;//indicates if we do not want to connect start to proper shield node
             var skipEnd = false;//indicates if we do not want to connect end to proper shield node
+            var startUsedParentStart = false;//indicates that the start pin was connected to parent start node
 
             List<IOccPin> nonNeededOccPinPoints = new List<IOccPin>();
             var parentShieldStart = graph.GetStartNode();
@@ -124,10 +125,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
                 if (shield.OuterPoint1 is IVirtualPinCarrierRP wireStartRP && _startPin != wireStartRP && _startPointPhysical == wireStartRP)
                 {
                     var pinConWires = ControlPathWYSIWYG.GetPinConnectedWiresStructure(wireStartRP, null);
-                    var destination = new Dictionary<IOccPin, List<BaseOccurrence>>(pinConWires);
-                    // The indexer throws if _startPin is not a key of the structure returned for
-                    // wireStartRP.
-                    destination[_startPin].Add(shield);
+                    var destination = pinConWires.ToDictionary(kv => kv.Key, kv => new List<BaseOccurrence>(kv.Value));
+                    if (!destination.TryGetValue(_startPin, out var startWires))
+                        destination[_startPin] = startWires = new List<BaseOccurrence>();
+                    startWires.Add(shield);
                     var cmdOrganize = new CmdD3DOganizeSuperPin(shield.ParentOrganizer, destination, pinConWires, (BaseOccurrence)wireStartRP);
                     AddCommand(cmdOrganize, true);
                     skipStart = true;
@@ -136,8 +137,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
                 if (shield.OuterPoint2 is IVirtualPinCarrierRP wireEndRP && _endPin != wireEndRP && _endPointPhysical == wireEndRP)
                 {
                     var pinConWires = ControlPathWYSIWYG.GetPinConnectedWiresStructure(wireEndRP, null);
-                    var destination = new Dictionary<IOccPin, List<BaseOccurrence>>(pinConWires);
-                    destination[_endPin].Add(shield);
+                    var destination = pinConWires.ToDictionary(kv => kv.Key, kv => new List<BaseOccurrence>(kv.Value));
+                    if (!destination.TryGetValue(_endPin, out var endWires))
+                        destination[_endPin] = endWires = new List<BaseOccurrence>();
+                    endWires.Add(shield);
                     var cmdOrganize = new CmdD3DOganizeSuperPin(shield.ParentOrganizer, destination, pinConWires, (BaseOccurrence)wireEndRP);
                     AddCommand(cmdOrganize, true);
                     skipEnd = true;
@@ -166,7 +169,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
                 }
                 //parentShieldStart is free to connect
                 else
+                {
                     AddCommand(new CmdD3DConnectShieldWire(_organizer as FlexDesigner, parentShieldStart, _startPin, _startPointPhysical), true);
+                    startUsedParentStart = true;
+                }
             }
 
             // Reached only after a start sub-command was added, and rejects a second connection to
@@ -181,7 +187,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
             {
                 //user selected virtual end -> connect at the other end
                 if (shieldEnd != null)
-                    AddCommand(new CmdD3DConnectShieldWire(_organizer as FlexDesigner, parentShieldStart, _endPin, _endPointPhysical), true);
+                {
+                    if (!startUsedParentStart)
+                        AddCommand(new CmdD3DConnectShieldWire(_organizer as FlexDesigner, parentShieldStart, _endPin, _endPointPhysical), true);
+                }
                 else
                     AddCommand(new CmdD3DConnectShieldWire(_organizer as FlexDesigner, parentShieldEnd, _endPin, _endPointPhysical), true);
             }
@@ -221,8 +230,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
             //3rd, attach closest point to cable
             //start pin selected
             float selectedDist, selectedDistInverse;
-            // The distance fallback reads startPoint.Center and endPoint.Center without a null
-            // check, and reads a or b depending on which pins are set.
+            // The distance fallback needs both cable points and a resolved point for each set pin;
+            // otherwise the original order is kept.
+            if (startPoint == null || endPoint == null || (startPin != null && a == null) || (endPin != null && b == null))
+                return;
             if (startPin != null && endPin == null)
             {
                 selectedDist = _3DM.Distance(a.Center, startPoint.Center);
