@@ -181,17 +181,18 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             // Lists the old library entity's user-defined properties whose value on the old
             // occurrence differs from the library value. With no library entity the list is empty,
-            // so every old property with a matching PropDef is carried over.
+            // and every old property with a matching PropDef is carried over.
             var oldModifiedProperties = oldLibEntity == null
                 ? new List<Property>()
                 : GetUserDefinedPropertiesModifiedByUser(oldLibEntity, oldPartProperties);
 
             // An old property is copied only when the new part has the same PropDef and that
-            // PropDef is not in the list above. Old properties the new part lacks are never added.
+            // PropDef is in the list above, or there is no library entity. Old properties the new
+            // part lacks are never added.
             foreach (Property oldProperty in oldPartProperties)
             {
                 if (newPartProperties.Any(p => p.PropDef.Equals(oldProperty.PropDef) &&
-                   !oldModifiedProperties.Any(pm => pm.PropDef.Equals(oldProperty.PropDef))))
+                   (oldLibEntity == null || oldModifiedProperties.Any(pm => pm.PropDef.Equals(oldProperty.PropDef)))))
                 {
                         newPartProperties.AddPropertySafe(oldProperty.Clone());
                 }
