@@ -203,11 +203,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                         {
                             if (child.GetLibEntity() != null)
                             {
-                                // The first child with the same library GUID is taken, matching on
+                                // The first unused child with the same library GUID is taken, matching on
                                 // GUID only and ignoring version.
-                                if (child.GetLibEntity().GuidVer.GUID == map.Value.GUID)
+                                if (child.GetLibEntity().GuidVer.GUID == map.Value.GUID && !oldNewCnnMap.ContainsKey(child.ID))
                                 {
                                     newLeadingPart = child as OccLeadingPart;
+                                    oldNewCnnMap.Add(child.ID, child);
                                     break;
                                 }
                             }
@@ -220,11 +221,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                         OccGrommet replacedGrommet = null;
                         foreach (var child in asmNew.Children)
                         {
-                            // Unlike the leading part case, GetLibEntity is not null-checked here
-                            // or for clips.
-                            if (child.GetLibEntity().GuidVer.GUID == map.Value.GUID)
+                            // As in the leading part case, children without a library entity or already
+                            // used are skipped here and for clips.
+                            if (child.GetLibEntity() != null && child.GetLibEntity().GuidVer.GUID == map.Value.GUID && !oldNewCnnMap.ContainsKey(child.ID))
                             {
                                 replacedGrommet = child as OccGrommet;
+                                oldNewCnnMap.Add(child.ID, child);
                                 break;
                             }
                         }
@@ -235,9 +237,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                         OccClip replacedClip = null;
                         foreach (var child in asmNew.Children)
                         {
-                            if (child.GetLibEntity().GuidVer.GUID == map.Value.GUID)
+                            if (child.GetLibEntity() != null && child.GetLibEntity().GuidVer.GUID == map.Value.GUID && !oldNewCnnMap.ContainsKey(child.ID))
                             {
                                 replacedClip = child as OccClip;
+                                oldNewCnnMap.Add(child.ID, child);
                                 break;
                             }
                         }
@@ -368,6 +371,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                                                             _organizer.LibraryPool, out _composition, _showLinkDialog, 
                                                             out List<GUIDVerLinkEntry> linkedGuidVers))
                 {
+                    Break();
+                    return;
+                }
+
+                if (_occurrences.Any(occ => !GetPartsForReplace(occ, _organizer.LibraryPool.GetEntity(_partGV, true, false) as Assembly, out _, out _, out _, out _, _composition)))
+                {
+                    _fail_message = Singleton<LRS>.Instance["Commands", "Cannot_replace_Assembly", "Cannot replace"];
                     Break();
                     return;
                 }
