@@ -133,7 +133,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                             // The graphical path can differ from the wire found on the superpin,
                             // for example the top cable of a subpart, so its nodes are reconnected
                             // separately when it was not handled yet.
-                            if (!pathsList.Contains((BaseOccurrence)graphicalCablepath))
+                            if (graphicalCablepath != null && !pathsList.Contains((BaseOccurrence)graphicalCablepath))
                             {
                                 ReconnectWireNodes((BaseOccurrence)graphicalCablepath, sp, toSuperPin);
                                 pathsList.Add((BaseOccurrence)graphicalCablepath);
