@@ -428,11 +428,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             var prev = _branchInfos.Peek().First;
             fp.SplitInfo.OutBranches.ForEach(branch =>
             {
-                // Wires per outgoing branch follow the branch's share of the old cable's width.
-                // For example, an old width of 20, 10 wires and a branch width of 8 give Round(8 /
-                // 20 * 10) = 4 wires. Rounding can make the branch counts add up to more or less
-                // than WireCount.
-                var numberOfWires = (int)System.Math.Round(branch.Item1.Width / _oldFlatCable.Width * _oldFlatCable.WireCount);
+                // Wires per outgoing branch follow the branch's share of the old cable's width,
+                // taken of the new cable's wires. For example, an old width of 20, a new cable of 10
+                // wires and a branch width of 8 give Round(8 / 20 * 10) = 4 wires. Rounding can make
+                // the branch counts add up to more or less than WireCount.
+                var numberOfWires = (int)System.Math.Round(branch.Item1.Width / _oldFlatCable.Width * newCable.WireCount);
                 branches.Add(new BranchInfo(branch.Item2, startIndex, numberOfWires, newCable.WireCount));
                 startIndex += numberOfWires;
             });
@@ -543,7 +543,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 newPoint = CopyFlatPoint(p);
                 (newPoint as OccFlatPoint).ToTypedRenderable().Width = _branchInfos.Peek().First.Count * newCable.Width / newCable.WireCount * 1.1f;
                 (newPoint as OccFlatPoint).ToTypedRenderable().Height = newCable.Height * 1.75f;
-                _newFlatCable.ControlPoints.Add(newPoint.GetStructure());
 				(newPoint as OccFlatPoint).OrientationOut = p.OrientationOut;
                 (newPoint as OccFlatPoint).OrientationIn = p.OrientationIn;
             }
