@@ -146,10 +146,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 {
                     var path = _organizer.GetMasterOccsFirstIs<OccControlPath>(oldWire) as OccControlPath;
                     path.GetEndingPoints(out OccControlPoint sp1, out OccControlPoint sp2);
-                    // The lookup is indexed by the raw wire name, not the normalised key, so the
-                    // match relies on the lookup's case-insensitive comparer; the check above
-                    // already proved the name exists, so First() does not throw.
-                    var newPartName = ((CableEntWire)cableWires[oldWire.Name].First()).Parent.Name;
+                    // The lookup is indexed by the normalised key, as in the check above; that
+                    // check already proved the name exists, so First() does not throw.
+                    var newPartName = ((CableEntWire)cableWires[GetStringKey(oldWire.Name)].First()).Parent.Name;
                     var newPath = oldWire.GetTopCable().GetAllSubEntities().OfType<OccControlPath>().FirstOrDefault(s => s.Name == newPartName);
                     // When the new cable has no path with that name, the wire is not checked and
                     // the replace is still allowed.
