@@ -165,7 +165,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     if (l?.Path == null
                         || l.ControlPath == null
                         || !map.TryGetValue(l, out var mapped)
-                        || mapped?.Path == null)
+                        || mapped?.Path == null
+                        || mapped.ControlPath == null)
                     {
                         return Enumerable.Empty<BaseOccurrence>();
                     }
