@@ -130,9 +130,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
         /// <summary>
         /// Refreshes the parent cable structure and tree view after either direction of the swap.
-        /// ParentCable is assumed non-null here.
+        /// Does nothing when there is no forked parent cable.
         /// </summary>
         private void UpdateAfterReplace() {
+            if (ParentCable == null) {
+                return;
+            }
             CmdD3DPlaceCableForked.UpdateOccurrenceAfterReplaceConductive(ParentCable, Designer, ParentRenderable,
                 ParentCable.GetStructure() as SortedOccsCable, HandleTreeviewUpdate);
         }
