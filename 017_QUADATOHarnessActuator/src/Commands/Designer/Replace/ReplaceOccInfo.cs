@@ -26,9 +26,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
         public override bool Equals(object obj)
         {
-            // Equality compares only hash codes, so two different pairs whose hashes collide count
-            // as equal.
-            return obj is ReplaceOccInfo && GetHashCode() == obj.GetHashCode();
+            // Equality compares the occurrence ID and the library ID; with no occurrence set, it
+            // falls back to object identity.
+            var other = obj as ReplaceOccInfo;
+            if ((object)other == null)
+                return false;
+            if (OccToReplace == null || other.OccToReplace == null)
+                return ReferenceEquals(this, other);
+            return object.Equals(OccToReplace.ID, other.OccToReplace.ID) && string.Equals(NewLibraryID, other.NewLibraryID);
         }
 
         /// <summary>
