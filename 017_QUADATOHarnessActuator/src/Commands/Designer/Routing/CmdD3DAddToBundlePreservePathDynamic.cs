@@ -327,13 +327,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 break;
             }
 
+            string candidateKey = findKey;
+            findKey = "";
             foreach (KeyValuePair<string, int> it in path.Indexer.GetCylsOfPoint(cp2ID))
             {
-                if (it.Key == findKey)
+                if (it.Key == candidateKey)
                 {
+                    findKey = candidateKey;
                     break;
                 }
-                findKey = "";
             }
 
             if (findKey == "")
