@@ -127,7 +127,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				// [A,W1,X,Y,W2,B] gives wp_i=2, wp_j=4 and cnt=2, leaving [A,W1,W2,B].
 				wp_i = pts.IndexOf(_wp1) + 1;
 				int wp_j = pts.IndexOf(_wp2);
-				if (wp_i >= 0 && wp_j >= 0)
+				if (wp_i > 0 && wp_j >= 0)
 				{
 					int cnt = Math.Abs(wp_j - wp_i);
 					wp_i = Math.Min(wp_i, wp_j);
