@@ -184,7 +184,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             // done select wire occ
             // select target bundle
-            List<Type> filter = new List<Type> { typeof(OccBundle), typeof(OccEndPointLeadingPart) };
+            List<Type> filter = new List<Type> { typeof(OccBundle), typeof(OccTwist), typeof(OccEndPointLeadingPart) };
             if (Utils.IsTypeof<OccWire>(_wireOcc))
             {
                 filter.Add(typeof(OccCableAH));
@@ -275,7 +275,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                         // INFO: show occVLPs
                         if (oppositeCP.Count > 1 && isCalledByApi && secondLpEndpoint != null)
                         {
-                            targetBundleOcc = GetBundleFromLeadingEndpoint(selectedOcc as OccEndPointLeadingPart);
+                            targetBundleOcc = GetBundleFromLeadingEndpoint(secondLpEndpoint);
                         }
                         else if (oppositeCP.Count > 1)
                         {
