@@ -117,9 +117,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             _org.GetSlavedOccsIs<OccNonOrientedControlPoint, OccNonOrientedControlPoint>(_item);
 
             OccOrientedControlPoint p0, p1;
-            // GetEndingPoints is used here, while selection used GetRealEndPoints; the anchor is
+            // GetRealEndPoints is used here, as in selection; the anchor is
             // compared against these.
-            _item.GetEndingPoints(out p0, out p1);
+            _item.GetRealEndPoints(out p0, out p1);
 
             OccOrientedControlPoint target = p0;
             DefaultOrientation = true;
