@@ -82,7 +82,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                     ep2 = SelfControler<BaseOccurrence>.FindInstance(endPoints[0]) as OccOrientedControlPoint;
             }
             // Otherwise, endpoints that share a master bundle with b are dropped and the first one
-            // left is used; this needs the candidate list from above to be non-empty.
+            // left, if any, is used.
             if (ep2 == null)
             {
                 IEnumerable<IOccBundle> bMasters = _org.GetMasterOccsIs<IOccBundle, IOccBundle>(b);
@@ -95,7 +95,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                         }
                         return false;
                     });
-                ep2 = SelfControler<BaseOccurrence>.FindInstance(endPoints[0]) as OccOrientedControlPoint;
+                if (endPoints.Count > 0)
+                    ep2 = SelfControler<BaseOccurrence>.FindInstance(endPoints[0]) as OccOrientedControlPoint;
             }
             return new List<string>(b.GetPointsBetween(ep1, ep2));
         }
