@@ -322,7 +322,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             foreach (var k in counter.Keys)
             {
-                if (counter[k] <= 1)
+                if (counter[k] <= 1 && (oep1 == null || k.ID != oep1.ID) && (oep2 == null || k.ID != oep2.ID))
                 {
                     if (oep1 == null)
                     {
