@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
         public override void Redo()
         {
-            base.Undo();
+            base.Redo();
             _dCmd.Redo();
             _organizer.CurrentView.Render();
         }
@@ -52,8 +52,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             // valid split points light up.
             RegisterSelectHighlight(CanSelectOcc, CanSelectOcc);
             // A point already selected when the command starts is handled at once, without waiting
-            // for a new pick.
-            if (_organizer.SelectSet.Count > 0)
+            // for a new pick, when it passes the same check as a pick.
+            if (_organizer.SelectSet.Count > 0 && CanSelectOcc(_organizer.SelectSet.SelectedItem as BaseOccurrence))
                 op_ObjectSelected(this, new SelectedEventArgs(_organizer.SelectSet.SelectedItem));
         }
 
