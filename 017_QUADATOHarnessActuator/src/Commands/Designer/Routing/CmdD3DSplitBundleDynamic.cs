@@ -375,9 +375,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                         continue;
                     }
                     // A dimension goes to the first half only when both its end points are on the
-                    // first half's drawn cylinder; otherwise it goes to the second, so each
+                    // first half; otherwise it goes to the second, so each
                     // dimension ends up on exactly one half.
-                    addToFirst = _cpl_1d.Contains(dim.StartPoint) && _cpl_1d.Contains(dim.EndPoint);
+                    addToFirst = (_cpl_1d.Contains(dim.StartPoint) || _cpl_1r.Contains(dim.StartPoint))
+                        && (_cpl_1d.Contains(dim.EndPoint) || _cpl_1r.Contains(dim.EndPoint));
                     addToSecond = !addToFirst;
                 }
                 if (r.Type == RelationType.BoundaryDistanceChecking)
