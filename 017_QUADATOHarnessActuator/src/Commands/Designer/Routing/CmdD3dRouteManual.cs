@@ -489,9 +489,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                     w.GetEndingPoints(out eps[0], out eps[1]);
                     if (!were.Exists(this.IsSpecialComponent))
                     {
-                        // With no special component and fewer than two oriented points, lst stays
-                        // empty. RouteWire would then fail when it indexes sortedPoints.
-                        if (were.Count > 2)
+                        // With no special component, the wire's own ending points orient it, so
+                        // lst is filled for RouteWire whatever the count of oriented points.
+                        if (eps[0] != null && eps[1] != null)
                         {
                             lst.AddRange(CmdD3DRouteBase.GetSortedOrientedOcp(eps[0], eps[1], realep[0], realep[1]));
                         }
