@@ -331,6 +331,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
             // Locking one axis forces the other two to have a direction, defaulting to positive,
             // so exactly one axis stays locked.
             _negX = null;
+            _prevUnlocked = _prevUnlocked == 0 ? 1 : _prevUnlocked;
             _negY = _negY ?? false;
             _negZ = _negZ ?? false;
             SetAxes();
@@ -342,6 +343,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
         {
             _negX = _negX ?? false;
             _negY = null;
+            _prevUnlocked = _prevUnlocked == 1 ? 2 : _prevUnlocked;
             _negZ = _negZ ?? false;
             SetAxes();
             SyncLocked();
@@ -353,6 +355,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
             _negX = _negX ?? false;
             _negY = _negY ?? false;
             _negZ = null;
+            _prevUnlocked = _prevUnlocked == 2 ? 0 : _prevUnlocked;
             SetAxes();
             SyncLocked();
             OnPropertyChanged("LockZ");
