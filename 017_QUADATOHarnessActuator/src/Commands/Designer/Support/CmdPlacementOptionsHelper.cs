@@ -72,7 +72,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
 
 			_actUseHandles = new Action()
 				{
-					Name = "UseShells",
+					Name = "UseHandles",
 					Text = _useHandles ? _onText : _offText,
 					ToolTipText = LRS.Instance["Commands", "cmdPlaceToggleHandlesActiveTooltip", "Handles are:"],
 					LRSable = false
