@@ -179,8 +179,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support {
                   wires.Add(wire is OccShieldWire shw ? shw.ParentShield : wire);
             }
 
-            // Add throws on a duplicate key, so a pin listed twice in virtualPins fails here.
-            res.Add(pin as IOccPin, wires);
+            // A pin listed twice in virtualPins keeps a single entry.
+            res[pin as IOccPin] = wires;
          }
 
          return res;
