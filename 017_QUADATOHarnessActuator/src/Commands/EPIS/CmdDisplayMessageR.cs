@@ -57,7 +57,17 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
 				string messageText = null;
 
-				var rootNode = XElement.Load(file.FullName);
+				XElement rootNode;
+				try
+				{
+					rootNode = XElement.Load(file.FullName);
+				}
+				catch (System.Xml.XmlException)
+				{
+					// A file that cannot be parsed is deleted so later messages are still shown.
+					FlexIOBase.DeleteFile(file.FullName, true);
+					throw;
+				}
 				// A file whose root is not Message, or that has no Text child, shows nothing but
 				// is still deleted.
 				if (rootNode.Name == "Message")

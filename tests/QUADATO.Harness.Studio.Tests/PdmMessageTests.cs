@@ -1,0 +1,41 @@
+using System.IO;
+using System.Windows.Forms;
+using QUADATO.Harness.Actuator.Commands.EPIS;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.Studio.Forms;
+using Xunit;
+
+namespace QUADATO.Harness.Studio.Tests
+{
+    /// <summary>
+    /// A message sent from the PDM side (CmdDisplayMessageR, as EpisCommandFactory makes it for a message action) run
+    /// through the studio's command invoker: the first XML file of the message folder is shown and removed.
+    /// </summary>
+    public partial class PdmExportTests
+    {
+        [Fact]
+        public void MessageFileThatCannotBeReadIsRemovedSoLaterMessagesAreShown()
+        {
+            var messages = Path.Combine(_dir, "messages");
+            ActivateEpis("<HpDDefinition><TransferpathPdm2HpdMessage>" + messages + "</TransferpathPdm2HpdMessage></HpDDefinition>" +
+                "<HpDMenuItems /><HpDExportActions /><HpDStructuredBom><Dialog /></HpDStructuredBom>");
+            Directory.CreateDirectory(messages);
+            var cutOff = Path.Combine(messages, "m1.xml");
+            File.WriteAllText(cutOff, "<Message><Text>Part released");
+
+            var project = FlexProject.CreateProject(_dir, "PM", null);
+            Assert.Null(project.Lock());
+            project.SaveProject();
+            using (var app = new StudioApp(null, Path.Combine(_dir, "PM." + FlexProject.EXTENSION)))
+            {
+                app.Show();
+                Application.DoEvents();
+                app.AppCommandInvoker.ExecuteCommand(new CmdDisplayMessageR(0));
+                Application.DoEvents();
+
+                Assert.False(File.Exists(cutOff));
+                app.Close();
+            }
+        }
+    }
+}
