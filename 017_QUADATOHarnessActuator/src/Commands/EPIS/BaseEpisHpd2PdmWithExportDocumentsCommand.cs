@@ -135,6 +135,8 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             {
                 BeginProgress();
                 SaveProjectWithProgress();
+                if (IsCanceled)
+                    return;
                 ExportDocuments();
 
                 Process();
@@ -146,6 +148,8 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             _structuredBomConfig = config;
             BeginProgress();
             SaveProjectWithProgress();
+            if (IsCanceled)
+                return;
             ExportDocuments();
             Process();
         }

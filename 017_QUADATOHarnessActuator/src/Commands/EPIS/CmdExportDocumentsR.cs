@@ -37,6 +37,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         private ExportDocumentsConfig _exportConfig;
         private StructuredBOMConfig _structuredBomConfig;
         private IHpd2PdmEpisActions _episActions;
+        private bool _saveFailed;
 
         public CmdExportDocumentsR (bool shiftPressed)
             : base (true)
@@ -160,6 +161,8 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             _structuredBomConfig = config;
             SaveProjectWithProgress ();
+            if (_saveFailed)
+                return;
             Process ();
         }
 
@@ -167,7 +170,8 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             ProgressHolder.UpdateProgress (ProgressHolder.GetProgressValue (), Singleton<LRS>.Instance [ "Epis", Constants.SaveProjectStep ] + " ...");
 
-            if (!SaveProject ())
+            _saveFailed = !SaveProject ();
+            if (_saveFailed)
                 this.BreakCommand (Singleton<LRS>.Instance ["Epis", Constants.SaveProjectStep] ?? "", "cmdSaveProject");
         }
 
@@ -188,7 +192,10 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             float overallProgressPercent = 0.0f;
 
             BeginProgress ();
+            // A failed save has already broken the command.
             SaveProjectWithProgress ();
+            if (_saveFailed)
+                return;
 
             (string, string) currentStep = (string.Empty, string.Empty);
             try
