@@ -27,6 +27,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
     {
         private StructuredBOMConfig _structuredBomConfig;
         private IHpd2PdmEpisActions _episActions;
+        private bool _projectSaved;
 
         public CmdExportStructuredBomR(bool shiftPressed) : base(true)
         {
@@ -91,6 +92,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             // The project is saved before the export, so the export and the external program work
             // from the saved project.
             SaveProjectWithProgress();
+            if (!_projectSaved) return;
 
             Process();
         }
@@ -131,7 +133,8 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         private void SaveProjectWithProgress()
         {
             ProgressHolder.UpdateProgress(ProgressHolder.GetProgressValue(), Singleton<LRS>.Instance["Epis", Constants.SaveProjectStep] + " ...");
-            if (!SaveProject()) this.BreakCommand(Singleton<LRS>.Instance["Epis", Constants.SaveProjectStep] ?? "", "cmdSaveProject");
+            _projectSaved = SaveProject();
+            if (!_projectSaved) this.BreakCommand(Singleton<LRS>.Instance["Epis", Constants.SaveProjectStep] ?? "", "cmdSaveProject");
         }
 
         private bool CallErpPdmProgram()
