@@ -32,8 +32,11 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
         private readonly string _hxzprjName = string.Empty;
 
+        private readonly bool _hasProg;
+
         public CmdOpenProjectFromPDMR(bool hasProg) : base(hasProg)
         {
+            _hasProg = hasProg;
             _episActions = new Pdm2HpDEpisActions(this.ProgressHolder);
             // Seven base steps; one more is added at run time when an open project must be closed
             // first.
@@ -63,9 +66,8 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
         protected override BaseRecordableCommand CreateClone()
         {
-            // The clone passes the read-only flag where the constructor expects hasProg, so the
-            // clone's progress setting follows readOnly.
-            return new CmdOpenProjectFromPDMR(_hxzprjName, readOnly);
+            // The clone keeps the name, the read-only flag and the progress setting.
+            return new CmdOpenProjectFromPDMR(_hxzprjName, readOnly, _hasProg);
         }
 
         private void Process()
