@@ -1,6 +1,7 @@
 using System.IO;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.EPIS;
+using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Studio.Forms;
 using Xunit;
@@ -34,6 +35,37 @@ namespace QUADATO.Harness.Studio.Tests
                 Application.DoEvents();
 
                 Assert.False(File.Exists(cutOff));
+                app.Close();
+            }
+        }
+
+        /// <summary>
+        /// The ribbon's external program button without a program, and a message action while no message file
+        /// waits: nothing is started or shown, and the command ends, so a replay goes on.
+        /// </summary>
+        [Fact]
+        public void StartProcessWithoutProgramAndMessageWithoutFileFinish()
+        {
+            var messages = Path.Combine(_dir, "messages");
+            ActivateEpis("<HpDDefinition><TransferpathPdm2HpdMessage>" + messages + "</TransferpathPdm2HpdMessage></HpDDefinition>" +
+                "<HpDMenuItems /><HpDExportActions /><HpDStructuredBom><Dialog /></HpDStructuredBom>");
+            Directory.CreateDirectory(messages);
+
+            var project = FlexProject.CreateProject(_dir, "PM", null);
+            Assert.Null(project.Lock());
+            project.SaveProject();
+            using (var app = new StudioApp(null, Path.Combine(_dir, "PM." + FlexProject.EXTENSION)))
+            {
+                app.Show();
+                Application.DoEvents();
+                var start = new CmdStartExternalAppR(null, null);
+                app.AppCommandInvoker.ExecuteCommand(start);
+                var message = new CmdDisplayMessageR(0);
+                app.AppCommandInvoker.ExecuteCommand(message);
+                Application.DoEvents();
+
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, start.Status);
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, message.Status);
                 app.Close();
             }
         }

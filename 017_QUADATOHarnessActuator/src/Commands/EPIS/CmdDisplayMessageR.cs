@@ -50,8 +50,10 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 				// Only the first XML file found is handled in each run; any others wait for later
 				// runs.
 				var file = directoryInfo.GetFiles("*.xml").FirstOrDefault();
+				// With no message waiting there is nothing to show, and the command still finishes.
 				if (file == null)
 				{
+					Finish();
 					return;
 				}
 

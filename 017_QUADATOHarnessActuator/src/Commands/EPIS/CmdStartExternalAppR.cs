@@ -31,9 +31,10 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
         private void Process()
         {
-            // An empty program path does nothing and neither finishes nor breaks the command.
+            // An empty program path does nothing and finishes the command.
             if (_filePath.IsNullOrEmpty())
             {
+                Finish();
                 return;
             }
             
@@ -49,6 +50,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             }
 
             new CmdExec(CmdExec.ExecTypeEnum.Run, _filePath, _arguments).Execute();
+            Finish();
         }
 
         private string ReplaceArgumentsVariable(string variableName, string value)
