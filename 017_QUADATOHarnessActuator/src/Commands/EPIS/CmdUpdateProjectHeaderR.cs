@@ -28,7 +28,13 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 		{
 			//Determine source of the file
 			var fullPath = EpisInfo.Config.Definition.TransferpathPdm2HpdProjects;
-			var projectName = FlexProject.CurrentProject.Name;
+			var currentProject = FlexProject.CurrentProject;
+			if (currentProject == null)
+			{
+				Break();
+				return;
+			}
+			var projectName = currentProject.Name;
 			// The header file must be named after the current project plus ".hxzproj.xml" in the
 			// PDM-to-project transfer folder.
 			var exportPathFileName = Path.Combine(fullPath, projectName + ".hxzproj.xml");
