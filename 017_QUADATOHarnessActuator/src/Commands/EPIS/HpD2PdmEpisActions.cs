@@ -93,7 +93,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 				ProgressHolder?.UpdateProgress(Singleton<LRS>.Instance["Commands", Constants.PreActionStep] + " ...");
 
 				// Run and wait for the transformer.
-				var result = CallPreOrPostProcess(EpisInfo.Config.Definition.BomHpd2PdmPreProcess, EpisInfo.Config.Definition.PostProcessTimeout);
+				var result = CallPreOrPostProcess(EpisInfo.Config.Definition.BomHpd2PdmPreProcess, EpisInfo.Config.Definition.PreProcessTimeout);
 				return EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode == result;
 			}
 			catch (Exception e)
@@ -125,7 +125,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 				ProgressHolder?.UpdateProgress(Singleton<LRS>.Instance["Commands", Constants.PreActionStep] + " ...");
 
 				// Run and wait for the transformer.
-				var result = CallPreOrPostProcess(EpisInfo.Config.Definition.ProjectHeaderHpd2PdmPreProcess, EpisInfo.Config.Definition.PostProcessTimeout);
+				var result = CallPreOrPostProcess(EpisInfo.Config.Definition.ProjectHeaderHpd2PdmPreProcess, EpisInfo.Config.Definition.PreProcessTimeout);
 				return EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode == result;
 			}
 			catch (Exception e)

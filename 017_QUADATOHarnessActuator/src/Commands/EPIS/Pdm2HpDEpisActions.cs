@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 			{
 				ProgressHolder?.UpdateProgress($"{LRS.Instance["Commands", Constants.PostActionStep]} ...");
 
-				var episProgramExitCode = CallPreOrPostProcess(EpisInfo.Config.Definition.ProjectPdm2HpdPostProcess, EpisInfo.Config.Definition.PreProcessTimeout);
+				var episProgramExitCode = CallPreOrPostProcess(EpisInfo.Config.Definition.ProjectPdm2HpdPostProcess, EpisInfo.Config.Definition.PostProcessTimeout);
 				return EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode == episProgramExitCode;
 			}
 			catch (Exception ex)
@@ -70,7 +70,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 			{
 				ProgressHolder?.UpdateProgress($"{LRS.Instance["Commands", Constants.PostActionStep]} ...");
 
-				var episProgramExitCode = CallPreOrPostProcess(EpisInfo.Config.Definition.ProjectHeaderPdm2HpdPostProcess, EpisInfo.Config.Definition.PreProcessTimeout);
+				var episProgramExitCode = CallPreOrPostProcess(EpisInfo.Config.Definition.ProjectHeaderPdm2HpdPostProcess, EpisInfo.Config.Definition.PostProcessTimeout);
 				return EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode == episProgramExitCode;
 			}
 			catch (Exception ex)

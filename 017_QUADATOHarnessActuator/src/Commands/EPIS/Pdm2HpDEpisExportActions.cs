@@ -73,8 +73,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
 				ProgressHolder?.UpdateProgress($"{LRS.Instance["Commands", Constants.PostActionStep]} ...");
 
-				// The post action uses the same PreProcessTimeout as the pre action.
-				var episPostProgramExitCode = CallPreOrPostProcess(postProcessAction, EpisInfo.Config.Definition.PreProcessTimeout, paramStr);
+				var episPostProgramExitCode = CallPreOrPostProcess(postProcessAction, EpisInfo.Config.Definition.PostProcessTimeout, paramStr);
 
 				return EpisInfo.Config.Definition.ErpPdmProgramSuccessExitCode == episPostProgramExitCode;
 			}
