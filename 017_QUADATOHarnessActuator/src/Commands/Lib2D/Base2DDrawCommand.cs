@@ -632,7 +632,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
             // The font always comes from the combo box, not from whatever was typed into ActFont.
             // _actComboFont is set only in AddTextActions, so that method must have run before
             // this one.
-            ActFont.Text = _actComboFont.SelectedItem.ToString();
+            ActFont.Text = _actComboFont.SelectedItem?.ToString() ?? "";
             if (ActFont.Text != "" && TryConvertToNumber(ActSize.Text, ref TextSize))
             {
                 TextFont.FamilyName = ActFont.Text;
@@ -647,7 +647,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
             bool flag = false;
             // As in the other overload, the combo selection overwrites ActFont.Text first.
             // AddTextActions must have created _actComboFont before this runs.
-            ActFont.Text = _actComboFont.SelectedItem.ToString();
+            ActFont.Text = _actComboFont.SelectedItem?.ToString() ?? "";
             // Empty text, an empty font or a size that won't parse leaves Text and TextFont
             // untouched. Only then does the method return false.
             if (ActText.Text != "" && ActFont.Text != "" && TryConvertToNumber(ActSize.Text, ref TextSize))
