@@ -53,16 +53,17 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
         _invoker.AfterCmdRedo -= Invoker_AfterCmdRedo;
       }
 
-      // _ctrlTransform is only created in Execute, so disposing a command that never ran fails
-      // here before base.Dispose.
-      _ctrlTransform.TransformationPerform -= CtrlTransform_TransformationPerform;
-      _ctrlTransform.TransformationFinish -= CtrlTransform_TransformationFinish;
+      // _ctrlTransform is only created in Execute, so it is null for a command that never ran.
+      if (_ctrlTransform != null) {
+        _ctrlTransform.TransformationPerform -= CtrlTransform_TransformationPerform;
+        _ctrlTransform.TransformationFinish -= CtrlTransform_TransformationFinish;
 
-      try {
-        // Errors while disposing the bar control are swallowed so that base.Dispose still runs.
-        _ctrlTransform.Dispose();
+        try {
+          // Errors while disposing the bar control are swallowed so that base.Dispose still runs.
+          _ctrlTransform.Dispose();
+        }
+        catch { /* ignore */ }
       }
-      catch { /* ignore */ }
 
       base.Dispose();
     }
