@@ -239,7 +239,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                 }
                 break;
               case PointEnterTypes.Angular:
-                if (_OpDraw != null && ConvertFromText(_acttxtfont, _acttxtsize, ref _textsize, ref _font) && ConvertFromAngular(_acttxtdistance, _acttxtangle, ref _dval, ref _aval))
+                if (_OpDraw != null && ConvertFromText(_acttxtfont, _acttxtsize, ref _textsize, ref _font) && ConvertFromPolar(_acttxtx, _acttxty, ref _xval, ref _yval))
                 {
                   ((Op2DInsertDimension)_OpDraw).SetText(_font, false);
                   ((Op2DInsertDimension)_OpDraw).SetTextPosition(_EnterPoint);
