@@ -29,12 +29,26 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
 
 
         /// <summary>
-        /// Undo runs the same backward step again rather than a forward step, so undo and redo both
-        /// move the objects further back.
+        /// Undo puts each object back between its recorded neighbours, as the other z-order
+        /// commands do; an object that was already backmost did not move and stays.
         /// </summary>
         public override void Undo()
         {
-            SendBackward();
+            if (_ZOrderObjects != null)
+            {
+                ((IBatchEditable)_graphicsControl.Scene).BeginEdit();
+
+                foreach (ZOrderItem obj in _ZOrderObjects)
+                {
+                    if (obj.Previous != null)
+                    {
+                        ((IGraphicsControl2D)_graphicsControl).ZOrderMng.InsertBetween(obj);
+                    }
+                }
+
+                ((IBatchEditable)_graphicsControl.Scene).EndEdit();
+                _graphicsControl.Render();
+            }
         }
 
         public override void Redo()
