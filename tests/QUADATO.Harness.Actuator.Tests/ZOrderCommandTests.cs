@@ -14,6 +14,22 @@ namespace QUADATO.Harness.Actuator.Tests
     public class ZOrderCommandTests
     {
         [Fact]
+        public void ObjectSentForwardReturnsToItsPlaceOnUndo()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var view = new GraphicsControl_NI())
+            {
+                var lines = ThreeLines(view);
+                var invoker = new CommandInvoker();
+                invoker.ExecuteCommand(new Cmd2DSendForward(view, new IRenderable[] { lines[0] }));
+                Assert.Equal(new IRenderable[] { lines[1], lines[0], lines[2] }, view.Scene.Children);
+
+                invoker.Undo();
+                Assert.Equal(lines, view.Scene.Children);
+            }
+        }
+
+        [Fact]
         public void ObjectSentBackwardReturnsToItsPlaceOnUndo()
         {
             Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());

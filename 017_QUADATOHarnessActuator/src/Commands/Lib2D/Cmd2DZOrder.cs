@@ -192,8 +192,22 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
     }
 
     public override void Undo() {
-      // Undo calls SendForward, the same operation as Execute and Redo.
-      SendForward();
+      // Undo puts each object back between its recorded neighbours, as the other z-order commands do.
+      if (_ZOrderObjects != null) {
+        ((IBatchEditable)_graphicsControl.Scene).BeginEdit();
+        foreach (ZOrderItem zOrd in _ZOrderObjects) {
+          if (zOrd.Next != null) {
+            if (zOrd.Previous == null) {
+              ((IGraphicsControl2D)_graphicsControl).ZOrderMng.SendToBack(zOrd);
+            }
+            else {
+              ((IGraphicsControl2D)_graphicsControl).ZOrderMng.InsertBetween(zOrd);
+            }
+          }
+        }
+        ((IBatchEditable)_graphicsControl.Scene).EndEdit();
+        _graphicsControl.Render();
+      }
     }
 
     public override void Redo() {
