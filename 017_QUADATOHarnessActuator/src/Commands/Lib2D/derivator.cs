@@ -96,6 +96,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
       {
         // The exchange runs off the calling thread because WaitOne blocks until the helper
         // signals. AfterCompute is raised on this worker thread.
+        var uiContext = SynchronizationContext.Current;
         _comunnicationThread = new Thread(() =>
         {
           var sw = FileManager.OpenUpdateSharedMemFile(_sharedFileGUID);
@@ -119,10 +120,17 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
           // The result entry is deleted after reading, so the next run cannot read a stale symbol.
           SharedMemoryFileManager.FileDelete(_sharedFileGUID + SYMBOL);
 
-          Current2DSymbol.ClearChildren();
-          // The first loaded child is used when there is one. Otherwise the empty group itself is
-          // added.
-          Current2DSymbol.Add(sceneGroup.ChildCount > 0 ? sceneGroup.Children.First() : (Graphics.Renderables.Common.IRenderable)sceneGroup);
+          Action attachSymbol = () =>
+          {
+            Current2DSymbol.ClearChildren();
+            // The first loaded child is used when there is one. Otherwise the empty group itself is
+            // added.
+            Current2DSymbol.Add(sceneGroup.ChildCount > 0 ? sceneGroup.Children.First() : (Graphics.Renderables.Common.IRenderable)sceneGroup);
+          };
+          if (uiContext != null)
+            uiContext.Send(_ => attachSymbol(), null);
+          else
+            attachSymbol();
           // AfterCompute is invoked without a null check, so a handler must be attached before
           // Compute runs.
           AfterCompute(this, EventArgs.Empty);
