@@ -745,7 +745,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // A disabled lock action marks the locked axis. The lock handlers leave at most one
             // axis disabled, so only one coordinate is recomputed. Until a lock is pressed all
             // three stay enabled and the point is returned unchanged.
-            if (!actLockX.Enabled)
+            if (!actLockX.Enabled && plane.Normal.X != 0)
             {
                 // Solves the plane equation N·p + c = 0 for the locked coordinate, keeping the
                 // other two as typed. For example, with normal (1,0,0), constant -5 and X locked,
@@ -753,12 +753,12 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 pt.X = -(plane.Normal.Y * pt.Y + plane.Normal.Z * pt.Z + plane.Constant) /
                         plane.Normal.X;
             }
-            if (!actLockY.Enabled)
+            if (!actLockY.Enabled && plane.Normal.Y != 0)
             {
                 pt.Y = -(plane.Normal.X * pt.X + plane.Normal.Z * pt.Z + plane.Constant) /
                         plane.Normal.Y;
             }
-            if (!actLockZ.Enabled)
+            if (!actLockZ.Enabled && plane.Normal.Z != 0)
             {
                 pt.Z = -(plane.Normal.Y * pt.Y + plane.Normal.X * pt.X + plane.Constant) /
                         plane.Normal.Z;
