@@ -78,9 +78,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             }
             
             _graphicsControl.Scene.Add(_ng);
-            // The member is added hidden. Anything that should show it must set Visible after this
-            // point.
-            _ng.Visible = false;
+            // The member is shown once it has been added to the scene.
+            _ng.Visible = true;
             
             base.Redo();
         }
