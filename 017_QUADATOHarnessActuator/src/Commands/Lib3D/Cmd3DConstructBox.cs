@@ -117,17 +117,23 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         }
 
         /// <summary>
-        /// Turns off locking along the axis the normal points to. Only an exact +1 component
-        /// matches; any other normal, including a negative X or Y, falls through to Z.
+        /// Turns off locking along the axis the normal points to: the one with the largest
+        /// absolute normal component, so negative or tilted normals pick their axis. Locks that an
+        /// earlier normal turned off are turned on again first.
         /// </summary>
         protected override void _opConstruct_EnableLock(object sender, Vector3 Normal)
         {
-            if (Normal.X == 1)
+            actLockX.Enabled = actLockY.Enabled = actLockZ.Enabled = true;
+            actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
+            var ax = System.Math.Abs(Normal.X);
+            var ay = System.Math.Abs(Normal.Y);
+            var az = System.Math.Abs(Normal.Z);
+            if (ax >= ay && ax >= az)
             {
                 actLockX.Enabled = false;
                 actBoxX.Enabled = false;
             }
-            else if (Normal.Y == 1)
+            else if (ay >= az)
             {
                 actLockY.Enabled = false;
                 actBoxY.Enabled = false;
