@@ -75,9 +75,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
         public override object Clone()
         {
-            // The clone keeps the last size but not an explicit pin type, so the type is derived
-            // again from the parent entity.
-            return new Cmd3DConstructPin(_graphicsControl, _parentNode, _parentEntity, HelperType) { LastSize = _pinSize };
+            // The clone keeps the last size and the pin type.
+            return new Cmd3DConstructPin(_graphicsControl, _parentNode, _parentEntity, HelperType, _pinType) { LastSize = _pinSize };
         }
         #endregion Construction & Execution
 
