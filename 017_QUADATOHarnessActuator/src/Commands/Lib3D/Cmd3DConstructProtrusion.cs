@@ -154,14 +154,20 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
         protected override void _opConstruct_EnableLock(object sender, Vector3 Normal)
         {
-            // The lock for the axis matching the plane normal is disabled; any normal that is not
-            // +X or +Y falls through to Z, including negative or tilted normals.
-            if (Normal.X == 1)
+            // The lock for the axis matching the plane normal is disabled; the axis is the one with
+            // the largest absolute normal component, so negative or tilted normals pick their axis.
+            // Locks that an earlier normal turned off are turned on again first.
+            actLockX.Enabled = actLockY.Enabled = actLockZ.Enabled = true;
+            actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
+            var ax = Math.Abs(Normal.X);
+            var ay = Math.Abs(Normal.Y);
+            var az = Math.Abs(Normal.Z);
+            if (ax >= ay && ax >= az)
             {
                 actLockX.Enabled = false;
                 actBoxX.Enabled = false;
             }
-            else if (Normal.Y == 1)
+            else if (ay >= az)
             {
                 actLockY.Enabled = false;
                 actBoxY.Enabled = false;
