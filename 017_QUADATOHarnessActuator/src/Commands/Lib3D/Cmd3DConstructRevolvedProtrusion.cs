@@ -219,24 +219,26 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
         protected override void _opConstruct_EnableLock(object sender, Vector3 normal)
         {
-            // An invalid normal turns locking off and re-enables every axis box that earlier
-            // normals disabled.
+            // Every axis lock and box that earlier normals disabled is re-enabled first; an invalid
+            // normal turns locking off. Otherwise the lock along the largest absolute normal
+            // component is disabled, so negative or tilted normals pick their axis.
             _enableLock = normal.IsValid();
-            if (!_enableLock)
-            {
-                actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
-            }
-            else if (normal.X == 1)
+            actLockX.Enabled = actLockY.Enabled = actLockZ.Enabled = true;
+            actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
+            var ax = Math.Abs(normal.X);
+            var ay = Math.Abs(normal.Y);
+            var az = Math.Abs(normal.Z);
+            if (_enableLock && ax >= ay && ax >= az)
             {
                 actLockX.Enabled = false;
                 actBoxX.Enabled = false;
             }
-            else if (normal.Y == 1)
+            else if (_enableLock && ay >= az)
             {
                 actLockY.Enabled = false;
                 actBoxY.Enabled = false;
             }
-            else
+            else if (_enableLock)
             {
                 actLockZ.Enabled = false;
                 actBoxZ.Enabled = false;
