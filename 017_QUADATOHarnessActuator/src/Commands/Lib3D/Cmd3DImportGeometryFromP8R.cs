@@ -453,15 +453,18 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         }
 
         /// <summary>
-        /// Mounting points are added to the root renderable but not to _importedHandles, so Undo
-        /// does not remove them. A null macro or null list adds nothing.
+        /// Mounting points are added to the root renderable and recorded in _importedHandles, so
+        /// Undo removes them and Redo adds them back. A null macro or null list adds nothing.
         /// </summary>
         private void CreateMountingPoints(Quadato3DMacro quadatoMacro, IRenderable root, IRenderableParams rp, Box bbox)
         {
             IEnumerable<MountingPoint> mps = quadatoMacro?.MountingPoints;
             foreach (var mp in mps ?? Enumerable.Empty<MountingPoint>())
             {
-                root.Add(new R3DMountingPoint(quadatoMacro.CalculateHpDPosition(mp.Transformation.Translation.ToPoint3(), bbox.min), rp, false, mp.Name));
+                var mountingPoint = new R3DMountingPoint(quadatoMacro.CalculateHpDPosition(mp.Transformation.Translation.ToPoint3(), bbox.min), rp, false, mp.Name);
+                root.Add(mountingPoint);
+
+                _importedHandles.Add(mountingPoint);
             }
         }
     }
