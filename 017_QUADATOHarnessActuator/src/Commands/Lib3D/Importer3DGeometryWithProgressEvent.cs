@@ -44,7 +44,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             _importStarted = true;
             try
             {
-                return base.Import3D(paths, context, defaultStyle, getSerializer, getLoader, saveBrep);
+                foreach (SceneNode node in base.Import3D(paths, context, defaultStyle, getSerializer, getLoader, saveBrep))
+                    yield return node;
             }
             finally
             {
