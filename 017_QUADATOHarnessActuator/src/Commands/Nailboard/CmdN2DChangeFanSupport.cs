@@ -128,6 +128,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             // Set when span, spacing or direction changes, because then the pins must be laid out
             // again instead of only refreshed.
             bool change = false;
+            List<DynamicCommandItem> allRelActItems = new List<DynamicCommandItem>();
             foreach (IFanPoint pt in _iFanPts)
             {
                 double val;
@@ -232,11 +233,14 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                     {
                         relActItems.AddRange(_nailboard.InvokeRelatedObjectsOcc(occFanInPin, occFanInPin.ID, RelationAction.AddRelationToCmdStack, null, true));
                     }
-                    // Only the command set built for the last fan point in the list is kept,
-                    // because each pass replaces _multiCmd.
-                    _multiCmd = new CmdOccMultiCmdHandler(_nailboard, false, false, false);
-                    _multiCmd.CreateCommandsFromRelActionItem(relActItems);
+                    // The items of every fan point are gathered into one command set.
+                    allRelActItems.AddRange(relActItems);
                 }
+            }
+            if (init)
+            {
+                _multiCmd = new CmdOccMultiCmdHandler(_nailboard, false, false, false);
+                _multiCmd.CreateCommandsFromRelActionItem(allRelActItems);
             }
             _nailboard.CurrentView.Render();
         }
