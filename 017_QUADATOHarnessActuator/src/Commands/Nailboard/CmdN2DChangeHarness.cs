@@ -210,9 +210,9 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 					string[] oldIds = { null, null };
 					foreach (var dp in _drawing.GetMasterOccsIs<IDrawingPoint>((BaseOccurrence)currOcc).ToList())
 					{
-						// All relations to every master point are removed, but only the first
+						// Derivation relations to every master point are removed, but only the first
 						// point's ID is recorded for Undo.
-						_drawing.RemoveOccRelations((BaseOccurrence)dp, (BaseOccurrence)currOcc);
+						_drawing.RemoveOccRelations((BaseOccurrence)dp, (BaseOccurrence)currOcc, RelationType.Derivation);
 						if (oldIds[0] == null) oldIds[0] = dp.ID;
 					}
 
