@@ -134,7 +134,6 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 						_organizer.ForceInternalSnapshotBuilding(bunch, bunch.ID, RelationAction.raMoveJackToAnotherLead, chgPoint);
 						dynCmds.AddRange(_organizer.InvokeRelatedObjectsOcc(bunch, bunch.ID, RelationAction.raMoveJackToAnotherLead, new Point3(chgPoint.X, chgPoint.Y, chgWidth), true));
 					}
-					_multiCmdHandler = new CmdOccMultiCmdHandler(_organizer, false, false, false);
 					_multiCmdHandler.CreateCommandsFromRelActionItem(dynCmds);
 				}
 			}
@@ -164,9 +163,8 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 						dynCmds.AddRange(_organizer.InvokeRelatedObjectsOcc(cp, cp.ID, RelationAction.raDeleteMF, true, true));
 					}
 				}
-				// This handler replaces any one made earlier for the same command, so only the
-				// last deleted item's repair commands are kept.
-				_multiCmdHandler = new CmdOccMultiCmdHandler(_organizer, false, false, false);
+				// The repair commands join the command's own handler, beside those of the other
+				// deleted items, and run with the delete.
 				_multiCmdHandler.CreateCommandsFromRelActionItem(dynCmds);
 			}
 		}
