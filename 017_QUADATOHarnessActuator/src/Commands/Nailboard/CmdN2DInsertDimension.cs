@@ -66,7 +66,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 		/// <param name="parent">The parent renderable group.</param>
 		/// <param name="displayConfiguration">The display configuration to access specified display options.</param>
 		public CmdN2DInsertDimension(Flex2DDrawing drawing, IRenderable parent, DisplayConfiguration displayConfiguration)
-			: base(((FlexBaseOrganizer)drawing).CurrentView, parent, FlexProject.CurrentProject.Settings.DefaultTextFont2D, drawing is FlexNailboard ? CmdRunEnv.NODAS : CmdRunEnv.Nailboard, displayConfiguration) {
+			: base(((FlexBaseOrganizer)drawing).CurrentView, parent, FlexProject.CurrentProject.Settings.DefaultTextFont2D, drawing is FlexNailboard ? CmdRunEnv.Nailboard : CmdRunEnv.NODAS, displayConfiguration) {
 			// The drawing and parent are kept so the occurrence can be built later in
 			// CreateDimensionOccurrence and the command rebuilt by Clone.
 			this._drawing = drawing;
