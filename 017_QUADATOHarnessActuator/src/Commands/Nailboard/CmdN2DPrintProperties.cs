@@ -194,8 +194,9 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                     PrinterName = printerName
                 };
 
-                // Frame size is converted to tenths of a millimetre, the unit of PaperSize; 0.210
-                // / 0.000254 gives 826.
+                // Frame size is converted to hundredths of an inch, the unit of PaperSize; 0.210
+                // / 0.000254 gives 826. The DEVMODE paper fields below take tenths of a millimetre,
+                // 2.54 of them to each hundredth of an inch.
                 var devWidth = (int)(occPrintFrame.PaperSize.Size.X / 0.000254);
                 var devHeight = (int)(occPrintFrame.PaperSize.Size.Y / 0.000254);
                 var isLandscape = occPrintFrame.PaperSize.Landscape;
@@ -230,8 +231,8 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 if (paperSize != null)
                 {
                     devMode.PaperSize = (short)paperSize.RawKind;
-                    devMode.PaperWidth = (short)paperSize.Width;
-                    devMode.PaperLength = (short)paperSize.Height;
+                    devMode.PaperWidth = (short)Math.Round(paperSize.Width * 2.54);
+                    devMode.PaperLength = (short)Math.Round(paperSize.Height * 2.54);
                     devMode.Orientation = (short)(isLandscape ? 2 : 1);
                 }
 
