@@ -118,17 +118,20 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                     //after drawing/harness are initialized, need two items to update:
                     //1. drawing nodes
                     //2. treeview
-                    if (pair.Value.GetLength(0) == 2 && pair.Value[0] != null && pair.Value[1] != null)
+                    if (pair.Value.GetLength(0) == 2 && pair.Value[0] != null)
                     {
                         IDrawingPoint position = SelfControler<BaseOccurrence>.FindInstance(pair.Value[0]) as IDrawingPoint;
-                        IDrawingDerivationRoot derivation = SelfControler<BaseOccurrence>.FindInstance(pair.Value[1]) as IDrawingDerivationRoot;
+                        IDrawingDerivationRoot derivation = pair.Value[1] != null ? SelfControler<BaseOccurrence>.FindInstance(pair.Value[1]) as IDrawingDerivationRoot : null;
 
-                        if (position != null && derivation != null)
+                        if (position != null)
                         {
                             // Only the first recorded position is reconnected, so an object that
                             // had several positions gets back one graphical relation.
                             _drawing.AddOccOccRelation((BaseOccurrence)position, (BaseOccurrence)freeObject, RelationType.Graphical, 0, _drawing.GetRelActs(RelationType.Graphical), false);
-                            _drawing.AddDrawingDerivationRootRelation(derivation, freeObject, position, false);
+                            if (derivation != null)
+                            {
+                                _drawing.AddDrawingDerivationRootRelation(derivation, freeObject, position, false);
+                            }
                             UpdateTreeview((BaseOccurrence)freeObject);
                         }
                     }
