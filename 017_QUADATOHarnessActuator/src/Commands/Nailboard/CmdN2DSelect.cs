@@ -267,12 +267,15 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 // This call passes true instead of the false used while dragging, which marks the
                 // final pass. Its related-object commands are attached to the stored command so
                 // that undo reverts them together with the grip edit.
-                var rel = _nailboard.InvokeRelatedObjectsOcc(occ, occ.ID, RelationAction.EndModify,
-                        occ.GetModifySignalData(false, null), true);
-                var cmdMulti = new CmdOccMultiCmdHandler(_nailboard, false, false, false);
-                cmdMulti.CreateCommandsFromRelActionItem(rel);
+                if (occ != null)
+                {
+                    var rel = _nailboard.InvokeRelatedObjectsOcc(occ, occ.ID, RelationAction.EndModify,
+                            occ.GetModifySignalData(false, null), true);
+                    var cmdMulti = new CmdOccMultiCmdHandler(_nailboard, false, false, false);
+                    cmdMulti.CreateCommandsFromRelActionItem(rel);
                 
-                cmdGenericProperties.SetMultiCommand(cmdMulti);
+                    cmdGenericProperties.SetMultiCommand(cmdMulti);
+                }
 
                 _invoker.ExecuteCommand(cmdGenericProperties);
 
