@@ -207,6 +207,10 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 _nailboard.ResetOccPassed();
 
                 var h = e.Object.Args.OccMyPath.GetHarness();
+                if (h == null)
+                {
+                    return;
+                }
 
                 float scale = h.HarnessScale.GetScaleRate();
                 
