@@ -59,7 +59,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                                                                        false)
         {
             // Only this constructor sets the export action and command; an instance built with the
-            // other constructor or by Clone has a null action, so any PreProcess or PostProcess
+            // other constructor has a null action, so any PreProcess or PostProcess
             // call would fail.
             _episCommand = episCommand;
             _exportAction = exportAction;
@@ -329,9 +329,10 @@ namespace QUADATO.Harness.Actuator.Commands.Project
 
         public override object Clone()
         {
-            // Only the ids and the pre/post flag are copied; the project, output type, export
-            // action and command are not.
-            return new CmdExport2dDocumentDrawings(_wireHarnessAndCableUnitIds, _execPrePostActions);
+            // The ids, the pre/post flag, the project, output type, export action and command are
+            // copied.
+            return new CmdExport2dDocumentDrawings(_wireHarnessAndCableUnitIds, _execPrePostActions,
+                                                   _project, _outputType, _exportAction, _episCommand);
         }
 
         #endregion
