@@ -212,7 +212,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         private bool Export3DData(Dictionary<string, List<DrawingId>> designerIDs, FlexDesigner designer)
         {
             // Every export category is forced on for the export. The previous values are kept in
-            // locals and written back once the export succeeds.
+            // locals and written back once the export ends.
             bool exportBundles = designer.Settings.ExportBundles;
             designer.Settings.ExportBundles = true;
             bool exportCables = designer.Settings.ExportCables;
@@ -240,6 +240,8 @@ namespace QUADATO.Harness.Actuator.Commands.Project
             // The snapshot is taken before any occurrence is hidden or shown, so the visibility
             // the user had can be restored afterwards.
             var designerVisibilitySnapshot = designer.CreateVisibilitySnapshot();
+            try
+            {
             if (_exportCableUnitsAndHarness)
             {
                 foreach (DrawingId id in designerIDs[designer.ID])
@@ -306,6 +308,9 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                     return false;
                 }
             }
+            }
+            finally
+            {
             designer.RestoreVisibilitySnapshot(designerVisibilitySnapshot);
             designer.RaiseOnDataModified = true;
             BaseRenderable_New.RaiseOnDataModified = true;
@@ -319,6 +324,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
             designer.Settings.ExportWires = exportWires;
             designer.Settings.ExportControlPoints = exportControlPoints;
             designer.Settings.ExportCS = exportCS;
+            }
             return true;
         }
 
