@@ -89,7 +89,8 @@ namespace QUADATO.Harness.Actuator.Commands.Project
 
         /// <summary>
         /// Skips StaticInitialize, so the static tables stay null until
-        /// ExtensionForOutputDocumentType or another constructor fills them.
+        /// ExtensionForOutputDocumentType, CreateDirectory, CreateOutputFileName or another
+        /// constructor fills them.
         /// </summary>
         internal CmdExportDrawingDocumentsBase(
             List<DrawingId> drawingsIDs,
@@ -259,6 +260,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         /// </summary>
         protected string CreateDirectory(OutputDocumentTypes exportType, string documentName, string scheme, string languageCode)
         {
+            StaticInitialize();
             string directoryPath = string.Empty;
             if (!_outputDirectories.TryGetValue(exportType, out directoryPath))
             {
@@ -301,6 +303,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         /// </summary>
         public string CreateOutputFileName(OutputDocumentTypes exportType, string documentName, string scheme, string languageCode)
         {
+            StaticInitialize();
             string directoryPath = string.Empty;
             if (!_outputDirectories.TryGetValue(exportType, out directoryPath))
             {
