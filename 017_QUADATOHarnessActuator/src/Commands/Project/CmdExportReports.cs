@@ -70,7 +70,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         /// <summary>
         /// Opens the report if it is not open, runs the pre action, the export and the post action
         /// for each format, then releases the report only if this method opened it. Returns false
-        /// as soon as an action refuses.
+        /// when an action refuses; the formats after it are skipped, but the report is still released.
         /// </summary>
         public static bool ExportReport(ProjectCore.FlexReport report, IEnumerable<Tuple<OutputDocumentTypes, string>> fileFormatsToExport,
                                         Func<EpisCommandEnum, OutputDocumentTypes,
@@ -89,6 +89,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
             report2D.CreateReportInGrid();
 
             bool keepHeaders = true;
+            bool result = true;
 
             foreach (var fileFormat in fileFormatsToExport)
             {
@@ -96,9 +97,9 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 {
                     if (!preaction(episCommand, fileFormat.Item1))
                     {
-                        // An early return skips the cleanup below, so a report opened here stays
-                        // locked and loaded.
-                        return false;
+                        // Stop exporting, but still run the cleanup below.
+                        result = false;
+                        break;
                     }
                 }
                 // Formats not handled here produce no file, but their pre and post actions still
@@ -124,7 +125,8 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                 {
                     if (!postAction(episCommand, fileFormat.Item1, fileFormat.Item2))
                     {
-                        return false;
+                        result = false;
+                        break;
                     }
                 }
             }
@@ -141,7 +143,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                     report.DeleteBackup();
                 (report2D as IDisposable)?.Dispose();
             }
-            return true;
+            return result;
         }
     }
 }
