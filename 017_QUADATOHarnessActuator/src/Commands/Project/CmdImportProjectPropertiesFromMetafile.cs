@@ -230,7 +230,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         /// </summary>
         public override object Clone()
         {
-            return _episProjectPropertyMappingDict.Clone();
+            return new CmdImportProjectPropertiesFromMetafile(_metaFileName, (EpisProjectPropertyMappingDict)_episProjectPropertyMappingDict.Clone(), _importEmptyValues, _backup);
         }
     }
 }
