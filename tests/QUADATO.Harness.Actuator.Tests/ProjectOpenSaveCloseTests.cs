@@ -75,5 +75,21 @@ namespace QUADATO.Harness.Actuator.Tests
             Assert.Equal(Path.Combine(_dir, "Door", "Door." + FlexProject.EXTENSION), open.ProjectFilePath);
             Assert.Equal("V1", FlexProject.CurrentProject.GetAllDocuments<FlexVariant>().Single(v => v.ID == variant.ID).Name);
         }
+
+        [Fact]
+        public void OpenCommandClonedBeforeItRunsLooksUnderTheSameRoot()
+        {
+            FlexProject.CreateProject(Path.Combine(_dir, "Door"), "Door", null);
+            var invoker = new CommandInvoker();
+            invoker.ExecuteCommand(new CmdSaveProject());
+            invoker.ExecuteCommand(new CmdCloseProject());
+
+            // As a command batch or a repeat runs it: a copy of the command made before it ran.
+            var open = (CmdOpenProject)new CmdOpenProject(_dir, "Door." + FlexProject.EXTENSION).Clone();
+            invoker.ExecuteCommand(open);
+
+            Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, open.Status);
+            Assert.Equal(Path.Combine(_dir, "Door", "Door." + FlexProject.EXTENSION), open.ProjectFilePath);
+        }
     }
 }

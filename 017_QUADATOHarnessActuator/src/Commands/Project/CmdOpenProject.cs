@@ -97,9 +97,9 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         /// <returns>A new command.</returns>
         public override object Clone()
         {
-            // Only the file path is copied, so a clone made before Execute loses the project root;
-            // after Execute the path is already resolved.
-            return new CmdOpenProject(_projectFilePath);
+            // The file path and the project root are both copied, so a clone made before Execute
+            // resolves the path the same way; after Execute the path is already resolved.
+            return new CmdOpenProject(_projectRoot, _projectFilePath);
         }
 
         /// <summary>
