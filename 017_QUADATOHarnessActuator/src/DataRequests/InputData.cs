@@ -433,7 +433,7 @@ namespace QUADATO.Harness.Actuator.DataRequests
     {
         public KeyRequest(IRecordableCommand requestor, string name, InputHandler callback,
 			InputHandler immediateCallback = null)
-            : base(requestor, name, immediateCallback, callback)
+            : base(requestor, name, callback, immediateCallback)
         {
         }
 
@@ -479,10 +479,10 @@ namespace QUADATO.Harness.Actuator.DataRequests
 
         public override bool IsValueAcceptable(object input)
         {
-            var linkedPartsInput = input as LinkedPartsInput;
+            var linkedParts = input as GUIDVerLinkEntryList;
 
             // The dialog result must carry a list; an empty list is allowed.
-            return linkedPartsInput != null && linkedPartsInput.LinkedParts != null;
+            return linkedParts != null;
         }
 
         public static Boolean ShowLinkedDialog(LibEntLinkHolder libEnt)
