@@ -65,10 +65,8 @@ namespace QUADATO.Harness.Actuator.DataRequests
 
         public override void OnRequestEnd()
         {
-            // This check is always true because the constructor never leaves the predicate null,
-            // and the sets are popped even when OnRequestBegin skipped pushing because the
-            // organizer was null.
-            if (_canSelect != null)
+            // The sets are popped only when OnRequestBegin pushed, which needs an organizer.
+            if (_canSelect != null && _org != null)
             {
                 _org.SelectSet.PopSettings();
                 _org.HighlightSet.PopSettings();
