@@ -52,7 +52,9 @@ namespace QUADATO.Harness.Actuator.Forms
             get
             {
                 // _defSmb stays null when the default part has no views beyond the thumbnail.
-                return _wasShown ? ((View)lvwSymbol.SelectedItems[0].Tag).ID : _defSmb;
+                if (_wasShown)
+                    return lvwSymbol.SelectedItems.Count > 0 ? ((View)lvwSymbol.SelectedItems[0].Tag).ID : null;
+                return _defSmb;
             }
         }
 
@@ -111,11 +113,12 @@ namespace QUADATO.Harness.Actuator.Forms
 
                 // _symbols is filled by ShowSelectDialog, so this handler needs that call to have
                 // run before the form loads.
+                lvwSymbol.Items.Clear();
+                ivwPreview.Image = null;
                 if (_symbols.ContainsKey(occLib2DView.ID))
                 {
                     var lib = _symbols[occLib2DView.ID];
 
-                    lvwSymbol.Items.Clear();
                     // The list shows Is2D views, while the counts and the default use view
                     // positions, so the two can differ.
                     foreach (var view in lib.Views)
