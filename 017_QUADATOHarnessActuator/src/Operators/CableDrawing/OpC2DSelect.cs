@@ -166,7 +166,7 @@ namespace QUADATO.Harness.Actuator.Operators.CableDrawing
                 {
                     foreach (IRelation rel in _cableDrawing.GetMasterRelationsOcc(selOcc).Where(rel => rel.Type == RelationType.Link))
                     {
-                        if (!(rel.GetObject() is IDrawingOccurrence masterLinkOcc)) { return; }
+                        if (!(rel.GetObject() is IDrawingOccurrence masterLinkOcc)) { continue; }
 
                         // The key always runs master then slave, so a link reached from both ends
                         // is drawn once. If A and B are both selected and A links to B, A's slave
@@ -186,7 +186,7 @@ namespace QUADATO.Harness.Actuator.Operators.CableDrawing
 
                     foreach (IRelation rel in _cableDrawing.GetSlaveRelationsOcc(selOcc).Where(rel => rel.Type == RelationType.Link))
                     {
-                        if (!(rel.GetObject() is IDrawingOccurrence slaveLinkOcc)) { return; }
+                        if (!(rel.GetObject() is IDrawingOccurrence slaveLinkOcc)) { continue; }
 
                         // This uses the same master-then-slave key order as the master pass, so
                         // duplicates across the two passes match.
@@ -265,14 +265,12 @@ namespace QUADATO.Harness.Actuator.Operators.CableDrawing
 
         protected void SelectSetCD_SelectionChanged(object sender, EventArgs e)
         {
-            // Listeners are notified before the cache refresh, so SelCableDrawingOccs still holds
-            // the previous selection when they run.
+            // The cache must be filled before listeners are notified and before the link lines and
+            // grips are refreshed, since all of them read the current selection.
+            FillSelObjsCache();
+
             if (ObjectSelectionChanged != null)
                 ObjectSelectionChanged(this, new EventArgs());
-
-            // The cache must be filled before the link lines and grips are refreshed, since both
-            // read the current selection.
-            FillSelObjsCache();
             RefreshLinkRelations();
             RefreshGrips();
         }
@@ -306,7 +304,7 @@ namespace QUADATO.Harness.Actuator.Operators.CableDrawing
             OnObjectModify(_gp);
             // A cable unit selection raises no cable drawing events. The same check guards the
             // modifying and end events.
-            if (!(_selOccs.FirstOrDefault() is OccCCableUnit))  { OnObjectBeginTransforCableDrawing(); }
+            if (!(_selOccs.FirstOrDefault() is OccCCableUnit))  { OnObjectBeginModifyingCableDrawing(); }
 
             // All three points start at the grip's bounding box center, so the first step of a
             // modify has zero length.

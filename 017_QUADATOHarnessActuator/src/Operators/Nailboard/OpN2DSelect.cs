@@ -187,13 +187,13 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 
         protected void SelectSetNB_SelectionChanged(object sender, EventArgs e)
         {
+            // The cache is refreshed before listeners, lines and grips because all read _selOccs.
+            FillSelObjsCache();
+
             if (ObjectSelectionChanged != null)
             {
                 ObjectSelectionChanged(this, new EventArgs());
             }
-
-            // The cache is refreshed before lines and grips because both read _selOccs.
-            FillSelObjsCache();
 
             RefreshLinkRelations();
             RefreshGrips();
@@ -228,7 +228,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                         var partnerOcc = rel.GetObject() as IDrawingOccurrence;
 
                         if (partnerOcc == null)
-                            return;
+                            continue;
 
                         string checkKey = StringExtension.FormatMe("{0}-{1}", partnerOcc.ID, occ.ID);
                         if (dict.ContainsKey(checkKey) == false)
@@ -249,7 +249,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                         var partnerOcc = rel.GetObject() as IDrawingOccurrence;
 
                         if (partnerOcc == null)
-                            return;
+                            continue;
 
                         string checkKey = StringExtension.FormatMe("{0}-{1}", occ.ID, partnerOcc.ID);
                         if (dict.ContainsKey(checkKey) == false)
