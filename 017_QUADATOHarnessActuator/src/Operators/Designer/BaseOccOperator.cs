@@ -28,7 +28,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 
         /// <summary>
         /// Starts true, so only the forced save in the constructor pushes before the first Attach;
-        /// every later Attach returns early.
+        /// a later Attach pushes again only after a Detach has popped.
         /// </summary>
         private bool _HLSSsaved = true;
 
@@ -39,8 +39,8 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             _selectSet = designer.SelectSet;
             _highlightSet = designer.HighlightSet;
 
-            // Forced push pairs with the pop in the first Detach; a second Detach pops again with
-            // no matching push.
+            // Forced push pairs with the pop in the first Detach; a later Detach pops only after
+            // an Attach has pushed again.
             SaveHighlightSelectsetState(true);
 
             // In the eCad environment Shift orbits the view and joystick tracking is off;
@@ -85,10 +85,17 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 
         private void LoadHighlightSelectsetState()
         {
+            if (!_HLSSsaved)
+            {
+                return;
+            }
+
             HighlightSet.PopSettings();
             SelectSet.PopSettings();
             View.HighLightSet.PopSettings();
             View.SelectSet.PopSettings();
+
+            _HLSSsaved = false;
         }
 
         public OccHighlightSet HighlightSet => _highlightSet;
