@@ -76,10 +76,10 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 			view.SelectSet.PushSettings(true);
 
 			Base3DConstructWithHelpers.SetupHLSSFilterS(view, helperType, filterInstanceList, false);
-			// Plane highlighting is switched off here for every type except Axis; for Axis this
-			// call leaves it as it is.
+			// Plane highlighting is switched on for Plane and off for every other type except Axis;
+			// for Axis this call leaves it as it is.
 			if (helperType != Base3DConstructWithHelpers.HelperTypes.Axis)
-				Base3DConstructWithHelpers.SetPlaneHL_SS(view, false);
+				Base3DConstructWithHelpers.SetPlaneHL_SS(view, helperType == Base3DConstructWithHelpers.HelperTypes.Plane);
 		}
 
 		/// <summary>
