@@ -69,11 +69,12 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             if (!_Disposed)
             {
                 var hs = _organizer.HighlightSet;
-                // Settings are popped only while a highlight set exists, matching the pushes made
-                // in the constructor.
+                // Settings are popped and the handler is removed only while a highlight set exists,
+                // matching the pushes and the subscription made in the constructor.
                 if (hs != null)
                 {
                     var ss = _organizer.SelectSet;
+                    ss.SelectionChanged -= SelectSet_SelectionChanged;
                     ss.CustomSelSetFilterMethod = null;
                     hs.CustomSelSetFilterMethod = null;
                     hs.PopSettings();

@@ -37,8 +37,15 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             _Step = Step;
             setSSHS();
             // Subscribed here and again in Attach; Detach removes only one subscription, so an
-            // attach without a detach leaves the handler attached twice.
+            // attach without a detach leaves the handler attached twice. Dispose removes this one.
             _organizer.SelectSet.SelectionChanged += SelectSet_SelectionChanged;
+        }
+
+        public override void Dispose()
+        {
+            if (!_Disposed && _organizer?.SelectSet != null)
+                _organizer.SelectSet.SelectionChanged -= SelectSet_SelectionChanged;
+            base.Dispose();
         }
 
 
