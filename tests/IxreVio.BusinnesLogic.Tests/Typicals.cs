@@ -1,5 +1,6 @@
 using IxreVio.Common;
 using IxreVio.Excel;
+using IxreVio.Excel.Enumerations;
 using IxreVio.Excel.Interface;
 
 namespace IxreVio.BusinnesLogic.Tests
@@ -43,6 +44,23 @@ namespace IxreVio.BusinnesLogic.Tests
             Row(sheet, 1, Header);
             Row(sheet, 2, "Motor", "FA1", null, null, null, null, null, null, "1", "Multi-line <2>", "B", "400V", "M1");
             Row(sheet, 3, "Motor", null, null, null, null, null, null, null, null, null, null, null, "M2");
+            return workbook;
+        }
+
+        /// <summary>
+        /// A typical workbook as its template carries it: the typical property and the very hidden
+        /// rules and parameters sheets.
+        /// </summary>
+        public static ExcelWorkbook MarkedMotorWorkbook()
+        {
+            var workbook = MotorWorkbook();
+            workbook.CustomDocumentProperties.Add("IXREVIO_TYPICAL", false, OfficeDocumentProperties.String, "1");
+            foreach (var name in new[] { "wksHidden_RALROVO_Rules_Calc", "wksHidden_RALROVO_Typ_Params" })
+            {
+                var hidden = workbook.Worksheets.Add();
+                hidden.Name = name;
+                hidden.Visible = SheetVisibility.SheetVeryHidden;
+            }
             return workbook;
         }
     }

@@ -39,7 +39,7 @@ namespace IxreVio.BusinnesLogic.Tests
                 var display = DisplayMacroDataFactory.Build(path, DisplayMacrodDataProviderFactory.Build(link.Service, path));
                 display.SelectFirstRtAndFirstVaraint();
                 var settings = new Typicals.Settings { MacroDirectory = link.Folder };
-                var workbook = MarkedMotorWorkbook();
+                var workbook = Typicals.MarkedMotorWorkbook();
                 var sheet = workbook.Sheet("Motors");
                 sheet.Cells[1, 14].Value = "_x_Up";
                 var decider = new UserDecider();
@@ -81,7 +81,7 @@ namespace IxreVio.BusinnesLogic.Tests
                 var display = DisplayMacroDataFactory.Build(path, DisplayMacrodDataProviderFactory.Build(link.Service, path));
                 display.SelectFirstRtAndFirstVaraint();
                 var settings = new Typicals.Settings { MacroDirectory = link.Folder };
-                var workbook = MarkedMotorWorkbook();
+                var workbook = Typicals.MarkedMotorWorkbook();
                 var sheet = workbook.Sheet("Motors");
                 var service = new InsertMacroService();
                 service.InsertMacroFileInformation(sheet.Cells[4, 1], path);
@@ -99,23 +99,6 @@ namespace IxreVio.BusinnesLogic.Tests
                 Assert.Equal(new object[] { "Small", "Large" }, workbook.GetNamedRange(list).Cells.Select(c => c.Value));
                 Assert.Equal(ExcelColorIndex.Red, sheet.Cells[5, 1].Interior.ColorIndex);
             }
-        }
-
-        /// <summary>
-        /// A typical workbook as its template carries it: the typical property and the very hidden
-        /// rules and parameters sheets.
-        /// </summary>
-        private static ExcelWorkbook MarkedMotorWorkbook()
-        {
-            var workbook = Typicals.MotorWorkbook();
-            workbook.CustomDocumentProperties.Add("IXREVIO_TYPICAL", false, OfficeDocumentProperties.String, "1");
-            foreach (var name in new[] { "wksHidden_RALROVO_Rules_Calc", "wksHidden_RALROVO_Typ_Params" })
-            {
-                var hidden = workbook.Worksheets.Add();
-                hidden.Name = name;
-                hidden.Visible = SheetVisibility.SheetVeryHidden;
-            }
-            return workbook;
         }
 
         [Fact]

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Tests
             }
         }
         /// <summary>A flat cable of four wires between two flat connectors placed at <paramref name="a"/> and <paramref name="b"/>, through the points <paramref name="via"/>.</summary>
-        private static OccFlatCable PlaceFlatCable(DesignedHarness h, CommandInvoker invoker, Point3 a, Point3 b, params Point3[] via)
+        internal static OccFlatCable PlaceFlatCable(DesignedHarness h, CommandInvoker invoker, Point3 a, Point3 b, params Point3[] via)
         {
             OccConnector Place(Point3 at)
             {

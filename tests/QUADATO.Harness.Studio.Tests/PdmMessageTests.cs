@@ -2,8 +2,6 @@ using System.IO;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.EPIS;
 using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.Studio.Forms;
 using Xunit;
 
 namespace QUADATO.Harness.Studio.Tests
@@ -17,20 +15,12 @@ namespace QUADATO.Harness.Studio.Tests
         [Fact]
         public void MessageFileThatCannotBeReadIsRemovedSoLaterMessagesAreShown()
         {
-            var messages = Path.Combine(_dir, "messages");
-            ActivateEpis("<HpDDefinition><TransferpathPdm2HpdMessage>" + messages + "</TransferpathPdm2HpdMessage></HpDDefinition>" +
-                "<HpDMenuItems /><HpDExportActions /><HpDStructuredBom><Dialog /></HpDStructuredBom>");
-            Directory.CreateDirectory(messages);
+            var messages = ActivateEpisWithMessageFolder();
             var cutOff = Path.Combine(messages, "m1.xml");
             File.WriteAllText(cutOff, "<Message><Text>Part released");
 
-            var project = FlexProject.CreateProject(_dir, "PM", null);
-            Assert.Null(project.Lock());
-            project.SaveProject();
-            using (var app = new StudioApp(null, Path.Combine(_dir, "PM." + FlexProject.EXTENSION)))
+            using (var app = OpenStudioOnNewProject("PM"))
             {
-                app.Show();
-                Application.DoEvents();
                 app.AppCommandInvoker.ExecuteCommand(new CmdDisplayMessageR(0));
                 Application.DoEvents();
 
@@ -46,18 +36,10 @@ namespace QUADATO.Harness.Studio.Tests
         [Fact]
         public void StartProcessWithoutProgramAndMessageWithoutFileFinish()
         {
-            var messages = Path.Combine(_dir, "messages");
-            ActivateEpis("<HpDDefinition><TransferpathPdm2HpdMessage>" + messages + "</TransferpathPdm2HpdMessage></HpDDefinition>" +
-                "<HpDMenuItems /><HpDExportActions /><HpDStructuredBom><Dialog /></HpDStructuredBom>");
-            Directory.CreateDirectory(messages);
+            ActivateEpisWithMessageFolder();
 
-            var project = FlexProject.CreateProject(_dir, "PM", null);
-            Assert.Null(project.Lock());
-            project.SaveProject();
-            using (var app = new StudioApp(null, Path.Combine(_dir, "PM." + FlexProject.EXTENSION)))
+            using (var app = OpenStudioOnNewProject("PM"))
             {
-                app.Show();
-                Application.DoEvents();
                 var start = new CmdStartExternalAppR(null, null);
                 app.AppCommandInvoker.ExecuteCommand(start);
                 var message = new CmdDisplayMessageR(0);
@@ -68,6 +50,16 @@ namespace QUADATO.Harness.Studio.Tests
                 Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, message.Status);
                 app.Close();
             }
+        }
+
+        /// <summary>EPIS active with the PDM message folder configured and created (empty); its path.</summary>
+        private string ActivateEpisWithMessageFolder()
+        {
+            var messages = Path.Combine(_dir, "messages");
+            ActivateEpis("<HpDDefinition><TransferpathPdm2HpdMessage>" + messages + "</TransferpathPdm2HpdMessage></HpDDefinition>" +
+                "<HpDMenuItems /><HpDExportActions /><HpDStructuredBom><Dialog /></HpDStructuredBom>");
+            Directory.CreateDirectory(messages);
+            return messages;
         }
     }
 }
