@@ -37,7 +37,6 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         private ExportDocumentsConfig _exportConfig;
         private StructuredBOMConfig _structuredBomConfig;
         private IHpd2PdmEpisActions _episActions;
-        private bool _saveFailed;
 
         public CmdExportDocumentsR (bool shiftPressed)
             : base (true)
@@ -161,7 +160,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             _structuredBomConfig = config;
             SaveProjectWithProgress ();
-            if (_saveFailed)
+            if (IsCanceled)
                 return;
             Process ();
         }
@@ -170,8 +169,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             ProgressHolder.UpdateProgress (ProgressHolder.GetProgressValue (), Singleton<LRS>.Instance [ "Epis", Constants.SaveProjectStep ] + " ...");
 
-            _saveFailed = !SaveProject ();
-            if (_saveFailed)
+            if (!SaveProject ())
                 this.BreakCommand (Singleton<LRS>.Instance ["Epis", Constants.SaveProjectStep] ?? "", "cmdSaveProject");
         }
 
@@ -194,7 +192,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             BeginProgress ();
             // A failed save has already broken the command.
             SaveProjectWithProgress ();
-            if (_saveFailed)
+            if (IsCanceled)
                 return;
 
             (string, string) currentStep = (string.Empty, string.Empty);

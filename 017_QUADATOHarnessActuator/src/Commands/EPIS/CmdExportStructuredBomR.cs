@@ -27,7 +27,6 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
     {
         private StructuredBOMConfig _structuredBomConfig;
         private IHpd2PdmEpisActions _episActions;
-        private bool _projectSaved;
 
         public CmdExportStructuredBomR(bool shiftPressed) : base(true)
         {
@@ -92,7 +91,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
             // The project is saved before the export, so the export and the external program work
             // from the saved project.
             SaveProjectWithProgress();
-            if (!_projectSaved) return;
+            if (IsCanceled) return;
 
             Process();
         }
@@ -133,8 +132,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         private void SaveProjectWithProgress()
         {
             ProgressHolder.UpdateProgress(ProgressHolder.GetProgressValue(), Singleton<LRS>.Instance["Epis", Constants.SaveProjectStep] + " ...");
-            _projectSaved = SaveProject();
-            if (!_projectSaved) this.BreakCommand(Singleton<LRS>.Instance["Epis", Constants.SaveProjectStep] ?? "", "cmdSaveProject");
+            if (!SaveProject()) this.BreakCommand(Singleton<LRS>.Instance["Epis", Constants.SaveProjectStep] ?? "", "cmdSaveProject");
         }
 
         private bool CallErpPdmProgram()

@@ -72,23 +72,11 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
 
       base.Break();
     }
-  }
 
-  public class Cmd2DSendToFront : Cmd2DBaseZOrder {
-    public Cmd2DSendToFront(IGraphicsControl GraphicsControl, IEnumerable<IRenderable> ZOrderObjects)
-      : base(GraphicsControl, ZOrderObjects) {
-      _UndoName = "ZOrder - SendToFront";
-    }
-
-    public override void Execute() {
-      base.Execute();
-
-      SendToFront();
-
-      base.Finish();
-    }
-
-    public override void Undo() {
+    /// <summary>
+    /// Undo of a move to the front or one step forward.
+    /// </summary>
+    protected void UndoForwardMove() {
       if (_ZOrderObjects != null) {
         ((IBatchEditable)_graphicsControl.Scene).BeginEdit();
         foreach (ZOrderItem zOrd in _ZOrderObjects) {
@@ -108,6 +96,25 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
         // Render once after the batch edit ends instead of once per object.
         _graphicsControl.Render();
       }
+    }
+  }
+
+  public class Cmd2DSendToFront : Cmd2DBaseZOrder {
+    public Cmd2DSendToFront(IGraphicsControl GraphicsControl, IEnumerable<IRenderable> ZOrderObjects)
+      : base(GraphicsControl, ZOrderObjects) {
+      _UndoName = "ZOrder - SendToFront";
+    }
+
+    public override void Execute() {
+      base.Execute();
+
+      SendToFront();
+
+      base.Finish();
+    }
+
+    public override void Undo() {
+      UndoForwardMove();
     }
 
     public override void Redo() {
@@ -192,22 +199,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
     }
 
     public override void Undo() {
-      // Undo puts each object back between its recorded neighbours, as the other z-order commands do.
-      if (_ZOrderObjects != null) {
-        ((IBatchEditable)_graphicsControl.Scene).BeginEdit();
-        foreach (ZOrderItem zOrd in _ZOrderObjects) {
-          if (zOrd.Next != null) {
-            if (zOrd.Previous == null) {
-              ((IGraphicsControl2D)_graphicsControl).ZOrderMng.SendToBack(zOrd);
-            }
-            else {
-              ((IGraphicsControl2D)_graphicsControl).ZOrderMng.InsertBetween(zOrd);
-            }
-          }
-        }
-        ((IBatchEditable)_graphicsControl.Scene).EndEdit();
-        _graphicsControl.Render();
-      }
+      // Undo puts each object back between its recorded neighbours, as Cmd2DSendToFront does.
+      UndoForwardMove();
     }
 
     public override void Redo() {

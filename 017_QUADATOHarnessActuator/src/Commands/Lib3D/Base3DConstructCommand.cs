@@ -219,6 +219,34 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             _graphicsControl.Render();
         }
 
+        /// <summary>
+        /// Turns every axis lock and box on again, then off along the axis of the normal's largest
+        /// absolute component, so negative or tilted normals pick their axis.
+        /// </summary>
+        protected void DisableLockAlongNormal(Vector3 normal)
+        {
+            actLockX.Enabled = actLockY.Enabled = actLockZ.Enabled = true;
+            actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
+            var ax = Math.Abs(normal.X);
+            var ay = Math.Abs(normal.Y);
+            var az = Math.Abs(normal.Z);
+            if (ax >= ay && ax >= az)
+            {
+                actLockX.Enabled = false;
+                actBoxX.Enabled = false;
+            }
+            else if (ay >= az)
+            {
+                actLockY.Enabled = false;
+                actBoxY.Enabled = false;
+            }
+            else
+            {
+                actLockZ.Enabled = false;
+                actBoxZ.Enabled = false;
+            }
+        }
+
         protected virtual void _opConstruct_EnableLock(object sender, Vector3 Normal)
         {
             // When a clip plane has been picked, the neutral action is checked before the panel is

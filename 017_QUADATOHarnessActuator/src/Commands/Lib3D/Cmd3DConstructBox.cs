@@ -117,32 +117,12 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         }
 
         /// <summary>
-        /// Turns off locking along the axis the normal points to: the one with the largest
-        /// absolute normal component, so negative or tilted normals pick their axis. Locks that an
-        /// earlier normal turned off are turned on again first.
+        /// Turns off locking along the axis the normal points to (DisableLockAlongNormal); locks that
+        /// an earlier normal turned off are turned on again first.
         /// </summary>
         protected override void _opConstruct_EnableLock(object sender, Vector3 Normal)
         {
-            actLockX.Enabled = actLockY.Enabled = actLockZ.Enabled = true;
-            actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
-            var ax = System.Math.Abs(Normal.X);
-            var ay = System.Math.Abs(Normal.Y);
-            var az = System.Math.Abs(Normal.Z);
-            if (ax >= ay && ax >= az)
-            {
-                actLockX.Enabled = false;
-                actBoxX.Enabled = false;
-            }
-            else if (ay >= az)
-            {
-                actLockY.Enabled = false;
-                actBoxY.Enabled = false;
-            }
-            else
-            {
-                actLockZ.Enabled = false;
-                actBoxZ.Enabled = false;
-            }
+            DisableLockAlongNormal(Normal);
             _enableLock = true;
             base._opConstruct_EnableLock(sender, Normal);
         }

@@ -157,26 +157,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // The lock for the axis matching the plane normal is disabled; the axis is the one with
             // the largest absolute normal component, so negative or tilted normals pick their axis.
             // Locks that an earlier normal turned off are turned on again first.
-            actLockX.Enabled = actLockY.Enabled = actLockZ.Enabled = true;
-            actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
-            var ax = Math.Abs(Normal.X);
-            var ay = Math.Abs(Normal.Y);
-            var az = Math.Abs(Normal.Z);
-            if (ax >= ay && ax >= az)
-            {
-                actLockX.Enabled = false;
-                actBoxX.Enabled = false;
-            }
-            else if (ay >= az)
-            {
-                actLockY.Enabled = false;
-                actBoxY.Enabled = false;
-            }
-            else
-            {
-                actLockZ.Enabled = false;
-                actBoxZ.Enabled = false;
-            }
+            DisableLockAlongNormal(Normal);
             // Unlike the revolved variant, the lock is always marked enabled here, whatever the
             // normal.
             _enableLock = true;

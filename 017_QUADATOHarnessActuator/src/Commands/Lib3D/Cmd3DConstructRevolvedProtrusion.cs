@@ -223,25 +223,14 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // normal turns locking off. Otherwise the lock along the largest absolute normal
             // component is disabled, so negative or tilted normals pick their axis.
             _enableLock = normal.IsValid();
-            actLockX.Enabled = actLockY.Enabled = actLockZ.Enabled = true;
-            actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
-            var ax = Math.Abs(normal.X);
-            var ay = Math.Abs(normal.Y);
-            var az = Math.Abs(normal.Z);
-            if (_enableLock && ax >= ay && ax >= az)
+            if (_enableLock)
             {
-                actLockX.Enabled = false;
-                actBoxX.Enabled = false;
+                DisableLockAlongNormal(normal);
             }
-            else if (_enableLock && ay >= az)
+            else
             {
-                actLockY.Enabled = false;
-                actBoxY.Enabled = false;
-            }
-            else if (_enableLock)
-            {
-                actLockZ.Enabled = false;
-                actBoxZ.Enabled = false;
+                actLockX.Enabled = actLockY.Enabled = actLockZ.Enabled = true;
+                actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
             }
 
             base._opConstruct_EnableLock(sender, normal);
