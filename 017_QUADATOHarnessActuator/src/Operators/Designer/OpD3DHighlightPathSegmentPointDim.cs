@@ -291,6 +291,8 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 		/// </summary>
 		public Point3 ComputePoint(Point3 fromPoint, Point3 pt)
 		{
+			if (_dh == null)
+				return Point3.Invalid;
 			var newPt = _dh.Node.NetMatrix.ToRotationMatrix() * pt;
 			return fromPoint + newPt;
 		}

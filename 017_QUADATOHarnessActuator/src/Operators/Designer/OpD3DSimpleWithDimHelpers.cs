@@ -67,6 +67,8 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         {
             // Only the rotation of the helper's node is applied, not its translation, so the
             // offset is turned into the helper's plane and then added to fromPoint.
+            if (_dh == null)
+                return Point3.Invalid;
             Point3 dim = _dh.Node.NetMatrix.ToRotationMatrix() * pt;
             return fromPoint + dim;
         }
