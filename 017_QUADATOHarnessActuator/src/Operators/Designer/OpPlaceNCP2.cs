@@ -36,8 +36,8 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             _filter2 = filter2;
             _Step = Step;
             setSSHS();
-            // Subscribed here and again in Attach; Detach removes only one subscription, so an
-            // attach without a detach leaves the handler attached twice. Dispose removes this one.
+            // Subscribed here; Attach removes any earlier subscription before adding its own, so
+            // the handler is attached once and Detach removes it. Dispose removes this one.
             _organizer.SelectSet.SelectionChanged += SelectSet_SelectionChanged;
         }
 
@@ -53,7 +53,10 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         {
             base.Attach();
             if (_organizer != null)
+            {
+                _organizer.SelectSet.SelectionChanged -= SelectSet_SelectionChanged;
                 _organizer.SelectSet.SelectionChanged += SelectSet_SelectionChanged;
+            }
         }
 
         public override void Detach()
