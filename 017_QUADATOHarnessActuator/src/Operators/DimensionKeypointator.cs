@@ -184,8 +184,8 @@ namespace QUADATO.Harness.Actuator.Operators
       /// </summary>
       public void ClearAllKeypoints()
       {
-         // Helpers are disposed but stay in the parent and keep their events.
-         this.GetAllHelperRnds().ForEach(kp => kp.Dispose());
+         // Helpers are removed from the parent and disposed.
+         HideAllHelpers(null);
       }
 
       #endregion

@@ -183,9 +183,8 @@ namespace QUADATO.Harness.Actuator.Operators
       /// </summary>
       public void ClearAllKeypoints()
       {
-         // Helpers are disposed without being removed from the parent or having their events
-         // unhooked.
-         this.GetAllHelperRnds().ForEach(kp => kp.Dispose());
+         // Helpers are removed from the parent and disposed.
+         HideAllHelpers(null);
       }
 
       #endregion
