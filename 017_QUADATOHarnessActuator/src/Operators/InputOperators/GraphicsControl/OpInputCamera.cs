@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         protected override bool OnPan()
         {
             RaiseContinuousValue(GetCameraInput());
-            return base.OnOrbit() || true;
+            return base.OnPan() || true;
         }
 
         protected override bool OnZoomToPoint()
