@@ -185,8 +185,8 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
                 return EventResult.NOT_HANDLED;
             }
 
-            // The highlight filter is reset on every move. It is restored only in Dispose through
-            // PopSettings, not on detach.
+            // The highlight filter is reset on every move. It is restored through PopSettings on
+            // detach, or in Dispose if still attached.
             View.HighLightSet.FilterType = SelectionFilterType.Custom;
             View.HighLightSet.FilterTypeList = new List<Type>
             {
@@ -243,10 +243,10 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         #region Overrides
         protected override void OnAttach()
         {
-            // Paired with the PopSettings calls in Dispose, not OnDetach, so repeated attaches
-            // push more settings than are popped.
+            // Paired with the PopSettings calls in OnDetach, or in Dispose if still attached.
             View.HighLightSet.PushSettings();
             View.SelectSet.PushSettings();
+            _settingsPushed = true;
             _org.SelectSet.SelectionChanged += TreeViewSelectionChanged;
             _org.HighlightSet.SelectionChanged += TreeViewHighlightChanged;
             if (_exposeActions)
@@ -272,6 +272,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         }
 
         private bool _actionsSetup = false;
+        private bool _settingsPushed;
 
         protected override void OnDetach()
         {
@@ -283,6 +284,12 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             }
             _org.SelectSet.SelectionChanged -= TreeViewSelectionChanged;
             _org.HighlightSet.SelectionChanged -= TreeViewHighlightChanged;
+            if (_settingsPushed)
+            {
+                View.HighLightSet.PopSettings();
+                View.SelectSet.PopSettings();
+                _settingsPushed = false;
+            }
             base.OnDetach();
         }
 
@@ -290,10 +297,11 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         {
             _disposed = true;
             _detachedActions?.Clear();
-            if (View != null)
+            if (View != null && _settingsPushed)
             {
                 View.HighLightSet.PopSettings();
                 View.SelectSet.PopSettings();
+                _settingsPushed = false;
             }
             base.Dispose();
         }
