@@ -32,6 +32,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
     public class OpInputPositionFace : OpInputPositionBase, IUserInputOperatorActionBar
     {
         private bool _disposed;
+        private bool _settingsPushed;
         private Point3 _pointOnFace;
         private Vector3 _faceNormal;
         private bool _helperSelected;
@@ -236,8 +237,12 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
 
         protected override void OnAttach()
         {
-            View.HighLightSet.PushSettings();
-            View.SelectSet.PushSettings();
+            if (!_settingsPushed)
+            {
+                View.HighLightSet.PushSettings();
+                View.SelectSet.PushSettings();
+                _settingsPushed = true;
+            }
             if (_allowNormalFlippingKey)
             {
                 // The actions are built and loaded into LRS only on the first attach; later
