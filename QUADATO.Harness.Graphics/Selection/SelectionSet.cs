@@ -90,8 +90,13 @@ namespace QUADATO.Harness.Graphics.Selection
 
         public Predicate<T> CustomSelSetFilterMethod { get; set; }
 
-        /// <summary>Lets only the items <paramref name="method"/> accepts enter the set (null: no such filter).</summary>
-        public void UseCustomMethod(Predicate<T> method) => CustomSelSetFilterMethod = method;
+        /// <summary>Saves the settings (<see cref="PushSettings()"/>; the caller pops them), then lets only the items
+        /// <paramref name="method"/> accepts enter the set (null: no such filter).</summary>
+        public void UseCustomMethod(Predicate<T> method)
+        {
+            PushSettings();
+            CustomSelSetFilterMethod = method;
+        }
 
         /// <summary>Selected items are drawn in the selection colour.</summary>
         public bool ColoredSelect { get; set; } = true;

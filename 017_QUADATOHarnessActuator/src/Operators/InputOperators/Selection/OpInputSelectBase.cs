@@ -22,6 +22,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
     public abstract class OpInputSelectBase<T> : OpInputGrControlCam where T : class, ISelectableHl<T>
     {
         protected readonly BaseSelectWithPredicateRequest<T>.Args _args;
+        private bool _filtersPushed;
 
 
         protected OpInputSelectBase(ICommand requestor, IGraphicsControl grControl, BaseSelectWithPredicateRequest<T>.Args args)
@@ -46,13 +47,14 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
             // both empty flags allow it. && binds before ||.
             if (items.Length != 0 || _args.AllowEmpty && _args.AllowPreselectEmpty)
             {
-                // Returns before subscribing or pushing filters, yet OnDetach still unsubscribes
-                // and pops.
+                // Returns before subscribing or pushing filters, so OnDetach skips unsubscribing
+                // and popping.
                 OnObjectsSelected(items);
                 return;
             }
 
 
+            _filtersPushed = true;
             var selectSet = _args.SelectionSet;
             var highLightSet = _args.HighlightSet;
             RedPillMod.Assert(selectSet != null, "jane.roe", "Can request Selected objects without providing SelectSet !", false, false, false);
@@ -75,8 +77,9 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
 
         protected override void OnDetach()
         {
-            if (_args != null)
+            if (_args != null && _filtersPushed)
             {
+                _filtersPushed = false;
                 if (_args.SelectionSet != null)
                 {
                     if (_args.CanSelect != null)
@@ -85,9 +88,9 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
                     }
                     _args.SelectionSet.SelectionChanged -= SelectionSet_SelectionChanged;
                 }
-                // Pops highlight settings on CanSelect, while OnAttach pushed them on
+                // Pops highlight settings on CanHighlight, as OnAttach pushed them on
                 // CanHighlight.
-                if (_args.HighlightSet != null && _args.CanSelect != null)
+                if (_args.HighlightSet != null && _args.CanHighlight != null)
                 {
                     _args.HighlightSet.PopSettings();
                 }
