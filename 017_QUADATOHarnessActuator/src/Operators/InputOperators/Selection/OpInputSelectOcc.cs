@@ -57,6 +57,8 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
         /// </summary>
         private Func<BaseOccurrence, IEnumerable<BaseOccurrence>> GetRelatedOccFunc(BaseOccurrence bo)
         {
+            if (Args == null)
+                return null;
             return
                 Args.RelatedObject.Keys
                     .Where(t => t.IsInstanceOfType(bo))
