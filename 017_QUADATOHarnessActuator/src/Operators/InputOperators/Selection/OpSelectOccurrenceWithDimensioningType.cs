@@ -73,13 +73,13 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.Selection
         {
             if (_org != null)
             {
-                // Pops unconditionally, but OnAttach pushes only when CanSelect is given and args
-                // exist. Keep the two conditions in step when changing either.
-                if (_org.SelectSet != null && _org.SelectSet != null)
+                // Pops only under the same conditions under which OnAttach pushes.
+                // Keep the two conditions in step when changing either.
+                if (_org.SelectSet != null && _args != null && _args.CanSelect != null)
                 {
                     _org.SelectSet.PopSettings();
                 }
-                if (_org.HighlightSet != null)
+                if (_org.HighlightSet != null && _args != null && _args.CanHighlight != null)
                 {
                     _org.HighlightSet.PopSettings();
                 }
