@@ -160,7 +160,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         {
             // The post-increment leaves _stage at 2 or more, so mouse moves stop editing the
             // curve; with no click yet it only bumps _stage and nothing is created.
-            if (_stage++ > 0)
+            if (_stage++ == 1)
             {
                 // Removing the trailing preview copy leaves just the clicked points: [a, b, b]
                 // becomes [a, b].
