@@ -154,7 +154,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         {
             // The post-increment leaves _stage at 2 or more, so mouse moves stop editing the
             // polygon; before any click only the counter changes.
-            if (_stage++ > 0)
+            if (_stage++ == 1)
             {
                 // Drops the preview vertex so the polygon keeps only clicked vertices: [a, b, c,
                 // c] becomes [a, b, c].

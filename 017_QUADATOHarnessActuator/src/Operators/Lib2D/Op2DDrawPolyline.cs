@@ -157,7 +157,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
         {
             // The post-increment leaves _stage at 2 or more, ending preview updates; before any
             // click only the counter changes.
-            if (_stage++ > 0)
+            if (_stage++ == 1)
             {
                 // Drops the preview vertex so the polyline keeps only clicked vertices: [a, b, b]
                 // becomes [a, b].
