@@ -84,8 +84,8 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             if (_ptLast.IsValid() && _ptNew.IsValid())
             {
                 var scale = new Vector3(1f, 1f, 1f);
-                // World distance moved since the last mouse event; if it is zero, the next
-                // division gives a non-finite factor.
+                // World distance moved since the last mouse event; if it is zero, the factor
+                // below is 0 and the scale stays 1.
                 var normDist = (_ptNew - _ptLast).ToVector3().Length;
 
                 if (_selRndrs.Count > 0)
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 
                     // Ratio of window distance to world distance, so the scale step follows
                     // on-screen movement and not zoom.
-                    float normFactor = normDistW.Length/normDist;
+                    float normFactor = normDist > 0 ? normDistW.Length/normDist : 0f;
 
                     switch (_manOptions)
                     {
