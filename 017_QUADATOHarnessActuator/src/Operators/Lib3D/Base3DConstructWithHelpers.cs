@@ -158,11 +158,6 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
             else
                 _View.Camera.Position = center - direction.ToPoint3();
 
-            // When the new direction is parallel to the old view direction, only the position is
-            // changed; target, up vector and the camera update are skipped.
-            if (direction.CrossProduct(vk).LengthSquared.IsCloseToZero())
-                return;
-
             _View.Camera.Target = center;
             _View.Camera.Up = UpVector;
             //jetzt noch nachjustieren
