@@ -314,6 +314,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
             _View.Render();
 
             base.RaiseObjectCreated(_box);
+            _box = null;
 
         }
         #endregion
