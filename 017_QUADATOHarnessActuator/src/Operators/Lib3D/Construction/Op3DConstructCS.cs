@@ -221,7 +221,10 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                 return false;
             }
             Vector3 vy = Matrix4.FromRotation(_cs.Rotation) * Vector3.UnitY;
-            _cs.RotateBy(Matrix4.FromRotation(vy, vp).Rotation, _center);
+            if (!((vy.CrossProduct(vp)).LengthSquared < 1e-05f))
+            {
+                _cs.RotateBy(Matrix4.FromRotation(vy, vp).Rotation, _center);
+            }
             _View.Render();
             RaiseObjectCreated(_cs);
             return false;
