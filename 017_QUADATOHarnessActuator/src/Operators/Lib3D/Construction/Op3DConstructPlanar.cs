@@ -268,6 +268,12 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         private void HandleClick_Stage2(Point3 Point2Add)
         {
             // Stage 2 never advances the step, so later clicks repeat this finish.
+            if (Point2Add.IsValid())
+            {
+                this._p3 = Math3D.Get3rdSquarePoint(this._p1, this._p2, Point2Add);
+                this._p4 = Math3D.Get3rdSquarePoint(this._p2, this._p1, Point2Add);
+                this._plane.ChangeParameters(_p1, _p2, _p4, _p3);
+            }
             ClearSupoortGeometry();
             base.RaiseObjectCreated(_plane as IRenderable);
         }
