@@ -133,7 +133,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                     HighLightKeyPoint(E.WindowLoc);
                 }
 
-                if (_step == 1)
+                if (_step == 1 && _rGrid != null)
                 {
                     Point3 point = ComputePoint(E);
                     if (point.IsValid())
@@ -188,7 +188,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                 
                 case 1:
                     Point3 point = ComputePoint(E);
-                    if (point.IsValid())
+                    if (point.IsValid() && _rGrid != null)
                     {
                         if (!_radFixed)
                         {
