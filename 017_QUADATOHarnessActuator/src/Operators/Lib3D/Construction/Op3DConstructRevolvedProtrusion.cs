@@ -63,7 +63,10 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                         break;
                     case 3:
                         if (!Math3D.PointEqual(_axisLine.StartPoint, value))
+                        {
+                            _axisLine.EndPoint = value;
                             HandleClick_Stage3(new Ray(_axisLine.StartPoint, new Vector3(_axisLine.StartPoint, value)));
+                        }
                         break;
                 }
             }
@@ -192,7 +195,11 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                         if (IsAxisOutside(axis, CrossSection))
                         {
                             HandleClick_Stage2(p1);
-                            HandleClick_Stage3(axis);
+                            if (_stage == 3)
+                            {
+                                _axisLine.EndPoint = p2;
+                                HandleClick_Stage3(axis);
+                            }
                         }
                         else
                         {
@@ -415,8 +422,8 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
         /// <summary>
         /// Puts the profile into the axis frame and looks at the signed distance from the axis for
-        /// each point. It returns false only when a point lies on the axis after the first sign was
-        /// set.
+        /// each point. It returns false when a point lies on the axis or on the other side of it
+        /// after the first sign was set.
         /// </summary>
         private bool IsAxisOutside(Ray axis, Point3List crossSection)
         {
@@ -433,10 +440,10 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
             for (int i = 0; i < crossSection.Count; i++)
             {
-                var t = rot2XY * crossSection[i];
+                var t = rot2XY * (crossSection[i] - center2);
                 t.y = 0;
                 if (signX == 0) signX = Math.Sign(t.x.Normalize());
-                if (signX != Math.Sign(t.x.Normalize()) && t.x.Normalize() == 0)
+                if (signX != Math.Sign(t.x.Normalize()))
                     return false;
             }
 
