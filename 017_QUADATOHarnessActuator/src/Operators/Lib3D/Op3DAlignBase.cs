@@ -127,9 +127,9 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D {
 
                 RaiseObjectCreated(rend); // Lib-Operator braucht das Renderable zum Setzen des foamen
             } else {
-                // Its result is ignored, so the operator finishes even if the second pick gave no
-                // valid values.
-                ComputeValsAfter(E, rend.SubEntity);
+                // The operator finishes only if the second pick gave valid values.
+                if (!ComputeValsAfter(E, rend.SubEntity))
+                    return EventResult.OK;
 
                 RaiseStageFinished(); // beendet Operator; Rotation und Translation sind gesetzt und auslesbar
             }
