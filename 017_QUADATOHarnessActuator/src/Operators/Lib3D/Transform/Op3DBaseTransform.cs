@@ -326,11 +326,10 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 						// rotation, so one drag acts on all three axes together.
 						_clipRay = new Ray(clipPoint, m * Vector3.Ones);
 						break;
-					case Manipulator3DOptions.TranslateXY:
 					case Manipulator3DOptions.TranslateYZ:
 					case Manipulator3DOptions.TranslateXYZ:
-						// Planar translate modes all use the plane through the origin whose normal
-						// is the manipulator's X axis, whichever pair of axes the mode names.
+						// These planar translate modes use the plane through the origin whose normal
+						// is the manipulator's X axis; TranslateXY uses the Z axis below.
 						_clipPlane = new Plane(clipPoint, m * Vector3.UnitX);
 						break;
 					case Manipulator3DOptions.RotateXY:
@@ -338,6 +337,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
 					case Manipulator3DOptions.RotateXYZ:
 						_clipPlane = new Plane(clipPoint, m * Vector3.UnitY);
 						break;
+					case Manipulator3DOptions.TranslateXY:
 					case Manipulator3DOptions.RotateXZ:
 					case Manipulator3DOptions.RotateU:
 					case Manipulator3DOptions.RotateV:
