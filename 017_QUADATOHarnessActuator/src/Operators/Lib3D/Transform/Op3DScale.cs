@@ -44,15 +44,15 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
             if (_ptLast.IsValid() && _ptNew.IsValid())
             {
                 Vector3 vEdit = new Vector3(_ptLast, _ptNew);
-                Vector3 vView = new Vector3(_View.WorldToWindow(_ptLast), _View.WorldToWindow(_ptNew));
-                // Ratio of the move length on screen to its length in world space; zero when the
-                // two points are equal, which gives scale factor 1 on every axis.
-                float _factor = (vEdit.Length != 0) ? (vView.Length / vEdit.Length) : 0;
-                // Example: world move (2,0,0) seen as 100 px gives factor 50 and scale (101,1,1)
-                // for that step.
-                Vector3 scaleFactor = new Vector3(1 + vEdit.x * _factor, 1 + vEdit.y * _factor, 1 + vEdit.z * _factor);
                 //Occ scale is relative to origin of occ.It matches the 3DRender and isn't to be confused by editor's segment origin
                 Point3 scaleOriginWUCS = ComputeOrigin();
+                // Inverse of the world distance from the scale origin to the last point; zero when
+                // that distance is zero, which gives scale factor 1 on every axis.
+                float _refLength = new Vector3(scaleOriginWUCS, _ptLast).Length;
+                float _factor = (_refLength != 0) ? (1 / _refLength) : 0;
+                // Example: world move (2,0,0) at distance 10 from the origin gives scale (1.2,1,1)
+                // for that step; the opposite move gives (1/1.2,1,1).
+                Vector3 scaleFactor = new Vector3(ScaleStep(vEdit.x * _factor), ScaleStep(vEdit.y * _factor), ScaleStep(vEdit.z * _factor));
                 // Only selected objects that can be transformed are scaled; others are skipped.
                 foreach (ITransformRenderable rend in SelectedObjects.OfType<ITransformRenderable>())
                     rend.ScaleBy(scaleFactor,scaleOriginWUCS);
@@ -74,6 +74,11 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
         public override string GetName()
         {
             return "OpScale";
+        }
+
+        private static float ScaleStep(float d)
+        {
+            return d >= 0 ? 1 + d : 1 / (1 - d);
         }
     }
 }
