@@ -177,7 +177,7 @@ namespace QUADATO.Harness.Actuator.Operators
             {
                 HelperPlane = customMGPlane.GetCustomPlane(trans, e.WorldLoc, _view.Camera);
                 // Custom-plane providers skip the distance filter, so every metageometry is shown.
-                helpMetas = metaGeometries.SelectMany(p => p.Value);
+                helpMetas = metaGeometries.SelectMany(p => p.Value).Distinct();
             }
             var control = View as GraphicsControl_New;
             var mgStyle = control.GetMetaGeometryStyle();
