@@ -220,9 +220,9 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 					for (int i = 0; i < _startPts.Count; i++)
 					{
 						Vector3 segVector = new Vector3(_startPts[i], _endPts[i]);
-						// The perpendicular through the start point is crossed with a line through
-						// pos parallel to the segment, which gives pos projected onto the segment.
-						foot = Math2D.GetCrossLinesPoint(_startPts[i], new Vector3(segVector.Y, -segVector.X, 0), pos, segVector);
+						// The line through the start point along the segment is crossed with the
+						// perpendicular through pos, which gives pos projected onto the segment.
+						foot = Math2D.GetCrossLinesPoint(_startPts[i], segVector, pos, new Vector3(segVector.Y, -segVector.X, 0));
 						if (foot.IsValid())
 						{
 							//tato podminka resi, aby se bod nemohl umistit mimo pripustne zobrazeni segmentu kanalu
