@@ -37,6 +37,8 @@ namespace QUADATO.Harness.Nailboard.Commands.Comon2D
         public override void Execute()
         {
             _occ = GetSymbolOccurrence();
+            if (_occ == null)
+                return;
             _drawing.AddOccurrence(_occ);
             _occ.LoadGraphics(_libViewId);
             _occ.AttachGraphics(_parentNode);
@@ -66,7 +68,7 @@ namespace QUADATO.Harness.Nailboard.Commands.Comon2D
 
         /// <summary>
         /// Subclasses must override this; the base version breaks the command and returns null, so
-        /// Execute would fail on the next line.
+        /// Execute stops there.
         /// </summary>
         protected virtual BaseGraphOcc GetSymbolOccurrence()
         {
