@@ -85,6 +85,8 @@ namespace QUADATO.Harness.API.ApiProperties
         {
             if (unit == Unit.Awg)
             {
+                if (Unit == Unit.Awg)
+                    return;
                 // Dividing by the current unit's ratio gives the area in the base unit that
                 // CSAToAWG expects. Only single values work here, because the cast needs a
                 // non-range value.
