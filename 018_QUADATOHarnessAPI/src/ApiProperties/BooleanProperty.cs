@@ -94,9 +94,8 @@ namespace QUADATO.Harness.API.ApiProperties
 
         public override int GetHashCode()
         {
-            // The hash is the base-class hash and does not use the bool, so equal values need not
-            // hash alike.
-            return base.GetHashCode();
+            // The hash is taken from the bool, so equal values hash alike.
+            return Value == null ? 0 : ((bool)Value).GetHashCode();
         }
         #endregion Operator overloads
     }

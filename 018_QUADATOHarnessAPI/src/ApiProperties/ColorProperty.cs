@@ -195,8 +195,8 @@ namespace QUADATO.Harness.API.ApiProperties
 
         public override int GetHashCode()
         {
-            // The hash uses the base-class hash, not the colour value.
-            return base.GetHashCode();
+            // The hash is taken from the colour, so equal values hash alike.
+            return Value == null ? 0 : ((Color)Value).GetHashCode();
         }
         #endregion Operator overloads
     }

@@ -121,8 +121,8 @@ namespace QUADATO.Harness.API.ApiProperties
 
         public override int GetHashCode()
         {
-            // The hash uses the base-class hash, not the date.
-            return base.GetHashCode();
+            // The hash is taken from the date, so equal values hash alike.
+            return Value == null ? 0 : ((DateTime)Value).GetHashCode();
         }
         #endregion Operator overloads
     }

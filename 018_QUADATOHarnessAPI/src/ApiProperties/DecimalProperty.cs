@@ -238,11 +238,10 @@ namespace QUADATO.Harness.API.ApiProperties {
         }
 
         /// <summary>
-        /// Reference-based hash while Equals compares values; equal properties may hash
-        /// differently.
+        /// The hash is taken from the value, so equal properties hash alike.
         /// </summary>
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return this.Value == null ? 0 : ((double)this.Value).GetHashCode();
         }
 
         #endregion

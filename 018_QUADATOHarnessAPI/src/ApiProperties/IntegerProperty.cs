@@ -207,11 +207,10 @@ namespace QUADATO.Harness.API.ApiProperties {
         }
 
         /// <summary>
-        /// Uses reference hashing even though Equals compares values, so equal instances can hash
-        /// differently in dictionaries or sets.
+        /// The hash is taken from the value, so equal instances hash alike in dictionaries or sets.
         /// </summary>
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return this.Value == null ? 0 : ((int)this.Value).GetHashCode();
         }
 
         #endregion

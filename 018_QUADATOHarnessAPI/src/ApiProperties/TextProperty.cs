@@ -119,9 +119,11 @@ namespace QUADATO.Harness.API.ApiProperties
 
         public override int GetHashCode()
         {
-            // The hash is the object's identity hash, so equal texts can give different hash
-            // codes.
-            return base.GetHashCode();
+            // The hash is taken from the text, so equal texts give the same hash code.
+            if (Value is null)
+                return 0;
+
+            return ((string)Value)?.GetHashCode() ?? 0;
         }
     }
 }
