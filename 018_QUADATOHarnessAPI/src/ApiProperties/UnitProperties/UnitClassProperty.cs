@@ -309,6 +309,15 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
 
             // Both sides are rounded to the configured number of valid digits, so tiny conversion
             // errors do not break equality.
+            if (IsInterval != other.IsInterval)
+                return false;
+            if (IsInterval)
+            {
+                var own = (System.Tuple<double, double>)Value;
+                var oth = (System.Tuple<double, double>)other.Value;
+                return own.Item1.SmartRound(digits).EqualsRelative(oth.Item1.SmartRound(digits))
+                    && own.Item2.SmartRound(digits).EqualsRelative(oth.Item2.SmartRound(digits));
+            }
             return ((double)Value).SmartRound(digits).EqualsRelative(((double)other.Value).SmartRound(digits));
         }
 
@@ -322,7 +331,8 @@ namespace QUADATO.Harness.API.ApiProperties.UnitProperties
             // hash.
             var temp = Clone();
 
-            temp.Convert(HarnessToApiUnitConverter(UnitClass.DefaultUnit));
+            if (temp.Value != null)
+                temp.Convert(HarnessToApiUnitConverter(UnitClass.DefaultUnit));
 
             unchecked // Overflow is fine, just wrap
             {
