@@ -27,10 +27,10 @@ namespace QUADATO.Harness.API
         /// <param name="result">Output result</param>
         public ApiUvColorToBoolProcessor(Color[] colors, bool result) : base()
         {
-            // The BindingList wraps the caller's array directly, and an array has a fixed size, so
-            // Add or Remove through Colors throws NotSupportedException. Duplicates already in the
+            // The caller's colours are copied into a resizable list, so Colors supports adding and
+            // removing colours and the caller's array is not changed. Duplicates already in the
             // array are not checked, because no ListChanged event fires for them.
-            _colors = new BindingList<Color>(colors) { RaiseListChangedEvents = true };
+            _colors = new BindingList<Color>(new List<Color>(colors)) { RaiseListChangedEvents = true };
             _colors.ListChanged += Colors_ListChanged;
             _result = result;
         }

@@ -28,7 +28,7 @@ namespace QUADATO.Harness.API.Settings.Common
                     return;
                 // The incoming list is copied into a new BindingList, so later edits to the
                 // caller's list are not seen and edits here do not reach it.
-                _addOnLengths = new BindingList<ApiGlobalAddOnLength>(value);
+                _addOnLengths = new BindingList<ApiGlobalAddOnLength>(new List<ApiGlobalAddOnLength>(value));
                 _addOnLengths.RaiseListChangedEvents = true;
                 // Adds, removals and resets of the list are reported to listeners of this object.
                 _addOnLengths.ListChanged += (sender, e) => OnListChanged(sender, e);

@@ -46,7 +46,7 @@ namespace QUADATO.Harness.API.Settings.Common
                 {
                     return;
                 }
-                _templates = new BindingList<ApiTreeNameTemplate>(value);
+                _templates = new BindingList<ApiTreeNameTemplate>(new List<ApiTreeNameTemplate>(value));
                 _templates.RaiseListChangedEvents = true;
                 _templates.ListChanged += (sender, e) => OnListChanged(sender, e); ;
                 OnPropertyChanged();
