@@ -56,19 +56,24 @@ namespace QUADATO.Harness.API.Common
             {
                 var tmp = (Base2DOccurrence)dimension;
                 var hpdDimension = tmp.HpdAccessBegin(ApiDataReaderRequest.Common) as IOccNDimension;
-                var oldValue = hpdDimension.IsCustomValue;
-                // Unboxing throws when Value is null or not a bool; the resulting exception is
-                // converted in the catch below.
-                var newValue = (bool)value.Value;
+                try
+                {
+                    var oldValue = hpdDimension.IsCustomValue;
+                    // Unboxing throws when Value is null or not a bool; the resulting exception is
+                    // converted in the catch below.
+                    var newValue = (bool)value.Value;
 
-                hpdDimension.IsCustomValue = newValue;
+                    hpdDimension.IsCustomValue = newValue;
 
-                // The old value is read before the assignment so the storage command gets both
-                // values and can undo the change. The command is issued after the assignment and
-                // before HpdAccessEnd, while access is still open.
-                tmp.InvokePropertyStorageCommand(hpdDimension as BaseOccurrence, nameof(hpdDimension.IsCustomValue), oldValue, newValue);
-
-                tmp.HpdAccessEnd(hpdDimension as BaseOccurrence);
+                    // The old value is read before the assignment so the storage command gets both
+                    // values and can undo the change. The command is issued after the assignment and
+                    // before HpdAccessEnd, while access is still open.
+                    tmp.InvokePropertyStorageCommand(hpdDimension as BaseOccurrence, nameof(hpdDimension.IsCustomValue), oldValue, newValue);
+                }
+                finally
+                {
+                    tmp.HpdAccessEnd(hpdDimension as BaseOccurrence);
+                }
             }
             catch (Exception e)
             {
