@@ -390,9 +390,12 @@ namespace QUADATO.Harness.API.Common {
 
                 // Corner moves go through SetCornerPosition, which needs the image's renderable;
                 // an image without a layer renderable throws OperationFailedException.
-                SetCornerPosition(hpdOccurrence, apiOccurrence, nameof(OccNImage.Point1_VH), value);
-
-                apiOccurrence.HpdAccessEnd(hpdOccurrence);
+                try {
+                    SetCornerPosition(hpdOccurrence, apiOccurrence, nameof(OccNImage.Point1_VH), value);
+                }
+                finally {
+                    apiOccurrence.HpdAccessEnd(hpdOccurrence);
+                }
             }
             catch (Exception ex) {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
@@ -448,9 +451,12 @@ namespace QUADATO.Harness.API.Common {
 
                 OccNImage hpdOccurrence = apiOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNImage;
 
-                SetCornerPosition(hpdOccurrence, apiOccurrence, nameof(OccNImage.Point2_VH), value);
-
-                apiOccurrence.HpdAccessEnd(hpdOccurrence);
+                try {
+                    SetCornerPosition(hpdOccurrence, apiOccurrence, nameof(OccNImage.Point2_VH), value);
+                }
+                finally {
+                    apiOccurrence.HpdAccessEnd(hpdOccurrence);
+                }
             }
             catch (Exception ex) {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
@@ -506,9 +512,12 @@ namespace QUADATO.Harness.API.Common {
 
                 OccNImage hpdOccurrence = apiOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNImage;
 
-                SetCornerPosition(hpdOccurrence, apiOccurrence, nameof(OccNImage.Point3_VH), value);
-
-                apiOccurrence.HpdAccessEnd(hpdOccurrence);
+                try {
+                    SetCornerPosition(hpdOccurrence, apiOccurrence, nameof(OccNImage.Point3_VH), value);
+                }
+                finally {
+                    apiOccurrence.HpdAccessEnd(hpdOccurrence);
+                }
             }
             catch (Exception ex) {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
@@ -564,9 +573,12 @@ namespace QUADATO.Harness.API.Common {
 
                 OccNImage hpdOccurrence = apiOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNImage;
 
-                SetCornerPosition(hpdOccurrence, apiOccurrence, nameof(OccNImage.Point4_VH), value);
-
-                apiOccurrence.HpdAccessEnd(hpdOccurrence);
+                try {
+                    SetCornerPosition(hpdOccurrence, apiOccurrence, nameof(OccNImage.Point4_VH), value);
+                }
+                finally {
+                    apiOccurrence.HpdAccessEnd(hpdOccurrence);
+                }
             }
             catch (Exception ex) {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
