@@ -25,8 +25,9 @@ namespace QUADATO.Harness.API.Common {
                 bool DoWriteOuputFile = outputFileFullPath != null;
 
                 // Full data access is requested here, unlike the Common requests used elsewhere in
-                // these extensions. No HpdAccessEnd call follows in this method.
+                // these extensions. HpdAccessEnd is called when the method leaves.
                 OccNPrintFrame printFrame = ((Occurrences.BaseOccurrence)occurrence).HpdAccessBegin(ApiDataReaderRequest.Full) as OccNPrintFrame;
+                try {
 
                 Flex2DDrawing containiong2DDrawing = (Flex2DDrawing)(printFrame.GetParentOrganizer() as Flex2DDrawing);
 
@@ -47,6 +48,10 @@ namespace QUADATO.Harness.API.Common {
                 }
 
                 HelperFunctions.RunPrintCommand(printFrame, containiong2DDrawing, outputFileFullPath);
+                }
+                finally {
+                    ((Occurrences.BaseOccurrence)occurrence).HpdAccessEnd(printFrame as ProjectCore.Occurrences.BaseOccurrence);
+                }
             }
             catch (Exception ex) {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
@@ -57,28 +62,31 @@ namespace QUADATO.Harness.API.Common {
             try {
                 Base2DOccurrence apiDecorableOccurrence = decorationSet as Base2DOccurrence;
 
-                IDecorableOccurrence decoratedOcc = apiDecorableOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common) as IDecorableOccurrence;
+                var accessedOcc = apiDecorableOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common);
+                IDecorableOccurrence decoratedOcc = accessedOcc as IDecorableOccurrence;
+                try {
 
                 // When the occurrence cannot carry decorations, an empty list is returned; access
-                // is not ended on this path.
+                // is ended on this path as well.
                 if (decoratedOcc == null) { return new List<DecorationItem>(); }
 
                 DecorationManager decorationManager = decoratedOcc.DecorationOccurrence?.DecorationManager;
 
                 if (decorationManager == null) { return new List<DecorationItem>(); }
 
-                // The query is deferred, so it runs only when the caller enumerates it, after
-                // HpdAccessEnd. DoDisplayDecoration and AvoidDecorationCreation are therefore
-                // evaluated at that later time.
+                // The query is materialised before HpdAccessEnd, so DoDisplayDecoration and
+                // AvoidDecorationCreation are evaluated while access is open.
                 var result = (
                     from decoration in decoratedOcc.DecorationSet
                     where decorationManager.DoDisplayDecoration(decoration, decoratedOcc) && !decoratedOcc.AvoidDecorationCreation
                     select new DecorationItem(decoration, decorationSet)
-                );
-
-                apiDecorableOccurrence.HpdAccessEnd(decoratedOcc as ProjectCore.Occurrences.BaseOccurrence);
+                ).ToList();
 
                 return result;
+                }
+                finally {
+                    apiDecorableOccurrence.HpdAccessEnd(accessedOcc as ProjectCore.Occurrences.BaseOccurrence);
+                }
             }
             catch (Exception ex) {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
