@@ -67,14 +67,17 @@ namespace QUADATO.Harness.API.Common
             try
             {
                 var apiOccurrence = (BaseOccurrence)occurrence;
-                var hpdOccurrence = apiOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common) as Designer.OccConnector;
+                var hpdObject = apiOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common);
+                var hpdOccurrence = hpdObject as Designer.OccConnector;
                 if (hpdOccurrence is null)
                 {
+                    apiOccurrence.HpdAccessEnd(hpdObject);
                     throw new ExceptionInfo.NotSupportedException("This property is supported only on connector related objects.");
                 }
                 // The type may be changed only on rapid-prototype parts.
                 if (!hpdOccurrence.RapidPrototype)
                 {
+                    apiOccurrence.HpdAccessEnd(hpdOccurrence);
                     throw new ExceptionInfo.NotSupportedException("Cannot set this property on non-rapid part.");
                 }
 
@@ -95,6 +98,7 @@ namespace QUADATO.Harness.API.Common
                 var newApiType = (int)connectableObjectType;
                 if (!apiCompatibleType.Contains(connectableObjectType))
                 {
+                    apiOccurrence.HpdAccessEnd(hpdOccurrence);
                     throw new ExceptionInfo.ArgumentException($"Invalid connectable object type {connectableObjectType}.");
                 }
                 // The cast relies on ApiConnectableObjectType and ConnectableObjectType sharing
@@ -169,9 +173,8 @@ namespace QUADATO.Harness.API.Common
             {
                 var apiOccurrence = occ as BaseOccurrence;
                 var hpdOccurrence = apiOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common) as Designer.OccConnector;
-                // Select is lazy, so the pins are wrapped only when the caller enumerates them,
-                // after HpdAccessEnd has already run.
-                result = hpdOccurrence.Pins.Select(p => apiOccurrence._occFactory.GetApiOccurrence(p as CoreProps.BaseOccurrence) as IPinBase);
+                // The pins are wrapped and materialised here, before HpdAccessEnd runs.
+                result = hpdOccurrence.Pins.Select(p => apiOccurrence._occFactory.GetApiOccurrence(p as CoreProps.BaseOccurrence) as IPinBase).ToList();
                 apiOccurrence.HpdAccessEnd(hpdOccurrence);
             }
             catch (Exception ex)
