@@ -23,6 +23,8 @@ namespace QUADATO.Harness.API.Common
 
         // Null when occ is not a BaseOccurrence, which then falls into the null organizer check.
         var occurrence = (occ as BaseOccurrence)?.HpdAccessBegin(ApiEnums.ApiDataReaderRequest.Common);
+        try
+        {
         var parentOrg = occurrence?.ParentOrganizer;
 
         if (parentOrg == null)
@@ -39,6 +41,11 @@ namespace QUADATO.Harness.API.Common
         var command = new CmdD3DReverseConstraint(parentOrg, occurrence as OccConstraintSimple);
 
         (ApiObjectFactory.GetApiDocument(parentOrg) as GraphicDocument)?.RunCommand(command);
+        }
+        finally
+        {
+          (occ as BaseOccurrence)?.HpdAccessEnd(occurrence);
+        }
       }
       catch (System.Exception ex)
       {
