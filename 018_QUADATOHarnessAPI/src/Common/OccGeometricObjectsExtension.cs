@@ -729,13 +729,13 @@ namespace QUADATO.Harness.API.Common
                 if (simpleText == null)
                     throw new NotSupportedException("Property 'LineSpacing' is not supported for this occurrence.");
 
-                var oldValue = simpleText.LineSpacingUI.Spacing;
+                var oldValue = simpleText.LineSpacingUI;
                 // The decimal value is narrowed to float, so precision beyond float is lost before
                 // it is stored.
-                var newValue = (float)value.Value;
-                simpleText.LineSpacingUI = new FlexSpacing((float)value.Value);
-                // The undo record stores the bare float spacings, while the property itself holds
-                // a FlexSpacing built from the new value.
+                var newValue = new FlexSpacing((float)value.Value);
+                simpleText.LineSpacingUI = newValue;
+                // The undo record stores the old and new FlexSpacing objects, matching the
+                // property type.
                 cOccurrence.InvokePropertyStorageCommand(simpleText, "LineSpacingUI", oldValue, newValue, null);
                 cOccurrence.HpdAccessEnd(simpleText);
             }
