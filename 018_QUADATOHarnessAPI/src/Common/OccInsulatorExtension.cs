@@ -54,6 +54,7 @@ namespace QUADATO.Harness.API.Common
                 // part.
                 if (!((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence) occ).RapidPrototype)
                 {
+                    baseOccurrence.HpdAccessEnd(occ);
                     throw new NotSupportedException("Cannot set this property on non-rapid part.");
                 }
                 FlexColor currentValue = ((OccControlPath) occ).PG_Color;
@@ -104,6 +105,7 @@ namespace QUADATO.Harness.API.Common
                 }
                 if (!((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence) occ).RapidPrototype)
                 {
+                    baseOccurrence.HpdAccessEnd(occ);
                     throw new NotSupportedException("Cannot set this property on non-rapid part.");
                 }
                 // The old editable value is kept so the property command below can undo the
