@@ -61,6 +61,7 @@ namespace QUADATO.Harness.API.Common
                 }
                 else
                 {
+                    apiOcc.HpdAccessEnd(occHpd);
                     throw new PropertyDoesNotExistException("Property does not exist for this occurrence.");
                 }
                 apiOcc.HpdAccessEnd(occHpd);
