@@ -684,12 +684,19 @@ namespace QUADATO.Harness.API.Common
             try
             {
                 HpdOcc.BaseOccurrence occ = (shieldWire as BaseOccurrence).HpdAccessBegin();
+                try
+                {
                 // The length is taken from the first OccCablesShieldGraphCond parent. If there is
                 // no such parent, FirstOrDefault yields null, and the resulting
                 // NullReferenceException is passed to the resolver as an expected type below.
                 var res =  occ.Parents.OfType<HpdOcc.Designer.OccCablesShieldGraphCond>().FirstOrDefault().CableLength_VH;
 
                 return new LengthProperty(res);
+                }
+                finally
+                {
+                    (shieldWire as BaseOccurrence).HpdAccessEnd(occ);
+                }
             }
             catch (System.Exception ex)
             {
