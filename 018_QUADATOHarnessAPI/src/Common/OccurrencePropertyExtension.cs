@@ -32,7 +32,10 @@ namespace QUADATO.Harness.API.Common
                 Hpd.BaseOccurrence occurrence1 = apiOccurrence.HpdAccessBegin(Apio.ApiDataReaderRequest.Full);
                 // Rapid parts have no manufacturer list, so this property is refused for them.
                 if (occurrence1.RapidPrototype)
+                {
+                    apiOccurrence.HpdAccessEnd(occurrence1);
                     throw new Exceptions.NotSupportedException("This property is not supported on rapid part.");
+                }
                 // The result is built before access ends, so it does not depend on the occurrence
                 // after release.
                 var value = new API.DataStructures.LibraryPartNumber(occurrence1.GetCurrentManufacturer());
@@ -63,7 +66,10 @@ namespace QUADATO.Harness.API.Common
                 Hpd.BaseOccurrence occurrence1 = apiOccurrence.HpdAccessBegin(Apio.ApiDataReaderRequest.Full);
                 // Rapid parts are refused before any provider lookup is made.
                 if (occurrence1.RapidPrototype)
+                {
+                    apiOccurrence.HpdAccessEnd(occurrence1);
                     throw new Exceptions.NotSupportedException("This property is not supported on rapid part.");
+                }
                 var providers = occurrence1.GetPartProvider(Core.LibEntities.Enums.PartnameType.Manufacturer);
                 // Companies are compared by equality and the first match wins, so if two providers
                 // share a company name, the earlier one is chosen.
@@ -72,7 +78,10 @@ namespace QUADATO.Harness.API.Common
                 // company, and that default has a null Company. This null test is the only thing
                 // that tells "not found" apart from a real match.
                 if (matchingProvider.Company == null)
+                {
+                    apiOccurrence.HpdAccessEnd(occurrence1);
                     throw new API.Exceptions.ArgumentException("Invalid manufacturer. Please select one from LibraryPart.");
+                }
                 int oldManufacturer = occurrence1.ManufacturerID;
                 // The stored ID is the provider's position in the list, not a company code. For
                 // example, a match on the third provider stores 2, so the ID only has meaning
@@ -103,7 +112,10 @@ namespace QUADATO.Harness.API.Common
                 Hpd.BaseOccurrence occurrence1 = apiOccurrence.HpdAccessBegin(Apio.ApiDataReaderRequest.Full);
                 // As for the manufacturer, supplier lookup is refused on rapid parts.
                 if (occurrence1.RapidPrototype)
+                {
+                    apiOccurrence.HpdAccessEnd(occurrence1);
                     throw new Exceptions.NotSupportedException("This property is not supported on rapid part.");
+                }
                 var value = new API.DataStructures.LibraryPartNumber(occurrence1.GetCurrentSupplier());
                 apiOccurrence.HpdAccessEnd(occurrence1);
                 return value;
@@ -130,13 +142,19 @@ namespace QUADATO.Harness.API.Common
                 Hpd.BaseOccurrence occurrence1 = apiOccurrence.HpdAccessBegin(Apio.ApiDataReaderRequest.Full);
                 // Rapid parts are refused before the supplier list is read.
                 if (occurrence1.RapidPrototype)
+                {
+                    apiOccurrence.HpdAccessEnd(occurrence1);
                     throw new Exceptions.NotSupportedException("This property is not supported on rapid part.");
+                }
                 var providers = occurrence1.GetPartProvider(Core.LibEntities.Enums.PartnameType.Supplier);
                 var matchingProvider = providers.FirstOrDefault(s => s.Company == value.Company);
                 // No matching supplier leaves the default value, whose Company is null, so this
                 // test is what rejects an unknown supplier.
                 if (matchingProvider.Company == null)
+                {
+                    apiOccurrence.HpdAccessEnd(occurrence1);
                     throw new API.Exceptions.ArgumentException("Invalid supplier. Please select one from LibraryPart.");
+                }
                 int oldSupplier = occurrence1.SupplierID;
                 // As with the manufacturer, the stored ID is the list index of the matching
                 // supplier. For example, a match on the first supplier stores 0.
@@ -867,6 +885,11 @@ namespace QUADATO.Harness.API.Common
                 }
                 // The chosen material goes in Override with Original left null. A material found
                 // nowhere raises ArgumentException naming the requested material.
+                if (newMaterial == null)
+                {
+                    apiBaseOccurrence.HpdAccessEnd(bundle);
+                    throw new API.Exceptions.ArgumentException($"Material {value.Name} not found.");
+                }
                 CoreApp.AppearanceEditData newMaterial_UI = new CoreApp.AppearanceEditData { Original = null, Override = newMaterial ?? throw new API.Exceptions.ArgumentException($"Material {value.Name} not found.") };
                 // The new appearance is assigned first and then recorded with the old one for
                 // undo.
