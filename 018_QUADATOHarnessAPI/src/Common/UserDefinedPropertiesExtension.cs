@@ -47,8 +47,9 @@ namespace QUADATO.Harness.API.Common
             {
                 var baseOccurrence = (occ as BaseOccurrence);
                 var hpdOccurrence = baseOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common);
-                // HpdAccessBegin is called twice here while HpdAccessEnd below runs once, for the
-                // second result only.
+                // HpdAccessBegin is called twice here; the first access is ended before the
+                // second begins, and HpdAccessEnd below ends the second.
+                baseOccurrence.HpdAccessEnd(hpdOccurrence);
                 hpdOccurrence = baseOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common);
 
                 // Each entry wraps one stored property under its own PropertyName, so the list
