@@ -75,6 +75,7 @@ namespace QUADATO.Harness.API.Common
                 if (!(organizer.GetOccurrenceByID(auxiliaryVirtualPin.ID) is OccDummyPinVirtual dummyPinVirtual))
                 {
                     // There is no dummy pin virtual with the given ID.
+                    apiOccurrence.HpdAccessEnd(documentOccurrence);
                     return;
                 }
 
@@ -83,11 +84,11 @@ namespace QUADATO.Harness.API.Common
                 if (!documentOccurrence.GetSlaveOccs().Any(o => o.ID == auxiliaryVirtualPin.ID))
                 {
                     // Pin virtual with id is not a slave.
+                    apiOccurrence.HpdAccessEnd(documentOccurrence);
                     return;
                 }
 
-                // Access is ended only after removal; the two early returns leave without ending
-                // it.
+                // Access is ended after removal; the two early returns end it before leaving.
                 organizer.RemoveOccurrence(dummyPinVirtual);
                 apiOccurrence.HpdAccessEnd(documentOccurrence);
             }
