@@ -47,11 +47,16 @@ namespace QUADATO.Harness.API.DataStructures
         #region Constructors
 
         /// <summary>
-        /// Recomputed on every access from the linked library part; both properties call it before
-        /// returning.
+        /// Computed on first access from the linked library part when no value is held yet; both
+        /// properties call it before returning.
         /// </summary>
         private void LazyLoadQuantity()
         {
+            if (_units != null || _quantity != null)
+            {
+                return;
+            }
+
             if (_part == null)
             {
                 // Resolves the library part first, since the part's type decides whether a length
