@@ -110,7 +110,7 @@ namespace QUADATO.Harness.API.DataStructures
                 throw new ArgumentException("Argument password must be filled.");
             _rememberPswd = remember;
             if (remember)
-                SetUserAndPassword(userName, password);
+                SetUserAndPassword(string.IsNullOrEmpty(userName) ? _userName : userName, password);
             return true;
         }
 
@@ -127,9 +127,9 @@ namespace QUADATO.Harness.API.DataStructures
                     connection.AditionalInfo[AdditionalInfoKeys.Password] = password;
             }
 
-            // NoSave is written only when remember is false, and then it is set to false.
+            // NoSave is written only when remember is false, and then it is set to true.
             if (!_rememberPswd)
-                connection.AditionalInfo[AdditionalInfoKeys.NoSave] = _rememberPswd;
+                connection.AditionalInfo[AdditionalInfoKeys.NoSave] = !_rememberPswd;
             // NoGui is added only when absent, so an existing value is kept.
             if (!connection.AditionalInfo.ContainsKey(AdditionalInfoKeys.NoGui))
                 connection.AditionalInfo.Add(AdditionalInfoKeys.NoGui, true);
