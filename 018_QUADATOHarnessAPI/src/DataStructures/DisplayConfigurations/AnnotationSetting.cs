@@ -189,10 +189,11 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         {
             get
             {
-                // Every read attaches another handler to the stored font, so edits made on the
-                // returned font are reported as a change of this setting.
+                // The handler is attached to the stored font only once, so edits made on the
+                // returned font are reported once as a change of this setting.
                 var temp = _font;
-                temp.PropertyChanged += (sender, arg) => { Font = (sender as ApiFont); OnPropertyChanged(); };
+                temp.PropertyChanged -= OnFontPropertyChanged;
+                temp.PropertyChanged += OnFontPropertyChanged;
                 return temp;
             }
             set
@@ -205,6 +206,12 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 _font = value;
                 OnPropertyChanged();
             }
+        }
+
+        private void OnFontPropertyChanged(object sender, System.EventArgs arg)
+        {
+            Font = sender as ApiFont;
+            OnPropertyChanged(nameof(Font));
         }
 
         /// <summary>

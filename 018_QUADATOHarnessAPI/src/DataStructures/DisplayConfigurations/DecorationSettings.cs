@@ -257,15 +257,10 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 // Returns the stored ApiFont itself, so edits to the returned font change this
                 // setting's font directly.
                 var newApiFont = _font;
-                // Every read attaches one more handler to the same font, so after several reads
-                // one font change raises Font several times.
-                newApiFont.PropertyChanged += (sender, arg) =>
-                {
-                    // Assigning the same instance back returns early in the setter; the
-                    // notification is therefore raised explicitly on the next line.
-                    Font = sender as ApiFont;
-                    OnPropertyChanged(nameof(Font));
-                };
+                // The handler is detached before it is attached, so the font holds it only once
+                // however often Font is read.
+                newApiFont.PropertyChanged -= OnFontPropertyChanged;
+                newApiFont.PropertyChanged += OnFontPropertyChanged;
                 return newApiFont;
             }
             set
@@ -344,14 +339,11 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         {
             get
             {
-                // Same pattern as Font: the stored font is returned and a new handler is added on
-                // every read.
+                // Same pattern as Font: the stored font is returned and its handler is attached
+                // only once.
                 var newApiFont = _quantifierFont;
-                newApiFont.PropertyChanged += (sender, arg) =>
-                {
-                    QuantifierFont = sender as ApiFont;
-                    OnPropertyChanged(nameof(QuantifierFont));
-                };
+                newApiFont.PropertyChanged -= OnQuantifierFontPropertyChanged;
+                newApiFont.PropertyChanged += OnQuantifierFontPropertyChanged;
                 return newApiFont;
             }
             set
@@ -361,6 +353,20 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 _quantifierFont = value;
                 OnPropertyChanged(nameof(QuantifierFont));
             }
+        }
+
+        private void OnFontPropertyChanged(object sender, System.EventArgs arg)
+        {
+            // Assigning the same instance back returns early in the setter; the
+            // notification is therefore raised explicitly on the next line.
+            Font = sender as ApiFont;
+            OnPropertyChanged(nameof(Font));
+        }
+
+        private void OnQuantifierFontPropertyChanged(object sender, System.EventArgs arg)
+        {
+            QuantifierFont = sender as ApiFont;
+            OnPropertyChanged(nameof(QuantifierFont));
         }
 
         /// <summary>
