@@ -38,6 +38,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         private string _innerNotePrefix;
         private ApiTextVerticalAlign _alignment;
         private ValueHolder _offset;
+        private ApiFont _fontWithHandler;
 
         /// <inheritdoc cref="LineStyleSettingsItem.Pattern"/>
         public ApiLinePattern LinePattern
@@ -104,15 +105,18 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 // This hands back the stored font itself, not a copy, so edits made on it change
                 // this setting directly.
                 var font = _font;
-                // A new handler is added on every read, so reading the font several times adds
-                // several handlers and one font edit raises Font more than once.
-                font.PropertyChanged += (sender, arg) =>
+                // The handler is added only once per font instance, so one font edit raises Font once.
+                if (!ReferenceEquals(_fontWithHandler, font))
                 {
-                    // Assigning the same instance back hits the equality check and returns, so the
-                    // following line is what actually reports the change.
-                    Font = sender as ApiFont;
-                    OnPropertyChanged(nameof(Font));
-                };
+                    _fontWithHandler = font;
+                    font.PropertyChanged += (sender, arg) =>
+                    {
+                        // Assigning the same instance back hits the equality check and returns, so the
+                        // following line is what actually reports the change.
+                        Font = sender as ApiFont;
+                        OnPropertyChanged(nameof(Font));
+                    };
+                }
                 return font;
             }
             set
