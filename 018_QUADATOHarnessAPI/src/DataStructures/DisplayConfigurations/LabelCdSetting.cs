@@ -322,6 +322,8 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
         internal ApiFont _font;
 
+        private ApiFont _fontWithHandler;
+
         ///<summary>
         ///Шрифт
         ///</summary>
@@ -329,15 +331,19 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         {
             get
             {
-                // The getter hands out the stored instance itself, not a copy, and attaches a new
-                // handler on every read. Edits made through the returned font are pushed back
+                // The getter hands out the stored instance itself, not a copy, and attaches a
+                // handler once per stored font. Edits made through the returned font are pushed back
                 // through the setter and reported as a Font change.
                 var apiFont = _font;
-                apiFont.PropertyChanged += (sender, arg) =>
+                if (!ReferenceEquals(_fontWithHandler, apiFont))
                 {
-                    Font = sender as ApiFont;
-                    OnPropertyChanged(nameof(Font));
-                };
+                    apiFont.PropertyChanged += (sender, arg) =>
+                    {
+                        Font = sender as ApiFont;
+                        OnPropertyChanged(nameof(Font));
+                    };
+                    _fontWithHandler = apiFont;
+                }
                 return apiFont;
             }
             set
@@ -381,8 +387,8 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal override DisplayConfigurationSettingsItem ToHpd()
         {
             DecorationController.CreateHpdDecoSet();
-            // FontUI is read through the Font getter, which also attaches another change handler
-            // to the stored font each time this conversion runs.
+            // FontUI is read through the Font getter, which attaches the change handler to the
+            // stored font if it is not attached yet.
             return new NotesTableSettings
             {
                 ShowNumbers = _showNumbers,
