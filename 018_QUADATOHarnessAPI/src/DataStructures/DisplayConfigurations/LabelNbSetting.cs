@@ -21,6 +21,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal ValueHolder _lineThickness;
         internal bool _place;
         internal ApiFont _font;
+        private ApiFont _fontWithHandler;
 
         #region Properties
         /// <inheritdoc cref="LineStyleSettingsItem.Pattern"/>
@@ -79,14 +80,18 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         {
             get
             {
-                // This hands back the stored font itself; each read adds another change handler to
-                // it, so one font edit can raise Font several times.
+                // This hands back the stored font itself; the first read of a stored font adds one
+                // change handler to it, so a font edit raises Font.
                 var font = _font;
-                font.PropertyChanged += (sender, arg) =>
+                if (!ReferenceEquals(_fontWithHandler, font))
                 {
-                    Font = sender as ApiFont;
-                    OnPropertyChanged(nameof(Font));
-                };
+                    _fontWithHandler = font;
+                    font.PropertyChanged += (sender, arg) =>
+                    {
+                        Font = sender as ApiFont;
+                        OnPropertyChanged(nameof(Font));
+                    };
+                }
                 return font;
             }
             set
