@@ -34,6 +34,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal bool _defaultNote;
         private ApiPinNoteType _pinNoteType;
         private ApiFont _font;
+        private ApiFont _fontWithHandler;
         private bool _showUnits;
         private bool _alignText;
         /// <summary>
@@ -217,12 +218,16 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 var apiFont = _font;
 
                 // The handler turns a change made inside the font into a Font change notification
-                // on this setting. A handler is added on every read of the getter.
-                apiFont.PropertyChanged += (sender, arg) =>
+                // on this setting. The handler is added on the first read after the font instance changes.
+                if (!ReferenceEquals(_fontWithHandler, apiFont))
                 {
-                    this.Font = sender as ApiFont;
-                    OnPropertyChanged(nameof(Font));
-                };
+                    _fontWithHandler = apiFont;
+                    apiFont.PropertyChanged += (sender, arg) =>
+                    {
+                        this.Font = sender as ApiFont;
+                        OnPropertyChanged(nameof(Font));
+                    };
+                }
 
                 return apiFont;
             }
