@@ -92,14 +92,11 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         {
             get
             {
-                // This hands back the stored font itself; each read adds another handler, so one
-                // font edit may raise Font several times.
+                // This hands back the stored font itself; the handler is attached only once, so one
+                // font edit raises Font once.
                 var font = _font;
-                font.PropertyChanged += (sender, arg) =>
-                {
-                    Font = sender as ApiFont;
-                    OnPropertyChanged(nameof(Font));
-                };
+                font.PropertyChanged -= OnFontPropertyChanged;
+                font.PropertyChanged += OnFontPropertyChanged;
                 return font;
             }
             set
@@ -113,6 +110,12 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 _font = value;
                 OnPropertyChanged(nameof(Font));
             }
+        }
+
+        private void OnFontPropertyChanged(object sender, System.EventArgs arg)
+        {
+            Font = sender as ApiFont;
+            OnPropertyChanged(nameof(Font));
         }
 
         /// <inheritdoc cref="SpiderDiagramSettings.LegLength"/>
