@@ -101,6 +101,8 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
                     TableSettings = sender as ApiTableSettings;
                     OnPropertyChanged();
                 };
+
+                OnPropertyChanged();
             }
         }
 

@@ -263,6 +263,8 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
                     BorderLineStyle = sender as ApiLineStyle;
                     OnPropertyChanged();
                 };
+
+                OnPropertyChanged();
             }
         }
 
@@ -285,6 +287,8 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
                     InnerLineStyle = sender as ApiLineStyle;
                     OnPropertyChanged();
                 };
+
+                OnPropertyChanged();
             }
         }
 
@@ -307,6 +311,8 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
                     HeaderTextStyle = sender as ApiTextStyleLocation;
                     OnPropertyChanged();
                 };
+
+                OnPropertyChanged();
             }
         }
 
@@ -329,6 +335,8 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
                     InnerTextStyle = sender as ApiTextStyleLocation;
                     OnPropertyChanged();
                 };
+
+                OnPropertyChanged();
             }
         }
 
@@ -351,6 +359,8 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
                     TitleTextStyle = sender as ApiTextStyleAlignment;
                     OnPropertyChanged();
                 };
+
+                OnPropertyChanged();
             }
         }
 
@@ -373,6 +383,8 @@ namespace QUADATO.Harness.API.DataStructures.DrawingTables
                     NoteTextStyle = sender as ApiTextStyleAlignment;
                     OnPropertyChanged();
                 };
+
+                OnPropertyChanged();
             }
         }
 
