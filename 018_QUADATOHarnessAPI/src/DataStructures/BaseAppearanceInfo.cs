@@ -87,10 +87,7 @@ namespace QUADATO.Harness.API.DataStructures
         {
             unchecked
             {
-                // Name is part of the hash but not of Equals, so two equal appearances hash the
-                // same only when their names also match.
                 var hash = 13 * 11 + Id.GetHashCode();
-                hash = hash * 11 + ((string)Name.Value).GetHashCode();
                 return hash;
             }
         }

@@ -107,9 +107,6 @@ namespace QUADATO.Harness.API.DataStructures
                 // Multiplying by 7 before each addition makes the result depend on the order of
                 // fields; unchecked lets it wrap on overflow.
                 hash = (hash*7) + Id.GetHashCode();
-                // Name is part of the hash but not of Equals, so layers with the same Id and
-                // different names can be equal yet hash differently.
-                hash = (hash*7) + Name.GetHashCode();
 
                 return hash;
             }
