@@ -58,12 +58,17 @@ namespace QUADATO.Harness.API.DataStructures.OccurrenceSet
                 // Access is opened only after validation and the open check, so those failures
                 // never leave an access session begun without its matching end.
                 FlexBaseOrganizer organizer = _document.HpdAccessBegin(ApiDataReaderRequest.Full);
-                GetSelectionSet(organizer).Add(organizer.GetOccurrenceByID(occurrence.ID));
-                // The view is redrawn before access ends so the change in selection shows at once.
-                organizer.CurrentView.Render();
-                // If the lookup, the selection change or the render throws, this line is skipped
-                // and access is not ended before the exception is resolved.
-                _document.HpdAccessEnd(organizer);
+                try
+                {
+                    GetSelectionSet(organizer).Add(organizer.GetOccurrenceByID(occurrence.ID));
+                    // The view is redrawn before access ends so the change in selection shows at once.
+                    organizer.CurrentView.Render();
+                }
+                finally
+                {
+                    // Access is ended even when the lookup, the selection change or the render throws.
+                    _document.HpdAccessEnd(organizer);
+                }
             }
             catch (Exception ex)
             {
@@ -84,12 +89,18 @@ namespace QUADATO.Harness.API.DataStructures.OccurrenceSet
 
                 FlexBaseOrganizer organizer = _document.HpdAccessBegin(ApiDataReaderRequest.Full);
 
-                // The lookup inside Select runs lazily, while the selection set consumes the
-                // sequence, which is still inside the access session.
-                GetSelectionSet(organizer)
-                    .Add(occurrences.Select(o => organizer.GetOccurrenceByID(o.ID)));
-                organizer.CurrentView.Render();
-                _document.HpdAccessEnd(organizer);
+                try
+                {
+                    // The lookup inside Select runs lazily, while the selection set consumes the
+                    // sequence, which is still inside the access session.
+                    GetSelectionSet(organizer)
+                        .Add(occurrences.Select(o => organizer.GetOccurrenceByID(o.ID)));
+                    organizer.CurrentView.Render();
+                }
+                finally
+                {
+                    _document.HpdAccessEnd(organizer);
+                }
             }
             catch (Exception ex)
             {
@@ -129,9 +140,15 @@ namespace QUADATO.Harness.API.DataStructures.OccurrenceSet
                 }
 
                 FlexBaseOrganizer organizer = _document.HpdAccessBegin(ApiDataReaderRequest.Full);
-                GetSelectionSet(organizer).Remove(organizer.GetOccurrenceByID(occurrence.ID));
-                organizer.CurrentView.Render();
-                _document.HpdAccessEnd(organizer);
+                try
+                {
+                    GetSelectionSet(organizer).Remove(organizer.GetOccurrenceByID(occurrence.ID));
+                    organizer.CurrentView.Render();
+                }
+                finally
+                {
+                    _document.HpdAccessEnd(organizer);
+                }
             }
             catch (Exception ex)
             {
@@ -178,17 +195,16 @@ namespace QUADATO.Harness.API.DataStructures.OccurrenceSet
             switch (_document)
             {
                 case Designer designer:
-                    // Select is deferred, so the internal occurrences are mapped to API
-                    // occurrences only when the caller iterates, which is after access has ended
-                    // below.
+                    // The internal occurrences are mapped to API occurrences and copied to a list
+                    // here, while access is still open.
                     occurrenceList = GetSelectionSet(organizer)
-                        .Select(o => designer.OccFactory.GetApiOccurrence(o));
+                        .Select(o => designer.OccFactory.GetApiOccurrence(o)).ToList();
 
                     break;
 
                 case Drawing2D drawing:
                     occurrenceList = GetSelectionSet(organizer)
-                        .Select(o => drawing.OccFactory.GetApiOccurrence(o));
+                        .Select(o => drawing.OccFactory.GetApiOccurrence(o)).ToList();
 
                     break;
 
