@@ -59,17 +59,23 @@ namespace QUADATO.Harness.API.DataStructures
                 try
                 {
                     FlexDesigner designer = GetDesigner();
+                    try
+                    {
+                        // User-defined tasks are listed only while the "@CUSTOM" type is among the
+                        // selected type names; otherwise they are filtered out.
+                        bool isCustomTasksSelected = _controller.GetSelectedTypeNames().Contains("@CUSTOM");
+                        IEnumerable<TaskInfo> tasks = designer.Tasks.Select(t => TaskFactory.GetApiTaskInfo(t, _parentDesigner));
 
-                    // User-defined tasks are listed only while the "@CUSTOM" type is among the
-                    // selected type names; otherwise they are filtered out.
-                    bool isCustomTasksSelected = _controller.GetSelectedTypeNames().Contains("@CUSTOM");
-                    IEnumerable<TaskInfo> tasks = designer.Tasks.Select(t => TaskFactory.GetApiTaskInfo(t, _parentDesigner));
-
-                    // ToList materializes the sequence here so the conversion runs inside the try
-                    // block and errors are resolved rather than deferred to the caller.
-                    return isCustomTasksSelected
-                        ? tasks.ToList()
-                        : tasks.WhereNotOfType(typeof(UserDefinedTaskInfo)).ToList();
+                        // ToList materializes the sequence here so the conversion runs inside the try
+                        // block and errors are resolved rather than deferred to the caller.
+                        return isCustomTasksSelected
+                            ? tasks.ToList()
+                            : tasks.WhereNotOfType(typeof(UserDefinedTaskInfo)).ToList();
+                    }
+                    finally
+                    {
+                        _parentDesigner.HpdAccessEnd(designer);
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -102,8 +108,8 @@ namespace QUADATO.Harness.API.DataStructures
                     //lazy initialization
                     if (_customTaskConfigurations == null)
                     {
-                        // Built once from the controller's configurations; later changes to the
-                        // controller's set are not reflected in this list.
+                        // Built once from the controller's configurations; an import refills it
+                        // (ImportTaskConfigurations).
                         _customTaskConfigurations = new BindingList<TaskConfiguration>();
 
                         //convert custom task configurations from controller
@@ -153,7 +159,15 @@ namespace QUADATO.Harness.API.DataStructures
         {
             _parentDesigner = designer;
 
-            CreateController(GetDesigner());
+            FlexDesigner hpdDesigner = GetDesigner();
+            try
+            {
+                CreateController(hpdDesigner);
+            }
+            finally
+            {
+                _parentDesigner.HpdAccessEnd(hpdDesigner);
+            }
         }
 
         #endregion
@@ -165,13 +179,18 @@ namespace QUADATO.Harness.API.DataStructures
             try
             {
                 FlexDesigner designer = GetDesigner();
-                // Processes the currently selected task types with an empty string list, false and
-                // no extra argument.
-                _controller.ProcessTasks(_controller.GetSelectedTaskTypes(), new List<string>(), false, null);
-
-                // Each method pairs GetDesigner with HpdAccessEnd on success; if the work throws,
-                // HpdAccessEnd is not reached.
-                _parentDesigner.HpdAccessEnd(designer);
+                try
+                {
+                    // Processes the currently selected task types with an empty string list, false and
+                    // no extra argument.
+                    _controller.ProcessTasks(_controller.GetSelectedTaskTypes(), new List<string>(), false, null);
+                }
+                finally
+                {
+                    // Each method pairs GetDesigner with HpdAccessEnd, which runs even if the work
+                    // throws.
+                    _parentDesigner.HpdAccessEnd(designer);
+                }
             }
             catch (Exception ex)
             {
@@ -187,10 +206,14 @@ namespace QUADATO.Harness.API.DataStructures
                 Validations.ValidateNonNullOrEmptyArguments(() => new[] { message });
 
                 FlexDesigner designer = GetDesigner();
-
-                _controller.AddCustomTask(message);
-
-                _parentDesigner.HpdAccessEnd(designer);
+                try
+                {
+                    _controller.AddCustomTask(message);
+                }
+                finally
+                {
+                    _parentDesigner.HpdAccessEnd(designer);
+                }
             }
             catch (Exception ex)
             {
@@ -206,15 +229,20 @@ namespace QUADATO.Harness.API.DataStructures
 
                 FlexDesigner designer = GetDesigner();
 
-                // Tasks that map to no designer task come back null and are dropped, so unknown
-                // entries are skipped rather than reported.
-                IEnumerable<Core.Tasks.TaskInfo> hpdTasksToDelete = tasks
-                    .Select(t => TaskFactory.GetHarnessTaskInfo(t, designer))
-                    .WhereNotNull();
+                try
+                {
+                    // Tasks that map to no designer task come back null and are dropped, so unknown
+                    // entries are skipped rather than reported.
+                    IEnumerable<Core.Tasks.TaskInfo> hpdTasksToDelete = tasks
+                        .Select(t => TaskFactory.GetHarnessTaskInfo(t, designer))
+                        .WhereNotNull();
 
-                _controller.DeleteTasks(hpdTasksToDelete);
-
-                _parentDesigner.HpdAccessEnd(designer);
+                    _controller.DeleteTasks(hpdTasksToDelete);
+                }
+                finally
+                {
+                    _parentDesigner.HpdAccessEnd(designer);
+                }
             }
             catch (Exception ex)
             {
@@ -230,15 +258,20 @@ namespace QUADATO.Harness.API.DataStructures
 
                 FlexDesigner designer = GetDesigner();
 
-                // Name must match an existing configuration exactly; otherwise an
-                // ArgumentException is raised and the active configuration is left unchanged.
-                if (!_controller.GetConfigsList().Contains(configurationName))
+                try
                 {
-                    throw new ArgumentException($"Configuration '{configurationName}' not found.");
+                    // Name must match an existing configuration exactly; otherwise an
+                    // ArgumentException is raised and the active configuration is left unchanged.
+                    if (!_controller.GetConfigsList().Contains(configurationName))
+                    {
+                        throw new ArgumentException($"Configuration '{configurationName}' not found.");
+                    }
+                    _controller.ChangeActiveConfiguration(configurationName);
                 }
-                _controller.ChangeActiveConfiguration(configurationName);
-
-                _parentDesigner.HpdAccessEnd(designer);
+                finally
+                {
+                    _parentDesigner.HpdAccessEnd(designer);
+                }
 
                 //notify that the task configuration has changed
                 Singleton<EventProvider>.Instance.Invoke(NamedEvents.TaskConfiguration_Changed, null);
@@ -300,6 +333,25 @@ namespace QUADATO.Harness.API.DataStructures
                 }
 
                 SaveHpdConfigurations(existingConfigurations);
+
+                //refresh the cached custom configurations in place without triggering saves
+                if (_customTaskConfigurations != null)
+                {
+                    _customTaskConfigurations.RaiseListChangedEvents = false;
+                    foreach (var oldTaskConfig in _customTaskConfigurations)
+                    {
+                        oldTaskConfig.TaskTypeChanged -= TaskConfigurationChanged;
+                    }
+                    _customTaskConfigurations.Clear();
+                    foreach (var hpdTaskConfig in _controller.Configs)
+                    {
+                        var taskConfig = new TaskConfiguration(hpdTaskConfig);
+                        taskConfig.TaskTypeChanged += TaskConfigurationChanged;
+                        _customTaskConfigurations.Add(taskConfig);
+                    }
+                    _customTaskConfigurations.RaiseListChangedEvents = true;
+                    _customTaskConfigurations.ResetBindings();
+                }
             }
             catch (Exception ex)
             {
