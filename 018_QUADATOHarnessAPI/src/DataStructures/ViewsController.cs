@@ -440,9 +440,9 @@ namespace QUADATO.Harness.API.DataStructures
             var customViews = organizer.CustomViews;
 
             // The view currently in the slot is removed from the document, not just unassigned.
-            // Assigning a slot, or setting it to null, therefore deletes that view.
+            // Assigning a different view to a slot, or setting it to null, therefore deletes that view.
             var oldView = customViews.FirstOrDefault(v => v.SlotID == slotId);
-            if (oldView != null)
+            if (oldView != null && (view == null || oldView.ID != view.Id))
             {
                 customViews.Remove(oldView);
             }
