@@ -36,14 +36,14 @@ namespace QUADATO.Harness.API.DataStructures
         /// raw text the caller passed.
         /// </summary>
         private string _password;
-        private readonly bool _isPasswordProtected;
+        private bool _isPasswordProtected;
         private const string _libPathKey = "LibPath";
         /// <summary>
         /// Key under which the encoded password is stored in the connection's additional info.
         /// </summary>
         private const string _libPswKey = "hes";
 
-        private readonly string _libraryPath;
+        private string _libraryPath;
 
         /// <returns>Path to XML library.</returns>
         /// <exception cref="FileExtensionException">If extension of selected file is not hxlib</exception>
@@ -52,7 +52,13 @@ namespace QUADATO.Harness.API.DataStructures
             get { return _libraryPath; }
             // Assigning a path validates it and writes a new connection file through
             // CreateConnectionToXmlLibrary.
-            set { CreateConnectionToXmlLibrary(value, _password); }
+            set
+            {
+                ConnectionPath = CreateConnectionToXmlLibrary(value, _password);
+                _libraryPath = value;
+                Name = FlexIOBase.GetFileNameWithoutExt(_libraryPath);
+                _isPasswordProtected = IsLibraryPasswordProtected();
+            }
         }
 
         /// <returns>Name of library (Name of file without extension).</returns>
