@@ -355,8 +355,9 @@ namespace QUADATO.Harness.API.Internal.Factories
         {
             switch (occ)
             {
-                // Terminal, connectable object and sensor/switch/pushbutton kinds each get their
-                // own wrapper. Every other kind ends at the generic connector accessory.
+                // Terminal, connectable object, sensor/switch/pushbutton, relay/contactor and
+                // signal device kinds each get their own wrapper. Every other kind ends at the
+                // generic connector accessory.
                 case OccConnectorEC occConnec:
                     if (occConnec.ConnectableObjectType == ConnectableObjectType.Terminal)
                         return Create3DTerminalAccessoryOcc(occ.ID);
@@ -364,6 +365,10 @@ namespace QUADATO.Harness.API.Internal.Factories
                         return Create3DConnectableObjectAccessoryOcc(occ.ID);
                     if (occConnec.ConnectableObjectType == ConnectableObjectType.SensorSwitchPushbutton)
                         return Create3DSensorSwitchPushbuttonAccessoryOcc(occ.ID);
+                    if (occConnec.ConnectableObjectType == ConnectableObjectType.RelayContactor)
+                        return Create3DRelayContactorAccessoryOcc(occ.ID);
+                    if (occConnec.ConnectableObjectType == ConnectableObjectType.SignalDevice)
+                        return Create3DSignalDeviceAccessoryOcc(occ.ID);
                    return Create3DConnectorAccessoryOcc(occ.ID);
                 case OccWireEC _:
                     return Create3DWireAccessoryOcc(occ.ID);
