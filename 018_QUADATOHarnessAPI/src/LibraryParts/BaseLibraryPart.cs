@@ -366,9 +366,12 @@ namespace QUADATO.Harness.API.LibraryParts
 					QUADATO.Harness.Graphics.LibPartLoader.ForceLibEntityLoadSave(libEntity, libProvider as ILibraryProvider);
 				}
 			}
-			// The entity returned is always the one built from the part here and loaded with true,
-			// whichever provider is active.
-			libEntity = part.ToLibEntity();
+			// For other providers the entity is built from the part here. Either way it is loaded
+			// with true before it is returned.
+			else
+			{
+				libEntity = part.ToLibEntity();
+			}
 			libEntity.Load(true);
 
 			return libEntity;
@@ -503,8 +506,8 @@ namespace QUADATO.Harness.API.LibraryParts
 		public override int GetHashCode()
 		{
 			return ((((11 * 7) + this.GuidVer.GUID.GetHashCode()) * 7
-				+ this.GuidVer.Version.GetHashCode()) * 7 + this.PartNumber.ToString().GetHashCode()) * 7
-				+ this.PartVariant.ToString().GetHashCode();
+				+ this.GuidVer.Version.GetHashCode()) * 7 + (this.PartNumber?.ToString()?.GetHashCode() ?? 0)) * 7
+				+ (this.PartVariant?.ToString()?.GetHashCode() ?? 0);
 		}
 
 		#endregion
