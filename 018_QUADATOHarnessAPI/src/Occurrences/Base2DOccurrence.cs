@@ -64,9 +64,10 @@ namespace QUADATO.Harness.API.Occurrences {
     internal LibraryPartNumber GetSupplier() {
       try {
         var currentOcc = HpdAccessBegin(ApiDataReaderRequest.Full);
-        // Rapid prototypes have no library part, so this returns null. That early return skips
-        // HpdAccessEnd.
+        // Rapid prototypes have no library part, so this returns null. That early return also
+        // calls HpdAccessEnd.
         if (currentOcc.RapidPrototype) {
+          HpdAccessEnd(currentOcc);
           return null;
         }
         var libNumber = new LibraryPartNumber(
@@ -82,8 +83,9 @@ namespace QUADATO.Harness.API.Occurrences {
     internal LibraryPartNumber GetManufacturer() {
       try {
         var currentOcc = HpdAccessBegin(ApiDataReaderRequest.Full);
-        // Rapid prototypes give null here too, leaving before HpdAccessEnd is reached.
+        // Rapid prototypes give null here too, after HpdAccessEnd is called.
         if (currentOcc.RapidPrototype) {
+          HpdAccessEnd(currentOcc);
           return null;
         }
         var libNumber = new LibraryPartNumber(
