@@ -149,10 +149,9 @@ public class LocalGridNbStyle : BaseNbOccurrence, IEnvironmentOccurrence, IUserD
                 OccNLocalShrinkGrid hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                 Graphics.Renderables.Nailboard.LocalGridDividing oldLocalGridDividing = hpdObject.DividingUI;
-                // Both variables are read from the same DividingUI property with no clone. If that
-                // type is a reference type, the value recorded as old is changed too, which
-                // differs from the SegmentationPercent setter.
-                Graphics.Renderables.Nailboard.LocalGridDividing newLocalGridDividing = hpdObject.DividingUI;
+                // As in the SegmentationPercent setter, the new value is a clone, so the value
+                // recorded as old keeps the previous segmentation.
+                Graphics.Renderables.Nailboard.LocalGridDividing newLocalGridDividing = hpdObject.DividingUI.Clone();
 
                 // The unsigned value is cast to int, so values above int.MaxValue do not keep
                 // their size. No range is checked here.
