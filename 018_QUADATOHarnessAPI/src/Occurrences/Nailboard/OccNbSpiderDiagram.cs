@@ -683,10 +683,9 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                             var col = oldValue.First(c => c.Name == (string)value.Value);
                             col.Visible = true;
                             oldValue.Remove(col);
-                            // Directly after ClearCols index 0 is hidden, so the chosen column
-                            // goes to index 0 at this point and is moved to index 1 when the old
-                            // first column is reinserted.
-                            oldValue.Insert(oldValue[0].Visible ? 1 : 0, col);
+                            // The chosen column goes to index 1, the slot the LegText2 getter
+                            // reads; the old first column, if any, is put back at index 0 below.
+                            oldValue.Insert(1, col);
                         }
                         // The old first column is put back at index 0 only when a new second text
                         // was given; with a null value it is made visible in its current slot.
