@@ -62,10 +62,11 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                 foreach (OccNode node in hpdObject.GetNodes())
                 {
-                    // A node with no connected pin may give null here; the factory call below then
-                    // receives null and whatever it returns is still added, so the list holds one
-                    // entry per node.
+                    // A node with no connected pin gives null here and is skipped, so the list holds
+                    // one entry per connected node.
                     QUADATO.Harness.ProjectCore.IOccPin pin = node.GetConnectedIOccPin(false);
+                    if (pin == null)
+                        continue;
                     // The engine pin is mapped to its API wrapper through the shared factory so
                     // plug-ins get the same wrapper type they see elsewhere.
                     IPinBase apiPin = (IPinBase)_occFactory.GetApiOccurrence(pin as BaseOccurrence);

@@ -240,10 +240,12 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 // because the nodes and their pin links must be available.
                 OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Full);
 
-                // The list holds one entry per node, in the order GetNodes returns them.
+                // The list holds one entry per connected node, in the order GetNodes returns them.
                 foreach (OccNode node in hpdObject.GetNodes())
                 {
                     QUADATO.Harness.ProjectCore.IOccPin iOccPin = node.GetConnectedIOccPin(false);
+                    if (iOccPin == null)
+                        continue;
 
                     // The core pin is turned into its API wrapper by the factory. The "as" cast
                     // passes null when the pin is not a BaseOccurrence.

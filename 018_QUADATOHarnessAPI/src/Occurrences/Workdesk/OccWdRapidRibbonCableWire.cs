@@ -107,9 +107,11 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             try {
                 var hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Full);
                 foreach (var node in hpdObject.GetNodes()) {
-                    // The result is added unchecked; a node with no connected pin may put a null
+                    // A node with no connected pin is skipped, so it puts no null
                     // entry in the list.
                     var pin = node.GetConnectedIOccPin(false);
+                    if (pin == null)
+                        continue;
                     var apiPin = (QUADATO.Harness.API.Occurrences.Interfaces.IPinBase)_occFactory.GetApiOccurrence(pin as ProjectCore.Occurrences.BaseOccurrence);
                     ret.Add(apiPin);
                 }

@@ -278,8 +278,8 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         }
 
         /// <summary>
-        /// Returns one entry per node of the wire, in the order GetNodes yields them. An
-        /// unconnected node still adds an entry, whatever the factory returns for it.
+        /// Returns one entry per connected node of the wire, in the order GetNodes yields them. An
+        /// unconnected node is skipped.
         /// </summary>
         public override IEnumerable<IPinBase> GetConnectedPins()
         {
@@ -291,6 +291,8 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 foreach (QUADATO.Harness.ProjectCore.Occurrences.Designer.OccNode node in hpdObject.GetNodes())
                 {
                     QUADATO.Harness.ProjectCore.IOccPin connectedIoccPin = node.GetConnectedIOccPin(false);
+                    if (connectedIoccPin == null)
+                        continue;
                     IPinBase apiOccurrence = (IPinBase)this._occFactory.GetApiOccurrence(connectedIoccPin as QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence);
                     pinBaseList.Add(apiOccurrence);
                 }

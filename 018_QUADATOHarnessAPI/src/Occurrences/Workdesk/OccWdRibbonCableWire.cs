@@ -46,9 +46,11 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Full);
                 foreach (var node in hpdObject.GetNodes())
                 {
-                    // An unconnected node still adds an entry; whatever GetApiOccurrence returns
-                    // for it is added as is, so the list has one entry per node.
+                    // An unconnected node is skipped; whatever GetApiOccurrence returns
+                    // for a connected one is added as is, so the list has one entry per connected node.
                     var ioccPin = node.GetConnectedIOccPin(false);
+                    if (ioccPin == null)
+                        continue;
                     // The cast to IPinBase throws if the factory returns an occurrence that is not
                     // a pin; the resolver then rewraps that error.
                     var connectedObject = (IPinBase)_occFactory.GetApiOccurrence(ioccPin as BaseOccurrence);

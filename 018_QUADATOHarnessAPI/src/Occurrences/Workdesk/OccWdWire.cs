@@ -256,13 +256,15 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 // pin traversal relies on the fuller request.
                 OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Full);
                 
-                // The result holds one entry per node of the wire, in the order GetNodes returns
+                // The result holds one entry per connected node of the wire, in the order GetNodes returns
                 // them.
                 foreach (OccNode node in occ.GetNodes())
                 {
                     // Each connected pin is looked up through the API occurrence factory, so the
                     // caller receives API wrappers rather than core objects.
                     var occpin = node.GetConnectedIOccPin();
+                    if (occpin == null)
+                        continue;
                     // The pin is converted with an "as" cast to BaseOccurrence before the factory
                     // call, and the factory result is then cast directly to IPinBase.
                     var pinbase = (IPinBase)_occFactory.GetApiOccurrence(occpin as QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence);

@@ -64,6 +64,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 {
                     //Get the IOccPin, to which the node is connected to
                     IOccPin hpdPin = hpdOccNode.GetConnectedIOccPin(false);
+                    if (hpdPin == null)
+                        continue;
 
                     // The core pin is mapped to its API wrapper through the factory; the cast
                     // assumes the factory returns an IPinBase for a pin occurrence.

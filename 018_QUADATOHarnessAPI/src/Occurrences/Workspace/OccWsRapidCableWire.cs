@@ -214,12 +214,14 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 // Full is requested here while every other member asks for Common, since node and
                 // pin links are read from the wire.
                 var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Full);
-                // The result has one entry per node, in the order GetNodes yields them, so a wire
+                // The result has one entry per connected node, in the order GetNodes yields them, so a wire
                 // with two ended nodes gives two pins. A wire with no nodes gives an empty list,
                 // not null.
                 foreach (QuadatoOcc.Designer.OccNode node in hpdObject.GetNodes())
                 {
                     var occ = node.GetConnectedIOccPin(false);
+                    if (occ == null)
+                        continue;
                     // The designer pin is mapped to its API wrapper through the occurrence
                     // factory. The cast to IPinBase throws if the factory returns another API
                     // type.

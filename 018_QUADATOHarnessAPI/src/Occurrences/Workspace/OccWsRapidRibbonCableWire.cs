@@ -53,9 +53,11 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
         foreach( HpdOccurrencesDesigner.OccNode node in hpdOccurrence.GetNodes() )
         {
-          // A node with no connected pin still adds an entry, so the list can hold one item per
-          // node, including unconnected ones.
+          // A node with no connected pin is skipped, so the list holds one item per connected
+          // node.
           ProjectCore.IOccPin p = node.GetConnectedIOccPin( false );
+          if( p == null )
+            continue;
           ApiInterfaces.IPinBase pin = ( ApiInterfaces.IPinBase ) _occFactory.GetApiOccurrence( p as HpdOccurrences.BaseOccurrence );
           listToReturn.Add( pin );
         }

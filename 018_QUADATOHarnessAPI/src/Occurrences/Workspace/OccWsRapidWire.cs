@@ -293,11 +293,13 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 				// Full is requested here, while all other members use Common, because this method
 				// walks the wire's nodes.
 				var hpd = HpdAccessBegin(ApiDataReaderRequest.Full);
-				// One entry is added per node, in node order. The list can therefore repeat a pin,
-				// or hold null where a node has no pin that maps to an API occurrence.
+				// One entry is added per connected node, in node order. The list can therefore repeat a pin,
+				// or hold null where a pin maps to no API occurrence.
 				foreach (var node in hpd.GetNodes())
 				{
 					QUADATO.Harness.ProjectCore.IOccPin hpdPin = node.GetConnectedIOccPin(false);
+					if (hpdPin == null)
+						continue;
 					IPinBase apiPin = _occFactory.GetApiOccurrence(hpdPin as BaseOccurrence) as IPinBase;
 					retVal.Add(apiPin);
 				}

@@ -449,6 +449,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     // Each node's pin is wrapped by the workspace factory. The cast assumes the
                     // factory returns an IPinBase for every connected pin.
                     IOccPin hpdPin = node.GetConnectedIOccPin(false);
+                    if (hpdPin == null)
+                        continue;
                     IPinBase pin = (IPinBase)factory.GetApiOccurrence(hpdPin as BaseOccurrence);
                     connectedPins.Add(pin);
                 }

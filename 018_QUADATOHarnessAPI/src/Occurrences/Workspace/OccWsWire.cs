@@ -295,7 +295,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
         /// <summary>
         /// Uses the Full data request, unlike the property accessors, which use Common, because it
-        /// walks the wire's nodes. The list has one entry per node, in the order GetNodes returns
+        /// walks the wire's nodes. The list has one entry per connected node, in the order GetNodes returns
         /// them. HpdAccessEnd runs before the return, so an exception during the walk leaves _ID
         /// unrefreshed.
         /// </summary>
@@ -309,6 +309,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 {
                     // The false argument is passed through unchanged to GetConnectedIOccPin.
                     QUADATO.Harness.ProjectCore.IOccPin hpdConnectedOccPin = hpdNode.GetConnectedIOccPin(false);
+                    if (hpdConnectedOccPin == null)
+                        continue;
                     // The core pin is mapped to its API wrapper through the occurrence factory, so
                     // callers receive API pin objects rather than core ones.
                     IPinBase apiPinBase = (IPinBase)_occFactory.GetApiOccurrence(hpdConnectedOccPin as BaseOccurrence);
