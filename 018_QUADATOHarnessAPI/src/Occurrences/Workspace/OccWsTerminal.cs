@@ -375,8 +375,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         {
             try
             {
-                // Access begins before validation. If validation throws, the access is not ended
-                // here.
+                // Access begins before validation. If validation throws, the access is ended
+                // before throwing, because the catch does not end it.
                 OccConnector refOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                 TerminalDesignation termDes = sender as TerminalDesignation;
@@ -388,6 +388,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 // A null set is rejected before the copy below.
                 if (termDes.TerminalLevelDesignations == null)
                 {
+                    HpdAccessEnd(refOcc);
                     throw new ArgumentException("Designation is null");
                 }
 
@@ -400,6 +401,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 // entries is rejected before anything is written.
                 if (oldList.Count != newList.Count)
                 {
+                    HpdAccessEnd(refOcc);
                     throw new ArgumentException("Different count of terminal designations.");
                 }
 
