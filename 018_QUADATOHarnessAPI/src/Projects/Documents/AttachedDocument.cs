@@ -310,6 +310,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     // together; doubled bindings are rechecked afterwards, since a new name can
                     // clash.
                     hpdObject.Project.RenameDocument(hpdObject, value);
+                    HpdAccessEnd(hpdObject);
                     QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.CheckDoubledBindings, null);
                 }
                 catch (System.Exception ex)
