@@ -80,7 +80,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             // Rejects repeated middle points by value equality, so [A, B, A] throws while [A, B,
             // null] passes because nulls are skipped. Each element is counted against the whole
             // list, so the check grows with the square of the list length.
-            if (controlPointsPositions.WhereNotNull().Any(cpp => controlPointsPositions.Count(p => p.Equals(cpp)) > 1))
+            if (controlPointsPositions.WhereNotNull().Any(cpp => controlPointsPositions.Count(p => p != null && p.Equals(cpp)) > 1))
             {
                 throw new Exceptions.ArgumentException("Each position of a middle point can only be used once.");
             }
