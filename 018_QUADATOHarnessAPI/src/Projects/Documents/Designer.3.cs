@@ -89,11 +89,12 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// <returns>Returns placed dummy pin.</returns>
         public IOccAuxiliaryPin PlaceAuxiliaryPin(TransformProperty<LengthProperty> position)
         {
+            FlexDesigner designer = null;
             try
             {
                 Validations.ValidateNonNullArgument(() => position);
 
-                FlexDesigner designer = PrepareDesigner();
+                designer = PrepareDesigner();
                 // The position is converted to meters in place before its components are read, so
                 // the caller's object is changed as well.
                 position.Convert(Unit.Meter);
@@ -102,9 +103,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 var cmd = new CmdD3DPlaceDummyPinDynamic(designer, point);
                 RunCommand(cmd);
-                // Access to the designer is ended right after the command runs and before the
-                // result is read. A throw before this line skips it.
-                HpdAccessEnd(designer);
+                // Access to the designer is ended in the finally block, also when a step throws.
 
                 // The result is cast with "as", so a result of another type comes back as null
                 // instead of throwing.
@@ -115,6 +114,10 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // Every exception is passed through the resolver, so callers see the API's own
                 // exception types.
                 throw ExceptionResolver.ResolveAllExceptions(ex);
+            }
+            finally
+            {
+                HpdAccessEnd(designer);
             }
         }
         /// <summary> Places an auxiliary point.</summary>
@@ -127,23 +130,27 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// <exception cref="ArgumentNullException">Argument can't be null.</exception>
         public IOccAuxiliaryPoint PlaceAuxiliaryPoint(TransformProperty<LengthProperty> position)
         {
+            FlexDesigner designer = null;
             try
             {
                 Validations.ValidateNonNullArgument(() => position);
 
-                FlexDesigner designer = PrepareDesigner();
+                designer = PrepareDesigner();
                 var cmd = new CmdD3DPlaceSupportPoint(designer);
                 Point3 snappedPosition = ConvertPosition(position);
                 _ = cmd.WithInput(new SnappedPositionInput(snappedPosition));
 
                 RunCommand(cmd);
-                HpdAccessEnd(designer);
 
                 return GetCmdResult(cmd) as IOccAuxiliaryPoint;
             }
             catch (Exception ex)
             {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
+            }
+            finally
+            {
+                HpdAccessEnd(designer);
             }
         }
 
@@ -170,11 +177,12 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// <exception cref="ArgumentNullException">Argument can't be null.</exception>
         public IOccAuxiliaryPlane PlaceAuxiliaryPlane(TransformProperty<LengthProperty> startPosition, TransformProperty<LengthProperty> endPosition)
         {
+            FlexDesigner designer = null;
             try
             {
                 Validations.ValidateNonNullArguments(() => new object[] { startPosition, endPosition });
 
-                FlexDesigner designer = PrepareDesigner();
+                designer = PrepareDesigner();
                 var cmd = new CmdD3DPlaceSupportPlane(designer);
                 Point3 startSnappedPosition = ConvertPosition(startPosition);
                 // The order of inputs matters: the first snapped position becomes the start and
@@ -185,13 +193,16 @@ namespace QUADATO.Harness.API.Projects.Documents
                 _ = cmd.WithInput(new SnappedPositionInput(endSnappedPosition));
 
                 RunCommand(cmd);
-                HpdAccessEnd(designer);
 
                 return GetCmdResult(cmd) as IOccAuxiliaryPlane;
             }
             catch (Exception ex)
             {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
+            }
+            finally
+            {
+                HpdAccessEnd(designer);
             }
         }
 
@@ -236,11 +247,12 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// <exception cref="ArgumentNullException">Argument can't be null.</exception>
         public IOccAuxiliaryLine PlaceAuxiliaryLine(TransformProperty<LengthProperty> startPosition, TransformProperty<LengthProperty> endPosition)
         {
+            FlexDesigner designer = null;
             try
             {
                 Validations.ValidateNonNullArguments(() => new object[] { startPosition, endPosition });
 
-                FlexDesigner designer = PrepareDesigner();
+                designer = PrepareDesigner();
                 var cmd = new CmdD3DPlaceSupportLine(designer);
                 Point3 startSnappedPosition = ConvertPosition(startPosition);
                 // The start point is queued before the end point. The command reads the inputs in
@@ -251,13 +263,16 @@ namespace QUADATO.Harness.API.Projects.Documents
                 _ = cmd.WithInput(new SnappedPositionInput(endSnappedPosition));
 
                 RunCommand(cmd);
-                HpdAccessEnd(designer);
 
                 return GetCmdResult(cmd) as IOccAuxiliaryLine;
             }
             catch (Exception ex)
             {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
+            }
+            finally
+            {
+                HpdAccessEnd(designer);
             }
         }
 
@@ -272,6 +287,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// </exception>
         public IEnumerable<IOccConstraintSimple> CreateConstraints(IOccurrence master, IEnumerable<IOccurrence> slaves)
         {
+            FlexDesigner designer = null;
             try
             {
                 Validations.ValidateNonNullArgumentsWithCollections(() => new object[] { master, slaves });
@@ -283,7 +299,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new ArgumentException("At least one slave has to be entered");
                 }
 
-                FlexDesigner designer = PrepareDesigner();
+                designer = PrepareDesigner();
 
                 // Slaves are unwrapped to internal occurrences through common read access. An
                 // element that is not a BaseOccurrence maps to null.
@@ -300,6 +316,10 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
             }
+            finally
+            {
+                HpdAccessEnd(designer);
+            }
         }
 
         /// <summary>Locks end points to connectors.</summary>
@@ -308,6 +328,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// <returns>The collection of new placed constraints.</returns>
         public IEnumerable<IOccConstraintSimple> LockEndPointsToConnector(IEnumerable<IOccEndControlPoint> endPoints)
         {
+            FlexDesigner designer = null;
             try
             {
                 Validations.ValidateNonNullArgumentsWithCollections(() => new object[] { endPoints });
@@ -319,7 +340,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new ArgumentException("Minimal one end point has to be entered");
                 }
 
-                FlexDesigner designer = PrepareDesigner();
+                designer = PrepareDesigner();
 
                 // Each end point is unwrapped to its internal OccEndPoint through common read
                 // access. An input that is not a BaseOccurrence becomes null here.
@@ -353,6 +374,10 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
             }
+            finally
+            {
+                HpdAccessEnd(designer);
+            }
         }
 
         /// <summary> The API method for importing 3D part.</summary>
@@ -364,6 +389,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// <exception cref="FileExtensionException">3D format not supported.</exception>
         public IOccPart Import3DPart(string path)
         {
+            FlexDesigner designer = null;
             try
             {
                 Validations.ValidateNonNullArgument(() => path);
@@ -387,7 +413,8 @@ namespace QUADATO.Harness.API.Projects.Documents
                     throw new FileNotFoundException(path);
                 }
 
-                var cmd = new CmdD3DImportMultiGraphicsRDynamic(PrepareDesigner(), path);
+                designer = PrepareDesigner();
+                var cmd = new CmdD3DImportMultiGraphicsRDynamic(designer, path);
                 RunCommand(cmd);
 
                 return GetCmdResult(cmd) as IOccPart;
@@ -395,6 +422,10 @@ namespace QUADATO.Harness.API.Projects.Documents
             catch (Exception ex)
             {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
+            }
+            finally
+            {
+                HpdAccessEnd(designer);
             }
         }
 
@@ -414,6 +445,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// <exception cref="FileExtensionException">3D format not supported.</exception>
         public IOccImage ImportImage(string path, TransformProperty<LengthProperty> position, LengthProperty height, LengthProperty width)
         {
+            FlexDesigner designer = null;
             try
             {
                 Validations.ValidateNonNullArguments(() => new object[] { path, position });
@@ -432,7 +464,8 @@ namespace QUADATO.Harness.API.Projects.Documents
                 }
 
                 // Height and width are optional. A null value is passed on as a null value holder.
-                var cmd = new CmdD3DImportImageWithSizeR(PrepareDesigner(), path, height?.GetValueHolder(), width?.GetValueHolder());
+                designer = PrepareDesigner();
+                var cmd = new CmdD3DImportImageWithSizeR(designer, path, height?.GetValueHolder(), width?.GetValueHolder());
                 // The value list is read as X, Y, Z at indexes 0, 1 and 2. Unlike ConvertPosition,
                 // no conversion to meters is made before the values are read.
                 ValueHolderList points = position.GetValueHolderList();
@@ -445,6 +478,10 @@ namespace QUADATO.Harness.API.Projects.Documents
             catch (Exception ex)
             {
                 throw ExceptionResolver.ResolveAllExceptions(ex);
+            }
+            finally
+            {
+                HpdAccessEnd(designer);
             }
         }
         /// <summary>
