@@ -311,8 +311,8 @@ namespace QUADATO.Harness.API.Projects.Documents
             // A root with an end pin is a single leaf and returns its own WireCount.
             connectedWiresTotal = ProcessBranch();
 
-            // Anything still on the stack means branches were left unconsumed.
-            if (branchStack.Any())
+            // Anything still on the stack or in the queue means branches were left unconsumed.
+            if (branchStack.Any() || branchQueue.Any())
             {
                 throw new ArgumentException("Structure of provided splitting of ribbon cable is invalid - you have defined too many branches.");
             }
