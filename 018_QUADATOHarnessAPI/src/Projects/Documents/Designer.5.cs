@@ -262,12 +262,16 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // The designer is prepared only after the entity list is built, so it is not held
                 // while entities are being read.
                 var designer = PrepareDesigner();
-
-                //export complex entity
-                var cmdExportComplexEnt = new QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities.CmdD3DComplexEntityExportSilent(designer, hpdEntities, path);
-                RunCommand(cmdExportComplexEnt);
-
-                HpdAccessEnd(designer);
+                try
+                {
+                    //export complex entity
+                    var cmdExportComplexEnt = new QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities.CmdD3DComplexEntityExportSilent(designer, hpdEntities, path);
+                    RunCommand(cmdExportComplexEnt);
+                }
+                finally
+                {
+                    HpdAccessEnd(designer);
+                }
             }
             catch (System.Exception ex)
             {
@@ -291,9 +295,15 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 var designer = PrepareDesigner();
                 var cmdImportCE = new QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities.CmdD3DComplexEntityImportSilent(designer, path);
-                RunCommand(cmdImportCE);
-                // The designer is released before the results are converted.
-                HpdAccessEnd(designer);
+                try
+                {
+                    RunCommand(cmdImportCE);
+                }
+                finally
+                {
+                    // The designer is released before the results are converted.
+                    HpdAccessEnd(designer);
+                }
 
                 // The conversion is deferred, so API occurrences are created only when the result
                 // is enumerated, and again on each enumeration. An entry that is not a complex
