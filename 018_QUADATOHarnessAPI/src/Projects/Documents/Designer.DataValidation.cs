@@ -193,7 +193,8 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 middlePoints = positionsList
                                 .Where(i => positionsList.IndexOf(i) != 0)
-                                .Select(i => i.Position);
+                                .Select(i => i.Position)
+                                .WhereNotNull();
 
                 var middlePositionsSubcable = CreateCableSnappedPositionData(designer, positionsList.FirstOrDefault(), middlePoints);
 
