@@ -372,9 +372,11 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 var occ = (BaseOccurrence)occurrence;
                 // Full access to the replaced occurrence is taken before the designer is prepared
-                // for writing and is handed to the replace command. On the success path it is
-                // released after the new occurrence has been converted.
+                // for writing and is handed to the replace command. It is released when the method
+                // leaves, after the new occurrence has been converted on the success path.
                 var guvid = occ.HpdAccessBegin(ApiDataReaderRequest.Full);
+                try
+                {
                 FlexDesigner designer = PrepareDesignerForWriting();
 
                 // The library part's GUID and version are copied into the core GUID/version type
@@ -392,10 +394,13 @@ namespace QUADATO.Harness.API.Projects.Documents
                 {
                     var createdOcc = repCmd.CreatedOccurrence;
                     ILibraryOccurrence createdApiOcc = OccFactory.GetApiOccurrence(createdOcc) as ILibraryOccurrence;
-                    occ.HpdAccessEnd(guvid);
                     return createdApiOcc;
                 }
-
+                }
+                finally
+                {
+                    occ.HpdAccessEnd(guvid);
+                }
             }
             catch (Exception e)
             {
