@@ -138,16 +138,20 @@ namespace QUADATO.Harness.API.Projects.Documents
 
         public void Restore(bool tryReadOnly)
         {
+            IFlexStudioDocument document = HpdDocAccessBegin(ApiDataReaderRequest.Common);
+            RestoreFlexDocument(document);
+            HpdDocAccessEnd(document);
             Open(tryReadOnly, true);
         }
 
         /// <summary>
         /// Fails with FileClosedException on a closed document and refuses read-only access.
-        /// AfterSave runs even on failure, so the display driver is always put back and a backup
-        /// attempted.
+        /// Once BeforeSave has run, AfterSave runs even on failure, so the display driver is put
+        /// back and a backup attempted.
         /// </summary>
         public virtual void Save()
         {
+            bool beforeSaveRun = false;
             try
             {
                 IFlexStudioDocument document = HpdDocAccessBegin(ApiDataReaderRequest.Common);
@@ -157,6 +161,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // Must come before BeforeSave, so that a refused save leaves running commands and
                 // settings untouched.
                 ResolveReadOnlyDocument(document);
+                beforeSaveRun = true;
                 BeforeSave(document);
                 HpdApi.GetInstance().Worker.SaveDocument(document);
                 
@@ -171,7 +176,8 @@ namespace QUADATO.Harness.API.Projects.Documents
             }
             finally
             {
-                AfterSave();
+                if (beforeSaveRun)
+                    AfterSave();
             }
         }
 
