@@ -860,8 +860,8 @@ namespace QUADATO.Harness.API.Projects.Documents
                 FlexProject hpdObject = null;
                 try
                 {
-                    // The cache is assigned before reading. If the read fails, a later call
-                    // returns this partly filled list.
+                    // The cache is assigned before reading. If the read fails, the cache is reset
+                    // so that a later call reads again.
                     _electricalOptions = new BindingList<ElectricalOptionSetting>();
                     hpdObject = HpdAccessBegin(ApiDataReaderRequest.Full);
                     foreach (var option in hpdObject.ElOptions)
@@ -878,6 +878,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 }
                 catch (Exception ex)
                 {
+                    _electricalOptions = null;
                     throw ex.ResolveAllExceptions();
                 }
                 finally
@@ -1323,8 +1324,8 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// <summary>
         /// Keeps _activeConnection in line with the application-wide actual library. If that
         /// library is not among this project's connections, or its file is unavailable, the
-        /// provider and the actual library are cleared, and the old _activeConnection is left as it
-        /// was. The existing instance is updated rather than replaced, so references handed out
+        /// provider and the actual library are cleared, and _activeConnection is set to null.
+        /// Otherwise the existing instance is updated rather than replaced, so references handed out
         /// earlier stay current.
         /// </summary>
         private void SetActiveConnection()
@@ -1339,6 +1340,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 {
                     LibrarySystem.ClearLibraryProvider_NoEvents();
                     CoreSettings.ClearActualLibrary();
+                    _activeConnection = null;
                 }
                 else
                 {
