@@ -662,11 +662,6 @@ namespace QUADATO.Harness.API.Projects.Documents
                 {
                     throw new FileClosedException("Report is closed.");
                 }
-                // Listing sources is refused for read-only reports, the same as for editing them.
-                if (IsOpenedAsReadOnly)
-                {
-                    throw new FileOpenedAsReadOnlyException("Report is open as read-only.");
-                }
                 FlexReport hpdObject = HpdAccessBegin(ApiDataReaderRequest.Full);
                 var result = hpdObject.ReportSources
                     .Select(s => new DerivationSource(s.ReportedObjectID, s.ReportedObjectName, s.ParentID, s.ParentName)).ToList();
