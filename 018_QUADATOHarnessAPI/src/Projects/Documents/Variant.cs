@@ -1301,8 +1301,8 @@ namespace QUADATO.Harness.API.Projects.Documents
                         return _electricalConfigurationSettings;
                     }
 
-                    // The cache is built only on the first read after opening; later reads return
-                    // the same list, so changes to it and to its items reach the variant through
+                    // The cache is built on the first read after opening or after a different list
+                    // is set; later reads return the same list, so changes to it and to its items reach the variant through
                     // the handlers attached below.
                     hpdVariant = HpdAccessBegin(ApiDataReaderRequest.Full);
                     _electricalConfigurationSettings = new BindingList<ElectricalConfigurationSetting>();
@@ -1370,6 +1370,17 @@ namespace QUADATO.Harness.API.Projects.Documents
                     // value leaves the existing configurations unchanged.
                     hpdVariant.ElConfigurations.Clear();
                     hpdVariant.ElConfigurations.AddRange(value.Select(c => c.CreateHpdElConfiguration()));
+                    if (_electricalConfigurationSettings != null && !ReferenceEquals(value, _electricalConfigurationSettings))
+                    {
+                        _electricalConfigurationSettings.ListChanged -= ChangeElectricalConfigurations;
+                        foreach (ElectricalConfigurationSetting setting in _electricalConfigurationSettings)
+                        {
+                            setting.PropertyChanged -= ElConfigSettingChanged;
+                        }
+
+                        _electricalConfigurationSettings = null;
+                    }
+
                     return;
                 }
                 catch (Exception e)
