@@ -23,8 +23,8 @@ namespace QUADATO.Harness.API.Settings.Common
         internal ApiPluginSettings(BindingList<ApiPluginItem> items)
         {
             _items = items;
-            // Only items present at construction are subscribed; items later added by AddPlugin do
-            // not forward their changes.
+            // Items present at construction are subscribed here; AddPlugin subscribes the items it
+            // adds.
             _items.ForEach(item => item.PropertyChanged += OnPropertyItemChange);
         }
 
@@ -38,7 +38,11 @@ namespace QUADATO.Harness.API.Settings.Common
             // One path may yield several plug-ins, each appended; a path that loads nothing adds
             // nothing.
             PluginUtils.LoadPlugin(path).ForEach(plugin =>
-                _items.Add(new ApiPluginItem(plugin.Path, plugin.Name, plugin.Enabled, plugin.Version, plugin.Modules.Select(m => (ApiHpDModule)m).ToList(), plugin.Image)));
+            {
+                ApiPluginItem item = new ApiPluginItem(plugin.Path, plugin.Name, plugin.Enabled, plugin.Version, plugin.Modules.Select(m => (ApiHpDModule)m).ToList(), plugin.Image);
+                item.PropertyChanged += OnPropertyItemChange;
+                _items.Add(item);
+            });
         }
 
 
