@@ -72,7 +72,6 @@ namespace QUADATO.Harness.API.Settings.Common
         /// </summary>
         public void AddSequenceOfProcessors(IList<ApiUvProcessor> processors)
         {
-            _disableEventFiring = true;
             // An empty list starts the chain from the property's return type.
             var previousOutputType = _processors.Any() ? _processors.Last().OutputType : _propertyReturnType;
             ApiUvProcessor newProcessor = null;
@@ -85,13 +84,17 @@ namespace QUADATO.Harness.API.Settings.Common
                         $"Must match with the output type of the previous processor ({previousOutputType.ToString()}).");
                 }
                 previousOutputType = newProcessor.OutputType;
-                _processors.Add(newProcessor);
             }
-            // An empty input list leaves newProcessor null, so this line throws
-            // NullReferenceException rather than the argument error.
-            if (newProcessor.OutputType != typeof(string))
+            // An empty input list leaves newProcessor null and adds nothing.
+            if (newProcessor != null && newProcessor.OutputType != typeof(string))
             {
                 throw new ArgumentException("Not supported output type of the last processor. Must be string.");
+            }
+            _disableEventFiring = true;
+            foreach (var processor in processors)
+            {
+                _processors.Add(processor);
+                processor.PropertyChanged += (s, arg) => OnProcessorChanged();
             }
             _disableEventFiring = false;
             OnProcessorChanged();
@@ -113,23 +116,23 @@ namespace QUADATO.Harness.API.Settings.Common
                 if (e.NewIndex > 0 && 
                     newProcessor.InputType != processors[e.NewIndex - 1].OutputType)
                 {
-                    throw new ArgumentException("Not supported input type of processor. Must match with the output type of the previous processor (" 
+                    throw RemoveRejected(e.NewIndex, "Not supported input type of processor. Must match with the output type of the previous processor (" 
                         + processors[e.NewIndex - 1].OutputType.ToString() + ").");
                 }
                 if (e.NewIndex < processors.Count - 1 && 
                     newProcessor.OutputType != processors[e.NewIndex + 1].InputType)
                 {
-                    throw new ArgumentException("Not supported output type of processor. Must match with the input type of the next processor (" 
+                    throw RemoveRejected(e.NewIndex, "Not supported output type of processor. Must match with the input type of the next processor (" 
                         + processors[e.NewIndex + 1].InputType.ToString() + ").");
                 }
                 if(e.NewIndex == 0 && newProcessor.InputType != _propertyReturnType)
                 {
-                    throw new ArgumentException("Not supported input type of the first processor. Must match with the output type of the property (" 
+                    throw RemoveRejected(e.NewIndex, "Not supported input type of the first processor. Must match with the output type of the property (" 
                         + _propertyReturnType.ToString() + ").");
                 }
                 if(e.NewIndex == processors.Count - 1 && newProcessor.OutputType != typeof(string))
                 {
-                    throw new ArgumentException("Not supported output type of the last processor. Must be string.");
+                    throw RemoveRejected(e.NewIndex, "Not supported output type of the last processor. Must be string.");
                 }
                 // Subscribed only after all checks pass, so a rejected processor is not watched.
                 newProcessor.PropertyChanged += (s, arg) => OnProcessorChanged();                
@@ -145,14 +148,22 @@ namespace QUADATO.Harness.API.Settings.Common
                 }
                 _disableEventFiring = false;
 
-                // If the deletion empties the list, Last() throws InvalidOperationException.
-                var lastOutputType = _processors.Last().OutputType;
+                // An emptied list has no last processor to check.
+                var lastOutputType = _processors.Any() ? _processors.Last().OutputType : typeof(string);
                 if(lastOutputType != typeof(string))
                 {
                     throw new ArgumentException("Not supported output type of the last processor. Must be string.");
                 }
             }
             OnProcessorChanged();
+        }
+
+        private ArgumentException RemoveRejected(int index, string message)
+        {
+            _disableEventFiring = true;
+            _processors.RemoveAt(index);
+            _disableEventFiring = false;
+            return new ArgumentException(message);
         }
 
         /// <summary>
