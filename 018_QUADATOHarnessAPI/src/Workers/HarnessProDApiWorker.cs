@@ -217,6 +217,7 @@ namespace QUADATO.Harness.API.Workers
 
         public void OpenDocument(IFlexStudioDocument hpdObj, bool readOnly)
         {
+            bool lockAcquired = false;
             try
             {
                 // Opening an already opened document is a no-op.
@@ -229,6 +230,7 @@ namespace QUADATO.Harness.API.Workers
                 // A non-null result means the lock failed; a read-only open continues and the
                 // document is marked read-only.
                 var error = hpdObj.Lock();
+                lockAcquired = error == null;
 
                 if (!readOnly && (error != null))
                     throw new QUADATO.Harness.API.Exceptions.FileLockedException();
@@ -275,9 +277,9 @@ namespace QUADATO.Harness.API.Workers
             {
                 if (hpdObj != null)
                 {
-                    // On failure the lock is released only if the document was marked opened, and
-                    // both flags are reset.
-                    if (hpdObj.IsOpened) hpdObj.Release();
+                    // On failure the lock is released if it was acquired here or the document was
+                    // marked opened, and both flags are reset.
+                    if (hpdObj.IsOpened || lockAcquired) hpdObj.Release();
                     hpdObj.IsOpened = hpdObj.IsOpenAsReadOnly = false;
                 }
 
