@@ -94,6 +94,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
     public bool ValidateSourceFile(string sourceFile) {
       bool _return = true;
       _sourceFile = sourceFile;
+      _lines = null;
       _type = ImportedDocType.None;
       if (FlexIOBase.FileExists(_sourceFile)) {
         string ext = FlexIOBase.GetExtension(_sourceFile).ToUpper();
@@ -135,7 +136,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls {
 
 
     public bool ValidateLines(string[] lines, int start) {
-      bool _return = false;
+      bool _return = true;
       // A non-empty marker so the _sourceFile checks elsewhere pass when data come from lines
       // rather than a file.
       _sourceFile = "!@#$";
