@@ -64,7 +64,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls
             set => _fromList = value.EmptyIfNull().ToList();
         }
 
-        public T Selected => Entities.EmptyIfNull().FirstOrDefault();
+        public T Selected => retlist.FirstOrDefault();
         public List<T> Run()
         {
             LoadItems();
