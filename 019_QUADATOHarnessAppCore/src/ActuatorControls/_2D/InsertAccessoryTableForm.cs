@@ -105,7 +105,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
                 {
                     // The +2 must equal _columnsToAddOrder.Count. The added values fill the last
                     // slots, and visible cells fill from index 0.
-                    var rowContent = new string[Grid.Cols.Count + 2]; // two additional columns - manually initialize them
+                    var rowContent = new string[Grid.Cols.Count - Grid.Cols.Fixed + 2]; // two additional columns - manually initialize them
 
                     for (int i = 0; i < _columnsToAddOrder.Count; i++)
                     {
@@ -118,9 +118,9 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 
                     for (int col = Grid.Cols.Fixed; col < Grid.Cols.Count; col++)
                     {
-                        // Passes an unfixed column index, which is offset from the cell the loop
-                        // bound refers to when fixed columns exist.
-                        rowContent[col - Grid.Cols.Fixed] = ReadCellValue(row, col - Grid.Cols.Fixed);
+                        // Reads the grid column directly and stores it at its offset past the fixed
+                        // columns.
+                        rowContent[col - Grid.Cols.Fixed] = ReadCellValue(row, col);
                     }
 
                     rows.Add(rowContent);
