@@ -319,12 +319,12 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 				{
 					return null;
 				}
-				// The array is sized from the data captured in SetControls, not from the current
-				// grid. If rows were added since then, indexing past dataRowRows throws.
-				object[,] data = new object[dataRowRows, dataRowCols];
-				// The loop stops one short of the last grid row, so that row never gets data. With
-				// 5 grid rows, only rows 1..3 are copied into data[0..2].
-				for (int i = 1; i < ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count - 1; i++)
+				// The array has one row per grid row below the fixed row, so rows added since
+				// SetControls are included.
+				object[,] data = new object[((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count - 1, dataRowCols];
+				// Every grid row below the fixed row is copied. With 5 grid rows, rows 1..4 are
+				// copied into data[0..3].
+				for (int i = 1; i < ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count; i++)
 				{
 					object cellData = null;
 					if (((C1FlexGridBase)flxTable)[i, 0] is TableCell tableCell)
@@ -767,8 +767,8 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 				DataTable importedTable = insertTableWizard.ImportedTable;
 				if (importedTable != null)
 				{
-					nudColumns.Value = importedTable.Columns.Count;
-					nudRows.Value = importedTable.Rows.Count;
+					nudColumns.Value = Math.Max(importedTable.Columns.Count, 1);
+					nudRows.Value = Math.Max(importedTable.Rows.Count, 1);
 					for (int i = 0; i < importedTable.Columns.Count; i++)
 					{
 						for (int j = 0; j < importedTable.Rows.Count; j++)
