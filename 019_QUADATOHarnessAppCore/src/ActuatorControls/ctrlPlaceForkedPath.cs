@@ -189,9 +189,9 @@ public class ctrlPlaceForkedPath : UserControl, IForkedCableControl, IFlexDynami
 		
 	private void tvCableParts_BeforeNodeSelect(object sender, AdvTreeNodeCancelEventArgs e)
 		{
-		// Only mouse clicks may change the tree selection; keyboard or code-driven selection is
+		// Only mouse clicks or code may change the tree selection; keyboard selection is
 		// cancelled.
-		e.Cancel = !(e.Action == eTreeAction.Mouse);
+		e.Cancel = !(e.Action == eTreeAction.Mouse || e.Action == eTreeAction.Code);
 		}
 	private void tvCableParts_ImageRequest(object sender, EventArgs<int> e)
 		{
