@@ -168,9 +168,13 @@ namespace QUADATO.Harness.AppCore.Appearance
         // Color3 has no alpha.
         return !this._line1.Color.HasValue ? FlexColor.Invalid : new FlexColor(this._line1.Color.Value, 1f);
       }
-      // Unlike Color2 and OutlineColor, this setter raises no PropertyChanged, so the preview does
-      // not redraw when it changes.
-      set => this._line1.Color = new Color3?((Color3) value);
+      // Like Color2 and OutlineColor, this setter raises PropertyChanged, so the preview redraws
+      // when it changes.
+      set
+      {
+        this._line1.Color = new Color3?((Color3) value);
+        this.RaisePropertyChanged("Color1");
+      }
     }
 
     [EditableAttribute(Name = "pgnEnabled", Description = "pgdEnabled", Category = "pgcSecondLine", ReadOnly = true)]
