@@ -701,6 +701,7 @@ namespace QUADATO.Harness.AppCore {
         }
       }
 
+      _hook?.Dispose();
       _hook = new Hook(HookType.WH_MOUSE, h_Callback, false);
     }
 
@@ -714,6 +715,7 @@ namespace QUADATO.Harness.AppCore {
         // The hook is disposed before any help lookup, so one click ends help-arrow mode even when
         // no toolbar item is hit.
         _hook.Dispose();
+        _hook = null;
         //set back attributes
 
         foreach (var item in dotNetBarManager1.Bars) {
