@@ -167,6 +167,7 @@ namespace QUADATO.Harness.AppCore.Controls
 		{
 			// The last data index comes from the bound list's count, not from the grid's row
 			// count, which also includes fixed rows.
+			if (_binder.DataSource == null) return;
 			MoveItem(_binder.DataSource.Count - 1);
 			if (ValueChangedOnItemMoved)
 				OnValueChanged();				
