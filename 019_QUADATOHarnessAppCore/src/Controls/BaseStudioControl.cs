@@ -1357,7 +1357,7 @@ namespace QUADATO.Harness.AppCore.Controls
                 scale &= ((int)occ.DisabledActions & (int)OccurrenceActionType.Scale) == 0;
                 rot &= ((int)occ.DisabledActions & (int)OccurrenceActionType.Rotate) == 0;
             }
-            EnableManipulators(move, scale, rot);
+            EnableManipulators(move, rot, scale);
         }
 
         private void SetBasicCommands(BaseOccurrence[] occarray)
@@ -1486,8 +1486,8 @@ namespace QUADATO.Harness.AppCore.Controls
                     if ((vis == BaseOccurrence.VisibilityType.Partial) && !TestDisableAction(OccurrenceActionType.Visibility, occ))
                     { invisible = true; visible = true; }
                 }
-                _hideEnabled = invisible && possibleToHideShow;
-                _showEnabled = visible && possibleToHideShow;
+                _hideEnabled = visible && possibleToHideShow;
+                _showEnabled = invisible && possibleToHideShow;
 
                 _hideAllButMeEnabled = possibleToHideShowAllButMe_Show && possibleToHideShow;
 
