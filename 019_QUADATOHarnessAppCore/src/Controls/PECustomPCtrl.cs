@@ -80,7 +80,7 @@ public class PECustomPCtrl : CustomPCtrl, IPropertyBarControl, IPropertyBarContr
 						{
 							if (p.ValueHolder == item.ValueHolder)
 							{
-								if (!_propertiesOfSameValues.ContainsKey(p.PropDef))
+								if (!_propertiesOfSameValues.ContainsKey(p.PropDef) && !_propertiesOfDifferentValues.ContainsKey(p.PropDef))
 								{
 									Property value = p.Clone();
 									_propertiesOfSameValues.Add(value.PropDef, value);
@@ -90,6 +90,7 @@ public class PECustomPCtrl : CustomPCtrl, IPropertyBarControl, IPropertyBarContr
 							else if (!_propertiesOfDifferentValues.ContainsKey(p.PropDef))
 							{
 								_propertiesOfSameValues.Remove(p.PropDef);
+								propertyList.RemoveAll((Property prop) => p.PropDef.Equals(prop.PropDef));
 								Property property = p.Clone();
 								// A differing value gets a copy of the default holder, so its cell
 								// starts blank. PrepareValueForSetToObj counts a holder that no
