@@ -246,6 +246,8 @@ namespace QUADATO.Harness.AppCore.Controls
             var tcs = _binder.DataSource as TableColumnSettings;
             if (tcs == null)
                 return;
+            if (flxColNames.RowSel < flxColNames.Rows.Fixed)
+                return;
             // This turns the selected grid row into a data index by subtracting one fixed row.
             tcs.RemoveAt(flxColNames.RowSel - 1);
             _binder.DataSource.OnDataChange();
@@ -554,7 +556,7 @@ namespace QUADATO.Harness.AppCore.Controls
                             : (sortOrder == SortOrder.None ? SortOrder.Ascending : SortOrder.None);
 
                     // Remove check mark from all rows
-                    for (var r = 0; r < _grid.Rows.Count; r++)
+                    for (var r = _grid.Rows.Fixed; r < _grid.Rows.Count; r++)
                     {
                         // The sort mark is cleared in every row before the clicked row is set, so
                         // at most one column is sorted at a time.
