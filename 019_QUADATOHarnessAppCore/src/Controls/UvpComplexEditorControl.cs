@@ -780,6 +780,7 @@ namespace QUADATO.Harness.AppCore.Controls
             // The recorded output type is set after removal, so the next check does not treat the
             // removal itself as a type change.
             _editedUvp.RemoveUvProcessors(Args.Index);
+            this.PerformFinishnessCheck();
             this._lastUvpOutputType = this._editedUvp.OutputType;
             // Removing steps can change the chain end type, so the offered processors must be
             // recomputed.
