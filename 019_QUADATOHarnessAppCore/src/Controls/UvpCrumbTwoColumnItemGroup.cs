@@ -210,9 +210,9 @@ namespace QUADATO.Harness.AppCore.Controls
                 if (_MaxNameWidth <= 0)
                 {
                     // This is computed once, on first access, and then cached. Items added later
-                    // do not widen it, and an empty group makes Max throw. Each name gets 5 pixels
+                    // do not widen it, and an empty group gives 0. Each name gets 5 pixels
                     // of padding, so a widest name of 117.8 gives 122.
-                    _MaxNameWidth = _Items.Max(Item => (int)Item.NameWidth + 5);
+                    _MaxNameWidth = _Items.Select(Item => (int)Item.NameWidth + 5).DefaultIfEmpty(0).Max();
 
                     // The separator's name also counts towards the column width, so the separator
                     // fits too.
@@ -232,7 +232,7 @@ namespace QUADATO.Harness.AppCore.Controls
             get
             {
                 if (_MaxDescriptionWidth <= 0)
-                    return _Items.Max(Item => (int)Item.DescriptionWidth + 5);
+                    return _Items.Select(Item => (int)Item.DescriptionWidth + 5).DefaultIfEmpty(0).Max();
 
                 return _MaxDescriptionWidth;
             }
