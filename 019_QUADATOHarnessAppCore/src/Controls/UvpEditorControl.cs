@@ -253,6 +253,7 @@ namespace QUADATO.Harness.AppCore.Controls
                 //the list of base classes for a data collector sorted by ui names
                 List<UvpClassInfo> baseClassList = new List<UvpClassInfo>(_baseClasses);
                 baseClassList.Sort(UvpClassInfo.ComparerByUiName);
+                baseClassList = new List<UvpClassInfo>(MakeItemFirst(Uvp.DataCollector.SourceClassInfo, baseClassList.ToArray()));
 
                 UvpPropertyInfo firstProperty = Uvp.DataCollector.GetPropertyInfo(0);
 
