@@ -437,6 +437,7 @@ namespace QUADATO.Harness.AppCore
             item.CoreSize.ValueHolder.UNIT = (int)uNIT2;
           }
         }
+        provider.StorageRead?.StorageClose(num, false);
         num = provider.GetStorageReadWrite()?.StorageOpenWrite(part.GuidVer) ?? (-1);
         if (num < 0)
         {
@@ -787,7 +788,8 @@ namespace QUADATO.Harness.AppCore
               if (((MasterDataProvider)provider).GetPartsByName(newName, new Category(CategoryType.Cable)).WhereNotNull().Any((GenericPart pt) => pt.PartType != CategoryType.Device))
               {
                 (_, OutNewPart, newPart) = provider.CreateNewVersion(part, part.Variant, newName);
-                newPart.IsVariant = true;
+                if (newPart != null)
+                  newPart.IsVariant = true;
               }
               else
               {
@@ -799,9 +801,11 @@ namespace QUADATO.Harness.AppCore
                   newVariant = "1";
                 }
                 (OutNewPart, oldPart, newPart) = cable.CopyEntity(provider, newName, newVariant, 0);
-                cable.VersionNum = oldPart.Version;
+                if (oldPart != null)
+                  cable.VersionNum = oldPart.Version;
               }
-              newPart.Links = newPart.Links.Clone();
+              if (newPart != null)
+                newPart.Links = newPart.Links.Clone();
             }
             else
             {
