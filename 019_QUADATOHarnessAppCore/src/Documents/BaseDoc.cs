@@ -107,6 +107,8 @@ namespace QUADATO.Harness.AppCore.Documents
         {
             get
             {
+                if (_sidebarList == null)
+                    return null;
                 foreach (Shared.SideBarItem side in _sidebarList)
                     if (side.ID == _selectedSideID)
                         return side.HelpTopic;
