@@ -165,13 +165,18 @@ namespace QUADATO.Harness.AppCore.Documents
             myTable.IsOpenAsReadOnly = true;
             acSave.Enabled = false;
             Singleton<EventProvider>.Instance.InvokeSpecialOnlyEvent(NamedEvents.OnEnableDrawCheckButton, this, false);
-            // If the backup throws, the lines after it do not run, so saving and the read-only
-            // flags stay set.
-            myTable.Backup(false);
-            Singleton<EventProvider>.Instance.InvokeSpecialOnlyEvent(NamedEvents.OnEnableDrawCheckButton, this, true);
-            acSave.Enabled = true;
-            myTable.IsOpenAsReadOnly = false;
-            myTable.IsReadOnlyFromBackup = false;
+            // Even if the backup throws, saving and the read-only flags are restored.
+            try
+            {
+                myTable.Backup(false);
+            }
+            finally
+            {
+                Singleton<EventProvider>.Instance.InvokeSpecialOnlyEvent(NamedEvents.OnEnableDrawCheckButton, this, true);
+                acSave.Enabled = true;
+                myTable.IsOpenAsReadOnly = false;
+                myTable.IsReadOnlyFromBackup = false;
+            }
 
             // Assign the result of the computation
             // to the Result property of the DoWorkEventArgs
