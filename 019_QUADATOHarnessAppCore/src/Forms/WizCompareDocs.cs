@@ -209,11 +209,13 @@ namespace QUADATO.Harness.AppCore.Forms
             if (e.NewControl == CtrlSelObjToCmp)
             {
                 CtrlSelObjToCmp.UpdateUiFromStruct(Settings.ObjectToCompare);
+                EnableNextFinish = true;
             }
 
             if (e.NewControl == CtrlSelPropToCmp)
             {
                 CtrlSelPropToCmp.UpdateUiFromStruct(Settings.PropertiesToCompare);
+                EnableNextFinish = true;
             }
         }
 
@@ -257,6 +259,13 @@ namespace QUADATO.Harness.AppCore.Forms
         protected override void OnFinish(object sender, CancelEventArgs e)
         {
             base.OnFinish(sender, e);
+
+            // Finish changes no page, so the edits of the page shown are copied here; a page never
+            // shown keeps Settings as they are.
+            if (ActiveUserControl == CtrlSelObjToCmp)
+                CtrlSelObjToCmp.UpdateStructFromUi(Settings.ObjectToCompare);
+            if (ActiveUserControl == CtrlSelPropToCmp)
+                CtrlSelPropToCmp.UpdateStructFromUi(Settings.PropertiesToCompare);
 
             // OK tells the caller that Settings now holds the choices made in the wizard.
             DialogResult = DialogResult.OK;
