@@ -46,8 +46,8 @@ namespace QUADATO.Harness.AppCore.FormsDebug {
     protected override void OnClosing(CancelEventArgs e) {
       // Clearing the selection and highlight and rendering before unbinding leaves no item marked
       // in the 3D view after the window closes.
-      SelectSet.Clear();
-      HighlightSet.Clear();
+      SelectSet?.Clear();
+      HighlightSet?.Clear();
       RenderControl();
       UnBind(SelectSet);
       UIFormSet.SaveForm(FormSettingsID, this);
