@@ -36,6 +36,7 @@ namespace QUADATO.Harness.AppCore.FormsDebug.RelationGrapher
 
     private readonly FlexBaseOrganizer _organizer;
     private bool relTypeOnly = true;
+    private readonly HashSet<BaseOccurrence> _visited = new HashSet<BaseOccurrence>();
 
     public
       GrapherCreator([NotNull] FlexBaseOrganizer org, IEnumerable<BaseOccurrence>? startOccs, int depthMasters,
@@ -92,10 +93,12 @@ namespace QUADATO.Harness.AppCore.FormsDebug.RelationGrapher
           foreach( BaseOccurrence occ in StartOccs ) {
             // A negative depth turns off that direction entirely; zero means unlimited.
             if( DepthMasters >= 0 ) {
+              _visited.Clear();
               AddRelationsRecursive( ref g, occ, _organizer.GetOrganizerData().RelOcc_Occ.__masterRel, DepthMasters, false );
             }
 
             if( DepthSlaves >= 0 ) {
+              _visited.Clear();
               AddRelationsRecursive( ref g, occ, _organizer.GetOrganizerData().RelOcc_Occ.__slaveRel, DepthSlaves, true );
             }
           }
@@ -128,6 +131,11 @@ namespace QUADATO.Harness.AppCore.FormsDebug.RelationGrapher
     {
       // Occurrences without an entry in the holder end the recursion.
       if( occ == null || !relHolder.Contains( occ.ID ) ) {
+        return;
+      }
+
+      // In an unlimited walk each occurrence is expanded only once.
+      if( depth == 0 && !_visited.Add( occ ) ) {
         return;
       }
 
