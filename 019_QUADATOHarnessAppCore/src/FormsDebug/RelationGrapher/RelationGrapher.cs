@@ -196,10 +196,10 @@ namespace QUADATO.Harness.AppCore.FormsDebug.RelationGrapher {
             settings["DepthS"].Number = (long)nudDepthS.Value;
 
             settings["OutputPath"].Text = dcOutDir.Path;
-            // SelectedItem is dereferenced directly. If the combo has no selection, for example
-            // after an unknown stored value, saving throws.
-            settings["Format"].Text = cmbFormat.SelectedItem.ToString();
-            settings["Engine"].Text = cmbEngine.SelectedItem.ToString();
+            // If a combo has no selection, for example after an unknown stored value, the same
+            // defaults as GetFormat and GetEngineExe are saved.
+            settings["Format"].Text = GetFormat();
+            settings["Engine"].Text = cmbEngine.SelectedItem != null ? cmbEngine.SelectedItem.ToString() : "fdp";
 
             settings["AllOcc"].Text = rbAll.Checked.ToString();
             settings["OccSelectedOnly"].Text = rbOnlySelected.Checked.ToString();
