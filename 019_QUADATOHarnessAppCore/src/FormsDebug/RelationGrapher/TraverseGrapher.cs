@@ -32,7 +32,7 @@ namespace QUADATO.Harness.AppCore.FormsDebug.RelationGrapher
             // outgoing edges; the child-side edge that follows repeats one already added from the
             // parent.
             AddParent(node);
-            node.Children.ForEach(AddTraverse);
+            node.Children.EmptyIfNull().ForEach(AddTraverse);
             var n = node as IChildOf<T>;
             if (n != null)
                 AddChild(n as T);
