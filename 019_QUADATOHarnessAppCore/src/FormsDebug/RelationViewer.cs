@@ -345,8 +345,8 @@ namespace QUADATO.Harness.AppCore.FormsDebug
                         tvwMasters.Nodes.Clear();
                         tvwSlaves.Nodes.Clear();
 
-                        // An empty search restores every cached top-level node, which can include
-                        // nodes from more than one view loaded during this session.
+                        // An empty search restores every cached top-level node of the last view
+                        // loaded.
                         tvwMasters.Nodes.AddRange(_tvwMastersNodes.ToArray());
                         tvwSlaves.Nodes.AddRange(_tvwSlavesNodes.ToArray());
                     }
@@ -417,12 +417,12 @@ namespace QUADATO.Harness.AppCore.FormsDebug
         }
 
         /// <summary>
-        /// Appends to the cache and never clears it, so each view loaded adds its top-level nodes
-        /// to whatever earlier views left, and search and reset act over the union. The Capacity
-        /// step only presizes the list.
+        /// Replaces the cache with the tree's current top-level nodes, so search and reset act over
+        /// the last view loaded. The Capacity step only presizes the list.
         /// </summary>
         private void CopyTreeViewNodes(TreeView tree, List<TreeNode> collection)
         {
+            collection.Clear();
             if (collection.Capacity < tree.Nodes.Count)
                 collection.Capacity = tree.Nodes.Count;
 
