@@ -102,7 +102,7 @@ namespace QUADATO.Harness.AppCore.Import
         /// </summary>
         public bool AllHarnessesChecked
         {
-            get { return chkAllHarnesses.Checked; }
+            get { return chkAllHarnesses.CheckState == CheckState.Checked; }
             set { chkAllHarnesses.Checked = value; }
         }
         
