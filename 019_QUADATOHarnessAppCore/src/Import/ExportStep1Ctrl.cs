@@ -211,8 +211,9 @@ namespace QUADATO.Harness.AppCore.Import
                 return;
 
             // The template is always read as name + ".xml" under _templatePath, and any folder or
-            // extension in the combo text is dropped. A file picked by browsing only resolves here
-            // because _templatePath was set to its folder beforehand.
+            // extension in the combo text is dropped. _templatePath follows the selected item: the
+            // browsed file's folder, or the template folder for listed templates.
+            _templatePath = Path.IsPathRooted(cmbFileType.Text) ? FlexIOBase.GetParentPath(cmbFileType.Text) : _templateFolder;
             _configuration = WCRConfig.LoadFromXML(Path.Combine(_templatePath, fileName + ".xml"));
             if (_configuration != null)
             {
