@@ -182,7 +182,8 @@ namespace QUADATO.Harness.AppCore.Import
             // Only edits to the mapping row refill a preview column.
             if (e.Row != Rows.Fixed) return;
             var col = e.Col;
-            var val = (Int32)base[Row, Col];
+            var cell = base[Row, Col];
+            var val = cell == null ? -1 : (Int32)cell;
             var rw = Rows.Fixed + 1;
             BeginUpdate();
 
