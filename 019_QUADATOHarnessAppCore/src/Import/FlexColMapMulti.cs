@@ -187,7 +187,7 @@ namespace QUADATO.Harness.AppCore.Import
             // Only the mapping row drives the preview.
             if (e.Row != Rows.Fixed) return;
             var col = e.Col;
-            var val = (Int32)base[Row, Col];
+            var val = base[Row, Col] as Int32? ?? -1;
             var rw = Rows.Fixed + 1;
             BeginUpdate();
 
