@@ -251,6 +251,7 @@ namespace QUADATO.Harness.AppCore.Import
     {
       _mapping.Data = data;
       _mapping.SetMapping(mapping);
+      _preparedData = true;
     }
 
     protected override void OnClosing(CancelEventArgs e)
