@@ -290,9 +290,13 @@ namespace QUADATO.Harness.AppCore.LibraryCommon
             {
                 return;
             }
-            // getCtrl returns null when the provider has no settings control, so the lines below
-            // would then fail.
+            // getCtrl returns null when the provider has no settings control; no info panel is
+            // shown then.
             _ctrlInfo = getCtrl(provider, cn) as Control;
+            if (_ctrlInfo == null)
+            {
+                return;
+            }
             _ctrlInfo.Dock = DockStyle.Fill;
             grbInfo.Controls.Add(_ctrlInfo);
             _ctrlInfo.BackColor = grbInfo.BackColor;
