@@ -116,12 +116,22 @@ namespace QUADATO.Harness.AppCore.PropGrid
         /// </summary>
         protected override void SetUpValue()
         {
-            _p.Parse(txtX.Text);
-            _value.x = (float)_p.ValueHolder.NumVal;
-            txtX.Text = _p.GetDisplayValue();
-            _p.Parse(txtY.Text);
-            _value.y = (float)_p.ValueHolder.NumVal;
-            txtY.Text = _p.GetDisplayValue();
+            if (txtX.Text.Trim().Length == 0)
+                _value.x = float.NaN;
+            else
+            {
+                _p.Parse(txtX.Text);
+                _value.x = (float)_p.ValueHolder.NumVal;
+                txtX.Text = _p.GetDisplayValue();
+            }
+            if (txtY.Text.Trim().Length == 0)
+                _value.y = float.NaN;
+            else
+            {
+                _p.Parse(txtY.Text);
+                _value.y = (float)_p.ValueHolder.NumVal;
+                txtY.Text = _p.GetDisplayValue();
+            }
         }
         /// <summary>
         /// Several values are merged per component: a component that differs across the selection
