@@ -106,7 +106,8 @@ namespace QUADATO.Harness.AppCore.PropGrid
         /// </summary>
         protected override void txt_ValueChanged(object sender, EventArgs e)
         {
-            SetUpValue();
+            if (_raiseev)
+                SetUpValue();
             if (_raiseev && ValueChanged != null)
                 ValueChanged(this, new EventArgs<object>(_value));
             _orgiVal = _value;
