@@ -172,11 +172,11 @@ namespace QUADATO.Harness.AppCore.PropGrid
                 for (int i = 1; i < vals.Length; i++)
                 {
                     ValueHolderList vl = (ValueHolderList)vals[i];
-                    for (int j = 0; j < vl.Count; j++)
+                    for (int j = 0; j < vl.Count && j < _value.Count; j++)
                     {
                         // The comparison uses a tolerance based on the unit class, so values that
-                        // differ only by rounding still count as equal. The loop runs over
-                        // vl.Count, so a longer later list would index past _value.
+                        // differ only by rounding still count as equal. The loop stops at the
+                        // shorter of vl and _value.
                         if (!ValueHolder.IsEqualWithEps(vl[j], _value[j], _p.PropDef.UnitClass))
                             _value[j].NumVal = double.NaN;
                     }
@@ -305,6 +305,11 @@ namespace QUADATO.Harness.AppCore.PropGrid
         /// </summary>
         public override void SetValue(object[] vals, object[] senders)
         {
+            if (vals == null)
+            {
+                base.SetValue(null, senders);
+                return;
+            }
             object[] pvals = new object[vals.Length];
             for (int i = 0; i < vals.Length; i++)
             {
