@@ -47,7 +47,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
 		public T GetSelectedEnumItem<T>()
 		{
 			var itm = (EnumcmbInfo) SelectedItem;
-			if (itm.val.GetType() != typeof(T)) return default;
+			if (itm == null || itm.val.GetType() != typeof(T)) return default;
 			return (T) itm.val;
 		}
 
