@@ -237,6 +237,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
 			{
 				// A value pushed by an attribute event is applied and then committed at once.
 				SetValue(args.GetData(this), null);
+				_origVal = null;
 				OnValueChanged();
 			}
 		}
