@@ -216,7 +216,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 		protected override void SetColumns()
 		{
 			base.SetColumns();
-			base.AddColumn("BomNo", LRS.Instance["BomNo", "No."], typeof(string), 10, isReadOnly: true, allowMerging: true);
+			base.AddColumn("BomNo", LRS.Instance["BomNo", "No."], typeof(string), 10, isReadOnly: false, allowMerging: true);
 			base.AddColumn("PartNumber", LRS.Instance["PartNumber", "Part number"], typeof(string), 10, isReadOnly: true);
 		}
 
