@@ -96,8 +96,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             }
             set
             {
-                // This can disable the control but never re-enables it.
-                this.Enabled = this.Enabled && !value;
+                // Disables the control when read-only and re-enables it otherwise.
+                this.Enabled = !value;
             }
         }
 
