@@ -26,6 +26,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // disables the whole editor.
             if (vals.Length == 1 && vals[0] is AutoBackupSettings)
             {
+                Enabled = true;
                 // This suppresses the radio and period change handlers while loading, so showing a
                 // value is not reported as an edit.
                 _killEvents = true;

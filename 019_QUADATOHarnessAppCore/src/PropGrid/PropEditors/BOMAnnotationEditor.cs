@@ -47,6 +47,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                     Enabled = false; return;
                 }
             }
+            if (vals.Length > 0)
+                Enabled = true;
         }
 
         public bool ReadOnly

@@ -49,6 +49,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // An empty vals leaves the buttons as they were.
             if (vals.Length > 0)
             {
+                Enabled = true;
                 DimOrientation tval = (DimOrientation) vals[0];
                 if (vals.Length > 1)
                 {

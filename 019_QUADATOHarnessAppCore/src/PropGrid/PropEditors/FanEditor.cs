@@ -64,6 +64,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // still runs afterwards.
             if (vals.Length > 0)
             {
+                Enabled = true;
                 _multiSelect = false;
                 FanSupport FanSupp;
                 FanSupp = ((IFanPoint)vals[0]).FanSupp;

@@ -41,6 +41,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			// An empty selection leaves the controls as they were.
 			if ( vals.Length != 0 )
 			{
+				this.Enabled = true;
 				FlexFill		ff1, ff2;
 				bool			isSameEnable = true, isSamePattern = true, isSameFillColor = true, isSameBackgroudColor = true;
 

@@ -22,6 +22,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         {
             if (vals.Length == 1 && vals[0] is ProjectCore.Occurrences.Nailboard.HarnessScaleRatio)
             {
+                Enabled = true;
                 ProjectCore.Occurrences.Nailboard.HarnessScaleRatio hsr =
                     (ProjectCore.Occurrences.Nailboard.HarnessScaleRatio) vals[0];
 
@@ -42,7 +43,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         public bool ReadOnly
         {
             get { return !Enabled; }
-            // Setting false never re-enables the control, so a disabled editor stays disabled.
+            // Setting false never re-enables the control; SetValue does so for a valid value.
             set { Enabled = Enabled && !value; }
         }
 

@@ -61,6 +61,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 	            }
 	        }
 
+	        this.Enabled = true;
 	        bool isSameEna = true,isSameDef=true;
 
 	        SegHatchConfig cur = (SegHatchConfig)vals[0];

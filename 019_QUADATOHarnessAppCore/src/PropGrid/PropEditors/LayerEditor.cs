@@ -55,6 +55,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
             if (vals.Length>0)
             {
+                this.Enabled = true;
                 // The first value supplies both the id and the manager. Only that manager's layers
                 // are listed.
                 layerId = ((LayerDataStorage) vals[0]).LayerId;

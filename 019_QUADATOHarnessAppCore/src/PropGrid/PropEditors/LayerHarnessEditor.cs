@@ -43,6 +43,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // editor.
             if (vals.Length == 1 && vals[0] is OccNHarness)
             {
+                this.Enabled = true;
                 _occHarnessID = (vals[0] as OccNHarness).ID;
 
                 // Nail IDs are kept, not the occurrences; PrepareCommand looks them up again.

@@ -34,6 +34,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             }
             if (vals.Length > 0)
             {
+                Enabled = true;
                 string firstVal = vals[0].ToString();
                 // Stays true only if every value has the same text. Then that text is shown;
                 // otherwise the box is left blank.

@@ -116,6 +116,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       // vals decides what is shown when all agree.
       if (vals.Length != 0)
       {
+        Enabled = true;
         OccNPin pinNote = (OccNPin)vals[0];
 
         // get properties values from first pin

@@ -76,6 +76,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			
 			if (vals.Length > 0)
 			{
+				this.Enabled = true;
 				ShrinkLabelType type = (ShrinkLabelType)vals[0];
 				if (vals.Length > 1)
 				{

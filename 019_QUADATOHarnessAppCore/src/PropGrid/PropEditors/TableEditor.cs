@@ -87,6 +87,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             }
             if (_tblCfgs.Count > 0)
             {
+                Enabled = true;
                 var tblCfg = _tblCfgs[0];
 
                 // Edit and Fit are enabled only when every selected table has at least one column
