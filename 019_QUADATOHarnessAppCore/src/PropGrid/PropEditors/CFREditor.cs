@@ -31,10 +31,15 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
         public event System.EventHandler ValueChanged;
 
+        private bool loading;
+
         public void SetValue(object[] vals, object[] senders)
         {
             if (vals.Length == 1 && vals[0] is CFR)
             {
+                loading = true;
+                try
+                {
                 // NumericUpDown throws ArgumentOutOfRangeException for a threshold outside
                 // 0..1000.
                 udThreshold.Value = (vals[0] as CFR).Threshold;
@@ -42,6 +47,11 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 // The threshold can only be edited while the flag is on; the checkbox handler
                 // keeps this in step.
                 udThreshold.Enabled = chbEnabled.Checked;
+                }
+                finally
+                {
+                    loading = false;
+                }
             }
         }
 
@@ -63,7 +73,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
         private void OnValueChanged()
         {
-            if (ValueChanged != null)
+            if (!loading && ValueChanged != null)
                 ValueChanged(this, new System.EventArgs());
         }
 
