@@ -78,8 +78,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
             set
             {
-                // Setting true disables; setting false keeps the current Enabled state.
-                Enabled = Enabled && !value;
+                // Setting true disables; setting false enables.
+                Enabled = !value;
             }
         }
 
