@@ -97,7 +97,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
             set
             {
-                Enabled = Enabled && !value;
+                Enabled = !value;
             }
         }
 
