@@ -61,6 +61,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       // resetting the last selected id for deletion upon the constraint deletion in right property bar
       _lastSelectedIDForDelete = string.Empty;
 
+      var lastConstraints = _constraints;
       _constraints = new Dictionary<string, Tuple<bool, string, bool>>();
 
       // This query is lazy, so it re-enumerates senders each time it is used, in SetEquals and in
@@ -86,10 +87,12 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       {
         _constraints[anchoringConstraint.ID] = new Tuple<bool, string, bool>(false, anchoringConstraint.Name, false);
       }
-      // Only the ID set and the entry count are compared. A change that keeps both equal does not
+      // The ID set, the entry count and the entries are compared. A change that keeps all equal does not
       // rebuild, unless a show-more request is pending.
       if (_lastSelectedOccurrenceIDs.SetEquals(occIds) &&
-          _lastConstraintCount == _constraints.Count && !_displayedConstraintsIncrease)
+          _lastConstraintCount == _constraints.Count && !_displayedConstraintsIncrease &&
+          lastConstraints != null &&
+          _constraints.All(c => lastConstraints.TryGetValue(c.Key, out var last) && last.Equals(c.Value)))
         return; //no need for rebuilding, because current occurrences are the same
       _lastSelectedOccurrenceIDs = new HashSet<string>(occIds);
       _lastConstraintCount = _constraints.Count;
@@ -170,8 +173,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
     public bool ReadOnly
     {
       get { return !Enabled; }
-      // This setter can only disable. Setting false never re-enables the control.
-      set { Enabled = Enabled && !value; }
+      // Setting true disables the control and setting false enables it.
+      set { Enabled = !value; }
     }
 
     public void HandleConstrainGoToButton(string id)
