@@ -297,9 +297,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         public bool ReadOnly
         {
             get { return !Enabled; }
-            // Can only disable the control, never re-enable it. Once Enabled is false, setting
-            // ReadOnly to false keeps it false.
-            set { Enabled = Enabled && !value; }
+            // Disables the control when true and enables it again when false.
+            set { Enabled = !value; }
         }
         #region Handling
         private void OnVisibilitySettingsChange(string buttonName)
@@ -353,6 +352,9 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // Checked only when all selected items agree and the first is Visible. Example: no
             // difference found (Visible) and the first is Visible gives Checked; a difference
             // found (Invisible) and the first is Visible gives Indeterminate.
+            if (visibility1 == BaseOccurrence.VisibilityType.NotVisible)
+                return CheckState.Indeterminate;
+
             if (visibility1 == BaseOccurrence.VisibilityType.Visible &&
                 visibility2 == BaseOccurrence.VisibilityType.Visible)
                 return CheckState.Checked;
