@@ -65,7 +65,9 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 				_settings = new FixedLengthsSettings();
 
 			//Apply settings
+			this.chkSnap.CheckedChanged -= new EventHandler(this.chkSnap_CheckedChanged);
 			this.chkSnap.CheckState = _settings.SnapLength ? this.ToCheckState(_settings.SnapLength) : CheckState.Unchecked;
+			this.chkSnap.CheckedChanged += new EventHandler(this.chkSnap_CheckedChanged);
 			// The tolerance is passed to the child editor's own SetValue, with no senders.
 			toleranceEditor1.SetValue(new object[] {_settings.Tolerance}, null);
 		}
