@@ -128,7 +128,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			FlatPointSettings fps = (FlatPointSettings) (((OccFlatPoint) vals[0]).FoldPointType.Clone());
 			// A count of -1 marks a mixed selection. Each visited point's ButtonMask is ANDed in,
 			// so a button stays enabled only if those points all allow it.
-			for (int li = 1; li < vals.Length && fps.FoldCount >= 0; ++li)
+			for (int li = 1; li < vals.Length; ++li)
 			{
 				if (fps.FoldCount != ((OccFlatPoint)vals[li]).FoldPointType.FoldCount)
 					fps.FoldCount = -1;
