@@ -31,6 +31,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
             foreach ( var v in vals ) {
                 if ( !( v is FlexFont ) ) {
                     Enabled = false;
+                    _killEvents = false;
                     return;
                 }
             }
