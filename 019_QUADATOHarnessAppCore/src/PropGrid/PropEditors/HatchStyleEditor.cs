@@ -361,9 +361,13 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       _angle_VH = _segstyle.Angle_VH.Clone();
       _lDist_VH = _segstyle.LinesDistance_VH.Clone();
       _lwidth_VH = _segstyle.LineWidth_VH.Clone();
+      _lWidthC = _angleC = _ldistC = true;
       _lpattern = _segstyle.LinePattern;
       _color = _segstyle.Color;
+      var ee = _enableEvents;
+      _enableEvents = false;
       chkCrossLines.CheckState = _segstyle.Cross ? CheckState.Checked : CheckState.Unchecked;
+      _enableEvents = ee;
 
       DisplayValues();
       // False keeps the preset selected instead of turning it into custom.
