@@ -92,9 +92,9 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
 		private void fontEditor1_ValueChanged(object sender, EventArgs e)
 		{
-			// Font changes only update _settings; unlike the visibility handler, no ValueChanged
-			// is raised here.
+			// Font changes update _settings and, like the visibility handler, raise ValueChanged.
 			this._settings.FlexFont = (QUADATO.Harness.MathLib.Styling.FlexFont)(sender as FontEditor).PrepareValueForSetToObj(this._settings.FlexFont);
+			this.ValueChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <summary>
