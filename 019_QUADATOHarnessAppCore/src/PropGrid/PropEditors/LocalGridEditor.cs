@@ -64,7 +64,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         public bool ReadOnly
         {
 	        get { return !Enabled; }
-	        set { Enabled = Enabled && !value; }
+	        set { Enabled = !value; }
         }
 
         void cmbAngle_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             }
             set
             {
-                Enabled = Enabled && !value;
+                Enabled = !value;
             }
         }
         #endregion

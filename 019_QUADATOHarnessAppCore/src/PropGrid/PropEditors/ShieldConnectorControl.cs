@@ -154,7 +154,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 		/// <summary>
 		/// Readonly property for the item.
 		/// </summary>
-		public bool ReadOnly { get { return !this.Enabled; } set { this.Enabled = this.Enabled && !value; } }
+		public bool ReadOnly { get { return !this.Enabled; } set { this.Enabled = !value; } }
 
 		#endregion IPropertyBarControl
 

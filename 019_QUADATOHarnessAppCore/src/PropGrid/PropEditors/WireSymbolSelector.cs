@@ -45,9 +45,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         public bool ReadOnly
         {
             get { return !Enabled; }
-            // This can only disable the editor. Setting false keeps the current Enabled state
-            // rather than re-enabling it.
-            set { Enabled = Enabled && !value; }
+            set { Enabled = !value; }
         }
 
         public object PrepareValueForSetToObj(object valueinObj)
