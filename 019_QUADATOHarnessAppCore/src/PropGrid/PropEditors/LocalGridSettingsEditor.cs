@@ -45,6 +45,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             {
                 _myAngle = new LocalGridSpacing();
                 _myAngle.Angle = (float) ((ValueHolder) vals[0]).NumVal;
+                Items.Clear();
                 foreach (var n in _myAngle.ANGLES)
                 {
                     Items.Add((n).ToString()+"°");
@@ -62,9 +63,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             }
             set
             {
-                // This can only disable the control; setting false never re-enables a control that
-                // is already disabled.
-                Enabled = Enabled && !value;
+                Enabled = !value;
             }
         }
         #endregion
