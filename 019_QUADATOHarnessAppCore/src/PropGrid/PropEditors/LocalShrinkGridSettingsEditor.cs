@@ -40,6 +40,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 // carries over. The selection comes from its RatioIndex.
                 _myRatio = new LocalGridDividing();
                 _myRatio.Ratio = (float)((ValueHolder) vals[0]).NumVal;
+                Items.Clear();
                 foreach (var n in _myRatio.PROMILES)
                 {
                     // Entries are in tenths of a percent; 50 is shown as "5 %".
@@ -58,8 +59,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             }
             set
             {
-                // This can only disable the control; setting false never re-enables it.
-                Enabled = Enabled && !value;
+                Enabled = !value;
             }
         }
         #endregion
