@@ -25,6 +25,9 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
     public class NailStyleEditor : System.Windows.Forms.UserControl, IPropertyBarControl
     {
         private NailDefault _nailDef;
+        private bool _readOnly;
+        private bool _unsupported;
+        private bool _loading;
 
         /// <summary>
         /// Constructor
@@ -158,6 +161,9 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         {
             if (vals.Length == 1 && vals[0] is NailDefault)
             {
+                _loading = true;
+                _unsupported = false;
+                this.Enabled = !_readOnly;
                 // Working on a clone keeps edits in this editor off the caller's object until
                 // PrepareValueForSetToObj hands back a value.
                 _nailDef = ((NailDefault)vals[0]).Clone();
@@ -175,11 +181,13 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                     sym = LibrarySystem.Provider.GetPart(_nailDef.SymbolId);
                 txtNailSymbol.Text = (sym == null ? string.Empty : sym.Name + " [" + GenericPart.GetViewName(sym, _nailDef.ViewId) + "]");
                 SetControls();
+                _loading = false;
             }
             else
             {
                 // Several values or an object of another type cannot be edited here, so the whole
                 // editor is disabled and _nailDef stays unset.
+                _unsupported = true;
                 this.Enabled = false;
             }
         }
@@ -192,7 +200,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             get { return this.Enabled == false; }
             // Setting false never re-enables an editor that SetValue disabled for an unsupported
             // value.
-            set { this.Enabled = this.Enabled && !value; }
+            set { _readOnly = value; this.Enabled = !_unsupported && !value; }
         }
 
         /// <summary>
@@ -276,7 +284,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             // otherwise it might failed in case no events to hook
             // please check for null reference exception before invoking
             // since events works like multicast delegates
-            if (ValueChanged != null)
+            if (ValueChanged != null && !_loading)
             {
                 // Invokes the delegates registered with this event. 
                 ValueChanged(this, new EventArgs());
