@@ -560,9 +560,9 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
 		public void SetValue(object[] vals, object[] senders)
 		{
-			var firstValue = senders.FirstOrDefault();
+			var firstValue = vals.FirstOrDefault();
 			var firstSender = senders.FirstOrDefault();
-			var settings = new PatternOverrideSettings();
+			var settings = firstValue as PatternOverrideSettings ?? new PatternOverrideSettings();
 			UpdateUIFromSettings(settings);
 		}
 
