@@ -344,6 +344,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       if(vals.Length == 1 && vals[0] is LabelDescriptor)
       {
         _labelDesc = ((LabelDescriptor)vals[0]).Clone();
+        Enabled = true;
 
         switch(_labelDesc.LabelType)
         {
