@@ -26,9 +26,11 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 		public override void SetValue(object[] vals, object[] senders)
 		{
 			int i = 0;
+			_r.Clear();
 			foreach (object o in vals)
 			{
-				_r.Add((IRenderable)(o as RendWidth).Rend);
+				if (o is RendWidth)
+					_r.Add((IRenderable)((RendWidth) o).Rend);
 				i ++;
 			}
 			
