@@ -73,12 +73,12 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			base.SetValue(vals, senders);
 			if (vals != null && vals.Count() > 0)
 				{
-				// Guards the control updates below; an early return when the first value is not a
-				// TableConfiguration leaves it set.
-				updating = true;
+				// Guards the control updates below; it is set only once the first value is known
+				// to be a TableConfiguration.
 				var current = vals.First() as TableConfiguration;
 				if (current == null)
 					return;
+				updating = true;
 
 				if (vals.Length == 1)
 					{
@@ -252,12 +252,12 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			}
 			#endregion
 			/// <summary>
-			/// Also serves the Bottom radio, which belongs to the same group and has no handler of
-			/// its own.
+			/// Also serves the Bottom radio, which belongs to the same group; reports once exactly
+			/// one of the two is checked.
 			/// </summary>
 			private void rbTop_CheckedChanged(object sender, EventArgs e)
 			{
-				if(!updating)
+				if(!updating && rbTop.Checked != rbBtm.Checked)
 				{
 					updating = true;
 					UpdateCheckBoxes();
@@ -267,6 +267,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
 			private void rbBtm_CheckedChanged(object sender, EventArgs e)
 			{
+				rbTop_CheckedChanged(sender, e);
 			}
 
 			private void UpdateCheckBoxes()
