@@ -67,8 +67,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
         }
 
         private void SetControlHeight() {
-            // Only visible rows count, so hidden pooled rows add no space.
-            var newheight = _createdControls.Where(c => c.Visible).Sum(ctrl => ctrl.Height);
+            // Only the rows filled in FillList count, so hidden pooled rows add no space.
+            var newheight = _createdControls.Take(_levelDesignations.Count).Sum(ctrl => ctrl.Height);
             if(Height!=newheight)
                 Height = newheight;
         }
