@@ -88,7 +88,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                     {
                         //Indeterminate state means only check elOption if it is already added
 
-                        if (elopt.ElOptionsIds.Contains((chlbElOptions.Items[i] as ElectricOption).Id))
+                        if (!ids.Contains((chlbElOptions.Items[i] as ElectricOption).Id) && elopt.ElOptionsIds.Contains((chlbElOptions.Items[i] as ElectricOption).Id))
                         {
                             ids.Add((chlbElOptions.Items[i] as ElectricOption).Id);
                         }
