@@ -44,6 +44,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             if (occPoint == null || _value == null || _value.Count == 0) return null;
 
             Point3 p = ComputePointPos(occPoint, (float)_value[0].NumVal);
+            if (!p.IsValid()) return null;
             return new CmdD3DMoveHarnessSegmentDynamic(occPoint, p);
         }
     }
