@@ -47,7 +47,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
         IPropertyBarControlBase CreateFromType(Type t, PropertyDesc? pid, IGraphicsControl ctr)
         {
             // Without a hint, t is created through its parameterless constructor. With a hint, the
-            // control is chosen from the property type and t is not used.
+            // control is chosen from the property type when one matches, otherwise t is created.
             if (!pid.HasValue)
             {
                 return (IPropertyBarControlBase) Activator.CreateInstance(t);
@@ -63,6 +63,8 @@ namespace QUADATO.Harness.AppCore.PropGrid
                 instance = new PIPatternComboCMD(typeof (LPattern), ctr);
             else if (id.Typ == typeof (RendWidth))
                 instance = new PropEditors.RendWidthEditor(ctr);
+            else
+                instance = (IPropertyBarControlBase) Activator.CreateInstance(t);
 
             return instance;
         }
