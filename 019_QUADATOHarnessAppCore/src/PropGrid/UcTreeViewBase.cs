@@ -43,6 +43,8 @@ namespace QUADATO.Harness.AppCore.PropGrid
             {
                 if (value.A < 255 && !this.GetStyle(ControlStyles.SupportsTransparentBackColor))
                     base.BackColor = Color.FromArgb(255, value.R, value.G, value.B);
+                else
+                    base.BackColor = value;
             }
         }
 
