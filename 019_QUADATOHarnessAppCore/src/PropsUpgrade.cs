@@ -184,7 +184,8 @@ namespace QUADATO.Harness.AppCore
         private void UpgradeVersion_6001To9000(GenericPart part)
         {
             // Applies only to function templates while writing through the master data provider.
-            if (part.PartType == CategoryType.FuncTemplate && LibrarySystem.ProviderWrite is MasterDataProvider)
+            if (part.PartType == CategoryType.FuncTemplate && LibrarySystem.ProviderWrite is MasterDataProvider
+                && part.Properties.Contains(FLEX_PROPERTY.TEMPLATE_WIRE_DIMENSION))
             {
                 ValueHolder valueHolder = part.Properties[FLEX_PROPERTY.TEMPLATE_WIRE_DIMENSION].ValueHolder;
                 if (!FuncTemplateWireDimensionSolver.IsCrossSectionUnitSupportedInPlatform((UNIT)valueHolder.UNIT, out _))
