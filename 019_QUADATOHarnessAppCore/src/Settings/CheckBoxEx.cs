@@ -9,7 +9,7 @@ namespace QUADATO.Harness.AppCore.Settings
 		{
 			get
 			{
-				return Enabled;
+				return !Enabled;
 			}
 			set
 			{
