@@ -40,8 +40,8 @@ namespace QUADATO.Harness.AppCore.Settings {
 
 			// Any difference from the definition passed to SetValue yields a new definition with a
 			// new ID. If nothing differs, the original instance is returned unchanged. The prefix
-			// term compares a freshly constructed definition with the original, because the prefix
-			// is never set from a control.
+			// is never set from a control, so it is carried over from the original.
+			cnDef.PinNamePrefix = _cnDef.PinNamePrefix;
 			var isChanged = (cnDef.Color != _cnDef.Color) || (cnDef.Shape != _cnDef.Shape) || (cnDef.Flat != _cnDef.Flat) ||
 							(cnDef.ColorPin != _cnDef.ColorPin) || !cnDef.PinCount.ValueHolder.NumVal.EqualsWithEps(_cnDef.PinCount.ValueHolder.NumVal) ||
 							!cnDef.Size.ValueHolder.NumVal.EqualsWithEps(_cnDef.Size.ValueHolder.NumVal) ||
