@@ -22,7 +22,8 @@ namespace QUADATO.Harness.AppCore.Settings
         public object PrepareValueForSetToObj(object valueinObj)
         {
             // set variables from control
-            if (_nameTemplate.UseTemplate != chUse.Checked ||
+            if (_nameTemplate == null ||
+                _nameTemplate.UseTemplate != chUse.Checked ||
                 _nameTemplate.Template != txtTemplate.Text ||
                 _nameTemplate.InitValue != txtInitValue.Text)
             {
