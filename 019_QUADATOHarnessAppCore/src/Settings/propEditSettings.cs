@@ -204,7 +204,7 @@ namespace QUADATO.Harness.AppCore.Settings
 
 			// User controls other than unit value holders and file choosers get a group box titled
 			// with the localized name. A maximized one is returned without the box.
-			if (innerctrl is UserControl && sea.AllowControlGroup &&
+			if (innerctrl is UserControl && (sea == null || sea.AllowControlGroup) &&
 					!(innerctrl is ValHolderUnitCtr) && !(innerctrl is FileChooser))
 			{
 				if (ea.Height > 0)
