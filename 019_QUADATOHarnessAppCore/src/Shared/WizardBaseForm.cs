@@ -188,6 +188,7 @@ namespace QUADATO.Harness.AppCore.Shared
 		{
 			_mapping.Data = data;
 			_mapping.SetMapping(mapping);
+			_preparedData = true;
 		}
 
 		protected virtual void wizzImport_WizardPageChanged(object sender, DevComponents.DotNetBar.WizardPageChangeEventArgs e)
