@@ -54,6 +54,10 @@ namespace QUADATO.Harness.AppCore.StudioCommon.Binders
         /// </summary>
         protected void move(int idx)
         {
+            if(idx < 0 || idx >= this.DataSource.Count)
+            {
+                return;
+            }
             RowData<T> rd = (RowData<T>)this.Grid.Rows[this.Grid.Row].UserData;
             if(!(this.DataSource is Core.Interfaces.IReordableReportable<T> reordablecollection))
             {
