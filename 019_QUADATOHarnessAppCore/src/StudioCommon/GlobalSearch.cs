@@ -196,9 +196,9 @@ namespace QUADATO.Harness.AppCore.StudioCommon
                 return;
             if (e.Col == 0)
             {
-                // Grid row 0 is the header, so grid row N maps to _items[N - 1]. This holds only
-                // while the grid rows stay in the same order as _items.
-                toolTip1.Show(_items[e.Row - 1].ObjectTypeTooltip, flexResults);
+                // Grid row 0 is the header. The row's UserData is used instead of an _items index,
+                // so the lookup still works after the grid has been sorted.
+                toolTip1.Show(((SearchTypeItemModel)flexResults.Rows[e.Row].UserData).ObjectTypeTooltip, flexResults);
             }
         }
 
