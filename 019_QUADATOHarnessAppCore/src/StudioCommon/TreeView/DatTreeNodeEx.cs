@@ -39,14 +39,14 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
         }
 
         /// <summary>
-        /// selectableData is accepted here but not stored, so SelectableData stays false until it
-        /// is set directly.
+        /// Stores the deletable, independent and selectableData flags.
         /// </summary>
         protected DatTreeNodeEx(string name, string text, T data, bool deletable, bool independent, bool selectableData)
             : base(name, text, data)
         {
             _deletable = deletable;
             _independent = independent;
+            _selectableData = selectableData;
         }
 
         public DatTreeNodeEx(string name, string text, T data, bool deletable, bool independent, bool selectableData, string parentID)
