@@ -71,5 +71,113 @@ namespace QUADATO.Harness.API.Tests
                 LibrarySystem.ClearLibraryProvider_NoEvents();
             }
         }
+
+        // A connection whose library path is changed before it is connected connects to the library at the new path.
+        [Fact]
+        public void LibraryPathChangedBeforeConnectingIsTheOneConnected()
+        {
+            HpdApi api = HpdApiInitTests.ProgramApi();
+            string dir = HpdApiInitTests.NewDirectory();
+            string path = api.CreateProject("Harness7", dir);
+            string first = Path.Combine(dir, "first.hxlib"), second = Path.Combine(dir, "second.hxlib");
+            foreach (var (lib, number) in new[] { (first, "W-1"), (second, "W-2") })
+            {
+                var wire = new Wire { GUID = Guid.NewGuid().ToString("N"), VersionNum = new PartVersion(1, 0, 0).ToInt(), PartNumber = number, Category = new Category("Wires", CategoryType.Wire) };
+                using (var provider = new XmlLibraryProvider())
+                {
+                    var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME);
+                    cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = lib;
+                    provider.Connect(cn, false);
+                    provider.RegisterCategory(wire.Category);
+                    provider.RegisterPart(wire.ExportGenericPart());
+                }
+            }
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                var project = api.OpenProject(path);
+                var connection = new XmlLibraryConnection(first);
+
+                connection.LibraryPath = second;
+                project.ConnectToLibrary(connection);
+
+                Assert.Single(project.ActiveConnection.GetLibraryPartsByPartNumber("W-2"));
+                project.Close();
+                LibrarySystem.ClearLibraryProvider_NoEvents();
+            }
+        }
+
+        // A connector whose mating part is missing from the library gives that part by its GUID and version alone;
+        // such a part can be put into a set.
+        [Fact]
+        public void MatingPartMissingFromTheLibraryCanBePutIntoASet()
+        {
+            HpdApi api = HpdApiInitTests.ProgramApi();
+            string dir = HpdApiInitTests.NewDirectory();
+            string path = api.CreateProject("Harness8", dir);
+            string lib = Path.Combine(dir, "parts.hxlib");
+            var connector = new Connector { GUID = Guid.NewGuid().ToString("N"), VersionNum = new PartVersion(1, 0, 0).ToInt(), PartNumber = "X-1", Category = new Category("Connectors", CategoryType.Connector) };
+            connector.MatingPart = new GUIDVerClass(Guid.NewGuid().ToString("N"), connector.VersionNum);
+            using (var provider = new XmlLibraryProvider())
+            {
+                var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME);
+                cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = lib;
+                provider.Connect(cn, false);
+                provider.RegisterCategory(connector.Category);
+                provider.RegisterPart(connector.ExportGenericPart());
+                var storage = ((QUADATO.Harness.Core.Library.Interfaces.ILibraryProvider)provider).GetStorageReadWrite();
+                int fid = storage.StorageOpenWrite(connector.GuidVer);
+                connector.Save(fid, storage);
+                storage.StorageClose(fid, true);
+            }
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                var project = api.OpenProject(path);
+                project.ConnectToLibrary(new XmlLibraryConnection(lib));
+                var part = Assert.IsType<LibConnector>(project.ActiveConnection.GetLibraryPartsByPartNumber("X-1").Single());
+                var mating = part.MatingComponent;
+
+                Assert.IsType<OfflineLibraryPart>(mating);
+                Assert.Contains(mating, new System.Collections.Generic.HashSet<BaseLibraryPart> { mating });
+                project.Close();
+                LibrarySystem.ClearLibraryProvider_NoEvents();
+            }
+        }
+
+        // A library connection removed from the project leaves the project with no active connection.
+        [Fact]
+        public void RemovedLibraryConnectionIsNoLongerTheActiveConnection()
+        {
+            HpdApi api = HpdApiInitTests.ProgramApi();
+            string dir = HpdApiInitTests.NewDirectory();
+            string path = api.CreateProject("Harness7", dir);
+            string lib = Path.Combine(dir, "parts.hxlib");
+            var wire = new Wire { GUID = Guid.NewGuid().ToString("N"), VersionNum = new PartVersion(1, 0, 0).ToInt(), PartNumber = "W-1", Category = new Category("Wires", CategoryType.Wire) };
+            using (var provider = new XmlLibraryProvider())
+            {
+                var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME);
+                cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = lib;
+                provider.Connect(cn, false);
+                provider.RegisterCategory(wire.Category);
+                provider.RegisterPart(wire.ExportGenericPart());
+            }
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                var project = api.OpenProject(path);
+                var connection = new XmlLibraryConnection(lib);
+                project.ConnectToLibrary(connection);
+                Assert.NotNull(project.ActiveConnection);
+
+                project.RemoveLibraryConnection(project.GetProjectLibraryConnections().Single());
+                Assert.Null(project.ActiveConnection);
+                project.Close();
+                LibrarySystem.ClearLibraryProvider_NoEvents();
+            }
+        }
     }
 }

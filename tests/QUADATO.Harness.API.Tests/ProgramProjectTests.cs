@@ -51,6 +51,55 @@ namespace QUADATO.Harness.API.Tests
             }
         }
 
+        // The variant's electrical configurations read once, then replaced by another list, read back as the new list.
+        [Fact]
+        public void ElectricalConfigurationsReadAfterANewListIsSetAreTheNewOnes()
+        {
+            HpdApi api = HpdApiInitTests.ProgramApi();
+            string path = api.CreateProject("Harness6", HpdApiInitTests.NewDirectory());
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                var project = api.OpenProject(path);
+                var variant = project.GetVariants().Single();
+                variant.Open(false, false);
+                Assert.DoesNotContain(variant.ElectricalConfigurationsSettings, c => c.Name == "EC1");
+                variant.ElectricalConfigurationsSettings = new System.Collections.Generic.List<QUADATO.Harness.API.ApiProperties.ElectricalConfigurationSetting> { new QUADATO.Harness.API.ApiProperties.ElectricalConfigurationSetting("EC1") };
+                Assert.Equal(new[] { "EC1" }, variant.ElectricalConfigurationsSettings.Select(c => c.Name));
+                variant.Close();
+                project.Close();
+            }
+        }
+
+        // Saving a variant that is not open is refused and leaves the user's display driver as it was.
+        [Fact]
+        public void SaveOfAClosedVariantIsRefusedAndLeavesTheDisplayDriver()
+        {
+            HpdApi api = HpdApiInitTests.ProgramApi();
+            string path = api.CreateProject("Harness9", HpdApiInitTests.NewDirectory());
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                var project = api.OpenProject(path);
+                var variant = project.GetVariants().Single();
+                var graphics = QUADATO.Harness.Core.Settings.StudioSettings.Instance.GraphicsSettings3D;
+                var driver = graphics.DisplayDriver;
+                graphics.DisplayDriver = QUADATO.Harness.Core.Graphicals.DriverType.GDI;
+                try
+                {
+                    Assert.Throws<FileClosedException>(() => variant.Save());
+                    Assert.Equal(QUADATO.Harness.Core.Graphicals.DriverType.GDI, graphics.DisplayDriver);
+                }
+                finally
+                {
+                    graphics.DisplayDriver = driver;
+                }
+                project.Close();
+            }
+        }
+
         // A project backed up and saved as a template through the API comes back with its variants from either file.
         [Fact]
         public void ProjectBackupIsRestoredAndItsTemplateMakesANewProjectThroughTheApi()

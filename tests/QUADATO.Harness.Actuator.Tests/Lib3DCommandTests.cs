@@ -43,5 +43,30 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Contains(sphere, view.Scene.Children);
             }
         }
+
+        [Fact]
+        public void PlaneTypedInTheModelTakesItsThirdPoint()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var view = new EmptyGraphicsControl())
+            {
+                var cmd = new Cmd3DConstructPlane(view, view.Scene, Base3DConstructWithHelpers.HelperTypes.KeyPoint);
+                new CommandInvoker().ExecuteCommand(cmd);
+
+                // Three corners typed in the point boxes (mm) and entered one after the other.
+                var actions = cmd.ActionProvider.Actions;
+                foreach (var p in new[] { new[] { "0", "0" }, new[] { "10", "0" }, new[] { "10", "5" } })
+                {
+                    actions.First(a => a.Name == "XcoordVal").Text = p[0];
+                    actions.First(a => a.Name == "YcoordVal").Text = p[1];
+                    actions.First(a => a.Name == "ZcoordVal").Text = "0";
+                    actions.Single(a => a.Name == "EnterVals").DoExecute();
+                }
+
+                Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, cmd.Status);
+                var plane = Assert.Single(view.Scene.Children.OfType<R3DSupportPlane>());
+                Assert.Contains(plane.Points, c => System.Math.Abs(c.X - 0.01f) < 1e-5f && System.Math.Abs(c.Y - 0.005f) < 1e-5f);
+            }
+        }
     }
 }

@@ -373,5 +373,21 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Contains(h.Wire.Name, table.GetTableContent().Cast<string>());
             }
         }
+
+        [Fact]
+        public void SpecialComponentSymbolFromTheApiWithoutItsPointBreaks()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = OpenNailboard(h);
+                // The API passes the component that it finds on this drawing by ID: none here.
+                var cmd = new QUADATO.Harness.Nailboard.Commands.Comon2D.CmdN2DPlaceSpecialComponentSymbolFromApi(nailboard, null, new Point3(0.1f, 0.2f, 0f), null);
+
+                new CommandInvoker().ExecuteCommand(cmd);
+
+                Assert.Equal(CommandStatus.FINISHED_UNSUCCESSFUL, cmd.Status);
+                Assert.Empty(nailboard.GetOrganizerOccurrences().OfType<OccNBaseComponentSymbol>());
+            }
+        }
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Windows.Forms;
+using QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl;
 using QUADATO.Harness.Actuator.Operators.Designer;
+using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
@@ -35,6 +38,28 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(new[] { typeof(OccConnector) }, h.Designer.HighlightSet.FilterTypeList);
                 outer.Detach();
                 outer.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SuspendedCoordinateSystemPickLeavesTheViewsHighlightFilter()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var view = h.Designer.CurrentView;
+                var filter = view.HighLightSet.FilterType;
+                // The align command's coordinate system pick: the pointer moves over the view, then
+                // the command is suspended, woken and ended.
+                var op = new OpInputPositionCoordinateSystem(null, h.Designer, true, false);
+                op.Attach();
+                op.On_MouseMove(null, new FMouseEventArgs(new MouseEventArgs(MouseButtons.None, 0, 10, 10, 0), view));
+                op.Detach();
+
+                Assert.Equal(filter, view.HighLightSet.FilterType);
+                op.Attach();
+                op.Detach();
+                op.Dispose();
+                Assert.Equal(filter, view.HighLightSet.FilterType);
             }
         }
     }

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using QUADATO.Harness.AppCore.Controls.Plugins;
 using QUADATO.Harness.AppCore.PropGrid;
+using QUADATO.Harness.AppCore.PropGrid.PropEditors;
 using QUADATO.Harness.AppCore.Settings;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Attributes;
@@ -12,6 +13,7 @@ using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Primitives.Grids;
+using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using Xunit;
 using CoreSettings = QUADATO.Harness.Core.Settings.Settings;
@@ -80,6 +82,48 @@ namespace QUADATO.Harness.AppCore.Tests
                 {
                     settings.DefaultNumOfLODLevels = old;
                 }
+            }
+        }
+
+        [Fact]
+        public void LengthAnnotationsFontChangeIsReportedSoTheSettingIsWritten()
+        {
+            var settings = new LengthsAnnotationsSettings();
+            using (var form = new Form())
+            using (var editor = new LengthsAnnotationsEditor())
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                editor.SetValue(new object[] { settings }, new object[] { CoreSettings.Common });
+                int changes = 0;
+                editor.ValueChanged += (s, e) => changes++;
+
+                // The user ticks Bold in the editor's font box.
+                AllControls(editor).OfType<CheckBoxStd>().Single(c => c.Name == "chkBold").Checked = true;
+
+                Assert.Equal(1, changes);
+                Assert.True(((LengthsAnnotationsSettings)editor.PrepareValueForSetToObj(settings)).FlexFont.Bold);
+            }
+        }
+
+        [Fact]
+        public void ShrinkGridRatioShownAgainOffersEachRatioOnceAndTakesTheChosenOne()
+        {
+            var ratio = new ValueHolder((Double)0.25);
+            using (var form = new Form())
+            using (var editor = new LocalShrinkGridSettingsEditor())
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                editor.SetValue(new object[] { ratio }, new object[] { CoreSettings.Common });
+                // The settings screen loads its values again, e.g. after another page changed them.
+                editor.SetValue(new object[] { ratio }, new object[] { CoreSettings.Common });
+
+                // The user picks the last (largest) ratio offered.
+                editor.SelectedIndex = editor.Items.Count - 1;
+
+                Assert.Equal("50 %", editor.SelectedItem);
+                Assert.Equal(0.5, ((ValueHolder)editor.PrepareValueForSetToObj(new ValueHolder((Double)0.25))).NumVal, 3);
             }
         }
     }

@@ -26,6 +26,13 @@ namespace QUADATO.Harness.AppCore.Tests
             public string NotOffered { get; set; }
         }
 
+        [UvpClass("Cable", "Cable", "Cable", "Test")]
+        public class PlainCable
+        {
+            [UvpProperty("Length", "Length", "Length", "Test")]
+            public double Length { get; set; }
+        }
+
         [Fact]
         public void UvpEditorOffersAPlainClassesPropertiesAndThePickedPathReadsTheObjectsValue()
         {
@@ -46,6 +53,35 @@ namespace QUADATO.Harness.AppCore.Tests
 
                 var connector = new PlainConnector { PartNumber = "X-12", PinCount = 12 };
                 Assert.Equal(12, editor.EditedUvp.GetValue(connector));
+            }
+        }
+
+        [Fact]
+        public void UvpEditorShowsASavedPathWhoseClassIsNotTheFirstByName()
+        {
+            var connectorInfo = UvpClassInfo.CreateInstance(typeof(PlainConnector));
+            var baseClasses = new[] { UvpClassInfo.CreateInstance(typeof(PlainCable)), connectorInfo };
+            Uvp saved;
+            using (var form = new Form())
+            using (var editor = new UvpEditorControl(new Uvp(connectorInfo), new[] { connectorInfo }, typeof(object), UVPEnvironment.None))
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                Application.DoEvents();
+                editor.SelectedItem = editor.Items[0].SubItems.OfType<CrumbBarItem>().Single().SubItems.OfType<CrumbBarItem>().Single(i => i.Text == "PinCount");
+                saved = editor.EditedUvp;
+            }
+
+            // Reopened where the cable class, first by name, is offered too.
+            using (var form = new Form())
+            using (var editor = new UvpEditorControl(saved, baseClasses, typeof(object), UVPEnvironment.None))
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Equal("PinCount", editor.SelectedItem.Text);
+                Assert.Equal(12, editor.EditedUvp.GetValue(new PlainConnector { PinCount = 12 }));
             }
         }
     }

@@ -143,6 +143,27 @@ namespace QUADATO.Harness.Designer.Tests
                 Assert.Empty(designer.GetOrganizerOccurrences().OfType<OccConnector>());
             });
 
+        // A selected part that is shown is hidden with the view's Hide ribbon button.
+        [Fact]
+        public void SelectedConnectorIsHiddenThroughTheRibbonAction() =>
+            InItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false), (host, designer, view) =>
+            {
+                Click(host, "PlaceRPConnector");
+                ((IExposeAction)view.CommandInvoker.InputProvider).ExposedMainActions.Single(a => a.ID == "OK").Action.DoExecute();
+                var gc = (Control)view.GraphicsControl;
+                var at = new MouseEventArgs(MouseButtons.Left, 1, gc.Width / 2, gc.Height / 2, 0);
+                foreach (var step in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gc, new object[] { at });
+                var connector = designer.GetOrganizerOccurrences().OfType<OccConnector>().Single();
+                designer.SelectSet.Clear();
+                designer.SelectSet.Add(connector);
+                Assert.True(connector.Visible);
+
+                Click(host, "Hide");
+
+                Assert.False(connector.Visible);
+            });
+
         // The new-designer wizards as the project structure runs them: the user goes Next (the name page checks the
         // name) and Finish; the document is made under the name; the next wizard of its kind proposes a free name.
         [Fact]

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using QUADATO.Harness.API.Settings.Common;
+using QUADATO.Harness.Studio.Forms;
+using Xunit;
+
+namespace QUADATO.Harness.API.Tests
+{
+    // A tree name template of the project's workspace settings, built through the API: a property item whose
+    // processors are added as one sequence.
+    public class TreeNameTemplateTests
+    {
+        [Fact]
+        public void EmptySequenceOfProcessorsAddsNothing()
+        {
+            HpdApi api = HpdApiInitTests.ProgramApi();
+            string path = api.CreateProject("Harness8", HpdApiInitTests.NewDirectory());
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                var project = api.OpenProject(path);
+                var templates = project.Settings.Workspace.TreeNameTemplates.TreeNamesWorkspace;
+                var template = templates.CreateTemplate(templates.OccTypeNames.First());
+                var item = template.AddProperty(template.PropertyNames.First());
+                string text = item.ItemText;
+
+                item.AddSequenceOfProcessors(new List<ApiUvProcessor>());
+
+                Assert.Empty(item.Processors);
+                Assert.Equal(text, item.ItemText);
+                project.Close();
+            }
+        }
+    }
+}
