@@ -28,7 +28,7 @@ namespace QUADATO.Harness.API.Tests
             string dir = HpdApiInitTests.NewDirectory();
             string path = api.CreateProject("Harness4", dir);
             string lib = Path.Combine(dir, "parts.hxlib");
-            var wire = new Wire { GUID = Guid.NewGuid().ToString("N"), VersionNum = new PartVersion(1, 0, 0).ToInt(), PartNumber = "W-1", Category = new Category("Wires", CategoryType.Wire) };
+            var wire = NewWire("W-1");
             wire.OutsideDiameter.ValueHolder.NumVal = 0.002;
             wire.Lead_Time.ValueHolder.NumVal = 2 * 86400;
             var label = new QUADATO.Harness.Core.LibEntities.Label { GUID = Guid.NewGuid().ToString("N"), VersionNum = wire.VersionNum, PartNumber = "L-1", Category = new Category("Labels", CategoryType.Label) };
@@ -37,22 +37,9 @@ namespace QUADATO.Harness.API.Tests
             capacitor.Capacity.Parse("4.7 uF");
             var tubing = new FlexTubing { GUID = Guid.NewGuid().ToString("N"), VersionNum = wire.VersionNum, PartNumber = "T-1", Category = new Category("Tubes", CategoryType.FlexTube) };
             tubing.FillRatio.Parse("80 %");
-            using (var provider = new XmlLibraryProvider())
+            WriteLibrary(lib, wire, label, capacitor, tubing);
+            InProgram(api, path, project =>
             {
-                var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME);
-                cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = lib;
-                provider.Connect(cn, false);
-                foreach (var part in new LibEntity[] { wire, label, capacitor, tubing })
-                {
-                    provider.RegisterCategory(part.Category);
-                    provider.RegisterPart(part.ExportGenericPart());
-                }
-            }
-            using (var app = new StudioApp(null, null))
-            {
-                app.Show();
-                Application.DoEvents();
-                var project = api.OpenProject(path);
                 var connection = new XmlLibraryConnection(lib);
                 project.ConnectToLibrary(connection);
                 var active = project.ActiveConnection;
@@ -67,9 +54,7 @@ namespace QUADATO.Harness.API.Tests
                 Assert.Equal("X1 / K2", (string)Assert.IsType<LibLabel>(active.GetLibraryPartsByPartNumber("L-1").Single()).Text.Value);
                 Assert.Equal("4.7 uF", Assert.IsType<LibCapacitor>(active.GetLibraryPartsByPartNumber("C-1").Single()).Capacity.ToString());
                 Assert.Equal("80 %", Assert.IsType<LibFlexibleTubing>(active.GetLibraryPartsByPartNumber("T-1").Single()).FillRatio.ToString());
-                project.Close();
-                LibrarySystem.ClearLibraryProvider_NoEvents();
-            }
+            });
         }
 
         // A connection whose library path is changed before it is connected connects to the library at the new path.
@@ -80,32 +65,17 @@ namespace QUADATO.Harness.API.Tests
             string dir = HpdApiInitTests.NewDirectory();
             string path = api.CreateProject("Harness7", dir);
             string first = Path.Combine(dir, "first.hxlib"), second = Path.Combine(dir, "second.hxlib");
-            foreach (var (lib, number) in new[] { (first, "W-1"), (second, "W-2") })
+            WriteLibrary(first, NewWire("W-1"));
+            WriteLibrary(second, NewWire("W-2"));
+            InProgram(api, path, project =>
             {
-                var wire = new Wire { GUID = Guid.NewGuid().ToString("N"), VersionNum = new PartVersion(1, 0, 0).ToInt(), PartNumber = number, Category = new Category("Wires", CategoryType.Wire) };
-                using (var provider = new XmlLibraryProvider())
-                {
-                    var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME);
-                    cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = lib;
-                    provider.Connect(cn, false);
-                    provider.RegisterCategory(wire.Category);
-                    provider.RegisterPart(wire.ExportGenericPart());
-                }
-            }
-            using (var app = new StudioApp(null, null))
-            {
-                app.Show();
-                Application.DoEvents();
-                var project = api.OpenProject(path);
                 var connection = new XmlLibraryConnection(first);
 
                 connection.LibraryPath = second;
                 project.ConnectToLibrary(connection);
 
                 Assert.Single(project.ActiveConnection.GetLibraryPartsByPartNumber("W-2"));
-                project.Close();
-                LibrarySystem.ClearLibraryProvider_NoEvents();
-            }
+            });
         }
 
         // A connector whose mating part is missing from the library gives that part by its GUID and version alone;
@@ -119,32 +89,22 @@ namespace QUADATO.Harness.API.Tests
             string lib = Path.Combine(dir, "parts.hxlib");
             var connector = new Connector { GUID = Guid.NewGuid().ToString("N"), VersionNum = new PartVersion(1, 0, 0).ToInt(), PartNumber = "X-1", Category = new Category("Connectors", CategoryType.Connector) };
             connector.MatingPart = new GUIDVerClass(Guid.NewGuid().ToString("N"), connector.VersionNum);
-            using (var provider = new XmlLibraryProvider())
+            WriteLibrary(lib, provider =>
             {
-                var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME);
-                cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = lib;
-                provider.Connect(cn, false);
-                provider.RegisterCategory(connector.Category);
-                provider.RegisterPart(connector.ExportGenericPart());
                 var storage = ((QUADATO.Harness.Core.Library.Interfaces.ILibraryProvider)provider).GetStorageReadWrite();
                 int fid = storage.StorageOpenWrite(connector.GuidVer);
                 connector.Save(fid, storage);
                 storage.StorageClose(fid, true);
-            }
-            using (var app = new StudioApp(null, null))
+            }, connector);
+            InProgram(api, path, project =>
             {
-                app.Show();
-                Application.DoEvents();
-                var project = api.OpenProject(path);
                 project.ConnectToLibrary(new XmlLibraryConnection(lib));
                 var part = Assert.IsType<LibConnector>(project.ActiveConnection.GetLibraryPartsByPartNumber("X-1").Single());
                 var mating = part.MatingComponent;
 
                 Assert.IsType<OfflineLibraryPart>(mating);
                 Assert.Contains(mating, new System.Collections.Generic.HashSet<BaseLibraryPart> { mating });
-                project.Close();
-                LibrarySystem.ClearLibraryProvider_NoEvents();
-            }
+            });
         }
 
         // A library connection removed from the project leaves the project with no active connection.
@@ -155,26 +115,49 @@ namespace QUADATO.Harness.API.Tests
             string dir = HpdApiInitTests.NewDirectory();
             string path = api.CreateProject("Harness7", dir);
             string lib = Path.Combine(dir, "parts.hxlib");
-            var wire = new Wire { GUID = Guid.NewGuid().ToString("N"), VersionNum = new PartVersion(1, 0, 0).ToInt(), PartNumber = "W-1", Category = new Category("Wires", CategoryType.Wire) };
+            WriteLibrary(lib, NewWire("W-1"));
+            InProgram(api, path, project =>
+            {
+                project.ConnectToLibrary(new XmlLibraryConnection(lib));
+                Assert.NotNull(project.ActiveConnection);
+
+                project.RemoveLibraryConnection(project.GetProjectLibraryConnections().Single());
+                Assert.Null(project.ActiveConnection);
+            });
+        }
+
+        static Wire NewWire(string number) =>
+            new Wire { GUID = Guid.NewGuid().ToString("N"), VersionNum = new PartVersion(1, 0, 0).ToInt(), PartNumber = number, Category = new Category("Wires", CategoryType.Wire) };
+
+        // A .hxlib library at lib that holds the parts.
+        static void WriteLibrary(string lib, params LibEntity[] parts) => WriteLibrary(lib, null, parts);
+
+        // A .hxlib library at lib that holds the parts; stored runs with its provider after they are registered.
+        static void WriteLibrary(string lib, Action<XmlLibraryProvider> stored, params LibEntity[] parts)
+        {
             using (var provider = new XmlLibraryProvider())
             {
                 var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME);
                 cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = lib;
                 provider.Connect(cn, false);
-                provider.RegisterCategory(wire.Category);
-                provider.RegisterPart(wire.ExportGenericPart());
+                foreach (var part in parts)
+                {
+                    provider.RegisterCategory(part.Category);
+                    provider.RegisterPart(part.ExportGenericPart());
+                }
+                stored?.Invoke(provider);
             }
+        }
+
+        // The project at path opened through the API in the running program; act runs on it, then it is closed.
+        static void InProgram(HpdApi api, string path, Action<QUADATO.Harness.API.Projects.Documents.Project> act)
+        {
             using (var app = new StudioApp(null, null))
             {
                 app.Show();
                 Application.DoEvents();
                 var project = api.OpenProject(path);
-                var connection = new XmlLibraryConnection(lib);
-                project.ConnectToLibrary(connection);
-                Assert.NotNull(project.ActiveConnection);
-
-                project.RemoveLibraryConnection(project.GetProjectLibraryConnections().Single());
-                Assert.Null(project.ActiveConnection);
+                act(project);
                 project.Close();
                 LibrarySystem.ClearLibraryProvider_NoEvents();
             }

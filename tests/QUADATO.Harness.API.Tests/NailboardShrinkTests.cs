@@ -34,19 +34,7 @@ namespace QUADATO.Harness.API.Tests
                 new CommandInvoker().ExecuteCommand(placeBundle);
                 new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
                 h.Harness.AddOccurrencesToHarness(placeBundle.CreatedOccurrenceSorted.Occurrence);
-                // The nailboard derived from the harness and opened into its 2D view with its command invoker.
-                var inputs = new Flex2DDrawingInputs("NB", h.Project, h.Variant);
-                var harness = inputs.Harnesses[h.Harness.ID];
-                harness.Use = true;
-                inputs.Harnesses[h.Harness.ID] = harness;
-                inputs.NailboardDisplayConfiguration = (NailboardDisplayConfiguration)h.Project.NailboardDisplayConfigurationSet.DefaultDisplayConfiguration;
-                var nailboard = h.Project.CreateNailboard(inputs, h.Variant);
-                var view = new GraphicsControl_NI();
-                nailboard.CurrentView = view;
-                Assert.True(nailboard.Read(DataReaderRequest.Full));
-                nailboard.LayerMan.ZOrderMan = view.ZOrderMng;
-                nailboard.IsOpened = true;
-                nailboard.CommandInvoker = new CommandInvoker();
+                var nailboard = OpenNailboard(h);
                 var occs = nailboard.GetOrganizerOccurrences().ToList();
                 var cps = occs.OfType<OccNChannel>().Single().MyPoints.Select(id => occs.OfType<OccNControlPoint>().Single(p => p.ID == id)).ToList();
                 var far = occs.OfType<OccNFanInPin>().OrderBy(p => p.Center.X).Last();
@@ -60,6 +48,24 @@ namespace QUADATO.Harness.API.Tests
                 Assert.Equal(cp3 - nearer, cps[2].Center.X, 5);
                 Assert.Equal(farX - nearer, far.Center.X, 5);
             }
+        }
+
+        // The nailboard derived from the harness and opened into its 2D view with its command invoker.
+        internal static FlexNailboard OpenNailboard(DesignedHarness h)
+        {
+            var inputs = new Flex2DDrawingInputs("NB", h.Project, h.Variant);
+            var harness = inputs.Harnesses[h.Harness.ID];
+            harness.Use = true;
+            inputs.Harnesses[h.Harness.ID] = harness;
+            inputs.NailboardDisplayConfiguration = (NailboardDisplayConfiguration)h.Project.NailboardDisplayConfigurationSet.DefaultDisplayConfiguration;
+            var nailboard = h.Project.CreateNailboard(inputs, h.Variant);
+            var view = new GraphicsControl_NI();
+            nailboard.CurrentView = view;
+            Assert.True(nailboard.Read(DataReaderRequest.Full));
+            nailboard.LayerMan.ZOrderMan = view.ZOrderMng;
+            nailboard.IsOpened = true;
+            nailboard.CommandInvoker = new CommandInvoker();
+            return nailboard;
         }
     }
 }

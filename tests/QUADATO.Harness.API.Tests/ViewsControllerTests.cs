@@ -1,8 +1,4 @@
 using QUADATO.Harness.Common.IoC;
-using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Graphics.NonInclude;
-using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
 
@@ -20,18 +16,7 @@ namespace QUADATO.Harness.API.Tests
             HpdApiInitTests.ProgramApi();
             using (var h = new DesignedHarness())
             {
-                var inputs = new Flex2DDrawingInputs("NB", h.Project, h.Variant);
-                var harness = inputs.Harnesses[h.Harness.ID];
-                harness.Use = true;
-                inputs.Harnesses[h.Harness.ID] = harness;
-                inputs.NailboardDisplayConfiguration = (NailboardDisplayConfiguration)h.Project.NailboardDisplayConfigurationSet.DefaultDisplayConfiguration;
-                var nailboard = h.Project.CreateNailboard(inputs, h.Variant);
-                var view = new GraphicsControl_NI();
-                nailboard.CurrentView = view;
-                Assert.True(nailboard.Read(DataReaderRequest.Full));
-                nailboard.LayerMan.ZOrderMan = view.ZOrderMng;
-                nailboard.IsOpened = true;
-                nailboard.CommandInvoker = new CommandInvoker();
+                var nailboard = NailboardShrinkTests.OpenNailboard(h);
                 var views = new QUADATO.Harness.API.Projects.Documents.Nailboard(nailboard.ID).Views;
                 var saved = views.SaveCurrentView("Front");
                 views.View1 = saved;

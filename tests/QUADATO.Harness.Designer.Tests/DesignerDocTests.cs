@@ -124,12 +124,7 @@ namespace QUADATO.Harness.Designer.Tests
         public void ConnectorIsPlacedThroughTheRibbonActionAndUndone() =>
             InItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false), (host, designer, view) =>
             {
-                Click(host, "PlaceRPConnector");
-                ((IExposeAction)view.CommandInvoker.InputProvider).ExposedMainActions.Single(a => a.ID == "OK").Action.DoExecute();
-                var gc = (Control)view.GraphicsControl;
-                var at = new MouseEventArgs(MouseButtons.Left, 1, gc.Width / 2, gc.Height / 2, 0);
-                foreach (var step in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
-                    typeof(Control).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gc, new object[] { at });
+                var at = PlaceConnector(host, view);
 
                 // It stands where the view puts the clicked pixel; the place command has finished.
                 Assert.DoesNotContain(view.CommandInvoker.RunningCommands, c => c is CmdD3DPlaceRPConnectorR);
@@ -143,17 +138,24 @@ namespace QUADATO.Harness.Designer.Tests
                 Assert.Empty(designer.GetOrganizerOccurrences().OfType<OccConnector>());
             });
 
+        // The view's ribbon button, the rapid-prototype definition's OK, a click in the middle of the view: the clicked point.
+        static MouseEventArgs PlaceConnector(Form host, ctrl3Dwnd view)
+        {
+            Click(host, "PlaceRPConnector");
+            ((IExposeAction)view.CommandInvoker.InputProvider).ExposedMainActions.Single(a => a.ID == "OK").Action.DoExecute();
+            var gc = (Control)view.GraphicsControl;
+            var at = new MouseEventArgs(MouseButtons.Left, 1, gc.Width / 2, gc.Height / 2, 0);
+            foreach (var step in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gc, new object[] { at });
+            return at;
+        }
+
         // A selected part that is shown is hidden with the view's Hide ribbon button.
         [Fact]
         public void SelectedConnectorIsHiddenThroughTheRibbonAction() =>
             InItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false), (host, designer, view) =>
             {
-                Click(host, "PlaceRPConnector");
-                ((IExposeAction)view.CommandInvoker.InputProvider).ExposedMainActions.Single(a => a.ID == "OK").Action.DoExecute();
-                var gc = (Control)view.GraphicsControl;
-                var at = new MouseEventArgs(MouseButtons.Left, 1, gc.Width / 2, gc.Height / 2, 0);
-                foreach (var step in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
-                    typeof(Control).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gc, new object[] { at });
+                PlaceConnector(host, view);
                 var connector = designer.GetOrganizerOccurrences().OfType<OccConnector>().Single();
                 designer.SelectSet.Clear();
                 designer.SelectSet.Add(connector);
