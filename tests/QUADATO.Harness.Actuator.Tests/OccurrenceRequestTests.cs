@@ -11,17 +11,21 @@ namespace QUADATO.Harness.Actuator.Tests
     [Collection("FlexProject")]
     public class OccurrenceRequestTests
     {
-        [Fact]
-        public void ConnectorPickedBeforeTheRequestAnswersItAndTheRunningOperatorKeepsItsFilters()
+        // The running command's operator picks connectors; a command then asks for connectors. A connector the user
+        // picked before answers at once; with none picked the request filters the picking with its own test until it
+        // ends. Either way the running operator has its filters back when the request has ended.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ConnectorRequestEndedLeavesTheRunningOperatorItsFilters(bool pickedBefore)
         {
             using (var h = new DesignedHarness())
             {
-                // The running command's operator picks connectors; the user has picked X1.
                 var outer = new OpD3DSelectEntity(h.Designer, new[] { typeof(OccConnector) });
                 outer.Attach();
-                h.Designer.SelectSet.Add(h.X1);
+                if (pickedBefore)
+                    h.Designer.SelectSet.Add(h.X1);
 
-                // A command asks for connectors: the picked one answers at once.
                 var args = OccurrenceRequest.CreateArgs(h.Designer, true, false, o => o is OccConnector);
                 var op = new OccurrenceRequest(null, "Connectors", null, h.Designer, args).CreateOperators().Single();
                 var answered = false;
@@ -30,7 +34,7 @@ namespace QUADATO.Harness.Actuator.Tests
                 op.Detach();
                 op.Dispose();
 
-                Assert.True(answered);
+                Assert.Equal(pickedBefore, answered);
                 Assert.Equal(new[] { typeof(OccConnector) }, h.Designer.SelectSet.FilterTypeList);
                 Assert.Equal(new[] { typeof(OccConnector) }, h.Designer.HighlightSet.FilterTypeList);
                 outer.Detach();
