@@ -100,6 +100,20 @@ public static class ExternalProgram
             return StartedByTheProgram(HpdApi.GetInstance());
         }
 
+        /// <summary>The project at <paramref name="path"/> opened through the API in the running program; <paramref name="act"/>
+        /// runs on it, then it is closed.</summary>
+        internal static void InProgram(HpdApi api, string path, Action<QUADATO.Harness.API.Projects.Documents.Project> act)
+        {
+            using (var app = new QUADATO.Harness.Studio.Forms.StudioApp(null, null))
+            {
+                app.Show();
+                System.Windows.Forms.Application.DoEvents();
+                var project = api.OpenProject(path);
+                act(project);
+                project.Close();
+            }
+        }
+
         internal static string NewDirectory()
         {
             return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "QHApiTests_" + Guid.NewGuid().ToString("N"))).FullName;

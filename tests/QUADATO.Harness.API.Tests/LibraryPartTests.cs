@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using QUADATO.Harness.API.ApiProperties;
 using XmlLibraryConnection = QUADATO.Harness.API.DataStructures.XmlLibraryConnection;
 using QUADATO.Harness.API.LibraryParts;
@@ -10,7 +9,6 @@ using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.StdProviders.XML;
-using QUADATO.Harness.Studio.Forms;
 using Xunit;
 
 namespace QUADATO.Harness.API.Tests
@@ -149,18 +147,12 @@ namespace QUADATO.Harness.API.Tests
             }
         }
 
-        // The project at path opened through the API in the running program; act runs on it, then it is closed.
+        // The project at path opened through the API in the running program with act run on it; the library system
+        // is left without providers.
         static void InProgram(HpdApi api, string path, Action<QUADATO.Harness.API.Projects.Documents.Project> act)
         {
-            using (var app = new StudioApp(null, null))
-            {
-                app.Show();
-                Application.DoEvents();
-                var project = api.OpenProject(path);
-                act(project);
-                project.Close();
-                LibrarySystem.ClearLibraryProvider_NoEvents();
-            }
+            HpdApiInitTests.InProgram(api, path, act);
+            LibrarySystem.ClearLibraryProvider_NoEvents();
         }
     }
 }

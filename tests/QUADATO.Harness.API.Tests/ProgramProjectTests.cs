@@ -57,19 +57,15 @@ namespace QUADATO.Harness.API.Tests
         {
             HpdApi api = HpdApiInitTests.ProgramApi();
             string path = api.CreateProject("Harness6", HpdApiInitTests.NewDirectory());
-            using (var app = new StudioApp(null, null))
+            HpdApiInitTests.InProgram(api, path, project =>
             {
-                app.Show();
-                Application.DoEvents();
-                var project = api.OpenProject(path);
                 var variant = project.GetVariants().Single();
                 variant.Open(false, false);
                 Assert.DoesNotContain(variant.ElectricalConfigurationsSettings, c => c.Name == "EC1");
                 variant.ElectricalConfigurationsSettings = new System.Collections.Generic.List<QUADATO.Harness.API.ApiProperties.ElectricalConfigurationSetting> { new QUADATO.Harness.API.ApiProperties.ElectricalConfigurationSetting("EC1") };
                 Assert.Equal(new[] { "EC1" }, variant.ElectricalConfigurationsSettings.Select(c => c.Name));
                 variant.Close();
-                project.Close();
-            }
+            });
         }
 
         // Saving a variant that is not open is refused and leaves the user's display driver as it was.
@@ -78,11 +74,8 @@ namespace QUADATO.Harness.API.Tests
         {
             HpdApi api = HpdApiInitTests.ProgramApi();
             string path = api.CreateProject("Harness9", HpdApiInitTests.NewDirectory());
-            using (var app = new StudioApp(null, null))
+            HpdApiInitTests.InProgram(api, path, project =>
             {
-                app.Show();
-                Application.DoEvents();
-                var project = api.OpenProject(path);
                 var variant = project.GetVariants().Single();
                 var graphics = QUADATO.Harness.Core.Settings.StudioSettings.Instance.GraphicsSettings3D;
                 var driver = graphics.DisplayDriver;
@@ -96,8 +89,7 @@ namespace QUADATO.Harness.API.Tests
                 {
                     graphics.DisplayDriver = driver;
                 }
-                project.Close();
-            }
+            });
         }
 
         // A project backed up and saved as a template through the API comes back with its variants from either file.

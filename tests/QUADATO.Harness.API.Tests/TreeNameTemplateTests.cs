@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 using QUADATO.Harness.API.Settings.Common;
-using QUADATO.Harness.Studio.Forms;
 using Xunit;
 
 namespace QUADATO.Harness.API.Tests
@@ -16,11 +14,8 @@ namespace QUADATO.Harness.API.Tests
         {
             HpdApi api = HpdApiInitTests.ProgramApi();
             string path = api.CreateProject("Harness8", HpdApiInitTests.NewDirectory());
-            using (var app = new StudioApp(null, null))
+            HpdApiInitTests.InProgram(api, path, project =>
             {
-                app.Show();
-                Application.DoEvents();
-                var project = api.OpenProject(path);
                 var templates = project.Settings.Workspace.TreeNameTemplates.TreeNamesWorkspace;
                 var template = templates.CreateTemplate(templates.OccTypeNames.First());
                 var item = template.AddProperty(template.PropertyNames.First());
@@ -30,8 +25,7 @@ namespace QUADATO.Harness.API.Tests
 
                 Assert.Empty(item.Processors);
                 Assert.Equal(text, item.ItemText);
-                project.Close();
-            }
+            });
         }
     }
 }

@@ -1,8 +1,8 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.AppCore.Forms;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.ProjectCore.Tools.DocComparer;
 using Xunit;
@@ -32,15 +32,12 @@ namespace QUADATO.Harness.AppCore.Tests
                 Assert.True(wizard.NavigateNext());
 
                 string routing = Singleton<LRS>.Instance["Controls", "cmpRoutingChange", "Routing"];
-                All(wizard.ActiveUserControl).OfType<CheckBox>().Single(c => c.Text == routing).Checked = false;
-                All(wizard).OfType<Button>().Single(b => b.Text == wizard.Wizard.FinishButtonText).PerformClick();
+                wizard.ActiveUserControl.GetAllChildControls().OfType<CheckBox>().Single(c => c.Text == routing).Checked = false;
+                wizard.GetAllChildControls().OfType<Button>().Single(b => b.Text == wizard.Wizard.FinishButtonText).PerformClick();
 
                 Assert.Equal(DialogResult.OK, wizard.DialogResult);
                 Assert.False(settings.PropertiesToCompare.RoutingChange);
             }
         }
-
-        private static IEnumerable<Control> All(Control parent)
-            => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
     }
 }

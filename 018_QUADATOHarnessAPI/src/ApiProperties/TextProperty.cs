@@ -120,10 +120,7 @@ namespace QUADATO.Harness.API.ApiProperties
         public override int GetHashCode()
         {
             // The hash is taken from the text, so equal texts give the same hash code.
-            if (Value is null)
-                return 0;
-
-            return ((string)Value)?.GetHashCode() ?? 0;
+            return Value == null ? 0 : ((string)Value).GetHashCode();
         }
     }
 }

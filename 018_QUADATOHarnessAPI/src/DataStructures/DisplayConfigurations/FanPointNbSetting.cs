@@ -38,7 +38,6 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         private string _innerNotePrefix;
         private ApiTextVerticalAlign _alignment;
         private ValueHolder _offset;
-        private ApiFont _fontWithHandler;
 
         /// <inheritdoc cref="LineStyleSettingsItem.Pattern"/>
         public ApiLinePattern LinePattern
@@ -97,6 +96,14 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             }
         }
 
+        private void OnFontPropertyChanged(object sender, System.EventArgs arg)
+        {
+            // Assigning the same instance back hits the equality check and returns, so the
+            // following line is what actually reports the change.
+            Font = sender as ApiFont;
+            OnPropertyChanged(nameof(Font));
+        }
+
         /// <inheritdoc cref="LineFontSettingsItem.Font"/>
         public ApiFont Font
         {
@@ -105,18 +112,9 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 // This hands back the stored font itself, not a copy, so edits made on it change
                 // this setting directly.
                 var font = _font;
-                // The handler is added only once per font instance, so one font edit raises Font once.
-                if (!ReferenceEquals(_fontWithHandler, font))
-                {
-                    _fontWithHandler = font;
-                    font.PropertyChanged += (sender, arg) =>
-                    {
-                        // Assigning the same instance back hits the equality check and returns, so the
-                        // following line is what actually reports the change.
-                        Font = sender as ApiFont;
-                        OnPropertyChanged(nameof(Font));
-                    };
-                }
+                // The handler is detached before it is attached, so one font edit raises Font once.
+                font.PropertyChanged -= OnFontPropertyChanged;
+                font.PropertyChanged += OnFontPropertyChanged;
                 return font;
             }
             set

@@ -322,7 +322,11 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
         internal ApiFont _font;
 
-        private ApiFont _fontWithHandler;
+        private void OnFontPropertyChanged(object sender, System.EventArgs arg)
+        {
+            Font = sender as ApiFont;
+            OnPropertyChanged(nameof(Font));
+        }
 
         ///<summary>
         ///Шрифт
@@ -335,15 +339,8 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 // handler once per stored font. Edits made through the returned font are pushed back
                 // through the setter and reported as a Font change.
                 var apiFont = _font;
-                if (!ReferenceEquals(_fontWithHandler, apiFont))
-                {
-                    apiFont.PropertyChanged += (sender, arg) =>
-                    {
-                        Font = sender as ApiFont;
-                        OnPropertyChanged(nameof(Font));
-                    };
-                    _fontWithHandler = apiFont;
-                }
+                apiFont.PropertyChanged -= OnFontPropertyChanged;
+                apiFont.PropertyChanged += OnFontPropertyChanged;
                 return apiFont;
             }
             set

@@ -21,7 +21,6 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal ValueHolder _lineThickness;
         internal bool _place;
         internal ApiFont _font;
-        private ApiFont _fontWithHandler;
 
         #region Properties
         /// <inheritdoc cref="LineStyleSettingsItem.Pattern"/>
@@ -75,23 +74,22 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             }
         }
 
+        private void OnFontPropertyChanged(object sender, System.EventArgs arg)
+        {
+            Font = sender as ApiFont;
+            OnPropertyChanged(nameof(Font));
+        }
+
         /// <inheritdoc cref="LineFontSettingsItem.Font"/>
         public ApiFont Font
         {
             get
             {
-                // This hands back the stored font itself; the first read of a stored font adds one
-                // change handler to it, so a font edit raises Font.
+                // This hands back the stored font itself; its change handler is detached before it is
+                // attached, so a font edit raises Font once.
                 var font = _font;
-                if (!ReferenceEquals(_fontWithHandler, font))
-                {
-                    _fontWithHandler = font;
-                    font.PropertyChanged += (sender, arg) =>
-                    {
-                        Font = sender as ApiFont;
-                        OnPropertyChanged(nameof(Font));
-                    };
-                }
+                font.PropertyChanged -= OnFontPropertyChanged;
+                font.PropertyChanged += OnFontPropertyChanged;
                 return font;
             }
             set

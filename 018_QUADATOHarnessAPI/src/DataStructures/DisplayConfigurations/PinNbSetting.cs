@@ -34,7 +34,6 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         internal bool _defaultNote;
         private ApiPinNoteType _pinNoteType;
         private ApiFont _font;
-        private ApiFont _fontWithHandler;
         private bool _showUnits;
         private bool _alignText;
         /// <summary>
@@ -203,6 +202,12 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
             }
         }
 
+        private void OnFontPropertyChanged(object sender, System.EventArgs arg)
+        {
+            Font = sender as ApiFont;
+            OnPropertyChanged(nameof(Font));
+        }
+
         /// <summary>
         /// The font for pin note.
         /// </summary>
@@ -218,16 +223,9 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 var apiFont = _font;
 
                 // The handler turns a change made inside the font into a Font change notification
-                // on this setting. The handler is added on the first read after the font instance changes.
-                if (!ReferenceEquals(_fontWithHandler, apiFont))
-                {
-                    _fontWithHandler = apiFont;
-                    apiFont.PropertyChanged += (sender, arg) =>
-                    {
-                        this.Font = sender as ApiFont;
-                        OnPropertyChanged(nameof(Font));
-                    };
-                }
+                // on this setting. It is detached before it is attached, so the font holds it once.
+                apiFont.PropertyChanged -= OnFontPropertyChanged;
+                apiFont.PropertyChanged += OnFontPropertyChanged;
 
                 return apiFont;
             }
