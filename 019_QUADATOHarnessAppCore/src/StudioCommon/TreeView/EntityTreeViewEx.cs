@@ -525,7 +525,6 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
                 }
                 if (node is DatTreeNodeEx<BaseOccurrence> tn &&
                     (tn.Data != null &&
-                     (!_previouslySelectedNodeIDs.ContainsKey(tn.Data.ID)) &&
                      (!newDic.ContainsKey(tn.Data.ID))))
                 {
                     newDic.Add(tn.Data.ID, string.Empty);
