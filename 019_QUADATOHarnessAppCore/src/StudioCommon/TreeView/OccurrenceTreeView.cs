@@ -25,6 +25,8 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
 
     private bool _reloadNamesOnActivation;
 
+    private readonly HashSet<BaseOccurrence> _relationsInProgress = new HashSet<BaseOccurrence>();
+
     #endregion
 
     #region abstract methods
@@ -345,16 +347,26 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
         // falls die Gegenstellen noch nicht im Baum existieren.
         var slaveRelations = paOcc.GetSlaveRelationsOcc(occslave.ID
           );
-        // The recursion follows slave relations downward, so a cycle of visible relations relies
-        // on ContainsSubNodeByKey to stop adding nodes.
-        foreach (var slaveRel in slaveRelations.Where(r => r.TreeViewVisible))
+        // The recursion follows slave relations downward, so a cycle of visible relations is
+        // stopped by skipping a slave whose relations are already being followed.
+        if (_relationsInProgress.Add(occslave))
         {
-          var osOcc = slaveRel.GetObject() as BaseOccurrence;
-
-          if (osOcc != null && slaveRel.TreeViewVisible && osOcc.TreeNodeVisible)
-
+          try
           {
-            AddRelation(occslave, osOcc, true);
+            foreach (var slaveRel in slaveRelations.Where(r => r.TreeViewVisible))
+            {
+              var osOcc = slaveRel.GetObject() as BaseOccurrence;
+
+              if (osOcc != null && slaveRel.TreeViewVisible && osOcc.TreeNodeVisible)
+
+              {
+                AddRelation(occslave, osOcc, true);
+              }
+            }
+          }
+          finally
+          {
+            _relationsInProgress.Remove(occslave);
           }
         }
 
