@@ -64,11 +64,13 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
             if (_nodes.ContainsKey(parent.ID))
                 return base.getParentCollForAdd(what, tn);
 
-            // Walks up the ancestors until one has a node. The loop does not stop by itself if no
-            // ancestor is in _nodes.
+            // Walks up the ancestors until one has a node. If the loaded root is reached first, the
+            // annotation goes into the given collection.
             do
             {
                 parent = parent.Parent;
+                if (parent == null || object.ReferenceEquals(parent, this._loadedFrom))
+                    return tn;
             } while (!_nodes.ContainsKey(parent.ID));
 
             return _nodes[parent.ID].Nodes;
