@@ -92,9 +92,8 @@
                                           }, "Image")
                            .SetComparison((a, b) =>
                            {
-                             // Unlike the other comparisons, entity is compared without a null
-                             // guard here.
-                             var result = a.Info.Entity.CompareTo(b.Info.Entity);
+                             // Entity leads here, and a null entity sorts as an empty string.
+                             var result = (a.Info.Entity ?? "").CompareTo(b.Info.Entity ?? "");
                              if (result == 0)
                                result = a.Info.Type.CompareTo(b.Info.Type);
                              if (result == 0)
