@@ -884,6 +884,8 @@ namespace QUADATO.Harness.AppCore.UIProvider
                     }
 
                     BaseItem biN = GetByType(a);
+                    if (biN == null)
+                        continue;
                     biN.Tag = a.ID;
 
                     // An unknown parent tag falls back to the ribbon. New items go under every
@@ -1096,14 +1098,14 @@ namespace QUADATO.Harness.AppCore.UIProvider
                     if (cmb.Items.Count == ac.Items.Count)
                     {
                         for (int i = 0; i < ac.Items.Count; i++)
-                            cmb.Items[i] = ac.Items[i];
+                            cmb.Items[i] = new UIComboObj(ac.Items[i], ac.Items[i].ToString());
                     }
                     else
                     {
                         int previousIndex = cmb.SelectedIndex;
                         cmb.Items.Clear();
                         foreach (var o in ac.Items)
-                            cmb.Items.Add(o);
+                            cmb.Items.Add(new UIComboObj(o, o.ToString()));
                         if (previousIndex < cmb.Items.Count)
                             cmb.SelectedIndex = previousIndex;
                     }
