@@ -420,7 +420,10 @@ namespace QUADATO.Harness.AppCore.UIProvider
             /// </summary>
             public void Dispose()
             {
-                _tooltip.SetSuperTooltip(Control, null);
+                if (Control != null)
+                {
+                    _tooltip.SetSuperTooltip(Control, null);
+                }
 
                 if (AC.Action.Provider != null)
                 {
@@ -431,7 +434,7 @@ namespace QUADATO.Harness.AppCore.UIProvider
 
                 Handler = null;
                 Disposing();
-                Control.Dispose();
+                Control?.Dispose();
                 Control = null;
             }
 
@@ -1131,7 +1134,10 @@ namespace QUADATO.Harness.AppCore.UIProvider
                 var cb = sender as ComboBox;
                 // The handler runs before the action control's selected item is updated.
                 cmbChanged(this, new CmInfoEventArgs());
-                (AC as ActionControlCombo).SelectedItem = (cb.SelectedItem as UIComboObj).Data;
+                if (cb.SelectedItem is UIComboObj selected)
+                {
+                    (AC as ActionControlCombo).SelectedItem = selected.Data;
+                }
             }
 
             private void acm_ItemListChanged(object sender, EventArgs e)
