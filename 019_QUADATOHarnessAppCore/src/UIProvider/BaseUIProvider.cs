@@ -104,13 +104,6 @@ namespace QUADATO.Harness.AppCore.UIProvider
                 return;
             }
 
-            // If ExposeActions turned false after Add, the handlers stay attached and the entry is
-            // kept.
-            if (!ie.ExposeActions)
-            {
-                return;
-            }
-
             ie.HideActions -= ie_HideActions;
             ie.ShowActions -= ie_ShowActions;
             ie.ExposedActionsChanged -= ie_ExposedActionsChanged;
