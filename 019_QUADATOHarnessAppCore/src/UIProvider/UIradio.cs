@@ -41,8 +41,8 @@ namespace QUADATO.Harness.AppCore.UIProvider
 
         public void Add(ActionControlRadio b, T bi)
         {
-            // Adding the same control twice appends the items again and subscribes the handler a
-            // second time.
+            // Adding the same control twice appends the items again; the handler stays subscribed
+            // once.
             Add(b, new[] { bi });
         }
 
@@ -79,8 +79,9 @@ namespace QUADATO.Harness.AppCore.UIProvider
 
             radios.AddRange(bi);
 
-            // The handler is added on every call, so each extra Add means one more run of
-            // _CheckChanged per change.
+            // The handler is detached before it is added, so repeated Add calls keep a single
+            // subscription.
+            b.CheckedChange -= _CheckChanged;
             b.CheckedChange += _CheckChanged;
         }
 
