@@ -108,6 +108,8 @@ namespace QUADATO.Harness.AppCore.Views
         /// </summary>
         private void OnViewsChanged(object sender, EPEventArg e)
         {
+            if (_vm == null)
+                return;
             this.ViewsViewModel_OnPropertyChanged(sender, new PropertyChangedEventArgs("ListViewItems"));
         }
 
