@@ -152,7 +152,8 @@ namespace QUADATO.Harness.Core.Appearance
         {
             if (data == null)
                 return null;
-            using (var ms = new MemoryStream(data))
+            // The stream stays open for the lifetime of the Bitmap, as GDI+ requires.
+            var ms = new MemoryStream(data);
             {
                 try
                 {
