@@ -237,11 +237,10 @@ namespace QUADATO.Harness.Core.Appearance
             {
                 var line = new PatternLine();
                 pat.Lines.Add(line);
-                // Slots are read from a pattern only when its list is at least as long as the
-                // merged one; otherwise a blank line stands in for every index, even ones the
-                // shorter list has.
-                var l1 = pat1.Lines.Count >= count ? pat1.Lines[i] : new PatternLine();
-                var l2 = pat2.Lines.Count >= count ? pat2.Lines[i] : new PatternLine();
+                // Slots are read from a pattern when its list has that index; otherwise a blank
+                // line stands in.
+                var l1 = pat1.Lines.Count > i ? pat1.Lines[i] : new PatternLine();
+                var l2 = pat2.Lines.Count > i ? pat2.Lines[i] : new PatternLine();
                 // Enabled falls back to false when neither side sets it, so merged lines are never
                 // left unset here.
                 line.Enabled = l2.Enabled ?? l1.Enabled ?? false;
@@ -258,8 +257,8 @@ namespace QUADATO.Harness.Core.Appearance
             {
                 var line = new PatternOutline();
                 pat.Outlines.Add(line);
-                var l1 = pat1.Outlines.Count >= count ? pat1.Outlines[i] : new PatternOutline();
-                var l2 = pat2.Outlines.Count >= count ? pat2.Outlines[i] : new PatternOutline();
+                var l1 = pat1.Outlines.Count > i ? pat1.Outlines[i] : new PatternOutline();
+                var l2 = pat2.Outlines.Count > i ? pat2.Outlines[i] : new PatternOutline();
                 line.Enabled = l2.Enabled ?? l1.Enabled ?? false;
                 line.OutlineType = l2.OutlineType ?? l1.OutlineType;
                 line.Baseline = l2.Baseline ?? l1.Baseline;
@@ -310,17 +309,31 @@ namespace QUADATO.Harness.Core.Appearance
 
             for (int i = 0; i < Lines.Count; ++i)
             {
-                if (Lines[i] != f.Lines[i])
+                if (!LinesMatch(Lines[i], f.Lines[i]))
                     return false;
             }
 
             for (int i = 0; i < Outlines.Count; ++i)
             {
-                if (Outlines[i] != f.Outlines[i])
+                if (!Equals(Outlines[i], f.Outlines[i]))
                     return false;
             }
 
             return true;
+        }
+
+        private static bool LinesMatch(PatternLine a, PatternLine b)
+        {
+            if (ReferenceEquals(a, b))
+                return true;
+            if (a == null || b == null)
+                return false;
+            return a.Enabled == b.Enabled
+                && a.Color == b.Color
+                && (float?)a.Angle == (float?)b.Angle
+                && (float?)a.Spacing == (float?)b.Spacing
+                && (float?)a.Thickness == (float?)b.Thickness
+                && (float?)a.Offset == (float?)b.Offset;
         }
 
         /// <summary>
