@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace QUADATO.Harness.Core.Collections
 {
@@ -13,6 +14,7 @@ namespace QUADATO.Harness.Core.Collections
     {
         public DictionaryLazy() : base() { }
         public DictionaryLazy(int capacity) : base(capacity) { }
+        protected DictionaryLazy(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         /// <summary>
         /// The indexer hides Dictionary's, so a missing key reads as default(TValue) without being
