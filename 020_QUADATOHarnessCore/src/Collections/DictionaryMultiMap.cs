@@ -44,6 +44,11 @@ namespace QUADATO.Harness.Core.Collections
             }
             // The list is not checked for duplicates, so adding the same pair twice stores the
             // second twice in the list.
+            TFirst oldFirst;
+            if (_rev.TryGetValue(second, out oldFirst) && !EqualityComparer<TFirst>.Default.Equals(oldFirst, first))
+            {
+                _dict[oldFirst].Remove(second);
+            }
             col.Add(second);
             // second dictionary
             _rev[second]=first;
@@ -125,10 +130,8 @@ namespace QUADATO.Harness.Core.Collections
         /// <returns></returns>
         public bool TryGetBySecond(TSecond second, out TFirst item)
         {
-            _rev.TryGetValue(second, out item);
-            // For a value-type TFirst the result is always true, even on a miss; only reference
-            // types give false.
-            return item != null;
+            // A miss gives false for value and reference types alike.
+            return _rev.TryGetValue(second, out item);
         }
 
         /// <summary>
