@@ -42,6 +42,13 @@ namespace QUADATO.Harness.Core.Collections
                     ((INotifyPropertyChanged)item).PropertyChanged -= ItemOnPropertyChanged;
         }
 
+        protected override void ClearItems()
+        {
+            foreach (T item in this)
+                item.PropertyChanged -= ItemOnPropertyChanged;
+            base.ClearItems();
+        }
+
         protected virtual void ItemOnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // _propNames has no default value in this class, so a derived class must set it before
