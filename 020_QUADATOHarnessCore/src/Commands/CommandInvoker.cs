@@ -967,9 +967,9 @@ namespace QUADATO.Harness.Core.Commands
 			}
 			set
 			{
-				// Values of 0 or less are ignored, so this setter cannot undo down to the first
-				// entry. Each step moves through Undo or Redo so side effects run in order.
-				if ((value > 0) && (value <= this._History.Count))
+				// Values below -1 are ignored; -1 means nothing applied. Each step moves through
+				// Undo or Redo so side effects run in order.
+				if ((value >= -1) && (value <= this._History.Count))
 				{
 					if (value < this._Current)
 					{
@@ -1017,9 +1017,8 @@ namespace QUADATO.Harness.Core.Commands
 			get
 			{
                 List<IUndoable> ret = new List<IUndoable>();
-				// Starts at 1, so the entry at index 0 is never listed even though Undo can revert
-				// it.
-				for (var i = 1; i <= this._Current; i++)
+				// Lists every applied entry from index 0 up to Current.
+				for (var i = 0; i <= this._Current; i++)
 				{
 					ret.Add(this._History[i]);
 				}
