@@ -71,6 +71,7 @@ namespace QUADATO.Harness.Core.Commands
             // Appendable enumerator lets AddCommand during execution extend the running sequence
             // instead of failing on a modified list.
             _enum = _commands.GetAppendableEnumerator();
+            IsFinished = false;
             MoveNext();
         }
 
