@@ -62,6 +62,16 @@ namespace QUADATO.Harness.Core.Commands.Recordable
                 }
             }
 
+            /// <summary>
+            /// The same key for other commands: a publisher or consumer found in the map is
+            /// replaced by the command it maps to.
+            /// </summary>
+            public CouplingKey ForCommands(IDictionary<object, object> map)
+            {
+                return new CouplingKey(map.TryGetValue(_publisher, out var publisher) ? (ICommandDataPublisher)publisher : _publisher,
+                    _outputName, map.TryGetValue(_consumer, out var consumer) ? (IRecordableCommand)consumer : _consumer);
+            }
+
             public static bool operator ==(CouplingKey left, CouplingKey right)
             {
                 // Calls object.Equals, which handles nulls and then uses the overridden Equals, so
@@ -111,6 +121,20 @@ namespace QUADATO.Harness.Core.Commands.Recordable
             {
                 data.RequestName = inputName;
             }
+        }
+
+        /// <summary>
+        /// The same rules for other commands, such as the clones of a batch; map takes each
+        /// command to its counterpart.
+        /// </summary>
+        internal CommandBatchDataCoupling ForCommands(IDictionary<object, object> map)
+        {
+            var result = new CommandBatchDataCoupling();
+            foreach (var rule in _renamePattern)
+            {
+                result._renamePattern[rule.Key.ForCommands(map)] = rule.Value;
+            }
+            return result;
         }
 
         /// <summary>

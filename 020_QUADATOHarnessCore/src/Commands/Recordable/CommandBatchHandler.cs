@@ -178,10 +178,18 @@ namespace QUADATO.Harness.Core.Commands.Recordable
         public CommandBatchHandler DeepClone()
         {
             CommandBatchHandler cmdHandler = new CommandBatchHandler(this._inputProvider, Array.Empty<Command>());
+            cmdHandler.SuppressRender = this.SuppressRender;
+            cmdHandler.CancelProgressOnBreak = this.CancelProgressOnBreak;
+            cmdHandler.RequireWaitCursor = this.RequireWaitCursor;
+            var clones = new Dictionary<object, object>();
             this._cmdSequence.Commands.ForEach(delegate (CommandBase c)
             {
-                cmdHandler.AddCommand((Command)c.Clone(), from i in this._cmdData[c].EmptyIfNull<Input>() select Utils.Utils.MemoryClone<Input>(i, SerializeFormat.Binary));
+                var clone = (Command)c.Clone();
+                clones[c] = clone;
+                cmdHandler.AddCommand(clone, from i in this._cmdData[c].EmptyIfNull<Input>() select Utils.Utils.MemoryClone<Input>(i, SerializeFormat.Binary));
             });
+            // The coupling's rules name the original commands, so the copy gets them for the clones.
+            cmdHandler.WithDataCoupling(this._coupling?.ForCommands(clones));
             return cmdHandler;
         }
 
