@@ -270,11 +270,11 @@ namespace QUADATO.Harness.Core.Commands.Recordable
             // is handled as an ordinary value for the original request.
             if (userInput is AbortInput)
             {
-                dr = requests.EmptyIfNull().OfType<AbortRequest>().FirstOrDefault();
-                if (dr != null)
+                var abortReq = requests.EmptyIfNull().OfType<AbortRequest>().FirstOrDefault();
+                if (abortReq != null)
                 {
-                    RaiseInputAcquired(dr.Requestor, userInput);
-                    dr.SendInputValue(RecordableInputUtils.ConvertToObject(dr, userInput));
+                    RaiseInputAcquired(abortReq.Requestor, userInput);
+                    abortReq.SendInputValue(RecordableInputUtils.ConvertToObject(abortReq, userInput));
                     return;
                 }
             }
