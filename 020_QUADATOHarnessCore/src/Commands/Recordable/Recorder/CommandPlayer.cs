@@ -114,6 +114,9 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder
         /// </summary>
         private void invoker_lastCommandFinished(object sender, CommandFinishedEventArgs e)
         {
+            // ActiveCommand is cleared by invoker_commandFinished only when the replayed command
+            // itself finished; otherwise this event is for a different command.
+            if (ActiveCommand != null) return;
             LogMessage("Replayed {0} commands", _hrec.Commands.Count);
             LogDecreaseIndent();
             UnloadReplay();
