@@ -16,9 +16,10 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder
     {
         private CommandRecorderStreamWriter _writer;
         /// <summary>
-        /// Tracks an open command element so StopRecording can close it and keep the XML balanced.
+        /// Counts the open command elements, nested ones included, so StopRecording can close them
+        /// and keep the XML balanced.
         /// </summary>
-        private bool _inCommand;
+        private int _inCommand;
 
         public bool Recording => _writer != null;
 
@@ -87,13 +88,15 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder
             }
 
             _writer.WriteBeginCommand(cmdstr);
-            _inCommand = true;
+            _inCommand++;
         }
 
         private void EndCommandRecord(ICommand cmd)
         {
+            if (_inCommand == 0) return;
+
             _writer.WriteEndCommand();
-            _inCommand = false;
+            _inCommand--;
         }
 
         public void StartRecording(string filepath)
@@ -110,9 +113,10 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder
         {
             if (!Recording) return;
 
-            if(_inCommand)
+            while(_inCommand > 0)
             {
                 _writer.WriteEndCommand();
+                _inCommand--;
             }
 
             // Dispose writes the closing root element, completing the document.
