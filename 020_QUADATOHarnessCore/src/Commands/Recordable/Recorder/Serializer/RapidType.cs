@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer
@@ -17,6 +18,26 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer
         /// </summary>
         [XmlElement(IsNullable = true)]
         public bool? ShowBeforePlace { get; set; }
+
+        /// <summary>
+        /// A colour is written as its ARGB value, since Color has no writable members; an empty
+        /// colour is written as empty text.
+        /// </summary>
+        protected static string ToArgb(Color? color)
+        {
+            if (!color.HasValue)
+                return null;
+            return color.Value.IsEmpty ? string.Empty : color.Value.ToArgb().ToString(CultureInfo.InvariantCulture);
+        }
+
+        protected static Color? FromArgb(string value)
+        {
+            if (value == null)
+                return null;
+            if (value.Length == 0)
+                return System.Drawing.Color.Empty;
+            return System.Drawing.Color.FromArgb(int.Parse(value, NumberStyles.Integer, CultureInfo.InvariantCulture));
+        }
     }
 
     public abstract class RPPinCarrierInput : RapidTypeInput
@@ -27,8 +48,18 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer
         /// <summary>
         /// Color? is nullable, so a missing colour can be told apart from a real colour value.
         /// </summary>
-        [XmlElement(IsNullable = true)]
+        [XmlIgnore]
         public Color? Color { get; set; }
+
+        /// <summary>
+        /// Written in the Color element as the ARGB value, since Color has no writable members.
+        /// </summary>
+        [XmlElement("Color", IsNullable = true)]
+        public string ColorArgb
+        {
+            get { return ToArgb(Color); }
+            set { Color = FromArgb(value); }
+        }
 
         [XmlElement(IsNullable = true)]
         public float? Size { get; set; }
@@ -53,8 +84,15 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer
         [System.ComponentModel.DefaultValue(DataStructures.RPConnectorShape.None)]
         public DataStructures.RPConnectorShape? Shape { get; set; }
 
-        [XmlElement(IsNullable = true)]
+        [XmlIgnore]
         public Color? ColorPin { get; set; }
+
+        [XmlElement("ColorPin", IsNullable = true)]
+        public string ColorPinArgb
+        {
+            get { return ToArgb(ColorPin); }
+            set { ColorPin = FromArgb(value); }
+        }
 
         [XmlElement(IsNullable = true)]
         public float? SizePin { get; set; }
@@ -101,14 +139,28 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer
         [XmlElement(IsNullable = true)]
         public float? OuterDiameter { get; set; }
 
-        [XmlElement(IsNullable = true)]
+        [XmlIgnore]
         public Color? Color { get; set; }
+
+        [XmlElement("Color", IsNullable = true)]
+        public string ColorArgb
+        {
+            get { return ToArgb(Color); }
+            set { Color = FromArgb(value); }
+        }
     }
 
     public abstract class RPCableBaseInput : RapidTypeInput
     {
-        [XmlElement(IsNullable = true)]
+        [XmlIgnore]
         public Color? CableColor { get; set; }
+
+        [XmlElement("CableColor", IsNullable = true)]
+        public string CableColorArgb
+        {
+            get { return ToArgb(CableColor); }
+            set { CableColor = FromArgb(value); }
+        }
 
         [XmlElement(IsNullable = true)]
         public string WireNamePrefix { get; set; }
@@ -131,8 +183,15 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer
         [XmlElement(IsNullable = true)]
         public float? WireOuterDiameter { get; set; }
 
-        [XmlElement(IsNullable = true)]
+        [XmlIgnore]
         public Color? WireColor { get; set; }
+
+        [XmlElement("WireColor", IsNullable = true)]
+        public string WireColorArgb
+        {
+            get { return ToArgb(WireColor); }
+            set { WireColor = FromArgb(value); }
+        }
     }
 
     [XmlRoot(XMLId)]  // rpFlatCable
