@@ -497,7 +497,7 @@ namespace QUADATO.Harness.Core.Common
                 if (Placement.IsNullOrEmpty() && pg.Placement.IsNullOrEmpty())
                     return true;
                 else
-                    return this.Placement.Equals(pg.Placement);
+                    return string.Equals(this.Placement, pg.Placement);
             }
             else
                 return false;
