@@ -31,8 +31,8 @@ namespace QUADATO.Harness.Core.Common
         public void RemoveNode(SimpleTreeNode<T> node)
         {
             _nodes.Remove(node);
-            // Unlinks the node from every parent's child list, but the node's own parent and child
-            // lists stay as they are.
+            // Unlinks the node from every parent's child list and drops those parents from its
+            // parent list, but the node's own child list stays as it is.
             _nodes.ForEach(n => n.RemoveChild(node));
             _dataToNodes.Remove(node.Data);
         }
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.Core.Common
         /// </summary>
         public bool AddChild(SimpleTreeNode<T> node)
         {
-            if (GetAllParents().Contains(node))
+            if (node == this || GetAllParents().Contains(node))
             {
                 return false;
             }
@@ -102,7 +102,10 @@ namespace QUADATO.Harness.Core.Common
 
         public void RemoveChild(SimpleTreeNode<T> node)
         {
-            _children.Remove(node);
+            if (_children.Remove(node))
+            {
+                node._parents.Remove(this);
+            }
         }
 
         /// <summary>
