@@ -156,11 +156,14 @@ namespace QUADATO.Harness.Core.Common
         /// <returns> IEnumerable containing all top-level trees</returns> 
         public IEnumerable<TValue> GetTopLevel()
         {
-            // Top-level means a key that appears as a parent but never as a child. Since every
-            // stored path is a child of something, this includes Root, which has no value and is
-            // then removed by WhereNotNull.
-            var values = _tree.Values.Flatten().Distinct().ToHashSet();
-            return _tree.Keys.WhereNot(k => values.Contains(k)).Select(k => this[k]).WhereNotNull();
+            // Top-level means a key listed directly under Root. Entries without a value are
+            // removed by WhereNotNull.
+            if (!_tree.TryGetValue(Root, out var list))
+            {
+                return Enumerable.Empty<TValue>();
+            }
+
+            return list.Distinct().Select(k => this[k]).WhereNotNull();
         }
 
         public IEnumerable<TValue> GetChildren(IEnumerable<TKey> key)
@@ -172,7 +175,7 @@ namespace QUADATO.Harness.Core.Common
             
             // Entries without a value map to null here, because unlike the other queries this one
             // does not filter nulls out.
-            return list.Select(k=>this[k]);
+            return list.Distinct().Select(k=>this[k]);
         }
 
         public IEnumerable<TValue> GetLeafs()
