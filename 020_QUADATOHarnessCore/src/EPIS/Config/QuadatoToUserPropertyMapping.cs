@@ -28,6 +28,15 @@ namespace QUADATO.Harness.Core.EPIS.Config
             this.RepresentingObject = obj;
         }
 
+        /// <summary>
+        /// Wraps a stored mapping object, so its data is read and written in place.
+        /// </summary>
+        public QuadatoToUserPropertyMapping(EPISInfo episInfo, object cfgObject)
+            : base(episInfo, cfgObject)
+        {
+            this.RepresentingObject = cfgObject;
+        }
+
         #endregion
 
         #region IQuadatoToUserPropertyMapping

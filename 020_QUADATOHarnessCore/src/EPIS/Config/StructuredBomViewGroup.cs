@@ -95,7 +95,7 @@ namespace QUADATO.Harness.Core.EPIS.Config
 
                 foreach (var i in features)
                 {
-                    result.Add(new QuadatoToUserPropertyMapping(EpisInfo));
+                    result.Add(new QuadatoToUserPropertyMapping(EpisInfo, i));
                 }
 
                 return result;
