@@ -192,7 +192,7 @@ namespace QUADATO.Harness.Core.EPIS
                 {
                     RemoveOutputType(OutputDocumentTypes.StructuredPDF);
                 }
-                // For a type not yet present, the new entry gets only Mandatory, without Output.
+                // A type not yet present gets a new entry with Mandatory and Output.
                 OutputDocumentSettings.AddOrUpdateFlag(type, OutputDocumentSetting.Mandatory);
             }
         }

@@ -35,7 +35,7 @@ namespace QUADATO.Harness.Core.EPIS
         public void AddOrUpdateFlag(OutputDocumentTypes type, OutputDocumentSetting flag)
         {
             // An existing entry gets the flag OR-ed in; a new entry starts with only the given
-            // flag, so a new Mandatory entry lacks the Output bit.
+            // flag, plus the Output bit when the flag is Mandatory.
             var outputDocumentSetting = Find(p => p.Type == type);
             if (outputDocumentSetting != null)
             {
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.Core.EPIS
             }
             else
             {
-                Add(new OutputDocumentSettings(type, flag));
+                Add(new OutputDocumentSettings(type, flag == OutputDocumentSetting.Mandatory ? flag | OutputDocumentSetting.Output : flag));
             }
         }
 
@@ -112,8 +112,7 @@ namespace QUADATO.Harness.Core.EPIS
         }
 
         /// <summary>
-        /// Drops every entry without the Output bit, including a Mandatory entry added new and
-        /// never given Output.
+        /// Drops every entry without the Output bit.
         /// </summary>
         public void RemoveFalseOutputs()
         {
