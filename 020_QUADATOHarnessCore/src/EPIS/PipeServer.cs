@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.IO.Pipes;
 using System.Text;
 using System.Windows.Forms;
@@ -64,7 +65,17 @@ namespace QUADATO.Harness.Core.EPIS
             var buffer = new byte[buffSize];
             // A single read of at most 2048 bytes. A longer message is cut, and the read byte
             // count is ignored, so the unused tail of the buffer stays zero bytes.
-            pipeServerStream.Read(buffer, 0, Convert.ToInt32(buffSize));
+            try
+            {
+                pipeServerStream.Read(buffer, 0, Convert.ToInt32(buffSize));
+            }
+            catch (IOException ex)
+            {
+                Log.WriteException(ex, true);
+                pipeServerStream.Close();
+                this.Start();
+                return;
+            }
 
             // The whole buffer is decoded, trailing zeros included; they are stripped before
             // parsing.
@@ -143,9 +154,19 @@ namespace QUADATO.Harness.Core.EPIS
 
             // The reply is always written and the stream closed, even on failure, so the client
             // never waits for an answer that does not come.
-            messageBytes = Encoding.UTF8.GetBytes(msgBack);
-            pipeServerStream.Write(messageBytes, 0, messageBytes.Length);
-            pipeServerStream.Close();
+            try
+            {
+                messageBytes = Encoding.UTF8.GetBytes(msgBack);
+                pipeServerStream.Write(messageBytes, 0, messageBytes.Length);
+            }
+            catch (IOException ex)
+            {
+                Log.WriteException(ex, true);
+            }
+            finally
+            {
+                pipeServerStream.Close();
+            }
 
             // Start waiting for the next pipe connection
            this.Start();
