@@ -290,8 +290,7 @@ namespace QUADATO.Harness.Core.EPIS.StructuredBOM
 
                 //append criterion
                 XmlNode criterion = this.CreateElement(doc, NameSpaceDesignation, QuadatoCriterionNode, NameSpaceValue);
-                // The criterion is written by enum name, which Parse reads back. SendAllGroups is
-                // never written, so a reload keeps the current value.
+                // The criterion is written by enum name, which Parse reads back.
                 criterion.AppendChild(doc.CreateTextNode(this.Criterion.ToString()));
                 root.AppendChild(criterion);
 
@@ -299,6 +298,11 @@ namespace QUADATO.Harness.Core.EPIS.StructuredBOM
                 XmlNode sumUp = this.CreateElement(doc, NameSpaceDesignation, SumUpPartsNode, NameSpaceValue);
                 sumUp.AppendChild(doc.CreateTextNode(this.SumUpParts.ToString()));
                 root.AppendChild(sumUp);
+
+                //append send all groups
+                XmlNode sendAll = this.CreateElement(doc, NameSpaceDesignation, SendAllGroupsNode, NameSpaceValue);
+                sendAll.AppendChild(doc.CreateTextNode(this.SendAllGroups.ToString()));
+                root.AppendChild(sendAll);
 
                 //append criterion filter
                 XmlNode filter = this.CreateElement(doc, NameSpaceDesignation, CriterionFilterNode, NameSpaceValue);
@@ -360,8 +364,8 @@ namespace QUADATO.Harness.Core.EPIS.StructuredBOM
 
         private XmlNode CreateElement(XmlDocument doc, string nameSpaceDesignation, string rootNode, string value)
         {
-            // Without a prefix the element is still created in the namespace given by value.
-            return VersionIndependent ? doc.CreateElement(rootNode, value) : doc.CreateElement(nameSpaceDesignation, rootNode, value);
+            // Without a prefix the element is created without a namespace.
+            return VersionIndependent ? doc.CreateElement(rootNode) : doc.CreateElement(nameSpaceDesignation, rootNode, value);
         }
 
         private void GetNameSpace(XmlDocument backupXmlDoc, out string nameSpaceDesignation, out string nameSpaceValue)
