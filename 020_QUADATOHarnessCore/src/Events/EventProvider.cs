@@ -157,9 +157,8 @@ namespace QUADATO.Harness.Core.Events
 		public bool InvokeSpecialAfter(NamedEvents eventName, object sender, params object[] data)
 		{
 			var result = FlexEventResult.OK;
-			// sender is also passed as the first params element, so handlers see it at the start
-			// of Data.
-			return InvokeSpecialAfter(eventName.ToString(), sender, ref result, sender, data);
+			// Handlers see the data items in Data, as on the normal Invoke path.
+			return InvokeSpecialAfter(eventName.ToString(), sender, ref result, data);
 		}
 
 		/// <summary>
