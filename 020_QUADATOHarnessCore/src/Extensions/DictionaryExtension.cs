@@ -25,7 +25,7 @@ namespace QUADATO.Harness.Core.Extensions
 
 		public static T? GetValue<T>(this Dictionary<string, string> dict, string key) where T : struct
 		{
-			return dict.GetValue<T, string, string>(key);
+			return dict.GetValueCast<T, string, string>(key);
 		}
 
 		public static T? GetValue<T, K, V>(this Dictionary<K, V> dict, K key) where T : struct
