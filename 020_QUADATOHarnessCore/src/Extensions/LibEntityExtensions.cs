@@ -118,11 +118,13 @@ namespace QUADATO.Harness.Core.Extensions {
             provider.RegisterPartWithVariantCheck(genpartcopy);
             
             var entityNewVersion = provider.GetPart(oldGuidVer);
-            var oldGuidVer1 = entityNewVersion.GuidVer;
-            //copy the Data from the old to the new Version
-            var storageRead = provider.GetStorageReadWrite();
-            // With no read-write storage, the new version is registered without data.
-            storageRead?.StorageCopyData(oldGuidVer1, entityCopy.GuidVer);
+            if (entityNewVersion != null) {
+                var oldGuidVer1 = entityNewVersion.GuidVer;
+                //copy the Data from the old to the new Version
+                var storageRead = provider.GetStorageReadWrite();
+                // With no read-write storage, the new version is registered without data.
+                storageRead?.StorageCopyData(oldGuidVer1, entityCopy.GuidVer);
+            }
             
             return (genericPart, entityCopy, genpartcopy);
         }
