@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Core.Extensions
 			{
 				try
 				{
-					fi.SetValue(destination, fi.GetValue(source));
+					destination.GetType().GetField(fi.Name).SetValue(destination, fi.GetValue(source));
 				}
 				catch (System.Exception e)
 				{
@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Core.Extensions
 						// constructor remain.
 						if (t != null)
 						{
-							pi.SetValue(destination, t, null);
+							destination.GetType().GetProperty(pi.Name).SetValue(destination, t, null);
 						}
 					}
 				}
