@@ -462,12 +462,12 @@ namespace QUADATO.Harness.Core.Extensions
         /// <returns></returns>
         public static OutputDocumentTypes GetRawOutputType(this OutputDocumentTypes type)
         {
-            // Strips the source prefix from the enum name: "Harnesses3dStep" becomes "3dStep". The
+            // Strips the source prefix from the enum name: "Harnesses3dStep" becomes "Step". The
             // lookup succeeds only if a member with that remaining name exists, and otherwise
             // returns None. Names without a prefix parse back to themselves.
             return Enum.TryParse<OutputDocumentTypes>(type.ToString()
-                                                           .Replace("CableUnits", "")
-                                                           .Replace("Harnesses", ""), out var _newType)
+                                                           .Replace("CableUnits3d", "")
+                                                           .Replace("Harnesses3d", ""), out var _newType)
                 ? _newType
                 : OutputDocumentTypes.None;
         }
@@ -479,9 +479,9 @@ namespace QUADATO.Harness.Core.Extensions
         /// <returns></returns>
         public static OutputDocumentTypes GetCableUnitType(this OutputDocumentTypes type)
         {
-            // Builds a name such as "CableUnitsStep" from the value's name. It returns None when
+            // Builds a name such as "CableUnits3dStep" from the value's name. It returns None when
             // no member has that name, so the caller needs to check for None.
-            return Enum.TryParse<OutputDocumentTypes>("CableUnits" + type, out var _newType)
+            return Enum.TryParse<OutputDocumentTypes>("CableUnits3d" + type, out var _newType)
                 ? _newType
                 : OutputDocumentTypes.None;
         }
@@ -493,9 +493,9 @@ namespace QUADATO.Harness.Core.Extensions
         /// <returns></returns>
         public static OutputDocumentTypes GetWireHarnessType(this OutputDocumentTypes type)
         {
-            // Same scheme as GetCableUnitType, using the "Harnesses" prefix. An unmatched name
+            // Same scheme as GetCableUnitType, using the "Harnesses3d" prefix. An unmatched name
             // yields None.
-            return Enum.TryParse<OutputDocumentTypes>("Harnesses" + type, out var _newType)
+            return Enum.TryParse<OutputDocumentTypes>("Harnesses3d" + type, out var _newType)
                 ? _newType
                 : OutputDocumentTypes.None;
         }
