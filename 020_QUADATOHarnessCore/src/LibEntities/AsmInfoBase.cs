@@ -59,13 +59,15 @@ namespace QUADATO.Harness.Core.LibEntities
 		}
 
 		/// <summary>
-		/// The connection point id and the transform are not copied. Properties is shared with the
+		/// The connection point id and the transform are copied. Properties is shared with the
 		/// original, not copied.
 		/// </summary>
 		public AsmInfoCP Clone()
 		{
 			var clone = new AsmInfoCP()
 			{
+				GUID = GUID,
+				Transform = Transform,
 				Ori = Ori,
 				Pos = Pos,
 				Radius = Radius,
