@@ -66,7 +66,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		/// <summary>
 		/// Path handed to the thumbnail helper. Linked documents use their URL; embedded ones are
 		/// written once to a temporary file named with Extension, and that path is reused on later
-		/// calls. Returns null when there are no bytes or the write fails.
+		/// calls until Data is set again. Returns null when there are no bytes or the write fails.
 		/// </summary>
 		private string PreviewPath
 		{
@@ -126,6 +126,7 @@ namespace QUADATO.Harness.Core.LibEntities
 			set
 			{
 				_data = value;
+				_tempPath = null;
 
 				if (value == null)
 				{
