@@ -617,14 +617,19 @@ namespace QUADATO.Harness.Core.LibEntities
 		}
 
 		/// <summary>
-		/// Outside diameter is assigned by reference here, so the clone shares that Property with
-		/// the source.
+		/// Outside diameter and the electrical and mechanical properties are cloned so the copy does
+		/// not share them with the source.
 		/// </summary>
 		protected override void FillClone(CableEntity ceClone, bool preserveIDs)
 		{
 			base.FillClone(ceClone, preserveIDs);
 			(ceClone as CableEntWire)._strands = _strands;
-			(ceClone as CableEntWire)._outDiameter = _outDiameter;
+			(ceClone as CableEntWire)._outDiameter = _outDiameter.Clone();
+			(ceClone as CableEntWire)._maxBendRadius = _maxBendRadius.Clone();
+			(ceClone as CableEntWire)._resistivity = _resistivity.Clone();
+			(ceClone as CableEntWire)._voltage = _voltage.Clone();
+			(ceClone as CableEntWire)._current = _current.Clone();
+			(ceClone as CableEntWire)._insulation = _insulation.Clone();
 			(ceClone as CableEntWire)._stripeColor = _stripeColor;
 			(ceClone as CableEntWire)._multicolor = _multicolor;
 		}
@@ -826,7 +831,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		protected override void FillClone(CableEntity ceClone, bool preserveIDs)
 		{
 			base.FillClone(ceClone, preserveIDs);
-			(ceClone as CableEntInsulator)._Thickness = _Thickness;
+			(ceClone as CableEntInsulator)._Thickness = _Thickness.Clone();
 		}
 	}
 	/// <summary>
@@ -947,7 +952,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		protected override void FillClone(CableEntity ceClone, bool preserveIDs)
 		{
 			base.FillClone(ceClone, preserveIDs);
-			(ceClone as CableEntTwist)._TwisFact = _TwisFact;
+			(ceClone as CableEntTwist)._TwisFact = _TwisFact.Clone();
 			(ceClone as CableEntTwist)._Untwist1 = _Untwist1;
 			(ceClone as CableEntTwist)._Untwist2 = _Untwist2;
 		}
