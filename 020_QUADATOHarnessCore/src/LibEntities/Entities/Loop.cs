@@ -94,7 +94,10 @@ public class Loop : LeadingPart
 
     public override bool Load(int fid, IStorageRead storage, ILibEntityLoadParameters parameters = null)
     {
-        base.Load(fid, storage, parameters);
+        if (!base.Load(fid, storage, parameters))
+        {
+            return false;
+        }
 
         // A missing or empty chunk leaves the LoopArcPoints created in the constructor in place,
         // so older files load with default arc points.
@@ -106,7 +109,7 @@ public class Loop : LeadingPart
             _arcPoints = loopArcIn;
         }
 
-        // Returns true whatever the base load returned and whether or not arc points were found.
+        // Returns true once the base load succeeded, whether or not arc points were found.
         return true;
     }
 
