@@ -508,9 +508,13 @@ namespace QUADATO.Harness.Core.LibEntities {
       SetUpProperty(ref _minOrderQuantity, FLEX_PROPERTY.MIN_ORDER_QUANTITY, genericPart.Properties);
 
       // The collection is replaced with the imported properties, so any property not in the
-      // generic part is dropped.
+      // generic part is dropped, except the version, which is kept.
+      var version = this.Version;
       this.Properties.Clear();
       this.Properties.AddRange(genericPart.Properties.Values);
+      if (genericPart.Properties[FLEX_PROPERTY.VERSION] == null) {
+        this.Version = version;
+      }
 
       // no view import from generic part.
 
@@ -1191,11 +1195,10 @@ namespace QUADATO.Harness.Core.LibEntities {
               }
 
               var img = renderer.CreateImage(storage, fid);
-              this.SavePreviewForP8ImportBatch(fid, provider, img, 
+              this.SavePreviewForP8ImportBatch(fid, provider, img == null ? null : new Bitmap(img), 
                 View.CreateEmpty3DView);
-              // The image is disposed here once it has been written to storage. This relies on
-              // SavePreviewForP8ImportBatch having saved it already, since the view still refers
-              // to it.
+              // The image is disposed here once it has been written to storage. The view holds
+              // its own copy, so it is not affected.
               img?.Dispose();
             }
             
