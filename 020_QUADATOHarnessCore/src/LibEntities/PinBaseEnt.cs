@@ -362,6 +362,7 @@ namespace QUADATO.Harness.Core.LibEntities
                 }
             }
 
+            var pinListRead = true;
             var pinList = storage?.StorageGetDataBuffer(fid, "pin_list", false);
             if ( pinList != null && pinList.Length > 0)
             {
@@ -374,6 +375,7 @@ namespace QUADATO.Harness.Core.LibEntities
                 }
                 catch
                 {
+                    pinListRead = false;
                 }
             }
 
@@ -385,7 +387,7 @@ namespace QUADATO.Harness.Core.LibEntities
                 _dimensioningPoints = (PointInfoList)FileManager.DeserializeObject(pointsInfo);
             }
 
-            return true;
+            return pinListRead;
         }
 
         /// <summary>
