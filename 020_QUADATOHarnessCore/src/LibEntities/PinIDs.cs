@@ -132,13 +132,12 @@ namespace QUADATO.Harness.Core.LibEntities
 		}
 
 		/// <summary>
-		/// Hashes all five fields, with null treated as empty. Levels that Equals can treat as
-		/// equal, for example " 0" and "0" after trimming, still hash differently, so hashed
-		/// collections may not find them.
+		/// Hashes all five fields, with null treated as empty. The level is trimmed before
+		/// hashing, as Equals trims it before comparing.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			var levelHash = (Level ?? string.Empty).GetHashCode();
+			var levelHash = (Level ?? string.Empty).Trim().GetHashCode();
 			var plugDtHash = (PlugDt ?? string.Empty).GetHashCode();
 			var contactCoilIndexHash = (ContactCoilIndex ?? string.Empty).GetHashCode();
 			var terminalPinDesignationHash = (TerminalPinDesignation ?? string.Empty).GetHashCode();
