@@ -158,7 +158,7 @@ namespace QUADATO.Harness.Core.LibEntities
 
         public bool IsEmpty()
         {
-            return ( LibPartID.isEmpty() && ( ViewName != string.Empty ) );
+            return ( LibPartID.isEmpty() && string.IsNullOrEmpty( ViewName ) );
         }
     }
 }
