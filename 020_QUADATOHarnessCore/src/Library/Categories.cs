@@ -31,6 +31,7 @@ namespace QUADATO.Harness.Core.Library
             {
                 { fakeRoot, parts.EmptyIfNull().ToList()}
             };
+            var yielded = new HashSet<CategoryDynamic>();
 
             foreach (var level in treeLevels)
             {
@@ -41,7 +42,7 @@ namespace QUADATO.Harness.Core.Library
                     // result nor get split further.
                     if (!parentKvP.Value.IsNullOrEmpty())
                     {
-                        if (parentKvP.Key != fakeRoot) //add to category list
+                        if (parentKvP.Key != fakeRoot && yielded.Add(parentKvP.Key)) //add to category list
                             yield return parentKvP.Key;
 
                         // If every part has one blank value for this level, the parent is returned
@@ -58,7 +59,8 @@ namespace QUADATO.Harness.Core.Library
 
             //add last childList to category list
             foreach(var childKvP in parentDict.Keys)
-                yield return childKvP;
+                if (yielded.Add(childKvP))
+                    yield return childKvP;
         }
 
         public static IEnumerable<CategoryDynamic> SplitCategory(CategoryDynamic parentCategory, IEnumerable<GenericPart> parts, PropDef propDef)
