@@ -15,7 +15,7 @@ namespace QUADATO.Harness.Core.Library.Collections
         public void LoadCategories(CategoryType type)
         {
             this.Clear();
-            if (LibrarySystem.Provider.GetCategories(this, type))
+            if (LibrarySystem.Provider?.GetCategories(this, type) ?? false)
                 OnDataChange();
         }
 
