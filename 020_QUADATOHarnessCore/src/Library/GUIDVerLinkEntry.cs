@@ -122,12 +122,11 @@ namespace QUADATO.Harness.Core.Library
         }
 
         /// <summary>
-        /// Uses GUID, version and category, of which Equals compares only category and part of the
-        /// version.
+        /// Uses part name and category, both of which Equals compares exactly.
         /// </summary>
         public override int GetHashCode()
         {
-            return (GUID?.GetHashCode() ?? 1) + 37 * Version.GetHashCode() + 91 * Category.GetHashCode();
+            return (PartName?.GetHashCode() ?? 1) + 91 * Category.GetHashCode();
         }
 
         public void UpdateFromLinkChange(LinkChange change)
