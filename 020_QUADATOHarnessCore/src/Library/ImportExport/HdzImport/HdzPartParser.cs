@@ -108,7 +108,10 @@ namespace QUADATO.Harness.Core.Library.ImportExport.HdzImport
     private static HdzProperty ParseProperty(XElement element)
     {
       var name = element.GetAttribute(HdzElements.PropertyName);
-      var numVal = System.Convert.ToDouble(element.GetAttribute(HdzElements.NumVal));
+      var numVal = double.TryParse(element.GetAttribute(HdzElements.NumVal), System.Globalization.NumberStyles.Float,
+                                   System.Globalization.CultureInfo.InvariantCulture, out var parsedNumVal)
+                   ? parsedNumVal
+                   : 0d;
       var strVal = element.GetAttribute(HdzElements.StrVal);
       var unitClass = ParseUnitClass(element.GetAttribute(HdzElements.UnitClass));
       // Unit numbers outside the UNIT enum map to UNIT.NONE instead of creating an undefined enum
