@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Core.Library
 
         private static void ChangeLibraryProvider(ref ILibraryProviderRead current, Connection cn)
         {
-            if (current != null && cn != null && _currentConnPath == cn.Path)
+            if (current != null && cn != null && current.ActiveConnection != null && current.ActiveConnection.Path == cn.Path)
                 return;
 
             if (current != null)
