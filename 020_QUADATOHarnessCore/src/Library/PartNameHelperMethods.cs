@@ -165,7 +165,7 @@ namespace QUADATO.Harness.Core.Library
         /// <summary>
         /// Loops while the name is too long or taken. Shortening keeps any trailing "(n)" index,
         /// and a fresh index is generated only when the shortened name is still in use. Matching
-        /// here is case-sensitive.
+        /// here ignores case.
         /// </summary>
         private static string GetUniqueIndexString(string partName, List<string> parts, int maxAllowedCharacters)
         {
@@ -173,13 +173,15 @@ namespace QUADATO.Harness.Core.Library
 
             try
             {
-                while (parsedName.Length > maxAllowedCharacters || parts.Contains(parsedName))
+                while (parsedName.Length > maxAllowedCharacters || parts.Any(p => string.Equals(p, parsedName, StringComparison.OrdinalIgnoreCase)))
                 {
                     parsedName = ShortenNameWithIndex(parsedName, maxAllowedCharacters);
 
-                    if (!parts.Contains(parsedName))
+                    if (!parts.Any(p => string.Equals(p, parsedName, StringComparison.OrdinalIgnoreCase)))
                         return parsedName;
-                    parsedName = StringUtils.GenerateNameWithIndex(parsedName, parts);
+                    var baseName = parsedName;
+                    for (var i = 1; parts.Any(p => string.Equals(p, parsedName, StringComparison.OrdinalIgnoreCase)); i++)
+                        parsedName = baseName + "_" + i;
                   
                 }
 
