@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Core.Library
             var query = _getQueryInstance();
             int id;
             // The lock covers the id counter and the map. ReloadQuery and QueryParts read the map
-            // without taking this lock.
+            // under this lock too.
             lock(typeof(QueryManager))
             {
                 id = _qIndex++;
@@ -49,8 +49,12 @@ namespace QUADATO.Harness.Core.Library
 
         public bool ReloadQuery(int qid)
         {
-            if (!_queries.TryGetValue(qid, out var query))
-                return false;
+            ILibraryQuery query;
+            lock (typeof(QueryManager))
+            {
+                if (!_queries.TryGetValue(qid, out query))
+                    return false;
+            }
 
             query.ReloadQuery();
             return true;
@@ -62,8 +66,12 @@ namespace QUADATO.Harness.Core.Library
         /// </summary>
         public bool QueryParts(int qid, Category category, GenericPartDict partDict)
         {
-            if (!_queries.TryGetValue(qid, out var query))
-                return false;
+            ILibraryQuery query;
+            lock (typeof(QueryManager))
+            {
+                if (!_queries.TryGetValue(qid, out query))
+                    return false;
+            }
 
             query.QueryParts(category).ForEach(partDict.Add);
             return true;
