@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Core.Logic
             {
                 var value = new ValueHolder();
                 value = value.SetUpEnum(categoryType, "Library");
-                return CategoryPart.Iterator.Any(p => (p.Property.ValueHolder == value));
+                return CategoryPart != null && CategoryPart.Iterator.Any(p => (p.Property.ValueHolder == value));
             }
 
             return false;
@@ -79,10 +79,15 @@ namespace QUADATO.Harness.Core.Logic
         public Term CategoryPart => _categoryTerm ?? (_categoryTerm = GetCategoryTerm());
 
         /// <summary>
-        /// Holds every term except those equal to the category term, and is cached like
+        /// Holds every term except the stored term the category term was cloned from, and is cached like
         /// CategoryPart.
         /// </summary>
-        public Expression PropertyPart => _propertyTerm ?? (_propertyTerm = new Expression(Operator) { this.Except(CategoryPart).ToArray() });
+        public Expression PropertyPart => _propertyTerm ?? (_propertyTerm = new Expression(Operator) { this.Except(new[] { FindCategoryTerm() }).ToArray() });
+
+        private Term FindCategoryTerm()
+        {
+            return this.FirstOrDefault(t => t.Operator == Operator.ToOpposite() && t.All(cl => cl.Property.PropDef == FLEX_PROPERTY.PART_TYPE));
+        }
 
         /// <summary>
         /// Vrací term s kategorií
