@@ -438,6 +438,7 @@ namespace QUADATO.Harness.Core.Lrs
                 var row = table.Rows[ir];
                 var lrsKey = LangKey.Parse((string)row[FIRSTCOL]);
                 lrsKey.TableSpace = table.TableName;
+                keys.Add(lrsKey);
                 for (int ic = 1; ic < table.Columns.Count; ic++) //read each variant
                 {
                     var col = table.Columns[ic];
