@@ -247,10 +247,10 @@ namespace QUADATO.Harness.Core.MultiLanguage
             for (int i = 0; i < langs.Length; i++)
             {
                 // we found a delimiter that you don't need to reduce
-                if (langs[i] == Separator)
+                if (langs[i] == _separator)
                 {
                     // ignore semi-colon delimiter that is duplicated - it's inside one entry
-                    if (i + 1 < langs.Length && langs[i + 1] == Separator)
+                    if (i + 1 < langs.Length && langs[i + 1] == _separator)
                     {
                         // skip next character since we already know it's a delimiter too
                         i++;
