@@ -127,8 +127,8 @@ namespace QUADATO.Harness.Core.Props.Collections
         }
 
         /// <summary>
-        /// Loops while a property with the same PropDef is already present. The name is extended
-        /// each pass, giving e.g. "Len [1] [2]". The added property is changed in place, not
+        /// Checks once whether a property with the same PropDef is already present. If so, the name
+        /// is extended once, giving e.g. "Len [1]". The added property is changed in place, not
         /// cloned.
         /// </summary>
         public void AddUniqueRange(PropertyList propertyList)
@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Core.Props.Collections
             foreach (var propertyToAdd in propertyList)
             {
                 var count = 0;
-                while (this[propertyToAdd.PropDef] != null)
+                if (this[propertyToAdd.PropDef] != null)
                 {
                     propertyToAdd.PropDef.Name += " [" + ++count + "]";
                 }
