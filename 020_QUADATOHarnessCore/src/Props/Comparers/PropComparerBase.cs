@@ -188,7 +188,7 @@ namespace QUADATO.Harness.Core.Props.Comparers {
                 case Comparation.C_LIKE:
                     // An empty value only "contains" an empty condition. A null condition would
                     // throw on ToLower. The stored culture is not used.
-                    if (a.IsNullOrEmpty() && !b.IsNullOrEmpty()) return false;
+                    if (a.IsNullOrEmpty()) return b.IsNullOrEmpty();
                     return a.ToLower().Contains(b.ToLower());
                 case Comparation.C_EQUAL_CASESENSITIVE:
                     return a.Match(b, true, true);
