@@ -8,6 +8,7 @@ namespace QUADATO.Harness.Core.Props
 	/// Ratio multiplies an SI value to get this unit's value, as used in ConvertProp. ID is the
 	/// UNIT index.
 	/// </summary>
+	[Serializable]
 	public class Unit
 	{
 		int _id;
