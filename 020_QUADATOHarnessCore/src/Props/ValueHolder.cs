@@ -546,7 +546,15 @@ namespace QUADATO.Harness.Core.Props
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = _numval.GetHashCode();
+                hash = hash * 31 + NumvalLower.GetHashCode();
+                hash = hash * 31 + (_strval == null ? 0 : _strval.GetHashCode());
+                hash = hash * 31 + _valformat.GetHashCode();
+                hash = hash * 31 + _Unit;
+                return hash;
+            }
         }
 
         #endregion Operators
