@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Core.Relations
             // The item is compared by reference through object ==, so two distinct but equal items
             // are unequal here.
             return dci != null && dci._item == _item && dci._command == _command &&
-                ((_data != null && _data.Equals(dci._data)) || dci._data == null);
+                object.Equals(_data, dci._data);
         }
 
         public static bool Equals(DynamicCommandItem dci1, DynamicCommandItem dci2)
