@@ -151,7 +151,7 @@ namespace QUADATO.Harness.Core.Serialization {
       object fv = fi.GetValue( o );
       if( fi.FieldType.IsEnum ) {
         // Enums are written as their int value.
-        _bw.Write( (int) fv );
+        _bw.Write( Convert.ToInt32( fv ) );
       } else if( fi.FieldType == typeof( int ) ) {
         _bw.Write( (int) fv );
       } else if( fi.FieldType == typeof( long ) ) {
