@@ -196,10 +196,9 @@ namespace QUADATO.Harness.Core.Serialization
         /// <returns></returns>
         public bool IsSimpleType(string fieldName, out Type typ)
         {
-            // For an unknown field, typ is null. IsSimple(null) then throws NullReferenceException
-            // when it reaches t.IsEnum.
+            // For an unknown field, typ is null and the result is false.
             typ = GetType(fieldName);
-            return IsSimple(typ);
+            return typ != null && IsSimple(typ);
         }
 
         /// <summary>
@@ -239,7 +238,8 @@ namespace QUADATO.Harness.Core.Serialization
         {
             if (_Instance == null) return;
             FieldInfo _fi = _targetType.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            // An unknown field name makes _fi null and throws here.
+            // An unknown field name makes _fi null and the field is left as it is.
+            if (_fi == null) return;
             if (_fi.FieldType.IsArray)
             {
                 // All dimensions are zero, so a rank-2 int field gets an empty int[0,0].
