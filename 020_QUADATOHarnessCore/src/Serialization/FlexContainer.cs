@@ -348,10 +348,12 @@ namespace QUADATO.Harness.Core.Serialization
 
             sourceStream.Close(true);
             ((IDisposable)sourceStream).Dispose();
+            _streams.Remove(loadID);
 
             destStream.Flush();
             ((IFlexFile)destStream).Close(true);
             destStream.Dispose();
+            _streams.Remove(newID);
 
             return true;
         }
@@ -405,6 +407,7 @@ namespace QUADATO.Harness.Core.Serialization
                     var rstream = this.GetReader(loadID);
                     sb.Append((string)FileManager.DeserializeObject(rstream.ReadChunk(TEXT_CHUNK)));
                     ((IFlexFile)rstream).Close(true);
+                    _streams.Remove(loadID);
                 }
 
                 this.RemoveContent(loadID);
@@ -610,7 +613,7 @@ namespace QUADATO.Harness.Core.Serialization
             // the whole cache.
             FlexWriterProxy.StoreChunk(_cache, _writer, _chunkName);
             if(_cache.Length > 0)
-                _cache.Position = (pos < _cache.Length) ? pos : _cache.Length - 1;
+                _cache.Position = (pos <= _cache.Length) ? pos : _cache.Length;
         }
 
         private static void ReadChunk(IFlexReader reader, string chunkName, Stream destination)
