@@ -390,9 +390,20 @@ namespace QUADATO.Harness.Core.Serialization.Managers
             FlexFile toClose = reader;
 
             string tempFile = Path.GetTempFileName();
-            IFlexWriter writer = OpenUpdate(tempFile, reader.FlexStreamFileType, reader.IsCompressedFile, reader.HeaderEntrySizeInBytes, true);
+            IFlexWriter writer = null;
+            try
+            {
+                writer = OpenUpdate(tempFile, reader.FlexStreamFileType, reader.IsCompressedFile, reader.HeaderEntrySizeInBytes, true);
 
-            HealFile(reader, writer);
+                HealFile(reader, writer);
+            }
+            catch
+            {
+                FinalizeReader(toClose);
+                FinalizeWriterStream(writer, false);
+                FlexIOBase.DeleteFile(tempFile, true);
+                throw;
+            }
 
             FinalizeReader(toClose);
             FinalizeWriterStream(writer, true);
