@@ -56,15 +56,15 @@ namespace QUADATO.Harness.Core.Serialization.Writers
             }
 
             var finalString = new StringBuilder();
-            // Quoting only wraps values in quotes. Embedded quotes, separators and newlines are
-            // not escaped.
+            // Quoting wraps every value in quotes. Values with embedded quotes, separators or
+            // newlines are always quoted, with embedded quotes doubled.
             var formatString = _quote?  "\"{0}\"{1}" : "{0}{1}"; 
             foreach (var line in _lines)
             {
                 foreach (var value in line)
                 {
                     // A separator is also added after the last value, so every line ends with one.
-                    finalString.Append(formatString.FormatMe(value, _separator));
+                    finalString.Append(formatString.FormatMe(EscapeValue(value), _separator));
                 }
                 finalString.Append(Environment.NewLine);
             }
@@ -75,6 +75,18 @@ namespace QUADATO.Harness.Core.Serialization.Writers
         }
 
         #region Private
+
+        private string EscapeValue(string value)
+        {
+            if (value == null)
+                return value;
+            var needsQuotes = _quote || value.Contains("\"") || value.Contains("\n") || value.Contains("\r")
+                || (!string.IsNullOrEmpty(_separator) && value.Contains(_separator));
+            if (!needsQuotes)
+                return value;
+            var escaped = value.Replace("\"", "\"\"");
+            return _quote ? escaped : "\"" + escaped + "\"";
+        }
 
         private void Initialize(Encoding encoding, bool quote)
         {
