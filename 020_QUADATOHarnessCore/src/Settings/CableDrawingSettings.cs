@@ -84,7 +84,9 @@ namespace QUADATO.Harness.Core.Settings
                 SaveDrawingHeader = SaveDrawingHeader,
                 SaveCustomProps = SaveCustomProps,
                 SaveFreeGeometry = SaveFreeGeometry,
-                SaveTables = SaveTables
+                SaveTables = SaveTables,
+                DefaultTextFont2D = DefaultTextFont2D,
+                CableDrawingStyleIsStandard = CableDrawingStyleIsStandard
             };
 		}
 
