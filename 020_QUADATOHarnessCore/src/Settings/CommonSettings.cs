@@ -927,6 +927,7 @@ namespace QUADATO.Harness.Core.Settings
          cm.LODLevelWhileMoving3D = LODLevelWhileMoving3D;
          cm.PartBrowserInfo = (PluginInfo)this.PartBrowserInfo.Clone();
          cm.SDL = _sdl;
+         cm.StaticModel = _staticModel;
          cm.DefaultColor = _defaultColor;
          cm.UndoSteps = this.UndoSteps;
          cm.PropGridCatStates = new Dictionary<string, bool>();
