@@ -1332,6 +1332,9 @@ namespace QUADATO.Harness.Core.Settings
 
             designSet.ShowWholePath = ShowWholePath;
 
+            designSet.Quality = Quality;
+            designSet.RenderMode = RenderMode;
+
             designSet.SaveCustomProps = SaveCustomProps;
 
             designSet.ViewModeUI = ViewModeUI;
