@@ -289,9 +289,8 @@ namespace QUADATO.Harness.Core.Settings
         /// <returns>deep copy of the configuration</returns>
         public object Clone()
         {
-            // Only CategoryTreeLevels is cloned. ValueHolder and IdentitySettings references are
-            // shared with the original. MaxImageWidth and the P8 separators come from Reset, not
-            // from the source.
+            // Only CategoryTreeLevels is cloned. ValueHolder, IdentitySettings and P8Separators
+            // references are shared with the original.
             return new GlobalSettings
             {
                 PersonalDir = this._personalDir,
@@ -305,7 +304,10 @@ namespace QUADATO.Harness.Core.Settings
                 Path_QuadatoData = this.Path_QuadatoData,
                 Path_QuadatoDocuments = this.Path_QuadatoDocuments,
                 Identity = this.Identity,
-                WidthHandleName = this._widthHandleName
+                WidthHandleName = this._widthHandleName,
+                MaxImageWidth = this._maxImageWidth,
+                _P8ProjectSeparators = this._P8ProjectSeparators,
+                _UITest = this._UITest
             };
         }
         /// <summary>
