@@ -223,6 +223,7 @@ namespace QUADATO.Harness.Core.Settings
 				NailSymbolId = this.NailSymbolId,
 				NailViewId = this.NailViewId,
 				TranslationDictionary = this.TranslationDictionary,
+				DefaultTextFont2D = this.DefaultTextFont2D,
 				CustomPointSize = this.CustomPointSize.Clone(),
 				NailSize = this.NailSize.Clone(),
 				SaveDrawingFrame = this.SaveDrawingFrame,
