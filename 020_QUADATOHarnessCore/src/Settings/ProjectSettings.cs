@@ -446,6 +446,8 @@ namespace QUADATO.Harness.Core.Settings
 			t_Newone.TreeNamesWorkspace = TreeNamesWorkspace.Clone() as TreeNameTemplates;
 			t_Newone.TreeNamesNailboard = TreeNamesNailboard.Clone() as TreeNameTemplates;
 			t_Newone.TreeNamesCableDrawing = TreeNamesCableDrawing.Clone() as TreeNameTemplates;
+			t_Newone._exportDocumentsConfig = _exportDocumentsConfig?.Clone() as ExportDocumentsConfig;
+			t_Newone._insertSaveCheckinConfig = _insertSaveCheckinConfig?.Clone() as ExportDocumentsConfig;
 			return t_Newone;
 		}
 
