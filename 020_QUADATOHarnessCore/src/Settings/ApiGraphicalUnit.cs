@@ -1,7 +1,7 @@
 // New file (not in the first commit): the import-unit codes that Settings.GetImportScale switches on
 // (CommonSettings.ImportUnit is an int); no file declared them. The numbers are those of the API's
 // ApiImportUnit (018 casts ImportUnit to it): Meter 1, Millimeter 2, Inch 3, Foot 4, Centimeter 5.
-// NANOMETER has no API counterpart: 0, "no unit", which imports unscaled like any unlisted value.
+// NANOMETER has no API counterpart: 0, a code that no settings editor or API call gives.
 namespace QUADATO.Harness.Core.Settings
 {
     public static class ApiGraphicalUnit

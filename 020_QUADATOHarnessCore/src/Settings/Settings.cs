@@ -139,16 +139,16 @@ namespace QUADATO.Harness.Core.Settings
         {
             get
             {
-                // The scale maps the import unit onto model units; a meter gives 1000 on every
-                // axis, so 2 m imports as 2000.
+                // The scale maps the import unit onto model units; a meter gives 1 on every
+                // axis, so 2 m imports as 2.
                 switch (_sett.ImportUnit)
                 {
-                    case ApiGraphicalUnit.METER: return new Vector3(1000, 1000, 1000);
+                    case ApiGraphicalUnit.METER: return new Vector3(1, 1, 1);
                     case ApiGraphicalUnit.CENTIMETER: return new Vector3(.01f, .01f, .01f);
                     case ApiGraphicalUnit.FEET: return new Vector3(.305f, .305f, .305f);
                     case ApiGraphicalUnit.INCH: return new Vector3(.0254f, .0254f, .0254f);
                     case ApiGraphicalUnit.MILIMETER: return new Vector3(.001f, .001f, .001f);
-                    case ApiGraphicalUnit.NANOMETER: return new Vector3(1f, 1f, 1f);
+                    case ApiGraphicalUnit.NANOMETER: return new Vector3(1e-9f, 1e-9f, 1e-9f);
                     // An unlisted unit imports unscaled, with every axis at 1.
                     default: return Vector3.Ones;
                 }
