@@ -125,16 +125,16 @@ namespace QUADATO.Harness.Core.Uvp
             #region IAggregationFunction Members
             public object Aggregate(IEnumerable SourceValues)
             {
-                // Any numeric element type is accepted, but each element is then unboxed as double
+                // Any numeric element type is accepted, and each element is converted to double
                 // below.
                 if(!SourceValues.GetType().GetEnumeratedType().IsNumeric())
                     return null;
 
                 double fltResult = 0.0;
                 int intCount = 0;
-                foreach(double fltValue in SourceValues)
+                foreach(object oValue in SourceValues)
                 {
-                    fltResult += fltValue;
+                    fltResult += Convert.ToDouble(oValue);
                     intCount++;
                 }
                 // An empty sequence gives 0.0/0, which is NaN, not an exception. For example, the
@@ -238,13 +238,13 @@ namespace QUADATO.Harness.Core.Uvp
                 throw new ArgumentException("Property's type (owning class) is not properly marked with the "+
                                             "UvpClass attribute", "Property");
 
-            if(UvpClassInfo.CreateInstance(Property.Property.ReflectedType, ClassAttr[0]) == null)
+            UvpClassInfo SourceInfo = UvpClassInfo.CreateInstance(Property.Property.ReflectedType, ClassAttr[0]);
+            if(SourceInfo == null)
                 throw new ApplicationException("Failed to create the source class information in new data "+
                                                "collector.");
 
-            // The collector built here gets no _Source, so CanBeAppended depends on whatever
-            // _Source holds when Add runs.
-            DataCollector dcNext = new DataCollector();
+            // The collector built here uses the created class information as its _Source.
+            DataCollector dcNext = new DataCollector(SourceInfo);
             bool bResult;
             // Only the first aggregation function passed is used; any others are ignored.
             if(AggregationFunction.Length == 0)
@@ -422,7 +422,8 @@ namespace QUADATO.Harness.Core.Uvp
             // Only the first path item is checked here. A collection it returns is reduced by its
             // aggregation function unless that function is All, in which case the collection is
             // passed on as it is for the later items to walk element by element.
-            if (MethodInfo.ReturnType.IsEnumerable() && _PropPath[0].AggregationFunctionType != DcAggregationFunctions.All)
+            if (MethodInfo.ReturnType.IsEnumerable() && _PropPath[0].AggregationFunctionType != DcAggregationFunctions.All &&
+                _PropPath[0].AggregationFunction != null)
                 OwningObjectExtracted = _PropPath[0].AggregationFunction.Aggregate(OwningObjectExtracted 
                     as IEnumerable);
 
@@ -585,10 +586,10 @@ namespace QUADATO.Harness.Core.Uvp
             if (CanBeAppended(Property, Index))
             {
                 // Index is the position of the previous item that the new one must follow.
-                // Everything from the inserted item onward is then cut off, so the new item
+                // Everything after the inserted item is then cut off, so the new item
                 // becomes the last one.
-                _PropPath.Insert(Index, new DataCollectorEntity(Property));
-                _PropPath.RemoveRange(Index+1, _PropPath.Count-Index-1);
+                _PropPath.Insert(Index+1, new DataCollectorEntity(Property));
+                _PropPath.RemoveRange(Index+2, _PropPath.Count-Index-2);
                 return true;
             }
             else return false;
