@@ -427,7 +427,7 @@ namespace QUADATO.Harness.Core.Uvp
 				object ThisValue = GetMethod.Invoke(this, EmptyParameter);
 				// Arrays are shallow-copied so the clone does not share the array instance; other
 				// reference values are shared.
-				if (GetMethod.ReturnType.IsArray)
+				if (GetMethod.ReturnType.IsArray && ThisValue != null)
 				{
 					PropertyValue[0] = (ThisValue as Array).Clone();
 				}
