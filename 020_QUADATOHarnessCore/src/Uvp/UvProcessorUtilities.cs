@@ -634,7 +634,7 @@ namespace QUADATO.Harness.Core.Uvp
                         // The en-US format keeps '.' as the decimal mark, so the output does not
                         // depend on the machine culture and reads back with the en-US parsing
                         // below.
-                        ValueString.AppendFormat("\"{0}\",", ((double)Value).ToString(SharedObjects.EnUsCulture.NumberFormat));
+                        ValueString.AppendFormat("\"{0}\",", Convert.ToString(Value, SharedObjects.EnUsCulture.NumberFormat));
                     }
                     else if (IsColor)
                     {
@@ -855,13 +855,14 @@ namespace QUADATO.Harness.Core.Uvp
                 return null;
             }
 
-            RefineColorString(KnownColor);
+            string RefinedColor = RefineColorString(KnownColor);
 
             KnownColor Color;
 
-            // Enum.TryParse is case-sensitive here and also accepts numeric text, which maps to
-            // the KnownColor with that underlying value.
-            if (Enum.TryParse<KnownColor>(KnownColor, out Color))
+            // The exact text is tried first, case-sensitive, which also accepts numeric text that
+            // maps to the KnownColor with that underlying value. The refined name is then tried,
+            // ignoring case.
+            if (Enum.TryParse<KnownColor>(KnownColor, out Color) || Enum.TryParse<KnownColor>(RefinedColor, true, out Color))
             {
                 return System.Drawing.Color.FromKnownColor(Color);
             }
