@@ -189,7 +189,7 @@ namespace QUADATO.Harness.Core.Uvp
             // onto them.
             InitiateUvcAttributesPropDescriptors();
 
-            if (_serializedAssignedUVPs != null)
+            if (_serializedAssignedUVPs != null && _uvcAttributesPropDescriptors != null)
             {
                 foreach (KeyValuePair<string, string> kvp in _serializedAssignedUVPs)
                 {
@@ -226,7 +226,7 @@ namespace QUADATO.Harness.Core.Uvp
             {
                 batchEditClient.BeginEdit();
             }
-            foreach (KeyValuePair<string, UvcPropertyDescriptor> kvp in _uvcAttributesPropDescriptors)
+            foreach (KeyValuePair<string, UvcPropertyDescriptor> kvp in _uvcAttributesPropDescriptors ?? new Dictionary<string, UvcPropertyDescriptor>())
             {
                 if (kvp.Value.IsAssigned)
                 {
@@ -247,7 +247,7 @@ namespace QUADATO.Harness.Core.Uvp
                             evaluatedValue = CreateErrorValue(kvp.Value, evaluatedValue);
                         }
 
-                        if (evaluatedValue != null)
+                        if (evaluatedValue != null && clientProperty != null)
                         {
                             if (evaluatedValue is ValueHolder)
                             {
