@@ -140,7 +140,7 @@ namespace QUADATO.Harness.Core
                     if (excludeFromCompression(file))
                         continue;
 
-                    var entry = GetZipEntry(file.Substring(prefixLen), sourcePath);
+                    var entry = GetZipEntry(file.Substring(prefixLen), file.TrimEnd('\\'));
                     zipStream.PutNextEntry(entry);
 
                     if (!file.EndsWith(@"\"))
