@@ -322,6 +322,8 @@ namespace QUADATO.Harness.Designer.Controls
         {
             fgConnections.BeginUpdate();
             fgConnectableObjects.BeginUpdate();
+            try
+            {
 
             // A null resource in a using statement is allowed in C# and is simply not disposed, so
             // the wait cursor is optional.
@@ -349,9 +351,12 @@ namespace QUADATO.Harness.Designer.Controls
 
             fgConnections.RedrawAllRowsAlternationStyle();
             fgConnectableObjects.RedrawAllRowsAlternationStyle();
-
+            }
+            finally
+            {
             fgConnections.EndUpdate();
             fgConnectableObjects.EndUpdate();
+            }
         }
         #endregion Public_Members
 
@@ -687,13 +692,17 @@ namespace QUADATO.Harness.Designer.Controls
             // Dirty notifications are suppressed while the panel loads. Afterwards the document is
             // marked dirty only when platform data was actually reloaded.
             _blockDirtyDocument = true;
-
+            try
+            {
             var viewModels = PlatformProjectLoader.LoadDataForPanel(_organizer, ProjectImportSettings, reloadPlatformData);
 
             ReloadPanelControlsFromSettings();
             ReloadViewModels(viewModels, lightUpdate);
-
+            }
+            finally
+            {
             _blockDirtyDocument = false;
+            }
             if (reloadPlatformData)
             {
                 DirtyDocument();
@@ -937,7 +946,7 @@ namespace QUADATO.Harness.Designer.Controls
 
                 // Standalone items are those with no enclosure reference, filtered by the selected
                 // geometry categories.
-                var functionsToImport = _organizer.PlatformData.Function3Ds.OfType<PlatformCore.P8Objects.HpDEnclosureItem>().Where(cabItem => cabItem.Enclosure.GetReference() == null && categories.Contains(cabItem.GeometryCategory));
+                var functionsToImport = _organizer.PlatformData.Function3Ds.OfType<PlatformCore.P8Objects.HpDEnclosureItem>().Where(cabItem => cabItem.LayoutSpace.GetReference() == layoutSpace && cabItem.Enclosure.GetReference() == null && categories.Contains(cabItem.GeometryCategory));
 
                 ImportProPanelEnclosureItems(functionsToImport, occDummyEnclosure, pathToProject, layoutSpaceName, true);
 
@@ -1031,6 +1040,8 @@ namespace QUADATO.Harness.Designer.Controls
                         if (cmdChimney.OperationResult == ExchangeResult.Ok)
                         {
                             var occPart = cmdChimney.CreatedOccurrences.SingleOrDefaultSafe() as OccPart;
+                            if (occPart != null)
+                            {
                             _organizer.AddOccurrence(occPart); // This assigns an ID to the occ, so that it can be added to the occEnclosure parent.
                             occPart.ProPanelGeometryCategory = enclosureItem.GeometryCategory;
                             occPart.ProPanelUniqueId = enclosureItem.UniqueIdentifier;
@@ -1057,6 +1068,7 @@ namespace QUADATO.Harness.Designer.Controls
                                 occPart, new[] { occEnclosure });
                             cmdDove.RequiresWaitCursor = false;
                             cmdDove.Execute();
+                            }
                         }
                         else
                         {
