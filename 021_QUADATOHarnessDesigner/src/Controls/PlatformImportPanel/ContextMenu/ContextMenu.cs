@@ -447,8 +447,8 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.ContextMenu
             IEnumerable<DeviceGridViewModelBase> viewModels)
         {
             // Groups rows by their top placeable parent. The parent is emitted first when it is
-            // selected itself, and then every member follows, including that parent again. A
-            // selection of parent P and child C therefore yields P, P, C. Order matters here:
+            // selected itself, and then every other member follows. A
+            // selection of parent P and child C therefore yields P, C. Order matters here:
             // parents come before their children.
             var dict = new DictionaryKeyList<DeviceGridViewModelBase, DeviceGridViewModelBase>();
 
@@ -461,7 +461,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.ContextMenu
                     yield return viewModelKeyValue.Key;
                 }
 
-                foreach (var viewModel in viewModelKeyValue.Value)
+                foreach (var viewModel in viewModelKeyValue.Value.Where(vm => vm != viewModelKeyValue.Key))
                 {
                     yield return viewModel;
                 }
