@@ -162,9 +162,9 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                                     | isTieAccessory
                                     | isInPartOfGroup;
 
-            // && binds tighter than |, so PlaceAccessoryGraphically only gates the cable/wire
-            // case. Surface, surface-accessory and wire-marker placements stay graphical whatever
-            // the line says.
+            // | binds tighter than &&, so PlaceAccessoryGraphically gates every case: surface,
+            // surface-accessory, wire-marker and cable/wire placements are graphical only when the
+            // line asks for it.
             bool graphicalAccessory = isInSurfacePlacementCategory
                                     | isMarkerOnWire
                                     | isInSurfaceAccessoryCategory
