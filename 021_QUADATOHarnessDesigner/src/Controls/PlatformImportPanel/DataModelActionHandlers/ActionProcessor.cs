@@ -337,9 +337,8 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                             placeDataSource.SourcePoint = pos.Item1;
                             placeDataSource.TargetPoint = pos.Item2;
                             validCableConnections.Add(placeDataSource);
-                            // Only the accessories of the last new cable processed in this loop
-                            // are kept.
-                            changeMode = cable.GetChildrenInFilter().Where(l => l is AccessoryLine).WhereNotNull().Distinct().Where(cl =>
+                            // The accessories of every new cable processed in this loop are kept.
+                            changeMode.AddRange(cable.GetChildrenInFilter().Where(l => l is AccessoryLine).WhereNotNull().Distinct().Where(cl =>
                                 {
                                     if (cl is IIgnorable ignorable && !ignorable.Ignored)
                                         if (cl is IDeleteable deleteable)
@@ -347,7 +346,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
 
                                     return false;
                                 })
-                                .Select(connectionLine => connectionLine.GetActionHandlerData(DataModelActionType.Place)).ToList();
+                                .Select(connectionLine => connectionLine.GetActionHandlerData(DataModelActionType.Place)));
 
                             wireData.AddRange(cableCons.Where(t => t.Item2.IsValidOrOneSideOnCable()).Select(t => t.Item1));
                         }
