@@ -8,10 +8,10 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
 			set
 			{
 				base.Placed = value;
-				// Placing resets HasMissingConnector to true, which blocks the cable again.
+				// Placing clears HasMissingConnector, which unblocks the cable.
 				if (base.Placed)
 				{
-					ClearFlags();
+					HasMissingConnector = false;
 				}
 			}
 		}
