@@ -116,6 +116,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
                 return;
             }
 
+            viewModels.IsCollapsed = true;
             foreach (DeviceGridViewModelBase child in viewModels.Children)
             {
                 CollapseBasedOnSearch(viewModels, child);
@@ -125,15 +126,15 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
         }
 
         /// <summary>
-        /// Collapses the child's parent, then expands every ancestor between the child and the
-        /// starting row when the child itself matched.
+        /// Expands every ancestor of the child when the child itself matched. The parent was
+        /// collapsed once before its children are visited, so a later sibling does not collapse it
+        /// again.
         /// </summary>
         private static void CollapseBasedOnSearch(DeviceGridViewModelBase wm, DeviceGridViewModelBase child)
         {
-            child.Parent.IsCollapsed = true;
             if (child.IsVisible)
             {          
-                for (var parent = child.Parent; parent != wm; parent = parent.Parent)
+                for (var parent = child.Parent; parent != null; parent = parent.Parent)
                 {
                     parent.IsCollapsed = false;
                 }
