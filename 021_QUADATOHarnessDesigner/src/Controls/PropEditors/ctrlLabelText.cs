@@ -30,6 +30,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
     {
         List<string> _occIDs;
         bool _loading;
+        bool _mixedText;
 
         private IContainer components;
         private TextBox txtLabelText;
@@ -53,6 +54,10 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
         public void SetValue(object[] vals, object[] senders)
         {
             _occIDs = new List<string>();
+            _mixedText = false;
+            // Setting Text does not clear Modified on every runtime, and this control is reused
+            // for later selections, so an edit made before does not count as one now.
+            txtLabelText.Modified = false;
             if (vals.Count() <= 0)
                 return;
 
@@ -98,12 +103,16 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
                         {
                             chCustomized.CheckState = CheckState.Indeterminate;
                             txtLabelText.Text = string.Empty;
+                            _mixedText = true;
                         }
 
                         // Text is shown only while every label so far has the same text. Any
                         // mismatch leaves the box empty.
                         if (txtLabelText.Text != occ.LabelText)
+                        {
                             txtLabelText.Text = string.Empty;
+                            _mixedText = true;
+                        }
                     }
                 }
             }
@@ -177,7 +186,8 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
                 {
                     var cmdPC = new CmdPropertyChange(occ.CurrentView, false, false);
                     cmdPC.AddChangedItem(new ChangedItem(olabel, "CustomizedText", olabel.CustomizedText, chCustomized.Checked, false));
-                    cmdPC.AddChangedItem(new ChangedItem(olabel, "LabelText", olabel.LabelText, txtLabelText.Text, false));
+                    if (!_mixedText || txtLabelText.Modified)
+                        cmdPC.AddChangedItem(new ChangedItem(olabel, "LabelText", olabel.LabelText, txtLabelText.Text, false));
                     cmd.AddCommand(cmdPC, true);
                 }
             }
