@@ -118,8 +118,8 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
         private void SetTextValue(List<ValueHolder> vhs)
         {
             var vh = new ValueHolder();
-            // True when any value differs from the first. In that case the box is blanked and
-            // defaultval keeps its previous text.
+            // True when any value differs from the first. In that case the box and defaultval
+            // are both blanked.
             var verySameValues = false;
             foreach (var vhi in vhs)
             {
@@ -136,6 +136,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             if (verySameValues)
             {
                 txtValue.Text = "";
+                defaultval = "";
             }
             else
             {
