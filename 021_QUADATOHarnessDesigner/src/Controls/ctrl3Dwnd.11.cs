@@ -174,7 +174,7 @@ namespace QUADATO.Harness.Designer.Controls
                 // this overrides any text set above.
                 if (occLEndLead != null)
                 {
-                    text = occLEndLead.GetLeadingPaths().Select(p => p.Name).Aggregate((a, b) => a + @", " + b);
+                    text = string.Join(@", ", occLEndLead.GetLeadingPaths().Select(p => p.Name));
                 }
 
                 // Returns true even when no text was set, so these parts always report that they
