@@ -233,6 +233,7 @@ namespace QUADATO.Harness.Designer.Controls
             BaseOccurrence temp = null;
             foreach (BaseOccurrence item in _organizer.SelectSet)
             {
+                temp = null;
                 if (item is IOccCablesSubpart)
                 {
                     temp = (item as IOccCablesSubpart).GetTopCable() as BaseOccurrence;
