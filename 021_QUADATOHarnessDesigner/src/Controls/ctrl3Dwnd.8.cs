@@ -57,8 +57,8 @@ namespace QUADATO.Harness.Designer.Controls
         private void acGotoPin_Execute(Object sender, EventArgs e)
         {
             // The selected item is cast to OccNode with as, so a selection that is not a node
-            // gives null before GetConnectedPin is called.
-            if ((_organizer.SelectSet.SelectedItem as OccNode).GetConnectedPin(false) is IOccPin pin)
+            // gives null and GetConnectedPin is not called.
+            if ((_organizer.SelectSet.SelectedItem as OccNode)?.GetConnectedPin(false) is IOccPin pin)
             {
                 _organizer.SelectSet.Clear();
                 _organizer.SelectSet.SelectedItem = pin as BaseOccurrence;
