@@ -159,11 +159,13 @@ namespace QUADATO.Harness.Designer.Controls
         /// <summary>
         /// Shared by double-click, Enter and both Place buttons. When no provider exists or the
         /// item's library path differs from the active connection, a temporary library is created
-        /// and set on the pool; it is dropped again only when this command finishes.
+        /// and set on the pool; it is dropped again when this command finishes or when nothing is
+        /// placed.
         /// </summary>
         private void OnDataDblClick()
         {
             BookmarkItem bi = this._bookmarkBinder.GetSelectedUserData();
+            bool temporaryLibrarySet = false;
 
             // get project library or temp lib if external
             if (!LibrarySystem.LibraryProviderExists || bi.LibraryPath != LibrarySystem.Provider.ActiveConnection.Path)
@@ -174,6 +176,7 @@ namespace QUADATO.Harness.Designer.Controls
                     if (this._libraryProviderRead != null)
                     {
                         this._organizer.LibraryPool.Library = this._libraryProviderRead;
+                        temporaryLibrarySet = true;
                     }
                     else
                     {
@@ -190,6 +193,11 @@ namespace QUADATO.Harness.Designer.Controls
             if (entity == null)
             {
                 FlexMessageBox.Error("Designer", "bookmark_not_available");
+                if (temporaryLibrarySet)
+                {
+                    this.ReleaseTemporaryLibrary();
+                }
+
                 return;
             }
 
@@ -203,14 +211,26 @@ namespace QUADATO.Harness.Designer.Controls
                 entity.RapidEntity,
                 bi.PlacedGraphically);
 
-            // Returning here keeps _cmd null, so _CI_CommandFinished never drops the temporary
-            // library created above.
+            // Returning here keeps _cmd null, so _CI_CommandFinished never runs for it and the
+            // temporary library created above is dropped here.
             if (this._cmd == null)
             {
+                if (temporaryLibrarySet)
+                {
+                    this.ReleaseTemporaryLibrary();
+                }
+
                 return;
             }
 
             this._wnd.RunCmdVisual(this._cmd, bi.Category);
+        }
+
+        private void ReleaseTemporaryLibrary()
+        {
+            this._organizer.LibraryPool.Library = null;
+            LibrarySystem.DropTemporaryLibrary();
+            this._libraryProviderRead = null;
         }
 
         /// <summary>
