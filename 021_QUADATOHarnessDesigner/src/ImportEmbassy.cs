@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
@@ -242,13 +243,14 @@ namespace QUADATO.Harness.Designer
         }
 
         /// <summary>
-        /// Tries the current culture first, then again with dots turned to commas for cultures that
-        /// use a decimal comma; text that fails both becomes NaN rather than throwing.
+        /// Tries a dot decimal without thousands separators first, then the current culture with dots
+        /// turned to commas for cultures that use a decimal comma; text that fails both becomes NaN
+        /// rather than throwing.
         /// </summary>
         private static float ParseReal(string text)
         {
             float res;
-            if (float.TryParse(text, out res))
+            if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out res))
             {
                 return res;
             }
