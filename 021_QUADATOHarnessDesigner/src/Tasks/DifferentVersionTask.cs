@@ -62,7 +62,9 @@ namespace QUADATO.Harness.Designer.Tasks
 
             // Every occurrence with the same library ID is put into the selection set, not only
             // the listed ones.
-            foreach (BaseOccurrence bsocc in SelfControler<FlexBaseOrganizer>.FindInstance(_orgID).GetOccurrencesByLibID(SelfControler<BaseOccurrence>.FindInstance(_occurrences[0]).LibID))
+            BaseOccurrence firstOcc = _occurrences.Count > 0 ? SelfControler<BaseOccurrence>.FindInstance(_occurrences[0]) : null;
+            if (firstOcc != null)
+            foreach (BaseOccurrence bsocc in SelfControler<FlexBaseOrganizer>.FindInstance(_orgID).GetOccurrencesByLibID(firstOcc.LibID))
             {
                 string occID = bsocc.ID;
                 IDForSelectSet.Add(occID);
@@ -138,7 +140,7 @@ namespace QUADATO.Harness.Designer.Tasks
             {
                 if (maxLibVer != o.LibVersion)
                 {
-                    bool isReplaceble = rplcmd.IsReplaceble(o, new GUIDVer(bo.LibID, maxLibVer));
+                    bool isReplaceble = rplcmd != null && rplcmd.IsReplaceble(o, new GUIDVer(bo.LibID, maxLibVer));
                     diffVerOccs.Add(new CmdD3DDifferentVersionResolving.DifferentVersionItem(o.ID, o.LibVersion, maxLibVer, isReplaceble, isReplaceble));
                 }
             }
