@@ -211,7 +211,8 @@ namespace QUADATO.Harness.Designer.Tasks
         if (occWireList.Count > 0)
           cmd.LimitedWireList = new List<IOccWire>();
         cmd.LimitedOccurrenceList.Add(iOccPin);
-        cmd.LimitedWireList.AddRange((IEnumerable<IOccWire>) occWireList);
+        if (occWireList.Count > 0)
+          cmd.LimitedWireList.AddRange((IEnumerable<IOccWire>) occWireList);
         cmd.Place = true;
         cmd.ForceReplaceExistingSeals = false;
         cmd.ForceReplaceExistingWireTerminal = true;
