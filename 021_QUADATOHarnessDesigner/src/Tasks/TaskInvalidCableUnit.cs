@@ -168,7 +168,7 @@ namespace QUADATO.Harness.Designer.Tasks
 
 		/// <summary>
 		/// Falls back to the first parent bundle when the top cable entity has no valid bounding
-		/// box. That fallback may be null.
+		/// box, and to the forked cable itself when it has no parent bundle.
 		/// </summary>
 		private BaseGraphOcc GetOccurrenceToFitOn(OccCableForked occCable)
 		{
@@ -182,7 +182,7 @@ namespace QUADATO.Harness.Designer.Tasks
 			if (!occurrenceToFitOn.GetRenderable().BoundingBox.IsValid())
 			{
 				//...get bundle...
-				occurrenceToFitOn = occCable.Parents.OfType<OccBundle>().FirstOrDefault();
+				occurrenceToFitOn = (BaseGraphOcc)occCable.Parents.OfType<OccBundle>().FirstOrDefault() ?? occCable;
 			}
 
 			return occurrenceToFitOn;
