@@ -186,11 +186,11 @@ namespace QUADATO.Harness.Designer.Tasks
                     p1 = p1.ConnectionPin;
 
                 if (p1 is OccSpecialComponentBase && !testedPath.Indexer.ContainsPoint(p1.ID))
-                    return true;
+                    continue;
 
                 IRenderable cyl = testedPath.GetCylinderbyControlPoint(p1 as OccControlPoint);
                 if (cyl is null)
-                    return true;
+                    continue;
 
                 List<string> cpIDs = testedPath.GetControlPointIDs(cyl.ID);
                 OccControlPoint bundleCP;
