@@ -19,9 +19,10 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Flat
             // The axes are scaled by Radius, so the normal must be unit length or the circle would
             // come out the wrong size.
             var normal = c.Normal.ToNormalized();
-            // Builds a vector from the normal by swapping its Y and Z and negating one of them.
-            // For normal (0,0,1) this gives (0,1,0).
-            var n2 = new Vector3(normal.X, normal.Z, -normal.Y);
+            // Builds an in-plane unit vector by crossing the normal with a coordinate axis that is not
+            // close to parallel to it. For normal (0,0,1) this gives (0,1,0).
+            var axis = System.Math.Abs(normal.X) < 0.9 ? new Vector3(1, 0, 0) : new Vector3(0, 1, 0);
+            var n2 = normal.CrossProduct(axis).ToNormalized();
             // Crossing n2 with the normal gives the second in-plane axis. For normal (0,0,1) and
             // n2 (0,1,0), n3 is (1,0,0).
             var n3 = n2.CrossProduct(normal);
