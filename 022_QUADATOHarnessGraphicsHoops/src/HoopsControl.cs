@@ -379,13 +379,18 @@ public override LOD LevelOfDetail
 
                 try
                 {
-                    // When kernel creation fails, the exception is only logged, and _hoops3d stays
-                    // null for the segment setup that follows.
+                    // When kernel creation fails, the exception is logged, the initializing flag is
+                    // cleared and the exception is passed on to the caller.
                     _hoops3d = HoopsLoader.InitializeHoopsKernel(this.Handle, driver, antialias);
                 }
                 catch (Exception ex)
                 {
                     Log.WriteException(ex, true);
+                    lock (this)
+                    {
+                        _initializing = false;
+                    }
+                    throw;
                 }
 
                 // Init segments
@@ -1664,7 +1669,7 @@ public override LOD LevelOfDetail
                     // Item4 is true for an add request and false for a remove request. A queued
                     // add always replays as unmasked.
                     if (item.Item4)
-                        AddStyleDirect(item.Item1, item.Item2, item.Item3, false);
+                        AddStyle(item.Item1, item.Item2, item.Item3, false);
                     else
                         RemoveStyle(item.Item1, item.Item2);
                 }
