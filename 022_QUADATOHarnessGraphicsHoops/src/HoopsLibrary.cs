@@ -1101,7 +1101,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 
             var sg = new Segment(br.GS_ID);
             // The angle is taken in radians and converted to degrees for the font option.
-            sg.TextFont = string.Format("rotation={0}", angle.RadiansToDegrees());
+            sg.TextFont = string.Format(CultureInfo.InvariantCulture, "rotation={0}", angle.RadiansToDegrees());
         }
 
         public override void MoveText(IRenderable br, Vector3 rel)
