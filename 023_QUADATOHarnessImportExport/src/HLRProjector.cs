@@ -265,14 +265,14 @@ namespace QUADATO.Harness.ImportExport
         }
 
         /// <summary>
-        /// Arcs match on end points and radius only; the middle point is not compared.
+        /// Arcs match on end points, middle point and radius.
         /// </summary>
         private void AddCircularArc(CircularArc arc)
         {
             for (int i = 0; i < this._circularArcs.Count; i++)
             {
                 CircularArc existing = this._circularArcs[i];
-                if (existing.firstPoint.EqualsWithEps(arc.firstPoint) && existing.lastPoint.EqualsWithEps(arc.lastPoint) && existing.radius.EqualsWithEps(arc.radius))
+                if (existing.firstPoint.EqualsWithEps(arc.firstPoint) && existing.middlePoint.EqualsWithEps(arc.middlePoint) && existing.lastPoint.EqualsWithEps(arc.lastPoint) && existing.radius.EqualsWithEps(arc.radius))
                 {
                     if (!existing.visible && arc.visible)
                     {
