@@ -210,11 +210,12 @@ namespace QUADATO.Harness.Project.Controls
                 if (rc == null || rc.Type != GetOrganizerTypeByDocument(flexDoc))
                     continue;
 
-                // The first later row at the group row's own level is the next group. Inserting at
+                // The first later row at the group row's level or above ends the group. Inserting at
                 // that row puts the document after the current group's existing children.
+                parIdx = flxStructure.Rows.Count;
                 for (var j = i + 1; j < flxStructure.Rows.Count; j++)
                 {
-                    if (flxStructure.Rows[j].Node.Level != flxStructure.Rows[i].Node.Level)
+                    if (flxStructure.Rows[j].Node.Level > flxStructure.Rows[i].Node.Level)
                         continue;
 
                     parIdx = j;
@@ -492,6 +493,8 @@ namespace QUADATO.Harness.Project.Controls
 
                         // Checked again because the file may have been removed while the dialog
                         // was open.
+                        if (!FlexIOBase.FileExists(designer.Path))
+                            designer.Release();
                         FileExistCheck();
                         var newPath = dlg.FileName;
                         // Remembers the chosen folder as the starting folder for the next export.
@@ -505,10 +508,11 @@ namespace QUADATO.Harness.Project.Controls
                         // lock.
                         designer.Release();
                         designer.ExportDesigner(newPath);
+                        Cursor = Cursors.Default;
+                        FlexMessageBox.Info("export_succ");
                     }
                 }
                 Cursor = Cursors.Default;
-                FlexMessageBox.Info("export_succ");
             }
             catch (FileNotFoundException)
             {
