@@ -628,12 +628,13 @@ namespace QUADATO.Harness.Project.Controls
             if (dlg.ShowDialog(ParentForm) == DialogResult.OK)
             {
                 var res = new ProjectCore.Tools.DocComparer.Comparer(cs).GetResult(_flexPrj);
-                // SingleOrDefault throws if several nailboards share the source name. Giving a
-                // null result or a non-nailboard as n throws at the next assignment, before the
-                // null check below.
+                // SingleOrDefault throws if several nailboards share the source name. A null
+                // result or a non-nailboard gives a null n, which skips the assignment and the
+                // block below.
                 var n = _flexPrj.GetNailboards().Cast<FlexBaseOrganizer>()
                         .Where(org => org.Name == cs.SourceDocumentName).SingleOrDefault() as FlexNailboard;
-                n.CompareResultData = res;
+                if (n != null)
+                    n.CompareResultData = res;
                 if (n != null && n.ReaderStatus != DataReaderStatus.Empty)
                 {
                     var prop = RestoreFlexisDoc(n, true);
