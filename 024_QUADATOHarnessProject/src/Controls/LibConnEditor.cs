@@ -13,6 +13,7 @@ namespace QUADATO.Harness.Project.Controls
     public class LibConnEditor : UserControl
     {
         private List<Connection> _conns;
+        private List<string> _paths;
         public LibConnEditor()
         {
             InitializeComponent();
@@ -20,13 +21,14 @@ namespace QUADATO.Harness.Project.Controls
 
         public IEnumerable<string> LibraryConnPaths
         {
-            get => _conns.EmptyIfNull().Select(c => c.Path);
+            get => _paths.EmptyIfNull();
 
             set
             {
-                // Keeps one entry per path, in order, so row i matches _conns[i]; a path that
-                // fails to load stays as a null entry.
-                _conns = value.EmptyIfNull().Select(Connection.LoadFromFile).ToList();
+                // Keeps one entry per path, in order, so row i matches _conns[i] and _paths[i]; a
+                // path that fails to load stays as a null entry and keeps its path.
+                _paths = value.EmptyIfNull().ToList();
+                _conns = _paths.Select(Connection.LoadFromFile).ToList();
                 LoadList(_conns);
             }
         }
@@ -48,7 +50,7 @@ namespace QUADATO.Harness.Project.Controls
         {
             // Indices are copied first and removed highest first, so each removal leaves lower
             // indices valid: rows 1 and 3 ticked removes 3, then 1.
-            clbConns.CheckedIndices.OfType<int>().ToArray().OrderByDescending(i => i).ForEach(_conns.RemoveAt);
+            clbConns.CheckedIndices.OfType<int>().ToArray().OrderByDescending(i => i).ForEach(i => { _conns.RemoveAt(i); _paths.RemoveAt(i); });
             LoadList(_conns);
         }
 
