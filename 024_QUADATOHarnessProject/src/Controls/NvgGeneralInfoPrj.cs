@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Project.Controls
                     });
 
                 FlexPrj.ActiveLibrary = manageLib.Connection.Path;
-                cbmActiveLib.SelectedIndex = cbmActiveLib.Items.ToList<LibraryConnection>().FindIndex(l => l.Path == manageLib.Connection.Path);
+                cbmActiveLib.SelectedIndex = cbmActiveLib.Items.ToList<LibraryConnection>().FindIndex(l => l.Path.ToLower() == manageLib.Connection.Path.ToLower());
                 _libIndex = cbmActiveLib.SelectedIndex;
                 _cancelEvents = false;
                 StudioSettings.Instance.OnSettingsChanged();
@@ -288,7 +288,7 @@ namespace QUADATO.Harness.Project.Controls
             }
             _libIndex = index;
             _cancelEvents = true;
-            cbmActiveLib.SelectedIndex = index;
+            cbmActiveLib.SelectedIndex = index < cbmActiveLib.Items.Count ? index : -1;
             _cancelEvents = false;
 
             // With no connections left, ActiveLibrary becomes null.
@@ -314,14 +314,16 @@ namespace QUADATO.Harness.Project.Controls
         }
         /// <summary>
         /// Items are added in the same order as LibConnections, so combo index and list index
-        /// match. Setting SelectedIndex here is not suppressed, so it runs the selection handler
-        /// and its lock check.
+        /// match. The rebuild itself does not run the selection handler; the handler and its lock
+        /// check run once afterwards for the rebuilt selection.
         /// </summary>
         protected void SetControlsFromProject()
         {
             base.SetControlsFromEntity();
 
             txtLocationValue.Text = FlexPrj.Location;
+            bool cancelEvents = _cancelEvents;
+            _cancelEvents = true;
             cbmActiveLib.Items.Clear();
             cbmActiveLib.SelectedIndex = -1;
             string activeLibLw = string.Empty;
@@ -344,6 +346,9 @@ namespace QUADATO.Harness.Project.Controls
             }
             // Kept so a refused change can go back to this selection.
             _libIndex = cbmActiveLib.SelectedIndex;
+            _cancelEvents = cancelEvents;
+            if (_libIndex >= 0)
+                cbmActiveLib_SelectedIndexChanged(cbmActiveLib, EventArgs.Empty);
         }
         private LockResult OnBeforeProjectLocked()
         {
