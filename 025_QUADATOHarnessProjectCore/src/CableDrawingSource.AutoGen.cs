@@ -12,13 +12,14 @@ namespace QUADATO.Harness.ProjectCore
       }
 
       /// <summary>
-      /// The arrange type and change time arguments are not stored; the change time stays at
-      /// DateTime.MinValue.
+      /// The arrange type argument is not stored; the change time argument is kept as the
+      /// source's change time.
       /// </summary>
       public CableDrawingSource(string sourceObjectID, string sourceObjectName, DerivationSourceDataType type,
           string parentID, string parentName, DerivationSourceDataType parentType, string elConfigId, ArrangeType arrangeType, DateTime lastModifiedSource)
           : base(sourceObjectID, sourceObjectName, type, parentID, parentName, parentType, elConfigId)
       {
+          _lastModifiedSource = lastModifiedSource;
       }
 
       public CableDrawingSource(string sourceObjectID, string sourceObjectName, DerivationSourceDataType type)
