@@ -576,11 +576,11 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
                 flattened.Flatten();
                 flattened.AssignMainEdge(organizer as FlexCableDrawing);
                 // SingleOrDefaultSafe is used because flattened edges can share or lack an EdgeId.
-                // If the clone found no main edge, flattened.MainEdge is null and this line
-                // throws.
-                mainEdge = GetAllEdges().Where(edge => edge.EdgeId == flattened.MainEdge.EdgeId).SingleOrDefaultSafe();
+                // If the clone found no main edge, flattened.MainEdge is null and no edge is
+                // mapped here.
+                mainEdge = flattened.MainEdge == null ? null : GetAllEdges().Where(edge => edge.EdgeId == flattened.MainEdge.EdgeId).SingleOrDefaultSafe();
 
-                if (mainEdge == null)
+                if (mainEdge == null && flattened.LeftMainNode != null && flattened.RightMainNode != null)
                 {
                     // switch order of nodes. sometimes the found route has wrong direction
                     var leftMainNode = GetNodes().FirstOrDefault(node => ((GraphNode<IIDentifiable>)node).ID == ((GraphNode<IIDentifiable>)flattened.LeftMainNode).ID);
@@ -638,6 +638,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
                 if (modifiedEdge != null)
                 {
                     RemoveEdge(modifiedEdge, false);
+                    _routesByNodes.Clear();
 
                     var newRoute1 = FindRoute(node1, LeftMainNode);
                     var newRoute2 = FindRoute(node2, LeftMainNode);
@@ -648,7 +649,10 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
             finally
             {
                 if (modifiedEdge != null)
+                {
                     AddEdge(modifiedEdge);
+                    _routesByNodes.Clear();
+                }
             }
 
             return false;
@@ -808,7 +812,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
             string id = routeEndPointOcc?.GetLayoutOccurrence()?.ID;
             string pointToCheckId = pointToCheckOcc?.GetLayoutOccurrence()?.ID;
             var endNode1 = GetNodeByID(id);
-            return endNode1.PredecessorsAll.Any(n => n.ID == pointToCheckOcc.ID);
+            return endNode1.PredecessorsAll.Any(n => n.ID == pointToCheckId);
         }
 
         public bool IsPointOnParallelRoute(BaseOccurrence pointOnMyRoute, BaseOccurrence pointToCheckOcc)
@@ -817,7 +821,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
             string pointToCheckId = pointToCheckOcc?.GetLayoutOccurrence()?.ID;
             string id = pointOnMyRoute?.GetLayoutOccurrence()?.ID;
             var endNode1 = GetNodeByID(id);
-            return !endNode1.PredecessorsAll.Any(n => n.ID == pointToCheckOcc.ID);
+            return !endNode1.PredecessorsAll.Any(n => n.ID == pointToCheckId);
         }
 
         public DirectionEnum GetSideForNode(BaseOccurrence occ)
@@ -1331,7 +1335,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
 
         /// <summary>
         /// Splits the path at splitAtNode into two branches that both begin at the split node's
-        /// side. The first part excludes the split node and is reversed. The second part starts at
+        /// side. The first part runs back from the split node to the path start. The second part starts at
         /// the split node. If the split node is at an end or missing, the whole path is returned
         /// unchanged.
         /// </summary>
@@ -1340,7 +1344,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
             int middlePos = nodes.IndexOf(splitAtNode, new CuLayoutGraphNodeIDComparer());
             if (middlePos > 0 && middlePos < nodes.Count - 1)
             {
-                List<CuLayoutGraphNode> firstPart = nodes.GetRange(0, middlePos);
+                List<CuLayoutGraphNode> firstPart = nodes.GetRange(0, middlePos + 1);
                 firstPart.Reverse();
                 yield return firstPart;
                 yield return nodes.GetRange(middlePos, nodes.Count - middlePos);
@@ -1517,6 +1521,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
                 var edgeToRemove = graph.GetEdgesFrom(node1).FirstOrDefault(edge => edge.IsBetween(route[0], route[1]));
                 if (edgeToRemove == null) break;
                 graph.RemoveEdge(edgeToRemove, false);
+                graph._routesByNodes.Clear();
                 route = graph.FindRoute(node1, node2);
             }
 
@@ -1578,14 +1583,15 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
         public void MoveNodes(CuLayoutGraphNode node, float shift, FlexCableDrawing organizer)
         {
             IEnumerable<CuLayoutGraphNode> nodes;
+            var refX = node.GetPosition(organizer).x;
 
             if (shift < 0)
             {
-                nodes = GetNodes().Where(n => n.GetPosition(organizer).x <= node.GetPosition(organizer).x);
+                nodes = GetNodes().Where(n => n.GetPosition(organizer).x <= refX);
             }
             else
             {
-                nodes = GetNodes().Where(n => n.GetPosition(organizer).x >= node.GetPosition(organizer).x);
+                nodes = GetNodes().Where(n => n.GetPosition(organizer).x >= refX);
             }
 
             foreach (var n in nodes)
@@ -1772,7 +1778,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
         /// <summary>
         /// Finds a route that avoids turning at an end point. It removes the edge leading into the
         /// first end point on the plain route and searches again. The edge is put back in finally
-        /// even after an early return. If the edge is removed, the cached route is reused on the
+        /// even after an early return. If the edge is removed, the route cache is cleared before the
         /// second search, since FindRoute caches by node pair.
         /// </summary>
         public List<CuLayoutGraphNode> FindRouteSpecial(CuLayoutGraphNode start, CuLayoutGraphNode end, FlexCableDrawing cDrawing)
@@ -1805,6 +1811,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
                     // only re-adds a non-null edge.
                     modifiedEdge = GetEdgesFrom(isEndPoint).FirstOrDefault(edge => edge.From == otherNode || edge.To == otherNode);
                     RemoveEdge(modifiedEdge, false);
+                    _routesByNodes.Clear();
 
                     var routeSecond = FindRoute(start, end);
                     if (routeSecond.Count > 0)
@@ -1819,6 +1826,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
                 {
                     if(!_edges.Contains(modifiedEdge))
                         AddEdge(modifiedEdge);
+                    _routesByNodes.Clear();
                 }
             }
         }
