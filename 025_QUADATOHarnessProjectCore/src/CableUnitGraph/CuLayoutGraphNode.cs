@@ -443,7 +443,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
 
         /// <summary>
         /// Points report their own translation and connectable objects their symbol's. Anything
-        /// else returns Point2.Invalid. A connectable object must have a symbol here.
+        /// else returns Point2.Invalid, as does a connectable object without a symbol.
         /// </summary>
         public virtual Point2 GetPosition(FlexCableDrawing organizer)
         {
@@ -452,7 +452,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
             {
                 return ((OccCPoint)occurrence).Translation.ToPoint2();
             }
-            else if (occurrence is OccCConnectableObject)
+            else if (occurrence is OccCConnectableObject && ((OccCConnectableObject)occurrence).Symbol != null)
             {
                 return ((OccCConnectableObject)occurrence).Symbol.Translation.ToPoint2();
             }
