@@ -191,8 +191,8 @@ namespace QUADATO.Harness.ProjectCore
 
 		/// <summary>
 		/// Copies fields directly, so no PropertyChanged is raised. Type, ParentID and RevisionText
-		/// are not copied. The old property list keeps its NotifyChange handler, and the new clone
-		/// gets none.
+		/// are not copied. The NotifyChange handler moves from the old property list to the new
+		/// clone.
 		/// </summary>
 		public void CopyFrom(CommonDocProps commonProps)
 		{
@@ -201,7 +201,10 @@ namespace QUADATO.Harness.ProjectCore
 			_createdDate = commonProps._createdDate;
 			_lastModifiedBy = commonProps._lastModifiedBy;
 			_lastModified = commonProps._lastModified;
+			if (_propList != null)
+				_propList.NotifyChange -= OnCustomPropsChanged;
 			_propList = commonProps._propList.Clone();
+			_propList.NotifyChange += OnCustomPropsChanged;
             _desc = commonProps._desc;
             _extPreview = commonProps._extPreview;
             _preview = commonProps._preview;
