@@ -213,10 +213,11 @@ namespace QUADATO.Harness.ProjectCore
 			// stored camera.
 			if (org.CurrentView != null && org.CurrentView.Camera != null)
 				_camera = org.CurrentView.Camera.Clone() as Camera;
-			// This line reads org.CurrentView without the null check used for the camera, and when
-			// the view has no camera it renders with whatever camera this object already held. The
+			// The preview is only rendered when the organizer has a current view, and when the view
+			// has no camera it renders with whatever camera this object already held. The
 			// preview is a 96 by 96 square.
-			_preview = org.CurrentView.GetPreviewImage(new Size(PreviewSize, PreviewSize), _camera, org.CurrentView.Scene) as Bitmap;
+			if (org.CurrentView != null)
+				_preview = org.CurrentView.GetPreviewImage(new Size(PreviewSize, PreviewSize), _camera, org.CurrentView.Scene) as Bitmap;
 		}
 		#endregion
 		#region Methods to work with custom views
@@ -229,6 +230,8 @@ namespace QUADATO.Harness.ProjectCore
 			// Entries whose old ID has no translation are dropped, so the visibility map ends up
 			// holding only IDs present in oldNewHash. Two old IDs mapping to the same new ID make
 			// Add throw.
+			if (_visibility == null)
+				return;
 			Dictionary<string, bool> newVisibility = new Dictionary<string, bool>();
 			foreach (KeyValuePair<string, bool> pair in _visibility)
 			{
@@ -247,11 +250,13 @@ namespace QUADATO.Harness.ProjectCore
 			// Unlike ReNumberAndClean, entries without a translation are kept under their old key.
 			// The map is changed in place while oldNewHash is enumerated, so a new ID that equals
 			// a later old key can be moved a second time.
+			if (_visibility == null)
+				return;
 			foreach (KeyValuePair<string, string> pair in oldNewHash)
-				if (_visibility.ContainsKey(pair.Key))
+				if (pair.Key != pair.Value && _visibility.ContainsKey(pair.Key))
 				{
-					// The value is copied before the old key is removed; if an ID maps to itself,
-					// the Remove then deletes the entry.
+					// The value is copied before the old key is removed; an ID that maps to itself
+					// is skipped.
 					_visibility[pair.Value] = _visibility[pair.Key];
 					_visibility.Remove(pair.Key);
 				}
