@@ -570,7 +570,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                     Box connBox = connSym.BoundingBoxWithDecoration();
                     // The decoration box is merged in so a symbol counts as colliding even if only
                     // its decoration overlaps the text.
-                    connBox.Add(connSym.DecorationOccurrence.BoundingBox);
+                    if (connSym.DecorationOccurrence != null)
+                        connBox.Add(connSym.DecorationOccurrence.BoundingBox);
                     if (connBox.IsValid() && connBox.Intersects(corners) && AvoidPinNoteSymbolCollision(connBox, connSym, corners, fanCenter, pinCenter))
                     {
                         connsWithCollision.Add(conn);

@@ -38,9 +38,10 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
             }
 
             Box result = rend.BoundingBox;
-            // Assumes EnsureDecorationOcc has already run; DecorationOccurrence is dereferenced
-            // without a null check.
-            result.Add( occ.DecorationOccurrence.BoundingBox );
+            // Before EnsureDecorationOcc has run there is no decoration occurrence; only the
+            // renderable's own box is returned then.
+            if( occ.DecorationOccurrence != null )
+                result.Add( occ.DecorationOccurrence.BoundingBox );
 
             return result;
         }
