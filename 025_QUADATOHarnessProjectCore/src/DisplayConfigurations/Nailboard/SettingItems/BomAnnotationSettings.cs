@@ -149,7 +149,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 			// The caller passes a BomAnnotationSettings instance as the clone target, so this cast
 			// is expected to succeed.
 			BomAnnotationSettings bomAnnotationSettings = item as BomAnnotationSettings;
-			bomAnnotationSettings.FrameSettings = _annotationConfiguration.Clone();
+			bomAnnotationSettings.FrameSettings = _annotationConfiguration?.Clone();
 			if (null != _annotationConfiguration)
 				bomAnnotationSettings._annotationConfiguration = _annotationConfiguration.Clone();
 			bomAnnotationSettings._accessoryFrameSettings = _accessoryFrameSettings.Clone();
