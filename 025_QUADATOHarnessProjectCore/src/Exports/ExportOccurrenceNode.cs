@@ -281,7 +281,9 @@ namespace QUADATO.Harness.ProjectCore.Exports
 					{
 						BaseRenderable_New rendBase = graphChild.GetRenderable() as BaseRenderable_New;
 						if (rendBase != null)
-							rendBase.Node.UserProperties.AddRange(child.Properties);
+							foreach (var prop in child.Properties)
+								if (!rendBase.Node.UserProperties.Contains(prop))
+									rendBase.Node.UserProperties.Add(prop);
 						// Recursion stops at non-graphical children, so their descendants get no
 						// properties.
 						PropagateProperties(child);
