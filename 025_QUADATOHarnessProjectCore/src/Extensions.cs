@@ -298,7 +298,7 @@ namespace QUADATO.Harness.ProjectCore
 
             // The last point's only neighbour is the penultimate point. Any other point gets the
             // points just before and after it in the bundle's point list.
-            if (bundle.LastPoint().ID == controlPoint.ID)
+            else if (bundle.LastPoint().ID == controlPoint.ID)
                 yield return bundle.PenultimatePoint();
             else
             {
@@ -387,13 +387,11 @@ namespace QUADATO.Harness.ProjectCore
                 children.Add(bundle.ID, bundle.GetAllRoutedPaths().Select(child => child.ID).ToHashSet());
             }
 
-            // A bundle that has the other bundle routed through it sorts first. Pairs with no
-            // routing link compare equal and keep no defined order, since List.Sort is not stable.
-            bundles.Sort((b1, b2) => 
-            {
-                return children[b1.ID].Contains(b2.ID) ? -1 :
-                children[b2.ID].Contains(b1.ID) ? 1 : 0;
-            });
+            // A bundle is routed through its parents and through all of theirs, so it counts more
+            // listed bundles routed over it than any of its parents, and bundles sort by that count.
+            // Equal counts keep no defined order, since List.Sort is not stable.
+            var depth = bundles.ToDictionary(b => b.ID, b => bundles.Count(parent => children[parent.ID].Contains(b.ID)));
+            bundles.Sort((b1, b2) => depth[b1.ID].CompareTo(depth[b2.ID]));
         }
 
         /// <summary>
