@@ -63,12 +63,13 @@ using QUADATO.Harness.ProjectCore.Exports;
             bool opened = true;
             bool needStd = this is FlexWorkspace;
             try {
-                var _templateFile = new FileStream(templatePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                using (var _templateFile = new FileStream(templatePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
 
                 // The filter rejects no path, so every archive entry is extracted.
                 Func<string, bool> filter = path => { return false; };
                 Zipper.DecompressToDirectory(_templateFile, _cachedDir, null, filter);
                 _templateFile.Close();
+                }
             }
             catch (Exception) {
                 Log.Error("Project template version 2.4+ opening failed {0}", _cachedDir);
@@ -557,11 +558,15 @@ using QUADATO.Harness.ProjectCore.Exports;
                 // is returned.
                 if (_readerStatus != DataReaderStatus.Failed) {
                     IFlexReader reader = FileManager.OpenRead(Path, false);
-                    TDeserialized io =
-                        (TDeserialized)FileManager.DeserializeObject(reader.ReadChunk(chunkName));
-                    var container = postDeserializationAction(io);
-                    FileManager.FinalizeReader(reader);
-                    return container;
+                    try {
+                        TDeserialized io =
+                            (TDeserialized)FileManager.DeserializeObject(reader.ReadChunk(chunkName));
+                        var container = postDeserializationAction(io);
+                        return container;
+                    }
+                    finally {
+                        FileManager.FinalizeReader(reader);
+                    }
                 }
             }
             catch (Exception) {
