@@ -101,7 +101,7 @@ namespace QUADATO.Harness.ProjectCore
 
              foreach (var rs in doc.DataSources.GetSources())
              {
-                var wsp = SelfControler<FlexBaseOrganizer>.FindInstance(rs.ParentID) as FlexDesigner;
+                var wsp = SelfControler<FlexBaseOrganizer>.FindInstance(rs.SourceType == DerivationSourceDataType.Designer ? rs.ReportedObjectID : rs.ParentID) as FlexDesigner;
                 var sourceModified = new DateTime(rs.LastModifiedSource.Year,
                                                   rs.LastModifiedSource.Month,
                                                   rs.LastModifiedSource.Day,
