@@ -1500,7 +1500,7 @@ namespace QUADATO.Harness.ProjectCore
             foreach (IRelation master in masters)
             {
                 BaseOccurrence bo = GetOccurrenceByRel(master);
-                if (bo.GetType() == typeof(T))
+                if (bo != null && bo.GetType() == typeof(T))
                 {
                     yield return (T)bo;
                 }
@@ -1750,7 +1750,9 @@ namespace QUADATO.Harness.ProjectCore
             List<BaseOccurrence> ret = new List<BaseOccurrence>();
             foreach (IRelation r in _data.RelOrg_Occ.GetSlaves(organizerUID, false))
             {
-                ret.Add(GetOccurrenceByRel(r));
+                BaseOccurrence bo = GetOccurrenceByRel(r);
+                if (bo != null)
+                    ret.Add(bo);
             }
             return ret;
         }
@@ -1919,9 +1921,9 @@ namespace QUADATO.Harness.ProjectCore
 
                 // obj zmrazi children i parenty
                 foreach (BaseOccurrence oc in occ.Children)
-                    RelSnapshot = CreateRelationSnaphotOcc(oc, RelSnapshot);
+                    RelSnapshot = CreateRelationSnaphotOcc(oc, RelSnapshot, organizer);
                 foreach (BaseOccurrence oc in occ.Parents)
-                    RelSnapshot = CreateRelationSnaphotOcc(oc, RelSnapshot);
+                    RelSnapshot = CreateRelationSnaphotOcc(oc, RelSnapshot, organizer);
             }
             return RelSnapshot;
         }
@@ -2596,18 +2598,22 @@ namespace QUADATO.Harness.ProjectCore
 
                     // Renderable IDs are restored in a first full pass. Only after that do the
                     // IRenumerable items remap the IDs they reference, so every reference resolves
-                    // against the restored IDs.
-                    EntityTreeTraverser.ForEach<IRenderable>(_currentView.Scene, (B) =>
+                    // against the restored IDs. Without a view the redo renumbered no scene, so
+                    // there is none to restore.
+                    if (_currentView != null)
                     {
-                        if (_renumberDict.ContainsKey(B.ID))
-                            B.CreateNewID(true, true, _renumberDict[B.ID]);
-                    });
+                        EntityTreeTraverser.ForEach<IRenderable>(_currentView.Scene, (B) =>
+                        {
+                            if (_renumberDict.ContainsKey(B.ID))
+                                B.CreateNewID(true, true, _renumberDict[B.ID]);
+                        });
 
-                    EntityTreeTraverser.ForEach<IRenderable>(_currentView.Scene, (B) =>
-                    {
-                        if (B is IRenumerable)
-                            ((IRenumerable)B).Renumber(_renumberDict);
-                    });
+                        EntityTreeTraverser.ForEach<IRenderable>(_currentView.Scene, (B) =>
+                        {
+                            if (B is IRenumerable)
+                                ((IRenumerable)B).Renumber(_renumberDict);
+                        });
+                    }
 
                     // Occurrence-to-renderable relations are keyed by renderable ID, so they
                     // follow the same map as the scene.
@@ -2627,8 +2633,10 @@ namespace QUADATO.Harness.ProjectCore
             {
                 BeforeMutateData(undo);
                 // Renumber fills _renumberDict only when a view is attached. Without a view the
-                // dictionary stays as it was, so the Add below relies on it being non-null.
+                // dictionary stays as it was, and an empty one is created when none exists.
                 Renumber();
+                if (_renumberDict == null)
+                    _renumberDict = new Dictionary<string, string>();
                 // renumber of organizer itself
                 string id = ID; string newID = RenumberItem();
                 // The organizer's own old-to-new pair goes into the same map, so that undo can

@@ -1705,9 +1705,10 @@ namespace QUADATO.Harness.ProjectCore.Organization
             foreach (var cuID in _cuLayoutGraphs.Keys.ToList())
             {
                 var clusteredGraphs = _cuLayoutGraphs[cuID];
-                // The indexer throws KeyNotFoundException if a cable unit ID is not in
-                // _renumberDict.
-                var renamedStr = _renumberDict[cuID];
+                // A cable unit ID that is not in _renumberDict (without a view nothing but the
+                // drawing itself is renumbered) keeps its graph.
+                if (!_renumberDict.TryGetValue(cuID, out var renamedStr))
+                    continue;
                 if (GetOccurrenceByID(renamedStr) is OccCCableUnit)
                 {
                     _cuLayoutGraphs[renamedStr] = _cuLayoutGraphs[cuID];
