@@ -53,13 +53,9 @@ namespace QUADATO.Harness.ProjectCore
 
             try
             {
-                // A failed write is swallowed. The finally block still copies library parts and
-                // restores the designer state, and the archive is built from whatever is in the
-                // temp folder.
+                // A failed write is passed on to the caller. The finally block still copies library
+                // parts and restores the designer state, and no archive is built.
                 Write(FlexIOBase.BuildPath(tempPath, FlexIOBase.GetFileName(this.Path)));
-            }
-            catch (Exception)
-            {
             }
             finally
             {
