@@ -491,7 +491,7 @@ namespace QUADATO.Harness.ProjectCore
                     var conn = (occ as OccSuperPin).Connector;
                     if(conn!=null)
                     {
-                        if(!filteredOccs.ContainsKey(conn.ID))
+                        if(!filteredOccs.ContainsKey(conn.ID) && !tmpOccs.ContainsKey(conn.ID))
                         {
                             tmpOccs.Add(conn.ID,conn);
                         }
@@ -693,6 +693,7 @@ namespace QUADATO.Harness.ProjectCore
                     
                     if (masterOcc != null )
                     {
+                        inHarness = false;
                         if (masterOcc.GetParentHarness()!=null)
                         {
                             inHarness = true;
