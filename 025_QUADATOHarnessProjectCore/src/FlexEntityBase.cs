@@ -477,10 +477,9 @@ namespace QUADATO.Harness.ProjectCore
             {
                 throw new WrongVersionException(h.Version);
             }
-            // This assignment also uses the header ID even when a forcedID was given, overwriting
-            // _ID after ChangeID; ParentID on the props is then set from _ID at the end of the
-            // method.
-            this._ID = h.ID;
+            // This assignment keeps the forcedID when one was given, matching ChangeID; ParentID
+            // on the props is then set from _ID at the end of the method.
+            this._ID = forcedID == String.Empty ? h.ID : forcedID;
             this._version = h.Version;
             this._trial = h.LicenseTrial;
             this._edu = h.LicenseEducational;
@@ -631,8 +630,8 @@ namespace QUADATO.Harness.ProjectCore
                     FileManager.UnlockFile(save_to_path);
                     // After a handle error the file is unlocked and reopened with forced deletion,
                     // so the whole document is rewritten. The Backup mode set below stays in
-                    // effect for the rest of this write and is reset to the saved mode once the
-                    // write succeeds.
+                    // effect for the rest of this write and is reset to the saved mode when the
+                    // write ends.
                     _flxWriter = OpenUpdate(save_to_path, FlexStreamFileType.Project, false, 512, true);
                     _backupMode = BackupMode.Backup;
                 }
@@ -658,8 +657,8 @@ namespace QUADATO.Harness.ProjectCore
                     _flxWriter.Flush();
                 }
 
-                // The backup mode and LastModified are only restored or updated on success; on an
-                // exception the mode set during handle recovery stays in effect.
+                // The backup mode is restored on success and on failure; LastModified is only
+                // updated on success.
                 _backupMode = backupMode;
                 _commonDocProps.LastModified = GetFileTime(this.Path, FILE_TIME.LAST_MODIFIED);
                 OnSaved();
@@ -669,6 +668,13 @@ namespace QUADATO.Harness.ProjectCore
                 // Every write failure is logged and reported as false; an exception never reaches
                 // the caller.
                 Log.WriteException(e, true);
+                _backupMode = backupMode;
+                if (writerLocked && _flxWriter != null)
+                {
+                    try { FinalizeWriterStream(_flxWriter, false); }
+                    catch (Exception fe) { Log.WriteException(fe, true); }
+                    _flxWriter = null;
+                }
                 return false;
             }
 
@@ -743,6 +749,11 @@ namespace QUADATO.Harness.ProjectCore
                 else
                 {
                     //Do the opposite rename step & mutation (and dont delete anything, since rename failed)
+                    if (_flxWriter != null)
+                    {
+                        try { FinalizeWriterStream(_flxWriter, false); }
+                        catch (Exception e) { Log.WriteException(e, true); }
+                    }
                     _flxWriter = fw;
                     _commonDocProps.Name = curName;
                     MutateData(true);
