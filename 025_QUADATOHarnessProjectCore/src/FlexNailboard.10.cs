@@ -100,15 +100,13 @@ namespace QUADATO.Harness.ProjectCore
 
                         if (workBunch is OccNChannel channel)
                         {
-                            // This cast uses the dictionary entry, not the harness-matched
-                            // oldWorkBunch. It assumes that an old entry with the IDW of a channel
-                            // is itself a channel; otherwise oldChannel is null and the next line
-                            // throws.
-                            OccNChannel oldChannel = oldOccsW[workBunch.IDW] as OccNChannel;
-                            if (oldChannel.IsCustomPatternColor)
+                            // This cast uses the harness-matched oldWorkBunch. If that old bunch
+                            // is not a channel, oldChannel is null and no custom colour is carried over.
+                            OccNChannel oldChannel = oldWorkBunch as OccNChannel;
+                            if (oldChannel != null && oldChannel.IsCustomPatternColor)
                                 channel.PatternColor = oldChannel.PatternColor;
 
-                            if (oldChannel.IsCustomColor)
+                            if (oldChannel != null && oldChannel.IsCustomColor)
                             {
                                 channel.Color = oldChannel.Color;
                             }
