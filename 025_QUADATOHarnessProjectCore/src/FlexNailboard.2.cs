@@ -292,9 +292,12 @@ namespace QUADATO.Harness.ProjectCore {
 
             RefreshTreeView();
             selectedIds.ForEach((ids) => {
-                // GetOccurrenceByID may give no match for an ID whose occurrence is gone. Any such
-                // result is added as it is.
-                SelectSet.Add(GetOccurrenceByID(ids));
+                // GetOccurrenceByID may give no match for an ID whose occurrence is gone. Such an
+                // ID is not selected again.
+                BaseOccurrence selOcc = GetOccurrenceByID(ids);
+                if (selOcc != null) {
+                    SelectSet.Add(selOcc);
+                }
             });
         }
 
