@@ -66,9 +66,8 @@ namespace QUADATO.Harness.ProjectCore
                 var wShield = (workOcc as OccCablesShieldGraphCond)?.ShieldWire;
                 OccNCableFork nfork = null;
                 var ncableShieldForked = noccs.ContainsKey(workOcc.ID) ? noccs[workOcc.ID] as OccNCableForkShield : null;
-                // Indexes noccs without a key check, so when ShieldWire is set its ID must already
-                // be in the dictionary or this throws.
-                var ncableShield = wShield != null ? noccs[wShield.ID] as OccNShieldWire : null;
+                // Yields null when ShieldWire is unset or its ID has no entry in the dictionary.
+                var ncableShield = wShield != null && noccs.ContainsKey(wShield.ID) ? noccs[wShield.ID] as OccNShieldWire : null;
                 var occTopCable = (workOcc as OccCablesShieldGraphCond).GetTopCable() as OccCable;
                 if (occTopCable != null && noccs.ContainsKey(occTopCable.ID))
                     nfork = noccs[occTopCable.ID] as OccNCableFork;
