@@ -37,9 +37,8 @@ namespace QUADATO.Harness.ProjectCore
           {
             if (typeof(OccVirtualPin) == occType)
             {
-              // A pin whose only master is a connection pin leaves both of these null, and the
-              // loop below then dereferences null.
-              OccSuperPin workOccRootPin = workOccSuperPin != null ? workOccSuperPin : workOccFlatSuperPin;
+              // A pin whose only master is a connection pin takes that connection pin as its root.
+              OccSuperPin workOccRootPin = workOccSuperPin != null ? workOccSuperPin : (workOccFlatSuperPin != null ? workOccFlatSuperPin : (OccSuperPin)workOccConnPin);
               foreach (OccConnector workOccConn in workOccRootPin.ParentOrganizer.GetMasterOccs<OccConnector, OccConnector>(workOccRootPin))
               {
                 if (noccs.ContainsKey(workOccConn.ID))
