@@ -393,7 +393,7 @@ namespace QUADATO.Harness.ProjectCore
             // order. Reversed ends do not count as a match.
             foreach (var item in oldOccsW)
             {
-                if (item.Value is OccNWireBase)
+                if (item.Value is OccNWire)
                 {
                     var oldProv = item.Value as OccNWire;
                     if (oldProv.IsSingleWire())
