@@ -69,8 +69,11 @@ namespace QUADATO.Harness.ProjectCore
             // occurrences by ID, not by reference.
             foreach (IFanPointBase fanPoint in GetOrganizerOccurrencesIs<IFanPointBase, IFanPointBase>())
             {
-                // With no fan support or no preferred objects the set is empty, so every table and
-                // symbol on this fan point is collected for removal.
+                // With no fan support there are no tables or symbols to look up. With no preferred
+                // objects the set is empty, so every table and symbol on this fan point is collected
+                // for removal.
+                if (fanPoint.FanSupport == null)
+                    continue;
                 HashSet<OccBaseNailWork> possibleConnectors = fanPoint.FanSupport?.GetPreferredConnectableObjects(this)
                                                               ?.ToHashSet(comparer) 
                                                               ?? new HashSet<OccBaseNailWork>(comparer);
