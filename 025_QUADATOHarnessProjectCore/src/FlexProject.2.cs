@@ -98,7 +98,8 @@ namespace QUADATO.Harness.ProjectCore
                     if (FileManager.CanCreateAccessMarkerFile(strFullPath))
                     {
                         sourceDrawing.CommonProps.ExtPreview = true;
-                        sourceDrawing.Write(strFullPath);
+                        if (!sourceDrawing.Write(strFullPath))
+                            strRetPath = string.Empty;
                     }
                     else
                     {
@@ -107,6 +108,7 @@ namespace QUADATO.Harness.ProjectCore
                 }
                 catch (Exception)
                 {
+                    strRetPath = string.Empty;
                 }
                 finally
                 {
@@ -166,7 +168,8 @@ namespace QUADATO.Harness.ProjectCore
                     if (FileManager.CanCreateAccessMarkerFile(strFullPath))
                     {
                         sourceReport.CommonProps.ExtPreview = true;
-                        sourceReport.Write(strFullPath);
+                        if (!sourceReport.Write(strFullPath))
+                            strRetPath = string.Empty;
                     }
                     else
                     {
@@ -175,6 +178,7 @@ namespace QUADATO.Harness.ProjectCore
                 }
                 catch (Exception)
                 {
+                    strRetPath = string.Empty;
                 }
                 finally
                 {
@@ -290,7 +294,7 @@ namespace QUADATO.Harness.ProjectCore
             //release documents
             foreach (IFlexStudioDocument revDoc in revisionDocuments)
             {
-                revDoc.Release();
+                revDoc?.Release();
             }
 
             return retVal;
@@ -391,7 +395,8 @@ namespace QUADATO.Harness.ProjectCore
                         {
                             if (orgDoc != null)
                             {
-                                CreateNewRevisedDocuments(orgDoc, revNr, rev, dProgressMax, ref dProgressStatus, mutatedData, progressFilter);
+                                if (!CreateNewRevisedDocuments(orgDoc, revNr, rev, dProgressMax, ref dProgressStatus, mutatedData, progressFilter))
+                                    return false;
                             }
                         }
                     }
@@ -425,7 +430,8 @@ namespace QUADATO.Harness.ProjectCore
                         {
                             if (orgDoc != null)
                             {
-                                CreateNewRevisedDocuments(orgDoc, revNr, rev, dProgressMax, ref dProgressStatus, mutatedData, progressFilter);
+                                if (!CreateNewRevisedDocuments(orgDoc, revNr, rev, dProgressMax, ref dProgressStatus, mutatedData, progressFilter))
+                                    return false;
                             }
                         }
                     }
@@ -669,10 +675,12 @@ namespace QUADATO.Harness.ProjectCore
                         sourceDesigner.RevisionText = revNr.ToString(2);
                     }
 
-                    sourceDesigner.Write(strFullPath);
+                    if (!sourceDesigner.Write(strFullPath))
+                        strRetPath = string.Empty;
                 }
                 catch (Exception)
                 {
+                    strRetPath = string.Empty;
                 }
                 finally
                 {
@@ -767,7 +775,8 @@ namespace QUADATO.Harness.ProjectCore
                             sourceNB.RevisionText = revNr.ToString(2);
                         }
 
-                        sourceNB.Write(strFullPath);
+                        if (!sourceNB.Write(strFullPath))
+                            strRetPath = string.Empty;
                     }
                     else
                     {
@@ -776,6 +785,7 @@ namespace QUADATO.Harness.ProjectCore
                 }
                 catch (Exception)
                 {
+                    strRetPath = string.Empty;
                 }
                 finally
                 {

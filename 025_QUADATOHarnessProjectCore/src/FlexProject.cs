@@ -862,7 +862,7 @@ namespace QUADATO.Harness.ProjectCore
         {
 
             // An empty string means no promotion. It is returned when the designer is null,
-            // opened, of an unsupported kind, or when the marker file cannot be created.
+            // opened, of an unsupported kind, or when the marker file cannot be created or the copy is not written.
             string myPath = string.Empty;
 
             if (sourceDesigner != null && !sourceDesigner.IsOpened)
@@ -947,10 +947,12 @@ namespace QUADATO.Harness.ProjectCore
                     if (!QUADATO.Harness.Core.Serialization.Managers.FileManager.CanCreateAccessMarkerFile(myCompletePath))
                         return string.Empty;
 
-                    sourceDesigner.Write(myCompletePath);
+                    if (!sourceDesigner.Write(myCompletePath))
+                        myPath = string.Empty;
                 }
                 catch (Exception)
                 {
+                    myPath = string.Empty;
                 }
                 finally
                 {
