@@ -77,10 +77,12 @@ namespace QUADATO.Harness.ProjectCore
 					{
 						sourceCD.RevisionText = revNr.ToString(2);
 					}
-					sourceCD.Write(destFile);
+					if (!sourceCD.Write(destFile))
+						newFileName = string.Empty;
 				}
 				catch (Exception)
 				{
+					newFileName = string.Empty;
 				}
 				finally
 				{
@@ -143,10 +145,12 @@ namespace QUADATO.Harness.ProjectCore
 					{
 						sourceReport.RevisionText = revNr.ToString(2);
 					}
-					sourceReport.Write(destFile);
+					if (!sourceReport.Write(destFile))
+						newFileName = string.Empty;
 				}
 				catch (Exception)
 				{
+					newFileName = string.Empty;
 				}
 				finally
 				{
