@@ -108,11 +108,6 @@ namespace QUADATO.Harness.ProjectCore
             {
                 ret.Add((FlexVariant)master.GetObject());
             }
-            masters = _data.RelVariant_Report.GetMasters(report.ID);
-            foreach (VariantRelation master in masters)
-            {
-                ret.Add((FlexVariant)master.GetObject());
-            }
             return ret;
         }
 
@@ -311,9 +306,9 @@ namespace QUADATO.Harness.ProjectCore
         {
             List<FlexAttachedDoc> a = new System.Collections.Generic.List<FlexAttachedDoc>();
 
-            // The two lists are concatenated without removing duplicates.
+            // Docs already taken from the project root are not added a second time.
             a.AddRange(GetAttachedDocs(true));
-            a.AddRange(GetAttachedDocs(false));
+            a.AddRange(GetAttachedDocs(false).Where(d => !a.Contains(d)).ToList());
 
             return a;
         }
