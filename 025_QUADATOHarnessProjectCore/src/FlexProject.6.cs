@@ -496,9 +496,9 @@ namespace QUADATO.Harness.ProjectCore
                 List<GUIDVerClass> occItems = occ?.GetUsedLibObjects() ?? new List<GUIDVerClass>();
                 foreach (GUIDVerClass objUsed in occItems)
                 {
-                    // Unmapped items are recorded as they are. A mapped item is recorded only
-                    // through the OccPartBase branch under its principal version, so a mapped item
-                    // on any other occurrence type is left out of the result.
+                    // Unmapped items are recorded as they are. A mapped item on an OccPartBase is
+                    // recorded under its principal version; on any other occurrence type it is
+                    // recorded as it is.
                     if (!unifyMaterials || !mapping.ContainsKey(new GUIDVer(objUsed.GUID, objUsed.Version)))
                     { 
                         dictResult[objUsed.ToString()] = objUsed;
@@ -515,6 +515,8 @@ namespace QUADATO.Harness.ProjectCore
                         var newGUIDInstace = new GUIDVerClass(mapping[new GUIDVer(objUsed.GUID, objUsed.Version)]);
                         dictResult[newGUIDInstace.ToString()] = newGUIDInstace;
                     }
+                    else
+                        dictResult[objUsed.ToString()] = objUsed;
                 }
             }
 
