@@ -1147,7 +1147,13 @@ namespace QUADATO.Harness.ProjectCore
                 start.Arguments = " -source \"" + tempPath + "\" -output \"" + fileName + "\" -report \"" + ReporterTypeName + "\" " + parameters;
                 start.UseShellExecute = false;
                 start.RedirectStandardOutput = true;
-                Process.Start(start);
+                Process process = new Process();
+                process.StartInfo = start;
+                process.OutputDataReceived += (sender, e) => { };
+                process.Exited += (sender, e) => process.Dispose();
+                process.Start();
+                process.BeginOutputReadLine();
+                process.EnableRaisingEvents = true;
             }
         }
 
