@@ -114,7 +114,10 @@ namespace QUADATO.Harness.ProjectCore
         //save the reduced cable drawing file
         saveSuccess = targetCD.Write(FlexIOBase.BuildPath(tmpPath, FlexIOBase.GetFileName(targetCD.Path)));
 
-        Zipper.ZipFolder(tmpPath, targetCD.Path);
+        if (saveSuccess)
+        {
+          Zipper.ZipFolder(tmpPath, targetCD.Path);
+        }
 
         // Released in reverse order of building: data, scene, then object.
         targetCD.DisposeData();

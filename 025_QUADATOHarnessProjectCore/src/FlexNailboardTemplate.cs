@@ -114,7 +114,10 @@ namespace QUADATO.Harness.ProjectCore
         saveSuccess = targetNB.Write(FlexIOBase.BuildPath(tmpPath, FlexIOBase.GetFileName(targetNB.Path)));
 
         // The zip is built from the whole temp folder: the template file plus Lib.
-        Zipper.ZipFolder(tmpPath, targetNB.Path);
+        if (saveSuccess)
+        {
+          Zipper.ZipFolder(tmpPath, targetNB.Path);
+        }
 
         // Data, then the scene, then the object, in reverse order of building.
         targetNB.DisposeData();

@@ -59,7 +59,10 @@ namespace QUADATO.Harness.ProjectCore
 
         // The zip is written to the final path built from the target's folder, name and template
         // extension.
-        Zipper.ZipFolder(tmpPath, targetWD.Path);
+        if (saveSuccess)
+        {
+          Zipper.ZipFolder(tmpPath, targetWD.Path);
+        }
 
         targetWD.Dispose();
 

@@ -56,7 +56,10 @@ namespace QUADATO.Harness.ProjectCore
         saveSuccess = targetWS.Write(FlexIOBase.BuildPath(tmpPath, FlexIOBase.GetFileName(targetWS.Path)));
 
         // The zip replaces the intended template path, with the written file inside it.
-        Zipper.ZipFolder(tmpPath, targetWS.Path);
+        if (saveSuccess)
+        {
+          Zipper.ZipFolder(tmpPath, targetWS.Path);
+        }
 
         targetWS.Dispose();
 
