@@ -55,10 +55,22 @@ namespace QUADATO.Harness.ProjectCore
 
         public static void PoolToPoolCopy(LibPoolBase source, LibPoolBase target)
         {
-            ImportDatabase.LoadWith(source).SaveWith(target);
+            var db = ImportDatabase.ReadWith(source);
+            if (db == null)
+            {
+                Log.Error($"{nameof(ImportDatabase.PoolToPoolCopy)}() failed to read the source database");
+                return;
+            }
+
+            db.SaveWith(target);
         }
 
         public static ImportDatabase LoadWith(LibPoolBase libPool)
+        {
+            return ImportDatabase.ReadWith(libPool) ?? new ImportDatabase();
+        }
+
+        private static ImportDatabase ReadWith(LibPoolBase libPool)
         {
             // A missing file means an empty database, not an error.
             if (!libPool.ItemExists(libPool.ExpFile))
@@ -67,8 +79,7 @@ namespace QUADATO.Harness.ProjectCore
             }
 
             // Reading is retried up to 20 times at 500 ms intervals, about 10 seconds in total,
-            // and after that an empty database is returned, so callers cannot tell a failed read
-            // from an empty one.
+            // and after that null is returned.
             for (int i = 0; i < 20; i++)
             {
                 try
@@ -84,7 +95,7 @@ namespace QUADATO.Harness.ProjectCore
             }
 
             // If the database is not accessible after 20 tries
-            return new ImportDatabase();
+            return null;
         }
 
         public void SaveWith(LibPoolBase libPool)
@@ -160,9 +171,9 @@ namespace QUADATO.Harness.ProjectCore
         public void Merge(ImportDatabase other)
         {
             // Existing entries are kept; an entry from the other database whose key is already
-            // present with a different value makes ToDictionary throw.
+            // present is skipped.
             this.FileImports = this.FileImports.Concat(
-                other.FileImports.Where(i => !this.FileImports.Contains(i))).ToDictionary(i => i.Key, i => i.Value);
+                other.FileImports.Where(i => !this.FileImports.ContainsKey(i.Key))).ToDictionary(i => i.Key, i => i.Value);
         }
 
         public void Filter(IEnumerable<GUIDVer> filterValues)
