@@ -442,10 +442,9 @@ namespace QUADATO.Harness.ProjectCore
         /// <param name="occN">occurrence which layer is to be changed</param>
         public void ChangeRndrLayer(string value, IDrawingOccurrence occN)
         {
-            // Throws if value is not the ID of an existing layer, because the layer is
-            // dereferenced before any check. GetZOrderLayerIndex would fall back to the default
-            // layer, but the line before it already fails.
-            Layer layer = this.GetLayer(value);
+            // If value is not the ID of an existing layer, both the layer and its z-order index
+            // fall back to the default layer.
+            Layer layer = this.GetLayer(value) ?? this.DefaultLayer;
             int layerZOrderIndex = GetZOrderLayerIndex(value);
             occN.Visible = layer.Visibility;
             occN.VisibleByUser = layer.Visibility;
