@@ -186,7 +186,7 @@ namespace QUADATO.Harness.ProjectCore
         /// </summary>
         public void AddDeletedHarness(WHarness hrns, List<string> worksIDs)
         {
-            if (!_hwrks.ContainsKey(hrns.HarnessID))
+            if (!_hwrks.ContainsKey(hrns.DesignerID))
             {
                 ArrangeType arr = ArrangeType.Unknown;
                 var hrnIDW = new Dictionary<string, DateTime>();
@@ -201,8 +201,7 @@ namespace QUADATO.Harness.ProjectCore
                             _wrkNames.Add(wrkid, hrns.DesignerName);
                     }
                 }
-                // Keyed by DesignerID, not HarnessID, while the presence check above uses
-                // HarnessID.
+                // Keyed by DesignerID, not HarnessID, matching the presence check above.
                 _hwrks.Add(hrns.DesignerID, hrnIDW);
                 _hrnNames.Add(hrns.DesignerID, hrns.DesignerName);
                 _hrnArranges.Add(hrns.DesignerID, arr);
