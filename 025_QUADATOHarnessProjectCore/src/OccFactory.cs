@@ -710,6 +710,10 @@ namespace QUADATO.Harness.ProjectCore
                 // Linked parts are created as encapsulated occurrences, so they become the EC
                 // variants and never expand their own links.
                 SortedOccurrences sOccs = CreateOccurrenceFromLibrary(linkEntry.GUID, linkEntry.Version, org, false, false, false, LinkType.None, true, vh, false, out canceled);
+                if (sOccs == null)
+                {
+                    continue;
+                }
 
                 // Every encapsulated occurrence in the result is flagged as linked, which
                 // separates it from parts the user placed directly.
