@@ -123,6 +123,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
                     return;
                 }
             }
+            base.InternalSnaphotCreate(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data, out outForcedInvoker, out outContinue, out outAction, out outData);
         }
 
         ///<summary>
