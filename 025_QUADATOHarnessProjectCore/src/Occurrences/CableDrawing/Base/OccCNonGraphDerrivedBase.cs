@@ -272,9 +272,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
                 _minimumOrderQuantity = sourceOccurrence.MinimumOrderQuantity.Clone();
                 _temperature = sourceOccurrence.Temperature.Clone();
                 _weightPerItem = sourceOccurrence.WeightPerItem.Clone();
-                // Unlike the neighbouring values, WeightPerUnit is assigned without Clone(), so
-                // this field refers to the source occurrence's instance.
-                _weightPerUnit = sourceOccurrence.WeightPerUnit;
+                // Like the neighbouring values, WeightPerUnit is assigned with Clone(), so
+                // this field refers to its own instance.
+                _weightPerUnit = sourceOccurrence.WeightPerUnit.Clone();
                 _rapidPrototype = sourceOccurrence.RapidPrototype;
                 _supplierID = sourceOccurrence.SupplierID;
                 _inBom = sourceOccurrence.InBom; 
