@@ -124,6 +124,40 @@ namespace QUADATO.Harness.API.Tests
             });
         }
 
+        // A library first opened aside (as the designer does for a bookmark of another library) becomes the program's
+        // library when the user then switches to it.
+        [Fact]
+        public void LibraryOpenedAsideBecomesTheLibrarySwitchedTo()
+        {
+            HpdApiInitTests.ProgramApi();
+            string dir = HpdApiInitTests.NewDirectory();
+            string first = Path.Combine(dir, "first.hxlib"), second = Path.Combine(dir, "second.hxlib");
+            WriteLibrary(first, NewWire("W-1"));
+            WriteLibrary(second, NewWire("W-2"));
+            string ConnectionFile(string lib)
+            {
+                var cn = new Connection("QUADATO.Harness.StdProviders.dll", XmlLibraryProvider.NAME);
+                cn.AditionalInfo[XmlLibraryProvider.LibPathKey] = lib;
+                cn.SaveToFile(Path.ChangeExtension(lib, Connection.CONNECTION_EXT));
+                return cn.Path;
+            }
+            string firstConnection = ConnectionFile(first), secondConnection = ConnectionFile(second);
+            try
+            {
+                LibrarySystem.ChangeLibraryProvider(Connection.LoadFromFile(firstConnection));
+                LibrarySystem.CreateTemporaryLibrary(secondConnection);
+
+                LibrarySystem.ChangeLibraryProvider(Connection.LoadFromFile(secondConnection));
+
+                Assert.Equal(secondConnection, LibrarySystem.Provider.ActiveConnection.Path);
+            }
+            finally
+            {
+                LibrarySystem.DropTemporaryLibrary();
+                LibrarySystem.ClearLibraryProvider_NoEvents();
+            }
+        }
+
         static Wire NewWire(string number) =>
             new Wire { GUID = Guid.NewGuid().ToString("N"), VersionNum = new PartVersion(1, 0, 0).ToInt(), PartNumber = number, Category = new Category("Wires", CategoryType.Wire) };
 

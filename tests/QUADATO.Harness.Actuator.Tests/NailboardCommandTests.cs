@@ -375,6 +375,36 @@ namespace QUADATO.Harness.Actuator.Tests
         }
 
         [Fact]
+        public void LayerChangeUndoneOntoARemovedLayerPutsTheItemOnTheDefaultLayer()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = OpenNailboard(h);
+                var connector = nailboard.GetOrganizerOccurrences().OfType<OccNConnector>().First();
+                var layers = nailboard.LayerMan;
+                Assert.True(layers.AddLayer());
+                var first = layers.Layers.Last();
+                Assert.True(layers.AddLayer());
+                var second = layers.Layers.Last();
+                first.Visibility = false;
+                second.Visibility = false;
+                var invoker = new CommandInvoker();
+                foreach (var layer in new[] { first, second })
+                {
+                    var cmd = new CmdN2DChangeHarnessLayer(nailboard) { ChangedOccurrences = new List<OccBaseNailboard> { connector }, NewLayerId = layer.ID };
+                    invoker.ExecuteCommand(cmd);
+                    Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, cmd.Status);
+                }
+                Assert.True(layers.RemoveLayer(layers.Layers.IndexOf(first)));
+
+                invoker.Undo();
+
+                Assert.Equal(first.ID, connector.LayerId);
+                Assert.True(connector.Visible);
+            }
+        }
+
+        [Fact]
         public void SpecialComponentSymbolFromTheApiWithoutItsPointBreaks()
         {
             using (var h = new DesignedHarness())

@@ -66,5 +66,47 @@ namespace QUADATO.Harness.AppCore.Tests
                 Assert.All(controller.TaskModels, m => Assert.True(m.IsVisible));
             }
         }
+
+        /// <summary>
+        /// The user sorts the task list by its Entity column while a task names no entity: the list is ordered by
+        /// entity (no entity first), and a second click on the header reverses the order.
+        /// </summary>
+        [Fact]
+        public void TasksWithoutEntitySortByTheEntityColumnBothWays()
+        {
+            var project = FlexProject.CreateProject(_dir, "P", null);
+            var designer = new FlexWorkdesk("D", project);
+            designer.Tasks.Add(new TaskInfo(TASK_TYPE.INFO, "named") { Entity = "W1" });
+            designer.Tasks.Add(new TaskInfo(TASK_TYPE.INFO, "unnamed"));
+            var controller = new TaskViewController(designer, new OneTaskSearcher()) { CmdInvoker = new CommandInvoker() };
+            // The view keeps the chosen sort between runs: here in the test's folder, not the user's.
+            string uiValues = QUADATO.Harness.Primitives.Utils.UIFormSet.FilePath;
+            QUADATO.Harness.Primitives.Utils.UIFormSet.FilePath = Path.Combine(_dir, "uiformset.xml");
+
+            using (var form = new Form())
+            try
+            {
+                var view = new TaskView(controller) { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                Application.DoEvents();
+                var grid = (C1.Win.C1FlexGrid.C1FlexGrid)view.Controls.Find("flexTask", true).Single();
+                int col = grid.Cols["Entity"].Index;
+                string[] Messages() => Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed)
+                    .Select(r => ((TaskViewItemModel)grid.Rows[r].UserData).Info.Message).ToArray();
+
+                // A click on the header sorts by that column, the other way from its current glyph.
+                grid.Sort(C1.Win.C1FlexGrid.SortFlags.Ascending, col);
+                Assert.Equal(new[] { "unnamed", "named" }, Messages());
+                grid.Sort(grid.Cols[col].Sort == C1.Win.C1FlexGrid.SortFlags.Ascending ? C1.Win.C1FlexGrid.SortFlags.Descending : C1.Win.C1FlexGrid.SortFlags.Ascending, col);
+                Assert.Equal(new[] { "named", "unnamed" }, Messages());
+                Assert.Equal(C1.Win.C1FlexGrid.SortFlags.Descending, grid.Cols[col].Sort);
+                grid.Sort(C1.Win.C1FlexGrid.SortFlags.Ascending, 0);
+            }
+            finally
+            {
+                QUADATO.Harness.Primitives.Utils.UIFormSet.FilePath = uiValues;
+            }
+        }
     }
 }

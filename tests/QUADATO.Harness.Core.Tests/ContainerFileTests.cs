@@ -51,6 +51,17 @@ namespace QUADATO.Harness.Core.Tests
             FileManager.FinalizeReader(reader);
         }
 
+        /// <summary>A complex entity's library pool (025) keeps its text items in a container in memory: appended text follows the text already stored.</summary>
+        [Fact]
+        public void ContainerAppendsTextToTheStoredText()
+        {
+            var container = new FlexContainer(FileManager.OpenUpdateMemFile());
+            container.WriteTextContent("export.hx", "first", false);
+            container.WriteTextContent("export.hx", "second", true);
+
+            Assert.Equal("firstsecond", container.ReadTextContent("export.hx"));
+        }
+
         /// <summary>
         /// 017's symbol derivation hands its model to the helper through a shared-memory file and reads the result from
         /// another: chunks written there are read at the next open, the file growing past its first size.

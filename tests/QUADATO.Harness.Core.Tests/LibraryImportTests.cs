@@ -36,5 +36,19 @@ namespace QUADATO.Harness.Core.Tests
 
             Assert.Empty(file.GuidVerList);
         }
+
+        // A text property written without a number value is read with its text, and its part is imported.
+        [Fact]
+        public void PropertyWithoutNumberValueIsRead()
+        {
+            var file = new HdzImportFile(XDocument.Parse(
+                "<hdz><fileData version='3'/>" +
+                "<part guid='0a1b2c3d4e5f60718293a4b5c6d7e8f9' version='1000000' categoryType='Connector'><properties>" +
+                "<property Name='DESCRIPTION' StrVal='Sealed plug' Unit='0' UnitClass='Text'/>" +
+                "</properties></part></hdz>"));
+
+            var part = file.GetGenericPart(Assert.Single(file.GuidVerList));
+            Assert.Equal("Sealed plug", part.Properties[FLEX_PROPERTY.DESCRIPTION].ValueHolder.StrVal);
+        }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using QUADATO.Harness.Common.Persistence;
+using QUADATO.Harness.Core.EPIS;
+using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Settings;
 using Xunit;
 
@@ -21,6 +23,40 @@ namespace QUADATO.Harness.Core.Tests
 
             Assert.NotNull(loaded);
             Assert.Equal(expected, loaded.PreserveOriginalModel);
+        }
+
+        /// <summary>
+        /// The settings dialog (026's SettingsForm) edits a copy that replaces the settings on OK: the copy keeps the
+        /// static-model flag, the project's PDM export configuration and the workspace's rendering quality and mode.
+        /// </summary>
+        [Fact]
+        public void SettingsDialogCopyKeepsTheUsersSettings()
+        {
+            var studio = StudioSettings.Instance;
+            // The program's start fills the language list (MyUtils); the copy rebuilds it.
+            studio.InitializeLanguages();
+            bool staticModel = studio.StaticModel;
+            var project = studio.Project;
+            var document = studio.ActualDocument;
+            try
+            {
+                studio.StaticModel = true;
+                studio.Project = new ProjectSettings { EpisExportDocConfig = new ExportDocumentsConfig() };
+                studio.ActualDocument = new WorkspaceSettings { Quality = Quality.Best, RenderMode = RenderMode.Wireframe };
+
+                var copy = (StudioSettings)studio.Clone();
+
+                Assert.True(copy.StaticModel);
+                Assert.NotNull(((ProjectSettings)copy.Project).EpisExportDocConfig);
+                Assert.Equal(Quality.Best, ((WorkspaceSettings)copy.ActualDocument).Quality);
+                Assert.Equal(RenderMode.Wireframe, ((WorkspaceSettings)copy.ActualDocument).RenderMode);
+            }
+            finally
+            {
+                studio.StaticModel = staticModel;
+                studio.Project = project;
+                studio.ActualDocument = document;
+            }
         }
 
         /// <summary>A machine-wide setting is saved into its own store beside the user's settings and read back at the next load.</summary>

@@ -35,6 +35,18 @@ namespace QUADATO.Harness.Core.Tests
             Assert.False(csv.WriteToFile(file, overwrite: false));
         }
 
+        /// <summary>A value holding the separator, a quote or a line break stays one field (025's structured BOM export writes unquoted).</summary>
+        [Fact]
+        public void CsvWriterQuotesValuesThatHoldTheSeparatorAQuoteOrALineBreak()
+        {
+            string file = Path.Combine(_dir, "bom.csv");
+            var csv = new CsvWriter(";", Encoding.UTF8, false);
+            csv.AddLine(new List<string> { "W1", "red; 0.5", "2\" plug", "a" + Environment.NewLine + "b" });
+
+            Assert.True(csv.WriteToFile(file));
+            Assert.Equal("W1;\"red; 0.5\";\"2\"\" plug\";\"a" + Environment.NewLine + "b\";" + Environment.NewLine, File.ReadAllText(file));
+        }
+
         [Fact]
         public void IniWriterWritesSections()
         {

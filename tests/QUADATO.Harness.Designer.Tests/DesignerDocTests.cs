@@ -266,5 +266,40 @@ namespace QUADATO.Harness.Designer.Tests
                 }
                 finally { Application.Idle -= close; }
             });
+
+        // Two labels with customized texts of their own, selected together: the property grid's label text editor
+        // shows an empty box; the user leaves it without typing; each label keeps its own text.
+        [Fact]
+        public void LabelTextsStayWhenTheirEmptyMixedTextBoxIsLeft() =>
+            InItsDocument((p, v) => p.CreateWorkspace("W1", v), ui => new DocWorkspace(ui, false), (host, designer, view) =>
+            {
+                var labels = new[] { "L-100", "L-200" }.Select(text =>
+                {
+                    var label = new OccLabel(designer, "", 0);
+                    designer.AddOccurrence(label);
+                    label.CustomizedText = true;
+                    label.LabelText = text;
+                    return label;
+                }).ToArray();
+                var opened = QUADATO.Harness.Core.Settings.Settings.Common.PropGridCatStates;
+                opened.TryGetValue("pgcGeneral", out var wasOpen);
+                opened["pgcGeneral"] = true;
+                try
+                {
+                    using (var grid = new AppCore.PropGrid.PropGrid { Width = 380 })
+                    {
+                        host.Controls.Add(grid);
+                        grid.Init(view.CommandInvoker, view.GraphicsControl);
+                        grid.SelectedObjects = labels;
+                        Application.DoEvents();
+                        var box = grid.GetAllChildControls().OfType<ctrlLabelText>().Single().GetAllChildControls().OfType<TextBox>().Single();
+                        Assert.Equal("", box.Text);
+                        typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+                        Application.DoEvents();
+                    }
+                }
+                finally { opened["pgcGeneral"] = wasOpen; }
+                Assert.Equal(new[] { "L-100", "L-200" }, labels.Select(l => l.LabelText));
+            });
     }
 }

@@ -44,7 +44,11 @@ namespace QUADATO.Harness.ProjectCore.Tests
             }
         }
 
-        static System.Collections.Generic.List<Occurrences.BaseOccurrence> Derive(DesignedHarness h)
+        /// <summary>
+        /// Makes a cable unit CU1 of the designer's connectors and wire and derives the cable drawing CD from it, as
+        /// the cable drawing wizard does.
+        /// </summary>
+        internal static Organization.FlexCableDrawing CreateCableDrawing(DesignedHarness h)
         {
             var cu = new OccCableUnit(h.Designer) { Name = "CU1" };
             h.Designer.AddOccurrence(cu);
@@ -55,7 +59,12 @@ namespace QUADATO.Harness.ProjectCore.Tests
             var unit = inputs.CableUnits[cu.ID];
             unit.Use = true;
             inputs.CableUnits[cu.ID] = unit;
-            var cd = h.Project.CreateCableDrawing(inputs, h.Variant);
+            return h.Project.CreateCableDrawing(inputs, h.Variant);
+        }
+
+        static System.Collections.Generic.List<Occurrences.BaseOccurrence> Derive(DesignedHarness h)
+        {
+            var cd = CreateCableDrawing(h);
             Assert.Contains(cd, h.Project.GetCableDrawings());
             Assert.True(cd.Read(DataReaderRequest.Full));
             return cd.GetOrganizerOccurrences().ToList();

@@ -11,7 +11,8 @@ namespace QUADATO.Harness.ProjectCore.Tests
     /// </summary>
     public class NailboardCompareTests
     {
-        private static FlexNailboard Derive(DesignedHarness h, string name)
+        /// <summary>Derives the nailboard name from the designer's harness, as the nailboard wizard does.</summary>
+        internal static FlexNailboard Derive(DesignedHarness h, string name)
         {
             var inputs = new Flex2DDrawingInputs(name, h.Project, h.Variant);
             // The project's display configuration, as the wizard and the API pass one.

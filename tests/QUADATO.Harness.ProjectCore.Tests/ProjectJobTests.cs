@@ -41,11 +41,18 @@ namespace QUADATO.Harness.ProjectCore.Tests
             Assert.DoesNotContain(project.GetVariantDocumentsFilteredByLicensing<IFlexStudioDocument>(variant), d => d.ID == workdesk.ID);
         }
 
+        /// <summary>Writes a note into a new text file of the temp folder whose name starts with prefix; returns its path.</summary>
+        private static string WriteNote(string prefix)
+        {
+            var attached = Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(attached, "note");
+            return attached;
+        }
+
         [Fact]
         public void ProjectIsSavedAndOpenedWithItsDocuments()
         {
-            var attached = Path.Combine(Path.GetTempPath(), "h025note_" + Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllText(attached, "note");
+            var attached = WriteNote("h025note_");
             try
             {
                 var project = FlexProject.CreateProject(_dir, "P1", null);
@@ -70,6 +77,24 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Equal("V1", variant2.Name);
                 var docs = reopened.GetVariantDocuments<IFlexStudioDocument>(variant2);
                 Assert.Equal(new[] { doc.ID, workdesk.ID, workspace.ID, nailboard.ID, cableDrawing.ID, report.ID }.OrderBy(id => id), docs.Select(d => d.ID).OrderBy(id => id));
+            }
+            finally
+            {
+                File.Delete(attached);
+            }
+        }
+
+        [Fact]
+        public void AttachedDocumentOfTheProjectRootIsListedOnce()
+        {
+            var attached = WriteNote("h025root_");
+            try
+            {
+                var project = FlexProject.CreateProject(_dir, "P4", null);
+                var doc = project.CreateAttachedDoc(attached);
+
+                Assert.Equal(new[] { doc.ID }, project.GetAttachedDocs().Select(d => d.ID));
+                Assert.Same(doc, project.GettAllProjectDocuments()[doc.ID]);
             }
             finally
             {

@@ -35,6 +35,20 @@ namespace QUADATO.Harness.ProjectCore.Tests
         }
 
         [Fact]
+        public void MergedImportDatabaseKeepsItsOwnPartForAFileImportedAgain()
+        {
+            var info = new FileImportInfo("/models/housing_v3.stp", 1700000000) { Quality = 2 };
+            var db = new ImportDatabase();
+            db.AddItem(new KeyValuePair<FileImportInfo, GUIDVer>(info, new GUIDVer("a1b2c3", 4)));
+            var other = new ImportDatabase();
+            other.AddItem(new KeyValuePair<FileImportInfo, GUIDVer>(info, new GUIDVer("d4e5f6", 1)));
+
+            db.Merge(other);
+
+            Assert.Equal(new GUIDVer("a1b2c3", 4), Assert.Single(db.FileImports).Value);
+        }
+
+        [Fact]
         public void DefaultLayerFollowsAMoveAndCannotBeRemoved()
         {
             var layers = new LayerManager();

@@ -80,6 +80,26 @@ namespace QUADATO.Harness.ProjectCore.Tests
         }
 
         [Fact]
+        public void ExternalProgramThatPrintsMuchFinishesItsOutput()
+        {
+            using (var h = new DesignedHarness())
+            {
+                // An external report program that prints a long log to its console before it
+                // writes the output file it is given after -output.
+                var exe = Path.Combine(h.Dir, "reporter.sh");
+                File.WriteAllText(exe, "#!/bin/sh\nhead -c 1000000 /dev/zero | tr '\\0' 'x'\necho done > \"$4\"\n");
+                System.Diagnostics.Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+                var output = Path.Combine(h.Dir, "external.txt");
+
+                CreateReport<WireListReporter>(h).ExportReportDataToExternalProcessing(output, exe, "");
+
+                for (int i = 0; i < 300 && !File.Exists(output); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.True(File.Exists(output));
+            }
+        }
+
+        [Fact]
         public void SavedReportIsReadBackWithItsRows()
         {
             using (var h = new DesignedHarness())
