@@ -586,14 +586,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                   if ((0.0.EqualsRelative(pin.GetCavitySize().ValueHolder.NumVal) ||
                     seal.Cavity_size.ValueHolder.NumVal.EqualsRelative((pin.GetCavitySize().ValueHolder.NumVal))))
                   {
-                    bool replaced = false;
                     OccCavitySeal os = pin.GetCavitySeal();
                     if (_forceReplaceExistingSeals && os != null && !IsObsolete(gver))
                     {
                       cmdList.Add(new CmdD3DAttachPart(_organizer, (BaseOccurrence)pin, os, OCC_ATTACHED_CMD.remove, false, true));
-                      replaced = true;
                     }
-                    if (os == null || replaced || _forceReplaceExistingSeals)
+                    if (os == null || _forceReplaceExistingSeals)
                     {
                       if (IsObsolete(gver))
                       {
@@ -680,17 +678,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     List<BaseOccurrence> nodes = new List<BaseOccurrence>();
                     foreach (BaseOccurrence node in GetNodes(ww, pin))
                     {
-                      bool replaced = false;
                       OccNode on = node as OccNode;
                       if (_forceReplaceExistingWireTerminal && on.GetWireTerminal() != null && !IsObsolete(gver))
                       {
                         if (on.GetWireTerminal().AutoAttached || _forceReplaceExistingWireTerminal)
                         {
                           cmdList.Add(new CmdD3DAttachPart(_organizer, node, on.GetWireTerminal(), OCC_ATTACHED_CMD.remove, false, true));
-                          replaced = true;
                         }
                       }
-                      if (on.GetWireTerminal() == null || replaced || _forceReplaceExistingWireTerminal)
+                      if (on.GetWireTerminal() == null || _forceReplaceExistingWireTerminal)
                         nodes.Add(node);
                     }
                     if (nodes.Count > 0)
@@ -734,7 +730,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         }
                       }
 
-                      if (node != null && oldNode == null || replaced || _forceReplaceExistingWireTerminal)
+                      if (node != null && oldNode == null || _forceReplaceExistingWireTerminal)
                       {
                         nodes.Add((BaseOccurrence)node);
                       }

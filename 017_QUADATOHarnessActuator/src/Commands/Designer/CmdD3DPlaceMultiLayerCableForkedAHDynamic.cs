@@ -226,10 +226,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 				if (parentCableEntity.IsTopEntity())
 					return isOnEnd1 ? controlPoints.First() : controlPoints.Last();
 
-				if (sublayersControlPoints.TryGetValue(parentCableEntity.LibID, out var centerPoints))
-					return isOnEnd1 ? centerPoints.Item1.FirstOrDefault() : centerPoints.Item2.FirstOrDefault();
-
-				return null;
+				// The walk above stops below the top only at an ancestor that has points on that end.
+				var centerPoints = sublayersControlPoints[parentCableEntity.LibID];
+				return isOnEnd1 ? centerPoints.Item1.FirstOrDefault() : centerPoints.Item2.FirstOrDefault();
 			}
 			#endregion
 		}

@@ -126,9 +126,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // Removes the labels from the window-space list before disposing them, so no render
             // touches a disposed renderable.
+            GraphicsControl.WindowSpaceUniform.Remove(_dynamicLengthAnnotations.Select(da => da.Renderable));
             foreach (DynamicAnnotation da in _dynamicLengthAnnotations)
             {
-                GraphicsControl.WindowSpaceUniform.Remove(da.Renderable);
                 da.Renderable.Dispose();
             }
 

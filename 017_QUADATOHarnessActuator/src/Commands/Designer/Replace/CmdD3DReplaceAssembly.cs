@@ -198,53 +198,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
                     if (dummyCommand is CmdD3DReplaceLP replaceLP)
                     {
-                        OccLeadingPart newLeadingPart = null;
-                        foreach (var child in asmNew.Children)
-                        {
-                            if (child.GetLibEntity() != null)
-                            {
-                                // The first unused child with the same library GUID is taken, matching on
-                                // GUID only and ignoring version.
-                                if (child.GetLibEntity().GuidVer.GUID == map.Value.GUID && !oldNewCnnMap.ContainsKey(child.ID))
-                                {
-                                    newLeadingPart = child as OccLeadingPart;
-                                    oldNewCnnMap.Add(child.ID, child);
-                                    break;
-                                }
-                            }
-                        }
-
-                        replaceLP.Replace(toBeReplacedPort, newLeadingPart);
+                        replaceLP.Replace(toBeReplacedPort, TakeUnusedChild(asmNew, map.Value, oldNewCnnMap) as OccLeadingPart);
                     }
                     else if (dummyCommand is CmdD3DReplaceGrommet replaceGrommet)
                     {
-                        OccGrommet replacedGrommet = null;
-                        foreach (var child in asmNew.Children)
-                        {
-                            // As in the leading part case, children without a library entity or already
-                            // used are skipped here and for clips.
-                            if (child.GetLibEntity() != null && child.GetLibEntity().GuidVer.GUID == map.Value.GUID && !oldNewCnnMap.ContainsKey(child.ID))
-                            {
-                                replacedGrommet = child as OccGrommet;
-                                oldNewCnnMap.Add(child.ID, child);
-                                break;
-                            }
-                        }
-                        replaceGrommet.Replace(toBeReplacedPort, replacedGrommet);
+                        replaceGrommet.Replace(toBeReplacedPort, TakeUnusedChild(asmNew, map.Value, oldNewCnnMap) as OccGrommet);
                     }
                     else if (dummyCommand is CmdD3DReplaceCLIP replaceClip)
                     {
-                        OccClip replacedClip = null;
-                        foreach (var child in asmNew.Children)
-                        {
-                            if (child.GetLibEntity() != null && child.GetLibEntity().GuidVer.GUID == map.Value.GUID && !oldNewCnnMap.ContainsKey(child.ID))
-                            {
-                                replacedClip = child as OccClip;
-                                oldNewCnnMap.Add(child.ID, child);
-                                break;
-                            }
-                        }
-                        replaceClip.Replace(toBeReplacedPort, replacedClip);
+                        replaceClip.Replace(toBeReplacedPort, TakeUnusedChild(asmNew, map.Value, oldNewCnnMap) as OccClip);
                     }
                     else if (dummyCommand is CmdD3DReplaceConnector replaceConnector)
                     {
@@ -357,6 +319,18 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             //15554 Multiple Selection Replace assembly only to show 1 message
             _createdEntity = asmNew;
             return true;
+        }
+
+        /// <summary>
+        /// The first child of the new assembly with the library GUID (version ignored) that no
+        /// earlier port took; it is recorded in usedChildren, so identical parts pair in order.
+        /// </summary>
+        private static BaseOccurrence TakeUnusedChild(BaseAssemblyOcc asmNew, GUIDVer libPart, Dictionary<string, BaseOccurrence> usedChildren)
+        {
+            var child = asmNew.Children.FirstOrDefault(c => c.GetLibEntity() != null && c.GetLibEntity().GuidVer.GUID == libPart.GUID && !usedChildren.ContainsKey(c.ID));
+            if (child != null)
+                usedChildren.Add(child.ID, child);
+            return child;
         }
 
         public override void Redo()

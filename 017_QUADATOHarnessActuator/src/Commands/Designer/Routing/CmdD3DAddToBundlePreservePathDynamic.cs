@@ -327,15 +327,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 break;
             }
 
-            string candidateKey = findKey;
-            findKey = "";
-            foreach (KeyValuePair<string, int> it in path.Indexer.GetCylsOfPoint(cp2ID))
+            if (!path.Indexer.GetCylsOfPoint(cp2ID).ContainsKey(findKey))
             {
-                if (it.Key == candidateKey)
-                {
-                    findKey = candidateKey;
-                    break;
-                }
+                findKey = "";
             }
 
             if (findKey == "")
