@@ -124,25 +124,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
                 // connection.
                 if (shield.OuterPoint1 is IVirtualPinCarrierRP wireStartRP && _startPin != wireStartRP && _startPointPhysical == wireStartRP)
                 {
-                    var pinConWires = ControlPathWYSIWYG.GetPinConnectedWiresStructure(wireStartRP, null);
-                    var destination = pinConWires.ToDictionary(kv => kv.Key, kv => new List<BaseOccurrence>(kv.Value));
-                    if (!destination.TryGetValue(_startPin, out var startWires))
-                        destination[_startPin] = startWires = new List<BaseOccurrence>();
-                    startWires.Add(shield);
-                    var cmdOrganize = new CmdD3DOganizeSuperPin(shield.ParentOrganizer, destination, pinConWires, (BaseOccurrence)wireStartRP);
-                    AddCommand(cmdOrganize, true);
+                    AddOrganizeSuperPin(shield, wireStartRP, _startPin);
                     skipStart = true;
                 }
 
                 if (shield.OuterPoint2 is IVirtualPinCarrierRP wireEndRP && _endPin != wireEndRP && _endPointPhysical == wireEndRP)
                 {
-                    var pinConWires = ControlPathWYSIWYG.GetPinConnectedWiresStructure(wireEndRP, null);
-                    var destination = pinConWires.ToDictionary(kv => kv.Key, kv => new List<BaseOccurrence>(kv.Value));
-                    if (!destination.TryGetValue(_endPin, out var endWires))
-                        destination[_endPin] = endWires = new List<BaseOccurrence>();
-                    endWires.Add(shield);
-                    var cmdOrganize = new CmdD3DOganizeSuperPin(shield.ParentOrganizer, destination, pinConWires, (BaseOccurrence)wireEndRP);
-                    AddCommand(cmdOrganize, true);
+                    AddOrganizeSuperPin(shield, wireEndRP, _endPin);
                     skipEnd = true;
                 }
 
@@ -194,6 +182,19 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
                 else
                     AddCommand(new CmdD3DConnectShieldWire(_organizer as FlexDesigner, parentShieldEnd, _endPin, _endPointPhysical), true);
             }
+        }
+
+        /// <summary>
+        /// Adds a command that moves the shield onto pin, among copies of the carrier's pin wires.
+        /// </summary>
+        private void AddOrganizeSuperPin(OccCablesShieldGraphCond shield, IVirtualPinCarrierRP carrier, IOccPin pin)
+        {
+            var pinConWires = ControlPathWYSIWYG.GetPinConnectedWiresStructure(carrier, null);
+            var destination = pinConWires.ToDictionary(kv => kv.Key, kv => new List<BaseOccurrence>(kv.Value));
+            if (!destination.TryGetValue(pin, out var wires))
+                destination[pin] = wires = new List<BaseOccurrence>();
+            wires.Add(shield);
+            AddCommand(new CmdD3DOganizeSuperPin(shield.ParentOrganizer, destination, pinConWires, (BaseOccurrence)carrier), true);
         }
 
         /// <summary>
