@@ -479,10 +479,8 @@ namespace QUADATO.Harness.Actuator.DataRequests
 
         public override bool IsValueAcceptable(object input)
         {
-            var linkedParts = input as GUIDVerLinkEntryList;
-
             // The dialog result must carry a list; an empty list is allowed.
-            return linkedParts != null;
+            return input is GUIDVerLinkEntryList;
         }
 
         public static Boolean ShowLinkedDialog(LibEntLinkHolder libEnt)

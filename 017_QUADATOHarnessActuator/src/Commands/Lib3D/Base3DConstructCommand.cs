@@ -220,31 +220,20 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         }
 
         /// <summary>
-        /// Turns every axis lock and box on again, then off along the axis of the normal's largest
-        /// absolute component, so negative or tilted normals pick their axis.
+        /// Locks the axis of the normal's largest absolute component as its lock button does (the
+        /// other axis locks and boxes on again), so negative or tilted normals pick their axis.
         /// </summary>
         protected void DisableLockAlongNormal(Vector3 normal)
         {
-            actLockX.Enabled = actLockY.Enabled = actLockZ.Enabled = true;
-            actBoxX.Enabled = actBoxY.Enabled = actBoxZ.Enabled = true;
             var ax = Math.Abs(normal.X);
             var ay = Math.Abs(normal.Y);
             var az = Math.Abs(normal.Z);
             if (ax >= ay && ax >= az)
-            {
-                actLockX.Enabled = false;
-                actBoxX.Enabled = false;
-            }
+                actLockX_Execute(this, EventArgs.Empty);
             else if (ay >= az)
-            {
-                actLockY.Enabled = false;
-                actBoxY.Enabled = false;
-            }
+                actLockY_Execute(this, EventArgs.Empty);
             else
-            {
-                actLockZ.Enabled = false;
-                actBoxZ.Enabled = false;
-            }
+                actLockZ_Execute(this, EventArgs.Empty);
         }
 
         protected virtual void _opConstruct_EnableLock(object sender, Vector3 Normal)
