@@ -890,7 +890,7 @@ namespace QUADATO.Harness.API.Common
                     apiBaseOccurrence.HpdAccessEnd(bundle);
                     throw new API.Exceptions.ArgumentException($"Material {value.Name} not found.");
                 }
-                CoreApp.AppearanceEditData newMaterial_UI = new CoreApp.AppearanceEditData { Original = null, Override = newMaterial ?? throw new API.Exceptions.ArgumentException($"Material {value.Name} not found.") };
+                CoreApp.AppearanceEditData newMaterial_UI = new CoreApp.AppearanceEditData { Original = null, Override = newMaterial };
                 // The new appearance is assigned first and then recorded with the old one for
                 // undo.
                 bundle.Material_UI = newMaterial_UI;

@@ -111,16 +111,7 @@ namespace QUADATO.Harness.API.DataStructures
                         // Built once from the controller's configurations; an import refills it
                         // (ImportTaskConfigurations).
                         _customTaskConfigurations = new BindingList<TaskConfiguration>();
-
-                        //convert custom task configurations from controller
-                        foreach (var hpdTaskConfig in _controller.Configs)
-                        {
-                            var taskConfig = new TaskConfiguration(hpdTaskConfig);
-                            // Editing a configuration's task types saves every configuration
-                            // again.
-                            taskConfig.TaskTypeChanged += TaskConfigurationChanged;
-                            _customTaskConfigurations.Add(taskConfig);
-                        }
+                        AddControllerTaskConfigurations();
 
                         _customTaskConfigurations.RaiseListChangedEvents = true;
                         // The handler is attached after the initial fill so loading the existing
@@ -343,12 +334,7 @@ namespace QUADATO.Harness.API.DataStructures
                         oldTaskConfig.TaskTypeChanged -= TaskConfigurationChanged;
                     }
                     _customTaskConfigurations.Clear();
-                    foreach (var hpdTaskConfig in _controller.Configs)
-                    {
-                        var taskConfig = new TaskConfiguration(hpdTaskConfig);
-                        taskConfig.TaskTypeChanged += TaskConfigurationChanged;
-                        _customTaskConfigurations.Add(taskConfig);
-                    }
+                    AddControllerTaskConfigurations();
                     _customTaskConfigurations.RaiseListChangedEvents = true;
                     _customTaskConfigurations.ResetBindings();
                 }
@@ -360,6 +346,19 @@ namespace QUADATO.Harness.API.DataStructures
         }
 
         #region Helpers
+
+        private void AddControllerTaskConfigurations()
+        {
+            //convert custom task configurations from controller
+            foreach (var hpdTaskConfig in _controller.Configs)
+            {
+                var taskConfig = new TaskConfiguration(hpdTaskConfig);
+                // Editing a configuration's task types saves every configuration
+                // again.
+                taskConfig.TaskTypeChanged += TaskConfigurationChanged;
+                _customTaskConfigurations.Add(taskConfig);
+            }
+        }
 
         private FlexDesigner GetDesigner()
         {
