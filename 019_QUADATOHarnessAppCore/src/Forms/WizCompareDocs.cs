@@ -225,12 +225,20 @@ namespace QUADATO.Harness.AppCore.Forms
 
             // OldControl is the page being left, so its UI is copied into Settings before the next
             // page reads them.
-            if (e.OldControl == CtrlSelObjToCmp)
+            UpdateStructFromPage(e.OldControl);
+        }
+
+        /// <summary>
+        ///     Copies the UI of the object or property page into Settings; other pages copy nothing.
+        /// </summary>
+        private void UpdateStructFromPage(Control page)
+        {
+            if (page == CtrlSelObjToCmp)
             {
                 CtrlSelObjToCmp.UpdateStructFromUi(Settings.ObjectToCompare);
             }
 
-            if (e.OldControl == CtrlSelPropToCmp)
+            if (page == CtrlSelPropToCmp)
             {
                 CtrlSelPropToCmp.UpdateStructFromUi(Settings.PropertiesToCompare);
             }
@@ -262,10 +270,7 @@ namespace QUADATO.Harness.AppCore.Forms
 
             // Finish changes no page, so the edits of the page shown are copied here; a page never
             // shown keeps Settings as they are.
-            if (ActiveUserControl == CtrlSelObjToCmp)
-                CtrlSelObjToCmp.UpdateStructFromUi(Settings.ObjectToCompare);
-            if (ActiveUserControl == CtrlSelPropToCmp)
-                CtrlSelPropToCmp.UpdateStructFromUi(Settings.PropertiesToCompare);
+            UpdateStructFromPage(ActiveUserControl);
 
             // OK tells the caller that Settings now holds the choices made in the wizard.
             DialogResult = DialogResult.OK;

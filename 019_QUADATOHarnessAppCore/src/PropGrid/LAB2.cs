@@ -116,22 +116,19 @@ namespace QUADATO.Harness.AppCore.PropGrid
         /// </summary>
         protected override void SetUpValue()
         {
-            if (txtX.Text.Trim().Length == 0)
-                _value.x = float.NaN;
-            else
+            void SetUp(PITextBox txt, ref float component)
             {
-                _p.Parse(txtX.Text);
-                _value.x = (float)_p.ValueHolder.NumVal;
-                txtX.Text = _p.GetDisplayValue();
+                if (txt.Text.Trim().Length == 0)
+                    component = float.NaN;
+                else
+                {
+                    _p.Parse(txt.Text);
+                    component = (float)_p.ValueHolder.NumVal;
+                    txt.Text = _p.GetDisplayValue();
+                }
             }
-            if (txtY.Text.Trim().Length == 0)
-                _value.y = float.NaN;
-            else
-            {
-                _p.Parse(txtY.Text);
-                _value.y = (float)_p.ValueHolder.NumVal;
-                txtY.Text = _p.GetDisplayValue();
-            }
+            SetUp(txtX, ref _value.x);
+            SetUp(txtY, ref _value.y);
         }
         /// <summary>
         /// Several values are merged per component: a component that differs across the selection

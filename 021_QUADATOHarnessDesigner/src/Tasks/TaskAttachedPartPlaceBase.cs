@@ -209,10 +209,8 @@ namespace QUADATO.Harness.Designer.Tasks
         }
         // LimitedWireList is created only when at least one wire was found.
         if (occWireList.Count > 0)
-          cmd.LimitedWireList = new List<IOccWire>();
+          cmd.LimitedWireList = new List<IOccWire>(occWireList);
         cmd.LimitedOccurrenceList.Add(iOccPin);
-        if (occWireList.Count > 0)
-          cmd.LimitedWireList.AddRange((IEnumerable<IOccWire>) occWireList);
         cmd.Place = true;
         cmd.ForceReplaceExistingSeals = false;
         cmd.ForceReplaceExistingWireTerminal = true;

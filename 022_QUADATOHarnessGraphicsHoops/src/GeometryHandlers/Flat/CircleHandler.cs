@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Flat
             var normal = c.Normal.ToNormalized();
             // Builds an in-plane unit vector by crossing the normal with a coordinate axis that is not
             // close to parallel to it. For normal (0,0,1) this gives (0,1,0).
-            var axis = System.Math.Abs(normal.X) < 0.9 ? new Vector3(1, 0, 0) : new Vector3(0, 1, 0);
+            var axis = System.Math.Abs(normal.X) < 0.9 ? Vector3.UnitX : Vector3.UnitY;
             var n2 = normal.CrossProduct(axis).ToNormalized();
             // Crossing n2 with the normal gives the second in-plane axis. For normal (0,0,1) and
             // n2 (0,1,0), n3 is (1,0,0).
