@@ -90,8 +90,8 @@ namespace QUADATO.Harness.AppCore.Import
             if (fd.ShowDialog() != DialogResult.OK)
                 return;
 
-            // This must run before the item is added and selected. Selecting it raises
-            // SelectedValueChanged, which loads the template from _templatePath.
+            // The chosen folder goes to _templateChoosen and opens the next browse; selecting the
+            // item below raises SelectedValueChanged, which takes the folder from the item itself.
             _templatePath = FlexIOBase.GetParentPath(fd.FileName);
             if (_templateChoosen != null)
                 _templateChoosen(_templatePath);

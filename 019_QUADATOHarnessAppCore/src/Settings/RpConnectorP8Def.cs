@@ -45,8 +45,7 @@ namespace QUADATO.Harness.AppCore.Settings {
 			var isChanged = (cnDef.Color != _cnDef.Color) || (cnDef.Shape != _cnDef.Shape) || (cnDef.Flat != _cnDef.Flat) ||
 							(cnDef.ColorPin != _cnDef.ColorPin) || !cnDef.PinCount.ValueHolder.NumVal.EqualsWithEps(_cnDef.PinCount.ValueHolder.NumVal) ||
 							!cnDef.Size.ValueHolder.NumVal.EqualsWithEps(_cnDef.Size.ValueHolder.NumVal) ||
-							!cnDef.SizePin.ValueHolder.NumVal.EqualsWithEps(_cnDef.SizePin.ValueHolder.NumVal) || 
-							cnDef.PinNamePrefix != _cnDef.PinNamePrefix;
+							!cnDef.SizePin.ValueHolder.NumVal.EqualsWithEps(_cnDef.SizePin.ValueHolder.NumVal);
 			if (isChanged) {
 				// The ID version number comes from the project property FP_PRJ_KOOID, read through
 				// its numeric value holder.

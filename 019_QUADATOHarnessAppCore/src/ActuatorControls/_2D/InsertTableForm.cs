@@ -54,8 +54,6 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 
 		private const float TablePreviewFontSize = 9f;
 
-		private int dataRowRows;
-
 		private int dataRowCols;
 
 		private List<TableConfiguration> _tableCfgs;
@@ -1041,7 +1039,6 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 				}
 				if ((object[,])tableConfiguration.TContentData != null)
 				{
-					dataRowRows = ((object[,])tableConfiguration.TContentData).GetLength(0);
 					dataRowCols = ((object[,])tableConfiguration.TContentData).GetLength(1);
 					// Every grid column except the last receives the row's data from column 0 of
 					// TContentData. The grid row is row + 1, matching the content placement above.

@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
             viewModels.IsCollapsed = true;
             foreach (DeviceGridViewModelBase child in viewModels.Children)
             {
-                CollapseBasedOnSearch(viewModels, child);
+                CollapseBasedOnSearch(child);
                 child.IsVisible = true;
                 this.SetChildVisibleAndCollapsedRecursivly(child);
             }
@@ -130,7 +130,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
         /// collapsed once before its children are visited, so a later sibling does not collapse it
         /// again.
         /// </summary>
-        private static void CollapseBasedOnSearch(DeviceGridViewModelBase wm, DeviceGridViewModelBase child)
+        private static void CollapseBasedOnSearch(DeviceGridViewModelBase child)
         {
             if (child.IsVisible)
             {          
