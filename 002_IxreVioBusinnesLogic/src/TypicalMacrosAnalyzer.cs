@@ -120,14 +120,9 @@ namespace IxreVio.BusinnesLogic
                         _errors.Add(resultingMacroDataService.ErrorMessage);
                     }
                 }
-                catch (MacroDataTextTooLongException e)
-                {
-                    // The build did not complete, so the failure is cached as an empty entry.
-                    _macroDataCache[cacheKey] = null;
-                    _errors.Add(e.Message);
-                }
                 catch (Exception e)
                 {
+                    // The build did not complete, so the failure is cached as an empty entry.
                     _macroDataCache[cacheKey] = null;
                     _errors.Add(e.Message);
                 }

@@ -565,7 +565,7 @@ namespace IxreVio.BusinnesLogic.Commons
                 // GetRt or GetVariant can return null here; then the variant name is returned.
                 var representationType = GetRt(RepresentationTypeAsEnum);
                 var variant = representationType != null ? GetVariant(representationType, GetSelectedVariant()) : null;
-                var descr = variant != null ? variant.GetDescription() : null;
+                var descr = variant?.GetDescription();
                 if (!string.IsNullOrEmpty(descr))
                 {
                     return descr;

@@ -24,8 +24,6 @@ namespace QUADATO.Harness.Core.Library
         private static ILibraryProviderRead _provider;
         private static Core.Interfaces.IPartBrowser _browser = null;
 
-        private static string _currentConnPath;
-
         public const string TAG_SYSTEM_PREFIX = "@SYS@";
         public static bool ShouldRaiseExceptions = true;
 
@@ -139,7 +137,6 @@ namespace QUADATO.Harness.Core.Library
                 ShouldRaiseExceptions = true;
             }
             _provider = null;
-            _currentConnPath = "";
         }
 
         public static Exception LoadException;
@@ -167,7 +164,6 @@ namespace QUADATO.Harness.Core.Library
             {
                 current = DynamicLoader.GetPlugin<ILibraryProviderRead>(new PluginInfo(cn.ProviderName.Assembly, cn.ProviderName.Name), Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
                 current.Connect(cn, ReadOnly);
-                _currentConnPath = cn.Path;
                 connected = true;
 
             }

@@ -173,14 +173,14 @@ namespace QUADATO.Harness.Core.Library
 
             try
             {
-                while (parsedName.Length > maxAllowedCharacters || parts.Any(p => string.Equals(p, parsedName, StringComparison.OrdinalIgnoreCase)))
+                while (parsedName.Length > maxAllowedCharacters || parts.Contains(parsedName, StringComparer.OrdinalIgnoreCase))
                 {
                     parsedName = ShortenNameWithIndex(parsedName, maxAllowedCharacters);
 
-                    if (!parts.Any(p => string.Equals(p, parsedName, StringComparison.OrdinalIgnoreCase)))
+                    if (!parts.Contains(parsedName, StringComparer.OrdinalIgnoreCase))
                         return parsedName;
                     var baseName = parsedName;
-                    for (var i = 1; parts.Any(p => string.Equals(p, parsedName, StringComparison.OrdinalIgnoreCase)); i++)
+                    for (var i = 1; parts.Contains(parsedName, StringComparer.OrdinalIgnoreCase); i++)
                         parsedName = baseName + "_" + i;
                   
                 }

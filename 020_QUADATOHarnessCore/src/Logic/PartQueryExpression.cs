@@ -97,7 +97,7 @@ namespace QUADATO.Harness.Core.Logic
             // The first term made only of part-type clauses is the category term. It is cloned so
             // that forcing OR leaves the stored term untouched. The result is null when no such
             // term exists.
-            var retVal = this.FirstOrDefault(t => t.Operator == Operator.ToOpposite() && t.All(cl => cl.Property.PropDef == FLEX_PROPERTY.PART_TYPE))?.Clone() as Term;
+            var retVal = FindCategoryTerm()?.Clone() as Term;
             if (retVal != null) retVal.Operator = Operator.OR;
             return retVal;
         }

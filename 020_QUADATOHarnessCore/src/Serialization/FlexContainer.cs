@@ -350,10 +350,8 @@ namespace QUADATO.Harness.Core.Serialization
             ((IDisposable)sourceStream).Dispose();
             _streams.Remove(loadID);
 
-            destStream.Flush();
-            ((IFlexFile)destStream).Close(true);
+            this.ReleaseContent(newID);
             destStream.Dispose();
-            _streams.Remove(newID);
 
             return true;
         }
@@ -406,8 +404,7 @@ namespace QUADATO.Harness.Core.Serialization
                 {
                     var rstream = this.GetReader(loadID);
                     sb.Append((string)FileManager.DeserializeObject(rstream.ReadChunk(TEXT_CHUNK)));
-                    ((IFlexFile)rstream).Close(true);
-                    _streams.Remove(loadID);
+                    this.ReleaseContent(loadID);
                 }
 
                 this.RemoveContent(loadID);

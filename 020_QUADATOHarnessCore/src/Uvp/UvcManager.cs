@@ -5,6 +5,7 @@ namespace QUADATO.Harness.Core.Uvp
     using System.Linq;
     using System.Reflection;
     using QUADATO.Harness.Common;
+    using QUADATO.Harness.Common.Extensions;
     using QUADATO.Harness.Common.Persistence;
     using QUADATO.Harness.Common.Uvp;
     using Interfaces;
@@ -226,7 +227,7 @@ namespace QUADATO.Harness.Core.Uvp
             {
                 batchEditClient.BeginEdit();
             }
-            foreach (KeyValuePair<string, UvcPropertyDescriptor> kvp in _uvcAttributesPropDescriptors ?? new Dictionary<string, UvcPropertyDescriptor>())
+            foreach (KeyValuePair<string, UvcPropertyDescriptor> kvp in _uvcAttributesPropDescriptors.EmptyIfNull())
             {
                 if (kvp.Value.IsAssigned)
                 {

@@ -135,10 +135,9 @@ namespace QUADATO.Harness.Core.Props.Collections
         {
             foreach (var propertyToAdd in propertyList)
             {
-                var count = 0;
                 if (this[propertyToAdd.PropDef] != null)
                 {
-                    propertyToAdd.PropDef.Name += " [" + ++count + "]";
+                    propertyToAdd.PropDef.Name += " [1]";
                 }
                 Add(propertyToAdd);
             }
