@@ -346,9 +346,8 @@ namespace QUADATO.Harness.Core.Serialization
 
             FileManager.HealFile(sourceStream, destStream);
 
-            sourceStream.Close(true);
+            this.ReleaseContent(loadID);
             ((IDisposable)sourceStream).Dispose();
-            _streams.Remove(loadID);
 
             this.ReleaseContent(newID);
             destStream.Dispose();
