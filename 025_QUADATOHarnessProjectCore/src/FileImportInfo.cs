@@ -158,7 +158,7 @@ namespace QUADATO.Harness.ProjectCore
                         .Max();
                     // The returned path is rebuilt from the base path and the highest version,
                     // e.g. "C:\a\foo.prt." + 5.
-                    path = version < 0 ? Path : currentVersionMatch.Groups[1].Value + currentVersionMatch.Groups[2].Value + @"." + version;
+                    path = version < 0 ? Path : basePath + @"." + version;
                 }
             }
             catch (Exception e)

@@ -477,9 +477,6 @@ namespace QUADATO.Harness.ProjectCore
             {
                 throw new WrongVersionException(h.Version);
             }
-            // This assignment keeps the forcedID when one was given, matching ChangeID; ParentID
-            // on the props is then set from _ID at the end of the method.
-            this._ID = forcedID == String.Empty ? h.ID : forcedID;
             this._version = h.Version;
             this._trial = h.LicenseTrial;
             this._edu = h.LicenseEducational;

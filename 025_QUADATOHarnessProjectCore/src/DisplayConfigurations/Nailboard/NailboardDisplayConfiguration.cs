@@ -303,6 +303,21 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard
 			// below.
 			if (occ == null)
 				yield break;
+			// The failure is reported only when no item applies to the occurrence and the caller
+			// enumerates to the end, because iterator code runs lazily. A caller that stops early,
+			// for example with First(), never reaches it.
+			bool any = false;
+			foreach (var item in GetMatchingDefinitions(occ))
+			{
+				any = true;
+				yield return item;
+			}
+			if (!any)
+				RedPillMod.FailByPET("Failed to get style definition for occurrence '{0}'".FormatMe(occ.GetTypeName()));
+		}
+
+		private IEnumerable<DisplayConfigurationSettingsItem> GetMatchingDefinitions(OccBaseNailboard occ)
+		{
 			if (occ is OccNSplicePoint)
 				yield return Splice;
 			if (occ is OccNBaseComponentSymbol)
@@ -384,21 +399,6 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard
 				yield return PartSymbol;
 			if (occ is OccNSymbolLib)
 				yield return GenericSymbol;
-			// The failure is reported only when no item applies to the occurrence and the caller
-			// enumerates to the end, because iterator code runs lazily. A caller that stops early,
-			// for example with First(), never reaches it.
-			if (!(occ is OccNSplicePoint || occ is OccNBaseComponentSymbol || occ is OccNSpliceSpider
-			      || occ is OccNBaseComponentTable || occ is IOccNLabelPoint || occ is OccNLabelSymbol
-			      || occ is IOccNTiePoint || occ is OccNTieSymbol || occ is OccNConnectorSymbol
-			      || occ is OccNConnectorTable || occ is OccNControlPathTable || occ is OccNWireRunTable
-			      || occ is OccNSurfProtectionTable || occ is OccNPatternLegendTable || occ is OccNBOMTable
-			      || occ is OccNHarnessesTable || occ is IFanPoint || occ is OccNFanInPin || occ is OccNPin
-			      || occ is OccNLeadingElement || occ is OccNControlPoint || occ is OccNBOMAnnotation
-			      || occ is OccNAnnotation || occ is OccNLoom || occ is OccNWrapTape || occ is OccNFlexTubing
-			      || occ is OccNBraidedSleeve || occ is OccNShrinkTubing || occ is OccNTwist
-			      || occ is OccNBundle || occ is OccNSurfaceProtection || occ is OccNCable
-			      || occ is OccNCableFork || occ is OccNFlatCable || occ is OccNPart || occ is OccNSymbolLib))
-				RedPillMod.FailByPET("Failed to get style definition for occurrence '{0}'".FormatMe(occ.GetTypeName()));
 		}
 
 		#endregion
