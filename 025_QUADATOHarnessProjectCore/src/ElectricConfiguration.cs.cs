@@ -131,7 +131,7 @@ namespace QUADATO.Harness.ProjectCore
 		{
 			// The option list is deep-cloned so edits on the copy do not touch the original
 			// options, and the ID is kept so both refer to the same configuration.
-			return new ElectricConfiguration(_name, _partname, _description, _elOptions == null ? null : _elOptions.Clone()) { _id = this._id };
+			return new ElectricConfiguration(_name, _partname, _description, _elOptions?.Clone()) { _id = this._id };
 		}
 	}
 

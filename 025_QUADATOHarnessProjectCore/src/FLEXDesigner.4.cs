@@ -68,7 +68,6 @@ using QUADATO.Harness.ProjectCore.Exports;
                 // The filter rejects no path, so every archive entry is extracted.
                 Func<string, bool> filter = path => { return false; };
                 Zipper.DecompressToDirectory(_templateFile, _cachedDir, null, filter);
-                _templateFile.Close();
                 }
             }
             catch (Exception) {

@@ -693,11 +693,7 @@ namespace QUADATO.Harness.ProjectCore
                     
                     if (masterOcc != null )
                     {
-                        inHarness = false;
-                        if (masterOcc.GetParentHarness()!=null)
-                        {
-                            inHarness = true;
-                        }
+                        inHarness = masterOcc.GetParentHarness() != null;
                         foreach (BaseOccurrence po in masterOcc.AllLeadingPoints)
                         {
                             if (!inHarness)

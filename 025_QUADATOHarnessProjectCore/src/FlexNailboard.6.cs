@@ -38,7 +38,7 @@ namespace QUADATO.Harness.ProjectCore
             if (typeof(OccVirtualPin) == occType)
             {
               // A pin whose only master is a connection pin takes that connection pin as its root.
-              OccSuperPin workOccRootPin = workOccSuperPin != null ? workOccSuperPin : (workOccFlatSuperPin != null ? workOccFlatSuperPin : (OccSuperPin)workOccConnPin);
+              OccSuperPin workOccRootPin = workOccSuperPin ?? workOccFlatSuperPin ?? (OccSuperPin)workOccConnPin;
               foreach (OccConnector workOccConn in workOccRootPin.ParentOrganizer.GetMasterOccs<OccConnector, OccConnector>(workOccRootPin))
               {
                 if (noccs.ContainsKey(workOccConn.ID))

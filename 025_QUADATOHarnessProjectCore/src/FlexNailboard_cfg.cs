@@ -74,7 +74,7 @@ namespace QUADATO.Harness.ProjectCore
                 // for removal.
                 if (fanPoint.FanSupport == null)
                     continue;
-                HashSet<OccBaseNailWork> possibleConnectors = fanPoint.FanSupport?.GetPreferredConnectableObjects(this)
+                HashSet<OccBaseNailWork> possibleConnectors = fanPoint.FanSupport.GetPreferredConnectableObjects(this)
                                                               ?.ToHashSet(comparer) 
                                                               ?? new HashSet<OccBaseNailWork>(comparer);
                 foreach (var connTable in fanPoint.FanSupport.GetConnectorTables(this))

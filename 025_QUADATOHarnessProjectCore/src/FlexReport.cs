@@ -1149,7 +1149,6 @@ namespace QUADATO.Harness.ProjectCore
                 start.RedirectStandardOutput = true;
                 Process process = new Process();
                 process.StartInfo = start;
-                process.OutputDataReceived += (sender, e) => { };
                 process.Exited += (sender, e) => process.Dispose();
                 process.Start();
                 process.BeginOutputReadLine();
