@@ -138,19 +138,25 @@ namespace QUADATO.Harness.Core.Tests
             protected override BaseRecordableCommand CreateClone() => new PublishingNameCommand();
         }
 
+        /// <summary>A batch of a publishing and a name command on invoker, the publisher's output "created" coupled to the name.</summary>
+        private static CommandBatchMulticommand CoupledBatch(CommandInvoker invoker)
+        {
+            var publisher = new PublishingNameCommand();
+            var consumer = new NameCommand();
+            var coupling = new CommandBatchDataCoupling();
+            coupling.Add(publisher, "created", consumer, "name");
+            return new CommandBatchMulticommand(invoker.InputProvider, coupling, publisher, consumer);
+        }
+
         /// <summary>A batch (one undo step) hands the first command's output to the next under the input name the coupling gives.</summary>
         [Fact]
         public void BatchPassesOutputToTheNextCommandThroughItsCoupling()
         {
             var invoker = new CommandInvoker();
-            var publisher = new PublishingNameCommand();
-            var consumer = new NameCommand();
-            var coupling = new CommandBatchDataCoupling();
-            coupling.Add(publisher, "created", consumer, "name");
             NameCommand.Received.Clear();
             NameCommand.NextName = "default";
 
-            invoker.ExecuteCommand(new CommandBatchMulticommand(invoker.InputProvider, coupling, publisher, consumer));
+            invoker.ExecuteCommand(CoupledBatch(invoker));
 
             Assert.Equal(new[] { "default", "W3" }, NameCommand.Received);
             Assert.True(invoker.CanUndo);
@@ -161,12 +167,9 @@ namespace QUADATO.Harness.Core.Tests
         public void RepeatedBatchPassesOutputThroughItsCoupling()
         {
             var invoker = new CommandInvoker();
-            var publisher = new PublishingNameCommand();
-            var consumer = new NameCommand();
-            var coupling = new CommandBatchDataCoupling();
-            coupling.Add(publisher, "created", consumer, "name");
             NameCommand.NextName = "default";
-            var batch = new CommandBatchMulticommand(invoker.InputProvider, coupling, publisher, consumer) { CancelProgressOnBreak = false };
+            var batch = CoupledBatch(invoker);
+            batch.CancelProgressOnBreak = false;
             invoker.ExecuteCommand(batch);
             NameCommand.Received.Clear();
 

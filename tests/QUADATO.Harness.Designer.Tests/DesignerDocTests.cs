@@ -249,19 +249,8 @@ namespace QUADATO.Harness.Designer.Tests
 
                     var superPin = new OccSuperPin(designer);
                     designer.AddOccurrence(superPin);
-                    // The user has the grid's General category (where the editor's button stands) open.
-                    var opened = QUADATO.Harness.Core.Settings.Settings.Common.PropGridCatStates;
-                    opened.TryGetValue("pgcGeneral", out var wasOpen);
-                    opened["pgcGeneral"] = true;
-                    using (var grid = new AppCore.PropGrid.PropGrid { Width = 380 })
-                    {
-                        host.Controls.Add(grid);
-                        grid.Init(view.CommandInvoker, view.GraphicsControl);
-                        grid.SelectedObjects = new object[] { superPin };
-                        Application.DoEvents();
-                        grid.GetAllChildControls().OfType<ctrlSuperPinEditor>().Single().GetAllChildControls().OfType<ButtonX>().Single().PerformClick();
-                    }
-                    opened["pgcGeneral"] = wasOpen;
+                    InPropGrid(host, view, new object[] { superPin }, grid =>
+                        grid.GetAllChildControls().OfType<ctrlSuperPinEditor>().Single().GetAllChildControls().OfType<ButtonX>().Single().PerformClick());
                     Assert.IsType<frmEditSuperPin>(shown.ElementAtOrDefault(1));
                 }
                 finally { Application.Idle -= close; }
@@ -281,25 +270,35 @@ namespace QUADATO.Harness.Designer.Tests
                     label.LabelText = text;
                     return label;
                 }).ToArray();
-                var opened = QUADATO.Harness.Core.Settings.Settings.Common.PropGridCatStates;
-                opened.TryGetValue("pgcGeneral", out var wasOpen);
-                opened["pgcGeneral"] = true;
-                try
+                InPropGrid(host, view, labels, grid =>
                 {
-                    using (var grid = new AppCore.PropGrid.PropGrid { Width = 380 })
-                    {
-                        host.Controls.Add(grid);
-                        grid.Init(view.CommandInvoker, view.GraphicsControl);
-                        grid.SelectedObjects = labels;
-                        Application.DoEvents();
-                        var box = grid.GetAllChildControls().OfType<ctrlLabelText>().Single().GetAllChildControls().OfType<TextBox>().Single();
-                        Assert.Equal("", box.Text);
-                        typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
-                        Application.DoEvents();
-                    }
-                }
-                finally { opened["pgcGeneral"] = wasOpen; }
+                    var box = grid.GetAllChildControls().OfType<ctrlLabelText>().Single().GetAllChildControls().OfType<TextBox>().Single();
+                    Assert.Equal("", box.Text);
+                    typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+                    Application.DoEvents();
+                });
                 Assert.Equal(new[] { "L-100", "L-200" }, labels.Select(l => l.LabelText));
             });
+
+        // The property grid in the document's host showing selected, with its General category (where the editors
+        // stand) open as the user has it; work is done in it, then the category is as it was.
+        static void InPropGrid(Form host, ctrl3Dwnd view, object[] selected, Action<AppCore.PropGrid.PropGrid> work)
+        {
+            var opened = QUADATO.Harness.Core.Settings.Settings.Common.PropGridCatStates;
+            opened.TryGetValue("pgcGeneral", out var wasOpen);
+            opened["pgcGeneral"] = true;
+            try
+            {
+                using (var grid = new AppCore.PropGrid.PropGrid { Width = 380 })
+                {
+                    host.Controls.Add(grid);
+                    grid.Init(view.CommandInvoker, view.GraphicsControl);
+                    grid.SelectedObjects = selected;
+                    Application.DoEvents();
+                    work(grid);
+                }
+            }
+            finally { opened["pgcGeneral"] = wasOpen; }
+        }
     }
 }
