@@ -33,8 +33,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
                 switch (_Stage)
                 {
                     case 0:
-                        this.CableDrawing.HighlightSet.UseCustomMethod(GetCDPointForAccessory);
-                        this.CableDrawing.SelectSet.UseCustomMethod(GetCDPointForAccessory);
+                        // Attach has already saved the settings that Detach restores, so the filter
+                        // is set without saving them again (UseCustomMethod would).
+                        this.CableDrawing.HighlightSet.CustomSelSetFilterMethod = GetCDPointForAccessory;
+                        this.CableDrawing.SelectSet.CustomSelSetFilterMethod = GetCDPointForAccessory;
                         break;
                     case 1:
                         this.CableDrawing.HighlightSet.ClearFilters();
