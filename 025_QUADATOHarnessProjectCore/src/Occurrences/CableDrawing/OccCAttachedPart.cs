@@ -60,7 +60,7 @@ out bool outContinue, out RelationAction outAction, out object outData)
                 if (origInvoker is Nailboard.OccBaseNailboard)
                     return;
 
-                // Unlike SendSignal, the control path end symbol counts here whether it is the
+                // As in SendSignal, the control path end symbol counts here whether it is the
                 // previous or the original invoker.
                 if (prevInvoker is OccCControlPathEndSymbol || origInvoker is OccCControlPathEndSymbol)
                 {
@@ -96,7 +96,7 @@ out bool outContinue, out RelationAction outAction, out object outData)
 
                 // Deletes arriving through an end symbol or a pin pass on, but no commands are
                 // ever added, so the returned list is always empty.
-                if (prevInvoker is OccCControlPathEndSymbol)
+                if (prevInvoker is OccCControlPathEndSymbol || origInvoker is OccCControlPathEndSymbol)
                 {
                     outContinue = true;
                 }

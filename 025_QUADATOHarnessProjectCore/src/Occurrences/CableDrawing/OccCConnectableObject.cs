@@ -670,7 +670,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                     return retval;
                 if (origInvoker is OccCControlPathEndSymbol && origInvoker != Symbol)
                     return retval;
-                if (prevInvoker is OccCControlPathEndSymbol)
+                if (prevInvoker is OccCControlPathEndSymbol || origInvoker is OccCControlPathEndSymbol)
                 {
                     outContinue = true;
                 }
