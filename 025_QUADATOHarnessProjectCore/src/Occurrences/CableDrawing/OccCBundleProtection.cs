@@ -356,7 +356,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             else if (parentCpaths.Count >= 2)
             {
                 endPoint1 = GetNonCommonPoint(parentCpaths[0], parentCpaths[1]);
-                endPoint2 = GetNonCommonPoint(parentCpaths[parentCpaths.Count - 2], parentCpaths[parentCpaths.Count - 1]);
+                endPoint2 = GetNonCommonPoint(parentCpaths[parentCpaths.Count - 1], parentCpaths[parentCpaths.Count - 2]);
             }
 
             if (endPoint1 != null && endPoint2 != null)
