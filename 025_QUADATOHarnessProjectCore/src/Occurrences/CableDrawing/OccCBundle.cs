@@ -464,9 +464,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
       {
       get
         {
-        // SingleOrDefault returns null for zero segments, so the result is Unset. With more than
-        // one segment it throws InvalidOperationException.
-        return ControlPathSegments.SingleOrDefault()?.OverriddenDirection ?? DirectionEnum.Unset;
+        // With zero or several segments this gives Unset; only a single segment is read.
+        return (ControlPathSegments.Count() == 1 ? ControlPathSegments.First() : null)?.OverriddenDirection ?? DirectionEnum.Unset;
         }
       set
         {

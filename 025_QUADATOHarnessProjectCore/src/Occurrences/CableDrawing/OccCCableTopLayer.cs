@@ -78,9 +78,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             Editor = "QUADATO.Harness.AppCore.PropGrid.PropEditors.BendPicker")]
         public DirectionEnum OverriddenDirection
         {
-            // With zero or several segments this gives Unset; SingleOrDefault throws if the
-            // segment list has more than one entry.
-            get => ControlPathSegments.SingleOrDefault()?.OverriddenDirection ?? DirectionEnum.Unset;
+            // With zero or several segments this gives Unset; only a single segment is read.
+            get => (ControlPathSegments.Count() == 1 ? ControlPathSegments.First() : null)?.OverriddenDirection ?? DirectionEnum.Unset;
             set => this.ChangeOverridenDirection(value);
         }
 
