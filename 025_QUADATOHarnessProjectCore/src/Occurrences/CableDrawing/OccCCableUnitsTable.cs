@@ -214,6 +214,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 // has already been cleared.
                 R2DCCableUnitsTable tableRndr = this.GetRenderable() as R2DCCableUnitsTable;
 
+                CableUnitsTableCols oldTableColumns = this._tableColumns;
                 this._tableColumns = value;
                 if (tableRndr != null)
                 {
@@ -221,7 +222,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                     // The sort column is remapped to the new column set, and the change is written
                     // back into the renderable's settings, so later refreshes sort by the same
                     // logical column.
-                    tSettings.SortColumn = value.GetNewSortColumn(tSettings.SortColumn, this._tableColumns);
+                    tSettings.SortColumn = value.GetNewSortColumn(tSettings.SortColumn, oldTableColumns);
 
                     tableRndr.RefreshContent(this.GetTableContent(value, tSettings.SortColumn, tSettings.SortOrder), this.GetTableContentData());
                 }
