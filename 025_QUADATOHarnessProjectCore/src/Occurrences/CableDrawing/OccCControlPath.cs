@@ -775,13 +775,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             if (rend != null)
             {
                 rend.RefreshKeyPoints();
-                // Hidden is copied before geometry is set. This loop calls item.Segment without a
-                // null check, unlike the loop below.
+                // Hidden is copied before geometry is set. Missing segments are skipped, as in
+                // the loop below.
                 foreach (var item in this.ControlPathSegments)
                 {
                     OccCSegment segment1 = item.Segment;
                     R2DCControlPathSegment renderable = item.GetRenderable() as R2DCControlPathSegment;
-                    if (renderable != null)
+                    if (renderable != null && segment1 != null)
                     {
                         renderable.Hidden = segment1.Hidden;
                     }
