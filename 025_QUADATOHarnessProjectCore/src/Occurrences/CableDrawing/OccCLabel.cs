@@ -283,9 +283,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             {
                 base.LineW_VH = value;
 
-                // GetDrawingRenderable builds a new R2DCLabel on every call here, so this line
-                // width is set on that new object only.
-                R2DCLabel pp = GetDrawingRenderable() as R2DCLabel;
+                // The line width is pushed onto the drawn label, if one exists.
+                R2DCLinePointSymbolRoot symbol = GetRenderable() as R2DCLinePointSymbolRoot;
+                R2DCLabel pp = symbol != null ? symbol.DrawingRndr as R2DCLabel : null;
 
                 if (pp != null)
                     pp.LineWidth = (float)LineW_VH.NumVal;
@@ -307,7 +307,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             {
                 base.LinePattern = value;
 
-                R2DCLabel pp = GetDrawingRenderable() as R2DCLabel;
+                R2DCLinePointSymbolRoot symbol = GetRenderable() as R2DCLinePointSymbolRoot;
+                R2DCLabel pp = symbol != null ? symbol.DrawingRndr as R2DCLabel : null;
 
                 if (pp != null)
                     pp.LinePattern = this.LinePattern;
