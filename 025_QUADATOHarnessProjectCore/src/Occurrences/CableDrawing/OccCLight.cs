@@ -67,7 +67,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 // Rated current and power consumption always show in the property grid. Every
                 // other name falls through to the base rule.
                 case "PowerConsumption":
-                case "NominalCurrent":
+                case "RatedCurrent":
                     return true;
                 default:
                     return base.ShowProperty(propertyName);
