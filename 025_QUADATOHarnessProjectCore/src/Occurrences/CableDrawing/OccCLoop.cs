@@ -300,13 +300,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 if (nodes.Count == 2)
                 {
                     List<OccCControlPath> cpaths = nodes[0].ControlPaths.ToList();
-                    // The first control path of the first node wins whenever any exists.
-                    if (cpaths.Count > 0)
+                    // A path that wraps all the others as content wins. Otherwise the first control path is used.
+                    OccCControlPath wrapping = cpaths.FirstOrDefault(cpath => cpath.IsContentControlPath && cpath.AsControlPathWithContent.AllContent.Any(content => cpaths.Contains(content)) && cpaths.Except(new[] { cpath }).All(cnt => cpath.AsControlPathWithContent.AllContent.Contains(cnt)));
+                    if (wrapping != null)
                     {
-                        return cpaths[0];
+                        return wrapping;
                     }
-                    // This line runs only when the list is empty, so it always returns null.
-                    return cpaths.FirstOrDefault(cpath => cpath.IsContentControlPath && cpath.AsControlPathWithContent.AllContent.Any(content => cpaths.Contains(content)) && cpaths.Except(new[] { cpath }).All(cnt => cpath.AsControlPathWithContent.AllContent.Contains(cnt)));
+                    return cpaths.FirstOrDefault();
                 }
                 return null;
             }
