@@ -306,9 +306,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 // the point-shaped handling below.
                 if (point.ConnectableObject != null && !(point.ConnectableObject.IsAssemblySymbol && (point is OccCPin && (point as OccCPin).IsSuperPin)))
                 {
-                    // When the symbol is non-null this indexes its DimensionPoints by type. When
-                    // it is null and type is DimensionPoint, this still dereferences Symbol.
-                    if (type == DimensionPointType.DimensionPoint || point.ConnectableObject.Symbol != null)
+                    // When the symbol is non-null this indexes its DimensionPoints by type.
+                    // Otherwise the point's translation is used.
+                    if (point.ConnectableObject.Symbol != null)
                         return point.ConnectableObject.Symbol.DimensionPoints[type].ToPoint2();
 
                     return point.Translation.ToPoint2();
@@ -346,11 +346,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             // dimension.
             if (_NonCustomValueColor.IsValid())
                 this.Color = _NonCustomValueColor;
-            _NonCustomValueWidth = new ValueHolder();
-            // The width is reset to a fixed 0.00018 in the current length unit, whatever was saved
-            // in SaveNonCustomValueVisuals.
-            _NonCustomValueWidth.NumVal = 0.00018000000272877514;
-            _NonCustomValueWidth.UNIT = Settings.GetUnits().Length;
+            // When SaveNonCustomValueVisuals stored no width, a fixed 0.00018 in the current length
+            // unit is used instead.
+            if (_NonCustomValueWidth == null)
+            {
+                _NonCustomValueWidth = new ValueHolder();
+                _NonCustomValueWidth.NumVal = 0.00018000000272877514;
+                _NonCustomValueWidth.UNIT = Settings.GetUnits().Length;
+            }
             if ((_NonCustomValueWidth != null) && _NonCustomValueWidth.IsValid)
                 this.Width_VH = _NonCustomValueWidth;
 
