@@ -98,7 +98,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             {
                 // This uses Size_VH rather than _size directly, so any override of the getter is
                 // honoured.
-                res.Size = (float)Size_VH.NumVal;
+                res.Size = CoefForGetDrawingRenderable * (float)Size_VH.NumVal;
             }
 
             return res;
