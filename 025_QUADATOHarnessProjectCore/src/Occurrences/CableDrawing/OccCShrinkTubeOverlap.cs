@@ -542,7 +542,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         public override void BeforeSerialize()
         {
             var flag = ModifiedByUser;
-            Utils.SetFlag(_flags, MODIFIED_FLAG, flag);
+            _flags = (byte) Utils.SetFlag(_flags, MODIFIED_FLAG, flag);
         }
 
         protected override void ApplyDisplayConfiguration(DisplayConfiguration displayConfiguration)
