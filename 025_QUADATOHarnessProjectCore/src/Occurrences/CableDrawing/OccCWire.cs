@@ -748,9 +748,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         {
             get
             {
-                // SingleOrDefault throws if there is more than one segment; no segment reads as
-                // Unset.
-                var controlPathSegment = ControlPathSegments.SingleOrDefault();
+                // Anything other than exactly one segment reads as Unset.
+                var controlPathSegment = ControlPathSegments.Count() == 1 ? ControlPathSegments.First() : null;
 
                 if (controlPathSegment == null)
                     return DirectionEnum.Unset;
