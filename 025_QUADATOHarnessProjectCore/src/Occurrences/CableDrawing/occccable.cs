@@ -233,8 +233,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing {
             }
             if (propertyName == "OverriddenDirection") {
                 // Direction can only be overridden when the top layer has exactly one segment and
-                // the cable is a main edge; TopLayer must not be null here or this throws.
-                return TopLayer.Segments.Count() == 1 && CableDrawingUtilities.IsControlPathMainEdge(this);
+                // the cable is a main edge; a cable without a top layer does not show it.
+                return TopLayer != null && TopLayer.Segments.Count() == 1 && CableDrawingUtilities.IsControlPathMainEdge(this);
             }
             return base.ShowProperty(propertyName);
         }
