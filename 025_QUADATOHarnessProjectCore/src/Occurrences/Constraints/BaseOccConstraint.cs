@@ -365,7 +365,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Constraints
             {
                 foreach (var slave in constraintees)
                 {
-                    if (occ == slave) return false;
+                    if (occ == slave || masterOcc == slave) return false;
                 }
             }
             return true;
