@@ -511,7 +511,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             get
             {
-                return _visible;
+                return _visibleByUser;
             }
             set
             {
