@@ -207,7 +207,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
             set
             {
-                // Unlike the other transform setters, this one does not mark the document dirty.
+                // Like the other transform setters, this one marks the document dirty.
                 if (_graphicsAttached)
                 {
                     R3DBaseTransformRenderable rndr = GetRenderable() as R3DBaseTransformRenderable;
@@ -215,6 +215,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     {
                         rndr.Translation_VH = value;
                     }
+                    SetDocumentDirty();
                 }
             }
         }
@@ -761,9 +762,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 					return _manufacturingColor;
 				}
 				LibEntity libEntity = GetLibEntity();
-				// The library color is returned only for non-countable entities; for countable
-				// ones and without an entity it is 0.
-				return libEntity == null || !libEntity.IsNotCountable() ? new ValueHolder(0d) : libEntity.Manufacturing_Color.ValueHolder;					
+				// The library color is returned for any entity; without an entity it is 0.
+				return libEntity == null ? new ValueHolder(0d) : libEntity.Manufacturing_Color.ValueHolder;					
 			}
 			set
 			{
