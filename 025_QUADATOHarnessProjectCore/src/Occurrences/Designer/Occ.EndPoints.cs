@@ -76,7 +76,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public List<OccControlPath>GetAllHiddenCableLayers()
     {
       var layers = GetAllCableLayers().OfType<OccControlPath>().ToList();
-      foreach (OccControlPath layer in _organizer.GetMasterOccsIs<IOccCablesSubpart, IOccCablesSubpart>(this))
+      foreach (OccControlPath layer in _organizer.GetMasterOccsIs<IOccCablesSubpart, IOccCablesSubpart>(this).OfType<OccControlPath>())
       {
         if (layers.Contains(layer))
         {
