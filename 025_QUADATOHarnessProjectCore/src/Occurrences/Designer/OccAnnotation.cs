@@ -106,10 +106,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                 if (data != null && !(origInvoker is OccAnnotation)) {
                     //Child should take transformation only if it is still master of the parent
                     BaseOccurrence master = _organizer.GetMasterOccsFirst(this); //Get the master occurrence of this occurrence
-                    // The master condition allows null only when prevInvoker is also null; for any
-                    // annotation whose master is found, the transform is applied regardless of
-                    // which object forwarded it.
-                    if (master != null || master == prevInvoker) {
+                    // The transform is applied only when a master is found and it is the object
+                    // that forwarded the signal.
+                    if (master != null && master == prevInvoker) {
                         dynamicCommands = HandleTransformations(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data, out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot); //do the transformation
                     }
 
