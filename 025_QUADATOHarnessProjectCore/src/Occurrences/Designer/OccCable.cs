@@ -307,7 +307,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // Twisted pairs carry no strip length, so they return 0, and so do pins with no node
             // or no StripLength value.
             var a_occ = _organizer.GetSlavedOccsFirst( this, RelationType.CableSubpart ) as OccCablesSubpart;
-            var a_node = a_occ.GetNode( sPin );
+            var a_node = a_occ?.GetNode( sPin );
 
             if( a_occ is OccCablesTwist || a_node == null || a_node.StripLength == null )
                 return 0;
