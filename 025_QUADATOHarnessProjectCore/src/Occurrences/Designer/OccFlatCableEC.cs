@@ -125,7 +125,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             get
             {
-                // With fixed lengths, the manufactured length is the next longer catalogue length.
+                // With fixed lengths, the manufactured length is the nearest catalogue length that is not shorter.
                 // Otherwise it is the drawn length itself.
                 if (this.LibEntityCable.FixedLengths)
                 {
@@ -281,22 +281,22 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
         }
 
-        //! In case of fixed lengths the smallest fixed length longer than the requested length is chosen
+        //! In case of fixed lengths the smallest fixed length not shorter than the requested length is chosen
         private QUADATO.Harness.Core.Props.ValueHolder FindNearestFixedLength()
         {
             // The starting value is a clone of the requested length. It is returned when no
-            // catalogue length is strictly longer, including when the list is empty.
+            // catalogue length is at least as long, including when the list is empty.
             double requestedLength = Length_VH.NumVal;
             double bestDeltaAvailable = double.MaxValue;
             QUADATO.Harness.Core.Props.ValueHolder bestMatchedFixedLength = Length_VH.Clone();
 
             foreach (QUADATO.Harness.Core.Props.ValueHolder vh in LibEntityCable.Lengths)
             {
-                // The comparison is strict, so a catalogue length equal to the requested one is
-                // skipped. For a requested 250 with lengths 100, 300 and 500, the result is 300.
-                if (requestedLength < vh.NumVal)
+                // An exact match is accepted. For a requested 250 with lengths 100, 300 and 500,
+                // the result is 300, and for a requested 300 it is 300.
+                if (requestedLength <= vh.NumVal)
                 {
-                    double distanceInFuture = vh.NumVal - requestedLength;  // will always be > 0
+                    double distanceInFuture = vh.NumVal - requestedLength;  // will always be >= 0
 
                     if (distanceInFuture < bestDeltaAvailable)
                     {
