@@ -89,7 +89,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // - it is not a graphical accessory
                 // - none of its pins are connected to anything in the provided collection of occurrences
                 //        (as such it only compares the top-level representatives of occurrences in occPool and in Pins)
-                !conn.Pins.Select(p => p.GetNodes()).SelectMany(n => n.Select(oc => oc.GetIControlPath())).OfType<BaseOccurrence>().Any(occPool.Contains) : false;
+                !conn.Pins.Select(p => p.GetNodes()).SelectMany(n => n.Select(oc => oc.GetIControlPath())).OfType<BaseOccurrence>().Select(occ => occ.GetCableUnitRepresentative()).Any(occPool.Contains) : false;
         }
 
         // True when any bundle containing the path, mapped to its cable unit representative, is in
