@@ -202,7 +202,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				// editable diameter minus two walls; otherwise the assignment is silently ignored.
 				// Example: diameter 10, thickness 1.5 leaves 7, so a widest wire of 6.8 passes and
 				// 7.2 does not.
-				if (GetWires().Max(wire => wire.OutsideDiameterProperty.ValueHolder.NumVal) < OutsideDiameter_Editable.NumVal - value.NumVal * 2)
+				if (GetWires().Select(wire => wire.OutsideDiameterProperty.ValueHolder.NumVal).DefaultIfEmpty().Max() < OutsideDiameter_Editable.NumVal - value.NumVal * 2)
                 {
                     _thickness_RP = value;
                     SetDocumentDirty();
@@ -281,8 +281,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				// Mirror of the thickness setter check: the diameter must leave room for two walls
 				// of Thickness_RP around the widest wire, or the value is dropped without notice.
-				// Max throws on an empty wire list.
-				if (value.NumVal - Thickness_RP.NumVal * 2 >= GetWires().Max(wire => wire.OutsideDiameterProperty.ValueHolder.NumVal))
+				// An empty wire list counts as a widest wire of zero.
+				if (value.NumVal - Thickness_RP.NumVal * 2 >= GetWires().Select(wire => wire.OutsideDiameterProperty.ValueHolder.NumVal).DefaultIfEmpty().Max())
 				{
 					_editableDiam = value;
 					// Stored as radius, so a diameter of 10 becomes baseRadius 5.
