@@ -212,8 +212,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
             if (name == nameof(CoreDiameter))
             {
-                // The cast result is not checked for null before use.
-                if ((this.GetLibSubEntity() as CableEntShield).ActAsWire)
+                // A missing or non-shield library sub-entity hides the property.
+                if ((this.GetLibSubEntity() as CableEntShield)?.ActAsWire ?? false)
                     return true;
             
                 return false;
@@ -637,10 +637,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			// The global add-on applies only while a designer is attached.
 			if (this.Designer != null)
 				lengthBetweenPoints = ComputeGlobalAddonLength(lengthBetweenPoints);
-
-			// The add-on and connection lengths of pin ends are added both before and after the
-			// global add-on computation, so they count twice in the result.
-			lengthBetweenPoints += retVal;
 
 			return lengthBetweenPoints;
 		}
