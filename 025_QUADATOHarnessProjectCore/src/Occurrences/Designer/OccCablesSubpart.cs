@@ -124,7 +124,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			var nodes = GetNodes();
 			foreach (var node in nodes)
 			{
-				totalLength += (float)node.StripLength.NumVal;
+				totalLength += GetStripLengthAtNode(node);
 			}
 			return totalLength;
 		}
