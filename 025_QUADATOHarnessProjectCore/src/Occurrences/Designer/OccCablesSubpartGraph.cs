@@ -775,10 +775,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 return result;
 
             // The search climbs to the parent only while the current subpart is hidden on cp and
-            // nothing has been found yet; a subpart that is not hidden is never queried.
-            while (result.Count == 0 && cpath is OccCablesSubpartGraph cspg && cspg.IsHiddenOnControlPoint(cp))
+            // nothing has been found yet; each subpart reached is queried first.
+            while (cpath is OccControlPath ocp)
             {
-                result = OccControlPath.GetParentBundlesFromPoint<T>((OccControlPath)cpath, cp, onlyValid);
+                result = OccControlPath.GetParentBundlesFromPoint<T>(ocp, cp, onlyValid);
+                if (result.Count > 0 || !(cpath is OccCablesSubpartGraph cspg && cspg.IsHiddenOnControlPoint(cp)))
+                    break;
                 cpath = cpath.GetParentEntity();
             }
 
