@@ -51,6 +51,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public OccCavityPlugEC(FlexBaseOrganizer organizer, string libID, int libVersion)
       : base( organizer, libID, libVersion )
     {
+      _type = OCC_TYPE.wCAVITY_PLUG;
     }
 
     #endregion
