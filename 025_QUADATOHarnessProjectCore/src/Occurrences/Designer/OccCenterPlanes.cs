@@ -182,11 +182,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
             set
             {
-                // The document is marked dirty even when the value does not change. Both the
-                // setter and the getter assume a renderable exists.
+                // The document is marked dirty even when the value does not change. The getter
+                // assumes a renderable exists when _size is null.
                 SetDocumentDirty();
                 _size = value;
-                SuppRenderable.Size = (float)_size.NumVal;
+                if (SuppRenderable != null)
+                {
+                    SuppRenderable.Size = (float)_size.NumVal;
+                }
             }
         }
 
@@ -270,6 +273,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         public void SychronizeRenderable()
         {
+            _sp = null;
             SetRndrsVisibility(GetRenderable(), _visible);
             SuppRenderable.PlaneSize_VH = Size;
 
