@@ -44,11 +44,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// <exception cref="UnknownComponentGuidException">Library entity not found</exception>
         public OccClipEC(FlexBaseOrganizer organizer, string libID, int libVersion) : base(organizer, libID, libVersion)
         {
-            // Clip occurrences are given the leading part occurrence type, the same value
-            // OccLeadingPartEC and OccGrommetEC assign. Any code that branches on the occurrence
-            // type therefore treats a clip like a leading part. Only the serialized class name and
-            // the API names set this class apart.
-            _type = OCC_TYPE.wLEADING_PART;
+            // Clip occurrences are given the clip occurrence type, so code that branches on the
+            // occurrence type treats them as clips.
+            _type = OCC_TYPE.wCLIP;
         }
 
     }
