@@ -216,10 +216,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     // point is written only when fixedPoints does not already end with it.
                     var path = designer.FindPath(this, pathPoints[i], new List<OccControlPoint>(), new List<OccControlPoint>() { pathPoints[i + 1] }).ToList();
                     // This check stops the shared start point from being added twice. If
-                    // fixedPoints already ends with this point, the point is taken again and i
-                    // moves on. Otherwise only i moves on, and the start point is not written at
-                    // all.
-                    if (fixedPoints.Count > 0 && fixedPoints[fixedPoints.Count - 1].ID == pathPoints[i].ID)
+                    // fixedPoints does not already end with this point, the point is written and i
+                    // moves on. Otherwise only i moves on, since the start point is already
+                    // present.
+                    if (fixedPoints.Count == 0 || fixedPoints[fixedPoints.Count - 1].ID != pathPoints[i].ID)
                     {
                         fixedPoints.Add(pathPoints[i++]);
                     }
