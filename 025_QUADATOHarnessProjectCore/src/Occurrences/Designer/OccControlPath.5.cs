@@ -370,7 +370,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                 // bundle end is followed down through placed free points, using their first slaved
                 // free point. The leading point's index is then looked up in allCpointsIDs. The
                 // recursion stops at the first point with no free slave.
-                if(sourceOrganizer.ID != targetOrganizer?.ID) {
+                if(sourceOrganizer != null && sourceOrganizer.ID != targetOrganizer?.ID) {
                     //searching leading point of free end including this free end
                     bool IsFreePoint ( string pId ) {
                         return ((BaseOccurrence)sourceOrganizer.GetOccurrence(pId)).IsPlacedFreePoint();
