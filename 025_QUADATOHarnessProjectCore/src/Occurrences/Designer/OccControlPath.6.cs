@@ -413,8 +413,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             float len = 0;
             List<BaseOccurrence> all = allBundles as List<BaseOccurrence> ?? allBundles.ToList();
-            // The upper bound of Count - 2 leaves out the last pair of consecutive points.
-            for (int i = 0; i < points.Count - 2; i++)
+            // The upper bound of Count - 1 covers every pair of consecutive points.
+            for (int i = 0; i < points.Count - 1; i++)
             {
                 // Every bundle that holds both points adds its length. A span held by two bundles
                 // is counted twice.
