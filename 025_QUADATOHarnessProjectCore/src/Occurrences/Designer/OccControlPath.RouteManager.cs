@@ -64,6 +64,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // gives null and the search returns no route.
             var ofp = fromPoint as OccOrientedControlPoint;
             var otp = toPoint as OccOrientedControlPoint;
+            if (ofp == null || otp == null)
+            {
+                return result;
+            }
 
             // Channels already taken are shared across the whole search so no channel is walked
             // twice, which also stops loops through cycles.
