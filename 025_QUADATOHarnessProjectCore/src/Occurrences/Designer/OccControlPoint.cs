@@ -404,7 +404,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     // A disconnect from an annotation stops here and returns no commands, so
                     // removing an annotation never tears down the point. GetType is compared
                     // exactly, so subclasses of OccAnnotation fall through to the base handler.
-                    if (action == RelationAction.Disconnect && prevInvoker.GetType() == typeof(OccAnnotation))
+                    if (action == RelationAction.Disconnect && prevInvoker != null && prevInvoker.GetType() == typeof(OccAnnotation))
                     {
                         outContinue = false;
                         outAction = RelationAction.Nothing;
