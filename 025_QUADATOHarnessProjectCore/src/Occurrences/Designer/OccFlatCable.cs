@@ -98,7 +98,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			var H = Math3D.ProjectVectorToPlane( orientOut.Direction, output.Direction );
 			var I = Math3D.ProjectVectorToPlane( orientOut.Normal,    bendAxis );
 
-			return CanFold( F, H ) && CanFold( G, F );
+			return CanFold( F, H ) && CanFold( G, I );
 		}
 		#endregion
 
@@ -859,7 +859,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			get
 			{
 				// With fixed library lengths, the manufactured length is the smallest stock length
-				// above the computed one.
+				// not below the computed one.
 				return LibEnitityFlatCable.FixedLengths ? FindNearestFixedLength() : Length_VH;
 			}
 		}
@@ -1478,16 +1478,16 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		ValueHolder FindNearestFixedLength()
 		{
-			// Only library lengths strictly longer than the current one are candidates, and the
-			// smallest excess wins. If none is longer, a clone of the current length is returned.
-			// For example, length 1.2 with stock 1.0, 1.5 and 2.0 gives 1.5.
+			// Only library lengths not shorter than the current one are candidates, and the
+			// smallest excess wins. If none is that long, a clone of the current length is returned.
+			// For example, length 1.2 with stock 1.0, 1.5 and 2.0 gives 1.5, and length 1.5 gives 1.5.
 			double length = Length_VH.NumVal;
 			double min = double.MaxValue;
 			var result = Length_VH.Clone();
 
 			foreach( ValueHolder duo in LibEnitityFlatCable.Lengths )
 			{
-				if( length >= duo.NumVal )
+				if( length > duo.NumVal )
 				{
 					continue;
 				}
@@ -2003,8 +2003,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 			if( orIn.IsValid() && orOut.IsValid() )
 			{
-				Vector3Pair calcOrientIn = FlatUtils.ComputeOrientation( prevPt.PathPoint, prevPt.OrientationOut,
-										 point.PathPoint );
+				Vector3Pair calcOrientIn = prevPt != null
+										 ? FlatUtils.ComputeOrientation( prevPt.PathPoint, prevPt.OrientationOut,
+										 point.PathPoint )
+										 : orIn;
 
 				// Both normals are flipped together when the incoming one opposes the orientation
 				// carried over from the previous point. This stops the ribbon twisting 180
@@ -2396,7 +2398,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		string GetFirstWireNameAvailable()
 		{
-			string topname = this.GetFirstWireEntRP().Name;
+			string topname = this.GetFirstWireEntRP()?.Name;
 			var namePref = string.IsNullOrWhiteSpace( topname )
 					? ""
 					: topname + StudioSettings.Instance.NameSeparator;
