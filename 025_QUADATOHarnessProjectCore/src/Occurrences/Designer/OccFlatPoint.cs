@@ -96,7 +96,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // only when the owning cable allows folding here.
                 int buttonMask = 1;
 
-                if (FlatCable.CanFoldAtPoint(this))
+                if (FlatCable != null && FlatCable.CanFoldAtPoint(this))
                     buttonMask += 6;
 
                 return new FlatPointSettings { ButtonMask = buttonMask, FoldCount = IsDoubleFolded ? 2 : IsSimpleFolded ? 1 : 0 };
