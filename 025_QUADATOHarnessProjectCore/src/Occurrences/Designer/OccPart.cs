@@ -49,6 +49,16 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         private bool? _isImportedPartCache;
 
+        /// <summary>
+        /// Incremented whenever a dirty library pool is seen, so every part recomputes <see cref="IsImportedPart"/>.
+        /// </summary>
+        private static int s_importedPartGeneration;
+
+        /// <summary>
+        /// Generation at which <see cref="_isImportedPartCache"/> was computed.
+        /// </summary>
+        private int _isImportedPartGeneration;
+
         [Common.Persistence.Serialized("ppGeomCat")]
         protected ProPanelGeometryCategory _proPanelGeometryCategory;
 
@@ -113,7 +123,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             {
                 // The cached value is reused only while the library pool reports no IO change; a
                 // missing designer or pool forces a recompute every time.
+                if (Designer?.LibraryPool?.IODirty == true)
+                {
+                    s_importedPartGeneration++;
+                }
+
                 if (_isImportedPartCache != null
+               && _isImportedPartGeneration == s_importedPartGeneration
                && Designer?.LibraryPool?.IODirty == false)
                 {
                     return _isImportedPartCache.Value;
@@ -124,9 +140,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 _isImportedPartCache = Designer != null
                     && Designer.LibraryPool != null
                     && Designer.LibraryPool.GetImportedPartFilePath(new GUIDVer(_libID, _libVersion)) != null;
-                // The dirty flag is cleared after recomputing, so the next read in this or any
-                // other part that shares the pool takes the cached branch until the pool becomes
-                // dirty again.
+                _isImportedPartGeneration = s_importedPartGeneration;
+                // The dirty flag is cleared after recomputing; other parts still recompute once
+                // because their cached generation is older.
                 Designer?.LibraryPool?.ClearDirtyFlag();
                 return _isImportedPartCache.Value;
             }
