@@ -221,7 +221,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // The value is reported as exportable only when exportable geometry exists, from an
             // imported BREP or from graphics data, and the stored flag is set as well.
-            get { return ((ImportedPart && GetRenderable().HasBrep()) || HasGraphicsData()) && _exportable3D; }
+            get { return ((ImportedPart && GetRenderable()?.HasBrep() == true) || HasGraphicsData()) && _exportable3D; }
             set { base.Exportable3D = value; }
         }
 

@@ -201,7 +201,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
         internal void GraphicLoadingFinishedPart() {
             base.GraphicLoadingFinished();
 
-            if (_originalMaterialId.isValid()) {
+            if (_originalMaterialId.isValid() || _overridenMaterial != null) {
                 return;
             }
             var topPart = GetTopPart();
@@ -350,7 +350,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             var r = GetRenderable();
             // Imported parts need B-rep on the root; every part needs graphics data somewhere in
             // its tree.
-            if ((IsImportedPart && !r.HasBrep()) || !HasGraphicsDataRecurse(r)) {
+            if (r == null || (IsImportedPart && !r.HasBrep()) || !HasGraphicsDataRecurse(r)) {
                 return false;
             }
 
