@@ -87,8 +87,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     // prevent shared point doing any acttion - it is going to be converted to endpoint - but for session and with bundle restore information 
                     lst.Add(new DynamicCommandItem(this, DynamicCommands.CmdConvertControlPoint,
                     new OccControlPoint.ConvertActionData(this.ID, OccControlPoint.ConvertActionData.ConversionType.ToEndPoint, false)));
+                return lst;
             }
-            // The base signal runs for every action, and its out values replace those set above.
+            // The base signal runs for every other action.
             lst.AddRange(base.SendSignal(origInvoker, forcedInvoker, prevInvoker, action, relHolder, data,
                 out outForcedInvoker, out outContinue, out outAction, out outData, useSnapshot));
             return lst;
