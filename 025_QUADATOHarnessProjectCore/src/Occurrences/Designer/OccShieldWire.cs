@@ -190,9 +190,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public override string LibID
         {
-            // The getter reads the shield without a null check, while the setter writes the wire's
-            // own field, which the getter never returns.
-            get => ParentShield.LibID;
+            // The getter reads the shield and falls back to the wire's own field, which the setter
+            // writes, when no parent shield exists.
+            get => ParentShield?.LibID ?? base.LibID;
             set => base.LibID = value;
         }
 
