@@ -614,7 +614,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
           double minValue = Wire.ConvertCoreSizeToDiameter(this._coreSize_RP.NumVal);
           if (this._outerDiameter_RP.NumVal < minValue)
           {
-            this._coreSize_RP.NumVal = minValue;
+            this._outerDiameter_RP.NumVal = minValue;
             this.SetDocumentDirty();
             this.ResetTreeViewName();
           }
