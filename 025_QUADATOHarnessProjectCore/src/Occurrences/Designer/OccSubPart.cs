@@ -313,10 +313,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
             if (action == RelationAction.UNDO || action == RelationAction.REDO || action == RelationAction.SNAPSHOT_BEFORE_CHANGES)
             {
-                var invoker = _organizer.GetMasterOccsFirst<OccSubPart>(this);
-                // Unlike in SendSignal, there is no fallback to a part master. A sub-part directly
-                // under a part gets null here, so it carries on only when the previous invoker is
-                // also null.
+                BaseOccurrence invoker = _organizer.GetMasterOccsFirst<OccSubPart>(this);
+                // As in SendSignal, a sub-part directly under a part falls back to its part master.
+                if (invoker == null) invoker = _organizer.GetMasterOccsFirst<OccPart>(this);
                 outContinue = invoker == prevInvoker;
             }
         }
