@@ -149,12 +149,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (strip != null)
             {
                 var increment = 0;
+                var levelIncrement = 0;
                 // Terminal properties are stepped per new connector by an increment that counts 0,
-                // 1, 2 and so on.
+                // 1, 2 and so on; level designations step by the levels of the connectors before.
                 _createdChildren.Cast<OccConnector>().EmptyIfNull().ForEach(occ =>
                 {
                     var cmd = new CmdOccMultiCmdHandler(_organizer, false, false, false);
-                    cmd.CreateCommandsFromRelActionItem(strip.CreateChangeTerminalPropertiesCmds(occ, increment++));
+                    cmd.CreateCommandsFromRelActionItem(strip.CreateChangeTerminalPropertiesCmds(occ, increment++, levelIncrement));
+                    levelIncrement += occ.Pins.GroupBy(p => p.PinInfo.Level).Count();
                     AddCommand(cmd, true);
                 });
             }

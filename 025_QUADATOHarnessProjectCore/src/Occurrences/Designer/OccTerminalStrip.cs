@@ -106,7 +106,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 ).Concat(GetGraphicalAccessories()).ToList();
             // The assemblies are taken from the list before AddRange grows it, so the objects
             // added here are not searched again for nested assemblies.
-            list.AddRange(list.OfType<BaseAssemblyOcc>().SelectMany(ass => ass.GetAllGraphicalSuborderedObjects()));
+            list.AddRange(list.OfType<BaseAssemblyOcc>().SelectMany(ass => ass.GetAllGraphicalSuborderedObjects()).ToList());
             return list;
         }
 
@@ -196,7 +196,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // draw distinct level numbers and positions instead of all taking the same free
                 // slot.
                 int increment = 0;
-                allTerminals.ForEach(t =>  dynamicCmds.AddRange(CreateChangeTerminalPropertiesCmds(t, increment++)));
+                int levelIncrement = 0;
+                allTerminals.ForEach(t =>
+                {
+                    dynamicCmds.AddRange(CreateChangeTerminalPropertiesCmds(t, increment++, levelIncrement));
+                    levelIncrement += t.Pins.GroupBy(p => p.PinInfo.Level).Count();
+                });
             }
 
             // The first terminal placed in an empty strip lends its transform to the strip.
@@ -214,6 +219,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         public List<DynamicCommandItem> CreateChangeTerminalPropertiesCmds(OccConnector terminal, int additionalIncrement)
+        {
+            return CreateChangeTerminalPropertiesCmds(terminal, additionalIncrement, additionalIncrement);
+        }
+
+        public List<DynamicCommandItem> CreateChangeTerminalPropertiesCmds(OccConnector terminal, int additionalIncrement, int levelIncrement)
         {
             List<ChangedItem> changedItems = new List<ChangedItem>();
 
@@ -242,7 +252,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             StringDict newLeveldesignations = new StringDict();
             for (int i = 0; i < newTerminalPinGroups.Count(); i++)
             {
-                newLeveldesignations.Add(newTerminalPinGroups.ElementAt(i).Key, (maxLevelDesignation + i + 1 + additionalIncrement).ToString());
+                newLeveldesignations.Add(newTerminalPinGroups.ElementAt(i).Key, (maxLevelDesignation + i + 1 + levelIncrement).ToString());
             }
 
             var ld = new ChangedItem(terminal, "TerminalLevelDesignations", terminal.TerminalLevelDesignations.Copy(), newLeveldesignations, false);
