@@ -371,7 +371,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		#region public methods
 		// A fresh visited map is passed per call. RecurseLength adds each master's ID to it, so a
-		// master reached twice throws on the duplicate key.
+		// master reached twice is counted only once.
 		public float ComputeFullLength()
 		{
 			return RecurseLength(this, new Dictionary<string, BaseOccurrence>());
@@ -459,6 +459,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		{
 			float len = 0;
 			foreach (IFlexibleLength cp in _organizer.GetMasterOccsIs<IFlexibleLength, IFlexibleLength>(slave as BaseOccurrence)) {
+				if (used.ContainsKey((cp as BaseOccurrence).ID))
+					continue;
 				used.Add((cp as BaseOccurrence).ID, cp as BaseOccurrence);
 				// Called on the master with the master as slave, so the walk climbs the master
 				// chain.
