@@ -179,11 +179,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				return false;
 			}
-			// This dereferences the parent part with no null check, so asking for this property on
-			// a pin with no connector or special component throws.
+			// Visibility follows the pin's rapid-prototype state, which comes from the parent part
+			// when there is one.
 			if (name == "LibraryName")
 			{
-				return !this.PinParentPart.RapidPrototype;
+				return !this.RapidPrototype;
 			}
 			if (name == "LibraryVariant")
 			{
