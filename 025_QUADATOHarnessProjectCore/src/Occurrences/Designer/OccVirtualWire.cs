@@ -538,6 +538,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // not seen until that cache entry is dropped.
             if (!this.Cache_TryGetValueAs<float>("RawLen", out len))
             {
+                len = -1.0f;
                 OccFlatCable cable = this.GetTopCable() as OccFlatCable;
                 if (cable != null)
                 {
