@@ -110,7 +110,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
         public override ValueHolder OutsideDiameter
         {
-            get { return OutsideDiameterProperty.ValueHolder; }
+            get { return OutsideDiameterProperty?.ValueHolder; }
         }
 
 
@@ -121,7 +121,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         public virtual Property OutsideDiameterProperty
         {
-            get { return LibEntityIWire.OutsideDiameter; }
+            get { return (LibEntityIWire != null) ? LibEntityIWire.OutsideDiameter : null; }
         }
 
         protected override FlexColor Color_Major
