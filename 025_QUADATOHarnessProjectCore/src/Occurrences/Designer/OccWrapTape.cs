@@ -145,6 +145,14 @@ public class OccWrapTape : OccSurfaceProtectionBase, IUVPDOccWrapTape, IUVPOccur
 		// The percentage is clamped to 0 to 99 and the length is set to that share of the width.
 		// The length uses the unclamped input, but ClampOverlapValues then recomputes it from the
 		// clamped percentage.
+		if (_overlapP == null)
+		{
+			_overlapP = new ValueHolder(0.0);
+		}
+		if (_overlapL == null)
+		{
+			_overlapL = new ValueHolder(0.0);
+		}
 		_overlapP.NumVal = newValP.NumVal;
 		if (newValP.NumVal < 0.0)
 		{
