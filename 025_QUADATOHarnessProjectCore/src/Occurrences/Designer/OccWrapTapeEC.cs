@@ -172,8 +172,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // Overlap length is the ratio share of the tape width, e.g. 25% of a 20 mm tape gives
             // 5 mm.
             double newOv = (_overlapP.NumVal / 100d) * Width.ValueHolder.NumVal;
-            // Old data is cleared before the new length is written; this needs _overlapL to be set
-            // already.
+            // Old data is cleared before the new length is written; a missing length holder is
+            // created first.
+            if (_overlapL == null)
+            {
+                _overlapL = new ValueHolder(0);
+            }
             _overlapL.ClearData();
             _overlapL.NumVal = newOv;               
         }
