@@ -40,7 +40,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
 
         public static T FindSubPartInCable<T>(BaseMultiGraphOcc cable, string wirename) where T : IOccCablesSubpart
         {
-            // Throws if no occurrence matches the name. The match may be either the subpart itself
+            // Returns default if no occurrence matches the name. The match may be either the subpart itself
             // or a descendant found by Enumerate.
             return FindInCable<BaseOccurrence>(cable, wirename).Enumerate().OfType<T>().FirstOrDefault();
         }
