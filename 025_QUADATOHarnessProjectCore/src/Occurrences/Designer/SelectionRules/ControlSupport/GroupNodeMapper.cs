@@ -59,13 +59,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Contro
 
             var groups = grps as List<SelectionGroup> ?? grps.ToList();
             _condionalGroups = groups.Where(g => g.IsConditioned).ToList();
-            // ToDictionary throws if one occurrence is an item of two groups, and the lookup below
-            // throws if a first-level occurrence has no group.
+            // ToDictionary throws if one occurrence is an item of two groups; a first-level
+            // occurrence without a group (no representant) gives no root group.
             _occ2groupMap = groups.SelectMany(g => g.Items.Select(o => new Tuple<BaseOccurrence, SelectionGroup>(o, g)))
                 .ToDictionary(t => t.Item1, t => t.Item2);
 
             // Several first-level occurrences in one group give a single root group.
-            var rootGroups = def.FirstLevelOccs.Select(bo => _occ2groupMap[bo]).Distinct();
+            var rootGroups = def.FirstLevelOccs.Where(_occ2groupMap.ContainsKey).Select(bo => _occ2groupMap[bo]).Distinct();
 
             TreeNodeBase node;
             var queue = new Queue<SelectionGroup>();

@@ -55,8 +55,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Contro
             // Materialized once so the filtered list is enumerated again by ComposeGroups without
             // rerunning the display filter and representant lookup.
             def.FirstLevelOccs = FilterFirstLevel(def.FirstLevelOccs).ToList();            
-            // GetGroupRepresentant is invoked directly inside ComposeGroups, so it must be set
-            // before loading or the neighbor filter there throws.
+            // GetGroupRepresentant is passed to ComposeGroups; when it is not set, each occurrence
+            // stands for itself.
             var groups = ComposeGroups(def.Organizer, def.FirstLevelOccs, GetGroupRepresentant);
 
             // Related occurrences of the virtual group are passed only when requested; otherwise
@@ -171,7 +171,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Contro
             HashSet<SelectionGroup> performed = new HashSet<SelectionGroup>();
             foreach (var occ in bfsOccs)
             {
-                groupsToCompare.Enqueue(groups[occ]);
+                SelectionGroup firstGroup;
+                if (groups.TryGetValue(occ, out firstGroup)) groupsToCompare.Enqueue(firstGroup);
             }
             while (groupsToCompare.Count > 0)
             {
@@ -188,12 +189,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Contro
                             var neighbor = org.GetOccurrenceByRel(rel);
                             // Neighbors without a representant are ignored; the relation is
                             // attached to the representant's group, not to the neighbor's.
-                            return neighbor != null && getGroupRepresentantFunc.Invoke(neighbor) != null;
+                            return neighbor != null && (getGroupRepresentantFunc == null || getGroupRepresentantFunc.Invoke(neighbor) != null);
                         })
                         .Select(rel =>
                             {
                                 var neighbor = org.GetOccurrenceByRel(rel);
-                                var rep = getGroupRepresentantFunc.Invoke(neighbor);
+                                var rep = getGroupRepresentantFunc == null ? neighbor : getGroupRepresentantFunc.Invoke(neighbor);
                                 return new GroupRelation(
                                     groups[bo], GetRelationEffect(bo, rel),
                                     groups[rep], GetRelationEffect(rep, GetOpositeRelation(bo, rel)));
