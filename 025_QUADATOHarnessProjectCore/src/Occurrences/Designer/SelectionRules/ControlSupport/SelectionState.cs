@@ -71,6 +71,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Contro
 			// Setting the state also closes the group and drops any preference it had.
 			if (WasSelected(g) ^ state)
 				AddChanged(g);
+			else
+				_changed.Remove(g);
 			AddClosed(g);
 		}
 		private void AddChanged(SelectionGroup g)
