@@ -30,7 +30,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Contro
             // Clones still point at original nodes until RemapReferences swaps them for their
             // clones.
             var cloneRoot = GetClonedTreeNode(_root) as TreeNode;
-            RemapReferences(cloneRoot);
+            foreach (var clone in _map!.Values)
+            {
+                RemapReferences(clone);
+            }
+
             return cloneRoot;
         }
 
