@@ -66,8 +66,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules
                 var rulescount = rules.GetMatchingRules(controlerOcc, rel).ToList();
                 RelationPrescription currentRule = SelectEffectiveRule(rulescount);
                 var occ = controlerOcc.ParentOrganizer.GetOccurrenceByRel(rel);
-                // Only the two pre-created keys exist; a rule whose effect is neither
-                // ShouldContain nor UserDecision makes this indexer throw.
+                // Only the two pre-created keys exist up front; a rule whose effect is neither
+                // ShouldContain nor UserDecision gets its list created here.
+                if (!dict.ContainsKey(currentRule))
+                {
+                    dict.Add(currentRule, new List<BaseOccurrence>());
+                }
                 dict[currentRule].Add(occ);
             }
         }
