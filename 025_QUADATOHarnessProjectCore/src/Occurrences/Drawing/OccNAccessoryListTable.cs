@@ -235,14 +235,22 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
 				}
 
 
-				// Names are read while the forced columns are still visible, so the sort index
-				// maps to the same layout the rows were built with.
-				visibleColumnNames = cols.Where(col => col.Visible).Select(col => col.Name).ToList();
+				// Names are read in the user's layout, where the sort index is defined; the index
+				// is then mapped to the layout the rows were built with.
+				var userVisibleCols = cols.Where(col => col.Visible &&
+					(col.Name != "PartOf" || partOfColumnVisible) &&
+					(col.Name != "OccName" || nameColumnVisible) &&
+					(col.Name != "Count" || quantityColumnVisible)).ToList();
+				var contentVisibleCols = cols.Where(col => col.Visible).ToList();
+				visibleColumnNames = userVisibleCols.Select(col => col.Name).ToList();
 
 				string sortColumnName = visibleColumnNames != null && sortCol >= 0 &&
 				                        sortCol < visibleColumnNames.Count
 					? visibleColumnNames[sortCol]
 					: string.Empty;
+
+				if (sortCol >= 0 && sortCol < userVisibleCols.Count)
+					sortCol = contentVisibleCols.IndexOf(userVisibleCols[sortCol]);
 
 				// The caches are filled before sorting and then replaced after it with the sorted
 				// values.

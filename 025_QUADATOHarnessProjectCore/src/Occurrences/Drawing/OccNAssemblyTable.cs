@@ -153,9 +153,17 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
                     }
                 }
 
-                colNames = assemblyColumns.Where(col => col.Visible).Select(col => col.Name).ToList();
+                // Names are read in the user's layout, where the sort index is defined; the index
+                // is then mapped to the layout the rows were built with.
+                var userVisibleCols = assemblyColumns.Where(col => col.Visible &&
+                    (col.Name != "PartOf" || partOfColumnVisible) &&
+                    (col.Name != "OccName" || nameColumnVisible)).ToList();
+                var contentVisibleCols = assemblyColumns.Where(col => col.Visible).ToList();
+                colNames = userVisibleCols.Select(col => col.Name).ToList();
                 // An out-of-range sort index, such as -1, gives an empty sort column name.
                 string sortColName = colNames != null && sortCol >= 0 && sortCol < colNames.Count ? colNames[sortCol] : string.Empty;
+                if (sortCol >= 0 && sortCol < userVisibleCols.Count)
+                    sortCol = contentVisibleCols.IndexOf(userVisibleCols[sortCol]);
                 _partOfColumnValues = ExtractColumn(tableContent, partOfVisibleColumnIndex);
                 _nameColumnValues = ExtractColumn(tableContent, nameVisibleColumnIndex);
 
