@@ -270,6 +270,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
                 if (entry3 != null)
                 {
                     entries.AddRange(entry3);
+                    cacheEntries.Remove(entry3);
                 }
             }
 
