@@ -279,14 +279,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 		{
 			if (Nailboard != null)
 			{
-				// First() throws if no master of the matching type exists, unlike
-				// GetMasterSpecialComponent, which returns null.
-				return this.ParentOrganizer.GetMasterOccs(this).OfType<OccNSpecialComponentBase>().First();
+				// Gives null if no master of the matching type exists, like
+				// GetMasterSpecialComponent.
+				return this.ParentOrganizer.GetMasterOccs(this).OfType<OccNSpecialComponentBase>().FirstOrDefault();
 			}
 
 			if (CableDrawing != null)
 			{
-				return this.ParentOrganizer.GetMasterOccs(this).OfType<OccCSpecialComponentBase>().First();
+				return this.ParentOrganizer.GetMasterOccs(this).OfType<OccCSpecialComponentBase>().FirstOrDefault();
 			}
 
 			return null;
