@@ -706,7 +706,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
                 // style.AsNailboardDisplayConfiguration may be null for another configuration
                 // type; GetControlPointSize then falls back to the default size.
-                SetStyleWidthPatternColor(style.AsNailboardDisplayConfiguration);
+                if (style.AsNailboardDisplayConfiguration != null)
+                    SetStyleWidthPatternColor(style.AsNailboardDisplayConfiguration);
                 SetCPSize(style.AsNailboardDisplayConfiguration);
             }
 
