@@ -272,6 +272,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             {
                 LoadLibSubEntities();
             }
+            if (_libSubEntities == null)
+                return null;
             CableEntity result;
             // An unknown id gives null instead of throwing.
             _libSubEntities.TryGetValue(libId, out result);
@@ -281,8 +283,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         private void LoadLibSubEntities()
         {
             // Duplicate entity IDs in the flattened tree would make Add throw. A missing library
-            // Cable would make the loop throw as well.
+            // Cable leaves the map unset, so the next lookup tries to load it again.
             Cable lib = this.GetLibEntity() as Cable;
+            if (lib == null)
+                return;
             _libSubEntities = new Dictionary<string, CableEntity>();
             foreach (CableEntity item in lib.ChildrenEntitiesFlattened())
             {
@@ -318,7 +322,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                         {
                             connectorsFanPoints.Add(con, new List<Tuple<OccNFanControlPoint, int>>() { new Tuple<OccNFanControlPoint, int>(fanCtPt, score) });
                         }
-                        else
+                        else if (!connectorsFanPoints[con].Any(t => t.Item1 == fanCtPt))
                         {
                             connectorsFanPoints[con].Add(new Tuple<OccNFanControlPoint, int>(fanCtPt, score));
                         }
