@@ -358,13 +358,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
       }
       AssignLayer( zorderMan );
 
-      // Any dimension point inside the root symbol is removed after loading. SingleOrDefault
-      // throws if the symbol holds more than one.
+      // Any dimension point inside the root symbol is removed after loading. Every one is
+      // removed, however many the symbol holds.
       var r2dRootSymbol = GetRenderable() as R2DRootSymbol;
       if( r2dRootSymbol != null )
       {
-        var r2dDimensionPoint = r2dRootSymbol.ChildrenFlat<IRenderable>().SingleOrDefault( rend => rend is R2DDimensionPoint ) as R2DDimensionPoint;
-        if( r2dDimensionPoint != null ) r2dRootSymbol.Remove( r2dDimensionPoint );
+        foreach( var r2dDimensionPoint in r2dRootSymbol.ChildrenFlat<IRenderable>().OfType<R2DDimensionPoint>().ToList() )
+          r2dRootSymbol.Remove( r2dDimensionPoint );
       }
     }
 
@@ -521,7 +521,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         Point3 pt = Point3.Zero;
         if( fp != null ) pt = fp.Center;
         if( fpFlat != null ) pt = fpFlat.Center;
-        if( cbOcc != null ) pt = cbOcc.Point.Center;
+        pt = cbOcc?.Point?.Center ?? pt;
         // A zero offset means the symbol sat exactly on its anchor when saved. It is then placed
         // on the anchor directly, since GetRelativePoint is only called with a non-zero offset and
         // length.
