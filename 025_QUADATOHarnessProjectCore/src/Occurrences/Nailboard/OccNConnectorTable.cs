@@ -180,7 +180,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				var sortCol     = cols.GetNewSortColumn(tableConfig.TSettings.SortColumn, connTabl.ConnTableCols);
 				connTabl.RefreshContent(GetTableContent(master as BaseOccurrence, cols, sortCol, tableConfig.TSettings.SortOrder),
 			                                  GetTableContentData(),
-			                                  NameChangedByUserCheck(master as BaseOccurrence) ? Name : master.Name, 
+			                                  NameChangedByUserCheck(master as BaseOccurrence) ? master.Name : Name, 
 			                                  tableConfig.Note);
 			}
 		}
