@@ -692,8 +692,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             {
                 if (this._myPts[i] == id)
                 {
-                    OccNBasePoint prev = SelfControler<BaseOccurrence>.FindInstance(this._myPts[i - 1]) as OccNBasePoint;
-                    OccNBasePoint next = SelfControler<BaseOccurrence>.FindInstance(this._myPts[i + 1]) as OccNBasePoint;
+                    OccNBasePoint prev = SelfControler<BaseOccurrence>.FindInstance(this._myPts[Math.Max(i - 1, 0)]) as OccNBasePoint;
+                    OccNBasePoint next = SelfControler<BaseOccurrence>.FindInstance(this._myPts[Math.Min(i + 1, this._myPts.Count - 1)]) as OccNBasePoint;
                     Vector3 tp = new Vector3(prev.Center, next.Center);
                     tp.Normalize();
                     return tp;
