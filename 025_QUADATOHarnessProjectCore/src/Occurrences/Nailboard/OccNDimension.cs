@@ -789,10 +789,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				if (autoMethod ? (clOrd >= 0 && clOrdOther >= 0) : forceTransl)
 				{//Translate Important only for discreet changes (common change from X to W and y to Z)
 					Point3 oriPnt = ren.LeaderPoint1;
-					// The offset is measured from LeaderPoint1, and the master point is picked by
-					// the clOrd >= 10 test, so with a small first index the second clip point's
-					// position is used.
-					Point3 movedPnt = occMaster.GetClipPointPosition(clOrd >= 10 ? clOrd : clOrdOther);
+					// The offset is measured from LeaderPoint1 to the first clip point's position,
+					// or to the second one's when the first leader is not clipped.
+					Point3 movedPnt = occMaster.GetClipPointPosition(clOrd >= 0 ? clOrd : clOrdOther);
 					if (oriPnt.IsValid() && movedPnt.IsValid())
 					{
 						// Moves the whole dimension, including the text, by one vector, so the
