@@ -111,10 +111,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			set
 			{
 				// Showing or hiding wire symbols also sets the placing flag. The ID is reloaded
-				// from the current display configuration before the graphics are rebuilt, and this
-				// step throws if Drawing or its configuration is null.
+				// from the current display configuration, when it has one, before the graphics
+				// are rebuilt.
 				_placeWireSymbol = _wireSymbolsVisible = value;
-				_wireSymbolId = (GUIDVer)this.Drawing.CurrentDisplayConfiguration.WireSymbol.WireSymbolGuidVer;
+				var wireSymbolGuidVer = this.Drawing?.CurrentDisplayConfiguration?.WireSymbol?.WireSymbolGuidVer;
+				if (wireSymbolGuidVer != null)
+				{
+					_wireSymbolId = (GUIDVer)wireSymbolGuidVer;
+				}
 				// The previous assert setting is saved and restored, so a nested change keeps the
 				// outer caller's setting. Asserts are skipped while the graphics are rebuilt.
 				var _preventAssert = _skipAsserts;
@@ -137,7 +141,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				// Hiding the symbol also turns off wire symbol placing. The rebuild then removes
 				// the old copies and creates none.
 				_placeWireSymbol = value;
-				_wireSymbolId = (GUIDVer)this.Drawing.CurrentDisplayConfiguration.WireSymbol.WireSymbolGuidVer;
+				var wireSymbolGuidVer = this.Drawing?.CurrentDisplayConfiguration?.WireSymbol?.WireSymbolGuidVer;
+				if (wireSymbolGuidVer != null)
+				{
+					_wireSymbolId = (GUIDVer)wireSymbolGuidVer;
+				}
 				var _preventAssert = _skipAsserts;
 				_skipAsserts = true;
 				SetGraphics();
@@ -249,6 +257,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			}
 
 			previousWireSymbols.ForEach(r => r.Dispose());
+			_wireSymbolTopRenderables?.Clear();
 
 			#endregion
 
