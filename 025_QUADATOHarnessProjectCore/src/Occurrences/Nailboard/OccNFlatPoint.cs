@@ -224,9 +224,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				{
 					result = fCable.MyPoints[1];
 				}
-				else
+				else if (ij > 0)
 				{
-					result = fCable.MyPoints[ij - 1];
+					result = fCable.MyPoints[fCable.GetPrevMyPointInd(ij)];
 				}
 			}
 			return result;
