@@ -175,15 +175,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             set
             {
                 R2DHarnessesTable harnessesTable = GetRenderable() as R2DHarnessesTable;                
+                HarnessesTableCols oldColumns = _tableColumns;
                 _tableColumns = value;
                 if (harnessesTable != null)
                 {
                     var tableSettings = harnessesTable.TableConfigurationUI.TSettings;
                     // The sort column is remapped to the new column set before the refresh, so
-                    // sorting follows the same column after columns are added or removed. Because
-                    // _tableColumns has already been replaced, both column-set arguments refer to
-                    // the same object.
-                    tableSettings.SortColumn = value.GetNewSortColumn(tableSettings.SortColumn, _tableColumns);
+                    // sorting follows the same column after columns are added or removed. The
+                    // previous column set is kept so it can be compared with the new one.
+                    tableSettings.SortColumn = value.GetNewSortColumn(tableSettings.SortColumn, oldColumns);
                     harnessesTable.RefreshContent(GetTableContent(value, tableSettings.SortColumn, tableSettings.SortOrder), GetTableContentData());
                 }
             }
