@@ -429,9 +429,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			Nailboard.GetMasterOccs(this, RelationType.CONTROLLER_DIMENSION);
 			Nailboard.ResetOccPassed();
 			List<BaseOccurrence> masters = Nailboard.GetMasterOccs(this, RelationType.CONTROLLER_DIMENSION);
-			// Assumes exactly two masters and that the first is an OccNBasePoint; an empty list, a
-			// single master or another type throws here instead of returning false.
-			OccNBasePoint bPt = (OccNBasePoint)masters[0];
+			// Anything other than exactly two masters with the first an OccNBasePoint returns
+			// false.
+			if (masters.Count != 2 || !(masters[0] is OccNBasePoint bPt))
+				return false;
 			return bPt.IsPointNeighbour(masters[1].ID);
 		}
 
