@@ -443,14 +443,16 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 this.Color = this._NonCustomValueColor;
             }
 
-            // Whatever SaveNonCustomValueVisuals stored for the width is replaced here, so the
-            // restored width is always this fixed value in the current length unit. The null and
-            // IsValid check below therefore always sees this fresh holder.
-            this._NonCustomValueWidth = new QUADATO.Harness.Core.Props.ValueHolder();
-            // Same number and unit as InitNonCustomValueVisuals, so switching the custom value off
-            // always gives the starting width.
-            this._NonCustomValueWidth.NumVal = 0.00018000000272877514;
-            this._NonCustomValueWidth.UNIT = QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
+            // When SaveNonCustomValueVisuals stored no width, a fixed value in the current length
+            // unit is used instead.
+            if (this._NonCustomValueWidth == null)
+            {
+                this._NonCustomValueWidth = new QUADATO.Harness.Core.Props.ValueHolder();
+                // Same number and unit as InitNonCustomValueVisuals, so a missing width gives the
+                // starting width.
+                this._NonCustomValueWidth.NumVal = 0.00018000000272877514;
+                this._NonCustomValueWidth.UNIT = QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
+            }
 
             if (_NonCustomValueWidth != null && _NonCustomValueWidth.IsValid)
             {
