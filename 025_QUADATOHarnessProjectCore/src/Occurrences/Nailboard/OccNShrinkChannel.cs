@@ -973,12 +973,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		{
 			get
 			{
-                if (this._occChannel == null)
+                // The first channel found through NBLCHL2SHRNLEG is cached. When no such relation
+                // exists any more, the last cached channel is returned.
+                OccNChannel channel = this.Nailboard.GetMasterRelationsOcc(this).Where(rel => rel.Type == RelationType.NBLCHL2SHRNLEG)
+                                           .Select(rel => (object)rel.GetObject()).OfType<OccNChannel>().FirstOrDefault();
+
+                if (channel != null)
                 {
-                    // The first channel found through NBLCHL2SHRNLEG is cached. Later calls return
-                    // the cached value without reading the relations again.
-                    this._occChannel = this.Nailboard.GetMasterRelationsOcc(this).Where(rel => rel.Type == RelationType.NBLCHL2SHRNLEG)
-                                               .Select(rel => (object)rel.GetObject()).OfType<OccNChannel>().FirstOrDefault();
+                    this._occChannel = channel;
                 }
 
                 return this._occChannel;
