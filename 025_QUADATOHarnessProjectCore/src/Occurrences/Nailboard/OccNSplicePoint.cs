@@ -306,9 +306,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                     this.Nailboard.AddOccOccRelation(this, newBomTblOcc, RelationType.GEOMETRIC, 0, this.Nailboard.GetRelActs(RelationType.GEOMETRIC));
                     this.Nailboard.AddDrawingDerivationRootRelation(this.GetHarness(), newBomTblOcc, this);
 
-                    // The old placement is read from a component table slaved to the source, not
-                    // from an old spider.
-                    OccNBaseComponentTable oldBomTbl = this.Nailboard.GetSlavedOccsFirstIs<OccNBaseComponentTable>(occ) as OccNBaseComponentTable;
+                    // The old placement is read from the spider slaved to the source.
+                    OccNSpliceSpider oldBomTbl = this.Nailboard.GetSlavedOccsFirstIs<OccNSpliceSpider>(occ) as OccNSpliceSpider;
 
                     if (oldBomTbl != null)
                     {
