@@ -272,8 +272,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // sorts, and it sorts rows and patterns together so that pattern i stays with row i.
             if (Drawing.SurfProtReport != null)
             {
-                contentData = new object[Drawing.SurfProtReport.Count, 1];
-                int counter = 0;
+                int legacyCount = tableContent.Count;
+                object[,] legacyData = contentData;
+                contentData = new object[legacyCount + Drawing.SurfProtReport.Count, 1];
+                for (int i = 0; i < legacyCount; i++)
+                {
+                    contentData[i, 0] = legacyData[i, 0];
+                }
+                int counter = legacyCount;
 
                 foreach (ReportEntryLight entry in Drawing.SurfProtReport)
                 {
@@ -404,7 +410,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // pattern later becomes an empty string.
             if (occBp != null)
             {
-                contentRow[colCount++] = occBp.IDWBP;
+                contentRow[contentRow.Length - 1] = occBp.IDWBP;
             }
             return contentRow;
         }
