@@ -795,10 +795,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				{
 					this.HideWireTerminalSymbol();
 				}
-				else
+				else if (Pin != null)
 				{
-					// This uses this node's Pin, not the source's; it throws if this node has no
-					// master pin even though the source has one.
+					// This uses this node's Pin, not the source's; nothing is set if this node has
+					// no master pin even though the source has one.
 					Pin.ShowWireTerminal = true;
 				}
 			}
