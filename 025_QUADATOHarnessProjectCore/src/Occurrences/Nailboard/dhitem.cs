@@ -284,7 +284,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				// When the drawing has no storage list, the all-sources case still returns a
 				// storage, with every field an empty string rather than null. This differs from
 				// the single-id path below, which returns null in that case.
-				if (drawing.DataSourceOffLineStorageList != null)
+				if (drawing != null && drawing.DataSourceOffLineStorageList != null)
 				{
 					foreach (var offlineStorage in drawing.DataSourceOffLineStorageList)
 					{
@@ -314,9 +314,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				};
 			}
 
-			// This null check covers only the single-id path. The all-sources path above is also
-			// reached when drawing itself is null, and then dereferences it.
-			if (drawing.DataSourceOffLineStorageList == null)
+			// This null check covers only the single-id path. A null drawing also returns null
+			// here.
+			if (drawing == null || drawing.DataSourceOffLineStorageList == null)
 				return null;
 
 			// The id is compared with exact, case-sensitive string equality. If several storages
