@@ -215,6 +215,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             if (activeDim == null)
                 return;
             Style style = GetDimensionStyle();
+            if (style == null)
+                return;
             // Styles are shared through the node's cache, so equal dimension styles end up with
             // one style ID.
             style = activeDim.Node.LoadingContext.StyleCache.FindOrCreateStyle(style);
@@ -264,7 +266,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             // Only the first style occurrence in the organizer is used; all dimensions in a layout
             // share it.
             OccActiveDimensionStyle styleOcc = _organizer.GetOrganizerOccurrences<OccActiveDimensionStyle, OccActiveDimensionStyle>().FirstOrDefault();
-            return styleOcc.Style;
+            return styleOcc?.Style;
         }
         
 
