@@ -123,6 +123,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
             // Every size change re-evaluates on-screen visibility and dirties the document.
             set
             {
+                _size_vh[0].NumVal = value.x;
+                _size_vh[1].NumVal = value.y;
                 R3DGridGlobal g = this.GetRenderable() as R3DGridGlobal;
                 if (g != null)
                     g.GridSize = value;
