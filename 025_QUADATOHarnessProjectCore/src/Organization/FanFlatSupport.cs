@@ -256,7 +256,8 @@ namespace QUADATO.Harness.ProjectCore.Organization
 
 		public HashSet<OccNConnectorTable> GetConnectorTables(FlexNailboard nailboard)
 		{
-			return new HashSet<OccNConnectorTable>(GetConnector(nailboard).GetConnectorTables().EmptyIfNull());
+			var connector = GetConnector(nailboard);
+			return connector == null ? new HashSet<OccNConnectorTable>() : new HashSet<OccNConnectorTable>(connector.GetConnectorTables().EmptyIfNull());
 		}
 
 		public HashSet<OccNConnectorSymbol> GetConnectorSymbols(FlexNailboard nailboard)
@@ -306,7 +307,8 @@ namespace QUADATO.Harness.ProjectCore.Organization
 		public HashSet<OccNPartAccessoryTable> GetPartAccessoryTables(FlexNailboard nailboard)
 		{
 			// distinct
-			return new HashSet<OccNPartAccessoryTable>(GetConnector(nailboard).GetPartAccessoryTables().EmptyIfNull());
+			var connector = GetConnector(nailboard);
+			return connector == null ? new HashSet<OccNPartAccessoryTable>() : new HashSet<OccNPartAccessoryTable>(connector.GetPartAccessoryTables().EmptyIfNull());
 		}
 		#endregion
 	}
