@@ -995,7 +995,10 @@ namespace QUADATO.Harness.ProjectCore.Organization
                 OccNFanInPin occPinIt = spinRel.PinId.FindInstance<BaseOccurrence>() as OccNFanInPin;
                 OccNFanInWire occWire = spinRel.WireId.FindInstance<BaseOccurrence>() as OccNFanInWire;
 
-                occPinIt.Visible = false;
+                if (occPinIt != null)
+                {
+                    occPinIt.Visible = false;
+                }
 
                 if (occWire != null)
                 {
@@ -1075,14 +1078,20 @@ namespace QUADATO.Harness.ProjectCore.Organization
                             dir = Vector3.UnitX.Rotate2D(angle + Math.PI);
                         }
                         occPinIt.Center = fanPoint.Center.GetRelativePoint(dir, pinRel.Length * hrnsRatio);
-                        // Records the chosen angle so that the next free wire sees this slot as
-                        // taken and the next update reproduces the same layout.
-                        _fanOutAngles.Add(occWire.IDW, angle);
+                        if (occWire != null)
+                        {
+                            // Records the chosen angle so that the next free wire sees this slot as
+                            // taken and the next update reproduces the same layout.
+                            if (!_fanOutAngles.ContainsKey(occWire.IDW))
+                            {
+                                _fanOutAngles.Add(occWire.IDW, angle);
+                            }
 
-                        occWire.ResetUpdates();
-                        occWire.SetUpdate(_fanPointId, pinRel.PinId);
-                        occWire.SetSegmentVisibility(_fanPointId, pinRel.PinId, true);
-                        occWire.Update2DRenderable();
+                            occWire.ResetUpdates();
+                            occWire.SetUpdate(_fanPointId, pinRel.PinId);
+                            occWire.SetSegmentVisibility(_fanPointId, pinRel.PinId, true);
+                            occWire.Update2DRenderable();
+                        }
                     }
                 }
             }
@@ -1149,6 +1158,10 @@ namespace QUADATO.Harness.ProjectCore.Organization
             foreach (PinRelation spinRel in _spinRels)
             {
                 OccNFanInPin occPinIt = spinRel.PinId.FindInstance<BaseOccurrence>() as OccNFanInPin;
+                if (occPinIt == null)
+                {
+                    continue;
+                }
 
                 // Angles from GetAngleFrom3Points are unsigned, from 0 to π. The orientation test
                 // marks the pins on one side of the sender line, and those are mirrored to
@@ -1202,6 +1215,10 @@ namespace QUADATO.Harness.ProjectCore.Organization
             foreach (PinRelation pinRel in _pinRels)
             {
                 OccNWireNode occPinIt = pinRel.PinItId.FindInstance<BaseOccurrence>() as OccNWireNode;
+                if (occPinIt == null)
+                {
+                    continue;
+                }
 
                 // The same signed-angle rule as in SaveFanInWirePos. For example, a pin at 0.5 rad
                 // on the mirrored side is stored as 5.78 rad.
@@ -1215,7 +1232,10 @@ namespace QUADATO.Harness.ProjectCore.Organization
                 OccNWireBase occWire = pinRel.WireId.FindInstance<BaseOccurrence>() as OccNWireBase;
                 if (occWire != null)
                 {
-                    _fanOutAngles.Add(occWire.IDW, angle);
+                    if (!_fanOutAngles.ContainsKey(occWire.IDW))
+                    {
+                        _fanOutAngles.Add(occWire.IDW, angle);
+                    }
                     // This map is keyed by wire name and keeps the first angle seen. It is the
                     // fallback that CheckResetWirePosition uses when a wire's IDW has no entry.
                     if (!_fanOutPinAngles.ContainsKey(occWire.Name))
@@ -1872,7 +1892,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                     occWire.SetUpdate(_fanPointId, pinRel.PinId);
                     occWire.SetMovedSegment(_fanPointId, pinRel.PinId);
                 }
-                if (!occParts.ContainsKey(occPinIt.ID))
+                if (occPinIt != null && !occParts.ContainsKey(occPinIt.ID))
                 {
                     occParts.Add(occPinIt.ID, occPinIt);
                 }
