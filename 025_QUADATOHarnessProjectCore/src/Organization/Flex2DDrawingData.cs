@@ -252,8 +252,9 @@ namespace QUADATO.Harness.ProjectCore.Organization
 
     public override void Dispose()
     {
-      // The layer manager is disposed without a null check, so it must not be null when this runs.
-      _layerMan.Dispose();
+      // The layer manager may be null when the serialized data held none, so it is disposed only when present.
+      if (_layerMan != null)
+        _layerMan.Dispose();
       _ggridWidth = null;
       _ggridHeight = null;
       _ggridLineW = null;
