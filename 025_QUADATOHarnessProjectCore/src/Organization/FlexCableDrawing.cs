@@ -1091,7 +1091,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
             {
                 Box boxL = SumBoxes(tables[i].Select(table => table.BoundingBox));
                 Box boxR = SumBoxes(tables[i + 1].Select(table => table.BoundingBox));
-                if (boxL.max.x >= boxR.min.x && boxL.max.y > boxR.min.y)
+                if (boxL.max.x >= boxR.min.x && boxL.min.x <= boxR.max.x && boxL.max.y > boxR.min.y && boxL.min.y < boxR.max.y)
                 {
                     // For example, if boxL.max.x is 10 and boxR.min.x is 8, the shift is 2.01 to
                     // the right.
