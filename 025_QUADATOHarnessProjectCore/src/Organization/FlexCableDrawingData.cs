@@ -123,15 +123,14 @@ namespace QUADATO.Harness.ProjectCore.Organization {
 			// Only projects at compatibility 8.1 or lower are touched; a null organizer skips the
 			// repair.
 			if ( _organizer != null && _organizer.CompatibilityVersion.CompareTo( new Version( 8, 1 ) ) <= 0 ) {
-				// Selects every relation of a master entry that holds at least one
-				// OccurrenceDerivedDrw relation with no supported actions, so sibling relations in
-				// that entry also get Remove added.
-				foreach ( IRelation rel in _relOcc_Occ.__masterRel.Where( r => r.Value.Any( rl => rl.Type == RelationType.OccurrenceDerivedDrw && !rl.RelationSupportedActions.Any() ) ).SelectMany( r => r.Value ).ToList() ) {
+				// Selects every OccurrenceDerivedDrw relation of the master entries that has no
+				// supported actions; only those relations get Remove added.
+				foreach ( IRelation rel in _relOcc_Occ.__masterRel.SelectMany( r => r.Value ).Where( rl => rl.Type == RelationType.OccurrenceDerivedDrw && !rl.RelationSupportedActions.Any() ).ToList() ) {
 					rel.RelationSupportedActions.Add( RelationAction.Remove );
 					modified = true;
 				}
 				// Same repair on the slave side of the occurrence-to-occurrence map.
-				foreach ( IRelation rel in _relOcc_Occ.__slaveRel.Where( r => r.Value.Any( rl => rl.Type == RelationType.OccurrenceDerivedDrw && !rl.RelationSupportedActions.Any() ) ).SelectMany( r => r.Value ).ToList() ) {
+				foreach ( IRelation rel in _relOcc_Occ.__slaveRel.SelectMany( r => r.Value ).Where( rl => rl.Type == RelationType.OccurrenceDerivedDrw && !rl.RelationSupportedActions.Any() ).ToList() ) {
 					rel.RelationSupportedActions.Add( RelationAction.Remove );
 					modified = true;
 				}
