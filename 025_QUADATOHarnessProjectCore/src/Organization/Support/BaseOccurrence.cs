@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Runtime.Serialization;
 using QUADATO.Harness.Common.Extensions;
 
 namespace QUADATO.Harness.ProjectCore.Organization.Support
@@ -185,6 +186,10 @@ namespace QUADATO.Harness.ProjectCore.Organization.Support
     public class StringAngleDictionary : Dictionary<string, float>, ICloneable
     {
         public StringAngleDictionary()
+        {
+        }
+
+        protected StringAngleDictionary(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
 
