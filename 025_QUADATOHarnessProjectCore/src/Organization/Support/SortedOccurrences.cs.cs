@@ -146,7 +146,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Support
 			.Distinct();
 
 		public override IEnumerable<BaseOccurrence>		AllAttachedParts => 
-			base.AllAttachedParts.Concat(ClipPoints)
+			base.AllAttachedParts.Concat(ClipPoints.EmptyIfNull<BaseOccurrence>())
 			.Concat(LeadingPaths.EmptyIfNull().SelectMany(lp => lp.AllAttachedParts));
 
 		public override
