@@ -92,11 +92,11 @@ namespace QUADATO.Harness.ProjectCore
 
 			int libQueryID = libProvider.Queries.BeginQuery(query, result);
 
-			// Only the first category of the result is queried, so matches in other categories of
-			// cats are ignored.
-			if (result.Count > 0)
+			// Every category of the result is queried, so matches in any category of cats are
+			// collected.
+			foreach (Category cat in result.Values)
 			{
-				libProvider.Queries.QueryParts(libQueryID, result.First, gens);
+				libProvider.Queries.QueryParts(libQueryID, cat, gens);
 			}
 			libProvider.Queries.EndQuery(libQueryID);
 
