@@ -67,8 +67,8 @@ namespace QUADATO.Harness.ProjectCore.Report
         {
             var baseRepEntries = new List<BaseReportEntry>();
 
-            // The match is on the exact runtime type, so subclasses and the EC variants pass the
-            // constructor filter but produce no entries here.
+            // The match is on the exact runtime type. The EC variants are no BaseAssemblyOcc, so
+            // they are reported as assembly rows with the common properties only.
             var allowedOccTypes = new List<Type>
             {
                 typeof(OccAssembly),
@@ -76,6 +76,13 @@ namespace QUADATO.Harness.ProjectCore.Report
             };
             if (allowedOccTypes.Contains(occ.GetType()))
                 baseRepEntries.AddRange(CreateRepEntry((BaseAssemblyOcc) occ));
+            else if (occ is OccAssemblyBaseEC)
+            {
+                BaseReportEntry re = CreateBaseEntryFromOcc(occ);
+                re.Type = ReportType.Assembly;
+                re.Properties.Add("AssemblyName", new Property(UNIT_CLASS.STRING, new ValueHolder(occ.Name)));
+                baseRepEntries.Add(re);
+            }
 
             return baseRepEntries;
         }
