@@ -507,7 +507,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             // order quantity of 5 give 7 / 5 = 1.4. The remainder is 2, so the result is 2 lots,
             // which is 10 parts. With 10 parts the remainder is 0, so the result is 10.
             double toOrder = occs.Count / moq;
-            if (Math.IEEERemainder(occs.Count, moq) > 0)
+            if (occs.Count % moq > 0)
             {
                 toOrder = Math.Truncate(toOrder) + 1;
             }
