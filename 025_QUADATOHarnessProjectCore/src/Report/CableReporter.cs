@@ -829,10 +829,9 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 if (Utils.IsTypeof<OccCablesInsulatorGraph>(par))
                 {
-                    // The inner check is always true here, so the else branch below it is never
-                    // taken. The outer else handles a reversed top insulator, with the inner layer
-                    // in either order.
-                    if (topNodes[0] is OccNodeStart && nodes[0] is OccNodeStart)
+                    // The outer check covers a top insulator stored start first, the outer else a
+                    // reversed one; each inner branch handles the inner layer in either order.
+                    if (topNodes[0] is OccNodeStart)
                     {
                         if (nodes[0] is OccNodeStart)
                         {
