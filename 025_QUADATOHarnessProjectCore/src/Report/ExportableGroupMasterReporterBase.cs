@@ -49,7 +49,7 @@ namespace QUADATO.Harness.ProjectCore.Report
 				{
 					// A part number already seen only adds this occurrence to its group, so two
 					// occurrences with part number "A" end up as one row with Count 2.
-					if (_usedOccurrences.ContainsKey(key) == true)
+					if (key.IsNullOrEmpty() == false && _usedOccurrences.ContainsKey(key) == true)
 					{
 						_usedOccurrences[key].Add(occ);
 
