@@ -156,6 +156,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             // starting at zero. With wires reporting 12 and 20 at the start end, the header gets
             // 20 as its start value.
             double unTwistedFrom = 0.0, unTwistedTo = 0.0;
+            double twistedLength = 0.0;
 
             foreach (var wire in occ.GetWires())
             {
@@ -166,6 +167,11 @@ namespace QUADATO.Harness.ProjectCore.Report
                 {
                     var entryWire = wireEntries[0];
                     Property p;
+
+                    entryWire.Properties.TryGetValue("TwistedLength", out p);
+                    if (p != null && p.ValueHolder.NumVal > twistedLength) {
+                        twistedLength = p.ValueHolder.NumVal;
+                    }
 
                     // TryGetValue leaves p null when the key is absent, which happens when a wire
                     // has no pin at that end. Such wires are then left out of the maximum.
@@ -189,10 +195,8 @@ namespace QUADATO.Harness.ProjectCore.Report
                     // untwisted lengths at each end.
                     cableBaseReportEntry.Properties.Add("UnTwistedFrom", new Property(UNIT_CLASS.LENGTH, new ValueHolder(unTwistedFrom, Settings.GetUnits().Length)));
                     cableBaseReportEntry.Properties.Add("UnTwistedTo", new Property(UNIT_CLASS.LENGTH, new ValueHolder(unTwistedTo, Settings.GetUnits().Length)));
-                    // The twisted length is the end maximum minus the start maximum. For example,
-                    // 20 at the start and 35 at the end give 15. It can be negative when the start
-                    // maximum is the larger.
-                    cableBaseReportEntry.Properties.Add("TwistedLength", new Property(UNIT_CLASS.LENGTH, new ValueHolder((unTwistedTo - unTwistedFrom), Settings.GetUnits().Length)));
+                    // The twisted length is the largest twisted length reported by the wires.
+                    cableBaseReportEntry.Properties.Add("TwistedLength", new Property(UNIT_CLASS.LENGTH, new ValueHolder(twistedLength, Settings.GetUnits().Length)));
                 }
                 else
                 {
