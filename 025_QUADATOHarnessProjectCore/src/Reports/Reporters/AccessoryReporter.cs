@@ -48,7 +48,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
 
         #region Fields
 
-        public static readonly string TypeName = "flatbomreporter";
+        public static readonly string TypeName = "accessoryreporter";
 
         /// <summary>
         /// Occurrence types treated as accessories of another part.
