@@ -247,7 +247,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.WireCuttingReport.Transformers.Sch
         private static XElement GetWireStrusture(ProcessedItem item, int id, WCRConfig config)
         {
             string st = item.Start.Identifier.Plant + item.Start.Identifier.Location + item.Start.Identifier.Device;
-            string ST = item.Start.Identifier.Plant + item.Start.Identifier.Location + item.Start.Identifier.Device + item.Start.Identifier.Pin;
+            string ST = item.End.Identifier.Plant + item.End.Identifier.Location + item.End.Identifier.Device;
 
             //Long Wire-Designation (A <-> B) (A,b) (A,B) je nach Einstellung
             var wireDesignation = st + item.Start.Identifier.Pin;
