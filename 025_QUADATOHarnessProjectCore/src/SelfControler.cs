@@ -302,14 +302,21 @@ namespace QUADATO.Harness.ProjectCore
 
         public virtual void AfterSerialize()
         {
+            if (serializeDepth > 0 && --serializeDepth == 0)
+                SelfControler<T>.BlockRegistration = blockRegistrationBeforeSerialize;
         }
 
+        private static int serializeDepth = 0;
+        private static bool blockRegistrationBeforeSerialize = false;
+
         /// <summary>
-        /// Turns registration off for every later construction of T and never turns it back on
-        /// here; AfterSerialize does not undo it.
+        /// Turns registration off for constructions of T while serializing; the matching
+        /// AfterSerialize restores the previous value.
         /// </summary>
         public virtual void BeforeSerialize()
         {
+            if (serializeDepth++ == 0)
+                blockRegistrationBeforeSerialize = SelfControler<T>.BlockRegistration;
             SelfControler<T>.BlockRegistration = true;
         }
 
