@@ -38,9 +38,9 @@ namespace QUADATO.Harness.ProjectCore
 					return;
 				}
 
-				// The symbol's visibility is saved, but the object's own Visible flag is the one
-				// forced on. At the end the symbol's saved value is written back.
-				bool symbolWasVisible = reference.Symbol.Visible;
+				// The object's own Visible flag is saved and forced on. At the end the saved
+				// value is written back.
+				bool symbolWasVisible = reference.Visible;
 				bool tableWasVisible = toMove.Visible;
 
 				if (!reference.Visible)
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.ProjectCore
 				Vector3 shift = horizontalShift + verticalShift;
 				toMove.TransformBy(shift);
 
-				reference.Symbol.Visible = symbolWasVisible;
+				reference.Visible = symbolWasVisible;
 				toMove.Visible = tableWasVisible;
 			}
 
