@@ -105,10 +105,12 @@ namespace QUADATO.Harness.ProjectCore
 
 				OccCSpecialComponentBase specialComponent = controllingOcc as OccCSpecialComponentBase;
 
-				// The early returns leave the forced visibility in place, because the restore at
+				// The early returns restore the original visibility first, because the restore at
 				// the end is skipped.
 				if (specialComponent == null)
 				{
+					controllingOcc.Visible = controllingOccWasVisible;
+					dependant.Visible = dependantWasVisible;
 					return;
 				}
 
@@ -119,6 +121,8 @@ namespace QUADATO.Harness.ProjectCore
 				// is no geometry to place the table against.
 				if (cableUnit == null || subCableUnitIndex == -1)
 				{
+					controllingOcc.Visible = controllingOccWasVisible;
+					dependant.Visible = dependantWasVisible;
 					return;
 				}
 
