@@ -272,7 +272,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
                     (ass is OccCConnectableObject) && (ass as OccCConnectableObject).IsAssembly) as OccCConnectableObject;
 
                 var assemblyInBom = false;
-                if (assembly != null && bomRows.ContainsKey(GetLibKeyInCableDrawing(assembly).Item1))
+                if (assembly != null && GetLibKeyInCableDrawing(assembly).Item1 is { } assemblyLibKey && bomRows.ContainsKey(assemblyLibKey))
                 {
                     assemblyInBom = true;
                 }
