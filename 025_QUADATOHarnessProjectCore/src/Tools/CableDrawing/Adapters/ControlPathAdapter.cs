@@ -196,7 +196,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 			int endIndex = childCpoints.IndexOf(parentCpoints[parentCpoints.Count - 1], comparer);
 			//if control points are from the same control path add them
 			if (startIndex >= 0 && endIndex >= 0 &&
-				Math.Abs(startIndex - endIndex) < parentCpoints.Count - 2)
+				Math.Abs(startIndex - endIndex) < parentCpoints.Count - 1)
 			{
 				//sort the indexes to find the direction of the points in the child ControlPath
 				if (endIndex < startIndex)
@@ -652,7 +652,11 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 				return false;
 			}
 			//check control point count
-			List<string> controlPoint3DIDs = path3D.GetAllControlPoints();
+			List<string> controlPoint3DIDs = path3D.GetAllControlPoints()
+				.Where(id => organizer3D.GetOccurrenceByID(id)?.GetType() != typeof(OccNonOrientedControlPoint))
+				.Where(id => !(organizer3D.GetOccurrenceByID(id) is OccPin pin && pin.GetNodes().FirstOrDefault(node => node.GetControlPath()?.ID == path3D.ID)?.GetWireTerminal() != null))
+				.Select(id => organizer3D.GetOccurrenceByID(id) is OccPointLeadingPart pLp && pLp.LeadingPart is OccClip ? pLp.LeadingPart.ID : id)
+				.ToList();
 			List<string> controlPoint2DIDs = path2D.GetPathControlPoints().Cast<OccCPoint>().Select(cp => cp.IDW).ToList();
 			// The count check comes first, then membership in both directions. Together they
 			// require the same ID sets and the same number of entries.
