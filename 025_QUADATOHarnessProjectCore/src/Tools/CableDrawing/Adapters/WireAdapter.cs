@@ -70,6 +70,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                 RedPillMod.Assert(true, "dev.user", "Called for other type than IOccWire. Fallback solution used.",
                     true, true, false);
                 controlPoint = new OccCControlPoint(designer2D);
+                designer2D.AddOccurrence(controlPoint);
                 controlPoint.Name = $"cp_endpoint_{controlPoint.ID}";
             }
 
@@ -218,7 +219,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 
             // The 3D node is looked up on the pin for this exact wire, so a pin shared by several
             // wires resolves to this wire's node.
-            var node = (designer3D.GetOccurrenceByID(point3D) as IOccPin).GetNode(designer3D.GetOccurrenceByID(wire2d.IDW) as IControlPath)?.ID;
+            var occ3D = designer3D.GetOccurrenceByID(point3D);
+            var node = occ3D is OccNode ? point3D : (occ3D as IOccPin)?.GetNode(designer3D.GetOccurrenceByID(wire2d.IDW) as IControlPath)?.ID;
 
             var wireNode2D = designer2D.GetOccurrenceByIDW(node) as OccCNode;
 
