@@ -401,7 +401,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                     var dimCreateData = new DimensionCreationData();
                     dimCreateData.Point1Info = new DimensionConnectionInfo(otherPoint, DimensionPointType.Center);
                     dimCreateData.Point2Info = new DimensionConnectionInfo(point,
-                        posInfo.Item3, point.Translation.ToPoint2(), posInfo.Item2);
+                        posInfo.Item3, posInfo.Item1, posInfo.Item2);
                     dimCreateData.CableUnit = otherPoint.GetCableUnit();
                     dimCreateData.SubCableunitIndex = otherPoint.GetSubCableUnitIndex();
                     dimCreateData.QuadrantHorizontal = segWithPoints.Direction;
