@@ -66,8 +66,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             IEnumerable<Tuple<CuLayoutGraphNode, int>> result = value.GetSurroundingVisitedNodes(node, visitedNode, 0, node).OrderBy(n => n.Item2).ToList();
             // With more than two candidates, the list is cut down to exactly two parents.
             // Connectable objects are preferred, and a single one is paired with the first
-            // non-connectable candidate. When exactly two are connectable, the list is left at its
-            // full length, so the placement below is skipped.
+            // non-connectable candidate. When two or more are connectable, the first two of them
+            // are kept.
             if (result.Count() > 2)
             {
                var paths = result.Where(n => this._organizer.GetOccurrenceByID(n.Item1.ID) is OccCConnectableObject).ToList();
@@ -80,7 +80,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                   var leadingParts = result.Where(n => !(this._organizer.GetOccurrenceByID(n.Item1.ID) is OccCConnectableObject));
                   result = paths.Concat(leadingParts.Take(1));
                }
-               else if (paths.Count > 2)
+               else if (paths.Count >= 2)
                {
                   result = paths.Take(2);
                }
