@@ -585,10 +585,12 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				{
 					if (designer.ReadFullOnBackground() && !(SelfControler<BaseOccurrence>.FindInstance(wCableUnit.CableUnitID) is OccCableUnit))
 					{
-						// This direct cast assumes the drawing still has an occurrence for the
-						// removed unit. If it does not, reading .ID throws.
-						OccCCableUnit drawingOccurrenceForCuIDW = (OccCCableUnit)organizer2D.GetOccurrenceByIDW(wCableUnit.CableUnitID);
-						missingIDWs.Add(drawingOccurrenceForCuIDW.ID);
+						// A removed unit with no occurrence in the drawing has nothing to add.
+						OccCCableUnit drawingOccurrenceForCuIDW = organizer2D.GetOccurrenceByIDW(wCableUnit.CableUnitID) as OccCCableUnit;
+						if (drawingOccurrenceForCuIDW != null)
+						{
+							missingIDWs.Add(drawingOccurrenceForCuIDW.ID);
+						}
 					}
 				}
 			}
