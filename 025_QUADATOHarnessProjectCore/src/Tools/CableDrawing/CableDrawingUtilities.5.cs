@@ -148,7 +148,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing {
         static private float AdjustDistanceForLcts(OccCPointLibEntityWithConnPnt point1, BaseOccurrence point2, DimensionPointType dimPointType1, FlexCableDrawing cableDrawing, CuLayoutGraph layoutGraph) {
             float returnValue = 0;
 
-            if(dimPointType1 != DimensionPointType.Left && dimPointType1 != DimensionPointType.Right) {
+            if((dimPointType1 != DimensionPointType.Left && dimPointType1 != DimensionPointType.Right) || point2 == null) {
                 return 0.0f;
             }
 
