@@ -138,9 +138,10 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                     // on to ContainsVirtualPath.
                     OccCLeadingPartEndNode a = cDrawing.GetOccurrenceByID(route[i - 1].ID) as OccCLeadingPartEndNode;
                     OccCLeadingPartEndNode b = cDrawing.GetOccurrenceByID(route[i + 1].ID) as OccCLeadingPartEndNode;
-                    // The result of the first leading part found decides the whole route; later
-                    // leading parts are not checked.
-                    return leadingPart.ContainsVirtualPath(a, b);
+                    // Any leading part that does not allow the path makes the whole route
+                    // impossible.
+                    if (!leadingPart.ContainsVirtualPath(a, b))
+                        return false;
                 }
             }
             return true;
