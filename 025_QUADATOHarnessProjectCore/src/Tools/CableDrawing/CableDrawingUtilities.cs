@@ -261,7 +261,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         {
             if (cableUnit != null)
             {
-                if (cableUnit.ParentOrganizer == null)
+                if (!(cableUnit.ParentOrganizer is FlexCableDrawing))
                     yield break;
 
                 // Each order appears once, in the order the relations are returned. The method is
