@@ -32,8 +32,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
     public abstract class CableDrawingWorkerBase : CableDrawingToolBase
     {
         /// <summary>
-        /// Matched by exact runtime type in CreateShrinkTubingOrTubingOverlap, so a subclass of
-        /// these types does not count as an overlap parent.
+        /// Matched by runtime type in CreateShrinkTubingOrTubingOverlap, so a subclass of
+        /// these types also counts as an overlap parent.
         /// </summary>
         private static HashSet<Type> ShrinkTubeOverlapParentTypes = new HashSet<Type>() 
         {
@@ -391,10 +391,10 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// </summary>
         private BaseOccurrence CreateShrinkTubingOrTubingOverlap(OccShrinkTubingEC shrinkTubing, FlexCableDrawing cableDrawing)
         {
-            // A shrink tube becomes an overlap if a parent is exactly a connector or special
+            // A shrink tube becomes an overlap if a parent is a connector or special
             // component, or if a parent wire terminal stands for a connector. Otherwise it falls
             // back to an attached part.
-            if (shrinkTubing.Parents.Any(parent => ShrinkTubeOverlapParentTypes.Contains(parent.GetType())) || this.IsParentWtDerivedAsConnector(shrinkTubing))
+            if (shrinkTubing.Parents.Any(parent => ShrinkTubeOverlapParentTypes.Any(type => type.IsInstanceOfType(parent))) || this.IsParentWtDerivedAsConnector(shrinkTubing))
             {
                 return new OccCShrinkTubeOverlap(cableDrawing);
             }
