@@ -224,7 +224,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph
                 {
                     // Each nailboard entity linked to the point gets back its old offset from that
                     // point, mirrored for left-facing points.
-                    SetRelativePosition(_oldPositions.GetVectorFromTo(pointOcc.ID, occBaseNailboard.ID), pointOccPosInGraph, occBaseNailboard, pointOcc.GetOccWithSide().ExtendsTo);
+                    Vector2 oldPointOffset = _oldPositions.GetVectorFromTo(pointOcc.ID, occBaseNailboard.ID);
+                    if (oldPointOffset.IsValid())
+                        SetRelativePosition(oldPointOffset, pointOccPosInGraph, occBaseNailboard, pointOcc.GetOccWithSide().ExtendsTo);
                 }
             }
             
@@ -510,7 +512,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph
 
                     // Every path out of this loop breaks, so only the first predecessor of each
                     // old node is ever used.
-                    if (oldPredecessor == null)
+                    if (oldPredecessor == null || newPredecessor == null)
                         break;
                     
                     if (oldPredecessor.OccType == OCC_TYPE.cLEADINTPARTENDNODE)
