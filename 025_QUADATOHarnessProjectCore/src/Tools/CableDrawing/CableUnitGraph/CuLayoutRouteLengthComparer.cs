@@ -33,9 +33,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableUnitGraph
             float length2 = y.CalculateLength(_cDrawing);
             if (length1.IsValid() && length2.IsValid())
             {
-                // Equal lengths return 1, not 0, so the result depends on argument order. Sorting
-                // is therefore not stable for ties.
-                return length1 < length2 ? -1 : 1;
+                // Equal lengths compare as equal. Sorting is not stable for ties.
+                return length1.CompareTo(length2);
             }
             else if (length1.IsValid())
             {
