@@ -90,9 +90,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.Designer.CableUnitValidation
 
 		public override bool Equals(QUADATO.Harness.MathLib.Graph.GraphEdge<QUADATO.Harness.Common.Interfaces.IIDentifiable, CuValidationGraphNode> other)
 		{
-			// Besides the base node comparison, payloads must be equal, but a null payload on the
-			// other edge matches any payload on this one.
-			return base.Equals(other) && other is CuValidationGraphEdge && ((Object != null && Object.Equals(((CuValidationGraphEdge)other).Object)) || ((CuValidationGraphEdge)other).Object == null);
+			// Besides the base node comparison, payloads must be equal, but a null payload on
+			// either edge matches any payload on the other.
+			return base.Equals(other) && other is CuValidationGraphEdge && (Object == null || ((CuValidationGraphEdge)other).Object == null || Object.Equals(((CuValidationGraphEdge)other).Object));
 		}
 
 		/// <summary>
