@@ -279,7 +279,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			{
 				string val = srcOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.LENGTH);
 				string val2 = trgtOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.LENGTH);
-				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nTWISTAH, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.TwistFactor, val, val2, srcOcc.GetFullElementName()));
+				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nTWISTAH, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.TwistFactor, val2, val, srcOcc.GetFullElementName()));
 			}
 			CompareChannels(srcOcc, trgtOcc, result, OCC_TYPE.nTWISTAH);
 		}
@@ -300,7 +300,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			}
 			if (srcOcc.ElClassUI != trgtOcc.ElClassUI)
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.ElectricClass, srcOcc.ElClassUI, trgtOcc.ElClassUI, srcOcc.GetFullElementName()));
+				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nCABLE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.ElectricClass, trgtOcc.ElClassUI, srcOcc.ElClassUI, srcOcc.GetFullElementName()));
 			}
 		}
 
