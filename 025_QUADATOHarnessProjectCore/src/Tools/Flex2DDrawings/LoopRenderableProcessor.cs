@@ -149,9 +149,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings {
                 R2DPolygon polygon = GetOutlinePolygon();
                 R2DCircle topCircle = GetTopCircle();
                 R2DCircle bottomCircle = GetBottomCircle();
-                // The bottom circle is not null-checked here, so a polygon loop without one throws
-                // below.
-                if (polygon != null && topCircle != null) {
+                // The polygon is mirrored only when both marker circles are present.
+                if (polygon != null && topCircle != null && bottomCircle != null) {
                     Matrix4 matrix = Matrix4.FromScale(new Vector3(1f, -1f, 1f));
                     Point3List transformedPolygonPoints = polygon.Points.ToTransformed(matrix);
                     polygon.Points = transformedPolygonPoints;
