@@ -20,8 +20,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.Flex2DDrawings {
 
 
         public static int GetIconIndex(BaseOccurrence occ){
-            // If no provider is resolved, the fallback call is made on the null field.
-            return InitProvider() ? _provider.GetTreeViewIconIndex(occ) : _provider.GetInvalidIconIndex();
+            // If no provider is resolved, no icon index is available.
+            return InitProvider() ? _provider.GetTreeViewIconIndex(occ) : -1;
         }
     }
 }
