@@ -22,7 +22,7 @@ namespace QUADATO.Harness.ProjectCore.Tools
 
             var type = node.Object.GetType();
             // Exact type match; a derived type does not match its base.
-            return mappableNodes.Where(n => n.Object.GetType() == type);
+            return mappableNodes.Where(n => n.Object?.GetType() == type);
         }
 
         protected override IEnumerable<OccurrenceGraph.RelationEdge> GetMappableEdges(GraphMapping<IOccurrence, OccurrenceGraph.OccurrenceNode, OccurrenceGraph.RelationEdge> mapping, OccurrenceGraph.RelationEdge edgeA, OccurrenceGraph.OccurrenceNode nodeA)
