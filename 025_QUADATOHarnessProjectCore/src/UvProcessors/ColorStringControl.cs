@@ -65,6 +65,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 			this.Rows.Count = 1;
 			this.AllowAddNew = false;
 
+			this.BeforeEdit += new RowColEventHandler(this.ColorStringControl_BeforeEdit);
 			this.CellChanged += new RowColEventHandler(this.ColorStringControl_CellChanged);
 			this.OwnerDrawCell += new OwnerDrawCellEventHandler(ColorStringControl_OwnerDrawCell);
 		}
@@ -134,7 +135,11 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 		/// </summary>
 		public Boolean AddRow() {
 			this._addingRow = true;
-			var Text = string.Format("{0} {1}", Singleton<LRS>.Instance["Controls", "ChangeTypeEnum.Text", "Text"], this.Rows.Count.ToString());
+			// The number is raised until the text is not already in the grid.
+			int number = this.Rows.Count;
+			string Text;
+			while (this.Strings.Contains(Text = string.Format("{0} {1}", Singleton<LRS>.Instance["Controls", "ChangeTypeEnum.Text", "Text"], number.ToString())))
+				number++;
 			// The result of AddItem is not used, so this method reports true in every case.
 			this.AddItem(Text, FlexColor.Invalid);
 			this._addingRow = false;
@@ -220,9 +225,8 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 		}
 
 		/// <summary>
-		/// Assignments made while _addingRow is set are ignored. ItemChanged is raised even when
-		/// the change has just been marked as cancelled, so listeners must not assume the value was
-		/// accepted.
+		/// Assignments made while _addingRow is set are ignored. A change that breaks the key rules
+		/// is undone and raises no ItemChanged.
 		/// </summary>
 		private void ColorStringControl_CellChanged(Object sender, RowColEventArgs e) {
 			if (this._addingRow) {
@@ -231,6 +235,8 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 			if (e.Col == this._stringColumnIdx) {
 				if (!this.StringChangeAllowed(e.Row)) {
 					e.Cancel = true;
+					this.RestoreValueBeforeEdit(e.Row, e.Col);
+					return;
 				}
 				OnItemChanged(new ItemChangedEventArgs((FlexColor)this.Rows[e.Row][this._colorColumnIdx],
 					this.Rows[e.Row][this._stringColumnIdx] as String,
@@ -239,12 +245,24 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 			} else {
 				if (!ColorChangeAllowed(e.Row)) {
 					e.Cancel = true;
+					this.RestoreValueBeforeEdit(e.Row, e.Col);
+					return;
 				}
 				OnItemChanged(new ItemChangedEventArgs((FlexColor)this.Rows[e.Row][this._colorColumnIdx],
 					this.Rows[e.Row][this._stringColumnIdx] as String,
 					e.Row - 1,
 					StringColorItemType.Color));
 			}
+		}
+
+		private void ColorStringControl_BeforeEdit(Object sender, RowColEventArgs e) {
+			this._valueBeforeEdit = this[e.Row, e.Col];
+		}
+
+		private void RestoreValueBeforeEdit(int Row, int Col) {
+			this._addingRow = true;
+			this[Row, Col] = this._valueBeforeEdit;
+			this._addingRow = false;
 		}
 
 		void ColorStringControl_OwnerDrawCell(object sender, OwnerDrawCellEventArgs e) {
@@ -275,6 +293,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 		protected int _stringColumnIdx;
 		protected Boolean _addingRow;
 		private Direction _direction;
+		private Object _valueBeforeEdit;
 	}
 
 	#region ItemAddedEventArgs
