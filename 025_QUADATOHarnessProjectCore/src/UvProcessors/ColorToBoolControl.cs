@@ -28,6 +28,8 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         protected UvColorToBoolProcessor _processor;
         protected FlexFlexGrid _colorsGrid;
         protected bool _defaultValue;
+        private int _editRow = -1;
+        private object _valueBeforeEdit;
 
         public ColorToBoolControl(UvColorToBoolProcessor Processor)
             : base(Processor)
@@ -86,6 +88,8 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             SizeChanged += ColorToBoolControl_SizeChanged;
             _trueFalsePicker.SelectedIndexChanged += _trueFalsePicker_SelectedIndexChanged;
             _colorsGrid.CellChanged += _colorsGrid_CellChanged;
+            _colorsGrid.BeforeEdit += _colorsGrid_BeforeEdit;
+            _colorsGrid.AfterEdit += (s, args) => _editRow = -1;
             _colorsGrid.OwnerDrawCell += _colorsGrid_OwnerDrawCell;
 
             #endregion
@@ -230,6 +234,12 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             }
         }
 
+        private void _colorsGrid_BeforeEdit(object sender, RowColEventArgs e)
+        {
+            _editRow = e.Row;
+            _valueBeforeEdit = _colorsGrid[e.Row, e.Col];
+        }
+
         /// <summary>
         /// Flag if duplicates are still a possibility. Make the first non duplicate choice a property of the
         /// processor as well. 
@@ -238,8 +248,11 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         {
             // The count includes the edited cell itself, so more than 1 means another row holds
             // the same color.
-            if (GetColorInGridCount((FlexColor)_colorsGrid[e.Row, e.Col]) > 1)
-                e.Cancel = true;
+            if (e.Row == _editRow && GetColorInGridCount((FlexColor)_colorsGrid[e.Row, e.Col]) > 1)
+            {
+                _editRow = -1;
+                _colorsGrid[e.Row, e.Col] = _valueBeforeEdit;
+            }
 
             SetProcessorColors();
         }
