@@ -60,6 +60,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
       Result._LowerIncluded = _LowerIncluded;
       Result._UpperIncluded = _UpperIncluded;
       Result._SeparatorsRequired = _SeparatorsRequired;
+      Result._UnitClass = _UnitClass;
 
       return Result;
     }
@@ -351,7 +352,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
 
     public int GetHashCode(IntervalBool obj)
     {
-      return obj.GetHashCode();
+      return obj.LowerIncluded.GetHashCode() ^ (obj.UpperIncluded.GetHashCode() << 1) ^ (obj.Value.GetHashCode() << 2);
     }
   }
 
@@ -414,6 +415,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
       // If a colour component fails to parse, the endpoints and flags set by the base call stay
       // changed while the old colour remains.
       _Value = NewValue;
+      this.UnitClass = UnitClass;
       return true;
     }
 
@@ -496,7 +498,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
 
     public int GetHashCode(IntervalFlexColor obj)
     {
-      return obj.GetHashCode();
+      return obj.LowerIncluded.GetHashCode() ^ (obj.UpperIncluded.GetHashCode() << 1) ^ (obj.Value.GetHashCode() << 2);
     }
   }
 }
