@@ -161,6 +161,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            base.OnMouseUp(e);
             // Sums the widths of the text columns only; a release to the right of that total
             // counts as a click in the icon column.
             int columnHeadersTotalWidth = 0;
