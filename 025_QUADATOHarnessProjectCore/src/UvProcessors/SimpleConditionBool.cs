@@ -115,9 +115,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         /// <returns>A hash code for the specified object.</returns>
         public int GetHashCode(SimpleConditionBool obj)
         {
-            // The hash uses the object's own GetHashCode, which matches Equals only if that method
-            // is overridden to agree with it.
-            return obj.GetHashCode();
+            return obj.ConditionOperator.GetHashCode() ^ obj.Value.GetHashCode();
         }
     }
 }

@@ -30,6 +30,8 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             string baseSerialization = base.Serialize(Separators, UnitClass);
             if (String.IsNullOrEmpty(baseSerialization))
                 return baseSerialization;
+            if (Separators.Length < 2)
+                return String.Empty;
 
             // The colour is written with Separators[1], so at least two separators are needed even
             // though the base check counts SeparatorsRequired.
@@ -41,7 +43,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
 
         public override bool Deserialize(string SerializationString, string[] Separators, UNIT_CLASS UnitClass)
         {
-            if (!CheckSeparators(Separators))
+            if (!CheckSeparators(Separators) || Separators.Length < 2)
                 return false;
 
             //split into chunks
@@ -124,7 +126,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         /// <returns>A hash code for the specified object.</returns>
         public int GetHashCode(SimpleConditionFlexColor obj)
         {
-            return obj.GetHashCode();
+            return obj.ConditionOperator.GetHashCode() ^ obj.Value.GetHashCode();
         }
     }
 }
