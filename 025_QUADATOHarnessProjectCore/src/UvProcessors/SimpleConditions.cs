@@ -120,6 +120,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             clone._ConditionValue = UvpUtilities.CloneValueHolder(this._ConditionValue);
             clone._SeparatorsRequired = this._SeparatorsRequired;
             clone._Operator = this._Operator;
+            clone._UnitClass = this._UnitClass;
             return clone;
         }
 
