@@ -33,6 +33,8 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         protected FlexFlexGrid _stringsGrid;
 
         protected bool _defaultValue;
+        private int _editRow = -1;
+        private object _valueBeforeEdit;
 
         private System.ComponentModel.IContainer components;
         private DevComponents.DotNetBar.Bar _addRemoveButtonsBar;
@@ -94,6 +96,8 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             SizeChanged += new EventHandler(ColorToBoolControl_SizeChanged);
             _trueFalsePicker.SelectedIndexChanged += new EventHandler(_trueFalsePicker_SelectedIndexChanged);
             _stringsGrid.CellChanged += new C1.Win.C1FlexGrid.RowColEventHandler(_colorsGrid_CellChanged);
+            _stringsGrid.BeforeEdit += new C1.Win.C1FlexGrid.RowColEventHandler(_colorsGrid_BeforeEdit);
+            _stringsGrid.AfterEdit += (s, args) => _editRow = -1;
             _stringsGrid.OwnerDrawCell += new C1.Win.C1FlexGrid.OwnerDrawCellEventHandler(_colorsGrid_OwnerDrawCell);
         }
         #endregion
@@ -205,12 +209,21 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         {
         }
 
+        private void _colorsGrid_BeforeEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
+        {
+            _editRow = e.Row;
+            _valueBeforeEdit = _stringsGrid[e.Row, e.Col];
+        }
+
         private void _colorsGrid_CellChanged(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
         {
             // The edited cell counts as one match, so a count above 1 means the same text is
             // already in another row. string.Compare here is case-sensitive.
-            if (GetStringInGridCount(_stringsGrid[e.Row, e.Col] as string) > 1)
-                e.Cancel = true;
+            if (e.Row == _editRow && GetStringInGridCount(_stringsGrid[e.Row, e.Col] as string) > 1)
+            {
+                _editRow = -1;
+                _stringsGrid[e.Row, e.Col] = _valueBeforeEdit;
+            }
 
             SetProcessorColors();
         }
@@ -219,7 +232,12 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         {
             // Rows.Count is read before the row is added and includes the header row. With no
             // strings listed, the new row is numbered 1, e.g. "Text 1".
-            AddRow(string.Format("{0} {1}", Singleton<LRS>.Instance["Controls", "ChangeTypeEnum.Text", "Text"], _stringsGrid.Rows.Count));
+            // The number is raised until the name is not already in the grid.
+            int number = _stringsGrid.Rows.Count;
+            string name;
+            while (GetStringInGridCount(name = string.Format("{0} {1}", Singleton<LRS>.Instance["Controls", "ChangeTypeEnum.Text", "Text"], number)) > 0)
+                number++;
+            AddRow(name);
             SetProcessorColors();
         }
 
