@@ -815,7 +815,11 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
 
         public override object Process(object Value)
         {
-            // A null Value throws a NullReferenceException here before the type check below.
+            // A null Value yields null, like any other input that is not a property array.
+            if (Value == null)
+            {
+                return null;
+            }
             Value.GetType();
             if (Value is Property[])
             {
