@@ -83,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
                 
                 _Conditions[Index] = sc;
                 OnUvProcessorChanged(new UvProcessorChangedEventArgs(IsValid));
-                return true;
+                return base.SetOperator(Index, Operator);
             }
             else
             {
