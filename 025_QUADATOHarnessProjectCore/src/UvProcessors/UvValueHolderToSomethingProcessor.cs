@@ -367,7 +367,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
                     FlexColor? VHFlexColor = (object)_DefaultValue as FlexColor?;
                     if (VHFlexColor != null)
                     {
-                        UvProcessorUtilities.ConvertFlexColorToString(VHFlexColor.Value, false, ",");
+                        return string.Format("[DefaultValue={0}]", UvProcessorUtilities.ConvertFlexColorToString(VHFlexColor.Value, false, ","));
                     }
                     else
                     {
