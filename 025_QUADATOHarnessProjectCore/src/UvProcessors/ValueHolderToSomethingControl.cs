@@ -154,6 +154,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             _initializing = true;
             _processor = Processor;
             var errorOccurred = false;
+            _conditions.Rows.Count = _conditions.Rows.Fixed;
 
             // Each condition type is written into one grid row. Interval types also fill the upper
             // bound and are shown with the InclusiveEnclosedInterval operator. Types that are not
@@ -282,20 +283,25 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
 
         private bool? GetValueAsBool(int RowIndex)
         {
-            // The cell holds a TrueFalseEnum, which is mapped to display text. The value is
-            // matched through that text against the localized True and False strings. If nothing
+            // The cell normally holds a TrueFalseEnum, which is read directly. Display text is
+            // matched against the same True and False strings the column shows. If nothing
             // matches, the result is null and AfterEdit leaves the processor unchanged.
-            var valAsString = _conditions[RowIndex, _valueColumn].ToString();
+            var cellValue = _conditions[RowIndex, _valueColumn];
+            if(cellValue is TrueFalseEnum)
+            {
+                return (TrueFalseEnum) cellValue == TrueFalseEnum.True;
+            }
+
+            var valAsString = cellValue.ToString();
 
             if(_trueFalseStringMap.Values.Contains(valAsString))
             {
-                // The lookup passes an empty default, so a string whose localization entry is
-                // missing can never equal a displayed value here.
-                if(LRS.Instance["Core", "LrsTrue", string.Empty] == valAsString)
+                // The text is compared with the map's own strings, which are the displayed values.
+                if(_trueFalseStringMap[TrueFalseEnum.True] == valAsString)
                 {
                     return true;
                 }
-                else if(LRS.Instance["Core", "LrsFalse", string.Empty] == valAsString)
+                else if(_trueFalseStringMap[TrueFalseEnum.False] == valAsString)
                 {
                     return false;
                 }
@@ -456,7 +462,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
                     combo.Items.Add(item);
                 }
             }
-            else if(e.Col == _valueColumn)
+            else if(e.Col == _valueColumn && _targetType == TargetType.Bool)
             {
                 var combo = (ComboBox) (sender as C1FlexGrid).Editor;
                 combo.DrawMode = DrawMode.Normal;
