@@ -197,9 +197,8 @@ namespace QUADATO.Harness.AppCore.Controls
 	
 		
 		public bool ReadOnly {
-			// The getter returns Enabled unnegated, while the setter stores the inverse. The two
-			// directions are therefore not symmetric.
-			get { return Enabled; }
+			// ReadOnly is the inverse of Enabled.
+			get { return !Enabled; }
 			set { Enabled = !value; }
 		}
 		

@@ -187,7 +187,7 @@ namespace QUADATO.Harness.Studio.Controls
 		public bool ReadOnly
 		{
 			// ReadOnly is the inverse of Enabled.
-			get => Enabled;
+			get => !Enabled;
 			set => Enabled = !value;
 		}
 
