@@ -37,6 +37,7 @@ namespace QUADATO.Harness.Studio
         public DocWelcome(BaseUIProvider uiProv, bool isnewDoc)
             : base(uiProv, isnewDoc)
         {
+            InitializeComponent();
             // Must match the key the panel is registered under in OnDI_CreateControls; keep both
             // on CTR_WELCOME.
             _selectedID = CTR_WELCOME;
