@@ -1068,7 +1068,7 @@ namespace QUADATO.Harness.Studio.Forms
             this.langRes1.SetLRSable( this.chkDisplayCondition, QUADATO.Harness.Common.LrsSystem.LRSOption.Translate );
             this.chkDisplayCondition.Name = "chkDisplayCondition";
             this.chkDisplayCondition.Padding = new System.Windows.Forms.Padding( 4, 0, 0, 0 );
-            this.chkDisplayCondition.ReadOnly = true;
+            this.chkDisplayCondition.ReadOnly = false;
             this.chkDisplayCondition.Size = new System.Drawing.Size( 321, 15 );
             this.chkDisplayCondition.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
             this.chkDisplayCondition.TabIndex = 1;
