@@ -464,12 +464,14 @@ namespace QUADATO.Harness.Studio.Forms
 				return;
 			}
 
-			// A control is only created when none exists yet; an existing one is reused and reset
+			// A mismatched control is removed and a new one of the set's type is created and reset
 			// below.
-			if (displayStyleCtrl == null)
+			if (displayStyleCtrl != null)
 			{
-				displayStyleCtrl = CreateDisplayConfigurationControl();
+				this.Controls.Remove(displayStyleCtrl);
+				displayStyleCtrl.Dispose();
 			}
+			displayStyleCtrl = CreateDisplayConfigurationControl();
 
 			if (EditedDisplayConfiguration == DisplayConfigurationTypes.Nailboard)
 			{
