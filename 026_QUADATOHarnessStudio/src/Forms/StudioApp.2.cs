@@ -230,6 +230,11 @@ namespace QUADATO.Harness.Studio.Forms
 				}
 				BaseApp.UI_Verbose_Save = true;
 			}
+			else
+			{
+				WaitCrs(false);
+				base.Enabled = true;
+			}
 		}
 
 		private void OnDocumentSaveAs(object sender, EPEventArg e)
@@ -517,14 +522,19 @@ namespace QUADATO.Harness.Studio.Forms
 			bool readOnly = false;
 			IStudioDoc studioDoc = null;
 			LockProject(ref projectWasLocked, ref readOnly, ref studioDoc);
-			// Unlike the nailboard editor, this editor is not given readOnly, and a cancel does
-			// not release the lock.
-			DisplayConfigurationEditor displayConfigurationEditor = new DisplayConfigurationEditor();
+			// Like the nailboard editor, this editor is given readOnly, and a cancel releases a
+			// lock taken by this call.
+			DisplayConfigurationEditor displayConfigurationEditor = new DisplayConfigurationEditor(readOnly);
 			displayConfigurationEditor.DisplayConfigurationSet = FlexProject.CurrentProject.CableDrawingDisplayConfigurationSet.Clone() as QUADATO.Harness.ProjectCore.DisplayConfigurationSet;
 			if (displayConfigurationEditor.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
 				FlexProject.CurrentProject.CableDrawingDisplayConfigurationSet = displayConfigurationEditor.DisplayConfigurationSet as QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.CableDrawingDisplayConfigurationSet;
 				_projectDoc.Modified = true;
+			}
+			else if (_projectDoc != null && _documents.ContainsKey(_projectDoc) && !projectWasLocked)
+			{
+				FlexProject.CurrentProject.Release();
+				_projectDoc.Modified = false;
 			}
 			displayConfigurationEditor.Dispose();
 			base.SelectedDocument.RestoreCommand();
