@@ -412,10 +412,14 @@ namespace QUADATO.Harness.Studio.Forms
 
 		private void OnEntityClose(object sender, EPEventArg e)
 		{
-			// With no event data entityDoc stays null, so the ID lookup below dereferences null.
+			// With no event data entityDoc stays null and there is nothing to close.
 			IFlexStudioDocument entityDoc = e != null && ((object[])e.Data)?.Length > 0
 				? (IFlexStudioDocument) ((object[])e.Data)[0]
 				: null;
+			if (entityDoc == null)
+			{
+				return;
+			}
 
 			// Documents are matched by the ID of their data source, not by reference.
 			var docToClose = _documents_Rev.Values.OfType<BaseStudioDoc>()
