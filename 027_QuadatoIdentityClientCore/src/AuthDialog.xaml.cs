@@ -348,6 +348,8 @@ namespace Quadato.IdentityClient.Core
         {
             CompletionSource = completionSource;
             Browser.Address = strUrl;
+            WindowState = WindowState.Normal;
+            ShowInTaskbar = true;
             // ShowDialog blocks until the window closes, so Activate runs only after that.
             _ = ShowDialog();
             _ = Activate();

@@ -305,6 +305,8 @@ namespace Quadato.IdentityClient.Core
 			{
 				Browser.Source = new Uri(strUrl);
 			}
+			WindowState = WindowState.Normal;
+			ShowInTaskbar = true;
 
 			// ShowDialog blocks until the window closes, so Activate runs only afterwards.
 			ShowDialog();
