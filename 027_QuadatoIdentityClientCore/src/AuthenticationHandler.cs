@@ -80,11 +80,11 @@ namespace Quadato.IdentityClient.Core
             var (url, error) = await EPulseHandler.GetEpulseServiceUrl("identityservice");
 
             var authority = url;
-            // Unlike sign-in and sign-out, the lookup error is dropped here and an empty result is
-            // returned.
+            // As with sign-in and sign-out, the lookup error is passed back instead of building a
+            // client.
             if (string.IsNullOrWhiteSpace(authority))
             {
-                return new RefreshTokenResult();
+                return new RefreshTokenResult { Error = error };
             }
             var browser = CustomBrowser.GetBrowser(owner);
             var options = new OidcClientOptions
