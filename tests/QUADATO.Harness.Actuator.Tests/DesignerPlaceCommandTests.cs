@@ -3,12 +3,14 @@ using System.Linq;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Actuator.Commands.Designer;
+using QUADATO.Harness.Actuator.Commands.Designer.Constraints;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
+using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
@@ -83,6 +85,19 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Contains(h.Wire, h.Designer.GetOrganizerOccurrences());
                 Assert.DoesNotContain(splice, h.Designer.GetOrganizerOccurrences());
                 Assert.DoesNotContain(halves[0], h.Designer.GetOrganizerOccurrences());
+            }
+        }
+
+        [Fact]
+        public void ConstraintIsNotTiedBackTheOtherWay()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                // X1 constrains X2, as the constraint command leaves it; X2 may then not constrain X1 (a cycle).
+                new CommandInvoker().ExecuteCommand(new CmdD3DCreateConstraint(h.Designer, h.X1, new[] { h.X2 }));
+                Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<BaseOccConstraint>());
+                Assert.False(BaseOccConstraint.CanCreateConstraint(h.X2, h.X1));
             }
         }
     }

@@ -101,5 +101,19 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(new[] { 0f, 1.5708f, -1.5708f, 0f }, nb.MyAngles.Select(x => (float)System.Math.Round(x, 4)));
             }
         }
+
+        [Fact]
+        public void FlatPointWithoutItsFlatCableOffersNoFoldAndKeepsItsFoldCount()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var pt = new OccFlatPoint(h.Designer);
+                h.Designer.AddOccurrence(pt);
+                // No cable owns the point: only the first button of the fold editor, and a fold count set there is ignored.
+                Assert.Equal(1, pt.FoldPointType.ButtonMask);
+                pt.FoldPointType = new QUADATO.Harness.Core.Common.FlatPointSettings { FoldCount = 1 };
+                Assert.Equal(0, pt.FoldPointType.FoldCount);
+            }
+        }
     }
 }

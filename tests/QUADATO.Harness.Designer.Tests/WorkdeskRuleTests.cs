@@ -1,3 +1,4 @@
+using QUADATO.Harness.MathLib;
 using QUADATO.Harness.ProjectCore;
 using Xunit;
 
@@ -21,6 +22,21 @@ namespace QUADATO.Harness.Designer.Tests
                         DesignerDocTests.Click(host, button);
                         Assert.Equal((visible, enabled), (grid.Visible, grid.Enabled));
                     }
+                });
+        }
+
+        [Fact]
+        public void NewGlobalGridSizeIsSnappedTo()
+        {
+            using (var docs = new DesignerDocTests())
+                docs.InItsDocument((p, v) => p.CreateWorkdesk("D1", v), ui => new Workdesk.DocWorkdesk(ui, false), (host, designer, view) =>
+                {
+                    var grid = ((FlexWorkdesk)designer).WorkdeskData.GlobalGrid;
+                    DesignerDocTests.Click(host, "DrawVisibleGrid");
+                    grid.GridSize = new Point3(0.04f, 0.04f, 0f);
+                    var snapped = grid.AlignToGrid(new Point3(0.07f, 0.07f, 0f));
+                    Assert.Equal(0.08f, snapped.x, 4);
+                    Assert.Equal(0.08f, snapped.y, 4);
                 });
         }
     }

@@ -69,5 +69,45 @@ namespace QUADATO.Harness.ProjectCore.Tests
             Assert.True(cd.Read(DataReaderRequest.Full));
             return cd.GetOrganizerOccurrences().ToList();
         }
+
+        [Fact]
+        public void CableWithoutInsulatorOrTwistDoesNotShowTheDirection()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cd = CreateCableDrawing(h);
+                Assert.True(cd.Read(DataReaderRequest.Full));
+                var cable = new OccCCable(cd) { Name = "C1" };
+                cd.AddOccurrence(cable);
+                Assert.Null(cable.TopLayer);
+                Assert.False(cable.ShowProperty(nameof(OccCCable.OverriddenDirection)));
+            }
+        }
+
+        [Fact]
+        public void RoutesOfEqualLengthCompareEqual()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cd = CreateCableDrawing(h);
+                Assert.True(cd.Read(DataReaderRequest.Full));
+                var connectors = cd.GetOrganizerOccurrences().OfType<OccCConnectableObject>().ToList();
+                var graph = cd.GetLayoutGraph(connectors[0]);
+                var nodes = connectors.Select(c => graph.GetNodeByID(c.ID)).ToList();
+                var route1 = new Tools.CableDrawing.CableUnitGraph.CuLayoutRoute(nodes);
+                var route2 = new Tools.CableDrawing.CableUnitGraph.CuLayoutRoute(nodes);
+                var comparer = new Tools.CableDrawing.CableUnitGraph.CuLayoutRouteLengthComparer(cd);
+                Assert.Equal(route1.CalculateLength(cd), route2.CalculateLength(cd));
+                Assert.Equal(0, comparer.Compare(route1, route2));
+                Assert.Equal(0, comparer.Compare(route2, route1));
+            }
+        }
+
+        [Fact]
+        public void PointNotYetInTheDrawingHasNoControlPaths()
+        {
+            var point = new OccCControlPoint();
+            Assert.Empty(Tools.CableDrawing.CableDrawingUtilities.CpointGetAllControlPaths(point));
+        }
     }
 }

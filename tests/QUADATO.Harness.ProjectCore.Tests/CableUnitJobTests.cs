@@ -30,5 +30,46 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Equal(CableUnitInvalidityReason.NoWiresOrCables, validity.Reason);
             }
         }
+
+        [Fact]
+        public void CableUnitSelectorLoadsBesideAnOccurrenceThatNoCableUnitTakes()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cu = new OccCableUnit(h.Designer) { Name = "CU1" };
+                h.Designer.AddOccurrence(cu);
+                // A support point on the connector: an accessory, so it stands for itself in the selection, but no cable unit takes it.
+                var support = new QUADATO.Harness.ProjectCore.Occurrences.Auxiliary.OccSupportControlPoint(h.Designer);
+                h.Designer.AddOccurrence(support);
+                h.Designer.AddOccOccRelation(h.X1, support, QUADATO.Harness.Core.RelationType.Accessory);
+                var selector = new QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits.CUSelector(cu);
+
+                selector.Load(new QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport.SelectionDefinition
+                {
+                    FirstLevelOccs = new QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence[] { h.X1, support },
+                    FirstLevelAction = Tristate.isTrue,
+                    VirtualGroupOccurrence = cu,
+                    Organizer = h.Designer,
+                });
+
+                Assert.Contains(h.X1, selector.GetSelectedOccs());
+                Assert.DoesNotContain(support, selector.GetSelectedOccs());
+            }
+        }
+
+        [Fact]
+        public void EdgeWithAndWithoutWireAreEqualBothWays()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var n1 = new CuValidationGraphNode(h.X1, h.X1.Name);
+                var n2 = new CuValidationGraphNode(h.X2, h.X2.Name);
+                var withWire = new CuValidationGraphEdge(n1, n2) { Object = h.Wire };
+                var bare = new CuValidationGraphEdge(n1, n2);
+
+                Assert.True(withWire.Equals(bare));
+                Assert.True(bare.Equals(withWire));
+            }
+        }
     }
 }

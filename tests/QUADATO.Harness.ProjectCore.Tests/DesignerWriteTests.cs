@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using QUADATO.Harness.ProjectCore.Occurrences;
@@ -27,6 +28,23 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 var wire = Assert.Single(occs.OfType<OccWire>());
                 Assert.Equal(h.Wire.Name, wire.Name);
                 Assert.Equal(h.Harness.GetAllOccurrences().Select(o => o.Name).OrderBy(n => n), Assert.Single(occs.OfType<OccHarness>()).GetAllOccurrences().Select(o => o.Name).OrderBy(n => n));
+            }
+        }
+
+        [Fact]
+        public void PartMovedThroughItsPositionMarksTheDesignerChanged()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var changes = new List<object>();
+                h.Designer.DataModified += (sender, e) => changes.Add(e.ChangedObject);
+                var position = h.X1.Translation_VH;
+                position[0].NumVal += 0.1;
+
+                // As the property grid's position editor sets it.
+                h.X1.Translation_VH = position;
+
+                Assert.Contains(h.X1, changes);
             }
         }
     }

@@ -47,5 +47,26 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.NotNull(nailboard.CurrentDisplayConfiguration?.BOMTable);
             }
         }
+
+        [Fact]
+        public void InnerDimensionWithoutItsPointsIsNotValid()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = NailboardCompareTests.Derive(h, "NB");
+                Assert.True(nailboard.Read(DataReaderRequest.Full));
+                var dimension = new OccNInnerDimension(nailboard);
+                nailboard.AddOccurrence(dimension);
+
+                Assert.False(dimension.IsValid());
+            }
+        }
+
+        [Fact]
+        public void DataSourcesOfAHeaderItemWithoutDrawingAreEmpty()
+        {
+            Assert.Equal(string.Empty, DHItem.GetDataSourceOffLineStorage(DHItem.DATA_SOUURCE_ALL_ID, null).ReportedObjectName);
+            Assert.Null(DHItem.GetDataSourceOffLineStorage("DS1", null));
+        }
     }
 }

@@ -135,5 +135,42 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Equal("H1", row.Properties["HarnessID"].ValueHolder.StrVal);
             }
         }
+
+        /// <summary>
+        /// A part row orders whole lots of the part's minimum order quantity: two connectors with a lot of
+        /// 3 are ordered as one lot, 3 parts.
+        /// </summary>
+        [Fact]
+        public void AggregatedBomOrdersWholeLotsOfTheMinimumOrderQuantity()
+        {
+            using (var h = new DesignedHarness())
+            {
+                h.X1.MinimumOrderQuantity_RP = new QUADATO.Harness.Core.Props.ValueHolder(3d, "3");
+                h.X2.MinimumOrderQuantity_RP = new QUADATO.Harness.Core.Props.ValueHolder(3d, "3");
+
+                var connectors = Assert.Single(CreateReport<AggregatedBOMReporter>(h).GetAllReportEntries(), e => e.OrigOccType == OCC_TYPE.wCONNECTOR);
+                Assert.Equal(3, connectors.Properties["ToOrder"].ValueHolder.NumVal);
+            }
+        }
+
+        /// <summary>
+        /// An assembly imported from the ERP system is listed in the assembly report as an assembly row.
+        /// </summary>
+        [Fact]
+        public void AssemblyReportListsAnErpAssembly()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var erp = new QUADATO.Harness.ProjectCore.Occurrences.Designer.OccAssemblyEC(h.Designer) { Name = "A1" };
+                h.Designer.AddOccurrence(erp);
+                h.Harness.AddOccurrencesToHarness(erp);
+
+                var report = CreateReport<AssemblyReporter>(h);
+
+                var row = Assert.Single(report.Reporter.Formater.ReportEntries);
+                Assert.Equal(ReportType.Assembly, row.Type);
+                Assert.Equal("A1", row.Properties["AssemblyName"].ValueHolder.StrVal);
+            }
+        }
     }
 }

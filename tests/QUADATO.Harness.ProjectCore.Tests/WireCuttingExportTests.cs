@@ -92,6 +92,12 @@ namespace QUADATO.Harness.ProjectCore.Tests
         // target), its messages into infos: the wire's row of the cut list.
         private static string[] ExportWireRow(DesignedHarness h, string dir, string templateText, List<string> infos)
         {
+            Export(h, dir, templateText, infos);
+            return File.ReadAllLines(Path.Combine(dir, "cut.csv"))[1].Split(';').Select(c => c.Trim('"')).ToArray();
+        }
+
+        private static void Export(DesignedHarness h, string dir, string templateText, List<string> infos)
+        {
             var template = Path.Combine(dir, "CadCabel.xml");
             File.WriteAllText(template, templateText);
             var config = WCRConfig.LoadFromXML(template);
@@ -100,7 +106,6 @@ namespace QUADATO.Harness.ProjectCore.Tests
             var processor = new WCRProcessor(config);
             processor.WireInfo += (s, e) => infos.Add(e.Object.Message);
             processor.Export();
-            return File.ReadAllLines(Path.Combine(dir, "cut.csv"))[1].Split(';').Select(c => c.Trim('"')).ToArray();
         }
 
         /// <summary>
@@ -124,6 +129,39 @@ namespace QUADATO.Harness.ProjectCore.Tests
 
                     Assert.Equal(cutLength, wire[17]);
                     Assert.Equal(tooShort, infos.Contains("wire too short " + h.Wire.Name + ", enlengted"));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// The Schleuniger machine file names each end of the wire by the device and pin at that end, and
+        /// prints the devices of both ends on the wire.
+        /// </summary>
+        [Fact]
+        public void SchleunigerFileNamesEachEndOfTheWireByItsOwnDevice()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "h025wcs_" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (var h = new DesignedHarness())
+                {
+                    var schleuniger = CadCabelConfig.Replace("CadCabel>", "Schleuniger>")
+                        .Replace("<Limits>", "<ProjectDefinition><CompanyName>Q</CompanyName></ProjectDefinition><Limits>")
+                        .Replace("<MaxCrossSection>100</MaxCrossSection>", "<MaxCrossSection>100</MaxCrossSection><EndlessTextOffset>0.1</EndlessTextOffset><ImprintTextOffset>0.1</ImprintTextOffset>")
+                        .Replace("<CableCode /><BundleID /><WireType /><InternalID />", "<ProjectName /><BundleID /><HarnessID /><DirectionTranslatedStart /><DirectionTranslatedEnd />")
+                        .Replace("ConnectorFrom", "ConnectorFromWithoutStructure").Replace("ConnectorTo", "ConnectorToWithoutStructure");
+
+                    Export(h, dir, schleuniger, new List<string>());
+
+                    var wire = System.Xml.Linq.XDocument.Load(Path.Combine(dir, "cut.xml")).Descendants().Single(e => e.Name.LocalName == "wire");
+                    var end = wire.Elements().Single(e => e.Name.LocalName == "connection" && (string)e.Attribute("number") == "2");
+                    Assert.Equal(h.X2.Name + "P:1", end.Elements().Single(e => e.Name.LocalName == "fullDesignation").Value);
+                    Assert.Equal(h.X1.Name + "<->" + h.X2.Name, wire.Descendants().Single(e => e.Name.LocalName == "endlessPrintText").Elements().First().Value);
                 }
             }
             finally

@@ -190,5 +190,23 @@ namespace QUADATO.Harness.Studio.Tests
             };
             timer.Start();
         }
+
+        /// <summary>
+        /// Save and close events that name no open document (an entity no tab shows, or no data at all) leave the
+        /// window usable: it is enabled again, and nothing throws.
+        /// </summary>
+        [Fact]
+        public void SaveAndCloseEventsForNoOpenDocumentLeaveTheWindowUsable()
+        {
+            using (var h = new DesignedHarness())
+            using (var app = ProjectDocTests.OpenSaved(h))
+            {
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Save, this, new object());
+                Assert.True(app.Enabled);
+                Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Close, this);
+                Assert.Contains(app.OpenedDocuments, d => d is DocProject);
+                app.Close();
+            }
+        }
     }
 }

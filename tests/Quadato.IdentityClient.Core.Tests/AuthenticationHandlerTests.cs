@@ -12,13 +12,13 @@ namespace Quadato.IdentityClient.Core.Tests
         private const string ClientId = "DesktopPlatform";
 
         [Fact]
-        public async Task RefreshToken_WithoutTheServiceAddress_ReturnsAnEmptyResult()
+        public async Task RefreshToken_WithoutTheServiceAddress_ReturnsTheLookupError()
         {
             UseConfigurationService($"http://127.0.0.1:{Mgmt.Port}");
 
             var result = await new AuthenticationHandler().RefreshToken(null, ClientId, "refresh", CancellationToken.None);
 
-            Assert.False(result.IsError);
+            Assert.True(result.IsError);
             Assert.Null(result.AccessToken);
         }
 
