@@ -157,6 +157,10 @@ namespace QUADATO.Harness.Primitives.Forms
                 FormBorderStyle = FormBorderStyle.FixedDialog;
                 ControlBox = false;
                 StartPosition = FormStartPosition.CenterScreen;
+                // Taken before the handle exists: changing them later recreates the handle, and a Close
+                // posted meanwhile would be lost.
+                TopMost = owner.TopMost;
+                ShowInTaskbar = owner.ShowInTaskbar;
                 ClientSize = new Size(380, 40 + 44 * levels);
                 Padding = new Padding(10);
                 _cancel.Click += (s, e) => _owner.Cancel();
