@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.Core.Interfaces;
@@ -465,7 +466,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
       get
         {
         // With zero or several segments this gives Unset; only a single segment is read.
-        return (ControlPathSegments.Count() == 1 ? ControlPathSegments.First() : null)?.OverriddenDirection ?? DirectionEnum.Unset;
+        return ControlPathSegments.SingleOrDefaultSafe()?.OverriddenDirection ?? DirectionEnum.Unset;
         }
       set
         {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.CodeGenAttributes;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Attributes;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base;
@@ -79,7 +80,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         public DirectionEnum OverriddenDirection
         {
             // With zero or several segments this gives Unset; only a single segment is read.
-            get => (ControlPathSegments.Count() == 1 ? ControlPathSegments.First() : null)?.OverriddenDirection ?? DirectionEnum.Unset;
+            get => ControlPathSegments.SingleOrDefaultSafe()?.OverriddenDirection ?? DirectionEnum.Unset;
             set => this.ChangeOverridenDirection(value);
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.CodeGenAttributes;
 using QUADATO.Harness.Core;
@@ -749,7 +750,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             get
             {
                 // Anything other than exactly one segment reads as Unset.
-                var controlPathSegment = ControlPathSegments.Count() == 1 ? ControlPathSegments.First() : null;
+                var controlPathSegment = ControlPathSegments.SingleOrDefaultSafe();
 
                 if (controlPathSegment == null)
                     return DirectionEnum.Unset;
