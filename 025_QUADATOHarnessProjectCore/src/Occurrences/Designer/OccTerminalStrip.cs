@@ -218,11 +218,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             _organizer?.RemoveOccRelations(this, occurrence);
         }
 
-        public List<DynamicCommandItem> CreateChangeTerminalPropertiesCmds(OccConnector terminal, int additionalIncrement)
-        {
-            return CreateChangeTerminalPropertiesCmds(terminal, additionalIncrement, additionalIncrement);
-        }
-
         public List<DynamicCommandItem> CreateChangeTerminalPropertiesCmds(OccConnector terminal, int additionalIncrement, int levelIncrement)
         {
             List<ChangedItem> changedItems = new List<ChangedItem>();
