@@ -531,13 +531,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </summary>
         private float GetRawLengthFromFlatCable()
         {
-            // -1 marks "no flat cable". That value is never cached, so the lookup is tried again
-            // on every call until a flat cable is found.
-            float len = -1.0f;
+            float len;
             // The distance is cached under "RawLen", so a layout change after the first lookup is
             // not seen until that cache entry is dropped.
             if (!this.Cache_TryGetValueAs<float>("RawLen", out len))
             {
+                // -1 marks "no flat cable". That value is never cached, so the lookup is tried
+                // again on every call until a flat cable is found.
                 len = -1.0f;
                 OccFlatCable cable = this.GetTopCable() as OccFlatCable;
                 if (cable != null)
