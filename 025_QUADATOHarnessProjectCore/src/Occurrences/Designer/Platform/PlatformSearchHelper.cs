@@ -40,8 +40,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.Platform
 
         public static T FindSubPartInCable<T>(BaseMultiGraphOcc cable, string wirename) where T : IOccCablesSubpart
         {
-            // Returns default if no occurrence matches the name. The match may be either the subpart itself
-            // or a descendant found by Enumerate.
+            // Returns default if no occurrence matches the name or the match is not a T: Enumerate
+            // gives the match alone, or nothing for null.
             return FindInCable<BaseOccurrence>(cable, wirename).Enumerate().OfType<T>().FirstOrDefault();
         }
 
