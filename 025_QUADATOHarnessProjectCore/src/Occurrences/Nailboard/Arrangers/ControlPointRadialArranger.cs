@@ -87,27 +87,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Arrangers
             var angles = points.Select(bp => Math2D.GetAngleFromXAxis(center, bp)).ToArray();
             // Angles are taken relative to the box centre direction so the span does not break at the wrap.
             var refAngle = angles[0];
-            angles = angles.Select(a => NormalizeAngle(a - refAngle)).ToArray();
-            direction = NormalizeAngle(direction - refAngle);
+            angles = angles.Select(a => (a - refAngle).AngleWrapToPi()).ToArray();
+            direction = (direction - refAngle).AngleWrapToPi();
             var minAngle = angles.Min();
             var maxAngle = angles.Max();
             // The margin of 0.08726646 rad, about 5 degrees, widens the span on both sides, so
             // near misses also count as occupied.
             return (direction > minAngle - AngleEpsilon && direction < maxAngle + AngleEpsilon);
-        }
-
-        private static float NormalizeAngle(float angle)
-        {
-            const float twoPi = (float)(2.0 * System.Math.PI);
-            while (angle > (float)System.Math.PI)
-            {
-                angle -= twoPi;
-            }
-            while (angle <= -(float)System.Math.PI)
-            {
-                angle += twoPi;
-            }
-            return angle;
         }
 
     private const float AngleEpsilon = 0.08726646f;
