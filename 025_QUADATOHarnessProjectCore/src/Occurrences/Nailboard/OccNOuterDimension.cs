@@ -443,17 +443,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 this.Color = this._NonCustomValueColor;
             }
 
-            // When SaveNonCustomValueVisuals stored no width, a fixed value in the current length
-            // unit is used instead.
-            if (this._NonCustomValueWidth == null)
-            {
-                this._NonCustomValueWidth = new QUADATO.Harness.Core.Props.ValueHolder();
-                // Same number and unit as InitNonCustomValueVisuals, so a missing width gives the
-                // starting width.
-                this._NonCustomValueWidth.NumVal = 0.00018000000272877514;
-                this._NonCustomValueWidth.UNIT = QUADATO.Harness.Core.Settings.Settings.GetUnits().Length;
-            }
-
             if (_NonCustomValueWidth != null && _NonCustomValueWidth.IsValid)
             {
                 this.Width_VH = this._NonCustomValueWidth;
