@@ -420,23 +420,12 @@ namespace QUADATO.Harness.Actuator.Tests
             }
         }
 
-        /// <summary>The designer's harness with a bundle beside the wire, the wire routed over it, derived into a nailboard.</summary>
-        private static FlexNailboard OpenNailboardWithBundle(DesignedHarness h)
-        {
-            var points = new List<SnappedPositionData> { new SnappedPositionData(new Point3(0.05f, 0.01f, 0f)), new SnappedPositionData(new Point3(0.15f, 0.01f, 0f)) };
-            var place = new CmdD3DPlaceBundleDynamic(h.Designer, CmdRunEnv.Designer, points);
-            new CommandInvoker().ExecuteCommand(place);
-            new CommandInvoker().ExecuteCommand(new CmdD3DAutoRouteWires(h.Designer));
-            h.Harness.AddOccurrencesToHarness((OccBundle)place.CreatedOccurrenceSorted.Occurrence);
-            return OpenNailboard(h);
-        }
-
         [Fact]
         public void ConnectorTableRenamedByTheUserKeepsItsNameWhenUpdated()
         {
             using (var h = new DesignedHarness())
             {
-                var nailboard = OpenNailboardWithBundle(h);
+                var nailboard = RoutedBundleNailboard(h, 0.05f, 0.15f);
                 // A connector's table, tied to it as a relink ties one (OccNConnectorTable.RelinkMe).
                 var connector = nailboard.GetOrganizerOccurrences().OfType<OccNConnector>().First();
                 var table = new OccNConnectorTable(nailboard, connector);
@@ -456,7 +445,7 @@ namespace QUADATO.Harness.Actuator.Tests
         {
             using (var h = new DesignedHarness())
             {
-                var nailboard = OpenNailboardWithBundle(h);
+                var nailboard = RoutedBundleNailboard(h, 0.05f, 0.15f);
                 var points = nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().Take(2).ToList();
                 new CommandInvoker().ExecuteCommand(new CmdN2DInsertOuterDimensionDynamic(nailboard, points[0], points[1], new Point3(0.1f, 0.05f, 0f)));
                 var dimension = Assert.Single(nailboard.GetOrganizerOccurrences().OfType<OccNOuterDimension>());
