@@ -376,7 +376,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         {
             var idComparer = new OccurrenceIDComparer();
             // The ID comparer makes the union below treat occurrences with equal IDs as one path.
-            HashSet<OccCControlPath> associatedCpaths = (CpointGetControlPaths(cpoint) ?? Enumerable.Empty<OccCControlPath>()).ToHashSet(idComparer);
+            HashSet<OccCControlPath> associatedCpaths = CpointGetControlPaths(cpoint).EmptyIfNull().ToHashSet(idComparer);
             // For a point with a connectable object, the result is built only from wire paths on
             // the object's pins. The relation-based set gathered above is not part of it.
             if (cpoint.HasConnectableObject)
