@@ -220,7 +220,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
             // The 3D node is looked up on the pin for this exact wire, so a pin shared by several
             // wires resolves to this wire's node.
             var occ3D = designer3D.GetOccurrenceByID(point3D);
-            var node = occ3D is OccNode ? point3D : (occ3D as IOccPin)?.GetNode(designer3D.GetOccurrenceByID(wire2d.IDW) as IControlPath)?.ID;
+            var node = occ3D is OccNode ? point3D : (occ3D as IOccPin).GetNode(designer3D.GetOccurrenceByID(wire2d.IDW) as IControlPath)?.ID;
 
             var wireNode2D = designer2D.GetOccurrenceByIDW(node) as OccCNode;
 
