@@ -80,7 +80,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                   var leadingParts = result.Where(n => !(this._organizer.GetOccurrenceByID(n.Item1.ID) is OccCConnectableObject));
                   result = paths.Concat(leadingParts.Take(1));
                }
-               else if (paths.Count >= 2)
+               else
                {
                   result = paths.Take(2);
                }
