@@ -38,8 +38,9 @@ namespace QUADATO.Harness.ProjectCore
 					return;
 				}
 
-				// The object's own Visible flag is saved and forced on. At the end the saved
-				// value is written back.
+				// The object's own Visible flag is saved and forced on. At the end it is turned off
+				// again only when it was forced: the setter passes the value on to every graphical
+				// slave, so writing it back unconditionally would show a symbol hidden on its own.
 				bool symbolWasVisible = reference.Visible;
 				bool tableWasVisible = toMove.Visible;
 
@@ -97,7 +98,10 @@ namespace QUADATO.Harness.ProjectCore
 				Vector3 shift = horizontalShift + verticalShift;
 				toMove.TransformBy(shift);
 
-				reference.Visible = symbolWasVisible;
+				if (!symbolWasVisible)
+				{
+					reference.Visible = false;
+				}
 				toMove.Visible = tableWasVisible;
 			}
 

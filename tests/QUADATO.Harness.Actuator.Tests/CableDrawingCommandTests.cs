@@ -183,5 +183,28 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(new[] { h.X1.Name, "X9" }, names.OrderBy(n => n));
             }
         }
+
+        /// <summary>
+        /// A connector table made for a connector whose symbol the user hid (as the drawing's update makes the
+        /// entities of added occurrences) is placed beside the symbol, and the symbol stays hidden.
+        /// </summary>
+        [Fact]
+        public void ConnectorTablePlacedBesideAHiddenSymbolLeavesTheSymbolHidden()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cableDrawing = OpenCableDrawing(h, CableUnit(h, h.X1, h.X2, h.Wire));
+                foreach (var table in cableDrawing.GetOrganizerOccurrences().OfType<OccNConnectorTable>().ToList())
+                    table.FakeDelete().Prepend(table).ToList().ForEach(occ => occ.Dispose());
+                var connector = cableDrawing.GetOrganizerOccurrences().OfType<OccCConnectableObject>().First();
+                connector.Symbol.Visible = false;
+
+                cableDrawing.ApplyDisplayConfigurationForOccs(new BaseOccurrence[] { connector }, true);
+
+                Assert.Single(cableDrawing.GetOrganizerOccurrences().OfType<OccNConnectorTable>());
+                Assert.True(connector.Visible);
+                Assert.False(connector.Symbol.Visible);
+            }
+        }
     }
 }
