@@ -816,11 +816,6 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         public override object Process(object Value)
         {
             // A null Value yields null, like any other input that is not a property array.
-            if (Value == null)
-            {
-                return null;
-            }
-            Value.GetType();
             if (Value is Property[])
             {
                 return Process(Value as Property[]);
