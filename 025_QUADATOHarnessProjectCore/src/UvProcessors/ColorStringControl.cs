@@ -234,7 +234,6 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 			}
 			if (e.Col == this._stringColumnIdx) {
 				if (!this.StringChangeAllowed(e.Row)) {
-					e.Cancel = true;
 					this.RestoreValueBeforeEdit(e.Row, e.Col);
 					return;
 				}
@@ -244,7 +243,6 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 					StringColorItemType.String));
 			} else {
 				if (!ColorChangeAllowed(e.Row)) {
-					e.Cancel = true;
 					this.RestoreValueBeforeEdit(e.Row, e.Col);
 					return;
 				}
