@@ -494,10 +494,7 @@ namespace QUADATO.Harness.Studio.Forms
 			displayStyleCtrl.Size = new Size(this.ClientSize.Width, Math.Max(this.ClientSize.Height - 83, 0));
 			displayStyleCtrl.TabIndex = 6;
 
-			if (displayStyleCtrl.Parent == null)
-			{
-				this.Controls.Add(displayStyleCtrl);
-			}
+			this.Controls.Add(displayStyleCtrl);
 			// The editor is added after the designer controls, so this order puts it under the
 			// bottom panel, the OK and Cancel buttons and the default-style labels.
 			displayStyleCtrl.BringToFront();
