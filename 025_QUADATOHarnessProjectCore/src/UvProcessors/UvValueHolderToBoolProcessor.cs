@@ -82,7 +82,6 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
                 sc.UnitClass = interval.UnitClass;
                 
                 _Conditions[Index] = sc;
-                OnUvProcessorChanged(new UvProcessorChangedEventArgs(IsValid));
                 return base.SetOperator(Index, Operator);
             }
             else
