@@ -346,14 +346,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             // dimension.
             if (_NonCustomValueColor.IsValid())
                 this.Color = _NonCustomValueColor;
-            // When SaveNonCustomValueVisuals stored no width, a fixed 0.00018 in the current length
-            // unit is used instead.
-            if (_NonCustomValueWidth == null)
-            {
-                _NonCustomValueWidth = new ValueHolder();
-                _NonCustomValueWidth.NumVal = 0.00018000000272877514;
-                _NonCustomValueWidth.UNIT = Settings.GetUnits().Length;
-            }
             if ((_NonCustomValueWidth != null) && _NonCustomValueWidth.IsValid)
                 this.Width_VH = _NonCustomValueWidth;
 
