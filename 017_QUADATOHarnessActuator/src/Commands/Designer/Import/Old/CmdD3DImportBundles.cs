@@ -894,7 +894,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         {
             // Includes imported bundles that have this point at an end, plus every top path
             // through the point in the model; a bundle can appear twice.
-            var y = (_cpRefCount.TryGet(point) ?? new List<string>()).Where(b => _bndlCpDict.ContainsKey(b) && (_bndlCpDict[b][0] == point || _bndlCpDict[b][_bndlCpDict[b].Count - 1] == point));
+            var y = _cpRefCount.TryGet(point).EmptyIfNull().Where(b => _bndlCpDict.ContainsKey(b) && (_bndlCpDict[b][0] == point || _bndlCpDict[b][_bndlCpDict[b].Count - 1] == point));
             OccControlPoint p = GetCPbyName(point);
             if (p != null)
             {
