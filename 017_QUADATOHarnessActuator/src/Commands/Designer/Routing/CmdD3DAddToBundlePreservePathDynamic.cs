@@ -327,12 +327,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 break;
             }
 
-            if (!path.Indexer.GetCylsOfPoint(cp2ID).ContainsKey(findKey))
-            {
-                findKey = "";
-            }
-
-            if (findKey == "")
+            if (findKey == "" || !path.Indexer.GetCylsOfPoint(cp2ID).ContainsKey(findKey))
             {
                 return null;
             }
