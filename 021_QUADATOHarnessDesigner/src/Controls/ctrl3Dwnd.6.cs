@@ -230,10 +230,9 @@ namespace QUADATO.Harness.Designer.Controls
         /// </summary>
         private void acAdd2Bmk_Execute(object sender, EventArgs e)
         {
-            BaseOccurrence temp = null;
             foreach (BaseOccurrence item in _organizer.SelectSet)
             {
-                temp = null;
+                BaseOccurrence temp = null;
                 if (item is IOccCablesSubpart)
                 {
                     temp = (item as IOccCablesSubpart).GetTopCable() as BaseOccurrence;
