@@ -129,7 +129,7 @@ namespace QUADATO.Harness.API.DataStructures
 
             // NoSave is written only when remember is false, and then it is set to true.
             if (!_rememberPswd)
-                connection.AditionalInfo[AdditionalInfoKeys.NoSave] = !_rememberPswd;
+                connection.AditionalInfo[AdditionalInfoKeys.NoSave] = true;
             // NoGui is added only when absent, so an existing value is kept.
             if (!connection.AditionalInfo.ContainsKey(AdditionalInfoKeys.NoGui))
                 connection.AditionalInfo.Add(AdditionalInfoKeys.NoGui, true);
