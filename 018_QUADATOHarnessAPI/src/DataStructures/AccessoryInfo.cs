@@ -76,13 +76,11 @@ namespace QUADATO.Harness.API.DataStructures
                 {
                     _units = new LengthProperty(_linkedLibraryPart.Quantity, ApiProperties.Unit.Meter);    
                 }
-                _quantity = null;
 
                 return;
             }
             // Countable quantity is truncated toward zero by the int cast, e.g. 2.9 becomes 2.
             _quantity = new IntegerProperty((int) _linkedLibraryPart.Quantity);
-            _units = null;
         }
 
         internal AccessoryInfo(bool mandatory, BaseLibraryPart part, IntegerProperty quantity, TextProperty accessoryPlacement) 
