@@ -47,10 +47,6 @@ namespace QUADATO.Harness.API.Common
             {
                 var baseOccurrence = (occ as BaseOccurrence);
                 var hpdOccurrence = baseOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common);
-                // HpdAccessBegin is called twice here; the first access is ended before the
-                // second begins, and HpdAccessEnd below ends the second.
-                baseOccurrence.HpdAccessEnd(hpdOccurrence);
-                hpdOccurrence = baseOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common);
 
                 // Each entry wraps one stored property under its own PropertyName, so the list
                 // mirrors the occurrence in the same order.
