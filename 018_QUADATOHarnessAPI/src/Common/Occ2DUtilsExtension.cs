@@ -50,7 +50,7 @@ namespace QUADATO.Harness.API.Common {
                 HelperFunctions.RunPrintCommand(printFrame, containiong2DDrawing, outputFileFullPath);
                 }
                 finally {
-                    ((Occurrences.BaseOccurrence)occurrence).HpdAccessEnd(printFrame as ProjectCore.Occurrences.BaseOccurrence);
+                    ((Occurrences.BaseOccurrence)occurrence).HpdAccessEnd(printFrame);
                 }
             }
             catch (Exception ex) {
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.API.Common {
                 return result;
                 }
                 finally {
-                    apiDecorableOccurrence.HpdAccessEnd(accessedOcc as ProjectCore.Occurrences.BaseOccurrence);
+                    apiDecorableOccurrence.HpdAccessEnd(accessedOcc);
                 }
             }
             catch (Exception ex) {
