@@ -42,7 +42,6 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
     /// </summary>
     private Dictionary<string, Tuple<bool, string, bool>> _constraints;
     private TextLineLabel _cachedTextLabel;
-    private int _lastConstraintCount;
     private bool _displayedConstraintsIncrease;
     private System.ComponentModel.IContainer components;
     #endregion
@@ -90,12 +89,11 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
       // The ID set, the entry count and the entries are compared. A change that keeps all equal does not
       // rebuild, unless a show-more request is pending.
       if (_lastSelectedOccurrenceIDs.SetEquals(occIds) &&
-          _lastConstraintCount == _constraints.Count && !_displayedConstraintsIncrease &&
-          lastConstraints != null &&
+          !_displayedConstraintsIncrease &&
+          lastConstraints != null && lastConstraints.Count == _constraints.Count &&
           _constraints.All(c => lastConstraints.TryGetValue(c.Key, out var last) && last.Equals(c.Value)))
         return; //no need for rebuilding, because current occurrences are the same
       _lastSelectedOccurrenceIDs = new HashSet<string>(occIds);
-      _lastConstraintCount = _constraints.Count;
       
       // Show-more adds 20 to the current limit, for example 10 to 30. Any other rebuild resets the
       // limit to 10.
