@@ -176,8 +176,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                     {
                         var nextItem = (EnclosureVisibilitySettings)vals[i];
                         // Invisible marks "differs from the first item" here, not "hidden".
-                        // GetCheckState turns Invisible plus a Visible first item into
-                        // Indeterminate, which is the mixed state.
+                        // GetCheckState turns Invisible into Indeterminate, which is the mixed
+                        // state.
                         if (nextItem.VisibleEnclosure != firstItem.VisibleEnclosure)
                             visibleEnclosure = BaseOccurrence.VisibilityType.NotVisible;
 
@@ -355,14 +355,12 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             if (visibility1 == BaseOccurrence.VisibilityType.NotVisible)
                 return CheckState.Indeterminate;
 
-            if (visibility1 == BaseOccurrence.VisibilityType.Visible &&
-                visibility2 == BaseOccurrence.VisibilityType.Visible)
+            if (visibility2 == BaseOccurrence.VisibilityType.Visible)
                 return CheckState.Checked;
 
             // This relies on the enum order, with every value at or below Invisible treated as
-            // off. Reordering VisibilityType would change which combinations show Unchecked.
-            if (visibility1 <= BaseOccurrence.VisibilityType.NotVisible &&
-                visibility2 <= BaseOccurrence.VisibilityType.NotVisible)
+            // off. Reordering VisibilityType would change which values show Unchecked.
+            if (visibility2 <= BaseOccurrence.VisibilityType.NotVisible)
                 return CheckState.Unchecked;
 
             return CheckState.Indeterminate;
