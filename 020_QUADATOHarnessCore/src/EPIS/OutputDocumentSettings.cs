@@ -35,22 +35,19 @@ namespace QUADATO.Harness.Core.EPIS
         public void AddOrUpdateFlag(OutputDocumentTypes type, OutputDocumentSetting flag)
         {
             // An existing entry gets the flag OR-ed in; a new entry starts with only the given
-            // flag, plus the Output bit when the flag is Mandatory.
+            // flag. Mandatory implies Output, so a mandatory document is also selected for export.
+            if (flag == OutputDocumentSetting.Mandatory)
+            {
+                flag |= OutputDocumentSetting.Output;
+            }
             var outputDocumentSetting = Find(p => p.Type == type);
             if (outputDocumentSetting != null)
             {
                 outputDocumentSetting.Settings |= flag;
-
-                // Mandatory on an existing entry implies Output, so a mandatory document is also
-                // selected for export.
-                if (flag == OutputDocumentSetting.Mandatory)
-                {
-                    outputDocumentSetting.Settings |= OutputDocumentSetting.Output;
-                }
             }
             else
             {
-                Add(new OutputDocumentSettings(type, flag == OutputDocumentSetting.Mandatory ? flag | OutputDocumentSetting.Output : flag));
+                Add(new OutputDocumentSettings(type, flag));
             }
         }
 
