@@ -143,7 +143,7 @@ namespace QUADATO.Harness.Core.Settings
                 // axis, so 2 m imports as 2.
                 switch (_sett.ImportUnit)
                 {
-                    case ApiGraphicalUnit.METER: return new Vector3(1, 1, 1);
+                    case ApiGraphicalUnit.METER: return Vector3.Ones;
                     case ApiGraphicalUnit.CENTIMETER: return new Vector3(.01f, .01f, .01f);
                     case ApiGraphicalUnit.FEET: return new Vector3(.305f, .305f, .305f);
                     case ApiGraphicalUnit.INCH: return new Vector3(.0254f, .0254f, .0254f);
