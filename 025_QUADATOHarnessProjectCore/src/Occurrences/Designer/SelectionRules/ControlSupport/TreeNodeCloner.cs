@@ -49,13 +49,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Contro
         /// Remaps only the node given, not its descendants; links to nodes outside the map become
         /// null, and such referees are dropped.
         /// </summary>
-        private void RemapReferences(TreeNodeBase? clone)
+        private void RemapReferences(TreeNodeBase clone)
         {
-            if (clone == null)
-            {
-                return;
-            }
-
             clone.Parent = GetClonedTreeNode(clone.Parent);
             clone.Children = clone.Children.Select(GetClonedTreeNode).ToList();
 
