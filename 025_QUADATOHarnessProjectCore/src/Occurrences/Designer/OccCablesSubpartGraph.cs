@@ -771,8 +771,6 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             where T : IOccBundle
         {
             var result = new List<T>();
-            if (!(cpath is OccControlPath))
-                return result;
 
             // The search climbs to the parent only while the current subpart is hidden on cp and
             // nothing has been found yet; each subpart reached is queried first.
