@@ -82,8 +82,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         private static bool IsConnectablePartIndependent(IConnectablePart conn, HashSet<BaseOccurrence> occPool)
         {
             // A graphical accessory is never independent. Otherwise the part is independent when
-            // none of the control paths reached through its pins' nodes is in the pool. A part
-            // with no pins is therefore always independent.
+            // none of the control paths reached through its pins' nodes, mapped to its cable unit
+            // representative, is in the pool. A part with no pins is therefore always independent.
             return (conn as BaseOccurrence)?.IsGraphicalAccessory() != true ?
                 // the part/device is independent only if:
                 // - it is not a graphical accessory
