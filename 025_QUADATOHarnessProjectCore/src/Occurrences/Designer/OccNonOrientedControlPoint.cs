@@ -221,7 +221,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             // The point is shown only when both the caller and the designer's control point
             // setting allow it.
-            if (visible && _organizer as FlexDesigner != null && (_organizer as FlexDesigner).Settings.ShowControlPoints)
+            if (visible && Designer != null && Designer.Settings.ShowControlPoints)
                 visible = true;
             else
                 visible = false;
