@@ -277,19 +277,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 		//--------------------------------------------------------------------------
 		public ISpecialComponentTableSource GetSpecialComponentTableSource()
 		{
-			if (Nailboard != null)
-			{
-				// Gives null if no master of the matching type exists, like
-				// GetMasterSpecialComponent.
-				return this.ParentOrganizer.GetMasterOccs(this).OfType<OccNSpecialComponentBase>().FirstOrDefault();
-			}
-
-			if (CableDrawing != null)
-			{
-				return this.ParentOrganizer.GetMasterOccs(this).OfType<OccCSpecialComponentBase>().FirstOrDefault();
-			}
-
-			return null;
+			return GetMasterSpecialComponent() as ISpecialComponentTableSource;
 		}
 		//--------------------------------------------------------------------------
 		public void Create2DRenderable(IRenderable parentRndr, ZOrderManager zorderMan, ISpecialComponentTableSource occSplice)
