@@ -14,6 +14,7 @@ using QUADATO.Harness.ProjectCore.Exports;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.Utils;
 
 namespace QUADATO.Harness.ProjectCore
 {
@@ -253,13 +254,10 @@ namespace QUADATO.Harness.ProjectCore
 			if (_visibility == null)
 				return;
 			foreach (KeyValuePair<string, string> pair in oldNewHash)
-				if (pair.Key != pair.Value && _visibility.ContainsKey(pair.Key))
-				{
-					// The value is copied before the old key is removed; an ID that maps to itself
-					// is skipped.
-					_visibility[pair.Value] = _visibility[pair.Key];
-					_visibility.Remove(pair.Key);
-				}
+				if (_visibility.ContainsKey(pair.Key))
+					// UpdateKey removes the old key before it sets the new one, so an ID that maps
+					// to itself keeps its entry.
+					_visibility.UpdateKey(pair.Key, pair.Value);
 		}
 		#endregion
 	}
