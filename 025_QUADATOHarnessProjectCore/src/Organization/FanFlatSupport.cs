@@ -256,8 +256,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
 
 		public HashSet<OccNConnectorTable> GetConnectorTables(FlexNailboard nailboard)
 		{
-			var connector = GetConnector(nailboard);
-			return connector == null ? new HashSet<OccNConnectorTable>() : new HashSet<OccNConnectorTable>(connector.GetConnectorTables().EmptyIfNull());
+			return new HashSet<OccNConnectorTable>((GetConnector(nailboard)?.GetConnectorTables()).EmptyIfNull());
 		}
 
 		public HashSet<OccNConnectorSymbol> GetConnectorSymbols(FlexNailboard nailboard)
@@ -307,8 +306,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
 		public HashSet<OccNPartAccessoryTable> GetPartAccessoryTables(FlexNailboard nailboard)
 		{
 			// distinct
-			var connector = GetConnector(nailboard);
-			return connector == null ? new HashSet<OccNPartAccessoryTable>() : new HashSet<OccNPartAccessoryTable>(connector.GetPartAccessoryTables().EmptyIfNull());
+			return new HashSet<OccNPartAccessoryTable>((GetConnector(nailboard)?.GetPartAccessoryTables()).EmptyIfNull());
 		}
 		#endregion
 	}
