@@ -294,19 +294,14 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
 
             var valAsString = cellValue.ToString();
 
-            if(_trueFalseStringMap.Values.Contains(valAsString))
+            // The text is compared with the map's own strings, which are the displayed values.
+            if(_trueFalseStringMap[TrueFalseEnum.True] == valAsString)
             {
-                // The text is compared with the map's own strings, which are the displayed values.
-                if(_trueFalseStringMap[TrueFalseEnum.True] == valAsString)
-                {
-                    return true;
-                }
-                else if(_trueFalseStringMap[TrueFalseEnum.False] == valAsString)
-                {
-                    return false;
-                }
-
-                return null;
+                return true;
+            }
+            else if(_trueFalseStringMap[TrueFalseEnum.False] == valAsString)
+            {
+                return false;
             }
 
             return null;
