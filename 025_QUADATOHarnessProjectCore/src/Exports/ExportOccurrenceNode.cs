@@ -9,6 +9,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Graphics.Renderables;
 using System.Linq;
 using QUADATO.Harness.Core.Props.Collections;
+using QUADATO.Harness.Common.Extensions;
 namespace QUADATO.Harness.ProjectCore.Exports
 {
 	/// <summary>
@@ -282,8 +283,7 @@ namespace QUADATO.Harness.ProjectCore.Exports
 						BaseRenderable_New rendBase = graphChild.GetRenderable() as BaseRenderable_New;
 						if (rendBase != null)
 							foreach (var prop in child.Properties)
-								if (!rendBase.Node.UserProperties.Contains(prop))
-									rendBase.Node.UserProperties.Add(prop);
+								rendBase.Node.UserProperties.AddIfNotPresent(prop);
 						// Recursion stops at non-graphical children, so their descendants get no
 						// properties.
 						PropagateProperties(child);
