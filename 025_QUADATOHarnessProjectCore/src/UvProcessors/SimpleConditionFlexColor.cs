@@ -23,6 +23,9 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             // Starts with an invalid colour, so a new condition reports IsValid false until a
             // colour is set or loaded.
             this._Value = FlexColor.Invalid;
+            // The colour is written with Separators[1], so two separators are needed, as for
+            // IntervalFlexColor.
+            _SeparatorsRequired = 2;
         }
 
         public override string Serialize(string[] Separators, UNIT_CLASS UnitClass)
@@ -30,11 +33,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
             string baseSerialization = base.Serialize(Separators, UnitClass);
             if (String.IsNullOrEmpty(baseSerialization))
                 return baseSerialization;
-            if (Separators.Length < 2)
-                return String.Empty;
 
-            // The colour is written with Separators[1], so at least two separators are needed even
-            // though the base check counts SeparatorsRequired.
             string flexColorSerialized = UvProcessorUtilities.ConvertFlexColorToString(this._Value, false, Separators[1]);
             baseSerialization = String.Format("{0}{1}{2}", baseSerialization, Separators[0], flexColorSerialized);
 
@@ -43,7 +42,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
 
         public override bool Deserialize(string SerializationString, string[] Separators, UNIT_CLASS UnitClass)
         {
-            if (!CheckSeparators(Separators) || Separators.Length < 2)
+            if (!CheckSeparators(Separators))
                 return false;
 
             //split into chunks
