@@ -53,8 +53,9 @@ namespace QUADATO.Harness.ProjectCore
 
             try
             {
-                // A failed write is passed on to the caller. The finally block still copies library
-                // parts and restores the designer state, and no archive is built.
+                // Write reports a failure by returning false, which is not checked here. The finally
+                // block still copies library parts and restores the designer state, and the archive
+                // is built from whatever is in the temp folder.
                 Write(FlexIOBase.BuildPath(tempPath, FlexIOBase.GetFileName(this.Path)));
             }
             finally
