@@ -1,4 +1,4 @@
-// New file (not in the first commit): 017's CmdD3DPlaceControlPathBase.cs imports this class statically
+// 017's CmdD3DPlaceControlPathBase.cs imports this class statically
 // (`using static QUADATO.Harness.MathLib.MathLibOperations;`) and calls nothing of it, so it holds no members.
 namespace QUADATO.Harness.MathLib
 {

@@ -1,4 +1,4 @@
-// New file (issue 16): which exchange file kind a path is (021 P8ImportProjectSelection,
+// Which exchange file kind a path is (021 P8ImportProjectSelection,
 // PlatformProjectLoader): the platform's project files (.elk, .ell) or the exchange package (.hpdex).
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// New file (issue 16): the separators of the platform's names as this program writes and reads them in
+// The separators of the platform's names as this program writes and reads them in
 // the exchange (017 converters, 025 occurrences): the values the user set in the global settings
 // (020 GlobalSettings.P8ProjectSeparators), their defaults when none are set.
 using System.Linq;

@@ -1,4 +1,4 @@
-// New file (not in the first commit): small helpers over values that 025 (PlatformDataSearcher) calls.
+// Small helpers over values that 025 (PlatformDataSearcher) calls.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,4 @@
-// New file (not in the first commit): the picture view that 017's Select2DSymbol shows a symbol's preview in and
+// The picture view that 017's Select2DSymbol shows a symbol's preview in and
 // whose thumbnail helper 018's Project uses for a project preview set from outside; both reach it only through
 // QUADATO.Harness.Common.
 using System;

@@ -1,4 +1,4 @@
-// New file (not in the first commit): the value animators 022's graphics plug-in uses to move the camera smoothly
+// The value animators 022's graphics plug-in uses to move the camera smoothly
 // (HoopsControl): a value eases from its start to its end value over `smoothness` seconds.
 using System;
 

@@ -1,4 +1,4 @@
-// New file: list conversions of points that the Harness parts call (017 operators, 022 HoopsLibrary_New, 025 tools).
+// List conversions of points that the Harness parts call (017 operators, 022 HoopsLibrary_New, 025 tools).
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.MathLib.Lists;

@@ -1,4 +1,4 @@
-// New file (not in the first commit): the edge of a shape that 017's edge operators pick (OpInputPositionEdge,
+// The edge of a shape that 017's edge operators pick (OpInputPositionEdge,
 // Op3DEdgeToEdge, Base3DConstructWithHelpers): from a line's two end points or a picked sub-entity's edge.
 using System;
 

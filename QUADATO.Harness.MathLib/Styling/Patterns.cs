@@ -14,7 +14,7 @@ namespace QUADATO.Harness.MathLib.Styling
     public enum LPattern
     {
         // The numbers are those of the API's ApiLinePattern/ApiLPattern for the same looks: 018 converts between
-        // them by cast (its first commit: "Assumes ApiLinePattern and LPattern share numeric values").
+        // them by cast (OccCdPropertyExtension: "Assumes ApiLinePattern and LPattern share numeric values").
         /// <summary>
         /// No pattern chosen, the API's NotSet: the value of a pattern never set (025's dimensions test their stored
         /// pattern against it) and drawn as a solid line (022's NodeHandler).

@@ -1,4 +1,4 @@
-// New file (not in the first commit): the line work of a linear dimension, which 022's graphics plug-in draws
+// The line work of a linear dimension, which 022's graphics plug-in draws
 // (DimensionLinearHandler: `Dimensions.ComputeDimensionCoordinates(...)`). The class stands in QUADATO.Harness.MathLib,
 // since QUADATO.Harness.MathLib.Utils.Dimensions is the namespace of DimOrientation.
 using System;

@@ -1,4 +1,4 @@
-// New file (not in the first commit): the plane bend measure 017's nailboard place-to-point operator asks of
+// The plane bend measure 017's nailboard place-to-point operator asks of
 // `Interpolation` (OpN2DPlaceToPoint: where a symbol goes beside a bend of the wire path).
 using System;
 

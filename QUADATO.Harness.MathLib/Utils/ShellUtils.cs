@@ -1,4 +1,4 @@
-// New file (not in the first commit): joins shells (a point list and a HOOPS-style face list: a count, then that
+// Joins shells (a point list and a HOOPS-style face list: a count, then that
 // many point indices, repeated) into one, for 022's intersection of two parts (HoopsLibrary_New).
 using System.Collections.Generic;
 using QUADATO.Harness.MathLib.DataHolders;

@@ -1,4 +1,4 @@
-// New file (issue 16): which lines of the import panel the import filter lets through (021
+// Which lines of the import panel the import filter lets through (021
 // PlatformProjectLoader.LoadDataForPanel): the user keeps some of the project's harnesses and layout
 // spaces (ProjectImportFilter).
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// New file (issue 16): the import panel's lines made from the objects of a platform project (the
+// The import panel's lines made from the objects of a platform project (the
 // exchange file read by PXFExportImport, P8ImportParser): harness lines with their devices, a device's
 // main article and accessories below it, its pins below a pin parent line, the wires of a cable below
 // the cable, and the connections linked to the devices they end at.

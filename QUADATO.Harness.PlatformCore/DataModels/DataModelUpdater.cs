@@ -1,4 +1,4 @@
-// New file (issue 16): the import panel's lines after the platform project was read again (021
+// The import panel's lines after the platform project was read again (021
 // PlatformProjectLoader.GetUpdatedDataModels): the lines of the new objects keep what the user chose on
 // the same lines before (skip, rapid, graphical accessory, deletion mark); objects that are gone but
 // were placed get a ceased line, so the occurrence placed for them can be removed.

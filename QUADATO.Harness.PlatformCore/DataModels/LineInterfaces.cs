@@ -1,4 +1,4 @@
-// New file (issue 16): what the rows of the import panel (021 DeviceGridViewModelBase) can do with a
+// What the rows of the import panel (021 DeviceGridViewModelBase) can do with a
 // line, by the interfaces the line implements.
 namespace QUADATO.Harness.PlatformCore.DataModels.Interfaces
 {

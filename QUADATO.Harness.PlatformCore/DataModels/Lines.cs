@@ -1,4 +1,4 @@
-// New file (issue 16): the lines of the platform import panel (021): one line per platform object that
+// The lines of the platform import panel (021): one line per platform object that
 // the import shows, with the lines below it (the main article and accessories below a device, pins
 // below a pin parent line, wires below a cable), and lines for objects the platform no longer has.
 using System;

@@ -1,6 +1,5 @@
-// New file (issue 16): enums of the platform exchange that parts 017, 021 and 025 name. One member per
-// meaning; where callers spell a member in other ways, its comment says "Callers also spell it" and
-// /work/notes/platformcore-enum-spellings.txt maps those spellings to the member.
+// Enums of the platform exchange that parts 017, 021 and 025 name. One member per
+// meaning; where callers spell a member in other ways, its comment says "Callers also spell it".
 namespace QUADATO.Harness.PlatformCore.Enums
 {
     /// <summary>

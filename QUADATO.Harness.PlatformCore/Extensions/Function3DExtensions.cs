@@ -1,4 +1,4 @@
-// New file (issue 16): 3D objects of a panel project as a list (021 P8ImportPanel.ImportProPanelEnclosureItems).
+// 3D objects of a panel project as a list (021 P8ImportPanel.ImportProPanelEnclosureItems).
 using System.Collections.Generic;
 using QUADATO.Harness.PlatformCore.P8Objects;
 

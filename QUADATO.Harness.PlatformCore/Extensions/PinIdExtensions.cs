@@ -1,4 +1,4 @@
-// New file (issue 16): how an accessory on a pin names its pin in the exchange file (017 ConverterBase:
+// How an accessory on a pin names its pin in the exchange file (017 ConverterBase:
 // the HarnessGuid of the article).
 using QUADATO.Harness.Core.LibEntities;
 

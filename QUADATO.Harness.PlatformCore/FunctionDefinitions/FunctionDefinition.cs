@@ -1,4 +1,4 @@
-// New file (issue 16): the platform's function definition (category, group, id), as 017 writes it into
+// The platform's function definition (category, group, id), as 017 writes it into
 // the exchange file (ConverterBase.FillFunctionDefinition) and compares it, with the connection points
 // the definition gives its function.
 using System;

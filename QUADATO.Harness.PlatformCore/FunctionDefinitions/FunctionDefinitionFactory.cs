@@ -1,4 +1,4 @@
-// New file (issue 16): finding function definitions by their numbers or from a pin's assigned
+// Finding function definitions by their numbers or from a pin's assigned
 // definition (017 converters, 019 DataUpgrade, 025 PinFinder), and the standard definitions the
 // exporter falls back to (017 StandardFunctionDefinitions.X).
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// New file (issue 16): the connector function definitions by gender (017 ConnectorConverter): a male
+// The connector function definitions by gender (017 ConnectorConverter): a male
 // housing is a plug, a female one a jack, one without gender has both sides.
 using System.Collections.Generic;
 using System.Linq;

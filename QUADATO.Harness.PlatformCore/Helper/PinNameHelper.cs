@@ -1,4 +1,4 @@
-// New file (issue 16): the key by which pins of a part are matched with the connection points of the
+// The key by which pins of a part are matched with the connection points of the
 // platform's pattern (017 Cmd3DUpdateConnectionPointPatternFromP8): designation, plug and level.
 using System.Linq;
 using QUADATO.Harness.Core.LibEntities;

@@ -1,4 +1,4 @@
-// New file (issue 16): reading a platform project from its XML export (021 PlatformProjectLoader for
+// Reading a platform project from its XML export (021 PlatformProjectLoader for
 // P8ExchangeFileType.ELE_HPDEX): the export is a PXF exchange file (PXFExportImport).
 using System.Linq;
 using QUADATO.Harness.PlatformCore.Enums;

@@ -1,4 +1,4 @@
-// New file (issue 16): a reader of a platform project (021 PlatformProjectLoader picks one per exchange
+// A reader of a platform project (021 PlatformProjectLoader picks one per exchange
 // file kind).
 using QUADATO.Harness.PlatformCore.P8Objects;
 using QUADATO.Harness.PlatformCore.ProjectImport;

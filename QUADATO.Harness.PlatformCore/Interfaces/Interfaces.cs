@@ -1,4 +1,4 @@
-// New file (issue 16): the interfaces by which occurrences (025) and lines are matched with platform objects.
+// The interfaces by which occurrences (025) and lines are matched with platform objects.
 using System.Collections.Generic;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.PlatformCore.Enums;

@@ -1,4 +1,4 @@
-// New file (issue 16): an article (part) placed on a platform function, as read from and written to the
+// An article (part) placed on a platform function, as read from and written to the
 // exchange file (017 ArticleWriter: PartNumber, PartVariant, Quantity, PartType, PartNumberType,
 // HarnessGuid, SubsetLength, Index).
 using System;

@@ -1,4 +1,4 @@
-// New file (issue 16): the identity of an object in a platform project.
+// The identity of an object in a platform project.
 using System;
 using QUADATO.Harness.Common.Persistence;
 

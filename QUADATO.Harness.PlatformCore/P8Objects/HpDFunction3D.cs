@@ -1,4 +1,4 @@
-// New file (issue 16): the 3D objects of a platform panel project (layout spaces, enclosures, mounting
+// The 3D objects of a platform panel project (layout spaces, enclosures, mounting
 // panels, rails, ducts, and the placed devices in them) that the panel import (021 P8ImportPanel)
 // places, kept by the designer in PlatformData.Function3Ds.
 using System;

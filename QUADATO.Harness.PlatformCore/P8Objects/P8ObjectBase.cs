@@ -1,4 +1,4 @@
-// New file (issue 16): an object read from a platform project (function or connection) with its
+// An object read from a platform project (function or connection) with its
 // identity, names and articles.
 using System;
 using System.Collections.Generic;

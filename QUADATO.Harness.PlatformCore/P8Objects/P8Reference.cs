@@ -1,4 +1,4 @@
-// New file (issue 16): how platform objects point at each other (a pin at its device, a connection at
+// How platform objects point at each other (a pin at its device, a connection at
 // its ends' functions, a line at its article). The reference keeps the target and the target's
 // persistent id, so that lines can be matched with articles by id (017 ConverterBase.GetDataModel).
 // A designer stores its platform data with the program's persistence, which writes tagged classes only,

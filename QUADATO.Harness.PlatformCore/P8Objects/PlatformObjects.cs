@@ -1,4 +1,4 @@
-// New file (issue 16): what a platform project yields when it is read (021 PlatformProjectLoader): its
+// What a platform project yields when it is read (021 PlatformProjectLoader): its
 // functions and connections.
 using System.Collections.Generic;
 using System.Linq;

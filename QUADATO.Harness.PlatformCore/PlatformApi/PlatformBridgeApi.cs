@@ -1,4 +1,4 @@
-// New file (issue 16): the bridge to the electrical platform's program (021 PlatformProjectLoader for
+// The bridge to the electrical platform's program (021 PlatformProjectLoader for
 // .elk/.ell projects, P8ImportPanel for the panel layout's STEP files, 019 LoadPlatformPathsEventArgs).
 // Stand-in: the platform's program is not on this machine, so the bridge is never connected: it reads
 // no project (null), exports no STEP file and knows no platform paths; no platform product is

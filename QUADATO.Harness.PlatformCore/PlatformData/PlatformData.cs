@@ -1,4 +1,4 @@
-// New file (issue 16): the platform data a designer (025 FlexDesigner.PlatformData) keeps from its last
+// The platform data a designer (025 FlexDesigner.PlatformData) keeps from its last
 // import: the objects read, the import panel's lines and the import settings.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// New file (issue 16): what the user chose for importing a platform project (021 P8ImportPanel,
+// What the user chose for importing a platform project (021 P8ImportPanel,
 // PlatformProjectLoader), kept by the designer in its PlatformData.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// New file (issue 16): the platform project properties the exchange file carries; names are the ones
+// The platform project properties the exchange file carries; names are the ones
 // 017's converters write (P8PropertyIds.X), and are the attribute names of the file's items.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// New file (issue 16): what the exchange file carries for an object the user marked for deletion in the
+// What the exchange file carries for an object the user marked for deletion in the
 // import panel (017 P8Exporter.GetObjectLinesToDelete): the object, named by its id and full name, with
 // every article slot it had cleared (the same empty article 017 ConverterBase writes for a removed
 // accessory, Article.ToVoid).

@@ -1,4 +1,4 @@
-// New file (issue 16): writing and reading PXF exchange files. A file holds one XML document (.edc);
+// Writing and reading PXF exchange files. A file holds one XML document (.edc);
 // a package (.hpdex, 017 P8Exporter.ConcatAndGZip) holds the devices document followed by the
 // connections document in one GZip stream. Reading turns the items into lines of the import panel.
 using System;

@@ -1,4 +1,4 @@
-// New file (issue 16): the root of a PXF exchange file (017 P8Exporter.CreateRoot/SaveXml).
+// The root of a PXF exchange file (017 P8Exporter.CreateRoot/SaveXml).
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;

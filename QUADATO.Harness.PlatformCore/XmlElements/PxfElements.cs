@@ -1,4 +1,4 @@
-// New file (issue 16): the elements of a PXF exchange file (the devices and connections this program
+// The elements of a PXF exchange file (the devices and connections this program
 // hands back to the platform, 017 P8Exporter), written as XML and read back by PXFExportImport.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
-// New file (not in the first commit): editors of the settings screen that 020's settings name by type-name string
+// Editors of the settings screen that 020's settings name by type-name string
 // (CommonSettings.CategoryTreeLevels, ProjectSettings.Stylesheet*, StudioSettings' notes file, translation dictionary
-// and external report programs) and no file of the first commit holds; written from
+// and external report programs); written from
 // the property-bar contract (020's IPropertyBarControl) they are driven by.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// New file (not in the first commit): the program's progress window, which callers take from the IoC container as
+// The program's progress window, which callers take from the IoC container as
 // IProgressWithMessage or IProgress (017's commands, 025's multi-level progress, Common's MultiStepProgress) or
 // create directly (017 Cmd2DExplodeSymbolR); nothing else implements them.
 using System;

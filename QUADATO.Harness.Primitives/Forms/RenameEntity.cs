@@ -1,4 +1,4 @@
-// New file (not in the first commit): the small name-entry dialog that 019 (task configurations, user tasks) and
+// The small name-entry dialog that 019 (task configurations, user tasks) and
 // 026 (display configurations) open; they reach it from unrelated namespaces, so it stands in QUADATO.Harness.
 using System.Drawing;
 using System.Windows.Forms;

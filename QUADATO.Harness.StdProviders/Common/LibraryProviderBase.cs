@@ -1,4 +1,4 @@
-// New file (issue 16): what the library providers of this assembly share. The provider keeps the
+// What the library providers of this assembly share. The provider keeps the
 // library's catalogue (parts, categories, materials, patterns) in memory, answers reads and queries from
 // it, and hands every change to its store (a .hxlib container, a SQL Server database, or nothing)
 // through the abstract members. Part data chunks (3D, 2D, previews) go through IStorage.

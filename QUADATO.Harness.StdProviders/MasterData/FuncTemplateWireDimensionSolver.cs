@@ -1,4 +1,4 @@
-// New file (not in the first commit): which wire cross-section units the electrical platform's master data takes
+// Which wire cross-section units the electrical platform's master data takes
 // for a function template (019 PropsUpgrade moves a template's cross section to a unit the platform knows).
 using QUADATO.Harness.Common;
 

@@ -1,4 +1,4 @@
-// New file (not in the first commit): 021's platform import panel reads MasterDataMappingList.Instance when it is
+// 021's platform import panel reads MasterDataMappingList.Instance when it is
 // built, so that the list exists before the panel maps platform master data; no caller asks it for anything else.
 using QUADATO.Harness.Common;
 

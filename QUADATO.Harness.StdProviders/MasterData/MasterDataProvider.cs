@@ -1,4 +1,4 @@
-// New file (issue 16): the master-data library (plug-in "LibrarySystem.MasterData.Internal", 018
+// The master-data library (plug-in "LibrarySystem.MasterData.Internal", 018
 // MasterDataLibraryConnection): a SQL Server library shared with the electrical platform's part master
 // data, whose part data go through MasterDataProxyStorage. SQL Server does not run on this machine: the
 // code compiles and is followed through, not run.

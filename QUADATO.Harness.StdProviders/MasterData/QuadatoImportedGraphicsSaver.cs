@@ -1,4 +1,4 @@
-// New file (not in the first commit): what 017's assembly command (Cmd3DAssembly) saves for a part whose 3D geometry
+// What 017's assembly command (Cmd3DAssembly) saves for a part whose 3D geometry
 // came from the electrical platform's import (GeometryImportStatus GeometryImported or FallbackGeometryCreated)
 // before the part itself is saved into the open storage file. The imported scene's own chunks already stand in the
 // part's storage file (the import writes them there); what the saver adds is the list of materials the imported

@@ -1,4 +1,4 @@
-// New file (issue 16): the parts cache kept inside a container file (025 ComplexEntityLibPool): each
+// The parts cache kept inside a container file (025 ComplexEntityLibPool): each
 // part is a content entry "<guid+version>.hxlp" of the container (the part in chunk PART, then its data
 // chunks); the categories, materials and patterns are the entry "library.hxlc".
 using System;

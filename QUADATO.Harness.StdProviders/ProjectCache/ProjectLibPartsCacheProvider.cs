@@ -1,4 +1,4 @@
-// New file (issue 16): the parts cache of a project in its data folder (025 ProjectLibPool): one
+// The parts cache of a project in its data folder (025 ProjectLibPool): one
 // container file per part, "<guid+version>.hxlp" (the name 025 LibPoolBase.GetIdentifier gives), holding
 // the part (chunk PART) and its data chunks; the categories, materials and patterns in "library.hxlc".
 using System;

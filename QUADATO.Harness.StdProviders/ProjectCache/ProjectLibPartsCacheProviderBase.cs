@@ -1,4 +1,4 @@
-// New file (issue 16): the library a project keeps of the parts it uses (025 LibPoolBase): the pool
+// The library a project keeps of the parts it uses (025 LibPoolBase): the pool
 // registers the parts and appearances it loads from the system library and writes their data here, and
 // imports (025 ProjectLibPool.Import3D, ImportImage) put the file the importer wrote in as a new part.
 using System.Collections.Generic;

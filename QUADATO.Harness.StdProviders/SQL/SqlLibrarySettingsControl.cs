@@ -1,4 +1,4 @@
-// New file (issue 16): the settings panel of the SQL Server providers (019 OpenLibrary shows what
+// The settings panel of the SQL Server providers (019 OpenLibrary shows what
 // GetSystemSettings returns): server, database and the sign-in (Windows or user and password), kept
 // under the keys of 020 AdditionalInfoKeys.
 using System.Text;

@@ -1,4 +1,4 @@
-// New file (issue 16): the library in a SQL Server database (plug-in "STDProvider.Mssql.Internal", 018
+// The library in a SQL Server database (plug-in "STDProvider.Mssql.Internal", 018
 // SqlLibraryConnection: server, database, user/password or Windows authentication). The tables are made
 // on first connection. All statements take their values as parameters. SQL Server does not run on this
 // machine: the code compiles and is followed through, not run.

@@ -1,4 +1,4 @@
-// New file (issue 16): the part-data storage of the master-data library (017
+// The part-data storage of the master-data library (017
 // Cmd3DUpdateConnectionPointPatternFromP8, 019 DataUpgrade reach it through GetStorageReadWrite): it
 // stands in front of the provider's own storage and hands every call on to it.
 using System.Collections.Generic;

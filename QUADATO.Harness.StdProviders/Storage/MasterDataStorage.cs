@@ -1,4 +1,4 @@
-// New file (issue 16): the platform function definitions that the master data give the pins of a part
+// The platform function definitions that the master data give the pins of a part
 // (017 PinConverter, PinCarrierConverter): which pins make up one platform function, and the default
 // definition of such a function when the part's pins carry none.
 using System;

@@ -1,4 +1,4 @@
-// New file (issue 16): a library held only in memory (019 DataUpgrade upgrades parts in one before they
+// A library held only in memory (019 DataUpgrade upgrades parts in one before they
 // are written to the real library).
 using System;
 using System.Collections.Generic;

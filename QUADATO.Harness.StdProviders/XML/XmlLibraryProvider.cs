@@ -1,4 +1,4 @@
-// New file (issue 16): the library in one .hxlib file (plug-in "STDProvider.XML.Internal", 018
+// The library in one .hxlib file (plug-in "STDProvider.XML.Internal", 018
 // XmlLibraryConnection). The file is a compressed FlexFile (020 Core.Serialization) of chunks:
 //   PART_LIST              the parts, as "guid+version" compounds (the form 020 ImportStorage reads)
 //   PART#<compound>        one part (GenericPart)

@@ -1,4 +1,4 @@
-// New file (issue 16): the settings panel of the .hxlib provider (019 OpenLibrary shows what
+// The settings panel of the .hxlib provider (019 OpenLibrary shows what
 // GetSystemSettings returns): the library file, and whether a new one may be created.
 using System.Text;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// New file (not in the first commit): helpers of the flat-cable geometry that 022's graphics plug-in calls
+// Helpers of the flat-cable geometry that 022's graphics plug-in calls
 // (TriangleStripHandler) and that 025's OccFlatCable/OccFlatPoint and 017's flat cable constructor call (orientations
 // of the cable at its control points, the axis and the side of a fold).
 using System;

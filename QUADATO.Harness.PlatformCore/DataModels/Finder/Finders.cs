@@ -1,4 +1,4 @@
-// New file (issue 16): finding the platform object and the import-panel line an occurrence stands for
+// Finding the platform object and the import-panel line an occurrence stands for
 // (017 ConverterBase, PinCarrierConverter, AssemblyConverter).
 using System.Collections.Generic;
 using System.Linq;

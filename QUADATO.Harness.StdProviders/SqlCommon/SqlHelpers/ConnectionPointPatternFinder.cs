@@ -1,4 +1,4 @@
-// New file (issue 16): the platform's connection point pattern of an article (017
+// The platform's connection point pattern of an article (017
 // Cmd3DUpdateConnectionPointPatternFromP8): the master-data library's table HxConnectionPointPatterns
 // keeps the pattern of each part number and variant, stored with the program's persistence. SQL Server
 // does not run on this machine: the code compiles and is followed through, not run.

@@ -1,4 +1,4 @@
-// New file (issue 16): the export of an article's 3D macro as a STEP file (017 Cmd3DImportGeometryFromP8R).
+// The export of an article's 3D macro as a STEP file (017 Cmd3DImportGeometryFromP8R).
 // Stand-in: the export is done by the electrical platform's program, which is not on this machine, so
 // no file is made and the export reports failure (null), which the caller handles as a failed export.
 using QUADATO.Harness.Common;

@@ -1,4 +1,4 @@
-// New file (issue 16): where the platform's 3D macro of an article is (017 Cmd3DImportGeometryFromP8R,
+// Where the platform's 3D macro of an article is (017 Cmd3DImportGeometryFromP8R,
 // Cmd3DUpdateConnectionPointPatternFromP8): the master-data library's table HxPartMacros names the macro
 // file of each part number and variant; the macro's placement data (handles, mounting points,
 // connection points) are read from that file. SQL Server does not run on this machine: the code

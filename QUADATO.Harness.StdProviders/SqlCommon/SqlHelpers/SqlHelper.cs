@@ -1,4 +1,4 @@
-// New file (issue 16): opening SQL Server libraries (017 Cmd3DImportGeometryFromP8R) and running their
+// Opening SQL Server libraries (017 Cmd3DImportGeometryFromP8R) and running their
 // statements. Values always go in as parameters. SQL Server does not run on this machine: the code
 // compiles and is followed through, not run.
 using System;

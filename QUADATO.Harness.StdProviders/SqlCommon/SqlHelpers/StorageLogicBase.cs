@@ -1,4 +1,4 @@
-// New file (not in the first commit): the library's storage logic that 017's platform geometry import asks for a
+// The library's storage logic that 017's platform geometry import asks for a
 // part's stored dimensions (Cmd3DImportGeometryFromP8R, inside a transaction of a library that is an
 // ITransactionProvider). The libraries here (XML, memory, SQL Server tables HxParts/HxCategories/HxChunks/
 // HxAppearances) keep no dimensions of a part, so there are none to give.
