@@ -157,7 +157,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         /// <summary>The units of a 2D value (x, y).</summary>
         public class Unit2List : List<UNIT>
         {
-            public Unit2List() : base(new[] { (UNIT)1, (UNIT)1 }) { }
+            public Unit2List() : base(new[] { UNIT.NONE, UNIT.NONE }) { }
         }
 
         private readonly Unit2List _translationUnits = new Unit2List();
