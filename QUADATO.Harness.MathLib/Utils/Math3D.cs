@@ -204,7 +204,7 @@ namespace QUADATO.Harness.MathLib.Utils
         {
             double angle = GetAngleFrom2Vectors(from, to);
             axis = Vector3.Cross(from.Normalized(), to.Normalized());
-            axis = axis.Length < 1e-5f ? defaultAxis.Normalized() : axis.Normalized();
+            axis = axis.Length < MathUtils.Epsilon ? defaultAxis.Normalized() : axis.Normalized();
             return angle;
         }
     
