@@ -2,7 +2,7 @@ namespace QUADATO.Harness.MathLib.Styling
 {
     /// <summary>
     /// Line pattern of a 2D/3D line. One member per look; the renderer strings are HOOPS line patterns.
-    /// Callers spell several members otherwise (pointed at these when their parts come in):
+    /// Callers spell several members otherwise:
     /// Solid ("---"): dashes, SolidLine, LINE_SOLID, Continuous, PatternContinuous, Normal, PATTERN_DEFAULT, Solid100, Solid6;
     /// LongDash ("- -"): dashspace; Dashes ("-- --"): longdash, Dash, Dashed, DASHED, LineDashed;
     /// Phantom: dashdot; Dots ("..."): dots, Dotted; Hidden ("-.-."): dashdotdot; FineDashes ("-.."): longdashdot;
