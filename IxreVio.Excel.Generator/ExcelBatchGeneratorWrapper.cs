@@ -12,7 +12,7 @@ namespace IxreVio.Excel.Generator
     /// Batch generation from a typical workbook file: opens the workbook, takes its visible typical
     /// worksheets (header "&lt;tag&gt; ..." in A1), only the named ones when names are given, and
     /// writes the generator instruction XML for the project. Hands back null on success, else the
-    /// problem text. (Written for the build: the first commit calls it but holds no copy.)
+    /// problem text.
     /// </summary>
     public class ExcelBatchGeneratorWrapper
     {

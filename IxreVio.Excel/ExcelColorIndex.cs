@@ -2,8 +2,7 @@ namespace IxreVio.Excel
 {
     /// <summary>
     /// Colour indexes of the spreadsheet's 56-colour palette that the add-in paints its typicals
-    /// with (written for the build: the first commit names them but holds no copy). None is the
-    /// "no colour" index; the names are the add-in's own.
+    /// with. None is the "no colour" index; the names are the add-in's own.
     /// </summary>
     public static class ExcelColorIndex
     {

@@ -5,7 +5,7 @@ namespace IxreVio.Excel
 
     /// <summary>
     /// Turns the application's screen updating off for a batch of cell changes and back to what
-    /// it was when disposed. (Written for the build: the first commit uses it but holds no copy.)
+    /// it was when disposed.
     /// </summary>
     public sealed class ExcelUserInterfaceDisabler : IDisposable
     {

@@ -3,7 +3,6 @@ namespace IxreVio.Excel
     /// <summary>
     /// List validations separate their items with the list separator, so a comma inside an item
     /// is stored as the single low quote '‚' (U+201A) and turned back when the cell is read.
-    /// (Written for the build: the first commit calls it but holds no copy.)
     /// </summary>
     public static class TextReplacer
     {

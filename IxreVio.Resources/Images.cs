@@ -3,7 +3,7 @@ namespace IxreVio.Resources
     using System.Drawing;
 
     /// <summary>
-    /// The add-in's images. The first commit ships none: IxreVioIcon.ico is a blank 16x16
+    /// The add-in's images: IxreVioIcon.ico is a blank 16x16
     /// placeholder, embedded in this assembly.
     /// </summary>
     public static class Images

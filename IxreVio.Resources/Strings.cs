@@ -1,7 +1,7 @@
 namespace IxreVio.Resources
 {
     /// <summary>
-    /// The add-in's user-visible texts (the first commit names them but holds no resource file).
+    /// The add-in's user-visible texts.
     /// Texts with {n} are format strings; the number of places follows their callers.
     /// </summary>
     public static class Strings

@@ -5,7 +5,6 @@ namespace IxreVio.BusinnesLogic
 {
     /// <summary>
     /// The sheet that shows the project's properties (implemented by PropertiesWorksheet).
-    /// (Written for the build: the first commit uses it but holds no copy.)
     /// </summary>
     public interface IPropertiesWorksheet
     {

@@ -5,7 +5,6 @@ namespace IxreVio.BusinnesLogic
     /// <summary>
     /// Where a project's typical text file lives: beside the project file, named after it, e.g.
     /// "C:\p\P1.elk" gives "C:\p\P1_Typical.txt".
-    /// (Written for the build: the first commit calls it but holds no copy.)
     /// </summary>
     public static class TypicalFilesUtils
     {

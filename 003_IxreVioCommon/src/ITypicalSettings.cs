@@ -4,7 +4,6 @@ namespace IxreVio.Common
     /// Where typical worksheets are recognised and where their user data begins: the block
     /// identifier in column A of a header row ("TYPICAL LORDEMEX"), the first data row and the
     /// first data column (a column letter, or a number counted over visible columns).
-    /// (Written for the build: the first commit uses it but holds no copy.)
     /// </summary>
     public interface ITypicalSettings
     {

@@ -4,7 +4,6 @@ namespace IxreVio.Common
 
     /// <summary>
     /// Asks the user or tells them something; the add-in passes its own implementation.
-    /// (Written for the build: the first commit uses it but holds no copy.)
     /// </summary>
     public interface IUserDecider
     {

@@ -2,7 +2,6 @@ namespace IxreVio.Common
 {
     /// <summary>
     /// A saved state of type T, handed between an IMemento&lt;T&gt; and its caretaker.
-    /// (Written for the build: the first commit uses it but holds no copy.)
     /// </summary>
     public class Memento<T>
     {

@@ -1,8 +1,8 @@
 namespace IxreVio.Excel.Enumerations
 {
-    // The spreadsheet enumerations that the add-in's files use (written for the build: the first
-    // commit names them but holds no copy). Values follow the spreadsheet program's own numbers;
-    // a meaning that callers spelt in two ways has one member here and the callers point at it.
+    // The spreadsheet enumerations that the add-in's files use. Values follow the spreadsheet
+    // program's own numbers; a meaning that callers spelt in two ways has one member here and the
+    // callers point at it.
 
     public enum BorderIndexes
     {

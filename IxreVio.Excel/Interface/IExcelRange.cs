@@ -3,8 +3,8 @@ namespace IxreVio.Excel.Interface
     using System.Collections.Generic;
     using IxreVio.Excel.Enumerations;
 
-    // The spreadsheet object model as the add-in's files use it (written for the build: the first
-    // commit uses these interfaces but holds no copy). Only the members the files call are here.
+    // The spreadsheet object model as the add-in's files use it. Only the members the files call
+    // are here.
     // Rows and columns are 1-based, as in the spreadsheet program.
 
     /// <summary>

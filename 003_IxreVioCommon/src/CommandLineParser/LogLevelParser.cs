@@ -6,7 +6,6 @@ namespace IxreVio.Common.CommandLineParser
     /// <summary>
     /// Turns the text of the /LogLevel: option into a LogLevel: a member name (any case) or its
     /// number; any other text gives the option's default, Warnings.
-    /// (Written for the build: the first commit calls it but holds no copy.)
     /// </summary>
     public static class LogLevelParser
     {

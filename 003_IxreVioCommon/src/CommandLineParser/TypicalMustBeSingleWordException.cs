@@ -5,7 +5,6 @@ namespace IxreVio.Common.CommandLineParser
 
     /// <summary>
     /// The /K: typical identifier holds a blank; the parser hands it back serialized as JSON.
-    /// (Written for the build: the first commit throws it but holds no copy.)
     /// </summary>
     [Serializable]
     public class TypicalMustBeSingleWordException : Exception

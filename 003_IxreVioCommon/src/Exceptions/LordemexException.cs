@@ -4,7 +4,6 @@ namespace IxreVio.Common.Exceptions
 
     /// <summary>
     /// Base of the add-in's own failures that carry a message for the user.
-    /// (Written for the build: the first commit derives from it but holds no copy.)
     /// </summary>
     public class LordemexException : Exception
     {

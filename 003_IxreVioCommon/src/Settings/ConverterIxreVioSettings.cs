@@ -8,7 +8,6 @@ namespace IxreVio.Common.Settings
     /// The settings of a batch transform, taken from its command line (/K:, /SR:, /SC:, /M:,
     /// /Language:, /LogLevel:, /ShowLog:, /ScalingMode:, /BreakOnErrors:, /MeasureUnit:, /Ladder:,
     /// /ProjectName:). Pro Panel typicals use the same identifier and start cell as the others.
-    /// (Written for the build: the first commit uses it but holds no copy.)
     /// </summary>
     public class ConverterIxreVioSettings
     {

@@ -5,7 +5,6 @@ namespace IxreVio.Common.Settings
     /// <summary>
     /// The generation settings that a typical transform reads: the typical settings and the
     /// generator options written into the instruction XML.
-    /// (Written for the build: the first commit uses it but holds no copy.)
     /// </summary>
     public interface IReadOnlySettingsDao : ITypicalSettings
     {

@@ -3,7 +3,6 @@ namespace IxreVio.Common.Settings
     /// <summary>
     /// The add-in's editable settings that the platform's directory and translation settings are
     /// imported into.
-    /// (Written for the build: the first commit uses it but holds no copy.)
     /// </summary>
     public interface ISettingsWithMemento
     {

@@ -3,7 +3,6 @@ namespace IxreVio.Common.Settings
     /// <summary>
     /// Whether Pro Panel typicals show and read the placement option columns (On), hide them
     /// (Off), or always take the macros' default placement values.
-    /// (Written for the build: the first commit uses it but holds no copy.)
     /// </summary>
     public enum PlacementOptions
     {

@@ -2,7 +2,6 @@ namespace IxreVio.Common.Settings
 {
     /// <summary>
     /// Where the translations database lives.
-    /// (Written for the build: the first commit uses these but holds no copy.)
     /// </summary>
     public enum TranslationsDatabaseEnumType
     {

@@ -5,8 +5,7 @@ namespace IxreVio.BusinnesLogic.Commons.MacroImport
 {
     /// <summary>
     /// Checks a macro's texts before they go into the workbook (implemented by
-    /// MacroDataExcelIntegrityChecker). (Written for the build: the first commit uses it but holds
-    /// no copy.)
+    /// MacroDataExcelIntegrityChecker).
     /// </summary>
     public interface IMacroDataValidator
     {
