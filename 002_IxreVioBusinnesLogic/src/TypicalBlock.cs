@@ -352,13 +352,13 @@ namespace IxreVio.BusinnesLogic
             {
                 IExcelRange range = Worksheet.Cells[row, column];
                 range.Orientation = 90;
-                range.Font.ColorIndex = 3;
+                range.Font.ColorIndex = ExcelColorIndex.Red;
                 range.Font.Bold = true;
                 range.Borders[BorderIndexes.xlDiagonalDown].LineStyle = LineStyle.xlLineStyleNone;
                 range.Borders[BorderIndexes.xlDiagonalUp].LineStyle = LineStyle.xlLineStyleNone;
                 range.VerticalAlignment = VerticalAlign.xlVAlignBottom;
                 range.HorizontalAlignment = HorizontalAlignments.SXlCenter;
-                range.Interior.ColorIndex = 35;
+                range.Interior.ColorIndex = ExcelColorIndex.LightGreen;
                 range.Interior.Pattern = Pattern.xlPatternSolid;
 
                 IExcelBorder border = range.Borders[BorderIndexes.ColoredEdgeLeft];

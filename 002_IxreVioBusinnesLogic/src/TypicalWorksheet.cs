@@ -342,8 +342,8 @@ namespace IxreVio.BusinnesLogic
             var startCell = Worksheet.Range[currentRow, firstUserDataColumn];
             var endCell = Worksheet.Range[currentRow, maxColumn];
             var range = Worksheet.Range[startCell, endCell];
-            // -4142 is Excel's xlColorIndexNone and removes the fill.
-            range.Interior.ColorIndex = -4142;
+            // None is Excel's xlColorIndexNone and removes the fill.
+            range.Interior.ColorIndex = ExcelColorIndex.None;
         }
 
         /// <summary>
