@@ -326,13 +326,13 @@ namespace IxreVio.BusinnesLogic
             switch (displayMacroData.Type)
             {
                 case DisplayMacroData.MacroType.PageMacro:
-                    selection.Interior.ColorIndex = (int)ExcelColorIndex.Magenta;
+                    selection.Interior.ColorIndex = ExcelColorIndex.Magenta;
                     break;
                 case DisplayMacroData.MacroType.WindowMacro:
-                    selection.Interior.ColorIndex = (int)ExcelColorIndex.LightBlue;
+                    selection.Interior.ColorIndex = ExcelColorIndex.LightBlue;
                     break;
                 case DisplayMacroData.MacroType.SymbolMacro:
-                    selection.Interior.ColorIndex = (int)ExcelColorIndex.Blue;
+                    selection.Interior.ColorIndex = ExcelColorIndex.Blue;
                     break;
             }
         }
@@ -380,13 +380,13 @@ namespace IxreVio.BusinnesLogic
                 var cell = Worksheet.Cells[currentRow, typicalVariable.TypicalColumn];
                 if (cell.HasFormula)
                 {
-                    cell.Interior.ColorIndex = (int)ExcelColorIndex.LightYellow;
+                    cell.Interior.ColorIndex = ExcelColorIndex.LightYellow;
                 }
                 else
                 {
                     if (HasValidation(cell))
                     {
-                        cell.Interior.ColorIndex = (int)ExcelColorIndex.Yellow;
+                        cell.Interior.ColorIndex = ExcelColorIndex.Yellow;
                     }
                     else
                     {
@@ -396,7 +396,7 @@ namespace IxreVio.BusinnesLogic
                         }
                         else
                         {
-                            cell.Interior.ColorIndex = (int)ExcelColorIndex.DisabledGreen;
+                            cell.Interior.ColorIndex = ExcelColorIndex.DisabledGreen;
                         }
                     }
                 }
@@ -410,22 +410,22 @@ namespace IxreVio.BusinnesLogic
                 var comment = ReadPartPropertyFromComment(Worksheet.Cells[headerRow, cell.Column]);
                 if (IsPartNumberVariable(comment))
                 {
-                    cell.Interior.ColorIndex = (int)ExcelColorIndex.Blue;
+                    cell.Interior.ColorIndex = ExcelColorIndex.Blue;
                 }
                 else
                 {
-                    cell.Interior.ColorIndex = (int)ExcelColorIndex.LightBlue;
+                    cell.Interior.ColorIndex = ExcelColorIndex.LightBlue;
                 }
             }
             else
             {
                 if (hasRuleColumn)
                 {
-                    cell.Interior.ColorIndex = (int)ExcelColorIndex.Green;
+                    cell.Interior.ColorIndex = ExcelColorIndex.Green;
                 }
                 else
                 {
-                    cell.Interior.ColorIndex = (int)ExcelColorIndex.LightGreen;
+                    cell.Interior.ColorIndex = ExcelColorIndex.LightGreen;
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace IxreVio.BusinnesLogic.Macro
             DisplayName = displayName;
             _macroVariant = macroVariant;
 
-            EnumValue = (int)_macroVariant.GetAsInt();
+            EnumValue = _macroVariant.GetAsInt();
             ShortName = _macroVariant.GetAsString();
         }
     }
