@@ -53,8 +53,7 @@ namespace Connector
             foreach (string message in OriginalMessages)
                 allMessages.Add("\t" + message);
 
-            string s = string.Join(Environment.NewLine, allMessages);
-            return s;
+            return string.Join(Environment.NewLine, allMessages);
         }
     }
 }

@@ -66,9 +66,7 @@ namespace Connector.Data
 
         private int GetAsInt(char variant)
         {
-            var ascii = (int)variant;
-            var no = ascii - AsciiCodeOfCharacterA;
-            return no;
+            return variant - AsciiCodeOfCharacterA;
         }
 
         public string GetAsString()

@@ -107,8 +107,7 @@ namespace Connector.Macro
     /// </summary>
     private int GetAsInt(char variant)
     {
-      var value = variant - AsciiCodeOfCharacterA;
-      return value;
+      return variant - AsciiCodeOfCharacterA;
     }
 
     public string GetAsString()
