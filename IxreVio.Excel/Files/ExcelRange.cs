@@ -135,9 +135,9 @@ namespace IxreVio.Excel
         {
             get
             {
-                var a = (ExcelRange)first;
-                var b = (ExcelRange)last;
-                return Area(Math.Min(a._r1, b._r1), Math.Min(a._c1, b._c1), Math.Max(a._r2, b._r2), Math.Max(a._c2, b._c2));
+                var firstRange = (ExcelRange)first;
+                var lastRange = (ExcelRange)last;
+                return Area(Math.Min(firstRange._r1, lastRange._r1), Math.Min(firstRange._c1, lastRange._c1), Math.Max(firstRange._r2, lastRange._r2), Math.Max(firstRange._c2, lastRange._c2));
             }
         }
 
@@ -517,10 +517,10 @@ namespace IxreVio.Excel
             {
                 foreach (var range in validation.Ranges)
                 {
-                    var a = range.RangeAddress;
-                    for (var row = Math.Max(a.FirstAddress.RowNumber, _r1); row <= Math.Min(a.LastAddress.RowNumber, _r2); row++)
+                    var address = range.RangeAddress;
+                    for (var row = Math.Max(address.FirstAddress.RowNumber, _r1); row <= Math.Min(address.LastAddress.RowNumber, _r2); row++)
                     {
-                        for (var column = Math.Max(a.FirstAddress.ColumnNumber, _c1); column <= Math.Min(a.LastAddress.ColumnNumber, _c2); column++)
+                        for (var column = Math.Max(address.FirstAddress.ColumnNumber, _c1); column <= Math.Min(address.LastAddress.ColumnNumber, _c2); column++)
                         {
                             cells.Add(Tuple.Create(row, column));
                         }
