@@ -20,7 +20,7 @@ namespace IxreVio.Common.CommandLineParser
             {
                 BreakGenerationOnErrors = bool.Parse(val);
             }
-            catch (FormatException ex)
+            catch (FormatException boolError)
             {
                 // Second chance after bool.Parse fails: "1" sets true, any other integer sets
                 // false.
@@ -28,11 +28,11 @@ namespace IxreVio.Common.CommandLineParser
                 {
                     BreakGenerationOnErrors = (1 == Convert.ToInt32(val));
                 }
-                catch (FormatException ex2)
+                catch (FormatException numberError)
                 {
                     // Both parse messages are concatenated because the option's own error message
                     // is empty.
-                    return ex.Message + ex2.Message;
+                    return boolError.Message + numberError.Message;
                 }
             }
 

@@ -17,15 +17,15 @@ namespace IxreVio.Common.CommandLineParser
                     ShowLog = bool.Parse(val);
                 }
             }
-            catch (FormatException ex)
+            catch (FormatException boolError)
             {
                 try
                 {
                     ShowLog = (1 == Convert.ToInt32(val));
                 }
-                catch (FormatException ex2)
+                catch (FormatException numberError)
                 {
-                    return ex.Message + ex2.Message;
+                    return boolError.Message + numberError.Message;
                 }
             }
 
