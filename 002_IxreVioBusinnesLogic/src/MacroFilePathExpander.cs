@@ -51,10 +51,10 @@ namespace IxreVio.BusinnesLogic
                     // .ems.
                     foreach(var item in _extensions)
                     {
-                        var newPath2 = temp + item;
-                        if (_fileSystemService.FileExists(newPath2))
+                        var pathWithExtension = temp + item;
+                        if (_fileSystemService.FileExists(pathWithExtension))
                         {
-                            newPath = newPath2;
+                            newPath = pathWithExtension;
                             break;
                         }
                     }

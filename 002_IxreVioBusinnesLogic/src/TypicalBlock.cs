@@ -267,14 +267,14 @@ namespace IxreVio.BusinnesLogic
         protected int FindVariableInHeader(string variableName)
         {
             int column = 0;
-            IExcelRange range1;
+            IExcelRange searchRange;
             // The search starts one column left of the first data column. Range.Find begins after
             // the first cell, so this start still lets the first data column match.
-            range1 = Worksheet.Cells[HeaderRow, FirstUserDataColumn - 1];
+            searchRange = Worksheet.Cells[HeaderRow, FirstUserDataColumn - 1];
             int count = Worksheet.Columns.Count - (FirstUserDataColumn - 1);
             if (count > 0)
             {
-                range1 = range1.Resize(count);
+                searchRange = searchRange.Resize(count);
             }
 
             var replacer = new ExcelPatternReplacer();
@@ -282,7 +282,7 @@ namespace IxreVio.BusinnesLogic
             // Matching is whole-cell against formulas.
             string pattern = replacer.Replace(variableName);
 
-            IExcelRange range = range1.Find(pattern, LookAt.xlWhole, FindLookIn.xlFormulas);
+            IExcelRange range = searchRange.Find(pattern, LookAt.xlWhole, FindLookIn.xlFormulas);
             if (range != null)
             {
                 column = range.Column;

@@ -442,10 +442,10 @@ namespace IxreVio.BusinnesLogic.Commons
                 {
                     return macroFileName;
                 }
-                var fullPath1 = GetMacroPathWithExtension(macroFileName);
-                if (!string.IsNullOrEmpty(fullPath1))
+                var pathWithExtension = GetMacroPathWithExtension(macroFileName);
+                if (!string.IsNullOrEmpty(pathWithExtension))
                 {
-                    return fullPath1;
+                    return pathWithExtension;
                 }
                 return macroFileName;
             }

@@ -28,16 +28,16 @@ namespace IxreVio.Common.CommandLineParser
             else if (firstUserDataColumn.Length <= 3)
             {
                 // Letters are reversed so the loop reads from the least significant position.
-                var inRebmun = "";
+                var reversedColumnName = "";
                 for (int i = firstUserDataColumn.Length; i > 0; i--)
                 {
-                    inRebmun += firstUserDataColumn[i - 1].ToString();
+                    reversedColumnName += firstUserDataColumn[i - 1].ToString();
                 }
-                inRebmun = inRebmun.ToUpper();
+                reversedColumnName = reversedColumnName.ToUpper();
                 columnIndex = 0;
                 var positions = 0;
                 var mulitplier = 1;
-                foreach (char c in inRebmun)
+                foreach (char c in reversedColumnName)
                 {
                     if (c < 'A' || c > 'Z')
                     {
