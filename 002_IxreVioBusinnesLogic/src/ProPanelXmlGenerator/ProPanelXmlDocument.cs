@@ -22,10 +22,10 @@ namespace IxreVio.BusinnesLogic.ProPanelXmlGenerator
         {
             string xmlContent = string.Empty;
 
-            using (var sww = new Utf6StringWriter())
+            using (var writer = new Utf6StringWriter())
             {
-                _document.Save(sww);
-                xmlContent = sww.ToString();
+                _document.Save(writer);
+                xmlContent = writer.ToString();
             }
 
             return xmlContent;
