@@ -108,7 +108,7 @@ namespace IxreVio.BusinnesLogic
         public bool IsPartNumberVariable(string variableId)
         {
             // Compared exactly; ids with padding or a different format do not match.
-            return IsPartVariableMatching(variableId, "20100");
+            return IsPartVariableMatching(variableId, PartNumberDataBlockItem.PartNumberPropertyId);
         }
 
         private static bool IsPartVariableMatching(string variableId, string variableIdToMatch)
