@@ -15,8 +15,7 @@ namespace IxreVio.BusinnesLogic.Commons
             if (ext != null)
             {
                 ext = ext.TrimStart('.');
-                // This literal must stay equal to DisplayMacroData.PageMacroFileExtension.
-                if (ext.ToUpper().Equals("EMP"))
+                if (ext.ToUpper().Equals(DisplayMacroData.PageMacroFileExtension))
                 {
                     return new DisplayPageMacroData(path, macroDataProvider);
                 }
