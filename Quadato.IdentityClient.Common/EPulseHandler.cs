@@ -1,5 +1,4 @@
-// Part of the sign-in library's own namespace Quadato.IdentityClient.Common, which no file of the
-// first commit holds: finds the address of a cloud service (e.g. "identityservice") by asking the
+// Part of the sign-in library's own namespace Quadato.IdentityClient.Common: finds the address of a cloud service (e.g. "identityservice") by asking the
 // configuration service that AppConfiguration names (Settings.config: configuration-service-url,
 // configuration-service-version), and keeps the answer in Mgmt.ServiceUrlDic. Built into
 // 027_QuadatoIdentityClientCore/Quadato.IdentityClient.Core.csproj (the two namespaces use each other).

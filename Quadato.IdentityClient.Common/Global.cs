@@ -1,5 +1,4 @@
-// Part of the sign-in library's own namespace Quadato.IdentityClient.Common, which no file of the
-// first commit holds: the process-wide settings that the library's files read. Built into
+// Part of the sign-in library's own namespace Quadato.IdentityClient.Common: the process-wide settings that the library's files read. Built into
 // 027_QuadatoIdentityClientCore/Quadato.IdentityClient.Core.csproj (the two namespaces use each other).
 using log4net;
 using Quadato.IdentityClient.Core;

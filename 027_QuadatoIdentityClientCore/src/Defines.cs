@@ -1,5 +1,4 @@
-// Added: the constants and limits that the files name as Defines and no file of the first commit
-// holds. The three time spans are the defaults; Settings.config may only shorten them
+// The constants and limits that the files name as Defines. The three time spans are the defaults; Settings.config may only shorten them
 // (AppConfiguration.LoadConfiguration).
 using System;
 

@@ -1,6 +1,6 @@
-// Added: the one authorization context of a process, i.e. the start-up options
-// (JalteviaAuthOptions), the UI dispatcher the sign-in dialogs run on, and the log. No file of the first
-// commit holds it; the files name it from Quadato.IdentityClient.Core without a using of .Common.
+// The one authorization context of a process, i.e. the start-up options
+// (JalteviaAuthOptions), the UI dispatcher the sign-in dialogs run on, and the log. The files name it
+// from Quadato.IdentityClient.Core without a using of .Common.
 using System.Windows.Threading;
 using log4net;
 namespace Quadato.IdentityClient.Core

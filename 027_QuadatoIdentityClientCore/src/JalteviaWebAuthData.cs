@@ -1,5 +1,5 @@
-// Added: the data that JalteviaWebAuthWindow (a web site's or proxy's user name and password prompt)
-// shows and fills in; no file of the first commit holds it.
+// The data that JalteviaWebAuthWindow (a web site's or proxy's user name and password prompt)
+// shows and fills in.
 namespace Quadato.IdentityClient.Core
 {
     public class JalteviaWebAuthData

@@ -1,5 +1,5 @@
-// Added: the user settings that the files read as Properties.Settings.Default (what the designer
-// generates from a .settings file); no file of the first commit holds them.
+// The user settings that the files read as Properties.Settings.Default (what the designer
+// generates from a .settings file).
 using System.Configuration;
 
 namespace Quadato.IdentityClient.Core.Properties
